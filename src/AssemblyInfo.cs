@@ -1,0 +1,5 @@
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Resources;
+
+[assembly: AssemblyTitle("MeasPresentation")]

@@ -1,0 +1,19 @@
+namespace Agilent.SA.Measurements.Iden
+{
+    /// <summary>
+    /// Custom is the last value, after the fixed layouts.
+    /// </summary>
+    internal enum ViewPresets
+    {
+        Standard,
+        PvtRiseFall,
+        EvmQuad,
+        EvmSym,
+        WiDENPvT,
+		Custom
+    }
+
+    
+
+    
+}

@@ -1,0 +1,22 @@
+using Agilent.SA.Application;
+using Agilent.SA.Application.Controls;
+
+namespace Agilent.SA.Measurements.OccupiedBW
+{
+    /// <summary>
+    /// CMMB occupied-bandwidth view, sharing the DVB frequency panel.
+    /// </summary>
+    public class CMMBObwViewContainer : ObwViewContainer
+    {
+        public CMMBObwViewContainer(IMeasurement theMeas, IApplicationView parentView)
+            : base(theMeas, parentView)
+        {
+            DefaultPanel = typeof(DVBFreqPanelInfo);
+        }
+
+        protected override void ProcessFrequencyKey()
+        {
+            PanelBase.SetContext(new SoftPanelActivationInfo(typeof(DVBFreqPanelInfo)));
+        }
+    }
+}
