@@ -1,0 +1,5 @@
+// Stand-in for the host framework's Agilent.SA.Application.IOneOfNMenuSoftKeyInfo (not part of this product's source).
+namespace Agilent.SA.Application {
+    public interface IOneOfNMenuSoftKeyInfo {
+    }
+}

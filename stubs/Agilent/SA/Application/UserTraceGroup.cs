@@ -1,0 +1,5 @@
+// Stand-in for the host framework's Agilent.SA.Application.UserTraceGroup (not part of this product's source).
+namespace Agilent.SA.Application {
+    public class UserTraceGroup {
+    }
+}

@@ -1,0 +1,5 @@
+// Stand-in for the host framework's Agilent.SA.GPSA.MrkTableNumColumn (not part of this product's source).
+namespace Agilent.SA.GPSA {
+    public class MrkTableNumColumn {
+    }
+}

@@ -1,0 +1,5 @@
+// Stand-in for the host framework's Agilent.SA.InstInterfaces.ISystemDataService (not part of this product's source).
+namespace Agilent.SA.InstInterfaces {
+    public interface ISystemDataService {
+    }
+}

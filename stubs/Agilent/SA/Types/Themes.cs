@@ -1,0 +1,5 @@
+// Stand-in for the host framework's Agilent.SA.Types.Themes (not part of this product's source).
+namespace Agilent.SA.Types {
+    public class Themes {
+    }
+}

@@ -1,0 +1,5 @@
+// Stand-in for the host framework's Keysight.SA.Data.ITimeParameter (not part of this product's source).
+namespace Keysight.SA.Data {
+    public interface ITimeParameter {
+    }
+}
