@@ -1,0 +1,109 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Agilent.SA.Application;
+using Agilent.SA.Application.Controls;
+using Agilent.SA.Measurements;
+
+namespace MeasHost {
+    /// <summary>
+    /// One opened view container: the stand-in measurement, the application view that owns the
+    /// soft panels, and the container itself, built through its own constructor as the
+    /// application builds it.
+    /// </summary>
+    public class Session {
+        /// <summary>The hard keys of the front panel, each the name of a Process...Key method.</summary>
+        public static readonly string[] HardKeys = {
+            "Frequency", "Span", "Amplitude", "BW", "Sweep", "Trace", "Marker", "MarkerFunction",
+            "NextMarker", "PeakSearch", "MeasSetup", "ViewDisplay", "Trigger", "InputOutput",
+            "ModeSetup", "System",
+        };
+
+        // The measurement stand-in that each view container casts its measurement to.
+        private static readonly Dictionary<string, Func<IMeasurement>> Measurements =
+            new Dictionary<string, Func<IMeasurement>> {
+                { "GpsaMeasViewContainer", () => new GPSAMeasurement() },
+                { "ListSweepViewContainer", () => new GPSAMeasurement() },
+            };
+
+        public IMeasurement Measurement { get; }
+        public ApplicationView View { get; }
+        public MeasurementViewContainer Container { get; }
+
+        public Session(string containerName) {
+            Type type = ContainerTypes().FirstOrDefault(t => t.Name == containerName);
+            if (type == null)
+                throw new ArgumentException("no view container named " + containerName + "; run with no argument for the list");
+            Measurement = Measurements[containerName]();
+            View = new ApplicationView();
+            View.PanelBase.DataDictionary = Measurement.DataDictionary;
+            Container = (MeasurementViewContainer)Activator.CreateInstance(type, Measurement, View);
+            View.ActiveMeasurementView = Container;
+        }
+
+        /// <summary>The view containers of MeasPresentation that the start can open.</summary>
+        public static IEnumerable<string> ContainerNames() {
+            return ContainerTypes().Select(t => t.Name).OrderBy(n => n, StringComparer.Ordinal);
+        }
+
+        private static IEnumerable<Type> ContainerTypes() {
+            return typeof(Agilent.SA.GPSA.GpsaMeasViewContainer).Assembly.GetTypes()
+                .Where(t => !t.IsAbstract && typeof(MeasurementViewContainer).IsAssignableFrom(t)
+                            && Measurements.ContainsKey(t.Name));
+        }
+
+        public SoftPanelInfo Panel {
+            get { return View.PanelBase.CurrentContextInfo; }
+        }
+
+        /// <summary>Presses a hard key; Mode Setup and System open the application's own panels.</summary>
+        public bool PressHardKey(string name) {
+            switch (name) {
+                case "ModeSetup":
+                    View.PanelBase.SetContext(new SoftPanelActivationInfo(typeof(ModeSetupPanelInfo)));
+                    return true;
+                case "System":
+                    View.PanelBase.SetContext(new SoftPanelActivationInfo(typeof(RemoteConfigPanelInfo), View));
+                    return true;
+                default:
+                    return Container.ProcessHardKey(name);
+            }
+        }
+
+        /// <summary>Presses the visible soft key whose label is <paramref name="label"/>.</summary>
+        public bool PressSoftKey(string label) {
+            ISoftKeyInfo key = Panel?.VisibleKeys.FirstOrDefault(k => string.Equals(k.Label, label, StringComparison.OrdinalIgnoreCase));
+            if (key == null)
+                return false;
+            key.Press();
+            return true;
+        }
+
+        /// <summary>Enters a value into the active function of the current panel.</summary>
+        public bool Enter(string text) {
+            IActiveFunctionSoftKeyInfo active = Panel?.ActiveFunction as IActiveFunctionSoftKeyInfo;
+            if (active == null)
+                return false;
+            active.EnterValue(text);
+            return true;
+        }
+
+        /// <summary>Prints the panel's title, each key's label and state, and the active value.</summary>
+        public void Show(TextWriter output) {
+            SoftPanelInfo panel = Panel;
+            if (panel == null) {
+                output.WriteLine("(no panel)");
+                return;
+            }
+            output.WriteLine("panel: " + panel.Title);
+            foreach (ISoftKeyInfo key in panel.VisibleKeys) {
+                string state = key.StateText;
+                output.WriteLine("  [" + key.Label + "]" + (string.IsNullOrEmpty(state) ? "" : " " + state) + (key.Enabled ? "" : " (disabled)"));
+            }
+            ISoftKeyInfo active = panel.ActiveFunction as ISoftKeyInfo;
+            if (active != null)
+                output.WriteLine("active: " + active.Label + " = " + active.StateText);
+        }
+    }
+}
