@@ -1,5 +1,6 @@
-// Stand-in for the host framework's Agilent.SA.AppCommon.BranchButton (not part of this product's source).
+// Stand-in for the host's BranchButton: a key control that opens another panel.
 namespace Agilent.SA.AppCommon {
-    public class BranchButton {
+    [System.ComponentModel.DesignerCategory("")]
+    public class BranchButton : SoftKey {
     }
 }

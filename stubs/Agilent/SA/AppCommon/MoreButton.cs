@@ -1,5 +1,6 @@
-// Stand-in for the host framework's Agilent.SA.AppCommon.MoreButton (not part of this product's source).
+// Stand-in for the host's MoreButton: the key control that turns to the next page of keys.
 namespace Agilent.SA.AppCommon {
-    public class MoreButton {
+    [System.ComponentModel.DesignerCategory("")]
+    public class MoreButton : SoftKey {
     }
 }

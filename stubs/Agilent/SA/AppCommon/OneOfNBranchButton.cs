@@ -1,5 +1,6 @@
-// Stand-in for the host framework's Agilent.SA.AppCommon.OneOfNBranchButton (not part of this product's source).
+// Stand-in for the host's OneOfNBranchButton: a key control showing a choice that opens the panel of choices.
 namespace Agilent.SA.AppCommon {
-    public class OneOfNBranchButton {
+    [System.ComponentModel.DesignerCategory("")]
+    public class OneOfNBranchButton : SoftKey {
     }
 }

@@ -1,5 +1,38 @@
-// Stand-in for the host framework's Agilent.SA.AppCommon.OneOfNBranchStyle (not part of this product's source).
+// Stand-in for the host's OneOfNBranchStyle: how a one-of-N branch key is drawn (kept only).
 namespace Agilent.SA.AppCommon {
-    public class OneOfNBranchStyle {
+    public enum OneOfNBranchStyle {
+        BranchNoRightAngle,
+        ButtonCycle,
+        Center,
+        CloseSoftMenu,
+        CurrentValueLabel,
+        DataPushButton,
+        Floating,
+        Generic,
+        Indent,
+        IndirectDisplay,
+        IndirectDisplayValueChangesOnActivation,
+        LabeledVerticalBranch,
+        ListSelection,
+        Menu,
+        Nested,
+        None,
+        Normal,
+        Oblong,
+        OnOffWithStatus,
+        OneLineWithArrows,
+        OneLineWithLabelValue,
+        OpenBranch,
+        ParentStyle,
+        PopupStyle,
+        ReadbackStyle,
+        SubBranch,
+        Table,
+        TitleStyle,
+        TwoLinesWithArrows,
+        TypicalStyle,
+        UpArrow,
+        ValueChangesOnActivation,
+        enumeric,
     }
 }

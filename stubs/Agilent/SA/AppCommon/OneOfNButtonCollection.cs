@@ -1,5 +1,7 @@
-// Stand-in for the host framework's Agilent.SA.AppCommon.OneOfNButtonCollection (not part of this product's source).
+// Stand-in for the host's OneOfNButtonCollection: the choice key controls of a panel, one of which is selected.
+using System.Collections.Generic;
+
 namespace Agilent.SA.AppCommon {
-    public class OneOfNButtonCollection {
+    public class OneOfNButtonCollection : List<OneOfNSelectionButton> {
     }
 }

@@ -1,5 +1,7 @@
-// Stand-in for the host framework's Agilent.SA.AppCommon.OneOfNSelectionButton (not part of this product's source).
+// Stand-in for the host's OneOfNSelectionButton: a choice key control of a panel with keys of its own.
 namespace Agilent.SA.AppCommon {
-    public class OneOfNSelectionButton {
+    [System.ComponentModel.DesignerCategory("")]
+    public class OneOfNSelectionButton : SoftKey {
+        public bool Selected { get; set; }
     }
 }

@@ -1,5 +1,8 @@
-// Stand-in for the host framework's Agilent.SA.AppCommon.Rotary3Toggle (not part of this product's source).
+// Stand-in for the host's Rotary3Toggle: the position of a three-way toggle.
 namespace Agilent.SA.AppCommon {
-    public class Rotary3Toggle {
+    public enum Rotary3Toggle {
+        Position1,
+        Position2,
+        Position3,
     }
 }

@@ -1,5 +1,43 @@
-// Stand-in for the host framework's Agilent.SA.AppCommon.SoftPanel (not part of this product's source).
+// Stand-in for the host's SoftPanel: the control that shows a soft panel (a panel info's keys, or keys of its own in a derived panel).
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Agilent.SA.Application;
+
 namespace Agilent.SA.AppCommon {
-    public class SoftPanel {
+    [System.ComponentModel.DesignerCategory("")]
+    public class SoftPanel : UserControl {
+        protected SoftKey[] _buttonList;
+
+        public SoftPanel() {
+        }
+
+        public SoftPanel(SoftPanelInfo info) {
+            PanelInfo = info;
+        }
+
+        /// <summary>The panel info this panel shows; null for a panel with keys of its own.</summary>
+        public SoftPanelInfo PanelInfo { get; private set; }
+
+        public string Title { get; set; }
+
+        /// <summary>The panel manager that shows this panel.</summary>
+        public Control ParentControl { get; set; }
+
+        /// <summary>The active function of the panel manager showing this panel.</summary>
+        public ActiveFunctionControl ActiveFunction {
+            get {
+                SoftPanelContainer container = ParentControl as SoftPanelContainer;
+                return container == null ? null : container.ActiveFunction;
+            }
+        }
+
+        /// <summary>The keys of a panel with keys of its own.</summary>
+        public SoftKey[] KeyList {
+            get { return _buttonList ?? new SoftKey[0]; }
+        }
+
+        public virtual OneOfNButtonCollection OneOfNButtonList {
+            get { return null; }
+        }
     }
 }

@@ -1,5 +1,17 @@
-// Stand-in for the host framework's Agilent.SA.Application.IActiveFunctionSoftKeyInfo (not part of this product's source).
+// Stand-in for the host's IActiveFunctionSoftKeyInfo: a key that makes its parameter the active function and takes the value the user enters.
+using Agilent.SA.AppCommon;
+using Keysight.SA.Data;
+
 namespace Agilent.SA.Application {
-    public interface IActiveFunctionSoftKeyInfo {
+    public interface IActiveFunctionSoftKeyInfo : ISoftKeyInfo {
+        ActiveFunctionStyle ButtonStyle { get; set; }
+        object SelectedDataParameter { get; set; }
+        IBooleanParameter SelectedBooleanParameter { get; set; }
+        string BinaryLeftText { get; set; }
+        string BinaryRightText { get; set; }
+        bool BinaryToggle { get; set; }
+        bool BinaryVisible { get; set; }
+        /// <summary>Parses text such as "1 GHz", "1e9", "-10 dBm" or "10 ms" and writes it to the bound parameter, within its limits.</summary>
+        void EnterValue(string text);
     }
 }

@@ -1,5 +1,7 @@
-// Stand-in for the host framework's Agilent.SA.Application.IAutoOneOfNSoftKeyInfo (not part of this product's source).
+// Stand-in for the host's IAutoOneOfNSoftKeyInfo: a one-of-N branch key that also shows an Auto state.
 namespace Agilent.SA.Application {
-    public interface IAutoOneOfNSoftKeyInfo {
+    public interface IAutoOneOfNSoftKeyInfo : IOneOfNBranchSoftKeyInfo {
+        bool Auto { get; set; }
+        Keysight.SA.Data.IBooleanParameter SelectedBooleanParameter { get; set; }
     }
 }

@@ -1,5 +1,7 @@
-// Stand-in for the host framework's Agilent.SA.Application.IAutoSoftKeyInfo (not part of this product's source).
+// Stand-in for the host's IAutoSoftKeyInfo: an immediate-action key that also shows an Auto state.
 namespace Agilent.SA.Application {
-    public interface IAutoSoftKeyInfo {
+    public interface IAutoSoftKeyInfo : IImmediateActionSoftKeyInfo {
+        bool Auto { get; set; }
+        Keysight.SA.Data.IBooleanParameter SelectedBooleanParameter { get; set; }
     }
 }

@@ -1,5 +1,10 @@
-// Stand-in for the host framework's Agilent.SA.Application.IBranchSoftKeyInfo (not part of this product's source).
+// Stand-in for the host's IBranchSoftKeyInfo: a key that opens another soft panel (its BranchContext) through the panel manager.
+using Agilent.SA.AppCommon;
+
 namespace Agilent.SA.Application {
-    public interface IBranchSoftKeyInfo {
+    public interface IBranchSoftKeyInfo : ISoftKeyInfo {
+        BranchStyle ButtonStyle { get; set; }
+        SoftPanelActivationInfo BranchContext { get; set; }
+        string IndirectText { get; set; }
     }
 }

@@ -1,5 +1,8 @@
-// Stand-in for the host framework's Agilent.SA.Application.IGreenSoftKeyInfo (not part of this product's source).
+// Stand-in for the host's IGreenSoftKeyInfo: a highlighted action key (such as mode preset) that runs its Click handlers.
+using Agilent.SA.AppCommon;
+
 namespace Agilent.SA.Application {
-    public interface IGreenSoftKeyInfo {
+    public interface IGreenSoftKeyInfo : ISoftKeyInfo {
+        GreenButtonStyle ButtonStyle { get; set; }
     }
 }

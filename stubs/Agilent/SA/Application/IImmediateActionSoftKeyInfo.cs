@@ -1,5 +1,10 @@
-// Stand-in for the host framework's Agilent.SA.Application.IImmediateActionSoftKeyInfo (not part of this product's source).
+// Stand-in for the host's IImmediateActionSoftKeyInfo: a key that runs its Click handlers when pressed.
+using Agilent.SA.AppCommon;
+
 namespace Agilent.SA.Application {
-    public interface IImmediateActionSoftKeyInfo {
+    public interface IImmediateActionSoftKeyInfo : ISoftKeyInfo {
+        ImmediateActionStyle ButtonStyle { get; set; }
+        SoftPanelActivationInfo BranchContext { get; set; }
+        string DisabledErrorMessage { get; set; }
     }
 }

@@ -1,5 +1,16 @@
-// Stand-in for the host framework's Agilent.SA.Application.IOneOfNBranchSoftKeyInfo (not part of this product's source).
+// Stand-in for the host's IOneOfNBranchSoftKeyInfo: a key showing the current choice of a parameter that opens the panel of choices.
+using Agilent.SA.AppCommon;
+using Keysight.SA.Data;
+
 namespace Agilent.SA.Application {
-    public interface IOneOfNBranchSoftKeyInfo {
+    public interface IOneOfNBranchSoftKeyInfo : ISoftKeyInfo {
+        OneOfNBranchStyle ButtonStyle { get; set; }
+        SoftPanelActivationInfo BranchContext { get; set; }
+        string Readback1 { get; set; }
+        string Readback2 { get; set; }
+        object SelectedDataParameter { get; set; }
+        IEnumParameter SelectedEnumParameter { get; set; }
+        void SetMultilineReadback(params string[] lines);
+        void CreateSoftKey();
     }
 }

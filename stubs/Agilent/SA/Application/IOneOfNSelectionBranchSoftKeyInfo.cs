@@ -1,5 +1,5 @@
-// Stand-in for the host framework's Agilent.SA.Application.IOneOfNSelectionBranchSoftKeyInfo (not part of this product's source).
+// Stand-in for the host's IOneOfNSelectionBranchSoftKeyInfo: a one-of-N choice that also opens a panel.
 namespace Agilent.SA.Application {
-    public interface IOneOfNSelectionBranchSoftKeyInfo {
+    public interface IOneOfNSelectionBranchSoftKeyInfo : IBranchSoftKeyInfo, IOneOfNSelectionInfo {
     }
 }

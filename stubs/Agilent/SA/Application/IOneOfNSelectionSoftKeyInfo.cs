@@ -1,5 +1,5 @@
-// Stand-in for the host framework's Agilent.SA.Application.IOneOfNSelectionSoftKeyInfo (not part of this product's source).
+// Stand-in for the host's IOneOfNSelectionSoftKeyInfo: a choice key that writes its ButtonData to the parameter of its one-of-N list.
 namespace Agilent.SA.Application {
-    public interface IOneOfNSelectionSoftKeyInfo {
+    public interface IOneOfNSelectionSoftKeyInfo : IImmediateActionSoftKeyInfo, IOneOfNSelectionInfo {
     }
 }

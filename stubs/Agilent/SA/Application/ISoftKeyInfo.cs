@@ -1,5 +1,34 @@
-// Stand-in for the host framework's Agilent.SA.Application.ISoftKeyInfo (not part of this product's source).
+// Stand-in for the host's ISoftKeyInfo: what every soft key of a soft panel keeps, and how the start reads and presses it.
+using System;
+using Agilent.SA.AppCommon;
+
 namespace Agilent.SA.Application {
     public interface ISoftKeyInfo {
+        string Name { get; set; }
+        bool Enabled { get; set; }
+        bool Visible { get; set; }
+        bool UserEnabled { get; set; }
+        int HelpContext { get; set; }
+        int Position { get; set; }
+        SoftKeyStates KeyState { get; set; }
+        bool SelectedKeyState { get; set; }
+        string LabelText1 { get; set; }
+        string LabelText2 { get; set; }
+        string LabelText3 { get; set; }
+        string SupplementalText { get; set; }
+        string SupplementalText2 { get; set; }
+        object ButtonData { get; set; }
+        EventHandler Click { get; set; }
+        EventHandler DisabledClick { get; set; }
+        SoftKey SoftKey { get; }
+        SoftPanelInfo PanelInfo { get; set; }
+        void SetMultilineLabels(params string[] labels);
+        void SetMultilineSupplemental(params string[] lines);
+        /// <summary>The key's label lines joined with a space.</summary>
+        string Label { get; }
+        /// <summary>What the key shows beside its label: the bound value, the selected choice, On/Off; "" when none.</summary>
+        string StateText { get; }
+        /// <summary>Presses the key as a user would.</summary>
+        void Press();
     }
 }

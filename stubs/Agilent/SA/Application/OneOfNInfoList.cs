@@ -1,5 +1,50 @@
-// Stand-in for the host framework's Agilent.SA.Application.OneOfNInfoList (not part of this product's source).
+// Stand-in for the host's OneOfNInfoList: a group of choice keys bound to one parameter; choosing a key writes its ButtonData there.
+using System.Collections.Generic;
+using Keysight.SA.Data;
+
 namespace Agilent.SA.Application {
     public class OneOfNInfoList {
+        private readonly List<IOneOfNSelectionInfo> _keys = new List<IOneOfNSelectionInfo>();
+
+        public OneOfNInfoList() {
+        }
+
+        public OneOfNInfoList(params IOneOfNSelectionInfo[] keys) {
+            if (keys == null) return;
+            foreach (IOneOfNSelectionInfo key in keys) Add(key);
+        }
+
+        /// <summary>The parameter the chosen key's ButtonData is written to.</summary>
+        public IDataObject BindParameter { get; set; }
+
+        public int Count {
+            get { return _keys.Count; }
+        }
+
+        public IOneOfNSelectionInfo this[int index] {
+            get { return _keys[index]; }
+        }
+
+        public void Add(IOneOfNSelectionInfo key) {
+            if (key == null) return;
+            _keys.Add(key);
+            key.OneOfNList = this;
+        }
+
+        public void Remove(IOneOfNSelectionInfo key) {
+            if (_keys.Remove(key) && key.OneOfNList == this) key.OneOfNList = null;
+        }
+
+        /// <summary>Makes the key the chosen one: its ButtonData goes to the bound parameter.</summary>
+        public void Select(IOneOfNSelectionInfo key) {
+            if (BindParameter != null && key.ButtonData != null) BindParameter.Value = key.ButtonData;
+        }
+
+        /// <summary>True when the key's list is bound and the parameter holds the key's ButtonData.</summary>
+        public static bool IsSelected(IOneOfNSelectionInfo key) {
+            OneOfNInfoList list = key.OneOfNList;
+            if (list == null || list.BindParameter == null) return false;
+            return ParameterText.Same(key.ButtonData, list.BindParameter.Value);
+        }
     }
 }

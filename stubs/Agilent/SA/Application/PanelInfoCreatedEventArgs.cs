@@ -1,5 +1,12 @@
-// Stand-in for the host framework's Agilent.SA.Application.PanelInfoCreatedEventArgs (not part of this product's source).
+// Stand-in for the host's PanelInfoCreatedEventArgs: the panel info the panel manager has just made.
+using System;
+
 namespace Agilent.SA.Application {
-    public class PanelInfoCreatedEventArgs {
+    public class PanelInfoCreatedEventArgs : EventArgs {
+        public PanelInfoCreatedEventArgs(SoftPanelInfo info) {
+            SoftPanelInfo = info;
+        }
+
+        public SoftPanelInfo SoftPanelInfo { get; private set; }
     }
 }

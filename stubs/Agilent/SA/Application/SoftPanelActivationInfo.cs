@@ -1,5 +1,21 @@
-// Stand-in for the host framework's Agilent.SA.Application.SoftPanelActivationInfo (not part of this product's source).
+// Stand-in for the host's SoftPanelActivationInfo: which panel to open (its type and constructor arguments, or a panel info already made).
+using System;
+
 namespace Agilent.SA.Application {
     public class SoftPanelActivationInfo {
+        public SoftPanelActivationInfo(Type panelType, params object[] args) {
+            PanelType = panelType;
+            Args = args ?? new object[0];
+        }
+
+        public SoftPanelActivationInfo(SoftPanelInfo panelInfo) {
+            PanelInfo = panelInfo;
+            PanelType = panelInfo == null ? null : panelInfo.GetType();
+            Args = panelInfo == null || panelInfo.ConstructorArgs == null ? new object[0] : panelInfo.ConstructorArgs;
+        }
+
+        public Type PanelType { get; private set; }
+        public object[] Args { get; private set; }
+        public SoftPanelInfo PanelInfo { get; private set; }
     }
 }

@@ -1,5 +1,167 @@
-// Stand-in for the host framework's Agilent.SA.Application.SoftPanelInfo (not part of this product's source).
+// Stand-in for the host's SoftPanelInfo: a soft panel's title and keys (in pages), its active function, and the hooks the panel manager calls.
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Agilent.SA.AppCommon;
+using Agilent.SA.InstInterfaces;
+
 namespace Agilent.SA.Application {
-    public class SoftPanelInfo {
+    public class SoftPanelInfo : IDisposable {
+        /// <summary>A branch context that goes back to the previous panel instead of opening one.</summary>
+        public static readonly SoftPanelActivationInfo ReturnToPrevious = new SoftPanelActivationInfo((Type)null);
+
+        private readonly List<ISoftKeyInfo> _keys = new List<ISoftKeyInfo>();
+        private readonly List<int> _pages = new List<int>();
+        private readonly List<OneOfNInfoList> _oneOfNLists = new List<OneOfNInfoList>();
+        private int _page;
+        private IActiveFunctionSoftKeyInfo _activeFunction;
+        private bool _initialized;
+        private bool _connected;
+
+        protected IDataDictionary _dataDictionary;
+
+        public SoftPanelInfo() {
+            ConstructorArgs = new object[0];
+        }
+
+        public SoftPanelInfo(IDataDictionary data, params object[] args) {
+            _dataDictionary = data;
+            ConstructorArgs = args;
+        }
+
+        public object[] ConstructorArgs { get; private set; }
+        public string Name { get; set; }
+        public string Title { get; set; }
+        public int HelpContext { get; set; }
+
+        /// <summary>Called on the active context change: when the panel becomes current, or is returned to (ActiveContextEventArgs).</summary>
+        public EventHandler ActiveContext { get; set; }
+
+        /// <summary>The panel manager (SoftPanelContainer) that shows this panel; null until it is shown.</summary>
+        public Control ParentControl { get; private set; }
+
+        /// <summary>The control that shows this panel; null until it is shown.</summary>
+        public SoftPanel SoftPanel { get; private set; }
+
+        public List<OneOfNInfoList> OneOfNInfoListCollection {
+            get { return _oneOfNLists; }
+        }
+
+        /// <summary>The key that takes entered values; on the current panel its parameter is the active function.</summary>
+        public IActiveFunctionSoftKeyInfo ActiveFunction {
+            get { return _activeFunction; }
+            set {
+                _activeFunction = value;
+                SoftPanelContainer container = ParentControl as SoftPanelContainer;
+                if (container != null && container.CurrentContextInfo == this) {
+                    container.ActiveFunction.SelectedObject = value == null ? null : value.SelectedDataParameter;
+                }
+            }
+        }
+
+        /// <summary>Every key added, in the order added.</summary>
+        public IList<ISoftKeyInfo> Keys {
+            get { return _keys.AsReadOnly(); }
+        }
+
+        /// <summary>The visible keys in the order they show: page by page, by Position where set, else in the order added.</summary>
+        public IList<ISoftKeyInfo> VisibleKeys {
+            get {
+                List<int> order = new List<int>();
+                for (int i = 0; i < _keys.Count; i++) {
+                    if (_keys[i] != null && _keys[i].Visible) order.Add(i);
+                }
+                int[] slot = new int[_keys.Count];
+                int first = 0;
+                for (int i = 0; i < _keys.Count; i++) {
+                    if (i > 0 && _pages[i] != _pages[i - 1]) first = i;
+                    slot[i] = _keys[i] != null && _keys[i].Position >= 0 ? _keys[i].Position : i - first;
+                }
+                order.Sort((a, b) => _pages[a] != _pages[b] ? _pages[a].CompareTo(_pages[b])
+                    : slot[a] != slot[b] ? slot[a].CompareTo(slot[b]) : a.CompareTo(b));
+                List<ISoftKeyInfo> result = new List<ISoftKeyInfo>();
+                foreach (int i in order) result.Add(_keys[i]);
+                return result.AsReadOnly();
+            }
+        }
+
+        public void Add(ISoftKeyInfo key) {
+            if (key == null) return;
+            _keys.Add(key);
+            _pages.Add(_page);
+            key.PanelInfo = this;
+        }
+
+        public void Remove(ISoftKeyInfo key) {
+            int i = _keys.IndexOf(key);
+            if (i < 0) return;
+            _keys.RemoveAt(i);
+            _pages.RemoveAt(i);
+        }
+
+        /// <summary>Keys added after this go on the next page.</summary>
+        public void AddPageBreak() {
+            _page++;
+        }
+
+        /// <summary>Makes a one-of-N choice key with the style and label and adds it.</summary>
+        public IOneOfNSelectionSoftKeyInfo AddOneOfnSelectionKey(ImmediateActionStyle style, string label) {
+            IOneOfNSelectionSoftKeyInfo key = new OneOfNSelectionSoftKeyInfo();
+            key.ButtonStyle = style;
+            key.SetMultilineLabels(label);
+            Add(key);
+            return key;
+        }
+
+        /// <summary>Goes back to the panel shown before this one.</summary>
+        public void Previous() {
+            SoftPanelContainer container = ParentControl as SoftPanelContainer;
+            if (container != null) container.Previous();
+        }
+
+        /// <summary>Called once by the panel manager after the panel is made, before it is shown.</summary>
+        public virtual void InitializePanelInfo() {
+        }
+
+        /// <summary>Subscribes to the data the panel shows; called when the panel becomes current.</summary>
+        protected virtual void ConnectEvents() {
+        }
+
+        /// <summary>Undoes ConnectEvents; called when another panel replaces this one.</summary>
+        protected virtual void DisconnectEvents() {
+        }
+
+        public void Dispose() {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        protected virtual void Dispose(bool disposing) {
+            if (disposing) Deactivate();
+        }
+
+        internal void Initialize() {
+            if (_initialized) return;
+            _initialized = true;
+            InitializePanelInfo();
+        }
+
+        internal void Activate(SoftPanelContainer container, bool isPrevious) {
+            ParentControl = container;
+            if (SoftPanel == null) SoftPanel = new SoftPanel(this);
+            SoftPanel.ParentControl = container;
+            if (!_connected) {
+                _connected = true;
+                ConnectEvents();
+            }
+            if (ActiveContext != null) ActiveContext(this, new ActiveContextEventArgs(isPrevious));
+            container.ActiveFunction.SelectedObject = _activeFunction == null ? null : _activeFunction.SelectedDataParameter;
+        }
+
+        internal void Deactivate() {
+            if (!_connected) return;
+            _connected = false;
+            DisconnectEvents();
+        }
     }
 }

@@ -1,0 +1,7 @@
+// Stand-in for the host's BinaryToggle: the position of a two-way toggle.
+namespace Agilent.SA.AppCommon {
+    public enum BinaryToggle {
+        Position1,
+        Position2,
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for the host's GreenButtonStyle: how a green key is drawn (kept only).
+namespace Agilent.SA.AppCommon {
+    public enum GreenButtonStyle {
+        Plain,
+        RestoreModeDefaults,
+        SteppedAction,
+    }
+}

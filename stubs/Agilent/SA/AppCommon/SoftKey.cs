@@ -1,0 +1,22 @@
+// Stand-in for the host's SoftKey: a soft key control whose text is its label lines.
+namespace Agilent.SA.AppCommon {
+    [System.ComponentModel.DesignerCategory("")]
+    public class SoftKey : SoftKeyBase {
+        private string _label1;
+        private string _label2;
+
+        public string LabelText1 {
+            get { return _label1; }
+            set { _label1 = value; UpdateLabel(); }
+        }
+
+        public string LabelText2 {
+            get { return _label2; }
+            set { _label2 = value; UpdateLabel(); }
+        }
+
+        private void UpdateLabel() {
+            Text = string.IsNullOrEmpty(_label2) ? _label1 : _label1 + "\n" + _label2;
+        }
+    }
+}

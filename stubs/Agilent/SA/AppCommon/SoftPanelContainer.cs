@@ -1,0 +1,167 @@
+// Stand-in for the host's SoftPanelContainer, the panel manager: makes the panel a context asks for, keeps the way back, and owns the active function.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Windows.Forms;
+using Agilent.SA.Application;
+using Agilent.SA.InstInterfaces;
+
+namespace Agilent.SA.AppCommon {
+    [System.ComponentModel.DesignerCategory("")]
+    public class SoftPanelContainer : UserControl {
+        public delegate void CreatePanelInfoEventHandler(object sender, PanelInfoCreatedEventArgs ea);
+
+        private const int MaxHistory = 32;
+        private readonly List<Context> _history = new List<Context>();
+        private readonly ActiveFunctionControl _activeFunction = new ActiveFunctionControl();
+
+        private sealed class Context {
+            public SoftPanelInfo Info;
+            public Control Panel;
+        }
+
+        /// <summary>Raised when a panel info has been made, before it becomes current.</summary>
+        public event CreatePanelInfoEventHandler PanelInfoCreated;
+
+        /// <summary>Raised when a new panel has become current.</summary>
+        public event EventHandler ContextAdded;
+
+        /// <summary>Raised whenever the current panel changes (a new one, or back to a previous one).</summary>
+        public event EventHandler CurrentContextChanged;
+
+        /// <summary>The data dictionary handed to the panels this manager makes; the host sets it.</summary>
+        public IDataDictionary DataDictionary { get; set; }
+
+        public ActiveFunctionControl ActiveFunction {
+            get { return _activeFunction; }
+        }
+
+        /// <summary>The current panel info; null when the current panel is a plain SoftPanel or none is open.</summary>
+        public SoftPanelInfo CurrentContextInfo {
+            get { return _history.Count == 0 ? null : _history[_history.Count - 1].Info; }
+        }
+
+        /// <summary>The control of the current panel.</summary>
+        public Control CurrentContext {
+            get { return _history.Count == 0 ? null : _history[_history.Count - 1].Panel; }
+        }
+
+        public int Depth {
+            get { return _history.Count; }
+        }
+
+        /// <summary>Opens the panel the activation info names and makes it current.</summary>
+        public void SetContext(SoftPanelActivationInfo info) {
+            if (info == null) return;
+            if (info == SoftPanelInfo.ReturnToPrevious) {
+                Previous();
+                return;
+            }
+            Context context = new Context();
+            if (info.PanelInfo != null) {
+                context.Info = info.PanelInfo;
+            } else {
+                object made = Create(info.PanelType, info.Args);
+                context.Info = made as SoftPanelInfo;
+                context.Panel = made as Control;
+            }
+            if (context.Info != null) {
+                context.Info.Initialize();
+                if (PanelInfoCreated != null) PanelInfoCreated(this, new PanelInfoCreatedEventArgs(context.Info));
+            }
+            Push(context);
+            if (ContextAdded != null) ContextAdded(this, EventArgs.Empty);
+        }
+
+        /// <summary>Shows a soft panel control as the current panel.</summary>
+        public void SetContext(SoftPanel panel) {
+            if (panel == null) return;
+            Context context = new Context();
+            context.Panel = panel;
+            Push(context);
+            if (ContextAdded != null) ContextAdded(this, EventArgs.Empty);
+        }
+
+        /// <summary>Goes back to the panel shown before the current one; does nothing at the first panel.</summary>
+        public void Previous() {
+            if (_history.Count < 2) return;
+            Context current = _history[_history.Count - 1];
+            _history.RemoveAt(_history.Count - 1);
+            Leave(current);
+            Show(_history[_history.Count - 1], true);
+        }
+
+        private void Push(Context context) {
+            if (_history.Count > 0) Leave(_history[_history.Count - 1]);
+            _history.Add(context);
+            if (_history.Count > MaxHistory) _history.RemoveAt(0);
+            Show(context, false);
+        }
+
+        private void Leave(Context context) {
+            if (context.Info != null) context.Info.Deactivate();
+        }
+
+        private void Show(Context context, bool isPrevious) {
+            if (context.Info != null) {
+                context.Info.Activate(this, isPrevious);
+                context.Panel = context.Info.SoftPanel;
+            } else {
+                SoftPanel panel = context.Panel as SoftPanel;
+                if (panel != null) panel.ParentControl = this;
+                _activeFunction.SelectedObject = null;
+            }
+            SuspendLayout();
+            Controls.Clear();
+            if (context.Panel != null) {
+                context.Panel.Dock = DockStyle.Fill;
+                Controls.Add(context.Panel);
+            }
+            ResumeLayout();
+            if (CurrentContextChanged != null) CurrentContextChanged(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Makes the panel through the constructor its arguments fit: (dictionary, args), then
+        /// (dictionary, each arg), then (each arg).
+        /// </summary>
+        private object Create(Type type, object[] args) {
+            if (type == null) throw new ArgumentException("The activation info names no panel type.");
+            args = args ?? new object[0];
+            List<object[]> forms = new List<object[]>();
+            forms.Add(new object[] { DataDictionary, args });
+            object[] withDictionary = new object[args.Length + 1];
+            withDictionary[0] = DataDictionary;
+            Array.Copy(args, 0, withDictionary, 1, args.Length);
+            forms.Add(withDictionary);
+            forms.Add(args);
+            foreach (object[] form in forms) {
+                foreach (ConstructorInfo ctor in type.GetConstructors()) {
+                    if (!Fits(ctor.GetParameters(), form)) continue;
+                    try {
+                        return ctor.Invoke(form);
+                    } catch (TargetInvocationException e) {
+                        ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                        throw;
+                    }
+                }
+            }
+            throw new MissingMethodException("No constructor of " + type.FullName + " takes the arguments of its activation info.");
+        }
+
+        private static bool Fits(ParameterInfo[] parameters, object[] values) {
+            if (parameters.Length != values.Length) return false;
+            for (int i = 0; i < parameters.Length; i++) {
+                Type t = parameters[i].ParameterType;
+                object v = values[i];
+                if (v == null) {
+                    if (t.IsValueType && Nullable.GetUnderlyingType(t) == null) return false;
+                } else if (!t.IsInstanceOfType(v)) {
+                    return false;
+                }
+            }
+            return true;
+        }
+    }
+}

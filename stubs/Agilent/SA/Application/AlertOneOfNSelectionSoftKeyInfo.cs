@@ -1,0 +1,13 @@
+// Stand-in for the host's alert one-of-N key: the host's confirmation box is taken as confirmed, the rest is a one-of-N choice.
+using System.Windows.Forms;
+
+namespace Agilent.SA.Application {
+    public class AlertOneOfNSelectionSoftKeyInfo : OneOfNSelectionSoftKeyInfo, IAlertOneOfNSelectionSoftKeyInfo {
+        public MessageBoxButtons MsgBoxButtons { get; set; }
+        public string MsgBoxCaption { get; set; }
+        public MessageBoxIcon MsgBoxIcon { get; set; }
+        public string MsgBoxMessage { get; set; }
+        public bool MsgBoxCheckBox { get; set; }
+        public bool MsgBoxCheckBoxChecked { get; set; }
+    }
+}

@@ -1,0 +1,19 @@
+// Stand-in for the host's branch key: a press runs its Click handlers and opens its BranchContext through the panel manager.
+using Agilent.SA.AppCommon;
+
+namespace Agilent.SA.Application {
+    public class BranchSoftKeyInfo : SoftKeyInfo, IBranchSoftKeyInfo {
+        public BranchStyle ButtonStyle { get; set; }
+        public SoftPanelActivationInfo BranchContext { get; set; }
+        public string IndirectText { get; set; }
+
+        public override string StateText {
+            get { return string.IsNullOrEmpty(IndirectText) ? base.StateText : IndirectText; }
+        }
+
+        protected override void OnPress() {
+            RaiseClick();
+            OpenBranch(BranchContext);
+        }
+    }
+}

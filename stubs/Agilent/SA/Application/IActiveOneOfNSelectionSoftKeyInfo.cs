@@ -1,0 +1,9 @@
+// Stand-in for the host's IActiveOneOfNSelectionSoftKeyInfo: a one-of-N choice that also makes its parameter the active function.
+using Agilent.SA.AppCommon;
+
+namespace Agilent.SA.Application {
+    public interface IActiveOneOfNSelectionSoftKeyInfo : IOneOfNSelectionInfo {
+        ActiveOneOfNSelectionStyle ButtonStyle { get; set; }
+        object SelectedDataParameter { get; set; }
+    }
+}

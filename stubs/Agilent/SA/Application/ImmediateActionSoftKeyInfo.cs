@@ -1,0 +1,15 @@
+// Stand-in for the host's immediate-action key: a press runs its Click handlers, then opens its BranchContext if it has one.
+using Agilent.SA.AppCommon;
+
+namespace Agilent.SA.Application {
+    public class ImmediateActionSoftKeyInfo : SoftKeyInfo, IImmediateActionSoftKeyInfo {
+        public ImmediateActionStyle ButtonStyle { get; set; }
+        public SoftPanelActivationInfo BranchContext { get; set; }
+        public string DisabledErrorMessage { get; set; }
+
+        protected override void OnPress() {
+            RaiseClick();
+            OpenBranch(BranchContext);
+        }
+    }
+}

@@ -1,0 +1,15 @@
+// Stand-in for the host's one-of-N choice key: a press writes its ButtonData to its list's parameter, runs Click, then branches.
+namespace Agilent.SA.Application {
+    public class OneOfNSelectionSoftKeyInfo : ImmediateActionSoftKeyInfo, IOneOfNSelectionSoftKeyInfo {
+        public OneOfNInfoList OneOfNList { get; set; }
+
+        public override string StateText {
+            get { return OneOfNInfoList.IsSelected(this) ? "selected" : base.StateText; }
+        }
+
+        protected override void OnPress() {
+            if (OneOfNList != null) OneOfNList.Select(this);
+            base.OnPress();
+        }
+    }
+}

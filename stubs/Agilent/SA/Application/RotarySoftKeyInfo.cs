@@ -1,0 +1,69 @@
+// Stand-in for the host's rotary (toggle) key: a press steps the bound boolean or enum parameter to its next element.
+using System;
+using System.Collections.Generic;
+using Agilent.SA.AppCommon;
+using Keysight.SA.Data;
+
+namespace Agilent.SA.Application {
+    public class RotarySoftKeyInfo : SoftKeyInfo, IRotarySoftKeyInfo {
+        private readonly List<KeyValuePair<string, object>> _elements = new List<KeyValuePair<string, object>>();
+
+        public RotaryStyle ButtonStyle { get; set; }
+        public IBooleanParameter SelectedBooleanParameter { get; set; }
+        public IEnumParameter SelectedEnumParameter { get; set; }
+
+        public void AddElement(string label, object value) {
+            _elements.Add(new KeyValuePair<string, object>(label, value));
+        }
+
+        public void CreateSoftKey() {
+            if (SoftKey == null) SoftKey = new SoftKey();
+        }
+
+        public override string StateText {
+            get {
+                if (SelectedBooleanParameter != null) return BooleanLabel(SelectedBooleanParameter.Value);
+                if (SelectedEnumParameter != null) {
+                    foreach (KeyValuePair<string, object> e in _elements) {
+                        if (ParameterText.Same(e.Value, SelectedEnumParameter.Value)) return e.Key;
+                    }
+                    return ParameterText.Format(SelectedEnumParameter);
+                }
+                return base.StateText;
+            }
+        }
+
+        protected override void OnPress() {
+            if (SelectedBooleanParameter != null) {
+                SelectedBooleanParameter.Value = !SelectedBooleanParameter.Value;
+            } else if (SelectedEnumParameter != null) {
+                object next = NextValue(SelectedEnumParameter);
+                if (next != null) SelectedEnumParameter.Value = next;
+            }
+            RaiseClick();
+        }
+
+        private string BooleanLabel(bool value) {
+            foreach (KeyValuePair<string, object> e in _elements) {
+                if (e.Value is bool && (bool)e.Value == value) return e.Key;
+            }
+            // AddElement(onLabel, offLabel) names both states in one call.
+            if (_elements.Count == 1 && _elements[0].Value is string) return value ? _elements[0].Key : (string)_elements[0].Value;
+            if (_elements.Count == 2 && !(_elements[0].Value is bool)) return value ? _elements[0].Key : _elements[1].Key;
+            return value ? "On" : "Off";
+        }
+
+        private object NextValue(IEnumParameter param) {
+            List<object> values = new List<object>();
+            foreach (KeyValuePair<string, object> e in _elements) values.Add(e.Value);
+            if (values.Count == 0 && param.EnumType != null) {
+                foreach (object v in Enum.GetValues(param.EnumType)) values.Add(v);
+            }
+            if (values.Count == 0) return null;
+            for (int i = 0; i < values.Count; i++) {
+                if (ParameterText.Same(values[i], param.Value)) return values[(i + 1) % values.Count];
+            }
+            return values[0];
+        }
+    }
+}

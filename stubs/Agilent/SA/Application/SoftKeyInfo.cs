@@ -1,0 +1,113 @@
+// Stand-in for the host's soft key info base: keeps what a panel sets on a key (labels, state, handlers) and presses it.
+using System;
+using System.Collections.Generic;
+using Agilent.SA.AppCommon;
+
+namespace Agilent.SA.Application {
+    public abstract class SoftKeyInfo : ISoftKeyInfo {
+        private readonly List<string> _labels = new List<string>();
+        private readonly List<string> _supplemental = new List<string>();
+
+        protected SoftKeyInfo() {
+            Enabled = true;
+            Visible = true;
+            HelpContext = -1;
+            Position = -1;
+        }
+
+        public string Name { get; set; }
+        public bool Enabled { get; set; }
+        public bool Visible { get; set; }
+        public bool UserEnabled { get; set; }
+        public int HelpContext { get; set; }
+        public int Position { get; set; }
+        public SoftKeyStates KeyState { get; set; }
+        public bool SelectedKeyState { get; set; }
+        public object ButtonData { get; set; }
+        public EventHandler Click { get; set; }
+        public EventHandler DisabledClick { get; set; }
+        public SoftKey SoftKey { get; protected set; }
+        public SoftPanelInfo PanelInfo { get; set; }
+
+        public string LabelText1 { get { return Line(_labels, 0); } set { SetLine(_labels, 0, value); } }
+        public string LabelText2 { get { return Line(_labels, 1); } set { SetLine(_labels, 1, value); } }
+        public string LabelText3 { get { return Line(_labels, 2); } set { SetLine(_labels, 2, value); } }
+        public string SupplementalText { get { return Line(_supplemental, 0); } set { SetLine(_supplemental, 0, value); } }
+        public string SupplementalText2 { get { return Line(_supplemental, 1); } set { SetLine(_supplemental, 1, value); } }
+
+        public void SetMultilineLabels(params string[] labels) {
+            SetLines(_labels, labels);
+        }
+
+        public void SetMultilineSupplemental(params string[] lines) {
+            SetLines(_supplemental, lines);
+        }
+
+        public string Label {
+            get { return Join(_labels); }
+        }
+
+        public virtual string StateText {
+            get { return Join(_supplemental); }
+        }
+
+        public void Press() {
+            if (!Enabled) {
+                if (DisabledClick != null) DisabledClick(this, EventArgs.Empty);
+                return;
+            }
+            OnPress();
+        }
+
+        /// <summary>What a press of an enabled key does; the base runs the Click handlers.</summary>
+        protected virtual void OnPress() {
+            RaiseClick();
+        }
+
+        protected void RaiseClick() {
+            if (Click != null) Click(this, EventArgs.Empty);
+        }
+
+        /// <summary>Opens the given panel through the panel manager that shows this key's panel.</summary>
+        protected void OpenBranch(SoftPanelActivationInfo context) {
+            if (context == null) return;
+            SoftPanelContainer container = PanelInfo == null ? null : PanelInfo.ParentControl as SoftPanelContainer;
+            if (container == null) return;
+            if (context == SoftPanelInfo.ReturnToPrevious) {
+                container.Previous();
+            } else {
+                container.SetContext(context);
+            }
+        }
+
+        public override string ToString() {
+            return Label;
+        }
+
+        internal static string Join(List<string> lines) {
+            List<string> parts = new List<string>();
+            foreach (string l in lines) {
+                if (!string.IsNullOrEmpty(l)) parts.Add(l.Trim());
+            }
+            return string.Join(" ", parts.ToArray());
+        }
+
+        internal static void SetLines(List<string> target, string[] lines) {
+            target.Clear();
+            if (lines == null) return;
+            foreach (string l in lines) {
+                if (l == null) continue;
+                target.AddRange(l.Replace("\r", "").Split('\n'));
+            }
+        }
+
+        private static string Line(List<string> lines, int index) {
+            return index < lines.Count ? lines[index] : null;
+        }
+
+        private static void SetLine(List<string> lines, int index, string value) {
+            while (lines.Count <= index) lines.Add(null);
+            lines[index] = value;
+        }
+    }
+}
