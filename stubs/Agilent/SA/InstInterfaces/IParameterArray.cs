@@ -1,5 +1,16 @@
-// Stand-in for the host framework's Agilent.SA.InstInterfaces.IParameterArray (not part of this product's source).
+// Stand-in for the host's IParameterArray: a fixed number of parameters of one kind (per trace, per marker, ...).
+using System;
+using System.Collections;
+using Keysight.SA.Data;
+
 namespace Agilent.SA.InstInterfaces {
-    public interface IParameterArray {
+    public interface IParameterArray : IEnumerable {
+        string Name { get; }
+        int Size { get; }
+        int Count { get; }
+        Type ElementType { get; }
+        IParameter this[int index] { get; }
+        // Raised after any element's value changes; the sender is the element.
+        event EventHandler AfterValueChanged;
     }
 }

@@ -1,5 +1,9 @@
-// Stand-in for the host framework's Agilent.SA.InstInterfaces.IRelativeAmplitudeParameterArray (not part of this product's source).
+// Stand-in for the host's IRelativeAmplitudeParameterArray: relative amplitude settings by index.
+using Agilent.SA.InstInterfaces;
+using Keysight.SA.Data;
+
 namespace Agilent.SA.InstInterfaces {
-    public interface IRelativeAmplitudeParameterArray {
+    public interface IRelativeAmplitudeParameterArray : IDoubleParameterArray {
+        new IRelativeAmplitudeParameter this[int index] { get; }
     }
 }

@@ -1,5 +1,54 @@
-// Stand-in for the host framework's Keysight.SA.Data.DataDictionary (not part of this product's source).
+// Stand-in for the host's DataDictionary: holds a measurement's parameters (under their names) and other named data.
+using System.Collections.Generic;
+using Agilent.SA.InstInterfaces;
+
 namespace Keysight.SA.Data {
-    public class DataDictionary {
+    public class DataDictionary : IDataDictionary {
+        private readonly Dictionary<string, object> _entries = new Dictionary<string, object>();
+
+        // A missing name reads as null.
+        public object this[string name] {
+            get {
+                object value;
+                lock (DataObject.SyncRoot) {
+                    return name != null && _entries.TryGetValue(name, out value) ? value : null;
+                }
+            }
+            set {
+                lock (DataObject.SyncRoot) {
+                    _entries[name] = value;
+                }
+            }
+        }
+
+        public IEnumerable<string> Names {
+            get { return _entries.Keys; }
+        }
+
+        public void Add(IParameter p) { this[p.Name] = p; }
+
+        public void Add(string name, object value) { this[name] = value; }
+
+        public bool Contains(string name) {
+            lock (DataObject.SyncRoot) {
+                return name != null && _entries.ContainsKey(name);
+            }
+        }
+
+        // The entry as T; default(T) when it is missing or of another type.
+        public T SafeGet<T>(string name) {
+            object value = this[name];
+            return value is T ? (T)value : default(T);
+        }
+
+        public T SafeGetIfExists<T>(string name) { return SafeGet<T>(name); }
+
+        // The value of the entry (a parameter's Value, or the entry itself) as T.
+        public T SafeGetValue<T>(string name) {
+            object value = this[name];
+            IDataObject data = value as IDataObject;
+            if (data != null) value = data.Value;
+            return value is T ? (T)value : default(T);
+        }
     }
 }

@@ -1,5 +1,30 @@
-// Stand-in for the host framework's Keysight.SA.Data.EnumMemberInfo (not part of this product's source).
+// Stand-in for the host's EnumMemberInfo: one choice of an enum parameter, with its label and enabled state.
+using System;
+
 namespace Keysight.SA.Data {
     public class EnumMemberInfo {
+        private bool _enabled = true;
+
+        public EnumMemberInfo(object member) {
+            Member = member;
+            DisplayName = member == null ? "" : member.ToString();
+        }
+
+        public object Member { get; private set; }
+        public string DisplayName { get; set; }
+        public string DisabledErrorMessage { get; set; }
+
+        public event EventHandler EnabledChanged;
+
+        public bool Enabled {
+            get { return _enabled; }
+            set {
+                if (_enabled == value) return;
+                _enabled = value;
+                EnabledChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public override string ToString() { return DisplayName; }
     }
 }

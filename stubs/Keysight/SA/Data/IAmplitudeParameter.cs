@@ -1,5 +1,5 @@
-// Stand-in for the host framework's Keysight.SA.Data.IAmplitudeParameter (not part of this product's source).
+// Stand-in for the host's IAmplitudeParameter: a amplitude setting (dBm) within limits.
 namespace Keysight.SA.Data {
-    public interface IAmplitudeParameter {
+    public interface IAmplitudeParameter : IDoubleParameter {
     }
 }

@@ -1,5 +1,8 @@
-// Stand-in for the host framework's Keysight.SA.Data.IAmplitudeParameterArray (not part of this product's source).
+// Stand-in for the host's IAmplitudeParameterArray: amplitude settings by index.
+using Agilent.SA.InstInterfaces;
+
 namespace Keysight.SA.Data {
-    public interface IAmplitudeParameterArray {
+    public interface IAmplitudeParameterArray : IDoubleParameterArray {
+        new IAmplitudeParameter this[int index] { get; }
     }
 }

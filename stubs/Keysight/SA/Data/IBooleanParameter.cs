@@ -1,5 +1,5 @@
-// Stand-in for the host framework's Keysight.SA.Data.IBooleanParameter (not part of this product's source).
+// Stand-in for the host's IBooleanParameter: an on/off setting.
 namespace Keysight.SA.Data {
-    public interface IBooleanParameter {
+    public interface IBooleanParameter : IParameter<bool> {
     }
 }

@@ -1,5 +1,8 @@
-// Stand-in for the host framework's Keysight.SA.Data.IBooleanParameterArray (not part of this product's source).
+// Stand-in for the host's IBooleanParameterArray: on/off settings by index.
+using Agilent.SA.InstInterfaces;
+
 namespace Keysight.SA.Data {
-    public interface IBooleanParameterArray {
+    public interface IBooleanParameterArray : IParameterArray {
+        new IBooleanParameter this[int index] { get; }
     }
 }

@@ -1,5 +1,8 @@
-// Stand-in for the host framework's Keysight.SA.Data.IDoubleParameter (not part of this product's source).
+// Stand-in for the host's IDoubleParameter: a real-valued setting within limits.
 namespace Keysight.SA.Data {
-    public interface IDoubleParameter {
+    public interface IDoubleParameter : IParameter<double> {
+        double MinValue { get; set; }
+        double MaxValue { get; set; }
+        string Unit { get; set; }
     }
 }

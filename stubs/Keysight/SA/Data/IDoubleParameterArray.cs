@@ -1,5 +1,8 @@
-// Stand-in for the host framework's Keysight.SA.Data.IDoubleParameterArray (not part of this product's source).
+// Stand-in for the host's IDoubleParameterArray: real-valued settings by index.
+using Agilent.SA.InstInterfaces;
+
 namespace Keysight.SA.Data {
-    public interface IDoubleParameterArray {
+    public interface IDoubleParameterArray : IParameterArray {
+        new IDoubleParameter this[int index] { get; }
     }
 }

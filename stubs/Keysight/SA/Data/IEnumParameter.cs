@@ -1,5 +1,10 @@
-// Stand-in for the host framework's Keysight.SA.Data.IEnumParameter (not part of this product's source).
+// Stand-in for the host's IEnumParameter: a setting that takes one member of an enum, each member with its own enabled state.
+using System;
+
 namespace Keysight.SA.Data {
-    public interface IEnumParameter {
+    public interface IEnumParameter : IParameter {
+        Type EnumType { get; }
+        EnumMemberInfoHashtable Members { get; set; }
+        EnumMemberInfo GetEnumMemberInfo(object member);
     }
 }

@@ -1,5 +1,8 @@
-// Stand-in for the host framework's Keysight.SA.Data.IEnumParameterArray (not part of this product's source).
+// Stand-in for the host's IEnumParameterArray: enum settings by index.
+using Agilent.SA.InstInterfaces;
+
 namespace Keysight.SA.Data {
-    public interface IEnumParameterArray {
+    public interface IEnumParameterArray : IParameterArray {
+        new IEnumParameter this[int index] { get; }
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for the host framework's Keysight.SA.Data.IFrequencyParameter (not part of this product's source).
+// Stand-in for the host's IFrequencyParameter: a frequency setting (Hz) within limits.
 namespace Keysight.SA.Data {
-    public interface IFrequencyParameter {
+    public interface IFrequencyParameter : IDoubleParameter {
     }
 }

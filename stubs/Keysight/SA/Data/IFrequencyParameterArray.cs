@@ -1,5 +1,8 @@
-// Stand-in for the host framework's Keysight.SA.Data.IFrequencyParameterArray (not part of this product's source).
+// Stand-in for the host's IFrequencyParameterArray: frequency settings by index.
+using Agilent.SA.InstInterfaces;
+
 namespace Keysight.SA.Data {
-    public interface IFrequencyParameterArray {
+    public interface IFrequencyParameterArray : IDoubleParameterArray {
+        new IFrequencyParameter this[int index] { get; }
     }
 }

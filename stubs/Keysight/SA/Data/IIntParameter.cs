@@ -1,5 +1,7 @@
-// Stand-in for the host framework's Keysight.SA.Data.IIntParameter (not part of this product's source).
+// Stand-in for the host's IIntParameter: an integer setting within limits.
 namespace Keysight.SA.Data {
-    public interface IIntParameter {
+    public interface IIntParameter : IParameter<int> {
+        int MinValue { get; set; }
+        int MaxValue { get; set; }
     }
 }

@@ -1,5 +1,8 @@
-// Stand-in for the host framework's Keysight.SA.Data.IIntParameterArray (not part of this product's source).
+// Stand-in for the host's IIntParameterArray: integer settings by index.
+using Agilent.SA.InstInterfaces;
+
 namespace Keysight.SA.Data {
-    public interface IIntParameterArray {
+    public interface IIntParameterArray : IParameterArray {
+        new IIntParameter this[int index] { get; }
     }
 }

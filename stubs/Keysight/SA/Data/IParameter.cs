@@ -1,5 +1,8 @@
-// Stand-in for the host framework's Keysight.SA.Data.IParameter (not part of this product's source).
+// Stand-in for the host's IParameter: a measurement setting with a value, a label and change events.
 namespace Keysight.SA.Data {
-    public interface IParameter {
+    public interface IParameter : IDataObject {
+        string DisplayName { get; set; }
+        string FormattedValue { get; }
+        string DisabledErrorMessage { get; set; }
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for the host framework's Keysight.SA.Data.IRelativeAmplitudeParameter (not part of this product's source).
+// Stand-in for the host's IRelativeAmplitudeParameter: a relative amplitude setting (dB) within limits.
 namespace Keysight.SA.Data {
-    public interface IRelativeAmplitudeParameter {
+    public interface IRelativeAmplitudeParameter : IDoubleParameter {
     }
 }

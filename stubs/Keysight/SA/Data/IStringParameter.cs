@@ -1,5 +1,5 @@
-// Stand-in for the host framework's Keysight.SA.Data.IStringParameter (not part of this product's source).
+// Stand-in for the host's IStringParameter: a text setting.
 namespace Keysight.SA.Data {
-    public interface IStringParameter {
+    public interface IStringParameter : IParameter<string> {
     }
 }

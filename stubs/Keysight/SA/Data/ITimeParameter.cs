@@ -1,5 +1,5 @@
-// Stand-in for the host framework's Keysight.SA.Data.ITimeParameter (not part of this product's source).
+// Stand-in for the host's ITimeParameter: a time setting (s) within limits.
 namespace Keysight.SA.Data {
-    public interface ITimeParameter {
+    public interface ITimeParameter : IDoubleParameter {
     }
 }

@@ -1,5 +1,8 @@
-// Stand-in for the host framework's Keysight.SA.Data.ITimeParameterArray (not part of this product's source).
+// Stand-in for the host's ITimeParameterArray: time settings by index.
+using Agilent.SA.InstInterfaces;
+
 namespace Keysight.SA.Data {
-    public interface ITimeParameterArray {
+    public interface ITimeParameterArray : IDoubleParameterArray {
+        new ITimeParameter this[int index] { get; }
     }
 }

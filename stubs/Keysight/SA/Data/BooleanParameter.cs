@@ -1,0 +1,11 @@
+// Stand-in for the host's BooleanParameter: holds an on/off value.
+namespace Keysight.SA.Data {
+    public class BooleanParameter : Parameter<bool>, IBooleanParameter {
+        public BooleanParameter(string name, bool value) : base(name, value) {
+        }
+
+        public override string FormattedValue {
+            get { return Value ? "On" : "Off"; }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for the host's BooleanParameterArray: on/off settings by index.
+namespace Keysight.SA.Data {
+    public class BooleanParameterArray : ParameterArray<BooleanParameter>, IBooleanParameterArray {
+        public BooleanParameterArray(string name, int count, bool value) : base(name, count, n => new BooleanParameter(n, value)) {
+        }
+
+        IBooleanParameter IBooleanParameterArray.this[int index] { get { return this[index]; } }
+    }
+}

@@ -1,0 +1,41 @@
+// Stand-in for the host's EnumParameter: holds one member of its enum (ints and names are taken as members).
+using System;
+
+namespace Keysight.SA.Data {
+    public class EnumParameter : Parameter<object>, IEnumParameter {
+        private EnumMemberInfoHashtable _members;
+
+        public EnumParameter(string name, Type enumType, object value) : base(name, ToMember(enumType, value)) {
+            EnumType = enumType;
+            _members = new EnumMemberInfoHashtable(enumType, null);
+        }
+
+        public Type EnumType { get; private set; }
+
+        public EnumMemberInfoHashtable Members {
+            get { return _members; }
+            set { _members = value; }
+        }
+
+        public EnumMemberInfo GetEnumMemberInfo(object member) {
+            return _members == null ? null : _members[ToMember(EnumType, member)] as EnumMemberInfo;
+        }
+
+        public override string FormattedValue {
+            get {
+                EnumMemberInfo info = GetEnumMemberInfo(Value);
+                return info != null ? info.DisplayName : Convert.ToString(Value);
+            }
+        }
+
+        protected override object Coerce(object value) { return ToMember(EnumType, value); }
+
+        protected override object FromObject(object value) { return ToMember(EnumType, value); }
+
+        private static object ToMember(Type enumType, object value) {
+            if (enumType == null || value == null || value.GetType() == enumType) return value;
+            if (value is string) return Enum.Parse(enumType, (string)value, true);
+            return Enum.ToObject(enumType, value);
+        }
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host's IntParameter: holds an integer within its limits.
+namespace Keysight.SA.Data {
+    public class IntParameter : NumericParameter<int>, IIntParameter {
+        public IntParameter(string name, int value, int min, int max) : base(name, value, min, max, "") {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for the host's IntParameterArray: integer settings by index, each within the limits.
+namespace Keysight.SA.Data {
+    public class IntParameterArray : ParameterArray<IntParameter>, IIntParameterArray {
+        public IntParameterArray(string name, int count, int value, int min, int max) : base(name, count, n => new IntParameter(n, value, min, max)) {
+        }
+
+        IIntParameter IIntParameterArray.this[int index] { get { return this[index]; } }
+    }
+}

@@ -1,0 +1,38 @@
+// Stand-in for the host's numeric parameter: a value kept within MinValue..MaxValue, shown with its unit.
+using System;
+using System.Globalization;
+
+namespace Keysight.SA.Data {
+    public abstract class NumericParameter<T> : Parameter<T> where T : IComparable<T> {
+        private T _min;
+        private T _max;
+
+        protected NumericParameter(string name, T value, T min, T max, string unit) : base(name, value) {
+            _min = min;
+            _max = max;
+            Unit = unit;
+        }
+
+        public string Unit { get; set; }
+
+        public T MinValue {
+            get { return _min; }
+            set { _min = value; Value = Value; }
+        }
+
+        public T MaxValue {
+            get { return _max; }
+            set { _max = value; Value = Value; }
+        }
+
+        protected override T Coerce(T value) {
+            if (value.CompareTo(_min) < 0) return _min;
+            if (value.CompareTo(_max) > 0) return _max;
+            return value;
+        }
+
+        public override string FormattedValue {
+            get { return UnitFormat.Format(Convert.ToDouble(Value, CultureInfo.InvariantCulture), Unit); }
+        }
+    }
+}

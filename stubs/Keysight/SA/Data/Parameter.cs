@@ -1,0 +1,66 @@
+// Stand-in for the host's parameter base: holds a named value, raises Before/AfterValueChanged only when it changes.
+using System;
+using System.Globalization;
+
+namespace Keysight.SA.Data {
+    public abstract class Parameter<T> : IParameter<T> {
+        private T _value;
+        private bool _enabled = true;
+
+        protected Parameter(string name, T value) {
+            Name = name;
+            DisplayName = name;
+            _value = value;
+            PreviousValue = value;
+        }
+
+        public string Name { get; private set; }
+        public string DisplayName { get; set; }
+        public string DisabledErrorMessage { get; set; }
+        public T PreviousValue { get; private set; }
+
+        public event EventHandler BeforeValueChanged;
+        public event EventHandler AfterValueChanged;
+        public event EventHandler EnabledChanged;
+
+        public T Value {
+            get { return _value; }
+            set {
+                T v = Coerce(value);
+                if (Equals(_value, v)) return;
+                BeforeValueChanged?.Invoke(this, EventArgs.Empty);
+                PreviousValue = _value;
+                _value = v;
+                AfterValueChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        object IDataObject.Value {
+            get { return Value; }
+            set { Value = FromObject(value); }
+        }
+
+        public bool Enabled {
+            get { return _enabled; }
+            set {
+                if (_enabled == value) return;
+                _enabled = value;
+                EnabledChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public virtual string FormattedValue {
+            get { return Convert.ToString(_value, CultureInfo.InvariantCulture); }
+        }
+
+        // Limits or choices the value must keep to.
+        protected virtual T Coerce(T value) { return value; }
+
+        protected virtual T FromObject(object value) {
+            if (value is T) return (T)value;
+            return (T)Convert.ChangeType(value, typeof(T), CultureInfo.InvariantCulture);
+        }
+
+        public override string ToString() { return FormattedValue; }
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host's RelativeAmplitudeParameter: holds a relative amplitude (dB) within its limits.
+namespace Keysight.SA.Data {
+    public class RelativeAmplitudeParameter : NumericParameter<double>, IRelativeAmplitudeParameter {
+        public RelativeAmplitudeParameter(string name, double value, double min, double max) : base(name, value, min, max, "dB") {
+        }
+    }
+}
