@@ -3,6 +3,7 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Application;
 using Agilent.SA.AppCommon;
 using Agilent.SA.Data;
+using Keysight.SA.Data;
 using Agilent.SA.InstInterfaces;
 using System.Windows.Forms;
 using Agilent.SA.Types;

@@ -8,7 +8,7 @@ using Agilent.SA.AppCommon;
 using Agilent.SA.Controls;
 using Agilent.SA.Types;
 using Agilent.SA.Application.CommonResourceCatalog;
-
+using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 using Agilent.SA.Application.ResourceCatalog;
 

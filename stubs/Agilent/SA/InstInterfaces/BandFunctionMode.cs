@@ -1,5 +1,10 @@
-// Stand-in for the host framework's Agilent.SA.InstInterfaces.BandFunctionMode (not part of this product's source).
+// Stand-in for the host's BandFunctionMode enum: the choices the code names.
 namespace Agilent.SA.InstInterfaces {
-    public class BandFunctionMode {
+    public enum BandFunctionMode {
+        Off,
+        Band,
+        Noise,
+        BandPower,
+        BandDensity
     }
 }

@@ -1,5 +1,10 @@
-// Stand-in for the host framework's Agilent.SA.InstInterfaces.TraceMathMode (not part of this product's source).
+// Stand-in for the host's TraceMathMode enum: the choices the code names.
 namespace Agilent.SA.InstInterfaces {
-    public class TraceMathMode {
+    public enum TraceMathMode {
+        Off,
+        OpMinusOp,
+        OpPlusOp,
+        OpPlusOffsetLog,
+        OpMinusOpLog
     }
 }

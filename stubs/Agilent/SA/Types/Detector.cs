@@ -1,5 +1,21 @@
-// Stand-in for the host framework's Agilent.SA.Types.Detector (not part of this product's source).
+// Stand-in for the host's Detector enum: the choices the code names.
 namespace Agilent.SA.Types {
-    public class Detector {
+    public enum Detector {
+        Normal,
+        Average,
+        EmiAverage,
+        MsAverage,
+        Peak,
+        AutoPeak,
+        QuasiPeak,
+        Sample,
+        Positive,
+        EMIAverage,
+        RMSAverage,
+        NegativePeak,
+        Error,
+        Rms,
+        PosPeak,
+        QPeak
     }
 }

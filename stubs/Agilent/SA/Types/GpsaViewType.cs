@@ -1,5 +1,26 @@
-// Stand-in for the host framework's Agilent.SA.Types.GpsaViewType (not part of this product's source).
+// Stand-in for the host's GpsaViewType enum: the choices the code names.
 namespace Agilent.SA.Types {
-    public class GpsaViewType {
+    public enum GpsaViewType {
+        Default,
+        ZoneSpan,
+        TraceZoom,
+        LimitTableEdit,
+        AmpcorTableEdit,
+        MPAdapterAmpcorTableEdit,
+        EscSelectSource,
+        EscOSCalc,
+        ExtMixSetup,
+        Spectrogram,
+        PeakTable,
+        MarkerTable,
+        BHPowVsAmplt,
+        BHPowVsFreq,
+        IF,
+        Zone,
+        Other,
+        Spectrum,
+        SpectrumModulation,
+        DensityClear,
+        DensityBlack
     }
 }

@@ -1,5 +1,6 @@
-// Stand-in for the host framework's Agilent.SA.Types.LteBWType (not part of this product's source).
+// Stand-in for the host's LteBWType enum: the choices the code names.
 namespace Agilent.SA.Types {
-    public class LteBWType {
+    public enum LteBWType {
+        LteNbIot
     }
 }

@@ -1,5 +1,10 @@
-// Stand-in for the host framework's Agilent.SA.Types.PreAdjustAttenMethod (not part of this product's source).
+// Stand-in for the host's PreAdjustAttenMethod enum: the choices the code names.
 namespace Agilent.SA.Types {
-    public class PreAdjustAttenMethod {
+    public enum PreAdjustAttenMethod {
+        Off,
+        MinLoss,
+        AdjustPreRFInputAtten,
+        ElecAtten,
+        MechAndElecAtten
     }
 }

@@ -1,5 +1,17 @@
-// Stand-in for the host framework's Agilent.SA.Types.Themes (not part of this product's source).
+// Stand-in for the host's Themes enum: the choices the code names.
 namespace Agilent.SA.Types {
-    public class Themes {
+    public enum Themes {
+        Normal,
+        Default,
+        Bubblegum,
+        Dark,
+        Classic,
+        Highlighter,
+        Light,
+        Black,
+        Outdoors,
+        Print,
+        DarkInverted,
+        OutdoorsChanged
     }
 }

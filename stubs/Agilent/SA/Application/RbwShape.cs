@@ -1,0 +1,9 @@
+// Stand-in for the host's RbwShape enum: the choices the code names.
+namespace Agilent.SA.Application {
+    public enum RbwShape {
+        FlatTop,
+        Channel,
+        Gaussian,
+        Flattop
+    }
+}

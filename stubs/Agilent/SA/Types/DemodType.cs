@@ -1,0 +1,10 @@
+// Stand-in for the host's DemodType enum: the choices the code names.
+namespace Agilent.SA.Types {
+    public enum DemodType {
+        Off,
+        AM,
+        FM,
+        PM,
+        FMS
+    }
+}

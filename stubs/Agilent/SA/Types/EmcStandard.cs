@@ -1,0 +1,6 @@
+// Stand-in for the host's EmcStandard enum: the choices the code names.
+namespace Agilent.SA.Types {
+    public enum EmcStandard {
+        EmiOff
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for the host's GateMethod enum: the choices the code names.
+namespace Agilent.SA.Types {
+    public enum GateMethod {
+        LO,
+        LevelTrigger,
+        FFT,
+        Video,
+        FFTSweep
+    }
+}

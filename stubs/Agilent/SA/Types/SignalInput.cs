@@ -1,0 +1,11 @@
+// Stand-in for the host's SignalInput enum: the choices the code names.
+namespace Agilent.SA.Types {
+    public enum SignalInput {
+        ExtMixer,
+        MemoryOnly,
+        Efeed,
+        BbiqPort,
+        Aux,
+        Auxiliary
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host's RadioDevice enum: the choices the code names.
+namespace Keysight.SA.Data {
+    public enum RadioDevice {
+        Ms,
+        Bts
+    }
+}
