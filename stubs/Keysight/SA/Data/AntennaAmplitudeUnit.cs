@@ -1,5 +1,46 @@
-// Stand-in for the host framework's Keysight.SA.Data.AntennaAmplitudeUnit (not part of this product's source).
+// Stand-in for the host's AntennaAmplitudeUnit enum: the choices the code names.
 namespace Keysight.SA.Data {
-    public class AntennaAmplitudeUnit {
+    public enum AntennaAmplitudeUnit {
+        DBm,
+        Watt,
+        DBmV,
+        DBmA,
+        DBuV,
+        Unknown,
+        DBuA,
+        Volt,
+        Ampere,
+        DBpW,
+        DBuV_meter,
+        DBuA_meter,
+        DBpT,
+        DBG,
+        A,
+        Dbm,
+        Dbmv,
+        Dbma,
+        Watts,
+        Volts,
+        Amperes,
+        DbuV,
+        DbuA,
+        DbpW,
+        dbm,
+        dBmV,
+        dBmA,
+        W,
+        V,
+        dBuV,
+        dBuA,
+        dBpW,
+        dBuVm,
+        dBuAm,
+        dBpT,
+        dBg,
+        dBuA_Antenna,
+        dbuVm,
+        dbuAm,
+        dbuA_Antenna,
+        dBG
     }
 }

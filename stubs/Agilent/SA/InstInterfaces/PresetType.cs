@@ -1,0 +1,6 @@
+// Stand-in for the host's PresetType enum: the choices the code names.
+namespace Agilent.SA.InstInterfaces {
+    public enum PresetType {
+        Mode
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host's PreampBand enum: the choices the code names.
+namespace Agilent.SA.Types {
+    public enum PreampBand {
+        LowBand,
+        FullBand
+    }
+}
