@@ -1,5 +1,10 @@
-// Stand-in for the host framework's Agilent.SA.InstInterfaces.AdcDitherEnumParam (not part of this product's source).
+// Stand-in for the host's AdcDitherEnumParam: the ADC dither (On, Off, High) parameter, an enum parameter of OnOffHighAuto.
+using Agilent.SA.Types;
+using Keysight.SA.Data;
+
 namespace Agilent.SA.InstInterfaces {
-    public class AdcDitherEnumParam {
+    public class AdcDitherEnumParam : EnumParameter<OnOffHighAuto> {
+        public AdcDitherEnumParam(string name, OnOffHighAuto value) : base(name, value) {
+        }
     }
 }

@@ -1,5 +1,7 @@
-// Stand-in for the host framework's Agilent.SA.InstInterfaces.IMarkerYParameter (not part of this product's source).
+// Stand-in for the host's IMarkerYParameter: a marker's Y readout (amplitude in the Y axis unit).
+using Keysight.SA.Data;
+
 namespace Agilent.SA.InstInterfaces {
-    public interface IMarkerYParameter {
+    public interface IMarkerYParameter : IAmplitudeParameter {
     }
 }

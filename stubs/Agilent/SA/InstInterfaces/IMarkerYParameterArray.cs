@@ -1,5 +1,8 @@
-// Stand-in for the host framework's Agilent.SA.InstInterfaces.IMarkerYParameterArray (not part of this product's source).
+// Stand-in for the host's IMarkerYParameterArray: marker Y values by marker index.
+using Keysight.SA.Data;
+
 namespace Agilent.SA.InstInterfaces {
-    public interface IMarkerYParameterArray {
+    public interface IMarkerYParameterArray : IDoubleParameterArray {
+        new IMarkerYParameter this[int index] { get; }
     }
 }

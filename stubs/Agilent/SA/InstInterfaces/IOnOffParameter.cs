@@ -1,5 +1,7 @@
-// Stand-in for the host framework's Agilent.SA.InstInterfaces.IOnOffParameter (not part of this product's source).
+// Stand-in for the host's IOnOffParameter: an On/Off setting that is also an enum parameter of OnOffValue.
+using Keysight.SA.Data;
+
 namespace Agilent.SA.InstInterfaces {
-    public interface IOnOffParameter {
+    public interface IOnOffParameter : IEnumParameter<OnOffValue> {
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the host's IParameterArray: a fixed number of parameters of one kind (per trace, per marker, ...).
+// Stand-in for the host's IParameterArray: a resizable row of parameters of one kind (per trace, per marker, ...).
 using System;
 using System.Collections;
 using Keysight.SA.Data;
@@ -6,11 +6,14 @@ using Keysight.SA.Data;
 namespace Agilent.SA.InstInterfaces {
     public interface IParameterArray : IEnumerable {
         string Name { get; }
-        int Size { get; }
+        string Key { get; set; }
+        int Size { get; set; }
         int Count { get; }
-        Type ElementType { get; }
         IParameter this[int index] { get; }
-        // Raised after any element's value changes; the sender is the element.
+        // The index of the element (a sender of an element's change event), or -1.
+        int FindIndex(object element);
+        // Raised around any element's value change; the sender is the element.
+        event EventHandler BeforeValueChanged;
         event EventHandler AfterValueChanged;
     }
 }

@@ -1,5 +1,8 @@
-// Stand-in for the host framework's Agilent.SA.InstInterfaces.IStringParameterArray (not part of this product's source).
+// Stand-in for the host's IStringParameterArray: text settings by index.
+using Keysight.SA.Data;
+
 namespace Agilent.SA.InstInterfaces {
-    public interface IStringParameterArray {
+    public interface IStringParameterArray : IParameterArray {
+        new IStringParameter this[int index] { get; }
     }
 }

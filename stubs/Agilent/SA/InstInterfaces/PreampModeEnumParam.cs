@@ -1,5 +1,10 @@
-// Stand-in for the host framework's Agilent.SA.InstInterfaces.PreampModeEnumParam (not part of this product's source).
+// Stand-in for the host's PreampModeEnumParam: the internal preamp mode parameter, an enum parameter of PreampMode.
+using Agilent.SA.Types;
+using Keysight.SA.Data;
+
 namespace Agilent.SA.InstInterfaces {
-    public class PreampModeEnumParam {
+    public class PreampModeEnumParam : EnumParameter<PreampMode> {
+        public PreampModeEnumParam(string name, PreampMode value) : base(name, value) {
+        }
     }
 }

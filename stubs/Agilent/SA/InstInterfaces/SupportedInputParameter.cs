@@ -1,5 +1,8 @@
-// Stand-in for the host framework's Agilent.SA.InstInterfaces.SupportedInputParameter (not part of this product's source).
+// Stand-in for the host's SupportedInputParameter: which signal inputs the instrument has (this stand-in has no baseband IQ input unless told).
 namespace Agilent.SA.InstInterfaces {
     public class SupportedInputParameter {
+        public SupportedInputParameter(bool supportsBbiq) { SupportsBBIQ = supportsBbiq; }
+
+        public bool SupportsBBIQ { get; private set; }
     }
 }

@@ -1,7 +1,21 @@
-// Stand-in for the host's AmplitudeParameter: holds a amplitude (dBm) within its limits.
+// Stand-in for the host's AmplitudeParameter: holds an amplitude (dBm, or the unit of its AmplitudeUnit parameter) within its limits.
 namespace Keysight.SA.Data {
     public class AmplitudeParameter : NumericParameter<double>, IAmplitudeParameter {
+        public AmplitudeParameter() : this("", 0, double.MinValue, double.MaxValue) {
+        }
+
         public AmplitudeParameter(string name, double value, double min, double max) : base(name, value, min, max, "dBm") {
+        }
+
+        public IAmplitudeUnitParameter AmplitudeUnit { get; set; }
+        public IImpedanceParameter Impedance { get; set; }
+
+        public override string FormattedValue {
+            get {
+                if (AmplitudeUnit == null) return base.FormattedValue;
+                string v = Accuracy != null ? Accuracy.Format(Value) : UnitFormat.Format(Value, "");
+                return v + " " + AmplitudeUnit.FormattedValue;
+            }
         }
     }
 }

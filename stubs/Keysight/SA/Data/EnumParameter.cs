@@ -7,10 +7,12 @@ namespace Keysight.SA.Data {
 
         public EnumParameter(string name, Type enumType, object value) : base(name, ToMember(enumType, value)) {
             EnumType = enumType;
+            DefaultValue = Value;
             _members = new EnumMemberInfoHashtable(enumType, null);
         }
 
         public Type EnumType { get; private set; }
+        public object DefaultValue { get; set; }
 
         public EnumMemberInfoHashtable Members {
             get { return _members; }

@@ -1,5 +1,7 @@
-// Stand-in for the host's IAmplitudeParameter: a amplitude setting (dBm) within limits.
+// Stand-in for the host's IAmplitudeParameter: an amplitude setting, shown in the unit of its amplitude-unit parameter.
 namespace Keysight.SA.Data {
     public interface IAmplitudeParameter : IDoubleParameter {
+        IAmplitudeUnitParameter AmplitudeUnit { get; set; }
+        IImpedanceParameter Impedance { get; set; }
     }
 }

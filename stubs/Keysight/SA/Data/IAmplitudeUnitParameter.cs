@@ -1,5 +1,5 @@
-// Stand-in for the host framework's Keysight.SA.Data.IAmplitudeUnitParameter (not part of this product's source).
+// Stand-in for the host's IAmplitudeUnitParameter: the Y axis unit choice (an enum parameter of AntennaAmplitudeUnit).
 namespace Keysight.SA.Data {
-    public interface IAmplitudeUnitParameter {
+    public interface IAmplitudeUnitParameter : IEnumParameter {
     }
 }

@@ -4,6 +4,7 @@ using System;
 namespace Keysight.SA.Data {
     public interface IEnumParameter : IParameter {
         Type EnumType { get; }
+        object DefaultValue { get; set; }
         EnumMemberInfoHashtable Members { get; set; }
         EnumMemberInfo GetEnumMemberInfo(object member);
     }

@@ -1,5 +1,7 @@
-// Stand-in for the host framework's Keysight.SA.Data.IListParameter (not part of this product's source).
+// Stand-in for the host's IListParameter: a list of values (limit line points, descriptions, ...), each row formatted like ElementType.
 namespace Keysight.SA.Data {
-    public interface IListParameter {
+    public interface IListParameter : IParameter {
+        new ParameterList Value { get; }
+        IParameter ElementType { get; }
     }
 }

@@ -1,5 +1,8 @@
-// Stand-in for the host framework's Keysight.SA.Data.IListParameterArray (not part of this product's source).
+// Stand-in for the host's IListParameterArray: list parameters by index (one per limit line, ...).
+using Agilent.SA.InstInterfaces;
+
 namespace Keysight.SA.Data {
-    public interface IListParameterArray {
+    public interface IListParameterArray : IParameterArray {
+        new IListParameter this[int index] { get; }
     }
 }

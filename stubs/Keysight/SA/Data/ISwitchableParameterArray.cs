@@ -1,5 +1,7 @@
-// Stand-in for the host framework's Keysight.SA.Data.ISwitchableParameterArray (not part of this product's source).
+// Stand-in for the host's ISwitchableParameterArray: switchable parameters by index (marker Y container, ...).
 namespace Keysight.SA.Data {
     public interface ISwitchableParameterArray {
+        int Size { get; }
+        ISwitchableParameter this[int index] { get; }
     }
 }

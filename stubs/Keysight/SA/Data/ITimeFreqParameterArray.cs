@@ -1,5 +1,6 @@
-// Stand-in for the host framework's Keysight.SA.Data.ITimeFreqParameterArray (not part of this product's source).
+// Stand-in for the host's ITimeFreqParameterArray: time-or-frequency values by index (marker X, peak list X, ...).
 namespace Keysight.SA.Data {
-    public interface ITimeFreqParameterArray {
+    public interface ITimeFreqParameterArray : IDoubleParameterArray {
+        new ITimeFreqParameter this[int index] { get; }
     }
 }

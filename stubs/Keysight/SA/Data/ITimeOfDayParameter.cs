@@ -1,5 +1,6 @@
-// Stand-in for the host framework's Keysight.SA.Data.ITimeOfDayParameter (not part of this product's source).
+// Stand-in for the host's ITimeOfDayParameter: a time of day, held as seconds after midnight.
 namespace Keysight.SA.Data {
-    public interface ITimeOfDayParameter {
+    public interface ITimeOfDayParameter : IDoubleParameter {
+        string FormattedString { get; }
     }
 }

@@ -14,6 +14,7 @@ namespace Keysight.SA.Data {
         }
 
         public string Unit { get; set; }
+        public IAccuracy Accuracy { get; set; }
 
         public T MinValue {
             get { return _min; }
@@ -32,7 +33,11 @@ namespace Keysight.SA.Data {
         }
 
         public override string FormattedValue {
-            get { return UnitFormat.Format(Convert.ToDouble(Value, CultureInfo.InvariantCulture), Unit); }
+            get {
+                double v = Convert.ToDouble(Value, CultureInfo.InvariantCulture);
+                if (Accuracy == null) return UnitFormat.Format(v, Unit);
+                return string.IsNullOrEmpty(Unit) ? Accuracy.Format(v) : Accuracy.Format(v) + " " + Unit;
+            }
         }
     }
 }

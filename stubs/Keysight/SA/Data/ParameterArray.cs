@@ -7,21 +7,37 @@ using Agilent.SA.InstInterfaces;
 namespace Keysight.SA.Data {
     public abstract class ParameterArray<TElem> : IParameterArray where TElem : class, IParameter {
         private readonly List<TElem> _elements = new List<TElem>();
+        private readonly Func<string, TElem> _create;
 
         protected ParameterArray(string name, int count, Func<string, TElem> create) {
             Name = name;
-            for (int i = 0; i < count; i++) {
-                TElem e = create(name + "[" + i + "]");
-                e.BeforeValueChanged += OnElementBeforeValueChanged;
-                e.AfterValueChanged += OnElementAfterValueChanged;
-                _elements.Add(e);
-            }
+            Key = name;
+            _create = create;
+            Size = count;
         }
 
         public string Name { get; private set; }
-        public int Size { get { return _elements.Count; } }
+        public string Key { get; set; }
         public int Count { get { return _elements.Count; } }
-        public Type ElementType { get { return typeof(TElem); } }
+
+        // Growing adds elements made like the first ones; shrinking drops the last ones.
+        public int Size {
+            get { return _elements.Count; }
+            set {
+                while (_elements.Count < value) {
+                    TElem e = _create(Name + "[" + _elements.Count + "]");
+                    e.BeforeValueChanged += OnElementBeforeValueChanged;
+                    e.AfterValueChanged += OnElementAfterValueChanged;
+                    _elements.Add(e);
+                }
+                while (_elements.Count > Math.Max(0, value)) {
+                    TElem e = _elements[_elements.Count - 1];
+                    e.BeforeValueChanged -= OnElementBeforeValueChanged;
+                    e.AfterValueChanged -= OnElementAfterValueChanged;
+                    _elements.RemoveAt(_elements.Count - 1);
+                }
+            }
+        }
 
         public TElem this[int index] { get { return _elements[index]; } }
 
@@ -34,7 +50,7 @@ namespace Keysight.SA.Data {
 
         private void OnElementAfterValueChanged(object sender, EventArgs e) { AfterValueChanged?.Invoke(sender, e); }
 
-        public int IndexOf(TElem element) { return _elements.IndexOf(element); }
+        public int FindIndex(object element) { return _elements.IndexOf(element as TElem); }
 
         public IEnumerator GetEnumerator() { return _elements.GetEnumerator(); }
     }

@@ -1,0 +1,29 @@
+// Stand-in for the host's keyed parameter base: one parameter per key (an LXI event name), made when the key is first asked for.
+using System;
+using System.Collections.Generic;
+using Keysight.SA.Data;
+
+namespace Agilent.SA.InstInterfaces {
+    public abstract class KeyedParameter {
+        private readonly Dictionary<string, IParameter> _items = new Dictionary<string, IParameter>();
+        private readonly Func<string, IParameter> _create;
+
+        protected KeyedParameter(string name, Func<string, IParameter> create) {
+            Name = name;
+            _create = create;
+        }
+
+        public string Name { get; private set; }
+
+        public IEnumerable<string> Keys { get { return _items.Keys; } }
+
+        public IParameter GetKeyedParameter(string key) {
+            IParameter p;
+            if (!_items.TryGetValue(key, out p)) {
+                p = _create(Name + "." + key);
+                _items[key] = p;
+            }
+            return p;
+        }
+    }
+}

@@ -1,0 +1,5 @@
+// Stand-in for the host's INumericParameter: a parameter holding a number (what an active-function key edits).
+namespace Keysight.SA.Data {
+    public interface INumericParameter : IParameter {
+    }
+}

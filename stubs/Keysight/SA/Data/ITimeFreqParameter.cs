@@ -1,0 +1,12 @@
+// Stand-in for the host's ITimeFreqParameter: a value that is a frequency or a time, as its InternalUnit says.
+using Agilent.SA.Types;
+
+namespace Keysight.SA.Data {
+    public interface ITimeFreqParameter : IDoubleParameter {
+        TimeFrequencyUnit InternalUnit { get; set; }
+        string FormatString { get; set; }
+        IAccuracy FrequencyAccuracy { get; set; }
+        IAccuracy TimeAccuracy { get; set; }
+        Precision FrequencyPrecision { get; set; }
+    }
+}

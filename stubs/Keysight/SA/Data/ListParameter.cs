@@ -1,0 +1,52 @@
+// Stand-in for the host's ListParameter: holds rows of values; raises its change events when the rows are changed through it.
+using System;
+using System.Collections;
+
+namespace Keysight.SA.Data {
+    public class ListParameter : IListParameter {
+        private readonly ParameterList _rows;
+        private bool _enabled = true;
+
+        public ListParameter(string name, Type itemType, IParameter elementType) {
+            Name = name;
+            DisplayName = name;
+            ElementType = elementType;
+            _rows = new ParameterList(itemType);
+        }
+
+        public string Name { get; private set; }
+        public string DisplayName { get; set; }
+        public string DisabledErrorMessage { get; set; }
+        public IParameter ElementType { get; private set; }
+        public ParameterList Value { get { return _rows; } }
+
+        public event EventHandler BeforeValueChanged;
+        public event EventHandler AfterValueChanged;
+        public event EventHandler EnabledChanged;
+
+        // Setting replaces all rows.
+        object IDataObject.Value {
+            get { return _rows; }
+            set {
+                BeforeValueChanged?.Invoke(this, EventArgs.Empty);
+                _rows.Clear();
+                IEnumerable rows = value as IEnumerable;
+                if (rows != null) foreach (object row in rows) _rows.Add(row);
+                AfterValueChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public bool Enabled {
+            get { return _enabled; }
+            set {
+                if (_enabled == value) return;
+                _enabled = value;
+                EnabledChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public string FormattedValue { get { return _rows.Count + " rows"; } }
+
+        public override string ToString() { return FormattedValue; }
+    }
+}

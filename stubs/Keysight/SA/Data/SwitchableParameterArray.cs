@@ -1,0 +1,14 @@
+// Stand-in for the host's SwitchableParameterArray: holds switchable parameters by index.
+using System.Collections.Generic;
+
+namespace Keysight.SA.Data {
+    public class SwitchableParameterArray : ISwitchableParameterArray {
+        private readonly List<ISwitchableParameter> _items;
+
+        public SwitchableParameterArray(params ISwitchableParameter[] items) { _items = new List<ISwitchableParameter>(items); }
+
+        public int Size { get { return _items.Count; } }
+
+        public ISwitchableParameter this[int index] { get { return _items[index]; } }
+    }
+}
