@@ -4,8 +4,12 @@ using System;
 namespace Keysight.SA.Data {
     public interface IDataObject {
         string Name { get; }
+        // The name the data dictionary holds it under.
+        string Key { get; set; }
         object Value { get; set; }
         bool Enabled { get; set; }
+        // Raised on every write of the value, changed or not.
+        event EventHandler DataTouched;
         event EventHandler BeforeValueChanged;
         event EventHandler AfterValueChanged;
         event EventHandler EnabledChanged;

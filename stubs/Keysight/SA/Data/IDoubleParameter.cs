@@ -1,9 +1,15 @@
 // Stand-in for the host's IDoubleParameter: a real-valued setting within limits.
+using System;
+
 namespace Keysight.SA.Data {
     public interface IDoubleParameter : IParameter<double>, INumericParameter {
         double MinValue { get; set; }
         double MaxValue { get; set; }
         string Unit { get; set; }
         IAccuracy Accuracy { get; set; }
+        // How FormattedValue writes the value: "{0:A4}Hz" is 4 decimals with an engineering prefix, then the unit.
+        string FormatString { get; set; }
+        event EventHandler MinValueChanged;
+        event EventHandler MaxValueChanged;
     }
 }

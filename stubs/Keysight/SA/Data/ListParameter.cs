@@ -9,17 +9,20 @@ namespace Keysight.SA.Data {
 
         public ListParameter(string name, Type itemType, IParameter elementType) {
             Name = name;
+            Key = name;
             DisplayName = name;
             ElementType = elementType;
             _rows = new ParameterList(itemType);
         }
 
         public string Name { get; private set; }
+        public string Key { get; set; }
         public string DisplayName { get; set; }
         public string DisabledErrorMessage { get; set; }
         public IParameter ElementType { get; private set; }
         public ParameterList Value { get { return _rows; } }
 
+        public event EventHandler DataTouched;
         public event EventHandler BeforeValueChanged;
         public event EventHandler AfterValueChanged;
         public event EventHandler EnabledChanged;
@@ -28,6 +31,7 @@ namespace Keysight.SA.Data {
         object IDataObject.Value {
             get { return _rows; }
             set {
+                DataTouched?.Invoke(this, EventArgs.Empty);
                 BeforeValueChanged?.Invoke(this, EventArgs.Empty);
                 _rows.Clear();
                 IEnumerable rows = value as IEnumerable;

@@ -15,15 +15,29 @@ namespace Keysight.SA.Data {
 
         public string Unit { get; set; }
         public IAccuracy Accuracy { get; set; }
+        public string FormatString { get; set; }
+
+        public event EventHandler MinValueChanged;
+        public event EventHandler MaxValueChanged;
 
         public T MinValue {
             get { return _min; }
-            set { _min = value; Value = Value; }
+            set {
+                if (Equals(_min, value)) return;
+                _min = value;
+                MinValueChanged?.Invoke(this, EventArgs.Empty);
+                Value = Value;
+            }
         }
 
         public T MaxValue {
             get { return _max; }
-            set { _max = value; Value = Value; }
+            set {
+                if (Equals(_max, value)) return;
+                _max = value;
+                MaxValueChanged?.Invoke(this, EventArgs.Empty);
+                Value = Value;
+            }
         }
 
         protected override T Coerce(T value) {
@@ -35,6 +49,7 @@ namespace Keysight.SA.Data {
         public override string FormattedValue {
             get {
                 double v = Convert.ToDouble(Value, CultureInfo.InvariantCulture);
+                if (!string.IsNullOrEmpty(FormatString)) return UnitFormat.FormatWith(FormatString, v);
                 if (Accuracy == null) return UnitFormat.Format(v, Unit);
                 return string.IsNullOrEmpty(Unit) ? Accuracy.Format(v) : Accuracy.Format(v) + " " + Unit;
             }

@@ -9,16 +9,19 @@ namespace Keysight.SA.Data {
 
         protected Parameter(string name, T value) {
             Name = name;
+            Key = name;
             DisplayName = name;
             _value = value;
             PreviousValue = value;
         }
 
         public string Name { get; private set; }
+        public string Key { get; set; }
         public string DisplayName { get; set; }
         public string DisabledErrorMessage { get; set; }
         public T PreviousValue { get; private set; }
 
+        public event EventHandler DataTouched;
         public event EventHandler BeforeValueChanged;
         public event EventHandler AfterValueChanged;
         public event EventHandler EnabledChanged;
@@ -27,6 +30,7 @@ namespace Keysight.SA.Data {
             get { return _value; }
             set {
                 T v = Coerce(value);
+                DataTouched?.Invoke(this, EventArgs.Empty);
                 if (Equals(_value, v)) return;
                 BeforeValueChanged?.Invoke(this, EventArgs.Empty);
                 PreviousValue = _value;

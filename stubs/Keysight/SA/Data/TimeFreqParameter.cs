@@ -23,9 +23,5 @@ namespace Keysight.SA.Data {
         public IAccuracy FrequencyAccuracy { get; set; }
         public IAccuracy TimeAccuracy { get; set; }
         public Precision FrequencyPrecision { get; set; }
-
-        public override string FormattedValue {
-            get { return UnitFormat.Format(Value, Unit); }
-        }
     }
 }
