@@ -1,6 +1,5 @@
 // Namespaces of the host framework that MeasPresentation imports but takes no type from in the built files.
 namespace Agilent.SA.App { internal static class NamespaceMarker { } }
-namespace Agilent.SA.AppCommon.SoftPanelContainer { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.AmplitudeSpec { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.BlockResources { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.CommonResourceCatalog { internal static class NamespaceMarker { } }

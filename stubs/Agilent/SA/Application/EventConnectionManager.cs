@@ -1,5 +1,49 @@
-// Stand-in for the host framework's Agilent.SA.Application.EventConnectionManager (not part of this product's source).
+// Stand-in for the host's EventConnectionManager: keeps parameter/handler pairs and hooks them to AfterValueChanged only while connected.
+using System;
+using System.Collections.Generic;
+using Keysight.SA.Data;
+
 namespace Agilent.SA.Application {
     public class EventConnectionManager {
+        private readonly List<KeyValuePair<IDataObject, EventHandler>> _entries = new List<KeyValuePair<IDataObject, EventHandler>>();
+        private bool _connected;
+
+        public bool Connected {
+            get { return _connected; }
+        }
+
+        public void Add(IDataObject param, EventHandler handler) {
+            if (param == null || handler == null)
+                return;
+            _entries.Add(new KeyValuePair<IDataObject, EventHandler>(param, handler));
+            if (_connected)
+                param.AfterValueChanged += handler;
+        }
+
+        public void Remove(IDataObject param) {
+            for (int i = _entries.Count - 1; i >= 0; i--) {
+                if (_entries[i].Key == param) {
+                    if (_connected)
+                        param.AfterValueChanged -= _entries[i].Value;
+                    _entries.RemoveAt(i);
+                }
+            }
+        }
+
+        public void Connect() {
+            if (_connected)
+                return;
+            _connected = true;
+            foreach (KeyValuePair<IDataObject, EventHandler> e in _entries)
+                e.Key.AfterValueChanged += e.Value;
+        }
+
+        public void Disconnect() {
+            if (!_connected)
+                return;
+            _connected = false;
+            foreach (KeyValuePair<IDataObject, EventHandler> e in _entries)
+                e.Key.AfterValueChanged -= e.Value;
+        }
     }
 }

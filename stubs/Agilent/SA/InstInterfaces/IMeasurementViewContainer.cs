@@ -1,5 +1,8 @@
-// Stand-in for the host framework's Agilent.SA.InstInterfaces.IMeasurementViewContainer (not part of this product's source).
+// Stand-in for the host's IMeasurementViewContainer: what other parts see of a measurement's screen.
+using Agilent.SA.Application;
+
 namespace Agilent.SA.InstInterfaces {
     public interface IMeasurementViewContainer {
+        EventConnectionManager EventConnectionManager { get; }
     }
 }

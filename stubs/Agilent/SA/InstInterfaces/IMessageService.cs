@@ -1,5 +1,9 @@
-// Stand-in for the host framework's Agilent.SA.InstInterfaces.IMessageService (not part of this product's source).
+// Stand-in for the host's message service: the status line where advisories and errors are posted.
 namespace Agilent.SA.InstInterfaces {
     public interface IMessageService {
+        void PostAdvisoryMsg(string message);
+        void PostErrorMsg(int errorNumber, string message);
+        void ClearAdvisoryMsg();
+        void ClearMsgLine();
     }
 }

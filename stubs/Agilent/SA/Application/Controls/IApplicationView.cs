@@ -1,5 +1,10 @@
-// Stand-in for the host framework's Agilent.SA.Application.Controls.IApplicationView (not part of this product's source).
+// Stand-in for the host's IApplicationView: the application window a measurement view lives in, with its soft panels and active function.
+using Agilent.SA.AppCommon;
+
 namespace Agilent.SA.Application.Controls {
     public interface IApplicationView {
+        SoftPanelContainer PanelBase { get; }
+        ActiveFunctionControl ActiveFunction { get; }
+        EventConnectionManager EventConnectionManager { get; }
     }
 }

@@ -1,5 +1,11 @@
-// Stand-in for the host framework's Agilent.SA.Application.Controls.LayoutType (not part of this product's source).
+// Stand-in for the host's LayoutType: how a results view arranges its result controls.
 namespace Agilent.SA.Application.Controls {
-    public class LayoutType {
+    public enum LayoutType {
+        // one control filling the view
+        Single,
+        // controls stacked top to bottom, heights from their DesiredSize
+        Horizontal2,
+        // controls side by side, widths from their DesiredSize
+        HorizontalMinMax,
     }
 }

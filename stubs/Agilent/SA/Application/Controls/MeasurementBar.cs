@@ -1,5 +1,315 @@
-// Stand-in for the host framework's Agilent.SA.Application.Controls.MeasurementBar (not part of this product's source).
+// Stand-in for the host's MeasurementBar: the settings bar at the top of a measurement view, a grid of text cells (columns A, B, E, F, G; rows 0-3) drawn plainly.
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using Agilent.SA.Graph;
+
 namespace Agilent.SA.Application.Controls {
-    public class MeasurementBar {
+    [System.ComponentModel.DesignerCategory("")]
+    public class MeasurementBar : UserControl {
+        public enum MeasBarState {
+            Normal,
+            Closed,
+        }
+
+        protected string _cellA0 = string.Empty;
+        protected FontStyle _cellA0Style = FontStyle.Regular;
+        protected string _cellA1 = string.Empty;
+        protected FontStyle _cellA1Style = FontStyle.Regular;
+        protected string _cellA2 = string.Empty;
+        protected FontStyle _cellA2Style = FontStyle.Regular;
+        protected string _cellA3 = string.Empty;
+        protected FontStyle _cellA3Style = FontStyle.Regular;
+        protected string _cellB0 = string.Empty;
+        protected FontStyle _cellB0Style = FontStyle.Regular;
+        protected string _cellB1 = string.Empty;
+        protected FontStyle _cellB1Style = FontStyle.Regular;
+        protected string _cellB2 = string.Empty;
+        protected FontStyle _cellB2Style = FontStyle.Regular;
+        protected string _cellB3 = string.Empty;
+        protected FontStyle _cellB3Style = FontStyle.Regular;
+        protected string _cellE0 = string.Empty;
+        protected FontStyle _cellE0Style = FontStyle.Regular;
+        protected string _cellE1 = string.Empty;
+        protected FontStyle _cellE1Style = FontStyle.Regular;
+        protected string _cellE2 = string.Empty;
+        protected FontStyle _cellE2Style = FontStyle.Regular;
+        protected string _cellF0 = string.Empty;
+        protected FontStyle _cellF0Style = FontStyle.Regular;
+        protected string _cellF1 = string.Empty;
+        protected FontStyle _cellF1Style = FontStyle.Regular;
+        protected string _cellF2 = string.Empty;
+        protected FontStyle _cellF2Style = FontStyle.Regular;
+        protected string _cellG0 = string.Empty;
+        protected FontStyle _cellG0Style = FontStyle.Regular;
+        protected string _cellG1 = string.Empty;
+        protected FontStyle _cellG1Style = FontStyle.Regular;
+        protected string _cellG2 = string.Empty;
+        protected FontStyle _cellG2Style = FontStyle.Regular;
+        protected string _cellAB = string.Empty;
+        protected FontStyle _cellABStyle = FontStyle.Regular;
+        private MeasBarState _barState = MeasBarState.Normal;
+
+        public MeasurementBar() {
+            SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
+            Dock = DockStyle.Top;
+            Height = 58;
+            CellVisible = true;
+        }
+
+        public MeasBarState BarState {
+            get { return _barState; }
+            set { _barState = value; RequestRedraw(); }
+        }
+
+        public bool CellVisible { get; set; }
+        public bool UseCellAB { get; set; }
+        public MetricsDisplayBase DefaultMetrics { get; set; }
+
+        public string CellA0 {
+            get { return _cellA0; }
+            set { _cellA0 = value ?? string.Empty; RequestRedraw(); }
+        }
+
+        public FontStyle CellA0Style {
+            get { return _cellA0Style; }
+            set { _cellA0Style = value; RequestRedraw(); }
+        }
+
+        public string CellA1 {
+            get { return _cellA1; }
+            set { _cellA1 = value ?? string.Empty; RequestRedraw(); }
+        }
+
+        public FontStyle CellA1Style {
+            get { return _cellA1Style; }
+            set { _cellA1Style = value; RequestRedraw(); }
+        }
+
+        public string CellA2 {
+            get { return _cellA2; }
+            set { _cellA2 = value ?? string.Empty; RequestRedraw(); }
+        }
+
+        public FontStyle CellA2Style {
+            get { return _cellA2Style; }
+            set { _cellA2Style = value; RequestRedraw(); }
+        }
+
+        public string CellA3 {
+            get { return _cellA3; }
+            set { _cellA3 = value ?? string.Empty; RequestRedraw(); }
+        }
+
+        public FontStyle CellA3Style {
+            get { return _cellA3Style; }
+            set { _cellA3Style = value; RequestRedraw(); }
+        }
+
+        public string CellB0 {
+            get { return _cellB0; }
+            set { _cellB0 = value ?? string.Empty; RequestRedraw(); }
+        }
+
+        public FontStyle CellB0Style {
+            get { return _cellB0Style; }
+            set { _cellB0Style = value; RequestRedraw(); }
+        }
+
+        public string CellB1 {
+            get { return _cellB1; }
+            set { _cellB1 = value ?? string.Empty; RequestRedraw(); }
+        }
+
+        public FontStyle CellB1Style {
+            get { return _cellB1Style; }
+            set { _cellB1Style = value; RequestRedraw(); }
+        }
+
+        public string CellB2 {
+            get { return _cellB2; }
+            set { _cellB2 = value ?? string.Empty; RequestRedraw(); }
+        }
+
+        public FontStyle CellB2Style {
+            get { return _cellB2Style; }
+            set { _cellB2Style = value; RequestRedraw(); }
+        }
+
+        public string CellB3 {
+            get { return _cellB3; }
+            set { _cellB3 = value ?? string.Empty; RequestRedraw(); }
+        }
+
+        public FontStyle CellB3Style {
+            get { return _cellB3Style; }
+            set { _cellB3Style = value; RequestRedraw(); }
+        }
+
+        public string CellE0 {
+            get { return _cellE0; }
+            set { _cellE0 = value ?? string.Empty; RequestRedraw(); }
+        }
+
+        public FontStyle CellE0Style {
+            get { return _cellE0Style; }
+            set { _cellE0Style = value; RequestRedraw(); }
+        }
+
+        public string CellE1 {
+            get { return _cellE1; }
+            set { _cellE1 = value ?? string.Empty; RequestRedraw(); }
+        }
+
+        public FontStyle CellE1Style {
+            get { return _cellE1Style; }
+            set { _cellE1Style = value; RequestRedraw(); }
+        }
+
+        public string CellE2 {
+            get { return _cellE2; }
+            set { _cellE2 = value ?? string.Empty; RequestRedraw(); }
+        }
+
+        public FontStyle CellE2Style {
+            get { return _cellE2Style; }
+            set { _cellE2Style = value; RequestRedraw(); }
+        }
+
+        public string CellF0 {
+            get { return _cellF0; }
+            set { _cellF0 = value ?? string.Empty; RequestRedraw(); }
+        }
+
+        public FontStyle CellF0Style {
+            get { return _cellF0Style; }
+            set { _cellF0Style = value; RequestRedraw(); }
+        }
+
+        public string CellF1 {
+            get { return _cellF1; }
+            set { _cellF1 = value ?? string.Empty; RequestRedraw(); }
+        }
+
+        public FontStyle CellF1Style {
+            get { return _cellF1Style; }
+            set { _cellF1Style = value; RequestRedraw(); }
+        }
+
+        public string CellF2 {
+            get { return _cellF2; }
+            set { _cellF2 = value ?? string.Empty; RequestRedraw(); }
+        }
+
+        public FontStyle CellF2Style {
+            get { return _cellF2Style; }
+            set { _cellF2Style = value; RequestRedraw(); }
+        }
+
+        public string CellG0 {
+            get { return _cellG0; }
+            set { _cellG0 = value ?? string.Empty; RequestRedraw(); }
+        }
+
+        public FontStyle CellG0Style {
+            get { return _cellG0Style; }
+            set { _cellG0Style = value; RequestRedraw(); }
+        }
+
+        public string CellG1 {
+            get { return _cellG1; }
+            set { _cellG1 = value ?? string.Empty; RequestRedraw(); }
+        }
+
+        public FontStyle CellG1Style {
+            get { return _cellG1Style; }
+            set { _cellG1Style = value; RequestRedraw(); }
+        }
+
+        public string CellG2 {
+            get { return _cellG2; }
+            set { _cellG2 = value ?? string.Empty; RequestRedraw(); }
+        }
+
+        public FontStyle CellG2Style {
+            get { return _cellG2Style; }
+            set { _cellG2Style = value; RequestRedraw(); }
+        }
+
+        public string CellAB {
+            get { return _cellAB; }
+            set { _cellAB = value ?? string.Empty; RequestRedraw(); }
+        }
+
+        public FontStyle CellABStyle {
+            get { return _cellABStyle; }
+            set { _cellABStyle = value; RequestRedraw(); }
+        }
+
+        /// <summary>The text of each cell, one line a cell ("A1: ..."), for a reader without a screen.</summary>
+        public string[] CellTexts() {
+            string[,] g = Grid();
+            System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string>();
+            string[] cols = { "A", "B", "E", "F", "G" };
+            for (int c = 0; c < cols.Length; c++)
+                for (int r = 0; r < 4; r++)
+                    if (!string.IsNullOrEmpty(g[c, r]))
+                        lines.Add(cols[c] + r + ": " + g[c, r]);
+            if (UseCellAB && _cellAB.Length > 0)
+                lines.Add("AB: " + _cellAB);
+            return lines.ToArray();
+        }
+
+        private string[,] Grid() {
+            return new string[,] {
+                { _cellA0, _cellA1, _cellA2, _cellA3 },
+                { _cellB0, _cellB1, _cellB2, _cellB3 },
+                { _cellE0, _cellE1, _cellE2, null },
+                { _cellF0, _cellF1, _cellF2, null },
+                { _cellG0, _cellG1, _cellG2, null },
+            };
+        }
+
+        private FontStyle[,] Styles() {
+            return new FontStyle[,] {
+                { _cellA0Style, _cellA1Style, _cellA2Style, _cellA3Style },
+                { _cellB0Style, _cellB1Style, _cellB2Style, _cellB3Style },
+                { _cellE0Style, _cellE1Style, _cellE2Style, FontStyle.Regular },
+                { _cellF0Style, _cellF1Style, _cellF2Style, FontStyle.Regular },
+                { _cellG0Style, _cellG1Style, _cellG2Style, FontStyle.Regular },
+            };
+        }
+
+        public void RequestRedraw() {
+            if (IsHandleCreated && !IsDisposed)
+                BeginInvoke((MethodInvoker)Invalidate);
+        }
+
+        protected override void OnPaint(PaintEventArgs e) {
+            base.OnPaint(e);
+            if (_barState == MeasBarState.Closed)
+                return;
+            System.Drawing.Graphics g = e.Graphics;
+            string[,] grid = Grid();
+            FontStyle[,] styles = Styles();
+            int cols = grid.GetLength(0) + (UseCellAB ? 1 : 0);
+            float colW = (float)Width / cols;
+            float rowH = System.Math.Max(10f, Height / 4f);
+            using (Brush b = new SolidBrush(ForeColor)) {
+                for (int c = 0; c < grid.GetLength(0); c++) {
+                    for (int r = 0; r < 4; r++) {
+                        string t = grid[c, r];
+                        if (string.IsNullOrEmpty(t))
+                            continue;
+                        using (Font f = new Font(Font, styles[c, r]))
+                            g.DrawString(t, f, b, new RectangleF(c * colW, r * rowH, colW, rowH));
+                    }
+                }
+                if (UseCellAB && _cellAB.Length > 0) {
+                    using (Font f = new Font(Font, _cellABStyle))
+                        g.DrawString(_cellAB, f, b, (cols - 1) * colW, 0);
+                }
+            }
+        }
     }
 }

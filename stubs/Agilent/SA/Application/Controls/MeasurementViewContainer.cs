@@ -1,5 +1,330 @@
-// Stand-in for the host framework's Agilent.SA.Application.Controls.MeasurementViewContainer (not part of this product's source).
+// Stand-in for the host's MeasurementViewContainer: one measurement's screen (measurement bar on top, results views below), its hard key dispatch, event connection and a draw timer.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using Agilent.SA.AppCommon;
+using Agilent.SA.InstInterfaces;
+using Keysight.SA.Data;
+
 namespace Agilent.SA.Application.Controls {
-    public class MeasurementViewContainer {
+    [System.ComponentModel.DesignerCategory("")]
+    public class MeasurementViewContainer : UserControl, IMeasurementViewContainer {
+        protected IDataDictionary _dataDictionary;
+        protected ResultsView _resultsView;
+        protected ResultsView _activeView;
+        protected IEnumParameter _themes;
+        protected IBooleanParameter _extMixViewState;
+
+        private readonly IMeasurement _measurement;
+        private readonly IApplicationView _parentView;
+        private readonly EventConnectionManager _eventConnectionManager = new EventConnectionManager();
+        private readonly List<ResultsView> _views = new List<ResultsView>();
+        private readonly Panel _body = new Panel();
+        private readonly Timer _drawTimer = new Timer();
+        private MeasurementBar _measurementBar;
+        private bool _active;
+
+        public MeasurementViewContainer(IMeasurement meas, IApplicationView parentView) {
+            _measurement = meas;
+            _parentView = parentView;
+            _dataDictionary = meas == null ? null : meas.DataDictionary;
+            if (_dataDictionary != null) {
+                if (_dataDictionary.Contains("Themes"))
+                    _themes = _dataDictionary.SafeGet<IEnumParameter>("Themes");
+                if (_dataDictionary.Contains("ExtMixViewState"))
+                    _extMixViewState = _dataDictionary.SafeGet<IBooleanParameter>("ExtMixViewState");
+            }
+            _body.Dock = DockStyle.Fill;
+            _body.Name = "ResultsArea";
+            _body.Resize += delegate { SetSize(); };
+            Controls.Add(_body);
+            _drawTimer.Interval = 100;
+            _drawTimer.Tick += delegate { if (_active) DrawResults(); };
+        }
+
+        #region Properties
+        public IMeasurement Measurement {
+            get { return _measurement; }
+        }
+
+        public IDataDictionary DataDictionary {
+            get { return _dataDictionary; }
+        }
+
+        public IApplicationView ParentView {
+            get { return _parentView; }
+        }
+
+        /// <summary>The parent view's soft panel manager.</summary>
+        public SoftPanelContainer PanelBase {
+            get { return _parentView == null ? null : _parentView.PanelBase; }
+        }
+
+        public ActiveFunctionControl ActiveFunction {
+            get { return _parentView == null ? null : _parentView.ActiveFunction; }
+        }
+
+        public EventConnectionManager EventConnectionManager {
+            get { return _eventConnectionManager; }
+        }
+
+        /// <summary>The bar shown at the top; setting it replaces the one shown.</summary>
+        public MeasurementBar MeasurementBar {
+            get { return _measurementBar; }
+            set {
+                if (_measurementBar == value)
+                    return;
+                if (_measurementBar != null)
+                    Controls.Remove(_measurementBar);
+                _measurementBar = value;
+                if (value != null) {
+                    value.Dock = DockStyle.Top;
+                    if (!Controls.Contains(value))
+                        Controls.Add(value);
+                }
+                _body.BringToFront();
+            }
+        }
+
+        /// <summary>Milliseconds between two DrawResults calls while the container is active.</summary>
+        public int Interval {
+            get { return _drawTimer.Interval; }
+            set { _drawTimer.Interval = System.Math.Max(1, value); }
+        }
+
+        public TerminationsProvider TerminationProvider { get; set; }
+
+        /// <summary>The panel opened on mode preset; null leaves the panel as it is.</summary>
+        public SoftPanelActivationInfo DefaultPanel { get; set; }
+
+        public bool IsActive {
+            get { return _active; }
+        }
+
+        public ResultsView CurrentView {
+            get { return _activeView; }
+        }
+
+        public int SelectedWindow {
+            get { return _activeView == null ? 1 : _activeView.SelectedWindow; }
+            set {
+                if (_activeView != null)
+                    _activeView.SelectedWindow = value;
+            }
+        }
+
+        public string ActiveLayoutName {
+            get { return _resultsView == null ? null : _resultsView.ActiveLayoutName; }
+        }
+
+        /// <summary>The size the results views have below the bar.</summary>
+        public Size ViewClientSize {
+            get { return _body.ClientSize; }
+        }
+        #endregion
+
+        #region Views and layouts
+        /// <summary>Creates the results view that lays out result controls by named layouts.</summary>
+        protected void UseSplitterLayout() {
+            if (_resultsView != null)
+                return;
+            _resultsView = new ResultsView();
+            _resultsView.Name = "SplitterResultsView";
+            AddView(_resultsView);
+            ActiveView(_resultsView);
+        }
+
+        protected void AddView(ResultsView view) {
+            if (view == null || _views.Contains(view))
+                return;
+            _views.Add(view);
+            view.Dock = DockStyle.Fill;
+            view.Visible = false;
+            _body.Controls.Add(view);
+        }
+
+        protected void ActiveView(ResultsView view) {
+            AddView(view);
+            foreach (ResultsView v in _views)
+                v.Visible = v == view;
+            _activeView = view;
+        }
+
+        protected void AddLayout(string layoutName, LayoutType layoutType, List<Control> results) {
+            UseSplitterLayout();
+            _resultsView.AddLayout(layoutName, layoutType, results);
+        }
+
+        protected void ActiveLayout(string layoutName, int activeWindow) {
+            UseSplitterLayout();
+            ActiveView(_resultsView);
+            _resultsView.ActiveLayout(layoutName, activeWindow);
+        }
+
+        protected void SizeLayout() {
+            if (_activeView != null)
+                _activeView.SizeLayout();
+        }
+
+        /// <summary>Sets the DesiredSize of the shown result controls, then lays them out.</summary>
+        protected virtual void SetSize() {
+            SizeLayout();
+        }
+
+        /// <summary>Binds the container's parts to this measurement; the base has nothing more to bind.</summary>
+        protected void UpdateAssociations() {
+            if (_measurementBar != null)
+                _measurementBar.Name = _measurementBar.Name ?? "MeasurementBar";
+        }
+        #endregion
+
+        #region Activation
+        /// <summary>Makes this the shown measurement: connects events and starts the draw timer.</summary>
+        internal void ActivateContainer() {
+            if (_active)
+                return;
+            _active = true;
+            ConnectEvents();
+            Activate();
+            ProcessApplicationViewActive();
+            _drawTimer.Start();
+        }
+
+        internal void DeactivateContainer() {
+            if (!_active)
+                return;
+            _active = false;
+            _drawTimer.Stop();
+            Inactivate();
+            DisconnectEvents();
+        }
+
+        protected virtual void Activate() {
+        }
+
+        protected virtual void Inactivate() {
+        }
+
+        protected virtual void ConnectEvents() {
+            _eventConnectionManager.Connect();
+        }
+
+        protected virtual void DisconnectEvents() {
+            _eventConnectionManager.Disconnect();
+        }
+
+        /// <summary>Called each time the application view shows this container.</summary>
+        protected virtual void ProcessApplicationViewActive() {
+        }
+
+        /// <summary>Mode preset: opens the default panel.</summary>
+        public virtual void DoModePreset() {
+            if (DefaultPanel != null && PanelBase != null)
+                PanelBase.SetContext(DefaultPanel);
+        }
+
+        /// <summary>Redraws the results; called by the draw timer every Interval ms while active.</summary>
+        protected virtual void DrawResults() {
+        }
+
+        public void Redraw() {
+            DrawResults();
+        }
+
+        protected virtual bool PromptAmpcorGroupBreakMsg() {
+            return false;
+        }
+
+        public virtual void DoAmpcorState(bool state) {
+        }
+
+        public virtual void DoMPAdapterAmpcorState(bool state) {
+        }
+
+        public virtual void DoExtMixViewState(bool state) {
+        }
+
+        protected override void Dispose(bool disposing) {
+            if (disposing) {
+                _drawTimer.Stop();
+                _drawTimer.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+        #endregion
+
+        #region Hard keys
+        /// <summary>
+        /// Runs the handler of a front-panel key: keyName "Frequency" calls ProcessFrequencyKey().
+        /// Returns false when no such key exists.
+        /// </summary>
+        public bool ProcessHardKey(string keyName) {
+            if (string.IsNullOrEmpty(keyName))
+                return false;
+            MethodInfo m = typeof(MeasurementViewContainer).GetMethod("Process" + keyName.Replace(" ", string.Empty) + "Key",
+                BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.IgnoreCase, null, Type.EmptyTypes, null);
+            if (m == null || !m.IsVirtual)
+                return false;
+            try {
+                m.Invoke(this, null);
+            } catch (TargetInvocationException e) {
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+            }
+            return true;
+        }
+
+        /// <summary>The names ProcessHardKey takes.</summary>
+        public static string[] HardKeyNames() {
+            List<string> names = new List<string>();
+            foreach (MethodInfo m in typeof(MeasurementViewContainer).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                if (m.IsVirtual && m.Name.StartsWith("Process") && m.Name.EndsWith("Key") && m.GetParameters().Length == 0)
+                    names.Add(m.Name.Substring(7, m.Name.Length - 10));
+            return names.ToArray();
+        }
+
+        protected virtual void ProcessFrequencyKey() { }
+        protected virtual void ProcessSpanKey() { }
+        protected virtual void ProcessAmplitudeKey() { }
+        protected virtual void ProcessBWKey() { }
+        protected virtual void ProcessSweepKey() { }
+        protected virtual void ProcessTraceKey() { }
+        protected virtual void ProcessMarkerKey() { }
+        protected virtual void ProcessMarkerFunctionKey() { }
+        protected virtual void ProcessNextMarkerKey() { }
+        protected virtual void ProcessPeakSearchKey() { }
+        protected virtual void ProcessMeasSetupKey() { }
+        protected virtual void ProcessMeasureKey() { }
+        protected virtual void ProcessTriggerKey() { }
+        protected virtual void ProcessViewDisplayKey() { }
+        protected virtual void ProcessInputOutputKey() { }
+        protected virtual void ProcessSourceKey() { }
+        protected virtual void ProcessAutoCoupleKey() { }
+        protected virtual void ProcessNextWindowKey() {
+            if (_activeView != null)
+                _activeView.NextWindow();
+        }
+        protected virtual void ProcessZoomKey() { }
+        protected virtual void ProcessSplitScreenKey() { }
+        protected virtual void ProcessSingleKey() { }
+        protected virtual void ProcessContinuousKey() { }
+        protected virtual void ProcessRestartKey() { }
+        protected virtual void ProcessModeKey() { }
+        protected virtual void ProcessModeSetupKey() { }
+        protected virtual void ProcessFileKey() { }
+        protected virtual void ProcessUpKey() { }
+        protected virtual void ProcessDownKey() { }
+        protected virtual void ProcessLeftKey() { }
+        protected virtual void ProcessRightKey() { }
+        protected virtual void ProcessEnterKey() { }
+        protected virtual void ProcessReturnKey() {
+            if (PanelBase != null)
+                PanelBase.Previous();
+        }
+        protected virtual void ProcessEscapeKey() { }
+        protected virtual void ProcessEscKey() { }
+        protected virtual void ProcessBackSpaceKey() { }
+        #endregion
     }
 }

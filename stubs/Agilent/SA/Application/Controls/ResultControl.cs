@@ -1,5 +1,73 @@
-// Stand-in for the host framework's Agilent.SA.Application.Controls.ResultControl (not part of this product's source).
+// Stand-in for the host's ResultControl: a UserControl holding one result (graph or table), with its own event connections and desired size.
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using Agilent.SA.Graph;
+
 namespace Agilent.SA.Application.Controls {
-    public class ResultControl {
+    [System.ComponentModel.DesignerCategory("")]
+    public class ResultControl : UserControl {
+        protected GroupBox _border;
+        private DisplayBase _defaultGraph;
+        private readonly EventConnectionManager _eventConnectionManager = new EventConnectionManager();
+        private bool _eventsConnected;
+
+        public ResultControl() {
+            _border = new GroupBox();
+            _border.Name = "_border";
+            _border.Dock = DockStyle.Fill;
+            _border.Visible = false;
+            Controls.Add(_border);
+            DesiredSize = new Size(100, 100);
+        }
+
+        public string ResultName { get; set; }
+        public string Caption { get; set; }
+        public Size DesiredSize { get; set; }
+        public MetricsDisplayBase DefaultMetrics { get; set; }
+
+        /// <summary>The graph this result draws into; it fills the control when added.</summary>
+        public DisplayBase DefaultGraph {
+            get { return _defaultGraph; }
+            set {
+                _defaultGraph = value;
+                if (value != null)
+                    value.Dock = DockStyle.Fill;
+            }
+        }
+
+        public EventConnectionManager EventConnectionManager {
+            get { return _eventConnectionManager; }
+        }
+
+        public bool EventsConnected {
+            get { return _eventsConnected; }
+        }
+
+        public void DoConnectEvents() {
+            if (_eventsConnected)
+                return;
+            _eventsConnected = true;
+            InitializeEvents();
+            Activate();
+        }
+
+        public void DoDisconnectEvents() {
+            if (!_eventsConnected)
+                return;
+            _eventsConnected = false;
+            UnInitializeEvents();
+        }
+
+        protected virtual void Activate() {
+        }
+
+        protected virtual void InitializeEvents() {
+            _eventConnectionManager.Connect();
+        }
+
+        protected virtual void UnInitializeEvents() {
+            _eventConnectionManager.Disconnect();
+        }
     }
 }

@@ -1,5 +1,156 @@
-// Stand-in for the host framework's Agilent.SA.Application.Controls.ResultsView (not part of this product's source).
+// Stand-in for the host's ResultsView: a UserControl that lays out result controls (windows) by named layouts and tracks the selected window.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+
 namespace Agilent.SA.Application.Controls {
-    public class ResultsView {
+    [System.ComponentModel.DesignerCategory("")]
+    public class ResultsView : UserControl {
+        private class Layout {
+            public LayoutType Type;
+            public List<Control> Controls;
+        }
+
+        protected DockingManager _dockingManager = new DockingManager();
+        private readonly Dictionary<string, Layout> _layouts = new Dictionary<string, Layout>();
+        private readonly List<Control> _windows = new List<Control>();
+        private string _activeLayoutName;
+        private int _selectedWindow = 1;
+
+        public event EventHandler<WindowEventArgs> ActiveResultWindowChanging;
+        public event EventHandler<WindowEventArgs> ActiveResultWindowChanged;
+
+        public ResultsView() {
+            Dock = DockStyle.Fill;
+        }
+
+        public string ViewName {
+            get { return Name; }
+        }
+
+        public string ActiveLayoutName {
+            get { return _activeLayoutName; }
+        }
+
+        /// <summary>The windows (result controls) shown now, in layout order.</summary>
+        public IList<Control> Windows {
+            get { return _windows.AsReadOnly(); }
+        }
+
+        /// <summary>1-based number of the selected window.</summary>
+        public int SelectedWindow {
+            get { return _selectedWindow; }
+            set {
+                if (value < 1 || value > System.Math.Max(1, _windows.Count) || value == _selectedWindow)
+                    return;
+                WindowEventArgs e = new WindowEventArgs(value);
+                if (ActiveResultWindowChanging != null)
+                    ActiveResultWindowChanging(this, e);
+                _selectedWindow = value;
+                if (ActiveResultWindowChanged != null)
+                    ActiveResultWindowChanged(this, e);
+                Invalidate(true);
+            }
+        }
+
+        public Control CurrentWindow {
+            get { return _selectedWindow >= 1 && _selectedWindow <= _windows.Count ? _windows[_selectedWindow - 1] : null; }
+            set {
+                int i = _windows.IndexOf(value);
+                if (i >= 0)
+                    SelectedWindow = i + 1;
+            }
+        }
+
+        public void NextWindow() {
+            if (_windows.Count > 1)
+                SelectedWindow = _selectedWindow % _windows.Count + 1;
+        }
+
+        /// <summary>Adds a window to the view shown as a single-layout view.</summary>
+        public void AddWindow(Control window) {
+            if (window == null || _windows.Contains(window))
+                return;
+            _windows.Add(window);
+            if (!Controls.Contains(window))
+                Controls.Add(window);
+            SizeLayout();
+        }
+
+        public bool FindLayout(string name) {
+            return name != null && _layouts.ContainsKey(name);
+        }
+
+        public void AddLayout(string name, LayoutType type, List<Control> results) {
+            _layouts[name] = new Layout { Type = type, Controls = new List<Control>(results) };
+        }
+
+        /// <summary>Shows the controls of the named layout; activeWindow is 1-based.</summary>
+        public void ActiveLayout(string name, int activeWindow) {
+            Layout layout;
+            if (!_layouts.TryGetValue(name, out layout))
+                return;
+            SuspendLayout();
+            foreach (Control c in _windows)
+                if (!layout.Controls.Contains(c))
+                    Controls.Remove(c);
+            _windows.Clear();
+            _windows.AddRange(layout.Controls);
+            foreach (Control c in _windows) {
+                c.Dock = DockStyle.None;
+                if (!Controls.Contains(c))
+                    Controls.Add(c);
+                c.Visible = true;
+            }
+            _activeLayoutName = name;
+            _selectedWindow = System.Math.Max(1, System.Math.Min(activeWindow, _windows.Count));
+            ResumeLayout(false);
+            SizeLayout();
+        }
+
+        /// <summary>Returns the view to its first window.</summary>
+        public void Preset() {
+            _selectedWindow = 1;
+        }
+
+        /// <summary>Places the shown windows from their DesiredSize, scaled to fill the view.</summary>
+        public void SizeLayout() {
+            if (_windows.Count == 0)
+                return;
+            Layout layout = null;
+            if (_activeLayoutName != null)
+                _layouts.TryGetValue(_activeLayoutName, out layout);
+            LayoutType type = layout == null ? LayoutType.Single : layout.Type;
+            Size client = ClientSize;
+            if (type == LayoutType.Single || _windows.Count == 1) {
+                foreach (Control c in _windows)
+                    c.Bounds = new Rectangle(Point.Empty, client);
+                return;
+            }
+            bool stacked = type == LayoutType.Horizontal2;
+            int total = 0;
+            foreach (Control c in _windows)
+                total += System.Math.Max(1, SizeOf(c, stacked));
+            int pos = 0;
+            int room = stacked ? client.Height : client.Width;
+            for (int i = 0; i < _windows.Count; i++) {
+                Control c = _windows[i];
+                int len = i == _windows.Count - 1 ? room - pos : room * System.Math.Max(1, SizeOf(c, stacked)) / total;
+                c.Bounds = stacked ? new Rectangle(0, pos, client.Width, len) : new Rectangle(pos, 0, len, client.Height);
+                pos += len;
+            }
+        }
+
+        private static int SizeOf(Control c, bool height) {
+            ResultControl rc = c as ResultControl;
+            Size s = rc != null ? rc.DesiredSize : c.Size;
+            return height ? s.Height : s.Width;
+        }
+
+        protected override void OnResize(EventArgs e) {
+            base.OnResize(e);
+            SizeLayout();
+        }
     }
 }

@@ -1,0 +1,17 @@
+// Stand-in for the third-party docking manager a results view holds: keeps the settings the views give it; layout is done by ResultsView.
+using System.ComponentModel;
+using System.IO;
+
+namespace Agilent.SA.Application.Controls {
+    public class DockingManager : Component, ISupportInitialize {
+        public int AutoHideTabHeight { get; set; }
+        public Stream DockLayoutStream { get; set; }
+        public bool EnableContextMenu { get; set; }
+
+        public void BeginInit() {
+        }
+
+        public void EndInit() {
+        }
+    }
+}

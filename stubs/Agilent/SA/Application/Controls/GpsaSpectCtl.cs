@@ -1,5 +1,0 @@
-// Stand-in for the host framework's Agilent.SA.Application.Controls.GpsaSpectCtl (not part of this product's source).
-namespace Agilent.SA.Application.Controls {
-    public class GpsaSpectCtl {
-    }
-}

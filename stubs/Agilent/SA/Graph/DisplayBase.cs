@@ -1,0 +1,157 @@
+// Stand-in for the host's graph control base: a WinForms control that draws a grid, its traces, markers and text plainly.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.Windows.Forms;
+
+namespace Agilent.SA.Graph {
+    [System.ComponentModel.DesignerCategory("")]
+    public class DisplayBase : Control {
+        private readonly List<GraphTrace> _traces = new List<GraphTrace>();
+        private readonly List<GraphMarker> _markers = new List<GraphMarker>();
+        private readonly GraphThemes _themes = new GraphThemes();
+        private static readonly Color[] TraceColors = { Color.Yellow, Color.Cyan, Color.Magenta, Color.LimeGreen, Color.RoyalBlue, Color.Orange };
+
+        public DisplayBase() : this(1) {
+        }
+
+        public DisplayBase(int numTraces) {
+            SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
+            Dock = DockStyle.Fill;
+            XDivisions = 10;
+            YDivisions = 10;
+            XUnit = "Hz";
+            YUnit = "dBm";
+            YTop = 0;
+            YBottom = -100;
+            XStart = 0;
+            XStop = 1;
+            TitleVisible = true;
+            NumTraces = numTraces;
+        }
+
+        public int NumTraces {
+            get { return _traces.Count; }
+            set {
+                while (_traces.Count < value)
+                    _traces.Add(new GraphTrace { CurrentColor = TraceColors[_traces.Count % TraceColors.Length] });
+                if (_traces.Count > value)
+                    _traces.RemoveRange(value, _traces.Count - value);
+            }
+        }
+
+        public List<GraphTrace> Traces {
+            get { return _traces; }
+        }
+
+        public List<GraphMarker> Markers {
+            get { return _markers; }
+        }
+
+        public GraphThemes Themes {
+            get { return _themes; }
+        }
+
+        public string Title { get; set; }
+        public bool TitleVisible { get; set; }
+        public double XStart { get; set; }
+        public double XStop { get; set; }
+        public double YTop { get; set; }
+        public double YBottom { get; set; }
+        public int XDivisions { get; set; }
+        public int YDivisions { get; set; }
+        public string XUnit { get; set; }
+        public string YUnit { get; set; }
+        public string LowerLeftText { get; set; }
+        public string LowerRightText { get; set; }
+
+        /// <summary>Sets the y values of one trace (0-based) and redraws.</summary>
+        public void SetTraceData(int trace, double[] data) {
+            if (trace < 0)
+                return;
+            if (trace >= _traces.Count)
+                NumTraces = trace + 1;
+            _traces[trace].Data = data;
+            RequestRedraw();
+        }
+
+        public void RequestRedraw() {
+            if (IsHandleCreated && !IsDisposed)
+                BeginInvoke((MethodInvoker)Invalidate);
+        }
+
+        protected virtual bool IsTraceShown(int index) {
+            return _traces[index].Visible;
+        }
+
+        protected override void OnPaint(PaintEventArgs e) {
+            System.Drawing.Graphics g = e.Graphics;
+            g.Clear(_themes.BackColor);
+            Rectangle r = new Rectangle(40, TitleVisible && !string.IsNullOrEmpty(Title) ? 20 : 8, System.Math.Max(10, Width - 50), System.Math.Max(10, Height - 50));
+            if (TitleVisible && !string.IsNullOrEmpty(Title)) {
+                using (Brush b = new SolidBrush(_themes.TextColor))
+                    g.DrawString(Title, Font, b, r.Left, 2);
+            }
+            using (Pen grid = new Pen(_themes.GridColor)) {
+                for (int i = 0; i <= XDivisions; i++) {
+                    int x = r.Left + r.Width * i / System.Math.Max(1, XDivisions);
+                    g.DrawLine(grid, x, r.Top, x, r.Bottom);
+                }
+                for (int i = 0; i <= YDivisions; i++) {
+                    int y = r.Top + r.Height * i / System.Math.Max(1, YDivisions);
+                    g.DrawLine(grid, r.Left, y, r.Right, y);
+                }
+            }
+            for (int t = 0; t < _traces.Count; t++) {
+                double[] d = _traces[t].Data;
+                if (d == null || d.Length < 2 || !IsTraceShown(t))
+                    continue;
+                PointF[] pts = new PointF[d.Length];
+                for (int i = 0; i < d.Length; i++)
+                    pts[i] = new PointF(r.Left + (float)r.Width * i / (d.Length - 1), YToPixel(d[i], r));
+                using (Pen p = new Pen(_traces[t].CurrentColor))
+                    g.DrawLines(p, pts);
+            }
+            using (Brush b = new SolidBrush(_themes.TextColor)) {
+                foreach (GraphMarker m in _markers) {
+                    float x = XToPixel(m.X, r), y = YToPixel(m.Y, r);
+                    g.FillPolygon(b, new[] { new PointF(x, y), new PointF(x - 4, y - 8), new PointF(x + 4, y - 8) });
+                    g.DrawString(m.Label ?? string.Empty, Font, b, x + 4, y - 20);
+                }
+                g.DrawString(YTop.ToString("0.##", CultureInfo.InvariantCulture) + " " + YUnit, Font, b, 0, r.Top);
+                g.DrawString(LowerLeftText ?? FormatX(XStart), Font, b, r.Left, r.Bottom + 4);
+                string right = LowerRightText ?? FormatX(XStop);
+                g.DrawString(right, Font, b, r.Right - g.MeasureString(right, Font).Width, r.Bottom + 4);
+            }
+            base.OnPaint(e);
+        }
+
+        protected string FormatX(double x) {
+            string[] pre = { "", "k", "M", "G", "T" };
+            int k = 0;
+            double v = x;
+            while (System.Math.Abs(v) >= 1000 && k < pre.Length - 1) {
+                v /= 1000;
+                k++;
+            }
+            return v.ToString("0.######", CultureInfo.InvariantCulture) + " " + pre[k] + XUnit;
+        }
+
+        private float YToPixel(double y, Rectangle r) {
+            double span = YTop - YBottom;
+            if (span == 0)
+                span = 1;
+            double f = (YTop - y) / span;
+            f = System.Math.Max(-0.05, System.Math.Min(1.05, f));
+            return (float)(r.Top + f * r.Height);
+        }
+
+        private float XToPixel(double x, Rectangle r) {
+            double span = XStop - XStart;
+            if (span == 0)
+                span = 1;
+            return (float)(r.Left + (x - XStart) / span * r.Width);
+        }
+    }
+}

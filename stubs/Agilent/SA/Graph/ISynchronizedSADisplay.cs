@@ -1,0 +1,7 @@
+// Stand-in for the host's ISynchronizedSADisplay: the swept display that other result views (spectrogram) follow.
+namespace Agilent.SA.Graph {
+    public interface ISynchronizedSADisplay {
+        double XStart { get; }
+        double XStop { get; }
+    }
+}

@@ -1,0 +1,32 @@
+// Stand-in for the host's status line: keeps the last message posted and tells listeners.
+using System;
+
+namespace Agilent.SA.InstInterfaces {
+    public class MessageService : IMessageService {
+        public event EventHandler MessageChanged;
+
+        public string CurrentMessage { get; private set; }
+
+        public void PostAdvisoryMsg(string message) {
+            Set(message);
+        }
+
+        public void PostErrorMsg(int errorNumber, string message) {
+            Set(errorNumber + ", " + message);
+        }
+
+        public void ClearAdvisoryMsg() {
+            Set(null);
+        }
+
+        public void ClearMsgLine() {
+            Set(null);
+        }
+
+        private void Set(string message) {
+            CurrentMessage = message;
+            if (MessageChanged != null)
+                MessageChanged(this, EventArgs.Empty);
+        }
+    }
+}

@@ -1,0 +1,37 @@
+// Stand-in for the host's ControlsHelper: runs a delegate on a control's UI thread, or at once when the control has no window yet.
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Agilent.SA.Utils {
+    public static class ControlsHelper {
+        public static void SafeBeginInvoke(Control control, MethodInvoker method) {
+            SafeBeginInvoke(control, (Delegate)method);
+        }
+
+        public static void SafeBeginInvoke(Control control, Delegate method, params object[] args) {
+            if (method == null)
+                return;
+            if (control != null && control.IsDisposed)
+                return;
+            if (control != null && control.IsHandleCreated) {
+                control.BeginInvoke(method, args);
+                return;
+            }
+            method.DynamicInvoke(args);
+        }
+
+        public static void SafeInvoke(Control control, Delegate method, params object[] args) {
+            if (method == null || (control != null && control.IsDisposed))
+                return;
+            if (control != null && control.IsHandleCreated && control.InvokeRequired)
+                control.Invoke(method, args);
+            else
+                method.DynamicInvoke(args);
+        }
+
+        public static SizeF MeasureStringSize(System.Drawing.Graphics g, string text, Font font) {
+            return g.MeasureString(text ?? string.Empty, font);
+        }
+    }
+}
