@@ -115,6 +115,7 @@ namespace Agilent.SA.Vsa.ObjectModel { internal static class NamespaceMarker { }
 namespace Agilent.SA.Vsa.ObjectModel.GeneratedAutomationInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.WinForms { internal static class NamespaceMarker { } }
 namespace Agilent.SAPhysics { internal static class NamespaceMarker { } }
+namespace Agilent.SAPhysics.DrawEngine { internal static class NamespaceMarker { } }
 namespace Agilent.Sa { internal static class NamespaceMarker { } }
 namespace Agilent.Sa.System { internal static class NamespaceMarker { } }
 namespace Agilent.TM { internal static class NamespaceMarker { } }

@@ -1,5 +1,6 @@
 // Stand-in for the host's swept SA display: a DisplayBase that draws the selected traces and the markers the engine hands it.
 using System.Collections.Generic;
+using Agilent.SA.Measurements;
 
 namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]

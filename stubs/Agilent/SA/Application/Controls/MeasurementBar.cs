@@ -3,6 +3,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Agilent.SA.Graph;
+using Keysight.SA.Data;
 
 namespace Agilent.SA.Application.Controls {
     [System.ComponentModel.DesignerCategory("")]
@@ -49,6 +50,10 @@ namespace Agilent.SA.Application.Controls {
         protected string _cellAB = string.Empty;
         protected FontStyle _cellABStyle = FontStyle.Regular;
         private MeasBarState _barState = MeasBarState.Normal;
+
+        protected IEnumParameter m_inputPort;
+        protected IEnumParameter m_rfInput;
+        protected IEnumParameter m_bbiqInput;
 
         public MeasurementBar() {
             SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
@@ -244,6 +249,31 @@ namespace Agilent.SA.Application.Controls {
         public FontStyle CellABStyle {
             get { return _cellABStyle; }
             set { _cellABStyle = value; RequestRedraw(); }
+        }
+
+        /// <summary>Shows the selected input in CellA0 and the RF or I/Q connector in CellB0.</summary>
+        protected virtual void InputChanged(object sender, EventArgs e) {
+            if (m_inputPort == null)
+                return;
+            CellA0 = "Input: " + m_inputPort.FormattedValue;
+            IEnumParameter connector = m_bbiqInput != null && Convert.ToString(m_inputPort.Value).IndexOf("IQ", StringComparison.OrdinalIgnoreCase) >= 0 ? m_bbiqInput : m_rfInput;
+            CellB0 = connector == null ? string.Empty : connector.FormattedValue;
+        }
+
+        protected virtual void InputPortChanged(object sender, EventArgs e) {
+            InputChanged(sender, e);
+        }
+
+        protected virtual void RfInputChanged(object sender, EventArgs e) {
+            InputChanged(sender, e);
+        }
+
+        protected virtual void BbiqInputChanged(object sender, EventArgs e) {
+            InputChanged(sender, e);
+        }
+
+        /// <summary>Attenuation cell; each bar writes its own.</summary>
+        protected virtual void AttenChanged(object sender, EventArgs e) {
         }
 
         /// <summary>The text of each cell, one line a cell ("A1: ..."), for a reader without a screen.</summary>
