@@ -6,6 +6,13 @@ using System.Windows.Forms;
 namespace Agilent.SA.Application.Controls {
     [System.ComponentModel.DesignerCategory("")]
     public class CommonTableEditorView : ResultsView {
+        /// <summary>The data lock, seen by derived classes ahead of the WinForms DataObject their usings also import.</summary>
+        protected static class DataObject {
+            public static object SyncRoot {
+                get { return Keysight.SA.Data.DataObject.SyncRoot; }
+            }
+        }
+
         private readonly TableEditorControl _tableEditorResult;
         private readonly EventConnectionManager _eventConnectionManager = new EventConnectionManager();
         private readonly List<ResultControl> _results = new List<ResultControl>();

@@ -11,6 +11,13 @@ using Keysight.SA.Data;
 namespace Agilent.SA.Application.Controls {
     [System.ComponentModel.DesignerCategory("")]
     public class MeasurementViewContainer : UserControl, IMeasurementViewContainer {
+        /// <summary>The data lock, seen by derived classes ahead of the WinForms DataObject their usings also import.</summary>
+        protected static class DataObject {
+            public static object SyncRoot {
+                get { return Keysight.SA.Data.DataObject.SyncRoot; }
+            }
+        }
+
         protected IDataDictionary _dataDictionary;
         protected ResultsView _resultsView;
         protected ResultsView _activeView;

@@ -7,6 +7,13 @@ using Agilent.SA.Graph;
 namespace Agilent.SA.Application.Controls {
     [System.ComponentModel.DesignerCategory("")]
     public class ResultControl : UserControl {
+        /// <summary>The data lock, seen by derived classes ahead of the WinForms DataObject their usings also import.</summary>
+        protected static class DataObject {
+            public static object SyncRoot {
+                get { return Keysight.SA.Data.DataObject.SyncRoot; }
+            }
+        }
+
         protected GroupBox _border;
         private DisplayBase _defaultGraph;
         private readonly EventConnectionManager _eventConnectionManager = new EventConnectionManager();
