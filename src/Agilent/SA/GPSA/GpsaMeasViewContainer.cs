@@ -13,7 +13,6 @@ using Agilent.SA.Application.ResourceCatalog.files.EscOsCalPanels;
 using Agilent.SA.Application.ResourceCatalog.files.Upgradeable;
 using Agilent.SA.Application.SourceControlWindows;
 using Agilent.SA.AppCommon;
-using Agilent.SA.AppCommon.SoftPanelContainer;
 using Keysight.SA.Data;
 using Agilent.SA.Graph;
 using Agilent.SA.GPSA;

@@ -1,5 +1,10 @@
-// Stand-in for the host framework's Agilent.SA.Application.ViewDisplayPanelInfo (not part of this product's source).
+// Stand-in for the host's ViewDisplayPanelInfo: the base of a measurement's View/Display panel (the measurement adds its view keys).
+using Agilent.SA.InstInterfaces;
+
 namespace Agilent.SA.Application {
-    public class ViewDisplayPanelInfo {
+    public class ViewDisplayPanelInfo : SoftPanelInfo {
+        public ViewDisplayPanelInfo(IDataDictionary data, params object[] args) : base(data, args) {
+            Name = "ViewDisplay";
+        }
     }
 }
