@@ -1,0 +1,22 @@
+// Stand-in for the host's message lookup: turns a soft-key key name into its label, and passes a catalog message through.
+namespace Agilent.SA.Application {
+    public static class ApplicationResourceHelper {
+        /// <summary>Key names of soft-key labels held in SoftpanelResources.</summary>
+        public static class SoftpanelKeys {
+            public const string ColorAdjust = "ColorAdjust";
+            public const string ColorAdjustRefHue = "ColorAdjustRefHue";
+            public const string Off = "Off";
+            public const string On = "On";
+            public const string Position = "Position";
+        }
+
+        /// <summary>The label of a SoftpanelKeys key; a message text from a catalog comes back as given.</summary>
+        public static string GetMessage(string message) {
+            if (string.IsNullOrEmpty(message)) {
+                return message;
+            }
+            string label = ResourceCatalog.SoftpanelResources.ResourceManager.GetString(message, ResourceCatalog.SoftpanelResources.Culture);
+            return label ?? message;
+        }
+    }
+}

@@ -1,0 +1,65 @@
+// Stand-in for the host's common message catalog: the strings MeasPresentation reads, from CommonResources.resx beside this file.
+using System.Globalization;
+using System.Resources;
+
+namespace Agilent.SA.Application.ResourceCatalog.files.Common {
+    public static class CommonResources {
+        private static ResourceManager resourceMan;
+
+        public static ResourceManager ResourceManager {
+            get {
+                if (resourceMan == null) {
+                    resourceMan = new ResourceManager(typeof(CommonResources));
+                }
+                return resourceMan;
+            }
+        }
+
+        public static CultureInfo Culture { get; set; }
+
+        public static string AntennaModeMeasurementRestricted { get { return ResourceManager.GetString("AntennaModeMeasurementRestricted", Culture); } }
+        public static string Attenuator { get { return ResourceManager.GetString("Attenuator", Culture); } }
+        public static string CanNotUseSignalTrackInManualMode { get { return ResourceManager.GetString("CanNotUseSignalTrackInManualMode", Culture); } }
+        public static string ChangeNotAllowedInTheCurrentState { get { return ResourceManager.GetString("ChangeNotAllowedInTheCurrentState", Culture); } }
+        public static string CoupledMarkersAreOn { get { return ResourceManager.GetString("CoupledMarkersAreOn", Culture); } }
+        public static string ElecAttenDisable { get { return ResourceManager.GetString("ElecAttenDisable", Culture); } }
+        public static string ElecAttenDisable_InternalPreamp { get { return ResourceManager.GetString("ElecAttenDisable_InternalPreamp", Culture); } }
+        public static string ElecAttenNoneAvailable { get { return ResourceManager.GetString("ElecAttenNoneAvailable", Culture); } }
+        public static string ElecAttenuatorDisabled { get { return ResourceManager.GetString("ElecAttenuatorDisabled", Culture); } }
+        public static string ElecAttenuatorDisabledAtFreq { get { return ResourceManager.GetString("ElecAttenuatorDisabledAtFreq", Culture); } }
+        public static string GateMethodFFTIsNotAvailable { get { return ResourceManager.GetString("GateMethodFFTIsNotAvailable", Culture); } }
+        public static string GateMethodLOIsNotAvailable { get { return ResourceManager.GetString("GateMethodLOIsNotAvailable", Culture); } }
+        public static string GateMethodVideoIsNotAvailable { get { return ResourceManager.GetString("GateMethodVideoIsNotAvailable", Culture); } }
+        public static string IndirectlySetInBitmapView { get { return ResourceManager.GetString("IndirectlySetInBitmapView", Culture); } }
+        public static string KeyNotAvailable { get { return ResourceManager.GetString("KeyNotAvailable", Culture); } }
+        public static string MarkerCountMaximum { get { return ResourceManager.GetString("MarkerCountMaximum", Culture); } }
+        public static string MarkerDisabledForBandPower { get { return ResourceManager.GetString("MarkerDisabledForBandPower", Culture); } }
+        public static string MarkerYAxisDisabledforNormState { get { return ResourceManager.GetString("MarkerYAxisDisabledforNormState", Culture); } }
+        public static string MeasureAtMarker_DisabledSpectrogram { get { return ResourceManager.GetString("MeasureAtMarker_DisabledSpectrogram", Culture); } }
+        public static string Msg_CMKeyNotValidOnDelta { get { return ResourceManager.GetString("Msg_CMKeyNotValidOnDelta", Culture); } }
+        public static string Msg_CMKeyNotValidOnOff { get { return ResourceManager.GetString("Msg_CMKeyNotValidOnOff", Culture); } }
+        public static string Msg_DKeyNotValidOnOff { get { return ResourceManager.GetString("Msg_DKeyNotValidOnOff", Culture); } }
+        public static string NotApplicableInFftAnalysisMode { get { return ResourceManager.GetString("NotApplicableInFftAnalysisMode", Culture); } }
+        public static string NotAvailable { get { return ResourceManager.GetString("NotAvailable", Culture); } }
+        public static string NotAvailableForConfigRbw { get { return ResourceManager.GetString("NotAvailableForConfigRbw", Culture); } }
+        public static string OOM_Res_Feature_Measure_Not_Supported { get { return ResourceManager.GetString("OOM_Res_Feature_Measure_Not_Supported", Culture); } }
+        public static string PanelLocked { get { return ResourceManager.GetString("PanelLocked", Culture); } }
+        public static string PowerSPSoftkeyMsg { get { return ResourceManager.GetString("PowerSPSoftkeyMsg", Culture); } }
+        public static string Preamp_Not_Supported_With_Electrical_Atten_On { get { return ResourceManager.GetString("Preamp_Not_Supported_With_Electrical_Atten_On", Culture); } }
+        public static string PreselFreqs { get { return ResourceManager.GetString("PreselFreqs", Culture); } }
+        public static string PreselGeneric { get { return ResourceManager.GetString("PreselGeneric", Culture); } }
+        public static string PreselNotUsed { get { return ResourceManager.GetString("PreselNotUsed", Culture); } }
+        public static string PreselectorInBand0 { get { return ResourceManager.GetString("PreselectorInBand0", Culture); } }
+        public static string Preselector_Not_Supported_In_Microwave_Path_Or_Applications { get { return ResourceManager.GetString("Preselector_Not_Supported_In_Microwave_Path_Or_Applications", Culture); } }
+        public static string PropertyControlNoProperty { get { return ResourceManager.GetString("PropertyControlNoProperty", Culture); } }
+        public static string RelatedContextNotAvailable { get { return ResourceManager.GetString("RelatedContextNotAvailable", Culture); } }
+        public static string RequiresHardwareOption { get { return ResourceManager.GetString("RequiresHardwareOption", Culture); } }
+        public static string RestoreModeDefaults_message { get { return ResourceManager.GetString("RestoreModeDefaults_message", Culture); } }
+        public static string StateIsOffAndCantBeChanged { get { return ResourceManager.GetString("StateIsOffAndCantBeChanged", Culture); } }
+        public static string SweepDisabledDuringGateCapture { get { return ResourceManager.GetString("SweepDisabledDuringGateCapture", Culture); } }
+        public static string SweepSetupNotAvailableErrMsg { get { return ResourceManager.GetString("SweepSetupNotAvailableErrMsg", Culture); } }
+        public static string TrigHoldoffDColon { get { return ResourceManager.GetString("TrigHoldoffDColon", Culture); } }
+        public static string Warning_caption { get { return ResourceManager.GetString("Warning_caption", Culture); } }
+        public static string iDPM_Off_Preselector_Centered { get { return ResourceManager.GetString("iDPM_Off_Preselector_Centered", Culture); } }
+    }
+}
