@@ -1,5 +1,0 @@
-// Stand-in for the host framework's Agilent.SA.GPSA.MarkerTableDataGrid (not part of this product's source).
-namespace Agilent.SA.GPSA {
-    public class MarkerTableDataGrid {
-    }
-}
