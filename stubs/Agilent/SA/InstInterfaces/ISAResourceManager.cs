@@ -1,5 +1,6 @@
-// Stand-in for the host framework's Agilent.SA.InstInterfaces.ISAResourceManager (not part of this product's source).
+// Stand-in for the host's named message catalog: GetMessage turns a "Group.Key" message key into its text.
 namespace Agilent.SA.InstInterfaces {
     public interface ISAResourceManager {
+        string GetMessage(string key);
     }
 }

@@ -1,5 +1,6 @@
-// Stand-in for the host framework's Agilent.SA.InstInterfaces.ISAResourceManagerFactory (not part of this product's source).
+// Stand-in for the host's service that hands out the named message catalogs (BaseInstrument, EMIReceiver, ...).
 namespace Agilent.SA.InstInterfaces {
     public interface ISAResourceManagerFactory {
+        ISAResourceManager GetResourceManager(string name);
     }
 }
