@@ -1,6 +1,7 @@
-// Stand-in for the host's BranchButton: a key control that opens another panel.
+// Stand-in for the host's BranchButton: a key control that opens another panel, with its indirect readout.
 namespace Agilent.SA.AppCommon {
     [System.ComponentModel.DesignerCategory("")]
     public class BranchButton : SoftKey {
+        public string IndirectText { get; set; }
     }
 }

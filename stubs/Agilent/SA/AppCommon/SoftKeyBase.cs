@@ -1,5 +1,8 @@
-// Stand-in for the host's SoftKeyBase: a soft key control with its data and help number.
+// Stand-in for the host's SoftKeyBase: a soft key control keeping what a panel's designer code sets on it (data, help, state, bound parameters).
+using System.Drawing;
 using System.Windows.Forms;
+using Agilent.SA.Utils;
+using Keysight.SA.Data;
 
 namespace Agilent.SA.AppCommon {
     [System.ComponentModel.DesignerCategory("")]
@@ -10,5 +13,27 @@ namespace Agilent.SA.AppCommon {
 
         public object ButtonData { get; set; }
         public int HelpContext { get; set; }
+        public bool UserEnabled { get; set; }
+        public ContentAlignment TextAlignment { get; set; }
+        public string SupplementalText { get; set; }
+        public string SupplementalText2 { get; set; }
+        public bool SelectedKeyState { get; set; }
+        public SoftKeyStates KeyState { get; set; }
+        public string Hint { get; set; }
+        public object EnumValue { get; set; }
+        public bool EnumEnabled { get; set; }
+        public string DataText { get; set; }
+        public bool DataEnabled { get; set; }
+        public bool BoolValue { get; set; }
+        public bool BoolEnabled { get; set; }
+        public SoftKeyPosition Position { get; set; }
+        public IEnumParameter SelectedEnumParameter { get; set; }
+        public object SelectedDataParameter { get; set; }
+        public IBooleanParameter SelectedBooleanParameter { get; set; }
+
+        /// <summary>Runs the delegate on the key's UI thread, or at once before the key has a window.</summary>
+        public void SafeBeginInvoke(MethodInvoker method) {
+            ControlsHelper.SafeBeginInvoke(this, method);
+        }
     }
 }

@@ -39,5 +39,18 @@ namespace Agilent.SA.AppCommon {
         public virtual OneOfNButtonCollection OneOfNButtonList {
             get { return null; }
         }
+
+        /// <summary>The current panel info of the panel manager showing this panel.</summary>
+        public SoftPanelInfo CurrentSoftPanelInfo {
+            get {
+                SoftPanelContainer container = ParentControl as SoftPanelContainer;
+                return container == null ? PanelInfo : container.CurrentContextInfo;
+            }
+        }
+
+        /// <summary>Runs the delegate on the panel's UI thread, or at once before the panel has a window.</summary>
+        public void SafeBeginInvoke(MethodInvoker method) {
+            Agilent.SA.Utils.ControlsHelper.SafeBeginInvoke(this, method);
+        }
     }
 }

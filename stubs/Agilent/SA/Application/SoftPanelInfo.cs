@@ -13,6 +13,7 @@ namespace Agilent.SA.Application {
         private readonly List<ISoftKeyInfo> _keys = new List<ISoftKeyInfo>();
         private readonly List<int> _pages = new List<int>();
         private readonly List<OneOfNInfoList> _oneOfNLists = new List<OneOfNInfoList>();
+        private readonly List<PanelEventInfo> _eventInfos = new List<PanelEventInfo>();
         private int _page;
         private IActiveFunctionSoftKeyInfo _activeFunction;
         private bool _initialized;
@@ -113,6 +114,62 @@ namespace Agilent.SA.Application {
             return key;
         }
 
+        public IImmediateActionSoftKeyInfo AddImmediateActionKey(ImmediateActionStyle style, string label) {
+            IImmediateActionSoftKeyInfo key = new ImmediateActionSoftKeyInfo();
+            key.ButtonStyle = style;
+            key.SetMultilineLabels(label);
+            Add(key);
+            return key;
+        }
+
+        public IActiveFunctionSoftKeyInfo AddActiveFunctionKey(ActiveFunctionStyle style, string label) {
+            IActiveFunctionSoftKeyInfo key = new ActiveFunctionSoftKeyInfo();
+            key.ButtonStyle = style;
+            key.SetMultilineLabels(label);
+            Add(key);
+            return key;
+        }
+
+        public IRotarySoftKeyInfo AddRotaryKey(RotaryStyle style, string label) {
+            IRotarySoftKeyInfo key = new RotarySoftKeyInfo();
+            key.ButtonStyle = style;
+            key.SetMultilineLabels(label);
+            Add(key);
+            return key;
+        }
+
+        /// <summary>Adds a branch key that opens the context and runs the click handler (either may be null).</summary>
+        public IBranchSoftKeyInfo AddBranchKey(BranchStyle style, string label, SoftPanelActivationInfo context = null, EventHandler click = null) {
+            IBranchSoftKeyInfo key = new BranchSoftKeyInfo();
+            key.ButtonStyle = style;
+            key.SetMultilineLabels(label);
+            key.BranchContext = context;
+            key.Click = click;
+            Add(key);
+            return key;
+        }
+
+        /// <summary>Adds an empty, hidden slot.</summary>
+        public void AddBlankKey() {
+            ISoftKeyInfo key = new ImmediateActionSoftKeyInfo();
+            key.Visible = false;
+            Add(key);
+        }
+
+        /// <summary>Keys added after this go on the next page.</summary>
+        public void NextPage() {
+            AddPageBreak();
+        }
+
+        /// <summary>
+        /// Subscribes the handler to the named event of the data object while the panel is current
+        /// (from ConnectEvents to DisconnectEvents); with callOnConnect the handler also runs once on connecting.
+        /// </summary>
+        public void AddEventInfo(object dataObject, EventHandler handler, string eventName = "AfterValueChanged", bool callOnConnect = false) {
+            if (dataObject == null || handler == null) return;
+            _eventInfos.Add(new PanelEventInfo(dataObject, handler, eventName, callOnConnect));
+        }
+
         /// <summary>Goes back to the panel shown before this one.</summary>
         public void Previous() {
             SoftPanelContainer container = ParentControl as SoftPanelContainer;
@@ -153,6 +210,7 @@ namespace Agilent.SA.Application {
             if (!_connected) {
                 _connected = true;
                 ConnectEvents();
+                foreach (PanelEventInfo e in _eventInfos) e.Connect();
             }
             if (ActiveContext != null) ActiveContext(this, new ActiveContextEventArgs(isPrevious));
             container.ActiveFunction.SelectedObject = _activeFunction == null ? null : _activeFunction.SelectedDataParameter;
@@ -161,6 +219,7 @@ namespace Agilent.SA.Application {
         internal void Deactivate() {
             if (!_connected) return;
             _connected = false;
+            foreach (PanelEventInfo e in _eventInfos) e.Disconnect();
             DisconnectEvents();
         }
     }
