@@ -1,5 +1,7 @@
-// Stand-in for the host framework's Agilent.SA.AppCommon.BranchButton (not part of this product's source).
+// Stand-in for the host's BranchButton: a key control that opens another panel, with its indirect readout.
 namespace Agilent.SA.AppCommon {
-    public class BranchButton {
+    [System.ComponentModel.DesignerCategory("")]
+    public class BranchButton : SoftKey {
+        public string IndirectText { get; set; }
     }
 }

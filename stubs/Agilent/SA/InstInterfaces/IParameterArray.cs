@@ -1,5 +1,19 @@
-// Stand-in for the host framework's Agilent.SA.InstInterfaces.IParameterArray (not part of this product's source).
+// Stand-in for the host's IParameterArray: a resizable row of parameters of one kind (per trace, per marker, ...).
+using System;
+using System.Collections;
+using Keysight.SA.Data;
+
 namespace Agilent.SA.InstInterfaces {
-    public interface IParameterArray {
+    public interface IParameterArray : IEnumerable {
+        string Name { get; }
+        string Key { get; set; }
+        int Size { get; set; }
+        int Count { get; }
+        IParameter this[int index] { get; }
+        // The index of the element (a sender of an element's change event), or -1.
+        int FindIndex(object element);
+        // Raised around any element's value change; the sender is the element.
+        event EventHandler BeforeValueChanged;
+        event EventHandler AfterValueChanged;
     }
 }

@@ -1,0 +1,58 @@
+// Stand-in for the host's numeric parameter: a value kept within MinValue..MaxValue, shown with its unit.
+using System;
+using System.Globalization;
+
+namespace Keysight.SA.Data {
+    public abstract class NumericParameter<T> : Parameter<T> where T : IComparable<T> {
+        private T _min;
+        private T _max;
+
+        protected NumericParameter(string name, T value, T min, T max, string unit) : base(name, value) {
+            _min = min;
+            _max = max;
+            Unit = unit;
+        }
+
+        public string Unit { get; set; }
+        public IAccuracy Accuracy { get; set; }
+        public string FormatString { get; set; }
+
+        public event EventHandler MinValueChanged;
+        public event EventHandler MaxValueChanged;
+
+        public T MinValue {
+            get { return _min; }
+            set {
+                if (Equals(_min, value)) return;
+                _min = value;
+                MinValueChanged?.Invoke(this, EventArgs.Empty);
+                Value = Value;
+            }
+        }
+
+        public T MaxValue {
+            get { return _max; }
+            set {
+                if (Equals(_max, value)) return;
+                _max = value;
+                MaxValueChanged?.Invoke(this, EventArgs.Empty);
+                Value = Value;
+            }
+        }
+
+        protected override T Coerce(T value) {
+            if (value.CompareTo(_min) < 0) return _min;
+            if (value.CompareTo(_max) > 0) return _max;
+            return value;
+        }
+
+        public override string FormattedValue {
+            get {
+                double v = Convert.ToDouble(Value, CultureInfo.InvariantCulture);
+                if (!string.IsNullOrEmpty(FormatString)) return UnitFormat.FormatWith(FormatString, v);
+                if (Accuracy == null) return UnitFormat.Format(v, Unit);
+                return string.IsNullOrEmpty(Unit) ? Accuracy.Format(v) : Accuracy.Format(v) + " " + Unit;
+            }
+        }
+    }
+}
