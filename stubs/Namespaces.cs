@@ -61,7 +61,6 @@ namespace Agilent.SA.Graph.Presentation { internal static class NamespaceMarker 
 namespace Agilent.SA.Graph.Windows { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Windows.Forms { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GraphSupport { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Graphics { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Hardware { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Hardware.DataProcessing { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Inclusion { internal static class NamespaceMarker { } }
@@ -142,3 +141,4 @@ namespace Keysight.SA.Graph.Presentation { internal static class NamespaceMarker
 namespace Keysight.SA.InstConfInterfaces { internal static class NamespaceMarker { } }
 namespace Xsa { internal static class NamespaceMarker { } }
 namespace Xsa.Presentation { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Common.Graph { internal static class NamespaceMarker { } }

@@ -1,7 +1,6 @@
 using System;
 using Agilent.SA.Application.ResultStyles;
 using Agilent.SA.Application.Controls;
-using Agilent.SA.Graphics;
 using System.ComponentModel;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;

@@ -7,7 +7,6 @@ using Agilent.SA.Graph;
 using Agilent.SA.Graph.DrawEngine;
 
 using Agilent.Sa.System;
-using Xsa = Agilent.SA.GPSA;
 using Xsc = Agilent.SA.GPSA;
 
 namespace Agilent.SA.GPSA
