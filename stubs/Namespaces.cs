@@ -53,6 +53,7 @@ namespace Agilent.SA.FrameworkPresentation.MenuDispatcher { internal static clas
 namespace Agilent.SA.FrameworkUtil { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Frontend { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FunctionInterfaces { internal static class NamespaceMarker { } }
+namespace Agilent.SA.GpsaEngine { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GPSA.Deps { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GPSA.Types { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaTypes { internal static class NamespaceMarker { } }

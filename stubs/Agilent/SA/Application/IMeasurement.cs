@@ -1,5 +1,11 @@
-// Stand-in for the host framework's Agilent.SA.Application.IMeasurement (not part of this product's source).
+// Stand-in for the host's IMeasurement: a measurement as the views see it (name, data dictionary, average counter event).
+using System;
+using Agilent.SA.InstInterfaces;
+
 namespace Agilent.SA.Application {
     public interface IMeasurement {
+        string Name { get; }
+        IDataDictionary DataDictionary { get; }
+        event EventHandler CounterSurpassed;
     }
 }

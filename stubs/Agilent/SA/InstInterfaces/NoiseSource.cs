@@ -1,5 +1,9 @@
-// Stand-in for the host framework's Agilent.SA.InstInterfaces.NoiseSource (not part of this product's source).
+// Stand-in for the host's noise source: the kinds of noise source the analyzer can drive.
 namespace Agilent.SA.InstInterfaces {
     public class NoiseSource {
+        public enum NoiseSourceType {
+            Normal,
+            SNS
+        }
     }
 }

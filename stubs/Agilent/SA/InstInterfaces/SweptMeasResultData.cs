@@ -1,5 +1,78 @@
-// Stand-in for the host framework's Agilent.SA.InstInterfaces.SweptMeasResultData (not part of this product's source).
+// Stand-in for the host's swept result data: on each draw the engine sweeps with the measurement's
+// current settings and the traces (and Y scale) are handed to the GPSADisplay.
+using System;
+using System.Collections.Generic;
+using Agilent.SA.Application;
+using Agilent.SA.GPSA;
+using Agilent.SA.Measurements;
+using Agilent.SA.Spectrum;
+using Agilent.SA.Types;
+using Keysight.SA.Data;
+
 namespace Agilent.SA.InstInterfaces {
     public class SweptMeasResultData {
+        // Settings that change what a sweep shows: a change draws at once instead of at the next tick.
+        private static readonly string[] Watched = {
+            "Center Frequency", "Span", "Start Frequency", "Stop Frequency", "Sweep Points", "ReferenceLevel",
+            "YScalePerDiv", "Mechanical Atten", "Resolution Band Width", "Internal Preamp", "ReferenceLevelOffset"
+        };
+
+        private readonly GPSAMeasurement _meas;
+        private readonly GPSADisplay _display;
+        private readonly List<IDataObject> _connected = new List<IDataObject>();
+
+        public SweptMeasResultData(IMeasurement meas, GpsaViewType viewType, GPSADisplay display) {
+            _meas = meas as GPSAMeasurement;
+            _display = display;
+            ViewType = viewType;
+        }
+
+        public GpsaViewType ViewType { get; private set; }
+        public bool EventConnectionFlag { get; set; }
+
+        public void DrawResults() {
+            if (_meas == null || _display == null) return;
+            GPSA.GpsaEngine engine = _meas.Engine;
+            lock (engine) {
+                engine.Sweep();
+                IDataDictionary data = _meas.DataDictionary;
+                IAmplitudeParameter refLevel = data["ReferenceLevel"] as IAmplitudeParameter;
+                IRelativeAmplitudeParameter perDiv = data["YScalePerDiv"] as IRelativeAmplitudeParameter;
+                IBooleanParameterArray shown = data["Trace Display"] as IBooleanParameterArray;
+                _display.SetYAxis(refLevel != null ? refLevel.Value : 0, perDiv != null ? perDiv.Value : 10, "dBm");
+                for (int i = 0; i < engine.TraceCount; i++) {
+                    SpectrumTrace t = engine.Traces[i];
+                    bool visible = (shown == null || shown[i].Value) && t.HasData;
+                    _display.SetTraceData(i, t.StartX, t.StopX, t.Data, visible, t.IsFreqDomain);
+                }
+            }
+        }
+
+        public void InitializeEvents() {
+            if (_meas == null || _connected.Count > 0) return;
+            foreach (string name in Watched) {
+                IDataObject p = _meas.DataDictionary[name] as IDataObject;
+                if (p == null) continue;
+                p.AfterValueChanged += OnSettingChanged;
+                _connected.Add(p);
+            }
+        }
+
+        public void UnInitializeEvents() {
+            foreach (IDataObject p in _connected) p.AfterValueChanged -= OnSettingChanged;
+            _connected.Clear();
+        }
+
+        public void ZoneSpanConnectEvents() { InitializeEvents(); }
+
+        public void ZoneSpanDisconnectEvents() { UnInitializeEvents(); }
+
+        public void ZoneSpanForceUpdate() { DrawResults(); }
+
+        public void ReleaseResources() { UnInitializeEvents(); }
+
+        private void OnSettingChanged(object sender, EventArgs e) {
+            DrawResults();
+        }
     }
 }

@@ -6,6 +6,7 @@ namespace Agilent.SA.Types {
         Efeed,
         BbiqPort,
         Aux,
-        Auxiliary
+        Auxiliary,
+        RF
     }
 }

@@ -1,5 +1,0 @@
-// Stand-in for the host framework's Agilent.SA.AppCommon.PeakSearchGroup (not part of this product's source).
-namespace Agilent.SA.AppCommon {
-    public class PeakSearchGroup {
-    }
-}

@@ -1,0 +1,261 @@
+// Stand-in for the host's swept SA engine: sweeps the traces from the measurement's own settings
+// (start/stop or zero span, points, RBW, attenuation, preamp, detector, trace type), keeps the
+// markers on them and answers peak searches. No instrument: the input is the analyzer's own noise
+// floor and its LO feedthrough at 0 Hz.
+using System;
+using System.Collections.Generic;
+using Agilent.SA.InstInterfaces;
+using Agilent.SA.Spectrum;
+using Agilent.SA.Types;
+using Keysight.SA.Data;
+
+namespace Agilent.SA.GPSA {
+    public class GpsaEngine {
+        private readonly IDataDictionary _data;
+        private readonly List<SpectrumTrace> _traces = new List<SpectrumTrace>();
+        private readonly List<EngineMarker> _markers = new List<EngineMarker>();
+        private readonly Random _noise = new Random(1);
+        private readonly int[] _averaged;
+        private double[] _intermediate;
+
+        public GpsaEngine(IDataDictionary data, int traceCount, int markerCount) {
+            _data = data;
+            for (int i = 0; i < traceCount; i++) _traces.Add(new SpectrumTrace(i + 1));
+            for (int i = 0; i < markerCount; i++) _markers.Add(new EngineMarker(i + 1));
+            _averaged = new int[traceCount];
+            LimitHandler = new LimitHandler(data, this);
+        }
+
+        public int TraceCount { get { return _traces.Count; } }
+        public IList<SpectrumTrace> Traces { get { return _traces; } }
+        public IList<EngineMarker> Markers { get { return _markers; } }
+        public LimitHandler LimitHandler { get; private set; }
+        public int SweepCount { get; private set; }
+
+        /// <summary>No smart noise source is attached to the stand-in.</summary>
+        public bool SNSConnectedState { get { return false; } }
+        public event EventHandler SNSConnected;
+        public event EventHandler EEPROMReadComplete;
+        public event EventHandler EEPROMReadFailure;
+        public event EventHandler SweepCompleted;
+
+        public void NoiseSourceTypeUpdate(NoiseSource.NoiseSourceType type) {
+            IEnumParameter p = _data["NoiseSourceType"] as IEnumParameter;
+            if (p != null) p.Value = type;
+        }
+
+        /// <summary>One sweep: every trace that updates gets new points, then the markers follow.</summary>
+        public void Sweep() {
+            double start = Freq("Start Frequency"), stop = Freq("Stop Frequency");
+            bool zeroSpan = stop <= start;
+            int n = System.Math.Max(1, Int("Sweep Points", 1001));
+            double[] fresh = new double[n];
+            double center = Freq("Center Frequency");
+            for (int i = 0; i < n; i++) {
+                double f = zeroSpan ? center : (n == 1 ? start : start + (stop - start) * i / (n - 1));
+                fresh[i] = Level(f);
+            }
+            IEnumParameterArray types = _data["Trace Type"] as IEnumParameterArray;
+            IBooleanParameterArray updates = _data["Trace Update"] as IBooleanParameterArray;
+            int averages = System.Math.Max(1, Int("Average Number", 100));
+            for (int t = 0; t < _traces.Count; t++) {
+                if (updates != null && !updates[t].Value) continue;
+                SpectrumTrace trace = _traces[t];
+                TraceType type = types != null ? (TraceType)types[t].Value : TraceType.Clearwrite;
+                bool restart = !trace.HasData || trace.Data.Length != n || trace.StartX != (zeroSpan ? 0 : start)
+                    || trace.StopX != (zeroSpan ? Time("Sweep Time") : stop) || trace.IsFreqDomain == zeroSpan;
+                trace.IsFreqDomain = !zeroSpan;
+                trace.StartX = zeroSpan ? 0 : start;
+                trace.StopX = zeroSpan ? Time("Sweep Time") : stop;
+                if (restart || type == TraceType.Clearwrite) {
+                    trace.Data = (double[])fresh.Clone();
+                    _averaged[t] = 1;
+                } else if (type == TraceType.Maxhold) {
+                    for (int i = 0; i < n; i++) trace.Data[i] = System.Math.Max(trace.Data[i], fresh[i]);
+                } else if (type == TraceType.Minhold) {
+                    for (int i = 0; i < n; i++) trace.Data[i] = System.Math.Min(trace.Data[i], fresh[i]);
+                } else if (type == TraceType.Average) {
+                    int k = System.Math.Min(_averaged[t] + 1, averages);
+                    for (int i = 0; i < n; i++) trace.Data[i] += (fresh[i] - trace.Data[i]) / k;
+                    _averaged[t] = k;
+                } else {
+                    trace.Data = (double[])fresh.Clone();
+                }
+            }
+            SweepCount++;
+            UpdateMarkers();
+            SweepCompleted?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// The level (dBm) the analyzer shows at a frequency: thermal noise in the RBW raised by the
+        /// noise figure (which grows with attenuation and drops with the preamp), the detector's view
+        /// of that noise, and the LO feedthrough centred at 0 Hz with the RBW filter's shape.
+        /// </summary>
+        public double Level(double frequency) {
+            double rbw = System.Math.Max(1, Freq("Resolution Band Width", 3e6));
+            double atten = Rel("Mechanical Atten", 10);
+            IBooleanParameter preamp = _data["Internal Preamp"] as IBooleanParameter;
+            double noiseFigure = 24 + (atten - 10) - (preamp != null && preamp.Value ? 16 : 0);
+            double noise = -174 + 10 * System.Math.Log10(rbw) + noiseFigure + DetectorOffset();
+            double x = frequency / rbw;
+            double feedthrough = -15 - 40.0 * x * x / 4;      // Gaussian RBW shape in dB
+            double linear = System.Math.Pow(10, noise / 10) + System.Math.Pow(10, feedthrough / 10);
+            double scatter = (_noise.NextDouble() + _noise.NextDouble() - 1) * 2.5;
+            // A reference level offset shifts every level shown (external gain or loss).
+            return 10 * System.Math.Log10(linear) + scatter + Rel("ReferenceLevelOffset", 0);
+        }
+
+        public double YAt(int traceNumber, double x) {
+            SpectrumTrace t = TraceOf(traceNumber);
+            return t == null ? double.NaN : t.YAt(x);
+        }
+
+        /// <summary>The x of the highest point within lo..hi above the threshold, or null.</summary>
+        public double? FindPeak(int traceNumber, double lo, double hi, PeakCriteria criteria) {
+            SpectrumTrace t = TraceOf(traceNumber);
+            if (t == null || !t.HasData) return null;
+            int best = -1;
+            for (int i = 0; i < t.Data.Length; i++) {
+                double x = t.XAt(i);
+                if (x < lo || x > hi || t.Data[i] < criteria.Threshold) continue;
+                if (best < 0 || t.Data[i] > t.Data[best]) best = i;
+            }
+            return best < 0 ? (double?)null : t.XAt(best);
+        }
+
+        /// <summary>
+        /// The next peak from x: direction 0 gives the highest peak lower than y, -1 the nearest peak
+        /// to the left, 1 the nearest to the right. A peak rises by the excursion on both sides and
+        /// stands above the threshold.
+        /// </summary>
+        public double? FindNextPeak(int traceNumber, double x, double y, int direction, PeakCriteria criteria) {
+            SpectrumTrace t = TraceOf(traceNumber);
+            if (t == null || !t.HasData) return null;
+            int from = t.IndexOf(x);
+            int found = -1;
+            foreach (int p in Peaks(t, criteria)) {
+                if (direction == 0) {
+                    if (t.Data[p] < y && p != from && (found < 0 || t.Data[p] > t.Data[found])) found = p;
+                } else if (direction < 0) {
+                    if (p < from && (found < 0 || p > found)) found = p;
+                } else {
+                    if (p > from && (found < 0 || p < found)) found = p;
+                }
+            }
+            return found < 0 ? (double?)null : t.XAt(found);
+        }
+
+        public double? FindMinimum(int traceNumber) {
+            SpectrumTrace t = TraceOf(traceNumber);
+            if (t == null || !t.HasData) return null;
+            int best = 0;
+            for (int i = 1; i < t.Data.Length; i++) if (t.Data[i] < t.Data[best]) best = i;
+            return t.XAt(best);
+        }
+
+        public void ClearTrace(int index) {
+            if (index < 0 || index >= _traces.Count) return;
+            _traces[index].Data = new double[0];
+            _averaged[index] = 0;
+        }
+
+        public void CopyTrace(int from, int to) {
+            if (from < 0 || from >= _traces.Count) return;
+            SpectrumTrace a = _traces[from], b = _traces[to];
+            b.Data = (double[])a.Data.Clone();
+            b.StartX = a.StartX;
+            b.StopX = a.StopX;
+            b.IsFreqDomain = a.IsFreqDomain;
+        }
+
+        public void ExchangeTraces(int a, int b) {
+            SpectrumTrace ta = _traces[a], tb = _traces[b];
+            double[] d = ta.Data; double s = ta.StartX, e = ta.StopX; bool fd = ta.IsFreqDomain;
+            ta.Data = tb.Data; ta.StartX = tb.StartX; ta.StopX = tb.StopX; ta.IsFreqDomain = tb.IsFreqDomain;
+            tb.Data = d; tb.StartX = s; tb.StopX = e; tb.IsFreqDomain = fd;
+        }
+
+        public void SaveIntermediate() {
+            _intermediate = (double[])_traces[0].Data.Clone();
+        }
+
+        public void ClearIntermediate() {
+            _intermediate = null;
+        }
+
+        public bool HasIntermediate { get { return _intermediate != null; } }
+
+        /// <summary>Reads each marker's mode, trace and x from the marker group's parameters and sets its y from the trace.</summary>
+        public void UpdateMarkers() {
+            IEnumParameterArray modes = _data["MarkerMode"] as IEnumParameterArray;
+            IIntParameterArray traces = _data["MarkerTraceNum"] as IIntParameterArray;
+            IDoubleParameterArray xs = _data["MarkerXPos"] as IDoubleParameterArray;
+            for (int i = 0; i < _markers.Count; i++) {
+                EngineMarker m = _markers[i];
+                m.On = modes != null && !Equals(modes[i].Value, MarkerMode.Off);
+                SpectrumTrace t = TraceOf(traces != null ? traces[i].Value : 1) ?? _traces[0];
+                m.Trace = t;
+                m.X = xs != null ? xs[i].Value : 0;
+                m.Y = t.YAt(m.X);
+            }
+        }
+
+        // Local maxima that fall by the excursion on both sides before a higher point, above the threshold.
+        private static IEnumerable<int> Peaks(SpectrumTrace t, PeakCriteria criteria) {
+            double[] d = t.Data;
+            for (int i = 0; i < d.Length; i++) {
+                if (d[i] < criteria.Threshold) continue;
+                if ((i > 0 && d[i - 1] > d[i]) || (i < d.Length - 1 && d[i + 1] >= d[i])) continue;
+                if (Falls(d, i, -1, criteria.Excursion) && Falls(d, i, 1, criteria.Excursion)) yield return i;
+            }
+        }
+
+        private static bool Falls(double[] d, int peak, int step, double excursion) {
+            for (int j = peak + step; j >= 0 && j < d.Length; j += step) {
+                if (d[j] > d[peak]) return false;
+                if (d[peak] - d[j] >= excursion) return true;
+            }
+            return excursion <= 0;
+        }
+
+        private SpectrumTrace TraceOf(int number) {
+            return number >= 1 && number <= _traces.Count ? _traces[number - 1] : null;
+        }
+
+        private double DetectorOffset() {
+            IEnumParameterArray detectors = _data["Detector"] as IEnumParameterArray;
+            if (detectors == null) return 0;
+            switch ((Detector)detectors[0].Value) {
+                case Detector.Peak:
+                case Detector.PosPeak:
+                case Detector.Positive:
+                case Detector.Normal: return 5;
+                case Detector.NegativePeak: return -8;
+                case Detector.Average:
+                case Detector.Rms: return 0;
+                default: return -2.5;
+            }
+        }
+
+        private double Freq(string name, double otherwise = 0) {
+            IFrequencyParameter p = _data[name] as IFrequencyParameter;
+            return p != null ? p.Value : otherwise;
+        }
+
+        private double Time(string name) {
+            ITimeParameter p = _data[name] as ITimeParameter;
+            return p != null ? p.Value : 0;
+        }
+
+        private double Rel(string name, double otherwise) {
+            IRelativeAmplitudeParameter p = _data[name] as IRelativeAmplitudeParameter;
+            return p != null ? p.Value : otherwise;
+        }
+
+        private int Int(string name, int otherwise) {
+            IIntParameter p = _data[name] as IIntParameter;
+            return p != null ? p.Value : otherwise;
+        }
+    }
+}

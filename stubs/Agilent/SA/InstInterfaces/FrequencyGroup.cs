@@ -1,0 +1,69 @@
+// Stand-in for the host's frequency parameter group: center, span, start and stop kept consistent, plus auto tune.
+using System;
+using Keysight.SA.Data;
+
+namespace Agilent.SA.InstInterfaces {
+    public class FrequencyGroup {
+        private bool _updating;
+
+        public FrequencyGroup(IFrequencyParameter center, IFrequencyParameter span, IFrequencyParameter start, IFrequencyParameter stop) {
+            Center = center;
+            Span = span;
+            Start = start;
+            Stop = stop;
+            Center.AfterValueChanged += (s, e) => FromCenterSpan();
+            Span.AfterValueChanged += (s, e) => FromCenterSpan();
+            Start.AfterValueChanged += (s, e) => FromStartStop(true);
+            Stop.AfterValueChanged += (s, e) => FromStartStop(false);
+            AutoTune = new ImmediateAction("AutoTune", new Action(DoAutoTune)) { DisabledErrorMessage = "Auto tune is not available while the source is on" };
+            FromCenterSpan();
+        }
+
+        public IFrequencyParameter Center { get; private set; }
+        public IFrequencyParameter Span { get; private set; }
+        public IFrequencyParameter Start { get; private set; }
+        public IFrequencyParameter Stop { get; private set; }
+        public ImmediateAction AutoTune { get; private set; }
+
+        /// <summary>Raised after the four frequencies are consistent again.</summary>
+        public event EventHandler FrequencyChanged;
+
+        private void FromCenterSpan() {
+            if (_updating) return;
+            _updating = true;
+            try {
+                double half = Span.Value / 2;
+                Start.Value = Center.Value - half;
+                Stop.Value = Center.Value + half;
+            } finally {
+                _updating = false;
+            }
+            FrequencyChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        private void FromStartStop(bool startMoved) {
+            if (_updating) return;
+            _updating = true;
+            try {
+                // A start above stop (or stop below start) drags the other end along.
+                if (Stop.Value < Start.Value) {
+                    if (startMoved) Stop.Value = Start.Value; else Start.Value = Stop.Value;
+                }
+                Span.Value = Stop.Value - Start.Value;
+                Center.Value = (Start.Value + Stop.Value) / 2;
+            } finally {
+                _updating = false;
+            }
+            FrequencyChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        // Auto tune centres the span on the strongest signal of the last sweep.
+        private void DoAutoTune() {
+            Func<double> peak = PeakFrequency;
+            if (peak != null) Center.Value = peak();
+        }
+
+        /// <summary>Where the strongest signal of the last sweep is; set by the engine.</summary>
+        public Func<double> PeakFrequency { get; set; }
+    }
+}

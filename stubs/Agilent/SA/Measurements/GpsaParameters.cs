@@ -1,0 +1,466 @@
+// Stand-in for the host's swept SA state: every setting the presentation reads from the
+// measurement's data dictionary, with the type it casts to, its preset value and limits; the
+// parameter groups; and the platform database of the plain stand-in analyzer (no options).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Agilent.SA.Application;
+using Agilent.SA.GPSA;
+using Agilent.SA.InstInterfaces;
+using Agilent.SA.Types;
+using Keysight.SA.Data;
+
+namespace Agilent.SA.Measurements {
+    internal static class GpsaParameters {
+        public const double MinFrequency = -80e6;
+        public const double MaxFrequency = 26.5e9;
+        private const double FullSpanStart = 10e6;
+
+        // Preset values, kept per dictionary so Restore Meas Defaults can put them back.
+        private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<IDataDictionary, Dictionary<IDataObject, object>> Presets =
+            new System.Runtime.CompilerServices.ConditionalWeakTable<IDataDictionary, Dictionary<IDataObject, object>>();
+
+        public static Hashtable CreatePlatformDatabase() {
+            Hashtable p = new Hashtable();
+            foreach (string key in new[] {
+                "External1 Trigger Available", "External2 Trigger Available", "Line Trigger Available",
+                "Periodic Timer Available", "RFBurst Trigger Available", "Video Trigger Available",
+                "Trig Auto-Holdoff Available", "GateSourceVideoAvail", "LOCanSweep", "SweepSetupAvailable",
+                "SingleAttenuator", "Electrical Atten", "PrefilterAvail" })
+                p[key] = true;
+            foreach (string key in new[] {
+                "External3 Trigger Available", "External4 Trigger Available", "Pxi Backplane Trigger Available",
+                "RFBurst Trigger Rel Available", "PreselHwExists", "EMCSupportAvail", "PhaseNoiseOptAvail",
+                "SteppedBucketsAvailable", "ADCDitherHighAvail", "WideZerospanAvailable", "SupportPeakToMeanRatioSet",
+                "FmtTqtAvailable" })
+                p[key] = false;
+            p["PreampMaxFreq"] = 3.6e9;
+            p["PreampLowBandMaxFreq"] = 3.6e9;
+            p["ElectricalAttenMaxFreq"] = 3.6e9;
+            p["MaxIFBW"] = 25e6;
+            p["FftWidths"] = new List<double> { 4.11e3, 10.05e3, 167.4e3, 411.9e3, 7.99e6, 10e6, 25e6 };
+            p["LOMapping"] = null;
+            return p;
+        }
+
+        public static void Fill(GPSAMeasurement meas, IDataDictionary d, Hashtable groups) {
+            int traces = GPSAMeasurement.TraceCount;
+            GPSA.GpsaEngine engine = meas.Engine;
+            d["NUM_TRACES"] = traces;
+            d["NUM_SPECTRUM_TRACES"] = traces;
+            d["GpsaDataInjector"] = new GpsaDataInjector();
+            d["SupportedInputs"] = new SupportedInputParameter(false);
+            d["Microwave Path Implemented"] = new Hashtable();
+
+            // Frequency: center/span/start/stop kept consistent by the frequency group.
+            FrequencyParameter center = Freq(d, "Center Frequency", 13.255e9, MinFrequency, MaxFrequency);
+            FrequencyParameter span = Freq(d, "Span", MaxFrequency - FullSpanStart, 0, MaxFrequency - MinFrequency);
+            FrequencyParameter start = Freq(d, "Start Frequency", FullSpanStart, MinFrequency, MaxFrequency);
+            FrequencyParameter stop = Freq(d, "Stop Frequency", MaxFrequency, MinFrequency, MaxFrequency);
+            d["Center Frequency UI"] = center;
+            d["Start Frequency UI"] = start;
+            d["Stop Frequency UI"] = stop;
+            FrequencyGroup freq = new FrequencyGroup(center, span, start, stop);
+            freq.PeakFrequency = () => engine.FindPeak(1, double.NegativeInfinity, double.PositiveInfinity, new PeakCriteria()) ?? center.Value;
+            groups["FreqGroup"] = freq;
+            Freq(d, "Center Frequency Step", 2.649e9, -MaxFrequency, MaxFrequency);
+            Bool(d, "Center Frequency Step State", true);
+            Freq(d, "Frequency Offset", 0, -500e9, 500e9);
+            Freq(d, "LastSpan", span.Value, 0, MaxFrequency - MinFrequency);
+            Bool(d, "CenterSpanMode", true);
+            Bool(d, "ZeroSpanBoolean", false);
+            Enum(d, "X Axis Scale", XAxisScale.Linear);
+            Freq(d, "ExtMixFreqLimits", MaxFrequency, 0, 1.1e12);
+            Bool(d, "SourceTrackingEnabled", false);
+            groups["SpanGroup"] = new SpanGroup(span, (IBooleanParameter)d["ZeroSpanBoolean"], (IFrequencyParameter)d["LastSpan"],
+                Double(d, "SpanRbwRatio", 106, 2, 10000), Bool(d, "SpanRbwRatioMode", true), MaxFrequency - FullSpanStart);
+
+            // Bandwidth, sweep time and points: RBW and sweep time follow the span in auto.
+            BandGroup band = new BandGroup(d);
+            groups["BandGroup"] = band;
+            IntParameter points = Int(d, "Sweep Points", 1001, 1, 100001);
+            TimeParameter sweepTime = Time(d, "Sweep Time", 0.0689, 1e-6, 6000);
+            BooleanParameter sweepTimeAuto = Bool(d, "Sweep Time Auto", true);
+            SweepTimePtsGroup timePts = new SweepTimePtsGroup(points, sweepTime, sweepTimeAuto);
+            groups["SweepTimePtsGroup"] = timePts;
+            SpanGroup spanGroup = (SpanGroup)groups["SpanGroup"];
+            EventHandler couple = (s, e) => {
+                band.UpdateAutoRbw(span.Value, spanGroup.SpanRbwRatio.Value);
+                timePts.UpdateAutoTime(span.Value, band.Rbw.Value);
+            };
+            span.AfterValueChanged += couple;
+            band.Rbw.AfterValueChanged += (s, e) => timePts.UpdateAutoTime(span.Value, band.Rbw.Value);
+            band.RbwMode.AfterValueChanged += couple;
+            sweepTimeAuto.AfterValueChanged += couple;
+            spanGroup.SpanRbwRatio.AfterValueChanged += couple;
+            couple(null, EventArgs.Empty);
+            d["RbwMode"] = band.RbwMode;
+            groups["SweepTypeGroup"] = new SweepTypeGroup(d);
+
+            // Traces, detectors, markers, peak search.
+            UserTraceGroup userTraces = new UserTraceGroup(d, engine);
+            groups["UserTraceGroup"] = userTraces;
+            groups["DetectorGroup"] = new DetectorParamGroup(d, traces);
+            MarkerGroup markers = new MarkerGroup(d, traces);
+            groups["MarkerGroup"] = markers;
+            groups["MarkerToGroup"] = new MarkerToGroup(d, markers, engine);
+            groups["MarkerFuncGroup"] = new MarkerFuncGroup(d, markers);
+            groups["PeakSearchGroup"] = new PeakSearchGroup(d, markers, engine);
+            ((Hashtable)d["PlatformDatabase"])["MAMMarkerGroup"] = new MaMarkerGroup(() => engine.UpdateMarkers());
+            d["MarkerY"] = new MarkerYParameterArray("MarkerY", MarkerGroup.Count, 0, -1000, 1000);
+            d["MarkerTableY"] = new MarkerYParameterArray("MarkerTableY", MarkerGroup.Count, 0, -1000, 1000);
+            d["MarkerXAnnot"] = new TimeFreqParameterArray("MarkerXAnnot", MarkerGroup.Count, 0, -1e12, 1e12);
+            d["MarkerYContainer"] = new SwitchableParameterArray();
+            Int(d, "MarkerYType", 0, 0, 1);
+            d["CoupleMarkers"] = markers.MarkerCoupledState;
+            d["MarkerTypeEnum"] = markers.MarkerModes;
+            d["MarkerTraceEnum"] = markers.MarkerTrace;
+            d["ReferenceTo"] = markers.RefMarker;
+            d["DetectorAutoAllTraces"] = new ImmediateAction("DetectorAutoAllTraces", new Action(() => SetAll((IBooleanParameterArray)d["Detector Auto"], true)));
+            d["DetectorAveragePreset"] = new ImmediateAction("DetectorAveragePreset", new Action(() => SetAll((IEnumParameterArray)d["Detector"], Detector.Average)));
+            d["DetectorSamplePreset"] = new ImmediateAction("DetectorSamplePreset", new Action(() => SetAll((IEnumParameterArray)d["Detector"], Detector.Sample)));
+            Bool(d, "ContinuousPeakDisplay", false);
+            Bool(d, "CoupleTraceMarker", false);
+            Bool(d, "SigID", false);
+            Enum(d, "SigIDMode", SigIDMode.Time);
+            d["PeakListX"] = new TimeFreqParameterArray("PeakListX", 200, 0, -1e12, 1e12);
+            d["PeakListY"] = new AmplitudeParameterArray("PeakListY", 200, -200, -1000, 1000);
+            d["PeakListDeltaLimit"] = new DoubleParameterArray("PeakListDeltaLimit", 200, 0, -1000, 1000);
+            Bool(d, "PeakTableState", false);
+            Bool(d, "PeakTableOn", false);
+            Bool(d, "DeltaToLimitOn", false);
+            Enum(d, "DeltaLimitLine", DeltaToLimitLine.Limit1);
+            d["Impedance"] = new ImpedanceParameter("Impedance", 50, 50, 75);
+
+            // Amplitude.
+            Amp(d, "ReferenceLevel", 0, -170, 30);
+            Rel(d, "ReferenceLevelOffset", 0, -327.6, 327.6);
+            Rel(d, "YScalePerDiv", 10, 0.1, 20);
+            Amp(d, "YRefValue", 0, -170, 30);
+            d["Y Scale Type"] = new ScaleTypeEnumParam("Y Scale Type", ScaleType.Log);
+            d["Y Axis Unit"] = new AmplitudeUnitParameter("Y Axis Unit", AntennaAmplitudeUnit.DBm);
+            Enum(d, "AmpcorAntennaFactorState", AntennaUnit.None);
+            Rel(d, "Mechanical Atten", 10, 0, 70);
+            Rel(d, "Mechanical Atten Step Size", 10, 2, 10);
+            Enum(d, "MechanicalAttenStepEnum", MechAttenStep.Ten);
+            Rel(d, "Electrical Atten", 0, 0, 24);
+            Bool(d, "Electrical Atten State", false);
+            Rel(d, "TotalAtten", 10, 0, 94);
+            Bool(d, "TenDbStepOnly", false);
+            Amp(d, "Max Mixer Level", -10, -50, -10);
+            Enum(d, "Max Mixer Level Rule", MaxMixerLevelRule.Normal);
+            Rel(d, "Mixer Level Offset", 0, -30, 30);
+            Enum(d, "Pre-Adjust Atten", PreAdjustAttenMethod.Off);
+            Amp(d, "RangeInDbm", 0, -170, 30);
+            Rel(d, "Peak To Mean Ratio For Standard", 0, 0, 100);
+            Bool(d, "Internal Preamp", false);
+            Enum(d, "Internal Preamp Band", PreampBand.LowBand);
+            d["Internal Preamp Mode"] = new PreampModeEnumParam("Internal Preamp Mode", PreampMode.Off);
+            Freq(d, "PreampMaxFreq", 3.6e9, 0, MaxFrequency);
+            Freq(d, "Preselector Adjust", 0, -500e6, 500e6);
+            d["Preselector Center"] = new ImmediateAction("Preselector Center", new Action(() => { }));
+            Bool(d, "IsBandZero", true);
+            Int(d, "Bandlock", 0, 0, 10);
+            Bool(d, "PerMHzState", false);
+            Enum(d, "Microwave Path Control", MicrowavePathEnum.Standard);
+            Rel(d, "ExtGainBtsDb", 0, -100, 100);
+            Rel(d, "ExtGainMsDb", 0, -100, 100);
+            Rel(d, "ExtGainPreampDb", 0, -100, 100);
+            Enum(d, "Input Port", SignalInput.RF);
+            Enum(d, "RF Signal Input", SignalInput.RF);
+            Enum(d, "BBIQ SignalInput", BbiqSignalInput.IQ);
+            Enum(d, "BBIQ I Range", BbiqGainRange.Zero);
+            Enum(d, "BBIQ Q Range", BbiqGainRange.Zero);
+            d["BBIQ Range Auto"] = new OnOffParameter("BBIQ Range Auto", OnOffValue.On);
+            Rel(d, "BBIQ ExtIGain", 0, -100, 100);
+            Rel(d, "BBIQ ExtQGain", 0, -100, 100);
+            Bool(d, "IFGain", false);
+            Bool(d, "IFGainAuto", true);
+            d["Swept IF Gain"] = new SweptIFGainEnumParam("Swept IF Gain", LowHigh.Low);
+            Bool(d, "Swept IF Gain Auto", true);
+            d["FftIFGain"] = new FftIFGainEnumParam("FftIFGain", FftIfGainUI.Autorange);
+            Bool(d, "FftIFGainAuto", true);
+            d["Adc Dither"] = new AdcDitherEnumParam("Adc Dither", OnOffHighAuto.Off);
+            Bool(d, "Adc Dither Auto", true);
+            Bool(d, "IF Dithering", false);
+            Bool(d, "Image Protection", false);
+            Put(d, new EnumParameter<RadioDevice>("Radio Device", RadioDevice.Bts));
+
+            // Meas setup: averaging, noise, phase noise, demod.
+            Int(d, "Average Number", 100, 1, 20001);
+            Int(d, "Average Counter", 0, 0, 20001);
+            Bool(d, "Average State", false);
+            Enum(d, "Average Type", AverageType.Log);
+            Bool(d, "Average Type Auto", true);
+            Bool(d, "NdBState", false);
+            Rel(d, "NdBValue", -3, -100, -0.01);
+            Int(d, "Phase Noise Opt", 0, 0, 4);
+            Bool(d, "Phase Noise Opt Auto", true);
+            d["NoiseCorrections"] = new OnOffParameter("NoiseCorrections", OnOffValue.Off);
+            d["PhaseNoiseCompensation"] = new OnOffParameter("PhaseNoiseCompensation", OnOffValue.Off);
+            Enum(d, "NoiseCorrectionsGui", FullAdaptiveOff.Off);
+            d["NoiseSourceState"] = new OnOffParameter("NoiseSourceState", OnOffValue.Off);
+            Enum(d, "NoiseSourceType", NoiseSourceEnumType.Normal);
+            Bool(d, "ACPEnhancedDynamicRange", false);
+            Bool(d, "ADemodExists", false);
+            Enum(d, "DemodType", DemodType.Off);
+            Enum(d, "Demod Type", DemodType.Off);
+            Time(d, "DemodTime", 0.5, 0, 1000);
+            Freq(d, "AMChannelBW", 100e3, 1, 8e6);
+            Freq(d, "FMChannelBW", 100e3, 1, 8e6);
+            Freq(d, "PMChannelBW", 100e3, 1, 8e6);
+            Enum(d, "Deemphasis", Deemphasis.Off);
+            Enum(d, "RtsaVirtualMeas", RtsaVirtualMeas.SpectrumAnalysis);
+            Bool(d, "LegacyUseDefaultString", true);
+            Str(d, "LegacyModelString", string.Empty);
+            Enum(d, "Themes", Themes.Normal);
+
+            // Views, display lines and trace zoom / zone span.
+            Enum(d, "ViewType", GpsaViewType.Default);
+            Enum(d, "ViewMenu", GpsaViewMenu.Standard);
+            Enum(d, "TraceSelectionAxisType", TraceSelectionAxisType.Frequency);
+            foreach (string name in new[] {
+                "LimitsTableEditorState", "AmpcorTableEditorState", "MPAdapterAmpcorTableEditorState", "ZoneSpanZoomWindowOn",
+                "Recall", "ZoneSpanDisplayUpdate", "ZoneSpanDisconnectEvents", "ZoneSpanForceUpdate", "TraceZoomWindowActive",
+                "TraceZoom", "ZoneSpanViewOn", "SpectrogramResultState", "PreviewZoneSpanViewOnState", "PreviewZoneSpanZoomWindowOnState",
+                "SelectSourceViewState", "SourceCalcViewState", "EscCalculatingOpenShort", "EscOpenCalcActive", "EscShortCalcActive",
+                "Restart", "DisplayEnable", "MarkerCoupledState" })
+                if (d[name] == null) Bool(d, name, name == "DisplayEnable");
+            Int(d, "SourceOrder", 0, 0, 64);
+            Int(d, "SourceOrderSelected", 0, 0, 64);
+            Freq(d, "TraceZoomCF", center.Value, MinFrequency, MaxFrequency);
+            Freq(d, "TraceZoomSpan", span.Value / 10, 0, MaxFrequency);
+            Time(d, "TraceZoomCenterTime", 0, 0, 6000);
+            Time(d, "TraceZoomTime", 0, 0, 6000);
+            Int(d, "TraceZoomPoints", 1001, 1, 100001);
+            Freq(d, "ZoneCenter", center.Value, MinFrequency, MaxFrequency);
+            Freq(d, "ZoneSpan", span.Value / 10, 0, MaxFrequency);
+            d["Defined Line Array"] = new AmplitudeParameterArray("Defined Line Array", 4, -25, -1000, 1000);
+            d["Defined Line State Array"] = new BooleanParameterArray("Defined Line State Array", 4, false);
+            d["Frequency Line Array"] = new FrequencyParameterArray("Frequency Line Array", 4, center.Value, MinFrequency, MaxFrequency);
+            d["Frequency Line State Array"] = new BooleanParameterArray("Frequency Line State Array", 4, false);
+            d["Time Line Array"] = new TimeParameterArray("Time Line Array", 4, 0, 0, 6000);
+            d["Time Line State Array"] = new BooleanParameterArray("Time Line State Array", 4, false);
+            Int(d, "SelectedDisplayLine", 1, 1, 4);
+            Int(d, "SelectedFreqLine", 1, 1, 4);
+            Int(d, "SelectedTimeLine", 1, 1, 4);
+            d["TraceMarkers"] = new IntParameterArray("TraceMarkers", 2, 1, 1, MarkerGroup.Count);
+            d["TraceMarkerTimeUIs"] = new TimeParameterArray("TraceMarkerTimeUIs", 2, 0, 0, 6000);
+            d["TraceNumberDisplayTraces"] = new IntParameterArray("TraceNumberDisplayTraces", 2, 1, 1, traces);
+            Int(d, "SpectrogramRefHuePosition", 100, 0, 100);
+            Int(d, "SpectrogramBottomHuePosition", 0, 0, 100);
+            Double(d, "SpectrogramHue", 0, 0, 360);
+            d["SpectrogramAutoAdjustHuePosition"] = new ImmediateAction("SpectrogramAutoAdjustHuePosition", new Action(() => { }));
+
+            // Limits and amplitude corrections.
+            int limits = 6;
+            Bool(d, "LimitTest", false);
+            d["LimitDisplay"] = new BooleanParameterArray("LimitDisplay", limits, false);
+            d["LimitTrace"] = new IntParameterArray("LimitTrace", limits, 1, 1, traces);
+            d["LimitType"] = new EnumParameterArray("LimitType", limits, typeof(LimitUpperLower), LimitUpperLower.Upper);
+            d["LimitMarginState"] = new BooleanParameterArray("LimitMarginState", limits, false);
+            d["LimitMarginVal"] = new RelativeAmplitudeParameterArray("LimitMarginVal", limits, 0, -40, 40);
+            d["LimitRelToCF"] = new BooleanParameterArray("LimitRelToCF", limits, false);
+            d["LimitRelToRL"] = new BooleanParameterArray("LimitRelToRL", limits, false);
+            d["LimitAmplitudeInterpolate"] = new EnumParameterArray("LimitAmplitudeInterpolate", limits, typeof(EnumLogLin), EnumLogLin.Logarithmic);
+            d["LimitControlInterpolate"] = new EnumParameterArray("LimitControlInterpolate", limits, typeof(EnumLogLin), EnumLogLin.Linear);
+            d["LimitXOffset"] = new TimeFreqParameterArray("LimitXOffset", limits, 0, -500e9, 500e9);
+            d["LimitYOffset"] = new RelativeAmplitudeParameterArray("LimitYOffset", limits, 0, -327.6, 327.6);
+            d["LimitX"] = Lists("LimitX", limits);
+            d["LimitUpper"] = Lists("LimitUpper", limits);
+            d["LimitLower"] = Lists("LimitLower", limits);
+            d["LimitComment"] = new ListParameter("LimitComment", typeof(string), new StringParameter("Comment", string.Empty));
+            d["LimitDescription"] = new ListParameter("LimitDescription", typeof(string), new StringParameter("Description", string.Empty));
+            Int(d, "SelectedLimit", 1, 1, limits);
+            Enum(d, "LimitXUnits", TimeFrequencyUnit.Frequency);
+            Bool(d, "ChangeXAxisUnitsCheckBoxChecked", false);
+            d["AmpcorX"] = Lists("AmpcorX", 4);
+            d["AmpcorY"] = Lists("AmpcorY", 4);
+            d["MPAdapterAmpcorX"] = Lists("MPAdapterAmpcorX", 4);
+            d["MPAdapterAmpcorY"] = Lists("MPAdapterAmpcorY", 4);
+            Int(d, "AmpcorSelected", 1, 1, 4);
+            Int(d, "MPAdapterAmpcorSelected", 1, 1, 4);
+
+            // Measure at marker.
+            Bool(d, "MAMCenterPresel", false);
+            Enum(d, "MAMCoupling", OnOffValue.Off);
+            d["MAMDetDwell"] = new TimeParameterArray("MAMDetDwell", 3, 0.2, 1e-6, 100);
+            d["MAMDetector"] = new EnumParameterArray("MAMDetector", 3, typeof(DetectorMAM), DetectorMAM.Peak);
+            Enum(d, "MAMPosition", LeftRight.Right);
+            Bool(d, "MAMWindow", false);
+
+            FillTrigger(d);
+            FillGate(d);
+            FillFmt(d);
+            FillModeAndStandards(d);
+            RememberPresets(d);
+        }
+
+        /// <summary>Every parameter back to the value it had when the measurement was built.</summary>
+        public static void Preset(IDataDictionary d) {
+            Dictionary<IDataObject, object> presets;
+            if (!Presets.TryGetValue(d, out presets)) return;
+            foreach (KeyValuePair<IDataObject, object> p in presets) p.Key.Value = p.Value;
+        }
+
+        private static void FillTrigger(IDataDictionary d) {
+            Enum(d, "TriggerSource", TriggerSource.Free);
+            foreach (string source in new[] { "Video", "Line", "External1", "External2", "External3", "External4", "RFBurst", "Periodic Timer" }) {
+                if (source == "Video") Amp(d, "Video Trigger Level", -25, -170, 30);
+                else if (source.StartsWith("External")) Double(d, source + " Trigger Level", 1.2, -5, 5);
+                else if (source == "Line") Double(d, "Line Trigger Level", 0, -5, 5);
+                if (source != "Periodic Timer") {
+                    Enum(d, source + " Trigger Slope", LowHigh.High);
+                    Bool(d, source + " Trigger Zero Span Delay Comp", false);
+                }
+                Time(d, source + " Trigger Delay", 1e-6, -150e-3, 500);
+                Bool(d, source + " Trigger Delay State", false);
+                Int(d, source.Replace(" ", "") + "TriggerAcqPerTrigger", 1, 1, 1000);
+                Time(d, source.Replace(" ", "") + "TriggerTotalTime", 0, 0, 1000);
+            }
+            Amp(d, "RFBurst Trigger Level Abs", -20, -200, 30);
+            Rel(d, "RFBurst Trigger Level Rel", -20, -200, 30);
+            Enum(d, "RFBurst Trigger Level Type", RfBurstTriggerLevelType.Absolute);
+            foreach (string name in new[] { "Protocol Event", "Protocol ChanDetection Event", "Protocol FrameAligned Event" }) {
+                Time(d, name + " Delay", 0, -150e-3, 500);
+                Bool(d, name + " Delay State", false);
+            }
+            Time(d, "Periodic Timer Period", 20e-3, 100e-9, 3000);
+            Time(d, "Periodic Timer Offset MUI", 0, -1000, 1000);
+            Time(d, "Periodic Timer Offset MUI Save", 0, -1000, 1000);
+            Enum(d, "Periodic Timer Sync Source", PeriodTrigSyncSource.Off);
+            Time(d, "PeriodicTimerTriggerTotalTime", 0, 0, 1000);
+            Int(d, "PeriodicTimerTriggerAcqPerTrigger", 1, 1, 1000);
+            Int(d, "Pxi Backplane Trigger Line", 0, 0, 7);
+            Time(d, "Trigger Holdoff", 0.1, 0, 0.5);
+            Bool(d, "Trigger Holdoff State", false);
+            Enum(d, "Trigger Holdoff Type", TriggerHoldoffType.Normal);
+            Time(d, "Automatic Trigger Time", 0.1, 1e-3, 100);
+            Bool(d, "Automatic Trigger Time State", false);
+            Bool(d, "XAxisRelativeToTriggerUi", false);
+            Bool(d, "TV Trigger Available", false);
+            Enum(d, "TV Trigger Field", TVTriggerField.EntireFrame);
+            Enum(d, "TV Trigger Standard", TVTriggerStandard.MNTSC);
+            Int(d, "TV Trigger Line", 17, 1, 1250);
+            Enum(d, "SourceTriggerType", ExternalSourceTrigger.Ext1);
+            Bool(d, "Freq Mask Trigger Available", false);
+            foreach (string input in new[] { "BBIQ I", "BBIQ Q", "BBIQ Mag", "BBIQ I Input", "BBIQ Q Input", "BBIQ Aux Mag" }) {
+                Time(d, input + " Trigger Delay", 1e-6, -150e-3, 500);
+                Bool(d, input + " Trigger Delay State", false);
+                Amp(d, input + " Trigger Level", -25, -200, 30);
+                Enum(d, input + " Trigger Slope", LowHigh.High);
+            }
+            Freq(d, "BBIQ Aux Mag Trigger BW", 1e6, 1, 40e6);
+            Freq(d, "BBIQ Aux Mag Trigger CF", 0, -40e6, 40e6);
+            Time(d, "GateFrameSyncHoldoff", 0, 0, 1);
+            Bool(d, "GateFrameSyncHoldoffState", false);
+        }
+
+        private static void FillGate(IDataDictionary d) {
+            Bool(d, "GateState", false);
+            Bool(d, "GateView", false);
+            Enum(d, "GateMethod", GateMethod.LO);
+            Enum(d, "GateSource", TriggerSource.External);
+            Enum(d, "GateControl", LowHigh.High);
+            Enum(d, "GateDelayCompensation", GateDelayCompensation.Uncompensated);
+            Time(d, "GateDelay", 1e-6, 0, 100);
+            Time(d, "GateLength", 1e-6, 1e-7, 5);
+            Time(d, "GateHoldoff", 0, 0, 1);
+            Bool(d, "GateHoldoffAuto", true);
+            Str(d, "GateLengthDisableReason", string.Empty);
+            Str(d, "GateStateDisableReason", string.Empty);
+            Time(d, "GateViewStartTime", 0, 0, 100);
+            Double(d, "GateViewSweepTime", 1e-3, 1e-6, 100);
+            d["GateLengthFftForced"] = false;
+        }
+
+        private static void FillFmt(IDataDictionary d) {
+            Enum(d, "FmtMaskType", FmtMaskType.Upper);
+            Enum(d, "FmtTriggerCriteria", FmtMaskTrigCriteria.Enter);
+            Enum(d, "FmtTriggerMask", FmtMaskType.Upper);
+            Int(d, "FmtAcqPerTrigger", 1, 1, 1000);
+            Time(d, "FmtTotalTime", 0, 0, 1000);
+            Time(d, "FmtTriggerDelay", 0, -150e-3, 500);
+            Bool(d, "FmtTriggerDelayState", false);
+            foreach (string name in new[] { "FmtViewState", "FmtRelToCF", "FmtRelToRL", "FmtMaskOpacityPreview", "FmtBuildFromTraceCheckBoxChecked",
+                "FmtImportMaskCheckBoxChecked", "FmtNewMaskCheckBoxChecked", "FmtDeleteMaskCheckBoxChecked", "FmtDeleteAllMaskCheckBoxChecked" })
+                Bool(d, name, false);
+            foreach (string kind in new[] { "Density", "Spectral" }) {
+                foreach (string c in new[] { "Red", "Green", "Blue" }) Int(d, "Fmt" + kind + c, 128, 0, 255);
+                Int(d, "Fmt" + kind + "Transparency", 50, 0, 100);
+                Int(d, "Fmt" + kind + "EditorTransparency", 50, 0, 100);
+                Double(d, "Fmt" + kind + "MaskHue", 0, 0, 360);
+                Double(d, "Fmt" + kind + "MaskOpacity", 0.5, 0, 1);
+                Double(d, "Fmt" + kind + "MaskEditorOpacity", 0.5, 0, 1);
+            }
+            d["FmtMaskNames"] = new StringParameterArray("FmtMaskNames", 6, string.Empty);
+            d["FmtXOffsets"] = new TimeFreqParameterArray("FmtXOffsets", 2, 0, -500e9, 500e9);
+            d["FmtYOffsets"] = new RelativeAmplitudeParameterArray("FmtYOffsets", 2, 0, -327.6, 327.6);
+            d["FmtAbsFreqValues"] = Lists("FmtAbsFreqValues", 2);
+            d["FmtAbsAmplValues"] = Lists("FmtAbsAmplValues", 2);
+            d["FmtTqtAvailable"] = false;
+        }
+
+        private static void FillModeAndStandards(IDataDictionary d) {
+            Bool(d, "UseGlobalCF", false);
+            Bool(d, "UseGlobalEMCStd", false);
+            Bool(d, "UseGlobalExtendBandLimit", false);
+            Bool(d, "GlobalBandLimitExtensionSupported", false);
+            Enum(d, "DemodLTEDuplexMode", LteDuplexDivisionMode.Fdd);
+            Enum(d, "DemodLTELinkType", LteLinkType.Uplink);
+            Enum(d, "NbIotSubCarrierSpacing", NBIoTSubCarrierSpacingMode.SubCarrierSpacing15);
+            Enum(d, "PredefPRACHFormat", PRACHPreambleFormat.Off);
+            Enum(d, "ModeLTEPresetToStandardState", OnOffValue.Off);
+            Enum(d, "PredefCpLengthMode", OnOffValue.Off);
+            Enum(d, "AnalysisSlot", OnOffValue.Off);
+            Enum(d, "TddConfigRelativeToComponentCarrier", OnOffValue.Off);
+            Time(d, "LTEPowerMeasureInterval", 1e-3, 1e-6, 1);
+            Bool(d, "ModAccuracyOn", false);
+            Bool(d, "TxOutputSpecOn", false);
+            Enum(d, "Device Type", RadioDevice.Bts);
+            foreach (string name in new[] { "Radio Std", "RadioStd", "ModType", "MeasOptimization", "DVB Channel Table",
+                "DVB NTSC-J Table", "DVB NTSC-M Table", "DVB Pal-B/G Table", "DVB Pal-D/K Table", "DVB Pal-I Table", "DVB Pal-M Table" })
+                Enum(d, name, OnOffValue.Off);
+            Double(d, "DVB Channel Number", 1, 0, 200);
+        }
+
+        private static void RememberPresets(IDataDictionary d) {
+            Dictionary<IDataObject, object> presets = new Dictionary<IDataObject, object>();
+            DataDictionary dictionary = d as DataDictionary;
+            if (dictionary == null) return;
+            foreach (string name in dictionary.Names) {
+                IDataObject p = d[name] as IDataObject;
+                if (p != null && !presets.ContainsKey(p)) presets[p] = p.Value;
+                IParameterArray array = d[name] as IParameterArray;
+                if (array != null)
+                    for (int i = 0; i < array.Size; i++)
+                        if (!presets.ContainsKey(array[i])) presets[array[i]] = array[i].Value;
+            }
+            Presets.Remove(d);
+            Presets.Add(d, presets);
+        }
+
+        private static void SetAll(IParameterArray array, object value) {
+            for (int i = 0; i < array.Size; i++) array[i].Value = value;
+        }
+
+        private static ListParameterArray Lists(string name, int count) {
+            return new ListParameterArray(name, count, typeof(double), () => new DoubleParameter("Value", 0, -1e12, 1e12));
+        }
+
+        private static T Put<T>(IDataDictionary d, T p) where T : IDataObject {
+            d[p.Name] = p;
+            return p;
+        }
+
+        private static BooleanParameter Bool(IDataDictionary d, string name, bool value) { return Put(d, new BooleanParameter(name, value)); }
+        private static IntParameter Int(IDataDictionary d, string name, int value, int min, int max) { return Put(d, new IntParameter(name, value, min, max)); }
+        private static DoubleParameter Double(IDataDictionary d, string name, double value, double min, double max) { return Put(d, new DoubleParameter(name, value, min, max)); }
+        private static FrequencyParameter Freq(IDataDictionary d, string name, double value, double min, double max) { return Put(d, new FrequencyParameter(name, value, min, max)); }
+        private static TimeParameter Time(IDataDictionary d, string name, double value, double min, double max) { return Put(d, new TimeParameter(name, value, min, max)); }
+        private static AmplitudeParameter Amp(IDataDictionary d, string name, double value, double min, double max) { return Put(d, new AmplitudeParameter(name, value, min, max)); }
+        private static RelativeAmplitudeParameter Rel(IDataDictionary d, string name, double value, double min, double max) { return Put(d, new RelativeAmplitudeParameter(name, value, min, max)); }
+        private static StringParameter Str(IDataDictionary d, string name, string value) { return Put(d, new StringParameter(name, value)); }
+        private static EnumParameter Enum(IDataDictionary d, string name, object value) { return Put(d, new EnumParameter(name, value.GetType(), value)); }
+    }
+}

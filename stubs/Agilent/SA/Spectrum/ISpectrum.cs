@@ -1,0 +1,9 @@
+// Stand-in for the host's spectrum trace interface: a trace's points across its x axis (frequency, or time in zero span).
+namespace Agilent.SA.Spectrum {
+    public interface ISpectrum {
+        bool IsFreqDomain { get; }
+        double StartX { get; }
+        double StopX { get; }
+        double[] Data { get; }
+    }
+}

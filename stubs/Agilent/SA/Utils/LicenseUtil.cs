@@ -1,0 +1,20 @@
+// Stand-in for the host's licence utility: asks the licence handler, which refuses every feature.
+using Agilent.SA.LicenseHandlerInterfaces;
+
+namespace Agilent.SA.Utils {
+    public static class LicenseUtil {
+        public static ProductFamilyEnum InstrumentProductFamily {
+            get { return ProductFamilyEnum.SA; }
+        }
+
+        public static bool IsFeatureLicensed(string feature) {
+            return LicenseHandlerHelper.GetLicenseHandler().GetLicenseInfo(feature).State;
+        }
+
+        public static bool IsAnyFeatureLicensed(string[] features) {
+            foreach (string f in features)
+                if (IsFeatureLicensed(f)) return true;
+            return false;
+        }
+    }
+}
