@@ -32,7 +32,11 @@ namespace Agilent.SA.InstInterfaces {
             if (_updating) return;
             _updating = true;
             try {
+                // The span shrinks when start or stop would pass the frequency limits.
                 double half = Span.Value / 2;
+                half = System.Math.Min(half, System.Math.Max(0, Center.Value - Start.MinValue));
+                half = System.Math.Min(half, System.Math.Max(0, Stop.MaxValue - Center.Value));
+                if (half * 2 != Span.Value) Span.Value = half * 2;
                 Start.Value = Center.Value - half;
                 Stop.Value = Center.Value + half;
             } finally {
