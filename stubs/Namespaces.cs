@@ -1,6 +1,5 @@
 // Namespaces of the host framework that MeasPresentation imports but takes no type from in the built files.
 namespace Agilent.SA.App { internal static class NamespaceMarker { } }
-namespace Agilent.SA.AppCommon.SoftPanelContainer { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.AmplitudeSpec { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.BlockResources { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.CommonResourceCatalog { internal static class NamespaceMarker { } }
@@ -117,6 +116,7 @@ namespace Agilent.SA.Vsa.ObjectModel { internal static class NamespaceMarker { }
 namespace Agilent.SA.Vsa.ObjectModel.GeneratedAutomationInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.WinForms { internal static class NamespaceMarker { } }
 namespace Agilent.SAPhysics { internal static class NamespaceMarker { } }
+namespace Agilent.SAPhysics.DrawEngine { internal static class NamespaceMarker { } }
 namespace Agilent.Sa { internal static class NamespaceMarker { } }
 namespace Agilent.Sa.System { internal static class NamespaceMarker { } }
 namespace Agilent.TM { internal static class NamespaceMarker { } }

@@ -4,13 +4,14 @@
 // floor and its LO feedthrough at 0 Hz.
 using System;
 using System.Collections.Generic;
+using Agilent.SA.Graph;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Spectrum;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
 
 namespace Agilent.SA.GPSA {
-    public class GpsaEngine {
+    public class GpsaEngine : IMarkerSource {
         private readonly IDataDictionary _data;
         private readonly List<SpectrumTrace> _traces = new List<SpectrumTrace>();
         private readonly List<EngineMarker> _markers = new List<EngineMarker>();
@@ -217,6 +218,12 @@ namespace Agilent.SA.GPSA {
                 if (d[peak] - d[j] >= excursion) return true;
             }
             return excursion <= 0;
+        }
+
+        /// <summary>The markers that are on, for the display: number, position and level.</summary>
+        public IEnumerable<GraphMarker> GetMarkers() {
+            foreach (EngineMarker m in _markers)
+                if (m.On && !double.IsNaN(m.Y)) yield return new GraphMarker { Label = m.Number.ToString(), X = m.X, Y = m.Y };
         }
 
         private SpectrumTrace TraceOf(int number) {

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using Agilent.SA.Application;
 using Agilent.SA.GPSA;
+using Agilent.SA.Graph;
 using Agilent.SA.Measurements;
 using Agilent.SA.Spectrum;
 using Agilent.SA.Types;
@@ -39,12 +40,24 @@ namespace Agilent.SA.InstInterfaces {
                 IAmplitudeParameter refLevel = data["ReferenceLevel"] as IAmplitudeParameter;
                 IRelativeAmplitudeParameter perDiv = data["YScalePerDiv"] as IRelativeAmplitudeParameter;
                 IBooleanParameterArray shown = data["Trace Display"] as IBooleanParameterArray;
-                _display.SetYAxis(refLevel != null ? refLevel.Value : 0, perDiv != null ? perDiv.Value : 10, "dBm");
+                // Ten divisions down from the reference level at the top.
+                double top = refLevel != null ? refLevel.Value : 0;
+                double div = perDiv != null ? perDiv.Value : 10;
+                _display.YTop = top;
+                _display.YBottom = top - 10 * div;
+                _display.YDivisions = 10;
+                _display.XDivisions = 10;
+                _display.YUnit = "dBm";
+                SpectrumTrace first = engine.Traces[0];
+                _display.XStart = first.StartX;
+                _display.XStop = first.StopX;
+                _display.XUnit = first.IsFreqDomain ? "Hz" : "s";
                 for (int i = 0; i < engine.TraceCount; i++) {
                     SpectrumTrace t = engine.Traces[i];
-                    bool visible = (shown == null || shown[i].Value) && t.HasData;
-                    _display.SetTraceData(i, t.StartX, t.StopX, t.Data, visible, t.IsFreqDomain);
+                    if (i < _display.Traces.Count) _display.Traces[i].Visible = (shown == null || shown[i].Value) && t.HasData;
+                    _display.SetTraceData(i, t.Data);
                 }
+                _display.UpdateMarkers(engine);
             }
         }
 

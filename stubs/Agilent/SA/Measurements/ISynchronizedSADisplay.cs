@@ -1,5 +1,7 @@
-// Stand-in for the host framework's Agilent.SA.Measurements.ISynchronizedSADisplay (not part of this product's source).
+// Stand-in for the host's ISynchronizedSADisplay: the swept display that other result views (spectrogram) follow.
 namespace Agilent.SA.Measurements {
     public interface ISynchronizedSADisplay {
+        double XStart { get; }
+        double XStop { get; }
     }
 }
