@@ -200,6 +200,7 @@ namespace Agilent.SA.GPSA {
                 m.X = xs != null ? xs[i].Value : 0;
                 m.Y = t.YAt(m.X);
             }
+            Spectrum.MarkerTableUtil.TableYUpdateMarkerY(_data, this);
         }
 
         // Local maxima that fall by the excursion on both sides before a higher point, above the threshold.
