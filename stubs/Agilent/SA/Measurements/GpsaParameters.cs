@@ -422,6 +422,16 @@ namespace Agilent.SA.Measurements {
                 "DVB NTSC-J Table", "DVB NTSC-M Table", "DVB Pal-B/G Table", "DVB Pal-D/K Table", "DVB Pal-I Table", "DVB Pal-M Table" })
                 Enum(d, name, OnOffValue.Off);
             Double(d, "DVB Channel Number", 1, 0, 200);
+            First(d, "EmcStandard", typeof(EmcStandard));
+            First(d, "LegacyModel", typeof(LegacyEmulationMode));
+            First(d, "PeakReadout", typeof(PkTblReadoutType));
+            First(d, "PeakSort", typeof(PkSortType));
+            Amp(d, "DisplayLineValue", -25, -200, 100);
+            Bool(d, "Mechanical Atten Auto", true);
+            Bool(d, "Signal Track State", false);
+            Time(d, "Trigger Delay", 1e-6, -150e-3, 500);
+            Bool(d, "Trigger Delay State", false);
+            Bool(d, "AmpcorGroupBreak", false);
         }
 
         private static void RememberPresets(IDataDictionary d) {
@@ -461,6 +471,7 @@ namespace Agilent.SA.Measurements {
         private static AmplitudeParameter Amp(IDataDictionary d, string name, double value, double min, double max) { return Put(d, new AmplitudeParameter(name, value, min, max)); }
         private static RelativeAmplitudeParameter Rel(IDataDictionary d, string name, double value, double min, double max) { return Put(d, new RelativeAmplitudeParameter(name, value, min, max)); }
         private static StringParameter Str(IDataDictionary d, string name, string value) { return Put(d, new StringParameter(name, value)); }
+        private static EnumParameter First(IDataDictionary d, string name, Type enumType) { return Put(d, new EnumParameter(name, enumType, System.Enum.GetValues(enumType).GetValue(0))); }
         private static EnumParameter Enum(IDataDictionary d, string name, object value) { return Put(d, new EnumParameter(name, value.GetType(), value)); }
     }
 }

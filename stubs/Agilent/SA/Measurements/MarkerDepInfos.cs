@@ -1,0 +1,13 @@
+// Stand-in for the host's marker type info: the marker types the marker panels name.
+namespace Agilent.SA.Measurements {
+    public static class MarkerDepInfos {
+        public enum MarkerType {
+            Normal,
+            Delta,
+            Off,
+            normal = Normal,
+            delta = Delta,
+            off = Off
+        }
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host's mode-wide setting names (EMC standard, radio standard).
+namespace Agilent.SA {
+    public static class Names {
+        public const string EmcStandard = "EmcStandard";
+        public const string RadioStandard = "RadioStd";
+    }
+}
