@@ -31,7 +31,7 @@ namespace Agilent.SA.GPSA {
                 if (!display[i].Value) continue;
                 any = true;
                 SpectrumTrace trace = _engine.Traces[System.Math.Max(0, (traces != null ? traces[i].Value : 1) - 1)];
-                bool upper = types == null || (int)types[i].Value == 0;
+                bool upper = types == null || !Convert.ToString(types[i].Value).StartsWith("Lower");
                 List<double> x = Points(xs, i);
                 List<double> y = Points(upper ? uppers : lowers, i);
                 if (!Passes(trace, x, y, upper)) return 2;

@@ -50,7 +50,10 @@ namespace Agilent.SA.Measurements {
             d["NUM_SPECTRUM_TRACES"] = traces;
             d["GpsaDataInjector"] = new GpsaDataInjector();
             d["SupportedInputs"] = new SupportedInputParameter(false);
-            d["Microwave Path Implemented"] = new Hashtable();
+            Hashtable paths = new Hashtable();
+            foreach (MicrowavePathEnum path in new[] { MicrowavePathEnum.LowNoisePath, MicrowavePathEnum.MicrowavePreselectorBypass, MicrowavePathEnum.FullBypass })
+                paths[path] = false;
+            d["Microwave Path Implemented"] = paths;
 
             // Frequency: center/span/start/stop kept consistent by the frequency group.
             FrequencyParameter center = Freq(d, "Center Frequency", 13.255e9, MinFrequency, MaxFrequency);
@@ -106,7 +109,7 @@ namespace Agilent.SA.Measurements {
             groups["MarkerToGroup"] = new MarkerToGroup(d, markers, engine);
             groups["MarkerFuncGroup"] = new MarkerFuncGroup(d, markers);
             groups["PeakSearchGroup"] = new PeakSearchGroup(d, markers, engine);
-            ((Hashtable)d["PlatformDatabase"])["MAMMarkerGroup"] = new MaMarkerGroup(() => engine.UpdateMarkers());
+            groups["MAMMarkerGroup"] = new MaMarkerGroup(() => engine.UpdateMarkers());
             d["MarkerY"] = new MarkerYParameterArray("MarkerY", MarkerGroup.Count, 0, -1000, 1000);
             d["MarkerTableY"] = new MarkerYParameterArray("MarkerTableY", MarkerGroup.Count, 0, -1000, 1000);
             d["MarkerXAnnot"] = new TimeFreqParameterArray("MarkerXAnnot", MarkerGroup.Count, 0, -1e12, 1e12);

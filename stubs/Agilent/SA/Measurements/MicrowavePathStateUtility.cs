@@ -7,8 +7,8 @@ namespace Agilent.SA.Measurements {
     public static class MicrowavePathStateUtility {
         public static bool GetStdPathEnabled(IDataDictionary data) { return true; }
         public static bool GetLnpPathEnabled(IDataDictionary data) { return Implemented(data, MicrowavePathEnum.LowNoisePath); }
-        public static bool GetMpbPathEnabled(IDataDictionary data) { return Implemented(data, MicrowavePathEnum.MPB); }
-        public static bool GetFullPathEnabled(IDataDictionary data) { return Implemented(data, MicrowavePathEnum.Full); }
+        public static bool GetMpbPathEnabled(IDataDictionary data) { return Implemented(data, MicrowavePathEnum.MicrowavePreselectorBypass); }
+        public static bool GetFullPathEnabled(IDataDictionary data) { return Implemented(data, MicrowavePathEnum.FullBypass); }
 
         /// <summary>True when the low noise path bypasses the low band switch (never without that path).</summary>
         public static bool SetupLowBandSwitchBypass(IDataDictionary data) {
