@@ -84,7 +84,9 @@ namespace Agilent.SA.GPSA {
                 }
             }
             SweepCount++;
+            UpdateTraceSpans(zeroSpan ? 0 : stop - start);
             UpdateMarkers();
+            UpdatePeakList();
             SweepCompleted?.Invoke(this, EventArgs.Empty);
         }
 
@@ -201,6 +203,51 @@ namespace Agilent.SA.GPSA {
                 m.Y = t.YAt(m.X);
             }
             Spectrum.MarkerTableUtil.TableYUpdateMarkerY(_data, this);
+        }
+
+        // Each trace's x span: the frequency span, or 0 in zero span (time domain).
+        private void UpdateTraceSpans(double span) {
+            IDoubleParameterArray spans = _data["TraceSpan"] as IDoubleParameterArray;
+            if (spans == null) return;
+            for (int i = 0; i < spans.Size && i < _traces.Count; i++)
+                if (_traces[i].HasData) spans[i].Value = _traces[i].IsFreqDomain ? span : 0;
+        }
+
+        /// <summary>
+        /// The peak table: the peaks of the selected trace (by the peak search's excursion and
+        /// threshold) sorted as the peak sort asks, each with its distance to the chosen limit line;
+        /// rows without a peak hold NaN.
+        /// </summary>
+        public void UpdatePeakList() {
+            IDoubleParameterArray xs = _data["PeakListX"] as IDoubleParameterArray;
+            IDoubleParameterArray ys = _data["PeakListY"] as IDoubleParameterArray;
+            IDoubleParameterArray deltas = _data["PeakListDeltaLimit"] as IDoubleParameterArray;
+            if (xs == null || ys == null) return;
+            IIntParameter selected = _data["SelectedTrace"] as IIntParameter;
+            SpectrumTrace t = TraceOf(selected != null ? selected.Value : 1) ?? _traces[0];
+            IRelativeAmplitudeParameter excursion = _data["PeakExcursion"] as IRelativeAmplitudeParameter;
+            IAmplitudeParameter threshold = _data["PeakThreshold"] as IAmplitudeParameter;
+            IBooleanParameter thresholdOn = _data["PeakThresholdOn"] as IBooleanParameter;
+            PeakCriteria criteria = new PeakCriteria {
+                Excursion = excursion != null ? excursion.Value : 6,
+                Threshold = threshold != null && (thresholdOn == null || thresholdOn.Value) ? threshold.Value : double.NegativeInfinity
+            };
+            List<int> peaks = t.HasData ? new List<int>(Peaks(t, criteria)) : new List<int>();
+            IEnumParameter sort = _data["PeakSort"] as IEnumParameter;
+            if (sort == null || !Equals(sort.Value, PkSortType.PkSortFreq))
+                peaks.Sort((a, b) => t.Data[b].CompareTo(t.Data[a]));
+            for (int i = 0; i < xs.Size; i++) {
+                bool has = i < peaks.Count;
+                xs[i].Value = has ? t.XAt(peaks[i]) : double.NaN;
+                ys[i].Value = has ? t.Data[peaks[i]] : double.NaN;
+                if (deltas != null && i < deltas.Size)
+                    deltas[i].Value = has ? t.Data[peaks[i]] - LimitHandler.LimitAt(DeltaLimitIndex(), t.XAt(peaks[i])) : double.NaN;
+            }
+        }
+
+        private int DeltaLimitIndex() {
+            IEnumParameter line = _data["DeltaLimitLine"] as IEnumParameter;
+            return line != null ? System.Convert.ToInt32(line.Value) : 0;
         }
 
         // Local maxima that fall by the excursion on both sides before a higher point, above the threshold.

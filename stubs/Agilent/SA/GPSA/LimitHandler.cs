@@ -39,6 +39,19 @@ namespace Agilent.SA.GPSA {
             return any ? 1 : 0;
         }
 
+        /// <summary>The value of limit line index (0-based) at x, NaN where it has no points.</summary>
+        public double LimitAt(int index, double x) {
+            IEnumParameterArray types = _data["LimitType"] as IEnumParameterArray;
+            bool upper = types == null || index >= types.Size || !Convert.ToString(types[index].Value).StartsWith("Lower");
+            List<double> xs = Points(_data["LimitX"] as IListParameterArray, index);
+            List<double> ys = Points((upper ? _data["LimitUpper"] : _data["LimitLower"]) as IListParameterArray, index);
+            int n = System.Math.Min(xs.Count, ys.Count);
+            for (int k = 0; k + 1 < n; k++)
+                if (x >= xs[k] && x <= xs[k + 1] && xs[k + 1] != xs[k])
+                    return ys[k] + (ys[k + 1] - ys[k]) * (x - xs[k]) / (xs[k + 1] - xs[k]);
+            return double.NaN;
+        }
+
         // The limit between two points is a straight line; the trace fails where it crosses it.
         private static bool Passes(SpectrumTrace trace, List<double> x, List<double> y, bool upper) {
             int n = System.Math.Min(x.Count, y.Count);
@@ -57,7 +70,7 @@ namespace Agilent.SA.GPSA {
         private static List<double> Points(IListParameterArray lists, int index) {
             List<double> points = new List<double>();
             IParameterArray array = lists as IParameterArray;
-            IEnumerable values = array != null && index < array.Size ? array[index].Value as IEnumerable : null;
+            IEnumerable values = array != null && index >= 0 && index < array.Size ? array[index].Value as IEnumerable : null;
             if (values != null)
                 foreach (object v in values) points.Add(Convert.ToDouble(v));
             return points;

@@ -41,6 +41,8 @@ namespace Keysight.SA.Data {
         }
 
         protected override T Coerce(T value) {
+            // NaN stands for "no value" (an empty peak table row, a marker without a reading).
+            if (value is double && double.IsNaN((double)(object)value)) return value;
             if (value.CompareTo(_min) < 0) return _min;
             if (value.CompareTo(_max) > 0) return _max;
             return value;
