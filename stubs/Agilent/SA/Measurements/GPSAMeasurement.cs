@@ -8,7 +8,7 @@ using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements {
-    public class GPSAMeasurement : IMeasurement {
+    public class GPSAMeasurement : IMeasurement, IDataContainer {
         public const int TraceCount = 6;
 
         private readonly DataDictionary _data = new DataDictionary();
