@@ -32,7 +32,8 @@ namespace Agilent.SA.Measurements {
                 "External3 Trigger Available", "External4 Trigger Available", "Pxi Backplane Trigger Available",
                 "RFBurst Trigger Rel Available", "PreselHwExists", "EMCSupportAvail", "PhaseNoiseOptAvail",
                 "SteppedBucketsAvailable", "ADCDitherHighAvail", "WideZerospanAvailable", "SupportPeakToMeanRatioSet",
-                "FmtTqtAvailable" })
+                "FmtTqtAvailable", "Internal Trigger Available", "External1 Trigger Pulse Set", "Protocol Event Available",
+                "Protocol ChanDetection Event Available", "Protocol FrameAligned Event Available" })
                 p[key] = false;
             p["PreampMaxFreq"] = 3.6e9;
             p["PreampLowBandMaxFreq"] = 3.6e9;
@@ -282,6 +283,7 @@ namespace Agilent.SA.Measurements {
             d["MPAdapterAmpcorX"] = Lists("MPAdapterAmpcorX", 4);
             d["MPAdapterAmpcorY"] = Lists("MPAdapterAmpcorY", 4);
             Int(d, "AmpcorSelected", 1, 1, 4);
+            d["AmpcorLLAllowed"] = true;
             Int(d, "MPAdapterAmpcorSelected", 1, 1, 4);
 
             // Measure at marker.
@@ -355,6 +357,13 @@ namespace Agilent.SA.Measurements {
             }
             Freq(d, "BBIQ Aux Mag Trigger BW", 1e6, 1, 40e6);
             Freq(d, "BBIQ Aux Mag Trigger CF", 0, -40e6, 40e6);
+            Amp(d, "Internal Trigger Level", -25, -200, 30);
+            Enum(d, "Internal Trigger Slope", LowHigh.High);
+            foreach (string source in new[] { "Internal", "Pxi Backplane" }) {
+                Time(d, source + " Trigger Delay", 1e-6, -150e-3, 500);
+                Bool(d, source + " Trigger Delay State", false);
+            }
+            Enum(d, "Pxi Backplane Trigger Slope", LowHigh.High);
             Time(d, "GateFrameSyncHoldoff", 0, 0, 1);
             Bool(d, "GateFrameSyncHoldoffState", false);
         }
@@ -402,6 +411,9 @@ namespace Agilent.SA.Measurements {
             d["FmtAbsFreqValues"] = Lists("FmtAbsFreqValues", 2);
             d["FmtAbsAmplValues"] = Lists("FmtAbsAmplValues", 2);
             d["FmtTqtAvailable"] = false;
+            Enum(d, "FmtTqtCriteria", TimeQualifiedCriteria.Disabled);
+            Time(d, "FmtTqtTimeDuration1", 1e-3, 0, 10);
+            Time(d, "FmtTqtTimeDuration2", 2e-3, 0, 10);
         }
 
         private static void FillModeAndStandards(IDataDictionary d) {
