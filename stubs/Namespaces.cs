@@ -143,3 +143,4 @@ namespace Keysight.SA.InstConfInterfaces { internal static class NamespaceMarker
 namespace Xsa { internal static class NamespaceMarker { } }
 namespace Xsa.Presentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Common.Graph { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.ResourceCatalog.files.Measurements { internal static class NamespaceMarker { } }
