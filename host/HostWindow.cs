@@ -46,12 +46,13 @@ namespace MeasHost {
             entryRow.Controls.Add(_entry);
             entryRow.Controls.Add(enter);
 
-            session.Container.Dock = DockStyle.Fill;
-            Controls.Add(session.Container);
+            session.View.Dock = DockStyle.Fill;
+            Controls.Add(session.View);
             Controls.Add(side);
             Controls.Add(entryRow);
             Controls.Add(hardKeys);
-            Load += (s, e) => { _session.PressHardKey("Frequency"); RefreshPanel(); };
+            session.View.PanelBase.CurrentContextChanged += (s, e) => RefreshPanel();
+            Load += (s, e) => RefreshPanel();
         }
 
         /// <summary>Rebuilds the soft-key column from the current panel.</summary>

@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Agilent.SA.Application;
 using Agilent.SA.Application.Controls;
+using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
 
 namespace MeasHost {
@@ -35,11 +37,11 @@ namespace MeasHost {
             Type type = ContainerTypes().FirstOrDefault(t => t.Name == containerName);
             if (type == null)
                 throw new ArgumentException("no view container named " + containerName + "; run with no argument for the list");
+            InstrumentServiceProvider.AddService<ISAResourceManagerFactory>(new SAResourceManagerFactory());
             Measurement = Measurements[containerName]();
             View = new ApplicationView();
-            View.PanelBase.DataDictionary = Measurement.DataDictionary;
             Container = (MeasurementViewContainer)Activator.CreateInstance(type, Measurement, View);
-            View.ActiveMeasurementView = Container;
+            View.ShowMeasurementView(Container);
         }
 
         /// <summary>The view containers of MeasPresentation that the start can open.</summary>
@@ -48,10 +50,13 @@ namespace MeasHost {
         }
 
         private static IEnumerable<Type> ContainerTypes() {
-            return typeof(Agilent.SA.GPSA.GpsaMeasViewContainer).Assembly.GetTypes()
+            return Plugin.GetTypes()
                 .Where(t => !t.IsAbstract && typeof(MeasurementViewContainer).IsAssignableFrom(t)
                             && Measurements.ContainsKey(t.Name));
         }
+
+        /// <summary>The measurement presentation assembly, loaded by name as the application loads it.</summary>
+        private static readonly Assembly Plugin = Assembly.Load("MeasPresentation");
 
         public SoftPanelInfo Panel {
             get { return View.PanelBase.CurrentContextInfo; }
@@ -61,10 +66,10 @@ namespace MeasHost {
         public bool PressHardKey(string name) {
             switch (name) {
                 case "ModeSetup":
-                    View.PanelBase.SetContext(new SoftPanelActivationInfo(typeof(ModeSetupPanelInfo)));
+                    View.PanelBase.SetContext(new SoftPanelActivationInfo(Plugin.GetType("Agilent.SA.Application.ModeSetupPanelInfo", true)));
                     return true;
                 case "System":
-                    View.PanelBase.SetContext(new SoftPanelActivationInfo(typeof(RemoteConfigPanelInfo), View));
+                    View.PanelBase.SetContext(new SoftPanelActivationInfo(Plugin.GetType("Agilent.SA.Application.RemoteConfigPanelInfo", true), View));
                     return true;
                 default:
                     return Container.ProcessHardKey(name);
