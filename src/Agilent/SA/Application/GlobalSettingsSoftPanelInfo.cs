@@ -1,5 +1,6 @@
 using System;
 using Agilent.SA.Application.Controls;
+using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.AppCommon;
 using Agilent.SA.Data;
 using Agilent.SA.InstInterfaces;

@@ -12,6 +12,10 @@ namespace Agilent.SA.Types {
         Outdoors,
         Print,
         DarkInverted,
-        OutdoorsChanged
+        OutdoorsChanged,
+        cDefault,
+        UserPreferred,
+        Medium,
+        Display
     }
 }

@@ -58,6 +58,9 @@ namespace Agilent.SA.Application.Controls {
         protected FontStyle _cellABStyle = FontStyle.Regular;
         private MeasBarState _barState = MeasBarState.Normal;
 
+        /// <summary>The bar's active-function readout (a child label, empty until a bar writes it).</summary>
+        protected Label _activeFunction;
+
         protected IEnumParameter m_inputPort;
         protected IEnumParameter m_rfInput;
         protected IEnumParameter m_bbiqInput;
@@ -67,6 +70,10 @@ namespace Agilent.SA.Application.Controls {
             Dock = DockStyle.Top;
             Height = 58;
             CellVisible = true;
+            _activeFunction = new Label();
+            _activeFunction.AutoSize = true;
+            _activeFunction.BackColor = Color.Transparent;
+            Controls.Add(_activeFunction);
         }
 
         public MeasBarState BarState {

@@ -3,7 +3,9 @@ using System.Globalization;
 using System.Resources;
 
 namespace Agilent.SA.Application.ResourceCatalog {
-    public static class EnumDisplayNames {
+    public class EnumDisplayNames {
+        protected EnumDisplayNames() { }
+
         private static ResourceManager resourceMan;
 
         public static ResourceManager ResourceManager {

@@ -3,7 +3,9 @@ using System.Globalization;
 using System.Resources;
 
 namespace Agilent.SA.Application.ResourceCatalog {
-    public static class SoftpanelResources {
+    public class SoftpanelResources {
+        protected SoftpanelResources() { }
+
         private static ResourceManager resourceMan;
 
         public static ResourceManager ResourceManager {

@@ -3,7 +3,9 @@ using System.Globalization;
 using System.Resources;
 
 namespace Agilent.SA.Application.ResourceCatalog.files.Common {
-    public static class CommonResources {
+    public class CommonResources {
+        protected CommonResources() { }
+
         private static ResourceManager resourceMan;
 
         public static ResourceManager ResourceManager {

@@ -1,0 +1,16 @@
+// Stand-in for the host's event log: a published entry goes to the trace output.
+using System.Diagnostics;
+
+namespace Agilent.SA.SystemInternal {
+    public class MessageLogger {
+        private static readonly MessageLogger _instance = new MessageLogger();
+
+        public static MessageLogger Instance {
+            get { return _instance; }
+        }
+
+        public void Publish(string source, EventLogEntryType type, string message) {
+            Trace.WriteLine(type + " " + source + ": " + message);
+        }
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for the host's SCPI status numbers: the error numbers a posted message carries (SCPI -200 execution error, -221 settings conflict).
+namespace Keysight.Ccl.Api {
+    public static class ScpiStatusNumber {
+        public const int ExecutionError = -200;
+        public const int SettingsConflict = -221;
+        public const int SETTINGS_CONFLICT = SettingsConflict;
+        public const int settings_conflict = SettingsConflict;
+        public const int ExecutionErrorSettingsDisablesCommand = SettingsConflict;
+        public const int ExecutionError_131 = ExecutionError;
+    }
+}
