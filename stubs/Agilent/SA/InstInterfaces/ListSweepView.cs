@@ -1,5 +1,0 @@
-// Stand-in for the host framework's Agilent.SA.InstInterfaces.ListSweepView (not part of this product's source).
-namespace Agilent.SA.InstInterfaces {
-    public class ListSweepView {
-    }
-}
