@@ -70,7 +70,6 @@ namespace Agilent.SA.Instrument.Shared { internal static class NamespaceMarker {
 namespace Agilent.SA.Instrument.Shared.Physics { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Instrument.Shared.Softpanel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.LicenseHandlerInterfaces { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Math { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasCore { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasCore.PersistableConfigParameters { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasPresentation { internal static class NamespaceMarker { } }

@@ -13,6 +13,7 @@ using Keysight.SA.Data;
 
 using System.Collections;
 using Agilent.SA.Utils;
+using IDataObject = Keysight.SA.Data.IDataObject;
 
 namespace Agilent.SA.GPSA
 {

@@ -11,7 +11,6 @@ using Keysight.SA.Data;
 using Agilent.SA.InstInterfaces;
 using System.Collections;
 using Agilent.SA.Vsa;
-using Agilent.SA.Math;
 using Agilent.SA.AppCommon;
 using Agilent.SA.Types;
 using Keysight.Ccl.Api.UI.Scpi;

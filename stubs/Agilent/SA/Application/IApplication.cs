@@ -1,5 +1,6 @@
-// Stand-in for the host framework's Agilent.SA.Application.IApplication (not part of this product's source).
+// Stand-in for the host's IApplication: a running application (mode) and the measurement it shows.
 namespace Agilent.SA.Application {
     public interface IApplication {
+        IMeasurement CurrentMeasurement { get; }
     }
 }

@@ -7,6 +7,13 @@ using Agilent.SA.InstInterfaces;
 
 namespace Agilent.SA.Application {
     public class SoftPanelInfo : IDisposable {
+        /// <summary>The data lock, seen by derived panels ahead of the WinForms DataObject their usings also import.</summary>
+        protected static class DataObject {
+            public static object SyncRoot {
+                get { return Keysight.SA.Data.DataObject.SyncRoot; }
+            }
+        }
+
         /// <summary>A branch context that goes back to the previous panel instead of opening one.</summary>
         public static readonly SoftPanelActivationInfo ReturnToPrevious = new SoftPanelActivationInfo((Type)null);
 

@@ -1,8 +1,14 @@
 // Stand-in for the host's IDataDictionary: the measurement's named parameters and data, looked up by name.
 namespace Agilent.SA.InstInterfaces {
     public interface IDataDictionary {
+        // The dictionary's name (a measurement's dictionary is named after it, the swept SA's "GPSA").
+        string Name { get; }
         object this[string name] { get; set; }
         bool Contains(string name);
+        // As Contains; reportMissing only tells whether a missing entry is unexpected.
+        bool Contains(string name, bool reportMissing);
+        // The entry, or null when there is none.
+        object SafeGet(string name);
         T SafeGet<T>(string name);
         T SafeGetIfExists<T>(string name);
         T SafeGetValue<T>(string name);

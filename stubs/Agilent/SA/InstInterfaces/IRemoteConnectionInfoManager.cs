@@ -1,5 +1,11 @@
-// Stand-in for the host framework's Agilent.SA.InstInterfaces.IRemoteConnectionInfoManager (not part of this product's source).
+// Stand-in for the host's IRemoteConnectionInfoManager: the list of remote analyzers ("address:port") and the one in use. An empty address means the highlighted entry.
 namespace Agilent.SA.InstInterfaces {
     public interface IRemoteConnectionInfoManager {
+        void SelectRemote(string address);
+        void DeleteRemote(string address);
+        void DeleteAllRemote();
+        bool VerifyRemote(string address, int port);
+        void ReleaseRemote();
+        void InsertRemoteIp(string entry, bool highlight);
     }
 }

@@ -1,5 +1,9 @@
-// Stand-in for the host framework's Agilent.SA.InstInterfaces.ISaveRecallService (not part of this product's source).
+// Stand-in for the host's ISaveRecallService: imports and exports a kind of data (by container type and index) from and to a file.
+using Agilent.SA.Serialize;
+
 namespace Agilent.SA.InstInterfaces {
     public interface ISaveRecallService {
+        void ImportDataFromFile(DataContainerType type, int index);
+        void ExportAsDataToFile(DataContainerType type, int index);
     }
 }

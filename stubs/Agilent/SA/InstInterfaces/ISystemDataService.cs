@@ -1,5 +1,6 @@
-// Stand-in for the host framework's Agilent.SA.InstInterfaces.ISystemDataService (not part of this product's source).
+// Stand-in for the host's ISystemDataService: the instrument-wide settings (input port, theme, remote analyzer entry, platform), looked up by name.
 namespace Agilent.SA.InstInterfaces {
     public interface ISystemDataService {
+        object this[string name] { get; }
     }
 }

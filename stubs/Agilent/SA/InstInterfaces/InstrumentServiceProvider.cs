@@ -1,4 +1,5 @@
-// Stand-in for the host's service locator: services registered by type and handed out by GetService<T>().
+// Stand-in for the host's service locator: services registered by type and handed out by GetService<T>(); it starts with a plain
+// implementation of every service the presentation asks for, which the host may replace with AddService.
 using System;
 using System.Collections.Generic;
 
@@ -8,6 +9,14 @@ namespace Agilent.SA.InstInterfaces {
 
         static InstrumentServiceProvider() {
             AddService<IMessageService>(new MessageService());
+            AddService<ISAResourceManagerFactory>(new SAResourceManagerFactory());
+            AddService<ISystemDataService>(new SystemDataService());
+            AddService<IRemoteConnectionInfoManager>(new RemoteConnectionInfoManager());
+            AddService<ISaveRecallService>(new SaveRecallService());
+            AddService<IAlignmentService>(new AlignmentService());
+            AddService<IStateManager>(new StateManager());
+            AddService<ISystemApplication>(new SystemApplication());
+            AddService<IApplicationContainer>(new ApplicationContainer());
         }
 
         public static void AddService<T>(T service) {

@@ -1,5 +1,30 @@
-// Stand-in for the host framework's Agilent.SA.InstInterfaces.StringUpdater (not part of this product's source).
+// Stand-in for the host's StringUpdater: keeps a key's supplemental text in step with a parameter, through the panel's text function, until released.
+using System;
+using Agilent.SA.Application;
+using Keysight.SA.Data;
+
 namespace Agilent.SA.InstInterfaces {
     public class StringUpdater {
+        private readonly ISoftKeyInfo _key;
+        private readonly IParameter _parameter;
+        private readonly Func<IParameter, string> _text;
+
+        public StringUpdater(ISoftKeyInfo key, IParameter parameter, Func<IParameter, string> text) {
+            _key = key;
+            _parameter = parameter;
+            _text = text;
+            if (_parameter != null)
+                _parameter.AfterValueChanged += OnValueChanged;
+        }
+
+        /// <summary>Stops following the parameter.</summary>
+        public void Release() {
+            if (_parameter != null)
+                _parameter.AfterValueChanged -= OnValueChanged;
+        }
+
+        private void OnValueChanged(object sender, EventArgs e) {
+            _key.SetMultilineSupplemental(_text(_parameter));
+        }
     }
 }

@@ -11,7 +11,7 @@ namespace Agilent.SA.Measurements {
     public class GPSAMeasurement : IMeasurement, IDataContainer {
         public const int TraceCount = 6;
 
-        private readonly DataDictionary _data = new DataDictionary();
+        private readonly DataDictionary _data = new DataDictionary("GPSA");
         private readonly Hashtable _paramGroups = new Hashtable();
         private readonly object _stateLock = new object();
 

@@ -170,9 +170,9 @@ namespace Agilent.SA.Measurements {
             Rel(d, "ExtGainBtsDb", 0, -100, 100);
             Rel(d, "ExtGainMsDb", 0, -100, 100);
             Rel(d, "ExtGainPreampDb", 0, -100, 100);
-            Enum(d, "Input Port", SignalInput.RF);
+            FromSystem(d, "Input Port");
             Enum(d, "RF Signal Input", SignalInput.RF);
-            Enum(d, "BBIQ SignalInput", BbiqSignalInput.IQ);
+            FromSystem(d, "BBIQ SignalInput");
             Enum(d, "BBIQ I Range", BbiqGainRange.Zero);
             Enum(d, "BBIQ Q Range", BbiqGainRange.Zero);
             d["BBIQ Range Auto"] = new OnOffParameter("BBIQ Range Auto", OnOffValue.On);
@@ -217,7 +217,7 @@ namespace Agilent.SA.Measurements {
             Enum(d, "RtsaVirtualMeas", RtsaVirtualMeas.SpectrumAnalysis);
             Bool(d, "LegacyUseDefaultString", true);
             Str(d, "LegacyModelString", string.Empty);
-            Enum(d, "Themes", Themes.Normal);
+            FromSystem(d, "Themes");
 
             // Views, display lines and trace zoom / zone span.
             Enum(d, "ViewType", GpsaViewType.Default);
@@ -471,6 +471,11 @@ namespace Agilent.SA.Measurements {
 
         private static ListParameterArray Lists(string name, int count) {
             return new ListParameterArray(name, count, typeof(double), () => new DoubleParameter("Value", 0, -1e12, 1e12));
+        }
+
+        // An instrument-wide setting: the system data service's own parameter, so the measurement and the system panels share one value.
+        private static void FromSystem(IDataDictionary d, string name) {
+            d[name] = InstrumentServiceProvider.GetService<ISystemDataService>()[name];
         }
 
         private static T Put<T>(IDataDictionary d, T p) where T : IDataObject {

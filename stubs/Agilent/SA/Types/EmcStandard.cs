@@ -1,6 +1,7 @@
 // Stand-in for the host's EmcStandard enum: the choices the code names.
 namespace Agilent.SA.Types {
     public enum EmcStandard {
+        None,
         EmiOff
     }
 }

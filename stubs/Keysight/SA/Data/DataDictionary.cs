@@ -6,6 +6,15 @@ namespace Keysight.SA.Data {
     public class DataDictionary : IDataDictionary {
         private readonly Dictionary<string, object> _entries = new Dictionary<string, object>();
 
+        public DataDictionary() {
+        }
+
+        public DataDictionary(string name) {
+            Name = name;
+        }
+
+        public string Name { get; set; }
+
         // A missing name reads as null.
         public object this[string name] {
             get {
@@ -34,6 +43,10 @@ namespace Keysight.SA.Data {
                 return name != null && _entries.ContainsKey(name);
             }
         }
+
+        public bool Contains(string name, bool reportMissing) { return Contains(name); }
+
+        public object SafeGet(string name) { return this[name]; }
 
         // The entry as T; default(T) when it is missing or of another type.
         public T SafeGet<T>(string name) {

@@ -11,6 +11,7 @@ namespace Keysight.SA.Data {
         }
 
         public object Member { get; private set; }
+        public object EnumValue { get { return Member; } }
         public string DisplayName { get; set; }
         public string DisabledErrorMessage { get; set; }
 

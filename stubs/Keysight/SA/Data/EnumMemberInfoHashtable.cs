@@ -11,5 +11,20 @@ namespace Keysight.SA.Data {
         }
 
         public Type EnumType { get; private set; }
+
+        /// <summary>The info of a member, null when the member is not there.</summary>
+        public new EnumMemberInfo this[object member] {
+            get { return base[member] as EnumMemberInfo; }
+            set { base[member] = value; }
+        }
+
+        /// <summary>The members' infos in the order of their values.</summary>
+        public EnumMemberInfo[] GetEnumMemberInfo() {
+            ArrayList keys = new ArrayList(Keys);
+            keys.Sort();
+            EnumMemberInfo[] infos = new EnumMemberInfo[keys.Count];
+            for (int i = 0; i < infos.Length; i++) infos[i] = this[keys[i]];
+            return infos;
+        }
     }
 }

@@ -7,5 +7,22 @@ namespace Keysight.SA.Data {
         }
 
         IEnumParameter IEnumParameterArray.this[int index] { get { return this[index]; } }
+
+        private bool _enabled = true;
+
+        public event EventHandler EnabledChanged;
+
+        /// <summary>Whether the setting as a whole may be changed now; EnabledChanged tells when that changes.</summary>
+        public bool Enabled {
+            get { return _enabled; }
+            set {
+                if (_enabled == value) return;
+                _enabled = value;
+                EnabledChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>What a press on a key of a disabled array posts.</summary>
+        public string DisabledErrorMessage { get; set; }
     }
 }

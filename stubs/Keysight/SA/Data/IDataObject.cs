@@ -4,6 +4,8 @@ using System;
 namespace Keysight.SA.Data {
     public interface IDataObject {
         string Name { get; }
+        // The label shown for it.
+        string DisplayName { get; }
         // The name the data dictionary holds it under.
         string Key { get; set; }
         object Value { get; set; }

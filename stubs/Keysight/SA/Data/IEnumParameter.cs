@@ -5,6 +5,8 @@ namespace Keysight.SA.Data {
     public interface IEnumParameter : IParameter {
         Type EnumType { get; }
         object DefaultValue { get; set; }
+        // The value before the last change.
+        object PreviousValue { get; }
         EnumMemberInfoHashtable Members { get; set; }
         EnumMemberInfo GetEnumMemberInfo(object member);
     }

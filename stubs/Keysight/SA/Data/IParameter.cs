@@ -1,7 +1,7 @@
 // Stand-in for the host's IParameter: a measurement setting with a value, a label and change events.
 namespace Keysight.SA.Data {
     public interface IParameter : IDataObject {
-        string DisplayName { get; set; }
+        new string DisplayName { get; set; }
         string FormattedValue { get; }
         string DisabledErrorMessage { get; set; }
     }

@@ -267,6 +267,11 @@ namespace Agilent.SA.Application.Controls {
             CellB0 = connector == null ? string.Empty : connector.FormattedValue;
         }
 
+        /// <summary>The selected input (the "Input Port" parameter the bar follows); RF when the bar has none.</summary>
+        protected Agilent.SA.Types.SignalInput InputPort {
+            get { return m_inputPort == null ? Agilent.SA.Types.SignalInput.RF : (Agilent.SA.Types.SignalInput)m_inputPort.Value; }
+        }
+
         protected virtual void InputPortChanged(object sender, EventArgs e) {
             InputChanged(sender, e);
         }

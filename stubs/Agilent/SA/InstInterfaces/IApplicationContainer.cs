@@ -1,0 +1,6 @@
+// Stand-in for the host's IApplicationContainer: holds the application (mode) now running.
+namespace Agilent.SA.InstInterfaces {
+    public interface IApplicationContainer {
+        object CurrentApplication { get; }
+    }
+}

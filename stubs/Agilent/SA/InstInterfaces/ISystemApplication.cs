@@ -1,0 +1,6 @@
+// Stand-in for the host's ISystemApplication: the instrument as a whole (its model).
+namespace Agilent.SA.InstInterfaces {
+    public interface ISystemApplication {
+        string Model { get; }
+    }
+}

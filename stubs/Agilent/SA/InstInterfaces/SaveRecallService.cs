@@ -1,0 +1,55 @@
+// Stand-in for the host's save/recall service: the owner of each kind of data registers how it is written and read; the file is
+// "<type>_<index>.txt" in Folder, and the outcome goes to the message line.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Agilent.SA.Serialize;
+
+namespace Agilent.SA.InstInterfaces {
+    public class SaveRecallService : ISaveRecallService {
+        private readonly Dictionary<DataContainerType, KeyValuePair<Func<int, string>, Action<int, string>>> _handlers =
+            new Dictionary<DataContainerType, KeyValuePair<Func<int, string>, Action<int, string>>>();
+
+        public string Folder { get; set; } = Path.Combine(Path.GetTempPath(), "SaveRecall");
+
+        public void Register(DataContainerType type, Func<int, string> export, Action<int, string> import) {
+            _handlers[type] = new KeyValuePair<Func<int, string>, Action<int, string>>(export, import);
+        }
+
+        public string FileName(DataContainerType type, int index) {
+            return Path.Combine(Folder, type + "_" + index + ".txt");
+        }
+
+        public void ExportAsDataToFile(DataContainerType type, int index) {
+            KeyValuePair<Func<int, string>, Action<int, string>> h;
+            if (!_handlers.TryGetValue(type, out h) || h.Key == null) {
+                Post("No " + type + " data to export");
+                return;
+            }
+            Directory.CreateDirectory(Folder);
+            File.WriteAllText(FileName(type, index), h.Key(index));
+            Post("Exported " + FileName(type, index));
+        }
+
+        public void ImportDataFromFile(DataContainerType type, int index) {
+            KeyValuePair<Func<int, string>, Action<int, string>> h;
+            string file = FileName(type, index);
+            if (!_handlers.TryGetValue(type, out h) || h.Value == null) {
+                Post("No " + type + " data can be imported");
+                return;
+            }
+            if (!File.Exists(file)) {
+                Post("File not found: " + file);
+                return;
+            }
+            h.Value(index, File.ReadAllText(file));
+            Post("Imported " + file);
+        }
+
+        private static void Post(string message) {
+            IMessageService m = InstrumentServiceProvider.GetService<IMessageService>();
+            if (m != null)
+                m.PostAdvisoryMsg(message);
+        }
+    }
+}

@@ -1,0 +1,30 @@
+// Stand-in for the host's system data service: one set of instrument-wide parameters, shared by every measurement that names them.
+using Agilent.SA.Types;
+using Keysight.SA.Data;
+
+namespace Agilent.SA.InstInterfaces {
+    public class SystemDataService : ISystemDataService {
+        private readonly DataDictionary _data = new DataDictionary("System");
+
+        public SystemDataService() {
+            _data.Add(new EnumParameter("Input Port", typeof(SignalInput), SignalInput.RF));
+            _data.Add(new EnumParameter("BBIQ SignalInput", typeof(BbiqSignalInput), BbiqSignalInput.IQ));
+            _data.Add(new EnumParameter("Themes", typeof(Themes), Themes.Normal));
+            _data.Add(new StringParameter("RemoteIPAddress", string.Empty));
+            _data.Add(new StringParameter("RemoteScpiSocketPort", "5025"));
+            // The stand-in analyzer: the measurement's platform plus the instrument-level options it lacks or has.
+            System.Collections.Hashtable platform = Measurements.GpsaParameters.CreatePlatformDatabase();
+            platform["RFInputPowerRangingAvailable"] = false;
+            platform["FrontEndGainAvailable"] = false;
+            platform["AttenuatorAvailable"] = true;
+            platform["FrequencyCounterAvailable"] = true;
+            platform["ZeroSpanAvailable"] = true;
+            _data["PlatformDatabase"] = platform;
+        }
+
+        /// <summary>The entry, or null when there is none.</summary>
+        public object this[string name] {
+            get { return _data[name]; }
+        }
+    }
+}

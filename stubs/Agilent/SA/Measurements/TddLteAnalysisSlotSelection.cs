@@ -1,0 +1,7 @@
+// Stand-in for the host's TddLteAnalysisSlotSelection enum: the TDD LTE analysis slots, valued from 127 on as the slot menu gives them.
+namespace Agilent.SA.Measurements {
+    public enum TddLteAnalysisSlotSelection {
+        S0 = 127, S1, DwPTS1, UpPTS1, S4, S5, S6, S7, S8, S9,
+        S10, S11, S12, S13, S14, S15, S16, S17, S18, S19
+    }
+}

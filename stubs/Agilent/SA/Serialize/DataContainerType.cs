@@ -1,0 +1,7 @@
+// Stand-in for the host's DataContainerType enum: the kinds of data the save/recall service imports and exports.
+namespace Agilent.SA.Serialize {
+    public enum DataContainerType {
+        None,
+        FmtSaConvergedMask
+    }
+}

@@ -1,0 +1,6 @@
+// Stand-in for the host's RadioStandard enum: the radio standard a measurement follows (the swept SA follows none).
+namespace Agilent.SA.Types {
+    public enum RadioStandard {
+        None
+    }
+}

@@ -1,0 +1,25 @@
+// Stand-in for the host's enum text helper: the words shown for an enum member, taken from its name ("FreeRun" reads "Free Run", "External1" reads "External 1").
+using System;
+using System.Globalization;
+using System.Text.RegularExpressions;
+
+namespace Agilent.SA.Utils {
+    public static class EnumUtils {
+        private static readonly Regex WordBreak = new Regex("(?<=[a-z])(?=[A-Z0-9])|(?<=[A-Z])(?=[A-Z][a-z])|(?<=[0-9])(?=[A-Za-z])");
+
+        /// <summary>The member's name split into words; null reads as "".</summary>
+        public static string GetGuiName(Enum value, CultureInfo culture = null) {
+            if (value == null)
+                return string.Empty;
+            return WordBreak.Replace(value.ToString().Replace('_', ' '), " ");
+        }
+
+        public static string GetSoftkeyLabel(Enum value) {
+            return GetGuiName(value);
+        }
+
+        public static string GetSoftkeyReadback(Enum value) {
+            return GetGuiName(value);
+        }
+    }
+}

@@ -1,0 +1,38 @@
+// Stand-in for the host's input/output helper: what the instrument's hardware offers (from the system platform database) and its
+// instrument-wide input settings (from the system data service).
+using System.Collections;
+using Agilent.SA.InstInterfaces;
+using Agilent.SA.Types;
+using Keysight.SA.Data;
+
+namespace Agilent.SA.Utils {
+    public static class IoUtils {
+        private static ISystemDataService SystemData {
+            get { return InstrumentServiceProvider.GetService<ISystemDataService>(); }
+        }
+
+        private static bool Has(string feature) {
+            ISystemDataService s = SystemData;
+            return s != null && (s["PlatformDatabase"] as Hashtable).SafeGet<bool>(feature);
+        }
+
+        public static bool RFInputPowerRangingAvailable { get { return Has("RFInputPowerRangingAvailable"); } }
+        public static bool AttenIsAvailable { get { return Has("AttenuatorAvailable"); } }
+        public static bool IsSteppedBucketsAvailable { get { return Has("SteppedBucketsAvailable"); } }
+        public static bool IsFrequencyCountAvailable { get { return Has("FrequencyCounterAvailable"); } }
+        public static bool IsLOCanSweep { get { return Has("LOCanSweep"); } }
+
+        public static bool FeGainAvailable() { return Has("FrontEndGainAvailable"); }
+
+        public static bool ZeroSpanAvailable() { return Has("ZeroSpanAvailable"); }
+
+        /// <summary>The baseband I/Q input selection, shared by the whole instrument.</summary>
+        public static IEnumParameter BbiqSignalInput {
+            get { return (IEnumParameter)SystemData["BBIQ SignalInput"]; }
+        }
+
+        public static Types.BbiqSignalInput BbiqSignalInputValue {
+            get { return (Types.BbiqSignalInput)BbiqSignalInput.Value; }
+        }
+    }
+}
