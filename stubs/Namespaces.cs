@@ -143,3 +143,4 @@ namespace Xsa { internal static class NamespaceMarker { } }
 namespace Xsa.Presentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Common.Graph { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.ResourceCatalog.files.Measurements { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.Video { internal static class NamespaceMarker { } }
