@@ -2,6 +2,7 @@ using System;
 using INST = Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
 using Agilent.SA.Application;
+using Agilent.SA.AppCommon;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements;
 using System.Collections;

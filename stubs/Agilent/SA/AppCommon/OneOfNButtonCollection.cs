@@ -1,7 +1,7 @@
-// Stand-in for the host's OneOfNButtonCollection: the choice key controls of a panel, one of which is selected.
-using System.Collections.Generic;
+// Stand-in for the host's OneOfNButtonCollection: the choice key controls of one one-of-N group of a panel.
+using System.Collections;
 
 namespace Agilent.SA.AppCommon {
-    public class OneOfNButtonCollection : List<OneOfNSelectionButton> {
+    public class OneOfNButtonCollection : ArrayList {
     }
 }

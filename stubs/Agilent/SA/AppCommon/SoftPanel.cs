@@ -1,18 +1,24 @@
 // Stand-in for the host's SoftPanel: the control that shows a soft panel (a panel info's keys, or keys of its own in a derived panel).
-using System.Collections.Generic;
+using System.Collections;
 using System.Windows.Forms;
 using Agilent.SA.Application;
+using Agilent.SA.InstInterfaces;
 
 namespace Agilent.SA.AppCommon {
     [System.ComponentModel.DesignerCategory("")]
     public class SoftPanel : UserControl {
         protected SoftKey[] _buttonList;
+        private readonly ArrayList _oneOfNButtonList = new ArrayList();
 
         public SoftPanel() {
         }
 
         public SoftPanel(SoftPanelInfo info) {
             PanelInfo = info;
+        }
+
+        /// <summary>A panel with keys of its own, made by the panel manager with its data dictionary.</summary>
+        public SoftPanel(IDataDictionary data) {
         }
 
         /// <summary>The panel info this panel shows; null for a panel with keys of its own.</summary>
@@ -36,8 +42,10 @@ namespace Agilent.SA.AppCommon {
             get { return _buttonList ?? new SoftKey[0]; }
         }
 
-        public virtual OneOfNButtonCollection OneOfNButtonList {
-            get { return null; }
+        /// <summary>The panel's one-of-N groups (OneOfNButtonCollection each); setting adds a group.</summary>
+        public ArrayList OneOfNButtonList {
+            get { return _oneOfNButtonList; }
+            set { _oneOfNButtonList.Add(value); }
         }
 
         /// <summary>The current panel info of the panel manager showing this panel.</summary>

@@ -92,9 +92,11 @@ namespace Agilent.SA.AppCommon {
             Show(_history[_history.Count - 1], true);
         }
 
+        /// <summary>Makes the context current; the panel it replaces is left after that, so its DisconnectEvents sees the new current panel.</summary>
         private void Push(Context context) {
-            if (_history.Count > 0) Leave(_history[_history.Count - 1]);
+            Context previous = _history.Count > 0 ? _history[_history.Count - 1] : null;
             _history.Add(context);
+            if (previous != null) Leave(previous);
             if (_history.Count > MaxHistory) _history.RemoveAt(0);
             Show(context, false);
         }

@@ -1,4 +1,4 @@
-// Stand-in for the host's active-function key: a press makes it the panel's active function; EnterValue writes the bound parameter.
+// Stand-in for the host's active-function key: a press selects it in its one-of-N list (if any) and makes it the panel's active function; EnterValue writes the bound parameter.
 using Agilent.SA.AppCommon;
 using Keysight.SA.Data;
 
@@ -15,6 +15,7 @@ namespace Agilent.SA.Application {
         public string BinaryRightText { get; set; }
         public bool BinaryToggle { get; set; }
         public bool BinaryVisible { get; set; }
+        public OneOfNInfoList OneOfNList { get; set; }
 
         public override string StateText {
             get {
@@ -36,6 +37,7 @@ namespace Agilent.SA.Application {
         }
 
         protected override void OnPress() {
+            if (OneOfNList != null) OneOfNList.Select(this);
             if (PanelInfo != null) PanelInfo.ActiveFunction = this;
             RaiseClick();
         }

@@ -1,5 +1,7 @@
 // Stand-in for the host's alert immediate-action key: the host's confirmation box is taken as confirmed and the action runs.
 using System.Windows.Forms;
+using Agilent.SA.AppCommon;
+using Keysight.SA.Data;
 
 namespace Agilent.SA.Application {
     public class AlertImmediateActionSoftKeyInfo : ImmediateActionSoftKeyInfo, IAlertImmediateActionSoftKeyInfo {
@@ -8,6 +10,10 @@ namespace Agilent.SA.Application {
         public MessageBoxIcon MsgBoxIcon { get; set; }
         public string MsgBoxMessage { get; set; }
         public bool MsgBoxCheckBox { get; set; }
-        public bool MsgBoxCheckBoxChecked { get; set; }
+        public IBooleanParameter MsgBoxCheckBoxChecked { get; set; }
+
+        protected override SoftKey CreateButton() {
+            return new AlertImmediateActionButton();
+        }
     }
 }

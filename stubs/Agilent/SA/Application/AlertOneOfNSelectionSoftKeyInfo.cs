@@ -1,5 +1,6 @@
 // Stand-in for the host's alert one-of-N key: the host's confirmation box is taken as confirmed, the rest is a one-of-N choice.
 using System.Windows.Forms;
+using Keysight.SA.Data;
 
 namespace Agilent.SA.Application {
     public class AlertOneOfNSelectionSoftKeyInfo : OneOfNSelectionSoftKeyInfo, IAlertOneOfNSelectionSoftKeyInfo {
@@ -8,6 +9,6 @@ namespace Agilent.SA.Application {
         public MessageBoxIcon MsgBoxIcon { get; set; }
         public string MsgBoxMessage { get; set; }
         public bool MsgBoxCheckBox { get; set; }
-        public bool MsgBoxCheckBoxChecked { get; set; }
+        public IBooleanParameter MsgBoxCheckBoxChecked { get; set; }
     }
 }

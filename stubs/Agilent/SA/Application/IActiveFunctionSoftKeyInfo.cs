@@ -1,9 +1,9 @@
-// Stand-in for the host's IActiveFunctionSoftKeyInfo: a key that makes its parameter the active function and takes the value the user enters.
+// Stand-in for the host's IActiveFunctionSoftKeyInfo: a key that makes its parameter the active function and takes the value the user enters; it may also be one choice of a one-of-N list.
 using Agilent.SA.AppCommon;
 using Keysight.SA.Data;
 
 namespace Agilent.SA.Application {
-    public interface IActiveFunctionSoftKeyInfo : ISoftKeyInfo {
+    public interface IActiveFunctionSoftKeyInfo : IOneOfNSelectionInfo {
         ActiveFunctionStyle ButtonStyle { get; set; }
         object SelectedDataParameter { get; set; }
         IBooleanParameter SelectedBooleanParameter { get; set; }

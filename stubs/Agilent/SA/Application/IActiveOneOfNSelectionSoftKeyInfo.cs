@@ -2,8 +2,7 @@
 using Agilent.SA.AppCommon;
 
 namespace Agilent.SA.Application {
-    public interface IActiveOneOfNSelectionSoftKeyInfo : IOneOfNSelectionInfo {
-        ActiveOneOfNSelectionStyle ButtonStyle { get; set; }
-        object SelectedDataParameter { get; set; }
+    public interface IActiveOneOfNSelectionSoftKeyInfo : IActiveFunctionSoftKeyInfo {
+        new ActiveOneOfNSelectionStyle ButtonStyle { get; set; }
     }
 }

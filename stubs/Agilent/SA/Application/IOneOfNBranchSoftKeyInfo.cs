@@ -1,9 +1,9 @@
-// Stand-in for the host's IOneOfNBranchSoftKeyInfo: a key showing the current choice of a parameter that opens the panel of choices.
+// Stand-in for the host's IOneOfNBranchSoftKeyInfo: a key showing the current choice of a parameter that opens the panel of choices; it may also be one choice of a one-of-N list.
 using Agilent.SA.AppCommon;
 using Keysight.SA.Data;
 
 namespace Agilent.SA.Application {
-    public interface IOneOfNBranchSoftKeyInfo : ISoftKeyInfo {
+    public interface IOneOfNBranchSoftKeyInfo : IOneOfNSelectionInfo {
         OneOfNBranchStyle ButtonStyle { get; set; }
         SoftPanelActivationInfo BranchContext { get; set; }
         string Readback1 { get; set; }

@@ -1,4 +1,5 @@
-// Stand-in for the host's IOneOfNMenuSoftKeyInfo: a key showing a parameter's choice, with the menu of labelled choices it offers.
+// Stand-in for the host's IOneOfNMenuSoftKeyInfo: a key showing a parameter's choice, with the menu of labelled choices (and sub-menu or blank keys) it offers.
+using System.Drawing;
 using Agilent.SA.AppCommon;
 using Keysight.SA.Data;
 
@@ -8,7 +9,11 @@ namespace Agilent.SA.Application {
         SoftPanelActivationInfo BranchContext { get; set; }
         string MenuTitle { get; set; }
         IParameter Param { get; set; }
-        void Add(string label, object value);
+        /// <summary>Adds a choice: the value written to Param, its label lines, its supplemental text and help.</summary>
+        void Add(object value, string label, string label2 = null, string supplemental = null, int helpContext = -1, Image image = null);
+        void Add(object value, string label, int helpContext);
+        /// <summary>Adds a key of its own to the menu: a sub-menu key, or a blank key.</summary>
+        void Add(ISoftKeyInfo key);
         void SetMultilineReadback(params string[] lines);
     }
 }

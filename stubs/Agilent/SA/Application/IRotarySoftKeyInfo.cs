@@ -8,6 +8,8 @@ namespace Agilent.SA.Application {
         IBooleanParameter SelectedBooleanParameter { get; set; }
         IEnumParameter SelectedEnumParameter { get; set; }
         void AddElement(string label, object value);
+        /// <summary>Adds each member of the enum parameter as an element, labelled with the member's display name.</summary>
+        void AddElement(IEnumParameter param);
         void CreateSoftKey();
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the host's immediate-action key: a press runs its Click handlers, then opens its BranchContext if it has one.
+// Stand-in for the host's immediate-action key: a press runs its Click handlers (sent from its ImmediateActionButton once it has one), then opens its BranchContext if it has one.
 using Agilent.SA.AppCommon;
 
 namespace Agilent.SA.Application {
@@ -6,6 +6,10 @@ namespace Agilent.SA.Application {
         public ImmediateActionStyle ButtonStyle { get; set; }
         public SoftPanelActivationInfo BranchContext { get; set; }
         public string DisabledErrorMessage { get; set; }
+
+        protected override SoftKey CreateButton() {
+            return new ImmediateActionButton();
+        }
 
         protected override void OnPress() {
             RaiseClick();

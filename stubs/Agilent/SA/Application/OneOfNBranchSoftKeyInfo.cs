@@ -1,4 +1,4 @@
-// Stand-in for the host's one-of-N branch key: shows the current choice (its readback or the bound parameter) and opens the panel of choices.
+// Stand-in for the host's one-of-N branch key: shows the current choice (its readback or the bound parameter) and opens the panel of choices; in a one-of-N list a press also selects it.
 using System.Collections.Generic;
 using Agilent.SA.AppCommon;
 using Keysight.SA.Data;
@@ -11,6 +11,7 @@ namespace Agilent.SA.Application {
         public SoftPanelActivationInfo BranchContext { get; set; }
         public object SelectedDataParameter { get; set; }
         public IEnumParameter SelectedEnumParameter { get; set; }
+        public OneOfNInfoList OneOfNList { get; set; }
 
         public string Readback1 {
             get { return _readback.Count > 0 ? _readback[0] : null; }
@@ -40,6 +41,7 @@ namespace Agilent.SA.Application {
         }
 
         protected override void OnPress() {
+            if (OneOfNList != null) OneOfNList.Select(this);
             RaiseClick();
             OpenBranch(BranchContext);
         }

@@ -1,9 +1,10 @@
 // Stand-in for the host's OneOfNInfoList: a group of choice keys bound to one parameter; choosing a key writes its ButtonData there.
+using System.Collections;
 using System.Collections.Generic;
 using Keysight.SA.Data;
 
 namespace Agilent.SA.Application {
-    public class OneOfNInfoList {
+    public class OneOfNInfoList : IEnumerable<IOneOfNSelectionInfo> {
         private readonly List<IOneOfNSelectionInfo> _keys = new List<IOneOfNSelectionInfo>();
 
         public OneOfNInfoList() {
@@ -33,6 +34,14 @@ namespace Agilent.SA.Application {
 
         public void Remove(IOneOfNSelectionInfo key) {
             if (_keys.Remove(key) && key.OneOfNList == this) key.OneOfNList = null;
+        }
+
+        public IEnumerator<IOneOfNSelectionInfo> GetEnumerator() {
+            return _keys.GetEnumerator();
+        }
+
+        IEnumerator IEnumerable.GetEnumerator() {
+            return GetEnumerator();
         }
 
         /// <summary>Makes the key the chosen one: its ButtonData goes to the bound parameter.</summary>

@@ -1,24 +1,43 @@
-// Stand-in for the host's one-of-N menu key: shows the label of the parameter's current choice; a press opens its panel, or a menu of its choices.
+// Stand-in for the host's one-of-N menu key: shows the label of the parameter's current choice; a press opens its panel, or the menu of its choices.
 using System.Collections.Generic;
+using System.Drawing;
 using Agilent.SA.AppCommon;
 using Keysight.SA.Data;
 
 namespace Agilent.SA.Application {
     public class OneOfNMenuSoftKeyInfo : SoftKeyInfo, IOneOfNMenuSoftKeyInfo {
+        /// <summary>One entry of the menu: a choice (Value and labels), or a key of its own (Key).</summary>
+        public sealed class MenuItem {
+            public object Value;
+            public string Label;
+            public string Label2;
+            public string Supplemental;
+            public int HelpContext;
+            public ISoftKeyInfo Key;
+        }
+
         private readonly List<string> _readback = new List<string>();
-        private readonly List<KeyValuePair<string, object>> _items = new List<KeyValuePair<string, object>>();
+        private readonly List<MenuItem> _items = new List<MenuItem>();
 
         public OneOfNBranchStyle ButtonStyle { get; set; }
         public SoftPanelActivationInfo BranchContext { get; set; }
         public string MenuTitle { get; set; }
         public IParameter Param { get; set; }
 
-        public IList<KeyValuePair<string, object>> Items {
+        public IList<MenuItem> Items {
             get { return _items; }
         }
 
-        public void Add(string label, object value) {
-            _items.Add(new KeyValuePair<string, object>(label, value));
+        public void Add(object value, string label, string label2 = null, string supplemental = null, int helpContext = -1, Image image = null) {
+            _items.Add(new MenuItem { Value = value, Label = label, Label2 = label2, Supplemental = supplemental, HelpContext = helpContext });
+        }
+
+        public void Add(object value, string label, int helpContext) {
+            Add(value, label, null, null, helpContext);
+        }
+
+        public void Add(ISoftKeyInfo key) {
+            if (key != null) _items.Add(new MenuItem { Key = key });
         }
 
         public void SetMultilineReadback(params string[] lines) {
@@ -27,14 +46,25 @@ namespace Agilent.SA.Application {
 
         public override string StateText {
             get {
-                if (Param != null) {
-                    foreach (KeyValuePair<string, object> item in _items) {
-                        if (ParameterText.Same(item.Value, Param.Value)) return item.Key;
-                    }
-                }
+                string label = Param == null ? null : ChoiceLabel(Param.Value);
+                if (label != null) return label;
                 string readback = Join(_readback);
                 return readback.Length > 0 ? readback : ParameterText.Format(Param);
             }
+        }
+
+        /// <summary>The label of the choice holding the value, searched through the sub-menus too; null when none does.</summary>
+        private string ChoiceLabel(object value) {
+            foreach (MenuItem item in _items) {
+                if (item.Key == null) {
+                    if (ParameterText.Same(item.Value, value)) return item.Label;
+                } else {
+                    OneOfNMenuSoftKeyInfo sub = item.Key as OneOfNMenuSoftKeyInfo;
+                    string label = sub == null ? null : sub.ChoiceLabel(value);
+                    if (label != null) return label;
+                }
+            }
+            return null;
         }
 
         protected override void OnPress() {
@@ -42,7 +72,7 @@ namespace Agilent.SA.Application {
             if (BranchContext != null) {
                 OpenBranch(BranchContext);
             } else if (_items.Count > 0 && Param != null) {
-                OpenBranch(new SoftPanelActivationInfo(new OneOfNMenuChoicesPanelInfo(this)));
+                OpenBranch(new SoftPanelActivationInfo(typeof(OneOfNMenuPanelInfo), this));
             }
         }
     }

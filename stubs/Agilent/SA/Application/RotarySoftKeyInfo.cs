@@ -16,6 +16,15 @@ namespace Agilent.SA.Application {
             _elements.Add(new KeyValuePair<string, object>(label, value));
         }
 
+        public void AddElement(IEnumParameter param) {
+            if (param == null || param.EnumType == null) return;
+            foreach (object value in Enum.GetValues(param.EnumType)) {
+                if (param.Members != null && !param.Members.ContainsKey(value)) continue;
+                EnumMemberInfo member = param.GetEnumMemberInfo(value);
+                AddElement(member == null ? value.ToString() : member.DisplayName, value);
+            }
+        }
+
         public void CreateSoftKey() {
             if (SoftKey == null) SoftKey = new SoftKey();
         }

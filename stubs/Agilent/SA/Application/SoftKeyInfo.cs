@@ -7,6 +7,7 @@ namespace Agilent.SA.Application {
     public abstract class SoftKeyInfo : ISoftKeyInfo {
         private readonly List<string> _labels = new List<string>();
         private readonly List<string> _supplemental = new List<string>();
+        private SoftKey _softKey;
 
         protected SoftKeyInfo() {
             Enabled = true;
@@ -26,17 +27,33 @@ namespace Agilent.SA.Application {
         public object ButtonData { get; set; }
         public EventHandler Click { get; set; }
         public EventHandler DisabledClick { get; set; }
-        public SoftKey SoftKey { get; protected set; }
+        public SoftKey SoftKey {
+            get { return _softKey; }
+            protected set {
+                _softKey = value;
+                if (_softKey != null) UpdateSoftKeyLabels();
+            }
+        }
+
+        /// <summary>A new empty, hidden key that holds a slot of a panel or menu.</summary>
+        public static ISoftKeyInfo BlankKeyInfo {
+            get {
+                ImmediateActionSoftKeyInfo key = new ImmediateActionSoftKeyInfo();
+                key.Visible = false;
+                return key;
+            }
+        }
         public SoftPanelInfo PanelInfo { get; set; }
 
-        public string LabelText1 { get { return Line(_labels, 0); } set { SetLine(_labels, 0, value); } }
-        public string LabelText2 { get { return Line(_labels, 1); } set { SetLine(_labels, 1, value); } }
-        public string LabelText3 { get { return Line(_labels, 2); } set { SetLine(_labels, 2, value); } }
+        public string LabelText1 { get { return Line(_labels, 0); } set { SetLine(_labels, 0, value); UpdateSoftKeyLabels(); } }
+        public string LabelText2 { get { return Line(_labels, 1); } set { SetLine(_labels, 1, value); UpdateSoftKeyLabels(); } }
+        public string LabelText3 { get { return Line(_labels, 2); } set { SetLine(_labels, 2, value); UpdateSoftKeyLabels(); } }
         public string SupplementalText { get { return Line(_supplemental, 0); } set { SetLine(_supplemental, 0, value); } }
         public string SupplementalText2 { get { return Line(_supplemental, 1); } set { SetLine(_supplemental, 1, value); } }
 
         public void SetMultilineLabels(params string[] labels) {
             SetLines(_labels, labels);
+            UpdateSoftKeyLabels();
         }
 
         public void SetMultilineSupplemental(params string[] lines) {
@@ -52,11 +69,31 @@ namespace Agilent.SA.Application {
         }
 
         public void Press() {
+            EnsureSoftKey();
             if (!Enabled) {
-                if (DisabledClick != null) DisabledClick(this, EventArgs.Empty);
+                if (DisabledClick != null) DisabledClick(Sender, EventArgs.Empty);
                 return;
             }
             OnPress();
+        }
+
+        /// <summary>Makes the key's control, as the host does when the key's panel is shown; a kind of key that has none returns null.</summary>
+        protected virtual SoftKey CreateButton() {
+            return null;
+        }
+
+        /// <summary>Gives the key its control (once), whose click presses the key.</summary>
+        internal void EnsureSoftKey() {
+            if (_softKey != null) return;
+            SoftKey button = CreateButton();
+            if (button == null) return;
+            button.Click += (s, e) => Press();
+            SoftKey = button;
+        }
+
+        /// <summary>The sender of Click and DisabledClick: the key's control, as in the host, or the key before it has one.</summary>
+        private object Sender {
+            get { return (object)_softKey ?? this; }
         }
 
         /// <summary>What a press of an enabled key does; the base runs the Click handlers.</summary>
@@ -65,7 +102,7 @@ namespace Agilent.SA.Application {
         }
 
         protected void RaiseClick() {
-            if (Click != null) Click(this, EventArgs.Empty);
+            if (Click != null) Click(Sender, EventArgs.Empty);
         }
 
         /// <summary>Opens the given panel through the panel manager that shows this key's panel.</summary>
@@ -78,6 +115,12 @@ namespace Agilent.SA.Application {
             } else {
                 container.SetContext(context);
             }
+        }
+
+        private void UpdateSoftKeyLabels() {
+            if (_softKey == null) return;
+            _softKey.LabelText1 = LabelText1;
+            _softKey.LabelText2 = LabelText2;
         }
 
         public override string ToString() {

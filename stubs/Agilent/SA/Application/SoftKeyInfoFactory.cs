@@ -8,6 +8,11 @@ namespace Agilent.SA.Application {
             return (T)Create(typeof(T));
         }
 
+        /// <summary>Makes the key info that stands behind the key interface T.</summary>
+        public static T CreateInstance<T>() where T : class, ISoftKeyInfo {
+            return (T)Create(typeof(T));
+        }
+
         public static ISoftKeyInfo Create(Type keyType) {
             if (keyType == typeof(IActiveFunctionSoftKeyInfo)) return new ActiveFunctionSoftKeyInfo();
             if (keyType == typeof(IActiveOneOfNSelectionSoftKeyInfo)) return new ActiveOneOfNSelectionSoftKeyInfo();

@@ -138,6 +138,14 @@ namespace Agilent.SA.Application {
             return key;
         }
 
+        public IOneOfNBranchSoftKeyInfo AddOneOfNBranchKey(OneOfNBranchStyle style, string label) {
+            IOneOfNBranchSoftKeyInfo key = new OneOfNBranchSoftKeyInfo();
+            key.ButtonStyle = style;
+            key.SetMultilineLabels(label);
+            Add(key);
+            return key;
+        }
+
         /// <summary>Adds a branch key that opens the context and runs the click handler (either may be null).</summary>
         public IBranchSoftKeyInfo AddBranchKey(BranchStyle style, string label, SoftPanelActivationInfo context = null, EventHandler click = null) {
             IBranchSoftKeyInfo key = new BranchSoftKeyInfo();
@@ -207,6 +215,10 @@ namespace Agilent.SA.Application {
             ParentControl = container;
             if (SoftPanel == null) SoftPanel = new SoftPanel(this);
             SoftPanel.ParentControl = container;
+            foreach (ISoftKeyInfo key in _keys) {
+                SoftKeyInfo info = key as SoftKeyInfo;
+                if (info != null) info.EnsureSoftKey();
+            }
             if (!_connected) {
                 _connected = true;
                 ConnectEvents();
