@@ -1,7 +1,11 @@
 // Stand-in for the host's TableEditorPanelInfo: the base of a table editor panel, with its navigate, column-entry and insert/delete point keys, over the table editor control its args name.
+using System;
+using System.Collections;
+using System.Globalization;
 using System.Windows.Forms;
 using Agilent.SA.Application.Controls;
 using Agilent.SA.InstInterfaces;
+using Keysight.SA.Data;
 
 namespace Agilent.SA.Application {
     public class TableEditorPanelInfo : SoftPanelInfo {
@@ -23,9 +27,11 @@ namespace Agilent.SA.Application {
             m_SoftkeyTwo = NewActiveKey(Arg(args, 3) as string ?? "Amplitude");
             m_InsertPoint = new ImmediateActionSoftKeyInfo();
             m_InsertPoint.SetMultilineLabels("Insert Point Below");
+            m_InsertPoint.Click = InsertMidPoint_Clicked;
             Add(m_InsertPoint);
             m_DeletePoint = new ImmediateActionSoftKeyInfo();
             m_DeletePoint.SetMultilineLabels("Delete Point");
+            m_DeletePoint.Click = DeletePoint_Clicked;
             Add(m_DeletePoint);
             ActiveFunction = m_Navigate;
         }
@@ -42,6 +48,49 @@ namespace Agilent.SA.Application {
                 row++;
             }
             if (row < grid.RowCount) grid.CurrentCell = grid[column, row];
+        }
+
+        /// <summary>Inserts a point below the selected row in every column: halfway to the next row, or a copy of the last row.</summary>
+        protected void InsertMidPoint_Clicked(object sender, EventArgs e) {
+            int row = SelectedRow();
+            EditColumns(rows => {
+                if (rows.Count == 0) return;
+                int at = System.Math.Min(System.Math.Max(row, 0), rows.Count - 1);
+                object point = rows[at];
+                if (at + 1 < rows.Count && IsNumber(point) && IsNumber(rows[at + 1])) {
+                    double mid = (Convert.ToDouble(point, CultureInfo.InvariantCulture) + Convert.ToDouble(rows[at + 1], CultureInfo.InvariantCulture)) / 2;
+                    point = Convert.ChangeType(mid, point.GetType(), CultureInfo.InvariantCulture);
+                }
+                rows.Insert(at + 1, point);
+            });
+        }
+
+        /// <summary>Deletes the selected row from every column.</summary>
+        protected void DeletePoint_Clicked(object sender, EventArgs e) {
+            int row = SelectedRow();
+            EditColumns(rows => {
+                if (row >= 0 && row < rows.Count) rows.RemoveAt(row);
+            });
+        }
+
+        private int SelectedRow() {
+            DataGridView grid = _table == null ? null : _table.Grid;
+            return grid == null || grid.CurrentCell == null ? 0 : grid.CurrentCell.RowIndex;
+        }
+
+        /// <summary>Edits the rows of each bound column and writes them back through the parameter, so it raises its change events.</summary>
+        private void EditColumns(Action<ArrayList> edit) {
+            if (_table == null) return;
+            foreach (IListParameter list in _table.Columns) {
+                ArrayList rows = new ArrayList(list.Value);
+                edit(rows);
+                ((Keysight.SA.Data.IDataObject)list).Value = rows;
+            }
+            _table.RefreshDataGrid();
+        }
+
+        private static bool IsNumber(object value) {
+            return value is double || value is float || value is int || value is long || value is decimal;
         }
 
         /// <summary>The table editor's own disconnect, for a derived panel that bypasses its own override.</summary>

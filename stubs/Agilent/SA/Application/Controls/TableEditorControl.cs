@@ -34,6 +34,11 @@ namespace Agilent.SA.Application.Controls {
             get { return _grid; }
         }
 
+        /// <summary>The bound list parameters, one a column.</summary>
+        public IList<IListParameter> Columns {
+            get { return _columns.AsReadOnly(); }
+        }
+
         /// <summary>The parameter that tells whether the editor is open.</summary>
         public void BindStateSource(IBooleanParameter state) {
             _state = state;
