@@ -1,5 +1,11 @@
-// Stand-in for the host's TableEditorPanelInfo: the base of a table editor panel, with its navigate, column-entry and insert/delete point keys.
+// Stand-in for the host's TableEditorPanelInfo: the base of a table editor panel, with its navigate, column-entry and insert/delete point keys, over the table editor control its args name.
+using System;
+using System.Collections;
+using System.Globalization;
+using System.Windows.Forms;
+using Agilent.SA.Application.Controls;
 using Agilent.SA.InstInterfaces;
+using Keysight.SA.Data;
 
 namespace Agilent.SA.Application {
     public class TableEditorPanelInfo : SoftPanelInfo {
@@ -8,24 +14,92 @@ namespace Agilent.SA.Application {
         protected IActiveFunctionSoftKeyInfo m_SoftkeyTwo;
         protected IImmediateActionSoftKeyInfo m_InsertPoint;
         protected IImmediateActionSoftKeyInfo m_DeletePoint;
+        private readonly TableEditorControl _table;
 
+        /// <summary>args: the editor state, the TableEditorControl, the two column captions, the title (then what the derived panel reads).</summary>
         public TableEditorPanelInfo(IDataDictionary data, params object[] args) : base(data, args) {
             Name = "TableEditor";
+            _table = Arg(args, 1) as TableEditorControl;
+            string title = Arg(args, 4) as string;
+            if (title != null) Title = title;
             m_Navigate = NewActiveKey("Navigate");
-            m_SoftkeyOne = NewActiveKey("Frequency");
-            m_SoftkeyTwo = NewActiveKey("Amplitude");
+            m_SoftkeyOne = NewActiveKey(Arg(args, 2) as string ?? "Frequency");
+            m_SoftkeyTwo = NewActiveKey(Arg(args, 3) as string ?? "Amplitude");
             m_InsertPoint = new ImmediateActionSoftKeyInfo();
             m_InsertPoint.SetMultilineLabels("Insert Point Below");
+            m_InsertPoint.Click = InsertMidPoint_Clicked;
             Add(m_InsertPoint);
             m_DeletePoint = new ImmediateActionSoftKeyInfo();
             m_DeletePoint.SetMultilineLabels("Delete Point");
+            m_DeletePoint.Click = DeletePoint_Clicked;
             Add(m_DeletePoint);
             ActiveFunction = m_Navigate;
+        }
+
+        /// <summary>Moves the table's selection to the next cell: the next column, or the first column of the next row.</summary>
+        public void NextCell() {
+            DataGridView grid = _table == null ? null : _table.Grid;
+            if (grid == null || grid.RowCount == 0 || grid.ColumnCount == 0) return;
+            DataGridViewCell cell = grid.CurrentCell;
+            int column = cell == null ? 0 : cell.ColumnIndex + 1;
+            int row = cell == null ? 0 : cell.RowIndex;
+            if (column >= grid.ColumnCount) {
+                column = 0;
+                row++;
+            }
+            if (row < grid.RowCount) grid.CurrentCell = grid[column, row];
+        }
+
+        /// <summary>Inserts a point below the selected row in every column: halfway to the next row, or a copy of the last row.</summary>
+        protected void InsertMidPoint_Clicked(object sender, EventArgs e) {
+            int row = SelectedRow();
+            EditColumns(rows => {
+                if (rows.Count == 0) return;
+                int at = System.Math.Min(System.Math.Max(row, 0), rows.Count - 1);
+                object point = rows[at];
+                if (at + 1 < rows.Count && IsNumber(point) && IsNumber(rows[at + 1])) {
+                    double mid = (Convert.ToDouble(point, CultureInfo.InvariantCulture) + Convert.ToDouble(rows[at + 1], CultureInfo.InvariantCulture)) / 2;
+                    point = Convert.ChangeType(mid, point.GetType(), CultureInfo.InvariantCulture);
+                }
+                rows.Insert(at + 1, point);
+            });
+        }
+
+        /// <summary>Deletes the selected row from every column.</summary>
+        protected void DeletePoint_Clicked(object sender, EventArgs e) {
+            int row = SelectedRow();
+            EditColumns(rows => {
+                if (row >= 0 && row < rows.Count) rows.RemoveAt(row);
+            });
+        }
+
+        private int SelectedRow() {
+            DataGridView grid = _table == null ? null : _table.Grid;
+            return grid == null || grid.CurrentCell == null ? 0 : grid.CurrentCell.RowIndex;
+        }
+
+        /// <summary>Edits the rows of each bound column and writes them back through the parameter, so it raises its change events.</summary>
+        private void EditColumns(Action<ArrayList> edit) {
+            if (_table == null) return;
+            foreach (IListParameter list in _table.Columns) {
+                ArrayList rows = new ArrayList(list.Value);
+                edit(rows);
+                ((Keysight.SA.Data.IDataObject)list).Value = rows;
+            }
+            _table.RefreshDataGrid();
+        }
+
+        private static bool IsNumber(object value) {
+            return value is double || value is float || value is int || value is long || value is decimal;
         }
 
         /// <summary>The table editor's own disconnect, for a derived panel that bypasses its own override.</summary>
         protected void BaseDisconnectEvents() {
             base.DisconnectEvents();
+        }
+
+        private static object Arg(object[] args, int index) {
+            return args != null && index < args.Length ? args[index] : null;
         }
 
         private IActiveFunctionSoftKeyInfo NewActiveKey(string label) {
