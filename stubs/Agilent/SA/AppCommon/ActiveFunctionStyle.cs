@@ -11,6 +11,7 @@ namespace Agilent.SA.AppCommon {
         Context,
         Default,
         DisplayOnly,
+        DisplayResult,
         DoNotCloseMenu,
         Double_2LineStyle,
         EditValue,

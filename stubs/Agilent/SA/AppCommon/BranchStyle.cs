@@ -4,6 +4,7 @@ namespace Agilent.SA.AppCommon {
         Blank,
         BranchExternalRight,
         BranchInd,
+        BranchLevel0,
         BranchNoRightAngle,
         BranchRightStyle,
         BranchStyle,

@@ -30,6 +30,8 @@ namespace Agilent.SA.AppCommon {
         Table,
         TitleStyle,
         TwoLinesWithArrows,
+        Type0,
+        Type3,
         TypicalStyle,
         UpArrow,
         ValueChangesOnActivation,

@@ -38,6 +38,8 @@ namespace Agilent.SA.AppCommon {
         TwoState,
         TwoStateLive,
         Typical,
+        ValueOff,
+        ValueOn,
         WindowsCheckbox,
         twoPosition,
     }

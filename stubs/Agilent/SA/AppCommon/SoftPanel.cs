@@ -8,6 +8,7 @@ namespace Agilent.SA.AppCommon {
     [System.ComponentModel.DesignerCategory("")]
     public class SoftPanel : UserControl {
         protected SoftKey[] _buttonList;
+        private ActiveFunctionButton _currentActiveFunction;
         private readonly ArrayList _oneOfNButtonList = new ArrayList();
 
         public SoftPanel() {
@@ -34,6 +35,27 @@ namespace Agilent.SA.AppCommon {
             get {
                 SoftPanelContainer container = ParentControl as SoftPanelContainer;
                 return container == null ? null : container.ActiveFunction;
+            }
+        }
+
+        /// <summary>The control of the active function key: setting one of the panel info's key controls (or null)
+        /// makes that key (or none) its active function; a panel with keys of its own hands the key's parameter to the active function.</summary>
+        public ActiveFunctionButton CurrentActiveFunction {
+            get {
+                if (PanelInfo == null) return _currentActiveFunction;
+                return PanelInfo.ActiveFunction == null ? null : PanelInfo.ActiveFunction.SoftKey as ActiveFunctionButton;
+            }
+            set {
+                if (PanelInfo == null) {
+                    _currentActiveFunction = value;
+                    if (ActiveFunction != null) ActiveFunction.SelectedObject = value == null ? null : value.SelectedDataParameter;
+                    return;
+                }
+                IActiveFunctionSoftKeyInfo key = null;
+                foreach (ISoftKeyInfo info in PanelInfo.Keys) {
+                    if (value != null && info != null && info.SoftKey == value) key = info as IActiveFunctionSoftKeyInfo;
+                }
+                PanelInfo.ActiveFunction = key;
             }
         }
 

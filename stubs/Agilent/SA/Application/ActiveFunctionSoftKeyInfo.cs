@@ -28,6 +28,10 @@ namespace Agilent.SA.Application {
             }
         }
 
+        protected override SoftKey CreateButton() {
+            return new ActiveFunctionButton();
+        }
+
         public void EnterValue(string text) {
             if (!Enabled) {
                 if (DisabledClick != null) DisabledClick(this, System.EventArgs.Empty);

@@ -20,8 +20,8 @@ namespace Agilent.SA.Application {
             MathType = DictionaryRegistration.Add(data, new EnumParameterArray("TraceMath", n, typeof(TraceMathMode), TraceMathMode.Off));
             MathOperand1 = DictionaryRegistration.Add(data, new EnumParameterArray("TraceMathOperand1", n, typeof(WhichTrace), WhichTrace.Trace5));
             MathOperand2 = DictionaryRegistration.Add(data, new EnumParameterArray("TraceMathOperand2", n, typeof(WhichTrace), WhichTrace.Trace6));
-            MathLogOffset = DictionaryRegistration.Add(data, new RelativeAmplitudeParameter("TraceMathLogOffset", 0, -100, 100));
-            MathLogReference = DictionaryRegistration.Add(data, new AmplitudeParameter("TraceMathLogReference", 0, -200, 100));
+            MathLogOffset = DictionaryRegistration.Add(data, new RelativeAmplitudeParameterArray("TraceMathLogOffset", n, 0, -100, 100));
+            MathLogReference = DictionaryRegistration.Add(data, new AmplitudeParameterArray("TraceMathLogReference", n, 0, -200, 100));
             NormalizeState = DictionaryRegistration.Add(data, new BooleanParameter("NormalizeState", false));
             Normalizelvl = DictionaryRegistration.Add(data, new RelativeAmplitudeParameter("NormalizeLevel", 0, -327.6, 327.6));
             NormalizePos = DictionaryRegistration.Add(data, new IntParameter("NormalizePosition", 10, 0, 10));
@@ -41,8 +41,8 @@ namespace Agilent.SA.Application {
         public EnumParameterArray MathType { get; private set; }
         public EnumParameterArray MathOperand1 { get; private set; }
         public EnumParameterArray MathOperand2 { get; private set; }
-        public IRelativeAmplitudeParameter MathLogOffset { get; private set; }
-        public IAmplitudeParameter MathLogReference { get; private set; }
+        public RelativeAmplitudeParameterArray MathLogOffset { get; private set; }
+        public AmplitudeParameterArray MathLogReference { get; private set; }
         public IBooleanParameter NormalizeState { get; private set; }
         public IRelativeAmplitudeParameter Normalizelvl { get; private set; }
         public IIntParameter NormalizePos { get; private set; }

@@ -3,6 +3,8 @@ namespace Agilent.SA.InstInterfaces {
     public interface IDataDictionary {
         // The dictionary's name (a measurement's dictionary is named after it, the swept SA's "GPSA").
         string Name { get; }
+        // The dictionary this one belongs to (a measurement's dictionary belongs to its mode's); null when none.
+        IDataDictionary Parent { get; }
         object this[string name] { get; set; }
         bool Contains(string name);
         // As Contains; reportMissing only tells whether a missing entry is unexpected.

@@ -4,6 +4,7 @@ namespace Agilent.SA.InstInterfaces {
         void PostAdvisoryMsg(string message);
         void PostErrorMsg(int errorNumber, string message);
         void ClearAdvisoryMsg();
+        void ClearAdvisoryMsg(string message);
         void ClearMsgLine();
     }
 }

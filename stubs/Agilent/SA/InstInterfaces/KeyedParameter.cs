@@ -1,10 +1,11 @@
 // Stand-in for the host's keyed parameter base: one parameter per key (an LXI event name), made when the key is first asked for.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using Keysight.SA.Data;
 
 namespace Agilent.SA.InstInterfaces {
-    public abstract class KeyedParameter {
+    public abstract class KeyedParameter : IEnumerable {
         private readonly Dictionary<string, IParameter> _items = new Dictionary<string, IParameter>();
         private readonly Func<string, IParameter> _create;
 
@@ -24,6 +25,11 @@ namespace Agilent.SA.InstInterfaces {
                 _items[key] = p;
             }
             return p;
+        }
+
+        // Walks the parameters made so far, one per key.
+        public IEnumerator GetEnumerator() {
+            return _items.Values.GetEnumerator();
         }
     }
 }

@@ -19,6 +19,12 @@ namespace Agilent.SA.InstInterfaces {
             Set(null);
         }
 
+        // Clears the line only while it still shows this advisory.
+        public void ClearAdvisoryMsg(string message) {
+            if (CurrentMessage == message)
+                Set(null);
+        }
+
         public void ClearMsgLine() {
             Set(null);
         }

@@ -3,6 +3,8 @@ namespace Agilent.SA.Types {
     public enum PkSortType {
         PkSortFreq,
         PkSortAmpl,
-        PkSortDelta
+        PkSortDelta,
+        TIME,
+        AMPTD
     }
 }

@@ -4,6 +4,10 @@ namespace Keysight.SA.Data {
         public BooleanParameter(string name, bool value) : base(name, value) {
         }
 
+        // A panel's own on/off value, off at first.
+        public BooleanParameter() : this("BooleanParameter", false) {
+        }
+
         public override string FormattedValue {
             get { return Value ? "On" : "Off"; }
         }

@@ -1,9 +1,10 @@
 // Stand-in for the host's DataDictionary: holds a measurement's parameters (under their names) and other named data.
 using System.Collections.Generic;
 using Agilent.SA.InstInterfaces;
+using Agilent.SA.Serialize;
 
 namespace Keysight.SA.Data {
-    public class DataDictionary : IDataDictionary {
+    public class DataDictionary : IDataDictionary, ISaveRecallable {
         private readonly Dictionary<string, object> _entries = new Dictionary<string, object>();
 
         public DataDictionary() {
@@ -14,6 +15,8 @@ namespace Keysight.SA.Data {
         }
 
         public string Name { get; set; }
+
+        public IDataDictionary Parent { get; set; }
 
         // A missing name reads as null.
         public object this[string name] {

@@ -1,7 +1,23 @@
 // Stand-in for the host's EnumParameter<T>: an EnumParameter typed by its enum.
+using System.Collections;
+
 namespace Keysight.SA.Data {
     public class EnumParameter<T> : EnumParameter, IEnumParameter<T> where T : struct {
         public EnumParameter(string name, T value) : base(name, typeof(T), value) {
+        }
+
+        // A panel's own parameter, named by its enum, at the enum's first value.
+        public EnumParameter() : this(typeof(T).Name, default(T)) {
+        }
+
+        // The callers pass both values of the flag for the same kind of local, writable parameter,
+        // so it changes nothing here.
+        public EnumParameter(bool flag) : this(flag, null) {
+        }
+
+        // members: the enum members it keeps infos for (Members); null takes every member.
+        public EnumParameter(bool flag, IEnumerable members) : this() {
+            Members = new EnumMemberInfoHashtable(typeof(T), members);
         }
 
         public new T Value {

@@ -1,0 +1,6 @@
+// Stand-in for the host's ISaveRecallable: a state that save/recall keeps (a mode's or measurement's data dictionary), known by its name.
+namespace Agilent.SA.Serialize {
+    public interface ISaveRecallable {
+        string Name { get; }
+    }
+}
