@@ -423,7 +423,7 @@ namespace Agilent.SA.GPSA
 			if( m_peakDeltaUpdate[row] )
 			{
 				string deltaString = PeakTableStateHelpers.GetFormattedDeltaString( m_data, row, "" );
-				ITimeFreqParameterArray peakListX = _dataDictionary.SafeGet<ITimeFreqParameterArray>( "PeakListX" );
+				ITimeFreqParameterArray peakListX = m_data.SafeGet<ITimeFreqParameterArray>( "PeakListX" );
 
 				string tempString = deltaString;
 

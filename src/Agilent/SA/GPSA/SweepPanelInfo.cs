@@ -254,7 +254,7 @@ namespace Agilent.SA.GPSA
             {
                 IMessageService messageService = InstrumentServiceProvider.GetService<IMessageService>();
                 if (messageService != null)
-                    messageService.PostAdvisoryMsg(ApplicationResourceHelper.GetMessage(files.Common.CommonResources.SweepSetupNotAvailableErrMsg));
+                    messageService.PostAdvisoryMsg(ApplicationResourceHelper.GetMessage(ResourceCatalog.files.Common.CommonResources.SweepSetupNotAvailableErrMsg));
             };
             _sweepSetupBranchSoftkey.Position = 1;
             // If sweep time auto is not available, none of the sweep parameters are available, 
@@ -411,7 +411,7 @@ namespace Agilent.SA.GPSA
                 // It is a little tricky to make this operation legal because the capture length will be changed when sweep time is set, while gate search 
                 // doesn't check the gate length when it captures the data. This may cause incorrect gate length during gate capture. Sweep time entry
                 // on the GPSA platform can hit this problem. Also, as per CSPS requirement it does not make sense to change sweep time during gate capture anyway.
-                messageService.PostAdvisoryMsg(ApplicationResourceHelper.GetMessage(files.Common.CommonResources.SweepDisabledDuringGateCapture));
+                messageService.PostAdvisoryMsg(ApplicationResourceHelper.GetMessage(ResourceCatalog.files.Common.CommonResources.SweepDisabledDuringGateCapture));
             }
             else
             {

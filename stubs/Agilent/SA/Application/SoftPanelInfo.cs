@@ -191,6 +191,13 @@ namespace Agilent.SA.Application {
             if (container != null) container.Previous();
         }
 
+        /// <summary>Shows the panel's title and its keys' enabled state, as they are now, on the controls that show them.</summary>
+        public void ApplyProperties() {
+            if (SoftPanel != null) SoftPanel.Title = Title;
+            foreach (ISoftKeyInfo key in _keys)
+                if (key.SoftKey != null) key.SoftKey.Enabled = key.Enabled;
+        }
+
         /// <summary>Called once by the panel manager after the panel is made, before it is shown.</summary>
         public virtual void InitializePanelInfo() {
         }

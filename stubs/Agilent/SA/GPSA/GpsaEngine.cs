@@ -25,6 +25,8 @@ namespace Agilent.SA.GPSA {
             for (int i = 0; i < markerCount; i++) _markers.Add(new EngineMarker(i + 1));
             _averaged = new int[traceCount];
             LimitHandler = new LimitHandler(data, this);
+            // The limit functions (LimitUiFunctionality) reach the traces through the dictionary.
+            data["GpsaEngine"] = this;
         }
 
         public int TraceCount { get { return _traces.Count; } }
