@@ -228,7 +228,7 @@ namespace Agilent.SA.Measurements {
                 "Recall", "ZoneSpanDisplayUpdate", "ZoneSpanDisconnectEvents", "ZoneSpanForceUpdate", "TraceZoomWindowActive",
                 "TraceZoom", "ZoneSpanViewOn", "SpectrogramResultState", "PreviewZoneSpanViewOnState", "PreviewZoneSpanZoomWindowOnState",
                 "SelectSourceViewState", "SourceCalcViewState", "EscCalculatingOpenShort", "EscOpenCalcActive", "EscShortCalcActive",
-                "Restart", "DisplayEnable", "MarkerCoupledState" })
+                "Restart", "DisplayEnable", "MarkerCoupledState", "ExtMixViewState" })
                 if (d[name] == null) Bool(d, name, name == "DisplayEnable");
             Int(d, "SourceOrder", 0, 0, 64);
             Int(d, "SourceOrderSelected", 0, 0, 64);
