@@ -1,0 +1,123 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Agilent.SA.Application;
+using Agilent.SA.GPSA;
+using Agilent.SA.Graph;
+using Agilent.SA.InstInterfaces;
+using Agilent.SA.Measurements;
+using Agilent.SA.Types;
+using MeasHost;
+using Xunit;
+
+namespace MeasPresentation.Tests {
+    /// <summary>
+    /// Part P0: the swept spectrum analyzer's screen and menus, opened and driven the way the
+    /// start (host/) opens and drives them.
+    /// </summary>
+    public class SweptSaTests {
+        private static Session Open(string name = "GpsaMeasViewContainer") {
+            return new Session(name);
+        }
+
+        private static GPSADisplay SweptDisplay(Session session) {
+            var control = (SweptMeasResultControl)session.Container.Controls.Find("SweptMeasResultControl", true).Single();
+            return control.Display;
+        }
+
+        private static FrequencyGroup FreqGroup(Session session) {
+            return (FrequencyGroup)((GPSAMeasurement)session.Measurement).ParamGroups["FreqGroup"];
+        }
+
+        [Fact]
+        public void SweptScreenOpensWithItsBarTraceAndFrequencyPanel() {
+            Session session = Open();
+            var container = (GpsaMeasViewContainer)session.Container;
+
+            Assert.Contains(container.GpsaMeasurementBar, container.Controls.Cast<Control>());
+            Assert.NotNull(SweptDisplay(session));
+            Assert.IsType<SaFreqPanelInfo>(session.Panel);
+        }
+
+        [Fact]
+        public void CenterFrequencyEntryRetunesTheSweptTrace() {
+            Session session = Open();
+            session.PressHardKey("Frequency");
+            Assert.True(session.PressSoftKey("Center Freq"));
+            session.Enter("1 GHz");
+            session.Container.Redraw();
+
+            FrequencyGroup freq = FreqGroup(session);
+            GPSADisplay display = SweptDisplay(session);
+            Assert.Equal(1e9, freq.Center.Value);
+            Assert.Equal(1e9, (display.XStart + display.XStop) / 2, 0);
+            Assert.Equal(freq.Span.Value, display.XStop - display.XStart, 0);
+        }
+
+        [Fact]
+        public void OneOfNKeyWritesTheSelectedTracesType() {
+            Session session = Open();
+            session.PressHardKey("Trace");
+            Assert.True(session.PressSoftKey("Max Hold"));
+
+            var traces = (UserTraceGroup)((GPSAMeasurement)session.Measurement).ParamGroups["UserTraceGroup"];
+            Assert.Equal(TraceType.Maxhold, (TraceType)traces.TraceTypes[0].Value);
+        }
+
+        [Fact]
+        public void BranchKeyOpensItsPanelAndReturns() {
+            Session session = Open();
+            session.PressHardKey("Sweep");
+            Assert.True(session.PressSoftKey("Sweep Setup"));
+
+            Assert.Equal("SweepSetupPanelInfo", session.Panel.GetType().Name);
+        }
+
+        [Fact]
+        public void EveryHardKeyOpensAPanel() {
+            Session session = Open();
+            foreach (string key in Session.HardKeys) {
+                SoftPanelInfo before = session.Panel;
+                Assert.True(session.PressHardKey(key), key);
+                Assert.NotNull(session.Panel);
+                Assert.NotSame(before, session.Panel);
+            }
+        }
+
+        [Fact]
+        public void ListSweepScreenOpensWithItsView() {
+            Session session = Open("ListSweepViewContainer");
+
+            Assert.Single(session.Container.Controls.Find("ListSweepView", true));
+        }
+
+        [Fact]
+        public void ModeSetupAndSystemKeysOpenTheApplicationPanels() {
+            Session session = Open();
+            session.PressHardKey("ModeSetup");
+            Assert.IsType<ModeSetupPanelInfo>(session.Panel);
+            session.PressHardKey("System");
+            Assert.IsType<RemoteConfigPanelInfo>(session.Panel);
+        }
+
+        [Fact]
+        public void SourceKeyWithoutALicenceShowsTheEmptyPanelAndTheLockedAdvisory() {
+            Session session = Open();
+            session.PressHardKey("Source");
+
+            Assert.IsType<EscEmptyPanelInfo>(session.Panel);
+            Assert.False(string.IsNullOrEmpty(((MessageService)InstrumentServiceProvider.GetService<IMessageService>()).CurrentMessage));
+        }
+
+        [Fact]
+        public void CenterFrequencyEntryIsHeldWithinItsLimits() {
+            Session session = Open();
+            session.PressHardKey("Frequency");
+            session.PressSoftKey("Center Freq");
+            session.Enter("100 GHz");
+
+            FrequencyGroup freq = FreqGroup(session);
+            Assert.Equal(freq.Center.MaxValue, freq.Center.Value);
+        }
+    }
+}
