@@ -33,10 +33,9 @@ namespace Agilent.SA.Application {
 
         public override string StateText {
             get {
-                string readback = Join(_readback);
-                if (readback.Length > 0) return readback;
-                if (SelectedEnumParameter != null) return ParameterText.Format(SelectedEnumParameter);
-                return ParameterText.Format(SelectedDataParameter);
+                // A bound parameter shows its value; the readback stands where none is bound.
+                string bound = ParameterText.Format((object)SelectedEnumParameter ?? SelectedDataParameter);
+                return bound.Length > 0 ? bound : Join(_readback);
             }
         }
 

@@ -6,7 +6,14 @@ namespace Agilent.SA.Application {
         public OneOfNInfoList OneOfNList { get; set; }
 
         public override string StateText {
-            get { return OneOfNInfoList.IsSelected(this) ? "selected" : base.StateText; }
+            get { return OneOfNInfoList.IsSelected(this) || IsLit(KeyState) ? "selected" : base.StateText; }
+        }
+
+        /// <summary>True for the key states a panel sets to light the chosen key of an unbound list.</summary>
+        internal static bool IsLit(SoftKeyStates state) {
+            const SoftKeyStates lit = SoftKeyStates.NormalOn | SoftKeyStates.Highlighted | SoftKeyStates.activeCurrent
+                | SoftKeyStates.Selected | SoftKeyStates.On | SoftKeyStates.RadioChecked | SoftKeyStates.KeyOn;
+            return (state & lit) != 0;
         }
 
         protected override SoftKey CreateButton() {
