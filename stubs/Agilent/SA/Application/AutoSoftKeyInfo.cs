@@ -12,5 +12,11 @@ namespace Agilent.SA.Application {
                 return auto ? "Auto" : base.StateText;
             }
         }
+
+        /// <summary>A bound Auto key turns its boolean on, then acts as an immediate action.</summary>
+        protected override void OnPress() {
+            if (SelectedBooleanParameter != null) SelectedBooleanParameter.Value = true;
+            base.OnPress();
+        }
     }
 }

@@ -13,7 +13,8 @@ namespace Agilent.SA.Application {
 
         protected override void OnPress() {
             RaiseClick();
-            OpenBranch(BranchContext);
+            // A key drawn to keep its panel open stays there whatever its branch.
+            if (ButtonStyle != ImmediateActionStyle.KeepInCurrentPanel) OpenBranch(BranchContext);
         }
     }
 }

@@ -52,18 +52,19 @@ namespace Agilent.SA.GPSA {
             double start = Freq("Start Frequency"), stop = Freq("Stop Frequency");
             bool zeroSpan = stop <= start;
             int n = System.Math.Max(1, Int("Sweep Points", 1001));
-            double[] fresh = new double[n];
             double center = Freq("Center Frequency");
-            for (int i = 0; i < n; i++) {
-                double f = zeroSpan ? center : (n == 1 ? start : start + (stop - start) * i / (n - 1));
-                fresh[i] = Level(f);
-            }
             IEnumParameterArray types = _data["Trace Type"] as IEnumParameterArray;
             IBooleanParameterArray updates = _data["Trace Update"] as IBooleanParameterArray;
             int averages = System.Math.Max(1, Int("Average Number", 100));
             for (int t = 0; t < _traces.Count; t++) {
                 if (updates != null && !updates[t].Value) continue;
                 SpectrumTrace trace = _traces[t];
+                // Each trace sees the input through its own detector.
+                double[] fresh = new double[n];
+                for (int i = 0; i < n; i++) {
+                    double f = zeroSpan ? center : (n == 1 ? start : start + (stop - start) * i / (n - 1));
+                    fresh[i] = Level(f, t);
+                }
                 TraceType type = types != null ? (TraceType)types[t].Value : TraceType.Clearwrite;
                 bool restart = !trace.HasData || trace.Data.Length != n || trace.StartX != (zeroSpan ? 0 : start)
                     || trace.StopX != (zeroSpan ? Time("Sweep Time") : stop) || trace.IsFreqDomain == zeroSpan;
@@ -98,11 +99,15 @@ namespace Agilent.SA.GPSA {
         /// of that noise, and the LO feedthrough centred at 0 Hz with the RBW filter's shape.
         /// </summary>
         public double Level(double frequency) {
+            return Level(frequency, 0);
+        }
+
+        private double Level(double frequency, int trace) {
             double rbw = System.Math.Max(1, Freq("Resolution Band Width", 3e6));
             double atten = Rel("Mechanical Atten", 10);
             IBooleanParameter preamp = _data["Internal Preamp"] as IBooleanParameter;
             double noiseFigure = 24 + (atten - 10) - (preamp != null && preamp.Value ? 16 : 0);
-            double noise = -174 + 10 * System.Math.Log10(rbw) + noiseFigure + DetectorOffset();
+            double noise = -174 + 10 * System.Math.Log10(rbw) + noiseFigure + DetectorOffset(trace);
             double x = frequency / rbw;
             double feedthrough = -15 - 40.0 * x * x / 4;      // Gaussian RBW shape in dB
             double linear = System.Math.Pow(10, noise / 10) + System.Math.Pow(10, feedthrough / 10);
@@ -280,10 +285,10 @@ namespace Agilent.SA.GPSA {
             return number >= 1 && number <= _traces.Count ? _traces[number - 1] : null;
         }
 
-        private double DetectorOffset() {
+        private double DetectorOffset(int trace) {
             IEnumParameterArray detectors = _data["Detector"] as IEnumParameterArray;
             if (detectors == null) return 0;
-            switch ((Detector)detectors[0].Value) {
+            switch ((Detector)detectors[trace].Value) {
                 case Detector.Peak:
                 case Detector.PosPeak:
                 case Detector.Positive:

@@ -121,8 +121,8 @@ namespace Agilent.SA.Measurements {
             d["MarkerTraceEnum"] = markers.MarkerTrace;
             d["ReferenceTo"] = markers.RefMarker;
             d["DetectorAutoAllTraces"] = new ImmediateAction("DetectorAutoAllTraces", new Action(() => SetAll((IBooleanParameterArray)d["Detector Auto"], true)));
-            d["DetectorAveragePreset"] = new ImmediateAction("DetectorAveragePreset", new Action(() => SetAll((IEnumParameterArray)d["Detector"], Detector.Average)));
-            d["DetectorSamplePreset"] = new ImmediateAction("DetectorSamplePreset", new Action(() => SetAll((IEnumParameterArray)d["Detector"], Detector.Sample)));
+            d["DetectorAveragePreset"] = new ImmediateAction("DetectorAveragePreset", new Action(() => SetEach((IEnumParameterArray)d["Detector"], Detector.Peak, Detector.Average, Detector.NegativePeak)));
+            d["DetectorSamplePreset"] = new ImmediateAction("DetectorSamplePreset", new Action(() => SetEach((IEnumParameterArray)d["Detector"], Detector.Peak, Detector.Sample, Detector.NegativePeak)));
             Bool(d, "ContinuousPeakDisplay", false);
             Bool(d, "CoupleTraceMarker", false);
             Bool(d, "SigID", false);
@@ -467,6 +467,11 @@ namespace Agilent.SA.Measurements {
 
         private static void SetAll(IParameterArray array, object value) {
             for (int i = 0; i < array.Size; i++) array[i].Value = value;
+        }
+
+        // The detector presets name a detector for each of the first traces (Peak T1, Avg T2, NPeak T3).
+        private static void SetEach(IParameterArray array, params object[] values) {
+            for (int i = 0; i < array.Size && i < values.Length; i++) array[i].Value = values[i];
         }
 
         private static ListParameterArray Lists(string name, int count) {
