@@ -1,13 +1,14 @@
 // Stand-in for the host's WhichTrace enum: the choices the code names.
 namespace Keysight.SA.Data {
     public enum WhichTrace {
-        ThirdScreen,
-        SecondScreen,
+        // Trace n is n - 1: the panels convert the 1-based selected trace by casting it less one.
         Trace1,
-        Trace3,
         Trace2,
+        Trace3,
         Trace4,
         Trace5,
-        Trace6
+        Trace6,
+        SecondScreen,
+        ThirdScreen
     }
 }
