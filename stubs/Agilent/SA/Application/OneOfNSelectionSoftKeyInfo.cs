@@ -6,7 +6,11 @@ namespace Agilent.SA.Application {
         public OneOfNInfoList OneOfNList { get; set; }
 
         public override string StateText {
-            get { return OneOfNInfoList.IsSelected(this) || IsLit(KeyState) ? "selected" : base.StateText; }
+            get {
+                // A list bound to a parameter shows the parameter's choice; an unbound one the key the panel lit.
+                bool bound = OneOfNList != null && OneOfNList.BindParameter != null;
+                return (bound ? OneOfNInfoList.IsSelected(this) : IsLit(KeyState)) ? "selected" : base.StateText;
+            }
         }
 
         /// <summary>True for the key states a panel sets to light the chosen key of an unbound list.</summary>

@@ -238,8 +238,9 @@ namespace Agilent.SA.Application {
                 ConnectEvents();
                 foreach (PanelEventInfo e in _eventInfos) e.Connect();
             }
-            if (ActiveContext != null) ActiveContext(this, new ActiveContextEventArgs(isPrevious));
+            // The panel's own active function first; its ActiveContext handler may then choose another.
             container.ActiveFunction.SelectedObject = _activeFunction == null ? null : _activeFunction.SelectedDataParameter;
+            if (ActiveContext != null) ActiveContext(this, new ActiveContextEventArgs(isPrevious));
         }
 
         internal void Deactivate() {

@@ -33,8 +33,19 @@ namespace Agilent.SA.InstInterfaces {
             for (int i = 0; i < Count; i++) {
                 RefMarker[i].Value = i == Count - 1 ? 1 : i + 2;
                 MarkerXPos[i].DisplayName = "Marker " + (i + 1);
+                int marker = i + 1;
+                // A marker turned on starts at the middle of its trace; one made delta (by any key)
+                // fixes its reference marker where it stands.
+                MarkerModes[i].BeforeValueChanged += (s, e) => _wasOn[marker - 1] = (MarkerMode)MarkerModes[marker - 1].Value != MarkerMode.Off;
+                MarkerModes[i].AfterValueChanged += (s, e) => {
+                    MarkerMode mode = (MarkerMode)MarkerModes[marker - 1].Value;
+                    if (mode != MarkerMode.Off && !_wasOn[marker - 1]) MarkerXPos[marker - 1].Value = MiddleOfTrace(marker);
+                    if (mode == MarkerMode.Delta) PlaceReference(marker);
+                };
             }
         }
+
+        private readonly bool[] _wasOn = new bool[Count];
 
         public IDataDictionary DataList { get; private set; }
         public IIntParameter SelectMarker { get; private set; }
@@ -74,11 +85,25 @@ namespace Agilent.SA.InstInterfaces {
         /// <summary>The marker becomes a delta marker; its reference marker stays where it is now.</summary>
         public void MakeDelta(int marker) {
             AffirmOn(marker);
+            PlaceReference(marker);
+            MarkerModes[marker - 1].Value = MarkerMode.Delta;
+        }
+
+        private void PlaceReference(int marker) {
             int reference = RefMarker[marker - 1].Value;
-            MarkerXPos[reference - 1].Value = MarkerXPos[marker - 1].Value;
             if ((MarkerMode)MarkerModes[reference - 1].Value == MarkerMode.Off)
                 MarkerModes[reference - 1].Value = MarkerMode.Fixed;
-            MarkerModes[marker - 1].Value = MarkerMode.Delta;
+            MarkerXPos[reference - 1].Value = MarkerXPos[marker - 1].Value;
+        }
+
+        // The middle of the marker's trace as last swept, else the center frequency.
+        private double MiddleOfTrace(int marker) {
+            GPSA.GpsaEngine engine = DataList["GpsaEngine"] as GPSA.GpsaEngine;
+            int trace = MarkerTrace[marker - 1].Value;
+            if (engine != null && trace >= 1 && trace <= engine.TraceCount && engine.Traces[trace - 1].HasData)
+                return (engine.Traces[trace - 1].StartX + engine.Traces[trace - 1].StopX) / 2;
+            IFrequencyParameter center = DataList["Center Frequency"] as IFrequencyParameter;
+            return center != null ? center.Value : 0;
         }
     }
 }
