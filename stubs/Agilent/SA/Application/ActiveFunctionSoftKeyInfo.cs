@@ -38,6 +38,9 @@ namespace Agilent.SA.Application {
                 return;
             }
             ParameterText.Write(SelectedDataParameter, text);
+            // An entered value makes an Auto/Man key manual and turns an On/Off key on.
+            if (SelectedBooleanParameter != null)
+                SelectedBooleanParameter.Value = BinaryLeftText != ResourceCatalog.SoftpanelResources.Auto;
         }
 
         protected override void OnPress() {

@@ -1,4 +1,5 @@
-// Stand-in for the host's MarkerMode enum: the choices the code names.
+// Stand-in for the host's MarkerMode enum: the choices the code names. The panels and the marker
+// table name the same modes in two spellings (OFF, DELTA, DeltaMarker), which are one value each.
 namespace Agilent.SA.InstInterfaces {
     public enum MarkerMode {
         Off,
@@ -6,10 +7,10 @@ namespace Agilent.SA.InstInterfaces {
         Reference,
         Normal,
         Delta,
-        OFF,
-        REFERENCE,
-        DELTA,
-        DeltaMarker,
-        NoiseMarker
+        NoiseMarker,
+        OFF = Off,
+        REFERENCE = Reference,
+        DELTA = Delta,
+        DeltaMarker = Delta
     }
 }
