@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using Agilent.SA.AppCommon;
 using Agilent.SA.Application;
 using Agilent.SA.Application.Controls;
 using Agilent.SA.InstInterfaces;
@@ -88,9 +89,16 @@ namespace MeasHost {
         /// <summary>Enters a value into the active function of the current panel.</summary>
         public bool Enter(string text) {
             IActiveFunctionSoftKeyInfo active = Panel?.ActiveFunction as IActiveFunctionSoftKeyInfo;
-            if (active == null)
+            if (active != null) {
+                active.EnterValue(text);
+                return true;
+            }
+            // Some panels hand their active function to the panel manager directly.
+            ActiveFunctionControl function = View.PanelBase.ActiveFunction;
+            if (function == null || function.SelectedObject == null)
                 return false;
-            active.EnterValue(text);
+            function.InputText(text);
+            function.EndInput();
             return true;
         }
 
