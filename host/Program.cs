@@ -26,7 +26,7 @@ namespace MeasHost {
             }
             Application.EnableVisualStyles();
             var window = new HostWindow(session);
-            window.Load += (s, e) => StartScript(window);
+            window.Shown += (s, e) => StartScript(window);
             Application.Run(window);
             return 0;
         }

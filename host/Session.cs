@@ -29,19 +29,38 @@ namespace MeasHost {
                 { "ListSweepViewContainer", () => new GPSAMeasurement() },
             };
 
-        public IMeasurement Measurement { get; }
         public ApplicationView View { get; }
-        public MeasurementViewContainer Container { get; }
+        public IMeasurement Measurement { get; private set; }
+        public MeasurementViewContainer Container { get; private set; }
 
         public Session(string containerName) {
-            Type type = ContainerTypes().FirstOrDefault(t => t.Name == containerName);
-            if (type == null)
+            if (ContainerTypes().All(t => t.Name != containerName))
                 throw new ArgumentException("no view container named " + containerName + "; run with no argument for the list");
             InstrumentServiceProvider.AddService<ISAResourceManagerFactory>(new SAResourceManagerFactory());
-            Measurement = Measurements[containerName]();
             View = new ApplicationView();
+            // The application answers a view's request for the Meas panel, and Restore Mode
+            // Defaults (the state manager's mode preset) presets the shown measurement.
+            View.MeasurePanelRequested += (s, e) => View.PanelBase.SetContext(new SoftPanelActivationInfo(new MeasurePanelInfo(this)));
+            StateManager states = InstrumentServiceProvider.GetService<IStateManager>() as StateManager;
+            if (states != null)
+                states.PresetRequested += type => PresetMode();
+            Open(containerName);
+        }
+
+        /// <summary>Shows the view container NAME for a new stand-in measurement, as a measurement is chosen in the application.</summary>
+        public void Open(string containerName) {
+            Type type = ContainerTypes().First(t => t.Name == containerName);
+            Measurement = Measurements[containerName]();
             Container = (MeasurementViewContainer)Activator.CreateInstance(type, Measurement, View);
             View.ShowMeasurementView(Container);
+        }
+
+        // Mode preset: the measurement's settings back to their presets, then the view's own preset.
+        private void PresetMode() {
+            GPSAMeasurement gpsa = Measurement as GPSAMeasurement;
+            if (gpsa != null)
+                gpsa.MeasPreset(this, EventArgs.Empty);
+            Container.DoModePreset();
         }
 
         /// <summary>The view containers of MeasPresentation that the start can open.</summary>
@@ -66,7 +85,8 @@ namespace MeasHost {
         public bool PressHardKey(string name) {
             switch (name) {
                 case "ModeSetup":
-                    View.PanelBase.SetContext(new SoftPanelActivationInfo(Plugin.GetType("Agilent.SA.Application.ModeSetupPanelInfo", true)));
+                    // Arguments: no set-up handler, Global Settings shown.
+                    View.PanelBase.SetContext(new SoftPanelActivationInfo(Plugin.GetType("Agilent.SA.Application.ModeSetupPanelInfo", true), null, true));
                     return true;
                 case "System":
                     View.PanelBase.SetContext(new SoftPanelActivationInfo(Plugin.GetType("Agilent.SA.Application.RemoteConfigPanelInfo", true), View));

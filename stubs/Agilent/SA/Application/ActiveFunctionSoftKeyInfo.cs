@@ -1,4 +1,5 @@
-// Stand-in for the host's active-function key: a press selects it in its one-of-N list (if any) and makes it the panel's active function; EnterValue writes the bound parameter.
+// Stand-in for the host's active-function key: a press selects it in its one-of-N list (if any) and makes it the panel's active function
+// (pressed again while active, it flips its Auto/Man or On/Off boolean); EnterValue writes the bound parameter and sets Man (or On).
 using Agilent.SA.AppCommon;
 using Keysight.SA.Data;
 
@@ -37,12 +38,19 @@ namespace Agilent.SA.Application {
                 if (DisabledClick != null) DisabledClick(this, System.EventArgs.Empty);
                 return;
             }
+            // An entered value is a manual setting: an Auto/Man key goes to Man first (so no
+            // coupling overwrites it), an On/Off key goes On.
+            bool autoMan = BinaryRightText == ResourceCatalog.SoftpanelResources.Man || BinaryRightText == "Man";
+            if (SelectedBooleanParameter != null && autoMan) SelectedBooleanParameter.Value = false;
             ParameterText.Write(SelectedDataParameter, text);
+            if (SelectedBooleanParameter != null && !autoMan) SelectedBooleanParameter.Value = true;
         }
 
         protected override void OnPress() {
+            bool again = PanelInfo != null && PanelInfo.ActiveFunction == this;
             if (OneOfNList != null) OneOfNList.Select(this);
             if (PanelInfo != null) PanelInfo.ActiveFunction = this;
+            if (again && SelectedBooleanParameter != null && BinaryVisible) SelectedBooleanParameter.Value = !SelectedBooleanParameter.Value;
             RaiseClick();
         }
     }

@@ -27,7 +27,7 @@ namespace Agilent.SA.GpsaEngine {
         public const string PHASE_NOISE_OPT_AVAIL = "PhaseNoiseOptAvail";
         public const string RANGE_IN_DBM = "RangeInDbm";
         public const string RF_SIGNAL_INPUT = "RF Signal Input";
-        public const string SIGNAL_TRACK_STATE = "Signal Track State";
+        public const string SIGNAL_TRACK_STATE = "SignalTrackState";
         public const string SINGLE_ATTENUATOR = "SingleAttenuator";
         public const string SOURCE_TRIGGER_TYPE = "SourceTriggerType";
         public const string SWEEP_TYPE = "SweepTypeHW";

@@ -27,8 +27,13 @@ namespace Agilent.SA.InstInterfaces {
         public IDoubleParameter SpanRbwRatio { get; private set; }
         public IBooleanParameter SpanRbwRatioMode { get; private set; }
         public double FullSpan { get; private set; }
+        /// <summary>The center frequency, moved to the middle of the full span by Full Span; null leaves it.</summary>
+        public IFrequencyParameter Center { get; set; }
+        public double FullSpanCenter { get; set; }
 
         public void DoFullSpan() {
+            // Center first, so the full span fits the frequency limits around it.
+            if (Center != null) Center.Value = FullSpanCenter;
             Span.Value = FullSpan;
         }
 

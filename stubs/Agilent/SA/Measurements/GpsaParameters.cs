@@ -77,7 +77,8 @@ namespace Agilent.SA.Measurements {
             Freq(d, "ExtMixFreqLimits", MaxFrequency, 0, 1.1e12);
             Bool(d, "SourceTrackingEnabled", false);
             groups["SpanGroup"] = new SpanGroup(span, (IBooleanParameter)d["ZeroSpanBoolean"], (IFrequencyParameter)d["LastSpan"],
-                Double(d, "SpanRbwRatio", 106, 2, 10000), Bool(d, "SpanRbwRatioMode", true), MaxFrequency - FullSpanStart);
+                Double(d, "SpanRbwRatio", 106, 2, 10000), Bool(d, "SpanRbwRatioMode", true), MaxFrequency - FullSpanStart) {
+                Center = center, FullSpanCenter = (FullSpanStart + MaxFrequency) / 2 };
 
             // Bandwidth, sweep time and points: RBW and sweep time follow the span in auto.
             BandGroup band = new BandGroup(d);
@@ -443,7 +444,7 @@ namespace Agilent.SA.Measurements {
             First(d, "PeakSort", typeof(PkSortType));
             Amp(d, "DisplayLineValue", -25, -200, 100);
             Bool(d, "Mechanical Atten Auto", true);
-            Bool(d, "Signal Track State", false);
+            Bool(d, global::Agilent.SA.GpsaEngine.SADataDictionary.SIGNAL_TRACK_STATE, false);
             Time(d, "Trigger Delay", 1e-6, -150e-3, 500);
             Bool(d, "Trigger Delay State", false);
             Bool(d, "AmpcorGroupBreak", false);

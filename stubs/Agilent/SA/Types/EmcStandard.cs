@@ -2,6 +2,7 @@
 namespace Agilent.SA.Types {
     public enum EmcStandard {
         None,
-        EmiOff
+        // No EMC standard: the EMI-off name of None.
+        EmiOff = None
     }
 }
