@@ -16,6 +16,7 @@ namespace Agilent.SA.Application.Remoting { internal static class NamespaceMarke
 namespace Agilent.SA.Application.ResourceCatalog.files { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.ResourceCatalog.files.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.ResourceCatalog.files.EscOsCalPanels { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.ResourceCatalog.files.Measurements { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.ResourceCatalog.files.Sa { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.ResourceCatalog.files.Upgradeable { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.ResultStyles { internal static class NamespaceMarker { } }
@@ -27,6 +28,7 @@ namespace Agilent.SA.ApplicationFramework { internal static class NamespaceMarke
 namespace Agilent.SA.ApplicationFramework.Control { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Backplane { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Common { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Common.Graph { internal static class NamespaceMarker { } }
 namespace Agilent.SA.CommonHardware { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Controls { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Core { internal static class NamespaceMarker { } }
@@ -52,10 +54,11 @@ namespace Agilent.SA.FrameworkPresentation.MenuDispatcher { internal static clas
 namespace Agilent.SA.FrameworkUtil { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Frontend { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FunctionInterfaces { internal static class NamespaceMarker { } }
-namespace Agilent.SA.GpsaEngine { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GPSA.Deps { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GPSA.Types { internal static class NamespaceMarker { } }
+namespace Agilent.SA.GpsaEngine { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaTypes { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Graph.Base { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngine { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Model { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Presentation { internal static class NamespaceMarker { } }
@@ -79,6 +82,7 @@ namespace Agilent.SA.Measurement.Core { internal static class NamespaceMarker { 
 namespace Agilent.SA.MeasurementProvider { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Misc { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.StateFactories { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.Video { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Menus { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MiscUTCMsrmt { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Physics { internal static class NamespaceMarker { } }
@@ -102,6 +106,7 @@ namespace Agilent.SA.Tm.Framework.MeasApplication { internal static class Namesp
 namespace Agilent.SA.Tm.Shared { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Tools { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Tools.ScpiController { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UIControls { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Util { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils { internal static class NamespaceMarker { } }
 namespace Agilent.SA.VSA { internal static class NamespaceMarker { } }
@@ -141,6 +146,3 @@ namespace Keysight.SA.Graph.Presentation { internal static class NamespaceMarker
 namespace Keysight.SA.InstConfInterfaces { internal static class NamespaceMarker { } }
 namespace Xsa { internal static class NamespaceMarker { } }
 namespace Xsa.Presentation { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Common.Graph { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Application.ResourceCatalog.files.Measurements { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Measurements.Video { internal static class NamespaceMarker { } }

@@ -10,6 +10,7 @@ using Agilent.SA.MeasPresentation.Common;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
 using Agilent.SA.Measurements;
+using PowerRefTypeStateFactory = Agilent.SA.Measurements.PowerRefTypeStateFactory;
 
 namespace Agilent.SA.MultiCarrier
 {

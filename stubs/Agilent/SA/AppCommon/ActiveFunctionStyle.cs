@@ -23,6 +23,7 @@ namespace Agilent.SA.AppCommon {
         LedAuto,
         LeftRightIndirect,
         Modal,
+        Momentary,
         MultiLine,
         Normal,
         NormalWithARC,
@@ -51,6 +52,6 @@ namespace Agilent.SA.AppCommon {
         Toggle,
         TypicalStyle,
         ValueChangesOnActivation,
-        ValueEditor,
+        ValueEditor
     }
 }

@@ -1,9 +1,11 @@
-// Stand-in for the host's metrics (text result) base: holds the theme and its colours, and tells listeners when it changes.
+// Stand-in for the host's metrics (text result) base: a WinForms control that holds the theme and its colours, tells listeners when it changes, and paints its background.
 using System;
 using System.Drawing;
+using System.Windows.Forms;
 
 namespace Agilent.SA.Graph {
-    public class MetricsDisplayBase {
+    [System.ComponentModel.DesignerCategory("")]
+    public class MetricsDisplayBase : Control {
         public delegate void ThemeChangedHandler(object sender, EventArgs e);
 
         public event ThemeChangedHandler OnThemeChanged;
@@ -27,6 +29,23 @@ namespace Agilent.SA.Graph {
 
         public Color MetricsSelectColor {
             get { return ThemeColorUtility.Instance.GetColorMetrics(Theme).SelectColor; }
+        }
+
+        public MetricsDisplayBase() {
+            SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
+            AnnotationOn = true;
+        }
+
+        /// <summary>Whether the result texts are drawn.</summary>
+        public bool AnnotationOn { get; set; }
+
+        public Brush WhiteBrush {
+            get { return PenBrushFontFactory.GetSolidBrush(Color.White); }
+        }
+
+        protected override void OnPaint(PaintEventArgs e) {
+            e.Graphics.Clear(BackColor);
+            base.OnPaint(e);
         }
 
         public void ApplyTheme(object theme) {

@@ -98,6 +98,8 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string BuildfromTrace { get { return ResourceManager.GetString("BuildfromTrace", Culture); } }
         public static string CFStep { get { return ResourceManager.GetString("CFStep", Culture); } }
         public static string Cancel { get { return ResourceManager.GetString("Cancel", Culture); } }
+        public static string Carrier { get { return ResourceManager.GetString("Carrier", Culture); } }
+        public static string Carriers { get { return ResourceManager.GetString("Carriers", Culture); } }
         public static string CenterFreq { get { return ResourceManager.GetString("CenterFreq", Culture); } }
         public static string CenterPresel { get { return ResourceManager.GetString("CenterPresel", Culture); } }
         public static string Channel { get { return ResourceManager.GetString("Channel", Culture); } }
@@ -257,6 +259,7 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string LXITrigger { get { return ResourceManager.GetString("LXITrigger", Culture); } }
         public static string LXITriggerTitle { get { return ResourceManager.GetString("LXITriggerTitle", Culture); } }
         public static string LastSpan { get { return ResourceManager.GetString("LastSpan", Culture); } }
+        public static string Left { get { return ResourceManager.GetString("Left", Culture); } }
         public static string Limit { get { return ResourceManager.GetString("Limit", Culture); } }
         public static string LimitFixedRelative { get { return ResourceManager.GetString("LimitFixedRelative", Culture); } }
         public static string LimitFixedRelativeTitle { get { return ResourceManager.GetString("LimitFixedRelativeTitle", Culture); } }
@@ -279,10 +282,13 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string LowGain { get { return ResourceManager.GetString("LowGain", Culture); } }
         public static string LowNoisePathEnable { get { return ResourceManager.GetString("LowNoisePathEnable", Culture); } }
         public static string Lower { get { return ResourceManager.GetString("Lower", Culture); } }
+        public static string LowerLeft { get { return ResourceManager.GetString("LowerLeft", Culture); } }
+        public static string LowerRight { get { return ResourceManager.GetString("LowerRight", Culture); } }
         public static string MMWindowTitle { get { return ResourceManager.GetString("MMWindowTitle", Culture); } }
         public static string MWPreselAdjust { get { return ResourceManager.GetString("MWPreselAdjust", Culture); } }
         public static string MWPreselCenter { get { return ResourceManager.GetString("MWPreselCenter", Culture); } }
         public static string Man { get { return ResourceManager.GetString("Man", Culture); } }
+        public static string Manual { get { return ResourceManager.GetString("Manual", Culture); } }
         public static string Margin { get { return ResourceManager.GetString("Margin", Culture); } }
         public static string MarkerAdjustTitle { get { return ResourceManager.GetString("MarkerAdjustTitle", Culture); } }
         public static string MarkerCount { get { return ResourceManager.GetString("MarkerCount", Culture); } }
@@ -327,8 +333,10 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string MaskTypeTitle { get { return ResourceManager.GetString("MaskTypeTitle", Culture); } }
         public static string Math { get { return ResourceManager.GetString("Math", Culture); } }
         public static string MathTitle { get { return ResourceManager.GetString("MathTitle", Culture); } }
+        public static string Max { get { return ResourceManager.GetString("Max", Culture); } }
         public static string MaxHold { get { return ResourceManager.GetString("MaxHold", Culture); } }
         public static string MaxMixerLevel { get { return ResourceManager.GetString("MaxMixerLevel", Culture); } }
+        public static string MeasAtCfWindowTitle { get { return ResourceManager.GetString("MeasAtCfWindowTitle", Culture); } }
         public static string MeasPreset { get { return ResourceManager.GetString("MeasPreset", Culture); } }
         public static string MeasSetupTitle { get { return ResourceManager.GetString("MeasSetupTitle", Culture); } }
         public static string MeasureAtMarker { get { return ResourceManager.GetString("MeasureAtMarker", Culture); } }
@@ -424,7 +432,9 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string Pos { get { return ResourceManager.GetString("Pos", Culture); } }
         public static string Position { get { return ResourceManager.GetString("Position", Culture); } }
         public static string Positive { get { return ResourceManager.GetString("Positive", Culture); } }
+        public static string Power { get { return ResourceManager.GetString("Power", Culture); } }
         public static string PowerDiff { get { return ResourceManager.GetString("PowerDiff", Culture); } }
+        public static string PowerRefTitle { get { return ResourceManager.GetString("PowerRefTitle", Culture); } }
         public static string PowerSum { get { return ResourceManager.GetString("PowerSum", Culture); } }
         public static string PreAdjustAttenTitle { get { return ResourceManager.GetString("PreAdjustAttenTitle", Culture); } }
         public static string PreAdjustForMinClip { get { return ResourceManager.GetString("PreAdjustForMinClip", Culture); } }
@@ -461,6 +471,7 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string RestoreDefaults { get { return ResourceManager.GetString("RestoreDefaults", Culture); } }
         public static string RestoreModeDefaults { get { return ResourceManager.GetString("RestoreModeDefaults", Culture); } }
         public static string ResumeSweep { get { return ResourceManager.GetString("ResumeSweep", Culture); } }
+        public static string Right { get { return ResourceManager.GetString("Right", Culture); } }
         public static string Rms { get { return ResourceManager.GetString("Rms", Culture); } }
         public static string SAAccuracy { get { return ResourceManager.GetString("SAAccuracy", Culture); } }
         public static string SANormal { get { return ResourceManager.GetString("SANormal", Culture); } }
@@ -574,6 +585,8 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string UpdateOnDisplayOff { get { return ResourceManager.GetString("UpdateOnDisplayOff", Culture); } }
         public static string UpdateOnDisplayOn { get { return ResourceManager.GetString("UpdateOnDisplayOn", Culture); } }
         public static string Upper { get { return ResourceManager.GetString("Upper", Culture); } }
+        public static string UpperLeft { get { return ResourceManager.GetString("UpperLeft", Culture); } }
+        public static string UpperRight { get { return ResourceManager.GetString("UpperRight", Culture); } }
         public static string VbwRbwRatio1 { get { return ResourceManager.GetString("VbwRbwRatio1", Culture); } }
         public static string Video { get { return ResourceManager.GetString("Video", Culture); } }
         public static string Video1 { get { return ResourceManager.GetString("Video1", Culture); } }

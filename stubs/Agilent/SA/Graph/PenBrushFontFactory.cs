@@ -1,0 +1,55 @@
+// Stand-in for the host's drawing-object cache: one pen, solid brush or font per colour / face, made on first use and reused.
+using System.Collections.Generic;
+using System.Drawing;
+
+namespace Agilent.SA.Graph {
+    public static class PenBrushFontFactory {
+        private static readonly Dictionary<Color, SolidBrush> _brushes = new Dictionary<Color, SolidBrush>();
+        private static readonly Dictionary<string, Pen> _pens = new Dictionary<string, Pen>();
+        private static readonly Dictionary<string, Font> _fonts = new Dictionary<string, Font>();
+        private static readonly object _lock = new object();
+
+        public static Brush GetSolidBrush(Color color) {
+            lock (_lock) {
+                SolidBrush b;
+                if (!_brushes.TryGetValue(color, out b)) {
+                    b = new SolidBrush(color);
+                    _brushes[color] = b;
+                }
+                return b;
+            }
+        }
+
+        public static Pen GetPen(Color color) {
+            return GetPen(color, 1f);
+        }
+
+        public static Pen GetPen(Color color, float width) {
+            lock (_lock) {
+                string key = color.ToArgb() + "/" + width;
+                Pen p;
+                if (!_pens.TryGetValue(key, out p)) {
+                    p = new Pen(color, width);
+                    _pens[key] = p;
+                }
+                return p;
+            }
+        }
+
+        public static Font GetFont(string family, float size) {
+            return GetFont(family, size, FontStyle.Regular);
+        }
+
+        public static Font GetFont(string family, float size, FontStyle style) {
+            lock (_lock) {
+                string key = family + "/" + size + "/" + (int)style;
+                Font f;
+                if (!_fonts.TryGetValue(key, out f)) {
+                    f = new Font(family, size, style);
+                    _fonts[key] = f;
+                }
+                return f;
+            }
+        }
+    }
+}

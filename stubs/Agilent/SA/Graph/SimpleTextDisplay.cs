@@ -1,0 +1,57 @@
+// Stand-in for the host's text item of a graph: a string kept with its box (x, y, width, height) and alignment, drawn on request.
+using System.Drawing;
+
+namespace Agilent.SA.Graph {
+    public class SimpleTextDisplay {
+        public SimpleTextDisplay(string name) : this(name, 0, 0, 0, 0) {
+        }
+
+        public SimpleTextDisplay(string name, int x, int y, int width, int height) {
+            Name = name;
+            X = x;
+            Y = y;
+            Width = width;
+            Height = height;
+            Visible = true;
+            TextAlign = StringAlignment.Near;
+        }
+
+        /// <summary>The text shown.</summary>
+        public string Name { get; set; }
+        public int X { get; set; }
+        public int Y { get; set; }
+        public int Width { get; set; }
+        public int Height { get; set; }
+        public bool Visible { get; set; }
+        public StringAlignment TextAlign { get; set; }
+
+        /// <summary>The string this item draws.</summary>
+        public virtual string Text {
+            get { return Name ?? string.Empty; }
+        }
+
+        public void DrawString(Graphics g, Font font, bool annotationOn) {
+            DrawString(g, font, Brushes.White, annotationOn);
+        }
+
+        /// <summary>Draws the text in its box (aligned by TextAlign; a zero width box aligns on X) when visible and annotation is on.</summary>
+        public void DrawString(Graphics g, Font font, Brush brush, bool annotationOn) {
+            if (!Visible || !annotationOn || g == null)
+                return;
+            using (StringFormat f = new StringFormat()) {
+                f.Alignment = TextAlign;
+                if (Width > 0 && Height > 0) {
+                    g.DrawString(Text, font, brush, new RectangleF(X, Y, Width, Height), f);
+                    return;
+                }
+                float x = X;
+                float w = g.MeasureString(Text, font).Width;
+                if (TextAlign == StringAlignment.Center)
+                    x -= w / 2;
+                else if (TextAlign == StringAlignment.Far)
+                    x -= w;
+                g.DrawString(Text, font, brush, x, Y);
+            }
+        }
+    }
+}

@@ -1,0 +1,47 @@
+// Stand-in for the host's value item of a graph: a label, a value with its format and unit (or a string formatted outside), drawn in its box.
+using System.Globalization;
+
+namespace Agilent.SA.Graph {
+    public class TextDisplay : SimpleTextDisplay {
+        private double _value = double.NaN;
+
+        public TextDisplay(string name, string unit) : this(name, unit, 0, 0, 0, 0) {
+        }
+
+        public TextDisplay(string name, string unit, int x, int y, int width, int height) : base(name, x, y, width, height) {
+            Unit = unit;
+            FormatType = "N2";
+        }
+
+        public string Unit { get; set; }
+
+        /// <summary>A .NET numeric format ("N1", "F2", ...) used for Value.</summary>
+        public string FormatType { get; set; }
+
+        /// <summary>When set, FormatedString is shown in place of the formatted Value.</summary>
+        public bool UseExternalFormat { get; set; }
+
+        public string FormatedString { get; set; }
+
+        public double Value {
+            get { return _value; }
+            set { _value = value; }
+        }
+
+        public override string Text {
+            get {
+                string v;
+                if (UseExternalFormat)
+                    v = FormatedString ?? string.Empty;
+                else if (double.IsNaN(_value))
+                    v = "---";
+                else
+                    v = _value.ToString(FormatType, CultureInfo.InvariantCulture);
+                string text = (Name ?? string.Empty) + v;
+                if (!string.IsNullOrEmpty(Unit))
+                    text += " " + Unit;
+                return text;
+            }
+        }
+    }
+}
