@@ -70,9 +70,18 @@ namespace MeasHost {
         }
 
         private static IEnumerable<Type> ContainerTypes() {
-            return Plugin.GetTypes()
+            return LoadableTypes()
                 .Where(t => !t.IsAbstract && typeof(MeasurementViewContainer).IsAssignableFrom(t)
                             && Measurements.ContainsKey(t.Name));
+        }
+
+        // The assembly's WPF classes do not load where WPF does not run (Mono); the others still do.
+        private static IEnumerable<Type> LoadableTypes() {
+            try {
+                return Plugin.GetTypes();
+            } catch (ReflectionTypeLoadException e) {
+                return e.Types.Where(t => t != null);
+            }
         }
 
         /// <summary>The measurement presentation assembly, loaded by name as the application loads it.</summary>

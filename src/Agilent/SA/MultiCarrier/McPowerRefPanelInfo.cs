@@ -11,6 +11,7 @@ using Agilent.SA.Types;
 using Agilent.SA.Utils;
 using Agilent.SA.Measurements;
 using PowerRefTypeStateFactory = Agilent.SA.Measurements.PowerRefTypeStateFactory;
+using SoftPanelInfos = Agilent.SA.MeasPresentation.Common.SoftPanelInfos;
 
 namespace Agilent.SA.MultiCarrier
 {

@@ -8,6 +8,8 @@ namespace Agilent.SA.AppCommon {
         BinaryDependent,
         BinaryLeft,
         BinaryLeftChoices,
+        BinarySoftSelectBlue,
+        BlueTextReadonly,
         Context,
         Default,
         DisplayOnly,

@@ -2,5 +2,6 @@
 namespace Agilent.SA.AppCommon {
     public enum ActiveOneOfNSelectionStyle {
         BoldSwitch,
+        OneOfN,
     }
 }

@@ -20,6 +20,7 @@ namespace Agilent.SA.AppCommon {
         InPlaceBranch,
         Indent,
         IndirectDisplay,
+        Key,
         LabeledVerticalBranch,
         Layer1Branch,
         Layer3Branch,

@@ -26,6 +26,7 @@ namespace Agilent.SA.AppCommon {
         ParentStyle,
         PopupStyle,
         ReadbackStyle,
+        SoftKeyLabel,
         SubBranch,
         Table,
         TitleStyle,

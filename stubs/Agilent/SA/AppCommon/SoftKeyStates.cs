@@ -29,5 +29,7 @@ namespace Agilent.SA.AppCommon {
         VSelected = 8388608,
         activeCurrent = 16777216,
         normal = 33554432,
+        Inactive = 67108864,
+        Invisible = 134217728,
     }
 }

@@ -1,9 +1,11 @@
-// Stand-in for the host's graph control base: a WinForms control that draws a grid, its traces, markers and text plainly.
+// Stand-in for the host's graph control base: a WinForms control that draws a grid, its traces, markers and text plainly,
+// calling the draw hooks (after background, before data, after data) that derived displays override.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
+using Agilent.SA.Graph.DrawEngine;
 
 namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
@@ -11,12 +13,20 @@ namespace Agilent.SA.Graph {
         private readonly List<GraphTrace> _traces = new List<GraphTrace>();
         private readonly List<GraphMarker> _markers = new List<GraphMarker>();
         private readonly GraphThemes _themes = new GraphThemes();
+        private readonly Graticule _graticule;
         private static readonly Color[] TraceColors = { Color.Yellow, Color.Cyan, Color.Magenta, Color.LimeGreen, Color.RoyalBlue, Color.Orange };
 
         public DisplayBase() : this(1) {
         }
 
         public DisplayBase(int numTraces) {
+            _graticule = new Graticule(this) { XMarginLeft = 40, XMarginRight = 10, YMarginTop = 20, YMarginBottom = 30 };
+            YRef = new TextDisplay("Ref", "");
+            YCenter = new TextDisplay("Center", "");
+            XLeftText = new TextDisplay("Start", "");
+            XRightText = new TextDisplay("Stop", "");
+            DirtyMarker = new SimpleTextDisplay("*") { Visible = false, TextAlign = StringAlignment.Far };
+            AnnotationOn = true;
             SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
             Dock = DockStyle.Fill;
             XDivisions = 10;
@@ -53,6 +63,24 @@ namespace Agilent.SA.Graph {
             get { return _themes; }
         }
 
+        public Graticule Graticule {
+            get { return _graticule; }
+        }
+
+        /// <summary>The reference level, centre and x edge texts; each is drawn while it is visible (YCenter may be null).</summary>
+        public TextDisplay YRef { get; set; }
+        public TextDisplay YCenter { get; set; }
+        public TextDisplay XLeftText { get; set; }
+        public TextDisplay XRightText { get; set; }
+
+        /// <summary>The mark that the shown data is out of date; derived displays place and draw it.</summary>
+        public SimpleTextDisplay DirtyMarker { get; set; }
+        public Font DirtyMarkerFont { get; set; }
+
+        /// <summary>Whether the annotation texts are drawn.</summary>
+        public bool AnnotationOn { get; set; }
+        public bool IsChanged { get; set; }
+
         public string Title { get; set; }
         public bool TitleVisible { get; set; }
         public double XStart { get; set; }
@@ -76,6 +104,44 @@ namespace Agilent.SA.Graph {
             RequestRedraw();
         }
 
+        public void SetUpXRange(double start, double stop) {
+            XStart = start;
+            XStop = stop;
+            RequestRedraw();
+        }
+
+        public void SetUpYRange(double bottom, double top) {
+            YBottom = bottom;
+            YTop = top;
+            RequestRedraw();
+        }
+
+        public void Refresh(RefreshType type) {
+            RepaintNow();
+        }
+
+        public void Refresh(Xsa.Presentation.DrawEngineBase.RefreshType type) {
+            RepaintNow();
+        }
+
+        private void RepaintNow() {
+            if (!IsHandleCreated || IsDisposed)
+                return;
+            if (InvokeRequired)
+                BeginInvoke((MethodInvoker)Invalidate);
+            else
+                base.Refresh();
+        }
+
+        protected virtual void OnDrawAfterBackground(DrawTraceEventArgs e) {
+        }
+
+        protected virtual void OnDrawBeforeData(DrawTraceEventArgs e) {
+        }
+
+        protected virtual void OnDrawAfterData(DrawTraceEventArgs e) {
+        }
+
         public void RequestRedraw() {
             if (IsHandleCreated && !IsDisposed)
                 BeginInvoke((MethodInvoker)Invalidate);
@@ -88,8 +154,11 @@ namespace Agilent.SA.Graph {
         protected override void OnPaint(PaintEventArgs e) {
             System.Drawing.Graphics g = e.Graphics;
             g.Clear(_themes.BackColor);
-            Rectangle r = new Rectangle(40, TitleVisible && !string.IsNullOrEmpty(Title) ? 20 : 8, System.Math.Max(10, Width - 50), System.Math.Max(10, Height - 50));
-            if (TitleVisible && !string.IsNullOrEmpty(Title)) {
+            DrawTraceEventArgs args = new DrawTraceEventArgs(g);
+            Rectangle r = _graticule.DrawArea;
+            if (r.Width < 1 || r.Height < 1)
+                r = new Rectangle(r.Location, new Size(System.Math.Max(1, r.Width), System.Math.Max(1, r.Height)));
+            if (TitleVisible && !string.IsNullOrEmpty(Title) && AnnotationOn) {
                 using (Brush b = new SolidBrush(_themes.TextColor))
                     g.DrawString(Title, Font, b, r.Left, 2);
             }
@@ -103,6 +172,8 @@ namespace Agilent.SA.Graph {
                     g.DrawLine(grid, r.Left, y, r.Right, y);
                 }
             }
+            OnDrawAfterBackground(args);
+            OnDrawBeforeData(args);
             for (int t = 0; t < _traces.Count; t++) {
                 double[] d = _traces[t].Data;
                 if (d == null || d.Length < 2 || !IsTraceShown(t))
@@ -119,11 +190,18 @@ namespace Agilent.SA.Graph {
                     g.FillPolygon(b, new[] { new PointF(x, y), new PointF(x - 4, y - 8), new PointF(x + 4, y - 8) });
                     g.DrawString(m.Label ?? string.Empty, Font, b, x + 4, y - 20);
                 }
-                g.DrawString(YTop.ToString("0.##", CultureInfo.InvariantCulture) + " " + YUnit, Font, b, 0, r.Top);
-                g.DrawString(LowerLeftText ?? FormatX(XStart), Font, b, r.Left, r.Bottom + 4);
+                bool annot = AnnotationOn && _graticule.ShowAnnot;
+                if (annot && YRef != null && YRef.Visible)
+                    g.DrawString(YTop.ToString("0.##", CultureInfo.InvariantCulture) + " " + YUnit, Font, b, 0, r.Top);
+                if (annot && YCenter != null && YCenter.Visible)
+                    g.DrawString(((YTop + YBottom) / 2).ToString("0.##", CultureInfo.InvariantCulture), Font, b, 0, r.Top + r.Height / 2);
+                if (annot && XLeftText != null && XLeftText.Visible)
+                    g.DrawString(LowerLeftText ?? FormatX(XStart), Font, b, r.Left, r.Bottom + 4);
                 string right = LowerRightText ?? FormatX(XStop);
-                g.DrawString(right, Font, b, r.Right - g.MeasureString(right, Font).Width, r.Bottom + 4);
+                if (annot && XRightText != null && XRightText.Visible)
+                    g.DrawString(right, Font, b, r.Right - g.MeasureString(right, Font).Width, r.Bottom + 4);
             }
+            OnDrawAfterData(args);
             base.OnPaint(e);
         }
 

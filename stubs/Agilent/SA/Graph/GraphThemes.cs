@@ -14,5 +14,6 @@ namespace Agilent.SA.Graph {
         public Color GridColor = Color.FromArgb(80, 80, 80);
         public Color TextColor = Color.White;
         public Color SelectColor = Color.Yellow;
+        public Color NormalAnnotColor = Color.White;
     }
 }

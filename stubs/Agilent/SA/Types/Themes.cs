@@ -16,6 +16,12 @@ namespace Agilent.SA.Types {
         cDefault,
         UserPreferred,
         Medium,
-        Display
+        Display,
+        FlatTheme_Normal,
+        FlatTheme_Reverse,
+        FlatThemeMono_Reverse,
+        ThreeDTheme_Normal,
+        ThreeDTheme_Reverse,
+        ThreeDThemeMono_Reverse
     }
 }

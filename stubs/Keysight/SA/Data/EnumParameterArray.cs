@@ -6,6 +6,9 @@ namespace Keysight.SA.Data {
         public EnumParameterArray(string name, int count, Type enumType, object value) : base(name, count, n => new EnumParameter(n, enumType, value)) {
         }
 
+        protected EnumParameterArray(string name, int count, Func<string, EnumParameter> create) : base(name, count, create) {
+        }
+
         IEnumParameter IEnumParameterArray.this[int index] { get { return this[index]; } }
 
         private bool _enabled = true;

@@ -1,10 +1,12 @@
 // Stand-in for the host's EnumParameterArray<T>: enum settings of the enum T by index; starts empty until Size is set.
 namespace Keysight.SA.Data {
-    public class EnumParameterArray<T> : EnumParameterArray where T : struct {
-        public EnumParameterArray(EnumMemberInfoHashtable members, bool enabled) : base(null, 0, typeof(T), default(T)) {
+    public class EnumParameterArray<T> : EnumParameterArray, IEnumParameterArray<T> where T : struct {
+        public EnumParameterArray(EnumMemberInfoHashtable members, bool enabled) : this(null, 0, default(T)) {
         }
 
-        public EnumParameterArray(string name, int count, T value) : base(name, count, typeof(T), value) {
+        public EnumParameterArray(string name, int count, T value) : base(name, count, n => new EnumParameter<T>(n, value)) {
         }
+
+        IEnumParameter<T> IEnumParameterArray<T>.this[int index] { get { return (EnumParameter<T>)this[index]; } }
     }
 }

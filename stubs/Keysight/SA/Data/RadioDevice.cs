@@ -2,6 +2,8 @@
 namespace Keysight.SA.Data {
     public enum RadioDevice {
         Ms,
-        Bts
+        Bts,
+        MS = Ms,
+        BTS = Bts
     }
 }

@@ -19,6 +19,11 @@ namespace Agilent.SA.Application.ResourceCatalog {
 
         public static CultureInfo Culture { get; set; }
 
+        public static string AbsAndRel { get { return ResourceManager.GetString("AbsAndRel", Culture); } }
+        public static string Absolute { get { return ResourceManager.GetString("Absolute", Culture); } }
+        public static string AbsOrRel { get { return ResourceManager.GetString("AbsOrRel", Culture); } }
+        public static string AbsStart { get { return ResourceManager.GetString("AbsStart", Culture); } }
+        public static string AbsStop { get { return ResourceManager.GetString("AbsStop", Culture); } }
         public static string ACPEnhancedDynamicRange { get { return ResourceManager.GetString("ACPEnhancedDynamicRange", Culture); } }
         public static string AM { get { return ResourceManager.GetString("AM", Culture); } }
         public static string AMDemodTitle { get { return ResourceManager.GetString("AMDemodTitle", Culture); } }
@@ -177,6 +182,10 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string External2 { get { return ResourceManager.GetString("External2", Culture); } }
         public static string External3 { get { return ResourceManager.GetString("External3", Culture); } }
         public static string External4 { get { return ResourceManager.GetString("External4", Culture); } }
+        public static string FailIfBothFail { get { return ResourceManager.GetString("FailIfBothFail", Culture); } }
+        public static string FailIfEitherFails { get { return ResourceManager.GetString("FailIfEitherFails", Culture); } }
+        public static string FailMask { get { return ResourceManager.GetString("FailMask", Culture); } }
+        public static string FailMaskTitle { get { return ResourceManager.GetString("FailMaskTitle", Culture); } }
         public static string FFT { get { return ResourceManager.GetString("FFT", Culture); } }
         public static string FFTWidth { get { return ResourceManager.GetString("FFTWidth", Culture); } }
         public static string FFTWidthTitle { get { return ResourceManager.GetString("FFTWidthTitle", Culture); } }
@@ -397,6 +406,7 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string OperandsTitle { get { return ResourceManager.GetString("OperandsTitle", Culture); } }
         public static string PM { get { return ResourceManager.GetString("PM", Culture); } }
         public static string PMDemodTitle { get { return ResourceManager.GetString("PMDemodTitle", Culture); } }
+        public static string Psd { get { return ResourceManager.GetString("Psd", Culture); } }
         public static string PXiTriggerValue { get { return ResourceManager.GetString("PXiTriggerValue", Culture); } }
         public static string Peak { get { return ResourceManager.GetString("Peak", Culture); } }
         public static string PeakCriteria { get { return ResourceManager.GetString("PeakCriteria", Culture); } }
@@ -450,6 +460,9 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string PxiLineFormat { get { return ResourceManager.GetString("PxiLineFormat", Culture); } }
         public static string PxiSetup { get { return ResourceManager.GetString("PxiSetup", Culture); } }
         public static string QuasiPeak { get { return ResourceManager.GetString("QuasiPeak", Culture); } }
+        public static string Relative { get { return ResourceManager.GetString("Relative", Culture); } }
+        public static string RelStart { get { return ResourceManager.GetString("RelStart", Culture); } }
+        public static string RelStop { get { return ResourceManager.GetString("RelStop", Culture); } }
         public static string RFBurst { get { return ResourceManager.GetString("RFBurst", Culture); } }
         public static string RFBurstSetupTitle { get { return ResourceManager.GetString("RFBurstSetupTitle", Culture); } }
         public static string RMSAverage { get { return ResourceManager.GetString("RMSAverage", Culture); } }
@@ -475,6 +488,8 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string Rms { get { return ResourceManager.GetString("Rms", Culture); } }
         public static string SAAccuracy { get { return ResourceManager.GetString("SAAccuracy", Culture); } }
         public static string SANormal { get { return ResourceManager.GetString("SANormal", Culture); } }
+        public static string SelectOffset { get { return ResourceManager.GetString("SelectOffset", Culture); } }
+        public static string SelectOffsetTitle { get { return ResourceManager.GetString("SelectOffsetTitle", Culture); } }
         public static string SNSAuto { get { return ResourceManager.GetString("SNSAuto", Culture); } }
         public static string SameAsNextPeakCriteria { get { return ResourceManager.GetString("SameAsNextPeakCriteria", Culture); } }
         public static string SameAsNextPk { get { return ResourceManager.GetString("SameAsNextPk", Culture); } }
@@ -553,6 +568,7 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string TimerSetupTitle { get { return ResourceManager.GetString("TimerSetupTitle", Culture); } }
         public static string ToTrace { get { return ResourceManager.GetString("ToTrace", Culture); } }
         public static string Total { get { return ResourceManager.GetString("Total", Culture); } }
+        public static string TotalPower { get { return ResourceManager.GetString("TotalPower", Culture); } }
         public static string Trace { get { return ResourceManager.GetString("Trace", Culture); } }
         public static string Trace3 { get { return ResourceManager.GetString("Trace3", Culture); } }
         public static string TraceAutoInit { get { return ResourceManager.GetString("TraceAutoInit", Culture); } }

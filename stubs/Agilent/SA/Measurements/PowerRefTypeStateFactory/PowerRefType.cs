@@ -1,4 +1,5 @@
 // Stand-in for the engine's power reference choice of multi-carrier measurements (the PowerReferenceType parameter's values).
+// The panels name the same choices in two spellings (Lr, CompositeSweptMax), which are one value each.
 namespace Agilent.SA.Measurements.PowerRefTypeStateFactory {
     public enum PowerRefType {
         Lr,
@@ -7,6 +8,12 @@ namespace Agilent.SA.Measurements.PowerRefTypeStateFactory {
         ManualPower,
         MaxPowerInSubBlock,
         AggregatedChannelBW,
-        RFBandwidth
+        RFBandwidth,
+        CompositeSweptMax = Lr,
+        PeakCarrier = MaxPower,
+        SelectedCarrier = CarrierIndex,
+        ManualState = ManualPower,
+        KeyedPeakCarrier = MaxPowerInSubBlock,
+        AggregatedCarriers = AggregatedChannelBW
     }
 }

@@ -1,0 +1,42 @@
+// Stand-in for the host draw engine's graticule: the margins around a display's plot area, the area they leave, and whether its annotation shows.
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Agilent.SA.Graph.DrawEngine {
+    public class Graticule {
+        private readonly Control _owner;
+
+        public Graticule(Control owner) {
+            _owner = owner;
+            ShowAnnot = true;
+        }
+
+        public bool ShowAnnot { get; set; }
+        public int XMarginLeft { get; set; }
+        public int XMarginRight { get; set; }
+        public int YMarginTop { get; set; }
+        public int YMarginBottom { get; set; }
+
+        /// <summary>Left edge of the plot area.</summary>
+        public int Xorig {
+            get { return XMarginLeft; }
+        }
+
+        /// <summary>Top edge of the plot area.</summary>
+        public int Yorig {
+            get { return YMarginTop; }
+        }
+
+        /// <summary>The plot area: the owner's client area less the margins.</summary>
+        public Rectangle DrawArea {
+            get {
+                Size s = _owner.ClientSize;
+                return new Rectangle(Xorig, Yorig, System.Math.Max(0, s.Width - XMarginLeft - XMarginRight), System.Math.Max(0, s.Height - YMarginTop - YMarginBottom));
+            }
+        }
+
+        public int Height {
+            get { return DrawArea.Height; }
+        }
+    }
+}

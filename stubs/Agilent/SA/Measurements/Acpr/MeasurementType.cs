@@ -1,0 +1,7 @@
+// Stand-in for the engine's ACP measurement type (the AcpMeasurementType parameter's values): total power or power spectral density.
+namespace Agilent.SA.Measurements.Acpr {
+    public enum MeasurementType {
+        TotalPower,
+        Psd
+    }
+}
