@@ -126,12 +126,14 @@ namespace Agilent.SA.AppCommon {
 
         /// <summary>
         /// Makes the panel through the constructor its arguments fit: (dictionary, args), then
-        /// (dictionary, each arg), then (each arg).
+        /// (dictionary, each arg), then (each arg); when the caller hands a dictionary first, its
+        /// arguments are the constructor's own and (each arg) comes first.
         /// </summary>
         private object Create(Type type, object[] args) {
             if (type == null) throw new ArgumentException("The activation info names no panel type.");
             args = args ?? new object[0];
             List<object[]> forms = new List<object[]>();
+            if (args.Length > 0 && args[0] is IDataDictionary) forms.Add(args);
             forms.Add(new object[] { DataDictionary, args });
             object[] withDictionary = new object[args.Length + 1];
             withDictionary[0] = DataDictionary;

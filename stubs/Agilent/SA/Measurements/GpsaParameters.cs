@@ -271,10 +271,10 @@ namespace Agilent.SA.Measurements {
             d["LimitXOffset"] = new TimeFreqParameterArray("LimitXOffset", limits, 0, -500e9, 500e9);
             d["LimitYOffset"] = new RelativeAmplitudeParameterArray("LimitYOffset", limits, 0, -327.6, 327.6);
             d["LimitX"] = Lists("LimitX", limits);
-            d["LimitUpper"] = Lists("LimitUpper", limits);
-            d["LimitLower"] = Lists("LimitLower", limits);
-            d["LimitComment"] = new ListParameter("LimitComment", typeof(string), new StringParameter("Comment", string.Empty));
-            d["LimitDescription"] = new ListParameter("LimitDescription", typeof(string), new StringParameter("Description", string.Empty));
+            d["LimitUpper"] = Lists("LimitUpper", limits, () => new AmplitudeParameter("Value", 0, -1e12, 1e12));
+            d["LimitLower"] = Lists("LimitLower", limits, () => new AmplitudeParameter("Value", 0, -1e12, 1e12));
+            d["LimitComment"] = Texts("LimitComment", "Comment", limits);
+            d["LimitDescription"] = Texts("LimitDescription", "Description", limits);
             Int(d, "SelectedLimit", 1, 1, limits);
             Enum(d, "LimitXUnits", TimeFrequencyUnit.Frequency);
             Bool(d, "ChangeXAxisUnitsCheckBoxChecked", false);
@@ -470,7 +470,18 @@ namespace Agilent.SA.Measurements {
         }
 
         private static ListParameterArray Lists(string name, int count) {
-            return new ListParameterArray(name, count, typeof(double), () => new DoubleParameter("Value", 0, -1e12, 1e12));
+            return Lists(name, count, () => new DoubleParameter("Value", 0, -1e12, 1e12));
+        }
+
+        private static ListParameterArray Lists(string name, int count, Func<IParameter> element) {
+            return new ListParameterArray(name, count, typeof(double), element);
+        }
+
+        // A text list with one empty row a limit (its comment or description).
+        private static ListParameter Texts(string name, string element, int rows) {
+            ListParameter list = new ListParameter(name, typeof(string), new StringParameter(element, string.Empty));
+            for (int i = 0; i < rows; i++) list.Value.Add(string.Empty);
+            return list;
         }
 
         // An instrument-wide setting: the system data service's own parameter, so the measurement and the system panels share one value.
