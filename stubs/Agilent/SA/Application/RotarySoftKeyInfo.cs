@@ -1,5 +1,6 @@
 // Stand-in for the host's rotary (toggle) key: a press steps the bound boolean or enum parameter to its next element.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using Agilent.SA.AppCommon;
 using Keysight.SA.Data;
@@ -18,8 +19,12 @@ namespace Agilent.SA.Application {
 
         public void AddElement(IEnumParameter param) {
             if (param == null || param.EnumType == null) return;
+            ArrayList added = new ArrayList();
             foreach (object value in Enum.GetValues(param.EnumType)) {
                 if (param.Members != null && !param.Members.ContainsKey(value)) continue;
+                // A member with two names is one choice.
+                if (added.Contains(value)) continue;
+                added.Add(value);
                 EnumMemberInfo member = param.GetEnumMemberInfo(value);
                 AddElement(member == null ? value.ToString() : member.DisplayName, value);
             }

@@ -15,10 +15,12 @@ namespace Agilent.SA.Application {
         protected IImmediateActionSoftKeyInfo m_InsertPoint;
         protected IImmediateActionSoftKeyInfo m_DeletePoint;
         private readonly TableEditorControl _table;
+        private readonly IBooleanParameter _state;
 
         /// <summary>args: the editor state, the TableEditorControl, the two column captions, the title (then what the derived panel reads).</summary>
         public TableEditorPanelInfo(IDataDictionary data, params object[] args) : base(data, args) {
             Name = "TableEditor";
+            _state = Arg(args, 0) as IBooleanParameter;
             _table = Arg(args, 1) as TableEditorControl;
             string title = Arg(args, 4) as string;
             if (title != null) Title = title;
@@ -34,6 +36,17 @@ namespace Agilent.SA.Application {
             m_DeletePoint.Click = DeletePoint_Clicked;
             Add(m_DeletePoint);
             ActiveFunction = m_Navigate;
+        }
+
+        /// <summary>While the panel is shown its editor state is on, so the measurement shows the table.</summary>
+        protected override void ConnectEvents() {
+            base.ConnectEvents();
+            if (_state != null) _state.Value = true;
+        }
+
+        protected override void DisconnectEvents() {
+            if (_state != null) _state.Value = false;
+            base.DisconnectEvents();
         }
 
         /// <summary>Moves the table's selection to the next cell: the next column, or the first column of the next row.</summary>

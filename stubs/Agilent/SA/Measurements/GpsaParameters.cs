@@ -298,7 +298,42 @@ namespace Agilent.SA.Measurements {
             FillGate(d);
             FillFmt(d);
             FillModeAndStandards(d);
+            FollowViews(d);
             RememberPresets(d);
+        }
+
+        /// <summary>
+        /// The view the measurement shows: an open table editor, source window or result table
+        /// takes the screen, else the view the View menu picks (full screen keeps the last one);
+        /// the view's own states follow it.
+        /// </summary>
+        private static void FollowViews(IDataDictionary d) {
+            IEnumParameter view = (IEnumParameter)d["ViewType"];
+            IEnumParameter menu = (IEnumParameter)d["ViewMenu"];
+            string[] states = { "LimitsTableEditorState", "AmpcorTableEditorState", "MPAdapterAmpcorTableEditorState",
+                "SelectSourceViewState", "SourceCalcViewState", "PeakTableOn", "MarkerTableState" };
+            GpsaViewType[] views = { GpsaViewType.LimitTableEdit, GpsaViewType.AmpcorTableEdit, GpsaViewType.MPAdapterAmpcorTableEdit,
+                GpsaViewType.EscSelectSource, GpsaViewType.EscOSCalc, GpsaViewType.PeakTable, GpsaViewType.MarkerTable };
+            GpsaViewType menuView = GpsaViewType.Default;
+            EventHandler update = (s, e) => {
+                switch ((GpsaViewMenu)menu.Value) {
+                    case GpsaViewMenu.Standard: menuView = GpsaViewType.Default; break;
+                    case GpsaViewMenu.Spectrogram: menuView = GpsaViewType.Spectrogram; break;
+                    case GpsaViewMenu.TraceZoom: menuView = GpsaViewType.TraceZoom; break;
+                    case GpsaViewMenu.ZoneSpan: menuView = GpsaViewType.ZoneSpan; break;
+                }
+                GpsaViewType next = menuView;
+                for (int i = states.Length - 1; i >= 0; i--)
+                    if (((IBooleanParameter)d[states[i]]).Value) next = views[i];
+                if (!view.Value.Equals(next)) view.Value = next;
+            };
+            menu.AfterValueChanged += update;
+            foreach (string state in states) ((IBooleanParameter)d[state]).AfterValueChanged += update;
+            view.AfterValueChanged += (s, e) => {
+                ((IBooleanParameter)d["SpectrogramResultState"]).Value = view.Value.Equals(GpsaViewType.Spectrogram);
+                ((IBooleanParameter)d["TraceZoom"]).Value = view.Value.Equals(GpsaViewType.TraceZoom);
+                ((IBooleanParameter)d["ZoneSpanViewOn"]).Value = view.Value.Equals(GpsaViewType.ZoneSpan);
+            };
         }
 
         /// <summary>Every parameter back to the value it had when the measurement was built.</summary>

@@ -1,7 +1,8 @@
-// Stand-in for the host's LimitUpperLower enum: the choices the code names.
+// Stand-in for the host's LimitUpperLower enum: a limit line is an upper or a lower limit (Upper is the upper one's other name).
 namespace Agilent.SA.Types {
     public enum LimitUpperLower {
         UpperLimitType,
-        Upper
+        Lower,
+        Upper = UpperLimitType
     }
 }
