@@ -127,9 +127,10 @@ namespace Agilent.SA.Measurements {
             Bool(d, "CoupleTraceMarker", false);
             Bool(d, "SigID", false);
             Enum(d, "SigIDMode", SigIDMode.Time);
-            d["PeakListX"] = new TimeFreqParameterArray("PeakListX", 200, 0, -1e12, 1e12);
-            d["PeakListY"] = new AmplitudeParameterArray("PeakListY", 200, -200, -1000, 1000);
-            d["PeakListDeltaLimit"] = new DoubleParameterArray("PeakListDeltaLimit", 200, 0, -1000, 1000);
+            // One entry a row of the peak table (ten rows).
+            d["PeakListX"] = new TimeFreqParameterArray("PeakListX", 10, 0, -1e12, 1e12);
+            d["PeakListY"] = new AmplitudeParameterArray("PeakListY", 10, -200, -1000, 1000);
+            d["PeakListDeltaLimit"] = new DoubleParameterArray("PeakListDeltaLimit", 10, 0, -1000, 1000);
             Bool(d, "PeakTableState", false);
             Bool(d, "PeakTableOn", false);
             Bool(d, "DeltaToLimitOn", false);
