@@ -42,6 +42,8 @@ namespace Agilent.SA.Application.Controls {
                 _rows.Insert(0, (double[])engine.Traces[0].Data.Clone());
                 if (_rows.Count > MaxRows) _rows.RemoveAt(_rows.Count - 1);
             }
+            Agilent.SA.Graph.GpsaSpectCtl spectrogram = Control as Agilent.SA.Graph.GpsaSpectCtl;
+            if (spectrogram != null) spectrogram.AddRow(_rows[0]);
         }
 
         public void UpdateColors() { }
