@@ -26,13 +26,13 @@ namespace Agilent.SA.Measurements {
                 "External1 Trigger Available", "External2 Trigger Available", "Line Trigger Available",
                 "Periodic Timer Available", "RFBurst Trigger Available", "Video Trigger Available",
                 "Trig Auto-Holdoff Available", "GateSourceVideoAvail", "LOCanSweep", "SweepSetupAvailable",
-                "SingleAttenuator", "Electrical Atten", "PrefilterAvail" })
+                "SingleAttenuator", "Electrical Atten", "PrefilterAvail", "External1 Trigger Pulse Set" })
                 p[key] = true;
             foreach (string key in new[] {
                 "External3 Trigger Available", "External4 Trigger Available", "Pxi Backplane Trigger Available",
                 "RFBurst Trigger Rel Available", "PreselHwExists", "EMCSupportAvail", "PhaseNoiseOptAvail",
                 "SteppedBucketsAvailable", "ADCDitherHighAvail", "WideZerospanAvailable", "SupportPeakToMeanRatioSet",
-                "FmtTqtAvailable", "Internal Trigger Available", "External1 Trigger Pulse Set", "Protocol Event Available",
+                "FmtTqtAvailable", "Internal Trigger Available", "Protocol Event Available",
                 "Protocol ChanDetection Event Available", "Protocol FrameAligned Event Available" })
                 p[key] = false;
             p["PreampMaxFreq"] = 3.6e9;
@@ -348,10 +348,10 @@ namespace Agilent.SA.Measurements {
             Enum(d, "TriggerSource", TriggerSource.Free);
             foreach (string source in new[] { "Video", "Line", "External1", "External2", "External3", "External4", "RFBurst", "Periodic Timer" }) {
                 if (source == "Video") Amp(d, "Video Trigger Level", -25, -170, 30);
-                else if (source.StartsWith("External")) Double(d, source + " Trigger Level", 1.2, -5, 5);
+                else if (source.StartsWith("External")) Amp(d, source + " Trigger Level", 1.2, -5, 5).Unit = "V";
                 else if (source == "Line") Double(d, "Line Trigger Level", 0, -5, 5);
                 if (source != "Periodic Timer") {
-                    Enum(d, source + " Trigger Slope", LowHigh.High);
+                    Enum(d, source + " Trigger Slope", Agilent.SA.Types.Slope.Pos);
                     Bool(d, source + " Trigger Zero Span Delay Comp", false);
                 }
                 Time(d, source + " Trigger Delay", 1e-6, -150e-3, 500);
