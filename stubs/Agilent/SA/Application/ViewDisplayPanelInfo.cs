@@ -7,6 +7,7 @@ namespace Agilent.SA.Application {
     public class ViewDisplayPanelInfo : SoftPanelInfo {
         public ViewDisplayPanelInfo(IDataDictionary data, params object[] args) : base(data, args) {
             Name = "ViewDisplay";
+            Title = "View/Display";
             _measView = args != null && args.Length > 0 ? args[0] as MeasurementViewContainer : null;
             Display = AddBranchKey(BranchStyle.Normal, "Display");
         }

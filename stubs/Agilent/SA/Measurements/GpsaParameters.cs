@@ -246,9 +246,10 @@ namespace Agilent.SA.Measurements {
             d["Frequency Line State Array"] = new BooleanParameterArray("Frequency Line State Array", 4, false);
             d["Time Line Array"] = new TimeParameterArray("Time Line Array", 4, 0, 0, 6000);
             d["Time Line State Array"] = new BooleanParameterArray("Time Line State Array", 4, false);
-            Int(d, "SelectedDisplayLine", 1, 1, 4);
-            Int(d, "SelectedFreqLine", 1, 1, 4);
-            Int(d, "SelectedTimeLine", 1, 1, 4);
+            // The selected display, frequency and time line: 0 to 3 (line 1 to 4).
+            Int(d, "SelectedDisplayLine", 0, 0, 3);
+            Int(d, "SelectedFreqLine", 0, 0, 3);
+            Int(d, "SelectedTimeLine", 0, 0, 3);
             d["TraceMarkers"] = new IntParameterArray("TraceMarkers", 2, 1, 1, MarkerGroup.Count);
             d["TraceMarkerTimeUIs"] = new TimeParameterArray("TraceMarkerTimeUIs", 2, 0, 0, 6000);
             d["TraceNumberDisplayTraces"] = new IntParameterArray("TraceNumberDisplayTraces", 2, 1, 1, traces);
