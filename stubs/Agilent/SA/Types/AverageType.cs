@@ -1,13 +1,13 @@
-// Stand-in for the host's AverageType enum: the choices the code names.
+// Stand-in for the host's AverageType enum: log-power, power (RMS) or voltage averaging, under each name the code uses.
 namespace Agilent.SA.Types {
     public enum AverageType {
-        Log,
-        Pwr,
-        Volt,
-        Logarithmic,
-        Rms,
-        Voltage,
         LogPower,
-        Power
+        Power,
+        Voltage,
+        Log = LogPower,
+        Logarithmic = LogPower,
+        Pwr = Power,
+        Rms = Power,
+        Volt = Voltage
     }
 }
