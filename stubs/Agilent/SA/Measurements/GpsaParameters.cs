@@ -26,13 +26,13 @@ namespace Agilent.SA.Measurements {
                 "External1 Trigger Available", "External2 Trigger Available", "Line Trigger Available",
                 "Periodic Timer Available", "RFBurst Trigger Available", "Video Trigger Available",
                 "Trig Auto-Holdoff Available", "GateSourceVideoAvail", "LOCanSweep", "SweepSetupAvailable",
-                "SingleAttenuator", "Electrical Atten", "PrefilterAvail" })
+                "SingleAttenuator", "Electrical Atten", "PrefilterAvail", "External1 Trigger Pulse Set" })
                 p[key] = true;
             foreach (string key in new[] {
                 "External3 Trigger Available", "External4 Trigger Available", "Pxi Backplane Trigger Available",
                 "RFBurst Trigger Rel Available", "PreselHwExists", "EMCSupportAvail", "PhaseNoiseOptAvail",
                 "SteppedBucketsAvailable", "ADCDitherHighAvail", "WideZerospanAvailable", "SupportPeakToMeanRatioSet",
-                "FmtTqtAvailable", "Internal Trigger Available", "External1 Trigger Pulse Set", "Protocol Event Available",
+                "FmtTqtAvailable", "Internal Trigger Available", "Protocol Event Available",
                 "Protocol ChanDetection Event Available", "Protocol FrameAligned Event Available" })
                 p[key] = false;
             p["PreampMaxFreq"] = 3.6e9;
@@ -128,9 +128,10 @@ namespace Agilent.SA.Measurements {
             Bool(d, "CoupleTraceMarker", false);
             Bool(d, "SigID", false);
             Enum(d, "SigIDMode", SigIDMode.Time);
-            d["PeakListX"] = new TimeFreqParameterArray("PeakListX", 200, 0, -1e12, 1e12);
-            d["PeakListY"] = new AmplitudeParameterArray("PeakListY", 200, -200, -1000, 1000);
-            d["PeakListDeltaLimit"] = new DoubleParameterArray("PeakListDeltaLimit", 200, 0, -1000, 1000);
+            // One entry a row of the peak table (ten rows).
+            d["PeakListX"] = new TimeFreqParameterArray("PeakListX", 10, 0, -1e12, 1e12);
+            d["PeakListY"] = new AmplitudeParameterArray("PeakListY", 10, -200, -1000, 1000);
+            d["PeakListDeltaLimit"] = new DoubleParameterArray("PeakListDeltaLimit", 10, 0, -1000, 1000);
             Bool(d, "PeakTableState", false);
             Bool(d, "PeakTableOn", false);
             Bool(d, "DeltaToLimitOn", false);
@@ -246,9 +247,10 @@ namespace Agilent.SA.Measurements {
             d["Frequency Line State Array"] = new BooleanParameterArray("Frequency Line State Array", 4, false);
             d["Time Line Array"] = new TimeParameterArray("Time Line Array", 4, 0, 0, 6000);
             d["Time Line State Array"] = new BooleanParameterArray("Time Line State Array", 4, false);
-            Int(d, "SelectedDisplayLine", 1, 1, 4);
-            Int(d, "SelectedFreqLine", 1, 1, 4);
-            Int(d, "SelectedTimeLine", 1, 1, 4);
+            // The selected display, frequency and time line: 0 to 3 (line 1 to 4).
+            Int(d, "SelectedDisplayLine", 0, 0, 3);
+            Int(d, "SelectedFreqLine", 0, 0, 3);
+            Int(d, "SelectedTimeLine", 0, 0, 3);
             d["TraceMarkers"] = new IntParameterArray("TraceMarkers", 2, 1, 1, MarkerGroup.Count);
             d["TraceMarkerTimeUIs"] = new TimeParameterArray("TraceMarkerTimeUIs", 2, 0, 0, 6000);
             d["TraceNumberDisplayTraces"] = new IntParameterArray("TraceNumberDisplayTraces", 2, 1, 1, traces);
@@ -272,10 +274,10 @@ namespace Agilent.SA.Measurements {
             d["LimitXOffset"] = new TimeFreqParameterArray("LimitXOffset", limits, 0, -500e9, 500e9);
             d["LimitYOffset"] = new RelativeAmplitudeParameterArray("LimitYOffset", limits, 0, -327.6, 327.6);
             d["LimitX"] = Lists("LimitX", limits);
-            d["LimitUpper"] = Lists("LimitUpper", limits);
-            d["LimitLower"] = Lists("LimitLower", limits);
-            d["LimitComment"] = new ListParameter("LimitComment", typeof(string), new StringParameter("Comment", string.Empty));
-            d["LimitDescription"] = new ListParameter("LimitDescription", typeof(string), new StringParameter("Description", string.Empty));
+            d["LimitUpper"] = Lists("LimitUpper", limits, () => new AmplitudeParameter("Value", 0, -1e12, 1e12));
+            d["LimitLower"] = Lists("LimitLower", limits, () => new AmplitudeParameter("Value", 0, -1e12, 1e12));
+            d["LimitComment"] = Texts("LimitComment", "Comment", limits);
+            d["LimitDescription"] = Texts("LimitDescription", "Description", limits);
             Int(d, "SelectedLimit", 1, 1, limits);
             Enum(d, "LimitXUnits", TimeFrequencyUnit.Frequency);
             Bool(d, "ChangeXAxisUnitsCheckBoxChecked", false);
@@ -299,7 +301,42 @@ namespace Agilent.SA.Measurements {
             FillGate(d);
             FillFmt(d);
             FillModeAndStandards(d);
+            FollowViews(d);
             RememberPresets(d);
+        }
+
+        /// <summary>
+        /// The view the measurement shows: an open table editor, source window or result table
+        /// takes the screen, else the view the View menu picks (full screen keeps the last one);
+        /// the view's own states follow it.
+        /// </summary>
+        private static void FollowViews(IDataDictionary d) {
+            IEnumParameter view = (IEnumParameter)d["ViewType"];
+            IEnumParameter menu = (IEnumParameter)d["ViewMenu"];
+            string[] states = { "LimitsTableEditorState", "AmpcorTableEditorState", "MPAdapterAmpcorTableEditorState",
+                "SelectSourceViewState", "SourceCalcViewState", "PeakTableOn", "MarkerTableState" };
+            GpsaViewType[] views = { GpsaViewType.LimitTableEdit, GpsaViewType.AmpcorTableEdit, GpsaViewType.MPAdapterAmpcorTableEdit,
+                GpsaViewType.EscSelectSource, GpsaViewType.EscOSCalc, GpsaViewType.PeakTable, GpsaViewType.MarkerTable };
+            GpsaViewType menuView = GpsaViewType.Default;
+            EventHandler update = (s, e) => {
+                switch ((GpsaViewMenu)menu.Value) {
+                    case GpsaViewMenu.Standard: menuView = GpsaViewType.Default; break;
+                    case GpsaViewMenu.Spectrogram: menuView = GpsaViewType.Spectrogram; break;
+                    case GpsaViewMenu.TraceZoom: menuView = GpsaViewType.TraceZoom; break;
+                    case GpsaViewMenu.ZoneSpan: menuView = GpsaViewType.ZoneSpan; break;
+                }
+                GpsaViewType next = menuView;
+                for (int i = states.Length - 1; i >= 0; i--)
+                    if (((IBooleanParameter)d[states[i]]).Value) next = views[i];
+                if (!view.Value.Equals(next)) view.Value = next;
+            };
+            menu.AfterValueChanged += update;
+            foreach (string state in states) ((IBooleanParameter)d[state]).AfterValueChanged += update;
+            view.AfterValueChanged += (s, e) => {
+                ((IBooleanParameter)d["SpectrogramResultState"]).Value = view.Value.Equals(GpsaViewType.Spectrogram);
+                ((IBooleanParameter)d["TraceZoom"]).Value = view.Value.Equals(GpsaViewType.TraceZoom);
+                ((IBooleanParameter)d["ZoneSpanViewOn"]).Value = view.Value.Equals(GpsaViewType.ZoneSpan);
+            };
         }
 
         /// <summary>Every parameter back to the value it had when the measurement was built.</summary>
@@ -313,10 +350,10 @@ namespace Agilent.SA.Measurements {
             Enum(d, "TriggerSource", TriggerSource.Free);
             foreach (string source in new[] { "Video", "Line", "External1", "External2", "External3", "External4", "RFBurst", "Periodic Timer" }) {
                 if (source == "Video") Amp(d, "Video Trigger Level", -25, -170, 30);
-                else if (source.StartsWith("External")) Double(d, source + " Trigger Level", 1.2, -5, 5);
+                else if (source.StartsWith("External")) Amp(d, source + " Trigger Level", 1.2, -5, 5).Unit = "V";
                 else if (source == "Line") Double(d, "Line Trigger Level", 0, -5, 5);
                 if (source != "Periodic Timer") {
-                    Enum(d, source + " Trigger Slope", LowHigh.High);
+                    Enum(d, source + " Trigger Slope", Agilent.SA.Types.Slope.Pos);
                     Bool(d, source + " Trigger Zero Span Delay Comp", false);
                 }
                 Time(d, source + " Trigger Delay", 1e-6, -150e-3, 500);
@@ -476,7 +513,18 @@ namespace Agilent.SA.Measurements {
         }
 
         private static ListParameterArray Lists(string name, int count) {
-            return new ListParameterArray(name, count, typeof(double), () => new DoubleParameter("Value", 0, -1e12, 1e12));
+            return Lists(name, count, () => new DoubleParameter("Value", 0, -1e12, 1e12));
+        }
+
+        private static ListParameterArray Lists(string name, int count, Func<IParameter> element) {
+            return new ListParameterArray(name, count, typeof(double), element);
+        }
+
+        // A text list with one empty row a limit (its comment or description).
+        private static ListParameter Texts(string name, string element, int rows) {
+            ListParameter list = new ListParameter(name, typeof(string), new StringParameter(element, string.Empty));
+            for (int i = 0; i < rows; i++) list.Value.Add(string.Empty);
+            return list;
         }
 
         // An instrument-wide setting: the system data service's own parameter, so the measurement and the system panels share one value.
