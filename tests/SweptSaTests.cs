@@ -119,5 +119,58 @@ namespace MeasPresentation.Tests {
             FrequencyGroup freq = FreqGroup(session);
             Assert.Equal(freq.Center.MaxValue, freq.Center.Value);
         }
+        private static ISoftKeyInfo Key(Session session, string label) {
+            return session.Panel.VisibleKeys.First(k => k.Label == label);
+        }
+
+        [Fact]
+        public void MarkerDeltaKeysAreEnabledOnlyForADeltaMarker() {
+            Session session = Open();
+            session.PressHardKey("NextMarker");
+            Assert.False(Key(session, "Marker Delta To CF").Enabled);
+
+            session.PressHardKey("Marker");
+            session.PressSoftKey("Delta");
+            session.PressHardKey("NextMarker");
+            Assert.True(Key(session, "Marker Delta To CF").Enabled);
+            Assert.True(Key(session, "Marker Delta To Span").Enabled);
+        }
+
+        [Fact]
+        public void MarkerToCenterMovesTheCenterToThePeak() {
+            Session session = Open();
+            session.PressHardKey("Frequency");
+            session.PressSoftKey("Center Freq");
+            session.Enter("1 GHz");
+            session.PressHardKey("PeakSearch");
+            var markers = (MarkerGroup)((GPSAMeasurement)session.Measurement).ParamGroups["MarkerGroup"];
+            double peak = markers.MarkerXPos[0].Value;
+
+            session.PressHardKey("NextMarker");
+            session.PressSoftKey("Marker To CF");
+
+            Assert.Equal(peak, FreqGroup(session).Center.Value, 0);
+        }
+
+        [Fact]
+        public void LogScaleTypeMakesStartFrequencyTheActiveFunction() {
+            Session session = Open();
+            session.PressHardKey("Frequency");
+            session.PressSoftKey("Scale Type");
+
+            Assert.Equal("Start Freq", ((ISoftKeyInfo)session.Panel.ActiveFunction).Label);
+        }
+
+        [Fact]
+        public void PeakTableKeyLaysOutThePeakTableBesideTheTrace() {
+            Session session = Open();
+            session.PressHardKey("PeakSearch");
+            session.PressSoftKey("Peak Table");
+            session.PressSoftKey("Peak Table");
+
+            Control[] windows = session.Container.CurrentView.Windows.ToArray();
+            Assert.Contains(windows, w => w.Name == "PeakTableControl");
+            Assert.Contains(windows, w => w.Name == "SweptMeasResultControl");
+        }
     }
 }
