@@ -112,45 +112,42 @@ namespace Agilent.SA.Application {
             _page++;
         }
 
+        // Labels a key made by one of the Add...Key helpers and adds it to the panel.
+        private T AddLabelled<T>(T key, string label) where T : ISoftKeyInfo {
+            key.SetMultilineLabels(label);
+            Add(key);
+            return key;
+        }
+
         /// <summary>Makes a one-of-N choice key with the style and label and adds it.</summary>
         public IOneOfNSelectionSoftKeyInfo AddOneOfnSelectionKey(ImmediateActionStyle style, string label) {
             IOneOfNSelectionSoftKeyInfo key = new OneOfNSelectionSoftKeyInfo();
             key.ButtonStyle = style;
-            key.SetMultilineLabels(label);
-            Add(key);
-            return key;
+            return AddLabelled(key, label);
         }
 
         public IImmediateActionSoftKeyInfo AddImmediateActionKey(ImmediateActionStyle style, string label) {
             IImmediateActionSoftKeyInfo key = new ImmediateActionSoftKeyInfo();
             key.ButtonStyle = style;
-            key.SetMultilineLabels(label);
-            Add(key);
-            return key;
+            return AddLabelled(key, label);
         }
 
         public IActiveFunctionSoftKeyInfo AddActiveFunctionKey(ActiveFunctionStyle style, string label) {
             IActiveFunctionSoftKeyInfo key = new ActiveFunctionSoftKeyInfo();
             key.ButtonStyle = style;
-            key.SetMultilineLabels(label);
-            Add(key);
-            return key;
+            return AddLabelled(key, label);
         }
 
         public IRotarySoftKeyInfo AddRotaryKey(RotaryStyle style, string label) {
             IRotarySoftKeyInfo key = new RotarySoftKeyInfo();
             key.ButtonStyle = style;
-            key.SetMultilineLabels(label);
-            Add(key);
-            return key;
+            return AddLabelled(key, label);
         }
 
         public IOneOfNBranchSoftKeyInfo AddOneOfNBranchKey(OneOfNBranchStyle style, string label) {
             IOneOfNBranchSoftKeyInfo key = new OneOfNBranchSoftKeyInfo();
             key.ButtonStyle = style;
-            key.SetMultilineLabels(label);
-            Add(key);
-            return key;
+            return AddLabelled(key, label);
         }
 
         /// <summary>Adds a branch key that opens the context and runs the click handler (either may be null).</summary>
