@@ -302,6 +302,7 @@ namespace Agilent.SA.Measurements {
             FillFmt(d);
             FillModeAndStandards(d);
             FollowViews(d);
+            FollowAutos(d, span, band);
             RememberPresets(d);
         }
 
@@ -337,6 +338,41 @@ namespace Agilent.SA.Measurements {
                 ((IBooleanParameter)d["TraceZoom"]).Value = view.Value.Equals(GpsaViewType.TraceZoom);
                 ((IBooleanParameter)d["ZoneSpanViewOn"]).Value = view.Value.Equals(GpsaViewType.ZoneSpan);
             };
+        }
+
+        /// <summary>
+        /// The Auto/Man settings: CF Step in auto is a tenth of the span (a quarter of the RBW in
+        /// zero span); the auto choices of the Meas Setup panels are their preset values.
+        /// </summary>
+        private static void FollowAutos(IDataDictionary d, IFrequencyParameter span, BandGroup band) {
+            Action step = Auto((IDataObject)d["Center Frequency Step"], (IBooleanParameter)d["Center Frequency Step State"],
+                () => span.Value > 0 ? span.Value / 10 : band.Rbw.Value / 4);
+            span.AfterValueChanged += (s, e) => step();
+            band.Rbw.AfterValueChanged += (s, e) => step();
+            foreach (string name in new[] { "Average Type", "Swept IF Gain", "FftIFGain", "Adc Dither", "Phase Noise Opt" }) {
+                IDataObject value = (IDataObject)d[name];
+                object preset = value.Value;
+                Auto(value, (IBooleanParameter)d[name == "FftIFGain" ? "FftIFGainAuto" : name + " Auto"], () => preset);
+            }
+        }
+
+        // While auto is on the value follows the rule (the returned action applies it again); a
+        // value set by anything else (an entry, a choice, a marker function) turns auto off.
+        private static Action Auto(IDataObject value, IBooleanParameter auto, Func<object> rule) {
+            bool applying = false;
+            Action apply = () => {
+                if (!auto.Value) return;
+                applying = true;
+                try {
+                    value.Value = rule();
+                } finally {
+                    applying = false;
+                }
+            };
+            value.DataTouched += (s, e) => { if (!applying) auto.Value = false; };
+            auto.AfterValueChanged += (s, e) => apply();
+            apply();
+            return apply;
         }
 
         /// <summary>Every parameter back to the value it had when the measurement was built.</summary>
