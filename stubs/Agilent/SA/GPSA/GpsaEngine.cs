@@ -47,12 +47,17 @@ namespace Agilent.SA.GPSA {
             if (p != null) p.Value = type;
         }
 
-        /// <summary>One sweep: every trace that updates gets new points, then the markers follow.</summary>
+        /// <summary>
+        /// One sweep: every trace that updates gets new points, then the markers follow. A trace's x
+        /// axis is the frequency shown (the frequency offset included); the input is measured at the
+        /// analyzer's own frequency.
+        /// </summary>
         public void Sweep() {
             double start = Freq("Start Frequency"), stop = Freq("Stop Frequency");
             bool zeroSpan = stop <= start;
             int n = System.Math.Max(1, Int("Sweep Points", 1001));
             double center = Freq("Center Frequency");
+            double offset = Freq("Frequency Offset");
             IEnumParameterArray types = _data["Trace Type"] as IEnumParameterArray;
             IBooleanParameterArray updates = _data["Trace Update"] as IBooleanParameterArray;
             int averages = System.Math.Max(1, Int("Average Number", 100));
@@ -66,11 +71,12 @@ namespace Agilent.SA.GPSA {
                     fresh[i] = Level(f, t);
                 }
                 TraceType type = types != null ? (TraceType)types[t].Value : TraceType.Clearwrite;
-                bool restart = !trace.HasData || trace.Data.Length != n || trace.StartX != (zeroSpan ? 0 : start)
-                    || trace.StopX != (zeroSpan ? Time("Sweep Time") : stop) || trace.IsFreqDomain == zeroSpan;
+                double startX = zeroSpan ? 0 : start + offset, stopX = zeroSpan ? Time("Sweep Time") : stop + offset;
+                bool restart = !trace.HasData || trace.Data.Length != n || trace.StartX != startX
+                    || trace.StopX != stopX || trace.IsFreqDomain == zeroSpan;
                 trace.IsFreqDomain = !zeroSpan;
-                trace.StartX = zeroSpan ? 0 : start;
-                trace.StopX = zeroSpan ? Time("Sweep Time") : stop;
+                trace.StartX = startX;
+                trace.StopX = stopX;
                 if (restart || type == TraceType.Clearwrite) {
                     trace.Data = (double[])fresh.Clone();
                     _averaged[t] = 1;

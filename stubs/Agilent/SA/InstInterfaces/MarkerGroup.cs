@@ -96,13 +96,13 @@ namespace Agilent.SA.InstInterfaces {
             MarkerXPos[reference - 1].Value = MarkerXPos[marker - 1].Value;
         }
 
-        // The middle of the marker's trace as last swept, else the center frequency.
+        // The middle of the marker's trace as last swept, else the center frequency shown.
         private double MiddleOfTrace(int marker) {
             GPSA.GpsaEngine engine = DataList["GpsaEngine"] as GPSA.GpsaEngine;
             int trace = MarkerTrace[marker - 1].Value;
             if (engine != null && trace >= 1 && trace <= engine.TraceCount && engine.Traces[trace - 1].HasData)
                 return (engine.Traces[trace - 1].StartX + engine.Traces[trace - 1].StopX) / 2;
-            IFrequencyParameter center = DataList["Center Frequency"] as IFrequencyParameter;
+            IFrequencyParameter center = DataList["Center Frequency UI"] as IFrequencyParameter;
             return center != null ? center.Value : 0;
         }
     }

@@ -20,15 +20,15 @@ namespace Agilent.SA.InstInterfaces {
 
         public void AffirmMarkerOn(int marker) { _markers.AffirmOn(marker); }
 
-        public void MkrToCF(int marker) { MkrToCF(marker, "Center Frequency"); }
+        public void MkrToCF(int marker) { MkrToCF(marker, "Center Frequency UI"); }
 
         public void MkrToCF(int marker, string centerName) { SetFreq(centerName, X(marker)); }
 
         public void MkrToCFStep(int marker) { SetFreq("Center Frequency Step", X(marker)); }
 
-        public void MkrToStart(int marker) { SetFreq("Start Frequency", X(marker)); }
+        public void MkrToStart(int marker) { SetFreq("Start Frequency UI", X(marker)); }
 
-        public void MkrToStop(int marker) { SetFreq("Stop Frequency", X(marker)); }
+        public void MkrToStop(int marker) { SetFreq("Stop Frequency UI", X(marker)); }
 
         public void MkrToZoomCF(int marker) { SetFreq("TraceZoomCF", X(marker)); }
 
@@ -42,7 +42,7 @@ namespace Agilent.SA.InstInterfaces {
         // The delta between the marker and its reference becomes the span or the center.
         public void MkrDeltaToSpan(int marker) { SetFreq("Span", System.Math.Abs(Delta(marker))); }
 
-        public void MkrDeltaToCF(int marker) { SetFreq("Center Frequency", Delta(marker)); }
+        public void MkrDeltaToCF(int marker) { SetFreq("Center Frequency UI", Delta(marker)); }
 
         public void UpdateEnabled(bool zeroSpan, bool selectedMarkerIsDelta) {
             MarkerToCenterEnabled = !zeroSpan;

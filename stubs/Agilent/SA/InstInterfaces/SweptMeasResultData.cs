@@ -14,7 +14,7 @@ namespace Agilent.SA.InstInterfaces {
     public class SweptMeasResultData {
         // Settings that change what a sweep shows: a change draws at once instead of at the next tick.
         private static readonly string[] Watched = {
-            "Center Frequency", "Span", "Start Frequency", "Stop Frequency", "Sweep Points", "ReferenceLevel",
+            "Center Frequency", "Span", "Start Frequency", "Stop Frequency", "Frequency Offset", "Sweep Points", "ReferenceLevel",
             "YScalePerDiv", "Mechanical Atten", "Resolution Band Width", "Internal Preamp", "ReferenceLevelOffset"
         };
 

@@ -61,15 +61,14 @@ namespace Agilent.SA.Measurements {
             FrequencyParameter span = Freq(d, "Span", MaxFrequency - FullSpanStart, 0, MaxFrequency - MinFrequency);
             FrequencyParameter start = Freq(d, "Start Frequency", FullSpanStart, MinFrequency, MaxFrequency);
             FrequencyParameter stop = Freq(d, "Stop Frequency", MaxFrequency, MinFrequency, MaxFrequency);
-            d["Center Frequency UI"] = center;
-            d["Start Frequency UI"] = start;
-            d["Stop Frequency UI"] = stop;
             FrequencyGroup freq = new FrequencyGroup(center, span, start, stop);
-            freq.PeakFrequency = () => engine.FindPeak(1, double.NegativeInfinity, double.PositiveInfinity, new PeakCriteria()) ?? center.Value;
             groups["FreqGroup"] = freq;
+            FrequencyParameter offset = Freq(d, "Frequency Offset", 0, -500e9, 500e9);
+            foreach (FrequencyParameter raw in new[] { center, start, stop }) Shown(d, raw, offset);
+            // The traces are swept at the frequencies shown (offset included); auto tune sets the analyzer's own.
+            freq.PeakFrequency = () => (engine.FindPeak(1, double.NegativeInfinity, double.PositiveInfinity, new PeakCriteria()) ?? center.Value + offset.Value) - offset.Value;
             Freq(d, "Center Frequency Step", 2.649e9, -MaxFrequency, MaxFrequency);
             Bool(d, "Center Frequency Step State", true);
-            Freq(d, "Frequency Offset", 0, -500e9, 500e9);
             Freq(d, "LastSpan", span.Value, 0, MaxFrequency - MinFrequency);
             Bool(d, "CenterSpanMode", true);
             Bool(d, "ZeroSpanBoolean", false);
@@ -354,6 +353,36 @@ namespace Agilent.SA.Measurements {
                 object preset = value.Value;
                 Auto(value, (IBooleanParameter)d[name == "FftIFGain" ? "FftIFGainAuto" : name + " Auto"], () => preset);
             }
+        }
+
+        // The "... UI" frequency the panels and the measurement bar show and take: the analyzer's
+        // frequency plus the frequency offset, within the analyzer's limits shifted by the offset.
+        private static void Shown(IDataDictionary d, FrequencyParameter raw, IFrequencyParameter offset) {
+            FrequencyParameter ui = Freq(d, raw.Name + " UI", raw.Value + offset.Value, raw.MinValue + offset.Value, raw.MaxValue + offset.Value);
+            bool busy = false;
+            EventHandler fromRaw = (s, e) => {
+                if (busy) return;
+                busy = true;
+                try {
+                    ui.MinValue = raw.MinValue + offset.Value;
+                    ui.MaxValue = raw.MaxValue + offset.Value;
+                    ui.Value = raw.Value + offset.Value;
+                } finally {
+                    busy = false;
+                }
+            };
+            raw.AfterValueChanged += fromRaw;
+            offset.AfterValueChanged += fromRaw;
+            ui.AfterValueChanged += (s, e) => {
+                if (busy) return;
+                busy = true;
+                try {
+                    raw.Value = ui.Value - offset.Value;
+                } finally {
+                    busy = false;
+                }
+                fromRaw(s, e);
+            };
         }
 
         // While auto is on the value follows the rule (the returned action applies it again); a
