@@ -4,6 +4,8 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.InstInterfaces {
     public class FrequencyGroup {
+        /// <summary>The narrowest span: a center keeps half of it from each frequency limit.</summary>
+        public const double MinSpan = 10;
         private bool _updating;
 
         public FrequencyGroup(IFrequencyParameter center, IFrequencyParameter span, IFrequencyParameter start, IFrequencyParameter stop) {
@@ -32,10 +34,13 @@ namespace Agilent.SA.InstInterfaces {
             if (_updating) return;
             _updating = true;
             try {
-                // The span shrinks when start or stop would pass the frequency limits.
+                // The span shrinks when start or stop would pass the frequency limits; a center at a
+                // limit moves in by half the narrowest span, so a span never shrinks to zero span.
+                double lo = Start.MinValue, hi = Stop.MaxValue;
                 double half = Span.Value / 2;
-                half = System.Math.Min(half, System.Math.Max(0, Center.Value - Start.MinValue));
-                half = System.Math.Min(half, System.Math.Max(0, Stop.MaxValue - Center.Value));
+                if (half > 0) Center.Value = System.Math.Max(lo + MinSpan / 2, System.Math.Min(hi - MinSpan / 2, Center.Value));
+                half = System.Math.Min(half, System.Math.Max(0, Center.Value - lo));
+                half = System.Math.Min(half, System.Math.Max(0, hi - Center.Value));
                 if (half * 2 != Span.Value) Span.Value = half * 2;
                 Start.Value = Center.Value - half;
                 Stop.Value = Center.Value + half;
@@ -49,9 +54,17 @@ namespace Agilent.SA.InstInterfaces {
             if (_updating) return;
             _updating = true;
             try {
-                // A start above stop (or stop below start) drags the other end along.
-                if (Stop.Value < Start.Value) {
-                    if (startMoved) Stop.Value = Start.Value; else Start.Value = Stop.Value;
+                // A start at or above stop (or stop at or below start) moves the other end so the span
+                // stays (zero span stays zero), both ends within the frequency limits.
+                if (Stop.Value <= Start.Value) {
+                    double span = System.Math.Min(Span.Value, Stop.MaxValue - Start.MinValue);
+                    if (startMoved) {
+                        Stop.Value = Start.Value + span;
+                        Start.Value = Stop.Value - span;
+                    } else {
+                        Start.Value = Stop.Value - span;
+                        Stop.Value = Start.Value + span;
+                    }
                 }
                 Span.Value = Stop.Value - Start.Value;
                 Center.Value = (Start.Value + Stop.Value) / 2;

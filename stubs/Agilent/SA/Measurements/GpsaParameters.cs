@@ -57,7 +57,7 @@ namespace Agilent.SA.Measurements {
             d["Microwave Path Implemented"] = paths;
 
             // Frequency: center/span/start/stop kept consistent by the frequency group.
-            FrequencyParameter center = Freq(d, "Center Frequency", 13.255e9, MinFrequency, MaxFrequency);
+            FrequencyParameter center = Freq(d, "Center Frequency", 13.255e9, MinFrequency + FrequencyGroup.MinSpan / 2, MaxFrequency - FrequencyGroup.MinSpan / 2);
             FrequencyParameter span = Freq(d, "Span", MaxFrequency - FullSpanStart, 0, MaxFrequency - MinFrequency);
             FrequencyParameter start = Freq(d, "Start Frequency", FullSpanStart, MinFrequency, MaxFrequency);
             FrequencyParameter stop = Freq(d, "Stop Frequency", MaxFrequency, MinFrequency, MaxFrequency);
