@@ -60,18 +60,23 @@ namespace Agilent.SA.GPSA {
             double offset = Freq("Frequency Offset");
             IEnumParameterArray types = _data["Trace Type"] as IEnumParameterArray;
             IBooleanParameterArray updates = _data["Trace Update"] as IBooleanParameterArray;
+            IEnumParameterArray maths = _data["TraceMath"] as IEnumParameterArray;
             int averages = System.Math.Max(1, Int("Average Number", 100));
+            // Traces with trace math come last, so their operand traces hold this sweep's points.
+            for (int pass = 0; pass < 2; pass++)
             for (int t = 0; t < _traces.Count; t++) {
+                TraceMathMode math = maths != null ? (TraceMathMode)maths[t].Value : TraceMathMode.Off;
+                if ((math != TraceMathMode.Off) != (pass == 1)) continue;
                 if (updates != null && !updates[t].Value) continue;
                 SpectrumTrace trace = _traces[t];
-                // Each trace sees the input through its own detector.
+                double startX = zeroSpan ? 0 : start + offset, stopX = zeroSpan ? Time("Sweep Time") : stop + offset;
+                // Each trace sees the input through its own detector, or the math of its operands.
                 double[] fresh = new double[n];
                 for (int i = 0; i < n; i++) {
                     double f = zeroSpan ? center : (n == 1 ? start : start + (stop - start) * i / (n - 1));
-                    fresh[i] = Level(f, t);
+                    fresh[i] = math == TraceMathMode.Off ? Level(f, t) : MathAt(t, math, n == 1 ? startX : startX + (stopX - startX) * i / (n - 1));
                 }
                 TraceType type = types != null ? (TraceType)types[t].Value : TraceType.Clearwrite;
-                double startX = zeroSpan ? 0 : start + offset, stopX = zeroSpan ? Time("Sweep Time") : stop + offset;
                 bool restart = !trace.HasData || trace.Data.Length != n || trace.StartX != startX
                     || trace.StopX != stopX || trace.IsFreqDomain == zeroSpan;
                 trace.IsFreqDomain = !zeroSpan;
@@ -121,6 +126,40 @@ namespace Agilent.SA.GPSA {
             // A reference level offset shifts every level shown (external gain or loss).
             return 10 * System.Math.Log10(linear) + scatter + Rel("ReferenceLevelOffset", 0);
         }
+
+        // Level of a trace that holds no power (an empty operand, a power difference at or below zero).
+        private const double NoSignal = -200;
+
+        /// <summary>
+        /// A math trace's point at x from its operand traces: power difference or sum (in mW), log
+        /// offset (operand 1 plus the offset) or log difference (operand 1 less operand 2, plus the
+        /// reference). An operand trace without data holds no power.
+        /// </summary>
+        private double MathAt(int trace, TraceMathMode math, double x) {
+            double a = Operand("TraceMathOperand1", trace, x), b = Operand("TraceMathOperand2", trace, x);
+            switch (math) {
+                case TraceMathMode.OpMinusOp: return Dbm(Mw(a) - Mw(b));
+                case TraceMathMode.OpPlusOp: return Dbm(Mw(a) + Mw(b));
+                case TraceMathMode.OpPlusOffsetLog: return a + Element("TraceMathLogOffset", trace);
+                case TraceMathMode.OpMinusOpLog: return a - b + Element("TraceMathLogReference", trace);
+                default: return a;
+            }
+        }
+
+        private double Operand(string name, int trace, double x) {
+            IEnumParameterArray operands = _data[name] as IEnumParameterArray;
+            SpectrumTrace t = operands != null ? TraceOf((int)(WhichTrace)operands[trace].Value + 1) : null;
+            return t != null && t.HasData ? t.YAt(x) : NoSignal;
+        }
+
+        private double Element(string name, int index) {
+            IDoubleParameterArray values = _data[name] as IDoubleParameterArray;
+            return values != null ? values[index].Value : 0;
+        }
+
+        private static double Mw(double dbm) { return System.Math.Pow(10, dbm / 10); }
+
+        private static double Dbm(double mw) { return mw > Mw(NoSignal) ? 10 * System.Math.Log10(mw) : NoSignal; }
 
         public double YAt(int traceNumber, double x) {
             SpectrumTrace t = TraceOf(traceNumber);
