@@ -74,11 +74,11 @@ namespace Agilent.SA.Application {
 
         private int TraceOf(int marker) { return _markers.MarkerTrace[marker - 1].Value; }
 
-        private double X(int marker) { return _markers.MarkerXPos[marker - 1].Value; }
+        private double X(int marker) { return _markers.AbsoluteX(marker); }
 
         private void MoveTo(int marker, double? x) {
             _markers.AffirmOn(marker);
-            if (x.HasValue) _markers.MarkerXPos[marker - 1].Value = x.Value;
+            if (x.HasValue) _markers.SetAbsoluteX(marker, x.Value);
         }
     }
 }

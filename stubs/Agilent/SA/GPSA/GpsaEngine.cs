@@ -241,18 +241,23 @@ namespace Agilent.SA.GPSA {
 
         public bool HasIntermediate { get { return _intermediate != null; } }
 
-        /// <summary>Reads each marker's mode, trace and x from the marker group's parameters and sets its y from the trace.</summary>
+        /// <summary>
+        /// Reads each marker's mode, trace and x from the marker group's parameters and sets its y
+        /// from the trace; the X readout is the marker's X (a delta marker's distance from its reference).
+        /// </summary>
         public void UpdateMarkers() {
             IEnumParameterArray modes = _data["MarkerMode"] as IEnumParameterArray;
             IIntParameterArray traces = _data["MarkerTraceNum"] as IIntParameterArray;
             IDoubleParameterArray xs = _data["MarkerXPos"] as IDoubleParameterArray;
+            IDoubleParameterArray readouts = _data["MarkerXAnnot"] as IDoubleParameterArray;
             for (int i = 0; i < _markers.Count; i++) {
                 EngineMarker m = _markers[i];
                 m.On = modes != null && !Equals(modes[i].Value, MarkerMode.Off);
                 SpectrumTrace t = TraceOf(traces != null ? traces[i].Value : 1) ?? _traces[0];
                 m.Trace = t;
-                m.X = xs != null ? xs[i].Value : 0;
+                m.X = xs != null ? MarkerGroup.AbsoluteX(_data, i) : 0;
                 m.Y = t.YAt(m.X);
+                if (readouts != null && xs != null && i < readouts.Size) readouts[i].Value = xs[i].Value;
             }
             Spectrum.MarkerTableUtil.TableYUpdateMarkerY(_data, this);
         }

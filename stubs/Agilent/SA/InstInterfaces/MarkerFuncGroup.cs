@@ -27,7 +27,7 @@ namespace Agilent.SA.InstInterfaces {
         public BooleanParameterArray BandSpanAuto { get; private set; }
 
         private void UpdateEdges(MarkerGroup markers, int i) {
-            double x = markers.MarkerXPos[i].Value;
+            double x = markers.AbsoluteX(i + 1);
             BandLeft[i].Value = x - MarkerWidth[i].Value / 2;
             BandRight[i].Value = x + MarkerWidth[i].Value / 2;
         }

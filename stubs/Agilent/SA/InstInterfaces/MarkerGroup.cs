@@ -35,17 +35,15 @@ namespace Agilent.SA.InstInterfaces {
                 MarkerXPos[i].DisplayName = "Marker " + (i + 1);
                 int marker = i + 1;
                 // A marker turned on starts at the middle of its trace; one made delta (by any key)
-                // fixes its reference marker where it stands.
-                MarkerModes[i].BeforeValueChanged += (s, e) => _wasOn[marker - 1] = (MarkerMode)MarkerModes[marker - 1].Value != MarkerMode.Off;
-                MarkerModes[i].AfterValueChanged += (s, e) => {
-                    MarkerMode mode = (MarkerMode)MarkerModes[marker - 1].Value;
-                    if (mode != MarkerMode.Off && !_wasOn[marker - 1]) MarkerXPos[marker - 1].Value = MiddleOfTrace(marker);
-                    if (mode == MarkerMode.Delta) PlaceReference(marker);
-                };
+                // fixes its reference marker where it stands and holds its X relative to it.
+                MarkerModes[i].BeforeValueChanged += (s, e) => _was[marker - 1] = (MarkerMode)MarkerModes[marker - 1].Value;
+                MarkerModes[i].AfterValueChanged += (s, e) => OnModeChanged(marker);
+                MarkerXPos[i].AfterValueChanged += (s, e) => HoldInRange(marker);
             }
         }
 
-        private readonly bool[] _wasOn = new bool[Count];
+        private readonly MarkerMode[] _was = new MarkerMode[Count];
+        private bool _holding;
 
         public IDataDictionary DataList { get; private set; }
         public IIntParameter SelectMarker { get; private set; }
@@ -82,28 +80,99 @@ namespace Agilent.SA.InstInterfaces {
             MarkerMoved?.Invoke(this, EventArgs.Empty);
         }
 
-        /// <summary>The marker becomes a delta marker; its reference marker stays where it is now.</summary>
+        /// <summary>The marker becomes a delta marker; its reference marker stays where it is now (a delta marker starts again from 0).</summary>
         public void MakeDelta(int marker) {
             AffirmOn(marker);
-            PlaceReference(marker);
-            MarkerModes[marker - 1].Value = MarkerMode.Delta;
+            if ((MarkerMode)MarkerModes[marker - 1].Value != MarkerMode.Delta) {
+                MarkerModes[marker - 1].Value = MarkerMode.Delta;
+                return;
+            }
+            PlaceReference(marker, AbsoluteX(marker));
+            MarkerXPos[marker - 1].Value = 0;
         }
 
-        private void PlaceReference(int marker) {
+        /// <summary>Where a marker (numbered from 1) stands on its trace: a delta marker's X is kept relative to its reference.</summary>
+        public double AbsoluteX(int marker) {
+            return AbsoluteX(DataList, marker - 1);
+        }
+
+        /// <summary>The marker at this index: its X, plus its reference's while it is a delta marker.</summary>
+        public static double AbsoluteX(IDataDictionary data, int index) {
+            IEnumParameterArray modes = (IEnumParameterArray)data["MarkerMode"];
+            IIntParameterArray refs = (IIntParameterArray)data["MarkerRef"];
+            IDoubleParameterArray xs = (IDoubleParameterArray)data["MarkerXPos"];
+            double x = 0;
+            for (int depth = 0; depth <= Count; depth++) {
+                x += xs[index].Value;
+                if ((MarkerMode)modes[index].Value != MarkerMode.Delta) break;
+                index = refs[index].Value - 1;
+            }
+            return x;
+        }
+
+        /// <summary>Puts a marker at x on its trace (a delta marker keeps the distance from its reference).</summary>
+        public void SetAbsoluteX(int marker, double x) {
+            bool delta = (MarkerMode)MarkerModes[marker - 1].Value == MarkerMode.Delta;
+            MarkerXPos[marker - 1].Value = delta ? x - AbsoluteX(RefMarker[marker - 1].Value) : x;
+        }
+
+        private void OnModeChanged(int marker) {
+            MarkerMode mode = (MarkerMode)MarkerModes[marker - 1].Value, was = _was[marker - 1];
+            double x = MarkerXPos[marker - 1].Value;
+            if (was == MarkerMode.Off) x = MiddleOfTrace(marker);
+            else if (was == MarkerMode.Delta) x += AbsoluteX(RefMarker[marker - 1].Value);
+            if (mode == MarkerMode.Delta && was != MarkerMode.Delta) {
+                PlaceReference(marker, x);
+                MarkerXPos[marker - 1].Value = 0;
+            } else if (mode != MarkerMode.Off && mode != MarkerMode.Delta) {
+                MarkerXPos[marker - 1].Value = x;
+            }
+        }
+
+        private void PlaceReference(int marker, double x) {
             int reference = RefMarker[marker - 1].Value;
             if ((MarkerMode)MarkerModes[reference - 1].Value == MarkerMode.Off)
                 MarkerModes[reference - 1].Value = MarkerMode.Fixed;
-            MarkerXPos[reference - 1].Value = MarkerXPos[marker - 1].Value;
+            SetAbsoluteX(reference, x);
         }
 
-        // The middle of the marker's trace as last swept, else the center frequency shown.
-        private double MiddleOfTrace(int marker) {
+        // A marker entered or moved beyond its trace's x range stays at the nearer end.
+        private void HoldInRange(int marker) {
+            if (_holding || (MarkerMode)MarkerModes[marker - 1].Value == MarkerMode.Off) return;
+            double lo, hi;
+            Range(marker, out lo, out hi);
+            double x = AbsoluteX(marker), held = System.Math.Max(lo, System.Math.Min(hi, x));
+            if (held == x) return;
+            _holding = true;
+            try {
+                SetAbsoluteX(marker, held);
+            } finally {
+                _holding = false;
+            }
+        }
+
+        // The x range of the marker's trace as last swept, else the frequencies shown (the sweep time in zero span).
+        private void Range(int marker, out double lo, out double hi) {
             GPSA.GpsaEngine engine = DataList["GpsaEngine"] as GPSA.GpsaEngine;
             int trace = MarkerTrace[marker - 1].Value;
-            if (engine != null && trace >= 1 && trace <= engine.TraceCount && engine.Traces[trace - 1].HasData)
-                return (engine.Traces[trace - 1].StartX + engine.Traces[trace - 1].StopX) / 2;
-            IFrequencyParameter center = DataList["Center Frequency UI"] as IFrequencyParameter;
-            return center != null ? center.Value : 0;
+            if (engine != null && trace >= 1 && trace <= engine.TraceCount && engine.Traces[trace - 1].HasData) {
+                lo = engine.Traces[trace - 1].StartX;
+                hi = engine.Traces[trace - 1].StopX;
+                return;
+            }
+            IBooleanParameter zeroSpan = DataList["ZeroSpanBoolean"] as IBooleanParameter;
+            IDoubleParameter start = DataList["Start Frequency UI"] as IDoubleParameter, stop = DataList["Stop Frequency UI"] as IDoubleParameter;
+            IDoubleParameter sweepTime = DataList["Sweep Time"] as IDoubleParameter;
+            bool time = zeroSpan != null && zeroSpan.Value;
+            lo = time || start == null ? 0 : start.Value;
+            hi = time ? (sweepTime != null ? sweepTime.Value : 0) : (stop != null ? stop.Value : 0);
+        }
+
+        // The middle of the marker's trace as last swept, else of the frequencies shown.
+        private double MiddleOfTrace(int marker) {
+            double lo, hi;
+            Range(marker, out lo, out hi);
+            return (lo + hi) / 2;
         }
     }
 }

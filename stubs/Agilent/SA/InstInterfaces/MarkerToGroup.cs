@@ -24,7 +24,11 @@ namespace Agilent.SA.InstInterfaces {
 
         public void MkrToCF(int marker, string centerName) { SetFreq(centerName, X(marker)); }
 
-        public void MkrToCFStep(int marker) { SetFreq("Center Frequency Step", X(marker)); }
+        // The step is the marker's readout: a delta marker's distance from its reference.
+        public void MkrToCFStep(int marker) {
+            AffirmMarkerOn(marker);
+            SetFreq("Center Frequency Step", _markers.MarkerXPos[marker - 1].Value);
+        }
 
         public void MkrToStart(int marker) { SetFreq("Start Frequency UI", X(marker)); }
 
@@ -35,7 +39,7 @@ namespace Agilent.SA.InstInterfaces {
         public void MkrToRefLvl(int marker) {
             AffirmMarkerOn(marker);
             IAmplitudeParameter refLevel = _data["ReferenceLevel"] as IAmplitudeParameter;
-            double y = _engine.YAt(_markers.MarkerTrace[marker - 1].Value, _markers.MarkerXPos[marker - 1].Value);
+            double y = _engine.YAt(_markers.MarkerTrace[marker - 1].Value, _markers.AbsoluteX(marker));
             if (refLevel != null && !double.IsNaN(y)) refLevel.Value = y;
         }
 
@@ -51,12 +55,12 @@ namespace Agilent.SA.InstInterfaces {
 
         private double X(int marker) {
             AffirmMarkerOn(marker);
-            return _markers.MarkerXPos[marker - 1].Value;
+            return _markers.AbsoluteX(marker);
         }
 
         private double Delta(int marker) {
             int reference = _markers.RefMarker[marker - 1].Value;
-            return X(marker) - _markers.MarkerXPos[reference - 1].Value;
+            return X(marker) - _markers.AbsoluteX(reference);
         }
 
         private void SetFreq(string name, double value) {
