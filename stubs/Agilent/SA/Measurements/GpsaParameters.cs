@@ -138,10 +138,10 @@ namespace Agilent.SA.Measurements {
             d["Impedance"] = new ImpedanceParameter("Impedance", 50, 50, 75);
 
             // Amplitude.
-            Amp(d, "ReferenceLevel", 0, -170, 30);
+            // The reference level is one setting: the amplitude panel's Y reference value is the display's reference level.
+            d["YRefValue"] = Amp(d, "ReferenceLevel", 0, -170, 30);
             Rel(d, "ReferenceLevelOffset", 0, -327.6, 327.6);
             Rel(d, "YScalePerDiv", 10, 0.1, 20);
-            Amp(d, "YRefValue", 0, -170, 30);
             d["Y Scale Type"] = new ScaleTypeEnumParam("Y Scale Type", ScaleType.Log);
             d["Y Axis Unit"] = new AmplitudeUnitParameter("Y Axis Unit", AntennaAmplitudeUnit.DBm);
             Enum(d, "AmpcorAntennaFactorState", AntennaUnit.None);
@@ -301,7 +301,7 @@ namespace Agilent.SA.Measurements {
             FillFmt(d);
             FillModeAndStandards(d);
             FollowViews(d);
-            FollowAutos(d, span, band);
+            FollowCouplings(d, span, band);
             RememberPresets(d);
         }
 
@@ -341,13 +341,24 @@ namespace Agilent.SA.Measurements {
 
         /// <summary>
         /// The Auto/Man settings: CF Step in auto is a tenth of the span (a quarter of the RBW in
-        /// zero span); the auto choices of the Meas Setup panels are their preset values.
+        /// zero span); the attenuation in auto brings a signal at the reference level to the max
+        /// mixer level (in whole steps); the auto choices of the Meas Setup panels are their preset
+        /// values. The total attenuation is the mechanical plus the electrical one while it is on.
         /// </summary>
-        private static void FollowAutos(IDataDictionary d, IFrequencyParameter span, BandGroup band) {
+        private static void FollowCouplings(IDataDictionary d, IFrequencyParameter span, BandGroup band) {
             Action step = Auto((IDataObject)d["Center Frequency Step"], (IBooleanParameter)d["Center Frequency Step State"],
                 () => span.Value > 0 ? span.Value / 10 : band.Rbw.Value / 4);
             span.AfterValueChanged += (s, e) => step();
             band.Rbw.AfterValueChanged += (s, e) => step();
+            IDoubleParameter refLevel = (IDoubleParameter)d["ReferenceLevel"], mixer = (IDoubleParameter)d["Max Mixer Level"];
+            IDoubleParameter atten = (IDoubleParameter)d["Mechanical Atten"], attenStep = (IDoubleParameter)d["Mechanical Atten Step Size"];
+            Action attenAuto = Auto(atten, (IBooleanParameter)d["Mechanical Atten Auto"], () => System.Math.Max(atten.MinValue,
+                System.Math.Min(atten.MaxValue, System.Math.Ceiling((refLevel.Value - mixer.Value) / attenStep.Value) * attenStep.Value)));
+            foreach (IDataObject p in new IDataObject[] { refLevel, mixer, attenStep }) p.AfterValueChanged += (s, e) => attenAuto();
+            IDoubleParameter elecAtten = (IDoubleParameter)d["Electrical Atten"];
+            IBooleanParameter elecOn = (IBooleanParameter)d["Electrical Atten State"];
+            EventHandler total = (s, e) => ((IDoubleParameter)d["TotalAtten"]).Value = atten.Value + (elecOn.Value ? elecAtten.Value : 0);
+            foreach (IDataObject p in new IDataObject[] { atten, elecAtten, elecOn }) p.AfterValueChanged += total;
             foreach (string name in new[] { "Average Type", "Swept IF Gain", "FftIFGain", "Adc Dither", "Phase Noise Opt" }) {
                 IDataObject value = (IDataObject)d[name];
                 object preset = value.Value;
