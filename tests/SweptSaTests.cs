@@ -7,6 +7,7 @@ using Agilent.SA.Graph;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
 using Agilent.SA.Types;
+using Keysight.SA.Data;
 using MeasHost;
 using Xunit;
 
@@ -171,6 +172,19 @@ namespace MeasPresentation.Tests {
             Control[] windows = session.Container.CurrentView.Windows.ToArray();
             Assert.Contains(windows, w => w.Name == "PeakTableControl");
             Assert.Contains(windows, w => w.Name == "SweptMeasResultControl");
+        }
+        [Fact]
+        public void ReturningToTheScreenLeavesAFullScreenEditorButKeepsOtherViews() {
+            Session session = Open();
+            IEnumParameter viewType = session.Measurement.DataDictionary.SafeGet<IEnumParameter>("ViewType");
+
+            viewType.Value = GpsaViewType.Spectrogram;
+            session.View.ShowMeasurementView(session.Container);
+            Assert.Equal(GpsaViewType.Spectrogram, (GpsaViewType)viewType.Value);
+
+            viewType.Value = GpsaViewType.LimitTableEdit;
+            session.View.ShowMeasurementView(session.Container);
+            Assert.Equal(GpsaViewType.Default, (GpsaViewType)viewType.Value);
         }
     }
 }

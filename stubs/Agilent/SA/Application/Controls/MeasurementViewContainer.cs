@@ -188,15 +188,15 @@ namespace Agilent.SA.Application.Controls {
         #endregion
 
         #region Activation
-        /// <summary>Makes this the shown measurement: connects events and starts the draw timer.</summary>
+        /// <summary>Makes this the shown measurement: connects events and starts the draw timer once, and tells it the view is active each time it is shown.</summary>
         internal void ActivateContainer() {
-            if (_active)
-                return;
-            _active = true;
-            ConnectEvents();
-            Activate();
+            if (!_active) {
+                _active = true;
+                ConnectEvents();
+                Activate();
+                _drawTimer.Start();
+            }
             ProcessApplicationViewActive();
-            _drawTimer.Start();
         }
 
         internal void DeactivateContainer() {
