@@ -1,4 +1,4 @@
-// Stand-in for the host's one-of-N branch key: shows the current choice (its readback or the bound parameter) and opens the panel of choices; in a one-of-N list a press also selects it.
+// Stand-in for the host's one-of-N branch key: shows the current choice (the readback the panel wrote for the bound parameter's value, else that value; the value itself on a ValueChangesOnActivation key) and opens the panel of choices; in a one-of-N list a press also selects it.
 using System.Collections.Generic;
 using Agilent.SA.AppCommon;
 using Keysight.SA.Data;
@@ -6,6 +6,8 @@ using Keysight.SA.Data;
 namespace Agilent.SA.Application {
     public class OneOfNBranchSoftKeyInfo : SoftKeyInfo, IOneOfNBranchSoftKeyInfo {
         private readonly List<string> _readback = new List<string>();
+        // The bound value the readback was written for; null when it was written before any binding.
+        private object _readbackFor;
 
         public OneOfNBranchStyle ButtonStyle { get; set; }
         public SoftPanelActivationInfo BranchContext { get; set; }
@@ -25,6 +27,7 @@ namespace Agilent.SA.Application {
 
         public void SetMultilineReadback(params string[] lines) {
             SetLines(_readback, lines);
+            _readbackFor = BoundValue();
         }
 
         public void CreateSoftKey() {
@@ -33,9 +36,14 @@ namespace Agilent.SA.Application {
 
         public override string StateText {
             get {
-                // A bound parameter shows its value; the readback stands where none is bound.
-                string bound = ParameterText.Format((object)SelectedEnumParameter ?? SelectedDataParameter);
-                return bound.Length > 0 ? bound : Join(_readback);
+                // The readback stands while the bound value is the one it was written for; once the
+                // value changes and the panel writes no new readback, the bound value shows. A key
+                // whose value changes on activation shows the bound value as its panel shows it.
+                string readback = Join(_readback);
+                string value = ParameterText.Format(Bound());
+                if (value.Length > 0 && ButtonStyle == OneOfNBranchStyle.ValueChangesOnActivation) return value;
+                if (value.Length == 0 || (readback.Length > 0 && ParameterText.Same(_readbackFor, BoundValue()))) return readback;
+                return value;
             }
         }
 
@@ -48,6 +56,16 @@ namespace Agilent.SA.Application {
         private void SetReadback(int index, string value) {
             while (_readback.Count <= index) _readback.Add(null);
             _readback[index] = value;
+            _readbackFor = BoundValue();
+        }
+
+        private object Bound() {
+            return (object)SelectedEnumParameter ?? SelectedDataParameter;
+        }
+
+        private object BoundValue() {
+            IDataObject d = Bound() as IDataObject;
+            return d == null ? null : d.Value;
         }
     }
 }
