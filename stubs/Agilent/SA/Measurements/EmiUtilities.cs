@@ -6,9 +6,8 @@ namespace Agilent.SA.Measurements {
         /// <summary>True when the unit is a field strength (per meter, or a flux density), which only an antenna correction gives.</summary>
         public static bool IsAntennaUnit(IAmplitudeUnitParameter unit) {
             switch ((AntennaAmplitudeUnit)unit.Value) {
-                case AntennaAmplitudeUnit.DBuV_meter: case AntennaAmplitudeUnit.DBuA_meter: case AntennaAmplitudeUnit.DBpT: case AntennaAmplitudeUnit.DBG:
-                case AntennaAmplitudeUnit.dBuVm: case AntennaAmplitudeUnit.dBuAm: case AntennaAmplitudeUnit.dBpT: case AntennaAmplitudeUnit.dBg: case AntennaAmplitudeUnit.dBG:
-                case AntennaAmplitudeUnit.dbuVm: case AntennaAmplitudeUnit.dbuAm: case AntennaAmplitudeUnit.dBuA_Antenna: case AntennaAmplitudeUnit.dbuA_Antenna:
+                case AntennaAmplitudeUnit.DecibelMicrovoltPerMeter: case AntennaAmplitudeUnit.DecibelMicroamperePerMeter:
+                case AntennaAmplitudeUnit.DecibelpicoTesla: case AntennaAmplitudeUnit.DecibelGauss: case AntennaAmplitudeUnit.dBuA_Antenna:
                     return true;
                 default:
                     return false;

@@ -146,12 +146,17 @@ namespace Agilent.SA.Measurements {
             d["Y Scale Type"] = new ScaleTypeEnumParam("Y Scale Type", ScaleType.Log);
             d["Y Axis Unit"] = new AmplitudeUnitParameter("Y Axis Unit", AntennaAmplitudeUnit.DBm);
             Enum(d, "AmpcorAntennaFactorState", AntennaUnit.None);
-            Rel(d, "Mechanical Atten", 10, 0, 70);
+            RelativeAmplitudeParameter mechAtten = Rel(d, "Mechanical Atten", 10, 0, 70);
             Rel(d, "Mechanical Atten Step Size", 10, 2, 10);
             Enum(d, "MechanicalAttenStepEnum", MechAttenStep.Ten);
-            Rel(d, "Electrical Atten", 0, 0, 24);
-            Bool(d, "Electrical Atten State", false);
-            Rel(d, "TotalAtten", 10, 0, 94);
+            RelativeAmplitudeParameter elecAtten = Rel(d, "Electrical Atten", 0, 0, 24);
+            BooleanParameter elecAttenOn = Bool(d, "Electrical Atten State", false);
+            RelativeAmplitudeParameter totalAtten = Rel(d, "TotalAtten", 10, 0, 94);
+            // The total attenuation is the mechanical one plus the electrical one while that is on.
+            EventHandler atten = (s, e) => totalAtten.Value = mechAtten.Value + (elecAttenOn.Value ? elecAtten.Value : 0);
+            mechAtten.AfterValueChanged += atten;
+            elecAtten.AfterValueChanged += atten;
+            elecAttenOn.AfterValueChanged += atten;
             Bool(d, "TenDbStepOnly", false);
             Amp(d, "Max Mixer Level", -10, -50, -10);
             Enum(d, "Max Mixer Level Rule", MaxMixerLevelRule.Normal);
