@@ -1,4 +1,5 @@
-// Stand-in for the host's TableEditorPanelInfo: the base of a table editor panel, with its navigate, column-entry and insert/delete point keys, over the table editor control its args name.
+// Stand-in for the host's TableEditorPanelInfo: the base of a table editor panel, with its navigate (the row, from 1; the row after the last adds one),
+// column-entry (the cell of that row) and insert/delete point keys, over the table editor control its args name.
 using System;
 using System.Collections;
 using System.Globalization;
@@ -16,6 +17,7 @@ namespace Agilent.SA.Application {
         protected IImmediateActionSoftKeyInfo m_DeletePoint;
         private readonly TableEditorControl _table;
         private readonly IBooleanParameter _state;
+        private readonly IntParameter _row = new IntParameter("Row", 1, 1, 1);
 
         /// <summary>args: the editor state, the TableEditorControl, the two column captions, the title (then what the derived panel reads).</summary>
         public TableEditorPanelInfo(IDataDictionary data, params object[] args) : base(data, args) {
@@ -27,6 +29,13 @@ namespace Agilent.SA.Application {
             m_Navigate = NewActiveKey("Navigate");
             m_SoftkeyOne = NewActiveKey(Arg(args, 2) as string ?? "Frequency");
             m_SoftkeyTwo = NewActiveKey(Arg(args, 3) as string ?? "Amplitude");
+            m_Navigate.SelectedDataParameter = _row;
+            TableEditorCell one = new TableEditorCell(_table, 0, _row), two = new TableEditorCell(_table, 1, _row);
+            one.AfterValueChanged += (s, e) => SelectRow();
+            two.AfterValueChanged += (s, e) => SelectRow();
+            m_SoftkeyOne.SelectedDataParameter = one;
+            m_SoftkeyTwo.SelectedDataParameter = two;
+            _row.AfterValueChanged += (s, e) => SelectRow();
             m_InsertPoint = new ImmediateActionSoftKeyInfo();
             m_InsertPoint.SetMultilineLabels("Insert Point Below");
             m_InsertPoint.Click = InsertMidPoint_Clicked;
@@ -42,6 +51,7 @@ namespace Agilent.SA.Application {
         protected override void ConnectEvents() {
             base.ConnectEvents();
             if (_state != null) _state.Value = true;
+            SelectRow();
         }
 
         protected override void DisconnectEvents() {
@@ -61,6 +71,7 @@ namespace Agilent.SA.Application {
                 row++;
             }
             if (row < grid.RowCount) grid.CurrentCell = grid[column, row];
+            _row.Value = grid.CurrentCell.RowIndex + 1;
         }
 
         /// <summary>Inserts a point below the selected row in every column: halfway to the next row, or a copy of the last row.</summary>
@@ -87,8 +98,17 @@ namespace Agilent.SA.Application {
         }
 
         private int SelectedRow() {
+            return _row.Value - 1;
+        }
+
+        /// <summary>Navigate reaches the row after the last; the table's selection follows the row.</summary>
+        private void SelectRow() {
+            int rows = 0;
+            if (_table != null)
+                foreach (IListParameter list in _table.Columns) rows = System.Math.Max(rows, list.Value.Count);
+            _row.MaxValue = rows + 1;
             DataGridView grid = _table == null ? null : _table.Grid;
-            return grid == null || grid.CurrentCell == null ? 0 : grid.CurrentCell.RowIndex;
+            if (grid != null && _row.Value <= grid.RowCount && grid.ColumnCount > 0) grid.CurrentCell = grid[0, _row.Value - 1];
         }
 
         /// <summary>Edits the rows of each bound column and writes them back through the parameter, so it raises its change events.</summary>
@@ -100,6 +120,7 @@ namespace Agilent.SA.Application {
                 ((Keysight.SA.Data.IDataObject)list).Value = rows;
             }
             _table.RefreshDataGrid();
+            SelectRow();
         }
 
         private static bool IsNumber(object value) {
