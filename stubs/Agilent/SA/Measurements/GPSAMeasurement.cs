@@ -27,7 +27,7 @@ namespace Agilent.SA.Measurements {
             if (counter != null) Engine.SweepCompleted += (s, e) => CountAverage(counter);
         }
 
-        public string Name { get { return "Swept SA"; } }
+        public string Name { get { return "GPSA"; } }
         public IDataDictionary DataDictionary { get { return _data; } }
         public Hashtable ParamGroups { get { return _paramGroups; } }
         public GPSA.GpsaEngine Engine { get; private set; }
