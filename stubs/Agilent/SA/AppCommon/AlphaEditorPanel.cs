@@ -5,10 +5,6 @@ using Keysight.SA.Data;
 namespace Agilent.SA.AppCommon {
     [System.ComponentModel.DesignerCategory("")]
     public class AlphaEditorPanel : SoftPanel {
-        public AlphaEditorPanel(IMeasurementViewContainer view, IStringParameter text, int maxChars) {
-            Title = "Alpha Editor";
-        }
-
         public AlphaEditorPanel(IMeasurementViewContainer view, IListParameter list, int row, int maxChars) {
             Title = "Alpha Editor";
         }

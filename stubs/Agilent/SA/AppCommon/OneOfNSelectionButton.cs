@@ -2,6 +2,5 @@
 namespace Agilent.SA.AppCommon {
     [System.ComponentModel.DesignerCategory("")]
     public class OneOfNSelectionButton : SoftKey {
-        public bool Selected { get; set; }
     }
 }

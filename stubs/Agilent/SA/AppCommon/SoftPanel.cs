@@ -59,11 +59,6 @@ namespace Agilent.SA.AppCommon {
             }
         }
 
-        /// <summary>The keys of a panel with keys of its own.</summary>
-        public SoftKey[] KeyList {
-            get { return _buttonList ?? new SoftKey[0]; }
-        }
-
         /// <summary>The panel's one-of-N groups (OneOfNButtonCollection each); setting adds a group.</summary>
         public ArrayList OneOfNButtonList {
             get { return _oneOfNButtonList; }

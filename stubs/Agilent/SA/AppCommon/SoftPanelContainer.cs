@@ -47,10 +47,6 @@ namespace Agilent.SA.AppCommon {
             get { return _history.Count == 0 ? null : _history[_history.Count - 1].Panel; }
         }
 
-        public int Depth {
-            get { return _history.Count; }
-        }
-
         /// <summary>Opens the panel the activation info names and makes it current.</summary>
         public void SetContext(SoftPanelActivationInfo info) {
             if (info == null) return;

@@ -5,6 +5,5 @@ namespace Agilent.SA.Application {
     public interface IImmediateActionSoftKeyInfo : ISoftKeyInfo {
         ImmediateActionStyle ButtonStyle { get; set; }
         SoftPanelActivationInfo BranchContext { get; set; }
-        string DisabledErrorMessage { get; set; }
     }
 }

@@ -5,7 +5,6 @@ namespace Agilent.SA.Application {
     public class ImmediateActionSoftKeyInfo : SoftKeyInfo, IImmediateActionSoftKeyInfo {
         public ImmediateActionStyle ButtonStyle { get; set; }
         public SoftPanelActivationInfo BranchContext { get; set; }
-        public string DisabledErrorMessage { get; set; }
 
         protected override SoftKey CreateButton() {
             return new ImmediateActionButton();

@@ -100,13 +100,6 @@ namespace Agilent.SA.Application {
             key.PanelInfo = this;
         }
 
-        public void Remove(ISoftKeyInfo key) {
-            int i = _keys.IndexOf(key);
-            if (i < 0) return;
-            _keys.RemoveAt(i);
-            _pages.RemoveAt(i);
-        }
-
         /// <summary>Keys added after this go on the next page.</summary>
         public void AddPageBreak() {
             _page++;

@@ -93,15 +93,6 @@ namespace Agilent.SA.GPSA {
             SweepCompleted?.Invoke(this, EventArgs.Empty);
         }
 
-        /// <summary>
-        /// The level (dBm) the analyzer shows at a frequency: thermal noise in the RBW raised by the
-        /// noise figure (which grows with attenuation and drops with the preamp), the detector's view
-        /// of that noise, and the LO feedthrough centred at 0 Hz with the RBW filter's shape.
-        /// </summary>
-        public double Level(double frequency) {
-            return Level(frequency, 0);
-        }
-
         private double Level(double frequency, int trace) {
             double rbw = System.Math.Max(1, Freq("Resolution Band Width", 3e6));
             double atten = Rel("Mechanical Atten", 10);
@@ -193,8 +184,6 @@ namespace Agilent.SA.GPSA {
         public void ClearIntermediate() {
             _intermediate = null;
         }
-
-        public bool HasIntermediate { get { return _intermediate != null; } }
 
         /// <summary>Reads each marker's mode, trace and x from the marker group's parameters and sets its y from the trace.</summary>
         public void UpdateMarkers() {

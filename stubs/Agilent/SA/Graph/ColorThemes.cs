@@ -24,13 +24,6 @@ namespace Agilent.SA.Graph {
             Print
         }
 
-        public ColorThemes() {
-        }
-
-        public ColorThemes(Type value) {
-            CurrentValue = value;
-        }
-
         public Type CurrentValue { get; set; }
     }
 }

@@ -30,12 +30,6 @@ namespace Agilent.SA.Graph {
             RequestRedraw();
         }
 
-        public void ClearRows() {
-            lock (_rows)
-                _rows.Clear();
-            RequestRedraw();
-        }
-
         // One pixel a point and a row, scaled to the control: a row is drawn in one pass, not a rectangle a point.
         protected override void OnPaint(PaintEventArgs e) {
             System.Drawing.Graphics g = e.Graphics;

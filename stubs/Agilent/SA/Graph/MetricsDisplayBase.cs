@@ -12,10 +12,6 @@ namespace Agilent.SA.Graph {
 
         private readonly GraphThemes _themes = new GraphThemes();
 
-        public GraphThemes Themes {
-            get { return _themes; }
-        }
-
         /// <summary>The theme the metrics draw with.</summary>
         public Agilent.SA.Types.Themes Theme { get; private set; } = Agilent.SA.Types.Themes.Default;
 
@@ -46,14 +42,6 @@ namespace Agilent.SA.Graph {
         protected override void OnPaint(PaintEventArgs e) {
             e.Graphics.Clear(BackColor);
             base.OnPaint(e);
-        }
-
-        public void ApplyTheme(object theme) {
-            _themes.CurrentValue = theme;
-            if (theme is Agilent.SA.Types.Themes)
-                Theme = (Agilent.SA.Types.Themes)theme;
-            if (OnThemeChanged != null)
-                OnThemeChanged(this, EventArgs.Empty);
         }
     }
 }

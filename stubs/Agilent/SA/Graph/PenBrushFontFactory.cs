@@ -20,10 +20,6 @@ namespace Agilent.SA.Graph {
             }
         }
 
-        public static Pen GetPen(Color color) {
-            return GetPen(color, 1f);
-        }
-
         public static Pen GetPen(Color color, float width) {
             lock (_lock) {
                 string key = color.ToArgb() + "/" + width;

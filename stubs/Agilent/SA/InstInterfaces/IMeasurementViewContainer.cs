@@ -3,6 +3,5 @@ using Agilent.SA.Application;
 
 namespace Agilent.SA.InstInterfaces {
     public interface IMeasurementViewContainer {
-        EventConnectionManager EventConnectionManager { get; }
     }
 }

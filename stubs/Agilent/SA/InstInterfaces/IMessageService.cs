@@ -3,7 +3,6 @@ namespace Agilent.SA.InstInterfaces {
     public interface IMessageService {
         void PostAdvisoryMsg(string message);
         void PostErrorMsg(int errorNumber, string message);
-        void ClearAdvisoryMsg();
         void ClearAdvisoryMsg(string message);
         void ClearMsgLine();
     }

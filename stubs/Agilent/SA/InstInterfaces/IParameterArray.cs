@@ -5,15 +5,10 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.InstInterfaces {
     public interface IParameterArray : IEnumerable {
-        string Name { get; }
         string Key { get; set; }
         int Size { get; set; }
-        int Count { get; }
         IParameter this[int index] { get; }
         // The index of the element (a sender of an element's change event), or -1.
         int FindIndex(object element);
-        // Raised around any element's value change; the sender is the element.
-        event EventHandler BeforeValueChanged;
-        event EventHandler AfterValueChanged;
     }
 }

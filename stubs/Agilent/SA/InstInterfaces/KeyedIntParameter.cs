@@ -4,9 +4,6 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.InstInterfaces {
     public class KeyedIntParameter : KeyedParameter {
-        public KeyedIntParameter(string name, int value, int min, int max) : base(name, n => new IntParameter(n, value, min, max)) {
-        }
-
         public KeyedIntParameter(string name, Func<string, IIntParameter> create) : base(name, create) {
         }
     }

@@ -16,8 +16,6 @@ namespace Agilent.SA.InstInterfaces {
 
         public string Name { get; private set; }
 
-        public IEnumerable<string> Keys { get { return _items.Keys; } }
-
         public IParameter GetKeyedParameter(string key) {
             IParameter p;
             if (!_items.TryGetValue(key, out p)) {

@@ -15,10 +15,6 @@ namespace Agilent.SA.InstInterfaces {
             Set(errorNumber + ", " + message);
         }
 
-        public void ClearAdvisoryMsg() {
-            Set(null);
-        }
-
         // Clears the line only while it still shows this advisory.
         public void ClearAdvisoryMsg(string message) {
             if (CurrentMessage == message)

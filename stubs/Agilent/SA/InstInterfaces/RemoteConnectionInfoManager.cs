@@ -6,8 +6,6 @@ namespace Agilent.SA.InstInterfaces {
     public class RemoteConnectionInfoManager : IRemoteConnectionInfoManager {
         private readonly List<string> _remotes = new List<string>();
 
-        public IList<string> Remotes { get { return _remotes.AsReadOnly(); } }
-
         /// <summary>The highlighted entry's index, -1 when the list is empty.</summary>
         public int HighlightedIndex { get; set; } = -1;
 

@@ -10,10 +10,6 @@ namespace Agilent.SA.InstInterfaces {
             _name = name;
         }
 
-        public string Name {
-            get { return _name; }
-        }
-
         /// <summary>The text of the message key; a key the catalog does not hold comes back as given.</summary>
         public string GetMessage(string key) {
             return Messages.GetString(key) ?? key;

@@ -12,10 +12,6 @@ namespace Agilent.SA.InstInterfaces {
 
         public string Folder { get; set; } = Path.Combine(Path.GetTempPath(), "SaveRecall");
 
-        public void Register(DataContainerType type, Func<int, string> export, Action<int, string> import) {
-            _handlers[type] = new KeyValuePair<Func<int, string>, Action<int, string>>(export, import);
-        }
-
         public string FileName(DataContainerType type, int index) {
             return Path.Combine(Folder, type + "_" + index + ".txt");
         }

@@ -1,7 +1,5 @@
 // Stand-in for the host's ISynchronizedSADisplay: the swept display that other result views (spectrogram) follow.
 namespace Agilent.SA.Measurements {
     public interface ISynchronizedSADisplay {
-        double XStart { get; }
-        double XStop { get; }
     }
 }

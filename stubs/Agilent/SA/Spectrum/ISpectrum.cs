@@ -2,8 +2,5 @@
 namespace Agilent.SA.Spectrum {
     public interface ISpectrum {
         bool IsFreqDomain { get; }
-        double StartX { get; }
-        double StopX { get; }
-        double[] Data { get; }
     }
 }

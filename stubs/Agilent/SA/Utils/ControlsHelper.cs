@@ -20,18 +20,5 @@ namespace Agilent.SA.Utils {
             }
             method.DynamicInvoke(args);
         }
-
-        public static void SafeInvoke(Control control, Delegate method, params object[] args) {
-            if (method == null || (control != null && control.IsDisposed))
-                return;
-            if (control != null && control.IsHandleCreated && control.InvokeRequired)
-                control.Invoke(method, args);
-            else
-                method.DynamicInvoke(args);
-        }
-
-        public static SizeF MeasureStringSize(System.Drawing.Graphics g, string text, Font font) {
-            return g.MeasureString(text ?? string.Empty, font);
-        }
     }
 }

@@ -7,9 +7,6 @@ namespace Keysight.SA.Data {
     public class DataDictionary : IDataDictionary, ISaveRecallable {
         private readonly Dictionary<string, object> _entries = new Dictionary<string, object>();
 
-        public DataDictionary() {
-        }
-
         public DataDictionary(string name) {
             Name = name;
         }
@@ -38,8 +35,6 @@ namespace Keysight.SA.Data {
         }
 
         public void Add(IParameter p) { this[p.Name] = p; }
-
-        public void Add(string name, object value) { this[name] = value; }
 
         public bool Contains(string name) {
             lock (DataObject.SyncRoot) {

@@ -6,8 +6,6 @@ namespace Keysight.SA.Data {
         public FrequencyParameterArray(string name, int count, double value, double min, double max) : base(name, count, n => new FrequencyParameter(n, value, min, max)) {
         }
 
-        IFrequencyParameter IFrequencyParameterArray.this[int index] { get { return this[index]; } }
-
         IDoubleParameter IDoubleParameterArray.this[int index] { get { return this[index]; } }
     }
 }

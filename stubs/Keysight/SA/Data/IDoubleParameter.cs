@@ -5,7 +5,6 @@ namespace Keysight.SA.Data {
     public interface IDoubleParameter : IParameter<double>, INumericParameter {
         double MinValue { get; set; }
         double MaxValue { get; set; }
-        string Unit { get; set; }
         IAccuracy Accuracy { get; set; }
         // How FormattedValue writes the value: "{0:A4}Hz" is 4 decimals with an engineering prefix, then the unit.
         string FormatString { get; set; }

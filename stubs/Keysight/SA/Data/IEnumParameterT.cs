@@ -1,6 +1,5 @@
 // Stand-in for the host's IEnumParameter<T>: an enum parameter typed by its enum.
 namespace Keysight.SA.Data {
     public interface IEnumParameter<T> : IEnumParameter, IParameter<T> {
-        new T PreviousValue { get; }
     }
 }

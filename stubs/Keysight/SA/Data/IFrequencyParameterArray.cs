@@ -3,6 +3,5 @@ using Agilent.SA.InstInterfaces;
 
 namespace Keysight.SA.Data {
     public interface IFrequencyParameterArray : IDoubleParameterArray {
-        new IFrequencyParameter this[int index] { get; }
     }
 }

@@ -2,6 +2,5 @@
 namespace Keysight.SA.Data {
     public interface ISwitchableParameter {
         IParameter ActiveParameter { get; }
-        int ActiveIndex { get; set; }
     }
 }

@@ -18,7 +18,6 @@ namespace Keysight.SA.Data {
 
         public string Name { get; private set; }
         public string Key { get; set; }
-        public int Count { get { return _elements.Count; } }
 
         // Growing adds elements made like the first ones; shrinking drops the last ones.
         public int Size {

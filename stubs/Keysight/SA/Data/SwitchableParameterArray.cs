@@ -7,8 +7,6 @@ namespace Keysight.SA.Data {
 
         public SwitchableParameterArray(params ISwitchableParameter[] items) { _items = new List<ISwitchableParameter>(items); }
 
-        public int Size { get { return _items.Count; } }
-
         public ISwitchableParameter this[int index] { get { return _items[index]; } }
     }
 }

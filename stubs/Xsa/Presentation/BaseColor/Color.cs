@@ -6,13 +6,5 @@ namespace Xsa.Presentation.BaseColor {
         public Color(System.Drawing.Color value) {
             _value = value;
         }
-
-        public static implicit operator System.Drawing.Color(Color c) {
-            return c._value;
-        }
-
-        public static implicit operator Color(System.Drawing.Color c) {
-            return new Color(c);
-        }
     }
 }

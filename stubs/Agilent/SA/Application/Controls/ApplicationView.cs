@@ -23,15 +23,6 @@ namespace Agilent.SA.Application.Controls {
             get { return _panelBase.ActiveFunction; }
         }
 
-        public EventConnectionManager EventConnectionManager {
-            get { return _eventConnectionManager; }
-        }
-
-        /// <summary>The dictionary the panel infos are created with (the shown measurement's).</summary>
-        public IDataDictionary DataDictionary {
-            get { return _panelBase.DataDictionary; }
-        }
-
         public MeasurementViewContainer ActiveMeasurementView {
             get { return _activeMeasurementView; }
         }

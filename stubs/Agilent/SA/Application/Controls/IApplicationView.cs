@@ -5,6 +5,5 @@ namespace Agilent.SA.Application.Controls {
     public interface IApplicationView {
         SoftPanelContainer PanelBase { get; }
         ActiveFunctionControl ActiveFunction { get; }
-        EventConnectionManager EventConnectionManager { get; }
     }
 }

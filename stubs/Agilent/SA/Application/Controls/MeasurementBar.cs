@@ -295,20 +295,6 @@ namespace Agilent.SA.Application.Controls {
         protected virtual void AttenChanged(object sender, EventArgs e) {
         }
 
-        /// <summary>The text of each cell, one line a cell ("A1: ..."), for a reader without a screen.</summary>
-        public string[] CellTexts() {
-            string[,] g = Grid();
-            System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string>();
-            string[] cols = { "A", "B", "E", "F", "G" };
-            for (int c = 0; c < cols.Length; c++)
-                for (int r = 0; r < 4; r++)
-                    if (!string.IsNullOrEmpty(g[c, r]))
-                        lines.Add(cols[c] + r + ": " + g[c, r]);
-            if (UseCellAB && _cellAB.Length > 0)
-                lines.Add("AB: " + _cellAB);
-            return lines.ToArray();
-        }
-
         private string[,] Grid() {
             return new string[,] {
                 { _cellA0, _cellA1, _cellA2, _cellA3 },

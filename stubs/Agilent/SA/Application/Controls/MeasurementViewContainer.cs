@@ -52,9 +52,6 @@ namespace Agilent.SA.Application.Controls {
         }
 
         #region Properties
-        public IMeasurement Measurement {
-            get { return _measurement; }
-        }
 
         public IDataDictionary DataDictionary {
             get { return _dataDictionary; }
@@ -105,10 +102,6 @@ namespace Agilent.SA.Application.Controls {
 
         /// <summary>The panel opened on mode preset; null leaves the panel as it is.</summary>
         public SoftPanelActivationInfo DefaultPanel { get; set; }
-
-        public bool IsActive {
-            get { return _active; }
-        }
 
         public ResultsView CurrentView {
             get { return _activeView; }
@@ -282,15 +275,6 @@ namespace Agilent.SA.Application.Controls {
             return true;
         }
 
-        /// <summary>The names ProcessHardKey takes.</summary>
-        public static string[] HardKeyNames() {
-            List<string> names = new List<string>();
-            foreach (MethodInfo m in typeof(MeasurementViewContainer).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                if (m.IsVirtual && m.Name.StartsWith("Process") && m.Name.EndsWith("Key") && m.GetParameters().Length == 0)
-                    names.Add(m.Name.Substring(7, m.Name.Length - 10));
-            return names.ToArray();
-        }
-
         protected virtual void ProcessFrequencyKey() { }
         protected virtual void ProcessSpanKey() { }
         protected virtual void ProcessAmplitudeKey() { }
@@ -307,31 +291,16 @@ namespace Agilent.SA.Application.Controls {
         protected virtual void ProcessViewDisplayKey() { }
         protected virtual void ProcessInputOutputKey() { }
         protected virtual void ProcessSourceKey() { }
-        protected virtual void ProcessAutoCoupleKey() { }
         protected virtual void ProcessNextWindowKey() {
             if (_activeView != null)
                 _activeView.NextWindow();
         }
-        protected virtual void ProcessZoomKey() { }
         protected virtual void ProcessSplitScreenKey() { }
-        protected virtual void ProcessSingleKey() { }
-        protected virtual void ProcessContinuousKey() { }
-        protected virtual void ProcessRestartKey() { }
-        protected virtual void ProcessModeKey() { }
-        protected virtual void ProcessModeSetupKey() { }
-        protected virtual void ProcessFileKey() { }
-        protected virtual void ProcessUpKey() { }
-        protected virtual void ProcessDownKey() { }
-        protected virtual void ProcessLeftKey() { }
-        protected virtual void ProcessRightKey() { }
         protected virtual void ProcessEnterKey() { }
         protected virtual void ProcessReturnKey() {
             if (PanelBase != null)
                 PanelBase.Previous();
         }
-        protected virtual void ProcessEscapeKey() { }
-        protected virtual void ProcessEscKey() { }
-        protected virtual void ProcessBackSpaceKey() { }
         #endregion
     }
 }

@@ -47,10 +47,6 @@ namespace Agilent.SA.Application.Controls {
             get { return _eventConnectionManager; }
         }
 
-        public bool EventsConnected {
-            get { return _eventsConnected; }
-        }
-
         public void DoConnectEvents() {
             if (_eventsConnected)
                 return;

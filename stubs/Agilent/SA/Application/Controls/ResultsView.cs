@@ -25,10 +25,6 @@ namespace Agilent.SA.Application.Controls {
             Dock = DockStyle.Fill;
         }
 
-        public string ViewName {
-            get { return Name; }
-        }
-
         public string ActiveLayoutName {
             get { return _activeLayoutName; }
         }

@@ -27,8 +27,6 @@ namespace Agilent.SA.Application.Controls {
         public bool Active { get; private set; }
         public int LeftMargin { get; private set; }
         public int RightMargin { get; private set; }
-        /// <summary>The stored sweeps of trace 1, newest first.</summary>
-        public IList<double[]> Rows { get { return _rows; } }
 
         public void Activate() { Active = true; }
 

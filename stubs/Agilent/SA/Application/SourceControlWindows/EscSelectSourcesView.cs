@@ -12,10 +12,6 @@ namespace Agilent.SA.Application.SourceControlWindows {
             _control.Name = "EscSelectSourcesControl";
         }
 
-        public EscSelectSourcesControl SourcesControl {
-            get { return _control; }
-        }
-
         public virtual void AddDataDisplay() {
             AddWindow(_control);
         }

@@ -34,9 +34,5 @@ namespace Agilent.SA.Graph.DrawEngine {
                 return new Rectangle(Xorig, Yorig, System.Math.Max(0, s.Width - XMarginLeft - XMarginRight), System.Math.Max(0, s.Height - YMarginTop - YMarginBottom));
             }
         }
-
-        public int Height {
-            get { return DrawArea.Height; }
-        }
     }
 }
