@@ -7,7 +7,6 @@ using Agilent.SA.InstInterfaces;
 namespace Agilent.SA.AppCommon {
     [System.ComponentModel.DesignerCategory("")]
     public class SoftPanel : UserControl {
-        protected SoftKey[] _buttonList;
         private ActiveFunctionButton _currentActiveFunction;
         private readonly ArrayList _oneOfNButtonList = new ArrayList();
 

@@ -6,6 +6,14 @@ namespace Agilent.SA.Graph {
         private readonly IntRange _horzInt;
         private readonly IntRange _vertInt;
 
+        /// <summary>x runs from xStart (left) to xStop (right), y from yBottom (bottom) to yTop (top) of the pixel rectangle.</summary>
+        public CoordMap(System.Drawing.Rectangle pixels, double xStart, double xStop, double yBottom, double yTop) {
+            _horzDouble = new DoubleRange(xStart, xStop);
+            _vertDouble = new DoubleRange(yBottom, yTop);
+            _horzInt = new IntRange(pixels.Left, pixels.Right);
+            _vertInt = new IntRange(pixels.Top, pixels.Bottom);
+        }
+
         public DoubleRange HorzDoubleRange {
             get { return _horzDouble; }
         }

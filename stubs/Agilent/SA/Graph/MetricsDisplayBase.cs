@@ -10,8 +10,6 @@ namespace Agilent.SA.Graph {
 
         public event ThemeChangedHandler OnThemeChanged;
 
-        private readonly GraphThemes _themes = new GraphThemes();
-
         /// <summary>The theme the metrics draw with.</summary>
         public Agilent.SA.Types.Themes Theme { get; private set; } = Agilent.SA.Types.Themes.Default;
 

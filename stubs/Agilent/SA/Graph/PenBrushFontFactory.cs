@@ -1,11 +1,10 @@
-// Stand-in for the host's drawing-object cache: one pen, solid brush or font per colour / face, made on first use and reused.
+// Stand-in for the host's drawing-object cache: one solid brush or font per colour / face, made on first use and reused.
 using System.Collections.Generic;
 using System.Drawing;
 
 namespace Agilent.SA.Graph {
     public static class PenBrushFontFactory {
         private static readonly Dictionary<Color, SolidBrush> _brushes = new Dictionary<Color, SolidBrush>();
-        private static readonly Dictionary<string, Pen> _pens = new Dictionary<string, Pen>();
         private static readonly Dictionary<string, Font> _fonts = new Dictionary<string, Font>();
         private static readonly object _lock = new object();
 
@@ -17,18 +16,6 @@ namespace Agilent.SA.Graph {
                     _brushes[color] = b;
                 }
                 return b;
-            }
-        }
-
-        public static Pen GetPen(Color color, float width) {
-            lock (_lock) {
-                string key = color.ToArgb() + "/" + width;
-                Pen p;
-                if (!_pens.TryGetValue(key, out p)) {
-                    p = new Pen(color, width);
-                    _pens[key] = p;
-                }
-                return p;
             }
         }
 

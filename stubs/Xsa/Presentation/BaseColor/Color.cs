@@ -1,10 +1,5 @@
-// Stand-in for the host draw engine's colour value: an ARGB colour convertible to and from System.Drawing.Color.
+// Stand-in for the host draw engine's colour value: MeasPresentation only hands arrays of it on (a user palette).
 namespace Xsa.Presentation.BaseColor {
     public struct Color {
-        private readonly System.Drawing.Color _value;
-
-        public Color(System.Drawing.Color value) {
-            _value = value;
-        }
     }
 }

@@ -24,7 +24,6 @@ namespace Agilent.SA.Application.Controls {
         protected IEnumParameter _themes;
         protected IBooleanParameter _extMixViewState;
 
-        private readonly IMeasurement _measurement;
         private readonly IApplicationView _parentView;
         private readonly EventConnectionManager _eventConnectionManager = new EventConnectionManager();
         private readonly List<ResultsView> _views = new List<ResultsView>();
@@ -34,7 +33,6 @@ namespace Agilent.SA.Application.Controls {
         private bool _active;
 
         public MeasurementViewContainer(IMeasurement meas, IApplicationView parentView) {
-            _measurement = meas;
             _parentView = parentView;
             _dataDictionary = meas == null ? null : meas.DataDictionary;
             if (_dataDictionary != null) {
@@ -52,7 +50,6 @@ namespace Agilent.SA.Application.Controls {
         }
 
         #region Properties
-
         public IDataDictionary DataDictionary {
             get { return _dataDictionary; }
         }
