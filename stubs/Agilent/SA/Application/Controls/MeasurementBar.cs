@@ -8,13 +8,6 @@ using Keysight.SA.Data;
 namespace Agilent.SA.Application.Controls {
     [System.ComponentModel.DesignerCategory("")]
     public class MeasurementBar : UserControl {
-        /// <summary>The data lock, seen by derived classes ahead of the WinForms DataObject their usings also import.</summary>
-        protected static class DataObject {
-            public static object SyncRoot {
-                get { return Keysight.SA.Data.DataObject.SyncRoot; }
-            }
-        }
-
         public enum MeasBarState {
             Normal,
             Closed,
