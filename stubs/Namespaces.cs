@@ -1,4 +1,4 @@
-// Namespaces of the host framework that MeasPresentation imports but takes no type from in the built files.
+// Stand-in for the host's namespaces that MeasPresentation imports but takes no type from in the built files: one empty marker type each.
 namespace Agilent.SA.App { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.AmplitudeSpec { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.BlockResources { internal static class NamespaceMarker { } }
