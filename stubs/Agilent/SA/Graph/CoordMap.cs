@@ -18,10 +18,6 @@ namespace Agilent.SA.Graph {
             get { return _horzDouble; }
         }
 
-        public DoubleRange VertDoubleRange {
-            get { return _vertDouble; }
-        }
-
         public IntRange HorzIntRange {
             get { return _horzInt; }
         }

@@ -8,13 +8,6 @@ using Keysight.SA.Data;
 namespace Agilent.SA.Application.Controls {
     [System.ComponentModel.DesignerCategory("")]
     public class MeasurementBar : UserControl {
-        /// <summary>The data lock, seen by derived classes ahead of the WinForms DataObject their usings also import.</summary>
-        protected static class DataObject {
-            public static object SyncRoot {
-                get { return Keysight.SA.Data.DataObject.SyncRoot; }
-            }
-        }
-
         public enum MeasBarState {
             Normal,
             Closed,
@@ -293,20 +286,6 @@ namespace Agilent.SA.Application.Controls {
 
         /// <summary>Attenuation cell; each bar writes its own.</summary>
         protected virtual void AttenChanged(object sender, EventArgs e) {
-        }
-
-        /// <summary>The text of each cell, one line a cell ("A1: ..."), for a reader without a screen.</summary>
-        public string[] CellTexts() {
-            string[,] g = Grid();
-            System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string>();
-            string[] cols = { "A", "B", "E", "F", "G" };
-            for (int c = 0; c < cols.Length; c++)
-                for (int r = 0; r < 4; r++)
-                    if (!string.IsNullOrEmpty(g[c, r]))
-                        lines.Add(cols[c] + r + ": " + g[c, r]);
-            if (UseCellAB && _cellAB.Length > 0)
-                lines.Add("AB: " + _cellAB);
-            return lines.ToArray();
         }
 
         private string[,] Grid() {

@@ -24,7 +24,6 @@ namespace Agilent.SA.Application.Controls {
         protected IEnumParameter _themes;
         protected IBooleanParameter _extMixViewState;
 
-        private readonly IMeasurement _measurement;
         private readonly IApplicationView _parentView;
         private readonly EventConnectionManager _eventConnectionManager = new EventConnectionManager();
         private readonly List<ResultsView> _views = new List<ResultsView>();
@@ -34,7 +33,6 @@ namespace Agilent.SA.Application.Controls {
         private bool _active;
 
         public MeasurementViewContainer(IMeasurement meas, IApplicationView parentView) {
-            _measurement = meas;
             _parentView = parentView;
             _dataDictionary = meas == null ? null : meas.DataDictionary;
             if (_dataDictionary != null) {
@@ -52,10 +50,6 @@ namespace Agilent.SA.Application.Controls {
         }
 
         #region Properties
-        public IMeasurement Measurement {
-            get { return _measurement; }
-        }
-
         public IDataDictionary DataDictionary {
             get { return _dataDictionary; }
         }
@@ -105,10 +99,6 @@ namespace Agilent.SA.Application.Controls {
 
         /// <summary>The panel opened on mode preset; null leaves the panel as it is.</summary>
         public SoftPanelActivationInfo DefaultPanel { get; set; }
-
-        public bool IsActive {
-            get { return _active; }
-        }
 
         public ResultsView CurrentView {
             get { return _activeView; }
@@ -282,15 +272,6 @@ namespace Agilent.SA.Application.Controls {
             return true;
         }
 
-        /// <summary>The names ProcessHardKey takes.</summary>
-        public static string[] HardKeyNames() {
-            List<string> names = new List<string>();
-            foreach (MethodInfo m in typeof(MeasurementViewContainer).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                if (m.IsVirtual && m.Name.StartsWith("Process") && m.Name.EndsWith("Key") && m.GetParameters().Length == 0)
-                    names.Add(m.Name.Substring(7, m.Name.Length - 10));
-            return names.ToArray();
-        }
-
         protected virtual void ProcessFrequencyKey() { }
         protected virtual void ProcessSpanKey() { }
         protected virtual void ProcessAmplitudeKey() { }
@@ -307,31 +288,16 @@ namespace Agilent.SA.Application.Controls {
         protected virtual void ProcessViewDisplayKey() { }
         protected virtual void ProcessInputOutputKey() { }
         protected virtual void ProcessSourceKey() { }
-        protected virtual void ProcessAutoCoupleKey() { }
         protected virtual void ProcessNextWindowKey() {
             if (_activeView != null)
                 _activeView.NextWindow();
         }
-        protected virtual void ProcessZoomKey() { }
         protected virtual void ProcessSplitScreenKey() { }
-        protected virtual void ProcessSingleKey() { }
-        protected virtual void ProcessContinuousKey() { }
-        protected virtual void ProcessRestartKey() { }
-        protected virtual void ProcessModeKey() { }
-        protected virtual void ProcessModeSetupKey() { }
-        protected virtual void ProcessFileKey() { }
-        protected virtual void ProcessUpKey() { }
-        protected virtual void ProcessDownKey() { }
-        protected virtual void ProcessLeftKey() { }
-        protected virtual void ProcessRightKey() { }
         protected virtual void ProcessEnterKey() { }
         protected virtual void ProcessReturnKey() {
             if (PanelBase != null)
                 PanelBase.Previous();
         }
-        protected virtual void ProcessEscapeKey() { }
-        protected virtual void ProcessEscKey() { }
-        protected virtual void ProcessBackSpaceKey() { }
         #endregion
     }
 }
