@@ -7,7 +7,6 @@ using Agilent.SA.InstInterfaces;
 namespace Agilent.SA.AppCommon {
     [System.ComponentModel.DesignerCategory("")]
     public class SoftPanel : UserControl {
-        protected SoftKey[] _buttonList;
         private ActiveFunctionButton _currentActiveFunction;
         private readonly ArrayList _oneOfNButtonList = new ArrayList();
 
@@ -57,11 +56,6 @@ namespace Agilent.SA.AppCommon {
                 }
                 PanelInfo.ActiveFunction = key;
             }
-        }
-
-        /// <summary>The keys of a panel with keys of its own.</summary>
-        public SoftKey[] KeyList {
-            get { return _buttonList ?? new SoftKey[0]; }
         }
 
         /// <summary>The panel's one-of-N groups (OneOfNButtonCollection each); setting adds a group.</summary>

@@ -145,12 +145,17 @@ namespace Agilent.SA.Measurements {
             d["Y Scale Type"] = new ScaleTypeEnumParam("Y Scale Type", ScaleType.Log);
             d["Y Axis Unit"] = new AmplitudeUnitParameter("Y Axis Unit", AntennaAmplitudeUnit.DBm);
             Enum(d, "AmpcorAntennaFactorState", AntennaUnit.None);
-            Rel(d, "Mechanical Atten", 10, 0, 70);
+            RelativeAmplitudeParameter mechAtten = Rel(d, "Mechanical Atten", 10, 0, 70);
             Rel(d, "Mechanical Atten Step Size", 10, 2, 10);
             Enum(d, "MechanicalAttenStepEnum", MechAttenStep.Ten);
-            Rel(d, "Electrical Atten", 0, 0, 24);
-            Bool(d, "Electrical Atten State", false);
-            Rel(d, "TotalAtten", 10, 0, 94);
+            RelativeAmplitudeParameter elecAtten = Rel(d, "Electrical Atten", 0, 0, 24);
+            BooleanParameter elecAttenOn = Bool(d, "Electrical Atten State", false);
+            RelativeAmplitudeParameter totalAtten = Rel(d, "TotalAtten", 10, 0, 94);
+            // The total attenuation is the mechanical one plus the electrical one while that is on.
+            EventHandler atten = (s, e) => totalAtten.Value = mechAtten.Value + (elecAttenOn.Value ? elecAtten.Value : 0);
+            mechAtten.AfterValueChanged += atten;
+            elecAtten.AfterValueChanged += atten;
+            elecAttenOn.AfterValueChanged += atten;
             Bool(d, "TenDbStepOnly", false);
             Amp(d, "Max Mixer Level", -10, -50, -10);
             Enum(d, "Max Mixer Level Rule", MaxMixerLevelRule.Normal);
@@ -343,7 +348,7 @@ namespace Agilent.SA.Measurements {
         /// The Auto/Man settings: CF Step in auto is a tenth of the span (a quarter of the RBW in
         /// zero span); the attenuation in auto brings a signal at the reference level to the max
         /// mixer level (in whole steps); the auto choices of the Meas Setup panels are their preset
-        /// values. The total attenuation is the mechanical plus the electrical one while it is on.
+        /// values.
         /// </summary>
         private static void FollowCouplings(IDataDictionary d, IFrequencyParameter span, BandGroup band) {
             Action step = Auto((IDataObject)d["Center Frequency Step"], (IBooleanParameter)d["Center Frequency Step State"],
@@ -355,10 +360,6 @@ namespace Agilent.SA.Measurements {
             Action attenAuto = Auto(atten, (IBooleanParameter)d["Mechanical Atten Auto"], () => System.Math.Max(atten.MinValue,
                 System.Math.Min(atten.MaxValue, System.Math.Ceiling((refLevel.Value - mixer.Value) / attenStep.Value) * attenStep.Value)));
             foreach (IDataObject p in new IDataObject[] { refLevel, mixer, attenStep }) p.AfterValueChanged += (s, e) => attenAuto();
-            IDoubleParameter elecAtten = (IDoubleParameter)d["Electrical Atten"];
-            IBooleanParameter elecOn = (IBooleanParameter)d["Electrical Atten State"];
-            EventHandler total = (s, e) => ((IDoubleParameter)d["TotalAtten"]).Value = atten.Value + (elecOn.Value ? elecAtten.Value : 0);
-            foreach (IDataObject p in new IDataObject[] { atten, elecAtten, elecOn }) p.AfterValueChanged += total;
             foreach (string name in new[] { "Average Type", "Swept IF Gain", "FftIFGain", "Adc Dither", "Phase Noise Opt" }) {
                 IDataObject value = (IDataObject)d[name];
                 object preset = value.Value;
