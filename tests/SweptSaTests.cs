@@ -186,5 +186,35 @@ namespace MeasPresentation.Tests {
             session.View.ShowMeasurementView(session.Container);
             Assert.Equal(GpsaViewType.Default, (GpsaViewType)viewType.Value);
         }
+        // Limit 1 as an upper line at the level given, from 0 Hz to 30 GHz, entered through the limit editor.
+        private static void EnterUpperLimit(Session session, string level) {
+            foreach (string row in new[] { "1", "2" }) {
+                session.PressSoftKey("Navigate");
+                session.Enter(row);
+                session.PressSoftKey("LimitX[0]");
+                session.Enter(row == "1" ? "0 Hz" : "30 GHz");
+                session.PressSoftKey("LimitUpper[0]");
+                session.Enter(level);
+            }
+        }
+
+        [Fact]
+        public void LimitTestShowsPassThenFailInTheMeasurementBar() {
+            Session session = Open();
+            var container = (GpsaMeasViewContainer)session.Container;
+            session.PressHardKey("MeasSetup");
+            session.PressSoftKey("Limits");
+            session.PressSoftKey("Limit");
+            session.PressSoftKey("Test Limits");
+            session.PressSoftKey("Edit");
+
+            EnterUpperLimit(session, "10 dBm");
+            container.Redraw();
+            Assert.Equal("PASS", container.GpsaMeasurementBar.CellAB);
+
+            EnterUpperLimit(session, "-200 dBm");
+            container.Redraw();
+            Assert.Equal("FAIL", container.GpsaMeasurementBar.CellAB);
+        }
     }
 }
