@@ -20,7 +20,7 @@ namespace MeasHost {
             Text = "MeasHost - " + session.Container.GetType().Name;
             ClientSize = new Size(1100, 700);
 
-            var hardKeys = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 34 };
+            var hardKeys = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink };
             foreach (string key in Session.HardKeys) {
                 string name = key;
                 var button = new Button { Text = name, AutoSize = true };
