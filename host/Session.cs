@@ -28,6 +28,28 @@ namespace MeasHost {
             new Dictionary<string, Func<IMeasurement>> {
                 { "GpsaMeasViewContainer", () => new GPSAMeasurement() },
                 { "ListSweepViewContainer", () => new GPSAMeasurement() },
+
+                // P1 channel power family
+
+                // P2 spectrum power measurements
+
+                // P3 EMI and monitoring
+
+                // P4 noise figure, analog demod and IQ
+
+                // P5 cdma2000 and 1xEV-DO
+
+                // P6 W-CDMA and TD-SCDMA
+
+                // P7 GSM, EDGE and power steps
+
+                // P8 LTE, MSR and VSA
+
+                // P9 WLAN and WiMAX
+
+                // P10 digital video
+
+                // Shared panels and views of src/
             };
 
         public ApplicationView View { get; }
@@ -61,6 +83,7 @@ namespace MeasHost {
             GPSAMeasurement gpsa = Measurement as GPSAMeasurement;
             if (gpsa != null)
                 gpsa.MeasPreset(this, EventArgs.Empty);
+            (Measurement as MeasurementBase)?.Preset();
             Container.DoModePreset();
         }
 

@@ -564,7 +564,7 @@ namespace Agilent.SA.Measurements {
             Bool(d, "AmpcorGroupBreak", false);
         }
 
-        private static void RememberPresets(IDataDictionary d) {
+        internal static void RememberPresets(IDataDictionary d) {
             Dictionary<IDataObject, object> presets = new Dictionary<IDataObject, object>();
             DataDictionary dictionary = d as DataDictionary;
             if (dictionary == null) return;
@@ -580,49 +580,49 @@ namespace Agilent.SA.Measurements {
             Presets.Add(d, presets);
         }
 
-        private static void SetAll(IParameterArray array, object value) {
+        internal static void SetAll(IParameterArray array, object value) {
             for (int i = 0; i < array.Size; i++) array[i].Value = value;
         }
 
         // The detector presets name a detector for each of the first traces (Peak T1, Avg T2, NPeak T3).
-        private static void SetEach(IParameterArray array, params object[] values) {
+        internal static void SetEach(IParameterArray array, params object[] values) {
             for (int i = 0; i < array.Size && i < values.Length; i++) array[i].Value = values[i];
         }
 
-        private static ListParameterArray Lists(string name, int count) {
+        internal static ListParameterArray Lists(string name, int count) {
             return Lists(name, count, () => new DoubleParameter("Value", 0, -1e12, 1e12));
         }
 
-        private static ListParameterArray Lists(string name, int count, Func<IParameter> element) {
+        internal static ListParameterArray Lists(string name, int count, Func<IParameter> element) {
             return new ListParameterArray(name, count, typeof(double), element);
         }
 
         // A text list with one empty row a limit (its comment or description).
-        private static ListParameter Texts(string name, string element, int rows) {
+        internal static ListParameter Texts(string name, string element, int rows) {
             ListParameter list = new ListParameter(name, typeof(string), new StringParameter(element, string.Empty));
             for (int i = 0; i < rows; i++) list.Value.Add(string.Empty);
             return list;
         }
 
         // An instrument-wide setting: the system data service's own parameter, so the measurement and the system panels share one value.
-        private static void FromSystem(IDataDictionary d, string name) {
+        internal static void FromSystem(IDataDictionary d, string name) {
             d[name] = InstrumentServiceProvider.GetService<ISystemDataService>()[name];
         }
 
-        private static T Put<T>(IDataDictionary d, T p) where T : IDataObject {
+        internal static T Put<T>(IDataDictionary d, T p) where T : IDataObject {
             d[p.Name] = p;
             return p;
         }
 
-        private static BooleanParameter Bool(IDataDictionary d, string name, bool value) { return Put(d, new BooleanParameter(name, value)); }
-        private static IntParameter Int(IDataDictionary d, string name, int value, int min, int max) { return Put(d, new IntParameter(name, value, min, max)); }
-        private static DoubleParameter Double(IDataDictionary d, string name, double value, double min, double max) { return Put(d, new DoubleParameter(name, value, min, max)); }
-        private static FrequencyParameter Freq(IDataDictionary d, string name, double value, double min, double max) { return Put(d, new FrequencyParameter(name, value, min, max)); }
-        private static TimeParameter Time(IDataDictionary d, string name, double value, double min, double max) { return Put(d, new TimeParameter(name, value, min, max)); }
-        private static AmplitudeParameter Amp(IDataDictionary d, string name, double value, double min, double max) { return Put(d, new AmplitudeParameter(name, value, min, max)); }
-        private static RelativeAmplitudeParameter Rel(IDataDictionary d, string name, double value, double min, double max) { return Put(d, new RelativeAmplitudeParameter(name, value, min, max)); }
-        private static StringParameter Str(IDataDictionary d, string name, string value) { return Put(d, new StringParameter(name, value)); }
-        private static EnumParameter First(IDataDictionary d, string name, Type enumType) { return Put(d, new EnumParameter(name, enumType, System.Enum.GetValues(enumType).GetValue(0))); }
-        private static EnumParameter Enum(IDataDictionary d, string name, object value) { return Put(d, new EnumParameter(name, value.GetType(), value)); }
+        internal static BooleanParameter Bool(IDataDictionary d, string name, bool value) { return Put(d, new BooleanParameter(name, value)); }
+        internal static IntParameter Int(IDataDictionary d, string name, int value, int min, int max) { return Put(d, new IntParameter(name, value, min, max)); }
+        internal static DoubleParameter Double(IDataDictionary d, string name, double value, double min, double max) { return Put(d, new DoubleParameter(name, value, min, max)); }
+        internal static FrequencyParameter Freq(IDataDictionary d, string name, double value, double min, double max) { return Put(d, new FrequencyParameter(name, value, min, max)); }
+        internal static TimeParameter Time(IDataDictionary d, string name, double value, double min, double max) { return Put(d, new TimeParameter(name, value, min, max)); }
+        internal static AmplitudeParameter Amp(IDataDictionary d, string name, double value, double min, double max) { return Put(d, new AmplitudeParameter(name, value, min, max)); }
+        internal static RelativeAmplitudeParameter Rel(IDataDictionary d, string name, double value, double min, double max) { return Put(d, new RelativeAmplitudeParameter(name, value, min, max)); }
+        internal static StringParameter Str(IDataDictionary d, string name, string value) { return Put(d, new StringParameter(name, value)); }
+        internal static EnumParameter First(IDataDictionary d, string name, Type enumType) { return Put(d, new EnumParameter(name, enumType, System.Enum.GetValues(enumType).GetValue(0))); }
+        internal static EnumParameter Enum(IDataDictionary d, string name, object value) { return Put(d, new EnumParameter(name, value.GetType(), value)); }
     }
 }

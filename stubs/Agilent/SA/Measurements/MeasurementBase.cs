@@ -1,0 +1,42 @@
+// Stand-in for the host's measurement base class: a named measurement with its data dictionary,
+// parameter groups and display lock. A measurement stand-in fills its dictionary (with
+// GpsaParameters' helpers) and calls RememberPresets; Restore Meas Defaults (Preset) puts every
+// parameter back to the value it had then.
+using System;
+using System.Collections;
+using Agilent.SA.Application;
+using Agilent.SA.InstInterfaces;
+using Keysight.SA.Data;
+
+namespace Agilent.SA.Measurements {
+    public class MeasurementBase : IMeasurement, IDataContainer {
+        private readonly DataDictionary _data;
+        private readonly Hashtable _paramGroups = new Hashtable();
+        private readonly object _displaySyncRoot = new object();
+
+        public MeasurementBase(string name) {
+            _data = new DataDictionary(name);
+        }
+
+        public string Name { get { return _data.Name; } }
+        public IDataDictionary DataDictionary { get { return _data; } }
+        public Hashtable ParamGroups { get { return _paramGroups; } }
+        public object DisplaySyncRoot { get { return _displaySyncRoot; } }
+
+        public event EventHandler CounterSurpassed;
+
+        /// <summary>Records the dictionary's present values as the ones Preset restores.</summary>
+        protected void RememberPresets() {
+            GpsaParameters.RememberPresets(_data);
+        }
+
+        /// <summary>Restore Meas Defaults: every setting back to its preset.</summary>
+        public virtual void Preset() {
+            GpsaParameters.Preset(_data);
+        }
+
+        protected void OnCounterSurpassed() {
+            CounterSurpassed?.Invoke(this, EventArgs.Empty);
+        }
+    }
+}
