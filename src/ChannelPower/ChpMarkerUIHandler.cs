@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Agilent.SA.Graph;
+using Agilent.SA.Graph.ChannelPower;
 using Agilent.SA.PowerMetersReadBack;
 using Agilent.SA.Measurements.ChannelPower;
 using Agilent.SA.Application;

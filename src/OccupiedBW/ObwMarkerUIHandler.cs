@@ -1,6 +1,7 @@
 using System;
 using Agilent.SA.Application;
 using Agilent.SA.Application.Controls;
+using Agilent.SA.AppCommon;
 using Agilent.SA.AppService;
 using Agilent.SA.AppService.Display;
 using Agilent.SA.Data;

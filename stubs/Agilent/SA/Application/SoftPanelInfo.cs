@@ -192,6 +192,10 @@ namespace Agilent.SA.Application {
         public virtual void InitializePanelInfo() {
         }
 
+        /// <summary>Binds the keys to the parameters they show; called once when the panel is first shown.</summary>
+        public virtual void BindPanel(Agilent.SA.AppCommon.CommonSoftPanel sp, int page) {
+        }
+
         /// <summary>Subscribes to the data the panel shows; called when the panel becomes current.</summary>
         protected virtual void ConnectEvents() {
         }
@@ -213,6 +217,7 @@ namespace Agilent.SA.Application {
             if (_initialized) return;
             _initialized = true;
             InitializePanelInfo();
+            BindPanel(null, 0);
         }
 
         internal void Activate(SoftPanelContainer container, bool isPrevious) {

@@ -147,6 +147,10 @@ namespace Agilent.SA.Graph {
                 BeginInvoke((MethodInvoker)Invalidate);
         }
 
+        protected virtual bool IsMarkerShown(GraphMarker marker) {
+            return true;
+        }
+
         protected virtual bool IsTraceShown(int index) {
             return _traces[index].Visible;
         }
@@ -186,6 +190,8 @@ namespace Agilent.SA.Graph {
             }
             using (Brush b = new SolidBrush(_themes.TextColor)) {
                 foreach (GraphMarker m in _markers) {
+                    if (!IsMarkerShown(m))
+                        continue;
                     float x = XToPixel(m.X, r), y = YToPixel(m.Y, r);
                     g.FillPolygon(b, new[] { new PointF(x, y), new PointF(x - 4, y - 8), new PointF(x + 4, y - 8) });
                     g.DrawString(m.Label ?? string.Empty, Font, b, x + 4, y - 20);

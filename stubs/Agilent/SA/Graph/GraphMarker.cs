@@ -1,8 +1,17 @@
-// Stand-in for the host's graph marker: a labelled point drawn on the display.
+// Stand-in for the host's graph marker: a labelled point drawn on the display, on a trace, with its kind and reference.
+using Agilent.SA.InstInterfaces;
+
 namespace Agilent.SA.Graph {
     public class GraphMarker {
         public string Label;
         public double X;
         public double Y;
+        /// <summary>The trace point it stands on (with TraceData).</summary>
+        public int XIndex;
+        public GraphTrace TraceData;
+        /// <summary>The marker (from 1) a delta marker is taken from.</summary>
+        public int RefNumber;
+        public MarkerMode Mode;
+        public bool WidthVisible;
     }
 }

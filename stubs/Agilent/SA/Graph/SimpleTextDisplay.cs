@@ -24,6 +24,7 @@ namespace Agilent.SA.Graph {
         public int Height { get; set; }
         public bool Visible { get; set; }
         public StringAlignment TextAlign { get; set; }
+        public Color TextColor { get; set; } = Color.White;
 
         /// <summary>The string this item draws.</summary>
         public virtual string Text {

@@ -28,6 +28,11 @@ namespace Agilent.SA.Graph {
             set { _value = value; }
         }
 
+        /// <summary>The value written in its format.</summary>
+        public string FormatValue() {
+            return double.IsNaN(_value) ? "---" : _value.ToString(FormatType, CultureInfo.InvariantCulture);
+        }
+
         public override string Text {
             get {
                 string v;

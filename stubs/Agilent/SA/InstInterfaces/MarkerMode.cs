@@ -11,6 +11,17 @@ namespace Agilent.SA.InstInterfaces {
         OFF = Off,
         REFERENCE = Reference,
         DELTA = Delta,
-        DeltaMarker = Delta
+        DeltaMarker = Delta,
+        // The graph's drawing kinds of a marker.
+        Discrete,
+        DeltaV3,
+        Mkr,
+        DeltaPolar,
+        NormalPolar,
+        Polar,
+        PolarDelta,
+        PolarMkr,
+        NoMarker,
+        TraceData,
     }
 }

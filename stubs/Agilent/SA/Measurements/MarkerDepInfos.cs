@@ -7,7 +7,11 @@ namespace Agilent.SA.Measurements {
             Off,
             normal = Normal,
             delta = Delta,
-            off = Off
+            off = Off,
+            Discrete,
+            Mkr = Normal,
+            TraceData,
+            Reference,
         }
     }
 }

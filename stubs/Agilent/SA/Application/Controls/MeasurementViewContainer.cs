@@ -288,6 +288,7 @@ namespace Agilent.SA.Application.Controls {
         protected virtual void ProcessViewDisplayKey() { }
         protected virtual void ProcessInputOutputKey() { }
         protected virtual void ProcessSourceKey() { }
+        protected virtual void ProcessZoomKey() { }
         protected virtual void ProcessNextWindowKey() {
             if (_activeView != null)
                 _activeView.NextWindow();

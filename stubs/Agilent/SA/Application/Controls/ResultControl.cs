@@ -3,6 +3,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Agilent.SA.Graph;
+using Agilent.SA.InstInterfaces;
 
 namespace Agilent.SA.Application.Controls {
     [System.ComponentModel.DesignerCategory("")]
@@ -26,6 +27,17 @@ namespace Agilent.SA.Application.Controls {
             _border.Visible = false;
             Controls.Add(_border);
             DesiredSize = new Size(100, 100);
+        }
+
+        /// <summary>A result of the measurement whose dictionary is given.</summary>
+        public ResultControl(IDataDictionary dataDictionary) : this() {
+            _dataDictionary = dataDictionary;
+        }
+
+        protected IDataDictionary _dataDictionary;
+
+        public IDataDictionary DataDictionary {
+            get { return _dataDictionary; }
         }
 
         public string ResultName { get; set; }
@@ -60,9 +72,14 @@ namespace Agilent.SA.Application.Controls {
                 return;
             _eventsConnected = false;
             UnInitializeEvents();
+            InActivate();
         }
 
         protected virtual void Activate() {
+        }
+
+        /// <summary>Called when the result is no longer shown.</summary>
+        protected virtual void InActivate() {
         }
 
         protected virtual void InitializeEvents() {

@@ -12,6 +12,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         }
 
         public bool ShowAnnot { get; set; }
+        /// <summary>Whether the y axis follows the graph's Y unit conversion.</summary>
+        public bool AutoYAxisUnitConversion { get; set; }
+        /// <summary>Where the scale per division and log/lin texts stand.</summary>
+        public int ScalePDivYPos { get; set; }
+        public int LogLinYPos { get; set; }
         public int XMarginLeft { get; set; }
         public int XMarginRight { get; set; }
         public int YMarginTop { get; set; }

@@ -1,0 +1,6 @@
+// Stand-in for the host's annotation of the channel power graph.
+namespace Agilent.SA.Graph.ChannelPower {
+    public class ChpAnnotation {
+        public ChpXAxisAnnotation XAxis { get; } = new ChpXAxisAnnotation();
+    }
+}

@@ -1,0 +1,182 @@
+// Stand-in for the host's channel power graph: a spectrum display (start..stop frequency, reference
+// level and scale) with the channel's band drawn as a box or arrows, the x dB band of OBW, its
+// annotation texts and marker readout. The designer settings it is given are kept.
+using System;
+using System.Drawing;
+using Agilent.SA.Graph.DrawEngine;
+
+namespace Agilent.SA.Graph.ChannelPower {
+    [System.ComponentModel.DesignerCategory("")]
+    public class ChpGraph : DisplayBase {
+        public ChpGraph() : base(6) {
+            for (int i = 0; i < 12; i++) Markers.Add(new GraphMarker { Label = (i + 1).ToString(), Mode = Agilent.SA.InstInterfaces.MarkerMode.Off });
+        }
+
+        public ChpAnnotation Annotation { get; } = new ChpAnnotation();
+        public ChpBarGraph DrawBarGraph { get; } = new ChpBarGraph();
+        public ObwXdBBarGraph DrawObwXdBBarGraph { get; } = new ObwXdBBarGraph();
+        public MarkerReadOut MarkerReadOut { get; } = new MarkerReadOut();
+        public MarkerResults MarkerResults { get; } = new MarkerResults();
+        public YUnitConversion YUnitConversion { get; } = new YUnitConversion();
+        public TextDisplay RefOffset { get; } = new TextDisplay("Ref Offst", "dB") { Visible = false };
+
+        public double Rbw { get; set; }
+        public double Vbw { get; set; }
+        public double SweepTime { get; set; }
+        public double Attenuation { get; set; }
+
+        public double StartFreq { get { return XStart; } set { XStart = value; RequestRedraw(); } }
+        public double StopFreq { get { return XStop; } set { XStop = value; RequestRedraw(); } }
+
+        /// <summary>Sets the x range from {start, stop} and redraws.</summary>
+        public void SetStartStopFreq(double[] startStop) {
+            SetStartStpFreqWithoutRefresh(startStop);
+            RequestRedraw();
+        }
+
+        public void SetStartStpFreqWithoutRefresh(double[] startStop) {
+            XStart = startStop[0];
+            XStop = startStop[1];
+        }
+
+        public void RefreshDisplay(RefreshType type) { RequestRedraw(); }
+
+        public void RefreshDisplay(Xsa.Presentation.DrawEngineBase.RefreshType type) { RequestRedraw(); }
+
+        /// <summary>Takes in the annotation settings changed since the last draw.</summary>
+        public void UpdateConfig() { RequestRedraw(); }
+
+        // A marker is drawn while it is on, where it stands on its trace.
+        protected override bool IsMarkerShown(GraphMarker marker) {
+            if (marker.Mode == Agilent.SA.InstInterfaces.MarkerMode.Off) return false;
+            GraphTrace t = marker.TraceData;
+            if (t != null && t.Data != null && t.Data.Length > 1)
+                marker.X = XStart + (XStop - XStart) * Math.Max(0, Math.Min(t.Data.Length - 1, marker.XIndex)) / (t.Data.Length - 1);
+            return true;
+        }
+
+        public event EventHandler SelectMarkerNumChanged;
+        public event EventHandler SelectMarkerXChanged;
+
+        protected void OnSelectMarkerNumChanged() { SelectMarkerNumChanged?.Invoke(this, EventArgs.Empty); }
+        protected void OnSelectMarkerXChanged() { SelectMarkerXChanged?.Invoke(this, EventArgs.Empty); }
+
+        protected override void OnDrawAfterData(DrawTraceEventArgs e) {
+            base.OnDrawAfterData(e);
+            Rectangle r = Graticule.DrawArea;
+            double span = XStop - XStart;
+            if (span <= 0 || r.Width < 1) return;
+            Func<double, float> px = x => (float)(r.Left + (x - XStart) / span * r.Width);
+            if (DrawBarGraph.Visible) {
+                using (Pen p = new Pen(Color.LimeGreen, 2)) {
+                    foreach (ResultsPerCarrier c in DrawBarGraph.ResultsPerCarrierList) {
+                        float lo = px(c.X - c.ReferenceBw / 2), hi = px(c.X + c.ReferenceBw / 2);
+                        if (DrawBarGraph.BarVisible) e.Graphics.DrawRectangle(p, lo, r.Top + r.Height / 3, Math.Max(1, hi - lo), r.Height * 2 / 3);
+                        if (DrawBarGraph.ArrowVisible) {
+                            e.Graphics.DrawLine(p, lo, r.Top + r.Height / 4, lo, r.Bottom);
+                            e.Graphics.DrawLine(p, hi, r.Top + r.Height / 4, hi, r.Bottom);
+                            e.Graphics.DrawLine(p, lo, r.Top + r.Height / 4, hi, r.Top + r.Height / 4);
+                        }
+                    }
+                }
+            }
+            if (DrawObwXdBBarGraph.Visible) {
+                XdBBoundaryResults x = DrawObwXdBBarGraph.XdBBoundaryResults;
+                using (Pen p = new Pen(Color.Cyan)) {
+                    float lo = px(x.X - x.ReferenceBw / 2), hi = px(x.X + x.ReferenceBw / 2);
+                    e.Graphics.DrawLine(p, lo, r.Top, lo, r.Bottom);
+                    e.Graphics.DrawLine(p, hi, r.Top, hi, r.Bottom);
+                }
+            }
+            if (!AnnotationOn) return;
+            using (Brush b = new SolidBrush(Color.White)) {
+                ChpXAxisAnnotation a = Annotation.XAxis;
+                float y = r.Bottom + 4 + Font.Height;
+                foreach (TextDisplay t in new[] { a.Rbw, a.Vbw, a.SweepTime }) {
+                    if (!t.Visible) continue;
+                    string text = t.UseExternalFormat ? t.Name + " " + t.FormatedString : t.Name + " " + FormatX(t == a.SweepTime ? 0 : t.Value).Split(' ')[0];
+                    e.Graphics.DrawString(text, Font, b, r.Left, y);
+                    y += Font.Height;
+                }
+                if (MarkerReadOut.FirstLineText.UseExternalFormat)
+                    e.Graphics.DrawString(MarkerReadOut.FirstLineText.FormatedString + " " + MarkerReadOut.SecondLineText.FormatedString, Font, b, r.Right - 220, 2);
+            }
+        }
+
+        // Designer settings of the draw engine, kept as given.
+        public bool AnnIsLinesTopAuto { get; set; }
+        public Color AnnXColor { get; set; }
+        public NumberType AnnXNumberType { get; set; }
+        public string AnnXTitle { get; set; }
+        public bool AnnXVisible { get; set; }
+        public bool AnnXYIsForeColor { get; set; }
+        public Color AnnYColor { get; set; }
+        public NumberType AnnYNumberType { get; set; }
+        public string AnnYTitle { get; set; }
+        public bool AnnYVisible { get; set; }
+        public BorderType BorderStyle { get; set; }
+        public string[] DataAsStrings { get; set; }
+        public int DataCount { get; set; }
+        public string DataXUnit { get; set; }
+        public string DataYUnit { get; set; }
+        public int DebugMask { get; set; }
+        public string DebugName { get; set; }
+        public Color DrawAltColor { get; set; }
+        public BarDrawType DrawBarType { get; set; }
+        public Color DrawColor { get; set; }
+        public GraphDrawType DrawGraphType { get; set; }
+        public DrawLimitType DrawLimit { get; set; }
+        public float DrawLineWidth { get; set; }
+        public PointDrawType DrawPointType { get; set; }
+        public int DrawShapeSize { get; set; }
+        public ShapeDrawType DrawShapeType { get; set; }
+        public Color DrawSymColor { get; set; }
+        public StateType DrawSymPilotShape { get; set; }
+        public float DrawSymPilotSize { get; set; }
+        public StateType DrawSymStateShape { get; set; }
+        public float DrawSymStateSize { get; set; }
+        public SymbolDrawType DrawSymType { get; set; }
+        public bool GraticuleOn { get; set; }
+        public Color GridBackColor { get; set; }
+        public Color GridBorderColor { get; set; }
+        public float GridBorderLineWidth { get; set; }
+        public BorderType GridBorderStyle { get; set; }
+        public Color GridColor { get; set; }
+        public float GridLineWidth { get; set; }
+        public string[] GridText { get; set; }
+        public bool GridVisible { get; set; }
+        public GridDrawType GridXLineType { get; set; }
+        public double GridXMaxDecades { get; set; }
+        public short GridXTicks { get; set; }
+        public GridDrawType GridYLineType { get; set; }
+        public short GridYTicks { get; set; }
+        public bool IsCustomerMarker { get; set; }
+        public bool IsRefreshOnChanged { get; set; }
+        public Color MkrColor { get; set; }
+        public bool MkrIsOnDataPoint { get; set; }
+        public MkrShapeType MkrShape { get; set; }
+        public bool MkrVisible { get; set; }
+        public int MkrsCount { get; set; }
+        public bool MkrsIsAnnotVisible { get; set; }
+        public bool MkrsIsCustom { get; set; }
+        public bool MkrsIsKeyEnable { get; set; }
+        public bool MkrsIsMouseEnable { get; set; }
+        public float MkrsLineWidth { get; set; }
+        public short NumHDisplayLines { get; set; }
+        public int NumPoints { get; set; }
+        public XCoordType SclXCoordinate { get; set; }
+        public double SclXDataMax { get; set; }
+        public double SclXDataMin { get; set; }
+        public XAxisType SclXStyle { get; set; }
+        public YCoordType SclYCoordinate { get; set; }
+        public double SclYMax { get; set; }
+        public double SclYMin { get; set; }
+        public YAxisType SclYStyle { get; set; }
+        public short SelectedMarker { get; set; }
+        public int SelectedTrace { get; set; }
+        public Font TitleFont { get; set; }
+        public Font ValueFont { get; set; }
+        public ScaleType XScale { get; set; }
+        public ScaleType YScale { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for the host's BorderType enum: the border a display or its grid is drawn with.
+namespace Agilent.SA.Graph.DrawEngine {
+    public enum BorderType {
+        Etched,
+        None,
+        Outset,
+        Single,
+        SolidLine,
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for the host's DrawLimitType enum: how limit lines are drawn.
+namespace Agilent.SA.Graph.DrawEngine {
+    public enum DrawLimitType {
+        NoLimitCheck,
+        None,
+        Normal,
+        NotActive,
+        SingleLine,
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for the host's MkrShapeType enum: the shape of a marker.
+namespace Agilent.SA.Graph.DrawEngine {
+    public enum MkrShapeType {
+        ArrowDown,
+        Left,
+        Triangle,
+        TriangleDown,
+    }
+}

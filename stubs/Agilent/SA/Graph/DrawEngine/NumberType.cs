@@ -1,0 +1,10 @@
+// Stand-in for the host's NumberType enum: how axis numbers are written.
+namespace Agilent.SA.Graph.DrawEngine {
+    public enum NumberType {
+        Auto,
+        General,
+        Int,
+        Linear,
+        Numeric,
+    }
+}

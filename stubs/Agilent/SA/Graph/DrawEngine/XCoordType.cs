@@ -1,0 +1,8 @@
+// Stand-in for the host's XCoordType enum: what the x axis coordinates are.
+namespace Agilent.SA.Graph.DrawEngine {
+    public enum XCoordType {
+        Frequency,
+        ID,
+        Linear,
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host's YCoordType enum: what the y axis coordinates are.
+namespace Agilent.SA.Graph.DrawEngine {
+    public enum YCoordType {
+        Absolute,
+        Linear,
+    }
+}

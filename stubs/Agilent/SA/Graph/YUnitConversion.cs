@@ -1,0 +1,23 @@
+// Stand-in for the host's Y unit conversion of a graph: the unit its values are shown in, taken from an amplitude unit setting.
+using System;
+using Agilent.SA.Types;
+
+namespace Agilent.SA.Graph {
+    public class YUnitConversion {
+        public YUnitType CurrentUnit { get; set; }
+
+        public bool IsLogUnit { get { return CurrentUnit.ToString().StartsWith("dB", StringComparison.Ordinal); } }
+
+        public bool IsLinUnit { get { return !IsLogUnit; } }
+
+        /// <summary>The Y unit named like an amplitude unit value (dBm, dBmV, V, W, ...); dBm when none is.</summary>
+        public YUnitType ConvertToYUnitType(object unit) {
+            string name = Convert.ToString(unit);
+            foreach (YUnitType t in Enum.GetValues(typeof(YUnitType)))
+                if (string.Equals(t.ToString(), name, StringComparison.OrdinalIgnoreCase)) return t;
+            if (name != null && name.EndsWith("W", StringComparison.Ordinal)) return YUnitType.W;
+            if (name != null && name.EndsWith("V", StringComparison.Ordinal)) return YUnitType.V;
+            return YUnitType.dBm;
+        }
+    }
+}

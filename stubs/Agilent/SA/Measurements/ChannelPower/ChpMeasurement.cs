@@ -1,0 +1,11 @@
+// Stand-in for the host's channel power measurement: the channel power and its density in the integration bandwidth around the center frequency.
+namespace Agilent.SA.Measurements.ChannelPower {
+    public class ChpMeasurement : ChpMeasurementBase {
+        public ChpMeasurement() : this(MeasMode.Spectrum) {
+        }
+
+        public ChpMeasurement(MeasMode mode) : base(mode, 3e6, 2e6) {
+            Start();
+        }
+    }
+}

@@ -1,0 +1,124 @@
+// Stand-in for the host's base of the channel power family (channel power, occupied bandwidth):
+// a swept measurement whose spectrum trace comes from the swept engine across the set span, with
+// the result trace array, trace holders and lock that the views read. Each change of a setting
+// sweeps again and recomputes the results from the new trace.
+using System;
+using System.Collections.Generic;
+using Agilent.SA.InstInterfaces;
+using Keysight.SA.Data;
+
+namespace Agilent.SA.Measurements.ChannelPower {
+    public class ChpMeasurementBase : GPSAMeasurement {
+        private readonly object _syncRoot = new object();
+        private readonly List<IDataObject> _settings = new List<IDataObject>();
+        private bool _computing;
+
+        public ChpMeasurementBase(MeasMode mode, double span, double integBw) {
+            IDataDictionary d = DataDictionary;
+            GpsaParameters.Enum(d, "MeasMode", mode);
+            ((IFrequencyParameter)d["Center Frequency"]).Value = 1e9;
+            ((IFrequencyParameter)d["Span"]).Value = span;
+            GpsaParameters.Freq(d, "Center Frequency UI", 1e9, GpsaParameters.MinFrequency, GpsaParameters.MaxFrequency);
+            GpsaParameters.Freq(d, "Integ BW", integBw, 100, 2e9);
+            GpsaParameters.Enum(d, "PSD Unit", Agilent.SA.Types.PowerSpectralDensityUnit.PerMHz);
+            GpsaParameters.Bool(d, "DirtyMarker", false);
+            GpsaParameters.Bool(d, "GateView", false);
+            GpsaParameters.Bool(d, "Limit State", false);
+            GpsaParameters.Bool(d, "PassFailStatus", true);
+            GpsaParameters.Bool(d, "Black PassFail", false);
+            GpsaParameters.Bool(d, "ResultDataReady", false);
+            GpsaParameters.Bool(d, "BarGraphOnOff", true);
+            GpsaParameters.Bool(d, "PSD Limit Fail", false);
+            GpsaParameters.Bool(d, "Power Limit Fail", false);
+            GpsaParameters.Double(d, "ChannelPowerResult", double.NaN, double.MinValue, double.MaxValue);
+            GpsaParameters.Double(d, "PowerSpecralDensityResult", double.NaN, double.MinValue, double.MaxValue);
+            GpsaParameters.Time(d, "GateViewSweepTime", 0.001, 1e-6, 6000);
+            GpsaParameters.Time(d, "GateViewStartTime", 0, -1, 6000);
+            d["ResultTraceArray"] = new SAListParameterArray<float>("ResultTraceArray", 1);
+            d["GateViewTrace"] = new SAListParameter<float>("GateViewTrace");
+            d["GateSyncTrace"] = new SAListParameter<float>("GateSyncTrace");
+            ResultTraceHolder = new TraceHolder();
+            ZeroSpanTraceHolder = new ZeroSpanTraceHolder();
+        }
+
+        public object SyncRoot { get { return _syncRoot; } }
+        public TraceHolder ResultTraceHolder { get; private set; }
+        public ZeroSpanTraceHolder ZeroSpanTraceHolder { get; private set; }
+        public ChpMarkerDataHandler MarkerHandler { get; protected set; }
+
+        /// <summary>Subscribes to every setting so each change sweeps again; call last in a constructor.</summary>
+        protected void Start() {
+            IDataDictionary d = DataDictionary;
+            foreach (string name in new List<string>(((DataDictionary)d).Names)) {
+                IParameter p = d[name] as IParameter;
+                if (p == null || IsResult(name)) continue;
+                p.AfterValueChanged += (s, e) => Compute();
+                _settings.Add(p);
+            }
+            MarkerHandler = new ChpMarkerDataHandler(this);
+            RememberPresets();
+            Compute();
+        }
+
+        protected virtual bool IsResult(string name) {
+            return name.EndsWith("Result", StringComparison.Ordinal) || name.EndsWith("Fail", StringComparison.Ordinal)
+                || name == "ResultDataReady" || name == "PassFailStatus" || name == "Average Counter" || name.EndsWith("Trace", StringComparison.Ordinal);
+        }
+
+        private void RememberPresets() {
+            GpsaParameters.RememberPresets(DataDictionary);
+        }
+
+        /// <summary>Sweeps the spectrum from the settings and computes the results from its trace.</summary>
+        public void Compute() {
+            if (_computing) return;
+            _computing = true;
+            try {
+                lock (_syncRoot) {
+                    Engine.Sweep();
+                    Agilent.SA.Spectrum.SpectrumTrace trace = Engine.Traces[0];
+                    double[] data = trace.Data;
+                    float[] values = new float[data.Length];
+                    for (int i = 0; i < data.Length; i++) values[i] = (float)data[i];
+                    IDataDictionary d = DataDictionary;
+                    ResultTraceHolder.NumberOfPoints = data.Length;
+                    ResultTraceHolder.ValidNumberOfPoints = data.Length;
+                    ResultTraceHolder.StartFrequency = ((IFrequencyParameter)d["Start Frequency"]).Value;
+                    ResultTraceHolder.Span = ((IFrequencyParameter)d["Span"]).Value;
+                    ((SAListParameterArray<float>)d["ResultTraceArray"])[0].Value = values;
+                    ComputeResults(data, ResultTraceHolder.StartFrequency, ResultTraceHolder.Span);
+                    ((IBooleanParameter)d["ResultDataReady"]).Value = true;
+                }
+            } finally {
+                _computing = false;
+            }
+        }
+
+        /// <summary>The results of this measurement from the swept trace (dBm a point, from start across span).</summary>
+        protected virtual void ComputeResults(double[] dbm, double start, double span) {
+            IDataDictionary d = DataDictionary;
+            double center = ((IFrequencyParameter)d["Center Frequency"]).Value;
+            double integ = ((IFrequencyParameter)d["Integ BW"]).Value;
+            double power = BandPower(dbm, start, span, center - integ / 2, center + integ / 2);
+            ((IDoubleParameter)d["ChannelPowerResult"]).Value = power;
+            ((IDoubleParameter)d["PowerSpecralDensityResult"]).Value = power - 10 * Math.Log10(integ);
+        }
+
+        /// <summary>
+        /// The power (dBm) in lo..hi: each point's power, taken as spread over the resolution
+        /// bandwidth, summed over the points' spacing.
+        /// </summary>
+        protected double BandPower(double[] dbm, double start, double span, double lo, double hi) {
+            int n = dbm.Length;
+            if (n < 2 || span <= 0) return n == 0 ? double.NaN : dbm[0];
+            double rbw = ((IFrequencyParameter)DataDictionary["Resolution Band Width"]).Value;
+            double step = span / (n - 1), sum = 0;
+            for (int i = 0; i < n; i++) {
+                double f = start + step * i;
+                if (f < lo || f > hi) continue;
+                sum += Math.Pow(10, dbm[i] / 10) * step / rbw;
+            }
+            return sum > 0 ? 10 * Math.Log10(sum) : -200;
+        }
+    }
+}

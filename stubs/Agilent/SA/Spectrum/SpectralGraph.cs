@@ -1,0 +1,39 @@
+// Stand-in for the host's spectral (and zero span) graph of the gate view: the channel power
+// graph's drawing, with the gate's start, stop and reference lines over the time axis.
+using System.Drawing;
+using Agilent.SA.Graph;
+using Agilent.SA.Graph.ChannelPower;
+using Agilent.SA.Graph.DrawEngine;
+
+namespace Agilent.SA.Spectrum {
+    [System.ComponentModel.DesignerCategory("")]
+    public class SpectralGraph : ChpGraph {
+        public GraphLine StartLine { get; } = new GraphLine();
+        public GraphLine StopLine { get; } = new GraphLine();
+        public GraphLine RefLine { get; } = new GraphLine();
+        public GraphLine Ref2Line { get; } = new GraphLine();
+        public bool IsKeyTranslateEnable { get; set; }
+        public double ZeroSpanStartTime { get; set; }
+
+        /// <summary>The first trace, the one the gate view updates.</summary>
+        public GraphTrace SelectedTraceData { get { return Traces[0]; } }
+
+        public double[] StartStopFreq {
+            get { return new[] { StartFreq, StopFreq }; }
+            set { SetStartStopFreq(value); }
+        }
+
+        protected override void OnDrawAfterData(DrawTraceEventArgs e) {
+            base.OnDrawAfterData(e);
+            Rectangle r = Graticule.DrawArea;
+            if (SweepTime <= 0 || r.Width < 1) return;
+            using (Pen p = new Pen(Color.LimeGreen)) {
+                foreach (GraphLine l in new[] { StartLine, StopLine, RefLine, Ref2Line }) {
+                    if (!l.Visible) continue;
+                    float x = (float)(r.Left + (l.Value - ZeroSpanStartTime) / SweepTime * r.Width);
+                    e.Graphics.DrawLine(p, x, r.Top, x, r.Bottom);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host's power spectral density unit: the bandwidth a density result is given in.
+namespace Agilent.SA.Types {
+    public enum PowerSpectralDensityUnit {
+        PerHz,
+        PerMHz,
+    }
+}
