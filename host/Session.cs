@@ -36,6 +36,12 @@ namespace MeasHost {
                 // P3 EMI and monitoring
 
                 // P4 noise figure, analog demod and IQ
+                { "WaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
+                { "IQAnalyzerWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
+                { "McWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
+                { "PhaseNoiseWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
+                { "TdscdmaWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
+                { "Cdma1xevWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
 
                 // P5 cdma2000 and 1xEV-DO
 
@@ -74,6 +80,10 @@ namespace MeasHost {
         public void Open(string containerName) {
             Type type = ContainerTypes().First(t => t.Name == containerName);
             Measurement = Measurements[containerName]();
+            // The application the measurement belongs to, as the panels ask the application container for it.
+            ApplicationContainer apps = InstrumentServiceProvider.GetService<IApplicationContainer>() as ApplicationContainer;
+            if (apps != null)
+                apps.CurrentApplication = new ModeApplication(Measurement, (Measurement as MeasurementBase)?.ApplicationName ?? "SA");
             Container = (MeasurementViewContainer)Activator.CreateInstance(type, Measurement, View);
             View.ShowMeasurementView(Container);
         }

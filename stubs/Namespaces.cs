@@ -107,3 +107,13 @@ namespace Keysight.SA.GpsaTypes { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Graph.DrawEngine { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Graph.Presentation { internal static class NamespaceMarker { } }
 namespace Keysight.SA.InstConfInterfaces { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Utils.Attributes { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.Commands { internal static class NamespaceMarker { } }
+namespace Agilent.SA.IntWindow { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Layout.Shared { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Licensing { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.Argument { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.Interfaces { internal static class NamespaceMarker { } }
+namespace Keysight.SA.UILib { internal static class NamespaceMarker { } }
+namespace Xsa.Measurement.Core { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UIFramework { internal static class NamespaceMarker { } }

@@ -1,6 +1,7 @@
 using System;
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Application.ResourceCatalog.files;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 using Agilent.SA.Vsa;

@@ -11,6 +11,7 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Application.Controls;
 using Agilent.SA.Measurements;
 using Xsa.Measurement.Core;
+using IDataObject = Keysight.SA.Data.IDataObject;
 namespace Agilent.SA.Measurements.Waveform
 {
 	[DesignerCategory("")]

@@ -54,6 +54,13 @@ namespace Agilent.SA.AppCommon {
         Toggle,
         TypicalStyle,
         ValueChangesOnActivation,
-        ValueEditor
+        ValueEditor,
+        Action,
+        AdvancedActiveFunctionStyle,
+        CombinedNumericState,
+        HoldNumberAutoRight,
+        HoldNumberLeftAutoRight,
+        Universal,
+        NumberFollowsButton
     }
 }

@@ -56,5 +56,12 @@ namespace Agilent.SA.AppCommon {
         normal,
         oneState,
         verticalButton,
+        BranchNextLineReadbackAndPrevLineReadback,
+        BranchWithEnableAndReadback,
+        BranchWithNextLineReadback,
+        Complete,
+        Indirect,
+        Regular,
+        Universal
     }
 }

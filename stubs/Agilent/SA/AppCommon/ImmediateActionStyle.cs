@@ -71,5 +71,17 @@ namespace Agilent.SA.AppCommon {
         oneState,
         radio,
         twoState,
+        DefaultImmediateActionStyle,
+        DiscreteWord,
+        MRU,
+        PreferredAlterenate,
+        PreferredChoice,
+        Regular,
+        Select,
+        ToggleSelectable,
+        Universal,
+        StandardSupplemental,
+        StandardTwoLineSupplemental,
+        DropArrow
     }
 }

@@ -37,5 +37,9 @@ namespace Agilent.SA.AppCommon {
         UpArrow,
         ValueChangesOnActivation,
         enumeric,
+        OneOfNBranch,
+        OneOfNBranchWithReadback,
+        OneOfNBranchWithoutHeaderOnNextLineAndReadback,
+        Regular
     }
 }

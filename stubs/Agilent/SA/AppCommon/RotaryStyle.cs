@@ -42,5 +42,11 @@ namespace Agilent.SA.AppCommon {
         ValueOn,
         WindowsCheckbox,
         twoPosition,
+        AutoOneOfNBranch,
+        DefaultRotaryStyle,
+        ListPopup,
+        Universal,
+        Detent,
+        ListSelect
     }
 }

@@ -11,6 +11,11 @@ namespace Agilent.SA.Application {
             public const string Position = "Position";
         }
 
+        /// <summary>The English text of a message (the catalogs here hold English only).</summary>
+        public static string GetEnglishMessage(string message) {
+            return message;
+        }
+
         /// <summary>The label of a SoftpanelKeys key; a message text from a catalog comes back as given.</summary>
         public static string GetMessage(string message) {
             if (string.IsNullOrEmpty(message)) {

@@ -6,6 +6,18 @@ namespace Agilent.SA.Application {
         public bool Auto { get; set; }
         public IBooleanParameter SelectedBooleanParameter { get; set; }
 
+        /// <summary>The rotary style, when the key was given one in place of a one-of-N branch style.</summary>
+        public Agilent.SA.AppCommon.RotaryStyle? RotaryStyle { get; private set; }
+
+        System.Enum IAutoOneOfNSoftKeyInfo.ButtonStyle {
+            get { return RotaryStyle.HasValue ? (System.Enum)RotaryStyle.Value : ButtonStyle; }
+            set {
+                if (value is Agilent.SA.AppCommon.OneOfNBranchStyle)
+                    ButtonStyle = (Agilent.SA.AppCommon.OneOfNBranchStyle)value;
+                RotaryStyle = value as Agilent.SA.AppCommon.RotaryStyle?;
+            }
+        }
+
         public override string StateText {
             get {
                 bool auto = SelectedBooleanParameter != null ? SelectedBooleanParameter.Value : Auto;

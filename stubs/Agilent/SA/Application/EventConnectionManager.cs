@@ -8,6 +8,10 @@ namespace Agilent.SA.Application {
         private readonly List<KeyValuePair<IDataObject, EventHandler>> _entries = new List<KeyValuePair<IDataObject, EventHandler>>();
         private bool _connected;
 
+        public bool IsConnected {
+            get { return _connected; }
+        }
+
         public void Add(IDataObject param, EventHandler handler) {
             if (param == null || handler == null)
                 return;

@@ -2,5 +2,6 @@
 namespace Agilent.SA.Application {
     public interface IApplication {
         IMeasurement CurrentMeasurement { get; }
+        ApplicationInfo ApplicationInfo { get; }
     }
 }

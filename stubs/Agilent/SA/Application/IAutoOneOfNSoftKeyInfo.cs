@@ -2,6 +2,8 @@
 namespace Agilent.SA.Application {
     public interface IAutoOneOfNSoftKeyInfo : IOneOfNBranchSoftKeyInfo {
         bool Auto { get; set; }
+        // The key's look: a one-of-N branch style, or a rotary style for a key that steps through its choices.
+        new System.Enum ButtonStyle { get; set; }
         Keysight.SA.Data.IBooleanParameter SelectedBooleanParameter { get; set; }
     }
 }

@@ -51,6 +51,28 @@ namespace Agilent.SA.Application {
         public string SupplementalText { get { return Line(_supplemental, 0); } set { SetLine(_supplemental, 0, value); } }
         public string SupplementalText2 { get { return Line(_supplemental, 1); } set { SetLine(_supplemental, 1, value); } }
 
+        /// <summary>The error a press of the key posts while it is disabled.</summary>
+        public void SetDisabledMessage(int errorNumber, string message) {
+            DisabledErrorNumber = errorNumber;
+            DisabledMessage = message;
+        }
+
+        public int DisabledErrorNumber { get; private set; }
+        public string DisabledMessage { get; private set; }
+
+        public void SetPropertiesFromResource(string prefix, System.Resources.ResourceManager resources) {
+            string[] names = { "Label", "Label2", "Label3" };
+            System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string>();
+            foreach (string name in names) {
+                string text = resources.GetString(prefix + name);
+                if (text == null)
+                    break;
+                lines.Add(text);
+            }
+            if (lines.Count > 0)
+                SetMultilineLabels(lines.ToArray());
+        }
+
         public void SetMultilineLabels(params string[] labels) {
             SetLines(_labels, labels);
             UpdateSoftKeyLabels();

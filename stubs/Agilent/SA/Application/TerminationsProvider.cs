@@ -6,6 +6,26 @@ namespace Agilent.SA.Application {
     public class TerminationsProvider {
         protected IDataDictionary _data;
 
+        /// <summary>The unit choices of one parameter: labels shown, suffixes entered, and the default.</summary>
+        public class TerminationSet {
+            public string[] displayTerms;
+            public string[] actualTerms;
+            public string defaultTerm;
+
+            public TerminationSet(string[] displayTerms, string[] actualTerms, string defaultTerm) {
+                this.displayTerms = displayTerms;
+                this.actualTerms = actualTerms;
+                this.defaultTerm = defaultTerm;
+            }
+        }
+
+        public static readonly TerminationSet TermDbm = new TerminationSet(new[] { "dBm" }, new[] { "dBm" }, "dBm");
+        public static readonly TerminationSet TermVoltsOnly = new TerminationSet(new[] { "V", "mV", "uV" }, new[] { "V", "mV", "uV" }, "V");
+        public static readonly TerminationSet TermPosDbOnly = new TerminationSet(new[] { "dB" }, new[] { "dB" }, "dB");
+        public static readonly TerminationSet TermAmPercent = new TerminationSet(new[] { "%" }, new[] { "" }, "");
+        public static readonly TerminationSet TermPmDegree = new TerminationSet(new[] { "deg" }, new[] { "" }, "");
+        public static readonly TerminationSet TermPmRadian = new TerminationSet(new[] { "rad" }, new[] { "" }, "");
+
         public TerminationsProvider(IDataDictionary data) {
             _data = data;
         }

@@ -5,6 +5,9 @@ namespace Agilent.SA.InstInterfaces {
         Band,
         Noise,
         BandPower,
-        BandDensity
+        BandDensity,
+        Density = BandDensity,
+        Power = BandPower,
+        OFF = Off
     }
 }

@@ -14,5 +14,7 @@ namespace Agilent.SA.InstInterfaces {
         T SafeGet<T>(string name);
         T SafeGetIfExists<T>(string name);
         T SafeGetValue<T>(string name);
+        // Raised after the measurement's settings went back to their presets.
+        event System.EventHandler Presetted;
     }
 }

@@ -2,5 +2,7 @@
 namespace Agilent.SA.InstInterfaces {
     public interface ISystemDataService {
         object this[string name] { get; }
+        // The instrument-wide data (input port, themes, platform database ...).
+        IDataDictionary DataDictionary { get; }
     }
 }

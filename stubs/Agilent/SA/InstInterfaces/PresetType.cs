@@ -1,6 +1,7 @@
 // Stand-in for the host's PresetType enum: the choices the code names.
 namespace Agilent.SA.InstInterfaces {
     public enum PresetType {
-        Mode
+        Mode,
+        Measurement
     }
 }

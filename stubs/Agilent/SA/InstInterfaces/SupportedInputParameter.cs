@@ -4,5 +4,7 @@ namespace Agilent.SA.InstInterfaces {
         public SupportedInputParameter(bool supportsBbiq) { SupportsBBIQ = supportsBbiq; }
 
         public bool SupportsBBIQ { get; private set; }
+        /// <summary>No external mixer is attached to this stand-in.</summary>
+        public bool SupportsExtMixer { get { return false; } }
     }
 }

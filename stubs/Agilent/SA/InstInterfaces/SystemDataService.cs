@@ -19,7 +19,12 @@ namespace Agilent.SA.InstInterfaces {
             platform["AttenuatorAvailable"] = true;
             platform["FrequencyCounterAvailable"] = true;
             platform["ZeroSpanAvailable"] = true;
+            platform["IFGainAvailable"] = true;
             _data["PlatformDatabase"] = platform;
+        }
+
+        public IDataDictionary DataDictionary {
+            get { return _data; }
         }
 
         /// <summary>The entry, or null when there is none.</summary>

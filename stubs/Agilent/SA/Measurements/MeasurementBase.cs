@@ -22,6 +22,8 @@ namespace Agilent.SA.Measurements {
         public IDataDictionary DataDictionary { get { return _data; } }
         public Hashtable ParamGroups { get { return _paramGroups; } }
         public object DisplaySyncRoot { get { return _displaySyncRoot; } }
+        /// <summary>The name of the application (mode) the measurement belongs to.</summary>
+        public virtual string ApplicationName { get { return "SA"; } }
 
         public event EventHandler CounterSurpassed;
 
@@ -33,6 +35,7 @@ namespace Agilent.SA.Measurements {
         /// <summary>Restore Meas Defaults: every setting back to its preset.</summary>
         public virtual void Preset() {
             GpsaParameters.Preset(_data);
+            _data.OnPresetted();
         }
 
         protected void OnCounterSurpassed() {

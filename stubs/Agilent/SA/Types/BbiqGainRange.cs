@@ -4,6 +4,10 @@ namespace Agilent.SA.Types {
         Zero,
         One,
         Two,
-        Three
+        Three,
+        Gain0_dBmVertical = Zero,
+        Gain6_dBmVertical = One,
+        Gain12_dBmVertical = Two,
+        Gain18_dBmVertical = Three
     }
 }

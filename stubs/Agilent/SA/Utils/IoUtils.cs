@@ -22,6 +22,14 @@ namespace Agilent.SA.Utils {
         public static bool IsFrequencyCountAvailable { get { return Has("FrequencyCounterAvailable"); } }
         public static bool IsLOCanSweep { get { return Has("LOCanSweep"); } }
 
+        /// <summary>Whether the IF gain can be set (a platform feature).</summary>
+        public static bool IFGainIsAvailable { get { return Has("IFGainAvailable"); } }
+
+        /// <summary>The instrument's signal input selection (RF, external mixer, baseband I/Q ...).</summary>
+        public static IEnumParameter InputPort {
+            get { return (IEnumParameter)SystemData["Input Port"]; }
+        }
+
         public static bool FeGainAvailable() { return Has("FrontEndGainAvailable"); }
 
         public static bool ZeroSpanAvailable() { return Has("ZeroSpanAvailable"); }

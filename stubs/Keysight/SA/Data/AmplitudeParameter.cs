@@ -9,6 +9,8 @@ namespace Keysight.SA.Data {
 
         public IAmplitudeUnitParameter AmplitudeUnit { get; set; }
         public IImpedanceParameter Impedance { get; set; }
+        /// <summary>The unit the value is held in (dBm unless set).</summary>
+        public AntennaAmplitudeUnit InternalUnit { get; set; }
 
         public override string FormattedValue {
             get {

@@ -54,6 +54,13 @@ namespace Keysight.SA.Data {
 
         public T SafeGetIfExists<T>(string name) { return SafeGet<T>(name); }
 
+        public event System.EventHandler Presetted;
+
+        /// <summary>Tells the subscribers that the settings went back to their presets.</summary>
+        public void OnPresetted() {
+            Presetted?.Invoke(this, System.EventArgs.Empty);
+        }
+
         // The value of the entry (a parameter's Value, or the entry itself) as T.
         public T SafeGetValue<T>(string name) {
             object value = this[name];

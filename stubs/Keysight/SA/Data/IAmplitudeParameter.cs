@@ -1,6 +1,8 @@
 // Stand-in for the host's IAmplitudeParameter: an amplitude setting, shown in the unit of its amplitude-unit parameter.
 namespace Keysight.SA.Data {
     public interface IAmplitudeParameter : IDoubleParameter {
+        // The unit the value is held in.
+        AntennaAmplitudeUnit InternalUnit { get; set; }
         IAmplitudeUnitParameter AmplitudeUnit { get; set; }
         IImpedanceParameter Impedance { get; set; }
     }

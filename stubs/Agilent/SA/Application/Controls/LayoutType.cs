@@ -7,5 +7,7 @@ namespace Agilent.SA.Application.Controls {
         Horizontal2,
         // controls side by side, widths from their DesiredSize
         HorizontalMinMax,
+        Default = Horizontal2,
+        MaxTwoControl = Horizontal2
     }
 }

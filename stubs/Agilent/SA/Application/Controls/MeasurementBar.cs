@@ -69,6 +69,9 @@ namespace Agilent.SA.Application.Controls {
             Controls.Add(_activeFunction);
         }
 
+        /// <summary>The bar's active function; the view points it at the parameter being edited.</summary>
+        public Agilent.SA.AppCommon.ActiveFunctionControl ActiveFunction { get; } = new Agilent.SA.AppCommon.ActiveFunctionControl();
+
         public MeasBarState BarState {
             get { return _barState; }
             set { _barState = value; RequestRedraw(); }

@@ -32,8 +32,13 @@ namespace Agilent.SA.Application.Controls {
         private MeasurementBar _measurementBar;
         private bool _active;
 
+        /// <summary>The designer's container: no measurement, no view.</summary>
+        public MeasurementViewContainer() : this(null, null) {
+        }
+
         public MeasurementViewContainer(IMeasurement meas, IApplicationView parentView) {
             _parentView = parentView;
+            Measurement = meas;
             _dataDictionary = meas == null ? null : meas.DataDictionary;
             if (_dataDictionary != null) {
                 if (_dataDictionary.Contains("Themes"))
@@ -52,6 +57,19 @@ namespace Agilent.SA.Application.Controls {
         #region Properties
         public IDataDictionary DataDictionary {
             get { return _dataDictionary; }
+        }
+
+        /// <summary>The measurement the container shows.</summary>
+        public IMeasurement Measurement { get; private set; }
+
+        /// <summary>Whether the container's layout follows its results as they change (kept; the layout here is fixed).</summary>
+        public bool IsDynamic { get; set; }
+
+        /// <summary>Whether the soft panels follow the active window on their own (kept).</summary>
+        public bool SoftPanelAutoControl { get; private set; }
+
+        public void SetSoftPanelAutoControl(bool state) {
+            SoftPanelAutoControl = state;
         }
 
         public IApplicationView ParentView {
@@ -152,6 +170,15 @@ namespace Agilent.SA.Application.Controls {
         protected void AddLayout(string layoutName, LayoutType layoutType, List<Control> results) {
             UseSplitterLayout();
             _resultsView.AddLayout(layoutName, layoutType, results);
+        }
+
+        protected bool FindLayout(string layoutName) {
+            UseSplitterLayout();
+            return _resultsView.FindLayout(layoutName);
+        }
+
+        protected void ActiveLayout(string layoutName) {
+            ActiveLayout(layoutName, 0);
         }
 
         protected void ActiveLayout(string layoutName, int activeWindow) {

@@ -25,6 +25,9 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string AbsStart { get { return ResourceManager.GetString("AbsStart", Culture); } }
         public static string AbsStop { get { return ResourceManager.GetString("AbsStop", Culture); } }
         public static string ACPEnhancedDynamicRange { get { return ResourceManager.GetString("ACPEnhancedDynamicRange", Culture); } }
+        public static string Advanced { get { return ResourceManager.GetString("Advanced", Culture); } }
+        public static string AdvancedTitle { get { return ResourceManager.GetString("AdvancedTitle", Culture); } }
+        public static string Alternate { get { return ResourceManager.GetString("Alternate", Culture); } }
         public static string AM { get { return ResourceManager.GetString("AM", Culture); } }
         public static string AMDemodTitle { get { return ResourceManager.GetString("AMDemodTitle", Culture); } }
         public static string AboveDL { get { return ResourceManager.GetString("AboveDL", Culture); } }
@@ -44,6 +47,7 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string AllTracesAuto { get { return ResourceManager.GetString("AllTracesAuto", Culture); } }
         public static string Amplitude { get { return ResourceManager.GetString("Amplitude", Culture); } }
         public static string AmplitudeTitle { get { return ResourceManager.GetString("AmplitudeTitle", Culture); } }
+        public static string AmplitudeYScaleTitle { get { return ResourceManager.GetString("AmplitudeYScaleTitle", Culture); } }
         public static string Amptd { get { return ResourceManager.GetString("Amptd", Culture); } }
         public static string AnalogDemodTitle { get { return ResourceManager.GetString("AnalogDemodTitle", Culture); } }
         public static string AnalogDemodTuneListen { get { return ResourceManager.GetString("AnalogDemodTuneListen", Culture); } }
@@ -62,13 +66,19 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string AutoHoldoffNormal { get { return ResourceManager.GetString("AutoHoldoffNormal", Culture); } }
         public static string AutoHoldoffTitle { get { return ResourceManager.GetString("AutoHoldoffTitle", Culture); } }
         public static string AutoInit { get { return ResourceManager.GetString("AutoInit", Culture); } }
+        public static string AutoScaling { get { return ResourceManager.GetString("AutoScaling", Culture); } }
         public static string AutoTrig { get { return ResourceManager.GetString("AutoTrig", Culture); } }
         public static string AutoTune { get { return ResourceManager.GetString("AutoTune", Culture); } }
         public static string Autorange { get { return ResourceManager.GetString("Autorange", Culture); } }
+        public static string AutoWithNextLine { get { return ResourceManager.GetString("AutoWithNextLine", Culture); } }
         public static string Average { get { return ResourceManager.GetString("Average", Culture); } }
+        public static string AverageHoldNumber { get { return ResourceManager.GetString("AverageHoldNumber", Culture); } }
         public static string AverageHoldNumberMultiLine { get { return ResourceManager.GetString("AverageHoldNumberMultiLine", Culture); } }
+        public static string AverageMode { get { return ResourceManager.GetString("AverageMode", Culture); } }
         public static string AverageType { get { return ResourceManager.GetString("AverageType", Culture); } }
         public static string AverageTypeTitle { get { return ResourceManager.GetString("AverageTypeTitle", Culture); } }
+        public static string AvgTypeTitle { get { return ResourceManager.GetString("AvgTypeTitle", Culture); } }
+        public static string Bottom { get { return ResourceManager.GetString("Bottom", Culture); } }
         public static string BW { get { return ResourceManager.GetString("BW", Culture); } }
         public static string BWAndAvgType { get { return ResourceManager.GetString("BWAndAvgType", Culture); } }
         public static string BWAndAvgTypeTitle { get { return ResourceManager.GetString("BWAndAvgTypeTitle", Culture); } }
@@ -101,6 +111,7 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string Blank { get { return ResourceManager.GetString("Blank", Culture); } }
         public static string BuildMaskFromTrace { get { return ResourceManager.GetString("BuildMaskFromTrace", Culture); } }
         public static string BuildfromTrace { get { return ResourceManager.GetString("BuildfromTrace", Culture); } }
+        public static string Center { get { return ResourceManager.GetString("Center", Culture); } }
         public static string CFStep { get { return ResourceManager.GetString("CFStep", Culture); } }
         public static string Cancel { get { return ResourceManager.GetString("Cancel", Culture); } }
         public static string Carrier { get { return ResourceManager.GetString("Carrier", Culture); } }
@@ -112,6 +123,7 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string ClearAllTraces { get { return ResourceManager.GetString("ClearAllTraces", Culture); } }
         public static string ClearTrace { get { return ResourceManager.GetString("ClearTrace", Culture); } }
         public static string ClearWrite { get { return ResourceManager.GetString("ClearWrite", Culture); } }
+        public static string CloseIn { get { return ResourceManager.GetString("CloseIn", Culture); } }
         public static string Comment { get { return ResourceManager.GetString("Comment", Culture); } }
         public static string CompensateForRBWGroupDelay { get { return ResourceManager.GetString("CompensateForRBWGroupDelay", Culture); } }
         public static string Compression { get { return ResourceManager.GetString("Compression", Culture); } }
@@ -155,12 +167,14 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string DetectorTitle { get { return ResourceManager.GetString("DetectorTitle", Culture); } }
         public static string Detectors { get { return ResourceManager.GetString("Detectors", Culture); } }
         public static string DetectorsTitle { get { return ResourceManager.GetString("DetectorsTitle", Culture); } }
+        public static string DigitalIFBw { get { return ResourceManager.GetString("DigitalIFBw", Culture); } }
         public static string DisableAll { get { return ResourceManager.GetString("DisableAll", Culture); } }
         public static string Disabled { get { return ResourceManager.GetString("Disabled", Culture); } }
         public static string DisplayLine { get { return ResourceManager.GetString("DisplayLine", Culture); } }
         public static string DisplayLines { get { return ResourceManager.GetString("DisplayLines", Culture); } }
         public static string DisplayTrace { get { return ResourceManager.GetString("DisplayTrace", Culture); } }
         public static string DoneCal { get { return ResourceManager.GetString("DoneCal", Culture); } }
+        public static string DualLoop { get { return ResourceManager.GetString("DualLoop", Culture); } }
         public static string DynamicRange { get { return ResourceManager.GetString("DynamicRange", Culture); } }
         public static string EMIAverage { get { return ResourceManager.GetString("EMIAverage", Culture); } }
         public static string Edit { get { return ResourceManager.GetString("Edit", Culture); } }
@@ -173,6 +187,7 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string EventSetupTitle { get { return ResourceManager.GetString("EventSetupTitle", Culture); } }
         public static string ExcThreshold { get { return ResourceManager.GetString("ExcThreshold", Culture); } }
         public static string ExchangeNow { get { return ResourceManager.GetString("ExchangeNow", Culture); } }
+        public static string Exp { get { return ResourceManager.GetString("Exp", Culture); } }
         public static string ExportMaskToFile { get { return ResourceManager.GetString("ExportMaskToFile", Culture); } }
         public static string Ext1Setup { get { return ResourceManager.GetString("Ext1Setup", Culture); } }
         public static string Ext2Setup { get { return ResourceManager.GetString("Ext2Setup", Culture); } }
@@ -189,6 +204,7 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string FFT { get { return ResourceManager.GetString("FFT", Culture); } }
         public static string FFTWidth { get { return ResourceManager.GetString("FFTWidth", Culture); } }
         public static string FFTWidthTitle { get { return ResourceManager.GetString("FFTWidthTitle", Culture); } }
+        public static string FilterAlpha { get { return ResourceManager.GetString("FilterAlpha", Culture); } }
         public static string FM { get { return ResourceManager.GetString("FM", Culture); } }
         public static string FMDemodTitle { get { return ResourceManager.GetString("FMDemodTitle", Culture); } }
         public static string FMTEditor { get { return ResourceManager.GetString("FMTEditor", Culture); } }
@@ -251,7 +267,10 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string IFEnvelope { get { return ResourceManager.GetString("IFEnvelope", Culture); } }
         public static string IfDithering { get { return ResourceManager.GetString("IfDithering", Culture); } }
         public static string IfGain { get { return ResourceManager.GetString("IfGain", Culture); } }
+        public static string IFGainOffset { get { return ResourceManager.GetString("IFGainOffset", Culture); } }
+        public static string IfGainTitle { get { return ResourceManager.GetString("IfGainTitle", Culture); } }
         public static string ImageProtection { get { return ResourceManager.GetString("ImageProtection", Culture); } }
+        public static string ImaginaryQ { get { return ResourceManager.GetString("ImaginaryQ", Culture); } }
         public static string ImportMaskFromFile { get { return ResourceManager.GetString("ImportMaskFromFile", Culture); } }
         public static string Impulse { get { return ResourceManager.GetString("Impulse", Culture); } }
         public static string InternalPreamp { get { return ResourceManager.GetString("InternalPreamp", Culture); } }
@@ -261,8 +280,11 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string Interpolation { get { return ResourceManager.GetString("Interpolation", Culture); } }
         public static string InterpolationTitle { get { return ResourceManager.GetString("InterpolationTitle", Culture); } }
         public static string InverseTime { get { return ResourceManager.GetString("InverseTime", Culture); } }
+        public static string IQWaveform { get { return ResourceManager.GetString("IQWaveform", Culture); } }
         public static string LANEvent { get { return ResourceManager.GetString("LANEvent", Culture); } }
         public static string LO { get { return ResourceManager.GetString("LO", Culture); } }
+        public static string LOMode { get { return ResourceManager.GetString("LOMode", Culture); } }
+        public static string LOModeTitle { get { return ResourceManager.GetString("LOModeTitle", Culture); } }
         public static string LXIAlarmTriggerTitle { get { return ResourceManager.GetString("LXIAlarmTriggerTitle", Culture); } }
         public static string LXILanTriggerTitle { get { return ResourceManager.GetString("LXILanTriggerTitle", Culture); } }
         public static string LXITrigger { get { return ResourceManager.GetString("LXITrigger", Culture); } }
@@ -293,6 +315,10 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string Lower { get { return ResourceManager.GetString("Lower", Culture); } }
         public static string LowerLeft { get { return ResourceManager.GetString("LowerLeft", Culture); } }
         public static string LowerRight { get { return ResourceManager.GetString("LowerRight", Culture); } }
+        public static string MarkerTo { get { return ResourceManager.GetString("MarkerTo", Culture); } }
+        public static string MeasTime { get { return ResourceManager.GetString("MeasTime", Culture); } }
+        public static string Min { get { return ResourceManager.GetString("Min", Culture); } }
+        public static string MixingMode { get { return ResourceManager.GetString("MixingMode", Culture); } }
         public static string MMWindowTitle { get { return ResourceManager.GetString("MMWindowTitle", Culture); } }
         public static string MWPreselAdjust { get { return ResourceManager.GetString("MWPreselAdjust", Culture); } }
         public static string MWPreselCenter { get { return ResourceManager.GetString("MWPreselCenter", Culture); } }
@@ -364,6 +390,7 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string MixerLvlRule { get { return ResourceManager.GetString("MixerLvlRule", Culture); } }
         public static string ModeSetupTitle { get { return ResourceManager.GetString("ModeSetupTitle", Culture); } }
         public static string More { get { return ResourceManager.GetString("More", Culture); } }
+        public static string Narrow { get { return ResourceManager.GetString("Narrow", Culture); } }
         public static string NDbPoints { get { return ResourceManager.GetString("NDbPoints", Culture); } }
         public static string NFE { get { return ResourceManager.GetString("NFE", Culture); } }
         public static string Neg { get { return ResourceManager.GetString("Neg", Culture); } }
@@ -404,6 +431,9 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string Operand { get { return ResourceManager.GetString("Operand", Culture); } }
         public static string OperandTitle { get { return ResourceManager.GetString("OperandTitle", Culture); } }
         public static string OperandsTitle { get { return ResourceManager.GetString("OperandsTitle", Culture); } }
+        public static string Pause { get { return ResourceManager.GetString("Pause", Culture); } }
+        public static string PhaseNoiseOptionTitle { get { return ResourceManager.GetString("PhaseNoiseOptionTitle", Culture); } }
+        public static string PhNoiseOpt { get { return ResourceManager.GetString("PhNoiseOpt", Culture); } }
         public static string PM { get { return ResourceManager.GetString("PM", Culture); } }
         public static string PMDemodTitle { get { return ResourceManager.GetString("PMDemodTitle", Culture); } }
         public static string Psd { get { return ResourceManager.GetString("Psd", Culture); } }
@@ -460,11 +490,18 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string PxiLineFormat { get { return ResourceManager.GetString("PxiLineFormat", Culture); } }
         public static string PxiSetup { get { return ResourceManager.GetString("PxiSetup", Culture); } }
         public static string QuasiPeak { get { return ResourceManager.GetString("QuasiPeak", Culture); } }
+        public static string RaisedCosine { get { return ResourceManager.GetString("RaisedCosine", Culture); } }
+        public static string RealI { get { return ResourceManager.GetString("RealI", Culture); } }
+        public static string ReferencePosition { get { return ResourceManager.GetString("ReferencePosition", Culture); } }
+        public static string RefValue { get { return ResourceManager.GetString("RefValue", Culture); } }
         public static string Relative { get { return ResourceManager.GetString("Relative", Culture); } }
         public static string RelStart { get { return ResourceManager.GetString("RelStart", Culture); } }
         public static string RelStop { get { return ResourceManager.GetString("RelStop", Culture); } }
+        public static string Repeat { get { return ResourceManager.GetString("Repeat", Culture); } }
+        public static string Resume { get { return ResourceManager.GetString("Resume", Culture); } }
         public static string RFBurst { get { return ResourceManager.GetString("RFBurst", Culture); } }
         public static string RFBurstSetupTitle { get { return ResourceManager.GetString("RFBurstSetupTitle", Culture); } }
+        public static string RfEnvelope { get { return ResourceManager.GetString("RfEnvelope", Culture); } }
         public static string RMSAverage { get { return ResourceManager.GetString("RMSAverage", Culture); } }
         public static string Radio { get { return ResourceManager.GetString("Radio", Culture); } }
         public static string Range { get { return ResourceManager.GetString("Range", Culture); } }
@@ -486,10 +523,15 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string ResumeSweep { get { return ResourceManager.GetString("ResumeSweep", Culture); } }
         public static string Right { get { return ResourceManager.GetString("Right", Culture); } }
         public static string Rms { get { return ResourceManager.GetString("Rms", Culture); } }
+        public static string RootRaisedCosine { get { return ResourceManager.GetString("RootRaisedCosine", Culture); } }
+        public static string RootShortNyquist { get { return ResourceManager.GetString("RootShortNyquist", Culture); } }
         public static string SAAccuracy { get { return ResourceManager.GetString("SAAccuracy", Culture); } }
+        public static string SampleRate { get { return ResourceManager.GetString("SampleRate", Culture); } }
         public static string SANormal { get { return ResourceManager.GetString("SANormal", Culture); } }
         public static string SelectOffset { get { return ResourceManager.GetString("SelectOffset", Culture); } }
         public static string SelectOffsetTitle { get { return ResourceManager.GetString("SelectOffsetTitle", Culture); } }
+        public static string ShortNyquist { get { return ResourceManager.GetString("ShortNyquist", Culture); } }
+        public static string SingleLoop { get { return ResourceManager.GetString("SingleLoop", Culture); } }
         public static string SNSAuto { get { return ResourceManager.GetString("SNSAuto", Culture); } }
         public static string SameAsNextPeakCriteria { get { return ResourceManager.GetString("SameAsNextPeakCriteria", Culture); } }
         public static string SameAsNextPk { get { return ResourceManager.GetString("SameAsNextPk", Culture); } }
@@ -548,7 +590,9 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string SyncSource { get { return ResourceManager.GetString("SyncSource", Culture); } }
         public static string SyncSourceTitle { get { return ResourceManager.GetString("SyncSourceTitle", Culture); } }
         public static string SyncValue { get { return ResourceManager.GetString("SyncValue", Culture); } }
+        public static string TimeAvgNum { get { return ResourceManager.GetString("TimeAvgNum", Culture); } }
         public static string TOI { get { return ResourceManager.GetString("TOI", Culture); } }
+        public static string Top { get { return ResourceManager.GetString("Top", Culture); } }
         public static string TV { get { return ResourceManager.GetString("TV", Culture); } }
         public static string TVLine { get { return ResourceManager.GetString("TVLine", Culture); } }
         public static string TVSetupTitle { get { return ResourceManager.GetString("TVSetupTitle", Culture); } }
@@ -613,8 +657,10 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string ViewBlankTitle { get { return ResourceManager.GetString("ViewBlankTitle", Culture); } }
         public static string VoltAvg { get { return ResourceManager.GetString("VoltAvg", Culture); } }
         public static string Voltage { get { return ResourceManager.GetString("Voltage", Culture); } }
+        public static string Wide { get { return ResourceManager.GetString("Wide", Culture); } }
         public static string WideBandwidth { get { return ResourceManager.GetString("WideBandwidth", Culture); } }
         public static string Wideband { get { return ResourceManager.GetString("Wideband", Culture); } }
+        public static string WideOffset { get { return ResourceManager.GetString("WideOffset", Culture); } }
         public static string Window { get { return ResourceManager.GetString("Window", Culture); } }
         public static string XAxisRelativeToTrigger { get { return ResourceManager.GetString("XAxisRelativeToTrigger", Culture); } }
         public static string XAxisScale { get { return ResourceManager.GetString("XAxisScale", Culture); } }
@@ -622,6 +668,7 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string XAxisUnit { get { return ResourceManager.GetString("XAxisUnit", Culture); } }
         public static string XOffset { get { return ResourceManager.GetString("XOffset", Culture); } }
         public static string XRelativeToCenterFreq { get { return ResourceManager.GetString("XRelativeToCenterFreq", Culture); } }
+        public static string XScaleTitle { get { return ResourceManager.GetString("XScaleTitle", Culture); } }
         public static string YAxisUnit { get { return ResourceManager.GetString("YAxisUnit", Culture); } }
         public static string YAxisUnitTitle { get { return ResourceManager.GetString("YAxisUnitTitle", Culture); } }
         public static string YOffset { get { return ResourceManager.GetString("YOffset", Culture); } }

@@ -17,6 +17,7 @@ namespace Agilent.SA.Application.ResourceCatalog.files {
 
         public static CultureInfo Culture { get; set; }
 
+        public static string Common_IFGainAutorangeWithDBus { get { return ResourceManager.GetString("Common_IFGainAutorangeWithDBus", Culture); } }
         public static string MsgXAxisUnit { get { return ResourceManager.GetString("MsgXAxisUnit", Culture); } }
         public static string MsgXAxisUnitHeader { get { return ResourceManager.GetString("MsgXAxisUnitHeader", Culture); } }
     }

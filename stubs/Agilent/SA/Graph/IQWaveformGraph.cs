@@ -1,0 +1,24 @@
+// Stand-in for the host's I/Q waveform graph: the time-domain graph with the I and Q traces and their marker values.
+using System.Globalization;
+
+namespace Agilent.SA.Graph {
+    [System.ComponentModel.DesignerCategory("")]
+    public class IQWaveformGraph : IQWaveformOrgGraph {
+        public string IString { get; set; }
+        public string QString { get; set; }
+        public string IFBWValueText { get; set; }
+        public double TimePerSampleText { get; set; }
+
+        /// <summary>Sets the graph up for a waveform: two traces (I and Q) in volts.</summary>
+        public void ConfigForWaveform() {
+            NumTraces = 2;
+            YUnit = "V";
+            XUnit = "s";
+        }
+
+        protected override string Annotation() {
+            return string.Format(CultureInfo.InvariantCulture, "IF BW {0}  {1}  Samples {2}  {3} s/pt  I {4}  Q {5}",
+                IFBWValueText, IFFilterTypeText, NumOfSamplesText, TimePerSampleText, IString, QString);
+        }
+    }
+}

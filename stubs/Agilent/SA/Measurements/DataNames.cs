@@ -1,0 +1,6 @@
+// Stand-in for the engine's names of the data dictionary entries that every measurement holds.
+namespace Agilent.SA.Measurements {
+    public static class DataNames {
+        public const string MeasConfig = "MeasConfig";
+    }
+}

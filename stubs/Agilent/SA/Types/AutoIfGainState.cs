@@ -1,7 +1,0 @@
-// Stand-in for the host's AutoIfGainState enum: the choices the code names.
-namespace Agilent.SA.Types {
-    public enum AutoIfGainState {
-        High,
-        Low
-    }
-}
