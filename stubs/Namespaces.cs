@@ -258,7 +258,9 @@ namespace Agilent.SA.Instrument.Shared.Utils { internal static class NamespaceMa
 namespace Agilent.SA.InstrumentAcquisition { internal static class NamespaceMarker { } }
 namespace Agilent.SA.InstrumentConfiguration { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Instruments { internal static class NamespaceMarker { } }
+namespace Agilent.SA.IntWindow { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Kernel { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Layout.Shared { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Lib.Data { internal static class NamespaceMarker { } }
 namespace Agilent.SA.License { internal static class NamespaceMarker { } }
 namespace Agilent.SA.LicenseServer { internal static class NamespaceMarker { } }
@@ -273,7 +275,6 @@ namespace Agilent.SA.MAC.Features { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MAC.GeneralizedMeasShared { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MAC.MeasCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MAC.Measurement.Registration { internal static class NamespaceMarker { } }
-namespace Agilent.SA.MAC.PhysicsEnums { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MAC.PresentationShared { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MAC.Rad.Measurements { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MAC.Sem.Constants { internal static class NamespaceMarker { } }
@@ -298,6 +299,7 @@ namespace Agilent.SA.MeasurementProvider { internal static class NamespaceMarker
 namespace Agilent.SA.MeasurementTypes { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.AcpMeasurement.Constants.Names { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.AcpMeasurement.Constants.UiSettings { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.Argument { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.BackwardsCompatibility { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.BluetoothDataHandlers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.BluetoothEnums { internal static class NamespaceMarker { } }
@@ -319,6 +321,7 @@ namespace Agilent.SA.Measurements.FrequencyScan.Step { internal static class Nam
 namespace Agilent.SA.Measurements.GeneralStaging { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.HarmonicsEnums { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.IF.UI { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.Interfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Interfaces.MultiCarrier { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.LTE { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Library { internal static class NamespaceMarker { } }
@@ -429,6 +432,7 @@ namespace Agilent.SA.UIDataEngines { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UIFramework { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UIUtils { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Util { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Utils.Attributes { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.CommandLine { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.Core { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.Drawing { internal static class NamespaceMarker { } }
@@ -576,6 +580,7 @@ namespace Keysight.SA.UI.ObjectModel.Measurements.Vsa { internal static class Na
 namespace Keysight.SA.UI.Toolkit.TMControls { internal static class NamespaceMarker { } }
 namespace Keysight.SA.UI.Toolkit.TMControls.Graph { internal static class NamespaceMarker { } }
 namespace Keysight.SA.UICommon.Data { internal static class NamespaceMarker { } }
+namespace Keysight.SA.UILib { internal static class NamespaceMarker { } }
 namespace Keysight.SA.UTL.Graph.DrawEngine { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Utils { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Utils.Implementation { internal static class NamespaceMarker { } }

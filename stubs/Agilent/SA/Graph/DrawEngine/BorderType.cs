@@ -6,5 +6,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Outset,
         Single,
         SolidLine,
+        Line,
+        NoBorder,
     }
 }

@@ -6,5 +6,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Normal,
         NotActive,
         SingleLine,
+        LimitFail,
+        Mask,
     }
 }

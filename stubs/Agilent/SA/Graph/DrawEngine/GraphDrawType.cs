@@ -6,5 +6,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Lines,
         Live,
         Normal,
+        ColoredDots,
+        LineData,
     }
 }

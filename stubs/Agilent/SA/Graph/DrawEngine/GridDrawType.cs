@@ -7,5 +7,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Lines,
         Normal,
         Tics,
+        Auto,
+        Dotted,
     }
 }

@@ -5,5 +5,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Left,
         Triangle,
         TriangleDown,
+        DiamondNotch,
+        NoneShape,
     }
 }

@@ -6,5 +6,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Int,
         Linear,
         Numeric,
+        Floating,
+        RealNumber,
     }
 }

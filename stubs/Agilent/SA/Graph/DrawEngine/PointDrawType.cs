@@ -6,5 +6,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Normal,
         Pixels,
         Rectangle,
+        NoPoint,
+        Vector,
     }
 }

@@ -7,5 +7,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Off,
         Point,
         Unknown,
+        Circle,
+        StateData,
     }
 }

@@ -6,5 +6,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Linear,
         Normal,
         NormalYAxis,
+        Auto,
+        NoRef,
     }
 }
