@@ -1,6 +1,6 @@
 // Stand-in for the host's marker type info: the marker types the marker panels name.
 namespace Agilent.SA.Measurements {
-    public static class MarkerDepInfos {
+    namespace MarkerDepInfos {
         public enum MarkerType {
             Normal,
             Delta,
