@@ -37,6 +37,8 @@ namespace Agilent.SA.Application.TMApp { internal static class NamespaceMarker {
 namespace Agilent.SA.Application.UIFramework { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.UISupport { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.UserSurface { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.WaveForm { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.WaveForm.MeasurementPlugins { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ApplicationFramework { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ApplicationFramework.Control { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Backplane { internal static class NamespaceMarker { } }
@@ -175,6 +177,8 @@ namespace Agilent.SA.SAApp.Presentation { internal static class NamespaceMarker 
 namespace Agilent.SA.Schema { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Scpi { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Scpi.Command { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Service { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Service.Data { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ServiceInterface { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ServicesProxies { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Shared { internal static class NamespaceMarker { } }
@@ -204,12 +208,13 @@ namespace Agilent.SA.Util { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Util.XmlSerialization { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utility { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.Accessors { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Utils.Debugging { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.Localization { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.Profiler { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.Validation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.VectorSignalAnalysis { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Vsa { internal static class NamespaceMarker { } }
 namespace Agilent.Sa.Vsa { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Bindings { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Cdp { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.CodeDomainCdma2k { internal static class NamespaceMarker { } }

@@ -25,6 +25,8 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string AbsStart { get { return ResourceManager.GetString("AbsStart", Culture); } }
         public static string AbsStop { get { return ResourceManager.GetString("AbsStop", Culture); } }
         public static string ACPEnhancedDynamicRange { get { return ResourceManager.GetString("ACPEnhancedDynamicRange", Culture); } }
+        public static string Advanced { get { return ResourceManager.GetString("Advanced", Culture); } }
+        public static string AdvancedTitle { get { return ResourceManager.GetString("AdvancedTitle", Culture); } }
         public static string AM { get { return ResourceManager.GetString("AM", Culture); } }
         public static string AMDemodTitle { get { return ResourceManager.GetString("AMDemodTitle", Culture); } }
         public static string AboveDL { get { return ResourceManager.GetString("AboveDL", Culture); } }
@@ -62,13 +64,20 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string AutoHoldoffNormal { get { return ResourceManager.GetString("AutoHoldoffNormal", Culture); } }
         public static string AutoHoldoffTitle { get { return ResourceManager.GetString("AutoHoldoffTitle", Culture); } }
         public static string AutoInit { get { return ResourceManager.GetString("AutoInit", Culture); } }
+        public static string AutoScaling { get { return ResourceManager.GetString("AutoScaling", Culture); } }
         public static string AutoTrig { get { return ResourceManager.GetString("AutoTrig", Culture); } }
         public static string AutoTune { get { return ResourceManager.GetString("AutoTune", Culture); } }
         public static string Autorange { get { return ResourceManager.GetString("Autorange", Culture); } }
         public static string Average { get { return ResourceManager.GetString("Average", Culture); } }
+        public static string AverageHoldNumber { get { return ResourceManager.GetString("AverageHoldNumber", Culture); } }
         public static string AverageHoldNumberMultiLine { get { return ResourceManager.GetString("AverageHoldNumberMultiLine", Culture); } }
+        public static string AverageMode { get { return ResourceManager.GetString("AverageMode", Culture); } }
+        public static string AverageNumber1 { get { return ResourceManager.GetString("AverageNumber1", Culture); } }
         public static string AverageType { get { return ResourceManager.GetString("AverageType", Culture); } }
         public static string AverageTypeTitle { get { return ResourceManager.GetString("AverageTypeTitle", Culture); } }
+        public static string AvgMode { get { return ResourceManager.GetString("AvgMode", Culture); } }
+        public static string BandWidth { get { return ResourceManager.GetString("BandWidth", Culture); } }
+        public static string Bottom { get { return ResourceManager.GetString("Bottom", Culture); } }
         public static string BW { get { return ResourceManager.GetString("BW", Culture); } }
         public static string BWAndAvgType { get { return ResourceManager.GetString("BWAndAvgType", Culture); } }
         public static string BWAndAvgTypeTitle { get { return ResourceManager.GetString("BWAndAvgTypeTitle", Culture); } }
@@ -101,6 +110,7 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string Blank { get { return ResourceManager.GetString("Blank", Culture); } }
         public static string BuildMaskFromTrace { get { return ResourceManager.GetString("BuildMaskFromTrace", Culture); } }
         public static string BuildfromTrace { get { return ResourceManager.GetString("BuildfromTrace", Culture); } }
+        public static string Center { get { return ResourceManager.GetString("Center", Culture); } }
         public static string CFStep { get { return ResourceManager.GetString("CFStep", Culture); } }
         public static string Cancel { get { return ResourceManager.GetString("Cancel", Culture); } }
         public static string Carrier { get { return ResourceManager.GetString("Carrier", Culture); } }
@@ -109,9 +119,11 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string CenterPresel { get { return ResourceManager.GetString("CenterPresel", Culture); } }
         public static string Channel { get { return ResourceManager.GetString("Channel", Culture); } }
         public static string ChannelBW { get { return ResourceManager.GetString("ChannelBW", Culture); } }
+        public static string ChipPower { get { return ResourceManager.GetString("ChipPower", Culture); } }
         public static string ClearAllTraces { get { return ResourceManager.GetString("ClearAllTraces", Culture); } }
         public static string ClearTrace { get { return ResourceManager.GetString("ClearTrace", Culture); } }
         public static string ClearWrite { get { return ResourceManager.GetString("ClearWrite", Culture); } }
+        public static string CodeDomain { get { return ResourceManager.GetString("CodeDomain", Culture); } }
         public static string Comment { get { return ResourceManager.GetString("Comment", Culture); } }
         public static string CompensateForRBWGroupDelay { get { return ResourceManager.GetString("CompensateForRBWGroupDelay", Culture); } }
         public static string Compression { get { return ResourceManager.GetString("Compression", Culture); } }
@@ -128,6 +140,7 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string CounterGate { get { return ResourceManager.GetString("CounterGate", Culture); } }
         public static string CoupleMarkerOnDisplayTrace { get { return ResourceManager.GetString("CoupleMarkerOnDisplayTrace", Culture); } }
         public static string CoupleMarkers { get { return ResourceManager.GetString("CoupleMarkers", Culture); } }
+        public static string DataTitle { get { return ResourceManager.GetString("DataTitle", Culture); } }
         public static string DateTimeSupp { get { return ResourceManager.GetString("DateTimeSupp", Culture); } }
         public static string DateYYYYMMDD { get { return ResourceManager.GetString("DateYYYYMMDD", Culture); } }
         public static string DeEmphasis { get { return ResourceManager.GetString("DeEmphasis", Culture); } }
@@ -170,9 +183,12 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string EnableElecAtten { get { return ResourceManager.GetString("EnableElecAtten", Culture); } }
         public static string Enabled { get { return ResourceManager.GetString("Enabled", Culture); } }
         public static string Error { get { return ResourceManager.GetString("Error", Culture); } }
+        public static string ErrorLc { get { return ResourceManager.GetString("ErrorLc", Culture); } }
         public static string EventSetupTitle { get { return ResourceManager.GetString("EventSetupTitle", Culture); } }
+        public static string EVM { get { return ResourceManager.GetString("EVM", Culture); } }
         public static string ExcThreshold { get { return ResourceManager.GetString("ExcThreshold", Culture); } }
         public static string ExchangeNow { get { return ResourceManager.GetString("ExchangeNow", Culture); } }
+        public static string Exp { get { return ResourceManager.GetString("Exp", Culture); } }
         public static string ExportMaskToFile { get { return ResourceManager.GetString("ExportMaskToFile", Culture); } }
         public static string Ext1Setup { get { return ResourceManager.GetString("Ext1Setup", Culture); } }
         public static string Ext2Setup { get { return ResourceManager.GetString("Ext2Setup", Culture); } }
@@ -189,6 +205,8 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string FFT { get { return ResourceManager.GetString("FFT", Culture); } }
         public static string FFTWidth { get { return ResourceManager.GetString("FFTWidth", Culture); } }
         public static string FFTWidthTitle { get { return ResourceManager.GetString("FFTWidthTitle", Culture); } }
+        public static string FilterAlpha { get { return ResourceManager.GetString("FilterAlpha", Culture); } }
+        public static string FirstPage { get { return ResourceManager.GetString("FirstPage", Culture); } }
         public static string FM { get { return ResourceManager.GetString("FM", Culture); } }
         public static string FMDemodTitle { get { return ResourceManager.GetString("FMDemodTitle", Culture); } }
         public static string FMTEditor { get { return ResourceManager.GetString("FMTEditor", Culture); } }
@@ -251,9 +269,11 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string IFEnvelope { get { return ResourceManager.GetString("IFEnvelope", Culture); } }
         public static string IfDithering { get { return ResourceManager.GetString("IfDithering", Culture); } }
         public static string IfGain { get { return ResourceManager.GetString("IfGain", Culture); } }
+        public static string IfGainTitle { get { return ResourceManager.GetString("IfGainTitle", Culture); } }
         public static string ImageProtection { get { return ResourceManager.GetString("ImageProtection", Culture); } }
         public static string ImportMaskFromFile { get { return ResourceManager.GetString("ImportMaskFromFile", Culture); } }
         public static string Impulse { get { return ResourceManager.GetString("Impulse", Culture); } }
+        public static string InfoBw { get { return ResourceManager.GetString("InfoBw", Culture); } }
         public static string InternalPreamp { get { return ResourceManager.GetString("InternalPreamp", Culture); } }
         public static string InternalPreamp1 { get { return ResourceManager.GetString("InternalPreamp1", Culture); } }
         public static string InternalPreampTitle { get { return ResourceManager.GetString("InternalPreampTitle", Culture); } }
@@ -261,8 +281,12 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string Interpolation { get { return ResourceManager.GetString("Interpolation", Culture); } }
         public static string InterpolationTitle { get { return ResourceManager.GetString("InterpolationTitle", Culture); } }
         public static string InverseTime { get { return ResourceManager.GetString("InverseTime", Culture); } }
+        public static string IQWaveform { get { return ResourceManager.GetString("IQWaveform", Culture); } }
         public static string LANEvent { get { return ResourceManager.GetString("LANEvent", Culture); } }
+        public static string LastPage { get { return ResourceManager.GetString("LastPage", Culture); } }
+        public static string LimitMask { get { return ResourceManager.GetString("LimitMask", Culture); } }
         public static string LO { get { return ResourceManager.GetString("LO", Culture); } }
+        public static string LogPwrAvgVideoSupp { get { return ResourceManager.GetString("LogPwrAvgVideoSupp", Culture); } }
         public static string LXIAlarmTriggerTitle { get { return ResourceManager.GetString("LXIAlarmTriggerTitle", Culture); } }
         public static string LXILanTriggerTitle { get { return ResourceManager.GetString("LXILanTriggerTitle", Culture); } }
         public static string LXITrigger { get { return ResourceManager.GetString("LXITrigger", Culture); } }
@@ -293,6 +317,17 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string Lower { get { return ResourceManager.GetString("Lower", Culture); } }
         public static string LowerLeft { get { return ResourceManager.GetString("LowerLeft", Culture); } }
         public static string LowerRight { get { return ResourceManager.GetString("LowerRight", Culture); } }
+        public static string MagError { get { return ResourceManager.GetString("MagError", Culture); } }
+        public static string MarkerFunction { get { return ResourceManager.GetString("MarkerFunction", Culture); } }
+        public static string MarkerTo { get { return ResourceManager.GetString("MarkerTo", Culture); } }
+        public static string MaxHoldTrace { get { return ResourceManager.GetString("MaxHoldTrace", Culture); } }
+        public static string Maximum { get { return ResourceManager.GetString("Maximum", Culture); } }
+        public static string MeasOffset { get { return ResourceManager.GetString("MeasOffset", Culture); } }
+        public static string MeasSetup { get { return ResourceManager.GetString("MeasSetup", Culture); } }
+        public static string MeasType { get { return ResourceManager.GetString("MeasType", Culture); } }
+        public static string MeasTypeTitle { get { return ResourceManager.GetString("MeasTypeTitle", Culture); } }
+        public static string MinHoldTrace { get { return ResourceManager.GetString("MinHoldTrace", Culture); } }
+        public static string Minimum { get { return ResourceManager.GetString("Minimum", Culture); } }
         public static string MMWindowTitle { get { return ResourceManager.GetString("MMWindowTitle", Culture); } }
         public static string MWPreselAdjust { get { return ResourceManager.GetString("MWPreselAdjust", Culture); } }
         public static string MWPreselCenter { get { return ResourceManager.GetString("MWPreselCenter", Culture); } }
@@ -364,7 +399,9 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string MixerLvlRule { get { return ResourceManager.GetString("MixerLvlRule", Culture); } }
         public static string ModeSetupTitle { get { return ResourceManager.GetString("ModeSetupTitle", Culture); } }
         public static string More { get { return ResourceManager.GetString("More", Culture); } }
+        public static string Narrow { get { return ResourceManager.GetString("Narrow", Culture); } }
         public static string NDbPoints { get { return ResourceManager.GetString("NDbPoints", Culture); } }
+        public static string NextPage { get { return ResourceManager.GetString("NextPage", Culture); } }
         public static string NFE { get { return ResourceManager.GetString("NFE", Culture); } }
         public static string Neg { get { return ResourceManager.GetString("Neg", Culture); } }
         public static string Negative { get { return ResourceManager.GetString("Negative", Culture); } }
@@ -404,8 +441,12 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string Operand { get { return ResourceManager.GetString("Operand", Culture); } }
         public static string OperandTitle { get { return ResourceManager.GetString("OperandTitle", Culture); } }
         public static string OperandsTitle { get { return ResourceManager.GetString("OperandsTitle", Culture); } }
+        public static string PeakSearch { get { return ResourceManager.GetString("PeakSearch", Culture); } }
+        public static string PhaseError { get { return ResourceManager.GetString("PhaseError", Culture); } }
         public static string PM { get { return ResourceManager.GetString("PM", Culture); } }
         public static string PMDemodTitle { get { return ResourceManager.GetString("PMDemodTitle", Culture); } }
+        public static string Polar { get { return ResourceManager.GetString("Polar", Culture); } }
+        public static string PreviousPage { get { return ResourceManager.GetString("PreviousPage", Culture); } }
         public static string Psd { get { return ResourceManager.GetString("Psd", Culture); } }
         public static string PXiTriggerValue { get { return ResourceManager.GetString("PXiTriggerValue", Culture); } }
         public static string Peak { get { return ResourceManager.GetString("Peak", Culture); } }
@@ -460,11 +501,15 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string PxiLineFormat { get { return ResourceManager.GetString("PxiLineFormat", Culture); } }
         public static string PxiSetup { get { return ResourceManager.GetString("PxiSetup", Culture); } }
         public static string QuasiPeak { get { return ResourceManager.GetString("QuasiPeak", Culture); } }
+        public static string ReferencePosition { get { return ResourceManager.GetString("ReferencePosition", Culture); } }
+        public static string RefValue { get { return ResourceManager.GetString("RefValue", Culture); } }
         public static string Relative { get { return ResourceManager.GetString("Relative", Culture); } }
         public static string RelStart { get { return ResourceManager.GetString("RelStart", Culture); } }
         public static string RelStop { get { return ResourceManager.GetString("RelStop", Culture); } }
+        public static string Repeat { get { return ResourceManager.GetString("Repeat", Culture); } }
         public static string RFBurst { get { return ResourceManager.GetString("RFBurst", Culture); } }
         public static string RFBurstSetupTitle { get { return ResourceManager.GetString("RFBurstSetupTitle", Culture); } }
+        public static string RfEnvelope { get { return ResourceManager.GetString("RfEnvelope", Culture); } }
         public static string RMSAverage { get { return ResourceManager.GetString("RMSAverage", Culture); } }
         public static string Radio { get { return ResourceManager.GetString("Radio", Culture); } }
         public static string Range { get { return ResourceManager.GetString("Range", Culture); } }
@@ -486,10 +531,15 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string ResumeSweep { get { return ResourceManager.GetString("ResumeSweep", Culture); } }
         public static string Right { get { return ResourceManager.GetString("Right", Culture); } }
         public static string Rms { get { return ResourceManager.GetString("Rms", Culture); } }
+        public static string RrcFilter { get { return ResourceManager.GetString("RrcFilter", Culture); } }
         public static string SAAccuracy { get { return ResourceManager.GetString("SAAccuracy", Culture); } }
         public static string SANormal { get { return ResourceManager.GetString("SANormal", Culture); } }
+        public static string Scroll { get { return ResourceManager.GetString("Scroll", Culture); } }
+        public static string ScrollDown { get { return ResourceManager.GetString("ScrollDown", Culture); } }
+        public static string ScrollUp { get { return ResourceManager.GetString("ScrollUp", Culture); } }
         public static string SelectOffset { get { return ResourceManager.GetString("SelectOffset", Culture); } }
         public static string SelectOffsetTitle { get { return ResourceManager.GetString("SelectOffsetTitle", Culture); } }
+        public static string SlotPower { get { return ResourceManager.GetString("SlotPower", Culture); } }
         public static string SNSAuto { get { return ResourceManager.GetString("SNSAuto", Culture); } }
         public static string SameAsNextPeakCriteria { get { return ResourceManager.GetString("SameAsNextPeakCriteria", Culture); } }
         public static string SameAsNextPk { get { return ResourceManager.GetString("SameAsNextPk", Culture); } }
@@ -521,10 +571,12 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string SpanZoom { get { return ResourceManager.GetString("SpanZoom", Culture); } }
         public static string SpanZoomBraced { get { return ResourceManager.GetString("SpanZoomBraced", Culture); } }
         public static string Spectrogram { get { return ResourceManager.GetString("Spectrogram", Culture); } }
+        public static string Spectrum { get { return ResourceManager.GetString("Spectrum", Culture); } }
         public static string Standard { get { return ResourceManager.GetString("Standard", Culture); } }
         public static string StandardTitle { get { return ResourceManager.GetString("StandardTitle", Culture); } }
         public static string StartFreq { get { return ResourceManager.GetString("StartFreq", Culture); } }
         public static string State { get { return ResourceManager.GetString("State", Culture); } }
+        public static string Std { get { return ResourceManager.GetString("Std", Culture); } }
         public static string StimulusResponse { get { return ResourceManager.GetString("StimulusResponse", Culture); } }
         public static string StimulusResponseAbbrev { get { return ResourceManager.GetString("StimulusResponseAbbrev", Culture); } }
         public static string StnadardPath { get { return ResourceManager.GetString("StnadardPath", Culture); } }
@@ -544,11 +596,15 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string Swept { get { return ResourceManager.GetString("Swept", Culture); } }
         public static string SweptIfGain { get { return ResourceManager.GetString("SweptIfGain", Culture); } }
         public static string SweptIfGainTitle { get { return ResourceManager.GetString("SweptIfGainTitle", Culture); } }
+        public static string SymbolPower { get { return ResourceManager.GetString("SymbolPower", Culture); } }
         public static string SyncHoldoff { get { return ResourceManager.GetString("SyncHoldoff", Culture); } }
         public static string SyncSource { get { return ResourceManager.GetString("SyncSource", Culture); } }
         public static string SyncSourceTitle { get { return ResourceManager.GetString("SyncSourceTitle", Culture); } }
         public static string SyncValue { get { return ResourceManager.GetString("SyncValue", Culture); } }
         public static string TOI { get { return ResourceManager.GetString("TOI", Culture); } }
+        public static string Top { get { return ResourceManager.GetString("Top", Culture); } }
+        public static string TraceDetector { get { return ResourceManager.GetString("TraceDetector", Culture); } }
+        public static string Trigger { get { return ResourceManager.GetString("Trigger", Culture); } }
         public static string TV { get { return ResourceManager.GetString("TV", Culture); } }
         public static string TVLine { get { return ResourceManager.GetString("TVLine", Culture); } }
         public static string TVSetupTitle { get { return ResourceManager.GetString("TVSetupTitle", Culture); } }
@@ -611,8 +667,10 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string View { get { return ResourceManager.GetString("View", Culture); } }
         public static string ViewBlank { get { return ResourceManager.GetString("ViewBlank", Culture); } }
         public static string ViewBlankTitle { get { return ResourceManager.GetString("ViewBlankTitle", Culture); } }
+        public static string ViewDisplayTitle { get { return ResourceManager.GetString("ViewDisplayTitle", Culture); } }
         public static string VoltAvg { get { return ResourceManager.GetString("VoltAvg", Culture); } }
         public static string Voltage { get { return ResourceManager.GetString("Voltage", Culture); } }
+        public static string Wide { get { return ResourceManager.GetString("Wide", Culture); } }
         public static string WideBandwidth { get { return ResourceManager.GetString("WideBandwidth", Culture); } }
         public static string Wideband { get { return ResourceManager.GetString("Wideband", Culture); } }
         public static string Window { get { return ResourceManager.GetString("Window", Culture); } }
@@ -622,6 +680,8 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string XAxisUnit { get { return ResourceManager.GetString("XAxisUnit", Culture); } }
         public static string XOffset { get { return ResourceManager.GetString("XOffset", Culture); } }
         public static string XRelativeToCenterFreq { get { return ResourceManager.GetString("XRelativeToCenterFreq", Culture); } }
+        public static string XScale { get { return ResourceManager.GetString("XScale", Culture); } }
+        public static string XScaleTitle { get { return ResourceManager.GetString("XScaleTitle", Culture); } }
         public static string YAxisUnit { get { return ResourceManager.GetString("YAxisUnit", Culture); } }
         public static string YAxisUnitTitle { get { return ResourceManager.GetString("YAxisUnitTitle", Culture); } }
         public static string YOffset { get { return ResourceManager.GetString("YOffset", Culture); } }

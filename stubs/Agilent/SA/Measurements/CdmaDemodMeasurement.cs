@@ -1,0 +1,90 @@
+// Stand-in for the host's cdma2000 and 1xEV-DO demodulation measurements' common part: the
+// front end settings (frequency, amplitude, input, trigger, averaging, as the swept measurement
+// holds them), the twelve markers, and the measurement's own settings added by kind. Results
+// are computed from those settings by each measurement (Compute).
+using System;
+using System.Collections;
+using Agilent.SA.InstInterfaces;
+using Keysight.SA.Data;
+
+namespace Agilent.SA.Measurements {
+    public abstract class CdmaDemodMeasurement : MeasurementBase {
+        public const int MarkerCount = 12;
+
+        protected CdmaDemodMeasurement(string name) : base(name) {
+            // The front end settings are the instrument's, shared with the swept measurement.
+            GPSAMeasurement swept = new GPSAMeasurement();
+            foreach (string n in ((DataDictionary)swept.DataDictionary).Names)
+                DataDictionary[n] = swept.DataDictionary[n];
+            foreach (DictionaryEntry e in swept.ParamGroups)
+                ParamGroups[e.Key] = e.Value;
+            IDataDictionary d = DataDictionary;
+            GpsaParameters.Int(d, "SelectedMarker", 1, 1, MarkerCount);
+            d["MarkerState"] = new BooleanParameterArray("MarkerState", MarkerCount, false);
+            d["MarkerXValue"] = new DoubleParameterArray("MarkerXValue", MarkerCount, 0, -1e12, 1e12);
+            d["MarkerYValue"] = new DoubleParameterArray("MarkerYValue", MarkerCount, 0, -1e12, 1e12);
+            d["ReferenceTo"] = new IntParameterArray("ReferenceTo", MarkerCount, 1, 1, MarkerCount);
+            d["MarkerTypeEnum"] = new EnumParameterArray("MarkerTypeEnum", MarkerCount, typeof(MarkerDepInfos.MarkerType), MarkerDepInfos.MarkerType.Off);
+            GpsaParameters.Bool(d, "DirtyMarker", false);
+        }
+
+        /// <summary>The lock that a view holds while it reads the results.</summary>
+        public object SyncRoot { get { return DisplaySyncRoot; } }
+
+        /// <summary>
+        /// Adds settings by kind: B bool, I int, D double, F frequency, T time, A amplitude,
+        /// R relative amplitude, S string; a trailing [] makes an array of MarkerCount. A name
+        /// the front end already holds keeps its setting.
+        /// </summary>
+        protected void Add(string kind, params string[] names) {
+            IDataDictionary d = DataDictionary;
+            foreach (string n in names) {
+                if (d.Contains(n))
+                    continue;
+                switch (kind) {
+                    case "B": GpsaParameters.Bool(d, n, false); break;
+                    case "I": GpsaParameters.Int(d, n, 0, 0, 100000); break;
+                    case "D": GpsaParameters.Double(d, n, 0, -1e9, 1e9); break;
+                    case "F": GpsaParameters.Freq(d, n, 1e6, 0, 26.5e9); break;
+                    case "T": GpsaParameters.Time(d, n, 1e-3, 0, 100); break;
+                    case "A": GpsaParameters.Amp(d, n, -10, -200, 100); break;
+                    case "R": GpsaParameters.Rel(d, n, 10, -200, 200); break;
+                    case "S": GpsaParameters.Str(d, n, string.Empty); break;
+                    case "B[]": d[n] = new BooleanParameterArray(n, MarkerCount, false); break;
+                    case "I[]": d[n] = new IntParameterArray(n, MarkerCount, 0, 0, 100000); break;
+                    case "D[]": d[n] = new DoubleParameterArray(n, MarkerCount, 0, -1e9, 1e9); break;
+                    case "F[]": d[n] = new FrequencyParameterArray(n, MarkerCount, 1e6, 0, 26.5e9); break;
+                    case "T[]": d[n] = new TimeParameterArray(n, MarkerCount, 1e-3, 0, 100); break;
+                    case "A[]": d[n] = new AmplitudeParameterArray(n, MarkerCount, -10, -200, 100); break;
+                    case "R[]": d[n] = new RelativeAmplitudeParameterArray(n, MarkerCount, 10, -200, 200); break;
+                    default: throw new ArgumentException("no parameter kind " + kind);
+                }
+            }
+        }
+
+        /// <summary>Adds an enum setting that starts at value.</summary>
+        protected void Choice(string name, object value) {
+            GpsaParameters.Enum(DataDictionary, name, value);
+        }
+
+        /// <summary>Adds an enum array of MarkerCount that starts at value.</summary>
+        protected void Choices(string name, object value) {
+            DataDictionary[name] = new EnumParameterArray(name, MarkerCount, value.GetType(), value);
+        }
+
+        /// <summary>A result trace (list of values).</summary>
+        protected SAListParameter<float> Trace(string name) {
+            SAListParameter<float> p = new SAListParameter<float>(name);
+            DataDictionary[name] = p;
+            return p;
+        }
+
+        protected IParameter Param(string name) {
+            return (IParameter)DataDictionary[name];
+        }
+
+        protected double Number(string name) {
+            return Convert.ToDouble(((IParameter)DataDictionary[name]).Value);
+        }
+    }
+}

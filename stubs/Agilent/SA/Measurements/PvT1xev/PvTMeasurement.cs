@@ -1,0 +1,97 @@
+// Stand-in for the host's 1xEV-DO power vs time measurement: its settings (capture, IF filter,
+// burst sync, mask regions, time reference, view scales) and the RF envelope of one slot computed
+// from them: the burst between the set start and stop times at the reference level less 10 dB, the
+// idle part 60 dB below, the max and min hold traces, the limit mask and the burst search threshold.
+using System;
+using Agilent.SA.InstInterfaces;
+using Keysight.SA.Data;
+
+namespace Agilent.SA.Measurements.PvT1xev {
+    public class PvTMeasurement : CdmaDemodMeasurement {
+        public PvTMeasurement() : base("PvT1xev") {
+            Add("I", "PVT_FirstBurstStartPoint");
+            GpsaParameters.Int(DataDictionary, "PVT_ActualAcqPoints", 2001, 2, 100001);
+            GpsaParameters.Time(DataDictionary, "PVT_SampleInterval", 1e-6, 1e-9, 1e-3);
+            GpsaParameters.Time(DataDictionary, "PVT_CaptureTime", 2e-3, 1e-6, 1);
+            Add("B", "Calculate Climits Fail", "PVT_AllowToShowBurstSearchThresholdLine", "PVT_AllowToShowLimitMask",
+                "PVT_BurstSearchThresholdLineState", "PVT_LimitMaskState", "PVT_MaxHoldState", "PVT_MinHoldState",
+                "PVT_XAutoScale_Fall", "PVT_XAutoScale_RfEnv", "PVT_XAutoScale_RfEnvRegion", "PVT_XAutoScale_Rise",
+                "PVT_YAutoScale_Fall", "PVT_YAutoScale_RfEnv", "PVT_YAutoScale_RfEnvRegion", "PVT_YAutoScale_Rise",
+                "PvT_IdleSlotFiltering", "IFGain", "IFGainAuto", "GateState");
+            ((IBooleanParameter)DataDictionary["PVT_AllowToShowLimitMask"]).Value = true;
+            ((IBooleanParameter)DataDictionary["PVT_LimitMaskState"]).Value = true;
+            Add("R", "PVT_YScalePerDiv_Fall", "PVT_YScalePerDiv_RfEnvRegion", "PVT_YScalePerDiv_Rise", "YScalePerDiv");
+            Add("T", "PVT_XRefLevel_Fall", "PVT_XRefLevel_RfEnv", "PVT_XRefLevel_RfEnvRegion", "PVT_XRefLevel_Rise",
+                "PVT_XScalePerDiv_Fall", "PVT_XScalePerDiv_RfEnv", "PVT_XScalePerDiv_RfEnvRegion", "PVT_XScalePerDiv_Rise");
+            GpsaParameters.Time(DataDictionary, "PvT_TimeRefTime", 0, -1, 1);
+            Add("F", "PVT_IFBW", "PVT_InfoBw");
+            ((IFrequencyParameter)DataDictionary["PVT_IFBW"]).Value = 3.84e6;
+            Add("A", "PVT_YRefLevel_Fall", "PVT_YRefLevel_RfEnvRegion", "PVT_YRefLevel_Rise", "RangeInDbm", "YRefValue");
+            Add("D", "PvT_BurstSlopeDetectPeriod", "PvT_BurstSlopeThreshold", "PvT_IdleSlotThreshold", "PvT_RelAmpThresholdInputBuffer");
+            Add("B[]", "PvT_LowerRegionStateArray_BS", "PvT_UpperRegionStateArray_BS");
+            Add("T[]", "PVT_IdleSlotIntervalArray", "PvT_StartTimeArray_BS", "PvT_StopTimeArray_BS", "PvT_TimeRefOffset");
+            Add("R[]", "PvT_LowerRelStartArray_BS", "PvT_UpperRelStartArray_BS");
+            Choice("Average Type PvT", AverageTypePvT.LogPwrAvg);
+            Choice("PvT_BurstSync", BurstSyncType.IdleSlot);
+            Choices("PvT_PowerRefArray", PvTRegion.RegionA);
+            Choice("PvT_RegionSelection", PvTRegion.PvT_Output);
+            Choices("PvT_TimeRefArray", TimeRefType.BurstRising);
+            Choice("PvT_RadioDevice", RadioDevice.Bts);
+            Choice("ViewSwitch", ViewSelect.RfEnvelope);
+            Choice("RegionViewSwitch", RegionViewSelect.BurstRfEnvelope_Region_All);
+            Choice("RootViewSwitch", RootViewSelect.Burst);
+            Choices("MarkerTraceEnum", MarkerTraceTypeEvdo.Average);
+            Choice("CDMA1XEVDO_Mode_Physical Layer SubType", Agilent.SA.Application.CDMA1XEVDO.Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType._0_1);
+            _envelope = Trace("PVT_RfEnvelopeTrace");
+            _maxHold = Trace("PVT_MaxHoldTrace");
+            _minHold = Trace("PVT_MinHoldTrace");
+            _upperMask = Trace("PVT_UpperLimitMaskTrace");
+            _lowerMask = Trace("PVT_LowerLimitMaskTrace");
+            _threshold = Trace("PVT_ThresholdTrace");
+            ResultsGen = new PvTResults();
+            MarkerDataHandler = new MarkerDataHandler(DataDictionary, _envelope);
+            RememberPresets();
+            foreach (string n in new[] { "PVT_ActualAcqPoints", "PVT_SampleInterval", "YRefValue", "PvT_TimeRefTime", "PvT_IdleSlotThreshold" })
+                ((IDataObject)DataDictionary[n]).AfterValueChanged += (s, e) => Compute();
+            Compute();
+        }
+
+        /// <summary>Set when new results are there to draw; the view clears it.</summary>
+        public bool ResultsUpdated { get; set; }
+        public PvTResults ResultsGen { get; private set; }
+        public MarkerDataHandler MarkerDataHandler { get; private set; }
+
+        private readonly SAListParameter<float> _envelope, _maxHold, _minHold, _upperMask, _lowerMask, _threshold;
+
+        /// <summary>Computes one slot's envelope, its holds, mask and threshold from the settings.</summary>
+        public void Compute() {
+            int n = (int)Number("PVT_ActualAcqPoints");
+            double dt = Number("PVT_SampleInterval");
+            double on = Number("YRefValue") - 10, off = on - 60;
+            int start = n / 4, stop = n - n / 4;
+            float[] env = new float[n], max = new float[n], min = new float[n], upper = new float[n], lower = new float[n], thr = new float[n];
+            for (int i = 0; i < n; i++) {
+                bool burst = i >= start && i < stop;
+                double ripple = 0.3 * Math.Sin(2 * Math.PI * i * dt / 52.08e-6);
+                env[i] = (float)((burst ? on : off) + ripple);
+                max[i] = env[i] + 0.5f;
+                min[i] = env[i] - 0.5f;
+                upper[i] = (float)(burst ? on + 2.5 : off + 10);
+                lower[i] = (float)(burst ? on - 2.5 : -200);
+                thr[i] = (float)(on - Number("PvT_IdleSlotThreshold") - 30);
+            }
+            lock (SyncRoot) {
+                ((IIntParameter)DataDictionary["PVT_FirstBurstStartPoint"]).Value = start;
+                _envelope.Value = env;
+                _maxHold.Value = max;
+                _minHold.Value = min;
+                _upperMask.Value = upper;
+                _lowerMask.Value = lower;
+                _threshold.Value = thr;
+                ResultsGen.LastBurstFound = stop > start;
+                ((IBooleanParameter)DataDictionary["Calculate Climits Fail"]).Value = false;
+                ResultsUpdated = true;
+            }
+        }
+    }
+}

@@ -1,0 +1,32 @@
+// Stand-in for the host's 1xEV-DO power vs time views: the view switch's choices.
+namespace Agilent.SA.Measurements.PvT1xev {
+    public enum ViewSelect {
+        RFEnvelope,
+        RISE,
+        FALL,
+        RISE_REGION,
+        FALL_REGION,
+        RFEnvelopeRegion,
+        dBRFEnv_With_Rise,
+        BurstRfEnv_Stacked,
+        BurstRfEnvelope_RegionA,
+        BurstRfEnvelope_RegionB,
+        BurstRfEnvelope_RegionC,
+        BurstRfEnvelope_RegionD,
+        BurstRfEnvelope_RegionE,
+        BurstRiseFall,
+        RfEnv,
+        PreRegion,
+        RampUpRegion,
+        FlatRegion,
+        RampDownRegion,
+        PostRegion,
+        RfEnvelope,
+        PowerVsTime,
+        EvmPk,
+        EvmRms,
+        MagPk,
+        MagError,
+        RiseAndFall,
+    }
+}
