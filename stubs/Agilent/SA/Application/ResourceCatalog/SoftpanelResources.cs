@@ -689,5 +689,45 @@ namespace Agilent.SA.Application.ResourceCatalog {
             public static string S15K() { return ResourceManager.GetString("S15K", Culture); }
             public static string S3K75() { return ResourceManager.GetString("S3K75", Culture); }
         }
+        public static string AverageNumber1 { get { return ResourceManager.GetString("AverageNumber1", Culture); } }
+        public static string AvgMode { get { return ResourceManager.GetString("AvgMode", Culture); } }
+        public static string BandWidth { get { return ResourceManager.GetString("BandWidth", Culture); } }
+        public static string ChipPower { get { return ResourceManager.GetString("ChipPower", Culture); } }
+        public static string CodeDomain { get { return ResourceManager.GetString("CodeDomain", Culture); } }
+        public static string DataTitle { get { return ResourceManager.GetString("DataTitle", Culture); } }
+        public static string ErrorLc { get { return ResourceManager.GetString("ErrorLc", Culture); } }
+        public static string EVM { get { return ResourceManager.GetString("EVM", Culture); } }
+        public static string FirstPage { get { return ResourceManager.GetString("FirstPage", Culture); } }
+        public static string InfoBw { get { return ResourceManager.GetString("InfoBw", Culture); } }
+        public static string LastPage { get { return ResourceManager.GetString("LastPage", Culture); } }
+        public static string LimitMask { get { return ResourceManager.GetString("LimitMask", Culture); } }
+        public static string LogPwrAvgVideoSupp { get { return ResourceManager.GetString("LogPwrAvgVideoSupp", Culture); } }
+        public static string MagError { get { return ResourceManager.GetString("MagError", Culture); } }
+        public static string MarkerFunction { get { return ResourceManager.GetString("MarkerFunction", Culture); } }
+        public static string MaxHoldTrace { get { return ResourceManager.GetString("MaxHoldTrace", Culture); } }
+        public static string Maximum { get { return ResourceManager.GetString("Maximum", Culture); } }
+        public static string MeasOffset { get { return ResourceManager.GetString("MeasOffset", Culture); } }
+        public static string MeasSetup { get { return ResourceManager.GetString("MeasSetup", Culture); } }
+        public static string MeasType { get { return ResourceManager.GetString("MeasType", Culture); } }
+        public static string MeasTypeTitle { get { return ResourceManager.GetString("MeasTypeTitle", Culture); } }
+        public static string MinHoldTrace { get { return ResourceManager.GetString("MinHoldTrace", Culture); } }
+        public static string Minimum { get { return ResourceManager.GetString("Minimum", Culture); } }
+        public static string NextPage { get { return ResourceManager.GetString("NextPage", Culture); } }
+        public static string PeakSearch { get { return ResourceManager.GetString("PeakSearch", Culture); } }
+        public static string PhaseError { get { return ResourceManager.GetString("PhaseError", Culture); } }
+        public static string Polar { get { return ResourceManager.GetString("Polar", Culture); } }
+        public static string PreviousPage { get { return ResourceManager.GetString("PreviousPage", Culture); } }
+        public static string RrcFilter { get { return ResourceManager.GetString("RrcFilter", Culture); } }
+        public static string Scroll { get { return ResourceManager.GetString("Scroll", Culture); } }
+        public static string ScrollDown { get { return ResourceManager.GetString("ScrollDown", Culture); } }
+        public static string ScrollUp { get { return ResourceManager.GetString("ScrollUp", Culture); } }
+        public static string SlotPower { get { return ResourceManager.GetString("SlotPower", Culture); } }
+        public static string Spectrum { get { return ResourceManager.GetString("Spectrum", Culture); } }
+        public static string Std { get { return ResourceManager.GetString("Std", Culture); } }
+        public static string SymbolPower { get { return ResourceManager.GetString("SymbolPower", Culture); } }
+        public static string TraceDetector { get { return ResourceManager.GetString("TraceDetector", Culture); } }
+        public static string Trigger { get { return ResourceManager.GetString("Trigger", Culture); } }
+        public static string ViewDisplayTitle { get { return ResourceManager.GetString("ViewDisplayTitle", Culture); } }
+        public static string XScale { get { return ResourceManager.GetString("XScale", Culture); } }
     }
 }
