@@ -40,6 +40,7 @@ namespace MeasHost {
                 // P5 cdma2000 and 1xEV-DO
 
                 // P6 W-CDMA and TD-SCDMA
+                { "TdscdmaPvTViewContainer", () => new Agilent.SA.Measurements.TdPvT.TdscdmaPvTMeasurement() },
 
                 // P7 GSM, EDGE and power steps
 

@@ -187,11 +187,13 @@ namespace Agilent.SA.Platform.Database { internal static class NamespaceMarker {
 namespace Agilent.SA.Platform.UiUtilities { internal static class NamespaceMarker { } }
 namespace Agilent.SA.PlatformTypesNative { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Plot.PlotData { internal static class NamespaceMarker { } }
+namespace Agilent.SA.PlugIn { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Presentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Presentation.Controls { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ProcManager { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Prsnt.TdscdmaUtils { internal static class NamespaceMarker { } }
 namespace Agilent.SA.RemoteCommon { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Resource { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Rs { internal static class NamespaceMarker { } }
 namespace Agilent.SA.RunTimeUtilCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.SAApp.Presentation { internal static class NamespaceMarker { } }
@@ -209,6 +211,7 @@ namespace Agilent.SA.Tools.ScpiController { internal static class NamespaceMarke
 namespace Agilent.SA.TraceTableControl { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Typing { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UIControls { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UIFramework { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UIUtils { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Util { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utilities.ErrorHandling { internal static class NamespaceMarker { } }
@@ -273,6 +276,7 @@ namespace Keysight.SA.Utilities.Diag { internal static class NamespaceMarker { }
 namespace Keysight.SA.Utilities.Utils { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Vsa.WCdmaBase.UI.ResultDisplay { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Vsa.WCdmaBase.UI.Trace { internal static class NamespaceMarker { } }
+namespace MeasCorePresCommon.DataSource { internal static class NamespaceMarker { } }
 namespace Xsa.Data { internal static class NamespaceMarker { } }
 namespace Xsa.Graph.GTC { internal static class NamespaceMarker { } }
 namespace Xsa.Measurements.TdEvm { internal static class NamespaceMarker { } }

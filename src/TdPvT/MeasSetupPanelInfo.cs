@@ -70,7 +70,7 @@ namespace Agilent.SA.Measurements.TdPvT
             m_avgMode.HelpContext = 26446;
 
             m_avgType.ButtonStyle = OneOfNBranchStyle.OneOfTwoW_n;
-            m_avgType.LabelText1 = AverageType;
+            m_avgType.LabelText1 = Application.ResourceCatalog.SoftpanelResources.AverageType;
             // Average Type opens its own panel; the readback here is kept current by
             // ChangeAvgTypeValue.
             m_avgType.BranchContext = new SoftPanelActivationInfo(typeof(AvgTypePanelInfo));
@@ -78,7 +78,7 @@ namespace Agilent.SA.Measurements.TdPvT
             m_avgType.HelpContext = 26447;
 
             m_measInterval.ButtonStyle = ActiveFunctionStyle.OneButtonOnly;
-            m_measInterval.LabelText1 = MeasInterval;
+            m_measInterval.LabelText1 = Application.ResourceCatalog.SoftpanelResources.MeasInterval;
             m_measInterval.SelectedDataParameter = _dataDictionary["PvT_SlotNum"] as IParameter;
             m_measInterval.Position = 3;
             m_measInterval.HelpContext = 26448;
@@ -210,7 +210,7 @@ namespace Agilent.SA.Measurements.TdPvT
             else
             {
                 m_avgType.Readback1 = LogPwrAvg;
-                m_avgType.Readback2 = Video;
+                m_avgType.Readback2 = Application.ResourceCatalog.SoftpanelResources.Video;
             }
         }
         /// <summary>

@@ -54,6 +54,9 @@ namespace Agilent.SA.AppCommon {
         Toggle,
         TypicalStyle,
         ValueChangesOnActivation,
-        ValueEditor
+        ValueEditor,
+        AdvancedActiveFunctionStyle,
+        Continue,
+        OneButtonOnly,
     }
 }

@@ -71,5 +71,13 @@ namespace Agilent.SA.AppCommon {
         oneState,
         radio,
         twoState,
+        Binary,
+        DefaultImmediateActionStyle,
+        HARDKEY,
+        Pulse,
+        OnePress,
+        DropArrow,
+        DimHighlightedLeft,
+        HighlightedRight,
     }
 }

@@ -42,5 +42,11 @@ namespace Agilent.SA.AppCommon {
         ValueOn,
         WindowsCheckbox,
         twoPosition,
+        DefaultRotaryStyle,
+        ListPopup,
+        OnOffToggle,
+        OneButtonOnly,
+        Detent,
+        ListSelect,
     }
 }

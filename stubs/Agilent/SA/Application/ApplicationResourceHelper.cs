@@ -19,5 +19,10 @@ namespace Agilent.SA.Application {
             string label = ResourceCatalog.SoftpanelResources.ResourceManager.GetString(message, ResourceCatalog.SoftpanelResources.Culture);
             return label ?? message;
         }
+
+        /// <summary>The English text of a message (the stand-in has one language).</summary>
+        public static string GetEnglishMessage(string message) {
+            return GetMessage(message);
+        }
     }
 }

@@ -45,6 +45,15 @@ namespace Agilent.SA.Application {
         }
         public SoftPanelInfo PanelInfo { get; set; }
 
+        /// <summary>The error number and message a press of the disabled key reports.</summary>
+        public void SetDisabledMessage(int number, string message) {
+            DisabledMessageNumber = number;
+            DisabledMessage = message;
+        }
+
+        public int DisabledMessageNumber { get; private set; }
+        public string DisabledMessage { get; private set; }
+
         public string LabelText1 { get { return Line(_labels, 0); } set { SetLine(_labels, 0, value); UpdateSoftKeyLabels(); } }
         public string LabelText2 { get { return Line(_labels, 1); } set { SetLine(_labels, 1, value); UpdateSoftKeyLabels(); } }
         public string LabelText3 { get { return Line(_labels, 2); } set { SetLine(_labels, 2, value); UpdateSoftKeyLabels(); } }

@@ -17,5 +17,8 @@ namespace Agilent.SA.Application {
 
         /// <summary>The branch key to the Display panel; the measurement sets where it leads.</summary>
         protected IBranchSoftKeyInfo Display { get; private set; }
+
+        /// <summary>The Display branch key, by its field name.</summary>
+        protected IBranchSoftKeyInfo _display { get { return Display; } }
     }
 }

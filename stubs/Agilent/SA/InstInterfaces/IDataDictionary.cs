@@ -13,6 +13,8 @@ namespace Agilent.SA.InstInterfaces {
         object SafeGet(string name);
         T SafeGet<T>(string name);
         T SafeGetIfExists<T>(string name);
+        // The entry as the given type, or null when it is missing or of another type.
+        object SafeBind(string name, System.Type type);
         T SafeGetValue<T>(string name);
     }
 }

@@ -4,5 +4,8 @@ namespace Agilent.SA.InstInterfaces {
         public SupportedInputParameter(bool supportsBbiq) { SupportsBBIQ = supportsBbiq; }
 
         public bool SupportsBBIQ { get; private set; }
+
+        /// <summary>The stand-in has no external mixer input.</summary>
+        public bool SupportsExtMixer { get; private set; }
     }
 }

@@ -5,6 +5,9 @@ namespace Agilent.SA.Measurements {
             Normal,
             Delta,
             Off,
+            ReferencedToMarker,
+            // A marker on a trace: the normal marker.
+            Trace = Normal,
             normal = Normal,
             delta = Delta,
             off = Off

@@ -21,6 +21,7 @@ namespace Agilent.SA.Utils {
         public static bool IsSteppedBucketsAvailable { get { return Has("SteppedBucketsAvailable"); } }
         public static bool IsFrequencyCountAvailable { get { return Has("FrequencyCounterAvailable"); } }
         public static bool IsLOCanSweep { get { return Has("LOCanSweep"); } }
+        public static bool IFGainIsAvailable { get { return Has("IFGainAvailable"); } }
 
         public static bool FeGainAvailable() { return Has("FrontEndGainAvailable"); }
 

@@ -54,6 +54,11 @@ namespace Keysight.SA.Data {
 
         public T SafeGetIfExists<T>(string name) { return SafeGet<T>(name); }
 
+        public object SafeBind(string name, System.Type type) {
+            object value = Contains(name) ? this[name] : null;
+            return value != null && type.IsInstanceOfType(value) ? value : null;
+        }
+
         // The value of the entry (a parameter's Value, or the entry itself) as T.
         public T SafeGetValue<T>(string name) {
             object value = this[name];

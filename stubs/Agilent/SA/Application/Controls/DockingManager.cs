@@ -8,6 +8,12 @@ namespace Agilent.SA.Application.Controls {
         public Stream DockLayoutStream { get; set; }
         public bool EnableContextMenu { get; set; }
 
+        public void SetDockLabel(System.Windows.Forms.Control control, string label) {
+        }
+
+        public void SetEnableDocking(System.Windows.Forms.Control control, bool enable) {
+        }
+
         public void BeginInit() {
         }
 

@@ -74,6 +74,8 @@ namespace Agilent.SA.Application.Controls {
             set { _barState = value; RequestRedraw(); }
         }
 
+        /// <summary>The active function readout the bar shows.</summary>
+        public Agilent.SA.AppCommon.ActiveFunctionControl ActiveFunction { get; } = new Agilent.SA.AppCommon.ActiveFunctionControl();
         public bool CellVisible { get; set; }
         public bool UseCellAB { get; set; }
         public MetricsDisplayBase DefaultMetrics { get; set; }

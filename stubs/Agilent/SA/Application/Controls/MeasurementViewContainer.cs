@@ -34,6 +34,7 @@ namespace Agilent.SA.Application.Controls {
 
         public MeasurementViewContainer(IMeasurement meas, IApplicationView parentView) {
             _parentView = parentView;
+            Measurement = meas;
             _dataDictionary = meas == null ? null : meas.DataDictionary;
             if (_dataDictionary != null) {
                 if (_dataDictionary.Contains("Themes"))
@@ -50,6 +51,15 @@ namespace Agilent.SA.Application.Controls {
         }
 
         #region Properties
+        /// <summary>The measurement this container shows.</summary>
+        public IMeasurement Measurement { get; private set; }
+
+        /// <summary>The view shown first and after a mode preset.</summary>
+        public ResultsView DefaultView { get; set; }
+
+        /// <summary>Set by a container whose views are built while it runs.</summary>
+        protected bool IsDynamic { get; set; }
+
         public IDataDictionary DataDictionary {
             get { return _dataDictionary; }
         }

@@ -28,6 +28,14 @@ namespace Agilent.SA.Application.Controls {
             DesiredSize = new Size(100, 100);
         }
 
+        /// <summary>The place of this window when the user steps through the windows.</summary>
+        public int NextWindowOrder { get; set; }
+
+        /// <summary>Removes the hosted result controls.</summary>
+        public void Clear() {
+            Controls.Clear();
+        }
+
         public string ResultName { get; set; }
         public string Caption { get; set; }
         public Size DesiredSize { get; set; }

@@ -25,6 +25,14 @@ namespace Agilent.SA.Application.Controls {
             Dock = DockStyle.Fill;
         }
 
+        protected string _viewName;
+
+        /// <summary>The name the container knows this view by.</summary>
+        public string ViewName {
+            get { return _viewName; }
+            set { _viewName = value; }
+        }
+
         public string ActiveLayoutName {
             get { return _activeLayoutName; }
         }

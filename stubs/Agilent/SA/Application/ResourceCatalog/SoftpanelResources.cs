@@ -635,6 +635,32 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string ZoomPoints { get { return ResourceManager.GetString("ZoomPoints", Culture); } }
         public static string ZoomSpan { get { return ResourceManager.GetString("ZoomSpan", Culture); } }
         public static string ZoomSweepTime2 { get { return ResourceManager.GetString("ZoomSweepTime2", Culture); } }
+        public static string AmplitudeYScaleTitle { get { return ResourceManager.GetString("AmplitudeYScaleTitle", Culture); } }
+        public static string AutoScaling { get { return ResourceManager.GetString("AutoScaling", Culture); } }
+        public static string AutoWithNextLine { get { return ResourceManager.GetString("AutoWithNextLine", Culture); } }
+        public static string BandWidth { get { return ResourceManager.GetString("BandWidth", Culture); } }
+        public static string Bottom { get { return ResourceManager.GetString("Bottom", Culture); } }
+        public static string Center { get { return ResourceManager.GetString("Center", Culture); } }
+        public static string LimitMask { get { return ResourceManager.GetString("LimitMask", Culture); } }
+        public static string MarkerFunction { get { return ResourceManager.GetString("MarkerFunction", Culture); } }
+        public static string MarkerTo { get { return ResourceManager.GetString("MarkerTo", Culture); } }
+        public static string MaxHoldTrace { get { return ResourceManager.GetString("MaxHoldTrace", Culture); } }
+        public static string MinHoldTrace { get { return ResourceManager.GetString("MinHoldTrace", Culture); } }
+        public static string PeakSearch { get { return ResourceManager.GetString("PeakSearch", Culture); } }
+        public static string RefValue { get { return ResourceManager.GetString("RefValue", Culture); } }
+        public static string ReferencePosition { get { return ResourceManager.GetString("ReferencePosition", Culture); } }
+        public static string Scroll { get { return ResourceManager.GetString("Scroll", Culture); } }
+        public static string Top { get { return ResourceManager.GetString("Top", Culture); } }
+        public static string XScaleTitle { get { return ResourceManager.GetString("XScaleTitle", Culture); } }
+        public static string RfEnvelope { get { return ResourceManager.GetString("RfEnvelope", Culture); } }
+        public static string AverageHoldNumber { get { return ResourceManager.GetString("AverageHoldNumber", Culture); } }
+        public static string Exp { get { return ResourceManager.GetString("Exp", Culture); } }
+        public static string Repeat { get { return ResourceManager.GetString("Repeat", Culture); } }
+        public static string LowGainReadback { get { return ResourceManager.GetString("LowGainReadback", Culture); } }
+        public static string IfGainBestForLargeSignals { get { return ResourceManager.GetString("IfGainBestForLargeSignals", Culture); } }
+        public static string IfGainTitle { get { return ResourceManager.GetString("IfGainTitle", Culture); } }
+        public static string AverageMode { get { return ResourceManager.GetString("AverageMode", Culture); } }
+        public static string MeasInterval { get { return ResourceManager.GetString("MeasInterval", Culture); } }
 
         public static class Methods {
             public static string MeasInterval() { return ResourceManager.GetString("MeasInterval", Culture); }

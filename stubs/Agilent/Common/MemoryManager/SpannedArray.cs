@@ -1,0 +1,41 @@
+// Stand-in for the host's SpannedArray<T>: a block of numbers that a graph draws from (a copy of a trace), indexed like an array.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace Agilent.Common.MemoryManager {
+    public class SpannedArray<T> : IEnumerable<T>, IDisposable {
+        private T[] _items;
+
+        public SpannedArray(int length) {
+            _items = new T[Math.Max(0, length)];
+        }
+
+        public SpannedArray(T[] items) {
+            _items = items ?? new T[0];
+        }
+
+        public int Length { get { return _items.Length; } }
+        public int Count { get { return _items.Length; } }
+
+        public T this[int index] {
+            get { return _items[index]; }
+            set { _items[index] = value; }
+        }
+
+        /// <summary>The numbers themselves, for a graph that draws them.</summary>
+        public T[] Array { get { return _items; } }
+
+        /// <summary>Changes the length, keeping the numbers that still fit.</summary>
+        public void Resize(int length) {
+            System.Array.Resize(ref _items, Math.Max(0, length));
+        }
+
+        public T[] ToArray() { return (T[])_items.Clone(); }
+
+        public void Dispose() { }
+
+        public IEnumerator<T> GetEnumerator() { return ((IEnumerable<T>)_items).GetEnumerator(); }
+        IEnumerator IEnumerable.GetEnumerator() { return _items.GetEnumerator(); }
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host graph's trace label: the name shown beside a trace.
+namespace Agilent.SA.Graph {
+    public class TraceLabel {
+        public string Name { get; set; }
+        public bool Visible { get; set; }
+    }
+}

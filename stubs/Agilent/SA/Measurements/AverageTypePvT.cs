@@ -1,0 +1,8 @@
+// Stand-in for the host's power vs time average type: power (RMS) or log power (video) averaging.
+namespace Agilent.SA.Measurements {
+    public enum AverageTypePvT {
+        RMS,
+        PwrAvg = RMS,
+        Video
+    }
+}

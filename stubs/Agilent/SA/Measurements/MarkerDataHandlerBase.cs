@@ -1,0 +1,55 @@
+// Stand-in for the host's marker data handler: the markers' state, type, reference and position,
+// read from the marker parameters of a measurement's data dictionary ("MarkerState",
+// "MarkerTypeEnum", "MarkerXValue", "MarkerYValue").
+using Agilent.SA.InstInterfaces;
+using Keysight.SA.Data;
+
+namespace Agilent.SA.Measurements {
+    public class MarkerDataHandlerBase {
+        protected readonly IDataDictionary m_data;
+        private readonly int[] _references;
+
+        public MarkerDataHandlerBase(int markerCount, IDataDictionary data) {
+            MarkerCount = markerCount;
+            m_data = data;
+            _references = new int[markerCount];
+            for (int i = 0; i < markerCount; i++) _references[i] = 1;
+        }
+
+        public int MarkerCount { get; private set; }
+
+        public IBooleanParameterArray MarkerStateDataArray { get { return m_data.SafeGet<IBooleanParameterArray>("MarkerState"); } }
+        public IEnumParameterArray MarkerTypeDataArray { get { return m_data.SafeGet<IEnumParameterArray>("MarkerTypeEnum"); } }
+        public IDoubleParameterArray MarkerXDataArray { get { return m_data.SafeGet<IDoubleParameterArray>("MarkerXValue"); } }
+        public IAmplitudeParameterArray MarkerYDataArray { get { return m_data.SafeGet<IAmplitudeParameterArray>("MarkerYValue"); } }
+
+        public bool IsAnyMarkerOn {
+            get {
+                for (int i = 0; i < MarkerCount; i++)
+                    if (MarkerStateDataArray[i].Value) return true;
+                return false;
+            }
+        }
+
+        public MarkerDepInfos.MarkerType GetMarkerType(int index) {
+            return (MarkerDepInfos.MarkerType)MarkerTypeDataArray[index].Value;
+        }
+
+        /// <summary>The 1-based marker that marker index is relative to.</summary>
+        public int GetMarkerReference(int index) {
+            return _references[index];
+        }
+
+        public void SetMarkerReference(int index, int marker) {
+            _references[index] = marker;
+        }
+
+        public virtual double GetMarkerAbsXPosition(int index) {
+            return MarkerXDataArray[index].Value;
+        }
+
+        public virtual double GetMarkerAbsYPosition(int index) {
+            return MarkerYDataArray[index].Value;
+        }
+    }
+}

@@ -1,0 +1,5 @@
+// Stand-in for the host's measurement helper (imported under an alias; no member is called by the built files).
+namespace Agilent.SA.Utils {
+    public static class MeasUtil {
+    }
+}

@@ -1,0 +1,73 @@
+// Stand-in for the host's SAListParameter: a result list parameter (a trace, a vector of symbols); setting a new list raises the change events.
+using System;
+
+namespace Keysight.SA.Data {
+    public abstract class SAListParameter : IParameter {
+        private bool _enabled = true;
+
+        protected SAListParameter(string name) {
+            Name = name;
+            Key = name;
+            DisplayName = name;
+        }
+
+        public string Name { get; private set; }
+        public string Key { get; set; }
+        public string DisplayName { get; set; }
+        public string DisabledErrorMessage { get; set; }
+
+        public event EventHandler DataTouched;
+        public event EventHandler BeforeValueChanged;
+        public event EventHandler AfterValueChanged;
+        public event EventHandler EnabledChanged;
+
+        /// <summary>The list as its base type.</summary>
+        public Keysight.Ccl.Api.UI.ListValue Value { get { return List; } }
+
+        protected abstract Keysight.Ccl.Api.UI.ListValue List { get; }
+        protected abstract void SetList(object value);
+
+        object IDataObject.Value {
+            get { return List; }
+            set {
+                DataTouched?.Invoke(this, EventArgs.Empty);
+                BeforeValueChanged?.Invoke(this, EventArgs.Empty);
+                SetList(value);
+                AfterValueChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public int Length { get { return List.Length; } }
+
+        public bool Enabled {
+            get { return _enabled; }
+            set {
+                if (_enabled == value) return;
+                _enabled = value;
+                EnabledChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public string FormattedValue { get { return List.Length + " points"; } }
+
+        public override string ToString() { return FormattedValue; }
+    }
+
+    public class SAListParameter<T> : SAListParameter {
+        private SAListValue<T> _list = new SAListValue<T>();
+
+        public SAListParameter(string name) : base(name) { }
+
+        public new SAListValue<T> Value {
+            get { return _list; }
+            set { ((IDataObject)this).Value = value; }
+        }
+
+        protected override Keysight.Ccl.Api.UI.ListValue List { get { return _list; } }
+
+        protected override void SetList(object value) {
+            T[] array = value as T[];
+            _list = array != null ? new SAListValue<T>(array) : (SAListValue<T>)value ?? new SAListValue<T>();
+        }
+    }
+}

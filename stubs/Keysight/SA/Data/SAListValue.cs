@@ -1,0 +1,35 @@
+// Stand-in for the host's SAListValue<T>: a result list (trace points, symbols, powers) of one element type.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using Keysight.Ccl.Api.UI;
+
+namespace Keysight.SA.Data {
+    public class SAListValue<T> : ListValue, IEnumerable<T> {
+        private readonly T[] _values;
+
+        public SAListValue() : this(new T[0]) { }
+
+        public SAListValue(T[] values) {
+            _values = values ?? new T[0];
+        }
+
+        public SAListValue(IEnumerable<T> values) : this(new List<T>(values).ToArray()) { }
+
+        public override int Length { get { return _values.Length; } }
+        public int Count { get { return _values.Length; } }
+
+        public new T this[int index] {
+            get { return _values[index]; }
+            set { _values[index] = value; }
+        }
+
+        public T[] ToArray() { return (T[])_values.Clone(); }
+
+        public override double GetDouble(int index) {
+            return Convert.ToDouble(_values[index], CultureInfo.InvariantCulture);
+        }
+
+        IEnumerator<T> IEnumerable<T>.GetEnumerator() { return ((IEnumerable<T>)_values).GetEnumerator(); }
+    }
+}
