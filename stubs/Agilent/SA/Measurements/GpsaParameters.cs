@@ -423,7 +423,7 @@ namespace Agilent.SA.Measurements {
             foreach (KeyValuePair<IDataObject, object> p in presets) p.Key.Value = p.Value;
         }
 
-        private static void FillTrigger(IDataDictionary d) {
+        internal static void FillTrigger(IDataDictionary d) {
             Enum(d, "TriggerSource", TriggerSource.Free);
             foreach (string source in new[] { "Video", "Line", "External1", "External2", "External3", "External4", "RFBurst", "Periodic Timer" }) {
                 if (source == "Video") Amp(d, "Video Trigger Level", -25, -170, 30);

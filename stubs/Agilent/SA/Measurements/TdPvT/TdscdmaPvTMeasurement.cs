@@ -40,7 +40,7 @@ namespace Agilent.SA.Measurements.TdPvT {
             Bool(d, "m_isPausing", false);
             Bool(d, "DirtyMarker", false);
             Bool(d, "Average State", false);
-            Int(d, "Average Number", 10, 1, 10000);
+            Int(d, "Average Number", 10, 1, 20001);
             d["Average Mode"] = new ExpRepeatParameter("Average Mode", ExpRepeatParameter.ExpRepeat.Exp);
             Enum(d, "Average Type PvT", AverageTypePvT.RMS);
             Int(d, "PvT_SlotNum", 1, 1, 7);
@@ -62,6 +62,8 @@ namespace Agilent.SA.Measurements.TdPvT {
             Bool(d, "MeasBar Show TimeSlot", true);
             Enum(d, "Analysis TimeSlot", PvTSlot.TS0);
             Int(d, "DisplayTimeSlotCount", 1, 1, 7);
+
+            CommonMeasParameters.Fill(d);
 
             // Results.
             foreach (string name in new[] { "PVT_RfEnvelopeTrace", "PVT_MaxHoldTrace", "PVT_MinHoldTrace", "PVT_UpperLimitMaskTrace", "PVT_LowerLimitMaskTrace", "PVT_SlotAvgPwrTrace", "PVT_SlotWidthTrace" })
