@@ -62,6 +62,7 @@ namespace Agilent.SA.AppCommon {
         Complete,
         Indirect,
         Regular,
-        Universal
+        Universal,
+        Branch,
     }
 }

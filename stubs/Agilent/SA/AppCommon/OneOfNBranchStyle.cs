@@ -40,6 +40,7 @@ namespace Agilent.SA.AppCommon {
         OneOfNBranch,
         OneOfNBranchWithReadback,
         OneOfNBranchWithoutHeaderOnNextLineAndReadback,
-        Regular
+        Regular,
+        OneOfTwoW_n,
     }
 }

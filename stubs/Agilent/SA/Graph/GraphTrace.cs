@@ -61,5 +61,18 @@ namespace Agilent.SA.Graph {
             XStep = xStep;
             Data = d;
         }
+        /// <summary>The x of the first point and the x step between points, as the last Update gave them.</summary>
+        public double X0;
+        public double DX = 1;
+
+        public TraceLabel Label = new TraceLabel();
+        public Color ViewColor = Color.Gray;
+
+        /// <summary>The index of the point nearest x, within the data.</summary>
+        public int IndexOf(double x) {
+            if (Data == null || Data.Length == 0 || DX == 0) return 0;
+            int i = (int)System.Math.Round((x - X0) / DX);
+            return System.Math.Max(0, System.Math.Min(Data.Length - 1, i));
+        }
     }
 }

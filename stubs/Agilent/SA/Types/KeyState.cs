@@ -9,6 +9,7 @@ namespace Agilent.SA.Types {
         Show,
         Visible,
         Off,
-        Normal
+        Normal,
+        OnHwrd,
     }
 }

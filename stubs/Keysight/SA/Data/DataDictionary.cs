@@ -68,5 +68,10 @@ namespace Keysight.SA.Data {
             if (data != null) value = data.Value;
             return value is T ? (T)value : default(T);
         }
+
+        public object SafeBind(string name, System.Type type) {
+            object value = Contains(name) ? this[name] : null;
+            return value != null && type.IsInstanceOfType(value) ? value : null;
+        }
     }
 }

@@ -55,15 +55,20 @@ namespace Agilent.SA.Application.Controls {
         }
 
         #region Properties
+        /// <summary>The measurement this container shows.</summary>
+        public IMeasurement Measurement { get; private set; }
+
+        /// <summary>The view shown first and after a mode preset.</summary>
+        public ResultsView DefaultView { get; set; }
+
+        /// <summary>Set by a container whose views are built while it runs.</summary>
+        protected bool IsDynamic { get; set; }
+
         public IDataDictionary DataDictionary {
             get { return _dataDictionary; }
         }
 
-        /// <summary>The measurement the container shows.</summary>
-        public IMeasurement Measurement { get; private set; }
 
-        /// <summary>Whether the container's layout follows its results as they change (kept; the layout here is fixed).</summary>
-        public bool IsDynamic { get; set; }
 
         /// <summary>Whether the soft panels follow the active window on their own (kept).</summary>
         public bool SoftPanelAutoControl { get; private set; }

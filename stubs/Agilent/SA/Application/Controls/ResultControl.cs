@@ -89,5 +89,13 @@ namespace Agilent.SA.Application.Controls {
         protected virtual void UnInitializeEvents() {
             _eventConnectionManager.Disconnect();
         }
+
+        /// <summary>The place of this window when the user steps through the windows.</summary>
+        public int NextWindowOrder { get; set; }
+
+        /// <summary>Removes the hosted result controls.</summary>
+        public void Clear() {
+            Controls.Clear();
+        }
     }
 }

@@ -8,5 +8,13 @@ namespace Agilent.SA.Graph.DrawEngine {
         SolidLine,
         Line,
         NoBorder,
+        BorderNone,
+        BorderType_NoBorder,
+        Flat,
+        NONE,
+        Normal,
+        RECTANGLE,
+        Shadow,
+        VIRTUAL,
     }
 }

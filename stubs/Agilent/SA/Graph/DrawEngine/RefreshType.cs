@@ -4,6 +4,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         Background,
         ReCalc,
         RefreshMarkers,
-        ScreenOnly
+        ScreenOnly,
+        TextDisplay,
+        Window,
     }
 }

@@ -8,5 +8,17 @@ namespace Agilent.SA.Graph.DrawEngine {
         NormalYAxis,
         Auto,
         NoRef,
+        ABSOLUTE,
+        CENTERZERO,
+        COARSE,
+        Const,
+        Full,
+        Lin,
+        LinearAutoRange,
+        NORMAL,
+        NormalScale,
+        YAxisLinear,
+        YAxisType_InnerLinear,
+        Y_NORMAL,
     }
 }

@@ -3,5 +3,17 @@ namespace Agilent.SA.Graph.DrawEngine {
     public enum YCoordType {
         Absolute,
         Linear,
+        CoordUnits,
+        Default,
+        Float,
+        Generic,
+        LINEAR,
+        LOG,
+        Lin,
+        LinearLeft,
+        Normal,
+        Proportional,
+        Volt,
+        YCoordType_Linear,
     }
 }
