@@ -14,7 +14,7 @@ namespace Agilent.SA.Application.SourceControlWindows {
         public EscSelectSourcesControl(IDataDictionary data) {
             _data = data;
             _list.Dock = DockStyle.Fill;
-            _list.View = View.List;
+            _list.View = System.Windows.Forms.View.List;
             _list.HideSelection = false;
             _list.Name = "SourceList";
             Controls.Add(_list);
