@@ -78,7 +78,6 @@ namespace Agilent.SA.FunctionInterfaces { internal static class NamespaceMarker 
 namespace Agilent.SA.GPSA.Types { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaData { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaEngine.Classes { internal static class NamespaceMarker { } }
-namespace Agilent.SA.GpsaEngine.DataMembers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaFrameworkInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaTypes { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Base { internal static class NamespaceMarker { } }
@@ -213,6 +212,7 @@ namespace Agilent.Vsa.OOP { internal static class NamespaceMarker { } }
 namespace Agilent.VSA.Steps.Interop { internal static class NamespaceMarker { } }
 namespace Agilent.Vsa.DataLib.Interop { internal static class NamespaceMarker { } }
 namespace FrameworkPresentation { internal static class NamespaceMarker { } }
+namespace GsmPvtAppCommon { internal static class NamespaceMarker { } }
 namespace Keysight.Ccl.Api.Script { internal static class NamespaceMarker { } }
 namespace Keysight.Ccl.Api.UI { internal static class NamespaceMarker { } }
 namespace Keysight.Ccl.Api.UI.Scpi { internal static class NamespaceMarker { } }

@@ -9,6 +9,7 @@ using Agilent.SA.GpsaEngine;
 using Agilent.SA.Measurements;
 using Agilent.SA.Types;
 using Agilent.SA.PlatformDatabase;
+using Agilent.SA.InstInterfaces;
 
 namespace Agilent.SA.Measurements.PvT
 {

@@ -13,6 +13,7 @@ using Agilent.SA.GpsaEngine;
 using Agilent.SA.Measurements;
 using Agilent.SA.Types;
 using Agilent.SA.PlatformDatabase;
+using Agilent.SA.InstInterfaces;
 
 namespace Agilent.SA.Measurements.PvT
 {

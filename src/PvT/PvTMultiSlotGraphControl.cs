@@ -14,6 +14,7 @@ using Agilent.SA.MeasurementSharedUI;
 using Agilent.SA.Utils;
 
 using Keysight.SA.Data;
+using Agilent.SA.Application;
 
 namespace Agilent.SA.Measurements.PvT
 {

@@ -19,6 +19,7 @@ using Agilent.SA.Measurement.Core;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.InstConfInterfaces;
+using MarkerMode = Agilent.SA.InstInterfaces.MarkerMode;
 
 
 namespace Agilent.SA.GPSA

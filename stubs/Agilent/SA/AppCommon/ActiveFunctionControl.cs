@@ -12,13 +12,14 @@ namespace Agilent.SA.AppCommon {
 
         public event EventHandler SelectedObjectChanged;
 
-        /// <summary>The parameter that entered values go to; null when there is no active function.</summary>
-        public object SelectedObject {
+        /// <summary>The parameter that entered values go to; null when there is no active function. Dynamic, as callers read its Key.</summary>
+        public dynamic SelectedObject {
             get { return _selectedObject; }
             set {
+                object selected = value;
                 if (_input.Length > 0) EndInput();
-                if (ReferenceEquals(_selectedObject, value)) return;
-                _selectedObject = value;
+                if (ReferenceEquals(_selectedObject, selected)) return;
+                _selectedObject = selected;
                 UpdateText();
                 if (SelectedObjectChanged != null) SelectedObjectChanged(this, EventArgs.Empty);
             }

@@ -241,7 +241,7 @@ namespace Agilent.SA.GPSA {
             IDoubleParameterArray readouts = _data["MarkerXAnnot"] as IDoubleParameterArray;
             for (int i = 0; i < _markers.Count; i++) {
                 EngineMarker m = _markers[i];
-                m.On = modes != null && !Equals(modes[i].Value, MarkerMode.Off);
+                m.On = modes != null && !Equals(modes[i].Value, Agilent.SA.InstInterfaces.MarkerMode.Off);
                 SpectrumTrace t = TraceOf(traces != null ? traces[i].Value : 1) ?? _traces[0];
                 m.Trace = t;
                 m.X = xs != null ? MarkerGroup.AbsoluteX(_data, i) : 0;

@@ -10,7 +10,7 @@ using Agilent.SA.Graph.DrawEngine;
 namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public class DisplayBase : Control {
-        private readonly List<GraphTrace> _traces = new List<GraphTrace>();
+        private readonly GraphTraceList _traces = new GraphTraceList();
         private readonly List<GraphMarker> _markers = new List<GraphMarker>();
         private readonly GraphThemes _themes = new GraphThemes();
         private readonly Graticule _graticule;
@@ -51,7 +51,7 @@ namespace Agilent.SA.Graph {
             }
         }
 
-        public List<GraphTrace> Traces {
+        public GraphTraceList Traces {
             get { return _traces; }
         }
 

@@ -4,5 +4,9 @@ namespace Agilent.SA.Graph {
         public string Label;
         public double X;
         public double Y;
+        public MarkerMode Mode;
+        // The trace the marker sits on, and (for a delta marker) its reference marker's index.
+        public GraphTrace TraceData;
+        public int RefNumber;
     }
 }

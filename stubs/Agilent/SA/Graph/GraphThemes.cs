@@ -7,8 +7,13 @@ namespace Agilent.SA.Graph {
 
         public object CurrentValue {
             get { return _currentValue; }
-            set { _currentValue = value; }
+            set {
+                _currentValue = value;
+                ThemeChanged?.Invoke(this, System.EventArgs.Empty);
+            }
         }
+
+        public event System.EventHandler ThemeChanged;
 
         public Color BackColor = Color.Black;
         public Color GridColor = Color.FromArgb(80, 80, 80);

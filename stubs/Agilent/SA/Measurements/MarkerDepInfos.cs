@@ -1,13 +1,11 @@
-// Stand-in for the host's marker type info: the marker types the marker panels name.
-namespace Agilent.SA.Measurements {
-    public static class MarkerDepInfos {
-        public enum MarkerType {
-            Normal,
-            Delta,
-            Off,
-            normal = Normal,
-            delta = Delta,
-            off = Off
-        }
+// Stand-in for the host's marker type info (a namespace, as the panels import it): the marker types the marker panels name.
+namespace Agilent.SA.Measurements.MarkerDepInfos {
+    public enum MarkerType {
+        Normal,
+        Delta,
+        Off,
+        normal = Normal,
+        delta = Delta,
+        off = Off
     }
 }

@@ -298,6 +298,19 @@ namespace Agilent.SA.Application.Controls {
             if (PanelBase != null)
                 PanelBase.Previous();
         }
+        protected virtual void ProcessModeSetupKey() { }
+        protected virtual void ProcessAutoCoupleKey() { }
+        protected virtual void ProcessZoomKey() { }
+        protected virtual void ProcessUpKey() { }
+        protected virtual void ProcessDownKey() { }
+        protected virtual void ProcessLeftKey() { }
+        protected virtual void ProcessRightKey() { }
+        protected virtual void ProcessBackSpaceKey() { }
+        // A digit key typed while an active function is shown.
+        protected virtual void ProcessNumericKeys(System.Windows.Forms.Keys keyData) { }
+        // The knob turned by rpgCount clicks, or the mouse wheel over the view.
+        public virtual void DoRpg(int rpgCount) { }
+        public virtual void DoMouseWheel(System.Windows.Forms.MouseEventArgs e) { }
         #endregion
     }
 }

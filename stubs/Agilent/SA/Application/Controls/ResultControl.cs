@@ -31,7 +31,7 @@ namespace Agilent.SA.Application.Controls {
         public string ResultName { get; set; }
         public string Caption { get; set; }
         public Size DesiredSize { get; set; }
-        public MetricsDisplayBase DefaultMetrics { get; set; }
+        public virtual MetricsDisplayBase DefaultMetrics { get; set; }
 
         /// <summary>The graph this result draws into; it fills the control when added.</summary>
         public DisplayBase DefaultGraph {

@@ -1,0 +1,11 @@
+// Stand-in for the host's trace collection of a graph: the traces by index.
+using System.Collections.Generic;
+
+namespace Agilent.SA.Graph {
+    public class GraphTraceList : List<GraphTrace> {
+        /// <summary>Drops every trace's points.</summary>
+        public void ReleaseResources() {
+            foreach (GraphTrace t in this) t.ReleaseResources();
+        }
+    }
+}

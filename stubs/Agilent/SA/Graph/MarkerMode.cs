@@ -1,0 +1,7 @@
+// Stand-in for the host's draw engine marker mode: how a graph draws a marker.
+namespace Agilent.SA.Graph {
+    public enum MarkerMode {
+        Off, Normal, Delta, Absolute, Marker, Ordinary,
+        MKR_OFF = Off, MKR_NORMAL = Normal, MKR_DELTA = Delta,
+    }
+}

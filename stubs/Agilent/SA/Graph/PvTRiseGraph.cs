@@ -1,0 +1,8 @@
+// Stand-in for the host's PvTRiseGraph: the rising edge graph of power vs time; draws as the draw engine graph does.
+namespace Agilent.SA.Graph {
+    [System.ComponentModel.DesignerCategory("")]
+    public class PvTRiseGraph : Xsa.Presentation.DrawEngineBase.DrawEngineGraph {
+        public PvTRiseGraph() : base(5) {
+        }
+    }
+}

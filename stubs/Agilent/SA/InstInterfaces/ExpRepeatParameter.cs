@@ -1,0 +1,15 @@
+// Stand-in for the host's ExpRepeatParameter: an enum parameter of the average mode (aliases are the other spellings the panels use).
+using Keysight.SA.Data;
+
+namespace Agilent.SA.InstInterfaces {
+    public class ExpRepeatParameter : EnumParameter, IExpRepeatParameter {
+        public enum ExpRepeat {
+            Exponential, Repeat,
+            Exp = Exponential, EXP = Exponential, EXPONENTIAL = Exponential,
+            REPEAT = Repeat,
+        }
+
+        public ExpRepeatParameter(string name, ExpRepeat value) : base(name, typeof(ExpRepeat), value) {
+        }
+    }
+}

@@ -1,0 +1,13 @@
+// Stand-in for the host's dictionary helper: a named entry of a data dictionary, when it is of the asked type.
+using System;
+using Agilent.SA.InstInterfaces;
+
+namespace Agilent.SA.Utils {
+    public static class DicUtil {
+        /// <summary>The entry named <paramref name="name"/>, or null when it is missing or not a <paramref name="type"/>.</summary>
+        public static object SafeBind(IDataDictionary data, string name, Type type) {
+            object entry = data == null ? null : data[name];
+            return entry != null && (type == null || type.IsInstanceOfType(entry)) ? entry : null;
+        }
+    }
+}

@@ -1,0 +1,6 @@
+// Stand-in for the host draw engine's MkrShapeType: a drawing setting the graphs are given and keep.
+namespace Xsa.Presentation.DrawEngineBase {
+    public enum MkrShapeType {
+        MAS_BOX,
+    }
+}
