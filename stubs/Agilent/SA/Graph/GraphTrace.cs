@@ -74,5 +74,24 @@ namespace Agilent.SA.Graph {
             int i = (int)System.Math.Round((x - X0) / DX);
             return System.Math.Max(0, System.Math.Min(Data.Length - 1, i));
         }
+
+        /// <summary>New points: the first count of data, starting at xStart, xStep apart.</summary>
+        public void Update(double xStart, double xStep, IEnumerable<float> data, int count, int capacity) {
+            List<double> points = new List<double>();
+            foreach (float v in data) { if (points.Count >= count) break; points.Add(v); }
+            SetPoints(xStart, xStep, points);
+        }
+
+        public void Update(double xStart, double xStep, IEnumerable<double> data, int count, int capacity) {
+            List<double> points = new List<double>();
+            foreach (double v in data) { if (points.Count >= count) break; points.Add(v); }
+            SetPoints(xStart, xStep, points);
+        }
+
+        private void SetPoints(double xStart, double xStep, List<double> points) {
+            XStart = xStart;
+            XStep = xStep;
+            Data = points.ToArray();
+        }
     }
 }

@@ -6,7 +6,6 @@ namespace Agilent.SA.Measurements {
             Delta,
             Off,
             ReferencedToMarker,
-            // A marker on a trace: the normal marker.
             Trace = Normal,
             normal = Normal,
             delta = Delta,

@@ -21,5 +21,8 @@ namespace Xsa.Presentation.BaseColor {
         public static implicit operator System.Drawing.Color(Color c) {
             return System.Drawing.Color.FromArgb(c._argb);
         }
+        public int Argb;
+
+        public static implicit operator Color(System.Drawing.Color c) { return new Color { Argb = c.ToArgb() }; }
     }
 }

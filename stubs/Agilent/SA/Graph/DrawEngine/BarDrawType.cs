@@ -26,5 +26,13 @@ namespace Agilent.SA.Graph.DrawEngine {
         WhenUnlocked,
         ZERO,
         ZeroCentered,
+        BarBase,
+        BarDrawLine,
+        BarsNone,
+        FILLED,
+        Filled,
+        NONE,
+        SingleColor,
+        SingleLine,
     }
 }

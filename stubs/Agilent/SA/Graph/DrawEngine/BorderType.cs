@@ -16,5 +16,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         RECTANGLE,
         Shadow,
         VIRTUAL,
+        Full,
+        GTC_SIMPLE,
+        RAISED,
+        Rectangular,
+        SingleLine,
+        Solid,
     }
 }

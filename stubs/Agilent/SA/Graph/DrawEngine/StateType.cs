@@ -30,5 +30,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         StateNone,
         StateType_FilledCircle,
         WideCross,
+        Center,
+        Star,
+        StateInverseTriangleHollow,
+        SymbolStateCircle,
     }
 }

@@ -21,5 +21,17 @@ namespace Agilent.SA.Graph.DrawEngine {
         XAxisLinear,
         XAxisType_Rectangular,
         X_NORMAL,
+        ABSOLUTE_EDGES,
+        AUTOSTYLE,
+        Bottom,
+        BottomScale,
+        DATAAXIS,
+        GTC_Y_AXIS,
+        GridLines,
+        LINEAR,
+        Log,
+        None,
+        Outside,
+        SpecifyMinMax,
     }
 }

@@ -15,5 +15,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         Proportional,
         Volt,
         YCoordType_Linear,
+        Dbm,
+        Grids,
+        LinearAxis,
+        STANDARD,
     }
 }
