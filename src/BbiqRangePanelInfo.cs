@@ -8,7 +8,6 @@ using Keysight.SA.Data;
 using ControlsHelper = Agilent.SA.Utils.ControlsHelper;
 using DicUtil = Agilent.SA.Utils.DicUtil;
 using Enum=System.Enum;
-using MeasUtil = Agilent.SA.Utils.MeasUtil;
 using IoUtils = Agilent.SA.Utils.IoUtils;
 
 namespace Agilent.SA.Measurements

@@ -107,7 +107,7 @@ namespace MeasPresentation.Tests {
             session.PressHardKey("Source");
 
             Assert.IsType<EscEmptyPanelInfo>(session.Panel);
-            Assert.False(string.IsNullOrEmpty(((MessageService)InstrumentServiceProvider.GetService<IMessageService>()).CurrentMessage));
+            Assert.False(string.IsNullOrEmpty(((Agilent.SA.InstInterfaces.MessageService)InstrumentServiceProvider.GetService<IMessageService>()).CurrentMessage));
         }
 
         [Fact]

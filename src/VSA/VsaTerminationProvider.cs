@@ -180,7 +180,7 @@ namespace Agilent.SA.Measurements.VSA
             // chosen in one maps to the other; any unit not listed falls back to dBm.
             switch (obj.InternalUnit)
             {
-                case AntennaAmplitudeUnit.dBm:
+                case AntennaAmplitudeUnit.DBm:
                     // The negative form lets a user enter a negative level with one key press.
                     displayTerms = new string[] { "dBm", "-dBm" };	// show dBm in the absolute terminations list
                     actualTerms = new string[] { "dBm", "-dBm" };	// actual order is same as termination list

@@ -15,6 +15,7 @@ using Agilent.SA.Measurements;
 
 namespace Agilent.SA.Measurements.VSA.Display 
 {
+	using MarkerPanel = Agilent.SA.UI.VSA.Common.MarkerPanel;
 	[DesignerCategory("")]
 	public class VsaMeasViewContainer : MeasurementViewContainer
 	{

@@ -18,7 +18,7 @@ namespace Agilent.SA.GPSA
         {
             InitializeComponent();
             AddWindow(m_title);
-            CurrentWindow = m_title;
+            SelectedWindow = 1;
         }
 
         private void InitializeComponent()

@@ -15,6 +15,7 @@ using Syncfusion.Windows.Forms.Tools;
 
 namespace Agilent.SA.Measurements.VSA.Display.Views
 {
+    using SystemColors = System.Drawing.SystemColors;
     /// <summary>
     /// Docked marker table. Rows are created once from the NumMarkers count and never added or
     /// removed; each row index is a zero-based marker index and is shown as index + 1.

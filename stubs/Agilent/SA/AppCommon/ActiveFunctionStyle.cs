@@ -54,6 +54,24 @@ namespace Agilent.SA.AppCommon {
         Toggle,
         TypicalStyle,
         ValueChangesOnActivation,
-        ValueEditor
+        ValueEditor,
+        AmplitudeStyle,
+        AutoMan,
+        Button,
+        ButtonToggle,
+        Double,
+        DualTone,
+        FlagPosition,
+        Half,
+        Inactive,
+        Info1,
+        LinearStyle,
+        LogScaleStyle,
+        ModeLatch,
+        NonActive,
+        PercentStyle,
+        Style0,
+        Style1,
+        Style5
     }
 }

@@ -56,5 +56,20 @@ namespace Agilent.SA.AppCommon {
         normal,
         oneState,
         verticalButton,
+        Active,
+        Binary,
+        Branch,
+        BranchStyle_Key,
+        BridgeBranch,
+        DualTone,
+        LeftAlignUnderDeveloped,
+        Menu,
+        Native,
+        Quarter,
+        Style0,
+        Style4,
+        UnderDeveloped,
+        MultiLineBranch,
+        MultiLineTwoTextBranch
     }
 }

@@ -71,5 +71,22 @@ namespace Agilent.SA.AppCommon {
         oneState,
         radio,
         twoState,
+        Checkmark,
+        Description,
+        DualTone,
+        Half,
+        IconStyle,
+        Immediate,
+        Informational,
+        JumpStyle,
+        KeyMenu,
+        Native,
+        Style3,
+        SummaryData,
+        Thick,
+        Thin,
+        TwoLineStyle,
+        DropArrow,
+        Minimal
     }
 }

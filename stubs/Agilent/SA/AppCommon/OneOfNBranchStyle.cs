@@ -37,5 +37,12 @@ namespace Agilent.SA.AppCommon {
         UpArrow,
         ValueChangesOnActivation,
         enumeric,
+        Half,
+        Menu1of1,
+        OneOfNBranch,
+        OneOfNMenu,
+        Style0,
+        Style1,
+        Style3
     }
 }

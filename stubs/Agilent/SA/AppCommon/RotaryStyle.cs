@@ -42,5 +42,21 @@ namespace Agilent.SA.AppCommon {
         ValueOn,
         WindowsCheckbox,
         twoPosition,
+        CircularRotaryStyle,
+        CrossedIndicator,
+        Double,
+        Info1,
+        LeftRightRotaryStyle,
+        NativeLeftDark,
+        Quarter,
+        RightedCircularRotaryStyle,
+        RightedRotaryStyle,
+        SideTag,
+        Style0,
+        Style1,
+        Style2,
+        VariableWidth,
+        Detent,
+        ListSelect
     }
 }

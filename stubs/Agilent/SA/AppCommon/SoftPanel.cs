@@ -72,6 +72,21 @@ namespace Agilent.SA.AppCommon {
             }
         }
 
+        /// <summary>Shows the panel info again at the page (its keys as they are now).</summary>
+        public void Activate(SoftPanelInfo info, int page = 0) {
+            if (info == null) return;
+            info.CurrentPage = page;
+            info.ApplyProperties();
+            SoftPanelContainer container = ParentControl as SoftPanelContainer;
+            if (container != null && container.CurrentContextInfo == info) container.RefreshCurrent();
+        }
+
+        /// <summary>No key of the panel is the active function any more.</summary>
+        public void ResetActiveFunction() {
+            if (PanelInfo != null) PanelInfo.ActiveFunction = null;
+            else _currentActiveFunction = null;
+        }
+
         /// <summary>Runs the delegate on the panel's UI thread, or at once before the panel has a window.</summary>
         public void SafeBeginInvoke(MethodInvoker method) {
             Agilent.SA.Utils.ControlsHelper.SafeBeginInvoke(this, method);

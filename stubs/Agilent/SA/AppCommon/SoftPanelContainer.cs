@@ -47,6 +47,16 @@ namespace Agilent.SA.AppCommon {
             get { return _history.Count == 0 ? null : _history[_history.Count - 1].Panel; }
         }
 
+        /// <summary>The current panel info (as CurrentContextInfo).</summary>
+        public SoftPanelInfo GetCurrentInformation() {
+            return CurrentContextInfo;
+        }
+
+        /// <summary>Shows the current panel again (its keys as they are now).</summary>
+        public void RefreshCurrent() {
+            if (CurrentContextChanged != null) CurrentContextChanged(this, EventArgs.Empty);
+        }
+
         /// <summary>Opens the panel the activation info names and makes it current.</summary>
         public void SetContext(SoftPanelActivationInfo info) {
             if (info == null) return;

@@ -2,7 +2,7 @@
 using Agilent.SA.AppCommon;
 
 namespace Agilent.SA.Application {
-    public class BranchSoftKeyInfo : SoftKeyInfo, IBranchSoftKeyInfo {
+    public class BranchSoftKeyInfo : SoftKeyInfo, IBranchSoftKeyInfo, IBranchInfo {
         public BranchStyle ButtonStyle { get; set; }
         public SoftPanelActivationInfo BranchContext { get; set; }
         public string IndirectText { get; set; }

@@ -2,5 +2,10 @@
 namespace Agilent.SA.Application {
     public interface IApplication {
         IMeasurement CurrentMeasurement { get; }
+        /// <summary>A mode preset; the sender is the boxed SaveRecallType.</summary>
+        event System.EventHandler Presetted;
+        event System.EventHandler MeasurementSwappedEvent;
+        event System.EventHandler StateRecalling;
+        event System.EventHandler StateRecalled;
     }
 }

@@ -2,7 +2,7 @@
 using Agilent.SA.AppCommon;
 
 namespace Agilent.SA.Application {
-    public interface IImmediateActionSoftKeyInfo : ISoftKeyInfo {
+    public interface IImmediateActionSoftKeyInfo : ISoftKeyInfo, IOneOfNSelectionInfo {
         ImmediateActionStyle ButtonStyle { get; set; }
         SoftPanelActivationInfo BranchContext { get; set; }
     }

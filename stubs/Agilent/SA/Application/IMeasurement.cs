@@ -7,5 +7,9 @@ namespace Agilent.SA.Application {
         string Name { get; }
         IDataDictionary DataDictionary { get; }
         event EventHandler CounterSurpassed;
+        /// <summary>The application (mode) the measurement runs in.</summary>
+        IApplication ParentApplication { get; }
+        /// <summary>Continuous (true) or single measuring.</summary>
+        Keysight.SA.Data.IBooleanParameter ContinuousMode { get; }
     }
 }

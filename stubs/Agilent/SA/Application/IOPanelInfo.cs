@@ -1,4 +1,5 @@
-// Stand-in for the host's IOPanelInfo: the Input/Output panel; its args are the view and the states of its keys; a plain panel with its title (the host's own keys are not rebuilt).
+// Stand-in for the host's IOPanelInfo: the Input/Output panel; its args are the view and the states of its keys; a plain panel with its title, the Corrections and Output Config branches and Restore Input/Output Defaults.
+using Agilent.SA.AppCommon;
 using Agilent.SA.InstInterfaces;
 
 namespace Agilent.SA.Application {
@@ -6,6 +7,21 @@ namespace Agilent.SA.Application {
         public IOPanelInfo(IDataDictionary data, params object[] args) : base(data, args) {
             Name = "IOPanelInfo";
             Title = "Input/Output";
+            _correctionsBtn = AddBranchKey(BranchStyle.Normal, "Corrections");
+            _outputConfigBtn = AddBranchKey(BranchStyle.Normal, "Output Config");
+            AddImmediateActionKey(ImmediateActionStyle.Normal, "Restore Input/Output Defaults").Click += (s, e) => IORestoreDefaults(s);
+            InitializePanel2();
+        }
+
+        protected IBranchSoftKeyInfo _correctionsBtn;
+        protected IBranchSoftKeyInfo _outputConfigBtn;
+
+        /// <summary>Where a measurement adds its own I/O keys (called once the panel's keys are made).</summary>
+        protected virtual void InitializePanel2() {
+        }
+
+        /// <summary>Restore Input/Output Defaults: the measurement puts its I/O settings back.</summary>
+        protected virtual void IORestoreDefaults(object obj) {
         }
     }
 }

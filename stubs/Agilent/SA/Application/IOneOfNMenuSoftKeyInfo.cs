@@ -15,5 +15,7 @@ namespace Agilent.SA.Application {
         /// <summary>Adds a key of its own to the menu: a sub-menu key, or a blank key.</summary>
         void Add(ISoftKeyInfo key);
         void SetMultilineReadback(params string[] lines);
+        /// <summary>Shows the readback of the bound parameter's value again.</summary>
+        void RefreshReadback();
     }
 }

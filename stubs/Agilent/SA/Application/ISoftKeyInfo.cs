@@ -10,6 +10,8 @@ namespace Agilent.SA.Application {
         bool UserEnabled { get; set; }
         int HelpContext { get; set; }
         int Position { get; set; }
+        /// <summary>Whether the key shows on every page of its panel.</summary>
+        bool InAllPages { get; set; }
         SoftKeyStates KeyState { get; set; }
         bool SelectedKeyState { get; set; }
         string LabelText1 { get; set; }
@@ -23,6 +25,8 @@ namespace Agilent.SA.Application {
         SoftKey SoftKey { get; }
         SoftPanelInfo PanelInfo { get; set; }
         void SetMultilineLabels(params string[] labels);
+        /// <summary>Takes the key's labels and supplemental texts from the resources named prefix + LabelText1 (LabelText2, LabelText3, SupplementalText); a missing one is left.</summary>
+        void SetPropertiesFromResource(string prefix, System.Resources.ResourceManager res);
         void SetMultilineSupplemental(params string[] lines);
         /// <summary>The key's label lines joined with a space.</summary>
         string Label { get; }

@@ -32,6 +32,14 @@ namespace Agilent.SA.Application {
             key.OneOfNList = this;
         }
 
+        /// <summary>Adds each key that is a choice key.</summary>
+        public void AddRange(ISoftKeyInfo[] keys) {
+            foreach (ISoftKeyInfo k in keys) {
+                IOneOfNSelectionInfo choice = k as IOneOfNSelectionInfo;
+                if (choice != null) Add(choice);
+            }
+        }
+
         public void Remove(IOneOfNSelectionInfo key) {
             if (_keys.Remove(key) && key.OneOfNList == this) key.OneOfNList = null;
         }

@@ -3,13 +3,16 @@ using Agilent.SA.InstInterfaces;
 
 namespace Agilent.SA.Application {
     public class OneOfNMenuPanelInfo : SoftPanelInfo {
+        /// <summary>The choice keys of the menu, one for each item.</summary>
+        protected new OneOfNInfoList InfoList { get; } = new OneOfNInfoList();
+
         public OneOfNMenuPanelInfo(IDataDictionary data, params object[] args) : base(data, args) {
             Name = "OneOfNMenu";
             OneOfNMenuSoftKeyInfo menuKey = args != null && args.Length > 0 ? args[0] as OneOfNMenuSoftKeyInfo : null;
             if (menuKey == null) return;
             Title = menuKey.MenuTitle ?? menuKey.Label;
             HelpContext = menuKey.HelpContext;
-            OneOfNInfoList list = new OneOfNInfoList();
+            OneOfNInfoList list = InfoList;
             list.BindParameter = menuKey.Param;
             foreach (OneOfNMenuSoftKeyInfo.MenuItem item in menuKey.Items) {
                 if (item.Key != null) {

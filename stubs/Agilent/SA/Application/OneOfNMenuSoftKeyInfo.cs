@@ -40,6 +40,10 @@ namespace Agilent.SA.Application {
             if (key != null) _items.Add(new MenuItem { Key = key });
         }
 
+        public void RefreshReadback() {
+            if (SoftKey != null) SoftKey.Invalidate();
+        }
+
         public void SetMultilineReadback(params string[] lines) {
             SetLines(_readback, lines);
         }

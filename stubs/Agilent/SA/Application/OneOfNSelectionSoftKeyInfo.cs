@@ -2,9 +2,7 @@
 using Agilent.SA.AppCommon;
 
 namespace Agilent.SA.Application {
-    public class OneOfNSelectionSoftKeyInfo : ImmediateActionSoftKeyInfo, IOneOfNSelectionSoftKeyInfo {
-        public OneOfNInfoList OneOfNList { get; set; }
-
+    public class OneOfNSelectionSoftKeyInfo : ImmediateActionSoftKeyInfo, IOneOfNSelectionSoftKeyInfo, IBranchInfo {
         public override string StateText {
             get {
                 // A list bound to a parameter shows the parameter's choice; an unbound one the key the panel lit.
@@ -24,9 +22,5 @@ namespace Agilent.SA.Application {
             return new OneOfNSelectionButton();
         }
 
-        protected override void OnPress() {
-            if (OneOfNList != null) OneOfNList.Select(this);
-            base.OnPress();
-        }
     }
 }

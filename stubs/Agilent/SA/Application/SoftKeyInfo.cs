@@ -22,6 +22,32 @@ namespace Agilent.SA.Application {
         public bool UserEnabled { get; set; }
         public int HelpContext { get; set; }
         public int Position { get; set; }
+        public bool InAllPages { get; set; }
+
+        public void SetPropertiesFromResource(string prefix, System.Resources.ResourceManager res) {
+            LabelText1 = FromResource(res, prefix + "LabelText1") ?? LabelText1;
+            LabelText2 = FromResource(res, prefix + "LabelText2") ?? LabelText2;
+            LabelText3 = FromResource(res, prefix + "LabelText3") ?? LabelText3;
+            SupplementalText = FromResource(res, prefix + "SupplementalText") ?? SupplementalText;
+        }
+
+        private static string FromResource(System.Resources.ResourceManager res, string key) {
+            try {
+                return res == null ? null : res.GetString(key);
+            } catch (System.Resources.MissingManifestResourceException) {
+                return null;
+            }
+        }
+
+        /// <summary>The SCPI error and message posted when the disabled key is pressed.</summary>
+        public int DisabledErrorNumber { get; private set; }
+
+        public void SetDisabledMessage(int errorNumber, string message) {
+            DisabledErrorNumber = errorNumber;
+            DisabledMessage = message;
+        }
+
+        public string DisabledMessage { get; private set; }
         public SoftKeyStates KeyState { get; set; }
         public bool SelectedKeyState { get; set; }
         public object ButtonData { get; set; }

@@ -100,6 +100,31 @@ namespace Agilent.SA.Application {
             key.PanelInfo = this;
         }
 
+        /// <summary>The panel's keys, in the order added.</summary>
+        protected IList<ISoftKeyInfo> InfoList {
+            get { return _keys.AsReadOnly(); }
+        }
+
+        /// <summary>The page (0-based) the panel shows.</summary>
+        public int CurrentPage { get; set; }
+
+        /// <summary>The keys of one page (0-based).</summary>
+        public PageInfo PageInfoList(int page) {
+            List<ISoftKeyInfo> keys = new List<ISoftKeyInfo>();
+            for (int i = 0; i < _keys.Count; i++)
+                if (_pages[i] == page || (_keys[i] != null && _keys[i].InAllPages)) keys.Add(_keys[i]);
+            return new PageInfo(keys);
+        }
+
+        /// <summary>One page of a panel: its keys.</summary>
+        public class PageInfo {
+            public PageInfo(IList<ISoftKeyInfo> keys) {
+                Keys = keys;
+            }
+
+            public IList<ISoftKeyInfo> Keys { get; private set; }
+        }
+
         /// <summary>Keys added after this go on the next page.</summary>
         public void AddPageBreak() {
             _page++;

@@ -22,6 +22,12 @@ namespace Agilent.SA.Application {
             defaultTerm = "";
         }
 
+        public virtual void GetTermination(IRelativeAmplitudeParameter obj, out string[] displayTerms, out string[] actualTerms, out string defaultTerm) {
+            displayTerms = new string[] { "dB" };
+            actualTerms = new string[] { "dB" };
+            defaultTerm = "dB";
+        }
+
         public virtual void GetTermination(IMarkerYParameter obj, out string[] displayTerms, out string[] actualTerms, out string defaultTerm) {
             GetTermination((IAmplitudeParameter)null, out displayTerms, out actualTerms, out defaultTerm);
         }

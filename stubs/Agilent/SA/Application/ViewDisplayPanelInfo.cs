@@ -10,6 +10,11 @@ namespace Agilent.SA.Application {
             Title = "View/Display";
             _measView = args != null && args.Length > 0 ? args[0] as MeasurementViewContainer : null;
             Display = AddBranchKey(BranchStyle.Normal, "Display");
+            InitializePanel();
+        }
+
+        /// <summary>Where a measurement adds its view keys (called once the panel's own keys are made).</summary>
+        protected virtual void InitializePanel() {
         }
 
         /// <summary>The view container that opened the panel (its first argument), or null.</summary>

@@ -3,5 +3,6 @@ using Agilent.SA.Application;
 
 namespace Agilent.SA.InstInterfaces {
     public interface IMeasurementViewContainer {
+        Agilent.SA.Application.IMeasurement Measurement { get; }
     }
 }

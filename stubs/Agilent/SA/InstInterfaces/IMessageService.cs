@@ -2,6 +2,8 @@
 namespace Agilent.SA.InstInterfaces {
     public interface IMessageService {
         void PostAdvisoryMsg(string message);
+        /// <summary>Posts the resource string key, formatted with the arguments.</summary>
+        void PostAdvisoryMsg(System.Resources.ResourceManager res, string key, params object[] args);
         void PostErrorMsg(int errorNumber, string message);
         void ClearAdvisoryMsg(string message);
         void ClearMsgLine();

@@ -11,6 +11,11 @@ namespace Agilent.SA.InstInterfaces {
             Set(message);
         }
 
+        public void PostAdvisoryMsg(System.Resources.ResourceManager res, string key, params object[] args) {
+            string text = res == null ? null : res.GetString(key);
+            Set(string.Format(text ?? key, args));
+        }
+
         public void PostErrorMsg(int errorNumber, string message) {
             Set(errorNumber + ", " + message);
         }

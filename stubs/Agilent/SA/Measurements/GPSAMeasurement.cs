@@ -9,6 +9,9 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements {
     public class GPSAMeasurement : IMeasurement, IDataContainer {
+        public IApplication ParentApplication { get; set; }
+        public IBooleanParameter ContinuousMode { get; } = new BooleanParameter("Continuous Mode", true);
+
         public const int TraceCount = 6;
 
         private readonly DataDictionary _data = new DataDictionary("GPSA");

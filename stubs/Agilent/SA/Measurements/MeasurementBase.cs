@@ -22,6 +22,10 @@ namespace Agilent.SA.Measurements {
         public IDataDictionary DataDictionary { get { return _data; } }
         public Hashtable ParamGroups { get { return _paramGroups; } }
         public object DisplaySyncRoot { get { return _displaySyncRoot; } }
+        public IApplication ParentApplication { get; set; }
+        public IBooleanParameter ContinuousMode { get; } = new BooleanParameter("Continuous Mode", true);
+        /// <summary>What the measurement supports (amplitude corrections, ...).</summary>
+        public IMeasConfig MeasConfig { get; } = new MeasConfig();
 
         public event EventHandler CounterSurpassed;
 

@@ -2,5 +2,7 @@
 namespace Agilent.SA.Serialize {
     public interface ISaveRecallable {
         string Name { get; }
+        /// <summary>Raised after the state is preset or recalled, with SaveRecallTypeArgs.</summary>
+        event System.EventHandler Presetted;
     }
 }

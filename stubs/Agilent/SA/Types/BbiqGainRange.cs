@@ -4,6 +4,14 @@ namespace Agilent.SA.Types {
         Zero,
         One,
         Two,
-        Three
+        Three,
+        _0Point125V,
+        _0Point25V,
+        _0Point5V,
+        _1V,
+        Gain0_dBmVertical,
+        Gain12_dBmVertical,
+        Gain18_dBmVertical,
+        Gain6_dBmVertical
     }
 }

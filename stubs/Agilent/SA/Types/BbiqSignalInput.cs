@@ -5,6 +5,10 @@ namespace Agilent.SA.Types {
         IPlus,
         IMinus,
         QPlus,
-        Complex
+        Complex,
+        BBI,
+        BBIAndBBQ,
+        BBIQ,
+        BBQ
     }
 }

@@ -7,6 +7,15 @@ namespace Agilent.SA.Types {
         BbiqPort,
         Aux,
         Auxiliary,
-        RF
+        RF,
+        Adc,
+        Channel1,
+        DigDownconverter,
+        Digitizer,
+        Iq,
+        Rf,
+        SAParallel,
+        SAType1,
+        SignalPlay
     }
 }

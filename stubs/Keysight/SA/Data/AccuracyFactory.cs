@@ -7,12 +7,12 @@ namespace Keysight.SA.Data {
 
         public static IAccuracy Relative(int digits) { return new FormatAccuracy("G" + digits); }
 
-        private class FormatAccuracy : IAccuracy {
+        private class FormatAccuracy : Keysight.Ccl.Api.UI.Accuracy {
             private readonly string _format;
 
             public FormatAccuracy(string format) { _format = format; }
 
-            public string Format(double value) { return value.ToString(_format, CultureInfo.InvariantCulture); }
+            public override string Format(double value) { return value.ToString(_format, CultureInfo.InvariantCulture); }
         }
     }
 }

@@ -10,6 +10,11 @@ namespace Keysight.SA.Data {
         public IAmplitudeUnitParameter AmplitudeUnit { get; set; }
         public IImpedanceParameter Impedance { get; set; }
 
+        /// <summary>The unit the value is kept in: its AmplitudeUnit parameter's, else dBm.</summary>
+        public AntennaAmplitudeUnit InternalUnit {
+            get { return AmplitudeUnit != null && AmplitudeUnit.Value is AntennaAmplitudeUnit ? (AntennaAmplitudeUnit)AmplitudeUnit.Value : AntennaAmplitudeUnit.DecibelMilliwatt; }
+        }
+
         public override string FormattedValue {
             get {
                 if (AmplitudeUnit == null) return base.FormattedValue;

@@ -15,6 +15,13 @@ namespace Keysight.SA.Data {
 
         public IDataDictionary Parent { get; set; }
 
+        public event System.EventHandler Presetted;
+
+        /// <summary>Tells the state's listeners it was preset or recalled (type: a SaveRecallType).</summary>
+        public void OnPresetted(SaveRecallType type) {
+            Presetted?.Invoke(this, new SaveRecallTypeArgs(type));
+        }
+
         // A missing name reads as null.
         public object this[string name] {
             get {

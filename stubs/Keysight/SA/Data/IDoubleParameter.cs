@@ -8,6 +8,8 @@ namespace Keysight.SA.Data {
         IAccuracy Accuracy { get; set; }
         // How FormattedValue writes the value: "{0:A4}Hz" is 4 decimals with an engineering prefix, then the unit.
         string FormatString { get; set; }
+        /// <summary>The unit text after the value as FormattedValue writes it ("" when none).</summary>
+        string FormattedValueSuffix { get; }
         event EventHandler MinValueChanged;
         event EventHandler MaxValueChanged;
     }

@@ -1,5 +1,7 @@
 // Stand-in for the host's IFrequencyParameter: a frequency setting (Hz) within limits.
 namespace Keysight.SA.Data {
     public interface IFrequencyParameter : IDoubleParameter {
+        /// <summary>How many digits the value shows.</summary>
+        IAccuracy Accuracy { get; set; }
     }
 }

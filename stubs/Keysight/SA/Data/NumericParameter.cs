@@ -17,6 +17,11 @@ namespace Keysight.SA.Data {
         public IAccuracy Accuracy { get; set; }
         public string FormatString { get; set; }
 
+        /// <summary>The unit text FormattedValue writes after the number.</summary>
+        public string FormattedValueSuffix {
+            get { return Unit ?? string.Empty; }
+        }
+
         public event EventHandler MinValueChanged;
         public event EventHandler MaxValueChanged;
 

@@ -19,6 +19,14 @@ namespace Agilent.SA.Application.Controls {
             get { return _panelBase; }
         }
 
+        /// <summary>The application the instrument runs now (InstrumentServiceProvider's application container).</summary>
+        public IApplication Application {
+            get {
+                Agilent.SA.InstInterfaces.IApplicationContainer c = Agilent.SA.InstInterfaces.InstrumentServiceProvider.GetService<Agilent.SA.InstInterfaces.IApplicationContainer>();
+                return c == null ? null : c.CurrentApplication as IApplication;
+            }
+        }
+
         public ActiveFunctionControl ActiveFunction {
             get { return _panelBase.ActiveFunction; }
         }

@@ -5,5 +5,7 @@ namespace Agilent.SA.Application.Controls {
     public interface IApplicationView {
         SoftPanelContainer PanelBase { get; }
         ActiveFunctionControl ActiveFunction { get; }
+        /// <summary>The application (mode) now running.</summary>
+        IApplication Application { get; }
     }
 }

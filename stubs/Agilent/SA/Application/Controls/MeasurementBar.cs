@@ -53,6 +53,13 @@ namespace Agilent.SA.Application.Controls {
 
         /// <summary>The bar's active-function readout (a child label, empty until a bar writes it).</summary>
         protected Label _activeFunction;
+        /// <summary>Whether column A (B) shows the one text CellA1A2A3 (CellB1B2B3) over its rows 1 to 3.</summary>
+        protected bool _useCellA1A2A3;
+        protected bool _useCellB1B2B3;
+        protected string _cellA1A2A3 = string.Empty;
+        protected FontStyle _cellA1A2A3Style = FontStyle.Regular;
+        protected string _cellB1B2B3 = string.Empty;
+        protected FontStyle _cellB1B2B3Style = FontStyle.Regular;
 
         protected IEnumParameter m_inputPort;
         protected IEnumParameter m_rfInput;
@@ -77,6 +84,45 @@ namespace Agilent.SA.Application.Controls {
         public bool CellVisible { get; set; }
         public bool UseCellAB { get; set; }
         public MetricsDisplayBase DefaultMetrics { get; set; }
+
+        public string CellA1A2A3 {
+            get { return _cellA1A2A3; }
+            set { _cellA1A2A3 = value ?? string.Empty; RequestRedraw(); }
+        }
+
+        public FontStyle CellA1A2A3Style {
+            get { return _cellA1A2A3Style; }
+            set { _cellA1A2A3Style = value; RequestRedraw(); }
+        }
+
+        public string CellB1B2B3 {
+            get { return _cellB1B2B3; }
+            set { _cellB1B2B3 = value ?? string.Empty; RequestRedraw(); }
+        }
+
+        public FontStyle CellB1B2B3Style {
+            get { return _cellB1B2B3Style; }
+            set { _cellB1B2B3Style = value; RequestRedraw(); }
+        }
+
+        /// <summary>Whether the bar shows the save (floppy) icon, its images, and one row only (kept).</summary>
+        public bool Floppy { get; set; }
+        public bool Images { get; set; }
+        public bool Single { get; set; }
+
+        /// <summary>The width and height of one cell of the E, F and G columns.</summary>
+        protected float _efgWidth {
+            get { return (float)Width / (5 + (UseCellAB ? 1 : 0)); }
+        }
+
+        protected float _efgHeight {
+            get { return System.Math.Max(10f, Height / 4f); }
+        }
+
+        /// <summary>The size of the text drawn in the font.</summary>
+        protected static SizeF MeasureString(System.Drawing.Graphics g, string text, Font font) {
+            return g.MeasureString(text ?? string.Empty, font);
+        }
 
         public string CellA0 {
             get { return _cellA0; }
@@ -290,8 +336,8 @@ namespace Agilent.SA.Application.Controls {
 
         private string[,] Grid() {
             return new string[,] {
-                { _cellA0, _cellA1, _cellA2, _cellA3 },
-                { _cellB0, _cellB1, _cellB2, _cellB3 },
+                { _cellA0, _useCellA1A2A3 ? _cellA1A2A3 : _cellA1, _useCellA1A2A3 ? null : _cellA2, _useCellA1A2A3 ? null : _cellA3 },
+                { _cellB0, _useCellB1B2B3 ? _cellB1B2B3 : _cellB1, _useCellB1B2B3 ? null : _cellB2, _useCellB1B2B3 ? null : _cellB3 },
                 { _cellE0, _cellE1, _cellE2, null },
                 { _cellF0, _cellF1, _cellF2, null },
                 { _cellG0, _cellG1, _cellG2, null },
@@ -300,8 +346,8 @@ namespace Agilent.SA.Application.Controls {
 
         private FontStyle[,] Styles() {
             return new FontStyle[,] {
-                { _cellA0Style, _cellA1Style, _cellA2Style, _cellA3Style },
-                { _cellB0Style, _cellB1Style, _cellB2Style, _cellB3Style },
+                { _cellA0Style, _useCellA1A2A3 ? _cellA1A2A3Style : _cellA1Style, _cellA2Style, _cellA3Style },
+                { _cellB0Style, _useCellB1B2B3 ? _cellB1B2B3Style : _cellB1Style, _cellB2Style, _cellB3Style },
                 { _cellE0Style, _cellE1Style, _cellE2Style, FontStyle.Regular },
                 { _cellF0Style, _cellF1Style, _cellF2Style, FontStyle.Regular },
                 { _cellG0Style, _cellG1Style, _cellG2Style, FontStyle.Regular },

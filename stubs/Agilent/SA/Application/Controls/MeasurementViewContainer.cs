@@ -19,6 +19,7 @@ namespace Agilent.SA.Application.Controls {
         }
 
         protected IDataDictionary _dataDictionary;
+        protected IMeasurement _measurement;
         protected ResultsView _resultsView;
         protected ResultsView _activeView;
         protected IEnumParameter _themes;
@@ -34,6 +35,7 @@ namespace Agilent.SA.Application.Controls {
 
         public MeasurementViewContainer(IMeasurement meas, IApplicationView parentView) {
             _parentView = parentView;
+            _measurement = meas;
             _dataDictionary = meas == null ? null : meas.DataDictionary;
             if (_dataDictionary != null) {
                 if (_dataDictionary.Contains("Themes"))
@@ -52,6 +54,10 @@ namespace Agilent.SA.Application.Controls {
         #region Properties
         public IDataDictionary DataDictionary {
             get { return _dataDictionary; }
+        }
+
+        public IMeasurement Measurement {
+            get { return _measurement; }
         }
 
         public IApplicationView ParentView {
@@ -293,6 +299,7 @@ namespace Agilent.SA.Application.Controls {
                 _activeView.NextWindow();
         }
         protected virtual void ProcessSplitScreenKey() { }
+        protected virtual void ProcessZoomKey() { }
         protected virtual void ProcessEnterKey() { }
         protected virtual void ProcessReturnKey() {
             if (PanelBase != null)

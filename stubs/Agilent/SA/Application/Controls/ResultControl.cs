@@ -6,7 +6,7 @@ using Agilent.SA.Graph;
 
 namespace Agilent.SA.Application.Controls {
     [System.ComponentModel.DesignerCategory("")]
-    public class ResultControl : UserControl {
+    public class ResultControl : UserControl, IResultControl {
         /// <summary>The data lock, seen by derived classes ahead of the WinForms DataObject their usings also import.</summary>
         protected static class DataObject {
             public static object SyncRoot {
@@ -29,6 +29,18 @@ namespace Agilent.SA.Application.Controls {
         }
 
         public string ResultName { get; set; }
+        /// <summary>The window's place (1-based) in the Next Window order.</summary>
+        public int NextWindowOrder { get; set; }
+
+        /// <summary>Unmarks the window (redraws it).</summary>
+        public virtual void HideOutline() {
+            Invalidate();
+        }
+
+        /// <summary>Marks the window as the selected one (redraws it).</summary>
+        public virtual void ShowOutline() {
+            Invalidate();
+        }
         public string Caption { get; set; }
         public Size DesiredSize { get; set; }
         public MetricsDisplayBase DefaultMetrics { get; set; }

@@ -13,6 +13,8 @@ namespace Agilent.SA.Application.Controls {
         }
 
         protected DockingManager _dockingManager = new DockingManager();
+        /// <summary>Whether the selected window is zoomed to fill the view.</summary>
+        protected bool _zoomedIn;
         private readonly Dictionary<string, Layout> _layouts = new Dictionary<string, Layout>();
         private readonly List<Control> _windows = new List<Control>();
         private string _activeLayoutName;
@@ -24,6 +26,9 @@ namespace Agilent.SA.Application.Controls {
         public ResultsView() {
             Dock = DockStyle.Fill;
         }
+
+        /// <summary>The view's name among its container's views.</summary>
+        public string ViewName { get; set; }
 
         public string ActiveLayoutName {
             get { return _activeLayoutName; }
@@ -50,18 +55,52 @@ namespace Agilent.SA.Application.Controls {
             }
         }
 
-        public Control CurrentWindow {
-            get { return _selectedWindow >= 1 && _selectedWindow <= _windows.Count ? _windows[_selectedWindow - 1] : null; }
+        public virtual IResultControl CurrentWindow {
+            get { return _selectedWindow >= 1 && _selectedWindow <= _windows.Count ? _windows[_selectedWindow - 1] as IResultControl : null; }
             set {
-                int i = _windows.IndexOf(value);
+                int i = _windows.IndexOf(value as Control);
                 if (i >= 0)
                     SelectedWindow = i + 1;
             }
         }
 
+        /// <summary>The windows by their 1-based number, in the order Next Window visits them.</summary>
+        public Dictionary<int, IResultControl> NextWindowList {
+            get {
+                Dictionary<int, IResultControl> list = new Dictionary<int, IResultControl>();
+                for (int i = 0; i < _windows.Count; i++)
+                    list[i + 1] = _windows[i] as IResultControl;
+                return list;
+            }
+        }
+
         public void NextWindow() {
+            DoNextWindow();
+        }
+
+        protected virtual void DoNextWindow() {
             if (_windows.Count > 1)
                 SelectedWindow = _selectedWindow % _windows.Count + 1;
+        }
+
+        /// <summary>Zoom: the selected window alone fills the view, or all windows show again.</summary>
+        public void ZoomWindow() {
+            DoZoomWindow();
+        }
+
+        protected virtual void DoZoomWindow() {
+            _zoomedIn = !_zoomedIn;
+        }
+
+        public virtual void Zoom(bool val) {
+            if (val != _zoomedIn)
+                DoZoomWindow();
+        }
+
+        protected virtual void DoLoadDockState() {
+        }
+
+        protected virtual void DoSaveDockState() {
         }
 
         /// <summary>Adds a window to the view shown as a single-layout view.</summary>

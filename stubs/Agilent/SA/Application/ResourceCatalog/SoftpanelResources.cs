@@ -642,5 +642,10 @@ namespace Agilent.SA.Application.ResourceCatalog {
             public static string S15K() { return ResourceManager.GetString("S15K", Culture); }
             public static string S3K75() { return ResourceManager.GetString("S3K75", Culture); }
         }
+        public static string MeasSetup { get { return ResourceManager.GetString("MeasSetup", Culture); } }
+        public static string AmplitudeYScale { get { return ResourceManager.GetString("AmplitudeYScale", Culture); } }
+        public static string BandWidth { get { return ResourceManager.GetString("BandWidth", Culture); } }
+        public static string TraceDetector { get { return ResourceManager.GetString("TraceDetector", Culture); } }
+        public static string SweepControl { get { return ResourceManager.GetString("SweepControl", Culture); } }
     }
 }

@@ -1,0 +1,8 @@
+// Stand-in for the host's VSA AvgType enum: the averaging type choices.
+namespace Agilent.SA.Measurements.VSA {
+    public enum AvgType {
+        RMS,
+        Time,
+        Max,
+    }
+}

@@ -1,0 +1,17 @@
+// Stand-in for the host's IVsaMeasurementBase: a vector signal analysis measurement as its panels see it (traces, markers, data registers, run state).
+using Agilent.SA.Application;
+
+namespace Agilent.SA.Measurements.VSA {
+    public interface IVsaMeasurementBase : IMeasurement {
+        ITraceViewList Traces { get; }
+        IMarkerViewList Markers { get; }
+        DataRegisters DataRegisters { get; }
+        /// <summary>The acquisition engine (run state).</summary>
+        Agilent.SA.UI.VSA.Common.Measurement Measurement { get; }
+        bool IsDigitalDemod { get; }
+        bool UWPathControlEnabled { get; }
+        void Preset();
+        /// <summary>Copies trace trace0's data (0-based) into data register register0 (0-based).</summary>
+        void CopyTraceToRegister(int trace0, int register0);
+    }
+}
