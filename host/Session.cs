@@ -44,6 +44,7 @@ namespace MeasHost {
                 // P7 GSM, EDGE and power steps
 
                 // P8 LTE, MSR and VSA
+                { "VsaMeasViewContainer", () => new Agilent.SA.Measurements.VSA.VsaMeasurementBase() },
 
                 // P9 WLAN and WiMAX
 
