@@ -42,6 +42,14 @@ namespace Agilent.SA.AppCommon {
         ValueOn,
         WindowsCheckbox,
         twoPosition,
+        AutoOneOfNBranch,
+        DefaultRotaryStyle,
+        ListPopup,
+        Universal,
+        Detent,
+        ListSelect,
+        OnOffToggle,
+        OneButtonOnly,
         CircularRotaryStyle,
         CrossedIndicator,
         Double,
@@ -55,8 +63,6 @@ namespace Agilent.SA.AppCommon {
         Style0,
         Style1,
         Style2,
-        VariableWidth,
-        Detent,
-        ListSelect
+        VariableWidth
     }
 }

@@ -3,7 +3,7 @@ using Agilent.SA.InstInterfaces;
 
 namespace Agilent.SA.Application {
     public static class AmplitudeCorrectionUtilities {
-        public static bool IsAmplitudeCorrectionEnabled(IMeasConfig config) {
+        public static bool IsAmplitudeCorrectionEnabled(Agilent.SA.Measurements.IMeasConfig config) {
             return config != null && config.SupportAmpcor;
         }
     }

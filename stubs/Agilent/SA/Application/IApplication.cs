@@ -7,5 +7,6 @@ namespace Agilent.SA.Application {
         event System.EventHandler MeasurementSwappedEvent;
         event System.EventHandler StateRecalling;
         event System.EventHandler StateRecalled;
+        ApplicationInfo ApplicationInfo { get; }
     }
 }

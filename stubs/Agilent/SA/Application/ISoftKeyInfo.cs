@@ -25,8 +25,8 @@ namespace Agilent.SA.Application {
         SoftKey SoftKey { get; }
         SoftPanelInfo PanelInfo { get; set; }
         void SetMultilineLabels(params string[] labels);
-        /// <summary>Takes the key's labels and supplemental texts from the resources named prefix + LabelText1 (LabelText2, LabelText3, SupplementalText); a missing one is left.</summary>
-        void SetPropertiesFromResource(string prefix, System.Resources.ResourceManager res);
+        // Sets the label lines from the resources PREFIX + "Label", "Label2", "Label3" that exist.
+        void SetPropertiesFromResource(string prefix, System.Resources.ResourceManager resources);
         void SetMultilineSupplemental(params string[] lines);
         /// <summary>The key's label lines joined with a space.</summary>
         string Label { get; }

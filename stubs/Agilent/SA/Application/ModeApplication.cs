@@ -1,6 +1,7 @@
-// Stand-in for the host's running application (mode): its data dictionary, the measurement it shows,
-// and the preset, swap and recall events. ModePreset raises Presetted as the application does after a
-// mode preset: the dictionary's with SaveRecallTypeArgs, the application's with the boxed type as sender.
+// Stand-in for the host's running application (mode): the measurement it shows, the mode's name,
+// its data dictionary, and the preset, swap and recall events. ModePreset raises Presetted as the
+// application does after a mode preset: the dictionary's with SaveRecallTypeArgs, the application's
+// with the boxed type as sender.
 using System;
 using System.Collections.Generic;
 using Agilent.SA.InstInterfaces;
@@ -13,12 +14,16 @@ namespace Agilent.SA.Application {
         private readonly List<IMeasurement> _measurements = new List<IMeasurement>();
         private IMeasurement _current;
 
-        public ModeApplication(string name) {
-            _data = new DataDictionary(name);
-            Name = name;
+        public ModeApplication(IMeasurement measurement, string name) : this(name) {
+            CurrentMeasurement = measurement;
         }
 
-        public string Name { get; private set; }
+        public ModeApplication(string name) {
+            _data = new DataDictionary(name);
+            ApplicationInfo = new ApplicationInfo(name, name.ToUpperInvariant());
+        }
+
+        public ApplicationInfo ApplicationInfo { get; private set; }
         public IDataDictionary DataDictionary { get { return _data; } }
         public IList<IMeasurement> Measurements { get { return _measurements; } }
 

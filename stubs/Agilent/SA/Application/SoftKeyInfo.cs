@@ -24,30 +24,6 @@ namespace Agilent.SA.Application {
         public int Position { get; set; }
         public bool InAllPages { get; set; }
 
-        public void SetPropertiesFromResource(string prefix, System.Resources.ResourceManager res) {
-            LabelText1 = FromResource(res, prefix + "LabelText1") ?? LabelText1;
-            LabelText2 = FromResource(res, prefix + "LabelText2") ?? LabelText2;
-            LabelText3 = FromResource(res, prefix + "LabelText3") ?? LabelText3;
-            SupplementalText = FromResource(res, prefix + "SupplementalText") ?? SupplementalText;
-        }
-
-        private static string FromResource(System.Resources.ResourceManager res, string key) {
-            try {
-                return res == null ? null : res.GetString(key);
-            } catch (System.Resources.MissingManifestResourceException) {
-                return null;
-            }
-        }
-
-        /// <summary>The SCPI error and message posted when the disabled key is pressed.</summary>
-        public int DisabledErrorNumber { get; private set; }
-
-        public void SetDisabledMessage(int errorNumber, string message) {
-            DisabledErrorNumber = errorNumber;
-            DisabledMessage = message;
-        }
-
-        public string DisabledMessage { get; private set; }
         public SoftKeyStates KeyState { get; set; }
         public bool SelectedKeyState { get; set; }
         public object ButtonData { get; set; }
@@ -71,11 +47,36 @@ namespace Agilent.SA.Application {
         }
         public SoftPanelInfo PanelInfo { get; set; }
 
+        /// <summary>The error number and message a press of the disabled key reports.</summary>
+        public void SetDisabledMessage(int number, string message) {
+            DisabledMessageNumber = number;
+            DisabledMessage = message;
+        }
+
+        public int DisabledMessageNumber { get; private set; }
+        public string DisabledMessage { get; private set; }
+
         public string LabelText1 { get { return Line(_labels, 0); } set { SetLine(_labels, 0, value); UpdateSoftKeyLabels(); } }
         public string LabelText2 { get { return Line(_labels, 1); } set { SetLine(_labels, 1, value); UpdateSoftKeyLabels(); } }
         public string LabelText3 { get { return Line(_labels, 2); } set { SetLine(_labels, 2, value); UpdateSoftKeyLabels(); } }
         public string SupplementalText { get { return Line(_supplemental, 0); } set { SetLine(_supplemental, 0, value); } }
         public string SupplementalText2 { get { return Line(_supplemental, 1); } set { SetLine(_supplemental, 1, value); } }
+
+
+        public int DisabledErrorNumber { get; private set; }
+
+        public void SetPropertiesFromResource(string prefix, System.Resources.ResourceManager resources) {
+            string[] names = { "Label", "Label2", "Label3" };
+            System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string>();
+            foreach (string name in names) {
+                string text = resources.GetString(prefix + name);
+                if (text == null)
+                    break;
+                lines.Add(text);
+            }
+            if (lines.Count > 0)
+                SetMultilineLabels(lines.ToArray());
+        }
 
         public void SetMultilineLabels(params string[] labels) {
             SetLines(_labels, labels);

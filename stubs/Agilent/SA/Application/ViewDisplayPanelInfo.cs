@@ -13,7 +13,7 @@ namespace Agilent.SA.Application {
             InitializePanel();
         }
 
-        /// <summary>Where a measurement adds its view keys (called once the panel's own keys are made).</summary>
+        /// <summary>Adds the measurement's own keys beside Display; called at the end of construction.</summary>
         protected virtual void InitializePanel() {
         }
 
@@ -22,5 +22,8 @@ namespace Agilent.SA.Application {
 
         /// <summary>The branch key to the Display panel; the measurement sets where it leads.</summary>
         protected IBranchSoftKeyInfo Display { get; private set; }
+
+        /// <summary>The Display branch key, by its field name.</summary>
+        protected IBranchSoftKeyInfo _display { get { return Display; } }
     }
 }

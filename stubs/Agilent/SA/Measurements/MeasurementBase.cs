@@ -26,6 +26,8 @@ namespace Agilent.SA.Measurements {
         public IBooleanParameter ContinuousMode { get; } = new BooleanParameter("Continuous Mode", true);
         /// <summary>What the measurement supports (amplitude corrections, ...).</summary>
         public IMeasConfig MeasConfig { get; } = new MeasConfig();
+        /// <summary>The name of the application (mode) the measurement belongs to.</summary>
+        public virtual string ApplicationName { get { return "SA"; } }
 
         public event EventHandler CounterSurpassed;
 
@@ -37,6 +39,7 @@ namespace Agilent.SA.Measurements {
         /// <summary>Restore Meas Defaults: every setting back to its preset.</summary>
         public virtual void Preset() {
             GpsaParameters.Preset(_data);
+            _data.OnPresetted();
         }
 
         protected void OnCounterSurpassed() {

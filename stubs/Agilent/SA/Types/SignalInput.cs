@@ -8,6 +8,8 @@ namespace Agilent.SA.Types {
         Aux,
         Auxiliary,
         RF,
+        DigitalIf,
+        ExternalMixer = ExtMixer,
         Adc,
         Channel1,
         DigDownconverter,

@@ -15,8 +15,6 @@ namespace Keysight.SA.Data {
 
         public IDataDictionary Parent { get; set; }
 
-        public event System.EventHandler Presetted;
-
         /// <summary>Tells the state's listeners it was preset or recalled (type: a SaveRecallType).</summary>
         public void OnPresetted(SaveRecallType type) {
             Presetted?.Invoke(this, new SaveRecallTypeArgs(type));
@@ -61,12 +59,24 @@ namespace Keysight.SA.Data {
 
         public T SafeGetIfExists<T>(string name) { return SafeGet<T>(name); }
 
+        public event System.EventHandler Presetted;
+
+        /// <summary>Tells the subscribers that the settings went back to their presets.</summary>
+        public void OnPresetted() {
+            Presetted?.Invoke(this, System.EventArgs.Empty);
+        }
+
         // The value of the entry (a parameter's Value, or the entry itself) as T.
         public T SafeGetValue<T>(string name) {
             object value = this[name];
             IDataObject data = value as IDataObject;
             if (data != null) value = data.Value;
             return value is T ? (T)value : default(T);
+        }
+
+        public object SafeBind(string name, System.Type type) {
+            object value = Contains(name) ? this[name] : null;
+            return value != null && type.IsInstanceOfType(value) ? value : null;
         }
     }
 }

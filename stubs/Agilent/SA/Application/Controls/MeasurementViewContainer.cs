@@ -33,8 +33,13 @@ namespace Agilent.SA.Application.Controls {
         private MeasurementBar _measurementBar;
         private bool _active;
 
+        /// <summary>The designer's container: no measurement, no view.</summary>
+        public MeasurementViewContainer() : this(null, null) {
+        }
+
         public MeasurementViewContainer(IMeasurement meas, IApplicationView parentView) {
             _parentView = parentView;
+            Measurement = meas;
             _measurement = meas;
             _dataDictionary = meas == null ? null : meas.DataDictionary;
             if (_dataDictionary != null) {
@@ -52,12 +57,26 @@ namespace Agilent.SA.Application.Controls {
         }
 
         #region Properties
+        /// <summary>The measurement this container shows.</summary>
+        public IMeasurement Measurement { get; private set; }
+
+        /// <summary>The view shown first and after a mode preset.</summary>
+        public ResultsView DefaultView { get; set; }
+
+        /// <summary>Set by a container whose views are built while it runs.</summary>
+        protected bool IsDynamic { get; set; }
+
         public IDataDictionary DataDictionary {
             get { return _dataDictionary; }
         }
 
-        public IMeasurement Measurement {
-            get { return _measurement; }
+
+
+        /// <summary>Whether the soft panels follow the active window on their own (kept).</summary>
+        public bool SoftPanelAutoControl { get; private set; }
+
+        public void SetSoftPanelAutoControl(bool state) {
+            SoftPanelAutoControl = state;
         }
 
         public IApplicationView ParentView {
@@ -158,6 +177,15 @@ namespace Agilent.SA.Application.Controls {
         protected void AddLayout(string layoutName, LayoutType layoutType, List<Control> results) {
             UseSplitterLayout();
             _resultsView.AddLayout(layoutName, layoutType, results);
+        }
+
+        protected bool FindLayout(string layoutName) {
+            UseSplitterLayout();
+            return _resultsView.FindLayout(layoutName);
+        }
+
+        protected void ActiveLayout(string layoutName) {
+            ActiveLayout(layoutName, 0);
         }
 
         protected void ActiveLayout(string layoutName, int activeWindow) {
@@ -294,12 +322,12 @@ namespace Agilent.SA.Application.Controls {
         protected virtual void ProcessViewDisplayKey() { }
         protected virtual void ProcessInputOutputKey() { }
         protected virtual void ProcessSourceKey() { }
+        protected virtual void ProcessZoomKey() { }
         protected virtual void ProcessNextWindowKey() {
             if (_activeView != null)
                 _activeView.NextWindow();
         }
         protected virtual void ProcessSplitScreenKey() { }
-        protected virtual void ProcessZoomKey() { }
         protected virtual void ProcessEnterKey() { }
         protected virtual void ProcessReturnKey() {
             if (PanelBase != null)

@@ -27,8 +27,13 @@ namespace Agilent.SA.Application.Controls {
             Dock = DockStyle.Fill;
         }
 
-        /// <summary>The view's name among its container's views.</summary>
-        public string ViewName { get; set; }
+        protected string _viewName;
+
+        /// <summary>The name the container knows this view by.</summary>
+        public string ViewName {
+            get { return _viewName; }
+            set { _viewName = value; }
+        }
 
         public string ActiveLayoutName {
             get { return _activeLayoutName; }

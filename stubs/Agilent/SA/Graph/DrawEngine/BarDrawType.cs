@@ -1,7 +1,30 @@
-// Stand-in for the draw engine's BarDrawType enum: the bar drawing a draw engine control is given.
+// Stand-in for the host's BarDrawType enum: how bars are filled.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum BarDrawType {
+        BrightLine,
+        Normal,
+        Primary,
+        SingleBar,
+        Solid,
+        SolidFill,
+        NoBar,
+        Auto,
+        Bar,
+        BarDrawType_NoDrawBar,
+        BarNone,
+        BarOnly,
+        COLUMN,
+        Color,
+        DSA_SOLID,
+        FIXED,
+        FixedBar,
+        Histogram,
+        NORMAL,
         None,
-        Bar
+        Relative,
+        Single,
+        WhenUnlocked,
+        ZERO,
+        ZeroCentered,
     }
 }

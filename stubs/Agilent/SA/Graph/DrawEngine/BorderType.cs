@@ -1,8 +1,20 @@
-// Stand-in for the draw engine's BorderType enum: the border style a draw engine control is given.
+// Stand-in for the host's BorderType enum: the border a display or its grid is drawn with.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum BorderType {
+        Etched,
         None,
+        Outset,
         Single,
-        Raised
+        SolidLine,
+        Line,
+        NoBorder,
+        BorderNone,
+        BorderType_NoBorder,
+        Flat,
+        NONE,
+        Normal,
+        RECTANGLE,
+        Shadow,
+        VIRTUAL,
     }
 }

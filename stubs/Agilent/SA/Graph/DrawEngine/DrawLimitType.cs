@@ -1,7 +1,27 @@
-// Stand-in for the draw engine's DrawLimitType enum: the which points are drawn a draw engine control is given.
+// Stand-in for the host's DrawLimitType enum: how limit lines are drawn.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum DrawLimitType {
-        All,
-        Visible
+        NoLimitCheck,
+        None,
+        Normal,
+        NotActive,
+        SingleLine,
+        LimitFail,
+        Mask,
+        Auto,
+        CICRLE,
+        Clip,
+        DrawLimitType_NoDrawLimit,
+        DrawNoLimits,
+        LimitByYValue,
+        LimitLine,
+        LimitOnLimit,
+        Line,
+        LineAndFlagged,
+        LineTrace,
+        NONE,
+        Never,
+        UPPER,
+        All
     }
 }

@@ -1,8 +1,34 @@
-// Stand-in for the draw engine's GraphDrawType enum: the graph drawing a draw engine control is given.
+// Stand-in for the host's GraphDrawType enum: the kind of graph drawn.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum GraphDrawType {
+        Bar,
         Line,
-        Points,
-        Bars
+        Lines,
+        Live,
+        Normal,
+        ColoredDots,
+        LineData,
+        BARGRAPH,
+        BarGraph,
+        Both,
+        Dot,
+        GraphDrawType_DrawDots,
+        GraphDrawXYLine,
+        Histogram,
+        LINE,
+        LineSymbols,
+        LinearGraph,
+        POINT_JOIN,
+        POLYLINE,
+        Spectrum,
+        SpectrumBar,
+        Stem,
+        Stick,
+        Symbol,
+        TCdpBar,
+        TDGraph,
+        TPlotOnly,
+        TRACE,
+        XY,
     }
 }

@@ -1,8 +1,30 @@
-// Stand-in for the draw engine's GridDrawType enum: the grid line drawing a draw engine control is given.
+// Stand-in for the host's GridDrawType enum: how grid lines are drawn.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum GridDrawType {
-        None,
+        Dash,
+        Dashed,
+        DrawFull,
+        Lines,
+        Normal,
+        Tics,
+        Auto,
+        Dotted,
+        Both,
+        DASH,
+        Dot,
+        GridDrawType_Solid,
+        GridYLine,
+        HLin,
+        HORI_LINE,
+        LINE,
         Line,
+        Linear,
+        Major,
+        Marker,
+        None,
+        SLID,
+        SOLID,
+        Solid,
         Minor
     }
 }

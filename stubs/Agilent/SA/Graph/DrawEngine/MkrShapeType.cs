@@ -1,8 +1,27 @@
-// Stand-in for the draw engine's MkrShapeType enum: the marker shape a draw engine control is given.
+// Stand-in for the host's MkrShapeType enum: the shape of a marker.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum MkrShapeType {
-        TriangleUp,
+        ArrowDown,
+        Left,
+        Triangle,
         TriangleDown,
-        Diamond
+        DiamondNotch,
+        NoneShape,
+        Arrow,
+        Auto,
+        CornerDown,
+        Cross,
+        DIAMOND,
+        Default,
+        Diamond,
+        FILLED,
+        MkrShapeTriangle,
+        MkrShapeType_Triangle,
+        NORMAL,
+        None,
+        Normal,
+        Rect,
+        Shape,
+        TriangleUp
     }
 }

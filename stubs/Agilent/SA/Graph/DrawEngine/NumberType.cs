@@ -1,7 +1,28 @@
-// Stand-in for the draw engine's NumberType enum: the axis annotation number format a draw engine control is given.
+// Stand-in for the host's NumberType enum: how axis numbers are written.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum NumberType {
-        Number,
-        Engineering
+        Auto,
+        General,
+        Int,
+        Linear,
+        Numeric,
+        Floating,
+        RealNumber,
+        AUTO,
+        AutoRange,
+        DEFAULT,
+        Default,
+        Engineering,
+        Float,
+        GENERIC,
+        GeneralNumeric,
+        Normal,
+        NumberTypeScientific,
+        NumberType_Float,
+        Scientific,
+        Set,
+        TRACE_VALUE,
+        Unit,
+        Number
     }
 }

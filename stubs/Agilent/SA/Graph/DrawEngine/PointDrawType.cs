@@ -1,7 +1,28 @@
-// Stand-in for the draw engine's PointDrawType enum: the point drawing a draw engine control is given.
+// Stand-in for the host's PointDrawType enum: how points are drawn.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum PointDrawType {
+        Dot,
+        Filled,
+        Normal,
+        Pixels,
+        Rectangle,
+        NoPoint,
+        Vector,
+        Auto,
+        CROSS,
+        DOT,
+        DataPoint,
+        FreePoint,
+        Mark,
+        NONE,
+        NORMAL,
         None,
-        Dot
+        Pixel,
+        Point,
+        PointDrawType_DrawDot,
+        PointNone,
+        PointTriangle,
+        Points,
+        SingleDot,
     }
 }

@@ -1,8 +1,27 @@
-// Stand-in for the draw engine's ShapeDrawType enum: the shape drawing a draw engine control is given.
+// Stand-in for the host's ShapeDrawType enum: the shape drawn at a point.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum ShapeDrawType {
-        None,
         Circle,
-        Square
+        DrawShapeCircle,
+        NoShape,
+        Rectangle,
+        SH,
+        Square,
+        Solid,
+        Auto,
+        Cross,
+        DEFAULT,
+        DIAMOND,
+        Default,
+        HealthBarRGB,
+        NORMAL,
+        None,
+        Point,
+        RECTANGLE,
+        RECT_SOLID,
+        Rect,
+        ShapeDrawType_FilledCircle,
+        ShapeNone,
+        Shapes,
     }
 }

@@ -1,8 +1,34 @@
-// Stand-in for the draw engine's StateType enum: the symbol state shape a draw engine control is given.
+// Stand-in for the host's StateType enum: the state symbol drawn at a point.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum StateType {
+        Downward,
+        NoShape,
+        Normal,
+        Off,
+        Point,
+        Unknown,
+        Circle,
+        StateData,
+        A,
+        All,
+        Box,
+        CIRCLE,
+        Diamond,
+        FDD_QPSK_CDP,
+        FillCircle,
+        NONE,
         None,
-        Dot,
-        Cross
+        OneByOne,
+        OpenCircle,
+        POINT,
+        Rectangle,
+        SPHERE,
+        SQUARE,
+        Shape,
+        Sized,
+        Square,
+        StateNone,
+        StateType_FilledCircle,
+        WideCross,
     }
 }

@@ -1,8 +1,36 @@
-// Stand-in for the draw engine's SymbolDrawType enum: the symbol drawing a draw engine control is given.
+// Stand-in for the host's SymbolDrawType enum: the symbol drawn at a point.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum SymbolDrawType {
+        AllState,
+        Circle,
+        NoSymbol,
         None,
+        Normal,
+        Point,
         Dot,
-        Cross
+        Auto,
+        CHARACTER,
+        Color,
+        Constellation,
+        ConstellationSymbol,
+        Cross,
+        CrossCircle,
+        DOT,
+        Default,
+        LINE,
+        Line,
+        Mark,
+        NONE,
+        NORMAL,
+        Pixel,
+        Plus,
+        Rectangle,
+        STATE,
+        SYMBOL_PLUS,
+        SymbolDrawCross,
+        SymbolDrawType_DrawCircle,
+        SymbolDrawType_FilledCircle,
+        Traffic,
+        X,
     }
 }

@@ -1,7 +1,25 @@
-// Stand-in for the draw engine's XAxisType enum: the x axis scaling a draw engine control is given.
+// Stand-in for the host's XAxisType enum: the style of the x axis.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum XAxisType {
+        AbsoluteUnit,
+        General,
+        Linear,
+        Normal,
+        NormalXAxis,
         Auto,
-        Manual
+        ABSOLUTE,
+        CENTERZERO,
+        COARSE,
+        Const,
+        Full,
+        INCREASE,
+        Lin,
+        LinearAutoRange,
+        NormalScale,
+        Ordinal,
+        TripleLog,
+        XAxisLinear,
+        XAxisType_Rectangular,
+        X_NORMAL,
     }
 }

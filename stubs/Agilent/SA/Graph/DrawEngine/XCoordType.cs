@@ -1,7 +1,16 @@
-// Stand-in for the draw engine's XCoordType enum: the x coordinate a draw engine control is given.
+// Stand-in for the host's XCoordType enum: what the x axis coordinates are.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum XCoordType {
+        Frequency,
+        ID,
         Linear,
-        Log
+        CoordAbsolute,
+        LINEAR,
+        Lin,
+        Normal,
+        RealData,
+        UInt2,
+        User,
+        XCoordType_Linear,
     }
 }

@@ -1,8 +1,24 @@
-// Stand-in for the draw engine's YAxisType enum: the y axis scaling a draw engine control is given.
+// Stand-in for the host's YAxisType enum: the style of the y axis.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum YAxisType {
-        Auto,
+        AbsoluteLinear,
+        Decibel,
         Linear,
-        Log
+        Normal,
+        NormalYAxis,
+        Auto,
+        NoRef,
+        ABSOLUTE,
+        CENTERZERO,
+        COARSE,
+        Const,
+        Full,
+        Lin,
+        LinearAutoRange,
+        NORMAL,
+        NormalScale,
+        YAxisLinear,
+        YAxisType_InnerLinear,
+        Y_NORMAL,
     }
 }

@@ -1,7 +1,19 @@
-// Stand-in for the draw engine's YCoordType enum: the y coordinate a draw engine control is given.
+// Stand-in for the host's YCoordType enum: what the y axis coordinates are.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum YCoordType {
+        Absolute,
         Linear,
-        Log
+        CoordUnits,
+        Default,
+        Float,
+        Generic,
+        LINEAR,
+        LOG,
+        Lin,
+        LinearLeft,
+        Normal,
+        Proportional,
+        Volt,
+        YCoordType_Linear,
     }
 }
