@@ -1,0 +1,87 @@
+using System.Linq;
+using System.Windows.Forms;
+using Agilent.SA.InstInterfaces;
+using Agilent.SA.Measurements.VSA;
+using Agilent.SA.Measurements.VSA.Display;
+using Keysight.SA.Data;
+using MarkerMode = Agilent.SA.Measurements.VSA.MarkerMode;
+using MeasHost;
+using Xunit;
+
+namespace MeasPresentation.Tests {
+    /// <summary>
+    /// Part P8: the vector signal analysis screen and its menus, opened and driven the way the
+    /// start (host/) opens and drives them.
+    /// </summary>
+    public class LteMsrVsaTests {
+        private static Session OpenVsa() {
+            return new Session("VsaMeasViewContainer");
+        }
+
+        private static IDataDictionary Data(Session session) {
+            return session.Measurement.DataDictionary;
+        }
+
+        [Fact]
+        public void VsaScreenOpensWithItsBarTracesAndFrequencyPanel() {
+            Session session = OpenVsa();
+            var container = (VsaMeasViewContainer)session.Container;
+
+            Assert.Contains(container.MeasurementBar, container.Controls.Cast<Control>());
+            for (int i = 0; i < VsaMeasurementBase.NumTraces; i++)
+                Assert.Single(container.Controls.Find("VsaTraceResult" + i, true));
+            Assert.Equal("FrequencyPanel", session.Panel.GetType().Name);
+        }
+
+        [Fact]
+        public void CenterFrequencyEntrySetsTheMeasurementsCenter() {
+            Session session = OpenVsa();
+            session.PressHardKey("Frequency");
+            Assert.True(session.PressSoftKey("Center Freq"));
+            session.Enter("2 GHz");
+
+            Assert.Equal(2e9, ((IFrequencyParameter)Data(session)[NameStringMeas.InputCenter]).Value);
+        }
+
+        [Fact]
+        public void PeakSearchPressedAgainMovesTheSelectedMarkerToThePeak() {
+            Session session = OpenVsa();
+            var center = (IFrequencyParameter)Data(session)[NameStringMeas.InputCenter];
+            var markerX = (IParameterArray)Data(session)[NameStringMarker.MarkerX];
+            session.PressHardKey("PeakSearch");
+            Assert.Equal("MarkerPeakSearchPanel", session.Panel.GetType().Name);
+            center.Value = 3e9;
+            Assert.NotEqual(3e9, (double)markerX[0].Value);
+
+            session.PressHardKey("PeakSearch");
+
+            Assert.Equal(3e9, (double)markerX[0].Value, 0);
+        }
+
+        [Theory]
+        [InlineData(false, "TriggerPanel")]
+        [InlineData(true, "PlaybackTriggerPanel")]
+        public void TriggerKeyOpensThePlaybackTriggerPanelWhilePlaybackIsOn(bool playback, string panel) {
+            Session session = OpenVsa();
+            ((IBooleanParameter)Data(session)[NameStringRecord.PlaybackOn]).Value = playback;
+
+            session.PressHardKey("Trigger");
+
+            Assert.Equal(panel, session.Panel.GetType().Name);
+        }
+
+        [Fact]
+        public void MarkerKeyPressedAgainTurnsOnAMarkerOnlyWhenTheTraceShowsNone() {
+            Session session = OpenVsa();
+            var modes = (IParameterArray)Data(session)[NameStringMarker.MarkerMode];
+            session.PressHardKey("Marker");
+            session.PressHardKey("Marker");
+            Assert.Equal(MarkerMode.Off, (MarkerMode)modes[1].Value);
+            modes[0].Value = MarkerMode.Off;
+
+            session.PressHardKey("Marker");
+
+            Assert.NotEqual(MarkerMode.Off, (MarkerMode)modes[0].Value);
+        }
+    }
+}
