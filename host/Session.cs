@@ -51,6 +51,7 @@ namespace MeasHost {
                 // P7 GSM, EDGE and power steps
 
                 // P8 LTE, MSR and VSA
+                { "VsaMeasViewContainer", () => new Agilent.SA.Measurements.VSA.VsaMeasurementBase() },
 
                 // P9 WLAN and WiMAX
 
@@ -84,7 +85,7 @@ namespace MeasHost {
             // The application the measurement belongs to, as the panels ask the application container for it.
             ApplicationContainer apps = InstrumentServiceProvider.GetService<IApplicationContainer>() as ApplicationContainer;
             if (apps != null)
-                apps.CurrentApplication = new ModeApplication(Measurement, (Measurement as MeasurementBase)?.ApplicationName ?? "SA");
+                apps.CurrentApplication = Measurement.ParentApplication ?? new ModeApplication(Measurement, (Measurement as MeasurementBase)?.ApplicationName ?? "SA");
             Container = (MeasurementViewContainer)Activator.CreateInstance(type, Measurement, View);
             View.ShowMeasurementView(Container);
         }

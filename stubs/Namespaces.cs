@@ -707,7 +707,6 @@ namespace Agilent.SA.UI.ObjectModel { internal static class NamespaceMarker { } 
 namespace Agilent.SA.UI.Preselection { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Properties { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.PropertyEditor { internal static class NamespaceMarker { } }
-namespace Agilent.SA.UI.SoftPanel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Utils { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.VSA.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Vectors { internal static class NamespaceMarker { } }
@@ -1037,3 +1036,14 @@ namespace Xsa.PresentationCommon.ViewHelper { internal static class NamespaceMar
 namespace Xsa.Threading { internal static class NamespaceMarker { } }
 namespace Xsa.Types { internal static class NamespaceMarker { } }
 namespace Xsa.Utilities { internal static class NamespaceMarker { } }
+namespace Agilent.SA.ApplicationViewCore { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.Model.VSA { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.VSA.MarkersInterop { internal static class NamespaceMarker { } }
+namespace Agilent.SA.SoftControls { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UI.Controls { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UI.VSA.Common.Constants { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UI.VSA.Core { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UI.VSA.Measurement { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UserPrefs { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UtilityCtrls { internal static class NamespaceMarker { } }
+namespace Keysight.SA.Phoenix.LTE { internal static class NamespaceMarker { } }

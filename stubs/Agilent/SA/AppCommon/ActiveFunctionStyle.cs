@@ -64,5 +64,23 @@ namespace Agilent.SA.AppCommon {
         NumberFollowsButton,
         Continue,
         OneButtonOnly,
+        AmplitudeStyle,
+        AutoMan,
+        Button,
+        ButtonToggle,
+        Double,
+        DualTone,
+        FlagPosition,
+        Half,
+        Inactive,
+        Info1,
+        LinearStyle,
+        LogScaleStyle,
+        ModeLatch,
+        NonActive,
+        PercentStyle,
+        Style0,
+        Style1,
+        Style5
     }
 }

@@ -64,5 +64,19 @@ namespace Agilent.SA.AppCommon {
         Regular,
         Universal,
         Branch,
+        Active,
+        Binary,
+        BranchStyle_Key,
+        BridgeBranch,
+        DualTone,
+        LeftAlignUnderDeveloped,
+        Menu,
+        Native,
+        Quarter,
+        Style0,
+        Style4,
+        UnderDeveloped,
+        MultiLineBranch,
+        MultiLineTwoTextBranch
     }
 }

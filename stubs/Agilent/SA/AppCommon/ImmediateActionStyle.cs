@@ -89,5 +89,21 @@ namespace Agilent.SA.AppCommon {
         OnePress,
         DimHighlightedLeft,
         HighlightedRight,
+        Checkmark,
+        Description,
+        DualTone,
+        Half,
+        IconStyle,
+        Immediate,
+        Informational,
+        JumpStyle,
+        KeyMenu,
+        Native,
+        Style3,
+        SummaryData,
+        Thick,
+        Thin,
+        TwoLineStyle,
+        Minimal
     }
 }

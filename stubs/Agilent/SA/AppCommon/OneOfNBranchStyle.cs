@@ -42,5 +42,11 @@ namespace Agilent.SA.AppCommon {
         OneOfNBranchWithoutHeaderOnNextLineAndReadback,
         Regular,
         OneOfTwoW_n,
+        Half,
+        Menu1of1,
+        OneOfNMenu,
+        Style0,
+        Style1,
+        Style3
     }
 }

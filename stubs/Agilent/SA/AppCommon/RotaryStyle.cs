@@ -50,5 +50,19 @@ namespace Agilent.SA.AppCommon {
         ListSelect,
         OnOffToggle,
         OneButtonOnly,
+        CircularRotaryStyle,
+        CrossedIndicator,
+        Double,
+        Info1,
+        LeftRightRotaryStyle,
+        NativeLeftDark,
+        Quarter,
+        RightedCircularRotaryStyle,
+        RightedRotaryStyle,
+        SideTag,
+        Style0,
+        Style1,
+        Style2,
+        VariableWidth
     }
 }

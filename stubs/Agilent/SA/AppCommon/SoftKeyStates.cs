@@ -34,5 +34,8 @@ namespace Agilent.SA.AppCommon {
         Available = 268435456,
         LeftState = 536870912,
         NOT_SELECTED = 268435456,
+        InfoDisplay,
+        Visible,
+        Blank
     }
 }

@@ -22,6 +22,8 @@ namespace Agilent.SA.Application {
         public bool UserEnabled { get; set; }
         public int HelpContext { get; set; }
         public int Position { get; set; }
+        public bool InAllPages { get; set; }
+
         public SoftKeyStates KeyState { get; set; }
         public bool SelectedKeyState { get; set; }
         public object ButtonData { get; set; }

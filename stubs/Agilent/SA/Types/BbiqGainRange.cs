@@ -9,5 +9,9 @@ namespace Agilent.SA.Types {
         Gain6_dBmVertical = One,
         Gain12_dBmVertical = Two,
         Gain18_dBmVertical = Three,
+        _0Point125V,
+        _0Point25V,
+        _0Point5V,
+        _1V
     }
 }

@@ -11,5 +11,6 @@ namespace Agilent.SA.Types {
         Off,
         Normal,
         OnHwrd,
+        Enabled
     }
 }

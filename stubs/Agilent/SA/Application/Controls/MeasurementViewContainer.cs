@@ -19,6 +19,7 @@ namespace Agilent.SA.Application.Controls {
         }
 
         protected IDataDictionary _dataDictionary;
+        protected IMeasurement _measurement;
         protected ResultsView _resultsView;
         protected ResultsView _activeView;
         protected IEnumParameter _themes;
@@ -39,6 +40,7 @@ namespace Agilent.SA.Application.Controls {
         public MeasurementViewContainer(IMeasurement meas, IApplicationView parentView) {
             _parentView = parentView;
             Measurement = meas;
+            _measurement = meas;
             _dataDictionary = meas == null ? null : meas.DataDictionary;
             if (_dataDictionary != null) {
                 if (_dataDictionary.Contains("Themes"))

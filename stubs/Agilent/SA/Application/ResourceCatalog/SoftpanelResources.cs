@@ -732,5 +732,7 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string Trigger { get { return ResourceManager.GetString("Trigger", Culture); } }
         public static string ViewDisplayTitle { get { return ResourceManager.GetString("ViewDisplayTitle", Culture); } }
         public static string XScale { get { return ResourceManager.GetString("XScale", Culture); } }
+        public static string AmplitudeYScale { get { return ResourceManager.GetString("AmplitudeYScale", Culture); } }
+        public static string SweepControl { get { return ResourceManager.GetString("SweepControl", Culture); } }
     }
 }

@@ -31,5 +31,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         NormalMarker,
         RECTANGLE,
         TRIANGLE,
+        TriangleUp,
     }
 }

@@ -13,6 +13,8 @@ using Agilent.SA.Measurements;
 
 namespace Agilent.SA.UI.VSA.Common
 {
+    using MeasUtil = Agilent.SA.Measurements.VSA.MeasUtil;
+    using YUnitType = Agilent.SA.Measurements.VSA.YUnitType;
     /// <summary>
     /// Amplitude panel
     /// </summary>
