@@ -98,7 +98,6 @@ namespace Agilent.SA.FrameworkPresentation.MenuDispatcher { internal static clas
 namespace Agilent.SA.FrameworkUtil { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Frontend { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FunctionInterfaces { internal static class NamespaceMarker { } }
-namespace Agilent.SA.GPSA.Rules { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GPSA.Types { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaEngine.DSPNodes { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaInstrument { internal static class NamespaceMarker { } }

@@ -54,6 +54,15 @@ namespace Agilent.SA.AppCommon {
         Toggle,
         TypicalStyle,
         ValueChangesOnActivation,
-        ValueEditor
+        ValueEditor,
+        AdvancedActiveFunctionStyle,
+        DD,
+        Full,
+        ManualRotary,
+        NoChange,
+        NumericTextEntry,
+        SelectedBool,
+        StackedText,
+        ToggleInUp,
     }
 }

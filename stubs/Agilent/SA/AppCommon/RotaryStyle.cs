@@ -42,5 +42,11 @@ namespace Agilent.SA.AppCommon {
         ValueOn,
         WindowsCheckbox,
         twoPosition,
+        DefaultRotaryStyle,
+        ExplicitText,
+        LabelAndValue,
+        Text,
+        ToggleStyle,
+        UpDown,
     }
 }

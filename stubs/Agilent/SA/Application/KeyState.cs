@@ -5,5 +5,8 @@ namespace Agilent.SA.Application {
         FrontPanel,
         PRESSED_1,
         PRESSED_3,
+        Active,
+        Hidden,
+        Inactive,
     }
 }

@@ -11,14 +11,33 @@ namespace Agilent.SA.Graph {
         public event ThemeChangedHandler OnThemeChanged;
 
         /// <summary>The theme the metrics draw with.</summary>
-        public Agilent.SA.Types.Themes Theme { get; private set; } = Agilent.SA.Types.Themes.Default;
+        public Agilent.SA.Types.Themes Theme { get; set; } = Agilent.SA.Types.Themes.Default;
 
         public Color[] MetricsTraceColors {
             get { return ThemeColorUtility.Instance.GetColorMetrics(Theme).TraceColors; }
         }
 
+        private Color? _metricsBackColor;
+
         public Color MetricsBackColor {
-            get { return ThemeColorUtility.Instance.GetColorMetrics(Theme).BackColor; }
+            get { return _metricsBackColor ?? ThemeColorUtility.Instance.GetColorMetrics(Theme).BackColor; }
+            set { _metricsBackColor = value; }
+        }
+
+        /// <summary>The colours the result texts are drawn in, as the designer sets them.</summary>
+        public Color MetricsTextColor { get; set; } = Color.White;
+        public Color MetricsWhiteColor { get; set; } = Color.White;
+        public Color MetricsYellowColor { get; set; } = Color.Yellow;
+        public Color MetricsRedColor { get; set; } = Color.Red;
+        public Color MetricsAquaColor { get; set; } = Color.Aqua;
+        public Font DirtyMarkerFont { get; set; }
+
+        /// <summary>Raised once, when the control is first shown.</summary>
+        public event EventHandler Load;
+
+        protected override void OnHandleCreated(EventArgs e) {
+            base.OnHandleCreated(e);
+            Load?.Invoke(this, EventArgs.Empty);
         }
 
         public Color MetricsSelectColor {

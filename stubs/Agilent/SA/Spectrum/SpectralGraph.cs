@@ -12,7 +12,6 @@ namespace Agilent.SA.Spectrum {
         public GraphLine StopLine { get; } = new GraphLine();
         public GraphLine RefLine { get; } = new GraphLine();
         public GraphLine Ref2Line { get; } = new GraphLine();
-        public bool IsKeyTranslateEnable { get; set; }
         public double ZeroSpanStartTime { get; set; }
 
         /// <summary>The first trace, the one the gate view updates.</summary>

@@ -5,6 +5,7 @@ namespace Agilent.SA.Types {
         SweptAndFFT,
         FFT,
         SuperHet,
-        SIGAN
+        SIGAN,
+        Fft = FFT,
     }
 }

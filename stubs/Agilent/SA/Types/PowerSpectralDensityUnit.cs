@@ -3,5 +3,8 @@ namespace Agilent.SA.Types {
     public enum PowerSpectralDensityUnit {
         PerHz,
         PerMHz,
+        MHz,
+        DbmPerHz,
+        DbmPerMHz,
     }
 }

@@ -1,6 +1,9 @@
 // Stand-in for the host's RadioStandard enum: the radio standard a measurement follows (the swept SA follows none).
 namespace Agilent.SA.Types {
     public enum RadioStandard {
-        None
+        None,
+        LTE_ReceivingCA,
+        TwoDotThreeG_DL,
+        TwoDotThreeG_UL,
     }
 }

@@ -8,6 +8,7 @@ namespace Agilent.SA.Types {
         Aux,
         Auxiliary,
         RF,
-        DigitalIf
+        DigitalIf,
+        ExternalMixer,
     }
 }

@@ -22,6 +22,9 @@ namespace Agilent.SA.Types {
         FlatThemeMono_Reverse,
         ThreeDTheme_Normal,
         ThreeDTheme_Reverse,
-        ThreeDThemeMono_Reverse
+        ThreeDThemeMono_Reverse,
+        None,
+        Themes_Normal,
+        TraditionalDark,
     }
 }

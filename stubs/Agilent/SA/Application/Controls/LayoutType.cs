@@ -7,5 +7,9 @@ namespace Agilent.SA.Application.Controls {
         Horizontal2,
         // controls side by side, widths from their DesiredSize
         HorizontalMinMax,
+        OneLeftFullRight,
+        OneTopTwoBottom,
+        Vertical2,
+        Vertical3,
     }
 }

@@ -41,5 +41,7 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string MwPathLNPLabel { get { return ResourceManager.GetString("MwPathLNPLabel", Culture); } }
         public static string MwPathMPBLabel { get { return ResourceManager.GetString("MwPathMPBLabel", Culture); } }
         public static string MwPathStandardLabel { get { return ResourceManager.GetString("MwPathStandardLabel", Culture); } }
+            public static string Explicit { get { return ResourceManager.GetString("Explicit", Culture); } }
+        public static string SweepSpeed { get { return ResourceManager.GetString("SweepSpeed", Culture); } }
     }
 }

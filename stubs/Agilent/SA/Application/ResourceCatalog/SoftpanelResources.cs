@@ -642,5 +642,36 @@ namespace Agilent.SA.Application.ResourceCatalog {
             public static string S15K() { return ResourceManager.GetString("S15K", Culture); }
             public static string S3K75() { return ResourceManager.GetString("S3K75", Culture); }
         }
+            public static string AmplitudeYScaleTitle { get { return ResourceManager.GetString("AmplitudeYScaleTitle", Culture); } }
+        public static string AutoScaling { get { return ResourceManager.GetString("AutoScaling", Culture); } }
+        public static string AutoWithNextLine { get { return ResourceManager.GetString("AutoWithNextLine", Culture); } }
+        public static string Bottom { get { return ResourceManager.GetString("Bottom", Culture); } }
+        public static string Center { get { return ResourceManager.GetString("Center", Culture); } }
+        public static string MarkerFunction { get { return ResourceManager.GetString("MarkerFunction", Culture); } }
+        public static string MarkerTo { get { return ResourceManager.GetString("MarkerTo", Culture); } }
+        public static string PeakSearch { get { return ResourceManager.GetString("PeakSearch", Culture); } }
+        public static string RefValue { get { return ResourceManager.GetString("RefValue", Culture); } }
+        public static string ReferencePosition { get { return ResourceManager.GetString("ReferencePosition", Culture); } }
+        public static string Top { get { return ResourceManager.GetString("Top", Culture); } }
+            public static string Alpha { get { return ResourceManager.GetString("Alpha", Culture); } }
+        public static string BandWidthTitle { get { return ResourceManager.GetString("BandWidthTitle", Culture); } }
+        public static string BarGraph { get { return ResourceManager.GetString("BarGraph", Culture); } }
+        public static string DbmPerHz { get { return ResourceManager.GetString("DbmPerHz", Culture); } }
+        public static string DbmPerMHz { get { return ResourceManager.GetString("DbmPerMHz", Culture); } }
+        public static string FastPower { get { return ResourceManager.GetString("FastPower", Culture); } }
+        public static string FilterAlpha { get { return ResourceManager.GetString("FilterAlpha", Culture); } }
+        public static string FpowIfGainOffset { get { return ResourceManager.GetString("FpowIfGainOffset", Culture); } }
+        public static string FpowRbwMode { get { return ResourceManager.GetString("FpowRbwMode", Culture); } }
+        public static string IntegBw { get { return ResourceManager.GetString("IntegBw", Culture); } }
+        public static string LeftShoulder { get { return ResourceManager.GetString("LeftShoulder", Culture); } }
+        public static string MethodTitle { get { return ResourceManager.GetString("MethodTitle", Culture); } }
+        public static string PowerLimit { get { return ResourceManager.GetString("PowerLimit", Culture); } }
+        public static string PsdLimit { get { return ResourceManager.GetString("PsdLimit", Culture); } }
+        public static string PsdUnitTitle { get { return ResourceManager.GetString("PsdUnitTitle", Culture); } }
+        public static string RfSpectrum { get { return ResourceManager.GetString("RfSpectrum", Culture); } }
+        public static string RightShoulder { get { return ResourceManager.GetString("RightShoulder", Culture); } }
+        public static string RrcWeighted { get { return ResourceManager.GetString("RrcWeighted", Culture); } }
+        public static string RrcWeightedTitle { get { return ResourceManager.GetString("RrcWeightedTitle", Culture); } }
+        public static string SpectrumMask { get { return ResourceManager.GetString("SpectrumMask", Culture); } }
     }
 }

@@ -151,6 +151,7 @@ namespace Agilent.SA.Graph.ChannelPower {
         public GridDrawType GridYLineType { get; set; }
         public short GridYTicks { get; set; }
         public bool IsCustomerMarker { get; set; }
+        public bool IsKeyTranslateEnable { get; set; }
         public bool IsRefreshOnChanged { get; set; }
         public Color MkrColor { get; set; }
         public bool MkrIsOnDataPoint { get; set; }

@@ -7,5 +7,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         SingleBar,
         Solid,
         SolidFill,
+        Outline,
     }
 }

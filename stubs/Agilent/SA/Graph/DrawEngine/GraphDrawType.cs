@@ -6,5 +6,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Lines,
         Live,
         Normal,
+        Point,
     }
 }

@@ -5,5 +5,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Left,
         Triangle,
         TriangleDown,
+        Star,
     }
 }

@@ -6,5 +6,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Normal,
         Pixels,
         Rectangle,
+        Thin,
     }
 }

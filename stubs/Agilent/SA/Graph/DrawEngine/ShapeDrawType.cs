@@ -7,5 +7,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Rectangle,
         SH,
         Square,
+        Disk,
     }
 }

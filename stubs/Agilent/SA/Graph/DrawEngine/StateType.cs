@@ -7,5 +7,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Off,
         Point,
         Unknown,
+        Trian,
     }
 }

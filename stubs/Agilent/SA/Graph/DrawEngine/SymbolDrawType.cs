@@ -7,5 +7,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         None,
         Normal,
         Point,
+        Full,
     }
 }

@@ -6,5 +6,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Linear,
         Normal,
         NormalYAxis,
+        Log,
     }
 }

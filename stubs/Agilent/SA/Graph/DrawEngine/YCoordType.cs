@@ -3,5 +3,6 @@ namespace Agilent.SA.Graph.DrawEngine {
     public enum YCoordType {
         Absolute,
         Linear,
+        dBm,
     }
 }

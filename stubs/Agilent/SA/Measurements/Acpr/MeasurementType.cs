@@ -2,6 +2,7 @@
 namespace Agilent.SA.Measurements.Acpr {
     public enum MeasurementType {
         TotalPower,
-        Psd
+        Psd,
+        Power,
     }
 }

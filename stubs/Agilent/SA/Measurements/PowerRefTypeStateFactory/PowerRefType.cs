@@ -14,6 +14,14 @@ namespace Agilent.SA.Measurements.PowerRefTypeStateFactory {
         SelectedCarrier = CarrierIndex,
         ManualState = ManualPower,
         KeyedPeakCarrier = MaxPowerInSubBlock,
-        AggregatedCarriers = AggregatedChannelBW
+        AggregatedCarriers = AggregatedChannelBW,
+        Carrier,
+        Index,
+        LeftAndRight,
+        Manual,
+        MaxCarrier,
+        MaxCarrierInSB,
+        Multicarriers,
+        TotalMulticarriers,
     }
 }

@@ -1,0 +1,12 @@
+// Stand-in for the host's FilterType enum: the shape of the resolution bandwidth filter.
+namespace Agilent.SA.Measurements.ChannelPower {
+    public enum FilterType {
+        Gaussian,
+        Flattop,
+        ChannelFilter,
+        Normal,
+        GaussianType = Gaussian,
+        FlattopType = Flattop,
+        Flat = Flattop,
+    }
+}
