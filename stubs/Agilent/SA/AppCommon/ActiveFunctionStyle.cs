@@ -64,5 +64,13 @@ namespace Agilent.SA.AppCommon {
         SelectedBool,
         StackedText,
         ToggleInUp,
+        Action,
+        CombinedNumericState,
+        HoldNumberAutoRight,
+        HoldNumberLeftAutoRight,
+        Universal,
+        NumberFollowsButton,
+        Continue,
+        OneButtonOnly,
     }
 }

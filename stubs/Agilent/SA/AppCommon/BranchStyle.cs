@@ -60,5 +60,10 @@ namespace Agilent.SA.AppCommon {
         BranchWithEnableAndReadback,
         BranchWithNextLineReadback,
         LargeFunction,
+        Complete,
+        Indirect,
+        Regular,
+        Universal,
+        Branch,
     }
 }

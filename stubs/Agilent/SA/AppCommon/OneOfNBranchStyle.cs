@@ -40,5 +40,8 @@ namespace Agilent.SA.AppCommon {
         OneOfNBranchWithReadback,
         OneOfNBranchWithoutHeaderOnNextLineAndReadback,
         Vertical,
+        OneOfNBranch,
+        Regular,
+        OneOfTwoW_n,
     }
 }

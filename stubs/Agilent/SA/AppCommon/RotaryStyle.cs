@@ -48,5 +48,12 @@ namespace Agilent.SA.AppCommon {
         Text,
         ToggleStyle,
         UpDown,
+        AutoOneOfNBranch,
+        ListPopup,
+        Universal,
+        Detent,
+        ListSelect,
+        OnOffToggle,
+        OneButtonOnly,
     }
 }

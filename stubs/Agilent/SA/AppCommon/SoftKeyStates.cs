@@ -33,5 +33,8 @@ namespace Agilent.SA.AppCommon {
         Invisible = 134217728,
         ActiveAndAvailable,
         Latched,
+        Available = 268435456,
+        LeftState = 536870912,
+        NOT_SELECTED = 268435456,
     }
 }

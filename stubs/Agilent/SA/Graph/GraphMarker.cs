@@ -13,5 +13,8 @@ namespace Agilent.SA.Graph {
         public int RefNumber;
         public MarkerMode Mode;
         public bool WidthVisible;
+        public bool Visible = true;
+        public double Width;
+        public bool WingFullHeight;
     }
 }

@@ -46,5 +46,33 @@ namespace Agilent.SA.Graph {
         public void ReleaseResources() {
             Data = null;
         }
+
+        /// <summary>The trace's x position of its first point and the step between points.</summary>
+        public double XStart;
+        public double XStep;
+
+        /// <summary>Takes the first <paramref name="count"/> points of <paramref name="data"/>, the first at <paramref name="xStart"/>, each <paramref name="xStep"/> apart.</summary>
+        public void Update(double xStart, double xStep, float[] data, int count, int size) {
+            int n = System.Math.Min(count, data == null ? 0 : data.Length);
+            double[] d = new double[n];
+            for (int i = 0; i < n; i++)
+                d[i] = data[i];
+            XStart = xStart;
+            XStep = xStep;
+            Data = d;
+        }
+        /// <summary>The x of the first point and the x step between points, as the last Update gave them.</summary>
+        public double X0;
+        public double DX = 1;
+
+        public TraceLabel Label = new TraceLabel();
+        public Color ViewColor = Color.Gray;
+
+        /// <summary>The index of the point nearest x, within the data.</summary>
+        public int IndexOf(double x) {
+            if (Data == null || Data.Length == 0 || DX == 0) return 0;
+            int i = (int)System.Math.Round((x - X0) / DX);
+            return System.Math.Max(0, System.Math.Min(Data.Length - 1, i));
+        }
     }
 }

@@ -21,6 +21,13 @@ namespace Agilent.SA.Utils {
         public static bool IsSteppedBucketsAvailable { get { return Has("SteppedBucketsAvailable"); } }
         public static bool IsFrequencyCountAvailable { get { return Has("FrequencyCounterAvailable"); } }
         public static bool IsLOCanSweep { get { return Has("LOCanSweep"); } }
+        public static bool IFGainIsAvailable { get { return Has("IFGainAvailable"); } }
+
+
+        /// <summary>The instrument's signal input selection (RF, external mixer, baseband I/Q ...).</summary>
+        public static IEnumParameter InputPort {
+            get { return (IEnumParameter)SystemData["Input Port"]; }
+        }
 
         public static bool FeGainAvailable() { return Has("FrontEndGainAvailable"); }
 

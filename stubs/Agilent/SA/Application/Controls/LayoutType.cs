@@ -11,5 +11,7 @@ namespace Agilent.SA.Application.Controls {
         OneTopTwoBottom,
         Vertical2,
         Vertical3,
+        Default = Horizontal2,
+        MaxTwoControl = Horizontal2,
     }
 }

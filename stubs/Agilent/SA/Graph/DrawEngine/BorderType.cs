@@ -6,5 +6,15 @@ namespace Agilent.SA.Graph.DrawEngine {
         Outset,
         Single,
         SolidLine,
+        Line,
+        NoBorder,
+        BorderNone,
+        BorderType_NoBorder,
+        Flat,
+        NONE,
+        Normal,
+        RECTANGLE,
+        Shadow,
+        VIRTUAL,
     }
 }

@@ -6,5 +6,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         Immediate,
         Normal,
         TraceCurrent,
+        ReCalc,
+        RefreshMarkers,
+        ScreenOnly,
+        TextDisplay,
+        Window,
     }
 }

@@ -5,5 +5,13 @@ namespace Agilent.SA.Graph.DrawEngine {
         ID,
         Linear,
         Log,
+        CoordAbsolute,
+        LINEAR,
+        Lin,
+        Normal,
+        RealData,
+        UInt2,
+        User,
+        XCoordType_Linear,
     }
 }

@@ -4,5 +4,17 @@ namespace Agilent.SA.Graph.DrawEngine {
         Absolute,
         Linear,
         dBm,
+        CoordUnits,
+        Default,
+        Float,
+        Generic,
+        LINEAR,
+        LOG,
+        Lin,
+        LinearLeft,
+        Normal,
+        Proportional,
+        Volt,
+        YCoordType_Linear,
     }
 }
