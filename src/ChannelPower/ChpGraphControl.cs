@@ -290,7 +290,7 @@ namespace Agilent.SA.Measurements.ChannelPower
                 // The graph's sweep time is updated only for non-FFT sweeps or when manual FFT
                 // sweep time is enabled; otherwise the FFT annotation shows no number and the
                 // graph value is left as it was.
-                if ((m_sweepTypeUI.Value != AcquisitionTech.Fft) || (SweepTimeRule.FftManualSweepTimeEnabled()))
+                if (((AcquisitionTech)m_sweepTypeUI.Value != AcquisitionTech.Fft) || (SweepTimeRule.FftManualSweepTimeEnabled()))
                 {
                     m_chpSpectrumGraph.SweepTime = m_sweepTime.Value;
                 }
@@ -305,7 +305,7 @@ namespace Agilent.SA.Measurements.ChannelPower
                 // The annotation text depends on sweep type, on whether FFT manual sweep time is
                 // enabled, and on auto/manual, so one handler serves both the sweep-type and the
                 // auto/manual parameters.
-                if (m_sweepTypeUI.Value == AcquisitionTech.Fft)
+                if ((AcquisitionTech)m_sweepTypeUI.Value == AcquisitionTech.Fft)
                 {
                     if (SweepTimeRule.FftManualSweepTimeEnabled())
                     {

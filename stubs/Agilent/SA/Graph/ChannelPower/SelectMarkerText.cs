@@ -4,7 +4,7 @@ namespace Agilent.SA.Graph.ChannelPower {
         public SelectMarkerText() : base("", "") {
         }
 
-        /// <summary>Whether the text is drawn in the band function form.</summary>
-        public bool BFMode { get; set; }
+        /// <summary>The band function the text shows.</summary>
+        public Agilent.SA.Spectrum.BandFunctionType BFMode { get; set; }
     }
 }

@@ -10,6 +10,7 @@ namespace Agilent.SA.Graph.OccupiedBW {
 
         public double OccupiedBW { get { return _occupiedBW; } set { _occupiedBW = value; Invalidate(); } }
         public double TotalPower { get { return _totalPower; } set { _totalPower = value; Invalidate(); } }
+        public SimpleTextDisplay DirtyMarker { get; } = new SimpleTextDisplay("*") { Visible = false };
 
         protected override void OnPaint(PaintEventArgs e) {
             base.OnPaint(e);

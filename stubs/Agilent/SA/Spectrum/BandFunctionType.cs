@@ -1,0 +1,13 @@
+// Stand-in for the host's band function of a marker readout: which band result (if any) the selected marker text shows.
+namespace Agilent.SA.Spectrum {
+    public enum BandFunctionType {
+        None,
+        Off = None,
+        BandOff = None,
+        BandPower,
+        BandDensity,
+        BandPeakPower,
+        High,
+        Integrated,
+    }
+}
