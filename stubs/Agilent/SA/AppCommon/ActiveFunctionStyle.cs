@@ -72,5 +72,10 @@ namespace Agilent.SA.AppCommon {
         NumberFollowsButton,
         Continue,
         OneButtonOnly,
+        AutoSweepTime,
+        BinaryMeasurement,
+        BinaryNumber,
+        IntegralTextEntry,
+        KeyToContextOnly,
     }
 }

@@ -65,5 +65,17 @@ namespace Agilent.SA.AppCommon {
         Regular,
         Universal,
         Branch,
+        ActiveFunctionHybrid,
+        BranchIndirectText,
+        DataReadout,
+        DialogStyle,
+        HARDKEY,
+        ImmediateStyle,
+        Labelonly,
+        NoIndirectText,
+        OneOfNSelection,
+        Pulse,
+        RadioSameLevel,
+        SoftKeyLabelText1,
     }
 }

@@ -91,5 +91,16 @@ namespace Agilent.SA.AppCommon {
         OnePress,
         DimHighlightedLeft,
         HighlightedRight,
+        Alternate,
+        Half,
+        HybridType,
+        Immediate,
+        MultiLine,
+        NonHolding,
+        PressAndRelease,
+        Toggle,
+        ToggleButtonStyle,
+        TwoLineImmediateAction,
+        TwoLines,
     }
 }

@@ -43,5 +43,8 @@ namespace Agilent.SA.AppCommon {
         OneOfNBranch,
         Regular,
         OneOfTwoW_n,
+        Data,
+        OneOfN,
+        Pulsed,
     }
 }

@@ -55,5 +55,9 @@ namespace Agilent.SA.AppCommon {
         ListSelect,
         OnOffToggle,
         OneButtonOnly,
+        Custom,
+        EnumMode,
+        Plain,
+        Simple,
     }
 }

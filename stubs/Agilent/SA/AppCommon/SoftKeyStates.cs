@@ -36,5 +36,10 @@ namespace Agilent.SA.AppCommon {
         Available = 268435456,
         LeftState = 536870912,
         NOT_SELECTED = 268435456,
+        BluePressedState,
+        Default,
+        Grayedout,
+        NonLatching,
+        Unpressed,
     }
 }

@@ -6,5 +6,6 @@ namespace Agilent.SA.Types {
         MHz,
         DbmPerHz,
         DbmPerMHz,
+        dBmHz,
     }
 }

@@ -5,5 +5,12 @@ namespace Agilent.SA.Types {
         LTE_ReceivingCA,
         TwoDotThreeG_DL,
         TwoDotThreeG_UL,
+        AcprIS136Class,
+        Cdma2kBCClassN,
+        EdgeClass,
+        Fast,
+        Lte,
+        Nadc,
+        Nr,
     }
 }

@@ -751,5 +751,31 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string RrcWeighted { get { return ResourceManager.GetString("RrcWeighted", Culture); } }
         public static string RrcWeightedTitle { get { return ResourceManager.GetString("RrcWeightedTitle", Culture); } }
         public static string SpectrumMask { get { return ResourceManager.GetString("SpectrumMask", Culture); } }
+            public static string Accy { get { return ResourceManager.GetString("Accy", Culture); } }
+        public static string AcquisitionTime { get { return ResourceManager.GetString("AcquisitionTime", Culture); } }
+        public static string AutoSweepTimeRules { get { return ResourceManager.GetString("AutoSweepTimeRules", Culture); } }
+        public static string BlankReadback { get { return ResourceManager.GetString("BlankReadback", Culture); } }
+        public static string Display { get { return ResourceManager.GetString("Display", Culture); } }
+        public static string FlattopWithBrackets { get { return ResourceManager.GetString("FlattopWithBrackets", Culture); } }
+        public static string GaussianMinus3db { get { return ResourceManager.GetString("GaussianMinus3db", Culture); } }
+        public static string GaussianMinus6dB { get { return ResourceManager.GetString("GaussianMinus6dB", Culture); } }
+        public static string HighGainReadback { get { return ResourceManager.GetString("HighGainReadback", Culture); } }
+        public static string Method { get { return ResourceManager.GetString("Method", Culture); } }
+        public static string Norm { get { return ResourceManager.GetString("Norm", Culture); } }
+        public static string OBWPower { get { return ResourceManager.GetString("OBWPower", Culture); } }
+        public static string ObwBoundaries { get { return ResourceManager.GetString("ObwBoundaries", Culture); } }
+        public static string ObwResults { get { return ResourceManager.GetString("ObwResults", Culture); } }
+        public static string PercentOfObwPower { get { return ResourceManager.GetString("PercentOfObwPower", Culture); } }
+        public static string PowerRef { get { return ResourceManager.GetString("PowerRef", Culture); } }
+        public static string PsdRef { get { return ResourceManager.GetString("PsdRef", Culture); } }
+        public static string PsdUnit { get { return ResourceManager.GetString("PsdUnit", Culture); } }
+        public static string PwrOffPSDOff { get { return ResourceManager.GetString("PwrOffPSDOff", Culture); } }
+        public static string Supplemental { get { return ResourceManager.GetString("Supplemental", Culture); } }
+        public static string SweepControl { get { return ResourceManager.GetString("SweepControl", Culture); } }
+        public static string SweepNumber { get { return ResourceManager.GetString("SweepNumber", Culture); } }
+        public static string TotalPwrRef { get { return ResourceManager.GetString("TotalPwrRef", Culture); } }
+        public static string ViewReadback { get { return ResourceManager.GetString("ViewReadback", Culture); } }
+        public static string xdB { get { return ResourceManager.GetString("xdB", Culture); } }
+        public static string xdBBWBoundaries { get { return ResourceManager.GetString("xdBBWBoundaries", Culture); } }
     }
 }

@@ -4,5 +4,7 @@ namespace Agilent.SA.Measurements.Acpr {
         TotalPower,
         Psd,
         Power,
+        PsdRef,
+        TotalPwrRef,
     }
 }

@@ -70,5 +70,7 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Common {
         public static string Warning_caption { get { return ResourceManager.GetString("Warning_caption", Culture); } }
         public static string iDPM_Off_Preselector_Centered { get { return ResourceManager.GetString("iDPM_Off_Preselector_Centered", Culture); } }
         public static string RequiresSourceLic { get { return ResourceManager.GetString("RequiresSourceLic", Culture); } }
+            public static string NotAvailableCurrentSettings { get { return ResourceManager.GetString("NotAvailableCurrentSettings", Culture); } }
+        public static string NotAvailableMeasModLinked { get { return ResourceManager.GetString("NotAvailableMeasModLinked", Culture); } }
     }
 }
