@@ -306,7 +306,6 @@ namespace Agilent.SA.FrameworkUtil { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrequencyData { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Frontend { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FunctionInterfaces { internal static class NamespaceMarker { } }
-namespace Agilent.SA.GPSA.Rules { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GPSA.Types { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GRCL { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GUI.EMCApp { internal static class NamespaceMarker { } }

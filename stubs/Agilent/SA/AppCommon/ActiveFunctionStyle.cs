@@ -81,6 +81,19 @@ namespace Agilent.SA.AppCommon {
         PercentStyle,
         Style0,
         Style1,
-        Style5
+        Style5,
+        DD,
+        Full,
+        ManualRotary,
+        NoChange,
+        NumericTextEntry,
+        SelectedBool,
+        StackedText,
+        ToggleInUp,
+        AutoSweepTime,
+        BinaryMeasurement,
+        BinaryNumber,
+        IntegralTextEntry,
+        KeyToContextOnly,
     }
 }

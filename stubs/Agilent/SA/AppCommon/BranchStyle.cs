@@ -77,6 +77,19 @@ namespace Agilent.SA.AppCommon {
         Style4,
         UnderDeveloped,
         MultiLineBranch,
-        MultiLineTwoTextBranch
+        MultiLineTwoTextBranch,
+        LargeFunction,
+        ActiveFunctionHybrid,
+        BranchIndirectText,
+        DataReadout,
+        DialogStyle,
+        HARDKEY,
+        ImmediateStyle,
+        Labelonly,
+        NoIndirectText,
+        OneOfNSelection,
+        Pulse,
+        RadioSameLevel,
+        SoftKeyLabelText1,
     }
 }

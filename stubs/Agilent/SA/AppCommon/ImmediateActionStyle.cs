@@ -104,6 +104,17 @@ namespace Agilent.SA.AppCommon {
         Thick,
         Thin,
         TwoLineStyle,
-        Minimal
+        Minimal,
+        NoChange,
+        Redirect,
+        Alternate,
+        HybridType,
+        MultiLine,
+        NonHolding,
+        PressAndRelease,
+        Toggle,
+        ToggleButtonStyle,
+        TwoLineImmediateAction,
+        TwoLines,
     }
 }

@@ -47,6 +47,10 @@ namespace Agilent.SA.AppCommon {
         OneOfNMenu,
         Style0,
         Style1,
-        Style3
+        Style3,
+        Vertical,
+        Data,
+        OneOfN,
+        Pulsed,
     }
 }

@@ -63,6 +63,15 @@ namespace Agilent.SA.AppCommon {
         Style0,
         Style1,
         Style2,
-        VariableWidth
+        VariableWidth,
+        ExplicitText,
+        LabelAndValue,
+        Text,
+        ToggleStyle,
+        UpDown,
+        Custom,
+        EnumMode,
+        Plain,
+        Simple,
     }
 }

@@ -36,6 +36,13 @@ namespace Agilent.SA.AppCommon {
         NOT_SELECTED = 268435456,
         InfoDisplay,
         Visible,
-        Blank
+        Blank,
+        ActiveAndAvailable,
+        Latched,
+        BluePressedState,
+        Default,
+        Grayedout,
+        NonLatching,
+        Unpressed,
     }
 }

@@ -3,5 +3,9 @@ namespace Agilent.SA.Types {
     public enum PowerSpectralDensityUnit {
         PerHz,
         PerMHz,
+        MHz,
+        DbmPerHz,
+        DbmPerMHz,
+        dBmHz,
     }
 }

@@ -18,6 +18,6 @@ namespace Agilent.SA.Types {
         Rf,
         SAParallel,
         SAType1,
-        SignalPlay
+        SignalPlay,
     }
 }

@@ -3,5 +3,9 @@ namespace Xsa.Presentation.DrawEngineBase {
     public enum RefreshType {
         DrawAfterBkgd,
         Overlay,
+        Graphics,
+        Immediate,
+        Normal,
+        TraceCurrent,
     }
 }

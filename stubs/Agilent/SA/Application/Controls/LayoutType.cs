@@ -7,7 +7,11 @@ namespace Agilent.SA.Application.Controls {
         Horizontal2,
         // controls side by side, widths from their DesiredSize
         HorizontalMinMax,
+        OneLeftFullRight,
+        OneTopTwoBottom,
+        Vertical2,
+        Vertical3,
         Default = Horizontal2,
-        MaxTwoControl = Horizontal2
+        MaxTwoControl = Horizontal2,
     }
 }

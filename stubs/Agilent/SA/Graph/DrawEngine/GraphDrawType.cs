@@ -39,5 +39,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Points,
         PointsVertical,
         TRACE_ONLY,
+        Point,
     }
 }

@@ -8,5 +8,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         TextDisplay,
         Window,
         OnDataChanged,
+        Graphics,
+        Immediate,
+        Normal,
+        TraceCurrent,
     }
 }

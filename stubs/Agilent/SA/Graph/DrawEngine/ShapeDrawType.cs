@@ -29,5 +29,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Normal,
         Shape,
         ShapeBox,
+        Disk,
     }
 }

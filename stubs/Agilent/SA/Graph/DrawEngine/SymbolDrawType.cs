@@ -40,5 +40,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         SymbolColored,
         SymsNone,
         Universal,
+        Full,
     }
 }

@@ -17,5 +17,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         OneZero,
         Rectangular,
         STANDARD,
+        Log,
     }
 }

@@ -31,5 +31,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         None,
         Outside,
         SpecifyRangeOfEntireData,
+        Log,
     }
 }

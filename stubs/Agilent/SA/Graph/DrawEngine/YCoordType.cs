@@ -19,5 +19,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Grids,
         LinearAxis,
         STANDARD,
+        dBm,
     }
 }
