@@ -32,6 +32,7 @@ namespace MeasHost {
                 // P1 channel power family
 
                 // P2 spectrum power measurements
+                { "ToiViewContainer", () => new Agilent.SA.Measurements.Toi.ToiMeasurement() },
 
                 // P3 EMI and monitoring
 

@@ -241,6 +241,7 @@ namespace Agilent.SA.UI.Properties { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.VSA.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UICommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UIControls { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UIFramework { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UIUtils { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Util { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa { internal static class NamespaceMarker { } }
@@ -277,8 +278,8 @@ namespace Agilent.Vsa.DataLib.Interop { internal static class NamespaceMarker { 
 namespace Agilent.Vsa.Display.Interop { internal static class NamespaceMarker { } }
 namespace Agilent.Vsa.Framework { internal static class NamespaceMarker { } }
 namespace Agilent.Vsa.Framework.Properties { internal static class NamespaceMarker { } }
-namespace Agilent.VSA.Steps.Interop { internal static class NamespaceMarker { } }
 namespace Agilent.Vsa.Steps.Interop { internal static class NamespaceMarker { } }
+namespace Agilent.VSA.Steps.Interop { internal static class NamespaceMarker { } }
 namespace DrawEngineBase { internal static class NamespaceMarker { } }
 namespace FrameworkPresentation { internal static class NamespaceMarker { } }
 namespace GraphRuntime.Interface { internal static class NamespaceMarker { } }

@@ -54,6 +54,11 @@ namespace Agilent.SA.AppCommon {
         Toggle,
         TypicalStyle,
         ValueChangesOnActivation,
-        ValueEditor
+        ValueEditor,
+        AdvancedActiveFunctionStyle,
+        Automatic,
+        BinaryElement,
+        NoInitOnSelect,
+        OnOffElement,
     }
 }

@@ -56,5 +56,9 @@ namespace Agilent.SA.AppCommon {
         normal,
         oneState,
         verticalButton,
+        BranchNextLineReadbackAndPrevLineReadback,
+        BranchWithEnableAndReadback,
+        BranchWithNextLineReadback,
+        Tall,
     }
 }

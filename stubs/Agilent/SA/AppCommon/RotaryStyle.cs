@@ -42,5 +42,10 @@ namespace Agilent.SA.AppCommon {
         ValueOn,
         WindowsCheckbox,
         twoPosition,
+        Automatic,
+        DefaultRotaryStyle,
+        Manual,
+        Detent,
+        ListSelect,
     }
 }

@@ -70,6 +70,11 @@ namespace Agilent.SA.AppCommon {
             if (ContextAdded != null) ContextAdded(this, EventArgs.Empty);
         }
 
+        /// <summary>Opens a panel of the given panel info type.</summary>
+        public void SetContext(Type panelType) {
+            SetContext(new SoftPanelActivationInfo(panelType));
+        }
+
         /// <summary>Shows a soft panel control as the current panel.</summary>
         public void SetContext(SoftPanel panel) {
             if (panel == null) return;

@@ -19,5 +19,10 @@ namespace Agilent.SA.Application {
             string label = ResourceCatalog.SoftpanelResources.ResourceManager.GetString(message, ResourceCatalog.SoftpanelResources.Culture);
             return label ?? message;
         }
+
+        /// <summary>The message in English: the labels here are English, so as GetMessage.</summary>
+        public static string GetEnglishMessage(string message) {
+            return GetMessage(message);
+        }
     }
 }

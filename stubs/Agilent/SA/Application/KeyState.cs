@@ -5,5 +5,9 @@ namespace Agilent.SA.Application {
         FrontPanel,
         PRESSED_1,
         PRESSED_3,
+        RF_Measurement,
+        RF_MeasurementCalibration,
+        RF_MeasurementCorrection,
+        Source,
     }
 }

@@ -5,6 +5,15 @@ using Agilent.SA.AppCommon;
 
 namespace Agilent.SA.Application {
     public abstract class SoftKeyInfo : ISoftKeyInfo {
+        /// <summary>The message posted when the disabled key is pressed.</summary>
+        public void SetDisabledMessage(int number, string message) {
+            DisabledMessageNumber = number;
+            DisabledMessage = message;
+        }
+
+        public int DisabledMessageNumber { get; private set; }
+        public string DisabledMessage { get; private set; }
+
         private readonly List<string> _labels = new List<string>();
         private readonly List<string> _supplemental = new List<string>();
         private SoftKey _softKey;

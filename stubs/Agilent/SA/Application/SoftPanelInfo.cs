@@ -188,6 +188,10 @@ namespace Agilent.SA.Application {
                 if (key.SoftKey != null) key.SoftKey.Enabled = key.Enabled;
         }
 
+        /// <summary>Binds the panel's keys to the shown soft panel's page; the default keeps them as they are.</summary>
+        public virtual void BindPanel(Agilent.SA.AppCommon.CommonSoftPanel sp, int page) {
+        }
+
         /// <summary>Called once by the panel manager after the panel is made, before it is shown.</summary>
         public virtual void InitializePanelInfo() {
         }

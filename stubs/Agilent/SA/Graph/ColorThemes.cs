@@ -21,9 +21,20 @@ namespace Agilent.SA.Graph {
             Indoors,
             Mono3D,
             Outdoors,
-            Print
+            Print,
+            AppClassic,
+            AppModern,
+            AppPrinter,
+            Color2,
+            FieldSite
         }
 
         public Type CurrentValue { get; set; }
+
+        public System.Drawing.Color BackColor = System.Drawing.Color.Black;
+        public System.Drawing.Color GridColor = System.Drawing.Color.FromArgb(80, 80, 80);
+        public System.Drawing.Color TextColor = System.Drawing.Color.White;
+        public System.Drawing.Color SelectColor = System.Drawing.Color.Yellow;
+        public System.Drawing.Color NormalAnnotColor = System.Drawing.Color.White;
     }
 }

@@ -22,6 +22,21 @@ namespace Agilent.SA.Graph {
             get { return _horzInt; }
         }
 
+        public DoubleRange VertDoubleRange {
+            get { return _vertDouble; }
+        }
+
+        /// <summary>Share of the plot height kept clear above the top value, in percent.</summary>
+        public double TopClipPercent { get; set; }
+
+        public float XTransformFloat(double x) {
+            return XTransform(x);
+        }
+
+        public float YTransformFloat(double y) {
+            return YTransform(y);
+        }
+
         public IntRange VertIntRange {
             get { return _vertInt; }
         }

@@ -9,7 +9,7 @@ using Agilent.SA.Graph.DrawEngine;
 
 namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
-    public class DisplayBase : Control {
+    public partial class DisplayBase : Control {
         private readonly List<GraphTrace> _traces = new List<GraphTrace>();
         private readonly List<GraphMarker> _markers = new List<GraphMarker>();
         private readonly GraphThemes _themes = new GraphThemes();
@@ -39,6 +39,7 @@ namespace Agilent.SA.Graph {
             XStop = 1;
             TitleVisible = true;
             NumTraces = numTraces;
+            NumHDisplayLines = 2;
         }
 
         public int NumTraces {
@@ -104,13 +105,13 @@ namespace Agilent.SA.Graph {
             RequestRedraw();
         }
 
-        public void SetUpXRange(double start, double stop) {
+        public virtual void SetUpXRange(double start, double stop) {
             XStart = start;
             XStop = stop;
             RequestRedraw();
         }
 
-        public void SetUpYRange(double bottom, double top) {
+        public virtual void SetUpYRange(double bottom, double top) {
             YBottom = bottom;
             YTop = top;
             RequestRedraw();
@@ -184,6 +185,16 @@ namespace Agilent.SA.Graph {
                 using (Pen p = new Pen(_traces[t].CurrentColor))
                     g.DrawLines(p, pts);
             }
+            foreach (HorizDisplayLine line in HDisplayLines) {
+                if (!line.Visible)
+                    continue;
+                float y = YToPixel(line.Value, r);
+                using (Pen p = new Pen(line.LineColor))
+                    g.DrawLine(p, r.Left, y, r.Right, y);
+                if (line.Label.Visible)
+                    using (Brush lb = new SolidBrush(line.LineColor))
+                        g.DrawString(line.Label.Text, Font, lb, r.Left + 2, y - Font.Height);
+            }
             using (Brush b = new SolidBrush(_themes.TextColor)) {
                 foreach (GraphMarker m in _markers) {
                     float x = XToPixel(m.X, r), y = YToPixel(m.Y, r);
@@ -203,6 +214,35 @@ namespace Agilent.SA.Graph {
             }
             OnDrawAfterData(args);
             base.OnPaint(e);
+        }
+
+        /// <summary>The horizontal display lines (trigger and display levels); NumHDisplayLines sets how many.</summary>
+        public List<HorizDisplayLine> HDisplayLines { get; } = new List<HorizDisplayLine>();
+
+        /// <summary>Annotation texts the derived graph adds; drawn after the data.</summary>
+        protected List<SimpleTextDisplay> m_annotList = new List<SimpleTextDisplay>();
+
+        /// <summary>Data-to-pixel map of the present ranges and plot area.</summary>
+        public CoordMap Coordinate {
+            get { return new CoordMap(_graticule.DrawArea, XStart, XStop, YBottom, YTop); }
+        }
+
+        public YUnitConversion YUnitConversion { get; } = new YUnitConversion();
+
+        public AnnotationSettings CAnnotation { get; } = new AnnotationSettings();
+
+        public AutoScaleMode AutoScaleMode { get; set; }
+
+        public void RefreshAnnotation() {
+            RequestRedraw();
+        }
+
+        public void RefreshDisplay() {
+            RequestRedraw();
+        }
+
+        public void RefreshDisplay(RefreshType type) {
+            RequestRedraw();
         }
 
         protected string FormatX(double x) {

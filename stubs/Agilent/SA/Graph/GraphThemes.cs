@@ -1,19 +1,17 @@
 // Stand-in for the host's graph theme holder: the current theme value and the colours a graph draws with.
-using System.Drawing;
-
 namespace Agilent.SA.Graph {
-    public class GraphThemes {
-        private object _currentValue;
+    public class GraphThemes : ColorThemes {
+        private object _currentValue = Type.Default;
 
-        public object CurrentValue {
+        /// <summary>The theme, a graph theme type or the system theme it was set from; read as ColorThemes a graph theme type.</summary>
+        public new dynamic CurrentValue {
             get { return _currentValue; }
-            set { _currentValue = value; }
+            set {
+                object v = value;
+                _currentValue = v;
+                if (v is Type)
+                    base.CurrentValue = (Type)v;
+            }
         }
-
-        public Color BackColor = Color.Black;
-        public Color GridColor = Color.FromArgb(80, 80, 80);
-        public Color TextColor = Color.White;
-        public Color SelectColor = Color.Yellow;
-        public Color NormalAnnotColor = Color.White;
     }
 }

@@ -8,6 +8,10 @@ namespace Agilent.SA.Graph {
         private static readonly Dictionary<string, Font> _fonts = new Dictionary<string, Font>();
         private static readonly object _lock = new object();
 
+        public static Pen GetPen(Color color) {
+            return new Pen(color);
+        }
+
         public static Brush GetSolidBrush(Color color) {
             lock (_lock) {
                 SolidBrush b;

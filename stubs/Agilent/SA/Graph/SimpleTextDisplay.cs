@@ -23,6 +23,7 @@ namespace Agilent.SA.Graph {
         public int Width { get; set; }
         public int Height { get; set; }
         public bool Visible { get; set; }
+        public System.Drawing.Color TextColor { get; set; } = System.Drawing.Color.White;
         public StringAlignment TextAlign { get; set; }
 
         /// <summary>The string this item draws.</summary>

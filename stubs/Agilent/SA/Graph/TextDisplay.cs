@@ -15,6 +15,9 @@ namespace Agilent.SA.Graph {
 
         public string Unit { get; set; }
 
+        /// <summary>The Y unit the value is shown in.</summary>
+        public Agilent.SA.Types.YUnitType UnitType { get; set; }
+
         /// <summary>A .NET numeric format ("N1", "F2", ...) used for Value.</summary>
         public string FormatType { get; set; }
 

@@ -4,5 +4,8 @@ namespace Agilent.SA.InstInterfaces {
         public SupportedInputParameter(bool supportsBbiq) { SupportsBBIQ = supportsBbiq; }
 
         public bool SupportsBBIQ { get; private set; }
+
+        /// <summary>No external mixer is attached to the stand-in analyzer.</summary>
+        public bool SupportsExtMixer { get { return false; } }
     }
 }

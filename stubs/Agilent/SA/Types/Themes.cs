@@ -22,6 +22,12 @@ namespace Agilent.SA.Types {
         FlatThemeMono_Reverse,
         ThreeDTheme_Normal,
         ThreeDTheme_Reverse,
-        ThreeDThemeMono_Reverse
+        ThreeDThemeMono_Reverse,
+        FieldSite,
+        aClassic,
+        aModern,
+        aPrinter,
+        qClassic,
+        qModern,
     }
 }

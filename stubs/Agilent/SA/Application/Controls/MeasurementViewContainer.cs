@@ -100,6 +100,12 @@ namespace Agilent.SA.Application.Controls {
         /// <summary>The panel opened on mode preset; null leaves the panel as it is.</summary>
         public SoftPanelActivationInfo DefaultPanel { get; set; }
 
+        /// <summary>The results view shown on mode preset.</summary>
+        public ResultsView DefaultView { get; set; }
+
+        /// <summary>True when the results change with each measurement, so the draw timer redraws them.</summary>
+        public bool IsDynamic { get; set; }
+
         public ResultsView CurrentView {
             get { return _activeView; }
         }
@@ -273,6 +279,7 @@ namespace Agilent.SA.Application.Controls {
         }
 
         protected virtual void ProcessFrequencyKey() { }
+        protected virtual void ProcessAutoCoupleKey() { }
         protected virtual void ProcessSpanKey() { }
         protected virtual void ProcessAmplitudeKey() { }
         protected virtual void ProcessBWKey() { }

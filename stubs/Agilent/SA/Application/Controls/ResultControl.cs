@@ -62,6 +62,14 @@ namespace Agilent.SA.Application.Controls {
             UnInitializeEvents();
         }
 
+        /// <summary>Draws the result again: its graph repaints with the data it holds now.</summary>
+        public virtual void Redraw() {
+            if (DefaultGraph != null)
+                DefaultGraph.RequestRedraw();
+            else if (IsHandleCreated)
+                Invalidate(true);
+        }
+
         protected virtual void Activate() {
         }
 

@@ -642,5 +642,18 @@ namespace Agilent.SA.Application.ResourceCatalog {
             public static string S15K() { return ResourceManager.GetString("S15K", Culture); }
             public static string S3K75() { return ResourceManager.GetString("S3K75", Culture); }
         }
+        public static string AmplitudeYScaleTitle { get { return ResourceManager.GetString("AmplitudeYScaleTitle", Culture); } }
+        public static string AutoScaling { get { return ResourceManager.GetString("AutoScaling", Culture); } }
+        public static string AutoWithNextLine { get { return ResourceManager.GetString("AutoWithNextLine", Culture); } }
+        public static string Bottom { get { return ResourceManager.GetString("Bottom", Culture); } }
+        public static string Center { get { return ResourceManager.GetString("Center", Culture); } }
+        public static string LowerTone { get { return ResourceManager.GetString("LowerTone", Culture); } }
+        public static string Marker { get { return ResourceManager.GetString("Marker", Culture); } }
+        public static string MarkerFunction { get { return ResourceManager.GetString("MarkerFunction", Culture); } }
+        public static string MarkerTo { get { return ResourceManager.GetString("MarkerTo", Culture); } }
+        public static string RefValue { get { return ResourceManager.GetString("RefValue", Culture); } }
+        public static string ReferencePosition { get { return ResourceManager.GetString("ReferencePosition", Culture); } }
+        public static string Top { get { return ResourceManager.GetString("Top", Culture); } }
+        public static string UpperTone { get { return ResourceManager.GetString("UpperTone", Culture); } }
     }
 }

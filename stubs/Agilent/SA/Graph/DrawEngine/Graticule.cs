@@ -12,6 +12,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         }
 
         public bool ShowAnnot { get; set; }
+        /// <summary>When set, the Y axis texts follow the graph's Y unit conversion.</summary>
+        public bool AutoYAxisUnitConversion { get; set; }
         public int XMarginLeft { get; set; }
         public int XMarginRight { get; set; }
         public int YMarginTop { get; set; }

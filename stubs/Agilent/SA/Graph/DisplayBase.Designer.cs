@@ -1,0 +1,83 @@
+// Stand-in for the host graph control's designer-set properties (axes, annotation, drawing styles,
+// grid, markers, scale): kept as they are set; the plain drawing of DisplayBase uses its own fields.
+namespace Agilent.SA.Graph {
+    public partial class DisplayBase {
+        public bool AnnIsLinesTopAuto { get; set; }
+        public Xsa.Presentation.BaseColor.Color AnnXColor { get; set; }
+        public Xsa.Presentation.DrawEngineBase.NumberType AnnXNumberType { get; set; }
+        public string AnnXTitle { get; set; }
+        public bool AnnXVisible { get; set; }
+        public bool AnnXYIsForeColor { get; set; }
+        public Xsa.Presentation.BaseColor.Color AnnYColor { get; set; }
+        public Xsa.Presentation.DrawEngineBase.NumberType AnnYNumberType { get; set; }
+        public string AnnYTitle { get; set; }
+        public bool AnnYVisible { get; set; }
+        public Xsa.Presentation.DrawEngineBase.BorderType BorderStyle { get; set; }
+        /// <summary>Kept as given, never decoded.</summary>
+        public string[] DataAsStrings { get; set; }
+        public int DataCount { get; set; }
+        public string DataXUnit { get; set; }
+        public string DataYUnit { get; set; }
+        public int DebugMask { get; set; }
+        public string DebugName { get; set; }
+        public Xsa.Presentation.BaseColor.Color DrawAltColor { get; set; }
+        public Xsa.Presentation.DrawEngineBase.BarDrawType DrawBarType { get; set; }
+        public Xsa.Presentation.BaseColor.Color DrawColor { get; set; }
+        public Xsa.Presentation.DrawEngineBase.GraphDrawType DrawGraphType { get; set; }
+        public Xsa.Presentation.DrawEngineBase.DrawLimitType DrawLimit { get; set; }
+        public float DrawLineWidth { get; set; }
+        public Xsa.Presentation.DrawEngineBase.PointDrawType DrawPointType { get; set; }
+        public int DrawShapeSize { get; set; }
+        public Xsa.Presentation.DrawEngineBase.ShapeDrawType DrawShapeType { get; set; }
+        public Xsa.Presentation.BaseColor.Color DrawSymColor { get; set; }
+        public Xsa.Presentation.DrawEngineBase.StateType DrawSymPilotShape { get; set; }
+        public float DrawSymPilotSize { get; set; }
+        public Xsa.Presentation.DrawEngineBase.StateType DrawSymStateShape { get; set; }
+        public float DrawSymStateSize { get; set; }
+        public Xsa.Presentation.DrawEngineBase.SymbolDrawType DrawSymType { get; set; }
+        public bool GraticuleOn { get; set; }
+        public Xsa.Presentation.BaseColor.Color GridBackColor { get; set; }
+        public Xsa.Presentation.BaseColor.Color GridBorderColor { get; set; }
+        public float GridBorderLineWidth { get; set; }
+        public Xsa.Presentation.DrawEngineBase.BorderType GridBorderStyle { get; set; }
+        public Xsa.Presentation.BaseColor.Color GridColor { get; set; }
+        public float GridLineWidth { get; set; }
+        public string[] GridText { get; set; }
+        public bool GridVisible { get; set; }
+        public Xsa.Presentation.DrawEngineBase.GridDrawType GridXLineType { get; set; }
+        public double GridXMaxDecades { get; set; }
+        public short GridXTicks { get; set; }
+        public Xsa.Presentation.DrawEngineBase.GridDrawType GridYLineType { get; set; }
+        public short GridYTicks { get; set; }
+        public bool IsCustomerMarker { get; set; }
+        public bool IsKeyTranslateEnable { get; set; }
+        public bool IsRefreshOnChanged { get; set; }
+        public Xsa.Presentation.BaseColor.Color MkrColor { get; set; }
+        public bool MkrIsOnDataPoint { get; set; }
+        public Xsa.Presentation.DrawEngineBase.MkrShapeType MkrShape { get; set; }
+        public bool MkrVisible { get; set; }
+        public uint MkrsCount { get; set; }
+        public bool MkrsIsCustom { get; set; }
+        /// <summary>Number of horizontal display lines (trigger and display levels) the graph holds.</summary>
+        public int NumHDisplayLines {
+            get { return HDisplayLines.Count; }
+            set {
+                while (HDisplayLines.Count < value) HDisplayLines.Add(new HorizDisplayLine("Line " + (HDisplayLines.Count + 1)));
+                if (HDisplayLines.Count > value) HDisplayLines.RemoveRange(value, HDisplayLines.Count - value);
+            }
+        }
+        public uint NumOfTraces { get { return (uint)NumTraces; } set { NumTraces = (int)value; } }
+        public Xsa.Presentation.DrawEngineBase.XCoordType SclXCoordinate { get; set; }
+        public double SclXDataMax { get; set; }
+        public double SclXDataMin { get; set; }
+        public Xsa.Presentation.DrawEngineBase.XAxisType SclXStyle { get; set; }
+        public Xsa.Presentation.DrawEngineBase.YCoordType SclYCoordinate { get; set; }
+        public double SclYMax { get; set; }
+        public double SclYMin { get; set; }
+        public Xsa.Presentation.DrawEngineBase.YAxisType SclYStyle { get; set; }
+        public uint SelectedMarker { get; set; }
+        public uint SelectedTrace { get; set; }
+        public System.Drawing.Font TitleFont { get; set; }
+        public System.Drawing.Font ValueFont { get; set; }
+    }
+}

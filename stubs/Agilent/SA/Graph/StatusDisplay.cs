@@ -1,0 +1,57 @@
+// Stand-in for the host's status annotation of a swept graph: the X axis texts (start or center,
+// stop or span, RBW, VBW, sweep time, frequency offset), drawn under the graticule.
+using System.Collections.Generic;
+using System.Drawing;
+using Agilent.SA.Graph.DrawEngine;
+
+namespace Agilent.SA.Graph {
+    public class StatusDisplay {
+        public class XAxisStatus {
+            public bool UseCenterFreq { get; set; }
+            public TextDisplay X1 { get; } = new TextDisplay("Start ", "Hz");
+            public TextDisplay X2 { get; } = new TextDisplay("Stop ", "Hz");
+            public TextDisplay Rbw { get; } = new TextDisplay("#Res BW ", "Hz");
+            public TextDisplay Vbw { get; } = new TextDisplay("VBW ", "Hz");
+            public TextDisplay SweepTime { get; } = new TextDisplay("Sweep ", "s");
+            public TextDisplay FreqOffset { get; } = new TextDisplay("Freq Offset ", "Hz");
+        }
+
+        public StatusDisplay(CoordMap coordinate) {
+            Coordinate = coordinate;
+        }
+
+        public CoordMap Coordinate { get; private set; }
+        public XAxisStatus XAxis { get; } = new XAxisStatus();
+
+        /// <summary>True when the X texts show center and span rather than start and stop.</summary>
+        public bool UseCF { get { return XAxis.UseCenterFreq; } }
+
+        /// <summary>Takes the first X text (start or center) and the second (stop or span).</summary>
+        public void UpdateX(double first, double second) {
+            XAxis.X1.Name = UseCF ? "Center " : "Start ";
+            XAxis.X2.Name = UseCF ? "Span " : "Stop ";
+            XAxis.X1.Value = first;
+            XAxis.X2.Value = second;
+        }
+
+        /// <summary>Draws the texts in the bottom margin: the X texts on the first line, the rest on the second.</summary>
+        public void Draw(System.Drawing.Graphics g, Graticule graticule, int width, int height, bool annotationOn) {
+            if (!annotationOn)
+                return;
+            using (Font font = new Font("Arial", 8))
+            using (Brush brush = new SolidBrush(Color.White)) {
+                List<TextDisplay> line2 = new List<TextDisplay> { XAxis.Rbw, XAxis.Vbw, XAxis.SweepTime, XAxis.FreqOffset };
+                float y = height - 2 * font.Height - 2;
+                g.DrawString(XAxis.X1.Text, font, brush, 2, y);
+                g.DrawString(XAxis.X2.Text, font, brush, width / 2, y);
+                float x = 2;
+                foreach (TextDisplay t in line2) {
+                    if (!t.Visible)
+                        continue;
+                    g.DrawString(t.Text, font, brush, x, y + font.Height);
+                    x += width / 4;
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for the host's trace draw mode: how a graph reduces a trace's points to pixels.
+namespace Agilent.SA.Graph {
+    public enum TraceDrawMode {
+        Normal,
+        Average,
+        Peak,
+    }
+}
