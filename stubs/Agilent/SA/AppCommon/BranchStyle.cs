@@ -59,6 +59,10 @@ namespace Agilent.SA.AppCommon {
         BranchNextLineReadbackAndPrevLineReadback,
         BranchWithEnableAndReadback,
         BranchWithNextLineReadback,
+        Complete,
+        Indirect,
+        Regular,
+        Universal,
         Tall,
     }
 }

@@ -42,10 +42,13 @@ namespace Agilent.SA.AppCommon {
         ValueOn,
         WindowsCheckbox,
         twoPosition,
-        Automatic,
+        AutoOneOfNBranch,
         DefaultRotaryStyle,
-        Manual,
+        ListPopup,
+        Universal,
         Detent,
         ListSelect,
+        Automatic,
+        Manual,
     }
 }

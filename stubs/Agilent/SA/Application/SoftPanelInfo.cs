@@ -188,12 +188,12 @@ namespace Agilent.SA.Application {
                 if (key.SoftKey != null) key.SoftKey.Enabled = key.Enabled;
         }
 
-        /// <summary>Binds the panel's keys to the shown soft panel's page; the default keeps them as they are.</summary>
-        public virtual void BindPanel(Agilent.SA.AppCommon.CommonSoftPanel sp, int page) {
-        }
-
         /// <summary>Called once by the panel manager after the panel is made, before it is shown.</summary>
         public virtual void InitializePanelInfo() {
+        }
+
+        /// <summary>Binds the keys to the parameters they show; called once when the panel is first shown.</summary>
+        public virtual void BindPanel(Agilent.SA.AppCommon.CommonSoftPanel sp, int page) {
         }
 
         /// <summary>Subscribes to the data the panel shows; called when the panel becomes current.</summary>
@@ -217,6 +217,7 @@ namespace Agilent.SA.Application {
             if (_initialized) return;
             _initialized = true;
             InitializePanelInfo();
+            BindPanel(null, 0);
         }
 
         internal void Activate(SoftPanelContainer container, bool isPrevious) {

@@ -1,24 +1,23 @@
-// Stand-in for the host graph's Y unit conversion: the unit the Y axis shows, from an amplitude unit setting.
+// Stand-in for the host's Y unit conversion of a graph: the unit its values are shown in, taken from an amplitude unit setting.
+using System;
 using Agilent.SA.Types;
 
 namespace Agilent.SA.Graph {
     public class YUnitConversion {
-        public YUnitType CurrentUnit { get; set; } = YUnitType.dBm;
+        public Types.YUnitType CurrentUnit { get; set; }
 
-        /// <summary>The Y unit of an amplitude unit (an enum value such as dBm, W, V, dBmV); dBm when unknown.</summary>
-        public YUnitType ConvertToYUnitType(object amplitudeUnit) {
-            switch (amplitudeUnit == null ? "" : amplitudeUnit.ToString()) {
-                case "DBm": case "Dbm": case "DecibelMilliwatt": return YUnitType.dBm;
-                case "Watt": case "Watts": case "W": return YUnitType.W;
-                case "Volt": case "Volts": case "V": return YUnitType.V;
-                case "Ampere": case "Amperes": case "A": return YUnitType.A;
-                case "DecibelMillivolt": case "DBmV": return YUnitType.dBmV;
-                case "DecibelMilliampere": case "DBmA": return YUnitType.dBmA;
-                case "DecibelMicrovolt": case "DBuV": return YUnitType.dBuV;
-                case "DecibelMicroampere": case "DBuA": return YUnitType.dBuA;
-                case "DecibelPicowatt": case "DBpW": return YUnitType.dBpW;
-                default: return YUnitType.dBm;
-            }
+        public bool IsLogUnit { get { return CurrentUnit.ToString().StartsWith("dB", StringComparison.Ordinal); } }
+
+        public bool IsLinUnit { get { return !IsLogUnit; } }
+
+        /// <summary>The Y unit named like an amplitude unit value (dBm, dBmV, V, W, ...); dBm when none is.</summary>
+        public Types.YUnitType ConvertToYUnitType(object unit) {
+            string name = Convert.ToString(unit);
+            foreach (Types.YUnitType t in Enum.GetValues(typeof(Types.YUnitType)))
+                if (string.Equals(t.ToString(), name, StringComparison.OrdinalIgnoreCase)) return t;
+            if (name != null && name.EndsWith("W", StringComparison.Ordinal)) return Types.YUnitType.W;
+            if (name != null && name.EndsWith("V", StringComparison.Ordinal)) return Types.YUnitType.V;
+            return Types.YUnitType.dBm;
         }
     }
 }

@@ -4,8 +4,7 @@ namespace Agilent.SA.InstInterfaces {
         public SupportedInputParameter(bool supportsBbiq) { SupportsBBIQ = supportsBbiq; }
 
         public bool SupportsBBIQ { get; private set; }
-
-        /// <summary>No external mixer is attached to the stand-in analyzer.</summary>
+        /// <summary>No external mixer is attached to this stand-in.</summary>
         public bool SupportsExtMixer { get { return false; } }
     }
 }

@@ -1,6 +1,29 @@
-// Stand-in for the host's YUnitType: the unit of a graph's Y axis.
+// Stand-in for the host's Y axis unit of a graph: the amplitude unit its values and readouts are shown in.
 namespace Agilent.SA.Types {
     public enum YUnitType {
-        dBm, dBmV, dBmA, W, V, A, dBuV, dBuA, dBpW, dBuVm, dBuAm, dBpT, dBG, dB, dBc, DBc_Hz, Dbm, Log, PowerAbs, percent, Percent, Watt, Volt,
+        dBm,
+        dBmV,
+        dBuV,
+        dBuA,
+        V,
+        W,
+        A,
+        dB,
+        dBmA,
+        dBpW,
+        dBuVm,
+        dBuAm,
+        dBpT,
+        dBG,
+        dBc,
+        DBc_Hz,
+        Dbm,
+        Log,
+        PowerAbs,
+        percent,
+        Percent,
+        Watt,
+        Volt,
+        Hz,
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the host's measurement utility class: only named by a using alias in the built files.
+// Stand-in for the host's measurement utilities (their nested helpers are added as the code calls them).
 namespace Agilent.SA.Utils {
     public static class MeasUtil {
     }

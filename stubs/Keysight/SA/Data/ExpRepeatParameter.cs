@@ -1,11 +1,11 @@
-// Stand-in for the host's average mode parameter: exponential (running) or repeat (restart each count) averaging.
+// Stand-in for the host's exponential/repeat average mode parameter.
 namespace Keysight.SA.Data {
     public class ExpRepeatParameter : EnumParameter {
         public enum ExpRepeat {
-            Exponential,
+            Exp,
             Repeat,
-            Exp = Exponential,
-            Averaging = Exponential,
+            Exponential = Exp,
+            Averaging = Exp,
             Single = Repeat,
         }
 

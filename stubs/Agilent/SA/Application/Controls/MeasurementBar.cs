@@ -8,9 +8,6 @@ using Keysight.SA.Data;
 namespace Agilent.SA.Application.Controls {
     [System.ComponentModel.DesignerCategory("")]
     public class MeasurementBar : UserControl {
-        /// <summary>The bar's active function readout, watching the parameter being edited.</summary>
-        public Agilent.SA.AppCommon.ActiveFunctionControl ActiveFunction { get; } = new Agilent.SA.AppCommon.ActiveFunctionControl();
-
         public enum MeasBarState {
             Normal,
             Closed,
@@ -71,6 +68,9 @@ namespace Agilent.SA.Application.Controls {
             _activeFunction.BackColor = Color.Transparent;
             Controls.Add(_activeFunction);
         }
+
+        /// <summary>The bar's active function; the view points it at the parameter being edited.</summary>
+        public Agilent.SA.AppCommon.ActiveFunctionControl ActiveFunction { get; } = new Agilent.SA.AppCommon.ActiveFunctionControl();
 
         public MeasBarState BarState {
             get { return _barState; }

@@ -1,6 +1,13 @@
-// Stand-in for the host draw engine's BarDrawType: a drawing style of a graph.
+// Stand-in for the host's BarDrawType enum: how bars are filled.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum BarDrawType {
+        BrightLine,
+        Normal,
+        Primary,
+        SingleBar,
+        Solid,
+        SolidFill,
+        NoBar,
         BarNone,
     }
 }

@@ -1,6 +1,12 @@
-// Stand-in for the host draw engine's BorderType: a drawing style of a graph.
+// Stand-in for the host's BorderType enum: the border a display or its grid is drawn with.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum BorderType {
+        Etched,
         None,
+        Outset,
+        Single,
+        SolidLine,
+        Line,
+        NoBorder,
     }
 }

@@ -1,6 +1,13 @@
-// Stand-in for the host draw engine's DrawLimitType: a drawing style of a graph.
+// Stand-in for the host's DrawLimitType enum: how limit lines are drawn.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum DrawLimitType {
+        NoLimitCheck,
+        None,
+        Normal,
+        NotActive,
+        SingleLine,
+        LimitFail,
+        Mask,
         LimitOff,
     }
 }

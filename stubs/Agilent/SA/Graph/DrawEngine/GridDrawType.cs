@@ -1,6 +1,14 @@
-// Stand-in for the host draw engine's GridDrawType: a drawing style of a graph.
+// Stand-in for the host's GridDrawType enum: how grid lines are drawn.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum GridDrawType {
+        Dash,
+        Dashed,
+        DrawFull,
+        Lines,
+        Normal,
+        Tics,
+        Auto,
+        Dotted,
         Dot_line,
     }
 }

@@ -1,6 +1,12 @@
-// Stand-in for the host draw engine's MkrShapeType: a drawing style of a graph.
+// Stand-in for the host's MkrShapeType enum: the shape of a marker.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum MkrShapeType {
+        ArrowDown,
+        Left,
+        Triangle,
+        TriangleDown,
+        DiamondNotch,
+        NoneShape,
         FlagShapeInverted,
     }
 }

@@ -1,6 +1,12 @@
-// Stand-in for the host draw engine's NumberType: a drawing style of a graph.
+// Stand-in for the host's NumberType enum: how axis numbers are written.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum NumberType {
         Auto,
+        General,
+        Int,
+        Linear,
+        Numeric,
+        Floating,
+        RealNumber,
     }
 }

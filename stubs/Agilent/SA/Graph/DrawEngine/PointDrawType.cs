@@ -1,6 +1,13 @@
-// Stand-in for the host draw engine's PointDrawType: a drawing style of a graph.
+// Stand-in for the host's PointDrawType enum: how points are drawn.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum PointDrawType {
+        Dot,
+        Filled,
+        Normal,
+        Pixels,
+        Rectangle,
+        NoPoint,
+        Vector,
         PointLine,
     }
 }

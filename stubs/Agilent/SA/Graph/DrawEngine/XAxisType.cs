@@ -1,6 +1,12 @@
-// Stand-in for the host draw engine's XAxisType: a drawing style of a graph.
+// Stand-in for the host's XAxisType enum: the style of the x axis.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum XAxisType {
+        AbsoluteUnit,
+        General,
+        Linear,
+        Normal,
+        NormalXAxis,
+        Auto,
         AutoXAxis,
     }
 }

@@ -1,6 +1,9 @@
-// Stand-in for the host draw engine's XCoordType: a drawing style of a graph.
+// Stand-in for the host's XCoordType enum: what the x axis coordinates are.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum XCoordType {
+        Frequency,
+        ID,
+        Linear,
         linear,
     }
 }

@@ -1,6 +1,13 @@
-// Stand-in for the host draw engine's YAxisType: a drawing style of a graph.
+// Stand-in for the host's YAxisType enum: the style of the y axis.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum YAxisType {
+        AbsoluteLinear,
+        Decibel,
+        Linear,
+        Normal,
+        NormalYAxis,
+        Auto,
+        NoRef,
         AutoYAxis,
     }
 }

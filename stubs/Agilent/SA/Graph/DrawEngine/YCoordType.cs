@@ -1,6 +1,8 @@
-// Stand-in for the host draw engine's YCoordType: a drawing style of a graph.
+// Stand-in for the host's YCoordType enum: what the y axis coordinates are.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum YCoordType {
+        Absolute,
+        Linear,
         linear,
     }
 }
