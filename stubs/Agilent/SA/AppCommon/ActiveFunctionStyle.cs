@@ -66,5 +66,17 @@ namespace Agilent.SA.AppCommon {
         BinaryElement,
         NoInitOnSelect,
         OnOffElement,
+        ActiveInHeading,
+        Amplitude,
+        BinaryAuto,
+        BinaryRight,
+        NumBinary,
+        Pass,
+        ShowValueAndEditableValue,
+        ShowValueAndOnOffSwitch,
+        ShowValueAndSwitch,
+        Simple,
+        Static,
+        Top,
     }
 }

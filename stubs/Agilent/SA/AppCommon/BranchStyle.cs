@@ -64,5 +64,13 @@ namespace Agilent.SA.AppCommon {
         Regular,
         Universal,
         Tall,
+        Activated,
+        BranchText,
+        CarrierInformation,
+        Default,
+        List,
+        NormalList,
+        ScreenOpen,
+        Static,
     }
 }

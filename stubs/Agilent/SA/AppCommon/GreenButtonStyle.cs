@@ -4,6 +4,8 @@ namespace Agilent.SA.AppCommon {
         Plain,
         RestoreModeDefaults,
         SteppedAction,
-        Universal
+        Universal,
+        InformationGreen,
+        Normal,
     }
 }

@@ -84,5 +84,18 @@ namespace Agilent.SA.AppCommon {
         StandardTwoLineSupplemental,
         DropArrow,
         Automatic,
+        DimHighlightedLeft,
+        HighlightedRight,
+        ImmediateType,
+        Instant,
+        Integrated,
+        JumpFocus,
+        Manual,
+        Numeric,
+        OneTimeAction,
+        Supplemental,
+        Switch,
+        Toggle,
+        TwoSupplemental,
     }
 }

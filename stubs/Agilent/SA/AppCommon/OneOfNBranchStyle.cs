@@ -40,6 +40,10 @@ namespace Agilent.SA.AppCommon {
         OneOfNBranch,
         OneOfNBranchWithReadback,
         OneOfNBranchWithoutHeaderOnNextLineAndReadback,
-        Regular
+        Regular,
+        Condensed,
+        NORMALMANUAL,
+        OneOfNWithArrows,
+        Small,
     }
 }

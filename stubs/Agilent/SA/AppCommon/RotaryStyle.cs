@@ -50,5 +50,10 @@ namespace Agilent.SA.AppCommon {
         ListSelect,
         Automatic,
         Manual,
+        NORMAL,
+        Regular,
+        Rolling,
+        Simple,
+        SixPackRotary,
     }
 }

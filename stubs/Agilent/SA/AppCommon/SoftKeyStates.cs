@@ -32,6 +32,14 @@ namespace Agilent.SA.AppCommon {
         Inactive = 67108864,
         Invisible = 134217728,
         Available = 268435456,
-        LeftState = 536870912
+        LeftState = 536870912,
+        Collapsed,
+        Disable,
+        HighlightedText,
+        Key_Normal,
+        NORMAL,
+        OnState,
+        StaticEnabled,
+        Tablet,
     }
 }

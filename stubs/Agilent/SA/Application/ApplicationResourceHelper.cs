@@ -9,6 +9,19 @@ namespace Agilent.SA.Application {
             public const string Off = "Off";
             public const string On = "On";
             public const string Position = "Position";
+            public const string Advanced = "Advanced";
+            public const string AvgMode = "AvgMode";
+            public const string Exp = "Exp";
+            public const string FilterType = "FilterType";
+            public const string Flattop = "Flattop";
+            public const string Gaussaian = "Gaussaian";
+            public const string Limits = "Limits";
+            public const string MeasPreset = "MeasPreset";
+            public const string MeasSetup = "MeasSetup";
+            public const string Pause = "Pause";
+            public const string Repeat = "Repeat";
+            public const string Resume = "Resume";
+            public const string SweepCtrl = "SweepCtrl";
         }
 
         /// <summary>The English text of a message (the catalogs here hold English only).</summary>

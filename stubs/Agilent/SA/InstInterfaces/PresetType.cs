@@ -2,6 +2,7 @@
 namespace Agilent.SA.InstInterfaces {
     public enum PresetType {
         Mode,
-        Measurement
+        Measurement,
+        MeasurementMode,
     }
 }

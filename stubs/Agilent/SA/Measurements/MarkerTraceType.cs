@@ -17,6 +17,8 @@ namespace Agilent.SA.Measurements {
         Actual = Spectrum,
         Trace1 = Spectrum,
         Average = AvgSpectrum,
-        Specavg = AvgSpectrum
+        Specavg = AvgSpectrum,
+        MaxHold,
+        MinHold,
     }
 }

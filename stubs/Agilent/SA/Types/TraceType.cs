@@ -9,6 +9,7 @@ namespace Agilent.SA.Types {
         TraceTypeClearWrite,
         Clearwrite,
         Maxhold,
-        Minhold
+        Minhold,
+        MaximumHold,
     }
 }

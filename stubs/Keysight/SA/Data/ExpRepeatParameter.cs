@@ -7,6 +7,8 @@ namespace Keysight.SA.Data {
             Exponential = Exp,
             Averaging = Exp,
             Single = Repeat,
+            Expon,
+            Repet,
         }
 
         public ExpRepeatParameter(string name, ExpRepeat value) : base(name, typeof(ExpRepeat), value) {

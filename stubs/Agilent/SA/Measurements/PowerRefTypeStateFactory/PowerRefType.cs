@@ -14,6 +14,11 @@ namespace Agilent.SA.Measurements.PowerRefTypeStateFactory {
         SelectedCarrier = CarrierIndex,
         ManualState = ManualPower,
         KeyedPeakCarrier = MaxPowerInSubBlock,
-        AggregatedCarriers = AggregatedChannelBW
+        AggregatedCarriers = AggregatedChannelBW,
+        LeftAndRightCarriers,
+        Manual,
+        MaxPowerCarrier,
+        MaxPowerCarrierSideBand,
+        RFBW,
     }
 }
