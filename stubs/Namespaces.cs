@@ -146,6 +146,7 @@ namespace Agilent.SA.ApplicationConst { internal static class NamespaceMarker { 
 namespace Agilent.SA.ApplicationDataLib { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ApplicationFramework { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ApplicationFramework.Control { internal static class NamespaceMarker { } }
+namespace Agilent.SA.ApplicationViewCore { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Arrays { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Arrays.Interop { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Arrays.Interop.ObjectModel { internal static class NamespaceMarker { } }
@@ -306,6 +307,7 @@ namespace Agilent.SA.FrameworkUtil { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrequencyData { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Frontend { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FunctionInterfaces { internal static class NamespaceMarker { } }
+namespace Agilent.SA.GPSA.Rules { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GPSA.Types { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GRCL { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GUI.EMCApp { internal static class NamespaceMarker { } }
@@ -538,6 +540,7 @@ namespace Agilent.SA.Measurements.MeasurementCore { internal static class Namesp
 namespace Agilent.SA.Measurements.Measuresweptsa { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Misc { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Modacc.UI { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.Model.VSA { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.ModularPhase { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.ModulationCommons { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Msr { internal static class NamespaceMarker { } }
@@ -582,6 +585,7 @@ namespace Agilent.SA.Measurements.Tdscdma { internal static class NamespaceMarke
 namespace Agilent.SA.Measurements.TestModel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.TxPowerDependent { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.VSA.DataGraph { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.VSA.MarkersInterop { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.VSA.UI { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Video { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Vsa { internal static class NamespaceMarker { } }
@@ -670,6 +674,7 @@ namespace Agilent.SA.Shared.CommandInterface { internal static class NamespaceMa
 namespace Agilent.SA.Shared.Data { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Shared.Types { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Signal { internal static class NamespaceMarker { } }
+namespace Agilent.SA.SoftControls { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Specgram { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Specgram.TraceSource { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Spectrum.Graph { internal static class NamespaceMarker { } }
@@ -698,6 +703,7 @@ namespace Agilent.SA.Types.StateString { internal static class NamespaceMarker {
 namespace Agilent.SA.Typing { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.BaseResults { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Common { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UI.Controls { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Drawing { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Editors { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Graph { internal static class NamespaceMarker { } }
@@ -708,6 +714,9 @@ namespace Agilent.SA.UI.Properties { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.PropertyEditor { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Utils { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.VSA.Common { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UI.VSA.Common.Constants { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UI.VSA.Core { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UI.VSA.Measurement { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Vectors { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Windows { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UICommon { internal static class NamespaceMarker { } }
@@ -722,12 +731,14 @@ namespace Agilent.SA.UIPlugin.Views { internal static class NamespaceMarker { } 
 namespace Agilent.SA.UIUtils { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UIXPresentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UX.Display.Graph { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UserPrefs { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Util { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Util.XmlSerialization { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utilities.ErrorHandling { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utilities.Logging { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utilities.Misc { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utility { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UtilityCtrls { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.Accessors { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.Attributes { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.CommandLine { internal static class NamespaceMarker { } }
@@ -963,6 +974,7 @@ namespace Keysight.SA.Measurements { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Measurements.Data { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Measurements.Misc { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Measurements.indep.MultiViewPresentation.TraceUpdate { internal static class NamespaceMarker { } }
+namespace Keysight.SA.Phoenix.LTE { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Platform.Graph { internal static class NamespaceMarker { } }
 namespace Keysight.SA.PlatformDatabase.DataPrecision { internal static class NamespaceMarker { } }
 namespace Keysight.SA.PlatformDatabase.SAData { internal static class NamespaceMarker { } }
@@ -1035,14 +1047,3 @@ namespace Xsa.PresentationCommon.ViewHelper { internal static class NamespaceMar
 namespace Xsa.Threading { internal static class NamespaceMarker { } }
 namespace Xsa.Types { internal static class NamespaceMarker { } }
 namespace Xsa.Utilities { internal static class NamespaceMarker { } }
-namespace Agilent.SA.ApplicationViewCore { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Measurements.Model.VSA { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Measurements.VSA.MarkersInterop { internal static class NamespaceMarker { } }
-namespace Agilent.SA.SoftControls { internal static class NamespaceMarker { } }
-namespace Agilent.SA.UI.Controls { internal static class NamespaceMarker { } }
-namespace Agilent.SA.UI.VSA.Common.Constants { internal static class NamespaceMarker { } }
-namespace Agilent.SA.UI.VSA.Core { internal static class NamespaceMarker { } }
-namespace Agilent.SA.UI.VSA.Measurement { internal static class NamespaceMarker { } }
-namespace Agilent.SA.UserPrefs { internal static class NamespaceMarker { } }
-namespace Agilent.SA.UtilityCtrls { internal static class NamespaceMarker { } }
-namespace Keysight.SA.Phoenix.LTE { internal static class NamespaceMarker { } }

@@ -91,5 +91,14 @@ namespace Agilent.SA.AppCommon {
         Pulse,
         RadioSameLevel,
         SoftKeyLabelText1,
+        Tall,
+        Activated,
+        BranchText,
+        CarrierInformation,
+        Default,
+        List,
+        NormalList,
+        ScreenOpen,
+        Static,
     }
 }

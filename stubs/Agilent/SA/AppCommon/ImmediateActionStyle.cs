@@ -116,5 +116,16 @@ namespace Agilent.SA.AppCommon {
         ToggleButtonStyle,
         TwoLineImmediateAction,
         TwoLines,
+        Automatic,
+        ImmediateType,
+        Instant,
+        Integrated,
+        JumpFocus,
+        Manual,
+        Numeric,
+        OneTimeAction,
+        Supplemental,
+        Switch,
+        TwoSupplemental,
     }
 }

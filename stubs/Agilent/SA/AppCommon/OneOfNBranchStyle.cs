@@ -52,5 +52,9 @@ namespace Agilent.SA.AppCommon {
         Data,
         OneOfN,
         Pulsed,
+        Condensed,
+        NORMALMANUAL,
+        OneOfNWithArrows,
+        Small,
     }
 }

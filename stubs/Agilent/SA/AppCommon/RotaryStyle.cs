@@ -73,5 +73,11 @@ namespace Agilent.SA.AppCommon {
         EnumMode,
         Plain,
         Simple,
+        Automatic,
+        Manual,
+        NORMAL,
+        Regular,
+        Rolling,
+        SixPackRotary,
     }
 }

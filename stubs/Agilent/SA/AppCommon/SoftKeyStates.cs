@@ -44,5 +44,13 @@ namespace Agilent.SA.AppCommon {
         Grayedout,
         NonLatching,
         Unpressed,
+        Collapsed,
+        Disable,
+        HighlightedText,
+        Key_Normal,
+        NORMAL,
+        OnState,
+        StaticEnabled,
+        Tablet,
     }
 }

@@ -9,7 +9,7 @@ using Agilent.SA.Graph.DrawEngine;
 
 namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
-    public class DisplayBase : Control {
+    public partial class DisplayBase : Control {
         private readonly GraphTraceList _traces = new GraphTraceList();
         private readonly List<GraphMarker> _markers = new List<GraphMarker>();
         private readonly GraphThemes _themes = new GraphThemes();
@@ -236,6 +236,35 @@ namespace Agilent.SA.Graph {
             if (span == 0)
                 span = 1;
             return (float)(r.Left + (x - XStart) / span * r.Width);
+        }
+
+        /// <summary>The horizontal display lines (trigger and display levels); NumHDisplayLines sets how many.</summary>
+        public List<HorizDisplayLine> HDisplayLines { get; } = new List<HorizDisplayLine>();
+
+        /// <summary>Annotation texts the derived graph adds; drawn after the data.</summary>
+        protected List<SimpleTextDisplay> m_annotList = new List<SimpleTextDisplay>();
+
+        /// <summary>Data-to-pixel map of the present ranges and plot area.</summary>
+        public CoordMap Coordinate {
+            get { return new CoordMap(_graticule.DrawArea, XStart, XStop, YBottom, YTop); }
+        }
+
+        public YUnitConversion YUnitConversion { get; } = new YUnitConversion();
+
+        public AnnotationSettings CAnnotation { get; } = new AnnotationSettings();
+
+        public AutoScaleMode AutoScaleMode { get; set; }
+
+        public void RefreshAnnotation() {
+            RequestRedraw();
+        }
+
+        public void RefreshDisplay() {
+            RequestRedraw();
+        }
+
+        public void RefreshDisplay(RefreshType type) {
+            RequestRedraw();
         }
     }
 }

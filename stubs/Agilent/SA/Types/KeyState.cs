@@ -11,6 +11,10 @@ namespace Agilent.SA.Types {
         Off,
         Normal,
         OnHwrd,
-        Enabled
+        Enabled,
+        RF_Measurement,
+        RF_MeasurementCalibration,
+        RF_MeasurementCorrection,
+        Source,
     }
 }

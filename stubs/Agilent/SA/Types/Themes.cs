@@ -26,5 +26,11 @@ namespace Agilent.SA.Types {
         None,
         Themes_Normal,
         TraditionalDark,
+        FieldSite,
+        aClassic,
+        aModern,
+        aPrinter,
+        qClassic,
+        qModern,
     }
 }

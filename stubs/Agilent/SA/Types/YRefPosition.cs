@@ -3,6 +3,6 @@ namespace Agilent.SA.Types {
     public enum YRefPosition {
         Top = 0,
         Center = 5,
-        Bottom = 10
+        Bottom = 10,
     }
 }

@@ -5,8 +5,8 @@ namespace Keysight.SA.Data {
     public class ExpRepeatParameter : EnumParameter, IExpRepeatParameter {
         public enum ExpRepeat {
             Exponential, Repeat,
-            Exp = Exponential, EXP = Exponential, EXPONENTIAL = Exponential,
-            REPEAT = Repeat,
+            Exp = Exponential, EXP = Exponential, EXPONENTIAL = Exponential, Expon = Exponential, Averaging = Exponential,
+            REPEAT = Repeat, Repet = Repeat, Single = Repeat,
         }
 
         public ExpRepeatParameter(string name, ExpRepeat value) : base(name, typeof(ExpRepeat), value) {

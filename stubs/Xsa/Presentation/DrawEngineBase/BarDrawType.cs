@@ -2,5 +2,6 @@
 namespace Xsa.Presentation.DrawEngineBase {
     public enum BarDrawType {
         LINE_BAR,
+        BarNone,
     }
 }

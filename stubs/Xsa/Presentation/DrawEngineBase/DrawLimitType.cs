@@ -2,5 +2,6 @@
 namespace Xsa.Presentation.DrawEngineBase {
     public enum DrawLimitType {
         DRL_NONE,
+        LimitOff,
     }
 }

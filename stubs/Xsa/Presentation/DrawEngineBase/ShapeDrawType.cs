@@ -2,5 +2,6 @@
 namespace Xsa.Presentation.DrawEngineBase {
     public enum ShapeDrawType {
         SHP_BOX,
+        ShapeFill,
     }
 }

@@ -2,5 +2,6 @@
 namespace Xsa.Presentation.DrawEngineBase {
     public enum SymbolDrawType {
         SYM_CIRCLE,
+        SymbolNone,
     }
 }

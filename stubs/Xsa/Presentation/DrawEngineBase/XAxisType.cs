@@ -2,5 +2,6 @@
 namespace Xsa.Presentation.DrawEngineBase {
     public enum XAxisType {
         XAT_DIFF,
+        AutoXAxis,
     }
 }

@@ -125,6 +125,7 @@ namespace Agilent.SA.Application.Controls {
         /// <summary>The panel opened on mode preset; null leaves the panel as it is.</summary>
         public SoftPanelActivationInfo DefaultPanel { get; set; }
 
+
         public ResultsView CurrentView {
             get { return _activeView; }
         }
@@ -307,6 +308,7 @@ namespace Agilent.SA.Application.Controls {
         }
 
         protected virtual void ProcessFrequencyKey() { }
+        protected virtual void ProcessAutoCoupleKey() { }
         protected virtual void ProcessSpanKey() { }
         protected virtual void ProcessAmplitudeKey() { }
         protected virtual void ProcessBWKey() { }
@@ -334,7 +336,6 @@ namespace Agilent.SA.Application.Controls {
                 PanelBase.Previous();
         }
         protected virtual void ProcessModeSetupKey() { }
-        protected virtual void ProcessAutoCoupleKey() { }
         protected virtual void ProcessUpKey() { }
         protected virtual void ProcessDownKey() { }
         protected virtual void ProcessLeftKey() { }

@@ -778,5 +778,62 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string ViewReadback { get { return ResourceManager.GetString("ViewReadback", Culture); } }
         public static string xdB { get { return ResourceManager.GetString("xdB", Culture); } }
         public static string xdBBWBoundaries { get { return ResourceManager.GetString("xdBBWBoundaries", Culture); } }
+        public static string LowerTone { get { return ResourceManager.GetString("LowerTone", Culture); } }
+        public static string Marker { get { return ResourceManager.GetString("Marker", Culture); } }
+        public static string UpperTone { get { return ResourceManager.GetString("UpperTone", Culture); } }
+        public static string AbsPwrFreq { get { return ResourceManager.GetString("AbsPwrFreq", Culture); } }
+        public static string AllRanges { get { return ResourceManager.GetString("AllRanges", Culture); } }
+        public static string AllSpurs { get { return ResourceManager.GetString("AllSpurs", Culture); } }
+        public static string AmplitudeCorrection { get { return ResourceManager.GetString("AmplitudeCorrection", Culture); } }
+        public static string AmplitudeUnit { get { return ResourceManager.GetString("AmplitudeUnit", Culture); } }
+        public static string AmptdCorr { get { return ResourceManager.GetString("AmptdCorr", Culture); } }
+        public static string AutoPreamp { get { return ResourceManager.GetString("AutoPreamp", Culture); } }
+        public static string Both { get { return ResourceManager.GetString("Both", Culture); } }
+        public static string CarrierCenterToMeasBWCenter { get { return ResourceManager.GetString("CarrierCenterToMeasBWCenter", Culture); } }
+        public static string CarrierCenterToMeasBWEdge { get { return ResourceManager.GetString("CarrierCenterToMeasBWEdge", Culture); } }
+        public static string CarrierEdgeToMeasBWCenter { get { return ResourceManager.GetString("CarrierEdgeToMeasBWCenter", Culture); } }
+        public static string CarrierEdgeToMeasBWEdge { get { return ResourceManager.GetString("CarrierEdgeToMeasBWEdge", Culture); } }
+        public static string Correction { get { return ResourceManager.GetString("Correction", Culture); } }
+        public static string Counts { get { return ResourceManager.GetString("Counts", Culture); } }
+        public static string DistAtTitle { get { return ResourceManager.GetString("DistAtTitle", Culture); } }
+        public static string DistLevel { get { return ResourceManager.GetString("DistLevel", Culture); } }
+        public static string DisturbanceLevel { get { return ResourceManager.GetString("DisturbanceLevel", Culture); } }
+        public static string ExceededLimit { get { return ResourceManager.GetString("ExceededLimit", Culture); } }
+        public static string ExportData { get { return ResourceManager.GetString("ExportData", Culture); } }
+        public static string FreqStep { get { return ResourceManager.GetString("FreqStep", Culture); } }
+        public static string Fundamental { get { return ResourceManager.GetString("Fundamental", Culture); } }
+        public static string GraphPlusMetrics { get { return ResourceManager.GetString("GraphPlusMetrics", Culture); } }
+        public static string IntegBWSupp { get { return ResourceManager.GetString("IntegBWSupp", Culture); } }
+        public static string IntegratedPower { get { return ResourceManager.GetString("IntegratedPower", Culture); } }
+        public static string LOwithBrackets { get { return ResourceManager.GetString("LOwithBrackets", Culture); } }
+        public static string LimitLines { get { return ResourceManager.GetString("LimitLines", Culture); } }
+        public static string LimitTest { get { return ResourceManager.GetString("LimitTest", Culture); } }
+        public static string MeasCycles { get { return ResourceManager.GetString("MeasCycles", Culture); } }
+        public static string Measured { get { return ResourceManager.GetString("Measured", Culture); } }
+        public static string Measured2 { get { return ResourceManager.GetString("Measured2", Culture); } }
+        public static string MinimumMargin { get { return ResourceManager.GetString("MinimumMargin", Culture); } }
+        public static string MkrToList { get { return ResourceManager.GetString("MkrToList", Culture); } }
+        public static string OffsetDefineTitle { get { return ResourceManager.GetString("OffsetDefineTitle", Culture); } }
+        public static string OffsetFreqDefine { get { return ResourceManager.GetString("OffsetFreqDefine", Culture); } }
+        public static string OffsetLimitsTitle { get { return ResourceManager.GetString("OffsetLimitsTitle", Culture); } }
+        public static string OffsetMeasBW { get { return ResourceManager.GetString("OffsetMeasBW", Culture); } }
+        public static string OffsetSide { get { return ResourceManager.GetString("OffsetSide", Culture); } }
+        public static string PrbltyAtTitle { get { return ResourceManager.GetString("PrbltyAtTitle", Culture); } }
+        public static string ProbabilityOfTime { get { return ResourceManager.GetString("ProbabilityOfTime", Culture); } }
+        public static string RangeTable { get { return ResourceManager.GetString("RangeTable", Culture); } }
+        public static string RelPwrFreq { get { return ResourceManager.GetString("RelPwrFreq", Culture); } }
+        public static string ReportModeTitle { get { return ResourceManager.GetString("ReportModeTitle", Culture); } }
+        public static string RrcWeight { get { return ResourceManager.GetString("RrcWeight", Culture); } }
+        public static string SaveAs { get { return ResourceManager.GetString("SaveAs", Culture); } }
+        public static string Sense { get { return ResourceManager.GetString("Sense", Culture); } }
+        public static string SignalList { get { return ResourceManager.GetString("SignalList", Culture); } }
+        public static string SpectrumPeak { get { return ResourceManager.GetString("SpectrumPeak", Culture); } }
+        public static string StartMeasure { get { return ResourceManager.GetString("StartMeasure", Culture); } }
+        public static string Stop { get { return ResourceManager.GetString("Stop", Culture); } }
+        public static string SubblockEdgeToMeasBwCenter { get { return ResourceManager.GetString("SubblockEdgeToMeasBwCenter", Culture); } }
+        public static string SubblockEdgeToMeasBwEdge { get { return ResourceManager.GetString("SubblockEdgeToMeasBwEdge", Culture); } }
+        public static string SweepFFT { get { return ResourceManager.GetString("SweepFFT", Culture); } }
+        public static string VbwRbwRatio { get { return ResourceManager.GetString("VbwRbwRatio", Culture); } }
+        public static string exResBW { get { return ResourceManager.GetString("exResBW", Culture); } }
     }
 }

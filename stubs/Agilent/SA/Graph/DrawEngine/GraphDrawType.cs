@@ -40,5 +40,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         PointsVertical,
         TRACE_ONLY,
         Point,
+        Trace,
     }
 }

@@ -34,5 +34,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         OnMajor,
         Semi,
         Minor,
+        Dot_line,
     }
 }

@@ -30,5 +30,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Shape,
         ShapeBox,
         Disk,
+        ShapeFill,
     }
 }

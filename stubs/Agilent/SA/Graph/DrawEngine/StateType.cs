@@ -35,5 +35,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         StateInverseTriangleHollow,
         SymbolStateCircle,
         Trian,
+        SquareState,
     }
 }

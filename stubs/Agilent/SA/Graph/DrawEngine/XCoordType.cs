@@ -18,5 +18,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Rectangular,
         STANDARD,
         Log,
+        linear,
     }
 }

@@ -32,5 +32,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Outside,
         SpecifyRangeOfEntireData,
         Log,
+        AutoYAxis,
     }
 }

@@ -20,5 +20,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         LinearAxis,
         STANDARD,
         dBm,
+        linear,
     }
 }

@@ -23,5 +23,9 @@ namespace Agilent.SA.Measurements.PowerRefTypeStateFactory {
         MaxCarrierInSB,
         Multicarriers,
         TotalMulticarriers,
+        LeftAndRightCarriers,
+        MaxPowerCarrier,
+        MaxPowerCarrierSideBand,
+        RFBW,
     }
 }

@@ -72,5 +72,6 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Common {
         public static string RequiresSourceLic { get { return ResourceManager.GetString("RequiresSourceLic", Culture); } }
             public static string NotAvailableCurrentSettings { get { return ResourceManager.GetString("NotAvailableCurrentSettings", Culture); } }
         public static string NotAvailableMeasModLinked { get { return ResourceManager.GetString("NotAvailableMeasModLinked", Culture); } }
+        public static string CommonPanelEscOpt { get { return ResourceManager.GetString("CommonPanelEscOpt", Culture); } }
     }
 }
