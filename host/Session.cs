@@ -34,6 +34,7 @@ namespace MeasHost {
                 // P2 spectrum power measurements
 
                 // P3 EMI and monitoring
+                { "RtsaMeasViewContainer", () => new Agilent.SA.Measurements.Rtsa.RtsaMeasurement() },
 
                 // P4 noise figure, analog demod and IQ
 
@@ -94,8 +95,16 @@ namespace MeasHost {
 
         private static IEnumerable<Type> ContainerTypes() {
             return LoadableTypes()
-                .Where(t => !t.IsAbstract && typeof(MeasurementViewContainer).IsAssignableFrom(t)
-                            && Measurements.ContainsKey(t.Name));
+                .Where(t => Measurements.ContainsKey(t.Name) && IsContainer(t));
+        }
+
+        // A container whose fields take WPF types does not load where WPF does not run (Mono).
+        private static bool IsContainer(Type t) {
+            try {
+                return !t.IsAbstract && typeof(MeasurementViewContainer).IsAssignableFrom(t);
+            } catch (TypeLoadException) {
+                return false;
+            }
         }
 
         // The assembly's WPF classes do not load where WPF does not run (Mono); the others still do.

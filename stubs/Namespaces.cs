@@ -42,6 +42,7 @@ namespace Agilent.SA.Application.UIFramework { internal static class NamespaceMa
 namespace Agilent.SA.Application.UISupport { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Utility { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Utils { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.WPF { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ApplicationCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ApplicationFramework { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ApplicationFramework.Control { internal static class NamespaceMarker { } }
@@ -85,6 +86,7 @@ namespace Agilent.SA.FrameworkPresentation.PanelFramework { internal static clas
 namespace Agilent.SA.FrameworkPresentation.PanelFramework.ComInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkPresentationCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkUtil { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Frequency { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Frontend { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FunctionInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GPSA.Rules { internal static class NamespaceMarker { } }
@@ -125,6 +127,7 @@ namespace Agilent.SA.MeasPresentation.MeasCore { internal static class Namespace
 namespace Agilent.SA.Measurement.Core { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementProvider { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.ColorSpectrogram { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.ConformanceLimits { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.EMCApp { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.EMI { internal static class NamespaceMarker { } }
@@ -143,6 +146,7 @@ namespace Agilent.SA.Measurements.RealTimeSpectrum { internal static class Names
 namespace Agilent.SA.Measurements.Resources.Properties { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.SpecAn.ResourceCatalog { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.SpecialFunctions { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.Spectrum { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.SpectrumPresentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.SpectrumPresentation.Gates { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.StripChart.ResourceCatalog { internal static class NamespaceMarker { } }
@@ -157,6 +161,7 @@ namespace Agilent.SA.PlatformTypesNative { internal static class NamespaceMarker
 namespace Agilent.SA.Presentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.PresentationCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.RemoteCommon { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Resource { internal static class NamespaceMarker { } }
 namespace Agilent.SA.RunTimeUtilCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.SAApp.Presentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.SAMacroSupport { internal static class NamespaceMarker { } }
@@ -192,9 +197,9 @@ namespace Agilent.SA.Vsa.SpectrumAnalyzer { internal static class NamespaceMarke
 namespace Agilent.SA.Vsa.StripChart { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.StripChart.Presentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.UI { internal static class NamespaceMarker { } }
+namespace Agilent.SA.WPF { internal static class NamespaceMarker { } }
 namespace Agilent.SA.WinForms { internal static class NamespaceMarker { } }
 namespace Agilent.SA.WindowsAPI { internal static class NamespaceMarker { } }
-namespace Agilent.SAApps.RSA.MeasureSpectrum { internal static class NamespaceMarker { } }
 namespace Agilent.SACommon { internal static class NamespaceMarker { } }
 namespace Agilent.SAPhysics { internal static class NamespaceMarker { } }
 namespace Agilent.SAPhysics.DrawEngine { internal static class NamespaceMarker { } }

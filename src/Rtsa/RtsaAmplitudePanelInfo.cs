@@ -10,7 +10,7 @@ namespace Agilent.SA.Measurements.Rtsa
 	/// Amplitude panel that retargets the reference level and scale-per-division keys between the
 	/// spectrum and power-versus-time parameters, following the active window.
 	/// </summary>
-	public class RtsaAmplitudePanelInfo : AmplitudePanelInfo
+	public class RtsaAmplitudePanelInfo : Agilent.SA.GPSA.AmplitudePanelInfo
 	{
 		#region Fields
 

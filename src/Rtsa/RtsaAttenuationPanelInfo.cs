@@ -14,7 +14,7 @@ namespace Agilent.SA.Measurements.Rtsa
     /// <remarks>  
     /// Class Users: Measurement code, UI Management (SoftPanel) Code.
     /// </remarks>
-    public class RtsaAttenuationPanelInfo : AttenuationPanelInfo
+    public class RtsaAttenuationPanelInfo : Agilent.SA.GPSA.AttenuationPanelInfo
     {
         /// <summary>
         /// The full dictionary is kept so the handler below can ask RtsaCommon whether a PvT window

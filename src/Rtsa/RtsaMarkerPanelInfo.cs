@@ -20,7 +20,7 @@ namespace Agilent.SA.Measurements.Rtsa
     /// Marker menu that turns the marker table off while a spectrogram, RTSA or PVT result window
     /// is active.
     /// </summary>
-    public class RtsaMarkerPanelInfo : MarkerPanelInfo
+    public class RtsaMarkerPanelInfo : Agilent.SA.GPSA.MarkerPanelInfo
     {
         IStringParameter m_activeWindowName;
         IEnumParameter m_virMeas;
@@ -92,7 +92,7 @@ namespace Agilent.SA.Measurements.Rtsa
 
     }
 
-    public class RtsaMarkerPropertiesPanelInfo : MarkerPropertiesPanelInfo
+    public class RtsaMarkerPropertiesPanelInfo : Agilent.SA.GPSA.MarkerPropertiesPanelInfo
     {
         public RtsaMarkerPropertiesPanelInfo(IDataDictionary data, Hashtable theParamGroup)
             : base(data, theParamGroup)

@@ -12,7 +12,7 @@ namespace Agilent.SA.Measurements.Rtsa
     /// <summary>
     /// This is the MarkerTo panel info widget for RTSA.
     /// </summary>
-    public class RtsaMarkerToPanelInfo : MarkerToPanelInfo
+    public class RtsaMarkerToPanelInfo : Agilent.SA.GPSA.MarkerToPanelInfo
     {
         private IStringParameter m_activeWindowName;
         /// <summary>

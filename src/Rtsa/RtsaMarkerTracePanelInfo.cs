@@ -11,7 +11,7 @@ namespace Agilent.SA.Measurements.Rtsa
     /// This is the MarkerTrace panel info widget for RTSA.
     /// Inherits from MarkerTracePanelInfo
     /// </summary>
-    public class RtsaMarkerTracePanelInfo : MarkerTracePanelInfo
+    public class RtsaMarkerTracePanelInfo : Agilent.SA.GPSA.MarkerTracePanelInfo
     {
         /// <summary>
         /// Six power-versus-time trace keys, created in AddKeys and placed after the base panel's

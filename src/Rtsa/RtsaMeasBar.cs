@@ -11,6 +11,7 @@ using Keysight.SA.Data;
 using Agilent.SA.FrameworkInterface;
 using Agilent.SA.GPSA;
 using Agilent.SA.Measurements.Spectrum;
+using Agilent.SA.Graph;
 using Agilent.SA.Resource;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;

@@ -12,6 +12,7 @@ using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
 using Image = System.Drawing.Image;
 using ImmediateActionStyle = Agilent.SA.AppCommon.ImmediateActionStyle;
+using OneOfNBranchStyle = Agilent.SA.AppCommon.OneOfNBranchStyle;
 
 using Keysight.Ccl.Api;
 namespace Agilent.SA.Measurements.Rtsa

@@ -589,7 +589,7 @@ namespace Agilent.SA.Measurements.Rtsa
                     {
                         // In a PvT view where the active window is the swept spectrum, the table
                         // is paired with the spectrum by the base class instead of with PvT.
-                        if (this.CurrentView.CurrentWindow.ResultName == "SweptMeasResultControl") // if current view is swept SA, use the base view
+                        if (((ResultControl)this.CurrentView.CurrentWindow).ResultName == "SweptMeasResultControl") // if current view is swept SA, use the base view
                         {
                             base.ChangeView();
                             return;
@@ -628,7 +628,7 @@ namespace Agilent.SA.Measurements.Rtsa
                     }
                     else
                     {
-                        if (this.CurrentView.CurrentWindow.ResultName == "SweptMeasResultControl") // if current view is swept SA, use the base view
+                        if (((ResultControl)this.CurrentView.CurrentWindow).ResultName == "SweptMeasResultControl") // if current view is swept SA, use the base view
                         {
                             base.ChangeView();
                             return;

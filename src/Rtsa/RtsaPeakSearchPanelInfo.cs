@@ -12,7 +12,7 @@ namespace Agilent.SA.Measurements.Rtsa
     /// <summary>
     /// This is the PeakSearch panel info widget for RTSA.
     /// </summary>
-    public class RtsaPeakSearchPanelInfo : PeakSearchPanelInfo
+    public class RtsaPeakSearchPanelInfo : Agilent.SA.GPSA.PeakSearchPanelInfo
     {
         private IStringParameter m_activeWindowName;
 

@@ -54,6 +54,11 @@ namespace Agilent.SA.AppCommon {
         Toggle,
         TypicalStyle,
         ValueChangesOnActivation,
-        ValueEditor
+        ValueEditor,
+        SubMenu,
+        Multiline1,
+        BinaryData,
+        OnOff,
+        Multiline2InfoLine,
     }
 }

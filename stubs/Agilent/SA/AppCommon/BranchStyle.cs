@@ -56,5 +56,6 @@ namespace Agilent.SA.AppCommon {
         normal,
         oneState,
         verticalButton,
+        ChangeSecondLabelStatically,
     }
 }

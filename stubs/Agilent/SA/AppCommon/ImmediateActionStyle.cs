@@ -71,5 +71,10 @@ namespace Agilent.SA.AppCommon {
         oneState,
         radio,
         twoState,
+        Immediate,
+        ResetState,
+        ChangeLabelStatically,
+        AutoOnly,
+        TurnOn,
     }
 }

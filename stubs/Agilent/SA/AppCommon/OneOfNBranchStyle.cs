@@ -37,5 +37,8 @@ namespace Agilent.SA.AppCommon {
         UpArrow,
         ValueChangesOnActivation,
         enumeric,
+        DataSelection,
+        SubMenu,
+        Default,
     }
 }

@@ -42,5 +42,8 @@ namespace Agilent.SA.AppCommon {
         ValueOn,
         WindowsCheckbox,
         twoPosition,
+        YesNo,
+        ToggleButton,
+        SwitchButton,
     }
 }

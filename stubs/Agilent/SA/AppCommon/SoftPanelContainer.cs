@@ -70,6 +70,24 @@ namespace Agilent.SA.AppCommon {
             if (ContextAdded != null) ContextAdded(this, EventArgs.Empty);
         }
 
+        /// <summary>Opens the panel; without addToHistory it takes the current panel's place, so Back skips the one it replaces.</summary>
+        public void SetContext(SoftPanelActivationInfo info, bool addToHistory) {
+            SetContext(info);
+            if (!addToHistory)
+                PopCurrentPanel();
+        }
+
+        /// <summary>The current panel info (as CurrentContextInfo).</summary>
+        public SoftPanelInfo GetCurrentInformation() {
+            return CurrentContextInfo;
+        }
+
+        /// <summary>Drops the panel under the current one from the history: the panel just opened takes its place.</summary>
+        public void PopCurrentPanel() {
+            if (_history.Count >= 2)
+                _history.RemoveAt(_history.Count - 2);
+        }
+
         /// <summary>Shows a soft panel control as the current panel.</summary>
         public void SetContext(SoftPanel panel) {
             if (panel == null) return;

@@ -18,9 +18,11 @@ namespace Agilent.SA.Application {
         public bool BinaryVisible { get; set; }
         public OneOfNInfoList OneOfNList { get; set; }
 
+        public string DataText { get; set; }
+
         public override string StateText {
             get {
-                string value = BinaryVisible ? ParameterText.Format(SelectedDataParameter) : "";
+                string value = BinaryVisible ? (DataText ?? ParameterText.Format(SelectedDataParameter)) : "";
                 if (SelectedBooleanParameter != null) {
                     string state = SelectedBooleanParameter.Value ? (BinaryLeftText ?? "On") : (BinaryRightText ?? "Off");
                     value = (value + " " + state).Trim();

@@ -4,6 +4,7 @@ namespace Agilent.SA.Application {
         /// <summary>Key names of soft-key labels held in SoftpanelResources.</summary>
         public static class SoftpanelKeys {
             public const string ColorAdjust = "ColorAdjust";
+            public const string Infinity = "Infinity";
             public const string ColorAdjustBottomHue = "ColorAdjustBottomHue";
             public const string ColorAdjustRefHue = "ColorAdjustRefHue";
             public const string Off = "Off";

@@ -5,6 +5,7 @@ namespace Agilent.SA.Application {
     public class AutoOneOfNSoftKeyInfo : OneOfNBranchSoftKeyInfo, IAutoOneOfNSoftKeyInfo {
         public bool Auto { get; set; }
         public IBooleanParameter SelectedBooleanParameter { get; set; }
+        public IBooleanParameter AutoParameter { get; set; }
 
         public override string StateText {
             get {

@@ -41,5 +41,15 @@ namespace Agilent.SA.Application {
             foreach (KeyValuePair<IDataObject, EventHandler> e in _entries)
                 e.Key.AfterValueChanged -= e.Value;
         }
+    
+        /// <summary>Same as Connect.</summary>
+        public void ConnectEvents() {
+            Connect();
+        }
+
+        /// <summary>Same as Disconnect.</summary>
+        public void DisconnectEvents() {
+            Disconnect();
+        }
     }
 }

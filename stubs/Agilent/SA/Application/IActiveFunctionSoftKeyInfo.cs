@@ -6,6 +6,8 @@ namespace Agilent.SA.Application {
     public interface IActiveFunctionSoftKeyInfo : IOneOfNSelectionInfo {
         ActiveFunctionStyle ButtonStyle { get; set; }
         object SelectedDataParameter { get; set; }
+        /// <summary>Text shown for the value instead of the parameter's own; null shows the parameter.</summary>
+        string DataText { get; set; }
         IBooleanParameter SelectedBooleanParameter { get; set; }
         string BinaryLeftText { get; set; }
         string BinaryRightText { get; set; }

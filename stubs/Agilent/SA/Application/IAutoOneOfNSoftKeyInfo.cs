@@ -2,6 +2,8 @@
 namespace Agilent.SA.Application {
     public interface IAutoOneOfNSoftKeyInfo : IOneOfNBranchSoftKeyInfo {
         bool Auto { get; set; }
+        /// <summary>The parameter that holds the Auto state.</summary>
+        Keysight.SA.Data.IBooleanParameter AutoParameter { get; set; }
         Keysight.SA.Data.IBooleanParameter SelectedBooleanParameter { get; set; }
     }
 }

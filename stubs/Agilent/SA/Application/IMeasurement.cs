@@ -6,6 +6,8 @@ namespace Agilent.SA.Application {
     public interface IMeasurement {
         string Name { get; }
         IDataDictionary DataDictionary { get; }
+        /// <summary>True once the measurement is set up to give results.</summary>
+        bool IsPrepared { get; }
         event EventHandler CounterSurpassed;
     }
 }

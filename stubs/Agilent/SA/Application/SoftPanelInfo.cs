@@ -100,6 +100,45 @@ namespace Agilent.SA.Application {
             key.PanelInfo = this;
         }
 
+        /// <summary>Puts the key at the index among the keys, on the page of the key it goes before.</summary>
+        public void Insert(int index, ISoftKeyInfo key) {
+            if (key == null) return;
+            index = Math.Max(0, Math.Min(index, _keys.Count));
+            _keys.Insert(index, key);
+            _pages.Insert(index, index < _pages.Count ? _pages[index] : _page);
+            key.PanelInfo = this;
+        }
+
+        /// <summary>Removes every key, back to the first page.</summary>
+        public void Clear() {
+            _keys.Clear();
+            _pages.Clear();
+            _page = 0;
+        }
+
+        /// <summary>The More key that pages through the panel.</summary>
+        protected IMoreSoftKeyInfo _moreSkeyInfo = new MoreSoftKeyInfo();
+
+        public virtual IMoreSoftKeyInfo MoreSkeyInfo {
+            get { return _moreSkeyInfo; }
+        }
+
+        /// <summary>How many pages the More key pages through.</summary>
+        public int NumberOfPages {
+            get { return _moreSkeyInfo.NumberOfPages; }
+            set { _moreSkeyInfo.NumberOfPages = value; }
+        }
+
+        /// <summary>Raised when the More key moves to another page.</summary>
+        public event EventHandler PageChanged;
+
+        /// <summary>The More key: the next page, after the last one the first.</summary>
+        protected virtual void OnMoreClick(object sender, EventArgs e) {
+            int pages = Math.Max(1, NumberOfPages);
+            CurrentPage = CurrentPage % pages + 1;
+            PageChanged?.Invoke(this, EventArgs.Empty);
+        }
+
         /// <summary>Keys added after this go on the next page.</summary>
         public void AddPageBreak() {
             _page++;
@@ -162,8 +201,29 @@ namespace Agilent.SA.Application {
         }
 
         /// <summary>Keys added after this go on the next page.</summary>
-        public void NextPage() {
+        public virtual void NextPage() {
             AddPageBreak();
+        }
+
+        /// <summary>One page of the panel: its title and whether a next page follows.</summary>
+        public class PageInfo {
+            public string Title { get; set; }
+            public bool NextPage { get; set; }
+        }
+
+        private readonly Dictionary<int, PageInfo> _pageInfos = new Dictionary<int, PageInfo>();
+
+        /// <summary>The page shown (1-based).</summary>
+        public int CurrentPage { get; set; } = 1;
+
+        /// <summary>The page (1-based) of the panel, made on first use.</summary>
+        public PageInfo PageInfoList(int pageNumber) {
+            PageInfo info;
+            if (!_pageInfos.TryGetValue(pageNumber, out info)) {
+                info = new PageInfo { Title = Title, NextPage = pageNumber <= _page };
+                _pageInfos[pageNumber] = info;
+            }
+            return info;
         }
 
         /// <summary>

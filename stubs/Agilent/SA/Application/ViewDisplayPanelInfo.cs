@@ -9,13 +9,15 @@ namespace Agilent.SA.Application {
             Name = "ViewDisplay";
             Title = "View/Display";
             _measView = args != null && args.Length > 0 ? args[0] as MeasurementViewContainer : null;
-            Display = AddBranchKey(BranchStyle.Normal, "Display");
+            _display = AddBranchKey(BranchStyle.Normal, "Display");
         }
 
         /// <summary>The view container that opened the panel (its first argument), or null.</summary>
         protected MeasurementViewContainer _measView;
 
         /// <summary>The branch key to the Display panel; the measurement sets where it leads.</summary>
-        protected IBranchSoftKeyInfo Display { get; private set; }
+        protected IBranchSoftKeyInfo Display { get { return _display; } }
+
+        protected IBranchSoftKeyInfo _display;
     }
 }

@@ -11,6 +11,7 @@ namespace Agilent.SA.InstInterfaces {
         bool Contains(string name, bool reportMissing);
         // The entry, or null when there is none.
         object SafeGet(string name);
+        object SafeGet(string name, bool reportMissing);
         T SafeGet<T>(string name);
         T SafeGetIfExists<T>(string name);
         T SafeGetValue<T>(string name);

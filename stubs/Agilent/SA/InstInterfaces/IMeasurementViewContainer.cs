@@ -3,5 +3,7 @@ using Agilent.SA.Application;
 
 namespace Agilent.SA.InstInterfaces {
     public interface IMeasurementViewContainer {
+        /// <summary>The panel manager that shows the container's soft panels.</summary>
+        Agilent.SA.AppCommon.SoftPanelContainer PanelBase { get; }
     }
 }

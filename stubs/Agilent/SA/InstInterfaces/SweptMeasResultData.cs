@@ -59,7 +59,11 @@ namespace Agilent.SA.InstInterfaces {
                 }
                 _display.UpdateMarkers(engine);
             }
+            ResultsAdapter.OnResultDataUpdated();
         }
+
+        /// <summary>Tells the result's listeners that new results were drawn.</summary>
+        public ResultsAdapter ResultsAdapter { get; } = new ResultsAdapter();
 
         public void InitializeEvents() {
             if (_meas == null || _connected.Count > 0) return;

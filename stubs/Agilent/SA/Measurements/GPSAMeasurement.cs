@@ -29,6 +29,7 @@ namespace Agilent.SA.Measurements {
 
         public string Name { get { return "GPSA"; } }
         public IDataDictionary DataDictionary { get { return _data; } }
+        public bool IsPrepared { get { return true; } }
         public Hashtable ParamGroups { get { return _paramGroups; } }
         public GPSA.GpsaEngine Engine { get; private set; }
         public UserTraceGroup UserTraceUI { get; private set; }

@@ -22,6 +22,7 @@ namespace Agilent.SA.Measurements {
         public IDataDictionary DataDictionary { get { return _data; } }
         public Hashtable ParamGroups { get { return _paramGroups; } }
         public object DisplaySyncRoot { get { return _displaySyncRoot; } }
+        public bool IsPrepared { get { return true; } }
 
         public event EventHandler CounterSurpassed;
 

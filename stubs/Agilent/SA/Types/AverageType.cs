@@ -8,6 +8,7 @@ namespace Agilent.SA.Types {
         Logarithmic = LogPower,
         Pwr = Power,
         Rms = Power,
-        Volt = Voltage
+        Volt = Voltage,
+        Scalar,
     }
 }

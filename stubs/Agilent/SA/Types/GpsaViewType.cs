@@ -21,6 +21,19 @@ namespace Agilent.SA.Types {
         Spectrum,
         SpectrumModulation,
         DensityClear,
-        DensityBlack
+        DensityBlack,
+        Overlapped,
+        Fmt,
+        Summary,
+        ShowRtsaResult,
+        LimitControl,
+        Density,
+        SweptSpec,
+        ScalarPac,
+        Pvt_Spec_RtSpec,
+        Pvt_RtSpectrum,
+        Pvt,
+        HistogramSpectrogram,
+        ExtMixTable,
     }
 }

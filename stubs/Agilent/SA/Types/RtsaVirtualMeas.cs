@@ -4,6 +4,13 @@ namespace Agilent.SA.Types {
         SpectrumAnalysis,
         GatedSpectrumAnalysis,
         RtsaOff,
-        RtsaOn
+        RtsaOn,
+        Pvt,
+        VirMeasSpectrum,
+        Rtpvt,
+        VirtualMeasOff,
+        VirMeasWaveform,
+        On,
+        Off,
     }
 }

@@ -7,6 +7,7 @@ namespace Agilent.SA.Types {
         BbiqPort,
         Aux,
         Auxiliary,
-        RF
+        RF,
+        ExternalMixer,
     }
 }

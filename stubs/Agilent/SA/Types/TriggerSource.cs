@@ -57,6 +57,16 @@ namespace Agilent.SA.Types {
         BbiqMagProcessOk,
         BbiqPhProcessOk,
         BbiqAcqDone,
-        PxiBackplane
+        PxiBackplane,
+        Level,
+        Immediate,
+        Fmt,
+        XAxisEngage,
+        VideoWidth,
+        Pod3,
+        Pod2,
+        Pod1,
+        LevelA,
+        FmtA,
     }
 }

@@ -46,6 +46,8 @@ namespace Keysight.SA.Data {
 
         public object SafeGet(string name) { return this[name]; }
 
+        public object SafeGet(string name, bool reportMissing) { return this[name]; }
+
         // The entry as T; default(T) when it is missing or of another type.
         public T SafeGet<T>(string name) {
             object value = this[name];

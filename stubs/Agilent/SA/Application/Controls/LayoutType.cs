@@ -7,5 +7,10 @@ namespace Agilent.SA.Application.Controls {
         Horizontal2,
         // controls side by side, widths from their DesiredSize
         HorizontalMinMax,
+        Dual,
+        SingleResult,
+        HorizontalTable,
+        Quad,
+        FmtView,
     }
 }

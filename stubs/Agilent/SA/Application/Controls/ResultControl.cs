@@ -60,9 +60,14 @@ namespace Agilent.SA.Application.Controls {
                 return;
             _eventsConnected = false;
             UnInitializeEvents();
+            InActivate();
         }
 
         protected virtual void Activate() {
+        }
+
+        /// <summary>Called when the result stops being shown (its events disconnected).</summary>
+        protected virtual void InActivate() {
         }
 
         protected virtual void InitializeEvents() {

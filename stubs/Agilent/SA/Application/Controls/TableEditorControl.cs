@@ -39,6 +39,19 @@ namespace Agilent.SA.Application.Controls {
             get { return _columns.AsReadOnly(); }
         }
 
+        /// <summary>True while a row is being inserted.</summary>
+        public bool Inserting { get; set; }
+
+        /// <summary>The stop frequency, span and relative-to-centre flag a midpoint insert works from.</summary>
+        public void BindFreqsForInsertMidPoint(IFrequencyParameter stop, IFrequencyParameter span, IBooleanParameter relativeToCenter) {
+            _stop = stop;
+            _span = span;
+            _relativeToCenter = relativeToCenter;
+        }
+
+        private IFrequencyParameter _stop, _span;
+        private IBooleanParameter _relativeToCenter;
+
         /// <summary>The parameter that tells whether the editor is open.</summary>
         public void BindStateSource(IBooleanParameter state) {
             _state = state;

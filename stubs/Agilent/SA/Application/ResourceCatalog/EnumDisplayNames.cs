@@ -41,5 +41,6 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string MwPathLNPLabel { get { return ResourceManager.GetString("MwPathLNPLabel", Culture); } }
         public static string MwPathMPBLabel { get { return ResourceManager.GetString("MwPathMPBLabel", Culture); } }
         public static string MwPathStandardLabel { get { return ResourceManager.GetString("MwPathStandardLabel", Culture); } }
-    }
+            public static string Level { get { return ResourceManager.GetString("Level", Culture); } }
+}
 }

@@ -642,5 +642,63 @@ namespace Agilent.SA.Application.ResourceCatalog {
             public static string S15K() { return ResourceManager.GetString("S15K", Culture); }
             public static string S3K75() { return ResourceManager.GetString("S3K75", Culture); }
         }
-    }
+            public static string SpectrumTraceFormat { get { return ResourceManager.GetString("SpectrumTraceFormat", Culture); } }
+        public static string PvtTraceFormat { get { return ResourceManager.GetString("PvtTraceFormat", Culture); } }
+        public static string SpectrumTrace { get { return ResourceManager.GetString("SpectrumTrace", Culture); } }
+        public static string Resume { get { return ResourceManager.GetString("Resume", Culture); } }
+        public static string PvtTrace { get { return ResourceManager.GetString("PvtTrace", Culture); } }
+        public static string Persistence { get { return ResourceManager.GetString("Persistence", Culture); } }
+        public static string Pause { get { return ResourceManager.GetString("Pause", Culture); } }
+        public static string LevelSetupTitle { get { return ResourceManager.GetString("LevelSetupTitle", Culture); } }
+        public static string Density { get { return ResourceManager.GetString("Density", Culture); } }
+        public static string XScaleTitle { get { return ResourceManager.GetString("XScaleTitle", Culture); } }
+        public static string Warm { get { return ResourceManager.GetString("Warm", Culture); } }
+        public static string VoltageSupp { get { return ResourceManager.GetString("VoltageSupp", Culture); } }
+        public static string TracesPerUpdate { get { return ResourceManager.GetString("TracesPerUpdate", Culture); } }
+        public static string ToTraceTitle { get { return ResourceManager.GetString("ToTraceTitle", Culture); } }
+        public static string Spectrum { get { return ResourceManager.GetString("Spectrum", Culture); } }
+        public static string RtsMarkerTrace { get { return ResourceManager.GetString("RtsMarkerTrace", Culture); } }
+        public static string ResBw6 { get { return ResourceManager.GetString("ResBw6", Culture); } }
+        public static string ResBw5 { get { return ResourceManager.GetString("ResBw5", Culture); } }
+        public static string ResBw4 { get { return ResourceManager.GetString("ResBw4", Culture); } }
+        public static string ResBw3 { get { return ResourceManager.GetString("ResBw3", Culture); } }
+        public static string ResBw2 { get { return ResourceManager.GetString("ResBw2", Culture); } }
+        public static string ResBw1 { get { return ResourceManager.GetString("ResBw1", Culture); } }
+        public static string ReferencePosition { get { return ResourceManager.GetString("ReferencePosition", Culture); } }
+        public static string RefValue { get { return ResourceManager.GetString("RefValue", Culture); } }
+        public static string Rectangular { get { return ResourceManager.GetString("Rectangular", Culture); } }
+        public static string Radar { get { return ResourceManager.GetString("Radar", Culture); } }
+        public static string PvtRtSpecSpectrogram { get { return ResourceManager.GetString("PvtRtSpecSpectrogram", Culture); } }
+        public static string PvtRtSpec { get { return ResourceManager.GetString("PvtRtSpec", Culture); } }
+        public static string PvtMarkerTrace { get { return ResourceManager.GetString("PvtMarkerTrace", Culture); } }
+        public static string PowerVsTime { get { return ResourceManager.GetString("PowerVsTime", Culture); } }
+        public static string Palettes { get { return ResourceManager.GetString("Palettes", Culture); } }
+        public static string PVT { get { return ResourceManager.GetString("PVT", Culture); } }
+        public static string LowestDensityHue { get { return ResourceManager.GetString("LowestDensityHue", Culture); } }
+        public static string Layout { get { return ResourceManager.GetString("Layout", Culture); } }
+        public static string Kaiser { get { return ResourceManager.GetString("Kaiser", Culture); } }
+        public static string Infinite { get { return ResourceManager.GetString("Infinite", Culture); } }
+        public static string HighestDensityHue { get { return ResourceManager.GetString("HighestDensityHue", Culture); } }
+        public static string Hanning { get { return ResourceManager.GetString("Hanning", Culture); } }
+        public static string Grayscale { get { return ResourceManager.GetString("Grayscale", Culture); } }
+        public static string FullDisplayUpdate { get { return ResourceManager.GetString("FullDisplayUpdate", Culture); } }
+        public static string Frost { get { return ResourceManager.GetString("Frost", Culture); } }
+        public static string FromTraceTitle { get { return ResourceManager.GetString("FromTraceTitle", Culture); } }
+        public static string FrequencyMenu { get { return ResourceManager.GetString("FrequencyMenu", Culture); } }
+        public static string Fire { get { return ResourceManager.GetString("Fire", Culture); } }
+        public static string Finite { get { return ResourceManager.GetString("Finite", Culture); } }
+        public static string DensityRTSpecSpectrogram { get { return ResourceManager.GetString("DensityRTSpecSpectrogram", Culture); } }
+        public static string CurveNonlinearity { get { return ResourceManager.GetString("CurveNonlinearity", Culture); } }
+        public static string Cool { get { return ResourceManager.GetString("Cool", Culture); } }
+        public static string ColorPalettes { get { return ResourceManager.GetString("ColorPalettes", Culture); } }
+        public static string Color { get { return ResourceManager.GetString("Color", Culture); } }
+        public static string Center { get { return ResourceManager.GetString("Center", Culture); } }
+        public static string BlackmanHarris { get { return ResourceManager.GetString("BlackmanHarris", Culture); } }
+        public static string BandWidth { get { return ResourceManager.GetString("BandWidth", Culture); } }
+        public static string AutoScale { get { return ResourceManager.GetString("AutoScale", Culture); } }
+        public static string AutoAdjDenLev { get { return ResourceManager.GetString("AutoAdjDenLev", Culture); } }
+        public static string AcqTime { get { return ResourceManager.GetString("AcqTime", Culture); } }
+        public static string AcqBW { get { return ResourceManager.GetString("AcqBW", Culture); } }
+        public static string Infinity { get { return ResourceManager.GetString("Infinity", Culture); } }
+}
 }

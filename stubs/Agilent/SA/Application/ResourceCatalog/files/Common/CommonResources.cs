@@ -63,5 +63,9 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Common {
         public static string TrigHoldoffDColon { get { return ResourceManager.GetString("TrigHoldoffDColon", Culture); } }
         public static string Warning_caption { get { return ResourceManager.GetString("Warning_caption", Culture); } }
         public static string iDPM_Off_Preselector_Centered { get { return ResourceManager.GetString("iDPM_Off_Preselector_Centered", Culture); } }
-    }
+            public static string FeatureNotSupportedInPvtView { get { return ResourceManager.GetString("FeatureNotSupportedInPvtView", Culture); } }
+        public static string SpectrogramTraceCantChange { get { return ResourceManager.GetString("SpectrogramTraceCantChange", Culture); } }
+        public static string NotAllowInPvtWindow { get { return ResourceManager.GetString("NotAllowInPvtWindow", Culture); } }
+        public static string ERR_SOURCE_NOT_AVAIL { get { return ResourceManager.GetString("ERR_SOURCE_NOT_AVAIL", Culture); } }
+}
 }

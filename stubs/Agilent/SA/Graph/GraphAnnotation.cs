@@ -1,0 +1,12 @@
+// Stand-in for the host's graph annotation: the x axis annotation items (bandwidths, frequency offset) a result can show or hide.
+namespace Agilent.SA.Graph {
+    public class GraphAnnotation {
+        public XAxisAnnotation XAxis { get; } = new XAxisAnnotation();
+    }
+
+    public class XAxisAnnotation {
+        public TextDisplay Vbw { get; } = new TextDisplay("VBW", "");
+        public TextDisplay Rbw { get; } = new TextDisplay("Res BW", "");
+        public TextDisplay FreqOffset { get; } = new TextDisplay("Freq Offset", "") { Visible = false };
+    }
+}
