@@ -9,5 +9,6 @@ namespace Agilent.SA.Types {
         Auxiliary,
         RF,
         ExternalMixer,
+        DigitalIf
     }
 }
