@@ -352,7 +352,6 @@ namespace Agilent.SA.Measurements.Settings.Sem { internal static class Namespace
 namespace Agilent.SA.Measurements.Settings.Spectrum { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.SpecAn.ResourceCatalog { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.SpecialFunctions { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Measurements.Spectrum { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.SpectrumPresentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.SpectrumPresentation.Gates { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.StripChart.ResourceCatalog { internal static class NamespaceMarker { } }
@@ -589,6 +588,7 @@ namespace Keysight.SA.Workflow.Graph { internal static class NamespaceMarker { }
 namespace Keysight.SA.Workflow.Layout { internal static class NamespaceMarker { } }
 namespace MacroFramework { internal static class NamespaceMarker { } }
 namespace MeasCoreLibrary { internal static class NamespaceMarker { } }
+namespace Steps { internal static class NamespaceMarker { } }
 namespace TXsa.Core { internal static class NamespaceMarker { } }
 namespace UiLib.MeasDisplayCore { internal static class NamespaceMarker { } }
 namespace UiLib.MeasDisplayCore.MeasFramework { internal static class NamespaceMarker { } }

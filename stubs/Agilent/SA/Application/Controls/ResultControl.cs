@@ -55,6 +55,9 @@ namespace Agilent.SA.Application.Controls {
             }
         }
 
+        /// <summary>Whether the traces' labels are shown.</summary>
+        public virtual bool TraceAnnotationVisible { get; set; } = true;
+
         public EventConnectionManager EventConnectionManager {
             get { return _eventConnectionManager; }
         }

@@ -148,5 +148,15 @@ namespace Agilent.SA.Application.Controls {
             base.OnResize(e);
             SizeLayout();
         }
+    
+        /// <summary>Called each time the view is shown, to set up its results again.</summary>
+        protected virtual void Activate() {
+        }
+
+        protected override void OnVisibleChanged(EventArgs e) {
+            base.OnVisibleChanged(e);
+            if (Visible)
+                Activate();
+        }
     }
 }

@@ -5,5 +5,9 @@ namespace Agilent.SA.Measurements.ChannelPower {
         public int NumberOfValidPoints { get; set; }
         public double SweepTime { get; set; }
         public bool EnableUnseenTrace { get; set; }
+        /// <summary>The trace the time-domain points belong to, and the points (null until a zero span sweep); UnseenTrace holds what fell between display points.</summary>
+        public int TraceIndex { get; set; }
+        public float[] Trace { get; set; }
+        public float[] UnseenTrace { get; set; }
     }
 }

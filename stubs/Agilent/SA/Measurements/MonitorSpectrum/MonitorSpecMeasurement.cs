@@ -1,0 +1,114 @@
+// Stand-in for the host's monitor spectrum measurement: a swept measurement of three result traces
+// across the set span. Each change of a setting sweeps again: the traces go to ResultTraceArray and
+// the trace holders, the zero span (gate view) trace is the level at the centre frequency over the
+// gate view sweep time, and ResultsUpdated tells the view to draw them.
+using System;
+using System.Collections.Generic;
+using Agilent.SA.InstInterfaces;
+using Agilent.SA.Measurements.ChannelPower;
+using Keysight.SA.Data;
+using static Agilent.SA.Measurements.GpsaParameters;
+
+namespace Agilent.SA.Measurements.MonitorSpectrum {
+    public class MonitorSpecMeasurement : GPSAMeasurement {
+        public const int TRACE_NUM = 3;
+        private const int GatePoints = 1001;
+
+        private readonly object _syncRoot = new object();
+        private bool _computing;
+
+        public MonitorSpecMeasurement() {
+            IDataDictionary d = DataDictionary;
+            Bool(d, "GateView", false);
+            Bool(d, "DirtyMarker", false);
+            Bool(d, "AutoScale", true);
+            Time(d, "GateViewSweepTime", 0.001, 1e-6, 6000);
+            Enum(d, "MeasSweepTypeUI", SweepTypeUI.Swept);
+            d["ResultTraceArray"] = new SAListParameterArray<float>("ResultTraceArray", TRACE_NUM);
+            d["NumValidBucket"] = new IntParameterArray("NumValidBucket", TRACE_NUM, 0, 0, int.MaxValue);
+            d["TraceUpdateArray"] = new BooleanParameterArray("TraceUpdateArray", TRACE_NUM, true);
+            d["TraceVisibleArray"] = new BooleanParameterArray("TraceVisibleArray", TRACE_NUM, true);
+            ResultTraceHolders = new TraceHolder[TRACE_NUM];
+            for (int i = 0; i < TRACE_NUM; i++)
+                ResultTraceHolders[i] = new TraceHolder();
+            ZeroSpanTraceHolder = new ZeroSpanTraceHolder();
+            MarkerDataHandler = new MonitorSpectrumMarkerDataHandler(this);
+            foreach (string name in new List<string>(((DataDictionary)d).Names)) {
+                IParameter p = d[name] as IParameter;
+                if (p != null && !name.EndsWith("Array", StringComparison.Ordinal) && name != "NumValidBucket" && name != "DirtyMarker")
+                    p.AfterValueChanged += (s, e) => Compute();
+            }
+            GpsaParameters.RememberPresets(d);
+            Compute();
+        }
+
+        public object SyncRoot { get { return _syncRoot; } }
+
+        /// <summary>Set when new results are in; the view clears it once it has drawn them.</summary>
+        public bool ResultsUpdated { get; set; }
+
+        public TraceHolder[] ResultTraceHolders { get; private set; }
+        public ZeroSpanTraceHolder ZeroSpanTraceHolder { get; private set; }
+        public MarkerDataHandlerBase MarkerDataHandler { get; private set; }
+
+        /// <summary>Restore Meas Defaults: every setting back to its preset, then a new sweep.</summary>
+        public void Preset() {
+            GpsaParameters.Preset(DataDictionary);
+            Compute();
+        }
+
+        /// <summary>Clears one result trace (from 0); it fills again on the next sweep.</summary>
+        public void ClearTrace(int index) {
+            lock (_syncRoot) {
+                ((SAListParameterArray<float>)DataDictionary["ResultTraceArray"])[index].Value = new float[0];
+                ResultTraceHolders[index].NumberOfPoints = ResultTraceHolders[index].ValidNumberOfPoints = 0;
+                ResultsUpdated = true;
+            }
+        }
+
+        public void ClearAllTraces() {
+            for (int i = 0; i < TRACE_NUM; i++)
+                ClearTrace(i);
+        }
+
+        /// <summary>Sweeps from the settings and hands the traces to the view.</summary>
+        public void Compute() {
+            if (_computing) return;
+            _computing = true;
+            try {
+                lock (_syncRoot) {
+                    Engine.Sweep();
+                    IDataDictionary d = DataDictionary;
+                    double start = ((IFrequencyParameter)d["Start Frequency"]).Value;
+                    double span = ((IFrequencyParameter)d["Span"]).Value;
+                    SAListParameterArray<float> traces = (SAListParameterArray<float>)d["ResultTraceArray"];
+                    IIntParameterArray valid = (IIntParameterArray)d["NumValidBucket"];
+                    for (int t = 0; t < TRACE_NUM; t++) {
+                        double[] data = Engine.Traces[t].Data ?? Engine.Traces[0].Data;
+                        float[] values = new float[data.Length];
+                        for (int i = 0; i < data.Length; i++) values[i] = (float)data[i];
+                        traces[t].Value = values;
+                        valid[t].Value = values.Length;
+                        ResultTraceHolders[t].NumberOfPoints = values.Length;
+                        ResultTraceHolders[t].ValidNumberOfPoints = values.Length;
+                        ResultTraceHolders[t].StartFrequency = start;
+                        ResultTraceHolders[t].Span = span;
+                    }
+                    // The gate view: the level nearest the centre frequency, held over the gate sweep time.
+                    float[] first = traces[0].Value;
+                    float level = first.Length > 0 ? first[first.Length / 2] : -100;
+                    float[] gate = new float[GatePoints];
+                    for (int i = 0; i < GatePoints; i++) gate[i] = level;
+                    ZeroSpanTraceHolder.TraceIndex = 0;
+                    ZeroSpanTraceHolder.Trace = gate;
+                    ZeroSpanTraceHolder.DataAmount = GatePoints;
+                    ZeroSpanTraceHolder.NumberOfValidPoints = GatePoints;
+                    ZeroSpanTraceHolder.SweepTime = ((ITimeParameter)d["GateViewSweepTime"]).Value;
+                    ResultsUpdated = true;
+                }
+            } finally {
+                _computing = false;
+            }
+        }
+    }
+}

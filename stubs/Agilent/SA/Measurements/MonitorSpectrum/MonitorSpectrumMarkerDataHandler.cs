@@ -1,0 +1,7 @@
+// Stand-in for the host's monitor spectrum marker data: the marker state of the monitor spectrum's result traces.
+namespace Agilent.SA.Measurements.MonitorSpectrum {
+    public class MonitorSpectrumMarkerDataHandler : MarkerDataHandlerBase {
+        public MonitorSpectrumMarkerDataHandler(MonitorSpecMeasurement meas) : base(meas) {
+        }
+    }
+}
