@@ -25,6 +25,8 @@ namespace Agilent.SA.Application {
         }
 
         protected override void OnPress() {
+            // The key's control carries its ButtonData, as Click handlers read it from the sender.
+            if (SoftKey != null) SoftKey.ButtonData = ButtonData;
             if (OneOfNList != null) OneOfNList.Select(this);
             base.OnPress();
         }

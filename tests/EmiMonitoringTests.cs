@@ -1,0 +1,73 @@
+using System.Linq;
+using Agilent.SA.Application;
+using Agilent.SA.Application.Controls;
+using Agilent.SA.InstInterfaces;
+using Agilent.SA.Measurements.Rtsa;
+using Agilent.SA.Types;
+using Keysight.SA.Data;
+using Xunit;
+
+namespace MeasPresentation.Tests {
+    /// <summary>
+    /// Part P3: the real-time analyzer's trace save and recall menus, opened on the RTSA
+    /// measurement's dictionary through the application's panel manager, as the RTSA screen opens
+    /// them (the screen itself holds a WPF editor, which does not load under Mono).
+    /// </summary>
+    public class EmiMonitoringTests {
+        private static ApplicationView OpenPanel(System.Type panel, IDataDictionary data) {
+            var view = new ApplicationView();
+            view.PanelBase.SetContext(new SoftPanelActivationInfo(panel, data));
+            return view;
+        }
+
+        private static bool Press(ApplicationView view, string label) {
+            ISoftKeyInfo key = view.PanelBase.CurrentContextInfo.VisibleKeys.FirstOrDefault(k => k.Label == label);
+            if (key == null)
+                return false;
+            key.Press();
+            return true;
+        }
+
+        [Fact]
+        public void SavingAllTracesMarksTheSaveForEveryTrace() {
+            IDataDictionary data = new RtsaMeasurement().DataDictionary;
+            ApplicationView view = OpenPanel(typeof(RtsaSaveTracePanelInfo), data);
+
+            Assert.True(Press(view, "Trace"));
+            Assert.IsType<RtsaFromTracePanelInfo>(view.PanelBase.CurrentContextInfo);
+            Assert.True(Press(view, "All"));
+            // The choice returns to the save panel, whose Save key marks the traces to save.
+            Assert.IsType<RtsaSaveTracePanelInfo>(view.PanelBase.CurrentContextInfo);
+            Assert.True(Press(view, "Save"));
+
+            Assert.Equal(TraceWAll.All, ((IEnumParameter)data["TraceSave"]).Value);
+        }
+
+        // A trace key writes the save and recall choices; All, which recall lacks, leaves recall as it was.
+        [Theory]
+        [InlineData("Trace 3", 3, 3)]
+        [InlineData("All", 7, 1)]
+        public void FromTraceKeyWritesTheSaveAndRecallTrace(string label, int save, int recall) {
+            IDataDictionary data = new RtsaMeasurement().DataDictionary;
+            ApplicationView view = OpenPanel(typeof(RtsaSaveTracePanelInfo), data);
+            Press(view, "Trace");
+
+            Assert.True(Press(view, label));
+
+            Assert.Equal(save, ((IIntParameter)data["RtsaSaveTrace"]).Value);
+            Assert.Equal(recall, ((IIntParameter)data["RtsaRecallTrace"]).Value);
+        }
+
+        [Fact]
+        public void RecallingIntoATraceMarksThatTrace() {
+            IDataDictionary data = new RtsaMeasurement().DataDictionary;
+            ApplicationView view = OpenPanel(typeof(RtsaRecallTracePanelInfo), data);
+
+            Assert.True(Press(view, "To Trace"));
+            Assert.True(Press(view, "Trace 2"));
+            Assert.True(Press(view, "Recall"));
+
+            Assert.Equal(TraceWOAll.Trace2, ((IEnumParameter)data["TraceRecall"]).Value);
+        }
+    }
+}
