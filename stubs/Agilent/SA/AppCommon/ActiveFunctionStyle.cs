@@ -60,5 +60,14 @@ namespace Agilent.SA.AppCommon {
         BinaryData,
         OnOff,
         Multiline2InfoLine,
+        Action,
+        AdvancedActiveFunctionStyle,
+        CombinedNumericState,
+        HoldNumberAutoRight,
+        HoldNumberLeftAutoRight,
+        Universal,
+        NumberFollowsButton,
+        Continue,
+        OneButtonOnly,
     }
 }

@@ -57,5 +57,13 @@ namespace Agilent.SA.AppCommon {
         oneState,
         verticalButton,
         ChangeSecondLabelStatically,
+        BranchNextLineReadbackAndPrevLineReadback,
+        BranchWithEnableAndReadback,
+        BranchWithNextLineReadback,
+        Complete,
+        Indirect,
+        Regular,
+        Universal,
+        Branch,
     }
 }

@@ -4,5 +4,7 @@ namespace Agilent.SA.AppCommon {
         Plain,
         RestoreModeDefaults,
         SteppedAction,
+        Universal,
+        OneButtonOnly,
     }
 }

@@ -40,5 +40,10 @@ namespace Agilent.SA.AppCommon {
         DataSelection,
         SubMenu,
         Default,
+        OneOfNBranch,
+        OneOfNBranchWithReadback,
+        OneOfNBranchWithoutHeaderOnNextLineAndReadback,
+        Regular,
+        OneOfTwoW_n,
     }
 }

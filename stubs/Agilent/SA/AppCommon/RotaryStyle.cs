@@ -45,5 +45,13 @@ namespace Agilent.SA.AppCommon {
         YesNo,
         ToggleButton,
         SwitchButton,
+        AutoOneOfNBranch,
+        DefaultRotaryStyle,
+        ListPopup,
+        Universal,
+        Detent,
+        ListSelect,
+        OnOffToggle,
+        OneButtonOnly,
     }
 }

@@ -23,6 +23,8 @@ namespace Agilent.SA.Measurements {
         public Hashtable ParamGroups { get { return _paramGroups; } }
         public object DisplaySyncRoot { get { return _displaySyncRoot; } }
         public bool IsPrepared { get { return true; } }
+        /// <summary>The name of the application (mode) the measurement belongs to.</summary>
+        public virtual string ApplicationName { get { return "SA"; } }
 
         public event EventHandler CounterSurpassed;
 
@@ -34,6 +36,7 @@ namespace Agilent.SA.Measurements {
         /// <summary>Restore Meas Defaults: every setting back to its preset.</summary>
         public virtual void Preset() {
             GpsaParameters.Preset(_data);
+            _data.OnPresetted();
         }
 
         protected void OnCounterSurpassed() {

@@ -1,8 +1,11 @@
-// Stand-in for the host's time x reference positions: the choices the code names.
+// Stand-in for the host's x reference positions of an I/Q graph.
 namespace Agilent.SA.Types {
     public enum XRefPositionIQ {
-        XRef0,
-        XRef50,
-        XRef100,
+        Left,
+        Center,
+        Right,
+        LEFT = Left,
+        CENTER = Center,
+        RIGHT = Right
     }
 }

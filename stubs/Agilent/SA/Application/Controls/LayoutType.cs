@@ -12,5 +12,7 @@ namespace Agilent.SA.Application.Controls {
         HorizontalTable,
         Quad,
         FmtView,
+        Default = Horizontal2,
+        MaxTwoControl = Horizontal2
     }
 }

@@ -43,7 +43,7 @@ namespace Agilent.SA.Application.Controls {
         public string ResultName { get; set; }
         public string Caption { get; set; }
         public Size DesiredSize { get; set; }
-        public MetricsDisplayBase DefaultMetrics { get; set; }
+        public virtual MetricsDisplayBase DefaultMetrics { get; set; }
 
         /// <summary>The graph this result draws into; it fills the control when added.</summary>
         public DisplayBase DefaultGraph {
@@ -91,6 +91,14 @@ namespace Agilent.SA.Application.Controls {
 
         protected virtual void UnInitializeEvents() {
             _eventConnectionManager.Disconnect();
+        }
+
+        /// <summary>The place of this window when the user steps through the windows.</summary>
+        public int NextWindowOrder { get; set; }
+
+        /// <summary>Removes the hosted result controls.</summary>
+        public void Clear() {
+            Controls.Clear();
         }
     }
 }

@@ -4,5 +4,18 @@ namespace Agilent.SA.Graph.DrawEngine {
         Frequency,
         ID,
         Linear,
+        CoordAbsolute,
+        LINEAR,
+        Lin,
+        Normal,
+        RealData,
+        UInt2,
+        User,
+        XCoordType_Linear,
+        LinearAxis,
+        MinMax,
+        OneZero,
+        Rectangular,
+        STANDARD,
     }
 }

@@ -3,5 +3,21 @@ namespace Agilent.SA.Graph.DrawEngine {
     public enum YCoordType {
         Absolute,
         Linear,
+        CoordUnits,
+        Default,
+        Float,
+        Generic,
+        LINEAR,
+        LOG,
+        Lin,
+        LinearLeft,
+        Normal,
+        Proportional,
+        Volt,
+        YCoordType_Linear,
+        Dbm,
+        Grids,
+        LinearAxis,
+        STANDARD,
     }
 }
