@@ -139,6 +139,7 @@ namespace Agilent.SA.Application.Utility { internal static class NamespaceMarker
 namespace Agilent.SA.Application.Utils { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.ViewPresentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Views { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.WPF { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.WaveForm { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.WaveForm.MeasurementPlugins { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ApplicationCommon { internal static class NamespaceMarker { } }
@@ -304,6 +305,7 @@ namespace Agilent.SA.FrameworkPresentationCommon.Scpi.Registry.Math { internal s
 namespace Agilent.SA.FrameworkStyling { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkUI { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkUtil { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Frequency { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrequencyData { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Frontend { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FunctionInterfaces { internal static class NamespaceMarker { } }
@@ -818,6 +820,7 @@ namespace Agilent.SA.Vsa.Utilities { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Utilities.VisualTests { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Wrapper { internal static class NamespaceMarker { } }
 namespace Agilent.SA.VsaSpectrogram { internal static class NamespaceMarker { } }
+namespace Agilent.SA.WPF { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Warning { internal static class NamespaceMarker { } }
 namespace Agilent.SA.WcdmaPresCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.WinForms { internal static class NamespaceMarker { } }
@@ -1011,6 +1014,7 @@ namespace MeasCorePresCommon.DataSource { internal static class NamespaceMarker 
 namespace MeasPresentationCommon { internal static class NamespaceMarker { } }
 namespace MeasPresentationCommon.VsaObjectModel { internal static class NamespaceMarker { } }
 namespace MeasViewSettings { internal static class NamespaceMarker { } }
+namespace Steps { internal static class NamespaceMarker { } }
 namespace Syncfusion.Windows.Forms { internal static class NamespaceMarker { } }
 namespace TXsa.Core { internal static class NamespaceMarker { } }
 namespace UiLib.MeasDisplayCore { internal static class NamespaceMarker { } }

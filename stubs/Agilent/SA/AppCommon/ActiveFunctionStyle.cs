@@ -111,5 +111,10 @@ namespace Agilent.SA.AppCommon {
         Simple,
         Static,
         Top,
+        SubMenu,
+        Multiline1,
+        BinaryData,
+        OnOff,
+        Multiline2InfoLine,
     }
 }

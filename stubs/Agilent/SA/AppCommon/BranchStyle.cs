@@ -100,5 +100,6 @@ namespace Agilent.SA.AppCommon {
         NormalList,
         ScreenOpen,
         Static,
+        ChangeSecondLabelStatically,
     }
 }

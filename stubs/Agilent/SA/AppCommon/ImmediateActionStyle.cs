@@ -127,5 +127,9 @@ namespace Agilent.SA.AppCommon {
         Supplemental,
         Switch,
         TwoSupplemental,
+        ResetState,
+        ChangeLabelStatically,
+        AutoOnly,
+        TurnOn,
     }
 }

@@ -56,5 +56,8 @@ namespace Agilent.SA.AppCommon {
         NORMALMANUAL,
         OneOfNWithArrows,
         Small,
+        DataSelection,
+        SubMenu,
+        Default,
     }
 }

@@ -79,5 +79,8 @@ namespace Agilent.SA.AppCommon {
         Regular,
         Rolling,
         SixPackRotary,
+        YesNo,
+        ToggleButton,
+        SwitchButton,
     }
 }

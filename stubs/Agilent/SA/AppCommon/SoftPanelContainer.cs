@@ -178,5 +178,18 @@ namespace Agilent.SA.AppCommon {
             }
             return true;
         }
+
+        /// <summary>Opens the panel; without addToHistory it takes the current panel's place, so Back skips the one it replaces.</summary>
+        public void SetContext(SoftPanelActivationInfo info, bool addToHistory) {
+            SetContext(info);
+            if (!addToHistory)
+                PopCurrentPanel();
+        }
+
+        /// <summary>Drops the panel under the current one from the history: the panel just opened takes its place.</summary>
+        public void PopCurrentPanel() {
+            if (_history.Count >= 2)
+                _history.RemoveAt(_history.Count - 2);
+        }
     }
 }

@@ -5,6 +5,7 @@ namespace Agilent.SA.Application {
     public class AutoOneOfNSoftKeyInfo : OneOfNBranchSoftKeyInfo, IAutoOneOfNSoftKeyInfo {
         public bool Auto { get; set; }
         public IBooleanParameter SelectedBooleanParameter { get; set; }
+        public IBooleanParameter AutoParameter { get; set; }
 
         /// <summary>The rotary style, when the key was given one in place of a one-of-N branch style.</summary>
         public Agilent.SA.AppCommon.RotaryStyle? RotaryStyle { get; private set; }

@@ -9,7 +9,7 @@ namespace Agilent.SA.Application {
             Name = "ViewDisplay";
             Title = "View/Display";
             _measView = args != null && args.Length > 0 ? args[0] as MeasurementViewContainer : null;
-            Display = AddBranchKey(BranchStyle.Normal, "Display");
+            _display = AddBranchKey(BranchStyle.Normal, "Display");
             InitializePanel();
         }
 
@@ -21,9 +21,8 @@ namespace Agilent.SA.Application {
         protected MeasurementViewContainer _measView;
 
         /// <summary>The branch key to the Display panel; the measurement sets where it leads.</summary>
-        protected IBranchSoftKeyInfo Display { get; private set; }
+        protected IBranchSoftKeyInfo Display { get { return _display; } }
 
-        /// <summary>The Display branch key, by its field name.</summary>
-        protected IBranchSoftKeyInfo _display { get { return Display; } }
+        protected IBranchSoftKeyInfo _display;
     }
 }

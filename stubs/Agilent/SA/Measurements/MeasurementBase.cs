@@ -45,5 +45,6 @@ namespace Agilent.SA.Measurements {
         protected void OnCounterSurpassed() {
             CounterSurpassed?.Invoke(this, EventArgs.Empty);
         }
+        public bool IsPrepared { get { return true; } }
     }
 }

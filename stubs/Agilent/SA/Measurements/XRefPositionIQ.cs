@@ -3,6 +3,9 @@ namespace Agilent.SA.Measurements {
     public enum XRefPositionIQ {
         Left = 0,
         Center = 5,
-        Right = 10
+        Right = 10,
+        XRef0 = Left,
+        XRef50 = Center,
+        XRef100 = Right
     }
 }

@@ -16,5 +16,6 @@ namespace Agilent.SA.Types {
         RF_MeasurementCalibration,
         RF_MeasurementCorrection,
         Source,
+        Hidden,
     }
 }
