@@ -38,10 +38,9 @@ namespace MeasHost {
                 // P4 noise figure, analog demod and IQ
                 { "WaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
                 { "IQAnalyzerWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
-                { "McWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
                 { "PhaseNoiseWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
                 { "TdscdmaWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
-                { "Cdma1xevWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
+                { "WcdmaWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
 
                 // P5 cdma2000 and 1xEV-DO
 

@@ -37,6 +37,9 @@ namespace Agilent.SA.Measurements.Waveform {
             _d[DataNames.MeasConfig] = new MeasConfig { UseCFStep = true, SupportAmpcor = false };
             _d["ActiveIFDB"] = new ActiveIFDatabase(-10, -10);
 
+            // The I/Q measurements' trigger menu and bar name the free run trigger FreeRun.
+            Enum(_d, "TriggerSource", TriggerSource.FreeRun);
+            Enum(_d, Names.RadioStandard, RadioStandard.None);
             Enum(_d, ParameterNames.WAV_ViewType, ViewType.RFEnvelope);
             Enum(_d, ParameterNames.WAV_IFGain, AutoIfGainState.FollowSignal);
             Bool(_d, ParameterNames.IFGainAuto, true);
@@ -45,6 +48,7 @@ namespace Agilent.SA.Measurements.Waveform {
             Bool(_d, "DirtyMarker", false);
             Bool(_d, "m_isPausing", false);
             Bool(_d, "Average Type Auto", true);
+            Put(_d, new ExpRepeatParameter("Average Mode", ExpRepeatParameter.ExpRepeat.Exp));
             Enum(_d, "Average Type", AverageStateFactory.AverageType.PowerAvg);
             Int(_d, "HwAveraging", 1, 1, 1000);
             Bool(_d, "HwAveragingAuto", true);
@@ -53,6 +57,7 @@ namespace Agilent.SA.Measurements.Waveform {
             Bool(_d, ParameterNames.WAV_AdcDither, false);
             Bool(_d, ParameterNames.WAV_AdcDitherAuto, true);
             Enum(_d, "WAV_IFFilterShape", ChannelFilterType.Gaussian);
+            Enum(_d, "IFPathSelection", IFPath.Narrow);
             Enum(_d, "WAV_LoMode", ImageShiftMixingLockEnum.Off);
             Freq(_d, "WAV_InfoBw", 8e6, 10, 40e6);
             Freq(_d, "WAV_ChannelFilterBw", 8e6, 10, 40e6);

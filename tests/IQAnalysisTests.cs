@@ -1,0 +1,73 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Agilent.SA.Application;
+using Agilent.SA.Measurements;
+using Agilent.SA.Measurements.Waveform;
+using Keysight.SA.Data;
+using MeasHost;
+using Xunit;
+
+namespace MeasPresentation.Tests {
+    /// <summary>
+    /// Part P4: the I/Q analysis screens (waveform), opened and driven the way the start (host/)
+    /// opens and drives them.
+    /// </summary>
+    public class IQAnalysisTests {
+        private static T Get<T>(Session session, string name) {
+            return session.Measurement.DataDictionary.SafeGet<T>(name);
+        }
+
+        [Theory]
+        [InlineData("WaveformViewContainer")]
+        [InlineData("IQAnalyzerWaveformViewContainer")]
+        [InlineData("PhaseNoiseWaveformViewContainer")]
+        [InlineData("TdscdmaWaveformViewContainer")]
+        [InlineData("WcdmaWaveformViewContainer")]
+        public void WaveformScreensOpenWithBarEnvelopeAndTheirMenus(string name) {
+            Session session = new Session(name);
+            Assert.Contains(session.Container.MeasurementBar, session.Container.Controls.Cast<Control>());
+            Assert.Single(session.Container.Controls.Find(ParameterNames.WAV_RfEnvelopeControl, true));
+            Assert.IsAssignableFrom<FreqPanelInfo>(session.Panel);
+
+            Assert.True(session.PressHardKey("Amplitude"));
+            Assert.IsType<AmpYScalePanelInfo>(session.Panel);
+            Assert.True(session.PressHardKey("BW"));
+            Assert.IsType<BwPanelInfo>(session.Panel);
+        }
+
+        [Fact]
+        public void ViewDisplayKeySwitchesToTheIQTraceLayout() {
+            Session session = new Session("WaveformViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("I/Q Waveform"));
+
+            Assert.Equal(ViewType.IQTrace, Get<IEnumParameter>(session, ParameterNames.WAV_ViewType).Value);
+            Assert.Single(session.Container.Controls.Find("IQTraceResult", true));
+            Assert.Equal(LayoutName.IQTraceLayout, session.Container.ActiveLayoutName);
+        }
+
+        [Fact]
+        public void NarrowerInfoBandwidthLowersTheMeasuredNoisePower() {
+            Session session = new Session("WaveformViewContainer");
+            double wide = Get<IAmplitudeParameter>(session, "WAV_MeanPwr").Value;
+            session.PressHardKey("BW");
+            session.Enter("800 kHz");
+
+            Assert.Equal(800e3, Get<IFrequencyParameter>(session, "WAV_InfoBw").Value);
+            Assert.Equal(wide - 10, Get<IAmplitudeParameter>(session, "WAV_MeanPwr").Value, 0);
+        }
+
+        [Fact]
+        public void PeakSearchTurnsTheSelectedMarkerOnAtTheEnvelopePeak() {
+            Session session = new Session("WaveformViewContainer");
+            Assert.True(session.PressHardKey("PeakSearch"));
+
+            IEnumParameterArray modes = Get<IEnumParameterArray>(session, ParameterNames.WAV_MarkerMode);
+            Assert.Equal(eMarkerMode.Normal, ((Keysight.SA.Data.IDataObject)modes[0]).Value);
+            double peak = Get<IAmplitudeParameter>(session, "WAV_MaxCurPwr").Value;
+            double markerY = ((IParameter<double>)Get<IDoubleParameterArray>(session, "WAV_MarkerYValue")[0]).Value;
+            Assert.Equal(peak, markerY, 3);
+        }
+    }
+}
