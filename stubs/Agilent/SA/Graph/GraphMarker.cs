@@ -1,16 +1,20 @@
-// Stand-in for the host's graph marker: a labelled point drawn on the display.
+// Stand-in for the host's graph marker: a labelled point drawn on the display, on a trace, with its kind and reference.
+using Agilent.SA.InstInterfaces;
+
 namespace Agilent.SA.Graph {
     public class GraphMarker {
         public string Label;
         public double X;
         public double Y;
-        public bool Visible = true;
-        /// <summary>The trace the marker sits on, its kind, the marker it is relative to (1-based) and its band wings.</summary>
+        /// <summary>The trace point it stands on (with TraceData).</summary>
+        public int XIndex;
         public GraphTrace TraceData;
-        public Agilent.SA.UILib.MarkerMode Mode;
+        /// <summary>The marker (from 1) a delta marker is taken from.</summary>
         public int RefNumber;
-        public double Width;
+        public MarkerMode Mode;
         public bool WidthVisible;
+        /// <summary>The band's width and whether its wings reach the full height.</summary>
+        public double Width;
         public bool WingFullHeight;
     }
 }

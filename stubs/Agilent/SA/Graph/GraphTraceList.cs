@@ -1,12 +1,10 @@
-// Stand-in for the host graph's trace collection: the traces of a display, in order.
+// Stand-in for the host's trace collection call that frees the traces' points while a view is hidden.
 using System.Collections.Generic;
 
 namespace Agilent.SA.Graph {
-    public class GraphTraceList : List<GraphTrace> {
-        /// <summary>Drops every trace's data; the next update fills it again.</summary>
-        public void ReleaseResources() {
-            foreach (GraphTrace t in this)
-                t.Data = null;
+    public static class GraphTraceList {
+        public static void ReleaseResources(this List<GraphTrace> traces) {
+            foreach (GraphTrace t in traces) t.ReleaseResources();
         }
     }
 }

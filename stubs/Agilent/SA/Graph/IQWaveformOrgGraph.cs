@@ -15,7 +15,8 @@ namespace Agilent.SA.Graph {
             MarkerReadOut = new MarkerReadOut();
             SelectMarkerText = new TextDisplay("", "dBm");
             TrigLevelLine = new TextDisplay("Trig", "dBm") { Visible = false };
-            YUnitConversion = new UnitConversion();
+            YUnitConversion = new YUnitConversion();
+            Markers = new IQWaveformMarkerList(base.Markers);
         }
 
         // Designer settings of the draw engine, kept as given.
@@ -88,15 +89,16 @@ namespace Agilent.SA.Graph {
         public Font TitleFont { get; set; }
         public Font ValueFont { get; set; }
 
-        /// <summary>The number of markers the graph holds.</summary>
-        public int MkrsCount {
-            get { return Markers.Count; }
-            set {
-                if (value > 0)
-                    Markers[value - 1].ToString();
-                while (Markers.Count > Math.Max(0, value))
-                    Markers.RemoveAt(Markers.Count - 1);
-            }
+        /// <summary>The markers, each made on first use.</summary>
+        public new IQWaveformMarkerList Markers { get; private set; }
+
+        /// <summary>The number of markers the designer gives the graph (markers are made as they are used).</summary>
+        public int MkrsCount { get; set; }
+
+        /// <summary>A marker is drawn while its mode is not off.</summary>
+        protected override bool IsMarkerShown(GraphMarker marker) {
+            IQWaveformMarker m = marker as IQWaveformMarker;
+            return m == null || m.Mode != Agilent.SA.UILib.MarkerMode.Off;
         }
 
         public short GridXTicks {
@@ -139,7 +141,7 @@ namespace Agilent.SA.Graph {
         public TextDisplay SelectMarkerText { get; private set; }
         /// <summary>The trigger level, drawn as a line across the graph while visible.</summary>
         public TextDisplay TrigLevelLine { get; private set; }
-        public UnitConversion YUnitConversion { get; private set; }
+        public YUnitConversion YUnitConversion { get; private set; }
 
         public void SafeBeginInvoke(MethodInvoker method) {
             Agilent.SA.Utils.ControlsHelper.SafeBeginInvoke(this, method);
@@ -160,7 +162,7 @@ namespace Agilent.SA.Graph {
                     using (Pen p = new Pen(Color.LightGreen))
                         e.Graphics.DrawLine(p, r.Left, y, r.Right, y);
                 }
-                if (SelectedMarker > 0 && SelectedMarker <= Markers.Count && MarkerReadOut.FirstLineText.Visible)
+                if (SelectedMarker > 0 && SelectedMarker <= Markers.Count && Markers[SelectedMarker - 1].Mode != Agilent.SA.UILib.MarkerMode.Off)
                     e.Graphics.DrawString("Mkr" + SelectedMarker + " " + MarkerReadOut.FirstLineText.Text + "  " + MarkerReadOut.SecondLineText.Text,
                         Font, b, r.Right - 260, 2);
                 if (DirtyMarker != null && DirtyMarker.Visible)

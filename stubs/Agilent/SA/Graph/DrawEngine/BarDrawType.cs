@@ -1,6 +1,12 @@
-// Stand-in for the host draw engine's BarDrawType: a graph setting that the designer code sets; the plain drawing here keeps it.
+// Stand-in for the host's BarDrawType enum: how bars are filled.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum BarDrawType {
-        NoBar, Solid
+        BrightLine,
+        Normal,
+        Primary,
+        SingleBar,
+        Solid,
+        SolidFill,
+        NoBar,
     }
 }

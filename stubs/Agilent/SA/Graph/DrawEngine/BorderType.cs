@@ -1,6 +1,12 @@
-// Stand-in for the host draw engine's BorderType: a graph setting that the designer code sets; the plain drawing here keeps it.
+// Stand-in for the host's BorderType enum: the border a display or its grid is drawn with.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum BorderType {
-        Line, NoBorder
+        Etched,
+        None,
+        Outset,
+        Single,
+        SolidLine,
+        Line,
+        NoBorder,
     }
 }

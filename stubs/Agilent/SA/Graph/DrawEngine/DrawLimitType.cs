@@ -1,6 +1,12 @@
-// Stand-in for the host draw engine's DrawLimitType: a graph setting that the designer code sets; the plain drawing here keeps it.
+// Stand-in for the host's DrawLimitType enum: how limit lines are drawn.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum DrawLimitType {
-        LimitFail, Mask
+        NoLimitCheck,
+        None,
+        Normal,
+        NotActive,
+        SingleLine,
+        LimitFail,
+        Mask,
     }
 }

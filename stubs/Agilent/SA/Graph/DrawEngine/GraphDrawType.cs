@@ -1,6 +1,12 @@
-// Stand-in for the host draw engine's GraphDrawType: a graph setting that the designer code sets; the plain drawing here keeps it.
+// Stand-in for the host's GraphDrawType enum: the kind of graph drawn.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum GraphDrawType {
-        ColoredDots, LineData
+        Bar,
+        Line,
+        Lines,
+        Live,
+        Normal,
+        ColoredDots,
+        LineData,
     }
 }

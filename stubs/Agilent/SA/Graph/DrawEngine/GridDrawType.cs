@@ -1,6 +1,13 @@
-// Stand-in for the host draw engine's GridDrawType: a graph setting that the designer code sets; the plain drawing here keeps it.
+// Stand-in for the host's GridDrawType enum: how grid lines are drawn.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum GridDrawType {
-        Auto, Dotted
+        Dash,
+        Dashed,
+        DrawFull,
+        Lines,
+        Normal,
+        Tics,
+        Auto,
+        Dotted,
     }
 }

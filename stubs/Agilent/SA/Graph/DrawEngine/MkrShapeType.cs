@@ -1,6 +1,11 @@
-// Stand-in for the host draw engine's MkrShapeType: a graph setting that the designer code sets; the plain drawing here keeps it.
+// Stand-in for the host's MkrShapeType enum: the shape of a marker.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum MkrShapeType {
-        DiamondNotch, NoneShape
+        ArrowDown,
+        Left,
+        Triangle,
+        TriangleDown,
+        DiamondNotch,
+        NoneShape,
     }
 }

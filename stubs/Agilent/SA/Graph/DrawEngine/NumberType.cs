@@ -1,6 +1,12 @@
-// Stand-in for the host draw engine's NumberType: a graph setting that the designer code sets; the plain drawing here keeps it.
+// Stand-in for the host's NumberType enum: how axis numbers are written.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum NumberType {
-        Floating, RealNumber
+        Auto,
+        General,
+        Int,
+        Linear,
+        Numeric,
+        Floating,
+        RealNumber,
     }
 }

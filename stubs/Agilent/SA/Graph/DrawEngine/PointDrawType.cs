@@ -1,6 +1,12 @@
-// Stand-in for the host draw engine's PointDrawType: a graph setting that the designer code sets; the plain drawing here keeps it.
+// Stand-in for the host's PointDrawType enum: how points are drawn.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum PointDrawType {
-        NoPoint, Vector
+        Dot,
+        Filled,
+        Normal,
+        Pixels,
+        Rectangle,
+        NoPoint,
+        Vector,
     }
 }

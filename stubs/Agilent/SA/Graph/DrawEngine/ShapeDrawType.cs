@@ -1,6 +1,12 @@
-// Stand-in for the host draw engine's ShapeDrawType: a graph setting that the designer code sets; the plain drawing here keeps it.
+// Stand-in for the host's ShapeDrawType enum: the shape drawn at a point.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum ShapeDrawType {
-        NoShape, Solid
+        Circle,
+        DrawShapeCircle,
+        NoShape,
+        Rectangle,
+        SH,
+        Square,
+        Solid,
     }
 }

@@ -1,6 +1,13 @@
-// Stand-in for the host draw engine's StateType: a graph setting that the designer code sets; the plain drawing here keeps it.
+// Stand-in for the host's StateType enum: the state symbol drawn at a point.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum StateType {
-        Circle, StateData
+        Downward,
+        NoShape,
+        Normal,
+        Off,
+        Point,
+        Unknown,
+        Circle,
+        StateData,
     }
 }

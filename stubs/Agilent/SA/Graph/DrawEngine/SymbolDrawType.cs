@@ -1,6 +1,12 @@
-// Stand-in for the host draw engine's SymbolDrawType: a graph setting that the designer code sets; the plain drawing here keeps it.
+// Stand-in for the host's SymbolDrawType enum: the symbol drawn at a point.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum SymbolDrawType {
-        Dot, NoSymbol
+        AllState,
+        Circle,
+        NoSymbol,
+        None,
+        Normal,
+        Point,
+        Dot,
     }
 }

@@ -1,6 +1,11 @@
-// Stand-in for the host draw engine's XAxisType: a graph setting that the designer code sets; the plain drawing here keeps it.
+// Stand-in for the host's XAxisType enum: the style of the x axis.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum XAxisType {
-        Auto
+        AbsoluteUnit,
+        General,
+        Linear,
+        Normal,
+        NormalXAxis,
+        Auto,
     }
 }

@@ -1,6 +1,8 @@
-// Stand-in for the host draw engine's XCoordType: a graph setting that the designer code sets; the plain drawing here keeps it.
+// Stand-in for the host's XCoordType enum: what the x axis coordinates are.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum XCoordType {
-        Linear
+        Frequency,
+        ID,
+        Linear,
     }
 }

@@ -1,6 +1,12 @@
-// Stand-in for the host draw engine's YAxisType: a graph setting that the designer code sets; the plain drawing here keeps it.
+// Stand-in for the host's YAxisType enum: the style of the y axis.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum YAxisType {
-        Auto, NoRef
+        AbsoluteLinear,
+        Decibel,
+        Linear,
+        Normal,
+        NormalYAxis,
+        Auto,
+        NoRef,
     }
 }

@@ -1,6 +1,7 @@
-// Stand-in for the host draw engine's YCoordType: a graph setting that the designer code sets; the plain drawing here keeps it.
+// Stand-in for the host's YCoordType enum: what the y axis coordinates are.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum YCoordType {
-        Linear
+        Absolute,
+        Linear,
     }
 }

@@ -1,11 +1,10 @@
-// Stand-in for the host's termination provider of the signal analysis measurements: the base units, except the
-// parameters named in its special cases, which get the unit choices set there.
+// Stand-in for the host's termination provider of the signal analysis measurements: the unit suffixes a user may type after an amplitude, led by the measurement's Y axis unit;
+// the parameters named in its special cases get the unit choices set there.
 using System.Collections.Generic;
-using Agilent.SA.Application;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 
-namespace Agilent.SA.Measurements {
+namespace Agilent.SA.Application {
     public class SOAppsTerminationProvider : TerminationsProvider {
         public SOAppsTerminationProvider(IDataDictionary data) : base(data) {
             SpecialRelativeAmplitudeCases = new Dictionary<string, TerminationSet>();
@@ -31,13 +30,16 @@ namespace Agilent.SA.Measurements {
         }
 
         public override void GetTermination(IAmplitudeParameter obj, out string[] displayTerms, out string[] actualTerms, out string defaultTerm) {
-            if (!Special(SpecialRelativeAmplitudeCases, obj, out displayTerms, out actualTerms, out defaultTerm))
-                base.GetTermination(obj, out displayTerms, out actualTerms, out defaultTerm);
+            if (Special(SpecialRelativeAmplitudeCases, obj, out displayTerms, out actualTerms, out defaultTerm))
+                return;
+            base.GetTermination(obj, out displayTerms, out actualTerms, out defaultTerm);
+            IAmplitudeUnitParameter unit = _data == null ? null : _data.SafeGetIfExists<IAmplitudeUnitParameter>("Y Axis Unit");
+            if (unit != null && System.Array.IndexOf(displayTerms, unit.FormattedValue) >= 0)
+                defaultTerm = unit.FormattedValue;
         }
 
         public override void GetTermination(IDoubleParameter obj, out string[] displayTerms, out string[] actualTerms, out string defaultTerm) {
-            IDataObject data = obj as IDataObject;
-            if (!Special(obj is IRelativeAmplitudeParameter ? SpecialRelativeAmplitudeCases : SpecialDoubleCases, data, out displayTerms, out actualTerms, out defaultTerm))
+            if (!Special(obj is IRelativeAmplitudeParameter ? SpecialRelativeAmplitudeCases : SpecialDoubleCases, obj, out displayTerms, out actualTerms, out defaultTerm))
                 base.GetTermination(obj, out displayTerms, out actualTerms, out defaultTerm);
         }
     }
