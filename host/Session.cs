@@ -41,10 +41,13 @@ namespace MeasHost {
                 { "PhaseNoiseWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
                 { "TdscdmaWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
                 { "WcdmaWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
+                { "Cdma1xevWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
+                { "Cdma2kWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
 
                 // P5 cdma2000 and 1xEV-DO
 
                 // P6 W-CDMA and TD-SCDMA
+                { "TdscdmaPvTViewContainer", () => new Agilent.SA.Measurements.TdPvT.TdscdmaPvTMeasurement() },
 
                 // P7 GSM, EDGE and power steps
 

@@ -24,6 +24,8 @@ namespace MeasPresentation.Tests {
         [InlineData("PhaseNoiseWaveformViewContainer")]
         [InlineData("TdscdmaWaveformViewContainer")]
         [InlineData("WcdmaWaveformViewContainer")]
+        [InlineData("Cdma1xevWaveformViewContainer")]
+        [InlineData("Cdma2kWaveformViewContainer")]
         public void WaveformScreensOpenWithBarEnvelopeAndTheirMenus(string name) {
             Session session = new Session(name);
             Assert.Contains(session.Container.MeasurementBar, session.Container.Controls.Cast<Control>());

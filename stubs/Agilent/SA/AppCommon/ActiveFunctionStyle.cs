@@ -61,6 +61,8 @@ namespace Agilent.SA.AppCommon {
         HoldNumberAutoRight,
         HoldNumberLeftAutoRight,
         Universal,
-        NumberFollowsButton
+        NumberFollowsButton,
+        Continue,
+        OneButtonOnly,
     }
 }

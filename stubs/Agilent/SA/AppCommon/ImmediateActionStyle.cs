@@ -82,6 +82,12 @@ namespace Agilent.SA.AppCommon {
         Universal,
         StandardSupplemental,
         StandardTwoLineSupplemental,
-        DropArrow
+        DropArrow,
+        Binary,
+        HARDKEY,
+        Pulse,
+        OnePress,
+        DimHighlightedLeft,
+        HighlightedRight,
     }
 }

@@ -47,6 +47,8 @@ namespace Agilent.SA.AppCommon {
         ListPopup,
         Universal,
         Detent,
-        ListSelect
+        ListSelect,
+        OnOffToggle,
+        OneButtonOnly,
     }
 }

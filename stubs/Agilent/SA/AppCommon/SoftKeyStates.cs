@@ -32,6 +32,7 @@ namespace Agilent.SA.AppCommon {
         Inactive = 67108864,
         Invisible = 134217728,
         Available = 268435456,
-        LeftState = 536870912
+        LeftState = 536870912,
+        NOT_SELECTED = 268435456,
     }
 }

@@ -1,24 +1,26 @@
 // Stand-in for the host's termination provider of the signal analysis measurements: the unit suffixes a user may type after an amplitude, led by the measurement's Y axis unit;
-// the parameters named in its special cases get the unit choices set there.
-using System.Collections.Generic;
+// the parameters named in its special cases (by key) get the unit choices set there.
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
+using System.Collections.Generic;
 
 namespace Agilent.SA.Application {
     public class SOAppsTerminationProvider : TerminationsProvider {
         public SOAppsTerminationProvider(IDataDictionary data) : base(data) {
-            SpecialRelativeAmplitudeCases = new Dictionary<string, TerminationSet>();
-            SpecialDoubleCases = new Dictionary<string, TerminationSet>();
-            SpecialCases = new Dictionary<string, TerminationSet>();
         }
 
-        public Dictionary<string, TerminationSet> SpecialRelativeAmplitudeCases { get; private set; }
-        public Dictionary<string, TerminationSet> SpecialDoubleCases { get; private set; }
-        public Dictionary<string, TerminationSet> SpecialCases { get; private set; }
+        /// <summary>Terminations for double parameters, by the parameter's key.</summary>
+        public Dictionary<string, TerminationSet> SpecialDoubleCases { get; } = new Dictionary<string, TerminationSet>();
+
+        /// <summary>Terminations for relative amplitude parameters, by the parameter's key.</summary>
+        public Dictionary<string, TerminationSet> SpecialRelativeAmplitudeCases { get; } = new Dictionary<string, TerminationSet>();
+
+        /// <summary>Terminations for any parameter, by the parameter's key.</summary>
+        public Dictionary<string, TerminationSet> SpecialCases { get; } = new Dictionary<string, TerminationSet>();
 
         private bool Special(Dictionary<string, TerminationSet> cases, IDataObject obj, out string[] displayTerms, out string[] actualTerms, out string defaultTerm) {
             TerminationSet set;
-            if (obj != null && (cases.TryGetValue(obj.Key, out set) || SpecialCases.TryGetValue(obj.Key, out set))) {
+            if (obj != null && obj.Key != null && (cases.TryGetValue(obj.Key, out set) || SpecialCases.TryGetValue(obj.Key, out set))) {
                 displayTerms = set.displayTerms;
                 actualTerms = set.actualTerms;
                 defaultTerm = set.defaultTerm;

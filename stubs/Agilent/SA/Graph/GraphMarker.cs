@@ -13,7 +13,7 @@ namespace Agilent.SA.Graph {
         public int RefNumber;
         public MarkerMode Mode;
         public bool WidthVisible;
-        /// <summary>The band's width and whether its wings reach the full height.</summary>
+        public bool Visible = true;
         public double Width;
         public bool WingFullHeight;
     }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace Agilent.SA.Graph {
     public class IQWaveformMarkerList {
         private readonly List<GraphMarker> _drawn;
-        private readonly List<IQWaveformMarker> _markers = new List<IQWaveformMarker>();
+        private readonly List<GraphMarker> _markers = new List<GraphMarker>();
 
         public IQWaveformMarkerList(List<GraphMarker> drawn) {
             _drawn = drawn;
@@ -14,10 +14,10 @@ namespace Agilent.SA.Graph {
             get { return _markers.Count; }
         }
 
-        public IQWaveformMarker this[int index] {
+        public GraphMarker this[int index] {
             get {
                 while (_markers.Count <= index) {
-                    IQWaveformMarker m = new IQWaveformMarker { Label = (_markers.Count + 1).ToString() };
+                    GraphMarker m = new GraphMarker { Label = (_markers.Count + 1).ToString(), Mode = MarkerMode.Off };
                     _markers.Add(m);
                     _drawn.Add(m);
                 }

@@ -97,8 +97,7 @@ namespace Agilent.SA.Graph {
 
         /// <summary>A marker is drawn while its mode is not off.</summary>
         protected override bool IsMarkerShown(GraphMarker marker) {
-            IQWaveformMarker m = marker as IQWaveformMarker;
-            return m == null || m.Mode != Agilent.SA.UILib.MarkerMode.Off;
+            return marker.Mode != MarkerMode.Off;
         }
 
         public short GridXTicks {
@@ -162,7 +161,7 @@ namespace Agilent.SA.Graph {
                     using (Pen p = new Pen(Color.LightGreen))
                         e.Graphics.DrawLine(p, r.Left, y, r.Right, y);
                 }
-                if (SelectedMarker > 0 && SelectedMarker <= Markers.Count && Markers[SelectedMarker - 1].Mode != Agilent.SA.UILib.MarkerMode.Off)
+                if (SelectedMarker > 0 && SelectedMarker <= Markers.Count && Markers[SelectedMarker - 1].Mode != MarkerMode.Off)
                     e.Graphics.DrawString("Mkr" + SelectedMarker + " " + MarkerReadOut.FirstLineText.Text + "  " + MarkerReadOut.SecondLineText.Text,
                         Font, b, r.Right - 260, 2);
                 if (DirtyMarker != null && DirtyMarker.Visible)

@@ -9,6 +9,6 @@ namespace Agilent.SA.Types {
         MicrowavePreselectorBypass,
         FullBypass,
         Mpb = MPB,
-        Lnp = LNPPreselect
+        Lnp = LNPPreselect,
     }
 }

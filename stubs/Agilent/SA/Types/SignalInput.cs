@@ -9,6 +9,6 @@ namespace Agilent.SA.Types {
         Auxiliary,
         RF,
         DigitalIf,
-        ExternalMixer = ExtMixer
+        ExternalMixer = ExtMixer,
     }
 }

@@ -4,6 +4,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         Background,
         ReCalc,
         RefreshMarkers,
-        ScreenOnly
+        ScreenOnly,
+        TextDisplay,
+        Window,
+        OnDataChanged,
     }
 }
