@@ -4,6 +4,7 @@ using Agilent.SA.Graph;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
 using Agilent.SA.Types;
+using YUnitType = Agilent.SA.Types.YUnitType;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
 using System;

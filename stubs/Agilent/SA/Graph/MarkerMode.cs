@@ -3,5 +3,7 @@ namespace Agilent.SA.Graph {
     public enum MarkerMode {
         Off, Normal, Delta, Absolute, Marker, Ordinary,
         MKR_OFF = Off, MKR_NORMAL = Normal, MKR_DELTA = Delta,
+        // The time-domain graphs' kinds: the reference of a delta pair, a span marker.
+        Ref, Span,
     }
 }
