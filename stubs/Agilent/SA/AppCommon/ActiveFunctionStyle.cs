@@ -54,6 +54,10 @@ namespace Agilent.SA.AppCommon {
         Toggle,
         TypicalStyle,
         ValueChangesOnActivation,
-        ValueEditor
+        ValueEditor,
+        AdvancedActiveFunctionStyle,
+        BinaryOnOff,
+        BinaryEntryKey,
+        OnOff,
     }
 }

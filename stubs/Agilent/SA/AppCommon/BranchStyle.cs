@@ -56,5 +56,8 @@ namespace Agilent.SA.AppCommon {
         normal,
         oneState,
         verticalButton,
+        BranchWithNextLineReadback,
+        BranchNextLineReadbackAndPrevLineReadback,
+        BranchWithEnableAndReadback,
     }
 }

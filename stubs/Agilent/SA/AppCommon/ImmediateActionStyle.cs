@@ -71,5 +71,8 @@ namespace Agilent.SA.AppCommon {
         oneState,
         radio,
         twoState,
+        DefaultImmediateActionStyle,
+        DimHighlightedLeft,
+        HighlightedRight,
     }
 }

@@ -37,5 +37,7 @@ namespace Agilent.SA.AppCommon {
         UpArrow,
         ValueChangesOnActivation,
         enumeric,
+        OneOfNBranchWithoutHeaderOnNextLineAndReadback,
+        OneOfNBranchWithReadback,
     }
 }

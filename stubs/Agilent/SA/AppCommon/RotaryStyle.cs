@@ -42,5 +42,7 @@ namespace Agilent.SA.AppCommon {
         ValueOn,
         WindowsCheckbox,
         twoPosition,
+        DefaultRotaryStyle,
+        ListPopup,
     }
 }

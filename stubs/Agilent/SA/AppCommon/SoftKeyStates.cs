@@ -31,5 +31,9 @@ namespace Agilent.SA.AppCommon {
         normal = 33554432,
         Inactive = 67108864,
         Invisible = 134217728,
+        Held = Pressed,
+        Down = KeyDown,
+        Current = activeCurrent,
+        Check = Checked,
     }
 }

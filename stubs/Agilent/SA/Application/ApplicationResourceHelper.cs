@@ -3,12 +3,20 @@ namespace Agilent.SA.Application {
     public static class ApplicationResourceHelper {
         /// <summary>Key names of soft-key labels held in SoftpanelResources.</summary>
         public static class SoftpanelKeys {
+            public const string Auto = "Auto";
+            public const string AvgType = "AverageType";
             public const string ColorAdjust = "ColorAdjust";
             public const string ColorAdjustBottomHue = "ColorAdjustBottomHue";
             public const string ColorAdjustRefHue = "ColorAdjustRefHue";
             public const string Off = "Off";
+            public const string IfGain = "IfGain";
             public const string On = "On";
             public const string Position = "Position";
+        }
+
+        /// <summary>The English text of a message (the catalog here holds only English).</summary>
+        public static string GetEnglishMessage(string message) {
+            return GetMessage(message);
         }
 
         /// <summary>The label of a SoftpanelKeys key; a message text from a catalog comes back as given.</summary>

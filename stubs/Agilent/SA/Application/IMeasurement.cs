@@ -3,7 +3,7 @@ using System;
 using Agilent.SA.InstInterfaces;
 
 namespace Agilent.SA.Application {
-    public interface IMeasurement {
+    public interface IMeasurement : IDataContainer {
         string Name { get; }
         IDataDictionary DataDictionary { get; }
         event EventHandler CounterSurpassed;

@@ -5,5 +5,7 @@ namespace Agilent.SA.Application {
         FrontPanel,
         PRESSED_1,
         PRESSED_3,
+        Normal,
+        Hide,
     }
 }

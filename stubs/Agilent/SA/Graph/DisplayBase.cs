@@ -10,8 +10,8 @@ using Agilent.SA.Graph.DrawEngine;
 namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public class DisplayBase : Control {
-        private readonly List<GraphTrace> _traces = new List<GraphTrace>();
-        private readonly List<GraphMarker> _markers = new List<GraphMarker>();
+        private readonly GraphTraceList _traces = new GraphTraceList();
+        private readonly GraphMarkerList _markers = new GraphMarkerList();
         private readonly GraphThemes _themes = new GraphThemes();
         private readonly Graticule _graticule;
         private static readonly Color[] TraceColors = { Color.Yellow, Color.Cyan, Color.Magenta, Color.LimeGreen, Color.RoyalBlue, Color.Orange };
@@ -51,11 +51,11 @@ namespace Agilent.SA.Graph {
             }
         }
 
-        public List<GraphTrace> Traces {
+        public GraphTraceList Traces {
             get { return _traces; }
         }
 
-        public List<GraphMarker> Markers {
+        public GraphMarkerList Markers {
             get { return _markers; }
         }
 
@@ -186,6 +186,8 @@ namespace Agilent.SA.Graph {
             }
             using (Brush b = new SolidBrush(_themes.TextColor)) {
                 foreach (GraphMarker m in _markers) {
+                    if (!m.Visible)
+                        continue;
                     float x = XToPixel(m.X, r), y = YToPixel(m.Y, r);
                     g.FillPolygon(b, new[] { new PointF(x, y), new PointF(x - 4, y - 8), new PointF(x + 4, y - 8) });
                     g.DrawString(m.Label ?? string.Empty, Font, b, x + 4, y - 20);

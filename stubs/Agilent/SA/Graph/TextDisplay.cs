@@ -23,6 +23,14 @@ namespace Agilent.SA.Graph {
 
         public string FormatedString { get; set; }
 
+        /// <summary>The value to show: written into FormatedString with four significant digits.</summary>
+        public double DisplayValue {
+            get { return _displayValue; }
+            set { _displayValue = value; FormatedString = value.ToString("G4", System.Globalization.CultureInfo.InvariantCulture); }
+        }
+
+        private double _displayValue;
+
         public double Value {
             get { return _value; }
             set { _value = value; }

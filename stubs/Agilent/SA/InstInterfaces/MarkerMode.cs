@@ -11,6 +11,11 @@ namespace Agilent.SA.InstInterfaces {
         OFF = Off,
         REFERENCE = Reference,
         DELTA = Delta,
-        DeltaMarker = Delta
+        DeltaMarker = Delta,
+        off,
+        NonDelta,
+        ActiveMarker,
+        NONE,
+        NORMAL,
     }
 }

@@ -4,5 +4,7 @@ namespace Agilent.SA.InstInterfaces {
         public SupportedInputParameter(bool supportsBbiq) { SupportsBBIQ = supportsBbiq; }
 
         public bool SupportsBBIQ { get; private set; }
+        /// <summary>No external mixer input here.</summary>
+        public bool SupportsExtMixer { get { return false; } }
     }
 }

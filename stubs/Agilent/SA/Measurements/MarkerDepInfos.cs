@@ -7,7 +7,14 @@ namespace Agilent.SA.Measurements {
             Off,
             normal = Normal,
             delta = Delta,
-            off = Off
+            off = Off,
+            Fixed,
+            Absolute,
+            Relative,
+            Span,
+            NORMAL,
+            REF,
+            FIX,
         }
     }
 }

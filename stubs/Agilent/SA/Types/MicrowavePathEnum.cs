@@ -7,6 +7,8 @@ namespace Agilent.SA.Types {
         Standard,
         LowNoisePath,
         MicrowavePreselectorBypass,
-        FullBypass
+        FullBypass,
+        Lnp,
+        Mpb,
     }
 }

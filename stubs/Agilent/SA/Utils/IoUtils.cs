@@ -18,6 +18,7 @@ namespace Agilent.SA.Utils {
 
         public static bool RFInputPowerRangingAvailable { get { return Has("RFInputPowerRangingAvailable"); } }
         public static bool AttenIsAvailable { get { return Has("AttenuatorAvailable"); } }
+        public static bool IFGainIsAvailable { get { return Has("IFGainAvailable"); } }
         public static bool IsSteppedBucketsAvailable { get { return Has("SteppedBucketsAvailable"); } }
         public static bool IsFrequencyCountAvailable { get { return Has("FrequencyCounterAvailable"); } }
         public static bool IsLOCanSweep { get { return Has("LOCanSweep"); } }

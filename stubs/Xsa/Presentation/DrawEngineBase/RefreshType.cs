@@ -1,6 +1,12 @@
 // Stand-in for the base draw engine's refresh request kinds; every kind repaints the whole display here.
 namespace Xsa.Presentation.DrawEngineBase {
     public enum RefreshType {
-        DrawAfterBkgd
+        DrawAfterBkgd,
+        AllCachesandPlots,
+        PlotsOnly,
+        Both,
+        Static,
+        UPDATE_DATA,
+        UPDATE_LAYOUT_AND_DATA,
     }
 }

@@ -13,5 +13,13 @@ namespace Agilent.SA.Application.Controls {
 
         public void EndInit() {
         }
+
+        // Docking settings of a window: kept, the layout is ResultsView's.
+        public void SetEnableDocking(System.Windows.Forms.Control window, bool enable) { }
+        public void SetDockLabel(System.Windows.Forms.Control window, string label) { }
+        public void SetDockIcon(System.Windows.Forms.Control window, int icon) { }
+        public void SetFloatOnly(System.Windows.Forms.Control window, bool floatOnly) { }
+        public void SetAutoHideOnLoad(System.Windows.Forms.Control window, bool autoHide) { }
+        public void SetHiddenOnLoad(System.Windows.Forms.Control window, bool hidden) { }
     }
 }

@@ -34,6 +34,7 @@ namespace Agilent.SA.Application.Controls {
 
         public MeasurementViewContainer(IMeasurement meas, IApplicationView parentView) {
             _parentView = parentView;
+            Measurement = meas;
             _dataDictionary = meas == null ? null : meas.DataDictionary;
             if (_dataDictionary != null) {
                 if (_dataDictionary.Contains("Themes"))
@@ -50,6 +51,12 @@ namespace Agilent.SA.Application.Controls {
         }
 
         #region Properties
+        /// <summary>The measurement this container shows.</summary>
+        public IMeasurement Measurement { get; private set; }
+
+        /// <summary>The view shown first and after a mode preset.</summary>
+        public ResultsView DefaultView { get; set; }
+
         public IDataDictionary DataDictionary {
             get { return _dataDictionary; }
         }
@@ -293,6 +300,14 @@ namespace Agilent.SA.Application.Controls {
                 _activeView.NextWindow();
         }
         protected virtual void ProcessSplitScreenKey() { }
+        protected virtual void ProcessZoomKey() { }
+        // A digit key typed while an active function is shown.
+        protected virtual void ProcessNumericKeys(System.Windows.Forms.Keys keyData) { }
+        // Any other front panel key.
+        protected virtual void ProcessKeys(System.Windows.Forms.Keys keyData) { }
+
+        /// <summary>Whether the screen annotation is shown.</summary>
+        public virtual bool ScreenAnnotationVisible { get; set; } = true;
         protected virtual void ProcessEnterKey() { }
         protected virtual void ProcessReturnKey() {
             if (PanelBase != null)

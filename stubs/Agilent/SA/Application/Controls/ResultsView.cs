@@ -25,6 +25,9 @@ namespace Agilent.SA.Application.Controls {
             Dock = DockStyle.Fill;
         }
 
+        /// <summary>The view's event connections, handed on to its result controls.</summary>
+        public EventConnectionManager EventConnectionManager { get; } = new EventConnectionManager();
+
         public string ActiveLayoutName {
             get { return _activeLayoutName; }
         }

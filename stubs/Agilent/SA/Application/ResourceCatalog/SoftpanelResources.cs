@@ -46,6 +46,7 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string AllTracesAuto { get { return ResourceManager.GetString("AllTracesAuto", Culture); } }
         public static string Amplitude { get { return ResourceManager.GetString("Amplitude", Culture); } }
         public static string AmplitudeTitle { get { return ResourceManager.GetString("AmplitudeTitle", Culture); } }
+        public static string AmplitudeYScaleTitle { get { return ResourceManager.GetString("AmplitudeYScaleTitle", Culture); } }
         public static string Amptd { get { return ResourceManager.GetString("Amptd", Culture); } }
         public static string AnalogDemodTitle { get { return ResourceManager.GetString("AnalogDemodTitle", Culture); } }
         public static string AnalogDemodTuneListen { get { return ResourceManager.GetString("AnalogDemodTuneListen", Culture); } }
@@ -68,6 +69,7 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string AutoTrig { get { return ResourceManager.GetString("AutoTrig", Culture); } }
         public static string AutoTune { get { return ResourceManager.GetString("AutoTune", Culture); } }
         public static string Autorange { get { return ResourceManager.GetString("Autorange", Culture); } }
+        public static string AutoWithNextLine { get { return ResourceManager.GetString("AutoWithNextLine", Culture); } }
         public static string Average { get { return ResourceManager.GetString("Average", Culture); } }
         public static string AverageHoldNumber { get { return ResourceManager.GetString("AverageHoldNumber", Culture); } }
         public static string AverageHoldNumberMultiLine { get { return ResourceManager.GetString("AverageHoldNumberMultiLine", Culture); } }
@@ -269,6 +271,7 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string IFEnvelope { get { return ResourceManager.GetString("IFEnvelope", Culture); } }
         public static string IfDithering { get { return ResourceManager.GetString("IfDithering", Culture); } }
         public static string IfGain { get { return ResourceManager.GetString("IfGain", Culture); } }
+        public static string IfGainBestForLargeSignals { get { return ResourceManager.GetString("IfGainBestForLargeSignals", Culture); } }
         public static string IfGainTitle { get { return ResourceManager.GetString("IfGainTitle", Culture); } }
         public static string ImageProtection { get { return ResourceManager.GetString("ImageProtection", Culture); } }
         public static string ImportMaskFromFile { get { return ResourceManager.GetString("ImportMaskFromFile", Culture); } }

@@ -12,6 +12,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         }
 
         public bool ShowAnnot { get; set; }
+        /// <summary>Whether the y axis follows the measurement's y unit; kept.</summary>
+        public bool AutoYAxisUnitConversion { get; set; }
         public int XMarginLeft { get; set; }
         public int XMarginRight { get; set; }
         public int YMarginTop { get; set; }

@@ -1,6 +1,15 @@
 // Stand-in for the host draw engine's refresh request kinds; every kind repaints the whole display here.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum RefreshType {
-        Background
+        Background,
+        ReCalc,
+        RefreshMarkers,
+        ScreenOnly,
+        AllCachesandPlots,
+        PlotsOnly,
+        Both,
+        Static,
+        UPDATE_DATA,
+        UPDATE_LAYOUT_AND_DATA,
     }
 }

@@ -50,6 +50,16 @@ namespace Agilent.SA.Measurements.PvT1xev {
             return _data.SafeGet<IDoubleParameterArray>("MarkerXValue")[marker].Value;
         }
 
+        /// <summary>Puts marker (from 1) on the envelope's highest point.</summary>
+        public void MarkerMax(int marker) {
+            float[] y = _trace.Value;
+            if (marker < 1 || y.Length == 0) return;
+            int peak = 0;
+            for (int i = 1; i < y.Length; i++)
+                if (y[i] > y[peak]) peak = i;
+            _data.SafeGet<IDoubleParameterArray>("MarkerXValue")[marker - 1].Value = peak * _data.SafeGet<ITimeParameter>("PVT_SampleInterval").Value;
+        }
+
         /// <summary>The envelope's value at the marker's x.</summary>
         public double GetMarkerAbsYPosition(int marker) {
             float[] y = _trace.Value;

@@ -32,6 +32,7 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Common {
         public static string GateMethodFFTIsNotAvailable { get { return ResourceManager.GetString("GateMethodFFTIsNotAvailable", Culture); } }
         public static string GateMethodLOIsNotAvailable { get { return ResourceManager.GetString("GateMethodLOIsNotAvailable", Culture); } }
         public static string GateMethodVideoIsNotAvailable { get { return ResourceManager.GetString("GateMethodVideoIsNotAvailable", Culture); } }
+        public static string GrayInputScaleNotApplicable { get { return ResourceManager.GetString("GrayInputScaleNotApplicable", Culture); } }
         public static string IndirectlySetInBitmapView { get { return ResourceManager.GetString("IndirectlySetInBitmapView", Culture); } }
         public static string KeyNotAvailable { get { return ResourceManager.GetString("KeyNotAvailable", Culture); } }
         public static string MarkerCountMaximum { get { return ResourceManager.GetString("MarkerCountMaximum", Culture); } }
@@ -41,6 +42,7 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Common {
         public static string Msg_CMKeyNotValidOnDelta { get { return ResourceManager.GetString("Msg_CMKeyNotValidOnDelta", Culture); } }
         public static string Msg_CMKeyNotValidOnOff { get { return ResourceManager.GetString("Msg_CMKeyNotValidOnOff", Culture); } }
         public static string Msg_DKeyNotValidOnOff { get { return ResourceManager.GetString("Msg_DKeyNotValidOnOff", Culture); } }
+        public static string NotApplCurrentOptions { get { return ResourceManager.GetString("NotApplCurrentOptions", Culture); } }
         public static string NotApplicableInFftAnalysisMode { get { return ResourceManager.GetString("NotApplicableInFftAnalysisMode", Culture); } }
         public static string NotAvailable { get { return ResourceManager.GetString("NotAvailable", Culture); } }
         public static string NotAvailableForConfigRbw { get { return ResourceManager.GetString("NotAvailableForConfigRbw", Culture); } }
@@ -57,6 +59,8 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Common {
         public static string RelatedContextNotAvailable { get { return ResourceManager.GetString("RelatedContextNotAvailable", Culture); } }
         public static string RequiresHardwareOption { get { return ResourceManager.GetString("RequiresHardwareOption", Culture); } }
         public static string RestoreModeDefaults_message { get { return ResourceManager.GetString("RestoreModeDefaults_message", Culture); } }
+        public static string SoftkeyDisabledBaseBandIfMode { get { return ResourceManager.GetString("SoftkeyDisabledBaseBandIfMode", Culture); } }
+        public static string SoftkeyOptionNotAvailable { get { return ResourceManager.GetString("SoftkeyOptionNotAvailable", Culture); } }
         public static string StateIsOffAndCantBeChanged { get { return ResourceManager.GetString("StateIsOffAndCantBeChanged", Culture); } }
         public static string SweepDisabledDuringGateCapture { get { return ResourceManager.GetString("SweepDisabledDuringGateCapture", Culture); } }
         public static string SweepSetupNotAvailableErrMsg { get { return ResourceManager.GetString("SweepSetupNotAvailableErrMsg", Culture); } }

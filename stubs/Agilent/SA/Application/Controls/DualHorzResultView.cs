@@ -1,0 +1,18 @@
+// Stand-in for the host's DualHorzResultView: two windows, one above the other.
+using System.Windows.Forms;
+
+namespace Agilent.SA.Application.Controls {
+    /// <summary>Two windows, one above the other.</summary>
+    [System.ComponentModel.DesignerCategory("")]
+    public class DualHorzResultView : SplitResultsView {
+        protected ResultControl _topView = new ResultControl();
+        protected ResultControl _bottomView = new ResultControl();
+
+        public DualHorzResultView() : base(2, false) { }
+
+        public Control TopResult { get { return GetResult(0); } set { SetResult(0, value); } }
+        public Control BottomResult { get { return GetResult(1); } set { SetResult(1, value); } }
+        public int TopHeight { get { return TopResult == null ? 0 : TopResult.Height; } }
+        public int BottomHeight { get { return BottomResult == null ? 0 : BottomResult.Height; } }
+    }
+}

@@ -1,0 +1,95 @@
+// Stand-in for the host's multi-window results views (DualHorzResultView and its siblings): named window slots whose result controls are laid out in proportion.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using Agilent.SA.Utils;
+
+namespace Agilent.SA.Application.Controls {
+    [System.ComponentModel.DesignerCategory("")]
+    public abstract class SplitResultsView : ResultsView {
+        private readonly Control[] _results;
+        private readonly bool _vertical;
+
+        protected SplitResultsView(int slots, bool vertical) {
+            _results = new Control[slots];
+            _vertical = vertical;
+        }
+
+        public string ViewName { get; set; }
+
+        /// <summary>Percent of the view that the first window takes.</summary>
+        public int Proportion { get; set; } = 60;
+
+        public event EventHandler RefreshEvent;
+
+        protected Control GetResult(int slot) { return _results[slot]; }
+
+        protected void SetResult(int slot, Control result) {
+            if (_results[slot] == result) return;
+            if (_results[slot] != null) Controls.Remove(_results[slot]);
+            _results[slot] = result;
+            AssignResultControls();
+        }
+
+        /// <summary>Puts the slots' result controls into the view and lays them out.</summary>
+        public void AssignResultControls() {
+            SuspendLayout();
+            foreach (Control c in _results)
+                if (c != null && !Controls.Contains(c)) { c.Dock = DockStyle.None; Controls.Add(c); }
+            ResumeLayout(false);
+            LayoutSlots();
+        }
+
+        public void SafeBeginInvoke(MethodInvoker method) { ControlsHelper.SafeBeginInvoke(this, method); }
+
+        public void SafeBeginInvoke(Action method) { ControlsHelper.SafeBeginInvoke(this, new MethodInvoker(method)); }
+
+        public virtual void Activate() { AssignResultControls(); }
+
+        public virtual void InActivate() { }
+
+        protected virtual void DoNextWindow() {
+            List<Control> shown = new List<Control>();
+            foreach (Control c in _results) if (c != null) shown.Add(c);
+            if (shown.Count == 0) return;
+            int i = shown.IndexOf(SelectedResult);
+            SelectedResult = shown[(i + 1) % shown.Count];
+        }
+
+        public void NextWindow() { DoNextWindow(); }
+
+        /// <summary>The window that has the focus.</summary>
+        public Control SelectedResult { get; set; }
+
+        public new Control CurrentWindow {
+            get { return SelectedResult; }
+            set { SelectedResult = value; }
+        }
+
+        protected void OnRefreshEvent() { RefreshEvent?.Invoke(this, EventArgs.Empty); }
+
+        protected override void OnResize(EventArgs e) {
+            base.OnResize(e);
+            LayoutSlots();
+        }
+
+        // The first slot takes Proportion percent (of the height, or of the width when vertical);
+        // the others share the rest.
+        protected virtual void LayoutSlots() {
+            List<Control> shown = new List<Control>();
+            foreach (Control c in _results) if (c != null && c.Visible) shown.Add(c);
+            if (shown.Count == 0) return;
+            Rectangle r = ClientRectangle;
+            if (shown.Count == 1) { shown[0].Bounds = r; return; }
+            int first = (_vertical ? r.Width : r.Height) * Math.Max(1, Math.Min(99, Proportion)) / 100;
+            int restEach = ((_vertical ? r.Width : r.Height) - first) / (shown.Count - 1);
+            int pos = 0;
+            for (int i = 0; i < shown.Count; i++) {
+                int size = i == 0 ? first : restEach;
+                shown[i].Bounds = _vertical ? new Rectangle(r.X + pos, r.Y, size, r.Height) : new Rectangle(r.X, r.Y + pos, r.Width, size);
+                pos += size;
+            }
+        }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for the host draw engine's MkrShapeType: a graph setting that the designer code sets; the plain drawing here keeps it.
+namespace Agilent.SA.Graph.DrawEngine {
+    public enum MkrShapeType {
+        DiamondNotch, NoneShape,
+        Dot,
+        Diamond,
+    }
+}

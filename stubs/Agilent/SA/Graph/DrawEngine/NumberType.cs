@@ -1,0 +1,8 @@
+// Stand-in for the host draw engine's NumberType: a graph setting that the designer code sets; the plain drawing here keeps it.
+namespace Agilent.SA.Graph.DrawEngine {
+    public enum NumberType {
+        Floating, RealNumber,
+        Sci,
+        Normal,
+    }
+}

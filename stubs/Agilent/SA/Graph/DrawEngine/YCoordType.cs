@@ -1,0 +1,7 @@
+// Stand-in for the host draw engine's YCoordType: a graph setting that the designer code sets; the plain drawing here keeps it.
+namespace Agilent.SA.Graph.DrawEngine {
+    public enum YCoordType {
+        Linear,
+        BLeft,
+    }
+}

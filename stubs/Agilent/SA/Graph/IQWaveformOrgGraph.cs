@@ -1,0 +1,171 @@
+// Stand-in for the host's time-domain waveform graph (RF envelope): the plain display with the draw engine's
+// designer settings kept, x from StartX to StopX, y from SclYMin to SclYMax, the capture's settings as annotation,
+// a trigger level line and the selected marker's readout.
+using System;
+using System.Drawing;
+using System.Globalization;
+using System.Windows.Forms;
+using Agilent.SA.Graph.DrawEngine;
+
+namespace Agilent.SA.Graph {
+    [System.ComponentModel.DesignerCategory("")]
+    public class IQWaveformOrgGraph : DisplayBase {
+        public IQWaveformOrgGraph() : base(2) {
+            XUnit = "s";
+            MarkerReadOut = new MarkerReadOut();
+            SelectMarkerText = new TextDisplay("", "dBm");
+            TrigLevelLine = new TextDisplay("Trig", "dBm") { Visible = false };
+            YUnitConversion = new UnitConversion();
+        }
+
+        // Designer settings of the draw engine, kept as given.
+        public bool AnnIsLinesTopAuto { get; set; }
+        public bool AutoDecimationOn { get; set; }
+        public Color AnnXColor { get; set; }
+        public NumberType AnnXNumberType { get; set; }
+        public string AnnXTitle { get; set; }
+        public bool AnnXVisible { get; set; }
+        public bool AnnXYIsForeColor { get; set; }
+        public Color AnnYColor { get; set; }
+        public NumberType AnnYNumberType { get; set; }
+        public string AnnYTitle { get; set; }
+        public bool AnnYVisible { get; set; }
+        public BorderType BorderStyle { get; set; }
+        /// <summary>Kept as given, never decoded.</summary>
+        public string[] DataAsStrings { get; set; }
+        public short DataCount { get; set; }
+        public string DataXUnit { get; set; }
+        public string DataYUnit { get; set; }
+        public int DebugMask { get; set; }
+        public string DebugName { get; set; }
+        public Color DrawAltColor { get; set; }
+        public BarDrawType DrawBarType { get; set; }
+        public Color DrawColor { get; set; }
+        public GraphDrawType DrawGraphType { get; set; }
+        public DrawLimitType DrawLimit { get; set; }
+        public float DrawLineWidth { get; set; }
+        public PointDrawType DrawPointType { get; set; }
+        public int DrawShapeSize { get; set; }
+        public ShapeDrawType DrawShapeType { get; set; }
+        public Color DrawSymColor { get; set; }
+        public StateType DrawSymPilotShape { get; set; }
+        public float DrawSymPilotSize { get; set; }
+        public StateType DrawSymStateShape { get; set; }
+        public float DrawSymStateSize { get; set; }
+        public SymbolDrawType DrawSymType { get; set; }
+        public bool GraticuleOn { get; set; }
+        public Color GridBackColor { get; set; }
+        public Color GridBorderColor { get; set; }
+        public float GridBorderLineWidth { get; set; }
+        public BorderType GridBorderStyle { get; set; }
+        public Color GridColor { get; set; }
+        public float GridLineWidth { get; set; }
+        public string[] GridText { get; set; }
+        public bool GridVisible { get; set; }
+        public GridDrawType GridXLineType { get; set; }
+        public int GridXMaxDecades { get; set; }
+        public GridDrawType GridYLineType { get; set; }
+        public bool IsCustomerMarker { get; set; }
+        public bool IsRefreshOnChanged { get; set; }
+        public Color MkrColor { get; set; }
+        public bool MkrIsOnDataPoint { get; set; }
+        public MkrShapeType MkrShape { get; set; }
+        public bool MkrsIsAnnotVisible { get; set; }
+        public bool MkrsIsCustom { get; set; }
+        public bool MkrsIsKeyEnable { get; set; }
+        public bool MkrsIsMouseEnable { get; set; }
+        public float MkrsLineWidth { get; set; }
+        public bool MkrVisible { get; set; }
+        public int NumHDisplayLines { get; set; }
+        public XCoordType SclXCoordinate { get; set; }
+        public double SclXDataMax { get; set; }
+        public double SclXDataMin { get; set; }
+        public XAxisType SclXStyle { get; set; }
+        public YCoordType SclYCoordinate { get; set; }
+        public YAxisType SclYStyle { get; set; }
+        public int SelectedMarker { get; set; }
+        public int SelectedTrace { get; set; }
+        public Font TitleFont { get; set; }
+        public Font ValueFont { get; set; }
+
+        /// <summary>The number of markers the graph holds.</summary>
+        public int MkrsCount {
+            get { return Markers.Count; }
+            set {
+                if (value > 0)
+                    Markers[value - 1].ToString();
+                while (Markers.Count > Math.Max(0, value))
+                    Markers.RemoveAt(Markers.Count - 1);
+            }
+        }
+
+        public short GridXTicks {
+            get { return (short)XDivisions; }
+            set { XDivisions = value; }
+        }
+
+        public short GridYTicks {
+            get { return (short)YDivisions; }
+            set { YDivisions = value; }
+        }
+
+        public double SclYMin {
+            get { return YBottom; }
+            set { YBottom = value; }
+        }
+
+        public double SclYMax {
+            get { return YTop; }
+            set { YTop = value; }
+        }
+
+        public double StartX {
+            get { return XStart; }
+            set { XStart = value; RequestRedraw(); }
+        }
+
+        public double StopX {
+            get { return XStop; }
+            set { XStop = value; RequestRedraw(); }
+        }
+
+        // The capture's settings shown under the graph.
+        public double IFBWText { get; set; }
+        public string IFFilterTypeText { get; set; }
+        public string NumOfSamplesText { get; set; }
+        public double SampleIntervalText { get; set; }
+
+        public MarkerReadOut MarkerReadOut { get; private set; }
+        public TextDisplay SelectMarkerText { get; private set; }
+        /// <summary>The trigger level, drawn as a line across the graph while visible.</summary>
+        public TextDisplay TrigLevelLine { get; private set; }
+        public UnitConversion YUnitConversion { get; private set; }
+
+        public void SafeBeginInvoke(MethodInvoker method) {
+            Agilent.SA.Utils.ControlsHelper.SafeBeginInvoke(this, method);
+        }
+
+        protected virtual string Annotation() {
+            return string.Format(CultureInfo.InvariantCulture, "IF BW {0} Hz  {1}  Samples {2}  {3} s/pt",
+                IFBWText, IFFilterTypeText, NumOfSamplesText, SampleIntervalText);
+        }
+
+        protected override void OnPaint(PaintEventArgs e) {
+            LowerLeftText = FormatX(XStart) + "   " + Annotation();
+            base.OnPaint(e);
+            Rectangle r = Graticule.DrawArea;
+            using (Brush b = new SolidBrush(Color.White)) {
+                if (TrigLevelLine.Visible && YTop != YBottom) {
+                    float y = (float)(r.Top + (YTop - TrigLevelLine.Value) / (YTop - YBottom) * r.Height);
+                    using (Pen p = new Pen(Color.LightGreen))
+                        e.Graphics.DrawLine(p, r.Left, y, r.Right, y);
+                }
+                if (SelectedMarker > 0 && SelectedMarker <= Markers.Count && MarkerReadOut.FirstLineText.Visible)
+                    e.Graphics.DrawString("Mkr" + SelectedMarker + " " + MarkerReadOut.FirstLineText.Text + "  " + MarkerReadOut.SecondLineText.Text,
+                        Font, b, r.Right - 260, 2);
+                if (DirtyMarker != null && DirtyMarker.Visible)
+                    e.Graphics.DrawString(DirtyMarker.Name, Font, b, r.Right - 10, 2);
+            }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in for the host graph's marker readout: the selected marker's two lines (x, then y or band value).
+namespace Agilent.SA.Graph {
+    public class MarkerReadOut {
+        public MarkerReadOut() {
+            FirstLineText = new TextDisplay("", "s") { Visible = true };
+            SecondLineText = new TextDisplay("", "dBm") { Visible = true };
+        }
+
+        public TextDisplay FirstLineText { get; private set; }
+        public TextDisplay SecondLineText { get; private set; }
+    }
+}

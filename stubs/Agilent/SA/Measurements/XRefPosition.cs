@@ -1,0 +1,10 @@
+// Stand-in for the engine's x reference positions of a time axis.
+namespace Agilent.SA.Measurements {
+    public enum XRefPosition {
+        LeftEdge,
+        Center,
+        RightEdge,
+        Left = LeftEdge,
+        Right = RightEdge
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for the host's x reference positions of an I/Q graph.
+namespace Agilent.SA.Types {
+    public enum XRefPositionIQ {
+        Left,
+        Center,
+        Right,
+        LEFT = Left,
+        CENTER = Center,
+        RIGHT = Right
+    }
+}
