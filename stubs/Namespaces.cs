@@ -202,6 +202,7 @@ namespace Agilent.SA.UI.PropertyEditor { internal static class NamespaceMarker {
 namespace Agilent.SA.UI.SoftPanel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Vectors { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UIControls { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UIFramework { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UILib.Controls.LTE.MultiDisplaySettingsUI { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UIXPresentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Util { internal static class NamespaceMarker { } }

@@ -24,6 +24,7 @@ using Agilent.SA.GpsaEngine;
 
 using Keysight.SA.Data;
 using Agilent.SA.Utils;
+using SweepControlPanelInfo = Agilent.SA.Measurements.Waveform.SweepControlPanelInfo;
 using Keysight.SA.AppCommon.Measurements.PVT;
 using Keysight.SA.AppCommon.Controls;
 using Keysight.SA.AppCommon.Measurements.PVT.RfEnvelope;

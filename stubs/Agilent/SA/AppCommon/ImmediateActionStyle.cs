@@ -74,5 +74,7 @@ namespace Agilent.SA.AppCommon {
         DefaultImmediateActionStyle,
         DimHighlightedLeft,
         HighlightedRight,
+        Universal,
+        DropArrow,
     }
 }

@@ -39,5 +39,6 @@ namespace Agilent.SA.AppCommon {
         enumeric,
         OneOfNBranchWithoutHeaderOnNextLineAndReadback,
         OneOfNBranchWithReadback,
+        OneOfNBranch,
     }
 }

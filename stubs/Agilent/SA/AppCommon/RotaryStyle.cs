@@ -44,5 +44,7 @@ namespace Agilent.SA.AppCommon {
         twoPosition,
         DefaultRotaryStyle,
         ListPopup,
+        Detent,
+        ListSelect,
     }
 }

@@ -4,6 +4,7 @@ namespace Agilent.SA.AppCommon {
     public class SoftKey : SoftKeyBase {
         private string _label1;
         private string _label2;
+        private string _label3;
 
         public string LabelText1 {
             get { return _label1; }
@@ -15,8 +16,15 @@ namespace Agilent.SA.AppCommon {
             set { _label2 = value; UpdateLabel(); }
         }
 
+        public string LabelText3 {
+            get { return _label3; }
+            set { _label3 = value; UpdateLabel(); }
+        }
+
         private void UpdateLabel() {
             Text = string.IsNullOrEmpty(_label2) ? _label1 : _label1 + "\n" + _label2;
+            if (!string.IsNullOrEmpty(_label3))
+                Text += "\n" + _label3;
         }
     }
 }

@@ -20,5 +20,10 @@ namespace Agilent.SA.AppCommon {
         VPosSk5,
         VPosSk6,
         VPosSk7,
+        DIV_2,
+        TOP,
+        BOTTOM,
+        MEL_12,
+        MEL_14,
     }
 }

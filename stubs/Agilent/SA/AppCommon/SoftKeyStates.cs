@@ -35,5 +35,6 @@ namespace Agilent.SA.AppCommon {
         Down = KeyDown,
         Current = activeCurrent,
         Check = Checked,
+        LeftState = 268435456,
     }
 }

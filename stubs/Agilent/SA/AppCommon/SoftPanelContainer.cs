@@ -33,6 +33,9 @@ namespace Agilent.SA.AppCommon {
         /// <summary>The data dictionary handed to the panels this manager makes; the host sets it.</summary>
         public IDataDictionary DataDictionary { get; set; }
 
+        /// <summary>The application's own panels (scroll, import and export panels), one a type, made when first asked for.</summary>
+        public AppPanelProvider AppPanelProvider { get; } = new AppPanelProvider();
+
         public ActiveFunctionControl ActiveFunction {
             get { return _activeFunction; }
         }

@@ -23,6 +23,8 @@ namespace Agilent.SA.Application {
         SoftKey SoftKey { get; }
         SoftPanelInfo PanelInfo { get; set; }
         void SetMultilineLabels(params string[] labels);
+        // The key's labels from a resource: prefix + "Label" (lines split at '\n').
+        void SetPropertiesFromResource(string prefix, System.Resources.ResourceManager resources);
         void SetMultilineSupplemental(params string[] lines);
         /// <summary>The key's label lines joined with a space.</summary>
         string Label { get; }

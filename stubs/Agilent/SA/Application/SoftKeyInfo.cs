@@ -51,6 +51,21 @@ namespace Agilent.SA.Application {
         public string SupplementalText { get { return Line(_supplemental, 0); } set { SetLine(_supplemental, 0, value); } }
         public string SupplementalText2 { get { return Line(_supplemental, 1); } set { SetLine(_supplemental, 1, value); } }
 
+        /// <summary>The error a press of the key posts while it is disabled.</summary>
+        public void SetDisabledMessage(int errorNumber, string message) {
+            DisabledErrorNumber = errorNumber;
+            DisabledMessage = message;
+        }
+
+        public int DisabledErrorNumber { get; private set; }
+        public string DisabledMessage { get; private set; }
+
+        public void SetPropertiesFromResource(string prefix, System.Resources.ResourceManager resources) {
+            string label = resources == null ? null : resources.GetString(prefix + "Label");
+            if (label != null)
+                SetMultilineLabels(label.Split('\n'));
+        }
+
         public void SetMultilineLabels(params string[] labels) {
             SetLines(_labels, labels);
             UpdateSoftKeyLabels();

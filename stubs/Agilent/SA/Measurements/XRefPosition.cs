@@ -5,6 +5,9 @@ namespace Agilent.SA.Measurements {
         Center,
         RightEdge,
         Left = LeftEdge,
-        Right = RightEdge
+        Right = RightEdge,
+        LEFT = LeftEdge,
+        CENTER = Center,
+        RIGHT = RightEdge
     }
 }

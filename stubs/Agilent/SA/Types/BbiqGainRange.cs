@@ -4,6 +4,10 @@ namespace Agilent.SA.Types {
         Zero,
         One,
         Two,
-        Three
+        Three,
+        Gain0_dBmVertical,
+        Gain6_dBmVertical,
+        Gain12_dBmVertical,
+        Gain18_dBmVertical,
     }
 }

@@ -176,6 +176,7 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string DisplayLines { get { return ResourceManager.GetString("DisplayLines", Culture); } }
         public static string DisplayTrace { get { return ResourceManager.GetString("DisplayTrace", Culture); } }
         public static string DoneCal { get { return ResourceManager.GetString("DoneCal", Culture); } }
+        public static string DualLoop { get { return ResourceManager.GetString("DualLoop", Culture); } }
         public static string DynamicRange { get { return ResourceManager.GetString("DynamicRange", Culture); } }
         public static string EMIAverage { get { return ResourceManager.GetString("EMIAverage", Culture); } }
         public static string Edit { get { return ResourceManager.GetString("Edit", Culture); } }
@@ -290,6 +291,8 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string LimitMask { get { return ResourceManager.GetString("LimitMask", Culture); } }
         public static string LO { get { return ResourceManager.GetString("LO", Culture); } }
         public static string LogPwrAvgVideoSupp { get { return ResourceManager.GetString("LogPwrAvgVideoSupp", Culture); } }
+        public static string LOMode { get { return ResourceManager.GetString("LOMode", Culture); } }
+        public static string LOModeTitle { get { return ResourceManager.GetString("LOModeTitle", Culture); } }
         public static string LXIAlarmTriggerTitle { get { return ResourceManager.GetString("LXIAlarmTriggerTitle", Culture); } }
         public static string LXILanTriggerTitle { get { return ResourceManager.GetString("LXILanTriggerTitle", Culture); } }
         public static string LXITrigger { get { return ResourceManager.GetString("LXITrigger", Culture); } }
@@ -444,6 +447,7 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string Operand { get { return ResourceManager.GetString("Operand", Culture); } }
         public static string OperandTitle { get { return ResourceManager.GetString("OperandTitle", Culture); } }
         public static string OperandsTitle { get { return ResourceManager.GetString("OperandsTitle", Culture); } }
+        public static string Pause { get { return ResourceManager.GetString("Pause", Culture); } }
         public static string PeakSearch { get { return ResourceManager.GetString("PeakSearch", Culture); } }
         public static string PhaseError { get { return ResourceManager.GetString("PhaseError", Culture); } }
         public static string PM { get { return ResourceManager.GetString("PM", Culture); } }
@@ -510,6 +514,7 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string RelStart { get { return ResourceManager.GetString("RelStart", Culture); } }
         public static string RelStop { get { return ResourceManager.GetString("RelStop", Culture); } }
         public static string Repeat { get { return ResourceManager.GetString("Repeat", Culture); } }
+        public static string Resume { get { return ResourceManager.GetString("Resume", Culture); } }
         public static string RFBurst { get { return ResourceManager.GetString("RFBurst", Culture); } }
         public static string RFBurstSetupTitle { get { return ResourceManager.GetString("RFBurstSetupTitle", Culture); } }
         public static string RfEnvelope { get { return ResourceManager.GetString("RfEnvelope", Culture); } }
@@ -542,6 +547,7 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string ScrollUp { get { return ResourceManager.GetString("ScrollUp", Culture); } }
         public static string SelectOffset { get { return ResourceManager.GetString("SelectOffset", Culture); } }
         public static string SelectOffsetTitle { get { return ResourceManager.GetString("SelectOffsetTitle", Culture); } }
+        public static string SingleLoop { get { return ResourceManager.GetString("SingleLoop", Culture); } }
         public static string SlotPower { get { return ResourceManager.GetString("SlotPower", Culture); } }
         public static string SNSAuto { get { return ResourceManager.GetString("SNSAuto", Culture); } }
         public static string SameAsNextPeakCriteria { get { return ResourceManager.GetString("SameAsNextPeakCriteria", Culture); } }

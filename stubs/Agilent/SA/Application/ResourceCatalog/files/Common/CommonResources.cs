@@ -61,6 +61,7 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Common {
         public static string RestoreModeDefaults_message { get { return ResourceManager.GetString("RestoreModeDefaults_message", Culture); } }
         public static string SoftkeyDisabledBaseBandIfMode { get { return ResourceManager.GetString("SoftkeyDisabledBaseBandIfMode", Culture); } }
         public static string SoftkeyOptionNotAvailable { get { return ResourceManager.GetString("SoftkeyOptionNotAvailable", Culture); } }
+        public static string SoftkeyTurnedOff { get { return ResourceManager.GetString("SoftkeyTurnedOff", Culture); } }
         public static string StateIsOffAndCantBeChanged { get { return ResourceManager.GetString("StateIsOffAndCantBeChanged", Culture); } }
         public static string SweepDisabledDuringGateCapture { get { return ResourceManager.GetString("SweepDisabledDuringGateCapture", Culture); } }
         public static string SweepSetupNotAvailableErrMsg { get { return ResourceManager.GetString("SweepSetupNotAvailableErrMsg", Culture); } }

@@ -1,8 +1,6 @@
 // Stand-in for the host's IRelativeAmplitudeParameterArray: relative amplitude settings by index.
-using Agilent.SA.InstInterfaces;
-using Keysight.SA.Data;
 
-namespace Agilent.SA.InstInterfaces {
+namespace Keysight.SA.Data {
     public interface IRelativeAmplitudeParameterArray : IDoubleParameterArray {
         new IRelativeAmplitudeParameter this[int index] { get; }
     }
