@@ -38,6 +38,7 @@ namespace MeasHost {
                 // P4 noise figure, analog demod and IQ
 
                 // P5 cdma2000 and 1xEV-DO
+                { "Agilent.SA.Measurements.PvT1xev.PvTViewContainer", () => new Agilent.SA.Measurements.PvT1xev.PvTMeasurement() },
 
                 // P6 W-CDMA and TD-SCDMA
 
@@ -57,7 +58,7 @@ namespace MeasHost {
         public MeasurementViewContainer Container { get; private set; }
 
         public Session(string containerName) {
-            if (ContainerTypes().All(t => t.Name != containerName))
+            if (ContainerTypes().All(t => Key(t) != containerName))
                 throw new ArgumentException("no view container named " + containerName + "; run with no argument for the list");
             InstrumentServiceProvider.AddService<ISAResourceManagerFactory>(new SAResourceManagerFactory());
             View = new ApplicationView();
@@ -72,7 +73,7 @@ namespace MeasHost {
 
         /// <summary>Shows the view container NAME for a new stand-in measurement, as a measurement is chosen in the application.</summary>
         public void Open(string containerName) {
-            Type type = ContainerTypes().First(t => t.Name == containerName);
+            Type type = ContainerTypes().First(t => Key(t) == containerName);
             Measurement = Measurements[containerName]();
             Container = (MeasurementViewContainer)Activator.CreateInstance(type, Measurement, View);
             View.ShowMeasurementView(Container);
@@ -89,13 +90,18 @@ namespace MeasHost {
 
         /// <summary>The view containers of MeasPresentation that the start can open.</summary>
         public static IEnumerable<string> ContainerNames() {
-            return ContainerTypes().Select(t => t.Name).OrderBy(n => n, StringComparer.Ordinal);
+            return ContainerTypes().Select(Key).OrderBy(n => n, StringComparer.Ordinal);
         }
 
         private static IEnumerable<Type> ContainerTypes() {
             return LoadableTypes()
                 .Where(t => !t.IsAbstract && typeof(MeasurementViewContainer).IsAssignableFrom(t)
-                            && Measurements.ContainsKey(t.Name));
+                            && Measurements.ContainsKey(Key(t)));
+        }
+
+        // A container is named by its class name, or by its full name where parts share a class name (PvTViewContainer).
+        private static string Key(Type t) {
+            return Measurements.ContainsKey(t.FullName) ? t.FullName : t.Name;
         }
 
         // The assembly's WPF classes do not load where WPF does not run (Mono); the others still do.

@@ -19,6 +19,9 @@ namespace Agilent.SA.Measurements {
             foreach (DictionaryEntry e in swept.ParamGroups)
                 ParamGroups[e.Key] = e.Value;
             IDataDictionary d = DataDictionary;
+            // These measurements start free running (the measurement bar names it FreeRun).
+            ((IParameter)d["TriggerSource"]).Value = Agilent.SA.Types.TriggerSource.FreeRun;
+            GpsaParameters.Enum(d, "RadioStd", Agilent.SA.Types.RadioStandard.None);
             GpsaParameters.Int(d, "SelectedMarker", 1, 1, MarkerCount);
             d["MarkerState"] = new BooleanParameterArray("MarkerState", MarkerCount, false);
             d["MarkerXValue"] = new DoubleParameterArray("MarkerXValue", MarkerCount, 0, -1e12, 1e12);
