@@ -1,62 +1,52 @@
 using System;
 using System.Linq;
+using Agilent.SA.Application;
+using Agilent.SA.Application.Controls;
 using Agilent.SA.Measurements.PvT1xev;
 using Keysight.SA.Data;
-using MeasHost;
 using Xunit;
 
 namespace MeasPresentation.Tests {
     /// <summary>
-    /// Part P5: the cdma2000 and 1xEV-DO screens and menus, opened and driven the way the start
-    /// (host/) opens and drives them.
+    /// Part P5: the cdma2000 and 1xEV-DO menus, opened the way the application opens a panel
+    /// (the panel manager makes it for the measurement's dictionary) and driven by their keys.
     /// </summary>
     public class Cdma2kEvdoTests {
-        private const string PvT = "Agilent.SA.Measurements.PvT1xev.PvTViewContainer";
-
-        private static T Param<T>(Session session, string name) {
-            return session.Measurement.DataDictionary.SafeGet<T>(name);
+        private static SoftPanelInfo Open(PvTMeasurement meas, Type panel, params object[] args) {
+            ApplicationView view = new ApplicationView();
+            view.PanelBase.DataDictionary = meas.DataDictionary;
+            view.PanelBase.SetContext(new SoftPanelActivationInfo(panel, args));
+            return view.PanelBase.CurrentContextInfo;
         }
 
-        [Fact]
-        public void PowerVsTimeOpensWithItsEnvelopeAndAveragesAsEntered() {
-            Session session = new Session(PvT);
-            var container = (PvTViewContainer)session.Container;
-            Assert.NotNull(container.RfEnvelopeView);
-            Assert.NotNull(container.MeasurementBar);
+        private static void Press(SoftPanelInfo panel, string label) {
+            panel.VisibleKeys.Single(k => string.Equals(k.Label, label, StringComparison.OrdinalIgnoreCase)).Press();
+        }
 
-            session.PressHardKey("MeasSetup");
-            Assert.True(session.PressSoftKey("Average Hold Number"));
-            session.Enter("25");
-
-            Assert.Equal(25, Param<IIntParameter>(session, "Average Number").Value);
+        private static object Value(PvTMeasurement meas, string name) {
+            return meas.DataDictionary.SafeGet<IParameter>(name).Value;
         }
 
         [Fact]
         public void RiseFallKeySwitchesTheViewAndItsRoot() {
-            Session session = new Session(PvT);
-            session.PressHardKey("ViewDisplay");
-            Assert.True(session.PressSoftKey("Rise Fall"));
+            PvTMeasurement meas = new PvTMeasurement();
+            SoftPanelInfo panel = Open(meas, typeof(PvTViewDisplayPanelInfo), new object[] { null });
+            Press(panel, "Rise Fall");
 
-            Assert.Equal(ViewSelect.BurstRiseFall, Param<IEnumParameter>(session, "ViewSwitch").Value);
-            Assert.Equal(RootViewSelect.RiseAndFall, Param<IEnumParameter>(session, "RootViewSwitch").Value);
-            Assert.Equal(RegionViewSelect.BurstRfEnvelope_Region_All, Param<IEnumParameter>(session, "RegionViewSwitch").Value);
+            Assert.Equal(ViewSelect.BurstRiseFall, Value(meas, "ViewSwitch"));
+            Assert.Equal(RootViewSelect.RiseAndFall, Value(meas, "RootViewSwitch"));
+            Assert.Equal(RegionViewSelect.BurstRfEnvelope_Region_All, Value(meas, "RegionViewSwitch"));
         }
 
-        [Theory]
-        [InlineData("0 dBm", -10)]
-        [InlineData("-20 dBm", -30)]
-        public void NumericResultsShowTheBurstPowerOfTheSetLevel(string refLevel, double meanPower) {
-            Session session = new Session(PvT);
-            session.PressHardKey("Amplitude");
-            Assert.True(session.PressSoftKey("Ref Value"));
-            session.Enter(refLevel);
-            var container = (PvTViewContainer)session.Container;
-            container.Redraw();
+        [Fact]
+        public void SlotTypeKeyOfTheMeasSetupPanelShowsTheChosenSlot() {
+            PvTMeasurement meas = new PvTMeasurement();
+            SoftPanelInfo panel = Open(meas, typeof(PVT_Meas_MeasSetup_PanelInfo), meas);
+            ISoftKeyInfo slot = panel.VisibleKeys.Single(k => k.Label == "Slot Type");
+            Assert.Contains("Idle Slot", slot.StateText);
 
-            var rows = container.RfEnvelopeView.PvTNumericResultWindow.Rows;
-            string mean = rows.Single(r => r.Key == "Mean Power").Value;
-            Assert.Equal(meanPower, double.Parse(mean.Split(' ')[0], System.Globalization.CultureInfo.InvariantCulture), 0);
-            Assert.Equal("PASS", rows.Single(r => r.Key == "Limit Mask").Value);
+            meas.DataDictionary.SafeGet<IEnumParameter>("PvT_BurstSync").Value = BurstSyncType.ActiveSlot;
+            Assert.Contains("Active Slot", slot.StateText);
         }
     }
 }

@@ -56,8 +56,13 @@ namespace Agilent.SA.AppCommon {
         normal,
         oneState,
         verticalButton,
-        BranchWithNextLineReadback,
         BranchNextLineReadbackAndPrevLineReadback,
         BranchWithEnableAndReadback,
+        BranchWithNextLineReadback,
+        Complete,
+        Indirect,
+        Regular,
+        Universal,
+        Branch,
     }
 }

@@ -42,9 +42,13 @@ namespace Agilent.SA.AppCommon {
         ValueOn,
         WindowsCheckbox,
         twoPosition,
+        AutoOneOfNBranch,
         DefaultRotaryStyle,
         ListPopup,
+        Universal,
         Detent,
         ListSelect,
+        OnOffToggle,
+        OneButtonOnly,
     }
 }

@@ -31,10 +31,12 @@ namespace Agilent.SA.AppCommon {
         normal = 33554432,
         Inactive = 67108864,
         Invisible = 134217728,
+        Available = 268435456,
+        LeftState = 536870912,
+        NOT_SELECTED = 268435456,
         Held = Pressed,
         Down = KeyDown,
         Current = activeCurrent,
         Check = Checked,
-        LeftState = 268435456,
     }
 }

@@ -5,18 +5,18 @@ namespace Agilent.SA.Application {
         public static class SoftpanelKeys {
             public const string Auto = "Auto";
             public const string AvgType = "AverageType";
+            public const string IfGain = "IfGain";
             public const string ColorAdjust = "ColorAdjust";
             public const string ColorAdjustBottomHue = "ColorAdjustBottomHue";
             public const string ColorAdjustRefHue = "ColorAdjustRefHue";
             public const string Off = "Off";
-            public const string IfGain = "IfGain";
             public const string On = "On";
             public const string Position = "Position";
         }
 
-        /// <summary>The English text of a message (the catalog here holds only English).</summary>
+        /// <summary>The English text of a message (the catalogs here hold English only).</summary>
         public static string GetEnglishMessage(string message) {
-            return GetMessage(message);
+            return message;
         }
 
         /// <summary>The label of a SoftpanelKeys key; a message text from a catalog comes back as given.</summary>
@@ -27,5 +27,6 @@ namespace Agilent.SA.Application {
             string label = ResourceCatalog.SoftpanelResources.ResourceManager.GetString(message, ResourceCatalog.SoftpanelResources.Culture);
             return label ?? message;
         }
+
     }
 }

@@ -9,5 +9,10 @@ namespace Agilent.SA.Application {
             if (args != null && args.Length > 1 && args[1] is int)
                 HelpContext = (int)args[1];
         }
+        public BlankPanelInfo(string title, int helpContext) : base(null) {
+            Name = "BlankPanelInfo";
+            Title = title;
+            HelpContext = helpContext;
+        }
     }
 }

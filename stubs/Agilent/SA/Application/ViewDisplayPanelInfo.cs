@@ -10,6 +10,11 @@ namespace Agilent.SA.Application {
             Title = "View/Display";
             _measView = args != null && args.Length > 0 ? args[0] as MeasurementViewContainer : null;
             Display = AddBranchKey(BranchStyle.Normal, "Display");
+            InitializePanel();
+        }
+
+        /// <summary>Adds the measurement's own keys beside Display; called at the end of construction.</summary>
+        protected virtual void InitializePanel() {
         }
 
         /// <summary>The view container that opened the panel (its first argument), or null.</summary>
@@ -17,5 +22,8 @@ namespace Agilent.SA.Application {
 
         /// <summary>The branch key to the Display panel; the measurement sets where it leads.</summary>
         protected IBranchSoftKeyInfo Display { get; private set; }
+
+        /// <summary>The Display branch key, by its field name.</summary>
+        protected IBranchSoftKeyInfo _display { get { return Display; } }
     }
 }

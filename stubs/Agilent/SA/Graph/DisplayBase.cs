@@ -11,7 +11,7 @@ namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public class DisplayBase : Control {
         private readonly GraphTraceList _traces = new GraphTraceList();
-        private readonly GraphMarkerList _markers = new GraphMarkerList();
+        private readonly List<GraphMarker> _markers = new List<GraphMarker>();
         private readonly GraphThemes _themes = new GraphThemes();
         private readonly Graticule _graticule;
         private static readonly Color[] TraceColors = { Color.Yellow, Color.Cyan, Color.Magenta, Color.LimeGreen, Color.RoyalBlue, Color.Orange };
@@ -55,7 +55,7 @@ namespace Agilent.SA.Graph {
             get { return _traces; }
         }
 
-        public GraphMarkerList Markers {
+        public List<GraphMarker> Markers {
             get { return _markers; }
         }
 
@@ -147,6 +147,10 @@ namespace Agilent.SA.Graph {
                 BeginInvoke((MethodInvoker)Invalidate);
         }
 
+        protected virtual bool IsMarkerShown(GraphMarker marker) {
+            return true;
+        }
+
         protected virtual bool IsTraceShown(int index) {
             return _traces[index].Visible;
         }
@@ -186,7 +190,7 @@ namespace Agilent.SA.Graph {
             }
             using (Brush b = new SolidBrush(_themes.TextColor)) {
                 foreach (GraphMarker m in _markers) {
-                    if (!m.Visible)
+                    if (!IsMarkerShown(m))
                         continue;
                     float x = XToPixel(m.X, r), y = YToPixel(m.Y, r);
                     g.FillPolygon(b, new[] { new PointF(x, y), new PointF(x - 4, y - 8), new PointF(x + 4, y - 8) });

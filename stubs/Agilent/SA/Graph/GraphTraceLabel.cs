@@ -1,4 +1,4 @@
-// Stand-in for the host's graph trace label: the legend name of a trace and whether it is shown.
+// Stand-in for the host's label of a graph trace: a name shown beside the trace.
 namespace Agilent.SA.Graph {
     public class GraphTraceLabel {
         public string Name { get; set; }

@@ -1,12 +1,11 @@
-// Stand-in for the host graph's trace collection: the traces of a display, in order.
+// Stand-in for the host's trace collection of a graph: the traces by index.
 using System.Collections.Generic;
 
 namespace Agilent.SA.Graph {
     public class GraphTraceList : List<GraphTrace> {
-        /// <summary>Drops every trace's data; the next update fills it again.</summary>
+        /// <summary>Drops every trace's points.</summary>
         public void ReleaseResources() {
-            foreach (GraphTrace t in this)
-                t.Data = null;
+            foreach (GraphTrace t in this) t.ReleaseResources();
         }
     }
 }

@@ -1,6 +1,8 @@
-// Stand-in for the host's 1xEV-DO power vs time graph (PvTFallGraph): the time-domain envelope graph with its traces (envelope, holds, mask, threshold) and markers.
+// Stand-in for the host's PvTFallGraph: the falling edge graph of power vs time; draws as the draw engine graph does.
 namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
-    public class PvTFallGraph : PvTGraphBase {
+    public class PvTFallGraph : Xsa.Presentation.DrawEngineBase.DrawEngineGraph {
+        public PvTFallGraph() : base(5) {
+        }
     }
 }

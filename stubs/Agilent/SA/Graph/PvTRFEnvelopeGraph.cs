@@ -1,6 +1,8 @@
-// Stand-in for the host's 1xEV-DO power vs time graph (PvTRFEnvelopeGraph): the time-domain envelope graph with its traces (envelope, holds, mask, threshold) and markers.
+// Stand-in for the host's PvTRFEnvelopeGraph: the RF envelope graph of power vs time: the burst's traces, limit masks and markers across the set time span; draws as the draw engine graph does.
 namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
-    public class PvTRFEnvelopeGraph : PvTGraphBase {
+    public class PvTRFEnvelopeGraph : Xsa.Presentation.DrawEngineBase.DrawEngineGraph {
+        public PvTRFEnvelopeGraph() : base(5) {
+        }
     }
 }

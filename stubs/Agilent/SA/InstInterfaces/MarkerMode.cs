@@ -12,10 +12,16 @@ namespace Agilent.SA.InstInterfaces {
         REFERENCE = Reference,
         DELTA = Delta,
         DeltaMarker = Delta,
-        off,
-        NonDelta,
-        ActiveMarker,
-        NONE,
-        NORMAL,
+        // The graph's drawing kinds of a marker.
+        Discrete,
+        DeltaV3,
+        Mkr,
+        DeltaPolar,
+        NormalPolar,
+        Polar,
+        PolarDelta,
+        PolarMkr,
+        NoMarker,
+        TraceData,
     }
 }

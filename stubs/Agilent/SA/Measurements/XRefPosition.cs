@@ -6,8 +6,8 @@ namespace Agilent.SA.Measurements {
         RightEdge,
         Left = LeftEdge,
         Right = RightEdge,
-        LEFT = LeftEdge,
-        CENTER = Center,
-        RIGHT = RightEdge
+        LEFT,
+        CENTER,
+        RIGHT,
     }
 }

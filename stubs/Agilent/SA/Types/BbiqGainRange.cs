@@ -5,9 +5,9 @@ namespace Agilent.SA.Types {
         One,
         Two,
         Three,
-        Gain0_dBmVertical,
-        Gain6_dBmVertical,
-        Gain12_dBmVertical,
-        Gain18_dBmVertical,
+        Gain0_dBmVertical = Zero,
+        Gain6_dBmVertical = One,
+        Gain12_dBmVertical = Two,
+        Gain18_dBmVertical = Three,
     }
 }

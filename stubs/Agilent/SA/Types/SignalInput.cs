@@ -8,7 +8,7 @@ namespace Agilent.SA.Types {
         Aux,
         Auxiliary,
         RF,
-        ExternalMixer,
         DigitalIf,
+        ExternalMixer = ExtMixer,
     }
 }

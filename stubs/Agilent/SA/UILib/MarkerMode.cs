@@ -4,11 +4,6 @@ namespace Agilent.SA.UILib {
         Off,
         Normal,
         Ref,
-        Span,
-        off,
-        NonDelta,
-        ActiveMarker,
-        NONE,
-        NORMAL,
+        Span
     }
 }

@@ -2,6 +2,7 @@
 namespace Xsa.Presentation.DrawEngineBase {
     public enum RefreshType {
         DrawAfterBkgd,
+        Overlay,
         AllCachesandPlots,
         PlotsOnly,
         Both,

@@ -8,6 +8,12 @@ namespace Agilent.SA.Application.Controls {
         public Stream DockLayoutStream { get; set; }
         public bool EnableContextMenu { get; set; }
 
+        public void SetDockLabel(System.Windows.Forms.Control control, string label) {
+        }
+
+        public void SetEnableDocking(System.Windows.Forms.Control control, bool enable) {
+        }
+
         public void BeginInit() {
         }
 
@@ -15,8 +21,6 @@ namespace Agilent.SA.Application.Controls {
         }
 
         // Docking settings of a window: kept, the layout is ResultsView's.
-        public void SetEnableDocking(System.Windows.Forms.Control window, bool enable) { }
-        public void SetDockLabel(System.Windows.Forms.Control window, string label) { }
         public void SetDockIcon(System.Windows.Forms.Control window, int icon) { }
         public void SetFloatOnly(System.Windows.Forms.Control window, bool floatOnly) { }
         public void SetAutoHideOnLoad(System.Windows.Forms.Control window, bool autoHide) { }

@@ -32,6 +32,10 @@ namespace Agilent.SA.Application.Controls {
         private MeasurementBar _measurementBar;
         private bool _active;
 
+        /// <summary>The designer's container: no measurement, no view.</summary>
+        public MeasurementViewContainer() : this(null, null) {
+        }
+
         public MeasurementViewContainer(IMeasurement meas, IApplicationView parentView) {
             _parentView = parentView;
             Measurement = meas;
@@ -57,8 +61,20 @@ namespace Agilent.SA.Application.Controls {
         /// <summary>The view shown first and after a mode preset.</summary>
         public ResultsView DefaultView { get; set; }
 
+        /// <summary>Set by a container whose views are built while it runs.</summary>
+        protected bool IsDynamic { get; set; }
+
         public IDataDictionary DataDictionary {
             get { return _dataDictionary; }
+        }
+
+
+
+        /// <summary>Whether the soft panels follow the active window on their own (kept).</summary>
+        public bool SoftPanelAutoControl { get; private set; }
+
+        public void SetSoftPanelAutoControl(bool state) {
+            SoftPanelAutoControl = state;
         }
 
         public IApplicationView ParentView {
@@ -159,6 +175,15 @@ namespace Agilent.SA.Application.Controls {
         protected void AddLayout(string layoutName, LayoutType layoutType, List<Control> results) {
             UseSplitterLayout();
             _resultsView.AddLayout(layoutName, layoutType, results);
+        }
+
+        protected bool FindLayout(string layoutName) {
+            UseSplitterLayout();
+            return _resultsView.FindLayout(layoutName);
+        }
+
+        protected void ActiveLayout(string layoutName) {
+            ActiveLayout(layoutName, 0);
         }
 
         protected void ActiveLayout(string layoutName, int activeWindow) {
@@ -295,24 +320,29 @@ namespace Agilent.SA.Application.Controls {
         protected virtual void ProcessViewDisplayKey() { }
         protected virtual void ProcessInputOutputKey() { }
         protected virtual void ProcessSourceKey() { }
+        protected virtual void ProcessZoomKey() { }
         protected virtual void ProcessNextWindowKey() {
             if (_activeView != null)
                 _activeView.NextWindow();
         }
         protected virtual void ProcessSplitScreenKey() { }
-        protected virtual void ProcessZoomKey() { }
-        // A digit key typed while an active function is shown.
-        protected virtual void ProcessNumericKeys(System.Windows.Forms.Keys keyData) { }
-        // Any other front panel key.
-        protected virtual void ProcessKeys(System.Windows.Forms.Keys keyData) { }
-
-        /// <summary>Whether the screen annotation is shown.</summary>
-        public virtual bool ScreenAnnotationVisible { get; set; } = true;
         protected virtual void ProcessEnterKey() { }
         protected virtual void ProcessReturnKey() {
             if (PanelBase != null)
                 PanelBase.Previous();
         }
+        protected virtual void ProcessModeSetupKey() { }
+        protected virtual void ProcessAutoCoupleKey() { }
+        protected virtual void ProcessUpKey() { }
+        protected virtual void ProcessDownKey() { }
+        protected virtual void ProcessLeftKey() { }
+        protected virtual void ProcessRightKey() { }
+        protected virtual void ProcessBackSpaceKey() { }
+        // A digit key typed while an active function is shown.
+        protected virtual void ProcessNumericKeys(System.Windows.Forms.Keys keyData) { }
+        // The knob turned by rpgCount clicks, or the mouse wheel over the view.
+        public virtual void DoRpg(int rpgCount) { }
+        public virtual void DoMouseWheel(System.Windows.Forms.MouseEventArgs e) { }
         #endregion
     }
 }

@@ -25,6 +25,14 @@ namespace Agilent.SA.Application.Controls {
             Dock = DockStyle.Fill;
         }
 
+        protected string _viewName;
+
+        /// <summary>The name the container knows this view by.</summary>
+        public string ViewName {
+            get { return _viewName; }
+            set { _viewName = value; }
+        }
+
         /// <summary>The view's event connections, handed on to its result controls.</summary>
         public EventConnectionManager EventConnectionManager { get; } = new EventConnectionManager();
 

@@ -1,8 +1,34 @@
-// Stand-in for the host draw engine's NumberType: a graph setting that the designer code sets; the plain drawing here keeps it.
+// Stand-in for the host's NumberType enum: how axis numbers are written.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum NumberType {
-        Floating, RealNumber,
-        Sci,
+        Auto,
+        General,
+        Int,
+        Linear,
+        Numeric,
+        Floating,
+        RealNumber,
+        AUTO,
+        AutoRange,
+        DEFAULT,
+        Default,
+        Engineering,
+        Float,
+        GENERIC,
+        GeneralNumeric,
         Normal,
+        NumberTypeScientific,
+        NumberType_Float,
+        Scientific,
+        Set,
+        TRACE_VALUE,
+        Unit,
+        Decimal,
+        ENG,
+        Manualy,
+        Number,
+        Real,
+        SINGLE,
+        Sci,
     }
 }

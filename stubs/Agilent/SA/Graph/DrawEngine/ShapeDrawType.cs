@@ -1,8 +1,34 @@
-// Stand-in for the host draw engine's ShapeDrawType: a graph setting that the designer code sets; the plain drawing here keeps it.
+// Stand-in for the host's ShapeDrawType enum: the shape drawn at a point.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum ShapeDrawType {
-        NoShape, Solid,
-        ShpFilledCircle,
+        Circle,
+        DrawShapeCircle,
+        NoShape,
+        Rectangle,
+        SH,
+        Square,
+        Solid,
+        Auto,
+        Cross,
+        DEFAULT,
+        DIAMOND,
+        Default,
+        HealthBarRGB,
+        NORMAL,
         None,
+        Point,
+        RECTANGLE,
+        RECT_SOLID,
+        Rect,
+        ShapeDrawType_FilledCircle,
+        ShapeNone,
+        Shapes,
+        DiamondShape,
+        NONE,
+        NonFill,
+        Normal,
+        Shape,
+        ShapeBox,
+        ShpFilledCircle,
     }
 }

@@ -1,7 +1,22 @@
-// Stand-in for the host draw engine's XCoordType: a graph setting that the designer code sets; the plain drawing here keeps it.
+// Stand-in for the host's XCoordType enum: what the x axis coordinates are.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum XCoordType {
+        Frequency,
+        ID,
         Linear,
+        CoordAbsolute,
+        LINEAR,
+        Lin,
+        Normal,
+        RealData,
+        UInt2,
+        User,
+        XCoordType_Linear,
+        LinearAxis,
+        MinMax,
+        OneZero,
+        Rectangular,
+        STANDARD,
         BLeft,
     }
 }

@@ -1,7 +1,24 @@
-// Stand-in for the host draw engine's YCoordType: a graph setting that the designer code sets; the plain drawing here keeps it.
+// Stand-in for the host's YCoordType enum: what the y axis coordinates are.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum YCoordType {
+        Absolute,
         Linear,
+        CoordUnits,
+        Default,
+        Float,
+        Generic,
+        LINEAR,
+        LOG,
+        Lin,
+        LinearLeft,
+        Normal,
+        Proportional,
+        Volt,
+        YCoordType_Linear,
+        Dbm,
+        Grids,
+        LinearAxis,
+        STANDARD,
         BLeft,
     }
 }

@@ -21,6 +21,7 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Common {
 
         public static string AntennaModeMeasurementRestricted { get { return ResourceManager.GetString("AntennaModeMeasurementRestricted", Culture); } }
         public static string Attenuator { get { return ResourceManager.GetString("Attenuator", Culture); } }
+        public static string AveragingIsNotAvailable { get { return ResourceManager.GetString("AveragingIsNotAvailable", Culture); } }
         public static string CanNotUseSignalTrackInManualMode { get { return ResourceManager.GetString("CanNotUseSignalTrackInManualMode", Culture); } }
         public static string ChangeNotAllowedInTheCurrentState { get { return ResourceManager.GetString("ChangeNotAllowedInTheCurrentState", Culture); } }
         public static string CoupledMarkersAreOn { get { return ResourceManager.GetString("CoupledMarkersAreOn", Culture); } }
