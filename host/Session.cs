@@ -193,5 +193,10 @@ namespace MeasHost {
             if (active != null)
                 output.WriteLine("active: " + active.Label + " = " + active.StateText);
         }
+
+        // A container is named by its class name, or by its full name where parts share a class name (PvTViewContainer).
+        private static string Key(Type t) {
+            return Measurements.ContainsKey(t.FullName) ? t.FullName : t.Name;
+        }
     }
 }

@@ -116,5 +116,7 @@ namespace Agilent.SA.AppCommon {
         BinaryData,
         OnOff,
         Multiline2InfoLine,
+        BinaryOnOff,
+        BinaryEntryKey,
     }
 }

@@ -52,5 +52,9 @@ namespace Agilent.SA.AppCommon {
         OnState,
         StaticEnabled,
         Tablet,
+        Held = Pressed,
+        Down = KeyDown,
+        Current = activeCurrent,
+        Check = Checked,
     }
 }

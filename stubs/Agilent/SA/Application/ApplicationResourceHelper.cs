@@ -3,6 +3,9 @@ namespace Agilent.SA.Application {
     public static class ApplicationResourceHelper {
         /// <summary>Key names of soft-key labels held in SoftpanelResources.</summary>
         public static class SoftpanelKeys {
+            public const string Auto = "Auto";
+            public const string AvgType = "AverageType";
+            public const string IfGain = "IfGain";
             public const string ColorAdjust = "ColorAdjust";
             public const string Infinity = "Infinity";
             public const string ColorAdjustBottomHue = "ColorAdjustBottomHue";

@@ -14,6 +14,13 @@ namespace Agilent.SA.Measurements {
             Mkr = Normal,
             TraceData,
             Reference,
+            Fixed,
+            Absolute,
+            Relative,
+            Span,
+            NORMAL,
+            REF,
+            FIX,
         }
     }
 }

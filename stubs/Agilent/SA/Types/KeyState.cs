@@ -17,5 +17,6 @@ namespace Agilent.SA.Types {
         RF_MeasurementCorrection,
         Source,
         Hidden,
+        Hide,
     }
 }

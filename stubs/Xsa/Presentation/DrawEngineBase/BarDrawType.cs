@@ -3,5 +3,6 @@ namespace Xsa.Presentation.DrawEngineBase {
     public enum BarDrawType {
         LINE_BAR,
         BarNone,
+        Blob,
     }
 }

@@ -3,5 +3,6 @@ namespace Xsa.Presentation.DrawEngineBase {
     public enum BorderType {
         NONEBORDER,
         None,
+        none,
     }
 }

@@ -3,5 +3,6 @@ namespace Xsa.Presentation.DrawEngineBase {
     public enum DrawLimitType {
         DRL_NONE,
         LimitOff,
+        off,
     }
 }

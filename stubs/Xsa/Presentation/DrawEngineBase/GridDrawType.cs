@@ -3,5 +3,6 @@ namespace Xsa.Presentation.DrawEngineBase {
     public enum GridDrawType {
         GRIDLINE_SOLID,
         Dot_line,
+        solid,
     }
 }

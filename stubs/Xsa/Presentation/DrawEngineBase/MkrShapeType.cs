@@ -3,5 +3,6 @@ namespace Xsa.Presentation.DrawEngineBase {
     public enum MkrShapeType {
         MAS_BOX,
         FlagShapeInverted,
+        Dot,
     }
 }

@@ -3,5 +3,6 @@ namespace Xsa.Presentation.DrawEngineBase {
     public enum NumberType {
         NUMBER_INT,
         Auto,
+        Sci,
     }
 }

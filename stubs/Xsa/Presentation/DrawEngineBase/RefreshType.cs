@@ -7,5 +7,11 @@ namespace Xsa.Presentation.DrawEngineBase {
         Immediate,
         Normal,
         TraceCurrent,
+        AllCachesandPlots,
+        PlotsOnly,
+        Both,
+        Static,
+        UPDATE_DATA,
+        UPDATE_LAYOUT_AND_DATA,
     }
 }

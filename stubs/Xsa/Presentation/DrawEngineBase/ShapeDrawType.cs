@@ -3,5 +3,6 @@ namespace Xsa.Presentation.DrawEngineBase {
     public enum ShapeDrawType {
         SHP_BOX,
         ShapeFill,
+        ShpFilledCircle,
     }
 }

@@ -3,5 +3,6 @@ namespace Xsa.Presentation.DrawEngineBase {
     public enum StateType {
         STE_BOX,
         SquareState,
+        ShpFilledCircle,
     }
 }

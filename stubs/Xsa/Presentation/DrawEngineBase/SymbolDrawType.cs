@@ -3,5 +3,6 @@ namespace Xsa.Presentation.DrawEngineBase {
     public enum SymbolDrawType {
         SYM_CIRCLE,
         SymbolNone,
+        Center,
     }
 }

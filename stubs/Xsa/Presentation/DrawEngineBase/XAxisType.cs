@@ -3,5 +3,6 @@ namespace Xsa.Presentation.DrawEngineBase {
     public enum XAxisType {
         XAT_DIFF,
         AutoXAxis,
+        off,
     }
 }

@@ -3,5 +3,6 @@ namespace Xsa.Presentation.DrawEngineBase {
     public enum XCoordType {
         XCT_REALVAL,
         linear,
+        BLeft,
     }
 }

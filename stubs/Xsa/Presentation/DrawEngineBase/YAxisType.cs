@@ -3,5 +3,6 @@ namespace Xsa.Presentation.DrawEngineBase {
     public enum YAxisType {
         YAT_DIFF,
         AutoYAxis,
+        off,
     }
 }

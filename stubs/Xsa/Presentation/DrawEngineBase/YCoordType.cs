@@ -3,5 +3,6 @@ namespace Xsa.Presentation.DrawEngineBase {
     public enum YCoordType {
         YCT_ARS,
         linear,
+        BLeft,
     }
 }

@@ -35,6 +35,9 @@ namespace Agilent.SA.Application.Controls {
             set { _viewName = value; }
         }
 
+        /// <summary>The view's event connections, handed on to its result controls.</summary>
+        public EventConnectionManager EventConnectionManager { get; } = new EventConnectionManager();
+
         public string ActiveLayoutName {
             get { return _activeLayoutName; }
         }

@@ -35,5 +35,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Semi,
         Minor,
         Dot_line,
+        solid,
     }
 }

@@ -12,5 +12,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         Immediate,
         Normal,
         TraceCurrent,
+        AllCachesandPlots,
+        PlotsOnly,
+        Both,
+        Static,
+        UPDATE_DATA,
+        UPDATE_LAYOUT_AND_DATA,
     }
 }

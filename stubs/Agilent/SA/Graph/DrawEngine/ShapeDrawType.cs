@@ -31,5 +31,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         ShapeBox,
         Disk,
         ShapeFill,
+        ShpFilledCircle,
     }
 }

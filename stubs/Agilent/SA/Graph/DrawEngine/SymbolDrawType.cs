@@ -42,5 +42,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Universal,
         Full,
         SymbolNone,
+        Center,
     }
 }

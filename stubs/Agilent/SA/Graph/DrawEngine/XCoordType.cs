@@ -19,5 +19,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         STANDARD,
         Log,
         linear,
+        BLeft,
     }
 }

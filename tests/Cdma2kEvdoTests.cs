@@ -1,0 +1,52 @@
+using System;
+using System.Linq;
+using Agilent.SA.Application;
+using Agilent.SA.Application.Controls;
+using Agilent.SA.Measurements.PvT1xev;
+using Keysight.SA.Data;
+using Xunit;
+
+namespace MeasPresentation.Tests {
+    /// <summary>
+    /// Part P5: the cdma2000 and 1xEV-DO menus, opened the way the application opens a panel
+    /// (the panel manager makes it for the measurement's dictionary) and driven by their keys.
+    /// </summary>
+    public class Cdma2kEvdoTests {
+        private static SoftPanelInfo Open(PvTMeasurement meas, Type panel, params object[] args) {
+            ApplicationView view = new ApplicationView();
+            view.PanelBase.DataDictionary = meas.DataDictionary;
+            view.PanelBase.SetContext(new SoftPanelActivationInfo(panel, args));
+            return view.PanelBase.CurrentContextInfo;
+        }
+
+        private static void Press(SoftPanelInfo panel, string label) {
+            panel.VisibleKeys.Single(k => string.Equals(k.Label, label, StringComparison.OrdinalIgnoreCase)).Press();
+        }
+
+        private static object Value(PvTMeasurement meas, string name) {
+            return meas.DataDictionary.SafeGet<IParameter>(name).Value;
+        }
+
+        [Fact]
+        public void RiseFallKeySwitchesTheViewAndItsRoot() {
+            PvTMeasurement meas = new PvTMeasurement();
+            SoftPanelInfo panel = Open(meas, typeof(PvTViewDisplayPanelInfo), new object[] { null });
+            Press(panel, "Rise Fall");
+
+            Assert.Equal(ViewSelect.BurstRiseFall, Value(meas, "ViewSwitch"));
+            Assert.Equal(RootViewSelect.RiseAndFall, Value(meas, "RootViewSwitch"));
+            Assert.Equal(RegionViewSelect.BurstRfEnvelope_Region_All, Value(meas, "RegionViewSwitch"));
+        }
+
+        [Fact]
+        public void SlotTypeKeyOfTheMeasSetupPanelShowsTheChosenSlot() {
+            PvTMeasurement meas = new PvTMeasurement();
+            SoftPanelInfo panel = Open(meas, typeof(PVT_Meas_MeasSetup_PanelInfo), meas);
+            ISoftKeyInfo slot = panel.VisibleKeys.Single(k => k.Label == "Slot Type");
+            Assert.Contains("Idle Slot", slot.StateText);
+
+            meas.DataDictionary.SafeGet<IEnumParameter>("PvT_BurstSync").Value = BurstSyncType.ActiveSlot;
+            Assert.Contains("Active Slot", slot.StateText);
+        }
+    }
+}
