@@ -55,7 +55,13 @@ namespace Agilent.SA.AppCommon {
         TypicalStyle,
         ValueChangesOnActivation,
         ValueEditor,
+        Action,
         AdvancedActiveFunctionStyle,
+        CombinedNumericState,
+        HoldNumberAutoRight,
+        HoldNumberLeftAutoRight,
+        Universal,
+        NumberFollowsButton,
         Continue,
         OneButtonOnly,
     }

@@ -56,9 +56,13 @@ namespace Agilent.SA.AppCommon {
         normal,
         oneState,
         verticalButton,
-        Branch,
         BranchNextLineReadbackAndPrevLineReadback,
         BranchWithEnableAndReadback,
         BranchWithNextLineReadback,
+        Complete,
+        Indirect,
+        Regular,
+        Universal,
+        Branch,
     }
 }

@@ -37,8 +37,10 @@ namespace Agilent.SA.AppCommon {
         UpArrow,
         ValueChangesOnActivation,
         enumeric,
+        OneOfNBranch,
         OneOfNBranchWithReadback,
         OneOfNBranchWithoutHeaderOnNextLineAndReadback,
+        Regular,
         OneOfTwoW_n,
     }
 }

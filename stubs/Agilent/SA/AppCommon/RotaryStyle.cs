@@ -42,11 +42,13 @@ namespace Agilent.SA.AppCommon {
         ValueOn,
         WindowsCheckbox,
         twoPosition,
+        AutoOneOfNBranch,
         DefaultRotaryStyle,
         ListPopup,
-        OnOffToggle,
-        OneButtonOnly,
+        Universal,
         Detent,
         ListSelect,
+        OnOffToggle,
+        OneButtonOnly,
     }
 }

@@ -31,7 +31,8 @@ namespace Agilent.SA.AppCommon {
         normal = 33554432,
         Inactive = 67108864,
         Invisible = 134217728,
-        NOT_SELECTED = 268435456,
+        Available = 268435456,
         LeftState = 536870912,
+        NOT_SELECTED = 1073741824
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the host's graph marker: a labelled point drawn on the display.
+// Stand-in for the host's graph marker: a labelled point drawn on the display, on a trace, with its kind and reference.
 using Agilent.SA.InstInterfaces;
 
 namespace Agilent.SA.Graph {
@@ -6,16 +6,15 @@ namespace Agilent.SA.Graph {
         public string Label;
         public double X;
         public double Y;
-        /// <summary>Off markers are not drawn.</summary>
-        public MarkerMode Mode = MarkerMode.Normal;
-        /// <summary>The marker a delta or referenced marker is relative to.</summary>
-        public int RefNumber;
-        /// <summary>The trace the marker sits on.</summary>
+        /// <summary>The trace point it stands on (with TraceData).</summary>
+        public int XIndex;
         public GraphTrace TraceData;
-
-        /// <summary>The index of the trace point at X.</summary>
-        public int XIndex {
-            get { return TraceData == null ? 0 : TraceData.IndexOf(X); }
-        }
+        /// <summary>The marker (from 1) a delta marker is taken from.</summary>
+        public int RefNumber;
+        public MarkerMode Mode;
+        public bool WidthVisible;
+        public bool Visible = true;
+        public double Width;
+        public bool WingFullHeight;
     }
 }

@@ -1,4 +1,5 @@
 // Stand-in for the host's graph trace: one line of y values drawn across the display's x range.
+using System.Collections.Generic;
 using System.Drawing;
 using Agilent.Common.MemoryManager;
 
@@ -7,38 +8,62 @@ namespace Agilent.SA.Graph {
         public double[] Data;
         public bool Visible = true;
         public Color CurrentColor = Color.Yellow;
-        /// <summary>The x of the first point and the x step between points, as the last Update gave them.</summary>
-        public double X0;
-        public double DX = 1;
 
+        /// <summary>The colour the trace is drawn in while it is not the selected one.</summary>
+        public Color NormalColor { get { return CurrentColor; } set { CurrentColor = value; } }
+
+        /// <summary>The trace's name label and its colour while another view is selected.</summary>
         public TraceLabel Label = new TraceLabel();
         public Color ViewColor = Color.Gray;
 
-        public bool On {
-            get { return Visible; }
-            set { Visible = value; }
+        /// <summary>Whether the trace is drawn.</summary>
+        public bool On { get { return Visible; } set { Visible = value; } }
+
+        /// <summary>X of the first point and the spacing of the points given by Update.</summary>
+        public double StartX { get; private set; }
+        public double StepX { get; private set; }
+
+        /// <summary>Takes the first valid points of values, the first at start and each step further on.</summary>
+        public void Update(double start, double step, IList<float> values, int count, int valid) {
+            StartX = start;
+            StepX = step;
+            int n = System.Math.Max(0, System.Math.Min(valid, values == null ? 0 : values.Count));
+            double[] data = new double[n];
+            for (int i = 0; i < n; i++) data[i] = values[i];
+            Data = data;
         }
 
-        public Color NormalColor {
-            get { return CurrentColor; }
-            set { CurrentColor = value; }
+        public void Update(double start, double step, IList<double> values, int count, int valid) {
+            StartX = start;
+            StepX = step;
+            int n = System.Math.Max(0, System.Math.Min(valid, values == null ? 0 : values.Count));
+            double[] data = new double[n];
+            for (int i = 0; i < n; i++) data[i] = values[i];
+            Data = data;
         }
 
-        /// <summary>Takes count points of data, the first at x0 and each next dx further.</summary>
-        public void Update(double x0, double dx, SpannedArray<float> data, int length, int count) {
+        public void Update(double start, double step, SpannedArray<float> values, int count, int valid) {
+            Update(start, step, values == null ? null : values.ToArray(), count, valid);
+        }
+
+        /// <summary>Drops the points held.</summary>
+        public void ReleaseResources() {
+            Data = null;
+        }
+
+        /// <summary>The trace's x position of its first point and the step between points.</summary>
+        public double XStart;
+        public double XStep;
+
+        /// <summary>Takes the first <paramref name="count"/> points of <paramref name="data"/>, the first at <paramref name="xStart"/>, each <paramref name="xStep"/> apart.</summary>
+        public void Update(double xStart, double xStep, float[] data, int count, int size) {
             int n = System.Math.Min(count, data == null ? 0 : data.Length);
-            double[] values = new double[n];
-            for (int i = 0; i < n; i++) values[i] = data[i];
-            X0 = x0;
-            DX = dx;
-            Data = values;
-        }
-
-        /// <summary>The index of the point nearest x, within the data.</summary>
-        public int IndexOf(double x) {
-            if (Data == null || Data.Length == 0 || DX == 0) return 0;
-            int i = (int)System.Math.Round((x - X0) / DX);
-            return System.Math.Max(0, System.Math.Min(Data.Length - 1, i));
+            double[] d = new double[n];
+            for (int i = 0; i < n; i++)
+                d[i] = data[i];
+            XStart = xStart;
+            XStep = xStep;
+            Data = d;
         }
     }
 }

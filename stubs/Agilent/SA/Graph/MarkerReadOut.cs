@@ -1,9 +1,9 @@
-// Stand-in for the host graph's marker readout: the two lines (x and y of the selected marker) shown over the graph.
+// Stand-in for the host graph's marker readout: the selected marker's two lines (x, then y or band value).
 namespace Agilent.SA.Graph {
     public class MarkerReadOut {
         public MarkerReadOut() {
-            FirstLineText = new TextDisplay("MarkerX", "s");
-            SecondLineText = new TextDisplay("MarkerY", "dBm");
+            FirstLineText = new TextDisplay("", "s") { Visible = true };
+            SecondLineText = new TextDisplay("", "dBm") { Visible = true };
         }
 
         public TextDisplay FirstLineText { get; private set; }

@@ -1,18 +1,23 @@
-// Stand-in for the host graph's y unit conversion: the unit the y axis shows, taken from the amplitude unit setting.
-using Keysight.SA.Data;
+// Stand-in for the host's Y unit conversion of a graph: the unit its values are shown in, taken from an amplitude unit setting.
+using System;
+using Agilent.SA.Types;
 
 namespace Agilent.SA.Graph {
     public class YUnitConversion {
-        public YUnitType CurrentUnit { get; set; }
+        public Types.YUnitType CurrentUnit { get; set; }
 
-        /// <summary>The y unit for an amplitude unit: dBm, W or V (the other units are logarithmic, shown in dB).</summary>
-        public YUnitType ConvertToYUnitType(object amplitudeUnit) {
-            if (!(amplitudeUnit is AntennaAmplitudeUnit)) return YUnitType.dBm;
-            switch ((AntennaAmplitudeUnit)amplitudeUnit) {
-                case AntennaAmplitudeUnit.DecibelMilliwatt: return YUnitType.dBm;
-                case AntennaAmplitudeUnit.Watt: return YUnitType.Watt;
-                default: return amplitudeUnit.ToString().StartsWith("Decibel") ? YUnitType.dB : YUnitType.V;
-            }
+        public bool IsLogUnit { get { return CurrentUnit.ToString().StartsWith("dB", StringComparison.Ordinal); } }
+
+        public bool IsLinUnit { get { return !IsLogUnit; } }
+
+        /// <summary>The Y unit named like an amplitude unit value (dBm, dBmV, V, W, ...); dBm when none is.</summary>
+        public Types.YUnitType ConvertToYUnitType(object unit) {
+            string name = Convert.ToString(unit);
+            foreach (Types.YUnitType t in Enum.GetValues(typeof(Types.YUnitType)))
+                if (string.Equals(t.ToString(), name, StringComparison.OrdinalIgnoreCase)) return t;
+            if (name != null && name.EndsWith("W", StringComparison.Ordinal)) return Types.YUnitType.W;
+            if (name != null && name.EndsWith("V", StringComparison.Ordinal)) return Types.YUnitType.V;
+            return Types.YUnitType.dBm;
         }
     }
 }

@@ -16,5 +16,7 @@ namespace Agilent.SA.InstInterfaces {
         // The entry as the given type, or null when it is missing or of another type.
         object SafeBind(string name, System.Type type);
         T SafeGetValue<T>(string name);
+        // Raised after the measurement's settings went back to their presets.
+        event System.EventHandler Presetted;
     }
 }

@@ -4,8 +4,7 @@ namespace Agilent.SA.InstInterfaces {
         public SupportedInputParameter(bool supportsBbiq) { SupportsBBIQ = supportsBbiq; }
 
         public bool SupportsBBIQ { get; private set; }
-
-        /// <summary>The stand-in has no external mixer input.</summary>
-        public bool SupportsExtMixer { get; private set; }
+        /// <summary>No external mixer is attached to this stand-in.</summary>
+        public bool SupportsExtMixer { get { return false; } }
     }
 }

@@ -10,7 +10,11 @@ namespace Agilent.SA.Measurements {
             Trace = Normal,
             normal = Normal,
             delta = Delta,
-            off = Off
+            off = Off,
+            Discrete,
+            Mkr = Normal,
+            TraceData,
+            Reference,
         }
     }
 }

@@ -5,7 +5,6 @@ namespace Agilent.SA.Types {
         One,
         Two,
         Three,
-        // The ranges by name: 0, 6, 12 and 18 dB of gain (1, 0.5, 0.25 and 0.125 V peak).
         Gain0_dBmVertical = Zero,
         Gain6_dBmVertical = One,
         Gain12_dBmVertical = Two,

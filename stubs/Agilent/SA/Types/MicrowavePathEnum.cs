@@ -8,7 +8,7 @@ namespace Agilent.SA.Types {
         LowNoisePath,
         MicrowavePreselectorBypass,
         FullBypass,
-        Lnp,
-        Mpb,
+        Mpb = MPB,
+        Lnp = LNPPreselect
     }
 }

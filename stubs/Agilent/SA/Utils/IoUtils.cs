@@ -23,6 +23,13 @@ namespace Agilent.SA.Utils {
         public static bool IsLOCanSweep { get { return Has("LOCanSweep"); } }
         public static bool IFGainIsAvailable { get { return Has("IFGainAvailable"); } }
 
+        /// <summary>Whether the IF gain can be set (a platform feature).</summary>
+
+        /// <summary>The instrument's signal input selection (RF, external mixer, baseband I/Q ...).</summary>
+        public static IEnumParameter InputPort {
+            get { return (IEnumParameter)SystemData["Input Port"]; }
+        }
+
         public static bool FeGainAvailable() { return Has("FrontEndGainAvailable"); }
 
         public static bool ZeroSpanAvailable() { return Has("ZeroSpanAvailable"); }

@@ -1,4 +1,4 @@
-// Stand-in for the host's measurement helper (imported under an alias; no member is called by the built files).
+// Stand-in for the host's measurement utilities (their nested helpers are added as the code calls them).
 namespace Agilent.SA.Utils {
     public static class MeasUtil {
     }

@@ -59,6 +59,13 @@ namespace Keysight.SA.Data {
             return value != null && type.IsInstanceOfType(value) ? value : null;
         }
 
+        public event System.EventHandler Presetted;
+
+        /// <summary>Tells the subscribers that the settings went back to their presets.</summary>
+        public void OnPresetted() {
+            Presetted?.Invoke(this, System.EventArgs.Empty);
+        }
+
         // The value of the entry (a parameter's Value, or the entry itself) as T.
         public T SafeGetValue<T>(string name) {
             object value = this[name];

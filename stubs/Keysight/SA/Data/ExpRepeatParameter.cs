@@ -1,4 +1,4 @@
-// Stand-in for the host's average mode parameter: exponential or repeat averaging.
+// Stand-in for the host's exponential/repeat average mode parameter.
 namespace Keysight.SA.Data {
     public class ExpRepeatParameter : EnumParameter {
         public enum ExpRepeat {

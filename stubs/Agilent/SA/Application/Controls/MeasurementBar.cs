@@ -69,13 +69,14 @@ namespace Agilent.SA.Application.Controls {
             Controls.Add(_activeFunction);
         }
 
+        /// <summary>The bar's active function; the view points it at the parameter being edited.</summary>
+        public Agilent.SA.AppCommon.ActiveFunctionControl ActiveFunction { get; } = new Agilent.SA.AppCommon.ActiveFunctionControl();
+
         public MeasBarState BarState {
             get { return _barState; }
             set { _barState = value; RequestRedraw(); }
         }
 
-        /// <summary>The active function readout the bar shows.</summary>
-        public Agilent.SA.AppCommon.ActiveFunctionControl ActiveFunction { get; } = new Agilent.SA.AppCommon.ActiveFunctionControl();
         public bool CellVisible { get; set; }
         public bool UseCellAB { get; set; }
         public MetricsDisplayBase DefaultMetrics { get; set; }

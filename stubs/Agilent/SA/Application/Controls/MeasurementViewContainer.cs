@@ -32,6 +32,10 @@ namespace Agilent.SA.Application.Controls {
         private MeasurementBar _measurementBar;
         private bool _active;
 
+        /// <summary>The designer's container: no measurement, no view.</summary>
+        public MeasurementViewContainer() : this(null, null) {
+        }
+
         public MeasurementViewContainer(IMeasurement meas, IApplicationView parentView) {
             _parentView = parentView;
             Measurement = meas;
@@ -51,17 +55,24 @@ namespace Agilent.SA.Application.Controls {
         }
 
         #region Properties
-        /// <summary>The measurement this container shows.</summary>
-        public IMeasurement Measurement { get; private set; }
-
         /// <summary>The view shown first and after a mode preset.</summary>
         public ResultsView DefaultView { get; set; }
 
-        /// <summary>Set by a container whose views are built while it runs.</summary>
-        protected bool IsDynamic { get; set; }
-
         public IDataDictionary DataDictionary {
             get { return _dataDictionary; }
+        }
+
+        /// <summary>The measurement the container shows.</summary>
+        public IMeasurement Measurement { get; private set; }
+
+        /// <summary>Whether the container's layout follows its results as they change (kept; the layout here is fixed).</summary>
+        public bool IsDynamic { get; set; }
+
+        /// <summary>Whether the soft panels follow the active window on their own (kept).</summary>
+        public bool SoftPanelAutoControl { get; private set; }
+
+        public void SetSoftPanelAutoControl(bool state) {
+            SoftPanelAutoControl = state;
         }
 
         public IApplicationView ParentView {
@@ -162,6 +173,15 @@ namespace Agilent.SA.Application.Controls {
         protected void AddLayout(string layoutName, LayoutType layoutType, List<Control> results) {
             UseSplitterLayout();
             _resultsView.AddLayout(layoutName, layoutType, results);
+        }
+
+        protected bool FindLayout(string layoutName) {
+            UseSplitterLayout();
+            return _resultsView.FindLayout(layoutName);
+        }
+
+        protected void ActiveLayout(string layoutName) {
+            ActiveLayout(layoutName, 0);
         }
 
         protected void ActiveLayout(string layoutName, int activeWindow) {
@@ -298,6 +318,7 @@ namespace Agilent.SA.Application.Controls {
         protected virtual void ProcessViewDisplayKey() { }
         protected virtual void ProcessInputOutputKey() { }
         protected virtual void ProcessSourceKey() { }
+        protected virtual void ProcessZoomKey() { }
         protected virtual void ProcessNextWindowKey() {
             if (_activeView != null)
                 _activeView.NextWindow();

@@ -1,6 +1,30 @@
-// Stand-in for the host draw engine's BarDrawType enum: the choices the code names.
+// Stand-in for the host's BarDrawType enum: how bars are filled.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum BarDrawType {
-        Auto, Bar, BarDrawType_NoDrawBar, BarNone, BarOnly, COLUMN, Color, DSA_SOLID, FIXED, FixedBar, Histogram, NORMAL, None, Relative, Single, WhenUnlocked, ZERO, ZeroCentered
+        BrightLine,
+        Normal,
+        Primary,
+        SingleBar,
+        Solid,
+        SolidFill,
+        NoBar,
+        Auto,
+        Bar,
+        BarDrawType_NoDrawBar,
+        BarNone,
+        BarOnly,
+        COLUMN,
+        Color,
+        DSA_SOLID,
+        FIXED,
+        FixedBar,
+        Histogram,
+        NORMAL,
+        None,
+        Relative,
+        Single,
+        WhenUnlocked,
+        ZERO,
+        ZeroCentered,
     }
 }

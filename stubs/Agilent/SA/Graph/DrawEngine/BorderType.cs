@@ -1,6 +1,20 @@
-// Stand-in for the host draw engine's BorderType enum: the choices the code names.
+// Stand-in for the host's BorderType enum: the border a display or its grid is drawn with.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum BorderType {
-        BorderNone, BorderType_NoBorder, Flat, Line, NONE, None, Normal, RECTANGLE, Shadow, VIRTUAL
+        Etched,
+        None,
+        Outset,
+        Single,
+        SolidLine,
+        Line,
+        NoBorder,
+        BorderNone,
+        BorderType_NoBorder,
+        Flat,
+        NONE,
+        Normal,
+        RECTANGLE,
+        Shadow,
+        VIRTUAL,
     }
 }

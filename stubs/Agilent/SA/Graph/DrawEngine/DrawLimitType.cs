@@ -1,6 +1,26 @@
-// Stand-in for the host draw engine's DrawLimitType enum: the choices the code names.
+// Stand-in for the host's DrawLimitType enum: how limit lines are drawn.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum DrawLimitType {
-        Auto, CICRLE, Clip, DrawLimitType_NoDrawLimit, DrawNoLimits, LimitByYValue, LimitLine, LimitOnLimit, Line, LineAndFlagged, LineTrace, NONE, Never, None, Normal, UPPER
+        NoLimitCheck,
+        None,
+        Normal,
+        NotActive,
+        SingleLine,
+        LimitFail,
+        Mask,
+        Auto,
+        CICRLE,
+        Clip,
+        DrawLimitType_NoDrawLimit,
+        DrawNoLimits,
+        LimitByYValue,
+        LimitLine,
+        LimitOnLimit,
+        Line,
+        LineAndFlagged,
+        LineTrace,
+        NONE,
+        Never,
+        UPPER,
     }
 }

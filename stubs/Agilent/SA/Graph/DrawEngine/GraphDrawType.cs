@@ -1,6 +1,34 @@
-// Stand-in for the host draw engine's GraphDrawType enum: the choices the code names.
+// Stand-in for the host's GraphDrawType enum: the kind of graph drawn.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum GraphDrawType {
-        BARGRAPH, Bar, BarGraph, Both, Dot, GraphDrawType_DrawDots, GraphDrawXYLine, Histogram, LINE, Line, LineSymbols, LinearGraph, POINT_JOIN, POLYLINE, Spectrum, SpectrumBar, Stem, Stick, Symbol, TCdpBar, TDGraph, TPlotOnly, TRACE, XY
+        Bar,
+        Line,
+        Lines,
+        Live,
+        Normal,
+        ColoredDots,
+        LineData,
+        BARGRAPH,
+        BarGraph,
+        Both,
+        Dot,
+        GraphDrawType_DrawDots,
+        GraphDrawXYLine,
+        Histogram,
+        LINE,
+        LineSymbols,
+        LinearGraph,
+        POINT_JOIN,
+        POLYLINE,
+        Spectrum,
+        SpectrumBar,
+        Stem,
+        Stick,
+        Symbol,
+        TCdpBar,
+        TDGraph,
+        TPlotOnly,
+        TRACE,
+        XY,
     }
 }

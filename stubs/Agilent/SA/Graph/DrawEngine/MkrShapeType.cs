@@ -1,6 +1,26 @@
-// Stand-in for the host draw engine's MkrShapeType enum: the choices the code names.
+// Stand-in for the host's MkrShapeType enum: the shape of a marker.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum MkrShapeType {
-        Arrow, Auto, CornerDown, Cross, DIAMOND, Default, Diamond, FILLED, MkrShapeTriangle, MkrShapeType_Triangle, NORMAL, None, Normal, Rect, Shape, Triangle
+        ArrowDown,
+        Left,
+        Triangle,
+        TriangleDown,
+        DiamondNotch,
+        NoneShape,
+        Arrow,
+        Auto,
+        CornerDown,
+        Cross,
+        DIAMOND,
+        Default,
+        Diamond,
+        FILLED,
+        MkrShapeTriangle,
+        MkrShapeType_Triangle,
+        NORMAL,
+        None,
+        Normal,
+        Rect,
+        Shape,
     }
 }

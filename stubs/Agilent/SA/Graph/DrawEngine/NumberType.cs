@@ -1,6 +1,27 @@
-// Stand-in for the host draw engine's NumberType enum: the choices the code names.
+// Stand-in for the host's NumberType enum: how axis numbers are written.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum NumberType {
-        AUTO, Auto, AutoRange, DEFAULT, Default, Engineering, Float, Floating, GENERIC, GeneralNumeric, Normal, NumberTypeScientific, NumberType_Float, Scientific, Set, TRACE_VALUE, Unit
+        Auto,
+        General,
+        Int,
+        Linear,
+        Numeric,
+        Floating,
+        RealNumber,
+        AUTO,
+        AutoRange,
+        DEFAULT,
+        Default,
+        Engineering,
+        Float,
+        GENERIC,
+        GeneralNumeric,
+        Normal,
+        NumberTypeScientific,
+        NumberType_Float,
+        Scientific,
+        Set,
+        TRACE_VALUE,
+        Unit,
     }
 }

@@ -1,6 +1,28 @@
-// Stand-in for the host draw engine's PointDrawType enum: the choices the code names.
+// Stand-in for the host's PointDrawType enum: how points are drawn.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum PointDrawType {
-        Auto, CROSS, DOT, DataPoint, FreePoint, Mark, NONE, NORMAL, None, Normal, Pixel, Point, PointDrawType_DrawDot, PointNone, PointTriangle, Points, SingleDot
+        Dot,
+        Filled,
+        Normal,
+        Pixels,
+        Rectangle,
+        NoPoint,
+        Vector,
+        Auto,
+        CROSS,
+        DOT,
+        DataPoint,
+        FreePoint,
+        Mark,
+        NONE,
+        NORMAL,
+        None,
+        Pixel,
+        Point,
+        PointDrawType_DrawDot,
+        PointNone,
+        PointTriangle,
+        Points,
+        SingleDot,
     }
 }

@@ -2,6 +2,9 @@
 namespace Agilent.SA.Graph.DrawEngine {
     public enum RefreshType {
         Background,
+        ReCalc,
+        RefreshMarkers,
+        ScreenOnly,
         TextDisplay,
         Window,
     }

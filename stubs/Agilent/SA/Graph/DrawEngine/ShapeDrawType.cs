@@ -1,6 +1,27 @@
-// Stand-in for the host draw engine's ShapeDrawType enum: the choices the code names.
+// Stand-in for the host's ShapeDrawType enum: the shape drawn at a point.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum ShapeDrawType {
-        Auto, Circle, Cross, DEFAULT, DIAMOND, Default, HealthBarRGB, NORMAL, None, Point, RECTANGLE, RECT_SOLID, Rect, Rectangle, ShapeDrawType_FilledCircle, ShapeNone, Shapes
+        Circle,
+        DrawShapeCircle,
+        NoShape,
+        Rectangle,
+        SH,
+        Square,
+        Solid,
+        Auto,
+        Cross,
+        DEFAULT,
+        DIAMOND,
+        Default,
+        HealthBarRGB,
+        NORMAL,
+        None,
+        Point,
+        RECTANGLE,
+        RECT_SOLID,
+        Rect,
+        ShapeDrawType_FilledCircle,
+        ShapeNone,
+        Shapes,
     }
 }

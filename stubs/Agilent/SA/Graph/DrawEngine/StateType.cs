@@ -1,6 +1,34 @@
-// Stand-in for the host draw engine's StateType enum: the choices the code names.
+// Stand-in for the host's StateType enum: the state symbol drawn at a point.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum StateType {
-        A, All, Box, CIRCLE, Circle, Diamond, FDD_QPSK_CDP, FillCircle, NONE, None, OneByOne, OpenCircle, POINT, Rectangle, SPHERE, SQUARE, Shape, Sized, Square, StateNone, StateType_FilledCircle, Unknown, WideCross
+        Downward,
+        NoShape,
+        Normal,
+        Off,
+        Point,
+        Unknown,
+        Circle,
+        StateData,
+        A,
+        All,
+        Box,
+        CIRCLE,
+        Diamond,
+        FDD_QPSK_CDP,
+        FillCircle,
+        NONE,
+        None,
+        OneByOne,
+        OpenCircle,
+        POINT,
+        Rectangle,
+        SPHERE,
+        SQUARE,
+        Shape,
+        Sized,
+        Square,
+        StateNone,
+        StateType_FilledCircle,
+        WideCross,
     }
 }

@@ -1,6 +1,36 @@
-// Stand-in for the host draw engine's SymbolDrawType enum: the choices the code names.
+// Stand-in for the host's SymbolDrawType enum: the symbol drawn at a point.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum SymbolDrawType {
-        Auto, CHARACTER, Circle, Color, Constellation, ConstellationSymbol, Cross, CrossCircle, DOT, Default, Dot, LINE, Line, Mark, NONE, NORMAL, NoSymbol, None, Normal, Pixel, Plus, Rectangle, STATE, SYMBOL_PLUS, SymbolDrawCross, SymbolDrawType_DrawCircle, SymbolDrawType_FilledCircle, Traffic, X
+        AllState,
+        Circle,
+        NoSymbol,
+        None,
+        Normal,
+        Point,
+        Dot,
+        Auto,
+        CHARACTER,
+        Color,
+        Constellation,
+        ConstellationSymbol,
+        Cross,
+        CrossCircle,
+        DOT,
+        Default,
+        LINE,
+        Line,
+        Mark,
+        NONE,
+        NORMAL,
+        Pixel,
+        Plus,
+        Rectangle,
+        STATE,
+        SYMBOL_PLUS,
+        SymbolDrawCross,
+        SymbolDrawType_DrawCircle,
+        SymbolDrawType_FilledCircle,
+        Traffic,
+        X,
     }
 }

@@ -1,6 +1,25 @@
-// Stand-in for the host draw engine's XAxisType enum: the choices the code names.
+// Stand-in for the host's XAxisType enum: the style of the x axis.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum XAxisType {
-        ABSOLUTE, Auto, CENTERZERO, COARSE, Const, Full, INCREASE, Lin, Linear, LinearAutoRange, Normal, NormalScale, Ordinal, TripleLog, XAxisLinear, XAxisType_Rectangular, X_NORMAL
+        AbsoluteUnit,
+        General,
+        Linear,
+        Normal,
+        NormalXAxis,
+        Auto,
+        ABSOLUTE,
+        CENTERZERO,
+        COARSE,
+        Const,
+        Full,
+        INCREASE,
+        Lin,
+        LinearAutoRange,
+        NormalScale,
+        Ordinal,
+        TripleLog,
+        XAxisLinear,
+        XAxisType_Rectangular,
+        X_NORMAL,
     }
 }

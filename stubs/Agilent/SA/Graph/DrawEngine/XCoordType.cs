@@ -1,6 +1,16 @@
-// Stand-in for the host draw engine's XCoordType enum: the choices the code names.
+// Stand-in for the host's XCoordType enum: what the x axis coordinates are.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum XCoordType {
-        CoordAbsolute, LINEAR, Lin, Linear, Normal, RealData, UInt2, User, XCoordType_Linear
+        Frequency,
+        ID,
+        Linear,
+        CoordAbsolute,
+        LINEAR,
+        Lin,
+        Normal,
+        RealData,
+        UInt2,
+        User,
+        XCoordType_Linear,
     }
 }

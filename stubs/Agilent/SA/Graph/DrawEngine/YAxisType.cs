@@ -1,6 +1,24 @@
-// Stand-in for the host draw engine's YAxisType enum: the choices the code names.
+// Stand-in for the host's YAxisType enum: the style of the y axis.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum YAxisType {
-        ABSOLUTE, Auto, CENTERZERO, COARSE, Const, Full, Lin, Linear, LinearAutoRange, NORMAL, Normal, NormalScale, YAxisLinear, YAxisType_InnerLinear, Y_NORMAL
+        AbsoluteLinear,
+        Decibel,
+        Linear,
+        Normal,
+        NormalYAxis,
+        Auto,
+        NoRef,
+        ABSOLUTE,
+        CENTERZERO,
+        COARSE,
+        Const,
+        Full,
+        Lin,
+        LinearAutoRange,
+        NORMAL,
+        NormalScale,
+        YAxisLinear,
+        YAxisType_InnerLinear,
+        Y_NORMAL,
     }
 }

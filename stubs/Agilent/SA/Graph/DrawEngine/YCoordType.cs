@@ -1,6 +1,19 @@
-// Stand-in for the host draw engine's YCoordType enum: the choices the code names.
+// Stand-in for the host's YCoordType enum: what the y axis coordinates are.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum YCoordType {
-        CoordUnits, Default, Float, Generic, LINEAR, LOG, Lin, Linear, LinearLeft, Normal, Proportional, Volt, YCoordType_Linear
+        Absolute,
+        Linear,
+        CoordUnits,
+        Default,
+        Float,
+        Generic,
+        LINEAR,
+        LOG,
+        Lin,
+        LinearLeft,
+        Normal,
+        Proportional,
+        Volt,
+        YCoordType_Linear,
     }
 }
