@@ -18,7 +18,7 @@ namespace Agilent.SA.Graph {
             XUnit = "s";
             YUnit = "dBm";
             for (int i = 0; i < MarkerCount; i++)
-                Markers.Add(new GraphMarker { Label = (i + 1).ToString(CultureInfo.InvariantCulture), Mode = MarkerMode.Off });
+                Markers.Add(new GraphMarker { Label = (i + 1).ToString(CultureInfo.InvariantCulture), Mode = MarkerMode.Normal });
         }
 
         public event EventHandler SelectMarkerNumChanged;

@@ -1,0 +1,93 @@
+using System.Linq;
+using Agilent.SA.Application;
+using Agilent.SA.Graph;
+using Agilent.SA.InstInterfaces;
+using Agilent.SA.Measurements;
+using Agilent.SA.Measurements.TdPvT;
+using Keysight.SA.Data;
+using MeasHost;
+using Xunit;
+
+namespace MeasPresentation.Tests {
+    /// <summary>
+    /// Part P6: the TD-SCDMA transmit power vs time screen and its menus, opened and driven the
+    /// way the start (host/) opens and drives them.
+    /// </summary>
+    public class TdscdmaPvTTests {
+        private static Session Open() {
+            return new Session("TdscdmaPvTViewContainer");
+        }
+
+        private static TdscdmaPvTViewContainer Container(Session session) {
+            return (TdscdmaPvTViewContainer)session.Container;
+        }
+
+        private static IDataDictionary Data(Session session) {
+            return session.Measurement.DataDictionary;
+        }
+
+        [Fact]
+        public void PowerVsTimeScreenOpensWithItsEnvelopeSlotTableAndFrequencyPanel() {
+            Session session = Open();
+            session.Container.Redraw();
+
+            PvTRfEnvelopeView view = Container(session).RfEnvelopeView;
+            double[] envelope = view.RfEnvelopeGraph.Traces[0].Data;
+            Assert.Equal(((SAListParameter<double>)Data(session)["PVT_RfEnvelopeTrace"]).Value.Length, envelope.Length);
+            Assert.Equal("TS0", view.PvTNumericResultWindow.SlotTable.Items[0].Text);
+            Assert.Equal("Frequency", session.Panel.Title);
+        }
+
+        [Fact]
+        public void MaxHoldKeyOfTheTracePanelTurnsTheHoldTraceOn() {
+            Session session = Open();
+            session.PressHardKey("Trace");
+            Assert.True(session.PressSoftKey("Max Hold Trace"));
+            session.Container.Redraw();
+
+            Assert.True(((IBooleanParameter)Data(session)["PVT_MaxHoldState"]).Value);
+            Assert.True(Container(session).RfEnvelopeView.RfEnvelopeGraph.Traces[1].On);
+        }
+
+        [Fact]
+        public void ReferenceLevelEntryMovesTheScaleAndTheMeasuredBurst() {
+            Session session = Open();
+            session.PressHardKey("Amplitude");
+            Assert.True(session.PressSoftKey("Ref Value"));
+            session.Enter("-20 dBm");
+            session.Container.Redraw();
+
+            Assert.Equal(-20, ((IAmplitudeParameter)Data(session)["YRefValue"]).Value);
+            // The stand-in's burst sits 20 dB below the reference level.
+            Assert.Equal(-40, ((IAmplitudeParameter)Data(session)["PVT_MeanPower"]).Value, 6);
+        }
+
+        [Fact]
+        public void MarkerKeyTurnsTheSelectedMarkerOnAndReadsTheEnvelopeAtItsTime() {
+            Session session = Open();
+            session.PressHardKey("Marker");
+            session.Container.Redraw();
+
+            IDataDictionary data = Data(session);
+            Assert.True(((IBooleanParameterArray)data["MarkerState"])[0].Value);
+            Assert.Same(((IParameterArray)data["MarkerXValue"])[0], session.Container.ActiveFunction.SelectedObject);
+            GraphMarker marker = Container(session).RfEnvelopeView.RfEnvelopeGraph.Markers[0];
+            Assert.NotEqual(MarkerMode.Off, marker.Mode);
+            // Marker 1 stands at 600 us, inside the burst at the reference level less 20 dB.
+            Assert.Equal(-10, marker.Y, 6);
+        }
+
+        [Theory]
+        [InlineData(false, "PASS")]
+        [InlineData(true, "FAIL")]
+        public void LimitResultShowsPassOrFailOnTheMeasurementBar(bool fail, string cell) {
+            Session session = Open();
+            var meas = (TdscdmaPvTMeasurement)session.Measurement;
+            ((IBooleanParameter)Data(session)["Calculate Climits Fail"]).Value = fail;
+            meas.ResultsUpdated = true;
+            session.Container.Redraw();
+
+            Assert.Equal(cell, session.Container.MeasurementBar.CellAB);
+        }
+    }
+}
