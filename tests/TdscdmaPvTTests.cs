@@ -72,7 +72,7 @@ namespace MeasPresentation.Tests {
             Assert.True(((IBooleanParameterArray)data["MarkerState"])[0].Value);
             Assert.Same(((IParameterArray)data["MarkerXValue"])[0], session.Container.ActiveFunction.SelectedObject);
             GraphMarker marker = Container(session).RfEnvelopeView.RfEnvelopeGraph.Markers[0];
-            Assert.NotEqual(MarkerMode.Off, marker.Mode);
+            Assert.NotEqual(Agilent.SA.Graph.MarkerMode.Off, marker.Mode);
             // Marker 1 stands at 600 us, inside the burst at the reference level less 20 dB.
             Assert.Equal(-10, marker.Y, 6);
         }

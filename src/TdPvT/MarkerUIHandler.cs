@@ -4,6 +4,7 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.Vsa;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.TdPvT;
+using MarkerMode = Agilent.SA.Graph.MarkerMode;
 
 namespace Agilent.SA.Measurements.TdPvT
 {

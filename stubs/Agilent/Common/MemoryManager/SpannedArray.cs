@@ -20,11 +20,11 @@ namespace Agilent.Common.MemoryManager {
 
         /// <summary>Changes the length, keeping the values that still fit.</summary>
         public void Resize(int length) {
-            Array.Resize(ref _items, Math.Max(0, length));
+            System.Array.Resize(ref _items, Math.Max(0, length));
         }
 
         public void Clear() {
-            Array.Clear(_items, 0, _items.Length);
+            System.Array.Clear(_items, 0, _items.Length);
         }
 
         public T[] ToArray() { return (T[])_items.Clone(); }
@@ -32,5 +32,15 @@ namespace Agilent.Common.MemoryManager {
         public IEnumerator<T> GetEnumerator() { return ((IEnumerable<T>)_items).GetEnumerator(); }
 
         IEnumerator IEnumerable.GetEnumerator() { return _items.GetEnumerator(); }
+
+        public SpannedArray(T[] items) {
+            _items = items ?? new T[0];
+        }
+        public int Count { get { return _items.Length; } }
+
+        /// <summary>The numbers themselves, for a graph that draws them.</summary>
+        public T[] Array { get { return _items; } }
+
+        public void Dispose() { }
     }
 }

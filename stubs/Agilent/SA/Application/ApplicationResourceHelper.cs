@@ -24,5 +24,6 @@ namespace Agilent.SA.Application {
             string label = ResourceCatalog.SoftpanelResources.ResourceManager.GetString(message, ResourceCatalog.SoftpanelResources.Culture);
             return label ?? message;
         }
+
     }
 }

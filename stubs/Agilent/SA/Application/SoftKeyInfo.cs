@@ -45,20 +45,23 @@ namespace Agilent.SA.Application {
         }
         public SoftPanelInfo PanelInfo { get; set; }
 
+        /// <summary>The error number and message a press of the disabled key reports.</summary>
+        public void SetDisabledMessage(int number, string message) {
+            DisabledMessageNumber = number;
+            DisabledMessage = message;
+        }
+
+        public int DisabledMessageNumber { get; private set; }
+        public string DisabledMessage { get; private set; }
+
         public string LabelText1 { get { return Line(_labels, 0); } set { SetLine(_labels, 0, value); UpdateSoftKeyLabels(); } }
         public string LabelText2 { get { return Line(_labels, 1); } set { SetLine(_labels, 1, value); UpdateSoftKeyLabels(); } }
         public string LabelText3 { get { return Line(_labels, 2); } set { SetLine(_labels, 2, value); UpdateSoftKeyLabels(); } }
         public string SupplementalText { get { return Line(_supplemental, 0); } set { SetLine(_supplemental, 0, value); } }
         public string SupplementalText2 { get { return Line(_supplemental, 1); } set { SetLine(_supplemental, 1, value); } }
 
-        /// <summary>The error a press of the key posts while it is disabled.</summary>
-        public void SetDisabledMessage(int errorNumber, string message) {
-            DisabledErrorNumber = errorNumber;
-            DisabledMessage = message;
-        }
 
         public int DisabledErrorNumber { get; private set; }
-        public string DisabledMessage { get; private set; }
 
         public void SetPropertiesFromResource(string prefix, System.Resources.ResourceManager resources) {
             string[] names = { "Label", "Label2", "Label3" };

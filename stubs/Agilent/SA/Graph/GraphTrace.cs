@@ -12,10 +12,6 @@ namespace Agilent.SA.Graph {
         /// <summary>The colour the trace is drawn in while it is not the selected one.</summary>
         public Color NormalColor { get { return CurrentColor; } set { CurrentColor = value; } }
 
-        /// <summary>The trace's name label and its colour while another view is selected.</summary>
-        public TraceLabel Label = new TraceLabel();
-        public Color ViewColor = Color.Gray;
-
         /// <summary>Whether the trace is drawn.</summary>
         public bool On { get { return Visible; } set { Visible = value; } }
 
@@ -64,6 +60,38 @@ namespace Agilent.SA.Graph {
             XStart = xStart;
             XStep = xStep;
             Data = d;
+        }
+        /// <summary>The x of the first point and the x step between points, as the last Update gave them.</summary>
+        public double X0;
+        public double DX = 1;
+
+        public TraceLabel Label = new TraceLabel();
+        public Color ViewColor = Color.Gray;
+
+        /// <summary>The index of the point nearest x, within the data.</summary>
+        public int IndexOf(double x) {
+            if (Data == null || Data.Length == 0 || DX == 0) return 0;
+            int i = (int)System.Math.Round((x - X0) / DX);
+            return System.Math.Max(0, System.Math.Min(Data.Length - 1, i));
+        }
+
+        /// <summary>New points: the first count of data, starting at xStart, xStep apart.</summary>
+        public void Update(double xStart, double xStep, IEnumerable<float> data, int count, int capacity) {
+            List<double> points = new List<double>();
+            foreach (float v in data) { if (points.Count >= count) break; points.Add(v); }
+            SetPoints(xStart, xStep, points);
+        }
+
+        public void Update(double xStart, double xStep, IEnumerable<double> data, int count, int capacity) {
+            List<double> points = new List<double>();
+            foreach (double v in data) { if (points.Count >= count) break; points.Add(v); }
+            SetPoints(xStart, xStep, points);
+        }
+
+        private void SetPoints(double xStart, double xStep, List<double> points) {
+            XStart = xStart;
+            XStep = xStep;
+            Data = points.ToArray();
         }
     }
 }

@@ -1,10 +1,11 @@
-// Stand-in for the host's trace collection call that frees the traces' points while a view is hidden.
+// Stand-in for the host's trace collection of a graph: the traces by index.
 using System.Collections.Generic;
 
 namespace Agilent.SA.Graph {
-    public static class GraphTraceList {
-        public static void ReleaseResources(this List<GraphTrace> traces) {
-            foreach (GraphTrace t in traces) t.ReleaseResources();
+    public class GraphTraceList : List<GraphTrace> {
+        /// <summary>Drops every trace's points.</summary>
+        public void ReleaseResources() {
+            foreach (GraphTrace t in this) t.ReleaseResources();
         }
     }
 }

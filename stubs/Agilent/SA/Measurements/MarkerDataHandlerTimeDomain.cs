@@ -8,7 +8,7 @@ using Keysight.SA.Data;
 namespace Agilent.SA.Measurements {
     public class MarkerDataHandlerTimeDomain : MarkerDataHandlerBase {
         /// <summary>The result traces the markers can sit on, trace 1 first.</summary>
-        protected SAListParameter<double>[] m_resultTraceArray = new SAListParameter<double>[0];
+        protected SAListParameter[] m_resultTraceArray = new SAListParameter[0];
 
         public MarkerDataHandlerTimeDomain(int markerCount, IDataDictionary data) : base(markerCount, data) {
             XStep = 1;
@@ -17,9 +17,9 @@ namespace Agilent.SA.Measurements {
         public double XStart { get; set; }
         public double XStep { get; set; }
 
-        public SAListParameter<double>[] ResultTraces {
+        public SAListParameter[] ResultTraces {
             get { return m_resultTraceArray; }
-            set { m_resultTraceArray = value ?? new SAListParameter<double>[0]; }
+            set { m_resultTraceArray = value ?? new SAListParameter[0]; }
         }
 
         public IEnumParameterArray MarkerTraceDataArray { get { return m_data.SafeGet<IEnumParameterArray>("MarkerTraceEnum"); } }
@@ -31,7 +31,7 @@ namespace Agilent.SA.Measurements {
 
         public override double GetMarkerAbsYPosition(int index) {
             int trace = Convert.ToInt32(MarkerTraceDataArray[index].Value) - 1;
-            if (trace < 0 || trace >= m_resultTraceArray.Length || m_resultTraceArray[trace].Value.Length == 0 || XStep == 0)
+            if (trace < 0 || trace >= m_resultTraceArray.Length || m_resultTraceArray[trace].Length == 0 || XStep == 0)
                 return base.GetMarkerAbsYPosition(index);
             var values = m_resultTraceArray[trace].Value;
             int i = (int)Math.Round((GetMarkerAbsXPosition(index) - XStart) / XStep);

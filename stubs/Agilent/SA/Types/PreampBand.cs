@@ -3,6 +3,6 @@ namespace Agilent.SA.Types {
     public enum PreampBand {
         LowBand,
         FullBand,
-        Low = LowBand
+        Low = LowBand,
     }
 }

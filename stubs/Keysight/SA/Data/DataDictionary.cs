@@ -54,11 +54,6 @@ namespace Keysight.SA.Data {
 
         public T SafeGetIfExists<T>(string name) { return SafeGet<T>(name); }
 
-        public object SafeBind(string name, System.Type type) {
-            object value = Contains(name) ? this[name] : null;
-            return value != null && type.IsInstanceOfType(value) ? value : null;
-        }
-
         public event System.EventHandler Presetted;
 
         /// <summary>Tells the subscribers that the settings went back to their presets.</summary>
@@ -72,6 +67,11 @@ namespace Keysight.SA.Data {
             IDataObject data = value as IDataObject;
             if (data != null) value = data.Value;
             return value is T ? (T)value : default(T);
+        }
+
+        public object SafeBind(string name, System.Type type) {
+            object value = Contains(name) ? this[name] : null;
+            return value != null && type.IsInstanceOfType(value) ? value : null;
         }
     }
 }

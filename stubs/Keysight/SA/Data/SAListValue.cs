@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using Keysight.Ccl.Api.UI;
+using System.Collections;
 
 namespace Keysight.SA.Data {
     public class SAListValue<T> : ListValue, IEnumerable<T> {
@@ -26,10 +27,17 @@ namespace Keysight.SA.Data {
 
         public T[] ToArray() { return (T[])_values.Clone(); }
 
+        /// <summary>A result array stands for the list it fills, and the list for its values.</summary>
+        public static implicit operator SAListValue<T>(T[] values) { return new SAListValue<T>(values); }
+        public static implicit operator T[](SAListValue<T> list) { return list == null ? null : list._values; }
+
         public override double GetDouble(int index) {
             return Convert.ToDouble(_values[index], CultureInfo.InvariantCulture);
         }
 
         IEnumerator<T> IEnumerable<T>.GetEnumerator() { return ((IEnumerable<T>)_values).GetEnumerator(); }
+        private readonly T[] _items;
+
+
     }
 }

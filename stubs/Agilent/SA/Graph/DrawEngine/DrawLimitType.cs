@@ -22,5 +22,14 @@ namespace Agilent.SA.Graph.DrawEngine {
         NONE,
         Never,
         UPPER,
+        Always,
+        DrawNone,
+        GTC_LIMIT,
+        Limit,
+        LimitNone,
+        LimitOff,
+        LowerAndUpperLimit,
+        NORMAL,
+        SOLID,
     }
 }

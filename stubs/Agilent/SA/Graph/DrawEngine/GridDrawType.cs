@@ -25,5 +25,13 @@ namespace Agilent.SA.Graph.DrawEngine {
         SLID,
         SOLID,
         Solid,
+        GTC_DASHED_LINE,
+        Graticule,
+        Internal,
+        LINEAR,
+        Large,
+        LinearLine,
+        OnMajor,
+        Semi,
     }
 }

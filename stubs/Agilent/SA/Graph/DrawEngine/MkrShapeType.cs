@@ -22,5 +22,14 @@ namespace Agilent.SA.Graph.DrawEngine {
         Normal,
         Rect,
         Shape,
+        Circle,
+        Delta,
+        Line,
+        MkrCtr,
+        MkrVertical,
+        NONE,
+        NormalMarker,
+        RECTANGLE,
+        TRIANGLE,
     }
 }

@@ -23,5 +23,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         Set,
         TRACE_VALUE,
         Unit,
+        Decimal,
+        ENG,
+        Manualy,
+        Number,
+        Real,
+        SINGLE,
     }
 }

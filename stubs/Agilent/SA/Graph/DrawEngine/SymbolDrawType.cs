@@ -32,5 +32,13 @@ namespace Agilent.SA.Graph.DrawEngine {
         SymbolDrawType_FilledCircle,
         Traffic,
         X,
+        Both,
+        Ellipse,
+        RECTANGLE,
+        Rect,
+        StandardOffset,
+        SymbolColored,
+        SymsNone,
+        Universal,
     }
 }

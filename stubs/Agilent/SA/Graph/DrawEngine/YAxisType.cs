@@ -20,5 +20,16 @@ namespace Agilent.SA.Graph.DrawEngine {
         YAxisLinear,
         YAxisType_InnerLinear,
         Y_NORMAL,
+        ABSOLUTE_EDGES,
+        AUTOSTYLE,
+        DATAAXIS,
+        GTC_AUTO_Y_MIN_MAX,
+        GridLines,
+        LINEAR,
+        Left,
+        LeftScale,
+        None,
+        Outside,
+        SpecifyRangeOfEntireData,
     }
 }

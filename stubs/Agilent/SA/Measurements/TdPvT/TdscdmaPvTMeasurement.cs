@@ -86,9 +86,9 @@ namespace Agilent.SA.Measurements.TdPvT {
             d["MarkerYValue"] = new AmplitudeParameterArray("MarkerYValue", MarkerCount, 0, -1000, 1000);
 
             _markers = new MarkerDataHandlerTimeDomain(MarkerCount, d);
-            _markers.ResultTraces = new SAListParameter<double>[] {
-                (SAListParameter<double>)d["PVT_RfEnvelopeTrace"], (SAListParameter<double>)d["PVT_MaxHoldTrace"], (SAListParameter<double>)d["PVT_MinHoldTrace"],
-                (SAListParameter<double>)d["PVT_UpperLimitMaskTrace"], (SAListParameter<double>)d["PVT_LowerLimitMaskTrace"] };
+            _markers.ResultTraces = new SAListParameter[] {
+                (SAListParameter)d["PVT_RfEnvelopeTrace"], (SAListParameter)d["PVT_MaxHoldTrace"], (SAListParameter)d["PVT_MinHoldTrace"],
+                (SAListParameter)d["PVT_UpperLimitMaskTrace"], (SAListParameter)d["PVT_LowerLimitMaskTrace"] };
 
             RememberPresets();
             Measure();
@@ -165,7 +165,7 @@ namespace Agilent.SA.Measurements.TdPvT {
         }
 
         private void SetList(string name, double[] values) {
-            ((SAListParameter<double>)DataDictionary[name]).Value = values;
+            ((SAListParameter<double>)DataDictionary[name]).Value = new SAListValue<double>(values);
         }
 
         // A hold trace keeps the larger (or smaller) of its points and the new envelope while its state is on.
@@ -174,7 +174,7 @@ namespace Agilent.SA.Measurements.TdPvT {
             double[] values = (double[])env.Clone();
             if (((IBooleanParameter)DataDictionary[state]).Value && hold.Value.Length == env.Length)
                 for (int i = 0; i < env.Length; i++) values[i] = pick(hold.Value[i], env[i]);
-            hold.Value = values;
+            hold.Value = new SAListValue<double>(values);
         }
     }
 }

@@ -12,15 +12,6 @@ namespace Keysight.Ccl.Api.UI {
 
         public double this[int index] { get { return GetDouble(index); } }
 
-        /// <summary>A trace held as an array is read as a list.</summary>
-        public static implicit operator ListValue(double[] values) {
-            return new Keysight.SA.Data.SAListValue<double>(values);
-        }
-
-        public static implicit operator ListValue(float[] values) {
-            return new Keysight.SA.Data.SAListValue<float>(values);
-        }
-
         public double[] ToDoubleArray() {
             double[] values = new double[Length];
             for (int i = 0; i < values.Length; i++) values[i] = GetDouble(i);
