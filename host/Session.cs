@@ -42,6 +42,7 @@ namespace MeasHost {
                 // P6 W-CDMA and TD-SCDMA
 
                 // P7 GSM, EDGE and power steps
+                { "Agilent.SA.Measurements.PvT.PvTViewContainer", () => new Agilent.SA.Measurements.PvT.PvTMeasurement() },
 
                 // P8 LTE, MSR and VSA
 
@@ -52,12 +53,20 @@ namespace MeasHost {
                 // Shared panels and views of src/
             };
 
+        // Arguments a container's constructor takes after the measurement and the application view,
+        // as the application gives them (the radio standard of a GSM/EDGE screen, ...).
+        private static readonly Dictionary<string, object[]> ContainerArgs =
+            new Dictionary<string, object[]> {
+                // P7 GSM, EDGE and power steps
+                { "Agilent.SA.Measurements.PvT.PvTViewContainer", new object[] { MeasMode.GSM } },
+            };
+
         public ApplicationView View { get; }
         public IMeasurement Measurement { get; private set; }
         public MeasurementViewContainer Container { get; private set; }
 
         public Session(string containerName) {
-            if (ContainerTypes().All(t => t.Name != containerName))
+            if (ContainerTypes().All(t => KeyOf(t) != containerName))
                 throw new ArgumentException("no view container named " + containerName + "; run with no argument for the list");
             InstrumentServiceProvider.AddService<ISAResourceManagerFactory>(new SAResourceManagerFactory());
             View = new ApplicationView();
@@ -72,9 +81,13 @@ namespace MeasHost {
 
         /// <summary>Shows the view container NAME for a new stand-in measurement, as a measurement is chosen in the application.</summary>
         public void Open(string containerName) {
-            Type type = ContainerTypes().First(t => t.Name == containerName);
+            Type type = ContainerTypes().First(t => KeyOf(t) == containerName);
             Measurement = Measurements[containerName]();
-            Container = (MeasurementViewContainer)Activator.CreateInstance(type, Measurement, View);
+            object[] args = { Measurement, View };
+            object[] extra;
+            if (ContainerArgs.TryGetValue(containerName, out extra))
+                args = args.Concat(extra).ToArray();
+            Container = (MeasurementViewContainer)Activator.CreateInstance(type, args);
             View.ShowMeasurementView(Container);
         }
 
@@ -89,13 +102,20 @@ namespace MeasHost {
 
         /// <summary>The view containers of MeasPresentation that the start can open.</summary>
         public static IEnumerable<string> ContainerNames() {
-            return ContainerTypes().Select(t => t.Name).OrderBy(n => n, StringComparer.Ordinal);
+            return ContainerTypes().Select(KeyOf).OrderBy(n => n, StringComparer.Ordinal);
+        }
+
+        // The name a container is started by: its full name where several containers share a class
+        // name (the start maps it so), else its class name; null when the start maps neither.
+        private static string KeyOf(Type t) {
+            if (Measurements.ContainsKey(t.FullName)) return t.FullName;
+            return Measurements.ContainsKey(t.Name) ? t.Name : null;
         }
 
         private static IEnumerable<Type> ContainerTypes() {
             return LoadableTypes()
                 .Where(t => !t.IsAbstract && typeof(MeasurementViewContainer).IsAssignableFrom(t)
-                            && Measurements.ContainsKey(t.Name));
+                            && KeyOf(t) != null);
         }
 
         // The assembly's WPF classes do not load where WPF does not run (Mono); the others still do.

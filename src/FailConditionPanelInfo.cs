@@ -8,7 +8,6 @@ using Agilent.SA.Application;
 using Agilent.SA.Utils;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Hrdw;
-using Agilent.SA.Math;
 using Keysight.SA.Data;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Data;

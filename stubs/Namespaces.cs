@@ -77,7 +77,6 @@ namespace Agilent.SA.Frontend { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FunctionInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GPSA.Types { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaData { internal static class NamespaceMarker { } }
-namespace Agilent.SA.GpsaEngine.Classes { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaFrameworkInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaTypes { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Base { internal static class NamespaceMarker { } }
@@ -98,6 +97,7 @@ namespace Agilent.SA.GraphUI { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Gtc { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Hardware { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Hardware.DataProcessing { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Hrdw { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Inclusion { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Infrastructure { internal static class NamespaceMarker { } }
 namespace Agilent.SA.InstConfiguration { internal static class NamespaceMarker { } }
@@ -116,7 +116,6 @@ namespace Agilent.SA.LogicalLicenseInterfaces { internal static class NamespaceM
 namespace Agilent.SA.MAC.Display { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MAC.Gsm { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MAC.Orfs { internal static class NamespaceMarker { } }
-namespace Agilent.SA.MAC.PhysicsEnums { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MAC.PowerStep { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MAC.PowerStepMeasurement.Atom { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MAC.PvT { internal static class NamespaceMarker { } }
@@ -175,6 +174,7 @@ namespace Agilent.SA.Tools.ScpiController { internal static class NamespaceMarke
 namespace Agilent.SA.Types.Persist { internal static class NamespaceMarker { } }
 namespace Agilent.Sa.Types.Shared { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UIControls { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UIFramework { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UIPlugin.Managers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UIPlugin.Views { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Util { internal static class NamespaceMarker { } }

@@ -142,7 +142,7 @@ namespace Agilent.SA.Measurements.PvT
             // IF Gain is an auto/one-of-N key that branches to its own sub-panel instead of
             // editing a value here. "Low Gain" is only the initial readback until DoChange_IFGain
             // runs.
-            m_IFGain_Btn.ButtonStyle = RotaryStyle.DoubleOneOfN;
+            m_IFGain_Btn.ButtonStyle = (OneOfNBranchStyle)RotaryStyle.DoubleOneOfN;
             m_IFGain_Btn.LabelText1 = "IF Gain";
             m_IFGain_Btn.Readback1 = "Low Gain";
             m_IFGain_Btn.BranchContext = new SoftPanelActivationInfo(typeof(PvtIFGainPanelInfo));

@@ -12,6 +12,7 @@ using Agilent.SA.Types;
 using Agilent.SA.Utils;
 
 using Keysight.SA.Data;
+using IDataObject = Keysight.SA.Data.IDataObject;
 
 #endregion
 

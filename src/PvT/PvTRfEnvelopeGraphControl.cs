@@ -12,6 +12,7 @@ using Agilent.SA.Graph;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
 using Xsa.Presentation.DrawEngineBase;
+using MarkerMode = Agilent.SA.Graph.MarkerMode;
 
 namespace Agilent.SA.Measurements.PvT
 {

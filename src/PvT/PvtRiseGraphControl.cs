@@ -11,6 +11,7 @@ using Keysight.SA.Data;
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using MarkerMode = Agilent.SA.Graph.MarkerMode;
 
 namespace Agilent.SA.Measurements.PvT
 {

@@ -54,6 +54,7 @@ namespace Agilent.SA.AppCommon {
         Toggle,
         TypicalStyle,
         ValueChangesOnActivation,
-        ValueEditor
+        ValueEditor,
+        AF_AVG_HOLD_NUM, AF_NORMAL, AdvancedActiveFunctionStyle, BinaryReadbackLabel, DualFunctionAlternate, DualFunctionOn, Metric, NumMulti, Number, NumericAuto, NumericEdit, OnOffUnknown, SingleFunction, TimeBase,
     }
 }

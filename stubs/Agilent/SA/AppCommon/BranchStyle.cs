@@ -56,5 +56,6 @@ namespace Agilent.SA.AppCommon {
         normal,
         oneState,
         verticalButton,
+        ActiveFunction, Basic, BinaryCenter, BranchNextLineReadbackAndPrevLineReadback, BranchWithEnableAndReadback, BranchWithNextLineReadback, BurstSync, NormalBranch, SK_NORMAL, TimeslotLength, VideoPower,
     }
 }

@@ -4,5 +4,6 @@ namespace Agilent.SA.AppCommon {
         Plain,
         RestoreModeDefaults,
         SteppedAction,
+        Normal,
     }
 }

@@ -71,5 +71,8 @@ namespace Agilent.SA.AppCommon {
         oneState,
         radio,
         twoState,
+        DefaultImmediateActionStyle, DimHighlightedLeft, F5_6_Boolean, F7_Enum, HighlightedRight, IA_ONE_OF_N, Plain, ToggleControl, ToggleTiedToGroup,
+        MultilineRightJustify, NormalButton,
+        DropArrow,
     }
 }

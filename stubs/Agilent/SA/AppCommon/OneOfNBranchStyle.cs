@@ -37,5 +37,6 @@ namespace Agilent.SA.AppCommon {
         UpArrow,
         ValueChangesOnActivation,
         enumeric,
+        Branch, BranchPeek, OB_LONG_VALUE, OB_NORMAL, OB_VALUE, OneOfNBranchWithReadback, OneOfNBranchWithoutHeaderOnNextLineAndReadback,
     }
 }

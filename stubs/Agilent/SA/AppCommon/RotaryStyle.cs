@@ -42,5 +42,8 @@ namespace Agilent.SA.AppCommon {
         ValueOn,
         WindowsCheckbox,
         twoPosition,
+        Binary, DefaultRotaryStyle, DoubleOneOfN, ExtendedTexts, LeftRightChoice, ListPopup, OffOn, RND_Normal,
+        Detent,
+        ListSelect,
     }
 }

@@ -31,5 +31,6 @@ namespace Agilent.SA.AppCommon {
         normal = 33554432,
         Inactive = 67108864,
         Invisible = 134217728,
+        LeftState,
     }
 }

@@ -12,6 +12,7 @@ namespace Agilent.SA.Application {
         public ActiveFunctionStyle ButtonStyle { get; set; }
         public object SelectedDataParameter { get; set; }
         public IBooleanParameter SelectedBooleanParameter { get; set; }
+        public Keysight.SA.Data.IEnumParameter SelectedEnumParameter { get; set; }
         public string BinaryLeftText { get; set; }
         public string BinaryRightText { get; set; }
         public bool BinaryToggle { get; set; }

@@ -7,6 +7,8 @@ namespace Agilent.SA.Application {
         ActiveFunctionStyle ButtonStyle { get; set; }
         object SelectedDataParameter { get; set; }
         IBooleanParameter SelectedBooleanParameter { get; set; }
+        /// <summary>The enum a dual (binary) active key toggles, as Abs/Rel.</summary>
+        Keysight.SA.Data.IEnumParameter SelectedEnumParameter { get; set; }
         string BinaryLeftText { get; set; }
         string BinaryRightText { get; set; }
         bool BinaryToggle { get; set; }

@@ -2,5 +2,9 @@
 namespace Agilent.SA.Application {
     public interface IApplication {
         IMeasurement CurrentMeasurement { get; }
+        // Raised around a mode preset and after a state is recalled.
+        event System.EventHandler Presetting;
+        event System.EventHandler Presetted;
+        event System.EventHandler StateRecalled;
     }
 }

@@ -3,9 +3,11 @@ using System;
 using Agilent.SA.InstInterfaces;
 
 namespace Agilent.SA.Application {
-    public interface IMeasurement {
+    public interface IMeasurement : IDataContainer {
         string Name { get; }
-        IDataDictionary DataDictionary { get; }
+        new IDataDictionary DataDictionary { get; }
         event EventHandler CounterSurpassed;
+        /// <summary>The application (mode) the measurement runs in.</summary>
+        IApplication ParentApplication { get; }
     }
 }

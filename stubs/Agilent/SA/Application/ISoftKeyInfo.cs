@@ -24,6 +24,8 @@ namespace Agilent.SA.Application {
         SoftPanelInfo PanelInfo { get; set; }
         void SetMultilineLabels(params string[] labels);
         void SetMultilineSupplemental(params string[] lines);
+        /// <summary>Takes the key's labels from a panel's resources, under prefix + "LabelText1" and so on.</summary>
+        void SetPropertiesFromResource(string prefix, System.Resources.ResourceManager resources);
         /// <summary>The key's label lines joined with a space.</summary>
         string Label { get; }
         /// <summary>What the key shows beside its label: the bound value, the selected choice, On/Off; "" when none.</summary>

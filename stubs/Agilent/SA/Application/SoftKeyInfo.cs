@@ -51,6 +51,29 @@ namespace Agilent.SA.Application {
         public string SupplementalText { get { return Line(_supplemental, 0); } set { SetLine(_supplemental, 0, value); } }
         public string SupplementalText2 { get { return Line(_supplemental, 1); } set { SetLine(_supplemental, 1, value); } }
 
+        public void SetPropertiesFromResource(string prefix, System.Resources.ResourceManager resources) {
+            string[] texts = new string[3];
+            for (int i = 0; i < 3; i++) {
+                try {
+                    texts[i] = resources == null ? null : resources.GetString(prefix + "LabelText" + (i + 1));
+                } catch (System.Resources.MissingManifestResourceException) {
+                    return;
+                }
+            }
+            if (texts[0] != null) LabelText1 = texts[0];
+            if (texts[1] != null) LabelText2 = texts[1];
+            if (texts[2] != null) LabelText3 = texts[2];
+        }
+
+        /// <summary>The SCPI error number and message posted when the disabled key is pressed.</summary>
+        public int DisabledErrorNumber { get; private set; }
+        public string DisabledMessage { get; private set; }
+
+        public void SetDisabledMessage(int errorNumber, string message) {
+            DisabledErrorNumber = errorNumber;
+            DisabledMessage = message;
+        }
+
         public void SetMultilineLabels(params string[] labels) {
             SetLines(_labels, labels);
             UpdateSoftKeyLabels();

@@ -21,7 +21,8 @@ namespace Agilent.SA.Graph {
             Indoors,
             Mono3D,
             Outdoors,
-            Print
+            Print,
+            BlackBackground, ColorWriter, OnLine, Traditional, WhiteBackground,
         }
 
         public Type CurrentValue { get; set; }

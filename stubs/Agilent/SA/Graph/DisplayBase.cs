@@ -186,6 +186,7 @@ namespace Agilent.SA.Graph {
             }
             using (Brush b = new SolidBrush(_themes.TextColor)) {
                 foreach (GraphMarker m in _markers) {
+                    if (!m.Visible) continue;
                     float x = XToPixel(m.X, r), y = YToPixel(m.Y, r);
                     g.FillPolygon(b, new[] { new PointF(x, y), new PointF(x - 4, y - 8), new PointF(x + 4, y - 8) });
                     g.DrawString(m.Label ?? string.Empty, Font, b, x + 4, y - 20);

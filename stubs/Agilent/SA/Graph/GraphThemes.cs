@@ -5,10 +5,11 @@ namespace Agilent.SA.Graph {
     public class GraphThemes {
         private object _currentValue;
 
-        public object CurrentValue {
+        // Dynamic: callers give either theme enum (or an object) and compare it with ColorThemes.Type.
+        public dynamic CurrentValue {
             get { return _currentValue; }
             set {
-                _currentValue = value;
+                _currentValue = (object)value;
                 ThemeChanged?.Invoke(this, System.EventArgs.Empty);
             }
         }

@@ -17,9 +17,22 @@ namespace Agilent.SA.Graph {
             get { return ThemeColorUtility.Instance.GetColorMetrics(Theme).TraceColors; }
         }
 
+        private Color? _metricsBackColor;
+
         public Color MetricsBackColor {
-            get { return ThemeColorUtility.Instance.GetColorMetrics(Theme).BackColor; }
+            get { return _metricsBackColor ?? ThemeColorUtility.Instance.GetColorMetrics(Theme).BackColor; }
+            set { _metricsBackColor = value; }
         }
+
+        // The colours the metrics texts draw with, as the designer code sets them.
+        public Color MetricsTextColor { get; set; } = Color.White;
+        public Color MetricsWhiteColor { get; set; } = Color.White;
+        public Color MetricsAquaColor { get; set; } = Color.Aqua;
+        public Color MetricsRedColor { get; set; } = Color.Red;
+        public Color MetricsYellowColor { get; set; } = Color.Yellow;
+
+        /// <summary>The mark shown while the results are out of date.</summary>
+        public SimpleTextDisplay DirtyMarker { get; } = new SimpleTextDisplay("*") { Visible = false };
 
         public Color MetricsSelectColor {
             get { return ThemeColorUtility.Instance.GetColorMetrics(Theme).SelectColor; }

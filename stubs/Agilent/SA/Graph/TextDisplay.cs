@@ -23,6 +23,11 @@ namespace Agilent.SA.Graph {
 
         public string FormatedString { get; set; }
 
+        public double DisplayValue {
+            get { return Value; }
+            set { Value = value; }
+        }
+
         public double Value {
             get { return _value; }
             set { _value = value; }

@@ -4,5 +4,8 @@ namespace Agilent.SA.InstInterfaces {
         public SupportedInputParameter(bool supportsBbiq) { SupportsBBIQ = supportsBbiq; }
 
         public bool SupportsBBIQ { get; private set; }
+
+        // No external mixer input on this stand-in.
+        public bool SupportsExtMixer { get { return false; } }
     }
 }

@@ -40,6 +40,10 @@ namespace Agilent.SA.Measurements {
         /// <summary>Raised when the average count reaches the average number.</summary>
         public event EventHandler CounterSurpassed;
 
+        private IApplication _application;
+
+        public IApplication ParentApplication { get { return _application ?? (_application = new ModeApplication(this)); } }
+
         /// <summary>Restarts the sweep: traces and the average count start again.</summary>
         public void AbortAndRestart(bool clearTraces) {
             if (clearTraces)

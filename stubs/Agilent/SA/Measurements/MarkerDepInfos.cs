@@ -6,6 +6,7 @@ namespace Agilent.SA.Measurements.MarkerDepInfos {
         Off,
         normal = Normal,
         delta = Delta,
-        off = Off
+        off = Off,
+        DELTA, Function, MODE_ABSOLUTE, MODE_DELTA, MODE_RESULTVIEW, NORMAL, POWER,
     }
 }

@@ -54,8 +54,6 @@ namespace Agilent.SA.Measurements {
         PvTRise,
         PvTGprs,
         PvTFall,
-        PVT_GSM,
-        PVT_EDGE,
         GsmEdgeEvo,
         GsmConnectedMeasurement,
         Spectral,
@@ -64,5 +62,7 @@ namespace Agilent.SA.Measurements {
         Power,
         EdgePowerTime,
         Continuous,
+        // Other spellings of the power vs time modes.
+        PVT_GSM = GSM, PVT_EDGE = EDGE,
     }
 }

@@ -25,6 +25,10 @@ namespace Agilent.SA.Measurements {
 
         public event EventHandler CounterSurpassed;
 
+        private IApplication _application;
+
+        public IApplication ParentApplication { get { return _application ?? (_application = new ModeApplication(this)); } }
+
         /// <summary>Records the dictionary's present values as the ones Preset restores.</summary>
         protected void RememberPresets() {
             GpsaParameters.RememberPresets(_data);

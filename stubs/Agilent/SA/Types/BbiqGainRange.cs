@@ -4,6 +4,7 @@ namespace Agilent.SA.Types {
         Zero,
         One,
         Two,
-        Three
+        Three,
+        Gain0_dBmVertical, Gain12_dBmVertical, Gain18_dBmVertical, Gain6_dBmVertical,
     }
 }

@@ -7,6 +7,7 @@ namespace Agilent.SA.Types {
         Standard,
         LowNoisePath,
         MicrowavePreselectorBypass,
-        FullBypass
+        FullBypass,
+        Lnp, Mpb,
     }
 }

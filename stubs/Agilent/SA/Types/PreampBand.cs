@@ -2,6 +2,7 @@
 namespace Agilent.SA.Types {
     public enum PreampBand {
         LowBand,
-        FullBand
+        FullBand,
+        Low,
     }
 }

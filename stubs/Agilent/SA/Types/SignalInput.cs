@@ -7,6 +7,8 @@ namespace Agilent.SA.Types {
         BbiqPort,
         Aux,
         Auxiliary,
-        RF
+        RF,
+        DigitalIf, ExternalMixer,
+        Port3,
     }
 }

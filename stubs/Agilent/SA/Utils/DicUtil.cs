@@ -9,5 +9,10 @@ namespace Agilent.SA.Utils {
             object entry = data == null ? null : data[name];
             return entry != null && (type == null || type.IsInstanceOfType(entry)) ? entry : null;
         }
+
+        public static object SafeBind(System.Collections.IDictionary data, string name, Type type) {
+            object entry = data == null ? null : data[name];
+            return entry != null && (type == null || type.IsInstanceOfType(entry)) ? entry : null;
+        }
     }
 }

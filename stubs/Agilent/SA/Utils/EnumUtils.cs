@@ -14,6 +14,19 @@ namespace Agilent.SA.Utils {
             return WordBreak.Replace(value.ToString().Replace('_', ' '), " ");
         }
 
+        public static string GetGuiName(object value, CultureInfo culture) {
+            return GetGuiName(value as Enum, culture);
+        }
+
+        /// <summary>The short name: as the name here.</summary>
+        public static string GetGuiShortName(Enum value, CultureInfo culture = null) {
+            return GetGuiName(value, culture);
+        }
+
+        public static string GetGuiShortName(object value, CultureInfo culture) {
+            return GetGuiName(value as Enum, culture);
+        }
+
         public static string GetSoftkeyLabel(Enum value) {
             return GetGuiName(value);
         }

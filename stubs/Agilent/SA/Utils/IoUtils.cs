@@ -7,6 +7,9 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.Utils {
     public static class IoUtils {
+        // The IF gain switch is a hardware option this stand-in's instrument does not have.
+        public static bool IFGainIsAvailable { get { return false; } }
+
         private static ISystemDataService SystemData {
             get { return InstrumentServiceProvider.GetService<ISystemDataService>(); }
         }

@@ -4,7 +4,7 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.Serialize;
 
 namespace Keysight.SA.Data {
-    public class DataDictionary : IDataDictionary, ISaveRecallable {
+    public class DataDictionary : IDataDictionary, ISaveRecallable, System.Collections.IDictionary {
         private readonly Dictionary<string, object> _entries = new Dictionary<string, object>();
 
         public DataDictionary(string name) {
@@ -61,5 +61,27 @@ namespace Keysight.SA.Data {
             if (data != null) value = data.Value;
             return value is T ? (T)value : default(T);
         }
-    }
+    
+        // The dictionary as a plain IDictionary (some views bind through it): names to entries.
+        object System.Collections.IDictionary.this[object key] {
+            get { return this[key as string]; }
+            set { this[(string)key] = value; }
+        }
+        System.Collections.ICollection System.Collections.IDictionary.Keys { get { lock (DataObject.SyncRoot) return new List<string>(_entries.Keys); } }
+        System.Collections.ICollection System.Collections.IDictionary.Values { get { lock (DataObject.SyncRoot) return new List<object>(_entries.Values); } }
+        bool System.Collections.IDictionary.IsReadOnly { get { return false; } }
+        bool System.Collections.IDictionary.IsFixedSize { get { return false; } }
+        void System.Collections.IDictionary.Add(object key, object value) { this[(string)key] = value; }
+        void System.Collections.IDictionary.Clear() { lock (DataObject.SyncRoot) _entries.Clear(); }
+        bool System.Collections.IDictionary.Contains(object key) { return Contains(key as string); }
+        void System.Collections.IDictionary.Remove(object key) { lock (DataObject.SyncRoot) _entries.Remove((string)key); }
+        System.Collections.IDictionaryEnumerator System.Collections.IDictionary.GetEnumerator() {
+            lock (DataObject.SyncRoot) return new Dictionary<string, object>(_entries).GetEnumerator();
+        }
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return ((System.Collections.IDictionary)this).GetEnumerator(); }
+        int System.Collections.ICollection.Count { get { lock (DataObject.SyncRoot) return _entries.Count; } }
+        object System.Collections.ICollection.SyncRoot { get { return DataObject.SyncRoot; } }
+        bool System.Collections.ICollection.IsSynchronized { get { return true; } }
+        void System.Collections.ICollection.CopyTo(System.Array array, int index) { ((System.Collections.ICollection)new Dictionary<string, object>(_entries)).CopyTo(array, index); }
+}
 }

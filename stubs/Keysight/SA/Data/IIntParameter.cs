@@ -2,5 +2,7 @@
 namespace Keysight.SA.Data {
     public interface IIntParameter : IParameter<int>, INumericParameter {
         int MaxValue { get; set; }
+        /// <summary>A word shown after the value ("2 Slots").</summary>
+        string FormattedValueSuffix { get; set; }
     }
 }

@@ -4,5 +4,7 @@ using Agilent.SA.InstInterfaces;
 namespace Keysight.SA.Data {
     public interface IIntParameterArray : IParameterArray {
         new IIntParameter this[int index] { get; }
+        /// <summary>The elements' values, in order.</summary>
+        System.Collections.Generic.IList<int> Value { get; }
     }
 }

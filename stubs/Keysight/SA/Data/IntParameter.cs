@@ -3,5 +3,11 @@ namespace Keysight.SA.Data {
     public class IntParameter : NumericParameter<int>, IIntParameter {
         public IntParameter(string name, int value, int min, int max) : base(name, value, min, max, "") {
         }
+
+        public string FormattedValueSuffix { get; set; }
+
+        public override string FormattedValue {
+            get { return string.IsNullOrEmpty(FormattedValueSuffix) ? base.FormattedValue : base.FormattedValue + " " + FormattedValueSuffix; }
+        }
     }
 }

@@ -4,6 +4,7 @@ namespace Keysight.SA.Data {
         Ms,
         Bts,
         MS = Ms,
-        BTS = Bts
+        BTS = Bts,
+        BS,
     }
 }

@@ -6,7 +6,11 @@ using Xsa.Presentation.BaseColor;
 namespace Xsa.Presentation.DrawEngineBase {
     [System.ComponentModel.DesignerCategory("")]
     public class DrawEngineGraph : Agilent.SA.Graph.DisplayBase {
+        public const int MarkerCount = 12;
+
         public DrawEngineGraph(int numTraces) : base(numTraces) {
+            for (int i = 0; i < MarkerCount; i++)
+                Markers.Add(new Agilent.SA.Graph.GraphMarker { Mode = Agilent.SA.Graph.MarkerMode.Off, Label = (i + 1).ToString() });
         }
 
         public double StartX { get { return XStart; } set { XStart = value; } }
@@ -15,7 +19,15 @@ namespace Xsa.Presentation.DrawEngineBase {
         public double SclYMax { get { return YTop; } set { YTop = value; } }
         public double SclYMin { get { return YBottom; } set { YBottom = value; } }
 
+        public void Refresh(Agilent.SA.GpsaEngine.Classes.RefreshType type) { Invalidate(); }
+
         public string[] DataAsStrings { get; set; }
+        public Agilent.SA.Graph.MarkerReadOut MarkerReadOut { get; } = new Agilent.SA.Graph.MarkerReadOut();
+        public Agilent.SA.Graph.DrawOrder CDraw { get; } = new Agilent.SA.Graph.DrawOrder();
+        public Agilent.SA.Graph.RefPosSymbols RefPosSymbols { get; } = new Agilent.SA.Graph.RefPosSymbols();
+        public double IFBW { get; set; }
+        public System.Drawing.Font TitleFont { get; set; }
+        public System.Drawing.Font ValueFont { get; set; }
         public string[] GridText { get; set; }
         public bool AnnIsLinesTopAuto { get; set; }
         public BaseColor.Color AnnXColor { get; set; }
@@ -32,7 +44,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         public int DataCount { get; set; }
         public string DataXUnit { get; set; }
         public string DataYUnit { get; set; }
-        public int DebugMask { get; set; }
+        public uint DebugMask { get; set; }
         public string DebugName { get; set; }
         public bool DirtyFlag { get; set; }
         public int DirtyMarkerXAdjust { get; set; }

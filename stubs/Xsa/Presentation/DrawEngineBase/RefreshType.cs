@@ -3,5 +3,6 @@ namespace Xsa.Presentation.DrawEngineBase {
     public enum RefreshType {
         DrawAfterBkgd,
         Overlay,
+        WaveformAndXAndYAxis, WaveformOnly, csRefreshAll, csRefreshData,
     }
 }

@@ -7,5 +7,6 @@ namespace Agilent.SA.Application.Controls {
         Horizontal2,
         // controls side by side, widths from their DesiredSize
         HorizontalMinMax,
+        Layout1AX, Layout3A,
     }
 }

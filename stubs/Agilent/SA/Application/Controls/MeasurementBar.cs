@@ -8,6 +8,9 @@ using Keysight.SA.Data;
 namespace Agilent.SA.Application.Controls {
     [System.ComponentModel.DesignerCategory("")]
     public class MeasurementBar : UserControl {
+        /// <summary>The bar's own active function readout.</summary>
+        public Agilent.SA.AppCommon.ActiveFunctionControl ActiveFunction { get; } = new Agilent.SA.AppCommon.ActiveFunctionControl();
+
         public enum MeasBarState {
             Normal,
             Closed,

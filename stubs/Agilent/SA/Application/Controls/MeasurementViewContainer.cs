@@ -154,6 +154,15 @@ namespace Agilent.SA.Application.Controls {
             _resultsView.AddLayout(layoutName, layoutType, results);
         }
 
+        protected bool FindLayout(string layoutName) {
+            return _resultsView != null && _resultsView.FindLayout(layoutName);
+        }
+
+        /// <summary>Shows the named layout with its first window selected.</summary>
+        protected void ActiveLayout(string layoutName) {
+            ActiveLayout(layoutName, 1);
+        }
+
         protected void ActiveLayout(string layoutName, int activeWindow) {
             UseSplitterLayout();
             ActiveView(_resultsView);

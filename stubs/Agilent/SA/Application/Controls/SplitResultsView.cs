@@ -29,6 +29,8 @@ namespace Agilent.SA.Application.Controls {
             if (_results[slot] == result) return;
             if (_results[slot] != null) Controls.Remove(_results[slot]);
             _results[slot] = result;
+            // The results view's window list (CurrentWindow, NextWindow) holds the slots' controls.
+            if (result != null) AddWindow(result);
             AssignResultControls();
         }
 
@@ -50,21 +52,7 @@ namespace Agilent.SA.Application.Controls {
         public virtual void InActivate() { }
 
         protected virtual void DoNextWindow() {
-            List<Control> shown = new List<Control>();
-            foreach (Control c in _results) if (c != null) shown.Add(c);
-            if (shown.Count == 0) return;
-            int i = shown.IndexOf(SelectedResult);
-            SelectedResult = shown[(i + 1) % shown.Count];
-        }
-
-        public void NextWindow() { DoNextWindow(); }
-
-        /// <summary>The window that has the focus.</summary>
-        public Control SelectedResult { get; set; }
-
-        public new Control CurrentWindow {
-            get { return SelectedResult; }
-            set { SelectedResult = value; }
+            NextWindow();
         }
 
         protected void OnRefreshEvent() { RefreshEvent?.Invoke(this, EventArgs.Empty); }

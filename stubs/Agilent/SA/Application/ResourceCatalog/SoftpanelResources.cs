@@ -642,5 +642,25 @@ namespace Agilent.SA.Application.ResourceCatalog {
             public static string S15K() { return ResourceManager.GetString("S15K", Culture); }
             public static string S3K75() { return ResourceManager.GetString("S3K75", Culture); }
         }
+        public static string AmplitudeYScaleTitle { get { return ResourceManager.GetString("AmplitudeYScaleTitle", Culture); } }
+        public static string AutoScaling { get { return ResourceManager.GetString("AutoScaling", Culture); } }
+        public static string AutoWithNextLine { get { return ResourceManager.GetString("AutoWithNextLine", Culture); } }
+        public static string Bottom { get { return ResourceManager.GetString("Bottom", Culture); } }
+        public static string Center { get { return ResourceManager.GetString("Center", Culture); } }
+        public static string IfGainBestForLargeSignals { get { return ResourceManager.GetString("IfGainBestForLargeSignals", Culture); } }
+        public static string IfGainTitle { get { return ResourceManager.GetString("IfGainTitle", Culture); } }
+        public static string MarkerFunction { get { return ResourceManager.GetString("MarkerFunction", Culture); } }
+        public static string MarkerTo { get { return ResourceManager.GetString("MarkerTo", Culture); } }
+        public static string RefValue { get { return ResourceManager.GetString("RefValue", Culture); } }
+        public static string ReferencePosition { get { return ResourceManager.GetString("ReferencePosition", Culture); } }
+        public static string Top { get { return ResourceManager.GetString("Top", Culture); } }
+        public static string XScaleTitle { get { return ResourceManager.GetString("XScaleTitle", Culture); } }
+        public static string FirstPage { get { return ResourceManager.GetString("FirstPage", Culture); } }
+        public static string LastPage { get { return ResourceManager.GetString("LastPage", Culture); } }
+        public static string NextPage { get { return ResourceManager.GetString("NextPage", Culture); } }
+        public static string PreviousPage { get { return ResourceManager.GetString("PreviousPage", Culture); } }
+        public static string ScrollDown { get { return ResourceManager.GetString("ScrollDown", Culture); } }
+        public static string ScrollTitle { get { return ResourceManager.GetString("ScrollTitle", Culture); } }
+        public static string ScrollUp { get { return ResourceManager.GetString("ScrollUp", Culture); } }
     }
 }

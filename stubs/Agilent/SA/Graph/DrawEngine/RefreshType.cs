@@ -3,5 +3,6 @@ namespace Agilent.SA.Graph.DrawEngine {
     public enum RefreshType {
         Background,
         OnDataChanged,
+        WaveformAndXAndYAxis, WaveformOnly, csRefreshAll, csRefreshData,
     }
 }

@@ -6,7 +6,14 @@ namespace Agilent.SA.Measurements.PvT {
     public class PvTMeasurement : MeasurementBase {
         private readonly MarkerDataHandler _markers;
 
-        public PvTMeasurement() : base("PvT") {
+        /// <summary>The radio standard measured: GSM, EDGE or WiMAX.</summary>
+        public MeasMode m_MeasMode;
+
+        public PvTMeasurement() : this(MeasMode.GSM) {
+        }
+
+        public PvTMeasurement(MeasMode mode) : base("PvT") {
+            m_MeasMode = mode;
             PvTParameters.Fill(this, DataDictionary);
             RememberPresets();
             ResultsGen = new PvTResultsGen(this);

@@ -63,5 +63,10 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Common {
         public static string TrigHoldoffDColon { get { return ResourceManager.GetString("TrigHoldoffDColon", Culture); } }
         public static string Warning_caption { get { return ResourceManager.GetString("Warning_caption", Culture); } }
         public static string iDPM_Off_Preselector_Centered { get { return ResourceManager.GetString("iDPM_Off_Preselector_Centered", Culture); } }
+        public static string GrayInputScaleNotApplicable { get { return ResourceManager.GetString("GrayInputScaleNotApplicable", Culture); } }
+        public static string NotApplCurrentOptions { get { return ResourceManager.GetString("NotApplCurrentOptions", Culture); } }
+        public static string SoftkeyDisabledBaseBandIfMode { get { return ResourceManager.GetString("SoftkeyDisabledBaseBandIfMode", Culture); } }
+        public static string SoftkeyOptionNotAvailable { get { return ResourceManager.GetString("SoftkeyOptionNotAvailable", Culture); } }
+        public static string SoftkeyTurnedOff { get { return ResourceManager.GetString("SoftkeyTurnedOff", Culture); } }
     }
 }

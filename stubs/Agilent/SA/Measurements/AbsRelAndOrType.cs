@@ -1,6 +1,7 @@
 // Stand-in for the host's AbsRelAndOrType: how a region limit combines its absolute and relative levels.
-namespace Agilent.SA.Measurements.PvT {
+namespace Agilent.SA.Measurements {
     public enum AbsRelAndOrType {
         Absolute, Relative, And, Or,
+        AbsAnd, AbsOnly, AbsOr, RelOnly,
     }
 }

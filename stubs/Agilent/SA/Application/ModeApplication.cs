@@ -1,0 +1,27 @@
+// Stand-in for the host's running application (mode) of a measurement: its settings are the measurement's dictionary; it tells when the mode is preset or a state recalled.
+using System;
+using Agilent.SA.InstInterfaces;
+
+namespace Agilent.SA.Application {
+    public class ModeApplication : IApplication, IDataContainer {
+        public ModeApplication(IMeasurement measurement) {
+            CurrentMeasurement = measurement;
+        }
+
+        public IMeasurement CurrentMeasurement { get; private set; }
+        public IDataDictionary DataDictionary { get { return CurrentMeasurement.DataDictionary; } }
+
+        public event EventHandler Presetting;
+        public event EventHandler Presetted;
+        public event EventHandler StateRecalled;
+
+        /// <summary>Mode preset: Presetting, the measurement's preset, then Presetted.</summary>
+        public void Preset(Action preset) {
+            Presetting?.Invoke(this, EventArgs.Empty);
+            preset?.Invoke();
+            Presetted?.Invoke(this, EventArgs.Empty);
+        }
+
+        public void OnStateRecalled() { StateRecalled?.Invoke(this, EventArgs.Empty); }
+    }
+}

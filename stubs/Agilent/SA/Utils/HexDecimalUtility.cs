@@ -1,0 +1,15 @@
+// Stand-in for the host's hex entry helper: the character a digit or hex letter key types.
+using System.Windows.Forms;
+
+namespace Agilent.SA.Utils {
+    public static class HexDecimalUtility {
+        /// <summary>"0".."9" for the digit keys (main row or keypad), "A".."F" for those letter keys, else "".</summary>
+        public static string NumericKeyCodeToString(Keys key) {
+            Keys code = key & Keys.KeyCode;
+            if (code >= Keys.D0 && code <= Keys.D9) return ((char)('0' + (code - Keys.D0))).ToString();
+            if (code >= Keys.NumPad0 && code <= Keys.NumPad9) return ((char)('0' + (code - Keys.NumPad0))).ToString();
+            if (code >= Keys.A && code <= Keys.F) return ((char)('A' + (code - Keys.A))).ToString();
+            return "";
+        }
+    }
+}
