@@ -55,6 +55,15 @@ namespace Agilent.SA.AppCommon {
         TypicalStyle,
         ValueChangesOnActivation,
         ValueEditor,
-        AF_AVG_HOLD_NUM, AF_NORMAL, AdvancedActiveFunctionStyle, BinaryReadbackLabel, DualFunctionAlternate, DualFunctionOn, Metric, NumMulti, Number, NumericAuto, NumericEdit, OnOffUnknown, SingleFunction, TimeBase,
+        Action,
+        AdvancedActiveFunctionStyle,
+        CombinedNumericState,
+        HoldNumberAutoRight,
+        HoldNumberLeftAutoRight,
+        Universal,
+        NumberFollowsButton,
+        Continue,
+        OneButtonOnly,
+        AF_AVG_HOLD_NUM, AF_NORMAL, BinaryReadbackLabel, DualFunctionAlternate, DualFunctionOn, Metric, NumMulti, Number, NumericAuto, NumericEdit, OnOffUnknown, SingleFunction, TimeBase,
     }
 }

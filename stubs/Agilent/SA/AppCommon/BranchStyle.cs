@@ -56,6 +56,14 @@ namespace Agilent.SA.AppCommon {
         normal,
         oneState,
         verticalButton,
-        ActiveFunction, Basic, BinaryCenter, BranchNextLineReadbackAndPrevLineReadback, BranchWithEnableAndReadback, BranchWithNextLineReadback, BurstSync, NormalBranch, SK_NORMAL, TimeslotLength, VideoPower,
+        BranchNextLineReadbackAndPrevLineReadback,
+        BranchWithEnableAndReadback,
+        BranchWithNextLineReadback,
+        Complete,
+        Indirect,
+        Regular,
+        Universal,
+        Branch,
+        ActiveFunction, Basic, BinaryCenter, BurstSync, NormalBranch, SK_NORMAL, TimeslotLength, VideoPower,
     }
 }

@@ -37,6 +37,11 @@ namespace Agilent.SA.AppCommon {
         UpArrow,
         ValueChangesOnActivation,
         enumeric,
-        Branch, BranchPeek, OB_LONG_VALUE, OB_NORMAL, OB_VALUE, OneOfNBranchWithReadback, OneOfNBranchWithoutHeaderOnNextLineAndReadback,
+        OneOfNBranch,
+        OneOfNBranchWithReadback,
+        OneOfNBranchWithoutHeaderOnNextLineAndReadback,
+        Regular,
+        OneOfTwoW_n,
+        Branch, BranchPeek, OB_LONG_VALUE, OB_NORMAL, OB_VALUE,
     }
 }

@@ -42,8 +42,14 @@ namespace Agilent.SA.AppCommon {
         ValueOn,
         WindowsCheckbox,
         twoPosition,
-        Binary, DefaultRotaryStyle, DoubleOneOfN, ExtendedTexts, LeftRightChoice, ListPopup, OffOn, RND_Normal,
+        AutoOneOfNBranch,
+        DefaultRotaryStyle,
+        ListPopup,
+        Universal,
         Detent,
         ListSelect,
+        OnOffToggle,
+        OneButtonOnly,
+        Binary, DoubleOneOfN, ExtendedTexts, LeftRightChoice, OffOn, RND_Normal,
     }
 }

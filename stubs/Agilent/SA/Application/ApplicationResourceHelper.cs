@@ -51,9 +51,9 @@ namespace Agilent.SA.Application {
             public const string Position = "Position";
         }
 
-        /// <summary>The English text of a message: the labels here are English.</summary>
+        /// <summary>The English text of a message (the catalogs here hold English only).</summary>
         public static string GetEnglishMessage(string message) {
-            return GetMessage(message);
+            return message;
         }
 
         /// <summary>The label of a SoftpanelKeys key; a message text from a catalog comes back as given.</summary>
@@ -64,5 +64,6 @@ namespace Agilent.SA.Application {
             string label = ResourceCatalog.SoftpanelResources.ResourceManager.GetString(message, ResourceCatalog.SoftpanelResources.Culture);
             return label ?? message;
         }
+
     }
 }

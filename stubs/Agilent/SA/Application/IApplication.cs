@@ -2,6 +2,7 @@
 namespace Agilent.SA.Application {
     public interface IApplication {
         IMeasurement CurrentMeasurement { get; }
+        ApplicationInfo ApplicationInfo { get; }
         // Raised around a mode preset and after a state is recalled.
         event System.EventHandler Presetting;
         event System.EventHandler Presetted;

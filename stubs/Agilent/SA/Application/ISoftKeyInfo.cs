@@ -23,9 +23,9 @@ namespace Agilent.SA.Application {
         SoftKey SoftKey { get; }
         SoftPanelInfo PanelInfo { get; set; }
         void SetMultilineLabels(params string[] labels);
-        void SetMultilineSupplemental(params string[] lines);
-        /// <summary>Takes the key's labels from a panel's resources, under prefix + "LabelText1" and so on.</summary>
+        // Sets the label lines from the resources PREFIX + "Label", "Label2", "Label3" that exist.
         void SetPropertiesFromResource(string prefix, System.Resources.ResourceManager resources);
+        void SetMultilineSupplemental(params string[] lines);
         /// <summary>The key's label lines joined with a space.</summary>
         string Label { get; }
         /// <summary>What the key shows beside its label: the bound value, the selected choice, On/Off; "" when none.</summary>

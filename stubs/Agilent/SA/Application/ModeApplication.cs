@@ -1,14 +1,19 @@
-// Stand-in for the host's running application (mode) of a measurement: its settings are the measurement's dictionary; it tells when the mode is preset or a state recalled.
+// Stand-in for the host's running application (mode): the measurement the start shows and the mode's name; its settings are the measurement's dictionary; it tells when the mode is preset or a state recalled.
 using System;
 using Agilent.SA.InstInterfaces;
 
 namespace Agilent.SA.Application {
     public class ModeApplication : IApplication, IDataContainer {
-        public ModeApplication(IMeasurement measurement) {
+        public ModeApplication(IMeasurement measurement, string name) {
             CurrentMeasurement = measurement;
+            ApplicationInfo = new ApplicationInfo(name, name.ToUpperInvariant());
+        }
+
+        public ModeApplication(IMeasurement measurement) : this(measurement, measurement.Name) {
         }
 
         public IMeasurement CurrentMeasurement { get; private set; }
+        public ApplicationInfo ApplicationInfo { get; private set; }
         public IDataDictionary DataDictionary { get { return CurrentMeasurement.DataDictionary; } }
 
         public event EventHandler Presetting;

@@ -45,33 +45,35 @@ namespace Agilent.SA.Application {
         }
         public SoftPanelInfo PanelInfo { get; set; }
 
+        /// <summary>The error number and message a press of the disabled key reports.</summary>
+        public void SetDisabledMessage(int number, string message) {
+            DisabledMessageNumber = number;
+            DisabledMessage = message;
+        }
+
+        public int DisabledMessageNumber { get; private set; }
+        public string DisabledMessage { get; private set; }
+
         public string LabelText1 { get { return Line(_labels, 0); } set { SetLine(_labels, 0, value); UpdateSoftKeyLabels(); } }
         public string LabelText2 { get { return Line(_labels, 1); } set { SetLine(_labels, 1, value); UpdateSoftKeyLabels(); } }
         public string LabelText3 { get { return Line(_labels, 2); } set { SetLine(_labels, 2, value); UpdateSoftKeyLabels(); } }
         public string SupplementalText { get { return Line(_supplemental, 0); } set { SetLine(_supplemental, 0, value); } }
         public string SupplementalText2 { get { return Line(_supplemental, 1); } set { SetLine(_supplemental, 1, value); } }
 
-        public void SetPropertiesFromResource(string prefix, System.Resources.ResourceManager resources) {
-            string[] texts = new string[3];
-            for (int i = 0; i < 3; i++) {
-                try {
-                    texts[i] = resources == null ? null : resources.GetString(prefix + "LabelText" + (i + 1));
-                } catch (System.Resources.MissingManifestResourceException) {
-                    return;
-                }
-            }
-            if (texts[0] != null) LabelText1 = texts[0];
-            if (texts[1] != null) LabelText2 = texts[1];
-            if (texts[2] != null) LabelText3 = texts[2];
-        }
 
-        /// <summary>The SCPI error number and message posted when the disabled key is pressed.</summary>
         public int DisabledErrorNumber { get; private set; }
-        public string DisabledMessage { get; private set; }
 
-        public void SetDisabledMessage(int errorNumber, string message) {
-            DisabledErrorNumber = errorNumber;
-            DisabledMessage = message;
+        public void SetPropertiesFromResource(string prefix, System.Resources.ResourceManager resources) {
+            string[] names = { "Label", "Label2", "Label3" };
+            System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string>();
+            foreach (string name in names) {
+                string text = resources.GetString(prefix + name);
+                if (text == null)
+                    break;
+                lines.Add(text);
+            }
+            if (lines.Count > 0)
+                SetMultilineLabels(lines.ToArray());
         }
 
         public void SetMultilineLabels(params string[] labels) {

@@ -1,19 +1,20 @@
-// Stand-in for the host's graph marker: a labelled point drawn on the display.
+// Stand-in for the host's graph marker: a labelled point drawn on the display, on a trace, with its kind and reference.
+using Agilent.SA.InstInterfaces;
+
 namespace Agilent.SA.Graph {
     public class GraphMarker {
         public string Label;
         public double X;
         public double Y;
-        public bool Visible = true;
-        private MarkerMode _mode;
-
-        /// <summary>How the marker is drawn; a marker set Off is not drawn.</summary>
-        public MarkerMode Mode {
-            get { return _mode; }
-            set { _mode = value; Visible = value != MarkerMode.Off; }
-        }
-        // The trace the marker sits on, and (for a delta marker) its reference marker's index.
+        /// <summary>The trace point it stands on (with TraceData).</summary>
+        public int XIndex;
         public GraphTrace TraceData;
+        /// <summary>The marker (from 1) a delta marker is taken from.</summary>
         public int RefNumber;
+        public MarkerMode Mode;
+        public bool WidthVisible;
+        public bool Visible = true;
+        public double Width;
+        public bool WingFullHeight;
     }
 }

@@ -1,7 +1,12 @@
-// Stand-in for the host's marker readout of a graph: two text lines (the marker's x and y) shown in the graph's corner.
+// Stand-in for the host graph's marker readout: the selected marker's two lines (x, then y or band value).
 namespace Agilent.SA.Graph {
     public class MarkerReadOut {
-        public TextDisplay FirstLineText { get; } = new TextDisplay("X", "");
-        public TextDisplay SecondLineText { get; } = new TextDisplay("Y", "");
+        public MarkerReadOut() {
+            FirstLineText = new TextDisplay("", "s") { Visible = true };
+            SecondLineText = new TextDisplay("", "dBm") { Visible = true };
+        }
+
+        public TextDisplay FirstLineText { get; private set; }
+        public TextDisplay SecondLineText { get; private set; }
     }
 }

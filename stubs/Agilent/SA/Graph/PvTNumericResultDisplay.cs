@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public class PvTNumericResultDisplay : TextLinesDisplay {
-        public FlickerFreeListView RegionPowerTable { get; } = new FlickerFreeListView();
+        public Agilent.SA.Application.Controls.FlickerFreeListView RegionPowerTable { get; } = new Agilent.SA.Application.Controls.FlickerFreeListView();
 
         public double BurstWidthTimeAnnotValue { set { SetLine("Burst Width", value); } }
         public double FirstErrorPointAnnotValue { set { SetLine("First Error Point", value); } }

@@ -1,7 +1,11 @@
-// Stand-in for the host's XRefPosition: where the time reference sits on the x axis.
+// Stand-in for the engine's x reference positions of a time axis (the other spellings the panels use are aliases).
 namespace Agilent.SA.Measurements {
     public enum XRefPosition {
-        LEFT, CENTER, RIGHT,
-        Left = LEFT, Center = CENTER, Ctr = CENTER, Right = RIGHT,
+        LeftEdge,
+        Center,
+        RightEdge,
+        Left = LeftEdge,
+        Right = RightEdge,
+        LEFT = LeftEdge, CENTER = Center, RIGHT = RightEdge, Ctr = Center,
     }
 }

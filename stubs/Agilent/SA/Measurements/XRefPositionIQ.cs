@@ -1,6 +1,9 @@
-// Stand-in for the host's XRefPositionIQ: where the x reference of an I/Q graph sits (the spellings the panels use).
+// Stand-in for the host's x reference position of a time or IQ graph: where the reference value sits on the x axis, in divisions from the left (the other spellings the panels use are aliases).
 namespace Agilent.SA.Measurements {
     public enum XRefPositionIQ {
-        LEFT, CENTER, RIGHT, Left, Center, Right, Middle, center, ReferencePositionLeft, ReferencePositionCenter, ReferencePositionRight, XIQrefLeft, XIQrefCenter, XIQrefRight, XIntercept, XRef0, XRef50, XRef100, XRefPos_Left, XRefPos_Middle, XRefPos_Right, XRefPositionIQ_TOP, XRefPositionIQ_CENTER, XRefPositionIQ_BOTTOM, leftOfScreen, rightOfScreen,
+        Left = 0,
+        Center = 5,
+        Right = 10,
+        LEFT = Left, CENTER = Center, RIGHT = Right, Middle = Center, center = Center, ReferencePositionLeft = Left, ReferencePositionCenter = Center, ReferencePositionRight = Right, XIQrefLeft = Left, XIQrefCenter = Center, XIQrefRight = Right, XIntercept = Center, XRef0 = Left, XRef50 = Center, XRef100 = Right, XRefPos_Left = Left, XRefPos_Middle = Center, XRefPos_Right = Right, XRefPositionIQ_TOP = Left, XRefPositionIQ_CENTER = Center, XRefPositionIQ_BOTTOM = Right, leftOfScreen = Left, rightOfScreen = Right,
     }
 }

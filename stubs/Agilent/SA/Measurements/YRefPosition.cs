@@ -1,7 +1,7 @@
-// Stand-in for the host's YRefPosition: where the reference level sits on the y axis.
+// Stand-in for the engine's YRefPosition: the y reference positions of a graph (values as AxisEdgePositionNorm; the other spellings the panels use are aliases).
 namespace Agilent.SA.Measurements {
     public enum YRefPosition {
-        TOP, CENTER, BOTTOM,
-        Top = TOP, Center = CENTER, Centre = CENTER, Bottom = BOTTOM,
+        Top, Center, Bottom, Middle = Center,
+        TOP = Top, CENTER = Center, BOTTOM = Bottom, Centre = Center,
     }
 }

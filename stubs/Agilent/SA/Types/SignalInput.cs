@@ -8,7 +8,8 @@ namespace Agilent.SA.Types {
         Aux,
         Auxiliary,
         RF,
-        DigitalIf, ExternalMixer,
+        DigitalIf,
+        ExternalMixer = ExtMixer,
         Port3,
     }
 }

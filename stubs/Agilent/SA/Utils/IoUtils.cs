@@ -7,9 +7,6 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.Utils {
     public static class IoUtils {
-        // The IF gain switch is a hardware option this stand-in's instrument does not have.
-        public static bool IFGainIsAvailable { get { return false; } }
-
         private static ISystemDataService SystemData {
             get { return InstrumentServiceProvider.GetService<ISystemDataService>(); }
         }
@@ -24,6 +21,13 @@ namespace Agilent.SA.Utils {
         public static bool IsSteppedBucketsAvailable { get { return Has("SteppedBucketsAvailable"); } }
         public static bool IsFrequencyCountAvailable { get { return Has("FrequencyCounterAvailable"); } }
         public static bool IsLOCanSweep { get { return Has("LOCanSweep"); } }
+        public static bool IFGainIsAvailable { get { return Has("IFGainAvailable"); } }
+
+
+        /// <summary>The instrument's signal input selection (RF, external mixer, baseband I/Q ...).</summary>
+        public static IEnumParameter InputPort {
+            get { return (IEnumParameter)SystemData["Input Port"]; }
+        }
 
         public static bool FeGainAvailable() { return Has("FrontEndGainAvailable"); }
 

@@ -1,4 +1,4 @@
-// Stand-in for the host's measurement helper class (the baseband I/Q range panel names it, and takes nothing from it).
+// Stand-in for the host's measurement utilities (their nested helpers are added as the code calls them).
 namespace Agilent.SA.Utils {
     public static class MeasUtil {
     }

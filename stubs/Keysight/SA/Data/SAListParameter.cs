@@ -1,19 +1,78 @@
-// Stand-in for the host's SAListParameter<T>: a result list that the measurement writes and the views read.
+// Stand-in for the host's SAListParameter: a result list parameter (a trace, a vector of symbols); setting a new list raises the change events.
+using System;
 using System.Collections.Generic;
 
 namespace Keysight.SA.Data {
-    public class SAListParameter<T> : Parameter<SAListValue<T>> {
-        public SAListParameter(string name) : base(name, new SAListValue<T>()) {
+    public abstract class SAListParameter : IParameter {
+        private bool _enabled = true;
+
+        protected SAListParameter(string name) {
+            Name = name;
+            Key = name;
+            DisplayName = name;
         }
 
-        public SAListParameter(string name, IEnumerable<T> values) : base(name, new SAListValue<T>(values)) {
+        public string Name { get; private set; }
+        public string Key { get; set; }
+        public string DisplayName { get; set; }
+        public string DisabledErrorMessage { get; set; }
+
+        public event EventHandler DataTouched;
+        public event EventHandler BeforeValueChanged;
+        public event EventHandler AfterValueChanged;
+        public event EventHandler EnabledChanged;
+
+        /// <summary>The list as its base type.</summary>
+        public Keysight.Ccl.Api.UI.ListValue Value { get { return List; } }
+
+        protected abstract Keysight.Ccl.Api.UI.ListValue List { get; }
+        protected abstract void SetList(object value);
+
+        object IDataObject.Value {
+            get { return List; }
+            set {
+                DataTouched?.Invoke(this, EventArgs.Empty);
+                BeforeValueChanged?.Invoke(this, EventArgs.Empty);
+                SetList(value);
+                AfterValueChanged?.Invoke(this, EventArgs.Empty);
+            }
         }
 
-        public override string FormattedValue { get { return Value.Length + " points"; } }
+        public int Length { get { return List.Length; } }
 
-        protected override SAListValue<T> FromObject(object value) {
-            IEnumerable<T> items = value as IEnumerable<T>;
-            return value as SAListValue<T> ?? new SAListValue<T>(items);
+        public bool Enabled {
+            get { return _enabled; }
+            set {
+                if (_enabled == value) return;
+                _enabled = value;
+                EnabledChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public string FormattedValue { get { return List.Length + " points"; } }
+
+        public override string ToString() { return FormattedValue; }
+    }
+
+    public class SAListParameter<T> : SAListParameter {
+        private SAListValue<T> _list = new SAListValue<T>();
+
+        public SAListParameter(string name) : base(name) { }
+
+        public SAListParameter(string name, IEnumerable<T> values) : base(name) {
+            _list = new SAListValue<T>(values);
+        }
+
+        public new SAListValue<T> Value {
+            get { return _list; }
+            set { ((IDataObject)this).Value = value; }
+        }
+
+        protected override Keysight.Ccl.Api.UI.ListValue List { get { return _list; } }
+
+        protected override void SetList(object value) {
+            T[] array = value as T[];
+            _list = array != null ? new SAListValue<T>(array) : (SAListValue<T>)value ?? new SAListValue<T>();
         }
     }
 }

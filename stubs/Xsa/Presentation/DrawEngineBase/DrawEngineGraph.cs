@@ -21,6 +21,11 @@ namespace Xsa.Presentation.DrawEngineBase {
 
         public void Refresh(Agilent.SA.GpsaEngine.Classes.RefreshType type) { Invalidate(); }
 
+        // A marker set Off is not drawn.
+        protected override bool IsMarkerShown(Agilent.SA.Graph.GraphMarker marker) {
+            return marker.Mode != Agilent.SA.Graph.MarkerMode.Off;
+        }
+
         public string[] DataAsStrings { get; set; }
         public Agilent.SA.Graph.MarkerReadOut MarkerReadOut { get; } = new Agilent.SA.Graph.MarkerReadOut();
         public Agilent.SA.Graph.DrawOrder CDraw { get; } = new Agilent.SA.Graph.DrawOrder();

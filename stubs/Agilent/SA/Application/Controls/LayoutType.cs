@@ -7,6 +7,8 @@ namespace Agilent.SA.Application.Controls {
         Horizontal2,
         // controls side by side, widths from their DesiredSize
         HorizontalMinMax,
+        Default = Horizontal2,
+        MaxTwoControl = Horizontal2,
         Layout1AX, Layout3A,
     }
 }

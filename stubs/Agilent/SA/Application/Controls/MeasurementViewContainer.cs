@@ -32,8 +32,13 @@ namespace Agilent.SA.Application.Controls {
         private MeasurementBar _measurementBar;
         private bool _active;
 
+        /// <summary>The designer's container: no measurement, no view.</summary>
+        public MeasurementViewContainer() : this(null, null) {
+        }
+
         public MeasurementViewContainer(IMeasurement meas, IApplicationView parentView) {
             _parentView = parentView;
+            Measurement = meas;
             _dataDictionary = meas == null ? null : meas.DataDictionary;
             if (_dataDictionary != null) {
                 if (_dataDictionary.Contains("Themes"))
@@ -50,8 +55,26 @@ namespace Agilent.SA.Application.Controls {
         }
 
         #region Properties
+        /// <summary>The measurement this container shows.</summary>
+        public IMeasurement Measurement { get; private set; }
+
+        /// <summary>The view shown first and after a mode preset.</summary>
+        public ResultsView DefaultView { get; set; }
+
+        /// <summary>Set by a container whose views are built while it runs.</summary>
+        protected bool IsDynamic { get; set; }
+
         public IDataDictionary DataDictionary {
             get { return _dataDictionary; }
+        }
+
+
+
+        /// <summary>Whether the soft panels follow the active window on their own (kept).</summary>
+        public bool SoftPanelAutoControl { get; private set; }
+
+        public void SetSoftPanelAutoControl(bool state) {
+            SoftPanelAutoControl = state;
         }
 
         public IApplicationView ParentView {
@@ -155,12 +178,12 @@ namespace Agilent.SA.Application.Controls {
         }
 
         protected bool FindLayout(string layoutName) {
-            return _resultsView != null && _resultsView.FindLayout(layoutName);
+            UseSplitterLayout();
+            return _resultsView.FindLayout(layoutName);
         }
 
-        /// <summary>Shows the named layout with its first window selected.</summary>
         protected void ActiveLayout(string layoutName) {
-            ActiveLayout(layoutName, 1);
+            ActiveLayout(layoutName, 0);
         }
 
         protected void ActiveLayout(string layoutName, int activeWindow) {
@@ -297,6 +320,7 @@ namespace Agilent.SA.Application.Controls {
         protected virtual void ProcessViewDisplayKey() { }
         protected virtual void ProcessInputOutputKey() { }
         protected virtual void ProcessSourceKey() { }
+        protected virtual void ProcessZoomKey() { }
         protected virtual void ProcessNextWindowKey() {
             if (_activeView != null)
                 _activeView.NextWindow();
@@ -309,7 +333,6 @@ namespace Agilent.SA.Application.Controls {
         }
         protected virtual void ProcessModeSetupKey() { }
         protected virtual void ProcessAutoCoupleKey() { }
-        protected virtual void ProcessZoomKey() { }
         protected virtual void ProcessUpKey() { }
         protected virtual void ProcessDownKey() { }
         protected virtual void ProcessLeftKey() { }

@@ -1,6 +1,26 @@
-// Stand-in for the host draw engine's BorderType: a drawing setting the graphs are given and keep.
+// Stand-in for the host's BorderType enum: the border a display or its grid is drawn with.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum BorderType {
-        Etched, Full, GTC_SIMPLE, NONE, None, RAISED, Rectangular, SingleLine, Solid,
+        Etched,
+        None,
+        Outset,
+        Single,
+        SolidLine,
+        Line,
+        NoBorder,
+        BorderNone,
+        BorderType_NoBorder,
+        Flat,
+        NONE,
+        Normal,
+        RECTANGLE,
+        Shadow,
+        VIRTUAL,
+        Full,
+        GTC_SIMPLE,
+        RAISED,
+        Rectangular,
+        SingleLine,
+        Solid,
     }
 }

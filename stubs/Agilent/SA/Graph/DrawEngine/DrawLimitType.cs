@@ -1,6 +1,35 @@
-// Stand-in for the host draw engine's DrawLimitType: a drawing setting the graphs are given and keep.
+// Stand-in for the host's DrawLimitType enum: how limit lines are drawn.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum DrawLimitType {
-        Always, DrawNone, GTC_LIMIT, Limit, LimitNone, LimitOff, LowerAndUpperLimit, NONE, NORMAL, None, SOLID,
+        NoLimitCheck,
+        None,
+        Normal,
+        NotActive,
+        SingleLine,
+        LimitFail,
+        Mask,
+        Auto,
+        CICRLE,
+        Clip,
+        DrawLimitType_NoDrawLimit,
+        DrawNoLimits,
+        LimitByYValue,
+        LimitLine,
+        LimitOnLimit,
+        Line,
+        LineAndFlagged,
+        LineTrace,
+        NONE,
+        Never,
+        UPPER,
+        Always,
+        DrawNone,
+        GTC_LIMIT,
+        Limit,
+        LimitNone,
+        LimitOff,
+        LowerAndUpperLimit,
+        NORMAL,
+        SOLID,
     }
 }

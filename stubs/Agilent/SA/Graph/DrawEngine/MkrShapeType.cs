@@ -1,6 +1,35 @@
-// Stand-in for the host draw engine's MkrShapeType: a drawing setting the graphs are given and keep.
+// Stand-in for the host's MkrShapeType enum: the shape of a marker.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum MkrShapeType {
-        Arrow, Circle, Cross, Delta, Diamond, Line, MkrCtr, MkrVertical, NONE, Normal, NormalMarker, RECTANGLE, TRIANGLE,
+        ArrowDown,
+        Left,
+        Triangle,
+        TriangleDown,
+        DiamondNotch,
+        NoneShape,
+        Arrow,
+        Auto,
+        CornerDown,
+        Cross,
+        DIAMOND,
+        Default,
+        Diamond,
+        FILLED,
+        MkrShapeTriangle,
+        MkrShapeType_Triangle,
+        NORMAL,
+        None,
+        Normal,
+        Rect,
+        Shape,
+        Circle,
+        Delta,
+        Line,
+        MkrCtr,
+        MkrVertical,
+        NONE,
+        NormalMarker,
+        RECTANGLE,
+        TRIANGLE,
     }
 }

@@ -1,6 +1,33 @@
-// Stand-in for the host draw engine's NumberType: a drawing setting the graphs are given and keep.
+// Stand-in for the host's NumberType enum: how axis numbers are written.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum NumberType {
-        Auto, Decimal, ENG, Float, Manualy, Normal, Number, Real, SINGLE,
+        Auto,
+        General,
+        Int,
+        Linear,
+        Numeric,
+        Floating,
+        RealNumber,
+        AUTO,
+        AutoRange,
+        DEFAULT,
+        Default,
+        Engineering,
+        Float,
+        GENERIC,
+        GeneralNumeric,
+        Normal,
+        NumberTypeScientific,
+        NumberType_Float,
+        Scientific,
+        Set,
+        TRACE_VALUE,
+        Unit,
+        Decimal,
+        ENG,
+        Manualy,
+        Number,
+        Real,
+        SINGLE,
     }
 }

@@ -2,6 +2,11 @@
 namespace Agilent.SA.Graph.DrawEngine {
     public enum RefreshType {
         Background,
+        ReCalc,
+        RefreshMarkers,
+        ScreenOnly,
+        TextDisplay,
+        Window,
         OnDataChanged,
         WaveformAndXAndYAxis, WaveformOnly, csRefreshAll, csRefreshData,
     }

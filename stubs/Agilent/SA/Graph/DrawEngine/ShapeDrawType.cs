@@ -1,6 +1,33 @@
-// Stand-in for the host draw engine's ShapeDrawType: a drawing setting the graphs are given and keep.
+// Stand-in for the host's ShapeDrawType enum: the shape drawn at a point.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum ShapeDrawType {
-        Circle, DiamondShape, NONE, NonFill, None, Normal, RECTANGLE, Shape, ShapeBox, ShapeNone, Square,
+        Circle,
+        DrawShapeCircle,
+        NoShape,
+        Rectangle,
+        SH,
+        Square,
+        Solid,
+        Auto,
+        Cross,
+        DEFAULT,
+        DIAMOND,
+        Default,
+        HealthBarRGB,
+        NORMAL,
+        None,
+        Point,
+        RECTANGLE,
+        RECT_SOLID,
+        Rect,
+        ShapeDrawType_FilledCircle,
+        ShapeNone,
+        Shapes,
+        DiamondShape,
+        NONE,
+        NonFill,
+        Normal,
+        Shape,
+        ShapeBox,
     }
 }

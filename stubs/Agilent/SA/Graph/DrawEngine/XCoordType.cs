@@ -1,6 +1,21 @@
-// Stand-in for the host draw engine's XCoordType: a drawing setting the graphs are given and keep.
+// Stand-in for the host's XCoordType enum: what the x axis coordinates are.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum XCoordType {
-        LINEAR, Linear, LinearAxis, MinMax, OneZero, Rectangular, STANDARD,
+        Frequency,
+        ID,
+        Linear,
+        CoordAbsolute,
+        LINEAR,
+        Lin,
+        Normal,
+        RealData,
+        UInt2,
+        User,
+        XCoordType_Linear,
+        LinearAxis,
+        MinMax,
+        OneZero,
+        Rectangular,
+        STANDARD,
     }
 }

@@ -1,6 +1,35 @@
-// Stand-in for the host draw engine's YAxisType: a drawing setting the graphs are given and keep.
+// Stand-in for the host's YAxisType enum: the style of the y axis.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum YAxisType {
-        ABSOLUTE_EDGES, AUTOSTYLE, DATAAXIS, GTC_AUTO_Y_MIN_MAX, GridLines, LINEAR, Left, LeftScale, Linear, None, Normal, Outside, SpecifyRangeOfEntireData,
+        AbsoluteLinear,
+        Decibel,
+        Linear,
+        Normal,
+        NormalYAxis,
+        Auto,
+        NoRef,
+        ABSOLUTE,
+        CENTERZERO,
+        COARSE,
+        Const,
+        Full,
+        Lin,
+        LinearAutoRange,
+        NORMAL,
+        NormalScale,
+        YAxisLinear,
+        YAxisType_InnerLinear,
+        Y_NORMAL,
+        ABSOLUTE_EDGES,
+        AUTOSTYLE,
+        DATAAXIS,
+        GTC_AUTO_Y_MIN_MAX,
+        GridLines,
+        LINEAR,
+        Left,
+        LeftScale,
+        None,
+        Outside,
+        SpecifyRangeOfEntireData,
     }
 }

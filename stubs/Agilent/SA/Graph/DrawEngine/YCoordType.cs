@@ -1,6 +1,23 @@
-// Stand-in for the host draw engine's YCoordType: a drawing setting the graphs are given and keep.
+// Stand-in for the host's YCoordType enum: what the y axis coordinates are.
 namespace Agilent.SA.Graph.DrawEngine {
     public enum YCoordType {
-        Dbm, Grids, LINEAR, Linear, LinearAxis, Normal, STANDARD,
+        Absolute,
+        Linear,
+        CoordUnits,
+        Default,
+        Float,
+        Generic,
+        LINEAR,
+        LOG,
+        Lin,
+        LinearLeft,
+        Normal,
+        Proportional,
+        Volt,
+        YCoordType_Linear,
+        Dbm,
+        Grids,
+        LinearAxis,
+        STANDARD,
     }
 }

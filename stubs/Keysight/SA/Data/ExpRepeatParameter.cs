@@ -1,7 +1,7 @@
 // Stand-in for the host's ExpRepeatParameter: an enum parameter of the average mode (aliases are the other spellings the panels use).
-using Keysight.SA.Data;
+using Agilent.SA.InstInterfaces;
 
-namespace Agilent.SA.InstInterfaces {
+namespace Keysight.SA.Data {
     public class ExpRepeatParameter : EnumParameter, IExpRepeatParameter {
         public enum ExpRepeat {
             Exponential, Repeat,

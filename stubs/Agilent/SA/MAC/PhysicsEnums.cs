@@ -1,0 +1,14 @@
+// Stand-in for the physics layer's enumerations (a namespace, as panels import it): the LO modes, single or dual loop, narrow or wide, and the resolution bandwidth filter shapes.
+namespace Agilent.SA.MAC.PhysicsEnums {
+    public enum LOMode {
+        SingleLoopNarrow,
+        SingleLoopWide,
+        DualLoopNarrow,
+        DualLoopWide
+    }
+
+    public enum RBWType {
+        Gaussian, FlatTop, Pentagonal,
+        Flattop = FlatTop, RBWTypeGaussian = Gaussian, RBWTypeFlattop = FlatTop, RBWGaussianType = Gaussian, RBWFlattopType = FlatTop,
+    }
+}
