@@ -198,5 +198,20 @@ namespace MeasHost {
         private static string Key(Type t) {
             return Measurements.ContainsKey(t.FullName) ? t.FullName : t.Name;
         }
+
+        // Arguments a container's constructor takes after the measurement and the application view,
+        // as the application gives them (the radio standard of a GSM/EDGE screen, ...).
+        private static readonly Dictionary<string, object[]> ContainerArgs =
+            new Dictionary<string, object[]> {
+                // P7 GSM, EDGE and power steps
+                { "Agilent.SA.Measurements.PvT.PvTViewContainer", new object[] { MeasMode.GSM } },
+            };
+
+        // The name a container is started by: its full name where several containers share a class
+        // name (the start maps it so), else its class name; null when the start maps neither.
+        private static string KeyOf(Type t) {
+            if (Measurements.ContainsKey(t.FullName)) return t.FullName;
+            return Measurements.ContainsKey(t.Name) ? t.Name : null;
+        }
     }
 }

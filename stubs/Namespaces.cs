@@ -389,6 +389,7 @@ namespace Agilent.SA.HardwareSettings { internal static class NamespaceMarker { 
 namespace Agilent.SA.Helpids { internal static class NamespaceMarker { } }
 namespace Agilent.SA.IO { internal static class NamespaceMarker { } }
 namespace Agilent.SA.IO.ConfigFile { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Hrdw { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Inclusion { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Infrastructure { internal static class NamespaceMarker { } }
 namespace Agilent.SA.InputPatching { internal static class NamespaceMarker { } }
@@ -525,7 +526,6 @@ namespace Agilent.SA.Measurements.GeneralStaging { internal static class Namespa
 namespace Agilent.SA.Measurements.Gpsa { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.GsmProperties { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.HarmonicsEnums { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Measurements.HelpTopics { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.IF.UI { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Interfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Interfaces.MultiCarrier { internal static class NamespaceMarker { } }
@@ -533,7 +533,6 @@ namespace Agilent.SA.Measurements.LTE { internal static class NamespaceMarker { 
 namespace Agilent.SA.Measurements.Library { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.ListPowerStep { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.LteAcp { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Measurements.MAC { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Markers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.McSoftPanelInfos.Resources { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.MeasControls { internal static class NamespaceMarker { } }

@@ -118,5 +118,18 @@ namespace Agilent.SA.AppCommon {
         Multiline2InfoLine,
         BinaryOnOff,
         BinaryEntryKey,
+        AF_AVG_HOLD_NUM,
+        AF_NORMAL,
+        BinaryReadbackLabel,
+        DualFunctionAlternate,
+        DualFunctionOn,
+        Metric,
+        NumMulti,
+        Number,
+        NumericAuto,
+        NumericEdit,
+        OnOffUnknown,
+        SingleFunction,
+        TimeBase,
     }
 }

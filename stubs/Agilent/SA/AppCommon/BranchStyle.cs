@@ -101,5 +101,13 @@ namespace Agilent.SA.AppCommon {
         ScreenOpen,
         Static,
         ChangeSecondLabelStatically,
+        ActiveFunction,
+        Basic,
+        BinaryCenter,
+        BurstSync,
+        NormalBranch,
+        SK_NORMAL,
+        TimeslotLength,
+        VideoPower,
     }
 }

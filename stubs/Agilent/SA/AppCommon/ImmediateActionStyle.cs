@@ -131,5 +131,13 @@ namespace Agilent.SA.AppCommon {
         ChangeLabelStatically,
         AutoOnly,
         TurnOn,
+        F5_6_Boolean,
+        F7_Enum,
+        IA_ONE_OF_N,
+        Plain,
+        ToggleControl,
+        ToggleTiedToGroup,
+        MultilineRightJustify,
+        NormalButton,
     }
 }

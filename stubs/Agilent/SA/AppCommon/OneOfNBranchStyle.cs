@@ -59,5 +59,10 @@ namespace Agilent.SA.AppCommon {
         DataSelection,
         SubMenu,
         Default,
+        Branch,
+        BranchPeek,
+        OB_LONG_VALUE,
+        OB_NORMAL,
+        OB_VALUE,
     }
 }

@@ -82,5 +82,11 @@ namespace Agilent.SA.AppCommon {
         YesNo,
         ToggleButton,
         SwitchButton,
+        Binary,
+        DoubleOneOfN,
+        ExtendedTexts,
+        LeftRightChoice,
+        OffOn,
+        RND_Normal,
     }
 }

@@ -63,5 +63,23 @@ namespace Agilent.SA.Application {
             if (recall != null) recall();
             StateRecalled?.Invoke(this, EventArgs.Empty);
         }
+        public ModeApplication(IMeasurement measurement, string name) {
+            CurrentMeasurement = measurement;
+            ApplicationInfo = new ApplicationInfo(name, name.ToUpperInvariant());
+        }
+
+        public ModeApplication(IMeasurement measurement) : this(measurement, measurement.Name) {
+        }
+
+        public event EventHandler Presetting;
+
+        /// <summary>Mode preset: Presetting, the measurement's preset, then Presetted.</summary>
+        public void Preset(Action preset) {
+            Presetting?.Invoke(this, EventArgs.Empty);
+            preset?.Invoke();
+            Presetted?.Invoke(this, EventArgs.Empty);
+        }
+
+        public void OnStateRecalled() { StateRecalled?.Invoke(this, EventArgs.Empty); }
     }
 }

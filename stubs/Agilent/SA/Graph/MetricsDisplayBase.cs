@@ -60,5 +60,8 @@ namespace Agilent.SA.Graph {
             e.Graphics.Clear(BackColor);
             base.OnPaint(e);
         }
+
+        /// <summary>The mark shown while the results are out of date.</summary>
+        public SimpleTextDisplay DirtyMarker { get; } = new SimpleTextDisplay("*") { Visible = false };
     }
 }

@@ -9,5 +9,6 @@ namespace Agilent.SA.Measurements {
         LEFT,
         CENTER,
         RIGHT,
+        Ctr = Center,
     }
 }

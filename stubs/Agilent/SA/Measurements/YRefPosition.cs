@@ -11,5 +11,6 @@ namespace Agilent.SA.Measurements {
         BOTTOM,
         CENTER,
         TOP,
+        Centre = Center,
     }
 }

@@ -19,5 +19,6 @@ namespace Agilent.SA.Types {
         SAParallel,
         SAType1,
         SignalPlay,
+        Port3,
     }
 }

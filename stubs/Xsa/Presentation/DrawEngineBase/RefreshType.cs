@@ -13,5 +13,9 @@ namespace Xsa.Presentation.DrawEngineBase {
         Static,
         UPDATE_DATA,
         UPDATE_LAYOUT_AND_DATA,
+        WaveformAndXAndYAxis,
+        WaveformOnly,
+        csRefreshAll,
+        csRefreshData,
     }
 }

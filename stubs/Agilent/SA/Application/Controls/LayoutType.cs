@@ -15,5 +15,7 @@ namespace Agilent.SA.Application.Controls {
         HorizontalTable,
         Quad,
         FmtView,
+        Layout1AX,
+        Layout3A,
     }
 }

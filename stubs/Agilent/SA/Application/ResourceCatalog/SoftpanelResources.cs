@@ -885,5 +885,6 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string AcqTime { get { return ResourceManager.GetString("AcqTime", Culture); } }
         public static string AcqBW { get { return ResourceManager.GetString("AcqBW", Culture); } }
         public static string Infinity { get { return ResourceManager.GetString("Infinity", Culture); } }
+        public static string ScrollTitle { get { return ResourceManager.GetString("ScrollTitle", Culture); } }
     }
 }

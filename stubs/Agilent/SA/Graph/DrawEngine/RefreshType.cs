@@ -18,5 +18,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         Static,
         UPDATE_DATA,
         UPDATE_LAYOUT_AND_DATA,
+        WaveformAndXAndYAxis,
+        WaveformOnly,
+        csRefreshAll,
+        csRefreshData,
     }
 }
