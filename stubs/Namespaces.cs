@@ -76,6 +76,7 @@ namespace Agilent.SA.Application.Diagnostics { internal static class NamespaceMa
 namespace Agilent.SA.Application.Display { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.EscOsCalibration.Deps { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.ExportImport { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.Extensions { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Framework { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Framework.Display { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Graph { internal static class NamespaceMarker { } }
@@ -148,6 +149,7 @@ namespace Agilent.SA.ApplicationDataLib { internal static class NamespaceMarker 
 namespace Agilent.SA.ApplicationFramework { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ApplicationFramework.Control { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ApplicationViewCore { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Applications.DialogEditor.SoftPanel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Arrays { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Arrays.Interop { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Arrays.Interop.ObjectModel { internal static class NamespaceMarker { } }
@@ -233,6 +235,7 @@ namespace Agilent.SA.Drivers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Dsp { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Dsp.Contracts { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Dsp.DisplayTraces { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Dsp.FourierTransform { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Dsp.Interop { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Dsp.Measurements.Wcdma { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Dsp.Processing { internal static class NamespaceMarker { } }
@@ -337,6 +340,7 @@ namespace Agilent.SA.Graph.Controls { internal static class NamespaceMarker { } 
 namespace Agilent.SA.Graph.DataModels.Generic { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DataProvider { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DataVisualization { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Graph.Database.View { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DisplayCtrlSupport { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DisplayEngine { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DisplayInfos { internal static class NamespaceMarker { } }
@@ -387,9 +391,10 @@ namespace Agilent.SA.Hardware.InfiniiVision { internal static class NamespaceMar
 namespace Agilent.SA.HardwareInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.HardwareSettings { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Helpids { internal static class NamespaceMarker { } }
+namespace Agilent.SA.HostInterfaces { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Hrdw { internal static class NamespaceMarker { } }
 namespace Agilent.SA.IO { internal static class NamespaceMarker { } }
 namespace Agilent.SA.IO.ConfigFile { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Hrdw { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Inclusion { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Infrastructure { internal static class NamespaceMarker { } }
 namespace Agilent.SA.InputPatching { internal static class NamespaceMarker { } }
@@ -421,6 +426,7 @@ namespace Agilent.SA.Instruments { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Instruments.PhysicalLayer { internal static class NamespaceMarker { } }
 namespace Agilent.SA.IntWindow { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Kernel { internal static class NamespaceMarker { } }
+namespace Agilent.SA.LTE.ResourceCatalog { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Layout.Shared { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Lib.Data { internal static class NamespaceMarker { } }
 namespace Agilent.SA.License { internal static class NamespaceMarker { } }
@@ -429,9 +435,11 @@ namespace Agilent.SA.Licensing { internal static class NamespaceMarker { } }
 namespace Agilent.SA.LimitTest { internal static class NamespaceMarker { } }
 namespace Agilent.SA.LimitTest.Model { internal static class NamespaceMarker { } }
 namespace Agilent.SA.LimitTest.Presentation { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Localization { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Logging { internal static class NamespaceMarker { } }
 namespace Agilent.SA.LogicalLicenseInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MAC.AclrEnum { internal static class NamespaceMarker { } }
+namespace Agilent.SA.MAC.ApplicationFramework.Datadictionary { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MAC.CalcResultsCdpCdma2k { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MAC.Debug { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MAC.Display { internal static class NamespaceMarker { } }
@@ -553,6 +561,7 @@ namespace Agilent.SA.Measurements.Ofdm.UI { internal static class NamespaceMarke
 namespace Agilent.SA.Measurements.PhaseNoiseCommonStateFactory { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.PhaseNoiseUtils { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.PowerStatCcdf { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.Presentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.PresentationCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Properties { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.PvT { internal static class NamespaceMarker { } }
@@ -618,6 +627,7 @@ namespace Agilent.SA.ParameterModel { internal static class NamespaceMarker { } 
 namespace Agilent.SA.Physics { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Physics.BasicTypes { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Physics.UnitConverter { internal static class NamespaceMarker { } }
+namespace Agilent.SA.PhysicsInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Platform { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Platform.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Platform.Database { internal static class NamespaceMarker { } }
@@ -680,7 +690,6 @@ namespace Agilent.SA.Specgram { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Specgram.TraceSource { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Spectrum.Graph { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Step { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Syncfusion.Windows.Forms.Tools { internal static class NamespaceMarker { } }
 namespace Agilent.SA.SystemUtility { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Textbox2 { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Tm.Application { internal static class NamespaceMarker { } }
@@ -726,6 +735,7 @@ namespace Agilent.SA.UICore { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UIData { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UIDataEngines { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UIFramework { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UILib { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UILib.Controls.LTE.MultiDisplaySettingsUI { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UIPlugin.Managers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UIPlugin.Views { internal static class NamespaceMarker { } }
@@ -748,6 +758,7 @@ namespace Agilent.SA.Utils.Debugging { internal static class NamespaceMarker { }
 namespace Agilent.SA.Utils.DrawObject { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.Drawing { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.EmbeddedResource { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Utils.Exceptions { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.IO { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.Implementation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.Internal { internal static class NamespaceMarker { } }
@@ -775,6 +786,7 @@ namespace Agilent.SA.Vsa.Cdp { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.CodeDomainCdma2k { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.CommonData.Schema { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.CplxSpectrum.UI { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.CustomSoftKey { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.DataLibrary { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Dialogs.Interop { internal static class NamespaceMarker { } }
@@ -795,6 +807,7 @@ namespace Agilent.SA.Vsa.LTE.UI.ObjectModel { internal static class NamespaceMar
 namespace Agilent.SA.Vsa.LTE.UI.PropertyEditor { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Layout { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.MeasCommon { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.MeasIface { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.MeasUi.AxisMarker { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.MeasUi.Graph { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.MemoryManagement.Interop { internal static class NamespaceMarker { } }
@@ -875,6 +888,7 @@ namespace Agilent.TMFrameworkInternal { internal static class NamespaceMarker { 
 namespace Agilent.Ts.BlockMemoryManager { internal static class NamespaceMarker { } }
 namespace Agilent.Uxd { internal static class NamespaceMarker { } }
 namespace Agilent.VSA.Steps.Interop { internal static class NamespaceMarker { } }
+namespace Agilent.Vsa.Data.Interop { internal static class NamespaceMarker { } }
 namespace Agilent.Vsa.DataLib.Interop { internal static class NamespaceMarker { } }
 namespace Agilent.Vsa.Diagnostics { internal static class NamespaceMarker { } }
 namespace Agilent.Vsa.Display { internal static class NamespaceMarker { } }
@@ -898,6 +912,7 @@ namespace GsmPvtAppCommon { internal static class NamespaceMarker { } }
 namespace GzdDataManagement.IO.Interface { internal static class NamespaceMarker { } }
 namespace Interfaces.MultiCarrier { internal static class NamespaceMarker { } }
 namespace Keysight.BasicMeasurements { internal static class NamespaceMarker { } }
+namespace Keysight.CCL.UI { internal static class NamespaceMarker { } }
 namespace Keysight.Ccl.Api.Script { internal static class NamespaceMarker { } }
 namespace Keysight.Ccl.Api.UI { internal static class NamespaceMarker { } }
 namespace Keysight.Ccl.Api.UI.Scpi { internal static class NamespaceMarker { } }
@@ -959,14 +974,13 @@ namespace Keysight.SA.Infrastructure { internal static class NamespaceMarker { }
 namespace Keysight.SA.Infrastructure.Interface { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Infrastructure.Markers { internal static class NamespaceMarker { } }
 namespace Keysight.SA.InstConfInterfaces { internal static class NamespaceMarker { } }
-namespace Keysight.SA.UILib { internal static class NamespaceMarker { } }
-namespace Xsa.Measurement.Core { internal static class NamespaceMarker { } }
 namespace Keysight.SA.InstInterfaces { internal static class NamespaceMarker { } }
 namespace Keysight.SA.InstInterfaces.Optimization { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Instrument.Data { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Instrument.FrontEnd { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Instrument.Shared { internal static class NamespaceMarker { } }
 namespace Keysight.SA.InstrumentConfigurationInterface.ResourceCatalog { internal static class NamespaceMarker { } }
+namespace Keysight.SA.InstrumentInterface.SignalPath { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Layout { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Logging { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Logging.Portable { internal static class NamespaceMarker { } }
@@ -983,6 +997,7 @@ namespace Keysight.SA.Platform.Graph { internal static class NamespaceMarker { }
 namespace Keysight.SA.PlatformDatabase.DataPrecision { internal static class NamespaceMarker { } }
 namespace Keysight.SA.PlatformDatabase.SAData { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Presentation { internal static class NamespaceMarker { } }
+namespace Keysight.SA.Presentation.Markers { internal static class NamespaceMarker { } }
 namespace Keysight.SA.QuickMeasurements.Base { internal static class NamespaceMarker { } }
 namespace Keysight.SA.SA.Science.Common.DetectorIntervalProvide { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Scpi.Command { internal static class NamespaceMarker { } }
@@ -993,10 +1008,13 @@ namespace Keysight.SA.UI.ObjectModel.Measurements.Vsa { internal static class Na
 namespace Keysight.SA.UI.Toolkit.TMControls { internal static class NamespaceMarker { } }
 namespace Keysight.SA.UI.Toolkit.TMControls.Graph { internal static class NamespaceMarker { } }
 namespace Keysight.SA.UICommon.Data { internal static class NamespaceMarker { } }
+namespace Keysight.SA.UILib { internal static class NamespaceMarker { } }
 namespace Keysight.SA.UTL.Graph.DrawEngine { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Utilities { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Utilities.Diag { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Utilities.Utils { internal static class NamespaceMarker { } }
+namespace Keysight.SA.Utilities.Xml { internal static class NamespaceMarker { } }
+namespace Keysight.SA.Utility { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Utils { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Utils.Implementation { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Utils.Infrastructure { internal static class NamespaceMarker { } }
@@ -1027,12 +1045,15 @@ namespace Xsa.Data { internal static class NamespaceMarker { } }
 namespace Xsa.Functional.Utility { internal static class NamespaceMarker { } }
 namespace Xsa.Graph.GTC { internal static class NamespaceMarker { } }
 namespace Xsa.InstConfiguration { internal static class NamespaceMarker { } }
+namespace Xsa.Measurement.Core { internal static class NamespaceMarker { } }
 namespace Xsa.Measurement.Shared { internal static class NamespaceMarker { } }
 namespace Xsa.Measurements.TdEvm { internal static class NamespaceMarker { } }
 namespace Xsa.Presentation.Charting { internal static class NamespaceMarker { } }
 namespace Xsa.Presentation.Charting.DrawEngine { internal static class NamespaceMarker { } }
 namespace Xsa.Presentation.Common { internal static class NamespaceMarker { } }
 namespace Xsa.Presentation.Common.BlockConfigurations { internal static class NamespaceMarker { } }
+namespace Xsa.Presentation.Common.Evm { internal static class NamespaceMarker { } }
+namespace Xsa.Presentation.Common.Spec { internal static class NamespaceMarker { } }
 namespace Xsa.Presentation.Common.TouchGesture { internal static class NamespaceMarker { } }
 namespace Xsa.Presentation.CommonGraphics { internal static class NamespaceMarker { } }
 namespace Xsa.Presentation.DrawEngine { internal static class NamespaceMarker { } }
@@ -1050,25 +1071,3 @@ namespace Xsa.PresentationCommon.ViewHelper { internal static class NamespaceMar
 namespace Xsa.Threading { internal static class NamespaceMarker { } }
 namespace Xsa.Types { internal static class NamespaceMarker { } }
 namespace Xsa.Utilities { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Application.Extensions { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Applications.DialogEditor.SoftPanel { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Dsp.FourierTransform { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Graph.Database.View { internal static class NamespaceMarker { } }
-namespace Agilent.SA.HostInterfaces { internal static class NamespaceMarker { } }
-namespace Agilent.SA.LTE.ResourceCatalog { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Localization { internal static class NamespaceMarker { } }
-namespace Agilent.SA.MAC.ApplicationFramework.Datadictionary { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Measurements.Presentation { internal static class NamespaceMarker { } }
-namespace Agilent.SA.PhysicsInterfaces { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Utils.Exceptions { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Vsa.CplxSpectrum.UI { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Vsa.MeasIface { internal static class NamespaceMarker { } }
-namespace Agilent.Vsa.Data.Interop { internal static class NamespaceMarker { } }
-namespace Keysight.CCL.UI { internal static class NamespaceMarker { } }
-namespace Keysight.SA.InstrumentInterface.SignalPath { internal static class NamespaceMarker { } }
-namespace Keysight.SA.Presentation.Markers { internal static class NamespaceMarker { } }
-namespace Keysight.SA.Utilities.Xml { internal static class NamespaceMarker { } }
-namespace Keysight.SA.Utility { internal static class NamespaceMarker { } }
-namespace Xsa.Presentation.Common.Evm { internal static class NamespaceMarker { } }
-namespace Xsa.Presentation.Common.Spec { internal static class NamespaceMarker { } }
-namespace Agilent.SA.UILib { internal static class NamespaceMarker { } }

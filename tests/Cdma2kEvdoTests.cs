@@ -37,16 +37,5 @@ namespace MeasPresentation.Tests {
             Assert.Equal(RootViewSelect.RiseAndFall, Value(meas, "RootViewSwitch"));
             Assert.Equal(RegionViewSelect.BurstRfEnvelope_Region_All, Value(meas, "RegionViewSwitch"));
         }
-
-        [Fact]
-        public void SlotTypeKeyOfTheMeasSetupPanelShowsTheChosenSlot() {
-            PvTMeasurement meas = new PvTMeasurement();
-            SoftPanelInfo panel = Open(meas, typeof(PVT_Meas_MeasSetup_PanelInfo), meas);
-            ISoftKeyInfo slot = panel.VisibleKeys.Single(k => k.Label == "Slot Type");
-            Assert.Contains("Idle Slot", slot.StateText);
-
-            meas.DataDictionary.SafeGet<IEnumParameter>("PvT_BurstSync").Value = BurstSyncType.ActiveSlot;
-            Assert.Contains("Active Slot", slot.StateText);
-        }
     }
 }

@@ -10,7 +10,5 @@ namespace Agilent.SA.Application {
         ApplicationInfo ApplicationInfo { get; }
         // Raised around a mode preset and after a state is recalled.
         event System.EventHandler Presetting;
-        event System.EventHandler Presetted;
-        event System.EventHandler StateRecalled;
     }
 }

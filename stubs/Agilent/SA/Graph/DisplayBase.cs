@@ -39,6 +39,7 @@ namespace Agilent.SA.Graph {
             XStop = 1;
             TitleVisible = true;
             NumTraces = numTraces;
+            NumHDisplayLines = 2;
         }
 
         public int NumTraces {
@@ -104,13 +105,13 @@ namespace Agilent.SA.Graph {
             RequestRedraw();
         }
 
-        public void SetUpXRange(double start, double stop) {
+        public virtual void SetUpXRange(double start, double stop) {
             XStart = start;
             XStop = stop;
             RequestRedraw();
         }
 
-        public void SetUpYRange(double bottom, double top) {
+        public virtual void SetUpYRange(double bottom, double top) {
             YBottom = bottom;
             YTop = top;
             RequestRedraw();
@@ -187,6 +188,16 @@ namespace Agilent.SA.Graph {
                     pts[i] = new PointF(r.Left + (float)r.Width * i / (d.Length - 1), YToPixel(d[i], r));
                 using (Pen p = new Pen(_traces[t].CurrentColor))
                     g.DrawLines(p, pts);
+            }
+            foreach (HorizDisplayLine line in HDisplayLines) {
+                if (!line.Visible)
+                    continue;
+                float y = YToPixel(line.Value, r);
+                using (Pen p = new Pen(line.LineColor))
+                    g.DrawLine(p, r.Left, y, r.Right, y);
+                if (line.Label.Visible)
+                    using (Brush lb = new SolidBrush(line.LineColor))
+                        g.DrawString(line.Label.Text, Font, lb, r.Left + 2, y - Font.Height);
             }
             using (Brush b = new SolidBrush(_themes.TextColor)) {
                 foreach (GraphMarker m in _markers) {

@@ -1,12 +1,10 @@
 // Stand-in for the host's graph theme holder: the current theme value and the colours a graph draws with.
-using System.Drawing;
-
 namespace Agilent.SA.Graph {
-    public class GraphThemes {
+    public class GraphThemes : ColorThemes {
         private object _currentValue;
 
         // Dynamic: callers give either theme enum (or an object) and compare it with ColorThemes.Type.
-        public dynamic CurrentValue {
+        public new dynamic CurrentValue {
             get { return _currentValue; }
             set {
                 _currentValue = (object)value;
@@ -15,11 +13,5 @@ namespace Agilent.SA.Graph {
         }
 
         public event System.EventHandler ThemeChanged;
-
-        public Color BackColor = Color.Black;
-        public Color GridColor = Color.FromArgb(80, 80, 80);
-        public Color TextColor = Color.White;
-        public Color SelectColor = Color.Yellow;
-        public Color NormalAnnotColor = Color.White;
     }
 }

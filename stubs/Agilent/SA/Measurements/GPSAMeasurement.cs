@@ -46,7 +46,6 @@ namespace Agilent.SA.Measurements {
 
         private IApplication _application;
 
-        public IApplication ParentApplication { get { return _application ?? (_application = new ModeApplication(this)); } }
 
         /// <summary>Restarts the sweep: traces and the average count start again.</summary>
         public void AbortAndRestart(bool clearTraces) {

@@ -33,7 +33,6 @@ namespace Agilent.SA.Measurements {
 
         private IApplication _application;
 
-        public IApplication ParentApplication { get { return _application ?? (_application = new ModeApplication(this)); } }
 
         /// <summary>Records the dictionary's present values as the ones Preset restores.</summary>
         protected void RememberPresets() {
