@@ -6,7 +6,7 @@ namespace Agilent.SA.Measurements.MonitorSpectrum
     using System.Windows.Forms;
     using Keysight.SA.Data;
 
-    using Spectrum;
+    using Agilent.SA.Spectrum;
     using Agilent.SA.Application.Controls;
     using Agilent.SA.Graph;
     using Agilent.SA.Graph.DrawEngine;

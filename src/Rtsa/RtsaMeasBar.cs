@@ -10,6 +10,7 @@ using Agilent.SA.ComponentModel;
 using Keysight.SA.Data;
 using Agilent.SA.FrameworkInterface;
 using Agilent.SA.GPSA;
+using Agilent.SA.Measurements.Spectrum;
 using Agilent.SA.Graph;
 using Agilent.SA.Resource;
 using Agilent.SA.Types;

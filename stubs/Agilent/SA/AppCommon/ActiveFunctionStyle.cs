@@ -69,5 +69,10 @@ namespace Agilent.SA.AppCommon {
         NumberFollowsButton,
         Continue,
         OneButtonOnly,
+        Binary2,
+        LockBinary,
+        One,
+        SimpleNumeric,
+        Two,
     }
 }

@@ -65,5 +65,8 @@ namespace Agilent.SA.AppCommon {
         Regular,
         Universal,
         Branch,
+        FrequencyDependent,
+        OneOfMany,
+        RbwType,
     }
 }

@@ -6,5 +6,6 @@ namespace Agilent.SA.AppCommon {
         SteppedAction,
         Universal,
         OneButtonOnly,
+        OneOfMany,
     }
 }

@@ -94,5 +94,10 @@ namespace Agilent.SA.AppCommon {
         OnePress,
         DimHighlightedLeft,
         HighlightedRight,
+        LatchOff,
+        Multiline,
+        OneOfMany,
+        SupplementalLabel,
+        TwoState,
     }
 }

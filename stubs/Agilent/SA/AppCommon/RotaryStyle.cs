@@ -53,5 +53,6 @@ namespace Agilent.SA.AppCommon {
         ListSelect,
         OnOffToggle,
         OneButtonOnly,
+        TwoPosition,
     }
 }

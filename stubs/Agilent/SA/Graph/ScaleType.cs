@@ -6,5 +6,6 @@ namespace Agilent.SA.Graph {
         Auto,
         LinearRF,
         LogSA,
+        Logarithmic,
     }
 }

@@ -16,6 +16,7 @@ namespace Agilent.SA.Types {
         Error,
         Rms,
         PosPeak,
-        QPeak
+        QPeak,
+        NegPeak,
     }
 }

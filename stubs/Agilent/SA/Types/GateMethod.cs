@@ -5,6 +5,8 @@ namespace Agilent.SA.Types {
         LevelTrigger,
         FFT,
         Video,
-        FFTSweep
+        FFTSweep,
+        Delayed,
+        Modulation,
     }
 }

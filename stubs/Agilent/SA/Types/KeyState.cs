@@ -12,5 +12,8 @@ namespace Agilent.SA.Types {
         Normal,
         OnHwrd,
         Hidden,
+        Enabled,
+        InputFocus,
+        Up,
     }
 }

@@ -68,5 +68,6 @@ namespace Agilent.SA.Types {
         Pod1,
         LevelA,
         FmtA,
+        Pulse,
     }
 }

@@ -2,5 +2,7 @@
 namespace Xsa.Presentation.DrawEngineBase {
     public enum BarDrawType {
         LINE_BAR,
+        Original,
+        Outline,
     }
 }

@@ -2,5 +2,7 @@
 namespace Xsa.Presentation.DrawEngineBase {
     public enum GraphDrawType {
         SYMBOL_GRAPH,
+        Mask,
+        Point,
     }
 }

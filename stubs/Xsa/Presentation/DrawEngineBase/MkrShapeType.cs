@@ -2,5 +2,6 @@
 namespace Xsa.Presentation.DrawEngineBase {
     public enum MkrShapeType {
         MAS_BOX,
+        Star,
     }
 }

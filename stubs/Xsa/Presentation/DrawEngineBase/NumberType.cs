@@ -2,5 +2,6 @@
 namespace Xsa.Presentation.DrawEngineBase {
     public enum NumberType {
         NUMBER_INT,
+        Custom,
     }
 }

@@ -2,5 +2,6 @@
 namespace Xsa.Presentation.DrawEngineBase {
     public enum PointDrawType {
         PNT_BOXTYPE,
+        Thin,
     }
 }

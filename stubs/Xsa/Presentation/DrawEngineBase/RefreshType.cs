@@ -3,5 +3,8 @@ namespace Xsa.Presentation.DrawEngineBase {
     public enum RefreshType {
         DrawAfterBkgd,
         Overlay,
+        Total,
+        TotalWithErasingBackground,
+        Update,
     }
 }

@@ -2,5 +2,7 @@
 namespace Xsa.Presentation.DrawEngineBase {
     public enum ShapeDrawType {
         SHP_BOX,
+        Bracket,
+        Disk,
     }
 }

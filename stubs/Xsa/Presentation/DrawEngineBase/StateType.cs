@@ -2,5 +2,6 @@
 namespace Xsa.Presentation.DrawEngineBase {
     public enum StateType {
         STE_BOX,
+        Trian,
     }
 }

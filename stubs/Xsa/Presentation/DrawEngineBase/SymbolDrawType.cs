@@ -2,5 +2,7 @@
 namespace Xsa.Presentation.DrawEngineBase {
     public enum SymbolDrawType {
         SYM_CIRCLE,
+        Full,
+        State,
     }
 }

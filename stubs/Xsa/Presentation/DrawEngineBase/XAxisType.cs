@@ -2,5 +2,7 @@
 namespace Xsa.Presentation.DrawEngineBase {
     public enum XAxisType {
         XAT_DIFF,
+        Center,
+        Scale,
     }
 }

@@ -2,5 +2,6 @@
 namespace Xsa.Presentation.DrawEngineBase {
     public enum XCoordType {
         XCT_REALVAL,
+        Log,
     }
 }

@@ -2,5 +2,7 @@
 namespace Xsa.Presentation.DrawEngineBase {
     public enum YAxisType {
         YAT_DIFF,
+        Log,
+        Scale,
     }
 }

@@ -2,5 +2,6 @@
 namespace Xsa.Presentation.DrawEngineBase {
     public enum YCoordType {
         YCT_ARS,
+        dBm,
     }
 }

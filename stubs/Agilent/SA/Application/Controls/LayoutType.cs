@@ -13,6 +13,7 @@ namespace Agilent.SA.Application.Controls {
         Quad,
         FmtView,
         Default = Horizontal2,
-        MaxTwoControl = Horizontal2
+        MaxTwoControl = Horizontal2,
+        Split,
     }
 }

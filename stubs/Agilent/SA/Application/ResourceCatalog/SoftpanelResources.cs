@@ -782,5 +782,17 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string AcqTime { get { return ResourceManager.GetString("AcqTime", Culture); } }
         public static string AcqBW { get { return ResourceManager.GetString("AcqBW", Culture); } }
         public static string Infinity { get { return ResourceManager.GetString("Infinity", Culture); } }
+        public static string BestWideOffsetNoiseShort { get { return ResourceManager.GetString("BestWideOffsetNoiseShort", Culture); } }
+        public static string DetectorAuto { get { return ResourceManager.GetString("DetectorAuto", Culture); } }
+        public static string DetectorNegativePeak { get { return ResourceManager.GetString("DetectorNegativePeak", Culture); } }
+        public static string DetectorSample { get { return ResourceManager.GetString("DetectorSample", Culture); } }
+        public static string Display { get { return ResourceManager.GetString("Display", Culture); } }
+        public static string FreqConversion { get { return ResourceManager.GetString("FreqConversion", Culture); } }
+        public static string FreqConversionTitle { get { return ResourceManager.GetString("FreqConversionTitle", Culture); } }
+        public static string ImageProtect { get { return ResourceManager.GetString("ImageProtect", Culture); } }
+        public static string Show { get { return ResourceManager.GetString("Show", Culture); } }
+        public static string SingleHighSide { get { return ResourceManager.GetString("SingleHighSide", Culture); } }
+        public static string SingleLowSide { get { return ResourceManager.GetString("SingleLowSide", Culture); } }
+        public static string Update { get { return ResourceManager.GetString("Update", Culture); } }
 }
 }

@@ -8,5 +8,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         TextDisplay,
         Window,
         OnDataChanged,
+        Total,
+        TotalWithErasingBackground,
+        Update,
     }
 }
