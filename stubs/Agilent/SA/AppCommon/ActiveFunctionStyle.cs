@@ -131,5 +131,10 @@ namespace Agilent.SA.AppCommon {
         OnOffUnknown,
         SingleFunction,
         TimeBase,
+        Binary2,
+        LockBinary,
+        One,
+        SimpleNumeric,
+        Two,
     }
 }

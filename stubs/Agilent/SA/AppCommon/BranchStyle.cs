@@ -109,5 +109,8 @@ namespace Agilent.SA.AppCommon {
         SK_NORMAL,
         TimeslotLength,
         VideoPower,
+        FrequencyDependent,
+        OneOfMany,
+        RbwType,
     }
 }

@@ -9,5 +9,6 @@ namespace Agilent.SA.AppCommon {
         Button,
         InformationGreen,
         Normal,
+        OneOfMany,
     }
 }

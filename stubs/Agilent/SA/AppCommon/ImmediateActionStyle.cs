@@ -139,5 +139,10 @@ namespace Agilent.SA.AppCommon {
         ToggleTiedToGroup,
         MultilineRightJustify,
         NormalButton,
+        LatchOff,
+        Multiline,
+        OneOfMany,
+        SupplementalLabel,
+        TwoState,
     }
 }

@@ -88,5 +88,6 @@ namespace Agilent.SA.AppCommon {
         LeftRightChoice,
         OffOn,
         RND_Normal,
+        TwoPosition,
     }
 }

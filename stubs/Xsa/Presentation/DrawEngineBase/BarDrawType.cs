@@ -4,5 +4,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         LINE_BAR,
         BarNone,
         Blob,
+        Original,
+        Outline,
     }
 }

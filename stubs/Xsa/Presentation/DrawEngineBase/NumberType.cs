@@ -4,5 +4,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         NUMBER_INT,
         Auto,
         Sci,
+        Custom,
     }
 }

@@ -4,5 +4,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         SHP_BOX,
         ShapeFill,
         ShpFilledCircle,
+        Bracket,
+        Disk,
     }
 }

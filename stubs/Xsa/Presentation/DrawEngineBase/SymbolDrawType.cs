@@ -4,5 +4,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         SYM_CIRCLE,
         SymbolNone,
         Center,
+        Full,
+        State,
     }
 }

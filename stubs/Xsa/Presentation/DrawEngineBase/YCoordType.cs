@@ -4,5 +4,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         YCT_ARS,
         linear,
         BLeft,
+        dBm,
     }
 }

@@ -17,5 +17,6 @@ namespace Agilent.SA.Application.Controls {
         FmtView,
         Layout1AX,
         Layout3A,
+        Split,
     }
 }

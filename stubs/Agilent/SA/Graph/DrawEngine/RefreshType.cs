@@ -22,5 +22,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         WaveformOnly,
         csRefreshAll,
         csRefreshData,
+        Total,
+        TotalWithErasingBackground,
+        Update,
     }
 }
