@@ -64,5 +64,8 @@ namespace Agilent.SA.AppCommon {
         NumberFollowsButton,
         Continue,
         OneButtonOnly,
+        FullheightHalfLabels,
+        Direct,
+        ActivateOnFocusReturnValue
     }
 }

@@ -89,5 +89,10 @@ namespace Agilent.SA.AppCommon {
         OnePress,
         DimHighlightedLeft,
         HighlightedRight,
+        DualLine,
+        Momentary,
+        Onoff,
+        NoHighlight,
+        Hierarchical
     }
 }

@@ -42,5 +42,6 @@ namespace Agilent.SA.AppCommon {
         OneOfNBranchWithoutHeaderOnNextLineAndReadback,
         Regular,
         OneOfTwoW_n,
+        HalfHeight
     }
 }

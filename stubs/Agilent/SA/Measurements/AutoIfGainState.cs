@@ -5,6 +5,7 @@ namespace Agilent.SA.Measurements {
         Low,
         FollowSignal,
         HighGainForLowNoise = High,
-        LowGainForLargeSignal = Low
+        LowGainForLargeSignal = Low,
+        Enable
     }
 }

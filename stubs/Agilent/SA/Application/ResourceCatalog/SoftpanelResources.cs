@@ -202,6 +202,7 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string FailMask { get { return ResourceManager.GetString("FailMask", Culture); } }
         public static string FailMaskTitle { get { return ResourceManager.GetString("FailMaskTitle", Culture); } }
         public static string FFT { get { return ResourceManager.GetString("FFT", Culture); } }
+        public static string FftSizeTitle { get { return ResourceManager.GetString("FftSizeTitle", Culture); } }
         public static string FFTWidth { get { return ResourceManager.GetString("FFTWidth", Culture); } }
         public static string FFTWidthTitle { get { return ResourceManager.GetString("FFTWidthTitle", Culture); } }
         public static string FilterAlpha { get { return ResourceManager.GetString("FilterAlpha", Culture); } }
@@ -593,6 +594,7 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string TimeAvgNum { get { return ResourceManager.GetString("TimeAvgNum", Culture); } }
         public static string TOI { get { return ResourceManager.GetString("TOI", Culture); } }
         public static string Top { get { return ResourceManager.GetString("Top", Culture); } }
+        public static string TraceTitle { get { return ResourceManager.GetString("TraceTitle", Culture); } }
         public static string TV { get { return ResourceManager.GetString("TV", Culture); } }
         public static string TVLine { get { return ResourceManager.GetString("TVLine", Culture); } }
         public static string TVSetupTitle { get { return ResourceManager.GetString("TVSetupTitle", Culture); } }
