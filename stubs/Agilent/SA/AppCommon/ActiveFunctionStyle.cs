@@ -136,5 +136,8 @@ namespace Agilent.SA.AppCommon {
         One,
         SimpleNumeric,
         Two,
+        FullheightHalfLabels,
+        Direct,
+        ActivateOnFocusReturnValue,
     }
 }

@@ -144,5 +144,10 @@ namespace Agilent.SA.AppCommon {
         OneOfMany,
         SupplementalLabel,
         TwoState,
+        DualLine,
+        Momentary,
+        Onoff,
+        NoHighlight,
+        Hierarchical,
     }
 }

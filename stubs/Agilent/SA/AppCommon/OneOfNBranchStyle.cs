@@ -64,5 +64,6 @@ namespace Agilent.SA.AppCommon {
         OB_LONG_VALUE,
         OB_NORMAL,
         OB_VALUE,
+        HalfHeight,
     }
 }
