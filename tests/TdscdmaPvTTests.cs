@@ -77,6 +77,17 @@ namespace MeasPresentation.Tests {
             Assert.Equal(-10, marker.Y, 6);
         }
 
+        [Fact]
+        public void ScrollKeyOpensThePagingKeysOfTheSlotTable() {
+            Session session = Open();
+            session.Container.Redraw();
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Scroll"));
+            Assert.Equal("Scroll", session.Panel.Title);
+            // Each paging key hands the container its kind of paging.
+            Assert.Equal(TdscdmaPagingEventArgs.PagingType.BOTTOM, ((TdscdmaSummaryViewSettingsPanelInfo)session.Panel).LastPage.ButtonData);
+        }
+
         [Theory]
         [InlineData(false, "PASS")]
         [InlineData(true, "FAIL")]

@@ -2,8 +2,10 @@
 using Agilent.SA.AppCommon;
 
 namespace Agilent.SA.Application {
-    public class ImmediateActionSoftKeyInfo : SoftKeyInfo, IImmediateActionSoftKeyInfo {
+    public class ImmediateActionSoftKeyInfo : SoftKeyInfo, IImmediateActionSoftKeyInfo, IOneOfNSelectionInfo {
         public ImmediateActionStyle ButtonStyle { get; set; }
+        /// <summary>The one-of-N group of keys the key belongs to, if any (a paging key tells its kind by ButtonData).</summary>
+        public OneOfNInfoList OneOfNList { get; set; }
         public SoftPanelActivationInfo BranchContext { get; set; }
 
         protected override SoftKey CreateButton() {

@@ -24,13 +24,23 @@ namespace Agilent.SA.Application {
         public int Position { get; set; }
         public SoftKeyStates KeyState { get; set; }
         public bool SelectedKeyState { get; set; }
-        public object ButtonData { get; set; }
+        /// <summary>The key's data, handed on to its button (a handler reads it from the sender).</summary>
+        public object ButtonData {
+            get { return _buttonData; }
+            set {
+                _buttonData = value;
+                if (_softKey != null) _softKey.ButtonData = value;
+            }
+        }
+
+        private object _buttonData;
         public EventHandler Click { get; set; }
         public EventHandler DisabledClick { get; set; }
         public SoftKey SoftKey {
             get { return _softKey; }
             protected set {
                 _softKey = value;
+                if (_softKey != null) _softKey.ButtonData = _buttonData;
                 if (_softKey != null) UpdateSoftKeyLabels();
             }
         }
