@@ -4,6 +4,7 @@ using Agilent.SA.Graph;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.PvT;
+using Keysight.SA.Data;
 using MeasHost;
 using Xunit;
 
