@@ -32,16 +32,19 @@ namespace MeasHost {
                 // P1 channel power family
 
                 // P2 spectrum power measurements
+                { "ToiViewContainer", () => new Agilent.SA.Measurements.Toi.ToiMeasurement() },
 
                 // P3 EMI and monitoring
+                { "RtsaMeasViewContainer", () => new Agilent.SA.Measurements.Rtsa.RtsaMeasurement() },
 
                 // P4 noise figure, analog demod and IQ
                 { "WaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
                 { "IQAnalyzerWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
-                { "McWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
                 { "PhaseNoiseWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
                 { "TdscdmaWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
+                { "WcdmaWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
                 { "Cdma1xevWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
+                { "Cdma2kWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
 
                 // P5 cdma2000 and 1xEV-DO
 
@@ -49,9 +52,9 @@ namespace MeasHost {
                 { "TdscdmaPvTViewContainer", () => new Agilent.SA.Measurements.TdPvT.TdscdmaPvTMeasurement() },
 
                 // P7 GSM, EDGE and power steps
-                { "Agilent.SA.Measurements.PvT.PvTViewContainer", () => new Agilent.SA.Measurements.PvT.PvTMeasurement() },
 
                 // P8 LTE, MSR and VSA
+                { "VsaMeasViewContainer", () => new Agilent.SA.Measurements.VSA.VsaMeasurementBase() },
 
                 // P9 WLAN and WiMAX
 
@@ -60,20 +63,12 @@ namespace MeasHost {
                 // Shared panels and views of src/
             };
 
-        // Arguments a container's constructor takes after the measurement and the application view,
-        // as the application gives them (the radio standard of a GSM/EDGE screen, ...).
-        private static readonly Dictionary<string, object[]> ContainerArgs =
-            new Dictionary<string, object[]> {
-                // P7 GSM, EDGE and power steps
-                { "Agilent.SA.Measurements.PvT.PvTViewContainer", new object[] { MeasMode.GSM } },
-            };
-
         public ApplicationView View { get; }
         public IMeasurement Measurement { get; private set; }
         public MeasurementViewContainer Container { get; private set; }
 
         public Session(string containerName) {
-            if (ContainerTypes().All(t => KeyOf(t) != containerName))
+            if (ContainerTypes().All(t => t.Name != containerName))
                 throw new ArgumentException("no view container named " + containerName + "; run with no argument for the list");
             InstrumentServiceProvider.AddService<ISAResourceManagerFactory>(new SAResourceManagerFactory());
             View = new ApplicationView();
@@ -88,17 +83,13 @@ namespace MeasHost {
 
         /// <summary>Shows the view container NAME for a new stand-in measurement, as a measurement is chosen in the application.</summary>
         public void Open(string containerName) {
-            Type type = ContainerTypes().First(t => KeyOf(t) == containerName);
+            Type type = ContainerTypes().First(t => t.Name == containerName);
             Measurement = Measurements[containerName]();
             // The application the measurement belongs to, as the panels ask the application container for it.
             ApplicationContainer apps = InstrumentServiceProvider.GetService<IApplicationContainer>() as ApplicationContainer;
             if (apps != null)
-                apps.CurrentApplication = new ModeApplication(Measurement, (Measurement as MeasurementBase)?.ApplicationName ?? "SA");
-            object[] args = { Measurement, View };
-            object[] extra;
-            if (ContainerArgs.TryGetValue(containerName, out extra))
-                args = args.Concat(extra).ToArray();
-            Container = (MeasurementViewContainer)Activator.CreateInstance(type, args);
+                apps.CurrentApplication = Measurement.ParentApplication ?? new ModeApplication(Measurement, (Measurement as MeasurementBase)?.ApplicationName ?? "SA");
+            Container = (MeasurementViewContainer)Activator.CreateInstance(type, Measurement, View);
             View.ShowMeasurementView(Container);
         }
 
@@ -113,20 +104,21 @@ namespace MeasHost {
 
         /// <summary>The view containers of MeasPresentation that the start can open.</summary>
         public static IEnumerable<string> ContainerNames() {
-            return ContainerTypes().Select(KeyOf).OrderBy(n => n, StringComparer.Ordinal);
-        }
-
-        // The name a container is started by: its full name where several containers share a class
-        // name (the start maps it so), else its class name; null when the start maps neither.
-        private static string KeyOf(Type t) {
-            if (Measurements.ContainsKey(t.FullName)) return t.FullName;
-            return Measurements.ContainsKey(t.Name) ? t.Name : null;
+            return ContainerTypes().Select(t => t.Name).OrderBy(n => n, StringComparer.Ordinal);
         }
 
         private static IEnumerable<Type> ContainerTypes() {
             return LoadableTypes()
-                .Where(t => !t.IsAbstract && typeof(MeasurementViewContainer).IsAssignableFrom(t)
-                            && KeyOf(t) != null);
+                .Where(t => Measurements.ContainsKey(t.Name) && IsContainer(t));
+        }
+
+        // A container whose fields take WPF types does not load where WPF does not run (Mono).
+        private static bool IsContainer(Type t) {
+            try {
+                return !t.IsAbstract && typeof(MeasurementViewContainer).IsAssignableFrom(t);
+            } catch (TypeLoadException) {
+                return false;
+            }
         }
 
         // The assembly's WPF classes do not load where WPF does not run (Mono); the others still do.
@@ -200,6 +192,26 @@ namespace MeasHost {
             ISoftKeyInfo active = panel.ActiveFunction as ISoftKeyInfo;
             if (active != null)
                 output.WriteLine("active: " + active.Label + " = " + active.StateText);
+        }
+
+        // A container is named by its class name, or by its full name where parts share a class name (PvTViewContainer).
+        private static string Key(Type t) {
+            return Measurements.ContainsKey(t.FullName) ? t.FullName : t.Name;
+        }
+
+        // Arguments a container's constructor takes after the measurement and the application view,
+        // as the application gives them (the radio standard of a GSM/EDGE screen, ...).
+        private static readonly Dictionary<string, object[]> ContainerArgs =
+            new Dictionary<string, object[]> {
+                // P7 GSM, EDGE and power steps
+                { "Agilent.SA.Measurements.PvT.PvTViewContainer", new object[] { MeasMode.GSM } },
+            };
+
+        // The name a container is started by: its full name where several containers share a class
+        // name (the start maps it so), else its class name; null when the start maps neither.
+        private static string KeyOf(Type t) {
+            if (Measurements.ContainsKey(t.FullName)) return t.FullName;
+            return Measurements.ContainsKey(t.Name) ? t.Name : null;
         }
     }
 }

@@ -139,6 +139,7 @@ namespace Agilent.SA.Application.Utility { internal static class NamespaceMarker
 namespace Agilent.SA.Application.Utils { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.ViewPresentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Views { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.WPF { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.WaveForm { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.WaveForm.MeasurementPlugins { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ApplicationCommon { internal static class NamespaceMarker { } }
@@ -146,6 +147,7 @@ namespace Agilent.SA.ApplicationConst { internal static class NamespaceMarker { 
 namespace Agilent.SA.ApplicationDataLib { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ApplicationFramework { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ApplicationFramework.Control { internal static class NamespaceMarker { } }
+namespace Agilent.SA.ApplicationViewCore { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Arrays { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Arrays.Interop { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Arrays.Interop.ObjectModel { internal static class NamespaceMarker { } }
@@ -303,6 +305,7 @@ namespace Agilent.SA.FrameworkPresentationCommon.Scpi.Registry.Math { internal s
 namespace Agilent.SA.FrameworkStyling { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkUI { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkUtil { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Frequency { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrequencyData { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Frontend { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FunctionInterfaces { internal static class NamespaceMarker { } }
@@ -538,6 +541,7 @@ namespace Agilent.SA.Measurements.MeasurementCore { internal static class Namesp
 namespace Agilent.SA.Measurements.Measuresweptsa { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Misc { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Modacc.UI { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.Model.VSA { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.ModularPhase { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.ModulationCommons { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Msr { internal static class NamespaceMarker { } }
@@ -582,6 +586,7 @@ namespace Agilent.SA.Measurements.Tdscdma { internal static class NamespaceMarke
 namespace Agilent.SA.Measurements.TestModel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.TxPowerDependent { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.VSA.DataGraph { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.VSA.MarkersInterop { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.VSA.UI { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Video { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Vsa { internal static class NamespaceMarker { } }
@@ -670,6 +675,7 @@ namespace Agilent.SA.Shared.CommandInterface { internal static class NamespaceMa
 namespace Agilent.SA.Shared.Data { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Shared.Types { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Signal { internal static class NamespaceMarker { } }
+namespace Agilent.SA.SoftControls { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Specgram { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Specgram.TraceSource { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Spectrum.Graph { internal static class NamespaceMarker { } }
@@ -698,6 +704,7 @@ namespace Agilent.SA.Types.StateString { internal static class NamespaceMarker {
 namespace Agilent.SA.Typing { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.BaseResults { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Common { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UI.Controls { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Drawing { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Editors { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Graph { internal static class NamespaceMarker { } }
@@ -706,9 +713,11 @@ namespace Agilent.SA.UI.ObjectModel { internal static class NamespaceMarker { } 
 namespace Agilent.SA.UI.Preselection { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Properties { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.PropertyEditor { internal static class NamespaceMarker { } }
-namespace Agilent.SA.UI.SoftPanel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Utils { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.VSA.Common { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UI.VSA.Common.Constants { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UI.VSA.Core { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UI.VSA.Measurement { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Vectors { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Windows { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UICommon { internal static class NamespaceMarker { } }
@@ -723,12 +732,14 @@ namespace Agilent.SA.UIPlugin.Views { internal static class NamespaceMarker { } 
 namespace Agilent.SA.UIUtils { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UIXPresentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UX.Display.Graph { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UserPrefs { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Util { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Util.XmlSerialization { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utilities.ErrorHandling { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utilities.Logging { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utilities.Misc { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utility { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UtilityCtrls { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.Accessors { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.Attributes { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.CommandLine { internal static class NamespaceMarker { } }
@@ -808,6 +819,7 @@ namespace Agilent.SA.Vsa.Utilities { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Utilities.VisualTests { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Wrapper { internal static class NamespaceMarker { } }
 namespace Agilent.SA.VsaSpectrogram { internal static class NamespaceMarker { } }
+namespace Agilent.SA.WPF { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Warning { internal static class NamespaceMarker { } }
 namespace Agilent.SA.WcdmaPresCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.WinForms { internal static class NamespaceMarker { } }
@@ -947,6 +959,8 @@ namespace Keysight.SA.Infrastructure { internal static class NamespaceMarker { }
 namespace Keysight.SA.Infrastructure.Interface { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Infrastructure.Markers { internal static class NamespaceMarker { } }
 namespace Keysight.SA.InstConfInterfaces { internal static class NamespaceMarker { } }
+namespace Keysight.SA.UILib { internal static class NamespaceMarker { } }
+namespace Xsa.Measurement.Core { internal static class NamespaceMarker { } }
 namespace Keysight.SA.InstInterfaces { internal static class NamespaceMarker { } }
 namespace Keysight.SA.InstInterfaces.Optimization { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Instrument.Data { internal static class NamespaceMarker { } }
@@ -964,6 +978,7 @@ namespace Keysight.SA.Measurements { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Measurements.Data { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Measurements.Misc { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Measurements.indep.MultiViewPresentation.TraceUpdate { internal static class NamespaceMarker { } }
+namespace Keysight.SA.Phoenix.LTE { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Platform.Graph { internal static class NamespaceMarker { } }
 namespace Keysight.SA.PlatformDatabase.DataPrecision { internal static class NamespaceMarker { } }
 namespace Keysight.SA.PlatformDatabase.SAData { internal static class NamespaceMarker { } }
@@ -978,7 +993,6 @@ namespace Keysight.SA.UI.ObjectModel.Measurements.Vsa { internal static class Na
 namespace Keysight.SA.UI.Toolkit.TMControls { internal static class NamespaceMarker { } }
 namespace Keysight.SA.UI.Toolkit.TMControls.Graph { internal static class NamespaceMarker { } }
 namespace Keysight.SA.UICommon.Data { internal static class NamespaceMarker { } }
-namespace Keysight.SA.UILib { internal static class NamespaceMarker { } }
 namespace Keysight.SA.UTL.Graph.DrawEngine { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Utilities { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Utilities.Diag { internal static class NamespaceMarker { } }
@@ -1000,6 +1014,7 @@ namespace MeasCorePresCommon.DataSource { internal static class NamespaceMarker 
 namespace MeasPresentationCommon { internal static class NamespaceMarker { } }
 namespace MeasPresentationCommon.VsaObjectModel { internal static class NamespaceMarker { } }
 namespace MeasViewSettings { internal static class NamespaceMarker { } }
+namespace Steps { internal static class NamespaceMarker { } }
 namespace Syncfusion.Windows.Forms { internal static class NamespaceMarker { } }
 namespace TXsa.Core { internal static class NamespaceMarker { } }
 namespace UiLib.MeasDisplayCore { internal static class NamespaceMarker { } }
@@ -1012,7 +1027,6 @@ namespace Xsa.Data { internal static class NamespaceMarker { } }
 namespace Xsa.Functional.Utility { internal static class NamespaceMarker { } }
 namespace Xsa.Graph.GTC { internal static class NamespaceMarker { } }
 namespace Xsa.InstConfiguration { internal static class NamespaceMarker { } }
-namespace Xsa.Measurement.Core { internal static class NamespaceMarker { } }
 namespace Xsa.Measurement.Shared { internal static class NamespaceMarker { } }
 namespace Xsa.Measurements.TdEvm { internal static class NamespaceMarker { } }
 namespace Xsa.Presentation.Charting { internal static class NamespaceMarker { } }
@@ -1036,3 +1050,25 @@ namespace Xsa.PresentationCommon.ViewHelper { internal static class NamespaceMar
 namespace Xsa.Threading { internal static class NamespaceMarker { } }
 namespace Xsa.Types { internal static class NamespaceMarker { } }
 namespace Xsa.Utilities { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.Extensions { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Applications.DialogEditor.SoftPanel { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Dsp.FourierTransform { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Graph.Database.View { internal static class NamespaceMarker { } }
+namespace Agilent.SA.HostInterfaces { internal static class NamespaceMarker { } }
+namespace Agilent.SA.LTE.ResourceCatalog { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Localization { internal static class NamespaceMarker { } }
+namespace Agilent.SA.MAC.ApplicationFramework.Datadictionary { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.Presentation { internal static class NamespaceMarker { } }
+namespace Agilent.SA.PhysicsInterfaces { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Utils.Exceptions { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.CplxSpectrum.UI { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.MeasIface { internal static class NamespaceMarker { } }
+namespace Agilent.Vsa.Data.Interop { internal static class NamespaceMarker { } }
+namespace Keysight.CCL.UI { internal static class NamespaceMarker { } }
+namespace Keysight.SA.InstrumentInterface.SignalPath { internal static class NamespaceMarker { } }
+namespace Keysight.SA.Presentation.Markers { internal static class NamespaceMarker { } }
+namespace Keysight.SA.Utilities.Xml { internal static class NamespaceMarker { } }
+namespace Keysight.SA.Utility { internal static class NamespaceMarker { } }
+namespace Xsa.Presentation.Common.Evm { internal static class NamespaceMarker { } }
+namespace Xsa.Presentation.Common.Spec { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UILib { internal static class NamespaceMarker { } }

@@ -6,6 +6,8 @@ namespace Agilent.SA.AppCommon {
         SteppedAction,
         Universal,
         OneButtonOnly,
+        Button,
+        InformationGreen,
         Normal,
     }
 }

@@ -33,6 +33,9 @@ namespace Agilent.SA.AppCommon {
         /// <summary>The data dictionary handed to the panels this manager makes; the host sets it.</summary>
         public IDataDictionary DataDictionary { get; set; }
 
+        /// <summary>The application's own panels (scroll, import and export panels), one a type, made when first asked for.</summary>
+        public AppPanelProvider AppPanelProvider { get; } = new AppPanelProvider();
+
         public ActiveFunctionControl ActiveFunction {
             get { return _activeFunction; }
         }
@@ -45,6 +48,16 @@ namespace Agilent.SA.AppCommon {
         /// <summary>The control of the current panel.</summary>
         public Control CurrentContext {
             get { return _history.Count == 0 ? null : _history[_history.Count - 1].Panel; }
+        }
+
+        /// <summary>The current panel info (as CurrentContextInfo).</summary>
+        public SoftPanelInfo GetCurrentInformation() {
+            return CurrentContextInfo;
+        }
+
+        /// <summary>Shows the current panel again (its keys as they are now).</summary>
+        public void RefreshCurrent() {
+            if (CurrentContextChanged != null) CurrentContextChanged(this, EventArgs.Empty);
         }
 
         /// <summary>Opens the panel the activation info names and makes it current.</summary>
@@ -68,6 +81,11 @@ namespace Agilent.SA.AppCommon {
             }
             Push(context);
             if (ContextAdded != null) ContextAdded(this, EventArgs.Empty);
+        }
+
+        /// <summary>Opens a panel of the given panel info type.</summary>
+        public void SetContext(Type panelType) {
+            SetContext(new SoftPanelActivationInfo(panelType));
         }
 
         /// <summary>Shows a soft panel control as the current panel.</summary>
@@ -162,6 +180,19 @@ namespace Agilent.SA.AppCommon {
                 }
             }
             return true;
+        }
+
+        /// <summary>Opens the panel; without addToHistory it takes the current panel's place, so Back skips the one it replaces.</summary>
+        public void SetContext(SoftPanelActivationInfo info, bool addToHistory) {
+            SetContext(info);
+            if (!addToHistory)
+                PopCurrentPanel();
+        }
+
+        /// <summary>Drops the panel under the current one from the history: the panel just opened takes its place.</summary>
+        public void PopCurrentPanel() {
+            if (_history.Count >= 2)
+                _history.RemoveAt(_history.Count - 2);
         }
     }
 }

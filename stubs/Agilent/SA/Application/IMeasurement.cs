@@ -5,9 +5,13 @@ using Agilent.SA.InstInterfaces;
 namespace Agilent.SA.Application {
     public interface IMeasurement : IDataContainer {
         string Name { get; }
-        new IDataDictionary DataDictionary { get; }
+        IDataDictionary DataDictionary { get; }
+        /// <summary>True once the measurement is set up to give results.</summary>
+        bool IsPrepared { get; }
         event EventHandler CounterSurpassed;
         /// <summary>The application (mode) the measurement runs in.</summary>
         IApplication ParentApplication { get; }
+        /// <summary>Continuous (true) or single measuring.</summary>
+        Keysight.SA.Data.IBooleanParameter ContinuousMode { get; }
     }
 }

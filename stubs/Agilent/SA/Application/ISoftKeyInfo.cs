@@ -10,6 +10,8 @@ namespace Agilent.SA.Application {
         bool UserEnabled { get; set; }
         int HelpContext { get; set; }
         int Position { get; set; }
+        /// <summary>Whether the key shows on every page of its panel.</summary>
+        bool InAllPages { get; set; }
         SoftKeyStates KeyState { get; set; }
         bool SelectedKeyState { get; set; }
         string LabelText1 { get; set; }

@@ -2,9 +2,7 @@
 using Agilent.SA.AppCommon;
 
 namespace Agilent.SA.Application {
-    public class OneOfNSelectionSoftKeyInfo : ImmediateActionSoftKeyInfo, IOneOfNSelectionSoftKeyInfo {
-        public OneOfNInfoList OneOfNList { get; set; }
-
+    public class OneOfNSelectionSoftKeyInfo : ImmediateActionSoftKeyInfo, IOneOfNSelectionSoftKeyInfo, IBranchInfo {
         public override string StateText {
             get {
                 // A list bound to a parameter shows the parameter's choice; an unbound one the key the panel lit.
@@ -24,7 +22,11 @@ namespace Agilent.SA.Application {
             return new OneOfNSelectionButton();
         }
 
+        public OneOfNInfoList OneOfNList { get; set; }
+
         protected override void OnPress() {
+            // The key's control carries its ButtonData, as Click handlers read it from the sender.
+            if (SoftKey != null) SoftKey.ButtonData = ButtonData;
             if (OneOfNList != null) OneOfNList.Select(this);
             base.OnPress();
         }

@@ -100,6 +100,31 @@ namespace Agilent.SA.Application {
             key.PanelInfo = this;
         }
 
+        /// <summary>The panel's keys, in the order added.</summary>
+        protected IList<ISoftKeyInfo> InfoList {
+            get { return _keys.AsReadOnly(); }
+        }
+
+        /// <summary>The page (0-based) the panel shows.</summary>
+        public int CurrentPage { get; set; }
+
+        /// <summary>The keys of one page (0-based).</summary>
+        public PageInfo PageInfoList(int page) {
+            List<ISoftKeyInfo> keys = new List<ISoftKeyInfo>();
+            for (int i = 0; i < _keys.Count; i++)
+                if (_pages[i] == page || (_keys[i] != null && _keys[i].InAllPages)) keys.Add(_keys[i]);
+            return new PageInfo(keys);
+        }
+
+        /// <summary>One page of a panel: its keys.</summary>
+        public class PageInfo {
+            public PageInfo(IList<ISoftKeyInfo> keys) {
+                Keys = keys;
+            }
+
+            public IList<ISoftKeyInfo> Keys { get; private set; }
+        }
+
         /// <summary>Keys added after this go on the next page.</summary>
         public void AddPageBreak() {
             _page++;
@@ -244,5 +269,46 @@ namespace Agilent.SA.Application {
             foreach (PanelEventInfo e in _eventInfos) e.Disconnect();
             DisconnectEvents();
         }
+
+        /// <summary>Puts the key at the index among the keys, on the page of the key it goes before.</summary>
+        public void Insert(int index, ISoftKeyInfo key) {
+            if (key == null) return;
+            index = Math.Max(0, Math.Min(index, _keys.Count));
+            _keys.Insert(index, key);
+            _pages.Insert(index, index < _pages.Count ? _pages[index] : _page);
+            key.PanelInfo = this;
+        }
+
+        /// <summary>Removes every key, back to the first page.</summary>
+        public void Clear() {
+            _keys.Clear();
+            _pages.Clear();
+            _page = 0;
+        }
+
+        /// <summary>The More key that pages through the panel.</summary>
+        protected IMoreSoftKeyInfo _moreSkeyInfo = new MoreSoftKeyInfo();
+
+        public virtual IMoreSoftKeyInfo MoreSkeyInfo {
+            get { return _moreSkeyInfo; }
+        }
+
+        /// <summary>How many pages the More key pages through.</summary>
+        public int NumberOfPages {
+            get { return _moreSkeyInfo.NumberOfPages; }
+            set { _moreSkeyInfo.NumberOfPages = value; }
+        }
+
+        /// <summary>Raised when the More key moves to another page.</summary>
+        public event EventHandler PageChanged;
+
+        /// <summary>The More key: the next page, after the last one the first.</summary>
+        protected virtual void OnMoreClick(object sender, EventArgs e) {
+            int pages = Math.Max(1, NumberOfPages);
+            CurrentPage = CurrentPage % pages + 1;
+            PageChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        private readonly Dictionary<int, PageInfo> _pageInfos = new Dictionary<int, PageInfo>();
     }
 }

@@ -22,9 +22,19 @@ namespace Agilent.SA.Graph {
             Mono3D,
             Outdoors,
             Print,
-            BlackBackground, ColorWriter, OnLine, Traditional, WhiteBackground,
+            AppClassic,
+            AppModern,
+            AppPrinter,
+            Color2,
+            FieldSite
         }
 
         public Type CurrentValue { get; set; }
+
+        public System.Drawing.Color BackColor = System.Drawing.Color.Black;
+        public System.Drawing.Color GridColor = System.Drawing.Color.FromArgb(80, 80, 80);
+        public System.Drawing.Color TextColor = System.Drawing.Color.White;
+        public System.Drawing.Color SelectColor = System.Drawing.Color.Yellow;
+        public System.Drawing.Color NormalAnnotColor = System.Drawing.Color.White;
     }
 }

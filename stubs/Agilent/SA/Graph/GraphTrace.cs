@@ -12,6 +12,13 @@ namespace Agilent.SA.Graph {
         /// <summary>The colour the trace is drawn in while it is not the selected one.</summary>
         public Color NormalColor { get { return CurrentColor; } set { CurrentColor = value; } }
 
+        public TraceDrawMode DrawMode { get; set; }
+
+        /// <summary>Takes a new trace: the y values at the x values (evenly spaced across the graph).</summary>
+        public void Update(double[] x, double[] y) {
+            Data = y;
+        }
+
         /// <summary>Whether the trace is drawn.</summary>
         public bool On { get { return Visible; } set { Visible = value; } }
 

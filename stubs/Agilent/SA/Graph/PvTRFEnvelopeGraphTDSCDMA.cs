@@ -18,7 +18,7 @@ namespace Agilent.SA.Graph {
             XUnit = "s";
             YUnit = "dBm";
             for (int i = 0; i < MarkerCount; i++)
-                Markers.Add(new GraphMarker { Label = (i + 1).ToString(CultureInfo.InvariantCulture), Mode = MarkerMode.Off });
+                Markers.Add(new GraphMarker { Label = (i + 1).ToString(CultureInfo.InvariantCulture), Mode = MarkerMode.Normal });
         }
 
         public event EventHandler SelectMarkerNumChanged;
@@ -51,7 +51,11 @@ namespace Agilent.SA.Graph {
 
         /// <summary>Moves the selected marker to x, as a drag on the graph does.</summary>
         public void MoveSelectedMarker(double x) {
-            Markers[_selectedMarker - 1].X = x;
+            GraphMarker marker = Markers[_selectedMarker - 1];
+            marker.X = x;
+            GraphTrace trace = marker.TraceData;
+            if (trace != null && trace.StepX != 0 && trace.Data != null && trace.Data.Length > 0)
+                marker.XIndex = System.Math.Max(0, System.Math.Min(trace.Data.Length - 1, (int)System.Math.Round((x - trace.StartX) / trace.StepX)));
             SelectMarkerXChanged?.Invoke(this, EventArgs.Empty);
         }
 
@@ -72,6 +76,10 @@ namespace Agilent.SA.Graph {
         public string IFFilterTypeText { get; set; }
         public double NumOfSamplesText { get; set; }
         public double TimePerSampleText { get; set; }
+
+        protected override bool IsMarkerShown(GraphMarker marker) {
+            return marker.Mode != MarkerMode.Off;
+        }
 
         public void RefreshDisplay(RefreshType type) {
             Refresh(type);

@@ -3,5 +3,8 @@ using Agilent.SA.Application;
 
 namespace Agilent.SA.InstInterfaces {
     public interface IMeasurementViewContainer {
+        Agilent.SA.Application.IMeasurement Measurement { get; }
+        /// <summary>The panel manager that shows the container's soft panels.</summary>
+        Agilent.SA.AppCommon.SoftPanelContainer PanelBase { get; }
     }
 }

@@ -9,6 +9,9 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements {
     public class GPSAMeasurement : IMeasurement, IDataContainer {
+        public IApplication ParentApplication { get; set; }
+        public IBooleanParameter ContinuousMode { get; } = new BooleanParameter("Continuous Mode", true);
+
         public const int TraceCount = 6;
 
         private readonly DataDictionary _data = new DataDictionary("GPSA");
@@ -29,6 +32,7 @@ namespace Agilent.SA.Measurements {
 
         public string Name { get { return "GPSA"; } }
         public IDataDictionary DataDictionary { get { return _data; } }
+        public bool IsPrepared { get { return true; } }
         public Hashtable ParamGroups { get { return _paramGroups; } }
         public GPSA.GpsaEngine Engine { get; private set; }
         public UserTraceGroup UserTraceUI { get; private set; }

@@ -1,4 +1,4 @@
-// Stand-in for the engine's x reference positions of a time axis (the other spellings the panels use are aliases).
+// Stand-in for the engine's x reference positions of a time axis.
 namespace Agilent.SA.Measurements {
     public enum XRefPosition {
         LeftEdge,
@@ -6,6 +6,9 @@ namespace Agilent.SA.Measurements {
         RightEdge,
         Left = LeftEdge,
         Right = RightEdge,
-        LEFT = LeftEdge, CENTER = Center, RIGHT = RightEdge, Ctr = Center,
+        LEFT,
+        CENTER,
+        RIGHT,
+        Ctr = Center,
     }
 }

@@ -1,7 +1,16 @@
-// Stand-in for the engine's YRefPosition: the y reference positions of a graph (values as AxisEdgePositionNorm; the other spellings the panels use are aliases).
+// Stand-in for the engine's YRefPosition: the y reference positions of a graph (values as AxisEdgePositionNorm).
 namespace Agilent.SA.Measurements {
     public enum YRefPosition {
-        Top, Center, Bottom, Middle = Center,
-        TOP = Top, CENTER = Center, BOTTOM = Bottom, Centre = Center,
+        Top,
+        Center,
+        Bottom,
+        Middle = Center,
+        ReferenceAtBottom,
+        ReferenceAtCenter,
+        ReferenceAtTop,
+        BOTTOM,
+        CENTER,
+        TOP,
+        Centre = Center,
     }
 }

@@ -10,6 +10,15 @@ namespace Agilent.SA.Types {
         RF,
         DigitalIf,
         ExternalMixer = ExtMixer,
+        Adc,
+        Channel1,
+        DigDownconverter,
+        Digitizer,
+        Iq,
+        Rf,
+        SAParallel,
+        SAType1,
+        SignalPlay,
         Port3,
     }
 }

@@ -15,6 +15,11 @@ namespace Keysight.SA.Data {
 
         public IDataDictionary Parent { get; set; }
 
+        /// <summary>Tells the state's listeners it was preset or recalled (type: a SaveRecallType).</summary>
+        public void OnPresetted(SaveRecallType type) {
+            Presetted?.Invoke(this, new SaveRecallTypeArgs(type));
+        }
+
         // A missing name reads as null.
         public object this[string name] {
             get {
@@ -45,6 +50,8 @@ namespace Keysight.SA.Data {
         public bool Contains(string name, bool reportMissing) { return Contains(name); }
 
         public object SafeGet(string name) { return this[name]; }
+
+        public object SafeGet(string name, bool reportMissing) { return this[name]; }
 
         // The entry as T; default(T) when it is missing or of another type.
         public T SafeGet<T>(string name) {

@@ -18,11 +18,13 @@ namespace Xsa.Presentation.BaseColor {
             return new Color(System.Drawing.Color.FromArgb(red, green, blue).ToArgb());
         }
 
+        public static implicit operator Color(System.Drawing.Color c) {
+            return new Color(c.ToArgb());
+        }
+
         public static implicit operator System.Drawing.Color(Color c) {
             return System.Drawing.Color.FromArgb(c._argb);
         }
-        public int Argb;
-
-        public static implicit operator Color(System.Drawing.Color c) { return new Color { Argb = c.ToArgb() }; }
+        public int Argb { get { return _argb; } }
     }
 }

@@ -2,5 +2,7 @@
 namespace Xsa.Presentation.DrawEngineBase {
     public enum BorderType {
         NONEBORDER,
+        None,
+        none,
     }
 }

@@ -2,5 +2,7 @@
 namespace Xsa.Presentation.DrawEngineBase {
     public enum DrawLimitType {
         DRL_NONE,
+        LimitOff,
+        off,
     }
 }

@@ -2,5 +2,6 @@
 namespace Xsa.Presentation.DrawEngineBase {
     public enum GraphDrawType {
         SYMBOL_GRAPH,
+        Trace,
     }
 }

@@ -2,5 +2,7 @@
 namespace Xsa.Presentation.DrawEngineBase {
     public enum GridDrawType {
         GRIDLINE_SOLID,
+        Dot_line,
+        solid,
     }
 }

@@ -2,5 +2,7 @@
 namespace Xsa.Presentation.DrawEngineBase {
     public enum MkrShapeType {
         MAS_BOX,
+        FlagShapeInverted,
+        Dot,
     }
 }

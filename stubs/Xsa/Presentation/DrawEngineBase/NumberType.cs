@@ -2,5 +2,7 @@
 namespace Xsa.Presentation.DrawEngineBase {
     public enum NumberType {
         NUMBER_INT,
+        Auto,
+        Sci,
     }
 }

@@ -3,6 +3,19 @@ namespace Xsa.Presentation.DrawEngineBase {
     public enum RefreshType {
         DrawAfterBkgd,
         Overlay,
-        WaveformAndXAndYAxis, WaveformOnly, csRefreshAll, csRefreshData,
+        Graphics,
+        Immediate,
+        Normal,
+        TraceCurrent,
+        AllCachesandPlots,
+        PlotsOnly,
+        Both,
+        Static,
+        UPDATE_DATA,
+        UPDATE_LAYOUT_AND_DATA,
+        WaveformAndXAndYAxis,
+        WaveformOnly,
+        csRefreshAll,
+        csRefreshData,
     }
 }

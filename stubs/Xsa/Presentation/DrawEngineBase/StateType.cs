@@ -2,5 +2,7 @@
 namespace Xsa.Presentation.DrawEngineBase {
     public enum StateType {
         STE_BOX,
+        SquareState,
+        ShpFilledCircle,
     }
 }

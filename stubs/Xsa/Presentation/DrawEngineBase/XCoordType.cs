@@ -2,5 +2,7 @@
 namespace Xsa.Presentation.DrawEngineBase {
     public enum XCoordType {
         XCT_REALVAL,
+        linear,
+        BLeft,
     }
 }

@@ -2,5 +2,7 @@
 namespace Xsa.Presentation.DrawEngineBase {
     public enum YCoordType {
         YCT_ARS,
+        linear,
+        BLeft,
     }
 }

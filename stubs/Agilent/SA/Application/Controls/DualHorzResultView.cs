@@ -1,5 +1,6 @@
 // Stand-in for the host's DualHorzResultView: two windows, one above the other.
 using System.Windows.Forms;
+using System.Collections.Generic;
 
 namespace Agilent.SA.Application.Controls {
     /// <summary>Two windows, one above the other.</summary>
@@ -14,5 +15,17 @@ namespace Agilent.SA.Application.Controls {
         public Control BottomResult { get { return GetResult(1); } set { SetResult(1, value); } }
         public int TopHeight { get { return TopResult == null ? 0 : TopResult.Height; } }
         public int BottomHeight { get { return BottomResult == null ? 0 : BottomResult.Height; } }
+        private Control _top;
+        private Control _bottom;
+
+        public string ViewName { get; set; }
+
+        protected void Arrange() {
+            List<Control> shown = new List<Control>();
+            if (_top != null) shown.Add(_top);
+            if (_bottom != null) shown.Add(_bottom);
+            AddLayout("Dual", shown.Count > 1 ? LayoutType.Horizontal2 : LayoutType.Single, shown);
+            ActiveLayout("Dual", SelectedWindow);
+        }
     }
 }

@@ -13,6 +13,20 @@ namespace Agilent.SA.Application.Controls {
 
         public DualVertHorzResultView() : base(3, false) { }
 
+        public enum WindowXProportion { HALF }
+        public enum WindowYProportion { HALF, FiftyFifty = HALF, Percentage67 }
+
+        /// <summary>The left window's share of the width (the windows above split in half).</summary>
+        public WindowXProportion XProportion { get; set; }
+
+        /// <summary>The upper windows' share of the height.</summary>
+        public WindowYProportion YProportion {
+            get { return _yProportion; }
+            set { _yProportion = value; Proportion = value == WindowYProportion.Percentage67 ? 67 : 50; LayoutSlots(); }
+        }
+
+        private WindowYProportion _yProportion;
+
         public Control LeftResult { get { return GetResult(0); } set { SetResult(0, value); } }
         public Control RightResult { get { return GetResult(1); } set { SetResult(1, value); } }
         public Control BottomResult { get { return GetResult(2); } set { SetResult(2, value); } }

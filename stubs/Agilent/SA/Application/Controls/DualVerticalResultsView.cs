@@ -1,5 +1,6 @@
 // Stand-in for the host's DualVerticalResultsView: two windows side by side.
 using System.Windows.Forms;
+using System.Collections.Generic;
 
 namespace Agilent.SA.Application.Controls {
     /// <summary>Two windows side by side.</summary>
@@ -12,5 +13,17 @@ namespace Agilent.SA.Application.Controls {
 
         public Control LeftResult { get { return GetResult(0); } set { SetResult(0, value); } }
         public Control RightResult { get { return GetResult(1); } set { SetResult(1, value); } }
+        private Control _left;
+        private Control _right;
+
+        public string ViewName { get; set; }
+
+        private void Arrange() {
+            List<Control> shown = new List<Control>();
+            if (_left != null) shown.Add(_left);
+            if (_right != null) shown.Add(_right);
+            AddLayout("Dual", shown.Count > 1 ? LayoutType.HorizontalMinMax : LayoutType.Single, shown);
+            ActiveLayout("Dual", SelectedWindow);
+        }
     }
 }

@@ -19,6 +19,7 @@ namespace Agilent.SA.Application.Controls {
         }
 
         protected IDataDictionary _dataDictionary;
+        protected IMeasurement _measurement;
         protected ResultsView _resultsView;
         protected ResultsView _activeView;
         protected IEnumParameter _themes;
@@ -39,6 +40,7 @@ namespace Agilent.SA.Application.Controls {
         public MeasurementViewContainer(IMeasurement meas, IApplicationView parentView) {
             _parentView = parentView;
             Measurement = meas;
+            _measurement = meas;
             _dataDictionary = meas == null ? null : meas.DataDictionary;
             if (_dataDictionary != null) {
                 if (_dataDictionary.Contains("Themes"))
@@ -122,6 +124,7 @@ namespace Agilent.SA.Application.Controls {
 
         /// <summary>The panel opened on mode preset; null leaves the panel as it is.</summary>
         public SoftPanelActivationInfo DefaultPanel { get; set; }
+
 
         public ResultsView CurrentView {
             get { return _activeView; }
@@ -305,6 +308,7 @@ namespace Agilent.SA.Application.Controls {
         }
 
         protected virtual void ProcessFrequencyKey() { }
+        protected virtual void ProcessAutoCoupleKey() { }
         protected virtual void ProcessSpanKey() { }
         protected virtual void ProcessAmplitudeKey() { }
         protected virtual void ProcessBWKey() { }
@@ -332,7 +336,6 @@ namespace Agilent.SA.Application.Controls {
                 PanelBase.Previous();
         }
         protected virtual void ProcessModeSetupKey() { }
-        protected virtual void ProcessAutoCoupleKey() { }
         protected virtual void ProcessUpKey() { }
         protected virtual void ProcessDownKey() { }
         protected virtual void ProcessLeftKey() { }

@@ -7,7 +7,7 @@ using Agilent.SA.InstInterfaces;
 
 namespace Agilent.SA.Application.Controls {
     [System.ComponentModel.DesignerCategory("")]
-    public class ResultControl : UserControl {
+    public class ResultControl : UserControl, IResultControl {
         /// <summary>The data lock, seen by derived classes ahead of the WinForms DataObject their usings also import.</summary>
         protected static class DataObject {
             public static object SyncRoot {
@@ -41,6 +41,16 @@ namespace Agilent.SA.Application.Controls {
         }
 
         public string ResultName { get; set; }
+
+        /// <summary>Unmarks the window (redraws it).</summary>
+        public virtual void HideOutline() {
+            Invalidate();
+        }
+
+        /// <summary>Marks the window as the selected one (redraws it).</summary>
+        public virtual void ShowOutline() {
+            Invalidate();
+        }
         public string Caption { get; set; }
         public Size DesiredSize { get; set; }
         public virtual MetricsDisplayBase DefaultMetrics { get; set; }
@@ -54,6 +64,9 @@ namespace Agilent.SA.Application.Controls {
                     value.Dock = DockStyle.Fill;
             }
         }
+
+        /// <summary>Whether the traces' labels are shown.</summary>
+        public virtual bool TraceAnnotationVisible { get; set; } = true;
 
         public EventConnectionManager EventConnectionManager {
             get { return _eventConnectionManager; }
@@ -73,6 +86,14 @@ namespace Agilent.SA.Application.Controls {
             _eventsConnected = false;
             UnInitializeEvents();
             InActivate();
+        }
+
+        /// <summary>Draws the result again: its graph repaints with the data it holds now.</summary>
+        public virtual void Redraw() {
+            if (DefaultGraph != null)
+                DefaultGraph.RequestRedraw();
+            else if (IsHandleCreated)
+                Invalidate(true);
         }
 
         protected virtual void Activate() {

@@ -34,5 +34,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         NONE,
         SingleColor,
         SingleLine,
+        Outline,
+        Blob,
     }
 }

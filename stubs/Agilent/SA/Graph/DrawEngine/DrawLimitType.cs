@@ -31,5 +31,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         LowerAndUpperLimit,
         NORMAL,
         SOLID,
+        All,
+        off,
     }
 }

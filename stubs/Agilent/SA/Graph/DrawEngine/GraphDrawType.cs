@@ -39,5 +39,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Points,
         PointsVertical,
         TRACE_ONLY,
+        Point,
+        Trace,
     }
 }

@@ -33,5 +33,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         LinearLine,
         OnMajor,
         Semi,
+        Minor,
+        Dot_line,
+        solid,
     }
 }

@@ -31,5 +31,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         NormalMarker,
         RECTANGLE,
         TRIANGLE,
+        TriangleUp,
+        Star,
+        FlagShapeInverted,
+        Dot,
     }
 }

@@ -29,5 +29,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Number,
         Real,
         SINGLE,
+        Sci,
     }
 }

@@ -33,5 +33,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Solid,
         Square,
         Star,
+        Thin,
+        PointLine,
     }
 }

@@ -29,5 +29,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         Normal,
         Shape,
         ShapeBox,
+        Disk,
+        ShapeFill,
+        ShpFilledCircle,
     }
 }

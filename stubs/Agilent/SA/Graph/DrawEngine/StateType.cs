@@ -34,5 +34,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         Star,
         StateInverseTriangleHollow,
         SymbolStateCircle,
+        Trian,
+        SquareState,
+        ShpFilledCircle,
     }
 }

@@ -40,5 +40,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         SymbolColored,
         SymsNone,
         Universal,
+        Full,
+        SymbolNone,
+        Center,
     }
 }

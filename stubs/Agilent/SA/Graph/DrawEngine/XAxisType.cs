@@ -33,5 +33,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         None,
         Outside,
         SpecifyMinMax,
+        Center,
+        AutoXAxis,
+        off,
     }
 }

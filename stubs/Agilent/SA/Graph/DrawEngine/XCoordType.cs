@@ -17,5 +17,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         OneZero,
         Rectangular,
         STANDARD,
+        Log,
+        linear,
+        BLeft,
     }
 }

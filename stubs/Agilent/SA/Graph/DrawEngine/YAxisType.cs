@@ -31,5 +31,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         None,
         Outside,
         SpecifyRangeOfEntireData,
+        Log,
+        AutoYAxis,
+        off,
     }
 }

@@ -19,5 +19,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         Grids,
         LinearAxis,
         STANDARD,
+        dBm,
+        linear,
+        BLeft,
     }
 }

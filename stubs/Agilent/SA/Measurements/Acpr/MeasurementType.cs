@@ -2,6 +2,9 @@
 namespace Agilent.SA.Measurements.Acpr {
     public enum MeasurementType {
         TotalPower,
-        Psd
+        Psd,
+        Power,
+        PsdRef,
+        TotalPwrRef,
     }
 }

@@ -2,5 +2,6 @@
 namespace Agilent.SA.Measurements.PvT {
     public enum AverageTypePvT {
         PwrRms, LogVideo,
+        RMS = PwrRms, Video = LogVideo,
     }
 }
