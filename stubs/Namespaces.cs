@@ -680,7 +680,6 @@ namespace Agilent.SA.Specgram { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Specgram.TraceSource { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Spectrum.Graph { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Step { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Syncfusion.Windows.Forms.Tools { internal static class NamespaceMarker { } }
 namespace Agilent.SA.SystemUtility { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Textbox2 { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Tm.Application { internal static class NamespaceMarker { } }

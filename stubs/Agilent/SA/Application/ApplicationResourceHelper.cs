@@ -3,6 +3,37 @@ namespace Agilent.SA.Application {
     public static class ApplicationResourceHelper {
         /// <summary>Key names of soft-key labels held in SoftpanelResources.</summary>
         public static class SoftpanelKeys {
+            public const string ApplyCustom = "ApplyCustom";
+            public const string AvgBurst = "AvgBurst";
+            public const string BurstSync = "BurstSync";
+            public const string Custm = "Custm";
+            public const string Estimated = "Estimated";
+            public const string Length = "Length";
+            public const string LimitMask = "LimitMask";
+            public const string LimitTest = "LimitTest";
+            public const string LowGain = "LowGain";
+            public const string Man = "Man";
+            public const string Mask = "Mask";
+            public const string MeasTime = "MeasTime";
+            public const string None = "None";
+            public const string PwrAvg = "PwrAvg";
+            public const string RefPower = "RefPower";
+            public const string RefPwrOffset = "RefPwrOffset";
+            public const string RfAmptd = "RfAmptd";
+            public const string Rms = "Rms";
+            public const string Slot = "Slot";
+            public const string Slots = "Slots";
+            public const string Std = "Std";
+            public const string SymbEven = "SymbEven";
+            public const string SymbNotEven = "SymbNotEven";
+            public const string Tailbits = "Tailbits";
+            public const string Timeslot = "Timeslot";
+            public const string TrainingSeq = "TrainingSeq";
+            public const string UsefulPart = "UsefulPart";
+            public const string Video = "Video";
+            public const string LogPwrAvg = "LogPwrAvg";
+            public const string Midamble = "Midamble";
+            public const string RefPwrType = "RefPwrType";
             public const string Auto = "Auto";
             public const string AvgType = "AverageType";
             public const string IfGain = "IfGain";

@@ -8,9 +8,7 @@ namespace Agilent.SA.Application {
         event System.EventHandler StateRecalling;
         event System.EventHandler StateRecalled;
         ApplicationInfo ApplicationInfo { get; }
-        // Raised around a mode preset and after a state is recalled.
+        // Raised before a mode preset.
         event System.EventHandler Presetting;
-        event System.EventHandler Presetted;
-        event System.EventHandler StateRecalled;
     }
 }

@@ -63,11 +63,6 @@ namespace Agilent.SA.Application {
             if (recall != null) recall();
             StateRecalled?.Invoke(this, EventArgs.Empty);
         }
-        public ModeApplication(IMeasurement measurement, string name) {
-            CurrentMeasurement = measurement;
-            ApplicationInfo = new ApplicationInfo(name, name.ToUpperInvariant());
-        }
-
         public ModeApplication(IMeasurement measurement) : this(measurement, measurement.Name) {
         }
 

@@ -187,7 +187,7 @@ namespace Agilent.SA.Application {
         }
 
         /// <summary>Keys added after this go on the next page.</summary>
-        public void NextPage() {
+        public virtual void NextPage() {
             AddPageBreak();
         }
 

@@ -26,7 +26,9 @@ namespace Agilent.SA.Graph {
             AppModern,
             AppPrinter,
             Color2,
-            FieldSite
+            FieldSite,
+            BlackBackground, ColorWriter, Traditional,
+            OnLine, WhiteBackground,
         }
 
         public Type CurrentValue { get; set; }

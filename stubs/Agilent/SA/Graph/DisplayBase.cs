@@ -104,13 +104,13 @@ namespace Agilent.SA.Graph {
             RequestRedraw();
         }
 
-        public void SetUpXRange(double start, double stop) {
+        public virtual void SetUpXRange(double start, double stop) {
             XStart = start;
             XStop = stop;
             RequestRedraw();
         }
 
-        public void SetUpYRange(double bottom, double top) {
+        public virtual void SetUpYRange(double bottom, double top) {
             YBottom = bottom;
             YTop = top;
             RequestRedraw();

@@ -2,9 +2,10 @@
 // the parameters named in its special cases (by key) get the unit choices set there.
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
+using Agilent.SA.Application;
 using System.Collections.Generic;
 
-namespace Agilent.SA.Application {
+namespace Agilent.SA.Measurements {
     public class SOAppsTerminationProvider : TerminationsProvider {
         public SOAppsTerminationProvider(IDataDictionary data) : base(data) {
         }
