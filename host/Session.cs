@@ -52,6 +52,7 @@ namespace MeasHost {
                 { "TdscdmaPvTViewContainer", () => new Agilent.SA.Measurements.TdPvT.TdscdmaPvTMeasurement() },
 
                 // P7 GSM, EDGE and power steps
+                { "Agilent.SA.Measurements.PvT.PvTViewContainer", () => new Agilent.SA.Measurements.PvT.PvTMeasurement() },
 
                 // P8 LTE, MSR and VSA
                 { "VsaMeasViewContainer", () => new Agilent.SA.Measurements.VSA.VsaMeasurementBase() },
@@ -68,7 +69,7 @@ namespace MeasHost {
         public MeasurementViewContainer Container { get; private set; }
 
         public Session(string containerName) {
-            if (ContainerTypes().All(t => t.Name != containerName))
+            if (ContainerTypes().All(t => KeyOf(t) != containerName))
                 throw new ArgumentException("no view container named " + containerName + "; run with no argument for the list");
             InstrumentServiceProvider.AddService<ISAResourceManagerFactory>(new SAResourceManagerFactory());
             View = new ApplicationView();
@@ -83,13 +84,17 @@ namespace MeasHost {
 
         /// <summary>Shows the view container NAME for a new stand-in measurement, as a measurement is chosen in the application.</summary>
         public void Open(string containerName) {
-            Type type = ContainerTypes().First(t => t.Name == containerName);
+            Type type = ContainerTypes().First(t => KeyOf(t) == containerName);
             Measurement = Measurements[containerName]();
             // The application the measurement belongs to, as the panels ask the application container for it.
             ApplicationContainer apps = InstrumentServiceProvider.GetService<IApplicationContainer>() as ApplicationContainer;
             if (apps != null)
                 apps.CurrentApplication = Measurement.ParentApplication ?? new ModeApplication(Measurement, (Measurement as MeasurementBase)?.ApplicationName ?? "SA");
-            Container = (MeasurementViewContainer)Activator.CreateInstance(type, Measurement, View);
+            object[] args = { Measurement, View };
+            object[] extra;
+            if (ContainerArgs.TryGetValue(containerName, out extra))
+                args = args.Concat(extra).ToArray();
+            Container = (MeasurementViewContainer)Activator.CreateInstance(type, args);
             View.ShowMeasurementView(Container);
         }
 
@@ -104,12 +109,12 @@ namespace MeasHost {
 
         /// <summary>The view containers of MeasPresentation that the start can open.</summary>
         public static IEnumerable<string> ContainerNames() {
-            return ContainerTypes().Select(t => t.Name).OrderBy(n => n, StringComparer.Ordinal);
+            return ContainerTypes().Select(KeyOf).OrderBy(n => n, StringComparer.Ordinal);
         }
 
         private static IEnumerable<Type> ContainerTypes() {
             return LoadableTypes()
-                .Where(t => Measurements.ContainsKey(t.Name) && IsContainer(t));
+                .Where(t => KeyOf(t) != null && IsContainer(t));
         }
 
         // A container whose fields take WPF types does not load where WPF does not run (Mono).

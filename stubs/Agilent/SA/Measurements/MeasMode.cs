@@ -242,8 +242,6 @@ namespace Agilent.SA.Measurements {
         PvTRise,
         PvTGprs,
         PvTFall,
-        PVT_GSM,
-        PVT_EDGE,
         GsmEdgeEvo,
         GsmConnectedMeasurement,
         Spectral,
@@ -270,5 +268,7 @@ namespace Agilent.SA.Measurements {
         SpecLine,
         Summary,
         VBox,
+        // Other spellings of the power vs time modes.
+        PVT_GSM = GSM, PVT_EDGE = EDGE,
     }
 }
