@@ -9,7 +9,10 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements {
     public class GPSAMeasurement : IMeasurement, IDataContainer {
-        public IApplication ParentApplication { get; set; }
+        public IApplication ParentApplication {
+            get { return _application ?? (_application = new ModeApplication(this)); }
+            set { _application = value; }
+        }
         public IBooleanParameter ContinuousMode { get; } = new BooleanParameter("Continuous Mode", true);
 
         public const int TraceCount = 6;

@@ -22,7 +22,10 @@ namespace Agilent.SA.Measurements {
         public IDataDictionary DataDictionary { get { return _data; } }
         public Hashtable ParamGroups { get { return _paramGroups; } }
         public object DisplaySyncRoot { get { return _displaySyncRoot; } }
-        public IApplication ParentApplication { get; set; }
+        public IApplication ParentApplication {
+            get { return _application ?? (_application = new ModeApplication(this)); }
+            set { _application = value; }
+        }
         public IBooleanParameter ContinuousMode { get; } = new BooleanParameter("Continuous Mode", true);
         /// <summary>What the measurement supports (amplitude corrections, ...).</summary>
         public IMeasConfig MeasConfig { get; } = new MeasConfig();
