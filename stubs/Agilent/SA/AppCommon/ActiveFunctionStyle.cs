@@ -62,6 +62,8 @@ namespace Agilent.SA.AppCommon {
         HoldNumberLeftAutoRight,
         Universal,
         NumberFollowsButton,
+        Continue,
+        OneButtonOnly,
         Automatic,
         BinaryElement,
         NoInitOnSelect,

@@ -63,6 +63,7 @@ namespace Agilent.SA.AppCommon {
         Indirect,
         Regular,
         Universal,
+        Branch,
         Tall,
         Activated,
         BranchText,

@@ -5,6 +5,7 @@ namespace Agilent.SA.AppCommon {
         RestoreModeDefaults,
         SteppedAction,
         Universal,
+        OneButtonOnly,
         InformationGreen,
         Normal,
     }

@@ -41,6 +41,7 @@ namespace Agilent.SA.AppCommon {
         OneOfNBranchWithReadback,
         OneOfNBranchWithoutHeaderOnNextLineAndReadback,
         Regular,
+        OneOfTwoW_n,
         Condensed,
         NORMALMANUAL,
         OneOfNWithArrows,

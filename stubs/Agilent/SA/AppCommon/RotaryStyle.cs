@@ -48,6 +48,8 @@ namespace Agilent.SA.AppCommon {
         Universal,
         Detent,
         ListSelect,
+        OnOffToggle,
+        OneButtonOnly,
         Automatic,
         Manual,
         NORMAL,

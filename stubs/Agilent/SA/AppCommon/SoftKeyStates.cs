@@ -33,6 +33,7 @@ namespace Agilent.SA.AppCommon {
         Invisible = 134217728,
         Available = 268435456,
         LeftState = 536870912,
+        NOT_SELECTED = 268435456,
         Collapsed,
         Disable,
         HighlightedText,

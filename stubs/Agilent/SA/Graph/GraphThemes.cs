@@ -11,7 +11,10 @@ namespace Agilent.SA.Graph {
                 _currentValue = v;
                 if (v is Type)
                     base.CurrentValue = (Type)v;
+                ThemeChanged?.Invoke(this, System.EventArgs.Empty);
             }
         }
+
+        public event System.EventHandler ThemeChanged;
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the host's Y unit conversion of a graph: the unit its values are shown in, taken from an amplitude unit setting.
 using System;
 using Agilent.SA.Types;
+using Keysight.SA.Data;
 
 namespace Agilent.SA.Graph {
     public class YUnitConversion {

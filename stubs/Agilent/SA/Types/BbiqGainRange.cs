@@ -8,6 +8,6 @@ namespace Agilent.SA.Types {
         Gain0_dBmVertical = Zero,
         Gain6_dBmVertical = One,
         Gain12_dBmVertical = Two,
-        Gain18_dBmVertical = Three
+        Gain18_dBmVertical = Three,
     }
 }

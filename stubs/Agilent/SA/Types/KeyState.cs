@@ -10,6 +10,7 @@ namespace Agilent.SA.Types {
         Visible,
         Off,
         Normal,
+        OnHwrd,
         RF_Measurement,
         RF_MeasurementCalibration,
         RF_MeasurementCorrection,

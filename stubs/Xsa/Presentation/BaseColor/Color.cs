@@ -5,6 +5,7 @@ namespace Xsa.Presentation.BaseColor {
 
         private Color(int argb) {
             _argb = argb;
+            Argb = argb;
         }
 
         public static Color White { get { return FromArgb(255, 255, 255); } }
@@ -18,12 +19,11 @@ namespace Xsa.Presentation.BaseColor {
             return new Color(System.Drawing.Color.FromArgb(red, green, blue).ToArgb());
         }
 
-        public static explicit operator Color(System.Drawing.Color c) {
-            return new Color(c.ToArgb());
-        }
-
         public static implicit operator System.Drawing.Color(Color c) {
             return System.Drawing.Color.FromArgb(c._argb);
         }
+        public int Argb;
+
+        public static implicit operator Color(System.Drawing.Color c) { return new Color(c.ToArgb()); }
     }
 }

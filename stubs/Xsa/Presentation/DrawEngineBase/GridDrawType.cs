@@ -1,6 +1,7 @@
-// Stand-in for the host draw engine's GridDrawType: a drawing style of a graph.
+// Stand-in for the host draw engine's GridDrawType: a drawing setting the graphs are given and keep.
 namespace Xsa.Presentation.DrawEngineBase {
     public enum GridDrawType {
+        GRIDLINE_SOLID,
         Dot_line,
     }
 }

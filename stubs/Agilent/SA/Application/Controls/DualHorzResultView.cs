@@ -1,34 +1,18 @@
-// Stand-in for the host's DualHorzResultView: a results view with two windows stacked top over bottom.
-using System.Collections.Generic;
+// Stand-in for the host's DualHorzResultView: two windows, one above the other.
 using System.Windows.Forms;
 
 namespace Agilent.SA.Application.Controls {
+    /// <summary>Two windows, one above the other.</summary>
     [System.ComponentModel.DesignerCategory("")]
-    public class DualHorzResultView : ResultsView {
-        private Control _top;
-        private Control _bottom;
+    public class DualHorzResultView : SplitResultsView {
+        protected ResultControl _topView = new ResultControl();
+        protected ResultControl _bottomView = new ResultControl();
 
-        public string ViewName { get; set; }
+        public DualHorzResultView() : base(2, false) { }
 
-        public Control TopResult {
-            get { return _top; }
-            set { _top = value; Arrange(); }
-        }
-
-        public Control BottomResult {
-            get { return _bottom; }
-            set { _bottom = value; Arrange(); }
-        }
-
-        /// <summary>Height of the bottom window; the top window takes the rest.</summary>
-        public int BottomHeight { get; set; }
-
-        protected void Arrange() {
-            List<Control> shown = new List<Control>();
-            if (_top != null) shown.Add(_top);
-            if (_bottom != null) shown.Add(_bottom);
-            AddLayout("Dual", shown.Count > 1 ? LayoutType.Horizontal2 : LayoutType.Single, shown);
-            ActiveLayout("Dual", SelectedWindow);
-        }
+        public Control TopResult { get { return GetResult(0); } set { SetResult(0, value); } }
+        public Control BottomResult { get { return GetResult(1); } set { SetResult(1, value); } }
+        public int TopHeight { get { return TopResult == null ? 0 : TopResult.Height; } }
+        public int BottomHeight { get { return BottomResult == null ? 0 : BottomResult.Height; } }
     }
 }

@@ -1,31 +1,16 @@
-// Stand-in for the host's DualVerticalResultsView: a results view with two windows side by side.
-using System.Collections.Generic;
+// Stand-in for the host's DualVerticalResultsView: two windows side by side.
 using System.Windows.Forms;
 
 namespace Agilent.SA.Application.Controls {
+    /// <summary>Two windows side by side.</summary>
     [System.ComponentModel.DesignerCategory("")]
-    public class DualVerticalResultsView : ResultsView {
-        private Control _left;
-        private Control _right;
+    public class DualVerticalResultsView : SplitResultsView {
+        protected ResultControl _leftView = new ResultControl();
+        protected ResultControl _rightView = new ResultControl();
 
-        public string ViewName { get; set; }
+        public DualVerticalResultsView() : base(2, true) { Proportion = 50; }
 
-        public Control LeftResult {
-            get { return _left; }
-            set { _left = value; Arrange(); }
-        }
-
-        public Control RightResult {
-            get { return _right; }
-            set { _right = value; Arrange(); }
-        }
-
-        private void Arrange() {
-            List<Control> shown = new List<Control>();
-            if (_left != null) shown.Add(_left);
-            if (_right != null) shown.Add(_right);
-            AddLayout("Dual", shown.Count > 1 ? LayoutType.HorizontalMinMax : LayoutType.Single, shown);
-            ActiveLayout("Dual", SelectedWindow);
-        }
+        public Control LeftResult { get { return GetResult(0); } set { SetResult(0, value); } }
+        public Control RightResult { get { return GetResult(1); } set { SetResult(1, value); } }
     }
 }

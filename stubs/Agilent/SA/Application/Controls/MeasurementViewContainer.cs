@@ -55,15 +55,20 @@ namespace Agilent.SA.Application.Controls {
         }
 
         #region Properties
+        /// <summary>The measurement this container shows.</summary>
+        public IMeasurement Measurement { get; private set; }
+
+        /// <summary>The view shown first and after a mode preset.</summary>
+        public ResultsView DefaultView { get; set; }
+
+        /// <summary>Set by a container whose views are built while it runs.</summary>
+        protected bool IsDynamic { get; set; }
+
         public IDataDictionary DataDictionary {
             get { return _dataDictionary; }
         }
 
-        /// <summary>The measurement the container shows.</summary>
-        public IMeasurement Measurement { get; private set; }
 
-        /// <summary>Whether the container's layout follows its results as they change (kept; the layout here is fixed).</summary>
-        public bool IsDynamic { get; set; }
 
         /// <summary>Whether the soft panels follow the active window on their own (kept).</summary>
         public bool SoftPanelAutoControl { get; private set; }
@@ -117,9 +122,6 @@ namespace Agilent.SA.Application.Controls {
 
         /// <summary>The panel opened on mode preset; null leaves the panel as it is.</summary>
         public SoftPanelActivationInfo DefaultPanel { get; set; }
-
-        /// <summary>The results view shown on mode preset.</summary>
-        public ResultsView DefaultView { get; set; }
 
         public ResultsView CurrentView {
             get { return _activeView; }
@@ -303,7 +305,6 @@ namespace Agilent.SA.Application.Controls {
         }
 
         protected virtual void ProcessFrequencyKey() { }
-        protected virtual void ProcessAutoCoupleKey() { }
         protected virtual void ProcessSpanKey() { }
         protected virtual void ProcessAmplitudeKey() { }
         protected virtual void ProcessBWKey() { }
@@ -330,6 +331,18 @@ namespace Agilent.SA.Application.Controls {
             if (PanelBase != null)
                 PanelBase.Previous();
         }
+        protected virtual void ProcessModeSetupKey() { }
+        protected virtual void ProcessAutoCoupleKey() { }
+        protected virtual void ProcessUpKey() { }
+        protected virtual void ProcessDownKey() { }
+        protected virtual void ProcessLeftKey() { }
+        protected virtual void ProcessRightKey() { }
+        protected virtual void ProcessBackSpaceKey() { }
+        // A digit key typed while an active function is shown.
+        protected virtual void ProcessNumericKeys(System.Windows.Forms.Keys keyData) { }
+        // The knob turned by rpgCount clicks, or the mouse wheel over the view.
+        public virtual void DoRpg(int rpgCount) { }
+        public virtual void DoMouseWheel(System.Windows.Forms.MouseEventArgs e) { }
         #endregion
     }
 }

@@ -9,7 +9,7 @@ namespace Agilent.SA.Graph.ChannelPower {
     [System.ComponentModel.DesignerCategory("")]
     public class ChpGraph : DisplayBase {
         public ChpGraph() : base(6) {
-            for (int i = 0; i < 12; i++) Markers.Add(new GraphMarker { Label = (i + 1).ToString(), Mode = Agilent.SA.InstInterfaces.MarkerMode.Off });
+            for (int i = 0; i < 12; i++) Markers.Add(new GraphMarker { Label = (i + 1).ToString(), Mode = Agilent.SA.Graph.MarkerMode.Off });
         }
 
         public ChpAnnotation Annotation { get; } = new ChpAnnotation();
@@ -48,7 +48,7 @@ namespace Agilent.SA.Graph.ChannelPower {
 
         // A marker is drawn while it is on, where it stands on its trace.
         protected override bool IsMarkerShown(GraphMarker marker) {
-            if (marker.Mode == Agilent.SA.InstInterfaces.MarkerMode.Off) return false;
+            if (marker.Mode == Agilent.SA.Graph.MarkerMode.Off) return false;
             GraphTrace t = marker.TraceData;
             if (t != null && t.Data != null && t.Data.Length > 1)
                 marker.X = XStart + (XStop - XStart) * Math.Max(0, Math.Min(t.Data.Length - 1, marker.XIndex)) / (t.Data.Length - 1);
