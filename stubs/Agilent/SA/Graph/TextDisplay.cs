@@ -1,6 +1,8 @@
 // Stand-in for the host's value item of a graph: a label, a value with its format and unit (or a string formatted outside), drawn in its box.
 using System.Globalization;
 
+using YUnitType = Agilent.SA.Types.YUnitType;
+
 namespace Agilent.SA.Graph {
     public class TextDisplay : SimpleTextDisplay {
         private double _value = double.NaN;

@@ -3,6 +3,6 @@ namespace Agilent.SA.Measurements {
     public enum AverageTypePvT {
         RMS,
         PwrAvg = RMS,
-        Video
+        Video,
     }
 }

@@ -268,7 +268,7 @@ namespace Agilent.SA.Measurements {
         SpecLine,
         Summary,
         VBox,
-        // Other spellings of the power vs time modes.
-        PVT_GSM = GSM, PVT_EDGE = EDGE,
+        PVT_GSM = GSM,
+        PVT_EDGE = EDGE,
     }
 }
