@@ -43,7 +43,7 @@ namespace Agilent.SA.Measurements.VSA.Display
         /// ctors
         /// </summary>
         /// <param name="eventConnectionMgr"></param>
-        public IdenMeasBar(Application.EventConnectionManager eventConnectionMgr, bool isMotoTalk,
+        public IdenMeasBar(Agilent.SA.Application.EventConnectionManager eventConnectionMgr, bool isMotoTalk,
             bool enableModFormat, bool enableColorCode)
             : base(eventConnectionMgr)
         {
@@ -84,7 +84,7 @@ namespace Agilent.SA.Measurements.VSA.Display
         /// Bind it to the data set
         /// </summary>
         /// <param name="currMeas"></param>
-        public override void BindData(Application.IMeasurement currMeas)
+        public override void BindData(Agilent.SA.Application.IMeasurement currMeas)
         {
             // The base binding runs first because _data and _eventConnectionMgr are used below.
             base.BindData(currMeas);

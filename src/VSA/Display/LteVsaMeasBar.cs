@@ -32,7 +32,7 @@ namespace Agilent.SA.Measurements.VSA.Display
         /// ctors
         /// </summary>
         /// <param name="eventConnectionMgr"></param>
-        public LteVsaMeasBar(Application.EventConnectionManager eventConnectionMgr)
+        public LteVsaMeasBar(Agilent.SA.Application.EventConnectionManager eventConnectionMgr)
             : base(eventConnectionMgr, false)
         {
             InitializeComponent();
@@ -66,7 +66,7 @@ namespace Agilent.SA.Measurements.VSA.Display
         /// Bind it to the data set
         /// </summary>
         /// <param name="currMeas"></param>
-        public override void BindData(Application.IMeasurement currMeas)
+        public override void BindData(Agilent.SA.Application.IMeasurement currMeas)
         {
             base.BindData(currMeas);
 

@@ -9,6 +9,10 @@ namespace Agilent.SA.Types {
         BBI,
         BBIAndBBQ,
         BBIQ,
-        BBQ
+        BBQ,
+        CommonIQ,
+        IAlongSeparateQ,
+        QAlongSeparateI,
+        SeparateIQ
     }
 }

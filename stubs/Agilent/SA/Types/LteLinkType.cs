@@ -1,6 +1,7 @@
 // Stand-in for the host's LteLinkType enum: the choices the code names.
 namespace Agilent.SA.Types {
     public enum LteLinkType {
-        Uplink
+        Uplink,
+        Down
     }
 }

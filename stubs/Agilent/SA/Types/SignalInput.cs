@@ -18,6 +18,7 @@ namespace Agilent.SA.Types {
         Rf,
         SAParallel,
         SAType1,
-        SignalPlay
+        SignalPlay,
+        BbIq
     }
 }
