@@ -32,16 +32,19 @@ namespace MeasHost {
                 // P1 channel power family
 
                 // P2 spectrum power measurements
+                { "ToiViewContainer", () => new Agilent.SA.Measurements.Toi.ToiMeasurement() },
 
                 // P3 EMI and monitoring
+                { "RtsaMeasViewContainer", () => new Agilent.SA.Measurements.Rtsa.RtsaMeasurement() },
 
                 // P4 noise figure, analog demod and IQ
                 { "WaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
                 { "IQAnalyzerWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
-                { "McWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
                 { "PhaseNoiseWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
                 { "TdscdmaWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
+                { "WcdmaWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
                 { "Cdma1xevWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
+                { "Cdma2kWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
 
                 // P5 cdma2000 and 1xEV-DO
 
@@ -106,8 +109,16 @@ namespace MeasHost {
 
         private static IEnumerable<Type> ContainerTypes() {
             return LoadableTypes()
-                .Where(t => !t.IsAbstract && typeof(MeasurementViewContainer).IsAssignableFrom(t)
-                            && Measurements.ContainsKey(t.Name));
+                .Where(t => Measurements.ContainsKey(t.Name) && IsContainer(t));
+        }
+
+        // A container whose fields take WPF types does not load where WPF does not run (Mono).
+        private static bool IsContainer(Type t) {
+            try {
+                return !t.IsAbstract && typeof(MeasurementViewContainer).IsAssignableFrom(t);
+            } catch (TypeLoadException) {
+                return false;
+            }
         }
 
         // The assembly's WPF classes do not load where WPF does not run (Mono); the others still do.
@@ -181,6 +192,26 @@ namespace MeasHost {
             ISoftKeyInfo active = panel.ActiveFunction as ISoftKeyInfo;
             if (active != null)
                 output.WriteLine("active: " + active.Label + " = " + active.StateText);
+        }
+
+        // A container is named by its class name, or by its full name where parts share a class name (PvTViewContainer).
+        private static string Key(Type t) {
+            return Measurements.ContainsKey(t.FullName) ? t.FullName : t.Name;
+        }
+
+        // Arguments a container's constructor takes after the measurement and the application view,
+        // as the application gives them (the radio standard of a GSM/EDGE screen, ...).
+        private static readonly Dictionary<string, object[]> ContainerArgs =
+            new Dictionary<string, object[]> {
+                // P7 GSM, EDGE and power steps
+                { "Agilent.SA.Measurements.PvT.PvTViewContainer", new object[] { MeasMode.GSM } },
+            };
+
+        // The name a container is started by: its full name where several containers share a class
+        // name (the start maps it so), else its class name; null when the start maps neither.
+        private static string KeyOf(Type t) {
+            if (Measurements.ContainsKey(t.FullName)) return t.FullName;
+            return Measurements.ContainsKey(t.Name) ? t.Name : null;
         }
     }
 }

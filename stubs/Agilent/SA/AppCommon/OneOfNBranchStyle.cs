@@ -47,6 +47,22 @@ namespace Agilent.SA.AppCommon {
         OneOfNMenu,
         Style0,
         Style1,
-        Style3
+        Style3,
+        Vertical,
+        Data,
+        OneOfN,
+        Pulsed,
+        Condensed,
+        NORMALMANUAL,
+        OneOfNWithArrows,
+        Small,
+        DataSelection,
+        SubMenu,
+        Default,
+        Branch,
+        BranchPeek,
+        OB_LONG_VALUE,
+        OB_NORMAL,
+        OB_VALUE,
     }
 }

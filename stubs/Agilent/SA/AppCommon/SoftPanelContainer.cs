@@ -33,6 +33,9 @@ namespace Agilent.SA.AppCommon {
         /// <summary>The data dictionary handed to the panels this manager makes; the host sets it.</summary>
         public IDataDictionary DataDictionary { get; set; }
 
+        /// <summary>The application's own panels (scroll, import and export panels), one a type, made when first asked for.</summary>
+        public AppPanelProvider AppPanelProvider { get; } = new AppPanelProvider();
+
         public ActiveFunctionControl ActiveFunction {
             get { return _activeFunction; }
         }
@@ -78,6 +81,11 @@ namespace Agilent.SA.AppCommon {
             }
             Push(context);
             if (ContextAdded != null) ContextAdded(this, EventArgs.Empty);
+        }
+
+        /// <summary>Opens a panel of the given panel info type.</summary>
+        public void SetContext(Type panelType) {
+            SetContext(new SoftPanelActivationInfo(panelType));
         }
 
         /// <summary>Shows a soft panel control as the current panel.</summary>
@@ -172,6 +180,19 @@ namespace Agilent.SA.AppCommon {
                 }
             }
             return true;
+        }
+
+        /// <summary>Opens the panel; without addToHistory it takes the current panel's place, so Back skips the one it replaces.</summary>
+        public void SetContext(SoftPanelActivationInfo info, bool addToHistory) {
+            SetContext(info);
+            if (!addToHistory)
+                PopCurrentPanel();
+        }
+
+        /// <summary>Drops the panel under the current one from the history: the panel just opened takes its place.</summary>
+        public void PopCurrentPanel() {
+            if (_history.Count >= 2)
+                _history.RemoveAt(_history.Count - 2);
         }
     }
 }

@@ -12,15 +12,18 @@ namespace Agilent.SA.Application {
         public ActiveFunctionStyle ButtonStyle { get; set; }
         public object SelectedDataParameter { get; set; }
         public IBooleanParameter SelectedBooleanParameter { get; set; }
+        public Keysight.SA.Data.IEnumParameter SelectedEnumParameter { get; set; }
         public string BinaryLeftText { get; set; }
         public string BinaryRightText { get; set; }
         public bool BinaryToggle { get; set; }
         public bool BinaryVisible { get; set; }
         public OneOfNInfoList OneOfNList { get; set; }
 
+        public string DataText { get; set; }
+
         public override string StateText {
             get {
-                string value = BinaryVisible ? ParameterText.Format(SelectedDataParameter) : "";
+                string value = BinaryVisible ? (DataText ?? ParameterText.Format(SelectedDataParameter)) : "";
                 if (SelectedBooleanParameter != null) {
                     string state = SelectedBooleanParameter.Value ? (BinaryLeftText ?? "On") : (BinaryRightText ?? "Off");
                     value = (value + " " + state).Trim();

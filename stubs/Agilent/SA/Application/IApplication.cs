@@ -8,5 +8,7 @@ namespace Agilent.SA.Application {
         event System.EventHandler StateRecalling;
         event System.EventHandler StateRecalled;
         ApplicationInfo ApplicationInfo { get; }
+        // Raised around a mode preset and after a state is recalled.
+        event System.EventHandler Presetting;
     }
 }

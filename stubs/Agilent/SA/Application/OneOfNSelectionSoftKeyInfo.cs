@@ -22,5 +22,13 @@ namespace Agilent.SA.Application {
             return new OneOfNSelectionButton();
         }
 
+        public OneOfNInfoList OneOfNList { get; set; }
+
+        protected override void OnPress() {
+            // The key's control carries its ButtonData, as Click handlers read it from the sender.
+            if (SoftKey != null) SoftKey.ButtonData = ButtonData;
+            if (OneOfNList != null) OneOfNList.Select(this);
+            base.OnPress();
+        }
     }
 }

@@ -113,16 +113,20 @@ namespace Agilent.SA.Application {
             List<ISoftKeyInfo> keys = new List<ISoftKeyInfo>();
             for (int i = 0; i < _keys.Count; i++)
                 if (_pages[i] == page || (_keys[i] != null && _keys[i].InAllPages)) keys.Add(_keys[i]);
-            return new PageInfo(keys);
+            PageInfo info;
+            if (!_pageInfos.TryGetValue(page, out info)) _pageInfos[page] = info = new PageInfo(keys);
+            info.Keys = keys;
+            return info;
         }
 
-        /// <summary>One page of a panel: its keys.</summary>
+        /// <summary>One page of a panel: its keys and the title it shows.</summary>
         public class PageInfo {
             public PageInfo(IList<ISoftKeyInfo> keys) {
                 Keys = keys;
             }
 
-            public IList<ISoftKeyInfo> Keys { get; private set; }
+            public IList<ISoftKeyInfo> Keys { get; internal set; }
+            public string Title { get; set; }
         }
 
         /// <summary>Keys added after this go on the next page.</summary>
@@ -187,7 +191,7 @@ namespace Agilent.SA.Application {
         }
 
         /// <summary>Keys added after this go on the next page.</summary>
-        public void NextPage() {
+        public virtual void NextPage() {
             AddPageBreak();
         }
 
@@ -269,5 +273,46 @@ namespace Agilent.SA.Application {
             foreach (PanelEventInfo e in _eventInfos) e.Disconnect();
             DisconnectEvents();
         }
+
+        /// <summary>Puts the key at the index among the keys, on the page of the key it goes before.</summary>
+        public void Insert(int index, ISoftKeyInfo key) {
+            if (key == null) return;
+            index = Math.Max(0, Math.Min(index, _keys.Count));
+            _keys.Insert(index, key);
+            _pages.Insert(index, index < _pages.Count ? _pages[index] : _page);
+            key.PanelInfo = this;
+        }
+
+        /// <summary>Removes every key, back to the first page.</summary>
+        public void Clear() {
+            _keys.Clear();
+            _pages.Clear();
+            _page = 0;
+        }
+
+        /// <summary>The More key that pages through the panel.</summary>
+        protected IMoreSoftKeyInfo _moreSkeyInfo = new MoreSoftKeyInfo();
+
+        public virtual IMoreSoftKeyInfo MoreSkeyInfo {
+            get { return _moreSkeyInfo; }
+        }
+
+        /// <summary>How many pages the More key pages through.</summary>
+        public int NumberOfPages {
+            get { return _moreSkeyInfo.NumberOfPages; }
+            set { _moreSkeyInfo.NumberOfPages = value; }
+        }
+
+        /// <summary>Raised when the More key moves to another page.</summary>
+        public event EventHandler PageChanged;
+
+        /// <summary>The More key: the next page, after the last one the first.</summary>
+        protected virtual void OnMoreClick(object sender, EventArgs e) {
+            int pages = Math.Max(1, NumberOfPages);
+            CurrentPage = CurrentPage % pages + 1;
+            PageChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        private readonly Dictionary<int, PageInfo> _pageInfos = new Dictionary<int, PageInfo>();
     }
 }

@@ -9,8 +9,8 @@ using Agilent.SA.Graph.DrawEngine;
 
 namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
-    public class DisplayBase : Control {
-        private readonly List<GraphTrace> _traces = new List<GraphTrace>();
+    public partial class DisplayBase : Control {
+        private readonly GraphTraceList _traces = new GraphTraceList();
         private readonly List<GraphMarker> _markers = new List<GraphMarker>();
         private readonly GraphThemes _themes = new GraphThemes();
         private readonly Graticule _graticule;
@@ -51,7 +51,7 @@ namespace Agilent.SA.Graph {
             }
         }
 
-        public List<GraphTrace> Traces {
+        public GraphTraceList Traces {
             get { return _traces; }
         }
 
@@ -104,13 +104,13 @@ namespace Agilent.SA.Graph {
             RequestRedraw();
         }
 
-        public void SetUpXRange(double start, double stop) {
+        public virtual void SetUpXRange(double start, double stop) {
             XStart = start;
             XStop = stop;
             RequestRedraw();
         }
 
-        public void SetUpYRange(double bottom, double top) {
+        public virtual void SetUpYRange(double bottom, double top) {
             YBottom = bottom;
             YTop = top;
             RequestRedraw();
@@ -236,6 +236,35 @@ namespace Agilent.SA.Graph {
             if (span == 0)
                 span = 1;
             return (float)(r.Left + (x - XStart) / span * r.Width);
+        }
+
+        /// <summary>The horizontal display lines (trigger and display levels); NumHDisplayLines sets how many.</summary>
+        public List<HorizDisplayLine> HDisplayLines { get; } = new List<HorizDisplayLine>();
+
+        /// <summary>Annotation texts the derived graph adds; drawn after the data.</summary>
+        protected List<SimpleTextDisplay> m_annotList = new List<SimpleTextDisplay>();
+
+        /// <summary>Data-to-pixel map of the present ranges and plot area.</summary>
+        public CoordMap Coordinate {
+            get { return new CoordMap(_graticule.DrawArea, XStart, XStop, YBottom, YTop); }
+        }
+
+        public YUnitConversion YUnitConversion { get; } = new YUnitConversion();
+
+        public AnnotationSettings CAnnotation { get; } = new AnnotationSettings();
+
+        public AutoScaleMode AutoScaleMode { get; set; }
+
+        public void RefreshAnnotation() {
+            RequestRedraw();
+        }
+
+        public void RefreshDisplay() {
+            RequestRedraw();
+        }
+
+        public void RefreshDisplay(RefreshType type) {
+            RequestRedraw();
         }
     }
 }

@@ -5,10 +5,16 @@ namespace Agilent.SA.Graph {
     public class GraphThemes {
         private object _currentValue;
 
-        public object CurrentValue {
+        // Dynamic: callers give either theme enum (or an object) and compare it with ColorThemes.Type.
+        public dynamic CurrentValue {
             get { return _currentValue; }
-            set { _currentValue = value; }
+            set {
+                _currentValue = (object)value;
+                ThemeChanged?.Invoke(this, System.EventArgs.Empty);
+            }
         }
+
+        public event System.EventHandler ThemeChanged;
 
         public Color BackColor = Color.Black;
         public Color GridColor = Color.FromArgb(80, 80, 80);

@@ -12,6 +12,13 @@ namespace Agilent.SA.Graph {
         /// <summary>The colour the trace is drawn in while it is not the selected one.</summary>
         public Color NormalColor { get { return CurrentColor; } set { CurrentColor = value; } }
 
+        public TraceDrawMode DrawMode { get; set; }
+
+        /// <summary>Takes a new trace: the y values at the x values (evenly spaced across the graph).</summary>
+        public void Update(double[] x, double[] y) {
+            Data = y;
+        }
+
         /// <summary>Whether the trace is drawn.</summary>
         public bool On { get { return Visible; } set { Visible = value; } }
 
@@ -73,6 +80,25 @@ namespace Agilent.SA.Graph {
             if (Data == null || Data.Length == 0 || DX == 0) return 0;
             int i = (int)System.Math.Round((x - X0) / DX);
             return System.Math.Max(0, System.Math.Min(Data.Length - 1, i));
+        }
+
+        /// <summary>New points: the first count of data, starting at xStart, xStep apart.</summary>
+        public void Update(double xStart, double xStep, IEnumerable<float> data, int count, int capacity) {
+            List<double> points = new List<double>();
+            foreach (float v in data) { if (points.Count >= count) break; points.Add(v); }
+            SetPoints(xStart, xStep, points);
+        }
+
+        public void Update(double xStart, double xStep, IEnumerable<double> data, int count, int capacity) {
+            List<double> points = new List<double>();
+            foreach (double v in data) { if (points.Count >= count) break; points.Add(v); }
+            SetPoints(xStart, xStep, points);
+        }
+
+        private void SetPoints(double xStart, double xStep, List<double> points) {
+            XStart = xStart;
+            XStep = xStep;
+            Data = points.ToArray();
         }
     }
 }

@@ -15,6 +15,9 @@ namespace Agilent.SA.Graph {
 
         public string Unit { get; set; }
 
+        /// <summary>The Y unit the value is shown in.</summary>
+        public Agilent.SA.Types.YUnitType UnitType { get; set; }
+
         /// <summary>A .NET numeric format ("N1", "F2", ...) used for Value.</summary>
         public string FormatType { get; set; }
 
@@ -22,6 +25,14 @@ namespace Agilent.SA.Graph {
         public bool UseExternalFormat { get; set; }
 
         public string FormatedString { get; set; }
+
+        /// <summary>The value to show: written into FormatedString with four significant digits.</summary>
+        public double DisplayValue {
+            get { return _displayValue; }
+            set { _displayValue = value; FormatedString = value.ToString("G4", System.Globalization.CultureInfo.InvariantCulture); }
+        }
+
+        private double _displayValue;
 
         public double Value {
             get { return _value; }

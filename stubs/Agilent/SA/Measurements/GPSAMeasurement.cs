@@ -9,7 +9,6 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements {
     public class GPSAMeasurement : IMeasurement, IDataContainer {
-        public IApplication ParentApplication { get; set; }
         public IBooleanParameter ContinuousMode { get; } = new BooleanParameter("Continuous Mode", true);
 
         public const int TraceCount = 6;
@@ -32,6 +31,7 @@ namespace Agilent.SA.Measurements {
 
         public string Name { get { return "GPSA"; } }
         public IDataDictionary DataDictionary { get { return _data; } }
+        public bool IsPrepared { get { return true; } }
         public Hashtable ParamGroups { get { return _paramGroups; } }
         public GPSA.GpsaEngine Engine { get; private set; }
         public UserTraceGroup UserTraceUI { get; private set; }
@@ -42,6 +42,13 @@ namespace Agilent.SA.Measurements {
 
         /// <summary>Raised when the average count reaches the average number.</summary>
         public event EventHandler CounterSurpassed;
+
+        private IApplication _application;
+
+        public IApplication ParentApplication {
+            get { return _application ?? (_application = new ModeApplication(this)); }
+            set { _application = value; }
+        }
 
         /// <summary>Restarts the sweep: traces and the average count start again.</summary>
         public void AbortAndRestart(bool clearTraces) {

@@ -2,19 +2,31 @@
 namespace Agilent.SA.Measurements {
     namespace MarkerDepInfos {
         public enum MarkerType {
-            Normal,
-            Delta,
-            Off,
-            ReferencedToMarker,
-            // A marker on a trace: the normal marker.
-            Trace = Normal,
-            normal = Normal,
-            delta = Delta,
-            off = Off,
-            Discrete,
-            Mkr = Normal,
-            TraceData,
-            Reference,
-        }
+        Normal,
+        Delta,
+        Off,
+        ReferencedToMarker,
+        Trace = Normal,
+        normal = Normal,
+        delta = Delta,
+        off = Off,
+        Discrete,
+        Mkr = Normal,
+        TraceData,
+        Reference,
+        Fixed,
+        Absolute,
+        Relative,
+        Span,
+        NORMAL,
+        REF,
+        FIX,
+        DELTA,
+        Function,
+        MODE_ABSOLUTE,
+        MODE_DELTA,
+        MODE_RESULTVIEW,
+        POWER,
+    }
     }
 }

@@ -22,7 +22,6 @@ namespace Agilent.SA.Measurements {
         public IDataDictionary DataDictionary { get { return _data; } }
         public Hashtable ParamGroups { get { return _paramGroups; } }
         public object DisplaySyncRoot { get { return _displaySyncRoot; } }
-        public IApplication ParentApplication { get; set; }
         public IBooleanParameter ContinuousMode { get; } = new BooleanParameter("Continuous Mode", true);
         /// <summary>What the measurement supports (amplitude corrections, ...).</summary>
         public IMeasConfig MeasConfig { get; } = new MeasConfig();
@@ -30,6 +29,13 @@ namespace Agilent.SA.Measurements {
         public virtual string ApplicationName { get { return "SA"; } }
 
         public event EventHandler CounterSurpassed;
+
+        private IApplication _application;
+
+        public IApplication ParentApplication {
+            get { return _application ?? (_application = new ModeApplication(this)); }
+            set { _application = value; }
+        }
 
         /// <summary>Records the dictionary's present values as the ones Preset restores.</summary>
         protected void RememberPresets() {
@@ -45,5 +51,6 @@ namespace Agilent.SA.Measurements {
         protected void OnCounterSurpassed() {
             CounterSurpassed?.Invoke(this, EventArgs.Empty);
         }
+        public bool IsPrepared { get { return true; } }
     }
 }

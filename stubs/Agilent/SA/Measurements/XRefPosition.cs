@@ -5,6 +5,10 @@ namespace Agilent.SA.Measurements {
         Center,
         RightEdge,
         Left = LeftEdge,
-        Right = RightEdge
+        Right = RightEdge,
+        LEFT,
+        CENTER,
+        RIGHT,
+        Ctr = Center,
     }
 }

@@ -11,6 +11,12 @@ namespace Agilent.SA.Types {
         Off,
         Normal,
         OnHwrd,
-        Enabled
+        Enabled,
+        RF_Measurement,
+        RF_MeasurementCalibration,
+        RF_MeasurementCorrection,
+        Source,
+        Hidden,
+        Hide,
     }
 }

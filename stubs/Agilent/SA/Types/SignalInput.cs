@@ -19,6 +19,7 @@ namespace Agilent.SA.Types {
         SAParallel,
         SAType1,
         SignalPlay,
+        Port3,
         BbIq
     }
 }

@@ -1,9 +1,12 @@
-// Stand-in for the host's exponential/repeat average mode parameter.
+// Stand-in for the host's ExpRepeatParameter: an enum parameter of the average mode (aliases are the other spellings the panels use).
+using Agilent.SA.InstInterfaces;
+
 namespace Keysight.SA.Data {
-    public class ExpRepeatParameter : EnumParameter {
+    public class ExpRepeatParameter : EnumParameter, IExpRepeatParameter {
         public enum ExpRepeat {
-            Exp,
-            Repeat
+            Exponential, Repeat,
+            Exp = Exponential, EXP = Exponential, EXPONENTIAL = Exponential, Expon = Exponential, Averaging = Exponential,
+            REPEAT = Repeat, Repet = Repeat, Single = Repeat,
         }
 
         public ExpRepeatParameter(string name, ExpRepeat value) : base(name, typeof(ExpRepeat), value) {

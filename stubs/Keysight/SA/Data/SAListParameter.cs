@@ -1,5 +1,6 @@
 // Stand-in for the host's SAListParameter: a result list parameter (a trace, a vector of symbols); setting a new list raises the change events.
 using System;
+using System.Collections.Generic;
 
 namespace Keysight.SA.Data {
     public abstract class SAListParameter : IParameter {
@@ -57,6 +58,10 @@ namespace Keysight.SA.Data {
         private SAListValue<T> _list = new SAListValue<T>();
 
         public SAListParameter(string name) : base(name) { }
+
+        public SAListParameter(string name, IEnumerable<T> values) : base(name) {
+            _list = new SAListValue<T>(values);
+        }
 
         public new SAListValue<T> Value {
             get { return _list; }

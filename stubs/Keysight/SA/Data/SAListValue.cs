@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using Keysight.Ccl.Api.UI;
+using System.Collections;
 
 namespace Keysight.SA.Data {
     public class SAListValue<T> : ListValue, IEnumerable<T> {
@@ -35,5 +36,8 @@ namespace Keysight.SA.Data {
         }
 
         IEnumerator<T> IEnumerable<T>.GetEnumerator() { return ((IEnumerable<T>)_values).GetEnumerator(); }
+        private readonly T[] _items;
+
+
     }
 }

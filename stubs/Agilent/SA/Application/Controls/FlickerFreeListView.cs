@@ -6,7 +6,7 @@ namespace Agilent.SA.Application.Controls {
     public class FlickerFreeListView : ListView {
         public FlickerFreeListView() {
             DoubleBuffered = true;
-            View = View.Details;
+            View = System.Windows.Forms.View.Details;
             FullRowSelect = true;
         }
     }

@@ -125,6 +125,7 @@ namespace Agilent.SA.Application.Controls {
         /// <summary>The panel opened on mode preset; null leaves the panel as it is.</summary>
         public SoftPanelActivationInfo DefaultPanel { get; set; }
 
+
         public ResultsView CurrentView {
             get { return _activeView; }
         }
@@ -307,6 +308,7 @@ namespace Agilent.SA.Application.Controls {
         }
 
         protected virtual void ProcessFrequencyKey() { }
+        protected virtual void ProcessAutoCoupleKey() { }
         protected virtual void ProcessSpanKey() { }
         protected virtual void ProcessAmplitudeKey() { }
         protected virtual void ProcessBWKey() { }
@@ -333,6 +335,17 @@ namespace Agilent.SA.Application.Controls {
             if (PanelBase != null)
                 PanelBase.Previous();
         }
+        protected virtual void ProcessModeSetupKey() { }
+        protected virtual void ProcessUpKey() { }
+        protected virtual void ProcessDownKey() { }
+        protected virtual void ProcessLeftKey() { }
+        protected virtual void ProcessRightKey() { }
+        protected virtual void ProcessBackSpaceKey() { }
+        // A digit key typed while an active function is shown.
+        protected virtual void ProcessNumericKeys(System.Windows.Forms.Keys keyData) { }
+        // The knob turned by rpgCount clicks, or the mouse wheel over the view.
+        public virtual void DoRpg(int rpgCount) { }
+        public virtual void DoMouseWheel(System.Windows.Forms.MouseEventArgs e) { }
         #endregion
     }
 }

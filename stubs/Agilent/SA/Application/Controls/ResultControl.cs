@@ -53,7 +53,7 @@ namespace Agilent.SA.Application.Controls {
         }
         public string Caption { get; set; }
         public Size DesiredSize { get; set; }
-        public MetricsDisplayBase DefaultMetrics { get; set; }
+        public virtual MetricsDisplayBase DefaultMetrics { get; set; }
 
         /// <summary>The graph this result draws into; it fills the control when added.</summary>
         public DisplayBase DefaultGraph {
@@ -64,6 +64,9 @@ namespace Agilent.SA.Application.Controls {
                     value.Dock = DockStyle.Fill;
             }
         }
+
+        /// <summary>Whether the traces' labels are shown.</summary>
+        public virtual bool TraceAnnotationVisible { get; set; } = true;
 
         public EventConnectionManager EventConnectionManager {
             get { return _eventConnectionManager; }
@@ -83,6 +86,14 @@ namespace Agilent.SA.Application.Controls {
             _eventsConnected = false;
             UnInitializeEvents();
             InActivate();
+        }
+
+        /// <summary>Draws the result again: its graph repaints with the data it holds now.</summary>
+        public virtual void Redraw() {
+            if (DefaultGraph != null)
+                DefaultGraph.RequestRedraw();
+            else if (IsHandleCreated)
+                Invalidate(true);
         }
 
         protected virtual void Activate() {

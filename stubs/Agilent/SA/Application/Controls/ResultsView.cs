@@ -35,6 +35,9 @@ namespace Agilent.SA.Application.Controls {
             set { _viewName = value; }
         }
 
+        /// <summary>The view's event connections, handed on to its result controls.</summary>
+        public EventConnectionManager EventConnectionManager { get; } = new EventConnectionManager();
+
         public string ActiveLayoutName {
             get { return _activeLayoutName; }
         }
@@ -191,6 +194,16 @@ namespace Agilent.SA.Application.Controls {
         protected override void OnResize(EventArgs e) {
             base.OnResize(e);
             SizeLayout();
+        }
+    
+        /// <summary>Called each time the view is shown, to set up its results again.</summary>
+        protected virtual void Activate() {
+        }
+
+        protected override void OnVisibleChanged(EventArgs e) {
+            base.OnVisibleChanged(e);
+            if (Visible)
+                Activate();
         }
     }
 }

@@ -22,6 +22,16 @@ namespace Agilent.SA.Graph.DrawEngine {
         NONE,
         Never,
         UPPER,
-        All
+        Always,
+        DrawNone,
+        GTC_LIMIT,
+        Limit,
+        LimitNone,
+        LimitOff,
+        LowerAndUpperLimit,
+        NORMAL,
+        SOLID,
+        All,
+        off,
     }
 }

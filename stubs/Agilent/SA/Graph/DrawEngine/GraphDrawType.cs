@@ -30,5 +30,16 @@ namespace Agilent.SA.Graph.DrawEngine {
         TPlotOnly,
         TRACE,
         XY,
+        ConnectingLine,
+        Connections,
+        Dynamic,
+        GraphLineConnected,
+        Linear,
+        NotDrawn,
+        Points,
+        PointsVertical,
+        TRACE_ONLY,
+        Point,
+        Trace,
     }
 }

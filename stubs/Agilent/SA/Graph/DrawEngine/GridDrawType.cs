@@ -25,6 +25,16 @@ namespace Agilent.SA.Graph.DrawEngine {
         SLID,
         SOLID,
         Solid,
-        Minor
+        GTC_DASHED_LINE,
+        Graticule,
+        Internal,
+        LINEAR,
+        Large,
+        LinearLine,
+        OnMajor,
+        Semi,
+        Minor,
+        Dot_line,
+        solid,
     }
 }

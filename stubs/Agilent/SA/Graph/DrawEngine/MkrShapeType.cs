@@ -22,6 +22,18 @@ namespace Agilent.SA.Graph.DrawEngine {
         Normal,
         Rect,
         Shape,
-        TriangleUp
+        Circle,
+        Delta,
+        Line,
+        MkrCtr,
+        MkrVertical,
+        NONE,
+        NormalMarker,
+        RECTANGLE,
+        TRIANGLE,
+        TriangleUp,
+        Star,
+        FlagShapeInverted,
+        Dot,
     }
 }

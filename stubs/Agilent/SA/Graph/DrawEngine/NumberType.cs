@@ -23,6 +23,12 @@ namespace Agilent.SA.Graph.DrawEngine {
         Set,
         TRACE_VALUE,
         Unit,
-        Number
+        Decimal,
+        ENG,
+        Manualy,
+        Number,
+        Real,
+        SINGLE,
+        Sci,
     }
 }

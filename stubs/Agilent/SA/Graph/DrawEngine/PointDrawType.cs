@@ -24,5 +24,16 @@ namespace Agilent.SA.Graph.DrawEngine {
         PointTriangle,
         Points,
         SingleDot,
+        IGNORE,
+        Line,
+        NonConnect,
+        POINT_CIRCLE,
+        PointDraw10by10,
+        Random,
+        Solid,
+        Square,
+        Star,
+        Thin,
+        PointLine,
     }
 }

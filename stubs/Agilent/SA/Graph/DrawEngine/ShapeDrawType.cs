@@ -23,5 +23,14 @@ namespace Agilent.SA.Graph.DrawEngine {
         ShapeDrawType_FilledCircle,
         ShapeNone,
         Shapes,
+        DiamondShape,
+        NONE,
+        NonFill,
+        Normal,
+        Shape,
+        ShapeBox,
+        Disk,
+        ShapeFill,
+        ShpFilledCircle,
     }
 }

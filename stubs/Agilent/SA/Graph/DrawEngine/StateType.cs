@@ -30,5 +30,12 @@ namespace Agilent.SA.Graph.DrawEngine {
         StateNone,
         StateType_FilledCircle,
         WideCross,
+        Center,
+        Star,
+        StateInverseTriangleHollow,
+        SymbolStateCircle,
+        Trian,
+        SquareState,
+        ShpFilledCircle,
     }
 }

@@ -12,5 +12,13 @@ namespace Agilent.SA.Graph.DrawEngine {
         UInt2,
         User,
         XCoordType_Linear,
+        LinearAxis,
+        MinMax,
+        OneZero,
+        Rectangular,
+        STANDARD,
+        Log,
+        linear,
+        BLeft,
     }
 }

@@ -15,5 +15,12 @@ namespace Agilent.SA.Graph.DrawEngine {
         Proportional,
         Volt,
         YCoordType_Linear,
+        Dbm,
+        Grids,
+        LinearAxis,
+        STANDARD,
+        dBm,
+        linear,
+        BLeft,
     }
 }

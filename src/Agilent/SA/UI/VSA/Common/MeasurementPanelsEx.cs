@@ -12,6 +12,7 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.UI.VSA.Common
 {
+    using SoftPanel = Agilent.SA.AppCommon.SoftPanel;
     /// <summary>
     /// Trace panel for demodulated data
     /// </summary>
