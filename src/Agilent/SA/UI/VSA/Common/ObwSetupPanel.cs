@@ -9,6 +9,7 @@ using Agilent.SA.AppCommon;
 
 namespace Agilent.SA.UI.VSA.Common
 {
+    using SoftPanel = Agilent.SA.AppCommon.SoftPanel;
 #pragma warning disable 1591
 
     #region ObwSetupPanel Implementation
