@@ -6,5 +6,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         Immediate,
         Normal,
         TraceCurrent,
+        Overlay,
     }
 }

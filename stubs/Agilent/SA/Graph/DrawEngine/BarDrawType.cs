@@ -27,5 +27,13 @@ namespace Agilent.SA.Graph.DrawEngine {
         WhenUnlocked,
         ZERO,
         ZeroCentered,
+        BarBase,
+        BarDrawLine,
+        BarsNone,
+        FILLED,
+        Filled,
+        NONE,
+        SingleColor,
+        SingleLine,
     }
 }

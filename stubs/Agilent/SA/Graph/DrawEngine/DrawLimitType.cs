@@ -23,5 +23,13 @@ namespace Agilent.SA.Graph.DrawEngine {
         NONE,
         Never,
         UPPER,
+        Always,
+        DrawNone,
+        GTC_LIMIT,
+        Limit,
+        LimitNone,
+        LowerAndUpperLimit,
+        NORMAL,
+        SOLID,
     }
 }

@@ -31,5 +31,14 @@ namespace Agilent.SA.Graph.DrawEngine {
         TPlotOnly,
         TRACE,
         XY,
+        ConnectingLine,
+        Connections,
+        Dynamic,
+        GraphLineConnected,
+        Linear,
+        NotDrawn,
+        Points,
+        PointsVertical,
+        TRACE_ONLY,
     }
 }

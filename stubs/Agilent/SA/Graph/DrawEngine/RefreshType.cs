@@ -11,5 +11,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         ScreenOnly,
         TextDisplay,
         Window,
+        OnDataChanged,
     }
 }

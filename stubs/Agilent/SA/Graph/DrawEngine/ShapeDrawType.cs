@@ -24,5 +24,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         ShapeDrawType_FilledCircle,
         ShapeNone,
         Shapes,
+        DiamondShape,
+        NONE,
+        NonFill,
+        Normal,
+        Shape,
+        ShapeBox,
     }
 }

@@ -31,5 +31,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         StateNone,
         StateType_FilledCircle,
         WideCross,
+        Center,
+        Star,
+        StateInverseTriangleHollow,
+        SymbolStateCircle,
     }
 }

@@ -16,5 +16,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         Proportional,
         Volt,
         YCoordType_Linear,
+        Dbm,
+        Grids,
+        LinearAxis,
+        STANDARD,
     }
 }
