@@ -1,8 +1,0 @@
-// Stand-in for the host's channel power result text.
-using System.Drawing;
-
-namespace Agilent.SA.Graph.ChannelPower {
-    [System.ComponentModel.DesignerCategory("")]
-    public class CarrierInfoDisplay : ChpResultDisplay {
-    }
-}
