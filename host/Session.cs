@@ -57,6 +57,9 @@ namespace MeasHost {
                 { "VsaMeasViewContainer", () => new Agilent.SA.Measurements.VSA.VsaMeasurementBase() },
 
                 // P9 WLAN and WiMAX
+                { "WlanOfdmMeasViewContainer", () => new Agilent.SA.Measurements.WlanOfdm.WlanOfdmMeasurement() },
+                { "WlanDsssMeasViewContainer", () => new Agilent.SA.Measurements.WlanDsss.WlanDsssMeasurement() },
+                { "WimaxMeasViewContainer", () => new Agilent.SA.Measurements.Wimax.WimaxMeasurement() },
 
                 // P10 digital video
 

@@ -14,7 +14,7 @@ namespace Agilent.SA.Measurements.WlanDsss
     /// <summary>
     /// Measurement setup soft panel for the DSSS measurement.
     /// </summary>
-    internal class MeasSetupPanel : VSA.Common.MeasSetupPanel
+    internal class MeasSetupPanel : Agilent.SA.UI.VSA.Common.MeasSetupPanel
     {
         IBranchSoftKeyInfo _demod;
         IImmediateActionSoftKeyInfo _presetStd;

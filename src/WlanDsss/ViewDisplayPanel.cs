@@ -18,7 +18,7 @@ namespace Agilent.SA.Measurements.WlanDsss
     /// View/display soft panel for the DSSS measurement.
     /// </summary>
     internal class ViewDisplayPanel :
-         VSA.Common.ViewDisplayPanel
+         Agilent.SA.UI.VSA.Common.ViewDisplayPanel
     {
         IImmediateActionSoftKeyInfo _presetBasic, _presetEVM, _presetPower, _presetDiag;
 

@@ -2,6 +2,7 @@ using System;
 using System.Resources;
 using Agilent.SA.Application;
 using Agilent.SA.AppCommon;
+using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.VSA;
 using Agilent.SA.UI.VSA.Common;
 using Agilent.SA.UI.VSA;

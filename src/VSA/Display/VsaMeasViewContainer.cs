@@ -357,7 +357,7 @@ namespace Agilent.SA.Measurements.VSA.Display
 			}
 		}
 
-		protected void SetResults(string[] results, YCoordinateType[] formats)
+		protected void SetResults(string[] results, params YCoordinateType[] formats)
 		{
 			// Results, and the layout they choose, are set before the formats of those traces.
 			SetResults(results);

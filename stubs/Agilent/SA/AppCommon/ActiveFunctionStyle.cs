@@ -131,5 +131,14 @@ namespace Agilent.SA.AppCommon {
         OnOffUnknown,
         SingleFunction,
         TimeBase,
+        Menu,
+        RightMenu,
+        DataEditDown,
+        DataEditUp,
+        ValueOnlyActiveFunction,
+        OnOffBinaryActiveFunction,
+        OffOnBinaryActiveFunction,
+        HybridRightMenu,
+        BinaryValueAutoDataParameter,
     }
 }

@@ -109,5 +109,11 @@ namespace Agilent.SA.AppCommon {
         SK_NORMAL,
         TimeslotLength,
         VideoPower,
+        NewTop,
+        Standard,
+        New,
+        UndocumentedSelection7,
+        Forward,
+        BranchedMenuButton,
     }
 }

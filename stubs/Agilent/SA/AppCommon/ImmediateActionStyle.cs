@@ -139,5 +139,8 @@ namespace Agilent.SA.AppCommon {
         ToggleTiedToGroup,
         MultilineRightJustify,
         NormalButton,
+        OneOfNRadioButton,
+        ImmediateActionWithOffOnLED,
+        Selection,
     }
 }

@@ -64,5 +64,10 @@ namespace Agilent.SA.AppCommon {
         OB_LONG_VALUE,
         OB_NORMAL,
         OB_VALUE,
+        ValueOnly,
+        ValueOnBranch,
+        Standard,
+        Descriptive,
+        Bordered,
     }
 }

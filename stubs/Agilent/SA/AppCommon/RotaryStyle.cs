@@ -88,5 +88,10 @@ namespace Agilent.SA.AppCommon {
         LeftRightChoice,
         OffOn,
         RND_Normal,
+        TopBottom,
+        Vertical,
+        BinaryValueEnumParam,
+        AutoSetSpecial,
+        AutoMan,
     }
 }

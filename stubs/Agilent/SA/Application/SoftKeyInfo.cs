@@ -45,6 +45,15 @@ namespace Agilent.SA.Application {
                 return key;
             }
         }
+        /// <summary>A new hidden key that marks where a menu's next page begins.</summary>
+        public static ISoftKeyInfo PageBreakInfo {
+            get {
+                ImmediateActionSoftKeyInfo key = new ImmediateActionSoftKeyInfo();
+                key.Name = "PageBreak";
+                key.Visible = false;
+                return key;
+            }
+        }
         public SoftPanelInfo PanelInfo { get; set; }
 
         /// <summary>The error number and message a press of the disabled key reports.</summary>

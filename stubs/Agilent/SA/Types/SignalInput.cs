@@ -20,5 +20,7 @@ namespace Agilent.SA.Types {
         SAType1,
         SignalPlay,
         Port3,
+        QualifiedIQ,
+        BasebandIQ,
     }
 }

@@ -20,6 +20,18 @@ namespace Agilent.SA.Measurements.VSA {
         LinMag,
         LogMag,
         LogMagLin,
-        Vectors
+        Vectors,
+        Nominal,
+        DEF_YCOORD,
+        Log = LogMagnitude,
+        Linear = LinearMagnitude,
+        LIN_MAG = LinearMagnitude,
+        Polar,
+        Percent,
+        Degrees,
+        Compressed,
+        Ccdf,
+        CONSTELLATION = Constellation,
+        CCDF = Ccdf,
     }
 }
