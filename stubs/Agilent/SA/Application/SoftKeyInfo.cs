@@ -26,13 +26,22 @@ namespace Agilent.SA.Application {
 
         public SoftKeyStates KeyState { get; set; }
         public bool SelectedKeyState { get; set; }
-        public object ButtonData { get; set; }
+        private object _buttonData;
+        /// <summary>The key's data, which its control carries too (a click handler reads it from the sender).</summary>
+        public object ButtonData {
+            get { return _buttonData; }
+            set {
+                _buttonData = value;
+                if (_softKey != null) _softKey.ButtonData = value;
+            }
+        }
         public EventHandler Click { get; set; }
         public EventHandler DisabledClick { get; set; }
         public SoftKey SoftKey {
             get { return _softKey; }
             protected set {
                 _softKey = value;
+                if (_softKey != null && _buttonData != null) _softKey.ButtonData = _buttonData;
                 if (_softKey != null) UpdateSoftKeyLabels();
             }
         }

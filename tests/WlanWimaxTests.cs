@@ -1,0 +1,73 @@
+using Agilent.SA.InstInterfaces;
+using Agilent.SA.Measurements.VSA;
+using Agilent.SA.Measurements.Wimax;
+using Agilent.SA.Measurements.WlanDsss;
+using Agilent.SA.Measurements.WlanOfdm;
+using Keysight.SA.Data;
+using MeasHost;
+using Xunit;
+
+namespace MeasPresentation.Tests {
+    /// <summary>
+    /// Part P9: the WLAN OFDM, WLAN DSSS and WiMAX demodulation screens and their menus, opened and
+    /// driven the way the start (host/) opens and drives them.
+    /// </summary>
+    public class WlanWimaxTests {
+        private static object Value(Session session, string name) {
+            return ((IDataObject)session.Measurement.DataDictionary[name]).Value;
+        }
+
+        private static string TraceData(Session session, int trace) {
+            return ((IStringParameter)session.Measurement.DataDictionary[TraceStateFactory.KeyTrc(NameStringTrace.DataName, trace, "")]).Value;
+        }
+
+        [Fact]
+        public void WlanOfdmPresetToStandardKeySetsTheStandard() {
+            Session session = new Session("WlanOfdmMeasViewContainer");
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Preset Std"));
+            Assert.True(session.PressSoftKey("Hiperlan"));
+
+            Assert.Equal(OfdmStandards.Hiperlan, Value(session, NameStringWlanOfdm.PresetToStandard));
+            Assert.Equal(OfdmStandards.Hiperlan, Value(session, NameStringWlanOfdm.Standard));
+        }
+
+        [Fact]
+        public void WlanDsssSearchLengthEntrySetsTheMeasurementsSearchLength() {
+            Session session = new Session("WlanDsssMeasViewContainer");
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Meas Time"));
+            Assert.True(session.PressSoftKey("Search Len"));
+            session.Enter("1 ms");
+
+            Assert.Equal(1e-3, (double)Value(session, NameStringWlanDsss.SearchLen), 9);
+        }
+
+        [Fact]
+        public void WimaxPilotsKeySelectsThePilotsAndTheSetupKeyShowsThem() {
+            Session session = new Session("WimaxMeasViewContainer");
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Subcarriers"));
+            Assert.True(session.PressSoftKey("Pilots"));
+
+            Assert.Equal(WimaxSubCarrierSet.Pilots, Value(session, NameStringDemodWMAN.SubCarrierSet));
+            session.PressHardKey("MeasSetup");
+            Assert.Contains(session.Panel.VisibleKeys, k => k.Label == "Subcarriers" && k.StateText == "Pilots");
+        }
+
+        // The preset-view parameter's members are read as the screen's own view presets, so each
+        // value chosen on the parameter lays out that preset's results.
+        [Theory]
+        [InlineData("WlanOfdmMeasViewContainer", NameStringWlanOfdm.PresetView, 2, "Spectrum1", "CCDF1")]
+        [InlineData("WlanOfdmMeasViewContainer", NameStringWlanOfdm.PresetView, 3, "Error Vector Spectrum1", "Common Pilot Error1")]
+        [InlineData("WlanDsssMeasViewContainer", NameStringWlanDsss.PresetView, 3, "Error Vector Time1", "IQ Phase Error1")]
+        [InlineData("WimaxMeasViewContainer", NameStringDemodWMAN.PresetView, 1, "Error Vector Spectrum1", "No Data")]
+        public void PresetViewValueLaysOutThatPresetsResults(string container, string presetView, int preset, string first, string fourth) {
+            Session session = new Session(container);
+            ((IEnumParameter)session.Measurement.DataDictionary[presetView]).Value = preset;
+
+            Assert.Equal(first, TraceData(session, 1));
+            Assert.Equal(fourth, TraceData(session, 4));
+        }
+    }
+}
