@@ -139,5 +139,14 @@ namespace Agilent.SA.AppCommon {
         FullheightHalfLabels,
         Direct,
         ActivateOnFocusReturnValue,
+        Menu,
+        RightMenu,
+        DataEditDown,
+        DataEditUp,
+        ValueOnlyActiveFunction,
+        OnOffBinaryActiveFunction,
+        OffOnBinaryActiveFunction,
+        HybridRightMenu,
+        BinaryValueAutoDataParameter,
     }
 }

@@ -112,5 +112,11 @@ namespace Agilent.SA.AppCommon {
         FrequencyDependent,
         OneOfMany,
         RbwType,
+        NewTop,
+        Standard,
+        New,
+        UndocumentedSelection7,
+        Forward,
+        BranchedMenuButton,
     }
 }

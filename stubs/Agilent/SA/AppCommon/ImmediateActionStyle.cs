@@ -149,5 +149,8 @@ namespace Agilent.SA.AppCommon {
         Onoff,
         NoHighlight,
         Hierarchical,
+        OneOfNRadioButton,
+        ImmediateActionWithOffOnLED,
+        Selection,
     }
 }

@@ -89,5 +89,10 @@ namespace Agilent.SA.AppCommon {
         OffOn,
         RND_Normal,
         TwoPosition,
+        TopBottom,
+        Vertical,
+        BinaryValueEnumParam,
+        AutoSetSpecial,
+        AutoMan,
     }
 }

@@ -189,5 +189,14 @@ namespace Agilent.SA.Application {
             while (lines.Count <= index) lines.Add(null);
             lines[index] = value;
         }
+        /// <summary>A new hidden key that marks where a menu's next page begins.</summary>
+        public static ISoftKeyInfo PageBreakInfo {
+            get {
+                ImmediateActionSoftKeyInfo key = new ImmediateActionSoftKeyInfo();
+                key.Name = "PageBreak";
+                key.Visible = false;
+                return key;
+            }
+        }
     }
 }
