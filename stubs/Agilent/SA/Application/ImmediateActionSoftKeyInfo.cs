@@ -7,8 +7,6 @@ namespace Agilent.SA.Application {
         /// <summary>The one-of-N group of keys the key belongs to, if any (a paging key tells its kind by ButtonData).</summary>
         public OneOfNInfoList OneOfNList { get; set; }
         public SoftPanelActivationInfo BranchContext { get; set; }
-        /// <summary>The one-of-N group the key is a choice of, if any: a press selects it there first.</summary>
-        public OneOfNInfoList OneOfNList { get; set; }
 
         protected override SoftKey CreateButton() {
             return new ImmediateActionButton();

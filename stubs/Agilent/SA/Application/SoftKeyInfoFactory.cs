@@ -27,6 +27,7 @@ namespace Agilent.SA.Application {
             if (keyType == typeof(IOneOfNSelectionBranchSoftKeyInfo)) return new OneOfNSelectionBranchSoftKeyInfo();
             if (keyType == typeof(IBranchSoftKeyInfo)) return new BranchSoftKeyInfo();
             if (keyType == typeof(IAutoOneOfNSoftKeyInfo)) return new AutoOneOfNSoftKeyInfo();
+            if (keyType == typeof(IOneOfNFanoutSoftKeyInfo)) return new OneOfNFanoutSoftKeyInfo();
             if (keyType == typeof(IOneOfNBranchSoftKeyInfo)) return new OneOfNBranchSoftKeyInfo();
             if (keyType == typeof(IOneOfNMenuSoftKeyInfo)) return new OneOfNMenuSoftKeyInfo();
             if (keyType == typeof(IAlertRotarySoftkeyInfo)) return new AlertRotarySoftkeyInfo();

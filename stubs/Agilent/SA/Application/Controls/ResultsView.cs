@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace Agilent.SA.Application.Controls {
     [System.ComponentModel.DesignerCategory("")]
-    public class ResultsView : UserControl {
+    public class ResultsView : UserControl, IResultsView {
         private class Layout {
             public LayoutType Type;
             public List<Control> Controls;
