@@ -2,6 +2,6 @@
 namespace Agilent.SA.Measurements.TdPvT {
     public enum MaskSelection {
         Standard,
-        PredefinedPA
+        PredefinedPA,
     }
 }

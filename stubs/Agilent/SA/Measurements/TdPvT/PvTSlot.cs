@@ -10,6 +10,6 @@ namespace Agilent.SA.Measurements.TdPvT {
         TS3,
         TS4,
         TS5,
-        TS6
+        TS6,
     }
 }

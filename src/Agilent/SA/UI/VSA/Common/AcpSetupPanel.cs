@@ -8,6 +8,7 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.UI.VSA.Common
 {
+    using SoftPanel = Agilent.SA.AppCommon.SoftPanel;
 #pragma warning disable 1591
 
     #region AcpSetupPanel Implementation
