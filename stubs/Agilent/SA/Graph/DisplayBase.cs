@@ -143,6 +143,10 @@ namespace Agilent.SA.Graph {
         protected virtual void OnDrawAfterData(DrawTraceEventArgs e) {
         }
 
+        /// <summary>Draws a graph's own marks (peak annotations, ...) over the traces and markers.</summary>
+        protected virtual void OnDrawCustomMarker(DrawTraceEventArgs e) {
+        }
+
         public void RequestRedraw() {
             if (IsHandleCreated && !IsDisposed)
                 BeginInvoke((MethodInvoker)Invalidate);
@@ -218,6 +222,7 @@ namespace Agilent.SA.Graph {
                 if (annot && XRightText != null && XRightText.Visible)
                     g.DrawString(right, Font, b, r.Right - g.MeasureString(right, Font).Width, r.Bottom + 4);
             }
+            OnDrawCustomMarker(args);
             OnDrawAfterData(args);
             base.OnPaint(e);
         }

@@ -19,6 +19,11 @@ namespace Agilent.SA.Measurements {
         /// <summary>Terminations for any parameter, by the parameter's key.</summary>
         public Dictionary<string, TerminationSet> SpecialCases { get; } = new Dictionary<string, TerminationSet>();
 
+        /// <summary>The parameter named by key is a normalized level: it takes dB.</summary>
+        public void AddToNormalizeCases(string key) {
+            SpecialCases[key] = new TerminationSet(new[] { "dB" }, new[] { "dB" }, "dB");
+        }
+
         private bool Special(Dictionary<string, TerminationSet> cases, IDataObject obj, out string[] displayTerms, out string[] actualTerms, out string defaultTerm) {
             TerminationSet set;
             if (obj != null && obj.Key != null && (cases.TryGetValue(obj.Key, out set) || SpecialCases.TryGetValue(obj.Key, out set))) {

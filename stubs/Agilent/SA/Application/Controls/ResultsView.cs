@@ -200,10 +200,16 @@ namespace Agilent.SA.Application.Controls {
         protected virtual void Activate() {
         }
 
+        /// <summary>Called each time the view is hidden.</summary>
+        protected virtual void InActivate() {
+        }
+
         protected override void OnVisibleChanged(EventArgs e) {
             base.OnVisibleChanged(e);
             if (Visible)
                 Activate();
+            else
+                InActivate();
         }
     }
 }

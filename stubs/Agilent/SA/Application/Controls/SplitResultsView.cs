@@ -47,9 +47,7 @@ namespace Agilent.SA.Application.Controls {
 
         public void SafeBeginInvoke(Action method) { ControlsHelper.SafeBeginInvoke(this, new MethodInvoker(method)); }
 
-        public virtual void Activate() { AssignResultControls(); }
-
-        public virtual void InActivate() { }
+        protected override void Activate() { AssignResultControls(); }
 
         protected virtual void DoNextWindow() {
             NextWindow();
