@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace Agilent.SA.Application.Controls {
     [System.ComponentModel.DesignerCategory("")]
-    public class ResultsView : UserControl {
+    public class ResultsView : UserControl, IResultsView {
         private class Layout {
             public LayoutType Type;
             public List<Control> Controls;
@@ -200,10 +200,16 @@ namespace Agilent.SA.Application.Controls {
         protected virtual void Activate() {
         }
 
+        /// <summary>Called each time the view is hidden.</summary>
+        protected virtual void InActivate() {
+        }
+
         protected override void OnVisibleChanged(EventArgs e) {
             base.OnVisibleChanged(e);
             if (Visible)
                 Activate();
+            else
+                InActivate();
         }
     }
 }
