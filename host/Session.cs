@@ -33,6 +33,7 @@ namespace MeasHost {
 
                 // P2 spectrum power measurements
                 { "ToiViewContainer", () => new Agilent.SA.Measurements.Toi.ToiMeasurement() },
+                { "HarmonicsViewContainer", () => new Agilent.SA.Measurements.Harmonics.HarmonicsMeasurement() },
 
                 // P3 EMI and monitoring
                 { "RtsaMeasViewContainer", () => new Agilent.SA.Measurements.Rtsa.RtsaMeasurement() },
@@ -157,9 +158,14 @@ namespace MeasHost {
             }
         }
 
-        /// <summary>Presses the visible soft key whose label is <paramref name="label"/>.</summary>
+        /// <summary>Presses the visible soft key whose label is <paramref name="label"/>; "label#2" presses the second key of that label.</summary>
         public bool PressSoftKey(string label) {
-            ISoftKeyInfo key = Panel?.VisibleKeys.FirstOrDefault(k => string.Equals(k.Label, label, StringComparison.OrdinalIgnoreCase));
+            int nth = 1, mark = label.LastIndexOf('#');
+            if (mark > 0 && int.TryParse(label.Substring(mark + 1), out nth))
+                label = label.Substring(0, mark);
+            else
+                nth = 1;
+            ISoftKeyInfo key = Panel?.VisibleKeys.Where(k => string.Equals(k.Label, label, StringComparison.OrdinalIgnoreCase)).Skip(nth - 1).FirstOrDefault();
             if (key == null)
                 return false;
             key.Press();

@@ -1,4 +1,7 @@
+using System.Linq;
+using Agilent.SA.Measurements.Harmonics;
 using Agilent.SA.Measurements.Toi;
+using HarmonicsMetrics = Agilent.SA.Measurements.Harmonics.MetricsControl;
 using Keysight.SA.Data;
 using MeasHost;
 using Xunit;
@@ -38,6 +41,48 @@ namespace MeasPresentation.Tests {
             session.PressHardKey("MeasSetup");
             Assert.True(session.PressSoftKey("Meas Preset"));
             Assert.Equal(preset, Value(session, "Upper Tone"));
+        }
+
+        [Fact]
+        public void HarmonicsRangeTableEditDropsTheHarmonicFromTheTable() {
+            Session session = new Session("HarmonicsViewContainer");
+            HarmonicsResults results = ((HarmonicsMeasurement)session.Measurement).Results;
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Range Table"));      // the table's state: on
+            Assert.True(session.PressSoftKey("Range Table#2"));    // its panel
+            Assert.Equal("Range Table", session.Panel.Title);
+            session.Enter("2");
+            Assert.True(session.PressSoftKey("State"));            // second harmonic off
+
+            Assert.DoesNotContain(results.Harmonic, h => h.Number == 2);
+            Assert.Contains(results.Harmonic, h => h.Number == 3);
+            Assert.Equal(results.Harmonic.Length * HarmonicsResults.PointsPerSegment, results.Y.Length);
+            HarmonicsMetrics metrics = session.Container.Controls.OfType<System.Windows.Forms.Control>()
+                .SelectMany(Descendants).OfType<HarmonicsMetrics>().Single();
+            metrics.YUnit = Agilent.SA.Types.YUnitType.dBm;
+            Assert.DoesNotContain(metrics.Rows, r => r[0] == "2");
+        }
+
+        [Theory]
+        [InlineData("5 GHz", 5)]   // 6 x 5 GHz is past the analyzer's top frequency
+        [InlineData("1 GHz", 10)]
+        public void HarmonicsFollowTheFundamentalUpToTheTopFrequency(string fundamental, int measured) {
+            Session session = new Session("HarmonicsViewContainer");
+            Assert.True(session.PressSoftKey("Fundamental"));
+            session.Enter(fundamental);
+            HarmonicsResults results = ((HarmonicsMeasurement)session.Measurement).Results;
+            Assert.Equal(measured, results.NumValidSegments);
+            double f0 = Value(session, "Fundamental");
+            Assert.All(results.Harmonic, h => Assert.Equal(h.Number * f0, h.Frequency));
+            // Each harmonic lies further below the fundamental than the one before.
+            Assert.True(results.Harmonic.Skip(1).Zip(results.Harmonic.Skip(2), (a, b) => b.RelativeAmplitude <= a.RelativeAmplitude).All(x => x));
+        }
+
+        private static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control c) {
+            yield return c;
+            foreach (System.Windows.Forms.Control child in c.Controls)
+                foreach (System.Windows.Forms.Control d in Descendants(child))
+                    yield return d;
         }
     }
 }

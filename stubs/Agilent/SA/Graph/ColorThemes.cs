@@ -29,6 +29,7 @@ namespace Agilent.SA.Graph {
             FieldSite,
             BlackBackground, ColorWriter, Traditional,
             OnLine, WhiteBackground,
+            Classic, OldDark,
         }
 
         public Type CurrentValue { get; set; }

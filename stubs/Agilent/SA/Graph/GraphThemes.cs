@@ -5,7 +5,8 @@ namespace Agilent.SA.Graph {
 
         // Dynamic: callers give either theme enum (or an object) and compare it with ColorThemes.Type.
         public new dynamic CurrentValue {
-            get { return _currentValue; }
+            // Before a theme is set: the base theme type (its default), so a typed read gets a value.
+            get { return _currentValue ?? base.CurrentValue; }
             set {
                 _currentValue = (object)value;
                 ThemeChanged?.Invoke(this, System.EventArgs.Empty);

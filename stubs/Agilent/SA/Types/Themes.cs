@@ -32,5 +32,11 @@ namespace Agilent.SA.Types {
         aPrinter,
         qClassic,
         qModern,
+        App_Themes_ModernDay,
+        App_Themes_ModernNight,
+        App_Themes_ClassicDay,
+        App_Themes_ClassicNight,
+        App_Themes_Custom,
+        instrument,
     }
 }

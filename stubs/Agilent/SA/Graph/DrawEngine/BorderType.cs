@@ -23,5 +23,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         SingleLine,
         Solid,
         none,
+        LeftBottom,
     }
 }

@@ -36,5 +36,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Minor,
         Dot_line,
         solid,
+        Grid50,
     }
 }

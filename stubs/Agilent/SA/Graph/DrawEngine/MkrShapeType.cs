@@ -35,5 +35,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Star,
         FlagShapeInverted,
         Dot,
+        ShapeType2,
     }
 }
