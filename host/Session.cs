@@ -45,6 +45,7 @@ namespace MeasHost {
                 { "WcdmaWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
                 { "Cdma1xevWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
                 { "Cdma2kWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
+                { "ComplexSpectrumViewContainer", () => new Agilent.SA.Measurements.ComplexSpectrum.ComplexSpectrumMeas() },
 
                 // P5 cdma2000 and 1xEV-DO
 

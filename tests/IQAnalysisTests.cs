@@ -71,5 +71,23 @@ namespace MeasPresentation.Tests {
             double markerY = ((IParameter<double>)Get<IDoubleParameterArray>(session, "WAV_MarkerYValue")[0]).Value;
             Assert.Equal(peak, markerY, 3);
         }
+    
+
+        [Fact]
+        public void ComplexSpectrumSpanEntrySpreadsTheSpectrumAndPeakSearchFindsItsHighestPoint() {
+            Session session = new Session("ComplexSpectrumViewContainer");
+            Assert.True(session.PressHardKey("Span"));
+            Assert.Equal("SpanPanelInfo", session.Panel.GetType().Name);
+            session.Enter("2 MHz");
+
+            var meas = (Agilent.SA.Measurements.ComplexSpectrum.ComplexSpectrumMeas)session.Measurement;
+            Assert.Equal(2e6, Get<IFrequencyParameter>(session, "SPEC_Span").Value);
+            Assert.Equal(2e6, meas.ResultTraceHolders[0].Span);
+
+            Assert.True(session.PressHardKey("PeakSearch"));
+            float[] trace = meas.ResultTraceHolders[0].ResultTrace;
+            double markerY = ((IParameter<double>)Get<IDoubleParameterArray>(session, "SPEC_MarkerYValue")[0]).Value;
+            Assert.Equal(trace.Max(), markerY, 3);
+        }
     }
 }

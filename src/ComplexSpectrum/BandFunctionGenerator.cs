@@ -14,6 +14,7 @@ using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.AverageStateFactory;
 using Agilent.SA.Utils.Exceptions;
 using Keysight.SA.Data;
+using AverageType = Agilent.SA.Measurements.AverageStateFactory.AverageType;
 
 
 namespace Agilent.SA.Measurements.ComplexSpectrum

@@ -7,6 +7,7 @@ using Keysight.SA.Data;
 using Agilent.SA.Measurements;
 using Agilent.SA.AppCommon;
 using Agilent.SA.LTE.ResourceCatalog;
+using Agilent.SA.Application.ResourceCatalog.files;
 
 namespace Agilent.SA.Measurements.ComplexSpectrum
 {

@@ -5,6 +5,7 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.SA.Data;
 using Agilent.SA.LTE.ResourceCatalog;
+using Agilent.SA.AppCommon;
 
 namespace Agilent.SA.Measurements.ComplexSpectrum
 {

@@ -5,6 +5,7 @@ using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 
 using Agilent.SA.LTE.ResourceCatalog;
+using Agilent.SA.AppCommon;
 
 namespace Agilent.SA.Measurements.ComplexSpectrum
 {

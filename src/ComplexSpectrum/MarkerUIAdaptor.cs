@@ -50,8 +50,8 @@ namespace Agilent.SA.Measurements.ComplexSpectrum
         /// </summary>
         private bool[] m_IndexStatusArray;
 
-        private Spectrum.SpectralGraph m_SpecGraph;
-        public Spectrum.SpectralGraph SpecGraph
+        private Agilent.SA.Spectrum.SpectralGraph m_SpecGraph;
+        public Agilent.SA.Spectrum.SpectralGraph SpecGraph
         {
             get
             {

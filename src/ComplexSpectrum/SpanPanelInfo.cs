@@ -9,6 +9,7 @@ using Agilent.SA.MAC.ApplicationFramework.Datadictionary;
 using Keysight.SA.Data;
 using Keysight.SA.Utility;
 using Agilent.SA.PhysicsInterfaces;
+using Agilent.SA.AppCommon;
 
 namespace Agilent.SA.Measurements.ComplexSpectrum
 {

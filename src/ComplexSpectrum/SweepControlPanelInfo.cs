@@ -15,6 +15,7 @@ using Keysight.SA.Utility;
 using Agilent.SA.MAC.PhysicsEnums;
 using System.Windows.Forms;
 using Agilent.SA.Utils;
+using Agilent.SA.AppCommon;
 
 namespace Agilent.SA.Measurements.ComplexSpectrum 
 {

@@ -11,6 +11,7 @@ using Agilent.SA.MAC.ApplicationFramework.Datadictionary;
 using Agilent.SA.PhysicsInterfaces;
 using Keysight.SA.Data;
 using Agilent.SA.Utils;
+using Agilent.SA.AppCommon;
 
 namespace Agilent.SA.Measurements.ComplexSpectrum
 {

@@ -112,5 +112,9 @@ namespace Agilent.SA.AppCommon {
         FrequencyDependent,
         OneOfMany,
         RbwType,
+        HalfHeight,
+        Hierarchical,
+        Hollow,
+        Standard,
     }
 }

@@ -149,5 +149,11 @@ namespace Agilent.SA.AppCommon {
         Onoff,
         NoHighlight,
         Hierarchical,
+        FullheightHalfLabels,
+        HighlightWhenOn,
+        Invisible,
+        LikeButton,
+        OneOfN,
+        NoElements,
     }
 }

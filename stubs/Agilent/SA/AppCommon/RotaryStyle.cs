@@ -89,5 +89,14 @@ namespace Agilent.SA.AppCommon {
         OffOn,
         RND_Normal,
         TwoPosition,
+        AutoMan,
+        Fullheight,
+        Halfheight,
+        Horizontal,
+        Indirect,
+        Onoff,
+        Vertical,
+        NoElements,
+        TwoElementsAtoD,
     }
 }

@@ -36,6 +36,10 @@ namespace Agilent.SA.Application {
             Add(value, label, null, null, helpContext);
         }
 
+        public void Add(object value, string label, string label2, int helpContext) {
+            Add(value, label, label2, null, helpContext);
+        }
+
         public void Add(ISoftKeyInfo key) {
             if (key != null) _items.Add(new MenuItem { Key = key });
         }

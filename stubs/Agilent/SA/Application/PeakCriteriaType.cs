@@ -4,6 +4,7 @@ namespace Agilent.SA.Application {
         Amplitude,
         Next,
         HighestPeak,
-        Excursion
+        Excursion,
+        UserSettings,
     }
 }

@@ -16,5 +16,7 @@ namespace Agilent.SA.Graph {
         public bool Visible = true;
         public double Width;
         public bool WingFullHeight;
+        /// <summary>Drawn with a hat (a continuous peak marker).</summary>
+        public bool WithHat;
     }
 }

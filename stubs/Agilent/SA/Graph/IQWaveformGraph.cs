@@ -7,6 +7,8 @@ namespace Agilent.SA.Graph {
         public string IString { get; set; }
         public string QString { get; set; }
         public string IFBWValueText { get; set; }
+        public string CaptureTimeValueText { get; set; }
+        public string PreFFTBWValueText { get; set; }
         public double TimePerSampleText { get; set; }
 
         /// <summary>Sets the graph up for a waveform: two traces (I and Q) in volts.</summary>

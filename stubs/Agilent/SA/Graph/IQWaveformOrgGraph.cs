@@ -64,7 +64,7 @@ namespace Agilent.SA.Graph {
         public string[] GridText { get; set; }
         public bool GridVisible { get; set; }
         public GridDrawType GridXLineType { get; set; }
-        public int GridXMaxDecades { get; set; }
+        public double GridXMaxDecades { get; set; }
         public GridDrawType GridYLineType { get; set; }
         public bool IsCustomerMarker { get; set; }
         public bool IsRefreshOnChanged { get; set; }

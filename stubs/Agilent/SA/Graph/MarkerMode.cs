@@ -13,5 +13,7 @@ namespace Agilent.SA.Graph {
         Ref,
         Span,
         Reference = Ordinary + 1,
+        Fixed,
+        Off_callout,
     }
 }

@@ -7,5 +7,7 @@ namespace Agilent.SA.Graph {
         LinearRF,
         LogSA,
         Logarithmic,
+        LINEAR,
+        LOGARITHMIC,
     }
 }

@@ -4,5 +4,6 @@ namespace Agilent.SA.Graph {
         Normal,
         Average,
         Peak,
+        WriteMode,
     }
 }

@@ -4,7 +4,17 @@ namespace Agilent.SA.MAC.PhysicsEnums {
         SingleLoopNarrow,
         SingleLoopWide,
         DualLoopNarrow,
-        DualLoopWide
+        DualLoopWide,
+        CR164SNarrow,
+        CR164SWide,
+        CR300DNarrow,
+        Manual,
+        LowNoiseWide,
+        FastLock,
+        WideBandwidthManual,
+        WideBandwidthWide,
+        XO,
+        CIA,
     }
 
     public enum RBWType {

@@ -6,6 +6,8 @@ namespace Agilent.SA.Measurements {
         FollowSignal,
         HighGainForLowNoise = High,
         LowGainForLargeSignal = Low,
-        Enable
+        Enable,
+        HighGain,
+        LowGain,
     }
 }

@@ -1,6 +1,8 @@
 // Stand-in for the engine's ImageShiftMixingLockEnum: the LO mixing modes.
 namespace Agilent.SA.Measurements {
     public enum ImageShiftMixingLockEnum {
-        Off, AlternateEnabled
+        Off, AlternateEnabled,
+        Alternate,
+        Normal,
     }
 }

@@ -9,5 +9,8 @@ namespace Agilent.SA.Spectrum {
         BandPeakPower,
         High,
         Integrated,
+        Average,
+        Peak,
+        RMS,
     }
 }

@@ -2,6 +2,7 @@
 namespace Agilent.SA.Types {
     public enum ScaleType {
         Log,
-        Lin
+        Lin,
+        Linear,
     }
 }

@@ -23,6 +23,11 @@ namespace Agilent.SA.Utils {
         public static bool IsLOCanSweep { get { return Has("LOCanSweep"); } }
         public static bool IFGainIsAvailable { get { return Has("IFGainAvailable"); } }
 
+        /// <summary>The dB to add to 10 log10 of a squared voltage to give dBm into the input's impedance (50 ohms).</summary>
+        public static double GetVoltsSqToDbmForInput() {
+            return 10 * System.Math.Log10(1000.0 / 50);
+        }
+
 
         /// <summary>The instrument's signal input selection (RF, external mixer, baseband I/Q ...).</summary>
         public static IEnumParameter InputPort {

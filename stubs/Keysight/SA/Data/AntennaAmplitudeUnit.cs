@@ -18,6 +18,7 @@ namespace Keysight.SA.Data {
         DBpT = DecibelpicoTesla, dBpT = DecibelpicoTesla, DecibelpicoTesla = 12,
         DBG = DecibelGauss, dBg = DecibelGauss, DecibelGauss = 13, dBG = DecibelGauss,
         // The antenna correction's dBµA, beside the plain dBµA.
-        dBuA_Antenna = 14, dbuA_Antenna = dBuA_Antenna
+        dBuA_Antenna = 14, dbuA_Antenna = dBuA_Antenna,
+        dBm,
     }
 }

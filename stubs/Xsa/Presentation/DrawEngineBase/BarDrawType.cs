@@ -6,5 +6,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         Blob,
         Original,
         Outline,
+        NORMAL,
     }
 }

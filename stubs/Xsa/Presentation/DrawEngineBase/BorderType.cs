@@ -4,5 +4,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         NONEBORDER,
         None,
         none,
+        NONE,
     }
 }

@@ -4,5 +4,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         DRL_NONE,
         LimitOff,
         off,
+        MIN,
     }
 }

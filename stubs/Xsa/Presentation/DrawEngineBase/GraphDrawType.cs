@@ -5,5 +5,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         Trace,
         Mask,
         Point,
+        CONNECT,
     }
 }

@@ -4,5 +4,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         GRIDLINE_SOLID,
         Dot_line,
         solid,
+        NORMAL,
     }
 }

@@ -5,5 +5,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         FlagShapeInverted,
         Dot,
         Star,
+        XDOWN,
     }
 }

@@ -5,5 +5,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         Auto,
         Sci,
         Custom,
+        HORZ,
     }
 }

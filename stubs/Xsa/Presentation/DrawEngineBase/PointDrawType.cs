@@ -4,5 +4,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         PNT_BOXTYPE,
         PointLine,
         Thin,
+        FILL,
     }
 }

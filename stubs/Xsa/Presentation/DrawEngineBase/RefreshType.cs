@@ -20,5 +20,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         Total,
         TotalWithErasingBackground,
         Update,
+        Markers,
     }
 }

@@ -6,5 +6,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         ShpFilledCircle,
         Bracket,
         Disk,
+        DIAMOND,
     }
 }

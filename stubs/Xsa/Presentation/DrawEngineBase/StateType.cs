@@ -5,5 +5,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         SquareState,
         ShpFilledCircle,
         Trian,
+        DIAMOND,
     }
 }

@@ -6,5 +6,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         Center,
         Full,
         State,
+        CONST,
     }
 }

@@ -6,5 +6,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         off,
         Center,
         Scale,
+        NONE,
     }
 }

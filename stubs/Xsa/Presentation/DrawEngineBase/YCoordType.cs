@@ -5,5 +5,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         linear,
         BLeft,
         dBm,
+        LOG,
     }
 }

@@ -20,7 +20,7 @@ namespace Agilent.SA.Application.Controls {
         private string _activeLayoutName;
         private int _selectedWindow = 1;
 
-        public event EventHandler<WindowEventArgs> ActiveResultWindowChanging;
+        public event WindowEventHandler ActiveResultWindowChanging;
         public event EventHandler<WindowEventArgs> ActiveResultWindowChanged;
 
         public ResultsView() {

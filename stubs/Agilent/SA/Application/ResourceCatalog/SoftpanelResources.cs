@@ -899,5 +899,27 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string SingleHighSide { get { return ResourceManager.GetString("SingleHighSide", Culture); } }
         public static string SingleLowSide { get { return ResourceManager.GetString("SingleLowSide", Culture); } }
         public static string Update { get { return ResourceManager.GetString("Update", Culture); } }
+        public static string Alpha35 { get { return ResourceManager.GetString("Alpha35", Culture); } }
+        public static string Blackman { get { return ResourceManager.GetString("Blackman", Culture); } }
+        public static string FftLength { get { return ResourceManager.GetString("FftLength", Culture); } }
+        public static string FftSize { get { return ResourceManager.GetString("FftSize", Culture); } }
+        public static string FftWindow { get { return ResourceManager.GetString("FftWindow", Culture); } }
+        public static string FftWindowTitle { get { return ResourceManager.GetString("FftWindowTitle", Culture); } }
+        public static string Hamming { get { return ResourceManager.GetString("Hamming", Culture); } }
+        public static string HighAmptdAcc { get { return ResourceManager.GetString("HighAmptdAcc", Culture); } }
+        public static string KaiserBessel { get { return ResourceManager.GetString("KaiserBessel", Culture); } }
+        public static string Kb110Db { get { return ResourceManager.GetString("Kb110Db", Culture); } }
+        public static string Kb70db { get { return ResourceManager.GetString("Kb70db", Culture); } }
+        public static string Kb90dB { get { return ResourceManager.GetString("Kb90dB", Culture); } }
+        public static string LengthControl { get { return ResourceManager.GetString("LengthControl", Culture); } }
+        public static string MarkerToRefVal { get { return ResourceManager.GetString("MarkerToRefVal", Culture); } }
+        public static string MaxAvg { get { return ResourceManager.GetString("MaxAvg", Culture); } }
+        public static string MinAvg { get { return ResourceManager.GetString("MinAvg", Culture); } }
+        public static string MinPtsPerRbw { get { return ResourceManager.GetString("MinPtsPerRbw", Culture); } }
+        public static string PkToPkSearch { get { return ResourceManager.GetString("PkToPkSearch", Culture); } }
+        public static string SpectrumAvg { get { return ResourceManager.GetString("SpectrumAvg", Culture); } }
+        public static string SpectrumTraceDisplay { get { return ResourceManager.GetString("SpectrumTraceDisplay", Culture); } }
+        public static string Uniform { get { return ResourceManager.GetString("Uniform", Culture); } }
+        public static string WindowLength { get { return ResourceManager.GetString("WindowLength", Culture); } }
     }
 }

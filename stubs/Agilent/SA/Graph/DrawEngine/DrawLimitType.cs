@@ -33,5 +33,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         SOLID,
         All,
         off,
+        Off,
     }
 }

@@ -8,6 +8,7 @@ namespace Agilent.SA.Measurements.AverageStateFactory {
         Minimum,
         Vector,
         Log = LogPowerVideoAvg,
+        LogPower = LogPowerVideoAvg,
         LogVideo = LogPowerVideoAvg,
         LogPwrVideo = LogPowerVideoAvg,
         PwrAvg = PowerAvg,

@@ -1,0 +1,10 @@
+// Stand-in for the vector signal analyzer's marker trace choices: which trace window a marker sits on, numbered
+// like the I/Q measurements' trace choices (its first trace is their spectrum trace).
+namespace Agilent.SA.Vsa {
+    public enum MarkerTraceType {
+        Trace1 = Agilent.SA.Measurements.MarkerTraceType.Spectrum,
+        Trace2,
+        Trace3,
+        Trace4,
+    }
+}
