@@ -148,5 +148,6 @@ namespace Agilent.SA.AppCommon {
         OffOnBinaryActiveFunction,
         HybridRightMenu,
         BinaryValueAutoDataParameter,
+        FullheightHalfLabelsActiveFunctionTitleOverride,
     }
 }

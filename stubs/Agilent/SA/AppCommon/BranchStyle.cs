@@ -118,5 +118,8 @@ namespace Agilent.SA.AppCommon {
         UndocumentedSelection7,
         Forward,
         BranchedMenuButton,
+        HalfHeight,
+        Hierarchical,
+        Hollow,
     }
 }

@@ -152,5 +152,11 @@ namespace Agilent.SA.AppCommon {
         OneOfNRadioButton,
         ImmediateActionWithOffOnLED,
         Selection,
+        FullheightHalfLabels,
+        HighlightWhenOn,
+        Invisible,
+        LikeButton,
+        OneOfN,
+        NoElements,
     }
 }

@@ -70,5 +70,6 @@ namespace Agilent.SA.AppCommon {
         Standard,
         Descriptive,
         Bordered,
+        Indirect,
     }
 }

@@ -94,5 +94,12 @@ namespace Agilent.SA.AppCommon {
         BinaryValueEnumParam,
         AutoSetSpecial,
         AutoMan,
+        Fullheight,
+        Halfheight,
+        Horizontal,
+        Indirect,
+        Onoff,
+        NoElements,
+        TwoElementsAtoD,
     }
 }
