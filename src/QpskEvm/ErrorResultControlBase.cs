@@ -10,7 +10,6 @@ namespace Agilent.SA.Measurements.QpskEvm
 	using Agilent.SA.Application.Controls;
 	using Keysight.SA.Data;
 	using Agilent.SA.Graph;
-	using Agilent.SA.Graph.EventArgs;
 	using Agilent.SA.InstInterfaces;
 	using Agilent.SA.Instrument;
 	using Agilent.SA.Instrument.Shared.Utils;

@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using Agilent.SA.Application.Controls;
+using Agilent.SA.InstInterfaces;
 
 namespace Agilent.SA.Measurements.QpskEvm
 {

@@ -1,0 +1,11 @@
+// Stand-in for the host's marker peak search kinds.
+namespace Agilent.SA.Measurements {
+    public enum MarkerPeakSearchType {
+        Peak,
+        NextPeakLeft,
+        NextPeakRight,
+        LeftPeak,
+        RightPeak,
+        MinimumSearch,
+    }
+}
