@@ -20,5 +20,6 @@ namespace Agilent.SA.Types {
         SAType1,
         SignalPlay,
         Port3,
+        BbIq
     }
 }
