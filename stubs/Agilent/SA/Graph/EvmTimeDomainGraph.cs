@@ -4,5 +4,8 @@ namespace Agilent.SA.Graph {
     public class EvmTimeDomainGraph : DisplayBase {
         public EvmTimeDomainGraph() : base(1) {
         }
+        public EvmTimeDomainGraph() : base(2) {
+            Name = "EvmTimeDomainGraph";
+        }
     }
 }
