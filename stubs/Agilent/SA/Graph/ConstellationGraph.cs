@@ -4,8 +4,5 @@ namespace Agilent.SA.Graph {
     public class ConstellationGraph : DisplayBase {
         public ConstellationGraph() : base(1) {
         }
-        public ConstellationGraph() : base(2) {
-            Name = "ConstellationGraph";
-        }
     }
 }

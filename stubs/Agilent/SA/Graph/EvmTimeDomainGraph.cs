@@ -4,8 +4,5 @@ namespace Agilent.SA.Graph {
     public class EvmTimeDomainGraph : DisplayBase {
         public EvmTimeDomainGraph() : base(1) {
         }
-        public EvmTimeDomainGraph() : base(2) {
-            Name = "EvmTimeDomainGraph";
-        }
     }
 }
