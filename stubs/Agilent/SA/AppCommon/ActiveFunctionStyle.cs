@@ -140,5 +140,13 @@ namespace Agilent.SA.AppCommon {
         OffOnBinaryActiveFunction,
         HybridRightMenu,
         BinaryValueAutoDataParameter,
+        Binary2,
+        LockBinary,
+        One,
+        SimpleNumeric,
+        Two,
+        FullheightHalfLabels,
+        Direct,
+        ActivateOnFocusReturnValue,
     }
 }

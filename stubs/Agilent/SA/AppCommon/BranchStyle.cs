@@ -115,5 +115,8 @@ namespace Agilent.SA.AppCommon {
         UndocumentedSelection7,
         Forward,
         BranchedMenuButton,
+        FrequencyDependent,
+        OneOfMany,
+        RbwType,
     }
 }

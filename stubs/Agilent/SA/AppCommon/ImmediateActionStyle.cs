@@ -142,5 +142,15 @@ namespace Agilent.SA.AppCommon {
         OneOfNRadioButton,
         ImmediateActionWithOffOnLED,
         Selection,
+        LatchOff,
+        Multiline,
+        OneOfMany,
+        SupplementalLabel,
+        TwoState,
+        DualLine,
+        Momentary,
+        Onoff,
+        NoHighlight,
+        Hierarchical,
     }
 }

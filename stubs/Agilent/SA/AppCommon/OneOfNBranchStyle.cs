@@ -69,5 +69,6 @@ namespace Agilent.SA.AppCommon {
         Standard,
         Descriptive,
         Bordered,
+        HalfHeight,
     }
 }

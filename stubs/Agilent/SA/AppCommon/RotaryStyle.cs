@@ -93,5 +93,6 @@ namespace Agilent.SA.AppCommon {
         BinaryValueEnumParam,
         AutoSetSpecial,
         AutoMan,
+        TwoPosition,
     }
 }

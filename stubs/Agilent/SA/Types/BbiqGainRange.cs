@@ -12,6 +12,6 @@ namespace Agilent.SA.Types {
         _0Point125V,
         _0Point25V,
         _0Point5V,
-        _1V
+        _1V,
     }
 }

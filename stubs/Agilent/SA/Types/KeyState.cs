@@ -18,5 +18,7 @@ namespace Agilent.SA.Types {
         Source,
         Hidden,
         Hide,
+        InputFocus,
+        Up,
     }
 }

@@ -22,5 +22,6 @@ namespace Agilent.SA.Types {
         Port3,
         QualifiedIQ,
         BasebandIQ,
+        BbIq
     }
 }

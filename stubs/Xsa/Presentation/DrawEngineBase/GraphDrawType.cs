@@ -3,5 +3,7 @@ namespace Xsa.Presentation.DrawEngineBase {
     public enum GraphDrawType {
         SYMBOL_GRAPH,
         Trace,
+        Mask,
+        Point,
     }
 }

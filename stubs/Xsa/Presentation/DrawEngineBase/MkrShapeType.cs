@@ -4,5 +4,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         MAS_BOX,
         FlagShapeInverted,
         Dot,
+        Star,
     }
 }

@@ -3,5 +3,6 @@ namespace Xsa.Presentation.DrawEngineBase {
     public enum PointDrawType {
         PNT_BOXTYPE,
         PointLine,
+        Thin,
     }
 }

@@ -17,5 +17,8 @@ namespace Xsa.Presentation.DrawEngineBase {
         WaveformOnly,
         csRefreshAll,
         csRefreshData,
+        Total,
+        TotalWithErasingBackground,
+        Update,
     }
 }

@@ -4,5 +4,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         STE_BOX,
         SquareState,
         ShpFilledCircle,
+        Trian,
     }
 }

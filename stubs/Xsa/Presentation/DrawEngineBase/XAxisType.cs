@@ -4,5 +4,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         XAT_DIFF,
         AutoXAxis,
         off,
+        Center,
+        Scale,
     }
 }

@@ -4,5 +4,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         XCT_REALVAL,
         linear,
         BLeft,
+        Log,
     }
 }

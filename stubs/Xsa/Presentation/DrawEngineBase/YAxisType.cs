@@ -4,5 +4,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         YAT_DIFF,
         AutoYAxis,
         off,
+        Log,
+        Scale,
     }
 }

@@ -5,6 +5,6 @@ namespace Agilent.SA.Measurements.TdPvT {
         MaxHold = 2,
         MinHold = 3,
         UpperMask = 4,
-        LowerMask = 5
+        LowerMask = 5,
     }
 }
