@@ -3,19 +3,19 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Acme.Common.MemoryManager;
-using Acme.SA.Application;
-using Acme.SA.Application.Controls;
+using Agilent.Common.MemoryManager;
+using Agilent.SA.Application;
+using Agilent.SA.Application.Controls;
 using Keysight.SA.Data;
-using Acme.SA.FrameworkPresentation;
-using Acme.SA.Graph;
-using Acme.SA.Graph.DrawEngine;
-using Acme.SA.InstInterfaces;
-using Acme.SA.MeasurementControls;
-using Acme.SA.Types;
-using Acme.SA.Utils;
+using Agilent.SA.FrameworkPresentation;
+using Agilent.SA.Graph;
+using Agilent.SA.Graph.DrawEngine;
+using Agilent.SA.InstInterfaces;
+using Agilent.SA.MeasurementControls;
+using Agilent.SA.Types;
+using Agilent.SA.Utils;
 
-namespace Acme.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
+namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
 {
     [DesignerCategory("")]
     public class SubcarrierPowerControl : ResultControl
@@ -29,7 +29,7 @@ namespace Acme.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
         private WimaxOfdmaModAnalysisViewContainer m_ParentDisplay = null;
         private IDataDictionary m_data;
 
-        private Acme.Common.MemoryManager.SpannedArray<float> m_traceVec;
+        private Agilent.Common.MemoryManager.SpannedArray<float> m_traceVec;
 
         private int[] m_DataBurstV;
         private int m_measuredSymbols;
@@ -542,7 +542,7 @@ namespace Acme.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
 
         private void InitializeComponent()
         {
-            this.m_PowerVsSubcarrierGraph = new Acme.SA.Graph.IqErrorVsSymbolGraph();
+            this.m_PowerVsSubcarrierGraph = new Agilent.SA.Graph.IqErrorVsSymbolGraph();
             this.SuspendLayout();
             // 
             // _border
@@ -556,16 +556,16 @@ namespace Acme.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
             this.m_PowerVsSubcarrierGraph.AnnIsLinesTopAuto = true;
             this.m_PowerVsSubcarrierGraph.AnnotationOn = true;
             this.m_PowerVsSubcarrierGraph.AnnXColor = ((Xsa.Presentation.BaseColor.Color)(System.Drawing.Color.White));
-            this.m_PowerVsSubcarrierGraph.AnnXNumberType = ((Xsa.Presentation.DrawEngineBase.NumberType)(Acme.SA.Graph.DrawEngine.NumberType.Numbers));
+            this.m_PowerVsSubcarrierGraph.AnnXNumberType = ((Xsa.Presentation.DrawEngineBase.NumberType)(Agilent.SA.Graph.DrawEngine.NumberType.Numbers));
             this.m_PowerVsSubcarrierGraph.AnnXTitle = "";
             this.m_PowerVsSubcarrierGraph.AnnXVisible = false;
             this.m_PowerVsSubcarrierGraph.AnnXYIsForeColor = true;
             this.m_PowerVsSubcarrierGraph.AnnYColor = ((Xsa.Presentation.BaseColor.Color)(System.Drawing.Color.White));
-            this.m_PowerVsSubcarrierGraph.AnnYNumberType = ((Xsa.Presentation.DrawEngineBase.NumberType)(Acme.SA.Graph.DrawEngine.NumberType.Numbers));
+            this.m_PowerVsSubcarrierGraph.AnnYNumberType = ((Xsa.Presentation.DrawEngineBase.NumberType)(Agilent.SA.Graph.DrawEngine.NumberType.Numbers));
             this.m_PowerVsSubcarrierGraph.AnnYTitle = "";
             this.m_PowerVsSubcarrierGraph.AnnYVisible = false;
             this.m_PowerVsSubcarrierGraph.BackColor = ((Xsa.Presentation.BaseColor.Color)(System.Drawing.Color.Black));
-            this.m_PowerVsSubcarrierGraph.BorderStyle = ((Xsa.Presentation.DrawEngineBase.BorderType)(Acme.SA.Graph.DrawEngine.BorderType.NONE));
+            this.m_PowerVsSubcarrierGraph.BorderStyle = ((Xsa.Presentation.DrawEngineBase.BorderType)(Agilent.SA.Graph.DrawEngine.BorderType.NONE));
             this.m_PowerVsSubcarrierGraph.DataAsStrings = new string[] {
         ""};
             this.m_PowerVsSubcarrierGraph.DataCount = 6;
@@ -576,34 +576,34 @@ namespace Acme.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
             this.m_PowerVsSubcarrierGraph.DirtyMarkerFont = new System.Drawing.Font("Arial", 30F);
             this.m_PowerVsSubcarrierGraph.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_PowerVsSubcarrierGraph.DrawAltColor = ((Xsa.Presentation.BaseColor.Color)(System.Drawing.Color.Red));
-            this.m_PowerVsSubcarrierGraph.DrawBarType = ((Xsa.Presentation.DrawEngineBase.BarDrawType)(Acme.SA.Graph.DrawEngine.BarDrawType.Hatched));
+            this.m_PowerVsSubcarrierGraph.DrawBarType = ((Xsa.Presentation.DrawEngineBase.BarDrawType)(Agilent.SA.Graph.DrawEngine.BarDrawType.Hatched));
             this.m_PowerVsSubcarrierGraph.DrawColor = ((Xsa.Presentation.BaseColor.Color)(System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(0)))))));
-            this.m_PowerVsSubcarrierGraph.DrawGraphType = ((Xsa.Presentation.DrawEngineBase.GraphDrawType)(Acme.SA.Graph.DrawEngine.GraphDrawType.Stick));
-            this.m_PowerVsSubcarrierGraph.DrawLimit = ((Xsa.Presentation.DrawEngineBase.DrawLimitType)(Acme.SA.Graph.DrawEngine.DrawLimitType.Solid));
+            this.m_PowerVsSubcarrierGraph.DrawGraphType = ((Xsa.Presentation.DrawEngineBase.GraphDrawType)(Agilent.SA.Graph.DrawEngine.GraphDrawType.Stick));
+            this.m_PowerVsSubcarrierGraph.DrawLimit = ((Xsa.Presentation.DrawEngineBase.DrawLimitType)(Agilent.SA.Graph.DrawEngine.DrawLimitType.Solid));
             this.m_PowerVsSubcarrierGraph.DrawLineWidth = 0F;
-            this.m_PowerVsSubcarrierGraph.DrawPointType = ((Xsa.Presentation.DrawEngineBase.PointDrawType)(Acme.SA.Graph.DrawEngine.PointDrawType.Dots));
+            this.m_PowerVsSubcarrierGraph.DrawPointType = ((Xsa.Presentation.DrawEngineBase.PointDrawType)(Agilent.SA.Graph.DrawEngine.PointDrawType.Dots));
             this.m_PowerVsSubcarrierGraph.DrawShapeSize = 180;
-            this.m_PowerVsSubcarrierGraph.DrawShapeType = ((Xsa.Presentation.DrawEngineBase.ShapeDrawType)(Acme.SA.Graph.DrawEngine.ShapeDrawType.Point));
+            this.m_PowerVsSubcarrierGraph.DrawShapeType = ((Xsa.Presentation.DrawEngineBase.ShapeDrawType)(Agilent.SA.Graph.DrawEngine.ShapeDrawType.Point));
             this.m_PowerVsSubcarrierGraph.DrawSymColor = ((Xsa.Presentation.BaseColor.Color)(System.Drawing.Color.Lime));
-            this.m_PowerVsSubcarrierGraph.DrawSymPilotShape = ((Xsa.Presentation.DrawEngineBase.StateType)(Acme.SA.Graph.DrawEngine.StateType.Filled_Square));
+            this.m_PowerVsSubcarrierGraph.DrawSymPilotShape = ((Xsa.Presentation.DrawEngineBase.StateType)(Agilent.SA.Graph.DrawEngine.StateType.Filled_Square));
             this.m_PowerVsSubcarrierGraph.DrawSymPilotSize = 15F;
-            this.m_PowerVsSubcarrierGraph.DrawSymStateShape = ((Xsa.Presentation.DrawEngineBase.StateType)(Acme.SA.Graph.DrawEngine.StateType.Filled_Square));
+            this.m_PowerVsSubcarrierGraph.DrawSymStateShape = ((Xsa.Presentation.DrawEngineBase.StateType)(Agilent.SA.Graph.DrawEngine.StateType.Filled_Square));
             this.m_PowerVsSubcarrierGraph.DrawSymStateSize = 15F;
-            this.m_PowerVsSubcarrierGraph.DrawSymType = ((Xsa.Presentation.DrawEngineBase.SymbolDrawType)(Acme.SA.Graph.DrawEngine.SymbolDrawType.Chip));
+            this.m_PowerVsSubcarrierGraph.DrawSymType = ((Xsa.Presentation.DrawEngineBase.SymbolDrawType)(Agilent.SA.Graph.DrawEngine.SymbolDrawType.Chip));
             this.m_PowerVsSubcarrierGraph.GraticuleOn = true;
             this.m_PowerVsSubcarrierGraph.GridBackColor = ((Xsa.Presentation.BaseColor.Color)(System.Drawing.Color.Black));
             this.m_PowerVsSubcarrierGraph.GridBorderColor = ((Xsa.Presentation.BaseColor.Color)(System.Drawing.Color.Gray));
             this.m_PowerVsSubcarrierGraph.GridBorderLineWidth = 2F;
-            this.m_PowerVsSubcarrierGraph.GridBorderStyle = ((Xsa.Presentation.DrawEngineBase.BorderType)(Acme.SA.Graph.DrawEngine.BorderType.NONE));
+            this.m_PowerVsSubcarrierGraph.GridBorderStyle = ((Xsa.Presentation.DrawEngineBase.BorderType)(Agilent.SA.Graph.DrawEngine.BorderType.NONE));
             this.m_PowerVsSubcarrierGraph.GridColor = ((Xsa.Presentation.BaseColor.Color)(System.Drawing.Color.Gray));
             this.m_PowerVsSubcarrierGraph.GridLineWidth = 1F;
             this.m_PowerVsSubcarrierGraph.GridText = new string[] {
         ""};
             this.m_PowerVsSubcarrierGraph.GridVisible = true;
-            this.m_PowerVsSubcarrierGraph.GridXLineType = ((Xsa.Presentation.DrawEngineBase.GridDrawType)(Acme.SA.Graph.DrawEngine.GridDrawType.Dotted));
+            this.m_PowerVsSubcarrierGraph.GridXLineType = ((Xsa.Presentation.DrawEngineBase.GridDrawType)(Agilent.SA.Graph.DrawEngine.GridDrawType.Dotted));
             this.m_PowerVsSubcarrierGraph.GridXMaxDecades = 10;
             this.m_PowerVsSubcarrierGraph.GridXTicks = ((short)(10));
-            this.m_PowerVsSubcarrierGraph.GridYLineType = ((Xsa.Presentation.DrawEngineBase.GridDrawType)(Acme.SA.Graph.DrawEngine.GridDrawType.Dotted));
+            this.m_PowerVsSubcarrierGraph.GridYLineType = ((Xsa.Presentation.DrawEngineBase.GridDrawType)(Agilent.SA.Graph.DrawEngine.GridDrawType.Dotted));
             this.m_PowerVsSubcarrierGraph.GridYTicks = ((short)(10));
             this.m_PowerVsSubcarrierGraph.IsChanged = false;
             this.m_PowerVsSubcarrierGraph.IsCustomerMarker = false;
@@ -613,7 +613,7 @@ namespace Acme.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
             this.m_PowerVsSubcarrierGraph.MkrColor = ((Xsa.Presentation.BaseColor.Color)(System.Drawing.Color.Red));
             this.m_PowerVsSubcarrierGraph.MkrIsOnDataPoint = true;
             this.m_PowerVsSubcarrierGraph.MkrsCount = 0;
-            this.m_PowerVsSubcarrierGraph.MkrShape = ((Xsa.Presentation.DrawEngineBase.MkrShapeType)(Acme.SA.Graph.DrawEngine.MkrShapeType.Crosshair));
+            this.m_PowerVsSubcarrierGraph.MkrShape = ((Xsa.Presentation.DrawEngineBase.MkrShapeType)(Agilent.SA.Graph.DrawEngine.MkrShapeType.Crosshair));
             this.m_PowerVsSubcarrierGraph.MkrsIsAnnotVisible = true;
             this.m_PowerVsSubcarrierGraph.MkrsIsCustom = true;
             this.m_PowerVsSubcarrierGraph.MkrsIsKeyEnable = true;
@@ -622,14 +622,14 @@ namespace Acme.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
             this.m_PowerVsSubcarrierGraph.MkrVisible = false;
             this.m_PowerVsSubcarrierGraph.Name = "m_PowerVsSubcarrierGraph";
             this.m_PowerVsSubcarrierGraph.NumHDisplayLines = 2;
-            this.m_PowerVsSubcarrierGraph.SclXCoordinate = ((Xsa.Presentation.DrawEngineBase.XCoordType)(Acme.SA.Graph.DrawEngine.XCoordType.NSym));
+            this.m_PowerVsSubcarrierGraph.SclXCoordinate = ((Xsa.Presentation.DrawEngineBase.XCoordType)(Agilent.SA.Graph.DrawEngine.XCoordType.NSym));
             this.m_PowerVsSubcarrierGraph.SclXDataMax = 10000000;
             this.m_PowerVsSubcarrierGraph.SclXDataMin = 1000000;
-            this.m_PowerVsSubcarrierGraph.SclXStyle = ((Xsa.Presentation.DrawEngineBase.XAxisType)(Acme.SA.Graph.DrawEngine.XAxisType.Dynamic));
-            this.m_PowerVsSubcarrierGraph.SclYCoordinate = ((Xsa.Presentation.DrawEngineBase.YCoordType)(Acme.SA.Graph.DrawEngine.YCoordType.LogMag));
+            this.m_PowerVsSubcarrierGraph.SclXStyle = ((Xsa.Presentation.DrawEngineBase.XAxisType)(Agilent.SA.Graph.DrawEngine.XAxisType.Dynamic));
+            this.m_PowerVsSubcarrierGraph.SclYCoordinate = ((Xsa.Presentation.DrawEngineBase.YCoordType)(Agilent.SA.Graph.DrawEngine.YCoordType.LogMag));
             this.m_PowerVsSubcarrierGraph.SclYMax = 0;
             this.m_PowerVsSubcarrierGraph.SclYMin = -120;
-            this.m_PowerVsSubcarrierGraph.SclYStyle = ((Xsa.Presentation.DrawEngineBase.YAxisType)(Acme.SA.Graph.DrawEngine.YAxisType.Absolute));
+            this.m_PowerVsSubcarrierGraph.SclYStyle = ((Xsa.Presentation.DrawEngineBase.YAxisType)(Agilent.SA.Graph.DrawEngine.YAxisType.Absolute));
             this.m_PowerVsSubcarrierGraph.SelectedMarker = 1;
             this.m_PowerVsSubcarrierGraph.SelectedTrace = 1;
             this.m_PowerVsSubcarrierGraph.Size = new System.Drawing.Size(376, 256);
