@@ -673,6 +673,7 @@ namespace Agilent.SA.Measurements.TdEvm.Properties { internal static class Names
 namespace Agilent.SA.Measurements.Tdscdma { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.TestModel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.TxPowerDependent { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.UI.Controls { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.VSA.DataGraph { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.VSA.Graph { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.VSA.MarkersInterop { internal static class NamespaceMarker { } }

@@ -148,5 +148,11 @@ namespace Agilent.SA.AppCommon {
         FullheightHalfLabels,
         Direct,
         ActivateOnFocusReturnValue,
+        AdjustAfterPress,
+        StandardNoDrilldown,
+        Entry,
+        Underline_Readback,
+        SingleBorder,
+        Border,
     }
 }

@@ -152,5 +152,8 @@ namespace Agilent.SA.AppCommon {
         Onoff,
         NoHighlight,
         Hierarchical,
+        LabelAndReadback,
+        Active,
+        Small,
     }
 }

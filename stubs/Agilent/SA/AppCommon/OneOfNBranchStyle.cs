@@ -70,5 +70,7 @@ namespace Agilent.SA.AppCommon {
         Descriptive,
         Bordered,
         HalfHeight,
+        StandardOnly,
+        OneOfNMenuText,
     }
 }

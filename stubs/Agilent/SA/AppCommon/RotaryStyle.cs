@@ -94,5 +94,8 @@ namespace Agilent.SA.AppCommon {
         AutoSetSpecial,
         AutoMan,
         TwoPosition,
+        AdjustAfterPress,
+        NextAboveBelow,
+        Push,
     }
 }

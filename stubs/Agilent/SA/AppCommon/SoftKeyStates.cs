@@ -56,5 +56,7 @@ namespace Agilent.SA.AppCommon {
         Down = KeyDown,
         Current = activeCurrent,
         Check = Checked,
+        Lit,
+        Unlit,
     }
 }

@@ -20,5 +20,7 @@ namespace Agilent.SA.Measurements {
         Specavg = AvgSpectrum,
         MaxHold,
         MinHold,
+        UpperLimitMask,
+        LowerLimitMask,
     }
 }

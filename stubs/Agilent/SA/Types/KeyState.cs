@@ -20,5 +20,6 @@ namespace Agilent.SA.Types {
         Hide,
         InputFocus,
         Up,
+        ShowAllGrey,
     }
 }

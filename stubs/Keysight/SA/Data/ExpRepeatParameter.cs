@@ -7,6 +7,7 @@ namespace Keysight.SA.Data {
             Exponential, Repeat,
             Exp = Exponential, EXP = Exponential, EXPONENTIAL = Exponential, Expon = Exponential, Averaging = Exponential,
             REPEAT = Repeat, Repet = Repeat, Single = Repeat,
+            AVG_EXP = Exponential, AVG_RPT = Repeat,
         }
 
         public ExpRepeatParameter(string name, ExpRepeat value) : base(name, typeof(ExpRepeat), value) {

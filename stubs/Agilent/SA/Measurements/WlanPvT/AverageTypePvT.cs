@@ -1,0 +1,9 @@
+// Stand-in for the host's WLAN power vs time averaging type.
+namespace Agilent.SA.Measurements.WlanPvT {
+    public enum AverageTypePvT {
+        Power,
+        LinPwr = Power,
+        Logarithmic,
+        Log = Logarithmic,
+    }
+}

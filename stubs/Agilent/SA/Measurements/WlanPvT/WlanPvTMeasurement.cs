@@ -1,0 +1,138 @@
+// Stand-in for the host's WLAN transmit power vs time measurement: its data dictionary (every name
+// the WLAN power vs time presentation reads), its marker data handler, and a result computed from
+// its own settings: a burst between the ramp times at 20 dB below the reference level, linear
+// ramps between the power-on and power-down ramp times, the off power at the noise floor.
+using System;
+using Agilent.SA.InstInterfaces;
+using Keysight.SA.Data;
+using static Agilent.SA.Measurements.GpsaParameters;
+
+namespace Agilent.SA.Measurements.WlanPvT {
+    public class WlanPvTMeasurement : MeasurementBase {
+        public const int MarkerCount = 12;
+        private const double OffPower = -100;
+        private readonly object _syncRoot = new object();
+        private readonly MarkerDataHandler _markers;
+        private double[] _envelope = new double[0];
+
+        public WlanPvTMeasurement() : base("WlanPvT") {
+            IDataDictionary d = DataDictionary;
+            Freq(d, "Center Frequency", 2.412e9, 10e6, 6e9);
+            Freq(d, "PVT_InfoBwResult", 20e6, 1e3, 160e6);
+            Time(d, "PVT_ActualSampleInterval", 50e-9, 1e-9, 1e-4);
+            Time(d, "PVT_TriggerTime", 10e-6, 0, 10e-3);
+            Time(d, "PVT_BurstStart", 20e-6, 0, 10e-3);
+            Time(d, "PVT_BurstStop", 220e-6, 0, 10e-3);
+            Time(d, "PVT_RampUpStart", 19e-6, 0, 10e-3);
+            Time(d, "PVT_RampUpStop", 20e-6, 0, 10e-3);
+            Time(d, "PVT_RampDownStart", 220e-6, 0, 10e-3);
+            Time(d, "PVT_RampDownStop", 221e-6, 0, 10e-3);
+            foreach (string view in new[] { "RfEnv", "Rise", "Fall" }) {
+                Time(d, "PVT_XRefLevel_" + view, 0, -10e-3, 10e-3);
+                Time(d, "PVT_XScalePerDiv_" + view, view == "RfEnv" ? 25e-6 : 1e-6, 1e-9, 1e-3);
+                Enum(d, "PVT_XRefPosition_" + view, XRefPositionIQ.Left);
+                Bool(d, "PVT_XAutoScale_" + view, true);
+                Amp(d, "PVT_YRefLevel_" + view, 10, -250, 250);
+                Enum(d, "PVT_YRefPosition_" + view, Agilent.SA.Types.YRefPosition.Top);
+                if (view != "RfEnv") Rel(d, "PVT_YScalePerDiv_" + view, 10, 0.1, 20);
+            }
+            Rel(d, "YScalePerDiv", 10, 0.1, 20);
+            Enum(d, "ViewSwitch", ViewSelect.RfEnvelope);
+            Enum(d, "PvT_Fail", Fail.Both);
+            Enum(d, "PvT_MaskSelection", TdPvT.MaskSelection.Standard);
+            Enum(d, "PVT_IFFilterType", TdPvT.IFFilterType.Gaussian);
+            Bool(d, "IFGain", false);
+            Bool(d, "Average State", false);
+            Int(d, "Average Number", 10, 1, 20001);
+            d["Average Mode"] = new ExpRepeatParameter("Average Mode", ExpRepeatParameter.ExpRepeat.Exp);
+            Enum(d, "Average Type PvT", AverageTypePvT.Power);
+            Bool(d, "PVT_MaxHoldState", false);
+            Bool(d, "PVT_MinHoldState", false);
+            Bool(d, "PVT_BurstLineState", true);
+            Bool(d, "PVT_RampLineState", true);
+            Bool(d, "DirtyMarker", false);
+            Time(d, "PvT_BurstTime", 200e-6, 1e-6, 10e-3);
+            Time(d, "PvT_RampTimeLength", 2e-6, 1e-9, 1e-3);
+            Time(d, "PvT_MaxRampUpTime", 2e-6, 1e-9, 1e-3);
+            Time(d, "PvT_MaxRampDownTime", 2e-6, 1e-9, 1e-3);
+            Rel(d, "PvT_UpStartLevel", 10, 0, 100);
+            Rel(d, "PvT_UpEndLevel", 90, 0, 100);
+            Rel(d, "PvT_DownStartLevel", 90, 0, 100);
+            Rel(d, "PvT_DownEndLevel", 10, 0, 100);
+            foreach (string name in new[] { "PVT_MeanPower", "PVT_PowerOnStartLevel", "PVT_PowerOnStopLevel", "PVT_PowerDownStartLevel", "PVT_PowerDownStopLevel" })
+                Amp(d, name, 0, -1000, 1000);
+            foreach (string name in new[] { "PVT_BurstWidthTime", "PVT_RampUp", "PVT_RampDown" })
+                Time(d, name, 0, -1, 1);
+            Bool(d, "Calculate Climits Fail", false);
+
+            // Markers.
+            Int(d, "SelectedMarker", 1, 1, MarkerCount);
+            d["MarkerState"] = new BooleanParameterArray("MarkerState", MarkerCount, false);
+            d["MarkerTypeEnum"] = new EnumParameterArray("MarkerTypeEnum", MarkerCount, typeof(MarkerDepInfos.MarkerType), MarkerDepInfos.MarkerType.Normal);
+            d["MarkerXValue"] = new TimeParameterArray("MarkerXValue", MarkerCount, 100e-6, 0, 10e-3);
+            d["MarkerYValue"] = new AmplitudeParameterArray("MarkerYValue", MarkerCount, 0, -1000, 1000);
+            d["ReferenceTo"] = new IntParameterArray("ReferenceTo", MarkerCount, 0, 0, MarkerCount);
+            _markers = new MarkerDataHandler(d, (trace, x) => ValueAt(x));
+
+            RememberPresets();
+            Measure();
+            foreach (string name in new[] { "PVT_BurstStart", "PVT_BurstStop", "PVT_RampUpStart", "PVT_RampUpStop", "PVT_RampDownStart", "PVT_RampDownStop", "PVT_YRefLevel_RfEnv" })
+                ((IDataObject)d[name]).AfterValueChanged += (s, e) => Measure();
+        }
+
+        /// <summary>Set when a new result is there; the view clears it once drawn.</summary>
+        public bool ResultsUpdated { get; set; }
+
+        public object SyncRoot { get { return _syncRoot; } }
+
+        public MarkerDataHandler MarkerDataHandler { get { return _markers; } }
+
+        /// <summary>The RF envelope, one point a sample interval from time zero.</summary>
+        public double[] Envelope { get { return _envelope; } }
+
+        private double T(string name) { return ((ITimeParameter)DataDictionary[name]).Value; }
+
+        private double ValueAt(double x) {
+            if (_envelope.Length == 0) return OffPower;
+            int i = Math.Max(0, Math.Min(_envelope.Length - 1, (int)Math.Round(x / T("PVT_ActualSampleInterval"))));
+            return _envelope[i];
+        }
+
+        /// <summary>Computes the envelope and the burst's powers and times from the present settings.</summary>
+        public void Measure() {
+            IDataDictionary d = DataDictionary;
+            lock (_syncRoot) {
+                double step = T("PVT_ActualSampleInterval");
+                double stop = T("PVT_RampDownStop") + T("PVT_BurstStart");
+                int n = Math.Max(2, Math.Min(100000, (int)Math.Round(stop / step) + 1));
+                double on = ((IAmplitudeParameter)d["PVT_YRefLevel_RfEnv"]).Value - 20;
+                double upStart = T("PVT_RampUpStart"), upStop = T("PVT_RampUpStop"), downStart = T("PVT_RampDownStart"), downStop = T("PVT_RampDownStop");
+                double[] env = new double[n];
+                double sum = 0;
+                int inBurst = 0;
+                for (int i = 0; i < n; i++) {
+                    double t = i * step;
+                    double level = OffPower;
+                    if (t >= upStop && t <= downStart) level = on;
+                    else if (t >= upStart && t < upStop) level = OffPower + (on - OffPower) * (t - upStart) / Math.Max(1e-12, upStop - upStart);
+                    else if (t > downStart && t <= downStop) level = on - (on - OffPower) * (t - downStart) / Math.Max(1e-12, downStop - downStart);
+                    env[i] = level;
+                    if (t >= T("PVT_BurstStart") && t <= T("PVT_BurstStop")) {
+                        sum += Math.Pow(10, level / 10);
+                        inBurst++;
+                    }
+                }
+                _envelope = env;
+                ((IAmplitudeParameter)d["PVT_MeanPower"]).Value = inBurst > 0 ? 10 * Math.Log10(sum / inBurst) : OffPower;
+                ((IAmplitudeParameter)d["PVT_PowerOnStartLevel"]).Value = OffPower;
+                ((IAmplitudeParameter)d["PVT_PowerOnStopLevel"]).Value = on;
+                ((IAmplitudeParameter)d["PVT_PowerDownStartLevel"]).Value = on;
+                ((IAmplitudeParameter)d["PVT_PowerDownStopLevel"]).Value = OffPower;
+                ((ITimeParameter)d["PVT_BurstWidthTime"]).Value = T("PVT_BurstStop") - T("PVT_BurstStart");
+                ((ITimeParameter)d["PVT_RampUp"]).Value = upStop - upStart;
+                ((ITimeParameter)d["PVT_RampDown"]).Value = downStop - downStart;
+                ResultsUpdated = true;
+            }
+        }
+    }
+}
