@@ -149,5 +149,11 @@ namespace Agilent.SA.AppCommon {
         HybridRightMenu,
         BinaryValueAutoDataParameter,
         FullheightHalfLabelsActiveFunctionTitleOverride,
+        AdjustAfterPress,
+        StandardNoDrilldown,
+        Entry,
+        Underline_Readback,
+        SingleBorder,
+        Border,
     }
 }

@@ -158,5 +158,8 @@ namespace Agilent.SA.AppCommon {
         LikeButton,
         OneOfN,
         NoElements,
+        LabelAndReadback,
+        Active,
+        Small,
     }
 }

@@ -71,5 +71,7 @@ namespace Agilent.SA.AppCommon {
         Descriptive,
         Bordered,
         Indirect,
+        StandardOnly,
+        OneOfNMenuText,
     }
 }

@@ -58,5 +58,7 @@ namespace Agilent.SA.AppCommon {
         Check = Checked,
         AlwaysEnabled = Enabled,
         SoftKeyIndicators = 1073741824,
+        Lit,
+        Unlit,
     }
 }
