@@ -149,5 +149,9 @@ namespace Agilent.SA.AppCommon {
         Onoff,
         NoHighlight,
         Hierarchical,
+        OEM_StartStop,
+        OEM_StrLableStartStop,
+        Item,
+        ItemMulti,
     }
 }

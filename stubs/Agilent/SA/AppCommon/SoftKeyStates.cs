@@ -52,6 +52,8 @@ namespace Agilent.SA.AppCommon {
         OnState,
         StaticEnabled,
         Tablet,
+        Readback,
+        Countdown,
         Held = Pressed,
         Down = KeyDown,
         Current = activeCurrent,
