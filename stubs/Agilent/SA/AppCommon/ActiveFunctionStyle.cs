@@ -155,5 +155,6 @@ namespace Agilent.SA.AppCommon {
         Underline_Readback,
         SingleBorder,
         Border,
+        Data,
     }
 }

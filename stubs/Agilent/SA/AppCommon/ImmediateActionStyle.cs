@@ -161,5 +161,9 @@ namespace Agilent.SA.AppCommon {
         LabelAndReadback,
         Active,
         Small,
+        OEM_StartStop,
+        OEM_StrLableStartStop,
+        Item,
+        ItemMulti,
     }
 }

@@ -73,5 +73,6 @@ namespace Agilent.SA.AppCommon {
         Indirect,
         StandardOnly,
         OneOfNMenuText,
+        TwoLine,
     }
 }

@@ -60,5 +60,7 @@ namespace Agilent.SA.AppCommon {
         SoftKeyIndicators = 1073741824,
         Lit,
         Unlit,
+        Readback,
+        Countdown,
     }
 }
