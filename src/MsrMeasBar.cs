@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using Keysight.SA.Data;
 using Agilent.SA.InstInterfaces;
+using Agilent.SA.Application;
 using Agilent.SA.Utils;
 
 namespace Agilent.SA.Measurements

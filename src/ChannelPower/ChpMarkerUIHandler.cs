@@ -15,6 +15,8 @@ using Keysight.SA.Data.Runtime;
 using Agilent.SA.Instrument.Shared;
 
 using Agilent.Configuration;
+using DataObject = Keysight.SA.Data.DataObject;
+using MarkerMode = Agilent.SA.Graph.MarkerMode;
 
 namespace Agilent.SA.Measurements.ChannelPower
 {

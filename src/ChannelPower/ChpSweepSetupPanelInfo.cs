@@ -4,6 +4,7 @@ using Agilent.SA.AppCommon;
 using Agilent.SA.GPSA.Rules;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
+using Agilent.SA.Types;
 using System;
 
 namespace Agilent.SA.Measurements.ChannelPower

@@ -13,6 +13,7 @@ using Agilent.SA.Graph;
 using Keysight.Ccl.Api.UI;
 using Xsa.Presentation.DrawEngineBase;
 using Microsoft.Win32;
+using RefreshType = Agilent.SA.Graph.DrawEngine.RefreshType;
 
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Application.ResourceCatalog.files.Common;

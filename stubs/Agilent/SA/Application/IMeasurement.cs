@@ -13,5 +13,7 @@ namespace Agilent.SA.Application {
         IApplication ParentApplication { get; }
         /// <summary>Continuous (true) or single measuring.</summary>
         Keysight.SA.Data.IBooleanParameter ContinuousMode { get; }
+        /// <summary>Restore Meas Defaults: puts every setting back to its preset value.</summary>
+        void Preset();
     }
 }

@@ -36,6 +36,10 @@ namespace Agilent.SA.Application {
             Add(value, label, null, null, helpContext);
         }
 
+        public void Add(object value, int helpContext) {
+            Add(value, value == null ? string.Empty : value.ToString(), null, null, helpContext);
+        }
+
         public void Add(ISoftKeyInfo key) {
             if (key != null) _items.Add(new MenuItem { Key = key });
         }

@@ -11,6 +11,8 @@ namespace Agilent.SA.Graph {
         MKR_NORMAL = Normal,
         MKR_DELTA = Delta,
         Ref,
+        Discrete,
+        DeltaV3,
         Span,
         Reference = Ordinary + 1,
     }

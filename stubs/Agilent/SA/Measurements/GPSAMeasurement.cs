@@ -59,6 +59,10 @@ namespace Agilent.SA.Measurements {
         }
 
         /// <summary>Restore Meas Defaults: every setting of the measurement back to its preset.</summary>
+        public void Preset() {
+            MeasPreset(this, EventArgs.Empty);
+        }
+
         public void MeasPreset(object sender, EventArgs e) {
             GpsaParameters.Preset(_data);
             UserTraceUI.DoPresetAllTraces((int)Agilent.SA.Types.TraceType.Clearwrite);

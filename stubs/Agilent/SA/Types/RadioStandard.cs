@@ -12,5 +12,8 @@ namespace Agilent.SA.Types {
         Lte,
         Nadc,
         Nr,
+        TDScdma,
+        WCDMA_3GPPFDD,
+        CDMA2000,
     }
 }

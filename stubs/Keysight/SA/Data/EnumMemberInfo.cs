@@ -13,6 +13,11 @@ namespace Keysight.SA.Data {
         public object Member { get; private set; }
         public object EnumValue { get { return Member; } }
         public string DisplayName { get; set; }
+        /// <summary>The member's name in remote commands (its enum name here).</summary>
+        public string SCPIString { get { return _scpi ?? DisplayName; } set { _scpi = value; } }
+        private string _scpi;
+        /// <summary>The member's place (from 1) among the parameter's members.</summary>
+        public int Order { get; set; }
         public string DisabledErrorMessage { get; set; }
 
         public event EventHandler EnabledChanged;

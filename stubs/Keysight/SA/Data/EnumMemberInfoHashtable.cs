@@ -7,7 +7,8 @@ namespace Keysight.SA.Data {
         public EnumMemberInfoHashtable(Type enumType, IEnumerable members) {
             EnumType = enumType;
             if (enumType == null) return;
-            foreach (object m in members ?? Enum.GetValues(enumType)) this[m] = new EnumMemberInfo(m);
+            int order = 0;
+            foreach (object m in members ?? Enum.GetValues(enumType)) this[m] = new EnumMemberInfo(m) { Order = ++order };
         }
 
         public Type EnumType { get; private set; }

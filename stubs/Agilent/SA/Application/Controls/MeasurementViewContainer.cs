@@ -30,7 +30,7 @@ namespace Agilent.SA.Application.Controls {
         private readonly List<ResultsView> _views = new List<ResultsView>();
         private readonly Panel _body = new Panel();
         private readonly Timer _drawTimer = new Timer();
-        private MeasurementBar _measurementBar;
+        protected MeasurementBar _measurementBar;
         private bool _active;
 
         /// <summary>The designer's container: no measurement, no view.</summary>
@@ -78,6 +78,16 @@ namespace Agilent.SA.Application.Controls {
         public void SetSoftPanelAutoControl(bool state) {
             SoftPanelAutoControl = state;
         }
+
+        /// <summary>Whether the soft panels follow an owner (a marker handler) on their own; kept by owner.</summary>
+        public static void SetSoftPanelAutoControl(object owner, bool state) {
+            if (owner != null) AutoControlOwners[owner] = state;
+        }
+
+        private static readonly Dictionary<object, bool> AutoControlOwners = new Dictionary<object, bool>();
+
+        /// <summary>The state of the Amplitude Correction key handed to the Input/Output panel.</summary>
+        public Agilent.SA.Types.KeyState AmplitudeCorrectionKeyState { get; set; } = Agilent.SA.Types.KeyState.Enabled;
 
         public IApplicationView ParentView {
             get { return _parentView; }

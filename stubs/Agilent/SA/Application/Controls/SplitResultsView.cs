@@ -45,11 +45,12 @@ namespace Agilent.SA.Application.Controls {
 
         public void SafeBeginInvoke(MethodInvoker method) { ControlsHelper.SafeBeginInvoke(this, method); }
 
-        public void SafeBeginInvoke(Action method) { ControlsHelper.SafeBeginInvoke(this, new MethodInvoker(method)); }
+        // Takes a delegate (an Action) rather than an Action, so a lambda picks the MethodInvoker form.
+        public void SafeBeginInvoke(Delegate method) { ControlsHelper.SafeBeginInvoke(this, new MethodInvoker(() => method.DynamicInvoke())); }
 
-        public virtual void Activate() { AssignResultControls(); }
+        protected override void Activate() { AssignResultControls(); }
 
-        public virtual void InActivate() { }
+        protected virtual void InActivate() { }
 
         protected virtual void DoNextWindow() {
             NextWindow();

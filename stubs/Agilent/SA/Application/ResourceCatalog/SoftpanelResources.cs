@@ -899,5 +899,7 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string SingleHighSide { get { return ResourceManager.GetString("SingleHighSide", Culture); } }
         public static string SingleLowSide { get { return ResourceManager.GetString("SingleLowSide", Culture); } }
         public static string Update { get { return ResourceManager.GetString("Update", Culture); } }
+        public static string AverageTrace { get { return ResourceManager.GetString("AverageTrace", Culture); } }
+        public static string AvgHoldTypeTitle { get { return ResourceManager.GetString("AvgHoldTypeTitle", Culture); } }
     }
 }

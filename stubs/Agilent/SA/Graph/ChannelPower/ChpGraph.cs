@@ -173,7 +173,7 @@ namespace Agilent.SA.Graph.ChannelPower {
         public double SclYMax { get; set; }
         public double SclYMin { get; set; }
         public YAxisType SclYStyle { get; set; }
-        public short SelectedMarker { get; set; }
+        public int SelectedMarker { get; set; }
         public int SelectedTrace { get; set; }
         public Font TitleFont { get; set; }
         public Font ValueFont { get; set; }

@@ -7,26 +7,30 @@ using System.Windows.Forms;
 namespace Agilent.SA.Graph.ChannelPower {
     [System.ComponentModel.DesignerCategory("")]
     public class ChpResultDisplay : Agilent.SA.VSA.ChannelPower.ChpResultDisplay {
-        private double _power = double.NaN, _psd = double.NaN, _integBw = double.NaN;
+        private double _integBw = double.NaN;
         private bool _powerFail, _psdFail;
 
-        public double ChannelPower { get { return _power; } set { _power = value; Invalidate(); } }
-        public double PowerSpectralDensity { get { return _psd; } set { _psd = value; Invalidate(); } }
+        /// <summary>The channel power as the view formats it (FormatedString).</summary>
+        public TextDisplay ChannelPower { get; } = new TextDisplay("Channel Power", "dBm") { UseExternalFormat = true, FormatedString = "---" };
+        /// <summary>The power spectral density as the view formats it (FormatedString).</summary>
+        public TextDisplay PowerSpectralDensity { get; } = new TextDisplay("Power Spectral Density", "dBm") { UseExternalFormat = true, FormatedString = "---" };
         public double IntegBw { get { return _integBw; } set { _integBw = value; Invalidate(); } }
         public string IntegBwUnit { get; set; } = "MHz";
         public string PsdUnit { get; set; } = "/MHz";
         public SimpleTextDisplay DirtyMarker { get; } = new SimpleTextDisplay("*") { Visible = false };
 
-        public void SetPowerFail(bool fail) { _powerFail = fail; Invalidate(); }
-        public void SetPSDFail(bool fail) { _psdFail = fail; Invalidate(); }
+        /// <summary>Whether the channel power fails its limit (drawn red).</summary>
+        public bool SetPowerFail { get { return _powerFail; } set { _powerFail = value; Invalidate(); } }
+        /// <summary>Whether the density fails its limit (drawn red).</summary>
+        public bool SetPSDFail { get { return _psdFail; } set { _psdFail = value; Invalidate(); } }
 
         protected override void OnPaint(PaintEventArgs e) {
             base.OnPaint(e);
             if (!AnnotationOn) return;
             Font font = PenBrushFontFactory.GetFont("Arial", 14, FontStyle.Bold);
             Brush red = PenBrushFontFactory.GetSolidBrush(Color.Red);
-            e.Graphics.DrawString("Channel Power  " + _power.ToString("0.00", CultureInfo.InvariantCulture) + " dBm / " + _integBw.ToString("0.###", CultureInfo.InvariantCulture) + " " + IntegBwUnit, font, _powerFail ? red : WhiteBrush, 10, 10);
-            e.Graphics.DrawString("Power Spectral Density  " + _psd.ToString("0.00", CultureInfo.InvariantCulture) + " dBm" + PsdUnit, font, _psdFail ? red : WhiteBrush, 10, 40);
+            e.Graphics.DrawString("Channel Power  " + ChannelPower.FormatedString + " / " + _integBw.ToString("0.###", CultureInfo.InvariantCulture) + " " + IntegBwUnit, font, _powerFail ? red : WhiteBrush, 10, 10);
+            e.Graphics.DrawString("Power Spectral Density  " + PowerSpectralDensity.FormatedString, font, _psdFail ? red : WhiteBrush, 10, 40);
         }
     }
 }

@@ -4,5 +4,7 @@ namespace Agilent.SA.Graph.ChannelPower {
         public double X { get; set; }
         public double ReferenceBw { get; set; }
         public double Power { get; set; }
+        /// <summary>The carrier's result value drawn as its bar.</summary>
+        public double Value { get; set; }
     }
 }

@@ -3,6 +3,10 @@ namespace Agilent.SA.Graph.DrawEngine {
     public enum RefreshType {
         Background,
         ReCalc,
+        RefreshAll,
+        Render,
+        RescaleAndRedraw,
+        AutoScale,
         RefreshMarkers,
         ScreenOnly,
         TextDisplay,

@@ -1,0 +1,7 @@
+// Stand-in for the host's GateControl enum: the gate control modes the code names.
+namespace Agilent.SA.Types {
+    public enum GateControl {
+        Delta,
+        Advanced,
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for the host's WLAN guard intervals: the choices the code names.
+namespace Agilent.SA.Vsa.WLAN1X {
+    public enum WLANGuardInterval {
+        Auto,
+        Quarter,
+        Eighth,
+        Sixteenth,
+        SigSymbols,
+        Other,
+    }
+}
