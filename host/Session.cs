@@ -30,6 +30,7 @@ namespace MeasHost {
                 { "ListSweepViewContainer", () => new GPSAMeasurement() },
 
                 // P1 channel power family
+                { "ChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.ChpMeasurement() },
 
                 // P2 spectrum power measurements
                 { "ToiViewContainer", () => new Agilent.SA.Measurements.Toi.ToiMeasurement() },

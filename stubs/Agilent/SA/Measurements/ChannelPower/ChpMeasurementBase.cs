@@ -34,6 +34,40 @@ namespace Agilent.SA.Measurements.ChannelPower {
             GpsaParameters.Double(d, "PowerSpecralDensityResult", double.NaN, double.MinValue, double.MaxValue);
             GpsaParameters.Time(d, "GateViewSweepTime", 0.001, 1e-6, 6000);
             GpsaParameters.Time(d, "GateViewStartTime", 0, -1, 6000);
+            // The common measurement bar of these screens names free run FreeRun.
+            ((IDataObject)d["TriggerSource"]).Value = Agilent.SA.Types.TriggerSource.FreeRun;
+            GpsaParameters.Enum(d, Names.RadioStandard, Agilent.SA.Types.RadioStandard.None);
+            // The channel power screens read the swept bandwidths under their own names: the same parameters.
+            d["Resolution Bandwidth Auto"] = d["RbwMode"];
+            d["Video Bandwidth"] = d["Video Band Width"];
+            d["Video Bandwidth Auto"] = d["VbwMode"];
+            GpsaParameters.Enum(d, "Resolution Bandwidth Shape", FilterType.Normal);
+            GpsaParameters.Enum(d, "YRefPosition", YRefPosition.Top);
+            GpsaParameters.Enum(d, "MeasSweepTypeUI", Agilent.SA.Types.AcquisitionTech.Swept);
+            foreach (string gate in new[] { "GateReference", "CompensatedGateDelay", "CompensatedGateLength", "GateMinFast" })
+                GpsaParameters.Time(d, gate, gate == "CompensatedGateLength" ? 1e-3 : 0, 0, 100);
+            // The screen's own settings: span coupling, mask line, limits, RRC weighting, averaging,
+            // and the one trace's type and detector.
+            GpsaParameters.Bool(d, "ChpSpanAutoMan", true);
+            GpsaParameters.Bool(d, "MaskLineState", false);
+            GpsaParameters.Amp(d, "Power Limit", 0, -200, 100);
+            GpsaParameters.Bool(d, "Power Limit State", false);
+            GpsaParameters.Amp(d, "PSD Limit", -50, -200, 100);
+            GpsaParameters.Bool(d, "PSD Limit State", false);
+            GpsaParameters.Double(d, "RRC Filter Alpha", 0.22, 0.01, 1);
+            GpsaParameters.Freq(d, "RRC Filter BW", 3.84e6, 1e3, 2e9);
+            GpsaParameters.Bool(d, "RRC Filter State", false);
+            d["Average Mode"] = new ExpRepeatParameter("Average Mode", ExpRepeatParameter.ExpRepeat.Exp);
+            GpsaParameters.Bool(d, "m_isPausing", false);
+            GpsaParameters.Enum(d, "Trace Type", Agilent.SA.Types.TraceType.ClearWrite);
+            GpsaParameters.Enum(d, "Detector", Agilent.SA.Types.Detector.Normal);
+            GpsaParameters.Bool(d, "Detector Auto", true);
+            // Markers of the channel power screens: state, trace (from 1), x value and point, y value.
+            d["MarkerState"] = new BooleanParameterArray("MarkerState", 12, false);
+            d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", 12, typeof(ChpMarkerTrace3), ChpMarkerTrace3.RFSpectrum);
+            d["MarkerXValue"] = new FrequencyParameterArray("MarkerXValue", 12, 1e9, GpsaParameters.MinFrequency, GpsaParameters.MaxFrequency);
+            d["MarkerXPosition"] = new DoubleParameterArray("MarkerXPosition", 12, 0, 0, 100000);
+            d["MarkerYValue"] = new AmplitudeParameterArray("MarkerYValue", 12, 0, -1000, 1000);
             d["ResultTraceArray"] = new SAListParameterArray<float>("ResultTraceArray", 1);
             d["GateViewTrace"] = new SAListParameter<float>("GateViewTrace");
             d["GateSyncTrace"] = new SAListParameter<float>("GateSyncTrace");

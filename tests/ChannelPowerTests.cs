@@ -1,0 +1,30 @@
+using Keysight.SA.Data;
+using MeasHost;
+using Xunit;
+
+namespace MeasPresentation.Tests {
+    /// <summary>
+    /// Part P1: the channel power family's screens and menus, opened and driven the way the start
+    /// (host/) opens and drives them.
+    /// </summary>
+    public class ChannelPowerTests {
+        private static double Value(Session session, string name) {
+            return ((IDoubleParameter)session.Measurement.DataDictionary[name]).Value;
+        }
+
+        [Fact]
+        public void ChannelPowerIntegBwEntryNarrowsTheMeasuredBand() {
+            Session session = new Session("ChpViewContainer");
+            double wide = Value(session, "ChannelPowerResult");
+
+            session.PressHardKey("MeasSetup");
+            Assert.Equal("Meas Setup", session.Panel.Title);
+            Assert.True(session.PressSoftKey("Integ Bw"));
+            session.Enter("500 kHz");
+
+            Assert.Equal(500e3, Value(session, "Integ BW"));
+            // Less of the swept spectrum lies inside the narrower band.
+            Assert.True(Value(session, "ChannelPowerResult") < wide);
+        }
+    }
+}
