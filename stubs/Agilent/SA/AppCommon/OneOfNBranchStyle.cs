@@ -74,5 +74,6 @@ namespace Agilent.SA.AppCommon {
         StandardOnly,
         OneOfNMenuText,
         TwoLine,
+        StandardLatched,
     }
 }

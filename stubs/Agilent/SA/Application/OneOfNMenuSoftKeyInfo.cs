@@ -83,5 +83,9 @@ namespace Agilent.SA.Application {
                 OpenBranch(new SoftPanelActivationInfo(typeof(OneOfNMenuPanelInfo), this));
             }
         }
+
+        public void Add(object value, int helpContext) {
+            Add(value, value == null ? string.Empty : value.ToString(), null, null, helpContext);
+        }
     }
 }

@@ -15,5 +15,7 @@ namespace Agilent.SA.Graph {
         Reference = Ordinary + 1,
         Fixed,
         Off_callout,
+        Discrete,
+        DeltaV3,
     }
 }

@@ -921,5 +921,7 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string SpectrumTraceDisplay { get { return ResourceManager.GetString("SpectrumTraceDisplay", Culture); } }
         public static string Uniform { get { return ResourceManager.GetString("Uniform", Culture); } }
         public static string WindowLength { get { return ResourceManager.GetString("WindowLength", Culture); } }
+        public static string AverageTrace { get { return ResourceManager.GetString("AverageTrace", Culture); } }
+        public static string AvgHoldTypeTitle { get { return ResourceManager.GetString("AvgHoldTypeTitle", Culture); } }
     }
 }

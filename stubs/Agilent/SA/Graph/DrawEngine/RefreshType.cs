@@ -29,5 +29,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         Data,
         Display,
         Markers,
+        RefreshAll,
+        Render,
+        RescaleAndRedraw,
+        AutoScale,
     }
 }
