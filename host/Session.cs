@@ -34,6 +34,7 @@ namespace MeasHost {
                 // P2 spectrum power measurements
                 { "ToiViewContainer", () => new Agilent.SA.Measurements.Toi.ToiMeasurement() },
                 { "HarmonicsViewContainer", () => new Agilent.SA.Measurements.Harmonics.HarmonicsMeasurement() },
+                { "SpotFrequencyViewContainer", () => new Agilent.SA.Measurements.SpotFrequency.SpotFrequencyMeasurement() },
 
                 // P3 EMI and monitoring
                 { "RtsaMeasViewContainer", () => new Agilent.SA.Measurements.Rtsa.RtsaMeasurement() },

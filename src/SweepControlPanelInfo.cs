@@ -6,6 +6,7 @@ using Agilent.SA.Utils;
 using Agilent.SA.Instrument.Shared;
 using Agilent.SA.SAApp.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.AppCommon;
 using Keysight.SA.Application;
 
 namespace Agilent.SA.Measurements

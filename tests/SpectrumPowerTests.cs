@@ -1,5 +1,6 @@
 using System.Linq;
 using Agilent.SA.Measurements.Harmonics;
+using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Measurements.Toi;
 using HarmonicsMetrics = Agilent.SA.Measurements.Harmonics.MetricsControl;
 using Keysight.SA.Data;
@@ -76,6 +77,33 @@ namespace MeasPresentation.Tests {
             Assert.All(results.Harmonic, h => Assert.Equal(h.Number * f0, h.Frequency));
             // Each harmonic lies further below the fundamental than the one before.
             Assert.True(results.Harmonic.Skip(1).Zip(results.Harmonic.Skip(2), (a, b) => b.RelativeAmplitude <= a.RelativeAmplitude).All(x => x));
+        }
+
+        [Fact]
+        public void SpotOffsetEntryMovesThePhaseNoiseAlongItsSlope() {
+            Session session = new Session("SpotFrequencyViewContainer");
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Spot Offset"));
+            session.Enter("100 kHz");
+
+            var d = session.Measurement.DataDictionary;
+            double ssb = ((Keysight.SA.Data.IDoubleParameter)d[NameStrings.SsbResult]).Value;
+            // A decade further out than the 10 kHz preset, 20 dB lower.
+            Assert.Equal(SpotFrequencyMeasurement.NoiseAt10kHz - 20, ssb, 1);
+            Assert.All(((Keysight.SA.Data.IListParameter)d[NameStrings.ResultTrace]).Value.Cast<double>(), v => Assert.Equal(ssb, v));
+        }
+
+        [Theory]
+        [InlineData("Numerical", typeof(Agilent.SA.Measurements.SpotFrequency.ResultTableResultControl))]
+        [InlineData("Graphical", typeof(ScalarResultControl))]
+        public void SpotFrequencyViewKeySwapsTheResultWindows(string key, System.Type shown) {
+            Session session = new Session("SpotFrequencyViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey(key));
+            Assert.Contains(Descendants(session.Container), c => c.GetType() == shown);
+            // The table and the numeric results never show together.
+            Assert.False(Descendants(session.Container).Any(c => c is ScalarResultControl)
+                && Descendants(session.Container).Any(c => c is Agilent.SA.Measurements.SpotFrequency.ResultTableResultControl));
         }
 
         private static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control c) {

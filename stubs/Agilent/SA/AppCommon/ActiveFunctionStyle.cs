@@ -139,5 +139,10 @@ namespace Agilent.SA.AppCommon {
         FullheightHalfLabels,
         Direct,
         ActivateOnFocusReturnValue,
+        IntDestructive,
+        ListDestructive,
+        Destructive,
+        Bwnat,
+        Text1,
     }
 }

@@ -149,5 +149,6 @@ namespace Agilent.SA.AppCommon {
         Onoff,
         NoHighlight,
         Hierarchical,
+        SoftKey,
     }
 }

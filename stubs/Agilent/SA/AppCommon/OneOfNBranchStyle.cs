@@ -65,5 +65,6 @@ namespace Agilent.SA.AppCommon {
         OB_NORMAL,
         OB_VALUE,
         HalfHeight,
+        Standard,
     }
 }

@@ -12,10 +12,13 @@ namespace Agilent.SA.Application {
         /// <summary>Adds a choice: the value written to Param, its label lines, its supplemental text and help.</summary>
         void Add(object value, string label, string label2 = null, string supplemental = null, int helpContext = -1, Image image = null);
         void Add(object value, string label, int helpContext);
+        void Add(object value, string label, string supplemental, int helpContext);
         /// <summary>Adds a key of its own to the menu: a sub-menu key, or a blank key.</summary>
         void Add(ISoftKeyInfo key);
         void SetMultilineReadback(params string[] lines);
         /// <summary>Shows the readback of the bound parameter's value again.</summary>
         void RefreshReadback();
+        /// <summary>Puts the menu's name, title, style and labels into effect.</summary>
+        void ApplyProperties();
     }
 }

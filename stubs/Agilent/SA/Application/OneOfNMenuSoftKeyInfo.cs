@@ -32,12 +32,20 @@ namespace Agilent.SA.Application {
             _items.Add(new MenuItem { Value = value, Label = label, Label2 = label2, Supplemental = supplemental, HelpContext = helpContext });
         }
 
+        public void Add(object value, string label, string supplemental, int helpContext) {
+            Add(value, label, null, supplemental, helpContext);
+        }
+
         public void Add(object value, string label, int helpContext) {
             Add(value, label, null, null, helpContext);
         }
 
         public void Add(ISoftKeyInfo key) {
             if (key != null) _items.Add(new MenuItem { Key = key });
+        }
+
+        // The menu's settings take effect as they are set: nothing is left to apply.
+        public void ApplyProperties() {
         }
 
         public void RefreshReadback() {

@@ -162,6 +162,12 @@ namespace Agilent.SA.Application {
             return AddLabelled(key, label);
         }
 
+        public IGreenSoftKeyInfo AddGreenKey(GreenButtonStyle style, string label) {
+            IGreenSoftKeyInfo key = new GreenSoftKeyInfo();
+            key.ButtonStyle = style;
+            return AddLabelled(key, label);
+        }
+
         public IOneOfNBranchSoftKeyInfo AddOneOfNBranchKey(OneOfNBranchStyle style, string label) {
             IOneOfNBranchSoftKeyInfo key = new OneOfNBranchSoftKeyInfo();
             key.ButtonStyle = style;

@@ -30,6 +30,7 @@ namespace Agilent.SA.Graph {
             BlackBackground, ColorWriter, Traditional,
             OnLine, WhiteBackground,
             Classic, OldDark,
+            ReducedLight,
         }
 
         public Type CurrentValue { get; set; }

@@ -21,5 +21,6 @@ namespace Agilent.SA.Types {
         InputFocus,
         Up,
         On,
+        Invisible,
     }
 }

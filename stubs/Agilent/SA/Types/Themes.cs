@@ -38,5 +38,10 @@ namespace Agilent.SA.Types {
         App_Themes_ClassicNight,
         App_Themes_Custom,
         instrument,
+        LightBckgrnd,
+        DarkBckgrnd,
+        PrintMono,
+        PrintColor,
+        ReducedLight,
     }
 }

@@ -3,7 +3,7 @@ using System;
 using System.Globalization;
 
 namespace Keysight.SA.Data {
-    public abstract class Parameter<T> : IParameter<T> {
+    public abstract class Parameter<T> : IParameter<T>, IScpiFactoryObject {
         private T _value;
         private bool _enabled = true;
 

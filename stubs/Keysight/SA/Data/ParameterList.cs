@@ -9,5 +9,8 @@ namespace Keysight.SA.Data {
         public Type ItemType { get; private set; }
 
         public new Array ToArray() { return ToArray(ItemType); }
+
+        /// <summary>The number of rows (as an array gives it).</summary>
+        public int Length { get { return Count; } }
     }
 }

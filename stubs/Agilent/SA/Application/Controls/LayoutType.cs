@@ -18,5 +18,8 @@ namespace Agilent.SA.Application.Controls {
         Layout1AX,
         Layout3A,
         Split,
+        TwoAcross,
+        TwoVertical,
+        TwoAcrossMonikerTop,
     }
 }

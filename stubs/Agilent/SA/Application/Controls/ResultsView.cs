@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace Agilent.SA.Application.Controls {
     [System.ComponentModel.DesignerCategory("")]
-    public class ResultsView : UserControl {
+    public class ResultsView : UserControl, IResultsView {
         private class Layout {
             public LayoutType Type;
             public List<Control> Controls;
@@ -171,7 +171,16 @@ namespace Agilent.SA.Application.Controls {
                     c.Bounds = new Rectangle(Point.Empty, client);
                 return;
             }
-            bool stacked = type == LayoutType.Horizontal2;
+            if (type == LayoutType.TwoAcross && _windows.Count == 3) {
+                // The first two side by side on the top row, the third across the bottom.
+                int top = client.Height * System.Math.Max(1, SizeOf(_windows[0], true)) / System.Math.Max(1, SizeOf(_windows[0], true) + SizeOf(_windows[2], true));
+                int left = client.Width * System.Math.Max(1, SizeOf(_windows[0], false)) / System.Math.Max(2, SizeOf(_windows[0], false) + SizeOf(_windows[1], false));
+                _windows[0].Bounds = new Rectangle(0, 0, left, top);
+                _windows[1].Bounds = new Rectangle(left, 0, client.Width - left, top);
+                _windows[2].Bounds = new Rectangle(0, top, client.Width, client.Height - top);
+                return;
+            }
+            bool stacked = type == LayoutType.Horizontal2 || type == LayoutType.TwoVertical;
             int total = 0;
             foreach (Control c in _windows)
                 total += System.Math.Max(1, SizeOf(c, stacked));

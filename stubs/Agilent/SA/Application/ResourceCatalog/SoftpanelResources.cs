@@ -899,5 +899,21 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string SingleHighSide { get { return ResourceManager.GetString("SingleHighSide", Culture); } }
         public static string SingleLowSide { get { return ResourceManager.GetString("SingleLowSide", Culture); } }
         public static string Update { get { return ResourceManager.GetString("Update", Culture); } }
+        public static string Accuracy { get { return ResourceManager.GetString("Accuracy", Culture); } }
+        public static string AccuracyTitle { get { return ResourceManager.GetString("AccuracyTitle", Culture); } }
+        public static string CarrierFreq { get { return ResourceManager.GetString("CarrierFreq", Culture); } }
+        public static string DanlFloor { get { return ResourceManager.GetString("DanlFloor", Culture); } }
+        public static string FastestSupp { get { return ResourceManager.GetString("FastestSupp", Culture); } }
+        public static string FreqChannelTitle { get { return ResourceManager.GetString("FreqChannelTitle", Culture); } }
+        public static string Low { get { return ResourceManager.GetString("Low", Culture); } }
+        public static string PhaseNoise { get { return ResourceManager.GetString("PhaseNoise", Culture); } }
+        public static string RbwSpotOffset { get { return ResourceManager.GetString("RbwSpotOffset", Culture); } }
+        public static string ResultSupp { get { return ResourceManager.GetString("ResultSupp", Culture); } }
+        public static string SignalTracking { get { return ResourceManager.GetString("SignalTracking", Culture); } }
+        public static string SlowestSupp { get { return ResourceManager.GetString("SlowestSupp", Culture); } }
+        public static string SpotOffset { get { return ResourceManager.GetString("SpotOffset", Culture); } }
+        public static string TableIndex { get { return ResourceManager.GetString("TableIndex", Culture); } }
+        public static string Tracking { get { return ResourceManager.GetString("Tracking", Culture); } }
+        public static string TrackingTitle { get { return ResourceManager.GetString("TrackingTitle", Culture); } }
     }
 }

@@ -37,5 +37,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Outline,
         Blob,
         LineOrigin,
+        bdNone,
     }
 }

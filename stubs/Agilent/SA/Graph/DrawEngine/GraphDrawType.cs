@@ -42,5 +42,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Point,
         Trace,
         Connectpoints,
+        gdLines,
     }
 }

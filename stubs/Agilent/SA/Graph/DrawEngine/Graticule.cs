@@ -14,6 +14,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         public bool ShowAnnot { get; set; }
         /// <summary>Whether the y axis follows the graph's Y unit conversion.</summary>
         public bool AutoYAxisUnitConversion { get; set; }
+        /// <summary>Whether the Y scale type is written beside the scale; kept as set.</summary>
+        public bool ShowYScaleType { get; set; } = true;
+        /// <summary>The unit written after the per-division value, when the graph gives its own.</summary>
+        public string CustomPDivUnit { get; set; }
         /// <summary>Where the scale per division and log/lin texts stand.</summary>
         public int ScalePDivYPos { get; set; }
         public int LogLinYPos { get; set; }

@@ -37,5 +37,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Dot_line,
         solid,
         Grid50,
+        gdNum,
     }
 }

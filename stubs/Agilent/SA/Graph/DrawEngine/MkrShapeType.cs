@@ -36,5 +36,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         FlagShapeInverted,
         Dot,
         ShapeType2,
+        mkDiamondType,
     }
 }

@@ -31,5 +31,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         SINGLE,
         Sci,
         E123,
+        notAuto,
     }
 }

@@ -35,5 +35,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Star,
         Thin,
         PointLine,
+        pdSymbols,
     }
 }

@@ -33,5 +33,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         ShapeFill,
         ShpFilledCircle,
         Discrete,
+        sdDisk,
     }
 }

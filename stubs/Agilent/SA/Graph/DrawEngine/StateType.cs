@@ -38,5 +38,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         SquareState,
         ShpFilledCircle,
         Connected,
+        st0,
     }
 }

@@ -44,5 +44,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         SymbolNone,
         Center,
         Connectlines,
+        sdNone,
     }
 }

@@ -20,5 +20,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Log,
         linear,
         BLeft,
+        xLinear,
     }
 }

@@ -22,5 +22,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         dBm,
         linear,
         BLeft,
+        yLinear,
     }
 }
