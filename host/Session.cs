@@ -47,6 +47,7 @@ namespace MeasHost {
                 { "WcdmaWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
                 { "Cdma1xevWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
                 { "Cdma2kWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
+                { "ComplexSpectrumViewContainer", () => new Agilent.SA.Measurements.ComplexSpectrum.ComplexSpectrumMeas() },
 
                 // P5 cdma2000 and 1xEV-DO
 
@@ -60,6 +61,9 @@ namespace MeasHost {
                 { "VsaMeasViewContainer", () => new Agilent.SA.Measurements.VSA.VsaMeasurementBase() },
 
                 // P9 WLAN and WiMAX
+                { "WlanOfdmMeasViewContainer", () => new Agilent.SA.Measurements.WlanOfdm.WlanOfdmMeasurement() },
+                { "WlanDsssMeasViewContainer", () => new Agilent.SA.Measurements.WlanDsss.WlanDsssMeasurement() },
+                { "WimaxMeasViewContainer", () => new Agilent.SA.Measurements.Wimax.WimaxMeasurement() },
 
                 // P10 digital video
 

@@ -149,6 +149,15 @@ namespace Agilent.SA.AppCommon {
         Onoff,
         NoHighlight,
         Hierarchical,
+        OneOfNRadioButton,
+        ImmediateActionWithOffOnLED,
+        Selection,
+        FullheightHalfLabels,
+        HighlightWhenOn,
+        Invisible,
+        LikeButton,
+        OneOfN,
+        NoElements,
         SoftKey,
     }
 }

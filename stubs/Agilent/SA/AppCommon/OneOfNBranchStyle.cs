@@ -65,6 +65,11 @@ namespace Agilent.SA.AppCommon {
         OB_NORMAL,
         OB_VALUE,
         HalfHeight,
+        ValueOnly,
+        ValueOnBranch,
         Standard,
+        Descriptive,
+        Bordered,
+        Indirect,
     }
 }

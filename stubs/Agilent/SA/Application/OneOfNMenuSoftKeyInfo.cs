@@ -32,12 +32,12 @@ namespace Agilent.SA.Application {
             _items.Add(new MenuItem { Value = value, Label = label, Label2 = label2, Supplemental = supplemental, HelpContext = helpContext });
         }
 
-        public void Add(object value, string label, string supplemental, int helpContext) {
-            Add(value, label, null, supplemental, helpContext);
-        }
-
         public void Add(object value, string label, int helpContext) {
             Add(value, label, null, null, helpContext);
+        }
+
+        public void Add(object value, string label, string label2, int helpContext) {
+            Add(value, label, label2, null, helpContext);
         }
 
         public void Add(ISoftKeyInfo key) {

@@ -113,16 +113,20 @@ namespace Agilent.SA.Application {
             List<ISoftKeyInfo> keys = new List<ISoftKeyInfo>();
             for (int i = 0; i < _keys.Count; i++)
                 if (_pages[i] == page || (_keys[i] != null && _keys[i].InAllPages)) keys.Add(_keys[i]);
-            return new PageInfo(keys);
+            PageInfo info;
+            if (!_pageInfos.TryGetValue(page, out info)) _pageInfos[page] = info = new PageInfo(keys);
+            info.Keys = keys;
+            return info;
         }
 
-        /// <summary>One page of a panel: its keys.</summary>
+        /// <summary>One page of a panel: its keys and the title it shows.</summary>
         public class PageInfo {
             public PageInfo(IList<ISoftKeyInfo> keys) {
                 Keys = keys;
             }
 
-            public IList<ISoftKeyInfo> Keys { get; private set; }
+            public IList<ISoftKeyInfo> Keys { get; internal set; }
+            public string Title { get; set; }
         }
 
         /// <summary>Keys added after this go on the next page.</summary>

@@ -18,6 +18,7 @@ namespace Agilent.SA.Application.Controls {
         Layout1AX,
         Layout3A,
         Split,
+        HorizontalSplitter,
         TwoAcross,
         TwoVertical,
         TwoAcrossMonikerTop,

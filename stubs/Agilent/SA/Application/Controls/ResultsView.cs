@@ -20,7 +20,7 @@ namespace Agilent.SA.Application.Controls {
         private string _activeLayoutName;
         private int _selectedWindow = 1;
 
-        public event EventHandler<WindowEventArgs> ActiveResultWindowChanging;
+        public event WindowEventHandler ActiveResultWindowChanging;
         public event EventHandler<WindowEventArgs> ActiveResultWindowChanged;
 
         public ResultsView() {
@@ -209,10 +209,16 @@ namespace Agilent.SA.Application.Controls {
         protected virtual void Activate() {
         }
 
+        /// <summary>Called each time the view is hidden.</summary>
+        protected virtual void InActivate() {
+        }
+
         protected override void OnVisibleChanged(EventArgs e) {
             base.OnVisibleChanged(e);
             if (Visible)
                 Activate();
+            else
+                InActivate();
         }
     }
 }

@@ -49,8 +49,6 @@ namespace Agilent.SA.Application.Controls {
 
         protected override void Activate() { AssignResultControls(); }
 
-        public virtual void InActivate() { }
-
         protected virtual void DoNextWindow() {
             NextWindow();
         }

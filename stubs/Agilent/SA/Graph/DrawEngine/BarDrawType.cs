@@ -37,6 +37,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Outline,
         Blob,
         LineOrigin,
+        Off,
         bdNone,
     }
 }

@@ -34,6 +34,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         All,
         off,
         Smart,
+        Off,
         dlLower,
     }
 }

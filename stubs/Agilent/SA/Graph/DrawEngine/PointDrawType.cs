@@ -35,6 +35,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Star,
         Thin,
         PointLine,
+        Off,
         pdSymbols,
     }
 }

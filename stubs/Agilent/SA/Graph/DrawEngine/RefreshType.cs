@@ -25,6 +25,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         Total,
         TotalWithErasingBackground,
         Update,
+        All,
+        Data,
+        Display,
+        Markers,
         rtSelectiveTrace,
     }
 }

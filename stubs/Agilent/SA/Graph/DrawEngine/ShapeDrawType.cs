@@ -33,6 +33,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         ShapeFill,
         ShpFilledCircle,
         Discrete,
+        Off,
         sdDisk,
     }
 }

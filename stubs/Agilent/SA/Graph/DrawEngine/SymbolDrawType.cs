@@ -44,6 +44,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         SymbolNone,
         Center,
         Connectlines,
+        Off,
         sdNone,
     }
 }

@@ -36,6 +36,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Center,
         AutoXAxis,
         off,
+        Range,
         xPercent,
     }
 }

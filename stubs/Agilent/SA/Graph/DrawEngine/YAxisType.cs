@@ -34,6 +34,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Log,
         AutoYAxis,
         off,
+        Range,
         yLinear,
     }
 }

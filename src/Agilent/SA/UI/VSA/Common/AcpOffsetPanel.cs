@@ -9,6 +9,7 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.UI.VSA.Common
 {
+    using SoftPanel = Agilent.SA.AppCommon.SoftPanel;
    /// <summary>
    /// Edits one ACP offset, selected by zero-based index 0 to 4, for the active trace: frequency
    /// with on/off, bandwidth, optional filter alpha, and limit with on/off.
