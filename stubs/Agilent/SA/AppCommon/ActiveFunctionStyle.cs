@@ -156,5 +156,10 @@ namespace Agilent.SA.AppCommon {
         SingleBorder,
         Border,
         Data,
+        IntDestructive,
+        ListDestructive,
+        Destructive,
+        Bwnat,
+        Text1,
     }
 }

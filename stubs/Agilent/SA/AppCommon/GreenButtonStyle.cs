@@ -11,5 +11,6 @@ namespace Agilent.SA.AppCommon {
         Normal,
         OneOfMany,
         ShortText,
+        Standard,
     }
 }

@@ -165,5 +165,6 @@ namespace Agilent.SA.AppCommon {
         OEM_StrLableStartStop,
         Item,
         ItemMulti,
+        SoftKey,
     }
 }

@@ -44,6 +44,10 @@ namespace Agilent.SA.Application {
             if (key != null) _items.Add(new MenuItem { Key = key });
         }
 
+        // The menu's settings take effect as they are set: nothing is left to apply.
+        public void ApplyProperties() {
+        }
+
         public void RefreshReadback() {
             if (SoftKey != null) SoftKey.Invalidate();
         }

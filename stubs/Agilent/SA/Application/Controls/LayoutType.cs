@@ -19,5 +19,8 @@ namespace Agilent.SA.Application.Controls {
         Layout3A,
         Split,
         HorizontalSplitter,
+        TwoAcross,
+        TwoVertical,
+        TwoAcrossMonikerTop,
     }
 }
