@@ -36,6 +36,10 @@ namespace MeasHost {
 
                 // P3 EMI and monitoring
                 { "RtsaMeasViewContainer", () => new Agilent.SA.Measurements.Rtsa.RtsaMeasurement() },
+                { "MonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement() },
+                { "GsmMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement() },
+                { "Cdma2kMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement() },
+                { "Cdma1xevMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement() },
 
                 // P4 noise figure, analog demod and IQ
                 { "WaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },

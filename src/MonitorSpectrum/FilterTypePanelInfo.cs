@@ -11,6 +11,7 @@ using Agilent.SA.Measurements;
 
 using Xsa.Measurement.Core;
 using Keysight.SA.Data;
+using Agilent.SA.Measurements.ChannelPower;
 
 namespace Agilent.SA.Measurements.MonitorSpectrum
 {

@@ -6,6 +6,7 @@ using Agilent.SA.Utils;
 using Keysight.SA.Data;
 using Agilent.SA.Measurements.Common;
 using Keysight.SA.InstConfInterfaces;
+using Agilent.SA.LicenseHandlerInterfaces;
 
 namespace Agilent.SA.Measurements.MonitorSpectrum
 {

@@ -233,14 +233,14 @@ namespace Agilent.SA.Measurements.MonitorSpectrum
                     {
                         if (m_dataHandler.GetMarkerType(i) == MarkerDepInfos.MarkerType.Normal)
                         {
-                            m_spectralGraph.Markers[i].Mode = MarkerMode.Normal;
+                            m_spectralGraph.Markers[i].Mode = Agilent.SA.Graph.MarkerMode.Normal;
                         }
                         else if (m_dataHandler.GetMarkerType(i) == MarkerDepInfos.MarkerType.Delta)
                         {
                             // A delta marker takes its reference from the data handler, replacing
                             // the default set in the constructor.
                             m_spectralGraph.Markers[i].RefNumber = m_dataHandler.GetMarkerReference(i);
-                            m_spectralGraph.Markers[i].Mode = MarkerMode.Delta;
+                            m_spectralGraph.Markers[i].Mode = Agilent.SA.Graph.MarkerMode.Delta;
                         }
 
                         // Only Off hides the band width. The three band functions all draw their
@@ -285,7 +285,7 @@ namespace Agilent.SA.Measurements.MonitorSpectrum
                     else
                     {
                         // Marker is "Off"
-                        m_spectralGraph.Markers[i].Mode = MarkerMode.Off;
+                        m_spectralGraph.Markers[i].Mode = Agilent.SA.Graph.MarkerMode.Off;
                     }
                 }
 

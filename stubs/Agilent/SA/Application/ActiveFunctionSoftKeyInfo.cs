@@ -19,7 +19,7 @@ namespace Agilent.SA.Application {
         public bool BinaryVisible { get; set; }
         public OneOfNInfoList OneOfNList { get; set; }
 
-        public string DataText { get; set; }
+        public override string DataText { get; set; }
 
         public override string StateText {
             get {

@@ -13,5 +13,7 @@ namespace Agilent.SA.Application {
         IApplication ParentApplication { get; }
         /// <summary>Continuous (true) or single measuring.</summary>
         Keysight.SA.Data.IBooleanParameter ContinuousMode { get; }
+        /// <summary>Restore Meas Defaults: every setting back to its preset.</summary>
+        void Preset();
     }
 }

@@ -34,5 +34,9 @@ namespace Agilent.SA.Application {
         string StateText { get; }
         /// <summary>Presses the key as a user would.</summary>
         void Press();
+        /// <summary>The value text the key shows in place of its bound value (null: the value).</summary>
+        string DataText { get; set; }
+        /// <summary>Shows the key's present properties on its button.</summary>
+        void ApplyProperties();
     }
 }

@@ -154,6 +154,12 @@ namespace Agilent.SA.Application {
             }
         }
 
+        public virtual string DataText { get; set; }
+
+        public void ApplyProperties() {
+            UpdateSoftKeyLabels();
+        }
+
         private void UpdateSoftKeyLabels() {
             if (_softKey == null) return;
             _softKey.LabelText1 = LabelText1;

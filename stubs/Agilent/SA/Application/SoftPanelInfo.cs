@@ -93,6 +93,13 @@ namespace Agilent.SA.Application {
             }
         }
 
+        /// <summary>The key with the help topic id, or null.</summary>
+        public ISoftKeyInfo CurrentSoftkeyInfo(int id) {
+            foreach (ISoftKeyInfo key in _keys)
+                if (key.HelpContext == id) return key;
+            return null;
+        }
+
         public void Add(ISoftKeyInfo key) {
             if (key == null) return;
             _keys.Add(key);

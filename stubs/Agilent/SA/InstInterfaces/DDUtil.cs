@@ -5,7 +5,7 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.InstInterfaces {
     public static class DDUtil {
-        public static object NullCheck(IDataDictionary data, string name) {
+        public static object NullCheck(this IDataDictionary data, string name) {
             object entry = data == null ? null : data[name];
             if (entry == null)
                 throw new ArgumentException("no entry named " + name + " in the data dictionary");

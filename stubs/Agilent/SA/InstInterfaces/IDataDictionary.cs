@@ -17,6 +17,8 @@ namespace Agilent.SA.InstInterfaces {
         // The entry as the given type, or null when it is missing or of another type.
         object SafeBind(string name, System.Type type);
         T SafeGetValue<T>(string name);
+        // The entry, which must be there (else an error naming it).
+        object NullCheck(string name);
         // Raised after the measurement's settings went back to their presets.
         event System.EventHandler Presetted;
     }

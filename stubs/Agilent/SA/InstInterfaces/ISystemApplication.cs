@@ -2,5 +2,7 @@
 namespace Agilent.SA.InstInterfaces {
     public interface ISystemApplication {
         string Model { get; }
+        /// <summary>The instrument's product family.</summary>
+        Agilent.SA.LicenseHandlerInterfaces.ProductFamilyEnum ProductFamily { get; }
     }
 }

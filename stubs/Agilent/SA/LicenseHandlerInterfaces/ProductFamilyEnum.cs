@@ -2,6 +2,7 @@
 namespace Agilent.SA.LicenseHandlerInterfaces {
     public enum ProductFamilyEnum {
         SA,
-        MW
+        MW,
+        UXA,
     }
 }

@@ -59,6 +59,11 @@ namespace Agilent.SA.Measurements {
         }
 
         /// <summary>Restore Meas Defaults: every setting of the measurement back to its preset.</summary>
+        /// <summary>Restore Meas Defaults.</summary>
+        public virtual void Preset() {
+            MeasPreset(this, EventArgs.Empty);
+        }
+
         public void MeasPreset(object sender, EventArgs e) {
             GpsaParameters.Preset(_data);
             UserTraceUI.DoPresetAllTraces((int)Agilent.SA.Types.TraceType.Clearwrite);

@@ -9,5 +9,7 @@ namespace Agilent.SA.Spectrum {
         BandPeakPower,
         High,
         Integrated,
+        Noise,
+        ACPower,
     }
 }

@@ -17,6 +17,20 @@ namespace Agilent.SA.Spectrum {
         /// <summary>The first trace, the one the gate view updates.</summary>
         public GraphTrace SelectedTraceData { get { return Traces[0]; } }
 
+        /// <summary>The selected marker, from 1.</summary>
+        public new int SelectedMarker {
+            get { return base.SelectedMarker; }
+            set { base.SelectedMarker = (short)value; }
+        }
+
+        /// <summary>The selected marker (SelectedMarker counts from 1), or a new one while the graph holds none.</summary>
+        public GraphMarker SelectedMarkerData {
+            get {
+                int i = (int)SelectedMarker - 1;
+                return i >= 0 && i < Markers.Count ? Markers[i] : new GraphMarker();
+            }
+        }
+
         public double[] StartStopFreq {
             get { return new[] { StartFreq, StopFreq }; }
             set { SetStartStopFreq(value); }

@@ -68,6 +68,11 @@ namespace Keysight.SA.Data {
             Presetted?.Invoke(this, System.EventArgs.Empty);
         }
 
+        // The entry, which must be there (else an error naming it).
+        public object NullCheck(string name) {
+            return Agilent.SA.InstInterfaces.DDUtil.NullCheck(this, name);
+        }
+
         // The value of the entry (a parameter's Value, or the entry itself) as T.
         public T SafeGetValue<T>(string name) {
             object value = this[name];

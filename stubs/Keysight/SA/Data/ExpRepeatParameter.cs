@@ -6,7 +6,7 @@ namespace Keysight.SA.Data {
         public enum ExpRepeat {
             Exponential, Repeat,
             Exp = Exponential, EXP = Exponential, EXPONENTIAL = Exponential, Expon = Exponential, Averaging = Exponential,
-            REPEAT = Repeat, Repet = Repeat, Single = Repeat,
+            REPEAT = Repeat, ExpRepeatAverage = Exponential, ExpRepeatRepeat = Repeat, Repet = Repeat, Single = Repeat,
         }
 
         public ExpRepeatParameter(string name, ExpRepeat value) : base(name, typeof(ExpRepeat), value) {

@@ -2,6 +2,7 @@ using System;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.AppCommon;
 using Agilent.SA.Application;
+using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.MonitorSpectrum;
 using Agilent.SA.Measurements;
 using Keysight.SA.Data;

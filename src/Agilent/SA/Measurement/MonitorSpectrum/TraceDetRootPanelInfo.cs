@@ -7,6 +7,7 @@ using Agilent.SA.Measurements;
 using Keysight.SA.Data;
 using Agilent.SA.Data;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Types;
 
 namespace Agilent.SA.Measurement.MonitorSpectrum
 {

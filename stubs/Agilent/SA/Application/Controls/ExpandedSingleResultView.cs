@@ -12,5 +12,11 @@ namespace Agilent.SA.Application.Controls {
 
         public Control MainResult { get { return GetResult(0); } set { SetResult(0, value); } }
         public Control SubResult { get { return GetResult(1); } set { SetResult(1, value); } }
+
+        /// <summary>Whether the sub window is shown beside the main one.</summary>
+        public bool AdditionalWindowEnable {
+            get { return SubResult != null && SubResult.Visible; }
+            set { if (SubResult != null) { SubResult.Visible = value; Proportion = value ? 60 : 100; LayoutSlots(); } }
+        }
     }
 }

@@ -50,8 +50,9 @@ namespace Agilent.SA.Application.Controls {
             }
             _body.Dock = DockStyle.Fill;
             _body.Name = "ResultsArea";
-            _body.Resize += delegate { SetSize(); };
             Controls.Add(_body);
+            // Hooked once the body is in, so that no SetSize reaches a subclass before its constructor runs.
+            _body.Resize += delegate { SetSize(); };
             _drawTimer.Interval = 100;
             _drawTimer.Tick += delegate { if (_active) DrawResults(); };
         }

@@ -10,6 +10,8 @@ namespace Agilent.SA.Application.Controls {
         private class Layout {
             public LayoutType Type;
             public List<Control> Controls;
+            // False when a window was not made yet as the layout was added: it is added again.
+            public bool Complete;
         }
 
         protected DockingManager _dockingManager = new DockingManager();
@@ -122,11 +124,13 @@ namespace Agilent.SA.Application.Controls {
         }
 
         public bool FindLayout(string name) {
-            return name != null && _layouts.ContainsKey(name);
+            Layout layout;
+            return name != null && _layouts.TryGetValue(name, out layout) && layout.Complete;
         }
 
         public void AddLayout(string name, LayoutType type, List<Control> results) {
-            _layouts[name] = new Layout { Type = type, Controls = new List<Control>(results) };
+            List<Control> made = results.FindAll(c => c != null);
+            _layouts[name] = new Layout { Type = type, Controls = made, Complete = made.Count == results.Count };
         }
 
         /// <summary>Shows the controls of the named layout; activeWindow is 1-based.</summary>

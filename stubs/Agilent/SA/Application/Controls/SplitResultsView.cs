@@ -47,7 +47,7 @@ namespace Agilent.SA.Application.Controls {
 
         public void SafeBeginInvoke(Action method) { ControlsHelper.SafeBeginInvoke(this, new MethodInvoker(method)); }
 
-        public virtual void Activate() { AssignResultControls(); }
+        protected override void Activate() { AssignResultControls(); }
 
         public virtual void InActivate() { }
 

@@ -30,5 +30,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Real,
         SINGLE,
         Sci,
+        Custom,
     }
 }

@@ -32,5 +32,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Disk,
         ShapeFill,
         ShpFilledCircle,
+        Bracket,
     }
 }

@@ -43,5 +43,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Full,
         SymbolNone,
         Center,
+        State,
     }
 }

@@ -36,5 +36,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Center,
         AutoXAxis,
         off,
+        Scale,
     }
 }

@@ -34,5 +34,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Log,
         AutoYAxis,
         off,
+        Scale,
     }
 }

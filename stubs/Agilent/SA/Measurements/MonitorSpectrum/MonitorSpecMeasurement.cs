@@ -24,10 +24,35 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
             Bool(d, "AutoScale", true);
             Time(d, "GateViewSweepTime", 0.001, 1e-6, 6000);
             Enum(d, "MeasSweepTypeUI", SweepTypeUI.Swept);
+            // The monitor's measurement bar names the free run trigger FreeRun.
+            Enum(d, "TriggerSource", Agilent.SA.Types.TriggerSource.FreeRun);
             d["ResultTraceArray"] = new SAListParameterArray<float>("ResultTraceArray", TRACE_NUM);
             d["NumValidBucket"] = new IntParameterArray("NumValidBucket", TRACE_NUM, 0, 0, int.MaxValue);
             d["TraceUpdateArray"] = new BooleanParameterArray("TraceUpdateArray", TRACE_NUM, true);
             d["TraceVisibleArray"] = new BooleanParameterArray("TraceVisibleArray", TRACE_NUM, true);
+            // Bandwidths, averaging, the y reference and the settings the monitor's panels bind.
+            Freq(d, "Video Bandwidth", 3e6, 1, 8e6);
+            Bool(d, "Video Bandwidth Auto", true);
+            Bool(d, "Resolution Bandwidth Auto", true);
+            Bool(d, NameStrings.VbwRbwRatioAuto, true);
+            Bool(d, NameStrings.SpanRbwRatioAuto, true);
+            d["Average Mode"] = new ExpRepeatParameter("Average Mode", ExpRepeatParameter.ExpRepeat.Exponential);
+            Enum(d, "Freq Conversion Type", Agilent.SA.Types.FreqConversionType.Auto);
+            Enum(d, "YRefPosition", YRefPosition.Top);
+            d["MeasConfig"] = new MeasConfig { UseCFStep = true, SupportAmpcor = false };
+            ((System.Collections.Hashtable)d["PlatformDatabase"])["PreselHwExists"] = false;
+            d[NameStrings.TraceTypeArray] = new EnumParameterArray(NameStrings.TraceTypeArray, TRACE_NUM, typeof(Agilent.SA.Types.TraceType), Agilent.SA.Types.TraceType.ClearWrite);
+            // The markers: state, position (x as a frequency and as a point), level, trace and band function.
+            int markers = MarkerGroup.Count;
+            d["MarkerState"] = new BooleanParameterArray("MarkerState", markers, false);
+            d["MarkerXValue"] = new FrequencyParameterArray("MarkerXValue", markers, 1e9, -1e12, 1e12);
+            d["MarkerXPosition"] = new DoubleParameterArray("MarkerXPosition", markers, 0, 0, 1e6);
+            d["MarkerYValue"] = new AmplitudeParameterArray("MarkerYValue", markers, -100, -1000, 1000);
+            d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", markers, typeof(MarkerTraceEnum), MarkerTraceEnum.TRACE_1);
+            d[NameStrings.MarkerFunctionType] = new EnumParameterArray(NameStrings.MarkerFunctionType, markers, typeof(MarkerFunctionType), MarkerFunctionType.Off);
+            d[NameStrings.MarkerBandSpan] = new FrequencyParameterArray(NameStrings.MarkerBandSpan, markers, 1e6, 0, 1e12);
+            d[NameStrings.MarkerBandLeft] = new FrequencyParameterArray(NameStrings.MarkerBandLeft, markers, 5e5, 0, 1e12);
+            d[NameStrings.MarkerBandRight] = new FrequencyParameterArray(NameStrings.MarkerBandRight, markers, 5e5, 0, 1e12);
             ResultTraceHolders = new TraceHolder[TRACE_NUM];
             for (int i = 0; i < TRACE_NUM; i++)
                 ResultTraceHolders[i] = new TraceHolder();
@@ -49,13 +74,30 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
 
         public TraceHolder[] ResultTraceHolders { get; private set; }
         public ZeroSpanTraceHolder ZeroSpanTraceHolder { get; private set; }
-        public MarkerDataHandlerBase MarkerDataHandler { get; private set; }
+        public MonitorSpectrumMarkerDataHandler MarkerDataHandler { get; private set; }
 
         /// <summary>Restore Meas Defaults: every setting back to its preset, then a new sweep.</summary>
-        public void Preset() {
+        public override void Preset() {
             GpsaParameters.Preset(DataDictionary);
             Compute();
         }
+
+        /// <summary>Full Span: the span set to the widest the analyzer sweeps.</summary>
+        public void FullSpan() {
+            IFrequencyParameter span = (IFrequencyParameter)DataDictionary["Span"];
+            _lastSpan = span.Value;
+            span.Value = span.MaxValue;
+        }
+
+        /// <summary>Last Span: the span before the last change made through Full Span.</summary>
+        public void LastSpan() {
+            IFrequencyParameter span = (IFrequencyParameter)DataDictionary["Span"];
+            double last = _lastSpan;
+            _lastSpan = span.Value;
+            span.Value = last;
+        }
+
+        private double _lastSpan = 1e6;
 
         /// <summary>Clears one result trace (from 0); it fills again on the next sweep.</summary>
         public void ClearTrace(int index) {

@@ -1,0 +1,14 @@
+// Stand-in for the host's MarkerFunctionType enum: the function a marker measures over its band (both spellings the code names).
+namespace Agilent.SA.InstInterfaces {
+    public enum MarkerFunctionType {
+        Off,
+        Noise,
+        BandPower,
+        BandDensity,
+        AdjacentChannelPower,
+        OFF = Off,
+        NOISE = Noise,
+        BAND_POWER = BandPower,
+        BAND_DENSITY = BandDensity,
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for the host's MarkerTraceEnum: the trace (from 1) a marker reads.
+namespace Agilent.SA.InstInterfaces {
+    public enum MarkerTraceEnum {
+        TRACE_1 = 1,
+        TRACE_2,
+        TRACE_3,
+    }
+}
