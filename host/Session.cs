@@ -37,7 +37,6 @@ namespace MeasHost {
                 // P3 EMI and monitoring
                 { "RtsaMeasViewContainer", () => new Agilent.SA.Measurements.Rtsa.RtsaMeasurement() },
                 { "MonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement() },
-                { "GsmMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement() },
                 { "Cdma2kMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement() },
                 { "Cdma1xevMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement() },
 

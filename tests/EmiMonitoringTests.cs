@@ -2,9 +2,11 @@ using System.Linq;
 using Agilent.SA.Application;
 using Agilent.SA.Application.Controls;
 using Agilent.SA.InstInterfaces;
+using Agilent.SA.Measurements.MonitorSpectrum;
 using Agilent.SA.Measurements.Rtsa;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
+using MeasHost;
 using Xunit;
 
 namespace MeasPresentation.Tests {
@@ -68,6 +70,36 @@ namespace MeasPresentation.Tests {
             Assert.True(Press(view, "Recall"));
 
             Assert.Equal(TraceWOAll.Trace2, ((IEnumParameter)data["TraceRecall"]).Value);
+        }
+
+        // The monitor spectrum screen: the trace panel binds its keys to the selected trace's type.
+        [Theory]
+        [InlineData("Trace 1", 0)]
+        [InlineData("Trace 3", 2)]
+        public void MonitorSpectrumTraceKeyWritesTheSelectedTracesType(string trace, int index) {
+            var session = new Session("MonitorSpecViewContainer");
+            Assert.NotNull(((MonitorSpecViewContainer)session.Container).SpectrumResultControl);
+            session.PressHardKey("Trace");
+            Assert.True(session.PressSoftKey("Select Trace"));
+            Assert.True(session.PressSoftKey(trace));
+            Assert.True(session.PressSoftKey("Min Hold"));
+
+            var types = (IEnumParameterArray)session.Measurement.DataDictionary["TraceType"];
+            for (int i = 0; i < 3; i++)
+                Assert.Equal(i == index ? TraceType.MinHold : TraceType.ClearWrite, types[i].Value);
+        }
+
+        [Fact]
+        public void MonitorSpectrumMarkerTraceKeyWritesTheSelectedMarkersTrace() {
+            var session = new Session("MonitorSpecViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Properties"));
+            Assert.True(session.PressSoftKey("Marker Trace"));
+            Assert.True(session.PressSoftKey("Trace 3"));
+
+            var traces = (IEnumParameterArray)session.Measurement.DataDictionary["MarkerTraceEnum"];
+            Assert.Equal(MarkerTraceEnum.TRACE_3, traces[0].Value);
+            Assert.Equal(MarkerTraceEnum.TRACE_1, traces[1].Value);
         }
     }
 }
