@@ -11,5 +11,8 @@ namespace Agilent.SA.Spectrum {
         Integrated,
         Noise,
         ACPower,
+        Average,
+        Peak,
+        RMS,
     }
 }

@@ -37,5 +37,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Outline,
         Blob,
         Original,
+        LineOrigin,
+        Off,
     }
 }

@@ -33,5 +33,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         SOLID,
         All,
         off,
+        Smart,
+        Off,
     }
 }

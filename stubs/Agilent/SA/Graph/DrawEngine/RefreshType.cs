@@ -26,5 +26,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         TotalWithErasingBackground,
         Update,
         DrawData,
+        All,
+        Data,
+        Display,
+        Markers,
     }
 }

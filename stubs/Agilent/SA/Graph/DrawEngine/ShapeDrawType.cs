@@ -33,5 +33,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         ShapeFill,
         ShpFilledCircle,
         Bracket,
+        Discrete,
+        Off,
     }
 }

@@ -44,5 +44,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         SymbolNone,
         Center,
         State,
+        Connectlines,
+        Off,
     }
 }

@@ -37,5 +37,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         AutoXAxis,
         off,
         Scale,
+        Range,
     }
 }

@@ -35,5 +35,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         AutoYAxis,
         off,
         Scale,
+        Range,
     }
 }
