@@ -44,7 +44,15 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
             d[NameStrings.TraceTypeArray] = new EnumParameterArray(NameStrings.TraceTypeArray, TRACE_NUM, typeof(Agilent.SA.Types.TraceType), Agilent.SA.Types.TraceType.ClearWrite);
             // The markers: state, position (x as a frequency and as a point), level, trace and band function.
             int markers = MarkerGroup.Count;
-            d["MarkerState"] = new BooleanParameterArray("MarkerState", markers, false);
+            BooleanParameterArray states = new BooleanParameterArray("MarkerState", markers, false);
+            d["MarkerState"] = states;
+            // A marker is on while its type is Normal or Delta (the marker panel writes the type).
+            EnumParameterArray types = new EnumParameterArray("MarkerTypeEnum", markers, typeof(MarkerDepInfos.MarkerType), MarkerDepInfos.MarkerType.Off);
+            d["MarkerTypeEnum"] = types;
+            for (int i = 0; i < markers; i++) {
+                int m = i;
+                types[m].AfterValueChanged += (s, e) => states[m].Value = !MarkerDepInfos.MarkerType.Off.Equals(types[m].Value);
+            }
             d["MarkerXValue"] = new FrequencyParameterArray("MarkerXValue", markers, 1e9, -1e12, 1e12);
             d["MarkerXPosition"] = new DoubleParameterArray("MarkerXPosition", markers, 0, 0, 1e6);
             d["MarkerYValue"] = new AmplitudeParameterArray("MarkerYValue", markers, -100, -1000, 1000);
