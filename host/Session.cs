@@ -38,6 +38,7 @@ namespace MeasHost {
                 // P3 EMI and monitoring
                 { "RtsaMeasViewContainer", () => new Agilent.SA.Measurements.Rtsa.RtsaMeasurement() },
                 { "MonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement() },
+                { "GsmMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.GsmMonitorSpecMeasurement() },
                 { "Cdma2kMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement() },
                 { "Cdma1xevMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement() },
 
@@ -223,6 +224,8 @@ namespace MeasHost {
             new Dictionary<string, object[]> {
                 // P7 GSM, EDGE and power steps
                 { "Agilent.SA.Measurements.PvT.PvTViewContainer", new object[] { MeasMode.GSM } },
+                // P3 EMI and monitoring: the GSM monitor takes its mode's default panel (none here).
+                { "GsmMonitorSpecViewContainer", new object[] { null } },
             };
 
         // The name a container is started by: its full name where several containers share a class
