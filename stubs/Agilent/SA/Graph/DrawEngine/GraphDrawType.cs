@@ -43,5 +43,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Trace,
         Connectpoints,
         gdLines,
+        Mask,
     }
 }

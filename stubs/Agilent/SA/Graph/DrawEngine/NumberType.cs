@@ -32,5 +32,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Sci,
         E123,
         notAuto,
+        Custom,
     }
 }

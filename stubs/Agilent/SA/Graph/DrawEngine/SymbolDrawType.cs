@@ -46,5 +46,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Connectlines,
         Off,
         sdNone,
+        State,
     }
 }
