@@ -536,6 +536,7 @@ namespace Agilent.SA.Hardware.DataProcessing { internal static class NamespaceMa
 namespace Agilent.SA.Hardware.InfiniiVision { internal static class NamespaceMarker { } }
 namespace Agilent.SA.HardwareInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.HardwareSettings { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Helpers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Helpids { internal static class NamespaceMarker { } }
 namespace Agilent.SA.HostInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Hrdw { internal static class NamespaceMarker { } }
@@ -655,6 +656,7 @@ namespace Agilent.SA.Measurement.DTMBEvmMeasurement { internal static class Name
 namespace Agilent.SA.Measurement.DigitalCATVEvmMeasurement { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurement.FrameworkCom { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurement.HandlerHelpers { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurement.Shared { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurement.Swept { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurement.Utilities { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurement.WiMaxBase { internal static class NamespaceMarker { } }
@@ -1018,12 +1020,14 @@ namespace Agilent.SA.Utils.ControlExtenders { internal static class NamespaceMar
 namespace Agilent.SA.Utils.Controls { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.Core { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.Debugging { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Utils.Diagnostics { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.DrawObject { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.Drawing { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.EmbeddedResource { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.EventBus { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.EventHandling { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.Exceptions { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Utils.Extensions { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.IO { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.Implementation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.Internal { internal static class NamespaceMarker { } }
@@ -1132,6 +1136,7 @@ namespace Agilent.SA.Vsa.UI.Controls.Result { internal static class NamespaceMar
 namespace Agilent.SA.Vsa.UI.ObjectModel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.UI.Resources { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.UiComponents { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.UnknownRefPower { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Util { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Utilities { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Utilities.VisualTests { internal static class NamespaceMarker { } }
@@ -1216,6 +1221,7 @@ namespace Agilent.TMFramework.UserInterface.Drawing { internal static class Name
 namespace Agilent.TMFramework.Wizard.Utilities { internal static class NamespaceMarker { } }
 namespace Agilent.TMFrameworkInternal { internal static class NamespaceMarker { } }
 namespace Agilent.Ts.BlockMemoryManager { internal static class NamespaceMarker { } }
+namespace Agilent.Util.Types { internal static class NamespaceMarker { } }
 namespace Agilent.Uxd { internal static class NamespaceMarker { } }
 namespace Agilent.VSA.Steps.Interop { internal static class NamespaceMarker { } }
 namespace Agilent.Vsa.Data.Interop { internal static class NamespaceMarker { } }
@@ -1368,6 +1374,7 @@ namespace Keysight.SA.Measurements.Common { internal static class NamespaceMarke
 namespace Keysight.SA.Measurements.CommonMeasurementDefs { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Measurements.Data { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Measurements.Misc { internal static class NamespaceMarker { } }
+namespace Keysight.SA.Measurements.NoiseFigure { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Measurements.indep.MultiViewPresentation.TraceUpdate { internal static class NamespaceMarker { } }
 namespace Keysight.SA.NMF.Common { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Phoenix.LTE { internal static class NamespaceMarker { } }
@@ -1421,6 +1428,7 @@ namespace MeasCorePresCommon.DataSource { internal static class NamespaceMarker 
 namespace MeasEVM { internal static class NamespaceMarker { } }
 namespace MeasEvmPresentation { internal static class NamespaceMarker { } }
 namespace MeasPresentation.Common { internal static class NamespaceMarker { } }
+namespace MeasPresentation.Panels { internal static class NamespaceMarker { } }
 namespace MeasPresentationCommon { internal static class NamespaceMarker { } }
 namespace MeasPresentationCommon.VsaObjectModel { internal static class NamespaceMarker { } }
 namespace MeasViewSettings { internal static class NamespaceMarker { } }
