@@ -139,5 +139,6 @@ namespace Agilent.SA.AppCommon {
         FullheightHalfLabels,
         Direct,
         ActivateOnFocusReturnValue,
+        Vertical,
     }
 }

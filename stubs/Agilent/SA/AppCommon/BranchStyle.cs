@@ -112,5 +112,8 @@ namespace Agilent.SA.AppCommon {
         FrequencyDependent,
         OneOfMany,
         RbwType,
+        mSXA,
+        Standard,
+        Double,
     }
 }

@@ -149,5 +149,9 @@ namespace Agilent.SA.AppCommon {
         Onoff,
         NoHighlight,
         Hierarchical,
+        State,
+        Single,
+        Double,
+        ActiveFunction,
     }
 }

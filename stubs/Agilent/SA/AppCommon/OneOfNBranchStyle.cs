@@ -65,5 +65,7 @@ namespace Agilent.SA.AppCommon {
         OB_NORMAL,
         OB_VALUE,
         HalfHeight,
+        Standard,
+        Double,
     }
 }

@@ -89,5 +89,7 @@ namespace Agilent.SA.AppCommon {
         OffOn,
         RND_Normal,
         TwoPosition,
+        Vertical,
+        Horizontal,
     }
 }

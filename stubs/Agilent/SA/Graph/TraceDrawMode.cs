@@ -4,5 +4,7 @@ namespace Agilent.SA.Graph {
         Normal,
         Average,
         Peak,
+        VectorTraceDrawMode_DrawLinesandPoints,
+        SpectrumTraceDrawMode_PointSpectrum,
     }
 }

@@ -270,5 +270,10 @@ namespace Agilent.SA.Measurements {
         VBox,
         PVT_GSM = GSM,
         PVT_EDGE = EDGE,
+        ConformanceTest,
+        TD_SCDMA,
+        LTETdd,
+        LTEFdd,
+        EVMBurst,
     }
 }

@@ -9,5 +9,14 @@ namespace Keysight.SA.Data {
         public Type ItemType { get; private set; }
 
         public new Array ToArray() { return ToArray(ItemType); }
+
+        /// <summary>The rows as a result list of numbers.</summary>
+        public static implicit operator Keysight.Ccl.Api.UI.ListValue(ParameterList list) {
+            if (list == null) return null;
+            double[] values = new double[list.Count];
+            for (int i = 0; i < values.Length; i++)
+                values[i] = Convert.ToDouble(list[i], System.Globalization.CultureInfo.InvariantCulture);
+            return new SAListValue<double>(values);
+        }
     }
 }

@@ -35,6 +35,14 @@ namespace Keysight.SA.Data {
             return Convert.ToDouble(_values[index], CultureInfo.InvariantCulture);
         }
 
+        /// <summary>Copies the values into target as floats, resizing it (or creating it) to the list's length.</summary>
+        public void Copy(ref Agilent.Common.MemoryManager.SpannedArray<float> target) {
+            if (target == null) target = new Agilent.Common.MemoryManager.SpannedArray<float>(_values.Length);
+            else if (target.Length != _values.Length) target.Resize(_values.Length);
+            for (int i = 0; i < _values.Length; i++)
+                target[i] = (float)GetDouble(i);
+        }
+
         IEnumerator<T> IEnumerable<T>.GetEnumerator() { return ((IEnumerable<T>)_values).GetEnumerator(); }
         private readonly T[] _items;
 

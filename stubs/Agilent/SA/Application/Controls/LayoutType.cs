@@ -18,5 +18,6 @@ namespace Agilent.SA.Application.Controls {
         Layout1AX,
         Layout3A,
         Split,
+        Land,
     }
 }

@@ -13,6 +13,11 @@ namespace Agilent.SA.Application.Controls {
         public Control TopRightResult { get { return GetResult(1); } set { SetResult(1, value); } }
         public Control BottomLeftResult { get { return GetResult(2); } set { SetResult(2, value); } }
         public Control BottomRightResult { get { return GetResult(3); } set { SetResult(3, value); } }
+        /// <summary>The same four panes, by the names other views use.</summary>
+        public Control LeftTopResult { get { return GetResult(0); } set { SetResult(0, value); } }
+        public Control RightTopResult { get { return GetResult(1); } set { SetResult(1, value); } }
+        public Control LeftBottomResult { get { return GetResult(2); } set { SetResult(2, value); } }
+        public Control RightBottomResult { get { return GetResult(3); } set { SetResult(3, value); } }
 
         protected override void LayoutSlots() {
             Rectangle r = ClientRectangle;

@@ -1,11 +1,10 @@
-// Stand-in for the host's draw engine adapter: the display the vector graphs derive from, and the
-// draw hook delegates a display raises while it paints.
+// Stand-in for the host's draw engine adapter: the draw engine control the vector and error graphs derive from,
+// and the draw hook delegates a display raises while it paints.
 using System;
 
-namespace Agilent.SA.Graph.DrawEngine {
+namespace Xsa.Presentation.DrawEngineBase {
     [System.ComponentModel.DesignerCategory("")]
-    public class GTCDrawEngineAdapter : GPSADisplay {
-        public GTCDrawEngineAdapter() : this(2) { }
+    public class GTCDrawEngineAdapter : GTCDrawEngineWinform {
         public GTCDrawEngineAdapter(int numTraces) : base(numTraces) { }
 
         /// <summary>Raised before the traces are drawn; the arguments are DrawTraceEventArgs.</summary>
