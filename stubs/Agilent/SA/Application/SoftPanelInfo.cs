@@ -7,6 +7,9 @@ using Agilent.SA.InstInterfaces;
 
 namespace Agilent.SA.Application {
     public class SoftPanelInfo : IDisposable {
+        /// <summary>Whether keys past a page's end go to a More page by themselves; a panel that pages its keys itself clears it.</summary>
+        protected bool _morePageAuto = true;
+
         /// <summary>The data lock, seen by derived panels ahead of the WinForms DataObject their usings also import.</summary>
         protected static class DataObject {
             public static object SyncRoot {

@@ -12,5 +12,8 @@ namespace Agilent.SA.Measurements.QpskEvm {
             IDataDictionary d = DataDictionary;
             RememberPresets();
         }
+
+        /// <summary>The kind of QPSK EVM measurement: the plain EVM, a burst EVM, or the conformance test.</summary>
+        public MeasMode QpskMeasMode { get; set; } = MeasMode.Evm;
     }
 }
