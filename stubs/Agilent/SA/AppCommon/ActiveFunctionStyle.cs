@@ -161,5 +161,6 @@ namespace Agilent.SA.AppCommon {
         Destructive,
         Bwnat,
         Text1,
+        Vertical,
     }
 }

@@ -121,5 +121,7 @@ namespace Agilent.SA.AppCommon {
         HalfHeight,
         Hierarchical,
         Hollow,
+        mSXA,
+        Double,
     }
 }

@@ -166,5 +166,9 @@ namespace Agilent.SA.AppCommon {
         Item,
         ItemMulti,
         SoftKey,
+        State,
+        Single,
+        Double,
+        ActiveFunction,
     }
 }

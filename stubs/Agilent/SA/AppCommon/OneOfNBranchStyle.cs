@@ -75,5 +75,6 @@ namespace Agilent.SA.AppCommon {
         OneOfNMenuText,
         TwoLine,
         StandardLatched,
+        Double,
     }
 }

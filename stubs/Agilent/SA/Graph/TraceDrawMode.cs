@@ -5,5 +5,7 @@ namespace Agilent.SA.Graph {
         Average,
         Peak,
         WriteMode,
+        VectorTraceDrawMode_DrawLinesandPoints,
+        SpectrumTraceDrawMode_PointSpectrum,
     }
 }

@@ -22,5 +22,6 @@ namespace Agilent.SA.Application.Controls {
         TwoAcross,
         TwoVertical,
         TwoAcrossMonikerTop,
+        Land,
     }
 }

@@ -35,5 +35,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         AutoScale,
         rtSelectiveTrace,
         DrawData,
+        SpegramData,
     }
 }
