@@ -53,6 +53,7 @@ namespace MeasHost {
 
                 // P7 GSM, EDGE and power steps
                 { "Agilent.SA.Measurements.PvT.PvTViewContainer", () => new Agilent.SA.Measurements.PvT.PvTMeasurement() },
+                { "PferViewContainer", () => new Agilent.SA.Measurements.GmskPfer.PferMeas() },
 
                 // P8 LTE, MSR and VSA
                 { "VsaMeasViewContainer", () => new Agilent.SA.Measurements.VSA.VsaMeasurementBase() },

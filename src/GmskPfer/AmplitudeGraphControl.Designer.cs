@@ -4,10 +4,11 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
-using DrawEngine = Agilent.SA.Graph.DrawEngine;
 
 namespace Agilent.SA.Measurements.GmskPfer
 {
+    using DrawEngine = Agilent.SA.Graph.DrawEngine;
+
     [System.ComponentModel.DesignerCategory("")]
     public class AmplitudeGraphControl : ResultControl
     {

@@ -9,7 +9,9 @@ using Agilent.SA.GpsaTypes;
 using Agilent.SA.Application;
 using Agilent.SA.GpsaEngine;
 using Agilent.SA.Utils;
+using Keysight.SA.Data;
 using Agilent.SA.Graph;
+using MarkerMode = Agilent.SA.Graph.MarkerMode;
 
 namespace Agilent.SA.Measurements.GmskPfer
 {

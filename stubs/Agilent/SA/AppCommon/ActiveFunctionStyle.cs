@@ -139,5 +139,8 @@ namespace Agilent.SA.AppCommon {
         FullheightHalfLabels,
         Direct,
         ActivateOnFocusReturnValue,
+        TwoLines,
+        SingleLine,
+        SpinKnob,
     }
 }

@@ -112,5 +112,6 @@ namespace Agilent.SA.AppCommon {
         FrequencyDependent,
         OneOfMany,
         RbwType,
+        SupplementalText,
     }
 }

@@ -10,5 +10,6 @@ namespace Agilent.SA.AppCommon {
         InformationGreen,
         Normal,
         OneOfMany,
+        SingleLine,
     }
 }

@@ -149,5 +149,7 @@ namespace Agilent.SA.AppCommon {
         Onoff,
         NoHighlight,
         Hierarchical,
+        SingleLine,
+        Selection,
     }
 }

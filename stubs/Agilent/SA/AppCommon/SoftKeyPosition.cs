@@ -25,5 +25,8 @@ namespace Agilent.SA.AppCommon {
         BOTTOM,
         MEL_12,
         MEL_14,
+        Key2,
+        Key3,
+        Key4,
     }
 }

@@ -2,5 +2,10 @@
 namespace Agilent.SA.Graph {
     public class DrawOrder {
         public int[] Order { get; set; }
+        /// <summary>The symbol, colour and size the points are drawn with (either engine's enum, as given).</summary>
+        public object SymType { get; set; }
+        public System.Drawing.Color SymColor { get; set; }
+        public int ShapeSize { get; set; }
+        public object SymStateShape { get; set; }
     }
 }

@@ -67,7 +67,7 @@ namespace Agilent.SA.Graph {
         }
 
         /// <summary>Raised before the traces are drawn, with DrawTraceEventArgs.</summary>
-        public event GTCDrawEngineAdapter.DrawBeforeDataEventHandler DrawBeforeData;
+        public event Xsa.Presentation.DrawEngineBase.GTCDrawEngineAdapter.DrawBeforeDataEventHandler DrawBeforeData;
 
         protected override void OnDrawBeforeData(DrawTraceEventArgs e) {
             base.OnDrawBeforeData(e);

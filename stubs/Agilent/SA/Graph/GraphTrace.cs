@@ -4,13 +4,7 @@ using System.Drawing;
 using Agilent.Common.MemoryManager;
 
 namespace Agilent.SA.Graph {
-    public class GraphTrace {
-        public double[] Data;
-        public bool Visible = true;
-        public Color CurrentColor = Color.Yellow;
-
-        /// <summary>The colour the trace is drawn in while it is not the selected one.</summary>
-        public Color NormalColor { get { return CurrentColor; } set { CurrentColor = value; } }
+    public class GraphTrace : Agilent.SA.Graph.DrawEngine.BasicTrace {
 
         public TraceDrawMode DrawMode { get; set; }
 
@@ -19,8 +13,6 @@ namespace Agilent.SA.Graph {
             Data = y;
         }
 
-        /// <summary>Whether the trace is drawn.</summary>
-        public bool On { get { return Visible; } set { Visible = value; } }
 
         /// <summary>X of the first point and the spacing of the points given by Update.</summary>
         public double StartX { get; private set; }

@@ -13,5 +13,8 @@ namespace Agilent.SA.Graph {
         Ref,
         Span,
         Reference = Ordinary + 1,
+        PolarMarker,
+        PolarDeltaMarker,
+        DeltaMarker,
     }
 }

@@ -4,7 +4,10 @@ namespace Agilent.SA.Graph {
         public MarkerReadOut() {
             FirstLineText = new TextDisplay("", "s") { Visible = true };
             SecondLineText = new TextDisplay("", "dBm") { Visible = true };
+            ThirdLineText = new TextDisplay("", "") { Visible = true };
         }
+
+        public TextDisplay ThirdLineText { get; private set; }
 
         public TextDisplay FirstLineText { get; private set; }
         public TextDisplay SecondLineText { get; private set; }

@@ -18,7 +18,7 @@ namespace Agilent.SA.InstInterfaces {
             return d != null ? d.Value : entry;
         }
 
-        public static bool ExtractBoolVal(IDataDictionary data, string name) { return Convert.ToBoolean(Value(data, name), CultureInfo.InvariantCulture); }
+        public static bool ExtractBoolVal(this IDataDictionary data, string name) { return Convert.ToBoolean(Value(data, name), CultureInfo.InvariantCulture); }
         public static double ExtractDoubleVal(IDataDictionary data, string name) { return Convert.ToDouble(Value(data, name), CultureInfo.InvariantCulture); }
         public static int ExtractIntVal(IDataDictionary data, string name) { return Convert.ToInt32(Value(data, name), CultureInfo.InvariantCulture); }
         public static object ExtractEnumVal(IDataDictionary data, string name) { return Value(data, name); }

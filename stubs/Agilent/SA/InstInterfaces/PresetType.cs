@@ -4,5 +4,6 @@ namespace Agilent.SA.InstInterfaces {
         Mode,
         Measurement,
         MeasurementMode,
+        UserPreset,
     }
 }

@@ -27,6 +27,7 @@ namespace Agilent.SA.Measurements {
         MODE_DELTA,
         MODE_RESULTVIEW,
         POWER,
+        REF_ONLY,
     }
     }
 }

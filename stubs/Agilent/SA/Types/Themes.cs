@@ -32,5 +32,6 @@ namespace Agilent.SA.Types {
         aPrinter,
         qClassic,
         qModern,
+        Screen,
     }
 }

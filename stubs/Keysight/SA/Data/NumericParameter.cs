@@ -11,7 +11,15 @@ namespace Keysight.SA.Data {
             _min = min;
             _max = max;
             Unit = unit;
+            DefaultValue = value;
         }
+
+        /// <summary>The value the parameter was made with (a result still at it has not been measured).</summary>
+        public T DefaultValue { get; set; }
+
+        /// <summary>The step of the up/down keys and of the knob.</summary>
+        public IStepProvider StepProvider { get; set; }
+        public IStepProvider RpgProvider { get; set; }
 
         public string Unit { get; set; }
         public IAccuracy Accuracy { get; set; }
@@ -20,6 +28,7 @@ namespace Keysight.SA.Data {
         /// <summary>The unit text FormattedValue writes after the number.</summary>
         public string FormattedValueSuffix {
             get { return Unit ?? string.Empty; }
+            set { Unit = value; }
         }
 
         public event EventHandler MinValueChanged;

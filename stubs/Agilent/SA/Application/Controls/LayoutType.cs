@@ -18,5 +18,8 @@ namespace Agilent.SA.Application.Controls {
         Layout1AX,
         Layout3A,
         Split,
+        FillClientArea,
+        EqualSizeHorizontal,
+        Complex3x2,
     }
 }

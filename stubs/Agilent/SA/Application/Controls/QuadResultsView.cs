@@ -13,6 +13,10 @@ namespace Agilent.SA.Application.Controls {
         public Control TopRightResult { get { return GetResult(1); } set { SetResult(1, value); } }
         public Control BottomLeftResult { get { return GetResult(2); } set { SetResult(2, value); } }
         public Control BottomRightResult { get { return GetResult(3); } set { SetResult(3, value); } }
+        public Control LeftTopResult { get { return TopLeftResult; } set { TopLeftResult = value; } }
+        public Control RightTopResult { get { return TopRightResult; } set { TopRightResult = value; } }
+        public Control LeftBottomResult { get { return BottomLeftResult; } set { BottomLeftResult = value; } }
+        public Control RightBottomResult { get { return BottomRightResult; } set { BottomRightResult = value; } }
 
         protected override void LayoutSlots() {
             Rectangle r = ClientRectangle;

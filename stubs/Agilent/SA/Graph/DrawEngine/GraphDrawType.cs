@@ -41,5 +41,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         TRACE_ONLY,
         Point,
         Trace,
+        POINT,
     }
 }

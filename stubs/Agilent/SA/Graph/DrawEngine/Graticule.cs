@@ -12,6 +12,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         }
 
         public bool ShowAnnot { get; set; }
+        public bool ShowScalePDiv { get; set; }
         /// <summary>Whether the y axis follows the graph's Y unit conversion.</summary>
         public bool AutoYAxisUnitConversion { get; set; }
         /// <summary>Where the scale per division and log/lin texts stand.</summary>

@@ -25,5 +25,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         Total,
         TotalWithErasingBackground,
         Update,
+        Trace,
+        Overlay,
+        CoordinatesRelatedData,
+        GTCAttributes,
     }
 }

@@ -43,5 +43,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Full,
         SymbolNone,
         Center,
+        RAW,
+        SYMBOLS,
     }
 }

@@ -1,0 +1,66 @@
+// Stand-in for the host's constellation graph: each complex trace's I/Q points, Q against I on a square
+// scale of YBottom..YTop, joined by vector lines, drawn as symbol dots, or both.
+using System.Drawing;
+using Agilent.SA.Graph.DrawEngine;
+
+namespace Agilent.SA.Graph {
+    [System.ComponentModel.DesignerCategory("")]
+    public class ConstellationGraph : Xsa.Presentation.DrawEngineBase.GTCDrawEngineAdapter {
+        public ConstellationGraph() : base(2) {
+            Name = "ConstellationGraph";
+            ((DisplayBase)this).MarkerReadOut = MarkerReadOut;
+            Markers.Clear();
+            for (int i = 0; i < 12; i++)
+                ((DisplayBase)this).Markers.Add(new BasicMarker { Label = (i + 1).ToString(), Mode = MarkerMode.Off });
+        }
+
+        /// <summary>The text under the graph.</summary>
+        public TextDisplay TextUnderGraph { get; } = new TextDisplay("", "") { Visible = false };
+
+        /// <summary>How the trace points group into symbols.</summary>
+        public class ConstellationData {
+            public short PointsPerSymbol { get; set; } = 1;
+            public short XPointsPerSymbol { get; set; } = 1;
+        }
+
+        public ConstellationData CData { get; } = new ConstellationData();
+        public bool IsLineOn { get; set; } = true;
+        public bool IsSymbolOn { get; set; } = true;
+
+        public void Refresh(Agilent.SA.Graph.DrawEngine.RefreshType type) { RequestRedraw(); }
+
+        // The traces are I/Q pairs, drawn below rather than as y against index.
+        protected override bool IsTraceShown(int index) {
+            return false;
+        }
+
+        protected override void OnDrawAfterData(DrawTraceEventArgs e) {
+            base.OnDrawAfterData(e);
+            Rectangle r = Graticule.DrawArea;
+            double span = YTop - YBottom;
+            if (r.Width < 1 || r.Height < 1 || span <= 0)
+                return;
+            int pps = System.Math.Max(1, (int)CData.PointsPerSymbol);
+            for (int t = 0; t < NumTraces; t++) {
+                GraphTrace trace = Traces[t];
+                if (trace == null || !trace.On || trace.XData == null || trace.Data == null)
+                    continue;
+                int n = System.Math.Min(trace.NumValidPoints, System.Math.Min(trace.XData.Length, trace.Data.Length));
+                if (n < 1)
+                    continue;
+                PointF[] pts = new PointF[n];
+                for (int k = 0; k < n; k++)
+                    pts[k] = new PointF(r.Left + (float)((trace.XData[k] - YBottom) / span * r.Width),
+                                        r.Bottom - (float)((trace.Data[k] - YBottom) / span * r.Height));
+                using (Pen pen = new Pen(trace.CurrentColor))
+                using (Brush dot = new SolidBrush(CDraw.SymColor.IsEmpty ? trace.CurrentColor : CDraw.SymColor)) {
+                    if (IsLineOn && n > 1)
+                        e.Graphics.DrawLines(pen, pts);
+                    if (IsSymbolOn)
+                        for (int k = 0; k < n; k += pps)
+                            e.Graphics.FillEllipse(dot, pts[k].X - 2, pts[k].Y - 2, 4, 4);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,15 @@
+// Stand-in for the host's IqErrorVsSymbolGraph: a trace graph of an error (EVM, magnitude, phase, MER, ...) against symbol, with the draw engine's designer settings kept.
+namespace Agilent.SA.Graph {
+    [System.ComponentModel.DesignerCategory("")]
+    public class IqErrorVsSymbolGraph : IQWaveformOrgGraph {
+        public IqErrorVsSymbolGraph() {
+            ((DisplayBase)this).MarkerReadOut = MarkerReadOut;
+            for (int i = 0; i < 12; i++)
+                ((DisplayBase)this).Markers.Add(new BasicMarker { Label = (i + 1).ToString(), Mode = MarkerMode.Off });
+        }
+
+        public DrawOrder CDraw { get; } = new DrawOrder();
+        public SymbolData CData { get; } = new SymbolData();
+        public System.Windows.Forms.Label XAxisTitle { get; } = new System.Windows.Forms.Label();
+    }
+}
