@@ -112,6 +112,15 @@ namespace Agilent.SA.AppCommon {
         FrequencyDependent,
         OneOfMany,
         RbwType,
+        NewTop,
+        Standard,
+        New,
+        UndocumentedSelection7,
+        Forward,
+        BranchedMenuButton,
+        HalfHeight,
+        Hierarchical,
+        Hollow,
         SupplementalText,
     }
 }

@@ -149,7 +149,15 @@ namespace Agilent.SA.AppCommon {
         Onoff,
         NoHighlight,
         Hierarchical,
-        SingleLine,
+        OneOfNRadioButton,
+        ImmediateActionWithOffOnLED,
         Selection,
+        FullheightHalfLabels,
+        HighlightWhenOn,
+        Invisible,
+        LikeButton,
+        OneOfN,
+        NoElements,
+        SingleLine,
     }
 }

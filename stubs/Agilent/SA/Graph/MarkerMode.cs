@@ -13,6 +13,8 @@ namespace Agilent.SA.Graph {
         Ref,
         Span,
         Reference = Ordinary + 1,
+        Fixed,
+        Off_callout,
         PolarMarker,
         PolarDeltaMarker,
         DeltaMarker,

@@ -41,6 +41,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         TRACE_ONLY,
         Point,
         Trace,
+        Connectpoints,
         POINT,
     }
 }

@@ -43,6 +43,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         Full,
         SymbolNone,
         Center,
+        Connectlines,
+        Off,
         RAW,
         SYMBOLS,
     }

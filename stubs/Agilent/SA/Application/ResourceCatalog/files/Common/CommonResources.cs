@@ -19,6 +19,7 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Common {
 
         public static CultureInfo Culture { get; set; }
 
+        public static string FunctionNotAvailableInCurrentState { get { return ResourceManager.GetString("FunctionNotAvailableInCurrentState", Culture); } }
         public static string AntennaModeMeasurementRestricted { get { return ResourceManager.GetString("AntennaModeMeasurementRestricted", Culture); } }
         public static string Attenuator { get { return ResourceManager.GetString("Attenuator", Culture); } }
         public static string AveragingIsNotAvailable { get { return ResourceManager.GetString("AveragingIsNotAvailable", Culture); } }
@@ -77,5 +78,6 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Common {
         public static string SpectrogramTraceCantChange { get { return ResourceManager.GetString("SpectrogramTraceCantChange", Culture); } }
         public static string NotAllowInPvtWindow { get { return ResourceManager.GetString("NotAllowInPvtWindow", Culture); } }
         public static string ERR_SOURCE_NOT_AVAIL { get { return ResourceManager.GetString("ERR_SOURCE_NOT_AVAIL", Culture); } }
+        public static string MSG_NO_TRACKING_GENERATOR { get { return ResourceManager.GetString("MSG_NO_TRACKING_GENERATOR", Culture); } }
     }
 }
