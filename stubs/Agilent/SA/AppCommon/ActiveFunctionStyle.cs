@@ -162,5 +162,8 @@ namespace Agilent.SA.AppCommon {
         Bwnat,
         Text1,
         Vertical,
+        TwoLines,
+        SingleLine,
+        SpinKnob,
     }
 }

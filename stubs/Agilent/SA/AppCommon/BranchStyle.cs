@@ -123,5 +123,6 @@ namespace Agilent.SA.AppCommon {
         Hollow,
         mSXA,
         Double,
+        SupplementalText,
     }
 }

@@ -12,5 +12,6 @@ namespace Agilent.SA.AppCommon {
         OneOfMany,
         ShortText,
         Standard,
+        SingleLine,
     }
 }

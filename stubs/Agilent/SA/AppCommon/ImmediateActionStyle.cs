@@ -170,5 +170,6 @@ namespace Agilent.SA.AppCommon {
         Single,
         Double,
         ActiveFunction,
+        SingleLine,
     }
 }

@@ -55,5 +55,8 @@ namespace Agilent.SA.Graph {
                 }
             }
         }
+
+        /// <summary>The text under the graph.</summary>
+        public TextDisplay TextUnderGraph { get; } = new TextDisplay("", "") { Visible = false };
     }
 }

@@ -17,5 +17,8 @@ namespace Agilent.SA.Graph {
         Off_callout,
         Discrete,
         DeltaV3,
+        PolarMarker,
+        PolarDeltaMarker,
+        DeltaMarker,
     }
 }

@@ -28,6 +28,7 @@ namespace Agilent.SA.Measurements {
         MODE_RESULTVIEW,
         POWER,
         AllOff,
+        REF_ONLY,
     }
     }
 }

@@ -43,5 +43,6 @@ namespace Agilent.SA.Types {
         PrintMono,
         PrintColor,
         ReducedLight,
+        Screen,
     }
 }

@@ -23,5 +23,8 @@ namespace Agilent.SA.Application.Controls {
         TwoVertical,
         TwoAcrossMonikerTop,
         Land,
+        FillClientArea,
+        EqualSizeHorizontal,
+        Complex3x2,
     }
 }

@@ -36,5 +36,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         rtSelectiveTrace,
         DrawData,
         SpegramData,
+        Trace,
+        Overlay,
+        CoordinatesRelatedData,
+        GTCAttributes,
     }
 }

@@ -47,5 +47,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Off,
         sdNone,
         State,
+        RAW,
+        SYMBOLS,
     }
 }
