@@ -30,8 +30,6 @@ namespace Agilent.SA.Application {
         private bool _connected;
 
         protected IDataDictionary _dataDictionary;
-        /// <summary>Whether the panel pages its keys with an automatic More key (kept as the panel sets it).</summary>
-        protected bool _morePageAuto = true;
 
         public SoftPanelInfo() {
             ConstructorArgs = new object[0];
