@@ -154,5 +154,6 @@ namespace Agilent.SA.AppCommon {
         Destructive,
         Bwnat,
         Text1,
+        ButtonType1,
     }
 }

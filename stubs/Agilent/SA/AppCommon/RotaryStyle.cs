@@ -101,5 +101,6 @@ namespace Agilent.SA.AppCommon {
         Onoff,
         NoElements,
         TwoElementsAtoD,
+        Type1,
     }
 }
