@@ -10,6 +10,7 @@ namespace Agilent.SA.AppCommon {
         InformationGreen,
         Normal,
         OneOfMany,
+        ShortText,
         Standard,
     }
 }

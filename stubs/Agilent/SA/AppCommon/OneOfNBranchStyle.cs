@@ -71,5 +71,9 @@ namespace Agilent.SA.AppCommon {
         Descriptive,
         Bordered,
         Indirect,
+        StandardOnly,
+        OneOfNMenuText,
+        TwoLine,
+        StandardLatched,
     }
 }

@@ -101,6 +101,9 @@ namespace Agilent.SA.AppCommon {
         Onoff,
         NoElements,
         TwoElementsAtoD,
+        AdjustAfterPress,
+        NextAboveBelow,
+        Push,
         Type1,
     }
 }

@@ -27,6 +27,8 @@ namespace Agilent.SA.Application {
         private bool _connected;
 
         protected IDataDictionary _dataDictionary;
+        /// <summary>Whether the panel pages its keys with an automatic More key (kept as the panel sets it).</summary>
+        protected bool _morePageAuto = true;
 
         public SoftPanelInfo() {
             ConstructorArgs = new object[0];
@@ -91,6 +93,13 @@ namespace Agilent.SA.Application {
                 foreach (int i in order) result.Add(_keys[i]);
                 return result.AsReadOnly();
             }
+        }
+
+        /// <summary>The key with the help topic id, or null.</summary>
+        public ISoftKeyInfo CurrentSoftkeyInfo(int id) {
+            foreach (ISoftKeyInfo key in _keys)
+                if (key.HelpContext == id) return key;
+            return null;
         }
 
         public void Add(ISoftKeyInfo key) {

@@ -13,6 +13,6 @@ namespace Agilent.SA.Types {
         CommonIQ,
         IAlongSeparateQ,
         QAlongSeparateI,
-        SeparateIQ
+        SeparateIQ,
     }
 }

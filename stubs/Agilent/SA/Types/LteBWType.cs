@@ -7,6 +7,6 @@ namespace Agilent.SA.Types {
         Bw1p4MHz,
         Bw20MHz,
         Bw3MHz,
-        Bw5MHz
+        Bw5MHz,
     }
 }

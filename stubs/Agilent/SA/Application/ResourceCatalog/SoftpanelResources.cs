@@ -921,6 +921,8 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string SpectrumTraceDisplay { get { return ResourceManager.GetString("SpectrumTraceDisplay", Culture); } }
         public static string Uniform { get { return ResourceManager.GetString("Uniform", Culture); } }
         public static string WindowLength { get { return ResourceManager.GetString("WindowLength", Culture); } }
+        public static string AverageTrace { get { return ResourceManager.GetString("AverageTrace", Culture); } }
+        public static string AvgHoldTypeTitle { get { return ResourceManager.GetString("AvgHoldTypeTitle", Culture); } }
         public static string Accuracy { get { return ResourceManager.GetString("Accuracy", Culture); } }
         public static string AccuracyTitle { get { return ResourceManager.GetString("AccuracyTitle", Culture); } }
         public static string CarrierFreq { get { return ResourceManager.GetString("CarrierFreq", Culture); } }

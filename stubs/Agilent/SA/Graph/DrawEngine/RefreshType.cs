@@ -29,6 +29,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         Data,
         Display,
         Markers,
+        RefreshAll,
+        Render,
+        RescaleAndRedraw,
+        AutoScale,
         rtSelectiveTrace,
+        DrawData,
     }
 }
