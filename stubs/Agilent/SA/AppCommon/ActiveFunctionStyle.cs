@@ -165,5 +165,6 @@ namespace Agilent.SA.AppCommon {
         TwoLines,
         SingleLine,
         SpinKnob,
+        ButtonType1,
     }
 }
