@@ -139,6 +139,16 @@ namespace Agilent.SA.AppCommon {
         FullheightHalfLabels,
         Direct,
         ActivateOnFocusReturnValue,
+        Menu,
+        RightMenu,
+        DataEditDown,
+        DataEditUp,
+        ValueOnlyActiveFunction,
+        OnOffBinaryActiveFunction,
+        OffOnBinaryActiveFunction,
+        HybridRightMenu,
+        BinaryValueAutoDataParameter,
+        FullheightHalfLabelsActiveFunctionTitleOverride,
         Data,
     }
 }

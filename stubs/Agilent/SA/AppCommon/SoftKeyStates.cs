@@ -58,5 +58,7 @@ namespace Agilent.SA.AppCommon {
         Down = KeyDown,
         Current = activeCurrent,
         Check = Checked,
+        AlwaysEnabled = Enabled,
+        SoftKeyIndicators = 1073741824,
     }
 }

@@ -36,5 +36,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         SingleLine,
         Outline,
         Blob,
+        LineOrigin,
+        Off,
     }
 }

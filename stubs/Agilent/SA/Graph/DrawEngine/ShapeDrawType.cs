@@ -32,5 +32,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Disk,
         ShapeFill,
         ShpFilledCircle,
+        Discrete,
+        Off,
     }
 }
