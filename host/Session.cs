@@ -65,6 +65,14 @@ namespace MeasHost {
                 { "WimaxMeasViewContainer", () => new Agilent.SA.Measurements.Wimax.WimaxMeasurement() },
 
                 // P10 digital video
+                { "CMMBEvmViewContainer", () => new Agilent.SA.Measurements.CMMBEvmMeasurement.CMMBEvmMeasurement() },
+                { "DTMBEvmViewContainer", () => new Agilent.SA.Measurements.DTMBEvmMeasurement.DTMBEvmMeasurement() },
+                { "DigitalCATVEvmViewContainer", () => new Agilent.SA.Measurements.DigitalCATVEvmMeasurement.DigitalCATVEvmMeasurement() },
+                { "EVMDigitalVideoViewContainer", () => new Agilent.SA.Measurements.EVMDigitalVideoMeasurement.EVMDigitalVideoMeasurement() },
+                { "ISDBTEvmViewContainer", () => new Agilent.SA.Measurements.ISDBTEvmMeasurement.ISDBTEvmMeasurement() },
+                { "IbemMeasViewContainer", () => new Agilent.SA.Measurements.IbemMeasurement.IbemMeasurement() },
+                { "IbspMeasViewContainer", () => new Agilent.SA.Measurements.IbspMeasurement.IbspMeasurement() },
+                { "T2EVMViewContainer", () => new Agilent.SA.Measurements.T2EVMMeasurement.T2EVMMeasurement() },
 
                 // Shared panels and views of src/
             };

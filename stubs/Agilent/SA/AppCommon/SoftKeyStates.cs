@@ -60,5 +60,6 @@ namespace Agilent.SA.AppCommon {
         Check = Checked,
         AlwaysEnabled = Enabled,
         SoftKeyIndicators = 1073741824,
+        Up = KeyUp,
     }
 }
