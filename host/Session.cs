@@ -30,13 +30,19 @@ namespace MeasHost {
                 { "ListSweepViewContainer", () => new GPSAMeasurement() },
 
                 // P1 channel power family
+                { "ChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.ChpMeasurement() },
 
                 // P2 spectrum power measurements
                 { "ToiViewContainer", () => new Agilent.SA.Measurements.Toi.ToiMeasurement() },
                 { "HarmonicsViewContainer", () => new Agilent.SA.Measurements.Harmonics.HarmonicsMeasurement() },
+                { "SpotFrequencyViewContainer", () => new Agilent.SA.Measurements.SpotFrequency.SpotFrequencyMeasurement() },
 
                 // P3 EMI and monitoring
                 { "RtsaMeasViewContainer", () => new Agilent.SA.Measurements.Rtsa.RtsaMeasurement() },
+                { "MonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement() },
+                { "GsmMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.GsmMonitorSpecMeasurement() },
+                { "Cdma2kMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement() },
+                { "Cdma1xevMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement() },
 
                 // P4 noise figure, analog demod and IQ
                 { "WaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
@@ -55,6 +61,7 @@ namespace MeasHost {
 
                 // P7 GSM, EDGE and power steps
                 { "Agilent.SA.Measurements.PvT.PvTViewContainer", () => new Agilent.SA.Measurements.PvT.PvTMeasurement() },
+                { "PferViewContainer", () => new Agilent.SA.Measurements.GmskPfer.PferMeas() },
 
                 // P8 LTE, MSR and VSA
                 { "VsaMeasViewContainer", () => new Agilent.SA.Measurements.VSA.VsaMeasurementBase() },
@@ -228,6 +235,8 @@ namespace MeasHost {
             new Dictionary<string, object[]> {
                 // P7 GSM, EDGE and power steps
                 { "Agilent.SA.Measurements.PvT.PvTViewContainer", new object[] { MeasMode.GSM } },
+                // P3 EMI and monitoring: the GSM monitor takes its mode's default panel (none here).
+                { "GsmMonitorSpecViewContainer", new object[] { null } },
             };
 
         // The name a container is started by: its full name where several containers share a class

@@ -10,5 +10,8 @@ namespace Agilent.SA.AppCommon {
         InformationGreen,
         Normal,
         OneOfMany,
+        ShortText,
+        Standard,
+        SingleLine,
     }
 }

@@ -52,14 +52,16 @@ namespace Agilent.SA.AppCommon {
         OnState,
         StaticEnabled,
         Tablet,
-        Readback,
-        Countdown,
         Held = Pressed,
         Down = KeyDown,
         Current = activeCurrent,
         Check = Checked,
         AlwaysEnabled = Enabled,
         SoftKeyIndicators = 1073741824,
+        Lit,
+        Unlit,
+        Readback,
+        Countdown,
         Up = KeyUp,
     }
 }

@@ -44,6 +44,10 @@ namespace Agilent.SA.Application {
             if (key != null) _items.Add(new MenuItem { Key = key });
         }
 
+        // The menu's settings take effect as they are set: nothing is left to apply.
+        public void ApplyProperties() {
+        }
+
         public void RefreshReadback() {
             if (SoftKey != null) SoftKey.Invalidate();
         }
@@ -82,6 +86,10 @@ namespace Agilent.SA.Application {
             } else if (_items.Count > 0 && Param != null) {
                 OpenBranch(new SoftPanelActivationInfo(typeof(OneOfNMenuPanelInfo), this));
             }
+        }
+
+        public void Add(object value, int helpContext) {
+            Add(value, value == null ? string.Empty : value.ToString(), null, null, helpContext);
         }
     }
 }

@@ -7,6 +7,9 @@ using Agilent.SA.InstInterfaces;
 
 namespace Agilent.SA.Application {
     public class SoftPanelInfo : IDisposable {
+        /// <summary>Whether keys past a page's end go to a More page by themselves; a panel that pages its keys itself clears it.</summary>
+        protected bool _morePageAuto = true;
+
         /// <summary>The data lock, seen by derived panels ahead of the WinForms DataObject their usings also import.</summary>
         protected static class DataObject {
             public static object SyncRoot {
@@ -27,8 +30,6 @@ namespace Agilent.SA.Application {
         private bool _connected;
 
         protected IDataDictionary _dataDictionary;
-        /// <summary>Whether the panel pages its keys with an automatic More key (kept as the panel sets it).</summary>
-        protected bool _morePageAuto = true;
 
         public SoftPanelInfo() {
             ConstructorArgs = new object[0];
@@ -93,6 +94,13 @@ namespace Agilent.SA.Application {
                 foreach (int i in order) result.Add(_keys[i]);
                 return result.AsReadOnly();
             }
+        }
+
+        /// <summary>The key with the help topic id, or null.</summary>
+        public ISoftKeyInfo CurrentSoftkeyInfo(int id) {
+            foreach (ISoftKeyInfo key in _keys)
+                if (key.HelpContext == id) return key;
+            return null;
         }
 
         public void Add(ISoftKeyInfo key) {
@@ -164,6 +172,12 @@ namespace Agilent.SA.Application {
 
         public IRotarySoftKeyInfo AddRotaryKey(RotaryStyle style, string label) {
             IRotarySoftKeyInfo key = new RotarySoftKeyInfo();
+            key.ButtonStyle = style;
+            return AddLabelled(key, label);
+        }
+
+        public IGreenSoftKeyInfo AddGreenKey(GreenButtonStyle style, string label) {
+            IGreenSoftKeyInfo key = new GreenSoftKeyInfo();
             key.ButtonStyle = style;
             return AddLabelled(key, label);
         }

@@ -1,8 +1,15 @@
-// Stand-in for the host's EvmTimeDomainGraph: an error-vs-time trace graph, drawn by DisplayBase.
+// Stand-in for the host's EVM time domain graph: an error trace against symbol, drawn as lines and points
+// across StartTime..StopTime.
 namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
-    public class EvmTimeDomainGraph : DisplayBase {
-        public EvmTimeDomainGraph() : base(1) {
+    public class EvmTimeDomainGraph : Xsa.Presentation.DrawEngineBase.GTCDrawEngineAdapter {
+        public EvmTimeDomainGraph() : base(2) {
+            Name = "EvmTimeDomainGraph";
         }
+
+        public double StartTime { get { return StartX; } set { StartX = value; } }
+        public double StopTime { get { return StopX; } set { StopX = value; } }
+
+        public void Refresh(Agilent.SA.WcdmaPresCommon.RefreshType type) { Invalidate(); }
     }
 }

@@ -19,5 +19,12 @@ namespace Agilent.SA.Application.Controls {
         Layout3A,
         Split,
         HorizontalSplitter,
+        TwoAcross,
+        TwoVertical,
+        TwoAcrossMonikerTop,
+        Land,
+        FillClientArea,
+        EqualSizeHorizontal,
+        Complex3x2,
     }
 }

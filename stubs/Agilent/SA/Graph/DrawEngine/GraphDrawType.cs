@@ -42,5 +42,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         Point,
         Trace,
         Connectpoints,
+        gdLines,
+        Mask,
+        POINT,
     }
 }

@@ -29,5 +29,16 @@ namespace Agilent.SA.Graph.DrawEngine {
         Data,
         Display,
         Markers,
+        RefreshAll,
+        Render,
+        RescaleAndRedraw,
+        AutoScale,
+        rtSelectiveTrace,
+        DrawData,
+        SpegramData,
+        Trace,
+        Overlay,
+        CoordinatesRelatedData,
+        GTCAttributes,
     }
 }
