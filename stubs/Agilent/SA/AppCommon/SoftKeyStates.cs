@@ -62,5 +62,6 @@ namespace Agilent.SA.AppCommon {
         Unlit,
         Readback,
         Countdown,
+        Up = KeyUp,
     }
 }
