@@ -13,7 +13,7 @@ namespace Agilent.SA.Measurements.GmskPfer {
             RememberPresets();
             ResultsGen = new PferResultsGen(DataDictionary);
             MarkerDataHandler = new PferMarkerDataHandler(DataDictionary, ResultsGen);
-            foreach (string name in new[] { "Center Frequency", "ReferenceLevel", "Radio Device", "BTSType", "TscAutoDetected",
+            foreach (string name in new[] { "Center Frequency", "ReferenceLevel", "Radio Device", "BTSType", "TscAutoDetected", "Limit Test",
                 "RMS Phase Error Limit for MS", "RMS Phase Error Limit for BTS", "Peak Phase Error Limit for MS", "Peak Phase Error Limit for BTS",
                 "Frequency Error Limit for MS", "Frequency Error Limit for BTS", "Frequency Error Limit for mBTS", "Frequency Error Limit for pBTS" })
                 ((IParameter)DataDictionary[name]).AfterValueChanged += (s, e) => Compute();
