@@ -158,6 +158,18 @@ namespace Agilent.SA.AppCommon {
         LikeButton,
         OneOfN,
         NoElements,
+        LabelAndReadback,
+        Active,
+        Small,
+        OEM_StartStop,
+        OEM_StrLableStartStop,
+        Item,
+        ItemMulti,
+        SoftKey,
+        State,
+        Single,
+        Double,
+        ActiveFunction,
         SingleLine,
     }
 }

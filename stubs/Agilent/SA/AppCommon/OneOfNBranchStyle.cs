@@ -71,5 +71,10 @@ namespace Agilent.SA.AppCommon {
         Descriptive,
         Bordered,
         Indirect,
+        StandardOnly,
+        OneOfNMenuText,
+        TwoLine,
+        StandardLatched,
+        Double,
     }
 }

@@ -8,14 +8,12 @@ namespace Agilent.SA.Graph {
     public class ConstellationGraph : Xsa.Presentation.DrawEngineBase.GTCDrawEngineAdapter {
         public ConstellationGraph() : base(2) {
             Name = "ConstellationGraph";
+            // The marker handlers take each of the 12 markers as a basic marker and write the readout the graph draws.
             ((DisplayBase)this).MarkerReadOut = MarkerReadOut;
             Markers.Clear();
             for (int i = 0; i < 12; i++)
-                ((DisplayBase)this).Markers.Add(new BasicMarker { Label = (i + 1).ToString(), Mode = MarkerMode.Off });
+                Markers.Add(new BasicMarker { Label = (i + 1).ToString(), Mode = MarkerMode.Off });
         }
-
-        /// <summary>The text under the graph.</summary>
-        public TextDisplay TextUnderGraph { get; } = new TextDisplay("", "") { Visible = false };
 
         /// <summary>How the trace points group into symbols.</summary>
         public class ConstellationData {
@@ -62,5 +60,8 @@ namespace Agilent.SA.Graph {
                 }
             }
         }
+
+        /// <summary>The text under the graph.</summary>
+        public TextDisplay TextUnderGraph { get; } = new TextDisplay("", "") { Visible = false };
     }
 }

@@ -2,6 +2,6 @@
 namespace Agilent.SA.Types {
     public enum LteLinkType {
         Uplink,
-        Down
+        Down,
     }
 }

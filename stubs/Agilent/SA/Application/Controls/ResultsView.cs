@@ -10,6 +10,8 @@ namespace Agilent.SA.Application.Controls {
         private class Layout {
             public LayoutType Type;
             public List<Control> Controls;
+            // False when a window was not made yet as the layout was added: it is added again.
+            public bool Complete;
         }
 
         protected DockingManager _dockingManager = new DockingManager();
@@ -122,11 +124,13 @@ namespace Agilent.SA.Application.Controls {
         }
 
         public bool FindLayout(string name) {
-            return name != null && _layouts.ContainsKey(name);
+            Layout layout;
+            return name != null && _layouts.TryGetValue(name, out layout) && layout.Complete;
         }
 
         public void AddLayout(string name, LayoutType type, List<Control> results) {
-            _layouts[name] = new Layout { Type = type, Controls = new List<Control>(results) };
+            List<Control> made = results.FindAll(c => c != null);
+            _layouts[name] = new Layout { Type = type, Controls = made, Complete = made.Count == results.Count };
         }
 
         /// <summary>Shows the controls of the named layout; activeWindow is 1-based.</summary>
@@ -171,7 +175,16 @@ namespace Agilent.SA.Application.Controls {
                     c.Bounds = new Rectangle(Point.Empty, client);
                 return;
             }
-            bool stacked = type == LayoutType.Horizontal2;
+            if (type == LayoutType.TwoAcross && _windows.Count == 3) {
+                // The first two side by side on the top row, the third across the bottom.
+                int top = client.Height * System.Math.Max(1, SizeOf(_windows[0], true)) / System.Math.Max(1, SizeOf(_windows[0], true) + SizeOf(_windows[2], true));
+                int left = client.Width * System.Math.Max(1, SizeOf(_windows[0], false)) / System.Math.Max(2, SizeOf(_windows[0], false) + SizeOf(_windows[1], false));
+                _windows[0].Bounds = new Rectangle(0, 0, left, top);
+                _windows[1].Bounds = new Rectangle(left, 0, client.Width - left, top);
+                _windows[2].Bounds = new Rectangle(0, top, client.Width, client.Height - top);
+                return;
+            }
+            bool stacked = type == LayoutType.Horizontal2 || type == LayoutType.TwoVertical;
             int total = 0;
             foreach (Control c in _windows)
                 total += System.Math.Max(1, SizeOf(c, stacked));

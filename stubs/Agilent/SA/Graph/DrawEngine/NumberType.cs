@@ -31,5 +31,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         SINGLE,
         Sci,
         E123,
+        notAuto,
+        Custom,
     }
 }

@@ -45,6 +45,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         Center,
         Connectlines,
         Off,
+        sdNone,
+        State,
         RAW,
         SYMBOLS,
     }

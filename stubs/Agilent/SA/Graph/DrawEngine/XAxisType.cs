@@ -37,5 +37,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         AutoXAxis,
         off,
         Range,
+        xPercent,
+        Scale,
     }
 }

@@ -35,5 +35,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         AutoYAxis,
         off,
         Range,
+        yLinear,
+        Scale,
     }
 }
