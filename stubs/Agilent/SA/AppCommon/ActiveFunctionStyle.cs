@@ -165,5 +165,11 @@ namespace Agilent.SA.AppCommon {
         TwoLines,
         SingleLine,
         SpinKnob,
+        ActiveAttributeManualRight,
+        ActiveFunctionWithState,
+        OnOffToggle,
+        SingleSelectButton,
+        ToggleFour,
+        ActiveAttribute,
     }
 }

@@ -171,5 +171,6 @@ namespace Agilent.SA.AppCommon {
         Double,
         ActiveFunction,
         SingleLine,
+        Disabled,
     }
 }

@@ -104,5 +104,7 @@ namespace Agilent.SA.AppCommon {
         AdjustAfterPress,
         NextAboveBelow,
         Push,
+        OptionsRotary,
+        Ripple,
     }
 }

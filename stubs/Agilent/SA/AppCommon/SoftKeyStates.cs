@@ -62,5 +62,8 @@ namespace Agilent.SA.AppCommon {
         Unlit,
         Readback,
         Countdown,
+        OFF,
+        PressedOffNotExecuting,
+        SelectedAction,
     }
 }

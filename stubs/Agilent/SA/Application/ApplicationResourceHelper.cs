@@ -12,6 +12,10 @@ namespace Agilent.SA.Application {
             public const string LimitMask = "LimitMask";
             public const string LimitTest = "LimitTest";
             public const string LowGain = "LowGain";
+            public const string FastAvg = "FastAvg";
+            public const string FastPeakDet = "FastPeakDet";
+            public const string Modulation = "Modulation";
+            public const string Switching = "Switching";
             public const string Man = "Man";
             public const string Mask = "Mask";
             public const string MeasTime = "MeasTime";

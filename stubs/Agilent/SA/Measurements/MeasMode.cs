@@ -275,5 +275,10 @@ namespace Agilent.SA.Measurements {
         LTETdd,
         LTEFdd,
         EVMBurst,
+        BasicOrfs,
+        EList,
+        EdgMod,
+        EssOBW,
+        Orfs,
     }
 }
