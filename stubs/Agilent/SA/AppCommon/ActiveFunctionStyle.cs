@@ -165,6 +165,7 @@ namespace Agilent.SA.AppCommon {
         TwoLines,
         SingleLine,
         SpinKnob,
+        ButtonType1,
         ActiveAttributeManualRight,
         ActiveFunctionWithState,
         OnOffToggle,

@@ -104,6 +104,7 @@ namespace Agilent.SA.AppCommon {
         AdjustAfterPress,
         NextAboveBelow,
         Push,
+        Type1,
         OptionsRotary,
         Ripple,
     }
