@@ -207,5 +207,11 @@ namespace Agilent.SA.AppCommon {
         Value,
         ValueAndUnit1,
         ValueKeyIntWithAuto,
+        ActiveAttributeManualRight,
+        ActiveFunctionWithState,
+        OnOffToggle,
+        SingleSelectButton,
+        ToggleFour,
+        ActiveAttribute,
     }
 }

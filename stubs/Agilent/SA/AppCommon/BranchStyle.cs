@@ -157,5 +157,6 @@ namespace Agilent.SA.AppCommon {
         Type2,
         Type3,
         Type4,
+        OnePlanarOff,
     }
 }

@@ -206,5 +206,6 @@ namespace Agilent.SA.AppCommon {
         Type1,
         ValueOnly,
         WithHardkey,
+        Disabled,
     }
 }

@@ -137,5 +137,7 @@ namespace Agilent.SA.AppCommon {
         VerticalTwoElement,
         VerticalTwoElementTwoLabel,
         YScaleType,
+        OptionsRotary,
+        Ripple,
     }
 }

@@ -63,5 +63,8 @@ namespace Agilent.SA.AppCommon {
         Readback,
         Countdown,
         Up = KeyUp,
+        OFF,
+        PressedOffNotExecuting,
+        SelectedAction,
     }
 }
