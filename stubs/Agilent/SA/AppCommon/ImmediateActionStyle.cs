@@ -155,5 +155,11 @@ namespace Agilent.SA.AppCommon {
         LabelAndReadback,
         Active,
         Small,
+        FullheightHalfLabels,
+        HighlightWhenOn,
+        Invisible,
+        LikeButton,
+        OneOfN,
+        NoElements,
     }
 }

@@ -64,13 +64,14 @@ namespace Agilent.SA.AppCommon {
         OB_LONG_VALUE,
         OB_NORMAL,
         OB_VALUE,
+        HalfHeight,
         ValueOnly,
         ValueOnBranch,
         Standard,
         Descriptive,
         Bordered,
-        HalfHeight,
         StandardOnly,
         OneOfNMenuText,
+        Indirect,
     }
 }

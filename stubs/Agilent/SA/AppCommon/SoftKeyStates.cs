@@ -56,7 +56,9 @@ namespace Agilent.SA.AppCommon {
         Down = KeyDown,
         Current = activeCurrent,
         Check = Checked,
-        Lit,
-        Unlit,
+        Lit = Enabled_Lit,
+        Unlit = Enabled_NotLit,
+        AlwaysEnabled = Enabled,
+        SoftKeyIndicators = 1073741824,
     }
 }
