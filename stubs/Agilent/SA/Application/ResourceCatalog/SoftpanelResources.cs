@@ -21,6 +21,7 @@ namespace Agilent.SA.Application.ResourceCatalog {
 
         public static string AbsAndRel { get { return ResourceManager.GetString("AbsAndRel", Culture); } }
         public static string Absolute { get { return ResourceManager.GetString("Absolute", Culture); } }
+        public static string Threshold { get { return ResourceManager.GetString("Threshold", Culture); } }
         public static string AbsOrRel { get { return ResourceManager.GetString("AbsOrRel", Culture); } }
         public static string AbsStart { get { return ResourceManager.GetString("AbsStart", Culture); } }
         public static string AbsStop { get { return ResourceManager.GetString("AbsStop", Culture); } }
