@@ -155,5 +155,11 @@ namespace Agilent.SA.AppCommon {
         SingleBorder,
         Border,
         FullheightHalfLabelsActiveFunctionTitleOverride,
+        KeyWindow,
+        WithCheckbox,
+        Mode1,
+        IncDecButton,
+        CommonA,
+        ActiveFunctionWithState,
     }
 }

@@ -161,5 +161,6 @@ namespace Agilent.SA.AppCommon {
         LikeButton,
         OneOfN,
         NoElements,
+        StandardButton,
     }
 }

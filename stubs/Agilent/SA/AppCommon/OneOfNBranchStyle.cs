@@ -73,5 +73,8 @@ namespace Agilent.SA.AppCommon {
         StandardOnly,
         OneOfNMenuText,
         Indirect,
+        List,
+        StandardOneOfNMenuStyle,
+        SoftPanel,
     }
 }

@@ -104,5 +104,14 @@ namespace Agilent.SA.AppCommon {
         Onoff,
         NoElements,
         TwoElementsAtoD,
+        TwoLabels,
+        Up,
+        TwoLine,
+        Round,
+        Radio,
+        OptionsSelection,
+        HalfHeight,
+        BinaryWithToggle,
+        BinaryNcButtons,
     }
 }

@@ -60,5 +60,7 @@ namespace Agilent.SA.AppCommon {
         Unlit = Enabled_NotLit,
         AlwaysEnabled = Enabled,
         SoftKeyIndicators = 1073741824,
+        NotSelect = Unselected,
+        SwitchOnButton = On,
     }
 }
