@@ -121,5 +121,8 @@ namespace Agilent.SA.AppCommon {
         HalfHeight,
         Hierarchical,
         Hollow,
+        mSXA,
+        Double,
+        SupplementalText,
     }
 }

@@ -11,5 +11,7 @@ namespace Agilent.SA.AppCommon {
         Normal,
         OneOfMany,
         ShortText,
+        Standard,
+        SingleLine,
     }
 }

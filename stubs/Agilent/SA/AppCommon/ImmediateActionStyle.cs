@@ -162,5 +162,15 @@ namespace Agilent.SA.AppCommon {
         OneOfN,
         NoElements,
         StandardButton,
+        OEM_StartStop,
+        OEM_StrLableStartStop,
+        Item,
+        ItemMulti,
+        SoftKey,
+        State,
+        Single,
+        Double,
+        ActiveFunction,
+        SingleLine,
     }
 }

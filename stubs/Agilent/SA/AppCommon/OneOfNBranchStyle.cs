@@ -76,5 +76,8 @@ namespace Agilent.SA.AppCommon {
         List,
         StandardOneOfNMenuStyle,
         SoftPanel,
+        TwoLine,
+        StandardLatched,
+        Double,
     }
 }

@@ -62,5 +62,7 @@ namespace Agilent.SA.AppCommon {
         SoftKeyIndicators = 1073741824,
         NotSelect = Unselected,
         SwitchOnButton = On,
+        Readback,
+        Countdown,
     }
 }

@@ -15,5 +15,10 @@ namespace Agilent.SA.Graph {
         Reference = Ordinary + 1,
         Fixed,
         Off_callout,
+        Discrete,
+        DeltaV3,
+        PolarMarker,
+        PolarDeltaMarker,
+        DeltaMarker,
     }
 }

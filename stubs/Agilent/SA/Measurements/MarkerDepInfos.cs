@@ -27,6 +27,8 @@ namespace Agilent.SA.Measurements {
         MODE_DELTA,
         MODE_RESULTVIEW,
         POWER,
+        AllOff,
+        REF_ONLY,
     }
     }
 }

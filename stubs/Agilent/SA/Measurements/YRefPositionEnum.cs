@@ -3,6 +3,6 @@ namespace Agilent.SA.Measurements {
     public enum YRefPositionEnum {
         Top,
         Center,
-        Bottom
+        Bottom,
     }
 }

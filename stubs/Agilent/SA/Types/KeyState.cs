@@ -22,5 +22,6 @@ namespace Agilent.SA.Types {
         Up,
         ShowAllGrey,
         On,
+        Invisible,
     }
 }

@@ -77,5 +77,10 @@ namespace Agilent.SA.Application.Controls {
                 pos += size;
             }
         }
+
+        // Takes a delegate (an Action) rather than an Action, so a lambda picks the MethodInvoker form.
+        public void SafeBeginInvoke(Delegate method) { ControlsHelper.SafeBeginInvoke(this, new MethodInvoker(() => method.DynamicInvoke())); }
+
+        protected virtual void InActivate() { }
     }
 }

@@ -36,5 +36,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Thin,
         PointLine,
         Off,
+        pdSymbols,
     }
 }
