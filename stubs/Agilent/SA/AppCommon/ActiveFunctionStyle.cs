@@ -213,5 +213,10 @@ namespace Agilent.SA.AppCommon {
         SingleSelectButton,
         ToggleFour,
         ActiveAttribute,
+        KeyWindow,
+        WithCheckbox,
+        Mode1,
+        IncDecButton,
+        CommonA,
     }
 }

@@ -207,5 +207,6 @@ namespace Agilent.SA.AppCommon {
         ValueOnly,
         WithHardkey,
         Disabled,
+        StandardButton,
     }
 }

@@ -98,5 +98,8 @@ namespace Agilent.SA.AppCommon {
         TwoLinesCentered,
         UnitsEntry,
         YellowBlack,
+        List,
+        StandardOneOfNMenuStyle,
+        SoftPanel,
     }
 }

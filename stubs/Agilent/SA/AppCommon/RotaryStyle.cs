@@ -139,5 +139,14 @@ namespace Agilent.SA.AppCommon {
         YScaleType,
         OptionsRotary,
         Ripple,
+        TwoLabels,
+        Up,
+        TwoLine,
+        Round,
+        Radio,
+        OptionsSelection,
+        HalfHeight,
+        BinaryWithToggle,
+        BinaryNcButtons,
     }
 }

@@ -66,5 +66,7 @@ namespace Agilent.SA.AppCommon {
         OFF,
         PressedOffNotExecuting,
         SelectedAction,
+        NotSelect = Unselected,
+        SwitchOnButton = On,
     }
 }

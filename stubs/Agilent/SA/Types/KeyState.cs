@@ -20,8 +20,8 @@ namespace Agilent.SA.Types {
         Hide,
         InputFocus,
         Up,
-        On,
         ShowAllGrey,
+        On,
         Invisible,
     }
 }

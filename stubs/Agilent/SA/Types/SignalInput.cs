@@ -20,8 +20,8 @@ namespace Agilent.SA.Types {
         SAType1,
         SignalPlay,
         Port3,
-        BbIq,
         QualifiedIQ,
         BasebandIQ,
+        BbIq
     }
 }
