@@ -140,5 +140,15 @@ namespace Agilent.SA.AppCommon {
         Direct,
         ActivateOnFocusReturnValue,
         Vertical,
+        Menu,
+        RightMenu,
+        DataEditDown,
+        DataEditUp,
+        ValueOnlyActiveFunction,
+        OnOffBinaryActiveFunction,
+        OffOnBinaryActiveFunction,
+        HybridRightMenu,
+        BinaryValueAutoDataParameter,
+        FullheightHalfLabelsActiveFunctionTitleOverride,
     }
 }

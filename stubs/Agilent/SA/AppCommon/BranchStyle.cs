@@ -115,5 +115,13 @@ namespace Agilent.SA.AppCommon {
         mSXA,
         Standard,
         Double,
+        NewTop,
+        New,
+        UndocumentedSelection7,
+        Forward,
+        BranchedMenuButton,
+        HalfHeight,
+        Hierarchical,
+        Hollow,
     }
 }

@@ -153,5 +153,14 @@ namespace Agilent.SA.AppCommon {
         Single,
         Double,
         ActiveFunction,
+        OneOfNRadioButton,
+        ImmediateActionWithOffOnLED,
+        Selection,
+        FullheightHalfLabels,
+        HighlightWhenOn,
+        Invisible,
+        LikeButton,
+        OneOfN,
+        NoElements,
     }
 }

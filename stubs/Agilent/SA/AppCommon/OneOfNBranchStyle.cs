@@ -67,5 +67,10 @@ namespace Agilent.SA.AppCommon {
         HalfHeight,
         Standard,
         Double,
+        ValueOnly,
+        ValueOnBranch,
+        Descriptive,
+        Bordered,
+        Indirect,
     }
 }

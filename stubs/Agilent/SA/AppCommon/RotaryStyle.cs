@@ -91,5 +91,15 @@ namespace Agilent.SA.AppCommon {
         TwoPosition,
         Vertical,
         Horizontal,
+        TopBottom,
+        BinaryValueEnumParam,
+        AutoSetSpecial,
+        AutoMan,
+        Fullheight,
+        Halfheight,
+        Indirect,
+        Onoff,
+        NoElements,
+        TwoElementsAtoD,
     }
 }

@@ -6,5 +6,6 @@ namespace Agilent.SA.Graph {
         Peak,
         VectorTraceDrawMode_DrawLinesandPoints,
         SpectrumTraceDrawMode_PointSpectrum,
+        WriteMode,
     }
 }

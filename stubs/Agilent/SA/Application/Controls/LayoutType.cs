@@ -19,5 +19,6 @@ namespace Agilent.SA.Application.Controls {
         Layout3A,
         Split,
         Land,
+        HorizontalSplitter,
     }
 }
