@@ -113,9 +113,9 @@ namespace Agilent.SA.AppCommon {
         OneOfMany,
         RbwType,
         mSXA,
+        NewTop,
         Standard,
         Double,
-        NewTop,
         New,
         UndocumentedSelection7,
         Forward,
@@ -123,5 +123,6 @@ namespace Agilent.SA.AppCommon {
         HalfHeight,
         Hierarchical,
         Hollow,
+        SupplementalText,
     }
 }

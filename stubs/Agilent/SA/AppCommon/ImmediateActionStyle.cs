@@ -162,5 +162,14 @@ namespace Agilent.SA.AppCommon {
         LikeButton,
         OneOfN,
         NoElements,
+        LabelAndReadback,
+        Active,
+        Small,
+        OEM_StartStop,
+        OEM_StrLableStartStop,
+        Item,
+        ItemMulti,
+        SoftKey,
+        SingleLine,
     }
 }

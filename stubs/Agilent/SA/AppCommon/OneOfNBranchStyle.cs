@@ -72,5 +72,9 @@ namespace Agilent.SA.AppCommon {
         Descriptive,
         Bordered,
         Indirect,
+        StandardOnly,
+        OneOfNMenuText,
+        TwoLine,
+        StandardLatched,
     }
 }

@@ -89,9 +89,9 @@ namespace Agilent.SA.AppCommon {
         OffOn,
         RND_Normal,
         TwoPosition,
+        TopBottom,
         Vertical,
         Horizontal,
-        TopBottom,
         BinaryValueEnumParam,
         AutoSetSpecial,
         AutoMan,
@@ -101,5 +101,9 @@ namespace Agilent.SA.AppCommon {
         Onoff,
         NoElements,
         TwoElementsAtoD,
+        AdjustAfterPress,
+        NextAboveBelow,
+        Push,
+        Type1,
     }
 }

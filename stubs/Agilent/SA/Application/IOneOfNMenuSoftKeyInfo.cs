@@ -18,5 +18,9 @@ namespace Agilent.SA.Application {
         void SetMultilineReadback(params string[] lines);
         /// <summary>Shows the readback of the bound parameter's value again.</summary>
         void RefreshReadback();
+        /// <summary>A choice labelled with the value's own name.</summary>
+        void Add(object value, int helpContext);
+        /// <summary>Puts the menu's name, title, style and labels into effect.</summary>
+        void ApplyProperties();
     }
 }

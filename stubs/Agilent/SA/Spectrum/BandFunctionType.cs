@@ -9,6 +9,8 @@ namespace Agilent.SA.Spectrum {
         BandPeakPower,
         High,
         Integrated,
+        Noise,
+        ACPower,
         Average,
         Peak,
         RMS,

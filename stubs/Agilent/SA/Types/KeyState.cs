@@ -21,5 +21,7 @@ namespace Agilent.SA.Types {
         InputFocus,
         Up,
         On,
+        ShowAllGrey,
+        Invisible,
     }
 }

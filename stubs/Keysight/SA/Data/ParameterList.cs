@@ -10,6 +10,9 @@ namespace Keysight.SA.Data {
 
         public new Array ToArray() { return ToArray(ItemType); }
 
+        /// <summary>The number of rows (as an array gives it).</summary>
+        public int Length { get { return Count; } }
+
         /// <summary>The rows as a result list of numbers.</summary>
         public static implicit operator Keysight.Ccl.Api.UI.ListValue(ParameterList list) {
             if (list == null) return null;

@@ -20,5 +20,11 @@ namespace Agilent.SA.Application.Controls {
         Split,
         Land,
         HorizontalSplitter,
+        TwoAcross,
+        TwoVertical,
+        TwoAcrossMonikerTop,
+        FillClientArea,
+        EqualSizeHorizontal,
+        Complex3x2,
     }
 }

@@ -30,7 +30,7 @@ namespace Agilent.SA.Application.Controls {
         private readonly List<ResultsView> _views = new List<ResultsView>();
         private readonly Panel _body = new Panel();
         private readonly Timer _drawTimer = new Timer();
-        private MeasurementBar _measurementBar;
+        protected MeasurementBar _measurementBar;
         private bool _active;
 
         /// <summary>The designer's container: no measurement, no view.</summary>
@@ -50,8 +50,9 @@ namespace Agilent.SA.Application.Controls {
             }
             _body.Dock = DockStyle.Fill;
             _body.Name = "ResultsArea";
-            _body.Resize += delegate { SetSize(); };
             Controls.Add(_body);
+            // Hooked once the body is in, so that no SetSize reaches a subclass before its constructor runs.
+            _body.Resize += delegate { SetSize(); };
             _drawTimer.Interval = 100;
             _drawTimer.Tick += delegate { if (_active) DrawResults(); };
         }
@@ -78,6 +79,16 @@ namespace Agilent.SA.Application.Controls {
         public void SetSoftPanelAutoControl(bool state) {
             SoftPanelAutoControl = state;
         }
+
+        /// <summary>Whether the soft panels follow an owner (a marker handler) on their own; kept by owner.</summary>
+        public static void SetSoftPanelAutoControl(object owner, bool state) {
+            if (owner != null) AutoControlOwners[owner] = state;
+        }
+
+        private static readonly Dictionary<object, bool> AutoControlOwners = new Dictionary<object, bool>();
+
+        /// <summary>The state of the Amplitude Correction key handed to the Input/Output panel.</summary>
+        public Agilent.SA.Types.KeyState AmplitudeCorrectionKeyState { get; set; } = Agilent.SA.Types.KeyState.Enabled;
 
         public IApplicationView ParentView {
             get { return _parentView; }

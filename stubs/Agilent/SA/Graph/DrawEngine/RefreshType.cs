@@ -30,5 +30,15 @@ namespace Agilent.SA.Graph.DrawEngine {
         Data,
         Display,
         Markers,
+        RefreshAll,
+        Render,
+        RescaleAndRedraw,
+        AutoScale,
+        rtSelectiveTrace,
+        DrawData,
+        Trace,
+        Overlay,
+        CoordinatesRelatedData,
+        GTCAttributes,
     }
 }

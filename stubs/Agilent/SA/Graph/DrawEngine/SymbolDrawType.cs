@@ -45,5 +45,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         Center,
         Connectlines,
         Off,
+        sdNone,
+        State,
+        RAW,
+        SYMBOLS,
     }
 }
