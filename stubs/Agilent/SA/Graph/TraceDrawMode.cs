@@ -4,8 +4,8 @@ namespace Agilent.SA.Graph {
         Normal,
         Average,
         Peak,
+        WriteMode,
         VectorTraceDrawMode_DrawLinesandPoints,
         SpectrumTraceDrawMode_PointSpectrum,
-        WriteMode,
     }
 }
