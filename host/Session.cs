@@ -34,6 +34,7 @@ namespace MeasHost {
 
                 // P2 spectrum power measurements
                 { "ToiViewContainer", () => new Agilent.SA.Measurements.Toi.ToiMeasurement() },
+                { "HarmonicsViewContainer", () => new Agilent.SA.Measurements.Harmonics.HarmonicsMeasurement() },
 
                 // P3 EMI and monitoring
                 { "RtsaMeasViewContainer", () => new Agilent.SA.Measurements.Rtsa.RtsaMeasurement() },
@@ -46,6 +47,7 @@ namespace MeasHost {
                 { "WcdmaWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
                 { "Cdma1xevWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
                 { "Cdma2kWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
+                { "ComplexSpectrumViewContainer", () => new Agilent.SA.Measurements.ComplexSpectrum.ComplexSpectrumMeas() },
 
                 // P5 cdma2000 and 1xEV-DO
 
@@ -59,6 +61,9 @@ namespace MeasHost {
                 { "VsaMeasViewContainer", () => new Agilent.SA.Measurements.VSA.VsaMeasurementBase() },
 
                 // P9 WLAN and WiMAX
+                { "WlanOfdmMeasViewContainer", () => new Agilent.SA.Measurements.WlanOfdm.WlanOfdmMeasurement() },
+                { "WlanDsssMeasViewContainer", () => new Agilent.SA.Measurements.WlanDsss.WlanDsssMeasurement() },
+                { "WimaxMeasViewContainer", () => new Agilent.SA.Measurements.Wimax.WimaxMeasurement() },
 
                 // P10 digital video
 
@@ -158,9 +163,14 @@ namespace MeasHost {
             }
         }
 
-        /// <summary>Presses the visible soft key whose label is <paramref name="label"/>.</summary>
+        /// <summary>Presses the visible soft key whose label is <paramref name="label"/>; "label#2" presses the second key of that label.</summary>
         public bool PressSoftKey(string label) {
-            ISoftKeyInfo key = Panel?.VisibleKeys.FirstOrDefault(k => string.Equals(k.Label, label, StringComparison.OrdinalIgnoreCase));
+            int nth = 1, mark = label.LastIndexOf('#');
+            if (mark > 0 && int.TryParse(label.Substring(mark + 1), out nth))
+                label = label.Substring(0, mark);
+            else
+                nth = 1;
+            ISoftKeyInfo key = Panel?.VisibleKeys.Where(k => string.Equals(k.Label, label, StringComparison.OrdinalIgnoreCase)).Skip(nth - 1).FirstOrDefault();
             if (key == null)
                 return false;
             key.Press();

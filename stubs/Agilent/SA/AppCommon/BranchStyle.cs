@@ -112,5 +112,14 @@ namespace Agilent.SA.AppCommon {
         FrequencyDependent,
         OneOfMany,
         RbwType,
+        NewTop,
+        Standard,
+        New,
+        UndocumentedSelection7,
+        Forward,
+        BranchedMenuButton,
+        HalfHeight,
+        Hierarchical,
+        Hollow,
     }
 }

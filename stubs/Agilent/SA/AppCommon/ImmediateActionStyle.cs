@@ -149,5 +149,14 @@ namespace Agilent.SA.AppCommon {
         Onoff,
         NoHighlight,
         Hierarchical,
+        OneOfNRadioButton,
+        ImmediateActionWithOffOnLED,
+        Selection,
+        FullheightHalfLabels,
+        HighlightWhenOn,
+        Invisible,
+        LikeButton,
+        OneOfN,
+        NoElements,
     }
 }

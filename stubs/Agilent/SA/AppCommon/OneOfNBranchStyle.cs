@@ -66,5 +66,11 @@ namespace Agilent.SA.AppCommon {
         OB_VALUE,
         HalfHeight,
         StandardLatched,
+        ValueOnly,
+        ValueOnBranch,
+        Standard,
+        Descriptive,
+        Bordered,
+        Indirect,
     }
 }

@@ -89,5 +89,17 @@ namespace Agilent.SA.AppCommon {
         OffOn,
         RND_Normal,
         TwoPosition,
+        TopBottom,
+        Vertical,
+        BinaryValueEnumParam,
+        AutoSetSpecial,
+        AutoMan,
+        Fullheight,
+        Halfheight,
+        Horizontal,
+        Indirect,
+        Onoff,
+        NoElements,
+        TwoElementsAtoD,
     }
 }

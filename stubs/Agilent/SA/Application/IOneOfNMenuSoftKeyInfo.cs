@@ -14,6 +14,7 @@ namespace Agilent.SA.Application {
         void Add(object value, string label, int helpContext);
         /// <summary>A choice labelled with the value's own name.</summary>
         void Add(object value, int helpContext);
+        void Add(object value, string label, string label2, int helpContext);
         /// <summary>Adds a key of its own to the menu: a sub-menu key, or a blank key.</summary>
         void Add(ISoftKeyInfo key);
         void SetMultilineReadback(params string[] lines);

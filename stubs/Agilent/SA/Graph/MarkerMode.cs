@@ -15,5 +15,7 @@ namespace Agilent.SA.Graph {
         DeltaV3,
         Span,
         Reference = Ordinary + 1,
+        Fixed,
+        Off_callout,
     }
 }

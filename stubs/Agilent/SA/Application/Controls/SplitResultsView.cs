@@ -50,8 +50,6 @@ namespace Agilent.SA.Application.Controls {
 
         protected override void Activate() { AssignResultControls(); }
 
-        protected virtual void InActivate() { }
-
         protected virtual void DoNextWindow() {
             NextWindow();
         }

@@ -29,5 +29,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         Total,
         TotalWithErasingBackground,
         Update,
+        All,
+        Data,
+        Display,
+        Markers,
     }
 }
