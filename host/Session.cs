@@ -31,6 +31,8 @@ namespace MeasHost {
 
                 // P1 channel power family
                 { "ChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.ChpMeasurement() },
+                { "Cdma2kChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.ChpMeasurement(MeasMode.Cdma2k) },
+                { "Cdma1xevChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.ChpMeasurement(MeasMode.Cdma1xEVDO) },
 
                 // P2 spectrum power measurements
                 { "ToiViewContainer", () => new Agilent.SA.Measurements.Toi.ToiMeasurement() },
