@@ -65,12 +65,16 @@ namespace Agilent.SA.AppCommon {
         OB_NORMAL,
         OB_VALUE,
         HalfHeight,
-        StandardLatched,
         ValueOnly,
         ValueOnBranch,
         Standard,
         Descriptive,
         Bordered,
         Indirect,
+        StandardOnly,
+        OneOfNMenuText,
+        TwoLine,
+        StandardLatched,
+        Double,
     }
 }

@@ -101,5 +101,8 @@ namespace Agilent.SA.AppCommon {
         Onoff,
         NoElements,
         TwoElementsAtoD,
+        AdjustAfterPress,
+        NextAboveBelow,
+        Push,
     }
 }

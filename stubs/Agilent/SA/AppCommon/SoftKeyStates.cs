@@ -58,5 +58,9 @@ namespace Agilent.SA.AppCommon {
         Check = Checked,
         AlwaysEnabled = Enabled,
         SoftKeyIndicators = 1073741824,
+        Lit,
+        Unlit,
+        Readback,
+        Countdown,
     }
 }

@@ -36,16 +36,16 @@ namespace Agilent.SA.Application {
             Add(value, label, null, null, helpContext);
         }
 
-        public void Add(object value, int helpContext) {
-            Add(value, value == null ? string.Empty : value.ToString(), null, null, helpContext);
-        }
-
         public void Add(object value, string label, string label2, int helpContext) {
             Add(value, label, label2, null, helpContext);
         }
 
         public void Add(ISoftKeyInfo key) {
             if (key != null) _items.Add(new MenuItem { Key = key });
+        }
+
+        // The menu's settings take effect as they are set: nothing is left to apply.
+        public void ApplyProperties() {
         }
 
         public void RefreshReadback() {
@@ -86,6 +86,10 @@ namespace Agilent.SA.Application {
             } else if (_items.Count > 0 && Param != null) {
                 OpenBranch(new SoftPanelActivationInfo(typeof(OneOfNMenuPanelInfo), this));
             }
+        }
+
+        public void Add(object value, int helpContext) {
+            Add(value, value == null ? string.Empty : value.ToString(), null, null, helpContext);
         }
     }
 }

@@ -11,11 +11,14 @@ namespace Agilent.SA.Graph {
         MKR_NORMAL = Normal,
         MKR_DELTA = Delta,
         Ref,
-        Discrete,
-        DeltaV3,
         Span,
         Reference = Ordinary + 1,
         Fixed,
         Off_callout,
+        Discrete,
+        DeltaV3,
+        PolarMarker,
+        PolarDeltaMarker,
+        DeltaMarker,
     }
 }

@@ -59,7 +59,7 @@ namespace Agilent.SA.Measurements {
         }
 
         /// <summary>Restore Meas Defaults: every setting of the measurement back to its preset.</summary>
-        public void Preset() {
+        public virtual void Preset() {
             MeasPreset(this, EventArgs.Empty);
         }
 

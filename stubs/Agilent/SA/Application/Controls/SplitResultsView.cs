@@ -45,8 +45,6 @@ namespace Agilent.SA.Application.Controls {
 
         public void SafeBeginInvoke(MethodInvoker method) { ControlsHelper.SafeBeginInvoke(this, method); }
 
-        // Takes a delegate (an Action) rather than an Action, so a lambda picks the MethodInvoker form.
-        public void SafeBeginInvoke(Delegate method) { ControlsHelper.SafeBeginInvoke(this, new MethodInvoker(() => method.DynamicInvoke())); }
 
         protected override void Activate() { AssignResultControls(); }
 
@@ -78,5 +76,10 @@ namespace Agilent.SA.Application.Controls {
                 pos += size;
             }
         }
+
+        // Takes a delegate (an Action) rather than an Action, so a lambda picks the MethodInvoker form.
+        public void SafeBeginInvoke(Delegate method) { ControlsHelper.SafeBeginInvoke(this, new MethodInvoker(() => method.DynamicInvoke())); }
+
+        protected virtual void InActivate() { }
     }
 }

@@ -38,5 +38,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Blob,
         LineOrigin,
         Off,
+        bdNone,
+        Original,
     }
 }

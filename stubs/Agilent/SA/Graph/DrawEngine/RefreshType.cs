@@ -3,10 +3,6 @@ namespace Agilent.SA.Graph.DrawEngine {
     public enum RefreshType {
         Background,
         ReCalc,
-        RefreshAll,
-        Render,
-        RescaleAndRedraw,
-        AutoScale,
         RefreshMarkers,
         ScreenOnly,
         TextDisplay,
@@ -33,5 +29,16 @@ namespace Agilent.SA.Graph.DrawEngine {
         Data,
         Display,
         Markers,
+        RefreshAll,
+        Render,
+        RescaleAndRedraw,
+        AutoScale,
+        rtSelectiveTrace,
+        DrawData,
+        SpegramData,
+        Trace,
+        Overlay,
+        CoordinatesRelatedData,
+        GTCAttributes,
     }
 }

@@ -34,5 +34,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         ShpFilledCircle,
         Discrete,
         Off,
+        sdDisk,
+        Bracket,
     }
 }
