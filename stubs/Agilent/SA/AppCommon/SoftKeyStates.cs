@@ -62,5 +62,11 @@ namespace Agilent.SA.AppCommon {
         Unlit,
         Readback,
         Countdown,
+        Up = KeyUp,
+        OFF,
+        PressedOffNotExecuting,
+        SelectedAction,
+        NotSelect = Unselected,
+        SwitchOnButton = On,
     }
 }
