@@ -55,6 +55,7 @@ namespace MeasHost {
                 { "ComplexSpectrumViewContainer", () => new Agilent.SA.Measurements.ComplexSpectrum.ComplexSpectrumMeas() },
 
                 // P5 cdma2000 and 1xEV-DO
+                { "Agilent.SA.Measurements.PvT1xev.PvTViewContainer", () => new Agilent.SA.Measurements.PvT1xev.PvTMeasurement() },
 
                 // P6 W-CDMA and TD-SCDMA
                 { "TdscdmaPvTViewContainer", () => new Agilent.SA.Measurements.TdPvT.TdscdmaPvTMeasurement() },

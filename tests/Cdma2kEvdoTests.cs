@@ -4,6 +4,7 @@ using Agilent.SA.Application;
 using Agilent.SA.Application.Controls;
 using Agilent.SA.Measurements.PvT1xev;
 using Keysight.SA.Data;
+using MeasHost;
 using Xunit;
 
 namespace MeasPresentation.Tests {
@@ -25,6 +26,20 @@ namespace MeasPresentation.Tests {
 
         private static object Value(PvTMeasurement meas, string name) {
             return meas.DataDictionary.SafeGet<IParameter>(name).Value;
+        }
+
+        [Fact]
+        public void PowerVsTimeOpensWithItsEnvelopeAndAveragesAsEntered() {
+            Session session = new Session("Agilent.SA.Measurements.PvT1xev.PvTViewContainer");
+            var container = (PvTViewContainer)session.Container;
+            Assert.NotNull(container.RfEnvelopeView);
+            Assert.NotNull(container.MeasurementBar);
+
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Average Hold Number"));
+            session.Enter("25");
+
+            Assert.Equal(25, session.Measurement.DataDictionary.SafeGet<IIntParameter>("Average Number").Value);
         }
 
         [Fact]

@@ -11,7 +11,6 @@ using Agilent.SA.AppCommon;
 using Agilent.SA.DataUI;
 using Agilent.SA.UI;
 using Agilent.SA.Types;
-using Agilent.SA.UI.SoftPanel;
 using Agilent.SA.UIControls;
 using Agilent.SA.Types.StateString;
 using Agilent.SA.Utils;

@@ -7,7 +7,6 @@ using System.Runtime.CompilerServices;
 using Keysight.SA.Data;
 using Agilent.SA.UI;
 using Agilent.SA.Types;
-using Agilent.SA.UI.SoftPanel;
 using Agilent.SA.UIControls;
 using Agilent.SA.Application;
 using Agilent.SA.AppCommon;

@@ -4,6 +4,7 @@ using Agilent.SA.Utils;
 using Agilent.SA.Graph;
 using Keysight.SA.Data;
 using Agilent.SA.InstInterfaces;
+using MarkerMode = Agilent.SA.Graph.MarkerMode;
 
 using System;
 using System.ComponentModel;

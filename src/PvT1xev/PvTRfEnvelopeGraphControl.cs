@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Agilent.SA.InstInterfaces;
+using MarkerMode = Agilent.SA.Graph.MarkerMode;
 using Agilent.SA.Application;
 using Agilent.SA.Application.Controls;
 using Agilent.SA.Graph;

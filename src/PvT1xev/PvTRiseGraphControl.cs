@@ -9,6 +9,7 @@ namespace Agilent.SA.Measurements.PvT1xev {
     using Agilent.SA.FrameworkPresentation;
     using Agilent.SA.Graph;
     using Agilent.SA.InstInterfaces;
+    using MarkerMode = Agilent.SA.Graph.MarkerMode;
     using Agilent.SA.Graph.DrawEngine;
     using Agilent.SA.Utils;
     using System.Drawing;

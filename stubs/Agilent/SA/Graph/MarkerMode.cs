@@ -20,5 +20,12 @@ namespace Agilent.SA.Graph {
         PolarMarker,
         PolarDeltaMarker,
         DeltaMarker,
+        // The spellings the 1xEV-DO power vs time graphs use: off and NONE hide a marker.
+        off = Off,
+        NONE = Off,
+        NonDelta = Normal,
+        NORMAL = Normal,
+        DELTA = Delta,
+        ActiveMarker = Normal,
     }
 }

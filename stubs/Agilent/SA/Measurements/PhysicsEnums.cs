@@ -1,4 +1,4 @@
-// Stand-in for the physics layer's enumerations as the measurement panels reach them (nested types): the LO modes, single or dual loop, narrow or wide.
+// Stand-in for the physics layer's enumerations as the measurement panels reach them (nested types): the LO modes, single or dual loop, narrow or wide, and the resolution bandwidth filter shapes.
 namespace Agilent.SA.Measurements {
     public static class PhysicsEnums {
         public enum LOMode {
@@ -6,6 +6,12 @@ namespace Agilent.SA.Measurements {
             SingleLoopWide,
             DualLoopNarrow,
             DualLoopWide
+        }
+
+        /// <summary>The resolution bandwidth filter shapes.</summary>
+        public enum RBWType {
+            Gaussian,
+            Flattop,
         }
     }
 }

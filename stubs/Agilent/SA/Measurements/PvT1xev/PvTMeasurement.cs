@@ -32,6 +32,8 @@ namespace Agilent.SA.Measurements.PvT1xev {
             Add("T[]", "PVT_IdleSlotIntervalArray", "PvT_StartTimeArray_BS", "PvT_StopTimeArray_BS", "PvT_TimeRefOffset");
             Add("R[]", "PvT_LowerRelStartArray_BS", "PvT_UpperRelStartArray_BS");
             Choice("Average Type PvT", AverageTypePvT.LogPwrAvg);
+            Choice("PVT_IFFilterType", PhysicsEnums.RBWType.Gaussian);
+            Choice("PVT_IFFilterShape", PhysicsEnums.RBWType.Gaussian);
             Choice("PvT_BurstSync", BurstSyncType.IdleSlot);
             Choices("PvT_PowerRefArray", PvTRegion.RegionA);
             Choice("PvT_RegionSelection", PvTRegion.PvT_Output);
