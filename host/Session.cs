@@ -61,6 +61,8 @@ namespace MeasHost {
 
                 // P6 W-CDMA and TD-SCDMA
                 { "TdscdmaPvTViewContainer", () => new Agilent.SA.Measurements.TdPvT.TdscdmaPvTMeasurement() },
+                { "QpskEvmViewContainer", () => new Agilent.SA.Measurements.QpskEvm.QpskEvmMeasurement() },
+                { "WcdmaQpskEvmViewContainer", () => new Agilent.SA.Measurements.QpskEvm.QpskEvmMeasurement() },
 
                 // P7 GSM, EDGE and power steps
                 { "Agilent.SA.Measurements.PvT.PvTViewContainer", () => new Agilent.SA.Measurements.PvT.PvTMeasurement() },

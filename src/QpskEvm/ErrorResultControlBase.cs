@@ -16,6 +16,7 @@ namespace Agilent.SA.Measurements.QpskEvm
 	using Agilent.SA.Measurements.PxiQpskEnums;
 	using Agilent.SA.Measurements.WcdmaController;
 	using Agilent.SA.Measurements.WcdmaEnums;
+	using YRefPosition = Agilent.SA.Measurements.WcdmaEnums.YRefPosition;
 	using Agilent.SA.Measurements.WcdmaModel;
 	using Agilent.SA.Measurements.WcdmaModel.Metadata;
 	using Agilent.SA.Presentation.Controls;

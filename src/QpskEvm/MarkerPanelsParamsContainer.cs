@@ -7,6 +7,7 @@ using Agilent.SA.Application.Controls;
 using Agilent.SA.Graph;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
+using MarkerMode = Agilent.SA.Graph.MarkerMode;
 using Agilent.SA.UIUtils;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
@@ -439,7 +440,7 @@ namespace Agilent.SA.Measurements.QpskEvm
         private void SelectMarkerNumChanged(object sender, EventArgs e)
         {
             // The graph reports a 1-based marker number, which is stored as it is.
-            m_SelectedMarker.Value = ((DisplayBase)sender).SelectedMarker;
+            m_SelectedMarker.Value = (int)((DisplayBase)sender).SelectedMarker;
             ParentDisplay.ActiveFunction.SelectedObject = m_MarkerChip[m_SelectedMarker.Value - 1];
         }
 
@@ -658,7 +659,7 @@ namespace Agilent.SA.Measurements.QpskEvm
             }
             // Keeps each graph's highlighted marker in step with the handler's selection, whether
             // or not this marker is the selected one.
-            targetDisplay.SelectedMarker = markerHandler.GetSelectedMarker();
+            targetDisplay.SelectedMarker = (uint)markerHandler.GetSelectedMarker();
         }
 
         /// <summary>

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Agilent.SA.Application;
+using Agilent.SA.AppCommon;
 using Agilent.SA.Application.Controls;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;

@@ -10,6 +10,9 @@ namespace Agilent.SA.AppCommon {
         private ActiveFunctionButton _currentActiveFunction;
         private readonly ArrayList _oneOfNButtonList = new ArrayList();
 
+        /// <summary>The hard keys whose panels a panel can close on.</summary>
+        public enum HardkeyCloseId { TraceDetector, Sweep, Restart, ActiveMarker, MarkerFunction, XScale }
+
         public SoftPanel() {
         }
 

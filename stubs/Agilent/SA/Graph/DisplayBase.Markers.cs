@@ -2,5 +2,12 @@
 namespace Agilent.SA.Graph {
     public partial class DisplayBase {
         public MarkerReadOut MarkerReadOut { get; set; } = new MarkerReadOut();
+
+        /// <summary>Raised when the user selects another marker on the graph (SelectedMarker).</summary>
+        public event System.EventHandler SelectMarkerNumChanged;
+
+        protected void OnSelectMarkerNumChanged() {
+            SelectMarkerNumChanged?.Invoke(this, System.EventArgs.Empty);
+        }
     }
 }

@@ -27,5 +27,9 @@ namespace Agilent.SA.Graph {
         NORMAL = Normal,
         DELTA = Delta,
         ActiveMarker = Normal,
+        // The QPSK EVM spellings: a polar (I/Q) marker, its delta, and the delta of a trace marker.
+        Phase = PolarMarker,
+        DeltaPhase = PolarDeltaMarker,
+        DeltaNormal = Delta,
     }
 }

@@ -136,6 +136,9 @@ namespace Agilent.SA.Application.Controls {
         /// <summary>The panel opened on mode preset; null leaves the panel as it is.</summary>
         public SoftPanelActivationInfo DefaultPanel { get; set; }
 
+        /// <summary>The container's list of result views, when it has one.</summary>
+        public ResultViewsMenuEntry ResultViewsMenu { get; set; }
+
 
         public ResultsView CurrentView {
             get { return _activeView; }

@@ -6,9 +6,11 @@ namespace Agilent.SA.Measurements.QpskEvm {
         Mag,
         Phase,
         EVM,
-        Constellation,
-        EyeI,
-        EyePhase,
+        // The names the marker panels give a marker's trace: the polar trace, and the phase error
+        // trace read in degrees.
+        Constellation = IQPolar,
+        EyeI = IQPolar,
+        EyePhase = Phase,
         Trace1 = IQPolar,
         Polar = IQPolar,
         MagError = Mag,

@@ -1,0 +1,8 @@
+// Stand-in for the host's W-CDMA y reference position: where an error graph's reference value sits.
+namespace Agilent.SA.Measurements.WcdmaEnums {
+    public enum YRefPosition {
+        Top,
+        Center,
+        Bottom,
+    }
+}

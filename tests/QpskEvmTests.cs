@@ -1,0 +1,22 @@
+using Agilent.SA.Measurements.QpskEvm;
+using Agilent.SA.InstInterfaces;
+using Keysight.SA.Data;
+using MeasHost;
+using Xunit;
+
+namespace MeasPresentation.Tests {
+    /// <summary>Part P6: the QPSK EVM screen, opened and driven the way the start (host/) does.</summary>
+    public class QpskEvmTests {
+        [Fact]
+        public void MeasIntervalEnteredInMeasSetupSetsTheChipsMeasured() {
+            Session session = new Session("QpskEvmViewContainer");
+            Assert.True(session.PressHardKey("Meas Setup"));
+            Assert.True(session.PressSoftKey("Meas Interval"));
+            Assert.True(session.Enter("512"));
+
+            IDataDictionary d = session.Measurement.DataDictionary;
+            Assert.Equal(512, d.SafeGet<IIntParameter>("MeasInterval").Value);
+            Assert.Equal(512, d.SafeGet<SAListParameter<double>>("QPSK EVM EVM Vector").Value.Length);
+        }
+    }
+}
