@@ -10,8 +10,10 @@ namespace Agilent.SA.AppCommon {
         private ActiveFunctionButton _currentActiveFunction;
         private readonly ArrayList _oneOfNButtonList = new ArrayList();
 
-        /// <summary>The hard keys whose panels a panel can close on.</summary>
-        public enum HardkeyCloseId { TraceDetector, Sweep, Restart, ActiveMarker, MarkerFunction, XScale }
+        /// <summary>The help topics of the hard keys' panels (a panel's help context).</summary>
+        public static class HardkeyCloseId {
+            public const int TraceDetector = 1, Sweep = 2, Restart = 3, ActiveMarker = 4, MarkerFunction = 5, XScale = 6;
+        }
 
         public SoftPanel() {
         }
