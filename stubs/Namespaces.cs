@@ -1483,3 +1483,7 @@ namespace Xsa.PresentationCommon.ViewHelper { internal static class NamespaceMar
 namespace Xsa.Threading { internal static class NamespaceMarker { } }
 namespace Xsa.Types { internal static class NamespaceMarker { } }
 namespace Xsa.Utilities { internal static class NamespaceMarker { } }
+namespace Xsa.Framework { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Graph.Engine { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Graph.GraphProfileDataObject { internal static class NamespaceMarker { } }
+namespace Xsa.Framework.FSkinPresentation { internal static class NamespaceMarker { } }

@@ -165,5 +165,7 @@ namespace Agilent.SA.AppCommon {
         TwoLines,
         SingleLine,
         SpinKnob,
+        DivBox,
+        SolidDivBox,
     }
 }

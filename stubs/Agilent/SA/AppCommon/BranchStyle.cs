@@ -124,5 +124,6 @@ namespace Agilent.SA.AppCommon {
         mSXA,
         Double,
         SupplementalText,
+        BranchWithoutPages,
     }
 }

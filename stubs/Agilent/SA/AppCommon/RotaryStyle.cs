@@ -104,5 +104,6 @@ namespace Agilent.SA.AppCommon {
         AdjustAfterPress,
         NextAboveBelow,
         Push,
+        SolidDivBox,
     }
 }

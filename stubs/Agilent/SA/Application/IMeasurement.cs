@@ -15,5 +15,11 @@ namespace Agilent.SA.Application {
         Keysight.SA.Data.IBooleanParameter ContinuousMode { get; }
         /// <summary>Restore Meas Defaults: puts every setting back to its preset value.</summary>
         void Preset();
+        /// <summary>Averaging on or off, its counter and its number (the measurement bar's Buffer cell).</summary>
+        Keysight.SA.Data.IBooleanParameter AverageState { get; }
+        Keysight.SA.Data.IIntParameter AverageCounter { get; }
+        Keysight.SA.Data.IIntParameter AverageNumber { get; }
+        /// <summary>True once the average counter has reached the average number.</summary>
+        bool IsCounterSurpassed { get; }
     }
 }

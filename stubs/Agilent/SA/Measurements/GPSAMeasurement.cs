@@ -45,6 +45,12 @@ namespace Agilent.SA.Measurements {
         public bool SNSAttachedState { get { return Engine.SNSConnectedState; } }
 
         /// <summary>Raised when the average count reaches the average number.</summary>
+        public IBooleanParameter AverageState { get { return DataDictionary["Average State"] as IBooleanParameter; } }
+        public IIntParameter AverageCounter { get { return DataDictionary["Average Counter"] as IIntParameter; } }
+        public IIntParameter AverageNumber { get { return DataDictionary["Average Number"] as IIntParameter; } }
+        public bool IsCounterSurpassed {
+            get { return AverageCounter != null && AverageNumber != null && AverageCounter.Value >= AverageNumber.Value; }
+        }
         public event EventHandler CounterSurpassed;
 
         private IApplication _application;

@@ -32,6 +32,12 @@ namespace Agilent.SA.Measurements {
         /// <summary>The name of the application (mode) the measurement belongs to.</summary>
         public virtual string ApplicationName { get { return "SA"; } }
 
+        public IBooleanParameter AverageState { get { return DataDictionary["Average State"] as IBooleanParameter; } }
+        public IIntParameter AverageCounter { get { return DataDictionary["Average Counter"] as IIntParameter; } }
+        public IIntParameter AverageNumber { get { return DataDictionary["Average Number"] as IIntParameter; } }
+        public bool IsCounterSurpassed {
+            get { return AverageCounter != null && AverageNumber != null && AverageCounter.Value >= AverageNumber.Value; }
+        }
         public event EventHandler CounterSurpassed;
 
         private IApplication _application;

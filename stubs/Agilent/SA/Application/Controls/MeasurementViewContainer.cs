@@ -107,6 +107,15 @@ namespace Agilent.SA.Application.Controls {
             get { return _eventConnectionManager; }
         }
 
+        /// <summary>Shows or hides the measurement bar.</summary>
+        public virtual bool MeasBarVisible {
+            get { return _measurementBar != null && _measurementBar.Visible; }
+            set { if (_measurementBar != null) _measurementBar.Visible = value; }
+        }
+        /// <summary>Screen and trace annotation on or off (kept for the views that read them).</summary>
+        public virtual bool ScreenAnnotationVisible { get; set; } = true;
+        public virtual bool TraceAnnotationVisible { get; set; } = true;
+
         /// <summary>The bar shown at the top; setting it replaces the one shown.</summary>
         public MeasurementBar MeasurementBar {
             get { return _measurementBar; }
