@@ -217,6 +217,10 @@ namespace Agilent.SA.Application.Controls {
         protected virtual void InActivate() {
         }
 
+        /// <summary>Takes the drawing resources the view's graphs need before they are shown (none are held here).</summary>
+        public virtual void PrepareResources() {
+        }
+
         protected override void OnVisibleChanged(EventArgs e) {
             base.OnVisibleChanged(e);
             if (Visible)

@@ -45,7 +45,6 @@ namespace Agilent.SA.Application.Controls {
 
         public void SafeBeginInvoke(MethodInvoker method) { ControlsHelper.SafeBeginInvoke(this, method); }
 
-        public void SafeBeginInvoke(Action method) { ControlsHelper.SafeBeginInvoke(this, new MethodInvoker(method)); }
 
         protected override void Activate() { AssignResultControls(); }
 
