@@ -478,7 +478,9 @@ namespace Agilent.SA.Graph.DrawEngine.SpecExp { internal static class NamespaceM
 namespace Agilent.SA.Graph.DrawEngine.Traces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngine.UserProperties { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Drawing { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Graph.Engine { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.GTC { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Graph.GraphProfileDataObject { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.ISDBT.DdcUtilities { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.ISDBTUtilities { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Layers { internal static class NamespaceMarker { } }
@@ -1452,6 +1454,8 @@ namespace Xsa.Base.Util { internal static class NamespaceMarker { } }
 namespace Xsa.Common { internal static class NamespaceMarker { } }
 namespace Xsa.Common.ObjectModel { internal static class NamespaceMarker { } }
 namespace Xsa.Data { internal static class NamespaceMarker { } }
+namespace Xsa.Framework { internal static class NamespaceMarker { } }
+namespace Xsa.Framework.FSkinPresentation { internal static class NamespaceMarker { } }
 namespace Xsa.Functional.Utility { internal static class NamespaceMarker { } }
 namespace Xsa.Graph.GTC { internal static class NamespaceMarker { } }
 namespace Xsa.InstConfiguration { internal static class NamespaceMarker { } }
@@ -1483,7 +1487,3 @@ namespace Xsa.PresentationCommon.ViewHelper { internal static class NamespaceMar
 namespace Xsa.Threading { internal static class NamespaceMarker { } }
 namespace Xsa.Types { internal static class NamespaceMarker { } }
 namespace Xsa.Utilities { internal static class NamespaceMarker { } }
-namespace Xsa.Framework { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Graph.Engine { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Graph.GraphProfileDataObject { internal static class NamespaceMarker { } }
-namespace Xsa.Framework.FSkinPresentation { internal static class NamespaceMarker { } }
