@@ -218,5 +218,7 @@ namespace Agilent.SA.AppCommon {
         Mode1,
         IncDecButton,
         CommonA,
+        DivBox,
+        SolidDivBox,
     }
 }

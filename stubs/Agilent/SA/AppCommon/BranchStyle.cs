@@ -158,5 +158,6 @@ namespace Agilent.SA.AppCommon {
         Type3,
         Type4,
         OnePlanarOff,
+        BranchWithoutPages,
     }
 }
