@@ -62,6 +62,14 @@ namespace Agilent.SA.AppCommon {
             UpdateText();
         }
 
+        /// <summary>Ends the entry with a unit terminator (G, M, k, ...): the unit is added to what was typed.</summary>
+        public void TerminateInput(string terminator) {
+            if (_input.Length > 0) _input.Append(" " + terminator);
+        }
+
+        /// <summary>True while a parameter is the active function.</summary>
+        public bool ParameterVisible { get { return _selectedObject != null; } }
+
         public void UpdateText() {
             Text = ParameterText.Format(_selectedObject);
         }

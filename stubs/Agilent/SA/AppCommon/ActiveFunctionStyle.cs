@@ -218,5 +218,6 @@ namespace Agilent.SA.AppCommon {
         Mode1,
         IncDecButton,
         CommonA,
+        Idle,
     }
 }

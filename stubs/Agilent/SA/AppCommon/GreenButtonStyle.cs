@@ -13,5 +13,6 @@ namespace Agilent.SA.AppCommon {
         ShortText,
         Standard,
         SingleLine,
+        Available,
     }
 }

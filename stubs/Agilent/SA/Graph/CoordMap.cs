@@ -29,6 +29,9 @@ namespace Agilent.SA.Graph {
         /// <summary>Share of the plot height kept clear above the top value, in percent.</summary>
         public double TopClipPercent { get; set; }
 
+        /// <summary>Whether traces are clipped at the plot's top and bottom; kept as set.</summary>
+        public bool VertClip { get; set; }
+
         public float XTransformFloat(double x) {
             return XTransform(x);
         }

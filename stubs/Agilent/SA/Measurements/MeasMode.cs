@@ -280,5 +280,15 @@ namespace Agilent.SA.Measurements {
         EdgMod,
         EssOBW,
         Orfs,
+        BasicCcdf,
+        W3g,
+        Tdsscdma,
+        CdmaEgt,
+        FourG,
+        FourGFdd,
+        Dvbt,
+        Dtmb,
+        Isdbt,
+        SE,
     }
 }

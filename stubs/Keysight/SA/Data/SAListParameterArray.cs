@@ -17,6 +17,9 @@ namespace Keysight.SA.Data {
         public int Length { get { return _items.Length; } }
         public SAListParameter<T> this[int index] { get { return _items[index]; } }
 
+        /// <summary>The index of the given list parameter in the row, or -1.</summary>
+        public int FindIndex(object item) { return System.Array.IndexOf(_items, item); }
+
         public IEnumerator<SAListParameter<T>> GetEnumerator() { return ((IEnumerable<SAListParameter<T>>)_items).GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return _items.GetEnumerator(); }
     }

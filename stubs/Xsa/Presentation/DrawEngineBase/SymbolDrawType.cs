@@ -7,5 +7,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         Full,
         State,
         CONST,
+        syLine,
     }
 }

@@ -26,5 +26,6 @@ namespace Agilent.SA.Application.Controls {
         FillClientArea,
         EqualSizeHorizontal,
         Complex3x2,
+        HorizontalSplit,
     }
 }

@@ -940,5 +940,13 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string TableIndex { get { return ResourceManager.GetString("TableIndex", Culture); } }
         public static string Tracking { get { return ResourceManager.GetString("Tracking", Culture); } }
         public static string TrackingTitle { get { return ResourceManager.GetString("TrackingTitle", Culture); } }
+        public static string SlotView { get { return ResourceManager.GetString("SlotView", Culture); } }
+        public static string Gpt { get { return ResourceManager.GetString("Gpt", Culture); } }
+        public static string Mpt { get { return ResourceManager.GetString("Mpt", Culture); } }
+        public static string Kpt { get { return ResourceManager.GetString("Kpt", Culture); } }
+        public static string Reference { get { return ResourceManager.GetString("Reference", Culture); } }
+        public static string StoreRefTrace { get { return ResourceManager.GetString("StoreRefTrace", Culture); } }
+        public static string RefTrace { get { return ResourceManager.GetString("RefTrace", Culture); } }
+        public static string GaussianLine { get { return ResourceManager.GetString("GaussianLine", Culture); } }
     }
 }

@@ -40,5 +40,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Off,
         bdNone,
         Original,
+        syBarLine,
     }
 }

@@ -25,5 +25,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         none,
         LeftBottom,
         btNone,
+        syBorderNone,
     }
 }

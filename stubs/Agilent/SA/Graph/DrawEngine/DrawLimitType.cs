@@ -36,5 +36,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Smart,
         Off,
         dlLower,
+        syLimitNone,
     }
 }

@@ -45,5 +45,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         gdLines,
         Mask,
         POINT,
+        syGraphLine,
     }
 }

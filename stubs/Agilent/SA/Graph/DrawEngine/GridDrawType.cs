@@ -38,5 +38,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         solid,
         Grid50,
         gdNum,
+        syGridLine,
     }
 }

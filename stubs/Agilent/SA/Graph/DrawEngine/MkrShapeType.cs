@@ -37,5 +37,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Dot,
         ShapeType2,
         mkDiamondType,
+        syMkrShapeCross,
     }
 }

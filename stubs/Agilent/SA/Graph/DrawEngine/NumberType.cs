@@ -33,5 +33,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         E123,
         notAuto,
         Custom,
+        syTypeDouble,
     }
 }

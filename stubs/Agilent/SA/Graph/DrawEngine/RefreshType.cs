@@ -40,5 +40,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Overlay,
         CoordinatesRelatedData,
         GTCAttributes,
+        Components,
+        Special,
     }
 }

@@ -36,5 +36,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Off,
         sdDisk,
         Bracket,
+        syShapeLine,
     }
 }

@@ -39,5 +39,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         ShpFilledCircle,
         Connected,
         st0,
+        syStateNone,
     }
 }

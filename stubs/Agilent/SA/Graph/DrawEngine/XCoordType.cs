@@ -21,5 +21,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         linear,
         BLeft,
         xLinear,
+        syXCoordLinear,
     }
 }

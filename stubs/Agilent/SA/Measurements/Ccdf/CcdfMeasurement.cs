@@ -1,0 +1,117 @@
+// Stand-in for the host's CCDF measurement: the swept front end's settings, the CCDF settings
+// (information bandwidth, counts, x scale, trace visibility) and results computed from them: a
+// Gaussian noise-like signal of -10 dBm average power, clipped where the analyzer overloads (5 dB
+// above the reference level); its CCDF in percent over 0 to 50 dB above the average, measured only
+// down to the probability one sample in the target counts gives; the Gaussian reference curve; the
+// powers at 10 % ... 0.0001 % and the peak.
+using System;
+using Agilent.SA.InstInterfaces;
+using Keysight.SA.Data;
+
+namespace Agilent.SA.Measurements.Ccdf {
+    public class CcdfMeasurement : SweptMeasurementBase {
+        public const int MarkerCount = 12;
+        public const int Points = 5001;
+        /// <summary>Average power of the stand-in's signal at the input, in dBm.</summary>
+        public const double SignalPower = -10;
+
+        private readonly object _syncRoot = new object();
+        private readonly SAListParameterArray<double> _traces = new SAListParameterArray<double>("ResultTraceArray", 3);
+
+        public CcdfMeasurement() : this(MeasMode.BasicCcdf) {
+        }
+
+        public CcdfMeasurement(MeasMode mode) : base("Ccdf") {
+            MeasurementMode = mode;
+            IDataDictionary d = DataDictionary;
+            GpsaParameters.Freq(d, NameStrings.InformationBw, 5e6, 10e3, 10e6);
+            GpsaParameters.Rel(d, NameStrings.XScalePerDiv, 2, 0.1, 20);
+            GpsaParameters.Bool(d, "DirtyMarker", false);
+            GpsaParameters.Bool(d, NameStrings.RefTraceVisible, false);
+            GpsaParameters.Bool(d, NameStrings.GaussTraceVisible, false);
+            GpsaParameters.Int(d, NameStrings.TargetCounts, 10000000, 1000, 2000000000);
+            GpsaParameters.Int(d, NameStrings.CurrentCounts, 0, 0, 2000000000);
+            GpsaParameters.Time(d, NameStrings.MeasInterval, 1e-3, 1e-6, 10);
+            GpsaParameters.Int(d, NameStrings.MeasCycles, 1, 1, 1000);
+            d["ResultTraceArray"] = _traces;
+            GpsaParameters.Amp(d, NameStrings.AveragePowDbm, double.NaN, -1000, 1000);
+            foreach (string n in new[] { NameStrings.AveragePowPercent, NameStrings.TenPerValue, NameStrings.OnePerValue,
+                NameStrings.OneTenthPerValue, NameStrings.OneHundredthPerValue, NameStrings.OneThousandthPerValue,
+                NameStrings.TenThousandthPerValue, NameStrings.PeakRelValue, NameStrings.PeakAbsValue })
+                GpsaParameters.Double(d, n, double.NaN, -1000, 1000);
+            // Markers on the CCDF traces: x in dB above the average power, y the probability in percent.
+            d["MarkerState"] = new BooleanParameterArray("MarkerState", MarkerCount, false);
+            d["MarkerXValue"] = new DoubleParameterArray("MarkerXValue", MarkerCount, 0, 0, 50);
+            d["MarkerXPosition"] = new DoubleParameterArray("MarkerXPosition", MarkerCount, 0, 0, Points);
+            d["MarkerYValue"] = new AmplitudeParameterArray("MarkerYValue", MarkerCount, 0, -1000, 1000);
+            d["MarkerTypeEnum"] = new EnumParameterArray("MarkerTypeEnum", MarkerCount, typeof(MarkerDepInfos.MarkerType), MarkerDepInfos.MarkerType.Off);
+            d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", MarkerCount, typeof(MarkerTrace), MarkerTrace.Measured);
+            GpsaParameters.Int(d, "SelectedMarker", 1, 1, MarkerCount);
+            MarkerDataHandler = new MarkerDataHandlerBase(MarkerCount, d);
+            RememberPresets();
+            Follow((s, e) => Compute(), NameStrings.TargetCounts, "ReferenceLevel");
+            Compute();
+        }
+
+        public MeasMode MeasurementMode { get; private set; }
+        public object SyncRoot { get { return _syncRoot; } }
+        /// <summary>Set when new results are there to draw; the view clears it.</summary>
+        public bool ResultsUpdated { get; set; }
+        public MarkerDataHandlerBase MarkerDataHandler { get; private set; }
+
+        /// <summary>The Gaussian CCDF in percent at x dB above the average power.</summary>
+        public static double Gaussian(double x) {
+            return 100 * Math.Exp(-Math.Pow(10, x / 10));
+        }
+
+        /// <summary>The measured CCDF in percent at x dB: the Gaussian curve, nothing above the
+        /// clip level, and nothing below the probability of one sample in counts.</summary>
+        public static double Measured(double x, double headroom, double counts) {
+            double p = x > headroom ? 0 : Gaussian(x);
+            return p < 100 / counts ? 0 : p;
+        }
+
+        /// <summary>The level in dB above the average where the measured CCDF falls to percent, or NaN where not measured.</summary>
+        public static double LevelAt(double percent, double headroom, double counts) {
+            if (percent < 100 / counts) return double.NaN;
+            return Math.Min(headroom, 10 * Math.Log10(-Math.Log(percent / 100)));
+        }
+
+        /// <summary>Copies the measured trace to the reference trace.</summary>
+        public void StoreRefTrace() {
+            _traces[2].Value = _traces[0].Value.ToArray();
+        }
+
+        public void Compute() {
+            double counts = ((IIntParameter)DataDictionary[NameStrings.TargetCounts]).Value;
+            double headroom = ((IAmplitudeParameter)DataDictionary["ReferenceLevel"]).Value + 5 - SignalPower;
+            double[] measured = new double[Points], gauss = new double[Points];
+            for (int i = 0; i < Points; i++) {
+                double x = 50.0 * i / Points;
+                measured[i] = Measured(x, headroom, counts);
+                gauss[i] = Gaussian(x);
+            }
+            double peak = LevelAt(100 / counts, headroom, counts);
+            lock (_syncRoot) {
+                _traces[0].Value = measured;
+                _traces[1].Value = gauss;
+                ((IIntParameter)DataDictionary[NameStrings.CurrentCounts]).Value = (int)counts;
+                ((IAmplitudeParameter)DataDictionary[NameStrings.AveragePowDbm]).Value = headroom < 0 ? SignalPower + headroom : SignalPower;
+                Set(NameStrings.AveragePowPercent, headroom < 0 ? 0 : Gaussian(0));
+                Set(NameStrings.TenPerValue, LevelAt(10, headroom, counts));
+                Set(NameStrings.OnePerValue, LevelAt(1, headroom, counts));
+                Set(NameStrings.OneTenthPerValue, LevelAt(0.1, headroom, counts));
+                Set(NameStrings.OneHundredthPerValue, LevelAt(0.01, headroom, counts));
+                Set(NameStrings.OneThousandthPerValue, LevelAt(0.001, headroom, counts));
+                Set(NameStrings.TenThousandthPerValue, LevelAt(0.0001, headroom, counts));
+                Set(NameStrings.PeakRelValue, peak);
+                Set(NameStrings.PeakAbsValue, SignalPower + peak);
+                ResultsUpdated = true;
+            }
+        }
+
+        private void Set(string name, double value) {
+            ((IDoubleParameter)DataDictionary[name]).Value = value;
+        }
+    }
+}
