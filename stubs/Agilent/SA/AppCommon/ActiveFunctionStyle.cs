@@ -219,5 +219,7 @@ namespace Agilent.SA.AppCommon {
         IncDecButton,
         CommonA,
         Idle,
+        DivBox,
+        SolidDivBox,
     }
 }
