@@ -218,6 +218,7 @@ namespace Agilent.SA.AppCommon {
         Mode1,
         IncDecButton,
         CommonA,
+        Idle,
         DivBox,
         SolidDivBox,
     }

@@ -148,6 +148,7 @@ namespace Agilent.SA.AppCommon {
         HalfHeight,
         BinaryWithToggle,
         BinaryNcButtons,
+        SingleState,
         SolidDivBox,
     }
 }
