@@ -61,7 +61,7 @@ namespace Agilent.SA.Measurements
         /// ids[0] is the detector key's help id; the remaining ids go to the detector panel. Arrays
         /// of five or fewer entries are ignored.
         /// </summary>
-        public void BindHelpContext(int[] ids)
+        public void BindHelpContext(params int[] ids)
         {
             // from the second on, these are the ids for the panel
             if (ids != null && ids.Length > 5)

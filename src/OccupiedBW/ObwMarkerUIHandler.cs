@@ -12,6 +12,7 @@ using Agilent.SA.Measurements.ChannelPower;
 using Agilent.SA.Spectrum;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
+using MarkerMode = Agilent.SA.Graph.MarkerMode;
 
 namespace Agilent.SA.Measurements.OccupiedBW
 {

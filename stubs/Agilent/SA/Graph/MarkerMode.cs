@@ -27,5 +27,8 @@ namespace Agilent.SA.Graph {
         NORMAL = Normal,
         DELTA = Delta,
         ActiveMarker = Normal,
+        // The OBW marker handler: OFF hides a marker, TraceData puts it on the trace.
+        OFF = Off,
+        TraceData = Normal,
     }
 }

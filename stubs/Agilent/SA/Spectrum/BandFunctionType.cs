@@ -5,6 +5,7 @@ namespace Agilent.SA.Spectrum {
         Off = None,
         BandOff = None,
         BandPower,
+        BandPowerFunction = BandPower,
         BandDensity,
         BandPeakPower,
         High,

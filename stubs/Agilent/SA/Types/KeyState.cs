@@ -23,5 +23,7 @@ namespace Agilent.SA.Types {
         ShowAllGrey,
         On,
         Invisible,
+        Active,
+        Inactive,
     }
 }

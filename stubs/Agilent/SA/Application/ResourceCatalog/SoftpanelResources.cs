@@ -769,6 +769,7 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string Norm { get { return ResourceManager.GetString("Norm", Culture); } }
         public static string OBWPower { get { return ResourceManager.GetString("OBWPower", Culture); } }
         public static string ObwBoundaries { get { return ResourceManager.GetString("ObwBoundaries", Culture); } }
+        public static string Boundaries { get { return ResourceManager.GetString("Boundaries", Culture); } }
         public static string ObwResults { get { return ResourceManager.GetString("ObwResults", Culture); } }
         public static string PercentOfObwPower { get { return ResourceManager.GetString("PercentOfObwPower", Culture); } }
         public static string PowerRef { get { return ResourceManager.GetString("PowerRef", Culture); } }

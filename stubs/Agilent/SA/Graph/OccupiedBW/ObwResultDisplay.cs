@@ -10,12 +10,30 @@ namespace Agilent.SA.Graph.OccupiedBW {
 
         public double OccupiedBW { get { return _occupiedBW; } set { _occupiedBW = value; Invalidate(); } }
         public double TotalPower { get { return _totalPower; } set { _totalPower = value; Invalidate(); } }
+        public string OccupiedBWText { get; set; }
+        public string TotalPowerText { get; set; }
+        public string TransmitFreqErrorText { get; set; }
+        public string XdBBandWidthText { get; set; }
+        public string OBWPctPwrText { get; set; }
+        public string XdBText { get; set; }
+        public string PowerRefText { get; set; }
+        public bool MaxHoldOn { get; set; }
+        public bool AverageStateOn { get; set; }
+        public bool FlagBluetoothMode { get; set; }
         public SimpleTextDisplay DirtyMarker { get; } = new SimpleTextDisplay("*") { Visible = false };
 
         protected override void OnPaint(PaintEventArgs e) {
             base.OnPaint(e);
             if (!AnnotationOn) return;
             Font font = PenBrushFontFactory.GetFont("Arial", 14, FontStyle.Bold);
+            if (OccupiedBWText != null) {
+                e.Graphics.DrawString("Occupied Bandwidth  " + OccupiedBWText, font, WhiteBrush, 10, 10);
+                e.Graphics.DrawString("Total Power  " + TotalPowerText, font, WhiteBrush, 10, 40);
+                e.Graphics.DrawString("Transmit Freq Error  " + TransmitFreqErrorText, font, WhiteBrush, 10, 70);
+                e.Graphics.DrawString("x dB Bandwidth  " + XdBBandWidthText + "  (" + XdBText + ")", font, WhiteBrush, 10, 100);
+                e.Graphics.DrawString(PowerRefText + "  " + OBWPctPwrText, font, WhiteBrush, 10, 130);
+                return;
+            }
             e.Graphics.DrawString("Occupied Bandwidth  " + (_occupiedBW / 1e6).ToString("0.0000", CultureInfo.InvariantCulture) + " MHz", font, WhiteBrush, 10, 10);
             e.Graphics.DrawString("Total Power  " + _totalPower.ToString("0.00", CultureInfo.InvariantCulture) + " dBm", font, WhiteBrush, 10, 40);
         }
