@@ -33,6 +33,7 @@ namespace MeasHost {
                 { "ChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.ChpMeasurement() },
                 { "Cdma2kChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.ChpMeasurement(MeasMode.Cdma2k) },
                 { "Cdma1xevChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.ChpMeasurement(MeasMode.Cdma1xEVDO) },
+                { "Agilent.SA.Measurements.OccupiedBW.ObwViewContainer", () => new Agilent.SA.Measurements.OccupiedBW.ObwMeasurement(MeasMode.NormalSweeping) },
 
                 // P2 spectrum power measurements
                 { "ToiViewContainer", () => new Agilent.SA.Measurements.Toi.ToiMeasurement() },

@@ -271,6 +271,17 @@ namespace Agilent.SA.Measurements
 
         #region Initialization methods.
 
+        private readonly EventConnectionManager m_eventConnectionManager = new EventConnectionManager();
+
+        /// <summary>
+        /// Wires the bar's value-changed handlers on its own connection manager and connects them.
+        /// </summary>
+        protected void InitializeEvents()
+        {
+            InitializeValueChangedEvents(m_eventConnectionManager);
+            m_eventConnectionManager.Connect();
+        }
+
         /// <summary>
         /// Call this once after construction. Every branch subscribes a handler and then calls it
         /// once, so the cells show current values at once. A second call adds duplicate

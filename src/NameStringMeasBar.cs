@@ -254,6 +254,20 @@ namespace Agilent.SA.Measurements
             InitializeMeasBar();
         }
 
+        /// <summary>
+        /// As the IF gain constructor; the CMMB screens also ask for the cable loss unit and the
+        /// tilt bandwidth, which this bar keeps but has no cells for. Callers name these two.
+        /// </summary>
+        public DigitalVideoCommonMeasBar(IMeasurement meas, String dtvStd, bool radioStandard, bool useExtGainBtsMs, bool chFreq, bool radioDevice, bool cableLossUnit, bool tiltBandwidth, bool ifGain = true)
+            : this(meas, dtvStd, radioStandard, useExtGainBtsMs, chFreq, radioDevice, ifGain)
+        {
+            CableLossUnit = cableLossUnit;
+            TiltBandwidth = tiltBandwidth;
+        }
+
+        public bool CableLossUnit { get; private set; }
+        public bool TiltBandwidth { get; private set; }
+
         public DigitalVideoCommonMeasBar(IMeasurement meas, String dtvStd, bool radioStandard, bool useExtGainBtsMs, bool chFreq, bool radioDevice, bool ifGain)
             : base(meas, radioStandard, useExtGainBtsMs, radioDevice, chFreq)
         {

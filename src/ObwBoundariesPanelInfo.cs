@@ -1,6 +1,7 @@
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Dsp;
+using Agilent.SA.AppCommon;
 
 namespace Agilent.SA.Measurements
 {

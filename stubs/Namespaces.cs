@@ -684,7 +684,6 @@ namespace Agilent.SA.Measurements.Argument { internal static class NamespaceMark
 namespace Agilent.SA.Measurements.BackwardsCompatibility { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.BluetoothDataHandlers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.BluetoothEnums { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Measurements.BtModeStateFactory { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Captures { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Cdma1xEvdoRLAPI { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.CdmaLib { internal static class NamespaceMarker { } }

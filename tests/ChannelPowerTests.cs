@@ -26,5 +26,19 @@ namespace MeasPresentation.Tests {
             // Less of the swept spectrum lies inside the narrower band.
             Assert.True(Value(session, "ChannelPowerResult") < wide);
         }
+
+        [Fact]
+        public void OccupiedBandwidthPercentEntryNarrowsTheOccupiedBand() {
+            Session session = new Session("Agilent.SA.Measurements.OccupiedBW.ObwViewContainer");
+            double wide = Value(session, "OccupiedBWResult");
+
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Percent Of Obw Power"));
+            session.Enter("50");
+
+            Assert.Equal(50, Value(session, "OBW Percent Pwr"));
+            // Half the power lies in a narrower band than 99 % of it.
+            Assert.True(Value(session, "OccupiedBWResult") < wide);
+        }
     }
 }

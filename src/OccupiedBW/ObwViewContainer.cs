@@ -15,6 +15,7 @@ namespace Agilent.SA.Measurements.OccupiedBW
     using System.Drawing;
     using System.Windows.Forms;
     using Application;
+    using Application = Agilent.SA.Application;
     using Types;
     using InstrumentAcquisition;
     using Xsa.Presentation.DrawEngineBase;
@@ -42,7 +43,7 @@ namespace Agilent.SA.Measurements.OccupiedBW
         #region Data Objects
 
         // Listeners
-        protected IEnumParameter m_measMode;
+        protected IEnumParameter<MeasMode> m_measMode;
         protected IEnumParameter m_filterType;
         protected IBooleanParameter m_ifGainAutoState;
         protected IBooleanParameter m_ifGainOnOff;
@@ -325,7 +326,7 @@ namespace Agilent.SA.Measurements.OccupiedBW
         {
             if (m_data.SafeGet<IEnumParameter>("MeasMode") != null)
             {
-                m_measMode = m_data.SafeGet<IEnumParameter>("MeasMode");
+                m_measMode = m_data.SafeGet<IEnumParameter<MeasMode>>("MeasMode");
             }
             
             if (m_data.SafeGet<IEnumParameter>("Resolution Bandwidth Shape") != null)
@@ -574,7 +575,7 @@ namespace Agilent.SA.Measurements.OccupiedBW
             GraphControl = new ChpGraphControl(m_data);
             GraphControl.Name = GraphControl.ResultName = "GraphControl";
             
-            m_measMode = m_data.SafeGet<IEnumParameter>("MeasMode");
+            m_measMode = m_data.SafeGet<IEnumParameter<MeasMode>>("MeasMode");
             // In Vxt and MSR modes the metrics control is not created and stays null. Code that
             // touches it must check for null, as ContrlMetricsDirtyMarker does.
             if (m_measMode.Value != MeasMode.Vxt && m_measMode.Value != MeasMode.MSR)
@@ -1616,7 +1617,7 @@ namespace Agilent.SA.Measurements.OccupiedBW
         public IEnumParameter MeasModeInObw
         {
             get { return m_measMode; }
-            set { m_measMode = value; }
+            set { m_measMode = (IEnumParameter<MeasMode>)value; }
         }
         public IFrequencyParameter LowerObwOffsetFrequency { get; set; }
         public IFrequencyParameter LowerObwAbsFrequency { get; set; }

@@ -148,5 +148,6 @@ namespace Agilent.SA.AppCommon {
         HalfHeight,
         BinaryWithToggle,
         BinaryNcButtons,
+        Panel,
     }
 }

@@ -941,5 +941,8 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string TableIndex { get { return ResourceManager.GetString("TableIndex", Culture); } }
         public static string Tracking { get { return ResourceManager.GetString("Tracking", Culture); } }
         public static string TrackingTitle { get { return ResourceManager.GetString("TrackingTitle", Culture); } }
+        public static string At { get { return ResourceManager.GetString("At", Culture); } }
+        public static string DeltaSymbol { get { return ResourceManager.GetString("DeltaSymbol", Culture); } }
+        public static string OffsetFreq { get { return ResourceManager.GetString("OffsetFreq", Culture); } }
     }
 }

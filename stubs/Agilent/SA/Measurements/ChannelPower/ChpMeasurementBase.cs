@@ -15,7 +15,7 @@ namespace Agilent.SA.Measurements.ChannelPower {
 
         public ChpMeasurementBase(MeasMode mode, double span, double integBw) {
             IDataDictionary d = DataDictionary;
-            GpsaParameters.Enum(d, "MeasMode", mode);
+            GpsaParameters.Put(d, new EnumParameter<MeasMode>("MeasMode", mode));
             ((IFrequencyParameter)d["Center Frequency"]).Value = 1e9;
             ((IFrequencyParameter)d["Span"]).Value = span;
             GpsaParameters.Freq(d, "Center Frequency UI", 1e9, GpsaParameters.MinFrequency, GpsaParameters.MaxFrequency);

@@ -16,6 +16,7 @@ namespace Agilent.SA.Measurements.OccupiedBW {
             GpsaParameters.Double(d, "OBW Percent Pwr", 99, 10, 99.99);
             GpsaParameters.Rel(d, "x DB", -26, -100, -0.1);
             GpsaParameters.Bool(d, "x dB Boundaries", false);
+            GpsaParameters.Bool(d, "Max Hold", false);
             GpsaParameters.Enum(d, "OBW View", ObwView.GraphAndResults);
             GpsaParameters.Enum(d, "Boundary Frequency", BoundaryFrequencyType.Offset);
             GpsaParameters.Enum(d, "Power Ref Type", PowerRef.TotalPower);
@@ -36,6 +37,8 @@ namespace Agilent.SA.Measurements.OccupiedBW {
             GpsaParameters.Freq(d, "XdBReferencePowerAbsFrequency", 0, double.MinValue, double.MaxValue);
             GpsaParameters.Freq(d, "XdBReferencePowerOffsetFrequency", 0, double.MinValue, double.MaxValue);
             GpsaParameters.Amp(d, "MaxPower", 0, -1000, 1000);
+            GpsaParameters.Double(d, "CenterOfOBWRange", 0, double.MinValue, double.MaxValue);
+            GpsaParameters.Double(d, "CenterOfXdBRange", 0, double.MinValue, double.MaxValue);
             GpsaParameters.Freq(d, "OccupiedBWResult", 0, 0, double.MaxValue);
             GpsaParameters.Amp(d, "TotalPowerResult", 0, -1000, 1000);
             GpsaParameters.Freq(d, "TransmitFrequencyErrorResult", 0, double.MinValue, double.MaxValue);
@@ -46,7 +49,7 @@ namespace Agilent.SA.Measurements.OccupiedBW {
         protected override bool IsResult(string name) {
             return base.IsResult(name) || name.EndsWith("AbsFrequency", StringComparison.Ordinal) || name.EndsWith("OffsetFrequency", StringComparison.Ordinal)
                 || name.EndsWith("AbsPower", StringComparison.Ordinal) || name.EndsWith("RelPower", StringComparison.Ordinal)
-                || name == "MaxPower" || name.StartsWith("ObwActual", StringComparison.Ordinal);
+                || name == "MaxPower" || name.StartsWith("CenterOf", StringComparison.Ordinal) || name.StartsWith("ObwActual", StringComparison.Ordinal);
         }
 
         protected override void ComputeResults(double[] dbm, double start, double span) {
@@ -92,6 +95,8 @@ namespace Agilent.SA.Measurements.OccupiedBW {
             Set(d, "XdbBandwidthResult", (xhi - xlo) * step);
             Set(d, "ObwActualCenterFrequency", center);
             Set(d, "ObwActualSpan", span);
+            Set(d, "CenterOfOBWRange", start + (lo + hi) * step / 2);
+            Set(d, "CenterOfXdBRange", start + (xlo + xhi) * step / 2);
         }
 
         private static void Set(IDataDictionary d, string name, double value) {
