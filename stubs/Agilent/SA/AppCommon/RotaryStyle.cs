@@ -149,5 +149,6 @@ namespace Agilent.SA.AppCommon {
         BinaryWithToggle,
         BinaryNcButtons,
         Panel,
+        SolidDivBox,
     }
 }
