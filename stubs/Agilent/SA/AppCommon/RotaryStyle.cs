@@ -150,5 +150,6 @@ namespace Agilent.SA.AppCommon {
         BinaryNcButtons,
         SingleState,
         SolidDivBox,
+        Panel,
     }
 }

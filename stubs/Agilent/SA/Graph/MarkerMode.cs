@@ -20,16 +20,16 @@ namespace Agilent.SA.Graph {
         PolarMarker,
         PolarDeltaMarker,
         DeltaMarker,
-        // The spellings the 1xEV-DO power vs time graphs use: off and NONE hide a marker.
         off = Off,
         NONE = Off,
         NonDelta = Normal,
         NORMAL = Normal,
         DELTA = Delta,
         ActiveMarker = Normal,
-        // The QPSK EVM spellings: a polar (I/Q) marker, its delta, and the delta of a trace marker.
         Phase = PolarMarker,
         DeltaPhase = PolarDeltaMarker,
         DeltaNormal = Delta,
+        OFF = Off,
+        TraceData = Normal,
     }
 }

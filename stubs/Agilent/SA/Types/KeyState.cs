@@ -25,5 +25,7 @@ namespace Agilent.SA.Types {
         Invisible,
         Absent,
         Present,
+        Active,
+        Inactive,
     }
 }

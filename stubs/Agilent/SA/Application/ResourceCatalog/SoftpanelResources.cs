@@ -948,5 +948,9 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string StoreRefTrace { get { return ResourceManager.GetString("StoreRefTrace", Culture); } }
         public static string RefTrace { get { return ResourceManager.GetString("RefTrace", Culture); } }
         public static string GaussianLine { get { return ResourceManager.GetString("GaussianLine", Culture); } }
+        public static string Boundaries { get { return ResourceManager.GetString("Boundaries", Culture); } }
+        public static string At { get { return ResourceManager.GetString("At", Culture); } }
+        public static string DeltaSymbol { get { return ResourceManager.GetString("DeltaSymbol", Culture); } }
+        public static string OffsetFreq { get { return ResourceManager.GetString("OffsetFreq", Culture); } }
     }
 }
