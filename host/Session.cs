@@ -39,6 +39,12 @@ namespace MeasHost {
                 { "ToiViewContainer", () => new Agilent.SA.Measurements.Toi.ToiMeasurement() },
                 { "HarmonicsViewContainer", () => new Agilent.SA.Measurements.Harmonics.HarmonicsMeasurement() },
                 { "SpotFrequencyViewContainer", () => new Agilent.SA.Measurements.SpotFrequency.SpotFrequencyMeasurement() },
+                { "CcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement() },
+                { "CMMBCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.Cmmb, "CMMB") },
+                { "DTMBCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.Dtmb, "DTMB") },
+                { "DigitalCATVCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.Dvbt, "DigitalCATV") },
+                { "DigitalVideoCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.Dvbt, "DigitalVideo") },
+                { "ISDBTCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.Isdbt, "ISDB-T") },
 
                 // P3 EMI and monitoring
                 { "RtsaMeasViewContainer", () => new Agilent.SA.Measurements.Rtsa.RtsaMeasurement() },

@@ -211,6 +211,7 @@ namespace Agilent.SA.Arrays { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Arrays.Interop { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Arrays.Interop.ObjectModel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Attributes { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Background.Interop { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Backplane { internal static class NamespaceMarker { } }
 namespace Agilent.SA.BaseApplication.Presentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.BaseControls { internal static class NamespaceMarker { } }

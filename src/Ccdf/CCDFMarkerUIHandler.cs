@@ -13,6 +13,7 @@ using Agilent.SA.Instrument.Shared;
 using Agilent.Vsa.Framework;
 using Agilent.SA.Measurements.MarkerDepInfos;
 using Agilent.SA.InstInterfaces;
+using MarkerMode = Agilent.SA.Graph.MarkerMode;
 
 namespace Agilent.SA.Measurements.Ccdf
 {

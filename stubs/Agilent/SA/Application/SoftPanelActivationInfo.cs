@@ -14,6 +14,11 @@ namespace Agilent.SA.Application {
             Args = panelInfo == null || panelInfo.ConstructorArgs == null ? new object[0] : panelInfo.ConstructorArgs;
         }
 
+        // A container's default panel may be given as the panel's type alone.
+        public static implicit operator SoftPanelActivationInfo(Type panelType) {
+            return new SoftPanelActivationInfo(panelType);
+        }
+
         public Type PanelType { get; private set; }
         public object[] Args { get; private set; }
         public SoftPanelInfo PanelInfo { get; private set; }

@@ -6,7 +6,11 @@ using Agilent.SA.Graph.DrawEngine;
 namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public class CcdfGraph : DisplayBase {
+        public const int MarkerCount = 12;
+
         public CcdfGraph() : base(3) {
+            for (int i = 0; i < MarkerCount; i++)
+                Markers.Add(new GraphMarker { Label = (i + 1).ToString(), Mode = MarkerMode.Off });
         }
 
         /// <summary>The information bandwidth label; the view gives it the formatted value.</summary>

@@ -15,5 +15,8 @@ namespace Agilent.SA.Types {
         TDScdma,
         WCDMA_3GPPFDD,
         CDMA2000,
+        BluetoothClassic,
+        UnknownStandard,
+        GeneralDigitalModulation,
     }
 }

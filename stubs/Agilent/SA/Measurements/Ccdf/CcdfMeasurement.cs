@@ -21,9 +21,15 @@ namespace Agilent.SA.Measurements.Ccdf {
         public CcdfMeasurement() : this(MeasMode.BasicCcdf) {
         }
 
-        public CcdfMeasurement(MeasMode mode) : base("Ccdf") {
+        public CcdfMeasurement(MeasMode mode) : this(mode, "SA") {
+        }
+
+        /// <summary>The CCDF measurement of the mode named modeName (the name of its dictionary's parent, the mode's own).</summary>
+        public CcdfMeasurement(MeasMode mode, string modeName) : base("Ccdf") {
             MeasurementMode = mode;
             IDataDictionary d = DataDictionary;
+            ((DataDictionary)d).Parent = new DataDictionary(modeName);
+            GpsaParameters.Enum(d, Names.RadioStandard, Agilent.SA.Types.RadioStandard.None);
             GpsaParameters.Freq(d, NameStrings.InformationBw, 5e6, 10e3, 10e6);
             GpsaParameters.Rel(d, NameStrings.XScalePerDiv, 2, 0.1, 20);
             GpsaParameters.Bool(d, "DirtyMarker", false);

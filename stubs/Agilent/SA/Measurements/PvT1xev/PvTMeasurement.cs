@@ -4,6 +4,7 @@
 // idle part 60 dB below, the max and min hold traces, the limit mask and the burst search threshold.
 using System;
 using Agilent.SA.InstInterfaces;
+using Agilent.SA.Types;
 using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements.PvT1xev {

@@ -1,5 +1,5 @@
-// Stand-in for the host's WLAN radio standards: the standards a WLAN measurement follows.
-namespace Agilent.SA.Vsa.WLAN1X {
+// Stand-in for the host's WLAN radio standards: the standards a WLAN measurement follows (in Agilent.SA.Measurements, where all the code that names it sits, whether it imports Agilent.SA.Types or Agilent.SA.Vsa.WLAN1X).
+namespace Agilent.SA.Measurements {
     public enum WLANRadioStandard {
         IEEE802_11a,
         IEEE802_11g,

@@ -1,5 +1,5 @@
 // Stand-in for the host's RadioDevice enum: the choices the code names.
-namespace Keysight.SA.Data {
+namespace Agilent.SA.Types {
     public enum RadioDevice {
         Ms,
         Bts,
