@@ -3,5 +3,7 @@ namespace Agilent.SA.AppCommon {
     [System.ComponentModel.DesignerCategory("")]
     public class ActiveFunctionButton : SoftKey {
         public bool BinaryDataVisible { get; set; }
+        /// <summary>Which half of a two-way key is lit (kept).</summary>
+        public bool BinaryToggle { get; set; }
     }
 }

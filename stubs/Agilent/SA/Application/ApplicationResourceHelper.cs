@@ -4,6 +4,9 @@ namespace Agilent.SA.Application {
         /// <summary>Key names of soft-key labels held in SoftpanelResources.</summary>
         public static class SoftpanelKeys {
             public const string ApplyCustom = "ApplyCustom";
+            public const string MeasType = "MeasType";
+            public const string Limit = "Limit";
+            public const string HighGain = "HighGain";
             public const string AvgBurst = "AvgBurst";
             public const string BurstSync = "BurstSync";
             public const string Custm = "Custm";

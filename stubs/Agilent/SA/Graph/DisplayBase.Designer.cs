@@ -75,7 +75,7 @@ namespace Agilent.SA.Graph {
         public double SclYMax { get; set; }
         public double SclYMin { get; set; }
         public Xsa.Presentation.DrawEngineBase.YAxisType SclYStyle { get; set; }
-        public uint SelectedMarker { get; set; }
+        public MarkerNumber SelectedMarker { get; set; }
         public uint SelectedTrace { get; set; }
         public System.Drawing.Font TitleFont { get; set; }
         public System.Drawing.Font ValueFont { get; set; }

@@ -60,6 +60,14 @@ namespace Agilent.SA.Graph {
             get { return _markers; }
         }
 
+        /// <summary>The selected marker (SelectedMarker counts from 1), or a new one while the graph holds none.</summary>
+        public GraphMarker SelectedMarkerData {
+            get {
+                int i = (int)SelectedMarker - 1;
+                return i >= 0 && i < _markers.Count ? _markers[i] : new GraphMarker();
+            }
+        }
+
         public GraphThemes Themes {
             get { return _themes; }
         }

@@ -54,8 +54,19 @@ namespace Keysight.SA.Data {
         public override string ToString() { return FormattedValue; }
     }
 
-    public class SAListParameter<T> : SAListParameter {
+    public class SAListParameter<T> : SAListParameter, IListParameter {
         private SAListValue<T> _list = new SAListValue<T>();
+
+        // Read as a list parameter: a copy of the values as rows.
+        ParameterList IListParameter.Value {
+            get {
+                ParameterList rows = new ParameterList(typeof(T));
+                foreach (T v in _list) rows.Add(v);
+                return rows;
+            }
+        }
+
+        IParameter IListParameter.ElementType { get { return null; } }
 
         public SAListParameter(string name) : base(name) { }
 

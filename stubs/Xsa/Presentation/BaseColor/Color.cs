@@ -7,6 +7,9 @@ namespace Xsa.Presentation.BaseColor {
             _argb = argb;
         }
 
+        public Color(int red, int green, int blue) : this(System.Drawing.Color.FromArgb(red, green, blue).ToArgb()) {
+        }
+
         public static Color White { get { return FromArgb(255, 255, 255); } }
         public static Color Black { get { return FromArgb(0, 0, 0); } }
         public static Color Gray { get { return FromArgb(128, 128, 128); } }

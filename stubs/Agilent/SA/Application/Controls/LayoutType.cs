@@ -27,5 +27,6 @@ namespace Agilent.SA.Application.Controls {
         EqualSizeHorizontal,
         Complex3x2,
         HorizontalSplit,
+        Splitter,
     }
 }
