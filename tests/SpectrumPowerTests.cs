@@ -106,6 +106,37 @@ namespace MeasPresentation.Tests {
                 && Descendants(session.Container).Any(c => c is Agilent.SA.Measurements.SpotFrequency.ResultTableResultControl));
         }
 
+        [Fact]
+        public void CcdfCountsEntryLimitsTheProbabilityTheCurveReaches() {
+            Session session = new Session("CcdfViewContainer");
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Counts"));
+            session.Enter("1000");
+
+            var d = session.Measurement.DataDictionary;
+            Assert.Equal(1000, ((IIntParameter)d[Agilent.SA.Measurements.Ccdf.NameStrings.CurrentCounts]).Value);
+            // One sample in a thousand: the curve ends at 0.1 %, so the peak is the 0.1 % level and 0.01 % is not measured.
+            double peak = ((IDoubleParameter)d[Agilent.SA.Measurements.Ccdf.NameStrings.PeakRelValue]).Value;
+            Assert.Equal(((IDoubleParameter)d[Agilent.SA.Measurements.Ccdf.NameStrings.OneTenthPerValue]).Value, peak, 6);
+            Assert.True(double.IsNaN(((IDoubleParameter)d[Agilent.SA.Measurements.Ccdf.NameStrings.OneHundredthPerValue]).Value));
+        }
+
+        [Theory]
+        [InlineData("CMMBCcdfViewContainer")]
+        [InlineData("DTMBCcdfViewContainer")]
+        [InlineData("DigitalCATVCcdfViewContainer")]
+        [InlineData("DigitalVideoCcdfViewContainer")]
+        [InlineData("ISDBTCcdfViewContainer")]
+        public void DigitalVideoCcdfShowsTheChannelOfTheCenterFrequency(string container) {
+            Session session = new Session(container);
+            Assert.IsType<Agilent.SA.Measurements.DVBFreqPanelInfo>(session.Panel);
+            Assert.True(session.PressSoftKey("Center Freq"));
+            session.Enter("474 MHz");                // channel 21's center in the plan
+            Assert.Contains("CH Num: 21)", session.Container.MeasurementBar.CellE0);
+            session.Enter("475 MHz");                // between channels
+            Assert.Contains("CH Num: ---)", session.Container.MeasurementBar.CellE0);
+        }
+
         private static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control c) {
             yield return c;
             foreach (System.Windows.Forms.Control child in c.Controls)

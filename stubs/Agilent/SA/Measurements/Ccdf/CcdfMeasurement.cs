@@ -29,6 +29,20 @@ namespace Agilent.SA.Measurements.Ccdf {
             MeasurementMode = mode;
             IDataDictionary d = DataDictionary;
             ((DataDictionary)d).Parent = new DataDictionary(modeName);
+            if (modeName != "SA") {
+                // The digital video modes tune by channel: the analog channel table, each standard's band plan, the channel.
+                GpsaParameters.Enum(d, "DVB Channel Table", DVBCommonStateFactory.enumChannelTable.NTSC_M);
+                GpsaParameters.Enum(d, "DVB NTSC-M Table", DVBCommonStateFactory.enumNTSCMTable.DVBChannel_Air);
+                GpsaParameters.Enum(d, "DVB NTSC-J Table", DVBCommonStateFactory.enumNTSCJTable.Air);
+                GpsaParameters.Enum(d, "DVB NTSC-B Table", DVBCommonStateFactory.enumNTSCBTable.VHF_2_4);
+                GpsaParameters.Enum(d, "DVB Pal-M Table", DVBCommonStateFactory.enumPALMTable.AIR);
+                GpsaParameters.Enum(d, "DVB Pal-I Table", DVBCommonStateFactory.enumPALITable.DVBChannelI2);
+                GpsaParameters.Enum(d, "DVB Pal-B/G Table", DVBCommonStateFactory.enumPALBGTable.DVBChannelB3);
+                GpsaParameters.Enum(d, "DVB Pal-D/K Table", DVBCommonStateFactory.enumPALDKTable.DVBChannelD);
+                GpsaParameters.Double(d, "DVB Channel Number", 21, 0, 200);
+                GpsaParameters.Int(d, "DVB Channel Number Step", 1, 1, 100);
+                GpsaParameters.Enum(d, "Input Port", Agilent.SA.Types.SignalInput.RF);
+            }
             GpsaParameters.Enum(d, Names.RadioStandard, Agilent.SA.Types.RadioStandard.None);
             GpsaParameters.Freq(d, NameStrings.InformationBw, 5e6, 10e3, 10e6);
             GpsaParameters.Rel(d, NameStrings.XScalePerDiv, 2, 0.1, 20);
