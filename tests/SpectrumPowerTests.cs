@@ -127,12 +127,14 @@ namespace MeasPresentation.Tests {
         [InlineData("DigitalCATVCcdfViewContainer")]
         [InlineData("DigitalVideoCcdfViewContainer")]
         [InlineData("ISDBTCcdfViewContainer")]
-        public void DigitalVideoCcdfShowsTheChannelOfTheCenterFrequency(string container) {
+        public void DigitalVideoCcdfChannelEntryTunesAndTheBarShowsTheChannel(string container) {
             Session session = new Session(container);
             Assert.IsType<Agilent.SA.Measurements.DVBFreqPanelInfo>(session.Panel);
+            Assert.True(session.PressSoftKey("Channel Number"));
+            session.Enter("22");                     // tunes to channel 22 of the plan
+            Assert.Equal(482e6, Value(session, "Center Frequency"));
+            Assert.Contains("CH Num: 22)", session.Container.MeasurementBar.CellE0);
             Assert.True(session.PressSoftKey("Center Freq"));
-            session.Enter("474 MHz");                // channel 21's center in the plan
-            Assert.Contains("CH Num: 21)", session.Container.MeasurementBar.CellE0);
             session.Enter("475 MHz");                // between channels
             Assert.Contains("CH Num: ---)", session.Container.MeasurementBar.CellE0);
         }

@@ -10,7 +10,12 @@ namespace Agilent.SA.Application {
         }
 
         public ActiveFunctionStyle ButtonStyle { get; set; }
-        public object SelectedDataParameter { get; set; }
+        private object _selectedDataParameter;
+        /// <summary>The key's parameter: the one given to the key, else the one a panel gave to its control.</summary>
+        public object SelectedDataParameter {
+            get { return _selectedDataParameter ?? (SoftKey == null ? null : SoftKey.SelectedDataParameter); }
+            set { _selectedDataParameter = value; }
+        }
         public IBooleanParameter SelectedBooleanParameter { get; set; }
         public Keysight.SA.Data.IEnumParameter SelectedEnumParameter { get; set; }
         public string BinaryLeftText { get; set; }

@@ -42,6 +42,8 @@ namespace Agilent.SA.Measurements.Ccdf {
                 GpsaParameters.Double(d, "DVB Channel Number", 21, 0, 200);
                 GpsaParameters.Int(d, "DVB Channel Number Step", 1, 1, 100);
                 GpsaParameters.Enum(d, "Input Port", Agilent.SA.Types.SignalInput.RF);
+                // A channel of the plan tunes the center frequency to it.
+                ((IDataObject)d["DVB Channel Number"]).AfterValueChanged += (s, e) => TuneToChannel();
             }
             GpsaParameters.Enum(d, Names.RadioStandard, Agilent.SA.Types.RadioStandard.None);
             GpsaParameters.Freq(d, NameStrings.InformationBw, 5e6, 10e3, 10e6);
@@ -95,6 +97,16 @@ namespace Agilent.SA.Measurements.Ccdf {
         public static double LevelAt(double percent, double headroom, double counts) {
             if (percent < 100 / counts) return double.NaN;
             return Math.Min(headroom, 10 * Math.Log10(-Math.Log(percent / 100)));
+        }
+
+        private void TuneToChannel() {
+            System.Collections.Hashtable plan = null;
+            string name = null;
+            new DVBUtilities().GetPlanTable(DataDictionary, ref plan, ref name);
+            int channel = (int)Math.Ceiling(Number("DVB Channel Number"));
+            System.Collections.Hashtable entry = plan[name + "." + channel] as System.Collections.Hashtable;
+            if (entry != null)
+                ((IFrequencyParameter)DataDictionary["Center Frequency"]).Value = (double)entry[name + "." + channel + "." + DVBUtilities.Name_ChanCF];
         }
 
         /// <summary>Copies the measured trace to the reference trace.</summary>
