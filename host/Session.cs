@@ -46,6 +46,7 @@ namespace MeasHost {
                 { "GsmMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.GsmMonitorSpecMeasurement() },
                 { "Cdma2kMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement() },
                 { "Cdma1xevMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement() },
+                { "StripChartViewContainer", () => new Agilent.SA.Measurements.StripChart.StripChartMeasurement() },
 
                 // P4 noise figure, analog demod and IQ
                 { "WaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },

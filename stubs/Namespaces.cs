@@ -1486,3 +1486,7 @@ namespace Xsa.PresentationCommon.ViewHelper { internal static class NamespaceMar
 namespace Xsa.Threading { internal static class NamespaceMarker { } }
 namespace Xsa.Types { internal static class NamespaceMarker { } }
 namespace Xsa.Utilities { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Spectrum.Presentation { internal static class NamespaceMarker { } }
+namespace Agilent.SA.PeakSearch { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.ModelGenerator { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.Resources { internal static class NamespaceMarker { } }

@@ -87,7 +87,7 @@ namespace Agilent.SA.Measurements.MonitorSpectrum
 			ISystemApplication sysApp = InstrumentServiceProvider.GetService<ISystemApplication>();
 			// The Advanced key appears only on UXA without stepped buckets; otherwise a blank key
 			// takes its slot so the preset key stays in the same position.
-			if (sysApp.ProductFamily == ProductFamilyEnum.UXA && IoUtils.IsSteppedBucketsAvailable == false)
+			if (sysApp.ProductFamily == Agilent.SA.LicenseHandlerInterfaces.ProductFamilyEnum.UXA && IoUtils.IsSteppedBucketsAvailable == false)
 			{
 				m_advancedBranchBtn = SoftKeyInfoFactory.CreateInstance(m_advancedBranchBtn);
 				m_advancedBranchBtn.ButtonStyle = BranchStyle.OneOfMany;

@@ -4,6 +4,7 @@ using Agilent.SA.Application.ResourceCatalog;
 using Keysight.SA.Data;
 
 using Agilent.SA.Application;
+using Agilent.SA.AppCommon;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
 using Agilent.SA.Types;

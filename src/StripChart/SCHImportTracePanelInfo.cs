@@ -4,6 +4,8 @@ using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
 
 using Keysight.SA.Data;
+using Agilent.SA.InstInterfaces;
+using Agilent.SA.AppCommon;
 
 #endregion
 namespace Agilent.SA.Measurements.StripChart

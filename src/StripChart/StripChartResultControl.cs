@@ -16,11 +16,11 @@ using Agilent.SA.Instrument.Shared.Utils;
 using Agilent.SA.Measurements;
 using Agilent.SA.Application.Controls;
 using Agilent.SA.Application.ResourceCatalog;
-using DrawEngine = Agilent.SA.Graph.DrawEngine;
 using Agilent.Common.MemoryManager;
 using Xsa.InstConfiguration;
 
 namespace Agilent.SA.Measurements.StripChart {
+    using DrawEngine = Agilent.SA.Graph.DrawEngine;
     [System.ComponentModel.DesignerCategory("")]
     public class StripChartResultControl : ResultControl {
 

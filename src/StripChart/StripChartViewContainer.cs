@@ -5,6 +5,7 @@ using Agilent.SA.Application;
 using Agilent.SA.Application.Controls;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Data;
+using Keysight.SA.Data;
 using Agilent.SA.Graph;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Instrument.Shared;
@@ -169,14 +170,14 @@ namespace Agilent.SA.Measurements.StripChart
                     switch (m_schMeas.MarkerDataHandler.GetMarkerType(i))
                     {
                         case MarkerDepInfos.MarkerType.NORMAL:
-                            (m_schResultView.StripChartGraph as DisplayBase).Markers[i].Mode = MarkerMode.Marker;
+                            (m_schResultView.StripChartGraph as DisplayBase).Markers[i].Mode = Agilent.SA.Graph.MarkerMode.Marker;
                             break;
                         case MarkerDepInfos.MarkerType.DELTA:
                             (m_schResultView.StripChartGraph as DisplayBase).Markers[i].RefNumber = m_schMeas.MarkerDataHandler.GetMarkerReference(i);
-                            (m_schResultView.StripChartGraph as DisplayBase).Markers[i].Mode = MarkerMode.DeltaMarker;
+                            (m_schResultView.StripChartGraph as DisplayBase).Markers[i].Mode = Agilent.SA.Graph.MarkerMode.DeltaMarker;
                             break;
                         case MarkerDepInfos.MarkerType.OFF:
-                            (m_schResultView.StripChartGraph as DisplayBase).Markers[i].Mode = MarkerMode.MarkerOff;
+                            (m_schResultView.StripChartGraph as DisplayBase).Markers[i].Mode = Agilent.SA.Graph.MarkerMode.MarkerOff;
                             break;
                     }
 
@@ -189,7 +190,7 @@ namespace Agilent.SA.Measurements.StripChart
                 }
                 else // marker off
                 {
-                    (m_schResultView.StripChartGraph as DisplayBase).Markers[i].Mode = MarkerMode.MarkerOff;
+                    (m_schResultView.StripChartGraph as DisplayBase).Markers[i].Mode = Agilent.SA.Graph.MarkerMode.MarkerOff;
                 }
             }
 
@@ -200,7 +201,7 @@ namespace Agilent.SA.Measurements.StripChart
             {
                 for (int i = 0; i < StripChartMeasurement.MARKER_NUM; i++)
                 {
-                    (m_schResultView.StripChartGraph as DisplayBase).Markers[i].Mode = MarkerMode.MarkerOff;
+                    (m_schResultView.StripChartGraph as DisplayBase).Markers[i].Mode = Agilent.SA.Graph.MarkerMode.MarkerOff;
                 }
             }
 
@@ -466,7 +467,7 @@ namespace Agilent.SA.Measurements.StripChart
 
             PanelBase.SetContext(
                 new SoftPanelActivationInfo(
-                    typeof(Agilent.SA.Measurements.ViewDisplayPanelInfo),
+                    typeof(Agilent.SA.Measurements.StripChart.ViewDisplayPanelInfo),
                     new object[] { this })
                 );
         }

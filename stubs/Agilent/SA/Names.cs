@@ -3,5 +3,13 @@ namespace Agilent.SA {
     public static class Names {
         public const string EmcStandard = "EmcStandard";
         public const string RadioStandard = "RadioStd";
+        public const string BargraphDetector = "BargraphDetector";
+        public const string BargraphLimitAmplitude = "BargraphLimitAmplitude";
+        public const string BargraphLimitDisplay = "BargraphLimitDisplay";
+        public const string BargraphState = "BargraphState";
+        public const string CurrDetectorPower = "CurrDetectorPower";
+        public const string MaxDetectorPower = "MaxDetectorPower";
+        public const string MaxDetectorPowerFreq = "MaxDetectorPowerFreq";
+        public const string MeasTime = "MeasTime";
     }
 }

@@ -199,11 +199,11 @@ namespace Agilent.SA.GPSA
             // Markers are numbered from 1 and the arrays from 0. For example, SelectMarker 3 reads
             // element 2.
             int index = m_markerParam.SelectMarker.Value - 1;
-            MarkerMode mode = (MarkerMode)(m_markerParam.MarkerModes[index].Value);
+            Agilent.SA.InstInterfaces.MarkerMode mode = (Agilent.SA.InstInterfaces.MarkerMode)(m_markerParam.MarkerModes[index].Value);
             BandFunctionMode func = (BandFunctionMode)(m_func[index].Value);
 
             // X is adjustable only for a Fixed marker with band function Off.
-            if (mode != MarkerMode.Fixed || func != BandFunctionMode.Off)
+            if (mode != Agilent.SA.InstInterfaces.MarkerMode.Fixed || func != BandFunctionMode.Off)
             {
                 m_xPos.Enabled = false;
             }
@@ -216,11 +216,11 @@ namespace Agilent.SA.GPSA
         private void UpdateMarkerYEnabled()
         {
             int index = m_markerParam.SelectMarker.Value - 1;
-            MarkerMode mode = (MarkerMode)(m_markerParam.MarkerModes[index].Value);
+            Agilent.SA.InstInterfaces.MarkerMode mode = (Agilent.SA.InstInterfaces.MarkerMode)(m_markerParam.MarkerModes[index].Value);
             BandFunctionMode func = (BandFunctionMode)(m_func[index].Value);
 
             // Y adds one condition to X: it is also disabled while normalize is on.
-            if (mode != MarkerMode.Fixed ||
+            if (mode != Agilent.SA.InstInterfaces.MarkerMode.Fixed ||
                 m_normState.Value == true ||
                 func != BandFunctionMode.Off)
             {

@@ -492,7 +492,7 @@ namespace Agilent.SA.GPSA
             // Marker numbers are 1-based while the mode array is 0-based, so marker 1 reads
             // m_markerModes[0]; a selected value of 0 or above the array size would index out of
             // range.
-            if (m_markerModes[markerToAffect - 1].Value.Equals(MarkerMode.DELTA))
+            if (m_markerModes[markerToAffect - 1].Value.Equals(Agilent.SA.InstInterfaces.MarkerMode.DELTA))
             {
                 isSelMkrDelta = true;
 

@@ -1,6 +1,6 @@
 namespace Agilent.SA.Graph
 {
-    using Spectrum;
+    using Agilent.SA.Spectrum;
     using DrawEngine;
     using Xsa.Presentation.BaseColor;
     using System;

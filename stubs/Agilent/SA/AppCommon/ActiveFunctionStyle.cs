@@ -221,5 +221,9 @@ namespace Agilent.SA.AppCommon {
         Idle,
         DivBox,
         SolidDivBox,
+        LabelOnly,
+        LabelSoftkeyXml,
+        Frequency,
+        FreqBinary,
     }
 }

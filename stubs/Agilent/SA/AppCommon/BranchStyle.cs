@@ -159,5 +159,9 @@ namespace Agilent.SA.AppCommon {
         Type4,
         OnePlanarOff,
         BranchWithoutPages,
+        DialogPanel,
+        FileGreenCheck,
+        GreenCheck,
+        TwoLevelIndirect,
     }
 }

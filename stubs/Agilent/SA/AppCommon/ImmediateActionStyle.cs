@@ -208,5 +208,11 @@ namespace Agilent.SA.AppCommon {
         WithHardkey,
         Disabled,
         StandardButton,
+        Blue,
+        Configuration,
+        LabelOnly,
+        SingleFunction,
+        StatefulTransition,
+        StatelessTransition,
     }
 }

@@ -101,5 +101,8 @@ namespace Agilent.SA.AppCommon {
         List,
         StandardOneOfNMenuStyle,
         SoftPanel,
+        AllInPlace,
+        FreqTune,
+        BranchMenuHybridNew,
     }
 }

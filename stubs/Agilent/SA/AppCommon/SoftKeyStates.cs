@@ -6,6 +6,7 @@ namespace Agilent.SA.AppCommon {
         Active = 1,
         Checked = 2,
         Enabled = 4,
+        ENABLED = Enabled,
         Enabled_Lit = 8,
         Enabled_NotLit = 16,
         Highlighted = 32,

@@ -20,6 +20,18 @@ namespace Agilent.SA.Application {
                 param.AfterValueChanged += handler;
         }
 
+        /// <summary>Hooks the handler to the source's event of that name (while connected).</summary>
+        public void Add(object source, EventHandler handler, string eventName) {
+            System.Reflection.EventInfo info = source == null ? null : source.GetType().GetEvent(eventName);
+            if (info == null || handler == null)
+                return;
+            _named.Add(Tuple.Create(source, info, handler));
+            if (_connected)
+                info.AddEventHandler(source, handler);
+        }
+
+        private readonly List<Tuple<object, System.Reflection.EventInfo, EventHandler>> _named = new List<Tuple<object, System.Reflection.EventInfo, EventHandler>>();
+
         public void Remove(IDataObject param) {
             for (int i = _entries.Count - 1; i >= 0; i--) {
                 if (_entries[i].Key == param) {
@@ -36,6 +48,8 @@ namespace Agilent.SA.Application {
             _connected = true;
             foreach (KeyValuePair<IDataObject, EventHandler> e in _entries)
                 e.Key.AfterValueChanged += e.Value;
+            foreach (Tuple<object, System.Reflection.EventInfo, EventHandler> e in _named)
+                e.Item2.AddEventHandler(e.Item1, e.Item3);
         }
 
         public void Disconnect() {
@@ -44,6 +58,8 @@ namespace Agilent.SA.Application {
             _connected = false;
             foreach (KeyValuePair<IDataObject, EventHandler> e in _entries)
                 e.Key.AfterValueChanged -= e.Value;
+            foreach (Tuple<object, System.Reflection.EventInfo, EventHandler> e in _named)
+                e.Item2.RemoveEventHandler(e.Item1, e.Item3);
         }
     
         /// <summary>Same as Connect.</summary>

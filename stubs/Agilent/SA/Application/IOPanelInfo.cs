@@ -7,12 +7,15 @@ namespace Agilent.SA.Application {
         public IOPanelInfo(IDataDictionary data, params object[] args) : base(data, args) {
             Name = "IOPanelInfo";
             Title = "Input/Output";
+            _rf = AddBranchKey(BranchStyle.Normal, "RF Input", new SoftPanelActivationInfo(typeof(IoRfSetupPanelInfo)));
             _correctionsBtn = AddBranchKey(BranchStyle.Normal, "Corrections");
             _outputConfigBtn = AddBranchKey(BranchStyle.Normal, "Output Config");
             AddImmediateActionKey(ImmediateActionStyle.Normal, "Restore Input/Output Defaults").Click += (s, e) => IORestoreDefaults(s);
             InitializePanel2();
         }
 
+        /// <summary>RF Input: opens the RF input setup (a measurement may point it at its own).</summary>
+        protected IBranchSoftKeyInfo _rf;
         protected IBranchSoftKeyInfo _correctionsBtn;
         protected IBranchSoftKeyInfo _outputConfigBtn;
 

@@ -188,6 +188,27 @@ namespace Agilent.SA.Application {
             return AddLabelled(key, label);
         }
 
+        /// <summary>The same, with the panel it opens, its click handler and the key's data.</summary>
+        public IOneOfNBranchSoftKeyInfo AddOneOfNBranchKey(OneOfNBranchStyle style, string label, SoftPanelActivationInfo context, EventHandler click, object data) {
+            IOneOfNBranchSoftKeyInfo key = AddOneOfNBranchKey(style, label);
+            if (context != null)
+                key.BranchContext = context;
+            if (click != null)
+                key.Click = click;
+            return key;
+        }
+
+        /// <summary>Adds a one-of-N selection key that also opens a panel (the context, or one set later).</summary>
+        public IOneOfNSelectionBranchSoftKeyInfo AddOneOfNSelBranchKey(BranchStyle style, string label, SoftPanelActivationInfo context = null, EventHandler click = null) {
+            IOneOfNSelectionBranchSoftKeyInfo key = new OneOfNSelectionBranchSoftKeyInfo();
+            key.ButtonStyle = style;
+            key.SetMultilineLabels(label);
+            key.BranchContext = context;
+            key.Click = click;
+            Add(key);
+            return key;
+        }
+
         /// <summary>Adds a branch key that opens the context and runs the click handler (either may be null).</summary>
         public IBranchSoftKeyInfo AddBranchKey(BranchStyle style, string label, SoftPanelActivationInfo context = null, EventHandler click = null) {
             IBranchSoftKeyInfo key = new BranchSoftKeyInfo();

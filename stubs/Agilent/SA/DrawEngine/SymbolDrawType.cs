@@ -2,5 +2,6 @@
 namespace Agilent.SA.DrawEngine {
     public enum SymbolDrawType {
         SymbolDrawType_DrawCircle,
+        Normal,
     }
 }

@@ -57,5 +57,42 @@ namespace Agilent.SA.Graph {
                 return _vertInt.RangeEnd;
             return (int)System.Math.Round(_vertInt.RangeEnd - (y - _vertDouble.RangeBegin) / span * (_vertInt.RangeEnd - _vertInt.RangeBegin));
         }
+
+        /// <summary>The graph this map was taken from; the scale settings below are written to it.</summary>
+        internal DisplayBase Owner { get; set; }
+
+        /// <summary>The top line's value: the graph's y range keeps its divisions below it.</summary>
+        public double ReferenceLvl {
+            get { return Owner != null ? Owner.YTop : _vertDouble.RangeEnd; }
+            set {
+                if (Owner == null)
+                    return;
+                double perDiv = YScalePerDiv;
+                Owner.YTop = value;
+                Owner.YBottom = value - perDiv * System.Math.Max(1, Owner.YDivisions);
+            }
+        }
+
+        /// <summary>The value of one y division: the graph's bottom moves to keep its top.</summary>
+        public double YScalePerDiv {
+            get {
+                int div = Owner != null ? System.Math.Max(1, Owner.YDivisions) : 10;
+                return (_vertDouble.RangeEnd - _vertDouble.RangeBegin) / div;
+            }
+            set {
+                if (Owner != null)
+                    Owner.YBottom = Owner.YTop - value * System.Math.Max(1, Owner.YDivisions);
+            }
+        }
+
+        public ScaleType XScale {
+            get { return Owner != null ? Owner.XScaleType : ScaleType.Linear; }
+            set { if (Owner != null) Owner.XScaleType = value; }
+        }
+
+        public ScaleType YScale {
+            get { return Owner != null ? Owner.YScaleType : ScaleType.Linear; }
+            set { if (Owner != null) Owner.YScaleType = value; }
+        }
     }
 }

@@ -11,7 +11,7 @@ namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public partial class DisplayBase : Control {
         private readonly GraphTraceList _traces = new GraphTraceList();
-        private readonly List<GraphMarker> _markers = new List<GraphMarker>();
+        private readonly GraphMarkerList _markers = new GraphMarkerList();
         private readonly GraphThemes _themes = new GraphThemes();
         private readonly Graticule _graticule;
         private static readonly Color[] TraceColors = { Color.Yellow, Color.Cyan, Color.Magenta, Color.LimeGreen, Color.RoyalBlue, Color.Orange };
@@ -56,7 +56,7 @@ namespace Agilent.SA.Graph {
             get { return _traces; }
         }
 
-        public List<GraphMarker> Markers {
+        public GraphMarkerList Markers {
             get { return _markers; }
         }
 
@@ -262,10 +262,31 @@ namespace Agilent.SA.Graph {
 
         /// <summary>Data-to-pixel map of the present ranges and plot area.</summary>
         public CoordMap Coordinate {
-            get { return new CoordMap(_graticule.DrawArea, XStart, XStop, YBottom, YTop); }
+            get { return new CoordMap(_graticule.DrawArea, XStart, XStop, YBottom, YTop) { Owner = this }; }
         }
 
-        public YUnitConversion YUnitConversion { get; } = new YUnitConversion();
+        /// <summary>The markers' drawing settings, over Markers.</summary>
+        public MarkerDisplaySettings CMarkers {
+            get { return _cmarkers ?? (_cmarkers = new MarkerDisplaySettings(_markers)); }
+        }
+
+        private MarkerDisplaySettings _cmarkers;
+
+        /// <summary>The graph's activity indicator text; kept as set.</summary>
+        public SimpleTextDisplay Indicator { get; } = new SimpleTextDisplay(string.Empty);
+
+        public DrawEngine.MkrDragMode DragMode { get; set; }
+
+        /// <summary>Adds a child control (a scroll bar) over the graph.</summary>
+        public void Add(Control control) {
+            Controls.Add(control);
+        }
+
+        /// <summary>How the axes are divided (set through Coordinate).</summary>
+        public ScaleType XScaleType { get; set; }
+        public ScaleType YScaleType { get; set; }
+
+        public YUnitConversion YUnitConversion { get; set; } = new YUnitConversion();
 
         public AnnotationSettings CAnnotation { get; } = new AnnotationSettings();
 

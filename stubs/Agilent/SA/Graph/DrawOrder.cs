@@ -2,6 +2,13 @@
 namespace Agilent.SA.Graph {
     public class DrawOrder {
         public int[] Order { get; set; }
+
+        /// <summary>The colours the alternate (limit-failing) points are drawn in.</summary>
+        public System.Drawing.Color[] AltColor { get; private set; } = { System.Drawing.Color.Red };
+
+        public void SetAltColors(System.Drawing.Color[] colors) {
+            AltColor = colors;
+        }
         /// <summary>The symbol, colour and size the points are drawn with (either engine's enum, as given).</summary>
         public object SymType { get; set; }
         public System.Drawing.Color SymColor { get; set; }

@@ -8,6 +8,25 @@ namespace Agilent.SA.Graph {
 
         public TraceDrawMode DrawMode { get; set; }
 
+        /// <summary>Whether a trace of one point is drawn as a line across the graph; kept as set.</summary>
+        public bool OnePointLine { get; set; }
+
+        /// <summary>The newest points of a strip: the last of sweepPoints values, at most screenPoints of
+        /// them, ending at xRef and stepping back by step; xStart is the screen's left edge.</summary>
+        public void UpdateFromEnd(double xStart, double xRef, double step, SpannedArray<float> values, int screenPoints, int sweepPoints) {
+            int total = System.Math.Min(sweepPoints, values == null ? 0 : values.Length);
+            int count = System.Math.Max(0, System.Math.Min(screenPoints, total));
+            double[] y = new double[count];
+            double[] x = new double[count];
+            for (int i = 0; i < count; i++) {
+                y[i] = values[total - count + i];
+                x[i] = xRef - (count - 1 - i) * step;
+            }
+            X0 = count > 0 ? x[0] : xStart;
+            DX = step;
+            Update(x, y);
+        }
+
         /// <summary>Takes a new trace: the y values at the x values (evenly spaced across the graph).</summary>
         public void Update(double[] x, double[] y) {
             Data = y;

@@ -30,6 +30,7 @@ namespace Agilent.SA.Graph {
         DeltaPhase = PolarDeltaMarker,
         DeltaNormal = Delta,
         OFF = Off,
+        MarkerOff = Off,
         TraceData = Normal,
     }
 }

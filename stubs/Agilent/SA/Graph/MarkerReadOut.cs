@@ -9,7 +9,20 @@ namespace Agilent.SA.Graph {
 
         public TextDisplay ThirdLineText { get; private set; }
 
-        public TextDisplay FirstLineText { get; private set; }
-        public TextDisplay SecondLineText { get; private set; }
+        public TextDisplay FirstLineText { get; set; }
+        public TextDisplay SecondLineText { get; set; }
+
+        /// <summary>Draws the two lines at x (right of the graph), when annotation is on.</summary>
+        public void UpdateMarkerText(System.Drawing.Graphics g, bool annotationOn, int x, bool expanded) {
+            if (g == null || !annotationOn)
+                return;
+            using (System.Drawing.Font font = new System.Drawing.Font("Arial", expanded ? 14f : 10f)) {
+                FirstLineText.X = SecondLineText.X = x;
+                FirstLineText.Y = 4;
+                SecondLineText.Y = 4 + font.Height;
+                FirstLineText.DrawString(g, font, annotationOn);
+                SecondLineText.DrawString(g, font, annotationOn);
+            }
+        }
     }
 }

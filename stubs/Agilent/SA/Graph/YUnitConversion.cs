@@ -9,7 +9,8 @@ namespace Agilent.SA.Graph {
 
         public bool IsLogUnit { get { return CurrentUnit.ToString().StartsWith("dB", StringComparison.Ordinal); } }
 
-        public bool IsLinUnit { get { return !IsLogUnit; } }
+        /// <summary>True for a linear unit (volts, watts, amperes), false for a dB unit.</summary>
+        public bool IsLinUnit(Types.YUnitType unit) { return !unit.ToString().StartsWith("dB", StringComparison.OrdinalIgnoreCase); }
 
         /// <summary>The Y unit named like an amplitude unit value (dBm, dBmV, V, W, ...); dBm when none is.</summary>
         public Types.YUnitType ConvertToYUnitType(object unit) {

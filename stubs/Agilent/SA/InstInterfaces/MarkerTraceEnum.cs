@@ -4,5 +4,8 @@ namespace Agilent.SA.InstInterfaces {
         TRACE_1 = 1,
         TRACE_2,
         TRACE_3,
+        General,
+        General2,
+        General3,
     }
 }

@@ -2,5 +2,8 @@
 namespace Agilent.SA.Measurements {
     public static class DataNames {
         public const string MeasConfig = "MeasConfig";
+        public const string MarkerState = "MarkerState";
+        public const string MarkerY = "MarkerY";
+        public const string ScreenAnnotState = "ScreenAnnotState";
     }
 }

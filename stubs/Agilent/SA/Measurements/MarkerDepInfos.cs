@@ -10,6 +10,7 @@ namespace Agilent.SA.Measurements {
         normal = Normal,
         delta = Delta,
         off = Off,
+        OFF = Off,
         Discrete,
         Mkr = Normal,
         TraceData,

@@ -2,6 +2,9 @@
 namespace Agilent.SA.Serialize {
     public enum DataContainerType {
         None,
-        FmtSaConvergedMask
+        FmtSaConvergedMask,
+        Trace,
+        AmptdCorr,
+        MeasResult,
     }
 }

@@ -1,16 +1,12 @@
-// Stand-in for the host's marker result: a marker readout's name, value, unit and its formatted text.
-using System.Globalization;
+// Stand-in for the host's marker result: a marker readout's name, value, unit and its formatted text
+// (a text item of the graph, so a marker readout line can show it).
+using Agilent.SA.Graph;
 
 namespace Agilent.SA.Spectrum {
-    public class MarkerResult {
-        public string Name { get; set; } = string.Empty;
-        public double Value { get; set; } = double.NaN;
-        public string Unit { get; set; } = "dBm";
-        public bool UseExternalFormat { get; set; }
-        public string FormatedString { get; set; } = string.Empty;
-
-        public string FormatValue() {
-            return Value.ToString("0.00", CultureInfo.InvariantCulture);
+    public class MarkerResult : TextDisplay {
+        public MarkerResult() : base(string.Empty, "dBm") {
+            FormatType = "0.00";
+            FormatedString = string.Empty;
         }
     }
 }

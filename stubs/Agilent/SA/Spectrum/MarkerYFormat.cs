@@ -16,7 +16,7 @@ namespace Agilent.SA.Spectrum {
             BandFunctionMode function = functions != null && marker < functions.Size ? (BandFunctionMode)functions[marker].Value : BandFunctionMode.Off;
             IParameter unit = data["Y Axis Unit"] as IParameter;
             IEnumParameterArray modes = data["MarkerMode"] as IEnumParameterArray;
-            bool isDelta = delta || (modes != null && marker < modes.Size && Equals(modes[marker].Value, MarkerMode.Delta));
+            bool isDelta = delta || (modes != null && marker < modes.Size && Equals(modes[marker].Value, Agilent.SA.InstInterfaces.MarkerMode.Delta));
             r.Name = function == BandFunctionMode.Off ? string.Empty : function.ToString();
             r.Value = y != null && marker < y.Size ? y[marker].Value : double.NaN;
             r.Unit = isDelta ? "dB" : (unit != null ? unit.FormattedValue : "dBm");

@@ -5,6 +5,10 @@ namespace Agilent.SA.Types {
         Us25,
         Us50,
         Us75,
-        Us750
+        Us750,
+        _25us = Us25,
+        _50us = Us50,
+        _75us = Us75,
+        _750us = Us750,
     }
 }

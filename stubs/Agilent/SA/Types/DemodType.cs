@@ -5,6 +5,10 @@ namespace Agilent.SA.Types {
         AM,
         FM,
         PM,
-        FMS
+        FMS,
+        AmDemod = AM,
+        FmDemod = FM,
+        PmDemod = PM,
+        None = Off,
     }
 }

@@ -44,5 +44,9 @@ namespace Agilent.SA.Types {
         PrintColor,
         ReducedLight,
         Screen,
+        LightAndDark,
+        Flat,
+        Mono3D,
+        Mono,
     }
 }

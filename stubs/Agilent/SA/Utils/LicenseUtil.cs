@@ -3,7 +3,7 @@ using Agilent.SA.LicenseHandlerInterfaces;
 
 namespace Agilent.SA.Utils {
     public static class LicenseUtil {
-        public static ProductFamilyEnum InstrumentProductFamily {
+        public static ProductFamily InstrumentProductFamily {
             get { return ProductFamilyEnum.SA; }
         }
 

@@ -7,5 +7,6 @@ namespace Keysight.Ccl.Api {
         public const int settings_conflict = SettingsConflict;
         public const int ExecutionErrorSettingsDisablesCommand = SettingsConflict;
         public const int ExecutionError_131 = ExecutionError;
+        public const int execution_error = ExecutionError;
     }
 }

@@ -5,6 +5,6 @@ namespace Keysight.SA.Data {
     public interface IBooleanParameterArray : IParameterArray {
         new IBooleanParameter this[int index] { get; }
         /// <summary>The elements' values, in order.</summary>
-        System.Collections.Generic.IList<bool> Value { get; }
+        BooleanValues Value { get; }
     }
 }

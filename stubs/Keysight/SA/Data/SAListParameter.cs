@@ -68,6 +68,9 @@ namespace Keysight.SA.Data {
             set { ((IDataObject)this).Value = value; }
         }
 
+        /// <summary>The list it holds before any result: empty.</summary>
+        public SAListValue<T> DefaultValue { get { return new SAListValue<T>(); } }
+
         protected override Keysight.Ccl.Api.UI.ListValue List { get { return _list; } }
 
         protected override void SetList(object value) {

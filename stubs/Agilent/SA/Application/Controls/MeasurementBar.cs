@@ -13,6 +13,9 @@ namespace Agilent.SA.Application.Controls {
             Closed,
         }
 
+        /// <summary>Whether the bar shows the measurement as single (not continuous); the bar of a measurement sets it.</summary>
+        protected bool _showsingle;
+
         protected string _cellA0 = string.Empty;
         protected FontStyle _cellA0Style = FontStyle.Regular;
         protected string _cellA1 = string.Empty;

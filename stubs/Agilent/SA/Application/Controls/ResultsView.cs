@@ -7,6 +7,9 @@ using System.Windows.Forms;
 namespace Agilent.SA.Application.Controls {
     [System.ComponentModel.DesignerCategory("")]
     public class ResultsView : UserControl, IResultsView {
+        /// <summary>Whether the annotation around the graphs is shown; derived controls lay out on a change.</summary>
+        public virtual bool ScreenAnnotationVisible { get; set; } = true;
+
         private class Layout {
             public LayoutType Type;
             public List<Control> Controls;

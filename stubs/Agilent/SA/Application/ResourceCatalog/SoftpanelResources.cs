@@ -952,5 +952,21 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string At { get { return ResourceManager.GetString("At", Culture); } }
         public static string DeltaSymbol { get { return ResourceManager.GetString("DeltaSymbol", Culture); } }
         public static string OffsetFreq { get { return ResourceManager.GetString("OffsetFreq", Culture); } }
+        public static string ExpandMeters { get { return ResourceManager.GetString("ExpandMeters", Culture); } }
+        public static string ExportDataTitle { get { return ResourceManager.GetString("ExportDataTitle", Culture); } }
+        public static string FullScale { get { return ResourceManager.GetString("FullScale", Culture); } }
+        public static string ImportDataTitle { get { return ResourceManager.GetString("ImportDataTitle", Culture); } }
+        public static string MarkerZoom { get { return ResourceManager.GetString("MarkerZoom", Culture); } }
+        public static string MarkerZoomOut { get { return ResourceManager.GetString("MarkerZoomOut", Culture); } }
+        public static string MarkerZoomOutFull { get { return ResourceManager.GetString("MarkerZoomOutFull", Culture); } }
+        public static string Open { get { return ResourceManager.GetString("Open", Culture); } }
+        public static string PreloadedCorrections { get { return ResourceManager.GetString("PreloadedCorrections", Culture); } }
+        public static string SelectCorrection { get { return ResourceManager.GetString("SelectCorrection", Culture); } }
+        public static string Source { get { return ResourceManager.GetString("Source", Culture); } }
+        public static string Start { get { return ResourceManager.GetString("Start", Culture); } }
+        public static string StripChartMaxDuration { get { return ResourceManager.GetString("StripChartMaxDuration", Culture); } }
+        public static string UserInBracket { get { return ResourceManager.GetString("UserInBracket", Culture); } }
+        public static string FMDemod { get { return ResourceManager.GetString("FMDemod", Culture); } }
+        public static string FreqIncr { get { return ResourceManager.GetString("FreqIncr", Culture); } }
     }
 }

@@ -24,6 +24,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         public int ScalePDivYPos { get; set; }
         public int LogLinYPos { get; set; }
         public int XMarginLeft { get; set; }
+        /// <summary>The plot area's height, and the fonts of the title and the side texts.</summary>
+        public int Height { get { return DrawArea.Height; } }
+        public System.Drawing.Font TitleFont { get; set; }
+        public System.Drawing.Font SideFont { get; set; }
         public int XMarginRight { get; set; }
         public int YMarginTop { get; set; }
         public int YMarginBottom { get; set; }

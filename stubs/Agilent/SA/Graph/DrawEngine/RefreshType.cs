@@ -42,5 +42,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         GTCAttributes,
         Components,
         Special,
+        AfterBackground,
+        Graticule,
     }
 }

@@ -6,6 +6,11 @@ using Keysight.Ccl.Api.UI;
 
 namespace Agilent.SA.Instrument.Shared.Utils {
     public static class ListValueUtil {
+        /// <summary>The same copy, naming the source's element type too.</summary>
+        public static void Copy<TSource, T>(ListValue source, ref SpannedArray<T> target) {
+            Copy(source, ref target);
+        }
+
         public static void Copy<T>(ListValue source, ref SpannedArray<T> target) {
             int length = source == null ? 0 : source.Length;
             if (target == null || target.Length != length) target = new SpannedArray<T>(length);

@@ -80,5 +80,6 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Common {
         public static string ERR_SOURCE_NOT_AVAIL { get { return ResourceManager.GetString("ERR_SOURCE_NOT_AVAIL", Culture); } }
         public static string MSG_NO_TRACKING_GENERATOR { get { return ResourceManager.GetString("MSG_NO_TRACKING_GENERATOR", Culture); } }
         public static string ID_NeedSweptFramesLicense { get { return ResourceManager.GetString("ID_NeedSweptFramesLicense", Culture); } }
+        public static string AvailableInSeqAnlSysLkr { get { return ResourceManager.GetString("AvailableInSeqAnlSysLkr", Culture); } }
     }
 }

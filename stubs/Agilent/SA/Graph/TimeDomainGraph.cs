@@ -1,0 +1,34 @@
+// Stand-in for the host's time-domain graph: a DisplayBase whose x axis is time; derived graphs
+// write their marker readout in UpdateMarkerText, called at each paint.
+namespace Agilent.SA.Graph {
+    [System.ComponentModel.DesignerCategory("")]
+    public class TimeDomainGraph : Xsa.Presentation.DrawEngineBase.GTCDrawEngineAdapter {
+        public TimeDomainGraph() : base(6) {
+            Name = "TimeDomainGraph";
+        }
+
+        /// <summary>Per trace: the trace (index) drawn as its upper limit, -1 for none.</summary>
+        public class TraceSettings {
+            public int AltLimitTraceUpper = -1;
+        }
+
+        private readonly System.Collections.Generic.List<TraceSettings> _cdata = new System.Collections.Generic.List<TraceSettings>();
+
+        public TraceSettings[] CData {
+            get {
+                while (_cdata.Count < NumTraces)
+                    _cdata.Add(new TraceSettings());
+                return _cdata.ToArray();
+            }
+        }
+
+        protected virtual void UpdateMarkerText(System.Drawing.Graphics g) {
+        }
+
+        protected override void OnDrawAfterData(Agilent.SA.Graph.DrawEngine.DrawTraceEventArgs e) {
+            base.OnDrawAfterData(e);
+            if (Markers.Count > 0 && SelectedMarker > 0 && SelectedMarker <= Markers.Count)
+                UpdateMarkerText(e.Graphics);
+        }
+    }
+}

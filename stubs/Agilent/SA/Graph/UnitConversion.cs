@@ -1,0 +1,5 @@
+// Stand-in for the host graph's unit conversion that a designer hands a graph: the Y unit conversion.
+namespace Agilent.SA.Graph {
+    public class UnitConversion : YUnitConversion {
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in for the instrument configuration's product family names, as the EMI panels name them.
+namespace Keysight.SA.InstConfInterfaces {
+    public enum ProductFamilyEnum {
+        SA,
+        MW,
+        UXA,
+        PXA,
+        PXAB,
+        EMI_Receiver,
+        Distributed,
+    }
+}
