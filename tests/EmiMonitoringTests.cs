@@ -4,6 +4,7 @@ using Agilent.SA.Application.Controls;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.MonitorSpectrum;
 using Agilent.SA.Measurements.Rtsa;
+using Agilent.SA.Measurements.StripChart;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
 using MeasHost;
@@ -100,6 +101,25 @@ namespace MeasPresentation.Tests {
             var traces = (IEnumParameterArray)session.Measurement.DataDictionary["MarkerTraceEnum"];
             Assert.Equal(MarkerTraceEnum.TRACE_3, traces[0].Value);
             Assert.Equal(MarkerTraceEnum.TRACE_1, traces[1].Value);
+        }
+
+        // The strip chart: the X scale panel sets the time axis; a span past the maximum duration
+        // is held at the oldest point and the reference moves to its end.
+        [Theory]
+        [InlineData("0 s", "2 s", -20, 0, 0)]
+        [InlineData("-30 s", "5 s", -60, -10, -10)]
+        public void StripChartXScaleSetsTheTimeAxisWithinTheMaxDuration(string reference, string perDiv, double start, double stop, double newReference) {
+            var session = new Session("StripChartViewContainer");
+            session.PressHardKey("Span");
+            Assert.True(session.PressSoftKey("Ref Value"));
+            Assert.True(session.Enter(reference));
+            Assert.True(session.PressSoftKey("Scale Per Div"));
+            Assert.True(session.Enter(perDiv));
+
+            Agilent.SA.Graph.StripChartGraph graph = ((StripChartViewContainer)session.Container).StripChartResultView.StripChartGraph;
+            Assert.Equal(start, graph.XStart, 6);
+            Assert.Equal(stop, graph.XStop, 6);
+            Assert.Equal(newReference, ((ITimeParameter)session.Measurement.DataDictionary[Agilent.SA.Measurements.StripChart.NameStrings.XRefLevel]).Value, 6);
         }
     }
 }
