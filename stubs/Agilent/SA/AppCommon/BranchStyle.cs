@@ -163,5 +163,18 @@ namespace Agilent.SA.AppCommon {
         FileGreenCheck,
         GreenCheck,
         TwoLevelIndirect,
+        BasicKnob,
+        Fixed,
+        NoIcon,
+        SelectionTopMultiline,
+        ShowOneBranch,
+        SmallNoIcon,
+        SoftpanelTransition,
+        SubcontextExpand,
+        SupplementalOnBranchedPanel,
+        TopMultiline,
+        TransmittingMultiline,
+        TwoLinesOff,
+        TwoLinesOn,
     }
 }

@@ -4,5 +4,7 @@ namespace Agilent.SA.AppCommon {
     public enum DefaultDirectory {
         User,
         Embedded,
+        Preload = Embedded,
+        Preloaded = Embedded,
     }
 }

@@ -104,5 +104,12 @@ namespace Agilent.SA.AppCommon {
         AllInPlace,
         FreqTune,
         BranchMenuHybridNew,
+        BasicKnob,
+        Multiline,
+        OpenMenu,
+        SmallCombo,
+        TallCombo,
+        TopMultiline,
+        Unlatched,
     }
 }

@@ -152,5 +152,14 @@ namespace Agilent.SA.AppCommon {
         SolidDivBox,
         Panel,
         OneOfNState,
+        CircularBoolean,
+        FalseLeftBranchTrueRightBranch,
+        OnOffBinary,
+        ReadOnly,
+        SmallOneOfN,
+        StateToggle,
+        ToggleHorizontal,
+        ToggleVertical,
+        TwoKey,
     }
 }

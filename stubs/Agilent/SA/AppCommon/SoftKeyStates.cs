@@ -69,5 +69,10 @@ namespace Agilent.SA.AppCommon {
         SelectedAction,
         NotSelect = Unselected,
         SwitchOnButton = On,
+        Clicked,
+        Grayed,
+        KeypadControl,
+        SoftKeyStyleOnWithoutArrow,
+        Yes,
     }
 }

@@ -10,5 +10,8 @@ namespace Agilent.SA.InstInterfaces {
         NOISE = Noise,
         BAND_POWER = BandPower,
         BAND_DENSITY = BandDensity,
+        AveragedNoiseDensity,
+        ResidualFm,
+        RmsNoise,
     }
 }

@@ -7,5 +7,11 @@ namespace Agilent.SA.InstInterfaces {
         General,
         General2,
         General3,
+        FreqScan1,
+        FreqScan2,
+        FreqScan3,
+        Trace1,
+        Trace2,
+        Trace3,
     }
 }

@@ -18,5 +18,6 @@ namespace Agilent.SA.Types {
         PosPeak,
         QPeak,
         NegPeak,
+        RmsAverage,
     }
 }

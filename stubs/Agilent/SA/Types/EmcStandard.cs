@@ -6,5 +6,8 @@ namespace Agilent.SA.Types {
         EmiOff = None,
         Cispr,
         Mil,
+        Custom,
+        CISPR = Cispr,
+        MIL = Mil,
     }
 }

@@ -11,5 +11,7 @@ namespace Agilent.SA.Types {
         Maxhold,
         Minhold,
         MaximumHold,
+        AvgHold,
+        Write,
     }
 }

@@ -81,5 +81,8 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Common {
         public static string MSG_NO_TRACKING_GENERATOR { get { return ResourceManager.GetString("MSG_NO_TRACKING_GENERATOR", Culture); } }
         public static string ID_NeedSweptFramesLicense { get { return ResourceManager.GetString("ID_NeedSweptFramesLicense", Culture); } }
         public static string AvailableInSeqAnlSysLkr { get { return ResourceManager.GetString("AvailableInSeqAnlSysLkr", Culture); } }
+        public static string CannotLoadAmptd { get { return ResourceManager.GetString("CannotLoadAmptd", Culture); } }
+        public static string DirectoryNotExist { get { return ResourceManager.GetString("DirectoryNotExist", Culture); } }
+        public static string PressRunContinueToProceed { get { return ResourceManager.GetString("PressRunContinueToProceed", Culture); } }
     }
 }
