@@ -1490,3 +1490,5 @@ namespace Agilent.SA.Spectrum.Presentation { internal static class NamespaceMark
 namespace Agilent.SA.PeakSearch { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.ModelGenerator { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Resources { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.Plugin { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.Native { internal static class NamespaceMarker { } }
