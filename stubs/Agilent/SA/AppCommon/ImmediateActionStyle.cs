@@ -235,5 +235,6 @@ namespace Agilent.SA.AppCommon {
         SupplementalWithMarkForInactive,
         Top,
         ValueChange,
+        DoubleSupplementText,
     }
 }
