@@ -139,6 +139,7 @@ namespace Agilent.SA.Application.MeasurementFramework { internal static class Na
 namespace Agilent.SA.Application.MemoryManager { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.MemoryManager.Implementation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Metrics { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.ModelGenerator { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.ObjectModel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.ObjectModel.Parameters { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.OnlineHelp { internal static class NamespaceMarker { } }
@@ -166,6 +167,7 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Limits { internal static 
 namespace Agilent.SA.Application.ResourceCatalog.files.Measurements { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.ResourceCatalog.files.Sa { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.ResourceCatalog.files.Upgradeable { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.Resources { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.ResultStyles { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.ResultsViews { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.SampleData { internal static class NamespaceMarker { } }
@@ -848,6 +850,7 @@ namespace Agilent.SA.OnlinePlotEngine { internal static class NamespaceMarker { 
 namespace Agilent.SA.Pal.Vc { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ParamCore { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ParameterModel { internal static class NamespaceMarker { } }
+namespace Agilent.SA.PeakSearch { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Physics { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Physics.BasicTypes { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Physics.UnitConverter { internal static class NamespaceMarker { } }
@@ -938,6 +941,7 @@ namespace Agilent.SA.Specgram.TraceSource { internal static class NamespaceMarke
 namespace Agilent.SA.Spectrum.Core { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Spectrum.DrawEngine { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Spectrum.Graph { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Spectrum.Presentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Spm { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Step { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Storage { internal static class NamespaceMarker { } }
@@ -1112,7 +1116,9 @@ namespace Agilent.SA.Vsa.MeasUi.Graph { internal static class NamespaceMarker { 
 namespace Agilent.SA.Vsa.Measurement { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.MemoryManagement.Interop { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Misc { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.Native { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.ObjectModel.GeneratedAutomationInterfaces { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.Plugin { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Preferences { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Presentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.PresentationCommon { internal static class NamespaceMarker { } }

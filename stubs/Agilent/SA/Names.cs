@@ -4,5 +4,13 @@ namespace Agilent.SA {
         public const string EmcStandard = "EmcStandard";
         public const string RadioStandard = "RadioStd";
         public const string BluetoothPacketType = "BluetoothPacketType";
+        public const string BargraphDetector = "BargraphDetector";
+        public const string BargraphLimitAmplitude = "BargraphLimitAmplitude";
+        public const string BargraphLimitDisplay = "BargraphLimitDisplay";
+        public const string BargraphState = "BargraphState";
+        public const string CurrDetectorPower = "CurrDetectorPower";
+        public const string MaxDetectorPower = "MaxDetectorPower";
+        public const string MaxDetectorPowerFreq = "MaxDetectorPowerFreq";
+        public const string MeasTime = "MeasTime";
     }
 }

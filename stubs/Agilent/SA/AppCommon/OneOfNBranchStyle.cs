@@ -101,5 +101,15 @@ namespace Agilent.SA.AppCommon {
         List,
         StandardOneOfNMenuStyle,
         SoftPanel,
+        AllInPlace,
+        FreqTune,
+        BranchMenuHybridNew,
+        BasicKnob,
+        Multiline,
+        OpenMenu,
+        SmallCombo,
+        TallCombo,
+        TopMultiline,
+        Unlatched,
     }
 }

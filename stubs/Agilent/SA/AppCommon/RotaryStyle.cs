@@ -151,5 +151,15 @@ namespace Agilent.SA.AppCommon {
         SingleState,
         SolidDivBox,
         Panel,
+        OneOfNState,
+        CircularBoolean,
+        FalseLeftBranchTrueRightBranch,
+        OnOffBinary,
+        ReadOnly,
+        SmallOneOfN,
+        StateToggle,
+        ToggleHorizontal,
+        ToggleVertical,
+        TwoKey,
     }
 }

@@ -69,5 +69,11 @@ namespace Agilent.SA.AppCommon {
         NotSelect = Unselected,
         SwitchOnButton = On,
         Actionable,
+        ENABLED = Enabled,
+        Clicked,
+        Grayed,
+        KeypadControl,
+        SoftKeyStyleOnWithoutArrow,
+        Yes,
     }
 }

@@ -30,6 +30,7 @@ namespace Agilent.SA.Measurements {
         AllOff,
         REF_ONLY,
         Noise,
+        OFF = Off,
     }
     }
 }

@@ -45,5 +45,9 @@ namespace Agilent.SA.Types {
         ReducedLight,
         Screen,
         Native,
+        LightAndDark,
+        Flat,
+        Mono3D,
+        Mono,
     }
 }

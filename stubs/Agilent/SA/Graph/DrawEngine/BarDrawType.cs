@@ -42,5 +42,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Original,
         syBarLine,
         Fill,
+        Both,
     }
 }

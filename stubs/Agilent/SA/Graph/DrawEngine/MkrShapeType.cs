@@ -39,5 +39,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         mkDiamondType,
         syMkrShapeCross,
         CornerReferenced,
+        NoneFlat,
+        Hollow,
+        Filled,
     }
 }

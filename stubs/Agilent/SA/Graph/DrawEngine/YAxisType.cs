@@ -39,5 +39,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Scale,
         syYAxisBoth,
         Integer,
+        LDBm,
     }
 }
