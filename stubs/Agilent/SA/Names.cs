@@ -3,5 +3,6 @@ namespace Agilent.SA {
     public static class Names {
         public const string EmcStandard = "EmcStandard";
         public const string RadioStandard = "RadioStd";
+        public const string NFSysLOFreqMode = "NFSysLOFreqMode";
     }
 }

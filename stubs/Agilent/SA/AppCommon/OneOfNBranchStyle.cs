@@ -101,5 +101,13 @@ namespace Agilent.SA.AppCommon {
         List,
         StandardOneOfNMenuStyle,
         SoftPanel,
+        ButtonOnly,
+        Dots,
+        Flyout,
+        MultilineFunction,
+        OneOfNBranch4,
+        OneOfTwoBoldUnderlined,
+        SingleValueOrMenu,
+        TextMenu,
     }
 }

@@ -1,0 +1,9 @@
+// Stand-in for the noise figure engine's ExtLOMode enum: how an external LO is run.
+namespace Agilent.SA.Measurements.NoiseFigure {
+    public enum ExtLOMode {
+        Fixed,
+        Swept,
+        Internal,
+        LO,
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for the noise figure engine's LossCompMode enum: how a loss is compensated.
+namespace Agilent.SA.Measurements.NoiseFigure {
+    public enum LossCompMode {
+        Off,
+        Fixed,
+        Table,
+    }
+}
