@@ -1486,3 +1486,5 @@ namespace Xsa.PresentationCommon.ViewHelper { internal static class NamespaceMar
 namespace Xsa.Threading { internal static class NamespaceMarker { } }
 namespace Xsa.Types { internal static class NamespaceMarker { } }
 namespace Xsa.Utilities { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.NoiseFigure.Properties { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.NoiseFigure.Resources { internal static class NamespaceMarker { } }

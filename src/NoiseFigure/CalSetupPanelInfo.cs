@@ -4,6 +4,7 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
+using Agilent.SA.InstInterfaces;
 
 
 namespace Agilent.SA.Measurements.NoiseFigure

@@ -112,7 +112,7 @@ namespace Agilent.SA.Measurements.NoiseFigure
 			this.m_IndicatorColor = colors[2];
 			this.m_BarColor = colors[3];
 			this.m_IndicatorType = indicatorType;
-			this.m_ShowIndicator = m_IndicatorType != BarIndicatorTypeEnum.None;
+			this.m_ShowIndicator = m_IndicatorType != BarIndicatorTypeEnum.Off;
 			this.m_Width = width;
 		}
 
@@ -120,7 +120,7 @@ namespace Agilent.SA.Measurements.NoiseFigure
 		{
 			m_Width = width;
 			m_IndicatorType = indicatorType;
-			this.m_ShowIndicator = m_IndicatorType != BarIndicatorTypeEnum.None;
+			this.m_ShowIndicator = m_IndicatorType != BarIndicatorTypeEnum.Off;
 
 			m_HorizontalLineColor = System.Drawing.Color.Black;
 			m_VerticalLineColor = System.Drawing.Color.Gray;

@@ -4,5 +4,8 @@ namespace Agilent.SA {
         public const string EmcStandard = "EmcStandard";
         public const string RadioStandard = "RadioStd";
         public const string NFSysLOFreqMode = "NFSysLOFreqMode";
+        public const string NoiseFigureLOFixedFreqFake = "LOFixedFreqFake";
+        public const string NoiseFigureLOFixedFreqMultiStage = "LOFixedFreqMultiStage";
+        public const string NoiseFigureIFFixedFreqMultiStage = "IFFixedFreqMultiStage";
     }
 }

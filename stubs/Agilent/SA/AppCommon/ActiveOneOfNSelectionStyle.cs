@@ -3,5 +3,7 @@ namespace Agilent.SA.AppCommon {
     public enum ActiveOneOfNSelectionStyle {
         BoldSwitch,
         OneOfN,
+        Active,
+        Normal,
     }
 }

@@ -159,5 +159,11 @@ namespace Agilent.SA.AppCommon {
         Type4,
         OnePlanarOff,
         BranchWithoutPages,
+        FunctionWithContinuation,
+        HasDataSolidBar,
+        LEFT,
+        Multiline,
+        MultilineBreadCrumb,
+        Present,
     }
 }

@@ -30,6 +30,17 @@ namespace Agilent.SA.Application {
             }
         }
 
+        /// <summary>Removes the handler of a parameter's event (the event is named for the reader only).</summary>
+        public void Remove(IDataObject param, EventHandler handler, string eventName) {
+            for (int i = _entries.Count - 1; i >= 0; i--) {
+                if (_entries[i].Key == param && _entries[i].Value == handler) {
+                    if (_connected)
+                        param.AfterValueChanged -= handler;
+                    _entries.RemoveAt(i);
+                }
+            }
+        }
+
         public void Connect() {
             if (_connected)
                 return;

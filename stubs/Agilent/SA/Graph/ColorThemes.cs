@@ -31,6 +31,12 @@ namespace Agilent.SA.Graph {
             OnLine, WhiteBackground,
             Classic, OldDark,
             ReducedLight,
+            DarkWithLightPlotArea,
+            DarkWithLightPlotAreaAndTraces,
+            FactoryPrint,
+            Presentation,
+            GoldenDark,
+            GoldenLight,
         }
 
         public Type CurrentValue { get; set; }

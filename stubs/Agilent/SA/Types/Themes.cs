@@ -44,5 +44,18 @@ namespace Agilent.SA.Types {
         PrintColor,
         ReducedLight,
         Screen,
+        Custom0,
+        Custom1,
+        DarkWithLightPlottingArea,
+        DarkWithLightPlottingAreaAndTraces,
+        Halftone,
+        HighContrast,
+        HighContrastPrinter,
+        HighPerformancePrinter,
+        Printer,
+        Light1,
+        NewLight,
+        NewWhite,
+        White,
     }
 }

@@ -111,6 +111,9 @@ namespace Agilent.SA.Application.Controls {
             _eventConnectionManager.Disconnect();
         }
 
+        /// <summary>Whether the result's screen annotation (labels over the graph) is shown.</summary>
+        public virtual bool ScreenAnnotationVisible { get; set; } = true;
+
         /// <summary>The place of this window when the user steps through the windows.</summary>
         public int NextWindowOrder { get; set; }
 

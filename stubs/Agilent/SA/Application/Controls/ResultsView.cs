@@ -221,6 +221,25 @@ namespace Agilent.SA.Application.Controls {
         public virtual void PrepareResources() {
         }
 
+        protected override void OnHandleCreated(EventArgs e) {
+            base.OnHandleCreated(e);
+            InitializeEvents();
+        }
+
+        protected override void OnHandleDestroyed(EventArgs e) {
+            UnInitializeEvents();
+            base.OnHandleDestroyed(e);
+        }
+
+        /// <summary>Connects the view's parameter events once it is on screen.</summary>
+        protected virtual void InitializeEvents() {
+            EventConnectionManager.Connect();
+        }
+
+        protected virtual void UnInitializeEvents() {
+            EventConnectionManager.Disconnect();
+        }
+
         protected override void OnVisibleChanged(EventArgs e) {
             base.OnVisibleChanged(e);
             if (Visible)

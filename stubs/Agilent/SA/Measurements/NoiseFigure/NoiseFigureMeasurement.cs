@@ -75,7 +75,7 @@ namespace Agilent.SA.Measurements.NoiseFigure {
             Str(_d, NameStrings.CalENRModelID, string.Empty);
             Str(_d, NameStrings.CalENRSerialNumer, string.Empty);
             Put(_d, new ListParameter(NameStrings.CalENRValues, typeof(double), new FrequencyParameter("Value", 0, 0, 1e12)));
-            Enum(_d, NameStrings.CalibrationType, NFManualMode.ColdSource);
+            Enum(_d, NameStrings.CalibrationType, CalType.Internal);
             Bool(_d, NameStrings.ContinuousPkSearch, false);
             Rel(_d, NameStrings.DUTGain, 0, -100, 100);
             Double(_d, NameStrings.DUTInputMatch, 0, -1000, 1000);
@@ -225,6 +225,17 @@ namespace Agilent.SA.Measurements.NoiseFigure {
             _d[NameStrings.TraceUpdateState] = new BooleanParameterArray(NameStrings.TraceUpdateState, TraceCount, true);
             _d[NameStrings.ViewBlankSelection] = new EnumParameterArray(NameStrings.ViewBlankSelection, TraceCount, typeof(ViewBlankSelections), ViewBlankSelections.TraceOn);
 
+            foreach (string ctx in new[] { "IF", "LO" }) {
+                Freq(_d, ctx + "FreqStart", 10e6, 10e6, 26.5e9);
+                Freq(_d, ctx + "FreqStop", 3e9, 10e6, 26.5e9);
+            }
+            foreach (string ctx in new[] { "RF", "IF", "LO" })
+                Freq(_d, ctx + "Span", 2.99e9, 0, 26.5e9);
+            foreach (string name in new[] { "IFFixedFreqAmplifier", "IFFixedFreqDownConv", "IFFixedFreqUpConv", Names.NoiseFigureIFFixedFreqMultiStage })
+                Freq(_d, name, 30e6, 10e6, 26.5e9);
+            foreach (string name in new[] { "LOFixedFreqDownConv", "LOFixedFreqUpConv", Names.NoiseFigureLOFixedFreqMultiStage, Names.NoiseFigureLOFixedFreqFake })
+                Freq(_d, name, 1e9, 10e6, 26.5e9);
+            Enum(_d, "DUTSideband", SideBandTypes.Lower);
             // Settings with values of their own.
             Freq(_d, "RFFreqStart", 10e6, 10e6, 26.5e9);
             Freq(_d, "RFFreqStop", 3e9, 10e6, 26.5e9);

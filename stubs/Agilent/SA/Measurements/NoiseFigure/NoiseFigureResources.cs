@@ -2,7 +2,7 @@
 using System.Globalization;
 using System.Resources;
 
-namespace Agilent.SA.Measurements.NoiseFigure.Resources {
+namespace Agilent.SA.Measurements.NoiseFigure {
     public class NoiseFigureResources {
         private static ResourceManager resourceMan;
 

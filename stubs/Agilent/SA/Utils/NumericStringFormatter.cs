@@ -1,0 +1,37 @@
+// Stand-in for the host's NumericStringFormatter: numbers as short display texts (a frequency scaled to
+// Hz, kHz, MHz or GHz with its unit given apart; four significant digits).
+using System;
+using System.Globalization;
+
+namespace Agilent.SA.Utils {
+    public static class NumericStringFormatter {
+        private static double Scale(double hz) {
+            double a = Math.Abs(hz);
+            return a >= 1e9 ? 1e9 : a >= 1e6 ? 1e6 : a >= 1e3 ? 1e3 : 1;
+        }
+
+        /// <summary>The unit the frequency is shown in (its number from DoubleToFrequencyString).</summary>
+        public static string FreqUnitString(double hz) {
+            double s = Scale(hz);
+            return s == 1e9 ? "GHz" : s == 1e6 ? "MHz" : s == 1e3 ? "kHz" : "Hz";
+        }
+
+        /// <summary>The frequency's number in the unit FreqUnitString names.</summary>
+        public static string DoubleToFrequencyString(double hz) {
+            return (hz / Scale(hz)).ToString("0.######", CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>The same with a fixed count of decimals, with or without the trailing zeros.</summary>
+        public static string DoubleToFrequencyString(double hz, int decimals, bool keepZeros) {
+            string format = keepZeros ? "F" + decimals : "0." + new string('#', Math.Max(decimals, 1));
+            return (hz / Scale(hz)).ToString(format, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>Four significant digits; NaN shows as "---" (or "NaN" when not handled).</summary>
+        public static string ToFourDigitsStringWithNanHandling(double value, bool handleNan) {
+            if (double.IsNaN(value))
+                return handleNan ? "---" : "NaN";
+            return value.ToString("G4", CultureInfo.InvariantCulture);
+        }
+    }
+}
