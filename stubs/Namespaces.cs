@@ -1488,3 +1488,9 @@ namespace Xsa.Types { internal static class NamespaceMarker { } }
 namespace Xsa.Utilities { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.NoiseFigure.Properties { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.NoiseFigure.Resources { internal static class NamespaceMarker { } }
+namespace Agilent.SA.InstInterfaces.DataElements { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.Soa.Activate { internal static class NamespaceMarker { } }
+namespace Keysight.SA.Framework.Scpi { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Utils.TypeConverters { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.Result { internal static class NamespaceMarker { } }
+namespace ApplicationCopyright { internal static class NamespaceMarker { } }

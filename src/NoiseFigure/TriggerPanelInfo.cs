@@ -1,5 +1,6 @@
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Infrastructure;
 
 namespace Agilent.SA.Measurements.NoiseFigure
 {

@@ -275,6 +275,15 @@ namespace Agilent.SA.Measurements.NoiseFigure {
         /// <summary>Set when a new measurement is in; the view clears it once drawn.</summary>
         public bool ResultsUpdated { get; set; }
 
+        public NoiseFigureReferenceTrace ReferenceTrace { get { return _reference ?? (_reference = new NoiseFigureReferenceTrace(this)); } }
+        private NoiseFigureReferenceTrace _reference;
+
+        /// <summary>The values of result trace 1 to 4 (noise figure, gain, Y factor, T effective) of the last measurement.</summary>
+        public double[] TraceValues(int trace) {
+            float[] values = ((NativeSingleListParameter)_d["NFTrace" + trace]).Value;
+            return Array.ConvertAll(values, v => (double)v);
+        }
+
         public ENRTableHandler ENR { get { return _enr ?? (_enr = new ENRTableHandler(_d)); } }
         private ENRTableHandler _enr;
 

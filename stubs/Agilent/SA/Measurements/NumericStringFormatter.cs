@@ -3,7 +3,7 @@
 using System;
 using System.Globalization;
 
-namespace Agilent.SA.Utils {
+namespace Agilent.SA.Measurements {
     public static class NumericStringFormatter {
         private static double Scale(double hz) {
             double a = Math.Abs(hz);
@@ -14,6 +14,11 @@ namespace Agilent.SA.Utils {
         public static string FreqUnitString(double hz) {
             double s = Scale(hz);
             return s == 1e9 ? "GHz" : s == 1e6 ? "MHz" : s == 1e3 ? "kHz" : "Hz";
+        }
+
+        /// <summary>The same unit; the flag (the full unit name) is what this stand-in always gives.</summary>
+        public static string FreqUnitString(double hz, bool fullName) {
+            return FreqUnitString(hz);
         }
 
         /// <summary>The frequency's number in the unit FreqUnitString names.</summary>

@@ -1,5 +1,5 @@
 // Stand-in for the host's help file topics of the soft panels.
-namespace Agilent.SA.AppCommon {
+namespace Agilent.SA.Application {
     public enum EnumHelpFileID {
         UncertaintyCalculatorNoiseSource_ENRUncertainty_Task = 28100,
         UncertaintyCalculatorNoiseSource_NSMatch_Task = 28101,
