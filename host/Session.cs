@@ -56,6 +56,7 @@ namespace MeasHost {
                 { "Cdma1xevWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
                 { "Cdma2kWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
                 { "ComplexSpectrumViewContainer", () => new Agilent.SA.Measurements.ComplexSpectrum.ComplexSpectrumMeas() },
+                { "VectorMeasViewContainer", () => new Agilent.SA.Measurements.Vector.VectorMeasurement() },
 
                 // P5 cdma2000 and 1xEV-DO
                 { "Agilent.SA.Measurements.PvT1xev.PvTViewContainer", () => new Agilent.SA.Measurements.PvT1xev.PvTMeasurement() },

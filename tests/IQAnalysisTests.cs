@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Agilent.SA.Application;
 using Agilent.SA.Measurements;
+using Agilent.SA.Measurements.VSA;
 using Agilent.SA.Measurements.Waveform;
 using Keysight.SA.Data;
 using MeasHost;
@@ -88,6 +89,19 @@ namespace MeasPresentation.Tests {
             float[] trace = meas.ResultTraceHolders[0].ResultTrace;
             double markerY = ((IParameter<double>)Get<IDoubleParameterArray>(session, "SPEC_MarkerYValue")[0]).Value;
             Assert.Equal(trace.Max(), markerY, 3);
+        }
+
+        [Fact]
+        public void VectorScreenOpensAndItsStatisticalPresetShowsCcdfAndMainTime() {
+            Session session = new Session("VectorMeasViewContainer");
+            Assert.Contains(session.Container.MeasurementBar, session.Container.Controls.Cast<Control>());
+            Assert.True(session.PressHardKey("Trace"));
+            Assert.Equal("Agilent.SA.Measurements.Vector.TraceDetectorPanel", session.Panel.GetType().FullName);
+
+            IEnumParameter preset = Get<IEnumParameter>(session, Agilent.SA.Measurements.Vector.NameStringVector.PresetView);
+            preset.Value = Agilent.SA.Measurements.Vector.VectorMeasurement.PresetViewType.PaStatistical;
+            Assert.Equal("CCDF1", Get<IStringParameter>(session, TraceStateFactory.KeyTrc(NameStringTrace.DataName, 1, "")).Value);
+            Assert.Equal("Main Time1", Get<IStringParameter>(session, TraceStateFactory.KeyTrc(NameStringTrace.DataName, 2, "")).Value);
         }
     }
 }

@@ -22,5 +22,6 @@ namespace Agilent.SA.Measurements.VSA {
         Triview = TripleHorizontal,
         Quadview = QuadHorizontal,
         Unkonwn = -1,
+        Layout1x1 = Single,
     }
 }

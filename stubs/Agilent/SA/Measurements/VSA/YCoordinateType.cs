@@ -33,5 +33,6 @@ namespace Agilent.SA.Measurements.VSA {
         Ccdf,
         CONSTELLATION = Constellation,
         CCDF = Ccdf,
+        MainTime,
     }
 }
