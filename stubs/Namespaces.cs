@@ -1529,3 +1529,8 @@ namespace Agilent.TM.MeasurementFramework { internal static class NamespaceMarke
 namespace Keysight.SA.Data.Addins { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Data.ReadOnly { internal static class NamespaceMarker { } }
 namespace Keysight.SA.InstSrv { internal static class NamespaceMarker { } }
+namespace TallalorVsaDataLib { internal static class NamespaceMarker { } }
+namespace Agilent.SA.APP.UI.Util { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Packages.LTEUI { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Packages.LTEUI.PropertyEditor { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.Data { internal static class NamespaceMarker { } }

@@ -9,6 +9,8 @@ namespace Agilent.SA.Measurements.VSA {
         /// <summary>The acquisition engine (run state).</summary>
         Agilent.SA.UI.VSA.Common.Measurement Measurement { get; }
         bool IsDigitalDemod { get; }
+        /// <summary>Whether the demodulation format set is a frequency shift keying one.</summary>
+        bool IsFskMod { get; }
         bool UWPathControlEnabled { get; }
         void Preset();
         /// <summary>Copies trace trace0's data (0-based) into data register register0 (0-based).</summary>

@@ -49,6 +49,7 @@ namespace Agilent.SA.Measurements.VSA {
         public DataRegisters DataRegisters { get { return _registers; } }
         public Agilent.SA.UI.VSA.Common.Measurement Measurement { get { return _engine; } }
         public virtual bool IsDigitalDemod { get { return false; } }
+        public virtual bool IsFskMod { get { return false; } }
         public bool UWPathControlEnabled { get { return false; } }
         public bool IsRunning { get { return _engine.IsRunning; } }
         public int CurrentAvgNum { get; private set; }

@@ -34,5 +34,8 @@ namespace Agilent.SA.Measurements.VSA {
         CONSTELLATION = Constellation,
         CCDF = Ccdf,
         MainTime,
+        Y3,
+        Y4,
+        Spectrum,
     }
 }

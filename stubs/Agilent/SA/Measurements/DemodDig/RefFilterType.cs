@@ -1,0 +1,11 @@
+// Stand-in for the digital demodulation engine's RefFilterType enum: the reference filters.
+namespace Agilent.SA.Measurements.DemodDig {
+    public enum RefFilterType {
+        RaisedCosine,
+        RootRaisedCosine,
+        Gaussian,
+        Rectangular,
+        None,
+        UserDefined1,
+    }
+}
