@@ -1529,7 +1529,6 @@ namespace Agilent.TM.MeasurementFramework { internal static class NamespaceMarke
 namespace Keysight.SA.Data.Addins { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Data.ReadOnly { internal static class NamespaceMarker { } }
 namespace Keysight.SA.InstSrv { internal static class NamespaceMarker { } }
-namespace TallalorVsaDataLib { internal static class NamespaceMarker { } }
 namespace Agilent.SA.APP.UI.Util { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Packages.LTEUI { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Packages.LTEUI.PropertyEditor { internal static class NamespaceMarker { } }

@@ -5,5 +5,6 @@ namespace Agilent.SA.AppCommon {
         OneOfN,
         Active,
         Normal,
+        Fixed,
     }
 }

@@ -14,6 +14,7 @@ namespace Agilent.SA.Measurements.DemodDig {
         public DemodDigMeasurement() : base("Digital Demod") {
             IDataDictionary d = DataDictionary;
             Enum(d, NameStringDemod.PresetView, PresetViewType.Standard);
+            Bool(d, NameStringApp.VxaAFPEnabled, false);
             EnumParameter format = Enum(d, NameStringDemod.Type, Format.QPSK);
             FrequencyParameter rate = Freq(d, NameStringDemod.SymbolRate, 3.84e6, 1, 100e6);
             Double(d, NameStringDemod.FilterAlpha, 0.22, 0.05, 1);

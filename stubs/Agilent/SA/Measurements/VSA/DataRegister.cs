@@ -7,5 +7,8 @@ namespace Agilent.SA.Measurements.VSA {
         public DateTime MeasureTime { get; set; }
         public double[] Data { get; set; }
         public string DataName { get; set; }
+        /// <summary>The state kept with the data (valid, X domain): valid time-domain data once stored.</summary>
+        public TallalorVsaDataLib.IState State { get { return IsEmpty ? null : _state; } }
+        private readonly TallalorVsaDataLib.DataState _state = new TallalorVsaDataLib.DataState();
     }
 }

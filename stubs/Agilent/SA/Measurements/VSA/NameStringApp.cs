@@ -6,5 +6,6 @@ namespace Agilent.SA.Measurements.VSA {
         public const string ImportRegNum = "ImportRegNum";
         public const string IncludeTraceHdr = "IncludeTraceHdr";
         public const string PlaybackEnabled = "PlaybackEnabled";
+        public const string VxaAFPEnabled = "VxaAFPEnabled";
     }
 }
