@@ -51,6 +51,8 @@ namespace Agilent.MeasurementLibrary.Utility { internal static class NamespaceMa
 namespace Agilent.NativeMemory { internal static class NamespaceMarker { } }
 namespace Agilent.Physics { internal static class NamespaceMarker { } }
 namespace Agilent.SA.AIL.Utility { internal static class NamespaceMarker { } }
+namespace Agilent.SA.APP { internal static class NamespaceMarker { } }
+namespace Agilent.SA.APP.UI.Util { internal static class NamespaceMarker { } }
 namespace Agilent.SA.AcpData { internal static class NamespaceMarker { } }
 namespace Agilent.SA.AcpPresentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ActiveData { internal static class NamespaceMarker { } }
@@ -90,6 +92,7 @@ namespace Agilent.SA.Application.Applications.Shared { internal static class Nam
 namespace Agilent.SA.Application.Base { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.BlockResources { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.CDMA1XEVDO { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.ChannelMgmt { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Command { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Commands { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.CommonResourceCatalog { internal static class NamespaceMarker { } }
@@ -102,6 +105,7 @@ namespace Agilent.SA.Application.Context { internal static class NamespaceMarker
 namespace Agilent.SA.Application.Controls.Base { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Controls.Functions { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Controls.ObjectModel { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.Controls.PropertyTree { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Controls.Resources { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Controls.Theme { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Data { internal static class NamespaceMarker { } }
@@ -131,6 +135,7 @@ namespace Agilent.SA.Application.Internal { internal static class NamespaceMarke
 namespace Agilent.SA.Application.Layout.Rules { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.LayoutManager { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Localization { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.Manager { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.MarkerHelpers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.MeasInterface { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.MeasView.DrawEngineManager { internal static class NamespaceMarker { } }
@@ -157,6 +162,7 @@ namespace Agilent.SA.Application.Presentation.Toolbar { internal static class Na
 namespace Agilent.SA.Application.Preset { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.ProgressiveAdaptation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.QuickSave { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.RemoteDisplay { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Remoting { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Resource { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.ResourceCatalog.files.Application_CDMA.Acpr { internal static class NamespaceMarker { } }
@@ -168,6 +174,7 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Measurements { internal s
 namespace Agilent.SA.Application.ResourceCatalog.files.Sa { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.ResourceCatalog.files.Upgradeable { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Resources { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.Result { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.ResultStyles { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.ResultsViews { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.SampleData { internal static class NamespaceMarker { } }
@@ -191,6 +198,7 @@ namespace Agilent.SA.Application.UI { internal static class NamespaceMarker { } 
 namespace Agilent.SA.Application.UIFramework { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.UISupport { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.UserExtensions.UIExtensions { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.UserInterface { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.UserSurface { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Utilities { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Utility { internal static class NamespaceMarker { } }
@@ -201,6 +209,7 @@ namespace Agilent.SA.Application.WPF { internal static class NamespaceMarker { }
 namespace Agilent.SA.Application.WaveForm { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.WaveForm.MeasurementPlugins { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ApplicationCommon { internal static class NamespaceMarker { } }
+namespace Agilent.SA.ApplicationCommon.MeasView { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ApplicationConst { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ApplicationControlService { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ApplicationDataLib { internal static class NamespaceMarker { } }
@@ -270,6 +279,7 @@ namespace Agilent.SA.DSP.Plugin { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Data { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Data.Attributes { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Data.BlockMemory { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Data.Cache { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Data.Format { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Data.Graph { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Data.LTE.Measurements { internal static class NamespaceMarker { } }
@@ -351,6 +361,7 @@ namespace Agilent.SA.EventConnection { internal static class NamespaceMarker { }
 namespace Agilent.SA.EventLog { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Exceptions { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ExecutionControl { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Experts { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ExtAppBase { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FPA { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FPA.BLMM { internal static class NamespaceMarker { } }
@@ -392,6 +403,7 @@ namespace Agilent.SA.FrameworkCommon { internal static class NamespaceMarker { }
 namespace Agilent.SA.FrameworkCommon.AppControl { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkCommon.Core { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkCommon.Data { internal static class NamespaceMarker { } }
+namespace Agilent.SA.FrameworkCommon.ObjectModel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkCommon.Properties { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkCommon.Utilities { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkCommunication.Interface { internal static class NamespaceMarker { } }
@@ -434,6 +446,7 @@ namespace Agilent.SA.GenericFormControls { internal static class NamespaceMarker
 namespace Agilent.SA.GlobalDef { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaAppCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaData { internal static class NamespaceMarker { } }
+namespace Agilent.SA.GpsaDriverInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaEngine.Classes { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaEngine.DSPNodes { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaEngine.DrawObjects { internal static class NamespaceMarker { } }
@@ -442,6 +455,7 @@ namespace Agilent.SA.GpsaEngine.Math { internal static class NamespaceMarker { }
 namespace Agilent.SA.GpsaEngine.ObjectModel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaEngine.Presentation.Graph { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaFrameworkInterfaces { internal static class NamespaceMarker { } }
+namespace Agilent.SA.GpsaHardwareInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaInstrument { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaInstrument.SourceSelector { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaInterfaces { internal static class NamespaceMarker { } }
@@ -464,6 +478,7 @@ namespace Agilent.SA.Graph.Database.View { internal static class NamespaceMarker
 namespace Agilent.SA.Graph.DisplayCtrlSupport { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DisplayEngine { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DisplayInfos { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Graph.DrawCodes { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngine.AlgorithmFramework { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngine.Axis { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngine.CoreTypes { internal static class NamespaceMarker { } }
@@ -480,9 +495,11 @@ namespace Agilent.SA.Graph.DrawEngine.Shapes { internal static class NamespaceMa
 namespace Agilent.SA.Graph.DrawEngine.SpecExp { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngine.Traces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngine.UserProperties { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Graph.DrawEngineInternal { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Drawing { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Engine { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.GTC { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Graph.Geometry { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.GraphProfileDataObject { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.ISDBT.DdcUtilities { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.ISDBTUtilities { internal static class NamespaceMarker { } }
@@ -563,9 +580,11 @@ namespace Agilent.SA.InstConfiguration { internal static class NamespaceMarker {
 namespace Agilent.SA.InstInterfaceT { internal static class NamespaceMarker { } }
 namespace Agilent.SA.InstInterfaces.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SA.InstInterfaces.DataDictionaryKey { internal static class NamespaceMarker { } }
+namespace Agilent.SA.InstInterfaces.DataElements { internal static class NamespaceMarker { } }
 namespace Agilent.SA.InstInterfaces.Formats { internal static class NamespaceMarker { } }
 namespace Agilent.SA.InstInterfaces.Traces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.InstInterfaces.Vsa { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Instr { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Instrument { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Instrument.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Instrument.DataHandling.LTE { internal static class NamespaceMarker { } }
@@ -578,6 +597,7 @@ namespace Agilent.SA.Instrument.Shared.Physics { internal static class Namespace
 namespace Agilent.SA.Instrument.Shared.RFInstTrans { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Instrument.Shared.SAPhysics { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Instrument.Shared.Softpanel { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Instrument.Shared.Utility { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Instrument.Shared.Utils { internal static class NamespaceMarker { } }
 namespace Agilent.SA.InstrumentAcquisition { internal static class NamespaceMarker { } }
 namespace Agilent.SA.InstrumentConfiguration { internal static class NamespaceMarker { } }
@@ -661,6 +681,7 @@ namespace Agilent.SA.Measurement.DTMBEvmMeasurement { internal static class Name
 namespace Agilent.SA.Measurement.DigitalCATVEvmMeasurement { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurement.FrameworkCom { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurement.HandlerHelpers { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurement.Manager { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurement.Shared { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurement.Swept { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurement.Utilities { internal static class NamespaceMarker { } }
@@ -672,6 +693,7 @@ namespace Agilent.SA.Measurement.WiMaxBase.Controls { internal static class Name
 namespace Agilent.SA.MeasurementCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementCore { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementEngine { internal static class NamespaceMarker { } }
+namespace Agilent.SA.MeasurementInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementManagement { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementMath { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementProvider { internal static class NamespaceMarker { } }
@@ -682,11 +704,13 @@ namespace Agilent.SA.MeasurementUIX { internal static class NamespaceMarker { } 
 namespace Agilent.SA.MeasurementUIX.Services { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementUIX.ViewModels.TraceControl { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.AMPMUtlities { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.AVTestApp { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.AcpMeasurement.Constants.Names { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.AcpMeasurement.Constants.UiSettings { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.ApplicationResource { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Argument { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.BackwardsCompatibility { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.BaseClasses { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.BluetoothDataHandlers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.BluetoothEnums { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Captures { internal static class NamespaceMarker { } }
@@ -758,6 +782,8 @@ namespace Agilent.SA.Measurements.ModularPhase { internal static class Namespace
 namespace Agilent.SA.Measurements.ModulationCommons { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Msr { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.MultiCarrier { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.NoiseFigure.Properties { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.NoiseFigure.Resources { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Nr { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Obw.UI { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Ofdm { internal static class NamespaceMarker { } }
@@ -766,6 +792,7 @@ namespace Agilent.SA.Measurements.OfdmaLte { internal static class NamespaceMark
 namespace Agilent.SA.Measurements.PhaseNoiseCommonStateFactory { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.PhaseNoiseUtils { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.PowerStatCcdf { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.PreMisc { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Presentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.PresentationCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Properties { internal static class NamespaceMarker { } }
@@ -788,6 +815,7 @@ namespace Agilent.SA.Measurements.Settings.Sem { internal static class Namespace
 namespace Agilent.SA.Measurements.Settings.Spectrum { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.SetupParameters { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Shared.Premod.LinqDsp { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.Soa.Activate { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.SpecAn.ResourceCatalog { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.SpecAnUi { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.SpecTypes { internal static class NamespaceMarker { } }
@@ -840,6 +868,7 @@ namespace Agilent.SA.Mesl { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Message { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Metadata.NIST { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Metrics { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Microwave { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MiscUTCMsrmt { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Model.MeasBar { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Model.Primitives { internal static class NamespaceMarker { } }
@@ -847,12 +876,16 @@ namespace Agilent.SA.Msr { internal static class NamespaceMarker { } }
 namespace Agilent.SA.NewApplicationFramework { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ObjectModel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.OnlinePlotEngine { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Packages { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Packages.LTEUI { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Packages.LTEUI.PropertyEditor { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Pal.Vc { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ParamCore { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ParameterModel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.PeakSearch { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Physics { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Physics.BasicTypes { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Physics.UnitConversion { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Physics.UnitConverter { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Physics.Wlan { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Physics.Wlan.OFDM { internal static class NamespaceMarker { } }
@@ -922,6 +955,7 @@ namespace Agilent.SA.Scpi { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Scpi.Command { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Scpi.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Security { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Server { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Service { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Service.Data { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ServiceInterface { internal static class NamespaceMarker { } }
@@ -987,6 +1021,7 @@ namespace Agilent.SA.UI.UIObjects.Viewers { internal static class NamespaceMarke
 namespace Agilent.SA.UI.Utils { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.VSA.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.VSA.Common.Constants { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UI.VSA.Common.ViewDisplay { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.VSA.Core { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.VSA.Measurement { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Vectors { internal static class NamespaceMarker { } }
@@ -1048,6 +1083,7 @@ namespace Agilent.SA.Utils.Services { internal static class NamespaceMarker { } 
 namespace Agilent.SA.Utils.Spectrum { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.Strings { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.Threading { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Utils.TypeConverters { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.UI { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.UI.EventBridging { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.UnitConverter { internal static class NamespaceMarker { } }
@@ -1067,8 +1103,10 @@ namespace Agilent.SA.View { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ViewerUX.Managers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ViewerUX.Views { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Visa { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Visuals { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.AppCommon { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.AppFramework { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Bindings { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Cdp { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.CodeDomainCdma2k { internal static class NamespaceMarker { } }
@@ -1077,6 +1115,7 @@ namespace Agilent.SA.Vsa.CommonData.Schema { internal static class NamespaceMark
 namespace Agilent.SA.Vsa.CplxSpectrum.UI { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.CustomSoftKey { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.DVB { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.Data { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.DataElements { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.DataLibrary { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Dialogs.Interop { internal static class NamespaceMarker { } }
@@ -1097,6 +1136,7 @@ namespace Agilent.SA.Vsa.Graph.UI { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Graph.Util { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.GraphControl { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.GraphLib { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.GraphProperties { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Graphing { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.GsmUi { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Input.Shared { internal static class NamespaceMarker { } }
@@ -1127,6 +1167,7 @@ namespace Agilent.SA.Vsa.RhoCdma1xevMeas { internal static class NamespaceMarker
 namespace Agilent.SA.Vsa.SCPI { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Schema { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.ScpiExecuter { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.Shapes { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Shared { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.SharedSoftkeys { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Shell { internal static class NamespaceMarker { } }
@@ -1205,6 +1246,7 @@ namespace Agilent.TM.FrameWork { internal static class NamespaceMarker { } }
 namespace Agilent.TM.FrameworkInternal { internal static class NamespaceMarker { } }
 namespace Agilent.TM.Graph.DrawEngine.WinForms { internal static class NamespaceMarker { } }
 namespace Agilent.TM.MeasApplications.DigitalCATVEvmMeasurement { internal static class NamespaceMarker { } }
+namespace Agilent.TM.MeasurementFramework { internal static class NamespaceMarker { } }
 namespace Agilent.TM.Presentation { internal static class NamespaceMarker { } }
 namespace Agilent.TM.TestFramework.Instrument.Shared { internal static class NamespaceMarker { } }
 namespace Agilent.TM.UI.Controls { internal static class NamespaceMarker { } }
@@ -1256,6 +1298,7 @@ namespace AnalysisFlat { internal static class NamespaceMarker { } }
 namespace AppFramework { internal static class NamespaceMarker { } }
 namespace AppFramework.Graph { internal static class NamespaceMarker { } }
 namespace AppGui { internal static class NamespaceMarker { } }
+namespace ApplicationCopyright { internal static class NamespaceMarker { } }
 namespace Archer.External { internal static class NamespaceMarker { } }
 namespace BT { internal static class NamespaceMarker { } }
 namespace BandPassFilter { internal static class NamespaceMarker { } }
@@ -1313,6 +1356,7 @@ namespace Keysight.SA.Ccl.Resources { internal static class NamespaceMarker { } 
 namespace Keysight.SA.Common { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Concurrency { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Controls.Core.Shared.Presenters { internal static class NamespaceMarker { } }
+namespace Keysight.SA.Data.Addins { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Data.Algorithm { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Data.Common { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Data.Crom { internal static class NamespaceMarker { } }
@@ -1326,6 +1370,7 @@ namespace Keysight.SA.Data.Markers { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Data.MeasData { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Data.PropertyGrid { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Data.Proto { internal static class NamespaceMarker { } }
+namespace Keysight.SA.Data.ReadOnly { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Data.ResultTypes { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Data.Rfconn { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Data.Runtime { internal static class NamespaceMarker { } }
@@ -1344,6 +1389,7 @@ namespace Keysight.SA.DisplayEngine { internal static class NamespaceMarker { } 
 namespace Keysight.SA.Domain { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Drawing { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Framework { internal static class NamespaceMarker { } }
+namespace Keysight.SA.Framework.Scpi { internal static class NamespaceMarker { } }
 namespace Keysight.SA.FrameworkCore.Controls { internal static class NamespaceMarker { } }
 namespace Keysight.SA.FrameworkInterface { internal static class NamespaceMarker { } }
 namespace Keysight.SA.FrameworkPresentationCommon.Resources { internal static class NamespaceMarker { } }
@@ -1364,6 +1410,7 @@ namespace Keysight.SA.InstConfiguration { internal static class NamespaceMarker 
 namespace Keysight.SA.InstInterfaces { internal static class NamespaceMarker { } }
 namespace Keysight.SA.InstInterfaces.Optimization { internal static class NamespaceMarker { } }
 namespace Keysight.SA.InstSetup { internal static class NamespaceMarker { } }
+namespace Keysight.SA.InstSrv { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Instrument.Data { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Instrument.FrontEnd { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Instrument.Shared { internal static class NamespaceMarker { } }

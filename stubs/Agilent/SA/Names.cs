@@ -12,5 +12,9 @@ namespace Agilent.SA {
         public const string MaxDetectorPower = "MaxDetectorPower";
         public const string MaxDetectorPowerFreq = "MaxDetectorPowerFreq";
         public const string MeasTime = "MeasTime";
+        public const string NFSysLOFreqMode = "NFSysLOFreqMode";
+        public const string NoiseFigureLOFixedFreqFake = "LOFixedFreqFake";
+        public const string NoiseFigureLOFixedFreqMultiStage = "LOFixedFreqMultiStage";
+        public const string NoiseFigureIFFixedFreqMultiStage = "IFFixedFreqMultiStage";
     }
 }

@@ -111,5 +111,13 @@ namespace Agilent.SA.AppCommon {
         TallCombo,
         TopMultiline,
         Unlatched,
+        ButtonOnly,
+        Dots,
+        Flyout,
+        MultilineFunction,
+        OneOfNBranch4,
+        OneOfTwoBoldUnderlined,
+        SingleValueOrMenu,
+        TextMenu,
     }
 }

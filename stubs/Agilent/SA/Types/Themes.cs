@@ -49,5 +49,18 @@ namespace Agilent.SA.Types {
         Flat,
         Mono3D,
         Mono,
+        Custom0,
+        Custom1,
+        DarkWithLightPlottingArea,
+        DarkWithLightPlottingAreaAndTraces,
+        Halftone,
+        HighContrast,
+        HighContrastPrinter,
+        HighPerformancePrinter,
+        Printer,
+        Light1,
+        NewLight,
+        NewWhite,
+        White,
     }
 }

@@ -33,5 +33,9 @@ namespace Agilent.SA.Measurements.VSA {
         Ccdf,
         CONSTELLATION = Constellation,
         CCDF = Ccdf,
+        MainTime,
+        Y3,
+        Y4,
+        Spectrum,
     }
 }
