@@ -8,9 +8,6 @@ using Agilent.SA.InstInterfaces;
 namespace Agilent.SA.Application.Controls {
     [System.ComponentModel.DesignerCategory("")]
     public class ResultControl : UserControl, IResultControl {
-        /// <summary>Whether the annotation around the graphs is shown; derived controls lay out on a change.</summary>
-        public virtual bool ScreenAnnotationVisible { get; set; } = true;
-
         /// <summary>The data lock, seen by derived classes ahead of the WinForms DataObject their usings also import.</summary>
         protected static class DataObject {
             public static object SyncRoot {
