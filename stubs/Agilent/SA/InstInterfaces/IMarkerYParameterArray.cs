@@ -4,7 +4,5 @@ using Keysight.SA.Data;
 namespace Agilent.SA.InstInterfaces {
     public interface IMarkerYParameterArray : IDoubleParameterArray {
         new IMarkerYParameter this[int index] { get; }
-        /// <summary>The same, by an unsigned (graph) index.</summary>
-        IMarkerYParameter this[uint index] { get; }
     }
 }

@@ -7,7 +7,6 @@ namespace Agilent.SA.InstInterfaces {
         }
 
         IMarkerYParameter IMarkerYParameterArray.this[int index] { get { return this[index]; } }
-        IMarkerYParameter IMarkerYParameterArray.this[uint index] { get { return this[(int)index]; } }
 
         IDoubleParameter IDoubleParameterArray.this[int index] { get { return this[index]; } }
     }

@@ -20,10 +20,6 @@ namespace Agilent.SA.Measurements.StripChart {
             return MarkerStateDataArray[index].Value;
         }
 
-        public MarkerDepInfos.MarkerType GetMarkerType(uint index) {
-            return GetMarkerType((int)index);
-        }
-
         /// <summary>The trace (from 0) the marker stands on.</summary>
         public int GetMarkerTrace(int index) {
             object trace = m_data.SafeGet<IEnumParameterArray>("MarkerTraceEnum")[index].Value;
