@@ -53,6 +53,10 @@ namespace MeasHost {
                 { "Cdma2kMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement() },
                 { "Cdma1xevMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement() },
                 { "StripChartViewContainer", () => new Agilent.SA.Measurements.StripChart.StripChartMeasurement() },
+                { "CMMBMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.DigitalVideoMonitorSpecMeasurement("CMMB") },
+                { "DTMBMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.DigitalVideoMonitorSpecMeasurement("DTMB") },
+                { "DigitalCATVMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.DigitalVideoMonitorSpecMeasurement("DigitalCATV") },
+                { "DigitalVideoMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.DigitalVideoMonitorSpecMeasurement("DigitalVideo") },
 
                 // P4 noise figure, analog demod and IQ
                 { "WaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },

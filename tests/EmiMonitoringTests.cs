@@ -121,5 +121,20 @@ namespace MeasPresentation.Tests {
             Assert.Equal(stop, graph.XStop, 6);
             Assert.Equal(newReference, ((ITimeParameter)session.Measurement.DataDictionary[Agilent.SA.Measurements.StripChart.NameStrings.XRefLevel]).Value, 6);
         }
+
+        // The digital video monitor screens: their DVB frequency panel tunes the monitor.
+        [Theory]
+        [InlineData("CMMBMonitorSpecViewContainer")]
+        [InlineData("DTMBMonitorSpecViewContainer")]
+        [InlineData("DigitalCATVMonitorSpecViewContainer")]
+        [InlineData("DigitalVideoMonitorSpecViewContainer")]
+        public void DigitalVideoMonitorFrequencyPanelTunesTheCenterFrequency(string container) {
+            var session = new Session(container);
+            session.PressHardKey("Frequency");
+            Assert.True(session.PressSoftKey("Center Freq"));
+            Assert.True(session.Enter("600 MHz"));
+
+            Assert.Equal(600e6, ((IFrequencyParameter)session.Measurement.DataDictionary["Center Frequency"]).Value, 0);
+        }
     }
 }
