@@ -59,6 +59,7 @@ namespace MeasHost {
 
                 // P5 cdma2000 and 1xEV-DO
                 { "Agilent.SA.Measurements.PvT1xev.PvTViewContainer", () => new Agilent.SA.Measurements.PvT1xev.PvTMeasurement() },
+                { "RhoCdma2kViewContainer", () => new Agilent.SA.Measurements.Cdma2kRho.RhoCdma2kMeasurement() },
 
                 // P6 W-CDMA and TD-SCDMA
                 { "TdscdmaPvTViewContainer", () => new Agilent.SA.Measurements.TdPvT.TdscdmaPvTMeasurement() },

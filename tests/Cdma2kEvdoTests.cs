@@ -3,6 +3,7 @@ using System.Linq;
 using Agilent.SA.Application;
 using Agilent.SA.Application.Controls;
 using Agilent.SA.Measurements.PvT1xev;
+using Cdma2kRho = Agilent.SA.Measurements.Cdma2kRho;
 using Keysight.SA.Data;
 using MeasHost;
 using Xunit;
@@ -51,6 +52,21 @@ namespace MeasPresentation.Tests {
             Assert.Equal(ViewSelect.BurstRiseFall, Value(meas, "ViewSwitch"));
             Assert.Equal(RootViewSelect.RiseAndFall, Value(meas, "RootViewSwitch"));
             Assert.Equal(RegionViewSelect.BurstRfEnvelope_Region_All, Value(meas, "RegionViewSwitch"));
+        }
+    
+        [Fact]
+        public void RhoOpensOnThePolarGraphAndShowsTheIqErrorViewWhenChosen() {
+            Session session = new Session("RhoCdma2kViewContainer");
+            var container = (Cdma2kRho.RhoCdma2kViewContainer)session.Container;
+            Assert.Same(container.ViewPolar, container.CurrentView);
+
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("I/Q Error"));
+            System.Windows.Forms.Application.DoEvents();
+
+            Assert.Equal(Cdma2kRho.ViewSelect.IqError, session.Measurement.DataDictionary.SafeGet<IEnumParameter>("ViewSwitch").Value);
+            Assert.NotNull(container.ViewIqError);
+            Assert.Same(container.ViewIqError, container.CurrentView);
         }
     }
 }

@@ -16,6 +16,7 @@ using Keysight.SA.Data;
 using Agilent.SA.Types;
 using Agilent.SA.Application.Controls;
 using Keysight.Ccl.Api.UI;
+using MarkerMode = Agilent.SA.Graph.MarkerMode;
 
 namespace Agilent.SA.Measurements.Cdma2kRho
 {    
@@ -261,7 +262,7 @@ namespace Agilent.SA.Measurements.Cdma2kRho
             int numOfGraph = graphArray.Count;
             for (int j = 0; j < numOfGraph; j++)
             {
-                graphArray[j].SelectedMarker = selectedMarker;
+                graphArray[j].SelectedMarker = (uint)selectedMarker;
             }
         }
 
@@ -765,19 +766,19 @@ namespace Agilent.SA.Measurements.Cdma2kRho
         //To update selectedMarker when curor move on the graph and remember the last movement
         private void MagErrorGraph_SelectMarkerNumChanged(object sender, EventArgs e)
         {
-            m_selectedMarker.Value = m_graphMagError[0].SelectedMarker;
+            m_selectedMarker.Value = (int)m_graphMagError[0].SelectedMarker;
         }
         private void PhaseErrorGraph_SelectMarkerNumChanged(object sender, EventArgs e)
         {
-            m_selectedMarker.Value = m_graphPhaseError[0].SelectedMarker;
+            m_selectedMarker.Value = (int)m_graphPhaseError[0].SelectedMarker;
         }
         private void EvmGraph_SelectMarkerNumChanged(object sender, EventArgs e)
         {
-            m_selectedMarker.Value = m_graphEvm[0].SelectedMarker;
+            m_selectedMarker.Value = (int)m_graphEvm[0].SelectedMarker;
         }
         private void IqPolarGraph_SelectMarkerNumChanged(object sender, EventArgs e)
         {
-            m_selectedMarker.Value = m_graphIqPolar[0].SelectedMarker;
+            m_selectedMarker.Value = (int)m_graphIqPolar[0].SelectedMarker;
         }
 
         /// <summary>
@@ -1289,7 +1290,7 @@ namespace Agilent.SA.Measurements.Cdma2kRho
             {
                 for (int j = 0; j < graphArray.Count; j++)
                 {
-                    graphArray[j].SelectedMarker = index;
+                    graphArray[j].SelectedMarker = (uint)index;
                     MarkerType markerType = (MarkerType)m_markerTypeArray[index - 1].Value;
                     double markerXVal;
                     bool isMobile = IsMobile();

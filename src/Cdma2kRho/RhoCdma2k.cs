@@ -10,7 +10,6 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Graph;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.CodeDomainCdma2k;
-using Agilent.SA.Measurements.HelpTopics;
 using Agilent.SA.Types;
 using Agilent.SA.UILib.Controls.LTE.MultiDisplaySettingsUI;
 using Agilent.SA.Utils;

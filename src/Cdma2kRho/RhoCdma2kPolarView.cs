@@ -8,6 +8,7 @@ using Agilent.SA.Graph;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
 using Keysight.SA.Data;
+using RefreshType = Agilent.SA.Graph.DrawEngine.RefreshType;
 namespace Agilent.SA.Measurements.Cdma2kRho
 {
     /// <summary>

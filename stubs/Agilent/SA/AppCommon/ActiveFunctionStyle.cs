@@ -221,5 +221,9 @@ namespace Agilent.SA.AppCommon {
         Idle,
         DivBox,
         SolidDivBox,
+        BinarySelection = 900,
+        BinaryToggle = 901,
+        PrefixSelection = 902,
+        Regular = 903,
     }
 }

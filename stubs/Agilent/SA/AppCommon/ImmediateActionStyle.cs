@@ -208,5 +208,7 @@ namespace Agilent.SA.AppCommon {
         WithHardkey,
         Disabled,
         StandardButton,
+        Stacked = 900,
+        TwoLabel = 901,
     }
 }

@@ -101,5 +101,8 @@ namespace Agilent.SA.AppCommon {
         List,
         StandardOneOfNMenuStyle,
         SoftPanel,
+        DaisyChain = 900,
+        MultiLine = 901,
+        StackedMultiLine = 902,
     }
 }

@@ -68,5 +68,7 @@ namespace Agilent.SA.AppCommon {
         SelectedAction,
         NotSelect = Unselected,
         SwitchOnButton = On,
+        Highlight = Highlighted,
+        Regular = Normal,
     }
 }

@@ -6,6 +6,11 @@ using Agilent.SA.InstInterfaces;
 namespace Agilent.SA.Application {
     public class DisplayPanelInfo : SoftPanelInfo {
         public DisplayPanelInfo(IDataDictionary data, MeasurementViewContainer theView) : base(data, theView) {
+            AddKeys();
+        }
+
+        /// <summary>Builds the panel's keys: the display-line key, hidden until the measurement binds it.</summary>
+        protected virtual void AddKeys() {
             Name = "Display";
             Title = "Display";
             DisplayLineSoftkey = new ActiveFunctionSoftKeyInfo();

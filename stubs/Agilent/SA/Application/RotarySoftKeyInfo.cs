@@ -17,6 +17,12 @@ namespace Agilent.SA.Application {
             _elements.Add(new KeyValuePair<string, object>(label, value));
         }
 
+        public void UpdateElementText(string label, object value) {
+            int i = _elements.FindIndex(e => Equals(e.Value, value));
+            if (i < 0) AddElement(label, value);
+            else _elements[i] = new KeyValuePair<string, object>(label, value);
+        }
+
         public void AddElement(IEnumParameter param) {
             if (param == null || param.EnumType == null) return;
             ArrayList added = new ArrayList();

@@ -214,8 +214,9 @@ namespace Agilent.SA.Application {
         /// <summary>
         /// Subscribes the handler to the named event of the data object while the panel is current
         /// (from ConnectEvents to DisconnectEvents); with callOnConnect the handler also runs once on connecting.
+        /// A noisy event (one that fires often) is connected the same way.
         /// </summary>
-        public void AddEventInfo(object dataObject, EventHandler handler, string eventName = "AfterValueChanged", bool callOnConnect = false) {
+        public void AddEventInfo(object dataObject, EventHandler handler, string eventName = "AfterValueChanged", bool callOnConnect = false, bool noisyEvent = false) {
             if (dataObject == null || handler == null) return;
             _eventInfos.Add(new PanelEventInfo(dataObject, handler, eventName, callOnConnect));
         }

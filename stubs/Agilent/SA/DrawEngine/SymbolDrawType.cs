@@ -2,5 +2,7 @@
 namespace Agilent.SA.DrawEngine {
     public enum SymbolDrawType {
         SymbolDrawType_DrawCircle,
+        SymbolFilledSquare = 900,
+        Wide = 901,
     }
 }

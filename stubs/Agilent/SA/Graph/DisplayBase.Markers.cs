@@ -6,6 +6,13 @@ namespace Agilent.SA.Graph {
         /// <summary>Raised when the user selects another marker on the graph (SelectedMarker).</summary>
         public event System.EventHandler SelectMarkerNumChanged;
 
+        /// <summary>Raised when the user moves the selected marker along the x axis on the graph.</summary>
+        public event System.EventHandler SelectMarkerXChanged;
+
+        protected void OnSelectMarkerXChanged() {
+            SelectMarkerXChanged?.Invoke(this, System.EventArgs.Empty);
+        }
+
         protected void OnSelectMarkerNumChanged() {
             SelectMarkerNumChanged?.Invoke(this, System.EventArgs.Empty);
         }

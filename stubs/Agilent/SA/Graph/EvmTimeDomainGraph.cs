@@ -11,5 +11,11 @@ namespace Agilent.SA.Graph {
         public double StopTime { get { return StopX; } set { StopX = value; } }
 
         public void Refresh(Agilent.SA.WcdmaPresCommon.RefreshType type) { Invalidate(); }
+
+        /// <summary>The format of the time axis labels.</summary>
+        public string TimeFormat { get; set; } = "F2";
+
+        /// <summary>The graph's horizontal draw line, hidden unless a view shows it.</summary>
+        public HorizDisplayLine DrawLine { get; } = new HorizDisplayLine("DrawLine");
     }
 }

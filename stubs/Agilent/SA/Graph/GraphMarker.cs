@@ -18,5 +18,13 @@ namespace Agilent.SA.Graph {
         public bool WingFullHeight;
         /// <summary>Drawn with a hat (a continuous peak marker).</summary>
         public bool WithHat;
+
+        /// <summary>Raised by Update, when the marker's new place is to be drawn.</summary>
+        public event System.EventHandler Updated;
+
+        /// <summary>Tells the graph that holds the marker to draw it at its new place.</summary>
+        public void Update() {
+            Updated?.Invoke(this, System.EventArgs.Empty);
+        }
     }
 }

@@ -41,6 +41,17 @@ namespace Agilent.SA.Graph {
             Update(start, step, values == null ? null : values.ToArray(), count, valid);
         }
 
+        /// <summary>The points held, each its x (or I) and y (or Q) value; null when there are none.</summary>
+        public PointF[] RawData {
+            get {
+                if (Data == null) return null;
+                PointF[] points = new PointF[Data.Length];
+                for (int i = 0; i < points.Length; i++)
+                    points[i] = new PointF((float)(XData != null && i < XData.Length ? XData[i] : XStart + i * XStep), (float)Data[i]);
+                return points;
+            }
+        }
+
         /// <summary>Drops the points held.</summary>
         public void ReleaseResources() {
             Data = null;

@@ -9,6 +9,9 @@ namespace Agilent.SA.Graph {
 
         public TextDisplay ThirdLineText { get; private set; }
 
+        /// <summary>The chip the marker stands on, shown beside the readout.</summary>
+        public double Chip { get; set; }
+
         public TextDisplay FirstLineText { get; private set; }
         public TextDisplay SecondLineText { get; private set; }
     }

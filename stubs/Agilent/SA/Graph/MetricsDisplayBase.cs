@@ -30,7 +30,8 @@ namespace Agilent.SA.Graph {
         public Color MetricsYellowColor { get; set; } = Color.Yellow;
         public Color MetricsRedColor { get; set; } = Color.Red;
         public Color MetricsAquaColor { get; set; } = Color.Aqua;
-        public Font DirtyMarkerFont { get; set; }
+        public Font DirtyMarkerFont { get { return m_dirtyMarkerFont; } set { m_dirtyMarkerFont = value; } }
+        protected Font m_dirtyMarkerFont;
 
         /// <summary>Raised once, when the control is first shown.</summary>
         public event EventHandler Load;
@@ -52,6 +53,10 @@ namespace Agilent.SA.Graph {
         /// <summary>Whether the result texts are drawn.</summary>
         public bool AnnotationOn { get; set; }
 
+        public Brush RedBrush {
+            get { return PenBrushFontFactory.GetSolidBrush(Color.Red); }
+        }
+
         public Brush WhiteBrush {
             get { return PenBrushFontFactory.GetSolidBrush(Color.White); }
         }
@@ -62,6 +67,7 @@ namespace Agilent.SA.Graph {
         }
 
         /// <summary>The mark shown while the results are out of date.</summary>
-        public SimpleTextDisplay DirtyMarker { get; } = new SimpleTextDisplay("*") { Visible = false };
+        public SimpleTextDisplay DirtyMarker { get { return m_dirtyMarker; } }
+        protected SimpleTextDisplay m_dirtyMarker = new SimpleTextDisplay("*") { Visible = false };
     }
 }

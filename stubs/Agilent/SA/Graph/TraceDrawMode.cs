@@ -7,5 +7,6 @@ namespace Agilent.SA.Graph {
         WriteMode,
         VectorTraceDrawMode_DrawLinesandPoints,
         SpectrumTraceDrawMode_PointSpectrum,
+        Variance = 900,
     }
 }

@@ -6,5 +6,7 @@ namespace Agilent.SA.InstInterfaces {
         Agilent.SA.Application.IMeasurement Measurement { get; }
         /// <summary>The panel manager that shows the container's soft panels.</summary>
         Agilent.SA.AppCommon.SoftPanelContainer PanelBase { get; }
+        /// <summary>The container's event subscriptions, dropped when the screen closes.</summary>
+        Agilent.SA.Application.EventConnectionManager EventConnectionManager { get; }
     }
 }

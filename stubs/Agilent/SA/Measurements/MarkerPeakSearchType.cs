@@ -7,5 +7,11 @@ namespace Agilent.SA.Measurements {
         LeftPeak,
         RightPeak,
         MinimumSearch,
+        NextHigher,
+        NextLower,
+        PeakToPeak,
+        MinimumPeak = MinimumSearch,
+        NextLeft = NextPeakLeft,
+        NextRight = NextPeakRight,
     }
 }

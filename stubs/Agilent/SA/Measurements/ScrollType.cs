@@ -17,5 +17,11 @@ namespace Agilent.SA.Measurements {
         NextPage,
         FirstPage,
         LastPage,
+        InitialPage,
+        EndPage,
+        LargeDown,
+        LargeUp,
+        SmallDown,
+        SmallUp,
     }
 }

@@ -69,5 +69,6 @@ namespace Agilent.SA.Types {
         LevelA,
         FmtA,
         Pulse,
+        Freerun = FreeRun,
     }
 }

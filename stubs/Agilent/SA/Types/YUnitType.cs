@@ -44,5 +44,7 @@ namespace Agilent.SA.Types {
         unitLinear = Ratio,
         Polar = Ratio,
         Noun,
+        Phase = 900,
+        VectorRatioLinear = 901,
     }
 }

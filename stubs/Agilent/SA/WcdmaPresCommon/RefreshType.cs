@@ -3,5 +3,9 @@ namespace Agilent.SA.WcdmaPresCommon {
     public enum RefreshType {
         RefreshType_Traces,
         RefreshType_Forced,
+        Draw = 900,
+        DrawRefresh = 901,
+        Erase = 902,
+        GridRefresh = 903,
     }
 }

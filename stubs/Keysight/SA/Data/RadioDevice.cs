@@ -6,5 +6,7 @@ namespace Keysight.SA.Data {
         MS = Ms,
         BTS = Bts,
         BS,
+        Base = Bts,
+        Mobile = Ms,
     }
 }

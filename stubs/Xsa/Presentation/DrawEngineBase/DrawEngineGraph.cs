@@ -10,7 +10,7 @@ namespace Xsa.Presentation.DrawEngineBase {
 
         public DrawEngineGraph(int numTraces) : base(numTraces) {
             for (int i = 0; i < MarkerCount; i++)
-                Markers.Add(new Agilent.SA.Graph.GraphMarker { Mode = Agilent.SA.Graph.MarkerMode.Off, Label = (i + 1).ToString() });
+                Markers.Add(new Agilent.SA.Graph.BasicMarker { Mode = Agilent.SA.Graph.MarkerMode.Off, Label = (i + 1).ToString() });
         }
 
         public double StartX { get { return XStart; } set { XStart = value; } }

@@ -21,5 +21,9 @@ namespace Xsa.Presentation.DrawEngineBase {
         TotalWithErasingBackground,
         Update,
         Markers,
+        Draw = 900,
+        DrawRefresh = 901,
+        Erase = 902,
+        GridRefresh = 903,
     }
 }

@@ -6,5 +6,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         BLeft,
         Log,
         LINEAR,
+        Absolute = 900,
     }
 }

@@ -6,5 +6,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         BLeft,
         dBm,
         LOG,
+        User = 900,
     }
 }

@@ -46,5 +46,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Mask,
         POINT,
         syGraphLine,
+        Scatter = 900,
     }
 }

@@ -42,5 +42,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         GTCAttributes,
         Components,
         Special,
+        Draw = 900,
+        DrawRefresh = 901,
+        Erase = 902,
+        GridRefresh = 903,
+        TraceResults = 904,
+        ScalarResults = 905,
     }
 }

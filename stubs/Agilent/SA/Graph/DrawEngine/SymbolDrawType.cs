@@ -49,5 +49,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         State,
         RAW,
         SYMBOLS,
+        SymbolFilledSquare = 900,
+        Wide = 901,
     }
 }

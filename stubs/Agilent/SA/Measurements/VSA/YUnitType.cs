@@ -6,5 +6,7 @@ namespace Agilent.SA.Measurements.VSA {
         Rms,
         Power,
         MilliRms,
+        Phase = 900,
+        VectorRatioLinear = 901,
     }
 }
