@@ -11,7 +11,6 @@ using Agilent.SA.Application.Controls;
 using PNameStrings = Agilent.SA.Application.PropertyNameStrings;
 using TypeNameStrings = Agilent.SA.Application.TypeNameStrings;
 using ResCat = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
-using ResMgr = Agilent.SA.Application.ResourceCatalog.ResourceManager;
 
 namespace Agilent.SA.Measurements.CodeDomainCdma2k
 {

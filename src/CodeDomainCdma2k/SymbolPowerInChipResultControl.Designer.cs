@@ -24,7 +24,6 @@ using MMath = System.Math;
 using MDraw = Agilent.SA.Graph.DrawEngine;
 using Agilent.SA.Measurements.DemodMeasUtil;
 using Agilent.SA.Graph.Markers;
-using AMGraph = Agilent.SA.Measurements.Graph;
 
 namespace Agilent.SA.Measurements.CodeDomainCdma2k
 {

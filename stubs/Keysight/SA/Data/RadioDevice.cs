@@ -8,5 +8,8 @@ namespace Keysight.SA.Data {
         BS,
         Base = Bts,
         Mobile = Ms,
+        BASE = Bts,
+        BaseStation = Bts,
+        RpBs = BS,
     }
 }

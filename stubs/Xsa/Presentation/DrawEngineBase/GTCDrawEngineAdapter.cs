@@ -7,6 +7,10 @@ namespace Xsa.Presentation.DrawEngineBase {
     public class GTCDrawEngineAdapter : GTCDrawEngineWinform {
         public GTCDrawEngineAdapter(int numTraces) : base(numTraces) { }
 
+        /// <summary>The bar data, drawing settings and scale of a bar graph drawn by the engine.</summary>
+        public Agilent.SA.Graph.CData CData { get; } = new Agilent.SA.Graph.CData();
+        public Agilent.SA.Graph.CScale CScale { get; } = new Agilent.SA.Graph.CScale();
+
         /// <summary>Raised before the traces are drawn; the arguments are DrawTraceEventArgs.</summary>
         public delegate void DrawBeforeDataEventHandler(object sender, EventArgs e);
     }

@@ -1,0 +1,5 @@
+// Stand-in for the host's PropertyNameStrings catalog; the panels that name it read none of its names.
+namespace Agilent.SA.Application {
+    public static class PropertyNameStrings {
+    }
+}
