@@ -22,6 +22,7 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
   using Agilent.SA.Application;
   using Agilent.SA.Application.ResourceCatalog;
   using Agilent.SA.Graph;
+  using MarkerMode = Agilent.SA.Graph.MarkerMode;
 
   using Agilent.SA.GpsaEngine;
   using Agilent.SA.Dsp;

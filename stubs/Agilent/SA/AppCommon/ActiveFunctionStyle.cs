@@ -225,5 +225,7 @@ namespace Agilent.SA.AppCommon {
         BinaryToggle = 901,
         PrefixSelection = 902,
         Regular = 903,
+        AmplitudeValueUnits = 904,
+        ToggleAndAction = 905,
     }
 }

@@ -160,5 +160,8 @@ namespace Agilent.SA.AppCommon {
         OnePlanarOff,
         BranchWithoutPages,
         DaisyChain = 900,
+        ActionAndBinaryToggle = 901,
+        NoWrap = 902,
+        Single = 903,
     }
 }

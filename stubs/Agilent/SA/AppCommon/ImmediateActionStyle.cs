@@ -210,5 +210,9 @@ namespace Agilent.SA.AppCommon {
         StandardButton,
         Stacked = 900,
         TwoLabel = 901,
+        NoBorder = 902,
+        TypeA = 903,
+        Border = 904,
+        TypeB = 905,
     }
 }

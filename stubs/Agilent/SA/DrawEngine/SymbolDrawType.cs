@@ -4,5 +4,11 @@ namespace Agilent.SA.DrawEngine {
         SymbolDrawType_DrawCircle,
         SymbolFilledSquare = 900,
         Wide = 901,
+        Custom = 902,
+        PlusSign = 903,
+        SimpleDot = 904,
+        SymDiscrete = 905,
+        SymbolsNone = 906,
+        Triangle = 907,
     }
 }

@@ -12,5 +12,7 @@ namespace Agilent.SA.Measurements {
         CENTER,
         TOP,
         Centre = Center,
+        center = 900,
+        top = 901,
     }
 }

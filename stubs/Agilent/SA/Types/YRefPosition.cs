@@ -4,5 +4,7 @@ namespace Agilent.SA.Types {
         Top = 0,
         Center = 5,
         Bottom = 10,
+        center = 900,
+        top = 901,
     }
 }

@@ -46,5 +46,9 @@ namespace Agilent.SA.Types {
         Noun,
         Phase = 900,
         VectorRatioLinear = 901,
+        MagnitudeErrorPercent = 902,
+        Decibels = 903,
+        LINEAR = 904,
+        PercentagePower = 905,
     }
 }

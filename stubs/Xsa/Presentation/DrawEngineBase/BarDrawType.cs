@@ -7,5 +7,10 @@ namespace Xsa.Presentation.DrawEngineBase {
         Original,
         Outline,
         NORMAL,
+        BarNormal = 900,
+        BarSameColor = 901,
+        Lines = 902,
+        LocationOverlay = 903,
+        SinglePoint = 904,
     }
 }

@@ -5,5 +5,9 @@ namespace Xsa.Presentation.DrawEngineBase {
         None,
         none,
         NONE,
+        LowerLeft = 900,
+        NoBorder = 901,
+        OutLine = 902,
+        OutlineOnly = 903,
     }
 }

@@ -5,5 +5,9 @@ namespace Xsa.Presentation.DrawEngineBase {
         LimitOff,
         off,
         MIN,
+        Clip = 900,
+        LimitAll = 901,
+        LimitTypeNone = 902,
+        Unlimited = 903,
     }
 }

@@ -7,5 +7,12 @@ namespace Xsa.Presentation.DrawEngineBase {
         Point,
         CONNECT,
         Scatter = 900,
+        DrawBar = 901,
+        DrawStickBar = 902,
+        GraphBar = 903,
+        GraphPower = 904,
+        LineAndDot = 905,
+        Rectangular = 906,
+        SymbolVsMag = 907,
     }
 }

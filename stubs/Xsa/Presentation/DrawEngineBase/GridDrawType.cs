@@ -5,5 +5,11 @@ namespace Xsa.Presentation.DrawEngineBase {
         Dot_line,
         solid,
         NORMAL,
+        AllFine = 900,
+        Auto = 901,
+        GridLine = 902,
+        GridSolid = 903,
+        LinearLog = 904,
+        Log = 905,
     }
 }

@@ -6,5 +6,8 @@ namespace Xsa.Presentation.DrawEngineBase {
         Dot,
         Star,
         XDOWN,
+        FlagMarker = 900,
+        MkrShapeNone = 901,
+        MkrShapeNormal = 902,
     }
 }

@@ -6,5 +6,10 @@ namespace Xsa.Presentation.DrawEngineBase {
         Sci,
         Custom,
         HORZ,
+        None = 900,
+        RealDisplay = 901,
+        Format3Digits = 902,
+        SciNotation = 903,
+        ValueType = 904,
     }
 }

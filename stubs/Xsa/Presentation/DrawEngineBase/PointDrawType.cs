@@ -5,5 +5,10 @@ namespace Xsa.Presentation.DrawEngineBase {
         PointLine,
         Thin,
         FILL,
+        DataSymbolLine = 900,
+        PointCircle = 901,
+        PointsNone = 902,
+        SmallSquare = 903,
+        pdotMinus1 = 904,
     }
 }

@@ -7,5 +7,9 @@ namespace Xsa.Presentation.DrawEngineBase {
         Bracket,
         Disk,
         DIAMOND,
+        Rectangle = 900,
+        ShapeCircle = 901,
+        ShapeDot = 902,
+        Triangle = 903,
     }
 }

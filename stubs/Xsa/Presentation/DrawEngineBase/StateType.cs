@@ -6,5 +6,12 @@ namespace Xsa.Presentation.DrawEngineBase {
         ShpFilledCircle,
         Trian,
         DIAMOND,
+        CIRCLE = 900,
+        Inherit = 901,
+        NO_CHANGE = 902,
+        NoLine = 903,
+        State8PSK = 904,
+        StateCircle = 905,
+        X = 906,
     }
 }

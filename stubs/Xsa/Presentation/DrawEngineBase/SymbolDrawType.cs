@@ -10,5 +10,11 @@ namespace Xsa.Presentation.DrawEngineBase {
         syLine,
         SymbolFilledSquare = 900,
         Wide = 901,
+        Custom = 902,
+        PlusSign = 903,
+        SimpleDot = 904,
+        SymDiscrete = 905,
+        SymbolsNone = 906,
+        Triangle = 907,
     }
 }

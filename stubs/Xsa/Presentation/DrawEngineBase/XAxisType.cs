@@ -7,5 +7,11 @@ namespace Xsa.Presentation.DrawEngineBase {
         Center,
         Scale,
         NONE,
+        Autoscale = 900,
+        Minimum_Maximum = 901,
+        Offset = 902,
+        OneLine = 903,
+        ScaleLines = 904,
+        Standard = 905,
     }
 }

@@ -7,5 +7,10 @@ namespace Xsa.Presentation.DrawEngineBase {
         Log,
         LINEAR,
         Absolute = 900,
+        Cartesian = 901,
+        CoordLinear = 902,
+        LogX = 903,
+        Symbol = 904,
+        XGenericCoord = 905,
     }
 }

@@ -7,5 +7,11 @@ namespace Xsa.Presentation.DrawEngineBase {
         Log,
         Scale,
         NONE,
+        Manual = 900,
+        Minimum_Maximum = 901,
+        Offset = 902,
+        SameAsWindow = 903,
+        ScaleLines = 904,
+        Standard = 905,
     }
 }

@@ -7,5 +7,11 @@ namespace Xsa.Presentation.DrawEngineBase {
         dBm,
         LOG,
         User = 900,
+        Cartesian = 901,
+        CoordLinear = 902,
+        Decibel = 903,
+        LinY = 904,
+        Log = 905,
+        YGenericCoord = 906,
     }
 }

@@ -5,5 +5,11 @@ namespace Agilent.SA.GpsaEngine.Classes {
         DrawRefresh = 901,
         Erase = 902,
         GridRefresh = 903,
+        Full = 904,
+        Legend = 905,
+        Paint = 906,
+        RefreshDisplay = 907,
+        Scale = 908,
+        TraceNormal = 909,
     }
 }

@@ -41,5 +41,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         bdNone,
         Original,
         syBarLine,
+        BarNormal = 900,
+        BarSameColor = 901,
+        Lines = 902,
+        LocationOverlay = 903,
+        SinglePoint = 904,
     }
 }

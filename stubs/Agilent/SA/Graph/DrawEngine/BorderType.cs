@@ -26,5 +26,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         LeftBottom,
         btNone,
         syBorderNone,
+        LowerLeft = 900,
+        OutLine = 901,
+        OutlineOnly = 902,
     }
 }

@@ -37,5 +37,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         Off,
         dlLower,
         syLimitNone,
+        LimitAll = 900,
+        LimitTypeNone = 901,
+        Unlimited = 902,
     }
 }

@@ -47,5 +47,12 @@ namespace Agilent.SA.Graph.DrawEngine {
         POINT,
         syGraphLine,
         Scatter = 900,
+        DrawBar = 901,
+        DrawStickBar = 902,
+        GraphBar = 903,
+        GraphPower = 904,
+        LineAndDot = 905,
+        Rectangular = 906,
+        SymbolVsMag = 907,
     }
 }

@@ -39,5 +39,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         Grid50,
         gdNum,
         syGridLine,
+        AllFine = 900,
+        GridLine = 901,
+        GridSolid = 902,
+        LinearLog = 903,
+        Log = 904,
     }
 }

@@ -38,5 +38,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         ShapeType2,
         mkDiamondType,
         syMkrShapeCross,
+        FlagMarker = 900,
+        MkrShapeNone = 901,
+        MkrShapeNormal = 902,
     }
 }

@@ -34,5 +34,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         notAuto,
         Custom,
         syTypeDouble,
+        None = 900,
+        RealDisplay = 901,
+        Format3Digits = 902,
+        SciNotation = 903,
+        ValueType = 904,
     }
 }

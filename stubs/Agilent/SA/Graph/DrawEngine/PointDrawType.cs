@@ -38,5 +38,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         Off,
         pdSymbols,
         syPointLine,
+        DataSymbolLine = 900,
+        PointCircle = 901,
+        PointsNone = 902,
+        SmallSquare = 903,
+        pdotMinus1 = 904,
     }
 }

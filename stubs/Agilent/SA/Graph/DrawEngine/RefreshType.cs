@@ -48,5 +48,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         GridRefresh = 903,
         TraceResults = 904,
         ScalarResults = 905,
+        Full = 906,
+        Legend = 907,
+        Paint = 908,
+        RefreshDisplay = 909,
+        Scale = 910,
+        TraceNormal = 911,
     }
 }

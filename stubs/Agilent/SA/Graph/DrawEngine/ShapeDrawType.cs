@@ -37,5 +37,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         sdDisk,
         Bracket,
         syShapeLine,
+        ShapeCircle = 900,
+        ShapeDot = 901,
+        Triangle = 902,
     }
 }

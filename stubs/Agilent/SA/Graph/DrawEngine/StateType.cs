@@ -40,5 +40,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         Connected,
         st0,
         syStateNone,
+        Inherit = 900,
+        NO_CHANGE = 901,
+        NoLine = 902,
+        State8PSK = 903,
+        StateCircle = 904,
+        X = 905,
     }
 }

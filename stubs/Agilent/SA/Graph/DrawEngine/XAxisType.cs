@@ -40,5 +40,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         xPercent,
         Scale,
         syXAxisLower,
+        Autoscale = 900,
+        Minimum_Maximum = 901,
+        Offset = 902,
+        OneLine = 903,
+        ScaleLines = 904,
+        Standard = 905,
     }
 }

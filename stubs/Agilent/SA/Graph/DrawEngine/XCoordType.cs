@@ -23,5 +23,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         xLinear,
         syXCoordLinear,
         Absolute = 900,
+        Cartesian = 901,
+        CoordLinear = 902,
+        LogX = 903,
+        Symbol = 904,
+        XGenericCoord = 905,
     }
 }

@@ -38,5 +38,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         yLinear,
         Scale,
         syYAxisBoth,
+        Manual = 900,
+        Minimum_Maximum = 901,
+        Offset = 902,
+        SameAsWindow = 903,
+        ScaleLines = 904,
+        Standard = 905,
     }
 }

@@ -25,5 +25,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         yLinear,
         syYCoordLog,
         User = 900,
+        Cartesian = 901,
+        CoordLinear = 902,
+        Decibel = 903,
+        LinY = 904,
+        Log = 905,
+        YGenericCoord = 906,
     }
 }

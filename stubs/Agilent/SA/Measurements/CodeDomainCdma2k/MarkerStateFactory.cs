@@ -2,5 +2,6 @@
 namespace Agilent.SA.Measurements.CodeDomainCdma2k {
     public static class MarkerStateFactory {
         public delegate void PeakSearchDelegate(int markerIndex);
+        public delegate void MarkerDespreadDelegate(int markerIndex);
     }
 }

@@ -8,5 +8,9 @@ namespace Agilent.SA.Measurements.VSA {
         MilliRms,
         Phase = 900,
         VectorRatioLinear = 901,
+        MagnitudeErrorPercent = 902,
+        Decibels = 903,
+        LINEAR = 904,
+        PercentagePower = 905,
     }
 }

@@ -4,5 +4,7 @@ namespace Agilent.SA.Measurements.WcdmaEnums {
         Top,
         Center,
         Bottom,
+        center = 900,
+        top = 901,
     }
 }

@@ -1,0 +1,33 @@
+// Stand-in for the host's symbol (chip) power graph: a draw engine graph of the power of each symbol or chip,
+// with the slot boundary lines (the first slot's offset and the slot interval) drawn over it.
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Agilent.SA.Graph {
+    [System.ComponentModel.DesignerCategory("")]
+    public class SymbolPowerGraph : Xsa.Presentation.DrawEngineBase.GTCDrawEngineAdapter {
+        public SymbolPowerGraph() : base(2) {
+            Name = "SymbolPowerGraph";
+        }
+
+        public SlotLine SlotLineOffset { get; } = new SlotLine();
+        public SlotLine SlotLineInterval { get; } = new SlotLine();
+        public Label XAxisTitle { get; } = new Label();
+
+        protected override void OnPaint(PaintEventArgs e) {
+            base.OnPaint(e);
+            double span = StopX - StartX;
+            if (span <= 0) return;
+            foreach (SlotLine line in new[] { SlotLineOffset, SlotLineInterval }) {
+                if (!line.Visible) continue;
+                using (Pen p = new Pen(line.LineColor)) {
+                    double step = line == SlotLineInterval && line.Width > 0 ? line.Width : span;
+                    for (double x = line.X; x <= StopX && x >= StartX - step; x += step) {
+                        float px = (float)((x - StartX) / span * ClientSize.Width);
+                        e.Graphics.DrawLine(p, px, 0, px, ClientSize.Height);
+                    }
+                }
+            }
+        }
+    }
+}
