@@ -68,5 +68,18 @@ namespace MeasPresentation.Tests {
             Assert.NotNull(container.ViewIqError);
             Assert.Same(container.ViewIqError, container.CurrentView);
         }
+    
+        [Theory]
+        [InlineData(RadioDevice.BTS, "Sync Type", "Radio Config")]
+        [InlineData(RadioDevice.MS, "Radio Config", "Sync Type")]
+        public void RhoMeasSetupOffersTheSyncOfItsLinkDirection(RadioDevice device, string shown, string hidden) {
+            Session session = new Session("RhoCdma2kViewContainer");
+            session.Measurement.DataDictionary.SafeGet<IEnumParameter<RadioDevice>>("Radio Device").Value = device;
+
+            session.PressHardKey("MeasSetup");
+
+            Assert.Contains(session.Panel.VisibleKeys, k => k.Label == shown);
+            Assert.DoesNotContain(session.Panel.VisibleKeys, k => k.Label == hidden);
+        }
     }
 }
