@@ -262,5 +262,10 @@ namespace Agilent.SA.AppCommon {
         Small,
         StatusBlock,
         VarDisplay,
+        BinarySelection = 900,
+        PrefixSelection = 902,
+        Regular = 903,
+        AmplitudeValueUnits = 904,
+        ToggleAndAction = 905,
     }
 }

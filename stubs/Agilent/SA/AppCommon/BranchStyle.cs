@@ -207,5 +207,9 @@ namespace Agilent.SA.AppCommon {
         TextWithBottomText,
         Toggle,
         TwoLineReadback_Branch,
+        DaisyChain = 900,
+        ActionAndBinaryToggle = 901,
+        NoWrap = 902,
+        Single = 903,
     }
 }

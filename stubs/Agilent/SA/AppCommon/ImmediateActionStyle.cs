@@ -264,5 +264,11 @@ namespace Agilent.SA.AppCommon {
         TextWithTwoSmallBottomTextLines,
         ThreeState,
         Wide,
+        Stacked = 900,
+        TwoLabel = 901,
+        NoBorder = 902,
+        TypeA = 903,
+        Border = 904,
+        TypeB = 905,
     }
 }

@@ -119,5 +119,8 @@ namespace Agilent.SA.AppCommon {
         OneOfTwoBoldUnderlined,
         SingleValueOrMenu,
         TextMenu,
+        DaisyChain = 900,
+        MultiLine = 901,
+        StackedMultiLine = 902,
     }
 }

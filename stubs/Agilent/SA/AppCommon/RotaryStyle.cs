@@ -181,5 +181,6 @@ namespace Agilent.SA.AppCommon {
         System,
         ThreeStateExact,
         ThreeWayStandard,
+        TwoLabel = 900,
     }
 }

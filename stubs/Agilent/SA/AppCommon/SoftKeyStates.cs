@@ -94,5 +94,7 @@ namespace Agilent.SA.AppCommon {
         Title,
         Uncheckable,
         Unchecked,
+        Highlight = Highlighted,
+        Regular = Normal,
     }
 }

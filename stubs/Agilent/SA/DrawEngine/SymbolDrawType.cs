@@ -3,5 +3,13 @@ namespace Agilent.SA.DrawEngine {
     public enum SymbolDrawType {
         SymbolDrawType_DrawCircle,
         Normal,
+        SymbolFilledSquare = 900,
+        Wide = 901,
+        Custom = 902,
+        PlusSign = 903,
+        SimpleDot = 904,
+        SymDiscrete = 905,
+        SymbolsNone = 906,
+        Triangle = 907,
     }
 }

@@ -24,5 +24,8 @@ namespace Agilent.SA.Graph {
                 SecondLineText.DrawString(g, font, annotationOn);
             }
         }
+
+        /// <summary>The chip the marker stands on, shown beside the readout.</summary>
+        public double Chip { get; set; }
     }
 }

@@ -6,5 +6,10 @@ namespace Agilent.SA.Types {
         MS = Ms,
         BTS = Bts,
         BS,
+        Base = Bts,
+        Mobile = Ms,
+        BASE = Bts,
+        BaseStation = Bts,
+        RpBs = BS,
     }
 }

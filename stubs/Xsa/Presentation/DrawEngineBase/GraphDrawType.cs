@@ -6,5 +6,13 @@ namespace Xsa.Presentation.DrawEngineBase {
         Mask,
         Point,
         CONNECT,
+        Scatter = 900,
+        DrawBar = 901,
+        DrawStickBar = 902,
+        GraphBar = 903,
+        GraphPower = 904,
+        LineAndDot = 905,
+        Rectangular = 906,
+        SymbolVsMag = 907,
     }
 }

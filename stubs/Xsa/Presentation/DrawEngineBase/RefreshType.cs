@@ -21,5 +21,15 @@ namespace Xsa.Presentation.DrawEngineBase {
         TotalWithErasingBackground,
         Update,
         Markers,
+        Draw = 900,
+        DrawRefresh = 901,
+        Erase = 902,
+        GridRefresh = 903,
+        Full = 904,
+        Legend = 905,
+        Paint = 906,
+        RefreshDisplay = 907,
+        Scale = 908,
+        TraceNormal = 909,
     }
 }

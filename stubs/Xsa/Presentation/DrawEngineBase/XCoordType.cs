@@ -6,5 +6,11 @@ namespace Xsa.Presentation.DrawEngineBase {
         BLeft,
         Log,
         LINEAR,
+        Absolute = 900,
+        Cartesian = 901,
+        CoordLinear = 902,
+        LogX = 903,
+        Symbol = 904,
+        XGenericCoord = 905,
     }
 }

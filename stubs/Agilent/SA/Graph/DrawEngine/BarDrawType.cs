@@ -43,5 +43,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         syBarLine,
         Fill,
         Both,
+        BarNormal = 900,
+        BarSameColor = 901,
+        Lines = 902,
+        LocationOverlay = 903,
+        SinglePoint = 904,
     }
 }

@@ -38,5 +38,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         dlLower,
         syLimitNone,
         Lower,
+        LimitAll = 900,
+        LimitTypeNone = 901,
+        Unlimited = 902,
     }
 }

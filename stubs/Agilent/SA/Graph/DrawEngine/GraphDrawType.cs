@@ -47,5 +47,13 @@ namespace Agilent.SA.Graph.DrawEngine {
         POINT,
         syGraphLine,
         LinesTop,
+        Scatter = 900,
+        DrawBar = 901,
+        DrawStickBar = 902,
+        GraphBar = 903,
+        GraphPower = 904,
+        LineAndDot = 905,
+        Rectangular = 906,
+        SymbolVsMag = 907,
     }
 }

@@ -42,5 +42,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         NoneFlat,
         Hollow,
         Filled,
+        FlagMarker = 900,
+        MkrShapeNone = 901,
+        MkrShapeNormal = 902,
     }
 }

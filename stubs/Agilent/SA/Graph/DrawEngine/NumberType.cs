@@ -35,5 +35,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         Custom,
         syTypeDouble,
         ShowAsNormal,
+        None = 900,
+        RealDisplay = 901,
+        Format3Digits = 902,
+        SciNotation = 903,
+        ValueType = 904,
     }
 }

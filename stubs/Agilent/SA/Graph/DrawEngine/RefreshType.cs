@@ -44,5 +44,17 @@ namespace Agilent.SA.Graph.DrawEngine {
         Special,
         AfterBackground,
         Graticule,
+        Draw = 900,
+        DrawRefresh = 901,
+        Erase = 902,
+        GridRefresh = 903,
+        TraceResults = 904,
+        ScalarResults = 905,
+        Full = 906,
+        Legend = 907,
+        Paint = 908,
+        RefreshDisplay = 909,
+        Scale = 910,
+        TraceNormal = 911,
     }
 }

@@ -42,5 +42,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         syStateNone,
         Triangle,
         Default,
+        Inherit = 900,
+        NO_CHANGE = 901,
+        NoLine = 902,
+        State8PSK = 903,
+        StateCircle = 904,
+        X = 905,
     }
 }

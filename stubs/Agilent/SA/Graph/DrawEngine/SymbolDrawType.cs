@@ -50,5 +50,13 @@ namespace Agilent.SA.Graph.DrawEngine {
         RAW,
         SYMBOLS,
         Symbol,
+        SymbolFilledSquare = 900,
+        Wide = 901,
+        Custom = 902,
+        PlusSign = 903,
+        SimpleDot = 904,
+        SymDiscrete = 905,
+        SymbolsNone = 906,
+        Triangle = 907,
     }
 }

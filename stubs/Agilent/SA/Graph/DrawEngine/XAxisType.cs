@@ -41,5 +41,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         Scale,
         syXAxisLower,
         Integer,
+        Autoscale = 900,
+        Minimum_Maximum = 901,
+        Offset = 902,
+        OneLine = 903,
+        ScaleLines = 904,
+        Standard = 905,
     }
 }

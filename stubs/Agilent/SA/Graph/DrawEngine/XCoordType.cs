@@ -24,5 +24,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         syXCoordLinear,
         Log1,
         AcrossTop,
+        Absolute = 900,
+        Cartesian = 901,
+        CoordLinear = 902,
+        LogX = 903,
+        Symbol = 904,
+        XGenericCoord = 905,
     }
 }

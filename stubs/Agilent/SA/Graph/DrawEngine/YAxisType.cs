@@ -40,5 +40,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         syYAxisBoth,
         Integer,
         LDBm,
+        Manual = 900,
+        Minimum_Maximum = 901,
+        Offset = 902,
+        SameAsWindow = 903,
+        ScaleLines = 904,
+        Standard = 905,
     }
 }

@@ -26,5 +26,12 @@ namespace Agilent.SA.Graph.DrawEngine {
         syYCoordLog,
         Lin1,
         AcrossRight,
+        User = 900,
+        Cartesian = 901,
+        CoordLinear = 902,
+        Decibel = 903,
+        LinY = 904,
+        Log = 905,
+        YGenericCoord = 906,
     }
 }
