@@ -71,6 +71,7 @@ namespace MeasHost {
 
                 // P8 LTE, MSR and VSA
                 { "VsaMeasViewContainer", () => new Agilent.SA.Measurements.VSA.VsaMeasurementBase() },
+                { "EtcTimingViewContainer", () => new Agilent.SA.Measurements.EtcTiming.EtcTimingMeas() },
 
                 // P9 WLAN and WiMAX
                 { "WlanOfdmMeasViewContainer", () => new Agilent.SA.Measurements.WlanOfdm.WlanOfdmMeasurement() },

@@ -83,5 +83,18 @@ namespace MeasPresentation.Tests {
 
             Assert.NotEqual(MarkerMode.Off, (MarkerMode)modes[0].Value);
         }
+
+        [Fact]
+        public void TimingResultLengthEntryLengthensTheTimingTrace() {
+            Session session = new Session("EtcTimingViewContainer");
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Result Length"));
+
+            session.Enter("128");
+
+            var trace = (SAListParameter<double>)Data(session)["TIM_TimingTrace"];
+            int pointsPerSymbol = ((IIntParameter)Data(session)["TIM_PointsPerSymbol"]).Value;
+            Assert.Equal(128 * pointsPerSymbol, trace.Value.Length);
+        }
     }
 }

@@ -40,6 +40,7 @@ namespace Agilent.SA.Graph {
             TitleVisible = true;
             NumTraces = numTraces;
             NumHDisplayLines = 2;
+            CDraw.TraceCount = () => NumTraces;
         }
 
         public int NumTraces {
@@ -190,8 +191,14 @@ namespace Agilent.SA.Graph {
                 PointF[] pts = new PointF[d.Length];
                 for (int i = 0; i < d.Length; i++)
                     pts[i] = new PointF(r.Left + (float)r.Width * i / (d.Length - 1), YToPixel(d[i], r));
-                using (Pen p = new Pen(_traces[t].CurrentColor))
-                    g.DrawLines(p, pts);
+                if (CDraw.IsPoints(t)) {
+                    using (Brush pb = new SolidBrush(_traces[t].CurrentColor))
+                        foreach (PointF pt in pts)
+                            g.FillRectangle(pb, pt.X - 1, pt.Y - 1, 2, 2);
+                } else {
+                    using (Pen p = new Pen(_traces[t].CurrentColor))
+                        g.DrawLines(p, pts);
+                }
             }
             foreach (HorizDisplayLine line in HDisplayLines) {
                 if (!line.Visible)
@@ -265,7 +272,12 @@ namespace Agilent.SA.Graph {
             get { return new CoordMap(_graticule.DrawArea, XStart, XStop, YBottom, YTop); }
         }
 
-        public YUnitConversion YUnitConversion { get; } = new YUnitConversion();
+        public YUnitConversion YUnitConversion { get; set; } = new YUnitConversion();
+
+        /// <summary>The symbol data, drawing and scale settings of the graph.</summary>
+        public SymbolData CData { get; } = new SymbolData();
+        public DrawOrder CDraw { get; } = new DrawOrder();
+        public ScaleSettings CScale { get; } = new ScaleSettings();
 
         public AnnotationSettings CAnnotation { get; } = new AnnotationSettings();
 

@@ -37,5 +37,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Off,
         dlLower,
         syLimitNone,
+        DrawAll,
     }
 }

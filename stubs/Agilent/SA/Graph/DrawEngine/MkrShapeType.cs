@@ -38,5 +38,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         ShapeType2,
         mkDiamondType,
         syMkrShapeCross,
+        MkrDiamond,
     }
 }

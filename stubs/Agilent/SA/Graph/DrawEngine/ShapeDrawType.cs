@@ -37,5 +37,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         sdDisk,
         Bracket,
         syShapeLine,
+        ShapeFilled,
     }
 }

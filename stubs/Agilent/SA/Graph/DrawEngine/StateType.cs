@@ -40,5 +40,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Connected,
         st0,
         syStateNone,
+        State_Diamond,
     }
 }

@@ -49,5 +49,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         State,
         RAW,
         SYMBOLS,
+        SymPlot,
     }
 }

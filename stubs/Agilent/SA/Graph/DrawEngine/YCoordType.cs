@@ -24,5 +24,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         BLeft,
         yLinear,
         syYCoordLog,
+        Logarithmic,
+        Fraction,
     }
 }

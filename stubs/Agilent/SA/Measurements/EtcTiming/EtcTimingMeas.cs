@@ -24,6 +24,8 @@ namespace Agilent.SA.Measurements.EtcTiming {
             GpsaParameters.Int(d, "TIM_PointsPerSymbol", 8, 1, 64);
             GpsaParameters.Freq(d, "TIM_SymbolRate", 1.024e6, 1e3, 10e6);
             GpsaParameters.Int(d, "TIM_ResultLength", 64, 8, 4096);
+            GpsaParameters.Freq(d, "Center Frequency", 5.8e9, 0, 26.5e9);
+            CommonMeasParameters.Fill(d);
             if (d["Average State"] == null) GpsaParameters.Bool(d, "Average State", false);
             if (d["Average Number"] == null) GpsaParameters.Int(d, "Average Number", 10, 1, 10000);
             if (d["Average Counter"] == null) GpsaParameters.Int(d, "Average Counter", 0, 0, 10000);
@@ -45,7 +47,7 @@ namespace Agilent.SA.Measurements.EtcTiming {
         private double Number(string name) { return Convert.ToDouble(((IDataObject)DataDictionary[name]).Value); }
         private void Set(string name, double value) { ((IDataObject)DataDictionary[name]).Value = value; }
 
-        /// <summary>Builds the envelope (dBm a point) and its metrics from the present settings.</summary>
+        /// <summary>Builds the envelope (linear amplitude a point) and its metrics from the present settings.</summary>
         public void Measure() {
             lock (SyncRoot) {
                 int pps = (int)Number("TIM_PointsPerSymbol"), symbols = (int)Number("TIM_ResultLength");
@@ -59,7 +61,7 @@ namespace Agilent.SA.Measurements.EtcTiming {
                     bool firstHalf = (i % pps) < pps / 2.0;
                     bool isOn = bit == firstHalf;
                     if (isOn) high++;
-                    trace[i] = 20 * Math.Log10(isOn ? on : off);
+                    trace[i] = isOn ? on : off;
                 }
                 ((IDataObject)DataDictionary["TIM_TimingTrace"]).Value = trace;
                 double max = on, min = off;
