@@ -72,6 +72,7 @@ namespace MeasHost {
                 // P8 LTE, MSR and VSA
                 { "VsaMeasViewContainer", () => new Agilent.SA.Measurements.VSA.VsaMeasurementBase() },
                 { "EtcTimingViewContainer", () => new Agilent.SA.Measurements.EtcTiming.EtcTimingMeas() },
+                { "LteAdvPvTViewContainer", () => new Agilent.SA.Measurements.LtePvT.LteAdvPvTMeasurement() },
 
                 // P9 WLAN and WiMAX
                 { "WlanOfdmMeasViewContainer", () => new Agilent.SA.Measurements.WlanOfdm.WlanOfdmMeasurement() },
@@ -120,7 +121,7 @@ namespace MeasHost {
             object[] args = { Measurement, View };
             object[] extra;
             if (ContainerArgs.TryGetValue(containerName, out extra))
-                args = args.Concat(extra).ToArray();
+                args = args.Concat(extra.Select(a => a is Func<IMeasurement, object> made ? made(Measurement) : a)).ToArray();
             Container = (MeasurementViewContainer)Activator.CreateInstance(type, args);
             View.ShowMeasurementView(Container);
         }
@@ -244,6 +245,9 @@ namespace MeasHost {
                 { "Agilent.SA.Measurements.PvT.PvTViewContainer", new object[] { MeasMode.GSM } },
                 // P3 EMI and monitoring: the GSM monitor takes its mode's default panel (none here).
                 { "GsmMonitorSpecViewContainer", new object[] { null } },
+                // P8 LTE, MSR and VSA: the LTE-Advanced power vs time screen takes its frequency panel (made for the measurement).
+                { "LteAdvPvTViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m,
+                    m.DataDictionary.Contains("Center Frequency Step"), m.DataDictionary.Contains("Frequency Offset"))) } },
             };
 
         // The name a container is started by: its full name where several containers share a class

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.VSA;
 using Agilent.SA.Measurements.VSA.Display;
+using ViewSelect = Agilent.SA.Measurements.LtePvT.ViewSelect;
 using Keysight.SA.Data;
 using MarkerMode = Agilent.SA.Measurements.VSA.MarkerMode;
 using MeasHost;
@@ -95,6 +96,17 @@ namespace MeasPresentation.Tests {
             var trace = (SAListParameter<double>)Data(session)["TIM_TimingTrace"];
             int pointsPerSymbol = ((IIntParameter)Data(session)["TIM_PointsPerSymbol"]).Value;
             Assert.Equal(128 * pointsPerSymbol, trace.Value.Length);
+        }
+
+        [Fact]
+        public void LtePowerVsTimeViewKeySwitchesToTheRiseAndFallView() {
+            Session session = new Session("LteAdvPvTViewContainer");
+            session.PressHardKey("ViewDisplay");
+
+            Assert.True(session.PressSoftKey("Rise && Fall"));
+
+            Assert.Equal(ViewSelect.RiseAndFall, (ViewSelect)((IEnumParameter)Data(session)["ViewSwitch"]).Value);
+            Assert.Equal("PvTViewDisplayPanelInfo", session.Panel.GetType().Name);
         }
     }
 }

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Agilent.SA.Application;
 using Agilent.SA.Application.Controls;
 using Agilent.SA.Graph;
+using MarkerMode = Agilent.SA.Graph.MarkerMode;
 using Agilent.SA.Graph.DrawEngine;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;

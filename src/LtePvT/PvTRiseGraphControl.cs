@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Agilent.SA.Graph;
+using MarkerMode = Agilent.SA.Graph.MarkerMode;
 using Agilent.SA.Graph.DrawEngine;
 using Agilent.SA.Application.Controls;
 using Agilent.SA.Utils;

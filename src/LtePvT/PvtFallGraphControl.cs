@@ -6,6 +6,7 @@ using Agilent.SA.Application;
 using Agilent.SA.Application.Controls;
 using Agilent.SA.Application.EventLogHelpers;
 using Agilent.SA.Graph;
+using MarkerMode = Agilent.SA.Graph.MarkerMode;
 using Agilent.SA.Instrument.Shared;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Presentation;

@@ -221,5 +221,11 @@ namespace Agilent.SA.AppCommon {
         Idle,
         DivBox,
         SolidDivBox,
+        BinaryandData,
+        LightBlue2Lines,
+        ModeLocal,
+        OneInOneOut,
+        Purple4LinesToggle,
+        ValueFunctionField,
     }
 }

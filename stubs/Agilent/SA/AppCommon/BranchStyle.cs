@@ -159,5 +159,8 @@ namespace Agilent.SA.AppCommon {
         Type4,
         OnePlanarOff,
         BranchWithoutPages,
+        Immediate,
+        Orange4LinesBranch,
+        OrangeBranch,
     }
 }

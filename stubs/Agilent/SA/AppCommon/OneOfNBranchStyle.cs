@@ -101,5 +101,6 @@ namespace Agilent.SA.AppCommon {
         List,
         StandardOneOfNMenuStyle,
         SoftPanel,
+        Orange4Lines,
     }
 }

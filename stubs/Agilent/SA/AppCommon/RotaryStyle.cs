@@ -151,5 +151,11 @@ namespace Agilent.SA.AppCommon {
         SingleState,
         SolidDivBox,
         Panel,
+        Aux,
+        Emerald4LinesToggle,
+        Enum,
+        Immediate,
+        List,
+        Orange,
     }
 }

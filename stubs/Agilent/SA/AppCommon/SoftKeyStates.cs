@@ -68,5 +68,6 @@ namespace Agilent.SA.AppCommon {
         SelectedAction,
         NotSelect = Unselected,
         SwitchOnButton = On,
+        EnabledNotGrayed,
     }
 }

@@ -20,6 +20,14 @@ namespace Agilent.SA.Application {
                 param.AfterValueChanged += handler;
         }
 
+        /// <summary>Hooks the handler to each element of the array.</summary>
+        public void Add(Agilent.SA.InstInterfaces.IParameterArray array, EventHandler handler) {
+            if (array == null)
+                return;
+            foreach (object element in array)
+                Add(element as IDataObject, handler);
+        }
+
         public void Remove(IDataObject param) {
             for (int i = _entries.Count - 1; i >= 0; i--) {
                 if (_entries[i].Key == param) {

@@ -11,5 +11,7 @@ namespace Agilent.SA.Application {
         /// <summary>Adds each member of the enum parameter as an element, labelled with the member's display name.</summary>
         void AddElement(IEnumParameter param);
         void CreateSoftKey();
+        /// <summary>The labels of the elements, in order (elements with no value yet are added).</summary>
+        System.Collections.Generic.List<string> RotaryTexts { get; set; }
     }
 }

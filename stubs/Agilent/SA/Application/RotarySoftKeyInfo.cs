@@ -30,6 +30,16 @@ namespace Agilent.SA.Application {
             }
         }
 
+        public List<string> RotaryTexts {
+            get { return _elements.ConvertAll(e => e.Key); }
+            set {
+                for (int i = 0; value != null && i < value.Count; i++) {
+                    if (i < _elements.Count) _elements[i] = new KeyValuePair<string, object>(value[i], _elements[i].Value);
+                    else _elements.Add(new KeyValuePair<string, object>(value[i], null));
+                }
+            }
+        }
+
         public void CreateSoftKey() {
             if (SoftKey == null) SoftKey = new SoftKey();
         }

@@ -290,6 +290,14 @@ namespace Agilent.SA.Application {
             DisconnectEvents();
         }
 
+        /// <summary>Takes the key off the panel.</summary>
+        public void Remove(ISoftKeyInfo key) {
+            int index = _keys.IndexOf(key);
+            if (index < 0) return;
+            _keys.RemoveAt(index);
+            _pages.RemoveAt(index);
+        }
+
         /// <summary>Puts the key at the index among the keys, on the page of the key it goes before.</summary>
         public void Insert(int index, ISoftKeyInfo key) {
             if (key == null) return;

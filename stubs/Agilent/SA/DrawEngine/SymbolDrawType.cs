@@ -2,5 +2,8 @@
 namespace Agilent.SA.DrawEngine {
     public enum SymbolDrawType {
         SymbolDrawType_DrawCircle,
+        BothSym,
+        DrawNone,
+        Pilot,
     }
 }

@@ -8,6 +8,8 @@ namespace Agilent.SA.Graph {
         Marker,
         Ordinary,
         MKR_OFF = Off,
+        None = Off,
+        MarkerOff = Off,
         MKR_NORMAL = Normal,
         MKR_DELTA = Delta,
         Ref,

@@ -102,18 +102,18 @@ namespace Agilent.SA.Graph {
             }
         }
 
-        // Designer settings of the draw engine, kept as given.
+        // Designer settings of the draw engine, kept as given (the drawing settings as either engine's enum value).
         public bool AnnIsLinesTopAuto { get; set; }
         public Color AnnXColor { get; set; }
-        public NumberType AnnXNumberType { get; set; }
+        public object AnnXNumberType { get; set; }
         public string AnnXTitle { get; set; }
         public bool AnnXVisible { get; set; }
         public bool AnnXYIsForeColor { get; set; }
         public Color AnnYColor { get; set; }
-        public NumberType AnnYNumberType { get; set; }
+        public object AnnYNumberType { get; set; }
         public string AnnYTitle { get; set; }
         public bool AnnYVisible { get; set; }
-        public new BorderType BorderStyle { get; set; }
+        public new object BorderStyle { get; set; }
         public string[] DataAsStrings { get; set; }
         public int DataCount { get; set; }
         public string DataXUnit { get; set; }
@@ -122,40 +122,40 @@ namespace Agilent.SA.Graph {
         public string DebugName { get; set; }
         public bool DirtyFlag { get; set; }
         public Color DrawAltColor { get; set; }
-        public BarDrawType DrawBarType { get; set; }
+        public object DrawBarType { get; set; }
         public Color DrawColor { get; set; }
-        public GraphDrawType DrawGraphType { get; set; }
-        public DrawLimitType DrawLimit { get; set; }
+        public object DrawGraphType { get; set; }
+        public object DrawLimit { get; set; }
         public float DrawLineWidth { get; set; }
-        public PointDrawType DrawPointType { get; set; }
+        public object DrawPointType { get; set; }
         public int DrawShapeSize { get; set; }
-        public ShapeDrawType DrawShapeType { get; set; }
+        public object DrawShapeType { get; set; }
         public Color DrawSymColor { get; set; }
-        public StateType DrawSymPilotShape { get; set; }
+        public object DrawSymPilotShape { get; set; }
         public float DrawSymPilotSize { get; set; }
-        public StateType DrawSymStateShape { get; set; }
+        public object DrawSymStateShape { get; set; }
         public float DrawSymStateSize { get; set; }
-        public SymbolDrawType DrawSymType { get; set; }
+        public object DrawSymType { get; set; }
         public bool GraticuleOn { get; set; }
         public Color GridBackColor { get; set; }
         public Color GridBorderColor { get; set; }
         public float GridBorderLineWidth { get; set; }
-        public BorderType GridBorderStyle { get; set; }
+        public object GridBorderStyle { get; set; }
         public Color GridColor { get; set; }
         public float GridLineWidth { get; set; }
         public string[] GridText { get; set; }
         public bool GridVisible { get; set; }
-        public GridDrawType GridXLineType { get; set; }
-        public int GridXMaxDecades { get; set; }
+        public object GridXLineType { get; set; }
+        public double GridXMaxDecades { get; set; }
         public short GridXTicks { get; set; }
-        public GridDrawType GridYLineType { get; set; }
+        public object GridYLineType { get; set; }
         public short GridYTicks { get; set; }
         public bool IsKeyTranslateEnable { get; set; }
         public bool IsRefreshOnChanged { get; set; }
         public Color MkrColor { get; set; }
         public bool MkrIsOnDataPoint { get; set; }
         public int MkrsCount { get; set; }
-        public MkrShapeType MkrShape { get; set; }
+        public object MkrShape { get; set; }
         public bool MkrsIsAnnotVisible { get; set; }
         public bool MkrsIsCustom { get; set; }
         public bool MkrsIsKeyEnable { get; set; }
@@ -163,14 +163,14 @@ namespace Agilent.SA.Graph {
         public float MkrsLineWidth { get; set; }
         public bool MkrVisible { get; set; }
         public int NumHDisplayLines { get; set; }
-        public XCoordType SclXCoordinate { get; set; }
+        public object SclXCoordinate { get; set; }
         public double SclXDataMax { get; set; }
         public double SclXDataMin { get; set; }
-        public XAxisType SclXStyle { get; set; }
-        public YCoordType SclYCoordinate { get; set; }
+        public object SclXStyle { get; set; }
+        public object SclYCoordinate { get; set; }
         public double SclYMax { get; set; }
         public double SclYMin { get; set; }
-        public YAxisType SclYStyle { get; set; }
+        public object SclYStyle { get; set; }
         public int SelectedTrace { get; set; }
         public Font TitleFont { get; set; }
         public Font ValueFont { get; set; }

@@ -3,5 +3,16 @@ namespace Agilent.SA.Graph {
     public class SymbolData {
         public short XPointsPerSymbol { get; set; } = 1;
         public short PointsPerSymbol { get; set; } = 1;
+
+        private readonly System.Collections.Generic.Dictionary<int, TraceDataSettings> _traces = new System.Collections.Generic.Dictionary<int, TraceDataSettings>();
+
+        /// <summary>The data settings of one trace (0-based).</summary>
+        public TraceDataSettings this[int trace] {
+            get {
+                TraceDataSettings t;
+                if (!_traces.TryGetValue(trace, out t)) _traces[trace] = t = new TraceDataSettings();
+                return t;
+            }
+        }
     }
 }

@@ -2,6 +2,7 @@
 namespace Agilent.SA.InstInterfaces {
     public enum OnOffValue {
         Off,
-        On
+        On,
+        ON = On,
     }
 }

@@ -4,5 +4,8 @@ namespace Agilent.SA.Measurements {
         RMS,
         PwrAvg = RMS,
         Video,
+        Logarithmic,
+        Power,
+        VIDEO,
     }
 }

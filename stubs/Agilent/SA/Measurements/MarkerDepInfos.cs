@@ -5,6 +5,8 @@ namespace Agilent.SA.Measurements {
         Normal,
         Delta,
         Off,
+        DeltaDual,
+        NoiseMarker,
         ReferencedToMarker,
         Trace = Normal,
         normal = Normal,

@@ -22,5 +22,10 @@ namespace Agilent.SA.Measurements {
         MinHold,
         UpperLimitMask,
         LowerLimitMask,
+        Data,
+        Error,
+        NoiseDensity,
+        PssNorm,
+        TraceEvmPowerSpectralDensity,
     }
 }

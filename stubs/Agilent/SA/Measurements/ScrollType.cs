@@ -17,5 +17,11 @@ namespace Agilent.SA.Measurements {
         NextPage,
         FirstPage,
         LastPage,
+        Bottom,
+        PageDown,
+        PageUp,
+        StepDown,
+        StepUp,
+        Top,
     }
 }

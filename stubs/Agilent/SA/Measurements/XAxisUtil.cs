@@ -4,7 +4,8 @@ namespace Agilent.SA.Measurements {
         public enum XRefPosition {
             Left,
             Center,
-            Right
+            Right,
+            Middle = Center
         }
 
         /// <summary>The axis' left (max false) or right (max true) end, the reference sitting at the left edge, centre or right edge.</summary>

@@ -10,5 +10,6 @@ namespace Agilent.SA.Measurements {
         CENTER,
         RIGHT,
         Ctr = Center,
+        Middle = Center,
     }
 }

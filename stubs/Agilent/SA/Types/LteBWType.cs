@@ -8,5 +8,6 @@ namespace Agilent.SA.Types {
         Bw20MHz,
         Bw3MHz,
         Bw5MHz,
+        None_OpenLoop,
     }
 }

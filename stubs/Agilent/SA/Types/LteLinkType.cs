@@ -3,5 +3,10 @@ namespace Agilent.SA.Types {
     public enum LteLinkType {
         Uplink,
         Down,
+        Downlink = Down,
+        FDD,
+        LteAdv,
+        TDD,
+        UL = Uplink,
     }
 }

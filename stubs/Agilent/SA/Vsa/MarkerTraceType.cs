@@ -6,5 +6,10 @@ namespace Agilent.SA.Vsa {
         Trace2,
         Trace3,
         Trace4,
+        Data,
+        Error,
+        NoiseDensity,
+        PssNorm,
+        TraceEvmPowerSpectralDensity,
     }
 }

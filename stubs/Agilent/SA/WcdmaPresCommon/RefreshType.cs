@@ -3,5 +3,10 @@ namespace Agilent.SA.WcdmaPresCommon {
     public enum RefreshType {
         RefreshType_Traces,
         RefreshType_Forced,
+        Draw,
+        FullPaint,
+        NoBufferDestruction,
+        Serial,
+        UpdateGridAndRefreshAll,
     }
 }

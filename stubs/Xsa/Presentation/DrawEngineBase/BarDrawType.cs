@@ -7,5 +7,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         Original,
         Outline,
         NORMAL,
+        AllBarPositive,
+        Foreground,
     }
 }

@@ -5,5 +5,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         None,
         none,
         NONE,
+        Raised,
     }
 }

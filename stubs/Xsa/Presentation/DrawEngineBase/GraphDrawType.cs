@@ -6,5 +6,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         Mask,
         Point,
         CONNECT,
+        Colored,
+        Thin_line,
     }
 }

@@ -5,5 +5,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         Dot_line,
         solid,
         NORMAL,
+        Plus,
     }
 }

@@ -6,5 +6,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         Sci,
         Custom,
         HORZ,
+        Time,
     }
 }

@@ -5,5 +5,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         PointLine,
         Thin,
         FILL,
+        RectPoints,
     }
 }

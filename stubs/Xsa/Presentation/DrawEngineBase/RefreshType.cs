@@ -21,5 +21,10 @@ namespace Xsa.Presentation.DrawEngineBase {
         TotalWithErasingBackground,
         Update,
         Markers,
+        Draw,
+        FullPaint,
+        NoBufferDestruction,
+        Serial,
+        UpdateGridAndRefreshAll,
     }
 }

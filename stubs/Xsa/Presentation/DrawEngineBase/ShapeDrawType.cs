@@ -7,5 +7,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         Bracket,
         Disk,
         DIAMOND,
+        UserDraw,
     }
 }

@@ -6,5 +6,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         ShpFilledCircle,
         Trian,
         DIAMOND,
+        NoState,
     }
 }

@@ -8,5 +8,8 @@ namespace Xsa.Presentation.DrawEngineBase {
         State,
         CONST,
         syLine,
+        BothSym,
+        DrawNone,
+        Pilot,
     }
 }

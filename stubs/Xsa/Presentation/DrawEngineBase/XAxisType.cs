@@ -7,5 +7,8 @@ namespace Xsa.Presentation.DrawEngineBase {
         Center,
         Scale,
         NONE,
+        Border,
+        Manual,
+        System,
     }
 }

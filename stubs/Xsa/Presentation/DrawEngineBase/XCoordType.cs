@@ -6,5 +6,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         BLeft,
         Log,
         LINEAR,
+        LinearCoord,
+        LinearX,
     }
 }

@@ -7,5 +7,8 @@ namespace Xsa.Presentation.DrawEngineBase {
         Log,
         Scale,
         NONE,
+        Border,
+        Manual,
+        System,
     }
 }

@@ -6,5 +6,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         BLeft,
         dBm,
         LOG,
+        LinearCoord,
+        LinearY,
     }
 }

@@ -62,7 +62,7 @@ namespace Agilent.SA.Application.Controls {
         public IMeasurement Measurement { get; private set; }
 
         /// <summary>The view shown first and after a mode preset.</summary>
-        public ResultsView DefaultView { get; set; }
+        public IResultsView DefaultView { get; set; }
 
         /// <summary>Set by a container whose views are built while it runs.</summary>
         protected bool IsDynamic { get; set; }

@@ -952,5 +952,6 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string At { get { return ResourceManager.GetString("At", Culture); } }
         public static string DeltaSymbol { get { return ResourceManager.GetString("DeltaSymbol", Culture); } }
         public static string OffsetFreq { get { return ResourceManager.GetString("OffsetFreq", Culture); } }
+        public static string PwrAvgRms { get { return ResourceManager.GetString("PwrAvgRms", Culture); } }
     }
 }

@@ -27,5 +27,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         btNone,
         syBorderNone,
         LineAll,
+        Raised,
     }
 }

@@ -46,5 +46,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Mask,
         POINT,
         syGraphLine,
+        Colored,
+        Thin_line,
     }
 }

@@ -34,5 +34,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         notAuto,
         Custom,
         syTypeDouble,
+        Time,
     }
 }

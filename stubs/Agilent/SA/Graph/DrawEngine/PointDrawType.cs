@@ -39,5 +39,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         pdSymbols,
         syPointLine,
         SmallDot,
+        RectPoints,
     }
 }

@@ -42,5 +42,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         GTCAttributes,
         Components,
         Special,
+        Draw,
+        FullPaint,
+        NoBufferDestruction,
+        Serial,
+        UpdateGridAndRefreshAll,
     }
 }

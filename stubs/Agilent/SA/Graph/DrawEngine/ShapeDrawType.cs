@@ -38,5 +38,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Bracket,
         syShapeLine,
         ShapeFilled,
+        UserDraw,
     }
 }

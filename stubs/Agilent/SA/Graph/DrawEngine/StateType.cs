@@ -41,5 +41,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         st0,
         syStateNone,
         State_Diamond,
+        NoState,
     }
 }

@@ -50,5 +50,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         RAW,
         SYMBOLS,
         SymPlot,
+        BothSym,
+        DrawNone,
+        Pilot,
     }
 }

@@ -40,5 +40,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         xPercent,
         Scale,
         syXAxisLower,
+        Border,
+        Manual,
+        System,
     }
 }

@@ -23,5 +23,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         xLinear,
         syXCoordLinear,
         None,
+        LinearCoord,
+        LinearX,
     }
 }

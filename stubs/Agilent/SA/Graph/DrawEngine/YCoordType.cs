@@ -26,5 +26,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         syYCoordLog,
         Logarithmic,
         Fraction,
+        LinearCoord,
+        LinearY,
     }
 }

@@ -5,5 +5,8 @@ namespace Agilent.SA.Measurements.PvT {
         LogVideo,
         RMS = PwrRms,
         Video = LogVideo,
+        Logarithmic,
+        Power,
+        VIDEO,
     }
 }

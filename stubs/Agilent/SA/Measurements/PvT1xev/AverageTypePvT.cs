@@ -10,5 +10,8 @@ namespace Agilent.SA.Measurements.PvT1xev {
         VoltAvg = VoltageAvg,
         max = Maximum,
         min = Minimum,
+        Logarithmic,
+        Power,
+        VIDEO,
     }
 }

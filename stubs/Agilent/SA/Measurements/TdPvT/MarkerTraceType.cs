@@ -6,5 +6,10 @@ namespace Agilent.SA.Measurements.TdPvT {
         MinHold = 3,
         UpperMask = 4,
         LowerMask = 5,
+        Data,
+        Error,
+        NoiseDensity,
+        PssNorm,
+        TraceEvmPowerSpectralDensity,
     }
 }

@@ -17,7 +17,11 @@ namespace Agilent.SA.Measurements.TdPvT {
         private readonly object _syncRoot = new object();
         private readonly MarkerDataHandlerTimeDomain _markers;
 
-        public TdscdmaPvTMeasurement() : base("TdscdmaPvT") {
+        public TdscdmaPvTMeasurement() : this("TdscdmaPvT") {
+        }
+
+        /// <summary>A power vs time measurement of another standard under its own name, on the same burst model.</summary>
+        protected TdscdmaPvTMeasurement(string measurementName) : base(measurementName) {
             IDataDictionary d = DataDictionary;
             Freq(d, "Center Frequency", 2.01e9, 10e6, 6e9);
             Time(d, "Start Frequency", 0, 0, 10e-3);

@@ -5,5 +5,6 @@ namespace Agilent.SA.Measurements.WlanPvT {
         LinPwr = Power,
         Logarithmic,
         Log = Logarithmic,
+        VIDEO,
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the host's PRACHPreambleFormat enum: the choices the code names.
-namespace Agilent.SA.Types {
+namespace Agilent.SA.Measurements {
     public enum PRACHPreambleFormat {
-        Off
+        Off,
+        SRS,
     }
 }

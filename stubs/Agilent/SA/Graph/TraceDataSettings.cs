@@ -1,0 +1,7 @@
+// Stand-in for the host graph's data settings of one trace: the traces (0-based, -1 for none) that stand as its alternate upper and lower limits.
+namespace Agilent.SA.Graph {
+    public class TraceDataSettings {
+        public int AltLimitTraceUpper { get; set; } = -1;
+        public int AltLimitTraceLower { get; set; } = -1;
+    }
+}
