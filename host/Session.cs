@@ -71,6 +71,7 @@ namespace MeasHost {
 
                 // P8 LTE, MSR and VSA
                 { "VsaMeasViewContainer", () => new Agilent.SA.Measurements.VSA.VsaMeasurementBase() },
+                { "VsaMeasViewContainerEx", () => new Agilent.SA.Measurements.VSA.VsaMeasurementBaseEx() },
                 { "EtcTimingViewContainer", () => new Agilent.SA.Measurements.EtcTiming.EtcTimingMeas() },
                 { "LteAdvPvTViewContainer", () => new Agilent.SA.Measurements.LtePvT.LteAdvPvTMeasurement() },
 

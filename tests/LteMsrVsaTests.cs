@@ -108,5 +108,16 @@ namespace MeasPresentation.Tests {
             Assert.Equal(ViewSelect.RiseAndFall, (ViewSelect)((IEnumParameter)Data(session)["ViewSwitch"]).Value);
             Assert.Equal("PvTViewDisplayPanelInfo", session.Panel.GetType().Name);
         }
+    
+        [Fact]
+        public void VsaSummaryScreenViewKeyChoosesTheParameterList() {
+            Session session = new Session("VsaMeasViewContainerEx");
+            session.PressHardKey("ViewDisplay");
+
+            Assert.True(session.PressSoftKey("Parameter List"));
+
+            var view = (IEnumParameter)Data(session)[Agilent.SA.Measurements.SAMParameterNameString.ViewSelect];
+            Assert.Equal(Agilent.SA.Measurements.SAMDisplayStateFactory.ViewSelect.Parameter, view.Value);
+        }
     }
 }
