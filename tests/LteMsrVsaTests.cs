@@ -119,5 +119,16 @@ namespace MeasPresentation.Tests {
             var view = (IEnumParameter)Data(session)[Agilent.SA.Measurements.SAMParameterNameString.ViewSelect];
             Assert.Equal(Agilent.SA.Measurements.SAMDisplayStateFactory.ViewSelect.Parameter, view.Value);
         }
+    
+        [Fact]
+        public void VsaViewDisplayLayoutKeyChoosesTheWindowLayout() {
+            Session session = OpenVsa();
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Layout"));
+
+            Assert.True(session.PressSoftKey("Grid2x2"));
+
+            Assert.Equal(DisplayLayoutType.Quad2x2View, (DisplayLayoutType)((IEnumParameter)Data(session)[NameStringMeas.DisplayLayout]).Value);
+        }
     }
 }
