@@ -51,6 +51,15 @@ namespace Agilent.SA.Graph {
             return (int)System.Math.Round(_horzInt.RangeBegin + (x - _horzDouble.RangeBegin) / span * (_horzInt.RangeEnd - _horzInt.RangeBegin));
         }
 
+        /// <summary>The pixel of x on an axis over the given range, linear or logarithmic.</summary>
+        public int XTransform(double x, DoubleRange range, ScaleType scale) {
+            double begin = range.RangeBegin, end = range.RangeEnd;
+            bool log = (scale == ScaleType.Log || scale == ScaleType.Logarithmic || scale == ScaleType.LogSA || scale == ScaleType.LOGARITHMIC) && begin > 0 && end > 0 && x > 0;
+            double f = log ? System.Math.Log(x / begin) / System.Math.Log(end / begin) : (end == begin ? 0 : (x - begin) / (end - begin));
+            if (double.IsNaN(f) || double.IsInfinity(f)) f = 0;
+            return (int)System.Math.Round(_horzInt.RangeBegin + f * (_horzInt.RangeEnd - _horzInt.RangeBegin));
+        }
+
         public int YTransform(double y) {
             double span = _vertDouble.RangeEnd - _vertDouble.RangeBegin;
             if (span == 0)

@@ -57,6 +57,11 @@ namespace Agilent.SA.Graph {
             get { return _traces; }
         }
 
+        /// <summary>The selected trace (SelectedTrace is 1-based).</summary>
+        public GraphTrace SelectedTraceData {
+            get { return _traces[System.Math.Max(0, System.Math.Min(_traces.Count - 1, (int)SelectedTrace - 1))]; }
+        }
+
         public List<GraphMarker> Markers {
             get { return _markers; }
         }

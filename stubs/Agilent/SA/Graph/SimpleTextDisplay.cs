@@ -31,6 +31,12 @@ namespace Agilent.SA.Graph {
             get { return Name ?? string.Empty; }
         }
 
+        /// <summary>Moves the text's position inside the region (its box kept whole where it has a size).</summary>
+        public void LimitToRegion(Rectangle region) {
+            X = System.Math.Max(region.Left, System.Math.Min(X, region.Right - Width));
+            Y = System.Math.Max(region.Top, System.Math.Min(Y, region.Bottom - Height));
+        }
+
         public void DrawString(Graphics g, Font font, bool annotationOn) {
             DrawString(g, font, Brushes.White, annotationOn);
         }

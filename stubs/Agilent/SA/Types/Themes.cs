@@ -44,5 +44,11 @@ namespace Agilent.SA.Types {
         PrintColor,
         ReducedLight,
         Screen,
+        BlackReducedColor,
+        BlackHighLight,
+        WhiteReducedColor,
+        WhiteHighlight,
+        ClassicReducedColor,
+        ClassicHighlight,
     }
 }
