@@ -59,6 +59,9 @@ namespace Agilent.SA.ActiveData { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ActiveData.Support { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ActiveRef.R17.Infrastructure.Interfaces.UIControl { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Analysis { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Analysis.LTEFDD { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Analysis.PolarGraphs { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Analysis.PolarGraphs.PanelControls { internal static class NamespaceMarker { } }
 namespace Agilent.SA.App { internal static class NamespaceMarker { } }
 namespace Agilent.SA.App.CDMA { internal static class NamespaceMarker { } }
 namespace Agilent.SA.App.DrawEngineWrapper { internal static class NamespaceMarker { } }
@@ -88,6 +91,7 @@ namespace Agilent.SA.Application.Actions { internal static class NamespaceMarker
 namespace Agilent.SA.Application.Adapters { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.AmplitudeSpec { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Annotation { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.ApplicationFramework { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Applications.Shared { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Base { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.BlockResources { internal static class NamespaceMarker { } }
@@ -111,6 +115,7 @@ namespace Agilent.SA.Application.Controls.Theme { internal static class Namespac
 namespace Agilent.SA.Application.Data { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.DataDisplay { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.DataInterface { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.DataMiningAtlasInterface { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.DataStructures { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.DataTypes { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Database { internal static class NamespaceMarker { } }
@@ -119,6 +124,7 @@ namespace Agilent.SA.Application.Dialogs { internal static class NamespaceMarker
 namespace Agilent.SA.Application.Display { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Displays { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.EscOsCalibration.Deps { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.EventLogHelpers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Exceptions { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.ExportImport { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Extensions { internal static class NamespaceMarker { } }
@@ -130,6 +136,7 @@ namespace Agilent.SA.Application.Graphs { internal static class NamespaceMarker 
 namespace Agilent.SA.Application.GuiTask { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.HelpData { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.IQData { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.Instrument { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Interfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Internal { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Layout.Rules { internal static class NamespaceMarker { } }
@@ -164,6 +171,7 @@ namespace Agilent.SA.Application.ProgressiveAdaptation { internal static class N
 namespace Agilent.SA.Application.QuickSave { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.RemoteDisplay { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Remoting { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.Reporting { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Resource { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.ResourceCatalog.files.Application_CDMA.Acpr { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.ResourceCatalog.files.Application_CDMA2K.Comp { internal static class NamespaceMarker { } }
@@ -215,6 +223,7 @@ namespace Agilent.SA.ApplicationControlService { internal static class Namespace
 namespace Agilent.SA.ApplicationDataLib { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ApplicationFramework { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ApplicationFramework.Control { internal static class NamespaceMarker { } }
+namespace Agilent.SA.ApplicationPlatform.Instrument { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ApplicationViewCore { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Applications.DialogEditor.SoftPanel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Applications.VSA.Utils { internal static class NamespaceMarker { } }
@@ -310,6 +319,7 @@ namespace Agilent.SA.DataInterfaces { internal static class NamespaceMarker { } 
 namespace Agilent.SA.DataLib { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DataLib.Interop { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DataLibInterface { internal static class NamespaceMarker { } }
+namespace Agilent.SA.DataLoggerXML { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DataManagement.PlatformDatabase { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DataModel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DataSnapshot { internal static class NamespaceMarker { } }
@@ -425,6 +435,8 @@ namespace Agilent.SA.FrameworkPresentation.Menu { internal static class Namespac
 namespace Agilent.SA.FrameworkPresentation.MenuDispatcher { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkPresentation.PanelFramework { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkPresentation.PanelFramework.ComInterfaces { internal static class NamespaceMarker { } }
+namespace Agilent.SA.FrameworkPresentation.SoftpanelInfos { internal static class NamespaceMarker { } }
+namespace Agilent.SA.FrameworkPresentation.SoftpanelInfos.Results { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkPresentationCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkPresentationCommon.Remote { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkPresentationCommon.Scpi { internal static class NamespaceMarker { } }
@@ -467,6 +479,8 @@ namespace Agilent.SA.Graph.AppSupport { internal static class NamespaceMarker { 
 namespace Agilent.SA.Graph.Base { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.CGsmEdgeGraph { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Cdma2000 { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Graph.Chart.Charts { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Graph.Chart.GraphView { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Charts { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Controls { internal static class NamespaceMarker { } }
@@ -581,6 +595,7 @@ namespace Agilent.SA.InstInterfaceT { internal static class NamespaceMarker { } 
 namespace Agilent.SA.InstInterfaces.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SA.InstInterfaces.DataDictionaryKey { internal static class NamespaceMarker { } }
 namespace Agilent.SA.InstInterfaces.DataElements { internal static class NamespaceMarker { } }
+namespace Agilent.SA.InstInterfaces.DataMiningAtlasInterface { internal static class NamespaceMarker { } }
 namespace Agilent.SA.InstInterfaces.Formats { internal static class NamespaceMarker { } }
 namespace Agilent.SA.InstInterfaces.Traces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.InstInterfaces.Vsa { internal static class NamespaceMarker { } }
@@ -665,6 +680,8 @@ namespace Agilent.SA.MeasDataDictionary { internal static class NamespaceMarker 
 namespace Agilent.SA.MeasEngine { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasFramework { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasInterfaces { internal static class NamespaceMarker { } }
+namespace Agilent.SA.MeasPresentation.Common.LteAdvCommon { internal static class NamespaceMarker { } }
+namespace Agilent.SA.MeasPresentation.Common.LteAdvHWIndicator { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasPresentation.MeasCore { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasPresentation.PlatformCore.GpMain.Resources.PvT1xev { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasPresentationCommon { internal static class NamespaceMarker { } }
@@ -769,6 +786,7 @@ namespace Agilent.SA.Measurements.LTE.Common { internal static class NamespaceMa
 namespace Agilent.SA.Measurements.Library { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.ListPowerStep { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.LteAcp { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.LteAdvCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Markers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.McSoftPanelInfos.Resources { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.MeasControls { internal static class NamespaceMarker { } }
@@ -795,6 +813,7 @@ namespace Agilent.SA.Measurements.PowerStatCcdf { internal static class Namespac
 namespace Agilent.SA.Measurements.PreMisc { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Presentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.PresentationCommon { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.PresentationUtils { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Properties { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.PvT { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.PvT.Properties { internal static class NamespaceMarker { } }
@@ -917,6 +936,7 @@ namespace Agilent.SA.Presentation.Controls { internal static class NamespaceMark
 namespace Agilent.SA.Presentation.DrawEngine { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Presentation.Helpers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Presentation.Options { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Presentation.ResourceCatalog { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Presentation.Utils { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Presentation.Wlan { internal static class NamespaceMarker { } }
 namespace Agilent.SA.PresentationCommon { internal static class NamespaceMarker { } }
@@ -929,6 +949,7 @@ namespace Agilent.SA.Prsnt.TdscdmaUtils { internal static class NamespaceMarker 
 namespace Agilent.SA.RadioStandards { internal static class NamespaceMarker { } }
 namespace Agilent.SA.RemoteCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Remoting { internal static class NamespaceMarker { } }
+namespace Agilent.SA.ReportUtilities { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Resource { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ResourceDll { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Resources { internal static class NamespaceMarker { } }
@@ -999,6 +1020,7 @@ namespace Agilent.SA.Types.BasicTypes { internal static class NamespaceMarker { 
 namespace Agilent.SA.Types.Design { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Types.FormattedText { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Types.Interop { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Types.Measure { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Types.Persist { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Types.StateString { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Types.Utilities { internal static class NamespaceMarker { } }
@@ -1143,6 +1165,8 @@ namespace Agilent.SA.Vsa.Input.Shared { internal static class NamespaceMarker { 
 namespace Agilent.SA.Vsa.InternalDSP { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Interop { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.LTE.ObjectModel { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.LTE.UI.Common { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.LTE.UI.Common.PropertyEditorControl { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.LTE.UI.ObjectModel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.LTE.UI.PropertyEditor { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.LTE.UI.PropertyEditors { internal static class NamespaceMarker { } }
@@ -1277,6 +1301,7 @@ namespace Agilent.VSA.Steps.Interop { internal static class NamespaceMarker { } 
 namespace Agilent.Vsa.Data.Interop { internal static class NamespaceMarker { } }
 namespace Agilent.Vsa.DataExchangeObject { internal static class NamespaceMarker { } }
 namespace Agilent.Vsa.DataExchangeObject.Factories { internal static class NamespaceMarker { } }
+namespace Agilent.Vsa.DataLib { internal static class NamespaceMarker { } }
 namespace Agilent.Vsa.DataLib.Interop { internal static class NamespaceMarker { } }
 namespace Agilent.Vsa.Diagnostics { internal static class NamespaceMarker { } }
 namespace Agilent.Vsa.Display { internal static class NamespaceMarker { } }

@@ -267,5 +267,11 @@ namespace Agilent.SA.AppCommon {
         Regular = 903,
         AmplitudeValueUnits = 904,
         ToggleAndAction = 905,
+        BinaryandData,
+        LightBlue2Lines,
+        ModeLocal,
+        OneInOneOut,
+        Purple4LinesToggle,
+        ValueFunctionField,
     }
 }

@@ -211,5 +211,8 @@ namespace Agilent.SA.AppCommon {
         ActionAndBinaryToggle = 901,
         NoWrap = 902,
         Single = 903,
+        Immediate,
+        Orange4LinesBranch,
+        OrangeBranch,
     }
 }

@@ -122,5 +122,6 @@ namespace Agilent.SA.AppCommon {
         DaisyChain = 900,
         MultiLine = 901,
         StackedMultiLine = 902,
+        Orange4Lines,
     }
 }

@@ -182,5 +182,11 @@ namespace Agilent.SA.AppCommon {
         ThreeStateExact,
         ThreeWayStandard,
         TwoLabel = 900,
+        Aux,
+        Emerald4LinesToggle,
+        Enum,
+        Immediate,
+        List,
+        Orange,
     }
 }

@@ -96,5 +96,6 @@ namespace Agilent.SA.AppCommon {
         Unchecked,
         Highlight = Highlighted,
         Regular = Normal,
+        EnabledNotGrayed,
     }
 }

@@ -82,5 +82,13 @@ namespace Agilent.SA.Application {
         public void DisconnectEvents() {
             Disconnect();
         }
+
+        /// <summary>Hooks the handler to each element of the array.</summary>
+        public void Add(Agilent.SA.InstInterfaces.IParameterArray array, EventHandler handler) {
+            if (array == null)
+                return;
+            foreach (object element in array)
+                Add(element as IDataObject, handler);
+        }
     }
 }

@@ -13,5 +13,7 @@ namespace Agilent.SA.Application {
         void CreateSoftKey();
         /// <summary>Gives the element of the value (added if there is none) the label.</summary>
         void UpdateElementText(string label, object value);
+        /// <summary>The labels of the elements, in order (elements with no value yet are added).</summary>
+        System.Collections.Generic.List<string> RotaryTexts { get; set; }
     }
 }

@@ -11,5 +11,8 @@ namespace Agilent.SA.DrawEngine {
         SymDiscrete = 905,
         SymbolsNone = 906,
         Triangle = 907,
+        BothSym,
+        DrawNone,
+        Pilot,
     }
 }

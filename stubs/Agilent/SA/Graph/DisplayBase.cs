@@ -311,5 +311,15 @@ namespace Agilent.SA.Graph {
         public void RefreshDisplay(RefreshType type) {
             RequestRedraw();
         }
+
+        /// <summary>The selected trace (SelectedTrace is 1-based).</summary>
+        public GraphTrace SelectedTraceData {
+            get { return _traces[System.Math.Max(0, System.Math.Min(_traces.Count - 1, (int)SelectedTrace - 1))]; }
+        }
+
+        /// <summary>The symbol data, drawing and scale settings of the graph.</summary>
+        public SymbolData CData { get; } = new SymbolData();
+        public DrawOrder CDraw { get; } = new DrawOrder();
+        public ScaleSettings CScale { get; } = new ScaleSettings();
     }
 }

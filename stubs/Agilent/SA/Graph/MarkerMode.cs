@@ -32,5 +32,6 @@ namespace Agilent.SA.Graph {
         OFF = Off,
         MarkerOff = Off,
         TraceData = Normal,
+        None = Off,
     }
 }

@@ -31,6 +31,8 @@ namespace Agilent.SA.Measurements {
         REF_ONLY,
         Noise,
         OFF = Off,
+        DeltaDual,
+        NoiseMarker,
     }
     }
 }

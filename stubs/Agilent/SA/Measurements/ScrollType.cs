@@ -23,5 +23,11 @@ namespace Agilent.SA.Measurements {
         LargeUp,
         SmallDown,
         SmallUp,
+        Bottom,
+        PageDown,
+        PageUp,
+        StepDown,
+        StepUp,
+        Top,
     }
 }

@@ -62,5 +62,11 @@ namespace Agilent.SA.Types {
         NewLight,
         NewWhite,
         White,
+        BlackReducedColor,
+        BlackHighLight,
+        WhiteReducedColor,
+        WhiteHighlight,
+        ClassicReducedColor,
+        ClassicHighlight,
     }
 }

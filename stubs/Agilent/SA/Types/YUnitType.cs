@@ -51,5 +51,6 @@ namespace Agilent.SA.Types {
         Decibels = 903,
         LINEAR = 904,
         PercentagePower = 905,
+        Highest4Bit,
     }
 }

@@ -13,5 +13,9 @@ namespace Agilent.SA.WcdmaPresCommon {
         RefreshDisplay = 907,
         Scale = 908,
         TraceNormal = 909,
+        FullPaint,
+        NoBufferDestruction,
+        Serial,
+        UpdateGridAndRefreshAll,
     }
 }

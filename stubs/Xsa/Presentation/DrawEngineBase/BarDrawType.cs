@@ -12,5 +12,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         Lines = 902,
         LocationOverlay = 903,
         SinglePoint = 904,
+        AllBarPositive,
+        Foreground,
     }
 }

@@ -9,5 +9,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         NoBorder = 901,
         OutLine = 902,
         OutlineOnly = 903,
+        Raised,
     }
 }

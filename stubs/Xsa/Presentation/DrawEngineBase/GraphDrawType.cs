@@ -14,5 +14,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         LineAndDot = 905,
         Rectangular = 906,
         SymbolVsMag = 907,
+        Colored,
+        Thin_line,
     }
 }

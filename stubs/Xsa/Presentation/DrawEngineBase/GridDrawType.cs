@@ -11,5 +11,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         GridSolid = 903,
         LinearLog = 904,
         Log = 905,
+        Plus,
     }
 }

@@ -11,5 +11,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         Format3Digits = 902,
         SciNotation = 903,
         ValueType = 904,
+        Time,
     }
 }

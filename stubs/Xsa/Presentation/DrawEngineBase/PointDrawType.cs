@@ -10,5 +10,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         PointsNone = 902,
         SmallSquare = 903,
         pdotMinus1 = 904,
+        RectPoints,
     }
 }

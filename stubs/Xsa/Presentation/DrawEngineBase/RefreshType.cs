@@ -31,5 +31,9 @@ namespace Xsa.Presentation.DrawEngineBase {
         RefreshDisplay = 907,
         Scale = 908,
         TraceNormal = 909,
+        FullPaint,
+        NoBufferDestruction,
+        Serial,
+        UpdateGridAndRefreshAll,
     }
 }

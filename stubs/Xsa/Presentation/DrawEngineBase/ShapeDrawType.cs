@@ -11,5 +11,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         ShapeCircle = 901,
         ShapeDot = 902,
         Triangle = 903,
+        UserDraw,
     }
 }

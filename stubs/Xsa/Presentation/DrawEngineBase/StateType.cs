@@ -13,5 +13,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         State8PSK = 904,
         StateCircle = 905,
         X = 906,
+        NoState,
     }
 }

@@ -16,5 +16,8 @@ namespace Xsa.Presentation.DrawEngineBase {
         SymDiscrete = 905,
         SymbolsNone = 906,
         Triangle = 907,
+        BothSym,
+        DrawNone,
+        Pilot,
     }
 }

@@ -13,5 +13,8 @@ namespace Xsa.Presentation.DrawEngineBase {
         OneLine = 903,
         ScaleLines = 904,
         Standard = 905,
+        Border,
+        Manual,
+        System,
     }
 }

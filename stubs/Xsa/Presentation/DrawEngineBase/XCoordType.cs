@@ -12,5 +12,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         LogX = 903,
         Symbol = 904,
         XGenericCoord = 905,
+        LinearCoord,
+        LinearX,
     }
 }

@@ -13,5 +13,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         SameAsWindow = 903,
         ScaleLines = 904,
         Standard = 905,
+        Border,
+        System,
     }
 }

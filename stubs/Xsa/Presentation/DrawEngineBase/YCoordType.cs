@@ -13,5 +13,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         LinY = 904,
         Log = 905,
         YGenericCoord = 906,
+        LinearCoord,
+        LinearY,
     }
 }

@@ -1349,5 +1349,6 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string UserTColdfromSns { get { return ResourceManager.GetString("UserTColdfromSns", Culture); } }
         public static string VerifyCurrentExtLOConnection { get { return ResourceManager.GetString("VerifyCurrentExtLOConnection", Culture); } }
         public static string YFactor { get { return ResourceManager.GetString("YFactor", Culture); } }
+        public static string PwrAvgRms { get { return ResourceManager.GetString("PwrAvgRms", Culture); } }
     }
 }

@@ -48,5 +48,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         Lines = 902,
         LocationOverlay = 903,
         SinglePoint = 904,
+        NormalBars,
+        AllBarPositive,
+        Foreground,
     }
 }

@@ -29,5 +29,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         LowerLeft = 900,
         OutLine = 901,
         OutlineOnly = 902,
+        LineAll,
+        Raised,
     }
 }

@@ -41,5 +41,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         LimitAll = 900,
         LimitTypeNone = 901,
         Unlimited = 902,
+        DrawAll,
     }
 }

@@ -55,5 +55,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         LineAndDot = 905,
         Rectangular = 906,
         SymbolVsMag = 907,
+        Colored,
+        Thin_line,
     }
 }

@@ -44,5 +44,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         GridSolid = 902,
         LinearLog = 903,
         Log = 904,
+        LineSolid,
+        Plus,
     }
 }

@@ -45,5 +45,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         FlagMarker = 900,
         MkrShapeNone = 901,
         MkrShapeNormal = 902,
+        MkrDiamond,
     }
 }

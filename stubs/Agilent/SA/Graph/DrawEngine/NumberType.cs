@@ -40,5 +40,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Format3Digits = 902,
         SciNotation = 903,
         ValueType = 904,
+        Time,
     }
 }

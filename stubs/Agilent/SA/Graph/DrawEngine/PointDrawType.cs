@@ -43,5 +43,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         PointsNone = 902,
         SmallSquare = 903,
         pdotMinus1 = 904,
+        SmallDot,
+        RectPoints,
     }
 }

@@ -56,5 +56,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         RefreshDisplay = 909,
         Scale = 910,
         TraceNormal = 911,
+        FullPaint,
+        NoBufferDestruction,
+        Serial,
+        UpdateGridAndRefreshAll,
     }
 }

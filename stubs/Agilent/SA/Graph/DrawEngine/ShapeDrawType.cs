@@ -40,5 +40,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         ShapeCircle = 900,
         ShapeDot = 901,
         Triangle = 902,
+        ShapeFilled,
+        UserDraw,
     }
 }

@@ -48,5 +48,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         State8PSK = 903,
         StateCircle = 904,
         X = 905,
+        State_Diamond,
+        NoState,
     }
 }

@@ -58,5 +58,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         SymDiscrete = 905,
         SymbolsNone = 906,
         Triangle = 907,
+        SymPlot,
+        BothSym,
+        DrawNone,
+        Pilot,
     }
 }

@@ -47,5 +47,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         OneLine = 903,
         ScaleLines = 904,
         Standard = 905,
+        Border,
+        Manual,
+        System,
     }
 }

@@ -30,5 +30,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         LogX = 903,
         Symbol = 904,
         XGenericCoord = 905,
+        None,
+        LinearCoord,
+        LinearX,
     }
 }

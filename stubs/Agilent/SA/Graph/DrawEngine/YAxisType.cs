@@ -46,5 +46,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         SameAsWindow = 903,
         ScaleLines = 904,
         Standard = 905,
+        Border,
+        System,
     }
 }

@@ -33,5 +33,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         LinY = 904,
         Log = 905,
         YGenericCoord = 906,
+        Logarithmic,
+        Fraction,
+        LinearCoord,
+        LinearY,
     }
 }
