@@ -76,6 +76,7 @@ namespace MeasHost {
                 { "WlanOfdmMeasViewContainer", () => new Agilent.SA.Measurements.WlanOfdm.WlanOfdmMeasurement() },
                 { "WlanDsssMeasViewContainer", () => new Agilent.SA.Measurements.WlanDsss.WlanDsssMeasurement() },
                 { "WimaxMeasViewContainer", () => new Agilent.SA.Measurements.Wimax.WimaxMeasurement() },
+                { "Agilent.SA.Measurements.WlanPvT.PvTViewContainer", () => new Agilent.SA.Measurements.WlanPvT.WlanPvTMeasurement() },
 
                 // P10 digital video
                 { "CMMBEvmViewContainer", () => new Agilent.SA.Measurements.CMMBEvmMeasurement.CMMBEvmMeasurement() },
@@ -243,6 +244,8 @@ namespace MeasHost {
                 { "Agilent.SA.Measurements.PvT.PvTViewContainer", new object[] { MeasMode.GSM } },
                 // P3 EMI and monitoring: the GSM monitor takes its mode's default panel (none here).
                 { "GsmMonitorSpecViewContainer", new object[] { null } },
+                // P9 WLAN and WiMAX
+                { "Agilent.SA.Measurements.WlanPvT.PvTViewContainer", new object[] { MeasMode.Wlan } },
             };
 
         // The name a container is started by: its full name where several containers share a class

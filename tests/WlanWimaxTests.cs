@@ -55,6 +55,30 @@ namespace MeasPresentation.Tests {
             Assert.Contains(session.Panel.VisibleKeys, k => k.Label == "Subcarriers" && k.StateText == "Pilots");
         }
 
+        [Fact]
+        public void WlanPvTFilterTypeMenuSetsTheFilterType() {
+            Session session = new Session("Agilent.SA.Measurements.WlanPvT.PvTViewContainer");
+            session.PressHardKey("BW");
+            Assert.True(session.PressSoftKey("Filter Type"));
+            Assert.True(session.PressSoftKey("Flattop"));
+
+            Assert.Equal("Flattop", Value(session, "PVT_IFFilterType").ToString());
+            Assert.Contains(session.Panel.VisibleKeys, k => k.Label == "Filter Type" && k.StateText == "Flattop");
+        }
+
+        // The X scale keys follow the view shown: the burst view's time axis, or the rise and fall one's.
+        [Theory]
+        [InlineData("Burst", "25 us")]
+        [InlineData("Rise && Fall", "1 us")]
+        public void WlanPvTXScaleKeysFollowTheViewShown(string view, string scalePerDiv) {
+            Session session = new Session("Agilent.SA.Measurements.WlanPvT.PvTViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey(view));
+            session.PressHardKey("Span");
+
+            Assert.Contains(session.Panel.VisibleKeys, k => k.Label == "Scale Per Div" && k.StateText == scalePerDiv);
+        }
+
         // The preset-view parameter's members are read as the screen's own view presets, so each
         // value chosen on the parameter lays out that preset's results.
         [Theory]

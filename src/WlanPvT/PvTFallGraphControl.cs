@@ -14,6 +14,23 @@ using Agilent.SA.Measurements.WlanPvT.UserInterface;
 using Agilent.SA.Utils;
 using Xsa.Presentation.DrawEngineBase;
 using Agilent.SA.Application;
+using NumberType = Agilent.SA.Graph.DrawEngine.NumberType;
+using BorderType = Agilent.SA.Graph.DrawEngine.BorderType;
+using BarDrawType = Agilent.SA.Graph.DrawEngine.BarDrawType;
+using GraphDrawType = Agilent.SA.Graph.DrawEngine.GraphDrawType;
+using DrawLimitType = Agilent.SA.Graph.DrawEngine.DrawLimitType;
+using PointDrawType = Agilent.SA.Graph.DrawEngine.PointDrawType;
+using ShapeDrawType = Agilent.SA.Graph.DrawEngine.ShapeDrawType;
+using StateType = Agilent.SA.Graph.DrawEngine.StateType;
+using SymbolDrawType = Agilent.SA.Graph.DrawEngine.SymbolDrawType;
+using GridDrawType = Agilent.SA.Graph.DrawEngine.GridDrawType;
+using MkrShapeType = Agilent.SA.Graph.DrawEngine.MkrShapeType;
+using XCoordType = Agilent.SA.Graph.DrawEngine.XCoordType;
+using XAxisType = Agilent.SA.Graph.DrawEngine.XAxisType;
+using YCoordType = Agilent.SA.Graph.DrawEngine.YCoordType;
+using YAxisType = Agilent.SA.Graph.DrawEngine.YAxisType;
+using RefreshType = Agilent.SA.Graph.DrawEngine.RefreshType;
+using MarkerMode = Agilent.SA.Graph.MarkerMode;
 #endregion Using Directives
 
 namespace Agilent.SA.Measurements.WlanPvT

@@ -20,6 +20,7 @@ using Agilent.SA.Measurements.WlanPvT;
 using Agilent.SA.Utils;
 using Agilent.SA.Types;
 using Agilent.SA.Graph.Tokens;
+using MarkerMode = Agilent.SA.Graph.MarkerMode;
 
 namespace Agilent.SA.Measurements.WlanPvT
 {

@@ -11,6 +11,7 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
 using System.Windows.Forms;
+using MarkerMode = Agilent.SA.Graph.MarkerMode;
 
 
 namespace Agilent.SA.Measurements.WlanPvT

@@ -46,6 +46,9 @@ namespace Agilent.SA.Measurements.WlanPvT
 
         public event EventHandler TraceRefreshed;
 
+        /// <summary>The two views, numbered as the view switch's values.</summary>
+        public enum Views { RFEnvelope, RiseandFall }
+
         #region Construction & Destruction
         /// <summary>
         /// The order matters. The data dictionary must be set before the measurement bar, soft

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Agilent.SA.AppCommon;
 using Agilent.SA.Application.Controls;
 using Agilent.SA.Measurements.WlanPvT;
+using IDataObject = Keysight.SA.Data.IDataObject;
 
 namespace Agilent.SA.Measurements.WlanPvT
 {

@@ -8,7 +8,9 @@ namespace Agilent.SA.Application {
         SoftPanelActivationInfo BranchContext { get; set; }
         string Readback1 { get; set; }
         string Readback2 { get; set; }
-        object SelectedDataParameter { get; set; }
+        dynamic SelectedDataParameter { get; set; }
+        OneOfNMenuInfo OneOfNMenuInfo { get; set; }
+        bool AutoExpandOneOfNMenu { get; set; }
         IEnumParameter SelectedEnumParameter { get; set; }
         void SetMultilineReadback(params string[] lines);
         void CreateSoftKey();

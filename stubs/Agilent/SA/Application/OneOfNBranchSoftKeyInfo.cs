@@ -1,4 +1,4 @@
-// Stand-in for the host's one-of-N branch key: shows the current choice (the readback the panel wrote for the bound parameter's value, else that value; the value itself on a ValueChangesOnActivation key) and opens the panel of choices; in a one-of-N list a press also selects it.
+// Stand-in for the host's one-of-N branch key: shows the current choice (the readback the panel wrote for the bound parameter's value, else that value; the value itself on a ValueChangesOnActivation key) and opens the panel of choices (its one-of-N menu when it has no panel); in a one-of-N list a press also selects it.
 using System.Collections.Generic;
 using Agilent.SA.AppCommon;
 using Keysight.SA.Data;
@@ -11,7 +11,9 @@ namespace Agilent.SA.Application {
 
         public OneOfNBranchStyle ButtonStyle { get; set; }
         public SoftPanelActivationInfo BranchContext { get; set; }
-        public object SelectedDataParameter { get; set; }
+        public dynamic SelectedDataParameter { get; set; }
+        public OneOfNMenuInfo OneOfNMenuInfo { get; set; }
+        public bool AutoExpandOneOfNMenu { get; set; }
         public IEnumParameter SelectedEnumParameter { get; set; }
         public OneOfNInfoList OneOfNList { get; set; }
 
@@ -50,7 +52,8 @@ namespace Agilent.SA.Application {
         protected override void OnPress() {
             if (OneOfNList != null) OneOfNList.Select(this);
             RaiseClick();
-            OpenBranch(BranchContext);
+            // A key with a menu of choices and no panel of its own opens its menu.
+            OpenBranch(BranchContext == null && OneOfNMenuInfo != null ? new SoftPanelActivationInfo(OneOfNMenuInfo) : BranchContext);
         }
 
         private void SetReadback(int index, string value) {

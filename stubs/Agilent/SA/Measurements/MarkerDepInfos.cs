@@ -29,6 +29,7 @@ namespace Agilent.SA.Measurements {
         POWER,
         AllOff,
         REF_ONLY,
+        NoiseDensity,
     }
     }
 }

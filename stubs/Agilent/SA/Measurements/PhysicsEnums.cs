@@ -12,6 +12,8 @@ namespace Agilent.SA.Measurements {
         public enum RBWType {
             Gaussian,
             Flattop,
+            RBWGaussianType = Gaussian,
+            RBWFlattopType = Flattop,
         }
     }
 }

@@ -41,5 +41,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         bdNone,
         Original,
         syBarLine,
+        Rectangle,
     }
 }

@@ -26,5 +26,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         LeftBottom,
         btNone,
         syBorderNone,
+        Off,
     }
 }

@@ -39,5 +39,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Grid50,
         gdNum,
         syGridLine,
+        DotteLine,
     }
 }

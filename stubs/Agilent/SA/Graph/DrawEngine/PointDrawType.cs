@@ -38,5 +38,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Off,
         pdSymbols,
         syPointLine,
+        Circle,
     }
 }

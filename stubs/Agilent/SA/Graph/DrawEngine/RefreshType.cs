@@ -42,5 +42,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         GTCAttributes,
         Components,
         Special,
+        UpdateByClient,
+        UpdateByNewContents,
+        BackGround,
+        ForeGround,
+        GraphReDraw,
+        ScaleReDraw,
     }
 }

@@ -22,5 +22,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         BLeft,
         xLinear,
         syXCoordLinear,
+        Absolute,
     }
 }

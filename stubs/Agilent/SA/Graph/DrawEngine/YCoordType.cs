@@ -24,5 +24,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         BLeft,
         yLinear,
         syYCoordLog,
+        DBm,
     }
 }

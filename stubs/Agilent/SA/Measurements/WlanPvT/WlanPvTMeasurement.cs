@@ -17,8 +17,17 @@ namespace Agilent.SA.Measurements.WlanPvT {
 
         public WlanPvTMeasurement() : base("WlanPvT") {
             IDataDictionary d = DataDictionary;
+            CommonMeasParameters.Fill(d);
+            Enum(d, "WLANRadioStd", Agilent.SA.Vsa.WLAN1X.WLANRadioStandard.IEEE802_11a);
             Freq(d, "Center Frequency", 2.412e9, 10e6, 6e9);
             Freq(d, "PVT_InfoBwResult", 20e6, 1e3, 160e6);
+            Freq(d, "PVT_InfoBw", 20e6, 1e3, 160e6);
+            Int(d, "PVT_ActualAcqPoints", 2, 2, 100000);
+            Time(d, "Start Frequency", 0, 0, 10e-3);
+            Time(d, "Stop Frequency", 241e-6, 0, 10e-3);
+            Bool(d, "PVT_AllowToShowLimitMask", true);
+            foreach (string name in new[] { "PVT_RfEnvelopeTrace", "PVT_MaxHoldTrace", "PVT_MinHoldTrace" })
+                d[name] = new SAListParameter<float>(name);
             Time(d, "PVT_ActualSampleInterval", 50e-9, 1e-9, 1e-4);
             Time(d, "PVT_TriggerTime", 10e-6, 0, 10e-3);
             Time(d, "PVT_BurstStart", 20e-6, 0, 10e-3);
@@ -76,7 +85,7 @@ namespace Agilent.SA.Measurements.WlanPvT {
 
             RememberPresets();
             Measure();
-            foreach (string name in new[] { "PVT_BurstStart", "PVT_BurstStop", "PVT_RampUpStart", "PVT_RampUpStop", "PVT_RampDownStart", "PVT_RampDownStop", "PVT_YRefLevel_RfEnv" })
+            foreach (string name in new[] { "PVT_BurstStart", "PVT_BurstStop", "PVT_RampUpStart", "PVT_RampUpStop", "PVT_RampDownStart", "PVT_RampDownStop", "PVT_YRefLevel_RfEnv", "PVT_InfoBw", "PVT_MaxHoldState", "PVT_MinHoldState" })
                 ((IDataObject)d[name]).AfterValueChanged += (s, e) => Measure();
         }
 
@@ -96,6 +105,18 @@ namespace Agilent.SA.Measurements.WlanPvT {
             if (_envelope.Length == 0) return OffPower;
             int i = Math.Max(0, Math.Min(_envelope.Length - 1, (int)Math.Round(x / T("PVT_ActualSampleInterval"))));
             return _envelope[i];
+        }
+
+        private static void Hold(IDataDictionary d, string name, string state, float[] trace, Func<float, float, float> keep) {
+            SAListParameter<float> hold = (SAListParameter<float>)d[name];
+            float[] last = hold.Value;
+            if (!((IBooleanParameter)d[state]).Value || last == null || last.Length != trace.Length) {
+                hold.Value = (float[])trace.Clone();
+                return;
+            }
+            float[] held = new float[trace.Length];
+            for (int i = 0; i < held.Length; i++) held[i] = keep(last[i], trace[i]);
+            hold.Value = held;
         }
 
         /// <summary>Computes the envelope and the burst's powers and times from the present settings.</summary>
@@ -123,6 +144,14 @@ namespace Agilent.SA.Measurements.WlanPvT {
                     }
                 }
                 _envelope = env;
+                // The traces the graphs draw: the envelope, and the hold traces kept against the last ones while their hold is on.
+                float[] trace = Array.ConvertAll(env, v => (float)v);
+                ((SAListParameter<float>)d["PVT_RfEnvelopeTrace"]).Value = trace;
+                Hold(d, "PVT_MaxHoldTrace", "PVT_MaxHoldState", trace, Math.Max);
+                Hold(d, "PVT_MinHoldTrace", "PVT_MinHoldState", trace, Math.Min);
+                ((IIntParameter)d["PVT_ActualAcqPoints"]).Value = n;
+                ((ITimeParameter)d["Stop Frequency"]).Value = (n - 1) * step;
+                ((IFrequencyParameter)d["PVT_InfoBwResult"]).Value = ((IFrequencyParameter)d["PVT_InfoBw"]).Value;
                 ((IAmplitudeParameter)d["PVT_MeanPower"]).Value = inBurst > 0 ? 10 * Math.Log10(sum / inBurst) : OffPower;
                 ((IAmplitudeParameter)d["PVT_PowerOnStartLevel"]).Value = OffPower;
                 ((IAmplitudeParameter)d["PVT_PowerOnStopLevel"]).Value = on;

@@ -1,0 +1,25 @@
+// Stand-in for the host's one-of-N menu of a branch key: a panel of choice keys, one a value, bound to the state object; choosing one writes its value there and goes back to the key's panel.
+using Keysight.SA.Data;
+
+namespace Agilent.SA.Application {
+    public class OneOfNMenuInfo : SoftPanelInfo {
+        private readonly OneOfNInfoList _choices = new OneOfNInfoList();
+
+        /// <summary>The parameter the chosen value is written to.</summary>
+        public object StateObject {
+            get { return _choices.BindParameter; }
+            set { _choices.BindParameter = value as IDataObject; }
+        }
+
+        /// <summary>Adds a choice key for the value, with its label and an optional second label line.</summary>
+        public IOneOfNSelectionSoftKeyInfo Add(object value, string label, string label2 = null) {
+            OneOfNSelectionSoftKeyInfo key = new OneOfNSelectionSoftKeyInfo();
+            key.SetMultilineLabels(label, label2);
+            key.ButtonData = value;
+            key.BranchContext = ReturnToPrevious;
+            _choices.Add(key);
+            Add(key);
+            return key;
+        }
+    }
+}
