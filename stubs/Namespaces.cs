@@ -817,6 +817,8 @@ namespace Agilent.SA.Measurements.Vsa { internal static class NamespaceMarker { 
 namespace Agilent.SA.Measurements.VsaMarkMeasurement { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.VsaResources { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.WLANSA { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.WLAN { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.WLAN1X { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Wcdma { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.WcdmaController { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.WcdmaEnums { internal static class NamespaceMarker { } }

@@ -22,6 +22,7 @@ namespace Agilent.SA.Types {
         Port3,
         QualifiedIQ,
         BasebandIQ,
-        BbIq
+        BbIq,
+        Direct
     }
 }

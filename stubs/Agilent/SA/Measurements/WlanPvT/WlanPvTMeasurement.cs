@@ -18,7 +18,7 @@ namespace Agilent.SA.Measurements.WlanPvT {
         public WlanPvTMeasurement() : base("WlanPvT") {
             IDataDictionary d = DataDictionary;
             CommonMeasParameters.Fill(d);
-            Enum(d, "WLANRadioStd", Agilent.SA.Vsa.WLAN1X.WLANRadioStandard.IEEE802_11a);
+            Enum(d, "WLANRadioStd", WLANRadioStandard.IEEE802_11a);
             Freq(d, "Center Frequency", 2.412e9, 10e6, 6e9);
             Freq(d, "PVT_InfoBwResult", 20e6, 1e3, 160e6);
             Freq(d, "PVT_InfoBw", 20e6, 1e3, 160e6);

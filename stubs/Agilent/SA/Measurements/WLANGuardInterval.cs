@@ -1,5 +1,5 @@
 // Stand-in for the host's WLAN guard intervals: the choices the code names.
-namespace Agilent.SA.Vsa.WLAN1X {
+namespace Agilent.SA.Measurements {
     public enum WLANGuardInterval {
         Auto,
         Quarter,

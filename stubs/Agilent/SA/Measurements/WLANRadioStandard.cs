@@ -1,5 +1,5 @@
 // Stand-in for the host's WLAN radio standards: the standards a WLAN measurement follows.
-namespace Agilent.SA.Vsa.WLAN1X {
+namespace Agilent.SA.Measurements {
     public enum WLANRadioStandard {
         IEEE802_11a,
         IEEE802_11g,
@@ -14,5 +14,17 @@ namespace Agilent.SA.Vsa.WLAN1X {
         Ofdm11ax40MHz,
         Ofdm11ax80MHz,
         Ofdm11ax160MHz,
+        Standard80211p_5MHz,
+        Standard80211p_10MHz,
+        Standard80211p_20MHz,
+        Standard80211ax_20MHz,
+        Standard80211ax_40MHz,
+        Standard80211ax_80MHz,
+        Standard80211ax_160MHz,
+        Standard80211ax_80p80MHz,
+        Standard80211ad,
+        Standard80211ah_1MHz,
+        Standard80211ah_2MHz,
+        Standard80211ah_4MHz,
     }
 }
