@@ -3,6 +3,7 @@ using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Application.ResourceCatalog.files.Common;
 using Keysight.SA.Data;
+using Agilent.SA.AppCommon;
 
 namespace Agilent.SA.Measurements.WlanIbspMeasurement
 {

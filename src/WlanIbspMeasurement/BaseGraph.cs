@@ -5,6 +5,7 @@ using Agilent.SA.Graph;
 using Agilent.SA.Spectrum;
 using Agilent.SA.Spectrum.DrawEngine;
 using Agilent.SA.Utils;
+using DrawTraceEventArgs = Agilent.SA.Graph.DrawEngine.DrawTraceEventArgs;
 
 namespace Agilent.SA.Measurements.WlanIbspMeasurement
 {

@@ -19,6 +19,8 @@ using Agilent.SA.Vsa.Wlan.Ibsp;
 using Xsa.Presentation.DrawEngineBase;
 using Restore;
 using Agilent.SA.GpsaTypes;
+using DataObject = Keysight.SA.Data.DataObject;
+using MarkerMode = Agilent.SA.Graph.MarkerMode;
 
 namespace Agilent.SA.Measurements.WlanIbspMeasurement
 {

@@ -2,6 +2,7 @@
 using System.Windows.Forms;
 using System.Drawing;
 using Agilent.SA.Graph;
+using FlickerFreeListView = Agilent.SA.Application.Controls.FlickerFreeListView;
 #endregion Using Directives
 
 namespace Agilent.SA.Measurements.WlanIbspMeasurement

@@ -20,6 +20,7 @@ using GridDrawType = Agilent.SA.Graph.DrawEngine.GridDrawType;
 using MkrShapeType = Agilent.SA.Graph.DrawEngine.MkrShapeType;
 using NumberType = Agilent.SA.Graph.DrawEngine.NumberType;
 using Point = System.Drawing.Point;
+using SystemColors = System.Drawing.SystemColors;
 using PointDrawType = Agilent.SA.Graph.DrawEngine.PointDrawType;
 using RefreshType = Agilent.SA.Graph.DrawEngine.RefreshType;
 using ScaleType = Agilent.SA.Graph.ScaleType;

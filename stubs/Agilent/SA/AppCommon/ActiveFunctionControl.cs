@@ -26,6 +26,11 @@ namespace Agilent.SA.AppCommon {
         }
 
         /// <summary>True while typed characters wait for Enter.</summary>
+        /// <summary>Leaves no active function.</summary>
+        public void Clear() {
+            SelectedObject = null;
+        }
+
         public bool InputInProgress() {
             return _input.Length > 0;
         }

@@ -221,5 +221,6 @@ namespace Agilent.SA.AppCommon {
         Idle,
         DivBox,
         SolidDivBox,
+        Enumerated,
     }
 }

@@ -67,6 +67,8 @@ namespace Agilent.SA.AppCommon {
         PressedOffNotExecuting,
         SelectedAction,
         NotSelect = Unselected,
+        Select = Selected,
+        KeypadControl = NormalState,
         SwitchOnButton = On,
     }
 }

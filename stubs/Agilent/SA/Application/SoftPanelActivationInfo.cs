@@ -14,6 +14,11 @@ namespace Agilent.SA.Application {
             Args = panelInfo == null || panelInfo.ConstructorArgs == null ? new object[0] : panelInfo.ConstructorArgs;
         }
 
+        /// <summary>A panel type stands for the activation of that panel with no arguments.</summary>
+        public static implicit operator SoftPanelActivationInfo(Type panelType) {
+            return panelType == null ? null : new SoftPanelActivationInfo(panelType);
+        }
+
         public Type PanelType { get; private set; }
         public object[] Args { get; private set; }
         public SoftPanelInfo PanelInfo { get; private set; }

@@ -200,6 +200,13 @@ namespace Agilent.SA.Application {
         }
 
         /// <summary>Adds an empty, hidden slot.</summary>
+        /// <summary>Adds a branch key that opens the context and shows the readback (a text) under its label.</summary>
+        public IBranchSoftKeyInfo AddBranchKey<T>(BranchStyle style, string label, SoftPanelActivationInfo context, T readback) {
+            IBranchSoftKeyInfo key = AddBranchKey(style, label, context);
+            key.SetMultilineSupplemental(System.Convert.ToString(readback));
+            return key;
+        }
+
         public void AddBlankKey() {
             ISoftKeyInfo key = new ImmediateActionSoftKeyInfo();
             key.Visible = false;

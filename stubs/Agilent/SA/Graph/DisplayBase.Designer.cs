@@ -75,7 +75,9 @@ namespace Agilent.SA.Graph {
         public double SclYMax { get; set; }
         public double SclYMin { get; set; }
         public Xsa.Presentation.DrawEngineBase.YAxisType SclYStyle { get; set; }
-        public uint SelectedMarker { get; set; }
+        // Callers give and read the selected marker both as int and as uint: kept as an int.
+        private int _selectedMarker;
+        public dynamic SelectedMarker { get { return _selectedMarker; } set { _selectedMarker = System.Convert.ToInt32(value); } }
         public uint SelectedTrace { get; set; }
         public System.Drawing.Font TitleFont { get; set; }
         public System.Drawing.Font ValueFont { get; set; }

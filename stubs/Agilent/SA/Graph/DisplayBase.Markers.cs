@@ -3,6 +3,13 @@ namespace Agilent.SA.Graph {
     public partial class DisplayBase {
         public MarkerReadOut MarkerReadOut { get; set; } = new MarkerReadOut();
 
+        /// <summary>Raised when the user moves the selected marker on the graph.</summary>
+        public event System.EventHandler SelectMarkerXChanged;
+
+        protected void OnSelectMarkerXChanged() {
+            SelectMarkerXChanged?.Invoke(this, System.EventArgs.Empty);
+        }
+
         /// <summary>Raised when the user selects another marker on the graph (SelectedMarker).</summary>
         public event System.EventHandler SelectMarkerNumChanged;
 

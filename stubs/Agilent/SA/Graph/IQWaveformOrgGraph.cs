@@ -132,6 +132,8 @@ namespace Agilent.SA.Graph {
 
         // The capture's settings shown under the graph.
         public double IFBWText { get; set; }
+        /// <summary>The name the IF bandwidth annotation shows before its value.</summary>
+        public string IFBWName { get; set; }
         public string IFFilterTypeText { get; set; }
         public string NumOfSamplesText { get; set; }
         public double SampleIntervalText { get; set; }
@@ -140,7 +142,7 @@ namespace Agilent.SA.Graph {
         public TextDisplay SelectMarkerText { get; private set; }
         /// <summary>The trigger level, drawn as a line across the graph while visible.</summary>
         public TextDisplay TrigLevelLine { get; private set; }
-        public YUnitConversion YUnitConversion { get; private set; }
+        public YUnitConversion YUnitConversion { get; set; }
 
         public void SafeBeginInvoke(MethodInvoker method) {
             Agilent.SA.Utils.ControlsHelper.SafeBeginInvoke(this, method);

@@ -7,6 +7,8 @@ namespace Agilent.SA.Graph {
             ThirdLineText = new TextDisplay("", "") { Visible = true };
         }
 
+        public bool Visible { get; set; } = true;
+
         public TextDisplay ThirdLineText { get; private set; }
 
         public TextDisplay FirstLineText { get; private set; }

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
-    public class MetricsDisplayBase : Control {
+    public class MetricsDisplayBase : UserControl {
         public delegate void ThemeChangedHandler(object sender, EventArgs e);
 
         public event ThemeChangedHandler OnThemeChanged;

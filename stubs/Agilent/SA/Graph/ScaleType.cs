@@ -9,5 +9,7 @@ namespace Agilent.SA.Graph {
         Logarithmic,
         LINEAR,
         LOGARITHMIC,
+        Frequency,
+        Magnitude,
     }
 }

@@ -10,5 +10,14 @@ namespace Agilent.SA.Graph {
         public Color LineColor { get; set; }
         public bool Visible { get; set; }
         public double Value { get; set; }
+        public float LineWidth { get; set; } = 1;
+
+        /// <summary>Draws the line at its value across the plot's height (the other arguments are kept by the host's drawing only).</summary>
+        public void Draw(CoordMap map, Graphics g, bool fullHeight, int index) {
+            if (map == null || g == null) return;
+            int x = map.XTransform(Value);
+            using (Pen pen = new Pen(LineColor, LineWidth))
+                g.DrawLine(pen, x, map.VertIntRange.RangeBegin, x, map.VertIntRange.RangeEnd);
+        }
     }
 }

@@ -10,5 +10,8 @@ namespace Agilent.SA.InstInterfaces {
         NOISE = Noise,
         BAND_POWER = BandPower,
         BAND_DENSITY = BandDensity,
+        BAND_FUNCTION_DENSITY,
+        BAND_FUNCTION_POWER,
+        BAND_FUNCTION_POWER_DENSITY,
     }
 }

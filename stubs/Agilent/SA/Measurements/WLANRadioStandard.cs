@@ -26,5 +26,9 @@ namespace Agilent.SA.Measurements {
         Standard80211ah_1MHz,
         Standard80211ah_2MHz,
         Standard80211ah_4MHz,
+        AS923,
+        IEEE80211a,
+        IEEE80211g,
+        WSWLAN,
     }
 }

@@ -15,5 +15,9 @@ namespace Agilent.SA.Spectrum {
         Average,
         Peak,
         RMS,
+        MODE_DENSITY,
+        MODE_OFF,
+        MODE_POWER,
+        MODE_POWER_DENSITY,
     }
 }

@@ -8,6 +8,8 @@ using Agilent.SA.Graph.DrawEngine;
 namespace Agilent.SA.Spectrum {
     [System.ComponentModel.DesignerCategory("")]
     public class SpectralGraph : ChpGraph {
+        public bool DirtyFlag { get; set; }
+
         public GraphLine StartLine { get; } = new GraphLine();
         public GraphLine StopLine { get; } = new GraphLine();
         public GraphLine RefLine { get; } = new GraphLine();

@@ -3,5 +3,7 @@ namespace Agilent.SA.Types {
     public enum GateControl {
         Delta,
         Advanced,
+        LengthMode,
+        StopMode,
     }
 }

@@ -8,5 +8,7 @@ namespace Agilent.SA.Types {
         FFTSweep,
         Delayed,
         Modulation,
+        Fast,
+        PreDetected,
     }
 }

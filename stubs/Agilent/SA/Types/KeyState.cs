@@ -27,5 +27,7 @@ namespace Agilent.SA.Types {
         Present,
         Active,
         Inactive,
+        AppOnly,
+        Unknown,
     }
 }

@@ -44,5 +44,6 @@ namespace Agilent.SA.Types {
         PrintColor,
         ReducedLight,
         Screen,
+        Display_Light,
     }
 }

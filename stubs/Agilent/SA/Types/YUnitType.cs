@@ -44,5 +44,6 @@ namespace Agilent.SA.Types {
         unitLinear = Ratio,
         Polar = Ratio,
         Noun,
+        Decibel100kHz,
     }
 }

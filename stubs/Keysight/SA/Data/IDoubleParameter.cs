@@ -11,7 +11,7 @@ namespace Keysight.SA.Data {
         /// <summary>The unit text after the value as FormattedValue writes it ("" when none).</summary>
         string FormattedValueSuffix { get; set; }
         /// <summary>The value the parameter was made with.</summary>
-        double DefaultValue { get; }
+        double DefaultValue { get; set; }
         /// <summary>The step of the up/down keys and of the knob.</summary>
         IStepProvider StepProvider { get; set; }
         IStepProvider RpgProvider { get; set; }

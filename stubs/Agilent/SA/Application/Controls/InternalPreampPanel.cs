@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using Agilent.SA.InstInterfaces;
 
 namespace Agilent.SA.Application.Controls {
-    public class InternalPreampPanel {
+    public class InternalPreampPanel : IDisposable {
         private readonly IDataDictionary _data;
 
         public InternalPreampPanel(IDataDictionary data) {
@@ -18,6 +18,12 @@ namespace Agilent.SA.Application.Controls {
         public Button OffButton { get; private set; }
         public Button LowButton { get; private set; }
         public Button FullButton { get; private set; }
+
+        public void Dispose() {
+            OffButton.Dispose();
+            LowButton.Dispose();
+            FullButton.Dispose();
+        }
 
         private Button Make(string text, PreampMode mode) {
             Button button = new Button { Text = text, Tag = mode };

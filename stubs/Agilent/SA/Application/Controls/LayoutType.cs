@@ -27,5 +27,7 @@ namespace Agilent.SA.Application.Controls {
         EqualSizeHorizontal,
         Complex3x2,
         HorizontalSplit,
+        Double,
+        XYScalar,
     }
 }

@@ -17,7 +17,7 @@ namespace Agilent.SA.Graph.ChannelPower {
         public ObwXdBBarGraph DrawObwXdBBarGraph { get; } = new ObwXdBBarGraph();
         public MarkerReadOut MarkerReadOut { get; } = new MarkerReadOut();
         public MarkerResults MarkerResults { get; } = new MarkerResults();
-        public YUnitConversion YUnitConversion { get; } = new YUnitConversion();
+        public YUnitConversion YUnitConversion { get; set; } = new YUnitConversion();
         public TextDisplay RefOffset { get; } = new TextDisplay("Ref Offst", "dB") { Visible = false };
 
         public double Rbw { get; set; }
@@ -56,10 +56,8 @@ namespace Agilent.SA.Graph.ChannelPower {
         }
 
         public event EventHandler SelectMarkerNumChanged;
-        public event EventHandler SelectMarkerXChanged;
 
         protected void OnSelectMarkerNumChanged() { SelectMarkerNumChanged?.Invoke(this, EventArgs.Empty); }
-        protected void OnSelectMarkerXChanged() { SelectMarkerXChanged?.Invoke(this, EventArgs.Empty); }
 
         protected override void OnDrawAfterData(DrawTraceEventArgs e) {
             base.OnDrawAfterData(e);

@@ -42,5 +42,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Original,
         syBarLine,
         Rectangle,
+        DrawBarSingleColor,
+        Odd,
     }
 }

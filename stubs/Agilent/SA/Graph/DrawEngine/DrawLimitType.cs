@@ -37,5 +37,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         Off,
         dlLower,
         syLimitNone,
+        Draw,
+        No_Limit,
+        drawLimitAll,
     }
 }

@@ -46,5 +46,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         Mask,
         POINT,
         syGraphLine,
+        DrawStick,
+        Fill,
+        Sindot,
     }
 }

@@ -40,5 +40,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         gdNum,
         syGridLine,
         DotteLine,
+        DrawGridExtent,
     }
 }

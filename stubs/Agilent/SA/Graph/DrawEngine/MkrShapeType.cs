@@ -38,5 +38,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         ShapeType2,
         mkDiamondType,
         syMkrShapeCross,
+        MkrDeltaShape,
+        Plus,
+        vertical,
     }
 }

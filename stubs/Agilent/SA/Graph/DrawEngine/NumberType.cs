@@ -34,5 +34,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         notAuto,
         Custom,
         syTypeDouble,
+        Numeral,
+        TraceA,
     }
 }

@@ -39,5 +39,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         pdSymbols,
         syPointLine,
         Circle,
+        DrawPointDefault,
+        FullPoint,
     }
 }

@@ -48,5 +48,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         ForeGround,
         GraphReDraw,
         ScaleReDraw,
+        Attribute,
+        Draw,
+        Measuring,
     }
 }

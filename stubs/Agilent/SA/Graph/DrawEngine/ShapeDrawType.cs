@@ -37,5 +37,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         sdDisk,
         Bracket,
         syShapeLine,
+        Diamond,
+        DrawShapeDefault,
     }
 }

@@ -49,5 +49,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         State,
         RAW,
         SYMBOLS,
+        Character,
+        DrawSymBurstData,
+        Size,
     }
 }

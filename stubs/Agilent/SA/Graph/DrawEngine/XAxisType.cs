@@ -40,5 +40,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         xPercent,
         Scale,
         syXAxisLower,
+        Any,
+        Split,
     }
 }

@@ -23,5 +23,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         xLinear,
         syXCoordLinear,
         Absolute,
+        Number,
     }
 }

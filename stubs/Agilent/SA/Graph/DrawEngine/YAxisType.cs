@@ -38,5 +38,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         yLinear,
         Scale,
         syYAxisBoth,
+        Any,
+        Overlay,
+        log,
     }
 }

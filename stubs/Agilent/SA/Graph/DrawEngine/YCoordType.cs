@@ -25,5 +25,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         yLinear,
         syYCoordLog,
         DBm,
+        FormatNumber,
     }
 }

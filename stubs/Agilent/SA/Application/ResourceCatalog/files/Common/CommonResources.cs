@@ -21,6 +21,7 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Common {
 
         public static string FunctionNotAvailableInCurrentState { get { return ResourceManager.GetString("FunctionNotAvailableInCurrentState", Culture); } }
         public static string AntennaModeMeasurementRestricted { get { return ResourceManager.GetString("AntennaModeMeasurementRestricted", Culture); } }
+        public static string ClickTargetGraphMsg { get { return ResourceManager.GetString("ClickTargetGraphMsg", Culture); } }
         public static string Attenuator { get { return ResourceManager.GetString("Attenuator", Culture); } }
         public static string AveragingIsNotAvailable { get { return ResourceManager.GetString("AveragingIsNotAvailable", Culture); } }
         public static string CanNotUseSignalTrackInManualMode { get { return ResourceManager.GetString("CanNotUseSignalTrackInManualMode", Culture); } }

@@ -1,0 +1,5 @@
+// Stand-in for the host draw engine's TabAlignment enum: named by the code, no member used.
+namespace Agilent.SA.Graph.DrawEngine {
+    public enum TabAlignment {
+    }
+}

@@ -1,0 +1,116 @@
+// Stand-in for the host's marker data handler of the WLAN in-band spurious measurement: the markers
+// of the RF envelope and the spectrum, and the searches that move a marker along its trace.
+using System;
+using Agilent.SA.InstInterfaces;
+using Keysight.SA.Data;
+
+namespace Agilent.SA.Measurements.WlanIbspMeasurement {
+    public class IbspMarkerDataHandler : MarkerDataHandler {
+        public const int MARKER_NUM = IbspMeasurement.Markers;
+        private const int SearchPoints = 1001;
+        private readonly IDataDictionary _data;
+        private readonly Func<int, double, double> _valueAt;
+        private readonly Func<int, Tuple<double, double>> _range;
+
+        /// <param name="valueAt">The value of a trace at an x.</param>
+        /// <param name="range">The x range of a trace.</param>
+        public IbspMarkerDataHandler(IDataDictionary data, Func<int, double, double> valueAt, Func<int, Tuple<double, double>> range)
+            : base(data, valueAt) {
+            _data = data;
+            _valueAt = valueAt;
+            _range = range;
+        }
+
+        public void SetMarkerAbsXPosition(int marker, double x) {
+            IDoubleParameterArray a = _data.SafeGet<IDoubleParameterArray>("MarkerXValue");
+            if (a != null && marker >= 0 && marker < a.Size) a[marker].Value = x;
+        }
+
+        private double Element(string name, int marker) {
+            IParameterArray a = _data.SafeGet<IParameterArray>(name);
+            return a == null || marker < 0 || marker >= a.Size ? 0 : Convert.ToDouble(a[marker].Value);
+        }
+
+        /// <summary>The marker's band function, as the marker function keys number it: 1 noise, 2 band power, 3 band density, else off.</summary>
+        public MarkerFunctionType GetMarkerFunctionType(int marker) {
+            switch ((int)Element(IBSpuriousNames.MarkerFunctionType, marker)) {
+                case 1: return MarkerFunctionType.BAND_FUNCTION_DENSITY;
+                case 2: return MarkerFunctionType.BAND_FUNCTION_POWER;
+                case 3: return MarkerFunctionType.BAND_FUNCTION_POWER_DENSITY;
+                default: return MarkerFunctionType.OFF;
+            }
+        }
+
+        public double GetBandSpan(int marker) { return Element(IBSpuriousNames.MarkerBandSpan, marker); }
+
+        /// <summary>The marker's point on its trace, from its x.</summary>
+        public double GetMarkerXIndex(int marker) {
+            Tuple<double, double> r = _range(GetMarkerTrace(marker));
+            double span = r.Item2 - r.Item1;
+            return span == 0 ? 0 : (GetMarkerAbsXPosition(marker) - r.Item1) / span * (SearchPoints - 1);
+        }
+
+        private double X(int trace, int k) {
+            Tuple<double, double> r = _range(trace);
+            return r.Item1 + (r.Item2 - r.Item1) * k / (SearchPoints - 1);
+        }
+
+        private double Y(int trace, int k) { return _valueAt(trace, X(trace, k)); }
+
+        private int Index(int marker) { return Math.Max(0, Math.Min(SearchPoints - 1, (int)Math.Round(GetMarkerXIndex(marker)))); }
+
+        private bool IsPeak(int trace, int k) {
+            double y = Y(trace, k);
+            return (k == 0 || Y(trace, k - 1) < y) && (k == SearchPoints - 1 || Y(trace, k + 1) <= y);
+        }
+
+        /// <summary>Moves the marker (1-based) to the point the choice picks among the trace's points.</summary>
+        private void MoveTo(int marker, Func<int, int, bool> better, Func<int, int, bool> allowed) {
+            int i = marker - 1;
+            IDoubleParameterArray x = _data.SafeGet<IDoubleParameterArray>("MarkerXValue");
+            if (x == null || i < 0 || i >= x.Size) return;
+            int trace = GetMarkerTrace(i), from = Index(i), best = -1;
+            for (int k = 0; k < SearchPoints; k++) {
+                if (!allowed(trace, k) || (k == from && best >= 0)) continue;
+                if (best < 0 || better(k, best)) best = k;
+            }
+            if (best >= 0) x[i].Value = X(trace, best);
+        }
+
+        public new void MarkerMax(int marker) {
+            int t = GetMarkerTrace(marker - 1);
+            MoveTo(marker, (k, b) => Y(t, k) > Y(t, b), (tr, k) => true);
+        }
+
+        public void MarkerMin(int marker) {
+            int t = GetMarkerTrace(marker - 1);
+            MoveTo(marker, (k, b) => Y(t, k) < Y(t, b), (tr, k) => true);
+        }
+
+        /// <summary>The highest peak below the marker's level.</summary>
+        public void MarkerNextLower(int marker) {
+            int t = GetMarkerTrace(marker - 1);
+            double level = Y(t, Index(marker - 1));
+            MoveTo(marker, (k, b) => Y(t, k) > Y(t, b), (tr, k) => IsPeak(tr, k) && Y(tr, k) < level);
+        }
+
+        /// <summary>The nearest peak left of the marker.</summary>
+        public void MarkerNextLeft(int marker) {
+            int from = Index(marker - 1);
+            MoveTo(marker, (k, b) => k > b, (tr, k) => IsPeak(tr, k) && k < from);
+        }
+
+        /// <summary>The nearest peak right of the marker.</summary>
+        public void MarkerNextRight(int marker) {
+            int from = Index(marker - 1);
+            MoveTo(marker, (k, b) => k < b, (tr, k) => IsPeak(tr, k) && k > from);
+        }
+
+        /// <summary>Peak to peak: the marker goes to the highest point, its reference marker to the lowest.</summary>
+        public void MarkerPkToPk(int marker) {
+            MarkerMax(marker);
+            int reference = GetMarkerReference(marker - 1) + 1;
+            if (reference != marker) MarkerMin(reference);
+        }
+    }
+}
