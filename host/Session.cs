@@ -77,7 +77,6 @@ namespace MeasHost {
                 { "WlanDsssMeasViewContainer", () => new Agilent.SA.Measurements.WlanDsss.WlanDsssMeasurement() },
                 { "WimaxMeasViewContainer", () => new Agilent.SA.Measurements.Wimax.WimaxMeasurement() },
                 { "Agilent.SA.Measurements.WlanPvT.PvTViewContainer", () => new Agilent.SA.Measurements.WlanPvT.WlanPvTMeasurement() },
-                { "Agilent.SA.Measurements.WlanIbspMeasurement.IbspMeasViewContainer", () => new Agilent.SA.Measurements.WlanIbspMeasurement.IbspMeasurement() },
 
                 // P10 digital video
                 { "CMMBEvmViewContainer", () => new Agilent.SA.Measurements.CMMBEvmMeasurement.CMMBEvmMeasurement() },

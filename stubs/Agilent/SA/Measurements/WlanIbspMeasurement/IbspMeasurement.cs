@@ -1,9 +1,10 @@
-// Stand-in for the host's WLAN in-band spurious measurement: the swept settings of the analyzer
-// (GPSAMeasurement) and the ones the WLAN in-band spurious screen reads, and a result computed from
-// them: a WLAN carrier of the information bandwidth at the ACLR centre frequency, 10 dB below the RF
-// reference level, over a noise floor; its spectrum across the start and stop frequencies, its
-// envelope over the sweep time, the power in the carrier's channel and in the two channels on each
-// side, and each side channel tested against its limit relative to the carrier.
+// Stand-in for the host's WLAN in-band spurious measurement (TV white space channels: 8 MHz channels
+// from channel 21 at 470 MHz): the swept settings of the analyzer (GPSAMeasurement) and the ones the
+// screen reads, and a result computed from them: a WLAN carrier of the information bandwidth at the
+// ACLR centre frequency, 10 dB below the RF reference level, over a noise floor; its spectrum across
+// the span, its envelope over the sweep time, the power of each channel in the span, the reference
+// (carrier) channel's number and power, and the two channels on each side tested against their
+// limits relative to the carrier.
 using System;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.ChannelPower;
@@ -16,6 +17,8 @@ namespace Agilent.SA.Measurements.WlanIbspMeasurement {
         public const int Markers = 12;
         private const double NoiseFloor = -90;
         private static readonly string[] Offsets = { "Neg2", "Neg1", "Pos1", "Pos2" };
+        private const double GridStart = 470e6, ChannelWidth = 8e6;
+        private const int GridFirstChannel = 21;
 
         public IbspMeasurement() {
             IDataDictionary d = DataDictionary;
@@ -24,11 +27,12 @@ namespace Agilent.SA.Measurements.WlanIbspMeasurement {
             Enum(d, "ViewSelect", ViewSelect.Spectrum);
             Int(d, "ChannelNum", 1, 1, 200);
             Freq(d, "TxFrequency", 2.412e9, 10e6, 6e9);
-            Freq(d, "ACLRCenterFrequency", 2.412e9, 10e6, 6e9);
-            for (int i = 1; i <= 3; i++) Freq(d, "ACLRChannel" + i, 2.412e9 + 20e6 * i, 10e6, 6e9);
-            Freq(d, "InfoBw", 18e6, 1e3, 160e6);
-            Freq(d, "StartFrequency", 2.362e9, 0, 6e9);
-            Freq(d, "StopFrequency", 2.462e9, 0, 6e9);
+            Freq(d, "ACLRCenterFrequency", 494e6, 10e6, 6e9);
+            for (int i = 1; i <= 3; i++) Freq(d, "ACLRChannel" + i, 494e6 + ChannelWidth * i, 10e6, 6e9);
+            Freq(d, "InfoBw", 6e6, 1e3, 160e6);
+            ((IFrequencyParameter)d["Span"]).Value = 40e6;
+            Freq(d, "StartFrequency", 474e6, 0, 6e9);
+            Freq(d, "StopFrequency", 514e6, 0, 6e9);
             Freq(d, "Resolution Band Width", 100e3, 1, 8e6);
             Amp(d, "ReferenceLevel_RF", 0, -170, 30);
             Rel(d, "ScalePerDivision_RF", 10, 0.1, 20);
@@ -57,7 +61,7 @@ namespace Agilent.SA.Measurements.WlanIbspMeasurement {
             Bool(d, "DirtyMarker", false);
             Bool(d, "Calculate Climits Fail", false);
             Int(d, "NumOfExceptions", 0, 0, int.MaxValue);
-            Int(d, "TxRefIndex", 0, 0, 4);
+            Int(d, "TxRefIndex", 24, 0, 1000);
             Amp(d, "TxRefPower", 0, -1000, 1000);
             foreach (string side in Offsets) {
                 Rel(d, side + "TxPower", 0, -1000, 1000);
@@ -87,7 +91,7 @@ namespace Agilent.SA.Measurements.WlanIbspMeasurement {
 
             RememberPresets(d);
             Measure();
-            foreach (string name in new[] { "ACLRCenterFrequency", "InfoBw", "StartFrequency", "StopFrequency", "ReferenceLevel_RF", "Sweep Points", "Sweep Time", "GateView" })
+            foreach (string name in new[] { "ACLRCenterFrequency", "Span", "InfoBw", "ReferenceLevel_RF", "Sweep Points", "Sweep Time", "GateView" })
                 ((IDataObject)d[name]).AfterValueChanged += (s, e) => Measure();
         }
 
@@ -132,7 +136,10 @@ namespace Agilent.SA.Measurements.WlanIbspMeasurement {
         public void Measure() {
             IDataDictionary d = DataDictionary;
             int n = Math.Max(2, (int)Value("Sweep Points"));
-            double start = Value("StartFrequency"), stop = Value("StopFrequency"), center = Value("ACLRCenterFrequency"), bw = Value("InfoBw");
+            double center = Value("ACLRCenterFrequency"), span = Value("Span"), bw = Value("InfoBw");
+            double start = center - span / 2, stop = center + span / 2;
+            ((IFrequencyParameter)d["StartFrequency"]).Value = start;
+            ((IFrequencyParameter)d["StopFrequency"]).Value = stop;
             double carrier = Value("ReferenceLevel_RF") - 10;
             float[] spectrum = new float[n];
             for (int i = 0; i < n; i++) spectrum[i] = (float)Level(start + (stop - start) * i / (n - 1), carrier, center, bw);
@@ -149,36 +156,44 @@ namespace Agilent.SA.Measurements.WlanIbspMeasurement {
             GateViewTraceHolder.NumberOfValidPoints = n;
             GateViewTraceHolder.SweepTime = Value("GateViewSweepTime");
 
-            // Channel powers: the carrier's channel and two channels of the same width on each side.
-            double[] powers = new double[5];
-            for (int c = -2; c <= 2; c++) powers[c + 2] = ChannelPower(center + c * bw, bw, carrier, center);
-            double reference = powers[2];
+            // Channel powers: each whole channel of the grid's width across the span; the reference is the carrier's channel.
+            int bands = Math.Max(1, (int)(span / ChannelWidth));
+            double[] powers = new double[bands];
+            for (int k = 0; k < bands; k++) powers[k] = ChannelPower(start + (k + 0.5) * ChannelWidth, ChannelWidth, carrier, center, bw);
+            double reference = ChannelPower(center, ChannelWidth, carrier, center, bw);
             ((IAmplitudeParameter)d["TxRefPower"]).Value = reference;
-            ((IIntParameter)d["TxRefIndex"]).Value = 2;
-            float[] limits = { -40, -25, -25, -40 };
-            float[] tests = new float[4];
+            ((IIntParameter)d["TxRefIndex"]).Value = GridFirstChannel + (int)Math.Round((center - ChannelWidth / 2 - GridStart) / ChannelWidth);
+            // The side channels: two below and two above the carrier's, each against its limit relative to the carrier.
+            double[] limits = { -40, -25, -25, -40 };
+            int[] offsets = { -2, -1, 1, 2 };
             bool fail = false;
             for (int k = 0; k < 4; k++) {
-                double relative = powers[k < 2 ? k : k + 1] - reference;
+                double relative = ChannelPower(center + offsets[k] * ChannelWidth, ChannelWidth, carrier, center, bw) - reference;
                 ((IRelativeAmplitudeParameter)d[Offsets[k] + "TxPower"]).Value = relative;
                 bool failed = relative > limits[k];
                 ((IDataObject)d[Offsets[k] + "LimitTest"]).Value = failed ? LimitTestResult.Fail : LimitTestResult.Pass;
-                tests[k] = failed ? 1 : 0;
                 fail |= failed;
+            }
+            float[] bandLimits = new float[bands], tests = new float[bands];
+            for (int k = 0; k < bands; k++) {
+                int away = (int)Math.Round((start + (k + 0.5) * ChannelWidth - center) / ChannelWidth);
+                bandLimits[k] = (float)(reference + (away == 0 ? 0 : Math.Abs(away) == 1 ? limits[1] : limits[0]));
+                tests[k] = away != 0 && powers[k] > bandLimits[k] ? 1 : 0;
             }
             ((SAListParameter<double>)d["BandPowers"]).Value = powers;
             ((SAListParameter<float>)d["BandPowersLimitTest"]).Value = tests;
-            ((SAListParameter<float>)d["LimitBandPowers"]).Value = limits;
+            ((SAListParameter<float>)d["LimitBandPowers"]).Value = bandLimits;
             ((IIntParameter)d["NumOfExceptions"]).Value = (int)Array.FindAll(tests, t => t > 0).Length;
             ((IBooleanParameter)d["Calculate Climits Fail"]).Value = fail;
             ResultsUpdated = true;
         }
 
-        private double ChannelPower(double f0, double bw, double carrier, double center) {
+        /// <summary>The power in a channel of the given width at f0, from the carrier's spectrum.</summary>
+        private double ChannelPower(double f0, double width, double carrier, double center, double bw) {
             double sum = 0;
             const int steps = 100;
-            for (int i = 0; i < steps; i++) sum += Math.Pow(10, Level(f0 - bw / 2 + bw * (i + 0.5) / steps, carrier, center, bw) / 10);
-            return 10 * Math.Log10(sum / steps * bw / Value("Resolution Band Width"));
+            for (int i = 0; i < steps; i++) sum += Math.Pow(10, Level(f0 - width / 2 + width * (i + 0.5) / steps, carrier, center, bw) / 10);
+            return 10 * Math.Log10(sum / steps * width / Value("Resolution Band Width"));
         }
     }
 }
