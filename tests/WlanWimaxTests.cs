@@ -66,6 +66,17 @@ namespace MeasPresentation.Tests {
             Assert.Contains(session.Panel.VisibleKeys, k => k.Label == "Filter Type" && k.StateText == "Flattop");
         }
 
+        // The WLAN measurement bar names the radio standard the measurement follows, and follows its changes.
+        [Fact]
+        public void WlanMeasBarShowsTheRadioStandard() {
+            Session session = new Session("Agilent.SA.Measurements.WlanPvT.PvTViewContainer");
+            string before = session.Container.MeasurementBar.CellE2;
+            ((IEnumParameter)session.Measurement.DataDictionary["WLANRadioStd"]).Value = Agilent.SA.Measurements.WLANRadioStandard.Ofdm11ac80MHz;
+
+            Assert.StartsWith("Radio: IEEE", before);
+            Assert.StartsWith("Radio: Ofdm", session.Container.MeasurementBar.CellE2);
+        }
+
         // The X scale keys follow the view shown: the burst view's time axis, or the rise and fall one's.
         [Theory]
         [InlineData("Burst", "25 us")]
