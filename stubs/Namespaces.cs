@@ -866,6 +866,7 @@ namespace Agilent.SA.Measurements.ViewModels.TraceControl { internal static clas
 namespace Agilent.SA.Measurements.Vsa { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.VsaMarkMeasurement { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.VsaResources { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.WLAN { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.WLANSA { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Wcdma { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.WcdmaController { internal static class NamespaceMarker { } }
@@ -1216,6 +1217,7 @@ namespace Agilent.SA.Vsa.Utilities.VisualTests { internal static class Namespace
 namespace Agilent.SA.Vsa.VectorModulationOption { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.VectorSignalAnalysis { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.WLAN { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.WLAN1X { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.WiMaxUI { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Wlan.Ibsp { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Wrapper { internal static class NamespaceMarker { } }

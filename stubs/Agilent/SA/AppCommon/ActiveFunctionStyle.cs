@@ -273,5 +273,6 @@ namespace Agilent.SA.AppCommon {
         OneInOneOut,
         Purple4LinesToggle,
         ValueFunctionField,
+        Enumerated,
     }
 }

@@ -214,5 +214,6 @@ namespace Agilent.SA.AppCommon {
         Immediate,
         Orange4LinesBranch,
         OrangeBranch,
+        IndirectNoReturnOnSelectionMenu,
     }
 }

@@ -97,5 +97,6 @@ namespace Agilent.SA.AppCommon {
         Highlight = Highlighted,
         Regular = Normal,
         EnabledNotGrayed,
+        Select = Selected,
     }
 }

@@ -79,5 +79,7 @@ namespace Agilent.SA.Graph {
         public uint SelectedTrace { get; set; }
         public System.Drawing.Font TitleFont { get; set; }
         public System.Drawing.Font ValueFont { get; set; }
+        // Callers give and read the selected marker both as int and as uint: kept as an int.
+        private int _selectedMarker;
     }
 }

@@ -33,5 +33,8 @@ namespace Agilent.SA.Graph {
         MarkerOff = Off,
         TraceData = Normal,
         None = Off,
+        MODE_OFF = Off,
+        MODE_NORMAL = Normal,
+        MODE_DELTA = Delta,
     }
 }

@@ -33,6 +33,7 @@ namespace Agilent.SA.Measurements {
         OFF = Off,
         DeltaDual,
         NoiseMarker,
+        NoiseDensity,
     }
     }
 }

@@ -24,5 +24,6 @@ namespace Agilent.SA.Types {
         BasebandIQ,
         BbIq,
         IQ,
+        Direct,
     }
 }

@@ -68,5 +68,6 @@ namespace Agilent.SA.Types {
         WhiteHighlight,
         ClassicReducedColor,
         ClassicHighlight,
+        Display_Light,
     }
 }

@@ -52,5 +52,6 @@ namespace Agilent.SA.Types {
         LINEAR = 904,
         PercentagePower = 905,
         Highest4Bit,
+        Decibel100kHz,
     }
 }

@@ -28,5 +28,7 @@ namespace Agilent.SA.Application.Controls {
         Complex3x2,
         HorizontalSplit,
         Splitter,
+        Double,
+        XYScalar,
     }
 }

@@ -51,5 +51,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         NormalBars,
         AllBarPositive,
         Foreground,
+        Rectangle,
+        DrawBarSingleColor,
+        Odd,
     }
 }

@@ -31,5 +31,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         OutlineOnly = 902,
         LineAll,
         Raised,
+        Off,
     }
 }

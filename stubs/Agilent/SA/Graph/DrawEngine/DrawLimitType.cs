@@ -42,5 +42,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         LimitTypeNone = 901,
         Unlimited = 902,
         DrawAll,
+        Draw,
+        No_Limit,
+        drawLimitAll,
     }
 }

@@ -57,5 +57,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         SymbolVsMag = 907,
         Colored,
         Thin_line,
+        DrawStick,
+        Fill,
+        Sindot,
     }
 }

@@ -46,5 +46,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Log = 904,
         LineSolid,
         Plus,
+        DotteLine,
+        DrawGridExtent,
     }
 }

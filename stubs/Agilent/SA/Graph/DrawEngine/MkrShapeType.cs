@@ -46,5 +46,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         MkrShapeNone = 901,
         MkrShapeNormal = 902,
         MkrDiamond,
+        MkrDeltaShape,
+        Plus,
+        vertical,
     }
 }

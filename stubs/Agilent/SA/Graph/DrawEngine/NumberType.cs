@@ -41,5 +41,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         SciNotation = 903,
         ValueType = 904,
         Time,
+        Numeral,
+        TraceA,
     }
 }

@@ -45,5 +45,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         pdotMinus1 = 904,
         SmallDot,
         RectPoints,
+        Circle,
+        DrawPointDefault,
+        FullPoint,
     }
 }

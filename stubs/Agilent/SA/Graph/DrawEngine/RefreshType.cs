@@ -60,5 +60,13 @@ namespace Agilent.SA.Graph.DrawEngine {
         NoBufferDestruction,
         Serial,
         UpdateGridAndRefreshAll,
+        UpdateByClient,
+        UpdateByNewContents,
+        BackGround,
+        ForeGround,
+        GraphReDraw,
+        ScaleReDraw,
+        Attribute,
+        Measuring,
     }
 }

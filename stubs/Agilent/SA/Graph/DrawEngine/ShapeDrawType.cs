@@ -42,5 +42,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Triangle = 902,
         ShapeFilled,
         UserDraw,
+        Diamond,
+        DrawShapeDefault,
     }
 }

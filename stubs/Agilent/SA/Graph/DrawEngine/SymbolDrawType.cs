@@ -62,5 +62,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         BothSym,
         DrawNone,
         Pilot,
+        Character,
+        DrawSymBurstData,
+        Size,
     }
 }

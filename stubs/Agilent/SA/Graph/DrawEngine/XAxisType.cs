@@ -50,5 +50,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Border,
         Manual,
         System,
+        Any,
+        Split,
     }
 }

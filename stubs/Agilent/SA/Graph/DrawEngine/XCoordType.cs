@@ -33,5 +33,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         None,
         LinearCoord,
         LinearX,
+        Number,
     }
 }

@@ -48,5 +48,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         Standard = 905,
         Border,
         System,
+        Any,
+        Overlay,
+        log,
     }
 }

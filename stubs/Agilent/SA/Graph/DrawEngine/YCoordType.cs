@@ -37,5 +37,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Fraction,
         LinearCoord,
         LinearY,
+        DBm,
+        FormatNumber,
     }
 }
