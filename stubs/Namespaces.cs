@@ -1486,3 +1486,8 @@ namespace Xsa.PresentationCommon.ViewHelper { internal static class NamespaceMar
 namespace Xsa.Threading { internal static class NamespaceMarker { } }
 namespace Xsa.Types { internal static class NamespaceMarker { } }
 namespace Xsa.Utilities { internal static class NamespaceMarker { } }
+namespace Agilent.SA.DTMBEvmMeasurement { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.VsaTrace.UI { internal static class NamespaceMarker { } }
+namespace MeasPresentation.Common.ResourceCatalog { internal static class NamespaceMarker { } }
+namespace Agilent.SA.MeasCore.Common { internal static class NamespaceMarker { } }
+namespace Agilent.SA.SoftPanels.Presentation { internal static class NamespaceMarker { } }

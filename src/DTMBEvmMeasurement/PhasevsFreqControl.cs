@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Agilent.SA.Analysis;
+using Agilent.SA.Application;
 using Agilent.SA.Application.Controls;
 using Agilent.SA.Data;
 using Agilent.SA.Graph;

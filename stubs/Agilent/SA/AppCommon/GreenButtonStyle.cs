@@ -14,5 +14,6 @@ namespace Agilent.SA.AppCommon {
         Standard,
         SingleLine,
         Available,
+        Enumerated,
     }
 }

@@ -51,6 +51,17 @@ namespace Agilent.SA.Graph {
             return (int)System.Math.Round(_horzInt.RangeBegin + (x - _horzDouble.RangeBegin) / span * (_horzInt.RangeEnd - _horzInt.RangeBegin));
         }
 
+        /// <summary>Maps x within the given range (log or linear) to the map's pixel width.</summary>
+        public int XTransform(double x, DoubleRange range, ScaleType scale) {
+            double a = range.RangeBegin, b = range.RangeEnd;
+            if (scale == ScaleType.Log && a > 0 && b > 0 && x > 0) {
+                a = System.Math.Log10(a); b = System.Math.Log10(b); x = System.Math.Log10(x);
+            }
+            if (b == a)
+                return _horzInt.RangeBegin;
+            return (int)System.Math.Round(_horzInt.RangeBegin + (x - a) / (b - a) * (_horzInt.RangeEnd - _horzInt.RangeBegin));
+        }
+
         public int YTransform(double y) {
             double span = _vertDouble.RangeEnd - _vertDouble.RangeBegin;
             if (span == 0)

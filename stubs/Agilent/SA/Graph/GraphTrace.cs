@@ -95,6 +95,9 @@ namespace Agilent.SA.Graph {
 
         /// <summary>Whether the trace is only viewed (held, not updated).</summary>
         public bool ViewMode { get; set; }
+        /// <summary>The x range and scale the trace is viewed with in view mode.</summary>
+        public DoubleRange ViewXRange { get; set; } = new DoubleRange(0, 1);
+        public ScaleType ViewXScale { get; set; }
 
         /// <summary>New points of a trace: the first valid of data, spread one a step from x 0.</summary>
         public void Update(int traceIndex, float[] data, int count, int valid) {

@@ -86,6 +86,8 @@ namespace Agilent.SA.Graph {
         public YAxisType SclYStyle { get; set; }
         public int SelectedMarker { get; set; }
         public int SelectedTrace { get; set; }
+        /// <summary>The selected trace (the first when none is selected yet).</summary>
+        public GraphTrace SelectedTraceData { get { return Traces[SelectedTrace < Traces.Count ? SelectedTrace : 0]; } }
         public Font TitleFont { get; set; }
         public Font ValueFont { get; set; }
 

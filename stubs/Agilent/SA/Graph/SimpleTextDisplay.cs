@@ -31,6 +31,12 @@ namespace Agilent.SA.Graph {
             get { return Name ?? string.Empty; }
         }
 
+        /// <summary>Moves the text's point inside the region (a label near an edge stays drawn).</summary>
+        public void LimitToRegion(Rectangle region) {
+            X = System.Math.Max(region.Left, System.Math.Min(X, region.Right - System.Math.Max(Width, 1)));
+            Y = System.Math.Max(region.Top, System.Math.Min(Y, region.Bottom - System.Math.Max(Height, 1)));
+        }
+
         public void DrawString(Graphics g, Font font, bool annotationOn) {
             DrawString(g, font, Brushes.White, annotationOn);
         }

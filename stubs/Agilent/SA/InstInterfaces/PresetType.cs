@@ -5,5 +5,6 @@ namespace Agilent.SA.InstInterfaces {
         Measurement,
         MeasurementMode,
         UserPreset,
+        Instrument,
     }
 }

@@ -4,7 +4,5 @@ using System.Collections;
 namespace Agilent.SA.Measurements {
     public interface IGraphContainer {
         ArrayList Graphs { get; }
-        void PrepareResources();
-        void ReleaseResources();
     }
 }

@@ -5,6 +5,7 @@ namespace Agilent.SA.Types {
         PkSortAmpl,
         PkSortDelta,
         TIME,
-        AMPTD
+        AMPTD,
+        X,
     }
 }

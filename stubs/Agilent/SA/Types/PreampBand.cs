@@ -4,5 +4,7 @@ namespace Agilent.SA.Types {
         LowBand,
         FullBand,
         Low,
+        PreampBandHigh,
+        PreampBandLow,
     }
 }

@@ -4,5 +4,6 @@ namespace Agilent.SA.Types {
         Log,
         Lin,
         Linear,
+        dB,
     }
 }

@@ -44,5 +44,17 @@ namespace Agilent.SA.Types {
         PrintColor,
         ReducedLight,
         Screen,
+        BlackReducedColor,
+        BlackHighLight,
+        WhiteReducedColor,
+        WhiteHighlight,
+        ClassicReducedColor,
+        ClassicHighlight,
+        AgilentBlack,
+        AgilentWhite,
+        Custom,
+        CustomCurrentTheme,
+        Monochrome,
+        MonochromeFlipped,
     }
 }

@@ -44,5 +44,10 @@ namespace Agilent.SA.Types {
         unitLinear = Ratio,
         Polar = Ratio,
         Noun,
+        LogRatio,
+        PhaseDeg,
+        YUNIT_DB,
+        YUNIT_PCT,
+        s,
     }
 }

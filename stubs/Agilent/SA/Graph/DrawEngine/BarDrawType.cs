@@ -41,5 +41,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         bdNone,
         Original,
         syBarLine,
+        BAR_DRAW_THIN,
+        FixedWiden,
+        Full,
+        Line,
+        bdVertical,
     }
 }

@@ -26,5 +26,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         LeftBottom,
         btNone,
         syBorderNone,
+        NormalBorder,
+        Plain,
+        THIN,
+        btLine,
     }
 }

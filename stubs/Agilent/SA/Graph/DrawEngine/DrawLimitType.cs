@@ -37,5 +37,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         Off,
         dlLower,
         syLimitNone,
+        BothLimits,
+        DRAW_2D,
+        DRAW_LIMIT_CURVE,
+        Standard,
+        dmAll,
     }
 }

@@ -46,5 +46,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         Mask,
         POINT,
         syGraphLine,
+        GRAPH_SYMBOL_VECTOR,
+        STEM,
+        gdVBar,
     }
 }

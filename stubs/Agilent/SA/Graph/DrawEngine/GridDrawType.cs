@@ -39,5 +39,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         Grid50,
         gdNum,
         syGridLine,
+        DASHED,
+        GRID_DRAW_FINE,
+        LineDash,
+        Point,
+        gdMajorLine,
     }
 }

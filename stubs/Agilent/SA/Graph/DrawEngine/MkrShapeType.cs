@@ -38,5 +38,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         ShapeType2,
         mkDiamondType,
         syMkrShapeCross,
+        CROSSHAIR,
+        MKR_SHAPE_NONE,
+        Up,
+        mkDelta,
     }
 }

@@ -34,5 +34,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         notAuto,
         Custom,
         syTypeDouble,
+        AllDigits,
+        DOUBLE,
+        Integer,
+        NumberTypeF,
+        Single,
+        ntBinary,
     }
 }

@@ -38,5 +38,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         Off,
         pdSymbols,
         syPointLine,
+        LINE,
+        POINT_DRAW_LACE,
+        Trace,
+        pdLines,
     }
 }

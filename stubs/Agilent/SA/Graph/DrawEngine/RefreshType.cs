@@ -42,5 +42,13 @@ namespace Agilent.SA.Graph.DrawEngine {
         GTCAttributes,
         Components,
         Special,
+        Annotation,
+        Axis,
+        Graph,
+        STANDARD_DRAW,
+        SelectedTraceChanged,
+        Traces,
+        rtAnnotation,
+        rtDependent,
     }
 }

@@ -37,5 +37,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         sdDisk,
         Bracket,
         syShapeLine,
+        Diamond,
+        OutlineFill,
+        SHAPE_POINT,
+        sdCircle,
     }
 }

@@ -40,5 +40,14 @@ namespace Agilent.SA.Graph.DrawEngine {
         Connected,
         st0,
         syStateNone,
+        CROSS,
+        DEFAULT,
+        DIAROMB,
+        Fill,
+        REF_MOD,
+        Rect,
+        S0,
+        STATE_NONE,
+        stNone,
     }
 }

@@ -49,5 +49,18 @@ namespace Agilent.SA.Graph.DrawEngine {
         State,
         RAW,
         SYMBOLS,
+        ChannelMarkers,
+        ChannelTowers,
+        CrossSquare,
+        Customize,
+        DRAW_POINT,
+        DRAW_RECT,
+        Diamond,
+        NoSymbols,
+        SYM_DRAW_BUILT_IN,
+        Shapes,
+        Solid,
+        Square,
+        sdDiamond,
     }
 }

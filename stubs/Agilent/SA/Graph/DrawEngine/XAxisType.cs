@@ -40,5 +40,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         xPercent,
         Scale,
         syXAxisLower,
+        AUTO,
+        LinX,
+        Standard,
+        XAxisCenter,
+        XLINEAR,
+        xsOverlapped,
     }
 }

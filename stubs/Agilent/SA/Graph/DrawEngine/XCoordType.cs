@@ -22,5 +22,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         BLeft,
         xLinear,
         syXCoordLinear,
+        Freq,
+        LOG10,
+        LinearRelative,
+        LinearX,
+        XCOORD_SCALAR,
+        xcLinear,
     }
 }

@@ -38,5 +38,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         yLinear,
         Scale,
         syYAxisBoth,
+        AUTO,
+        LinY,
+        Standard,
+        YAxisTop,
+        YLINEAR,
+        ysOverlapped,
     }
 }

@@ -24,5 +24,13 @@ namespace Agilent.SA.Graph.DrawEngine {
         BLeft,
         yLinear,
         syYCoordLog,
+        CHI,
+        CIRCLE,
+        LinFid,
+        LinearY,
+        LogFid,
+        YCOORD_SCALAR,
+        dB,
+        ycLinear,
     }
 }
