@@ -8,6 +8,11 @@ namespace Agilent.SA.Application {
             Args = args ?? new object[0];
         }
 
+        /// <summary>A panel type given where its activation is expected opens that panel (made with no arguments).</summary>
+        public static implicit operator SoftPanelActivationInfo(Type panelType) {
+            return panelType == null ? null : new SoftPanelActivationInfo(panelType);
+        }
+
         public SoftPanelActivationInfo(SoftPanelInfo panelInfo) {
             PanelInfo = panelInfo;
             PanelType = panelInfo == null ? null : panelInfo.GetType();

@@ -31,6 +31,7 @@ namespace Agilent.SA.Graph {
             OnLine, WhiteBackground,
             Classic, OldDark,
             ReducedLight,
+            BlackandWhite,
         }
 
         public Type CurrentValue { get; set; }

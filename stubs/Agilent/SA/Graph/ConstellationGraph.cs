@@ -19,9 +19,22 @@ namespace Agilent.SA.Graph {
         public class ConstellationData {
             public short PointsPerSymbol { get; set; } = 1;
             public short XPointsPerSymbol { get; set; } = 1;
+            /// <summary>The reference (ideal) symbol states, I/Q pairs, and each symbol's colour index.</summary>
+            public float[] SymStates { get; set; } = new float[0];
+            public short[] Segs { get; set; } = new short[0];
+            private readonly System.Collections.Generic.List<SymbolSegment> _traces = new System.Collections.Generic.List<SymbolSegment>();
+
+            public SymbolSegment this[int trace] {
+                get {
+                    while (_traces.Count <= trace) _traces.Add(new SymbolSegment());
+                    return _traces[trace];
+                }
+            }
         }
 
         public ConstellationData CData { get; } = new ConstellationData();
+        /// <summary>The graph's title line.</summary>
+        public SimpleTextDisplay GraphTitleText { get; } = new SimpleTextDisplay("");
         public bool IsLineOn { get; set; } = true;
         public bool IsSymbolOn { get; set; } = true;
 

@@ -90,6 +90,37 @@ namespace Agilent.SA.Graph {
         public double YBottom { get; set; }
         public int XDivisions { get; set; }
         public int YDivisions { get; set; }
+
+        private CoordScale _cScale;
+
+        /// <summary>The coordinate scale the graph is set to.</summary>
+        public CoordScale CScale { get { return _cScale ?? (_cScale = new CoordScale(this)); } }
+
+        /// <summary>The bottom of the Y range, and its height above that.</summary>
+        public double YMin {
+            get { return YBottom; }
+            set { double range = YTop - YBottom; YBottom = value; YTop = value + range; }
+        }
+
+        public double YRange {
+            get { return YTop - YBottom; }
+            set { YTop = YBottom + value; }
+        }
+
+        /// <summary>Raised when the selected marker is moved on the graph.</summary>
+        public event System.EventHandler SelectMarkerXChanged;
+
+        protected void OnSelectMarkerXChanged() {
+            SelectMarkerXChanged?.Invoke(this, System.EventArgs.Empty);
+        }
+
+        /// <summary>The selected marker (SelectedMarker counts from 1), or a new one while the graph holds none.</summary>
+        public GraphMarker SelectedMarkerData {
+            get {
+                int i = (int)SelectedMarker - 1;
+                return i >= 0 && i < Markers.Count ? Markers[i] : new GraphMarker();
+            }
+        }
         public string XUnit { get; set; }
         public string YUnit { get; set; }
         public string LowerLeftText { get; set; }

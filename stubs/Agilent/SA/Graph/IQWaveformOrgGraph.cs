@@ -142,7 +142,7 @@ namespace Agilent.SA.Graph {
         public TextDisplay SelectMarkerText { get; private set; }
         /// <summary>The trigger level, drawn as a line across the graph while visible.</summary>
         public TextDisplay TrigLevelLine { get; private set; }
-        public YUnitConversion YUnitConversion { get; private set; }
+        public YUnitConversion YUnitConversion { get; set; }
 
         public void SafeBeginInvoke(MethodInvoker method) {
             Agilent.SA.Utils.ControlsHelper.SafeBeginInvoke(this, method);

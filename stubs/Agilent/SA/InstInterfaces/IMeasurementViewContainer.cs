@@ -6,5 +6,7 @@ namespace Agilent.SA.InstInterfaces {
         Agilent.SA.Application.IMeasurement Measurement { get; }
         /// <summary>The panel manager that shows the container's soft panels.</summary>
         Agilent.SA.AppCommon.SoftPanelContainer PanelBase { get; }
+        /// <summary>Shows the given results view of the screen.</summary>
+        void ActiveView(Agilent.SA.Application.Controls.ResultsView view);
     }
 }

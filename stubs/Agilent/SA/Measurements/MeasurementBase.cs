@@ -22,6 +22,8 @@ namespace Agilent.SA.Measurements {
         public IDataDictionary DataDictionary { get { return _data; } }
         public Hashtable ParamGroups { get { return _paramGroups; } }
         public object DisplaySyncRoot { get { return _displaySyncRoot; } }
+        /// <summary>The lock of the measurement's data (the one its dictionary shares).</summary>
+        public object SyncRoot { get { return Keysight.SA.Data.DataObject.SyncRoot; } }
         public IApplication ParentApplication {
             get { return _application ?? (_application = new ModeApplication(this)); }
             set { _application = value; }

@@ -5,6 +5,9 @@ using Agilent.SA.Serialize;
 
 namespace Keysight.SA.Data {
     public class DataDictionary : IDataDictionary, ISaveRecallable, System.Collections.IDictionary {
+        /// <summary>The lock every data object shares.</summary>
+        public object SyncRoot { get { return DataObject.SyncRoot; } }
+
         private readonly Dictionary<string, object> _entries = new Dictionary<string, object>();
 
         public DataDictionary(string name) {

@@ -8,6 +8,8 @@ namespace Keysight.SA.Data {
             Exp = Exponential, EXP = Exponential, EXPONENTIAL = Exponential, Expon = Exponential, Averaging = Exponential,
             REPEAT = Repeat, Repet = Repeat, Single = Repeat,
             AVG_EXP = Exponential, AVG_RPT = Repeat, RPT = Repeat, ExpRepeatAverage = Exponential, ExpRepeatRepeat = Repeat,
+            exponential = Exponential,
+            repeat = Repeat,
         }
 
         public ExpRepeatParameter(string name, ExpRepeat value) : base(name, typeof(ExpRepeat), value) {

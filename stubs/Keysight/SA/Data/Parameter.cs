@@ -25,6 +25,8 @@ namespace Keysight.SA.Data {
         public event EventHandler BeforeValueChanged;
         public event EventHandler AfterValueChanged;
         public event EventHandler EnabledChanged;
+        /// <summary>Raised when the value's shown text changes (after each change of the value).</summary>
+        public event EventHandler FormattedValueChanged;
 
         public T Value {
             get { return _value; }
@@ -36,6 +38,7 @@ namespace Keysight.SA.Data {
                 PreviousValue = _value;
                 _value = v;
                 AfterValueChanged?.Invoke(this, EventArgs.Empty);
+                FormattedValueChanged?.Invoke(this, EventArgs.Empty);
             }
         }
 

@@ -6,5 +6,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         Mask,
         Point,
         CONNECT,
+        Points,
     }
 }

@@ -8,5 +8,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         State,
         CONST,
         syLine,
+        Square,
+        CrossSquare,
     }
 }

@@ -18,6 +18,12 @@ namespace Agilent.SA.Application.Controls {
 
         public string ViewName { get; set; }
 
+        /// <summary>The left window's width in pixels (kept as its share of the view's width).</summary>
+        public int LeftWidth {
+            get { return Width * Proportion / 100; }
+            set { if (Width > 0) Proportion = System.Math.Max(1, System.Math.Min(99, value * 100 / Width)); }
+        }
+
         private void Arrange() {
             List<Control> shown = new List<Control>();
             if (_left != null) shown.Add(_left);

@@ -191,6 +191,10 @@ namespace Agilent.SA.Application.Controls {
             _body.Controls.Add(view);
         }
 
+        void IMeasurementViewContainer.ActiveView(ResultsView view) {
+            ActiveView(view);
+        }
+
         protected void ActiveView(ResultsView view) {
             AddView(view);
             foreach (ResultsView v in _views)

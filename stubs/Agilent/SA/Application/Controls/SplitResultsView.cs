@@ -21,6 +21,14 @@ namespace Agilent.SA.Application.Controls {
         /// <summary>Percent of the view that the first window takes.</summary>
         public int Proportion { get; set; } = 60;
 
+        /// <summary>The proportions the views name, as the first window's percent.</summary>
+        public static class WindowProportion {
+            public const int EqualAmounts = 50, EqualHorz = 50, Fifty_Half = 50, NoProportion = 50, TopEqualsBottom = 50,
+                WindowsEqual = 50, DowsForUpwsPlus1To0 = 50, LeftPercent30 = 30, LeftSmall = 30, PixelWidth = 30, _30_70 = 30,
+                Hi2LowRatio_2 = 67, R2Over3 = 67, WindowPropBottomSmaller = 67, TopBigger = 60, TopEighty = 80,
+                TopOneThirdBottomTwoThirds = 33;
+        }
+
         public event EventHandler RefreshEvent;
 
         protected Control GetResult(int slot) { return _results[slot]; }

@@ -275,6 +275,8 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string ImaginaryQ { get { return ResourceManager.GetString("ImaginaryQ", Culture); } }
         public static string ImportMaskFromFile { get { return ResourceManager.GetString("ImportMaskFromFile", Culture); } }
         public static string Impulse { get { return ResourceManager.GetString("Impulse", Culture); } }
+        public static string Internal { get { return ResourceManager.GetString("Internal", Culture); } }
+        public static string Preamp { get { return ResourceManager.GetString("Preamp", Culture); } }
         public static string InternalPreamp { get { return ResourceManager.GetString("InternalPreamp", Culture); } }
         public static string InternalPreamp1 { get { return ResourceManager.GetString("InternalPreamp1", Culture); } }
         public static string InternalPreampTitle { get { return ResourceManager.GetString("InternalPreampTitle", Culture); } }

@@ -9,9 +9,22 @@ namespace Agilent.SA.Graph.DrawEngine {
         public Graticule(Control owner) {
             _owner = owner;
             ShowAnnot = true;
+            YDivision = 10;
         }
 
         public bool ShowAnnot { get; set; }
+        /// <summary>The number of Y divisions, and the label of each division line (top first).</summary>
+        public int YDivision {
+            get { return _yDivision; }
+            set {
+                _yDivision = value;
+                _ySide = new Agilent.SA.Graph.TextDisplay[value + 1];
+                for (int i = 0; i <= value; i++) _ySide[i] = new Agilent.SA.Graph.TextDisplay("", "");
+            }
+        }
+        private int _yDivision;
+        private Agilent.SA.Graph.TextDisplay[] _ySide = new Agilent.SA.Graph.TextDisplay[0];
+        public Agilent.SA.Graph.TextDisplay[] YSideAnnotation { get { return _ySide; } }
         /// <summary>Whether the scale per division text shows.</summary>
         public bool ShowScalePDiv { get; set; }
         /// <summary>Whether the y axis follows the graph's Y unit conversion.</summary>

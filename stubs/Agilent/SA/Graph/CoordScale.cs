@@ -1,0 +1,34 @@
+// Stand-in for the host graph's coordinate scale (a graph's CScale): the data and axis limits and the
+// axis styles the graph is set to; YMin and YMax move the graph's Y range.
+using Agilent.SA.Graph.DrawEngine;
+
+namespace Agilent.SA.Graph {
+    public class CoordScale {
+        private readonly DisplayBase _graph;
+
+        public CoordScale(DisplayBase graph) {
+            _graph = graph;
+        }
+
+        public bool IsAvgCalc { get; set; }
+        public ScaleLimitType LimitData { get; set; }
+        public double XDataMin { get; set; }
+        public double XDataMax { get; set; }
+        public double XAxisMin { get; set; }
+        public double XAxisMax { get; set; }
+        public XAxisType XStyle { get; set; }
+        public YCoordType YCoordinate { get; set; }
+        public YAxisType YStyle { get; set; }
+        public double YScaleFactor { get; set; } = 1.0;
+
+        public double YMin {
+            get { return _graph.YBottom; }
+            set { _graph.YBottom = value; }
+        }
+
+        public double YMax {
+            get { return _graph.YTop; }
+            set { _graph.YTop = value; }
+        }
+    }
+}

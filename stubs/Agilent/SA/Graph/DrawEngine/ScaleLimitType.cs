@@ -1,0 +1,8 @@
+// Stand-in for the host draw engine's scale limit choice: what limits a graph's data scale.
+namespace Agilent.SA.Graph.DrawEngine {
+    public enum ScaleLimitType {
+        NoLimit,
+        Data,
+        Disable,
+    }
+}

@@ -1,0 +1,35 @@
+// Stand-in for the host's DTMB mode state factory: the choices of the DTMB mode's settings (mode, radio
+// bandwidth, device type, frame header), several names of one choice standing for the same value.
+namespace Agilent.SA.Measurements {
+    public class DTMBModeParamStateFactory {
+        public enum enumMode {
+            DTMB = 0,
+            VMT = 0,
+            Dtmb3780 = 1,
+            DTMBRC_3780 = 1,
+            MODE_3780 = 1,
+            Mode_TDS_3780 = 1,
+            PN = 2,
+        }
+
+        public enum enumRadioBW {
+            BW8MHZ = 0,
+            BW8MHz = 0,
+            BW6MHZ = 1,
+            BW6MHz = 1,
+        }
+
+        public enum enumDeviceType {
+            Common = 0,
+            Terminal = 0,
+            HandHeld = 1,
+            Derived = 1,
+        }
+
+        public enum enumHeaderType {
+            C420,
+            C595,
+            C945,
+        }
+    }
+}
