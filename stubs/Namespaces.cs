@@ -1491,3 +1491,5 @@ namespace Agilent.SA.Measurements.VsaTrace.UI { internal static class NamespaceM
 namespace MeasPresentation.Common.ResourceCatalog { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasCore.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SA.SoftPanels.Presentation { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.Plugin { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.Native { internal static class NamespaceMarker { } }

@@ -44,5 +44,20 @@ namespace MeasPresentation.Tests {
             Assert.True(Press(view, "UHF"));
             Assert.Equal(DVBCommonStateFactory.enumPALITable.DVBChannelI4, ((IEnumParameter)data["DVB Pal-I Table"]).Value);
         }
+
+        // DTMB Meas Setup: the Advanced branch opens the demodulation setup, whose SI reference
+        // key steps the measurement's SIRef setting.
+        [Fact]
+        public void DtmbMeasSetupAdvancedKeysSetTheMeasurement() {
+            IDataDictionary data = new Agilent.SA.Measurements.DTMBEvmMeasurement.DTMBEvmMeasurement().DataDictionary;
+            var view = new ApplicationView();
+            view.PanelBase.DataDictionary = data;
+            view.PanelBase.SetContext(new SoftPanelActivationInfo(typeof(Agilent.SA.Measurements.DTMBEvmMeasurement.EVMMeasSetupPanelInfo), data));
+
+            Assert.True(Press(view, "Advance"));
+            Assert.IsType<Agilent.SA.Measurements.DTMBEvmMeasurement.EVMMeasSetupAdvancePanelInfo>(view.PanelBase.CurrentContextInfo);
+            Assert.True(Press(view, "SI Ref"));
+            Assert.Equal(Agilent.SA.Measurements.DTMBEvmMeasurement.EVMRefEnum.Max, ((IEnumParameter)data["SIRef"]).Value);
+        }
     }
 }
