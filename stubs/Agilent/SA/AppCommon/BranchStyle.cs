@@ -159,5 +159,6 @@ namespace Agilent.SA.AppCommon {
         Type4,
         OnePlanarOff,
         BranchWithoutPages,
+        SubMenu,
     }
 }

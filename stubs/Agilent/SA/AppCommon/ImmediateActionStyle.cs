@@ -208,5 +208,6 @@ namespace Agilent.SA.AppCommon {
         WithHardkey,
         Disabled,
         StandardButton,
+        Radio,
     }
 }

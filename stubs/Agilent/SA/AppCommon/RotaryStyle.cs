@@ -151,5 +151,6 @@ namespace Agilent.SA.AppCommon {
         SingleState,
         SolidDivBox,
         Panel,
+        RotaryVertical,
     }
 }

@@ -5,6 +5,10 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.Application {
     public class ActiveFunctionSoftKeyInfo : SoftKeyInfo, IActiveFunctionSoftKeyInfo {
+        public void CreateSoftKey() {
+            EnsureSoftKey();
+        }
+
         public ActiveFunctionSoftKeyInfo() {
             BinaryVisible = true;
         }

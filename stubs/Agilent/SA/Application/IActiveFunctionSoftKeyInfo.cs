@@ -5,6 +5,8 @@ using Keysight.SA.Data;
 namespace Agilent.SA.Application {
     public interface IActiveFunctionSoftKeyInfo : IOneOfNSelectionInfo {
         ActiveFunctionStyle ButtonStyle { get; set; }
+        /// <summary>Makes the key's control now, before the panel is shown.</summary>
+        void CreateSoftKey();
         object SelectedDataParameter { get; set; }
         /// <summary>Text shown for the value instead of the parameter's own; null shows the parameter.</summary>
         string DataText { get; set; }

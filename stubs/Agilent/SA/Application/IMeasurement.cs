@@ -5,6 +5,8 @@ using Agilent.SA.InstInterfaces;
 namespace Agilent.SA.Application {
     public interface IMeasurement : IDataContainer {
         string Name { get; }
+        /// <summary>The name the remote commands give the measurement.</summary>
+        string ScpiName { get; }
         IDataDictionary DataDictionary { get; }
         /// <summary>True once the measurement is set up to give results.</summary>
         bool IsPrepared { get; }

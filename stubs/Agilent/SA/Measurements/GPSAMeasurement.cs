@@ -34,6 +34,7 @@ namespace Agilent.SA.Measurements {
         }
 
         public string Name { get { return "GPSA"; } }
+        public string ScpiName { get { return "SANalyzer"; } }
         public IDataDictionary DataDictionary { get { return _data; } }
         public bool IsPrepared { get { return true; } }
         public Hashtable ParamGroups { get { return _paramGroups; } }

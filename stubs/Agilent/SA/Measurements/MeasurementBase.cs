@@ -19,6 +19,8 @@ namespace Agilent.SA.Measurements {
         }
 
         public string Name { get { return _data.Name; } }
+        /// <summary>The remote command name: the measurement's name without spaces, unless a measurement gives its own.</summary>
+        public virtual string ScpiName { get { return Name.Replace(" ", ""); } }
         public IDataDictionary DataDictionary { get { return _data; } }
         public Hashtable ParamGroups { get { return _paramGroups; } }
         public object DisplaySyncRoot { get { return _displaySyncRoot; } }

@@ -34,6 +34,14 @@ namespace Agilent.SA.Utils {
             get { return (IEnumParameter)SystemData["Input Port"]; }
         }
 
+        /// <summary>The selected signal input, read from the instrument's input port setting (RF when it holds none).</summary>
+        public static SignalInput InputPortValue {
+            get {
+                IEnumParameter port = InputPort;
+                return port != null && port.Value is SignalInput ? (SignalInput)port.Value : SignalInput.RF;
+            }
+        }
+
         public static bool FeGainAvailable() { return Has("FrontEndGainAvailable"); }
 
         public static bool ZeroSpanAvailable() { return Has("ZeroSpanAvailable"); }
