@@ -285,6 +285,7 @@ namespace Agilent.SA.CoreUtils.InstInterfaces { internal static class NamespaceM
 namespace Agilent.SA.CoreUtils.Types { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DSP { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DSP.Plugin { internal static class NamespaceMarker { } }
+namespace Agilent.SA.DTMBEvmMeasurement { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Data { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Data.Attributes { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Data.BlockMemory { internal static class NamespaceMarker { } }
@@ -674,6 +675,7 @@ namespace Agilent.SA.MeasAlgorithms { internal static class NamespaceMarker { } 
 namespace Agilent.SA.MeasApp { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasCore { internal static class NamespaceMarker { } }
+namespace Agilent.SA.MeasCore.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasCore.PersistableConfigParameters { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasCoreCommon.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasDataDictionary { internal static class NamespaceMarker { } }
@@ -866,6 +868,7 @@ namespace Agilent.SA.Measurements.ViewModels.TraceControl { internal static clas
 namespace Agilent.SA.Measurements.Vsa { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.VsaMarkMeasurement { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.VsaResources { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.VsaTrace.UI { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.WLAN { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.WLANSA { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Wcdma { internal static class NamespaceMarker { } }
@@ -992,6 +995,7 @@ namespace Agilent.SA.Shared.Data { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Shared.Types { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Signal { internal static class NamespaceMarker { } }
 namespace Agilent.SA.SoftControls { internal static class NamespaceMarker { } }
+namespace Agilent.SA.SoftPanels.Presentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Specgram { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Specgram.TraceSource { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Spectrum.Core { internal static class NamespaceMarker { } }
@@ -1510,6 +1514,7 @@ namespace MeasCorePresCommon.DataSource { internal static class NamespaceMarker 
 namespace MeasEVM { internal static class NamespaceMarker { } }
 namespace MeasEvmPresentation { internal static class NamespaceMarker { } }
 namespace MeasPresentation.Common { internal static class NamespaceMarker { } }
+namespace MeasPresentation.Common.ResourceCatalog { internal static class NamespaceMarker { } }
 namespace MeasPresentation.Panels { internal static class NamespaceMarker { } }
 namespace MeasPresentationCommon { internal static class NamespaceMarker { } }
 namespace MeasPresentationCommon.VsaObjectModel { internal static class NamespaceMarker { } }

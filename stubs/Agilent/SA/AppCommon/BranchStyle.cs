@@ -215,5 +215,6 @@ namespace Agilent.SA.AppCommon {
         Orange4LinesBranch,
         OrangeBranch,
         IndirectNoReturnOnSelectionMenu,
+        SubMenu,
     }
 }

@@ -16,5 +16,6 @@ namespace Agilent.SA.AppCommon {
         Available,
         Text,
         Green,
+        Enumerated,
     }
 }

@@ -271,5 +271,6 @@ namespace Agilent.SA.AppCommon {
         Border = 904,
         TypeB = 905,
         TwoLineToggle,
+        Radio,
     }
 }

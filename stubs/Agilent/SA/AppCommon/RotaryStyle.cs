@@ -188,5 +188,6 @@ namespace Agilent.SA.AppCommon {
         Immediate,
         List,
         Orange,
+        RotaryVertical,
     }
 }

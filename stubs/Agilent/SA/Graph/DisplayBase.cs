@@ -98,6 +98,30 @@ namespace Agilent.SA.Graph {
         public double YBottom { get; set; }
         public int XDivisions { get; set; }
         public int YDivisions { get; set; }
+
+        private CoordScale _cScale;
+
+        /// <summary>The coordinate scale the graph is set to.</summary>
+        public CoordScale CScale { get { return _cScale ?? (_cScale = new CoordScale(this)); } }
+
+        /// <summary>The bottom of the Y range, and its height above that.</summary>
+        public double YMin {
+            get { return YBottom; }
+            set { double range = YTop - YBottom; YBottom = value; YTop = value + range; }
+        }
+
+        public double YRange {
+            get { return YTop - YBottom; }
+            set { YTop = YBottom + value; }
+        }
+
+        /// <summary>Raised when the selected marker is moved on the graph.</summary>
+        public event System.EventHandler SelectMarkerXChanged;
+
+        protected void OnSelectMarkerXChanged() {
+            SelectMarkerXChanged?.Invoke(this, System.EventArgs.Empty);
+        }
+
         public string XUnit { get; set; }
         public string YUnit { get; set; }
         public string LowerLeftText { get; set; }
@@ -320,6 +344,5 @@ namespace Agilent.SA.Graph {
         /// <summary>The symbol data, drawing and scale settings of the graph.</summary>
         public SymbolData CData { get; } = new SymbolData();
         public DrawOrder CDraw { get; } = new DrawOrder();
-        public ScaleSettings CScale { get; } = new ScaleSettings();
     }
 }

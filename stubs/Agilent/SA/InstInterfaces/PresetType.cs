@@ -6,5 +6,6 @@ namespace Agilent.SA.InstInterfaces {
         MeasurementMode,
         UserPreset,
         Factory,
+        Instrument,
     }
 }

@@ -25,5 +25,6 @@ namespace Agilent.SA.Types {
         BbIq,
         IQ,
         Direct,
+        ConSMA,
     }
 }

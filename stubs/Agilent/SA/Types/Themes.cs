@@ -69,5 +69,11 @@ namespace Agilent.SA.Types {
         ClassicReducedColor,
         ClassicHighlight,
         Display_Light,
+        AgilentBlack,
+        AgilentWhite,
+        Custom,
+        CustomCurrentTheme,
+        Monochrome,
+        MonochromeFlipped,
     }
 }

@@ -53,5 +53,10 @@ namespace Agilent.SA.Types {
         PercentagePower = 905,
         Highest4Bit,
         Decibel100kHz,
+        LogRatio,
+        PhaseDeg,
+        YUNIT_DB,
+        YUNIT_PCT,
+        s,
     }
 }

@@ -19,5 +19,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         BothSym,
         DrawNone,
         Pilot,
+        Square,
+        CrossSquare,
     }
 }

@@ -54,5 +54,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         Rectangle,
         DrawBarSingleColor,
         Odd,
+        BAR_DRAW_THIN,
+        FixedWiden,
+        Full,
+        Line,
+        bdVertical,
     }
 }

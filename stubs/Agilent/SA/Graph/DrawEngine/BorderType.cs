@@ -32,5 +32,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         LineAll,
         Raised,
         Off,
+        NormalBorder,
+        Plain,
+        THIN,
+        btLine,
     }
 }

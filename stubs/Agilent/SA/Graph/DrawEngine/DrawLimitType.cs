@@ -45,5 +45,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         Draw,
         No_Limit,
         drawLimitAll,
+        BothLimits,
+        DRAW_2D,
+        DRAW_LIMIT_CURVE,
+        Standard,
+        dmAll,
     }
 }

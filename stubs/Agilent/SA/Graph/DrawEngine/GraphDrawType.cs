@@ -60,5 +60,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         DrawStick,
         Fill,
         Sindot,
+        GRAPH_SYMBOL_VECTOR,
+        STEM,
+        gdVBar,
     }
 }

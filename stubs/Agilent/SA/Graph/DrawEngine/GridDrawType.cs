@@ -48,5 +48,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         Plus,
         DotteLine,
         DrawGridExtent,
+        DASHED,
+        GRID_DRAW_FINE,
+        LineDash,
+        Point,
+        gdMajorLine,
     }
 }

@@ -49,5 +49,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         MkrDeltaShape,
         Plus,
         vertical,
+        CROSSHAIR,
+        MKR_SHAPE_NONE,
+        Up,
+        mkDelta,
     }
 }

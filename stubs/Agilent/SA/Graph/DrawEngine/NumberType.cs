@@ -43,5 +43,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         Time,
         Numeral,
         TraceA,
+        AllDigits,
+        DOUBLE,
+        Integer,
+        NumberTypeF,
+        Single,
+        ntBinary,
     }
 }

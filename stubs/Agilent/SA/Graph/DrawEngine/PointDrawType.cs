@@ -48,5 +48,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         Circle,
         DrawPointDefault,
         FullPoint,
+        LINE,
+        POINT_DRAW_LACE,
+        Trace,
+        pdLines,
     }
 }

@@ -68,5 +68,13 @@ namespace Agilent.SA.Graph.DrawEngine {
         ScaleReDraw,
         Attribute,
         Measuring,
+        Annotation,
+        Axis,
+        Graph,
+        STANDARD_DRAW,
+        SelectedTraceChanged,
+        Traces,
+        rtAnnotation,
+        rtDependent,
     }
 }

@@ -44,5 +44,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         UserDraw,
         Diamond,
         DrawShapeDefault,
+        OutlineFill,
+        SHAPE_POINT,
+        sdCircle,
     }
 }

@@ -65,5 +65,18 @@ namespace Agilent.SA.Graph.DrawEngine {
         Character,
         DrawSymBurstData,
         Size,
+        ChannelMarkers,
+        ChannelTowers,
+        CrossSquare,
+        Customize,
+        DRAW_POINT,
+        DRAW_RECT,
+        Diamond,
+        NoSymbols,
+        SYM_DRAW_BUILT_IN,
+        Shapes,
+        Solid,
+        Square,
+        sdDiamond,
     }
 }

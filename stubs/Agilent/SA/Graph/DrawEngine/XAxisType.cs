@@ -52,5 +52,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         System,
         Any,
         Split,
+        AUTO,
+        LinX,
+        XAxisCenter,
+        XLINEAR,
+        xsOverlapped,
     }
 }

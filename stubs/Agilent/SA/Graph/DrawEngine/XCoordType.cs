@@ -34,5 +34,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         LinearCoord,
         LinearX,
         Number,
+        Freq,
+        LOG10,
+        LinearRelative,
+        XCOORD_SCALAR,
+        xcLinear,
     }
 }

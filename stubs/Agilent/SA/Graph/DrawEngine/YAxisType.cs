@@ -51,5 +51,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         Any,
         Overlay,
         log,
+        AUTO,
+        LinY,
+        YAxisTop,
+        YLINEAR,
+        ysOverlapped,
     }
 }

@@ -39,5 +39,12 @@ namespace Agilent.SA.Graph.DrawEngine {
         LinearY,
         DBm,
         FormatNumber,
+        CHI,
+        CIRCLE,
+        LinFid,
+        LogFid,
+        YCOORD_SCALAR,
+        dB,
+        ycLinear,
     }
 }
