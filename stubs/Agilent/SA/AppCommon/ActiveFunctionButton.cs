@@ -3,5 +3,9 @@ namespace Agilent.SA.AppCommon {
     [System.ComponentModel.DesignerCategory("")]
     public class ActiveFunctionButton : SoftKey {
         public bool BinaryDataVisible { get; set; }
+        /// <summary>The two words of the binary readout (Auto/Man, On/Off) and which one is lit.</summary>
+        public string BinaryLeftText { get; set; }
+        public string BinaryRightText { get; set; }
+        public bool BinaryToggle { get; set; }
     }
 }

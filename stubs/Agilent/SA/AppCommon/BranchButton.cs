@@ -3,5 +3,7 @@ namespace Agilent.SA.AppCommon {
     [System.ComponentModel.DesignerCategory("")]
     public class BranchButton : SoftKey {
         public string IndirectText { get; set; }
+        /// <summary>The panel the key opens.</summary>
+        public SoftPanel BranchContext { get; set; }
     }
 }

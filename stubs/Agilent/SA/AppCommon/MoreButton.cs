@@ -2,6 +2,6 @@
 namespace Agilent.SA.AppCommon {
     [System.ComponentModel.DesignerCategory("")]
     public class MoreButton : SoftKey {
-        public ImmediateActionStyle ButtonStyle { get; set; }
+        public new ImmediateActionStyle ButtonStyle { get; set; }
     }
 }

@@ -2,7 +2,7 @@
 namespace Agilent.SA.AppCommon {
     [System.ComponentModel.DesignerCategory("")]
     public class OneOfNBranchButton : SoftKey {
-        public OneOfNBranchStyle ButtonStyle { get; set; }
+        public new OneOfNBranchStyle ButtonStyle { get; set; }
         public string Readback1 { get; set; }
         public string Readback2 { get; set; }
     }

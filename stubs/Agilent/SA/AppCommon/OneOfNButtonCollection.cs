@@ -1,7 +1,28 @@
 // Stand-in for the host's OneOfNButtonCollection: the choice key controls of one one-of-N group of a panel.
+using System;
 using System.Collections;
+using Keysight.SA.Data;
 
 namespace Agilent.SA.AppCommon {
     public class OneOfNButtonCollection : ArrayList {
+        /// <summary>The enum setting the group chooses.</summary>
+        public IEnumParameter SelectedEnumParameter { get; set; }
+
+        /// <summary>Puts the keys in the order of their ButtonData in <paramref name="order"/>; keys whose data is not listed go last.</summary>
+        public void SetOrder(ValueType[] order) {
+            object[] keys = ToArray();
+            Func<object, int> rank = k => {
+                int i = Array.IndexOf(order, (k as SoftKeyBase)?.ButtonData);
+                return i < 0 ? order.Length : i;
+            };
+            Array.Sort(keys, (a, b) => rank(a).CompareTo(rank(b)));
+            Clear();
+            AddRange(keys);
+        }
+
+        /// <summary>Lets go of the group's setting.</summary>
+        public void Disconnect() {
+            SelectedEnumParameter = null;
+        }
     }
 }

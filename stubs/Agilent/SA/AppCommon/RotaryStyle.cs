@@ -151,5 +151,16 @@ namespace Agilent.SA.AppCommon {
         SingleState,
         SolidDivBox,
         Panel,
+        BoolAndLabel,
+        Discrete,
+        FixedList,
+        FollowsPrecedingKey,
+        LastElement,
+        LogLin,
+        RotaryVertical,
+        Second,
+        SingleTextKey,
+        ThreePosition,
+        View,
     }
 }

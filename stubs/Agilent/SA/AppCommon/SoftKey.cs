@@ -26,5 +26,11 @@ namespace Agilent.SA.AppCommon {
             if (!string.IsNullOrEmpty(_label3))
                 Text += "\n" + _label3;
         }
+
+        /// <summary>How the key is drawn (a style enum of its kind), kept only.</summary>
+        public object ButtonStyle { get; set; }
+
+        /// <summary>The panel info the key opens, where it opens one.</summary>
+        public Agilent.SA.Application.SoftPanelActivationInfo BranchContextInfo { get; set; }
     }
 }

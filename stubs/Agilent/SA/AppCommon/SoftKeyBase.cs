@@ -30,6 +30,7 @@ namespace Agilent.SA.AppCommon {
         public IEnumParameter SelectedEnumParameter { get; set; }
         public object SelectedDataParameter { get; set; }
         public IBooleanParameter SelectedBooleanParameter { get; set; }
+        public IStringParameter SelectedStringParameter { get; set; }
 
         /// <summary>Runs the delegate on the key's UI thread, or at once before the key has a window.</summary>
         public void SafeBeginInvoke(MethodInvoker method) {

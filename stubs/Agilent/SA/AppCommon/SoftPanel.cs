@@ -24,7 +24,11 @@ namespace Agilent.SA.AppCommon {
 
         /// <summary>A panel with keys of its own, made by the panel manager with its data dictionary.</summary>
         public SoftPanel(IDataDictionary data) {
+            m_data = data;
         }
+
+        /// <summary>The data dictionary the panel with keys of its own binds to.</summary>
+        protected IDataDictionary m_data;
 
         /// <summary>The panel info this panel shows; null for a panel with keys of its own.</summary>
         public SoftPanelInfo PanelInfo { get; private set; }
@@ -95,6 +99,24 @@ namespace Agilent.SA.AppCommon {
         /// <summary>Runs the delegate on the panel's UI thread, or at once before the panel has a window.</summary>
         public void SafeBeginInvoke(MethodInvoker method) {
             Agilent.SA.Utils.ControlsHelper.SafeBeginInvoke(this, method);
+        }
+
+        /// <summary>The panel's help topic.</summary>
+        public int HelpContext { get; set; }
+
+        /// <summary>Raised when the panel manager shows the panel, anew or on going back to it.</summary>
+        public event System.EventHandler ActiveContext, ActivePreviousContext;
+        /// <summary>Raised when the panel manager leaves the panel for another, or goes back from it.</summary>
+        public event System.EventHandler InActiveContext, InActivePreviousContext;
+
+        internal void RaiseActive(bool isPrevious) {
+            System.EventHandler h = isPrevious ? ActivePreviousContext : ActiveContext;
+            if (h != null) h(this, System.EventArgs.Empty);
+        }
+
+        internal void RaiseInactive(bool isPrevious) {
+            System.EventHandler h = isPrevious ? InActivePreviousContext : InActiveContext;
+            if (h != null) h(this, System.EventArgs.Empty);
         }
     }
 }

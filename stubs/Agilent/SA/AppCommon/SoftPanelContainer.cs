@@ -102,7 +102,7 @@ namespace Agilent.SA.AppCommon {
             if (_history.Count < 2) return;
             Context current = _history[_history.Count - 1];
             _history.RemoveAt(_history.Count - 1);
-            Leave(current);
+            Leave(current, true);
             Show(_history[_history.Count - 1], true);
         }
 
@@ -110,13 +110,14 @@ namespace Agilent.SA.AppCommon {
         private void Push(Context context) {
             Context previous = _history.Count > 0 ? _history[_history.Count - 1] : null;
             _history.Add(context);
-            if (previous != null) Leave(previous);
+            if (previous != null) Leave(previous, false);
             if (_history.Count > MaxHistory) _history.RemoveAt(0);
             Show(context, false);
         }
 
-        private void Leave(Context context) {
+        private void Leave(Context context, bool isPrevious) {
             if (context.Info != null) context.Info.Deactivate();
+            else (context.Panel as SoftPanel)?.RaiseInactive(isPrevious);
         }
 
         private void Show(Context context, bool isPrevious) {
@@ -127,6 +128,7 @@ namespace Agilent.SA.AppCommon {
                 SoftPanel panel = context.Panel as SoftPanel;
                 if (panel != null) panel.ParentControl = this;
                 _activeFunction.SelectedObject = null;
+                if (panel != null) panel.RaiseActive(isPrevious);
             }
             SuspendLayout();
             Controls.Clear();

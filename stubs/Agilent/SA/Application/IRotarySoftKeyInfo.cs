@@ -11,5 +11,6 @@ namespace Agilent.SA.Application {
         /// <summary>Adds each member of the enum parameter as an element, labelled with the member's display name.</summary>
         void AddElement(IEnumParameter param);
         void CreateSoftKey();
+        System.Collections.Generic.List<string> RotaryTexts { get; set; }
     }
 }

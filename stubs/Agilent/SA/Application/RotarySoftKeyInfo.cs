@@ -30,6 +30,15 @@ namespace Agilent.SA.Application {
             }
         }
 
+        /// <summary>The key's state words in order (for an on/off setting: the on word, then the off word).</summary>
+        public List<string> RotaryTexts {
+            get { return _elements.ConvertAll(e => e.Key); }
+            set {
+                _elements.Clear();
+                foreach (string text in value) AddElement(text, text);
+            }
+        }
+
         public void CreateSoftKey() {
             if (SoftKey == null) SoftKey = new SoftKey();
         }

@@ -2,5 +2,8 @@
 namespace Agilent.SA.Measurements {
     public enum WimaxOfdmaPredefWibro {
         Predef_10MHz, Predef_20MHz, Predef_38MHz,
+        Wibro17_5MHz,
+        Wibro4_375MHz,
+        Wibro8_75MHz,
     }
 }

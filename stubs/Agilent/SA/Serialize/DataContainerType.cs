@@ -2,6 +2,12 @@
 namespace Agilent.SA.Serialize {
     public enum DataContainerType {
         None,
-        FmtSaConvergedMask
+        FmtSaConvergedMask,
+        AmplitudeCorrection,
+        EmiMeasResult,
+        EmiWorkspace,
+        LimitLine,
+        MPAmplitudeCorrection,
+        Trace,
     }
 }

@@ -5,6 +5,10 @@ namespace Agilent.SA.Types {
         Us25,
         Us50,
         Us75,
-        Us750
+        Us750,
+        _25us,
+        _50us,
+        _750us,
+        _75us,
     }
 }

@@ -5,6 +5,10 @@ namespace Agilent.SA.Types {
         AM,
         FM,
         PM,
-        FMS
+        FMS,
+        AmDemod,
+        FmDemod,
+        None,
+        PmDemod,
     }
 }

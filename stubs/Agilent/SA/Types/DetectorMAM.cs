@@ -9,6 +9,9 @@ namespace Agilent.SA.Types {
         NegativePeak,
         QuasiPeak,
         EMIAverage,
-        RMSAverage
+        RMSAverage,
+        AverageEMI,
+        AveragePower,
+        NegPeak,
     }
 }

@@ -3,6 +3,9 @@ namespace Agilent.SA.Types {
     public enum EmcStandard {
         None,
         // No EMC standard: the EMI-off name of None.
-        EmiOff = None
+        EmiOff = None,
+        Cispr = 1,
+        Mil = 2,
+        Off = None,
     }
 }

@@ -2,6 +2,8 @@
 namespace Agilent.SA.Types {
     public enum EnumLogLin {
         Linear,
-        Logarithmic
+        Logarithmic,
+        LinScale,
+        LogScale,
     }
 }

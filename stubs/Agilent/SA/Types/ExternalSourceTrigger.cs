@@ -5,6 +5,7 @@ namespace Agilent.SA.Types {
         Ext2,
         Ext3,
         Ext4,
-        Pxi
+        Pxi,
+        TstInBaseband,
     }
 }

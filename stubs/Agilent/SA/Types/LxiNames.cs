@@ -11,5 +11,7 @@ namespace Agilent.SA.Types {
         public const string alarmDateTimeKey = "LXI Alarm Date Time";
         public const string lanEventKey = "LXI LAN Events";
         public const string triggerLanEnabledKey = "LXI LAN Trigger Enabled";
+        public const string delayKey = "LXI LAN Delay";
+        public const string detectionKey = "LXI LAN Detection";
     }
 }

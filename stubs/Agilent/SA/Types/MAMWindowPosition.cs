@@ -4,6 +4,7 @@ namespace Agilent.SA.Types {
         UpperLeft,
         LowerLeft,
         UpperRight,
-        LowerRight
+        LowerRight,
+        RightMarker,
     }
 }

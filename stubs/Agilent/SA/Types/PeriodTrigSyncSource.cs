@@ -7,6 +7,7 @@ namespace Agilent.SA.Types {
         External3,
         External4,
         RFBurst,
-        PXI
+        PXI,
+        SyncOff,
     }
 }

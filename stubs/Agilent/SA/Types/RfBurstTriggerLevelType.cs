@@ -2,6 +2,8 @@
 namespace Agilent.SA.Types {
     public enum RfBurstTriggerLevelType {
         Absolute,
-        Relative
+        Relative,
+        Abs,
+        Rel,
     }
 }

@@ -22,6 +22,8 @@ namespace Agilent.SA.Types {
         Port3,
         QualifiedIQ,
         BasebandIQ,
-        BbIq
+        BbIq,
+        ConSMA = 100,
+        IQ = 101,
     }
 }

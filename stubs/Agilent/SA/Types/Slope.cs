@@ -6,6 +6,8 @@ namespace Agilent.SA.Types {
         Rising = Pos,
         Falling = Neg,
         SlopePositive = Pos,
-        SlopeNegative = Neg
+        SlopeNegative = Neg,
+        Positive = Pos,
+        Negative = Neg
     }
 }

@@ -5,6 +5,8 @@ namespace Agilent.SA.Types {
         PeakBelow,
         PeakAbove,
         Above,
-        Below
+        Below,
+        HoldoffAL = Above,
+        HoldoffBL = Below
     }
 }

@@ -34,5 +34,10 @@ namespace Agilent.SA.Utils {
         public static string GetSoftkeyReadback(Enum value) {
             return GetGuiName(value);
         }
+
+        /// <summary>The member's SCPI name: its name in capitals, without underscores.</summary>
+        public static string GetScpiName(Enum value) {
+            return value == null ? string.Empty : value.ToString().Replace("_", "").ToUpperInvariant();
+        }
     }
 }

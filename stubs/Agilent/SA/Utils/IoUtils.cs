@@ -34,6 +34,11 @@ namespace Agilent.SA.Utils {
             get { return (IEnumParameter)SystemData["Input Port"]; }
         }
 
+        /// <summary>The signal input now selected.</summary>
+        public static SignalInput InputPortValue {
+            get { return (SignalInput)InputPort.Value; }
+        }
+
         public static bool FeGainAvailable() { return Has("FrontEndGainAvailable"); }
 
         public static bool ZeroSpanAvailable() { return Has("ZeroSpanAvailable"); }

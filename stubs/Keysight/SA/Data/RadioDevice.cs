@@ -6,5 +6,9 @@ namespace Keysight.SA.Data {
         MS = Ms,
         BTS = Bts,
         BS,
+        Diode = 3,
+        FET = 4,
+        Mobile = Ms,
+        UE = Ms,
     }
 }

@@ -44,5 +44,7 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string Explicit { get { return ResourceManager.GetString("Explicit", Culture); } }
         public static string Level { get { return ResourceManager.GetString("Level", Culture); } }
         public static string SweepSpeed { get { return ResourceManager.GetString("SweepSpeed", Culture); } }
+        public static string CommonCont { get { return ResourceManager.GetString("CommonCont", Culture); } }
+        public static string GsmBurst { get { return ResourceManager.GetString("GsmBurst", Culture); } }
     }
 }

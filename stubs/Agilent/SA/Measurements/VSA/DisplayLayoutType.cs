@@ -22,5 +22,10 @@ namespace Agilent.SA.Measurements.VSA {
         Triview = TripleHorizontal,
         Quadview = QuadHorizontal,
         Unkonwn = -1,
+        Grid2x2 = Quad2x2View,
+        Grid2x3 = Grid2x3View,
+        Grid3x2 = Grid3x2View,
+        Stack2 = DualHorizontal,
+        Stack3 = TripleHorizontal,
     }
 }

@@ -80,5 +80,8 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Common {
         public static string ERR_SOURCE_NOT_AVAIL { get { return ResourceManager.GetString("ERR_SOURCE_NOT_AVAIL", Culture); } }
         public static string MSG_NO_TRACKING_GENERATOR { get { return ResourceManager.GetString("MSG_NO_TRACKING_GENERATOR", Culture); } }
         public static string ID_NeedSweptFramesLicense { get { return ResourceManager.GetString("ID_NeedSweptFramesLicense", Culture); } }
+        public static string FreeRunTriggerErrorMsg { get { return ResourceManager.GetString("FreeRunTriggerErrorMsg", Culture); } }
+        public static string LimitLineLicense { get { return ResourceManager.GetString("LimitLineLicense", Culture); } }
+        public static string MessageCodeText0858 { get { return ResourceManager.GetString("MessageCodeText0858", Culture); } }
     }
 }

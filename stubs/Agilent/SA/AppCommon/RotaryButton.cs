@@ -1,0 +1,42 @@
+// Stand-in for the host's RotaryButton: a key control that steps through its choices (label and value) on each press.
+using System.Collections.Generic;
+
+namespace Agilent.SA.AppCommon {
+    [System.ComponentModel.DesignerCategory("")]
+    public class RotaryButton : SoftKey {
+        private readonly List<KeyValuePair<string, object>> _elements = new List<KeyValuePair<string, object>>();
+
+        /// <summary>True when the key's owner handles the press itself instead of the key stepping its choice.</summary>
+        public bool OwnerClick { get; set; }
+
+        /// <summary>The index of the choice shown.</summary>
+        public int SelectedIndex { get; private set; }
+
+        /// <summary>Adds a choice; the key steps through them in the order added.</summary>
+        public void AddElement(string label, object value) {
+            _elements.Add(new KeyValuePair<string, object>(label, value));
+        }
+
+        /// <summary>Adds the two choices of an on/off setting and binds the key to it.</summary>
+        public void AddElement(string onLabel, string offLabel, Keysight.SA.Data.IBooleanParameter parameter) {
+            AddElement(onLabel, true);
+            AddElement(offLabel, false);
+            SelectedBooleanParameter = parameter;
+        }
+
+        protected override void OnClick(System.EventArgs e) {
+            if (!OwnerClick && _elements.Count > 0) {
+                SelectedIndex = (SelectedIndex + 1) % _elements.Count;
+                object value = _elements[SelectedIndex].Value;
+                SupplementalText = _elements[SelectedIndex].Key;
+                if (SelectedBooleanParameter != null && value is bool)
+                    SelectedBooleanParameter.Value = (bool)value;
+                else if (SelectedEnumParameter != null && value != null)
+                    SelectedEnumParameter.Value = value;
+            } else if (!OwnerClick && SelectedBooleanParameter != null) {
+                SelectedBooleanParameter.Value = !SelectedBooleanParameter.Value;
+            }
+            base.OnClick(e);
+        }
+    }
+}
