@@ -245,5 +245,9 @@ namespace Agilent.SA.AppCommon {
         Regular,
         Regular2,
         Rotary,
+        DataLabel,
+        DataOnLabel,
+        RelativeAmplitude,
+        stepped,
     }
 }

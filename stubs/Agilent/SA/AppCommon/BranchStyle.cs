@@ -195,5 +195,7 @@ namespace Agilent.SA.AppCommon {
         TwoLines,
         TwoLinesBranch,
         autoOneOfNSeven,
+        ScrollingPanelChange,
+        alternate,
     }
 }

@@ -242,5 +242,9 @@ namespace Agilent.SA.AppCommon {
         SoftOne,
         SoftTwo,
         Up,
+        DescriptiveImmediateAction,
+        SinglePress,
+        alternate,
+        normal,
     }
 }

@@ -115,5 +115,6 @@ namespace Agilent.SA.AppCommon {
         OneOfNBranching,
         OneOfN_Standard,
         SoftOne,
+        TwoStates,
     }
 }

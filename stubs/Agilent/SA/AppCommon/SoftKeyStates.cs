@@ -84,5 +84,6 @@ namespace Agilent.SA.AppCommon {
         TextOnly,
         Upkey,
         White,
+        Disabled,
     }
 }

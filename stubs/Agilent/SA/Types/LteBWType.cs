@@ -26,5 +26,7 @@ namespace Agilent.SA.Types {
         LTEBW20MHZ,
         LTEBW3MHZ,
         LTEBW5MHZ,
+        Bw1_4MHz,
+        Bw200KHz,
     }
 }

@@ -1045,5 +1045,32 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string Wlan_802_11n { get { return ResourceManager.GetString("Wlan_802_11n", Culture); } }
         public static string Wlan_HiperLan { get { return ResourceManager.GetString("Wlan_HiperLan", Culture); } }
         public static string deg { get { return ResourceManager.GetString("deg", Culture); } }
+        public static string ApplyOffsetToLimitTable { get { return ResourceManager.GetString("ApplyOffsetToLimitTable", Culture); } }
+        public static string BuildFromTitle { get { return ResourceManager.GetString("BuildFromTitle", Culture); } }
+        public static string ClearAll { get { return ResourceManager.GetString("ClearAll", Culture); } }
+        public static string ClearMark { get { return ResourceManager.GetString("ClearMark", Culture); } }
+        public static string CopyFromTitle { get { return ResourceManager.GetString("CopyFromTitle", Culture); } }
+        public static string DeleteAll { get { return ResourceManager.GetString("DeleteAll", Culture); } }
+        public static string DeleteMarked { get { return ResourceManager.GetString("DeleteMarked", Culture); } }
+        public static string DeleteSignal { get { return ResourceManager.GetString("DeleteSignal", Culture); } }
+        public static string DeleteSignalsTitle { get { return ResourceManager.GetString("DeleteSignalsTitle", Culture); } }
+        public static string DeleteUnmarked { get { return ResourceManager.GetString("DeleteUnmarked", Culture); } }
+        public static string DeleteUnmarkedTitle { get { return ResourceManager.GetString("DeleteUnmarkedTitle", Culture); } }
+        public static string IFPathTitle { get { return ResourceManager.GetString("IFPathTitle", Culture); } }
+        public static string MarkAll { get { return ResourceManager.GetString("MarkAll", Culture); } }
+        public static string MarkDuplicates { get { return ResourceManager.GetString("MarkDuplicates", Culture); } }
+        public static string MarkDuplicatesTitle { get { return ResourceManager.GetString("MarkDuplicatesTitle", Culture); } }
+        public static string MarkSignal { get { return ResourceManager.GetString("MarkSignal", Culture); } }
+        public static string MarkSignalsTitle { get { return ResourceManager.GetString("MarkSignalsTitle", Culture); } }
+        public static string SelectSignal { get { return ResourceManager.GetString("SelectSignal", Culture); } }
+        public static string n10MHz { get { return ResourceManager.GetString("n10MHz", Culture); } }
+        public static string n125MHz { get { return ResourceManager.GetString("n125MHz", Culture); } }
+        public static string n140MHz { get { return ResourceManager.GetString("n140MHz", Culture); } }
+        public static string n160MHz { get { return ResourceManager.GetString("n160MHz", Culture); } }
+        public static string n255MHz { get { return ResourceManager.GetString("n255MHz", Culture); } }
+        public static string n25MHz { get { return ResourceManager.GetString("n25MHz", Culture); } }
+        public static string n40MHz { get { return ResourceManager.GetString("n40MHz", Culture); } }
+        public static string n510MHz { get { return ResourceManager.GetString("n510MHz", Culture); } }
+        public static string n85MHz { get { return ResourceManager.GetString("n85MHz", Culture); } }
     }
 }

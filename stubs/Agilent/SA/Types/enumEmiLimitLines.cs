@@ -1,0 +1,17 @@
+// Stand-in for the host's enumEmiLimitLines enum: the six EMI limit lines.
+namespace Agilent.SA.Types {
+    public enum enumEmiLimitLines {
+        One,
+        Two,
+        Three,
+        Four,
+        Five,
+        Six,
+        Limit1 = One,
+        Limit2 = Two,
+        Limit3 = Three,
+        Limit4 = Four,
+        Limit5 = Five,
+        Limit6 = Six,
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for the host's enumEmiTraceWAll enum: the three EMI traces, or all of them.
+namespace Agilent.SA.Types {
+    public enum enumEmiTraceWAll {
+        One,
+        Two,
+        Three,
+        All,
+    }
+}
