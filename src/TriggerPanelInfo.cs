@@ -295,7 +295,7 @@ namespace Agilent.SA.Measurements
             Add(m_autoHoldoff);
         }
 
-        public static SoftPanelActivationInfo GetTriggerSetupBranchContext(TriggerSource triggerSource, bool delayVisible)
+        public static SoftPanelActivationInfo GetTriggerSetupBranchContext(TriggerSource triggerSource, bool delayVisible = true)
         {
             return GetTriggerSetupBranchContext(triggerSource, delayVisible, false);
         }

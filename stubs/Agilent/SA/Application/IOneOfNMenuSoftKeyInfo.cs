@@ -8,6 +8,8 @@ namespace Agilent.SA.Application {
         OneOfNBranchStyle ButtonStyle { get; set; }
         SoftPanelActivationInfo BranchContext { get; set; }
         string MenuTitle { get; set; }
+        /// <summary>How many levels the menu goes back after a choice (0: stays).</summary>
+        int AutoReturn { get; set; }
         IParameter Param { get; set; }
         /// <summary>Adds a choice: the value written to Param, its label lines, its supplemental text and help.</summary>
         void Add(object value, string label, string label2 = null, string supplemental = null, int helpContext = -1, Image image = null);

@@ -1,0 +1,55 @@
+using Agilent.SA.Application;
+using Agilent.SA.InstInterfaces;
+using Agilent.SA.Measurements;
+using Agilent.SA.Types;
+using Keysight.SA.Data;
+using MeasHost;
+using Xunit;
+
+namespace MeasPresentation.Tests {
+    /// <summary>
+    /// The shared panels directly in src/ (trigger menus and their setup panels), opened from a
+    /// screen of the start the way a user reaches them.
+    /// </summary>
+    public class SharedTests {
+        private static Session OpenTrigger() {
+            Session session = new Session("GpsaMeasViewContainer");
+            session.PressHardKey("Trigger");
+            return session;
+        }
+
+        private static object Value(Session session, string name) {
+            return ((IParameter)session.Measurement.DataDictionary[name]).Value;
+        }
+
+        [Theory]
+        [InlineData("Line")]
+        [InlineData("Free Run")]
+        public void TriggerSourceKeyWritesTheSource(string label) {
+            Session session = OpenTrigger();
+            Assert.True(session.PressSoftKey(label));
+
+            Assert.Equal(label.Replace(" ", ""), Value(session, "TriggerSource").ToString().Replace("Trigger", ""));
+        }
+
+        [Fact]
+        public void RfBurstKeyOpensItsSetupOnTheAbsoluteLevel() {
+            Session session = OpenTrigger();
+            Assert.True(session.PressSoftKey("RF Burst"));
+
+            Assert.IsType<TriggerSetupRfBurstPanelInfo>(session.Panel);
+            Assert.Equal(RfBurstTriggerLevelType.Absolute, (RfBurstTriggerLevelType)Value(session, "RFBurst Trigger Level Type"));
+        }
+
+        [Fact]
+        public void DisabledRelativeLevelPostsAConflictAndKeepsTheAbsoluteLevel() {
+            Session session = OpenTrigger();
+            session.PressSoftKey("RF Burst");
+            Assert.True(session.PressSoftKey("Relative Trigger"));
+
+            string message = ((Agilent.SA.InstInterfaces.MessageService)InstrumentServiceProvider.GetService<IMessageService>()).CurrentMessage;
+            Assert.Contains("Relative Trigger needs hardware support", message);
+            Assert.Equal(RfBurstTriggerLevelType.Absolute, (RfBurstTriggerLevelType)Value(session, "RFBurst Trigger Level Type"));
+        }
+    }
+}
