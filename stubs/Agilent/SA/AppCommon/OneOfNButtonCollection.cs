@@ -9,7 +9,7 @@ namespace Agilent.SA.AppCommon {
         public IEnumParameter SelectedEnumParameter { get; set; }
 
         /// <summary>Puts the keys in the order of their ButtonData in <paramref name="order"/>; keys whose data is not listed go last.</summary>
-        public void SetOrder(ValueType[] order) {
+        public void SetOrder(params ValueType[] order) {
             object[] keys = ToArray();
             Func<object, int> rank = k => {
                 int i = Array.IndexOf(order, (k as SoftKeyBase)?.ButtonData);

@@ -6,16 +6,10 @@ namespace Agilent.SA.AppCommon {
     public class OneOfNSelectionBranchButton : BranchButton {
         /// <summary>Raised before the key opens its branch.</summary>
         public event EventHandler BranchButtonActive;
-        /// <summary>Raised when the key is pressed while disabled.</summary>
-        public event EventHandler DisabledClick;
 
         protected override void OnClick(EventArgs e) {
-            if (!Enabled) {
-                if (DisabledClick != null) DisabledClick(this, e);
-                return;
-            }
             base.OnClick(e);
-            if (BranchButtonActive != null) BranchButtonActive(this, e);
+            if (Enabled && BranchButtonActive != null) BranchButtonActive(this, e);
         }
 
         public void SetMultilineLabels(params string[] labels) {

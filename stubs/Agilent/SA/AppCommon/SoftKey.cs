@@ -32,5 +32,16 @@ namespace Agilent.SA.AppCommon {
 
         /// <summary>The panel info the key opens, where it opens one.</summary>
         public Agilent.SA.Application.SoftPanelActivationInfo BranchContextInfo { get; set; }
+
+        /// <summary>Raised when the key is pressed while disabled.</summary>
+        public event System.EventHandler DisabledClick;
+
+        protected override void OnClick(System.EventArgs e) {
+            if (!Enabled) {
+                if (DisabledClick != null) DisabledClick(this, e);
+                return;
+            }
+            base.OnClick(e);
+        }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the host's enumEmiTraceWOAll enum: the three EMI traces.
-namespace Agilent.SA.Types {
+namespace Agilent.SA.Measurements {
     public enum enumEmiTraceWOAll {
         One,
         Two,

@@ -1,5 +1,5 @@
 // Stand-in for the host's enumEmiLimitLines enum: the six EMI limit lines.
-namespace Agilent.SA.Types {
+namespace Agilent.SA.Measurements {
     public enum enumEmiLimitLines {
         One,
         Two,

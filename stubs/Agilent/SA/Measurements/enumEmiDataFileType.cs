@@ -1,5 +1,5 @@
 // Stand-in for the host's enumEmiDataFileType enum: the kinds of EMI data file to import or export.
-namespace Agilent.SA.Types {
+namespace Agilent.SA.Measurements {
     public enum enumEmiDataFileType {
         AmptdCorr,
         Trace,

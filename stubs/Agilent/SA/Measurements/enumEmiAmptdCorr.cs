@@ -1,5 +1,5 @@
 // Stand-in for the host's enumEmiAmptdCorr enum: the six EMI amplitude corrections.
-namespace Agilent.SA.Types {
+namespace Agilent.SA.Measurements {
     public enum enumEmiAmptdCorr {
         Corr1,
         Corr2,
