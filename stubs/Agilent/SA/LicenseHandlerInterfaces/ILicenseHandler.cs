@@ -2,5 +2,7 @@
 namespace Agilent.SA.LicenseHandlerInterfaces {
     public interface ILicenseHandler {
         string GetModelNumber();
+        /// <summary>Calls the handler when the feature's licence state changes.</summary>
+        void Subscribe(string feature, System.EventHandler handler);
     }
 }

@@ -11,6 +11,9 @@ namespace Agilent.SA.LicenseHandlerInterfaces {
             public string GetModelNumber() { return string.Empty; }
 
             public LicenseInfo GetLicenseInfo(string feature) { return new LicenseInfo(feature, false); }
+
+            // Every feature stays refused, so no state ever changes.
+            public void Subscribe(string feature, System.EventHandler handler) { }
         }
     }
 }
