@@ -51,5 +51,6 @@ namespace MeasPresentation.Tests {
             Assert.Contains("Relative Trigger needs hardware support", message);
             Assert.Equal(RfBurstTriggerLevelType.Absolute, (RfBurstTriggerLevelType)Value(session, "RFBurst Trigger Level Type"));
         }
+
     }
 }
