@@ -189,5 +189,15 @@ namespace Agilent.SA.AppCommon {
         List,
         Orange,
         RotaryVertical,
+        BoolAndLabel,
+        Discrete,
+        FixedList,
+        FollowsPrecedingKey,
+        LastElement,
+        LogLin,
+        Second,
+        SingleTextKey,
+        ThreePosition,
+        View,
     }
 }

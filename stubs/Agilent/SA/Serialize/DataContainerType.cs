@@ -6,5 +6,10 @@ namespace Agilent.SA.Serialize {
         Trace,
         AmptdCorr,
         MeasResult,
+        AmplitudeCorrection,
+        EmiMeasResult,
+        EmiWorkspace,
+        LimitLine,
+        MPAmplitudeCorrection,
     }
 }

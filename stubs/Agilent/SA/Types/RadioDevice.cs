@@ -11,5 +11,8 @@ namespace Agilent.SA.Types {
         BASE = Bts,
         BaseStation = Bts,
         RpBs = BS,
+        Diode = 3,
+        FET = 4,
+        UE = Ms,
     }
 }

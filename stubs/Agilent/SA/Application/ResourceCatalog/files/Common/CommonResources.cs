@@ -85,5 +85,8 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Common {
         public static string CannotLoadAmptd { get { return ResourceManager.GetString("CannotLoadAmptd", Culture); } }
         public static string DirectoryNotExist { get { return ResourceManager.GetString("DirectoryNotExist", Culture); } }
         public static string PressRunContinueToProceed { get { return ResourceManager.GetString("PressRunContinueToProceed", Culture); } }
+        public static string FreeRunTriggerErrorMsg { get { return ResourceManager.GetString("FreeRunTriggerErrorMsg", Culture); } }
+        public static string LimitLineLicense { get { return ResourceManager.GetString("LimitLineLicense", Culture); } }
+        public static string MessageCodeText0858 { get { return ResourceManager.GetString("MessageCodeText0858", Culture); } }
     }
 }
