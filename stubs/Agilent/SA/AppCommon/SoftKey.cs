@@ -26,5 +26,22 @@ namespace Agilent.SA.AppCommon {
             if (!string.IsNullOrEmpty(_label3))
                 Text += "\n" + _label3;
         }
+
+        /// <summary>How the key is drawn (a style enum of its kind), kept only.</summary>
+        public object ButtonStyle { get; set; }
+
+        /// <summary>The panel info the key opens, where it opens one.</summary>
+        public Agilent.SA.Application.SoftPanelActivationInfo BranchContextInfo { get; set; }
+
+        /// <summary>Raised when the key is pressed while disabled.</summary>
+        public event System.EventHandler DisabledClick;
+
+        protected override void OnClick(System.EventArgs e) {
+            if (!Enabled) {
+                if (DisabledClick != null) DisabledClick(this, e);
+                return;
+            }
+            base.OnClick(e);
+        }
     }
 }

@@ -98,6 +98,30 @@ namespace Agilent.SA.Graph {
         public double YBottom { get; set; }
         public int XDivisions { get; set; }
         public int YDivisions { get; set; }
+
+        private CoordScale _cScale;
+
+        /// <summary>The coordinate scale the graph is set to.</summary>
+        public CoordScale CScale { get { return _cScale ?? (_cScale = new CoordScale(this)); } }
+
+        /// <summary>The bottom of the Y range, and its height above that.</summary>
+        public double YMin {
+            get { return YBottom; }
+            set { double range = YTop - YBottom; YBottom = value; YTop = value + range; }
+        }
+
+        public double YRange {
+            get { return YTop - YBottom; }
+            set { YTop = YBottom + value; }
+        }
+
+        /// <summary>Raised when the selected marker is moved on the graph.</summary>
+        public event System.EventHandler SelectMarkerXChanged;
+
+        protected void OnSelectMarkerXChanged() {
+            SelectMarkerXChanged?.Invoke(this, System.EventArgs.Empty);
+        }
+
         public string XUnit { get; set; }
         public string YUnit { get; set; }
         public string LowerLeftText { get; set; }
@@ -311,5 +335,14 @@ namespace Agilent.SA.Graph {
         public void RefreshDisplay(RefreshType type) {
             RequestRedraw();
         }
+
+        /// <summary>The selected trace (SelectedTrace is 1-based).</summary>
+        public GraphTrace SelectedTraceData {
+            get { return _traces[System.Math.Max(0, System.Math.Min(_traces.Count - 1, (int)SelectedTrace - 1))]; }
+        }
+
+        /// <summary>The symbol data, drawing and scale settings of the graph.</summary>
+        public SymbolData CData { get; } = new SymbolData();
+        public DrawOrder CDraw { get; } = new DrawOrder();
     }
 }

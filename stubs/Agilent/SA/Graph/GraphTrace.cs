@@ -60,6 +60,17 @@ namespace Agilent.SA.Graph {
             Update(start, step, values == null ? null : values.ToArray(), count, valid);
         }
 
+        /// <summary>The points held, each its x (or I) and y (or Q) value; null when there are none.</summary>
+        public PointF[] RawData {
+            get {
+                if (Data == null) return null;
+                PointF[] points = new PointF[Data.Length];
+                for (int i = 0; i < points.Length; i++)
+                    points[i] = new PointF((float)(XData != null && i < XData.Length ? XData[i] : XStart + i * XStep), (float)Data[i]);
+                return points;
+            }
+        }
+
         /// <summary>Drops the points held.</summary>
         public void ReleaseResources() {
             Data = null;
@@ -114,6 +125,10 @@ namespace Agilent.SA.Graph {
 
         /// <summary>Whether the trace is only viewed (held, not updated).</summary>
         public bool ViewMode { get; set; }
+        /// <summary>The x range and scale the trace is viewed with in view mode.</summary>
+        public DoubleRange ViewXRange { get; set; } = new DoubleRange(0, 1);
+        public ScaleType ViewXScale { get; set; }
+
 
         /// <summary>New points of a trace: the first valid of data, spread one a step from x 0.</summary>
         public void Update(int traceIndex, float[] data, int count, int valid) {

@@ -86,6 +86,8 @@ namespace Agilent.SA.Graph {
         public YAxisType SclYStyle { get; set; }
         public int SelectedMarker { get; set; }
         public int SelectedTrace { get; set; }
+        /// <summary>The selected trace (the first when none is selected yet).</summary>
+        public GraphTrace SelectedTraceData { get { return Traces[SelectedTrace < Traces.Count ? SelectedTrace : 0]; } }
         public Font TitleFont { get; set; }
         public Font ValueFont { get; set; }
 
@@ -132,6 +134,8 @@ namespace Agilent.SA.Graph {
 
         // The capture's settings shown under the graph.
         public double IFBWText { get; set; }
+        /// <summary>The name the IF bandwidth annotation shows before its value.</summary>
+        public string IFBWName { get; set; }
         public string IFFilterTypeText { get; set; }
         public string NumOfSamplesText { get; set; }
         public double SampleIntervalText { get; set; }
@@ -140,7 +144,7 @@ namespace Agilent.SA.Graph {
         public TextDisplay SelectMarkerText { get; private set; }
         /// <summary>The trigger level, drawn as a line across the graph while visible.</summary>
         public TextDisplay TrigLevelLine { get; private set; }
-        public YUnitConversion YUnitConversion { get; private set; }
+        public YUnitConversion YUnitConversion { get; set; }
 
         public void SafeBeginInvoke(MethodInvoker method) {
             Agilent.SA.Utils.ControlsHelper.SafeBeginInvoke(this, method);

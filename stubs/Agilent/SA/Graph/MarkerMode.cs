@@ -32,5 +32,9 @@ namespace Agilent.SA.Graph {
         OFF = Off,
         MarkerOff = Off,
         TraceData = Normal,
+        None = Off,
+        MODE_OFF = Off,
+        MODE_NORMAL = Normal,
+        MODE_DELTA = Delta,
     }
 }

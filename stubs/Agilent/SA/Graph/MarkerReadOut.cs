@@ -7,6 +7,8 @@ namespace Agilent.SA.Graph {
             ThirdLineText = new TextDisplay("", "") { Visible = true };
         }
 
+        public bool Visible { get; set; } = true;
+
         public TextDisplay ThirdLineText { get; private set; }
 
         public TextDisplay FirstLineText { get; set; }
@@ -24,5 +26,8 @@ namespace Agilent.SA.Graph {
                 SecondLineText.DrawString(g, font, annotationOn);
             }
         }
+
+        /// <summary>The chip the marker stands on, shown beside the readout.</summary>
+        public double Chip { get; set; }
     }
 }

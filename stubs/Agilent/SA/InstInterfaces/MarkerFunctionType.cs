@@ -13,5 +13,8 @@ namespace Agilent.SA.InstInterfaces {
         AveragedNoiseDensity,
         ResidualFm,
         RmsNoise,
+        BAND_FUNCTION_DENSITY,
+        BAND_FUNCTION_POWER,
+        BAND_FUNCTION_POWER_DENSITY,
     }
 }

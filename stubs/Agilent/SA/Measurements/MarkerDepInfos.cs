@@ -31,6 +31,9 @@ namespace Agilent.SA.Measurements {
         REF_ONLY,
         Noise,
         OFF = Off,
+        DeltaDual,
+        NoiseMarker,
+        NoiseDensity,
     }
     }
 }

@@ -5,5 +5,7 @@ namespace Agilent.SA.Types {
         Logarithmic,
         Log = Logarithmic,
         Lin = Linear,
+        LinScale,
+        LogScale,
     }
 }

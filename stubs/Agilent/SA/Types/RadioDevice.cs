@@ -6,5 +6,13 @@ namespace Agilent.SA.Types {
         MS = Ms,
         BTS = Bts,
         BS,
+        Base = Bts,
+        Mobile = Ms,
+        BASE = Bts,
+        BaseStation = Bts,
+        RpBs = BS,
+        Diode = 3,
+        FET = 4,
+        UE = Ms,
     }
 }

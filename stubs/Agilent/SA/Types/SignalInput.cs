@@ -24,5 +24,7 @@ namespace Agilent.SA.Types {
         BasebandIQ,
         BbIq,
         IQ,
+        Direct,
+        ConSMA,
     }
 }

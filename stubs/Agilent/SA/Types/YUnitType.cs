@@ -45,5 +45,18 @@ namespace Agilent.SA.Types {
         Polar = Ratio,
         Noun,
         None,
+        Phase = 900,
+        VectorRatioLinear = 901,
+        MagnitudeErrorPercent = 902,
+        Decibels = 903,
+        LINEAR = 904,
+        PercentagePower = 905,
+        Highest4Bit,
+        Decibel100kHz,
+        LogRatio,
+        PhaseDeg,
+        YUNIT_DB,
+        YUNIT_PCT,
+        s,
     }
 }

@@ -8,7 +8,7 @@ namespace Agilent.SA.Utils {
         private static readonly Regex WordBreak = new Regex("(?<=[a-z])(?=[A-Z0-9])|(?<=[A-Z])(?=[A-Z][a-z])|(?<=[0-9])(?=[A-Za-z])");
 
         /// <summary>The member's name split into words; null reads as "".</summary>
-        public static string GetGuiName(Enum value, CultureInfo culture = null) {
+        public static string GetGuiName(this Enum value, CultureInfo culture = null) {
             if (value == null)
                 return string.Empty;
             return WordBreak.Replace(value.ToString().Replace('_', ' '), " ");
@@ -23,6 +23,11 @@ namespace Agilent.SA.Utils {
             return GetGuiName(value, culture);
         }
 
+        /// <summary>The abbreviation: the short name here.</summary>
+        public static string GetGuiAbbreviation(this Enum value) {
+            return GetGuiShortName(value);
+        }
+
         public static string GetGuiShortName(object value, CultureInfo culture) {
             return GetGuiName(value as Enum, culture);
         }
@@ -33,6 +38,11 @@ namespace Agilent.SA.Utils {
 
         public static string GetSoftkeyReadback(Enum value) {
             return GetGuiName(value);
+        }
+
+        /// <summary>The member's SCPI name: its name in capitals, without underscores.</summary>
+        public static string GetScpiName(Enum value) {
+            return value == null ? string.Empty : value.ToString().Replace("_", "").ToUpperInvariant();
         }
     }
 }

@@ -6,5 +6,16 @@ namespace Xsa.Presentation.DrawEngineBase {
         Mask,
         Point,
         CONNECT,
+        Scatter = 900,
+        DrawBar = 901,
+        DrawStickBar = 902,
+        GraphBar = 903,
+        GraphPower = 904,
+        LineAndDot = 905,
+        Rectangular = 906,
+        SymbolVsMag = 907,
+        Colored,
+        Thin_line,
+        Points,
     }
 }

@@ -8,5 +8,18 @@ namespace Xsa.Presentation.DrawEngineBase {
         State,
         CONST,
         syLine,
+        SymbolFilledSquare = 900,
+        Wide = 901,
+        Custom = 902,
+        PlusSign = 903,
+        SimpleDot = 904,
+        SymDiscrete = 905,
+        SymbolsNone = 906,
+        Triangle = 907,
+        BothSym,
+        DrawNone,
+        Pilot,
+        Square,
+        CrossSquare,
     }
 }

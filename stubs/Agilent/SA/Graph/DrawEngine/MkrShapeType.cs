@@ -42,5 +42,16 @@ namespace Agilent.SA.Graph.DrawEngine {
         NoneFlat,
         Hollow,
         Filled,
+        FlagMarker = 900,
+        MkrShapeNone = 901,
+        MkrShapeNormal = 902,
+        MkrDiamond,
+        MkrDeltaShape,
+        Plus,
+        vertical,
+        CROSSHAIR,
+        MKR_SHAPE_NONE,
+        Up,
+        mkDelta,
     }
 }

@@ -6,5 +6,11 @@ namespace Agilent.SA.Measurements.VSA {
         Rms,
         Power,
         MilliRms,
+        Phase = 900,
+        VectorRatioLinear = 901,
+        MagnitudeErrorPercent = 902,
+        Decibels = 903,
+        LINEAR = 904,
+        PercentagePower = 905,
     }
 }

@@ -21,6 +21,7 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Common {
 
         public static string FunctionNotAvailableInCurrentState { get { return ResourceManager.GetString("FunctionNotAvailableInCurrentState", Culture); } }
         public static string AntennaModeMeasurementRestricted { get { return ResourceManager.GetString("AntennaModeMeasurementRestricted", Culture); } }
+        public static string ClickTargetGraphMsg { get { return ResourceManager.GetString("ClickTargetGraphMsg", Culture); } }
         public static string Attenuator { get { return ResourceManager.GetString("Attenuator", Culture); } }
         public static string AveragingIsNotAvailable { get { return ResourceManager.GetString("AveragingIsNotAvailable", Culture); } }
         public static string CanNotUseSignalTrackInManualMode { get { return ResourceManager.GetString("CanNotUseSignalTrackInManualMode", Culture); } }
@@ -84,5 +85,8 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Common {
         public static string CannotLoadAmptd { get { return ResourceManager.GetString("CannotLoadAmptd", Culture); } }
         public static string DirectoryNotExist { get { return ResourceManager.GetString("DirectoryNotExist", Culture); } }
         public static string PressRunContinueToProceed { get { return ResourceManager.GetString("PressRunContinueToProceed", Culture); } }
+        public static string FreeRunTriggerErrorMsg { get { return ResourceManager.GetString("FreeRunTriggerErrorMsg", Culture); } }
+        public static string LimitLineLicense { get { return ResourceManager.GetString("LimitLineLicense", Culture); } }
+        public static string MessageCodeText0858 { get { return ResourceManager.GetString("MessageCodeText0858", Culture); } }
     }
 }
