@@ -4,6 +4,7 @@ using Agilent.SA.Application;
 using Agilent.SA.Application.Controls;
 using Agilent.SA.Measurements.PvT1xev;
 using Cdma2kRho = Agilent.SA.Measurements.Cdma2kRho;
+using RadioDevice = Agilent.SA.Measurements.Cdma2kRho.RadioDevice;
 using Keysight.SA.Data;
 using MeasHost;
 using Xunit;

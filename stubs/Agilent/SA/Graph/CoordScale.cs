@@ -17,7 +17,8 @@ namespace Agilent.SA.Graph {
         public double XAxisMin { get; set; }
         public double XAxisMax { get; set; }
         public XAxisType XStyle { get; set; }
-        public YCoordType YCoordinate { get; set; }
+        /// <summary>What the y axis coordinates are (either draw engine's enum, as given).</summary>
+        public object YCoordinate { get; set; }
         public YAxisType YStyle { get; set; }
         public double YScaleFactor { get; set; } = 1.0;
 

@@ -40,6 +40,7 @@ namespace Agilent.SA.Graph {
             TitleVisible = true;
             NumTraces = numTraces;
             NumHDisplayLines = 2;
+            CDraw.TraceCount = () => NumTraces;
         }
 
         public int NumTraces {
@@ -54,6 +55,11 @@ namespace Agilent.SA.Graph {
 
         public GraphTraceList Traces {
             get { return _traces; }
+        }
+
+        /// <summary>The selected trace (SelectedTrace is 1-based).</summary>
+        public GraphTrace SelectedTraceData {
+            get { return _traces[System.Math.Max(0, System.Math.Min(_traces.Count - 1, (int)SelectedTrace - 1))]; }
         }
 
         public GraphMarkerList Markers {
@@ -222,8 +228,14 @@ namespace Agilent.SA.Graph {
                 PointF[] pts = new PointF[d.Length];
                 for (int i = 0; i < d.Length; i++)
                     pts[i] = new PointF(r.Left + (float)r.Width * i / (d.Length - 1), YToPixel(d[i], r));
-                using (Pen p = new Pen(_traces[t].CurrentColor))
-                    g.DrawLines(p, pts);
+                if (CDraw.IsPoints(t)) {
+                    using (Brush pb = new SolidBrush(_traces[t].CurrentColor))
+                        foreach (PointF pt in pts)
+                            g.FillRectangle(pb, pt.X - 1, pt.Y - 1, 2, 2);
+                } else {
+                    using (Pen p = new Pen(_traces[t].CurrentColor))
+                        g.DrawLines(p, pts);
+                }
             }
             foreach (HorizDisplayLine line in HDisplayLines) {
                 if (!line.Visible)
@@ -334,11 +346,6 @@ namespace Agilent.SA.Graph {
 
         public void RefreshDisplay(RefreshType type) {
             RequestRedraw();
-        }
-
-        /// <summary>The selected trace (SelectedTrace is 1-based).</summary>
-        public GraphTrace SelectedTraceData {
-            get { return _traces[System.Math.Max(0, System.Math.Min(_traces.Count - 1, (int)SelectedTrace - 1))]; }
         }
 
         /// <summary>The symbol data, drawing and scale settings of the graph.</summary>

@@ -3,7 +3,7 @@ namespace Agilent.SA.Graph {
     public struct MarkerNumber {
         private readonly int _value;
 
-        private MarkerNumber(int value) { _value = value; }
+        public MarkerNumber(int value) { _value = value; }
 
         public static implicit operator MarkerNumber(int value) { return new MarkerNumber(value); }
         public static implicit operator MarkerNumber(uint value) { return new MarkerNumber((int)value); }
@@ -11,6 +11,11 @@ namespace Agilent.SA.Graph {
         public static implicit operator MarkerNumber(short value) { return new MarkerNumber(value); }
         public static implicit operator int(MarkerNumber n) { return n._value; }
         public static implicit operator uint(MarkerNumber n) { return (uint)n._value; }
+
+        /// <summary>The marker number an action's argument holds (a number or a marker number).</summary>
+        public static int Of(object argument) {
+            return argument is MarkerNumber ? ((MarkerNumber)argument)._value : System.Convert.ToInt32(argument);
+        }
 
         public override string ToString() { return _value.ToString(); }
     }

@@ -8,10 +8,6 @@ namespace Agilent.SA.InstInterfaces {
         Normal,
         Delta,
         NoiseMarker,
-        OFF = Off,
-        REFERENCE = Reference,
-        DELTA = Delta,
-        DeltaMarker = Delta,
         // The graph's drawing kinds of a marker.
         Discrete,
         DeltaV3,
@@ -23,5 +19,9 @@ namespace Agilent.SA.InstInterfaces {
         PolarMkr,
         NoMarker,
         TraceData,
+        OFF = Off,
+        REFERENCE = Reference,
+        DELTA = Delta,
+        DeltaMarker = Delta,
     }
 }

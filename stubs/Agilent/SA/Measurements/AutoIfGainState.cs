@@ -4,10 +4,10 @@ namespace Agilent.SA.Measurements {
         High,
         Low,
         FollowSignal,
-        HighGainForLowNoise = High,
-        LowGainForLargeSignal = Low,
         Enable,
         HighGain,
         LowGain,
+        HighGainForLowNoise = High,
+        LowGainForLargeSignal = Low,
     }
 }

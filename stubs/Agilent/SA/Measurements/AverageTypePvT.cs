@@ -2,10 +2,10 @@
 namespace Agilent.SA.Measurements {
     public enum AverageTypePvT {
         RMS,
-        PwrAvg = RMS,
         Video,
         Logarithmic,
         Power,
         VIDEO,
+        PwrAvg = RMS,
     }
 }

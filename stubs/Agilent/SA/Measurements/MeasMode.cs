@@ -268,8 +268,6 @@ namespace Agilent.SA.Measurements {
         SpecLine,
         Summary,
         VBox,
-        PVT_GSM = GSM,
-        PVT_EDGE = EDGE,
         ConformanceTest,
         TD_SCDMA,
         LTETdd,
@@ -290,5 +288,7 @@ namespace Agilent.SA.Measurements {
         Dtmb,
         Isdbt,
         SE,
+        PVT_GSM = GSM,
+        PVT_EDGE = EDGE,
     }
 }

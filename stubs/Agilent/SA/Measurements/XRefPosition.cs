@@ -4,11 +4,11 @@ namespace Agilent.SA.Measurements {
         LeftEdge,
         Center,
         RightEdge,
-        Left = LeftEdge,
-        Right = RightEdge,
         LEFT,
         CENTER,
         RIGHT,
+        Left = LeftEdge,
+        Right = RightEdge,
         Ctr = Center,
         Middle = Center,
     }

@@ -4,15 +4,15 @@ namespace Agilent.SA.Measurements {
         Top,
         Center,
         Bottom,
-        Middle = Center,
         ReferenceAtBottom,
         ReferenceAtCenter,
         ReferenceAtTop,
         BOTTOM,
         CENTER,
         TOP,
-        Centre = Center,
         center = 900,
         top = 901,
+        Middle = Center,
+        Centre = Center,
     }
 }

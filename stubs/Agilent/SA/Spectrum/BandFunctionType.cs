@@ -2,10 +2,7 @@
 namespace Agilent.SA.Spectrum {
     public enum BandFunctionType {
         None,
-        Off = None,
-        BandOff = None,
         BandPower,
-        BandPowerFunction = BandPower,
         BandDensity,
         BandPeakPower,
         High,
@@ -19,5 +16,8 @@ namespace Agilent.SA.Spectrum {
         MODE_OFF,
         MODE_POWER,
         MODE_POWER_DENSITY,
+        Off = None,
+        BandOff = None,
+        BandPowerFunction = BandPower,
     }
 }

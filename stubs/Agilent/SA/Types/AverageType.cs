@@ -4,11 +4,11 @@ namespace Agilent.SA.Types {
         LogPower,
         Power,
         Voltage,
+        Scalar,
         Log = LogPower,
         Logarithmic = LogPower,
         Pwr = Power,
         Rms = Power,
         Volt = Voltage,
-        Scalar,
     }
 }

@@ -5,13 +5,13 @@ namespace Agilent.SA.Types {
         One,
         Two,
         Three,
-        Gain0_dBmVertical = Zero,
-        Gain6_dBmVertical = One,
-        Gain12_dBmVertical = Two,
-        Gain18_dBmVertical = Three,
         _0Point125V,
         _0Point25V,
         _0Point5V,
         _1V,
+        Gain0_dBmVertical = Zero,
+        Gain6_dBmVertical = One,
+        Gain12_dBmVertical = Two,
+        Gain18_dBmVertical = Three,
     }
 }

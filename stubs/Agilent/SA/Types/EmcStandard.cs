@@ -2,10 +2,10 @@
 namespace Agilent.SA.Types {
     public enum EmcStandard {
         None,
-        EmiOff = None,
         Cispr,
         Mil,
         Custom,
+        EmiOff = None,
         CISPR = Cispr,
         MIL = Mil,
         Off = None,

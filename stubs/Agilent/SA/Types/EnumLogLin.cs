@@ -3,9 +3,9 @@ namespace Agilent.SA.Types {
     public enum EnumLogLin {
         Linear,
         Logarithmic,
-        Log = Logarithmic,
-        Lin = Linear,
         LinScale,
         LogScale,
+        Log = Logarithmic,
+        Lin = Linear,
     }
 }

@@ -3,10 +3,10 @@ namespace Agilent.SA.Types {
     public enum LteLinkType {
         Uplink,
         Down,
-        Downlink = Down,
         FDD,
         LteAdv,
         TDD,
+        Downlink = Down,
         UL = Uplink,
     }
 }

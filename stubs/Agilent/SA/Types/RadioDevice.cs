@@ -3,16 +3,16 @@ namespace Agilent.SA.Types {
     public enum RadioDevice {
         Ms,
         Bts,
+        BS,
+        Diode = 3,
+        FET = 4,
         MS = Ms,
         BTS = Bts,
-        BS,
         Base = Bts,
         Mobile = Ms,
         BASE = Bts,
         BaseStation = Bts,
         RpBs = BS,
-        Diode = 3,
-        FET = 4,
         UE = Ms,
     }
 }

@@ -9,7 +9,6 @@ namespace Agilent.SA.Types {
         Auxiliary,
         RF,
         DigitalIf,
-        ExternalMixer = ExtMixer,
         Adc,
         Channel1,
         DigDownconverter,
@@ -26,5 +25,6 @@ namespace Agilent.SA.Types {
         IQ,
         Direct,
         ConSMA,
+        ExternalMixer = ExtMixer,
     }
 }

@@ -69,7 +69,6 @@ namespace Agilent.SA.Types {
         LevelA,
         FmtA,
         Pulse,
-        Freerun = FreeRun,
         AuxIQMagnitude,
         AuxIqMagnitude,
         BNC1,
@@ -97,5 +96,6 @@ namespace Agilent.SA.Types {
         ProtocolEvent,
         VideoTrigger,
         WidebandVideo,
+        Freerun = FreeRun,
     }
 }

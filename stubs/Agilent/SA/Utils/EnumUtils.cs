@@ -11,7 +11,15 @@ namespace Agilent.SA.Utils {
         public static string GetGuiName(this Enum value, CultureInfo culture = null) {
             if (value == null)
                 return string.Empty;
-            return WordBreak.Replace(value.ToString().Replace('_', ' '), " ");
+            return WordBreak.Replace(Name(value).Replace('_', ' '), " ");
+        }
+
+        // The first member declared with the value (an alias written after it gives no other words).
+        private static string Name(Enum value) {
+            foreach (System.Reflection.FieldInfo field in value.GetType().GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static))
+                if (Equals(field.GetValue(null), value))
+                    return field.Name;
+            return value.ToString();
         }
 
         public static string GetGuiName(object value, CultureInfo culture) {

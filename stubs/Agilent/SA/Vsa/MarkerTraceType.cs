@@ -2,7 +2,6 @@
 // like the I/Q measurements' trace choices (its first trace is their spectrum trace).
 namespace Agilent.SA.Vsa {
     public enum MarkerTraceType {
-        Trace1 = Agilent.SA.Measurements.MarkerTraceType.Spectrum,
         Trace2,
         Trace3,
         Trace4,
@@ -11,5 +10,6 @@ namespace Agilent.SA.Vsa {
         NoiseDensity,
         PssNorm,
         TraceEvmPowerSpectralDensity,
+        Trace1 = Agilent.SA.Measurements.MarkerTraceType.Spectrum,
     }
 }

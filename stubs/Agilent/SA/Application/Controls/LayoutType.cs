@@ -8,8 +8,6 @@ namespace Agilent.SA.Application.Controls {
         OneTopTwoBottom,
         Vertical2,
         Vertical3,
-        Default = Horizontal2,
-        MaxTwoControl = Horizontal2,
         Dual,
         SingleResult,
         HorizontalTable,
@@ -30,5 +28,7 @@ namespace Agilent.SA.Application.Controls {
         Splitter,
         Double,
         XYScalar,
+        Default = Horizontal2,
+        MaxTwoControl = Horizontal2,
     }
 }

@@ -4,7 +4,7 @@ namespace Agilent.SA.Measurements.BtModeStateFactory {
         One_Mbps,
         Two_Mbps,
         Coded,
-        CCBT_LE_Phy1M = One_Mbps,
         CCBT_LE_PhyCTE,
+        CCBT_LE_Phy1M = One_Mbps,
     }
 }

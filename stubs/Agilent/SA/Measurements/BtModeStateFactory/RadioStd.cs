@@ -4,6 +4,9 @@ namespace Agilent.SA.Measurements.BtModeStateFactory {
         BASIC,
         ENHANCED,
         LE,
+        BLE_2M,
+        BT4_LE_LR,
+        WPAN_3_0,
         BDR = BASIC,
         BT_BR = BASIC,
         Bluetooth_BR = BASIC,
@@ -15,8 +18,5 @@ namespace Agilent.SA.Measurements.BtModeStateFactory {
         Le = LE,
         BLE_1M = LE,
         CCBT_LowEnergy = LE,
-        BLE_2M,
-        BT4_LE_LR,
-        WPAN_3_0,
     }
 }

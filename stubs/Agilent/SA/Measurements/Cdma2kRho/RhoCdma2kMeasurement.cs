@@ -7,7 +7,6 @@
 using System;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
-using Agilent.SA.Types;
 
 namespace Agilent.SA.Measurements.Cdma2kRho {
     public class RhoCdma2kMeasurement : CdmaDemodMeasurement {

@@ -3,10 +3,10 @@ namespace Agilent.SA.Measurements.PvT {
     public enum AverageTypePvT {
         PwrRms,
         LogVideo,
-        RMS = PwrRms,
-        Video = LogVideo,
         Logarithmic,
         Power,
         VIDEO,
+        RMS = PwrRms,
+        Video = LogVideo,
     }
 }

@@ -6,12 +6,12 @@ namespace Agilent.SA.Measurements.PvT1xev {
         VoltageAvg,
         Maximum,
         Minimum,
+        Logarithmic,
+        Power,
+        VIDEO,
         LogPwrAvgVblSupp = LogPwrAvg,
         VoltAvg = VoltageAvg,
         max = Maximum,
         min = Minimum,
-        Logarithmic,
-        Power,
-        VIDEO,
     }
 }

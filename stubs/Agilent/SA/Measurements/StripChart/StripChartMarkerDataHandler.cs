@@ -12,8 +12,8 @@ namespace Agilent.SA.Measurements.StripChart {
         }
 
         /// <summary>The selected marker, from 1.</summary>
-        public MarkerNumber GetSelectedMarker() {
-            return new MarkerNumber(m_data.SafeGet<IIntParameter>("SelectedMarker").Value);
+        public Agilent.SA.Graph.MarkerNumber GetSelectedMarker() {
+            return new Agilent.SA.Graph.MarkerNumber(m_data.SafeGet<IIntParameter>("SelectedMarker").Value);
         }
 
         public bool GetMarkerState(int index) {

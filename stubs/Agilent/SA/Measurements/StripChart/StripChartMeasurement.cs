@@ -78,9 +78,9 @@ namespace Agilent.SA.Measurements.StripChart {
             d[NameStrings.StartStop] = new ImmediateAction(NameStrings.StartStop, new Action(StartStop));
             d[NameStrings.ClearTrace] = new ImmediateAction(NameStrings.ClearTrace, new Action(ClearSelectedTrace));
             d[NameStrings.ClearAllTraces] = new ImmediateAction(NameStrings.ClearAllTraces, new Action(ClearTraces));
-            d[NameStrings.MarkerZoom] = new ImmediateAction(NameStrings.MarkerZoom, new Action<object>(m => ZoomTo(MarkerNumber.Of(m))));
-            d[NameStrings.PrevMarkerZoom] = new ImmediateAction(NameStrings.PrevMarkerZoom, new Action<object>(m => ZoomOut(MarkerNumber.Of(m))));
-            d[NameStrings.MarkerZoomOff] = new ImmediateAction(NameStrings.MarkerZoomOff, new Action<object>(m => ZoomOff(MarkerNumber.Of(m))));
+            d[NameStrings.MarkerZoom] = new ImmediateAction(NameStrings.MarkerZoom, new Action<object>(m => ZoomTo(Agilent.SA.Graph.MarkerNumber.Of(m))));
+            d[NameStrings.PrevMarkerZoom] = new ImmediateAction(NameStrings.PrevMarkerZoom, new Action<object>(m => ZoomOut(Agilent.SA.Graph.MarkerNumber.Of(m))));
+            d[NameStrings.MarkerZoomOff] = new ImmediateAction(NameStrings.MarkerZoomOff, new Action<object>(m => ZoomOff(Agilent.SA.Graph.MarkerNumber.Of(m))));
             MarkerDataHandler = new StripChartMarkerDataHandler(this);
             PeakSearchStateFactory = new StripChartPeakSearch(this);
             MarkerToStateFactory = new StripChartMarkerTo(this);

@@ -2,9 +2,9 @@
 namespace Agilent.SA.Measurements.WlanPvT {
     public enum AverageTypePvT {
         Power,
-        LinPwr = Power,
         Logarithmic,
-        Log = Logarithmic,
         VIDEO,
+        LinPwr = Power,
+        Log = Logarithmic,
     }
 }
