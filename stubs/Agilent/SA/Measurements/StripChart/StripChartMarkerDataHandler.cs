@@ -12,12 +12,16 @@ namespace Agilent.SA.Measurements.StripChart {
         }
 
         /// <summary>The selected marker, from 1.</summary>
-        public int GetSelectedMarker() {
-            return m_data.SafeGet<IIntParameter>("SelectedMarker").Value;
+        public Agilent.SA.Graph.MarkerNumber GetSelectedMarker() {
+            return new Agilent.SA.Graph.MarkerNumber(m_data.SafeGet<IIntParameter>("SelectedMarker").Value);
         }
 
         public bool GetMarkerState(int index) {
             return MarkerStateDataArray[index].Value;
+        }
+
+        public MarkerDepInfos.MarkerType GetMarkerType(uint index) {
+            return GetMarkerType((int)index);
         }
 
         /// <summary>The trace (from 0) the marker stands on.</summary>
