@@ -1,4 +1,4 @@
-// Stand-in for the host's mode-wide setting names (EMC standard, radio standard).
+// Stand-in for the host's mode-wide setting names (EMC standard, radio standard, Bluetooth packet type).
 namespace Agilent.SA {
     public static class Names {
         public const string EmcStandard = "EmcStandard";
@@ -7,5 +7,7 @@ namespace Agilent.SA {
         public const string NoiseFigureLOFixedFreqFake = "LOFixedFreqFake";
         public const string NoiseFigureLOFixedFreqMultiStage = "LOFixedFreqMultiStage";
         public const string NoiseFigureIFFixedFreqMultiStage = "IFFixedFreqMultiStage";
+        public const string BluetoothPacketType = "BluetoothPacketType";
     }
 }
+

@@ -244,5 +244,6 @@ namespace Agilent.SA.AppCommon {
         Small,
         StatusBlock,
         VarDisplay,
+        Text,
     }
 }

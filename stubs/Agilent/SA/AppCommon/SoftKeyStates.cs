@@ -87,5 +87,6 @@ namespace Agilent.SA.AppCommon {
         Title,
         Uncheckable,
         Unchecked,
+        Actionable,
     }
 }

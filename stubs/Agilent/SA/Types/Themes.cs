@@ -57,5 +57,6 @@ namespace Agilent.SA.Types {
         NewLight,
         NewWhite,
         White,
+        Native,
     }
 }
