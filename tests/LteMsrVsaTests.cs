@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.VSA;
 using Agilent.SA.Measurements.VSA.Display;
+using ViewSelect = Agilent.SA.Measurements.LtePvT.ViewSelect;
 using Keysight.SA.Data;
 using MarkerMode = Agilent.SA.Measurements.VSA.MarkerMode;
 using MeasHost;
@@ -82,6 +83,52 @@ namespace MeasPresentation.Tests {
             session.PressHardKey("Marker");
 
             Assert.NotEqual(MarkerMode.Off, (MarkerMode)modes[0].Value);
+        }
+
+        [Fact]
+        public void TimingResultLengthEntryLengthensTheTimingTrace() {
+            Session session = new Session("EtcTimingViewContainer");
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Result Length"));
+
+            session.Enter("128");
+
+            var trace = (SAListParameter<double>)Data(session)["TIM_TimingTrace"];
+            int pointsPerSymbol = ((IIntParameter)Data(session)["TIM_PointsPerSymbol"]).Value;
+            Assert.Equal(128 * pointsPerSymbol, trace.Value.Length);
+        }
+
+        [Fact]
+        public void LtePowerVsTimeViewKeySwitchesToTheRiseAndFallView() {
+            Session session = new Session("LteAdvPvTViewContainer");
+            session.PressHardKey("ViewDisplay");
+
+            Assert.True(session.PressSoftKey("Rise && Fall"));
+
+            Assert.Equal(ViewSelect.RiseAndFall, (ViewSelect)((IEnumParameter)Data(session)["ViewSwitch"]).Value);
+            Assert.Equal("PvTViewDisplayPanelInfo", session.Panel.GetType().Name);
+        }
+    
+        [Fact]
+        public void VsaSummaryScreenViewKeyChoosesTheParameterList() {
+            Session session = new Session("VsaMeasViewContainerEx");
+            session.PressHardKey("ViewDisplay");
+
+            Assert.True(session.PressSoftKey("Parameter List"));
+
+            var view = (IEnumParameter)Data(session)[Agilent.SA.Measurements.SAMParameterNameString.ViewSelect];
+            Assert.Equal(Agilent.SA.Measurements.SAMDisplayStateFactory.ViewSelect.Parameter, view.Value);
+        }
+    
+        [Fact]
+        public void VsaViewDisplayLayoutKeyChoosesTheWindowLayout() {
+            Session session = OpenVsa();
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Layout"));
+
+            Assert.True(session.PressSoftKey("Grid2x2"));
+
+            Assert.Equal(DisplayLayoutType.Quad2x2View, (DisplayLayoutType)((IEnumParameter)Data(session)[NameStringMeas.DisplayLayout]).Value);
         }
     }
 }

@@ -15,5 +15,7 @@ namespace Agilent.SA.AppCommon {
         SingleLine,
         Available,
         Text,
+        Green,
+        Enumerated,
     }
 }

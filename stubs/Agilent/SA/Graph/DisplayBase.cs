@@ -11,7 +11,7 @@ namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public partial class DisplayBase : Control {
         private readonly GraphTraceList _traces = new GraphTraceList();
-        private readonly List<GraphMarker> _markers = new List<GraphMarker>();
+        private readonly GraphMarkerList _markers = new GraphMarkerList();
         private readonly GraphThemes _themes = new GraphThemes();
         private readonly Graticule _graticule;
         private static readonly Color[] TraceColors = { Color.Yellow, Color.Cyan, Color.Magenta, Color.LimeGreen, Color.RoyalBlue, Color.Orange };
@@ -56,7 +56,7 @@ namespace Agilent.SA.Graph {
             get { return _traces; }
         }
 
-        public List<GraphMarker> Markers {
+        public GraphMarkerList Markers {
             get { return _markers; }
         }
 
@@ -98,6 +98,30 @@ namespace Agilent.SA.Graph {
         public double YBottom { get; set; }
         public int XDivisions { get; set; }
         public int YDivisions { get; set; }
+
+        private CoordScale _cScale;
+
+        /// <summary>The coordinate scale the graph is set to.</summary>
+        public CoordScale CScale { get { return _cScale ?? (_cScale = new CoordScale(this)); } }
+
+        /// <summary>The bottom of the Y range, and its height above that.</summary>
+        public double YMin {
+            get { return YBottom; }
+            set { double range = YTop - YBottom; YBottom = value; YTop = value + range; }
+        }
+
+        public double YRange {
+            get { return YTop - YBottom; }
+            set { YTop = YBottom + value; }
+        }
+
+        /// <summary>Raised when the selected marker is moved on the graph.</summary>
+        public event System.EventHandler SelectMarkerXChanged;
+
+        protected void OnSelectMarkerXChanged() {
+            SelectMarkerXChanged?.Invoke(this, System.EventArgs.Empty);
+        }
+
         public string XUnit { get; set; }
         public string YUnit { get; set; }
         public string LowerLeftText { get; set; }
@@ -270,10 +294,31 @@ namespace Agilent.SA.Graph {
 
         /// <summary>Data-to-pixel map of the present ranges and plot area.</summary>
         public CoordMap Coordinate {
-            get { return new CoordMap(_graticule.DrawArea, XStart, XStop, YBottom, YTop); }
+            get { return new CoordMap(_graticule.DrawArea, XStart, XStop, YBottom, YTop) { Owner = this }; }
         }
 
-        public YUnitConversion YUnitConversion { get; } = new YUnitConversion();
+        /// <summary>The markers' drawing settings, over Markers.</summary>
+        public MarkerDisplaySettings CMarkers {
+            get { return _cmarkers ?? (_cmarkers = new MarkerDisplaySettings(_markers)); }
+        }
+
+        private MarkerDisplaySettings _cmarkers;
+
+        /// <summary>The graph's activity indicator text; kept as set.</summary>
+        public SimpleTextDisplay Indicator { get; } = new SimpleTextDisplay(string.Empty);
+
+        public DrawEngine.MkrDragMode DragMode { get; set; }
+
+        /// <summary>Adds a child control (a scroll bar) over the graph.</summary>
+        public void Add(Control control) {
+            Controls.Add(control);
+        }
+
+        /// <summary>How the axes are divided (set through Coordinate).</summary>
+        public ScaleType XScaleType { get; set; }
+        public ScaleType YScaleType { get; set; }
+
+        public YUnitConversion YUnitConversion { get; set; } = new YUnitConversion();
 
         public AnnotationSettings CAnnotation { get; } = new AnnotationSettings();
 
@@ -290,5 +335,14 @@ namespace Agilent.SA.Graph {
         public void RefreshDisplay(RefreshType type) {
             RequestRedraw();
         }
+
+        /// <summary>The selected trace (SelectedTrace is 1-based).</summary>
+        public GraphTrace SelectedTraceData {
+            get { return _traces[System.Math.Max(0, System.Math.Min(_traces.Count - 1, (int)SelectedTrace - 1))]; }
+        }
+
+        /// <summary>The symbol data, drawing and scale settings of the graph.</summary>
+        public SymbolData CData { get; } = new SymbolData();
+        public DrawOrder CDraw { get; } = new DrawOrder();
     }
 }

@@ -8,6 +8,25 @@ namespace Agilent.SA.Graph {
 
         public TraceDrawMode DrawMode { get; set; }
 
+        /// <summary>Whether a trace of one point is drawn as a line across the graph; kept as set.</summary>
+        public bool OnePointLine { get; set; }
+
+        /// <summary>The newest points of a strip: the last of sweepPoints values, at most screenPoints of
+        /// them, ending at xRef and stepping back by step; xStart is the screen's left edge.</summary>
+        public void UpdateFromEnd(double xStart, double xRef, double step, SpannedArray<float> values, int screenPoints, int sweepPoints) {
+            int total = System.Math.Min(sweepPoints, values == null ? 0 : values.Length);
+            int count = System.Math.Max(0, System.Math.Min(screenPoints, total));
+            double[] y = new double[count];
+            double[] x = new double[count];
+            for (int i = 0; i < count; i++) {
+                y[i] = values[total - count + i];
+                x[i] = xRef - (count - 1 - i) * step;
+            }
+            X0 = count > 0 ? x[0] : xStart;
+            DX = step;
+            Update(x, y);
+        }
+
         /// <summary>Takes a new trace: the y values at the x values (evenly spaced across the graph).</summary>
         public void Update(double[] x, double[] y) {
             Data = y;
@@ -39,6 +58,17 @@ namespace Agilent.SA.Graph {
 
         public void Update(double start, double step, SpannedArray<float> values, int count, int valid) {
             Update(start, step, values == null ? null : values.ToArray(), count, valid);
+        }
+
+        /// <summary>The points held, each its x (or I) and y (or Q) value; null when there are none.</summary>
+        public PointF[] RawData {
+            get {
+                if (Data == null) return null;
+                PointF[] points = new PointF[Data.Length];
+                for (int i = 0; i < points.Length; i++)
+                    points[i] = new PointF((float)(XData != null && i < XData.Length ? XData[i] : XStart + i * XStep), (float)Data[i]);
+                return points;
+            }
         }
 
         /// <summary>Drops the points held.</summary>
@@ -95,6 +125,10 @@ namespace Agilent.SA.Graph {
 
         /// <summary>Whether the trace is only viewed (held, not updated).</summary>
         public bool ViewMode { get; set; }
+        /// <summary>The x range and scale the trace is viewed with in view mode.</summary>
+        public DoubleRange ViewXRange { get; set; } = new DoubleRange(0, 1);
+        public ScaleType ViewXScale { get; set; }
+
 
         /// <summary>New points of a trace: the first valid of data, spread one a step from x 0.</summary>
         public void Update(int traceIndex, float[] data, int count, int valid) {

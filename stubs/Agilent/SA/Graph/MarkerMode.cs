@@ -30,6 +30,11 @@ namespace Agilent.SA.Graph {
         DeltaPhase = PolarDeltaMarker,
         DeltaNormal = Delta,
         OFF = Off,
+        MarkerOff = Off,
         TraceData = Normal,
+        None = Off,
+        MODE_OFF = Off,
+        MODE_NORMAL = Normal,
+        MODE_DELTA = Delta,
     }
 }

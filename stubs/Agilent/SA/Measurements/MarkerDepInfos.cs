@@ -30,6 +30,10 @@ namespace Agilent.SA.Measurements {
         AllOff,
         REF_ONLY,
         Noise,
+        OFF = Off,
+        DeltaDual,
+        NoiseMarker,
+        NoiseDensity,
     }
     }
 }

@@ -2,7 +2,12 @@
 namespace Agilent.SA.Types {
     public enum EmcStandard {
         None,
-        // No EMC standard: the EMI-off name of None.
-        EmiOff = None
+        EmiOff = None,
+        Cispr,
+        Mil,
+        Custom,
+        CISPR = Cispr,
+        MIL = Mil,
+        Off = None,
     }
 }

@@ -6,5 +6,14 @@ namespace Xsa.Presentation.DrawEngineBase {
         BLeft,
         dBm,
         LOG,
+        User = 900,
+        Cartesian = 901,
+        CoordLinear = 902,
+        Decibel = 903,
+        LinY = 904,
+        Log = 905,
+        YGenericCoord = 906,
+        LinearCoord,
+        LinearY,
     }
 }

@@ -275,6 +275,8 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string ImaginaryQ { get { return ResourceManager.GetString("ImaginaryQ", Culture); } }
         public static string ImportMaskFromFile { get { return ResourceManager.GetString("ImportMaskFromFile", Culture); } }
         public static string Impulse { get { return ResourceManager.GetString("Impulse", Culture); } }
+        public static string Internal { get { return ResourceManager.GetString("Internal", Culture); } }
+        public static string Preamp { get { return ResourceManager.GetString("Preamp", Culture); } }
         public static string InternalPreamp { get { return ResourceManager.GetString("InternalPreamp", Culture); } }
         public static string InternalPreamp1 { get { return ResourceManager.GetString("InternalPreamp1", Culture); } }
         public static string InternalPreampTitle { get { return ResourceManager.GetString("InternalPreampTitle", Culture); } }
@@ -952,6 +954,135 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string At { get { return ResourceManager.GetString("At", Culture); } }
         public static string DeltaSymbol { get { return ResourceManager.GetString("DeltaSymbol", Culture); } }
         public static string OffsetFreq { get { return ResourceManager.GetString("OffsetFreq", Culture); } }
+        public static string ExpandMeters { get { return ResourceManager.GetString("ExpandMeters", Culture); } }
+        public static string ExportDataTitle { get { return ResourceManager.GetString("ExportDataTitle", Culture); } }
+        public static string FullScale { get { return ResourceManager.GetString("FullScale", Culture); } }
+        public static string ImportDataTitle { get { return ResourceManager.GetString("ImportDataTitle", Culture); } }
+        public static string MarkerZoom { get { return ResourceManager.GetString("MarkerZoom", Culture); } }
+        public static string MarkerZoomOut { get { return ResourceManager.GetString("MarkerZoomOut", Culture); } }
+        public static string MarkerZoomOutFull { get { return ResourceManager.GetString("MarkerZoomOutFull", Culture); } }
+        public static string Open { get { return ResourceManager.GetString("Open", Culture); } }
+        public static string PreloadedCorrections { get { return ResourceManager.GetString("PreloadedCorrections", Culture); } }
+        public static string SelectCorrection { get { return ResourceManager.GetString("SelectCorrection", Culture); } }
+        public static string Source { get { return ResourceManager.GetString("Source", Culture); } }
+        public static string Start { get { return ResourceManager.GetString("Start", Culture); } }
+        public static string StripChartMaxDuration { get { return ResourceManager.GetString("StripChartMaxDuration", Culture); } }
+        public static string UserInBracket { get { return ResourceManager.GetString("UserInBracket", Culture); } }
+        public static string FMDemod { get { return ResourceManager.GetString("FMDemod", Culture); } }
+        public static string FreqIncr { get { return ResourceManager.GetString("FreqIncr", Culture); } }
+        public static string AMRejection { get { return ResourceManager.GetString("AMRejection", Culture); } }
+        public static string AllTracesInBracket { get { return ResourceManager.GetString("AllTracesInBracket", Culture); } }
+        public static string Allow0dbAtten { get { return ResourceManager.GetString("Allow0dbAtten", Culture); } }
+        public static string AmRejectionOffset { get { return ResourceManager.GetString("AmRejectionOffset", Culture); } }
+        public static string Ascending { get { return ResourceManager.GetString("Ascending", Culture); } }
+        public static string AttenMeters { get { return ResourceManager.GetString("AttenMeters", Culture); } }
+        public static string AutoSort { get { return ResourceManager.GetString("AutoSort", Culture); } }
+        public static string AveragedNoiseDensity { get { return ResourceManager.GetString("AveragedNoiseDensity", Culture); } }
+        public static string ByDetectorAmptd { get { return ResourceManager.GetString("ByDetectorAmptd", Culture); } }
+        public static string ByDuration { get { return ResourceManager.GetString("ByDuration", Culture); } }
+        public static string ByTime { get { return ResourceManager.GetString("ByTime", Culture); } }
+        public static string ByTypeOfDist { get { return ResourceManager.GetString("ByTypeOfDist", Culture); } }
+        public static string CW { get { return ResourceManager.GetString("CW", Culture); } }
+        public static string Cancellation { get { return ResourceManager.GetString("Cancellation", Culture); } }
+        public static string CancellationTitle { get { return ResourceManager.GetString("CancellationTitle", Culture); } }
+        public static string CisprFreq1 { get { return ResourceManager.GetString("CisprFreq1", Culture); } }
+        public static string CisprFreq2 { get { return ResourceManager.GetString("CisprFreq2", Culture); } }
+        public static string CisprFreq3 { get { return ResourceManager.GetString("CisprFreq3", Culture); } }
+        public static string CisprFreq4 { get { return ResourceManager.GetString("CisprFreq4", Culture); } }
+        public static string ClickCorrection { get { return ResourceManager.GetString("ClickCorrection", Culture); } }
+        public static string ClickCount { get { return ResourceManager.GetString("ClickCount", Culture); } }
+        public static string ClickRate { get { return ResourceManager.GetString("ClickRate", Culture); } }
+        public static string CorrectionGroup { get { return ResourceManager.GetString("CorrectionGroup", Culture); } }
+        public static string Decade { get { return ResourceManager.GetString("Decade", Culture); } }
+        public static string DecadeTable { get { return ResourceManager.GetString("DecadeTable", Culture); } }
+        public static string DeltaMarkerScale { get { return ResourceManager.GetString("DeltaMarkerScale", Culture); } }
+        public static string Descending { get { return ResourceManager.GetString("Descending", Culture); } }
+        public static string Disabled1 { get { return ResourceManager.GetString("Disabled1", Culture); } }
+        public static string DisplayScanTableTitle { get { return ResourceManager.GetString("DisplayScanTableTitle", Culture); } }
+        public static string DisplaySetupTable { get { return ResourceManager.GetString("DisplaySetupTable", Culture); } }
+        public static string DisturbanceList { get { return ResourceManager.GetString("DisturbanceList", Culture); } }
+        public static string Duration { get { return ResourceManager.GetString("Duration", Culture); } }
+        public static string DwellTime { get { return ResourceManager.GetString("DwellTime", Culture); } }
+        public static string ENV216 { get { return ResourceManager.GetString("ENV216", Culture); } }
+        public static string ESH2Z5 { get { return ResourceManager.GetString("ESH2Z5", Culture); } }
+        public static string Enabled1 { get { return ResourceManager.GetString("Enabled1", Culture); } }
+        public static string F1 { get { return ResourceManager.GetString("F1", Culture); } }
+        public static string F5 { get { return ResourceManager.GetString("F5", Culture); } }
+        public static string F66 { get { return ResourceManager.GetString("F66", Culture); } }
+        public static string FactorF { get { return ResourceManager.GetString("FactorF", Culture); } }
+        public static string FactorFTitle { get { return ResourceManager.GetString("FactorFTitle", Culture); } }
+        public static string FlatColor { get { return ResourceManager.GetString("FlatColor", Culture); } }
+        public static string FreqScan { get { return ResourceManager.GetString("FreqScan", Culture); } }
+        public static string FreqScanGraph { get { return ResourceManager.GetString("FreqScanGraph", Culture); } }
+        public static string HTML { get { return ResourceManager.GetString("HTML", Culture); } }
+        public static string Highpass { get { return ResourceManager.GetString("Highpass", Culture); } }
+        public static string Hours { get { return ResourceManager.GetString("Hours", Culture); } }
+        public static string IntegratedRmsNoise { get { return ResourceManager.GetString("IntegratedRmsNoise", Culture); } }
+        public static string LISNControlTitle { get { return ResourceManager.GetString("LISNControlTitle", Culture); } }
+        public static string LISNOFF { get { return ResourceManager.GetString("LISNOFF", Culture); } }
+        public static string LimitForDelta { get { return ResourceManager.GetString("LimitForDelta", Culture); } }
+        public static string Load { get { return ResourceManager.GetString("Load", Culture); } }
+        public static string Mains { get { return ResourceManager.GetString("Mains", Culture); } }
+        public static string ManualFreq { get { return ResourceManager.GetString("ManualFreq", Culture); } }
+        public static string MeasDetectorsTitle { get { return ResourceManager.GetString("MeasDetectorsTitle", Culture); } }
+        public static string MechAttenOverdriveTitle { get { return ResourceManager.GetString("MechAttenOverdriveTitle", Culture); } }
+        public static string MetersInBracket { get { return ResourceManager.GetString("MetersInBracket", Culture); } }
+        public static string MetersIncr { get { return ResourceManager.GetString("MetersIncr", Culture); } }
+        public static string MetersRBW { get { return ResourceManager.GetString("MetersRBW", Culture); } }
+        public static string MetersRBWLines { get { return ResourceManager.GetString("MetersRBWLines", Culture); } }
+        public static string MidspanFreq { get { return ResourceManager.GetString("MidspanFreq", Culture); } }
+        public static string Minutes { get { return ResourceManager.GetString("Minutes", Culture); } }
+        public static string MotorPower1 { get { return ResourceManager.GetString("MotorPower1", Culture); } }
+        public static string MotorPower1Supp { get { return ResourceManager.GetString("MotorPower1Supp", Culture); } }
+        public static string MotorPower2 { get { return ResourceManager.GetString("MotorPower2", Culture); } }
+        public static string MotorPower2Supp1 { get { return ResourceManager.GetString("MotorPower2Supp1", Culture); } }
+        public static string MotorPower2Supp2 { get { return ResourceManager.GetString("MotorPower2Supp2", Culture); } }
+        public static string MotorPower3 { get { return ResourceManager.GetString("MotorPower3", Culture); } }
+        public static string MotorPower3Supp { get { return ResourceManager.GetString("MotorPower3Supp", Culture); } }
+        public static string NextPeakCriteriaTitle { get { return ResourceManager.GetString("NextPeakCriteriaTitle", Culture); } }
+        public static string NumberOfPeaks { get { return ResourceManager.GetString("NumberOfPeaks", Culture); } }
+        public static string NumberOfSubranges { get { return ResourceManager.GetString("NumberOfSubranges", Culture); } }
+        public static string Octave { get { return ResourceManager.GetString("Octave", Culture); } }
+        public static string OffsetGreaterThan1MHz { get { return ResourceManager.GetString("OffsetGreaterThan1MHz", Culture); } }
+        public static string OffsetLessThanOrEqualTo1MHz { get { return ResourceManager.GetString("OffsetLessThanOrEqualTo1MHz", Culture); } }
+        public static string OutputFormatTitle { get { return ResourceManager.GetString("OutputFormatTitle", Culture); } }
+        public static string OverdriveWithMechAtten { get { return ResourceManager.GetString("OverdriveWithMechAtten", Culture); } }
+        public static string PDF { get { return ResourceManager.GetString("PDF", Culture); } }
+        public static string PEFLO { get { return ResourceManager.GetString("PEFLO", Culture); } }
+        public static string PEGRO { get { return ResourceManager.GetString("PEGRO", Culture); } }
+        public static string PeakCriteriaAndLimits { get { return ResourceManager.GetString("PeakCriteriaAndLimits", Culture); } }
+        public static string PeakCriteriaOnly { get { return ResourceManager.GetString("PeakCriteriaOnly", Culture); } }
+        public static string PhaseL1 { get { return ResourceManager.GetString("PhaseL1", Culture); } }
+        public static string PhaseL2 { get { return ResourceManager.GetString("PhaseL2", Culture); } }
+        public static string PhaseL3 { get { return ResourceManager.GetString("PhaseL3", Culture); } }
+        public static string PhaseN { get { return ResourceManager.GetString("PhaseN", Culture); } }
+        public static string PreloadedLimits { get { return ResourceManager.GetString("PreloadedLimits", Culture); } }
+        public static string Range1_5 { get { return ResourceManager.GetString("Range1_5", Culture); } }
+        public static string Range6_10 { get { return ResourceManager.GetString("Range6_10", Culture); } }
+        public static string Range_Off { get { return ResourceManager.GetString("Range_Off", Culture); } }
+        public static string ResidualFM { get { return ResourceManager.GetString("ResidualFM", Culture); } }
+        public static string ScanTable { get { return ResourceManager.GetString("ScanTable", Culture); } }
+        public static string Screen { get { return ResourceManager.GetString("Screen", Culture); } }
+        public static string SearchCriteriaTitle { get { return ResourceManager.GetString("SearchCriteriaTitle", Culture); } }
+        public static string Seconds { get { return ResourceManager.GetString("Seconds", Culture); } }
+        public static string SelectDetector { get { return ResourceManager.GetString("SelectDetector", Culture); } }
+        public static string SelectDetectorTitle { get { return ResourceManager.GetString("SelectDetectorTitle", Culture); } }
+        public static string Settings { get { return ResourceManager.GetString("Settings", Culture); } }
+        public static string SettingsTitle { get { return ResourceManager.GetString("SettingsTitle", Culture); } }
+        public static string SetupTableTitle { get { return ResourceManager.GetString("SetupTableTitle", Culture); } }
+        public static string Smoothing { get { return ResourceManager.GetString("Smoothing", Culture); } }
+        public static string SortDistTitle { get { return ResourceManager.GetString("SortDistTitle", Culture); } }
+        public static string SortOrder { get { return ResourceManager.GetString("SortOrder", Culture); } }
+        public static string SpectrumRBW { get { return ResourceManager.GetString("SpectrumRBW", Culture); } }
+        public static string SpuriousTable { get { return ResourceManager.GetString("SpuriousTable", Culture); } }
+        public static string StartOffset { get { return ResourceManager.GetString("StartOffset", Culture); } }
+        public static string StopOffset { get { return ResourceManager.GetString("StopOffset", Culture); } }
+        public static string SubrangesAndLimits { get { return ResourceManager.GetString("SubrangesAndLimits", Culture); } }
+        public static string TDSetup { get { return ResourceManager.GetString("TDSetup", Culture); } }
+        public static string Terminal { get { return ResourceManager.GetString("Terminal", Culture); } }
+        public static string TerminalTitle { get { return ResourceManager.GetString("TerminalTitle", Culture); } }
+        public static string ThreeDColor { get { return ResourceManager.GetString("ThreeDColor", Culture); } }
+        public static string User { get { return ResourceManager.GetString("User", Culture); } }
         public static string AFResBW { get { return ResourceManager.GetString("AFResBW", Culture); } }
         public static string AFSpectrum { get { return ResourceManager.GetString("AFSpectrum", Culture); } }
         public static string AFSpectrumMetrics { get { return ResourceManager.GetString("AFSpectrumMetrics", Culture); } }
@@ -1213,7 +1344,6 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string UpConv { get { return ResourceManager.GetString("UpConv", Culture); } }
         public static string UpperSideBandAbbreviation { get { return ResourceManager.GetString("UpperSideBandAbbreviation", Culture); } }
         public static string UseMeasTableDataforCal { get { return ResourceManager.GetString("UseMeasTableDataforCal", Culture); } }
-        public static string User { get { return ResourceManager.GetString("User", Culture); } }
         public static string UserCal { get { return ResourceManager.GetString("UserCal", Culture); } }
         public static string UserCalTitle { get { return ResourceManager.GetString("UserCalTitle", Culture); } }
         public static string UserDefined { get { return ResourceManager.GetString("UserDefined", Culture); } }
@@ -1221,5 +1351,118 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string UserTColdfromSns { get { return ResourceManager.GetString("UserTColdfromSns", Culture); } }
         public static string VerifyCurrentExtLOConnection { get { return ResourceManager.GetString("VerifyCurrentExtLOConnection", Culture); } }
         public static string YFactor { get { return ResourceManager.GetString("YFactor", Culture); } }
+        public static string PwrAvgRms { get { return ResourceManager.GetString("PwrAvgRms", Culture); } }
+        public static string AQPSKAlpha { get { return ResourceManager.GetString("AQPSKAlpha", Culture); } }
+        public static string Abs { get { return ResourceManager.GetString("Abs", Culture); } }
+        public static string AlphaQPSK { get { return ResourceManager.GetString("AlphaQPSK", Culture); } }
+        public static string AnnotBar_Fail { get { return ResourceManager.GetString("AnnotBar_Fail", Culture); } }
+        public static string AnnotBar_Pass { get { return ResourceManager.GetString("AnnotBar_Pass", Culture); } }
+        public static string AutoDet { get { return ResourceManager.GetString("AutoDet", Culture); } }
+        public static string AutoDetect { get { return ResourceManager.GetString("AutoDetect", Culture); } }
+        public static string AutoRangePascalCase { get { return ResourceManager.GetString("AutoRangePascalCase", Culture); } }
+        public static string Avg { get { return ResourceManager.GetString("Avg", Culture); } }
+        public static string BTSClass { get { return ResourceManager.GetString("BTSClass", Culture); } }
+        public static string Band { get { return ResourceManager.GetString("Band", Culture); } }
+        public static string BtsType { get { return ResourceManager.GetString("BtsType", Culture); } }
+        public static string BurstType { get { return ResourceManager.GetString("BurstType", Culture); } }
+        public static string Carr { get { return ResourceManager.GetString("Carr", Culture); } }
+        public static string CarrCtrToCtr { get { return ResourceManager.GetString("CarrCtrToCtr", Culture); } }
+        public static string CarrFreqAlloc { get { return ResourceManager.GetString("CarrFreqAlloc", Culture); } }
+        public static string CarrierBPF { get { return ResourceManager.GetString("CarrierBPF", Culture); } }
+        public static string CarrierInterval { get { return ResourceManager.GetString("CarrierInterval", Culture); } }
+        public static string Cispr { get { return ResourceManager.GetString("Cispr", Culture); } }
+        public static string CisprFormat { get { return ResourceManager.GetString("CisprFormat", Culture); } }
+        public static string CisprPresetsTitle { get { return ResourceManager.GetString("CisprPresetsTitle", Culture); } }
+        public static string CodeSpanTitle { get { return ResourceManager.GetString("CodeSpanTitle", Culture); } }
+        public static string ConfigManual { get { return ResourceManager.GetString("ConfigManual", Culture); } }
+        public static string CorrectionFormat { get { return ResourceManager.GetString("CorrectionFormat", Culture); } }
+        public static string Couple { get { return ResourceManager.GetString("Couple", Culture); } }
+        public static string Custom { get { return ResourceManager.GetString("Custom", Culture); } }
+        public static string Delay { get { return ResourceManager.GetString("Delay", Culture); } }
+        public static string Detection { get { return ResourceManager.GetString("Detection", Culture); } }
+        public static string EDGEHB { get { return ResourceManager.GetString("EDGEHB", Culture); } }
+        public static string EDGENB { get { return ResourceManager.GetString("EDGENB", Culture); } }
+        public static string EModScheme { get { return ResourceManager.GetString("EModScheme", Culture); } }
+        public static string EmcStdTitle { get { return ResourceManager.GetString("EmcStdTitle", Culture); } }
+        public static string Expand { get { return ResourceManager.GetString("Expand", Culture); } }
+        public static string Ext1SetupTitle { get { return ResourceManager.GetString("Ext1SetupTitle", Culture); } }
+        public static string Ext2SetupTitle { get { return ResourceManager.GetString("Ext2SetupTitle", Culture); } }
+        public static string Fall { get { return ResourceManager.GetString("Fall", Culture); } }
+        public static string Fixed2 { get { return ResourceManager.GetString("Fixed2", Culture); } }
+        public static string FixedRelative { get { return ResourceManager.GetString("FixedRelative", Culture); } }
+        public static string FreqIntvlToNext { get { return ResourceManager.GetString("FreqIntvlToNext", Culture); } }
+        public static string FreqSeparation { get { return ResourceManager.GetString("FreqSeparation", Culture); } }
+        public static string GsmAllocationBreakPtCarrierTitle { get { return ResourceManager.GetString("GsmAllocationBreakPtCarrierTitle", Culture); } }
+        public static string GsmCarrierPwrPresentTitle { get { return ResourceManager.GetString("GsmCarrierPwrPresentTitle", Culture); } }
+        public static string GsmDiscardMismatchTitle { get { return ResourceManager.GetString("GsmDiscardMismatchTitle", Culture); } }
+        public static string GsmForceMethodTitle { get { return ResourceManager.GetString("GsmForceMethodTitle", Culture); } }
+        public static string GsmNonContiguousTitle { get { return ResourceManager.GetString("GsmNonContiguousTitle", Culture); } }
+        public static string HSRFilter { get { return ResourceManager.GetString("HSRFilter", Culture); } }
+        public static string HSRHB { get { return ResourceManager.GetString("HSRHB", Culture); } }
+        public static string HexInputTitle { get { return ResourceManager.GetString("HexInputTitle", Culture); } }
+        public static string IFPath { get { return ResourceManager.GetString("IFPath", Culture); } }
+        public static string Invert { get { return ResourceManager.GetString("Invert", Culture); } }
+        public static string LineSetupTitle { get { return ResourceManager.GetString("LineSetupTitle", Culture); } }
+        public static string MCBTSClass { get { return ResourceManager.GetString("MCBTSClass", Culture); } }
+        public static string MEQ { get { return ResourceManager.GetString("MEQ", Culture); } }
+        public static string Mil { get { return ResourceManager.GetString("Mil", Culture); } }
+        public static string NoLimit { get { return ResourceManager.GetString("NoLimit", Culture); } }
+        public static string NonContiguous { get { return ResourceManager.GetString("NonContiguous", Culture); } }
+        public static string None { get { return ResourceManager.GetString("None", Culture); } }
+        public static string NormalNB { get { return ResourceManager.GetString("NormalNB", Culture); } }
+        public static string OpenDots { get { return ResourceManager.GetString("OpenDots", Culture); } }
+        public static string Rel { get { return ResourceManager.GetString("Rel", Culture); } }
+        public static string Rise { get { return ResourceManager.GetString("Rise", Culture); } }
+        public static string SelectCarrier { get { return ResourceManager.GetString("SelectCarrier", Culture); } }
+        public static string StartCodeNumber { get { return ResourceManager.GetString("StartCodeNumber", Culture); } }
+        public static string StopCodeNumber { get { return ResourceManager.GetString("StopCodeNumber", Culture); } }
+        public static string SymbBoundaryTitle { get { return ResourceManager.GetString("SymbBoundaryTitle", Culture); } }
+        public static string TestModel { get { return ResourceManager.GetString("TestModel", Culture); } }
+        public static string TestModelDpchWSccpchFormat { get { return ResourceManager.GetString("TestModelDpchWSccpchFormat", Culture); } }
+        public static string TestModelTitle { get { return ResourceManager.GetString("TestModelTitle", Culture); } }
+        public static string TestModelWHspdschWDpchFormat { get { return ResourceManager.GetString("TestModelWHspdschWDpchFormat", Culture); } }
+        public static string TestModelWPcpichFormat { get { return ResourceManager.GetString("TestModelWPcpichFormat", Culture); } }
+        public static string TestModelWSccpchFormat { get { return ResourceManager.GetString("TestModelWSccpchFormat", Culture); } }
+        public static string TwoOfTwo { get { return ResourceManager.GetString("TwoOfTwo", Culture); } }
+        public static string VideoSetupTitle { get { return ResourceManager.GetString("VideoSetupTitle", Culture); } }
+        public static string Wlan_802_11_B160M { get { return ResourceManager.GetString("Wlan_802_11_B160M", Culture); } }
+        public static string Wlan_802_11_B20M { get { return ResourceManager.GetString("Wlan_802_11_B20M", Culture); } }
+        public static string Wlan_802_11_B40M { get { return ResourceManager.GetString("Wlan_802_11_B40M", Culture); } }
+        public static string Wlan_802_11_B80M { get { return ResourceManager.GetString("Wlan_802_11_B80M", Culture); } }
+        public static string Wlan_802_11a { get { return ResourceManager.GetString("Wlan_802_11a", Culture); } }
+        public static string Wlan_802_11ac { get { return ResourceManager.GetString("Wlan_802_11ac", Culture); } }
+        public static string Wlan_802_11ad { get { return ResourceManager.GetString("Wlan_802_11ad", Culture); } }
+        public static string Wlan_802_11b { get { return ResourceManager.GetString("Wlan_802_11b", Culture); } }
+        public static string Wlan_802_11g { get { return ResourceManager.GetString("Wlan_802_11g", Culture); } }
+        public static string Wlan_802_11n { get { return ResourceManager.GetString("Wlan_802_11n", Culture); } }
+        public static string Wlan_HiperLan { get { return ResourceManager.GetString("Wlan_HiperLan", Culture); } }
+        public static string deg { get { return ResourceManager.GetString("deg", Culture); } }
+        public static string ApplyOffsetToLimitTable { get { return ResourceManager.GetString("ApplyOffsetToLimitTable", Culture); } }
+        public static string BuildFromTitle { get { return ResourceManager.GetString("BuildFromTitle", Culture); } }
+        public static string ClearAll { get { return ResourceManager.GetString("ClearAll", Culture); } }
+        public static string ClearMark { get { return ResourceManager.GetString("ClearMark", Culture); } }
+        public static string CopyFromTitle { get { return ResourceManager.GetString("CopyFromTitle", Culture); } }
+        public static string DeleteAll { get { return ResourceManager.GetString("DeleteAll", Culture); } }
+        public static string DeleteMarked { get { return ResourceManager.GetString("DeleteMarked", Culture); } }
+        public static string DeleteSignal { get { return ResourceManager.GetString("DeleteSignal", Culture); } }
+        public static string DeleteSignalsTitle { get { return ResourceManager.GetString("DeleteSignalsTitle", Culture); } }
+        public static string DeleteUnmarked { get { return ResourceManager.GetString("DeleteUnmarked", Culture); } }
+        public static string DeleteUnmarkedTitle { get { return ResourceManager.GetString("DeleteUnmarkedTitle", Culture); } }
+        public static string IFPathTitle { get { return ResourceManager.GetString("IFPathTitle", Culture); } }
+        public static string MarkAll { get { return ResourceManager.GetString("MarkAll", Culture); } }
+        public static string MarkDuplicates { get { return ResourceManager.GetString("MarkDuplicates", Culture); } }
+        public static string MarkDuplicatesTitle { get { return ResourceManager.GetString("MarkDuplicatesTitle", Culture); } }
+        public static string MarkSignal { get { return ResourceManager.GetString("MarkSignal", Culture); } }
+        public static string MarkSignalsTitle { get { return ResourceManager.GetString("MarkSignalsTitle", Culture); } }
+        public static string SelectSignal { get { return ResourceManager.GetString("SelectSignal", Culture); } }
+        public static string n10MHz { get { return ResourceManager.GetString("n10MHz", Culture); } }
+        public static string n125MHz { get { return ResourceManager.GetString("n125MHz", Culture); } }
+        public static string n140MHz { get { return ResourceManager.GetString("n140MHz", Culture); } }
+        public static string n160MHz { get { return ResourceManager.GetString("n160MHz", Culture); } }
+        public static string n255MHz { get { return ResourceManager.GetString("n255MHz", Culture); } }
+        public static string n25MHz { get { return ResourceManager.GetString("n25MHz", Culture); } }
+        public static string n40MHz { get { return ResourceManager.GetString("n40MHz", Culture); } }
+        public static string n510MHz { get { return ResourceManager.GetString("n510MHz", Culture); } }
+        public static string n85MHz { get { return ResourceManager.GetString("n85MHz", Culture); } }
     }
 }

@@ -37,5 +37,18 @@ namespace Agilent.SA.Graph.DrawEngine {
         Off,
         dlLower,
         syLimitNone,
+        Lower,
+        LimitAll = 900,
+        LimitTypeNone = 901,
+        Unlimited = 902,
+        DrawAll,
+        Draw,
+        No_Limit,
+        drawLimitAll,
+        BothLimits,
+        DRAW_2D,
+        DRAW_LIMIT_CURVE,
+        Standard,
+        dmAll,
     }
 }

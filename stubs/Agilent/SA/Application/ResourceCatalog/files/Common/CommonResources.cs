@@ -21,6 +21,7 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Common {
 
         public static string FunctionNotAvailableInCurrentState { get { return ResourceManager.GetString("FunctionNotAvailableInCurrentState", Culture); } }
         public static string AntennaModeMeasurementRestricted { get { return ResourceManager.GetString("AntennaModeMeasurementRestricted", Culture); } }
+        public static string ClickTargetGraphMsg { get { return ResourceManager.GetString("ClickTargetGraphMsg", Culture); } }
         public static string Attenuator { get { return ResourceManager.GetString("Attenuator", Culture); } }
         public static string AveragingIsNotAvailable { get { return ResourceManager.GetString("AveragingIsNotAvailable", Culture); } }
         public static string CanNotUseSignalTrackInManualMode { get { return ResourceManager.GetString("CanNotUseSignalTrackInManualMode", Culture); } }
@@ -80,5 +81,12 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Common {
         public static string ERR_SOURCE_NOT_AVAIL { get { return ResourceManager.GetString("ERR_SOURCE_NOT_AVAIL", Culture); } }
         public static string MSG_NO_TRACKING_GENERATOR { get { return ResourceManager.GetString("MSG_NO_TRACKING_GENERATOR", Culture); } }
         public static string ID_NeedSweptFramesLicense { get { return ResourceManager.GetString("ID_NeedSweptFramesLicense", Culture); } }
+        public static string AvailableInSeqAnlSysLkr { get { return ResourceManager.GetString("AvailableInSeqAnlSysLkr", Culture); } }
+        public static string CannotLoadAmptd { get { return ResourceManager.GetString("CannotLoadAmptd", Culture); } }
+        public static string DirectoryNotExist { get { return ResourceManager.GetString("DirectoryNotExist", Culture); } }
+        public static string PressRunContinueToProceed { get { return ResourceManager.GetString("PressRunContinueToProceed", Culture); } }
+        public static string FreeRunTriggerErrorMsg { get { return ResourceManager.GetString("FreeRunTriggerErrorMsg", Culture); } }
+        public static string LimitLineLicense { get { return ResourceManager.GetString("LimitLineLicense", Culture); } }
+        public static string MessageCodeText0858 { get { return ResourceManager.GetString("MessageCodeText0858", Culture); } }
     }
 }
