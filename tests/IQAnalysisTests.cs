@@ -98,8 +98,10 @@ namespace MeasPresentation.Tests {
             Assert.True(session.PressHardKey("Trace"));
             Assert.Equal("Agilent.SA.Measurements.Vector.TraceDetectorPanel", session.Panel.GetType().FullName);
 
-            IEnumParameter preset = Get<IEnumParameter>(session, Agilent.SA.Measurements.Vector.NameStringVector.PresetView);
-            preset.Value = Agilent.SA.Measurements.Vector.VectorMeasurement.PresetViewType.PaStatistical;
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Preset Statistical"));
+            Assert.Equal(Agilent.SA.Measurements.Vector.VectorMeasurement.PresetViewType.PaStatistical,
+                Get<IEnumParameter>(session, Agilent.SA.Measurements.Vector.NameStringVector.PresetView).Value);
             Assert.Equal("CCDF1", Get<IStringParameter>(session, TraceStateFactory.KeyTrc(NameStringTrace.DataName, 1, "")).Value);
             Assert.Equal("Main Time1", Get<IStringParameter>(session, TraceStateFactory.KeyTrc(NameStringTrace.DataName, 2, "")).Value);
         }
