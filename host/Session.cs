@@ -64,6 +64,7 @@ namespace MeasHost {
                 { "Cdma2kWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
                 { "ComplexSpectrumViewContainer", () => new Agilent.SA.Measurements.ComplexSpectrum.ComplexSpectrumMeas() },
                 { "VectorMeasViewContainer", () => new Agilent.SA.Measurements.Vector.VectorMeasurement() },
+                { "DemodDigMeasViewContainer", () => new Agilent.SA.Measurements.DemodDig.DemodDigMeasurement() },
 
                 // P5 cdma2000 and 1xEV-DO
                 { "Agilent.SA.Measurements.PvT1xev.PvTViewContainer", () => new Agilent.SA.Measurements.PvT1xev.PvTMeasurement() },
