@@ -105,5 +105,18 @@ namespace MeasPresentation.Tests {
             Assert.Equal("CCDF1", Get<IStringParameter>(session, TraceStateFactory.KeyTrc(NameStringTrace.DataName, 1, "")).Value);
             Assert.Equal("Main Time1", Get<IStringParameter>(session, TraceStateFactory.KeyTrc(NameStringTrace.DataName, 2, "")).Value);
         }
+
+        [Theory]
+        [InlineData(Agilent.SA.Measurements.DemodDig.Format.QPSK, "IQ Meas Time1", "Error Vector Time1")]
+        [InlineData(Agilent.SA.Measurements.DemodDig.Format.FSK4, "FSK Meas Time1", "FSK Error Time1")]
+        public void DigitalDemodPresetShowsTheTracesOfItsFormat(Agilent.SA.Measurements.DemodDig.Format format, string meas, string error) {
+            Session session = new Session("DemodDigMeasViewContainer");
+            Get<IEnumParameter>(session, Agilent.SA.Measurements.DemodDig.NameStringDemod.Type).Value = format;
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Preset Demod"));
+
+            Assert.Equal(meas, Get<IStringParameter>(session, TraceStateFactory.KeyTrc(NameStringTrace.DataName, 1, "")).Value);
+            Assert.Equal(error, Get<IStringParameter>(session, TraceStateFactory.KeyTrc(NameStringTrace.DataName, 3, "")).Value);
+        }
     }
 }
