@@ -21,3 +21,4 @@ namespace Agilent.SA {
         public const string Is97d98dBandClass = "Is97d98dBandClass";
     }
 }
+
