@@ -88,6 +88,7 @@ namespace MeasHost {
                 { "WlanOfdmMeasViewContainer", () => new Agilent.SA.Measurements.WlanOfdm.WlanOfdmMeasurement() },
                 { "WlanDsssMeasViewContainer", () => new Agilent.SA.Measurements.WlanDsss.WlanDsssMeasurement() },
                 { "WimaxMeasViewContainer", () => new Agilent.SA.Measurements.Wimax.WimaxMeasurement() },
+                { "Agilent.SA.Measurements.WlanPvT.PvTViewContainer", () => new Agilent.SA.Measurements.WlanPvT.WlanPvTMeasurement() },
 
                 // P10 digital video
                 { "CMMBEvmViewContainer", () => new Agilent.SA.Measurements.CMMBEvmMeasurement.CMMBEvmMeasurement() },
@@ -255,6 +256,8 @@ namespace MeasHost {
                 { "Agilent.SA.Measurements.PvT.PvTViewContainer", new object[] { MeasMode.GSM } },
                 // P3 EMI and monitoring: the GSM monitor takes its mode's default panel (none here).
                 { "GsmMonitorSpecViewContainer", new object[] { null } },
+                // P9 WLAN and WiMAX
+                { "Agilent.SA.Measurements.WlanPvT.PvTViewContainer", new object[] { MeasMode.Wlan } },
                 // P8 LTE, MSR and VSA: the LTE-Advanced power vs time screen takes its frequency panel (made for the measurement).
                 { "LteAdvPvTViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m,
                     m.DataDictionary.Contains("Center Frequency Step"), m.DataDictionary.Contains("Frequency Offset"))) } },

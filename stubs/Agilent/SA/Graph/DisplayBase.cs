@@ -40,6 +40,7 @@ namespace Agilent.SA.Graph {
             TitleVisible = true;
             NumTraces = numTraces;
             NumHDisplayLines = 2;
+            CDraw.TraceCount = () => NumTraces;
         }
 
         public int NumTraces {
@@ -58,14 +59,6 @@ namespace Agilent.SA.Graph {
 
         public GraphMarkerList Markers {
             get { return _markers; }
-        }
-
-        /// <summary>The selected marker (SelectedMarker counts from 1), or a new one while the graph holds none.</summary>
-        public GraphMarker SelectedMarkerData {
-            get {
-                int i = (int)SelectedMarker - 1;
-                return i >= 0 && i < _markers.Count ? _markers[i] : new GraphMarker();
-            }
         }
 
         public GraphThemes Themes {
@@ -222,8 +215,14 @@ namespace Agilent.SA.Graph {
                 PointF[] pts = new PointF[d.Length];
                 for (int i = 0; i < d.Length; i++)
                     pts[i] = new PointF(r.Left + (float)r.Width * i / (d.Length - 1), YToPixel(d[i], r));
-                using (Pen p = new Pen(_traces[t].CurrentColor))
-                    g.DrawLines(p, pts);
+                if (CDraw.IsPoints(t)) {
+                    using (Brush pb = new SolidBrush(_traces[t].CurrentColor))
+                        foreach (PointF pt in pts)
+                            g.FillRectangle(pb, pt.X - 1, pt.Y - 1, 2, 2);
+                } else {
+                    using (Pen p = new Pen(_traces[t].CurrentColor))
+                        g.DrawLines(p, pts);
+                }
             }
             foreach (HorizDisplayLine line in HDisplayLines) {
                 if (!line.Visible)

@@ -1,6 +1,8 @@
-// Stand-in for the host's graph trace data: a graph trace as the markers name the trace they stand on, with its points as values.
+// Stand-in for the host's graph trace data: the points of one trace, from the first x and the spacing.
 namespace Agilent.SA.Graph {
-    public class TraceData : GraphTrace {
+    public class TraceData {
+        public double StartX { get; set; }
+        public double StepX { get; set; }
         public float[] Values { get; set; }
     }
 }

@@ -25,6 +25,8 @@ namespace Agilent.SA.Types {
         Ext3,
         Ext4,
         FreeRun,
+        // The alias right after its member, so the numbering of the members after it goes on unbroken.
+        Freerun = FreeRun,
         IfEnv,
         TimerPeriodic,
         LanSweep,
@@ -69,7 +71,6 @@ namespace Agilent.SA.Types {
         LevelA,
         FmtA,
         Pulse,
-        Freerun = FreeRun,
         AuxIQMagnitude,
         AuxIqMagnitude,
         BNC1,
