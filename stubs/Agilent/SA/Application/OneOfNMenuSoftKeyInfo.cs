@@ -6,6 +6,7 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.Application {
     public class OneOfNMenuSoftKeyInfo : SoftKeyInfo, IOneOfNMenuSoftKeyInfo {
+        public int AutoReturn { get; set; }
 
         /// <summary>One entry of the menu: a choice (Value and labels), or a key of its own (Key).</summary>
         public sealed class MenuItem {
@@ -23,7 +24,6 @@ namespace Agilent.SA.Application {
         public OneOfNBranchStyle ButtonStyle { get; set; }
         public SoftPanelActivationInfo BranchContext { get; set; }
         public string MenuTitle { get; set; }
-        public int AutoReturn { get; set; }
         public IParameter Param { get; set; }
 
         public IList<MenuItem> Items {

@@ -57,8 +57,21 @@ namespace Agilent.SA.Graph {
             get { return _traces; }
         }
 
+        /// <summary>The selected trace (SelectedTrace is 1-based).</summary>
+        public GraphTrace SelectedTraceData {
+            get { return _traces[System.Math.Max(0, System.Math.Min(_traces.Count - 1, (int)SelectedTrace - 1))]; }
+        }
+
         public GraphMarkerList Markers {
             get { return _markers; }
+        }
+
+        /// <summary>The selected marker (SelectedMarker counts from 1), or a new one while the graph holds none.</summary>
+        public GraphMarker SelectedMarkerData {
+            get {
+                int i = (int)SelectedMarker - 1;
+                return i >= 0 && i < _markers.Count ? _markers[i] : new GraphMarker();
+            }
         }
 
         public GraphThemes Themes {
@@ -333,11 +346,6 @@ namespace Agilent.SA.Graph {
 
         public void RefreshDisplay(RefreshType type) {
             RequestRedraw();
-        }
-
-        /// <summary>The selected trace (SelectedTrace is 1-based).</summary>
-        public GraphTrace SelectedTraceData {
-            get { return _traces[System.Math.Max(0, System.Math.Min(_traces.Count - 1, (int)SelectedTrace - 1))]; }
         }
 
         /// <summary>The symbol data, drawing and scale settings of the graph.</summary>

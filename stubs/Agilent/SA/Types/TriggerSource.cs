@@ -25,8 +25,6 @@ namespace Agilent.SA.Types {
         Ext3,
         Ext4,
         FreeRun,
-        // The alias right after its member, so the numbering of the members after it goes on unbroken.
-        Freerun = FreeRun,
         IfEnv,
         TimerPeriodic,
         LanSweep,
@@ -98,5 +96,6 @@ namespace Agilent.SA.Types {
         ProtocolEvent,
         VideoTrigger,
         WidebandVideo,
+        Freerun = FreeRun,
     }
 }
