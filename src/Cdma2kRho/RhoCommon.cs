@@ -1,4 +1,5 @@
 using Agilent.SA.InstInterfaces;
+using Agilent.SA.Types;
 using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements.Cdma2kRho

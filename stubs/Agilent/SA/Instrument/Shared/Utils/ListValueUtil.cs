@@ -17,10 +17,5 @@ namespace Agilent.SA.Instrument.Shared.Utils {
             for (int i = 0; i < length; i++)
                 target[i] = (T)Convert.ChangeType(source.GetDouble(i), typeof(T), CultureInfo.InvariantCulture);
         }
-
-        /// <summary>The same copy, with the list's element type named (the values are read as TSource).</summary>
-        public static void Copy<TSource, TTarget>(ListValue source, ref SpannedArray<TTarget> target) {
-            Copy<TTarget>(source, ref target);
-        }
     }
 }
