@@ -50,6 +50,7 @@ namespace Agilent.Configuration { internal static class NamespaceMarker { } }
 namespace Agilent.MeasurementLibrary.Utility { internal static class NamespaceMarker { } }
 namespace Agilent.NativeMemory { internal static class NamespaceMarker { } }
 namespace Agilent.Physics { internal static class NamespaceMarker { } }
+namespace Agilent.SA.A90251A { internal static class NamespaceMarker { } }
 namespace Agilent.SA.AIL.Utility { internal static class NamespaceMarker { } }
 namespace Agilent.SA.APP { internal static class NamespaceMarker { } }
 namespace Agilent.SA.APP.UI.Util { internal static class NamespaceMarker { } }
@@ -62,6 +63,7 @@ namespace Agilent.SA.Analysis { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Analysis.LTEFDD { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Analysis.PolarGraphs { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Analysis.PolarGraphs.PanelControls { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Annotation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.App { internal static class NamespaceMarker { } }
 namespace Agilent.SA.App.CDMA { internal static class NamespaceMarker { } }
 namespace Agilent.SA.App.DrawEngineWrapper { internal static class NamespaceMarker { } }
@@ -91,6 +93,7 @@ namespace Agilent.SA.Application.Actions { internal static class NamespaceMarker
 namespace Agilent.SA.Application.Adapters { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.AmplitudeSpec { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Annotation { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.Annotations { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.ApplicationFramework { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Applications.Shared { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Base { internal static class NamespaceMarker { } }
@@ -116,6 +119,7 @@ namespace Agilent.SA.Application.Data { internal static class NamespaceMarker { 
 namespace Agilent.SA.Application.DataDisplay { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.DataInterface { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.DataMiningAtlasInterface { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.DataProviders { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.DataStructures { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.DataTypes { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Database { internal static class NamespaceMarker { } }
@@ -125,6 +129,7 @@ namespace Agilent.SA.Application.Display { internal static class NamespaceMarker
 namespace Agilent.SA.Application.Displays { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.EscOsCalibration.Deps { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.EventLogHelpers { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.ExceptionHandling { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Exceptions { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.ExportImport { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Extensions { internal static class NamespaceMarker { } }
@@ -178,6 +183,7 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Application_CDMA2K.Comp {
 namespace Agilent.SA.Application.ResourceCatalog.files.EscOsCalPanels { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.ResourceCatalog.files.Extmix { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.ResourceCatalog.files.Limits { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.ResourceCatalog.files.MeasPresentation.ProgramStrings { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.ResourceCatalog.files.Measurements { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.ResourceCatalog.files.Sa { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.ResourceCatalog.files.Upgradeable { internal static class NamespaceMarker { } }
@@ -200,6 +206,7 @@ namespace Agilent.SA.Application.Support { internal static class NamespaceMarker
 namespace Agilent.SA.Application.SwitchService { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.TMApp { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Table { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.Theme { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Trigger { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.TriggerLibrary { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.UI { internal static class NamespaceMarker { } }
@@ -285,6 +292,7 @@ namespace Agilent.SA.CoreUtils.InstInterfaces { internal static class NamespaceM
 namespace Agilent.SA.CoreUtils.Types { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DSP { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DSP.Plugin { internal static class NamespaceMarker { } }
+namespace Agilent.SA.DTMBEvmMeasurement { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Data { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Data.Attributes { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Data.BlockMemory { internal static class NamespaceMarker { } }
@@ -296,12 +304,15 @@ namespace Agilent.SA.Data.MathUtils { internal static class NamespaceMarker { } 
 namespace Agilent.SA.Data.MeasData { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Data.MetaData { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Data.NonScpi { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Data.ObjectModel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Data.Predefined { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Data.Primitives { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Data.Remote { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Data.ResourceCatalog { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Data.Resources { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Data.Results { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Data.Tables { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Data.Trace { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Data.UI { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Data.Viewmodel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DataAccess { internal static class NamespaceMarker { } }
@@ -322,6 +333,7 @@ namespace Agilent.SA.DataLibInterface { internal static class NamespaceMarker { 
 namespace Agilent.SA.DataLoggerXML { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DataManagement.PlatformDatabase { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DataModel { internal static class NamespaceMarker { } }
+namespace Agilent.SA.DataProc { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DataSnapshot { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DataSource { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DataUI { internal static class NamespaceMarker { } }
@@ -357,6 +369,7 @@ namespace Agilent.SA.Dsp.Linq { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Dsp.Measurements.Wcdma { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Dsp.Processing { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Dsp.Result { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Dsp.SaProcess { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Dsp.Signal { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Dsp.Types { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Dsp.UniversalAnalyzer { internal static class NamespaceMarker { } }
@@ -376,6 +389,8 @@ namespace Agilent.SA.ExtAppBase { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FPA { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FPA.BLMM { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FPA.RFBLFM { internal static class NamespaceMarker { } }
+namespace Agilent.SA.FPGA { internal static class NamespaceMarker { } }
+namespace Agilent.SA.FPGA.Pgc { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FPGALoader { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Factories { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Fault { internal static class NamespaceMarker { } }
@@ -392,6 +407,7 @@ namespace Agilent.SA.Framework { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Framework.Application.Forms { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Framework.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Framework.Core { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Framework.Data { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Framework.Database.ObjectModel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Framework.Database.ObjectModel.Client { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Framework.Database.PropertyEditor { internal static class NamespaceMarker { } }
@@ -426,6 +442,7 @@ namespace Agilent.SA.FrameworkDataExchange { internal static class NamespaceMark
 namespace Agilent.SA.FrameworkEngine { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkInterface { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkInterfaces { internal static class NamespaceMarker { } }
+namespace Agilent.SA.FrameworkInternal { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkPres.ExternalInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkPresentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkPresentation.Application.Switching { internal static class NamespaceMarker { } }
@@ -449,12 +466,14 @@ namespace Agilent.SA.Frequency { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrequencyData { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Frontend { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FunctionInterfaces { internal static class NamespaceMarker { } }
+namespace Agilent.SA.GPSA.DataEngine { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GPSA.Rules { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GPSA.Types { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GRCL { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GUI.EMCApp { internal static class NamespaceMarker { } }
 namespace Agilent.SA.General { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GenericFormControls { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Geometry { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GlobalDef { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaAppCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaData { internal static class NamespaceMarker { } }
@@ -466,13 +485,16 @@ namespace Agilent.SA.GpsaEngine.Dsp { internal static class NamespaceMarker { } 
 namespace Agilent.SA.GpsaEngine.Math { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaEngine.ObjectModel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaEngine.Presentation.Graph { internal static class NamespaceMarker { } }
+namespace Agilent.SA.GpsaEngine.UserData { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaFrameworkInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaHardwareInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaInstrument { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaInstrument.SourceSelector { internal static class NamespaceMarker { } }
+namespace Agilent.SA.GpsaInstrumentInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaTypes { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaTypes.Audio { internal static class NamespaceMarker { } }
+namespace Agilent.SA.GpsaTypes.DataNames { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaTypes.GraphDetector { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.ACP { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.AppSupport { internal static class NamespaceMarker { } }
@@ -509,6 +531,7 @@ namespace Agilent.SA.Graph.DrawEngine.Shapes { internal static class NamespaceMa
 namespace Agilent.SA.Graph.DrawEngine.SpecExp { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngine.Traces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngine.UserProperties { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Graph.DrawEngine.Util { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngineInternal { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Drawing { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Engine { internal static class NamespaceMarker { } }
@@ -533,6 +556,7 @@ namespace Agilent.SA.Graph.PlatformIndependentGraphInterfaces { internal static 
 namespace Agilent.SA.Graph.Presentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Primitives { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.RenderEngine { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Graph.Results.Understanding { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.SAScreenLayout { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.SaGraphObjects { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Series { internal static class NamespaceMarker { } }
@@ -558,6 +582,7 @@ namespace Agilent.SA.GraphCore { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GraphEngine { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GraphInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GraphManipulation { internal static class NamespaceMarker { } }
+namespace Agilent.SA.GraphPresentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GraphResults { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GraphSupport { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GraphUI { internal static class NamespaceMarker { } }
@@ -572,6 +597,7 @@ namespace Agilent.SA.Hardware.DataProcessing { internal static class NamespaceMa
 namespace Agilent.SA.Hardware.InfiniiVision { internal static class NamespaceMarker { } }
 namespace Agilent.SA.HardwareInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.HardwareSettings { internal static class NamespaceMarker { } }
+namespace Agilent.SA.HelpContextHelper { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Helpers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Helpids { internal static class NamespaceMarker { } }
 namespace Agilent.SA.HostInterfaces { internal static class NamespaceMarker { } }
@@ -584,6 +610,7 @@ namespace Agilent.SA.IO.SA { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Inclusion { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Infrastructure { internal static class NamespaceMarker { } }
 namespace Agilent.SA.InputPatching { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Inst.Dignostics { internal static class NamespaceMarker { } }
 namespace Agilent.SA.InstCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.InstConfAccessLib.MsaConfigurations { internal static class NamespaceMarker { } }
 namespace Agilent.SA.InstConfDisplay { internal static class NamespaceMarker { } }
@@ -633,6 +660,7 @@ namespace Agilent.SA.Licence.IQA { internal static class NamespaceMarker { } }
 namespace Agilent.SA.License { internal static class NamespaceMarker { } }
 namespace Agilent.SA.LicenseServer { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Licensing { internal static class NamespaceMarker { } }
+namespace Agilent.SA.LicensingConstants { internal static class NamespaceMarker { } }
 namespace Agilent.SA.LimitTest { internal static class NamespaceMarker { } }
 namespace Agilent.SA.LimitTest.Model { internal static class NamespaceMarker { } }
 namespace Agilent.SA.LimitTest.Presentation { internal static class NamespaceMarker { } }
@@ -640,6 +668,7 @@ namespace Agilent.SA.Localization { internal static class NamespaceMarker { } }
 namespace Agilent.SA.LogUtil { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Logging { internal static class NamespaceMarker { } }
 namespace Agilent.SA.LogicalLicenseInterfaces { internal static class NamespaceMarker { } }
+namespace Agilent.SA.LteAdv { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MAC.AclrEnum { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MAC.ApplicationFramework.Datadictionary { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MAC.CalcResultsCdpCdma2k { internal static class NamespaceMarker { } }
@@ -663,9 +692,12 @@ namespace Agilent.SA.MAC.Shared { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MAC.Signal { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MAC.SpuriousEmission { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MAC.SpuriousEmissionEngine { internal static class NamespaceMarker { } }
+namespace Agilent.SA.MAC.Vsa { internal static class NamespaceMarker { } }
+namespace Agilent.SA.MAC.Vsa.Constants { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MAC.WcdmaCodeSearch { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MAC.WcdmaDemodCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MSGEngine { internal static class NamespaceMarker { } }
+namespace Agilent.SA.MainApplication { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MarkerSupport { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MathUtils { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Mathematics { internal static class NamespaceMarker { } }
@@ -674,6 +706,7 @@ namespace Agilent.SA.MeasAlgorithms { internal static class NamespaceMarker { } 
 namespace Agilent.SA.MeasApp { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasCore { internal static class NamespaceMarker { } }
+namespace Agilent.SA.MeasCore.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasCore.PersistableConfigParameters { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasCoreCommon.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasDataDictionary { internal static class NamespaceMarker { } }
@@ -692,6 +725,7 @@ namespace Agilent.SA.MeasProcess { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasProcessClient { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasUISupport { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasureScience { internal static class NamespaceMarker { } }
+namespace Agilent.SA.MeasuredInstrument { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurement.CommonUserInterface { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurement.Core { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurement.DTMBEvmMeasurement { internal static class NamespaceMarker { } }
@@ -699,6 +733,7 @@ namespace Agilent.SA.Measurement.DigitalCATVEvmMeasurement { internal static cla
 namespace Agilent.SA.Measurement.FrameworkCom { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurement.HandlerHelpers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurement.Manager { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurement.Results { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurement.Shared { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurement.Swept { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurement.Utilities { internal static class NamespaceMarker { } }
@@ -772,6 +807,7 @@ namespace Agilent.SA.Measurements.Event { internal static class NamespaceMarker 
 namespace Agilent.SA.Measurements.FrequencyScan.Acquisition { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.FrequencyScan.Step { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.GeneralStaging { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.Global.Commands { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Gpsa { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.GsmProperties { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.HarmonicsEnums { internal static class NamespaceMarker { } }
@@ -787,6 +823,7 @@ namespace Agilent.SA.Measurements.Library { internal static class NamespaceMarke
 namespace Agilent.SA.Measurements.ListPowerStep { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.LteAcp { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.LteAdvCommon { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.LteAdvEvm { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Markers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.McSoftPanelInfos.Resources { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.MeasControls { internal static class NamespaceMarker { } }
@@ -866,6 +903,9 @@ namespace Agilent.SA.Measurements.ViewModels.TraceControl { internal static clas
 namespace Agilent.SA.Measurements.Vsa { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.VsaMarkMeasurement { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.VsaResources { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.VsaTrace.UI { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.WLAN { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.WLANMeasUtil { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.WLANSA { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Wcdma { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.WcdmaController { internal static class NamespaceMarker { } }
@@ -904,6 +944,7 @@ namespace Agilent.SA.ParameterModel { internal static class NamespaceMarker { } 
 namespace Agilent.SA.PeakSearch { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Physics { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Physics.BasicTypes { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Physics.FDS.UI.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Physics.UnitConversion { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Physics.UnitConverter { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Physics.Wlan { internal static class NamespaceMarker { } }
@@ -927,6 +968,7 @@ namespace Agilent.SA.Plot.Sa70Plot { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Plot.Sa70PlotCore { internal static class NamespaceMarker { } }
 namespace Agilent.SA.PlugIn { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Plugin { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Plugin.CommonMeasurements { internal static class NamespaceMarker { } }
 namespace Agilent.SA.PluginLoader { internal static class NamespaceMarker { } }
 namespace Agilent.SA.PowerMetersReadBack { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Preferences { internal static class NamespaceMarker { } }
@@ -948,6 +990,7 @@ namespace Agilent.SA.ProgrammingInterface.UI { internal static class NamespaceMa
 namespace Agilent.SA.Prsnt.TdscdmaUtils { internal static class NamespaceMarker { } }
 namespace Agilent.SA.RadioStandards { internal static class NamespaceMarker { } }
 namespace Agilent.SA.RemoteCommon { internal static class NamespaceMarker { } }
+namespace Agilent.SA.RemoteMeasurements { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Remoting { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ReportUtilities { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Resource { internal static class NamespaceMarker { } }
@@ -971,10 +1014,12 @@ namespace Agilent.SA.SCPI.Interfaces { internal static class NamespaceMarker { }
 namespace Agilent.SA.SCpiEngine.Frame1.Application { internal static class NamespaceMarker { } }
 namespace Agilent.SA.SPUI.UIControls { internal static class NamespaceMarker { } }
 namespace Agilent.SA.SaMarkerMath { internal static class NamespaceMarker { } }
+namespace Agilent.SA.SaveRecall { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Schema { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Scpi { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Scpi.Command { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Scpi.Common { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Scpi.Scpi_Parser { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Security { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Server { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Service { internal static class NamespaceMarker { } }
@@ -989,8 +1034,11 @@ namespace Agilent.SA.Shared.Attributes { internal static class NamespaceMarker {
 namespace Agilent.SA.Shared.CommandInterface { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Shared.Data { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Shared.Types { internal static class NamespaceMarker { } }
+namespace Agilent.SA.SharedApplication { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Signal { internal static class NamespaceMarker { } }
+namespace Agilent.SA.SocketIo { internal static class NamespaceMarker { } }
 namespace Agilent.SA.SoftControls { internal static class NamespaceMarker { } }
+namespace Agilent.SA.SoftPanels.Presentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Specgram { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Specgram.TraceSource { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Spectrum.Core { internal static class NamespaceMarker { } }
@@ -1001,7 +1049,9 @@ namespace Agilent.SA.Spm { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Step { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Storage { internal static class NamespaceMarker { } }
 namespace Agilent.SA.SystemUtility { internal static class NamespaceMarker { } }
+namespace Agilent.SA.TestManager { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Textbox2 { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Threads { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Tm.Application { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Tm.Framework.MeasApplication { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Tm.Interface { internal static class NamespaceMarker { } }
@@ -1017,6 +1067,7 @@ namespace Agilent.SA.TraceMath.UI { internal static class NamespaceMarker { } }
 namespace Agilent.SA.TraceMath.UI.Parameters { internal static class NamespaceMarker { } }
 namespace Agilent.SA.TraceTableControl { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Types.BasicTypes { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Types.DataLogMet { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Types.Design { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Types.FormattedText { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Types.Interop { internal static class NamespaceMarker { } }
@@ -1028,11 +1079,13 @@ namespace Agilent.SA.Typing { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.BaseResults { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Controls { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UI.DataBlocks { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Drawing { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Editors { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Graph { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Graphics { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Graphs { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UI.HardkeySets { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.ObjectModel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Preselection { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.PresentationObjects { internal static class NamespaceMarker { } }
@@ -1057,6 +1110,7 @@ namespace Agilent.SA.UIDataEngines { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UIFramework { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UILib { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UILib.Controls.LTE.MultiDisplaySettingsUI { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UILib.Csharp { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UIPlugin.Managers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UIPlugin.Views { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UISupport { internal static class NamespaceMarker { } }
@@ -1064,6 +1118,7 @@ namespace Agilent.SA.UIUtil { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UIUtils { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UIXPresentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UX.Display.Graph { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Units { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UserPrefs { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Util { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Util.XmlSerialization { internal static class NamespaceMarker { } }
@@ -1084,6 +1139,7 @@ namespace Agilent.SA.Utils.Controls { internal static class NamespaceMarker { } 
 namespace Agilent.SA.Utils.Core { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.Debugging { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.Diagnostics { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Utils.DpoSpec { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.DrawObject { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.Drawing { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.EmbeddedResource { internal static class NamespaceMarker { } }
@@ -1113,11 +1169,13 @@ namespace Agilent.SA.Utils.UnitConverter.Units { internal static class Namespace
 namespace Agilent.SA.Utils.Units { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.Validation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.ValueUnitConverters { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Utils.Win32 { internal static class NamespaceMarker { } }
 namespace Agilent.SA.VSA.DataLib { internal static class NamespaceMarker { } }
 namespace Agilent.SA.VSA.LTE.UI.ObjectModel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.VSA.LTE.UI.PropertyEditor { internal static class NamespaceMarker { } }
 namespace Agilent.SA.VSA.ResourceCatalog { internal static class NamespaceMarker { } }
 namespace Agilent.SA.VSA.Util { internal static class NamespaceMarker { } }
+namespace Agilent.SA.VSAEngine { internal static class NamespaceMarker { } }
 namespace Agilent.SA.VXA { internal static class NamespaceMarker { } }
 namespace Agilent.SA.VectorSignalAnalysis { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Verification { internal static class NamespaceMarker { } }
@@ -1130,6 +1188,7 @@ namespace Agilent.SA.Vsa { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.AppCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.AppFramework { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Bindings { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.Bursting { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Cdp { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.CodeDomainCdma2k { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Common { internal static class NamespaceMarker { } }
@@ -1138,7 +1197,9 @@ namespace Agilent.SA.Vsa.CplxSpectrum.UI { internal static class NamespaceMarker
 namespace Agilent.SA.Vsa.CustomSoftKey { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.DVB { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Data { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.Data.ProxyBasedParameters { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.DataElements { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.DataLib.Interop { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.DataLibrary { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Dialogs.Interop { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.DifferentialVectors { internal static class NamespaceMarker { } }
@@ -1197,6 +1258,8 @@ namespace Agilent.SA.Vsa.SharedSoftkeys { internal static class NamespaceMarker 
 namespace Agilent.SA.Vsa.Shell { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.SoftPanelInterface { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.SpectrumAnalyzer { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.SpectrumAnalyzerMeasurement { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.SpectrumAnalyzerMeasurementPresentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Steps.Interop { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Steps.ServiceInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.StripChart { internal static class NamespaceMarker { } }
@@ -1210,12 +1273,14 @@ namespace Agilent.SA.Vsa.UI.ObjectModel { internal static class NamespaceMarker 
 namespace Agilent.SA.Vsa.UI.Resources { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.UiComponents { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.UnknownRefPower { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.User { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Util { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Utilities { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Utilities.VisualTests { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.VectorModulationOption { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.VectorSignalAnalysis { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.WLAN { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.WLAN1X { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.WiMaxUI { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Wlan.Ibsp { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Wrapper { internal static class NamespaceMarker { } }
@@ -1265,6 +1330,7 @@ namespace Agilent.Sa.Vsa.OfdmLte.UI.Common { internal static class NamespaceMark
 namespace Agilent.Sa.Vsa.Wlan { internal static class NamespaceMarker { } }
 namespace Agilent.SinkAnalyzer.MeasAppLib { internal static class NamespaceMarker { } }
 namespace Agilent.SinkAnalyzer.MeasAppLib.ResultsDisplay { internal static class NamespaceMarker { } }
+namespace Agilent.StaphysLib.Shared { internal static class NamespaceMarker { } }
 namespace Agilent.TM.CCLFramework.Common { internal static class NamespaceMarker { } }
 namespace Agilent.TM.FrameWork { internal static class NamespaceMarker { } }
 namespace Agilent.TM.FrameworkInternal { internal static class NamespaceMarker { } }
@@ -1310,15 +1376,19 @@ namespace Agilent.Vsa.Framework { internal static class NamespaceMarker { } }
 namespace Agilent.Vsa.Framework.Properties { internal static class NamespaceMarker { } }
 namespace Agilent.Vsa.MeasCommon { internal static class NamespaceMarker { } }
 namespace Agilent.Vsa.Measurements { internal static class NamespaceMarker { } }
+namespace Agilent.Vsa.Measurements.Interop { internal static class NamespaceMarker { } }
 namespace Agilent.Vsa.Measurements.Wlan { internal static class NamespaceMarker { } }
+namespace Agilent.Vsa.MsrOperator { internal static class NamespaceMarker { } }
 namespace Agilent.Vsa.OOP { internal static class NamespaceMarker { } }
 namespace Agilent.Vsa.OfdmaControl { internal static class NamespaceMarker { } }
 namespace Agilent.Vsa.QC { internal static class NamespaceMarker { } }
+namespace Agilent.Vsa.ResourceCatalog { internal static class NamespaceMarker { } }
 namespace Agilent.Vsa.ResultsInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.Vsa.Steps.Interop { internal static class NamespaceMarker { } }
 namespace Agilent.Vsa.StepsBuilder2.ImplBase { internal static class NamespaceMarker { } }
 namespace Agilent.Vsa.Utils { internal static class NamespaceMarker { } }
 namespace Agilent.WMTHelperLTE { internal static class NamespaceMarker { } }
+namespace Agilent.Zaltavia.FDSManaged.Api { internal static class NamespaceMarker { } }
 namespace AnalysisFlat { internal static class NamespaceMarker { } }
 namespace AppFramework { internal static class NamespaceMarker { } }
 namespace AppFramework.Graph { internal static class NamespaceMarker { } }
@@ -1333,7 +1403,11 @@ namespace ExtendableSampleUserAddinPC.Resources { internal static class Namespac
 namespace FrameworkCore { internal static class NamespaceMarker { } }
 namespace FrameworkGraph.Graph.BaseControls { internal static class NamespaceMarker { } }
 namespace FrameworkPresentation { internal static class NamespaceMarker { } }
+namespace FrameworkPresentation.AppCommon { internal static class NamespaceMarker { } }
+namespace FrameworkPresentation.Application { internal static class NamespaceMarker { } }
 namespace FrameworkPresentation.Common { internal static class NamespaceMarker { } }
+namespace FrameworkPresentation.UILib { internal static class NamespaceMarker { } }
+namespace FrameworkPresentation.UILib.Utils { internal static class NamespaceMarker { } }
 namespace FrameworkPresentationCommon { internal static class NamespaceMarker { } }
 namespace FrameworkPresentationCommon.Graph { internal static class NamespaceMarker { } }
 namespace FrameworkPresentationCommon.Graph.PointGraph { internal static class NamespaceMarker { } }
@@ -1346,6 +1420,8 @@ namespace InstConfiguration { internal static class NamespaceMarker { } }
 namespace Interfaces.MultiCarrier { internal static class NamespaceMarker { } }
 namespace Keysight.BasicMeasurements { internal static class NamespaceMarker { } }
 namespace Keysight.BlockSegmentationManagerDll.Blocks { internal static class NamespaceMarker { } }
+namespace Keysight.CCL.Interface { internal static class NamespaceMarker { } }
+namespace Keysight.CCL.Kernel { internal static class NamespaceMarker { } }
 namespace Keysight.CCL.UI { internal static class NamespaceMarker { } }
 namespace Keysight.Ccl.Api.Ccltaskcodeservices { internal static class NamespaceMarker { } }
 namespace Keysight.Ccl.Api.Script { internal static class NamespaceMarker { } }
@@ -1360,6 +1436,7 @@ namespace Keysight.Ccl.Graph.Themes { internal static class NamespaceMarker { } 
 namespace Keysight.Ccl.Utils { internal static class NamespaceMarker { } }
 namespace Keysight.Common { internal static class NamespaceMarker { } }
 namespace Keysight.Data { internal static class NamespaceMarker { } }
+namespace Keysight.DigitalRadioTest.SpectrumAnalyzer.Options { internal static class NamespaceMarker { } }
 namespace Keysight.NativeMemory.Arrays { internal static class NamespaceMarker { } }
 namespace Keysight.NativeMemory.Arrays.Interop { internal static class NamespaceMarker { } }
 namespace Keysight.NativeMemory.Arrays.Linq { internal static class NamespaceMarker { } }
@@ -1400,6 +1477,7 @@ namespace Keysight.SA.Data.ResultTypes { internal static class NamespaceMarker {
 namespace Keysight.SA.Data.Rfconn { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Data.Runtime { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Data.Service { internal static class NamespaceMarker { } }
+namespace Keysight.SA.Data.ServiceModels { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Data.Services { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Data.SoftKeys { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Data.Util { internal static class NamespaceMarker { } }
@@ -1427,9 +1505,11 @@ namespace Keysight.SA.GraphicDisplay { internal static class NamespaceMarker { }
 namespace Keysight.SA.Graphics { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Graphics.DrawEngine { internal static class NamespaceMarker { } }
 namespace Keysight.SA.IO { internal static class NamespaceMarker { } }
+namespace Keysight.SA.Infra.RT.Instrument { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Infrastructure { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Infrastructure.Interface { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Infrastructure.Markers { internal static class NamespaceMarker { } }
+namespace Keysight.SA.Input { internal static class NamespaceMarker { } }
 namespace Keysight.SA.InstConfInterfaces { internal static class NamespaceMarker { } }
 namespace Keysight.SA.InstConfiguration { internal static class NamespaceMarker { } }
 namespace Keysight.SA.InstInterfaces { internal static class NamespaceMarker { } }
@@ -1508,6 +1588,7 @@ namespace MeasCorePresCommon.DataSource { internal static class NamespaceMarker 
 namespace MeasEVM { internal static class NamespaceMarker { } }
 namespace MeasEvmPresentation { internal static class NamespaceMarker { } }
 namespace MeasPresentation.Common { internal static class NamespaceMarker { } }
+namespace MeasPresentation.Common.ResourceCatalog { internal static class NamespaceMarker { } }
 namespace MeasPresentation.Panels { internal static class NamespaceMarker { } }
 namespace MeasPresentationCommon { internal static class NamespaceMarker { } }
 namespace MeasPresentationCommon.VsaObjectModel { internal static class NamespaceMarker { } }

@@ -1,5 +1,4 @@
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Types;
 using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements.Cdma2kRho

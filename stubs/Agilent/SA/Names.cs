@@ -16,5 +16,8 @@ namespace Agilent.SA {
         public const string NoiseFigureLOFixedFreqFake = "LOFixedFreqFake";
         public const string NoiseFigureLOFixedFreqMultiStage = "LOFixedFreqMultiStage";
         public const string NoiseFigureIFFixedFreqMultiStage = "IFFixedFreqMultiStage";
+        public const string CisprPreset = "CisprPreset";
+        public const string EnableNonStdMeasurements = "EnableNonStdMeasurements";
+        public const string Is97d98dBandClass = "Is97d98dBandClass";
     }
 }

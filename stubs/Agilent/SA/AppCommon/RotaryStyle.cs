@@ -188,5 +188,16 @@ namespace Agilent.SA.AppCommon {
         Immediate,
         List,
         Orange,
+        RotaryVertical,
+        BoolAndLabel,
+        Discrete,
+        FixedList,
+        FollowsPrecedingKey,
+        LastElement,
+        LogLin,
+        Second,
+        SingleTextKey,
+        ThreePosition,
+        View,
     }
 }

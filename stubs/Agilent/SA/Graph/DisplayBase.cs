@@ -40,6 +40,7 @@ namespace Agilent.SA.Graph {
             TitleVisible = true;
             NumTraces = numTraces;
             NumHDisplayLines = 2;
+            CDraw.TraceCount = () => NumTraces;
         }
 
         public int NumTraces {
@@ -54,6 +55,11 @@ namespace Agilent.SA.Graph {
 
         public GraphTraceList Traces {
             get { return _traces; }
+        }
+
+        /// <summary>The selected trace (SelectedTrace is 1-based).</summary>
+        public GraphTrace SelectedTraceData {
+            get { return _traces[System.Math.Max(0, System.Math.Min(_traces.Count - 1, (int)SelectedTrace - 1))]; }
         }
 
         public GraphMarkerList Markers {
@@ -98,6 +104,30 @@ namespace Agilent.SA.Graph {
         public double YBottom { get; set; }
         public int XDivisions { get; set; }
         public int YDivisions { get; set; }
+
+        private CoordScale _cScale;
+
+        /// <summary>The coordinate scale the graph is set to.</summary>
+        public CoordScale CScale { get { return _cScale ?? (_cScale = new CoordScale(this)); } }
+
+        /// <summary>The bottom of the Y range, and its height above that.</summary>
+        public double YMin {
+            get { return YBottom; }
+            set { double range = YTop - YBottom; YBottom = value; YTop = value + range; }
+        }
+
+        public double YRange {
+            get { return YTop - YBottom; }
+            set { YTop = YBottom + value; }
+        }
+
+        /// <summary>Raised when the selected marker is moved on the graph.</summary>
+        public event System.EventHandler SelectMarkerXChanged;
+
+        protected void OnSelectMarkerXChanged() {
+            SelectMarkerXChanged?.Invoke(this, System.EventArgs.Empty);
+        }
+
         public string XUnit { get; set; }
         public string YUnit { get; set; }
         public string LowerLeftText { get; set; }
@@ -198,8 +228,14 @@ namespace Agilent.SA.Graph {
                 PointF[] pts = new PointF[d.Length];
                 for (int i = 0; i < d.Length; i++)
                     pts[i] = new PointF(r.Left + (float)r.Width * i / (d.Length - 1), YToPixel(d[i], r));
-                using (Pen p = new Pen(_traces[t].CurrentColor))
-                    g.DrawLines(p, pts);
+                if (CDraw.IsPoints(t)) {
+                    using (Brush pb = new SolidBrush(_traces[t].CurrentColor))
+                        foreach (PointF pt in pts)
+                            g.FillRectangle(pb, pt.X - 1, pt.Y - 1, 2, 2);
+                } else {
+                    using (Pen p = new Pen(_traces[t].CurrentColor))
+                        g.DrawLines(p, pts);
+                }
             }
             foreach (HorizDisplayLine line in HDisplayLines) {
                 if (!line.Visible)
@@ -312,14 +348,8 @@ namespace Agilent.SA.Graph {
             RequestRedraw();
         }
 
-        /// <summary>The selected trace (SelectedTrace is 1-based).</summary>
-        public GraphTrace SelectedTraceData {
-            get { return _traces[System.Math.Max(0, System.Math.Min(_traces.Count - 1, (int)SelectedTrace - 1))]; }
-        }
-
         /// <summary>The symbol data, drawing and scale settings of the graph.</summary>
         public SymbolData CData { get; } = new SymbolData();
         public DrawOrder CDraw { get; } = new DrawOrder();
-        public ScaleSettings CScale { get; } = new ScaleSettings();
     }
 }

@@ -46,5 +46,29 @@ namespace Agilent.SA.Graph {
         public bool IsPoints(int index) {
             return index < _graphTypes.Length && _graphTypes[index] == DrawEngine.GraphDrawType.Points;
         }
+        public float SymStateSize { get; set; }
+        /// <summary>The width of the trace lines, and the colour and width of the average line.</summary>
+        public float[] LineWidth { get; set; } = { 1f };
+        public System.Drawing.Color AvgColor { get; set; } = System.Drawing.Color.White;
+        public float AvgLineWidth { get; set; } = 1f;
+        /// <summary>The colours the segments of a trace are drawn in.</summary>
+        public System.Drawing.Color[] SegColors { get; private set; } = new System.Drawing.Color[0];
+
+        public void SetSegColors(System.Drawing.Color[] colors) {
+            SegColors = colors ?? new System.Drawing.Color[0];
+        }
+
+        public void SetSymTypes(Xsa.Presentation.DrawEngineBase.SymbolDrawType[] types) {
+            SymType = types;
+        }
+
+        public void SetGraphType(Xsa.Presentation.DrawEngineBase.GraphDrawType[] types) {
+            SymStateShape = types;
+        }
+
+        public void SetSymTypes(Agilent.SA.Graph.DrawEngine.SymbolDrawType[] types) {
+            SymType = types;
+        }
+
     }
 }

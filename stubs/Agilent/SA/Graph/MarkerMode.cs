@@ -7,9 +7,6 @@ namespace Agilent.SA.Graph {
         Absolute,
         Marker,
         Ordinary,
-        MKR_OFF = Off,
-        MKR_NORMAL = Normal,
-        MKR_DELTA = Delta,
         Ref,
         Span,
         Reference = Ordinary + 1,
@@ -20,6 +17,9 @@ namespace Agilent.SA.Graph {
         PolarMarker,
         PolarDeltaMarker,
         DeltaMarker,
+        MKR_OFF = Off,
+        MKR_NORMAL = Normal,
+        MKR_DELTA = Delta,
         off = Off,
         NONE = Off,
         NonDelta = Normal,
@@ -33,5 +33,8 @@ namespace Agilent.SA.Graph {
         MarkerOff = Off,
         TraceData = Normal,
         None = Off,
+        MODE_OFF = Off,
+        MODE_NORMAL = Normal,
+        MODE_DELTA = Delta,
     }
 }

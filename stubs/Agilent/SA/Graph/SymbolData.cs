@@ -14,5 +14,6 @@ namespace Agilent.SA.Graph {
                 return t;
             }
         }
+
     }
 }

@@ -8,5 +8,7 @@ namespace Agilent.SA.InstInterfaces {
         Agilent.SA.AppCommon.SoftPanelContainer PanelBase { get; }
         /// <summary>The container's event subscriptions, dropped when the screen closes.</summary>
         Agilent.SA.Application.EventConnectionManager EventConnectionManager { get; }
+        /// <summary>Shows the given results view of the screen.</summary>
+        void ActiveView(Agilent.SA.Application.Controls.ResultsView view);
     }
 }

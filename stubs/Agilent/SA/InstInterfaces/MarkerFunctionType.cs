@@ -6,12 +6,15 @@ namespace Agilent.SA.InstInterfaces {
         BandPower,
         BandDensity,
         AdjacentChannelPower,
+        AveragedNoiseDensity,
+        ResidualFm,
+        RmsNoise,
+        BAND_FUNCTION_DENSITY,
+        BAND_FUNCTION_POWER,
+        BAND_FUNCTION_POWER_DENSITY,
         OFF = Off,
         NOISE = Noise,
         BAND_POWER = BandPower,
         BAND_DENSITY = BandDensity,
-        AveragedNoiseDensity,
-        ResidualFm,
-        RmsNoise,
     }
 }

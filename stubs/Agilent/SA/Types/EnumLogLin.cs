@@ -3,6 +3,8 @@ namespace Agilent.SA.Types {
     public enum EnumLogLin {
         Linear,
         Logarithmic,
+        LinScale,
+        LogScale,
         Log = Logarithmic,
         Lin = Linear,
     }

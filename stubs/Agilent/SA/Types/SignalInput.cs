@@ -9,7 +9,6 @@ namespace Agilent.SA.Types {
         Auxiliary,
         RF,
         DigitalIf,
-        ExternalMixer = ExtMixer,
         Adc,
         Channel1,
         DigDownconverter,
@@ -24,5 +23,8 @@ namespace Agilent.SA.Types {
         BasebandIQ,
         BbIq,
         IQ,
+        Direct,
+        ConSMA,
+        ExternalMixer = ExtMixer,
     }
 }

@@ -9,6 +9,8 @@ namespace Keysight.SA.Data {
             REPEAT = Repeat, Repet = Repeat, Single = Repeat, Rep = Repeat,
             AVG_EXP = Exponential, AVG_RPT = Repeat, RPT = Repeat, ExpRepeatAverage = Exponential, ExpRepeatRepeat = Repeat,
             RepeatAverage = Repeat, Repeated = Repeat,
+            exponential = Exponential,
+            repeat = Repeat,
         }
 
         public ExpRepeatParameter(string name, ExpRepeat value) : base(name, typeof(ExpRepeat), value) {

@@ -16,5 +16,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         SymbolVsMag = 907,
         Colored,
         Thin_line,
+        Points,
     }
 }

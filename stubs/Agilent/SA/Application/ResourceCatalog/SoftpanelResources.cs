@@ -275,6 +275,8 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string ImaginaryQ { get { return ResourceManager.GetString("ImaginaryQ", Culture); } }
         public static string ImportMaskFromFile { get { return ResourceManager.GetString("ImportMaskFromFile", Culture); } }
         public static string Impulse { get { return ResourceManager.GetString("Impulse", Culture); } }
+        public static string Internal { get { return ResourceManager.GetString("Internal", Culture); } }
+        public static string Preamp { get { return ResourceManager.GetString("Preamp", Culture); } }
         public static string InternalPreamp { get { return ResourceManager.GetString("InternalPreamp", Culture); } }
         public static string InternalPreamp1 { get { return ResourceManager.GetString("InternalPreamp1", Culture); } }
         public static string InternalPreampTitle { get { return ResourceManager.GetString("InternalPreampTitle", Culture); } }
@@ -1350,5 +1352,117 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string VerifyCurrentExtLOConnection { get { return ResourceManager.GetString("VerifyCurrentExtLOConnection", Culture); } }
         public static string YFactor { get { return ResourceManager.GetString("YFactor", Culture); } }
         public static string PwrAvgRms { get { return ResourceManager.GetString("PwrAvgRms", Culture); } }
+        public static string AQPSKAlpha { get { return ResourceManager.GetString("AQPSKAlpha", Culture); } }
+        public static string Abs { get { return ResourceManager.GetString("Abs", Culture); } }
+        public static string AlphaQPSK { get { return ResourceManager.GetString("AlphaQPSK", Culture); } }
+        public static string AnnotBar_Fail { get { return ResourceManager.GetString("AnnotBar_Fail", Culture); } }
+        public static string AnnotBar_Pass { get { return ResourceManager.GetString("AnnotBar_Pass", Culture); } }
+        public static string AutoDet { get { return ResourceManager.GetString("AutoDet", Culture); } }
+        public static string AutoDetect { get { return ResourceManager.GetString("AutoDetect", Culture); } }
+        public static string AutoRangePascalCase { get { return ResourceManager.GetString("AutoRangePascalCase", Culture); } }
+        public static string Avg { get { return ResourceManager.GetString("Avg", Culture); } }
+        public static string BTSClass { get { return ResourceManager.GetString("BTSClass", Culture); } }
+        public static string Band { get { return ResourceManager.GetString("Band", Culture); } }
+        public static string BtsType { get { return ResourceManager.GetString("BtsType", Culture); } }
+        public static string BurstType { get { return ResourceManager.GetString("BurstType", Culture); } }
+        public static string Carr { get { return ResourceManager.GetString("Carr", Culture); } }
+        public static string CarrCtrToCtr { get { return ResourceManager.GetString("CarrCtrToCtr", Culture); } }
+        public static string CarrFreqAlloc { get { return ResourceManager.GetString("CarrFreqAlloc", Culture); } }
+        public static string CarrierBPF { get { return ResourceManager.GetString("CarrierBPF", Culture); } }
+        public static string CarrierInterval { get { return ResourceManager.GetString("CarrierInterval", Culture); } }
+        public static string Cispr { get { return ResourceManager.GetString("Cispr", Culture); } }
+        public static string CisprFormat { get { return ResourceManager.GetString("CisprFormat", Culture); } }
+        public static string CisprPresetsTitle { get { return ResourceManager.GetString("CisprPresetsTitle", Culture); } }
+        public static string CodeSpanTitle { get { return ResourceManager.GetString("CodeSpanTitle", Culture); } }
+        public static string ConfigManual { get { return ResourceManager.GetString("ConfigManual", Culture); } }
+        public static string CorrectionFormat { get { return ResourceManager.GetString("CorrectionFormat", Culture); } }
+        public static string Couple { get { return ResourceManager.GetString("Couple", Culture); } }
+        public static string Custom { get { return ResourceManager.GetString("Custom", Culture); } }
+        public static string Delay { get { return ResourceManager.GetString("Delay", Culture); } }
+        public static string Detection { get { return ResourceManager.GetString("Detection", Culture); } }
+        public static string EDGEHB { get { return ResourceManager.GetString("EDGEHB", Culture); } }
+        public static string EDGENB { get { return ResourceManager.GetString("EDGENB", Culture); } }
+        public static string EModScheme { get { return ResourceManager.GetString("EModScheme", Culture); } }
+        public static string EmcStdTitle { get { return ResourceManager.GetString("EmcStdTitle", Culture); } }
+        public static string Expand { get { return ResourceManager.GetString("Expand", Culture); } }
+        public static string Ext1SetupTitle { get { return ResourceManager.GetString("Ext1SetupTitle", Culture); } }
+        public static string Ext2SetupTitle { get { return ResourceManager.GetString("Ext2SetupTitle", Culture); } }
+        public static string Fall { get { return ResourceManager.GetString("Fall", Culture); } }
+        public static string Fixed2 { get { return ResourceManager.GetString("Fixed2", Culture); } }
+        public static string FixedRelative { get { return ResourceManager.GetString("FixedRelative", Culture); } }
+        public static string FreqIntvlToNext { get { return ResourceManager.GetString("FreqIntvlToNext", Culture); } }
+        public static string FreqSeparation { get { return ResourceManager.GetString("FreqSeparation", Culture); } }
+        public static string GsmAllocationBreakPtCarrierTitle { get { return ResourceManager.GetString("GsmAllocationBreakPtCarrierTitle", Culture); } }
+        public static string GsmCarrierPwrPresentTitle { get { return ResourceManager.GetString("GsmCarrierPwrPresentTitle", Culture); } }
+        public static string GsmDiscardMismatchTitle { get { return ResourceManager.GetString("GsmDiscardMismatchTitle", Culture); } }
+        public static string GsmForceMethodTitle { get { return ResourceManager.GetString("GsmForceMethodTitle", Culture); } }
+        public static string GsmNonContiguousTitle { get { return ResourceManager.GetString("GsmNonContiguousTitle", Culture); } }
+        public static string HSRFilter { get { return ResourceManager.GetString("HSRFilter", Culture); } }
+        public static string HSRHB { get { return ResourceManager.GetString("HSRHB", Culture); } }
+        public static string HexInputTitle { get { return ResourceManager.GetString("HexInputTitle", Culture); } }
+        public static string IFPath { get { return ResourceManager.GetString("IFPath", Culture); } }
+        public static string Invert { get { return ResourceManager.GetString("Invert", Culture); } }
+        public static string LineSetupTitle { get { return ResourceManager.GetString("LineSetupTitle", Culture); } }
+        public static string MCBTSClass { get { return ResourceManager.GetString("MCBTSClass", Culture); } }
+        public static string MEQ { get { return ResourceManager.GetString("MEQ", Culture); } }
+        public static string Mil { get { return ResourceManager.GetString("Mil", Culture); } }
+        public static string NoLimit { get { return ResourceManager.GetString("NoLimit", Culture); } }
+        public static string NonContiguous { get { return ResourceManager.GetString("NonContiguous", Culture); } }
+        public static string None { get { return ResourceManager.GetString("None", Culture); } }
+        public static string NormalNB { get { return ResourceManager.GetString("NormalNB", Culture); } }
+        public static string OpenDots { get { return ResourceManager.GetString("OpenDots", Culture); } }
+        public static string Rel { get { return ResourceManager.GetString("Rel", Culture); } }
+        public static string Rise { get { return ResourceManager.GetString("Rise", Culture); } }
+        public static string SelectCarrier { get { return ResourceManager.GetString("SelectCarrier", Culture); } }
+        public static string StartCodeNumber { get { return ResourceManager.GetString("StartCodeNumber", Culture); } }
+        public static string StopCodeNumber { get { return ResourceManager.GetString("StopCodeNumber", Culture); } }
+        public static string SymbBoundaryTitle { get { return ResourceManager.GetString("SymbBoundaryTitle", Culture); } }
+        public static string TestModel { get { return ResourceManager.GetString("TestModel", Culture); } }
+        public static string TestModelDpchWSccpchFormat { get { return ResourceManager.GetString("TestModelDpchWSccpchFormat", Culture); } }
+        public static string TestModelTitle { get { return ResourceManager.GetString("TestModelTitle", Culture); } }
+        public static string TestModelWHspdschWDpchFormat { get { return ResourceManager.GetString("TestModelWHspdschWDpchFormat", Culture); } }
+        public static string TestModelWPcpichFormat { get { return ResourceManager.GetString("TestModelWPcpichFormat", Culture); } }
+        public static string TestModelWSccpchFormat { get { return ResourceManager.GetString("TestModelWSccpchFormat", Culture); } }
+        public static string TwoOfTwo { get { return ResourceManager.GetString("TwoOfTwo", Culture); } }
+        public static string VideoSetupTitle { get { return ResourceManager.GetString("VideoSetupTitle", Culture); } }
+        public static string Wlan_802_11_B160M { get { return ResourceManager.GetString("Wlan_802_11_B160M", Culture); } }
+        public static string Wlan_802_11_B20M { get { return ResourceManager.GetString("Wlan_802_11_B20M", Culture); } }
+        public static string Wlan_802_11_B40M { get { return ResourceManager.GetString("Wlan_802_11_B40M", Culture); } }
+        public static string Wlan_802_11_B80M { get { return ResourceManager.GetString("Wlan_802_11_B80M", Culture); } }
+        public static string Wlan_802_11a { get { return ResourceManager.GetString("Wlan_802_11a", Culture); } }
+        public static string Wlan_802_11ac { get { return ResourceManager.GetString("Wlan_802_11ac", Culture); } }
+        public static string Wlan_802_11ad { get { return ResourceManager.GetString("Wlan_802_11ad", Culture); } }
+        public static string Wlan_802_11b { get { return ResourceManager.GetString("Wlan_802_11b", Culture); } }
+        public static string Wlan_802_11g { get { return ResourceManager.GetString("Wlan_802_11g", Culture); } }
+        public static string Wlan_802_11n { get { return ResourceManager.GetString("Wlan_802_11n", Culture); } }
+        public static string Wlan_HiperLan { get { return ResourceManager.GetString("Wlan_HiperLan", Culture); } }
+        public static string deg { get { return ResourceManager.GetString("deg", Culture); } }
+        public static string ApplyOffsetToLimitTable { get { return ResourceManager.GetString("ApplyOffsetToLimitTable", Culture); } }
+        public static string BuildFromTitle { get { return ResourceManager.GetString("BuildFromTitle", Culture); } }
+        public static string ClearAll { get { return ResourceManager.GetString("ClearAll", Culture); } }
+        public static string ClearMark { get { return ResourceManager.GetString("ClearMark", Culture); } }
+        public static string CopyFromTitle { get { return ResourceManager.GetString("CopyFromTitle", Culture); } }
+        public static string DeleteAll { get { return ResourceManager.GetString("DeleteAll", Culture); } }
+        public static string DeleteMarked { get { return ResourceManager.GetString("DeleteMarked", Culture); } }
+        public static string DeleteSignal { get { return ResourceManager.GetString("DeleteSignal", Culture); } }
+        public static string DeleteSignalsTitle { get { return ResourceManager.GetString("DeleteSignalsTitle", Culture); } }
+        public static string DeleteUnmarked { get { return ResourceManager.GetString("DeleteUnmarked", Culture); } }
+        public static string DeleteUnmarkedTitle { get { return ResourceManager.GetString("DeleteUnmarkedTitle", Culture); } }
+        public static string IFPathTitle { get { return ResourceManager.GetString("IFPathTitle", Culture); } }
+        public static string MarkAll { get { return ResourceManager.GetString("MarkAll", Culture); } }
+        public static string MarkDuplicates { get { return ResourceManager.GetString("MarkDuplicates", Culture); } }
+        public static string MarkDuplicatesTitle { get { return ResourceManager.GetString("MarkDuplicatesTitle", Culture); } }
+        public static string MarkSignal { get { return ResourceManager.GetString("MarkSignal", Culture); } }
+        public static string MarkSignalsTitle { get { return ResourceManager.GetString("MarkSignalsTitle", Culture); } }
+        public static string SelectSignal { get { return ResourceManager.GetString("SelectSignal", Culture); } }
+        public static string n10MHz { get { return ResourceManager.GetString("n10MHz", Culture); } }
+        public static string n125MHz { get { return ResourceManager.GetString("n125MHz", Culture); } }
+        public static string n140MHz { get { return ResourceManager.GetString("n140MHz", Culture); } }
+        public static string n160MHz { get { return ResourceManager.GetString("n160MHz", Culture); } }
+        public static string n255MHz { get { return ResourceManager.GetString("n255MHz", Culture); } }
+        public static string n25MHz { get { return ResourceManager.GetString("n25MHz", Culture); } }
+        public static string n40MHz { get { return ResourceManager.GetString("n40MHz", Culture); } }
+        public static string n510MHz { get { return ResourceManager.GetString("n510MHz", Culture); } }
+        public static string n85MHz { get { return ResourceManager.GetString("n85MHz", Culture); } }
     }
 }

@@ -51,5 +51,13 @@ namespace Agilent.SA.Graph.DrawEngine {
         NormalBars,
         AllBarPositive,
         Foreground,
+        Rectangle,
+        DrawBarSingleColor,
+        Odd,
+        BAR_DRAW_THIN,
+        FixedWiden,
+        Full,
+        Line,
+        bdVertical,
     }
 }

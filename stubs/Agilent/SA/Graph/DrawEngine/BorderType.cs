@@ -31,5 +31,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         OutlineOnly = 902,
         LineAll,
         Raised,
+        Off,
+        NormalBorder,
+        Plain,
+        THIN,
+        btLine,
     }
 }

@@ -42,5 +42,13 @@ namespace Agilent.SA.Graph.DrawEngine {
         LimitTypeNone = 901,
         Unlimited = 902,
         DrawAll,
+        Draw,
+        No_Limit,
+        drawLimitAll,
+        BothLimits,
+        DRAW_2D,
+        DRAW_LIMIT_CURVE,
+        Standard,
+        dmAll,
     }
 }

@@ -57,5 +57,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         SymbolVsMag = 907,
         Colored,
         Thin_line,
+        DrawStick,
+        Fill,
+        Sindot,
+        GRAPH_SYMBOL_VECTOR,
+        STEM,
+        gdVBar,
     }
 }

@@ -46,5 +46,12 @@ namespace Agilent.SA.Graph.DrawEngine {
         Log = 904,
         LineSolid,
         Plus,
+        DotteLine,
+        DrawGridExtent,
+        DASHED,
+        GRID_DRAW_FINE,
+        LineDash,
+        Point,
+        gdMajorLine,
     }
 }

@@ -46,5 +46,12 @@ namespace Agilent.SA.Graph.DrawEngine {
         MkrShapeNone = 901,
         MkrShapeNormal = 902,
         MkrDiamond,
+        MkrDeltaShape,
+        Plus,
+        vertical,
+        CROSSHAIR,
+        MKR_SHAPE_NONE,
+        Up,
+        mkDelta,
     }
 }

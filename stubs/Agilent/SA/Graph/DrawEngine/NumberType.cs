@@ -41,5 +41,13 @@ namespace Agilent.SA.Graph.DrawEngine {
         SciNotation = 903,
         ValueType = 904,
         Time,
+        Numeral,
+        TraceA,
+        AllDigits,
+        DOUBLE,
+        Integer,
+        NumberTypeF,
+        Single,
+        ntBinary,
     }
 }

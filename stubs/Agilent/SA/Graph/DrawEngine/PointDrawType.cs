@@ -45,5 +45,12 @@ namespace Agilent.SA.Graph.DrawEngine {
         pdotMinus1 = 904,
         SmallDot,
         RectPoints,
+        Circle,
+        DrawPointDefault,
+        FullPoint,
+        LINE,
+        POINT_DRAW_LACE,
+        Trace,
+        pdLines,
     }
 }

@@ -42,5 +42,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         Triangle = 902,
         ShapeFilled,
         UserDraw,
+        Diamond,
+        DrawShapeDefault,
+        OutlineFill,
+        SHAPE_POINT,
+        sdCircle,
     }
 }

@@ -50,5 +50,14 @@ namespace Agilent.SA.Graph.DrawEngine {
         X = 905,
         State_Diamond,
         NoState,
+        CROSS,
+        DEFAULT,
+        DIAROMB,
+        Fill,
+        REF_MOD,
+        Rect,
+        S0,
+        STATE_NONE,
+        stNone,
     }
 }

@@ -50,5 +50,12 @@ namespace Agilent.SA.Graph.DrawEngine {
         Border,
         Manual,
         System,
+        Any,
+        Split,
+        AUTO,
+        LinX,
+        XAxisCenter,
+        XLINEAR,
+        xsOverlapped,
     }
 }

@@ -33,5 +33,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         None,
         LinearCoord,
         LinearX,
+        Number,
+        Freq,
+        LOG10,
+        LinearRelative,
+        XCOORD_SCALAR,
+        xcLinear,
     }
 }

@@ -48,5 +48,13 @@ namespace Agilent.SA.Graph.DrawEngine {
         Standard = 905,
         Border,
         System,
+        Any,
+        Overlay,
+        log,
+        AUTO,
+        LinY,
+        YAxisTop,
+        YLINEAR,
+        ysOverlapped,
     }
 }

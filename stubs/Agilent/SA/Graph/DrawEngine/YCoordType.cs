@@ -37,5 +37,14 @@ namespace Agilent.SA.Graph.DrawEngine {
         Fraction,
         LinearCoord,
         LinearY,
+        DBm,
+        FormatNumber,
+        CHI,
+        CIRCLE,
+        LinFid,
+        LogFid,
+        YCOORD_SCALAR,
+        dB,
+        ycLinear,
     }
 }

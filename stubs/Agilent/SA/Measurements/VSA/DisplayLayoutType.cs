@@ -23,5 +23,10 @@ namespace Agilent.SA.Measurements.VSA {
         Quadview = QuadHorizontal,
         Unkonwn = -1,
         Layout1x1 = Single,
+        Grid2x2 = Quad2x2View,
+        Grid2x3 = Grid2x3View,
+        Grid3x2 = Grid3x2View,
+        Stack2 = DualHorizontal,
+        Stack3 = TripleHorizontal,
     }
 }

@@ -17,5 +17,6 @@ namespace Agilent.SA.Instrument.Shared.Utils {
             for (int i = 0; i < length; i++)
                 target[i] = (T)Convert.ChangeType(source.GetDouble(i), typeof(T), CultureInfo.InvariantCulture);
         }
+
     }
 }
