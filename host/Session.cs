@@ -88,6 +88,7 @@ namespace MeasHost {
                 { "WlanOfdmMeasViewContainer", () => new Agilent.SA.Measurements.WlanOfdm.WlanOfdmMeasurement() },
                 { "WlanDsssMeasViewContainer", () => new Agilent.SA.Measurements.WlanDsss.WlanDsssMeasurement() },
                 { "WimaxMeasViewContainer", () => new Agilent.SA.Measurements.Wimax.WimaxMeasurement() },
+                { "Agilent.SA.Measurements.WlanPvT.PvTViewContainer", () => new Agilent.SA.Measurements.WlanPvT.WlanPvTMeasurement() },
 
                 // P10 digital video
                 { "CMMBEvmViewContainer", () => new Agilent.SA.Measurements.CMMBEvmMeasurement.CMMBEvmMeasurement() },
@@ -258,6 +259,8 @@ namespace MeasHost {
                 // P8 LTE, MSR and VSA: the LTE-Advanced power vs time screen takes its frequency panel (made for the measurement).
                 { "LteAdvPvTViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m,
                     m.DataDictionary.Contains("Center Frequency Step"), m.DataDictionary.Contains("Frequency Offset"))) } },
+                // P9 WLAN and WiMAX
+                { "Agilent.SA.Measurements.WlanPvT.PvTViewContainer", new object[] { MeasMode.Wlan } },
             };
 
         // The name a container is started by: its full name where several containers share a class

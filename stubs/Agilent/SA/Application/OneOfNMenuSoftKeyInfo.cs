@@ -6,8 +6,6 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.Application {
     public class OneOfNMenuSoftKeyInfo : SoftKeyInfo, IOneOfNMenuSoftKeyInfo {
-        public int AutoReturn { get; set; }
-
         /// <summary>One entry of the menu: a choice (Value and labels), or a key of its own (Key).</summary>
         public sealed class MenuItem {
             public object Value;

@@ -1,18 +1,19 @@
 // Stand-in for the host graph control's designer-set properties (axes, annotation, drawing styles,
-// grid, markers, scale): kept as they are set; the plain drawing of DisplayBase uses its own fields.
+// grid, markers, scale): kept as they are set, the drawing settings as either draw engine's enum value;
+// the plain drawing of DisplayBase uses its own fields.
 namespace Agilent.SA.Graph {
     public partial class DisplayBase {
         public bool AnnIsLinesTopAuto { get; set; }
         public Xsa.Presentation.BaseColor.Color AnnXColor { get; set; }
-        public Xsa.Presentation.DrawEngineBase.NumberType AnnXNumberType { get; set; }
+        public object AnnXNumberType { get; set; }
         public string AnnXTitle { get; set; }
         public bool AnnXVisible { get; set; }
         public bool AnnXYIsForeColor { get; set; }
         public Xsa.Presentation.BaseColor.Color AnnYColor { get; set; }
-        public Xsa.Presentation.DrawEngineBase.NumberType AnnYNumberType { get; set; }
+        public object AnnYNumberType { get; set; }
         public string AnnYTitle { get; set; }
         public bool AnnYVisible { get; set; }
-        public Xsa.Presentation.DrawEngineBase.BorderType BorderStyle { get; set; }
+        public object BorderStyle { get; set; }
         /// <summary>Kept as given, never decoded.</summary>
         public string[] DataAsStrings { get; set; }
         public int DataCount { get; set; }
@@ -21,40 +22,40 @@ namespace Agilent.SA.Graph {
         public int DebugMask { get; set; }
         public string DebugName { get; set; }
         public Xsa.Presentation.BaseColor.Color DrawAltColor { get; set; }
-        public Xsa.Presentation.DrawEngineBase.BarDrawType DrawBarType { get; set; }
+        public object DrawBarType { get; set; }
         public Xsa.Presentation.BaseColor.Color DrawColor { get; set; }
-        public Xsa.Presentation.DrawEngineBase.GraphDrawType DrawGraphType { get; set; }
-        public Xsa.Presentation.DrawEngineBase.DrawLimitType DrawLimit { get; set; }
+        public object DrawGraphType { get; set; }
+        public object DrawLimit { get; set; }
         public float DrawLineWidth { get; set; }
-        public Xsa.Presentation.DrawEngineBase.PointDrawType DrawPointType { get; set; }
+        public object DrawPointType { get; set; }
         public int DrawShapeSize { get; set; }
-        public Xsa.Presentation.DrawEngineBase.ShapeDrawType DrawShapeType { get; set; }
+        public object DrawShapeType { get; set; }
         public Xsa.Presentation.BaseColor.Color DrawSymColor { get; set; }
-        public Xsa.Presentation.DrawEngineBase.StateType DrawSymPilotShape { get; set; }
+        public object DrawSymPilotShape { get; set; }
         public float DrawSymPilotSize { get; set; }
-        public Xsa.Presentation.DrawEngineBase.StateType DrawSymStateShape { get; set; }
+        public object DrawSymStateShape { get; set; }
         public float DrawSymStateSize { get; set; }
-        public Xsa.Presentation.DrawEngineBase.SymbolDrawType DrawSymType { get; set; }
+        public object DrawSymType { get; set; }
         public bool GraticuleOn { get; set; }
         public Xsa.Presentation.BaseColor.Color GridBackColor { get; set; }
         public Xsa.Presentation.BaseColor.Color GridBorderColor { get; set; }
         public float GridBorderLineWidth { get; set; }
-        public Xsa.Presentation.DrawEngineBase.BorderType GridBorderStyle { get; set; }
+        public object GridBorderStyle { get; set; }
         public Xsa.Presentation.BaseColor.Color GridColor { get; set; }
         public float GridLineWidth { get; set; }
         public string[] GridText { get; set; }
         public bool GridVisible { get; set; }
-        public Xsa.Presentation.DrawEngineBase.GridDrawType GridXLineType { get; set; }
+        public object GridXLineType { get; set; }
         public double GridXMaxDecades { get; set; }
         public short GridXTicks { get; set; }
-        public Xsa.Presentation.DrawEngineBase.GridDrawType GridYLineType { get; set; }
+        public object GridYLineType { get; set; }
         public short GridYTicks { get; set; }
         public bool IsCustomerMarker { get; set; }
         public bool IsKeyTranslateEnable { get; set; }
         public bool IsRefreshOnChanged { get; set; }
         public Xsa.Presentation.BaseColor.Color MkrColor { get; set; }
         public bool MkrIsOnDataPoint { get; set; }
-        public Xsa.Presentation.DrawEngineBase.MkrShapeType MkrShape { get; set; }
+        public object MkrShape { get; set; }
         public bool MkrVisible { get; set; }
         public uint MkrsCount { get; set; }
         public bool MkrsIsCustom { get; set; }
@@ -67,19 +68,17 @@ namespace Agilent.SA.Graph {
             }
         }
         public uint NumOfTraces { get { return (uint)NumTraces; } set { NumTraces = (int)value; } }
-        public Xsa.Presentation.DrawEngineBase.XCoordType SclXCoordinate { get; set; }
+        public object SclXCoordinate { get; set; }
         public double SclXDataMax { get; set; }
         public double SclXDataMin { get; set; }
-        public Xsa.Presentation.DrawEngineBase.XAxisType SclXStyle { get; set; }
-        public Xsa.Presentation.DrawEngineBase.YCoordType SclYCoordinate { get; set; }
+        public object SclXStyle { get; set; }
+        public object SclYCoordinate { get; set; }
         public double SclYMax { get; set; }
         public double SclYMin { get; set; }
-        public Xsa.Presentation.DrawEngineBase.YAxisType SclYStyle { get; set; }
+        public object SclYStyle { get; set; }
         public MarkerNumber SelectedMarker { get; set; }
         public uint SelectedTrace { get; set; }
         public System.Drawing.Font TitleFont { get; set; }
         public System.Drawing.Font ValueFont { get; set; }
-        // Callers give and read the selected marker both as int and as uint: kept as an int.
-        private int _selectedMarker;
     }
 }

@@ -9,6 +9,7 @@ namespace Agilent.SA.Graph {
         public static implicit operator MarkerNumber(uint value) { return new MarkerNumber((int)value); }
         public static implicit operator MarkerNumber(ushort value) { return new MarkerNumber(value); }
         public static implicit operator MarkerNumber(short value) { return new MarkerNumber(value); }
+        public static implicit operator MarkerNumber(Agilent.SA.Measurements.StripChart.MarkerNumber value) { return new MarkerNumber((int)value); }
         public static implicit operator int(MarkerNumber n) { return n._value; }
         public static implicit operator uint(MarkerNumber n) { return (uint)n._value; }
 

@@ -70,7 +70,8 @@ namespace Agilent.SA.Types {
         FmtA,
         Pulse,
         Freerun = FreeRun,
-        AuxIQMagnitude,
+        // The members below follow Pulse (after the alias above they would take FreeRun's neighbours' values).
+        AuxIQMagnitude = Pulse + 1,
         AuxIqMagnitude,
         BNC1,
         BNC2,

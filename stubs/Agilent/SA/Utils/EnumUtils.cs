@@ -8,7 +8,7 @@ namespace Agilent.SA.Utils {
         private static readonly Regex WordBreak = new Regex("(?<=[a-z])(?=[A-Z0-9])|(?<=[A-Z])(?=[A-Z][a-z])|(?<=[0-9])(?=[A-Za-z])");
 
         /// <summary>The member's name split into words; null reads as "".</summary>
-        public static string GetGuiName(this Enum value, CultureInfo culture = null) {
+        public static string GetGuiName(Enum value, CultureInfo culture = null) {
             if (value == null)
                 return string.Empty;
             return WordBreak.Replace(value.ToString().Replace('_', ' '), " ");
