@@ -5,6 +5,7 @@ using Agilent.SA.Application.Controls;
 using Agilent.SA.Types;
 using Agilent.SA.Measurements.PvT1xev;
 using Cdma2kRho = Agilent.SA.Measurements.Cdma2kRho;
+using RadioDevice = Agilent.SA.Measurements.Cdma2kRho.RadioDevice;
 using Keysight.SA.Data;
 using MeasHost;
 using Xunit;

@@ -69,9 +69,7 @@ namespace Agilent.SA.Types {
         LevelA,
         FmtA,
         Pulse,
-        Freerun = FreeRun,
-        // The members below follow Pulse (after the alias above they would take FreeRun's neighbours' values).
-        AuxIQMagnitude = Pulse + 1,
+        AuxIQMagnitude,
         AuxIqMagnitude,
         BNC1,
         BNC2,
@@ -98,5 +96,6 @@ namespace Agilent.SA.Types {
         ProtocolEvent,
         VideoTrigger,
         WidebandVideo,
+        Freerun = FreeRun,
     }
 }
