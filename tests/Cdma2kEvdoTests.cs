@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Agilent.SA.Application;
 using Agilent.SA.Application.Controls;
-using Agilent.SA.Types;
 using Agilent.SA.Measurements.PvT1xev;
 using Cdma2kRho = Agilent.SA.Measurements.Cdma2kRho;
 using RadioDevice = Agilent.SA.Measurements.Cdma2kRho.RadioDevice;
