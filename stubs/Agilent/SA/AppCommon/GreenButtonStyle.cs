@@ -15,5 +15,6 @@ namespace Agilent.SA.AppCommon {
         SingleLine,
         Available,
         Enumerated,
+        Text,
     }
 }

@@ -8,15 +8,15 @@ namespace Agilent.SA.Application {
             Args = args ?? new object[0];
         }
 
-        /// <summary>A panel type given where its activation is expected opens that panel (made with no arguments).</summary>
-        public static implicit operator SoftPanelActivationInfo(Type panelType) {
-            return panelType == null ? null : new SoftPanelActivationInfo(panelType);
-        }
-
         public SoftPanelActivationInfo(SoftPanelInfo panelInfo) {
             PanelInfo = panelInfo;
             PanelType = panelInfo == null ? null : panelInfo.GetType();
             Args = panelInfo == null || panelInfo.ConstructorArgs == null ? new object[0] : panelInfo.ConstructorArgs;
+        }
+
+        // A container's default panel may be given as the panel's type alone.
+        public static implicit operator SoftPanelActivationInfo(Type panelType) {
+            return new SoftPanelActivationInfo(panelType);
         }
 
         public Type PanelType { get; private set; }

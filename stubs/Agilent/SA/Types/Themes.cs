@@ -56,5 +56,6 @@ namespace Agilent.SA.Types {
         CustomCurrentTheme,
         Monochrome,
         MonochromeFlipped,
+        Native,
     }
 }

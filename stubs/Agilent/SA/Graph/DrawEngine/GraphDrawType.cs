@@ -49,5 +49,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         GRAPH_SYMBOL_VECTOR,
         STEM,
         gdVBar,
+        LinesTop,
     }
 }

@@ -42,5 +42,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         MKR_SHAPE_NONE,
         Up,
         mkDelta,
+        CornerReferenced,
     }
 }

@@ -49,5 +49,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         S0,
         STATE_NONE,
         stNone,
+        Triangle,
     }
 }

@@ -28,5 +28,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         LinearX,
         XCOORD_SCALAR,
         xcLinear,
+        Log1,
     }
 }

@@ -44,5 +44,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         YAxisTop,
         YLINEAR,
         ysOverlapped,
+        Integer,
     }
 }

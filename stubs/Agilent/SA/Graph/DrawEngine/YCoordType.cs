@@ -32,5 +32,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         YCOORD_SCALAR,
         dB,
         ycLinear,
+        Lin1,
     }
 }
