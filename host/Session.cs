@@ -52,6 +52,7 @@ namespace MeasHost {
                 { "GsmMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.GsmMonitorSpecMeasurement() },
                 { "Cdma2kMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement() },
                 { "Cdma1xevMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement() },
+                { "StripChartViewContainer", () => new Agilent.SA.Measurements.StripChart.StripChartMeasurement() },
 
                 // P4 noise figure, analog demod and IQ
                 { "WaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
@@ -62,9 +63,11 @@ namespace MeasHost {
                 { "Cdma1xevWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
                 { "Cdma2kWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
                 { "ComplexSpectrumViewContainer", () => new Agilent.SA.Measurements.ComplexSpectrum.ComplexSpectrumMeas() },
+                { "VectorMeasViewContainer", () => new Agilent.SA.Measurements.Vector.VectorMeasurement() },
 
                 // P5 cdma2000 and 1xEV-DO
                 { "Agilent.SA.Measurements.PvT1xev.PvTViewContainer", () => new Agilent.SA.Measurements.PvT1xev.PvTMeasurement() },
+                { "RhoCdma2kViewContainer", () => new Agilent.SA.Measurements.Cdma2kRho.RhoCdma2kMeasurement() },
 
                 // P6 W-CDMA and TD-SCDMA
                 { "TdscdmaPvTViewContainer", () => new Agilent.SA.Measurements.TdPvT.TdscdmaPvTMeasurement() },
@@ -77,8 +80,12 @@ namespace MeasHost {
 
                 // P8 LTE, MSR and VSA
                 { "VsaMeasViewContainer", () => new Agilent.SA.Measurements.VSA.VsaMeasurementBase() },
+                { "VsaMeasViewContainerEx", () => new Agilent.SA.Measurements.VSA.VsaMeasurementBaseEx() },
+                { "EtcTimingViewContainer", () => new Agilent.SA.Measurements.EtcTiming.EtcTimingMeas() },
+                { "LteAdvPvTViewContainer", () => new Agilent.SA.Measurements.LtePvT.LteAdvPvTMeasurement() },
 
                 // P9 WLAN and WiMAX
+                { "Agilent.SA.Measurements.WlanPvT.PvTViewContainer", () => new Agilent.SA.Measurements.WlanPvT.WlanPvTMeasurement() },
                 { "WlanOfdmMeasViewContainer", () => new Agilent.SA.Measurements.WlanOfdm.WlanOfdmMeasurement() },
                 { "WlanDsssMeasViewContainer", () => new Agilent.SA.Measurements.WlanDsss.WlanDsssMeasurement() },
                 { "WimaxMeasViewContainer", () => new Agilent.SA.Measurements.Wimax.WimaxMeasurement() },
@@ -125,7 +132,7 @@ namespace MeasHost {
             object[] args = { Measurement, View };
             object[] extra;
             if (ContainerArgs.TryGetValue(containerName, out extra))
-                args = args.Concat(extra).ToArray();
+                args = args.Concat(extra.Select(a => a is Func<IMeasurement, object> made ? made(Measurement) : a)).ToArray();
             Container = (MeasurementViewContainer)Activator.CreateInstance(type, args);
             View.ShowMeasurementView(Container);
         }
@@ -249,6 +256,11 @@ namespace MeasHost {
                 { "Agilent.SA.Measurements.PvT.PvTViewContainer", new object[] { MeasMode.GSM } },
                 // P3 EMI and monitoring: the GSM monitor takes its mode's default panel (none here).
                 { "GsmMonitorSpecViewContainer", new object[] { null } },
+                // P8 LTE, MSR and VSA: the LTE-Advanced power vs time screen takes its frequency panel (made for the measurement).
+                { "LteAdvPvTViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m,
+                    m.DataDictionary.Contains("Center Frequency Step"), m.DataDictionary.Contains("Frequency Offset"))) } },
+                // P9 WLAN and WiMAX
+                { "Agilent.SA.Measurements.WlanPvT.PvTViewContainer", new object[] { MeasMode.Wlan } },
             };
 
         // The name a container is started by: its full name where several containers share a class

@@ -3,6 +3,8 @@ using System.Linq;
 using Agilent.SA.Application;
 using Agilent.SA.Application.Controls;
 using Agilent.SA.Measurements.PvT1xev;
+using Cdma2kRho = Agilent.SA.Measurements.Cdma2kRho;
+using RadioDevice = Agilent.SA.Measurements.Cdma2kRho.RadioDevice;
 using Keysight.SA.Data;
 using MeasHost;
 using Xunit;
@@ -51,6 +53,34 @@ namespace MeasPresentation.Tests {
             Assert.Equal(ViewSelect.BurstRiseFall, Value(meas, "ViewSwitch"));
             Assert.Equal(RootViewSelect.RiseAndFall, Value(meas, "RootViewSwitch"));
             Assert.Equal(RegionViewSelect.BurstRfEnvelope_Region_All, Value(meas, "RegionViewSwitch"));
+        }
+    
+        [Fact]
+        public void RhoOpensOnThePolarGraphAndShowsTheIqErrorViewWhenChosen() {
+            Session session = new Session("RhoCdma2kViewContainer");
+            var container = (Cdma2kRho.RhoCdma2kViewContainer)session.Container;
+            Assert.Same(container.ViewPolar, container.CurrentView);
+
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("I/Q Error"));
+            System.Windows.Forms.Application.DoEvents();
+
+            Assert.Equal(Cdma2kRho.ViewSelect.IqError, session.Measurement.DataDictionary.SafeGet<IEnumParameter>("ViewSwitch").Value);
+            Assert.NotNull(container.ViewIqError);
+            Assert.Same(container.ViewIqError, container.CurrentView);
+        }
+    
+        [Theory]
+        [InlineData(RadioDevice.BTS, "Sync Type", "Radio Config")]
+        [InlineData(RadioDevice.MS, "Radio Config", "Sync Type")]
+        public void RhoMeasSetupOffersTheSyncOfItsLinkDirection(RadioDevice device, string shown, string hidden) {
+            Session session = new Session("RhoCdma2kViewContainer");
+            session.Measurement.DataDictionary.SafeGet<IEnumParameter<RadioDevice>>("Radio Device").Value = device;
+
+            session.PressHardKey("MeasSetup");
+
+            Assert.Contains(session.Panel.VisibleKeys, k => k.Label == shown);
+            Assert.DoesNotContain(session.Panel.VisibleKeys, k => k.Label == hidden);
         }
     }
 }

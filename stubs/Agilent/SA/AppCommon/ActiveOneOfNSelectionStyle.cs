@@ -3,5 +3,8 @@ namespace Agilent.SA.AppCommon {
     public enum ActiveOneOfNSelectionStyle {
         BoldSwitch,
         OneOfN,
+        Active,
+        Normal,
+        Fixed,
     }
 }

@@ -14,7 +14,8 @@ namespace Agilent.SA.AppCommon {
         Standard,
         SingleLine,
         Available,
-        Enumerated,
         Text,
+        Green,
+        Enumerated,
     }
 }

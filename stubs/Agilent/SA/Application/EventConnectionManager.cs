@@ -20,11 +20,34 @@ namespace Agilent.SA.Application {
                 param.AfterValueChanged += handler;
         }
 
+        /// <summary>Hooks the handler to the source's event of that name (while connected).</summary>
+        public void Add(object source, EventHandler handler, string eventName) {
+            System.Reflection.EventInfo info = source == null ? null : source.GetType().GetEvent(eventName);
+            if (info == null || handler == null)
+                return;
+            _named.Add(Tuple.Create(source, info, handler));
+            if (_connected)
+                info.AddEventHandler(source, handler);
+        }
+
+        private readonly List<Tuple<object, System.Reflection.EventInfo, EventHandler>> _named = new List<Tuple<object, System.Reflection.EventInfo, EventHandler>>();
+
         public void Remove(IDataObject param) {
             for (int i = _entries.Count - 1; i >= 0; i--) {
                 if (_entries[i].Key == param) {
                     if (_connected)
                         param.AfterValueChanged -= _entries[i].Value;
+                    _entries.RemoveAt(i);
+                }
+            }
+        }
+
+        /// <summary>Removes the handler of a parameter's event (the event is named for the reader only).</summary>
+        public void Remove(IDataObject param, EventHandler handler, string eventName) {
+            for (int i = _entries.Count - 1; i >= 0; i--) {
+                if (_entries[i].Key == param && _entries[i].Value == handler) {
+                    if (_connected)
+                        param.AfterValueChanged -= handler;
                     _entries.RemoveAt(i);
                 }
             }
@@ -36,6 +59,8 @@ namespace Agilent.SA.Application {
             _connected = true;
             foreach (KeyValuePair<IDataObject, EventHandler> e in _entries)
                 e.Key.AfterValueChanged += e.Value;
+            foreach (Tuple<object, System.Reflection.EventInfo, EventHandler> e in _named)
+                e.Item2.AddEventHandler(e.Item1, e.Item3);
         }
 
         public void Disconnect() {
@@ -44,6 +69,8 @@ namespace Agilent.SA.Application {
             _connected = false;
             foreach (KeyValuePair<IDataObject, EventHandler> e in _entries)
                 e.Key.AfterValueChanged -= e.Value;
+            foreach (Tuple<object, System.Reflection.EventInfo, EventHandler> e in _named)
+                e.Item2.RemoveEventHandler(e.Item1, e.Item3);
         }
     
         /// <summary>Same as Connect.</summary>
@@ -54,6 +81,14 @@ namespace Agilent.SA.Application {
         /// <summary>Same as Disconnect.</summary>
         public void DisconnectEvents() {
             Disconnect();
+        }
+
+        /// <summary>Hooks the handler to each element of the array.</summary>
+        public void Add(Agilent.SA.InstInterfaces.IParameterArray array, EventHandler handler) {
+            if (array == null)
+                return;
+            foreach (object element in array)
+                Add(element as IDataObject, handler);
         }
     }
 }

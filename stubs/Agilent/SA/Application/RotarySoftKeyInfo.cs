@@ -17,6 +17,12 @@ namespace Agilent.SA.Application {
             _elements.Add(new KeyValuePair<string, object>(label, value));
         }
 
+        public void UpdateElementText(string label, object value) {
+            int i = _elements.FindIndex(e => Equals(e.Value, value));
+            if (i < 0) AddElement(label, value);
+            else _elements[i] = new KeyValuePair<string, object>(label, value);
+        }
+
         public void AddElement(IEnumParameter param) {
             if (param == null || param.EnumType == null) return;
             ArrayList added = new ArrayList();
@@ -27,6 +33,16 @@ namespace Agilent.SA.Application {
                 added.Add(value);
                 EnumMemberInfo member = param.GetEnumMemberInfo(value);
                 AddElement(member == null ? value.ToString() : member.DisplayName, value);
+            }
+        }
+
+        public List<string> RotaryTexts {
+            get { return _elements.ConvertAll(e => e.Key); }
+            set {
+                for (int i = 0; value != null && i < value.Count; i++) {
+                    if (i < _elements.Count) _elements[i] = new KeyValuePair<string, object>(value[i], _elements[i].Value);
+                    else _elements.Add(new KeyValuePair<string, object>(value[i], null));
+                }
             }
         }
 

@@ -51,15 +51,13 @@ namespace Agilent.SA.Graph {
             return (int)System.Math.Round(_horzInt.RangeBegin + (x - _horzDouble.RangeBegin) / span * (_horzInt.RangeEnd - _horzInt.RangeBegin));
         }
 
-        /// <summary>Maps x within the given range (log or linear) to the map's pixel width.</summary>
+        /// <summary>The pixel of x on an axis over the given range, linear or logarithmic.</summary>
         public int XTransform(double x, DoubleRange range, ScaleType scale) {
-            double a = range.RangeBegin, b = range.RangeEnd;
-            if (scale == ScaleType.Log && a > 0 && b > 0 && x > 0) {
-                a = System.Math.Log10(a); b = System.Math.Log10(b); x = System.Math.Log10(x);
-            }
-            if (b == a)
-                return _horzInt.RangeBegin;
-            return (int)System.Math.Round(_horzInt.RangeBegin + (x - a) / (b - a) * (_horzInt.RangeEnd - _horzInt.RangeBegin));
+            double begin = range.RangeBegin, end = range.RangeEnd;
+            bool log = (scale == ScaleType.Log || scale == ScaleType.Logarithmic || scale == ScaleType.LogSA || scale == ScaleType.LOGARITHMIC) && begin > 0 && end > 0 && x > 0;
+            double f = log ? System.Math.Log(x / begin) / System.Math.Log(end / begin) : (end == begin ? 0 : (x - begin) / (end - begin));
+            if (double.IsNaN(f) || double.IsInfinity(f)) f = 0;
+            return (int)System.Math.Round(_horzInt.RangeBegin + f * (_horzInt.RangeEnd - _horzInt.RangeBegin));
         }
 
         public int YTransform(double y) {
@@ -67,6 +65,43 @@ namespace Agilent.SA.Graph {
             if (span == 0)
                 return _vertInt.RangeEnd;
             return (int)System.Math.Round(_vertInt.RangeEnd - (y - _vertDouble.RangeBegin) / span * (_vertInt.RangeEnd - _vertInt.RangeBegin));
+        }
+
+        /// <summary>The graph this map was taken from; the scale settings below are written to it.</summary>
+        internal DisplayBase Owner { get; set; }
+
+        /// <summary>The top line's value: the graph's y range keeps its divisions below it.</summary>
+        public double ReferenceLvl {
+            get { return Owner != null ? Owner.YTop : _vertDouble.RangeEnd; }
+            set {
+                if (Owner == null)
+                    return;
+                double perDiv = YScalePerDiv;
+                Owner.YTop = value;
+                Owner.YBottom = value - perDiv * System.Math.Max(1, Owner.YDivisions);
+            }
+        }
+
+        /// <summary>The value of one y division: the graph's bottom moves to keep its top.</summary>
+        public double YScalePerDiv {
+            get {
+                int div = Owner != null ? System.Math.Max(1, Owner.YDivisions) : 10;
+                return (_vertDouble.RangeEnd - _vertDouble.RangeBegin) / div;
+            }
+            set {
+                if (Owner != null)
+                    Owner.YBottom = Owner.YTop - value * System.Math.Max(1, Owner.YDivisions);
+            }
+        }
+
+        public ScaleType XScale {
+            get { return Owner != null ? Owner.XScaleType : ScaleType.Linear; }
+            set { if (Owner != null) Owner.XScaleType = value; }
+        }
+
+        public ScaleType YScale {
+            get { return Owner != null ? Owner.YScaleType : ScaleType.Linear; }
+            set { if (Owner != null) Owner.YScaleType = value; }
         }
     }
 }

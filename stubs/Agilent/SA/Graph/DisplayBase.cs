@@ -11,7 +11,7 @@ namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public partial class DisplayBase : Control {
         private readonly GraphTraceList _traces = new GraphTraceList();
-        private readonly List<GraphMarker> _markers = new List<GraphMarker>();
+        private readonly GraphMarkerList _markers = new GraphMarkerList();
         private readonly GraphThemes _themes = new GraphThemes();
         private readonly Graticule _graticule;
         private static readonly Color[] TraceColors = { Color.Yellow, Color.Cyan, Color.Magenta, Color.LimeGreen, Color.RoyalBlue, Color.Orange };
@@ -40,6 +40,7 @@ namespace Agilent.SA.Graph {
             TitleVisible = true;
             NumTraces = numTraces;
             NumHDisplayLines = 2;
+            CDraw.TraceCount = () => NumTraces;
         }
 
         public int NumTraces {
@@ -56,7 +57,12 @@ namespace Agilent.SA.Graph {
             get { return _traces; }
         }
 
-        public List<GraphMarker> Markers {
+        /// <summary>The selected trace (SelectedTrace is 1-based).</summary>
+        public GraphTrace SelectedTraceData {
+            get { return _traces[System.Math.Max(0, System.Math.Min(_traces.Count - 1, (int)SelectedTrace - 1))]; }
+        }
+
+        public GraphMarkerList Markers {
             get { return _markers; }
         }
 
@@ -121,6 +127,7 @@ namespace Agilent.SA.Graph {
         protected void OnSelectMarkerXChanged() {
             SelectMarkerXChanged?.Invoke(this, System.EventArgs.Empty);
         }
+
         public string XUnit { get; set; }
         public string YUnit { get; set; }
         public string LowerLeftText { get; set; }
@@ -221,8 +228,14 @@ namespace Agilent.SA.Graph {
                 PointF[] pts = new PointF[d.Length];
                 for (int i = 0; i < d.Length; i++)
                     pts[i] = new PointF(r.Left + (float)r.Width * i / (d.Length - 1), YToPixel(d[i], r));
-                using (Pen p = new Pen(_traces[t].CurrentColor))
-                    g.DrawLines(p, pts);
+                if (CDraw.IsPoints(t)) {
+                    using (Brush pb = new SolidBrush(_traces[t].CurrentColor))
+                        foreach (PointF pt in pts)
+                            g.FillRectangle(pb, pt.X - 1, pt.Y - 1, 2, 2);
+                } else {
+                    using (Pen p = new Pen(_traces[t].CurrentColor))
+                        g.DrawLines(p, pts);
+                }
             }
             foreach (HorizDisplayLine line in HDisplayLines) {
                 if (!line.Visible)
@@ -293,10 +306,31 @@ namespace Agilent.SA.Graph {
 
         /// <summary>Data-to-pixel map of the present ranges and plot area.</summary>
         public CoordMap Coordinate {
-            get { return new CoordMap(_graticule.DrawArea, XStart, XStop, YBottom, YTop); }
+            get { return new CoordMap(_graticule.DrawArea, XStart, XStop, YBottom, YTop) { Owner = this }; }
         }
 
-        public YUnitConversion YUnitConversion { get; } = new YUnitConversion();
+        /// <summary>The markers' drawing settings, over Markers.</summary>
+        public MarkerDisplaySettings CMarkers {
+            get { return _cmarkers ?? (_cmarkers = new MarkerDisplaySettings(_markers)); }
+        }
+
+        private MarkerDisplaySettings _cmarkers;
+
+        /// <summary>The graph's activity indicator text; kept as set.</summary>
+        public SimpleTextDisplay Indicator { get; } = new SimpleTextDisplay(string.Empty);
+
+        public DrawEngine.MkrDragMode DragMode { get; set; }
+
+        /// <summary>Adds a child control (a scroll bar) over the graph.</summary>
+        public void Add(Control control) {
+            Controls.Add(control);
+        }
+
+        /// <summary>How the axes are divided (set through Coordinate).</summary>
+        public ScaleType XScaleType { get; set; }
+        public ScaleType YScaleType { get; set; }
+
+        public YUnitConversion YUnitConversion { get; set; } = new YUnitConversion();
 
         public AnnotationSettings CAnnotation { get; } = new AnnotationSettings();
 
@@ -313,5 +347,9 @@ namespace Agilent.SA.Graph {
         public void RefreshDisplay(RefreshType type) {
             RequestRedraw();
         }
+
+        /// <summary>The symbol data, drawing and scale settings of the graph.</summary>
+        public SymbolData CData { get; } = new SymbolData();
+        public DrawOrder CDraw { get; } = new DrawOrder();
     }
 }

@@ -134,6 +134,8 @@ namespace Agilent.SA.Graph {
 
         // The capture's settings shown under the graph.
         public double IFBWText { get; set; }
+        /// <summary>The name the IF bandwidth annotation shows before its value.</summary>
+        public string IFBWName { get; set; }
         public string IFFilterTypeText { get; set; }
         public string NumOfSamplesText { get; set; }
         public double SampleIntervalText { get; set; }

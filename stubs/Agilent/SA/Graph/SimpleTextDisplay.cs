@@ -31,10 +31,10 @@ namespace Agilent.SA.Graph {
             get { return Name ?? string.Empty; }
         }
 
-        /// <summary>Moves the text's point inside the region (a label near an edge stays drawn).</summary>
+        /// <summary>Moves the text's position inside the region (its box kept whole where it has a size).</summary>
         public void LimitToRegion(Rectangle region) {
-            X = System.Math.Max(region.Left, System.Math.Min(X, region.Right - System.Math.Max(Width, 1)));
-            Y = System.Math.Max(region.Top, System.Math.Min(Y, region.Bottom - System.Math.Max(Height, 1)));
+            X = System.Math.Max(region.Left, System.Math.Min(X, region.Right - Width));
+            Y = System.Math.Max(region.Top, System.Math.Min(Y, region.Bottom - Height));
         }
 
         public void DrawString(Graphics g, Font font, bool annotationOn) {

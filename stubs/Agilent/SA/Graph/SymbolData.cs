@@ -4,14 +4,16 @@ namespace Agilent.SA.Graph {
         public short XPointsPerSymbol { get; set; } = 1;
         public short PointsPerSymbol { get; set; } = 1;
 
-        private readonly System.Collections.Generic.List<SymbolSegment> _traces = new System.Collections.Generic.List<SymbolSegment>();
+        private readonly System.Collections.Generic.Dictionary<int, TraceDataSettings> _traces = new System.Collections.Generic.Dictionary<int, TraceDataSettings>();
 
-        /// <summary>The segment settings of a trace, made on first use.</summary>
-        public SymbolSegment this[int trace] {
+        /// <summary>The data settings of one trace (0-based).</summary>
+        public TraceDataSettings this[int trace] {
             get {
-                while (_traces.Count <= trace) _traces.Add(new SymbolSegment());
-                return _traces[trace];
+                TraceDataSettings t;
+                if (!_traces.TryGetValue(trace, out t)) _traces[trace] = t = new TraceDataSettings();
+                return t;
             }
         }
+
     }
 }

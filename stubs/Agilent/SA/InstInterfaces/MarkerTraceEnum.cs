@@ -4,5 +4,14 @@ namespace Agilent.SA.InstInterfaces {
         TRACE_1 = 1,
         TRACE_2,
         TRACE_3,
+        General,
+        General2,
+        General3,
+        FreqScan1,
+        FreqScan2,
+        FreqScan3,
+        Trace1,
+        Trace2,
+        Trace3,
     }
 }

@@ -5,7 +5,7 @@ namespace Agilent.SA.InstInterfaces {
         Measurement,
         MeasurementMode,
         UserPreset,
-        Instrument,
         Factory,
+        Instrument,
     }
 }

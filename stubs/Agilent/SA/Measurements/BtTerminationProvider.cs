@@ -1,4 +1,4 @@
-// Stand-in for the host's termination provider of the Bluetooth measurements: the signal analysis one (SOAppsTerminationProvider).
+// Stand-in for the host's termination provider of the connectivity measurements: the signal analysis measurements' unit suffixes.
 using Agilent.SA.InstInterfaces;
 
 namespace Agilent.SA.Measurements {

@@ -6,12 +6,7 @@ namespace Agilent.SA.Measurements {
         Delta,
         Off,
         ReferencedToMarker,
-        Trace = Normal,
-        normal = Normal,
-        delta = Delta,
-        off = Off,
         Discrete,
-        Mkr = Normal,
         TraceData,
         Reference,
         Fixed,
@@ -30,6 +25,15 @@ namespace Agilent.SA.Measurements {
         AllOff,
         REF_ONLY,
         Noise,
+        DeltaDual,
+        NoiseMarker,
+        NoiseDensity,
+        Trace = Normal,
+        normal = Normal,
+        delta = Delta,
+        off = Off,
+        Mkr = Normal,
+        OFF = Off,
     }
     }
 }

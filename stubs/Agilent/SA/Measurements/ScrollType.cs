@@ -17,5 +17,17 @@ namespace Agilent.SA.Measurements {
         NextPage,
         FirstPage,
         LastPage,
+        InitialPage,
+        EndPage,
+        LargeDown,
+        LargeUp,
+        SmallDown,
+        SmallUp,
+        Bottom,
+        PageDown,
+        PageUp,
+        StepDown,
+        StepUp,
+        Top,
     }
 }

@@ -2,6 +2,14 @@
 namespace Agilent.SA.Serialize {
     public enum DataContainerType {
         None,
-        FmtSaConvergedMask
+        FmtSaConvergedMask,
+        Trace,
+        AmptdCorr,
+        MeasResult,
+        AmplitudeCorrection,
+        EmiMeasResult,
+        EmiWorkspace,
+        LimitLine,
+        MPAmplitudeCorrection,
     }
 }

@@ -2,10 +2,7 @@
 namespace Agilent.SA.Spectrum {
     public enum BandFunctionType {
         None,
-        Off = None,
-        BandOff = None,
         BandPower,
-        BandPowerFunction = BandPower,
         BandDensity,
         BandPeakPower,
         High,
@@ -15,5 +12,12 @@ namespace Agilent.SA.Spectrum {
         Average,
         Peak,
         RMS,
+        MODE_DENSITY,
+        MODE_OFF,
+        MODE_POWER,
+        MODE_POWER_DENSITY,
+        Off = None,
+        BandOff = None,
+        BandPowerFunction = BandPower,
     }
 }

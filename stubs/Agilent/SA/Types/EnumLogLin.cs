@@ -2,6 +2,10 @@
 namespace Agilent.SA.Types {
     public enum EnumLogLin {
         Linear,
-        Logarithmic
+        Logarithmic,
+        LinScale,
+        LogScale,
+        Log = Logarithmic,
+        Lin = Linear,
     }
 }

@@ -3,5 +3,10 @@ namespace Agilent.SA.Types {
     public enum LteLinkType {
         Uplink,
         Down,
+        FDD,
+        LteAdv,
+        TDD,
+        Downlink = Down,
+        UL = Uplink,
     }
 }

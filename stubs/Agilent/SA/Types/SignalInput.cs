@@ -9,7 +9,6 @@ namespace Agilent.SA.Types {
         Auxiliary,
         RF,
         DigitalIf,
-        ExternalMixer = ExtMixer,
         Adc,
         Channel1,
         DigDownconverter,
@@ -23,7 +22,9 @@ namespace Agilent.SA.Types {
         QualifiedIQ,
         BasebandIQ,
         BbIq,
-        ConSMA,
         IQ,
+        Direct,
+        ConSMA,
+        ExternalMixer = ExtMixer,
     }
 }

@@ -8,10 +8,18 @@ namespace Agilent.SA.Utils {
         private static readonly Regex WordBreak = new Regex("(?<=[a-z])(?=[A-Z0-9])|(?<=[A-Z])(?=[A-Z][a-z])|(?<=[0-9])(?=[A-Za-z])");
 
         /// <summary>The member's name split into words; null reads as "".</summary>
-        public static string GetGuiName(Enum value, CultureInfo culture = null) {
+        public static string GetGuiName(this Enum value, CultureInfo culture = null) {
             if (value == null)
                 return string.Empty;
-            return WordBreak.Replace(value.ToString().Replace('_', ' '), " ");
+            return WordBreak.Replace(Name(value).Replace('_', ' '), " ");
+        }
+
+        // The first member declared with the value (an alias written after it gives no other words).
+        private static string Name(Enum value) {
+            foreach (System.Reflection.FieldInfo field in value.GetType().GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static))
+                if (Equals(field.GetValue(null), value))
+                    return field.Name;
+            return value.ToString();
         }
 
         public static string GetGuiName(object value, CultureInfo culture) {
@@ -21,6 +29,11 @@ namespace Agilent.SA.Utils {
         /// <summary>The short name: as the name here.</summary>
         public static string GetGuiShortName(Enum value, CultureInfo culture = null) {
             return GetGuiName(value, culture);
+        }
+
+        /// <summary>The abbreviation: the short name here.</summary>
+        public static string GetGuiAbbreviation(this Enum value) {
+            return GetGuiShortName(value);
         }
 
         public static string GetGuiShortName(object value, CultureInfo culture) {
@@ -33,6 +46,11 @@ namespace Agilent.SA.Utils {
 
         public static string GetSoftkeyReadback(Enum value) {
             return GetGuiName(value);
+        }
+
+        /// <summary>The member's SCPI name: its name in capitals, without underscores.</summary>
+        public static string GetScpiName(Enum value) {
+            return value == null ? string.Empty : value.ToString().Replace("_", "").ToUpperInvariant();
         }
     }
 }

@@ -8,8 +8,6 @@ namespace Agilent.SA.Application.Controls {
         OneTopTwoBottom,
         Vertical2,
         Vertical3,
-        Default = Horizontal2,
-        MaxTwoControl = Horizontal2,
         Dual,
         SingleResult,
         HorizontalTable,
@@ -28,5 +26,9 @@ namespace Agilent.SA.Application.Controls {
         Complex3x2,
         HorizontalSplit,
         Splitter,
+        Double,
+        XYScalar,
+        Default = Horizontal2,
+        MaxTwoControl = Horizontal2,
     }
 }

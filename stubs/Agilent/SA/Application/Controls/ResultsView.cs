@@ -7,6 +7,9 @@ using System.Windows.Forms;
 namespace Agilent.SA.Application.Controls {
     [System.ComponentModel.DesignerCategory("")]
     public class ResultsView : UserControl, IResultsView {
+        /// <summary>Whether the annotation around the graphs is shown; derived controls lay out on a change.</summary>
+        public virtual bool ScreenAnnotationVisible { get; set; } = true;
+
         private class Layout {
             public LayoutType Type;
             public List<Control> Controls;
@@ -219,6 +222,25 @@ namespace Agilent.SA.Application.Controls {
 
         /// <summary>Takes the drawing resources the view's graphs need before they are shown (none are held here).</summary>
         public virtual void PrepareResources() {
+        }
+
+        protected override void OnHandleCreated(EventArgs e) {
+            base.OnHandleCreated(e);
+            InitializeEvents();
+        }
+
+        protected override void OnHandleDestroyed(EventArgs e) {
+            UnInitializeEvents();
+            base.OnHandleDestroyed(e);
+        }
+
+        /// <summary>Connects the view's parameter events once it is on screen.</summary>
+        protected virtual void InitializeEvents() {
+            EventConnectionManager.Connect();
+        }
+
+        protected virtual void UnInitializeEvents() {
+            EventConnectionManager.Disconnect();
         }
 
         protected override void OnVisibleChanged(EventArgs e) {

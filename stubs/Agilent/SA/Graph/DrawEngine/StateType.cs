@@ -40,6 +40,16 @@ namespace Agilent.SA.Graph.DrawEngine {
         Connected,
         st0,
         syStateNone,
+        Triangle,
+        Default,
+        Inherit = 900,
+        NO_CHANGE = 901,
+        NoLine = 902,
+        State8PSK = 903,
+        StateCircle = 904,
+        X = 905,
+        State_Diamond,
+        NoState,
         CROSS,
         DEFAULT,
         DIAROMB,
@@ -49,6 +59,5 @@ namespace Agilent.SA.Graph.DrawEngine {
         S0,
         STATE_NONE,
         stNone,
-        Triangle,
     }
 }

@@ -3,6 +3,9 @@ namespace Agilent.SA.Measurements.PvT {
     public enum AverageTypePvT {
         PwrRms,
         LogVideo,
+        Logarithmic,
+        Power,
+        VIDEO,
         RMS = PwrRms,
         Video = LogVideo,
     }
