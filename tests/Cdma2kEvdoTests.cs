@@ -5,6 +5,7 @@ using Agilent.SA.Application.Controls;
 using Agilent.SA.Measurements.PvT1xev;
 using Cdma2kRho = Agilent.SA.Measurements.Cdma2kRho;
 using Keysight.SA.Data;
+using RadioDevice = Agilent.SA.Types.RadioDevice;
 using MeasHost;
 using Xunit;
 

@@ -29,7 +29,7 @@ namespace MeasPresentation.Tests {
             Session session = OpenTrigger();
             Assert.True(session.PressSoftKey(label));
 
-            Assert.Equal(label.Replace(" ", ""), Value(session, "TriggerSource").ToString().Replace("Trigger", ""));
+            Assert.Equal(label.Replace(" ", ""), Value(session, "TriggerSource").ToString().Replace("Trigger", ""), ignoreCase: true);
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
+using Agilent.SA.Types;
 
 namespace Agilent.SA.Measurements.Cdma2kRho
 {

@@ -24,7 +24,6 @@ namespace Agilent.SA.Application {
         public OneOfNBranchStyle ButtonStyle { get; set; }
         public SoftPanelActivationInfo BranchContext { get; set; }
         public string MenuTitle { get; set; }
-        public int AutoReturn { get; set; }
         public IParameter Param { get; set; }
 
         public IList<MenuItem> Items {

@@ -5,7 +5,7 @@ namespace Agilent.SA.Types {
         Logarithmic,
         Log = Logarithmic,
         Lin = Linear,
-        LinScale,
-        LogScale,
+        LinScale = Linear,
+        LogScale = Logarithmic,
     }
 }

@@ -16,6 +16,11 @@ namespace Agilent.SA.Measurements.StripChart {
             return (uint)number._value;
         }
 
+        /// <summary>The same marker as a graph counts it.</summary>
+        public static implicit operator Agilent.SA.Graph.MarkerNumber(MarkerNumber number) {
+            return number._value;
+        }
+
         /// <summary>The marker number an action's argument holds (a number or a marker number).</summary>
         public static int Of(object argument) {
             return argument is MarkerNumber ? ((MarkerNumber)argument)._value : System.Convert.ToInt32(argument);
