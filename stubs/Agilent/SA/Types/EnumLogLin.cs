@@ -3,9 +3,9 @@ namespace Agilent.SA.Types {
     public enum EnumLogLin {
         Linear,
         Logarithmic,
+        LinScale,
+        LogScale,
         Log = Logarithmic,
         Lin = Linear,
-        LinScale = Linear,
-        LogScale = Logarithmic,
     }
 }
