@@ -39,6 +39,12 @@ namespace MeasHost {
                 { "ToiViewContainer", () => new Agilent.SA.Measurements.Toi.ToiMeasurement() },
                 { "HarmonicsViewContainer", () => new Agilent.SA.Measurements.Harmonics.HarmonicsMeasurement() },
                 { "SpotFrequencyViewContainer", () => new Agilent.SA.Measurements.SpotFrequency.SpotFrequencyMeasurement() },
+                { "CcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement() },
+                { "CMMBCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.Cmmb, "CMMB") },
+                { "DTMBCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.Dtmb, "DTMB") },
+                { "DigitalCATVCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.Dvbt, "DigitalCATV") },
+                { "DigitalVideoCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.Dvbt, "DigitalVideo") },
+                { "ISDBTCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.Isdbt, "ISDB-T") },
 
                 // P3 EMI and monitoring
                 { "RtsaMeasViewContainer", () => new Agilent.SA.Measurements.Rtsa.RtsaMeasurement() },
@@ -46,6 +52,7 @@ namespace MeasHost {
                 { "GsmMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.GsmMonitorSpecMeasurement() },
                 { "Cdma2kMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement() },
                 { "Cdma1xevMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement() },
+                { "StripChartViewContainer", () => new Agilent.SA.Measurements.StripChart.StripChartMeasurement() },
 
                 // P4 noise figure, analog demod and IQ
                 { "WaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
@@ -56,9 +63,11 @@ namespace MeasHost {
                 { "Cdma1xevWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
                 { "Cdma2kWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
                 { "ComplexSpectrumViewContainer", () => new Agilent.SA.Measurements.ComplexSpectrum.ComplexSpectrumMeas() },
+                { "VectorMeasViewContainer", () => new Agilent.SA.Measurements.Vector.VectorMeasurement() },
 
                 // P5 cdma2000 and 1xEV-DO
                 { "Agilent.SA.Measurements.PvT1xev.PvTViewContainer", () => new Agilent.SA.Measurements.PvT1xev.PvTMeasurement() },
+                { "RhoCdma2kViewContainer", () => new Agilent.SA.Measurements.Cdma2kRho.RhoCdma2kMeasurement() },
 
                 // P6 W-CDMA and TD-SCDMA
                 { "TdscdmaPvTViewContainer", () => new Agilent.SA.Measurements.TdPvT.TdscdmaPvTMeasurement() },
@@ -76,6 +85,7 @@ namespace MeasHost {
                 { "LteAdvPvTViewContainer", () => new Agilent.SA.Measurements.LtePvT.LteAdvPvTMeasurement() },
 
                 // P9 WLAN and WiMAX
+                { "Agilent.SA.Measurements.WlanPvT.PvTViewContainer", () => new Agilent.SA.Measurements.WlanPvT.WlanPvTMeasurement() },
                 { "WlanOfdmMeasViewContainer", () => new Agilent.SA.Measurements.WlanOfdm.WlanOfdmMeasurement() },
                 { "WlanDsssMeasViewContainer", () => new Agilent.SA.Measurements.WlanDsss.WlanDsssMeasurement() },
                 { "WimaxMeasViewContainer", () => new Agilent.SA.Measurements.Wimax.WimaxMeasurement() },
@@ -249,6 +259,8 @@ namespace MeasHost {
                 // P8 LTE, MSR and VSA: the LTE-Advanced power vs time screen takes its frequency panel (made for the measurement).
                 { "LteAdvPvTViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m,
                     m.DataDictionary.Contains("Center Frequency Step"), m.DataDictionary.Contains("Frequency Offset"))) } },
+                // P9 WLAN and WiMAX
+                { "Agilent.SA.Measurements.WlanPvT.PvTViewContainer", new object[] { MeasMode.Wlan } },
             };
 
         // The name a container is started by: its full name where several containers share a class

@@ -14,5 +14,8 @@ namespace Agilent.SA.AppCommon {
         Standard,
         SingleLine,
         Available,
+        Text,
+        Green,
+        Enumerated,
     }
 }

@@ -188,6 +188,27 @@ namespace Agilent.SA.Application {
             return AddLabelled(key, label);
         }
 
+        /// <summary>The same, with the panel it opens, its click handler and the key's data.</summary>
+        public IOneOfNBranchSoftKeyInfo AddOneOfNBranchKey(OneOfNBranchStyle style, string label, SoftPanelActivationInfo context, EventHandler click, object data) {
+            IOneOfNBranchSoftKeyInfo key = AddOneOfNBranchKey(style, label);
+            if (context != null)
+                key.BranchContext = context;
+            if (click != null)
+                key.Click = click;
+            return key;
+        }
+
+        /// <summary>Adds a one-of-N selection key that also opens a panel (the context, or one set later).</summary>
+        public IOneOfNSelectionBranchSoftKeyInfo AddOneOfNSelBranchKey(BranchStyle style, string label, SoftPanelActivationInfo context = null, EventHandler click = null) {
+            IOneOfNSelectionBranchSoftKeyInfo key = new OneOfNSelectionBranchSoftKeyInfo();
+            key.ButtonStyle = style;
+            key.SetMultilineLabels(label);
+            key.BranchContext = context;
+            key.Click = click;
+            Add(key);
+            return key;
+        }
+
         /// <summary>Adds a branch key that opens the context and runs the click handler (either may be null).</summary>
         public IBranchSoftKeyInfo AddBranchKey(BranchStyle style, string label, SoftPanelActivationInfo context = null, EventHandler click = null) {
             IBranchSoftKeyInfo key = new BranchSoftKeyInfo();
@@ -200,6 +221,13 @@ namespace Agilent.SA.Application {
         }
 
         /// <summary>Adds an empty, hidden slot.</summary>
+        /// <summary>Adds a branch key that opens the context and shows the readback (a text) under its label.</summary>
+        public IBranchSoftKeyInfo AddBranchKey<T>(BranchStyle style, string label, SoftPanelActivationInfo context, T readback) {
+            IBranchSoftKeyInfo key = AddBranchKey(style, label, context);
+            key.SetMultilineSupplemental(System.Convert.ToString(readback));
+            return key;
+        }
+
         public void AddBlankKey() {
             ISoftKeyInfo key = new ImmediateActionSoftKeyInfo();
             key.Visible = false;
@@ -214,8 +242,9 @@ namespace Agilent.SA.Application {
         /// <summary>
         /// Subscribes the handler to the named event of the data object while the panel is current
         /// (from ConnectEvents to DisconnectEvents); with callOnConnect the handler also runs once on connecting.
+        /// A noisy event (one that fires often) is connected the same way.
         /// </summary>
-        public void AddEventInfo(object dataObject, EventHandler handler, string eventName = "AfterValueChanged", bool callOnConnect = false) {
+        public void AddEventInfo(object dataObject, EventHandler handler, string eventName = "AfterValueChanged", bool callOnConnect = false, bool noisyEvent = false) {
             if (dataObject == null || handler == null) return;
             _eventInfos.Add(new PanelEventInfo(dataObject, handler, eventName, callOnConnect));
         }

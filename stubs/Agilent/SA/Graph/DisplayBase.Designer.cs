@@ -76,9 +76,11 @@ namespace Agilent.SA.Graph {
         public double SclYMax { get; set; }
         public double SclYMin { get; set; }
         public object SclYStyle { get; set; }
-        public uint SelectedMarker { get; set; }
+        public MarkerNumber SelectedMarker { get; set; }
         public uint SelectedTrace { get; set; }
         public System.Drawing.Font TitleFont { get; set; }
         public System.Drawing.Font ValueFont { get; set; }
+        // Callers give and read the selected marker both as int and as uint: kept as an int.
+        private int _selectedMarker;
     }
 }

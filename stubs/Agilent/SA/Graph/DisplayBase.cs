@@ -11,7 +11,7 @@ namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public partial class DisplayBase : Control {
         private readonly GraphTraceList _traces = new GraphTraceList();
-        private readonly List<GraphMarker> _markers = new List<GraphMarker>();
+        private readonly GraphMarkerList _markers = new GraphMarkerList();
         private readonly GraphThemes _themes = new GraphThemes();
         private readonly Graticule _graticule;
         private static readonly Color[] TraceColors = { Color.Yellow, Color.Cyan, Color.Magenta, Color.LimeGreen, Color.RoyalBlue, Color.Orange };
@@ -62,8 +62,16 @@ namespace Agilent.SA.Graph {
             get { return _traces[System.Math.Max(0, System.Math.Min(_traces.Count - 1, (int)SelectedTrace - 1))]; }
         }
 
-        public List<GraphMarker> Markers {
+        public GraphMarkerList Markers {
             get { return _markers; }
+        }
+
+        /// <summary>The selected marker (SelectedMarker counts from 1), or a new one while the graph holds none.</summary>
+        public GraphMarker SelectedMarkerData {
+            get {
+                int i = (int)SelectedMarker - 1;
+                return i >= 0 && i < _markers.Count ? _markers[i] : new GraphMarker();
+            }
         }
 
         public GraphThemes Themes {
@@ -96,6 +104,30 @@ namespace Agilent.SA.Graph {
         public double YBottom { get; set; }
         public int XDivisions { get; set; }
         public int YDivisions { get; set; }
+
+        private CoordScale _cScale;
+
+        /// <summary>The coordinate scale the graph is set to.</summary>
+        public CoordScale CScale { get { return _cScale ?? (_cScale = new CoordScale(this)); } }
+
+        /// <summary>The bottom of the Y range, and its height above that.</summary>
+        public double YMin {
+            get { return YBottom; }
+            set { double range = YTop - YBottom; YBottom = value; YTop = value + range; }
+        }
+
+        public double YRange {
+            get { return YTop - YBottom; }
+            set { YTop = YBottom + value; }
+        }
+
+        /// <summary>Raised when the selected marker is moved on the graph.</summary>
+        public event System.EventHandler SelectMarkerXChanged;
+
+        protected void OnSelectMarkerXChanged() {
+            SelectMarkerXChanged?.Invoke(this, System.EventArgs.Empty);
+        }
+
         public string XUnit { get; set; }
         public string YUnit { get; set; }
         public string LowerLeftText { get; set; }
@@ -274,15 +306,31 @@ namespace Agilent.SA.Graph {
 
         /// <summary>Data-to-pixel map of the present ranges and plot area.</summary>
         public CoordMap Coordinate {
-            get { return new CoordMap(_graticule.DrawArea, XStart, XStop, YBottom, YTop); }
+            get { return new CoordMap(_graticule.DrawArea, XStart, XStop, YBottom, YTop) { Owner = this }; }
         }
 
-        public YUnitConversion YUnitConversion { get; set; } = new YUnitConversion();
+        /// <summary>The markers' drawing settings, over Markers.</summary>
+        public MarkerDisplaySettings CMarkers {
+            get { return _cmarkers ?? (_cmarkers = new MarkerDisplaySettings(_markers)); }
+        }
 
-        /// <summary>The symbol data, drawing and scale settings of the graph.</summary>
-        public SymbolData CData { get; } = new SymbolData();
-        public DrawOrder CDraw { get; } = new DrawOrder();
-        public ScaleSettings CScale { get; } = new ScaleSettings();
+        private MarkerDisplaySettings _cmarkers;
+
+        /// <summary>The graph's activity indicator text; kept as set.</summary>
+        public SimpleTextDisplay Indicator { get; } = new SimpleTextDisplay(string.Empty);
+
+        public DrawEngine.MkrDragMode DragMode { get; set; }
+
+        /// <summary>Adds a child control (a scroll bar) over the graph.</summary>
+        public void Add(Control control) {
+            Controls.Add(control);
+        }
+
+        /// <summary>How the axes are divided (set through Coordinate).</summary>
+        public ScaleType XScaleType { get; set; }
+        public ScaleType YScaleType { get; set; }
+
+        public YUnitConversion YUnitConversion { get; set; } = new YUnitConversion();
 
         public AnnotationSettings CAnnotation { get; } = new AnnotationSettings();
 
@@ -299,5 +347,9 @@ namespace Agilent.SA.Graph {
         public void RefreshDisplay(RefreshType type) {
             RequestRedraw();
         }
+
+        /// <summary>The symbol data, drawing and scale settings of the graph.</summary>
+        public SymbolData CData { get; } = new SymbolData();
+        public DrawOrder CDraw { get; } = new DrawOrder();
     }
 }

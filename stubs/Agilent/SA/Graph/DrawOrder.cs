@@ -1,12 +1,29 @@
-// Stand-in for the host's draw order of a graph: the order in which its traces are drawn.
+// Stand-in for the host's draw order of a graph: the order in which its traces are drawn, their colours and a bar graph's bar colours and look.
 namespace Agilent.SA.Graph {
     public class DrawOrder {
         public int[] Order { get; set; }
+
+        /// <summary>The colours the alternate (limit-failing) points are drawn in.</summary>
+        public System.Drawing.Color[] AltColor { get; private set; } = { System.Drawing.Color.Red };
+
+        public void SetAltColors(System.Drawing.Color[] colors) {
+            AltColor = colors;
+        }
         /// <summary>The symbol, colour and size the points are drawn with (either engine's enum, as given).</summary>
         public object SymType { get; set; }
         public System.Drawing.Color SymColor { get; set; }
         public int ShapeSize { get; set; }
         public object SymStateShape { get; set; }
+
+        /// <summary>The traces' colours, their alternate colours and the bars' colours.</summary>
+        public System.Drawing.Color[] Colors { get; private set; }
+        public System.Drawing.Color[] AltColors { get; private set; }
+        public System.Drawing.Color[] BarColors { get; private set; }
+        /// <summary>How the bars are drawn (either engine's enum, as given).</summary>
+        public object BarType { get; set; }
+
+        public void SetColor(System.Drawing.Color[] colors) { Colors = colors; }
+        public void SetBarColors(System.Drawing.Color[] colors) { BarColors = colors; }
 
         private DrawEngine.GraphDrawType[] _graphTypes = new DrawEngine.GraphDrawType[0];
 
@@ -29,5 +46,29 @@ namespace Agilent.SA.Graph {
         public bool IsPoints(int index) {
             return index < _graphTypes.Length && _graphTypes[index] == DrawEngine.GraphDrawType.Points;
         }
+        public float SymStateSize { get; set; }
+        /// <summary>The width of the trace lines, and the colour and width of the average line.</summary>
+        public float[] LineWidth { get; set; } = { 1f };
+        public System.Drawing.Color AvgColor { get; set; } = System.Drawing.Color.White;
+        public float AvgLineWidth { get; set; } = 1f;
+        /// <summary>The colours the segments of a trace are drawn in.</summary>
+        public System.Drawing.Color[] SegColors { get; private set; } = new System.Drawing.Color[0];
+
+        public void SetSegColors(System.Drawing.Color[] colors) {
+            SegColors = colors ?? new System.Drawing.Color[0];
+        }
+
+        public void SetSymTypes(Xsa.Presentation.DrawEngineBase.SymbolDrawType[] types) {
+            SymType = types;
+        }
+
+        public void SetGraphType(Xsa.Presentation.DrawEngineBase.GraphDrawType[] types) {
+            SymStateShape = types;
+        }
+
+        public void SetSymTypes(Agilent.SA.Graph.DrawEngine.SymbolDrawType[] types) {
+            SymType = types;
+        }
+
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the host's unit conversion object that a graph's designer code creates and hands to the graph.
+// Stand-in for the host graph's unit conversion that a designer hands a graph: the Y unit conversion.
 namespace Agilent.SA.Graph {
     public class UnitConversion : YUnitConversion {
     }

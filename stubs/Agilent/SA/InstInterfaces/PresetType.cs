@@ -5,5 +5,7 @@ namespace Agilent.SA.InstInterfaces {
         Measurement,
         MeasurementMode,
         UserPreset,
+        Factory,
+        Instrument,
     }
 }

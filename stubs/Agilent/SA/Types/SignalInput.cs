@@ -9,7 +9,6 @@ namespace Agilent.SA.Types {
         Auxiliary,
         RF,
         DigitalIf,
-        ExternalMixer = ExtMixer,
         Adc,
         Channel1,
         DigDownconverter,
@@ -22,6 +21,10 @@ namespace Agilent.SA.Types {
         Port3,
         QualifiedIQ,
         BasebandIQ,
-        BbIq
+        BbIq,
+        IQ,
+        Direct,
+        ConSMA,
+        ExternalMixer = ExtMixer,
     }
 }

@@ -6,9 +6,11 @@ namespace Keysight.SA.Data {
         public enum ExpRepeat {
             Exponential, Repeat,
             Exp = Exponential, EXP = Exponential, EXPONENTIAL = Exponential, Expon = Exponential, Averaging = Exponential,
-            REPEAT = Repeat, Repet = Repeat, Single = Repeat,
+            REPEAT = Repeat, Repet = Repeat, Single = Repeat, Rep = Repeat,
             AVG_EXP = Exponential, AVG_RPT = Repeat, RPT = Repeat, ExpRepeatAverage = Exponential, ExpRepeatRepeat = Repeat,
             RepeatAverage = Repeat, Repeated = Repeat,
+            exponential = Exponential,
+            repeat = Repeat,
         }
 
         public ExpRepeatParameter(string name, ExpRepeat value) : base(name, typeof(ExpRepeat), value) {

@@ -54,8 +54,19 @@ namespace Keysight.SA.Data {
         public override string ToString() { return FormattedValue; }
     }
 
-    public class SAListParameter<T> : SAListParameter {
+    public class SAListParameter<T> : SAListParameter, IListParameter {
         private SAListValue<T> _list = new SAListValue<T>();
+
+        // Read as a list parameter: a copy of the values as rows.
+        ParameterList IListParameter.Value {
+            get {
+                ParameterList rows = new ParameterList(typeof(T));
+                foreach (T v in _list) rows.Add(v);
+                return rows;
+            }
+        }
+
+        IParameter IListParameter.ElementType { get { return null; } }
 
         public SAListParameter(string name) : base(name) { }
 
@@ -67,6 +78,9 @@ namespace Keysight.SA.Data {
             get { return _list; }
             set { ((IDataObject)this).Value = value; }
         }
+
+        /// <summary>The list it holds before any result: empty.</summary>
+        public SAListValue<T> DefaultValue { get { return new SAListValue<T>(); } }
 
         protected override Keysight.Ccl.Api.UI.ListValue List { get { return _list; } }
 

@@ -7,6 +7,11 @@ namespace Xsa.Presentation.DrawEngineBase {
         Original,
         Outline,
         NORMAL,
+        BarNormal = 900,
+        BarSameColor = 901,
+        Lines = 902,
+        LocationOverlay = 903,
+        SinglePoint = 904,
         AllBarPositive,
         Foreground,
     }

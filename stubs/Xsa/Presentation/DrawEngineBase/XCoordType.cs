@@ -6,6 +6,12 @@ namespace Xsa.Presentation.DrawEngineBase {
         BLeft,
         Log,
         LINEAR,
+        Absolute = 900,
+        Cartesian = 901,
+        CoordLinear = 902,
+        LogX = 903,
+        Symbol = 904,
+        XGenericCoord = 905,
         LinearCoord,
         LinearX,
     }

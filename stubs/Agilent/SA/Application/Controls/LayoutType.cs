@@ -8,8 +8,6 @@ namespace Agilent.SA.Application.Controls {
         OneTopTwoBottom,
         Vertical2,
         Vertical3,
-        Default = Horizontal2,
-        MaxTwoControl = Horizontal2,
         Dual,
         SingleResult,
         HorizontalTable,
@@ -27,5 +25,10 @@ namespace Agilent.SA.Application.Controls {
         EqualSizeHorizontal,
         Complex3x2,
         HorizontalSplit,
+        Splitter,
+        Double,
+        XYScalar,
+        Default = Horizontal2,
+        MaxTwoControl = Horizontal2,
     }
 }

@@ -8,6 +8,9 @@ using Agilent.SA.InstInterfaces;
 namespace Agilent.SA.Application.Controls {
     [System.ComponentModel.DesignerCategory("")]
     public class ResultControl : UserControl, IResultControl {
+        /// <summary>Whether the annotation around the graphs is shown; derived controls lay out on a change.</summary>
+        public virtual bool ScreenAnnotationVisible { get; set; } = true;
+
         /// <summary>The data lock, seen by derived classes ahead of the WinForms DataObject their usings also import.</summary>
         protected static class DataObject {
             public static object SyncRoot {
@@ -110,6 +113,7 @@ namespace Agilent.SA.Application.Controls {
         protected virtual void UnInitializeEvents() {
             _eventConnectionManager.Disconnect();
         }
+
 
         /// <summary>The place of this window when the user steps through the windows.</summary>
         public int NextWindowOrder { get; set; }

@@ -26,7 +26,15 @@ namespace Agilent.SA.Graph.DrawEngine {
         LeftBottom,
         btNone,
         syBorderNone,
+        LowerLeft = 900,
+        OutLine = 901,
+        OutlineOnly = 902,
         LineAll,
         Raised,
+        Off,
+        NormalBorder,
+        Plain,
+        THIN,
+        btLine,
     }
 }

@@ -9,9 +9,22 @@ namespace Agilent.SA.Graph.DrawEngine {
         public Graticule(Control owner) {
             _owner = owner;
             ShowAnnot = true;
+            YDivision = 10;
         }
 
         public bool ShowAnnot { get; set; }
+        /// <summary>The number of Y divisions, and the label of each division line (top first).</summary>
+        public int YDivision {
+            get { return _yDivision; }
+            set {
+                _yDivision = value;
+                _ySide = new Agilent.SA.Graph.TextDisplay[value + 1];
+                for (int i = 0; i <= value; i++) _ySide[i] = new Agilent.SA.Graph.TextDisplay("", "");
+            }
+        }
+        private int _yDivision;
+        private Agilent.SA.Graph.TextDisplay[] _ySide = new Agilent.SA.Graph.TextDisplay[0];
+        public Agilent.SA.Graph.TextDisplay[] YSideAnnotation { get { return _ySide; } }
         /// <summary>Whether the scale per division text shows.</summary>
         public bool ShowScalePDiv { get; set; }
         /// <summary>Whether the y axis follows the graph's Y unit conversion.</summary>
@@ -24,6 +37,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         public int ScalePDivYPos { get; set; }
         public int LogLinYPos { get; set; }
         public int XMarginLeft { get; set; }
+        /// <summary>The plot area's height, and the fonts of the title and the side texts.</summary>
+        public int Height { get { return DrawArea.Height; } }
+        public System.Drawing.Font TitleFont { get; set; }
+        public System.Drawing.Font SideFont { get; set; }
         public int XMarginRight { get; set; }
         public int YMarginTop { get; set; }
         public int YMarginBottom { get; set; }

@@ -37,7 +37,15 @@ namespace Agilent.SA.Graph.DrawEngine {
         sdDisk,
         Bracket,
         syShapeLine,
+        ShapeCircle = 900,
+        ShapeDot = 901,
+        Triangle = 902,
         ShapeFilled,
         UserDraw,
+        Diamond,
+        DrawShapeDefault,
+        OutlineFill,
+        SHAPE_POINT,
+        sdCircle,
     }
 }
