@@ -45,6 +45,7 @@ namespace MeasHost {
                 { "DigitalCATVCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.Dvbt, "DigitalCATV") },
                 { "DigitalVideoCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.Dvbt, "DigitalVideo") },
                 { "ISDBTCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.Isdbt, "ISDB-T") },
+                { "SemMeasurementViewContainer", () => new Agilent.SA.Measurements.Sem.SemMeasurement() },
 
                 // P3 EMI and monitoring
                 { "RtsaMeasViewContainer", () => new Agilent.SA.Measurements.Rtsa.RtsaMeasurement() },
@@ -133,7 +134,7 @@ namespace MeasHost {
             // The application the measurement belongs to, as the panels ask the application container for it.
             ApplicationContainer apps = InstrumentServiceProvider.GetService<IApplicationContainer>() as ApplicationContainer;
             if (apps != null)
-                apps.CurrentApplication = Measurement.ParentApplication ?? new ModeApplication(Measurement, (Measurement as MeasurementBase)?.ApplicationName ?? "SA");
+                apps.CurrentApplication = Measurement.ParentApplication ?? new ModeApplication(Measurement, (Measurement as Agilent.SA.Measurements.MeasurementBase)?.ApplicationName ?? "SA");
             object[] args = { Measurement, View };
             object[] extra;
             if (ContainerArgs.TryGetValue(containerName, out extra))
@@ -147,7 +148,7 @@ namespace MeasHost {
             GPSAMeasurement gpsa = Measurement as GPSAMeasurement;
             if (gpsa != null)
                 gpsa.MeasPreset(this, EventArgs.Empty);
-            (Measurement as MeasurementBase)?.Preset();
+            (Measurement as Agilent.SA.Measurements.MeasurementBase)?.Preset();
             Container.DoModePreset();
         }
 
@@ -259,6 +260,8 @@ namespace MeasHost {
             new Dictionary<string, object[]> {
                 // P7 GSM, EDGE and power steps
                 { "Agilent.SA.Measurements.PvT.PvTViewContainer", new object[] { MeasMode.GSM } },
+                // P2 spectrum power measurements: the spectrum emission mask screen takes its mode.
+                { "SemMeasurementViewContainer", new object[] { MeasMode.Sem } },
                 // P3 EMI and monitoring: the GSM monitor takes its mode's default panel (none here).
                 { "GsmMonitorSpecViewContainer", new object[] { null } },
                 // P8 LTE, MSR and VSA: the LTE-Advanced power vs time screen takes its frequency panel (made for the measurement).

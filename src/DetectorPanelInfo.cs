@@ -68,7 +68,7 @@ namespace Agilent.SA.Measurements
         /// ids[0] is the help topic for the panel and every mode key, and ids[1] is for the Auto
         /// key only; with null or fewer than two ids nothing changes.
         /// </summary>
-        public virtual void BindHelpContext(int[] ids)
+        public virtual void BindHelpContext(params int[] ids)
         {
             if ((ids != null) && (ids.Length > 1))
             {

@@ -12,6 +12,8 @@ namespace Agilent.SA.Measurements
     using Keysight.SA.Data;
     using Agilent.SA.Graph;
     using Agilent.SA.Spectrum;
+    using Agilent.SA.Measurements.Sem;
+    using MarkerMode = Agilent.SA.Graph.MarkerMode;
     using Agilent.SA.Enums;
     using Xsa.Presentation.DrawEngineBase;
 

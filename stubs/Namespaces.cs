@@ -1646,3 +1646,6 @@ namespace Xsa.PresentationCommon.ViewHelper { internal static class NamespaceMar
 namespace Xsa.Threading { internal static class NamespaceMarker { } }
 namespace Xsa.Types { internal static class NamespaceMarker { } }
 namespace Xsa.Utilities { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Trace { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Enums { internal static class NamespaceMarker { } }
+namespace Agilent.SA.ComponentModel { internal static class NamespaceMarker { } }

@@ -139,6 +139,21 @@ namespace MeasPresentation.Tests {
             Assert.Contains("CH Num: ---)", session.Container.MeasurementBar.CellE0);
         }
 
+        [Fact]
+        public void SemCenterFrequencyEntryMovesTheSpectrumAndTheCarrierMeasured() {
+            Session session = new Session("SemMeasurementViewContainer");
+            Assert.Equal("Frequency", session.Panel.Title);
+            Assert.True(session.PressSoftKey("Center Freq"));
+            session.Enter("1.5 GHz");
+
+            double span = Value(session, "Span");
+            Assert.Single(Descendants(session.Container).OfType<Agilent.SA.Spectrum.SemGraph>());
+            Assert.Equal(1.5e9 - span / 2, ((Agilent.SA.Measurements.Sem.SemMeasurement)session.Measurement).ResultTraceHolder.StartFrequency);
+            // The offsets are measured each side of the new center: the lower side of offset A below it.
+            IFrequencyParameterArray margin = (IFrequencyParameterArray)session.Measurement.DataDictionary["OffsetMinMarginFrequency"];
+            Assert.True(margin[2].Value < 0 && margin[3].Value > 0);
+        }
+
         private static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control c) {
             yield return c;
             foreach (System.Windows.Forms.Control child in c.Controls)

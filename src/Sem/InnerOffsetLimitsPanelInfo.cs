@@ -32,7 +32,7 @@ namespace Agilent.SA.Measurements.Sem
             }
             catch (Exception e)
             {
-                Trace.WriteLine(e.Message);
+                System.Diagnostics.Trace.WriteLine(e.Message);
             }
         }
 
@@ -48,7 +48,7 @@ namespace Agilent.SA.Measurements.Sem
             }
             catch (Exception e)
             {
-                Trace.WriteLine(e.Message);
+                System.Diagnostics.Trace.WriteLine(e.Message);
             }
         }
 

@@ -30,7 +30,7 @@ namespace Agilent.SA.Measurements.Sem
             }
             catch (Exception ex)
             {
-                Trace.WriteLine(ex.Message);
+                System.Diagnostics.Trace.WriteLine(ex.Message);
             }
         }
 
@@ -49,7 +49,7 @@ namespace Agilent.SA.Measurements.Sem
             }
             catch (Exception ex)
             {
-                Trace.WriteLine(ex.Message);
+                System.Diagnostics.Trace.WriteLine(ex.Message);
             }
         }
 

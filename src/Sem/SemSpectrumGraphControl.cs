@@ -16,6 +16,7 @@ using Agilent.SA.Types;
 
 namespace Agilent.SA.Measurements.Sem
 {
+    using ScaleType = Agilent.SA.Graph.ScaleType;
     /// <summary>
     /// Summary description for SemSpectrumGraphControl.
     /// </summary>

@@ -309,5 +309,6 @@ namespace Agilent.SA.AppCommon {
         SinglePress,
         alternate,
         normal,
+        Clickable30,
     }
 }

@@ -3,6 +3,9 @@ using System.Collections.Generic;
 
 namespace Agilent.SA.Graph {
     public class GraphTraceList : List<GraphTrace> {
+        /// <summary>The index of the trace that marker actions apply to (kept).</summary>
+        public int SelectedTrace { get; set; }
+
         /// <summary>Drops every trace's points.</summary>
         public void ReleaseResources() {
             foreach (GraphTrace t in this) t.ReleaseResources();

@@ -12,6 +12,7 @@ namespace Agilent.SA.Graph {
         public bool Visible { get; set; }
         public double Value { get; set; }
         public System.Drawing.Color LineColor { get; set; } = System.Drawing.Color.White;
+        public float LineWidth { get; set; } = 1;
 
         /// <summary>Draws the line across the plot at its value while visible, and its label while annotation is on.</summary>
         public void Draw(CoordMap map, System.Drawing.Graphics g, bool annotationOn, int trace) {

@@ -11,5 +11,7 @@ namespace Agilent.SA.Graph {
         LOGARITHMIC,
         Frequency,
         Magnitude,
+        Agilent_SA_Graph_ScaleType_Db,
+        Agilent_SA_Graph_ScaleType_LinearHz,
     }
 }

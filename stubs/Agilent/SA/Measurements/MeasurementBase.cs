@@ -9,7 +9,7 @@ using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements {
-    public class MeasurementBase : IMeasurement, IDataContainer {
+    public class MeasurementBase : Agilent.SA.Application.MeasurementBase, IMeasurement, IDataContainer {
         private readonly DataDictionary _data;
         private readonly Hashtable _paramGroups = new Hashtable();
         private readonly object _displaySyncRoot = new object();
@@ -53,7 +53,7 @@ namespace Agilent.SA.Measurements {
         }
 
         /// <summary>Restore Meas Defaults: every setting back to its preset.</summary>
-        public virtual void Preset() {
+        public override void Preset() {
             GpsaParameters.Preset(_data);
             _data.OnPresetted();
         }

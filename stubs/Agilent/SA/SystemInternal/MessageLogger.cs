@@ -10,7 +10,7 @@ namespace Agilent.SA.SystemInternal {
         }
 
         public void Publish(string source, EventLogEntryType type, string message) {
-            Trace.WriteLine(type + " " + source + ": " + message);
+            System.Diagnostics.Trace.WriteLine(type + " " + source + ": " + message);
         }
     }
 }

@@ -29,5 +29,6 @@ namespace Agilent.SA.Types {
         Inactive,
         AppOnly,
         Unknown,
+        HideFunction,
     }
 }

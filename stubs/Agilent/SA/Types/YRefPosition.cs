@@ -6,5 +6,7 @@ namespace Agilent.SA.Types {
         Bottom = 10,
         center = 900,
         top = 901,
+        Middle = Center,
+        UpperEdge = Top,
     }
 }

@@ -1464,5 +1464,22 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string n40MHz { get { return ResourceManager.GetString("n40MHz", Culture); } }
         public static string n510MHz { get { return ResourceManager.GetString("n510MHz", Culture); } }
         public static string n85MHz { get { return ResourceManager.GetString("n85MHz", Culture); } }
+        public static string RefChannel { get { return ResourceManager.GetString("RefChannel", Culture); } }
+        public static string OffsetLimits { get { return ResourceManager.GetString("OffsetLimits", Culture); } }
+        public static string LimitState { get { return ResourceManager.GetString("LimitState", Culture); } }
+        public static string NonContiguousMeasRegion { get { return ResourceManager.GetString("NonContiguousMeasRegion", Culture); } }
+        public static string ChanDetector { get { return ResourceManager.GetString("ChanDetector", Culture); } }
+        public static string ChanDetectorTitle { get { return ResourceManager.GetString("ChanDetectorTitle", Culture); } }
+        public static string exNormal { get { return ResourceManager.GetString("exNormal", Culture); } }
+        public static string OffsetDetector { get { return ResourceManager.GetString("OffsetDetector", Culture); } }
+        public static string OffsetDetectorTitle { get { return ResourceManager.GetString("OffsetDetectorTitle", Culture); } }
+        public static string TraceDetTitle { get { return ResourceManager.GetString("TraceDetTitle", Culture); } }
+        public static string exPeak { get { return ResourceManager.GetString("exPeak", Culture); } }
+        public static string RefChannelTitle { get { return ResourceManager.GetString("RefChannelTitle", Culture); } }
+        public static string RFBWEdgeToMeasBWCenter { get { return ResourceManager.GetString("RFBWEdgeToMeasBWCenter", Culture); } }
+        public static string RFBWEdgeToMeasBWEdge { get { return ResourceManager.GetString("RFBWEdgeToMeasBWEdge", Culture); } }
+        public static string AutoSense { get { return ResourceManager.GetString("AutoSense", Culture); } }
+        public static string EachOffsetAndCarrier { get { return ResourceManager.GetString("EachOffsetAndCarrier", Culture); } }
+        public static string AllOffsetsAndCarriers { get { return ResourceManager.GetString("AllOffsetsAndCarriers", Culture); } }
     }
 }

@@ -59,5 +59,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Full,
         Line,
         bdVertical,
+        Agilent_SA_Graph_DrawEngine_BarDrawType_None = None,
     }
 }

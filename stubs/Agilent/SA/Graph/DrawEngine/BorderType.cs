@@ -36,5 +36,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Plain,
         THIN,
         btLine,
+        Agilent_SA_Graph_DrawEngine_BorderType_NoBorder = NoBorder,
     }
 }

@@ -50,5 +50,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         DRAW_LIMIT_CURVE,
         Standard,
         dmAll,
+        Agilent_SA_Graph_DrawEngine_DrawLimitType_No,
     }
 }

@@ -63,5 +63,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         GRAPH_SYMBOL_VECTOR,
         STEM,
         gdVBar,
+        Agilent_SA_Graph_DrawEngine_GraphDrawType_Line = Line,
     }
 }

@@ -53,5 +53,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         LineDash,
         Point,
         gdMajorLine,
+        Agilent_SA_Graph_DrawEngine_GridDrawType_Solid = Solid,
     }
 }

@@ -53,5 +53,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         MKR_SHAPE_NONE,
         Up,
         mkDelta,
+        Agilent_SA_Graph_DrawEngine_MkrShapeType_Solid,
     }
 }

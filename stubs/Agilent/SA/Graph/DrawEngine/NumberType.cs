@@ -49,5 +49,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         NumberTypeF,
         Single,
         ntBinary,
+        Agilent_SA_Graph_DrawEngine_NumberType_Decimal = Decimal,
     }
 }

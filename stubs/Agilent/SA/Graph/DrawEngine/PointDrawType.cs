@@ -52,5 +52,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         POINT_DRAW_LACE,
         Trace,
         pdLines,
+        Agilent_SA_Graph_DrawEngine_PointDrawType_None = None,
     }
 }

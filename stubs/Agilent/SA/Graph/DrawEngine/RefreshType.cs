@@ -76,5 +76,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Traces,
         rtAnnotation,
         rtDependent,
+        LCDOnly,
     }
 }

@@ -47,5 +47,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         OutlineFill,
         SHAPE_POINT,
         sdCircle,
+        Agilent_SA_Graph_DrawEngine_ShapeDrawType_None = None,
     }
 }

@@ -78,5 +78,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Solid,
         Square,
         sdDiamond,
+        Agilent_SA_Graph_DrawEngine_SymbolDrawType_None = None,
     }
 }

@@ -57,5 +57,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         XAxisCenter,
         XLINEAR,
         xsOverlapped,
+        Agilent_SA_Graph_DrawEngine_XAxisType_Freq,
     }
 }

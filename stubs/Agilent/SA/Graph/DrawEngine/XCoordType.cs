@@ -39,5 +39,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         LinearRelative,
         XCOORD_SCALAR,
         xcLinear,
+        Agilent_SA_Graph_DrawEngine_XCoordType_Linear = Linear,
     }
 }

@@ -56,5 +56,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         YAxisTop,
         YLINEAR,
         ysOverlapped,
+        Agilent_SA_Graph_DrawEngine_YAxisType_Live,
     }
 }

@@ -46,5 +46,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         YCOORD_SCALAR,
         dB,
         ycLinear,
+        Agilent_SA_Graph_DrawEngine_YCoordType_DB,
     }
 }

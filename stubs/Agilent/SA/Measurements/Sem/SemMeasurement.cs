@@ -1,6 +1,189 @@
-// Stand-in for the host's spectrum emission mask measurement: holds the measurement mode that its panels read.
+// Stand-in for the host's spectrum emission mask measurement: the swept spectrum of the channel power
+// family across the set span; the carrier's total power, PSD and peak in the channel integration BW; five
+// offsets (A..E) each side of the carrier from the offset table (start, stop, integration BW, on/off, for a
+// base station or a mobile), each measured for its integrated power, PSD and peak, and judged against its
+// absolute and relative start limits with the table's fail mask. Result arrays hold the carrier at 0 and 1,
+// then offset i's lower side at 2i+2 and upper side at 2i+3.
+using System;
+using Agilent.SA.InstInterfaces;
+using Agilent.SA.MAC.Sem;
+using Agilent.SA.Measurements.ChannelPower;
+using Keysight.SA.Data;
+
 namespace Agilent.SA.Measurements.Sem {
-    public class SemMeasurement {
+    public class SemMeasurement : ChpMeasurementBase {
+        public const string ResultTraceArray = "ResultTraceArray";
+        public const int Offsets = 5;
+        private const int Devices = 2;
+
+        public SemMeasurement() : this(MeasMode.Sem) { }
+
+        public SemMeasurement(MeasMode mode) : base(mode, 25e6, 3.84e6) {
+            MeasurementMode = mode;
+            IDataDictionary d = DataDictionary;
+            d[ResultTraceArray] = new SAListParameterArray<float>(ResultTraceArray, 4);
+            // The view's center and span are the measurement's.
+            d["ViewCenterFreq"] = d["Center Frequency"];
+            d["ViewSpan"] = d["Span"];
+            // The Center Freq key of the frequency panel (with the frequency offset) sets the measurement's center.
+            d["Center Frequency UI"] = d["Center Frequency"];
+            GpsaParameters.Enum(d, "MeasType", RefType.BTS);
+            GpsaParameters.Enum(d, "ViewSelection", ViewSelectionEnum.Power);
+            GpsaParameters.Int(d, "RadioDeviceIndex", 0, 0, Devices - 1);
+            GpsaParameters.Bool(d, "LimitLine", true);
+            GpsaParameters.Bool(d, "PartialUpdateNeeded", false);
+            GpsaParameters.Bool(d, "PassFailTotal", true);
+            GpsaParameters.Bool(d, "SemAverageState", false);
+            GpsaParameters.Int(d, "SemAverageNumber", 10, 1, 10000);
+            GpsaParameters.Double(d, "SemAveragePercentage", 0, 0, 100);
+            GpsaParameters.Amp(d, "UnitConversionForYAxisUnit", 0, -1000, 1000);
+            GpsaParameters.Rel(d, "YScalePerDiv", 10, 0.1, 20);
+            if (d["YRefValue"] == null) d["YRefValue"] = d["Reference Level"];
+            if (d["YAutoScaling"] == null) GpsaParameters.Bool(d, "YAutoScaling", false);
+            d["ChanIntegBW"] = new DoubleParameterArray("ChanIntegBW", Devices, 3.84e6, 100, 2e9);
+            d["ChanResBW"] = new DoubleParameterArray("ChanResBW", Devices, 30e3, 1, 8e6);
+            // The offset table of each device: A..E.
+            double[] start = { 2.515e6, 2.715e6, 3.515e6, 4e6, 8e6 }, stop = { 2.715e6, 3.515e6, 4e6, 8e6, 12.5e6 };
+            foreach (string dev in new[] { "BTS", "MS" }) {
+                FrequencyParameterArray s = new FrequencyParameterArray("OffsetStartFrequency" + dev, Offsets, 0, 0, 1e9);
+                FrequencyParameterArray e = new FrequencyParameterArray("OffsetStopFrequency" + dev, Offsets, 0, 0, 1e9);
+                for (int i = 0; i < Offsets; i++) { s[i].Value = start[i]; e[i].Value = stop[i]; }
+                d[s.Name] = s;
+                d[e.Name] = e;
+                d["OffsetIntegBW" + dev] = new FrequencyParameterArray("OffsetIntegBW" + dev, Offsets, 30e3, 1, 1e9);
+                d["OffsetStateBTS".Replace("BTS", dev)] = new BooleanParameterArray("OffsetState" + dev, Offsets, true);
+                d["OffsetLimitAbsStart" + dev] = new DoubleParameterArray("OffsetLimitAbsStart" + dev, Offsets, -14, -200, 100);
+                d["OffsetLimitRelStart" + dev] = new DoubleParameterArray("OffsetLimitRelStart" + dev, Offsets, -30, -200, 100);
+                d["OffsetLimitFailMask" + dev] = new EnumParameterArray("OffsetLimitFailMask" + dev, Offsets, typeof(FailMask), FailMask.Relative);
+            }
+            GpsaParameters.Amp(d, "PowerReference", 0, -1000, 1000);
+            GpsaParameters.Amp(d, "PSDReference", 0, -1000, 1000);
+            GpsaParameters.Amp(d, "PeakReference", 0, -1000, 1000);
+            int n = 2 * Offsets + 2;
+            foreach (string r in new[] { "OffsetMinMarginLevel", "OffsetMinMargin", "OffsetMinMarginLevelRatio", "OffsetIntegRatio", "OffsetIntegLevel", "OffsetPSD", "OffsetPSDRatio" })
+                d[r] = new DoubleParameterArray(r, n, double.NaN, double.MinValue, double.MaxValue);
+            d["OffsetMinMarginFrequency"] = new FrequencyParameterArray("OffsetMinMarginFrequency", n, 0, -1e12, 1e12);
+            d["PassFailStatus"] = new BooleanParameterArray("PassFailStatus", n, true);
+            d["MarkerTypeEnum"] = new EnumParameterArray("MarkerTypeEnum", 12, typeof(MarkerDepInfos.MarkerType), MarkerDepInfos.MarkerType.Normal);
+            d["ReferenceTo"] = new IntParameterArray("ReferenceTo", 12, 1, 1, 12);
+            GpsaParameters.Int(d, "SelectedMarker", 1, 1, 12);
+            GpsaParameters.Bool(d, "CoupleMarkers", false);
+            d["ZeroSpanTrace"] = new SAListParameter<float>("ZeroSpanTrace");
+            d["ZeroSpanSyncTrace"] = new SAListParameter<float>("ZeroSpanSyncTrace");
+            MarkerDataHandler = new MarkerDataHandlerSpectrum(12, d, TraceValues,
+                () => ResultTraceHolder.StartFrequency, () => ResultTraceHolder.StartFrequency + ResultTraceHolder.Span);
+            Start();
+        }
+
         public MeasMode MeasurementMode { get; set; }
+        public int NUM_OF_OFFSETS { get { return Offsets; } }
+        public int NumOfOffset { get { return Offsets; } }
+        public MarkerDataHandlerBase MarkerDataHandler { get; private set; }
+        public ZeroSpanTraceHolder ZeroSpanTrace { get { return ZeroSpanTraceHolder; } }
+        public MeasConfig MeasConfig { get; } = new MeasConfig();
+
+        private double[] TraceValues(int trace) {
+            SAListParameterArray<float> traces = (SAListParameterArray<float>)DataDictionary[ResultTraceArray];
+            float[] v = traces[Math.Max(0, Math.Min(3, trace - 1))].Value ?? new float[0];
+            double[] r = new double[v.Length];
+            for (int i = 0; i < v.Length; i++) r[i] = v[i];
+            return r;
+        }
+
+        protected override bool IsResult(string name) {
+            return base.IsResult(name) || name.StartsWith("OffsetMin", StringComparison.Ordinal) || name.StartsWith("OffsetInteg", StringComparison.Ordinal) && !name.StartsWith("OffsetIntegBW", StringComparison.Ordinal)
+                || name.StartsWith("OffsetPSD", StringComparison.Ordinal) || name.EndsWith("Reference", StringComparison.Ordinal) || name == "PassFailTotal" || name == "PartialUpdateNeeded";
+        }
+
+        /// <summary>The carrier references, each offset side's results against its limits, and the limit trace.</summary>
+        protected override void ComputeResults(double[] dbm, double start, double span) {
+            IDataDictionary d = DataDictionary;
+            string dev = ((IIntParameter)d["RadioDeviceIndex"]).Value == 0 ? "BTS" : "MS";
+            int device = dev == "BTS" ? 0 : 1;
+            double center = ((IFrequencyParameter)d["Center Frequency"]).Value;
+            double chanBw = ((IDoubleParameterArray)d["ChanIntegBW"])[device].Value;
+            double total = BandPower(dbm, start, span, center - chanBw / 2, center + chanBw / 2);
+            double psd = total - 10 * Math.Log10(chanBw);
+            double peak = Peak(dbm, start, span, center - chanBw / 2, center + chanBw / 2, out double _);
+            ((IAmplitudeParameter)d["PowerReference"]).Value = total;
+            ((IAmplitudeParameter)d["PSDReference"]).Value = psd;
+            ((IAmplitudeParameter)d["PeakReference"]).Value = peak;
+            RefType refType = (RefType)((IEnumParameter)d["MeasType"]).Value;
+            double reference = refType == RefType.MS ? psd : refType == RefType.SPECTRUMPEAK ? peak : total;
+
+            IFrequencyParameterArray starts = (IFrequencyParameterArray)d["OffsetStartFrequency" + dev];
+            IFrequencyParameterArray stops = (IFrequencyParameterArray)d["OffsetStopFrequency" + dev];
+            IFrequencyParameterArray integ = (IFrequencyParameterArray)d["OffsetIntegBW" + dev];
+            IBooleanParameterArray state = (IBooleanParameterArray)d["OffsetState" + dev];
+            IDoubleParameterArray abs = (IDoubleParameterArray)d["OffsetLimitAbsStart" + dev];
+            IDoubleParameterArray rel = (IDoubleParameterArray)d["OffsetLimitRelStart" + dev];
+            IEnumParameterArray mask = (IEnumParameterArray)d["OffsetLimitFailMask" + dev];
+            IDoubleParameterArray level = (IDoubleParameterArray)d["OffsetMinMarginLevel"], margin = (IDoubleParameterArray)d["OffsetMinMargin"];
+            IDoubleParameterArray levelRatio = (IDoubleParameterArray)d["OffsetMinMarginLevelRatio"], integLevel = (IDoubleParameterArray)d["OffsetIntegLevel"];
+            IDoubleParameterArray integRatio = (IDoubleParameterArray)d["OffsetIntegRatio"], psdLevel = (IDoubleParameterArray)d["OffsetPSD"], psdRatio = (IDoubleParameterArray)d["OffsetPSDRatio"];
+            IFrequencyParameterArray marginFreq = (IFrequencyParameterArray)d["OffsetMinMarginFrequency"];
+            IBooleanParameterArray pass = (IBooleanParameterArray)d["PassFailStatus"];
+            bool allPass = true;
+            float[] limit = new float[dbm.Length];
+            for (int p = 0; p < limit.Length; p++) limit[p] = float.NaN;
+            for (int i = 0; i < Offsets; i++) {
+                double limitLevel = LimitOf((FailMask)mask[i].Value, abs[i].Value, rel[i].Value + reference);
+                for (int side = 0; side < 2; side++) {
+                    int k = 2 * i + 2 + side;
+                    double lo = side == 0 ? center - stops[i].Value : center + starts[i].Value;
+                    double hi = side == 0 ? center - starts[i].Value : center + stops[i].Value;
+                    if (!state[i].Value || hi <= lo) {
+                        level[k].Value = margin[k].Value = levelRatio[k].Value = integLevel[k].Value = integRatio[k].Value = psdLevel[k].Value = psdRatio[k].Value = double.NaN;
+                        pass[k].Value = true;
+                        continue;
+                    }
+                    double atFreq;
+                    double pk = Peak(dbm, start, span, lo, hi, out atFreq) + 10 * Math.Log10(Math.Max(1, integ[i].Value) / Math.Max(1, ((IFrequencyParameter)d["Resolution Band Width"]).Value));
+                    double power = BandPower(dbm, start, span, lo, hi);
+                    level[k].Value = pk;
+                    levelRatio[k].Value = pk - reference;
+                    margin[k].Value = pk - limitLevel;
+                    marginFreq[k].Value = atFreq - center;
+                    integLevel[k].Value = power;
+                    integRatio[k].Value = power - reference;
+                    psdLevel[k].Value = power - 10 * Math.Log10(hi - lo);
+                    psdRatio[k].Value = psdLevel[k].Value - psd;
+                    pass[k].Value = margin[k].Value <= 0;
+                    allPass &= pass[k].Value;
+                    double step = span / Math.Max(1, dbm.Length - 1);
+                    for (int p = 0; p < limit.Length; p++) {
+                        double f = start + step * p;
+                        if (f >= lo && f <= hi) limit[p] = (float)limitLevel;
+                    }
+                }
+            }
+            ((IBooleanParameter)d["PassFailTotal"]).Value = allPass;
+            SAListParameterArray<float> traces = (SAListParameterArray<float>)d[ResultTraceArray];
+            traces[1].Value = limit;
+            traces[2].Value = limit;
+            traces[3].Value = limit;
+        }
+
+        /// <summary>The limit an offset is held to: its absolute, its relative, or the looser or stricter of both.</summary>
+        private static double LimitOf(FailMask mask, double absolute, double relative) {
+            switch (mask) {
+                case FailMask.Absolute: return absolute;
+                case FailMask.Relative: return relative;
+                case FailMask.And: return Math.Max(absolute, relative);
+                default: return Math.Min(absolute, relative);
+            }
+        }
+
+        private static double Peak(double[] dbm, double start, double span, double lo, double hi, out double at) {
+            double best = double.NegativeInfinity, step = span / Math.Max(1, dbm.Length - 1);
+            at = (lo + hi) / 2;
+            for (int p = 0; p < dbm.Length; p++) {
+                double f = start + step * p;
+                if (f < lo || f > hi || dbm[p] <= best) continue;
+                best = dbm[p];
+                at = f;
+            }
+            return double.IsNegativeInfinity(best) ? double.NaN : best;
+        }
     }
 }

@@ -20,6 +20,7 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Common {
         public static CultureInfo Culture { get; set; }
 
         public static string FunctionNotAvailableInCurrentState { get { return ResourceManager.GetString("FunctionNotAvailableInCurrentState", Culture); } }
+        public static string ESG_UnsupportedDisplay { get { return ResourceManager.GetString("ESG_UnsupportedDisplay", Culture); } }
         public static string AntennaModeMeasurementRestricted { get { return ResourceManager.GetString("AntennaModeMeasurementRestricted", Culture); } }
         public static string ClickTargetGraphMsg { get { return ResourceManager.GetString("ClickTargetGraphMsg", Culture); } }
         public static string Attenuator { get { return ResourceManager.GetString("Attenuator", Culture); } }

@@ -4,7 +4,7 @@ using System.Dynamic;
 using System.Linq;
 using System.Reflection;
 
-namespace Agilent.SA.ComponentModel {
+namespace Agilent.SA.Utils {
     public class StaticMembersDynamicWrapper : DynamicObject {
         private readonly Type _type;
 
