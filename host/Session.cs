@@ -57,6 +57,7 @@ namespace MeasHost {
                 { "DTMBMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.DigitalVideoMonitorSpecMeasurement("DTMB") },
                 { "DigitalCATVMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.DigitalVideoMonitorSpecMeasurement("DigitalCATV") },
                 { "DigitalVideoMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.DigitalVideoMonitorSpecMeasurement("DigitalVideo") },
+                { "BTMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.BtMonitorSpecMeasurement() },
 
                 // P4 noise figure, analog demod and IQ
                 { "WaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },

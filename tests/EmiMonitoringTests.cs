@@ -136,5 +136,33 @@ namespace MeasPresentation.Tests {
 
             Assert.Equal(600e6, ((IFrequencyParameter)session.Measurement.DataDictionary["Center Frequency"]).Value, 0);
         }
+
+        // The Bluetooth monitor: a centre frequency entered sets the channel on the channel plan,
+        // and a centre between channels shows the nearest channel with the side it lies on.
+        [Theory]
+        [InlineData("2412 MHz", 10.0, "10")]
+        [InlineData("2412.6 MHz", 10.6, "< 11")]
+        [InlineData("2412.4 MHz", 10.4, "> 10")]
+        [InlineData("2400 MHz", -2.0, "< 0")]
+        public void BluetoothMonitorCenterFrequencySetsTheChannel(string center, double channel, string shown) {
+            var session = new Session("BTMonitorSpecViewContainer");
+            session.PressHardKey("Frequency");
+            Assert.True(session.PressSoftKey("Center Freq"));
+            Assert.True(session.Enter(center));
+
+            Assert.Equal(channel, ((IDoubleParameter)session.Measurement.DataDictionary["ChannelNum"]).Value, 6);
+            var key = (IActiveFunctionSoftKeyInfo)session.Panel.VisibleKeys.First(k => k.Label == "Channel");
+            Assert.Equal(shown, key.SoftKey.DataText);
+        }
+
+        [Fact]
+        public void BluetoothMonitorMidChannelTunesTheMiddleOfTheBand() {
+            var session = new Session("BTMonitorSpecViewContainer");
+            session.PressHardKey("Frequency");
+            Assert.True(session.PressSoftKey("LMH Channel"));
+            Assert.True(session.PressSoftKey("Mid"));
+
+            Assert.Equal(2.441e9, ((IFrequencyParameter)session.Measurement.DataDictionary["Center Frequency"]).Value, 0);
+        }
     }
 }
