@@ -58,6 +58,10 @@ namespace MeasHost {
                 { "DigitalCATVMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.DigitalVideoMonitorSpecMeasurement("DigitalCATV") },
                 { "DigitalVideoMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.DigitalVideoMonitorSpecMeasurement("DigitalVideo") },
                 { "BTMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.BtMonitorSpecMeasurement() },
+                { "ISDBTMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.DigitalVideoMonitorSpecMeasurement("ISDB-T") },
+                { "PhaseNoiseMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement() },
+                { "TdscdmaMonitoSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement(Agilent.SA.Types.RadioStandard.TDScdma) },
+                { "LteAdvMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.McMonitorSpectrum() },
 
                 // P4 noise figure, analog demod and IQ
                 { "WaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
@@ -262,6 +266,8 @@ namespace MeasHost {
                 { "Agilent.SA.Measurements.PvT.PvTViewContainer", new object[] { MeasMode.GSM } },
                 // P3 EMI and monitoring: the GSM monitor takes its mode's default panel (none here).
                 { "GsmMonitorSpecViewContainer", new object[] { null } },
+                // P3: the multi-carrier monitors take their frequency panel (made for the measurement).
+                { "LteAdvMonitorSpecViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m, true, false)) } },
                 // P8 LTE, MSR and VSA: the LTE-Advanced power vs time screen takes its frequency panel (made for the measurement).
                 { "LteAdvPvTViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m,
                     m.DataDictionary.Contains("Center Frequency Step"), m.DataDictionary.Contains("Frequency Offset"))) } },

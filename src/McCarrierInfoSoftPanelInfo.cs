@@ -5,6 +5,7 @@ using Agilent.SA.AppCommon;
 using Agilent.SA.Measurements;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.MeasPresentation.Common.SoftPanelInfos.Resources;
+using Keysight.SA.Data;
 
 
 namespace Agilent.SA.Measurements {

@@ -1080,6 +1080,7 @@ namespace Agilent.SA.UI.BaseResults { internal static class NamespaceMarker { } 
 namespace Agilent.SA.UI.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Controls { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.DataBlocks { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UI.Data.EventArgs { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Drawing { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Editors { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Graph { internal static class NamespaceMarker { } }
@@ -1646,3 +1647,4 @@ namespace Xsa.PresentationCommon.ViewHelper { internal static class NamespaceMar
 namespace Xsa.Threading { internal static class NamespaceMarker { } }
 namespace Xsa.Types { internal static class NamespaceMarker { } }
 namespace Xsa.Utilities { internal static class NamespaceMarker { } }
+namespace keysight_ccl_debug_message_register { internal static class NamespaceMarker { } }

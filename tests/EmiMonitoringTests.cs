@@ -164,5 +164,21 @@ namespace MeasPresentation.Tests {
 
             Assert.Equal(2.441e9, ((IFrequencyParameter)session.Measurement.DataDictionary["Center Frequency"]).Value, 0);
         }
+
+        // The ISDB-T, phase noise, TD-SCDMA and multi-carrier (LTE-Advanced) monitors: their
+        // frequency panel tunes the monitor.
+        [Theory]
+        [InlineData("ISDBTMonitorSpecViewContainer", "Center Freq")]
+        [InlineData("PhaseNoiseMonitorSpecViewContainer", "Carrier Freq")]
+        [InlineData("TdscdmaMonitoSpecViewContainer", "Center Freq")]
+        [InlineData("LteAdvMonitorSpecViewContainer", "Center Freq")]
+        public void ModeMonitorFrequencyPanelTunesTheCenterFrequency(string container, string key) {
+            var session = new Session(container);
+            session.PressHardKey("Frequency");
+            Assert.True(session.PressSoftKey(key));
+            Assert.True(session.Enter("900 MHz"));
+
+            Assert.Equal(900e6, ((IFrequencyParameter)session.Measurement.DataDictionary["Center Frequency"]).Value, 0);
+        }
     }
 }

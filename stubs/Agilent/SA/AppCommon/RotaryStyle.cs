@@ -181,6 +181,7 @@ namespace Agilent.SA.AppCommon {
         System,
         ThreeStateExact,
         ThreeWayStandard,
+        OnOffButton,
         TwoLabel = 900,
         Aux,
         Emerald4LinesToggle,

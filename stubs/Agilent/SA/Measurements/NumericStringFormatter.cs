@@ -32,6 +32,11 @@ namespace Agilent.SA.Measurements {
             return (hz / Scale(hz)).ToString(format, CultureInfo.InvariantCulture);
         }
 
+        /// <summary>A frequency's number, four significant digits, in the unit FreqUnitString names.</summary>
+        public static string ToFourDigitsString(double hz) {
+            return (hz / Scale(hz)).ToString("G4", CultureInfo.InvariantCulture);
+        }
+
         /// <summary>Four significant digits; NaN shows as "---" (or "NaN" when not handled).</summary>
         public static string ToFourDigitsStringWithNanHandling(double value, bool handleNan) {
             if (double.IsNaN(value))

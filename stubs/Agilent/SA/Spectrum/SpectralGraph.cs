@@ -15,6 +15,9 @@ namespace Agilent.SA.Spectrum {
         public GraphLine RefLine { get; } = new GraphLine();
         public GraphLine Ref2Line { get; } = new GraphLine();
         public double ZeroSpanStartTime { get; set; }
+        /// <summary>The multi-carrier screens' carrier and sub-block annotations (kept).</summary>
+        public CarrierInfoCollection CarrierInfos { get; } = new CarrierInfoCollection();
+        public SubBlockInfoCollection SubBlockInfoCollection { get; } = new SubBlockInfoCollection();
 
         public SpectralGraph() {
             TrigLevelLine = new HorizDisplayLine("Trig") { LineColor = Color.Yellow };

@@ -28,6 +28,9 @@ namespace Agilent.SA.Application.Controls {
         Splitter,
         Double,
         XYScalar,
+        VerticalFill,
+        ThreeVertical,
+        NoLayout,
         Default = Horizontal2,
         MaxTwoControl = Horizontal2,
     }

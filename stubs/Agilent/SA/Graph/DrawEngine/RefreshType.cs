@@ -44,6 +44,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Special,
         AfterBackground,
         Graticule,
+        ForceGridAndDataProcessed,
         Draw = 900,
         DrawRefresh = 901,
         Erase = 902,

@@ -75,6 +75,12 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
             Compute();
         }
 
+        /// <summary>The monitor of a mode that follows a radio standard (the measurement bar shows it).</summary>
+        public MonitorSpecMeasurement(Agilent.SA.Types.RadioStandard standard) : this() {
+            Enum(DataDictionary, Agilent.SA.Names.RadioStandard, standard);
+            GpsaParameters.RememberPresets(DataDictionary);
+        }
+
         public object SyncRoot { get { return _syncRoot; } }
 
         /// <summary>Set when new results are in; the view clears it once it has drawn them.</summary>

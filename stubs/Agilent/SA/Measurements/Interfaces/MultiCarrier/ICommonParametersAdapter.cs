@@ -1,0 +1,28 @@
+// Stand-in for the host's multi-carrier parameters adapter: the carrier configuration (count,
+// reference frequency, offsets, bandwidths, sub-blocks) that the multi-carrier screens read.
+using Keysight.SA.Data;
+
+namespace Agilent.SA.Measurements.Interfaces.MultiCarrier {
+    public interface ICommonParametersAdapter {
+        IIntParameter NumOfCarriers { get; }
+        IIntParameter SelectedCarrier { get; }
+        IFrequencyParameter CarrierRefFreq { get; }
+        IFrequencyParameterArray CarrierFreqOffsetArray { get; }
+        bool PsdVisible { get; }
+        bool IsAllocationContiguous { get; }
+        double McRFBW { get; }
+        double McRFBWCenterFreq { get; }
+        double CarrierBW(int carrier);
+        string CarrierBWText(int carrier);
+        bool CarrierState(int carrier);
+        string CarrierName(int carrier);
+        string CarrierAttributeAnnotation(int carrier);
+        string CarrierRadioFormat(int carrier);
+        string CarrierParamSetName(int carrier);
+        string CarrierAbsFreqFormattedValue(int carrier);
+        int CarrierSubblockIndex(int carrier);
+        double SubblockCenterFreq(int subblock);
+        double SubblockBw(int subblock);
+        double SubblockGap(int subblock);
+    }
+}
