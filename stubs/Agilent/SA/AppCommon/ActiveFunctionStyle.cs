@@ -297,5 +297,7 @@ namespace Agilent.SA.AppCommon {
         DataOnLabel,
         RelativeAmplitude,
         stepped,
+        ValueOnSecondLabel,
+        AuxiliaryMarkerValue,
     }
 }

@@ -251,5 +251,7 @@ namespace Agilent.SA.AppCommon {
         autoOneOfNSeven,
         ScrollingPanelChange,
         alternate,
+        ValueOnSecondLabel,
+        TypeB,
     }
 }

@@ -137,5 +137,6 @@ namespace Agilent.SA.AppCommon {
         OneOfN_Standard,
         SoftOne,
         TwoStates,
+        Single,
     }
 }

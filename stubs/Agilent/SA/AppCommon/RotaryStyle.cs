@@ -199,5 +199,8 @@ namespace Agilent.SA.AppCommon {
         SingleTextKey,
         ThreePosition,
         View,
+        Single,
+        TypeB,
+        OnOffButtonWithContext,
     }
 }

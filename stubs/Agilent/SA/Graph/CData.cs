@@ -18,6 +18,19 @@ namespace Agilent.SA.Graph {
 
         public class CDataSet {
             public double[] DataAsSet { get; set; }
+            /// <summary>Whether the set's points are placed by their X values rather than by index.</summary>
+            public bool IsXScaled { get; set; }
+            /// <summary>The X value of the first point and the step between points.</summary>
+            public double XFirst { get; set; }
+            public double XDelta { get; set; } = 1;
+
+            /// <summary>Takes the first <paramref name="count"/> values from <paramref name="offset"/> on as the set's data.</summary>
+            public void DataSet(double[] data, bool isXScaled, bool append, int count, int offset) {
+                double[] set = new double[System.Math.Max(0, System.Math.Min(count, data.Length - offset))];
+                System.Array.Copy(data, offset, set, 0, set.Length);
+                DataAsSet = set;
+                IsXScaled = isXScaled;
+            }
         }
         public short[] Bars { get; set; }
         public short BarBase { get; set; }

@@ -37,6 +37,13 @@ namespace Agilent.SA.Graph {
             QuadriPhaseType = QPhase,
         }
 
+        /// <summary>The slot number, scrambling code (primary and offset) and centre code annotations.</summary>
+        public TextDisplay SlotNumberText { get; } = new TextDisplay("Slot ", "");
+        public TextDisplay ScrambleCode { get; } = new TextDisplay("Scramble Code ", "");
+        public TextDisplay ScrambleCodePri { get; } = new TextDisplay("Pri Scramble Code ", "");
+        public TextDisplay ScrambleCodeOfs { get; } = new TextDisplay("Scramble Code Offset ", "");
+        public TextDisplay XCenterText { get; } = new TextDisplay("Center ", "");
+
         public CodeDomainOvsfBarGraph() : base(2) {
             Name = "CodeDomainOvsfBarGraph";
         }

@@ -34,7 +34,7 @@ namespace Agilent.SA.Graph {
 
         public ConstellationData CData { get; } = new ConstellationData();
         /// <summary>The graph's title line.</summary>
-        public SimpleTextDisplay GraphTitleText { get; } = new SimpleTextDisplay("");
+        public SimpleTextDisplay GraphTitleText { get; set; } = new SimpleTextDisplay("");
         public bool IsLineOn { get; set; } = true;
         public bool IsSymbolOn { get; set; } = true;
 

@@ -21,6 +21,7 @@ namespace Agilent.SA.Graph {
 
         public DisplayBase(int numTraces) {
             _graticule = new Graticule(this) { XMarginLeft = 40, XMarginRight = 10, YMarginTop = 20, YMarginBottom = 30 };
+            _markers.Selected = () => SelectedMarker;
             YRef = new TextDisplay("Ref", "");
             YCenter = new TextDisplay("Center", "");
             XLeftText = new TextDisplay("Start", "");

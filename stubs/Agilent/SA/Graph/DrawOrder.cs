@@ -23,6 +23,8 @@ namespace Agilent.SA.Graph {
         public object BarType { get; set; }
 
         public void SetColor(System.Drawing.Color[] colors) { Colors = colors; }
+        /// <summary>The colour of each bar colour index (BarToColors), set one by one.</summary>
+        public System.Drawing.Color[] Color { get; } = new System.Drawing.Color[16];
         public void SetBarColors(System.Drawing.Color[] colors) { BarColors = colors; }
 
         private DrawEngine.GraphDrawType[] _graphTypes = new DrawEngine.GraphDrawType[0];

@@ -7,5 +7,13 @@ namespace Agilent.SA.Graph {
         public GraphMarker this[uint index] {
             get { return this[(int)index]; }
         }
+
+        /// <summary>The graph's selected marker (from 1), as its owner gives it.</summary>
+        internal System.Func<int> Selected;
+
+        /// <summary>The number (from 1) of the marker the graph's marker functions act on: the graph's selected marker, 1 before one is selected.</summary>
+        public int SelectedMarkerNum {
+            get { int n = Selected == null ? 0 : Selected(); return n > 0 ? n : 1; }
+        }
     }
 }

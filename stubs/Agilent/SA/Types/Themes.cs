@@ -90,5 +90,9 @@ namespace Agilent.SA.Types {
         ObsidianOrange,
         ObsidianPurple,
         Wine,
+        ThemeInverseIco,
+        ThemeInverseSts,
+        ThemeICO,
+        ThemeSTS,
     }
 }

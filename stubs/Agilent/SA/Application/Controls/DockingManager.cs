@@ -8,6 +8,8 @@ using Syncfusion.Windows.Forms.Tools;
 namespace Agilent.SA.Application.Controls {
     public class DockingManager : Component, ISupportInitialize {
         public int AutoHideTabHeight { get; set; }
+        public System.Drawing.Font AutoHideTabFont { get; set; }
+        public System.Drawing.Font DockTabFont { get; set; }
         public Stream DockLayoutStream { get; set; }
         public bool EnableContextMenu { get; set; }
         public Control HostControl { get; set; }

@@ -13,6 +13,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         }
 
         public bool ShowAnnot { get; set; }
+        /// <summary>The unit written after the Y annotation, and the values written at the Y division lines (top first).</summary>
+        public string AnnotUnit { get; set; }
+        public double[] YAnnotValues { get; set; }
         /// <summary>The number of Y divisions, and the label of each division line (top first).</summary>
         public int YDivision {
             get { return _yDivision; }

@@ -4,5 +4,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         NoLimit,
         Data,
         Disable,
+        LimitDataMinMax,
+        LimitScaleMap,
     }
 }

@@ -59,5 +59,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         S0,
         STATE_NONE,
         stNone,
+        ExtendedCDMA,
     }
 }

@@ -54,6 +54,7 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k {
         public const string TraceDemodBits = "TraceDemodBits";
         public const string TraceSymbolWidth = "TraceSymbolWidth";
         public const string ViewSwitch = "ViewSwitch";
+        public const string ViewSwitchNum = "ViewSwitchNum";
         public const string WalshCodeQOF = "WalshCodeQOF";
     }
 }
