@@ -82,5 +82,21 @@ namespace MeasPresentation.Tests {
             Assert.Contains(session.Panel.VisibleKeys, k => k.Label == shown);
             Assert.DoesNotContain(session.Panel.VisibleKeys, k => k.Label == hidden);
         }
+    
+        [Fact]
+        public void CodeDomainMetricsCountTheChannelsAboveTheActiveSetThreshold() {
+            var meas = new Agilent.SA.Measurements.CodeDomainCdma2k.CdpCdma2kMeasurement();
+            var view = new Agilent.SA.Measurements.CodeDomainCdma2k.CdpAndMetricsViewDownlink(meas, new EventConnectionManager());
+            var metrics = view.CdpMetrics.CdpMetrics;
+            view.UpdateResults();
+            // Pilot, paging, sync and traffic channel stand out of the noise codes.
+            Assert.Equal(4, metrics.LabelNumOfActiveCh.Value);
+            Assert.Equal(-7, metrics.LabelPilotPower.Value, 3);
+            Assert.Equal(-7, metrics.LabelMaxCh.Value, 3);
+            meas.DataDictionary.SafeGet<IDoubleParameter>(Agilent.SA.Measurements.CodeDomainCdma2k.NameStrings.ActiveSetThreshold).Value = -11;
+            view.UpdateResults();
+            Assert.Equal(2, metrics.LabelNumOfActiveCh.Value);
+            Assert.Equal(10 * Math.Log10((Math.Pow(10, -0.7) + Math.Pow(10, -1.03)) / 2), metrics.LabelAvgCh.Value, 3);
+        }
     }
 }

@@ -61,7 +61,7 @@ namespace Keysight.SA.Data {
         ParameterList IListParameter.Value {
             get {
                 ParameterList rows = new ParameterList(typeof(T));
-                foreach (T v in _list) rows.Add(v);
+                for (int i = 0; i < _list.Length; i++) rows.Add(_list[i]);
                 return rows;
             }
         }
