@@ -34,6 +34,12 @@ namespace MeasHost {
                 { "Cdma2kChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.ChpMeasurement(MeasMode.Cdma2k) },
                 { "Cdma1xevChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.ChpMeasurement(MeasMode.Cdma1xEVDO) },
                 { "Agilent.SA.Measurements.OccupiedBW.ObwViewContainer", () => new Agilent.SA.Measurements.OccupiedBW.ObwMeasurement(MeasMode.NormalSweeping) },
+                { "CMMBObwViewContainer", () => new Agilent.SA.Measurements.OccupiedBW.ObwMeasurement(MeasMode.Cmmb, "CMMB") },
+                { "ISDBTObwViewContainer", () => new Agilent.SA.Measurements.OccupiedBW.ObwMeasurement(MeasMode.Isdbt, "ISDB-T") },
+                { "TdscdmaObwViewContainer", () => new Agilent.SA.Measurements.OccupiedBW.ObwMeasurement(MeasMode.TdScdma) },
+                { "McObwViewContainer", () => new Agilent.SA.Measurements.OccupiedBW.ObwMeasurement(MeasMode.Lte) },
+                { "LteAdvObwViewContainer", () => new Agilent.SA.Measurements.OccupiedBW.ObwMeasurement(MeasMode.Lte) },
+                { "TddLteAdvObwViewContainer", () => new Agilent.SA.Measurements.OccupiedBW.ObwMeasurement(MeasMode.Lte) },
 
                 // P2 spectrum power measurements
                 { "ToiViewContainer", () => new Agilent.SA.Measurements.Toi.ToiMeasurement() },

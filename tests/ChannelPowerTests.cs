@@ -40,5 +40,25 @@ namespace MeasPresentation.Tests {
             // Half the power lies in a narrower band than 99 % of it.
             Assert.True(Value(session, "OccupiedBWResult") < wide);
         }
+
+        [Theory]
+        [InlineData("CMMBObwViewContainer")]
+        [InlineData("ISDBTObwViewContainer")]
+        [InlineData("TdscdmaObwViewContainer")]
+        [InlineData("McObwViewContainer")]
+        [InlineData("LteAdvObwViewContainer")]
+        [InlineData("TddLteAdvObwViewContainer")]
+        public void OccupiedBandwidthVariantShowsBoundariesThenResults(string container) {
+            Session session = new Session(container);
+            IEnumParameter view = (IEnumParameter)session.Measurement.DataDictionary["OBW View"];
+
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Obw Boundaries"));
+            Assert.Equal(Agilent.SA.Measurements.OccupiedBW.ObwView.Boundaries, (Agilent.SA.Measurements.OccupiedBW.ObwView)view.Value);
+
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Obw Results"));
+            Assert.Equal(Agilent.SA.Measurements.OccupiedBW.ObwView.GraphAndResults, (Agilent.SA.Measurements.OccupiedBW.ObwView)view.Value);
+        }
     }
 }

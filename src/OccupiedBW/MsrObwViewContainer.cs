@@ -13,6 +13,7 @@ namespace Agilent.SA.Measurements.OccupiedBW {
     using Agilent.SA.InputPatching;
     using Agilent.SA.Preferences;
     using Keysight.Ccl.Api.UI.Scpi;
+    using Keysight.SA.Data;
 
 
     /// <summary>

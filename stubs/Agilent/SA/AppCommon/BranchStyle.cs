@@ -207,6 +207,7 @@ namespace Agilent.SA.AppCommon {
         TextWithBottomText,
         Toggle,
         TwoLineReadback_Branch,
+        BranchInUp,
         DaisyChain = 900,
         ActionAndBinaryToggle = 901,
         NoWrap = 902,

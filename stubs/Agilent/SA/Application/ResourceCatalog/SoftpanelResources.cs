@@ -116,6 +116,7 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string CFStep { get { return ResourceManager.GetString("CFStep", Culture); } }
         public static string Cancel { get { return ResourceManager.GetString("Cancel", Culture); } }
         public static string Carrier { get { return ResourceManager.GetString("Carrier", Culture); } }
+        public static string RefFreq { get { return ResourceManager.GetString("RefFreq", Culture); } }
         public static string Carriers { get { return ResourceManager.GetString("Carriers", Culture); } }
         public static string CenterFreq { get { return ResourceManager.GetString("CenterFreq", Culture); } }
         public static string CenterPresel { get { return ResourceManager.GetString("CenterPresel", Culture); } }

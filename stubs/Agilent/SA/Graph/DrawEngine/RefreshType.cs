@@ -44,6 +44,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         Special,
         AfterBackground,
         Graticule,
+        SynchronousTraceOnly,
+        AnnotationOnly,
         Draw = 900,
         DrawRefresh = 901,
         Erase = 902,

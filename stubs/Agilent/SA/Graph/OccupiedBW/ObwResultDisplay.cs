@@ -20,6 +20,8 @@ namespace Agilent.SA.Graph.OccupiedBW {
         public bool MaxHoldOn { get; set; }
         public bool AverageStateOn { get; set; }
         public bool FlagBluetoothMode { get; set; }
+        /// <summary>Whether the total power row is drawn (some radio formats hide it).</summary>
+        public bool FlagDrawPowerResult { get; set; } = true;
         public SimpleTextDisplay DirtyMarker { get; } = new SimpleTextDisplay("*") { Visible = false };
 
         protected override void OnPaint(PaintEventArgs e) {
@@ -28,14 +30,14 @@ namespace Agilent.SA.Graph.OccupiedBW {
             Font font = PenBrushFontFactory.GetFont("Arial", 14, FontStyle.Bold);
             if (OccupiedBWText != null) {
                 e.Graphics.DrawString("Occupied Bandwidth  " + OccupiedBWText, font, WhiteBrush, 10, 10);
-                e.Graphics.DrawString("Total Power  " + TotalPowerText, font, WhiteBrush, 10, 40);
+                if (FlagDrawPowerResult) e.Graphics.DrawString("Total Power  " + TotalPowerText, font, WhiteBrush, 10, 40);
                 e.Graphics.DrawString("Transmit Freq Error  " + TransmitFreqErrorText, font, WhiteBrush, 10, 70);
                 e.Graphics.DrawString("x dB Bandwidth  " + XdBBandWidthText + "  (" + XdBText + ")", font, WhiteBrush, 10, 100);
                 e.Graphics.DrawString(PowerRefText + "  " + OBWPctPwrText, font, WhiteBrush, 10, 130);
                 return;
             }
             e.Graphics.DrawString("Occupied Bandwidth  " + (_occupiedBW / 1e6).ToString("0.0000", CultureInfo.InvariantCulture) + " MHz", font, WhiteBrush, 10, 10);
-            e.Graphics.DrawString("Total Power  " + _totalPower.ToString("0.00", CultureInfo.InvariantCulture) + " dBm", font, WhiteBrush, 10, 40);
+            if (FlagDrawPowerResult) e.Graphics.DrawString("Total Power  " + _totalPower.ToString("0.00", CultureInfo.InvariantCulture) + " dBm", font, WhiteBrush, 10, 40);
         }
     }
 }

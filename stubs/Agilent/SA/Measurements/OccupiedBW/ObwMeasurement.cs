@@ -24,6 +24,9 @@ namespace Agilent.SA.Measurements.OccupiedBW {
             GpsaParameters.Bool(d, "ObwLimitBWAutoMan", true);
             GpsaParameters.Bool(d, "ObwSpanAutoMan", true);
             GpsaParameters.Int(d, "ActiveCarriers", 1, 1, 12);
+            GpsaParameters.Bool(d, SteppedBaseParameterCatalog.CenterFrequencyAuto, true);
+            GpsaParameters.Freq(d, AppParameterCatalog.CenterFreqOffset, 0, -GpsaParameters.MaxFrequency, GpsaParameters.MaxFrequency);
+            GpsaParameters.Freq(d, AppParameterCatalog.CarrierRefFreq, 1e9, GpsaParameters.MinFrequency, GpsaParameters.MaxFrequency);
             GpsaParameters.Freq(d, "ObwActualCenterFrequency", 1e9, GpsaParameters.MinFrequency, GpsaParameters.MaxFrequency);
             GpsaParameters.Freq(d, "ObwActualSpan", 10e6, 0, GpsaParameters.MaxFrequency);
             foreach (string side in new[] { "Lower", "Upper" }) {
@@ -43,7 +46,17 @@ namespace Agilent.SA.Measurements.OccupiedBW {
             GpsaParameters.Amp(d, "TotalPowerResult", 0, -1000, 1000);
             GpsaParameters.Freq(d, "TransmitFrequencyErrorResult", 0, double.MinValue, double.MaxValue);
             GpsaParameters.Freq(d, "XdbBandwidthResult", 0, 0, double.MaxValue);
+            // LTE-Advanced TDD: the uplink/downlink allocation of each component carrier.
+            if (mode == MeasMode.Lte)
+                d["ModeUlDlAlloc"] = new EnumParameterArray("ModeUlDlAlloc", 5, typeof(LteUlDlAllocationType), LteUlDlAllocationType.Type0Config);
+            // The remote results: element 3 is the per-carrier list, its first value the number of carriers.
+            d["MEAS/READ/FETC Results"] = new SAListParameterArray<double>("MEAS/READ/FETC Results", 4);
             Start();
+        }
+
+        /// <summary>The measurement of the mode named modeName (the name of its dictionary's parent, the mode's own).</summary>
+        public ObwMeasurement(MeasMode mode, string modeName) : this(mode) {
+            ((DataDictionary)DataDictionary).Parent = new DataDictionary(modeName);
         }
 
         protected override bool IsResult(string name) {
@@ -97,6 +110,10 @@ namespace Agilent.SA.Measurements.OccupiedBW {
             Set(d, "ObwActualSpan", span);
             Set(d, "CenterOfOBWRange", start + (lo + hi) * step / 2);
             Set(d, "CenterOfXdBRange", start + (xlo + xhi) * step / 2);
+            int carriers = ((IIntParameter)d["ActiveCarriers"]).Value;
+            SAListParameterArray<double> results = (SAListParameterArray<double>)d["MEAS/READ/FETC Results"];
+            results[0].Value = new[] { (hi - lo) * step, totalDbm, start + (lo + hi) * step / 2 - center, (xhi - xlo) * step };
+            results[3].Value = new double[] { carriers, (hi - lo) * step, totalDbm };
         }
 
         private static void Set(IDataDictionary d, string name, double value) {

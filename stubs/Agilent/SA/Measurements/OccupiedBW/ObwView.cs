@@ -1,10 +1,10 @@
-// Stand-in for the host's occupied bandwidth views: what the OBW screen shows.
+// Stand-in for the host's occupied bandwidth views: what the OBW screen shows (the graph with its results, or the boundaries).
 namespace Agilent.SA.Measurements.OccupiedBW {
     public enum ObwView {
         GraphAndResults,
         Boundaries,
-        ObwAndXdbBoundaries,
         MainView = GraphAndResults,
-        Results = Boundaries,
+        Results = GraphAndResults,
+        ObwAndXdbBoundaries = Boundaries,
     }
 }
