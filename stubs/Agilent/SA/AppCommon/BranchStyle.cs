@@ -208,6 +208,7 @@ namespace Agilent.SA.AppCommon {
         Toggle,
         TwoLineReadback_Branch,
         SmallLower,
+        BranchInUp,
         DaisyChain = 900,
         ActionAndBinaryToggle = 901,
         NoWrap = 902,
@@ -252,5 +253,7 @@ namespace Agilent.SA.AppCommon {
         autoOneOfNSeven,
         ScrollingPanelChange,
         alternate,
+        ValueOnSecondLabel,
+        TypeB,
     }
 }

@@ -200,5 +200,8 @@ namespace Agilent.SA.AppCommon {
         SingleTextKey,
         ThreePosition,
         View,
+        Single,
+        TypeB,
+        OnOffButtonWithContext,
     }
 }

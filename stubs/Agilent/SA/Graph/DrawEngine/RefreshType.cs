@@ -45,6 +45,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         AfterBackground,
         Graticule,
         ForceGridAndDataProcessed,
+        SynchronousTraceOnly,
+        AnnotationOnly,
         Draw = 900,
         DrawRefresh = 901,
         Erase = 902,
