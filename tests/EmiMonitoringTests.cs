@@ -165,12 +165,13 @@ namespace MeasPresentation.Tests {
             Assert.Equal(2.441e9, ((IFrequencyParameter)session.Measurement.DataDictionary["Center Frequency"]).Value, 0);
         }
 
-        // The ISDB-T, phase noise, TD-SCDMA and multi-carrier (LTE-Advanced) monitors: their
+        // The ISDB-T, phase noise, TD-SCDMA, WLAN and multi-carrier (LTE-Advanced) monitors: their
         // frequency panel tunes the monitor.
         [Theory]
         [InlineData("ISDBTMonitorSpecViewContainer", "Center Freq")]
         [InlineData("PhaseNoiseMonitorSpecViewContainer", "Carrier Freq")]
         [InlineData("TdscdmaMonitoSpecViewContainer", "Center Freq")]
+        [InlineData("WlanMonitorSpecViewContainer", "Center Freq")]
         [InlineData("LteAdvMonitorSpecViewContainer", "Center Freq")]
         public void ModeMonitorFrequencyPanelTunesTheCenterFrequency(string container, string key) {
             var session = new Session(container);

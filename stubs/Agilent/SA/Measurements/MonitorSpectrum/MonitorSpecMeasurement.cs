@@ -81,6 +81,12 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
             GpsaParameters.RememberPresets(DataDictionary);
         }
 
+        /// <summary>The WLAN mode's monitor: the WLAN radio standard its measurement bar shows.</summary>
+        public MonitorSpecMeasurement(WLANRadioStandard wlanStandard) : this(Agilent.SA.Types.RadioStandard.Wlan80211a) {
+            Enum(DataDictionary, "WLANRadioStd", wlanStandard);
+            GpsaParameters.RememberPresets(DataDictionary);
+        }
+
         public object SyncRoot { get { return _syncRoot; } }
 
         /// <summary>Set when new results are in; the view clears it once it has drawn them.</summary>
