@@ -1,9 +1,11 @@
 using System.Linq;
+using System.Windows.Forms;
 using Agilent.SA.Application;
 using Agilent.SA.Application.Controls;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
 using Keysight.SA.Data;
+using MeasHost;
 using Xunit;
 
 namespace MeasPresentation.Tests {
@@ -58,6 +60,43 @@ namespace MeasPresentation.Tests {
             Assert.IsType<Agilent.SA.Measurements.DTMBEvmMeasurement.EVMMeasSetupAdvancePanelInfo>(view.PanelBase.CurrentContextInfo);
             Assert.True(Press(view, "SI Ref"));
             Assert.Equal(Agilent.SA.Measurements.DTMBEvmMeasurement.EVMRefEnum.Max, ((IEnumParameter)data["SIRef"]).Value);
+        }
+        private static Session OpenDtmb() {
+            return new Session("DTMBEvmViewContainer");
+        }
+
+        // The DTMB EVM screen opens with its measurement bar and the polar view; a marker turned on
+        // and sent to the minimum stands on the lowest point of the trace it reads (the measured I values).
+        [Fact]
+        public void DtmbEvmScreenOpensAndMinSearchMovesTheMarker() {
+            Session session = OpenDtmb();
+            Assert.Contains(session.Container.Controls.Cast<Control>(), c => c is DigitalVideoCommonMeasBar);
+            Assert.Equal("Polar View", session.Container.CurrentView.ViewName);
+
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            Assert.True(session.PressSoftKey("Min Search"));
+
+            IDataDictionary data = session.Measurement.DataDictionary;
+            float[] iq = data.SafeGet<SAListParameter<float>>("ResIqMeas").Value;
+            int lowest = 0;
+            for (int n = 1; n < iq.Length / 2; n++)
+                if (iq[2 * n] < iq[2 * lowest]) lowest = n;
+            Assert.True(((IBooleanParameterArray)data["MarkerState"])[0].Value);
+            Assert.Equal(lowest, ((IDoubleParameterArray)data["MarkerXValue"])[0].Value);
+        }
+
+        // Each View/Display key shows its own view of the DTMB screen.
+        [Theory]
+        [InlineData("IQ Error", "IQ Error")]
+        [InlineData("Freq Resp", "Freq Response")]
+        [InlineData("Numeric Result", "Numeric Results Summary")]
+        public void DtmbViewKeysSwitchTheShownView(string key, string view) {
+            Session session = OpenDtmb();
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey(key));
+            Assert.Equal(view, session.Container.CurrentView.ViewName);
         }
     }
 }

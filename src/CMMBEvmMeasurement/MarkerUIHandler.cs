@@ -10,6 +10,8 @@ using MarkerType = Agilent.SA.Measurements.MarkerDepInfos.MarkerType;
 
 namespace Agilent.SA.Measurements.CMMBEvmMeasurement
 {
+    using MarkerMode = Agilent.SA.Graph.MarkerMode;
+
     /// <summary>
     /// Places the markers and writes their readouts on the eight analysis graphs (constellation,
     /// MER, channel amplitude, phase, group delay, impulse response, flatness, peak table), all

@@ -14,6 +14,8 @@ using MarkerType = Agilent.SA.Measurements.MarkerDepInfos.MarkerType;
 
 namespace Agilent.SA.Measurements.DTMBEvmMeasurement
 {
+    using MarkerMode = Agilent.SA.Graph.MarkerMode;
+
     /// <summary>
     /// Places markers on every graph of the measurement, formats their readouts, keeps marker X
     /// values consistent when the X scale type changes, and opens the marker and peak-search soft

@@ -10,6 +10,8 @@ using System;
 
 namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement
 {
+    using MarkerMode = Agilent.SA.Graph.MarkerMode;
+
     public class MarkerUIHandler
     {
         #region Helper members

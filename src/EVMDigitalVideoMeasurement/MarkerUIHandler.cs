@@ -14,6 +14,8 @@ using DrawEngineRefreshType = Xsa.Presentation.DrawEngineBase.RefreshType;
 
 namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
 {
+    using MarkerMode = Agilent.SA.Graph.MarkerMode;
+
     public class MarkerUIHandler
     {
         private const double SpeedOfLight = 3e8;

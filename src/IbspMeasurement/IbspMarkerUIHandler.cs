@@ -9,6 +9,8 @@ using Xsa.Presentation.DrawEngineBase;
 
 namespace Agilent.SA.Measurements.IbspMeasurement
 {
+	using MarkerMode = Agilent.SA.Graph.MarkerMode;
+
 
   #region Marker UI Handler Object Class
 	public class IbspMarkerUIHandler

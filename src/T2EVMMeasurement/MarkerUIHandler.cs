@@ -14,6 +14,8 @@ using Agilent.SA.Measurements.StateFactoryDigitalVideoModeSetup;
 
 namespace Agilent.SA.Measurements.T2EVMMeasurement
 {
+	using MarkerMode = Agilent.SA.Graph.MarkerMode;
+
 	/// <summary>
 	/// Places, labels and converts the markers shown on the measurement graphs. It keeps the graph
 	/// markers in step with the marker parameter arrays in the data dictionary.

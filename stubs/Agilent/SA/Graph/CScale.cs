@@ -8,5 +8,6 @@ namespace Agilent.SA.Graph {
         public object XStyle { get; set; }
         public object YStyle { get; set; }
         public object LimitData { get; set; }
+        public object YCoordinate { get; set; }
     }
 }

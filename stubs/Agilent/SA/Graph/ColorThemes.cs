@@ -37,6 +37,7 @@ namespace Agilent.SA.Graph {
             Presentation,
             GoldenDark,
             GoldenLight,
+            BlackandWhite,
         }
 
         public Type CurrentValue { get; set; }

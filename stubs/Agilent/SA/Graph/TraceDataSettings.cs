@@ -3,5 +3,7 @@ namespace Agilent.SA.Graph {
     public class TraceDataSettings {
         public int AltLimitTraceUpper { get; set; } = -1;
         public int AltLimitTraceLower { get; set; } = -1;
+        /// <summary>How many points of the trace the graph draws.</summary>
+        public int SegCount { get; set; }
     }
 }

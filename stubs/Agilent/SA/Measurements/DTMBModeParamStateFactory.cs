@@ -26,6 +26,15 @@ namespace Agilent.SA.Measurements {
             Derived = 1,
         }
 
+        /// <summary>The subcarriers' modulation.</summary>
+        public enum enumModType {
+            QAM4NR,
+            QAM4,
+            QAM16,
+            QAM32,
+            QAM64,
+        }
+
         public enum enumHeaderType {
             C420,
             C595,

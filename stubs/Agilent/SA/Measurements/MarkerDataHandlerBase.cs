@@ -31,6 +31,11 @@ namespace Agilent.SA.Measurements {
             }
         }
 
+        /// <summary>The selected marker, from 1.</summary>
+        public int GetSelectedMarker() {
+            return m_data.SafeGet<IIntParameter>("SelectedMarker").Value;
+        }
+
         public MarkerDepInfos.MarkerType GetMarkerType(int index) {
             return (MarkerDepInfos.MarkerType)MarkerTypeDataArray[index].Value;
         }

@@ -18,8 +18,6 @@ namespace Agilent.SA.Application.Controls {
         private Control _top;
         private Control _bottom;
 
-        public string ViewName { get; set; }
-
         protected void Arrange() {
             List<Control> shown = new List<Control>();
             if (_top != null) shown.Add(_top);

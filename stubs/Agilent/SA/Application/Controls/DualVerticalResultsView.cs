@@ -16,8 +16,6 @@ namespace Agilent.SA.Application.Controls {
         private Control _left;
         private Control _right;
 
-        public string ViewName { get; set; }
-
         /// <summary>The left window's width in pixels (kept as its share of the view's width).</summary>
         public int LeftWidth {
             get { return Width * Proportion / 100; }

@@ -16,8 +16,6 @@ namespace Agilent.SA.Application.Controls {
             _vertical = vertical;
         }
 
-        public string ViewName { get; set; }
-
         /// <summary>Percent of the view that the first window takes.</summary>
         public int Proportion { get; set; } = 60;
 

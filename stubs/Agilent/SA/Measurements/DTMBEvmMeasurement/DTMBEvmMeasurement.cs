@@ -1,6 +1,7 @@
 // Stand-in for the host's DTMB EVM measurement: its data dictionary holds the settings the presentation's
 // DTMB panels read (averaging, demodulation setup, the shown view and window, the X and Y scale of each
 // trace), under the digital video mode's dictionary.
+using System;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 
@@ -64,7 +65,171 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
                 GpsaParameters.Bool(d, "YAutoScaling" + trace, true);
             }
             d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", 12, typeof(MarkerTrace), MarkerTrace.IqPolarTrace);
+            // The markers: state (on while its type is not off), type, X, trace index, values and reference.
+            BooleanParameterArray states = new BooleanParameterArray("MarkerState", MarkerDataHandler.MARKER_NUM, false);
+            d["MarkerState"] = states;
+            EnumParameterArray types = new EnumParameterArray("MarkerTypeEnum", MarkerDataHandler.MARKER_NUM, typeof(MarkerDepInfos.MarkerType), MarkerDepInfos.MarkerType.Off);
+            d["MarkerTypeEnum"] = types;
+            for (int i = 0; i < MarkerDataHandler.MARKER_NUM; i++) {
+                int m = i;
+                types[m].AfterValueChanged += (s, e) => states[m].Value = !MarkerDepInfos.MarkerType.Off.Equals(types[m].Value);
+            }
+            d["MarkerXValue"] = new DoubleParameterArray("MarkerXValue", MarkerDataHandler.MARKER_NUM, 0, -1e12, 1e12);
+            d["MarkerXPosition"] = new DoubleParameterArray("MarkerXPosition", MarkerDataHandler.MARKER_NUM, 0, -1e12, 1e12);
+            d["MarkerYValue"] = GpsaParameters.Lists("MarkerYValue", MarkerDataHandler.MARKER_NUM);
+            d["ReferenceTo"] = new IntParameterArray("ReferenceTo", MarkerDataHandler.MARKER_NUM, 1, 1, MarkerDataHandler.MARKER_NUM);
+            GpsaParameters.Bool(d, "DirtyMarker", false);
+            GpsaParameters.Bool(d, "CoupleMarkers", false);
+            // The front end the measurement bar shows, and the displays' own switches and limits.
+            GpsaParameters.Freq(d, "Center Frequency", 474e6, 10e6, 3.6e9);
+            GpsaParameters.Freq(d, "SymbolRate", 7.56e6, 1e6, 10e6);
+            CommonMeasParameters.Fill(d);
+            GpsaParameters.Enum(d, "ModType", DTMBModeParamStateFactory.enumModType.QAM16);
+            GpsaParameters.Enum(d, "Device Type", DTMBModeParamStateFactory.enumDeviceType.Common);
+            // The digital video modes tune by channel: the analog channel table, each standard's band plan, the channel.
+            GpsaParameters.Enum(d, "DVB Channel Table", DVBCommonStateFactory.enumChannelTable.NTSC_M);
+            GpsaParameters.Enum(d, "DVB NTSC-M Table", DVBCommonStateFactory.enumNTSCMTable.DVBChannel_Air);
+            GpsaParameters.Enum(d, "DVB NTSC-J Table", DVBCommonStateFactory.enumNTSCJTable.Air);
+            GpsaParameters.Enum(d, "DVB NTSC-B Table", DVBCommonStateFactory.enumNTSCBTable.VHF_2_4);
+            GpsaParameters.Enum(d, "DVB Pal-M Table", DVBCommonStateFactory.enumPALMTable.AIR);
+            GpsaParameters.Enum(d, "DVB Pal-I Table", DVBCommonStateFactory.enumPALITable.DVBChannelI2);
+            GpsaParameters.Enum(d, "DVB Pal-B/G Table", DVBCommonStateFactory.enumPALBGTable.DVBChannelB3);
+            GpsaParameters.Enum(d, "DVB Pal-D/K Table", DVBCommonStateFactory.enumPALDKTable.DVBChannelD);
+            GpsaParameters.Double(d, "DVB Channel Number", 21, 0, 200);
+            foreach (string flag in new[] { "Evm Graticule On", "GraticuleState", "ScreenAnnotState", "SystemAnnotations", "IsResultsUpdated" })
+                GpsaParameters.Bool(d, flag, true);
+            foreach (string flag in new[] { "DisplayLineState", "LimitTest", "PeakExcursionOn", "PeakTableOn", "PeakThreshLineState",
+                "PeakThresholdOn", "_EnforceAutoAtten", "m_isPausing" })
+                GpsaParameters.Bool(d, flag, false);
+            GpsaParameters.Rel(d, "DisplayLineValue", -20, -200, 100);
+            GpsaParameters.Rel(d, "MERLimit", 30, 0, 100);
+            GpsaParameters.Rel(d, "PeakExcursion", 6, 0, 100);
+            GpsaParameters.Rel(d, "PeakThreshold", -90, -200, 100);
+            GpsaParameters.Enum(d, "MERTest", Types.LimitTestResult.Off);
+            GpsaParameters.Enum(d, "MaxFlatnessTest", Types.LimitTestResult.Off);
+            GpsaParameters.Enum(d, "MinFlatnessTest", Types.LimitTestResult.Off);
+            GpsaParameters.Enum(d, "VecAndConstln", PolarDrawing.Constellation);
+            GpsaParameters.Put(d, new ModAccuracyMeasurement.PeakSortEnumParam("PeakSort", Types.PkSortType.PkSortAmpl));
+            GpsaParameters.Put(d, new ModAccuracyMeasurement.PeakReadoutEnumParam("PeakReadout", Types.PkTblReadoutType.All));
+            d["PeakListX"] = new TimeFreqParameterArray("PeakListX", 10, 0, -1e12, 1e12);
+            d["PeakListY"] = new RelativeAmplitudeParameterArray("PeakListY", 10, -200, -400, 400);
+            GpsaParameters.Int(d, "StartCarrNum", 0, 0, Carriers - 1);
+            GpsaParameters.Int(d, "StopCarrNum", Carriers - 1, 0, Carriers - 1);
+            GpsaParameters.Double(d, "ResSpectrumRBW", 10e3, 1, 1e9);
+            GpsaParameters.Double(d, "dtmbEVM", 0, 0, 100);
+            foreach (string trace in new[] { "ResIqMeas", "ResIqMeasCenterCarrier", "ResIqMeasCenterCarrierRef", "ConstelRef", "MERvsCarrier",
+                "EVMvsCarrier", "AmpvsCarrier", "PhasevsCarrier", "GDvsCarrier", "Spectrum", "AmpvsTime" })
+                d[trace] = new SAListParameter<float>(trace);
             RememberPresets();
+            MarkerDataHandler = new MarkerDataHandler(d);
+            Measure();
+            foreach (string setting in new[] { "NumDemodSymbols", "Mode", "ModType", "MERLimitState", "MERLimit", "XRefValueSpectrum", "XScaleDivSpectrum", "XRefValueErrVsTime", "XScaleDivErrVsTime" })
+                ((IParameter)d[setting]).AfterValueChanged += (s, e) => Measure();
         }
+
+        /// <summary>Subcarriers of a DTMB symbol.</summary>
+        public const int Carriers = 3780;
+
+        // The ideal points of the subcarriers' modulation, I and Q in turn, at unit mean power (32QAM: a 6 by 6 grid without its corners).
+        private float[] Constellation() {
+            DTMBModeParamStateFactory.enumModType type = (DTMBModeParamStateFactory.enumModType)DataDictionary.SafeGet<IEnumParameter>("ModType").Value;
+            int side = type == DTMBModeParamStateFactory.enumModType.QAM64 ? 8 : type == DTMBModeParamStateFactory.enumModType.QAM32 ? 6
+                : type == DTMBModeParamStateFactory.enumModType.QAM16 ? 4 : 2;
+            System.Collections.Generic.List<float> points = new System.Collections.Generic.List<float>();
+            for (int q = 0; q < side; q++)
+                for (int i = 0; i < side; i++) {
+                    bool corner = side == 6 && (i == 0 || i == 5) && (q == 0 || q == 5);
+                    if (!corner) { points.Add(2 * i - side + 1); points.Add(2 * q - side + 1); }
+                }
+            double power = 0;
+            foreach (float v in points) power += v * v;
+            float scale = (float)Math.Sqrt(points.Count / 2 / power);
+            for (int k = 0; k < points.Count; k++) points[k] *= scale;
+            return points.ToArray();
+        }
+
+        /// <summary>
+        /// Demodulates the symbols the setup asks for: each subcarrier carries a point of its modulation of the data sequence, taken with
+        /// the analyzer's noise added; the error, MER and channel response of each subcarrier, the spectrum across the
+        /// shown span and the channel impulse response over the shown time follow from those points.
+        /// </summary>
+        public void Measure() {
+            IDataDictionary d = DataDictionary;
+            int symbols = d.SafeGet<IIntParameter>("NumDemodSymbols").Value;
+            float[] reference = Constellation();
+            int count = reference.Length / 2;
+            Random data = new Random(1), noise = new Random(2);
+            float[] iq = new float[symbols * Carriers * 2], ideal = new float[iq.Length];
+            double[] errPower = new double[Carriers], refPower = new double[Carriers], re = new double[Carriers], im = new double[Carriers];
+            double totalErr = 0, totalRef = 0;
+            for (int n = 0; n < symbols * Carriers; n++) {
+                int k = data.Next(count), c = n % Carriers;
+                double i0 = reference[2 * k], q0 = reference[2 * k + 1];
+                double ei = 0.01 * (noise.NextDouble() - 0.5) * Math.Sqrt(12), eq = 0.01 * (noise.NextDouble() - 0.5) * Math.Sqrt(12);
+                iq[2 * n] = (float)(i0 + ei);
+                iq[2 * n + 1] = (float)(q0 + eq);
+                ideal[2 * n] = (float)i0;
+                ideal[2 * n + 1] = (float)q0;
+                errPower[c] += ei * ei + eq * eq;
+                refPower[c] += i0 * i0 + q0 * q0;
+                // The channel's response: the measured point over the ideal one.
+                double m = i0 * i0 + q0 * q0;
+                re[c] += ((i0 + ei) * i0 + (q0 + eq) * q0) / m;
+                im[c] += ((q0 + eq) * i0 - (i0 + ei) * q0) / m;
+            }
+            float[] mer = new float[Carriers], evm = new float[Carriers], amp = new float[Carriers], phase = new float[Carriers], gd = new float[Carriers];
+            double spacing = d.SafeGet<IFrequencyParameter>("SymbolRate").Value / Carriers;
+            for (int c = 0; c < Carriers; c++) {
+                totalErr += errPower[c];
+                totalRef += refPower[c];
+                mer[c] = (float)(10 * Math.Log10(refPower[c] / Math.Max(errPower[c], 1e-30)));
+                evm[c] = (float)(100 * Math.Sqrt(errPower[c] / Math.Max(refPower[c], 1e-30)));
+                amp[c] = (float)(20 * Math.Log10(Math.Sqrt(re[c] * re[c] + im[c] * im[c]) / Math.Max(1, symbols)));
+                phase[c] = (float)(Math.Atan2(im[c], re[c]) * 180 / Math.PI);
+                gd[c] = c == 0 ? 0 : (float)(-(phase[c] - phase[c - 1]) / 360 / spacing);
+            }
+            ((IDoubleParameter)d["dtmbEVM"]).Value = 100 * Math.Sqrt(totalErr / Math.Max(totalRef, 1e-30));
+            // The MER test: every subcarrier's MER at or above the limit, while the limit is on.
+            float worst = float.MaxValue;
+            foreach (float m in mer) worst = Math.Min(worst, m);
+            ((IEnumParameter)d["MERTest"]).Value = !d.SafeGet<IBooleanParameter>("MERLimitState").Value ? Types.LimitTestResult.Off
+                : worst >= d.SafeGet<IRelativeAmplitudeParameter>("MERLimit").Value ? Types.LimitTestResult.Pass : Types.LimitTestResult.Fail;
+            float[] center = new float[symbols * 2], centerRef = new float[symbols * 2];
+            for (int s = 0; s < symbols; s++) {
+                int n = s * Carriers + Carriers / 2;
+                center[2 * s] = iq[2 * n]; center[2 * s + 1] = iq[2 * n + 1];
+                centerRef[2 * s] = ideal[2 * n]; centerRef[2 * s + 1] = ideal[2 * n + 1];
+            }
+            // The spectrum across the shown span (offsets from the centre): the occupied band at the signal's level, and
+            // the noise floor the measured error stands for outside it.
+            double level = 10 * Math.Log10(Math.Max(totalRef / Math.Max(1, symbols * Carriers), 1e-30)) - 10;
+            double floor = level - 10 * Math.Log10(Math.Max(totalRef, 1e-30) / Math.Max(totalErr, 1e-30));
+            double start = d.SafeGet<IDoubleParameter>("XRefValueSpectrum").Value, width = 10 * d.SafeGet<IDoubleParameter>("XScaleDivSpectrum").Value;
+            float[] spectrum = new float[1001];
+            for (int p = 0; p < spectrum.Length; p++)
+                spectrum[p] = (float)(Math.Abs(start + width * p / (spectrum.Length - 1)) <= Carriers * spacing / 2 ? level : floor);
+            // The impulse response over the shown time: the channel's one path at zero delay, the error's floor elsewhere.
+            double t0 = d.SafeGet<IDoubleParameter>("XRefValueErrVsTime").Value, tw = 10 * d.SafeGet<IDoubleParameter>("XScaleDivErrVsTime").Value;
+            float[] impulse = new float[1001];
+            for (int p = 0; p < impulse.Length; p++)
+                impulse[p] = Math.Abs(t0 + tw * p / (impulse.Length - 1)) < tw / (impulse.Length - 1) / 2 ? 0 : (float)(floor - level);
+            Set("ResIqMeas", iq);
+            Set("ConstelRef", reference);
+            Set("ResIqMeasCenterCarrier", center);
+            Set("ResIqMeasCenterCarrierRef", centerRef);
+            Set("MERvsCarrier", mer);
+            Set("EVMvsCarrier", evm);
+            Set("AmpvsCarrier", amp);
+            Set("PhasevsCarrier", phase);
+            Set("GDvsCarrier", gd);
+            Set("Spectrum", spectrum);
+            Set("AmpvsTime", impulse);
+        }
+
+        private void Set(string name, float[] values) {
+            DataDictionary.SafeGet<SAListParameter<float>>(name).Value = values;
+        }
+
+        public MarkerDataHandler MarkerDataHandler { get; private set; }
     }
 }

@@ -1,0 +1,194 @@
+// Stand-in for the host's marker data of the DTMB EVM measurement: where each of the twelve markers stands on the
+// trace it reads (a subcarrier, a frequency or a time), its values there, and the peak searches that move it,
+// from the measurement's marker settings and result traces.
+using System;
+using Keysight.Ccl.Api.UI;
+using Keysight.SA.Data;
+using Agilent.SA.InstInterfaces;
+using Agilent.SA.Measurements.MarkerDepInfos;
+
+namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
+    public class MarkerDataHandler : MarkerDataHandlerBase {
+        public const int MARKER_NUM = 12;
+
+        public MarkerDataHandler(IDataDictionary data) : base(MARKER_NUM, data) {
+            IIntParameterArray references = data.SafeGet<IIntParameterArray>("ReferenceTo");
+            for (int i = 0; i < MARKER_NUM; i++) {
+                int m = i;
+                references[m].AfterValueChanged += (s, e) => SetMarkerReference(m, references[m].Value);
+            }
+        }
+
+        private IDoubleParameterArray XData { get { return m_data.SafeGet<IDoubleParameterArray>("MarkerXValue"); } }
+
+        public int GetMarkerTrace(int marker) {
+            return Convert.ToInt32(m_data.SafeGet<IEnumParameterArray>("MarkerTraceEnum")[marker].Value);
+        }
+
+        private bool IsDelta(int marker) {
+            return GetMarkerType(marker) == MarkerType.Delta;
+        }
+
+        /// <summary>The marker's own X: its position, or its offset from its reference for a delta marker.</summary>
+        public double GetMarkerXData(int marker) {
+            return XData[marker].Value;
+        }
+
+        public override double GetMarkerAbsXPosition(int marker) {
+            return XData[marker].Value + (IsDelta(marker) ? XData[GetMarkerReference(marker) - 1].Value : 0);
+        }
+
+        // The result trace each marker trace reads, and whether it holds I and Q pairs.
+        private SAListParameter<float> Trace(int marker, out bool pairs) {
+            MarkerTrace trace = (MarkerTrace)GetMarkerTrace(marker);
+            pairs = trace == MarkerTrace.IqPolarTrace || trace == MarkerTrace.ConstellationTrace;
+            string name;
+            switch (trace) {
+                case MarkerTrace.IqPolarTrace:
+                case MarkerTrace.ConstellationTrace: name = "ResIqMeas"; break;
+                case MarkerTrace.MERVsCarrTrace: name = "MERvsCarrier"; break;
+                case MarkerTrace.SpectrumTrace: name = "Spectrum"; break;
+                case MarkerTrace.AmptdVsCarrTrace: name = "AmpvsCarrier"; break;
+                case MarkerTrace.PhaseVsCarrTrace: name = "PhasevsCarrier"; break;
+                case MarkerTrace.GDelayVsCarrTrace: name = "GDvsCarrier"; break;
+                default: name = "AmpvsTime"; break;
+            }
+            return m_data.SafeGet<SAListParameter<float>>(name);
+        }
+
+        private int PointCount(int marker) {
+            bool pairs;
+            SAListParameter<float> trace = Trace(marker, out pairs);
+            return trace == null ? 0 : pairs ? trace.Length / 2 : trace.Length;
+        }
+
+        // The trace point at an absolute X: a symbol or subcarrier, or a point across the shown frequency or time span.
+        private int Index(int marker, double x) {
+            int n = PointCount(marker);
+            if (n == 0) return -1;
+            MarkerTrace trace = (MarkerTrace)GetMarkerTrace(marker);
+            string span = trace == MarkerTrace.SpectrumTrace ? "Spectrum" : trace == MarkerTrace.CCDFGaussTrace || trace == MarkerTrace.MagVsTimeTrace ? "ErrVsTime" : null;
+            double i = x;
+            if (span != null) {
+                double start = m_data.SafeGet<IDoubleParameter>("XRefValue" + span).Value;
+                double width = 10 * m_data.SafeGet<IDoubleParameter>("XScaleDiv" + span).Value;
+                i = width <= 0 ? 0 : (x - start) / width * (n - 1);
+            }
+            return (int)Math.Max(0, Math.Min(n - 1, Math.Round(i)));
+        }
+
+        private double XOfIndex(int marker, int index) {
+            MarkerTrace trace = (MarkerTrace)GetMarkerTrace(marker);
+            string span = trace == MarkerTrace.SpectrumTrace ? "Spectrum" : trace == MarkerTrace.CCDFGaussTrace || trace == MarkerTrace.MagVsTimeTrace ? "ErrVsTime" : null;
+            if (span == null) return index;
+            int n = Math.Max(2, PointCount(marker));
+            return m_data.SafeGet<IDoubleParameter>("XRefValue" + span).Value + 10 * m_data.SafeGet<IDoubleParameter>("XScaleDiv" + span).Value * index / (n - 1);
+        }
+
+        private float[] ValuesAt(int marker, double x) {
+            bool pairs;
+            SAListParameter<float> trace = Trace(marker, out pairs);
+            int i = Index(marker, x);
+            if (i < 0) return pairs ? new float[2] : new float[1];
+            return pairs ? new[] { trace.Value[2 * i], trace.Value[2 * i + 1] } : new[] { trace.Value[i] };
+        }
+
+        /// <summary>The trace's values under the marker (I and Q on the polar traces).</summary>
+        public ListValue GetMarkerAbsYList(int marker) {
+            return new SAListValue<float>(ValuesAt(marker, GetMarkerAbsXPosition(marker)));
+        }
+
+        /// <summary>The values the readout shows: a delta marker's are taken less its reference's.</summary>
+        public ListValue GetMarkerYList(int marker) {
+            float[] y = ValuesAt(marker, GetMarkerAbsXPosition(marker));
+            if (IsDelta(marker)) {
+                int reference = GetMarkerReference(marker) - 1;
+                float[] r = ValuesAt(reference, GetMarkerAbsXPosition(reference));
+                for (int i = 0; i < y.Length && i < r.Length; i++) y[i] -= r[i];
+            }
+            return new SAListValue<float>(y);
+        }
+
+        private void MoveTo(int marker, double absX) {
+            XData[marker].Value = absX - (IsDelta(marker) ? GetMarkerAbsXPosition(GetMarkerReference(marker) - 1) : 0);
+        }
+
+        /// <summary>A marker turned on, or moved to another trace, starts at the middle of the trace.</summary>
+        public void initializeXArrayFromMarkerTrace(int marker) {
+            MoveTo(marker, XOfIndex(marker, PointCount(marker) / 2));
+        }
+
+        /// <summary>A normal marker follows its trace to the trace's middle; a delta marker keeps its offset.</summary>
+        public void updateXArrayFromMarkerTrace(int marker, bool normal) {
+            if (normal) initializeXArrayFromMarkerTrace(marker);
+        }
+
+        /// <summary>The MER trace's X scale changed: the marker is kept on a point of the trace.</summary>
+        public void updateMERXArrayFromXcaleType(int marker) {
+            MoveTo(marker, XOfIndex(marker, Index(marker, GetMarkerAbsXPosition(marker))));
+        }
+
+        /// <summary>The subcarriers changed (header type, centre frequency): every marker is kept on its trace.</summary>
+        public void SubCarrierArrayRelated_ValueChanged(object sender, EventArgs e) {
+            for (int i = 0; i < MARKER_NUM; i++)
+                if (GetMarkerType(i) != MarkerType.Off) updateMERXArrayFromXcaleType(i);
+        }
+
+        private float[] Values(int marker) {
+            int n = PointCount(marker);
+            float[] v = new float[n];
+            for (int i = 0; i < n; i++) v[i] = ValuesAt(marker, XOfIndex(marker, i))[0];
+            return v;
+        }
+
+        private static bool IsPeak(float[] v, int i) {
+            return (i == 0 || v[i] > v[i - 1]) && (i == v.Length - 1 || v[i] >= v[i + 1]);
+        }
+
+        private void Search(int selected, Func<float[], int, int> pick) {
+            int marker = selected - 1;
+            float[] v = Values(marker);
+            if (v.Length == 0) return;
+            int found = pick(v, Index(marker, GetMarkerAbsXPosition(marker)));
+            if (found >= 0) MoveTo(marker, XOfIndex(marker, found));
+        }
+
+        public void PeakSearchMax(int selected) {
+            Search(selected, (v, at) => { int best = 0; for (int i = 1; i < v.Length; i++) if (v[i] > v[best]) best = i; return best; });
+        }
+
+        public void PeakSearchMin(int selected) {
+            Search(selected, (v, at) => { int best = 0; for (int i = 1; i < v.Length; i++) if (v[i] < v[best]) best = i; return best; });
+        }
+
+        /// <summary>The next peak lower than the marker's point.</summary>
+        public void PeakSearchNext(int selected) {
+            Search(selected, (v, at) => {
+                int best = -1;
+                for (int i = 0; i < v.Length; i++)
+                    if (i != at && IsPeak(v, i) && v[i] <= v[at] && (best < 0 || v[i] > v[best])) best = i;
+                return best;
+            });
+        }
+
+        public void PeakSearchNextLeft(int selected) {
+            Search(selected, (v, at) => { for (int i = at - 1; i >= 0; i--) if (IsPeak(v, i)) return i; return -1; });
+        }
+
+        public void PeakSearchNextRight(int selected) {
+            Search(selected, (v, at) => { for (int i = at + 1; i < v.Length; i++) if (IsPeak(v, i)) return i; return -1; });
+        }
+
+        /// <summary>The reference marker goes to the highest point, and the marker, as its delta, to the lowest.</summary>
+        public void PeakSearchPkToPk(int selected) {
+            int marker = selected - 1;
+            int reference = GetMarkerReference(marker) - 1;
+            if (reference == marker) return;
+            m_data.SafeGet<IEnumParameterArray>("MarkerTraceEnum")[reference].Value = m_data.SafeGet<IEnumParameterArray>("MarkerTraceEnum")[marker].Value;
+            m_data.SafeGet<IEnumParameterArray>("MarkerTypeEnum")[reference].Value = MarkerType.Normal;
+            PeakSearchMax(reference + 1);
+            m_data.SafeGet<IEnumParameterArray>("MarkerTypeEnum")[marker].Value = MarkerType.Delta;
+            PeakSearchMin(selected);
+        }
+    }
+}
