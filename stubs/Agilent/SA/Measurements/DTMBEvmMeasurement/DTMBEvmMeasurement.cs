@@ -1,6 +1,6 @@
 // Stand-in for the host's DTMB EVM measurement: its data dictionary holds the settings the presentation's
 // DTMB panels read (averaging, demodulation setup, the shown view and window, the X and Y scale of each
-// trace), under the digital video mode's dictionary.
+// trace), under the DTMB mode's dictionary.
 using System;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
@@ -17,7 +17,7 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
     public class DTMBEvmMeasurement : MeasurementBase {
         public DTMBEvmMeasurement() : base("DTMB EVM") {
             DataDictionary d = (DataDictionary)DataDictionary;
-            d.Parent = new DataDictionary("DigitalVideo");
+            d.Parent = new DataDictionary("DTMB");
             GpsaParameters.Bool(d, "Average State", true);
             GpsaParameters.Int(d, "Average Number", 10, 1, 10000);
             GpsaParameters.Enum(d, "Average Mode", ExpRepeatParameter.ExpRepeat.Repeat);
