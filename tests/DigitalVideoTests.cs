@@ -98,5 +98,19 @@ namespace MeasPresentation.Tests {
             Assert.True(session.PressSoftKey(key));
             Assert.Equal(view, session.Container.CurrentView.ViewName);
         }
+        // On the impulse response view, the Peak Table key swaps in the peak table view and back.
+        [Fact]
+        public void DtmbPeakTableKeySwapsTheImpulseResponseView() {
+            Session session = OpenDtmb();
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Impulse Resp"));
+            session.PressHardKey("PeakSearch");
+            Assert.True(session.PressSoftKey("Peak Table"));
+
+            Assert.True(session.PressSoftKey("Peak Table"));
+            Assert.Equal("Peak Table", session.Container.CurrentView.ViewName);
+            Assert.True(session.PressSoftKey("Peak Table"));
+            Assert.Equal("Impulse Response", session.Container.CurrentView.ViewName);
+        }
     }
 }
