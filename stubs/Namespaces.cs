@@ -1079,8 +1079,8 @@ namespace Agilent.SA.Typing { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.BaseResults { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Controls { internal static class NamespaceMarker { } }
-namespace Agilent.SA.UI.DataBlocks { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Data.EventArgs { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UI.DataBlocks { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Drawing { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Editors { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Graph { internal static class NamespaceMarker { } }
