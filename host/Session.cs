@@ -34,6 +34,12 @@ namespace MeasHost {
                 { "Cdma2kChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.ChpMeasurement(MeasMode.Cdma2k) },
                 { "Cdma1xevChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.ChpMeasurement(MeasMode.Cdma1xEVDO) },
                 { "Agilent.SA.Measurements.OccupiedBW.ObwViewContainer", () => new Agilent.SA.Measurements.OccupiedBW.ObwMeasurement(MeasMode.NormalSweeping) },
+                { "CMMBObwViewContainer", () => new Agilent.SA.Measurements.OccupiedBW.ObwMeasurement(MeasMode.Cmmb, "CMMB") },
+                { "ISDBTObwViewContainer", () => new Agilent.SA.Measurements.OccupiedBW.ObwMeasurement(MeasMode.Isdbt, "ISDB-T") },
+                { "TdscdmaObwViewContainer", () => new Agilent.SA.Measurements.OccupiedBW.ObwMeasurement(MeasMode.TdScdma) },
+                { "McObwViewContainer", () => new Agilent.SA.Measurements.OccupiedBW.ObwMeasurement(MeasMode.Lte) },
+                { "LteAdvObwViewContainer", () => new Agilent.SA.Measurements.OccupiedBW.ObwMeasurement(MeasMode.Lte) },
+                { "TddLteAdvObwViewContainer", () => new Agilent.SA.Measurements.OccupiedBW.ObwMeasurement(MeasMode.Lte) },
 
                 // P2 spectrum power measurements
                 { "ToiViewContainer", () => new Agilent.SA.Measurements.Toi.ToiMeasurement() },
@@ -58,6 +64,12 @@ namespace MeasHost {
                 { "DTMBMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.DigitalVideoMonitorSpecMeasurement("DTMB") },
                 { "DigitalCATVMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.DigitalVideoMonitorSpecMeasurement("DigitalCATV") },
                 { "DigitalVideoMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.DigitalVideoMonitorSpecMeasurement("DigitalVideo") },
+                { "BTMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.BtMonitorSpecMeasurement() },
+                { "ISDBTMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.DigitalVideoMonitorSpecMeasurement("ISDB-T") },
+                { "PhaseNoiseMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement() },
+                { "TdscdmaMonitoSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement(Agilent.SA.Types.RadioStandard.TDScdma) },
+                { "WlanMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement(Agilent.SA.Measurements.WLANRadioStandard.IEEE802_11a) },
+                { "LteAdvMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.McMonitorSpectrum() },
 
                 // P4 noise figure, analog demod and IQ
                 { "WaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
@@ -264,6 +276,8 @@ namespace MeasHost {
                 { "SemMeasurementViewContainer", new object[] { MeasMode.Sem } },
                 // P3 EMI and monitoring: the GSM monitor takes its mode's default panel (none here).
                 { "GsmMonitorSpecViewContainer", new object[] { null } },
+                // P3: the multi-carrier monitors take their frequency panel (made for the measurement).
+                { "LteAdvMonitorSpecViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m, true, false)) } },
                 // P8 LTE, MSR and VSA: the LTE-Advanced power vs time screen takes its frequency panel (made for the measurement).
                 { "LteAdvPvTViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m,
                     m.DataDictionary.Contains("Center Frequency Step"), m.DataDictionary.Contains("Frequency Offset"))) } },

@@ -207,6 +207,8 @@ namespace Agilent.SA.AppCommon {
         TextWithBottomText,
         Toggle,
         TwoLineReadback_Branch,
+        SmallLower,
+        BranchInUp,
         DaisyChain = 900,
         ActionAndBinaryToggle = 901,
         NoWrap = 902,
@@ -251,5 +253,7 @@ namespace Agilent.SA.AppCommon {
         autoOneOfNSeven,
         ScrollingPanelChange,
         alternate,
+        ValueOnSecondLabel,
+        TypeB,
     }
 }

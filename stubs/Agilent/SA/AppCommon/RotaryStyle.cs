@@ -181,6 +181,7 @@ namespace Agilent.SA.AppCommon {
         System,
         ThreeStateExact,
         ThreeWayStandard,
+        OnOffButton,
         TwoLabel = 900,
         Aux,
         Emerald4LinesToggle,
@@ -199,6 +200,9 @@ namespace Agilent.SA.AppCommon {
         SingleTextKey,
         ThreePosition,
         View,
+        Single,
+        TypeB,
+        OnOffButtonWithContext,
         Menu,
     }
 }

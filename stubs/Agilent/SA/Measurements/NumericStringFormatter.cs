@@ -32,7 +32,7 @@ namespace Agilent.SA.Measurements {
             return (hz / Scale(hz)).ToString(format, CultureInfo.InvariantCulture);
         }
 
-        /// <summary>A frequency's number in the unit FreqUnitString names, to four significant digits.</summary>
+        /// <summary>A frequency's number, four significant digits, in the unit FreqUnitString names.</summary>
         public static string ToFourDigitsString(double hz) {
             return (hz / Scale(hz)).ToString("G4", CultureInfo.InvariantCulture);
         }

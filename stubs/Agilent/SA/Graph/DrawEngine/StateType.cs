@@ -59,6 +59,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         S0,
         STATE_NONE,
         stNone,
+        ExtendedCDMA,
         Agilent_SA_Graph_DrawEngine_StateType_Monograph,
     }
 }
