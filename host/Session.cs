@@ -69,6 +69,7 @@ namespace MeasHost {
                 { "ComplexSpectrumViewContainer", () => new Agilent.SA.Measurements.ComplexSpectrum.ComplexSpectrumMeas() },
                 { "VectorMeasViewContainer", () => new Agilent.SA.Measurements.Vector.VectorMeasurement() },
                 { "DemodDigMeasViewContainer", () => new Agilent.SA.Measurements.DemodDig.DemodDigMeasurement() },
+                { "DemodAnaMeasViewContainer", () => new Agilent.SA.Measurements.DemodAna.DemodAnaMeasurement() },
 
                 // P5 cdma2000 and 1xEV-DO
                 { "Agilent.SA.Measurements.PvT1xev.PvTViewContainer", () => new Agilent.SA.Measurements.PvT1xev.PvTMeasurement() },

@@ -118,5 +118,33 @@ namespace MeasPresentation.Tests {
             Assert.Equal(meas, Get<IStringParameter>(session, TraceStateFactory.KeyTrc(NameStringTrace.DataName, 1, "")).Value);
             Assert.Equal(error, Get<IStringParameter>(session, TraceStateFactory.KeyTrc(NameStringTrace.DataName, 3, "")).Value);
         }
+
+        [Fact]
+        public void AnalogDemodScreenOpensAndItsStatPresetShowsCcdfAndMainTime() {
+            Session session = new Session("DemodAnaMeasViewContainer");
+            Assert.Contains(session.Container.MeasurementBar, session.Container.Controls.Cast<Control>());
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Preset Stat View"));
+
+            Assert.Equal("CCDF1", Get<IStringParameter>(session, TraceStateFactory.KeyTrc(NameStringTrace.DataName, 1, "")).Value);
+            Assert.Equal("Main Time1", Get<IStringParameter>(session, TraceStateFactory.KeyTrc(NameStringTrace.DataName, 2, "")).Value);
+        }
+
+        [Theory]
+        [InlineData("AM", "AM Spectrum")]
+        [InlineData("FM", "FM Spectrum")]
+        public void AnalogDemodTraceNamesFollowTheChosenDemodType(string demod, string label) {
+            Session session = new Session("DemodAnaMeasViewContainer");
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Demod Setup"));
+            Assert.True(session.PressSoftKey("Demod Type"));
+            Assert.True(session.PressSoftKey(demod));
+
+            session.PressHardKey("Trace");
+            Assert.True(session.PressSoftKey("Data"));
+            Assert.True(session.PressSoftKey("Demod"));
+            Assert.True(session.PressSoftKey(label));
+            Assert.Equal("AnDemod Spectrum1", Get<IStringParameter>(session, TraceStateFactory.KeyTrc(NameStringTrace.DataName, 1, "")).Value);
+        }
     }
 }

@@ -24,7 +24,7 @@ namespace Agilent.SA.Measurements.DemodAna {
     using TraceName = Keysight.SA.Data.IntStringLookup;
     using ElementInfo = Agilent.SA.UI.VSA.Common.ElementSelectPanelInfo.ElementListInfo;
     using TransFormControl = Agilent.SA.UI.VSA.Common.TransFormControl;
-    using AnDemodSoftPanels = Agilent.SA.Measurements.DemodDig.SoftPanels;
+    using AnDemodSoftPanels = Agilent.SA.Measurements.DemodAna.SoftPanels;
     using Range = Keysight.SA.Data.IRange;
 
     [DesignerCategory("")]
@@ -68,12 +68,12 @@ namespace Agilent.SA.Measurements.DemodAna {
         protected override void ProcessViewDisplayKey()
         {
             // The view display panel receives this container as its argument.
-            this.PanelBase.SetContext(new SoftPanelActivationInfo(typeof(AnDemodSoftPanels.ViewDisplayPanel), new Object[] { this }));
+            this.PanelBase.SetContext(new SoftPanelActivationInfo(typeof(ViewDisplayPanel), new Object[] { this }));
         }
 
         protected override void ProcessTraceKey()
         {
-            this.PanelBase.SetContext( new SoftPanelActivationInfo(typeof(AnDemodSoftPanels.TraceDetectorPanel)));
+            this.PanelBase.SetContext( new SoftPanelActivationInfo(typeof(TraceDetectorPanel)));
         }
 
         protected override void PresetDefaultView()

@@ -11,6 +11,8 @@ namespace Agilent.SA.Application {
         /// <summary>Whether (1) or not (0) choosing an entry returns to the panel the menu was opened from.</summary>
         int AutoReturn { get; set; }
         IParameter Param { get; set; }
+        /// <summary>The menu's entries (a List of object): each choice as its { value, label } pair, each key of its own as that key.</summary>
+        object Key { get; }
         /// <summary>Adds a choice: the value written to Param, its label lines, its supplemental text and help.</summary>
         void Add(object value, string label, string label2 = null, string supplemental = null, int helpContext = -1, Image image = null);
         void Add(object value, string label, int helpContext);

@@ -30,5 +30,10 @@ namespace Agilent.SA.Application {
             }
             OneOfNInfoListCollection.Add(list);
         }
+
+        /// <summary>Relabels a choice key of a menu.</summary>
+        public static void SetKeyLabels(IOneOfNSelectionSoftKeyInfo key, string label1, string label2) {
+            key.SetMultilineLabels(label1, label2);
+        }
     }
 }

@@ -8,8 +8,10 @@ namespace Agilent.SA.Application {
     public class OneOfNMenuSoftKeyInfo : SoftKeyInfo, IOneOfNMenuSoftKeyInfo {
         /// <summary>One entry of the menu: a choice (Value and labels), or a key of its own (Key).</summary>
         public sealed class MenuItem {
-            public object Value;
-            public string Label;
+            /// <summary>The choice as the menu's Key lists it: its value and its label.</summary>
+            public readonly object[] Entry = new object[2];
+            public object Value { get { return Entry[0]; } set { Entry[0] = value; } }
+            public string Label { get { return Entry[1] as string; } set { Entry[1] = value; } }
             public string Label2;
             public string Supplemental;
             public int HelpContext;
@@ -27,6 +29,16 @@ namespace Agilent.SA.Application {
 
         public IList<MenuItem> Items {
             get { return _items; }
+        }
+
+        /// <summary>The menu's entries in order: each choice as its { value, label } pair, whose label may be
+        /// rewritten in place, and each key of its own (a sub-menu) as that key.</summary>
+        public object Key {
+            get {
+                List<object> entries = new List<object>();
+                foreach (MenuItem item in _items) entries.Add(item.Key != null ? (object)item.Key : item.Entry);
+                return entries;
+            }
         }
 
         public void Add(object value, string label, string label2 = null, string supplemental = null, int helpContext = -1, Image image = null) {

@@ -32,6 +32,8 @@ namespace Agilent.SA.Measurements.VSA {
         Y3,
         Y4,
         Spectrum,
+        MeasBW_ILogPowerdBm,
+        Magnitude_Log10Percent,
         Log = LogMagnitude,
         Linear = LinearMagnitude,
         LIN_MAG = LinearMagnitude,
