@@ -17,6 +17,9 @@ namespace MeasHost {
                     Console.WriteLine(name);
                 return 0;
             }
+            // The application's install holds the VSA default files in a folder beside its assemblies' folder (the
+            // digital demod's sync pattern dialog copies its predefined patterns from there); this start has none.
+            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..\\VsaFiles"));
             Session session;
             try {
                 session = new Session(args[0]);

@@ -146,5 +146,16 @@ namespace MeasPresentation.Tests {
             Assert.True(session.PressSoftKey(label));
             Assert.Equal("AnDemod Spectrum1", Get<IStringParameter>(session, TraceStateFactory.KeyTrc(NameStringTrace.DataName, 1, "")).Value);
         }
+
+        [Fact]
+        public void DigitalDemodMeasSetupOpensItsDemodSetupWhereTheSymbolRateIsEntered() {
+            Session session = new Session("DemodDigMeasViewContainer");
+            session.PressHardKey("MeasSetup");
+            Assert.Equal("Agilent.SA.Measurements.DemodDig.MeasSetupPanel", session.Panel.GetType().FullName);
+            Assert.True(session.PressSoftKey("Demod"));
+            Assert.True(session.PressSoftKey("Sym Rate"));
+            Assert.True(session.Enter("1 MHz"));
+            Assert.Equal(1e6, Get<IFrequencyParameter>(session, Agilent.SA.Measurements.DemodDig.NameStringDemod.SymbolRate).Value);
+        }
     }
 }

@@ -72,8 +72,14 @@ namespace Agilent.SA.AppCommon {
             if (_input.Length > 0) _input.Append(" " + terminator);
         }
 
-        /// <summary>True while a parameter is the active function.</summary>
-        public bool ParameterVisible { get { return _selectedObject != null; } }
+        private bool _parameterHidden;
+
+        /// <summary>True while a parameter is the active function and its entry is not hidden (a dialog that takes the
+        /// entry itself hides it while it is open).</summary>
+        public bool ParameterVisible {
+            get { return _selectedObject != null && !_parameterHidden; }
+            set { _parameterHidden = !value; }
+        }
 
         public void UpdateText() {
             Text = ParameterText.Format(_selectedObject);

@@ -73,5 +73,12 @@ namespace Agilent.SA.AppCommon {
         Softkey5,
         Softkey6,
         TopCenter,
+        SoftKey_Position_1,
+        SoftKey_Position_2,
+        SoftKey_Position_3,
+        SoftKey_Position_4,
+        SoftKey_Position_5,
+        SoftKey_Position_6,
+        SoftKey_Position_7,
     }
 }

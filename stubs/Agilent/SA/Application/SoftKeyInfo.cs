@@ -111,6 +111,7 @@ namespace Agilent.SA.Application {
                 if (DisabledClick != null) DisabledClick(Sender, EventArgs.Empty);
                 return;
             }
+            if (Controls.DialogBase.RouteSoftKey(this)) return;
             OnPress();
         }
 

@@ -18,6 +18,13 @@ namespace Agilent.SA.Utils {
                 control.BeginInvoke(method, args);
                 return;
             }
+            // A control without a window yet, called from another thread: the call goes to the thread of the
+            // application's windows.
+            Form main = System.Windows.Forms.Application.OpenForms.Count > 0 ? System.Windows.Forms.Application.OpenForms[0] : null;
+            if (main != null && main.IsHandleCreated && main.InvokeRequired) {
+                main.BeginInvoke(method, args);
+                return;
+            }
             method.DynamicInvoke(args);
         }
     }

@@ -61,6 +61,25 @@ namespace Agilent.SA.Measurements.DemodDig {
 
         public override bool IsDigitalDemod { get { return true; } }
 
+        /// <summary>The bits one symbol of the format carries.</summary>
+        public static int BitsPerSymbol(Format format) {
+            switch (format) {
+                case Format.QPSK: case Format.SOQPSK: case Format.FSK4: case Format.FSKC4FM: case Format.HCPM:
+                case Format.OffsetQPSK: case Format.Pi4DQPSK: case Format.DQPSK: return 2;
+                case Format.PSK8: case Format.FSK8: case Format.Pi8D8PSK: case Format.D8PSK: case Format.PSKEDGE:
+                case Format.VSB8: return 3;
+                case Format.QAM16: case Format.FSK16: case Format.DVBQAM16: case Format.APSK16: case Format.APSK16DVB:
+                case Format.VSB16: return 4;
+                case Format.QAM32: case Format.DVBQAM32: case Format.APSK32: case Format.APSK32DVB: return 5;
+                case Format.QAM64: case Format.DVBQAM64: return 6;
+                case Format.QAM128: case Format.DVBQAM128: return 7;
+                case Format.QAM256: case Format.DVBQAM256: return 8;
+                case Format.QAM512: return 9;
+                case Format.QAM1024: return 10;
+                default: return 1;
+            }
+        }
+
         /// <summary>The 2-, 4-, 8- and 16-level FSK formats.</summary>
         public override bool IsFskMod {
             get {

@@ -7,5 +7,8 @@ namespace Agilent.SA.Measurements.DemodDig {
         Rectangular,
         None,
         UserDefined1,
+        Edge,
+        Is95BaseEq,
+        LowPass,
     }
 }

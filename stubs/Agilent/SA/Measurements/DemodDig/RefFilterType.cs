@@ -7,5 +7,12 @@ namespace Agilent.SA.Measurements.DemodDig {
         Rectangular,
         None,
         UserDefined1,
+        Edge,
+        Is95Baseband,
+        HalfSine,
+        Rectangular1Symbol,
+        RaisedCosine3Symbol,
+        SoqpskTg,
+        RaisedCosine4Symbol,
     }
 }
