@@ -207,6 +207,7 @@ namespace Agilent.SA.AppCommon {
         TextWithBottomText,
         Toggle,
         TwoLineReadback_Branch,
+        SmallLower,
         BranchInUp,
         DaisyChain = 900,
         ActionAndBinaryToggle = 901,
