@@ -1226,6 +1226,7 @@ namespace Agilent.SA.Vsa.GsmUi { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Input.Shared { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.InternalDSP { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Interop { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.LTE.Measurement.Pres { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.LTE.ObjectModel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.LTE.UI.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.LTE.UI.Common.PropertyEditorControl { internal static class NamespaceMarker { } }
@@ -1647,5 +1648,4 @@ namespace Xsa.PresentationCommon.ViewHelper { internal static class NamespaceMar
 namespace Xsa.Threading { internal static class NamespaceMarker { } }
 namespace Xsa.Types { internal static class NamespaceMarker { } }
 namespace Xsa.Utilities { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Vsa.LTE.Measurement.Pres { internal static class NamespaceMarker { } }
 namespace keysight_ccl_debug_message_register { internal static class NamespaceMarker { } }
