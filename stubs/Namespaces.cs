@@ -277,6 +277,7 @@ namespace Agilent.SA.Communication.CommunicationBase { internal static class Nam
 namespace Agilent.SA.Communication.MessageDefinition { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Communication.Serialize { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ComponentHelpKeys { internal static class NamespaceMarker { } }
+namespace Agilent.SA.ComponentModel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Components { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Components.Datasource { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Constants { internal static class NamespaceMarker { } }
@@ -377,6 +378,7 @@ namespace Agilent.SA.DspWrap { internal static class NamespaceMarker { } }
 namespace Agilent.SA.EXM { internal static class NamespaceMarker { } }
 namespace Agilent.SA.EdMetric { internal static class NamespaceMarker { } }
 namespace Agilent.SA.EdMetric.IQ { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Enums { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ErrorReporting { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ErrorTable { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Errors { internal static class NamespaceMarker { } }
@@ -1059,6 +1061,7 @@ namespace Agilent.SA.Tm.RxInterfaces { internal static class NamespaceMarker { }
 namespace Agilent.SA.Tm.Shared { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Tmf { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Tools.ScpiController { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Trace { internal static class NamespaceMarker { } }
 namespace Agilent.SA.TraceMath.Core { internal static class NamespaceMarker { } }
 namespace Agilent.SA.TraceMath.Core.DataFlow { internal static class NamespaceMarker { } }
 namespace Agilent.SA.TraceMath.Core.OutputFunctions { internal static class NamespaceMarker { } }
@@ -1649,6 +1652,3 @@ namespace Xsa.Threading { internal static class NamespaceMarker { } }
 namespace Xsa.Types { internal static class NamespaceMarker { } }
 namespace Xsa.Utilities { internal static class NamespaceMarker { } }
 namespace keysight_ccl_debug_message_register { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Trace { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Enums { internal static class NamespaceMarker { } }
-namespace Agilent.SA.ComponentModel { internal static class NamespaceMarker { } }
