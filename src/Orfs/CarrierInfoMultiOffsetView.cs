@@ -16,7 +16,6 @@ namespace Agilent.SA.Measurements.Orfs
     using Agilent.SA.FrameworkPresentation;
     using Agilent.SA.Application.Controls;
     using Agilent.SA.Graph;
-    using Agilent.SA.Syncfusion.Windows.Forms.Tools;
     using Agilent.SA.Utils;
 
     #endregion

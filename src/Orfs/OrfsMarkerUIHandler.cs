@@ -1,4 +1,5 @@
 using System;
+using MarkerMode = Agilent.SA.Graph.MarkerMode;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 using Agilent.SA.Graph;

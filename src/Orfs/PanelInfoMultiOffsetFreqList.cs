@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Agilent.SA.Application;
 using Agilent.SA.AppCommon;
+using Agilent.SA.InstInterfaces;
 using Agilent.SA.MAC.Orfs;
 using Agilent.SA.PlatformDatabase;
 using Agilent.SA.Types;

@@ -20,6 +20,7 @@ using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.InstConfInterfaces;
 using MarkerMode = Agilent.SA.InstInterfaces.MarkerMode;
+using TimeFrequencyUnit = Agilent.SA.Types.TimeFrequencyUnit;
 
 
 namespace Agilent.SA.GPSA

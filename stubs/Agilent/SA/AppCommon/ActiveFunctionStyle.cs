@@ -297,5 +297,13 @@ namespace Agilent.SA.AppCommon {
         DataOnLabel,
         RelativeAmplitude,
         stepped,
+        AmplitudeManWithDual,
+        BinaryNumeric,
+        Freq,
+        Freq1BinLeft,
+        Immediate,
+        PreciseValue,
+        RelativeAmpl,
+        VAfmanBoolean,
     }
 }

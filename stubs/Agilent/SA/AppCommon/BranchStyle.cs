@@ -251,5 +251,16 @@ namespace Agilent.SA.AppCommon {
         autoOneOfNSeven,
         ScrollingPanelChange,
         alternate,
+        CheckmarkBranch,
+        Continuous,
+        Direct,
+        DirectDrill,
+        Drill,
+        IndirectText,
+        RadioBranch,
+        Supplemental,
+        TextNoSideTabs,
+        TwoLineIndirect,
+        TwoLineSupplemental,
     }
 }

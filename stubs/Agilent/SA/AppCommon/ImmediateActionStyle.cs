@@ -309,5 +309,10 @@ namespace Agilent.SA.AppCommon {
         SinglePress,
         alternate,
         normal,
+        Branch,
+        SavedOn,
+        Switched,
+        TextTwoLine,
+        TwoLine,
     }
 }

@@ -137,5 +137,8 @@ namespace Agilent.SA.AppCommon {
         OneOfN_Standard,
         SoftOne,
         TwoStates,
+        Direct,
+        Fanout,
+        LaunchPanel,
     }
 }

@@ -199,5 +199,6 @@ namespace Agilent.SA.AppCommon {
         SingleTextKey,
         ThreePosition,
         View,
+        BoolL,
     }
 }

@@ -3,6 +3,46 @@ namespace Agilent.SA.Application {
     public static class ApplicationResourceHelper {
         /// <summary>Key names of soft-key labels held in SoftpanelResources.</summary>
         public static class SoftpanelKeys {
+            public const string AbsLimitLevel = "AbsLimitLevel";
+            public const string ApplyLevel = "ApplyLevel";
+            public const string CarrierRbw = "CarrierRbw";
+            public const string Custom = "Custom";
+            public const string DirectTime = "DirectTime";
+            public const string Examine = "Examine";
+            public const string Fast = "Fast";
+            public const string Freq = "Freq";
+            public const string FreqList = "FreqList";
+            public const string FullFrameMod = "FullFrameMod";
+            public const string LessThan1800Khz = "LessThan1800Khz";
+            public const string MeasBw = "MeasBw";
+            public const string MeasMethod = "MeasMethod";
+            public const string MinFreqUsing = "MinFreqUsing";
+            public const string ModAndSwitch = "ModAndSwitch";
+            public const string ModAvg = "ModAvg";
+            public const string ModBw = "ModBw";
+            public const string ModOffsAndLim = "ModOffsAndLim";
+            public const string MoreThan1800Khz = "MoreThan1800Khz";
+            public const string MultiOffset = "MultiOffset";
+            public const string Noise = "Noise";
+            public const string Offset = "Offset";
+            public const string OffsetAndLimits = "OffsetAndLimits";
+            public const string OffsetFreq = "OffsetFreq";
+            public const string OffsetFreqList = "OffsetFreqList";
+            public const string OffsetRbw = "OffsetRbw";
+            public const string PhNoiseOpt_FastTuning = "PhNoiseOpt_FastTuning";
+            public const string PhNoiseOpt_WideOffset = "PhNoiseOpt_WideOffset";
+            public const string RefPwrAvg = "RefPwrAvg";
+            public const string RelLimitLevel = "RelLimitLevel";
+            public const string ResBw = "ResBw";
+            public const string RfEnvelope = "RfEnvelope";
+            public const string Short = "Short";
+            public const string SingleOffset = "SingleOffset";
+            public const string Standard = "Standard";
+            public const string SwOffsAndLim = "SwOffsAndLim";
+            public const string Swept = "Swept";
+            public const string SwitchBw = "SwitchBw";
+            public const string SwpSpectrum = "SwpSpectrum";
+            public const string Wideband = "Wideband";
             public const string ApplyCustom = "ApplyCustom";
             public const string MeasType = "MeasType";
             public const string Limit = "Limit";

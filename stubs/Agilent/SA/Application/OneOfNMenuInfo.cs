@@ -21,5 +21,12 @@ namespace Agilent.SA.Application {
             Add(key);
             return key;
         }
+
+        /// <summary>Adds a choice key as above, with its help context; the image and tag are kept by the host's drawing only.</summary>
+        public IOneOfNSelectionSoftKeyInfo Add(object value, string label, string label2, object image, int helpContext, object tag) {
+            IOneOfNSelectionSoftKeyInfo key = Add(value, label, label2);
+            key.HelpContext = helpContext;
+            return key;
+        }
     }
 }

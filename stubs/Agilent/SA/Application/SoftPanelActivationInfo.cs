@@ -8,6 +8,13 @@ namespace Agilent.SA.Application {
             Args = args ?? new object[0];
         }
 
+        /// <summary>A panel opened with its arguments in the given window or view type (one kind of window here).</summary>
+        public SoftPanelActivationInfo(Type panelType, object[] args, WindowTypes windowType) : this(panelType, args) {
+        }
+
+        public SoftPanelActivationInfo(Type panelType, object[] args, SoftPanelViewType viewType) : this(panelType, args) {
+        }
+
         /// <summary>A panel type given where its activation is expected opens that panel (made with no arguments).</summary>
         public static implicit operator SoftPanelActivationInfo(Type panelType) {
             return panelType == null ? null : new SoftPanelActivationInfo(panelType);

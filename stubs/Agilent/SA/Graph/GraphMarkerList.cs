@@ -4,6 +4,9 @@ using System.Collections.Generic;
 
 namespace Agilent.SA.Graph {
     public class GraphMarkerList : List<GraphMarker> {
+        /// <summary>The marker (1-based) the graph's readout follows.</summary>
+        public int SelectedMarkerNum { get; set; }
+
         public GraphMarker this[uint index] {
             get { return this[(int)index]; }
         }

@@ -47,6 +47,11 @@ namespace Agilent.SA.Graph {
             Data = data;
         }
 
+        /// <summary>Points of any numeric type, from start in steps of step.</summary>
+        public void Update<T>(double start, double step, T[] values, int count, int valid) {
+            Update(start, step, values == null ? null : (IList<double>)System.Array.ConvertAll(values, v => System.Convert.ToDouble(v)), count, valid);
+        }
+
         public void Update(double start, double step, IList<double> values, int count, int valid) {
             StartX = start;
             StepX = step;

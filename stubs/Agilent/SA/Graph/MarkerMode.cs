@@ -9,6 +9,7 @@ namespace Agilent.SA.Graph {
         Ordinary,
         Ref,
         Span,
+        Relative,
         Reference = Ordinary + 1,
         Fixed,
         Off_callout,

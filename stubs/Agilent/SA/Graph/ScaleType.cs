@@ -11,5 +11,6 @@ namespace Agilent.SA.Graph {
         LOGARITHMIC,
         Frequency,
         Magnitude,
+        Log10,
     }
 }

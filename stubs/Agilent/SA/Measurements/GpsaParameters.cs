@@ -283,7 +283,7 @@ namespace Agilent.SA.Measurements {
             d["LimitComment"] = Texts("LimitComment", "Comment", limits);
             d["LimitDescription"] = Texts("LimitDescription", "Description", limits);
             Int(d, "SelectedLimit", 1, 1, limits);
-            Enum(d, "LimitXUnits", TimeFrequencyUnit.Frequency);
+            Enum(d, "LimitXUnits", Agilent.SA.Types.TimeFrequencyUnit.Frequency);
             Bool(d, "ChangeXAxisUnitsCheckBoxChecked", false);
             d["AmpcorX"] = Lists("AmpcorX", 4);
             d["AmpcorY"] = Lists("AmpcorY", 4);

@@ -21,5 +21,6 @@ namespace Agilent.SA.Measurements {
         public static bool IsEnhancedALicensed() { return false; }
         public static bool IsEnhancedCLicensed() { return false; }
         public static bool IsEdgeEvoAndEnhancedCLicensed() { return false; }
+        public static bool IsLicensed(Agilent.SA.LogicalLicenseInterfaces.GSMType type) { return false; }
     }
 }

@@ -28,6 +28,7 @@ namespace Agilent.SA.Measurements {
         DeltaDual,
         NoiseMarker,
         NoiseDensity,
+        Position,
         Trace = Normal,
         normal = Normal,
         delta = Delta,

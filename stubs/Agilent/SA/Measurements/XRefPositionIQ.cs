@@ -18,7 +18,7 @@ namespace Agilent.SA.Measurements {
         XIQrefLeft = Left,
         XIQrefCenter = Center,
         XIQrefRight = Right,
-        XIntercept = Center,
+        XIntercept = Left,
         XRefPos_Left = Left,
         XRefPos_Middle = Center,
         XRefPos_Right = Right,

@@ -12,6 +12,11 @@ namespace Agilent.SA.Measurements {
         TOP,
         center = 900,
         top = 901,
+        Lower,
+        Upper,
+        YRefPosition_TOP,
+        YRefPosition_CENTER,
+        YRefPosition_BOTTOM,
         Middle = Center,
         Centre = Center,
     }

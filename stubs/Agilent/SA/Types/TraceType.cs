@@ -13,5 +13,6 @@ namespace Agilent.SA.Types {
         MaximumHold,
         AvgHold,
         Write,
+        Clear,
     }
 }

@@ -43,6 +43,7 @@ namespace Agilent.SA.Types {
         YUNIT_DB,
         YUNIT_PCT,
         s,
+        PowerdB,
         Db = dB,
         ABSOLUTE_POWER = dBm,
         Power = Watt,

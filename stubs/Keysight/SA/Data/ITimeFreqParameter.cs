@@ -3,7 +3,7 @@ using Agilent.SA.Types;
 
 namespace Keysight.SA.Data {
     public interface ITimeFreqParameter : IDoubleParameter {
-        TimeFrequencyUnit InternalUnit { get; set; }
+        Agilent.SA.Types.TimeFrequencyUnit InternalUnit { get; set; }
         event System.EventHandler FormattedValueChanged;
         string FormatString { get; set; }
         IAccuracy FrequencyAccuracy { get; set; }

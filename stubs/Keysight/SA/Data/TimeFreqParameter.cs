@@ -3,7 +3,7 @@ using Agilent.SA.Types;
 
 namespace Keysight.SA.Data {
     public class TimeFreqParameter : NumericParameter<double>, ITimeFreqParameter {
-        private TimeFrequencyUnit _internalUnit;
+        private Agilent.SA.Types.TimeFrequencyUnit _internalUnit;
 
         public TimeFreqParameter() : this("", 0, double.MinValue, double.MaxValue) {
         }
@@ -11,11 +11,11 @@ namespace Keysight.SA.Data {
         public TimeFreqParameter(string name, double value, double min, double max) : base(name, value, min, max, "Hz") {
         }
 
-        public TimeFrequencyUnit InternalUnit {
+        public Agilent.SA.Types.TimeFrequencyUnit InternalUnit {
             get { return _internalUnit; }
             set {
                 _internalUnit = value;
-                Unit = value == TimeFrequencyUnit.Frequency ? "Hz" : "s";
+                Unit = value == Agilent.SA.Types.TimeFrequencyUnit.Frequency ? "Hz" : "s";
             }
         }
 

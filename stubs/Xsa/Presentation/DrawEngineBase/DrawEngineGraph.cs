@@ -15,11 +15,15 @@ namespace Xsa.Presentation.DrawEngineBase {
 
         public double StartX { get { return XStart; } set { XStart = value; } }
         public double StopX { get { return XStop; } set { XStop = value; } }
+        /// <summary>The left edge of the x axis (the span is kept) and the x span.</summary>
+        public double XMin { get { return XStart; } set { double range = XStop - XStart; XStart = value; XStop = value + range; } }
+        public double XRange { get { return XStop - XStart; } set { XStop = XStart + value; } }
         public int NumOfTraces { get { return NumTraces; } set { NumTraces = value; } }
         public double SclYMax { get { return YTop; } set { YTop = value; } }
         public double SclYMin { get { return YBottom; } set { YBottom = value; } }
 
         public void Refresh(Agilent.SA.GpsaEngine.Classes.RefreshType type) { Invalidate(); }
+        public void Refresh(Agilent.SA.DrawEngine.RefreshType type) { Invalidate(); }
 
         // A marker set Off is not drawn.
         protected override bool IsMarkerShown(Agilent.SA.Graph.GraphMarker marker) {

@@ -35,5 +35,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         NoBufferDestruction,
         Serial,
         UpdateGridAndRefreshAll,
+        DataOnly,
+        Synchronous,
     }
 }

@@ -1464,5 +1464,46 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string n40MHz { get { return ResourceManager.GetString("n40MHz", Culture); } }
         public static string n510MHz { get { return ResourceManager.GetString("n510MHz", Culture); } }
         public static string n85MHz { get { return ResourceManager.GetString("n85MHz", Culture); } }
+        public static string BandExtension { get { return ResourceManager.GetString("BandExtension", Culture); } }
+        public static string CarrierInfo { get { return ResourceManager.GetString("CarrierInfo", Culture); } }
+        public static string Exception { get { return ResourceManager.GetString("Exception", Culture); } }
+        public static string ExceptionRule { get { return ResourceManager.GetString("ExceptionRule", Culture); } }
+        public static string FastAvgOff { get { return ResourceManager.GetString("FastAvgOff", Culture); } }
+        public static string FastAvgOn { get { return ResourceManager.GetString("FastAvgOn", Culture); } }
+        public static string FastPkDetOff { get { return ResourceManager.GetString("FastPkDetOff", Culture); } }
+        public static string FastPkDetOn { get { return ResourceManager.GetString("FastPkDetOn", Culture); } }
+        public static string IMOffsetRBW { get { return ResourceManager.GetString("IMOffsetRBW", Culture); } }
+        public static string IMProduct { get { return ResourceManager.GetString("IMProduct", Culture); } }
+        public static string Inner { get { return ResourceManager.GetString("Inner", Culture); } }
+        public static string LimitException { get { return ResourceManager.GetString("LimitException", Culture); } }
+        public static string Markers { get { return ResourceManager.GetString("Markers", Culture); } }
+        public static string MaxPower { get { return ResourceManager.GetString("MaxPower", Culture); } }
+        public static string MaxPwr { get { return ResourceManager.GetString("MaxPwr", Culture); } }
+        public static string MeasRegion { get { return ResourceManager.GetString("MeasRegion", Culture); } }
+        public static string ModRefPwr { get { return ResourceManager.GetString("ModRefPwr", Culture); } }
+        public static string Modulation { get { return ResourceManager.GetString("Modulation", Culture); } }
+        public static string ModulationAndSwitching { get { return ResourceManager.GetString("ModulationAndSwitching", Culture); } }
+        public static string ModulationCarrierInfo { get { return ResourceManager.GetString("ModulationCarrierInfo", Culture); } }
+        public static string MoreThan6000Khz { get { return ResourceManager.GetString("MoreThan6000Khz", Culture); } }
+        public static string Multicarrier { get { return ResourceManager.GetString("Multicarrier", Culture); } }
+        public static string ORFSResult { get { return ResourceManager.GetString("ORFSResult", Culture); } }
+        public static string Order { get { return ResourceManager.GetString("Order", Culture); } }
+        public static string Outer { get { return ResourceManager.GetString("Outer", Culture); } }
+        public static string PowerType { get { return ResourceManager.GetString("PowerType", Culture); } }
+        public static string PwrRefCarrier { get { return ResourceManager.GetString("PwrRefCarrier", Culture); } }
+        public static string RefCarr { get { return ResourceManager.GetString("RefCarr", Culture); } }
+        public static string RefCarrier { get { return ResourceManager.GetString("RefCarrier", Culture); } }
+        public static string RefPwrRBW { get { return ResourceManager.GetString("RefPwrRBW", Culture); } }
+        public static string RefPwrRBWFormatString { get { return ResourceManager.GetString("RefPwrRBWFormatString", Culture); } }
+        public static string RefPwrType { get { return ResourceManager.GetString("RefPwrType", Culture); } }
+        public static string Rule { get { return ResourceManager.GetString("Rule", Culture); } }
+        public static string Summary { get { return ResourceManager.GetString("Summary", Culture); } }
+        public static string SwitchRefPwr { get { return ResourceManager.GetString("SwitchRefPwr", Culture); } }
+        public static string Switching { get { return ResourceManager.GetString("Switching", Culture); } }
+        public static string SwitchingCarrierInfo { get { return ResourceManager.GetString("SwitchingCarrierInfo", Culture); } }
+        public static string SwitchingRef { get { return ResourceManager.GetString("SwitchingRef", Culture); } }
+        public static string VbwAvgType { get { return ResourceManager.GetString("VbwAvgType", Culture); } }
+        public static string WBNoiseOff { get { return ResourceManager.GetString("WBNoiseOff", Culture); } }
+        public static string WBNoiseOn { get { return ResourceManager.GetString("WBNoiseOn", Culture); } }
     }
 }

@@ -1,0 +1,6 @@
+// Stand-in for the draw engine's refresh kinds named under Agilent.SA.DrawEngine: every kind repaints the graph here.
+namespace Agilent.SA.DrawEngine {
+    public enum RefreshType {
+        NoErase,
+    }
+}

@@ -1,0 +1,19 @@
+// Stand-in for the host's OrfsCarrierInfoMultiOffsetModSwDisplay: an ORFS text result window (offsets with their powers, limits and margins), drawn as text lines.
+namespace Agilent.SA.Graph {
+    [System.ComponentModel.DesignerCategory("")]
+    public class OrfsCarrierInfoMultiOffsetModSwDisplay : TextLinesDisplay {
+        public void AddTwoCarrierInfo(OrfsCarrierInfoTableMember[] first, OrfsCarrierInfoTableMember[] second) { SetLine("Carriers", first.Length); SetLine("Second Table Carriers", second.Length); }
+        public string MCBtsClassText { set { SetLine("MCBts Class Text", value); } }
+        public bool MCBtsClassVisible { get; set; }
+        public string ModRefCarrierPowerLabelText { set { SetLine("Mod Ref Carrier Power Label Text", value); } }
+        public string OffsetFreqListText { set { SetLine("Offset Freq List Text", value); } }
+        public double PowerControlLevel { set { SetLine("Power Control Level", value); } }
+        public string PowerControlLevelStateText { set { SetLine("Power Control Level State Text", value); } }
+        public bool PowerControlLevelVisible { get; set; }
+        public void SelectItemInResultsTable(int index) { SetLine("Selected Row", index); }
+        public double TotalPower { set { SetLine("Total Power", value); } }
+        public string TransRefCarrierPowerLabelText { set { SetLine("Trans Ref Carrier Power Label Text", value); } }
+        public string VbwRbwRatioLabelTextForMod { set { SetLine("Vbw Rbw Ratio Label Text For Mod", value); } }
+        public string VbwRbwRatioLabelTextForSw { set { SetLine("Vbw Rbw Ratio Label Text For Sw", value); } }
+    }
+}

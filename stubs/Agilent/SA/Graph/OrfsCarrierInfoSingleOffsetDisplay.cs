@@ -1,0 +1,17 @@
+// Stand-in for the host's OrfsCarrierInfoSingleOffsetDisplay: an ORFS text result window (offsets with their powers, limits and margins), drawn as text lines.
+namespace Agilent.SA.Graph {
+    [System.ComponentModel.DesignerCategory("")]
+    public class OrfsCarrierInfoSingleOffsetDisplay : TextLinesDisplay {
+        public void AddCarrierInfo(OrfsCarrierInfoTableMember[] rows) { SetLine("Carrier Info", rows.Length); }
+        public string MCBtsClassText { set { SetLine("MCBts Class Text", value); } }
+        public bool MCBtsClassVisible { get; set; }
+        public double OffsetFrequencyKhz { set { SetLine("Offset Frequency Khz", value); } }
+        public double PowerControlLevel { set { SetLine("Power Control Level", value); } }
+        public string PowerControlLevelStateText { set { SetLine("Power Control Level State Text", value); } }
+        public bool PowerControlLevelVisible { get; set; }
+        public string RefCarrierPowerLabelText { set { SetLine("Ref Carrier Power Label Text", value); } }
+        public void SelectItemInResultsTable(int index) { SetLine("Selected Row", index); }
+        public string TitleLabelText { set { SetLine("Title Label Text", value); } }
+        public double TotalPower { set { SetLine("Total Power", value); } }
+    }
+}
