@@ -1646,3 +1646,5 @@ namespace Xsa.PresentationCommon.ViewHelper { internal static class NamespaceMar
 namespace Xsa.Threading { internal static class NamespaceMarker { } }
 namespace Xsa.Types { internal static class NamespaceMarker { } }
 namespace Xsa.Utilities { internal static class NamespaceMarker { } }
+namespace InstrumentConfiguration { internal static class NamespaceMarker { } }
+namespace Agilent.SA.MeasurementCore.CommonLib { internal static class NamespaceMarker { } }

@@ -18,7 +18,6 @@ using Agilent.Vsa.DataLib;
 using Agilent.SA.CommonMeas.Presentation;
 using Agilent.SA.Graph;
 using Agilent.SA.Graph.SaGraphObjects;
-using Agilent.SA.Application.Panel;
 
 namespace Agilent.SA.Measurements.PowerStep
 {

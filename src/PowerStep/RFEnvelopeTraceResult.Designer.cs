@@ -1,6 +1,5 @@
 namespace Agilent.SA.Measurements.PowerStep
 {
-    [System.ComponentModel.DesignerCategory("")]
     public partial class RFEnvelopeTraceResult
     {
         private System.ComponentModel.Container components = null;

@@ -305,5 +305,10 @@ namespace Agilent.SA.AppCommon {
         PreciseValue,
         RelativeAmpl,
         VAfmanBoolean,
+        BinaryIntegerUpDown,
+        Edit,
+        EditAlwaysNoRb,
+        NormalOnly,
+        ShowValue,
     }
 }

@@ -2,5 +2,8 @@
 namespace Agilent.SA.AppCommon {
     public static class AppHelpProvider {
         public static bool State { get; set; }
+
+        /// <summary>Opens the help topic; the host's help viewer is not part of the stand-in.</summary>
+        public static void Show(int helpContext) { }
     }
 }

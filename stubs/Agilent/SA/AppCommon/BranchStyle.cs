@@ -262,5 +262,9 @@ namespace Agilent.SA.AppCommon {
         TextNoSideTabs,
         TwoLineIndirect,
         TwoLineSupplemental,
+        Drilldown,
+        RightArrowWithSupplementalText,
+        ShowFunctionName,
+        ShowValue,
     }
 }

@@ -17,5 +17,6 @@ namespace Agilent.SA.AppCommon {
         Text,
         Green,
         Enumerated,
+        NamedAction,
     }
 }

@@ -314,5 +314,9 @@ namespace Agilent.SA.AppCommon {
         Switched,
         TextTwoLine,
         TwoLine,
+        LabelAboveFunction,
+        NoSupplementalText,
+        StandardKey,
+        SupplementalText,
     }
 }

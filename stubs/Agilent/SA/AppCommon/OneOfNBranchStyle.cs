@@ -140,5 +140,8 @@ namespace Agilent.SA.AppCommon {
         Direct,
         Fanout,
         LaunchPanel,
+        Drilldown,
+        ShowValueAndFunctionName,
+        Spinner,
     }
 }

@@ -200,5 +200,8 @@ namespace Agilent.SA.AppCommon {
         ThreePosition,
         View,
         BoolL,
+        PermanentVariableText,
+        Status,
+        ToggleAlt,
     }
 }

@@ -29,6 +29,8 @@ namespace Agilent.SA.Measurements {
         NoiseMarker,
         NoiseDensity,
         Position,
+        Db,
+        deltaFixed,
         Trace = Normal,
         normal = Normal,
         delta = Delta,

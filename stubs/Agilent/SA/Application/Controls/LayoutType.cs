@@ -28,6 +28,7 @@ namespace Agilent.SA.Application.Controls {
         Splitter,
         Double,
         XYScalar,
+        Vertical,
         Default = Horizontal2,
         MaxTwoControl = Horizontal2,
     }

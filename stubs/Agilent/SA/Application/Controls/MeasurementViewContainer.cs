@@ -334,6 +334,9 @@ namespace Agilent.SA.Application.Controls {
             return true;
         }
 
+        /// <summary>A key typed while the screen has the focus; the host hands it to the active soft panel.</summary>
+        public virtual void ProcessKeys(System.Windows.Forms.Keys e) { }
+
         protected virtual void ProcessFrequencyKey() { }
         protected virtual void ProcessAutoCoupleKey() { }
         protected virtual void ProcessSpanKey() { }

@@ -76,5 +76,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         Traces,
         rtAnnotation,
         rtDependent,
+        Calculate,
+        Marker,
+        TraceData,
     }
 }

@@ -1,0 +1,6 @@
+// Stand-in for the host's PconSlotPhaseResultDisplay: a power step result table (one row a slot), drawn as text lines.
+namespace Agilent.SA.Graph {
+    [System.ComponentModel.DesignerCategory("")]
+    public class PconSlotPhaseResultDisplay : TextLinesDisplay {
+    }
+}
