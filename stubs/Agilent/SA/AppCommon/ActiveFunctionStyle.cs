@@ -262,6 +262,7 @@ namespace Agilent.SA.AppCommon {
         Small,
         StatusBlock,
         VarDisplay,
+        BinarySwitch,
         BinarySelection = 900,
         PrefixSelection = 902,
         Regular = 903,
@@ -310,5 +311,7 @@ namespace Agilent.SA.AppCommon {
         EditAlwaysNoRb,
         NormalOnly,
         ShowValue,
+        ValueOnSecondLabel,
+        AuxiliaryMarkerValue,
     }
 }

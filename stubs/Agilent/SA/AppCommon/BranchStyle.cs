@@ -207,6 +207,7 @@ namespace Agilent.SA.AppCommon {
         TextWithBottomText,
         Toggle,
         TwoLineReadback_Branch,
+        BranchInUp,
         DaisyChain = 900,
         ActionAndBinaryToggle = 901,
         NoWrap = 902,
@@ -266,5 +267,7 @@ namespace Agilent.SA.AppCommon {
         RightArrowWithSupplementalText,
         ShowFunctionName,
         ShowValue,
+        ValueOnSecondLabel,
+        TypeB,
     }
 }

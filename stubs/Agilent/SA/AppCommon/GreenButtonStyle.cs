@@ -18,5 +18,6 @@ namespace Agilent.SA.AppCommon {
         Green,
         Enumerated,
         NamedAction,
+        SingleLabel,
     }
 }

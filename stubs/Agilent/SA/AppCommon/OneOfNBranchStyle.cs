@@ -143,5 +143,6 @@ namespace Agilent.SA.AppCommon {
         Drilldown,
         ShowValueAndFunctionName,
         Spinner,
+        Single,
     }
 }

@@ -203,5 +203,8 @@ namespace Agilent.SA.AppCommon {
         PermanentVariableText,
         Status,
         ToggleAlt,
+        Single,
+        TypeB,
+        OnOffButtonWithContext,
     }
 }

@@ -4,11 +4,20 @@ using System.Collections.Generic;
 
 namespace Agilent.SA.Graph {
     public class GraphMarkerList : List<GraphMarker> {
-        /// <summary>The marker (1-based) the graph's readout follows.</summary>
-        public int SelectedMarkerNum { get; set; }
-
         public GraphMarker this[uint index] {
             get { return this[(int)index]; }
         }
+
+        /// <summary>The graph's selected marker (from 1), as its owner gives it.</summary>
+        internal System.Func<int> Selected;
+
+        /// <summary>The number (from 1) of the marker the graph's marker functions act on: the graph's selected marker, 1 before one is selected.</summary>
+        public int SelectedMarkerNum {
+            get { int n = Selected == null ? 0 : Selected(); return n > 0 ? n : 1; }
+            set { if (Select != null) Select(value); }
+        }
+
+        /// <summary>Selects a marker (from 1) on the owning graph.</summary>
+        internal System.Action<int> Select;
     }
 }
