@@ -1079,6 +1079,7 @@ namespace Agilent.SA.Typing { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.BaseResults { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Controls { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UI.Data.EventArgs { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.DataBlocks { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Drawing { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Editors { internal static class NamespaceMarker { } }
@@ -1225,6 +1226,7 @@ namespace Agilent.SA.Vsa.GsmUi { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Input.Shared { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.InternalDSP { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Interop { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.LTE.Measurement.Pres { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.LTE.ObjectModel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.LTE.UI.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.LTE.UI.Common.PropertyEditorControl { internal static class NamespaceMarker { } }
@@ -1648,3 +1650,4 @@ namespace Xsa.Types { internal static class NamespaceMarker { } }
 namespace Xsa.Utilities { internal static class NamespaceMarker { } }
 namespace InstrumentConfiguration { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementCore.CommonLib { internal static class NamespaceMarker { } }
+namespace keysight_ccl_debug_message_register { internal static class NamespaceMarker { } }

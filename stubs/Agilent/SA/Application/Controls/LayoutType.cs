@@ -29,6 +29,9 @@ namespace Agilent.SA.Application.Controls {
         Double,
         XYScalar,
         Vertical,
+        VerticalFill,
+        ThreeVertical,
+        NoLayout,
         Default = Horizontal2,
         MaxTwoControl = Horizontal2,
     }

@@ -44,6 +44,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Special,
         AfterBackground,
         Graticule,
+        ForceGridAndDataProcessed,
         SynchronousTraceOnly,
         AnnotationOnly,
         Draw = 900,
