@@ -746,6 +746,7 @@ namespace Agilent.SA.Measurement.WiMaxBase.Configuration.Design { internal stati
 namespace Agilent.SA.Measurement.WiMaxBase.Controls { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementCore { internal static class NamespaceMarker { } }
+namespace Agilent.SA.MeasurementCore.CommonLib { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementEngine { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementManagement { internal static class NamespaceMarker { } }
@@ -1422,6 +1423,7 @@ namespace GraphRuntime.Interface { internal static class NamespaceMarker { } }
 namespace GsmPvtAppCommon { internal static class NamespaceMarker { } }
 namespace GzdDataManagement.IO.Interface { internal static class NamespaceMarker { } }
 namespace InstConfiguration { internal static class NamespaceMarker { } }
+namespace InstrumentConfiguration { internal static class NamespaceMarker { } }
 namespace Interfaces.MultiCarrier { internal static class NamespaceMarker { } }
 namespace Keysight.BasicMeasurements { internal static class NamespaceMarker { } }
 namespace Keysight.BlockSegmentationManagerDll.Blocks { internal static class NamespaceMarker { } }

@@ -302,5 +302,18 @@ namespace Agilent.SA.AppCommon {
         AuxiliaryMarkerValue,
         Energized,
         Value_Manual_Auto,
+        AmplitudeManWithDual,
+        BinaryNumeric,
+        Freq,
+        Freq1BinLeft,
+        Immediate,
+        PreciseValue,
+        RelativeAmpl,
+        VAfmanBoolean,
+        BinaryIntegerUpDown,
+        Edit,
+        EditAlwaysNoRb,
+        NormalOnly,
+        ShowValue,
     }
 }

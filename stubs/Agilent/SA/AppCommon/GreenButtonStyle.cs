@@ -17,6 +17,7 @@ namespace Agilent.SA.AppCommon {
         Text,
         Green,
         Enumerated,
+        NamedAction,
         SingleLabel,
     }
 }

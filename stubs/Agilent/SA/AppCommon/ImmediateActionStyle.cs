@@ -311,5 +311,14 @@ namespace Agilent.SA.AppCommon {
         alternate,
         normal,
         Clickable30,
+        Branch,
+        SavedOn,
+        Switched,
+        TextTwoLine,
+        TwoLine,
+        LabelAboveFunction,
+        NoSupplementalText,
+        StandardKey,
+        SupplementalText,
     }
 }

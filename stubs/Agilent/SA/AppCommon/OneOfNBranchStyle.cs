@@ -137,6 +137,12 @@ namespace Agilent.SA.AppCommon {
         OneOfN_Standard,
         SoftOne,
         TwoStates,
+        Direct,
+        Fanout,
+        LaunchPanel,
+        Drilldown,
+        ShowValueAndFunctionName,
+        Spinner,
         Single,
     }
 }

@@ -204,5 +204,9 @@ namespace Agilent.SA.AppCommon {
         TypeB,
         OnOffButtonWithContext,
         Menu,
+        BoolL,
+        PermanentVariableText,
+        Status,
+        ToggleAlt,
     }
 }

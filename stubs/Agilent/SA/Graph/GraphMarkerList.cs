@@ -14,6 +14,10 @@ namespace Agilent.SA.Graph {
         /// <summary>The number (from 1) of the marker the graph's marker functions act on: the graph's selected marker, 1 before one is selected.</summary>
         public int SelectedMarkerNum {
             get { int n = Selected == null ? 0 : Selected(); return n > 0 ? n : 1; }
+            set { if (Select != null) Select(value); }
         }
+
+        /// <summary>Selects a marker (from 1) on the owning graph.</summary>
+        internal System.Action<int> Select;
     }
 }

@@ -13,5 +13,6 @@ namespace Agilent.SA.Graph {
         Magnitude,
         Agilent_SA_Graph_ScaleType_Db,
         Agilent_SA_Graph_ScaleType_LinearHz,
+        Log10,
     }
 }

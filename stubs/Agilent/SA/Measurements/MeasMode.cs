@@ -301,5 +301,13 @@ namespace Agilent.SA.Measurements {
         FddLteAdvSem,
         PVT_GSM = GSM,
         PVT_EDGE = EDGE,
+        ConstEnvMeas,
+        Edge,
+        McsMeas,
+        NR,
+        OrfsCdma,
+        Pout,
+        Ptr,
+        DigitalDetailed,
     }
 }

@@ -40,5 +40,6 @@ namespace Agilent.SA.Spectrum {
 
         /// <summary>Takes in the annotation settings changed since the last draw.</summary>
         public void UpdateConfig() { RequestRedraw(); }
+        public bool TitleTextVisible { get; set; }
     }
 }

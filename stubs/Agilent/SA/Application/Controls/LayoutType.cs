@@ -28,6 +28,7 @@ namespace Agilent.SA.Application.Controls {
         Splitter,
         Double,
         XYScalar,
+        Vertical,
         VerticalFill,
         ThreeVertical,
         NoLayout,

@@ -80,5 +80,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         rtAnnotation,
         rtDependent,
         LCDOnly,
+        Calculate,
+        Marker,
+        TraceData,
     }
 }
