@@ -299,8 +299,6 @@ namespace Agilent.SA.Measurements {
         TddLteAdvSem,
         Msrapps,
         FddLteAdvSem,
-        PVT_GSM = GSM,
-        PVT_EDGE = EDGE,
         ConstEnvMeas,
         Edge,
         McsMeas,
@@ -309,5 +307,7 @@ namespace Agilent.SA.Measurements {
         Pout,
         Ptr,
         DigitalDetailed,
+        PVT_GSM = GSM,
+        PVT_EDGE = EDGE,
     }
 }
