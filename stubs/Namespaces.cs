@@ -1646,3 +1646,10 @@ namespace Xsa.PresentationCommon.ViewHelper { internal static class NamespaceMar
 namespace Xsa.Threading { internal static class NamespaceMarker { } }
 namespace Xsa.Types { internal static class NamespaceMarker { } }
 namespace Xsa.Utilities { internal static class NamespaceMarker { } }
+namespace TdscdmaMeasurement.EVM { internal static class NamespaceMarker { } }
+namespace TdscdmaParameter { internal static class NamespaceMarker { } }
+namespace Ixlezo.Presentation.DrawEngineBase { internal static class NamespaceMarker { } }
+namespace SignalAnalysisWrapper.TdEvm { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Resources.TdCdp { internal static class NamespaceMarker { } }
+namespace TallalorMmApTypes { internal static class NamespaceMarker { } }
+namespace Keysight.SA.Instrument.InstConfiguration { internal static class NamespaceMarker { } }

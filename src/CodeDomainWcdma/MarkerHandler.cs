@@ -16,6 +16,7 @@ using Keysight.Ccl.Api.UI;
 
 namespace Agilent.SA.Measurements.CodeDomainWcdma
 {
+    using MarkerMode = Agilent.SA.Graph.MarkerMode;
     #region MarkerHandler
 
     public class MarkerHandler : IDisposable

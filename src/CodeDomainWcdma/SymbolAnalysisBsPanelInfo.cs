@@ -10,6 +10,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
     using Agilent.SA.PlatformDatabase;
     using Agilent.SA.Types;
     using Agilent.SA.Data;
+    using Keysight.SA.Data;
     #endregion
 
     /// <summary>

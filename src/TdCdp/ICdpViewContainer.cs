@@ -1,4 +1,5 @@
 using Agilent.SA.Application.Controls;
+using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.Interfaces;
 using System.ComponentModel;
 using System.Windows.Forms;

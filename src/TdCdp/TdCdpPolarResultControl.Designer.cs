@@ -9,7 +9,6 @@ using Agilent.SA.Utils;
 using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements.TdCdp {
-  [DesignerCategory("")]
   public partial class TdCdpPolarResultControl : ResultControl
   {
     #region Designer generated code

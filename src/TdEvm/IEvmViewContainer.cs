@@ -1,4 +1,5 @@
 using Agilent.SA.Application.Controls;
+using Agilent.SA.InstInterfaces;
 using Agilent.SA.Controls.Docking;
 using Agilent.SA.DataAdapters;
 using Agilent.SA.GpsaTypes;

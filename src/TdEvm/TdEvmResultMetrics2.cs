@@ -5,6 +5,7 @@ using Agilent.SA.Graph;
 using Agilent.SA.Graph.DataModels.Generic;
 using Agilent.SA.Application.Controls;
 using Agilent.SA.Data;
+using Keysight.SA.Data;
 using Agilent.SA.Measurements.TdEvm;
 using Agilent.SA.Utils;
 using Agilent.Sa.System;

@@ -1,5 +1,6 @@
 namespace Agilent.SA.Measurements.WcdmaRho
 {
+    using MarkerMode = Agilent.SA.Graph.MarkerMode;
     using System;
     using System.Collections.Generic;
     using System.Drawing;
@@ -7,6 +8,7 @@ namespace Agilent.SA.Measurements.WcdmaRho
     using Agilent.SA.Application;
     using Agilent.SA.Application.ResourceCatalog;
     using Agilent.SA.Data;
+    using Keysight.SA.Data;
     using Agilent.SA.Graph;
     using Agilent.SA.InstInterfaces;
     using Agilent.SA.Measurements.DemodMeasUtil;

@@ -207,6 +207,8 @@ namespace Agilent.SA.AppCommon {
         TextWithBottomText,
         Toggle,
         TwoLineReadback_Branch,
+        StackedText,
+        TripletDataStyle,
         DaisyChain = 900,
         ActionAndBinaryToggle = 901,
         NoWrap = 902,

@@ -264,6 +264,7 @@ namespace Agilent.SA.AppCommon {
         TextWithTwoSmallBottomTextLines,
         ThreeState,
         Wide,
+        StackedText,
         Stacked = 900,
         TwoLabel = 901,
         NoBorder = 902,

@@ -12,6 +12,8 @@ namespace Agilent.SA.Application.Controls {
         public bool EnableContextMenu { get; set; }
         public Control HostControl { get; set; }
         public bool ShowCaption { get; set; }
+        /// <summary>Keeps the docked windows from being torn off into floating windows.</summary>
+        public bool DisallowFloating { get; set; }
         public bool PaintBorders { get; set; }
         public int SplitterWidth { get; set; } = 4;
 

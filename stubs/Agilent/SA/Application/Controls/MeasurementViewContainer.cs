@@ -370,6 +370,18 @@ namespace Agilent.SA.Application.Controls {
         protected virtual void ProcessBackSpaceKey() { }
         // A digit key typed while an active function is shown.
         protected virtual void ProcessNumericKeys(System.Windows.Forms.Keys keyData) { }
+        // A front-panel key that reaches the view: the arrow, enter and back keys go to their handlers, the rest to the numeric entry.
+        public virtual void ProcessKeys(System.Windows.Forms.Keys e) {
+            switch (e) {
+                case System.Windows.Forms.Keys.Up: ProcessUpKey(); break;
+                case System.Windows.Forms.Keys.Down: ProcessDownKey(); break;
+                case System.Windows.Forms.Keys.Left: ProcessLeftKey(); break;
+                case System.Windows.Forms.Keys.Right: ProcessRightKey(); break;
+                case System.Windows.Forms.Keys.Enter: ProcessEnterKey(); break;
+                case System.Windows.Forms.Keys.Back: ProcessBackSpaceKey(); break;
+                default: ProcessNumericKeys(e); break;
+            }
+        }
         // The knob turned by rpgCount clicks, or the mouse wheel over the view.
         public virtual void DoRpg(int rpgCount) { }
         public virtual void DoMouseWheel(System.Windows.Forms.MouseEventArgs e) { }

@@ -4,6 +4,9 @@ namespace Agilent.SA.Measurements.WcdmaEnums {
         Top,
         Center,
         Bottom,
+        Zero,
+        Centered,
+        Max,
         center = 900,
         top = 901,
     }

@@ -1,0 +1,10 @@
+// Stand-in for the host's W-CDMA code domain result kinds: absolute or relative.
+namespace Agilent.SA.Measurements.CodeDomainWcdma {
+    public enum MeasResultsType {
+        Abs,
+        REL,
+        Rel,
+        Relative,
+        phase,
+    }
+}
