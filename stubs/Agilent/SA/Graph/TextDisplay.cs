@@ -10,6 +10,10 @@ namespace Agilent.SA.Graph {
         public TextDisplay(string name, string unit) : this(name, unit, 0, 0, 0, 0) {
         }
 
+        /// <summary>A value item placed at x, y, its box sized to its text.</summary>
+        public TextDisplay(string name, string unit, int x, int y) : this(name, unit, x, y, 0, 0) {
+        }
+
         public TextDisplay(string name, string unit, int x, int y, int width, int height) : base(name, x, y, width, height) {
             Unit = unit;
             FormatType = "N2";

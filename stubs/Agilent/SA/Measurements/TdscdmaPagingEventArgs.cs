@@ -24,5 +24,7 @@ namespace Agilent.SA.Measurements {
         }
 
         public PagingType Paging { get; private set; }
+        /// <summary>The paging key pressed, under the name the result tables read.</summary>
+        public PagingType PagingTypeValue { get { return Paging; } }
     }
 }
