@@ -209,6 +209,7 @@ namespace Agilent.SA.AppCommon {
         TwoLineReadback_Branch,
         StackedText,
         TripletDataStyle,
+        BranchInUp,
         DaisyChain = 900,
         ActionAndBinaryToggle = 901,
         NoWrap = 902,
@@ -253,5 +254,7 @@ namespace Agilent.SA.AppCommon {
         autoOneOfNSeven,
         ScrollingPanelChange,
         alternate,
+        ValueOnSecondLabel,
+        TypeB,
     }
 }

@@ -202,5 +202,8 @@ namespace Agilent.SA.AppCommon {
         SingleTextKey,
         ThreePosition,
         View,
+        Single,
+        TypeB,
+        OnOffButtonWithContext,
     }
 }
