@@ -1079,6 +1079,7 @@ namespace Agilent.SA.Typing { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.BaseResults { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Controls { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UI.Data.EventArgs { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.DataBlocks { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Drawing { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Editors { internal static class NamespaceMarker { } }
@@ -1653,3 +1654,4 @@ namespace SignalAnalysisWrapper.TdEvm { internal static class NamespaceMarker { 
 namespace Agilent.SA.Resources.TdCdp { internal static class NamespaceMarker { } }
 namespace TallalorMmApTypes { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Instrument.InstConfiguration { internal static class NamespaceMarker { } }
+namespace keysight_ccl_debug_message_register { internal static class NamespaceMarker { } }

@@ -209,6 +209,7 @@ namespace Agilent.SA.AppCommon {
         TwoLineReadback_Branch,
         StackedText,
         TripletDataStyle,
+        SmallLower,
         BranchInUp,
         DaisyChain = 900,
         ActionAndBinaryToggle = 901,

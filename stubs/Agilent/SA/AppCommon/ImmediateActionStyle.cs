@@ -265,6 +265,7 @@ namespace Agilent.SA.AppCommon {
         ThreeState,
         Wide,
         StackedText,
+        Large,
         Stacked = 900,
         TwoLabel = 901,
         NoBorder = 902,

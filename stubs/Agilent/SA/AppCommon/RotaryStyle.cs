@@ -184,6 +184,7 @@ namespace Agilent.SA.AppCommon {
         StackedText,
         TwoPageToggle,
         TwinDataStyle,
+        OnOffButton,
         TwoLabel = 900,
         Aux,
         Emerald4LinesToggle,
