@@ -999,6 +999,7 @@ namespace Agilent.SA.ReportUtilities { internal static class NamespaceMarker { }
 namespace Agilent.SA.Resource { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ResourceDll { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Resources { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Resources.TdCdp { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ResultsMath.MathFramework { internal static class NamespaceMarker { } }
 namespace Agilent.SA.RevisionControl { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Rpc { internal static class NamespaceMarker { } }
@@ -1425,6 +1426,7 @@ namespace GzdDataManagement.IO.Interface { internal static class NamespaceMarker
 namespace InstConfiguration { internal static class NamespaceMarker { } }
 namespace InstrumentConfiguration { internal static class NamespaceMarker { } }
 namespace Interfaces.MultiCarrier { internal static class NamespaceMarker { } }
+namespace Ixlezo.Presentation.DrawEngineBase { internal static class NamespaceMarker { } }
 namespace Keysight.BasicMeasurements { internal static class NamespaceMarker { } }
 namespace Keysight.BlockSegmentationManagerDll.Blocks { internal static class NamespaceMarker { } }
 namespace Keysight.CCL.Interface { internal static class NamespaceMarker { } }
@@ -1525,6 +1527,7 @@ namespace Keysight.SA.InstSetup { internal static class NamespaceMarker { } }
 namespace Keysight.SA.InstSrv { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Instrument.Data { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Instrument.FrontEnd { internal static class NamespaceMarker { } }
+namespace Keysight.SA.Instrument.InstConfiguration { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Instrument.Shared { internal static class NamespaceMarker { } }
 namespace Keysight.SA.InstrumentConfigurationInterface.ResourceCatalog { internal static class NamespaceMarker { } }
 namespace Keysight.SA.InstrumentInterface.SignalPath { internal static class NamespaceMarker { } }
@@ -1604,6 +1607,7 @@ namespace PropertyNotifications { internal static class NamespaceMarker { } }
 namespace Restore { internal static class NamespaceMarker { } }
 namespace SASEMSPluginInterface { internal static class NamespaceMarker { } }
 namespace ScLib { internal static class NamespaceMarker { } }
+namespace SignalAnalysisWrapper.TdEvm { internal static class NamespaceMarker { } }
 namespace SourceGrid { internal static class NamespaceMarker { } }
 namespace SourceGrid.Cells { internal static class NamespaceMarker { } }
 namespace SourceGrid.Cells.Models { internal static class NamespaceMarker { } }
@@ -1613,6 +1617,9 @@ namespace Syncfusion.Tools.Windows { internal static class NamespaceMarker { } }
 namespace Syncfusion.Windows.Forms { internal static class NamespaceMarker { } }
 namespace Syncfusion.Windows.Forms.Grid { internal static class NamespaceMarker { } }
 namespace TXsa.Core { internal static class NamespaceMarker { } }
+namespace TallalorMmApTypes { internal static class NamespaceMarker { } }
+namespace TdscdmaMeasurement.EVM { internal static class NamespaceMarker { } }
+namespace TdscdmaParameter { internal static class NamespaceMarker { } }
 namespace UiLib.MeasDisplayCore { internal static class NamespaceMarker { } }
 namespace UiLib.MeasDisplayCore.MeasFramework { internal static class NamespaceMarker { } }
 namespace UiLib.MeasDisplayCore.Trace { internal static class NamespaceMarker { } }

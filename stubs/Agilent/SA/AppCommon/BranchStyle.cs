@@ -270,5 +270,7 @@ namespace Agilent.SA.AppCommon {
         ShowValue,
         ValueOnSecondLabel,
         TypeB,
+        StackedText,
+        TripletDataStyle,
     }
 }

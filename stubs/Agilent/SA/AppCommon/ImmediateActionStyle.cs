@@ -320,5 +320,6 @@ namespace Agilent.SA.AppCommon {
         NoSupplementalText,
         StandardKey,
         SupplementalText,
+        StackedText,
     }
 }

@@ -208,5 +208,8 @@ namespace Agilent.SA.AppCommon {
         PermanentVariableText,
         Status,
         ToggleAlt,
+        StackedText,
+        TwoPageToggle,
+        TwinDataStyle,
     }
 }

@@ -3,5 +3,7 @@ namespace Agilent.SA.Measurements.TestModel {
     public enum TestModelWcdmaMsType {
         None,
         WCDMA4DPCH,
+        eTestModelWcdmaMsRelease8,
+        eTestModelWcdmaMsRelease10,
     }
 }
