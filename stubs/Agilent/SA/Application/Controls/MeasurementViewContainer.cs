@@ -334,8 +334,18 @@ namespace Agilent.SA.Application.Controls {
             return true;
         }
 
-        /// <summary>A key typed while the screen has the focus; the host hands it to the active soft panel.</summary>
-        public virtual void ProcessKeys(System.Windows.Forms.Keys e) { }
+        /// <summary>A key typed while the screen has the focus: the arrow, enter and back keys go to their handlers, the rest to numeric entry.</summary>
+        public virtual void ProcessKeys(System.Windows.Forms.Keys e) {
+            switch (e) {
+                case System.Windows.Forms.Keys.Up: ProcessUpKey(); break;
+                case System.Windows.Forms.Keys.Down: ProcessDownKey(); break;
+                case System.Windows.Forms.Keys.Left: ProcessLeftKey(); break;
+                case System.Windows.Forms.Keys.Right: ProcessRightKey(); break;
+                case System.Windows.Forms.Keys.Enter: ProcessEnterKey(); break;
+                case System.Windows.Forms.Keys.Back: ProcessBackSpaceKey(); break;
+                default: ProcessNumericKeys(e); break;
+            }
+        }
 
         protected virtual void ProcessFrequencyKey() { }
         protected virtual void ProcessAutoCoupleKey() { }
@@ -374,17 +384,6 @@ namespace Agilent.SA.Application.Controls {
         // A digit key typed while an active function is shown.
         protected virtual void ProcessNumericKeys(System.Windows.Forms.Keys keyData) { }
         // A front-panel key that reaches the view: the arrow, enter and back keys go to their handlers, the rest to the numeric entry.
-        public virtual void ProcessKeys(System.Windows.Forms.Keys e) {
-            switch (e) {
-                case System.Windows.Forms.Keys.Up: ProcessUpKey(); break;
-                case System.Windows.Forms.Keys.Down: ProcessDownKey(); break;
-                case System.Windows.Forms.Keys.Left: ProcessLeftKey(); break;
-                case System.Windows.Forms.Keys.Right: ProcessRightKey(); break;
-                case System.Windows.Forms.Keys.Enter: ProcessEnterKey(); break;
-                case System.Windows.Forms.Keys.Back: ProcessBackSpaceKey(); break;
-                default: ProcessNumericKeys(e); break;
-            }
-        }
         // The knob turned by rpgCount clicks, or the mouse wheel over the view.
         public virtual void DoRpg(int rpgCount) { }
         public virtual void DoMouseWheel(System.Windows.Forms.MouseEventArgs e) { }
