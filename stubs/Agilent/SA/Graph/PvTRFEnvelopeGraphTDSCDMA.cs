@@ -71,7 +71,6 @@ namespace Agilent.SA.Graph {
         public CDraw CDraw { get; } = new CDraw();
         public YUnitConversion YUnitConversion { get; } = new YUnitConversion();
 
-        public bool IsCustomerMarker { get; set; }
         public double IFBWText { get; set; }
         public string IFFilterTypeText { get; set; }
         public double NumOfSamplesText { get; set; }
@@ -102,75 +101,23 @@ namespace Agilent.SA.Graph {
             }
         }
 
-        // Designer settings of the draw engine, kept as given (the drawing settings as either engine's enum value).
-        public bool AnnIsLinesTopAuto { get; set; }
+        // Designer settings of the draw engine, kept as given.
         public Color AnnXColor { get; set; }
-        public object AnnXNumberType { get; set; }
-        public string AnnXTitle { get; set; }
-        public bool AnnXVisible { get; set; }
-        public bool AnnXYIsForeColor { get; set; }
         public Color AnnYColor { get; set; }
-        public object AnnYNumberType { get; set; }
-        public string AnnYTitle { get; set; }
-        public bool AnnYVisible { get; set; }
-        public new object BorderStyle { get; set; }
-        public string[] DataAsStrings { get; set; }
-        public int DataCount { get; set; }
-        public string DataXUnit { get; set; }
-        public string DataYUnit { get; set; }
-        public int DebugMask { get; set; }
-        public string DebugName { get; set; }
         public bool DirtyFlag { get; set; }
         public Color DrawAltColor { get; set; }
-        public object DrawBarType { get; set; }
         public Color DrawColor { get; set; }
-        public object DrawGraphType { get; set; }
-        public object DrawLimit { get; set; }
-        public float DrawLineWidth { get; set; }
-        public object DrawPointType { get; set; }
-        public int DrawShapeSize { get; set; }
-        public object DrawShapeType { get; set; }
         public Color DrawSymColor { get; set; }
-        public object DrawSymPilotShape { get; set; }
-        public float DrawSymPilotSize { get; set; }
-        public object DrawSymStateShape { get; set; }
-        public float DrawSymStateSize { get; set; }
-        public object DrawSymType { get; set; }
-        public bool GraticuleOn { get; set; }
         public Color GridBackColor { get; set; }
         public Color GridBorderColor { get; set; }
-        public float GridBorderLineWidth { get; set; }
-        public object GridBorderStyle { get; set; }
         public Color GridColor { get; set; }
-        public float GridLineWidth { get; set; }
-        public string[] GridText { get; set; }
-        public bool GridVisible { get; set; }
-        public object GridXLineType { get; set; }
-        public double GridXMaxDecades { get; set; }
-        public short GridXTicks { get; set; }
-        public object GridYLineType { get; set; }
-        public short GridYTicks { get; set; }
-        public bool IsKeyTranslateEnable { get; set; }
-        public bool IsRefreshOnChanged { get; set; }
         public Color MkrColor { get; set; }
-        public bool MkrIsOnDataPoint { get; set; }
         public int MkrsCount { get; set; }
-        public object MkrShape { get; set; }
         public bool MkrsIsAnnotVisible { get; set; }
-        public bool MkrsIsCustom { get; set; }
         public bool MkrsIsKeyEnable { get; set; }
         public bool MkrsIsMouseEnable { get; set; }
         public float MkrsLineWidth { get; set; }
-        public bool MkrVisible { get; set; }
         public int NumHDisplayLines { get; set; }
-        public object SclXCoordinate { get; set; }
-        public double SclXDataMax { get; set; }
-        public double SclXDataMin { get; set; }
-        public object SclXStyle { get; set; }
-        public object SclYCoordinate { get; set; }
-        public double SclYMax { get; set; }
-        public double SclYMin { get; set; }
-        public object SclYStyle { get; set; }
         public int SelectedTrace { get; set; }
         public Font TitleFont { get; set; }
         public Font ValueFont { get; set; }

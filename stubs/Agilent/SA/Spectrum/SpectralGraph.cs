@@ -41,34 +41,6 @@ namespace Agilent.SA.Spectrum {
             set { base.SelectedMarker = (short)value; }
         }
 
-        // The designer settings may come as the draw engine's or the presentation draw engine's values: each is
-        // kept as the draw engine's value of the same name.
-        public new object AnnXNumberType { get { return base.AnnXNumberType; } set { base.AnnXNumberType = As(value, base.AnnXNumberType); } }
-        public new object AnnYNumberType { get { return base.AnnYNumberType; } set { base.AnnYNumberType = As(value, base.AnnYNumberType); } }
-        public new object BorderStyle { get { return base.BorderStyle; } set { base.BorderStyle = As(value, base.BorderStyle); } }
-        public new object DrawBarType { get { return base.DrawBarType; } set { base.DrawBarType = As(value, base.DrawBarType); } }
-        public new object DrawGraphType { get { return base.DrawGraphType; } set { base.DrawGraphType = As(value, base.DrawGraphType); } }
-        public new object DrawLimit { get { return base.DrawLimit; } set { base.DrawLimit = As(value, base.DrawLimit); } }
-        public new object DrawPointType { get { return base.DrawPointType; } set { base.DrawPointType = As(value, base.DrawPointType); } }
-        public new object DrawShapeType { get { return base.DrawShapeType; } set { base.DrawShapeType = As(value, base.DrawShapeType); } }
-        public new object DrawSymPilotShape { get { return base.DrawSymPilotShape; } set { base.DrawSymPilotShape = As(value, base.DrawSymPilotShape); } }
-        public new object DrawSymStateShape { get { return base.DrawSymStateShape; } set { base.DrawSymStateShape = As(value, base.DrawSymStateShape); } }
-        public new object DrawSymType { get { return base.DrawSymType; } set { base.DrawSymType = As(value, base.DrawSymType); } }
-        public new object GridBorderStyle { get { return base.GridBorderStyle; } set { base.GridBorderStyle = As(value, base.GridBorderStyle); } }
-        public new object GridXLineType { get { return base.GridXLineType; } set { base.GridXLineType = As(value, base.GridXLineType); } }
-        public new object GridYLineType { get { return base.GridYLineType; } set { base.GridYLineType = As(value, base.GridYLineType); } }
-        public new object MkrShape { get { return base.MkrShape; } set { base.MkrShape = As(value, base.MkrShape); } }
-        public new object SclXCoordinate { get { return base.SclXCoordinate; } set { base.SclXCoordinate = As(value, base.SclXCoordinate); } }
-        public new object SclXStyle { get { return base.SclXStyle; } set { base.SclXStyle = As(value, base.SclXStyle); } }
-        public new object SclYCoordinate { get { return base.SclYCoordinate; } set { base.SclYCoordinate = As(value, base.SclYCoordinate); } }
-        public new object SclYStyle { get { return base.SclYStyle; } set { base.SclYStyle = As(value, base.SclYStyle); } }
-
-        private static T As<T>(object value, T current) where T : struct {
-            if (value is T) return (T)value;
-            T parsed;
-            return value != null && System.Enum.TryParse(value.ToString(), true, out parsed) ? parsed : current;
-        }
-
         /// <summary>The first trace, the one the gate view updates.</summary>
         public GraphTrace SelectedTraceData { get { return Traces[0]; } }
 

@@ -102,75 +102,22 @@ namespace Agilent.SA.Graph.ChannelPower {
         }
 
         // Designer settings of the draw engine, kept as given.
-        public bool AnnIsLinesTopAuto { get; set; }
         public Color AnnXColor { get; set; }
-        public NumberType AnnXNumberType { get; set; }
-        public string AnnXTitle { get; set; }
-        public bool AnnXVisible { get; set; }
-        public bool AnnXYIsForeColor { get; set; }
         public Color AnnYColor { get; set; }
-        public NumberType AnnYNumberType { get; set; }
-        public string AnnYTitle { get; set; }
-        public bool AnnYVisible { get; set; }
-        public BorderType BorderStyle { get; set; }
-        public string[] DataAsStrings { get; set; }
-        public int DataCount { get; set; }
-        public string DataXUnit { get; set; }
-        public string DataYUnit { get; set; }
-        public int DebugMask { get; set; }
-        public string DebugName { get; set; }
         public Color DrawAltColor { get; set; }
-        public BarDrawType DrawBarType { get; set; }
         public Color DrawColor { get; set; }
-        public GraphDrawType DrawGraphType { get; set; }
-        public DrawLimitType DrawLimit { get; set; }
-        public float DrawLineWidth { get; set; }
-        public PointDrawType DrawPointType { get; set; }
-        public int DrawShapeSize { get; set; }
-        public ShapeDrawType DrawShapeType { get; set; }
         public Color DrawSymColor { get; set; }
-        public StateType DrawSymPilotShape { get; set; }
-        public float DrawSymPilotSize { get; set; }
-        public StateType DrawSymStateShape { get; set; }
-        public float DrawSymStateSize { get; set; }
-        public SymbolDrawType DrawSymType { get; set; }
-        public bool GraticuleOn { get; set; }
         public Color GridBackColor { get; set; }
         public Color GridBorderColor { get; set; }
-        public float GridBorderLineWidth { get; set; }
-        public BorderType GridBorderStyle { get; set; }
         public Color GridColor { get; set; }
-        public float GridLineWidth { get; set; }
-        public string[] GridText { get; set; }
-        public bool GridVisible { get; set; }
-        public GridDrawType GridXLineType { get; set; }
-        public double GridXMaxDecades { get; set; }
-        public short GridXTicks { get; set; }
-        public GridDrawType GridYLineType { get; set; }
-        public short GridYTicks { get; set; }
-        public bool IsCustomerMarker { get; set; }
-        public bool IsKeyTranslateEnable { get; set; }
-        public bool IsRefreshOnChanged { get; set; }
         public Color MkrColor { get; set; }
-        public bool MkrIsOnDataPoint { get; set; }
-        public MkrShapeType MkrShape { get; set; }
-        public bool MkrVisible { get; set; }
         public int MkrsCount { get; set; }
         public bool MkrsIsAnnotVisible { get; set; }
-        public bool MkrsIsCustom { get; set; }
         public bool MkrsIsKeyEnable { get; set; }
         public bool MkrsIsMouseEnable { get; set; }
         public float MkrsLineWidth { get; set; }
         public short NumHDisplayLines { get; set; }
         public int NumPoints { get; set; }
-        public XCoordType SclXCoordinate { get; set; }
-        public double SclXDataMax { get; set; }
-        public double SclXDataMin { get; set; }
-        public XAxisType SclXStyle { get; set; }
-        public YCoordType SclYCoordinate { get; set; }
-        public double SclYMax { get; set; }
-        public double SclYMin { get; set; }
-        public YAxisType SclYStyle { get; set; }
         public int SelectedMarker { get; set; }
         public int SelectedTrace { get; set; }
         public Font TitleFont { get; set; }
