@@ -15,6 +15,7 @@ using Agilent.Vsa.LTE;
 
 namespace Agilent.SA.Measurements.LteAdvEvm
 {
+    using LteDuplexMode = Agilent.SA.Measurements.Lte.LteDuplexMode;
     //******************************
     // Add Delete downlink User Panel
     //******************************

@@ -10,6 +10,7 @@ using Agilent.SA.Vsa;
 
 namespace Agilent.SA.Measurements.LteAdvEvm
 {
+    using LteDuplexMode = Agilent.SA.Measurements.Lte.LteDuplexMode;
     /// <summary>
     /// Soft-key panel that edits one allocation of the selected downlink user: RB and slot range,
     /// EPRE, and modulation and power boost per codeword. Keys are disabled rather than hidden when

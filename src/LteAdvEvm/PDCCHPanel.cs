@@ -16,6 +16,7 @@ using Agilent.SA.Measurements.Lte;
 
 namespace Agilent.SA.Measurements.LteAdvEvm
 {
+    using LteDuplexMode = Agilent.SA.Measurements.Lte.LteDuplexMode;
    #region PdcchPanel
 
    /// <summary>

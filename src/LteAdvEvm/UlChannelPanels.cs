@@ -17,6 +17,7 @@ using Agilent.Vsa.LTE;
 // ---PATTERN--- measurement-namespace
 namespace Agilent.SA.Measurements.LteAdvEvm
 {
+    using LteDuplexMode = Agilent.SA.Measurements.Lte.LteDuplexMode;
     #region UlPrachChannelPanel
 
     // ---PATTERN--- EditMappingBase

@@ -6,5 +6,7 @@ namespace Agilent.SA.AppCommon {
         Active,
         Normal,
         Fixed,
+        NormalOneOfN,
+        Numeric,
     }
 }

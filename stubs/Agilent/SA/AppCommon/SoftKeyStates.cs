@@ -2,6 +2,12 @@
 namespace Agilent.SA.AppCommon {
     [System.Flags]
     public enum SoftKeyStates {
+        ActiveAndHardKeyLabel,
+        Black,
+        NotSelected,
+        Off_Branch,
+        On_Branch,
+        User,
         None = 0,
         Active = 1,
         Checked = 2,

@@ -257,6 +257,11 @@ namespace Agilent.SA.Application {
 
         /// <summary>Shows the panel's title and its keys' enabled state, as they are now, on the controls that show them.</summary>
         public void ApplyProperties() {
+            DoApplyProperties();
+        }
+
+        /// <summary>The work of ApplyProperties, which a panel extends.</summary>
+        protected virtual void DoApplyProperties() {
             if (SoftPanel != null) SoftPanel.Title = Title;
             foreach (ISoftKeyInfo key in _keys)
                 if (key.SoftKey != null) key.SoftKey.Enabled = key.Enabled;

@@ -6,7 +6,13 @@ namespace Agilent.SA.Types {
         FDD,
         LteAdv,
         TDD,
+        StandAlone,
         Downlink = Down,
         UL = Uplink,
+        DL = Down,
+        Dl = Down,
+        LteDownlink = Down,
+        LteUplink = Uplink,
+        ReverseLink = Uplink,
     }
 }

@@ -376,6 +376,7 @@ namespace Agilent.SA.Application.Controls {
                 PanelBase.Previous();
         }
         protected virtual void ProcessModeSetupKey() { }
+        protected virtual void ProcessEscKey() { }
         protected virtual void ProcessUpKey() { }
         protected virtual void ProcessDownKey() { }
         protected virtual void ProcessLeftKey() { }

@@ -3,5 +3,7 @@ namespace Agilent.SA.Measurements.VSA {
     public enum AvgMode {
         Repetitive,
         RepetitiveConventional,
+        Exponential,
+        Repeat,
     }
 }

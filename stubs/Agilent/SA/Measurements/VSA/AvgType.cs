@@ -4,5 +4,8 @@ namespace Agilent.SA.Measurements.VSA {
         RMS,
         Time,
         Max,
+        LogAvg,
+        MaxMax,
+        RmsAvg,
     }
 }

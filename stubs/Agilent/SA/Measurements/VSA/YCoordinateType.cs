@@ -34,6 +34,7 @@ namespace Agilent.SA.Measurements.VSA {
         Spectrum,
         MeasBW_ILogPowerdBm,
         Magnitude_Log10Percent,
+        Freq,
         Log = LogMagnitude,
         Linear = LinearMagnitude,
         LIN_MAG = LinearMagnitude,

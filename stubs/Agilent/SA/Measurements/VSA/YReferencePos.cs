@@ -4,5 +4,6 @@ namespace Agilent.SA.Measurements.VSA {
         Top,
         Middle,
         Bottom,
+        Center,
     }
 }

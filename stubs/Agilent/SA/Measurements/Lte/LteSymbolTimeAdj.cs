@@ -1,0 +1,16 @@
+// Stand-in for the LTE measurements' symbol timing adjustment enum: the choices the code names.
+namespace Agilent.SA.Measurements.Lte {
+    public enum LteSymbolTimeAdj {
+        Start,
+        Center,
+        End,
+        Manual1,
+        Manual2,
+        Manual3,
+        MinEvm,
+        MaxEvm,
+        Min = MinEvm,
+        Max = MaxEvm,
+        FFT_Size = End,
+    }
+}
