@@ -15,6 +15,7 @@ using Agilent.Vsa.LTE;
 
 namespace Agilent.SA.Measurements.LteAdvEvm
 {
+    using LteLinkType = Agilent.SA.Types.LteLinkType;
     /// <summary>
     /// Uplink channel-profile keys for the selected component carrier: RB auto-detect, UL
     /// power-level auto-detect, non-allocated inclusion, and composite and user include menus.

@@ -8,6 +8,7 @@ using Agilent.Vsa.LTE;
 
 namespace Agilent.SA.Measurements.LteAdvEvm
 {
+    using LteDuplexMode = Agilent.SA.Measurements.Lte.LteDuplexMode;
     /// <summary>
     ///  Detection panel for resource block detection type
     /// </summary>

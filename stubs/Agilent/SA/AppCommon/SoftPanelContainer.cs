@@ -97,6 +97,14 @@ namespace Agilent.SA.AppCommon {
             if (ContextAdded != null) ContextAdded(this, EventArgs.Empty);
         }
 
+        /// <summary>Drops from the panels to go back to every one of the type (or a type derived from it), the current one aside.</summary>
+        public void ScrubStack(Type panelType) {
+            for (int i = _history.Count - 2; i >= 0; i--) {
+                SoftPanelInfo info = _history[i].Info;
+                if (info != null && panelType.IsInstanceOfType(info)) _history.RemoveAt(i);
+            }
+        }
+
         /// <summary>Goes back to the panel shown before the current one; does nothing at the first panel.</summary>
         public void Previous() {
             if (_history.Count < 2) return;

@@ -24,6 +24,7 @@ namespace Agilent.SA.Application {
         void RefreshReadback();
         /// <summary>A choice labelled with the value's own name.</summary>
         void Add(object value, int helpContext);
+        void Add(System.Enum value);
         /// <summary>Puts the menu's name, title, style and labels into effect.</summary>
         void ApplyProperties();
     }

@@ -101,6 +101,11 @@ namespace Agilent.SA.Application {
             }
         }
 
+        /// <summary>A choice labelled with the member's name.</summary>
+        public void Add(System.Enum value) {
+            Add(value, value.ToString(), null, null, -1);
+        }
+
         public void Add(object value, int helpContext) {
             Add(value, value == null ? string.Empty : value.ToString(), null, null, helpContext);
         }

@@ -23,6 +23,11 @@ namespace Agilent.SA.Application {
             else _elements[i] = new KeyValuePair<string, object>(label, value);
         }
 
+        /// <summary>The choices, each labelled with the member's name.</summary>
+        public void AddElement(params Enum[] values) {
+            foreach (Enum value in values) AddElement(value.ToString(), value);
+        }
+
         public void AddElement(IEnumParameter param) {
             if (param == null || param.EnumType == null) return;
             ArrayList added = new ArrayList();

@@ -28,6 +28,9 @@ namespace Agilent.SA.Application {
 
         public Type PanelType { get; private set; }
         public object[] Args { get; private set; }
+
+        /// <summary>The arguments the panel is made with (Args).</summary>
+        public object[] ConstructorArgs { get { return Args; } }
         public SoftPanelInfo PanelInfo { get; private set; }
     }
 }

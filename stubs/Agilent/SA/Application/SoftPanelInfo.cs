@@ -126,6 +126,8 @@ namespace Agilent.SA.Application {
             PageInfo info;
             if (!_pageInfos.TryGetValue(page, out info)) _pageInfos[page] = info = new PageInfo(keys);
             info.Keys = keys;
+            info.Owner = this;
+            info.Number = page;
             return info;
         }
 
@@ -137,6 +139,16 @@ namespace Agilent.SA.Application {
 
             public IList<ISoftKeyInfo> Keys { get; internal set; }
             public string Title { get; set; }
+            internal SoftPanelInfo Owner;
+            internal int Number;
+
+            /// <summary>The number of the page shown after this one (the first page after the last).</summary>
+            public int NextPage {
+                get {
+                    int pages = Owner == null || Owner._pages.Count == 0 ? 1 : System.Linq.Enumerable.Max(Owner._pages) + 1;
+                    return pages <= 1 ? Number : (Number + 1) % pages;
+                }
+            }
         }
 
         /// <summary>Keys added after this go on the next page.</summary>
@@ -244,6 +256,14 @@ namespace Agilent.SA.Application {
         /// (from ConnectEvents to DisconnectEvents); with callOnConnect the handler also runs once on connecting.
         /// A noisy event (one that fires often) is connected the same way.
         /// </summary>
+        /// <summary>Subscribes the handler to the data object's event of that category while the panel is current.</summary>
+        public void AddEventInfo(object dataObject, EventHandler handler, EventInfoCategory category) {
+            AddEventInfo(dataObject, handler, category.ToString());
+        }
+
+        /// <summary>Set by panels that the host's key logging skips.</summary>
+        public bool SkipLogging { get; set; }
+
         public void AddEventInfo(object dataObject, EventHandler handler, string eventName = "AfterValueChanged", bool callOnConnect = false, bool noisyEvent = false) {
             if (dataObject == null || handler == null) return;
             _eventInfos.Add(new PanelEventInfo(dataObject, handler, eventName, callOnConnect));

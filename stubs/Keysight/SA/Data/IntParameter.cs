@@ -1,6 +1,9 @@
 // Stand-in for the host's IntParameter: holds an integer within its limits.
 namespace Keysight.SA.Data {
     public class IntParameter : NumericParameter<int>, IIntParameter {
+        public IntParameter() : this("Int", 0, int.MinValue, int.MaxValue) {
+        }
+
         public IntParameter(string name, int value, int min, int max) : base(name, value, min, max, "") {
         }
 

@@ -1523,5 +1523,13 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string VbwAvgType { get { return ResourceManager.GetString("VbwAvgType", Culture); } }
         public static string WBNoiseOff { get { return ResourceManager.GetString("WBNoiseOff", Culture); } }
         public static string WBNoiseOn { get { return ResourceManager.GetString("WBNoiseOn", Culture); } }
+        public static string AllZeros { get { return ResourceManager.GetString("AllZeros", Culture); } }
+        public static string BandWidth2 { get { return ResourceManager.GetString("BandWidth2", Culture); } }
+        public static string CellIdMode { get { return ResourceManager.GetString("CellIdMode", Culture); } }
+        public static string Decode { get { return ResourceManager.GetString("Decode", Culture); } }
+        public static string Intermod { get { return ResourceManager.GetString("Intermod", Culture); } }
+        public static string LteMsgNoEqChanFreqRespTrace { get { return ResourceManager.GetString("LteMsgNoEqChanFreqRespTrace", Culture); } }
+        public static string PdschIqRef { get { return ResourceManager.GetString("PdschIqRef", Culture); } }
+        public static string SyncSlot { get { return ResourceManager.GetString("SyncSlot", Culture); } }
     }
 }

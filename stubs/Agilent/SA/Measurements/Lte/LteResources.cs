@@ -5,6 +5,8 @@ namespace Agilent.SA.Measurements.Lte {
         private static readonly System.Resources.ResourceManager Manager =
             new System.Resources.ResourceManager("Agilent.SA.MeasCore.VxaMeas.LteMeasurement.LteResources", typeof(LteResources).Assembly);
 
+        public static System.Resources.ResourceManager ResourceManager { get { return Manager; } }
+
         public static string Basic { get { return Manager.GetString("Basic"); } }
         public static string CrossCarriers { get { return Manager.GetString("CrossCarriers"); } }
         public static string MeasSummary { get { return Manager.GetString("MeasSummary"); } }

@@ -7,10 +7,10 @@ namespace Agilent.SA.Measurements.Lte {
         Manual1,
         Manual2,
         Manual3,
+        FFT_Size,
         MinEvm,
         MaxEvm,
         Min = MinEvm,
         Max = MaxEvm,
-        FFT_Size = End,
     }
 }

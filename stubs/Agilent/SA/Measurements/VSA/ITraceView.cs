@@ -3,6 +3,8 @@ namespace Agilent.SA.Measurements.VSA {
     public interface ITraceView {
         /// <summary>The data name that shows no data.</summary>
         string DataNameNoData { get; }
+        /// <summary>The name of the data the trace shows.</summary>
+        string Name { get; }
         /// <summary>Whether the trace's x axis is frequency (a marker there reads in Hz).</summary>
         bool IsMkrFreq { get; }
         /// <summary>A value of the trace's data header (such as "ObwCentroid").</summary>

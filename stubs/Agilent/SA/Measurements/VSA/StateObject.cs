@@ -6,5 +6,9 @@ namespace Agilent.SA.Measurements.VSA {
         }
 
         public string Name { get; private set; }
+
+        /// <summary>Runs the state's action, if it has one.</summary>
+        public virtual void DoCallback() {
+        }
     }
 }

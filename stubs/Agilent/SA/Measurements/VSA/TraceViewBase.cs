@@ -20,6 +20,7 @@ namespace Agilent.SA.Measurements.VSA {
 
         public TraceCustomInfo CustomInfo { get; private set; }
         public string DataNameNoData { get { return NoData; } }
+        public string Name { get { return DataName; } }
 
         public string DataName {
             get {

@@ -9,7 +9,7 @@ namespace Agilent.SA.Measurements.VSA {
 
         public event ActionEventHandler OnAction;
 
-        public virtual void DoCallback() {
+        public override void DoCallback() {
             OnAction?.Invoke();
         }
     }

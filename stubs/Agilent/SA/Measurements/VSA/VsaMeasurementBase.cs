@@ -110,6 +110,7 @@ namespace Agilent.SA.Measurements.VSA {
 
             public ITraceView this[int index0] { get { return _list[index0]; } }
             public int Count { get { return _list.Count; } }
+            public int Length { get { return _list.Count; } }
             public int ActiveTrace { get { return _meas.DataDictionary.SafeGet<IIntParameter>(NameStringTraces.ActiveTrace).Value; } }
             public int DrawTraceNumber { get; set; } = -1;
         }
