@@ -6,5 +6,13 @@ namespace Agilent.SA.AppCommon {
         public string BinaryRightText { get; set; }
         /// <summary>The labels of its choices, where the designer gives them.</summary>
         public string[] RotaryNElements { get; set; }
+
+        /// <summary>Which of the two words the readout shows as chosen.</summary>
+        public BinaryToggle Toggle { get; private set; }
+
+        public void SetBinaryToggle(BinaryToggle toggle) {
+            Toggle = toggle;
+            Invalidate();
+        }
     }
 }

@@ -3,5 +3,7 @@ namespace Agilent.SA.AppCommon {
     public enum BinaryToggle {
         Position1,
         Position2,
+        Left = Position1,
+        Right = Position2,
     }
 }

@@ -225,6 +225,8 @@ namespace Agilent.SA.AppCommon {
         ToPanelNoSound,
         Top,
         UserText,
+        DATA,
+        ParameterButton,
         DaisyChain = 900,
         ActionAndBinaryToggle = 901,
         NoWrap = 902,

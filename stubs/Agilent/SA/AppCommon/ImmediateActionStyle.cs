@@ -270,6 +270,8 @@ namespace Agilent.SA.AppCommon {
         NoLedNoRedDot,
         Spacer,
         ThreeLine,
+        Highlight,
+        NORMAL,
         Stacked = 900,
         TwoLabel = 901,
         NoBorder = 902,

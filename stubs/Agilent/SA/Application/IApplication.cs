@@ -8,6 +8,10 @@ namespace Agilent.SA.Application {
         event System.EventHandler StateRecalling;
         event System.EventHandler StateRecalled;
         ApplicationInfo ApplicationInfo { get; }
+        /// <summary>The mode's name (its SCPI name, such as "LTEVSA").</summary>
+        string Name { get; }
+        /// <summary>The mode's measurement of that name, or null.</summary>
+        IMeasurement GetMeasurement(string name);
         // Raised before a mode preset.
         event System.EventHandler Presetting;
     }

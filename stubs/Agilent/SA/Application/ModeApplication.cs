@@ -24,6 +24,7 @@ namespace Agilent.SA.Application {
         }
 
         public ApplicationInfo ApplicationInfo { get; private set; }
+        public string Name { get { return ApplicationInfo.ScpiName; } }
         public IDataDictionary DataDictionary { get { return _data; } }
         public IList<IMeasurement> Measurements { get { return _measurements; } }
 

@@ -5,5 +5,8 @@ namespace Agilent.SA.InstInterfaces {
     public interface ISaveRecallService {
         void ImportDataFromFile(DataContainerType type, int index);
         void ExportAsDataToFile(DataContainerType type, int index);
+        /// <summary>Recalls a preset mask file, or an EVM setup file, from the folder of that name.</summary>
+        void RecallPresetMaskFile(string folder);
+        void RecallEVMSetupFile(string folder);
     }
 }

@@ -27,6 +27,26 @@ namespace Agilent.SA.InstInterfaces {
             Post("Exported " + FileName(type, index));
         }
 
+        public void RecallPresetMaskFile(string folder) {
+            RecallFile(folder);
+        }
+
+        public void RecallEVMSetupFile(string folder) {
+            RecallFile(folder);
+        }
+
+        // A recall of a setup file: the file is the newest one in the named folder below Folder.
+        private void RecallFile(string folder) {
+            string dir = Path.Combine(Folder, folder);
+            string[] files = Directory.Exists(dir) ? Directory.GetFiles(dir) : new string[0];
+            if (files.Length == 0) {
+                Post("No file in " + dir);
+                return;
+            }
+            Array.Sort(files, (a, b) => File.GetLastWriteTime(b).CompareTo(File.GetLastWriteTime(a)));
+            Post("Recalled " + files[0]);
+        }
+
         public void ImportDataFromFile(DataContainerType type, int index) {
             KeyValuePair<Func<int, string>, Action<int, string>> h;
             string file = FileName(type, index);

@@ -11,5 +11,9 @@ namespace Agilent.SA.Serialize {
         EmiWorkspace,
         LimitLine,
         MPAmplitudeCorrection,
+        MeasResults,
+        PLAYBACK,
+        TRACE,
+        UserTrace,
     }
 }

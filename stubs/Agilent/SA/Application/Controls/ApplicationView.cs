@@ -27,6 +27,11 @@ namespace Agilent.SA.Application.Controls {
             }
         }
 
+        /// <summary>The data of the application's current measurement.</summary>
+        public IDataDictionary DataDictionary {
+            get { return Application == null || Application.CurrentMeasurement == null ? null : Application.CurrentMeasurement.DataDictionary; }
+        }
+
         public ActiveFunctionControl ActiveFunction {
             get { return _panelBase.ActiveFunction; }
         }
