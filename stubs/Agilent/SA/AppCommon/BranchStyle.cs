@@ -227,6 +227,8 @@ namespace Agilent.SA.AppCommon {
         UserText,
         DATA,
         ParameterButton,
+        ImmediateAction,
+        RadioButton,
         DaisyChain = 900,
         ActionAndBinaryToggle = 901,
         NoWrap = 902,

@@ -272,6 +272,7 @@ namespace Agilent.SA.AppCommon {
         ThreeLine,
         Highlight,
         NORMAL,
+        HardAction,
         Stacked = 900,
         TwoLabel = 901,
         NoBorder = 902,

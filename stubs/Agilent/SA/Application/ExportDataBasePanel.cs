@@ -18,7 +18,7 @@ namespace Agilent.SA.Application {
         protected DataFileType m_dataFileType;
         protected int m_measResHelpContext;
         /// <summary>Help contexts of the measurement results key, by the measurement's SCPI name.</summary>
-        protected Hashtable _measResultKeyHelpContextDic = new Hashtable();
+        protected System.Collections.Generic.Dictionary<string, int> _measResultKeyHelpContextDic = new System.Collections.Generic.Dictionary<string, int>();
         protected ISaveRecallService m_saveRecallService = InstrumentServiceProvider.GetService<ISaveRecallService>();
 
         public ExportDataBasePanel(IDataDictionary data) : base(data) {

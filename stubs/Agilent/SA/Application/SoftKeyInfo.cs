@@ -5,6 +5,9 @@ using Agilent.SA.AppCommon;
 
 namespace Agilent.SA.Application {
     public abstract class SoftKeyInfo : ISoftKeyInfo {
+        /// <summary>What splits a label text into the key's lines (a written "\n" or a new line).</summary>
+        public static readonly string[] LabelLineSeparators = { "\\n", "\n" };
+
         private readonly List<string> _labels = new List<string>();
         private readonly List<string> _supplemental = new List<string>();
         private SoftKey _softKey;

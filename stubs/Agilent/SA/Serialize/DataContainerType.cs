@@ -15,5 +15,7 @@ namespace Agilent.SA.Serialize {
         PLAYBACK,
         TRACE,
         UserTrace,
+        TraceMath,
+        LteNr,
     }
 }

@@ -4,5 +4,6 @@ namespace Agilent.SA.Serialize {
         TraceData,
         IQ,
         MeasResults,
+        AllTracesBinary,
     }
 }
