@@ -182,7 +182,7 @@ namespace Agilent.SA.Measurements.Orfs
             EventConnectionManager.Add(m_numOfExceptionPointsForAdaptive, OnLimitExcepStateAndType_ValueChanged);
             // This subscribes to the BTS class value object itself through its "ValueChanged"
             // event, in addition to the m_btsClass subscription above.
-            EventConnectionManager.Add(m_btsClass.Value, OnLimitExcepStateAndType_ValueChanged, "ValueChanged");
+            EventConnectionManager.Add((object)m_btsClass.Value, OnLimitExcepStateAndType_ValueChanged, "ValueChanged");
             EventConnectionManager.Add(m_numOfCarriers, OnLimitExcepStateAndType_ValueChanged);
             EventConnectionManager.Add(m_widebandNoise, OnLimitExcepStateAndType_ValueChanged);
             EventConnectionManager.Add(m_measType, MeasType_ValueChanged);

@@ -3,6 +3,8 @@ using System;
 
 namespace Keysight.SA.Data {
     public interface IEnumParameter : IParameter {
+        // The member set: compared with (==) and cast to the enum's members as the host's value allows.
+        new dynamic Value { get; set; }
         Type EnumType { get; }
         object DefaultValue { get; set; }
         // The value before the last change.
