@@ -87,6 +87,7 @@ namespace MeasHost {
                 // P5 cdma2000 and 1xEV-DO
                 { "Agilent.SA.Measurements.PvT1xev.PvTViewContainer", () => new Agilent.SA.Measurements.PvT1xev.PvTMeasurement() },
                 { "RhoCdma2kViewContainer", () => new Agilent.SA.Measurements.Cdma2kRho.RhoCdma2kMeasurement() },
+                { "CdpCdma2kViewContainer", () => new Agilent.SA.Measurements.CodeDomainCdma2k.CdpCdma2kMeasurement() },
 
                 // P6 W-CDMA and TD-SCDMA
                 { "TdscdmaPvTViewContainer", () => new Agilent.SA.Measurements.TdPvT.TdscdmaPvTMeasurement() },
@@ -148,6 +149,8 @@ namespace MeasHost {
             ApplicationContainer apps = InstrumentServiceProvider.GetService<IApplicationContainer>() as ApplicationContainer;
             if (apps != null)
                 apps.CurrentApplication = Measurement.ParentApplication ?? new ModeApplication(Measurement, (Measurement as Agilent.SA.Measurements.MeasurementBase)?.ApplicationName ?? "SA");
+            // The panels a container opens while it is made read the selected measurement's settings.
+            View.PanelBase.DataDictionary = Measurement.DataDictionary;
             object[] args = { Measurement, View };
             object[] extra;
             if (ContainerArgs.TryGetValue(containerName, out extra))

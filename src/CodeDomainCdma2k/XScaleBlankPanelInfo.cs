@@ -1,4 +1,5 @@
 using Agilent.SA.Application;
+using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.Captures;
 using Keysight.SA.Data;
 

@@ -9,6 +9,9 @@ namespace Agilent.SA.Graph {
 
         public bool Visible { get; set; } = true;
 
+        // The owner shows and hides the readout itself.
+        public bool IsExternalVisibleControl { get; set; }
+
         public TextDisplay ThirdLineText { get; private set; }
 
         public TextDisplay FirstLineText { get; set; }

@@ -31,6 +31,8 @@ namespace Agilent.SA.Measurements {
         Position,
         Db,
         deltaFixed,
+        DeltaFromFixed,
+        SearchRange,
         Trace = Normal,
         normal = Normal,
         delta = Delta,

@@ -13,5 +13,9 @@ namespace Agilent.SA.Measurements {
         MinimumPeak = MinimumSearch,
         NextLeft = NextPeakLeft,
         NextRight = NextPeakRight,
+        Left = NextPeakLeft,
+        Right = NextPeakRight,
+        Max = Peak,
+        Min = MinimumSearch,
     }
 }

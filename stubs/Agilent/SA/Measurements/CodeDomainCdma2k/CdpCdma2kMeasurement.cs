@@ -45,7 +45,7 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k {
             Choice(NameStrings.Spectrum, SpectrumType.Norm);
             Choice(DisplayNameStrings.CodeOrder, CodeOrderType.Hadamard);
             Choice(DisplayNameStrings.BaseCodeLengthFP, BaseCodeLengthType.Type64);
-            GpsaParameters.Put(d, new EnumParameter<Cdma2kRho.RadioDevice>("Radio Device", Cdma2kRho.RadioDevice.BTS));
+            GpsaParameters.Put(d, new EnumParameter<Agilent.SA.Types.RadioDevice>("Radio Device", Agilent.SA.Types.RadioDevice.BTS));
             // View scales: the symbol graphs (X and Y) and the code domain graphs (Y).
             foreach (string g in new[] { DisplayNameStrings.EvmInSymbol, DisplayNameStrings.MagErrorInSymbol,
                 DisplayNameStrings.PhaseErrorInSymbol, DisplayNameStrings.SymbolPower1, DisplayNameStrings.SymbolPower2 }) {
@@ -129,7 +129,7 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k {
             lock (DisplaySyncRoot) {
                 int len = (int)Number(DisplayNameStrings.BaseCodeLength);
                 double threshold = Number(NameStrings.ActiveSetThreshold);
-                bool ms = ((IEnumParameter<Cdma2kRho.RadioDevice>)DataDictionary["Radio Device"]).Value == Cdma2kRho.RadioDevice.MS;
+                bool ms = ((IEnumParameter<Agilent.SA.Types.RadioDevice>)DataDictionary["Radio Device"]).Value == Agilent.SA.Types.RadioDevice.MS;
                 // Channels: pilot, paging, sync and one traffic channel on the base station; pilot
                 // and fundamental on the mobile.
                 int[] codes = ms ? new[] { 0, 4 } : new[] { 0, 1, 32 % len, 8 % len };
