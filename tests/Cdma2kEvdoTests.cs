@@ -4,6 +4,7 @@ using Agilent.SA.Application;
 using Agilent.SA.Application.Controls;
 using Agilent.SA.Measurements.PvT1xev;
 using Cdma2kRho = Agilent.SA.Measurements.Cdma2kRho;
+using CodeDomain = Agilent.SA.Measurements.CodeDomainCdma2k;
 using RadioDevice = Agilent.SA.Measurements.Cdma2kRho.RadioDevice;
 using Keysight.SA.Data;
 using MeasHost;
@@ -97,6 +98,33 @@ namespace MeasPresentation.Tests {
             view.UpdateResults();
             Assert.Equal(2, metrics.LabelNumOfActiveCh.Value);
             Assert.Equal(10 * Math.Log10((Math.Pow(10, -0.7) + Math.Pow(10, -1.03)) / 2), metrics.LabelAvgCh.Value, 3);
+        }
+        [Fact]
+        public void CodeDomainOpensOnPowerAndMetricsAndSwitchesToTheCdpAndCdeView() {
+            Session session = new Session("CdpCdma2kViewContainer");
+            var view = session.Measurement.DataDictionary.SafeGet<IEnumParameter>(CodeDomain.NameStrings.ViewSwitch);
+            Assert.Equal(CodeDomain.ViewSelect.CdpAndMetrics, view.Value);
+
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("CDP Graph && CDE Graph"));
+
+            Assert.Equal(CodeDomain.ViewSelect.CdpAndCde, view.Value);
+        }
+
+        [Fact]
+        public void CodeDomainPeakSearchPutsTheMarkerOnTheStrongestActiveCode() {
+            Session session = new Session("CdpCdma2kViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            System.Windows.Forms.Application.DoEvents();
+
+            var traces = session.Measurement.DataDictionary.SafeGet<SAListParameterArray<float>>(CodeDomain.NameStrings.TraceArray);
+            float[] power = traces[2].Value, active = traces[4].Value;
+            float strongest = power.Where((p, i) => active[i] > 0).Max();
+            int marker = (int)session.Measurement.DataDictionary.SafeGet<IDoubleParameterArray>("MarkerXValue")[0].Value;
+            Assert.True(active[marker] > 0);
+            Assert.Equal(strongest, power[marker]);
         }
     }
 }

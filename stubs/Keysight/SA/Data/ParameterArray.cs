@@ -25,6 +25,8 @@ namespace Keysight.SA.Data {
             set {
                 while (_elements.Count < value) {
                     TElem e = _create(Name + "[" + _elements.Count + "]");
+                    // An element's key is its index, as the handlers of its change events read it.
+                    e.Key = _elements.Count.ToString(System.Globalization.CultureInfo.InvariantCulture);
                     e.BeforeValueChanged += OnElementBeforeValueChanged;
                     e.AfterValueChanged += OnElementAfterValueChanged;
                     _elements.Add(e);
