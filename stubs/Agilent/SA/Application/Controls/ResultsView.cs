@@ -32,6 +32,10 @@ namespace Agilent.SA.Application.Controls {
             Dock = DockStyle.Fill;
         }
 
+        /// <summary>A view of the measurement whose settings it is given; its controls read them.</summary>
+        public ResultsView(Agilent.SA.InstInterfaces.IDataDictionary data) : this() {
+        }
+
         protected string _viewName;
 
         /// <summary>The name the container knows this view by.</summary>

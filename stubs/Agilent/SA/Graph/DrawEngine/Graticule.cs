@@ -26,6 +26,8 @@ namespace Agilent.SA.Graph.DrawEngine {
             }
         }
         private int _yDivision;
+        /// <summary>The number of X divisions; kept as set.</summary>
+        public int XDivision { get; set; } = 10;
         private Agilent.SA.Graph.TextDisplay[] _ySide = new Agilent.SA.Graph.TextDisplay[0];
         public Agilent.SA.Graph.TextDisplay[] YSideAnnotation { get { return _ySide; } }
         /// <summary>Whether the scale per division text shows.</summary>
