@@ -116,5 +116,6 @@ namespace Agilent.SA.AppCommon {
         Highlight = Highlighted,
         Regular = Normal,
         Select = Selected,
+        SoftKey_Normal = Normal,
     }
 }

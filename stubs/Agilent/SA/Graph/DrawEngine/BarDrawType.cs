@@ -59,6 +59,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Full,
         Line,
         bdVertical,
+        BarWidth,
         Agilent_SA_Graph_DrawEngine_BarDrawType_None = None,
     }
 }
