@@ -125,5 +125,6 @@ namespace Agilent.SA.AppCommon {
         Highlight = Highlighted,
         Regular = Normal,
         Select = Selected,
+        SoftKey_Normal = Normal,
     }
 }
