@@ -499,6 +499,7 @@ namespace Agilent.SA.GpsaTypes.Audio { internal static class NamespaceMarker { }
 namespace Agilent.SA.GpsaTypes.DataNames { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaTypes.GraphDetector { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.ACP { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Graph.Annotation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.AppSupport { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Base { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.CGsmEdgeGraph { internal static class NamespaceMarker { } }
@@ -992,6 +993,7 @@ namespace Agilent.SA.ProgrammingInterface.Data { internal static class Namespace
 namespace Agilent.SA.ProgrammingInterface.UI { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Prsnt.TdscdmaUtils { internal static class NamespaceMarker { } }
 namespace Agilent.SA.RadioStandards { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Recall { internal static class NamespaceMarker { } }
 namespace Agilent.SA.RemoteCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.RemoteMeasurements { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Remoting { internal static class NamespaceMarker { } }
@@ -1304,6 +1306,7 @@ namespace Agilent.SA.startUp { internal static class NamespaceMarker { } }
 namespace Agilent.SAApps.RSA.MeasureSpectrum { internal static class NamespaceMarker { } }
 namespace Agilent.SACommon { internal static class NamespaceMarker { } }
 namespace Agilent.SAGraph { internal static class NamespaceMarker { } }
+namespace Agilent.SAD { internal static class NamespaceMarker { } }
 namespace Agilent.SAI.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SAL.FrameworkCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SAMemoryManager.Application { internal static class NamespaceMarker { } }

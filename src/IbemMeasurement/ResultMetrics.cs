@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Agilent.SA.Graph;
+using FlickerFreeListView = Agilent.SA.Application.Controls.FlickerFreeListView;
 using Agilent.SA.Utils;
 
 namespace Agilent.SA.Measurements.IbemMeasurement

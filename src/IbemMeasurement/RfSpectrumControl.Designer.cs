@@ -4,6 +4,7 @@ using Agilent.SA.Types;
 
 namespace Agilent.SA.Measurements.IbemMeasurement
 {
+    using ScaleType = Agilent.SA.Graph.ScaleType;
     partial class RfSpectrumControl
     {
         /// <summary>

@@ -1,6 +1,7 @@
 namespace Agilent.SA.Measurements.IbspMeasurement
 {
     using Agilent.SA.Graph;
+    using FlickerFreeListView = Agilent.SA.Application.Controls.FlickerFreeListView;
    
     partial class ResultMetrics
     {

@@ -7,6 +7,7 @@ namespace Agilent.SA.Measurements.IbspMeasurement
 
     using Agilent.SA.Application.ResourceCatalog;
     using Agilent.SA.Graph;
+    using FlickerFreeListView = Agilent.SA.Application.Controls.FlickerFreeListView;
     using Agilent.SA.Utils;
 
     /// <summary>

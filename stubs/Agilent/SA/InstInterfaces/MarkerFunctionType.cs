@@ -16,5 +16,9 @@ namespace Agilent.SA.InstInterfaces {
         NOISE = Noise,
         BAND_POWER = BandPower,
         BAND_DENSITY = BandDensity,
+        _Off = Off,
+        Marker_Noise = Noise,
+        Band_Power = BandPower,
+        Band_Density = BandDensity,
     }
 }

@@ -19,5 +19,9 @@ namespace Agilent.SA.Measurements {
         YRefPosition_BOTTOM,
         Middle = Center,
         Centre = Center,
+        CenterLine = Center,
+        MIDDLE_LINE = Center,
+        BOTTOM_LINE = Bottom,
+        TOP_LINE = Top,
     }
 }

@@ -5,5 +5,7 @@ namespace Agilent.SA.Types {
         Advanced,
         LengthMode,
         StopMode,
+        FixedPulseDelay = 5000,
+        FixedPulseLength = 5001,
     }
 }

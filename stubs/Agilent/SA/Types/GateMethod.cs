@@ -10,5 +10,7 @@ namespace Agilent.SA.Types {
         Modulation,
         Fast,
         PreDetected,
+        SingleGate = 5000,
+        GateView = 5001,
     }
 }

@@ -30,5 +30,7 @@ namespace Agilent.SA.Types {
         AppOnly,
         Unknown,
         HideFunction,
+        UseBoth = 5000,
+        UseNone = 5001,
     }
 }

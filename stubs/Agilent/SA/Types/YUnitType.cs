@@ -59,5 +59,6 @@ namespace Agilent.SA.Types {
         Freq = Hertz,
         unitLinear = Ratio,
         Polar = Ratio,
+        YUnitDbm = 5000,
     }
 }

@@ -68,6 +68,8 @@ namespace Keysight.SA.Data {
 
         IParameter IListParameter.ElementType { get { return null; } }
 
+        public SAListParameter() : base("") { }
+
         public SAListParameter(string name) : base(name) { }
 
         public SAListParameter(string name, IEnumerable<T> values) : base(name) {

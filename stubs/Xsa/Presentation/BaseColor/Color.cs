@@ -1,6 +1,6 @@
 // Stand-in for the host draw engine's colour value: an ARGB colour that MeasPresentation hands on (a user palette) or sets on a graph, where it becomes a System.Drawing.Color.
 namespace Xsa.Presentation.BaseColor {
-    public struct Color {
+    public struct Color : IColor {
         private readonly int _argb;
 
         private Color(int argb) {

@@ -34,5 +34,7 @@ namespace Agilent.SA.Application.Controls {
         NoLayout,
         Default = Horizontal2,
         MaxTwoControl = Horizontal2,
+        TwoEqualRows = 5000,
+        ThreeEqualRows = 5001,
     }
 }

@@ -60,5 +60,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Line,
         bdVertical,
         Agilent_SA_Graph_DrawEngine_BarDrawType_None = None,
+        btVertical = 5000,
     }
 }

@@ -37,5 +37,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         THIN,
         btLine,
         Agilent_SA_Graph_DrawEngine_BorderType_NoBorder = NoBorder,
+        btFlat = 5000,
     }
 }

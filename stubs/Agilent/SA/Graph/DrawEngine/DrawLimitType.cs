@@ -51,5 +51,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Standard,
         dmAll,
         Agilent_SA_Graph_DrawEngine_DrawLimitType_No,
+        dltLabel = 5000,
     }
 }

@@ -64,5 +64,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         STEM,
         gdVBar,
         Agilent_SA_Graph_DrawEngine_GraphDrawType_Line = Line,
+        gtLine = 5000,
     }
 }

@@ -54,5 +54,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Point,
         gdMajorLine,
         Agilent_SA_Graph_DrawEngine_GridDrawType_Solid = Solid,
+        gstFineGrid = 5000,
     }
 }

@@ -54,5 +54,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Up,
         mkDelta,
         Agilent_SA_Graph_DrawEngine_MkrShapeType_Solid,
+        mkrTriangle = 5000,
     }
 }

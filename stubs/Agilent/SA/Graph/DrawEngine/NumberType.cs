@@ -50,5 +50,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Single,
         ntBinary,
         Agilent_SA_Graph_DrawEngine_NumberType_Decimal = Decimal,
+        ntFormat = 5000,
     }
 }

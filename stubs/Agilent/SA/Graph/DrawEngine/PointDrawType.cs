@@ -53,5 +53,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Trace,
         pdLines,
         Agilent_SA_Graph_DrawEngine_PointDrawType_None = None,
+        ptCircle = 5000,
     }
 }

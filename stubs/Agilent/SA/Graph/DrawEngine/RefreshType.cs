@@ -83,5 +83,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         Calculate,
         Marker,
         TraceData,
+        SCALING = 5000,
+        TRACE = 5001,
+        Selected = 5002,
     }
 }

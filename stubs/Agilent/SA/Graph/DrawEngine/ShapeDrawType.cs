@@ -48,5 +48,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         SHAPE_POINT,
         sdCircle,
         Agilent_SA_Graph_DrawEngine_ShapeDrawType_None = None,
+        stRectangle = 5000,
     }
 }

@@ -79,5 +79,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Square,
         sdDiamond,
         Agilent_SA_Graph_DrawEngine_SymbolDrawType_None = None,
+        stTriangleRight = 5000,
     }
 }

@@ -58,5 +58,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         XLINEAR,
         xsOverlapped,
         Agilent_SA_Graph_DrawEngine_XAxisType_Freq,
+        xstNormal = 5000,
     }
 }

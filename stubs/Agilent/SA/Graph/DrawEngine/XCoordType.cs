@@ -40,5 +40,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         XCOORD_SCALAR,
         xcLinear,
         Agilent_SA_Graph_DrawEngine_XCoordType_Linear = Linear,
+        xctLinear = 5000,
     }
 }

@@ -57,5 +57,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         YLINEAR,
         ysOverlapped,
         Agilent_SA_Graph_DrawEngine_YAxisType_Live,
+        ystNormal = 5000,
     }
 }
