@@ -112,5 +112,24 @@ namespace MeasPresentation.Tests {
             Assert.True(session.PressSoftKey("Peak Table"));
             Assert.Equal("Impulse Response", session.Container.CurrentView.ViewName);
         }
+
+        // The Bluetooth in-band emission screen opens on its Frequency menu; a channel number
+        // entered there moves the centre frequency 1 MHz a channel from 2402 MHz, and View/Display
+        // RF Envelope turns the envelope view on.
+        [Fact]
+        public void IbemScreenChannelSetsTheCentreAndViewKeySwitchesTheView() {
+            Session session = new Session("IbemMeasViewContainer");
+            IDataDictionary data = session.Measurement.DataDictionary;
+
+            session.PressHardKey("Frequency");
+            Assert.True(session.PressSoftKey("Channel"));
+            Assert.True(session.Enter("10"));
+            Assert.Equal(2.412e9, ((IFrequencyParameter)data["Center Frequency"]).Value, 0);
+
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("RF Envelope"));
+            Assert.Equal(Agilent.SA.Measurements.IbemMeasurement.ViewSelect.RfEnvelope, ((IEnumParameter)data["ViewSelect"]).Value);
+            Assert.True(((Agilent.SA.Measurements.IbemMeasurement.IbemMeasViewContainer)session.Container).RfEnvelopeControl.Visible);
+        }
     }
 }

@@ -1,5 +1,6 @@
 namespace Agilent.SA.Measurements.DTMBEvmMeasurement
 {
+    using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
     using System;
     using System.Resources;
     using Agilent.SA.SoftPanels.Presentation;

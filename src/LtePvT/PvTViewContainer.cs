@@ -17,6 +17,7 @@ using System.Reflection;
 
 namespace Agilent.SA.Measurements.LtePvT
 {
+    using FlickerFreeListView = Agilent.SA.Application.Controls.FlickerFreeListView;
     [System.ComponentModel.DesignerCategory("")]
     public abstract class PvTViewContainer : MeasurementViewContainer
     {

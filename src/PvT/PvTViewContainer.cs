@@ -19,6 +19,7 @@ using Agilent.SA.AppCommon;
 
 namespace Agilent.SA.Measurements.PvT
 {
+    using FlickerFreeListView = Agilent.SA.Application.Controls.FlickerFreeListView;
     [System.ComponentModel.DesignerCategory("")]
     public class PvTViewContainer : MeasurementViewContainer
     {

@@ -15,6 +15,7 @@ using Agilent.SA.Application.ResourceCatalog;
 
 namespace Agilent.SA.Application
 {
+    using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
     /// <summary>
     /// Base Mode Setup menu with the noise-floor-extension, Restore Mode Defaults and Global
     /// Settings keys. Subclasses can add keys through InitializeComponent.

@@ -14,6 +14,7 @@ using System.Resources;
 
 namespace Agilent.SA.Application
 {
+    using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
     /// <summary>
     /// Soft-key menu for LTE predefined power-measurement parameters. It builds the keys from the
     /// current duplex mode, preset standard and link direction, and sets which keys are enabled.

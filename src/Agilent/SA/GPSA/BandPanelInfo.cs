@@ -8,6 +8,7 @@ using Agilent.SA.Measurements;
 
 namespace Agilent.SA.GPSA
 {
+    using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
     /// <summary>
     /// Soft-key panel for choosing the resolution filter shape; its two keys form a one-of-N group
     /// bound to the band group's RbwShape parameter.

@@ -11,6 +11,7 @@ using Agilent.SA.Types;
 
 namespace Agilent.SA.GPSA
 {
+    using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
     /// <summary>
     /// The CopyExch SoftPanelInfo.
     /// </summary>

@@ -10,6 +10,7 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.GPSA
 {
+    using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
     /// <summary>
     /// The DetectorPreset SoftPanelInfo.
     /// </summary>

@@ -18,6 +18,7 @@ using System.Windows.Forms;
 
 namespace Agilent.SA.GPSA
 {
+    using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
 	/// <summary>
 	/// Panel used for the open/short calibration used in ESC units.
 	/// This panel displays the open calibration menu options and soft keys.

@@ -11,6 +11,7 @@ using System.Collections;
 
 namespace Agilent.SA.GPSA
 {
+    using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
     /// <summary>
     /// Second step of the open/short calibration: starts the Short calculation and, once it
     /// finishes, moves on to EscOpenShortCalsPanelInfo3.

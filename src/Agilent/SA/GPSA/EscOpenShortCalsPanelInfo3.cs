@@ -12,6 +12,7 @@ using System.Collections;
 
 namespace Agilent.SA.GPSA
 {
+    using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
     /// <summary>
     /// Last step of the open/short calibration: keep or discard the intermediate traces, then leave
     /// the sequence.

@@ -26,6 +26,7 @@ using Agilent.SA.Utils;
 using ApplicationProductinfoResources = Agilent.SA.Application.ResourceCatalog.files.ProductInfoResources;
 
 namespace Agilent.SA.GPSA {
+    using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
     [DesignerCategory("")]
     public class GpsaMeasViewContainer : MeasurementViewContainer {
         public GpsaMeasBar GpsaMeasurementBar {

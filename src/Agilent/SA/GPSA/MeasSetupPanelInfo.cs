@@ -17,6 +17,7 @@ using Keysight.Ccl.Api.UI.Scpi;
 using Agilent.SA.Measurements;
 
 namespace Agilent.SA.GPSA {
+    using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
     /// <summary>
     /// Soft-key panel for measurement setup. It binds keys to data-dictionary parameters and keeps
     /// their readbacks and auto flags in step with those parameters through AfterValueChanged

@@ -18,6 +18,7 @@ using Agilent.SAPhysics;
 
 namespace Agilent.SA.GPSA
 {
+    using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
     /// <summary>
     /// Soft panel for selecting the noise source type.
     /// </summary>

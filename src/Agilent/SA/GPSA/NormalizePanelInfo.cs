@@ -12,6 +12,7 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.GPSA
 {
+    using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
     /// <summary>
     /// Normalize softpanel for trace displays.
     /// </summary>

@@ -18,6 +18,7 @@ using Agilent.SA.Measurements;
 
 namespace Agilent.SA.GPSA
 {
+    using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
     /// <summary>
     /// Soft panel for the LO phase noise optimization.
     /// </summary>

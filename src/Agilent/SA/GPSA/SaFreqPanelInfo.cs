@@ -1,5 +1,6 @@
 namespace Agilent.SA.GPSA
 {
+    using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
     using System;
     using System.Windows.Forms;
     using Agilent.SA.Application;

@@ -19,6 +19,7 @@ using Agilent.SA.Application.ResourceCatalog.files.Common;
 
 namespace Agilent.SA.GPSA
 {
+    using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
 	/// <summary>
 	/// Span soft-key panel. Adds a zoom/zone span key that follows the view type, plus optional
 	/// zero span and signal-track keys, to the base span, full span and last span keys.

@@ -1,5 +1,6 @@
 namespace Agilent.SA.GPSA
 {
+    using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
     using Agilent.SA.AppCommon;
     using Agilent.SA.Application;
     using Agilent.SA.Application.Controls;

@@ -15,6 +15,7 @@ using SoftPanelInfos = Agilent.SA.MeasPresentation.Common.SoftPanelInfos;
 
 namespace Agilent.SA.MultiCarrier
 {
+    using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
     /// <summary>
     /// Soft-key panel that chooses how the power reference is set; all seven keys join one one-of-N
     /// group bound to the PowerReferenceType parameter.

@@ -20,6 +20,8 @@ namespace Agilent.SA.Application {
         string SupplementalText { get; set; }
         string SupplementalText2 { get; set; }
         object ButtonData { get; set; }
+        /// <summary>The key's style, whichever style enum its kind of key takes.</summary>
+        object ButtonStyle { get; set; }
         EventHandler Click { get; set; }
         EventHandler DisabledClick { get; set; }
         SoftKey SoftKey { get; }

@@ -4,7 +4,7 @@ using Agilent.SA.AppCommon;
 using Keysight.SA.Data;
 
 namespace Agilent.SA.Application {
-    public class OneOfNBranchSoftKeyInfo : SoftKeyInfo, IOneOfNBranchSoftKeyInfo {
+    public class OneOfNBranchSoftKeyInfo : SoftKeyInfo, IOneOfNBranchSoftKeyInfo, IBranchInfo {
         private readonly List<string> _readback = new List<string>();
         // The bound value the readback was written for; null when it was written before any binding.
         private object _readbackFor;

@@ -5,6 +5,22 @@ using Agilent.SA.AppCommon;
 
 namespace Agilent.SA.Application {
     public abstract class SoftKeyInfo : ISoftKeyInfo {
+        private object _buttonStyle;
+
+        // The style as the kind of key holds it (its own ButtonStyle property), else kept here.
+        object ISoftKeyInfo.ButtonStyle {
+            get { System.Reflection.PropertyInfo p = StyleProperty(); return p == null || _buttonStyle != null ? _buttonStyle : p.GetValue(this, null); }
+            set { System.Reflection.PropertyInfo p = StyleProperty(); if (p == null || value == null || !p.PropertyType.IsInstanceOfType(value)) _buttonStyle = value; else p.SetValue(this, value, null); }
+        }
+
+        private System.Reflection.PropertyInfo StyleProperty() {
+            for (Type t = GetType(); t != null; t = t.BaseType) {
+                System.Reflection.PropertyInfo p = t.GetProperty("ButtonStyle", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly);
+                if (p != null && p.CanWrite) return p;
+            }
+            return null;
+        }
+
         private readonly List<string> _labels = new List<string>();
         private readonly List<string> _supplemental = new List<string>();
         private SoftKey _softKey;

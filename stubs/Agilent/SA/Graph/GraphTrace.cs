@@ -66,13 +66,13 @@ namespace Agilent.SA.Graph {
         }
 
         /// <summary>The points held, each its x (or I) and y (or Q) value; null when there are none.</summary>
-        public PointF[] RawData {
+        public TracePoints RawData {
             get {
                 if (Data == null) return null;
                 PointF[] points = new PointF[Data.Length];
                 for (int i = 0; i < points.Length; i++)
                     points[i] = new PointF((float)(XData != null && i < XData.Length ? XData[i] : XStart + i * XStep), (float)Data[i]);
-                return points;
+                return new TracePoints(points, XStart, XStep);
             }
         }
 

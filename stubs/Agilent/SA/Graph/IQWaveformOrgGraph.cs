@@ -17,7 +17,13 @@ namespace Agilent.SA.Graph {
             TrigLevelLine = new TextDisplay("Trig", "dBm") { Visible = false };
             YUnitConversion = new YUnitConversion();
             Markers = new IQWaveformMarkerList(base.Markers);
+            // The graph's twelve markers, each off until a screen turns it on (the derived graphs add their own).
+            if (GetType() == typeof(IQWaveformOrgGraph))
+                for (int i = 0; i < 12; i++) base.Markers.Add(new BasicMarker { Label = (i + 1).ToString(), Mode = Agilent.SA.Graph.MarkerMode.Off });
         }
+
+        /// <summary>The number of traces, as the waveform designers give it (a short or an int).</summary>
+        public new int NumOfTraces { get { return (int)base.NumOfTraces; } set { base.NumOfTraces = (uint)value; } }
 
         // Designer settings of the draw engine, kept as given.
         public bool AutoDecimationOn { get; set; }

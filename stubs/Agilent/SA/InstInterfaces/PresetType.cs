@@ -7,5 +7,6 @@ namespace Agilent.SA.InstInterfaces {
         UserPreset,
         Factory,
         Instrument,
+        Meas = 5000,
     }
 }

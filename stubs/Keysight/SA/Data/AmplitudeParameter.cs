@@ -19,5 +19,14 @@ namespace Keysight.SA.Data {
                 return v + " " + AmplitudeUnit.FormattedValue;
             }
         }
+
+        string IAmplitudeParameter.FormattedValue {
+            get { return FormattedValue; }
+            set {
+                System.Text.RegularExpressions.Match m = System.Text.RegularExpressions.Regex.Match(value ?? "", @"^\s*[-+]?(\d+\.?\d*|\.\d+)([eE][-+]?\d+)?");
+                double v;
+                if (m.Success && double.TryParse(m.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out v)) Value = v;
+            }
+        }
     }
 }

@@ -5,5 +5,7 @@ namespace Keysight.SA.Data {
         new AntennaAmplitudeUnit InternalUnit { get; set; }
         IAmplitudeUnitParameter AmplitudeUnit { get; set; }
         IImpedanceParameter Impedance { get; set; }
+        // Set from a text: the amplitude it starts with.
+        new string FormattedValue { get; set; }
     }
 }

@@ -12,6 +12,7 @@ using Agilent.SA.Types;
 
 namespace Agilent.SA.MeasPresentation.Sem.SoftPanelInfos
 {
+    using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
     /// <summary>
     /// Builds the offset-limit softkeys and points them at the entry for the selected offset in the
     /// base-station or mobile limit arrays. Subclasses supply the dictionary key names and the help

@@ -6,6 +6,7 @@ using Agilent.SA.UI;
 
 namespace Agilent.SA.MeasPresentation.Emi.IFMonitorSpectrum.SoftPanelInfos
 {
+    using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
     /// <summary>
     /// Soft-panel description for the window that shows the readings at the center frequency.
     /// </summary>
