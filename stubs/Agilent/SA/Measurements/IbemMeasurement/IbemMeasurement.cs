@@ -21,7 +21,7 @@ namespace Agilent.SA.Measurements.IbemMeasurement {
 
         public IbemMeasurement() {
             IDataDictionary d = DataDictionary;
-            Enum(d, "MeasMethod", MeasureMethod.Ibem);
+            Enum(d, "MeasMethod", MeasureMethod.Standard);
             // The view choice, under its own name and the one the screen's views share.
             d[SAMParameterNameString.ViewSelect] = Enum(d, "ViewSelect", ViewSelect.RfSpectrum);
             Enum(d, "Geography", Geography.Others);
