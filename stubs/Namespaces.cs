@@ -1305,8 +1305,8 @@ namespace Agilent.SA.Xml { internal static class NamespaceMarker { } }
 namespace Agilent.SA.startUp { internal static class NamespaceMarker { } }
 namespace Agilent.SAApps.RSA.MeasureSpectrum { internal static class NamespaceMarker { } }
 namespace Agilent.SACommon { internal static class NamespaceMarker { } }
-namespace Agilent.SAGraph { internal static class NamespaceMarker { } }
 namespace Agilent.SAD { internal static class NamespaceMarker { } }
+namespace Agilent.SAGraph { internal static class NamespaceMarker { } }
 namespace Agilent.SAI.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SAL.FrameworkCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SAMemoryManager.Application { internal static class NamespaceMarker { } }
