@@ -8,5 +8,6 @@ namespace Agilent.SA.InstInterfaces {
         Factory,
         Instrument,
         MeasurementPreset,
+        Meas = 5000,
     }
 }
