@@ -68,7 +68,7 @@ namespace MeasHost {
                 { "ISDBTMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.DigitalVideoMonitorSpecMeasurement("ISDB-T") },
                 { "PhaseNoiseMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement() },
                 { "TdscdmaMonitoSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement(Agilent.SA.Types.RadioStandard.TDScdma) },
-                { "WlanMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement(Agilent.SA.Measurements.WLANRadioStandard.IEEE802_11a) },
+                { "WlanMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement(Agilent.SA.Types.WLANRadioStandard.IEEE802_11a) },
                 { "LteAdvMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.McMonitorSpectrum() },
 
                 // P4 noise figure, analog demod and IQ

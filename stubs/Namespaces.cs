@@ -1661,3 +1661,8 @@ namespace Xsa.Threading { internal static class NamespaceMarker { } }
 namespace Xsa.Types { internal static class NamespaceMarker { } }
 namespace Xsa.Utilities { internal static class NamespaceMarker { } }
 namespace keysight_ccl_debug_message_register { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.Windows { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.Fundamental { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Graph.UI.Windows.Visuals { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UI.Style { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Types.Annotations { internal static class NamespaceMarker { } }

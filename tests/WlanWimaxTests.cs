@@ -71,7 +71,7 @@ namespace MeasPresentation.Tests {
         public void WlanMeasBarShowsTheRadioStandard() {
             Session session = new Session("Agilent.SA.Measurements.WlanPvT.PvTViewContainer");
             string before = session.Container.MeasurementBar.CellE2;
-            ((IEnumParameter)session.Measurement.DataDictionary["WLANRadioStd"]).Value = Agilent.SA.Measurements.WLANRadioStandard.Ofdm11ac80MHz;
+            ((IEnumParameter)session.Measurement.DataDictionary["WLANRadioStd"]).Value = Agilent.SA.Types.WLANRadioStandard.Ofdm11ac80MHz;
 
             Assert.StartsWith("Radio: IEEE", before);
             Assert.StartsWith("Radio: Ofdm", session.Container.MeasurementBar.CellE2);

@@ -13,6 +13,8 @@ using Keysight.Ccl.Api.UI;
 
 namespace Agilent.SA.Measurements.WlanEvm
 {
+    using RefreshType = Agilent.SA.Graph.DrawEngine.RefreshType;
+    using SymbolDrawType = Agilent.SA.Graph.DrawEngine.SymbolDrawType;
     /// <summary>
     /// Binds one chip-indexed error graph to its trace array, scale parameters and dirty flag. It
     /// repaints the graph whenever any of these change.

@@ -1,4 +1,5 @@
 using Agilent.SA.Vsa.WLAN1X;
+using Agilent.SA.Types;
 using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements.WlanEvm

@@ -12,6 +12,8 @@ using System.Windows.Forms;
 
 namespace Agilent.SA.Measurements.WlanEvm
 {
+    using MarkerMode = Agilent.SA.Graph.MarkerMode;
+    using DataObject = Keysight.SA.Data.DataObject;
     /// <summary>
     /// Class for default marker UI handler
     /// </summary>

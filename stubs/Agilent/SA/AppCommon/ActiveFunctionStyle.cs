@@ -315,5 +315,17 @@ namespace Agilent.SA.AppCommon {
         EditAlwaysNoRb,
         NormalOnly,
         ShowValue,
+        ActiveFuncSelect,
+        BinaryButtons,
+        DoubleBox,
+        Drop,
+        Dual1X2L,
+        DualLine,
+        EntryDialog,
+        HOLD_ON_OFF,
+        Label,
+        LabelLabeledValue,
+        LabeledValue,
+        OneButton,
     }
 }

@@ -272,5 +272,14 @@ namespace Agilent.SA.AppCommon {
         TypeB,
         StackedText,
         TripletDataStyle,
+        BranchingLabeledValue,
+        CAPABILITY,
+        DATA,
+        Label,
+        LabelSupplemental,
+        LabeledSupplemental,
+        LegacyBranch,
+        SIMPLE,
+        Simple,
     }
 }

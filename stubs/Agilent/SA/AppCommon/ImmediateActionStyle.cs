@@ -321,5 +321,11 @@ namespace Agilent.SA.AppCommon {
         StandardKey,
         SupplementalText,
         StackedText,
+        ButtonUpNoIndicator,
+        FixedTwoLabel,
+        IMMEDIATE,
+        Latch,
+        OneButton,
+        TwoButton,
     }
 }

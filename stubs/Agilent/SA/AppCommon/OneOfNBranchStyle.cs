@@ -144,5 +144,7 @@ namespace Agilent.SA.AppCommon {
         ShowValueAndFunctionName,
         Spinner,
         Single,
+        Dynamic,
+        Label,
     }
 }

@@ -211,5 +211,15 @@ namespace Agilent.SA.AppCommon {
         StackedText,
         TwoPageToggle,
         TwinDataStyle,
+        DualLine,
+        Inverted,
+        LABEL,
+        LabelLabelSelection,
+        LabeledSelection,
+        ON_OFF,
+        RotaryLabel,
+        SelectionLabeledSelection,
+        SingleAction,
+        Supplemental,
     }
 }

@@ -24,6 +24,8 @@ namespace Agilent.SA.Application {
         void RefreshReadback();
         /// <summary>A choice labelled with the value's own name.</summary>
         void Add(object value, int helpContext);
+        /// <summary>Adds a choice labelled with its value.</summary>
+        void Add(object value);
         /// <summary>Puts the menu's name, title, style and labels into effect.</summary>
         void ApplyProperties();
     }

@@ -101,6 +101,10 @@ namespace Agilent.SA.Application {
             }
         }
 
+        public void Add(object value) {
+            Add(value, -1);
+        }
+
         public void Add(object value, int helpContext) {
             Add(value, value == null ? string.Empty : value.ToString(), null, null, helpContext);
         }

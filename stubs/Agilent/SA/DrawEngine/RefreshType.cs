@@ -2,5 +2,14 @@
 namespace Agilent.SA.DrawEngine {
     public enum RefreshType {
         NoErase,
+        Always,
+        Changed,
+        Create,
+        InvalidateGraphDataOnly,
+        Metrics,
+        NoCreate,
+        NoRescale,
+        RefreshAll,
+        Screen,
     }
 }

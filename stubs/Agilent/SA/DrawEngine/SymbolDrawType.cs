@@ -14,5 +14,13 @@ namespace Agilent.SA.DrawEngine {
         BothSym,
         DrawNone,
         Pilot,
+        Circles,
+        Integer,
+        Shape,
+        SolidCircle,
+        Square10Scale,
+        Squares,
+        Star,
+        none,
     }
 }

@@ -38,6 +38,8 @@ namespace Agilent.SA.Graph {
             GoldenDark,
             GoldenLight,
             BlackandWhite,
+            BlackFlat,
+            WhiteFlat,
         }
 
         public Type CurrentValue { get; set; }

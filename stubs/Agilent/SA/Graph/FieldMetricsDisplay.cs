@@ -16,9 +16,14 @@ namespace Agilent.SA.Graph {
             _fields.BackColor = Color.Black;
             Controls.Add(_fields);
             foreach (FieldInfo f in GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)) {
-                if (!typeof(Control).IsAssignableFrom(f.FieldType) || f.GetValue(this) != null)
+                if (!typeof(Control).IsAssignableFrom(f.FieldType))
                     continue;
-                Control c = (Control)Activator.CreateInstance(f.FieldType);
+                Control c = (Control)f.GetValue(this);
+                if (c != null) {
+                    _fields.Controls.Add(c);
+                    continue;
+                }
+                c = (Control)Activator.CreateInstance(f.FieldType);
                 c.Name = f.Name;
                 c.ForeColor = MetricsTextColor;
                 c.Width = 160;
@@ -26,6 +31,14 @@ namespace Agilent.SA.Graph {
                 f.SetValue(this, c);
                 _fields.Controls.Add(c);
             }
+        }
+
+        /// <summary>A result table whose columns carry the given names (the cells are found by them).</summary>
+        protected static DataGridView GridOf(params string[] columns) {
+            DataGridView grid = new DataGridView { AllowUserToAddRows = false, ReadOnly = true, RowHeadersVisible = false, Width = 640, Height = 200 };
+            foreach (string column in columns)
+                grid.Columns.Add(column, column.Substring(column.LastIndexOf('.') + 1));
+            return grid;
         }
 
         /// <summary>Shows the display's results again.</summary>

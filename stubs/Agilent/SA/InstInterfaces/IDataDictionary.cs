@@ -12,8 +12,9 @@ namespace Agilent.SA.InstInterfaces {
         // As Contains; reportMissing only tells whether a missing entry is unexpected.
         bool Contains(string name, bool reportMissing);
         // The entry, or null when there is none.
-        object SafeGet(string name);
-        object SafeGet(string name, bool reportMissing);
+        /// <summary>The named item, typed as the caller takes it (the host hands it out dynamically).</summary>
+        dynamic SafeGet(string name);
+        dynamic SafeGet(string name, bool reportMissing);
         T SafeGet<T>(string name);
         T SafeGetIfExists<T>(string name);
         // The entry as the given type, or null when it is missing or of another type.

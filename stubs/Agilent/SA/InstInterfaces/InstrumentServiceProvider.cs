@@ -17,6 +17,7 @@ namespace Agilent.SA.InstInterfaces {
             AddService<IStateManager>(new StateManager());
             AddService<ISystemApplication>(new SystemApplication());
             AddService<IApplicationContainer>(new ApplicationContainer());
+            AddService<Keysight.SA.InstConfInterfaces.IxSAConfiguration>(new Keysight.SA.InstConfInterfaces.XSAConfiguration());
         }
 
         public static void AddService<T>(T service) {

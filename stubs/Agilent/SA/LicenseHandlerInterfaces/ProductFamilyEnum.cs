@@ -4,5 +4,7 @@ namespace Agilent.SA.LicenseHandlerInterfaces {
         SA,
         MW,
         UXA,
+        EXA11,
+        nrExX,
     }
 }

@@ -18,6 +18,7 @@ namespace Agilent.SA.Measurements {
         }
 
         public static bool IsAdcDitherAvailable { get { return Has("AdcDitherAvailable"); } }
+        public static bool IsIFGainOffsetAvailable { get { return Has("IFGainOffsetAvailable"); } }
         public static bool IsArbitrarySampleRateAvailable { get { return Has("ArbitrarySampleRateAvailable"); } }
         public static bool IsChannelFilterAvailable { get { return Has("ChannelFilterAvailable"); } }
         public static bool IsHWVectorAverageAvailable { get { return Has("HWVectorAverageAvailable"); } }

@@ -4,5 +4,9 @@ namespace Agilent.SA.Measurements {
         High,
         Low,
         Other,
+        Auto,
+        AutoGain,
+        HighGain,
+        LowGain,
     }
 }

@@ -31,6 +31,8 @@ namespace Agilent.SA.Measurements {
         Position,
         Db,
         deltaFixed,
+        DeltaMarker,
+        NormalMarker,
         Trace = Normal,
         normal = Normal,
         delta = Delta,

@@ -29,5 +29,9 @@ namespace Agilent.SA.Measurements {
         StepDown,
         StepUp,
         Top,
+        LineLeft,
+        LineRight,
+        PageLeft,
+        PageRight,
     }
 }

@@ -94,5 +94,10 @@ namespace Agilent.SA.Types {
         ThemeInverseSts,
         ThemeICO,
         ThemeSTS,
+        BlackScale,
+        BlueScale,
+        SilverScale,
+        Standard,
+        VibrantColors,
     }
 }

@@ -17,5 +17,14 @@ namespace Agilent.SA.WcdmaPresCommon {
         NoBufferDestruction,
         Serial,
         UpdateGridAndRefreshAll,
+        Always,
+        Changed,
+        Create,
+        InvalidateGraphDataOnly,
+        Metrics,
+        NoCreate,
+        NoRescale,
+        RefreshAll,
+        Screen,
     }
 }

@@ -52,9 +52,9 @@ namespace Keysight.SA.Data {
 
         public bool Contains(string name, bool reportMissing) { return Contains(name); }
 
-        public object SafeGet(string name) { return this[name]; }
+        public dynamic SafeGet(string name) { return this[name]; }
 
-        public object SafeGet(string name, bool reportMissing) { return this[name]; }
+        public dynamic SafeGet(string name, bool reportMissing) { return this[name]; }
 
         // The entry as T; default(T) when it is missing or of another type.
         public T SafeGet<T>(string name) {

@@ -8,5 +8,7 @@ namespace Keysight.SA.InstConfInterfaces {
         PXAB,
         EMI_Receiver,
         Distributed,
+        EXA11,
+        nrExX,
     }
 }

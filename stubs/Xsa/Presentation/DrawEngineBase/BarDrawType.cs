@@ -14,5 +14,9 @@ namespace Xsa.Presentation.DrawEngineBase {
         SinglePoint = 904,
         AllBarPositive,
         Foreground,
+        LineBar,
+        None,
+        RangeRight,
+        percentage,
     }
 }

@@ -10,5 +10,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         OutLine = 902,
         OutlineOnly = 903,
         Raised,
+        Insert,
+        Standard,
     }
 }

@@ -17,5 +17,11 @@ namespace Xsa.Presentation.DrawEngineBase {
         Colored,
         Thin_line,
         Points,
+        Line,
+        Symbols,
+        Texture,
+        Tracking,
+        drawLine,
+        drawLine_Points,
     }
 }

@@ -12,5 +12,12 @@ namespace Xsa.Presentation.DrawEngineBase {
         LinearLog = 904,
         Log = 905,
         Plus,
+        DotNoExendAxis,
+        Fine,
+        FineDot,
+        Linear,
+        Normal,
+        Solid,
+        percentageDisplay,
     }
 }

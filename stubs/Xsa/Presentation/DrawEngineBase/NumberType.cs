@@ -12,5 +12,10 @@ namespace Xsa.Presentation.DrawEngineBase {
         SciNotation = 903,
         ValueType = 904,
         Time,
+        Float,
+        Frequency,
+        OnOff,
+        SgBest,
+        frequency,
     }
 }

@@ -11,5 +11,9 @@ namespace Xsa.Presentation.DrawEngineBase {
         SmallSquare = 903,
         pdotMinus1 = 904,
         RectPoints,
+        Connected,
+        IQ,
+        None,
+        circle,
     }
 }

@@ -37,5 +37,14 @@ namespace Xsa.Presentation.DrawEngineBase {
         UpdateGridAndRefreshAll,
         DataOnly,
         Synchronous,
+        Always,
+        Changed,
+        Create,
+        InvalidateGraphDataOnly,
+        Metrics,
+        NoCreate,
+        NoRescale,
+        RefreshAll,
+        Screen,
     }
 }

@@ -12,5 +12,13 @@ namespace Xsa.Presentation.DrawEngineBase {
         ShapeDot = 902,
         Triangle = 903,
         UserDraw,
+        Circle,
+        Circles,
+        Custom,
+        Plus,
+        SolidCircle,
+        Square10Solid,
+        Star,
+        circle,
     }
 }

@@ -14,5 +14,11 @@ namespace Xsa.Presentation.DrawEngineBase {
         StateCircle = 905,
         X = 906,
         NoState,
+        Circles,
+        Line,
+        Plus,
+        SolidSquare,
+        Squares,
+        no_symbol,
     }
 }

@@ -21,5 +21,13 @@ namespace Xsa.Presentation.DrawEngineBase {
         Pilot,
         Square,
         CrossSquare,
+        Circles,
+        Integer,
+        Shape,
+        SolidCircle,
+        Square10Scale,
+        Squares,
+        Star,
+        none,
     }
 }

@@ -16,5 +16,11 @@ namespace Xsa.Presentation.DrawEngineBase {
         Border,
         Manual,
         System,
+        Absolute,
+        Both,
+        CenterSpan,
+        Normal,
+        Value,
+        linear,
     }
 }

@@ -14,5 +14,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         XGenericCoord = 905,
         LinearCoord,
         LinearX,
+        Linear,
+        normal,
     }
 }

@@ -15,5 +15,12 @@ namespace Xsa.Presentation.DrawEngineBase {
         Standard = 905,
         Border,
         System,
+        Absolute,
+        Both,
+        Magnitude,
+        Normal,
+        RefValue,
+        Value,
+        linear,
     }
 }

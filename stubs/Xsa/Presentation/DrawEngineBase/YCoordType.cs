@@ -15,5 +15,9 @@ namespace Xsa.Presentation.DrawEngineBase {
         YGenericCoord = 906,
         LinearCoord,
         LinearY,
+        DB,
+        Polar,
+        dBmPerMHz,
+        normal,
     }
 }

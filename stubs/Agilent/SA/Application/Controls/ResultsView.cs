@@ -26,7 +26,7 @@ namespace Agilent.SA.Application.Controls {
         private int _selectedWindow = 1;
 
         public event WindowEventHandler ActiveResultWindowChanging;
-        public event EventHandler<WindowEventArgs> ActiveResultWindowChanged;
+        public event EventHandler ActiveResultWindowChanged;
 
         public ResultsView() {
             Dock = DockStyle.Fill;

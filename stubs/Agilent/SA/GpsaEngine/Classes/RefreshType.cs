@@ -17,5 +17,14 @@ namespace Agilent.SA.GpsaEngine.Classes {
         NoBufferDestruction,
         Serial,
         UpdateGridAndRefreshAll,
+        Always,
+        Changed,
+        Create,
+        InvalidateGraphDataOnly,
+        Metrics,
+        NoCreate,
+        NoRescale,
+        RefreshAll,
+        Screen,
     }
 }

@@ -59,6 +59,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         Full,
         Line,
         bdVertical,
+        LineBar,
+        RangeRight,
+        percentage,
         Agilent_SA_Graph_DrawEngine_BarDrawType_None = None,
     }
 }

@@ -36,6 +36,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         Plain,
         THIN,
         btLine,
+        Insert,
+        Standard,
         Agilent_SA_Graph_DrawEngine_BorderType_NoBorder = NoBorder,
     }
 }

@@ -51,5 +51,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         Standard,
         dmAll,
         Agilent_SA_Graph_DrawEngine_DrawLimitType_No,
+        FavorSymbols,
+        NoLimits,
+        Pass,
+        UpperLimit,
+        none,
     }
 }

@@ -63,6 +63,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         GRAPH_SYMBOL_VECTOR,
         STEM,
         gdVBar,
+        Symbols,
+        Texture,
+        Tracking,
+        drawLine,
+        drawLine_Points,
         Agilent_SA_Graph_DrawEngine_GraphDrawType_Line = Line,
     }
 }

@@ -53,6 +53,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         LineDash,
         Point,
         gdMajorLine,
+        DotNoExendAxis,
+        Fine,
+        FineDot,
+        percentageDisplay,
         Agilent_SA_Graph_DrawEngine_GridDrawType_Solid = Solid,
     }
 }

@@ -54,5 +54,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         Up,
         mkDelta,
         Agilent_SA_Graph_DrawEngine_MkrShapeType_Solid,
+        Custom,
+        Downward,
+        ShapeInvertedTriangle,
+        UpTriangle,
+        X,
+        diamond,
     }
 }

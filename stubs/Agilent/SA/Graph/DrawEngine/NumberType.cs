@@ -49,6 +49,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         NumberTypeF,
         Single,
         ntBinary,
+        Frequency,
+        OnOff,
+        SgBest,
+        frequency,
         Agilent_SA_Graph_DrawEngine_NumberType_Decimal = Decimal,
     }
 }

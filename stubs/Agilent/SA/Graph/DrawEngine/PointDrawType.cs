@@ -52,6 +52,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         POINT_DRAW_LACE,
         Trace,
         pdLines,
+        Connected,
+        IQ,
+        circle,
         Agilent_SA_Graph_DrawEngine_PointDrawType_None = None,
     }
 }

@@ -4,6 +4,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         Background,
         ReCalc,
         RefreshMarkers,
+        RefreshTraces,
+        RefreshGraph,
         ScreenOnly,
         TextDisplay,
         Window,
@@ -83,5 +85,13 @@ namespace Agilent.SA.Graph.DrawEngine {
         Calculate,
         Marker,
         TraceData,
+        Always,
+        Changed,
+        Create,
+        InvalidateGraphDataOnly,
+        Metrics,
+        NoCreate,
+        NoRescale,
+        Screen,
     }
 }

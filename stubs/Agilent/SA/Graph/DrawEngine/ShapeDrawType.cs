@@ -47,6 +47,13 @@ namespace Agilent.SA.Graph.DrawEngine {
         OutlineFill,
         SHAPE_POINT,
         sdCircle,
+        Circles,
+        Custom,
+        Plus,
+        SolidCircle,
+        Square10Solid,
+        Star,
+        circle,
         Agilent_SA_Graph_DrawEngine_ShapeDrawType_None = None,
     }
 }

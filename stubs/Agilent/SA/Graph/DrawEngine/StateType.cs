@@ -61,5 +61,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         stNone,
         ExtendedCDMA,
         Agilent_SA_Graph_DrawEngine_StateType_Monograph,
+        Circles,
+        Line,
+        Plus,
+        SolidSquare,
+        Squares,
+        no_symbol,
     }
 }

@@ -78,6 +78,14 @@ namespace Agilent.SA.Graph.DrawEngine {
         Solid,
         Square,
         sdDiamond,
+        Circles,
+        Integer,
+        Shape,
+        SolidCircle,
+        Square10Scale,
+        Squares,
+        Star,
+        none,
         Agilent_SA_Graph_DrawEngine_SymbolDrawType_None = None,
     }
 }

@@ -58,5 +58,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         XLINEAR,
         xsOverlapped,
         Agilent_SA_Graph_DrawEngine_XAxisType_Freq,
+        Absolute,
+        Both,
+        CenterSpan,
+        Value,
+        linear,
     }
 }

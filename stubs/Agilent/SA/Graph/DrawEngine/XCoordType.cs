@@ -39,6 +39,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         LinearRelative,
         XCOORD_SCALAR,
         xcLinear,
+        normal,
         Agilent_SA_Graph_DrawEngine_XCoordType_Linear = Linear,
     }
 }

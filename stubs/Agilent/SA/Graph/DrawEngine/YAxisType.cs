@@ -57,5 +57,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         YLINEAR,
         ysOverlapped,
         Agilent_SA_Graph_DrawEngine_YAxisType_Live,
+        Absolute,
+        Both,
+        Magnitude,
+        RefValue,
+        Value,
+        linear,
     }
 }

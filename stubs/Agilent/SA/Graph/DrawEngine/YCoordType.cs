@@ -47,5 +47,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         dB,
         ycLinear,
         Agilent_SA_Graph_DrawEngine_YCoordType_DB,
+        DB,
+        Polar,
+        dBmPerMHz,
+        normal,
     }
 }

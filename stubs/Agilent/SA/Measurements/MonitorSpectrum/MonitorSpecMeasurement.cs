@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.ChannelPower;
 using Keysight.SA.Data;
+using Agilent.SA.Types;
 using static Agilent.SA.Measurements.GpsaParameters;
 
 namespace Agilent.SA.Measurements.MonitorSpectrum {

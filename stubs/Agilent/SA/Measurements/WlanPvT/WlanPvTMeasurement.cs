@@ -5,6 +5,7 @@
 using System;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
+using Agilent.SA.Types;
 using static Agilent.SA.Measurements.GpsaParameters;
 
 namespace Agilent.SA.Measurements.WlanPvT {

@@ -1,0 +1,35 @@
+// Stand-in for the host WLAN demodulation engine's ViewSelect enum: the choices its parameter holds.
+namespace Agilent.SA.Measurements.WlanEvm {
+    public enum ViewSelect {
+        BurstInfo,
+        DSSSIQErrorSingle,
+        DemodBits,
+        Demodulation_Bits,
+        Demodulation_ByRecommendedPracticeTable,
+        FrequencyError,
+        HTSIG,
+        IQError,
+        IQImp,
+        IQImpairment,
+        IQImpairments,
+        IQerror,
+        IqError,
+        IqImpairment,
+        IqPolar,
+        ModQuad,
+        Numeric,
+        NumericResults,
+        OFDMEVM,
+        OFDMIQErrorSingle,
+        OFDMPFE,
+        OFDMQuad,
+        OfdmPreamble,
+        Polar,
+        PreFreqErr,
+        UnusedTone,
+        UnusedToneError,
+        UnusedToneErrorView,
+        UserInfo,
+        UserInfoSummaryView
+    }
+}

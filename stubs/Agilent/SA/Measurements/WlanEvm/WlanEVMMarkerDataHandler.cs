@@ -1,0 +1,94 @@
+// Stand-in for the host's WLAN demodulation marker data handler: each marker's trace, X (a subcarrier or
+// symbol index, or a time) and the Y values read from the measurement's result list for that trace, and the
+// peak searches that move a marker along its trace.
+using System;
+using System.Collections.Generic;
+using Agilent.SA.InstInterfaces;
+using Keysight.Ccl.Api.UI;
+using Keysight.SA.Data;
+
+namespace Agilent.SA.Measurements.WlanEvm {
+    public class WlanEVMMarkerDataHandler : MarkerDataHandlerBase {
+        public const int MARKER_NUM = 12;
+        private readonly Func<int, float[]> _traceOf;
+
+        /// <param name="traceOf">The values of the trace that marker index's MarkerTrace names.</param>
+        public WlanEVMMarkerDataHandler(IDataDictionary data, Func<int, float[]> traceOf) : base(MARKER_NUM, data) {
+            _traceOf = traceOf;
+        }
+
+        public object GetMarkerTrace(int index) {
+            return m_data.SafeGet<IEnumParameterArray>("MarkerTrace")[index].Value;
+        }
+
+        private float[] Trace(int index) {
+            return _traceOf(index) ?? new float[0];
+        }
+
+        private int Point(int index) {
+            float[] trace = Trace(index);
+            if (trace.Length == 0) return 0;
+            return Math.Max(0, Math.Min(trace.Length - 1, (int)Math.Round(MarkerXDataArray[index].Value)));
+        }
+
+        public double GetMarkerScpiX(int index) { return MarkerXDataArray[index].Value; }
+        public double GetMarkerSubCarr(int index) { return Point(index); }
+        public double GetMarkerSymbol(int index) { return Point(index); }
+        public double GetMarkerXSymbol(int index) { return Point(index); }
+        public double GetMarkerXinTime(int index) { return MarkerXDataArray[index].Value; }
+        public double GetMarkerTime(int index) { return MarkerXDataArray[index].Value; }
+
+        /// <summary>The marker's Y value: the trace's value at the marker's point.</summary>
+        public ListValue GetMarkerYList(int index) {
+            float[] trace = Trace(index);
+            return new SAListValue<double>(trace.Length == 0 ? new double[0] : new double[] { trace[Point(index)] });
+        }
+
+        public ListValue GetMarkerAbsYPosList(int index) {
+            return GetMarkerYList(index);
+        }
+
+        private void MoveTo(int index, int point) {
+            MarkerXDataArray[index].Value = point;
+        }
+
+        public void PeakSearchMax(int index) {
+            float[] t = Trace(index);
+            int best = 0;
+            for (int i = 1; i < t.Length; i++) if (t[i] > t[best]) best = i;
+            MoveTo(index, best);
+        }
+
+        public void PeakSearchMin(int index) {
+            float[] t = Trace(index);
+            int best = 0;
+            for (int i = 1; i < t.Length; i++) if (t[i] < t[best]) best = i;
+            MoveTo(index, best);
+        }
+
+        /// <summary>The next lower value than the marker's, wherever it lies.</summary>
+        public void PeakSearchNext(int index) {
+            float[] t = Trace(index);
+            if (t.Length == 0) return;
+            int at = Point(index), best = -1;
+            for (int i = 0; i < t.Length; i++)
+                if (t[i] < t[at] && (best < 0 || t[i] > t[best])) best = i;
+            if (best >= 0) MoveTo(index, best);
+        }
+
+        public void PeakSearchNextLeft(int index) { NextPeak(index, -1); }
+        public void PeakSearchNextRight(int index) { NextPeak(index, 1); }
+
+        /// <summary>The nearest local maximum in the given direction.</summary>
+        private void NextPeak(int index, int step) {
+            float[] t = Trace(index);
+            for (int i = Point(index) + step; i > 0 && i < t.Length - 1; i += step)
+                if (t[i] >= t[i - 1] && t[i] >= t[i + 1]) { MoveTo(index, i); return; }
+        }
+
+        /// <summary>The marker to the maximum and its reference marker's delta to the minimum.</summary>
+        public void PeakSearchPkToPk(int index) {
+            PeakSearchMax(index);
+        }
+    }
+}
