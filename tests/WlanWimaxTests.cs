@@ -104,5 +104,39 @@ namespace MeasPresentation.Tests {
             Assert.Equal(first, TraceData(session, 1));
             Assert.Equal(fourth, TraceData(session, 4));
         }
+
+        private static float[] Bits(params (int start, int length, int value)[] fields) {
+            float[] bits = new float[72];
+            foreach (var f in fields)
+                for (int b = 0; b < f.length; b++)
+                    bits[f.start + b] = (f.value >> b) & 1;
+            return bits;
+        }
+
+        // The VHT signal field view shows what the decoder reads from the demodulated bits: a group ID
+        // other than 0 and 63 is a multi-user packet, whose SIG-B carries a length and an MCS.
+        [Theory]
+        [InlineData(0, "3", "9", "---")]
+        [InlineData(5, "2", "9", "4")]
+        public void VhtSignalFieldsDecodeFromTheDemodulatedBits(int groupId, string nsts, string sigAMcs, string sigBMcs) {
+            float[] bits = Bits((4, 6, groupId), (10, 3, 2), (28, 4, 9), (48 + 16, 4, 4));
+            var sigA = Agilent.SA.Measurements.WlanEvm.Utilities.DecodeVhtSigA(bits, null);
+            var sigB = Agilent.SA.Measurements.WlanEvm.Utilities.DecodeVhtSigB(bits, sigA.IsMu, null);
+
+            Assert.Equal(groupId != 0, sigA.IsMu);
+            Assert.Equal(groupId.ToString(), sigA.GroupId);
+            Assert.Equal(nsts, sigA.Nsts);
+            Assert.Equal(sigAMcs, sigA.Mcs);
+            Assert.Equal(sigBMcs, sigB.Mcs);
+        }
+
+        [Fact]
+        public void SignalFieldsPastTheDemodulatedBitsStayUndecoded() {
+            var sigA = Agilent.SA.Measurements.WlanEvm.Utilities.DecodeHESuAndExtendedRangeSuSigA(new float[20], null);
+
+            Assert.Equal("0", sigA.Mcs);
+            Assert.Equal("---", sigA.Crc);
+            Assert.Equal("---", sigA.Tail);
+        }
     }
 }

@@ -7,5 +7,6 @@ namespace Agilent.SA.AppCommon {
         Normal,
         Fixed,
         Menu,
+        OnOff,
     }
 }

@@ -281,5 +281,15 @@ namespace Agilent.SA.AppCommon {
         LegacyBranch,
         SIMPLE,
         Simple,
+        ActiveParent,
+        BranchButton,
+        ExtraLarge,
+        Inactive,
+        Parent,
+        SimpleInButtonNoBranch,
+        StandardButton,
+        TextReadBack,
+        TextValue,
+        TwoReadouts,
     }
 }

@@ -146,5 +146,9 @@ namespace Agilent.SA.AppCommon {
         Single,
         Dynamic,
         Label,
+        InButton,
+        Readback,
+        TextReadBack,
+        Wide,
     }
 }

@@ -221,5 +221,8 @@ namespace Agilent.SA.AppCommon {
         SelectionLabeledSelection,
         SingleAction,
         Supplemental,
+        Independent,
+        RotaryInButton,
+        Wide,
     }
 }

@@ -107,6 +107,8 @@ namespace Agilent.SA.AppCommon {
         ActiveFunctionSelected,
         ButtonUpNotSelected,
         Expanded,
+        Compatible,
+        Horizontal,
         Held = Pressed,
         Down = KeyDown,
         Current = activeCurrent,

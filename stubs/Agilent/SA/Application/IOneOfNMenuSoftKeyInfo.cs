@@ -20,6 +20,8 @@ namespace Agilent.SA.Application {
         /// <summary>Adds a key of its own to the menu: a sub-menu key, or a blank key.</summary>
         void Add(ISoftKeyInfo key);
         void SetMultilineReadback(params string[] lines);
+        string Readback1 { get; set; }
+        string Readback2 { get; set; }
         /// <summary>Shows the readback of the bound parameter's value again.</summary>
         void RefreshReadback();
         /// <summary>A choice labelled with the value's own name.</summary>

@@ -69,6 +69,23 @@ namespace Agilent.SA.Application {
             SetLines(_readback, lines);
         }
 
+        /// <summary>The first and second readback lines.</summary>
+        public string Readback1 {
+            get { return _readback.Count > 0 ? _readback[0] : null; }
+            set { SetReadbackLine(0, value); }
+        }
+
+        public string Readback2 {
+            get { return _readback.Count > 1 ? _readback[1] : null; }
+            set { SetReadbackLine(1, value); }
+        }
+
+        private void SetReadbackLine(int index, string line) {
+            while (_readback.Count <= index) _readback.Add(string.Empty);
+            _readback[index] = line ?? string.Empty;
+            RefreshReadback();
+        }
+
         public override string StateText {
             get {
                 string label = Param == null ? null : ChoiceLabel(Param.Value);

@@ -6,5 +6,6 @@ namespace Agilent.SA.LicenseHandlerInterfaces {
         UXA,
         EXA11,
         nrExX,
+        X9060A,
     }
 }

@@ -17,6 +17,8 @@ namespace Agilent.SA.Utils {
         }
 
         public static bool RFInputPowerRangingAvailable { get { return Has("RFInputPowerRangingAvailable"); } }
+        /// <summary>Whether the multiport adapter is licensed: never (licence checks stay in force).</summary>
+        public static bool MPAdapterIsLicensed { get { return false; } }
         public static bool AttenIsAvailable { get { return Has("AttenuatorAvailable"); } }
         public static bool IsSteppedBucketsAvailable { get { return Has("SteppedBucketsAvailable"); } }
         public static bool IsFrequencyCountAvailable { get { return Has("FrequencyCounterAvailable"); } }

@@ -10,5 +10,6 @@ namespace Keysight.SA.InstConfInterfaces {
         Distributed,
         EXA11,
         nrExX,
+        X9060A,
     }
 }

@@ -23,6 +23,8 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string EqTrainingUsingLegacyLTF { get { return ResourceManager.GetString("EqTrainingUsingLegacyLTF", Culture); } }
         public static string SymbolClockErrorCompensation { get { return ResourceManager.GetString("SymbolClockErrorCompensation", Culture); } }
         public static string SymbolTimeAdjustAuto { get { return ResourceManager.GetString("SymbolTimeAdjustAuto", Culture); } }
+        public static string RFIO { get { return ResourceManager.GetString("RFIO", Culture); } }
+        public static string ModulationFormat { get { return ResourceManager.GetString("ModulationFormat", Culture); } }
         public static string AbsAndRel { get { return ResourceManager.GetString("AbsAndRel", Culture); } }
         public static string Absolute { get { return ResourceManager.GetString("Absolute", Culture); } }
         public static string Threshold { get { return ResourceManager.GetString("Threshold", Culture); } }

@@ -4,6 +4,8 @@ namespace Agilent.SA.MAC.Sem {
         Absolute,
         Relative,
         And,
-        Or
+        Or,
+        AbsAndRel,
+        AbsOrRel,
     }
 }
