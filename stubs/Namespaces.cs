@@ -1666,3 +1666,4 @@ namespace Agilent.SA.Measurements.Fundamental { internal static class NamespaceM
 namespace Agilent.SA.Graph.UI.Windows.Visuals { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Style { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Types.Annotations { internal static class NamespaceMarker { } }
+namespace Agilent.SA.MeasurementControls { internal static class NamespaceMarker { } }
