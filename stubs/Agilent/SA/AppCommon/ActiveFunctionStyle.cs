@@ -341,5 +341,10 @@ namespace Agilent.SA.AppCommon {
         TwoLineButton,
         TwoReadouts,
         WithLabel,
+        LeftAligned,
+        Mode2,
+        SelectActionType,
+        WithHighlight,
+        YellowBigButton,
     }
 }

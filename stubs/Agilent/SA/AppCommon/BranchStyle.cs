@@ -291,5 +291,11 @@ namespace Agilent.SA.AppCommon {
         TextReadBack,
         TextValue,
         TwoReadouts,
+        Branchable,
+        BranchableWithReadOnlyText,
+        CommonD,
+        Mode1,
+        MultipleLines,
+        RegularWithEngraving,
     }
 }

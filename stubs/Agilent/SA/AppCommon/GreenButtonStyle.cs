@@ -20,5 +20,7 @@ namespace Agilent.SA.AppCommon {
         NamedAction,
         SingleLabel,
         Simple,
+        Momentary,
+        RoundWithEngraving,
     }
 }

@@ -341,5 +341,6 @@ namespace Agilent.SA.AppCommon {
         TwoLiner,
         TwoReadouts,
         WithLabel,
+        Data,
     }
 }

@@ -150,5 +150,6 @@ namespace Agilent.SA.AppCommon {
         Readback,
         TextReadBack,
         Wide,
+        GreenEngraved,
     }
 }

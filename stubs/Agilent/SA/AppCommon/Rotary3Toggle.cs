@@ -4,5 +4,7 @@ namespace Agilent.SA.AppCommon {
         Position1,
         Position2,
         Position3,
+        HighAndCenter,
+        RightLeft,
     }
 }

@@ -224,5 +224,6 @@ namespace Agilent.SA.AppCommon {
         Independent,
         RotaryInButton,
         Wide,
+        Mode1,
     }
 }
