@@ -33,6 +33,8 @@ namespace Agilent.SA.Measurements {
         deltaFixed,
         DeltaMarker,
         NormalMarker,
+        DeltaFromFixed,
+        SearchRange,
         Trace = Normal,
         normal = Normal,
         delta = Delta,

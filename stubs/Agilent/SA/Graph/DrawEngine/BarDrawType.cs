@@ -62,6 +62,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         LineBar,
         RangeRight,
         percentage,
+        BarWidth,
         Agilent_SA_Graph_DrawEngine_BarDrawType_None = None,
     }
 }
