@@ -223,6 +223,7 @@ namespace Agilent.SA.Application.Views { internal static class NamespaceMarker {
 namespace Agilent.SA.Application.WPF { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.WaveForm { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.WaveForm.MeasurementPlugins { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.Windows { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ApplicationCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ApplicationCommon.MeasView { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ApplicationConst { internal static class NamespaceMarker { } }
@@ -571,6 +572,7 @@ namespace Agilent.SA.Graph.SpectrumGraphControls { internal static class Namespa
 namespace Agilent.SA.Graph.SpotFrequencyGraph { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Tokens { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.TraceDisplay { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Graph.UI.Windows.Visuals { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.UIComponents { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Ui { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Utilities { internal static class NamespaceMarker { } }
@@ -746,6 +748,7 @@ namespace Agilent.SA.Measurement.WiMaxBase.Configuration { internal static class
 namespace Agilent.SA.Measurement.WiMaxBase.Configuration.Design { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurement.WiMaxBase.Controls { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementCommon { internal static class NamespaceMarker { } }
+namespace Agilent.SA.MeasurementControls { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementCore { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementCore.CommonLib { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementEngine { internal static class NamespaceMarker { } }
@@ -810,6 +813,7 @@ namespace Agilent.SA.Measurements.Enumerations { internal static class Namespace
 namespace Agilent.SA.Measurements.Event { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.FrequencyScan.Acquisition { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.FrequencyScan.Step { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.Fundamental { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.GeneralStaging { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Global.Commands { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Gpsa { internal static class NamespaceMarker { } }
@@ -1073,6 +1077,7 @@ namespace Agilent.SA.TraceMath.Core.Settings { internal static class NamespaceMa
 namespace Agilent.SA.TraceMath.UI { internal static class NamespaceMarker { } }
 namespace Agilent.SA.TraceMath.UI.Parameters { internal static class NamespaceMarker { } }
 namespace Agilent.SA.TraceTableControl { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Types.Annotations { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Types.BasicTypes { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Types.DataLogMet { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Types.Design { internal static class NamespaceMarker { } }
@@ -1099,6 +1104,7 @@ namespace Agilent.SA.UI.Preselection { internal static class NamespaceMarker { }
 namespace Agilent.SA.UI.PresentationObjects { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Properties { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.PropertyEditor { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UI.Style { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.UIObjects { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.UIObjects.Viewers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Utils { internal static class NamespaceMarker { } }

@@ -19,5 +19,8 @@ namespace Agilent.SA.AppCommon {
         Enumerated,
         NamedAction,
         SingleLabel,
+        Simple,
+        Momentary,
+        RoundWithEngraving,
     }
 }

@@ -52,5 +52,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         dmAll,
         Agilent_SA_Graph_DrawEngine_DrawLimitType_No,
         dltLabel = 5000,
+        FavorSymbols,
+        NoLimits,
+        Pass,
+        UpperLimit,
+        none,
     }
 }

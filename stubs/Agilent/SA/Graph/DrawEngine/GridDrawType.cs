@@ -55,5 +55,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         gdMajorLine,
         Agilent_SA_Graph_DrawEngine_GridDrawType_Solid = Solid,
         gstFineGrid = 5000,
+        DotNoExendAxis,
+        Fine,
+        FineDot,
+        percentageDisplay,
     }
 }

@@ -55,5 +55,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         mkDelta,
         Agilent_SA_Graph_DrawEngine_MkrShapeType_Solid,
         mkrTriangle = 5000,
+        Custom,
+        Downward,
+        ShapeInvertedTriangle,
+        UpTriangle,
+        X,
+        diamond,
     }
 }

@@ -86,5 +86,15 @@ namespace Agilent.SA.Graph.DrawEngine {
         SCALING = 5000,
         TRACE = 5001,
         Selected = 5002,
+        RefreshTraces,
+        RefreshGraph,
+        Always,
+        Changed,
+        Create,
+        InvalidateGraphDataOnly,
+        Metrics,
+        NoCreate,
+        NoRescale,
+        Screen,
     }
 }

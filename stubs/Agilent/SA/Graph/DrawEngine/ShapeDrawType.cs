@@ -49,5 +49,12 @@ namespace Agilent.SA.Graph.DrawEngine {
         sdCircle,
         Agilent_SA_Graph_DrawEngine_ShapeDrawType_None = None,
         stRectangle = 5000,
+        Circles,
+        Custom,
+        Plus,
+        SolidCircle,
+        Square10Solid,
+        Star,
+        circle,
     }
 }

@@ -59,5 +59,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         xsOverlapped,
         Agilent_SA_Graph_DrawEngine_XAxisType_Freq,
         xstNormal = 5000,
+        Absolute,
+        Both,
+        CenterSpan,
+        Value,
+        linear,
     }
 }

@@ -48,5 +48,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         ycLinear,
         Agilent_SA_Graph_DrawEngine_YCoordType_DB,
         yctLinear = 5000,
+        DB,
+        Polar,
+        dBmPerMHz,
+        normal,
     }
 }
