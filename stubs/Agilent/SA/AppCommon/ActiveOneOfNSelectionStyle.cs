@@ -8,5 +8,7 @@ namespace Agilent.SA.AppCommon {
         Fixed,
         NormalOneOfN,
         Numeric,
+        Menu,
+        OnOff,
     }
 }

@@ -20,5 +20,8 @@ namespace Agilent.SA.AppCommon {
         NamedAction,
         SingleLabel,
         Default,
+        Simple,
+        Momentary,
+        RoundWithEngraving,
     }
 }

@@ -159,5 +159,12 @@ namespace Agilent.SA.AppCommon {
         ShowValueAndFunctionName,
         Spinner,
         Single,
+        Dynamic,
+        Label,
+        InButton,
+        Readback,
+        TextReadBack,
+        Wide,
+        GreenEngraved,
     }
 }

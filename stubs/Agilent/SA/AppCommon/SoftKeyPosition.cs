@@ -99,5 +99,8 @@ namespace Agilent.SA.AppCommon {
         SoftKeyPosition_Button5,
         SoftKeyPosition_Button6,
         SoftKeyPosition_Button7,
+        One,
+        Three,
+        Two,
     }
 }

@@ -4,5 +4,8 @@ namespace Agilent.SA.LicenseHandlerInterfaces {
         SA,
         MW,
         UXA,
+        EXA11,
+        nrExX,
+        X9060A,
     }
 }

@@ -31,6 +31,8 @@ namespace Agilent.SA.Measurements {
         Position,
         Db,
         deltaFixed,
+        DeltaMarker,
+        NormalMarker,
         DeltaFromFixed,
         SearchRange,
         Trace = Normal,

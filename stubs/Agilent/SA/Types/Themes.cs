@@ -95,5 +95,10 @@ namespace Agilent.SA.Types {
         ThemeICO,
         ThemeSTS,
         Presentation = 5000,
+        BlackScale,
+        BlueScale,
+        SilverScale,
+        Standard,
+        VibrantColors,
     }
 }

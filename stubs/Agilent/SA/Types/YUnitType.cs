@@ -60,5 +60,10 @@ namespace Agilent.SA.Types {
         unitLinear = Ratio,
         Polar = Ratio,
         YUnitDbm = 5000,
+        LogPwr,
+        Magnitude,
+        PercentRmsError,
+        Unknown,
+        dbm,
     }
 }

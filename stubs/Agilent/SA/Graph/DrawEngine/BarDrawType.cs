@@ -62,5 +62,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         BarWidth,
         Agilent_SA_Graph_DrawEngine_BarDrawType_None = None,
         btVertical = 5000,
+        LineBar,
+        RangeRight,
+        percentage,
     }
 }

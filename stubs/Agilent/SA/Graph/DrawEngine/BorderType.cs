@@ -38,5 +38,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         btLine,
         Agilent_SA_Graph_DrawEngine_BorderType_NoBorder = NoBorder,
         btFlat = 5000,
+        Insert,
+        Standard,
     }
 }

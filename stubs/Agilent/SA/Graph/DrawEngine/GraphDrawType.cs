@@ -65,5 +65,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         gdVBar,
         Agilent_SA_Graph_DrawEngine_GraphDrawType_Line = Line,
         gtLine = 5000,
+        Symbols,
+        Texture,
+        Tracking,
+        drawLine,
+        drawLine_Points,
     }
 }

@@ -51,5 +51,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         ntBinary,
         Agilent_SA_Graph_DrawEngine_NumberType_Decimal = Decimal,
         ntFormat = 5000,
+        Frequency,
+        OnOff,
+        SgBest,
+        frequency,
     }
 }

@@ -54,5 +54,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         pdLines,
         Agilent_SA_Graph_DrawEngine_PointDrawType_None = None,
         ptCircle = 5000,
+        Connected,
+        IQ,
+        circle,
     }
 }

@@ -41,5 +41,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         xcLinear,
         Agilent_SA_Graph_DrawEngine_XCoordType_Linear = Linear,
         xctLinear = 5000,
+        normal,
     }
 }

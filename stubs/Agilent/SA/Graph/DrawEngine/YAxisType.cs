@@ -58,5 +58,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         ysOverlapped,
         Agilent_SA_Graph_DrawEngine_YAxisType_Live,
         ystNormal = 5000,
+        Absolute,
+        Both,
+        Magnitude,
+        RefValue,
+        Value,
+        linear,
     }
 }
