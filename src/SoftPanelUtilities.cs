@@ -61,7 +61,7 @@ namespace Agilent.SA.Measurements
         /// Explicitly update the appearance of the associated soft key 
         /// when the quick select soft key is pressed.
         /// </summary>
-        public static void UpdateSelection(object sender, EventArgs args)
+        public static void UpdateSelection(object sender, EventArgs args = null)
         {
             // Does nothing unless the sender is a SoftKey whose parent is a SoftPanel.
             SoftKey button = sender as SoftKey;

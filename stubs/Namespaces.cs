@@ -671,7 +671,6 @@ namespace Agilent.SA.LogUtil { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Logging { internal static class NamespaceMarker { } }
 namespace Agilent.SA.LogicalLicenseInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.LteAdv { internal static class NamespaceMarker { } }
-namespace Agilent.SA.MAC.AclrEnum { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MAC.ApplicationFramework.Datadictionary { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MAC.CalcResultsCdpCdma2k { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MAC.Debug { internal static class NamespaceMarker { } }
@@ -1590,6 +1589,7 @@ namespace Keysight.SCPI.WiMaxOFDMA.Rx { internal static class NamespaceMarker { 
 namespace Keysight.SaPhysics { internal static class NamespaceMarker { } }
 namespace KeysightUid.Measurements.DTMBEvm { internal static class NamespaceMarker { } }
 namespace MacroFramework { internal static class NamespaceMarker { } }
+namespace MeasScience { internal static class NamespaceMarker { } }
 namespace MeasCore { internal static class NamespaceMarker { } }
 namespace MeasCore.Common { internal static class NamespaceMarker { } }
 namespace MeasCoreCommon { internal static class NamespaceMarker { } }

@@ -20,6 +20,7 @@ using Agilent.SA.MAC;
 
 namespace Agilent.SA.Measurements.Acpr
 {
+    using IDataObject = Keysight.SA.Data.IDataObject;
     [DesignerCategory("")]
     public class AcprGraphResult : ResultControl
 	{

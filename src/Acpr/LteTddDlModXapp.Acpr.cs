@@ -28,6 +28,7 @@ using Xsa.Presentation.DrawEngineBase;
 
 namespace Agilent.SA.Measurements.Acpr
 {
+    using MarkerMode = Agilent.SA.Graph.MarkerMode;
 // AcprViewContainer
     [DesignerCategory("")]
     public class AcprViewContainer : MeasurementViewContainer

@@ -315,5 +315,6 @@ namespace Agilent.SA.AppCommon {
         EditAlwaysNoRb,
         NormalOnly,
         ShowValue,
+        TimeRel,
     }
 }

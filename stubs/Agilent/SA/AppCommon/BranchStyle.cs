@@ -272,5 +272,6 @@ namespace Agilent.SA.AppCommon {
         TypeB,
         StackedText,
         TripletDataStyle,
+        BranchVerySmallCentered,
     }
 }

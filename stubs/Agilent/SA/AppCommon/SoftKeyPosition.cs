@@ -80,5 +80,6 @@ namespace Agilent.SA.AppCommon {
         SoftKey_Position_5,
         SoftKey_Position_6,
         SoftKey_Position_7,
+        Key7,
     }
 }

@@ -104,6 +104,7 @@ namespace Agilent.SA.AppCommon {
         CurrentStateIndicatorOff,
         OnPanel,
         Uncoupled,
+        Unknown,
         Held = Pressed,
         Down = KeyDown,
         Current = activeCurrent,

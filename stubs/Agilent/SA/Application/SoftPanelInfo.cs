@@ -44,6 +44,8 @@ namespace Agilent.SA.Application {
         public string Name { get; set; }
         public string Title { get; set; }
         public int HelpContext { get; set; }
+        /// <summary>Whether the panel as a whole is enabled (kept; the keys carry their own state).</summary>
+        public bool Enabled { get; set; } = true;
 
         /// <summary>Called on the active context change: when the panel becomes current, or is returned to (ActiveContextEventArgs).</summary>
         public EventHandler ActiveContext { get; set; }

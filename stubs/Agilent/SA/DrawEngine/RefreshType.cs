@@ -2,5 +2,7 @@
 namespace Agilent.SA.DrawEngine {
     public enum RefreshType {
         NoErase,
+        Trace,
+        Full,
     }
 }

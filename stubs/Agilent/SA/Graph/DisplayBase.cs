@@ -165,6 +165,10 @@ namespace Agilent.SA.Graph {
             RepaintNow();
         }
 
+        public void Refresh(Agilent.SA.DrawEngine.RefreshType type) {
+            RepaintNow();
+        }
+
         private void RepaintNow() {
             if (!IsHandleCreated || IsDisposed)
                 return;

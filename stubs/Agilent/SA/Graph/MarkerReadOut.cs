@@ -1,6 +1,6 @@
 // Stand-in for the host graph's marker readout: the selected marker's two lines (x, then y or band value).
 namespace Agilent.SA.Graph {
-    public class MarkerReadOut {
+    public class MarkerReadOut : MarkerResults {
         public MarkerReadOut() {
             FirstLineText = new TextDisplay("", "s") { Visible = true };
             SecondLineText = new TextDisplay("", "dBm") { Visible = true };
@@ -10,9 +10,6 @@ namespace Agilent.SA.Graph {
         public bool Visible { get; set; } = true;
 
         public TextDisplay ThirdLineText { get; private set; }
-
-        public TextDisplay FirstLineText { get; set; }
-        public TextDisplay SecondLineText { get; set; }
 
         /// <summary>Draws the two lines at x (right of the graph), when annotation is on.</summary>
         public void UpdateMarkerText(System.Drawing.Graphics g, bool annotationOn, int x, bool expanded) {

@@ -31,6 +31,7 @@ namespace Agilent.SA.Measurements {
         Position,
         Db,
         deltaFixed,
+        Bandpower,
         Trace = Normal,
         normal = Normal,
         delta = Delta,

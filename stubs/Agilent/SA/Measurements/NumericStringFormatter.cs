@@ -37,6 +37,11 @@ namespace Agilent.SA.Measurements {
             return (hz / Scale(hz)).ToString("G4", CultureInfo.InvariantCulture);
         }
 
+        /// <summary>Four significant digits: of a frequency in its unit (scaled), or of a plain number.</summary>
+        public static string ToFourDigitsString(double value, bool frequency) {
+            return frequency ? ToFourDigitsString(value) : value.ToString("G4", CultureInfo.InvariantCulture);
+        }
+
         /// <summary>Four significant digits; NaN shows as "---" (or "NaN" when not handled).</summary>
         public static string ToFourDigitsStringWithNanHandling(double value, bool handleNan) {
             if (double.IsNaN(value))

@@ -6,6 +6,8 @@ namespace Agilent.SA.Types {
         FFT,
         SuperHet,
         SIGAN,
+        FastSweep,
+        Sweep,
         Fft = FFT,
     }
 }

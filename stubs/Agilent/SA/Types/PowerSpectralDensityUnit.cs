@@ -7,5 +7,6 @@ namespace Agilent.SA.Types {
         DbmPerHz,
         DbmPerMHz,
         dBmHz,
+        DBM_PER_HZ = PerHz,
     }
 }

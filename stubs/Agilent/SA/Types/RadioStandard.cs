@@ -67,5 +67,11 @@ namespace Agilent.SA.Types {
         Wlan802_11n_B40M,
         WlanHiperlan2,
         WlanOFDMUser,
+        CdmaWcdma,
+        CevDo,
+        Nr5G,
+        Rfid,
+        Signal,
+        WcdmaHsdpa,
     }
 }

@@ -9,5 +9,6 @@ namespace Keysight.Ccl.Api {
         public const int ExecutionError_131 = ExecutionError;
         public const int execution_error = ExecutionError;
         public const int Settings_Conflict = SettingsConflict;
+        public const int Settings_conflict = SettingsConflict;
     }
 }

@@ -6,5 +6,6 @@ namespace Agilent.SA.Measurements.Acpr {
         Power,
         PsdRef,
         TotalPwrRef,
+        CARRIER,
     }
 }

@@ -28,7 +28,7 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
             radio.AfterValueChanged += (s, e) => Couple(() => channel.Value = (center.Value - FirstChannelFrequency) / Spacing);
             center.Value = FirstChannelFrequency;
             channel.Value = 0;
-            RememberPresets(d);
+            GpsaParameters.RememberPresets(d);
         }
 
         /// <summary>Channel spacing: 2 MHz for the wide standard, else 1 MHz.</summary>

@@ -17,7 +17,7 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
             Bool(d, "TSCStateAutoDet", true);
             foreach (string gain in new[] { "ExtGainBtsDb", "ExtGainMsDb", "ExtGainPreampDb" })
                 if (!d.Contains(gain)) Rel(d, gain, 0, -100, 100);
-            RememberPresets(d);
+            GpsaParameters.RememberPresets(d);
         }
     }
 }

@@ -34,7 +34,7 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
             d["CarrierBWArray"] = _bandwidths;
             d["CarrierSubblockArray"] = _subblocks;
             d["CommonParametersAdapterRef"] = this;
-            RememberPresets(d);
+            GpsaParameters.RememberPresets(d);
         }
 
         /// <summary>The span takes the carriers' RF bandwidth, around its centre.</summary>

@@ -64,7 +64,7 @@ namespace Agilent.SA.Measurements.Rtsa {
             Bool(d, "ResumeIO", false);
             Bool(d, "m_isPausing", false);
             d["AutoDensityLevels"] = new ImmediateAction("AutoDensityLevels", new Action(AutoDensityLevels));
-            RememberPresets(d);
+            GpsaParameters.RememberPresets(d);
             Engine.SweepCompleted += (s, e) => CountDensity();
         }
 

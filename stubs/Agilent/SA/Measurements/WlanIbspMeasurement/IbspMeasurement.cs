@@ -89,7 +89,7 @@ namespace Agilent.SA.Measurements.WlanIbspMeasurement {
                 d[band] = new DoubleParameterArray(band, Markers, 0, 0, 1e12);
             MarkerDataHandler = new IbspMarkerDataHandler(d, ValueAt, Range);
 
-            RememberPresets(d);
+            GpsaParameters.RememberPresets(d);
             Measure();
             foreach (string name in new[] { "ACLRCenterFrequency", "Span", "InfoBw", "ReferenceLevel_RF", "Sweep Points", "Sweep Time", "GateView" })
                 ((IDataObject)d[name]).AfterValueChanged += (s, e) => Measure();

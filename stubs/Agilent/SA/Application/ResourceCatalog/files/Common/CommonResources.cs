@@ -89,5 +89,7 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Common {
         public static string FreeRunTriggerErrorMsg { get { return ResourceManager.GetString("FreeRunTriggerErrorMsg", Culture); } }
         public static string LimitLineLicense { get { return ResourceManager.GetString("LimitLineLicense", Culture); } }
         public static string MessageCodeText0858 { get { return ResourceManager.GetString("MessageCodeText0858", Culture); } }
+        public static string ShutInlicNotInstalled { get { return ResourceManager.GetString("ShutInlicNotInstalled", Culture); } }
+        public static string IncompatibleSettings { get { return ResourceManager.GetString("IncompatibleSettings", Culture); } }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the host's FilterType enum: the shape of the resolution bandwidth filter.
-namespace Agilent.SA.Measurements.ChannelPower {
+namespace Agilent.SA.Measurements {
     public enum FilterType {
         Gaussian,
         Flattop,

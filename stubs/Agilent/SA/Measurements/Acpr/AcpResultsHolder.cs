@@ -1,0 +1,37 @@
+// Stand-in for the host's ACP result holders: the values the ACP measurement computed last.
+namespace Agilent.SA.Measurements.Acpr {
+    public class AcpResultsHolder : IAcpResultsHolder {
+        public ICarrierResultsHolder[] CarrierResults { get; set; }
+        public IOffsetResultsHolder[] OffsetResults { get; set; }
+        public IOffsetResultsHolder[] InnerOffsetResults { get; set; }
+        public IOffsetResultsHolder[] OffsetResultsForDTMB { get; set; }
+        public double TotalCarrierPower { get; set; } = double.NaN;
+        public double TotalCarrierWidth { get; set; }
+        public double PsdReference { get; set; } = double.NaN;
+        public double[] AllPowerResults { get; set; }
+        public bool IsDataReady { get; set; }
+        public bool IsEntireDataReady { get; set; }
+
+        public class Carrier : ICarrierResultsHolder {
+            public double ResultPower { get; set; }
+            public string ResultUnit { get; set; } = "dBm";
+            public double IntegBW { get; set; }
+            public string Filter { get; set; } = "";
+            public double CarrierPower { get { return ResultPower; } }
+        }
+
+        public class Offset : IOffsetResultsHolder {
+            public double OffsetFrequency { get; set; }
+            public double IntegBw { get; set; }
+            public string Filter { get; set; } = "";
+            public double LowerDBc { get; set; }
+            public double LowerDBm { get; set; }
+            public double UpperDBc { get; set; }
+            public double UpperDBm { get; set; }
+            public double LowerAbsPsd { get; set; }
+            public double UpperAbsPsd { get; set; }
+            public double LowerRelPsdInDB { get; set; }
+            public double UpperRelPsdInDB { get; set; }
+        }
+    }
+}

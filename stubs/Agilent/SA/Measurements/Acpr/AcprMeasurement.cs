@@ -1,0 +1,150 @@
+// Stand-in for the host's ACP (adjacent channel power) measurement: a swept measurement across
+// the ACP span that integrates the carriers' powers around the center and the lower and upper
+// powers of each offset pair from its own trace, relative to the total carrier power, and tests
+// them against the offsets' limits. Each change of a setting sweeps and measures again.
+using System;
+using System.Collections.Generic;
+using Agilent.SA.Measurements.ChannelPower;
+using Agilent.SA.InstInterfaces;
+using Keysight.SA.Data;
+
+namespace Agilent.SA.Measurements.Acpr {
+    public class AcprMeasurement : ChpMeasurementBase {
+        public const int TRACE_NUM = 3;
+        public const int MARKER_NUM = 12;
+        public const int OFFSET_NUM = 6;
+
+        private readonly AcpResultsHolder _results = new AcpResultsHolder();
+
+        public AcprMeasurement() : this(MeasMode.Spectrum) {
+        }
+
+        public AcprMeasurement(MeasMode mode) : base(mode, 30e6, 3.84e6) {
+            IDataDictionary d = DataDictionary;
+            GpsaParameters.Enum(d, "AcpMeasurementMethod", Agilent.SA.MAC.AclrEnum.MeasurementMethod.Ibw);
+            GpsaParameters.Enum(d, "AcpMeasurementType", MeasurementType.TotalPwrRef);
+            GpsaParameters.Bool(d, "AcpLimitTest", false);
+            GpsaParameters.Bool(d, "AcpLimitTestResult", true);
+            GpsaParameters.Bool(d, "AcpBarGraph", true);
+            GpsaParameters.Bool(d, "AcpNoiseCorrection", false);
+            GpsaParameters.Int(d, "AcpCarrierResult", 1, 1, 12);
+            GpsaParameters.Enum(d, "AcpOffsetType", AcprMiscParamStateFactory.OffsetType.Center);
+            GpsaParameters.Int(d, "AcpSelectedTrace", 1, 1, TRACE_NUM);
+            GpsaParameters.Enum(d, "AcpSelectedOffset", Offset.OffsetA);
+            GpsaParameters.Int(d, "SelectedMarker", 1, 1, MARKER_NUM);
+            GpsaParameters.Freq(d, "MeasSpan", 30e6, 0, GpsaParameters.MaxFrequency);
+            GpsaParameters.Freq(d, "MeasCenterFrequency", 1e9, GpsaParameters.MinFrequency, GpsaParameters.MaxFrequency);
+            GpsaParameters.Amp(d, "UnitConversionForYAxisUnit", 0, -1000, 1000);
+            d["AcpTraceUpdateArray"] = new BooleanParameterArray("AcpTraceUpdateArray", TRACE_NUM, true);
+            d["AcpTraceVisibleArray"] = new BooleanParameterArray("AcpTraceVisibleArray", TRACE_NUM, true);
+            d["AcpNumberOfCarriers"] = new IntParameterArray("AcpNumberOfCarriers", 2, 1, 1, 12);
+            d["MarkerTypeEnum"] = new EnumParameterArray("MarkerTypeEnum", MARKER_NUM, typeof(MarkerDepInfos.MarkerType), MarkerDepInfos.MarkerType.Off);
+            // The offsets (BS and MS sets): frequency, integration bandwidth, on/off, limits relative to the carrier.
+            foreach (string set in new[] { "BS", "MS" }) {
+                d["AcpOffsetFrequencyArray" + set] = new FrequencyParameterArray("AcpOffsetFrequencyArray" + set, OFFSET_NUM, 0, 0, 1e9);
+                d["AcpOffsetIntegBwArray" + set] = new FrequencyParameterArray("AcpOffsetIntegBwArray" + set, OFFSET_NUM, 3.84e6, 100, 1e9);
+                d["AcpOffsetFrequencyStateArray" + set] = new BooleanParameterArray("AcpOffsetFrequencyStateArray" + set, OFFSET_NUM, false);
+                d["AcpOffsetCarrierRelativeLimitArray" + set] = new RelativeAmplitudeParameterArray("AcpOffsetCarrierRelativeLimitArray" + set, OFFSET_NUM, -45, -200, 200);
+                GpsaParameters.SetEach((IParameterArray)d["AcpOffsetFrequencyArray" + set], 5e6, 10e6, 15e6, 20e6, 25e6, 30e6);
+                GpsaParameters.SetEach((IParameterArray)d["AcpOffsetFrequencyStateArray" + set], true, true);
+            }
+            // The trace arrays' elements are keyed by their trace index, which the graph reads back.
+            foreach (string name in new[] { "AcpTraceUpdateArray", "AcpTraceVisibleArray" })
+                for (int i = 0; i < TRACE_NUM; i++) ((BooleanParameterArray)d[name])[i].Key = i.ToString();
+            Start();
+            MarkerDataHandler = new AcprMarkerDataHandler(this);
+        }
+
+        public MeasMode MeasurementMode { get { return (MeasMode)((IDataObject)DataDictionary["MeasMode"]).Value; } }
+        public IAcpResultsHolder AcpResults { get { return _results; } }
+        public IXYPairResultTraceHolder[] TraceResults { get; private set; } = new IXYPairResultTraceHolder[0];
+        public BarDataResult BarDataResult { get; } = new BarDataResult();
+        public AcprMarkerDataHandler MarkerDataHandler { get; private set; }
+        public ZeroSpanTraceHolder ZeroSpanTrace { get { return ZeroSpanTraceHolder; } }
+
+        public IEnumParameter MeasurementMethod { get { return (IEnumParameter)DataDictionary["AcpMeasurementMethod"]; } }
+        public IEnumParameter MeasType { get { return (IEnumParameter)DataDictionary["AcpMeasurementType"]; } }
+        public IBooleanParameter LimitTest { get { return (IBooleanParameter)DataDictionary["AcpLimitTest"]; } }
+        public IBooleanParameter LimitTestResult { get { return (IBooleanParameter)DataDictionary["AcpLimitTestResult"]; } }
+        public IBooleanParameter BarGraph { get { return (IBooleanParameter)DataDictionary["AcpBarGraph"]; } }
+        public IIntParameter SelectedMarker { get { return (IIntParameter)DataDictionary["SelectedMarker"]; } }
+        public IDoubleParameterArray MarkerXValueArray { get { return (IDoubleParameterArray)DataDictionary["MarkerXValue"]; } }
+        public IEnumParameterArray MarkerTypeArray { get { return (IEnumParameterArray)DataDictionary["MarkerTypeEnum"]; } }
+        public IDoubleParameterArray MarkerXIndexArray { get { return (IDoubleParameterArray)DataDictionary["MarkerXPosition"]; } }
+
+        /// <summary>Whether carrier index (from 0) has a measured power.</summary>
+        public bool IndexedCarrierPwrPresent(int index) {
+            return _results.CarrierResults != null && index < _results.CarrierResults.Length && !double.IsNaN(_results.CarrierResults[index].ResultPower);
+        }
+
+        protected override bool IsResult(string name) {
+            return base.IsResult(name) || name == "AcpLimitTestResult" || name == "MeasSpan" || name == "MeasCenterFrequency"
+                || name == "MarkerYValue" || name == "MarkerXValue";
+        }
+
+        /// <summary>The carriers' and offsets' powers from the swept trace (dBm a point, from start across span).</summary>
+        protected override void ComputeResults(double[] dbm, double start, double span) {
+            base.ComputeResults(dbm, start, span);
+            IDataDictionary d = DataDictionary;
+            double center = ((IFrequencyParameter)d["Center Frequency"]).Value;
+            double integ = ((IFrequencyParameter)d["Integ BW"]).Value;
+            ((IFrequencyParameter)d["MeasCenterFrequency"]).Value = center;
+            ((IFrequencyParameter)d["MeasSpan"]).Value = span;
+            string set = "BS";
+            IDoubleParameterArray freqs = (IDoubleParameterArray)d["AcpOffsetFrequencyArray" + set];
+            IDoubleParameterArray bws = (IDoubleParameterArray)d["AcpOffsetIntegBwArray" + set];
+            IBooleanParameterArray states = (IBooleanParameterArray)d["AcpOffsetFrequencyStateArray" + set];
+            IDoubleParameterArray limits = (IDoubleParameterArray)d["AcpOffsetCarrierRelativeLimitArray" + set];
+
+            double carrier = BandPower(dbm, start, span, center - integ / 2, center + integ / 2);
+            var carriers = new ICarrierResultsHolder[] { new AcpResultsHolder.Carrier { ResultPower = carrier, IntegBW = integ } };
+            var offsets = new List<IOffsetResultsHolder>();
+            var powers = new List<double> { carrier };
+            bool pass = true;
+            BarDataResult.BarDataCollection.Clear();
+            AddBar(0, center, integ, carrier, false, 0);
+            for (int i = 0; i < OFFSET_NUM; i++) {
+                if (!states[i].Value) continue;
+                double f = freqs[i].Value, bw = bws[i].Value;
+                double lower = BandPower(dbm, start, span, center - f - bw / 2, center - f + bw / 2);
+                double upper = BandPower(dbm, start, span, center + f - bw / 2, center + f + bw / 2);
+                double density = 10 * Math.Log10(bw);
+                offsets.Add(new AcpResultsHolder.Offset {
+                    OffsetFrequency = f, IntegBw = bw,
+                    LowerDBm = lower, UpperDBm = upper, LowerDBc = lower - carrier, UpperDBc = upper - carrier,
+                    LowerAbsPsd = lower - density, UpperAbsPsd = upper - density,
+                    LowerRelPsdInDB = lower - carrier, UpperRelPsdInDB = upper - carrier,
+                });
+                if (lower - carrier > limits[i].Value || upper - carrier > limits[i].Value) pass = false;
+                powers.Add(lower);
+                powers.Add(upper);
+                AddBar(powers.Count - 2, center - f, bw, lower, LimitTest.Value, carrier + limits[i].Value);
+                AddBar(powers.Count - 1, center + f, bw, upper, LimitTest.Value, carrier + limits[i].Value);
+            }
+            _results.CarrierResults = carriers;
+            _results.OffsetResults = offsets.ToArray();
+            _results.InnerOffsetResults = new IOffsetResultsHolder[0];
+            _results.OffsetResultsForDTMB = _results.OffsetResults;
+            _results.TotalCarrierPower = carrier;
+            _results.TotalCarrierWidth = integ;
+            _results.PsdReference = carrier - 10 * Math.Log10(integ);
+            _results.AllPowerResults = powers.ToArray();
+            TraceResults = new IXYPairResultTraceHolder[] { new TracePoints(dbm.Length) };
+            LimitTestResult.Value = pass;
+            _results.IsDataReady = true;
+            _results.IsEntireDataReady = true;
+        }
+
+        private void AddBar(int index, double x, double bw, double power, bool limit, double limitValue) {
+            BarDataResult.BarDataCollection[index] = new ResultBarDataHolder {
+                Index = index, xPosition = x, IntegBw = bw, LimitEnable = limit, LimitValue = limitValue, ReadoutValue = power, MarginPercent = 10,
+            };
+        }
+
+        private class TracePoints : IXYPairResultTraceHolder {
+            public TracePoints(int n) { NumberOfPoints = n; ValidNumberOfPoints = n; }
+            public int NumberOfPoints { get; private set; }
+            public int ValidNumberOfPoints { get; private set; }
+        }
+    }
+}

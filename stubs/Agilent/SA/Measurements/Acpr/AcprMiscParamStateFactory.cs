@@ -1,0 +1,9 @@
+// Stand-in for the host's ACP state factory of miscellaneous settings: the offset types (from the carrier's center or edge).
+namespace Agilent.SA.Measurements.Acpr {
+    public static class AcprMiscParamStateFactory {
+        public enum OffsetType {
+            Center,
+            Edge,
+        }
+    }
+}
