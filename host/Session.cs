@@ -40,6 +40,7 @@ namespace MeasHost {
                 { "McObwViewContainer", () => new Agilent.SA.Measurements.OccupiedBW.ObwMeasurement(MeasMode.Lte) },
                 { "LteAdvObwViewContainer", () => new Agilent.SA.Measurements.OccupiedBW.ObwMeasurement(MeasMode.Lte) },
                 { "TddLteAdvObwViewContainer", () => new Agilent.SA.Measurements.OccupiedBW.ObwMeasurement(MeasMode.Lte) },
+                { "AcprViewContainer", () => new Agilent.SA.Measurements.Acpr.AcprMeasurement() },
 
                 // P2 spectrum power measurements
                 { "ToiViewContainer", () => new Agilent.SA.Measurements.Toi.ToiMeasurement() },

@@ -4,7 +4,7 @@ namespace Agilent.SA.Measurements.Acpr
     using Agilent.SA.Application;
     using Keysight.SA.Data;
     using Agilent.SA.InstInterfaces;
-    using Agilent.SA.MAC.AclrEnum;
+    using static Agilent.SA.MAC.AclrEnum;
     using Agilent.SA.Utils;
     using System;
     using System.Windows.Forms;

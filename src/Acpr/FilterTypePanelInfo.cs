@@ -1,6 +1,7 @@
 using System;
 using Keysight.SA.Data;
 using Keysight.SA.InstInterfaces;
+using Agilent.SA.InstInterfaces;
 using Agilent.SA.Data;
 using Agilent.SA.Application;
 using Agilent.SA.Measurements;

@@ -30,7 +30,7 @@ namespace Agilent.SA.Measurements.Acpr
             }
             catch (Exception e)
             {
-                Trace.WriteLine(e.Message);
+                System.Diagnostics.Trace.WriteLine(e.Message);
             }
 
             // In these two modes the Method key is hidden even though it is still added to the

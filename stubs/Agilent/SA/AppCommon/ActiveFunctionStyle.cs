@@ -316,5 +316,11 @@ namespace Agilent.SA.AppCommon {
         NormalOnly,
         ShowValue,
         TimeRel,
+        OffOn,
+        Progressive,
+        Fit,
+        On_Off,
+        Both,
+        Green,
     }
 }

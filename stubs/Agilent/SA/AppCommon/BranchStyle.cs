@@ -273,5 +273,9 @@ namespace Agilent.SA.AppCommon {
         StackedText,
         TripletDataStyle,
         BranchVerySmallCentered,
+        Radio,
+        Front,
+        Physical,
+        Purple,
     }
 }

@@ -321,5 +321,10 @@ namespace Agilent.SA.AppCommon {
         StandardKey,
         SupplementalText,
         StackedText,
+        Close,
+        Magenta,
+        MeasImmediate,
+        Physical,
+        WhiteOnBlack,
     }
 }

@@ -144,5 +144,12 @@ namespace Agilent.SA.AppCommon {
         ShowValueAndFunctionName,
         Spinner,
         Single,
+        OneOfNKeys,
+        Toggle,
+        Fill,
+        Fit,
+        Underline,
+        OneOfTwo,
+        Static,
     }
 }

@@ -213,5 +213,8 @@ namespace Agilent.SA.AppCommon {
         TwinDataStyle,
         BinaryOffOn,
         RotaryLowerToUpper,
+        BinaryToggle,
+        Lift,
+        One,
     }
 }

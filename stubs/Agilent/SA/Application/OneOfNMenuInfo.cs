@@ -28,5 +28,13 @@ namespace Agilent.SA.Application {
             key.HelpContext = helpContext;
             return key;
         }
+
+        public IOneOfNSelectionSoftKeyInfo Add(object value, string label, string label2, int helpContext) {
+            return Add(value, label, label2, null, helpContext, null);
+        }
+
+        public IOneOfNSelectionSoftKeyInfo Add(object value, string label, int helpContext) {
+            return Add(value, label, null, null, helpContext, null);
+        }
     }
 }

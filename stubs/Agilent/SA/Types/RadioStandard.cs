@@ -73,5 +73,17 @@ namespace Agilent.SA.Types {
         Rfid,
         Signal,
         WcdmaHsdpa,
+        ChannelUnitTest,
+        EutraDownlink,
+        EutraUplink,
+        Evm,
+        LongTermEvolution,
+        Manual,
+        PSD,
+        Zigbee,
+        LTE_FDD,
+        WCDMA,
+        SpuriousEmissions,
+        UserDefined,
     }
 }

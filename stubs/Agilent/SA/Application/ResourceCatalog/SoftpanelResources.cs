@@ -1523,5 +1523,35 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string VbwAvgType { get { return ResourceManager.GetString("VbwAvgType", Culture); } }
         public static string WBNoiseOff { get { return ResourceManager.GetString("WBNoiseOff", Culture); } }
         public static string WBNoiseOn { get { return ResourceManager.GetString("WBNoiseOn", Culture); } }
+        public static string CarrierResult { get { return ResourceManager.GetString("CarrierResult", Culture); } }
+        public static string CarrierSetup { get { return ResourceManager.GetString("CarrierSetup", Culture); } }
+        public static string CarrierSetupTitle { get { return ResourceManager.GetString("CarrierSetupTitle", Culture); } }
+        public static string ConfigureCarriers { get { return ResourceManager.GetString("ConfigureCarriers", Culture); } }
+        public static string Fast { get { return ResourceManager.GetString("Fast", Culture); } }
+        public static string FilteredIbw { get { return ResourceManager.GetString("FilteredIbw", Culture); } }
+        public static string IntegrationBW { get { return ResourceManager.GetString("IntegrationBW", Culture); } }
+        public static string MaxDynamicRange { get { return ResourceManager.GetString("MaxDynamicRange", Culture); } }
+        public static string MeasMethod { get { return ResourceManager.GetString("MeasMethod", Culture); } }
+        public static string MeasMethodTitle { get { return ResourceManager.GetString("MeasMethodTitle", Culture); } }
+        public static string NoiseCorr { get { return ResourceManager.GetString("NoiseCorr", Culture); } }
+        public static string OffsetA { get { return ResourceManager.GetString("OffsetA", Culture); } }
+        public static string OffsetB { get { return ResourceManager.GetString("OffsetB", Culture); } }
+        public static string OffsetC { get { return ResourceManager.GetString("OffsetC", Culture); } }
+        public static string OffsetD { get { return ResourceManager.GetString("OffsetD", Culture); } }
+        public static string OffsetE { get { return ResourceManager.GetString("OffsetE", Culture); } }
+        public static string OffsetF { get { return ResourceManager.GetString("OffsetF", Culture); } }
+        public static string RefCarrierFreq { get { return ResourceManager.GetString("RefCarrierFreq", Culture); } }
+        public static string Multicarriers { get { return ResourceManager.GetString("Multicarriers", Culture); } }
+        public static string OffsetBW { get { return ResourceManager.GetString("OffsetBW", Culture); } }
+        public static string AbsLimit { get { return ResourceManager.GetString("AbsLimit", Culture); } }
+        public static string AlphaIndirect { get { return ResourceManager.GetString("AlphaIndirect", Culture); } }
+        public static string CarrierPwrPresent { get { return ResourceManager.GetString("CarrierPwrPresent", Culture); } }
+        public static string CarrierSpacing { get { return ResourceManager.GetString("CarrierSpacing", Culture); } }
+        public static string CarriersTitle { get { return ResourceManager.GetString("CarriersTitle", Culture); } }
+        public static string MeasurementNoiseBandwidth { get { return ResourceManager.GetString("MeasurementNoiseBandwidth", Culture); } }
+        public static string OffsetBWTitle { get { return ResourceManager.GetString("OffsetBWTitle", Culture); } }
+        public static string RelLimitCar { get { return ResourceManager.GetString("RelLimitCar", Culture); } }
+        public static string RelLimitPsd { get { return ResourceManager.GetString("RelLimitPsd", Culture); } }
+        public static string RrcTitle { get { return ResourceManager.GetString("RrcTitle", Culture); } }
     }
 }

@@ -13,6 +13,9 @@ namespace Agilent.SA.Measurements.Acpr {
         public const int TRACE_NUM = 3;
         public const int MARKER_NUM = 12;
         public const int OFFSET_NUM = 6;
+        public const int CARRIER_NUM = 12;
+        /// <summary>The device-indexed arrays hold an entry a RadioDevice (MS, BTS, BS).</summary>
+        public const int DEVICE_NUM = 3;
 
         private readonly AcpResultsHolder _results = new AcpResultsHolder();
 
@@ -37,15 +40,55 @@ namespace Agilent.SA.Measurements.Acpr {
             GpsaParameters.Amp(d, "UnitConversionForYAxisUnit", 0, -1000, 1000);
             d["AcpTraceUpdateArray"] = new BooleanParameterArray("AcpTraceUpdateArray", TRACE_NUM, true);
             d["AcpTraceVisibleArray"] = new BooleanParameterArray("AcpTraceVisibleArray", TRACE_NUM, true);
-            d["AcpNumberOfCarriers"] = new IntParameterArray("AcpNumberOfCarriers", 2, 1, 1, 12);
             d["MarkerTypeEnum"] = new EnumParameterArray("MarkerTypeEnum", MARKER_NUM, typeof(MarkerDepInfos.MarkerType), MarkerDepInfos.MarkerType.Off);
-            // The offsets (BS and MS sets): frequency, integration bandwidth, on/off, limits relative to the carrier.
+            GpsaParameters.Enum(d, "AcpSelectedInnerOffset", Offset.OffsetA);
+            GpsaParameters.Int(d, "AcpSelectedCarrier", 1, 1, CARRIER_NUM);
+            GpsaParameters.Enum(d, "AcpFilterBandwidth", FilterBW.ThreeDB);
+            GpsaParameters.Enum(d, "AcpAutoSweepTimeRules", AutoSweepTimeRulesSelection.Normal);
+            GpsaParameters.Enum(d, "PowerResultSelection", McPowerResultsSelection.TotalCarrierPower);
+            GpsaParameters.Enum(d, "MsrPowerResultSelection", PowerResultsSelection.Total);
+            GpsaParameters.Enum(d, "FpowRbwMode", FpowRbwMode.Auto);
+            GpsaParameters.Double(d, "FpowIfGainOffset", 0, -100, 100);
+            GpsaParameters.Bool(d, "AcpResetMeasMethod", false);
+            GpsaParameters.Bool(d, "AcpAutoScaling", true);
+            GpsaParameters.Bool(d, "XAutoScaling", true);
+            d["AcpTraceTypeArray"] = new EnumParameterArray("AcpTraceTypeArray", TRACE_NUM, typeof(TraceType), TraceType.ClearWrite);
+            d["ZeroSpanTrace"] = new SAListParameter<float>("ZeroSpanTrace");
+            d["ZeroSpanSyncTrace"] = new SAListParameter<float>("ZeroSpanSyncTrace");
+            // By radio device (MS, BTS): the carriers' count, the reference carrier and its frequency, the power references.
+            d["AcpNumberOfCarriers"] = new IntParameterArray("AcpNumberOfCarriers", DEVICE_NUM, 1, 1, CARRIER_NUM);
+            d["AcpReferenceCarrierArray"] = new IntParameterArray("AcpReferenceCarrierArray", DEVICE_NUM, 1, 1, CARRIER_NUM);
+            d["CarrierIndex"] = new IntParameterArray("CarrierIndex", DEVICE_NUM, 1, 1, CARRIER_NUM);
+            d["AcpReferenceCarrierModeArray"] = new BooleanParameterArray("AcpReferenceCarrierModeArray", DEVICE_NUM, true);
+            d["AcpReferenceCarrierFrequencyArray"] = new FrequencyParameterArray("AcpReferenceCarrierFrequencyArray", DEVICE_NUM, 1e9, GpsaParameters.MinFrequency, GpsaParameters.MaxFrequency);
+            d["AcpReferenceCarrierFrequencyUiArray"] = new FrequencyParameterArray("AcpReferenceCarrierFrequencyUiArray", DEVICE_NUM, 1e9, GpsaParameters.MinFrequency, GpsaParameters.MaxFrequency);
+            d["AcpReferenceCarrierFrequencyStateArray"] = new BooleanParameterArray("AcpReferenceCarrierFrequencyStateArray", DEVICE_NUM, true);
+            d["AcpPowerReferenceArray"] = new AmplitudeParameterArray("AcpPowerReferenceArray", DEVICE_NUM, 0, -200, 100);
+            d["AcpPsdReferenceArray"] = new DoubleParameterArray("AcpPsdReferenceArray", DEVICE_NUM, -60, -300, 100);
+            d["AcpPowerReferenceModeArray"] = new BooleanParameterArray("AcpPowerReferenceModeArray", DEVICE_NUM, true);
+            d["AcpOffsetFreqDefineArray"] = new EnumParameterArray("AcpOffsetFreqDefineArray", DEVICE_NUM, typeof(OffsetFreqDefineType), OffsetFreqDefineType.TableCenterToMeasBWCenter);
+            d["PowerReferenceType"] = new EnumParameterArray<PowerRefTypeStateFactory.PowerRefType>("PowerReferenceType", DEVICE_NUM, PowerRefTypeStateFactory.PowerRefType.Carrier);
             foreach (string set in new[] { "BS", "MS" }) {
-                d["AcpOffsetFrequencyArray" + set] = new FrequencyParameterArray("AcpOffsetFrequencyArray" + set, OFFSET_NUM, 0, 0, 1e9);
-                d["AcpOffsetIntegBwArray" + set] = new FrequencyParameterArray("AcpOffsetIntegBwArray" + set, OFFSET_NUM, 3.84e6, 100, 1e9);
+                // The carriers of each set: spacing, noise bandwidth, method, RRC alpha, power present, coupling.
+                d["AcpCarrierSpacingArray_" + set] = new FrequencyParameterArray("AcpCarrierSpacingArray_" + set, CARRIER_NUM, 5e6, 0, 1e9);
+                d["AcpCarrierMeasurementNoiseBandwidthArray_" + set] = new FrequencyParameterArray("AcpCarrierMeasurementNoiseBandwidthArray_" + set, CARRIER_NUM, 3.84e6, 100, 1e9);
+                d["AcpCarrierMethodArray_" + set] = new EnumParameterArray("AcpCarrierMethodArray_" + set, CARRIER_NUM, typeof(CarrierMethod), CarrierMethod.IntegratedBw);
+                d["AcpCarrierFilterAlphaArray_" + set] = new DoubleParameterArray("AcpCarrierFilterAlphaArray_" + set, CARRIER_NUM, 0.22, 0.01, 1);
+                d["AcpCarrierPowerPresentArray" + set] = new EnumParameterArray("AcpCarrierPowerPresentArray" + set, CARRIER_NUM, typeof(YesNoType), YesNoType.Yes);
+                d["AcpCarrierCouplingArray" + set] = new BooleanParameterArray("AcpCarrierCouplingArray" + set, CARRIER_NUM, true);
+                // The offsets of each set: frequency, integration bandwidth, on/off, side, method, filter alpha, limits and fail condition.
+                d["AcpOffsetFrequencyArray_" + set] = new FrequencyParameterArray("AcpOffsetFrequencyArray_" + set, OFFSET_NUM, 0, 0, 1e9);
+                d["AcpOffsetIntegrationBandwidthArray_" + set] = new FrequencyParameterArray("AcpOffsetIntegrationBandwidthArray_" + set, OFFSET_NUM, 3.84e6, 100, 1e9);
                 d["AcpOffsetFrequencyStateArray" + set] = new BooleanParameterArray("AcpOffsetFrequencyStateArray" + set, OFFSET_NUM, false);
+                d["AcpOffsetSideArray" + set] = new EnumParameterArray("AcpOffsetSideArray" + set, OFFSET_NUM, typeof(OffsetSideSelection), OffsetSideSelection.Both);
+                d["AcpOffsetMethodArray" + set] = new BooleanParameterArray("AcpOffsetMethodArray" + set, OFFSET_NUM, false);
+                d["AcpOffsetMethodArray" + set + "_UI"] = new EnumParameterArray("AcpOffsetMethodArray" + set + "_UI", OFFSET_NUM, typeof(OffsetMethod), OffsetMethod.IntegrationBw);
+                d["AcpOffsetFilterAlphaArray" + set] = new DoubleParameterArray("AcpOffsetFilterAlphaArray" + set, OFFSET_NUM, 0.22, 0.01, 1);
                 d["AcpOffsetCarrierRelativeLimitArray" + set] = new RelativeAmplitudeParameterArray("AcpOffsetCarrierRelativeLimitArray" + set, OFFSET_NUM, -45, -200, 200);
-                GpsaParameters.SetEach((IParameterArray)d["AcpOffsetFrequencyArray" + set], 5e6, 10e6, 15e6, 20e6, 25e6, 30e6);
+                d["AcpOffsetFailConditionArray" + set] = new EnumParameterArray("AcpOffsetFailConditionArray" + set, OFFSET_NUM, typeof(FailCondition), FailCondition.Relative);
+                d["AcpInnerOffsetPowerRefTypeArray" + set] = new EnumParameterArray("AcpInnerOffsetPowerRefTypeArray" + set, OFFSET_NUM, typeof(OffsetPowerRefType), OffsetPowerRefType.Carrier);
+                d["AcpInnerOffsetAutoPowerRefTypeArray" + set] = new BooleanParameterArray("AcpInnerOffsetAutoPowerRefTypeArray" + set, OFFSET_NUM, true);
+                GpsaParameters.SetEach((IParameterArray)d["AcpOffsetFrequencyArray_" + set], 5e6, 10e6, 15e6, 20e6, 25e6, 30e6);
                 GpsaParameters.SetEach((IParameterArray)d["AcpOffsetFrequencyStateArray" + set], true, true);
             }
             // The trace arrays' elements are keyed by their trace index, which the graph reads back.
@@ -60,6 +103,10 @@ namespace Agilent.SA.Measurements.Acpr {
         public IXYPairResultTraceHolder[] TraceResults { get; private set; } = new IXYPairResultTraceHolder[0];
         public BarDataResult BarDataResult { get; } = new BarDataResult();
         public AcprMarkerDataHandler MarkerDataHandler { get; private set; }
+        /// <summary>Whether the carriers' power reference is chosen from a list of reference types (the multi-carrier modes) rather than a carrier.</summary>
+        public bool UsePowerReferenceTypeEnum { get; set; }
+        /// <summary>Whether the mode measures non-contiguous carriers (inner offsets between carrier blocks).</summary>
+        public bool SupportNonContiguous { get; set; }
         public ZeroSpanTraceHolder ZeroSpanTrace { get { return ZeroSpanTraceHolder; } }
 
         public IEnumParameter MeasurementMethod { get { return (IEnumParameter)DataDictionary["AcpMeasurementMethod"]; } }
@@ -90,9 +137,9 @@ namespace Agilent.SA.Measurements.Acpr {
             double integ = ((IFrequencyParameter)d["Integ BW"]).Value;
             ((IFrequencyParameter)d["MeasCenterFrequency"]).Value = center;
             ((IFrequencyParameter)d["MeasSpan"]).Value = span;
-            string set = "BS";
-            IDoubleParameterArray freqs = (IDoubleParameterArray)d["AcpOffsetFrequencyArray" + set];
-            IDoubleParameterArray bws = (IDoubleParameterArray)d["AcpOffsetIntegBwArray" + set];
+            string set = (Agilent.SA.Types.RadioDevice)((IDataObject)d["Radio Device"]).Value == Agilent.SA.Types.RadioDevice.Ms ? "MS" : "BS";
+            IDoubleParameterArray freqs = (IDoubleParameterArray)d["AcpOffsetFrequencyArray_" + set];
+            IDoubleParameterArray bws = (IDoubleParameterArray)d["AcpOffsetIntegrationBandwidthArray_" + set];
             IBooleanParameterArray states = (IBooleanParameterArray)d["AcpOffsetFrequencyStateArray" + set];
             IDoubleParameterArray limits = (IDoubleParameterArray)d["AcpOffsetCarrierRelativeLimitArray" + set];
 

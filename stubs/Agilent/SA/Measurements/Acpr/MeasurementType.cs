@@ -7,5 +7,7 @@ namespace Agilent.SA.Measurements.Acpr {
         PsdRef,
         TotalPwrRef,
         CARRIER,
+        ChannelPower,
+        PowerSpectralDensity,
     }
 }

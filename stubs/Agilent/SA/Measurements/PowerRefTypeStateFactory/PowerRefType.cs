@@ -21,6 +21,7 @@ namespace Agilent.SA.Measurements.PowerRefTypeStateFactory {
         MaxPowerCarrier,
         MaxPowerCarrierSideBand,
         RFBW,
+        RefCarrier,
         CompositeSweptMax = Lr,
         PeakCarrier = MaxPower,
         SelectedCarrier = CarrierIndex,
