@@ -60,5 +60,27 @@ namespace MeasPresentation.Tests {
             Assert.True(session.PressSoftKey("Obw Results"));
             Assert.Equal(Agilent.SA.Measurements.OccupiedBW.ObwView.GraphAndResults, (Agilent.SA.Measurements.OccupiedBW.ObwView)view.Value);
         }
+
+        [Fact]
+        public void AcpOffsetFreqEntryMovesTheOffsetOntoTheCarrierAndFailsItsLimit() {
+            Session session = new Session("AcprViewContainer");
+            Agilent.SA.Measurements.Acpr.AcprMeasurement acp = (Agilent.SA.Measurements.Acpr.AcprMeasurement)session.Measurement;
+            // The carrier: the analyzer's LO feedthrough at 0 Hz, far above the noise the offsets see.
+            session.PressHardKey("Frequency");
+            session.Enter("0 Hz");
+            double apart = acp.AcpResults.OffsetResults[0].LowerDBc;
+            acp.LimitTest.Value = true;
+            Assert.True(acp.LimitTestResult.Value);
+
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Offset/Limits"));
+            Assert.True(session.PressSoftKey("Offset Freq"));
+            session.Enter("1 MHz");
+
+            Assert.Equal(1e6, ((IFrequencyParameterArray)session.Measurement.DataDictionary["AcpOffsetFrequencyArray_BS"])[0].Value);
+            // Offset A now overlaps the carrier: more power relative to it, over its -45 dBc limit.
+            Assert.True(acp.AcpResults.OffsetResults[0].LowerDBc > apart);
+            Assert.False(acp.LimitTestResult.Value);
+        }
     }
 }

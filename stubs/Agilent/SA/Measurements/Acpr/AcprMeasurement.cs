@@ -95,6 +95,10 @@ namespace Agilent.SA.Measurements.Acpr {
             foreach (string name in new[] { "AcpTraceUpdateArray", "AcpTraceVisibleArray" })
                 for (int i = 0; i < TRACE_NUM; i++) ((BooleanParameterArray)d[name])[i].Key = i.ToString();
             Start();
+            // The carriers' and offsets' settings are arrays: a change of any element measures again too.
+            foreach (string name in new List<string>(((DataDictionary)d).Names))
+                if (name.StartsWith("Acp", StringComparison.Ordinal) && d[name] is IParameterArray)
+                    foreach (IParameter element in (IParameterArray)d[name]) element.AfterValueChanged += (s, e) => Compute();
             MarkerDataHandler = new AcprMarkerDataHandler(this);
         }
 
