@@ -41,6 +41,11 @@ namespace MeasHost {
                 { "LteAdvObwViewContainer", () => new Agilent.SA.Measurements.OccupiedBW.ObwMeasurement(MeasMode.Lte) },
                 { "TddLteAdvObwViewContainer", () => new Agilent.SA.Measurements.OccupiedBW.ObwMeasurement(MeasMode.Lte) },
                 { "AcprViewContainer", () => new Agilent.SA.Measurements.Acpr.AcprMeasurement() },
+                { "DigitalCATVAcprViewContainer", () => new Agilent.SA.Measurements.Acpr.AcprMeasurement(MeasMode.Dvbt, "DigitalCATV") },
+                { "DigitalVideoAcprViewContainer", () => new Agilent.SA.Measurements.Acpr.AcprMeasurement(MeasMode.Dvbt, "DigitalVideo") },
+                { "ISDBTAcprViewContainer", () => new Agilent.SA.Measurements.Acpr.AcprMeasurement(MeasMode.Isdbt, "ISDB-T") },
+                { "TdscdmaAcprViewContainer", () => new Agilent.SA.Measurements.Acpr.AcprMeasurement(MeasMode.TdScdma) },
+                { "BTObwViewContainer", () => new Agilent.SA.Measurements.OccupiedBW.ObwMeasurement(MeasMode.BT) },
 
                 // P2 spectrum power measurements
                 { "ToiViewContainer", () => new Agilent.SA.Measurements.Toi.ToiMeasurement() },

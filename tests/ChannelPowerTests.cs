@@ -1,3 +1,4 @@
+using System.Linq;
 using Keysight.SA.Data;
 using MeasHost;
 using Xunit;
@@ -81,6 +82,34 @@ namespace MeasPresentation.Tests {
             // Offset A now overlaps the carrier: more power relative to it, over its -45 dBc limit.
             Assert.True(acp.AcpResults.OffsetResults[0].LowerDBc > apart);
             Assert.False(acp.LimitTestResult.Value);
+        }
+
+        [Theory]
+        [InlineData("DigitalCATVAcprViewContainer", true)]
+        [InlineData("DigitalVideoAcprViewContainer", true)]
+        [InlineData("ISDBTAcprViewContainer", true)]
+        [InlineData("TdscdmaAcprViewContainer", false)]
+        public void AcpVariantCenterFreqEntryMovesTheMeasuredCarrier(string container, bool channelKeys) {
+            Session session = new Session(container);
+
+            session.PressHardKey("Frequency");
+            // The digital video variants open their channel frequency panel.
+            Assert.Equal(channelKeys, session.Panel.Keys.Any(k => k.Label == "Channel Number"));
+            Assert.True(session.PressSoftKey("Center Freq"));
+            session.Enter("1.5 GHz");
+
+            Assert.Equal(1.5e9, Value(session, "MeasCenterFrequency"));
+        }
+
+        [Fact]
+        public void BluetoothObwChannelEntrySetsTheCenterOnTheChannelPlan() {
+            Session session = new Session("BTObwViewContainer");
+
+            session.PressHardKey("Frequency");
+            Assert.True(session.PressSoftKey("Channel"));
+            session.Enter("10");
+
+            Assert.Equal(2412e6, Value(session, "Center Frequency"));
         }
     }
 }

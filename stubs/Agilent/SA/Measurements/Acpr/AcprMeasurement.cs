@@ -102,6 +102,11 @@ namespace Agilent.SA.Measurements.Acpr {
             MarkerDataHandler = new AcprMarkerDataHandler(this);
         }
 
+        /// <summary>The measurement of the mode named modeName (the name of its dictionary's parent, the mode's own).</summary>
+        public AcprMeasurement(MeasMode mode, string modeName) : this(mode) {
+            ((DataDictionary)DataDictionary).Parent = new DataDictionary(modeName);
+        }
+
         public MeasMode MeasurementMode { get { return (MeasMode)((IDataObject)DataDictionary["MeasMode"]).Value; } }
         public IAcpResultsHolder AcpResults { get { return _results; } }
         public IXYPairResultTraceHolder[] TraceResults { get; private set; } = new IXYPairResultTraceHolder[0];

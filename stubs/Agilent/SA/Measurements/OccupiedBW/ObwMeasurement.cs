@@ -49,6 +49,17 @@ namespace Agilent.SA.Measurements.OccupiedBW {
             // LTE-Advanced TDD: the uplink/downlink allocation of each component carrier.
             if (mode == MeasMode.Lte)
                 d["ModeUlDlAlloc"] = new EnumParameterArray("ModeUlDlAlloc", 5, typeof(LteUlDlAllocationType), LteUlDlAllocationType.Type0Config);
+            // Bluetooth: the channel settings of its frequency panel; the channel sets the center on the plan from 2402 MHz, 1 MHz apart.
+            if (mode == MeasMode.BT) {
+                GpsaParameters.Enum(d, "RadioMode", BtModeStateFactory.RadioStd.BASIC);
+                GpsaParameters.Enum(d, "LEPhy", BtModeStateFactory.LEPhyEnum.One_Mbps);
+                GpsaParameters.Enum(d, "Geography", BtModeStateFactory.Geography.Others);
+                GpsaParameters.Enum(d, "LMHChannel", BtModeStateFactory.LMHChannel.Low);
+                DoubleParameter channel = GpsaParameters.Double(d, "ChannelNum", 0, 0, 78);
+                IFrequencyParameter center = (IFrequencyParameter)d["Center Frequency"];
+                channel.AfterValueChanged += (s, e) => center.Value = 2402e6 + channel.Value * 1e6;
+                center.Value = 2402e6;
+            }
             // The remote results: element 3 is the per-carrier list, its first value the number of carriers.
             d["MEAS/READ/FETC Results"] = new SAListParameterArray<double>("MEAS/READ/FETC Results", 4);
             Start();
