@@ -45,6 +45,7 @@ namespace MeasHost {
                 { "DigitalVideoAcprViewContainer", () => new Agilent.SA.Measurements.Acpr.AcprMeasurement(MeasMode.Dvbt, "DigitalVideo") },
                 { "ISDBTAcprViewContainer", () => new Agilent.SA.Measurements.Acpr.AcprMeasurement(MeasMode.Isdbt, "ISDB-T") },
                 { "TdscdmaAcprViewContainer", () => new Agilent.SA.Measurements.Acpr.AcprMeasurement(MeasMode.TdScdma) },
+                { "DTMBAcprViewContainer", () => new Agilent.SA.Measurements.Acpr.AcprMeasurement(MeasMode.Dtmb, "DTMB") },
                 { "BTObwViewContainer", () => new Agilent.SA.Measurements.OccupiedBW.ObwMeasurement(MeasMode.BT) },
 
                 // P2 spectrum power measurements

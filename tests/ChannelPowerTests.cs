@@ -88,6 +88,7 @@ namespace MeasPresentation.Tests {
         [InlineData("DigitalCATVAcprViewContainer", true)]
         [InlineData("DigitalVideoAcprViewContainer", true)]
         [InlineData("ISDBTAcprViewContainer", true)]
+        [InlineData("DTMBAcprViewContainer", true)]
         [InlineData("TdscdmaAcprViewContainer", false)]
         public void AcpVariantCenterFreqEntryMovesTheMeasuredCarrier(string container, bool channelKeys) {
             Session session = new Session(container);

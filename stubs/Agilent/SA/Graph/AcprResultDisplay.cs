@@ -45,6 +45,11 @@ namespace Agilent.SA.Graph {
         /// <summary>The offset rows of the digital video screens (absolute and relative power columns).</summary>
         public void AddOffsetPowerSpecial(OffsetPowerValue[] values) { AddOffsetPower(values); }
 
+        /// <summary>The offset rows of the DTMB screen: relative and absolute power only.</summary>
+        public void AddOffsetPowerSpecial(DTMBOffsetPowerValue[] values) {
+            AddOffsetPower(System.Array.ConvertAll(values ?? new DTMBOffsetPowerValue[0], v => v == null ? new OffsetPowerValue() : new OffsetPowerValue { LowerDBc = v.RelPowerDBc, LowerDBm = v.AbsPowerDBm, Filter = v.Filter }));
+        }
+
         /// <summary>The table's lines as drawn.</summary>
         public string[] Lines {
             get {
@@ -53,10 +58,10 @@ namespace Agilent.SA.Graph {
                 lines.Add("Total Carrier Power " + CarrierPower.FormatedString + " " + CarrierPowerHz.ToString("0.###", CultureInfo.InvariantCulture) + " " + CarrierPowerHzUnit);
                 if (PsdRefVisible) lines.Add("PSD Ref " + PsdRefValue);
                 for (int i = 0; i < _carriers.Length; i++)
-                    lines.Add((i + 1 == _selectedCarrier ? "*" : " ") + "Carrier " + (i + 1) + "  " + _carriers[i].CarrierPower + " " + _carriers[i].IntegBW + " " + _carriers[i].Filter);
+                    if (_carriers[i] != null) lines.Add((i + 1 == _selectedCarrier ? "*" : " ") + "Carrier " + (i + 1) + "  " + _carriers[i].CarrierPower + " " + _carriers[i].IntegBW + " " + _carriers[i].Filter);
                 lines.Add(OffsetFrequencyLabel + "  Integ BW  Lower dBc dBm  Upper dBc dBm");
                 foreach (OffsetPowerValue o in _offsets)
-                    lines.Add(o.OffsetFreq + "  " + o.IntegBW + "  " + o.LowerDBc + " " + o.LowerDBm + "  " + o.UpperDBc + " " + o.UpperDBm);
+                    if (o != null) lines.Add(o.OffsetFreq + "  " + o.IntegBW + "  " + o.LowerDBc + " " + o.LowerDBm + "  " + o.UpperDBc + " " + o.UpperDBm);
                 return lines.ToArray();
             }
         }

@@ -7,6 +7,7 @@ namespace Agilent.SA.Types {
         DbmPerHz,
         DbmPerMHz,
         dBmHz,
+        WPerHz,
         DBM_PER_HZ = PerHz,
     }
 }

@@ -6,5 +6,10 @@ namespace Agilent.SA.Utils {
         public static void SafeBeginInvoke(this Control control, MethodInvoker method) {
             ControlsHelper.SafeBeginInvoke(control, method);
         }
+
+        /// <summary>The same, named from the method: method.SafeBeginInvoke(control).</summary>
+        public static void SafeBeginInvoke(this MethodInvoker method, Control control) {
+            ControlsHelper.SafeBeginInvoke(control, method);
+        }
     }
 }

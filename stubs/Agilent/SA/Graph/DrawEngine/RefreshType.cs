@@ -10,6 +10,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         OnDataChanged,
         Graphics,
         Immediate,
+        Measurement,
         Normal,
         TraceCurrent,
         AllCachesandPlots,

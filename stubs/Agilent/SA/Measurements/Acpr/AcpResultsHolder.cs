@@ -4,7 +4,7 @@ namespace Agilent.SA.Measurements.Acpr {
         public ICarrierResultsHolder[] CarrierResults { get; set; }
         public IOffsetResultsHolder[] OffsetResults { get; set; }
         public IOffsetResultsHolder[] InnerOffsetResults { get; set; }
-        public IOffsetResultsHolder[] OffsetResultsForDTMB { get; set; }
+        public IDTMBOffsetResultsHolder[] OffsetResultsForDTMB { get; set; }
         public double TotalCarrierPower { get; set; } = double.NaN;
         public double TotalCarrierWidth { get; set; }
         public double PsdReference { get; set; } = double.NaN;
@@ -32,6 +32,18 @@ namespace Agilent.SA.Measurements.Acpr {
             public double UpperAbsPsd { get; set; }
             public double LowerRelPsdInDB { get; set; }
             public double UpperRelPsdInDB { get; set; }
+        }
+
+        /// <summary>An offset of the DTMB screen: the lower side's powers as text.</summary>
+        public class DtmbOffset : IDTMBOffsetResultsHolder {
+            public DtmbOffset(IOffsetResultsHolder offset) {
+                RelativeDBc = NumericStringFormatter.ToFourDigitsString(offset.LowerDBc, false);
+                AbsoluteDBm = NumericStringFormatter.ToFourDigitsString(offset.LowerDBm, false);
+                Filter = offset.Filter;
+            }
+            public string RelativeDBc { get; private set; }
+            public string AbsoluteDBm { get; private set; }
+            public string Filter { get; private set; }
         }
     }
 }

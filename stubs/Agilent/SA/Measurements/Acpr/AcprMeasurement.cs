@@ -91,6 +91,13 @@ namespace Agilent.SA.Measurements.Acpr {
                 GpsaParameters.SetEach((IParameterArray)d["AcpOffsetFrequencyArray_" + set], 5e6, 10e6, 15e6, 20e6, 25e6, 30e6);
                 GpsaParameters.SetEach((IParameterArray)d["AcpOffsetFrequencyStateArray" + set], true, true);
             }
+            // DTMB: the device type and radio bandwidth of the mode, and whether the first and second adjacent offsets pass.
+            if (mode == MeasMode.Dtmb) {
+                GpsaParameters.Enum(d, "Device Type", DTMBModeParamStateFactory.enumDeviceType.Common);
+                GpsaParameters.Enum(d, "Radio BW", DTMBModeParamStateFactory.enumRadioBW.BW8MHZ);
+                GpsaParameters.Bool(d, "First Adjacent Pass/Fail Limit", true);
+                GpsaParameters.Bool(d, "Second Adjacent Pass/Fail Limit", true);
+            }
             // The trace arrays' elements are keyed by their trace index, which the graph reads back.
             foreach (string name in new[] { "AcpTraceUpdateArray", "AcpTraceVisibleArray" })
                 for (int i = 0; i < TRACE_NUM; i++) ((BooleanParameterArray)d[name])[i].Key = i.ToString();
@@ -135,7 +142,7 @@ namespace Agilent.SA.Measurements.Acpr {
 
         protected override bool IsResult(string name) {
             return base.IsResult(name) || name == "AcpLimitTestResult" || name == "MeasSpan" || name == "MeasCenterFrequency"
-                || name == "MarkerYValue" || name == "MarkerXValue";
+                || name == "MarkerYValue" || name == "MarkerXValue" || name.EndsWith("Pass/Fail Limit", StringComparison.Ordinal);
         }
 
         /// <summary>The carriers' and offsets' powers from the swept trace (dBm a point, from start across span).</summary>
@@ -180,13 +187,18 @@ namespace Agilent.SA.Measurements.Acpr {
             _results.CarrierResults = carriers;
             _results.OffsetResults = offsets.ToArray();
             _results.InnerOffsetResults = new IOffsetResultsHolder[0];
-            _results.OffsetResultsForDTMB = _results.OffsetResults;
+            _results.OffsetResultsForDTMB = offsets.ConvertAll(o => (IDTMBOffsetResultsHolder)new AcpResultsHolder.DtmbOffset(o)).ToArray();
             _results.TotalCarrierPower = carrier;
             _results.TotalCarrierWidth = integ;
             _results.PsdReference = carrier - 10 * Math.Log10(integ);
             _results.AllPowerResults = powers.ToArray();
             TraceResults = new IXYPairResultTraceHolder[] { new TracePoints(dbm.Length) };
             LimitTestResult.Value = pass;
+            for (int i = 0; i < 2; i++) {
+                IBooleanParameter adjacent = d.Contains(i == 0 ? "First Adjacent Pass/Fail Limit" : "Second Adjacent Pass/Fail Limit")
+                    ? (IBooleanParameter)d[i == 0 ? "First Adjacent Pass/Fail Limit" : "Second Adjacent Pass/Fail Limit"] : null;
+                if (adjacent != null) adjacent.Value = i >= offsets.Count || Math.Max(offsets[i].LowerDBc, offsets[i].UpperDBc) <= limits[i].Value;
+            }
             _results.IsDataReady = true;
             _results.IsEntireDataReady = true;
         }

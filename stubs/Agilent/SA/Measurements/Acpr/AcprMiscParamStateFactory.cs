@@ -4,6 +4,9 @@ namespace Agilent.SA.Measurements.Acpr {
         public enum OffsetType {
             Center,
             Edge,
+            Fixed = Center,
+            Offset = Center,
+            OffsetToEdge = Edge,
         }
     }
 }

@@ -6,7 +6,7 @@ namespace Agilent.SA.Measurements.Acpr {
         ICarrierResultsHolder[] CarrierResults { get; }
         IOffsetResultsHolder[] OffsetResults { get; }
         IOffsetResultsHolder[] InnerOffsetResults { get; }
-        IOffsetResultsHolder[] OffsetResultsForDTMB { get; }
+        IDTMBOffsetResultsHolder[] OffsetResultsForDTMB { get; }
         double TotalCarrierPower { get; }
         double TotalCarrierWidth { get; }
         double PsdReference { get; }

@@ -9,5 +9,6 @@ namespace Agilent.SA.Measurements.Acpr {
         CARRIER,
         ChannelPower,
         PowerSpectralDensity,
+        Occupied,
     }
 }
