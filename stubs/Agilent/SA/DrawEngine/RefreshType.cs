@@ -4,5 +4,7 @@ namespace Agilent.SA.DrawEngine {
         NoErase,
         Trace,
         Full,
+        Eraser,
+        Max,
     }
 }

@@ -9,5 +9,6 @@ namespace Agilent.SA.Types {
         dBmHz,
         WPerHz,
         DBM_PER_HZ = PerHz,
+        DBm_Over_Hertz = PerHz,
     }
 }

@@ -10,5 +10,6 @@ namespace Agilent.SA.Measurements.Acpr {
         ChannelPower,
         PowerSpectralDensity,
         Occupied,
+        NR,
     }
 }
