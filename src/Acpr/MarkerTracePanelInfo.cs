@@ -1,5 +1,6 @@
 namespace Agilent.SA.Measurements.Acpr
 {
+    using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
 	using System;
 	using Agilent.SA.Application;
 	using Agilent.SA.Application.ResourceCatalog;

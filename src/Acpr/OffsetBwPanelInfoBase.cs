@@ -293,12 +293,12 @@ namespace Agilent.SA.Measurements.Acpr
         {
             // Make this panel listen for the setting of the Radio Device
             AddEventInfo(_dataDictionary.SafeGet("Radio Device"),
-                OnParameterChanged, "AfterValueChanged",
+                new EventHandler(OnParameterChanged), "AfterValueChanged",
                 true);
 
             // add selected offset event
             AddEventInfo(_dataDictionary.SafeGet(SelectedOffsetKeyName),
-                OnParameterChanged, "AfterValueChanged",
+                new EventHandler(OnParameterChanged), "AfterValueChanged",
                 true);
 
             // Listen for changes on each parameter array for BS

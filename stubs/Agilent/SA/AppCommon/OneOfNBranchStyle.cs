@@ -151,5 +151,12 @@ namespace Agilent.SA.AppCommon {
         Underline,
         OneOfTwo,
         Static,
+        Dynamic,
+        Label,
+        InButton,
+        Readback,
+        TextReadBack,
+        Wide,
+        GreenEngraved,
     }
 }

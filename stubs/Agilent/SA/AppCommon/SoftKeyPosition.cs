@@ -81,5 +81,8 @@ namespace Agilent.SA.AppCommon {
         SoftKey_Position_6,
         SoftKey_Position_7,
         Key7,
+        One,
+        Three,
+        Two,
     }
 }

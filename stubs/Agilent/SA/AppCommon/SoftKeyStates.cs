@@ -109,6 +109,11 @@ namespace Agilent.SA.AppCommon {
         BranchAutoReset,
         ContextActive,
         Unlighted,
+        ActiveFunctionSelected,
+        ButtonUpNotSelected,
+        Expanded,
+        Compatible,
+        Horizontal,
         Held = Pressed,
         Down = KeyDown,
         Current = activeCurrent,
@@ -121,5 +126,6 @@ namespace Agilent.SA.AppCommon {
         Highlight = Highlighted,
         Regular = Normal,
         Select = Selected,
+        SoftKey_Normal = Normal,
     }
 }

@@ -6,5 +6,14 @@ namespace Agilent.SA.DrawEngine {
         Full,
         Eraser,
         Max,
+        Always,
+        Changed,
+        Create,
+        InvalidateGraphDataOnly,
+        Metrics,
+        NoCreate,
+        NoRescale,
+        RefreshAll,
+        Screen,
     }
 }

@@ -32,5 +32,7 @@ namespace Agilent.SA.Types {
         HideFunction,
         Disabled_App,
         Enabled_App,
+        UseBoth = 5000,
+        UseNone = 5001,
     }
 }

@@ -94,5 +94,11 @@ namespace Agilent.SA.Types {
         ThemeInverseSts,
         ThemeICO,
         ThemeSTS,
+        Presentation = 5000,
+        BlackScale,
+        BlueScale,
+        SilverScale,
+        Standard,
+        VibrantColors,
     }
 }

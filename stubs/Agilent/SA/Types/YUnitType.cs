@@ -59,5 +59,11 @@ namespace Agilent.SA.Types {
         Freq = Hertz,
         unitLinear = Ratio,
         Polar = Ratio,
+        YUnitDbm = 5000,
+        LogPwr,
+        Magnitude,
+        PercentRmsError,
+        Unknown,
+        dbm,
     }
 }

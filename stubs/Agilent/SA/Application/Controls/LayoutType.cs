@@ -36,5 +36,7 @@ namespace Agilent.SA.Application.Controls {
         VerticalGroupSplitter,
         Default = Horizontal2,
         MaxTwoControl = Horizontal2,
+        TwoEqualRows = 5000,
+        ThreeEqualRows = 5001,
     }
 }

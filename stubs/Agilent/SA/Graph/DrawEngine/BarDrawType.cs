@@ -59,6 +59,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         Full,
         Line,
         bdVertical,
+        BarWidth,
         Agilent_SA_Graph_DrawEngine_BarDrawType_None = None,
+        btVertical = 5000,
+        LineBar,
+        RangeRight,
+        percentage,
     }
 }

@@ -51,5 +51,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         Standard,
         dmAll,
         Agilent_SA_Graph_DrawEngine_DrawLimitType_No,
+        dltLabel = 5000,
+        FavorSymbols,
+        NoLimits,
+        Pass,
+        UpperLimit,
+        none,
     }
 }

@@ -84,5 +84,18 @@ namespace Agilent.SA.Graph.DrawEngine {
         Calculate,
         Marker,
         TraceData,
+        SCALING = 5000,
+        TRACE = 5001,
+        Selected = 5002,
+        RefreshTraces,
+        RefreshGraph,
+        Always,
+        Changed,
+        Create,
+        InvalidateGraphDataOnly,
+        Metrics,
+        NoCreate,
+        NoRescale,
+        Screen,
     }
 }
