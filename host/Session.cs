@@ -40,6 +40,13 @@ namespace MeasHost {
                 { "McObwViewContainer", () => new Agilent.SA.Measurements.OccupiedBW.ObwMeasurement(MeasMode.Lte) },
                 { "LteAdvObwViewContainer", () => new Agilent.SA.Measurements.OccupiedBW.ObwMeasurement(MeasMode.Lte) },
                 { "TddLteAdvObwViewContainer", () => new Agilent.SA.Measurements.OccupiedBW.ObwMeasurement(MeasMode.Lte) },
+                { "AcprViewContainer", () => new Agilent.SA.Measurements.Acpr.AcprMeasurement() },
+                { "DigitalCATVAcprViewContainer", () => new Agilent.SA.Measurements.Acpr.AcprMeasurement(MeasMode.Dvbt, "DigitalCATV") },
+                { "DigitalVideoAcprViewContainer", () => new Agilent.SA.Measurements.Acpr.AcprMeasurement(MeasMode.Dvbt, "DigitalVideo") },
+                { "ISDBTAcprViewContainer", () => new Agilent.SA.Measurements.Acpr.AcprMeasurement(MeasMode.Isdbt, "ISDB-T") },
+                { "TdscdmaAcprViewContainer", () => new Agilent.SA.Measurements.Acpr.AcprMeasurement(MeasMode.TdScdma) },
+                { "DTMBAcprViewContainer", () => new Agilent.SA.Measurements.Acpr.AcprMeasurement(MeasMode.Dtmb, "DTMB") },
+                { "BTObwViewContainer", () => new Agilent.SA.Measurements.OccupiedBW.ObwMeasurement(MeasMode.BT) },
 
                 // P2 spectrum power measurements
                 { "ToiViewContainer", () => new Agilent.SA.Measurements.Toi.ToiMeasurement() },

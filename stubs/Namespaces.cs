@@ -681,7 +681,6 @@ namespace Agilent.SA.Logging { internal static class NamespaceMarker { } }
 namespace Agilent.SA.LogicalLicenseInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Lte { internal static class NamespaceMarker { } }
 namespace Agilent.SA.LteAdv { internal static class NamespaceMarker { } }
-namespace Agilent.SA.MAC.AclrEnum { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MAC.ApplicationFramework.Datadictionary { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MAC.CalcResultsCdpCdma2k { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MAC.Debug { internal static class NamespaceMarker { } }
@@ -1649,6 +1648,7 @@ namespace MeasPresentation.Common.ResourceCatalog { internal static class Namesp
 namespace MeasPresentation.Panels { internal static class NamespaceMarker { } }
 namespace MeasPresentationCommon { internal static class NamespaceMarker { } }
 namespace MeasPresentationCommon.VsaObjectModel { internal static class NamespaceMarker { } }
+namespace MeasScience { internal static class NamespaceMarker { } }
 namespace MeasViewSettings { internal static class NamespaceMarker { } }
 namespace PropertyNotifications { internal static class NamespaceMarker { } }
 namespace RefTypeLib { internal static class NamespaceMarker { } }

@@ -365,5 +365,12 @@ namespace Agilent.SA.AppCommon {
         SelectActionType,
         WithHighlight,
         YellowBigButton,
+        TimeRel,
+        OffOn,
+        Progressive,
+        Fit,
+        On_Off,
+        Both,
+        Green,
     }
 }

@@ -316,5 +316,10 @@ namespace Agilent.SA.AppCommon {
         Mode1,
         MultipleLines,
         RegularWithEngraving,
+        BranchVerySmallCentered,
+        Radio,
+        Front,
+        Physical,
+        Purple,
     }
 }

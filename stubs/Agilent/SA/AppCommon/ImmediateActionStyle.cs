@@ -350,5 +350,10 @@ namespace Agilent.SA.AppCommon {
         TwoReadouts,
         WithLabel,
         Data,
+        Close,
+        Magenta,
+        MeasImmediate,
+        Physical,
+        WhiteOnBlack,
     }
 }

@@ -166,5 +166,12 @@ namespace Agilent.SA.AppCommon {
         TextReadBack,
         Wide,
         GreenEngraved,
+        OneOfNKeys,
+        Toggle,
+        Fill,
+        Fit,
+        Underline,
+        OneOfTwo,
+        Static,
     }
 }

@@ -241,5 +241,10 @@ namespace Agilent.SA.AppCommon {
         RotaryInButton,
         Wide,
         Mode1,
+        BinaryOffOn,
+        RotaryLowerToUpper,
+        BinaryToggle,
+        Lift,
+        One,
     }
 }

@@ -131,5 +131,10 @@ namespace Agilent.SA.AppCommon {
         Regular = Normal,
         Select = Selected,
         SoftKey_Normal = Normal,
+        Unknown,
+        NotBound,
+        BranchAutoReset,
+        ContextActive,
+        Unlighted,
     }
 }

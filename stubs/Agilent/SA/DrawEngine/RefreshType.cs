@@ -2,6 +2,10 @@
 namespace Agilent.SA.DrawEngine {
     public enum RefreshType {
         NoErase,
+        Trace,
+        Full,
+        Eraser,
+        Max,
         Always,
         Changed,
         Create,

@@ -31,6 +31,7 @@ namespace Agilent.SA.Measurements {
         Position,
         Db,
         deltaFixed,
+        Bandpower,
         DeltaMarker,
         NormalMarker,
         DeltaFromFixed,

@@ -30,6 +30,8 @@ namespace Agilent.SA.Types {
         AppOnly,
         Unknown,
         HideFunction,
+        Disabled_App,
+        Enabled_App,
         UseBoth = 5000,
         UseNone = 5001,
     }

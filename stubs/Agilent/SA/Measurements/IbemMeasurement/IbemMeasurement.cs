@@ -98,7 +98,7 @@ namespace Agilent.SA.Measurements.IbemMeasurement {
             ((IDataObject)d["ChannelNum"]).AfterValueChanged += (s, e) => {
                 ((IFrequencyParameter)d["Center Frequency"]).Value = FirstChannel + BandWidth * Value("ChannelNum");
             };
-            RememberPresets(d);
+            GpsaParameters.RememberPresets(d);
             Measure();
             foreach (string name in new[] { "Center Frequency", "Span", "InfoBw", "ReferenceLevel_RF", "Sweep Points", "Sweep Time", "GateView", "BandPowersStartFreq", "BandPowersStopFreq" })
                 ((IDataObject)d[name]).AfterValueChanged += (s, e) => Measure();
