@@ -96,6 +96,11 @@ namespace MeasHost {
                 // P7 GSM, EDGE and power steps
                 { "Agilent.SA.Measurements.PvT.PvTViewContainer", () => new Agilent.SA.Measurements.PvT.PvTMeasurement() },
                 { "PferViewContainer", () => new Agilent.SA.Measurements.GmskPfer.PferMeas() },
+                { "PowerStepViewContainer", () => {
+                    var meas = new Agilent.SA.Measurements.PowerStep.PowerStepMeas();
+                    meas.MarkerPG.MarkerImmediate = new Agilent.SA.Measurements.PowerStep.MarkerImmediate(meas.DataDictionary, meas.MarkerPG);
+                    return meas;
+                } },
 
                 // P8 LTE, MSR and VSA
                 { "VsaMeasViewContainer", () => new Agilent.SA.Measurements.VSA.VsaMeasurementBase() },

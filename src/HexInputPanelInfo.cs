@@ -8,6 +8,7 @@ using Agilent.SA.Graph;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
 using Agilent.SA.Types;
+using Agilent.SA.Utils;
 using Agilent.SA.Vsa.ObjectModel.GeneratedAutomationInterfaces;
 using Agilent.SA.Tm.Framework.MeasApplication;
 using System.Windows.Forms;

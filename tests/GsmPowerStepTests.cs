@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using Agilent.SA.Graph;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
+using Agilent.SA.Measurements.PowerStep;
 using Agilent.SA.Measurements.PvT;
 using Keysight.SA.Data;
 using MeasHost;
@@ -55,6 +56,45 @@ namespace MeasPresentation.Tests {
             session.Enter(entry);
 
             Assert.Equal(slots, ((IIntParameter)Data(session)["PvT_CaptureNumFrames"]).Value);
+        }
+
+        [Fact]
+        public void PowerStepTableListsASlotPerSlotOfTheCaptureInterval() {
+            Session session = new Session("PowerStepViewContainer");
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Capture Intvl"));
+            Assert.True(session.PressSoftKey("2 Frames"));
+            session.Container.Redraw();
+
+            ListView table = ((PowerStepViewContainer)session.Container).SlotPowerTextWindow.SlotPowerTable;
+            Assert.Equal(2 * PowerStepResultsGen.SlotsPerFrame, table.Items.Count);
+            // The first slot is the reference; the stand-in steps each next slot 1 dB down.
+            Assert.Equal("Reference", table.Items[0].SubItems[3].Text);
+            Assert.Equal("-1 dB", table.Items[1].SubItems[2].Text);
+        }
+
+        [Theory]
+        [InlineData(MeasMethodEnum.ChipPower, true)]
+        [InlineData(MeasMethodEnum.Waveform, false)]
+        public void PowerStepRrcFilterFollowsTheMeasMethodWhileAuto(MeasMethodEnum method, bool rrcOn) {
+            Session session = new Session("PowerStepViewContainer");
+            IEnumParameter measMethod = (IEnumParameter)Data(session)["Meas Method"];
+            measMethod.Value = method == MeasMethodEnum.ChipPower ? MeasMethodEnum.Waveform : MeasMethodEnum.ChipPower;
+            ((IBooleanParameter)Data(session)["RRC Filter State"]).Value = !rrcOn;
+
+            measMethod.Value = method;
+
+            Assert.Equal(rrcOn, ((IBooleanParameter)Data(session)["RRC Filter State"]).Value);
+        }
+
+        [Fact]
+        public void PowerStepSlotPhaseTypeTakesNoEightFrameCapture() {
+            Session session = new Session("PowerStepViewContainer");
+            ((IDoubleParameter)Data(session)["Capture Interval"]).Value = 8;
+
+            ((IEnumParameter)Data(session)["Meas Type"]).Value = MeasTypeEnum.SlotPhase;
+
+            Assert.Equal(4, ((IDoubleParameter)Data(session)["Capture Interval"]).Value);
         }
     }
 }

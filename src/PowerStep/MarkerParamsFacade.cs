@@ -17,6 +17,7 @@ using Keysight.NativeMemory.Arrays;
 
 namespace Agilent.SA.Measurements.PowerStep
 {
+    using MarkerMode = Agilent.SA.Graph.MarkerMode;
     /// <summary>
     /// Sits between the marker parameters in the data dictionary and the two graphs. Parameter
     /// changes are pushed to the graph markers, and graph selection or drag changes are written

@@ -18,6 +18,7 @@ namespace Agilent.SA.Graph {
         PolarMarker,
         PolarDeltaMarker,
         DeltaMarker,
+        RefDb,
         MKR_OFF = Off,
         MKR_NORMAL = Normal,
         MKR_DELTA = Delta,

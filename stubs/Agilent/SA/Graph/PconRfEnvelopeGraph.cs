@@ -1,8 +1,16 @@
-// Stand-in for the host's PconRfEnvelopeGraph: a power step result graph (the set slots' trace over time); draws as the draw engine graph does.
+// Stand-in for the host's PconRfEnvelopeGraph: the power step RF envelope (chip power) graph; besides the common annotations it
+// shows the access burst threshold and the detected preamble signature.
 namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
-    public class PconRfEnvelopeGraph : Xsa.Presentation.DrawEngineBase.DrawEngineGraph {
-        public PconRfEnvelopeGraph() : base(2) {
+    public class PconRfEnvelopeGraph : PconGraph {
+        public TextDisplay PRACHThresholdText { get; } = new TextDisplay("PRACH Threshold", "dBm") { Visible = false };
+        public TextDisplay PreambleSignatureText { get; } = new TextDisplay("Preamble Signature", "") { FormatType = "N0", Visible = false };
+
+        protected override TextDisplay[] AnnotationItems() {
+            System.Collections.Generic.List<TextDisplay> items = new System.Collections.Generic.List<TextDisplay>(base.AnnotationItems());
+            items.Add(PRACHThresholdText);
+            items.Add(PreambleSignatureText);
+            return items.ToArray();
         }
     }
 }

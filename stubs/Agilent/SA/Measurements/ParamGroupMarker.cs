@@ -9,5 +9,8 @@ namespace Agilent.SA.Measurements {
         }
 
         public IDataDictionary Data { get; private set; }
+
+        /// <summary>The marker actions (peak search, ...) on this group's parameters; the program that creates the measurement hands them in.</summary>
+        public dynamic MarkerImmediate { get; set; }
     }
 }

@@ -11,5 +11,10 @@ namespace Agilent.SA.Utils {
             if (code >= Keys.A && code <= Keys.F) return ((char)('A' + (code - Keys.A))).ToString();
             return "";
         }
+
+        /// <summary>The value of a hex text ("FF" is 255); an empty text is 0.</summary>
+        public static int HexToDecimal(string hex) {
+            return string.IsNullOrEmpty(hex) ? 0 : System.Convert.ToInt32(hex, 16);
+        }
     }
 }

@@ -76,9 +76,10 @@ namespace Keysight.SA.Data {
             return Agilent.SA.InstInterfaces.DDUtil.NullCheck(this, name);
         }
 
-        // The value of the entry (a parameter's Value, or the entry itself) as T.
+        // The value of the entry (a parameter's Value, or the entry itself) as T; a parameter asked for as its own type is the entry.
         public T SafeGetValue<T>(string name) {
             object value = this[name];
+            if (value is T) return (T)value;
             IDataObject data = value as IDataObject;
             if (data != null) value = data.Value;
             return value is T ? (T)value : default(T);

@@ -25,7 +25,7 @@ namespace Keysight.SA.Data {
             set { _values[index] = value; }
         }
 
-        public T[] ToArray() { return (T[])_values.Clone(); }
+        public new T[] ToArray() { return (T[])_values.Clone(); }
 
         /// <summary>A result array stands for the list it fills, and the list for its values.</summary>
         public static implicit operator SAListValue<T>(T[] values) { return new SAListValue<T>(values); }

@@ -57,6 +57,13 @@ namespace Agilent.SA.Application.Controls {
             _drawTimer.Tick += delegate { if (_active) DrawResults(); };
         }
 
+        /// <summary>Paints the screen in the set theme's background colour.</summary>
+        protected void UpdateThemeColor() {
+            if (_themes != null)
+                BackColor = Agilent.SA.Graph.ThemeColorUtility.Instance.GetColorMetrics((Agilent.SA.Types.Themes)_themes.Value).BackColor;
+            Invalidate(true);
+        }
+
         #region Properties
         /// <summary>The measurement this container shows.</summary>
         public IMeasurement Measurement { get; private set; }

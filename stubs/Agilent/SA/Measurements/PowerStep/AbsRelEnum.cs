@@ -1,9 +1,9 @@
 // Stand-in for the host's power step absolute or relative result.
 namespace Agilent.SA.Measurements.PowerStep {
     public enum AbsRelEnum {
-        ABS,
         Abs,
-        REL,
         Rel,
+        ABS = Abs,
+        REL = Rel,
     }
 }

@@ -1,14 +1,14 @@
 // Stand-in for the host's power step result view.
 namespace Agilent.SA.Measurements.PowerStep {
     public enum EnumViewType {
-        AllSlot,
-        PhaseErr,
-        PhaseError,
         PowerAndModulation,
-        Prach,
         SlotPwr,
         SlotPwrTable,
+        PhaseError,
         Spectrum,
-        Summary,
+        AllSlot = PowerAndModulation,
+        Summary = SlotPwr,
+        Prach = SlotPwrTable,
+        PhaseErr = PhaseError,
     }
 }

@@ -1,10 +1,10 @@
 // Stand-in for the host's power step measurement method.
 namespace Agilent.SA.Measurements.PowerStep {
     public enum MeasMethodEnum {
-        ChipPower,
-        MEM_CHIP_POW,
-        MEM_WAVEFORM,
-        TOTAL,
         Waveform,
+        ChipPower,
+        MEM_WAVEFORM = Waveform,
+        TOTAL = Waveform,
+        MEM_CHIP_POW = ChipPower,
     }
 }

@@ -18,6 +18,9 @@ namespace Keysight.Ccl.Api.UI {
             return values;
         }
 
+        /// <summary>The values as an array of doubles.</summary>
+        public Array ToArray() { return ToDoubleArray(); }
+
         public IEnumerator GetEnumerator() {
             for (int i = 0; i < Length; i++) yield return GetDouble(i);
         }

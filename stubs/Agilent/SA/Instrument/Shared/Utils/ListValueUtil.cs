@@ -11,6 +11,13 @@ namespace Agilent.SA.Instrument.Shared.Utils {
             Copy(source, ref target);
         }
 
+        /// <summary>The same copy into the measurement-side array.</summary>
+        public static void Copy<TSource, T>(ListValue source, ref Agilent.SA.Measurements.Common.MemoryManager.SpannedArray<T> target) {
+            SpannedArray<T> values = target;
+            Copy(source, ref values);
+            target = values;
+        }
+
         public static void Copy<T>(ListValue source, ref SpannedArray<T> target) {
             int length = source == null ? 0 : source.Length;
             if (target == null || target.Length != length) target = new SpannedArray<T>(length);

@@ -1,0 +1,45 @@
+// Stand-in for the host's power step graphs' common part: a draw engine graph with its title and annotation items
+// (IF BW, filter, samples, time per sample, chip rate, RRC filter), each shown or hidden and drawn under the graph's title.
+using System.Drawing;
+using Agilent.SA.Graph.DrawEngine;
+
+namespace Agilent.SA.Graph {
+    [System.ComponentModel.DesignerCategory("")]
+    public class PconGraph : Xsa.Presentation.DrawEngineBase.DrawEngineGraph {
+        public PconGraph() : base(3) {
+        }
+
+        public TextDisplay TitleText { get; } = new TextDisplay("", "");
+        public TextDisplay IFBWTextProp { get; } = new TextDisplay("IF BW", "Hz");
+        public TextDisplay IFFilterTypeTextProp { get; } = new TextDisplay("IF Filter", "") { UseExternalFormat = true };
+        public TextDisplay NumOfSamplesTextProp { get; } = new TextDisplay("Samples", "") { FormatType = "N0" };
+        public TextDisplay TimePerSampleTextProp { get; } = new TextDisplay("Time/Sample", "s") { FormatType = "G4" };
+        public TextDisplay ChipRateTextProp { get; } = new TextDisplay("Chip Rate", "Hz") { FormatType = "G6" };
+        public TextDisplay RRCFilterTextProp { get; } = new TextDisplay("", "") { UseExternalFormat = true };
+
+        public double ChipRateText { get; set; }
+        public string RRCFilterText { get; set; }
+
+        /// <summary>The items drawn under the title, in order; a derived graph adds its own.</summary>
+        protected virtual TextDisplay[] AnnotationItems() {
+            IFBWTextProp.Value = IFBWText;
+            IFFilterTypeTextProp.FormatedString = IFFilterTypeText;
+            NumOfSamplesTextProp.Value = NumOfSamplesText;
+            TimePerSampleTextProp.Value = TimePerSampleText;
+            ChipRateTextProp.Value = ChipRateText;
+            RRCFilterTextProp.FormatedString = RRCFilterText;
+            return new[] { TitleText, IFBWTextProp, IFFilterTypeTextProp, NumOfSamplesTextProp, TimePerSampleTextProp, ChipRateTextProp, RRCFilterTextProp };
+        }
+
+        protected override void OnDrawAfterData(DrawTraceEventArgs e) {
+            float x = 4;
+            using (Brush brush = new SolidBrush(Color.White))
+                foreach (TextDisplay item in AnnotationItems()) {
+                    if (!item.Visible || string.IsNullOrEmpty(item == TitleText ? item.Name : item.Text)) continue;
+                    string text = item == TitleText ? item.Name : item.Text;
+                    e.Graphics.DrawString(text, Font, brush, x, 2);
+                    x += e.Graphics.MeasureString(text, Font).Width + 8;
+                }
+        }
+    }
+}
