@@ -1592,6 +1592,8 @@ namespace KeysightUid.Measurements.DTMBEvm { internal static class NamespaceMark
 namespace MacroFramework { internal static class NamespaceMarker { } }
 namespace MeasCore { internal static class NamespaceMarker { } }
 namespace MeasCore.Common { internal static class NamespaceMarker { } }
+namespace MeasCore.Resources { internal static class NamespaceMarker { } }
+namespace MeasCore.UI { internal static class NamespaceMarker { } }
 namespace MeasCoreCommon { internal static class NamespaceMarker { } }
 namespace MeasCoreLibrary { internal static class NamespaceMarker { } }
 namespace MeasCorePresCommon.DataSource { internal static class NamespaceMarker { } }

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 
 using Agilent.SA.Application.Controls;
 using Agilent.SA.Graph;
+using Agilent.SA.Graph.DrawEngine;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Utils;
 

@@ -315,5 +315,7 @@ namespace Agilent.SA.AppCommon {
         EditAlwaysNoRb,
         NormalOnly,
         ShowValue,
+        SingleOrMultiSelectButton,
+        IndentedKey,
     }
 }

@@ -272,5 +272,8 @@ namespace Agilent.SA.AppCommon {
         TypeB,
         StackedText,
         TripletDataStyle,
+        Ripple,
+        PlanarOff,
+        TwoChoice,
     }
 }

@@ -211,5 +211,7 @@ namespace Agilent.SA.AppCommon {
         StackedText,
         TwoPageToggle,
         TwinDataStyle,
+        TwoChoice,
+        ThreeChoice,
     }
 }

@@ -35,6 +35,11 @@ namespace Agilent.SA.Graph {
         public ConstellationData CData { get; } = new ConstellationData();
         /// <summary>The graph's title line.</summary>
         public SimpleTextDisplay GraphTitleText { get; set; } = new SimpleTextDisplay("");
+        /// <summary>The I and Q axis lines through the origin, shown or hidden (kept).</summary>
+        /// <summary>The text at the lower left of the graph (kept; shown while Visible).</summary>
+        public SimpleTextDisplay LeftBottomInfo { get; } = new SimpleTextDisplay("") { Visible = false };
+        public SimpleTextDisplay IAxis { get; } = new SimpleTextDisplay("I") { Visible = false };
+        public SimpleTextDisplay QAxis { get; } = new SimpleTextDisplay("Q") { Visible = false };
         public bool IsLineOn { get; set; } = true;
         public bool IsSymbolOn { get; set; } = true;
 

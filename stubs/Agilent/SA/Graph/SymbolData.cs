@@ -3,6 +3,8 @@ namespace Agilent.SA.Graph {
     public class SymbolData {
         public short XPointsPerSymbol { get; set; } = 1;
         public short PointsPerSymbol { get; set; } = 1;
+        /// <summary>The X step between two trace points (symbols).</summary>
+        public double XDelta { get; set; } = 1;
 
         private readonly System.Collections.Generic.Dictionary<int, TraceDataSettings> _traces = new System.Collections.Generic.Dictionary<int, TraceDataSettings>();
 

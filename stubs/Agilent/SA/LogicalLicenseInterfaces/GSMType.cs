@@ -3,5 +3,6 @@ namespace Agilent.SA.LogicalLicenseInterfaces {
     public enum GSMType {
         Basic,
         Premium,
+        GSM,
     }
 }

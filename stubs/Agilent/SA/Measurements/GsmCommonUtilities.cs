@@ -18,6 +18,11 @@ namespace Agilent.SA.Measurements {
             return string.Equals(modScheme, "GMSK", StringComparison.OrdinalIgnoreCase);
         }
 
+        /// <summary>The same test of a result parameter's text (false while there is none).</summary>
+        public static bool ModSchemeStrIsGMSK(Keysight.SA.Data.IStringParameter modScheme) {
+            return modScheme != null && ModSchemeStrIsGMSK(modScheme.Value);
+        }
+
         public static bool IsEnhancedALicensed() { return false; }
         public static bool IsEnhancedCLicensed() { return false; }
         public static bool IsEdgeEvoAndEnhancedCLicensed() { return false; }

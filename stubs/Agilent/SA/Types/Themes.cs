@@ -94,5 +94,6 @@ namespace Agilent.SA.Types {
         ThemeInverseSts,
         ThemeICO,
         ThemeSTS,
+        Orange,
     }
 }

@@ -44,6 +44,8 @@ namespace Agilent.SA.Types {
         YUNIT_PCT,
         s,
         PowerdB,
+        PercentRms,
+        PHASE_ERROR_DEG,
         Db = dB,
         ABSOLUTE_POWER = dBm,
         Power = Watt,

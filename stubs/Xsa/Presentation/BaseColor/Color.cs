@@ -7,6 +7,9 @@ namespace Xsa.Presentation.BaseColor {
             _argb = argb;
         }
 
+        public Color(System.Drawing.Color color) : this(color.ToArgb()) {
+        }
+
         public Color(int red, int green, int blue) : this(System.Drawing.Color.FromArgb(red, green, blue).ToArgb()) {
         }
 

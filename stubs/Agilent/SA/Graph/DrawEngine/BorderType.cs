@@ -36,6 +36,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Plain,
         THIN,
         btLine,
+        Simple,
         Agilent_SA_Graph_DrawEngine_BorderType_NoBorder = NoBorder,
     }
 }

@@ -83,5 +83,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Calculate,
         Marker,
         TraceData,
+        Annotations,
+        Screen,
     }
 }

@@ -47,6 +47,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         OutlineFill,
         SHAPE_POINT,
         sdCircle,
+        Line,
         Agilent_SA_Graph_DrawEngine_ShapeDrawType_None = None,
     }
 }

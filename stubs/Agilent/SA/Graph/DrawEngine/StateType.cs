@@ -61,5 +61,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         stNone,
         ExtendedCDMA,
         Agilent_SA_Graph_DrawEngine_StateType_Monograph,
+        CircleCircle,
+        SquareBox,
     }
 }

@@ -78,6 +78,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         Solid,
         Square,
         sdDiamond,
+        LineAndSymbols,
+        Lines,
         Agilent_SA_Graph_DrawEngine_SymbolDrawType_None = None,
     }
 }

@@ -47,5 +47,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         dB,
         ycLinear,
         Agilent_SA_Graph_DrawEngine_YCoordType_DB,
+        ConstellationOneSide,
     }
 }
