@@ -9,6 +9,7 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.Utils;
 using Agilent.SA.Features;
 using Agilent.SA.Graph;
+using Agilent.SA.Graph.DrawEngine;
 
 using Keysight.SA.Data;
 

@@ -85,5 +85,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         TraceData,
         Annotations,
         Screen,
+        NotTrace,
     }
 }
