@@ -2,5 +2,6 @@
 namespace Agilent.SA.DrawEngine {
     public enum RefreshType {
         NoErase,
+        Data,
     }
 }

@@ -33,6 +33,8 @@ namespace Agilent.SA.Graph {
         public Color GridColor { get; set; }
         public Color MkrColor { get; set; }
         public bool MkrsIsAnnotVisible { get; set; }
+        /// <summary>Set when the shown results are stale (kept).</summary>
+        public bool DirtyFlag { get; set; }
         public bool MkrsIsKeyEnable { get; set; }
         public bool MkrsIsMouseEnable { get; set; }
         public float MkrsLineWidth { get; set; }
