@@ -61,6 +61,11 @@ namespace Agilent.SA.Application.Controls {
             if (_dockToFill) FillFirst();
         }
 
+        /// <summary>Sizes a docked control (its height or width is what its docking side keeps).</summary>
+        public void SetControlSize(Control control, System.Drawing.Size size) {
+            if (control != null) control.Size = size;
+        }
+
         /// <summary>With DockToFill the first docked control fills what the others leave.</summary>
         public bool DockToFill {
             get { return _dockToFill; }
