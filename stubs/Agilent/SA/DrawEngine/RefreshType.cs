@@ -3,5 +3,14 @@ namespace Agilent.SA.DrawEngine {
     public enum RefreshType {
         NoErase,
         Data,
+        Always,
+        Changed,
+        Create,
+        InvalidateGraphDataOnly,
+        Metrics,
+        NoCreate,
+        NoRescale,
+        RefreshAll,
+        Screen,
     }
 }

@@ -52,5 +52,10 @@ namespace Agilent.SA.Graph {
         DeltaVideo = Delta,
         Single = Normal,
         Invisible = Off,
+        MarkerModeOff = Off,
+        MarkerModeNormal = Normal,
+        MarkerModeDelta = Delta,
+        MarkerModePolarMarker = PolarMarker,
+        MarkerModePolarDelta = PolarDeltaMarker,
     }
 }

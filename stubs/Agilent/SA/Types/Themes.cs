@@ -95,5 +95,11 @@ namespace Agilent.SA.Types {
         ThemeICO,
         ThemeSTS,
         Orange,
+        Presentation = 5000,
+        BlackScale,
+        BlueScale,
+        SilverScale,
+        Standard,
+        VibrantColors,
     }
 }

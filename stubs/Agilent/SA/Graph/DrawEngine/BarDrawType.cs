@@ -61,5 +61,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         bdVertical,
         BarWidth,
         Agilent_SA_Graph_DrawEngine_BarDrawType_None = None,
+        btVertical = 5000,
+        LineBar,
+        RangeRight,
+        percentage,
     }
 }

@@ -64,5 +64,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         STEM,
         gdVBar,
         Agilent_SA_Graph_DrawEngine_GraphDrawType_Line = Line,
+        gtLine = 5000,
+        Symbols,
+        Texture,
+        Tracking,
+        drawLine,
+        drawLine_Points,
     }
 }

@@ -49,5 +49,13 @@ namespace Agilent.SA.Graph.DrawEngine {
         sdCircle,
         Line,
         Agilent_SA_Graph_DrawEngine_ShapeDrawType_None = None,
+        stRectangle = 5000,
+        Circles,
+        Custom,
+        Plus,
+        SolidCircle,
+        Square10Solid,
+        Star,
+        circle,
     }
 }

@@ -63,5 +63,12 @@ namespace Agilent.SA.Graph.DrawEngine {
         Agilent_SA_Graph_DrawEngine_StateType_Monograph,
         CircleCircle,
         SquareBox,
+        stCircle = 5000,
+        Circles,
+        Line,
+        Plus,
+        SolidSquare,
+        Squares,
+        no_symbol,
     }
 }

@@ -81,5 +81,14 @@ namespace Agilent.SA.Graph.DrawEngine {
         LineAndSymbols,
         Lines,
         Agilent_SA_Graph_DrawEngine_SymbolDrawType_None = None,
+        stTriangleRight = 5000,
+        Circles,
+        Integer,
+        Shape,
+        SolidCircle,
+        Square10Scale,
+        Squares,
+        Star,
+        none,
     }
 }

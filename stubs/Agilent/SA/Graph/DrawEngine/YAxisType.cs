@@ -57,5 +57,12 @@ namespace Agilent.SA.Graph.DrawEngine {
         YLINEAR,
         ysOverlapped,
         Agilent_SA_Graph_DrawEngine_YAxisType_Live,
+        ystNormal = 5000,
+        Absolute,
+        Both,
+        Magnitude,
+        RefValue,
+        Value,
+        linear,
     }
 }

@@ -48,5 +48,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         ycLinear,
         Agilent_SA_Graph_DrawEngine_YCoordType_DB,
         ConstellationOneSide,
+        yctLinear = 5000,
+        DB,
+        Polar,
+        dBmPerMHz,
+        normal,
     }
 }
