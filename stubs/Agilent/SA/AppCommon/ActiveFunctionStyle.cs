@@ -372,5 +372,7 @@ namespace Agilent.SA.AppCommon {
         On_Off,
         Both,
         Green,
+        SingleOrMultiSelectButton,
+        IndentedKey,
     }
 }

@@ -321,5 +321,8 @@ namespace Agilent.SA.AppCommon {
         Front,
         Physical,
         Purple,
+        Ripple,
+        PlanarOff,
+        TwoChoice,
     }
 }

@@ -355,5 +355,6 @@ namespace Agilent.SA.AppCommon {
         MeasImmediate,
         Physical,
         WhiteOnBlack,
+        Counter,
     }
 }

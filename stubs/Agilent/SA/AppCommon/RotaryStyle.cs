@@ -246,5 +246,7 @@ namespace Agilent.SA.AppCommon {
         BinaryToggle,
         Lift,
         One,
+        TwoChoice,
+        ThreeChoice,
     }
 }

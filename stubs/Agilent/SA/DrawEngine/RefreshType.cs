@@ -15,5 +15,6 @@ namespace Agilent.SA.DrawEngine {
         NoRescale,
         RefreshAll,
         Screen,
+        Data,
     }
 }

@@ -94,6 +94,7 @@ namespace Agilent.SA.Types {
         ThemeInverseSts,
         ThemeICO,
         ThemeSTS,
+        Orange,
         Presentation = 5000,
         BlackScale,
         BlueScale,

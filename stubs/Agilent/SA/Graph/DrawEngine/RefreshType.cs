@@ -97,5 +97,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         NoCreate,
         NoRescale,
         Screen,
+        Annotations,
+        NotTrace,
     }
 }

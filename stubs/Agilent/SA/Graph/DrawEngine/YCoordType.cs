@@ -47,6 +47,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         dB,
         ycLinear,
         Agilent_SA_Graph_DrawEngine_YCoordType_DB,
+        ConstellationOneSide,
         yctLinear = 5000,
         DB,
         Polar,
