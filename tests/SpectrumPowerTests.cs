@@ -154,6 +154,23 @@ namespace MeasPresentation.Tests {
             Assert.True(margin[2].Value < 0 && margin[3].Value > 0);
         }
 
+        [Fact]
+        public void SemOffsetTableEditChangesTheOffsetMeasured() {
+            Session session = new Session("SemMeasurementViewContainer");
+            IDoubleParameterArray power = (IDoubleParameterArray)session.Measurement.DataDictionary["OffsetIntegLevel"];
+            double before = power[7].Value;                        // offset C, upper side
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Offset/Limits"));
+            Assert.True(session.PressSoftKey("Select Offset"));
+            Assert.True(session.PressSoftKey("Offset C"));
+            Assert.True(session.PressSoftKey("Start Freq"));
+            session.Enter("3 MHz");
+
+            Assert.Equal(3e6, ((IFrequencyParameterArray)session.Measurement.DataDictionary["OffsetStartFrequencyBTS"])[2].Value);
+            // The wider offset holds more power.
+            Assert.True(power[7].Value > before);
+        }
+
         private static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control c) {
             yield return c;
             foreach (System.Windows.Forms.Control child in c.Controls)

@@ -8,20 +8,17 @@ using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements {
-    public class GPSAMeasurement : IMeasurement, IDataContainer {
-        public IApplication ParentApplication {
-            get { return _application ?? (_application = new ModeApplication(this)); }
-            set { _application = value; }
-        }
-        public IBooleanParameter ContinuousMode { get; } = new BooleanParameter("Continuous Mode", true);
+    public class GPSAMeasurement : MeasurementBase {
 
         public const int TraceCount = 6;
 
-        private readonly DataDictionary _data = new DataDictionary("GPSA");
-        private readonly Hashtable _paramGroups = new Hashtable();
+        private readonly DataDictionary _data;
+        private readonly Hashtable _paramGroups;
         private readonly object _stateLock = new object();
 
-        public GPSAMeasurement() {
+        public GPSAMeasurement() : base("GPSA") {
+            _data = (DataDictionary)DataDictionary;
+            _paramGroups = ParamGroups;
             Hashtable platform = GpsaParameters.CreatePlatformDatabase();
             _data["PlatformDatabase"] = platform;
             _paramGroups["PlatformDatabase"] = platform;
@@ -33,28 +30,13 @@ namespace Agilent.SA.Measurements {
             if (counter != null) Engine.SweepCompleted += (s, e) => CountAverage(counter);
         }
 
-        public string Name { get { return "GPSA"; } }
-        public string ScpiName { get { return "SANalyzer"; } }
-        public IDataDictionary DataDictionary { get { return _data; } }
-        public bool IsPrepared { get { return true; } }
-        public Hashtable ParamGroups { get { return _paramGroups; } }
+        public override string ScpiName { get { return "SANalyzer"; } }
         public GPSA.GpsaEngine Engine { get; private set; }
         public UserTraceGroup UserTraceUI { get; private set; }
         public DetectorParamGroup DetectorUI { get; private set; }
         public object StateLock { get { return _stateLock; } }
         /// <summary>No smart noise source is attached.</summary>
         public bool SNSAttachedState { get { return Engine.SNSConnectedState; } }
-
-        /// <summary>Raised when the average count reaches the average number.</summary>
-        public IBooleanParameter AverageState { get { return DataDictionary["Average State"] as IBooleanParameter; } }
-        public IIntParameter AverageCounter { get { return DataDictionary["Average Counter"] as IIntParameter; } }
-        public IIntParameter AverageNumber { get { return DataDictionary["Average Number"] as IIntParameter; } }
-        public bool IsCounterSurpassed {
-            get { return AverageCounter != null && AverageNumber != null && AverageCounter.Value >= AverageNumber.Value; }
-        }
-        public event EventHandler CounterSurpassed;
-
-        private IApplication _application;
 
 
         /// <summary>Restarts the sweep: traces and the average count start again.</summary>
@@ -66,7 +48,7 @@ namespace Agilent.SA.Measurements {
         }
 
         /// <summary>Restore Meas Defaults: every setting of the measurement back to its preset.</summary>
-        public virtual void Preset() {
+        public override void Preset() {
             MeasPreset(this, EventArgs.Empty);
         }
 
@@ -82,7 +64,7 @@ namespace Agilent.SA.Measurements {
             if (number == null || state == null || !state.Value) return;
             if (counter.Value < number.Value) {
                 counter.Value = counter.Value + 1;
-                if (counter.Value == number.Value) CounterSurpassed?.Invoke(this, EventArgs.Empty);
+                if (counter.Value == number.Value) OnCounterSurpassed();
             }
         }
     }

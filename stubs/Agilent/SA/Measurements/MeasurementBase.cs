@@ -52,6 +52,11 @@ namespace Agilent.SA.Measurements {
             GpsaParameters.RememberPresets(_data);
         }
 
+        /// <summary>Records the given dictionary's present values as the ones Preset restores.</summary>
+        protected static void RememberPresets(IDataDictionary d) {
+            GpsaParameters.RememberPresets(d);
+        }
+
         /// <summary>Restore Meas Defaults: every setting back to its preset.</summary>
         public override void Preset() {
             GpsaParameters.Preset(_data);

@@ -50,12 +50,31 @@ namespace Agilent.SA.Measurements.Sem {
                 for (int i = 0; i < Offsets; i++) { s[i].Value = start[i]; e[i].Value = stop[i]; }
                 d[s.Name] = s;
                 d[e.Name] = e;
-                d["OffsetIntegBW" + dev] = new FrequencyParameterArray("OffsetIntegBW" + dev, Offsets, 30e3, 1, 1e9);
                 d["OffsetStateBTS".Replace("BTS", dev)] = new BooleanParameterArray("OffsetState" + dev, Offsets, true);
-                d["OffsetLimitAbsStart" + dev] = new DoubleParameterArray("OffsetLimitAbsStart" + dev, Offsets, -14, -200, 100);
-                d["OffsetLimitRelStart" + dev] = new DoubleParameterArray("OffsetLimitRelStart" + dev, Offsets, -30, -200, 100);
+                // Each offset's acquisition: RBW, measurement BW (in RBWs), VBW, sweep; and its stop limits.
+                d["OffsetResolutionBW" + dev] = new FrequencyParameterArray("OffsetResolutionBW" + dev, Offsets, 30e3, 1, 8e6);
+                d["OffsetMeasBW" + dev] = new IntParameterArray("OffsetMeasBW" + dev, Offsets, 1, 1, 1000);
+                // The integration BW an offset is measured in: its measurement BW times its RBW.
+                d["OffsetIntegBW" + dev] = new FrequencyParameterArray("OffsetIntegBW" + dev, Offsets, 30e3, 1, 1e9);
+                d["OffsetVideoBW" + dev] = new FrequencyParameterArray("OffsetVideoBW" + dev, Offsets, 300e3, 1, 50e6);
+                d["OffsetVbwRbwRatio" + dev] = new DoubleParameterArray("OffsetVbwRbwRatio" + dev, Offsets, 10, 1e-5, 3e6);
+                d["OffsetSweepTime" + dev] = new TimeParameterArray("OffsetSweepTime" + dev, Offsets, 0.01, 1e-6, 2000);
+                d["OffsetSweepType" + dev] = new EnumParameterArray("OffsetSweepType" + dev, Offsets, typeof(SemSweepType), SemSweepType.Swept);
+                d["OffsetSide" + dev] = new EnumParameterArray("OffsetSide" + dev, Offsets, typeof(OffsetSide), OffsetSide.Both);
+                foreach (string auto in new[] { "OffsetResolutionBWAuto", "OffsetVideoBWAuto", "OffsetVbwRbwRatioAuto", "OffsetSweepTimeAuto", "OffsetSweepTypeAuto", "OffsetLimitAbsStopAuto", "OffsetLimitRelStopAuto" })
+                    d[auto + dev] = new BooleanParameterArray(auto + dev, Offsets, true);
+                foreach (string lim in new[] { "OffsetLimitAbsStart", "OffsetLimitAbsStop" })
+                    d[lim + dev] = new AmplitudeParameterArray(lim + dev, Offsets, -14, -200, 100);
+                foreach (string lim in new[] { "OffsetLimitRelStart", "OffsetLimitRelStop" })
+                    d[lim + dev] = new RelativeAmplitudeParameterArray(lim + dev, Offsets, -30, -200, 100);
                 d["OffsetLimitFailMask" + dev] = new EnumParameterArray("OffsetLimitFailMask" + dev, Offsets, typeof(FailMask), FailMask.Relative);
             }
+            GpsaParameters.Enum(d, "OffsetSelection", SemOffset.A);
+            // What the offset frequencies are measured from, by the index of the radio device.
+            d["OffsetFreqDefineArray"] = new EnumParameterArray("OffsetFreqDefineArray", 3, typeof(OffsetFreqDefineType), OffsetFreqDefineType.Center);
+            // The radio device chooses the offset table measured.
+            ((IParameter)d["Radio Device"]).AfterValueChanged += (s, e) =>
+                ((IIntParameter)d["RadioDeviceIndex"]).Value = (Agilent.SA.Types.RadioDevice)((IEnumParameter)s).Value == Agilent.SA.Types.RadioDevice.MS ? 1 : 0;
             GpsaParameters.Amp(d, "PowerReference", 0, -1000, 1000);
             GpsaParameters.Amp(d, "PSDReference", 0, -1000, 1000);
             GpsaParameters.Amp(d, "PeakReference", 0, -1000, 1000);
@@ -73,6 +92,13 @@ namespace Agilent.SA.Measurements.Sem {
             MarkerDataHandler = new MarkerDataHandlerSpectrum(12, d, TraceValues,
                 () => ResultTraceHolder.StartFrequency, () => ResultTraceHolder.StartFrequency + ResultTraceHolder.Span);
             Start();
+            // An edit in the offset table sweeps again.
+            foreach (string name in new System.Collections.Generic.List<string>(((DataDictionary)d).Names)) {
+                IParameterArray table = d[name] as IParameterArray;
+                if (!name.StartsWith("Offset", StringComparison.Ordinal) || table == null || IsResult(name)) continue;
+                foreach (IParameter element in table)
+                    element.AfterValueChanged += (s, e) => Compute();
+            }
         }
 
         public MeasMode MeasurementMode { get; set; }
@@ -113,6 +139,9 @@ namespace Agilent.SA.Measurements.Sem {
 
             IFrequencyParameterArray starts = (IFrequencyParameterArray)d["OffsetStartFrequency" + dev];
             IFrequencyParameterArray stops = (IFrequencyParameterArray)d["OffsetStopFrequency" + dev];
+            IFrequencyParameterArray rbw = (IFrequencyParameterArray)d["OffsetResolutionBW" + dev];
+            IIntParameterArray measBw = (IIntParameterArray)d["OffsetMeasBW" + dev];
+            IEnumParameterArray sides = (IEnumParameterArray)d["OffsetSide" + dev];
             IFrequencyParameterArray integ = (IFrequencyParameterArray)d["OffsetIntegBW" + dev];
             IBooleanParameterArray state = (IBooleanParameterArray)d["OffsetState" + dev];
             IDoubleParameterArray abs = (IDoubleParameterArray)d["OffsetLimitAbsStart" + dev];
@@ -127,12 +156,14 @@ namespace Agilent.SA.Measurements.Sem {
             float[] limit = new float[dbm.Length];
             for (int p = 0; p < limit.Length; p++) limit[p] = float.NaN;
             for (int i = 0; i < Offsets; i++) {
+                integ[i].Value = measBw[i].Value * rbw[i].Value;
                 double limitLevel = LimitOf((FailMask)mask[i].Value, abs[i].Value, rel[i].Value + reference);
                 for (int side = 0; side < 2; side++) {
                     int k = 2 * i + 2 + side;
                     double lo = side == 0 ? center - stops[i].Value : center + starts[i].Value;
                     double hi = side == 0 ? center - starts[i].Value : center + stops[i].Value;
-                    if (!state[i].Value || hi <= lo) {
+                    OffsetSide measured = (OffsetSide)sides[i].Value;
+                    if (!state[i].Value || hi <= lo || measured == (side == 0 ? OffsetSide.Pos : OffsetSide.Neg)) {
                         level[k].Value = margin[k].Value = levelRatio[k].Value = integLevel[k].Value = integRatio[k].Value = psdLevel[k].Value = psdRatio[k].Value = double.NaN;
                         pass[k].Value = true;
                         continue;
