@@ -70,6 +70,11 @@ namespace Agilent.SA.Measurements.Sem {
                 d["OffsetLimitFailMask" + dev] = new EnumParameterArray("OffsetLimitFailMask" + dev, Offsets, typeof(FailMask), FailMask.Relative);
             }
             GpsaParameters.Enum(d, "OffsetSelection", SemOffset.A);
+            // The detectors of the carrier and of the offsets, each with its auto state.
+            GpsaParameters.Enum(d, "ChannbribeViotor", Agilent.SA.MAC.PhysicsEnums.DetectorMode.NormalSubSweep);
+            GpsaParameters.Bool(d, "ChannbribeViotorState", true);
+            GpsaParameters.Enum(d, "OffsetDetector", Agilent.SA.MAC.PhysicsEnums.DetectorMode.PosPeak);
+            GpsaParameters.Bool(d, "OffsetDetectorState", true);
             // What the offset frequencies are measured from, by the index of the radio device.
             d["OffsetFreqDefineArray"] = new EnumParameterArray("OffsetFreqDefineArray", 3, typeof(OffsetFreqDefineType), OffsetFreqDefineType.Center);
             // The radio device chooses the offset table measured.
