@@ -52,6 +52,8 @@ namespace MeasHost {
                 { "DigitalVideoCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.Dvbt, "DigitalVideo") },
                 { "ISDBTCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.Isdbt, "ISDB-T") },
                 { "SemMeasurementViewContainer", () => new Agilent.SA.Measurements.Sem.SemMeasurement() },
+                { "DTMBSemViewContainer", () => new Agilent.SA.Measurements.Sem.SemMeasurement(MeasMode.Dtmb, "DTMB") },
+                { "DigitalCATVSemViewContainer", () => new Agilent.SA.Measurements.Sem.SemMeasurement(MeasMode.Dvbt, "DigitalCATV") },
 
                 // P3 EMI and monitoring
                 { "RtsaMeasViewContainer", () => new Agilent.SA.Measurements.Rtsa.RtsaMeasurement() },
@@ -275,6 +277,8 @@ namespace MeasHost {
                 { "Agilent.SA.Measurements.PvT.PvTViewContainer", new object[] { MeasMode.GSM } },
                 // P2 spectrum power measurements: the spectrum emission mask screen takes its mode.
                 { "SemMeasurementViewContainer", new object[] { MeasMode.Sem } },
+                { "DTMBSemViewContainer", new object[] { MeasMode.Dtmb } },
+                { "DigitalCATVSemViewContainer", new object[] { MeasMode.Dvbt } },
                 // P3 EMI and monitoring: the GSM monitor takes its mode's default panel (none here).
                 { "GsmMonitorSpecViewContainer", new object[] { null } },
                 // P3: the multi-carrier monitors take their frequency panel (made for the measurement).

@@ -171,6 +171,18 @@ namespace MeasPresentation.Tests {
             Assert.True(power[7].Value > before);
         }
 
+        [Theory]
+        [InlineData("DTMBSemViewContainer")]
+        [InlineData("DigitalCATVSemViewContainer")]
+        public void DigitalVideoSemChannelEntryTunesTheMaskToTheChannel(string container) {
+            Session session = new Session(container);
+            Assert.True(session.PressSoftKey("Channel Number"));
+            session.Enter("30");
+
+            Assert.Equal(546e6, Value(session, "Center Frequency"));
+            Assert.Equal(546e6 - Value(session, "Span") / 2, ((Agilent.SA.Measurements.Sem.SemMeasurement)session.Measurement).ResultTraceHolder.StartFrequency);
+        }
+
         private static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control c) {
             yield return c;
             foreach (System.Windows.Forms.Control child in c.Controls)

@@ -28,23 +28,7 @@ namespace Agilent.SA.Measurements.Ccdf {
         public CcdfMeasurement(MeasMode mode, string modeName) : base("Ccdf") {
             MeasurementMode = mode;
             IDataDictionary d = DataDictionary;
-            ((DataDictionary)d).Parent = new DataDictionary(modeName);
-            if (modeName != "SA") {
-                // The digital video modes tune by channel: the analog channel table, each standard's band plan, the channel.
-                GpsaParameters.Enum(d, "DVB Channel Table", DVBCommonStateFactory.enumChannelTable.NTSC_M);
-                GpsaParameters.Enum(d, "DVB NTSC-M Table", DVBCommonStateFactory.enumNTSCMTable.DVBChannel_Air);
-                GpsaParameters.Enum(d, "DVB NTSC-J Table", DVBCommonStateFactory.enumNTSCJTable.Air);
-                GpsaParameters.Enum(d, "DVB NTSC-B Table", DVBCommonStateFactory.enumNTSCBTable.VHF_2_4);
-                GpsaParameters.Enum(d, "DVB Pal-M Table", DVBCommonStateFactory.enumPALMTable.AIR);
-                GpsaParameters.Enum(d, "DVB Pal-I Table", DVBCommonStateFactory.enumPALITable.DVBChannelI2);
-                GpsaParameters.Enum(d, "DVB Pal-B/G Table", DVBCommonStateFactory.enumPALBGTable.DVBChannelB3);
-                GpsaParameters.Enum(d, "DVB Pal-D/K Table", DVBCommonStateFactory.enumPALDKTable.DVBChannelD);
-                GpsaParameters.Double(d, "DVB Channel Number", 21, 0, 200);
-                GpsaParameters.Int(d, "DVB Channel Number Step", 1, 1, 100);
-                GpsaParameters.Enum(d, "Input Port", Agilent.SA.Types.SignalInput.RF);
-                // A channel of the plan tunes the center frequency to it.
-                ((IDataObject)d["DVB Channel Number"]).AfterValueChanged += (s, e) => TuneToChannel();
-            }
+            AddChannelPlan(d, modeName);
             GpsaParameters.Enum(d, Names.RadioStandard, Agilent.SA.Types.RadioStandard.None);
             GpsaParameters.Freq(d, NameStrings.InformationBw, 5e6, 10e3, 10e6);
             GpsaParameters.Rel(d, NameStrings.XScalePerDiv, 2, 0.1, 20);
@@ -99,14 +83,35 @@ namespace Agilent.SA.Measurements.Ccdf {
             return Math.Min(headroom, 10 * Math.Log10(-Math.Log(percent / 100)));
         }
 
-        private void TuneToChannel() {
+        /// <summary>The mode named modeName as the parent of the dictionary; a digital video mode's channel plan and channel, which tunes the center frequency.</summary>
+        internal static void AddChannelPlan(IDataDictionary d, string modeName) {
+            ((DataDictionary)d).Parent = new DataDictionary(modeName);
+            if (modeName != "SA") {
+                // The digital video modes tune by channel: the analog channel table, each standard's band plan, the channel.
+                GpsaParameters.Enum(d, "DVB Channel Table", DVBCommonStateFactory.enumChannelTable.NTSC_M);
+                GpsaParameters.Enum(d, "DVB NTSC-M Table", DVBCommonStateFactory.enumNTSCMTable.DVBChannel_Air);
+                GpsaParameters.Enum(d, "DVB NTSC-J Table", DVBCommonStateFactory.enumNTSCJTable.Air);
+                GpsaParameters.Enum(d, "DVB NTSC-B Table", DVBCommonStateFactory.enumNTSCBTable.VHF_2_4);
+                GpsaParameters.Enum(d, "DVB Pal-M Table", DVBCommonStateFactory.enumPALMTable.AIR);
+                GpsaParameters.Enum(d, "DVB Pal-I Table", DVBCommonStateFactory.enumPALITable.DVBChannelI2);
+                GpsaParameters.Enum(d, "DVB Pal-B/G Table", DVBCommonStateFactory.enumPALBGTable.DVBChannelB3);
+                GpsaParameters.Enum(d, "DVB Pal-D/K Table", DVBCommonStateFactory.enumPALDKTable.DVBChannelD);
+                GpsaParameters.Double(d, "DVB Channel Number", 21, 0, 200);
+                GpsaParameters.Int(d, "DVB Channel Number Step", 1, 1, 100);
+                GpsaParameters.Enum(d, "Input Port", Agilent.SA.Types.SignalInput.RF);
+                // A channel of the plan tunes the center frequency to it.
+                ((IDataObject)d["DVB Channel Number"]).AfterValueChanged += (s, e) => TuneToChannel(d);
+            }
+        }
+
+        private static void TuneToChannel(IDataDictionary d) {
             System.Collections.Hashtable plan = null;
             string name = null;
-            new DVBUtilities().GetPlanTable(DataDictionary, ref plan, ref name);
-            int channel = (int)Math.Ceiling(Number("DVB Channel Number"));
+            new DVBUtilities().GetPlanTable(d, ref plan, ref name);
+            int channel = (int)Math.Ceiling(((IDoubleParameter)d["DVB Channel Number"]).Value);
             System.Collections.Hashtable entry = plan[name + "." + channel] as System.Collections.Hashtable;
             if (entry != null)
-                ((IFrequencyParameter)DataDictionary["Center Frequency"]).Value = (double)entry[name + "." + channel + "." + DVBUtilities.Name_ChanCF];
+                ((IFrequencyParameter)d["Center Frequency"]).Value = (double)entry[name + "." + channel + "." + DVBUtilities.Name_ChanCF];
         }
 
         /// <summary>Copies the measured trace to the reference trace.</summary>

@@ -18,9 +18,13 @@ namespace Agilent.SA.Measurements.Sem {
 
         public SemMeasurement() : this(MeasMode.Sem) { }
 
-        public SemMeasurement(MeasMode mode) : base(mode, 25e6, 3.84e6) {
+        public SemMeasurement(MeasMode mode) : this(mode, "SA") { }
+
+        /// <summary>The SEM measurement of the mode named modeName (a digital video mode tunes by channel).</summary>
+        public SemMeasurement(MeasMode mode, string modeName) : base(mode, 25e6, 3.84e6) {
             MeasurementMode = mode;
             IDataDictionary d = DataDictionary;
+            Agilent.SA.Measurements.Ccdf.CcdfMeasurement.AddChannelPlan(d, modeName);
             d[ResultTraceArray] = new SAListParameterArray<float>(ResultTraceArray, 4);
             // The view's center and span are the measurement's.
             d["ViewCenterFreq"] = d["Center Frequency"];
