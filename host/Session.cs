@@ -54,6 +54,8 @@ namespace MeasHost {
                 { "SemMeasurementViewContainer", () => new Agilent.SA.Measurements.Sem.SemMeasurement() },
                 { "DTMBSemViewContainer", () => new Agilent.SA.Measurements.Sem.SemMeasurement(MeasMode.Dtmb, "DTMB") },
                 { "DigitalCATVSemViewContainer", () => new Agilent.SA.Measurements.Sem.SemMeasurement(MeasMode.Dvbt, "DigitalCATV") },
+                { "SpuriousEmissionViewContainer", () => new Agilent.SA.Measurements.SpuriousEmission.SpuriousEmissionMeasurement() },
+                { "McSpurViewContainer", () => new Agilent.SA.Measurements.SpuriousEmission.SpuriousEmissionMeasurement(MeasMode.LTEADV) },
 
                 // P3 EMI and monitoring
                 { "RtsaMeasViewContainer", () => new Agilent.SA.Measurements.Rtsa.RtsaMeasurement() },
@@ -279,6 +281,8 @@ namespace MeasHost {
                 { "SemMeasurementViewContainer", new object[] { MeasMode.Sem } },
                 { "DTMBSemViewContainer", new object[] { MeasMode.Dtmb } },
                 { "DigitalCATVSemViewContainer", new object[] { MeasMode.Dvbt } },
+                // P2: the multi-carrier spurious emission screen takes its frequency panel (made for the measurement).
+                { "McSpurViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m, true, false)) } },
                 // P3 EMI and monitoring: the GSM monitor takes its mode's default panel (none here).
                 { "GsmMonitorSpecViewContainer", new object[] { null } },
                 // P3: the multi-carrier monitors take their frequency panel (made for the measurement).

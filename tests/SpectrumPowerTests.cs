@@ -183,6 +183,42 @@ namespace MeasPresentation.Tests {
             Assert.Equal(546e6 - Value(session, "Span") / 2, ((Agilent.SA.Measurements.Sem.SemMeasurement)session.Measurement).ResultTraceHolder.StartFrequency);
         }
 
+        [Fact]
+        public void SpurRangeTableEditChangesTheSpursReported() {
+            Session session = new Session("SpuriousEmissionViewContainer");
+            Agilent.SA.Measurements.SpuriousEmission.SpuriousEmissionMeasurement meas = (Agilent.SA.Measurements.SpuriousEmission.SpuriousEmissionMeasurement)session.Measurement;
+            System.Func<System.Collections.Generic.List<Agilent.SA.MAC.SpuriousEmissionEngine.ResultRecord>> range3 = () =>
+                meas.ResultRecords.Cast<Agilent.SA.MAC.SpuriousEmissionEngine.ResultRecord>().Where(r => r.RangeNumber == 3).ToList();
+            // Range 3 (30 MHz to 3 GHz) holds the carrier at 1 GHz and its second harmonic.
+            Assert.Contains(range3(), r => r.Frequency > 1.5e9);
+
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Range Table"));
+            Assert.True(session.PressSoftKey("Range"));
+            session.Enter("3");
+            Assert.True(session.PressSoftKey("Stop Freq"));
+            session.Enter("1.5 GHz");
+
+            Assert.NotEmpty(range3());
+            Assert.DoesNotContain(range3(), r => r.Frequency > 1.5e9);
+            // The results table of the view shows one row a spur.
+            ((Agilent.SA.Measurements.SpuriousEmission.SpuriousEmissionViewContainer)session.Container).UpdateResults(3, meas.ResultRecords);
+            Agilent.SA.Graph.SpuriousEmissionResultDisplay table = Descendants(session.Container).OfType<Agilent.SA.Graph.SpuriousEmissionResultDisplay>().Single();
+            Assert.Equal(meas.ResultRecords.Count, table.ResultTable.Rows.Count);
+        }
+
+        [Theory]
+        [InlineData("SpuriousEmissionViewContainer")]
+        [InlineData("McSpurViewContainer")]
+        public void SpurViewDisplayKeyShowsTheRangeTable(string container) {
+            Session session = new Session(container);
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Range Table"));
+
+            IEnumParameter view = (IEnumParameter)session.Measurement.DataDictionary[Agilent.SA.Measurements.SpuriousEmission.SpuriousEmissionNameStrings.ViewSelection];
+            Assert.Equal(Agilent.SA.Measurements.SpuriousEmission.ViewSelection.RangeTable, view.Value);
+        }
+
         private static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control c) {
             yield return c;
             foreach (System.Windows.Forms.Control child in c.Controls)

@@ -28,6 +28,7 @@ using Agilent.SA.Graph.DrawEngine;
 
 namespace Agilent.SA.Measurements.SpuriousEmission
 {
+	using MarkerMode = Agilent.SA.Graph.MarkerMode;
 	/// <summary>
 	/// Summary description for SpuriousEmissionView.
 	/// </summary>

@@ -263,6 +263,7 @@ namespace Agilent.SA.AppCommon {
         StatusBlock,
         VarDisplay,
         BinarySwitch,
+        TwoState,
         BinarySelection = 900,
         PrefixSelection = 902,
         Regular = 903,

@@ -19,5 +19,6 @@ namespace Agilent.SA.AppCommon {
         Enumerated,
         NamedAction,
         SingleLabel,
+        Default,
     }
 }

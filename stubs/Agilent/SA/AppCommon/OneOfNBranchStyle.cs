@@ -119,6 +119,8 @@ namespace Agilent.SA.AppCommon {
         OneOfTwoBoldUnderlined,
         SingleValueOrMenu,
         TextMenu,
+        Navigation,
+        TextOnly,
         DaisyChain = 900,
         MultiLine = 901,
         StackedMultiLine = 902,

@@ -182,6 +182,8 @@ namespace Agilent.SA.AppCommon {
         ThreeStateExact,
         ThreeWayStandard,
         OnOffButton,
+        Combo,
+        ForceChoiceWrap,
         TwoLabel = 900,
         Aux,
         Emerald4LinesToggle,

@@ -2,6 +2,7 @@
 namespace Agilent.SA.AppCommon {
     [System.Flags]
     public enum SoftKeyStates {
+        Black,
         None = 0,
         Active = 1,
         Checked = 2,

@@ -47,6 +47,8 @@ namespace Agilent.SA.Application {
 
         /// <summary>Called on the active context change: when the panel becomes current, or is returned to (ActiveContextEventArgs).</summary>
         public EventHandler ActiveContext { get; set; }
+        /// <summary>Called when the panel stops being current.</summary>
+        public EventHandler InactiveContext { get; set; }
 
         /// <summary>The panel manager (SoftPanelContainer) that shows this panel; null until it is shown.</summary>
         public Control ParentControl { get; private set; }
@@ -317,6 +319,7 @@ namespace Agilent.SA.Application {
             _connected = false;
             foreach (PanelEventInfo e in _eventInfos) e.Disconnect();
             DisconnectEvents();
+            if (InactiveContext != null) InactiveContext(this, EventArgs.Empty);
         }
 
         /// <summary>Takes the key off the panel.</summary>

@@ -37,6 +37,21 @@ namespace Agilent.SA.Measurements {
             return (hz / Scale(hz)).ToString("G4", CultureInfo.InvariantCulture);
         }
 
+        /// <summary>Four significant digits, scaled to the frequency unit FreqUnitString names or (unscaled) as the plain value.</summary>
+        public static string ToFourDigitsString(double value, bool scaled) {
+            return ToDigitsString(value, 4, scaled);
+        }
+
+        /// <summary>The given count of significant digits, scaled to the frequency unit FreqUnitString names or as the plain value.</summary>
+        public static string ToDigitsString(double value, int digits, bool scaled) {
+            return (scaled ? value / Scale(value) : value).ToString("G" + Math.Max(1, digits), CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>The unit of a time whose number ToFourDigitsString gives: seconds (kiloseconds from 1000 s).</summary>
+        public static string TimeUnitString(double seconds) {
+            return Scale(seconds) == 1e3 ? "ks" : "s";
+        }
+
         /// <summary>Four significant digits; NaN shows as "---" (or "NaN" when not handled).</summary>
         public static string ToFourDigitsStringWithNanHandling(double value, bool handleNan) {
             if (double.IsNaN(value))

@@ -32,6 +32,8 @@ namespace Agilent.SA.Application.Controls {
         VerticalFill,
         ThreeVertical,
         NoLayout,
+        GeneralCommonMeas,
+        CommonMeas,
         Default = Horizontal2,
         MaxTwoControl = Horizontal2,
     }

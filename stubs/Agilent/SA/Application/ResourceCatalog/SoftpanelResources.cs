@@ -1472,6 +1472,14 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string ChanDetector { get { return ResourceManager.GetString("ChanDetector", Culture); } }
         public static string ChanDetectorTitle { get { return ResourceManager.GetString("ChanDetectorTitle", Culture); } }
         public static string exNormal { get { return ResourceManager.GetString("exNormal", Culture); } }
+        public static string SpurReportMode { get { return ResourceManager.GetString("SpurReportMode", Culture); } }
+        public static string Spur { get { return ResourceManager.GetString("Spur", Culture); } }
+        public static string RangeTableTitle { get { return ResourceManager.GetString("RangeTableTitle", Culture); } }
+        public static string PeakExcursion { get { return ResourceManager.GetString("PeakExcursion", Culture); } }
+        public static string FreqRange { get { return ResourceManager.GetString("FreqRange", Culture); } }
+        public static string ExamineWithoutParen { get { return ResourceManager.GetString("ExamineWithoutParen", Culture); } }
+        public static string AbsStopLimit { get { return ResourceManager.GetString("AbsStopLimit", Culture); } }
+        public static string AbsStartLimit { get { return ResourceManager.GetString("AbsStartLimit", Culture); } }
         public static string OffsetDetector { get { return ResourceManager.GetString("OffsetDetector", Culture); } }
         public static string OffsetDetectorTitle { get { return ResourceManager.GetString("OffsetDetectorTitle", Culture); } }
         public static string TraceDetTitle { get { return ResourceManager.GetString("TraceDetTitle", Culture); } }

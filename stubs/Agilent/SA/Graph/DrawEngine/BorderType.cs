@@ -26,6 +26,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         LeftBottom,
         btNone,
         syBorderNone,
+        BlackBorder,
         LowerLeft = 900,
         OutLine = 901,
         OutlineOnly = 902,

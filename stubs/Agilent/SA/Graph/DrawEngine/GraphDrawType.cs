@@ -47,6 +47,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         POINT,
         syGraphLine,
         LinesTop,
+        GraphMKs,
         Scatter = 900,
         DrawBar = 901,
         DrawStickBar = 902,

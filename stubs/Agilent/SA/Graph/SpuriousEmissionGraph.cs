@@ -1,0 +1,36 @@
+// Stand-in for the host's spurious emission graph: the draw engine graph of a range's traces (or of all
+// ranges merged) with its limit line, across the range's start and stop frequencies.
+using System;
+
+namespace Agilent.SA.Graph {
+    [System.ComponentModel.DesignerCategory("")]
+    public class SpuriousEmissionGraph : Xsa.Presentation.DrawEngineBase.GTCDrawEngineAdapter {
+        public SpuriousEmissionGraph() : base(4) {
+        }
+
+        public Agilent.SA.Graph.ChannelPower.ChpAnnotation Annotation { get; } = new Agilent.SA.Graph.ChannelPower.ChpAnnotation();
+        public TextDisplay RefOffset { get; } = new TextDisplay("Ref Offst", "dB") { Visible = false };
+        public YUnitConversion YUnitConversion { get; set; } = new YUnitConversion();
+        public event EventHandler SelectMarkerXChanged;
+        public void RaiseSelectMarkerXChanged() { SelectMarkerXChanged?.Invoke(this, EventArgs.Empty); }
+
+        public double StartFrequency { get { return XStart; } set { XStart = value; RequestRedraw(); } }
+        public double StopFrequency { get { return XStop; } set { XStop = value; RequestRedraw(); } }
+
+        public void RefreshDisplay(Xsa.Presentation.DrawEngineBase.RefreshType type) { RequestRedraw(); }
+
+        public void RefreshDisplay(Agilent.SA.Graph.DrawEngine.RefreshType type) { RequestRedraw(); }
+
+        /// <summary>The x range shown: { start, stop } in Hz.</summary>
+        public double[] StartStopFreq {
+            get { return new[] { XStart, XStop }; }
+            set { XStart = value[0]; XStop = value[1]; RequestRedraw(); }
+        }
+
+        /// <summary>Whether the FFT sweep annotation is shown (kept).</summary>
+        public bool ShowFftAnnotation { get; set; }
+
+        /// <summary>Takes in the annotation settings changed since the last draw.</summary>
+        public void UpdateConfig() { RequestRedraw(); }
+    }
+}

@@ -1,0 +1,61 @@
+// Stand-in for the host's spurious emission dictionary names: the name of each setting and result the screen reads.
+namespace Agilent.SA.Measurements.SpuriousEmission {
+    public static class SpuriousEmissionNameStrings {
+        public const string AutoScaling = "YAutoScaling";
+        public const string AutoSweepTimeRules = "AutoSweepTimeRules";
+        public const string CHMeanPowerForDVBTH = "CHMeanPowerForDVBTH";
+        public const string CenterFrequency1 = "Center Frequency";
+        public const string CenterFrequency2 = "CenterFrequency2";
+        public const string LimitLineArray = "LimitLineArray";
+        public const string MaxStopFrequency = "MaxStopFrequency";
+        public const string MeasType = "MeasType";
+        public const string MergedLimitLine = "MergedLimitLine";
+        public const string MergedTrace = "MergedTrace";
+        public const string MinStartFrequency = "MinStartFrequency";
+        public const string MobileCenterFrequency = "MobileCenterFrequency";
+        public const string NumberOfSpur = "NumberOfSpur";
+        public const string RangeAttenuationArray = "RangeAttenuationArray";
+        public const string RangeAttenuationModeArray = "RangeAttenuationModeArray";
+        public const string RangeDetector1Array = "RangeDetector1Array";
+        public const string RangeDetector2Array = "RangeDetector2Array";
+        public const string RangeFilterTypeArray = "RangeFilterTypeArray";
+        public const string RangeIfGainAutoArray = "RangeIfGainAutoArray";
+        public const string RangeIfGainStateArray = "RangeIfGainStateArray";
+        public const string RangeLimitModeArray = "RangeLimitModeArray";
+        public const string RangeNumberOfValidPointsArray = "RangeNumberOfValidPointsArray";
+        public const string RangePeakExcursionArray = "RangePeakExcursionArray";
+        public const string RangePeakThresholdArray = "RangePeakThresholdArray";
+        public const string RangePointsArray = "RangePointsArray";
+        public const string RangePointsModeArray = "RangePointsModeArray";
+        public const string RangeResBwArray = "RangeResBwArray";
+        public const string RangeResBwModeArray = "RangeResBwModeArray";
+        public const string RangeRfPowerRangeArray = "RangeRfPowerRangeArray";
+        public const string RangeRfPowerRangeModeArray = "RangeRfPowerRangeModeArray";
+        public const string RangeStartFrequencyArray = "RangeStartFrequencyArray";
+        public const string RangeStartFrequencyUIArray = "RangeStartFrequencyUIArray";
+        public const string RangeStartLimitArray = "RangeStartLimitArray";
+        public const string RangeStateArray = "RangeStateArray";
+        public const string RangeStopFrequencyArray = "RangeStopFrequencyArray";
+        public const string RangeStopFrequencyUIArray = "RangeStopFrequencyUIArray";
+        public const string RangeStopLimitArray = "RangeStopLimitArray";
+        public const string RangeSweepTimeArray = "RangeSweepTimeArray";
+        public const string RangeSweepTimeModeArray = "RangeSweepTimeModeArray";
+        public const string RangeTableSelection = "RangeTableSelection";
+        public const string RangeVideoBwModeArray = "RangeVideoBwModeArray";
+        public const string ReportModeSelection = "ReportModeSelection";
+        public const string ResultTrace1Array = "ResultTrace1Array";
+        public const string ResultTrace2Array = "ResultTrace2Array";
+        public const string RnageVideoBwArray = "RnageVideoBwArray";
+        public const string SelectedRangeNumber = "SelectedRangeNumber";
+        public const string Spur = "Spur";
+        public const string SweepTypeActualArray = "SweepTypeActualArray";
+        public const string SweepTypeArray = "SweepTypeArray";
+        public const string SweepTypeAuto = "SweepTypeAuto";
+        public const string TddFrequencyLower = "TddFrequencyLower";
+        public const string TddFrequencyUpper = "TddFrequencyUpper";
+        public const string UnitConversionForYAxisUnit = "UnitConversionForYAxisUnit";
+        public const string ViewSelection = "ViewSelection";
+        public const string ZeroSpanSyncTrace = "ZeroSpanSyncTrace";
+        public const string ZeroSpanTrace = "ZeroSpanTrace";
+    }
+}
