@@ -264,6 +264,7 @@ namespace Agilent.SA.AppCommon {
         VarDisplay,
         BinarySwitch,
         TwoState,
+        Main,
         BinarySelection = 900,
         PrefixSelection = 902,
         Regular = 903,
