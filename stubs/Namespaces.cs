@@ -1662,3 +1662,4 @@ namespace Xsa.Types { internal static class NamespaceMarker { } }
 namespace Xsa.Utilities { internal static class NamespaceMarker { } }
 namespace keysight_ccl_debug_message_register { internal static class NamespaceMarker { } }
 namespace SA.Licensing { internal static class NamespaceMarker { } }
+namespace Agilent.Trace { internal static class NamespaceMarker { } }
