@@ -117,5 +117,6 @@ namespace Agilent.SA.AppCommon {
         Highlight = Highlighted,
         Regular = Normal,
         Select = Selected,
+        SoftKey_Normal = Normal,
     }
 }
