@@ -59,6 +59,10 @@ namespace MeasHost {
                 { "DigitalVideoCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.Dvbt, "DigitalVideo") },
                 { "ISDBTCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.Isdbt, "ISDB-T") },
                 { "SemMeasurementViewContainer", () => new Agilent.SA.Measurements.Sem.SemMeasurement() },
+                { "DTMBSemViewContainer", () => new Agilent.SA.Measurements.Sem.SemMeasurement(MeasMode.Dtmb, "DTMB") },
+                { "DigitalCATVSemViewContainer", () => new Agilent.SA.Measurements.Sem.SemMeasurement(MeasMode.Dvbt, "DigitalCATV") },
+                { "SpuriousEmissionViewContainer", () => new Agilent.SA.Measurements.SpuriousEmission.SpuriousEmissionMeasurement() },
+                { "McSpurViewContainer", () => new Agilent.SA.Measurements.SpuriousEmission.SpuriousEmissionMeasurement(MeasMode.LTEADV) },
 
                 // P3 EMI and monitoring
                 { "RtsaMeasViewContainer", () => new Agilent.SA.Measurements.Rtsa.RtsaMeasurement() },
@@ -290,6 +294,10 @@ namespace MeasHost {
                 { "Agilent.SA.Measurements.PvT.PvTViewContainer", new object[] { MeasMode.GSM } },
                 // P2 spectrum power measurements: the spectrum emission mask screen takes its mode.
                 { "SemMeasurementViewContainer", new object[] { MeasMode.Sem } },
+                { "DTMBSemViewContainer", new object[] { MeasMode.Dtmb } },
+                { "DigitalCATVSemViewContainer", new object[] { MeasMode.Dvbt } },
+                // P2: the multi-carrier spurious emission screen takes its frequency panel (made for the measurement).
+                { "McSpurViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m, true, false)) } },
                 // P3 EMI and monitoring: the GSM monitor takes its mode's default panel (none here).
                 { "GsmMonitorSpecViewContainer", new object[] { null } },
                 // P3: the multi-carrier monitors take their frequency panel (made for the measurement).

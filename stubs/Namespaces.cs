@@ -1407,6 +1407,7 @@ namespace Agilent.TMFramework.UserInterface.Controls { internal static class Nam
 namespace Agilent.TMFramework.UserInterface.Drawing { internal static class NamespaceMarker { } }
 namespace Agilent.TMFramework.Wizard.Utilities { internal static class NamespaceMarker { } }
 namespace Agilent.TMFrameworkInternal { internal static class NamespaceMarker { } }
+namespace Agilent.Trace { internal static class NamespaceMarker { } }
 namespace Agilent.Ts.BlockMemoryManager { internal static class NamespaceMarker { } }
 namespace Agilent.Util.Types { internal static class NamespaceMarker { } }
 namespace Agilent.Uxd { internal static class NamespaceMarker { } }
@@ -1655,6 +1656,7 @@ namespace MeasViewSettings { internal static class NamespaceMarker { } }
 namespace PropertyNotifications { internal static class NamespaceMarker { } }
 namespace RefTypeLib { internal static class NamespaceMarker { } }
 namespace Restore { internal static class NamespaceMarker { } }
+namespace SA.Licensing { internal static class NamespaceMarker { } }
 namespace SASEMSPluginInterface { internal static class NamespaceMarker { } }
 namespace ScLib { internal static class NamespaceMarker { } }
 namespace SignalAnalysisWrapper.TdEvm { internal static class NamespaceMarker { } }

@@ -374,5 +374,7 @@ namespace Agilent.SA.AppCommon {
         Green,
         SingleOrMultiSelectButton,
         IndentedKey,
+        TwoState,
+        Main,
     }
 }

@@ -324,5 +324,6 @@ namespace Agilent.SA.AppCommon {
         Ripple,
         PlanarOff,
         TwoChoice,
+        CascadeLabel,
     }
 }

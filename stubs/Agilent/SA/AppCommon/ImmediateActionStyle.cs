@@ -356,5 +356,8 @@ namespace Agilent.SA.AppCommon {
         Physical,
         WhiteOnBlack,
         Counter,
+        NonLatching,
+        LogRMSLabel,
+        CascadeLabel,
     }
 }

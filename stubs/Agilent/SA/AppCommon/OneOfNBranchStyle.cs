@@ -173,5 +173,7 @@ namespace Agilent.SA.AppCommon {
         Underline,
         OneOfTwo,
         Static,
+        Navigation,
+        TextOnly,
     }
 }

@@ -248,5 +248,7 @@ namespace Agilent.SA.AppCommon {
         One,
         TwoChoice,
         ThreeChoice,
+        Combo,
+        ForceChoiceWrap,
     }
 }

@@ -49,6 +49,8 @@ namespace Agilent.SA.Application {
 
         /// <summary>Called on the active context change: when the panel becomes current, or is returned to (ActiveContextEventArgs).</summary>
         public EventHandler ActiveContext { get; set; }
+        /// <summary>Called when the panel stops being current.</summary>
+        public EventHandler InactiveContext { get; set; }
 
         /// <summary>Called when the panel stops being current.</summary>
         public EventHandler InactiveContext { get; set; }
@@ -348,6 +350,7 @@ namespace Agilent.SA.Application {
             _connected = false;
             foreach (PanelEventInfo e in _eventInfos) e.Disconnect();
             DisconnectEvents();
+            if (InactiveContext != null) InactiveContext(this, EventArgs.Empty);
         }
 
         /// <summary>Takes the key off the panel.</summary>

@@ -34,5 +34,7 @@ namespace Agilent.SA.Types {
         Enabled_App,
         UseBoth = 5000,
         UseNone = 5001,
+        Unsupported,
+        Restricted,
     }
 }

@@ -38,5 +38,7 @@ namespace Agilent.SA.Application.Controls {
         MaxTwoControl = Horizontal2,
         TwoEqualRows = 5000,
         ThreeEqualRows = 5001,
+        GeneralCommonMeas,
+        CommonMeas,
     }
 }

@@ -41,5 +41,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         btFlat = 5000,
         Insert,
         Standard,
+        BlackBorder,
     }
 }

@@ -57,5 +57,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Pass,
         UpperLimit,
         none,
+        DrawLimitNone,
     }
 }

@@ -70,5 +70,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Tracking,
         drawLine,
         drawLine_Points,
+        GraphMKs,
     }
 }

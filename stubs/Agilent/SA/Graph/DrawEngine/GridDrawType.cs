@@ -59,5 +59,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Fine,
         FineDot,
         percentageDisplay,
+        Grid,
     }
 }

@@ -61,5 +61,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         UpTriangle,
         X,
         diamond,
+        MkrShapeTriangleHead,
     }
 }

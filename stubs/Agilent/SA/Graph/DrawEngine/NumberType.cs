@@ -55,5 +55,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         OnOff,
         SgBest,
         frequency,
+        dbltFixed,
     }
 }

@@ -70,5 +70,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         SolidSquare,
         Squares,
         no_symbol,
+        StateSquare,
     }
 }

@@ -64,5 +64,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         RefValue,
         Value,
         linear,
+        YAxisLog,
     }
 }
