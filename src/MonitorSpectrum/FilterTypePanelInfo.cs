@@ -15,7 +15,6 @@ using Agilent.SA.Measurements.ChannelPower;
 
 namespace Agilent.SA.Measurements.MonitorSpectrum
 {
-    using FilterType = Agilent.SA.Measurements.ChannelPower.FilterType;
 	/// <summary>
 	/// Doc: This Panel is for RBW type, Gaussian or Flattop filter. 
 	/// </summary>

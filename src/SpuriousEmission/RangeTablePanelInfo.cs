@@ -431,7 +431,7 @@ namespace Agilent.SA.Measurements.SpuriousEmission
             // so the page follows the selection even while the panel is disconnected.
             this.AddEventInfo(
                 _dataDictionary.SafeGet(SpuriousEmissionNameStrings.RangeTableSelection),
-                OnRangeTableSelectionChanged,
+                new EventHandler(OnRangeTableSelectionChanged),
                 "AfterValueChanged",
                 true);
         }

@@ -52,8 +52,6 @@ namespace Agilent.SA.Application {
         /// <summary>Called when the panel stops being current.</summary>
         public EventHandler InactiveContext { get; set; }
 
-        /// <summary>Called when the panel stops being current.</summary>
-        public EventHandler InactiveContext { get; set; }
 
         /// <summary>The panel manager (SoftPanelContainer) that shows this panel; null until it is shown.</summary>
         public Control ParentControl { get; private set; }
@@ -350,7 +348,6 @@ namespace Agilent.SA.Application {
             _connected = false;
             foreach (PanelEventInfo e in _eventInfos) e.Disconnect();
             DisconnectEvents();
-            if (InactiveContext != null) InactiveContext(this, EventArgs.Empty);
         }
 
         /// <summary>Takes the key off the panel.</summary>
