@@ -118,6 +118,11 @@ namespace Agilent.SA.AppCommon {
         Expanded,
         Compatible,
         Horizontal,
+        Unknown,
+        NotBound,
+        BranchAutoReset,
+        ContextActive,
+        Unlighted,
         Held = Pressed,
         Down = KeyDown,
         Current = activeCurrent,
@@ -131,10 +136,5 @@ namespace Agilent.SA.AppCommon {
         Regular = Normal,
         Select = Selected,
         SoftKey_Normal = Normal,
-        Unknown,
-        NotBound,
-        BranchAutoReset,
-        ContextActive,
-        Unlighted,
     }
 }
