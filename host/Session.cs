@@ -94,6 +94,11 @@ namespace MeasHost {
                 { "VectorMeasViewContainer", () => new Agilent.SA.Measurements.Vector.VectorMeasurement() },
                 { "DemodDigMeasViewContainer", () => new Agilent.SA.Measurements.DemodDig.DemodDigMeasurement() },
                 { "DemodAnaMeasViewContainer", () => new Agilent.SA.Measurements.DemodAna.DemodAnaMeasurement() },
+                { "CMMBWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas("Waveform", "CMMB") },
+                { "DTMBWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas("Waveform", "DTMB") },
+                { "ISDBTWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas("Waveform", "ISDB-T") },
+                { "DigitalCATVWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas("Waveform", "DigitalCATV") },
+                { "DigitalVideoWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas("Waveform", "DigitalVideo") },
 
                 // P5 cdma2000 and 1xEV-DO
                 { "Agilent.SA.Measurements.PvT1xev.PvTViewContainer", () => new Agilent.SA.Measurements.PvT1xev.PvTMeasurement() },

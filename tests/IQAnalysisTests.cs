@@ -39,6 +39,27 @@ namespace MeasPresentation.Tests {
             Assert.IsType<BwPanelInfo>(session.Panel);
         }
 
+        // The digital video waveform screens open on their channel menu; a channel entered there tunes the center.
+        [Theory]
+        [InlineData("CMMBWaveformViewContainer")]
+        [InlineData("DTMBWaveformViewContainer")]
+        [InlineData("ISDBTWaveformViewContainer")]
+        [InlineData("DigitalCATVWaveformViewContainer")]
+        [InlineData("DigitalVideoWaveformViewContainer")]
+        public void DigitalVideoWaveformScreensTuneByTheChannelEnteredInTheirFrequencyMenu(string name) {
+            Session session = new Session(name);
+            Assert.Single(session.Container.Controls.Find(ParameterNames.WAV_RfEnvelopeControl, true));
+            Assert.True(session.PressHardKey("Frequency"));
+            Assert.IsType<DVBFreqPanelInfo>(session.Panel);
+            double before = Get<IFrequencyParameter>(session, "Center Frequency").Value;
+
+            Assert.True(session.PressSoftKey("Channel Number"));
+            Assert.True(session.Enter("30"));
+
+            Assert.Equal(30, Get<IDoubleParameter>(session, "DVB Channel Number").Value);
+            Assert.NotEqual(before, Get<IFrequencyParameter>(session, "Center Frequency").Value);
+        }
+
         [Fact]
         public void ViewDisplayKeySwitchesToTheIQTraceLayout() {
             Session session = new Session("WaveformViewContainer");

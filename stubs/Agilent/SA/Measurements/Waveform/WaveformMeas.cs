@@ -23,11 +23,17 @@ namespace Agilent.SA.Measurements.Waveform {
         public WaveformMeas() : this("Waveform") {
         }
 
-        public WaveformMeas(string name) : base(name) {
+        public WaveformMeas(string name) : this(name, null) {
+        }
+
+        /// <summary>The waveform measurement of the mode named modeName (a digital video mode tunes by channel); null for none.</summary>
+        public WaveformMeas(string name, string modeName) : base(name) {
             _d = DataDictionary;
             IDataDictionary swept = new GPSAMeasurement().DataDictionary;
             foreach (string n in new System.Collections.Generic.List<string>(((DataDictionary)swept).Names))
                 _d[n] = swept[n];
+            if (modeName != null)
+                Agilent.SA.Measurements.Ccdf.CcdfMeasurement.AddChannelPlan(_d, modeName);
             MarkerParamGroup = new IQMarkerParamGroup();
             Hashtable platform = _d["PlatformDatabase"] as Hashtable;
             if (platform != null) {
