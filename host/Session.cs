@@ -121,6 +121,9 @@ namespace MeasHost {
                 { "T2EVMViewContainer", () => new Agilent.SA.Measurements.T2EVMMeasurement.T2EVMMeasurement() },
 
                 // Shared panels and views of src/
+                { "McCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.Fdd, "LTE") },
+                { "WcdmaCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.W3g, "W-CDMA") },
+                { "LteAdvCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.Fdd, "LTE-Advanced FDD") },
             };
 
         public ApplicationView View { get; }

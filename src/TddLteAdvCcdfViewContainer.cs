@@ -1,5 +1,6 @@
 using Agilent.SA.Application;
 using Agilent.SA.Application.Controls;
+using Agilent.SA.Measurements.Ccdf;
 using Agilent.SA.Measurements.LteAdvCommon;
 
 namespace Agilent.SA.Measurements

@@ -1,6 +1,7 @@
 using Agilent.SA.AppCommon;
 using Agilent.SA.Application;
 using Agilent.SA.Application.Controls;
+using Agilent.SA.Measurements.Ccdf;
 
 namespace Agilent.SA.Measurements
 {

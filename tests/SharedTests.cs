@@ -52,5 +52,26 @@ namespace MeasPresentation.Tests {
             Assert.Equal(RfBurstTriggerLevelType.Absolute, (RfBurstTriggerLevelType)Value(session, "RFBurst Trigger Level Type"));
         }
 
+        [Fact]
+        public void LteAdvCcdfFrequencyKeyOpensTheLteAdvFrequencyPanelThatTunesTheCenter() {
+            Session session = new Session("LteAdvCcdfViewContainer");
+            Assert.True(session.PressHardKey("Frequency"));
+            Assert.IsType<Agilent.SA.Measurements.LteAdvCommon.LteAdvFreqPanelInfo>(session.Panel);
+
+            Assert.True(session.Enter("1 GHz"));
+            Assert.Equal(1e9, (double)Value(session, "Center Frequency"), 3);
+        }
+
+        [Theory]
+        [InlineData("WcdmaCcdfViewContainer")]
+        [InlineData("McCcdfViewContainer")]
+        public void CcdfTriggerKeyOpensTheSharedTriggerMenuThatSetsTheSource(string container) {
+            Session session = new Session(container);
+            Assert.True(session.PressHardKey("Trigger"));
+            Assert.IsType<TriggerPanelInfoEx>(session.Panel);
+
+            Assert.True(session.PressSoftKey("Line"));
+            Assert.Equal("Line", Value(session, "TriggerSource").ToString().Replace("Trigger", ""), ignoreCase: true);
+        }
     }
 }
