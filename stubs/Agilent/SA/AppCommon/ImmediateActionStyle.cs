@@ -79,6 +79,7 @@ namespace Agilent.SA.AppCommon {
         Regular,
         Select,
         ToggleSelectable,
+        ToggleLabelBracketMeasured,
         Universal,
         StandardSupplemental,
         StandardTwoLineSupplemental,

@@ -48,6 +48,9 @@ namespace Agilent.SA.Application {
         /// <summary>Called on the active context change: when the panel becomes current, or is returned to (ActiveContextEventArgs).</summary>
         public EventHandler ActiveContext { get; set; }
 
+        /// <summary>Called when the panel stops being current (another panel is shown in its place).</summary>
+        public EventHandler InactiveContext { get; set; }
+
         /// <summary>The panel manager (SoftPanelContainer) that shows this panel; null until it is shown.</summary>
         public Control ParentControl { get; private set; }
 
@@ -315,6 +318,7 @@ namespace Agilent.SA.Application {
         internal void Deactivate() {
             if (!_connected) return;
             _connected = false;
+            if (InactiveContext != null) InactiveContext(this, EventArgs.Empty);
             foreach (PanelEventInfo e in _eventInfos) e.Disconnect();
             DisconnectEvents();
         }

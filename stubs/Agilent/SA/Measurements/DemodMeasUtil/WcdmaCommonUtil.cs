@@ -1,4 +1,5 @@
-// Stand-in for the host's demodulation result helpers: arrays sized for a result, and result lists copied into them.
+// Stand-in for the host's demodulation result helpers: arrays sized for a result, and result lists copied into them;
+// the W-CDMA enhanced licence check, which always answers not licensed.
 using Keysight.Ccl.Api.UI;
 
 namespace Agilent.SA.Measurements.DemodMeasUtil {
@@ -13,6 +14,22 @@ namespace Agilent.SA.Measurements.DemodMeasUtil {
             int n = list == null ? 0 : list.Length;
             AllocateArray(ref array, n);
             for (int i = 0; i < n; i++) array[i] = list.GetDouble(i);
+        }
+
+        /// <summary>Whether the W-CDMA enhanced option of the kind is licensed: never here.</summary>
+        public static bool CheckWcdmaEnhancedLicense(Agilent.SA.LogicalLicenseInterfaces.WCDMAType type) {
+            return false;
+        }
+
+        private static event System.EventHandler LicenseStateChanged;
+
+        /// <summary>Calls the handler when the W-CDMA licences change (they never do here).</summary>
+        public static void SubscribeToLicenseHandler(System.EventHandler handler) {
+            LicenseStateChanged += handler;
+        }
+
+        public static void UnsubscribeFromLicenseHandler(System.EventHandler handler) {
+            LicenseStateChanged -= handler;
         }
     }
 }

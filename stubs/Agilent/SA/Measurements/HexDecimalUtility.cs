@@ -1,7 +1,8 @@
-// Stand-in for the host's hex entry helper: the character a digit or hex letter key types.
+// Stand-in for the host's hex entry helper: the character a digit or hex letter key types, and a
+// hex text's value.
 using System.Windows.Forms;
 
-namespace Agilent.SA.Utils {
+namespace Agilent.SA.Measurements {
     public static class HexDecimalUtility {
         /// <summary>"0".."9" for the digit keys (main row or keypad), "A".."F" for those letter keys, else "".</summary>
         public static string NumericKeyCodeToString(Keys key) {
@@ -10,6 +11,11 @@ namespace Agilent.SA.Utils {
             if (code >= Keys.NumPad0 && code <= Keys.NumPad9) return ((char)('0' + (code - Keys.NumPad0))).ToString();
             if (code >= Keys.A && code <= Keys.F) return ((char)('A' + (code - Keys.A))).ToString();
             return "";
+        }
+
+        /// <summary>The value of a hex text such as "FF" (255).</summary>
+        public static int HexToDecimal(string hex) {
+            return System.Convert.ToInt32(hex, 16);
         }
     }
 }
