@@ -10,6 +10,8 @@ namespace Agilent.SA.Application {
         void AddElement(string label, object value);
         /// <summary>Adds each member of the enum parameter as an element, labelled with the member's display name.</summary>
         void AddElement(IEnumParameter param);
+        /// <summary>Adds the enum values as the elements, in order, each labelled with its member's display name.</summary>
+        void AddElement(params System.Enum[] values);
         void CreateSoftKey();
         /// <summary>Gives the element of the value (added if there is none) the label.</summary>
         void UpdateElementText(string label, object value);

@@ -36,6 +36,13 @@ namespace Agilent.SA.Application {
             }
         }
 
+        public void AddElement(params Enum[] values) {
+            foreach (Enum value in values) {
+                EnumMemberInfo member = SelectedEnumParameter == null ? null : SelectedEnumParameter.GetEnumMemberInfo(value);
+                AddElement(member == null ? value.ToString() : member.DisplayName, value);
+            }
+        }
+
         public List<string> RotaryTexts {
             get { return _elements.ConvertAll(e => e.Key); }
             set {
