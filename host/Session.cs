@@ -40,6 +40,13 @@ namespace MeasHost {
                 { "McObwViewContainer", () => new Agilent.SA.Measurements.OccupiedBW.ObwMeasurement(MeasMode.Lte) },
                 { "LteAdvObwViewContainer", () => new Agilent.SA.Measurements.OccupiedBW.ObwMeasurement(MeasMode.Lte) },
                 { "TddLteAdvObwViewContainer", () => new Agilent.SA.Measurements.OccupiedBW.ObwMeasurement(MeasMode.Lte) },
+                { "AcprViewContainer", () => new Agilent.SA.Measurements.Acpr.AcprMeasurement() },
+                { "DigitalCATVAcprViewContainer", () => new Agilent.SA.Measurements.Acpr.AcprMeasurement(MeasMode.Dvbt, "DigitalCATV") },
+                { "DigitalVideoAcprViewContainer", () => new Agilent.SA.Measurements.Acpr.AcprMeasurement(MeasMode.Dvbt, "DigitalVideo") },
+                { "ISDBTAcprViewContainer", () => new Agilent.SA.Measurements.Acpr.AcprMeasurement(MeasMode.Isdbt, "ISDB-T") },
+                { "TdscdmaAcprViewContainer", () => new Agilent.SA.Measurements.Acpr.AcprMeasurement(MeasMode.TdScdma) },
+                { "DTMBAcprViewContainer", () => new Agilent.SA.Measurements.Acpr.AcprMeasurement(MeasMode.Dtmb, "DTMB") },
+                { "BTObwViewContainer", () => new Agilent.SA.Measurements.OccupiedBW.ObwMeasurement(MeasMode.BT) },
 
                 // P2 spectrum power measurements
                 { "ToiViewContainer", () => new Agilent.SA.Measurements.Toi.ToiMeasurement() },
@@ -52,6 +59,10 @@ namespace MeasHost {
                 { "DigitalVideoCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.Dvbt, "DigitalVideo") },
                 { "ISDBTCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.Isdbt, "ISDB-T") },
                 { "SemMeasurementViewContainer", () => new Agilent.SA.Measurements.Sem.SemMeasurement() },
+                { "DTMBSemViewContainer", () => new Agilent.SA.Measurements.Sem.SemMeasurement(MeasMode.Dtmb, "DTMB") },
+                { "DigitalCATVSemViewContainer", () => new Agilent.SA.Measurements.Sem.SemMeasurement(MeasMode.Dvbt, "DigitalCATV") },
+                { "SpuriousEmissionViewContainer", () => new Agilent.SA.Measurements.SpuriousEmission.SpuriousEmissionMeasurement() },
+                { "McSpurViewContainer", () => new Agilent.SA.Measurements.SpuriousEmission.SpuriousEmissionMeasurement(MeasMode.LTEADV) },
 
                 // P3 EMI and monitoring
                 { "RtsaMeasViewContainer", () => new Agilent.SA.Measurements.Rtsa.RtsaMeasurement() },
@@ -68,7 +79,7 @@ namespace MeasHost {
                 { "ISDBTMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.DigitalVideoMonitorSpecMeasurement("ISDB-T") },
                 { "PhaseNoiseMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement() },
                 { "TdscdmaMonitoSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement(Agilent.SA.Types.RadioStandard.TDScdma) },
-                { "WlanMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement(Agilent.SA.Measurements.WLANRadioStandard.IEEE802_11a) },
+                { "WlanMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement(Agilent.SA.Types.WLANRadioStandard.IEEE802_11a) },
                 { "LteAdvMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.McMonitorSpectrum() },
 
                 // P4 noise figure, analog demod and IQ
@@ -97,6 +108,11 @@ namespace MeasHost {
                 // P7 GSM, EDGE and power steps
                 { "Agilent.SA.Measurements.PvT.PvTViewContainer", () => new Agilent.SA.Measurements.PvT.PvTMeasurement() },
                 { "PferViewContainer", () => new Agilent.SA.Measurements.GmskPfer.PferMeas() },
+                { "PowerStepViewContainer", () => {
+                    var meas = new Agilent.SA.Measurements.PowerStep.PowerStepMeas();
+                    meas.MarkerPG.MarkerImmediate = new Agilent.SA.Measurements.PowerStep.MarkerImmediate(meas.DataDictionary, meas.MarkerPG);
+                    return meas;
+                } },
 
                 // P8 LTE, MSR and VSA
                 { "VsaMeasViewContainer", () => new Agilent.SA.Measurements.VSA.VsaMeasurementBase() },
@@ -281,6 +297,10 @@ namespace MeasHost {
                 { "Agilent.SA.Measurements.PvT.PvTViewContainer", new object[] { MeasMode.GSM } },
                 // P2 spectrum power measurements: the spectrum emission mask screen takes its mode.
                 { "SemMeasurementViewContainer", new object[] { MeasMode.Sem } },
+                { "DTMBSemViewContainer", new object[] { MeasMode.Dtmb } },
+                { "DigitalCATVSemViewContainer", new object[] { MeasMode.Dvbt } },
+                // P2: the multi-carrier spurious emission screen takes its frequency panel (made for the measurement).
+                { "McSpurViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m, true, false)) } },
                 // P3 EMI and monitoring: the GSM monitor takes its mode's default panel (none here).
                 { "GsmMonitorSpecViewContainer", new object[] { null } },
                 // P3: the multi-carrier monitors take their frequency panel (made for the measurement).

@@ -68,6 +68,7 @@ namespace Agilent.SA.App { internal static class NamespaceMarker { } }
 namespace Agilent.SA.App.CDMA { internal static class NamespaceMarker { } }
 namespace Agilent.SA.App.DrawEngineWrapper { internal static class NamespaceMarker { } }
 namespace Agilent.SA.App.Ibsp { internal static class NamespaceMarker { } }
+namespace Agilent.SA.AppCommon.CornerAnnotation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.AppCommon.DspCommunication { internal static class NamespaceMarker { } }
 namespace Agilent.SA.AppCommon.DspCommunication.Comm.Request { internal static class NamespaceMarker { } }
 namespace Agilent.SA.AppCommon.DspCommunication.PowerOn { internal static class NamespaceMarker { } }
@@ -191,6 +192,7 @@ namespace Agilent.SA.Application.Resources { internal static class NamespaceMark
 namespace Agilent.SA.Application.Result { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.ResultStyles { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.ResultsViews { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.SLapp { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.SampleData { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Scpi { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Scpi.AppBase.ViewUndoers { internal static class NamespaceMarker { } }
@@ -223,6 +225,8 @@ namespace Agilent.SA.Application.Views { internal static class NamespaceMarker {
 namespace Agilent.SA.Application.WPF { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.WaveForm { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.WaveForm.MeasurementPlugins { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.Windows { internal static class NamespaceMarker { } }
+namespace Agilent.SA.ApplicationBusiness { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ApplicationCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ApplicationCommon.MeasView { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ApplicationConst { internal static class NamespaceMarker { } }
@@ -254,6 +258,7 @@ namespace Agilent.SA.Cls { internal static class NamespaceMarker { } }
 namespace Agilent.SA.CmmbBurst { internal static class NamespaceMarker { } }
 namespace Agilent.SA.CmmbBurstTypes { internal static class NamespaceMarker { } }
 namespace Agilent.SA.CollectionUtility { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Common.CCL { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Common.Customization { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Common.EventArgsLib { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Common.Graph { internal static class NamespaceMarker { } }
@@ -378,6 +383,7 @@ namespace Agilent.SA.DspWrap { internal static class NamespaceMarker { } }
 namespace Agilent.SA.EXM { internal static class NamespaceMarker { } }
 namespace Agilent.SA.EdMetric { internal static class NamespaceMarker { } }
 namespace Agilent.SA.EdMetric.IQ { internal static class NamespaceMarker { } }
+namespace Agilent.SA.EngPlatform { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Enums { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ErrorReporting { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ErrorTable { internal static class NamespaceMarker { } }
@@ -499,6 +505,7 @@ namespace Agilent.SA.GpsaTypes.Audio { internal static class NamespaceMarker { }
 namespace Agilent.SA.GpsaTypes.DataNames { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaTypes.GraphDetector { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.ACP { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Graph.Annotation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.AppSupport { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Base { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.CGsmEdgeGraph { internal static class NamespaceMarker { } }
@@ -570,6 +577,7 @@ namespace Agilent.SA.Graph.SpectrumGraphControls { internal static class Namespa
 namespace Agilent.SA.Graph.SpotFrequencyGraph { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Tokens { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.TraceDisplay { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Graph.UI.Windows.Visuals { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.UIComponents { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Ui { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Utilities { internal static class NamespaceMarker { } }
@@ -626,6 +634,7 @@ namespace Agilent.SA.InstInterfaces.DataDictionaryKey { internal static class Na
 namespace Agilent.SA.InstInterfaces.DataElements { internal static class NamespaceMarker { } }
 namespace Agilent.SA.InstInterfaces.DataMiningAtlasInterface { internal static class NamespaceMarker { } }
 namespace Agilent.SA.InstInterfaces.Formats { internal static class NamespaceMarker { } }
+namespace Agilent.SA.InstInterfaces.InstConfiguration { internal static class NamespaceMarker { } }
 namespace Agilent.SA.InstInterfaces.Traces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.InstInterfaces.Vsa { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Instr { internal static class NamespaceMarker { } }
@@ -670,8 +679,8 @@ namespace Agilent.SA.Localization { internal static class NamespaceMarker { } }
 namespace Agilent.SA.LogUtil { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Logging { internal static class NamespaceMarker { } }
 namespace Agilent.SA.LogicalLicenseInterfaces { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Lte { internal static class NamespaceMarker { } }
 namespace Agilent.SA.LteAdv { internal static class NamespaceMarker { } }
-namespace Agilent.SA.MAC.AclrEnum { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MAC.ApplicationFramework.Datadictionary { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MAC.CalcResultsCdpCdma2k { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MAC.Debug { internal static class NamespaceMarker { } }
@@ -715,6 +724,8 @@ namespace Agilent.SA.MeasDataDictionary { internal static class NamespaceMarker 
 namespace Agilent.SA.MeasEngine { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasFramework { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasInterfaces { internal static class NamespaceMarker { } }
+namespace Agilent.SA.MeasPresentation.Common.FloatingMenuInfos { internal static class NamespaceMarker { } }
+namespace Agilent.SA.MeasPresentation.Common.FloatingMenuInfos.Resources { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasPresentation.Common.LteAdvCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasPresentation.Common.LteAdvHWIndicator { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasPresentation.MeasCore { internal static class NamespaceMarker { } }
@@ -745,6 +756,7 @@ namespace Agilent.SA.Measurement.WiMaxBase.Configuration { internal static class
 namespace Agilent.SA.Measurement.WiMaxBase.Configuration.Design { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurement.WiMaxBase.Controls { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementCommon { internal static class NamespaceMarker { } }
+namespace Agilent.SA.MeasurementControls { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementCore { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementCore.CommonLib { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementEngine { internal static class NamespaceMarker { } }
@@ -809,6 +821,7 @@ namespace Agilent.SA.Measurements.Enumerations { internal static class Namespace
 namespace Agilent.SA.Measurements.Event { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.FrequencyScan.Acquisition { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.FrequencyScan.Step { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.Fundamental { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.GeneralStaging { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Global.Commands { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Gpsa { internal static class NamespaceMarker { } }
@@ -822,11 +835,16 @@ namespace Agilent.SA.Measurements.Interfaces { internal static class NamespaceMa
 namespace Agilent.SA.Measurements.Interfaces.MultiCarrier { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.LTE { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.LTE.Common { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.LTE.Enum { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.LTECommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Library { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.ListPowerStep { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.LteAcp { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.LteAdv { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.LteAdvCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.LteAdvEvm { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.LteAdvEvmCommon { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.LteAdvTxp { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Markers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.McSoftPanelInfos.Resources { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.MeasControls { internal static class NamespaceMarker { } }
@@ -897,6 +915,7 @@ namespace Agilent.SA.Measurements.TxPowerDependent { internal static class Names
 namespace Agilent.SA.Measurements.UI.Controls { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Utilties { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.VSA.DataGraph { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.VSA.DataSources { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.VSA.Graph { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.VSA.MarkersInterop { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.VSA.UI { internal static class NamespaceMarker { } }
@@ -977,6 +996,7 @@ namespace Agilent.SA.PowerMetersReadBack { internal static class NamespaceMarker
 namespace Agilent.SA.Preferences { internal static class NamespaceMarker { } }
 namespace Agilent.SA.PresAppCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Presentation { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Presentation.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Presentation.Controls { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Presentation.DrawEngine { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Presentation.Helpers { internal static class NamespaceMarker { } }
@@ -991,7 +1011,10 @@ namespace Agilent.SA.ProgrammingInterface { internal static class NamespaceMarke
 namespace Agilent.SA.ProgrammingInterface.Data { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ProgrammingInterface.UI { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Prsnt.TdscdmaUtils { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Psm { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Psm.HardKeys { internal static class NamespaceMarker { } }
 namespace Agilent.SA.RadioStandards { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Recall { internal static class NamespaceMarker { } }
 namespace Agilent.SA.RemoteCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.RemoteMeasurements { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Remoting { internal static class NamespaceMarker { } }
@@ -1052,7 +1075,10 @@ namespace Agilent.SA.Spectrum.Presentation { internal static class NamespaceMark
 namespace Agilent.SA.Spm { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Step { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Storage { internal static class NamespaceMarker { } }
+namespace Agilent.SA.SystemUI { internal static class NamespaceMarker { } }
 namespace Agilent.SA.SystemUtility { internal static class NamespaceMarker { } }
+namespace Agilent.SA.TM { internal static class NamespaceMarker { } }
+namespace Agilent.SA.TM.Lte { internal static class NamespaceMarker { } }
 namespace Agilent.SA.TestManager { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Textbox2 { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Threads { internal static class NamespaceMarker { } }
@@ -1071,7 +1097,9 @@ namespace Agilent.SA.TraceMath.Core.Settings { internal static class NamespaceMa
 namespace Agilent.SA.TraceMath.UI { internal static class NamespaceMarker { } }
 namespace Agilent.SA.TraceMath.UI.Parameters { internal static class NamespaceMarker { } }
 namespace Agilent.SA.TraceTableControl { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Types.Annotations { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Types.BasicTypes { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Types.DataArray { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Types.DataLogMet { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Types.Design { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Types.FormattedText { internal static class NamespaceMarker { } }
@@ -1092,11 +1120,13 @@ namespace Agilent.SA.UI.Graph { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Graphics { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Graphs { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.HardkeySets { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UI.InputDevices { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.ObjectModel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Preselection { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.PresentationObjects { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Properties { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.PropertyEditor { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UI.Style { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.UIObjects { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.UIObjects.Viewers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UI.Utils { internal static class NamespaceMarker { } }
@@ -1157,6 +1187,8 @@ namespace Agilent.SA.Utils.IO { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.Implementation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.Internal { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.Interop { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Utils.Library { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Utils.Library.Graphics { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.Localization { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.Numerics { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.Plotting.Options { internal static class NamespaceMarker { } }
@@ -1236,6 +1268,8 @@ namespace Agilent.SA.Vsa.LTE.ObjectModel { internal static class NamespaceMarker
 namespace Agilent.SA.Vsa.LTE.UI.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.LTE.UI.Common.PropertyEditorControl { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.LTE.UI.ObjectModel { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.LTE.UI.ObjectModel.ADModel { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.LTE.UI.ObjectModel.MeasurementAssist { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.LTE.UI.PropertyEditor { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.LTE.UI.PropertyEditors { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.LTE.VSAData { internal static class NamespaceMarker { } }
@@ -1303,6 +1337,7 @@ namespace Agilent.SA.Xml { internal static class NamespaceMarker { } }
 namespace Agilent.SA.startUp { internal static class NamespaceMarker { } }
 namespace Agilent.SAApps.RSA.MeasureSpectrum { internal static class NamespaceMarker { } }
 namespace Agilent.SACommon { internal static class NamespaceMarker { } }
+namespace Agilent.SAD { internal static class NamespaceMarker { } }
 namespace Agilent.SAGraph { internal static class NamespaceMarker { } }
 namespace Agilent.SAI.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SAL.FrameworkCommon { internal static class NamespaceMarker { } }
@@ -1319,10 +1354,14 @@ namespace Agilent.Sa.Colors { internal static class NamespaceMarker { } }
 namespace Agilent.Sa.Data { internal static class NamespaceMarker { } }
 namespace Agilent.Sa.Lib { internal static class NamespaceMarker { } }
 namespace Agilent.Sa.Measurement { internal static class NamespaceMarker { } }
+namespace Agilent.Sa.Measurements { internal static class NamespaceMarker { } }
+namespace Agilent.Sa.Measurements.LTE.ObjectModel { internal static class NamespaceMarker { } }
 namespace Agilent.Sa.Plugin.Measurement { internal static class NamespaceMarker { } }
 namespace Agilent.Sa.Presentation { internal static class NamespaceMarker { } }
 namespace Agilent.Sa.Presentation.ArgView { internal static class NamespaceMarker { } }
 namespace Agilent.Sa.Presentation.ModelView { internal static class NamespaceMarker { } }
+namespace Agilent.Sa.Remoting { internal static class NamespaceMarker { } }
+namespace Agilent.Sa.Remoting.Messages.Operations { internal static class NamespaceMarker { } }
 namespace Agilent.Sa.ResourceCatalog { internal static class NamespaceMarker { } }
 namespace Agilent.Sa.ResourceCatalog.Resources { internal static class NamespaceMarker { } }
 namespace Agilent.Sa.System { internal static class NamespaceMarker { } }
@@ -1360,6 +1399,7 @@ namespace Agilent.TMFramework.MeasApplication1.UserSetup.UserControls { internal
 namespace Agilent.TMFramework.MeasData { internal static class NamespaceMarker { } }
 namespace Agilent.TMFramework.MeasPresentation { internal static class NamespaceMarker { } }
 namespace Agilent.TMFramework.PresentationCommon { internal static class NamespaceMarker { } }
+namespace Agilent.TMFramework.UI { internal static class NamespaceMarker { } }
 namespace Agilent.TMFramework.Ui { internal static class NamespaceMarker { } }
 namespace Agilent.TMFramework.Ui.BasicWindows { internal static class NamespaceMarker { } }
 namespace Agilent.TMFramework.UserInterface { internal static class NamespaceMarker { } }
@@ -1367,6 +1407,7 @@ namespace Agilent.TMFramework.UserInterface.Controls { internal static class Nam
 namespace Agilent.TMFramework.UserInterface.Drawing { internal static class NamespaceMarker { } }
 namespace Agilent.TMFramework.Wizard.Utilities { internal static class NamespaceMarker { } }
 namespace Agilent.TMFrameworkInternal { internal static class NamespaceMarker { } }
+namespace Agilent.Trace { internal static class NamespaceMarker { } }
 namespace Agilent.Ts.BlockMemoryManager { internal static class NamespaceMarker { } }
 namespace Agilent.Util.Types { internal static class NamespaceMarker { } }
 namespace Agilent.Uxd { internal static class NamespaceMarker { } }
@@ -1381,6 +1422,9 @@ namespace Agilent.Vsa.Display { internal static class NamespaceMarker { } }
 namespace Agilent.Vsa.Display.Interop { internal static class NamespaceMarker { } }
 namespace Agilent.Vsa.Framework { internal static class NamespaceMarker { } }
 namespace Agilent.Vsa.Framework.Properties { internal static class NamespaceMarker { } }
+namespace Agilent.Vsa.LTE.DataResultStrings.LteAnalysis.Measurement.EvmOverAnalysisGroup { internal static class NamespaceMarker { } }
+namespace Agilent.Vsa.LTE.LteAnalysisLib { internal static class NamespaceMarker { } }
+namespace Agilent.Vsa.LTE.LteAnalysisLib.EvmTrace.EvmTraceCommand { internal static class NamespaceMarker { } }
 namespace Agilent.Vsa.MeasCommon { internal static class NamespaceMarker { } }
 namespace Agilent.Vsa.Measurements { internal static class NamespaceMarker { } }
 namespace Agilent.Vsa.Measurements.Interop { internal static class NamespaceMarker { } }
@@ -1519,6 +1563,7 @@ namespace Keysight.SA.Infrastructure { internal static class NamespaceMarker { }
 namespace Keysight.SA.Infrastructure.Interface { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Infrastructure.Markers { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Input { internal static class NamespaceMarker { } }
+namespace Keysight.SA.InstConf { internal static class NamespaceMarker { } }
 namespace Keysight.SA.InstConfInterfaces { internal static class NamespaceMarker { } }
 namespace Keysight.SA.InstConfiguration { internal static class NamespaceMarker { } }
 namespace Keysight.SA.InstInterfaces { internal static class NamespaceMarker { } }
@@ -1587,11 +1632,15 @@ namespace Keysight.SA.Workflow.Layout { internal static class NamespaceMarker { 
 namespace Keysight.SAI.Display.Graph { internal static class NamespaceMarker { } }
 namespace Keysight.SCPI { internal static class NamespaceMarker { } }
 namespace Keysight.SCPI.WiMaxOFDMA.Rx { internal static class NamespaceMarker { } }
+namespace Keysight.SPA { internal static class NamespaceMarker { } }
+namespace Keysight.SPA.Types { internal static class NamespaceMarker { } }
 namespace Keysight.SaPhysics { internal static class NamespaceMarker { } }
 namespace KeysightUid.Measurements.DTMBEvm { internal static class NamespaceMarker { } }
 namespace MacroFramework { internal static class NamespaceMarker { } }
 namespace MeasCore { internal static class NamespaceMarker { } }
 namespace MeasCore.Common { internal static class NamespaceMarker { } }
+namespace MeasCore.Resources { internal static class NamespaceMarker { } }
+namespace MeasCore.UI { internal static class NamespaceMarker { } }
 namespace MeasCoreCommon { internal static class NamespaceMarker { } }
 namespace MeasCoreLibrary { internal static class NamespaceMarker { } }
 namespace MeasCorePresCommon.DataSource { internal static class NamespaceMarker { } }
@@ -1602,9 +1651,12 @@ namespace MeasPresentation.Common.ResourceCatalog { internal static class Namesp
 namespace MeasPresentation.Panels { internal static class NamespaceMarker { } }
 namespace MeasPresentationCommon { internal static class NamespaceMarker { } }
 namespace MeasPresentationCommon.VsaObjectModel { internal static class NamespaceMarker { } }
+namespace MeasScience { internal static class NamespaceMarker { } }
 namespace MeasViewSettings { internal static class NamespaceMarker { } }
 namespace PropertyNotifications { internal static class NamespaceMarker { } }
+namespace RefTypeLib { internal static class NamespaceMarker { } }
 namespace Restore { internal static class NamespaceMarker { } }
+namespace SA.Licensing { internal static class NamespaceMarker { } }
 namespace SASEMSPluginInterface { internal static class NamespaceMarker { } }
 namespace ScLib { internal static class NamespaceMarker { } }
 namespace SignalAnalysisWrapper.TdEvm { internal static class NamespaceMarker { } }

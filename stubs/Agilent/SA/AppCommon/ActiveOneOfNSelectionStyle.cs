@@ -6,5 +6,9 @@ namespace Agilent.SA.AppCommon {
         Active,
         Normal,
         Fixed,
+        NormalOneOfN,
+        Numeric,
+        Menu,
+        OnOff,
     }
 }

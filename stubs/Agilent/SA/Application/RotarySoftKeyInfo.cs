@@ -23,6 +23,11 @@ namespace Agilent.SA.Application {
             else _elements[i] = new KeyValuePair<string, object>(label, value);
         }
 
+        /// <summary>The choices, each labelled with the member's name.</summary>
+        public void AddElement(params Enum[] values) {
+            foreach (Enum value in values) AddElement(value.ToString(), value);
+        }
+
         public void AddElement(IEnumParameter param) {
             if (param == null || param.EnumType == null) return;
             ArrayList added = new ArrayList();
@@ -32,13 +37,6 @@ namespace Agilent.SA.Application {
                 if (added.Contains(value)) continue;
                 added.Add(value);
                 EnumMemberInfo member = param.GetEnumMemberInfo(value);
-                AddElement(member == null ? value.ToString() : member.DisplayName, value);
-            }
-        }
-
-        public void AddElement(params Enum[] values) {
-            foreach (Enum value in values) {
-                EnumMemberInfo member = SelectedEnumParameter == null ? null : SelectedEnumParameter.GetEnumMemberInfo(value);
                 AddElement(member == null ? value.ToString() : member.DisplayName, value);
             }
         }

@@ -44,12 +44,14 @@ namespace Agilent.SA.Application {
         public string Name { get; set; }
         public string Title { get; set; }
         public int HelpContext { get; set; }
+        /// <summary>Whether the panel as a whole is enabled (kept; the keys carry their own state).</summary>
+        public bool Enabled { get; set; } = true;
 
         /// <summary>Called on the active context change: when the panel becomes current, or is returned to (ActiveContextEventArgs).</summary>
         public EventHandler ActiveContext { get; set; }
-
-        /// <summary>Called when the panel stops being current (another panel is shown in its place).</summary>
+        /// <summary>Called when the panel stops being current.</summary>
         public EventHandler InactiveContext { get; set; }
+
 
         /// <summary>The panel manager (SoftPanelContainer) that shows this panel; null until it is shown.</summary>
         public Control ParentControl { get; private set; }
@@ -129,6 +131,8 @@ namespace Agilent.SA.Application {
             PageInfo info;
             if (!_pageInfos.TryGetValue(page, out info)) _pageInfos[page] = info = new PageInfo(keys);
             info.Keys = keys;
+            info.Owner = this;
+            info.Number = page;
             return info;
         }
 
@@ -140,6 +144,16 @@ namespace Agilent.SA.Application {
 
             public IList<ISoftKeyInfo> Keys { get; internal set; }
             public string Title { get; set; }
+            internal SoftPanelInfo Owner;
+            internal int Number;
+
+            /// <summary>The number of the page shown after this one (the first page after the last).</summary>
+            public int NextPage {
+                get {
+                    int pages = Owner == null || Owner._pages.Count == 0 ? 1 : System.Linq.Enumerable.Max(Owner._pages) + 1;
+                    return pages <= 1 ? Number : (Number + 1) % pages;
+                }
+            }
         }
 
         /// <summary>Keys added after this go on the next page.</summary>
@@ -247,6 +261,14 @@ namespace Agilent.SA.Application {
         /// (from ConnectEvents to DisconnectEvents); with callOnConnect the handler also runs once on connecting.
         /// A noisy event (one that fires often) is connected the same way.
         /// </summary>
+        /// <summary>Subscribes the handler to the data object's event of that category while the panel is current.</summary>
+        public void AddEventInfo(object dataObject, EventHandler handler, EventInfoCategory category) {
+            AddEventInfo(dataObject, handler, category.ToString());
+        }
+
+        /// <summary>Set by panels that the host's key logging skips.</summary>
+        public bool SkipLogging { get; set; }
+
         public void AddEventInfo(object dataObject, EventHandler handler, string eventName = "AfterValueChanged", bool callOnConnect = false, bool noisyEvent = false) {
             if (dataObject == null || handler == null) return;
             _eventInfos.Add(new PanelEventInfo(dataObject, handler, eventName, callOnConnect));
@@ -260,6 +282,11 @@ namespace Agilent.SA.Application {
 
         /// <summary>Shows the panel's title and its keys' enabled state, as they are now, on the controls that show them.</summary>
         public void ApplyProperties() {
+            DoApplyProperties();
+        }
+
+        /// <summary>The work of ApplyProperties, which a panel extends.</summary>
+        protected virtual void DoApplyProperties() {
             if (SoftPanel != null) SoftPanel.Title = Title;
             foreach (ISoftKeyInfo key in _keys)
                 if (key.SoftKey != null) key.SoftKey.Enabled = key.Enabled;
@@ -317,8 +344,8 @@ namespace Agilent.SA.Application {
 
         internal void Deactivate() {
             if (!_connected) return;
-            _connected = false;
             if (InactiveContext != null) InactiveContext(this, EventArgs.Empty);
+            _connected = false;
             foreach (PanelEventInfo e in _eventInfos) e.Disconnect();
             DisconnectEvents();
         }

@@ -2,5 +2,19 @@
 namespace Agilent.SA.DrawEngine {
     public enum RefreshType {
         NoErase,
+        Trace,
+        Full,
+        Eraser,
+        Max,
+        Always,
+        Changed,
+        Create,
+        InvalidateGraphDataOnly,
+        Metrics,
+        NoCreate,
+        NoRescale,
+        RefreshAll,
+        Screen,
+        Data,
     }
 }

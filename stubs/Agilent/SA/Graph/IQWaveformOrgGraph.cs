@@ -17,7 +17,13 @@ namespace Agilent.SA.Graph {
             TrigLevelLine = new TextDisplay("Trig", "dBm") { Visible = false };
             YUnitConversion = new YUnitConversion();
             Markers = new IQWaveformMarkerList(base.Markers);
+            // The graph's twelve markers, each off until a screen turns it on (the derived graphs add their own).
+            if (GetType() == typeof(IQWaveformOrgGraph))
+                for (int i = 0; i < 12; i++) base.Markers.Add(new BasicMarker { Label = (i + 1).ToString(), Mode = Agilent.SA.Graph.MarkerMode.Off });
         }
+
+        /// <summary>The number of traces, as the waveform designers give it (a short or an int).</summary>
+        public new int NumOfTraces { get { return (int)base.NumOfTraces; } set { base.NumOfTraces = (uint)value; } }
 
         // Designer settings of the draw engine, kept as given.
         public bool AutoDecimationOn { get; set; }
@@ -33,6 +39,8 @@ namespace Agilent.SA.Graph {
         public Color GridColor { get; set; }
         public Color MkrColor { get; set; }
         public bool MkrsIsAnnotVisible { get; set; }
+        /// <summary>Set when the shown results are stale (kept).</summary>
+        public bool DirtyFlag { get; set; }
         public bool MkrsIsKeyEnable { get; set; }
         public bool MkrsIsMouseEnable { get; set; }
         public float MkrsLineWidth { get; set; }

@@ -7,5 +7,7 @@ namespace Agilent.SA.InstInterfaces {
         UserPreset,
         Factory,
         Instrument,
+        MeasurementPreset,
+        Meas = 5000,
     }
 }

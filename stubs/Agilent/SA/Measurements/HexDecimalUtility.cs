@@ -13,9 +13,9 @@ namespace Agilent.SA.Measurements {
             return "";
         }
 
-        /// <summary>The value of a hex text such as "FF" (255).</summary>
+        /// <summary>The value of a hex text ("FF" is 255); an empty text is 0.</summary>
         public static int HexToDecimal(string hex) {
-            return System.Convert.ToInt32(hex, 16);
+            return string.IsNullOrEmpty(hex) ? 0 : System.Convert.ToInt32(hex, 16);
         }
     }
 }

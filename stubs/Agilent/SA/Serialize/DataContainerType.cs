@@ -11,5 +11,11 @@ namespace Agilent.SA.Serialize {
         EmiWorkspace,
         LimitLine,
         MPAmplitudeCorrection,
+        MeasResults,
+        PLAYBACK,
+        TRACE,
+        UserTrace,
+        TraceMath,
+        LteNr,
     }
 }

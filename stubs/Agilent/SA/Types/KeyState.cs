@@ -30,5 +30,11 @@ namespace Agilent.SA.Types {
         AppOnly,
         Unknown,
         HideFunction,
+        Disabled_App,
+        Enabled_App,
+        UseBoth = 5000,
+        UseNone = 5001,
+        Unsupported,
+        Restricted,
     }
 }

@@ -7,5 +7,8 @@ namespace Agilent.SA.Types {
         DbmPerHz,
         DbmPerMHz,
         dBmHz,
+        WPerHz,
+        DBM_PER_HZ = PerHz,
+        DBm_Over_Hertz = PerHz,
     }
 }

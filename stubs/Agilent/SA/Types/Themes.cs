@@ -94,5 +94,12 @@ namespace Agilent.SA.Types {
         ThemeInverseSts,
         ThemeICO,
         ThemeSTS,
+        Orange,
+        Presentation = 5000,
+        BlackScale,
+        BlueScale,
+        SilverScale,
+        Standard,
+        VibrantColors,
     }
 }

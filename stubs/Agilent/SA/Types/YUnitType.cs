@@ -44,6 +44,8 @@ namespace Agilent.SA.Types {
         YUNIT_PCT,
         s,
         PowerdB,
+        PercentRms,
+        PHASE_ERROR_DEG,
         Db = dB,
         ABSOLUTE_POWER = dBm,
         Power = Watt,
@@ -59,5 +61,11 @@ namespace Agilent.SA.Types {
         Freq = Hertz,
         unitLinear = Ratio,
         Polar = Ratio,
+        YUnitDbm = 5000,
+        LogPwr,
+        Magnitude,
+        PercentRmsError,
+        Unknown,
+        dbm,
     }
 }

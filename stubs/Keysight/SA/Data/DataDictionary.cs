@@ -52,9 +52,9 @@ namespace Keysight.SA.Data {
 
         public bool Contains(string name, bool reportMissing) { return Contains(name); }
 
-        public object SafeGet(string name) { return this[name]; }
+        public dynamic SafeGet(string name) { return this[name]; }
 
-        public object SafeGet(string name, bool reportMissing) { return this[name]; }
+        public dynamic SafeGet(string name, bool reportMissing) { return this[name]; }
 
         // The entry as T; default(T) when it is missing or of another type.
         public T SafeGet<T>(string name) {
@@ -76,9 +76,10 @@ namespace Keysight.SA.Data {
             return Agilent.SA.InstInterfaces.DDUtil.NullCheck(this, name);
         }
 
-        // The value of the entry (a parameter's Value, or the entry itself) as T.
+        // The value of the entry (a parameter's Value, or the entry itself) as T; a parameter asked for as its own type is the entry.
         public T SafeGetValue<T>(string name) {
             object value = this[name];
+            if (value is T) return (T)value;
             IDataObject data = value as IDataObject;
             if (data != null) value = data.Value;
             return value is T ? (T)value : default(T);

@@ -8,5 +8,8 @@ namespace Keysight.SA.InstConfInterfaces {
         PXAB,
         EMI_Receiver,
         Distributed,
+        EXA11,
+        nrExX,
+        X9060A,
     }
 }

@@ -1,10 +1,13 @@
 // Stand-in for the host draw engine's colour value: an ARGB colour that MeasPresentation hands on (a user palette) or sets on a graph, where it becomes a System.Drawing.Color.
 namespace Xsa.Presentation.BaseColor {
-    public struct Color {
+    public struct Color : IColor {
         private readonly int _argb;
 
         private Color(int argb) {
             _argb = argb;
+        }
+
+        public Color(System.Drawing.Color color) : this(color.ToArgb()) {
         }
 
         public Color(int red, int green, int blue) : this(System.Drawing.Color.FromArgb(red, green, blue).ToArgb()) {

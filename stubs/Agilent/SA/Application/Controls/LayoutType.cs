@@ -32,7 +32,13 @@ namespace Agilent.SA.Application.Controls {
         VerticalFill,
         ThreeVertical,
         NoLayout,
+        VerticalGroupBalanced,
+        VerticalGroupSplitter,
         Default = Horizontal2,
         MaxTwoControl = Horizontal2,
+        TwoEqualRows = 5000,
+        ThreeEqualRows = 5001,
+        GeneralCommonMeas,
+        CommonMeas,
     }
 }

@@ -64,5 +64,12 @@ namespace Agilent.SA.Graph.DrawEngine {
         STEM,
         gdVBar,
         Agilent_SA_Graph_DrawEngine_GraphDrawType_Line = Line,
+        gtLine = 5000,
+        Symbols,
+        Texture,
+        Tracking,
+        drawLine,
+        drawLine_Points,
+        GraphMKs,
     }
 }

@@ -61,5 +61,15 @@ namespace Agilent.SA.Graph.DrawEngine {
         stNone,
         ExtendedCDMA,
         Agilent_SA_Graph_DrawEngine_StateType_Monograph,
+        CircleCircle,
+        SquareBox,
+        stCircle = 5000,
+        Circles,
+        Line,
+        Plus,
+        SolidSquare,
+        Squares,
+        no_symbol,
+        StateSquare,
     }
 }

@@ -78,6 +78,17 @@ namespace Agilent.SA.Graph.DrawEngine {
         Solid,
         Square,
         sdDiamond,
+        LineAndSymbols,
+        Lines,
         Agilent_SA_Graph_DrawEngine_SymbolDrawType_None = None,
+        stTriangleRight = 5000,
+        Circles,
+        Integer,
+        Shape,
+        SolidCircle,
+        Square10Scale,
+        Squares,
+        Star,
+        none,
     }
 }

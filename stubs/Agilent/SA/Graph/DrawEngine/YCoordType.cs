@@ -47,5 +47,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         dB,
         ycLinear,
         Agilent_SA_Graph_DrawEngine_YCoordType_DB,
+        ConstellationOneSide,
+        yctLinear = 5000,
+        DB,
+        Polar,
+        dBmPerMHz,
+        normal,
     }
 }

@@ -19,6 +19,7 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Common {
 
         public static CultureInfo Culture { get; set; }
 
+        public static string UnsupportedOptionForBashMode { get { return ResourceManager.GetString("UnsupportedOptionForBashMode", Culture); } }
         public static string FunctionNotAvailableInCurrentState { get { return ResourceManager.GetString("FunctionNotAvailableInCurrentState", Culture); } }
         public static string ESG_UnsupportedDisplay { get { return ResourceManager.GetString("ESG_UnsupportedDisplay", Culture); } }
         public static string AntennaModeMeasurementRestricted { get { return ResourceManager.GetString("AntennaModeMeasurementRestricted", Culture); } }
@@ -89,5 +90,7 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Common {
         public static string FreeRunTriggerErrorMsg { get { return ResourceManager.GetString("FreeRunTriggerErrorMsg", Culture); } }
         public static string LimitLineLicense { get { return ResourceManager.GetString("LimitLineLicense", Culture); } }
         public static string MessageCodeText0858 { get { return ResourceManager.GetString("MessageCodeText0858", Culture); } }
+        public static string ShutInlicNotInstalled { get { return ResourceManager.GetString("ShutInlicNotInstalled", Culture); } }
+        public static string IncompatibleSettings { get { return ResourceManager.GetString("IncompatibleSettings", Culture); } }
     }
 }
