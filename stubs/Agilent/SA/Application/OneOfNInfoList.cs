@@ -32,6 +32,13 @@ namespace Agilent.SA.Application {
             key.OneOfNList = this;
         }
 
+        /// <summary>Puts the key among the choices at the index.</summary>
+        public void Insert(int index, IOneOfNSelectionInfo key) {
+            if (key == null) return;
+            _keys.Insert(index, key);
+            key.OneOfNList = this;
+        }
+
         /// <summary>Adds each key that is a choice key.</summary>
         public void AddRange(ISoftKeyInfo[] keys) {
             foreach (ISoftKeyInfo k in keys) {
