@@ -649,6 +649,7 @@ namespace Agilent.SA.Instruments { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Instruments.PhysicalLayer { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Instruments.Shared { internal static class NamespaceMarker { } }
 namespace Agilent.SA.IntWindow { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Interfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Interop { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Kernel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Keystone { internal static class NamespaceMarker { } }

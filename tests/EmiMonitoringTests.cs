@@ -173,6 +173,8 @@ namespace MeasPresentation.Tests {
         [InlineData("TdscdmaMonitoSpecViewContainer", "Center Freq")]
         [InlineData("WlanMonitorSpecViewContainer", "Center Freq")]
         [InlineData("LteAdvMonitorSpecViewContainer", "Center Freq")]
+        [InlineData("TddLteAdvMonitorSpecViewContainer", "Center Freq")]
+        [InlineData("WimaxMonitorSpecViewContainer", "Center Freq")]
         public void ModeMonitorFrequencyPanelTunesTheCenterFrequency(string container, string key) {
             var session = new Session(container);
             session.PressHardKey("Frequency");
@@ -180,6 +182,25 @@ namespace MeasPresentation.Tests {
             Assert.True(session.Enter("900 MHz"));
 
             Assert.Equal(900e6, ((IFrequencyParameter)session.Measurement.DataDictionary["Center Frequency"]).Value, 0);
+        }
+   
+        // The WiMAX monitor's bar shows the nominal bandwidth of the profile of the standard chosen.
+        [Fact]
+        public void WimaxMonitorBarShowsTheProfileBandwidthOfTheStandard() {
+            var session = new Session("WimaxMonitorSpecViewContainer");
+            IDataDictionary d = session.Measurement.DataDictionary;
+            ((IEnumParameter)d["WimaxOfdmaPredefY05"]).Value = Agilent.SA.Measurements.WimaxOfdmaPredefBW05.PredefBW05_5;
+            Assert.EndsWith("5 MHz", session.Container.MeasurementBar.CellF2);
+            ((IEnumParameter)d["WimaxOfdmaRadioStd"]).Value = Agilent.SA.Measurements.WimaxOfdmaRadioStandard.WiBro;
+            Assert.EndsWith("8.75 MHz", session.Container.MeasurementBar.CellF2);
+        }
+
+        // The TDD multi-carrier monitor's bar follows the analysis slot.
+        [Fact]
+        public void TddMultiCarrierMonitorBarShowsTheAnalysisSlot() {
+            var session = new Session("TddLteAdvMonitorSpecViewContainer");
+            ((IEnumParameter)session.Measurement.DataDictionary["AnalysisSlot"]).Value = Agilent.SA.Measurements.TddLteAnalysisSlotSelection.TS4;
+            Assert.Contains("TS4", session.Container.MeasurementBar.CellE2);
         }
     }
 }

@@ -24,7 +24,6 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements.FrequencyScan
 {
-    [global::System.ComponentModel.DesignerCategory("")]
     public partial class ScanTableSetupControl : ResultControl
     {
 

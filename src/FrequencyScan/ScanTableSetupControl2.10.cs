@@ -12,25 +12,7 @@ namespace Agilent.SA.Measurements.FrequencyScan {
   /// <summary>
   /// ScanTableSetupControl2 is the main panel of the Scan Table panel.
   /// </summary>
-  [DesignerCategory("")]
-  public class ScanTableSetupControl2 : ResultControl {
-    private MeasurementViewContainer parentView;
-    /// <summary>
-    /// Holds the 1-based range number shown on the front panel. Every lookup below subtracts one
-    /// from it, so range 6 reads element 5, range 7 reads element 6 and range 8 reads element 7.
-    /// </summary>
-    private IIntParameter m_selectedRange;
-
-    /// <summary>
-    /// Each parameter array holds one entry per range, with index 0 being range 1. Range 8 reads
-    /// index 7, so each array needs at least eight entries.
-    /// </summary>
-    private IFrequencyParameterArray m_rangeStart;
-    private IFrequencyParameterArray m_rangeRBW;
-    private IFrequencyParameterArray m_rangeStep;
-    private ITimeParameterArray m_rangeMeasTime;
-    private IIntParameterArray m_rangeScanPoints;
-    private ITimeParameterArray m_rangeScanTime;
+  public partial class ScanTableSetupControl2 : ResultControl {
 
     /// <summary>
     /// Focus on range 6's measurement time field. It selects range 6, brings up soft-key page 2 and

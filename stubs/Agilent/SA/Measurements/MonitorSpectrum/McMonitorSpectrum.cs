@@ -37,6 +37,16 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
             RememberPresets(d);
         }
 
+        /// <summary>The TDD multi-carrier monitor: the analysis slot and each component carrier's
+        /// uplink/downlink allocation, which its measurement bar shows.</summary>
+        public McMonitorSpectrum(LteDuplexDivisionMode duplex) : this() {
+            IDataDictionary d = DataDictionary;
+            Enum(d, "DemodLTEDuplexMode", duplex);
+            Enum(d, "AnalysisSlot", TddLteAnalysisSlotSelection.TS0);
+            d["ModeUlDlAlloc"] = new EnumParameterArray("ModeUlDlAlloc", 5, typeof(LteUlDlAllocationType), LteUlDlAllocationType.Type0Config);
+            RememberPresets(d);
+        }
+
         /// <summary>The span takes the carriers' RF bandwidth, around its centre.</summary>
         public void AdjustSpanToCarrierConfig() {
             ((IFrequencyParameter)DataDictionary["Center Frequency"]).Value = McRFBWCenterFreq;

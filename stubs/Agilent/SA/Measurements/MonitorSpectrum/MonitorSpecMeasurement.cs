@@ -87,6 +87,14 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
             GpsaParameters.RememberPresets(DataDictionary);
         }
 
+        /// <summary>The WiMAX OFDMA mode's monitor: the standard and the profile its measurement bar shows the bandwidth of.</summary>
+        public MonitorSpecMeasurement(WimaxOfdmaRadioStandard ofdmaStandard) : this() {
+            Enum(DataDictionary, "WimaxOfdmaRadioStd", ofdmaStandard);
+            Enum(DataDictionary, "WimaxOfdmaPredefY05", WimaxOfdmaPredefBW05.PredefBW05_10);
+            Enum(DataDictionary, "WimaxOfdmaPredefWiBro", WimaxOfdmaPredefWibro.Predef_20MHz);
+            GpsaParameters.RememberPresets(DataDictionary);
+        }
+
         public object SyncRoot { get { return _syncRoot; } }
 
         /// <summary>Set when new results are in; the view clears it once it has drawn them.</summary>
