@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Windows.Media.Animation;
 using Agilent.SA.AppCommon;
+using Agilent.SA.Application.Controls;
 using Agilent.SA.Graph;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;

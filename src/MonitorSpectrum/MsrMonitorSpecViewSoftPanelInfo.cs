@@ -6,6 +6,7 @@ using System.Security.Permissions;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 using Agilent.SA.Application;
+using Agilent.SA.AppCommon;
 using Agilent.SA.Application.Controls;
 using Agilent.SA.Graph;
 using Agilent.SA.Measurements.Msr;

@@ -209,6 +209,7 @@ namespace Agilent.SA.AppCommon {
         TwoLineReadback_Branch,
         SmallLower,
         BranchInUp,
+        TwoLineWithAccessoryLabel,
         DaisyChain = 900,
         ActionAndBinaryToggle = 901,
         NoWrap = 902,

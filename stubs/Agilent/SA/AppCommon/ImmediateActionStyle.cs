@@ -321,5 +321,6 @@ namespace Agilent.SA.AppCommon {
         StandardKey,
         SupplementalText,
         StackedText,
+        OneLineOrTwoLine,
     }
 }

@@ -182,6 +182,7 @@ namespace Agilent.SA.AppCommon {
         ThreeStateExact,
         ThreeWayStandard,
         OnOffButton,
+        InvisibleOnOff,
         TwoLabel = 900,
         Aux,
         Emerald4LinesToggle,

@@ -78,6 +78,8 @@ namespace Agilent.SA.Application {
             public const string TrainingSeq = "TrainingSeq";
             public const string UsefulPart = "UsefulPart";
             public const string Video = "Video";
+            public const string Frequency = "Frequency";
+            public const string CenterFreq = "CenterFreq";
             public const string LogPwrAvg = "LogPwrAvg";
             public const string Midamble = "Midamble";
             public const string RefPwrType = "RefPwrType";

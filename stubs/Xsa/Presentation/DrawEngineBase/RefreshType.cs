@@ -37,5 +37,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         UpdateGridAndRefreshAll,
         DataOnly,
         Synchronous,
+        DisplayOnly,
     }
 }

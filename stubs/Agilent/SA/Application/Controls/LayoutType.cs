@@ -32,6 +32,7 @@ namespace Agilent.SA.Application.Controls {
         VerticalFill,
         ThreeVertical,
         NoLayout,
+        Pyramid,
         Default = Horizontal2,
         MaxTwoControl = Horizontal2,
     }

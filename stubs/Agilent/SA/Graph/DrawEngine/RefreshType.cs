@@ -83,5 +83,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Calculate,
         Marker,
         TraceData,
+        SkipGraphData,
     }
 }

@@ -1,0 +1,8 @@
+// Stand-in for the host's MSR CarrierAllocationType: how the carriers lie, in one block or two sub-blocks.
+namespace Agilent.SA.Measurements.Msr {
+    public enum CarrierAllocationType {
+        Contiguous,
+        NonContiguous,
+        ContiguousNonASA,
+    }
+}
