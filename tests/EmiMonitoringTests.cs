@@ -202,5 +202,33 @@ namespace MeasPresentation.Tests {
             ((IEnumParameter)session.Measurement.DataDictionary["AnalysisSlot"]).Value = Agilent.SA.Measurements.TddLteAnalysisSlotSelection.TS4;
             Assert.Contains("TS4", session.Container.MeasurementBar.CellE2);
         }
+   
+        // The MSR monitor's View/Display panel: Carrier Info selects the carrier table view and
+        // opens the carrier frequency menu, whose keys set how carrier frequencies are shown.
+        [Fact]
+        public void MsrMonitorCarrierInfoKeySelectsTheTableAndItsFrequencyDisplay() {
+            var meas = new MsrMonitorSpectrum();
+            ApplicationView view = OpenPanel(typeof(MsrMonitorSpecViewSoftPanelInfo), meas.DataDictionary);
+            view.PanelBase.DataDictionary = meas.DataDictionary;    // the measurement's, as the host's panels get
+            Assert.True(Press(view, "Carrier Info"));
+            Assert.Equal(ViewSelection.CarrierInfo, ((IEnumParameter)meas.DataDictionary["MsrMonitorSpecViewSelection"]).Value);
+            Assert.IsType<Agilent.SA.Measurements.MsrCarrierInfoSoftPanelInfo>(view.PanelBase.CurrentContextInfo);
+            Assert.True(Press(view, "Carrier Freq"));
+            Assert.Equal(Agilent.SA.Measurements.Msr.CarrierFreqType.Absolute, ((IEnumParameter)meas.DataDictionary["MsrCarrierFreqType"]).Value);
+        }
+
+        // The MSR monitor's span panel fits the span to the carriers: from the lowest to the
+        // highest carrier edge, centred between them.
+        [Fact]
+        public void MsrMonitorAdjustSpanFitsTheCarriers() {
+            var meas = new MsrMonitorSpectrum();
+            IDataDictionary d = meas.DataDictionary;
+            ((IIntParameter)d["NumOfCarriers"]).Value = 3;    // offsets 0, 20 and 40 MHz, 20 MHz wide
+            var view = new ApplicationView();
+            view.PanelBase.SetContext(new SoftPanelActivationInfo(typeof(MsrMonitorSpecSpanPanelInfo), d, meas));
+            Assert.True(Press(view, "Adjust Span to Carrier Config"));
+            Assert.Equal(60e6, ((IFrequencyParameter)d["Span"]).Value, 0);
+            Assert.Equal(((IFrequencyParameter)d["CarrierRefFreq"]).Value + 20e6, ((IFrequencyParameter)d["Center Frequency"]).Value, 0);
+        }
     }
 }
