@@ -59,6 +59,7 @@ namespace Agilent.SA.AcpPresentation { internal static class NamespaceMarker { }
 namespace Agilent.SA.ActiveData { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ActiveData.Support { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ActiveRef.R17.Infrastructure.Interfaces.UIControl { internal static class NamespaceMarker { } }
+namespace Agilent.SA.AgilentTmFramework { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Analysis { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Analysis.LTEFDD { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Analysis.PolarGraphs { internal static class NamespaceMarker { } }

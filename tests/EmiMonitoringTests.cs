@@ -230,5 +230,38 @@ namespace MeasPresentation.Tests {
             Assert.Equal(60e6, ((IFrequencyParameter)d["Span"]).Value, 0);
             Assert.Equal(((IFrequencyParameter)d["CarrierRefFreq"]).Value + 20e6, ((IFrequencyParameter)d["Center Frequency"]).Value, 0);
         }
+   
+        // The frequency scan's range presets write the band they name into range 1 of the scan
+        // table and turn the other ranges off; range 1's auto step and scan points follow.
+        [Theory]
+        [InlineData("CISPR Band B", 150e3, 30e6, 9e3)]
+        [InlineData("CISPR Band E", 1e9, 18e9, 1e6)]
+        public void FrequencyScanRangePresetWritesTheBandIntoTheScanTable(string key, double start, double stop, double rbw) {
+            var meas = new Agilent.SA.Measurements.FrequencyScan.FreqScanMeasurement();
+            IDataDictionary d = meas.DataDictionary;
+            ((IBooleanParameterArray)d["RangeState"])[1].Value = true;
+            ApplicationView view = OpenPanel(typeof(Agilent.SA.Measurements.FrequencyScan.RangePresetPanelInfo), d);
+            Assert.True(Press(view, key));
+            Assert.Equal(start, ((IFrequencyParameterArray)d["RangeStartFreq"])[0].Value, 0);
+            Assert.Equal(stop, ((IFrequencyParameterArray)d["RangeStopFreq"])[0].Value, 0);
+            Assert.Equal(rbw, ((IFrequencyParameterArray)d["RangeRBW"])[0].Value, 0);
+            Assert.Equal(rbw / 2, ((IFrequencyParameterArray)d["RangeStep"])[0].Value, 0);
+            Assert.Equal((int)((stop - start) / (rbw / 2)) + 1, ((IIntParameterArray)d["RangeScanPoints"])[0].Value);
+            Assert.False(((IBooleanParameterArray)d["RangeState"])[1].Value);
+            Assert.Equal(1, ((IIntParameter)d["RangeNumberStateOn"]).Value);
+        }
+
+        // While a scan over several ranges runs, the presets are off and leave the table alone.
+        [Fact]
+        public void FrequencyScanRangePresetsWaitForAMultiRangeScan() {
+            var meas = new Agilent.SA.Measurements.FrequencyScan.FreqScanMeasurement();
+            IDataDictionary d = meas.DataDictionary;
+            ((IBooleanParameterArray)d["RangeState"])[1].Value = true;
+            ApplicationView view = OpenPanel(typeof(Agilent.SA.Measurements.FrequencyScan.RangePresetPanelInfo), d);
+            ((IBooleanParameter)d["IsScanStopped"]).Value = false;
+            Press(view, "CISPR Band B");
+            Assert.Equal(30e6, ((IFrequencyParameterArray)d["RangeStartFreq"])[0].Value, 0);
+            Assert.True(((IBooleanParameterArray)d["RangeState"])[1].Value);
+        }
     }
 }

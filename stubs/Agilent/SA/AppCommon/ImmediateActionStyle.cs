@@ -322,5 +322,7 @@ namespace Agilent.SA.AppCommon {
         SupplementalText,
         StackedText,
         OneLineOrTwoLine,
+        Preset,
+        Animated,
     }
 }

@@ -1523,5 +1523,29 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string VbwAvgType { get { return ResourceManager.GetString("VbwAvgType", Culture); } }
         public static string WBNoiseOff { get { return ResourceManager.GetString("WBNoiseOff", Culture); } }
         public static string WBNoiseOn { get { return ResourceManager.GetString("WBNoiseOn", Culture); } }
+        public static string CISPRA { get { return ResourceManager.GetString("CISPRA", Culture); } }
+        public static string CISPRASupp { get { return ResourceManager.GetString("CISPRASupp", Culture); } }
+        public static string CISPRB { get { return ResourceManager.GetString("CISPRB", Culture); } }
+        public static string CISPRBSupp { get { return ResourceManager.GetString("CISPRBSupp", Culture); } }
+        public static string CISPRC { get { return ResourceManager.GetString("CISPRC", Culture); } }
+        public static string CISPRCSupp { get { return ResourceManager.GetString("CISPRCSupp", Culture); } }
+        public static string CISPRD { get { return ResourceManager.GetString("CISPRD", Culture); } }
+        public static string CISPRDSupp { get { return ResourceManager.GetString("CISPRDSupp", Culture); } }
+        public static string CISPRCD { get { return ResourceManager.GetString("CISPRCD", Culture); } }
+        public static string CISPRCDSupp { get { return ResourceManager.GetString("CISPRCDSupp", Culture); } }
+        public static string CISPRE { get { return ResourceManager.GetString("CISPRE", Culture); } }
+        public static string CISPRESupp { get { return ResourceManager.GetString("CISPRESupp", Culture); } }
+        public static string MILStd1k { get { return ResourceManager.GetString("MILStd1k", Culture); } }
+        public static string MILStd1kSupp { get { return ResourceManager.GetString("MILStd1kSupp", Culture); } }
+        public static string MILStd10k { get { return ResourceManager.GetString("MILStd10k", Culture); } }
+        public static string MILStd10kSupp { get { return ResourceManager.GetString("MILStd10kSupp", Culture); } }
+        public static string MILStd150k { get { return ResourceManager.GetString("MILStd150k", Culture); } }
+        public static string MILStd150kSupp { get { return ResourceManager.GetString("MILStd150kSupp", Culture); } }
+        public static string MILStd30M { get { return ResourceManager.GetString("MILStd30M", Culture); } }
+        public static string MILStd30MSupp { get { return ResourceManager.GetString("MILStd30MSupp", Culture); } }
+        public static string MILStd1G { get { return ResourceManager.GetString("MILStd1G", Culture); } }
+        public static string MILStd1GSupp { get { return ResourceManager.GetString("MILStd1GSupp", Culture); } }
+        public static string MILStdMore1G { get { return ResourceManager.GetString("MILStdMore1G", Culture); } }
+        public static string RangePresetsTitle { get { return ResourceManager.GetString("RangePresetsTitle", Culture); } }
     }
 }
