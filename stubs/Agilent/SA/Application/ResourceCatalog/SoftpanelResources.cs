@@ -1547,5 +1547,7 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string MILStd1GSupp { get { return ResourceManager.GetString("MILStd1GSupp", Culture); } }
         public static string MILStdMore1G { get { return ResourceManager.GetString("MILStdMore1G", Culture); } }
         public static string RangePresetsTitle { get { return ResourceManager.GetString("RangePresetsTitle", Culture); } }
+        public static string DescriptionComment { get { return ResourceManager.GetString("DescriptionComment", Culture); } }
+        public static string FullData { get { return ResourceManager.GetString("FullData", Culture); } }
     }
 }
