@@ -18,7 +18,6 @@ using Agilent.SA.Application;
 
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Utils;
-using Agilent.SA.Math;
 using Agilent.SAPhysics;
 
 

@@ -9,7 +9,6 @@ using Agilent.SA.Application;
 using Agilent.SA.Application.Controls;
 using Agilent.SA.Utils;
 using Agilent.SA.Types;
-using Agilent.SA.Math;
 using Agilent.SA.Vsa.Wrapper;
 using Agilent.SA.SystemInternal;
 using Agilent.SA.Graph;

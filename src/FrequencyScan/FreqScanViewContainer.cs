@@ -8,7 +8,6 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.Serialize;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
-using Agilent.SA.AppCommon.SoftPanelContainer;
 using System.Collections;
 using Agilent.SA.GpsaEngine;
 using Agilent.SA.Graph.DrawEngine;

@@ -263,6 +263,8 @@ namespace Agilent.SA.AppCommon {
         StatusBlock,
         VarDisplay,
         BinarySwitch,
+        UpDownCoupled,
+        BinaryToggleWithUpDown,
         BinarySelection = 900,
         PrefixSelection = 902,
         Regular = 903,

@@ -144,5 +144,6 @@ namespace Agilent.SA.AppCommon {
         ShowValueAndFunctionName,
         Spinner,
         Single,
+        MultilineLeftJustify,
     }
 }

@@ -183,6 +183,8 @@ namespace Agilent.SA.AppCommon {
         ThreeWayStandard,
         OnOffButton,
         InvisibleOnOff,
+        MultilineLeftJustify,
+        BooleanStyle,
         TwoLabel = 900,
         Aux,
         Emerald4LinesToggle,

@@ -46,8 +46,12 @@ namespace Agilent.SA.AppCommon {
         }
 
         /// <summary>The control of the current panel.</summary>
-        public Control CurrentContext {
-            get { return _history.Count == 0 ? null : _history[_history.Count - 1].Panel; }
+        public SoftPanel CurrentContext {
+            get {
+                if (_history.Count == 0) return null;
+                Context current = _history[_history.Count - 1];
+                return current.Panel as SoftPanel ?? (current.Info == null ? null : current.Info.SoftPanel);
+            }
         }
 
         /// <summary>The current panel info (as CurrentContextInfo).</summary>

@@ -22,6 +22,11 @@ namespace Agilent.SA.Application {
 
         /// <summary>Hooks the handler to the source's event of that name (while connected).</summary>
         public void Add(object source, EventHandler handler, string eventName) {
+            Add(source, (Delegate)handler, eventName);
+        }
+
+        /// <summary>Hooks a handler of the event's own delegate type (KeyPressEventHandler, ...) to the source's event of that name.</summary>
+        public void Add(object source, Delegate handler, string eventName) {
             System.Reflection.EventInfo info = source == null ? null : source.GetType().GetEvent(eventName);
             if (info == null || handler == null)
                 return;
@@ -30,7 +35,7 @@ namespace Agilent.SA.Application {
                 info.AddEventHandler(source, handler);
         }
 
-        private readonly List<Tuple<object, System.Reflection.EventInfo, EventHandler>> _named = new List<Tuple<object, System.Reflection.EventInfo, EventHandler>>();
+        private readonly List<Tuple<object, System.Reflection.EventInfo, Delegate>> _named = new List<Tuple<object, System.Reflection.EventInfo, Delegate>>();
 
         public void Remove(IDataObject param) {
             for (int i = _entries.Count - 1; i >= 0; i--) {
@@ -59,7 +64,7 @@ namespace Agilent.SA.Application {
             _connected = true;
             foreach (KeyValuePair<IDataObject, EventHandler> e in _entries)
                 e.Key.AfterValueChanged += e.Value;
-            foreach (Tuple<object, System.Reflection.EventInfo, EventHandler> e in _named)
+            foreach (Tuple<object, System.Reflection.EventInfo, Delegate> e in _named)
                 e.Item2.AddEventHandler(e.Item1, e.Item3);
         }
 
@@ -69,7 +74,7 @@ namespace Agilent.SA.Application {
             _connected = false;
             foreach (KeyValuePair<IDataObject, EventHandler> e in _entries)
                 e.Key.AfterValueChanged -= e.Value;
-            foreach (Tuple<object, System.Reflection.EventInfo, EventHandler> e in _named)
+            foreach (Tuple<object, System.Reflection.EventInfo, Delegate> e in _named)
                 e.Item2.RemoveEventHandler(e.Item1, e.Item3);
         }
     

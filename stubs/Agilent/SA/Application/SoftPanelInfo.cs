@@ -110,9 +110,9 @@ namespace Agilent.SA.Application {
             key.PanelInfo = this;
         }
 
-        /// <summary>The panel's keys, in the order added.</summary>
-        protected IList<ISoftKeyInfo> InfoList {
-            get { return _keys.AsReadOnly(); }
+        /// <summary>The panel's keys, in the order added (a list of objects, as the host's is).</summary>
+        public dynamic InfoList {
+            get { return new List<object>(_keys); }
         }
 
         /// <summary>The page (0-based) the panel shows.</summary>
@@ -160,6 +160,13 @@ namespace Agilent.SA.Application {
 
         public IImmediateActionSoftKeyInfo AddImmediateActionKey(ImmediateActionStyle style, string label) {
             IImmediateActionSoftKeyInfo key = new ImmediateActionSoftKeyInfo();
+            key.ButtonStyle = style;
+            return AddLabelled(key, label);
+        }
+
+        /// <summary>Makes an immediate-action key that asks for confirmation before it acts.</summary>
+        public IAlertImmediateActionSoftKeyInfo AddAlertImmediateActionKey(ImmediateActionStyle style, string label) {
+            IAlertImmediateActionSoftKeyInfo key = new AlertImmediateActionSoftKeyInfo();
             key.ButtonStyle = style;
             return AddLabelled(key, label);
         }

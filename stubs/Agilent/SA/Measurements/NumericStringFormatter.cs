@@ -32,6 +32,33 @@ namespace Agilent.SA.Measurements {
             return (hz / Scale(hz)).ToString(format, CultureInfo.InvariantCulture);
         }
 
+        /// <summary>How many digits a frequency's number keeps.</summary>
+        public enum DigitRule {
+            threeDigits,
+            noTrailingZeros,
+        }
+
+        /// <summary>The frequency's number with three decimals, or with no trailing zeros.</summary>
+        public static string DoubleToFrequencyString(double hz, DigitRule rule, bool keepZeros) {
+            return rule == DigitRule.threeDigits ? DoubleToFrequencyString(hz, 3, keepZeros) : DoubleToFrequencyString(hz);
+        }
+
+        private static double TimeScale(double s) {
+            double a = Math.Abs(s);
+            return a >= 1 || a == 0 ? 1 : a >= 1e-3 ? 1e-3 : a >= 1e-6 ? 1e-6 : 1e-9;
+        }
+
+        /// <summary>The unit a time is shown in (its number from DoubleToTimeString).</summary>
+        public static string TimeUnitString(double seconds) {
+            double s = TimeScale(seconds);
+            return s == 1 ? "s" : s == 1e-3 ? "ms" : s == 1e-6 ? "us" : "ns";
+        }
+
+        /// <summary>The time's number in the unit TimeUnitString names.</summary>
+        public static string DoubleToTimeString(double seconds) {
+            return (seconds / TimeScale(seconds)).ToString("0.######", CultureInfo.InvariantCulture);
+        }
+
         /// <summary>A frequency's number, four significant digits, in the unit FreqUnitString names.</summary>
         public static string ToFourDigitsString(double hz) {
             return (hz / Scale(hz)).ToString("G4", CultureInfo.InvariantCulture);

@@ -13,5 +13,10 @@ namespace Agilent.SA.Types {
         AverageEMI,
         AveragePower,
         NegPeak,
+        QPeak = QuasiPeak,
+        EmiAvg = EMIAverage,
+        EmiAverage = EMIAverage,
+        RmsAvg = RMSAverage,
+        RmsAverage = RMSAverage,
     }
 }

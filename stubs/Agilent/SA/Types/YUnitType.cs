@@ -30,6 +30,7 @@ namespace Agilent.SA.Types {
         Ratio,
         Noun,
         None,
+        VoltageTimeDomain,
         Phase = 900,
         VectorRatioLinear = 901,
         MagnitudeErrorPercent = 902,

@@ -343,11 +343,27 @@ namespace Agilent.SA.Application.Controls {
                 case System.Windows.Forms.Keys.Right: ProcessRightKey(); break;
                 case System.Windows.Forms.Keys.Enter: ProcessEnterKey(); break;
                 case System.Windows.Forms.Keys.Back: ProcessBackSpaceKey(); break;
+                case System.Windows.Forms.Keys.Space: ProcessSpaceKeys(); break;
                 default: ProcessNumericKeys(e); break;
             }
         }
 
         protected virtual void ProcessFrequencyKey() { }
+        protected virtual void ProcessFileKey() { }
+        protected virtual void ProcessModeKey() { }
+        protected virtual void ProcessRestartKey() { }
+        protected virtual void ProcessContinuousKey() { }
+        protected virtual void ProcessSingleKey() { }
+        protected virtual void ProcessSpaceKeys() { }
+
+        /// <summary>Turns a result control's graticule on or off; the control redraws.</summary>
+        public virtual void SetGraticuleState(ResultControl rc, bool state) {
+            if (rc != null)
+                rc.Invalidate(true);
+        }
+
+        /// <summary>Raised when an amplitude correction group break starts or ends.</summary>
+        protected virtual void OnIsAmpcorGroupBreakChanged(object sender, EventArgs e) { }
         protected virtual void ProcessAutoCoupleKey() { }
         protected virtual void ProcessSpanKey() { }
         protected virtual void ProcessAmplitudeKey() { }

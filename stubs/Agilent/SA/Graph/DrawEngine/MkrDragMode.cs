@@ -2,5 +2,6 @@
 namespace Agilent.SA.Graph.DrawEngine {
     public enum MkrDragMode {
         None,
+        Marker,
     }
 }

@@ -26,8 +26,21 @@ namespace Agilent.SA.Measurements.FrequencyScan {
         private readonly IntParameterArray _pointsPerRbw;
         private readonly IntParameter _rangesOn;
 
+        /// <summary>The data kind under which the result report's serializer is registered.</summary>
+        public const Agilent.SA.Serialize.DataContainerType MeasResultPdfDataContainerType = Agilent.SA.Serialize.DataContainerType.EmiMeasResult;
+
+        public FreqScanMarkerDataHandler MarkerDataHandler { get; private set; }
+        public SignalListDataHandler SignalListDataHandler { get; private set; }
+        /// <summary>The serializers of the measurement's data, by kind.</summary>
+        public System.Collections.Generic.Dictionary<Agilent.SA.Serialize.DataContainerType, object> DataSerializers { get; } = new System.Collections.Generic.Dictionary<Agilent.SA.Serialize.DataContainerType, object>();
+        public object SyncRoot { get { return StateLock; } }
+
         public FreqScanMeasurement() {
             IDataDictionary d = DataDictionary;
+            SignalListDataHandler = new SignalListDataHandler(d);
+            IEnumParameterArray detectors = Table(d, "MAMDetector", new EnumParameterArray("MAMDetector", TRACE_NUM, typeof(DetectorMAM), DetectorMAM.Peak));
+            detectors[1].Value = DetectorMAM.QPeak;
+            detectors[2].Value = DetectorMAM.EmiAvg;
             _state = Table(d, NameStrings.RangeState, new BooleanParameterArray(NameStrings.RangeState, RANGE_NUM, false));
             _start = Table(d, NameStrings.RangeStartFreq, new FrequencyParameterArray(NameStrings.RangeStartFreq, RANGE_NUM, 30e6, 0, 50e9));
             _stop = Table(d, NameStrings.RangeStopFreq, new FrequencyParameterArray(NameStrings.RangeStopFreq, RANGE_NUM, 1e9, 0, 50e9));
@@ -92,6 +105,7 @@ namespace Agilent.SA.Measurements.FrequencyScan {
             for (int i = 0; i < RANGE_NUM; i++)
                 Couple(i);
             CountRanges();
+            MarkerDataHandler = new FreqScanMarkerDataHandler(d, TraceValueAt) { XStart = _start[0].Value, XStop = _stop[0].Value };
             RememberPresets(d);
         }
 
@@ -119,6 +133,18 @@ namespace Agilent.SA.Measurements.FrequencyScan {
                 _step[range].Value = _rbw[range].Value / _pointsPerRbw[range].Value;
             if (_pointsAuto[range].Value)
                 _points[range].Value = (int)Math.Floor(Math.Abs(_stop[range].Value - _start[range].Value) / _step[range].Value) + 1;
+        }
+
+        /// <summary>The level a trace (from 0) reads at a frequency: the receiver noise in the RBW of the
+        /// range that holds the frequency, raised by that range's attenuation; the quasi-peak and average
+        /// detectors (traces 2 and 3) read 3 and 6 dB lower.</summary>
+        public double TraceValueAt(int trace, double frequency) {
+            IRelativeAmplitudeParameterArray atten = DataDictionary.SafeGet<IRelativeAmplitudeParameterArray>(NameStrings.RangeAtten);
+            for (int i = 0; i < RANGE_NUM; i++) {
+                if (_state[i].Value && frequency >= _start[i].Value && frequency <= _stop[i].Value)
+                    return -174 + 30 + 10 * Math.Log10(_rbw[i].Value) + 10 + atten[i].Value - 3 * trace;
+            }
+            return double.NaN;
         }
 
         private void CountRanges() {

@@ -89,5 +89,17 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Common {
         public static string FreeRunTriggerErrorMsg { get { return ResourceManager.GetString("FreeRunTriggerErrorMsg", Culture); } }
         public static string LimitLineLicense { get { return ResourceManager.GetString("LimitLineLicense", Culture); } }
         public static string MessageCodeText0858 { get { return ResourceManager.GetString("MessageCodeText0858", Culture); } }
+        public static string LimitLinesOn { get { return ResourceManager.GetString("LimitLinesOn", Culture); } }
+        public static string Lines { get { return ResourceManager.GetString("Lines", Culture); } }
+        public static string On { get { return ResourceManager.GetString("On", Culture); } }
+        public static string RunScreenCapture { get { return ResourceManager.GetString("RunScreenCapture", Culture); } }
+        public static string Screen { get { return ResourceManager.GetString("Screen", Culture); } }
+        public static string Capture { get { return ResourceManager.GetString("Capture", Culture); } }
+        public static string SignalZoomFullScale { get { return ResourceManager.GetString("SignalZoomFullScale", Culture); } }
+        public static string Zoom { get { return ResourceManager.GetString("Zoom", Culture); } }
+        public static string Full { get { return ResourceManager.GetString("Full", Culture); } }
+        public static string Scale { get { return ResourceManager.GetString("Scale", Culture); } }
+        public static string SignalZoomOutFullScale { get { return ResourceManager.GetString("SignalZoomOutFullScale", Culture); } }
+        public static string Out { get { return ResourceManager.GetString("Out", Culture); } }
     }
 }

@@ -1,0 +1,59 @@
+// Stand-in for the host's frequency scan marker data: the markers of the measurement's dictionary on
+// the scan traces; peak, minimum and next-peak searches move the selected marker along its trace.
+using System;
+using Agilent.SA.InstInterfaces;
+using Keysight.SA.Data;
+
+namespace Agilent.SA.Measurements.FrequencyScan {
+    public class FreqScanMarkerDataHandler : MarkerDataHandler {
+        private readonly Func<int, double, double> _valueAt;
+
+        public FreqScanMarkerDataHandler(IDataDictionary data, Func<int, double, double> traceValueAt) : base(data, traceValueAt) {
+            _valueAt = traceValueAt;
+            _data = data;
+        }
+
+        private readonly IDataDictionary _data;
+        private const int Points = 1000;
+
+        private double XAt(int k) { return XStart + (XStop - XStart) * k / Points; }
+
+        /// <summary>Moves the marker (from 1) to the point the rule picks among the trace's points.</summary>
+        private void MoveTo(int marker, Func<double, double, double, bool> better, Func<double, bool> allowed) {
+            int i = marker - 1;
+            IDoubleParameterArray x = _data.SafeGet<IDoubleParameterArray>("MarkerXValue");
+            if (x == null || i < 0 || i >= x.Size) return;
+            int trace = GetMarkerTrace(i);
+            double here = x[i].Value, hereY = _valueAt(trace, here);
+            double best = double.NaN, bestY = 0;
+            for (int k = 0; k <= Points; k++) {
+                double xx = XAt(k), y = _valueAt(trace, xx);
+                if (allowed(xx) && (double.IsNaN(best) || better(y, bestY, hereY))) { best = xx; bestY = y; }
+            }
+            if (!double.IsNaN(best))
+                x[i].Value = best;
+        }
+
+        public void MarkerMin(int marker) {
+            MoveTo(marker, (y, bestY, hereY) => y < bestY, xx => true);
+        }
+
+        /// <summary>The highest point lower than the marker's level.</summary>
+        public void MarkerNextLower(int marker) {
+            double hereY = _valueAt(GetMarkerTrace(marker - 1), GetMarkerAbsXPosition(marker - 1));
+            MoveTo(marker, (y, bestY, h) => y > bestY, xx => _valueAt(GetMarkerTrace(marker - 1), xx) < hereY);
+        }
+
+        /// <summary>The highest point right of the marker.</summary>
+        public void MarkerNextRight(int marker) {
+            double here = GetMarkerAbsXPosition(marker - 1);
+            MoveTo(marker, (y, bestY, h) => y > bestY, xx => xx > here);
+        }
+
+        /// <summary>The highest point left of the marker.</summary>
+        public void MarkerNextLeft(int marker) {
+            double here = GetMarkerAbsXPosition(marker - 1);
+            MoveTo(marker, (y, bestY, h) => y > bestY, xx => xx < here);
+        }
+    }
+}
