@@ -265,6 +265,8 @@ namespace Agilent.SA.AppCommon {
         BinarySwitch,
         UpDownCoupled,
         BinaryToggleWithUpDown,
+        BinaryOneOfN,
+        SelectableFunction,
         BinarySelection = 900,
         PrefixSelection = 902,
         Regular = 903,

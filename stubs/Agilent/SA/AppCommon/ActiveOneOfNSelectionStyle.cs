@@ -6,5 +6,6 @@ namespace Agilent.SA.AppCommon {
         Active,
         Normal,
         Fixed,
+        HiddenLabel,
     }
 }

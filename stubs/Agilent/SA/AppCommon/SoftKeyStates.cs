@@ -2,6 +2,8 @@
 namespace Agilent.SA.AppCommon {
     [System.Flags]
     public enum SoftKeyStates {
+        BlinkingInTrough,
+        OnSelectedKey,
         None = 0,
         Active = 1,
         Checked = 2,

@@ -81,6 +81,7 @@ namespace Agilent.SA.AppCommon {
             }
             if (context.Info != null) {
                 context.Info.Initialize();
+                if (info.PageToDisplay > 0) context.Info.CurrentPage = info.PageToDisplay - 1;
                 if (PanelInfoCreated != null) PanelInfoCreated(this, new PanelInfoCreatedEventArgs(context.Info));
             }
             Push(context);

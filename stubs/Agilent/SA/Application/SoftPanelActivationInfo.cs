@@ -15,6 +15,14 @@ namespace Agilent.SA.Application {
         public SoftPanelActivationInfo(Type panelType, object[] args, SoftPanelViewType viewType) : this(panelType, args) {
         }
 
+        /// <summary>A panel opened on one of its pages (from 1).</summary>
+        public SoftPanelActivationInfo(Type panelType, object[] args, int pageToDisplay) : this(panelType, args) {
+            PageToDisplay = pageToDisplay;
+        }
+
+        /// <summary>The page (from 1) the panel opens on; 0 for its first.</summary>
+        public int PageToDisplay { get; private set; }
+
         /// <summary>A panel type given where its activation is expected opens that panel (made with no arguments).</summary>
         public static implicit operator SoftPanelActivationInfo(Type panelType) {
             return panelType == null ? null : new SoftPanelActivationInfo(panelType);

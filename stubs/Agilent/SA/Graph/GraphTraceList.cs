@@ -6,6 +6,9 @@ namespace Agilent.SA.Graph {
         /// <summary>The index of the trace that marker actions apply to (kept).</summary>
         public int SelectedTrace { get; set; }
 
+        /// <summary>The traces, by index (the list itself).</summary>
+        public GraphTraceList Items { get { return this; } }
+
         /// <summary>Drops every trace's points.</summary>
         public void ReleaseResources() {
             foreach (GraphTrace t in this) t.ReleaseResources();

@@ -30,5 +30,7 @@ namespace Agilent.SA.Types {
         AppOnly,
         Unknown,
         HideFunction,
+        Clicked,
+        None,
     }
 }

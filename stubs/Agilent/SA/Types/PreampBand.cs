@@ -6,5 +6,9 @@ namespace Agilent.SA.Types {
         Low,
         PreampBandHigh,
         PreampBandLow,
+        BandFull,
+        BandLow,
+        Full,
+        High,
     }
 }

@@ -25,6 +25,7 @@ namespace Agilent.SA.Types {
         IQ,
         Direct,
         ConSMA,
+        Bbiq,
         ExternalMixer = ExtMixer,
     }
 }

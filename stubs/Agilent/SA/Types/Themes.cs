@@ -94,5 +94,9 @@ namespace Agilent.SA.Types {
         ThemeInverseSts,
         ThemeICO,
         ThemeSTS,
+        Script1,
+        Script2,
+        White1,
+        White2,
     }
 }

@@ -14,5 +14,6 @@ namespace Agilent.SA.Types {
         AvgHold,
         Write,
         Clear,
+        Max,
     }
 }

@@ -96,6 +96,13 @@ namespace Agilent.SA.Types {
         ProtocolEvent,
         VideoTrigger,
         WidebandVideo,
+        ExtAuxIPulseMag,
+        IPulse,
+        IPulseInput,
+        IPulseMag,
+        P1Db2Video,
+        QPulse,
+        QPulseInput,
         Freerun = FreeRun,
     }
 }

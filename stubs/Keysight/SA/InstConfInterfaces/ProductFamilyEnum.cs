@@ -8,5 +8,6 @@ namespace Keysight.SA.InstConfInterfaces {
         PXAB,
         EMI_Receiver,
         Distributed,
+        NFA,
     }
 }

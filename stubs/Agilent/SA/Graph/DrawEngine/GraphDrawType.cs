@@ -47,6 +47,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         POINT,
         syGraphLine,
         LinesTop,
+        DotTrace,
+        PowerBar,
         Scatter = 900,
         DrawBar = 901,
         DrawStickBar = 902,

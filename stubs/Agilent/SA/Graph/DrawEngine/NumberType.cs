@@ -35,6 +35,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Custom,
         syTypeDouble,
         ShowAsNormal,
+        Inherit,
         None = 900,
         RealDisplay = 901,
         Format3Digits = 902,

@@ -38,6 +38,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Off,
         pdSymbols,
         syPointLine,
+        SinglePoint,
         DataSymbolLine = 900,
         PointCircle = 901,
         PointsNone = 902,

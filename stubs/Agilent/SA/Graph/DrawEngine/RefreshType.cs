@@ -47,6 +47,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         ForceGridAndDataProcessed,
         SynchronousTraceOnly,
         AnnotationOnly,
+        Rectangle,
         Draw = 900,
         DrawRefresh = 901,
         Erase = 902,

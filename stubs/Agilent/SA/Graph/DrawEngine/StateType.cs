@@ -42,6 +42,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         syStateNone,
         Triangle,
         Default,
+        FilledCircle,
         Inherit = 900,
         NO_CHANGE = 901,
         NoLine = 902,

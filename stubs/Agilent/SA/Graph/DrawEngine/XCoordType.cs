@@ -24,6 +24,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         syXCoordLinear,
         Log1,
         AcrossTop,
+        Indep,
         Absolute = 900,
         Cartesian = 901,
         CoordLinear = 902,

@@ -26,6 +26,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         syYCoordLog,
         Lin1,
         AcrossRight,
+        Depn,
         User = 900,
         Cartesian = 901,
         CoordLinear = 902,

@@ -4,6 +4,18 @@ namespace Agilent.SA.Measurements.FrequencyScan {
         Stepped,
         Swept,
         TimeDomain,
+        Arbitrary,
+        Discrete,
+        IPH,
+        LinearFrequency,
+        LogP,
+        Normal,
+        PrePostSel,
+        SAexternal,
+        Smooth,
+        Waveform,
+        ZeroSpan,
+        audio_dsb,
         FFT = TimeDomain,
     }
 }

@@ -3,5 +3,13 @@ namespace Agilent.SA.Measurements.FrequencyScan {
     public enum StepTimeControl {
         StepSizeDwellTime,
         ScanTimePoints,
+        Dwell,
+        DynamicRange,
+        EachStepTime,
+        Global,
+        None,
+        StepTimeControl_AutoStep,
+        Stepcount,
+        Time,
     }
 }
