@@ -263,5 +263,28 @@ namespace MeasPresentation.Tests {
             Assert.Equal(30e6, ((IFrequencyParameterArray)d["RangeStartFreq"])[0].Value, 0);
             Assert.True(((IBooleanParameterArray)d["RangeState"])[1].Value);
         }
+
+        // The frequency scan's Delete Signals menu: with the scan stopped, Delete Marked takes the
+        // marked signals out of the list that the signal list table shows; while a scan runs, the
+        // delete keys are off and the list stays.
+        [Theory]
+        [InlineData(true, new[] { 30e6, 70e6 })]
+        [InlineData(false, new[] { 30e6, 50e6, 70e6 })]
+        public void FrequencyScanDeleteMarkedRemovesTheMarkedSignalsOnlyWhenTheScanIsStopped(bool stopped, double[] left) {
+            var meas = new Agilent.SA.Measurements.FrequencyScan.FreqScanMeasurement();
+            IDataDictionary d = meas.DataDictionary;
+            var table = new Agilent.SA.Measurements.SignalListTableControl(d, meas.SignalListDataHandler);
+            meas.SignalListDataHandler.AddSignal(30e6, -40);
+            meas.SignalListDataHandler.AddSignal(50e6, -30);
+            meas.SignalListDataHandler.AddSignal(70e6, -50);
+            meas.SignalListDataHandler.ToggleSignalMarkingAtIndex(1);
+            ((IBooleanParameter)d["IsScanStopped"]).Value = stopped;
+            var view = new ApplicationView();
+            view.PanelBase.SetContext(new SoftPanelActivationInfo(
+                new Agilent.SA.Measurements.FrequencyScan.FreqScanSignalListDeletePanelInfo(d, new object[] { table })));
+            Press(view, "Delete Marked");
+            Assert.Equal(left, ((SAListParameter<double>)d["Signal List NFrequency"]).Value.ToArray());
+            Assert.Equal(left.Length, ((IIntParameter)d["Signal List Number Of Signal"]).Value);
+        }
     }
 }

@@ -1,5 +1,6 @@
 namespace Agilent.SA.Measurements.CodeDomainCdma2k
 {
+    using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
   #region USING DIRECTIVES
   using System;
   using Keysight.SA.Data;

@@ -7,5 +7,9 @@ namespace Agilent.SA.AppCommon {
         Normal,
         Fixed,
         HiddenLabel,
+        NormalOneOfN,
+        Numeric,
+        Menu,
+        OnOff,
     }
 }

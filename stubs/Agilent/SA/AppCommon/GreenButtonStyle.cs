@@ -19,5 +19,9 @@ namespace Agilent.SA.AppCommon {
         Enumerated,
         NamedAction,
         SingleLabel,
+        Default,
+        Simple,
+        Momentary,
+        RoundWithEngraving,
     }
 }

@@ -32,5 +32,7 @@ namespace Agilent.SA.Types {
         HideFunction,
         Clicked,
         None,
+        UseBoth = 5000,
+        UseNone = 5001,
     }
 }

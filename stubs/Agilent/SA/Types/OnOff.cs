@@ -1,4 +1,4 @@
-// Stand-in for the host's OnOff enum: the two choices a drop-down shows for a boolean setting.
+// Stand-in for the host's instrument setting OnOff: the choices its parameter holds.
 namespace Agilent.SA.Types {
     public enum OnOff {
         Off,

@@ -26,6 +26,7 @@ namespace Agilent.SA.Types {
         Direct,
         ConSMA,
         Bbiq,
+        Network,
         ExternalMixer = ExtMixer,
     }
 }

@@ -98,5 +98,11 @@ namespace Agilent.SA.Types {
         Script2,
         White1,
         White2,
+        Presentation = 5000,
+        BlackScale,
+        BlueScale,
+        SilverScale,
+        Standard,
+        VibrantColors,
     }
 }

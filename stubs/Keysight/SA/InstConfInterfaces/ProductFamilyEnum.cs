@@ -9,5 +9,8 @@ namespace Keysight.SA.InstConfInterfaces {
         EMI_Receiver,
         Distributed,
         NFA,
+        EXA11,
+        nrExX,
+        X9060A,
     }
 }

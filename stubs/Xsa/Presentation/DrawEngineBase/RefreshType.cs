@@ -38,5 +38,14 @@ namespace Xsa.Presentation.DrawEngineBase {
         DataOnly,
         Synchronous,
         DisplayOnly,
+        Always,
+        Changed,
+        Create,
+        InvalidateGraphDataOnly,
+        Metrics,
+        NoCreate,
+        NoRescale,
+        RefreshAll,
+        Screen,
     }
 }

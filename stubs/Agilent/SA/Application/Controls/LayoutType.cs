@@ -35,5 +35,7 @@ namespace Agilent.SA.Application.Controls {
         Pyramid,
         Default = Horizontal2,
         MaxTwoControl = Horizontal2,
+        TwoEqualRows = 5000,
+        ThreeEqualRows = 5001,
     }
 }

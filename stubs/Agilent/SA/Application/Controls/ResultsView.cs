@@ -26,10 +26,14 @@ namespace Agilent.SA.Application.Controls {
         private int _selectedWindow = 1;
 
         public event WindowEventHandler ActiveResultWindowChanging;
-        public event EventHandler<WindowEventArgs> ActiveResultWindowChanged;
+        public event EventHandler ActiveResultWindowChanged;
 
         public ResultsView() {
             Dock = DockStyle.Fill;
+        }
+
+        /// <summary>A view of the measurement whose settings it is given; its controls read them.</summary>
+        public ResultsView(Agilent.SA.InstInterfaces.IDataDictionary data) : this() {
         }
 
         protected string _viewName;

@@ -19,6 +19,12 @@ namespace Agilent.SA.Application.ResourceCatalog {
 
         public static CultureInfo Culture { get; set; }
 
+        public static string EqSmoothingWindow { get { return ResourceManager.GetString("EqSmoothingWindow", Culture); } }
+        public static string EqTrainingUsingLegacyLTF { get { return ResourceManager.GetString("EqTrainingUsingLegacyLTF", Culture); } }
+        public static string SymbolClockErrorCompensation { get { return ResourceManager.GetString("SymbolClockErrorCompensation", Culture); } }
+        public static string SymbolTimeAdjustAuto { get { return ResourceManager.GetString("SymbolTimeAdjustAuto", Culture); } }
+        public static string RFIO { get { return ResourceManager.GetString("RFIO", Culture); } }
+        public static string ModulationFormat { get { return ResourceManager.GetString("ModulationFormat", Culture); } }
         public static string AbsAndRel { get { return ResourceManager.GetString("AbsAndRel", Culture); } }
         public static string Absolute { get { return ResourceManager.GetString("Absolute", Culture); } }
         public static string Threshold { get { return ResourceManager.GetString("Threshold", Culture); } }
@@ -1692,5 +1698,13 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string UpdateDeltaLimit { get { return ResourceManager.GetString("UpdateDeltaLimit", Culture); } }
         public static string ZoomOut { get { return ResourceManager.GetString("ZoomOut", Culture); } }
         public static string Out { get { return ResourceManager.GetString("Out", Culture); } }
+        public static string AllZeros { get { return ResourceManager.GetString("AllZeros", Culture); } }
+        public static string BandWidth2 { get { return ResourceManager.GetString("BandWidth2", Culture); } }
+        public static string CellIdMode { get { return ResourceManager.GetString("CellIdMode", Culture); } }
+        public static string Decode { get { return ResourceManager.GetString("Decode", Culture); } }
+        public static string Intermod { get { return ResourceManager.GetString("Intermod", Culture); } }
+        public static string LteMsgNoEqChanFreqRespTrace { get { return ResourceManager.GetString("LteMsgNoEqChanFreqRespTrace", Culture); } }
+        public static string PdschIqRef { get { return ResourceManager.GetString("PdschIqRef", Culture); } }
+        public static string SyncSlot { get { return ResourceManager.GetString("SyncSlot", Culture); } }
     }
 }

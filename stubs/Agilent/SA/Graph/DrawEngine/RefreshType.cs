@@ -85,5 +85,18 @@ namespace Agilent.SA.Graph.DrawEngine {
         Marker,
         TraceData,
         SkipGraphData,
+        SCALING = 5000,
+        TRACE = 5001,
+        Selected = 5002,
+        RefreshTraces,
+        RefreshGraph,
+        Always,
+        Changed,
+        Create,
+        InvalidateGraphDataOnly,
+        Metrics,
+        NoCreate,
+        NoRescale,
+        Screen,
     }
 }

@@ -62,5 +62,12 @@ namespace Agilent.SA.Graph.DrawEngine {
         stNone,
         ExtendedCDMA,
         Agilent_SA_Graph_DrawEngine_StateType_Monograph,
+        stCircle = 5000,
+        Circles,
+        Line,
+        Plus,
+        SolidSquare,
+        Squares,
+        no_symbol,
     }
 }
