@@ -683,7 +683,6 @@ namespace Agilent.SA.Logging { internal static class NamespaceMarker { } }
 namespace Agilent.SA.LogicalLicenseInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Lte { internal static class NamespaceMarker { } }
 namespace Agilent.SA.LteAdv { internal static class NamespaceMarker { } }
-namespace Agilent.SA.MAC.AclrEnum { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MAC.ApplicationFramework.Datadictionary { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MAC.CalcResultsCdpCdma2k { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MAC.Debug { internal static class NamespaceMarker { } }
@@ -1410,6 +1409,7 @@ namespace Agilent.TMFramework.UserInterface.Controls { internal static class Nam
 namespace Agilent.TMFramework.UserInterface.Drawing { internal static class NamespaceMarker { } }
 namespace Agilent.TMFramework.Wizard.Utilities { internal static class NamespaceMarker { } }
 namespace Agilent.TMFrameworkInternal { internal static class NamespaceMarker { } }
+namespace Agilent.Trace { internal static class NamespaceMarker { } }
 namespace Agilent.Ts.BlockMemoryManager { internal static class NamespaceMarker { } }
 namespace Agilent.Util.Types { internal static class NamespaceMarker { } }
 namespace Agilent.Uxd { internal static class NamespaceMarker { } }
@@ -1641,6 +1641,8 @@ namespace KeysightUid.Measurements.DTMBEvm { internal static class NamespaceMark
 namespace MacroFramework { internal static class NamespaceMarker { } }
 namespace MeasCore { internal static class NamespaceMarker { } }
 namespace MeasCore.Common { internal static class NamespaceMarker { } }
+namespace MeasCore.Resources { internal static class NamespaceMarker { } }
+namespace MeasCore.UI { internal static class NamespaceMarker { } }
 namespace MeasCoreCommon { internal static class NamespaceMarker { } }
 namespace MeasCoreLibrary { internal static class NamespaceMarker { } }
 namespace MeasCorePresCommon.DataSource { internal static class NamespaceMarker { } }
@@ -1651,10 +1653,12 @@ namespace MeasPresentation.Common.ResourceCatalog { internal static class Namesp
 namespace MeasPresentation.Panels { internal static class NamespaceMarker { } }
 namespace MeasPresentationCommon { internal static class NamespaceMarker { } }
 namespace MeasPresentationCommon.VsaObjectModel { internal static class NamespaceMarker { } }
+namespace MeasScience { internal static class NamespaceMarker { } }
 namespace MeasViewSettings { internal static class NamespaceMarker { } }
 namespace PropertyNotifications { internal static class NamespaceMarker { } }
 namespace RefTypeLib { internal static class NamespaceMarker { } }
 namespace Restore { internal static class NamespaceMarker { } }
+namespace SA.Licensing { internal static class NamespaceMarker { } }
 namespace SASEMSPluginInterface { internal static class NamespaceMarker { } }
 namespace ScLib { internal static class NamespaceMarker { } }
 namespace SignalAnalysisWrapper.TdEvm { internal static class NamespaceMarker { } }

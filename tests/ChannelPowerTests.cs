@@ -1,3 +1,4 @@
+using System.Linq;
 using Keysight.SA.Data;
 using MeasHost;
 using Xunit;
@@ -59,6 +60,57 @@ namespace MeasPresentation.Tests {
             session.PressHardKey("ViewDisplay");
             Assert.True(session.PressSoftKey("Obw Results"));
             Assert.Equal(Agilent.SA.Measurements.OccupiedBW.ObwView.GraphAndResults, (Agilent.SA.Measurements.OccupiedBW.ObwView)view.Value);
+        }
+
+        [Fact]
+        public void AcpOffsetFreqEntryMovesTheOffsetOntoTheCarrierAndFailsItsLimit() {
+            Session session = new Session("AcprViewContainer");
+            Agilent.SA.Measurements.Acpr.AcprMeasurement acp = (Agilent.SA.Measurements.Acpr.AcprMeasurement)session.Measurement;
+            // The carrier: the analyzer's LO feedthrough at 0 Hz, far above the noise the offsets see.
+            session.PressHardKey("Frequency");
+            session.Enter("0 Hz");
+            double apart = acp.AcpResults.OffsetResults[0].LowerDBc;
+            acp.LimitTest.Value = true;
+            Assert.True(acp.LimitTestResult.Value);
+
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Offset/Limits"));
+            Assert.True(session.PressSoftKey("Offset Freq"));
+            session.Enter("1 MHz");
+
+            Assert.Equal(1e6, ((IFrequencyParameterArray)session.Measurement.DataDictionary["AcpOffsetFrequencyArray_BS"])[0].Value);
+            // Offset A now overlaps the carrier: more power relative to it, over its -45 dBc limit.
+            Assert.True(acp.AcpResults.OffsetResults[0].LowerDBc > apart);
+            Assert.False(acp.LimitTestResult.Value);
+        }
+
+        [Theory]
+        [InlineData("DigitalCATVAcprViewContainer", true)]
+        [InlineData("DigitalVideoAcprViewContainer", true)]
+        [InlineData("ISDBTAcprViewContainer", true)]
+        [InlineData("DTMBAcprViewContainer", true)]
+        [InlineData("TdscdmaAcprViewContainer", false)]
+        public void AcpVariantCenterFreqEntryMovesTheMeasuredCarrier(string container, bool channelKeys) {
+            Session session = new Session(container);
+
+            session.PressHardKey("Frequency");
+            // The digital video variants open their channel frequency panel.
+            Assert.Equal(channelKeys, session.Panel.Keys.Any(k => k.Label == "Channel Number"));
+            Assert.True(session.PressSoftKey("Center Freq"));
+            session.Enter("1.5 GHz");
+
+            Assert.Equal(1.5e9, Value(session, "MeasCenterFrequency"));
+        }
+
+        [Fact]
+        public void BluetoothObwChannelEntrySetsTheCenterOnTheChannelPlan() {
+            Session session = new Session("BTObwViewContainer");
+
+            session.PressHardKey("Frequency");
+            Assert.True(session.PressSoftKey("Channel"));
+            session.Enter("10");
+
+            Assert.Equal(2412e6, Value(session, "Center Frequency"));
         }
     }
 }

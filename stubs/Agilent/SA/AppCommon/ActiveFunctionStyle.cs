@@ -369,5 +369,16 @@ namespace Agilent.SA.AppCommon {
         SelectActionType,
         WithHighlight,
         YellowBigButton,
+        TimeRel,
+        OffOn,
+        Progressive,
+        Fit,
+        On_Off,
+        Both,
+        Green,
+        SingleOrMultiSelectButton,
+        IndentedKey,
+        TwoState,
+        Main,
     }
 }

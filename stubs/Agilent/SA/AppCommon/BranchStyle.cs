@@ -333,5 +333,14 @@ namespace Agilent.SA.AppCommon {
         Mode1,
         MultipleLines,
         RegularWithEngraving,
+        BranchVerySmallCentered,
+        Radio,
+        Front,
+        Physical,
+        Purple,
+        Ripple,
+        PlanarOff,
+        TwoChoice,
+        CascadeLabel,
     }
 }

@@ -364,5 +364,14 @@ namespace Agilent.SA.AppCommon {
         TwoReadouts,
         WithLabel,
         Data,
+        Close,
+        Magenta,
+        MeasImmediate,
+        Physical,
+        WhiteOnBlack,
+        Counter,
+        NonLatching,
+        LogRMSLabel,
+        CascadeLabel,
     }
 }

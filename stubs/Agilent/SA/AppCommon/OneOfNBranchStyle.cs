@@ -172,5 +172,14 @@ namespace Agilent.SA.AppCommon {
         TextReadBack,
         Wide,
         GreenEngraved,
+        OneOfNKeys,
+        Toggle,
+        Fill,
+        Fit,
+        Underline,
+        OneOfTwo,
+        Static,
+        Navigation,
+        TextOnly,
     }
 }

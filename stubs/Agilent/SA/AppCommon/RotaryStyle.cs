@@ -248,5 +248,14 @@ namespace Agilent.SA.AppCommon {
         RotaryInButton,
         Wide,
         Mode1,
+        BinaryOffOn,
+        RotaryLowerToUpper,
+        BinaryToggle,
+        Lift,
+        One,
+        TwoChoice,
+        ThreeChoice,
+        Combo,
+        ForceChoiceWrap,
     }
 }

@@ -102,5 +102,6 @@ namespace Agilent.SA.AppCommon {
         One,
         Three,
         Two,
+        Key7,
     }
 }

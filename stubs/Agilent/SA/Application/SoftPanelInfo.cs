@@ -44,9 +44,14 @@ namespace Agilent.SA.Application {
         public string Name { get; set; }
         public string Title { get; set; }
         public int HelpContext { get; set; }
+        /// <summary>Whether the panel as a whole is enabled (kept; the keys carry their own state).</summary>
+        public bool Enabled { get; set; } = true;
 
         /// <summary>Called on the active context change: when the panel becomes current, or is returned to (ActiveContextEventArgs).</summary>
         public EventHandler ActiveContext { get; set; }
+        /// <summary>Called when the panel stops being current.</summary>
+        public EventHandler InactiveContext { get; set; }
+
 
         /// <summary>The panel manager (SoftPanelContainer) that shows this panel; null until it is shown.</summary>
         public Control ParentControl { get; private set; }
@@ -346,6 +351,7 @@ namespace Agilent.SA.Application {
 
         internal void Deactivate() {
             if (!_connected) return;
+            if (InactiveContext != null) InactiveContext(this, EventArgs.Empty);
             _connected = false;
             foreach (PanelEventInfo e in _eventInfos) e.Disconnect();
             DisconnectEvents();

@@ -2,6 +2,10 @@
 namespace Agilent.SA.DrawEngine {
     public enum RefreshType {
         NoErase,
+        Trace,
+        Full,
+        Eraser,
+        Max,
         Always,
         Changed,
         Create,
@@ -11,5 +15,6 @@ namespace Agilent.SA.DrawEngine {
         NoRescale,
         RefreshAll,
         Screen,
+        Data,
     }
 }

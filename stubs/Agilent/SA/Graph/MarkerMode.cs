@@ -18,11 +18,7 @@ namespace Agilent.SA.Graph {
         PolarMarker,
         PolarDeltaMarker,
         DeltaMarker,
-        MarkerModeOff = Off,
-        MarkerModeNormal = Normal,
-        MarkerModeDelta = Delta,
-        MarkerModePolarMarker = PolarMarker,
-        MarkerModePolarDelta = PolarDeltaMarker,
+        RefDb,
         MKR_OFF = Off,
         MKR_NORMAL = Normal,
         MKR_DELTA = Delta,
@@ -56,5 +52,10 @@ namespace Agilent.SA.Graph {
         DeltaVideo = Delta,
         Single = Normal,
         Invisible = Off,
+        MarkerModeOff = Off,
+        MarkerModeNormal = Normal,
+        MarkerModeDelta = Delta,
+        MarkerModePolarMarker = PolarMarker,
+        MarkerModePolarDelta = PolarDeltaMarker,
     }
 }

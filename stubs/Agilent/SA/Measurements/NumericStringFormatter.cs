@@ -43,20 +43,9 @@ namespace Agilent.SA.Measurements {
             return rule == DigitRule.threeDigits ? DoubleToFrequencyString(hz, 3, keepZeros) : DoubleToFrequencyString(hz);
         }
 
-        private static double TimeScale(double s) {
-            double a = Math.Abs(s);
-            return a >= 1 || a == 0 ? 1 : a >= 1e-3 ? 1e-3 : a >= 1e-6 ? 1e-6 : 1e-9;
-        }
-
-        /// <summary>The unit a time is shown in (its number from DoubleToTimeString).</summary>
-        public static string TimeUnitString(double seconds) {
-            double s = TimeScale(seconds);
-            return s == 1 ? "s" : s == 1e-3 ? "ms" : s == 1e-6 ? "us" : "ns";
-        }
-
         /// <summary>The time's number in the unit TimeUnitString names.</summary>
         public static string DoubleToTimeString(double seconds) {
-            return (seconds / TimeScale(seconds)).ToString("0.######", CultureInfo.InvariantCulture);
+            return (seconds / (TimeUnitString(seconds) == "ks" ? 1e3 : 1)).ToString("0.######", CultureInfo.InvariantCulture);
         }
 
         /// <summary>A frequency's number, four significant digits, in the unit FreqUnitString names.</summary>
@@ -64,11 +53,26 @@ namespace Agilent.SA.Measurements {
             return (hz / Scale(hz)).ToString("G4", CultureInfo.InvariantCulture);
         }
 
+        /// <summary>Four significant digits: of a frequency in its unit (scaled), or of a plain number.</summary>
+        public static string ToFourDigitsString(double value, bool frequency) {
+            return frequency ? ToFourDigitsString(value) : value.ToString("G4", CultureInfo.InvariantCulture);
+        }
+
         /// <summary>Four significant digits; NaN shows as "---" (or "NaN" when not handled).</summary>
         public static string ToFourDigitsStringWithNanHandling(double value, bool handleNan) {
             if (double.IsNaN(value))
                 return handleNan ? "---" : "NaN";
             return value.ToString("G4", CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>The given count of significant digits, scaled to the frequency unit FreqUnitString names or as the plain value.</summary>
+        public static string ToDigitsString(double value, int digits, bool scaled) {
+            return (scaled ? value / Scale(value) : value).ToString("G" + Math.Max(1, digits), CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>The unit of a time whose number ToFourDigitsString gives: seconds (kiloseconds from 1000 s).</summary>
+        public static string TimeUnitString(double seconds) {
+            return Scale(seconds) == 1e3 ? "ks" : "s";
         }
     }
 }

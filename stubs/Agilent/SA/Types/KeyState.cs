@@ -32,7 +32,11 @@ namespace Agilent.SA.Types {
         HideFunction,
         Clicked,
         None,
+        Disabled_App,
+        Enabled_App,
         UseBoth = 5000,
         UseNone = 5001,
+        Unsupported,
+        Restricted,
     }
 }

@@ -98,6 +98,7 @@ namespace Agilent.SA.Types {
         Script2,
         White1,
         White2,
+        Orange,
         Presentation = 5000,
         BlackScale,
         BlueScale,

@@ -33,9 +33,13 @@ namespace Agilent.SA.Application.Controls {
         ThreeVertical,
         NoLayout,
         Pyramid,
+        VerticalGroupBalanced,
+        VerticalGroupSplitter,
         Default = Horizontal2,
         MaxTwoControl = Horizontal2,
         TwoEqualRows = 5000,
         ThreeEqualRows = 5001,
+        GeneralCommonMeas,
+        CommonMeas,
     }
 }

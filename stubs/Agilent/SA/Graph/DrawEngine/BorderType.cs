@@ -36,9 +36,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         Plain,
         THIN,
         btLine,
+        Simple,
         Agilent_SA_Graph_DrawEngine_BorderType_NoBorder = NoBorder,
         btFlat = 5000,
         Insert,
         Standard,
+        BlackBorder,
     }
 }

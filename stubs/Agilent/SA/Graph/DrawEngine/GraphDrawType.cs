@@ -72,5 +72,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Tracking,
         drawLine,
         drawLine_Points,
+        GraphMKs,
     }
 }

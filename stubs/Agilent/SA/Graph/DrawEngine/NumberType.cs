@@ -56,5 +56,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         OnOff,
         SgBest,
         frequency,
+        dbltFixed,
     }
 }

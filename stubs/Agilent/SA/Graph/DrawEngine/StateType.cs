@@ -62,6 +62,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         stNone,
         ExtendedCDMA,
         Agilent_SA_Graph_DrawEngine_StateType_Monograph,
+        CircleCircle,
+        SquareBox,
         stCircle = 5000,
         Circles,
         Line,
@@ -69,5 +71,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         SolidSquare,
         Squares,
         no_symbol,
+        StateSquare,
     }
 }

@@ -6,5 +6,10 @@ namespace Agilent.SA.Measurements.Acpr {
         Power,
         PsdRef,
         TotalPwrRef,
+        CARRIER,
+        ChannelPower,
+        PowerSpectralDensity,
+        Occupied,
+        NR,
     }
 }

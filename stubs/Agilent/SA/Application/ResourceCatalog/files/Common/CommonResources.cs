@@ -19,6 +19,7 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Common {
 
         public static CultureInfo Culture { get; set; }
 
+        public static string UnsupportedOptionForBashMode { get { return ResourceManager.GetString("UnsupportedOptionForBashMode", Culture); } }
         public static string FunctionNotAvailableInCurrentState { get { return ResourceManager.GetString("FunctionNotAvailableInCurrentState", Culture); } }
         public static string ESG_UnsupportedDisplay { get { return ResourceManager.GetString("ESG_UnsupportedDisplay", Culture); } }
         public static string AntennaModeMeasurementRestricted { get { return ResourceManager.GetString("AntennaModeMeasurementRestricted", Culture); } }
@@ -101,5 +102,7 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Common {
         public static string Scale { get { return ResourceManager.GetString("Scale", Culture); } }
         public static string SignalZoomOutFullScale { get { return ResourceManager.GetString("SignalZoomOutFullScale", Culture); } }
         public static string Out { get { return ResourceManager.GetString("Out", Culture); } }
+        public static string ShutInlicNotInstalled { get { return ResourceManager.GetString("ShutInlicNotInstalled", Culture); } }
+        public static string IncompatibleSettings { get { return ResourceManager.GetString("IncompatibleSettings", Culture); } }
     }
 }
