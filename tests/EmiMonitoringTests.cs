@@ -173,6 +173,8 @@ namespace MeasPresentation.Tests {
         [InlineData("TdscdmaMonitoSpecViewContainer", "Center Freq")]
         [InlineData("WlanMonitorSpecViewContainer", "Center Freq")]
         [InlineData("LteAdvMonitorSpecViewContainer", "Center Freq")]
+        [InlineData("TddLteAdvMonitorSpecViewContainer", "Center Freq")]
+        [InlineData("WimaxMonitorSpecViewContainer", "Center Freq")]
         public void ModeMonitorFrequencyPanelTunesTheCenterFrequency(string container, string key) {
             var session = new Session(container);
             session.PressHardKey("Frequency");
@@ -180,6 +182,109 @@ namespace MeasPresentation.Tests {
             Assert.True(session.Enter("900 MHz"));
 
             Assert.Equal(900e6, ((IFrequencyParameter)session.Measurement.DataDictionary["Center Frequency"]).Value, 0);
+        }
+   
+        // The WiMAX monitor's bar shows the nominal bandwidth of the profile of the standard chosen.
+        [Fact]
+        public void WimaxMonitorBarShowsTheProfileBandwidthOfTheStandard() {
+            var session = new Session("WimaxMonitorSpecViewContainer");
+            IDataDictionary d = session.Measurement.DataDictionary;
+            ((IEnumParameter)d["WimaxOfdmaPredefY05"]).Value = Agilent.SA.Measurements.WimaxOfdmaPredefBW05.PredefBW05_5;
+            Assert.EndsWith("5 MHz", session.Container.MeasurementBar.CellF2);
+            ((IEnumParameter)d["WimaxOfdmaRadioStd"]).Value = Agilent.SA.Measurements.WimaxOfdmaRadioStandard.WiBro;
+            Assert.EndsWith("8.75 MHz", session.Container.MeasurementBar.CellF2);
+        }
+
+        // The TDD multi-carrier monitor's bar follows the analysis slot.
+        [Fact]
+        public void TddMultiCarrierMonitorBarShowsTheAnalysisSlot() {
+            var session = new Session("TddLteAdvMonitorSpecViewContainer");
+            ((IEnumParameter)session.Measurement.DataDictionary["AnalysisSlot"]).Value = Agilent.SA.Measurements.TddLteAnalysisSlotSelection.TS4;
+            Assert.Contains("TS4", session.Container.MeasurementBar.CellE2);
+        }
+   
+        // The MSR monitor's View/Display panel: Carrier Info selects the carrier table view and
+        // opens the carrier frequency menu, whose keys set how carrier frequencies are shown.
+        [Fact]
+        public void MsrMonitorCarrierInfoKeySelectsTheTableAndItsFrequencyDisplay() {
+            var meas = new MsrMonitorSpectrum();
+            ApplicationView view = OpenPanel(typeof(MsrMonitorSpecViewSoftPanelInfo), meas.DataDictionary);
+            view.PanelBase.DataDictionary = meas.DataDictionary;    // the measurement's, as the host's panels get
+            Assert.True(Press(view, "Carrier Info"));
+            Assert.Equal(ViewSelection.CarrierInfo, ((IEnumParameter)meas.DataDictionary["MsrMonitorSpecViewSelection"]).Value);
+            Assert.IsType<Agilent.SA.Measurements.MsrCarrierInfoSoftPanelInfo>(view.PanelBase.CurrentContextInfo);
+            Assert.True(Press(view, "Carrier Freq"));
+            Assert.Equal(Agilent.SA.Measurements.Msr.CarrierFreqType.Absolute, ((IEnumParameter)meas.DataDictionary["MsrCarrierFreqType"]).Value);
+        }
+
+        // The MSR monitor's span panel fits the span to the carriers: from the lowest to the
+        // highest carrier edge, centred between them.
+        [Fact]
+        public void MsrMonitorAdjustSpanFitsTheCarriers() {
+            var meas = new MsrMonitorSpectrum();
+            IDataDictionary d = meas.DataDictionary;
+            ((IIntParameter)d["NumOfCarriers"]).Value = 3;    // offsets 0, 20 and 40 MHz, 20 MHz wide
+            var view = new ApplicationView();
+            view.PanelBase.SetContext(new SoftPanelActivationInfo(typeof(MsrMonitorSpecSpanPanelInfo), d, meas));
+            Assert.True(Press(view, "Adjust Span to Carrier Config"));
+            Assert.Equal(60e6, ((IFrequencyParameter)d["Span"]).Value, 0);
+            Assert.Equal(((IFrequencyParameter)d["CarrierRefFreq"]).Value + 20e6, ((IFrequencyParameter)d["Center Frequency"]).Value, 0);
+        }
+   
+        // The frequency scan's range presets write the band they name into range 1 of the scan
+        // table and turn the other ranges off; range 1's auto step and scan points follow.
+        [Theory]
+        [InlineData("CISPR Band B", 150e3, 30e6, 9e3)]
+        [InlineData("CISPR Band E", 1e9, 18e9, 1e6)]
+        public void FrequencyScanRangePresetWritesTheBandIntoTheScanTable(string key, double start, double stop, double rbw) {
+            var meas = new Agilent.SA.Measurements.FrequencyScan.FreqScanMeasurement();
+            IDataDictionary d = meas.DataDictionary;
+            ((IBooleanParameterArray)d["RangeState"])[1].Value = true;
+            ApplicationView view = OpenPanel(typeof(Agilent.SA.Measurements.FrequencyScan.RangePresetPanelInfo), d);
+            Assert.True(Press(view, key));
+            Assert.Equal(start, ((IFrequencyParameterArray)d["RangeStartFreq"])[0].Value, 0);
+            Assert.Equal(stop, ((IFrequencyParameterArray)d["RangeStopFreq"])[0].Value, 0);
+            Assert.Equal(rbw, ((IFrequencyParameterArray)d["RangeRBW"])[0].Value, 0);
+            Assert.Equal(rbw / 2, ((IFrequencyParameterArray)d["RangeStep"])[0].Value, 0);
+            Assert.Equal((int)((stop - start) / (rbw / 2)) + 1, ((IIntParameterArray)d["RangeScanPoints"])[0].Value);
+            Assert.False(((IBooleanParameterArray)d["RangeState"])[1].Value);
+            Assert.Equal(1, ((IIntParameter)d["RangeNumberStateOn"]).Value);
+        }
+
+        // While a scan over several ranges runs, the presets are off and leave the table alone.
+        [Fact]
+        public void FrequencyScanRangePresetsWaitForAMultiRangeScan() {
+            var meas = new Agilent.SA.Measurements.FrequencyScan.FreqScanMeasurement();
+            IDataDictionary d = meas.DataDictionary;
+            ((IBooleanParameterArray)d["RangeState"])[1].Value = true;
+            ApplicationView view = OpenPanel(typeof(Agilent.SA.Measurements.FrequencyScan.RangePresetPanelInfo), d);
+            ((IBooleanParameter)d["IsScanStopped"]).Value = false;
+            Press(view, "CISPR Band B");
+            Assert.Equal(30e6, ((IFrequencyParameterArray)d["RangeStartFreq"])[0].Value, 0);
+            Assert.True(((IBooleanParameterArray)d["RangeState"])[1].Value);
+        }
+
+        // The frequency scan's Delete Signals menu: with the scan stopped, Delete Marked takes the
+        // marked signals out of the list that the signal list table shows; while a scan runs, the
+        // delete keys are off and the list stays.
+        [Theory]
+        [InlineData(true, new[] { 30e6, 70e6 })]
+        [InlineData(false, new[] { 30e6, 50e6, 70e6 })]
+        public void FrequencyScanDeleteMarkedRemovesTheMarkedSignalsOnlyWhenTheScanIsStopped(bool stopped, double[] left) {
+            var meas = new Agilent.SA.Measurements.FrequencyScan.FreqScanMeasurement();
+            IDataDictionary d = meas.DataDictionary;
+            var table = new Agilent.SA.Measurements.SignalListTableControl(d, meas.SignalListDataHandler);
+            meas.SignalListDataHandler.AddSignal(30e6, -40);
+            meas.SignalListDataHandler.AddSignal(50e6, -30);
+            meas.SignalListDataHandler.AddSignal(70e6, -50);
+            meas.SignalListDataHandler.ToggleSignalMarkingAtIndex(1);
+            ((IBooleanParameter)d["IsScanStopped"]).Value = stopped;
+            var view = new ApplicationView();
+            view.PanelBase.SetContext(new SoftPanelActivationInfo(
+                new Agilent.SA.Measurements.FrequencyScan.FreqScanSignalListDeletePanelInfo(d, new object[] { table })));
+            Press(view, "Delete Marked");
+            Assert.Equal(left, ((SAListParameter<double>)d["Signal List NFrequency"]).Value.ToArray());
+            Assert.Equal(left.Length, ((IIntParameter)d["Signal List Number Of Signal"]).Value);
         }
     }
 }
