@@ -32,6 +32,22 @@ namespace Agilent.SA.Measurements {
             return (hz / Scale(hz)).ToString(format, CultureInfo.InvariantCulture);
         }
 
+        /// <summary>How many digits a frequency's number keeps.</summary>
+        public enum DigitRule {
+            threeDigits,
+            noTrailingZeros,
+        }
+
+        /// <summary>The frequency's number with three decimals, or with no trailing zeros.</summary>
+        public static string DoubleToFrequencyString(double hz, DigitRule rule, bool keepZeros) {
+            return rule == DigitRule.threeDigits ? DoubleToFrequencyString(hz, 3, keepZeros) : DoubleToFrequencyString(hz);
+        }
+
+        /// <summary>The time's number in the unit TimeUnitString names.</summary>
+        public static string DoubleToTimeString(double seconds) {
+            return (seconds / (TimeUnitString(seconds) == "ks" ? 1e3 : 1)).ToString("0.######", CultureInfo.InvariantCulture);
+        }
+
         /// <summary>A frequency's number, four significant digits, in the unit FreqUnitString names.</summary>
         public static string ToFourDigitsString(double hz) {
             return (hz / Scale(hz)).ToString("G4", CultureInfo.InvariantCulture);
