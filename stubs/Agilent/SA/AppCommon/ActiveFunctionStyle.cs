@@ -376,5 +376,10 @@ namespace Agilent.SA.AppCommon {
         IndentedKey,
         TwoState,
         Main,
+        Dummy,
+        BiLineText,
+        BiLineTextWithTopBar,
+        BinaryWithDataText,
+        SupplementalTextWithDataText,
     }
 }

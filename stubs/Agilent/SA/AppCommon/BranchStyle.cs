@@ -325,5 +325,9 @@ namespace Agilent.SA.AppCommon {
         PlanarOff,
         TwoChoice,
         CascadeLabel,
+        MultiText,
+        Ternary,
+        Dummy,
+        BinaryWithTwoLines,
     }
 }

@@ -23,5 +23,6 @@ namespace Agilent.SA.AppCommon {
         Simple,
         Momentary,
         RoundWithEngraving,
+        Dummy,
     }
 }

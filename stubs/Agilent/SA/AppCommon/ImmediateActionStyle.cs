@@ -359,5 +359,9 @@ namespace Agilent.SA.AppCommon {
         NonLatching,
         LogRMSLabel,
         CascadeLabel,
+        MultiLineText,
+        MultiLineTextWithSupplementalText,
+        NoMultiLineText,
+        ToggleLabelBracketMeasured,
     }
 }

@@ -175,5 +175,8 @@ namespace Agilent.SA.AppCommon {
         Static,
         Navigation,
         TextOnly,
+        TripletLabelStyle,
+        P,
+        Dummy,
     }
 }

@@ -250,5 +250,11 @@ namespace Agilent.SA.AppCommon {
         ThreeChoice,
         Combo,
         ForceChoiceWrap,
+        TripletLabelStyle,
+        MultiTextWithOverrideLabels,
+        Dummy,
+        Ternary,
+        BinaryWithTwoLines,
+        MultiLineText,
     }
 }

@@ -136,5 +136,6 @@ namespace Agilent.SA.AppCommon {
         Regular = Normal,
         Select = Selected,
         SoftKey_Normal = Normal,
+        Standout = Highlighted,
     }
 }

@@ -6,6 +6,8 @@ namespace Agilent.SA.Application {
         public BranchStyle ButtonStyle { get; set; }
         public SoftPanelActivationInfo BranchContext { get; set; }
         public string IndirectText { get; set; }
+        public OneOfNMenuInfo OneOfNMenuInfo { get; set; }
+        public bool AutoExpandOneOfNMenu { get; set; }
 
         public override string StateText {
             get { return string.IsNullOrEmpty(IndirectText) ? base.StateText : IndirectText; }
@@ -13,7 +15,8 @@ namespace Agilent.SA.Application {
 
         protected override void OnPress() {
             RaiseClick();
-            OpenBranch(BranchContext);
+            // A key with a menu of choices and no panel of its own opens its menu.
+            OpenBranch(BranchContext == null && OneOfNMenuInfo != null ? new SoftPanelActivationInfo(OneOfNMenuInfo) : BranchContext);
         }
     }
 }

@@ -6,5 +6,7 @@ namespace Agilent.SA.Application {
         BranchStyle ButtonStyle { get; set; }
         SoftPanelActivationInfo BranchContext { get; set; }
         string IndirectText { get; set; }
+        OneOfNMenuInfo OneOfNMenuInfo { get; set; }
+        bool AutoExpandOneOfNMenu { get; set; }
     }
 }

@@ -14,5 +14,6 @@ namespace Agilent.SA.Types {
         BaseStation = Bts,
         RpBs = BS,
         UE = Ms,
+        Bs = Bts,
     }
 }

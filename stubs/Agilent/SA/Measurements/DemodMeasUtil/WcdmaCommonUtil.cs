@@ -14,5 +14,22 @@ namespace Agilent.SA.Measurements.DemodMeasUtil {
             AllocateArray(ref array, n);
             for (int i = 0; i < n; i++) array[i] = list.GetDouble(i);
         }
+
+        /// <summary>Whether the enhanced W-CDMA licence of this kind is installed: never here.</summary>
+        public static bool CheckWcdmaEnhancedLicense(Agilent.SA.LogicalLicenseInterfaces.WCDMAType type) {
+            return false;
+        }
+
+        /// <summary>The licence state never changes here, so a subscriber is never called.</summary>
+        public static void SubscribeToLicenseHandler(System.EventHandler handler) {
+        }
+
+        public static void UnsubscribeFromLicenseHandler(System.EventHandler handler) {
+        }
+
+        /// <summary>Whether the hardware offers the equalizer (the platform database's "MEQCapabilityAvailable" entry).</summary>
+        public static bool IsMEQCapabilityAvailable(System.Collections.Hashtable platform) {
+            return platform != null && platform["MEQCapabilityAvailable"] is bool && (bool)platform["MEQCapabilityAvailable"];
+        }
     }
 }
