@@ -99,5 +99,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Screen,
         Annotations,
         NotTrace,
+        LIST_SECTION,
+        CHART_SECTION,
     }
 }
