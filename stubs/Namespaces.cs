@@ -59,6 +59,7 @@ namespace Agilent.SA.AcpPresentation { internal static class NamespaceMarker { }
 namespace Agilent.SA.ActiveData { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ActiveData.Support { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ActiveRef.R17.Infrastructure.Interfaces.UIControl { internal static class NamespaceMarker { } }
+namespace Agilent.SA.AgilentTmFramework { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Analysis { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Analysis.LTEFDD { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Analysis.PolarGraphs { internal static class NamespaceMarker { } }
@@ -658,6 +659,7 @@ namespace Agilent.SA.Instruments { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Instruments.PhysicalLayer { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Instruments.Shared { internal static class NamespaceMarker { } }
 namespace Agilent.SA.IntWindow { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Interfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Interop { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Kernel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Keystone { internal static class NamespaceMarker { } }

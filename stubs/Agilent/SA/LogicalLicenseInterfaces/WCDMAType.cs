@@ -1,8 +1,8 @@
 // Stand-in for the host's W-CDMA licence kinds (the checks always answer not licensed).
 namespace Agilent.SA.LogicalLicenseInterfaces {
     public enum WCDMAType {
-        WCDMA_BTS,
         RhoWcdma,
+        WCDMA_BTS,
         EET,
         EVM_MIN,
     }

@@ -37,6 +37,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         UpdateGridAndRefreshAll,
         DataOnly,
         Synchronous,
+        DisplayOnly,
         Always,
         Changed,
         Create,

@@ -1,4 +1,5 @@
-// Stand-in for the host's demodulation result helpers: arrays sized for a result, and result lists copied into them.
+// Stand-in for the host's demodulation result helpers: arrays sized for a result, and result lists copied into them;
+// the W-CDMA enhanced licence check, which always answers not licensed.
 using Keysight.Ccl.Api.UI;
 
 namespace Agilent.SA.Measurements.DemodMeasUtil {
@@ -15,16 +16,20 @@ namespace Agilent.SA.Measurements.DemodMeasUtil {
             for (int i = 0; i < n; i++) array[i] = list.GetDouble(i);
         }
 
-        /// <summary>Whether the enhanced W-CDMA licence of this kind is installed: never here.</summary>
+        /// <summary>Whether the W-CDMA enhanced option of the kind is licensed: never here.</summary>
         public static bool CheckWcdmaEnhancedLicense(Agilent.SA.LogicalLicenseInterfaces.WCDMAType type) {
             return false;
         }
 
-        /// <summary>The licence state never changes here, so a subscriber is never called.</summary>
+        private static event System.EventHandler LicenseStateChanged;
+
+        /// <summary>Calls the handler when the W-CDMA licences change (they never do here).</summary>
         public static void SubscribeToLicenseHandler(System.EventHandler handler) {
+            LicenseStateChanged += handler;
         }
 
         public static void UnsubscribeFromLicenseHandler(System.EventHandler handler) {
+            LicenseStateChanged -= handler;
         }
 
         /// <summary>Whether the hardware offers the equalizer (the platform database's "MEQCapabilityAvailable" entry).</summary>
