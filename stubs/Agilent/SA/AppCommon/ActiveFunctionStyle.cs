@@ -380,5 +380,10 @@ namespace Agilent.SA.AppCommon {
         IndentedKey,
         TwoState,
         Main,
+        Dummy,
+        BiLineText,
+        BiLineTextWithTopBar,
+        BinaryWithDataText,
+        SupplementalTextWithDataText,
     }
 }

@@ -342,5 +342,9 @@ namespace Agilent.SA.AppCommon {
         PlanarOff,
         TwoChoice,
         CascadeLabel,
+        MultiText,
+        Ternary,
+        Dummy,
+        BinaryWithTwoLines,
     }
 }

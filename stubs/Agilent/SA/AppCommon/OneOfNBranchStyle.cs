@@ -181,5 +181,8 @@ namespace Agilent.SA.AppCommon {
         Static,
         Navigation,
         TextOnly,
+        TripletLabelStyle,
+        P,
+        Dummy,
     }
 }

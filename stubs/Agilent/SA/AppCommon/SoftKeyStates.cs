@@ -143,5 +143,6 @@ namespace Agilent.SA.AppCommon {
         Regular = Normal,
         Select = Selected,
         SoftKey_Normal = Normal,
+        Standout = Highlighted,
     }
 }

@@ -31,5 +31,10 @@ namespace Agilent.SA.Measurements.DemodMeasUtil {
         public static void UnsubscribeFromLicenseHandler(System.EventHandler handler) {
             LicenseStateChanged -= handler;
         }
+
+        /// <summary>Whether the hardware offers the equalizer (the platform database's "MEQCapabilityAvailable" entry).</summary>
+        public static bool IsMEQCapabilityAvailable(System.Collections.Hashtable platform) {
+            return platform != null && platform["MEQCapabilityAvailable"] is bool && (bool)platform["MEQCapabilityAvailable"];
+        }
     }
 }
