@@ -19,6 +19,8 @@ namespace Agilent.SA {
         public const string CisprPreset = "CisprPreset";
         public const string EnableNonStdMeasurements = "EnableNonStdMeasurements";
         public const string Is97d98dBandClass = "Is97d98dBandClass";
+        public const string AutoRange = "AutoRange";
+        public const string AutoPreamp = "AutoPreamp";
     }
 }
 

@@ -1,0 +1,191 @@
+// Stand-in for the host's APD (amplitude probability distribution) measurement: the swept front end's
+// settings, the APD settings (reference level, x scale, method, limits, signal list) and results computed
+// from them: the noise at the input in the set RBW (kTB, a 20 dB noise figure and the mechanical
+// attenuation) has a Rayleigh envelope, so the probability that it exceeds a level L dB above its mean
+// power is exp(-10^(L/10)); the measured trace gives it across the x axis set by the reference level and
+// x scale, and each limit on tests it at its disturbance level or probability.
+using System;
+using System.Collections.Generic;
+using Agilent.SA.InstInterfaces;
+using Keysight.SA.Data;
+
+namespace Agilent.SA.Measurements.Apd {
+    public class ApdMeasurement : SweptMeasurementBase {
+        public const int TRACE_NUM = 3;
+        public const int TRACE_SIZE = 1001;
+        public const int LIMIT_NUM = 4;
+        public const int SIGNALLIST_SIZE = 200;
+        public const int MarkerCount = 12;
+        public const string TraceDataContainerType = "ApdTrace";
+        public const string AmptdCorrDataContainerType = "ApdAmptdCorr";
+        public const string LimitDataContainerType = "ApdLimit";
+        public const string SignalListContainerType = "ApdSignalList";
+
+        private static readonly double[] Probabilities = { 1e-1, 1e-2, 1e-3, 1e-4, 1e-5, 1e-6, 1e-7 };
+        private readonly object _syncRoot = new object();
+        private readonly SAListParameterArray<double> _traces = new SAListParameterArray<double>("ResultTraceArray", TRACE_NUM);
+
+        public ApdMeasurement() : base("Apd") {
+            IDataDictionary d = DataDictionary;
+            GpsaParameters.Amp(d, NameStrings.ApdRefLevel, -60, -170, 30);
+            GpsaParameters.Rel(d, NameStrings.XScalePerDiv, 10, 0.1, 20);
+            d[NameStrings.TraceXArray] = new SAListParameter<double>(NameStrings.TraceXArray);
+            d["ResultTraceArray"] = _traces;
+            GpsaParameters.Bool(d, NameStrings.IsStopped, false);
+            d[NameStrings.StartStop] = new ImmediateAction(NameStrings.StartStop, new EventHandler((s, e) => Toggle(NameStrings.IsStopped)));
+            d[NameStrings.PauseResume] = new ImmediateAction(NameStrings.PauseResume, new EventHandler((s, e) => Toggle("m_isPausing")));
+            GpsaParameters.Bool(d, "m_isPausing", false);
+            GpsaParameters.Time(d, "Meas Time", 1, 1e-3, 1000);
+            GpsaParameters.First(d, "ViewType", typeof(ViewType));
+            GpsaParameters.First(d, "Selected Trace", typeof(TraceType));
+            GpsaParameters.First(d, "Y Scale Type", typeof(Agilent.SA.Types.ScaleType));
+            d["Trace Update"] = new BooleanParameterArray("Trace Update", TRACE_NUM, true);
+            d["Trace Display"] = new BooleanParameterArray("Trace Display", TRACE_NUM, true);
+            d["Force Update"] = new BooleanParameterArray("Force Update", TRACE_NUM, false);
+            foreach (string n in new[] { NameStrings.ApdImportDataType, NameStrings.ApdExportDataType })
+                GpsaParameters.First(d, n, typeof(ApdImportExportDataType));
+            GpsaParameters.First(d, NameStrings.ApdImportSelectedTrace, typeof(ApdTraceWAll));
+            GpsaParameters.First(d, NameStrings.ApdExportSelectedTrace, typeof(ApdTraceWAll));
+            GpsaParameters.First(d, NameStrings.ApdImportSelectedLimit, typeof(ApdLimitLines));
+            GpsaParameters.First(d, NameStrings.ApdExportSelectedLimit, typeof(ApdLimitLines));
+            GpsaParameters.First(d, NameStrings.ApdImportSelectedAmptdCorr, typeof(ApdAmptdCorr));
+            GpsaParameters.First(d, NameStrings.ApdExportSelectedAmptdCorr, typeof(ApdAmptdCorr));
+            // Limits: each on or off, its method, and the disturbance level at a probability or the probability at a level.
+            GpsaParameters.Int(d, "SelectedLimit", 1, 1, LIMIT_NUM);
+            GpsaParameters.Bool(d, "LimitTest", false);
+            GpsaParameters.Bool(d, "LimitsTableEditorState", false);
+            d["LimitDisplay"] = new BooleanParameterArray("LimitDisplay", LIMIT_NUM, false);
+            d["APD Method"] = new EnumParameterArray("APD Method", LIMIT_NUM, typeof(APDMethod), APDMethod.DisturbanceLevel);
+            d["Dist Level At Prblty"] = new EnumParameterArray("Dist Level At Prblty", LIMIT_NUM, typeof(Probability), Probability.OneE1);
+            d["Limit Trace Type"] = new EnumParameterArray("Limit Trace Type", LIMIT_NUM, typeof(TraceType), TraceType.Current);
+            d["Prblty At Dist Level"] = new AmplitudeParameterArray("Prblty At Dist Level", LIMIT_NUM, -50, -170, 30);
+            d["LimitYOffset"] = new RelativeAmplitudeParameterArray("LimitYOffset", LIMIT_NUM, 0, -100, 100);
+            d["ReferenceTo"] = new IntParameterArray("ReferenceTo", LIMIT_NUM, 1, 1, TRACE_NUM);
+            foreach (string n in new[] { "Limit X Dist Level", "Limit Y Dist Level", "Limit X Prblty", "Limit Y Prblty" })
+                d[n] = GpsaParameters.Lists(n, LIMIT_NUM);
+            d["Update Delta Limits"] = new ImmediateAction("Update Delta Limits", new EventHandler((s, e) => Compute()));
+            d["Delete All Limits"] = new ImmediateAction("Delete All Limits", new EventHandler((s, e) => {
+                GpsaParameters.SetAll((IParameterArray)d["LimitDisplay"], false); Compute(); }));
+            // Signal list.
+            GpsaParameters.Int(d, "Selected Signal", 0, 0, SIGNALLIST_SIZE);
+            GpsaParameters.Int(d, "Signal List Number Of Signal", 0, 0, SIGNALLIST_SIZE);
+            GpsaParameters.Bool(d, "Auto Sort", false);
+            d["APD Signal List Comment"] = new SAListParameter<string>("APD Signal List Comment");
+            d["APD Signal List Unsorted Comment"] = new SAListParameter<string>("APD Signal List Unsorted Comment");
+            SignalListDataHandler = new ApdSignalList(d);
+            // Markers on the APD traces: x the level, y the probability.
+            d["MarkerState"] = new BooleanParameterArray("MarkerState", MarkerCount, false);
+            d["MarkerXValue"] = new DoubleParameterArray("MarkerXValue", MarkerCount, 0, -170, 30);
+            d["MarkerAbsX"] = new DoubleParameterArray("MarkerAbsX", MarkerCount, 0, -170, 30);
+            d["MarkerXPosition"] = new DoubleParameterArray("MarkerXPosition", MarkerCount, 0, 0, TRACE_SIZE);
+            d["MarkerYValue"] = new DoubleParameterArray("MarkerYValue", MarkerCount, 0, -1000, 1000);
+            d[NameStrings.MarkerXNormal] = new AmplitudeParameterArray(NameStrings.MarkerXNormal, MarkerCount, 0, -170, 30);
+            d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", MarkerCount, typeof(TraceType), TraceType.Current);
+            GpsaParameters.Int(d, "SelectedMarker", 1, 1, MarkerCount);
+            GpsaParameters.Bool(d, "DirtyMarker", false);
+            GpsaParameters.Bool(d, "CoupleMarkers", false);
+            MarkerDataHandler = new MarkerDataHandlerBase(MarkerCount, d);
+            LimitHandler = new ApdLimitHandler();
+            RememberPresets();
+            Follow((s, e) => Compute(), NameStrings.ApdRefLevel, NameStrings.XScalePerDiv, "Resolution Band Width", "Mechanical Atten", "LimitTest");
+            foreach (string n in new[] { "LimitDisplay", "APD Method", "Dist Level At Prblty", "Prblty At Dist Level" })
+                foreach (IDataObject p in (IEnumerable<IDataObject>)d[n]) p.AfterValueChanged += (s, e) => Compute();
+            Compute();
+        }
+
+        public object SyncRoot { get { return _syncRoot; } }
+        public MarkerDataHandlerBase MarkerDataHandler { get; private set; }
+        public ApdLimitHandler LimitHandler { get; private set; }
+        public ApdSignalList SignalListDataHandler { get; private set; }
+
+        /// <summary>Mean noise power at the input in dBm: kTB in the RBW, a 20 dB noise figure and the attenuation.</summary>
+        public double NoisePower { get { return -174 + 10 * Math.Log10(Math.Max(1, Number("Resolution Band Width"))) + 20 + Number("Mechanical Atten"); } }
+
+        /// <summary>Probability that the Rayleigh envelope exceeds level dBm.</summary>
+        public double Exceeding(double level) { return Math.Exp(-Math.Pow(10, (level - NoisePower) / 10)); }
+
+        /// <summary>The level in dBm that the envelope exceeds with probability p.</summary>
+        public double LevelAt(double p) { return NoisePower + 10 * Math.Log10(-Math.Log(p)); }
+
+        private void Toggle(string name) {
+            IBooleanParameter p = (IBooleanParameter)DataDictionary[name];
+            p.Value = !p.Value;
+        }
+
+        /// <summary>The x axis (ten divisions from the reference level up), the measured trace and each limit's verdict.</summary>
+        public void Compute() {
+            lock (_syncRoot) {
+                IDataDictionary d = DataDictionary;
+                double start = Number(NameStrings.ApdRefLevel), step = 10 * Number(NameStrings.XScalePerDiv) / (TRACE_SIZE - 1);
+                List<double> x = new List<double>(), y = new List<double>();
+                for (int i = 0; i < TRACE_SIZE; i++) {
+                    x.Add(start + i * step);
+                    y.Add(Exceeding(start + i * step));
+                }
+                ((SAListParameter<double>)d[NameStrings.TraceXArray]).Value = x.ToArray();
+                _traces[0].Value = y.ToArray();
+                _traces[1].Value = y.ToArray();
+                bool test = ((IBooleanParameter)d["LimitTest"]).Value;
+                IBooleanParameterArray on = (IBooleanParameterArray)d["LimitDisplay"];
+                IEnumParameterArray method = (IEnumParameterArray)d["APD Method"];
+                IEnumParameterArray prob = (IEnumParameterArray)d["Dist Level At Prblty"];
+                IAmplitudeParameterArray level = (IAmplitudeParameterArray)d["Prblty At Dist Level"];
+                for (int i = 0; i < LIMIT_NUM; i++) {
+                    LimitHandler.LimitOn[i] = on[i].Value;
+                    double p = Probabilities[(int)prob[i].Value], l = level[i].Value;
+                    LimitHandler.DistLevelLimit[i] = l;
+                    LimitHandler.PrbltyLimit[i] = p;
+                    // Disturbance level method: the level exceeded with probability p must stay under the limit level.
+                    // Probability method: the probability of exceeding the limit level must stay under p.
+                    LimitHandler.DistLevelOverLimit[i] = LevelAt(p) - l;
+                    LimitHandler.PrbltyOverLimit[i] = Exceeding(l) - p;
+                    bool fail = (APDMethod)method[i].Value == APDMethod.Probability ? Exceeding(l) > p : LevelAt(p) > l;
+                    LimitHandler.LimitPass[i] = !(test && on[i].Value) ? 0 : fail ? 2 : 1;
+                    LimitHandler.XPos[i] = new[] { l };
+                    LimitHandler.YPos[i] = new[] { p };
+                }
+                for (int t = 0; t < TRACE_NUM; t++) {
+                    int verdict = 0;
+                    for (int i = 0; i < LIMIT_NUM; i++)
+                        if (LimitHandler.TestTrace[i] == t && LimitHandler.LimitPass[i] != 0) verdict = Math.Max(verdict, LimitHandler.LimitPass[i]);
+                    LimitHandler.TracePass[t] = verdict;
+                }
+            }
+        }
+    }
+
+    /// <summary>The APD limits' state and verdicts (LimitPass: 0 no verdict, 1 pass, 2 fail).</summary>
+    public class ApdLimitHandler {
+        public bool[] LimitOn = new bool[ApdMeasurement.LIMIT_NUM];
+        public int[] LimitPass = new int[ApdMeasurement.LIMIT_NUM];
+        public int[] TestTrace = new int[ApdMeasurement.LIMIT_NUM];
+        public int[] TracePass = new int[ApdMeasurement.TRACE_NUM];
+        public double[][] XPos = new double[ApdMeasurement.LIMIT_NUM][];
+        public double[][] YPos = new double[ApdMeasurement.LIMIT_NUM][];
+        public double[] DistLevelLimit = new double[ApdMeasurement.LIMIT_NUM];
+        public double[] PrbltyLimit = new double[ApdMeasurement.LIMIT_NUM];
+        public double[] DistLevelOverLimit = new double[ApdMeasurement.LIMIT_NUM];
+        public double[] PrbltyOverLimit = new double[ApdMeasurement.LIMIT_NUM];
+    }
+
+    /// <summary>The APD signal list's marks: one flag a signal in the list.</summary>
+    public class ApdSignalList {
+        private readonly IDataDictionary _data;
+        private readonly List<bool> _marked = new List<bool>();
+
+        public ApdSignalList(IDataDictionary data) { _data = data; }
+
+        public bool IsMarked(int index) { return index < _marked.Count && _marked[index]; }
+
+        public void ToggleSignalMarkingAtIndex(int index) {
+            while (_marked.Count <= index) _marked.Add(false);
+            _marked[index] = !_marked[index];
+        }
+
+        public void DeleteAll() {
+            _marked.Clear();
+            ((IIntParameter)_data["Signal List Number Of Signal"]).Value = 0;
+            ((IIntParameter)_data["Selected Signal"]).Value = 0;
+        }
+    }
+}
