@@ -9,7 +9,7 @@ using Agilent.SA.Serialize;
 using Keysight.SA.Data;
 
 namespace Agilent.SA.Application {
-    public class ModeApplication : IApplication, IDataContainer {
+    public class ModeApplication : ApplicationBase, IApplication, IDataContainer {
         private readonly DataDictionary _data;
         private readonly List<IMeasurement> _measurements = new List<IMeasurement>();
         private IMeasurement _current;
@@ -28,7 +28,7 @@ namespace Agilent.SA.Application {
         public IDataDictionary DataDictionary { get { return _data; } }
         public IList<IMeasurement> Measurements { get { return _measurements; } }
 
-        public IMeasurement CurrentMeasurement {
+        public override IMeasurement CurrentMeasurement {
             get { return _current; }
             set {
                 _current = value;

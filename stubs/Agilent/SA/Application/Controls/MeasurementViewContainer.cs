@@ -349,6 +349,7 @@ namespace Agilent.SA.Application.Controls {
                 case System.Windows.Forms.Keys.Left: ProcessLeftKey(); break;
                 case System.Windows.Forms.Keys.Right: ProcessRightKey(); break;
                 case System.Windows.Forms.Keys.Enter: ProcessEnterKey(); break;
+                case System.Windows.Forms.Keys.Space: ProcessSpaceKeys(); break;
                 case System.Windows.Forms.Keys.Back: ProcessBackSpaceKey(); break;
                 default: ProcessNumericKeys(e); break;
             }
@@ -378,6 +379,7 @@ namespace Agilent.SA.Application.Controls {
         }
         protected virtual void ProcessSplitScreenKey() { }
         protected virtual void ProcessEnterKey() { }
+        protected virtual void ProcessSpaceKeys() { }
         protected virtual void ProcessReturnKey() {
             if (PanelBase != null)
                 PanelBase.Previous();
