@@ -2,6 +2,8 @@
 namespace Agilent.SA.AppCommon {
     [System.Flags]
     public enum SoftKeyStates {
+        BlinkingInTrough,
+        OnSelectedKey,
         ActiveAndHardKeyLabel,
         Black,
         NotSelected,
@@ -113,6 +115,11 @@ namespace Agilent.SA.AppCommon {
         CurrentStateIndicatorOff,
         OnPanel,
         Uncoupled,
+        ReadOnly,
+        SoftKeyStateNormal,
+        SoftKeyStatePressed,
+        eOn,
+        eOff,
         ActiveFunctionSelected,
         ButtonUpNotSelected,
         Expanded,

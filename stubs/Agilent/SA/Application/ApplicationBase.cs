@@ -1,15 +1,12 @@
-// Stand-in for the host's base of a running application (mode): the measurement it shows, and the
-// saving of the settings that persist across power cycles (kept here as a count of saves: the host's
-// non-volatile store is not here).
+// Stand-in for the host's application base class: the running application (mode) that a view's
+// IApplicationView.Application is, and the measurement it shows; the start's ModeApplication derives from it.
 namespace Agilent.SA.Application {
     public abstract class ApplicationBase {
         public abstract IMeasurement CurrentMeasurement { get; set; }
 
-        /// <summary>How many times the power-on persistent settings were saved.</summary>
-        public int PowerOnPersistentSaves { get; private set; }
-
-        public virtual void SavePowerOnPersistents() {
-            PowerOnPersistentSaves++;
+        /// <summary>The instrument writes the power-on persistent settings to its own store;
+        /// the stand-in has no such store, so the settings stay in the data dictionaries.</summary>
+        public void SavePowerOnPersistents() {
         }
     }
 }

@@ -8,6 +8,7 @@ namespace Keysight.SA.InstConfInterfaces {
         PXAB,
         EMI_Receiver,
         Distributed,
+        NFA,
         EXA11,
         nrExX,
         X9060A,
