@@ -257,5 +257,11 @@ namespace Agilent.SA.AppCommon {
         ThreeChoice,
         Combo,
         ForceChoiceWrap,
+        TripletLabelStyle,
+        MultiTextWithOverrideLabels,
+        Dummy,
+        Ternary,
+        BinaryWithTwoLines,
+        MultiLineText,
     }
 }
