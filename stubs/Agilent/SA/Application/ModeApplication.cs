@@ -28,7 +28,7 @@ namespace Agilent.SA.Application {
         public IDataDictionary DataDictionary { get { return _data; } }
         public IList<IMeasurement> Measurements { get { return _measurements; } }
 
-        public IMeasurement CurrentMeasurement {
+        public override IMeasurement CurrentMeasurement {
             get { return _current; }
             set {
                 _current = value;
