@@ -1,3 +1,4 @@
+using Agilent.SA.AppCommon;
 using Agilent.SA.Application;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.Lte;

@@ -1,3 +1,5 @@
+using Agilent.SA.AppCommon;
+using Agilent.SA.Measurements.Lte;
 using Agilent.SA.Application;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Utils;
