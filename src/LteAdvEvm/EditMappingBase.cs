@@ -881,7 +881,7 @@ namespace Agilent.SA.Measurements.LteAdvEvm
 			return info;
 		}
 
-		protected IOneOfNMenuSoftKeyInfo  AddOneOfNMenuSoftKey(string multilineLabel, IEnumParameter enumParameter, int helpContext, int[] branchHelpContexts)
+		protected IOneOfNMenuSoftKeyInfo  AddOneOfNMenuSoftKey(string multilineLabel, IEnumParameter enumParameter, int helpContext, params int[] branchHelpContexts)
 		{
 			return AddOneOfNMenuSoftKey(multilineLabel, enumParameter, helpContext, null, null, null, branchHelpContexts);
 		}

@@ -28,7 +28,7 @@ namespace Agilent.SA.AppCommon {
         public bool BoolEnabled { get; set; }
         public SoftKeyPosition Position { get; set; }
         public IEnumParameter SelectedEnumParameter { get; set; }
-        public object SelectedDataParameter { get; set; }
+        public IParameter SelectedDataParameter { get; set; }
         public IBooleanParameter SelectedBooleanParameter { get; set; }
         public IStringParameter SelectedStringParameter { get; set; }
 

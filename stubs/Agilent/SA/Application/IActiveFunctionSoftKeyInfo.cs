@@ -7,7 +7,7 @@ namespace Agilent.SA.Application {
         ActiveFunctionStyle ButtonStyle { get; set; }
         /// <summary>Makes the key's control now, before the panel is shown.</summary>
         void CreateSoftKey();
-        object SelectedDataParameter { get; set; }
+        IParameter SelectedDataParameter { get; set; }
         /// <summary>Text shown for the value instead of the parameter's own; null shows the parameter.</summary>
         string DataText { get; set; }
         IBooleanParameter SelectedBooleanParameter { get; set; }
