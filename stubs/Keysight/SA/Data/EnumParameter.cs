@@ -11,6 +11,10 @@ namespace Keysight.SA.Data {
             _members = new EnumMemberInfoHashtable(enumType, null);
         }
 
+        /// <summary>A parameter of the enum, holding its first member.</summary>
+        public EnumParameter(Type enumType) : this(enumType.Name, enumType, Enum.GetValues(enumType).GetValue(0)) {
+        }
+
         public Type EnumType { get; private set; }
         public object DefaultValue { get; set; }
 

@@ -5,5 +5,8 @@ namespace Keysight.SA.Data {
         int MaxValue { get; set; }
         /// <summary>A word shown after the value ("2 Slots").</summary>
         string FormattedValueSuffix { get; set; }
+        /// <summary>The knob's step, and its clicks a full turn.</summary>
+        IStepProvider RpgProvider { get; set; }
+        int RpgTicksPerRevolution { get; set; }
     }
 }

@@ -20,6 +20,7 @@ namespace Keysight.SA.Data {
         /// <summary>The step of the up/down keys and of the knob.</summary>
         public IStepProvider StepProvider { get; set; }
         public IStepProvider RpgProvider { get; set; }
+        public int RpgTicksPerRevolution { get; set; }
 
         public string Unit { get; set; }
         public IAccuracy Accuracy { get; set; }
