@@ -16,7 +16,7 @@ namespace Agilent.SA.Application {
         public ActiveFunctionStyle ButtonStyle { get; set; }
         private IParameter _selectedDataParameter;
         /// <summary>The key's parameter: the one given to the key, else the one a panel gave to its control.</summary>
-        public IParameter SelectedDataParameter {
+        public override IParameter SelectedDataParameter {
             get { return _selectedDataParameter ?? (SoftKey == null ? null : SoftKey.SelectedDataParameter); }
             set { _selectedDataParameter = value; }
         }

@@ -11,7 +11,7 @@ namespace Agilent.SA.Application {
 
         public OneOfNBranchStyle ButtonStyle { get; set; }
         public SoftPanelActivationInfo BranchContext { get; set; }
-        public dynamic SelectedDataParameter { get; set; }
+        public new dynamic SelectedDataParameter { get; set; }
         public OneOfNMenuInfo OneOfNMenuInfo { get; set; }
         public bool AutoExpandOneOfNMenu { get; set; }
         public IEnumParameter SelectedEnumParameter { get; set; }

@@ -16,7 +16,7 @@ namespace Agilent.SA.Application {
         }
 
         /// <summary>The parameter the chosen key's ButtonData is written to.</summary>
-        public IDataObject BindParameter { get; set; }
+        public IParameter BindParameter { get; set; }
 
         public int Count {
             get { return _keys.Count; }

@@ -8,7 +8,7 @@ namespace Agilent.SA.Application {
         /// <summary>The parameter the chosen value is written to.</summary>
         public object StateObject {
             get { return _choices.BindParameter; }
-            set { _choices.BindParameter = value as IDataObject; }
+            set { _choices.BindParameter = value as IParameter; }
         }
 
         /// <summary>Adds a choice key for the value, with its label and an optional second label line.</summary>

@@ -25,7 +25,7 @@ namespace Agilent.SA.Application {
             Title = title;
             HelpContext = help;
             OneOfNInfoList list = new OneOfNInfoList();
-            list.BindParameter = param;
+            list.BindParameter = param as IParameter;
             for (int i = 1; i <= count; i++) {
                 OneOfNSelectionSoftKeyInfo key = new OneOfNSelectionSoftKeyInfo();
                 key.SetMultilineLabels(label + " " + i);
@@ -41,7 +41,7 @@ namespace Agilent.SA.Application {
 
         /// <summary>Binds the choices to the parameter they write.</summary>
         protected void BindParameter(IDataObject param) {
-            if (OneOfNInfoListCollection.Count > 0) OneOfNInfoListCollection[0].BindParameter = param;
+            if (OneOfNInfoListCollection.Count > 0) OneOfNInfoListCollection[0].BindParameter = param as IParameter;
         }
     }
 }

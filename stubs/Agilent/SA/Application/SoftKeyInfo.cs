@@ -10,6 +10,9 @@ namespace Agilent.SA.Application {
 
         private object _buttonStyle;
 
+        /// <summary>The parameter the key shows and sets (none on a key of no parameter).</summary>
+        public virtual Keysight.SA.Data.IParameter SelectedDataParameter { get; set; }
+
         // The style as the kind of key holds it (its own ButtonStyle property), else kept here.
         object ISoftKeyInfo.ButtonStyle {
             get { System.Reflection.PropertyInfo p = StyleProperty(); return p == null || _buttonStyle != null ? _buttonStyle : p.GetValue(this, null); }
