@@ -263,6 +263,10 @@ namespace Agilent.SA.AppCommon {
         StatusBlock,
         VarDisplay,
         BinarySwitch,
+        UpDownCoupled,
+        BinaryToggleWithUpDown,
+        BinaryOneOfN,
+        SelectableFunction,
         ActiveNotSelectable,
         Arrows,
         BinaryOptionSetting,
@@ -376,6 +380,11 @@ namespace Agilent.SA.AppCommon {
         IndentedKey,
         TwoState,
         Main,
+        Dummy,
+        BiLineText,
+        BiLineTextWithTopBar,
+        BinaryWithDataText,
+        SupplementalTextWithDataText,
         Sticky,
     }
 }

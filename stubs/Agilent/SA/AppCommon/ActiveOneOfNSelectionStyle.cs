@@ -6,6 +6,7 @@ namespace Agilent.SA.AppCommon {
         Active,
         Normal,
         Fixed,
+        HiddenLabel,
         NormalOneOfN,
         Numeric,
         Menu,

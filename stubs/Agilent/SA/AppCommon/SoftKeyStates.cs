@@ -2,6 +2,8 @@
 namespace Agilent.SA.AppCommon {
     [System.Flags]
     public enum SoftKeyStates {
+        BlinkingInTrough,
+        OnSelectedKey,
         ActiveAndHardKeyLabel,
         Black,
         NotSelected,
@@ -113,6 +115,11 @@ namespace Agilent.SA.AppCommon {
         CurrentStateIndicatorOff,
         OnPanel,
         Uncoupled,
+        ReadOnly,
+        SoftKeyStateNormal,
+        SoftKeyStatePressed,
+        eOn,
+        eOff,
         ActiveFunctionSelected,
         ButtonUpNotSelected,
         Expanded,
@@ -136,5 +143,6 @@ namespace Agilent.SA.AppCommon {
         Regular = Normal,
         Select = Selected,
         SoftKey_Normal = Normal,
+        Standout = Highlighted,
     }
 }

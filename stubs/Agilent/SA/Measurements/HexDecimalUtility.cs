@@ -1,7 +1,8 @@
-// Stand-in for the host's hex entry helper: the character a digit or hex letter key types.
+// Stand-in for the host's hex entry helper: the character a digit or hex letter key types, and a
+// hex text's value.
 using System.Windows.Forms;
 
-namespace Agilent.SA.Utils {
+namespace Agilent.SA.Measurements {
     public static class HexDecimalUtility {
         /// <summary>"0".."9" for the digit keys (main row or keypad), "A".."F" for those letter keys, else "".</summary>
         public static string NumericKeyCodeToString(Keys key) {
