@@ -385,5 +385,6 @@ namespace Agilent.SA.AppCommon {
         BiLineTextWithTopBar,
         BinaryWithDataText,
         SupplementalTextWithDataText,
+        Sticky,
     }
 }
