@@ -281,6 +281,21 @@ namespace Agilent.SA.Measurements.Orfs
                     }
                 }));
         }
+
+        /// <summary>
+        /// On a fresh entry the carrier RBW key becomes the active function. The offset keys are
+        /// refreshed as on a carrier count or BTS class change, which may have come while the
+        /// panel was hidden.
+        /// </summary>
+        private void OnActiveContext(object sender, EventArgs e)
+        {
+            ActiveContextEventArgs args = e as ActiveContextEventArgs;
+            if (args != null && args.IsPrevious == false)
+            {
+                ActiveFunction = m_carrierRbwButton;
+            }
+            OnNumOfCarriersOrBtsClassChanged(sender, e);
+        }
         #endregion
 
     }

@@ -13,6 +13,7 @@ namespace Keysight.SA.Data {
             DisplayName = name;
             ElementType = elementType;
             _rows = new ParameterList(itemType);
+            DefaultValue = new ParameterList(itemType);
         }
 
         public string Name { get; private set; }
@@ -20,7 +21,13 @@ namespace Keysight.SA.Data {
         public string DisplayName { get; set; }
         public string DisabledErrorMessage { get; set; }
         public IParameter ElementType { get; private set; }
-        public ParameterList Value { get { return _rows; } }
+        /// <summary>The rows a preset gives, as the measurement sets them.</summary>
+        public ParameterList DefaultValue { get; set; }
+
+        public ParameterList Value {
+            get { return _rows; }
+            set { ((IDataObject)this).Value = value; }
+        }
 
         public event EventHandler DataTouched;
         public event EventHandler BeforeValueChanged;

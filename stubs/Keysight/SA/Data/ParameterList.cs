@@ -21,5 +21,13 @@ namespace Keysight.SA.Data {
                 values[i] = Convert.ToDouble(list[i], System.Globalization.CultureInfo.InvariantCulture);
             return new SAListValue<double>(values);
         }
+
+        /// <summary>A list value as rows: its own values where it holds an array, else its numbers.</summary>
+        public static implicit operator ParameterList(Keysight.Ccl.Api.UI.ListValue list) {
+            if (list == null) return null;
+            ParameterList rows = new ParameterList(list.Values != null ? list.Values.GetType().GetElementType() : typeof(double));
+            foreach (object row in (IEnumerable)list.Values ?? list) rows.Add(row);
+            return rows;
+        }
     }
 }

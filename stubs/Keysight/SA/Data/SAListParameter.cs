@@ -64,9 +64,12 @@ namespace Keysight.SA.Data {
                 for (int i = 0; i < _list.Length; i++) rows.Add(_list[i]);
                 return rows;
             }
+            set { ((IDataObject)this).Value = value == null ? null : (T[])value.ToArray(typeof(T)); }
         }
 
         IParameter IListParameter.ElementType { get { return null; } }
+
+        ParameterList IListParameter.DefaultValue { get { return new ParameterList(typeof(T)); } }
 
         public SAListParameter() : base("") { }
 

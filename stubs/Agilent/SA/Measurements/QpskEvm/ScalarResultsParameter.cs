@@ -12,6 +12,7 @@ namespace Agilent.SA.Measurements.QpskEvm {
                 foreach (double v in Value) list.Add(v);
                 return list;
             }
+            set { ((IDataObject)this).Value = value == null ? null : (double[])value.ToArray(typeof(double)); }
         }
 
         public IParameter ElementType { get { return null; } }

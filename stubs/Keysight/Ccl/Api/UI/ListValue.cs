@@ -1,14 +1,26 @@
-// Stand-in for the host's ListValue: a list of numbers (a trace, a result vector) read by index.
+// Stand-in for the host's ListValue: a list of numbers (a trace, a result vector) read by index; made from an array, it keeps that array's values.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 
 namespace Keysight.Ccl.Api.UI {
-    public abstract class ListValue : IEnumerable {
-        public abstract int Length { get; }
+    public class ListValue : IEnumerable {
+        private readonly Array _values;
+
+        protected ListValue() { }
+
+        /// <summary>A list of the given values (numbers, states or choices), as a list parameter's new value.</summary>
+        public ListValue(Array values) { _values = values ?? new double[0]; }
+
+        /// <summary>The array it was made from, or null for a derived list.</summary>
+        public Array Values { get { return _values; } }
+
+        public virtual int Length { get { return _values.Length; } }
 
         /// <summary>The value at index as a double.</summary>
-        public abstract double GetDouble(int index);
+        public virtual double GetDouble(int index) {
+            return Convert.ToDouble(_values.GetValue(index), System.Globalization.CultureInfo.InvariantCulture);
+        }
 
         public double this[int index] { get { return GetDouble(index); } }
 
