@@ -2,7 +2,6 @@ using System;
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog.files.MeasPresentation.ProgramStrings;
 using Agilent.SA.AppCommon;
-using Agilent.SA.Measurements.Application.MeasureUI.PanelInfo;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
 using InstInterfaces = Agilent.SA.InstInterfaces;

@@ -9,7 +9,6 @@ using Agilent.SA.AppCommon;
 using Agilent.SA.Types;
 using Agilent.SA.Utility.Resources;
 using Agilent.SA.Frequency;
-using Agilent.SA.Control;
 using Agilent.SA.Measurements.WLANMeasUtil;
 
 namespace Agilent.SA.Measurements.WlanEvm

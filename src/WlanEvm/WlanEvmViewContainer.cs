@@ -18,6 +18,7 @@ namespace Agilent.SA.Measurements.WlanEvm
 	using Agilent.SA.Types;
 	using Keysight.SA.Data;
 	using Math = System.Math;
+	using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
 
 	/// <summary>
 	/// Summary description for WlanEvmViewContainer.

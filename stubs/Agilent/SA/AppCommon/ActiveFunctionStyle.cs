@@ -376,5 +376,6 @@ namespace Agilent.SA.AppCommon {
         IndentedKey,
         TwoState,
         Main,
+        ParameterScroll,
     }
 }

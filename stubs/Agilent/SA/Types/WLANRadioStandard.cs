@@ -66,5 +66,7 @@ namespace Agilent.SA.Types {
         WLAN80211b,
         WiGig,
         x80211b,
+        Dot11accac,
+        Dot11acac,
     }
 }
