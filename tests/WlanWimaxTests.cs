@@ -33,6 +33,16 @@ namespace MeasPresentation.Tests {
         }
 
         [Fact]
+        public void WlanEvmCenterFreqEntrySetsTheMeasurementsCenterFrequency() {
+            Session session = new Session("Agilent.SA.Measurements.WlanEvm.WlanEvmViewContainer");
+            session.PressHardKey("Frequency");
+            Assert.True(session.PressSoftKey("Center Freq"));
+            session.Enter("2.437 GHz");
+
+            Assert.Equal(2.437e9, (double)Value(session, "Center Frequency"), 0);
+        }
+
+        [Fact]
         public void WlanDsssSearchLengthEntrySetsTheMeasurementsSearchLength() {
             Session session = new Session("WlanDsssMeasViewContainer");
             session.PressHardKey("MeasSetup");

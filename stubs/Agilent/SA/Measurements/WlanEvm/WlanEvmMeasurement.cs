@@ -1,5 +1,6 @@
 // Stand-in for the host's WLAN modulation accuracy measurement: its data dictionary (every name the WLAN
 // EVM presentation reads) and its marker data handler.
+using System;
 using System.Collections.Generic;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
@@ -13,7 +14,15 @@ namespace Agilent.SA.Measurements.WlanEvm {
         public WlanEvmMeasurement() : base("WlanEvm") {
             IDataDictionary d = DataDictionary;
             CommonMeasParameters.Fill(d);
-            Enum(d, "WLANRadioStd", WLANRadioStandard.IEEE802_11a);
+            EnumParameter radioStd = Enum(d, "WLANRadioStd", WLANRadioStandard.IEEE802_11a);
+            // The bar reads a modulation format and guard intervals for each radio standard, by its SCPI name.
+            foreach (EnumMemberInfo info in radioStd.Members.GetEnumMemberInfo()) {
+                string scpi = info.SCPIString;
+                if (Equals(info.EnumValue, WLANRadioStandard.Standard80211b)) Enum(d, "ModFormat" + scpi, WLAN11bgModFormat.Auto);
+                else First(d, "ModFormat" + scpi, typeof(WLAN11agnModFormat));
+                First(d, "GuardInterval" + scpi, typeof(WLANGuardInterval));
+                Double(d, "OtherGuardInterval" + scpi, 0.25, 0, 1);
+            }
             Freq(d, "Center Frequency", 2.412e9, 10e6, 6e9);
             Freq(d, "CarrierFreqSegment1", 5.21e9, 10e6, 6e9);
             Freq(d, "CarrierFreqSegment2", 5.69e9, 10e6, 6e9);
@@ -23,6 +32,59 @@ namespace Agilent.SA.Measurements.WlanEvm {
             Enum(d, NameStrings.SegmentNumber, SegmentType.Segment1);
             Bool(d, "Calculate Climits Fail", false);
             Bool(d, "DirtyMarker", false);
+            Bool(d, NameStrings.ViewIQRotationState, false);
+            Double(d, NameStrings.ViewIQRotation, 0, -360, 360);
+            // The ideal constellation states of the set standard's modulation format, I and Q interleaved.
+            IEnumParameter modFormat = (IEnumParameter)d["ModFormat" + radioStd.GetEnumMemberInfo(radioStd.Value).SCPIString];
+            d[NameStrings.OFDMStatePositionV] = new SAListParameter<float>(NameStrings.OFDMStatePositionV, States(modFormat.Value.ToString()));
+            modFormat.AfterValueChanged += (s, e) => d[NameStrings.OFDMStatePositionV] = new SAListParameter<float>(NameStrings.OFDMStatePositionV, States(modFormat.Value.ToString()));
+            // The demodulated results of an ideal signal: no errors, so no limit fails.
+            foreach (string fail in new[] { NameStrings.ChipsEvmFailStatus, NameStrings.FreqErrorFailStatus, NameStrings.IQOffsetFailStatus, NameStrings.RmsEvmFailStatus, NameStrings.ClockErrorFailStatus })
+                Bool(d, fail, false);
+            Double(d, NameStrings.ClockErrorAvg, 0, -1e6, 1e6);
+            Double(d, NameStrings.ClockErrorMax, 0, -1e6, 1e6);
+            Bool(d, "ScreenAnnotState", true);
+            Bool(d, "SystemAnnotations", true);
+            Bool(d, "Average State", true);
+            Int(d, NameStrings.MeasInterval, 16, 1, 1367);
+            Int(d, NameStrings.MeasOffset, 0, 0, 1366);
+            Int(d, NameStrings.TotalSubCarrierNum, 52, 1, 2048);
+            Bool(d, NameStrings.CarrIQEstimation, false);
+            // The IQ impairment and EVM vs symbol graphs' X and Y scales.
+            foreach (string[] n in new[] {
+                new[] { NameStrings.XScaleAutoGainImbalance, NameStrings.XScaleRefGainImbalance, NameStrings.XScaleDivGainImbalance, NameStrings.XScaleRefPosGainImbalance },
+                new[] { NameStrings.XScaleAutoQuadSkew, NameStrings.XScaleRefQuadSkew, NameStrings.XScaleDivQuadSkew, NameStrings.XScaleRefPosQuadSkew },
+                new[] { NameStrings.XScaleAutoPFE, null, null, NameStrings.XScaleRefPosPFE },
+                new[] { null, NameStrings.XScaleRefEvmSymbol, NameStrings.XScaleDivEvmSymbol, NameStrings.XScaleRefPosEvmSymbol } }) {
+                if (n[0] != null) Bool(d, n[0], true);
+                if (n[1] != null) Double(d, n[1], -26, -10000, 10000);
+                if (n[2] != null) Double(d, n[2], 5.2, 1e-6, 10000);
+                First(d, n[3], typeof(XRefPositionIQ));
+            }
+            foreach (string[] n in new[] {
+                new[] { NameStrings.YScaleAutoGainImbalance, NameStrings.YScaleRefGainImbalance, NameStrings.YScaleDivGainImbalance, NameStrings.YScaleRefPosGainImbalance },
+                new[] { NameStrings.YScaleAutoQuadSkew, NameStrings.YScaleRefQuadSkew, NameStrings.YScaleDivQuadSkew, NameStrings.YScaleRefPosQuadSkew },
+                new[] { null, NameStrings.YScaleRefEvmSymb, NameStrings.YScaleDivEvmSymb, NameStrings.YScaleRefPosEvmSymb } }) {
+                if (n[0] != null) Bool(d, n[0], true);
+                Double(d, n[1], 0, -10000, 10000);
+                Double(d, n[2], 1, 1e-6, 10000);
+                First(d, n[3], typeof(YRefPosition));
+            }
+            Int(d, "Average Number", 10, 1, 10000);
+            // Markers.
+            const int markers = WlanEVMMarkerDataHandler.MARKER_NUM;
+            Int(d, "SelectedMarker", 1, 1, markers);
+            Bool(d, "CoupleMarkers", false);
+            Bool(d, NameStrings.IQNormalize, true);
+            d["MarkerState"] = new BooleanParameterArray("MarkerState", markers, false);
+            d["MarkerTypeEnum"] = new EnumParameterArray("MarkerTypeEnum", markers, typeof(MarkerDepInfos.MarkerType), MarkerDepInfos.MarkerType.NormalMarker);
+            d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", markers, typeof(MarkerTrace), MarkerTrace.Constellation);
+            d["MarkerTrace"] = d["MarkerTraceEnum"];
+            d["MarkerXValue"] = new DoubleParameterArray("MarkerXValue", markers, 0, -1e6, 1e6);
+            d["MarkerAbsX"] = new DoubleParameterArray("MarkerAbsX", markers, 0, -1e6, 1e6);
+            d["MarkerXPosition"] = new DoubleParameterArray("MarkerXPosition", markers, 0, 0, 1e6);
+            d["MarkerYValue"] = Lists("MarkerYValue", markers);
+            d["ReferenceTo"] = new IntParameterArray("ReferenceTo", markers, 2, 1, markers);
             _markers = new WlanEVMMarkerDataHandler(d, index => new float[0]);
             RememberPresets();
         }
@@ -34,6 +96,20 @@ namespace Agilent.SA.Measurements.WlanEvm {
 
         /// <summary>The 802.11n constellation's state positions.</summary>
         public List<System.Drawing.PointF> Ofdm11nStatePos { get; } = new List<System.Drawing.PointF>();
+
+        /// <summary>The states of a square QAM (or BPSK) with unit mean power, I and Q interleaved.</summary>
+        private static float[] States(string format) {
+            if (format == "BPSK") return new float[] { -1, 0, 1, 0 };
+            int side = format == "QPSK" ? 2 : format == "QAM16" ? 4 : format == "QAM64" ? 8 : format == "QAM256" ? 16 : format == "QAM1024" ? 32 : 2;
+            double scale = Math.Sqrt(2.0 * (side * side - 1) / 3.0);
+            var states = new List<float>();
+            for (int i = 0; i < side; i++)
+                for (int q = 0; q < side; q++) {
+                    states.Add((float)((2 * i - side + 1) / scale));
+                    states.Add((float)((2 * q - side + 1) / scale));
+                }
+            return states.ToArray();
+        }
 
         public void DoAutoBestEVM() {
         }
