@@ -263,6 +263,10 @@ namespace Agilent.SA.AppCommon {
         StatusBlock,
         VarDisplay,
         BinarySwitch,
+        UpDownCoupled,
+        BinaryToggleWithUpDown,
+        BinaryOneOfN,
+        SelectableFunction,
         ActiveNotSelectable,
         Arrows,
         BinaryOptionSetting,
@@ -377,5 +381,11 @@ namespace Agilent.SA.AppCommon {
         TwoState,
         Main,
         ParameterScroll,
+        Dummy,
+        BiLineText,
+        BiLineTextWithTopBar,
+        BinaryWithDataText,
+        SupplementalTextWithDataText,
+        Sticky,
     }
 }

@@ -119,6 +119,11 @@ namespace Agilent.SA.AppCommon {
         OneOfTwoBoldUnderlined,
         SingleValueOrMenu,
         TextMenu,
+        Numeric,
+        OneOfNBranchMenu,
+        OneOfNBranchMenu2Columns,
+        Popup,
+        eSelectBranch,
         BranchOnly,
         Button,
         Compact,
@@ -159,6 +164,7 @@ namespace Agilent.SA.AppCommon {
         ShowValueAndFunctionName,
         Spinner,
         Single,
+        MultilineLeftJustify,
         Dynamic,
         Label,
         InButton,
@@ -175,5 +181,8 @@ namespace Agilent.SA.AppCommon {
         Static,
         Navigation,
         TextOnly,
+        TripletLabelStyle,
+        P,
+        Dummy,
     }
 }

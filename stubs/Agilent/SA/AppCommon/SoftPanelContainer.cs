@@ -46,8 +46,12 @@ namespace Agilent.SA.AppCommon {
         }
 
         /// <summary>The control of the current panel.</summary>
-        public Control CurrentContext {
-            get { return _history.Count == 0 ? null : _history[_history.Count - 1].Panel; }
+        public SoftPanel CurrentContext {
+            get {
+                if (_history.Count == 0) return null;
+                Context current = _history[_history.Count - 1];
+                return current.Panel as SoftPanel ?? (current.Info == null ? null : current.Info.SoftPanel);
+            }
         }
 
         /// <summary>The current panel info (as CurrentContextInfo).</summary>
@@ -77,6 +81,7 @@ namespace Agilent.SA.AppCommon {
             }
             if (context.Info != null) {
                 context.Info.Initialize();
+                if (info.PageToDisplay > 0) context.Info.CurrentPage = info.PageToDisplay - 1;
                 if (PanelInfoCreated != null) PanelInfoCreated(this, new PanelInfoCreatedEventArgs(context.Info));
             }
             Push(context);

@@ -16,7 +16,7 @@ namespace Agilent.SA.Application {
         }
 
         /// <summary>The parameter the chosen key's ButtonData is written to.</summary>
-        public IDataObject BindParameter { get; set; }
+        public IParameter BindParameter { get; set; }
 
         public int Count {
             get { return _keys.Count; }
@@ -29,6 +29,13 @@ namespace Agilent.SA.Application {
         public void Add(IOneOfNSelectionInfo key) {
             if (key == null) return;
             _keys.Add(key);
+            key.OneOfNList = this;
+        }
+
+        /// <summary>Puts the key among the choices at the index.</summary>
+        public void Insert(int index, IOneOfNSelectionInfo key) {
+            if (key == null) return;
+            _keys.Insert(index, key);
             key.OneOfNList = this;
         }
 

@@ -48,6 +48,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         ForceGridAndDataProcessed,
         SynchronousTraceOnly,
         AnnotationOnly,
+        Rectangle,
         Draw = 900,
         DrawRefresh = 901,
         Erase = 902,
@@ -84,6 +85,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Calculate,
         Marker,
         TraceData,
+        SkipGraphData,
         SCALING = 5000,
         TRACE = 5001,
         Selected = 5002,
@@ -99,5 +101,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Screen,
         Annotations,
         NotTrace,
+        LIST_SECTION,
+        CHART_SECTION,
     }
 }
