@@ -41,6 +41,9 @@ namespace Agilent.SA.Measurements.WlanEvm {
             // The demodulated results of an ideal signal: no errors, so no limit fails.
             foreach (string fail in new[] { NameStrings.ChipsEvmFailStatus, NameStrings.FreqErrorFailStatus, NameStrings.IQOffsetFailStatus, NameStrings.RmsEvmFailStatus, NameStrings.ClockErrorFailStatus })
                 Bool(d, fail, false);
+            Freq(d, NameStrings.FreqErrorAvgHz, 0, -1e9, 1e9);
+            Freq(d, NameStrings.FreqErrorMaxHz, 0, -1e9, 1e9);
+            First(d, "ofdm11acStdMode", typeof(StdModeEnum));
             Double(d, NameStrings.ClockErrorAvg, 0, -1e6, 1e6);
             Double(d, NameStrings.ClockErrorMax, 0, -1e6, 1e6);
             Bool(d, "ScreenAnnotState", true);
