@@ -386,5 +386,6 @@ namespace Agilent.SA.AppCommon {
         BinaryWithDataText,
         SupplementalTextWithDataText,
         Sticky,
+        ParameterScroll,
     }
 }
