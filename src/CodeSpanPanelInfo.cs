@@ -6,6 +6,7 @@ using Agilent.SA.Instrument.Shared;
 using Agilent.SA.SAApp.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.SA.Application;
+using Agilent.SA.AppCommon;
 
 namespace Agilent.SA.Measurements
 {	

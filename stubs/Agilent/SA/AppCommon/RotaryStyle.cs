@@ -1,6 +1,8 @@
 // Stand-in for the host's RotaryStyle: how a rotary (toggle) key is drawn (kept only).
 namespace Agilent.SA.AppCommon {
     public enum RotaryStyle {
+        Vertical2Choice,
+        RotaryFunction,
         Arrows,
         Auto_ManStyle,
         Boolean,
