@@ -115,6 +115,7 @@ namespace MeasHost {
                 // P7 GSM, EDGE and power steps
                 { "Agilent.SA.Measurements.PvT.PvTViewContainer", () => new Agilent.SA.Measurements.PvT.PvTMeasurement() },
                 { "PferViewContainer", () => new Agilent.SA.Measurements.GmskPfer.PferMeas() },
+                { "OrfsViewContainer", () => new Agilent.SA.Measurements.Orfs.OrfsMeasurement() },
                 { "PowerStepViewContainer", () => {
                     var meas = new Agilent.SA.Measurements.PowerStep.PowerStepMeas();
                     meas.MarkerPG.MarkerImmediate = new Agilent.SA.Measurements.PowerStep.MarkerImmediate(meas.DataDictionary, meas.MarkerPG);
@@ -303,6 +304,7 @@ namespace MeasHost {
             new Dictionary<string, object[]> {
                 // P7 GSM, EDGE and power steps
                 { "Agilent.SA.Measurements.PvT.PvTViewContainer", new object[] { MeasMode.GSM } },
+                { "OrfsViewContainer", new object[] { MeasMode.GSM } },
                 // P2 spectrum power measurements: the spectrum emission mask screen takes its mode.
                 { "SemMeasurementViewContainer", new object[] { MeasMode.Sem } },
                 { "DTMBSemViewContainer", new object[] { MeasMode.Dtmb } },

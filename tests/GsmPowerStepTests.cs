@@ -96,5 +96,18 @@ namespace MeasPresentation.Tests {
 
             Assert.Equal(4, ((IDoubleParameter)Data(session)["Capture Interval"]).Value);
         }
+
+        [Fact]
+        public void OrfsMeasBwPanelOpensOnCarrierRbwAndEntryChangesIt() {
+            Session session = new Session("OrfsViewContainer");
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Advanced"));
+            Assert.True(session.PressSoftKey("Modulation Meas Bw"));
+
+            // Entering the panel makes the carrier RBW the active function, so a value typed goes there.
+            session.Enter("100 kHz");
+
+            Assert.Equal(100e3, ((IFrequencyParameter)Data(session)["ModCarrierRbw"]).Value, 1);
+        }
     }
 }
