@@ -101,6 +101,7 @@ namespace MeasHost {
                 { "ISDBTWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas("Waveform", "ISDB-T") },
                 { "DigitalCATVWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas("Waveform", "DigitalCATV") },
                 { "DigitalVideoWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas("Waveform", "DigitalVideo") },
+                { "LteAdvWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas("Waveform", "LTE-Advanced") },
 
                 // P5 cdma2000 and 1xEV-DO
                 { "Agilent.SA.Measurements.PvT1xev.PvTViewContainer", () => new Agilent.SA.Measurements.PvT1xev.PvTMeasurement() },

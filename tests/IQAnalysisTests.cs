@@ -60,6 +60,20 @@ namespace MeasPresentation.Tests {
             Assert.NotEqual(before, Get<IFrequencyParameter>(session, "Center Frequency").Value);
         }
 
+        // The LTE-Advanced waveform screen opens on its carrier frequency menu; the offset entered there is held.
+        [Fact]
+        public void LteAdvWaveformFrequencyMenuTakesTheCenterFreqOffsetEntered() {
+            Session session = new Session("LteAdvWaveformViewContainer");
+            Assert.Single(session.Container.Controls.Find(ParameterNames.WAV_RfEnvelopeControl, true));
+            Assert.True(session.PressHardKey("Frequency"));
+            Assert.IsType<Agilent.SA.Measurements.LteAdvCommon.LteAdvFreqPanelInfo>(session.Panel);
+
+            Assert.True(session.PressSoftKey("Center Freq Offset"));
+            Assert.True(session.Enter("5 MHz"));
+
+            Assert.Equal(5e6, Get<IFrequencyParameter>(session, AppParameterCatalog.CenterFreqOffset).Value);
+        }
+
         [Fact]
         public void ViewDisplayKeySwitchesToTheIQTraceLayout() {
             Session session = new Session("WaveformViewContainer");

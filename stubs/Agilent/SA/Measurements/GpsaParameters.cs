@@ -564,6 +564,13 @@ namespace Agilent.SA.Measurements {
             Bool(d, "AmpcorGroupBreak", false);
         }
 
+        /// <summary>The carrier settings of the LTE-Advanced frequency panel: center frequency auto, its offset and the carrier reference.</summary>
+        internal static void FillLteAdvCarrier(IDataDictionary d) {
+            Bool(d, SteppedBaseParameterCatalog.CenterFrequencyAuto, true);
+            Freq(d, AppParameterCatalog.CenterFreqOffset, 0, -MaxFrequency, MaxFrequency);
+            Freq(d, AppParameterCatalog.CarrierRefFreq, 1e9, MinFrequency, MaxFrequency);
+        }
+
         internal static void RememberPresets(IDataDictionary d) {
             Dictionary<IDataObject, object> presets = new Dictionary<IDataObject, object>();
             DataDictionary dictionary = d as DataDictionary;

@@ -24,9 +24,7 @@ namespace Agilent.SA.Measurements.OccupiedBW {
             GpsaParameters.Bool(d, "ObwLimitBWAutoMan", true);
             GpsaParameters.Bool(d, "ObwSpanAutoMan", true);
             GpsaParameters.Int(d, "ActiveCarriers", 1, 1, 12);
-            GpsaParameters.Bool(d, SteppedBaseParameterCatalog.CenterFrequencyAuto, true);
-            GpsaParameters.Freq(d, AppParameterCatalog.CenterFreqOffset, 0, -GpsaParameters.MaxFrequency, GpsaParameters.MaxFrequency);
-            GpsaParameters.Freq(d, AppParameterCatalog.CarrierRefFreq, 1e9, GpsaParameters.MinFrequency, GpsaParameters.MaxFrequency);
+            GpsaParameters.FillLteAdvCarrier(d);
             GpsaParameters.Freq(d, "ObwActualCenterFrequency", 1e9, GpsaParameters.MinFrequency, GpsaParameters.MaxFrequency);
             GpsaParameters.Freq(d, "ObwActualSpan", 10e6, 0, GpsaParameters.MaxFrequency);
             foreach (string side in new[] { "Lower", "Upper" }) {

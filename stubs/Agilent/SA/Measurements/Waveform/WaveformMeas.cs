@@ -26,13 +26,16 @@ namespace Agilent.SA.Measurements.Waveform {
         public WaveformMeas(string name) : this(name, null) {
         }
 
-        /// <summary>The waveform measurement of the mode named modeName (a digital video mode tunes by channel); null for none.</summary>
+        /// <summary>The waveform measurement of the mode named modeName (a digital video mode tunes by channel, LTE-Advanced by carrier); null for none.</summary>
         public WaveformMeas(string name, string modeName) : base(name) {
             _d = DataDictionary;
             IDataDictionary swept = new GPSAMeasurement().DataDictionary;
             foreach (string n in new System.Collections.Generic.List<string>(((DataDictionary)swept).Names))
                 _d[n] = swept[n];
-            if (modeName != null)
+            // LTE-Advanced holds the carrier settings of its frequency panel.
+            if (modeName == "LTE-Advanced")
+                FillLteAdvCarrier(_d);
+            else if (modeName != null)
                 Agilent.SA.Measurements.Ccdf.CcdfMeasurement.AddChannelPlan(_d, modeName);
             MarkerParamGroup = new IQMarkerParamGroup();
             Hashtable platform = _d["PlatformDatabase"] as Hashtable;
