@@ -1,4 +1,4 @@
-// Stand-in for the host's output RF spectrum (ORFS) measurement: its dictionary of settings and results, and the offsets' powers computed from those settings.
+// Stand-in for the host's output RF spectrum (ORFS) measurement: its dictionary of settings and results (results hold their preset values; not computed yet).
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 
