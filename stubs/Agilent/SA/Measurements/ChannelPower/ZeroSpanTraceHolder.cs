@@ -9,5 +9,18 @@ namespace Agilent.SA.Measurements.ChannelPower {
         public int TraceIndex { get; set; }
         public float[] Trace { get; set; }
         public float[] UnseenTrace { get; set; }
+
+        /// <summary>Holds a burst's envelope of n points as trace 0 (the in-band power over the middle 80% of the
+        /// sweep, the floor outside it) with the sweep time given, and returns the envelope.</summary>
+        public float[] HoldBurst(int n, double inBand, double floor, double sweepTime) {
+            float[] envelope = new float[n];
+            for (int i = 0; i < n; i++) envelope[i] = (float)(i >= n / 10 && i < n - n / 10 ? inBand : floor);
+            TraceIndex = 0;
+            Trace = envelope;
+            DataAmount = n;
+            NumberOfValidPoints = n;
+            SweepTime = sweepTime;
+            return envelope;
+        }
     }
 }

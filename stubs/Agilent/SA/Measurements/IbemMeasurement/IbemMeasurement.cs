@@ -164,15 +164,8 @@ namespace Agilent.SA.Measurements.IbemMeasurement {
             ((SAListParameter<float>)d["SpectrumTrace"]).Value = spectrum;
 
             // The envelope: the carrier's power during the burst (the middle 80% of the sweep), the noise floor outside it.
-            float[] envelope = new float[n];
             double inBand = carrier + 10 * Math.Log10(bw / Value("Resolution Band Width"));
-            for (int i = 0; i < n; i++) envelope[i] = (float)(i >= n / 10 && i < n - n / 10 ? inBand : NoiseFloor);
-            ((SAListParameter<float>)d["RfEnvelopeTrace"]).Value = envelope;
-            GateViewTraceHolder.TraceIndex = 0;
-            GateViewTraceHolder.Trace = envelope;
-            GateViewTraceHolder.DataAmount = n;
-            GateViewTraceHolder.NumberOfValidPoints = n;
-            GateViewTraceHolder.SweepTime = Value("GateViewSweepTime");
+            ((SAListParameter<float>)d["RfEnvelopeTrace"]).Value = GateViewTraceHolder.HoldBurst(n, inBand, NoiseFloor, Value("GateViewSweepTime"));
 
             // The 1 MHz bands from the band start to the band stop frequency; the carrier's band is the reference.
             double bandStart = Value("BandPowersStartFreq");
