@@ -571,6 +571,12 @@ namespace Agilent.SA.Measurements {
             Freq(d, AppParameterCatalog.CarrierRefFreq, 1e9, MinFrequency, MaxFrequency);
         }
 
+        /// <summary>Puts every entry of another measurement's dictionary into d, under the same names (the same objects).</summary>
+        internal static void AddAll(IDataDictionary d, IDataDictionary from) {
+            foreach (string name in new List<string>(((DataDictionary)from).Names))
+                d[name] = from[name];
+        }
+
         internal static void RememberPresets(IDataDictionary d) {
             Dictionary<IDataObject, object> presets = new Dictionary<IDataObject, object>();
             DataDictionary dictionary = d as DataDictionary;

@@ -12,9 +12,7 @@ namespace Agilent.SA.Measurements.GmskPfer {
         public const int Traces = 8;
 
         public static void Fill(IDataDictionary d) {
-            DataDictionary common = (DataDictionary)new GPSAMeasurement().DataDictionary;
-            foreach (string name in new System.Collections.Generic.List<string>(common.Names))
-                d[name] = common[name];
+            AddAll(d, new GPSAMeasurement().DataDictionary);
             if (!d.Contains("PlatformDatabase")) FromSystem(d, "PlatformDatabase");
 
             // A GSM burst measurement runs free: the swept SA's "Free" trigger reads FreeRun here.

@@ -12,10 +12,8 @@ namespace Agilent.SA.Measurements.Orfs {
 
         public OrfsMeasurement() : base("Orfs") {
             // The analyzer's and the GSM radio's common settings, as the power vs time stand-in holds them.
-            DataDictionary common = (DataDictionary)new Agilent.SA.Measurements.PvT.PvTMeasurement().DataDictionary;
-            foreach (string name in new System.Collections.Generic.List<string>(common.Names))
-                DataDictionary[name] = common[name];
             IDataDictionary d = DataDictionary;
+            GpsaParameters.AddAll(d, new Agilent.SA.Measurements.PvT.PvTMeasurement().DataDictionary);
             GpsaParameters.Enum(d, "MeasType", Agilent.SA.MAC.Orfs.MeasType.ModAndSwitch);
             GpsaParameters.Enum(d, "MeasMethod", Agilent.SA.MAC.Orfs.MeasMethod.MultiOffset);
             GpsaParameters.Enum(d, "MultiOffsetFreqList", Agilent.SA.MAC.Orfs.MultiOffsetFreqencyList.Standard);

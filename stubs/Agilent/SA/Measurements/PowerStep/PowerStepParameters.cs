@@ -12,9 +12,7 @@ namespace Agilent.SA.Measurements.PowerStep {
         public const int Traces = 5;
 
         public static void Fill(IDataDictionary d) {
-            DataDictionary common = (DataDictionary)new GPSAMeasurement().DataDictionary;
-            foreach (string name in new System.Collections.Generic.List<string>(common.Names))
-                d[name] = common[name];
+            AddAll(d, new GPSAMeasurement().DataDictionary);
             if (!d.Contains("PlatformDatabase")) FromSystem(d, "PlatformDatabase");
 
             // The power step measurement runs free: the swept SA's "Free" trigger reads FreeRun here.

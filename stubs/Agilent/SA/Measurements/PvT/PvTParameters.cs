@@ -26,9 +26,7 @@ namespace Agilent.SA.Measurements.PvT {
         }
 
         public static void Fill(PvTMeasurement meas, IDataDictionary d) {
-            DataDictionary common = (DataDictionary)new GPSAMeasurement().DataDictionary;
-            foreach (string name in new System.Collections.Generic.List<string>(common.Names))
-                d[name] = common[name];
+            GpsaParameters.AddAll(d, new GPSAMeasurement().DataDictionary);
 
             Add(d, new EnumParameter("Average Type PvT", typeof(AverageTypePvTGsm), AverageTypePvTGsm.PwrRms));
             Add(d, new EnumParameter("PvT_MaskRefPowerType", typeof(GsmMaskRefPowerType), GsmMaskRefPowerType.UsefulPart));

@@ -29,9 +29,7 @@ namespace Agilent.SA.Measurements.Waveform {
         /// <summary>The waveform measurement of the mode named modeName (a digital video mode tunes by channel, LTE-Advanced by carrier); null for none.</summary>
         public WaveformMeas(string name, string modeName) : base(name) {
             _d = DataDictionary;
-            IDataDictionary swept = new GPSAMeasurement().DataDictionary;
-            foreach (string n in new System.Collections.Generic.List<string>(((DataDictionary)swept).Names))
-                _d[n] = swept[n];
+            GpsaParameters.AddAll(_d, new GPSAMeasurement().DataDictionary);
             // LTE-Advanced holds the carrier settings of its frequency panel.
             if (modeName == "LTE-Advanced")
                 FillLteAdvCarrier(_d);
