@@ -1715,3 +1715,12 @@ namespace Xsa.Threading { internal static class NamespaceMarker { } }
 namespace Xsa.Types { internal static class NamespaceMarker { } }
 namespace Xsa.Utilities { internal static class NamespaceMarker { } }
 namespace keysight_ccl_debug_message_register { internal static class NamespaceMarker { } }
+namespace SA.Common.Api { internal static class NamespaceMarker { } }
+namespace Agilent.SA.MeasurementBase { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vector { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.Measurement.SFunctionList { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.Metrics { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Evm { internal static class NamespaceMarker { } }
+namespace Agilent.SAP.MeasCore { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.CMMBEvmMeasurement.Properties { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurementCommon { internal static class NamespaceMarker { } }

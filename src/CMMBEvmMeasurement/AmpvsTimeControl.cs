@@ -17,6 +17,7 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements.CMMBEvmMeasurement
 {
+	using IDataObject = Keysight.SA.Data.IDataObject;
 	/// <summary>
 	///  Summary description for AmpvsTimeControl.
 	/// </summary>

@@ -11,6 +11,7 @@ using Agilent.SA.Application;
 using Agilent.SA.Application.Controls;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
+using LimitTestResult = Agilent.SA.Types.LimitTestResult;
 
 namespace Agilent.SA.Measurements.CMMBEvmMeasurement
 {

@@ -21,6 +21,12 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement
     using Agilent.SA.DataAccess;
     using Agilent.SA.Localization;
     using Agilent.SAPhysics;
+    using GraphDrawType = Agilent.SA.Graph.DrawEngine.GraphDrawType;
+    using SymbolDrawType = Agilent.SA.Graph.DrawEngine.SymbolDrawType;
+    using RefreshType = Agilent.SA.Graph.DrawEngine.RefreshType;
+    using YCoordType = Agilent.SA.Graph.DrawEngine.YCoordType;
+    using YAxisType = Agilent.SA.Graph.DrawEngine.YAxisType;
+    using YRefPosition = Agilent.SA.Measurements.YRefPosition;
     using Keysight.SA.Mcl.Infrastructure;
     using Keysight.SA.Data;
     using Keysight.NativeMemory.Arrays;

@@ -14,6 +14,7 @@ using Keysight.Ccl.Api.UI;
 
 namespace Agilent.SA.Measurements.CMMBEvmMeasurement
 {
+    using SystemColors = System.Drawing.SystemColors;
     /// <summary>
     /// This is the layout control for the phase versus subcarrier result
     /// </summary>  

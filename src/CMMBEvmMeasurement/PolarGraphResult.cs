@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Agilent.SA.Application;
 using Agilent.SA.Application.Controls;
 using Agilent.SA.Data;
-using Agilent.SA.ColorThemes;
 using Agilent.SA.Graph;
 using Agilent.SA.Graph.DrawEngine;
 using Agilent.SA.Graph.OfdmaUtilities;

@@ -40,19 +40,19 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement
         QuadWindowTop = 0,
         MERvsSubcarr = 0,
         MERVsSubcarrier = 0,
-        FullScreenI = 1,
-        FullScreenQ = 2,
         EyeDiagram = 4,
         MERVsTime = 5,
-        BitError = 6
+        BitError = 6,
+        FullScreenI = 7,
+        FullScreenQ = 8
     }
 
     /// <summary>How the polar graph draws: vector (lines), constellation (dots), or both.</summary>
     public enum VecConstlnEnum
     {
         VecConstlnEnumLineAndDot = 2,
-        VecConstlnEnumLineOnly = 2,
-        VecConstlnEnumDotOnly = 2,
+        VecConstlnEnumLineOnly = 0,
+        VecConstlnEnumDotOnly = 1,
         Vector_Trace_Line_and_Symbol = 2,
         Vector_Trace_Line = 0,
         Vector_Trace_Symbol = 1

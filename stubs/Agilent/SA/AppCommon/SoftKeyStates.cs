@@ -130,6 +130,8 @@ namespace Agilent.SA.AppCommon {
         BranchAutoReset,
         ContextActive,
         Unlighted,
+        ShowTextOnly,
+        UnavailableSoftkey,
         Held = Pressed,
         Down = KeyDown,
         Current = activeCurrent,

@@ -40,6 +40,16 @@ namespace Agilent.SA.Graph {
             BlackandWhite,
             BlackFlat,
             WhiteFlat,
+            BlackFlatResults,
+            BlackOn3D,
+            BlackOnFlat,
+            BlueFlatResults,
+            BrightWhite,
+            DeepBlue,
+            MidnightBlack,
+            UserTheme,
+            WhiteOn3D,
+            WhiteOnFlat,
         }
 
         public Type CurrentValue { get; set; }

@@ -40,6 +40,8 @@ namespace Agilent.SA.Graph {
         public SimpleTextDisplay LeftBottomInfo { get; } = new SimpleTextDisplay("") { Visible = false };
         public SimpleTextDisplay IAxis { get; } = new SimpleTextDisplay("I") { Visible = false };
         public SimpleTextDisplay QAxis { get; } = new SimpleTextDisplay("Q") { Visible = false };
+        /// <summary>How far below the top the graph starts, under its title (kept).</summary>
+        public int TitleOffset { get; set; }
         public bool IsLineOn { get; set; } = true;
         public bool IsSymbolOn { get; set; } = true;
 

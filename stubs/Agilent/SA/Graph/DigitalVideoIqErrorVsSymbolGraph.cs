@@ -1,6 +1,22 @@
-// Stand-in for the host's DigitalVideoIqErrorVsSymbolGraph: the error-vs-carrier graph of the digital video measurements (an IqErrorVsSymbolGraph).
+// Stand-in for the host's DigitalVideoIqErrorVsSymbolGraph: the error-vs-carrier graph of the digital video measurements
+// (an IqErrorVsSymbolGraph), with the MER readout (label, value, unit) its views place and fill over the graph.
+using System.Windows.Forms;
+
 namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public class DigitalVideoIqErrorVsSymbolGraph : IqErrorVsSymbolGraph {
+        public DigitalVideoIqErrorVsSymbolGraph() {
+            foreach (Label label in new[] { MerLabel, MerValue, MerUnit }) {
+                label.AutoSize = true;
+                label.Visible = false;
+                label.ForeColor = System.Drawing.Color.White;
+                label.BackColor = System.Drawing.Color.Transparent;
+                Controls.Add(label);
+            }
+        }
+
+        public Label MerLabel { get; } = new Label { Text = "MER" };
+        public Label MerValue { get; } = new Label();
+        public Label MerUnit { get; } = new Label { Text = "dB" };
     }
 }

@@ -8,5 +8,6 @@ namespace Agilent.SA.Graph {
         VectorTraceDrawMode_DrawLinesandPoints,
         SpectrumTraceDrawMode_PointSpectrum,
         Variance = 900,
+        Clear,
     }
 }

@@ -9,5 +9,7 @@ namespace Agilent.SA.InstInterfaces {
         Instrument,
         MeasurementPreset,
         Meas = 5000,
+        MeasPreset,
+        MeasurementSetup,
     }
 }

@@ -67,5 +67,9 @@ namespace Agilent.SA.Measurements {
             CounterSurpassed?.Invoke(this, EventArgs.Empty);
         }
         public bool IsPrepared { get { return true; } }
+
+        /// <summary>Stops the measurement and starts it again; a measurement that computes its results does so anew.</summary>
+        public virtual void AbortAndRestart() {
+        }
     }
 }

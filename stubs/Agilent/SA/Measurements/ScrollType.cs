@@ -33,5 +33,6 @@ namespace Agilent.SA.Measurements {
         LineRight,
         PageLeft,
         PageRight,
+        PreviousPage,
     }
 }

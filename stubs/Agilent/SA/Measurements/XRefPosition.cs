@@ -11,5 +11,8 @@ namespace Agilent.SA.Measurements {
         Right = RightEdge,
         Ctr = Center,
         Middle = Center,
+        XRefPositionLeft = LeftEdge,
+        XRefPositionCenter = Center,
+        XRefPositionRight = RightEdge,
     }
 }

@@ -23,5 +23,10 @@ namespace Agilent.SA.Measurements {
         MIDDLE_LINE = Center,
         BOTTOM_LINE = Bottom,
         TOP_LINE = Top,
+        YRefPositionTop = Top,
+        YRefPositionCenter = Center,
+        YRefPositionBottom = Bottom,
+        Bot = Bottom,
+        Ctr = Center,
     }
 }

@@ -7,5 +7,7 @@ namespace Agilent.SA.Types {
         TIME,
         AMPTD,
         X,
+        AbsValue,
+        Time,
     }
 }

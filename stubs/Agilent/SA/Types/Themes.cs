@@ -105,5 +105,7 @@ namespace Agilent.SA.Types {
         SilverScale,
         Standard,
         VibrantColors,
+        MonochromeHighContrast,
+        Trace,
     }
 }

@@ -103,6 +103,9 @@ namespace Agilent.SA.Types {
         P1Db2Video,
         QPulse,
         QPulseInput,
+        Free_Run,
+        None,
+        OnScreenSurvey,
         Freerun = FreeRun,
     }
 }

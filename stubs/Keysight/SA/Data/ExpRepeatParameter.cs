@@ -9,6 +9,7 @@ namespace Keysight.SA.Data {
             REPEAT = Repeat, Repet = Repeat, Single = Repeat, Rep = Repeat,
             AVG_EXP = Exponential, AVG_RPT = Repeat, RPT = Repeat, ExpRepeatAverage = Exponential, ExpRepeatRepeat = Repeat,
             RepeatAverage = Repeat, Repeated = Repeat,
+            exp = Exponential,
             exponential = Exponential,
             repeat = Repeat,
         }

@@ -58,5 +58,12 @@ namespace Agilent.SA.Graph.DrawEngine {
         UpperLimit,
         none,
         DrawLimitNone,
+        Both,
+        DEFAULT_LIMIT,
+        DrawLimit_Failed,
+        Min,
+        NoLimit,
+        NoLine,
+        Points,
     }
 }

@@ -62,5 +62,12 @@ namespace Agilent.SA.Graph.DrawEngine {
         X,
         diamond,
         MkrShapeTriangleHead,
+        Down_triangle,
+        MkrType_RightLeftArrow,
+        Off,
+        Point,
+        Rectangle,
+        SHAPE_INVERT_TRIANGLE,
+        SolidTriangle,
     }
 }

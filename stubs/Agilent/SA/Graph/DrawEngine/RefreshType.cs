@@ -103,5 +103,13 @@ namespace Agilent.SA.Graph.DrawEngine {
         NotTrace,
         LIST_SECTION,
         CHART_SECTION,
+        Layout,
+        HIGH,
+        LOW,
+        New,
+        FrontBufferOnly,
+        DataChanged,
+        ScaleChanged,
+        DrawOnly,
     }
 }

@@ -72,5 +72,15 @@ namespace Agilent.SA.Graph.DrawEngine {
         Squares,
         no_symbol,
         StateSquare,
+        Auto,
+        Dot,
+        NOSTATE,
+        Pilot,
+        Round,
+        StateType_Circle,
+        Symbol,
+        Unit,
+        at,
+        circleSymbol,
     }
 }

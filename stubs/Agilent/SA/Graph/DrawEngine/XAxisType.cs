@@ -64,5 +64,17 @@ namespace Agilent.SA.Graph.DrawEngine {
         CenterSpan,
         Value,
         linear,
+        AS_YES,
+        AutoRange,
+        Boundary,
+        Down,
+        Interval,
+        LinScaleFree,
+        LinearCenterScale,
+        MANUAL,
+        On,
+        SCALE_AS_OPEN,
+        XAxisStyle_LINEAR,
+        XBitmap,
     }
 }

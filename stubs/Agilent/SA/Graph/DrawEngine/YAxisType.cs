@@ -65,5 +65,16 @@ namespace Agilent.SA.Graph.DrawEngine {
         Value,
         linear,
         YAxisLog,
+        AS_YES,
+        Boundary,
+        FixedReferenceValue,
+        MANUAL,
+        On,
+        OptimalScale,
+        Right,
+        SCALE_AS_OPEN,
+        YAxisStyle_LINEAR,
+        YBitmap,
+        YBitmapAutoScale,
     }
 }

@@ -54,5 +54,14 @@ namespace Agilent.SA.Graph.DrawEngine {
         Polar,
         dBmPerMHz,
         normal,
+        Chart3dLowerXupperY,
+        ChartIQ,
+        I,
+        LogM,
+        Pdiv,
+        Phase,
+        Unit,
+        YCOORD_LINEAR,
+        YType_FIXED,
     }
 }

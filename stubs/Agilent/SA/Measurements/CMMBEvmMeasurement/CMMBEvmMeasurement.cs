@@ -1,12 +1,105 @@
-// Stand-in for the host's CMMB EVM measurement: its data dictionary holds every setting and result the presentation reads.
+// Stand-in for the host's CMMB EVM measurement: the DTMB one's demodulation, traces and markers, with the CMMB
+// settings the presentation reads (measurement type, logical channels, time slots, FFT start, X and Y scales of
+// its views) and its views, traces and scale choices as the CMMB screen names them.
+using System;
+using System.Collections;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements.CMMBEvmMeasurement {
-    public class CMMBEvmMeasurement : MeasurementBase {
+    public class CMMBEvmMeasurement : DTMBEvmMeasurement.DTMBEvmMeasurement {
+        /// <summary>Logical channels of a CMMB frame (the control channel and the service channels).</summary>
+        public const int Channels = 8;
+
         public CMMBEvmMeasurement() : base("CMMB EVM") {
-            IDataDictionary d = DataDictionary;
+            DataDictionary d = (DataDictionary)DataDictionary;
+            d.Parent = new DataDictionary("CMMB");
+            GpsaParameters.Enum(d, "DispViewType", ViewType.Polar);
+            GpsaParameters.Enum(d, "XScaleType", XScaleType.Subcarrier);
+            GpsaParameters.Enum(d, "YScaleType", ScaleType.Log);
+            GpsaParameters.Enum(d, "XScaleTypeForCirView", XScaleTypeForCIR.Time);
+            GpsaParameters.Enum(d, "EVM Meas Type", enumEVMMeasType.PLCH);
+            GpsaParameters.Enum(d, "PLCHType", enumPLCHType.CLCH);
+            GpsaParameters.Enum(d, "PLCHModTypeDet", enumModType.DiversityQPSK);
+            GpsaParameters.Enum(d, "EVM calculation reference", EVMRefEnum.RMS);
+            GpsaParameters.Enum(d, "MirrorSpectrum", SpectrumEnum.Normal);
+            GpsaParameters.Enum(d, "FFTStartPos", FFTStartPosEnum.Pos4_8Samples);
+            GpsaParameters.Enum(d, "XRefPositionAmpVsTime", XRefPositionAmpVsTime.Left);
+            GpsaParameters.Time(d, "XRefValueAmpVsTime", 0, -1, 1);
+            GpsaParameters.Time(d, "XScaleDivAmpVsTime", 5.55e-6, 1e-9, 1);
+            GpsaParameters.Bool(d, "XAutoScalingAmpVsTime", true);
+            GpsaParameters.Double(d, "XRefValueAmpVsDistance", 0, -1e6, 1e6);
+            GpsaParameters.Double(d, "XScaleDivAmpVsDistance", 1665, 1, 1e6);
+            foreach (string flag in new[] { "Equalization", "FrameTracking", "IsFrameSync", "Sample Rate State", "Bar Graph On" })
+                GpsaParameters.Bool(d, flag, flag != "Bar Graph On");
+            foreach (string flag in new[] { "InvalidLCH", "InvalidSlot", "SyncTrigFlag" })
+                GpsaParameters.Bool(d, flag, false);
+            GpsaParameters.Freq(d, "Sample Rate", 10e6, 1e6, 100e6);
+            GpsaParameters.Double(d, "Aperture", 16, 1, 1000);
+            GpsaParameters.Time(d, "TrigDelayNAvg", 0, -1, 1);
+            GpsaParameters.Int(d, "Start Carrier Number", 0, 0, Carriers - 1);
+            GpsaParameters.Int(d, "Stop Carrier Number", Carriers - 1, 0, Carriers - 1);
+            GpsaParameters.Int(d, "Time Slot Start", 0, 0, 39);
+            GpsaParameters.Int(d, "Time Slot Len", 1, 1, 40);
+            GpsaParameters.Int(d, "Timeslot Index", 0, 0, 39);
+            GpsaParameters.Int(d, "Current TS Start", 0, 0, 39);
+            GpsaParameters.Int(d, "SyncCurrentSlot", 0, 0, 39);
+            GpsaParameters.Int(d, "SLCH Number", 0, 0, Channels - 2);
+            GpsaParameters.Int(d, "LCH_Number", Channels, 1, Channels);
+            GpsaParameters.Int(d, "RegionIndex", 0, 0, 100);
+            GpsaParameters.Int(d, "TransIndex", 0, 0, 100);
+            GpsaParameters.Int(d, "ResetPeriod_Count", 0, 0, 1000000);
+            // The logical channels: channel k takes time slots 5k on, five slots each; modulation, codes and interleaving as configured.
+            d["LCH_Start"] = new IntParameterArray("LCH_Start", Channels, 0, 0, 39);
+            d["LCH_Length"] = new IntParameterArray("LCH_Length", Channels, 5, 1, 40);
+            foreach (string name in new[] { "LCH_ModType", "LCH_RS", "LCH_LDPC", "LCH_Interleaving", "LCH_Scramble" })
+                d[name] = new IntParameterArray(name, Channels, 1, 0, 7);
+            IIntParameterArray starts = (IIntParameterArray)d["LCH_Start"];
+            for (int k = 0; k < Channels; k++) starts[k].Value = 5 * k;
+            d["PlatformDatabase"] = new Hashtable();
+            foreach (string result in new[] { "EVM", "MER", "PkToPkAmptdVsFreq", "PkToPkPhaseVsFreq", "PkToPkGroupDelayVsFreq" })
+                GpsaParameters.Double(d, result, 0, -1e12, 1e12);
+            foreach (string trace in new[] { "IqMeas", "IqRef", "ChanelAmpResponse" })
+                d[trace] = new SAListParameter<float>(trace);
+            d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", MarkerDataHandler.MARKER_NUM, typeof(MarkerTrace), MarkerTrace.PolarTrace);
             RememberPresets();
+            MarkerDataHandler = new MarkerDataHandler(d);
+            Measure();
         }
+
+        /// <summary>
+        /// Demodulates as the DTMB measurement does, then gives the CMMB names their results: the measured and ideal
+        /// points, the channel amplitude response, the EVM and MER and the spread of the channel response.
+        /// </summary>
+        public override void Measure() {
+            base.Measure();
+            IDataDictionary d = DataDictionary;
+            if (!((DataDictionary)d).Contains("IqMeas"))
+                return;
+            float[] amp = d.SafeGet<SAListParameter<float>>("AmpvsCarrier").Value;
+            float[] mer = d.SafeGet<SAListParameter<float>>("MERvsCarrier").Value;
+            d.SafeGet<SAListParameter<float>>("IqMeas").Value = d.SafeGet<SAListParameter<float>>("ResIqMeas").Value;
+            d.SafeGet<SAListParameter<float>>("IqRef").Value = d.SafeGet<SAListParameter<float>>("ConstelRef").Value;
+            d.SafeGet<SAListParameter<float>>("ChanelAmpResponse").Value = amp;
+            double evm = d.SafeGet<IDoubleParameter>("dtmbEVM").Value;
+            d.SafeGet<IDoubleParameter>("EVM").Value = evm;
+            d.SafeGet<IDoubleParameter>("MER").Value = -20 * Math.Log10(Math.Max(evm / 100, 1e-15));
+            d.SafeGet<IDoubleParameter>("PkToPkAmptdVsFreq").Value = Spread(amp);
+            d.SafeGet<IDoubleParameter>("PkToPkPhaseVsFreq").Value = Spread(d.SafeGet<SAListParameter<float>>("PhasevsCarrier").Value);
+            d.SafeGet<IDoubleParameter>("PkToPkGroupDelayVsFreq").Value = Spread(d.SafeGet<SAListParameter<float>>("GDvsCarrier").Value);
+        }
+
+        private static double Spread(float[] values) {
+            if (values == null || values.Length == 0) return 0;
+            float min = float.MaxValue, max = float.MinValue;
+            foreach (float v in values) { min = Math.Min(min, v); max = Math.Max(max, v); }
+            return max - min;
+        }
+
+        public override void AbortAndRestart() {
+            Measure();
+        }
+
+        public new MarkerDataHandler MarkerDataHandler { get; private set; }
     }
 }

@@ -15,7 +15,11 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
     }
 
     public class DTMBEvmMeasurement : MeasurementBase {
-        public DTMBEvmMeasurement() : base("DTMB EVM") {
+        public DTMBEvmMeasurement() : this("DTMB EVM") {
+        }
+
+        /// <summary>A measurement of this kind under another name (the other digital video EVM measurements build on it).</summary>
+        protected DTMBEvmMeasurement(string name) : base(name) {
             DataDictionary d = (DataDictionary)DataDictionary;
             d.Parent = new DataDictionary("DTMB");
             GpsaParameters.Bool(d, "Average State", true);
@@ -153,7 +157,7 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
         /// the analyzer's noise added; the error, MER and channel response of each subcarrier, the spectrum across the
         /// shown span and the channel impulse response over the shown time follow from those points.
         /// </summary>
-        public void Measure() {
+        public virtual void Measure() {
             IDataDictionary d = DataDictionary;
             int symbols = d.SafeGet<IIntParameter>("NumDemodSymbols").Value;
             float[] reference = Constellation();
@@ -224,6 +228,10 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
             Set("GDvsCarrier", gd);
             Set("Spectrum", spectrum);
             Set("AmpvsTime", impulse);
+        }
+
+        public override void AbortAndRestart() {
+            Measure();
         }
 
         private void Set(string name, float[] values) {

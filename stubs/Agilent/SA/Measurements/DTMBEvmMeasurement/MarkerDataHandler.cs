@@ -40,20 +40,29 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
 
         // The result trace each marker trace reads, and whether it holds I and Q pairs.
         private SAListParameter<float> Trace(int marker, out bool pairs) {
-            MarkerTrace trace = (MarkerTrace)GetMarkerTrace(marker);
+            return m_data.SafeGet<SAListParameter<float>>(TraceName(GetMarkerTrace(marker), out pairs));
+        }
+
+        /// <summary>The result list a marker trace reads, and whether it holds I and Q pairs.</summary>
+        protected virtual string TraceName(int markerTrace, out bool pairs) {
+            MarkerTrace trace = (MarkerTrace)markerTrace;
             pairs = trace == MarkerTrace.IqPolarTrace || trace == MarkerTrace.ConstellationTrace;
-            string name;
             switch (trace) {
                 case MarkerTrace.IqPolarTrace:
-                case MarkerTrace.ConstellationTrace: name = "ResIqMeas"; break;
-                case MarkerTrace.MERVsCarrTrace: name = "MERvsCarrier"; break;
-                case MarkerTrace.SpectrumTrace: name = "Spectrum"; break;
-                case MarkerTrace.AmptdVsCarrTrace: name = "AmpvsCarrier"; break;
-                case MarkerTrace.PhaseVsCarrTrace: name = "PhasevsCarrier"; break;
-                case MarkerTrace.GDelayVsCarrTrace: name = "GDvsCarrier"; break;
-                default: name = "AmpvsTime"; break;
+                case MarkerTrace.ConstellationTrace: return "ResIqMeas";
+                case MarkerTrace.MERVsCarrTrace: return "MERvsCarrier";
+                case MarkerTrace.SpectrumTrace: return "Spectrum";
+                case MarkerTrace.AmptdVsCarrTrace: return "AmpvsCarrier";
+                case MarkerTrace.PhaseVsCarrTrace: return "PhasevsCarrier";
+                case MarkerTrace.GDelayVsCarrTrace: return "GDvsCarrier";
+                default: return "AmpvsTime";
             }
-            return m_data.SafeGet<SAListParameter<float>>(name);
+        }
+
+        /// <summary>The X settings (XRefValue..., XScaleDiv...) of a trace shown across a span, or null for one shown by point.</summary>
+        protected virtual string SpanOf(int markerTrace) {
+            MarkerTrace trace = (MarkerTrace)markerTrace;
+            return trace == MarkerTrace.SpectrumTrace ? "Spectrum" : trace == MarkerTrace.CCDFGaussTrace || trace == MarkerTrace.MagVsTimeTrace ? "ErrVsTime" : null;
         }
 
         private int PointCount(int marker) {
@@ -66,8 +75,7 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
         private int Index(int marker, double x) {
             int n = PointCount(marker);
             if (n == 0) return -1;
-            MarkerTrace trace = (MarkerTrace)GetMarkerTrace(marker);
-            string span = trace == MarkerTrace.SpectrumTrace ? "Spectrum" : trace == MarkerTrace.CCDFGaussTrace || trace == MarkerTrace.MagVsTimeTrace ? "ErrVsTime" : null;
+            string span = SpanOf(GetMarkerTrace(marker));
             double i = x;
             if (span != null) {
                 double start = m_data.SafeGet<IDoubleParameter>("XRefValue" + span).Value;
@@ -78,8 +86,7 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
         }
 
         private double XOfIndex(int marker, int index) {
-            MarkerTrace trace = (MarkerTrace)GetMarkerTrace(marker);
-            string span = trace == MarkerTrace.SpectrumTrace ? "Spectrum" : trace == MarkerTrace.CCDFGaussTrace || trace == MarkerTrace.MagVsTimeTrace ? "ErrVsTime" : null;
+            string span = SpanOf(GetMarkerTrace(marker));
             if (span == null) return index;
             int n = Math.Max(2, PointCount(marker));
             return m_data.SafeGet<IDoubleParameter>("XRefValue" + span).Value + 10 * m_data.SafeGet<IDoubleParameter>("XScaleDiv" + span).Value * index / (n - 1);

@@ -3,7 +3,7 @@ using Agilent.SA.Types;
 using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements.ModAccuracyMeasurement {
-    public class PeakReadoutEnumParam : EnumParameter<PkTblReadoutType> {
+    public class PeakReadoutEnumParam : Agilent.SA.Measurements.PeakReadoutEnumParam {
         public PeakReadoutEnumParam(string name, PkTblReadoutType value) : base(name, value) {
         }
     }

@@ -3,7 +3,7 @@ using Agilent.SA.Types;
 using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements.ModAccuracyMeasurement {
-    public class PeakSortEnumParam : EnumParameter<PkSortType> {
+    public class PeakSortEnumParam : Agilent.SA.Measurements.PeakSortEnumParam {
         public PeakSortEnumParam(string name, PkSortType value) : base(name, value) {
         }
     }

@@ -1,0 +1,10 @@
+// Stand-in for the host's CMMB MER per time slot display: each slot's logical channel and MER fields, laid out by FieldMetricsDisplay.
+using System.Windows.Forms;
+
+namespace Agilent.SA.Graph.DigitalVideo.CMMBEvm {
+    [System.ComponentModel.DesignerCategory("")]
+    public class CMMBMERvsTS : FieldMetricsDisplay {
+        public Label PLCH0, PLCH1, PLCH2, PLCH3, PLCH4, PLCH5, PLCH6, PLCH7, PLCH8, PLCH9, PLCH10, PLCH11, PLCH12, PLCH13, PLCH14, PLCH15, PLCH16, PLCH17, PLCH18, PLCH19, PLCH20, PLCH21, PLCH22, PLCH23, PLCH24, PLCH25, PLCH26, PLCH27, PLCH28, PLCH29, PLCH30, PLCH31, PLCH32, PLCH33, PLCH34, PLCH35, PLCH36, PLCH37, PLCH38, PLCH39, MER0, MER1, MER2, MER3, MER4, MER5, MER6, MER7, MER8, MER9, MER10, MER11, MER12, MER13, MER14, MER15, MER16, MER17, MER18, MER19, MER20, MER21, MER22, MER23, MER24, MER25, MER26, MER27, MER28, MER29, MER30, MER31, MER32, MER33, MER34, MER35, MER36, MER37, MER38, MER39;
+        public Panel m_Border;
+    }
+}

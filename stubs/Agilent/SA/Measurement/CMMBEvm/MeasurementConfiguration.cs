@@ -1,0 +1,5 @@
+// Stand-in for the host's CMMB measurement configuration (the presentation only names it).
+namespace Agilent.SA.Measurement.CMMBEvm {
+    public class MeasurementConfiguration {
+    }
+}
