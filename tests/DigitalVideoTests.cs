@@ -131,5 +131,20 @@ namespace MeasPresentation.Tests {
             Assert.Equal(Agilent.SA.Measurements.IbemMeasurement.ViewSelect.RfEnvelope, ((IEnumParameter)data["ViewSelect"]).Value);
             Assert.True(((Agilent.SA.Measurements.IbemMeasurement.IbemMeasViewContainer)session.Container).RfEnvelopeControl.Visible);
         }
+
+        // The CMMB EVM screen opens from the start; Meas Setup's Meas Type key chooses the frame
+        // measurement, after which the PLCH settings no longer apply and their key is disabled.
+        [Fact]
+        public void CmmbMeasTypeKeyChoosesFrameAndDisablesPlchSettings() {
+            Session session = new Session("CMMBEvmViewContainer");
+            IDataDictionary data = session.Measurement.DataDictionary;
+
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Meas Type"));
+            Assert.True(session.PressSoftKey("Frame"));
+
+            Assert.Equal(Agilent.SA.Measurements.CMMBEvmMeasurement.enumEVMMeasType.Frame, ((IEnumParameter)data["EVM Meas Type"]).Value);
+            Assert.False(session.Panel.VisibleKeys.First(k => k.Label == "PLCH Settings").Enabled);
+        }
     }
 }

@@ -57,8 +57,10 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement {
             IIntParameterArray starts = (IIntParameterArray)d["LCH_Start"];
             for (int k = 0; k < Channels; k++) starts[k].Value = 5 * k;
             d["PlatformDatabase"] = new Hashtable();
-            foreach (string result in new[] { "EVM", "MER", "PkToPkAmptdVsFreq", "PkToPkPhaseVsFreq", "PkToPkGroupDelayVsFreq" })
+            foreach (string result in new[] { "EVM", "MER", "EVMpk", "MERpk", "PkToPkAmptdVsFreq", "PkToPkPhaseVsFreq", "PkToPkGroupDelayVsFreq" })
                 GpsaParameters.Double(d, result, 0, -1e12, 1e12);
+            GpsaParameters.Int(d, "EVMpkPos", 0, 0, Carriers - 1);
+            GpsaParameters.Int(d, "MERpkPos", 0, 0, Carriers - 1);
             foreach (string trace in new[] { "IqMeas", "IqRef", "ChanelAmpResponse" })
                 d[trace] = new SAListParameter<float>(trace);
             d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", MarkerDataHandler.MARKER_NUM, typeof(MarkerTrace), MarkerTrace.PolarTrace);
@@ -84,6 +86,21 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement {
             double evm = d.SafeGet<IDoubleParameter>("dtmbEVM").Value;
             d.SafeGet<IDoubleParameter>("EVM").Value = evm;
             d.SafeGet<IDoubleParameter>("MER").Value = -20 * Math.Log10(Math.Max(evm / 100, 1e-15));
+            // The peaks: the subcarrier with the largest error, and the one with the lowest MER.
+            float[] evms = d.SafeGet<SAListParameter<float>>("EVMvsCarrier").Value;
+            int worstEvm = 0, worstMer = 0;
+            for (int c = 1; c < evms.Length; c++) {
+                if (evms[c] > evms[worstEvm]) worstEvm = c;
+                if (mer[c] < mer[worstMer]) worstMer = c;
+            }
+            d.SafeGet<IDoubleParameter>("EVMpk").Value = evms.Length > 0 ? evms[worstEvm] : 0;
+            d.SafeGet<IIntParameter>("EVMpkPos").Value = worstEvm;
+            d.SafeGet<IDoubleParameter>("MERpk").Value = mer.Length > 0 ? mer[worstMer] : 0;
+            d.SafeGet<IIntParameter>("MERpkPos").Value = worstMer;
+            // The CMMB displays know an unused limit test as disabled.
+            foreach (string test in new[] { "MERTest", "MaxFlatnessTest", "MinFlatnessTest" })
+                if (Types.LimitTestResult.Off.Equals(d.SafeGet<IEnumParameter>(test).Value))
+                    d.SafeGet<IEnumParameter>(test).Value = Types.LimitTestResult.Disable;
             d.SafeGet<IDoubleParameter>("PkToPkAmptdVsFreq").Value = Spread(amp);
             d.SafeGet<IDoubleParameter>("PkToPkPhaseVsFreq").Value = Spread(d.SafeGet<SAListParameter<float>>("PhasevsCarrier").Value);
             d.SafeGet<IDoubleParameter>("PkToPkGroupDelayVsFreq").Value = Spread(d.SafeGet<SAListParameter<float>>("GDvsCarrier").Value);
