@@ -2,7 +2,6 @@
 // settings the presentation reads (measurement type, logical channels, time slots, FFT start, X and Y scales of
 // its views) and its views, traces and scale choices as the CMMB screen names them.
 using System;
-using System.Collections;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 
@@ -56,7 +55,7 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement {
                 d[name] = new IntParameterArray(name, Channels, 1, 0, 7);
             IIntParameterArray starts = (IIntParameterArray)d["LCH_Start"];
             for (int k = 0; k < Channels; k++) starts[k].Value = 5 * k;
-            d["PlatformDatabase"] = new Hashtable();
+            d["PlatformDatabase"] = GpsaParameters.CreatePlatformDatabase();
             foreach (string result in new[] { "EVM", "MER", "EVMpk", "MERpk", "PkToPkAmptdVsFreq", "PkToPkPhaseVsFreq", "PkToPkGroupDelayVsFreq" })
                 GpsaParameters.Double(d, result, 0, -1e12, 1e12);
             GpsaParameters.Int(d, "EVMpkPos", 0, 0, Carriers - 1);
