@@ -47,6 +47,9 @@ namespace MeasHost {
                 { "TdscdmaAcprViewContainer", () => new Agilent.SA.Measurements.Acpr.AcprMeasurement(MeasMode.TdScdma) },
                 { "DTMBAcprViewContainer", () => new Agilent.SA.Measurements.Acpr.AcprMeasurement(MeasMode.Dtmb, "DTMB") },
                 { "BTObwViewContainer", () => new Agilent.SA.Measurements.OccupiedBW.ObwMeasurement(MeasMode.BT) },
+                { "DigitalVideoChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.DigitalVideoChpMeasurement(MeasMode.Dvbt, "DVBTH", 7.61e6, Agilent.SA.Measurements.ChannelPower.enumViewSelectDVBTH.RfSpectrum) },
+                { "DTMBChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.DigitalVideoChpMeasurement(MeasMode.Dtmb, "DTMB", 7.56e6, Agilent.SA.Measurements.ChannelPower.enumViewSelectDTMB.NormalSpectrum) },
+                { "CMMBChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.DigitalVideoChpMeasurement(MeasMode.Cmmb, "CMMB", 7.512e6, Agilent.SA.Measurements.ChannelPower.enumViewSelectCMMB.RfSpectrum) },
 
                 // P2 spectrum power measurements
                 { "ToiViewContainer", () => new Agilent.SA.Measurements.Toi.ToiMeasurement() },

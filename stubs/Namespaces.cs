@@ -509,6 +509,7 @@ namespace Agilent.SA.Graph.ACP { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Annotation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.AppSupport { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Base { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Graph.PowerStatusControl { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.CGsmEdgeGraph { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Cdma2000 { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Chart.Charts { internal static class NamespaceMarker { } }

@@ -112,5 +112,40 @@ namespace MeasPresentation.Tests {
 
             Assert.Equal(2412e6, Value(session, "Center Frequency"));
         }
+
+        [Theory]
+        [InlineData("DigitalVideoChpViewContainer", "Shoulder Offset Start")]
+        [InlineData("DTMBChpViewContainer", "Shoulder Offset")]
+        [InlineData("CMMBChpViewContainer", "Shoulder Offset")]
+        public void DigitalVideoChpShoulderOffsetEntryMovesTheShoulderLine(string container, string key) {
+            Session session = new Session(container);
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Shoulder Attenuation"));
+            double start = Value(session, "LowerShoulderStart");
+
+            session.PressHardKey("MeasSetup");
+            // The offset keys act only in the shoulder attenuation view.
+            Assert.True(session.Panel.Keys.Single(k => k.Label == key).Enabled);
+            Assert.True(session.PressSoftKey(key));
+            session.Enter("1 MHz");
+
+            Assert.False(double.IsNaN(Value(session, "LowerShouAttenResult")));
+            // The lower shoulder's line now starts at the stop offset and ends 1 MHz below the band edge.
+            Assert.Equal(start, Value(session, "LowerShoulderStart"));
+            Assert.Equal(Value(session, "LowerEdgeFreqResult") - 1e6, Value(session, "LowerParallelLineEndFreq"), 3);
+        }
+
+        [Fact]
+        public void DigitalVideoChpMaskViewTablesEachPointAboveTheMask() {
+            Session session = new Session("DigitalVideoChpViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Spectrum with Mask"));
+            session.Container.Redraw();
+
+            var view = (Agilent.SA.Measurements.ChannelPower.DigitalVideoChpViewContainer)session.Container;
+            int failed = ((IIntParameter)session.Measurement.DataDictionary["NumOfFailedPoints"]).Value;
+            Assert.True(failed > 0);
+            Assert.Equal(failed, view.SpecMaskResultControl.FailedPointTable.Items.Count);
+        }
     }
 }

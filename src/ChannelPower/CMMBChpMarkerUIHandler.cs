@@ -13,6 +13,7 @@ using MarkerType = Agilent.SA.Measurements.MarkerDepInfos.MarkerType;
 
 namespace Agilent.SA.Measurements.ChannelPower
 {
+    using MarkerMode = Agilent.SA.Graph.MarkerMode;
 	public class CMMBChpMarkerUIHandler : IDisposable
 	{
 		private MeasMode m_measMode;

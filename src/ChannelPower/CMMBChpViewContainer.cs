@@ -298,6 +298,8 @@ namespace Agilent.SA.Measurements.ChannelPower
 
             // Sets the initial X and Y ranges from the current settings.
             InitializeOthers();
+            m_markerUIHandler = new CMMBChpMarkerUIHandler((MeasMode)m_measMode.Value, m_data, this, new CMMBChpMarkerDataHandler((DigitalVideoChpMeasurement)m_theMeasurement));
+            TraceRefreshed += m_markerUIHandler.GraphView_TraceRefreshed;
 
         }
 

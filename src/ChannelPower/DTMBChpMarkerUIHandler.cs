@@ -13,6 +13,7 @@ using Marker = Agilent.SA.Graph.BasicMarker;
 
 namespace Agilent.SA.Measurements.ChannelPower
 {
+    using MarkerMode = Agilent.SA.Graph.MarkerMode;
     /// <summary>
 	/// This class handles the interactions between the UI and marker data handler for DTMB Chp measurements.
     /// </summary>

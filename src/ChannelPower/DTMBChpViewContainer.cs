@@ -16,6 +16,7 @@ using System.Windows.Forms;
 
 namespace Agilent.SA.Measurements.ChannelPower
 {
+    using FlickerFreeListView = Agilent.SA.Graph.FlickerFreeListView;
     /// <summary>
     /// Channel-power view container for DTMB signals. It switches between three views (spectrum,
     /// shoulder attenuation and spectrum with mask) on the "View Selection" parameter. It also
@@ -668,6 +669,8 @@ namespace Agilent.SA.Measurements.ChannelPower
 
             // Others
             this.InitializeOthers();
+            m_markerUIHandler = new DTMBChpMarkerUIHandler((MeasMode)m_measMode.Value, m_data, this, new DTMBChpMarkerDataHandler((DigitalVideoChpMeasurement)m_theMeasurement));
+            TraceRefreshed += m_markerUIHandler.GraphView_TraceRefreshed;
         }
 
         /// <summary>

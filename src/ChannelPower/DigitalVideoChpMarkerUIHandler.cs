@@ -1,5 +1,6 @@
 namespace Agilent.SA.Measurements.ChannelPower
 {
+    using MarkerMode = Agilent.SA.Graph.MarkerMode;
     using System;
     using System.Diagnostics;
     using Agilent.SA.Application;

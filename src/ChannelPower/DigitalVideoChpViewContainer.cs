@@ -22,6 +22,7 @@ using Agilent.SA.CommonMeasurements;
 using Agilent.SA.Errors;
 using Agilent.SA.Graph;
 using Agilent.SA.Graph.DrawEngine;
+using Agilent.SA.Graph.ChannelPower;
 using Agilent.SA.Graph.PowerStatusControl;
 using Agilent.SA.GpsaEngine;
 using Agilent.SA.Instrument.Shared;
@@ -37,6 +38,7 @@ using Agilent.TM.TestFramework.Instrument.Shared;
 
 namespace Agilent.SA.Measurements.ChannelPower
 {
+    using FlickerFreeListView = Agilent.SA.Graph.FlickerFreeListView;
     /// <summary>
     /// display 
     /// </summary>
@@ -401,6 +403,8 @@ namespace Agilent.SA.Measurements.ChannelPower
 
             // The axis ranges are worked out last, once the graphs have their initial settings.
             InitializeOthers();
+            m_markerUIHandler = new DigitalVideoChpMarkerUIHandler((MeasMode)m_measMode.Value, m_data, this, new DigitalVideoChpMarkerDataHandler((DigitalVideoChpMeasurement)m_theMeasurement));
+            TraceRefreshed += m_markerUIHandler.GraphView_TraceRefreshed;
         }
 
         /// <summary>

@@ -387,5 +387,8 @@ namespace Agilent.SA.AppCommon {
         SupplementalTextWithDataText,
         Sticky,
         ParameterScroll,
+        LabelAndValue = Normal,
+        ParameterStyle = Normal,
+        EditActiveFunctionStyle = Normal,
     }
 }

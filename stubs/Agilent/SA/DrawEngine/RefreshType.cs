@@ -16,5 +16,6 @@ namespace Agilent.SA.DrawEngine {
         RefreshAll,
         Screen,
         Data,
+        DisplayTrace = Trace,
     }
 }

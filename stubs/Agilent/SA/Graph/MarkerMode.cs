@@ -57,5 +57,9 @@ namespace Agilent.SA.Graph {
         MarkerModeDelta = Delta,
         MarkerModePolarMarker = PolarMarker,
         MarkerModePolarDelta = PolarDeltaMarker,
+        Polar = PolarMarker,
+        NoMarker = Off,
+        PolarMkr = PolarMarker,
+        Mkr = Normal,
     }
 }

@@ -10,5 +10,7 @@ namespace Agilent.SA.InstInterfaces {
         IParameter this[int index] { get; }
         // The index of the element (a sender of an element's change event), or -1.
         int FindIndex(object element);
+        // Raised after any element's value changes.
+        event EventHandler AfterValueChanged;
     }
 }

@@ -5,5 +5,11 @@ namespace Agilent.SA.Measurements {
         EmiReceiver_Panel_MarkerFunction_MarkerZoom,
         EmiReceiver_Panel_MarkerFunction_MarkerZoomOut,
         EmiReceiver_Panel_MarkerFunction_MarkerZoomOutFull,
+        Sweep_Control_panel,
+        SweepTime,
+        Pause,
+        Points,
+        Sweep_Setup_panel,
+        SweepTime_Rules,
     }
 }

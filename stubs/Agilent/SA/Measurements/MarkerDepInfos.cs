@@ -42,6 +42,9 @@ namespace Agilent.SA.Measurements {
         off = Off,
         Mkr = Normal,
         OFF = Off,
+        NormalType = Normal,
+        DeltaType = Delta,
+        NoType = Off,
     }
     }
 }

@@ -10,5 +10,6 @@ namespace Agilent.SA.Types {
         WPerHz,
         DBM_PER_HZ = PerHz,
         DBm_Over_Hertz = PerHz,
+        dBmMHz = PerMHz,
     }
 }

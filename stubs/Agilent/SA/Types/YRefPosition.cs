@@ -8,5 +8,7 @@ namespace Agilent.SA.Types {
         top = 901,
         Middle = Center,
         UpperEdge = Top,
+        TenDiv = Bottom,
+        FiveDiv = Center,
     }
 }

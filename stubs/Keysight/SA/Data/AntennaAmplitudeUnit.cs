@@ -20,5 +20,13 @@ namespace Keysight.SA.Data {
         // The antenna correction's dBµA, beside the plain dBµA.
         dBuA_Antenna = 14, dbuA_Antenna = dBuA_Antenna,
         dBm,
+        dB = 40,
+        dBmicroA = DecibelMicroampere,
+        dBmicroA2 = DecibelMilliampere,
+        dBmicroA_per_m = DecibelMicroamperePerMeter,
+        dBmicroV = DecibelMicrovolt,
+        dBmicroV_per_m = DecibelMicrovoltPerMeter,
+        dBuA_per_m = DecibelMicroamperePerMeter,
+        dBuV_per_m = DecibelMicrovoltPerMeter,
     }
 }

@@ -41,5 +41,11 @@ namespace Agilent.SA.Application.Controls {
         ThreeEqualRows = 5001,
         GeneralCommonMeas,
         CommonMeas,
+        TripletStub = Vertical3,
+        FourUp = Vertical3,
+        CustomUser = Vertical3,
+        VerticalSplit = Vertical3,
+        BiStub = Vertical2,
+        TwoUp = Vertical2,
     }
 }

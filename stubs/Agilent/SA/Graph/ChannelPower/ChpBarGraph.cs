@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Agilent.SA.Graph.ChannelPower {
     public class ChpBarGraph {
-        public List<ResultsPerCarrier> ResultsPerCarrierList { get; } = new List<ResultsPerCarrier>();
+        public List<ResultsPerCarrier> ResultsPerCarrierList { get; set; } = new List<ResultsPerCarrier>();
         public bool Visible { get; set; }
         public bool BarVisible { get; set; }
         public bool ArrowVisible { get; set; }

@@ -1,8 +1,32 @@
-// Stand-in for the host's channel power result text.
-using System.Drawing;
+// Stand-in for the host's channel power result text of the spectrum with mask view: the channel power
+// lines and the table of the points that fail the mask.
+using System.Windows.Forms;
 
 namespace Agilent.SA.Graph.ChannelPower {
     [System.ComponentModel.DesignerCategory("")]
     public class ChpSpecMaskResultDisplay : ChpResultDisplay {
+        public ChpSpecMaskResultDisplay() {
+            FailedPointTable.View = System.Windows.Forms.View.Details;
+            FailedPointTable.Columns.Add("Frequency (MHz)");
+            FailedPointTable.Columns.Add("Power Level");
+            FailedPointTable.Columns.Add("Relative to Mask (dB)");
+            FailedPointTable.Dock = DockStyle.Bottom;
+            Controls.Add(FailedPointTable);
+        }
+
+        public FlickerFreeListView FailedPointTable { get; } = new FlickerFreeListView();
+
+        /// <summary>The heading of the power column.</summary>
+        public string FailedPointAbsPwr_LabelText {
+            get { return FailedPointTable.Columns[1].Text; }
+            set { FailedPointTable.Columns[1].Text = value; }
+        }
+
+        /// <summary>Shows the failed points, one row each.</summary>
+        public void SetFailedPointTableValue(FailedPointResultTableMember[] rows) {
+            FailedPointTable.Items.Clear();
+            foreach (FailedPointResultTableMember row in rows)
+                FailedPointTable.Items.Add(new ListViewItem(new[] { row.FailedPointFreq, row.FailedPointPwr, row.FailedPointRelToMask }));
+        }
     }
 }

@@ -103,5 +103,15 @@ namespace Agilent.SA.Graph.DrawEngine {
         NotTrace,
         LIST_SECTION,
         CHART_SECTION,
+        Refresh = RefreshAll,
+        RefreshMain = All,
+        UpdateTraceMarkersOnly = Markers,
+        DisplayTrace = Trace,
+        PlotDataArea = Data,
+        TraceMarkers = Markers,
+        HoldOffRefresh = Background,
+        Forced = All,
+        Graph_Control = All,
+        Readout_Control = Markers,
     }
 }

@@ -4,5 +4,8 @@ namespace Agilent.SA.Measurements.ChannelPower {
         RFSpectrum = 1,
         LeftShouAtten,
         RightShouAtten,
+        SpectrumTrace = RFSpectrum,
+        LeftSideBand = LeftShouAtten,
+        RightSideBand = RightShouAtten,
     }
 }

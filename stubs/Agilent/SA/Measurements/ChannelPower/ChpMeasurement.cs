@@ -7,5 +7,9 @@ namespace Agilent.SA.Measurements.ChannelPower {
         public ChpMeasurement(MeasMode mode) : base(mode, 3e6, 2e6) {
             Start();
         }
+
+        /// <summary>A variant that adds its own settings, then calls Start.</summary>
+        protected ChpMeasurement(MeasMode mode, double span, double integBw) : base(mode, span, integBw) {
+        }
     }
 }
