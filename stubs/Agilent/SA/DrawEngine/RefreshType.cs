@@ -17,5 +17,6 @@ namespace Agilent.SA.DrawEngine {
         Screen,
         Data,
         Overlay,
+        DisplayTrace = Trace,
     }
 }

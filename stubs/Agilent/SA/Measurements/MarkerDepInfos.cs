@@ -45,6 +45,9 @@ namespace Agilent.SA.Measurements {
         R = Normal,
         D = Delta,
         O = Off,
+        NormalType = Normal,
+        DeltaType = Delta,
+        NoType = Off,
     }
     }
 }

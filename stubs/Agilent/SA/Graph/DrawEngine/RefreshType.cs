@@ -111,5 +111,15 @@ namespace Agilent.SA.Graph.DrawEngine {
         DataChanged,
         ScaleChanged,
         DrawOnly,
+        Refresh = RefreshAll,
+        RefreshMain = All,
+        UpdateTraceMarkersOnly = Markers,
+        DisplayTrace = Trace,
+        PlotDataArea = Data,
+        TraceMarkers = Markers,
+        HoldOffRefresh = Background,
+        Forced = All,
+        Graph_Control = All,
+        Readout_Control = Markers,
     }
 }
