@@ -153,6 +153,7 @@ namespace Agilent.SA.Application.Manager { internal static class NamespaceMarker
 namespace Agilent.SA.Application.MarkerHelpers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.MeasInterface { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.MeasView.DrawEngineManager { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.Measurement.SFunctionList { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.MeasurementBarBrowser { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.MeasurementFramework { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.MemoryManager { internal static class NamespaceMarker { } }
@@ -391,6 +392,7 @@ namespace Agilent.SA.ErrorTable { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Errors { internal static class NamespaceMarker { } }
 namespace Agilent.SA.EventConnection { internal static class NamespaceMarker { } }
 namespace Agilent.SA.EventLog { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Evm { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Exceptions { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ExecutionControl { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Experts { internal static class NamespaceMarker { } }
@@ -509,7 +511,6 @@ namespace Agilent.SA.Graph.ACP { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Annotation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.AppSupport { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Base { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Graph.PowerStatusControl { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.CGsmEdgeGraph { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Cdma2000 { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Chart.Charts { internal static class NamespaceMarker { } }
@@ -564,6 +565,7 @@ namespace Agilent.SA.Graph.MultiTrace { internal static class NamespaceMarker { 
 namespace Agilent.SA.Graph.MultiTrace.Graphs { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.OfdmaUtilities { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.PlatformIndependentGraphInterfaces { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Graph.PowerStatusControl { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Presentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Primitives { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.RenderEngine { internal static class NamespaceMarker { } }
@@ -758,6 +760,7 @@ namespace Agilent.SA.Measurement.WiMaxBase.Calculations { internal static class 
 namespace Agilent.SA.Measurement.WiMaxBase.Configuration { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurement.WiMaxBase.Configuration.Design { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurement.WiMaxBase.Controls { internal static class NamespaceMarker { } }
+namespace Agilent.SA.MeasurementBase { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementControls { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementCore { internal static class NamespaceMarker { } }
@@ -783,6 +786,7 @@ namespace Agilent.SA.Measurements.BackwardsCompatibility { internal static class
 namespace Agilent.SA.Measurements.BaseClasses { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.BluetoothDataHandlers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.BluetoothEnums { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.CMMBEvmMeasurement.Properties { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Captures { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Cdma1xEvdoRLAPI { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.CdmaLib { internal static class NamespaceMarker { } }
@@ -815,6 +819,7 @@ namespace Agilent.SA.Measurements.Dex { internal static class NamespaceMarker { 
 namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement.Common.DataDictionaryNames { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement.Common.MeasStrings { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement.MeasCore { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurementCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.EDGE { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.EMCApp { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.EMI { internal static class NamespaceMarker { } }
@@ -854,6 +859,7 @@ namespace Agilent.SA.Measurements.MeasControls { internal static class Namespace
 namespace Agilent.SA.Measurements.MeasDependent { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.MeasurementCore { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Measuresweptsa { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.Metrics { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Misc { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Modacc.UI { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Model.VSA { internal static class NamespaceMarker { } }
@@ -1218,6 +1224,7 @@ namespace Agilent.SA.VSA.ResourceCatalog { internal static class NamespaceMarker
 namespace Agilent.SA.VSA.Util { internal static class NamespaceMarker { } }
 namespace Agilent.SA.VSAEngine { internal static class NamespaceMarker { } }
 namespace Agilent.SA.VXA { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vector { internal static class NamespaceMarker { } }
 namespace Agilent.SA.VectorSignalAnalysis { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Verification { internal static class NamespaceMarker { } }
 namespace Agilent.SA.View { internal static class NamespaceMarker { } }
@@ -1345,6 +1352,7 @@ namespace Agilent.SAGraph { internal static class NamespaceMarker { } }
 namespace Agilent.SAI.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SAL.FrameworkCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SAMemoryManager.Application { internal static class NamespaceMarker { } }
+namespace Agilent.SAP.MeasCore { internal static class NamespaceMarker { } }
 namespace Agilent.SAPTCommon.PropertyTypeConversions.TypeConversions { internal static class NamespaceMarker { } }
 namespace Agilent.SAPhysics { internal static class NamespaceMarker { } }
 namespace Agilent.SAPhysics.DrawEngine { internal static class NamespaceMarker { } }
@@ -1659,6 +1667,7 @@ namespace MeasViewSettings { internal static class NamespaceMarker { } }
 namespace PropertyNotifications { internal static class NamespaceMarker { } }
 namespace RefTypeLib { internal static class NamespaceMarker { } }
 namespace Restore { internal static class NamespaceMarker { } }
+namespace SA.Common.Api { internal static class NamespaceMarker { } }
 namespace SA.Licensing { internal static class NamespaceMarker { } }
 namespace SASEMSPluginInterface { internal static class NamespaceMarker { } }
 namespace ScLib { internal static class NamespaceMarker { } }
@@ -1716,12 +1725,3 @@ namespace Xsa.Threading { internal static class NamespaceMarker { } }
 namespace Xsa.Types { internal static class NamespaceMarker { } }
 namespace Xsa.Utilities { internal static class NamespaceMarker { } }
 namespace keysight_ccl_debug_message_register { internal static class NamespaceMarker { } }
-namespace SA.Common.Api { internal static class NamespaceMarker { } }
-namespace Agilent.SA.MeasurementBase { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Vector { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Application.Measurement.SFunctionList { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Measurements.Metrics { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Evm { internal static class NamespaceMarker { } }
-namespace Agilent.SAP.MeasCore { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Measurements.CMMBEvmMeasurement.Properties { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurementCommon { internal static class NamespaceMarker { } }
