@@ -83,6 +83,7 @@ namespace Agilent.SA.AppCommon.ResourceCatalog { internal static class Namespace
 namespace Agilent.SA.AppCommon.TraceManagement { internal static class NamespaceMarker { } }
 namespace Agilent.SA.AppFramework { internal static class NamespaceMarker { } }
 namespace Agilent.SA.AppHardwareObjects { internal static class NamespaceMarker { } }
+namespace Agilent.SA.AppInterface { internal static class NamespaceMarker { } }
 namespace Agilent.SA.AppPresentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.AppResource { internal static class NamespaceMarker { } }
 namespace Agilent.SA.AppResources { internal static class NamespaceMarker { } }
@@ -96,6 +97,9 @@ namespace Agilent.SA.Application.Adapters { internal static class NamespaceMarke
 namespace Agilent.SA.Application.AmplitudeSpec { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Annotation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Annotations { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.ApplicationData { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.ApplicationData.DataTypes { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.ApplicationData.DataTypes.Sweep { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.ApplicationFramework { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Applications.Shared { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Base { internal static class NamespaceMarker { } }
@@ -144,6 +148,7 @@ namespace Agilent.SA.Application.GuiTask { internal static class NamespaceMarker
 namespace Agilent.SA.Application.HelpData { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.IQData { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Instrument { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.InstrumentWideParameters { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Interfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Internal { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Layout.Rules { internal static class NamespaceMarker { } }
@@ -177,6 +182,7 @@ namespace Agilent.SA.Application.Preset { internal static class NamespaceMarker 
 namespace Agilent.SA.Application.ProgressiveAdaptation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.QuickSave { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.RemoteDisplay { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.RemoteDisplay.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Remoting { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Reporting { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Resource { internal static class NamespaceMarker { } }
@@ -215,6 +221,7 @@ namespace Agilent.SA.Application.TriggerLibrary { internal static class Namespac
 namespace Agilent.SA.Application.UI { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.UIFramework { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.UISupport { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.UserControls { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.UserExtensions.UIExtensions { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.UserInterface { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.UserSurface { internal static class NamespaceMarker { } }
@@ -227,6 +234,7 @@ namespace Agilent.SA.Application.WPF { internal static class NamespaceMarker { }
 namespace Agilent.SA.Application.WaveForm { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.WaveForm.MeasurementPlugins { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Windows { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.Windows.Base { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ApplicationBusiness { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ApplicationCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ApplicationCommon.MeasView { internal static class NamespaceMarker { } }
@@ -287,6 +295,7 @@ namespace Agilent.SA.ComponentModel { internal static class NamespaceMarker { } 
 namespace Agilent.SA.Components { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Components.Datasource { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Constants { internal static class NamespaceMarker { } }
+namespace Agilent.SA.ControlModel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Controls { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Controls.Docking { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Core { internal static class NamespaceMarker { } }
@@ -304,9 +313,12 @@ namespace Agilent.SA.Data { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Data.Attributes { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Data.BlockMemory { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Data.Cache { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Data.Cache.Catalog { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Data.Format { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Data.Graph { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Data.Internal { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Data.LTE.Measurements { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Data.ListData { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Data.MathUtils { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Data.MeasData { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Data.MetaData { internal static class NamespaceMarker { } }
@@ -350,6 +362,7 @@ namespace Agilent.SA.Database { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DeltaMarkerFeature { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Device.Transform { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DeviceFramework { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Dia { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DialogModel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Dialogs { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DigTech.Foundation { internal static class NamespaceMarker { } }
@@ -369,7 +382,10 @@ namespace Agilent.SA.Dsp { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Dsp.Agilent.SA.Dsp { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Dsp.Contracts { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Dsp.DisplayTraces { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Dsp.Enum { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Dsp.FftTransform { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Dsp.Filter8 { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Dsp.Filter8.InterpolatedFilter { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Dsp.FourierTransform { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Dsp.Interop { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Dsp.Linq { internal static class NamespaceMarker { } }
@@ -440,6 +456,7 @@ namespace Agilent.SA.FrameworkCommon.Core { internal static class NamespaceMarke
 namespace Agilent.SA.FrameworkCommon.Data { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkCommon.ObjectModel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkCommon.Properties { internal static class NamespaceMarker { } }
+namespace Agilent.SA.FrameworkCommon.Serialize { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkCommon.Utilities { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkCommunication.Interface { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkControls { internal static class NamespaceMarker { } }
@@ -763,6 +780,7 @@ namespace Agilent.SA.MeasurementCore { internal static class NamespaceMarker { }
 namespace Agilent.SA.MeasurementCore.CommonLib { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementEngine { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementInterfaces { internal static class NamespaceMarker { } }
+namespace Agilent.SA.MeasurementInterfaces.ViewControllers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementManagement { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementMath { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementProvider { internal static class NamespaceMarker { } }
@@ -862,6 +880,7 @@ namespace Agilent.SA.Measurements.Msr { internal static class NamespaceMarker { 
 namespace Agilent.SA.Measurements.MultiCarrier { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.NoiseFigure.Properties { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.NoiseFigure.Resources { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.NoiseParametersComponentID { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Nr { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Obw.UI { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Ofdm { internal static class NamespaceMarker { } }
@@ -952,6 +971,7 @@ namespace Agilent.SA.Message { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Metadata.NIST { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Metrics { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Microwave { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Microwave.Graph.DrawEngine.Util { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MiscUTCMsrmt { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Model.MeasBar { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Model.Primitives { internal static class NamespaceMarker { } }
@@ -969,6 +989,9 @@ namespace Agilent.SA.PeakSearch { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Physics { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Physics.BasicTypes { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Physics.FDS.UI.Common { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Physics.Service { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Physics.Service.Config { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Physics.Service.Config.DataTypes { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Physics.UnitConversion { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Physics.UnitConverter { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Physics.Wlan { internal static class NamespaceMarker { } }
@@ -1051,6 +1074,7 @@ namespace Agilent.SA.Scpi.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Scpi.Scpi_Parser { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Security { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Server { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Server.InstInternalInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Service { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Service.Data { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ServiceInterface { internal static class NamespaceMarker { } }
@@ -1077,10 +1101,14 @@ namespace Agilent.SA.Spectrum.Presentation { internal static class NamespaceMark
 namespace Agilent.SA.Spm { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Step { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Storage { internal static class NamespaceMarker { } }
+namespace Agilent.SA.SystemSettings { internal static class NamespaceMarker { } }
 namespace Agilent.SA.SystemUI { internal static class NamespaceMarker { } }
 namespace Agilent.SA.SystemUtility { internal static class NamespaceMarker { } }
 namespace Agilent.SA.TM { internal static class NamespaceMarker { } }
 namespace Agilent.SA.TM.Lte { internal static class NamespaceMarker { } }
+namespace Agilent.SA.TMF { internal static class NamespaceMarker { } }
+namespace Agilent.SA.TMF.Internal { internal static class NamespaceMarker { } }
+namespace Agilent.SA.TaskExec { internal static class NamespaceMarker { } }
 namespace Agilent.SA.TestManager { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Textbox2 { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Threads { internal static class NamespaceMarker { } }
@@ -1224,6 +1252,8 @@ namespace Agilent.SA.ViewerUX.Managers { internal static class NamespaceMarker {
 namespace Agilent.SA.ViewerUX.Views { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Visa { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Visuals { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Visuals.DataDisplayRenderer { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Visuals.MarkerRenderer { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.AppCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.AppFramework { internal static class NamespaceMarker { } }
@@ -1233,6 +1263,8 @@ namespace Agilent.SA.Vsa.Cdp { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.CodeDomainCdma2k { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.CommonData.Schema { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.Container { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.Container.Interop { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.CplxSpectrum.UI { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.CustomSoftKey { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.DVB { internal static class NamespaceMarker { } }
@@ -1269,10 +1301,15 @@ namespace Agilent.SA.Vsa.LTE.Measurement.Pres { internal static class NamespaceM
 namespace Agilent.SA.Vsa.LTE.ObjectModel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.LTE.UI.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.LTE.UI.Common.PropertyEditorControl { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.LTE.UI.Measurement { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.LTE.UI.Measurement.Layout { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.LTE.UI.ObjectModel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.LTE.UI.ObjectModel.ADModel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.LTE.UI.ObjectModel.MeasurementAssist { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.LTE.UI.PropertyEditor { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.LTE.UI.PropertyEditor.Factory { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.LTE.UI.PropertyEditor.Tabular { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.LTE.UI.PropertyEditor.Tabular.Objects { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.LTE.UI.PropertyEditors { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.LTE.VSAData { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Layout { internal static class NamespaceMarker { } }
@@ -1281,6 +1318,7 @@ namespace Agilent.SA.Vsa.MeasIface { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.MeasSetup { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.MeasUi.AxisMarker { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.MeasUi.Graph { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.MeasUserInterface { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Measurement { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.MemoryManagement.Interop { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Misc { internal static class NamespaceMarker { } }
@@ -1514,6 +1552,7 @@ namespace Keysight.SA.Common { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Concurrency { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Controls.Core.Shared.Presenters { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Data.Addins { internal static class NamespaceMarker { } }
+namespace Keysight.SA.Data.Addins.ADemod { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Data.Algorithm { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Data.Common { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Data.Crom { internal static class NamespaceMarker { } }
@@ -1553,6 +1592,7 @@ namespace Keysight.SA.FrameworkInterface { internal static class NamespaceMarker
 namespace Keysight.SA.FrameworkPresentationCommon.Resources { internal static class NamespaceMarker { } }
 namespace Keysight.SA.FrameworkUtil.DataProcessing { internal static class NamespaceMarker { } }
 namespace Keysight.SA.GTCDataProvision { internal static class NamespaceMarker { } }
+namespace Keysight.SA.Gpsa { internal static class NamespaceMarker { } }
 namespace Keysight.SA.GpsaTypes { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Graph.DrawEngine { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Graph.Presentation { internal static class NamespaceMarker { } }
@@ -1572,6 +1612,7 @@ namespace Keysight.SA.InstInterfaces { internal static class NamespaceMarker { }
 namespace Keysight.SA.InstInterfaces.Optimization { internal static class NamespaceMarker { } }
 namespace Keysight.SA.InstSetup { internal static class NamespaceMarker { } }
 namespace Keysight.SA.InstSrv { internal static class NamespaceMarker { } }
+namespace Keysight.SA.InstSrv.Digitizers { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Instrument.Data { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Instrument.FrontEnd { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Instrument.InstConfiguration { internal static class NamespaceMarker { } }
@@ -1651,6 +1692,7 @@ namespace MeasEvmPresentation { internal static class NamespaceMarker { } }
 namespace MeasPresentation.Common { internal static class NamespaceMarker { } }
 namespace MeasPresentation.Common.ResourceCatalog { internal static class NamespaceMarker { } }
 namespace MeasPresentation.Panels { internal static class NamespaceMarker { } }
+namespace MeasPresentation.Views { internal static class NamespaceMarker { } }
 namespace MeasPresentationCommon { internal static class NamespaceMarker { } }
 namespace MeasPresentationCommon.VsaObjectModel { internal static class NamespaceMarker { } }
 namespace MeasScience { internal static class NamespaceMarker { } }

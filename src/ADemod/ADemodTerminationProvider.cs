@@ -10,7 +10,6 @@ using Agilent.SA.Application;
 using Agilent.SA.Application.Controls.PropertyTree;
 using Agilent.SA.Data;
 using Agilent.SA.FrameworkCommon.Serialize;
-using Agilent.SA.Measurements.SOAppsTerminationProvider;
 using Agilent.SA.MeasurementInterfaces.ViewControllers;
 using Agilent.SA.Types;
 using Keysight.SA.Data;

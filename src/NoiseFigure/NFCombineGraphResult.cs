@@ -4,6 +4,7 @@ namespace Agilent.SA.Measurements.NoiseFigure
     using Agilent.SA.Application.Controls;
     using Keysight.SA.Data;
     using Agilent.SA.Graph;
+    using Agilent.SA.Graph.DrawEngine;
     using Agilent.SA.Measurements.NoiseFigure;
     using Agilent.SA.Types;
     using Agilent.SA.Utils;

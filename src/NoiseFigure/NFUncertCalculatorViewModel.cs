@@ -24,6 +24,17 @@ namespace Agilent.SA.Measurements.NoiseFigure
         private ICommand m_UpdateAtSelectedFreqCommand;
         #endregion
 
+        public NFUncertCalculatorViewModel(Agilent.SA.InstInterfaces.IDataDictionary data, INFUncertCalculator calculator)
+        {
+            m_NFUncertCalculator = calculator;
+            m_ConfigViewModel = new NFUncertCalcConfigViewModel(calculator);
+            m_ParametersViewModel = new NFUncertCalcParametersViewModel(calculator.Parameters);
+            m_SweepTracesViewModel = new NFUncertCalcTracesViewModel(data, calculator.Results, calculator.SweepParameters);
+            m_ResultsViewModel = new NFUncertCalcResultsViewModel(calculator.Results, calculator.SweepParameters, m_SweepTracesViewModel);
+            m_UpdateAtCenterFreqCommand = new NFUncertCalcUpdateCommand(UpdateAtCenterFreq, () => true);
+            m_UpdateAtSelectedFreqCommand = new NFUncertCalcUpdateCommand(UpdateAtSelectedFreq, () => true);
+        }
+
         /// <summary>
         /// Gets the config view model.
         /// </summary>

@@ -9,6 +9,8 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements.NoiseFigure
 {
+    using MarkerMode = Agilent.SA.Graph.MarkerMode;
+    using MarkerTraceEnum = Agilent.SA.Measurements.NoiseFigure.NoiseFigureEnums.MarkerTraceEnum;
     /// <summary>
     /// Bridges marker parameters in the data dictionary and the marker graphics on up to three
     /// graphs. Slots 0 and 1 hold the split Trace1 and Trace2 graphs, and slot 2 holds the overlaid

@@ -2,6 +2,7 @@ using Agilent.SA.Utils;
 using System.Drawing;
 
 using Agilent.SA.Graph;
+using Agilent.SA.Graph.DrawEngine;
 
 namespace Agilent.SA.Measurements.NoiseFigure
 {

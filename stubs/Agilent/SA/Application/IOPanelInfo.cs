@@ -10,6 +10,8 @@ namespace Agilent.SA.Application {
             _rf = AddBranchKey(BranchStyle.Normal, "RF Input", new SoftPanelActivationInfo(typeof(IoRfSetupPanelInfo)));
             _correctionsBtn = AddBranchKey(BranchStyle.Normal, "Corrections");
             _outputConfigBtn = AddBranchKey(BranchStyle.Normal, "Output Config");
+            _aref = AddBranchKey(BranchStyle.Normal, "RF Calibrator");
+            _extGainButton = AddBranchKey(BranchStyle.Normal, "External Gain");
             AddImmediateActionKey(ImmediateActionStyle.Normal, "Restore Input/Output Defaults").Click += (s, e) => IORestoreDefaults(s);
             InitializePanel2();
         }
@@ -18,6 +20,9 @@ namespace Agilent.SA.Application {
         protected IBranchSoftKeyInfo _rf;
         protected IBranchSoftKeyInfo _correctionsBtn;
         protected IBranchSoftKeyInfo _outputConfigBtn;
+        /// <summary>RF Calibrator and External Gain (a measurement may hide them).</summary>
+        protected IBranchSoftKeyInfo _aref;
+        protected IBranchSoftKeyInfo _extGainButton;
 
         /// <summary>Where a measurement adds its own I/O keys (called once the panel's keys are made).</summary>
         protected virtual void InitializePanel2() {

@@ -5,6 +5,7 @@ namespace Agilent.SA.Graph {
             FirstLineText = new TextDisplay("", "s") { Visible = true };
             SecondLineText = new TextDisplay("", "dBm") { Visible = true };
             ThirdLineText = new TextDisplay("", "") { Visible = true };
+            FourthLineText = new TextDisplay("", "") { Visible = false };
         }
 
         public bool Visible { get; set; } = true;
@@ -13,6 +14,9 @@ namespace Agilent.SA.Graph {
         public bool IsExternalVisibleControl { get; set; }
 
         public TextDisplay ThirdLineText { get; private set; }
+
+        /// <summary>A second y line (the value on the other trace), drawn below the first two when visible.</summary>
+        public TextDisplay FourthLineText { get; private set; }
 
         /// <summary>Draws the two lines at x (right of the graph), when annotation is on.</summary>
         public void UpdateMarkerText(System.Drawing.Graphics g, bool annotationOn, int x, bool expanded) {
@@ -24,6 +28,11 @@ namespace Agilent.SA.Graph {
                 SecondLineText.Y = 4 + font.Height;
                 FirstLineText.DrawString(g, font, annotationOn);
                 SecondLineText.DrawString(g, font, annotationOn);
+                if (FourthLineText.Visible) {
+                    FourthLineText.X = x;
+                    FourthLineText.Y = 4 + 2 * font.Height;
+                    FourthLineText.DrawString(g, font, annotationOn);
+                }
             }
         }
 

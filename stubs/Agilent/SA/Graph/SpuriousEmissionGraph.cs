@@ -30,6 +30,16 @@ namespace Agilent.SA.Graph {
         /// <summary>Whether the FFT sweep annotation is shown (kept).</summary>
         public bool ShowFftAnnotation { get; set; }
 
+        /// <summary>Writes the marker readout of a derived graph; called at each paint while a marker is selected.</summary>
+        protected virtual void UpdateMarkerText(System.Drawing.Graphics g) {
+        }
+
+        protected override void OnDrawAfterData(Agilent.SA.Graph.DrawEngine.DrawTraceEventArgs e) {
+            base.OnDrawAfterData(e);
+            if (Markers.Count > 0 && SelectedMarker > 0 && SelectedMarker <= Markers.Count)
+                UpdateMarkerText(e.Graphics);
+        }
+
         /// <summary>Takes in the annotation settings changed since the last draw.</summary>
         public void UpdateConfig() { RequestRedraw(); }
     }

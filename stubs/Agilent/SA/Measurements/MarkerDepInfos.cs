@@ -42,6 +42,8 @@ namespace Agilent.SA.Measurements {
         off = Off,
         Mkr = Normal,
         OFF = Off,
+        MarkerAbsolute = Normal,
+        MarkerRelative = Delta,
     }
     }
 }

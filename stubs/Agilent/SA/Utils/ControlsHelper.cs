@@ -5,6 +5,11 @@ using System.Windows.Forms;
 
 namespace Agilent.SA.Utils {
     public static class ControlsHelper {
+        /// <summary>The size text takes when drawn with font.</summary>
+        public static System.Drawing.SizeF MeasureStringSize(System.Drawing.Graphics g, string text, System.Drawing.Font font) {
+            return g.MeasureString(text ?? string.Empty, font);
+        }
+
         public static void SafeBeginInvoke(Control control, MethodInvoker method) {
             SafeBeginInvoke(control, (Delegate)method);
         }

@@ -7,6 +7,9 @@ namespace Agilent.SA.Utils {
             get { return ProductFamilyEnum.SA; }
         }
 
+        /// <summary>Whether the instrument allows starting other programs (such as the connection expert); never here.</summary>
+        public static bool IsLaunchingProgramsAllowed { get { return false; } }
+
         public static bool IsFeatureLicensed(string feature) {
             return LicenseHandlerHelper.GetLicenseHandler().GetLicenseInfo(feature).State;
         }

@@ -10,5 +10,7 @@ namespace Keysight.Ccl.Api {
         public const int execution_error = ExecutionError;
         public const int Settings_Conflict = SettingsConflict;
         public const int Settings_conflict = SettingsConflict;
+        /// <summary>-224: a value outside the allowed choices.</summary>
+        public const int IllegalParameterValue = -224;
     }
 }

@@ -391,5 +391,14 @@ namespace Agilent.SA.Application.Controls {
                 }
             }
         }
+
+        /// <summary>Removes the bar's own value-changed handlers; called once when the bar is disposed.</summary>
+        protected virtual void UnInitializeEvents() {
+        }
+
+        protected override void Dispose(bool disposing) {
+            if (disposing) UnInitializeEvents();
+            base.Dispose(disposing);
+        }
     }
 }

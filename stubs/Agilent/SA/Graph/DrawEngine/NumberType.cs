@@ -57,5 +57,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         SgBest,
         frequency,
         dbltFixed,
+        TYPE_NORMAL = Normal,
     }
 }

@@ -27,7 +27,7 @@ namespace Agilent.SA.Measurements.NoiseFigure {
             Enum(_d, "Context", Types.FrequencyContext.RF);
             Enum(_d, "CurrentENRTable", ENRTables.MeasENRTable);
             Enum(_d, "CurrentLossCompType", LossCompType.After);
-            Enum(_d, "DUT", DUTTypes.Amplifier);
+            Enum(_d, "DUT", Types.DUTTypes.Amplifier);
             Enum(_d, "Diagram", Diagram.Measurement);
             Bool(_d, "DirtyMarker", false);
             Bool(_d, "External Usb Preamp Connected", false);
@@ -41,13 +41,13 @@ namespace Agilent.SA.Measurements.NoiseFigure {
             Freq(_d, "LOCenterFreq", 1e9, 10e6, 26.5e9);
             Bool(_d, "LOControlOnOff", false);
             Freq(_d, "LOFixedFreqSystDownConv", 1e9, 10e6, 26.5e9);
-            Enum(_d, "LOFreqMode", ExtLOMode.Fixed);
+            Enum(_d, "LOFreqMode", Types.ExtLOMode.Fixed);
             Freq(_d, "LOFreqStart", 1e9, 10e6, 26.5e9);
             Freq(_d, "LOFreqStop", 1e9, 10e6, 26.5e9);
             Bool(_d, "LimitTest", false);
             Bool(_d, "LimitsTableEditorState", false);
-            Enum(_d, "Loss After DUT Mode", LossCompMode.Off);
-            Enum(_d, "Loss Before DUT Mode", LossCompMode.Off);
+            Enum(_d, "Loss After DUT Mode", Types.LossCompMode.Off);
+            Enum(_d, "Loss Before DUT Mode", Types.LossCompMode.Off);
             Amp(_d, "Mechanical Atten", 10, 0, 70);
             Freq(_d, "RFCenterFreq", 1e9, 10e6, 26.5e9);
             Freq(_d, "RFFixedFreq", 1e9, 10e6, 26.5e9);
@@ -75,7 +75,7 @@ namespace Agilent.SA.Measurements.NoiseFigure {
             Str(_d, NameStrings.CalENRModelID, string.Empty);
             Str(_d, NameStrings.CalENRSerialNumer, string.Empty);
             Put(_d, new ListParameter(NameStrings.CalENRValues, typeof(double), new FrequencyParameter("Value", 0, 0, 1e12)));
-            Enum(_d, NameStrings.CalibrationType, CalType.Internal);
+            Enum(_d, NameStrings.CalibrationType, Types.CalType.Internal);
             Bool(_d, NameStrings.ContinuousPkSearch, false);
             Rel(_d, NameStrings.DUTGain, 0, -100, 100);
             Double(_d, NameStrings.DUTInputMatch, 0, -1000, 1000);
@@ -204,7 +204,7 @@ namespace Agilent.SA.Measurements.NoiseFigure {
             Enum(_d, NameStrings.yFactorRefPosition, RefPosition.Bottom);
             Rel(_d, NameStrings.yFactorYRefValue, 0, -100, 100);
             Rel(_d, NameStrings.yFactorYScalePerDiv, 0, -100, 100);
-            Enum(_d, Names.NFSysLOFreqMode, ExtLOMode.Fixed);
+            Enum(_d, Names.NFSysLOFreqMode, Types.ExtLOMode.Fixed);
             _d["LimitDisplay"] = new BooleanParameterArray("LimitDisplay", LimitCount, false);
             _d["LimitLower"] = Lists("LimitLower", LimitCount);
             _d["LimitUpper"] = Lists("LimitUpper", LimitCount);
@@ -283,6 +283,19 @@ namespace Agilent.SA.Measurements.NoiseFigure {
             float[] values = ((NativeSingleListParameter)_d["NFTrace" + trace]).Value;
             return Array.ConvertAll(values, v => (double)v);
         }
+
+        /// <summary>Carries the prompts and progress of the calibration and manual steps to the view.</summary>
+        public NFDialogHelper DialogHelper { get; } = new NFDialogHelper();
+
+        /// <summary>The noise figure uncertainty calculator (shown only with the two-frequency-point option).</summary>
+        public INFUncertCalculator Calculator { get; } = new NFUncertCalculator();
+
+        /// <summary>Drives the external LOs of a frequency-converting DUT.</summary>
+        public INoiseFigureExtLOController ExtLOController { get { return NoiseFigureMultiExtLOController.Instance; } }
+
+        /// <summary>Reads the markers on the last results and runs their searches.</summary>
+        public NoiseFigureMarkerDataHandler MarkerDataHandler { get { return _markers ?? (_markers = new NoiseFigureMarkerDataHandler(this)); } }
+        private NoiseFigureMarkerDataHandler _markers;
 
         public ENRTableHandler ENR { get { return _enr ?? (_enr = new ENRTableHandler(_d)); } }
         private ENRTableHandler _enr;

@@ -22,6 +22,8 @@ namespace Agilent.SA.Application.ResourceCatalog.files {
         public static string Common_IFGainAutorangeWithDBus { get { return ResourceManager.GetString("Common_IFGainAutorangeWithDBus", Culture); } }
         public static string MsgXAxisUnit { get { return ResourceManager.GetString("MsgXAxisUnit", Culture); } }
         public static string MsgXAxisUnitHeader { get { return ResourceManager.GetString("MsgXAxisUnitHeader", Culture); } }
+        public static string MsgDeleteExtLO { get { return ResourceManager.GetString("MsgDeleteExtLO", Culture); } }
+        public static string MsgDeleteExtLOHeader { get { return ResourceManager.GetString("MsgDeleteExtLOHeader", Culture); } }
         public static string MsgDeleteSignal { get { return ResourceManager.GetString("MsgDeleteSignal", Culture); } }
         public static string MsgDeleteAllSignal { get { return ResourceManager.GetString("MsgDeleteAllSignal", Culture); } }
         public static string MsgDeleteMarkSignal { get { return ResourceManager.GetString("MsgDeleteMarkSignal", Culture); } }

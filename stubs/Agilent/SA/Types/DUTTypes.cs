@@ -1,5 +1,5 @@
 // Stand-in for the noise figure engine's DUTTypes enum: the kinds of device under test.
-namespace Agilent.SA.Measurements.NoiseFigure {
+namespace Agilent.SA.Types {
     public enum DUTTypes {
         Amplifier,
         DownConverter,

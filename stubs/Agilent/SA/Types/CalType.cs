@@ -1,5 +1,5 @@
 // Stand-in for the noise figure engine's CalType enum: which calibration the measurement applies.
-namespace Agilent.SA.Measurements.NoiseFigure {
+namespace Agilent.SA.Types {
     public enum CalType {
         Internal,
         User,

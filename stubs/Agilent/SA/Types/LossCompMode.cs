@@ -1,5 +1,5 @@
 // Stand-in for the noise figure engine's LossCompMode enum: how a loss is compensated.
-namespace Agilent.SA.Measurements.NoiseFigure {
+namespace Agilent.SA.Types {
     public enum LossCompMode {
         Off,
         Fixed,
