@@ -192,5 +192,17 @@ namespace MeasPresentation.Tests {
             Assert.True(session.Enter("1 MHz"));
             Assert.Equal(1e6, Get<IFrequencyParameter>(session, Agilent.SA.Measurements.DemodDig.NameStringDemod.SymbolRate).Value);
         }
+
+        // The noise figure uncertainty calculator's results: "---" while there is no result, then the
+        // calculated uncertainty after a plus-minus sign.
+        [Fact]
+        public void NoiseFigureUncertaintyShowsDashesUntilCalculatedThenThePlusMinusResult() {
+            var calculator = new Agilent.SA.Measurements.NoiseFigure.NoiseFigureMeasurement().Calculator;
+            var results = new Agilent.SA.Measurements.NoiseFigure.NFUncertCalcResultsViewModel(calculator.Results, calculator.SweepParameters, null);
+            Assert.Equal("---", results.UserCalUncertainty);
+
+            calculator.UpdateAtCenterFreq();
+            Assert.Equal(Agilent.SA.Measurements.NoiseFigure.NFUnicode.PlusMinus + calculator.Results.UserCalUncertainty.FormattedValue, results.UserCalUncertainty);
+        }
     }
 }

@@ -13,6 +13,7 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements.NoiseFigure
 {
+    using SystemColors = System.Drawing.SystemColors;
     /// <summary>
     /// Empty designer category keeps this graph from being opened in the Forms designer as a
     /// component.

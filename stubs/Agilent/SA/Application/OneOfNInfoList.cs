@@ -32,6 +32,15 @@ namespace Agilent.SA.Application {
             key.OneOfNList = this;
         }
 
+        public void Add(IOneOfNSelectionInfo[] keys) {
+            foreach (IOneOfNSelectionInfo key in keys) Add(key);
+        }
+
+        /// <summary>Drops every choice.</summary>
+        public void Clear() {
+            _keys.Clear();
+        }
+
         /// <summary>Puts the key among the choices at the index.</summary>
         public void Insert(int index, IOneOfNSelectionInfo key) {
             if (key == null) return;

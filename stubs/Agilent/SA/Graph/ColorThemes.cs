@@ -40,6 +40,22 @@ namespace Agilent.SA.Graph {
             BlackandWhite,
             BlackFlat,
             WhiteFlat,
+            ClassicColor,
+            WhiteOnBlack,
+            BlackOnWhite,
+            Green,
+            DarkBlue,
+            ePrint,
+            eDark,
+            eBlackAndWhite,
+            eAgilent,
+            Print_No_Background,
+            None,
+            High_Contrast,
+            HighContrast,
+            GTCOnWhite,
+            GTCOnBlack,
+            ColorOnWhite,
         }
 
         public Type CurrentValue { get; set; }

@@ -14,6 +14,11 @@ namespace Agilent.SA.Graph {
             _vertInt = new IntRange(pixels.Top, pixels.Bottom);
         }
 
+        /// <summary>The pixel rectangle the values are drawn in.</summary>
+        public DrawRect DrawArea {
+            get { return new DrawRect(_horzInt.RangeBegin, _vertInt.RangeBegin, _horzInt.RangeEnd - _horzInt.RangeBegin, _vertInt.RangeEnd - _vertInt.RangeBegin); }
+        }
+
         public DoubleRange HorzDoubleRange {
             get { return _horzDouble; }
         }

@@ -18,6 +18,9 @@ namespace Agilent.SA.Graph {
         public bool WingFullHeight;
         /// <summary>Drawn with a hat (a continuous peak marker).</summary>
         public bool WithHat;
+        /// <summary>Whether a vertical line is drawn through the marker, and that line.</summary>
+        public bool DrawVLine;
+        public VertDisplayLine VertLine = new VertDisplayLine();
 
         /// <summary>Raised by Update, when the marker's new place is to be drawn.</summary>
         public event System.EventHandler Updated;

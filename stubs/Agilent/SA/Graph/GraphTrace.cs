@@ -6,10 +6,6 @@ using Agilent.Common.MemoryManager;
 namespace Agilent.SA.Graph {
     public class GraphTrace : Agilent.SA.Graph.DrawEngine.BasicTrace {
 
-        public TraceDrawMode DrawMode { get; set; }
-
-        /// <summary>Whether a trace of one point is drawn as a line across the graph; kept as set.</summary>
-        public bool OnePointLine { get; set; }
 
         /// <summary>The newest points of a strip: the last of sweepPoints values, at most screenPoints of
         /// them, ending at xRef and stepping back by step; xStart is the screen's left edge.</summary>
@@ -72,7 +68,7 @@ namespace Agilent.SA.Graph {
                 PointF[] points = new PointF[Data.Length];
                 for (int i = 0; i < points.Length; i++)
                     points[i] = new PointF((float)(XData != null && i < XData.Length ? XData[i] : XStart + i * XStep), (float)Data[i]);
-                return new TracePoints(points, XStart, XStep);
+                return new TracePoints(points, XStart, XStep) { Cleared = ReleaseResources };
             }
         }
 

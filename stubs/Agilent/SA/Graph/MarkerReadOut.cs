@@ -36,6 +36,23 @@ namespace Agilent.SA.Graph {
             }
         }
 
+        /// <summary>Draws the shown lines right-aligned at the right edge (width) of the graph with textBrush (the plain readout draws a customer marker and a linear Y the same way, and takes no separate unit brush).</summary>
+        public void UpdateMarkerText(System.Drawing.Graphics g, bool annotationOn, int width, bool customerMarker, bool yTypeLog, System.Drawing.Brush textBrush, System.Drawing.Brush unitBrush) {
+            if (g == null || !annotationOn)
+                return;
+            using (System.Drawing.Font font = new System.Drawing.Font("Arial", 10f)) {
+                int y = 4;
+                foreach (TextDisplay line in new[] { FirstLineText, SecondLineText, FourthLineText }) {
+                    if (!line.Visible) continue;
+                    line.TextAlign = System.Drawing.StringAlignment.Far;
+                    line.X = width - 4;
+                    line.Y = y;
+                    line.DrawString(g, font, textBrush, annotationOn);
+                    y += font.Height;
+                }
+            }
+        }
+
         /// <summary>The chip the marker stands on, shown beside the readout.</summary>
         public double Chip { get; set; }
     }

@@ -37,6 +37,37 @@ namespace Agilent.SA.Graph {
             Y = System.Math.Max(region.Top, System.Math.Min(Y, region.Bottom - Height));
         }
 
+        /// <summary>The text's box.</summary>
+        public Rectangle DrawArea {
+            get { return new Rectangle(X, Y, Width, Height); }
+            set { X = value.X; Y = value.Y; Width = value.Width; Height = value.Height; }
+        }
+
+        /// <summary>Draws the text as DrawString does, over a black box the size of the text, so that traces under it do not show through.</summary>
+        public void DrawStringBack(Graphics g, Font font, Brush brush, bool annotationOn) {
+            if (!Visible || !annotationOn || g == null)
+                return;
+            SizeF size = g.MeasureString(Text, font);
+            float x = X;
+            if (Width > 0 && TextAlign == StringAlignment.Far) x = X + Width - size.Width;
+            else if (Width > 0 && TextAlign == StringAlignment.Center) x = X + (Width - size.Width) / 2;
+            g.FillRectangle(Brushes.Black, x, Y, size.Width, size.Height);
+            DrawString(g, font, brush, annotationOn);
+        }
+
+        /// <summary>As DrawStringBack.</summary>
+        public void DrawStringBackAccurate(Graphics g, Font font, Brush brush, bool annotationOn) {
+            DrawStringBack(g, font, brush, annotationOn);
+        }
+
+        /// <summary>As DrawStringBack, the text starting at X whatever its alignment.</summary>
+        public void DrawStringLeftBackAccurate(Graphics g, Font font, Brush brush, bool annotationOn) {
+            StringAlignment align = TextAlign;
+            TextAlign = StringAlignment.Near;
+            DrawStringBack(g, font, brush, annotationOn);
+            TextAlign = align;
+        }
+
         public void DrawString(Graphics g, Font font, bool annotationOn) {
             DrawString(g, font, Brushes.White, annotationOn);
         }

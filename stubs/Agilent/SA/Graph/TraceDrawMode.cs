@@ -8,5 +8,10 @@ namespace Agilent.SA.Graph {
         VectorTraceDrawMode_DrawLinesandPoints,
         SpectrumTraceDrawMode_PointSpectrum,
         Variance = 900,
+        PointMode,
+        LineMode,
+        IndividualPoints,
+        DrawTrace,
+        DrawPoints,
     }
 }

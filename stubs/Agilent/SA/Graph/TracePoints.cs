@@ -18,5 +18,12 @@ namespace Agilent.SA.Graph {
         public double XFirst { get; private set; }
 
         public double XDelta { get; private set; }
+
+        /// <summary>Drops the trace's points (those of the trace they were taken from).</summary>
+        public void Clear() {
+            Cleared?.Invoke();
+        }
+
+        internal System.Action Cleared;
     }
 }

@@ -36,6 +36,8 @@ namespace Agilent.SA.Measurements {
         NormalMarker,
         DeltaFromFixed,
         SearchRange,
+        MarkerOnly,
+        None,
         Trace = Normal,
         normal = Normal,
         delta = Delta,

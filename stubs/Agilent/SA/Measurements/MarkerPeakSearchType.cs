@@ -17,5 +17,6 @@ namespace Agilent.SA.Measurements {
         Right = NextPeakRight,
         Max = Peak,
         Min = MinimumSearch,
+        Lower = NextLower,
     }
 }

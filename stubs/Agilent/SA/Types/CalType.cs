@@ -4,5 +4,6 @@ namespace Agilent.SA.Types {
         Internal,
         User,
         Manual,
+        External,
     }
 }

@@ -13,5 +13,9 @@ namespace Agilent.SA.Types {
         NOISESOURCEE4022850MHZTO50GHZ,
         Preamp,
         SMALLSIGNALAMP,
+        DownConv = DownConverter,
+        UpConv = UpConverter,
+        MultiStage = MultiStageConverter,
+        UnExternalMixer = ExternalMixer,
     }
 }

@@ -3,6 +3,7 @@ namespace Agilent.SA.Types {
     public enum LimitUpperLower {
         UpperLimitType,
         Lower,
-        Upper = UpperLimitType
+        Upper = UpperLimitType,
+        LIMIT_UPPERLOWER_UPPER = UpperLimitType,
     }
 }

@@ -4,5 +4,7 @@ namespace Agilent.SA.Types {
         Off,
         Fixed,
         Table,
+        Spot = Fixed,
+        Swept = Table,
     }
 }

@@ -105,5 +105,14 @@ namespace Agilent.SA.Types {
         SilverScale,
         Standard,
         VibrantColors,
+        Beckett,
+        ColorOnWhite,
+        Engineer,
+        Evolution,
+        GTCOnBlack,
+        GTCOnWhite,
+        OnBlack,
+        OnWhite,
+        Soho,
     }
 }

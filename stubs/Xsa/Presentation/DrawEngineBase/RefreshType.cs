@@ -47,5 +47,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         NoRescale,
         RefreshAll,
         Screen,
+        GraphicsOnly,
     }
 }

@@ -41,5 +41,12 @@ namespace Agilent.SA.Application.Controls {
         ThreeEqualRows = 5001,
         GeneralCommonMeas,
         CommonMeas,
+        ResultsOnly,
+        ResultsWithSettings,
+        ResultsEditor,
+        ResultsEditorMarkerTable,
+        SplitGraphMarkerTable,
+        SplitGraphEditorMarkerTable,
+        CombinedGraphSmallMarkerTable,
     }
 }

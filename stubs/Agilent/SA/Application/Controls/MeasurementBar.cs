@@ -392,6 +392,15 @@ namespace Agilent.SA.Application.Controls {
             }
         }
 
+        /// <summary>The alignment a derived bar draws its own cells with.</summary>
+        protected StringFormat _sf = new StringFormat();
+
+        /// <summary>Draws a derived bar's cell: its text in rect, in colour, with font and format.</summary>
+        protected void DrawCell(Graphics g, string text, Font font, StringFormat format, Color color, RectangleF rect) {
+            using (SolidBrush brush = new SolidBrush(color))
+                g.DrawString(text ?? string.Empty, font, brush, rect, format);
+        }
+
         /// <summary>Removes the bar's own value-changed handlers; called once when the bar is disposed.</summary>
         protected virtual void UnInitializeEvents() {
         }

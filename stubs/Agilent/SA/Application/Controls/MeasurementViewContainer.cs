@@ -388,6 +388,11 @@ namespace Agilent.SA.Application.Controls {
         protected virtual void ProcessInputOutputKey() { }
         protected virtual void ProcessSourceKey() { }
         protected virtual void ProcessZoomKey() { }
+
+        /// <summary>Zooms the selected result window to fill the view (true) or shows all windows again (false).</summary>
+        public void Zoom(bool zoom) {
+            if (_resultsView != null) _resultsView.Zoom(zoom);
+        }
         protected virtual void ProcessNextWindowKey() {
             if (_activeView != null)
                 _activeView.NextWindow();

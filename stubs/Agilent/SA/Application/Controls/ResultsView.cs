@@ -34,7 +34,14 @@ namespace Agilent.SA.Application.Controls {
 
         /// <summary>A view of the measurement whose settings it is given; its controls read them.</summary>
         public ResultsView(Agilent.SA.InstInterfaces.IDataDictionary data) : this() {
+            DataDictionary = data;
         }
+
+        /// <summary>The settings of the measurement shown.</summary>
+        protected Agilent.SA.InstInterfaces.IDataDictionary DataDictionary { get; private set; }
+
+        /// <summary>Whether the view rearranges itself as its controls come and go (kept).</summary>
+        public bool IsDynamic { get; set; } = true;
 
         protected string _viewName;
 

@@ -60,6 +60,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Line,
         bdVertical,
         BarWidth,
+        BAR_TYPE_NONE,
         Agilent_SA_Graph_DrawEngine_BarDrawType_None = None,
         btVertical = 5000,
         LineBar,

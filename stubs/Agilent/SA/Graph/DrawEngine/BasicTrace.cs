@@ -15,6 +15,11 @@ namespace Agilent.SA.Graph.DrawEngine {
             }
         }
 
+        public Agilent.SA.Graph.TraceDrawMode DrawMode { get; set; }
+
+        /// <summary>Whether a trace of one point is drawn as a line across the graph; kept as set.</summary>
+        public bool OnePointLine { get; set; }
+
         /// <summary>The font of the labels drawn beside the trace.</summary>
         public Font LabelFont { get; set; } = SystemFonts.DefaultFont;
 

@@ -37,6 +37,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         THIN,
         btLine,
         Simple,
+        BORDER_TYPE_NONE,
         Agilent_SA_Graph_DrawEngine_BorderType_NoBorder = NoBorder,
         btFlat = 5000,
         Insert,

@@ -58,5 +58,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         UpperLimit,
         none,
         DrawLimitNone,
+        DRAW_LIMIT_OFF,
     }
 }

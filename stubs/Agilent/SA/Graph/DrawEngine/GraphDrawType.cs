@@ -65,6 +65,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         GRAPH_SYMBOL_VECTOR,
         STEM,
         gdVBar,
+        GRAPH_LINE,
         Agilent_SA_Graph_DrawEngine_GraphDrawType_Line = Line,
         gtLine = 5000,
         Symbols,

@@ -53,6 +53,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         LineDash,
         Point,
         gdMajorLine,
+        GRID_LINE,
         Agilent_SA_Graph_DrawEngine_GridDrawType_Solid = Solid,
         gstFineGrid = 5000,
         DotNoExendAxis,

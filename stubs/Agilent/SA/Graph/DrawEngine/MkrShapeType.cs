@@ -62,5 +62,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         X,
         diamond,
         MkrShapeTriangleHead,
+        SQUARE,
     }
 }

@@ -53,6 +53,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         POINT_DRAW_LACE,
         Trace,
         pdLines,
+        POINT_TYPE_NONE,
         Agilent_SA_Graph_DrawEngine_PointDrawType_None = None,
         ptCircle = 5000,
         Connected,

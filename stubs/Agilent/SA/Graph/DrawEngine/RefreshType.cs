@@ -103,5 +103,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         NotTrace,
         LIST_SECTION,
         CHART_SECTION,
+        RefreshElements,
     }
 }

@@ -48,6 +48,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         SHAPE_POINT,
         sdCircle,
         Line,
+        SHAPE_NULL,
         Agilent_SA_Graph_DrawEngine_ShapeDrawType_None = None,
         stRectangle = 5000,
         Circles,

@@ -72,5 +72,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Squares,
         no_symbol,
         StateSquare,
+        STATE_Cross,
     }
 }

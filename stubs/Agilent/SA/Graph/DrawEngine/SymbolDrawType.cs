@@ -80,6 +80,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         sdDiamond,
         LineAndSymbols,
         Lines,
+        SYM_STATE_PILOT,
         Agilent_SA_Graph_DrawEngine_SymbolDrawType_None = None,
         stTriangleRight = 5000,
         Circles,

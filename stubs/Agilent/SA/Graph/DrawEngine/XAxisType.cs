@@ -64,5 +64,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         CenterSpan,
         Value,
         linear,
+        XAXIS_Absolute,
     }
 }

@@ -40,6 +40,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         LinearRelative,
         XCOORD_SCALAR,
         xcLinear,
+        X_LINEAR,
         Agilent_SA_Graph_DrawEngine_XCoordType_Linear = Linear,
         xctLinear = 5000,
         normal,

@@ -65,5 +65,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Value,
         linear,
         YAxisLog,
+        YAXIS_Absolute,
     }
 }

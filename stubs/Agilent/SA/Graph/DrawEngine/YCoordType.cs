@@ -54,5 +54,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Polar,
         dBmPerMHz,
         normal,
+        Y_LIN_MAG,
     }
 }

@@ -13,6 +13,18 @@ namespace Agilent.SA.Measurements.NoiseFigure {
         private readonly UncertCalcParameters m_Parameters = new UncertCalcParameters();
 
         public IBooleanParameter AutomateSettings { get; } = new BooleanParameter("Automate Settings", true);
+        public IEnumParameter DUT { get; } = new EnumParameter<UncertaintyCalcDut>("DUT", UncertaintyCalcDut.Amplifier);
+        public IEnumParameter NoiseSource { get; } = new EnumParameter<UncertaintyCalcNoiseSource>("Noise Source", UncertaintyCalcNoiseSource.Auto);
+        public IEnumParameter Instrument { get; } = new EnumParameter<UncertaintyCalcInstrument>("Instrument", UncertaintyCalcInstrument.Auto);
+        public IEnumParameter ExtPreamp { get; } = new EnumParameter<UncertaintyCalcExtPreamp>("External Preamp", UncertaintyCalcExtPreamp.Auto);
+        public IFrequencyParameter NoiseSourceFreq { get; } = new FrequencyParameter("Noise Source Freq", 1e9, 0, 1e12);
+        public IFrequencyParameter InstrumentFreq { get; } = new FrequencyParameter("Instrument Freq", 1e9, 0, 1e12);
+        public bool AutomationValid { get { return AutomateSettings.Value; } }
+        public event EventHandler AutomationValidChangedEvent;
+
+        public NFUncertCalculator() {
+            AutomateSettings.AfterValueChanged += (s, e) => AutomationValidChangedEvent?.Invoke(this, EventArgs.Empty);
+        }
         public IUncertCalcFrequency CenterFreq { get; } = new UncertCalcFrequencyParameter("Center Freq", 1e9);
         public IUncertCalcFrequency SelectedFreq { get; } = new UncertCalcFrequencyParameter("Selected Freq", 1e9);
         public IUncertCalcParameters Parameters { get { return m_Parameters; } }

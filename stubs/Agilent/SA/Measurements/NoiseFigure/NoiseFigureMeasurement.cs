@@ -290,6 +290,13 @@ namespace Agilent.SA.Measurements.NoiseFigure {
         /// <summary>The noise figure uncertainty calculator (shown only with the two-frequency-point option).</summary>
         public INFUncertCalculator Calculator { get; } = new NFUncertCalculator();
 
+        /// <summary>Re-resolves the settings that depend on each other.</summary>
+        public NFDependencyResolver DependencyResolver { get; } = new NFDependencyResolver();
+
+        /// <summary>Tests the results against the limit lines.</summary>
+        public NFLimitHandler LimitHandler { get { return _limits ?? (_limits = new NFLimitHandler(this)); } }
+        private NFLimitHandler _limits;
+
         /// <summary>Drives the external LOs of a frequency-converting DUT.</summary>
         public INoiseFigureExtLOController ExtLOController { get { return NoiseFigureMultiExtLOController.Instance; } }
 
@@ -326,6 +333,7 @@ namespace Agilent.SA.Measurements.NoiseFigure {
                 teff[i] = T0 * (f - 1);
             }
             lock (_syncRoot) {
+                DependencyResolver.Resolved();
                 Frequencies = freq;
                 ((NativeSingleListParameter)_d["NFTrace1"]).Value = Array.ConvertAll(nf, v => (float)v);
                 ((NativeSingleListParameter)_d["NFTrace2"]).Value = Array.ConvertAll(gain, v => (float)v);
