@@ -46,6 +46,9 @@ namespace Agilent.SA.Measurements {
         OFF = Off,
         MarkerAbsolute = Normal,
         MarkerRelative = Delta,
+        NormalType = Normal,
+        DeltaType = Delta,
+        NoType = Off,
     }
     }
 }

@@ -104,5 +104,15 @@ namespace Agilent.SA.Graph.DrawEngine {
         LIST_SECTION,
         CHART_SECTION,
         RefreshElements,
+        Refresh = RefreshAll,
+        RefreshMain = All,
+        UpdateTraceMarkersOnly = Markers,
+        DisplayTrace = Trace,
+        PlotDataArea = Data,
+        TraceMarkers = Markers,
+        HoldOffRefresh = Background,
+        Forced = All,
+        Graph_Control = All,
+        Readout_Control = Markers,
     }
 }
