@@ -9,5 +9,10 @@ namespace Agilent.SA.Graph {
         SpectrumTraceDrawMode_PointSpectrum,
         Variance = 900,
         Clear,
+        PointMode,
+        LineMode,
+        IndividualPoints,
+        DrawTrace,
+        DrawPoints,
     }
 }

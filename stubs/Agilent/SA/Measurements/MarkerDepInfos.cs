@@ -48,6 +48,10 @@ namespace Agilent.SA.Measurements {
         NormalType = Normal,
         DeltaType = Delta,
         NoType = Off,
+        MarkerOnly,
+        None,
+        MarkerAbsolute = Normal,
+        MarkerRelative = Delta,
     }
     }
 }

@@ -71,5 +71,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         LineBar,
         RangeRight,
         percentage,
+        BAR_TYPE_NONE,
     }
 }

@@ -49,5 +49,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Insert,
         Standard,
         BlackBorder,
+        BORDER_TYPE_NONE,
     }
 }

@@ -65,5 +65,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         NoLimit,
         NoLine,
         Points,
+        DRAW_LIMIT_OFF,
     }
 }

@@ -69,5 +69,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         FineDot,
         percentageDisplay,
         Grid,
+        GRID_LINE,
     }
 }

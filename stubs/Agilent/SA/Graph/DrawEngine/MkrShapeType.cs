@@ -69,5 +69,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Rectangle,
         SHAPE_INVERT_TRIANGLE,
         SolidTriangle,
+        SQUARE,
     }
 }

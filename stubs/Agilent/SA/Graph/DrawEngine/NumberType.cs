@@ -63,5 +63,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         SgBest,
         frequency,
         dbltFixed,
+        TYPE_NORMAL = Normal,
     }
 }

@@ -82,5 +82,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Unit,
         at,
         circleSymbol,
+        STATE_Cross,
     }
 }

@@ -46,5 +46,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Agilent_SA_Graph_DrawEngine_XCoordType_Linear = Linear,
         xctLinear = 5000,
         normal,
+        X_LINEAR,
     }
 }

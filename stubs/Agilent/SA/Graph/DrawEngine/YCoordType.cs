@@ -63,5 +63,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Unit,
         YCOORD_LINEAR,
         YType_FIXED,
+        Y_LIN_MAG,
     }
 }
