@@ -50,6 +50,22 @@ namespace Agilent.SA.Graph {
             UserTheme,
             WhiteOn3D,
             WhiteOnFlat,
+            ClassicColor,
+            WhiteOnBlack,
+            BlackOnWhite,
+            Green,
+            DarkBlue,
+            ePrint,
+            eDark,
+            eBlackAndWhite,
+            eAgilent,
+            Print_No_Background,
+            None,
+            High_Contrast,
+            HighContrast,
+            GTCOnWhite,
+            GTCOnBlack,
+            ColorOnWhite,
         }
 
         public Type CurrentValue { get; set; }

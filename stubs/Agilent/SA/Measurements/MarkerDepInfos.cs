@@ -36,6 +36,8 @@ namespace Agilent.SA.Measurements {
         NormalMarker,
         DeltaFromFixed,
         SearchRange,
+        MarkerOnly,
+        None,
         Trace = Normal,
         normal = Normal,
         delta = Delta,
@@ -48,8 +50,6 @@ namespace Agilent.SA.Measurements {
         NormalType = Normal,
         DeltaType = Delta,
         NoType = Off,
-        MarkerOnly,
-        None,
         MarkerAbsolute = Normal,
         MarkerRelative = Delta,
     }

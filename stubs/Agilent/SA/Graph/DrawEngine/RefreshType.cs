@@ -121,6 +121,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Refresh_Prepare,
         Repaint,
         TIME_DOMAIN,
+        RefreshElements,
         Refresh = RefreshAll,
         RefreshMain = All,
         UpdateTraceMarkersOnly = Markers,
@@ -131,6 +132,5 @@ namespace Agilent.SA.Graph.DrawEngine {
         Forced = All,
         Graph_Control = All,
         Readout_Control = Markers,
-        RefreshElements,
     }
 }
