@@ -54,7 +54,14 @@ namespace Agilent.SA.Application.Controls {
             // Hooked once the body is in, so that no SetSize reaches a subclass before its constructor runs.
             _body.Resize += delegate { SetSize(); };
             _drawTimer.Interval = 100;
-            _drawTimer.Tick += delegate { if (_active) DrawResults(); };
+            _drawTimer.Tick += delegate {
+                if (!_active) return;
+                // The next redraw is timed from the end of this one: a redraw slower than the interval
+                // does not find another tick already due (a message loop would never empty).
+                _drawTimer.Stop();
+                DrawResults();
+                if (_active && !IsDisposed) _drawTimer.Start();
+            };
         }
 
         /// <summary>Paints the screen in the set theme's background colour.</summary>
