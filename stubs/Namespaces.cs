@@ -1715,3 +1715,14 @@ namespace Xsa.Threading { internal static class NamespaceMarker { } }
 namespace Xsa.Types { internal static class NamespaceMarker { } }
 namespace Xsa.Utilities { internal static class NamespaceMarker { } }
 namespace keysight_ccl_debug_message_register { internal static class NamespaceMarker { } }
+namespace InstConfigurationTypes { internal static class NamespaceMarker { } }
+namespace WcdmaMeasPluginResults { internal static class NamespaceMarker { } }
+namespace MemoryManager { internal static class NamespaceMarker { } }
+namespace Syncfusion.Collections.Generic { internal static class NamespaceMarker { } }
+namespace Keysight.SA.DataDictionary { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.VsaApp { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.VsaContext { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.AppGlobal { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.TdEvm.ResourceCatalog { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Graph.DrawEngine.AProfile { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Graph.DrawEngine.ATrace { internal static class NamespaceMarker { } }

@@ -17,6 +17,7 @@ using Keysight.Ccl.Api.UI;
 namespace Agilent.SA.Measurements.CodeDomainWcdma
 {
     using MarkerMode = Agilent.SA.Graph.MarkerMode;
+    using DataObject = Keysight.SA.Data.DataObject;
     #region MarkerHandler
 
     public class MarkerHandler : IDisposable

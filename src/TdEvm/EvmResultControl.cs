@@ -1,10 +1,10 @@
 using System.Windows.Forms;
 using Agilent.SA.Application.Controls;
 using Agilent.SA.Data;
+using Keysight.SA.Data;
 using Agilent.SA.Graph;
 using Agilent.SA.Measurements.TdEvm.Display.TraceModels;
 using Agilent.SA.Utils;
-using TraceData;
 
 namespace Agilent.SA.Measurements.TdEvm
 {

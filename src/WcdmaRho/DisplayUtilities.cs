@@ -52,6 +52,12 @@ namespace Agilent.SA.Measurements.WcdmaRho
             return bIsPreamble;
         }
 
+        /// <summary>The graph a result control draws its results on (none for no control).</summary>
+        public static Agilent.SA.Graph.DisplayBase GetGraph(Agilent.SA.Application.Controls.ResultControl control)
+        {
+            return control == null ? null : control.DefaultGraph;
+        }
+
         #endregion
     }
 }

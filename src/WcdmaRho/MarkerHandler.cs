@@ -1,6 +1,7 @@
 namespace Agilent.SA.Measurements.WcdmaRho
 {
     using MarkerMode = Agilent.SA.Graph.MarkerMode;
+    using DataObject = Keysight.SA.Data.DataObject;
     using System;
     using System.Collections.Generic;
     using System.Drawing;

@@ -6,7 +6,6 @@ using Agilent.SA.Application.Controls;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.QpskEvm;
 using Agilent.SA.Measurements.DemodMeasUtil;
-using Agilent.SA.System.Process;
 using Agilent.SA.Vsa.SpectrumAnalyzer;
 using Agilent.SA.Vsa;
 using Agilent.SA.Graph;

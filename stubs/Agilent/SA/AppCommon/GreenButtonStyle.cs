@@ -24,5 +24,6 @@ namespace Agilent.SA.AppCommon {
         Momentary,
         RoundWithEngraving,
         Dummy,
+        Button1Line,
     }
 }

@@ -64,6 +64,11 @@ namespace Agilent.SA.Application {
             if (PanelInfo != null) PanelInfo.ActiveFunction = this;
             if (again && SelectedBooleanParameter != null && BinaryVisible) SelectedBooleanParameter.Value = !SelectedBooleanParameter.Value;
             RaiseClick();
+            // A key that enters its value on a panel of its own (a hex entry) opens that panel.
+            if (BranchContext != null) OpenBranch(BranchContext);
         }
+
+        /// <summary>The panel the value is entered on, where the key has one.</summary>
+        public SoftPanelActivationInfo BranchContext { get; set; }
     }
 }

@@ -16,5 +16,18 @@ namespace Agilent.SA.DrawEngine {
         RefreshAll,
         Screen,
         Data,
+        ALL,
+        Automatic,
+        Clear,
+        DATA,
+        DRAW,
+        DisplayOnly,
+        Fast,
+        ForceLayout,
+        IMAGE,
+        Quick,
+        Redraw,
+        graph,
+        graphicsOnly,
     }
 }

@@ -3,6 +3,8 @@ namespace Agilent.SA.DrawEngine {
     public enum SymbolDrawType {
         SymbolDrawType_DrawCircle,
         Normal,
+        NoSymbol,
+        box,
         SymbolFilledSquare = 900,
         Wide = 901,
         Custom = 902,

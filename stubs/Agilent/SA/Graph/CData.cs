@@ -31,6 +31,11 @@ namespace Agilent.SA.Graph {
                 DataAsSet = set;
                 IsXScaled = isXScaled;
             }
+
+            /// <summary>Takes the first <paramref name="count"/> values as the set's data.</summary>
+            public void DataSet(double[] data, bool isXScaled, bool append, int count) {
+                DataSet(data, isXScaled, append, count, 0);
+            }
         }
         public short[] Bars { get; set; }
         public short BarBase { get; set; }

@@ -40,6 +40,14 @@ namespace Agilent.SA.Graph {
             BlackandWhite,
             BlackFlat,
             WhiteFlat,
+        Defaults,
+        FlatColor,
+        FlatMono,
+        FlatMonochrome,
+        Measurement2020,
+        ThreeDColor,
+        ThreeDMetal,
+        ThreeDMonochrome,
         }
 
         public Type CurrentValue { get; set; }

@@ -14,6 +14,10 @@ namespace Agilent.SA.Graph {
         public System.Drawing.Color LineColor { get; set; } = System.Drawing.Color.White;
         public float LineWidth { get; set; } = 1;
 
+        /// <summary>Where a graph marks a stretch of its X axis (a measured interval) with the line: its start and width.</summary>
+        public double X { get; set; }
+        public double Width { get; set; }
+
         /// <summary>Draws the line across the plot at its value while visible, and its label while annotation is on.</summary>
         public void Draw(CoordMap map, System.Drawing.Graphics g, bool annotationOn, int trace) {
             if (!Visible || map == null || g == null)

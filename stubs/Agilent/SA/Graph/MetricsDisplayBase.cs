@@ -11,7 +11,18 @@ namespace Agilent.SA.Graph {
         public event ThemeChangedHandler OnThemeChanged;
 
         /// <summary>The theme the metrics draw with.</summary>
-        public Agilent.SA.Types.Themes Theme { get; set; } = Agilent.SA.Types.Themes.Default;
+        public Agilent.SA.Types.Themes Theme {
+            get { return _theme; }
+            set { if (_theme == value) return; _theme = value; DoThemeChange(); }
+        }
+
+        private Agilent.SA.Types.Themes _theme = Agilent.SA.Types.Themes.Default;
+
+        /// <summary>Applies a new theme: tells the listeners and redraws.</summary>
+        protected virtual void DoThemeChange() {
+            OnThemeChanged?.Invoke(this, EventArgs.Empty);
+            Invalidate();
+        }
 
         public Color[] MetricsTraceColors {
             get { return ThemeColorUtility.Instance.GetColorMetrics(Theme).TraceColors; }

@@ -7,6 +7,8 @@ namespace Agilent.SA.Graph {
         WriteMode,
         VectorTraceDrawMode_DrawLinesandPoints,
         SpectrumTraceDrawMode_PointSpectrum,
+        Line,
+        average,
         Variance = 900,
     }
 }

@@ -10,6 +10,8 @@ namespace Agilent.SA.Measurements {
         BOTTOM,
         CENTER,
         TOP,
+        MID,
+        MIN,
         center = 900,
         top = 901,
         Lower,

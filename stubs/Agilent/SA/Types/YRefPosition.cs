@@ -1,6 +1,8 @@
 // Stand-in for the host's y reference position: where the reference level sits on the graticule, in divisions from the top.
 namespace Agilent.SA.Types {
     public enum YRefPosition {
+        MID,
+        MIN,
         Top = 0,
         Center = 5,
         Bottom = 10,

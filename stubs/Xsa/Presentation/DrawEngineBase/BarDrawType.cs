@@ -7,6 +7,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         Original,
         Outline,
         NORMAL,
+        off,
         BarNormal = 900,
         BarSameColor = 901,
         Lines = 902,

@@ -5,6 +5,8 @@ namespace Xsa.Presentation.DrawEngineBase {
         None,
         none,
         NONE,
+        inner,
+        void_,
         LowerLeft = 900,
         NoBorder = 901,
         OutLine = 902,

@@ -10,6 +10,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         Pass,
         UpperLimit,
         none,
+        evm,
         Clip = 900,
         LimitAll = 901,
         LimitTypeNone = 902,

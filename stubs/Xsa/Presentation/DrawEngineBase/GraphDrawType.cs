@@ -6,6 +6,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         Mask,
         Point,
         CONNECT,
+        line,
         Scatter = 900,
         DrawBar = 901,
         DrawStickBar = 902,

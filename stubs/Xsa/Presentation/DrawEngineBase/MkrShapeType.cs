@@ -13,6 +13,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         UpTriangle,
         X,
         diamond,
+        triangle,
         FlagMarker = 900,
         MkrShapeNone = 901,
         MkrShapeNormal = 902,

@@ -6,6 +6,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         Sci,
         Custom,
         HORZ,
+        std,
         None = 900,
         RealDisplay = 901,
         Format3Digits = 902,

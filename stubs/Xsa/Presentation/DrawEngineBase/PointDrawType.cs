@@ -5,6 +5,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         PointLine,
         Thin,
         FILL,
+        plus,
         DataSymbolLine = 900,
         PointCircle = 901,
         PointsNone = 902,

@@ -7,6 +7,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         Bracket,
         Disk,
         DIAMOND,
+        none,
         Rectangle = 900,
         ShapeCircle = 901,
         ShapeDot = 902,

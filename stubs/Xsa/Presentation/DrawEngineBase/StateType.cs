@@ -6,6 +6,8 @@ namespace Xsa.Presentation.DrawEngineBase {
         ShpFilledCircle,
         Trian,
         DIAMOND,
+        Square,
+        WideCross,
         CIRCLE = 900,
         Inherit = 901,
         NO_CHANGE = 902,

@@ -8,6 +8,8 @@ namespace Xsa.Presentation.DrawEngineBase {
         State,
         CONST,
         syLine,
+        NoSymbol,
+        box,
         SymbolFilledSquare = 900,
         Wide = 901,
         Custom = 902,

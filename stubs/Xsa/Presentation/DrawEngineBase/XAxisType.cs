@@ -7,6 +7,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         Center,
         Scale,
         NONE,
+        manual,
         Autoscale = 900,
         Minimum_Maximum = 901,
         Offset = 902,

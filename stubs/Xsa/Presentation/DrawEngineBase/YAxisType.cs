@@ -7,6 +7,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         Log,
         Scale,
         NONE,
+        manual,
         Manual = 900,
         Minimum_Maximum = 901,
         Offset = 902,

@@ -130,6 +130,11 @@ namespace Agilent.SA.Application.Controls {
             SizeLayout();
         }
 
+        /// <summary>Adds a result control, given by its interface, as a window (the control itself).</summary>
+        public void AddWindow<T>(T window) where T : IResultControl {
+            AddWindow((Control)(object)window);
+        }
+
         public bool FindLayout(string name) {
             Layout layout;
             return name != null && _layouts.TryGetValue(name, out layout) && layout.Complete;

@@ -104,6 +104,8 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string BandIntervalRight { get { return ResourceManager.GetString("BandIntervalRight", Culture); } }
         public static string BandIntervalSpan { get { return ResourceManager.GetString("BandIntervalSpan", Culture); } }
         public static string BandSpan { get { return ResourceManager.GetString("BandSpan", Culture); } }
+        public static string IQImbalance { get { return ResourceManager.GetString("IQImbalance", Culture); } }
+        public static string FreqComp { get { return ResourceManager.GetString("FreqComp", Culture); } }
         public static string BasebandIQ { get { return ResourceManager.GetString("BasebandIQ", Culture); } }
         public static string BelowDL { get { return ResourceManager.GetString("BelowDL", Culture); } }
         public static string BelowDisplayLine { get { return ResourceManager.GetString("BelowDisplayLine", Culture); } }

@@ -26,6 +26,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         LeftBottom,
         btNone,
         syBorderNone,
+        inner,
+        void_,
         LowerLeft = 900,
         OutLine = 901,
         OutlineOnly = 902,

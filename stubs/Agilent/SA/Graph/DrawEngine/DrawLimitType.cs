@@ -38,6 +38,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         dlLower,
         syLimitNone,
         Lower,
+        evm,
         LimitAll = 900,
         LimitTypeNone = 901,
         Unlimited = 902,

@@ -49,6 +49,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         LinesTop,
         DotTrace,
         PowerBar,
+        line,
         Scatter = 900,
         DrawBar = 901,
         DrawStickBar = 902,

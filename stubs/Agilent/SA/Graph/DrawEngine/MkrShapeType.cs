@@ -42,6 +42,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         NoneFlat,
         Hollow,
         Filled,
+        triangle,
         FlagMarker = 900,
         MkrShapeNone = 901,
         MkrShapeNormal = 902,

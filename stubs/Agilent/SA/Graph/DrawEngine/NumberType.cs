@@ -36,6 +36,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         syTypeDouble,
         ShowAsNormal,
         Inherit,
+        std,
         None = 900,
         RealDisplay = 901,
         Format3Digits = 902,

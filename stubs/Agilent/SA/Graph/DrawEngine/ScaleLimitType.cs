@@ -6,5 +6,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         Disable,
         LimitDataMinMax,
         LimitScaleMap,
+        Both,
+        Full,
+        RangeData,
+        XDATA,
     }
 }

@@ -37,6 +37,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         sdDisk,
         Bracket,
         syShapeLine,
+        none,
         ShapeCircle = 900,
         ShapeDot = 901,
         Triangle = 902,

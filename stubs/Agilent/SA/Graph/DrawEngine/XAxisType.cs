@@ -41,6 +41,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Scale,
         syXAxisLower,
         Integer,
+        manual,
         Autoscale = 900,
         Minimum_Maximum = 901,
         Offset = 902,

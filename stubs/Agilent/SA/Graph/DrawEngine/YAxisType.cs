@@ -40,6 +40,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         syYAxisBoth,
         Integer,
         LDBm,
+        manual,
         Manual = 900,
         Minimum_Maximum = 901,
         Offset = 902,

@@ -36,5 +36,130 @@ namespace Agilent.SA.Measurements.DemodMeasUtil {
         public static bool IsMEQCapabilityAvailable(System.Collections.Hashtable platform) {
             return platform != null && platform["MEQCapabilityAvailable"] is bool && (bool)platform["MEQCapabilityAvailable"];
         }
+
+        /// <summary>Makes array hold length values of any element type (a new array only when its length differs).</summary>
+        public static void AllocateArray<T>(ref T[] array, int length) {
+            if (array == null || array.Length != length) array = new T[length];
+        }
+
+        public static void AllocateArray<T>(ref Agilent.Common.MemoryManager.SpannedArray<T> array, int length) {
+            if (array == null) array = new Agilent.Common.MemoryManager.SpannedArray<T>(length);
+            else if (array.Length != length) array.Resize(length);
+        }
+
+        /// <summary>Copies a result list into an array already sized; values past its end are left out.</summary>
+        public static void CopyToArrayNoAllocate(ListValue list, Agilent.Common.MemoryManager.SpannedArray<float> array) {
+            int n = list == null || array == null ? 0 : System.Math.Min(list.Length, array.Length);
+            for (int i = 0; i < n; i++) array[i] = (float)list.GetDouble(i);
+        }
+
+        /// <summary>Sets every point of the array to the value (a flat limit line).</summary>
+        public static void PadTraceArray(ref double[] array, double value) {
+            if (array == null) return;
+            for (int i = 0; i < array.Length; i++) array[i] = value;
+        }
+
+        /// <summary>The value, or 0 where it is negative.</summary>
+        public static double ClipAsPositive(double value) {
+            return value < 0 ? 0 : value;
+        }
+
+        /// <summary>The number of base codes a code of the symbol width (its spreading factor in chips) covers,
+        /// at the given top code level: 2^maxCodeLevel / width, at least one.</summary>
+        public static short CalcBarValue(int maxCodeLevel, int symbolWidth) {
+            if (symbolWidth <= 0) return 1;
+            return (short)System.Math.Max(1, (1 << maxCodeLevel) / symbolWidth);
+        }
+
+        /// <summary>W-CDMA chip rate, chips per slot.</summary>
+        private const double ChipRate = 3.84e6;
+        private const int ChipsPerSlot = 2560;
+
+        /// <summary>The code level (log2 of the spreading factor) of a symbol rate in symbols a second.</summary>
+        public static int GetCodeLevel(int symbolRate) {
+            if (symbolRate <= 0) return 0;
+            return (int)System.Math.Round(System.Math.Log(ChipRate / symbolRate, 2));
+        }
+
+        /// <summary>Chips a symbol at a code level: the spreading factor 2^level.</summary>
+        public static int GetChipsPerSymbolByCodeLevel(int codeLevel) {
+            return 1 << System.Math.Max(0, System.Math.Min(30, codeLevel));
+        }
+
+        /// <summary>Chips a symbol at a symbol rate in symbols a second.</summary>
+        public static int GetChipsPerSymbol(double symbolRate) {
+            return symbolRate <= 0 ? 1 : (int)System.Math.Round(ChipRate / symbolRate);
+        }
+
+        /// <summary>Symbols in a slot at a symbol rate in symbols a second.</summary>
+        public static int GetNumberOfSymbolPerSlot(int symbolRate) {
+            return ChipsPerSlot / GetChipsPerSymbol(symbolRate);
+        }
+
+        /// <summary>The code number of a code index counted at the base symbol rate, at the code's own symbol rate.</summary>
+        public static int GetCodeNumber(int codeIndex, int symbolRate, int baseSymbolRate) {
+            if (symbolRate <= 0 || baseSymbolRate <= 0) return codeIndex;
+            return codeIndex * symbolRate / baseSymbolRate;
+        }
+
+        /// <summary>A code's label, as "C(spreading factor, code number)" with the I/Q branch of an uplink code.</summary>
+        public static string GetChannelConfigString(int symbolRate, int codeNumber, Agilent.SA.Measurements.WcdmaEnums.DemodIqBranchType iqPhase, bool isBase) {
+            string code = "C(" + GetChipsPerSymbol(symbolRate) + "," + codeNumber + ")";
+            return isBase ? code : code + " " + iqPhase;
+        }
+
+        /// <summary>A channel's label from its code level and number: "C(spreading factor, code number)".</summary>
+        public static string GenChannelInfoText(int codeLevel, int codeNumber) {
+            return "C(" + GetChipsPerSymbolByCodeLevel(codeLevel) + "," + codeNumber + ")";
+        }
+
+        /// <summary>An active channel's code cell from a row of the channel table (symbol rate, code number, ...), five values a row.</summary>
+        public static string CreateCodeInfo(double[] channelInfo, int offset) {
+            if (channelInfo == null || offset + 1 >= channelInfo.Length) return "";
+            return "C(" + GetChipsPerSymbol(channelInfo[offset]) + "," + (int)channelInfo[offset + 1] + ")";
+        }
+
+        /// <summary>The I/Q branch cell of an uplink channel: 1 is I, else Q.</summary>
+        public static string CreateIqPartInfo(double iqPart) {
+            return iqPart == 1 ? "I" : "Q";
+        }
+
+        /// <summary>The largest absolute value of a trace.</summary>
+        public static double GetAbsMaximum(Agilent.Common.MemoryManager.SpannedArray<float> trace) {
+            double max = 0;
+            if (trace != null) for (int i = 0; i < trace.Length; i++) max = System.Math.Max(max, System.Math.Abs(trace[i]));
+            return max;
+        }
+
+        /// <summary>The largest magnitude of the I/Q pairs.</summary>
+        public static double GetMaxMagnitude(Agilent.Common.MemoryManager.SpannedArray<float> iTrace, Agilent.Common.MemoryManager.SpannedArray<float> qTrace) {
+            double max = 0;
+            int n = iTrace == null || qTrace == null ? 0 : System.Math.Min(iTrace.Length, qTrace.Length);
+            for (int i = 0; i < n; i++) max = System.Math.Max(max, System.Math.Sqrt((double)iTrace[i] * iTrace[i] + (double)qTrace[i] * qTrace[i]));
+            return max;
+        }
+
+        /// <summary>Divides the I and Q traces by max (nothing where max is 0).</summary>
+        public static void NormalizeVector(float max, Agilent.Common.MemoryManager.SpannedArray<float> iTrace, Agilent.Common.MemoryManager.SpannedArray<float> qTrace) {
+            if (max == 0) return;
+            if (iTrace != null) for (int i = 0; i < iTrace.Length; i++) iTrace[i] /= max;
+            if (qTrace != null) for (int i = 0; i < qTrace.Length; i++) qTrace[i] /= max;
+        }
+
+        /// <summary>Shows a text on a result text display.</summary>
+        public static void SetTextDisplayString(Agilent.SA.Graph.TextDisplay display, string text) {
+            if (display == null) return;
+            display.UseExternalFormat = true;
+            display.FormatedString = text;
+        }
+
+        /// <summary>Shows a number on a result text display, in the format given.</summary>
+        public static void SetTextDisplayDoubleValue(Agilent.SA.Graph.TextDisplay display, double value, string format) {
+            SetTextDisplayString(display, value.ToString(format, System.Globalization.CultureInfo.InvariantCulture));
+        }
+
+        public static void SetTextDisplayIntValue(Agilent.SA.Graph.TextDisplay display, int value) {
+            SetTextDisplayString(display, value.ToString(System.Globalization.CultureInfo.InvariantCulture));
+        }
     }
 }

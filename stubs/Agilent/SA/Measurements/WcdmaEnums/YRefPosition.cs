@@ -7,6 +7,8 @@ namespace Agilent.SA.Measurements.WcdmaEnums {
         Zero,
         Centered,
         Max,
+        MID,
+        MIN,
         center = 900,
         top = 901,
     }

@@ -6,6 +6,8 @@ namespace Agilent.SA.Measurements.WlanEvm {
         Bottom,
         Left,
         Right,
-        Auto
+        Auto,
+        MID,
+        MIN,
     }
 }
