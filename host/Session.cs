@@ -112,6 +112,7 @@ namespace MeasHost {
                 { "TdscdmaPvTViewContainer", () => new Agilent.SA.Measurements.TdPvT.TdscdmaPvTMeasurement() },
                 { "QpskEvmViewContainer", () => new Agilent.SA.Measurements.QpskEvm.QpskEvmMeasurement() },
                 { "WcdmaQpskEvmViewContainer", () => new Agilent.SA.Measurements.QpskEvm.QpskEvmMeasurement() },
+                { "RhoWcdmaViewContainer", () => new Agilent.SA.Measurements.WcdmaRho.RhoWcdmaMeasurement() },
 
                 // P7 GSM, EDGE and power steps
                 { "Agilent.SA.Measurements.PvT.PvTViewContainer", () => new Agilent.SA.Measurements.PvT.PvTMeasurement() },

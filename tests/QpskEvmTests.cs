@@ -18,5 +18,16 @@ namespace MeasPresentation.Tests {
             Assert.Equal(512, d.SafeGet<IIntParameter>("MeasInterval").Value);
             Assert.Equal(512, d.SafeGet<SAListParameter<double>>("QPSK EVM EVM Vector").Value.Length);
         }
+
+        [Fact]
+        public void RhoViewDisplayKeySwitchesToTheIqErrorLayout() {
+            Session session = new Session("RhoWcdmaViewContainer");
+            Assert.True(session.PressHardKey("ViewDisplay"));
+            Assert.True(session.PressSoftKey("I/Q Error"));
+
+            IDataDictionary d = session.Measurement.DataDictionary;
+            Assert.Equal(Agilent.SA.Measurements.WcdmaRho.ViewSelect.IQError, d.SafeGet<IEnumParameter>("ViewSwitch").Value);
+            Assert.Equal("I/Q Error", session.Container.CurrentView.ViewName);
+        }
     }
 }

@@ -226,6 +226,8 @@ namespace Agilent.SA.Application.Controls {
         protected void ActiveLayout(string layoutName, int activeWindow) {
             UseSplitterLayout();
             ActiveView(_resultsView);
+            // The splitter view is known by the name of the layout it shows.
+            _resultsView.ViewName = layoutName;
             _resultsView.ActiveLayout(layoutName, activeWindow);
         }
 

@@ -17,7 +17,7 @@ namespace Agilent.SA.Measurements.WcdmaRho {
         public const string SelectedMarker = "SelectedMarker";
         public const string SingleSlotSymbolRate = "SingleSlotSymbolRate";
         public const string TraceArray = "TraceArray";
-        public const string XDelta = "XDelta";
+        public const string XDelta = "X Delta";
         public const string GraphCodeDomainPower = "GraphCodeDomainPower";
         public const string GraphCompositeMagError = "GraphCompositeMagError";
         public const string GraphCompositePhaseError = "GraphCompositePhaseError";
