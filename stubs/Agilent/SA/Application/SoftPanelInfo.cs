@@ -123,6 +123,9 @@ namespace Agilent.SA.Application {
         /// <summary>The page (0-based) the panel shows.</summary>
         public int CurrentPage { get; set; }
 
+        /// <summary>The page shown, as the panels that page by hand read it.</summary>
+        protected int _currentPage { get { return CurrentPage; } }
+
         /// <summary>The keys of one page (0-based).</summary>
         public PageInfo PageInfoList(int page) {
             List<ISoftKeyInfo> keys = new List<ISoftKeyInfo>();

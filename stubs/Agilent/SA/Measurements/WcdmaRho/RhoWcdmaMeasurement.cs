@@ -72,6 +72,7 @@ namespace Agilent.SA.Measurements.WcdmaRho {
             Put(d, new FrequencyParameter("Frequency Error Limit", 50, 0, 1e6));
             Choice("Sync Type for BTS", DemodSyncTypeBs.DpchCpich);
             Choice("Sync Type for MS", DemodSyncTypeMs.Dpcch);
+            Choice("Symbol Boundary BTS", Agilent.SA.Measurements.TestModel.TestModelWcdmaBsType.Auto);
             Choice("Symbol Boundary MS", Agilent.SA.Measurements.TestModel.TestModelWcdmaMsType.eTestModelWcdmaMsRelease8);
             Choice("Slot Format", SlotFormatType.Auto);
             Choice("Scramble Code Type", AlternativeScrambleCodeType.STD);
