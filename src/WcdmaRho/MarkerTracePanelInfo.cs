@@ -2,7 +2,6 @@ using System;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Application;
 using Agilent.SA.AppCommon;
-using Keysight.SA.DataDictionary;
 using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements.WcdmaRho

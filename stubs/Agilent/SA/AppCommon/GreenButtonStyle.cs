@@ -25,5 +25,6 @@ namespace Agilent.SA.AppCommon {
         RoundWithEngraving,
         Dummy,
         Button1Line,
+        Textual,
     }
 }

@@ -29,5 +29,7 @@ namespace Agilent.SA.DrawEngine {
         Redraw,
         graph,
         graphicsOnly,
+        Overlay,
+        DisplayTrace = Trace,
     }
 }

@@ -48,6 +48,16 @@ namespace Agilent.SA.Graph {
         ThreeDColor,
         ThreeDMetal,
         ThreeDMonochrome,
+            BlackFlatResults,
+            BlackOn3D,
+            BlackOnFlat,
+            BlueFlatResults,
+            BrightWhite,
+            DeepBlue,
+            MidnightBlack,
+            UserTheme,
+            WhiteOn3D,
+            WhiteOnFlat,
         }
 
         public Type CurrentValue { get; set; }

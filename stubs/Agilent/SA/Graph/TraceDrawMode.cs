@@ -10,5 +10,6 @@ namespace Agilent.SA.Graph {
         Line,
         average,
         Variance = 900,
+        Clear,
     }
 }

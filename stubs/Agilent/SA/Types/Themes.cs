@@ -131,5 +131,7 @@ namespace Agilent.SA.Types {
         SilverScale,
         Standard,
         VibrantColors,
+        MonochromeHighContrast,
+        Trace,
     }
 }
