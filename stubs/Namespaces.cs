@@ -544,6 +544,8 @@ namespace Agilent.SA.Graph.DisplayCtrlSupport { internal static class NamespaceM
 namespace Agilent.SA.Graph.DisplayEngine { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DisplayInfos { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawCodes { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Graph.DrawEngine.AProfile { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Graph.DrawEngine.ATrace { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngine.AlgorithmFramework { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngine.Axis { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngine.CoreTypes { internal static class NamespaceMarker { } }
@@ -937,6 +939,7 @@ namespace Agilent.SA.Measurements.TDSCDMA { internal static class NamespaceMarke
 namespace Agilent.SA.Measurements.TdCdp.Properties { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.TdEvm.Display.TraceModels { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.TdEvm.Properties { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.TdEvm.ResourceCatalog { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Tdscdma { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.TestModel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.TxPowerDependent { internal static class NamespaceMarker { } }
@@ -1265,6 +1268,7 @@ namespace Agilent.SA.Visuals.MarkerRenderer { internal static class NamespaceMar
 namespace Agilent.SA.Vsa { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.AppCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.AppFramework { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.AppGlobal { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Bindings { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Bursting { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Cdp { internal static class NamespaceMarker { } }
@@ -1368,6 +1372,8 @@ namespace Agilent.SA.Vsa.Utilities { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Utilities.VisualTests { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.VectorModulationOption { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.VectorSignalAnalysis { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.VsaApp { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.VsaContext { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.WLAN { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.WLAN1X { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.WiMaxUI { internal static class NamespaceMarker { } }
@@ -1517,6 +1523,7 @@ namespace GraphRuntime.Interface { internal static class NamespaceMarker { } }
 namespace GsmPvtAppCommon { internal static class NamespaceMarker { } }
 namespace GzdDataManagement.IO.Interface { internal static class NamespaceMarker { } }
 namespace InstConfiguration { internal static class NamespaceMarker { } }
+namespace InstConfigurationTypes { internal static class NamespaceMarker { } }
 namespace InstrumentConfiguration { internal static class NamespaceMarker { } }
 namespace Interfaces.MultiCarrier { internal static class NamespaceMarker { } }
 namespace Ixlezo.Presentation.DrawEngineBase { internal static class NamespaceMarker { } }
@@ -1706,6 +1713,7 @@ namespace MeasPresentationCommon { internal static class NamespaceMarker { } }
 namespace MeasPresentationCommon.VsaObjectModel { internal static class NamespaceMarker { } }
 namespace MeasScience { internal static class NamespaceMarker { } }
 namespace MeasViewSettings { internal static class NamespaceMarker { } }
+namespace MemoryManager { internal static class NamespaceMarker { } }
 namespace PropertyNotifications { internal static class NamespaceMarker { } }
 namespace RefTypeLib { internal static class NamespaceMarker { } }
 namespace Restore { internal static class NamespaceMarker { } }
@@ -1719,6 +1727,7 @@ namespace SourceGrid.Cells { internal static class NamespaceMarker { } }
 namespace SourceGrid.Cells.Models { internal static class NamespaceMarker { } }
 namespace SourceGrid.Selection { internal static class NamespaceMarker { } }
 namespace Steps { internal static class NamespaceMarker { } }
+namespace Syncfusion.Collections.Generic { internal static class NamespaceMarker { } }
 namespace Syncfusion.Tools.Windows { internal static class NamespaceMarker { } }
 namespace Syncfusion.Windows.Forms { internal static class NamespaceMarker { } }
 namespace Syncfusion.Windows.Forms.Grid { internal static class NamespaceMarker { } }
@@ -1729,6 +1738,7 @@ namespace TdscdmaParameter { internal static class NamespaceMarker { } }
 namespace UiLib.MeasDisplayCore { internal static class NamespaceMarker { } }
 namespace UiLib.MeasDisplayCore.MeasFramework { internal static class NamespaceMarker { } }
 namespace UiLib.MeasDisplayCore.Trace { internal static class NamespaceMarker { } }
+namespace WcdmaMeasPluginResults { internal static class NamespaceMarker { } }
 namespace Xsa.Base.Util { internal static class NamespaceMarker { } }
 namespace Xsa.Common { internal static class NamespaceMarker { } }
 namespace Xsa.Common.ObjectModel { internal static class NamespaceMarker { } }

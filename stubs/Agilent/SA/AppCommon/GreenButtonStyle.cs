@@ -24,6 +24,7 @@ namespace Agilent.SA.AppCommon {
         Momentary,
         RoundWithEngraving,
         Dummy,
+        Button1Line,
         Textual,
     }
 }

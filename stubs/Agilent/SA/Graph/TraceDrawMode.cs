@@ -14,5 +14,7 @@ namespace Agilent.SA.Graph {
         IndividualPoints,
         DrawTrace,
         DrawPoints,
+        Line,
+        average,
     }
 }

@@ -54,5 +54,12 @@ namespace Agilent.SA.Application.Controls {
         VerticalSplit = Vertical3,
         BiStub = Vertical2,
         TwoUp = Vertical2,
+        LayoutStyle1,
+        LayoutStyle2,
+        LayoutStyle3,
+        OneByOne,
+        OneByThreeRightTwo,
+        ThreeByOne,
+        TwoByOne,
     }
 }

@@ -72,5 +72,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         RangeRight,
         percentage,
         BAR_TYPE_NONE,
+        off,
     }
 }

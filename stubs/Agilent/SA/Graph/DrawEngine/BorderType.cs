@@ -50,5 +50,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Standard,
         BlackBorder,
         BORDER_TYPE_NONE,
+        inner,
+        void_,
     }
 }

@@ -66,5 +66,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         NoLine,
         Points,
         DRAW_LIMIT_OFF,
+        evm,
     }
 }

@@ -83,5 +83,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         drawLine_Points,
         GraphMKs,
         GRAPH_LINE,
+        line,
     }
 }

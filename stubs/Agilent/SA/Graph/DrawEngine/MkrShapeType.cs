@@ -70,5 +70,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         SHAPE_INVERT_TRIANGLE,
         SolidTriangle,
         SQUARE,
+        triangle,
     }
 }

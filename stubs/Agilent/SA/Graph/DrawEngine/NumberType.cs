@@ -64,5 +64,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         frequency,
         dbltFixed,
         TYPE_NORMAL = Normal,
+        std,
     }
 }

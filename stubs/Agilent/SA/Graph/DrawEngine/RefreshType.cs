@@ -132,5 +132,18 @@ namespace Agilent.SA.Graph.DrawEngine {
         Forced = All,
         Graph_Control = All,
         Readout_Control = Markers,
+        ALL,
+        Automatic,
+        Clear,
+        DATA,
+        DRAW,
+        DisplayOnly,
+        Fast,
+        ForceLayout,
+        IMAGE,
+        Quick,
+        Redraw,
+        graph,
+        graphicsOnly,
     }
 }

@@ -106,5 +106,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         none,
         FilledDiamond,
         SYM_STATE_PILOT,
+        box,
     }
 }
