@@ -56,14 +56,14 @@ namespace Agilent.SA.Graph.DrawEngine {
         NumberType_Numeric,
         RESULT,
         XNumber,
-        Agilent_SA_Graph_DrawEngine_NumberType_Decimal = Decimal,
         ntFormat = 5000,
         Frequency,
         OnOff,
         SgBest,
         frequency,
         dbltFixed,
-        TYPE_NORMAL = Normal,
         std,
+        Agilent_SA_Graph_DrawEngine_NumberType_Decimal = Decimal,
+        TYPE_NORMAL = Normal,
     }
 }
