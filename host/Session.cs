@@ -63,6 +63,11 @@ namespace MeasHost {
                 { "DigitalCATVSemViewContainer", () => new Agilent.SA.Measurements.Sem.SemMeasurement(MeasMode.Dvbt, "DigitalCATV") },
                 { "SpuriousEmissionViewContainer", () => new Agilent.SA.Measurements.SpuriousEmission.SpuriousEmissionMeasurement() },
                 { "McSpurViewContainer", () => new Agilent.SA.Measurements.SpuriousEmission.SpuriousEmissionMeasurement(MeasMode.LTEADV) },
+                { "CMMBSemViewContainer", () => new Agilent.SA.Measurements.Sem.SemMeasurement(MeasMode.Cmmb, "CMMB") },
+                { "DigitalVideoSemViewContainer", () => new Agilent.SA.Measurements.Sem.SemMeasurement(MeasMode.DigitalVideoSem, "DigitalVideo") },
+                { "ISDBTSemViewContainer", () => new Agilent.SA.Measurements.Sem.SemMeasurement(MeasMode.DigitalVideoSem, "ISDB-T") },
+                { "TdscdmaSemMeasurementViewContainer", () => new Agilent.SA.Measurements.Sem.SemMeasurement(MeasMode.TdScdma) },
+                { "WlanSemMeasurementViewContainer", () => new Agilent.SA.Measurements.Sem.WlanSemMeasurement() },
 
                 // P3 EMI and monitoring
                 { "RtsaMeasViewContainer", () => new Agilent.SA.Measurements.Rtsa.RtsaMeasurement() },
@@ -310,6 +315,9 @@ namespace MeasHost {
                 { "SemMeasurementViewContainer", new object[] { MeasMode.Sem } },
                 { "DTMBSemViewContainer", new object[] { MeasMode.Dtmb } },
                 { "DigitalCATVSemViewContainer", new object[] { MeasMode.Dvbt } },
+                { "CMMBSemViewContainer", new object[] { MeasMode.Cmmb } },
+                { "DigitalVideoSemViewContainer", new object[] { MeasMode.DigitalVideoSem } },
+                { "ISDBTSemViewContainer", new object[] { MeasMode.DigitalVideoSem } },
                 // P2: the multi-carrier spurious emission screen takes its frequency panel (made for the measurement).
                 { "McSpurViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m, true, false)) } },
                 // P3 EMI and monitoring: the GSM monitor takes its mode's default panel (none here).

@@ -139,9 +139,12 @@ namespace MeasPresentation.Tests {
             Assert.Contains("CH Num: ---)", session.Container.MeasurementBar.CellE0);
         }
 
-        [Fact]
-        public void SemCenterFrequencyEntryMovesTheSpectrumAndTheCarrierMeasured() {
-            Session session = new Session("SemMeasurementViewContainer");
+        [Theory]
+        [InlineData("SemMeasurementViewContainer")]
+        [InlineData("TdscdmaSemMeasurementViewContainer")]
+        [InlineData("WlanSemMeasurementViewContainer")]
+        public void SemCenterFrequencyEntryMovesTheSpectrumAndTheCarrierMeasured(string container) {
+            Session session = new Session(container);
             Assert.Equal("Frequency", session.Panel.Title);
             Assert.True(session.PressSoftKey("Center Freq"));
             session.Enter("1.5 GHz");
@@ -152,6 +155,30 @@ namespace MeasPresentation.Tests {
             // The offsets are measured each side of the new center: the lower side of offset A below it.
             IFrequencyParameterArray margin = (IFrequencyParameterArray)session.Measurement.DataDictionary["OffsetMinMarginFrequency"];
             Assert.True(margin[2].Value < 0 && margin[3].Value > 0);
+        }
+
+        [Fact]
+        public void DigitalVideoSemLimitTypeKeySetsTheMaskLimitType() {
+            Session session = new Session("DigitalVideoSemViewContainer");
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Limit Type"));
+            Assert.True(session.PressSoftKey("Critical"));
+
+            Assert.Equal(Agilent.SA.Measurements.Sem.enumLimitTypeForDVBTH.LimitTypeCritical,
+                (Agilent.SA.Measurements.Sem.enumLimitTypeForDVBTH)((IEnumParameter)session.Measurement.DataDictionary["LimitTypeForDigitalVideo"]).Value);
+        }
+
+        [Fact]
+        public void IsdbtSemLimitTypeMenuOffersOnlyTheOneSegmentMasks() {
+            Session session = new Session("ISDBTSemViewContainer");
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Limit Type"));
+
+            // Under the 1-segment radio standard the ISDB-Tsb mask is not offered.
+            Assert.False(session.Panel.VisibleKeys.Single(k => k.Label == "ISDB-Tsb").Enabled);
+            Assert.True(session.PressSoftKey("Manual"));
+            Assert.Equal(Agilent.SA.Measurements.Sem.LimitTypeForISDBT.Manual,
+                (Agilent.SA.Measurements.Sem.LimitTypeForISDBT)((IEnumParameter)session.Measurement.DataDictionary["LimitTypeForISDBT"]).Value);
         }
 
         [Fact]
@@ -174,6 +201,9 @@ namespace MeasPresentation.Tests {
         [Theory]
         [InlineData("DTMBSemViewContainer")]
         [InlineData("DigitalCATVSemViewContainer")]
+        [InlineData("CMMBSemViewContainer")]
+        [InlineData("DigitalVideoSemViewContainer")]
+        [InlineData("ISDBTSemViewContainer")]
         public void DigitalVideoSemChannelEntryTunesTheMaskToTheChannel(string container) {
             Session session = new Session(container);
             Assert.True(session.PressSoftKey("Channel Number"));

@@ -8,7 +8,6 @@ namespace Agilent.SA.Measurements.Apd
 	using Keysight.SA.Data;
 	using Agilent.SA.Drawing;
 	using Agilent.SA.Graph;
-	using Agilent.SA.GraphTrace;
 	using Agilent.SA.InstInterfaces;
     using System.Windows.Forms;
 

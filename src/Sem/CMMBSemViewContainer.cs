@@ -3,8 +3,6 @@ using Agilent.SA.Application;
 using Agilent.SA.Application.Controls;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.FrameworkCommon.AppControl;
-using Agilent.SA.Graphics;
-using Agilent.SA.Graphics.DrawEngine;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
 using Agilent.SA.Vsa;

@@ -16,7 +16,6 @@ using Agilent.SA.Measurements.MarkerDepInfos;
 using Agilent.SA.Measurements.MeasDependent;
 using Agilent.SA.Measurements;
 using Agilent.SA.Graph.DrawEngine;
-using Agilent.SA.Graph.Graphics;
 using Agilent.SA.AppCommon;
 
 namespace Agilent.SA.Measurements.TxPower

@@ -377,5 +377,6 @@ namespace Agilent.SA.AppCommon {
         OneLineOrTwoLine,
         Preset,
         Animated,
+        Tall1_3,
     }
 }

@@ -184,5 +184,7 @@ namespace Agilent.SA.AppCommon {
         TripletLabelStyle,
         P,
         Dummy,
+        Panel,
+        BranchingWithData,
     }
 }

@@ -144,5 +144,6 @@ namespace Agilent.SA.AppCommon {
         Select = Selected,
         SoftKey_Normal = Normal,
         Standout = Highlighted,
+        NONE = None,
     }
 }

@@ -29,6 +29,10 @@ namespace Agilent.SA.Application {
             return key;
         }
 
+        public IOneOfNSelectionSoftKeyInfo Add(object value, string label, string label2, object image, int helpContext) {
+            return Add(value, label, label2, image, helpContext, null);
+        }
+
         public IOneOfNSelectionSoftKeyInfo Add(object value, string label, string label2, int helpContext) {
             return Add(value, label, label2, null, helpContext, null);
         }

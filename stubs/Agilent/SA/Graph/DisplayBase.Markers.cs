@@ -3,6 +3,10 @@ namespace Agilent.SA.Graph {
     public partial class DisplayBase {
         public MarkerReadOut MarkerReadOut { get; set; } = new MarkerReadOut();
 
+        /// <summary>Lets a graph write its marker readout's text before the marks are drawn; called at each paint.</summary>
+        protected virtual void UpdateMarkerText(System.Drawing.Graphics g) {
+        }
+
 
 
         /// <summary>Raised when the user selects another marker on the graph (SelectedMarker).</summary>

@@ -272,6 +272,7 @@ namespace Agilent.SA.Graph {
                 if (annot && XRightText != null && XRightText.Visible)
                     g.DrawString(right, Font, b, r.Right - g.MeasureString(right, Font).Width, r.Bottom + 4);
             }
+            UpdateMarkerText(g);
             OnDrawCustomMarker(args);
             OnDrawAfterData(args);
             base.OnPaint(e);

@@ -322,5 +322,7 @@ namespace Agilent.SA.Measurements {
         CustomSpec,
         PVT_GSM = GSM,
         PVT_EDGE = EDGE,
+        TDSCDMA = TdScdma,
+        DigitalVideoSEM = DigitalVideoSem,
     }
 }

@@ -38,5 +38,8 @@ namespace Agilent.SA.Types {
         UseNone = 5001,
         Unsupported,
         Restricted,
+        NORMAL,
+        SELECTED,
+        Grayed,
     }
 }

@@ -68,5 +68,9 @@ namespace Agilent.SA.Types {
         x80211b,
         Dot11accac,
         Dot11acac,
+        Wlan80,
+        Wlan80212Tx,
+        P80211_DRAFTN,
+        P80211_HT,
     }
 }

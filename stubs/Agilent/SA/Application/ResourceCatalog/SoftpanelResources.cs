@@ -1744,5 +1744,10 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string RelLimitCar { get { return ResourceManager.GetString("RelLimitCar", Culture); } }
         public static string RelLimitPsd { get { return ResourceManager.GetString("RelLimitPsd", Culture); } }
         public static string RrcTitle { get { return ResourceManager.GetString("RrcTitle", Culture); } }
+        public static string PowerClassA { get { return ResourceManager.GetString("PowerClassA", Culture); } }
+        public static string PowerClassB { get { return ResourceManager.GetString("PowerClassB", Culture); } }
+        public static string PowerClassC { get { return ResourceManager.GetString("PowerClassC", Culture); } }
+        public static string PowerClassD { get { return ResourceManager.GetString("PowerClassD", Culture); } }
+        public static string LimitStandard { get { return ResourceManager.GetString("LimitStandard", Culture); } }
     }
 }

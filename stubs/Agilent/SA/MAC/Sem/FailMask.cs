@@ -7,5 +7,7 @@ namespace Agilent.SA.MAC.Sem {
         Or,
         AbsAndRel,
         AbsOrRel,
+        AbsoluteAndRelative = AbsAndRel,
+        AbsoluteOrRelative = AbsOrRel,
     }
 }

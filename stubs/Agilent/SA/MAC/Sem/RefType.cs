@@ -11,5 +11,8 @@ namespace Agilent.SA.MAC.Sem {
         TotalPower = BTS,
         Psd = MS,
         SpectralPeak = SPECTRUMPEAK,
+        TotalPowerRef = BTS,
+        PsdRef = MS,
+        SpectrumPeakRef = SPECTRUMPEAK,
     }
 }

@@ -26,6 +26,14 @@ namespace Agilent.SA.Measurements.Sem {
             IDataDictionary d = DataDictionary;
             Agilent.SA.Measurements.Ccdf.CcdfMeasurement.AddChannelPlan(d, modeName);
             d[ResultTraceArray] = new SAListParameterArray<float>(ResultTraceArray, 4);
+            if (mode == MeasMode.DigitalVideoSem) {
+                // The digital video masks: the limit type of each standard, its channel bandwidth and radio standard.
+                GpsaParameters.Enum(d, "LimitTypeForDigitalVideo", enumLimitTypeForDVBTH.LimitTypeManual);
+                GpsaParameters.Enum(d, "LimitTypeForISDBT", LimitTypeForISDBT.Manual);
+                GpsaParameters.Enum(d, "JEITAStandard", enumJEITAStandard.Auto);
+                GpsaParameters.Enum(d, "Radio BW", StateFactoryDigitalVideoModeSetup.enumRadioBW.Bandwidth_8MHz);
+                if (modeName == "ISDB-T") GpsaParameters.Enum(d, "Radio Std", ISDBTModeParamStateFactory.enumRadioStd.RadioStandard_1SEG);
+            }
             // The view's center and span are the measurement's.
             d["ViewCenterFreq"] = d["Center Frequency"];
             d["ViewSpan"] = d["Span"];
@@ -74,6 +82,7 @@ namespace Agilent.SA.Measurements.Sem {
                 d["OffsetLimitFailMask" + dev] = new EnumParameterArray("OffsetLimitFailMask" + dev, Offsets, typeof(FailMask), FailMask.Relative);
             }
             GpsaParameters.Enum(d, "OffsetSelection", SemOffset.A);
+            GpsaParameters.Enum(d, "LimitState", LimitState.STD);
             // The detectors of the carrier and of the offsets, each with its auto state.
             GpsaParameters.Enum(d, "ChannbribeViotor", Agilent.SA.MAC.PhysicsEnums.DetectorMode.NormalSubSweep);
             GpsaParameters.Bool(d, "ChannbribeViotorState", true);
