@@ -68,6 +68,7 @@ namespace MeasHost {
                 { "ISDBTSemViewContainer", () => new Agilent.SA.Measurements.Sem.SemMeasurement(MeasMode.DigitalVideoSem, "ISDB-T") },
                 { "TdscdmaSemMeasurementViewContainer", () => new Agilent.SA.Measurements.Sem.SemMeasurement(MeasMode.TdScdma) },
                 { "WlanSemMeasurementViewContainer", () => new Agilent.SA.Measurements.Sem.WlanSemMeasurement() },
+                { "TddLteCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.TdLte) },
 
                 // P3 EMI and monitoring
                 { "RtsaMeasViewContainer", () => new Agilent.SA.Measurements.Rtsa.RtsaMeasurement() },

@@ -139,6 +139,17 @@ namespace MeasPresentation.Tests {
             Assert.Contains("CH Num: ---)", session.Container.MeasurementBar.CellE0);
         }
 
+        [Fact]
+        public void TddLteCcdfSlotViewKeyTurnsOnTheSlotViewOfTheRfEnvelope() {
+            Session session = new Session("TddLteCcdfViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Slot View"));
+
+            Assert.True(((IBooleanParameter)session.Measurement.DataDictionary["SlotViewState"]).Value);
+            // The envelope spans the 20 ms frame and a 1 ms margin each side, one sample each 10 us.
+            Assert.Equal(2200, ((SAListParameter<float>)session.Measurement.DataDictionary["RfEnvelopeTrace"]).Value.Length);
+        }
+
         [Theory]
         [InlineData("SemMeasurementViewContainer")]
         [InlineData("TdscdmaSemMeasurementViewContainer")]

@@ -9,6 +9,7 @@ using System.Xml.Serialization;
 using Agilent.SA.Types;
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Graphics;
 using Agilent.SA.Graph;
 using Agilent.SA.Data;
 using Agilent.SA.Graph.DrawEngine;

@@ -4,6 +4,7 @@ namespace Agilent.SA.Measurements.Apd {
 
 	using Agilent.SA.Application;
 	using Agilent.SA.GpsaEngine;
+	using Agilent.SA.Names;
 	using Keysight.SA.Data;
 	using Agilent.SA.Types;
 	using Agilent.SA.Graph;

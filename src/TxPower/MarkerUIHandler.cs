@@ -16,6 +16,7 @@ using Agilent.SA.Measurements.MarkerDepInfos;
 using Agilent.SA.Measurements.MeasDependent;
 using Agilent.SA.Measurements;
 using Agilent.SA.Graph.DrawEngine;
+using Agilent.SA.Graph.Graphics;
 using Agilent.SA.AppCommon;
 
 namespace Agilent.SA.Measurements.TxPower

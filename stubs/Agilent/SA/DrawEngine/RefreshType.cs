@@ -16,5 +16,12 @@ namespace Agilent.SA.DrawEngine {
         RefreshAll,
         Screen,
         Data,
+        None,
+        Partial,
+        Immediate,
+        Normal,
+        RefreshData,
+        RefreshLabels,
+        Final,
     }
 }

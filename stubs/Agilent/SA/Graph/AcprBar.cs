@@ -4,6 +4,7 @@ namespace Agilent.SA.Graph {
         public double X { get; set; }
         public double ReferenceBw { get; set; }
         public double ArrowMarginPercent { get; set; }
+        public bool ArrowVisible { get; set; } = true;
         public bool LimitEnable { get; set; }
         public double LimitValue { get; set; }
         public bool Visible { get; set; } = true;

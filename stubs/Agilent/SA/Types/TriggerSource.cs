@@ -103,6 +103,13 @@ namespace Agilent.SA.Types {
         P1Db2Video,
         QPulse,
         QPulseInput,
+        Subframe,
+        FrameTrigger,
+        FrameTriggerAndDelay,
+        SyncPulse,
+        LvlExt,
+        LvlVideo,
+        LvlRf,
         Freerun = FreeRun,
     }
 }

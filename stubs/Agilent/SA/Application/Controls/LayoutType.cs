@@ -35,6 +35,8 @@ namespace Agilent.SA.Application.Controls {
         Pyramid,
         VerticalGroupBalanced,
         VerticalGroupSplitter,
+        TopRight,
+        TwoHorizontal,
         Default = Horizontal2,
         MaxTwoControl = Horizontal2,
         TwoEqualRows = 5000,

@@ -223,6 +223,11 @@ namespace Agilent.SA.Application.Controls {
             ActiveLayout(layoutName, 0);
         }
 
+        /// <summary>Shows the layout at once, whatever the transition asked.</summary>
+        protected void ActiveLayout(string layoutName, DisplayLayout.Transition transition) {
+            ActiveLayout(layoutName, 0);
+        }
+
         protected void ActiveLayout(string layoutName, int activeWindow) {
             UseSplitterLayout();
             ActiveView(_resultsView);

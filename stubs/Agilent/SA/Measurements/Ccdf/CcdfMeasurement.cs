@@ -54,8 +54,18 @@ namespace Agilent.SA.Measurements.Ccdf {
             d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", MarkerCount, typeof(MarkerTrace), MarkerTrace.Measured);
             GpsaParameters.Int(d, "SelectedMarker", 1, 1, MarkerCount);
             MarkerDataHandler = new MarkerDataHandlerBase(MarkerCount, d);
+            if (mode == MeasMode.TdLte) {
+                // The TDD LTE slot view: the RF envelope over a 20 ms frame and its margins, and the measured interval's offset in it.
+                GpsaParameters.Bool(d, NameStrings.SlotViewState, false);
+                GpsaParameters.Time(d, NameStrings.SlotViewDspMargin, 1e-3, 0, 10e-3);
+                GpsaParameters.Time(d, NameStrings.SlotViewSampleTime, 10e-6, 1e-6, 1e-3);
+                GpsaParameters.Time(d, "LTETDD_CCDF_Meas_Meas Offset", 0, 0, 20e-3);
+                d[NameStrings.RfEnvelopeTrace] = new SAListParameter<float>(NameStrings.RfEnvelopeTrace);
+            }
             RememberPresets();
             Follow((s, e) => Compute(), NameStrings.TargetCounts, "ReferenceLevel");
+            if (mode == MeasMode.TdLte)
+                Follow((s, e) => Compute(), NameStrings.SlotViewDspMargin, NameStrings.SlotViewSampleTime);
             Compute();
         }
 
@@ -143,8 +153,23 @@ namespace Agilent.SA.Measurements.Ccdf {
                 Set(NameStrings.TenThousandthPerValue, LevelAt(0.0001, headroom, counts));
                 Set(NameStrings.PeakRelValue, peak);
                 Set(NameStrings.PeakAbsValue, SignalPower + peak);
+                SAListParameter<float> envelope = DataDictionary[NameStrings.RfEnvelopeTrace] as SAListParameter<float>;
+                if (envelope != null)
+                    envelope.Value = Envelope(headroom);
                 ResultsUpdated = true;
             }
+        }
+
+        /// <summary>The RF envelope in dBm across the frame and its margins, one sample a sample time: the noise-like
+        /// signal's power, exponentially distributed about its average (the Gaussian CCDF), clipped at the headroom.</summary>
+        private float[] Envelope(double headroom) {
+            double span = 20e-3 + 2 * ((ITimeParameter)DataDictionary[NameStrings.SlotViewDspMargin]).Value;
+            int n = Math.Max(1, (int)Math.Round(span / ((ITimeParameter)DataDictionary[NameStrings.SlotViewSampleTime]).Value));
+            Random random = new Random(1);
+            float[] v = new float[n];
+            for (int i = 0; i < n; i++)
+                v[i] = (float)(SignalPower + Math.Min(headroom, 10 * Math.Log10(-Math.Log(1 - random.NextDouble()))));
+            return v;
         }
 
         private void Set(string name, double value) {
