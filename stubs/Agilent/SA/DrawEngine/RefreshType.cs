@@ -16,6 +16,7 @@ namespace Agilent.SA.DrawEngine {
         RefreshAll,
         Screen,
         Data,
+        Overlay,
         None,
         Partial,
         Immediate,
@@ -23,5 +24,6 @@ namespace Agilent.SA.DrawEngine {
         RefreshData,
         RefreshLabels,
         Final,
+        DisplayTrace = Trace,
     }
 }

@@ -42,6 +42,12 @@ namespace Agilent.SA.Measurements {
         off = Off,
         Mkr = Normal,
         OFF = Off,
+        R = Normal,
+        D = Delta,
+        O = Off,
+        NormalType = Normal,
+        DeltaType = Delta,
+        NoType = Off,
     }
     }
 }
