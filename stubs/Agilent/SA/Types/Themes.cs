@@ -107,5 +107,14 @@ namespace Agilent.SA.Types {
         VibrantColors,
         MonochromeHighContrast,
         Trace,
+        Beckett,
+        ColorOnWhite,
+        Engineer,
+        Evolution,
+        GTCOnBlack,
+        GTCOnWhite,
+        OnBlack,
+        OnWhite,
+        Soho,
     }
 }

@@ -69,5 +69,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Connected,
         IQ,
         circle,
+        POINT_TYPE_NONE,
     }
 }

@@ -131,5 +131,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Forced = All,
         Graph_Control = All,
         Readout_Control = Markers,
+        RefreshElements,
     }
 }

@@ -76,5 +76,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         SCALE_AS_OPEN,
         XAxisStyle_LINEAR,
         XBitmap,
+        XAXIS_Absolute,
     }
 }

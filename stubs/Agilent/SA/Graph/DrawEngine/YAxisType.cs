@@ -76,5 +76,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         YAxisStyle_LINEAR,
         YBitmap,
         YBitmapAutoScale,
+        YAXIS_Absolute,
     }
 }
