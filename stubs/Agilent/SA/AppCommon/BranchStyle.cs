@@ -350,5 +350,7 @@ namespace Agilent.SA.AppCommon {
         Ternary,
         Dummy,
         BinaryWithTwoLines,
+        BranchingWithData,
+        BRANCHMANUAL,
     }
 }

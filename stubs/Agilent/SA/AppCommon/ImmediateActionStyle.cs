@@ -383,5 +383,6 @@ namespace Agilent.SA.AppCommon {
         OneLineOrTwoLine,
         Preset,
         Animated,
+        Tall1_3,
     }
 }

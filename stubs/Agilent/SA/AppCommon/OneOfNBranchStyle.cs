@@ -188,5 +188,7 @@ namespace Agilent.SA.AppCommon {
         TripletLabelStyle,
         P,
         Dummy,
+        Panel,
+        BranchingWithData,
     }
 }

@@ -31,5 +31,12 @@ namespace Agilent.SA.DrawEngine {
         graphicsOnly,
         Overlay,
         DisplayTrace = Trace,
+        None,
+        Partial,
+        Immediate,
+        Normal,
+        RefreshData,
+        RefreshLabels,
+        Final,
     }
 }

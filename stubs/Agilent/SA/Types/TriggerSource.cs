@@ -106,6 +106,13 @@ namespace Agilent.SA.Types {
         Free_Run,
         None,
         OnScreenSurvey,
+        Subframe,
+        FrameTrigger,
+        FrameTriggerAndDelay,
+        SyncPulse,
+        LvlExt,
+        LvlVideo,
+        LvlRf,
         Freerun = FreeRun,
     }
 }

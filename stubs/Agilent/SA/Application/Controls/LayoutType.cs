@@ -61,5 +61,7 @@ namespace Agilent.SA.Application.Controls {
         VerticalSplit = Vertical3,
         BiStub = Vertical2,
         TwoUp = Vertical2,
+        TopRight,
+        TwoHorizontal,
     }
 }
