@@ -30,7 +30,6 @@ namespace Agilent.SA.DrawEngine {
         graph,
         graphicsOnly,
         Overlay,
-        DisplayTrace = Trace,
         None,
         Partial,
         Immediate,
@@ -38,5 +37,6 @@ namespace Agilent.SA.DrawEngine {
         RefreshData,
         RefreshLabels,
         Final,
+        DisplayTrace = Trace,
     }
 }

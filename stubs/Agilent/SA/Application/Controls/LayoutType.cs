@@ -53,6 +53,8 @@ namespace Agilent.SA.Application.Controls {
         OneByThreeRightTwo,
         ThreeByOne,
         TwoByOne,
+        TopRight,
+        TwoHorizontal,
         Default = Horizontal2,
         MaxTwoControl = Horizontal2,
         TripletStub = Vertical3,
@@ -61,7 +63,5 @@ namespace Agilent.SA.Application.Controls {
         VerticalSplit = Vertical3,
         BiStub = Vertical2,
         TwoUp = Vertical2,
-        TopRight,
-        TwoHorizontal,
     }
 }
