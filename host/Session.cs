@@ -150,6 +150,7 @@ namespace MeasHost {
                 { "McCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.Fdd, "LTE") },
                 { "WcdmaCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.W3g, "W-CDMA") },
                 { "LteAdvCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.Fdd, "LTE-Advanced FDD") },
+                { "SAMViewContainer", () => new Agilent.SA.Measurements.SAMMeasurement() },
             };
 
         public ApplicationView View { get; }

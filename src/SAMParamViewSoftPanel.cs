@@ -26,6 +26,7 @@ using Agilent.SA.AppCommon;
 
 namespace Agilent.SA.Measurements
 {
+    using SaveRecallType = Agilent.SA.Serialize.SaveRecallType;
     /// <summary>
     /// This presentation maps a list of parameters to softkeys to accomodate UI parameters.
     /// It handles the following cases:

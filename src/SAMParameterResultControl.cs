@@ -14,6 +14,7 @@ using SourceGrid;
 
 namespace Agilent.SA.Measurements
 {
+    using IDataObject = Keysight.SA.Data.IDataObject;
 	/// <summary>
 	/// Summary description for SAMParameterResultControl.
 	/// </summary>

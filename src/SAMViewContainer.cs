@@ -38,6 +38,23 @@ namespace Agilent.SA.Measurements
 
 
         /// <summary>
+        /// The views follow the measurement's summary manager, its view choice and its selected
+        /// parameter row.
+        /// </summary>
+        public SAMViewContainer(IMeasurement theMeas, IApplicationView parentView)
+            : base(theMeas, parentView)
+        {
+            m_parentMeas = theMeas;
+            m_manager = (SAMManager)((dynamic)theMeas).SAMManager;
+            m_viewSelect = m_parentMeas.DataDictionary.SafeGet<IEnumParameter>(SAMParameterNameString.ViewSelect);
+            m_selectedRowNum = m_parentMeas.DataDictionary.SafeGet<IIntParameter>(SAMParameterNameString.SelectedRowNum);
+            EventConnectionManager.Add(m_viewSelect, new EventHandler(ViewSelect_ValueChanged));
+            EventConnectionManager.Add(m_selectedRowNum, new EventHandler(SelectedRowNum_ValueChanged));
+            ActiveViewDisplayed += SAMViewContainer_ActiveViewDisplayed;
+            CreateViews();
+        }
+
+        /// <summary>
         /// This marks results as pending so the next DrawResults redraws the result view with
         /// current data. Dispose removes this handler.
         /// </summary>
@@ -67,7 +84,7 @@ namespace Agilent.SA.Measurements
             AddView(m_resultView);
 
             // Create parameter view
-            m_parameterView = new SAMParameterView(m_parentMeas);
+            m_parameterView = new SAMParameterView(m_parentMeas.DataDictionary, m_manager);
             m_parameterView.ViewName = "Parameter View";
             m_parameterView.Dock = DockStyle.Fill;
             AddView(m_parameterView);

@@ -73,5 +73,21 @@ namespace MeasPresentation.Tests {
             Assert.True(session.PressSoftKey("Line"));
             Assert.Equal("Line", Value(session, "TriggerSource").ToString().Replace("Trigger", ""), ignoreCase: true);
         }
+
+        [Fact]
+        public void SamParameterListEditsTheSettingOfTheSelectedRow() {
+            Session session = new Session("SAMViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Parameter List"));
+            Assert.IsType<SAMParamViewSoftPanel>(session.Panel);
+
+            Assert.True(session.Enter("-20"));
+            Assert.Equal(-20.0, (double)Value(session, "Power Upper Limit"), 3);
+
+            // Rows follow the command order: the second is the channel bandwidth.
+            ((IIntParameter)session.Measurement.DataDictionary[SAMParameterNameString.SelectedRowNum]).Value = 2;
+            Assert.True(session.Enter("1 MHz"));
+            Assert.Equal(1e6, (double)Value(session, "Channel Bandwidth"), 3);
+        }
     }
 }

@@ -287,6 +287,7 @@ namespace Agilent.SA.AppCommon {
         StateOnOff,
         ThreeState,
         Unselected,
+        LabelAndValue,
         BinarySelection = 900,
         PrefixSelection = 902,
         Regular = 903,

@@ -139,6 +139,7 @@ namespace Agilent.SA.AppCommon {
         Top,
         Unselected,
         Value,
+        LabelAndValueAndSelection,
         DaisyChain = 900,
         MultiLine = 901,
         StackedMultiLine = 902,

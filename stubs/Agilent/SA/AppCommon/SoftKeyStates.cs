@@ -13,6 +13,7 @@ namespace Agilent.SA.AppCommon {
         OPEN,
         SOFTKEYS,
         UnavailableNotDisplayed,
+        NotBeingPressed,
         None = 0,
         Active = 1,
         Checked = 2,

@@ -88,6 +88,13 @@ namespace Agilent.SA.Application {
             Disconnect();
         }
 
+        /// <summary>Unhooks every handler and forgets them; Add and ConnectEvents start anew.</summary>
+        public void DisconnectClearEvents() {
+            Disconnect();
+            _entries.Clear();
+            _named.Clear();
+        }
+
         /// <summary>Hooks the handler to each element of the array.</summary>
         public void Add(Agilent.SA.InstInterfaces.IParameterArray array, EventHandler handler) {
             if (array == null)

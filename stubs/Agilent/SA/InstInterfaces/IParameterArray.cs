@@ -4,8 +4,8 @@ using System.Collections;
 using Keysight.SA.Data;
 
 namespace Agilent.SA.InstInterfaces {
-    public interface IParameterArray : IEnumerable {
-        string Key { get; set; }
+    public interface IParameterArray : IEnumerable, ISetting {
+        new string Key { get; set; }
         int Size { get; set; }
         IParameter this[int index] { get; }
         // The index of the element (a sender of an element's change event), or -1.

@@ -9,5 +9,6 @@ namespace Agilent.SA.Serialize {
         ModePreset = 2,
         ModeRecallFinish = 4,
         LogOnFinished = 8,
+        NotIncludedInSaveRecall = 16,
     }
 }

@@ -99,6 +99,7 @@ namespace Agilent.SA.Types {
         White1,
         White2,
         Orange,
+        Synergy,
         Presentation = 5000,
         BlackScale,
         BlueScale,

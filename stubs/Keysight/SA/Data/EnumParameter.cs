@@ -12,6 +12,10 @@ namespace Keysight.SA.Data {
         }
 
         /// <summary>A parameter of the enum, holding its first member.</summary>
+        /// <summary>A parameter of the enum's choices at its first; the flag is kept for the host's form.</summary>
+        public EnumParameter(Type enumType, bool flag) : this(enumType) {
+        }
+
         public EnumParameter(Type enumType) : this(enumType.Name, enumType, Enum.GetValues(enumType).GetValue(0)) {
         }
 

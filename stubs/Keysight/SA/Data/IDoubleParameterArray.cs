@@ -2,7 +2,7 @@
 using Agilent.SA.InstInterfaces;
 
 namespace Keysight.SA.Data {
-    public interface IDoubleParameterArray : IParameterArray {
+    public interface IDoubleParameterArray : INumericParameterArray {
         new IDoubleParameter this[int index] { get; }
     }
 }

@@ -2,7 +2,7 @@
 using Agilent.SA.InstInterfaces;
 
 namespace Keysight.SA.Data {
-    public interface IIntParameterArray : IParameterArray {
+    public interface IIntParameterArray : INumericParameterArray {
         new IIntParameter this[int index] { get; }
         System.Collections.Generic.IList<int> Value { get; }
     }

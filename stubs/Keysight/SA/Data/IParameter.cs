@@ -4,5 +4,9 @@ namespace Keysight.SA.Data {
         new string DisplayName { get; set; }
         string FormattedValue { get; }
         string DisabledErrorMessage { get; set; }
+        /// <summary>Whether a saved state holds it.</summary>
+        Agilent.SA.Serialize.SaveRecallType SaveRecallType { get; set; }
+        /// <summary>The array it is an element of, or null.</summary>
+        Agilent.SA.InstInterfaces.IParameterArray ParameterArray { get; }
     }
 }

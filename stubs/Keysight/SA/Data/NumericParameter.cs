@@ -3,7 +3,7 @@ using System;
 using System.Globalization;
 
 namespace Keysight.SA.Data {
-    public abstract class NumericParameter<T> : Parameter<T> where T : IComparable<T> {
+    public abstract class NumericParameter<T> : Parameter<T>, INumericParameter<T> where T : IComparable<T> {
         private T _min;
         private T _max;
 
@@ -70,6 +70,16 @@ namespace Keysight.SA.Data {
                 if (Accuracy == null) return UnitFormat.Format(v, Unit);
                 return string.IsNullOrEmpty(Unit) ? Accuracy.Format(v) : Accuracy.Format(v) + " " + Unit;
             }
+        }
+
+        object INumericParameter.MinValue {
+            get { return MinValue; }
+            set { MinValue = (T)System.Convert.ChangeType(value, typeof(T), System.Globalization.CultureInfo.InvariantCulture); }
+        }
+
+        object INumericParameter.MaxValue {
+            get { return MaxValue; }
+            set { MaxValue = (T)System.Convert.ChangeType(value, typeof(T), System.Globalization.CultureInfo.InvariantCulture); }
         }
     }
 }

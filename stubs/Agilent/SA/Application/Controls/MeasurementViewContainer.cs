@@ -207,7 +207,11 @@ namespace Agilent.SA.Application.Controls {
             foreach (ResultsView v in _views)
                 v.Visible = v == view;
             _activeView = view;
+            ActiveViewDisplayed?.Invoke(this, EventArgs.Empty);
         }
+
+        /// <summary>Raised each time a results view is shown.</summary>
+        public event EventHandler ActiveViewDisplayed;
 
         protected void AddLayout(string layoutName, LayoutType layoutType, List<Control> results) {
             UseSplitterLayout();

@@ -22,7 +22,13 @@ namespace Keysight.Ccl.Api.UI {
             return Convert.ToDouble(_values.GetValue(index), System.Globalization.CultureInfo.InvariantCulture);
         }
 
-        public double this[int index] { get { return GetDouble(index); } }
+        /// <summary>The value at index: a state (bool) as it is, any other as a double.</summary>
+        public dynamic this[int index] {
+            get {
+                object value = _values == null ? null : _values.GetValue(index);
+                return value is bool ? value : GetDouble(index);
+            }
+        }
 
         public double[] ToDoubleArray() {
             double[] values = new double[Length];

@@ -1,0 +1,59 @@
+// Stand-in for the host's summary (SAM) manager of a measurement: its results by category, its command table,
+// the flags its views redraw by, and the events raised when a result's enable switches change.
+using System;
+using System.Collections;
+using Agilent.SA.Graph.SAM;
+
+namespace Agilent.SA.Measurements {
+    public class SAMManager {
+        public SAMManager() {
+            MeasurementInfoList = new ArrayList();
+            ScpiCommandTable = new SortedList();
+            ParamsUpdatedByTimer = new ArrayList();
+            Column1HeaderString = "";
+            Column2HeaderString = "";
+        }
+
+        public object UIUpdateSyncRoot { get; } = new object();
+        public bool ResultsUpdated { get; set; }
+        public bool ResultsRedraw { get; set; }
+        public bool SequencedResults { get; set; }
+        public bool XASequencedResults { get; set; }
+        public string Column1HeaderString { get; set; }
+        public string Column2HeaderString { get; set; }
+        public ArrayList MeasurementInfoList { get; private set; }
+        /// <summary>Command to the parameter or command it sets, in the order the parameter view lists them.</summary>
+        public SortedList ScpiCommandTable { get; set; }
+        /// <summary>The parameters whose values the parameter view redraws.</summary>
+        public ArrayList ParamsUpdatedByTimer { get; private set; }
+
+        public event EventHandler ParameterTextUpdated;
+        public event EnableChangedEventHandler CategoryEnableChanged;
+        public event EnableChangedEventHandler MeasurementEnableChanged;
+        public event EnableChangedEventHandler PassFailEnableChanged;
+
+        /// <summary>Adds a result as the next table row, raising the enable events with its row when its switches change.</summary>
+        public void Add(MeasurementInfo info) {
+            MeasurementInfoList.Add(info);
+            int row = MeasurementInfoList.Count;
+            if (info.CategoryEnableData != null)
+                info.CategoryEnableData.AfterValueChanged += (s, e) => CategoryEnableChanged?.Invoke(s, new EnableChangedEventArgs(row));
+            if (info.MeasEnableData != null)
+                info.MeasEnableData.AfterValueChanged += (s, e) => MeasurementEnableChanged?.Invoke(s, new EnableChangedEventArgs(row));
+            if (info.PassFailEnableData != null)
+                info.PassFailEnableData.AfterValueChanged += (s, e) => PassFailEnableChanged?.Invoke(s, new EnableChangedEventArgs(row));
+            ResultsRedraw = true;
+        }
+
+        /// <summary>New results: the views redraw them, and the texts the handlers give.</summary>
+        public void UpdateResults() {
+            lock (UIUpdateSyncRoot)
+                ResultsUpdated = true;
+            ParameterTextUpdated?.Invoke(this, EventArgs.Empty);
+        }
+
+        public int GetIndexInCommandTable(object parameter) {
+            return ScpiCommandTable.IndexOfValue(parameter);
+        }
+    }
+}
