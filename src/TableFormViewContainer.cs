@@ -68,6 +68,58 @@ namespace Agilent.SA.Measurements
 
         #endregion
 
+        /// <summary>
+        /// The tables follow the measurement's parameter command table (its summary manager), its
+        /// view choice, its selected parameter row and the theme.
+        /// </summary>
+        public TableFormViewContainer(IMeasurement theMeas, IApplicationView parentView)
+            : base(theMeas, parentView)
+        {
+            _parentMeas = theMeas;
+            _parameterScpiCommandTable = (ParameterSCPICommandTable)((dynamic)theMeas).SAMManager;
+            _viewSelect = _dataDictionary.SafeGet<IEnumParameter>(SAMParameterNameString.ViewSelect);
+            _selectedRowNum = _dataDictionary.SafeGet<IIntParameter>(SAMParameterNameString.SelectedRowNum);
+            EventConnectionManager.Add(_viewSelect, new EventHandler(ViewSelect_ValueChanged));
+            EventConnectionManager.Add(_selectedRowNum, new EventHandler(SelectedRowNum_ValueChanged));
+            EventConnectionManager.Add(_dataDictionary.SafeGet<IEnumParameter>("Themes"), new EventHandler(OnThemeChanged));
+            ActiveViewDisplayed += TableFormViewContainer_ActiveViewDisplayed;
+            CreateViews();
+        }
+
+        /// <summary>
+        /// The summary, result and parameter views, each table under its manager; then the view
+        /// the view choice names is shown.
+        /// </summary>
+        protected virtual void CreateViews()
+        {
+            CreateResultCategories();
+            _summaryTableManager = new TableFormSummaryTableManager(ResultCategories, DataObject.SyncRoot,
+                _dataDictionary.SafeGet<IBooleanParameter>(SAMParameterNameString.ShowAllSummaryItems));
+            _resultTableManager = new TableFormResultTableManager(ResultCategories, DataObject.SyncRoot);
+
+            _summaryTableView = new TableFormSummaryView();
+            _summaryTableView.ViewName = NameStrings.SummaryViewName;
+            _summaryTableManager.ResultTableControl = _summaryTableView.ResultControl.TableControl;
+            AddView(_summaryTableView);
+
+            _resultTableView = new TableFormResultView();
+            _resultTableView.ViewName = NameStrings.ResultViewName;
+            _resultTableManager.ResultTableControl = _resultTableView.ResultControl.TableControl;
+            AddView(_resultTableView);
+
+            _parameterTableView = new SAMParameterView(_dataDictionary, (SAMManager)_parameterScpiCommandTable);
+            _parameterTableView.ViewName = NameStrings.ParameterViewName;
+            AddView(_parameterTableView);
+
+            AddRowRelatedParameterEvents();
+            SwitchView();
+        }
+
+        private void DrawResultTableForParameterView()
+        {
+            _parameterTableView.ResultControl.DrawValues();
+        }
+
         protected virtual void CreateResultCategories()
         {
         }

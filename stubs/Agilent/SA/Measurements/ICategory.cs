@@ -5,7 +5,8 @@ namespace Agilent.SA.Measurements {
     public interface ICategory {
         string Name { get; }
         bool Enabled { get; }
-        ICategory Parent { get; }
+        ICategory Parent { get; set; }
         IEnumerable<ICategory> ChildCateogries { get; }
+        IEnumerable<ICategoryItem> Items { get; }
     }
 }

@@ -5,6 +5,8 @@ namespace Agilent.SA.Measurements {
             Measurement,
             Parameter,
             ResultMetrics,
+            Summary = Measurement,
+            Result = ResultMetrics,
         }
     }
 }

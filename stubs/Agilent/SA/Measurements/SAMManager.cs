@@ -5,10 +5,9 @@ using System.Collections;
 using Agilent.SA.Graph.SAM;
 
 namespace Agilent.SA.Measurements {
-    public class SAMManager {
+    public class SAMManager : ParameterSCPICommandTable {
         public SAMManager() {
             MeasurementInfoList = new ArrayList();
-            ScpiCommandTable = new SortedList();
             ParamsUpdatedByTimer = new ArrayList();
             Column1HeaderString = "";
             Column2HeaderString = "";
@@ -22,8 +21,6 @@ namespace Agilent.SA.Measurements {
         public string Column1HeaderString { get; set; }
         public string Column2HeaderString { get; set; }
         public ArrayList MeasurementInfoList { get; private set; }
-        /// <summary>Command to the parameter or command it sets, in the order the parameter view lists them.</summary>
-        public SortedList ScpiCommandTable { get; set; }
         /// <summary>The parameters whose values the parameter view redraws.</summary>
         public ArrayList ParamsUpdatedByTimer { get; private set; }
 
