@@ -4,6 +4,7 @@ using Agilent.SA.Application;
 using Agilent.SA.AppCommon;
 using Agilent.SA.Data;
 using Agilent.SA.InstInterfaces;
+using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements
 {

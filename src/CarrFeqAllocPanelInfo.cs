@@ -10,6 +10,7 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements
 {
+    using IDataObject = Keysight.SA.Data.IDataObject;
 	/// <summary>
 	/// Soft panel for choosing contiguous or non-contiguous carrier allocation; the non-contiguous
 	/// key branches to its own settings panel.

@@ -14,6 +14,7 @@ using Agilent.SA.Types;
 
 namespace Agilent.SA.Measurements
 {
+    using IDataObject = Keysight.SA.Data.IDataObject;
     [DesignerCategory("")]
     internal class DateSetupPanel : SoftPanel
     {

@@ -3,6 +3,7 @@ using Agilent.SA.Application;
 using Agilent.SA.Utils;
 using Agilent.SA.Instrument.Shared;
 using Agilent.SA.InstInterfaces;
+using Keysight.SA.Data;
 using Agilent.SA.MeasCore;
 using Agilent.SA.MeasPresentation.Common.SoftPanelInfos.Resources;
 using Agilent.SA.Types;

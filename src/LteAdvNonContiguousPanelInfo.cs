@@ -1,6 +1,7 @@
 using Agilent.SA.AppCommon;
 using Agilent.SA.Application;
 using Agilent.SA.InstInterfaces;
+using Keysight.SA.Data;
 using Agilent.SA.MeasPresentation.Common.SoftPanelInfos.Resources;
 using Agilent.SA.Types;
 

@@ -274,6 +274,8 @@ namespace Agilent.SA.AppCommon {
         Highlight,
         NORMAL,
         HardAction,
+        Tab,
+        HighlightItem,
         Stacked = 900,
         TwoLabel = 901,
         NoBorder = 902,

@@ -7,6 +7,9 @@ namespace Agilent.SA.Measurements {
         Enable,
         HighGain,
         LowGain,
+        AutoRestart,
+        AutoFixed,
+        ManualHighGain,
         HighGainForLowNoise = High,
         LowGainForLargeSignal = Low,
     }

@@ -7,5 +7,7 @@ namespace Agilent.SA.Application.Controls {
         ActiveFunctionControl ActiveFunction { get; }
         /// <summary>The application (mode) now running.</summary>
         IApplication Application { get; }
+        /// <summary>The measurement screen now shown.</summary>
+        MeasurementViewContainer ActiveMeasurementView { get; }
     }
 }

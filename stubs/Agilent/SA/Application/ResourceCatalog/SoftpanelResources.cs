@@ -703,6 +703,7 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string Scroll { get { return ResourceManager.GetString("Scroll", Culture); } }
         public static string LowGainReadback { get { return ResourceManager.GetString("LowGainReadback", Culture); } }
         public static string IfGainBestForLargeSignals { get { return ResourceManager.GetString("IfGainBestForLargeSignals", Culture); } }
+        public static string OnRestart { get { return ResourceManager.GetString("OnRestart", Culture); } }
         public static string MeasInterval { get { return ResourceManager.GetString("MeasInterval", Culture); } }
 
         public static class Methods {

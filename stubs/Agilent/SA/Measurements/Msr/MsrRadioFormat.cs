@@ -9,5 +9,12 @@ namespace Agilent.SA.Measurements.Msr {
         Cdma2k,
         Evdo,
         Tdscdma,
+        GSM,
+        WCDMA,
+        LteFDD,
+        LteTDD,
+        CDMA2000,
+        EVDO,
+        TDSCDMA,
     }
 }
