@@ -4,6 +4,7 @@ using Keysight.SA.Data;
 namespace Agilent.SA.Application {
     public class AutoOneOfNSoftKeyInfo : OneOfNBranchSoftKeyInfo, IAutoOneOfNSoftKeyInfo {
         public bool Auto { get; set; }
+        public System.Collections.Generic.List<string> RotaryTexts { get; set; } = new System.Collections.Generic.List<string>();
         public IBooleanParameter SelectedBooleanParameter { get; set; }
         public IBooleanParameter AutoParameter { get; set; }
 

@@ -2,6 +2,8 @@
 namespace Agilent.SA.Application {
     public interface IAutoOneOfNSoftKeyInfo : IOneOfNBranchSoftKeyInfo {
         bool Auto { get; set; }
+        /// <summary>The labels a rotary-style key shows for its choices, in order.</summary>
+        System.Collections.Generic.List<string> RotaryTexts { get; set; }
         /// <summary>The parameter that holds the Auto state.</summary>
         Keysight.SA.Data.IBooleanParameter AutoParameter { get; set; }
         // The key's look: a one-of-N branch style, or a rotary style for a key that steps through its choices.

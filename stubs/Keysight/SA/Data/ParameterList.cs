@@ -10,6 +10,14 @@ namespace Keysight.SA.Data {
 
         public new Array ToArray() { return ToArray(ItemType); }
 
+        /// <summary>The rows converted to T.</summary>
+        public T[] ToArray<T>() {
+            T[] values = new T[Count];
+            for (int i = 0; i < values.Length; i++)
+                values[i] = (T)Convert.ChangeType(this[i], typeof(T), System.Globalization.CultureInfo.InvariantCulture);
+            return values;
+        }
+
         /// <summary>The number of rows (as an array gives it).</summary>
         public int Length { get { return Count; } }
 
