@@ -287,7 +287,6 @@ namespace Agilent.SA.AppCommon {
         StateOnOff,
         ThreeState,
         Unselected,
-        LabelAndValue,
         BinarySelection = 900,
         PrefixSelection = 902,
         Regular = 903,
@@ -388,5 +387,8 @@ namespace Agilent.SA.AppCommon {
         SupplementalTextWithDataText,
         Sticky,
         ParameterScroll,
+        LabelAndValue = Normal,
+        ParameterStyle = Normal,
+        EditActiveFunctionStyle = Normal,
     }
 }

@@ -16,5 +16,7 @@ namespace Agilent.SA.DrawEngine {
         RefreshAll,
         Screen,
         Data,
+        Overlay,
+        DisplayTrace = Trace,
     }
 }

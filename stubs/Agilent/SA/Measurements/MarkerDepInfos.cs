@@ -42,6 +42,16 @@ namespace Agilent.SA.Measurements {
         off = Off,
         Mkr = Normal,
         OFF = Off,
+        R = Normal,
+        D = Delta,
+        O = Off,
+        NormalType = Normal,
+        DeltaType = Delta,
+        NoType = Off,
+        MarkerOnly,
+        None,
+        MarkerAbsolute = Normal,
+        MarkerRelative = Delta,
     }
     }
 }

@@ -106,5 +106,16 @@ namespace Agilent.SA.Types {
         SilverScale,
         Standard,
         VibrantColors,
+        MonochromeHighContrast,
+        Trace,
+        Beckett,
+        ColorOnWhite,
+        Engineer,
+        Evolution,
+        GTCOnBlack,
+        GTCOnWhite,
+        OnBlack,
+        OnWhite,
+        Soho,
     }
 }

@@ -37,10 +37,18 @@ namespace Agilent.SA.Graph.DrawEngine {
         THIN,
         btLine,
         Simple,
+        BORDER_OFF,
+        BorderType_RECT,
+        DefaultBorder,
+        FlatLine,
+        NotUsed,
+        RectangleBorder,
+        outset,
         Agilent_SA_Graph_DrawEngine_BorderType_NoBorder = NoBorder,
         btFlat = 5000,
         Insert,
         Standard,
         BlackBorder,
+        BORDER_TYPE_NONE,
     }
 }

@@ -65,6 +65,15 @@ namespace Agilent.SA.Graph.DrawEngine {
         GRAPH_SYMBOL_VECTOR,
         STEM,
         gdVBar,
+        ColorMap,
+        Constellation,
+        DrawLine,
+        DynaPoint,
+        GRAPH_XY,
+        LinearLines,
+        Mark,
+        MinMax,
+        NormalAutoLimits,
         Agilent_SA_Graph_DrawEngine_GraphDrawType_Line = Line,
         gtLine = 5000,
         Symbols,
@@ -73,5 +82,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         drawLine,
         drawLine_Points,
         GraphMKs,
+        GRAPH_LINE,
     }
 }

@@ -50,6 +50,12 @@ namespace Agilent.SA.Graph.DrawEngine {
         NumberTypeF,
         Single,
         ntBinary,
+        MATH,
+        MinFixedMax,
+        Nominal,
+        NumberType_Numeric,
+        RESULT,
+        XNumber,
         Agilent_SA_Graph_DrawEngine_NumberType_Decimal = Decimal,
         ntFormat = 5000,
         Frequency,
@@ -57,5 +63,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         SgBest,
         frequency,
         dbltFixed,
+        TYPE_NORMAL = Normal,
     }
 }

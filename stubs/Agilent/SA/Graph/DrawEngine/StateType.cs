@@ -72,5 +72,16 @@ namespace Agilent.SA.Graph.DrawEngine {
         Squares,
         no_symbol,
         StateSquare,
+        Auto,
+        Dot,
+        NOSTATE,
+        Pilot,
+        Round,
+        StateType_Circle,
+        Symbol,
+        Unit,
+        at,
+        circleSymbol,
+        STATE_Cross,
     }
 }

@@ -40,8 +40,12 @@ namespace Agilent.SA.Graph.DrawEngine {
         LinearRelative,
         XCOORD_SCALAR,
         xcLinear,
+        LIN,
+        XCOORD_LINEAR,
+        XType_FIXED,
         Agilent_SA_Graph_DrawEngine_XCoordType_Linear = Linear,
         xctLinear = 5000,
         normal,
+        X_LINEAR,
     }
 }
