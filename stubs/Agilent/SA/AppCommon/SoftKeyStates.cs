@@ -14,6 +14,7 @@ namespace Agilent.SA.AppCommon {
         SOFTKEYS,
         UnavailableNotDisplayed,
         NotBeingPressed,
+        Focused,
         None = 0,
         Active = 1,
         Checked = 2,

@@ -48,5 +48,17 @@ namespace Xsa.Presentation.DrawEngineBase {
         RefreshAll,
         Screen,
         GraphicsOnly,
+        ALL,
+        Automatic,
+        Clear,
+        DATA,
+        DRAW,
+        Fast,
+        ForceLayout,
+        IMAGE,
+        Quick,
+        Redraw,
+        graph,
+        graphicsOnly,
     }
 }

@@ -70,5 +70,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         IQ,
         circle,
         POINT_TYPE_NONE,
+        plus,
     }
 }

@@ -65,5 +65,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Star,
         circle,
         SHAPE_NULL,
+        none,
     }
 }

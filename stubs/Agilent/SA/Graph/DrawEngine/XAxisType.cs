@@ -77,5 +77,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         XAxisStyle_LINEAR,
         XBitmap,
         XAXIS_Absolute,
+        manual,
     }
 }

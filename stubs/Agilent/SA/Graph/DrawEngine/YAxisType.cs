@@ -77,5 +77,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         YBitmap,
         YBitmapAutoScale,
         YAXIS_Absolute,
+        manual,
     }
 }
