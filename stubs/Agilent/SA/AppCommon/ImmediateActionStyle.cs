@@ -384,5 +384,7 @@ namespace Agilent.SA.AppCommon {
         Preset,
         Animated,
         Tall1_3,
+        Tab,
+        HighlightItem,
     }
 }

@@ -190,5 +190,6 @@ namespace Agilent.SA.AppCommon {
         Dummy,
         Panel,
         BranchingWithData,
+        LabelAndValueAndSelection,
     }
 }

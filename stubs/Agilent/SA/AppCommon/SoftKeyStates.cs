@@ -148,5 +148,6 @@ namespace Agilent.SA.AppCommon {
         SoftKey_Normal = Normal,
         Standout = Highlighted,
         NONE = None,
+        NotBeingPressed,
     }
 }
