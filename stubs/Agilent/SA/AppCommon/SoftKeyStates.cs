@@ -133,6 +133,7 @@ namespace Agilent.SA.AppCommon {
         Unlighted,
         ShowTextOnly,
         UnavailableSoftkey,
+        NotBeingPressed,
         Held = Pressed,
         Down = KeyDown,
         Current = activeCurrent,
@@ -148,6 +149,5 @@ namespace Agilent.SA.AppCommon {
         SoftKey_Normal = Normal,
         Standout = Highlighted,
         NONE = None,
-        NotBeingPressed,
     }
 }
