@@ -2,7 +2,6 @@ using System;
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Data;
-using Agilent.SA.Graphics;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
 using Keysight.SA.Data;

@@ -3,6 +3,7 @@ using Agilent.SA.Application;
 using Agilent.SA.AppCommon;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.SA.Data;
+using Agilent.SA.InstInterfaces;
 
 namespace Agilent.SA.Measurements.FrequencyScan
 {

@@ -22,6 +22,9 @@ namespace Agilent.SA.Measurements.FrequencyScan
     public class FreqScanGraph : Agilent.SA.Graph.FreqScanSpectrum
 	{
         private MAMDisplayControl m_mamDisplay = null;
+
+        /// <summary>The peak excursion above the peak threshold, drawn over the traces.</summary>
+        public PeakExcursionDisplay PeakExcDisplay { get; private set; }
 		
 		#region Constructor
 
@@ -42,8 +45,15 @@ namespace Agilent.SA.Measurements.FrequencyScan
 			DragMode = MkrDragMode.Marker;
 
 			Add(m_mamDisplay);
+			PeakExcDisplay = new PeakExcursionDisplay(this);
 		}
 		#endregion
+
+		protected override void OnDrawAfterData(DrawTraceEventArgs e)
+		{
+			base.OnDrawAfterData(e);
+			PeakExcDisplay.Draw(e.Graphics);
+		}
 
 		#region Graph color, shading and etc
 

@@ -1,5 +1,6 @@
 namespace Agilent.SA.Measurements.FrequencyScan
 {
+    using IDataObject = Keysight.SA.Data.IDataObject;
   using System;
   using System.ComponentModel;
   using System.Drawing;

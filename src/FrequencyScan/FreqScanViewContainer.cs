@@ -22,6 +22,7 @@ using DetectorAlgorithm = Agilent.SA.GpsaTypes.TraceDetectorType;
 
 namespace Agilent.SA.Measurements.FrequencyScan
 {
+    using MarkerMode = Agilent.SA.Graph.MarkerMode;
     [System.ComponentModel.DesignerCategoryAttribute("")]
     public class FreqScanViewContainer : MeasurementViewContainer
     {

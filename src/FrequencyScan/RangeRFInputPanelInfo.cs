@@ -5,6 +5,7 @@ using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
+using Agilent.SA.Types;
 
 namespace Agilent.SA.Measurements.FrequencyScan
 {

@@ -16,6 +16,7 @@ using Keysight.SA.InstConfInterfaces;
 using System.Runtime.Remoting.Messaging;
 using Keysight.NativeMemory.Arrays;
 using Keysight.SA.Data.ResultTypes;
+using Keysight.SA.Data;
 namespace Agilent.SA.Measurements.FrequencyScan
 {
     public partial class ScanTableSetupControl2 : ResultControl

@@ -432,12 +432,12 @@ namespace Agilent.SA.Measurements.FrequencyScan
                     else
                     {
                         // Only PreampBand.Low maps to PreampType.Low, and every other band value
-                        // maps to High. For example, state true with band Low gives Low, and state
-                        // true with band High gives High.
+                        // maps to Full. For example, state true with band Low gives Low, and state
+                        // true with band High gives Full.
                         if ((Agilent.SA.Types.PreampBand)m_rangeIntPreampBand[index].Value == Agilent.SA.Types.PreampBand.Low)
                             m_rangeIntPreamp[index].Value = PreampType.Low;
                         else
-                            m_rangeIntPreamp[index].Value = PreampType.High;
+                            m_rangeIntPreamp[index].Value = PreampType.Full;
                     }
 
                 });
@@ -470,7 +470,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
                         if ((Agilent.SA.Types.PreampBand)m_rangeIntPreampBand[index].Value == Agilent.SA.Types.PreampBand.Low)
                             m_rangeIntPreamp[index].Value = PreampType.Low;
                         else
-                            m_rangeIntPreamp[index].Value = PreampType.High;
+                            m_rangeIntPreamp[index].Value = PreampType.Full;
                     }
                         
                 });

@@ -346,5 +346,6 @@ namespace Agilent.SA.AppCommon {
         Ternary,
         Dummy,
         BinaryWithTwoLines,
+        NoBranch,
     }
 }

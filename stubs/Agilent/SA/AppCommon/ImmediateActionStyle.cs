@@ -377,5 +377,8 @@ namespace Agilent.SA.AppCommon {
         OneLineOrTwoLine,
         Preset,
         Animated,
+        SoftkeyForDialog,
+        NoDialog,
+        NoBranch,
     }
 }

@@ -184,5 +184,6 @@ namespace Agilent.SA.AppCommon {
         TripletLabelStyle,
         P,
         Dummy,
+        CornerSelectionButton,
     }
 }

@@ -130,6 +130,7 @@ namespace Agilent.SA.AppCommon {
         BranchAutoReset,
         ContextActive,
         Unlighted,
+        KeyTransientState,
         Held = Pressed,
         Down = KeyDown,
         Current = activeCurrent,

@@ -33,6 +33,14 @@ namespace Agilent.SA.AppCommon {
         /// <summary>The panel info this panel shows; null for a panel with keys of its own.</summary>
         public SoftPanelInfo PanelInfo { get; private set; }
 
+        /// <summary>Presses the key at the position (from 0) of the panel shown.</summary>
+        public void PerformClick(SoftKeyPosition position) {
+            SoftPanelInfo info = CurrentSoftPanelInfo;
+            if (info == null) return;
+            foreach (Agilent.SA.Application.ISoftKeyInfo key in info.VisibleKeys)
+                if (key.Position == (int)position) { key.Press(); return; }
+        }
+
         public string Title { get; set; }
 
         /// <summary>The panel manager that shows this panel.</summary>

@@ -6,6 +6,7 @@ namespace Agilent.SA.Application {
         public bool Auto { get; set; }
         public IBooleanParameter SelectedBooleanParameter { get; set; }
         public IBooleanParameter AutoParameter { get; set; }
+        public System.Collections.Generic.List<string> RotaryTexts { get; set; }
 
         /// <summary>The rotary style, when the key was given one in place of a one-of-N branch style.</summary>
         public Agilent.SA.AppCommon.RotaryStyle? RotaryStyle { get; private set; }

@@ -88,6 +88,14 @@ namespace Agilent.SA.Application {
             Disconnect();
         }
 
+        /// <summary>Hooks the handler to each list of a row of result lists.</summary>
+        public void Add<T>(Keysight.SA.Data.SAListParameterArray<T> lists, EventHandler handler) {
+            if (lists == null)
+                return;
+            foreach (Keysight.SA.Data.SAListParameter<T> list in lists)
+                Add(list as IDataObject, handler);
+        }
+
         /// <summary>Hooks the handler to each element of the array.</summary>
         public void Add(Agilent.SA.InstInterfaces.IParameterArray array, EventHandler handler) {
             if (array == null)

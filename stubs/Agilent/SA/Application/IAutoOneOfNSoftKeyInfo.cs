@@ -7,5 +7,7 @@ namespace Agilent.SA.Application {
         // The key's look: a one-of-N branch style, or a rotary style for a key that steps through its choices.
         new System.Enum ButtonStyle { get; set; }
         Keysight.SA.Data.IBooleanParameter SelectedBooleanParameter { get; set; }
+        /// <summary>The texts the key shows for its boolean's true and false.</summary>
+        System.Collections.Generic.List<string> RotaryTexts { get; set; }
     }
 }

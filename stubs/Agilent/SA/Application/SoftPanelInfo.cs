@@ -233,6 +233,14 @@ namespace Agilent.SA.Application {
             return key;
         }
 
+        /// <summary>Adds an Auto one-of-N key with the label.</summary>
+        public IAutoOneOfNSoftKeyInfo AddAutoOneOfnKey(string label) {
+            IAutoOneOfNSoftKeyInfo key = new AutoOneOfNSoftKeyInfo();
+            key.SetMultilineLabels(label);
+            Add(key);
+            return key;
+        }
+
         /// <summary>Adds a branch key that opens the context and runs the click handler (either may be null).</summary>
         public IBranchSoftKeyInfo AddBranchKey(BranchStyle style, string label, SoftPanelActivationInfo context = null, EventHandler click = null) {
             IBranchSoftKeyInfo key = new BranchSoftKeyInfo();
@@ -241,6 +249,18 @@ namespace Agilent.SA.Application {
             key.BranchContext = context;
             key.Click = click;
             Add(key);
+            return key;
+        }
+
+        /// <summary>Adds a branch key with a supplemental line under its label; context is the panel it
+        /// opens (an activation or a panel type), or null when it is set later.</summary>
+        public IBranchSoftKeyInfo AddBranchKey(BranchStyle style, string label, string supplemental, object context) {
+            SoftPanelActivationInfo activation = context as SoftPanelActivationInfo;
+            if (context is Type)
+                activation = (Type)context;
+            IBranchSoftKeyInfo key = AddBranchKey(style, label, activation);
+            if (supplemental != null)
+                key.SetMultilineSupplemental(supplemental);
             return key;
         }
 

@@ -3,5 +3,9 @@
 namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public class FreqScanMeter : Meter {
+        /// <summary>The unit text of the bars' levels.</summary>
+        public string YAxisUnit { get; set; }
+        /// <summary>The frequency the meters measure at.</summary>
+        public double DetFreq { get; set; }
     }
 }

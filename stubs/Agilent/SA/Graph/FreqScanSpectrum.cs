@@ -1,6 +1,7 @@
 // Stand-in for the host's frequency scan spectrum graph: the draw engine graph with the scan's traces
 // across frequency, the marker readout, and a mark at each signal of the signal list annotation that
 // is shown on the trace (the selected signal filled).
+using System.Collections.Generic;
 using System.Drawing;
 using Agilent.SA.Graph.DrawEngine;
 
@@ -9,9 +10,113 @@ namespace Agilent.SA.Graph {
     public class FreqScanSpectrum : Xsa.Presentation.DrawEngineBase.GTCDrawEngineAdapter {
         private readonly SignalListAnnotation _signals;
 
-        public FreqScanSpectrum(SignalListAnnotation signalListAnnotation) : base(6) {
+        public FreqScanSpectrum(SignalListAnnotation signalListAnnotation) : base(16) {
             Name = "FreqScanSpectrum";
             _signals = signalListAnnotation;
+        }
+
+        // Traces: the three scan traces, then a limit, margin, limit extrema and margin extrema trace
+        // for each limit line, then the amplitude correction trace.
+        public int LimitTraceStartIndex { get { return 3; } }
+        public int MarginTraceStartIndex { get { return 6; } }
+        public int LimitExtremaStartIndex { get { return 9; } }
+        public int MarginExtremaStartIndex { get { return 12; } }
+        public int AmpcorTraceIndex { get { return 15; } }
+
+        public GraphAnnotation Annotation { get; } = new GraphAnnotation();
+        public MarkerResults MarkerResults { get; } = new MarkerResults();
+        public HorizDisplayLine PkThreshLine { get; } = new HorizDisplayLine("Threshold");
+        public HorizDisplayLine DisplayLine { get; } = new HorizDisplayLine("Display Line");
+        public TextDisplay RefOffset { get; } = new TextDisplay("Ref Offst", "dB") { Visible = false };
+
+        public double StartFreq { get { return XStart; } set { XStart = value; RequestRedraw(); } }
+        public double StopFreq { get { return XStop; } set { XStop = value; RequestRedraw(); } }
+        // The range shown while stepping through the ranges one by one.
+        public double ViewStartFreq { get; set; }
+        public double ViewStopFreq { get; set; }
+        public bool ViewRangeVisible { get; set; }
+        public ScaleType XScale { get; set; }
+        public ScaleType YScale { get; set; }
+
+        // The settings the graph annotates (and whether each is auto).
+        public double Rbw { get; set; }
+        public double Vbw { get; set; }
+        public double StepSize { get; set; }
+        public double MeasTime { get; set; }
+        public double ScanTime { get; set; }
+        public int ScanPoints { get; set; }
+        public int NumPoints { get; set; }
+        public double MetersFreq { get; set; }
+        public bool RbwMode { get; set; }
+        public bool StepSizeMode { get; set; }
+        public bool MeasTimeMode { get; set; }
+        public bool ScanTimeMode { get; set; }
+        public bool ScanPointsMode { get; set; }
+        public bool StartFreqMode { get; set; }
+        public bool StopFreqMode { get; set; }
+        public bool IsStepDwellMode { get; set; }
+
+        public bool FreqLineVisible { get; set; }
+        public bool DetBarVisible { get; set; }
+        public bool DetBarViewOn { get; set; }
+        public bool DrawSideBorder { get; set; } = true;
+        public bool AutoDecimationOn { get; set; }
+        public bool IsLimitEditorTurnedOn { get; set; }
+        public bool EditLimit { get; set; }
+        // A line at the frequency the scan has reached, while it is under way.
+        public bool IndicatorVisible { get; set; }
+        public double IndicatorFreq { get; set; }
+        public bool SubrangeEdgeVisible { get; set; }
+        public double[] SubrangeStopFreq { get; set; }
+        /// <summary>The point of the limit being edited, in graph units.</summary>
+        public PointF EditPoint { get; private set; }
+
+        public void TurnOnScreenAnnotation() { Graticule.ShowAnnot = true; RequestRedraw(); }
+        public void TurnOffScreenAnnotation() { Graticule.ShowAnnot = false; RequestRedraw(); }
+
+        public void EditXY(double x, double y) {
+            EditPoint = new PointF((float)x, (float)y);
+            RequestRedraw();
+        }
+
+        /// <summary>Which scan trace each limit line tests, and its test result (0 pass).</summary>
+        public bool[] LimitOn { get; private set; } = new bool[3];
+        public int[] LimitTestTrace { get; private set; } = new int[3];
+        public int[] LimitPassFail { get; private set; } = new int[3];
+
+        public void ClearLimitAssignments(int points) {
+            for (int i = 0; i < LimitOn.Length; i++) LimitOn[i] = false;
+        }
+
+        public void SetLimitAssignments(int limit, bool on, int traceNum, double margin, IList<float> x, IList<float> y, IList<float> marginY) {
+            LimitOn[limit] = on;
+            LimitTestTrace[limit] = traceNum;
+        }
+
+        /// <summary>Draws a limit line (and its margin line when one is given) through its points.</summary>
+        public void UpdateLimitLine(int limit, bool on, int length, int traceNum, IList<float> x, IList<float> y, IList<float> marginY, int[] displayRegion) {
+            SetTrace(LimitTraceStartIndex + limit, on, length, x, y);
+            SetTrace(MarginTraceStartIndex + limit, on && marginY != null, length, x, marginY);
+        }
+
+        private void SetTrace(int index, bool on, int length, IList<float> x, IList<float> y) {
+            GraphTrace t = Traces.Items[index];
+            t.On = on;
+            if (!on || x == null || y == null) { t.Data = null; return; }
+            int n = System.Math.Min(length, System.Math.Min(x.Count, y.Count));
+            double[] xs = new double[n], ys = new double[n];
+            for (int i = 0; i < n; i++) { xs[i] = x[i]; ys[i] = y[i]; }
+            t.XData = xs;
+            t.Data = ys;
+        }
+
+        public void UpdateLimitPassFail(bool testLimits, bool[] on, int[] traceNum, int[] passFail) {
+            for (int i = 0; i < on.Length && i < LimitOn.Length; i++) {
+                LimitOn[i] = on[i];
+                LimitTestTrace[i] = traceNum[i];
+                LimitPassFail[i] = testLimits ? passFail[i] : 0;
+            }
+            RequestRedraw();
         }
 
         /// <summary>Takes the theme's colours (dark: white on black, light: black on white) and redraws.</summary>

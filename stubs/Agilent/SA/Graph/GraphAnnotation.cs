@@ -8,5 +8,8 @@ namespace Agilent.SA.Graph {
         public TextDisplay Vbw { get; } = new TextDisplay("VBW", "");
         public TextDisplay Rbw { get; } = new TextDisplay("Res BW", "");
         public TextDisplay FreqOffset { get; } = new TextDisplay("Freq Offset", "") { Visible = false };
+        // The x axis's left and right annotation (centre and span, or start and stop).
+        public TextDisplay X1 { get; } = new TextDisplay("", "");
+        public TextDisplay X2 { get; } = new TextDisplay("", "");
     }
 }

@@ -8,6 +8,21 @@ namespace Agilent.SA.Graph {
 
         public TraceDrawMode DrawMode { get; set; }
 
+        /// <summary>The frequency range the trace's points span; kept as set.</summary>
+        public double StartFreq { get; set; }
+        public double StopFreq { get; set; }
+        /// <summary>Whether the trace is drawn on its graph's x range rather than its own; kept as set.</summary>
+        public bool UseParentCoordinate { get; set; }
+
+        /// <summary>Takes the first valid points, each at its own x.</summary>
+        public void Update(SpannedArray<double> x, SpannedArray<double> y, int count, int valid) {
+            int n = System.Math.Max(0, System.Math.Min(valid, System.Math.Min(x == null ? 0 : x.Length, y == null ? 0 : y.Length)));
+            double[] xs = new double[n], ys = new double[n];
+            for (int i = 0; i < n; i++) { xs[i] = x[i]; ys[i] = y[i]; }
+            XData = xs;
+            Data = ys;
+        }
+
         /// <summary>Whether a trace of one point is drawn as a line across the graph; kept as set.</summary>
         public bool OnePointLine { get; set; }
 

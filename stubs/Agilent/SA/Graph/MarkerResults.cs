@@ -3,5 +3,8 @@ namespace Agilent.SA.Graph {
     public class MarkerResults {
         public TextDisplay FirstLineText { get; set; }
         public TextDisplay SecondLineText { get; set; }
+        /// <summary>Whether the readout shows a delta (the marker's offset from its reference).</summary>
+        public bool IsDelta { get; set; }
+        public TextDisplay Result { get; } = new TextDisplay("", "");
     }
 }

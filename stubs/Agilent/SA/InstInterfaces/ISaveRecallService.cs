@@ -8,5 +8,7 @@ namespace Agilent.SA.InstInterfaces {
         /// <summary>Recalls a preset mask file, or an EVM setup file, from the folder of that name.</summary>
         void RecallPresetMaskFile(string folder);
         void RecallEVMSetupFile(string folder);
+        /// <summary>The file last exported to or imported from.</summary>
+        string GetSelectedFileName { get; }
     }
 }

@@ -10,6 +10,8 @@ namespace Agilent.SA.InstInterfaces {
         private readonly Dictionary<DataContainerType, KeyValuePair<Func<int, string>, Action<int, string>>> _handlers =
             new Dictionary<DataContainerType, KeyValuePair<Func<int, string>, Action<int, string>>>();
 
+        public string GetSelectedFileName { get; private set; }
+
         public string Folder { get; set; } = Path.Combine(Path.GetTempPath(), "SaveRecall");
 
         public string FileName(DataContainerType type, int index) {
@@ -24,6 +26,7 @@ namespace Agilent.SA.InstInterfaces {
             }
             Directory.CreateDirectory(Folder);
             File.WriteAllText(FileName(type, index), h.Key(index));
+            GetSelectedFileName = FileName(type, index);
             Post("Exported " + FileName(type, index));
         }
 
@@ -59,6 +62,7 @@ namespace Agilent.SA.InstInterfaces {
                 return;
             }
             h.Value(index, File.ReadAllText(file));
+            GetSelectedFileName = file;
             Post("Imported " + file);
         }
 

@@ -3,6 +3,30 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements {
     public static class EmiUtilities {
+        /// <summary>The first and last point of a limit line that lie within the scan's ranges.</summary>
+        public static int[] CalculateDisplayRegion(FrequencyScan.FreqScanMeasurement meas, int limit) {
+            FrequencyScan.FreqScanLimit line = meas.LimitHandler[limit];
+            FrequencyScan.FreqScanResultTraceHolder h = meas.ResultTraceHolder;
+            double start = double.MaxValue, stop = double.MinValue;
+            for (int i = 0; h.RangeStartFreq != null && i < h.RangeStartFreq.Length; i++) {
+                start = System.Math.Min(start, System.Math.Min(h.RangeStartFreq[i], h.RangeStopFreq[i]));
+                stop = System.Math.Max(stop, System.Math.Max(h.RangeStartFreq[i], h.RangeStopFreq[i]));
+            }
+            int first = -1, last = -1;
+            for (int i = 0; i < line.TraceLength; i++) {
+                if (line.X[i] < start || line.X[i] > stop) continue;
+                if (first < 0) first = i;
+                last = i;
+            }
+            return new[] { first, last };
+        }
+
+        /// <summary>A delta to a limit line (or an amplitude correction) as text in dB.</summary>
+        public static string GetLDeltaOrAmcorString(double delta, object unit, bool amcor) {
+            if (double.IsNaN(delta)) return "---";
+            return delta.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " dB";
+        }
+
         /// <summary>The graph's Y unit for an amplitude unit (named alike; dBm when none is).</summary>
         public static Agilent.SA.Types.YUnitType GetYUnitType(object unit) {
             IEnumParameter parameter = unit as IEnumParameter;

@@ -5,12 +5,12 @@ using Keysight.SA.Data;
 using Agilent.SA.Measurements.MarkerDepInfos;
 
 namespace Agilent.SA.Measurements {
-    public class MarkerDataHandler {
+    public class MarkerDataHandler : MarkerDataHandlerBase {
         private readonly IDataDictionary _data;
         private readonly Func<int, double, double> _traceValueAt;
 
         /// <param name="traceValueAt">The value of a trace (0-based) at an x, for a marker's Y.</param>
-        public MarkerDataHandler(IDataDictionary data, Func<int, double, double> traceValueAt) {
+        public MarkerDataHandler(IDataDictionary data, Func<int, double, double> traceValueAt) : base(MarkerGroup.Count, data) {
             _data = data;
             _traceValueAt = traceValueAt;
         }

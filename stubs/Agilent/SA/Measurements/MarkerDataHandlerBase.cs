@@ -18,6 +18,13 @@ namespace Agilent.SA.Measurements {
 
         public int MarkerCount { get; private set; }
 
+        /// <summary>Turns every marker off.</summary>
+        public void MarkerAllOff() {
+            IBooleanParameterArray state = MarkerStateDataArray;
+            for (int i = 0; state != null && i < state.Size; i++)
+                state[i].Value = false;
+        }
+
         public IBooleanParameterArray MarkerStateDataArray { get { return m_data.SafeGet<IBooleanParameterArray>("MarkerState"); } }
         public IEnumParameterArray MarkerTypeDataArray { get { return m_data.SafeGet<IEnumParameterArray>("MarkerTypeEnum"); } }
         public IDoubleParameterArray MarkerXDataArray { get { return m_data.SafeGet<IDoubleParameterArray>("MarkerXValue"); } }

@@ -17,5 +17,9 @@ namespace Agilent.SA.Serialize {
         UserTrace,
         TraceMath,
         LteNr,
+        ScanTable,
+        SignalList,
+        LogoImage,
+        AmptdCorrGroup,
     }
 }

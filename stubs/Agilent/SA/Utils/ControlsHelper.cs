@@ -5,6 +5,18 @@ using System.Windows.Forms;
 
 namespace Agilent.SA.Utils {
     public static class ControlsHelper {
+        /// <summary>Runs the delegate on the control's UI thread and waits for it, at most timeout ms.</summary>
+        public static void SafeInvoke(Control control, Delegate method, int timeout) {
+            if (method == null || (control != null && control.IsDisposed))
+                return;
+            if (control == null || !control.IsHandleCreated || !control.InvokeRequired) {
+                method.DynamicInvoke();
+                return;
+            }
+            IAsyncResult r = control.BeginInvoke(method);
+            r.AsyncWaitHandle.WaitOne(timeout);
+        }
+
         public static void SafeBeginInvoke(Control control, MethodInvoker method) {
             SafeBeginInvoke(control, (Delegate)method);
         }

@@ -2,12 +2,12 @@
 using System;
 
 namespace Keysight.SA.Data {
-    public interface IDataObject {
+    public interface IDataObject : ISetting {
         string Name { get; }
         // The label shown for it.
         string DisplayName { get; }
         // The name the data dictionary holds it under.
-        string Key { get; set; }
+        new string Key { get; set; }
         object Value { get; set; }
         bool Enabled { get; set; }
         // Raised on every write of the value, changed or not.

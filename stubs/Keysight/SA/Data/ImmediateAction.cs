@@ -2,7 +2,7 @@
 using System;
 
 namespace Keysight.SA.Data {
-    public class ImmediateAction {
+    public class ImmediateAction : IParameter {
         public ImmediateAction(string name, Delegate callback) {
             Name = name;
             CallbackDelegate = callback;
@@ -12,5 +12,14 @@ namespace Keysight.SA.Data {
         public Delegate CallbackDelegate { get; private set; }
         public bool Enabled { get; set; } = true;
         public string DisabledErrorMessage { get; set; }
+
+        // As a setting of the dictionary: known by its name, with no value of its own.
+        public string Key { get; set; }
+        public string DisplayName { get; set; }
+        public object Value { get { return null; } set { } }
+        public string FormattedValue { get { return string.Empty; } }
+#pragma warning disable 67
+        public event EventHandler DataTouched, BeforeValueChanged, AfterValueChanged, EnabledChanged;
+#pragma warning restore 67
     }
 }

@@ -9,6 +9,7 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurement.MonitorSpectrum
 {
+    using NameStrings = Agilent.SA.Measurements.MonitorSpectrum.NameStrings;
     using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
 	/// <summary>
     /// Summary description for MonitorSpectrumDetectorPanelInfo.

@@ -11,6 +11,7 @@ using Agilent.SA.Types;
 
 namespace Agilent.SA.Measurement.MonitorSpectrum
 {
+    using NameStrings = Agilent.SA.Measurements.MonitorSpectrum.NameStrings;
     using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
 	/// <summary>
     /// Summary description for TraceDetRootPanelInfo.

@@ -34,7 +34,7 @@ namespace Agilent.SA.Application.Controls {
         /// <summary>One flag a laid-out result: true when it is docked beside the editor.</summary>
         public bool[] DockedControl { get; set; }
 
-        public void LayoutView(ResultControl[] results) {
+        public void LayoutView(params ResultControl[] results) {
             _results.Clear();
             _results.AddRange(results);
         }

@@ -52,7 +52,7 @@ namespace Agilent.SA.Application.Controls {
         protected FontStyle _cellG2Style = FontStyle.Regular;
         protected string _cellAB = string.Empty;
         protected FontStyle _cellABStyle = FontStyle.Regular;
-        private MeasBarState _barState = MeasBarState.Normal;
+        protected MeasBarState _barState = MeasBarState.Normal;
 
         /// <summary>The bar's active-function readout (a child label, empty until a bar writes it).</summary>
         protected Label _activeFunction;
@@ -62,6 +62,13 @@ namespace Agilent.SA.Application.Controls {
         protected string _cellA1A2A3 = string.Empty;
         protected FontStyle _cellA1A2A3Style = FontStyle.Regular;
         protected string _cellB1B2B3 = string.Empty;
+        // Cells B2 and B3 as one cell.
+        protected bool _useCellB2B3;
+        protected string _cellB2B3 = string.Empty;
+        protected FontStyle _cellB2B3Style = FontStyle.Regular;
+        /// <summary>The icons of the continuous and single measurement modes.</summary>
+        protected Image _continuous = ModeIcon(true);
+        protected Image _single = ModeIcon(false);
         protected FontStyle _cellB1B2B3Style = FontStyle.Regular;
 
         protected IEnumParameter m_inputPort;
@@ -104,6 +111,34 @@ namespace Agilent.SA.Application.Controls {
         public string CellB1B2B3 {
             get { return _cellB1B2B3; }
             set { _cellB1B2B3 = value ?? string.Empty; RequestRedraw(); }
+        }
+
+        public bool UseCellB2B3 {
+            get { return _useCellB2B3; }
+            set { _useCellB2B3 = value; RequestRedraw(); }
+        }
+
+        public string CellB2B3 {
+            get { return _cellB2B3; }
+            set { _cellB2B3 = value ?? string.Empty; RequestRedraw(); }
+        }
+
+        public FontStyle CellB2B3Style {
+            get { return _cellB2B3Style; }
+            set { _cellB2B3Style = value; RequestRedraw(); }
+        }
+
+        /// <summary>A small icon: a circular arrow for continuous, a single bar for single.</summary>
+        private static Image ModeIcon(bool continuous) {
+            Bitmap b = new Bitmap(16, 16);
+            using (Graphics g = Graphics.FromImage(b))
+            using (Pen p = new Pen(Color.White, 2)) {
+                if (continuous)
+                    g.DrawArc(p, 2, 2, 12, 12, 30, 300);
+                else
+                    g.DrawLine(p, 8, 2, 8, 14);
+            }
+            return b;
         }
 
         public FontStyle CellB1B2B3Style {
@@ -343,7 +378,7 @@ namespace Agilent.SA.Application.Controls {
         private string[,] Grid() {
             return new string[,] {
                 { _cellA0, _useCellA1A2A3 ? _cellA1A2A3 : _cellA1, _useCellA1A2A3 ? null : _cellA2, _useCellA1A2A3 ? null : _cellA3 },
-                { _cellB0, _useCellB1B2B3 ? _cellB1B2B3 : _cellB1, _useCellB1B2B3 ? null : _cellB2, _useCellB1B2B3 ? null : _cellB3 },
+                { _cellB0, _useCellB1B2B3 ? _cellB1B2B3 : _cellB1, _useCellB1B2B3 ? null : _useCellB2B3 ? _cellB2B3 : _cellB2, _useCellB1B2B3 || _useCellB2B3 ? null : _cellB3 },
                 { _cellE0, _cellE1, _cellE2, null },
                 { _cellF0, _cellF1, _cellF2, null },
                 { _cellG0, _cellG1, _cellG2, null },
@@ -353,7 +388,7 @@ namespace Agilent.SA.Application.Controls {
         private FontStyle[,] Styles() {
             return new FontStyle[,] {
                 { _cellA0Style, _useCellA1A2A3 ? _cellA1A2A3Style : _cellA1Style, _cellA2Style, _cellA3Style },
-                { _cellB0Style, _useCellB1B2B3 ? _cellB1B2B3Style : _cellB1Style, _cellB2Style, _cellB3Style },
+                { _cellB0Style, _useCellB1B2B3 ? _cellB1B2B3Style : _cellB1Style, _useCellB2B3 ? _cellB2B3Style : _cellB2Style, _cellB3Style },
                 { _cellE0Style, _cellE1Style, _cellE2Style, FontStyle.Regular },
                 { _cellF0Style, _cellF1Style, _cellF2Style, FontStyle.Regular },
                 { _cellG0Style, _cellG1Style, _cellG2Style, FontStyle.Regular },

@@ -19,6 +19,8 @@ namespace Agilent.SA.Application.Controls {
         }
 
         protected IDataDictionary _dataDictionary;
+        /// <summary>Whether an amplitude correction group break holds the measurement.</summary>
+        protected IBooleanParameter _isAmpcorGroupBreak;
         protected IMeasurement _measurement;
         protected ResultsView _resultsView;
         protected ResultsView _activeView;

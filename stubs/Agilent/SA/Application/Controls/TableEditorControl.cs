@@ -25,6 +25,26 @@ namespace Agilent.SA.Application.Controls {
             Controls.Add(_grid);
             _grid.BringToFront();
             NumberOfColumns = 2;
+            _grid.CurrentCellChanged += OnCurrentCellChanged;
+        }
+
+        /// <summary>Raised when the row being edited changes; EditParameter holds its values, one a column (null when no row is).</summary>
+        public event EventHandler EditValueChanged;
+        public List<INumericParameter> EditParameter { get; private set; }
+
+        private void OnCurrentCellChanged(object sender, EventArgs e) {
+            DataGridViewRow row = _grid.CurrentRow;
+            if (row == null) {
+                EditParameter = null;
+            } else {
+                EditParameter = new List<INumericParameter>();
+                foreach (DataGridViewCell cell in row.Cells) {
+                    double v;
+                    double.TryParse(Convert.ToString(cell.Value, CultureInfo.InvariantCulture), NumberStyles.Float, CultureInfo.InvariantCulture, out v);
+                    EditParameter.Add(new DoubleParameter { Value = v });
+                }
+            }
+            EditValueChanged?.Invoke(this, EventArgs.Empty);
         }
 
         public int NumberOfColumns { get; set; }

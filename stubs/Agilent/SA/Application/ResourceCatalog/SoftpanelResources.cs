@@ -303,6 +303,7 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string LastSpan { get { return ResourceManager.GetString("LastSpan", Culture); } }
         public static string Left { get { return ResourceManager.GetString("Left", Culture); } }
         public static string Limit { get { return ResourceManager.GetString("Limit", Culture); } }
+        public static string LimitForDeltaTitle { get { return ResourceManager.GetString("LimitForDeltaTitle", Culture); } }
         public static string LimitFixedRelative { get { return ResourceManager.GetString("LimitFixedRelative", Culture); } }
         public static string LimitFixedRelativeTitle { get { return ResourceManager.GetString("LimitFixedRelativeTitle", Culture); } }
         public static string LimitFormat { get { return ResourceManager.GetString("LimitFormat", Culture); } }

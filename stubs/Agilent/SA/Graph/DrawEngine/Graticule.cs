@@ -13,6 +13,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         }
 
         public bool ShowAnnot { get; set; }
+        /// <summary>How the vertical grid lines are drawn, and the colour of the annotation; kept as set.</summary>
+        public GridDrawType XLineType { get; set; }
+        public Color AnnotColor { get; set; } = Color.Gray;
+        public YSideAnnotGenerator YSideAnnotGenerator { get; } = new YSideAnnotGenerator();
         /// <summary>The unit written after the Y annotation, and the values written at the Y division lines (top first).</summary>
         public string AnnotUnit { get; set; }
         public double[] YAnnotValues { get; set; }

@@ -29,7 +29,84 @@ namespace Agilent.SA.Measurements.FrequencyScan {
         /// <summary>The data kind under which the result report's serializer is registered.</summary>
         public const Agilent.SA.Serialize.DataContainerType MeasResultPdfDataContainerType = Agilent.SA.Serialize.DataContainerType.EmiMeasResult;
 
+        public const Agilent.SA.Serialize.DataContainerType TraceDataContainerType = Agilent.SA.Serialize.DataContainerType.Trace;
+        public const Agilent.SA.Serialize.DataContainerType AmptdCorrDataContainerType = Agilent.SA.Serialize.DataContainerType.AmptdCorr;
+        public const Agilent.SA.Serialize.DataContainerType AmptdCorrGroupDataContainerType = Agilent.SA.Serialize.DataContainerType.AmptdCorrGroup;
+        public const Agilent.SA.Serialize.DataContainerType LimitsDataContainerType = Agilent.SA.Serialize.DataContainerType.LimitLine;
+        public const Agilent.SA.Serialize.DataContainerType ScanTableDataContainerType = Agilent.SA.Serialize.DataContainerType.ScanTable;
+        public const Agilent.SA.Serialize.DataContainerType SignalListDataContainerType = Agilent.SA.Serialize.DataContainerType.SignalList;
+        public const Agilent.SA.Serialize.DataContainerType LogoImageDataContainerType = Agilent.SA.Serialize.DataContainerType.LogoImage;
+        public const Agilent.SA.Serialize.DataContainerType MeasResultHtmlDataContainerType = Agilent.SA.Serialize.DataContainerType.MeasResult;
+
+        /// <summary>The settings of each range that is on, as the last scan took them from the table.</summary>
+        public FreqScanResultTraceHolder ResultTraceHolder { get; } = new FreqScanResultTraceHolder();
+        public FreqScanLimitHandler LimitHandler { get; private set; }
+        public FreqScanMeasResultSerializer MeasResultSerializer { get; } = new FreqScanMeasResultSerializer();
+        /// <summary>Set when new results came in; the view clears ResultDrawn and MarkerPending when it has drawn them.</summary>
+        public bool ResultsUpdated { get; set; }
+        public bool ResultDrawn { get; set; }
+        public bool MarkerPending { get; set; }
+
+        /// <summary>Marks the meters' reading as not yet updated to the current settings.</summary>
+        public void TurnOnMeterDirtyMarker() {
+            DataDictionary.SafeGet<IBooleanParameter>(NameStrings.MeterDirtyMarkerFlag).Value = true;
+        }
+
+        /// <summary>Starts a scan: the table's ranges are taken as they stand.</summary>
+        public void SignalInitiateMeas() {
+            TakeScanTable();
+            ResultsUpdated = true;
+            ResultDrawn = false;
+            MarkerPending = true;
+        }
+
+        /// <summary>Drops what a trace has accumulated.</summary>
+        public void ClearTraceData(int trace) {
+            ResultTraceHolder.TraceState[trace] = false;
+            ResultDrawn = false;
+        }
+
+        /// <summary>Copies the settings of each range that is on into the result trace holder.</summary>
+        private void TakeScanTable() {
+            IDataDictionary d = DataDictionary;
+            FreqScanResultTraceHolder h = ResultTraceHolder;
+            var on = new System.Collections.Generic.List<int>();
+            for (int i = 0; i < RANGE_NUM; i++)
+                if (_state[i].Value) on.Add(i);
+            int n = on.Count;
+            h.RangeNum = new int[n]; h.RangeStartFreq = new double[n]; h.RangeStopFreq = new double[n];
+            h.RangeAtten = new double[n]; h.RangeIntPreamp = new bool[n]; h.RangeRBW = new double[n];
+            h.RangeRBWMode = new bool[n]; h.RangeMeasTime = new double[n]; h.RangeMeasTimeMode = new bool[n];
+            h.RangeStepSize = new double[n]; h.RangeStepSizeMode = new bool[n]; h.RangeScanTime = new double[n];
+            h.RangeScanTimeMode = new bool[n]; h.RangePoints = new int[n]; h.RangeScanPointsMode = new bool[n];
+            int total = 0;
+            for (int k = 0; k < n; k++) {
+                int i = on[k];
+                h.RangeNum[k] = i + 1;
+                h.RangeStartFreq[k] = _start[i].Value;
+                h.RangeStopFreq[k] = _stop[i].Value;
+                h.RangeAtten[k] = d.SafeGet<IRelativeAmplitudeParameterArray>(NameStrings.RangeAtten)[i].Value;
+                h.RangeIntPreamp[k] = d.SafeGet<IBooleanParameterArray>(NameStrings.RangeIntPreampState)[i].Value;
+                h.RangeRBW[k] = _rbw[i].Value;
+                h.RangeRBWMode[k] = d.SafeGet<IBooleanParameterArray>(NameStrings.RangeRBWMode)[i].Value;
+                h.RangeMeasTime[k] = d.SafeGet<ITimeParameterArray>(NameStrings.RangeMeasTime)[i].Value;
+                h.RangeMeasTimeMode[k] = d.SafeGet<IBooleanParameterArray>(NameStrings.RangeMeasTimeMode)[i].Value;
+                h.RangeStepSize[k] = _step[i].Value;
+                h.RangeStepSizeMode[k] = _stepAuto[i].Value;
+                h.RangeScanTime[k] = d.SafeGet<ITimeParameterArray>(NameStrings.RangeScanTime)[i].Value;
+                h.RangeScanTimeMode[k] = d.SafeGet<IBooleanParameterArray>(NameStrings.RangeScanTimeMode)[i].Value;
+                h.RangePoints[k] = _points[i].Value;
+                h.RangeScanPointsMode[k] = _pointsAuto[i].Value;
+                total += _points[i].Value;
+            }
+            h.TotalNumberOfPoints = total;
+            h.ValidTotalNumberOfPoints = total;
+            for (int t = 0; t < TRACE_NUM; t++)
+                h.TraceState[t] = true;
+        }
+
         public FreqScanMarkerDataHandler MarkerDataHandler { get; private set; }
+        public MAMarkerStateFactory MAMarkerStateFactory { get; private set; }
         public SignalListDataHandler SignalListDataHandler { get; private set; }
         /// <summary>The serializers of the measurement's data, by kind.</summary>
         public System.Collections.Generic.Dictionary<Agilent.SA.Serialize.DataContainerType, object> DataSerializers { get; } = new System.Collections.Generic.Dictionary<Agilent.SA.Serialize.DataContainerType, object>();
@@ -73,8 +150,8 @@ namespace Agilent.SA.Measurements.FrequencyScan {
             Bool(d, NameStrings.IsFMStopped, true);
             Int(d, NameStrings.SelectedTrace, 1, 1, TRACE_NUM);
             Int(d, NameStrings.SelectedDetector, 1, 1, TRACE_NUM);
-            Enum(d, NameStrings.FromTrace, TraceWOAll.Trace1);
-            Enum(d, NameStrings.ToTrace, TraceWOAll.Trace2);
+            Enum(d, NameStrings.FromTrace, TraceNames.Trace1);
+            Enum(d, NameStrings.ToTrace, TraceNames.Trace2);
             Enum(d, NameStrings.MeasResultScreenMode, MeasResultScreenMode.ActiveMeas);
             Enum(d, NameStrings.MeasResultLimitMode, MeasResultLimitMode.Off);
             Enum(d, NameStrings.MeasResultAmpCorrMode, MeasResultAmpCorrMode.Off);
@@ -105,7 +182,17 @@ namespace Agilent.SA.Measurements.FrequencyScan {
             for (int i = 0; i < RANGE_NUM; i++)
                 Couple(i);
             CountRanges();
+            Bool(d, NameStrings.MeterDirtyMarkerFlag, false);
+            Enum(d, "ViewType", FreqScanViewType.Trace);
+            LimitHandler = new FreqScanLimitHandler(TraceValueAt);
+            IIntParameter selectedLimit = Int(d, "SelectedLimit", 1, 1, 6);
+            d["LimitFunctionality"] = new EmiLimitUiFunctionality(LimitHandler, TraceValueAt, () => _start[0].Value, () => _stop[0].Value, () => selectedLimit.Value);
+            TakeScanTable();
             MarkerDataHandler = new FreqScanMarkerDataHandler(d, TraceValueAt) { XStart = _start[0].Value, XStop = _stop[0].Value };
+            Freq(d, "Center Frequency UI", 100e6, 0, 50e9);
+            d[NameStrings.MarkerToParamFactory] = new MarkerToStateFactory(d, MarkerDataHandler, SignalListDataHandler, "Center Frequency UI");
+            Bool(d, "MAMActive", false);
+            MAMarkerStateFactory = new MAMarkerStateFactory(d, MarkerDataHandler, "Center Frequency UI");
             RememberPresets(d);
         }
 

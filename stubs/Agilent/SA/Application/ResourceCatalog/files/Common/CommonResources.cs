@@ -20,6 +20,7 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Common {
         public static CultureInfo Culture { get; set; }
 
         public static string UnsupportedOptionForBashMode { get { return ResourceManager.GetString("UnsupportedOptionForBashMode", Culture); } }
+        public static string SetLaterInSweepType { get { return ResourceManager.GetString("SetLaterInSweepType", Culture); } }
         public static string FunctionNotAvailableInCurrentState { get { return ResourceManager.GetString("FunctionNotAvailableInCurrentState", Culture); } }
         public static string ESG_UnsupportedDisplay { get { return ResourceManager.GetString("ESG_UnsupportedDisplay", Culture); } }
         public static string AntennaModeMeasurementRestricted { get { return ResourceManager.GetString("AntennaModeMeasurementRestricted", Culture); } }

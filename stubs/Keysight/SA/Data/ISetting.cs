@@ -1,0 +1,6 @@
+// Stand-in for the host's ISetting: a setting known by its key (each parameter is one).
+namespace Keysight.SA.Data {
+    public interface ISetting {
+        string Key { get; set; }
+    }
+}
