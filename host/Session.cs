@@ -83,6 +83,7 @@ namespace MeasHost {
                 { "LteAdvMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.McMonitorSpectrum() },
                 { "TddLteAdvMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.McMonitorSpectrum(Agilent.SA.LteDuplexDivisionMode.Tdd) },
                 { "WimaxMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement(Agilent.SA.Measurements.WimaxOfdmaRadioStandard.WiMAX) },
+                { "FreqScanViewContainer", () => new Agilent.SA.Measurements.FrequencyScan.FreqScanMeasurement() },
 
                 // P4 noise figure, analog demod and IQ
                 { "WaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },

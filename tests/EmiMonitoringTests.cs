@@ -286,5 +286,26 @@ namespace MeasPresentation.Tests {
             Assert.Equal(left, ((SAListParameter<double>)d["Signal List NFrequency"]).Value.ToArray());
             Assert.Equal(left.Length, ((IIntParameter)d["Signal List Number Of Signal"]).Value);
         }
+
+        // The scan table editor of the frequency scan screen: a range turned on and given a start
+        // frequency in it goes into the measurement's scan table, and the range's auto scan points follow.
+        [Fact]
+        public void FrequencyScanScanTableEditorWritesARangeIntoTheScanTable() {
+            var session = new Session("FreqScanViewContainer");
+            IDataDictionary d = session.Measurement.DataDictionary;
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Scan Table"));
+            session.PressSoftKey("Select");
+            Assert.True(session.PressSoftKey("Range 2"));
+
+            Assert.True(session.PressSoftKey("Range"));
+            Assert.True(session.PressSoftKey("Start Freq"));
+            Assert.True(session.Enter("150 MHz"));
+
+            Assert.True(((IBooleanParameterArray)d["RangeState"])[1].Value);
+            Assert.Equal(150e6, ((IFrequencyParameterArray)d["RangeStartFreq"])[1].Value);
+            Assert.Equal(2, ((IIntParameter)d["RangeNumberStateOn"]).Value);
+            Assert.Equal(14167, ((IIntParameterArray)d["RangeScanPoints"])[1].Value);
+        }
     }
 }

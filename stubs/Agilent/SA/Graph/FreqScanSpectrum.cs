@@ -10,18 +10,19 @@ namespace Agilent.SA.Graph {
     public class FreqScanSpectrum : Xsa.Presentation.DrawEngineBase.GTCDrawEngineAdapter {
         private readonly SignalListAnnotation _signals;
 
-        public FreqScanSpectrum(SignalListAnnotation signalListAnnotation) : base(16) {
+        public FreqScanSpectrum(SignalListAnnotation signalListAnnotation) : base(28) {
             Name = "FreqScanSpectrum";
             _signals = signalListAnnotation;
         }
 
         // Traces: the three scan traces, then a limit, margin, limit extrema and margin extrema trace
         // for each limit line, then the amplitude correction trace.
+        public const int LimitCount = 6;
         public int LimitTraceStartIndex { get { return 3; } }
-        public int MarginTraceStartIndex { get { return 6; } }
-        public int LimitExtremaStartIndex { get { return 9; } }
-        public int MarginExtremaStartIndex { get { return 12; } }
-        public int AmpcorTraceIndex { get { return 15; } }
+        public int MarginTraceStartIndex { get { return 3 + LimitCount; } }
+        public int LimitExtremaStartIndex { get { return 3 + 2 * LimitCount; } }
+        public int MarginExtremaStartIndex { get { return 3 + 3 * LimitCount; } }
+        public int AmpcorTraceIndex { get { return 3 + 4 * LimitCount; } }
 
         public GraphAnnotation Annotation { get; } = new GraphAnnotation();
         public MarkerResults MarkerResults { get; } = new MarkerResults();
@@ -80,9 +81,9 @@ namespace Agilent.SA.Graph {
         }
 
         /// <summary>Which scan trace each limit line tests, and its test result (0 pass).</summary>
-        public bool[] LimitOn { get; private set; } = new bool[3];
-        public int[] LimitTestTrace { get; private set; } = new int[3];
-        public int[] LimitPassFail { get; private set; } = new int[3];
+        public bool[] LimitOn { get; private set; } = new bool[LimitCount];
+        public int[] LimitTestTrace { get; private set; } = new int[LimitCount];
+        public int[] LimitPassFail { get; private set; } = new int[LimitCount];
 
         public void ClearLimitAssignments(int points) {
             for (int i = 0; i < LimitOn.Length; i++) LimitOn[i] = false;

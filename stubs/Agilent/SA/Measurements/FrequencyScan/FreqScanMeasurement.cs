@@ -55,9 +55,7 @@ namespace Agilent.SA.Measurements.FrequencyScan {
         /// <summary>Starts a scan: the table's ranges are taken as they stand.</summary>
         public void SignalInitiateMeas() {
             TakeScanTable();
-            ResultsUpdated = true;
-            ResultDrawn = false;
-            MarkerPending = true;
+            ComputeResults();
         }
 
         /// <summary>Drops what a trace has accumulated.</summary>
@@ -192,8 +190,248 @@ namespace Agilent.SA.Measurements.FrequencyScan {
             Freq(d, "Center Frequency UI", 100e6, 0, 50e9);
             d[NameStrings.MarkerToParamFactory] = new MarkerToStateFactory(d, MarkerDataHandler, SignalListDataHandler, "Center Frequency UI");
             Bool(d, "MAMActive", false);
+            FillScreen(d);
+            ComputeResults();
             MAMarkerStateFactory = new MAMarkerStateFactory(d, MarkerDataHandler, "Center Frequency UI");
             RememberPresets(d);
+        }
+
+        private const int DisplayPoints = 1001;
+
+        /// <summary>The settings and results the screen, its bar and its menus read.</summary>
+        private void FillScreen(IDataDictionary d) {
+            // The scan's trigger sources (its bar names Free Run, not the swept Free).
+            Enum(d, "TriggerSource", TriggerSource.FreeRun);
+            d[EMINameStrings.ScaleType] = new EnumParameter<ScaleTypeEnum>(EMINameStrings.ScaleType, ScaleTypeEnum.Logarithmic);
+            // Markers on the scan traces.
+            Table(d, "MarkerState", new BooleanParameterArray("MarkerState", MARKER_NUM, false));
+            Table(d, "MarkerXValue", new DoubleParameterArray("MarkerXValue", MARKER_NUM, 100e6, 0, 50e9));
+            Table(d, "MarkerXPosition", new DoubleParameterArray("MarkerXPosition", MARKER_NUM, 100e6, 0, 50e9));
+            Table(d, "MarkerYValue", new DoubleParameterArray("MarkerYValue", MARKER_NUM, 0, -1000, 1000));
+            Table(d, "MarkerTraceEnum", new EnumParameterArray("MarkerTraceEnum", MARKER_NUM, typeof(MarkerTraceEnum), MarkerTraceEnum.Trace1));
+            Int(d, "MarkerZoomNum", 0, 0, 10);
+            Int(d, "SignalZoomNum", 0, 0, 10);
+            Bool(d, "MarkerAtFullZoom", true);
+            Bool(d, "SignalAtFullZoom", true);
+            // Traces: update, display, type and search.
+            Table(d, "Trace Update", new BooleanParameterArray("Trace Update", TRACE_NUM, true));
+            Table(d, "Trace Display", new BooleanParameterArray("Trace Display", TRACE_NUM, true));
+            Table(d, "Trace Type", new EnumParameterArray("Trace Type", TRACE_NUM, typeof(TraceType), TraceType.ClearWrite));
+            Table(d, "TraceSearchStateArray", new BooleanParameterArray("TraceSearchStateArray", TRACE_NUM, true));
+            Table(d, NameStrings.MinMaxDecimatedSpectrum, new SAListParameterArray<float>(NameStrings.MinMaxDecimatedSpectrum, TRACE_NUM));
+            Table(d, NameStrings.MinMaxDecimatedTraceX, new SAListParameterArray<double>(NameStrings.MinMaxDecimatedTraceX, TRACE_NUM));
+            d[NameStrings.TraceX] = new SAListParameter<double>(NameStrings.TraceX);
+            // The settings of the range shown, the scan's span and the meters.
+            Freq(d, "Start Frequency", _start[0].Value, 0, 50e9);
+            Freq(d, "Stop Frequency", _stop[0].Value, 0, 50e9);
+            Freq(d, "MidSpanFrequency", (_start[0].Value + _stop[0].Value) / 2, 0, 50e9);
+            Bool(d, NameStrings.StartFrequencyState, false);
+            Bool(d, NameStrings.StopFrequencyState, false);
+            Rel(d, "UIAttenuation", 10, 0, 70);
+            Bool(d, "UIIntPreamp", false);
+            Freq(d, "UIResBW", _rbw[0].Value, 1, 8e6);
+            Bool(d, "UIResBWMode", true);
+            Time(d, "UIMeasTime", 1e-3, 1e-6, 100);
+            Bool(d, "UIMeasTimeMode", true);
+            Int(d, "UIScanPoints", _points[0].Value, 1, 1000001);
+            Bool(d, "UIScanPointsMode", true);
+            Time(d, "UIScanTime", 1, 1e-6, 10000);
+            Bool(d, "UIScanTimeMode", true);
+            Freq(d, "UIStep", _step[0].Value, 1, 1e9);
+            Bool(d, "UIStepMode", true);
+            Time(d, "MeasTime", 1e-3, 1e-6, 100);
+            Bool(d, "InternalPreamp", false);
+            Enum(d, "InternalPreampBand", PreampBand.Low);
+            Table(d, NameStrings.RangeInput, new EnumParameterArray(NameStrings.RangeInput, RANGE_NUM, typeof(RFInput), RFInput.Input1));
+            // Meters (detector bars) and measure at marker.
+            Bool(d, "DetecteorBarOn", true);
+            Bool(d, "DetecteorBarVisible", true);
+            Bool(d, "BargraphCont", true);
+            Bool(d, "BargraphFreqLineOn", true);
+            Table(d, "BargraphState", new BooleanParameterArray("BargraphState", TRACE_NUM, true));
+            Table(d, "BargraphDetector", new EnumParameterArray("BargraphDetector", TRACE_NUM, typeof(DetectorMAM), DetectorMAM.Peak));
+            Table(d, "BargraphLimitDisplay", new BooleanParameterArray("BargraphLimitDisplay", TRACE_NUM, false));
+            Table(d, "BargraphLimitAmplitude", new AmplitudeParameterArray("BargraphLimitAmplitude", TRACE_NUM, 0, -200, 200));
+            Table(d, "CurrDetectorPower", new AmplitudeParameterArray("CurrDetectorPower", TRACE_NUM, double.NaN, -1000, 1000));
+            Table(d, "MaxDetectorPower", new AmplitudeParameterArray("MaxDetectorPower", TRACE_NUM, double.NaN, -1000, 1000));
+            Table(d, Names.CurrDetectorBarPower, new AmplitudeParameterArray(Names.CurrDetectorBarPower, TRACE_NUM, double.NaN, -1000, 1000));
+            Freq(d, "MAMFrequency", 100e6, 0, 50e9);
+            Table(d, "MAMDetValue", new AmplitudeParameterArray("MAMDetValue", TRACE_NUM, double.NaN, -1000, 1000));
+            Table(d, "MAM Detector Delta", new RelativeAmplitudeParameterArray("MAM Detector Delta", TRACE_NUM, double.NaN, -1000, 1000));
+            Table(d, "MAM Limit For Delta", new IntParameterArray("MAM Limit For Delta", TRACE_NUM, 1, 1, 6));
+            Bool(d, "MAMReady", false);
+            Enum(d, "MAM Phase", LisnPhase.L1);
+            Enum(d, "MAM PE", LisnPE.Grounded);
+            Enum(d, "LISNType", LISNType.DomesticLISN);
+            foreach (string s in new[] { "FinalHighPassFilterMode", "FinalMeasAutoPreamp", "FinalMeasAutoRange", "FinalPEFLO", "FinalPEGRO", "FinalPhaseL1", "FinalPhaseL2", "FinalPhaseL3", "FinalPhaseN" })
+                Bool(d, s, false);
+            // Run state and sequence.
+            Bool(d, "ScanCont", false);
+            Bool(d, "Continuous Mode", false);
+            Int(d, "NumberOfScans", 1, 1, 10000);
+            Bool(d, "IsSearchStopped", true);
+            Bool(d, "IsScanPaused", false);
+            Bool(d, "IsFMPaused", false);
+            Bool(d, "IsPauseTriggered", false);
+            Bool(d, "IsAmpcorGroupBreak", false);
+            Bool(d, "CorrGroupBreakAtStartScan", false);
+            Bool(d, "SeqTriggerByStart", false);
+            Bool(d, "SeqTriggerByClearListStart", false);
+            Enum(d, "RemeasureType", RemeasureType.CurrentMeasurement);
+            Enum(d, "TimeDomainScanType", TimeDomainScanType.Impulse);
+            Enum(d, "SearchCriteria", SearchCriteria.MaximumSubrange);
+            Int(d, "NumOfPeaks", 100, 1, 1000);
+            Bool(d, "NumOfPeaksState", false);
+            Int(d, "NumOfSubranges", 1, 1, 1000);
+            // Display.
+            Enum(d, "DisplayScanTable", DisplayScanTable.None);
+            Enum(d, NameStrings.ViewMode, ViewMode.Live);
+            Bool(d, "DisplayLineState", false);
+            Bool(d, "PeakThreshLineState", false);
+            Bool(d, "NextRangeOutlineState", false);
+            Bool(d, "ScreenAnnotState", true);
+            Bool(d, "TraceAnnotState", true);
+            Bool(d, "SystemAnnotations", true);
+            Bool(d, "DirtyMarker", false);
+            Bool(d, "FullScreen", false);
+            Enum(d, "WindowState", WindowState.Large);
+            // Result report and trace header.
+            Enum(d, "MeasResultOutputFormat", MeasResultOutputFormat.Html);
+            foreach (string s in new[] { "MeasResultScanTableState", "MeasResultSignalListState", "MeasResultTraceDataState", "MeasResultTraceHeaderState", "MeasResultTraceSettingState" })
+                Bool(d, s, true);
+            foreach (string s in new[] { "Client", "Logo", "Operator", "ProductDesc", "Title" }) {
+                Str(d, "TraceHeader" + s, string.Empty);
+                Bool(d, "TraceHeader" + s + "State", false);
+            }
+            // Import and export choices.
+            Enum(d, "FreqScanExportDataType", FScanImportExportDataType.Trace);
+            Enum(d, "FreqScanImportDataType", FScanImportExportDataType.Trace);
+            Enum(d, "FreqScanExportSelectedLimit", LimitLines.Limit1);
+            Enum(d, "FreqScanImportSelectedLimit", LimitLines.Limit1);
+            Enum(d, "FreqScanExportSelectedTrace", TraceWAll.Trace1);
+            Enum(d, "FreqScanImportSelectedTrace", TraceWOAll.Trace1);
+            Enum(d, "FreqScanImportSelectedAmptdCorr", AmptdCorr.Corr1);
+            Enum(d, "Emi Import Amptd Corr Def Directory", AmptdCorr.Corr1);
+            Enum(d, "Emi Import Limit Def Directory", LimitLines.Limit1);
+
+            // Actions.
+            Action(d, "AbortRestart", SignalInitiateMeas);
+            Action(d, "PauseResume", () => { IBooleanParameter p = d.SafeGet<IBooleanParameter>("IsScanPaused"); p.Value = !p.Value; });
+            Action(d, "CopyTrace", () => CopyTrace(false));
+            Action(d, "ExchangeTrace", () => CopyTrace(true));
+            Action(d, "Mark All Signals", () => MarkSignals(i => true, true));
+            Action(d, "Clear All Signals Mark", () => MarkSignals(i => true, false));
+            Action(d, "Mark Current Signal", () => MarkSignals(i => i == SelectedSignal(), true));
+            Action(d, "Clear Current Signal Mark", () => MarkSignals(i => i == SelectedSignal(), false));
+            Action(d, Agilent.SA.Measurements.NameStrings.MAMToList, () => SignalListDataHandler.AddSignal(MetersFreq().Value, DataDictionary.SafeGet<IAmplitudeParameterArray>("MAMDetValue")[0].Value));
+            Action(d, Agilent.SA.Measurements.NameStrings.MetersToList, () => SignalListDataHandler.AddSignal(MetersFreq().Value, TraceValueAt(0, MetersFreq().Value)));
+            Action(d, Agilent.SA.Measurements.NameStrings.MetersToSignal, () => {
+                int i = SelectedSignal();
+                if (i >= 0) d.SafeGet<SAListParameter<double>>("Signal List Amptd").Value[i] = TraceValueAt(0, MetersFreq().Value);
+            });
+            Action(d, "Signal To Meters", () => {
+                int i = SelectedSignal();
+                if (i >= 0) MetersFreq().Value = d.SafeGet<SAListParameter<double>>("Signal List NFrequency").Value[i];
+            });
+            Action(d, Agilent.SA.Measurements.NameStrings.SnapToMeters, () => MarkerToMeters(true));
+            Action(d, NameStrings.SelectedMarkerZoom, () => Zoom("MarkerZoomNum", "MarkerAtFullZoom", 1));
+            Action(d, NameStrings.MarkerZoomOut, () => Zoom("MarkerZoomNum", "MarkerAtFullZoom", -1));
+            Action(d, "SelectedSignalZoom", () => Zoom("SignalZoomNum", "SignalAtFullZoom", 1));
+            Action(d, "SignalZoomOut", () => Zoom("SignalZoomNum", "SignalAtFullZoom", -1));
+            Action(d, "SelectedRangeToSA", () => {
+                int r = d.SafeGet<IIntParameter>(NameStrings.SelectedRange).Value - 1;
+                d.SafeGet<IFrequencyParameter>("Start Frequency").Value = _start[r].Value;
+                d.SafeGet<IFrequencyParameter>("Stop Frequency").Value = _stop[r].Value;
+            });
+            Action(d, "UpdateDeltaLimits", UpdateMeters);
+            MetersFreq().AfterValueChanged += (s, e) => UpdateMeters();
+        }
+
+        private static void Action(IDataDictionary d, string name, Action action) {
+            d[name] = new ImmediateAction(name, action);
+        }
+
+        private IFrequencyParameter MetersFreq() { return DataDictionary.SafeGet<IFrequencyParameter>("Center Frequency UI"); }
+
+        private int SelectedSignal() { return DataDictionary.SafeGet<IIntParameter>("Selected Signal").Value - 1; }
+
+        private void MarkSignals(Func<int, bool> which, bool mark) {
+            SAListParameter<bool> marked = DataDictionary.SafeGet<SAListParameter<bool>>("Signal List Marked");
+            for (int i = 0; i < marked.Value.Length; i++)
+                if (which(i)) marked.Value[i] = mark;
+        }
+
+        /// <summary>The meters' frequency moves to the selected marker (or the marker to the meters).</summary>
+        private void MarkerToMeters(bool toMeters) {
+            int m = MarkerDataHandler.GetSelectedMarker() - 1;
+            if (!MarkerDataHandler.GetMarkerState(m)) return;
+            IDoubleParameterArray x = DataDictionary.SafeGet<IDoubleParameterArray>("MarkerXValue");
+            if (toMeters) MetersFreq().Value = x[m].Value; else x[m].Value = MetersFreq().Value;
+        }
+
+        private void Zoom(string level, string full, int step) {
+            IIntParameter z = DataDictionary.SafeGet<IIntParameter>(level);
+            z.Value = Math.Max(0, Math.Min(10, z.Value + step));
+            DataDictionary.SafeGet<IBooleanParameter>(full).Value = z.Value == 0;
+        }
+
+        /// <summary>Trace 'to' takes trace 'from's points (and gives its own back for an exchange).</summary>
+        private void CopyTrace(bool exchange) {
+            int from = (int)DataDictionary.SafeGet<IEnumParameter>(NameStrings.FromTrace).Value;
+            int to = (int)DataDictionary.SafeGet<IEnumParameter>(NameStrings.ToTrace).Value;
+            SAListParameterArray<float> y = DataDictionary.SafeGet<SAListParameterArray<float>>(NameStrings.MinMaxDecimatedSpectrum);
+            float[] a = y[from].Value.ToArray(), b = y[to].Value.ToArray();
+            y[to].Value = new SAListValue<float>(a);
+            if (exchange) y[from].Value = new SAListValue<float>(b);
+            ResultDrawn = false;
+        }
+
+        /// <summary>The meters read each detector's level at the meters' frequency; the measure at
+        /// marker values and their delta to the selected limit line follow.</summary>
+        private void UpdateMeters() {
+            IDataDictionary d = DataDictionary;
+            double f = MetersFreq().Value;
+            for (int i = 0; i < TRACE_NUM; i++) {
+                double v = TraceValueAt(i, f);
+                d.SafeGet<IAmplitudeParameterArray>("CurrDetectorPower")[i].Value = v;
+                d.SafeGet<IAmplitudeParameterArray>(Names.CurrDetectorBarPower)[i].Value = v;
+                IAmplitudeParameter max = d.SafeGet<IAmplitudeParameterArray>("MaxDetectorPower")[i];
+                if (double.IsNaN(max.Value) || v > max.Value) max.Value = v;
+                d.SafeGet<IAmplitudeParameterArray>("MAMDetValue")[i].Value = v;
+                FreqScanLimit limit = LimitHandler[d.SafeGet<IIntParameterArray>("MAM Limit For Delta")[i].Value - 1];
+                d.SafeGet<IRelativeAmplitudeParameterArray>("MAM Detector Delta")[i].Value = v - limit.LevelAt(f);
+            }
+            d.SafeGet<IFrequencyParameter>("MAMFrequency").Value = f;
+            d.SafeGet<IBooleanParameter>("MAMReady").Value = true;
+        }
+
+        /// <summary>Each trace across the ranges that are on: at most DisplayPoints points, spread
+        /// over the scan points of each range in proportion, read from the receiver noise level.</summary>
+        private void ComputeResults() {
+            IDataDictionary d = DataDictionary;
+            var x = new System.Collections.Generic.List<double>();
+            FreqScanResultTraceHolder h = ResultTraceHolder;
+            int total = Math.Max(1, h.TotalNumberOfPoints);
+            for (int k = 0; h.RangeStartFreq != null && k < h.RangeStartFreq.Length; k++) {
+                int n = Math.Max(2, (int)((long)DisplayPoints * h.RangePoints[k] / total));
+                for (int i = 0; i < n; i++)
+                    x.Add(h.RangeStartFreq[k] + (h.RangeStopFreq[k] - h.RangeStartFreq[k]) * i / (n - 1));
+            }
+            SAListParameterArray<double> tx = d.SafeGet<SAListParameterArray<double>>(NameStrings.MinMaxDecimatedTraceX);
+            SAListParameterArray<float> ty = d.SafeGet<SAListParameterArray<float>>(NameStrings.MinMaxDecimatedSpectrum);
+            for (int t = 0; t < TRACE_NUM; t++) {
+                tx[t].Value = new SAListValue<double>(x);
+                ty[t].Value = new SAListValue<float>(x.ConvertAll(f => (float)TraceValueAt(t, f)));
+            }
+            d.SafeGet<SAListParameter<double>>(NameStrings.TraceX).Value = new SAListValue<double>(x);
+            if (x.Count > 0) {
+                d.SafeGet<IFrequencyParameter>("Start Frequency").Value = x[0];
+                d.SafeGet<IFrequencyParameter>("Stop Frequency").Value = x[x.Count - 1];
+            }
+            UpdateMeters();
+            ResultsUpdated = true;
+            ResultDrawn = false;
+            MarkerPending = true;
         }
 
         private static T Table<T>(IDataDictionary d, string name, T array) {
