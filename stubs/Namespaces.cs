@@ -1716,3 +1716,4 @@ namespace Xsa.Types { internal static class NamespaceMarker { } }
 namespace Xsa.Utilities { internal static class NamespaceMarker { } }
 namespace keysight_ccl_debug_message_register { internal static class NamespaceMarker { } }
 namespace MeasCommon { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.Common { internal static class NamespaceMarker { } }

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Syncfusion.Windows.Forms;
-using Agilent.SA.Names;
 using Agilent.SA.Types;
 using Agilent.SA.Application;
 using Agilent.SA.Graph;

@@ -13,5 +13,8 @@ namespace Agilent.SA.InstInterfaces {
         Trace1,
         Trace2,
         Trace3,
+        T1,
+        T2,
+        T3,
     }
 }
