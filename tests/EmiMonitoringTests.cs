@@ -307,5 +307,25 @@ namespace MeasPresentation.Tests {
             Assert.Equal(2, ((IIntParameter)d["RangeNumberStateOn"]).Value);
             Assert.Equal(14167, ((IIntParameterArray)d["RangeScanPoints"])[1].Value);
         }
+
+        // The frequency scan's bar shows the limit test of its traces: nothing while no line is on,
+        // PASS while trace 1 stays under the line, FAIL once it crosses it.
+        [Theory]
+        [InlineData(false, 0f, "")]
+        [InlineData(true, 0f, "PASS")]
+        [InlineData(true, -150f, "FAIL")]
+        public void FrequencyScanBarShowsTheLimitTestOfTheScanTrace(bool on, float level, string shown) {
+            var session = new Session("FreqScanViewContainer");
+            var meas = (Agilent.SA.Measurements.FrequencyScan.FreqScanMeasurement)session.Measurement;
+            Agilent.SA.Measurements.FrequencyScan.FreqScanLimit limit = meas.LimitHandler[0];
+            limit.X = new[] { 30e6f, 1e9f };
+            limit.Y = new System.Collections.Generic.List<float> { level, level };
+            limit.On = on;
+
+            session.Container.Redraw();
+
+            MeasurementBar bar = session.Container.Controls.OfType<MeasurementBar>().Single();
+            Assert.Equal(shown, bar.CellAB);
+        }
     }
 }
