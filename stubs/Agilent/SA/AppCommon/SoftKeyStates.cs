@@ -131,6 +131,8 @@ namespace Agilent.SA.AppCommon {
         ContextActive,
         Unlighted,
         KeyTransientState,
+        ShowTextOnly,
+        UnavailableSoftkey,
         Held = Pressed,
         Down = KeyDown,
         Current = activeCurrent,

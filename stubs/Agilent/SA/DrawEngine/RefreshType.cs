@@ -16,6 +16,7 @@ namespace Agilent.SA.DrawEngine {
         RefreshAll,
         Screen,
         Data,
+        Overlay,
         DisplayTrace = Trace,
     }
 }

@@ -8,5 +8,11 @@ namespace Agilent.SA.Graph {
         VectorTraceDrawMode_DrawLinesandPoints,
         SpectrumTraceDrawMode_PointSpectrum,
         Variance = 900,
+        Clear,
+        PointMode,
+        LineMode,
+        IndividualPoints,
+        DrawTrace,
+        DrawPoints,
     }
 }

@@ -60,10 +60,17 @@ namespace Agilent.SA.Graph.DrawEngine {
         Line,
         bdVertical,
         BarWidth,
+        BAR_0_to_Y,
+        BarType_Normal,
+        Column,
+        SQUARE,
+        StartLine,
+        Vertical,
         Agilent_SA_Graph_DrawEngine_BarDrawType_None = None,
         btVertical = 5000,
         LineBar,
         RangeRight,
         percentage,
+        BAR_TYPE_NONE,
     }
 }

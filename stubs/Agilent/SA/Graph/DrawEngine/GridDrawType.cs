@@ -53,6 +53,15 @@ namespace Agilent.SA.Graph.DrawEngine {
         LineDash,
         Point,
         gdMajorLine,
+        Divisions,
+        GRID_DOT,
+        GridType_Auto,
+        Light,
+        Piano,
+        SOLID_RECT,
+        Scalar,
+        SolidLines,
+        TicksDash,
         Agilent_SA_Graph_DrawEngine_GridDrawType_Solid = Solid,
         gstFineGrid = 5000,
         DotNoExendAxis,
@@ -60,5 +69,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         FineDot,
         percentageDisplay,
         Grid,
+        GRID_LINE,
     }
 }

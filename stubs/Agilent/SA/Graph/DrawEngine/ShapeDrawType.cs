@@ -48,6 +48,13 @@ namespace Agilent.SA.Graph.DrawEngine {
         SHAPE_POINT,
         sdCircle,
         Line,
+        LINE,
+        NormalDraw,
+        Round,
+        SHAPE_LENGTH,
+        ShapeOff,
+        ShapeType_CrossHair,
+        square,
         Agilent_SA_Graph_DrawEngine_ShapeDrawType_None = None,
         stRectangle = 5000,
         Circles,
@@ -57,5 +64,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Square10Solid,
         Star,
         circle,
+        SHAPE_NULL,
     }
 }

@@ -54,5 +54,15 @@ namespace Agilent.SA.Graph.DrawEngine {
         Polar,
         dBmPerMHz,
         normal,
+        Chart3dLowerXupperY,
+        ChartIQ,
+        I,
+        LogM,
+        Pdiv,
+        Phase,
+        Unit,
+        YCOORD_LINEAR,
+        YType_FIXED,
+        Y_LIN_MAG,
     }
 }
