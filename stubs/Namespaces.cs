@@ -108,6 +108,7 @@ namespace Agilent.SA.Application.CDMA1XEVDO { internal static class NamespaceMar
 namespace Agilent.SA.Application.ChannelMgmt { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Command { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Commands { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.CommonResourceCatalog { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Communication { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Components { internal static class NamespaceMarker { } }
@@ -1696,6 +1697,7 @@ namespace Keysight.SPA.Types { internal static class NamespaceMarker { } }
 namespace Keysight.SaPhysics { internal static class NamespaceMarker { } }
 namespace KeysightUid.Measurements.DTMBEvm { internal static class NamespaceMarker { } }
 namespace MacroFramework { internal static class NamespaceMarker { } }
+namespace MeasCommon { internal static class NamespaceMarker { } }
 namespace MeasCore { internal static class NamespaceMarker { } }
 namespace MeasCore.Common { internal static class NamespaceMarker { } }
 namespace MeasCore.Resources { internal static class NamespaceMarker { } }

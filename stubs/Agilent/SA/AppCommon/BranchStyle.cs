@@ -352,5 +352,6 @@ namespace Agilent.SA.AppCommon {
         BinaryWithTwoLines,
         BranchingWithData,
         BRANCHMANUAL,
+        NoBranch,
     }
 }

@@ -386,5 +386,8 @@ namespace Agilent.SA.AppCommon {
         Tall1_3,
         Tab,
         HighlightItem,
+        SoftkeyForDialog,
+        NoDialog,
+        NoBranch,
     }
 }

@@ -191,5 +191,6 @@ namespace Agilent.SA.AppCommon {
         Panel,
         BranchingWithData,
         LabelAndValueAndSelection,
+        CornerSelectionButton,
     }
 }

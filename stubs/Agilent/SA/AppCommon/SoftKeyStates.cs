@@ -134,6 +134,7 @@ namespace Agilent.SA.AppCommon {
         ShowTextOnly,
         UnavailableSoftkey,
         NotBeingPressed,
+        KeyTransientState,
         Held = Pressed,
         Down = KeyDown,
         Current = activeCurrent,

@@ -102,5 +102,13 @@ namespace Agilent.SA.Application {
             foreach (object element in array)
                 Add(element as IDataObject, handler);
         }
+
+        /// <summary>Hooks the handler to each list of a row of result lists.</summary>
+        public void Add<T>(Keysight.SA.Data.SAListParameterArray<T> lists, EventHandler handler) {
+            if (lists == null)
+                return;
+            foreach (Keysight.SA.Data.SAListParameter<T> list in lists)
+                Add(list as IDataObject, handler);
+        }
     }
 }
