@@ -362,6 +362,7 @@ namespace Agilent.SA.DisplayElements { internal static class NamespaceMarker { }
 namespace Agilent.SA.DisplayInfos { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DisplayProcessing { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DisplayUtil { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Domain { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DrawEngine { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Drawing { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Drivers { internal static class NamespaceMarker { } }

@@ -2,6 +2,7 @@ using Agilent.SA.Application;
 using Agilent.SA.Application.Controls;
 using Agilent.SA.AppUtil;
 using Agilent.SA.Data;
+using Keysight.SA.Data;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.WlanEvm;
 using Agilent.SA.Resources;

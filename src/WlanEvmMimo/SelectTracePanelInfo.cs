@@ -1,6 +1,7 @@
 using Agilent.SA.Application;
 using Agilent.SA.AppCommon;
 using Agilent.SA.Data;
+using Keysight.SA.Data;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.WlanEvm;
 using Agilent.SA.Resources;

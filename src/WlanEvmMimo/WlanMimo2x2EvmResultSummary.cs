@@ -8,6 +8,7 @@ using Keysight.SA.Data;
 using Agilent.SA.Graph;
 using Agilent.SA.AppCommon;
 using Agilent.SA.Application;
+using Agilent.SA.InstInterfaces;
 using Agilent.SA.UI.VSA.Common;
 using Agilent.SA.Application.Controls;
 

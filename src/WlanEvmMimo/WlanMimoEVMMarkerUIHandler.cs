@@ -11,6 +11,7 @@ using Agilent.SA.Types;
 
 namespace Agilent.SA.Measurements.WlanEvmMimo
 {
+    using RefreshType = Agilent.SA.DrawEngine.RefreshType;
     /// <summary>
     /// WlanMimoEVMMarkerUIHandler
     /// </summary>

@@ -1,6 +1,6 @@
 // Stand-in for the host's ActiveFunctionStyle: how an active-function key is drawn (kept, not drawn differently here).
 namespace Agilent.SA.AppCommon {
-    public enum ActiveFunctionStyle {
+    public enum ActiveFunctionStyle { NumericOnly, NumberEdit, BinaryOrAuto, BinaryAndValue, ActiveValue, TwoLabels,
         ActiveFunction,
         Binary,
         BinaryButton,

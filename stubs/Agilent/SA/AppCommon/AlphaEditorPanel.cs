@@ -8,5 +8,10 @@ namespace Agilent.SA.AppCommon {
         public AlphaEditorPanel(IMeasurementViewContainer view, IListParameter list, int row, int maxChars) {
             Title = "Alpha Editor";
         }
+
+        /// <summary>The editor for a text the caller reads back when it is done.</summary>
+        public AlphaEditorPanel(IMeasurementViewContainer view)
+            : this(view, null, 0, 0) {
+        }
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the host's BranchStyle: how a branch key is drawn (kept only).
 namespace Agilent.SA.AppCommon {
-    public enum BranchStyle {
+    public enum BranchStyle { OneLabelSupplemental, Advanced, TwoLabels, OneLabel, NormalStyle, OneValueStyle,
         Blank,
         BranchExternalRight,
         BranchInd,

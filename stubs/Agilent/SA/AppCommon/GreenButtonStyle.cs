@@ -1,6 +1,6 @@
 // Stand-in for the host's GreenButtonStyle: how a green key is drawn (kept only).
 namespace Agilent.SA.AppCommon {
-    public enum GreenButtonStyle {
+    public enum GreenButtonStyle { Regular,
         Plain,
         RestoreModeDefaults,
         SteppedAction,

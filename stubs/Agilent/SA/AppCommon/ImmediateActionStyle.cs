@@ -1,6 +1,6 @@
 // Stand-in for the host's ImmediateActionStyle: how an immediate-action or one-of-N key is drawn (kept only).
 namespace Agilent.SA.AppCommon {
-    public enum ImmediateActionStyle {
+    public enum ImmediateActionStyle { Na, Short, Tall, ActiveFull, NonActive, DoubleLine, ThreeLines, FourLines, Instantaneous, NoStyle, ImmediateActionNormal,
         Action,
         ActionNoRightAngle,
         ActionRight,

@@ -1,6 +1,6 @@
 // Stand-in for the host's OneOfNBranchStyle: how a one-of-N branch key is drawn (kept only).
 namespace Agilent.SA.AppCommon {
-    public enum OneOfNBranchStyle {
+    public enum OneOfNBranchStyle { DoubleLine, Na, TwoLabels, OneLabel,
         BranchNoRightAngle,
         ButtonCycle,
         Center,

@@ -1,6 +1,6 @@
 // Stand-in for the host's RotaryStyle: how a rotary (toggle) key is drawn (kept only).
 namespace Agilent.SA.AppCommon {
-    public enum RotaryStyle {
+    public enum RotaryStyle { Selector, EnumSelection, OneLabel, StandAlone,
         Vertical2Choice,
         RotaryFunction,
         Arrows,
