@@ -32,7 +32,7 @@ namespace Agilent.SA.Measurements.WlanEvm
         }
 
         /// <summary>Whether the standard has two 80 MHz segments (80+80).</summary>
-        public static bool IsTwo80(IEnumParameter radioStd)
+        public static bool IsTwo80(this IEnumParameter radioStd)
         {
             string std = Std(radioStd);
             return std.Contains("80_80") || std.Contains("80p80");

@@ -12,6 +12,7 @@ using System;
 using System.Runtime.CompilerServices;
 namespace Agilent.SA.Measurements.WlanEvmMimo
 {
+    using Utilities = Agilent.SA.Measurements.WlanEvm.Utilities;
 	/// <summary>
 	/// Y-scale soft-key panel for the MIMO modulation-quality measurement. It rebinds the four
 	/// scale keys to the parameter set of the view selected now and of its selected window.

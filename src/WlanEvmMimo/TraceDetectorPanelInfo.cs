@@ -11,6 +11,7 @@ using Agilent.SA.Types;
 
 namespace Agilent.SA.Measurements.WlanEvmMimo
 {
+    using Utilities = Agilent.SA.Measurements.WlanEvm.Utilities;
     /// <summary>
     /// This is the soft-key panel for choosing one of up to four traces and editing that trace's
     /// stream, channel and segment, as well as the page.

@@ -14,6 +14,7 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements.WlanEvmMimo
 {
+    using Utilities = Agilent.SA.Measurements.WlanEvm.Utilities;
     /// <summary>
     /// Soft key panel that selects the MIMO modulation result view and keeps the active key and key
     /// availability in step with view, mask, antenna mode and radio standard.

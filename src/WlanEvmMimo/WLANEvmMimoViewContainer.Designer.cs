@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Agilent.SA.Measurements.WlanEvm;
 
 namespace Agilent.SA.Measurements.WlanEvmMimo {
+    using Utilities = Agilent.SA.Measurements.WlanEvm.Utilities;
     [System.ComponentModel.DesignerCategory("")]
     public class WLANEvmMimoViewContainer : Agilent.SA.Measurements.WlanEvm.WlanEvmViewContainer {
 

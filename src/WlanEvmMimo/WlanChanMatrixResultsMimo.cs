@@ -1,5 +1,6 @@
 namespace Agilent.SA.Measurements.WlanEvmMimo
 {
+    using Utilities = Agilent.SA.Measurements.WlanEvm.Utilities;
     using System;
     using System.Drawing;
     using System.Windows.Forms;

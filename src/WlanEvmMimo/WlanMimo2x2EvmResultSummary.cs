@@ -16,6 +16,7 @@ using Agilent.SA.Utils;
 
 namespace Agilent.SA.Measurements.WlanEvmMimo
 {
+    using Utilities = Agilent.SA.Measurements.WlanEvm.Utilities;
 	/// <summary>
     /// Summary description for Wlan Mimo 2x2 EvmResultSummary.
 	/// </summary>

@@ -12,6 +12,7 @@ using Agilent.SA.Types;
 
 namespace Agilent.SA.Measurements.WlanEvmMimo
 {
+    using Utilities = Agilent.SA.Measurements.WlanEvm.Utilities;
 	internal class WlanMimoEvmMeasSetupPanelInfo : SoftPanelInfo
 	{
 		private IActiveFunctionSoftKeyInfo m_avgHoldNumBtn;

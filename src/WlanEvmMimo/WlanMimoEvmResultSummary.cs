@@ -13,6 +13,7 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements.WlanEvmMimo
 {
+    using Utilities = Agilent.SA.Measurements.WlanEvm.Utilities;
 	/// <summary>
     /// Numeric summary of the WLAN MIMO EVM results.
 	/// </summary>

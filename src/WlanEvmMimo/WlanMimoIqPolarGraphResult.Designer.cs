@@ -18,6 +18,7 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements.WlanEvmMimo
 {
+    using Utilities = Agilent.SA.Measurements.WlanEvm.Utilities;
 	[DesignerCategory("")]
     public class WlanMimoIqPolarGraphResult : ResultControl
 	{

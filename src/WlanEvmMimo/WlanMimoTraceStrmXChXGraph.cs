@@ -19,6 +19,7 @@ using Keysight.Ccl.Api.UI;
 
 namespace Agilent.SA.Measurements.WlanEvmMimo
 {
+    using Utilities = Agilent.SA.Measurements.WlanEvm.Utilities;
     /// <summary>
     /// Implements a <see cref="ResultControl"/> for the WlanEvmMimo measurement.
     /// </summary>

@@ -15,6 +15,7 @@ using System.Collections.Generic;
 
 namespace Agilent.SA.Measurements.WlanEvmMimo
 {
+    using Utilities = Agilent.SA.Measurements.WlanEvm.Utilities;
     /// <summary>
     /// Wlan Numeric Results Mimo Metric.
     /// </summary>

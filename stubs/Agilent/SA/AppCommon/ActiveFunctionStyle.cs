@@ -386,6 +386,5 @@ namespace Agilent.SA.AppCommon {
         BinaryWithDataText,
         SupplementalTextWithDataText,
         Sticky,
-        ParameterScroll,
-    }
+        ParameterScroll, IfActiveFunctionStyle, }
 }

@@ -345,6 +345,5 @@ namespace Agilent.SA.AppCommon {
         MultiText,
         Ternary,
         Dummy,
-        BinaryWithTwoLines,
-    }
+        BinaryWithTwoLines, FourLines, WrapperStyle, }
 }

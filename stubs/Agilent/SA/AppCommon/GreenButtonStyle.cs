@@ -23,6 +23,5 @@ namespace Agilent.SA.AppCommon {
         Simple,
         Momentary,
         RoundWithEngraving,
-        Dummy,
-    }
+        Dummy, OneLineStyle, }
 }

@@ -264,6 +264,5 @@ namespace Agilent.SA.AppCommon {
         Dummy,
         Ternary,
         BinaryWithTwoLines,
-        MultiLineText,
-    }
+        MultiLineText, NormalStyle, OneLineStyle, }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host's SoftKeyStates: the lit / pressed state flags of a key.
 namespace Agilent.SA.AppCommon {
     [System.Flags]
-    public enum SoftKeyStates {
+    public enum SoftKeyStates { Enter,
         BlinkingInTrough,
         OnSelectedKey,
         ActiveAndHardKeyLabel,

@@ -4,6 +4,7 @@ namespace Agilent.SA.Application {
         /// <summary>Key names of soft-key labels held in SoftpanelResources.</summary>
         public static class SoftpanelKeys {
             public const string AbsLimitLevel = "AbsLimitLevel";
+            public const string XScale = "XScale";
             public const string ApplyLevel = "ApplyLevel";
             public const string CarrierRbw = "CarrierRbw";
             public const string Custom = "Custom";

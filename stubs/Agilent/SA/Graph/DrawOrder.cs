@@ -49,6 +49,8 @@ namespace Agilent.SA.Graph {
             return index < _graphTypes.Length && _graphTypes[index] == DrawEngine.GraphDrawType.Points;
         }
         public float SymStateSize { get; set; }
+        /// <summary>Whether the traces are drawn as their symbols alone, without lines.</summary>
+        public bool IsOnlySymbols { get; set; }
         /// <summary>The width of the trace lines, and the colour and width of the average line.</summary>
         public float[] LineWidth { get; set; } = { 1f };
         public System.Drawing.Color AvgColor { get; set; } = System.Drawing.Color.White;

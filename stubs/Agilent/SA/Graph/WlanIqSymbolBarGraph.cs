@@ -5,6 +5,9 @@ using Keysight.SA.Data;
 namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public class WlanIqSymbolBarGraph : IqErrorVsSymbolGraph {
+        /// <summary>Whether the graph draws its traces as a plain graph rather than as bars.</summary>
+        public bool NormalGraph { get; set; }
+
         public void setArray(SAListParameter<float> values, int firstSubcarrier) {
             float[] v = values == null ? new float[0] : (float[])values.Value;
             double[] x = new double[v.Length], y = new double[v.Length];

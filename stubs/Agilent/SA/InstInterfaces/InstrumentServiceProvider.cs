@@ -31,5 +31,12 @@ namespace Agilent.SA.InstInterfaces {
                 Services.TryGetValue(typeof(T), out s);
             return (T)s;
         }
+
+        public static object GetService(Type serviceType) {
+            object s;
+            lock (Services)
+                Services.TryGetValue(serviceType, out s);
+            return s;
+        }
     }
 }

@@ -8,6 +8,5 @@ namespace Agilent.SA.InstInterfaces {
         Factory,
         Instrument,
         MeasurementPreset,
-        Meas = 5000,
-    }
+        Meas = 5000, FlexCapability, }
 }

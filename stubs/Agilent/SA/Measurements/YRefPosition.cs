@@ -1,6 +1,6 @@
 // Stand-in for the engine's YRefPosition: the y reference positions of a graph (values as AxisEdgePositionNorm).
 namespace Agilent.SA.Measurements {
-    public enum YRefPosition {
+    public enum YRefPosition { Auto,
         Top,
         Center,
         Bottom,

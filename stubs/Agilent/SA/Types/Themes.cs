@@ -104,6 +104,5 @@ namespace Agilent.SA.Types {
         BlueScale,
         SilverScale,
         Standard,
-        VibrantColors,
-    }
+        VibrantColors, ScopeDefault, }
 }

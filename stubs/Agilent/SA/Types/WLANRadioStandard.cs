@@ -67,6 +67,5 @@ namespace Agilent.SA.Types {
         WiGig,
         x80211b,
         Dot11accac,
-        Dot11acac,
-    }
+        Dot11acac, AutoWlan, AutoWlanAny, HeUsage160MHz, HeUsage40MHz, HeUsage80MHz, HeUsage80Plus80MHz, HtUsage40MHz, Vht, VhtUsage160MHz, VhtUsage40MHz, VhtUsage80MHz, VhtUsage80Plus80MHz, WLAN80211a, WLAN80211ad, WLAN80211ax160, WLAN80211ax20, WLAN80211ax40, WLAN80211ax80, WLAN80211ax80p80, WLAN80211j10, WLAN80211j20, WLAN80211p, WLANRadioStandard80211ahTx1Rx1, WLANRadioStandard80211ahTx1Rx2, WLANRadioStandard80211ahTx2Rx2, WLANRadioStandard80211ahTx2Rx3, WLANRadioStandard80211ahTx3Rx3, WLANRadioStandard80211axTx1Rx1_20MHz, WLANRadioStandard80211axTx1Rx2_20MHz, WLANRadioStandard80211axTx2Rx2_20MHz, WLANRadioStandard80211axTx2Rx3_20MHz, WLANRadioStandard80211axTx3Rx3_20MHz, WLANStandard_80211_AC_VHT160, WLANStandard_80211_AC_VHT20, WLANStandard_80211_AC_VHT40, WLANStandard_80211_AC_VHT80, WLANStandard_80211_AX_HE160, WLANStandard_80211_AX_HE20, WLANStandard_80211_AX_HE40, WLANStandard_80211_AX_HE80, WLANStandard_80211_AX_HE80P80, WLANStandard_80211_N_HT80P80, }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the host's x reference positions of an I/Q graph.
 namespace Agilent.SA.Types {
-    public enum XRefPositionIQ {
+    public enum XRefPositionIQ { ReferencePositionLeft, ReferencePositionCenter, ReferencePositionRight,
         Left,
         Center,
         Right,

@@ -1,6 +1,6 @@
 // Stand-in for the host's Y axis unit of a graph: the amplitude unit its values and readouts are shown in.
 namespace Agilent.SA.Types {
-    public enum YUnitType {
+    public enum YUnitType { Abs,
         dBm,
         dBmV,
         dBuV,

@@ -24,6 +24,7 @@ namespace Agilent.SA.Utils {
         public static bool IsFrequencyCountAvailable { get { return Has("FrequencyCounterAvailable"); } }
         public static bool IsLOCanSweep { get { return Has("LOCanSweep"); } }
         public static bool IFGainIsAvailable { get { return Has("IFGainAvailable"); } }
+        public static bool SyncPXIeSupported { get { return Has("SyncPXIeSupported"); } }
         public static bool HwRxCFreqAndPwrRangeSettable() { return Has("RxCFreqAndPwrRangeSettable"); }
 
         /// <summary>The dB to add to 10 log10 of a squared voltage to give dBm into the input's impedance (50 ohms).</summary>

@@ -4,6 +4,10 @@ namespace Keysight.SA.Data {
         public IntParameterArray(string name, int count, int value, int min, int max) : base(name, count, n => new IntParameter(n, value, min, max)) {
         }
 
+        /// <summary>An empty array.</summary>
+        public IntParameterArray() : this("", 0, 0, 0, 0) {
+        }
+
         IIntParameter IIntParameterArray.this[int index] { get { return this[index]; } }
 
         public System.Collections.Generic.IList<int> Value {

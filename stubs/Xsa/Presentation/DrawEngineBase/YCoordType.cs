@@ -18,6 +18,5 @@ namespace Xsa.Presentation.DrawEngineBase {
         DB,
         Polar,
         dBmPerMHz,
-        normal,
-    }
+        normal, Imag, }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the host's LayoutType: how a results view arranges its result controls.
 namespace Agilent.SA.Application.Controls {
-    public enum LayoutType {
+    public enum LayoutType { Three4x4Five6x6, Triple, Wide7030Bottom,
         Single,
         Horizontal2,
         HorizontalMinMax,

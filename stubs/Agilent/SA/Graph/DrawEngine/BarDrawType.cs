@@ -1,6 +1,6 @@
 // Stand-in for the host's BarDrawType enum: how bars are filled.
 namespace Agilent.SA.Graph.DrawEngine {
-    public enum BarDrawType {
+    public enum BarDrawType { NEG,
         BrightLine,
         Normal,
         Primary,

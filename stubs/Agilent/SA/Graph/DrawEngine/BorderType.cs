@@ -1,6 +1,6 @@
 // Stand-in for the host's BorderType enum: the border a display or its grid is drawn with.
 namespace Agilent.SA.Graph.DrawEngine {
-    public enum BorderType {
+    public enum BorderType { Fixed,
         Etched,
         None,
         Outset,

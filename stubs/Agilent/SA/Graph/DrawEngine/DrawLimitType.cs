@@ -57,6 +57,5 @@ namespace Agilent.SA.Graph.DrawEngine {
         Pass,
         UpperLimit,
         none,
-        DrawLimitNone,
-    }
+        DrawLimitNone, NoLimit, }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the host's GraphDrawType enum: the kind of graph drawn.
 namespace Agilent.SA.Graph.DrawEngine {
-    public enum GraphDrawType {
+    public enum GraphDrawType { PointToPoint, VECTOR,
         Bar,
         Line,
         Lines,

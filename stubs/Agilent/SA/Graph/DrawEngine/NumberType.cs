@@ -1,6 +1,6 @@
 // Stand-in for the host's NumberType enum: how axis numbers are written.
 namespace Agilent.SA.Graph.DrawEngine {
-    public enum NumberType {
+    public enum NumberType { FloatingPoint, NoE,
         Auto,
         General,
         Int,

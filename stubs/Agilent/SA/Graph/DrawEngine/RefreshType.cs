@@ -102,6 +102,5 @@ namespace Agilent.SA.Graph.DrawEngine {
         Annotations,
         NotTrace,
         LIST_SECTION,
-        CHART_SECTION,
-    }
+        CHART_SECTION, Rebuild, Initialize, Remove, }
 }

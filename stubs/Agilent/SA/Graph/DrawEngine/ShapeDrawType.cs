@@ -1,6 +1,6 @@
 // Stand-in for the host's ShapeDrawType enum: the shape drawn at a point.
 namespace Agilent.SA.Graph.DrawEngine {
-    public enum ShapeDrawType {
+    public enum ShapeDrawType { Polyline, LINES,
         Circle,
         DrawShapeCircle,
         NoShape,

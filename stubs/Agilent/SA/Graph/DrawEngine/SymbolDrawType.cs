@@ -1,6 +1,6 @@
 // Stand-in for the host's SymbolDrawType enum: the symbol drawn at a point.
 namespace Agilent.SA.Graph.DrawEngine {
-    public enum SymbolDrawType {
+    public enum SymbolDrawType { Bars, BUFFERED,
         AllState,
         Circle,
         NoSymbol,

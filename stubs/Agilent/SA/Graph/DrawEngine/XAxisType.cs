@@ -63,6 +63,5 @@ namespace Agilent.SA.Graph.DrawEngine {
         Both,
         CenterSpan,
         Value,
-        linear,
-    }
+        linear, SPARSE, }
 }

@@ -64,6 +64,5 @@ namespace Agilent.SA.Graph.DrawEngine {
         RefValue,
         Value,
         linear,
-        YAxisLog,
-    }
+        YAxisLog, ZERO_AT_CENTER, }
 }

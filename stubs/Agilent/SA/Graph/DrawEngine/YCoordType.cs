@@ -53,6 +53,5 @@ namespace Agilent.SA.Graph.DrawEngine {
         DB,
         Polar,
         dBmPerMHz,
-        normal,
-    }
+        normal, POLAR, }
 }

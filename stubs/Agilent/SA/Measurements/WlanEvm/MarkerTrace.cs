@@ -20,6 +20,5 @@ namespace Agilent.SA.Measurements.WlanEvm {
         PreambleFreqError,
         QuadSkew,
         ToneErrSubCarr,
-        UnUsedToneError
-    }
+        UnUsedToneError, Trace1, Trace2, Trace3, Trace4, }
 }

@@ -8,6 +8,5 @@ namespace Agilent.SA.Measurements.WlanEvm {
         PointsOnly,
         VecAndConstln,
         Vect,
-        Vector
-    }
+        Vector, line, sym, }
 }

@@ -30,6 +30,5 @@ namespace Agilent.SA.Measurements.WlanEvm {
         UnusedToneError,
         UnusedToneErrorView,
         UserInfo,
-        UserInfoSummaryView
-    }
+        UserInfoSummaryView, AllCarriers, BasicEvmSummary, ChannelMatrix, ChannelSummary, ConstellationIq, ConstellationOnePlusQ, EVM, EVMConstellationView, EVMFreq, EVMVsSymbolView, EVMvsCarrier, EVMvsSymbol, EqImpResp, EqImpulse, EqImpulseResponseView, Equalizer, EqualizerImpulseAndResponseAll, EvmPerSymbol, EvmVsCarrierAll, EvmVsCarrierStreams, EvmVsCarriers, EvmVsSymbolChannels, EvmVsSymbolStreams, EvmVsSymbolsAll, FFTSEMView, FFT_SEM, Flatness, FlatnessView, FreqResp, FreqResponseAll, FrequencyResponse, FrequencyResponseView, Frontend, FrontendFreq, IQPolar, Impulse, ImpulseResponse, PreCombiningEVM, RmsEvm, SpatialMap, SpectralEmissionMask, SpectralEmissionMaskZoomIn, SpectralFlatnessAll, SpectralFlatnessLeftEdge, SpectralFlatnessRightEdge, SpectrumFlatness, StreamSummary, TxVsFrequencyReceiver, UserInfoSummary, }
 }

@@ -97,8 +97,10 @@ namespace Agilent.SA.Measurements.WlanEvm {
 
         public WlanEVMMarkerDataHandler MarkerDataHandler { get { return _markers; } }
 
-        /// <summary>The 802.11n constellation's state positions.</summary>
-        public List<System.Drawing.PointF> Ofdm11nStatePos { get; } = new List<System.Drawing.PointF>();
+        /// <summary>The 802.11n constellation's state positions, I and Q interleaved (those of the set modulation format).</summary>
+        public List<float> Ofdm11nStatePos {
+            get { return new List<float>((float[])((SAListParameter<float>)DataDictionary[NameStrings.OFDMStatePositionV]).Value); }
+        }
 
         /// <summary>The states of a square QAM (or BPSK) with unit mean power, I and Q interleaved.</summary>
         private static float[] States(string format) {
