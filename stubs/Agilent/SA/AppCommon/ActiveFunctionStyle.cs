@@ -386,5 +386,5 @@ namespace Agilent.SA.AppCommon {
         BinaryWithDataText,
         SupplementalTextWithDataText,
         Sticky,
-        ParameterScroll, IfActiveFunctionStyle, }
+        ParameterScroll, IfActiveFunctionStyle, SelectedBinary, }
 }

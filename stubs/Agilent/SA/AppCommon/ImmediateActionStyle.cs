@@ -376,6 +376,5 @@ namespace Agilent.SA.AppCommon {
         eOneOfNSelection,
         OneLineOrTwoLine,
         Preset,
-        Animated,
-    }
+        Animated, Special, }
 }

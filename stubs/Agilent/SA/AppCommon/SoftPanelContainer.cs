@@ -71,6 +71,10 @@ namespace Agilent.SA.AppCommon {
                 Previous();
                 return;
             }
+            if (info.Panel != null) {
+                SetContext(info.Panel);
+                return;
+            }
             Context context = new Context();
             if (info.PanelInfo != null) {
                 context.Info = info.PanelInfo;

@@ -34,6 +34,15 @@ namespace Agilent.SA.Application {
             Args = panelInfo == null || panelInfo.ConstructorArgs == null ? new object[0] : panelInfo.ConstructorArgs;
         }
 
+        /// <summary>A soft panel control already made (an editor), shown as it is.</summary>
+        public SoftPanelActivationInfo(Agilent.SA.AppCommon.SoftPanel panel) {
+            Panel = panel;
+            PanelType = panel == null ? null : panel.GetType();
+            Args = new object[0];
+        }
+
+        public Agilent.SA.AppCommon.SoftPanel Panel { get; private set; }
+
         public Type PanelType { get; private set; }
         public object[] Args { get; private set; }
 
