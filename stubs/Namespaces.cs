@@ -404,6 +404,7 @@ namespace Agilent.SA.FPGA.Pgc { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FPGALoader { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Factories { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Fault { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Feature { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Features { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Figures { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Firmware.Global { internal static class NamespaceMarker { } }
@@ -781,6 +782,7 @@ namespace Agilent.SA.Measurements.ApplicationResource { internal static class Na
 namespace Agilent.SA.Measurements.Argument { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.BackwardsCompatibility { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.BaseClasses { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.Basic { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.BluetoothDataHandlers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.BluetoothEnums { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Captures { internal static class NamespaceMarker { } }
@@ -966,6 +968,7 @@ namespace Agilent.SA.Packages.LTEUI.PropertyEditor { internal static class Names
 namespace Agilent.SA.Pal.Vc { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ParamCore { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ParameterModel { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Parameters { internal static class NamespaceMarker { } }
 namespace Agilent.SA.PeakSearch { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Physics { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Physics.BasicTypes { internal static class NamespaceMarker { } }
@@ -1026,6 +1029,7 @@ namespace Agilent.SA.Resource { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ResourceDll { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Resources { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Resources.TdCdp { internal static class NamespaceMarker { } }
+namespace Agilent.SA.ResultTable { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ResultsMath.MathFramework { internal static class NamespaceMarker { } }
 namespace Agilent.SA.RevisionControl { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Rpc { internal static class NamespaceMarker { } }
@@ -1595,6 +1599,7 @@ namespace Keysight.SA.Measurements.Misc { internal static class NamespaceMarker 
 namespace Keysight.SA.Measurements.NoiseFigure { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Measurements.indep.MultiViewPresentation.TraceUpdate { internal static class NamespaceMarker { } }
 namespace Keysight.SA.NMF.Common { internal static class NamespaceMarker { } }
+namespace Keysight.SA.Parameters { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Phoenix.LTE { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Platform.Graph { internal static class NamespaceMarker { } }
 namespace Keysight.SA.PlatformDatabase.ConfigurationLib { internal static class NamespaceMarker { } }

@@ -2,6 +2,7 @@ using System;
 using System.Resources;
 using System.Windows.Forms;
 using Agilent.SA.Application;
+using Agilent.SA.AppCommon;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;

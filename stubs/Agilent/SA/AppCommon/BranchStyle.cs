@@ -345,5 +345,5 @@ namespace Agilent.SA.AppCommon {
         MultiText,
         Ternary,
         Dummy,
-        BinaryWithTwoLines, FourLines, WrapperStyle, }
+        BinaryWithTwoLines, FourLines, WrapperStyle, SharpBox, }
 }

@@ -4,9 +4,9 @@ using Agilent.SA.AppCommon;
 using Keysight.SA.Data;
 
 namespace Agilent.SA.Application {
-    public interface IOneOfNMenuSoftKeyInfo : ISoftKeyInfo {
+    public interface IOneOfNMenuSoftKeyInfo : ISoftKeyInfo, IBranchInfo {
         OneOfNBranchStyle ButtonStyle { get; set; }
-        SoftPanelActivationInfo BranchContext { get; set; }
+        new SoftPanelActivationInfo BranchContext { get; set; }
         string MenuTitle { get; set; }
         /// <summary>Whether (1) or not (0) choosing an entry returns to the panel the menu was opened from.</summary>
         int AutoReturn { get; set; }

@@ -2,5 +2,7 @@
 namespace Agilent.SA.InstInterfaces {
     public interface IApplicationContainer {
         object CurrentApplication { get; }
+        /// <summary>The loaded application of that mode name, or null.</summary>
+        object GetApplication(string name);
     }
 }

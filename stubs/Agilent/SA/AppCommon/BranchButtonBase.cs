@@ -1,0 +1,8 @@
+// Stand-in for the host's BranchButtonBase: the key control of a branch key, holding the data its key info was given.
+namespace Agilent.SA.AppCommon {
+    [System.ComponentModel.DesignerCategory("")]
+    public class BranchButtonBase : SoftKey {
+        /// <summary>The value the key stands for (its key info's ButtonData).</summary>
+        public object ButtonData { get; set; }
+    }
+}
