@@ -148,5 +148,14 @@ namespace MeasPresentation.Tests {
             Assert.Equal("---", sigA.Crc);
             Assert.Equal("---", sigA.Tail);
         }
+
+        [Theory]
+        [InlineData(Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement.BurstMapSelection.CustomMap, "Manual")]
+        [InlineData(Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement.BurstMapSelection.AutoDetection, "")]
+        public void WimaxBurstMapSettingsFollowTheMapSelection(Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement.BurstMapSelection selection, string prefix) {
+            DataDictionary d = new DataDictionary("WimaxOfdma");
+            d["SetupBurstMapSelect"] = new EnumParameter("SetupBurstMapSelect", typeof(Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement.BurstMapSelection), selection);
+            Assert.Equal(prefix, Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement.Utilities.GetAutoManPrefix(d));
+        }
     }
 }
