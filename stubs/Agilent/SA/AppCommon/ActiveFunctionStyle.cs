@@ -1,6 +1,6 @@
 // Stand-in for the host's ActiveFunctionStyle: how an active-function key is drawn (kept, not drawn differently here).
 namespace Agilent.SA.AppCommon {
-    public enum ActiveFunctionStyle { NumericOnly, NumberEdit, BinaryOrAuto, BinaryAndValue, ActiveValue, TwoLabels,
+    public enum ActiveFunctionStyle { NumericOnly, NumberEdit, BinaryOrAuto, BinaryAndValue, ActiveValue, TwoLabels, IfActiveFunctionStyle, SelectedBinary,
         ActiveFunction,
         Binary,
         BinaryButton,
@@ -386,5 +386,9 @@ namespace Agilent.SA.AppCommon {
         BinaryWithDataText,
         SupplementalTextWithDataText,
         Sticky,
-        ParameterScroll, IfActiveFunctionStyle, SelectedBinary, }
+        ParameterScroll,
+        LabelAndValue = Normal,
+        ParameterStyle = Normal,
+        EditActiveFunctionStyle = Normal,
+    }
 }

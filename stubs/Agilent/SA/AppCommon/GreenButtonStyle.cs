@@ -1,6 +1,6 @@
 // Stand-in for the host's GreenButtonStyle: how a green key is drawn (kept only).
 namespace Agilent.SA.AppCommon {
-    public enum GreenButtonStyle { Regular,
+    public enum GreenButtonStyle {
         Plain,
         RestoreModeDefaults,
         SteppedAction,
@@ -23,5 +23,6 @@ namespace Agilent.SA.AppCommon {
         Simple,
         Momentary,
         RoundWithEngraving,
-        Dummy, OneLineStyle, }
+        Dummy,
+        Textual, Regular, OneLineStyle, }
 }

@@ -8,5 +8,7 @@ namespace Agilent.SA.InstInterfaces {
         Factory,
         Instrument,
         MeasurementPreset,
-        Meas = 5000, FlexCapability, }
+        Meas = 5000,
+        MeasPreset,
+        MeasurementSetup, FlexCapability, }
 }

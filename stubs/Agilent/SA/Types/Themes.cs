@@ -104,5 +104,7 @@ namespace Agilent.SA.Types {
         BlueScale,
         SilverScale,
         Standard,
-        VibrantColors, ScopeDefault, }
+        VibrantColors,
+        MonochromeHighContrast,
+        Trace, ScopeDefault, }
 }

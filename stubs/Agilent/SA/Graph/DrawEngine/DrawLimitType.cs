@@ -57,5 +57,13 @@ namespace Agilent.SA.Graph.DrawEngine {
         Pass,
         UpperLimit,
         none,
-        DrawLimitNone, NoLimit, }
+        DrawLimitNone,
+        Both,
+        DEFAULT_LIMIT,
+        DrawLimit_Failed,
+        Min,
+        NoLimit,
+        NoLine,
+        Points,
+    }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the host draw engine's refresh request kinds; every kind repaints the whole display here.
 namespace Agilent.SA.Graph.DrawEngine {
-    public enum RefreshType {
+    public enum RefreshType { Rebuild, Initialize, Remove,
         Background,
         ReCalc,
         RefreshMarkers,
@@ -102,5 +102,34 @@ namespace Agilent.SA.Graph.DrawEngine {
         Annotations,
         NotTrace,
         LIST_SECTION,
-        CHART_SECTION, Rebuild, Initialize, Remove, }
+        CHART_SECTION,
+        Layout,
+        HIGH,
+        LOW,
+        New,
+        FrontBufferOnly,
+        DataChanged,
+        ScaleChanged,
+        DrawOnly,
+        AllGraph,
+        AxisOnly,
+        Bitmap,
+        Dynamic,
+        General,
+        NO_CLEAR,
+        RefreshData,
+        Refresh_Prepare,
+        Repaint,
+        TIME_DOMAIN,
+        Refresh = RefreshAll,
+        RefreshMain = All,
+        UpdateTraceMarkersOnly = Markers,
+        DisplayTrace = Trace,
+        PlotDataArea = Data,
+        TraceMarkers = Markers,
+        HoldOffRefresh = Background,
+        Forced = All,
+        Graph_Control = All,
+        Readout_Control = Markers,
+    }
 }

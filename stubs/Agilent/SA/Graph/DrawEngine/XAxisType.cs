@@ -63,5 +63,17 @@ namespace Agilent.SA.Graph.DrawEngine {
         Both,
         CenterSpan,
         Value,
-        linear, SPARSE, }
+        linear,
+        AS_YES,
+        AutoRange,
+        Boundary,
+        Down,
+        Interval,
+        LinScaleFree,
+        LinearCenterScale,
+        MANUAL,
+        On,
+        SCALE_AS_OPEN,
+        XAxisStyle_LINEAR,
+        XBitmap, SPARSE, }
 }

@@ -64,5 +64,16 @@ namespace Agilent.SA.Graph.DrawEngine {
         RefValue,
         Value,
         linear,
-        YAxisLog, ZERO_AT_CENTER, }
+        YAxisLog,
+        AS_YES,
+        Boundary,
+        FixedReferenceValue,
+        MANUAL,
+        On,
+        OptimalScale,
+        Right,
+        SCALE_AS_OPEN,
+        YAxisStyle_LINEAR,
+        YBitmap,
+        YBitmapAutoScale, ZERO_AT_CENTER, }
 }

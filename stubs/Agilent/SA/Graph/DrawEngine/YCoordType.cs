@@ -53,5 +53,14 @@ namespace Agilent.SA.Graph.DrawEngine {
         DB,
         Polar,
         dBmPerMHz,
-        normal, POLAR, }
+        normal,
+        Chart3dLowerXupperY,
+        ChartIQ,
+        I,
+        LogM,
+        Pdiv,
+        Phase,
+        Unit,
+        YCOORD_LINEAR,
+        YType_FIXED, POLAR, }
 }
