@@ -36,6 +36,8 @@ namespace Agilent.SA.Measurements {
         NormalMarker,
         DeltaFromFixed,
         SearchRange,
+        MarkerOnly,
+        None,
         Trace = Normal,
         normal = Normal,
         delta = Delta,
@@ -48,6 +50,8 @@ namespace Agilent.SA.Measurements {
         NormalType = Normal,
         DeltaType = Delta,
         NoType = Off,
+        MarkerAbsolute = Normal,
+        MarkerRelative = Delta,
     }
     }
 }

@@ -106,5 +106,14 @@ namespace Agilent.SA.Types {
         Standard,
         VibrantColors,
         MonochromeHighContrast,
-        Trace, ScopeDefault, }
+        Trace,
+        Beckett,
+        ColorOnWhite,
+        Engineer,
+        Evolution,
+        GTCOnBlack,
+        GTCOnWhite,
+        OnBlack,
+        OnWhite,
+        Soho, ScopeDefault, }
 }

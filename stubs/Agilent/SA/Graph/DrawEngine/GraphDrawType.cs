@@ -82,5 +82,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         drawLine,
         drawLine_Points,
         GraphMKs,
+        GRAPH_LINE,
     }
 }

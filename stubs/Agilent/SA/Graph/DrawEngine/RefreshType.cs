@@ -121,6 +121,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Refresh_Prepare,
         Repaint,
         TIME_DOMAIN,
+        RefreshElements,
         Refresh = RefreshAll,
         RefreshMain = All,
         UpdateTraceMarkersOnly = Markers,

@@ -64,5 +64,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Square10Solid,
         Star,
         circle,
+        SHAPE_NULL,
     }
 }

@@ -105,5 +105,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Star,
         none,
         FilledDiamond,
+        SYM_STATE_PILOT,
     }
 }

@@ -75,5 +75,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         On,
         SCALE_AS_OPEN,
         XAxisStyle_LINEAR,
-        XBitmap, SPARSE, }
+        XBitmap,
+        XAXIS_Absolute, SPARSE, }
 }

@@ -75,5 +75,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         SCALE_AS_OPEN,
         YAxisStyle_LINEAR,
         YBitmap,
-        YBitmapAutoScale, ZERO_AT_CENTER, }
+        YBitmapAutoScale,
+        YAXIS_Absolute, ZERO_AT_CENTER, }
 }

@@ -62,5 +62,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Phase,
         Unit,
         YCOORD_LINEAR,
-        YType_FIXED, POLAR, }
+        YType_FIXED,
+        Y_LIN_MAG, POLAR, }
 }
