@@ -2,6 +2,7 @@ using Agilent.SA.Application;
 using Agilent.SA.Application.Controls;
 using Agilent.SA.AppUtil;
 using Agilent.SA.Data;
+using Keysight.SA.Data;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.WlanEvm;
 using Agilent.SA.Resources;
@@ -11,6 +12,7 @@ using System;
 using System.Runtime.CompilerServices;
 namespace Agilent.SA.Measurements.WlanEvmMimo
 {
+    using Utilities = Agilent.SA.Measurements.WlanEvm.Utilities;
 	/// <summary>
 	/// Y-scale soft-key panel for the MIMO modulation-quality measurement. It rebinds the four
 	/// scale keys to the parameter set of the view selected now and of its selected window.

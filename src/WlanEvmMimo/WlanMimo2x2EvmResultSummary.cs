@@ -8,6 +8,7 @@ using Keysight.SA.Data;
 using Agilent.SA.Graph;
 using Agilent.SA.AppCommon;
 using Agilent.SA.Application;
+using Agilent.SA.InstInterfaces;
 using Agilent.SA.UI.VSA.Common;
 using Agilent.SA.Application.Controls;
 
@@ -15,6 +16,7 @@ using Agilent.SA.Utils;
 
 namespace Agilent.SA.Measurements.WlanEvmMimo
 {
+    using Utilities = Agilent.SA.Measurements.WlanEvm.Utilities;
 	/// <summary>
     /// Summary description for Wlan Mimo 2x2 EvmResultSummary.
 	/// </summary>

@@ -353,5 +353,14 @@ namespace Agilent.SA.AppCommon {
         BranchingWithData,
         BRANCHMANUAL,
         NoBranch,
+        OneLabelSupplemental,
+        Advanced,
+        TwoLabels,
+        OneLabel,
+        NormalStyle,
+        OneValueStyle,
+        FourLines,
+        WrapperStyle,
+        SharpBox,
     }
 }

@@ -26,5 +26,7 @@ namespace Agilent.SA.AppCommon {
         Dummy,
         Button1Line,
         Textual,
+        Regular,
+        OneLineStyle,
     }
 }

@@ -389,5 +389,17 @@ namespace Agilent.SA.AppCommon {
         SoftkeyForDialog,
         NoDialog,
         NoBranch,
+        Na,
+        Short,
+        Tall,
+        ActiveFull,
+        NonActive,
+        DoubleLine,
+        ThreeLines,
+        FourLines,
+        Instantaneous,
+        NoStyle,
+        ImmediateActionNormal,
+        Special,
     }
 }

@@ -192,5 +192,9 @@ namespace Agilent.SA.AppCommon {
         BranchingWithData,
         LabelAndValueAndSelection,
         CornerSelectionButton,
+        DoubleLine,
+        Na,
+        TwoLabels,
+        OneLabel,
     }
 }

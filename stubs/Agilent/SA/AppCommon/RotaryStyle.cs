@@ -274,5 +274,11 @@ namespace Agilent.SA.AppCommon {
         Ternary,
         BinaryWithTwoLines,
         MultiLineText,
+        Selector,
+        EnumSelection,
+        OneLabel,
+        StandAlone,
+        NormalStyle,
+        OneLineStyle,
     }
 }

@@ -135,6 +135,7 @@ namespace Agilent.SA.AppCommon {
         UnavailableSoftkey,
         NotBeingPressed,
         KeyTransientState,
+        Enter,
         Held = Pressed,
         Down = KeyDown,
         Current = activeCurrent,

@@ -10,6 +10,5 @@ namespace Agilent.SA.InstInterfaces {
         MeasurementPreset,
         Meas = 5000,
         MeasPreset,
-        MeasurementSetup,
-    }
+        MeasurementSetup, FlexCapability, }
 }

@@ -19,6 +19,7 @@ namespace Agilent.SA.Measurements {
         YRefPosition_TOP,
         YRefPosition_CENTER,
         YRefPosition_BOTTOM,
+        Auto,
         Middle = Center,
         Centre = Center,
         CenterLine = Center,

@@ -143,5 +143,6 @@ namespace Agilent.SA.Types {
         VisaClassicWhite,
         WhiteNoTextures,
         White_on_Black,
+        ScopeDefault,
     }
 }

@@ -73,5 +73,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         percentage,
         BAR_TYPE_NONE,
         off,
+        NEG,
     }
 }

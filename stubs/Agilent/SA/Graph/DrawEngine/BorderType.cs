@@ -52,5 +52,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         BORDER_TYPE_NONE,
         inner,
         void_,
+        Fixed,
     }
 }

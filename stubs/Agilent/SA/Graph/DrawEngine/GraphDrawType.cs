@@ -84,5 +84,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         GraphMKs,
         GRAPH_LINE,
         line,
+        PointToPoint,
+        VECTOR,
     }
 }

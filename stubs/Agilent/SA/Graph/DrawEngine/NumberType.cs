@@ -63,6 +63,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         frequency,
         dbltFixed,
         std,
+        FloatingPoint,
+        NoE,
         Agilent_SA_Graph_DrawEngine_NumberType_Decimal = Decimal,
         TYPE_NORMAL = Normal,
     }

@@ -66,5 +66,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         circle,
         SHAPE_NULL,
         none,
+        Polyline,
+        LINES,
     }
 }

@@ -107,5 +107,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         FilledDiamond,
         SYM_STATE_PILOT,
         box,
+        Bars,
+        BUFFERED,
     }
 }

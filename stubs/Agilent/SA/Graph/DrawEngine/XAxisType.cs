@@ -78,5 +78,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         XBitmap,
         XAXIS_Absolute,
         manual,
+        SPARSE,
     }
 }

@@ -78,5 +78,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         YBitmapAutoScale,
         YAXIS_Absolute,
         manual,
+        ZERO_AT_CENTER,
     }
 }

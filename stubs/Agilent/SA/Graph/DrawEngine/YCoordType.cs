@@ -63,6 +63,5 @@ namespace Agilent.SA.Graph.DrawEngine {
         Unit,
         YCOORD_LINEAR,
         YType_FIXED,
-        Y_LIN_MAG,
-    }
+        Y_LIN_MAG, POLAR, }
 }
