@@ -1715,3 +1715,6 @@ namespace Xsa.Threading { internal static class NamespaceMarker { } }
 namespace Xsa.Types { internal static class NamespaceMarker { } }
 namespace Xsa.Utilities { internal static class NamespaceMarker { } }
 namespace keysight_ccl_debug_message_register { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Markers { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.Main { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Trace.Interop { internal static class NamespaceMarker { } }

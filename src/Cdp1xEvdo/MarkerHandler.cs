@@ -20,6 +20,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
     using Keysight.Ccl.Api.UI;
     using Keysight.SA.Data;
     using Xsa.Presentation.DrawEngineBase;
+    using MarkerMode = Agilent.SA.Graph.MarkerMode;
 
     public class MarkerHandler
     {

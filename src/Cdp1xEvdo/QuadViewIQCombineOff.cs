@@ -9,6 +9,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
     using Agilent.SA.Types;
 
     using Xsa.Presentation.DrawEngineBase;
+    using IGraphContainer = Agilent.SA.Application.Controls.IGraphContainer;
 
     /// <summary>
     /// Defines the class for a quad grids.

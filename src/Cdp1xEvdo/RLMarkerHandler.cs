@@ -23,6 +23,7 @@ using Agilent.SA.Graph;
 using Agilent.SAPhysics.WcdmaUtil;
 using Agilent.Ccl.Core;
 using Agilent.SA.Application.Adapters;
+using MarkerMode = Agilent.SA.Graph.MarkerMode;
 
 namespace Agilent.SA.Measurements.Cdp1xEvdo
 {

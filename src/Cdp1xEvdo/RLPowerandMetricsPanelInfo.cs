@@ -13,6 +13,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
     using Keysight.SA.Data;
     
 
+    using Agilent.SA.InstInterfaces;
     /// <summary>
     /// View settings panel with the code-order branch at position 0, the consolidated-marker toggle
     /// at 1 and the I/Q combined power bar at 3. Turning on bit-reverse code order disables the

@@ -11,6 +11,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
     using Agilent.SA.Application;
     using Keysight.SA.Data;
 
+    using Agilent.SA.InstInterfaces;
     /// <summary>
     /// View settings panel holding a single On/Off key, at position 1, bound to the composite chip
     /// power boolean parameter.

@@ -24,6 +24,7 @@ using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Common;
+using MarkerMode = Agilent.SA.Graph.MarkerMode;
 
 
 namespace Agilent.SA.Measurements.RLRhoCdma1xev

@@ -16,6 +16,8 @@ using Agilent.SA.Measurements.ModulationCommons;
 using Agilent.SA.Measurements.DemodMeasUtil;
 using Agilent.SA.Application.ResourceCatalog;
 
+using Agilent.SA.InstInterfaces;
+using MarkerMode = Agilent.SA.Graph.MarkerMode;
 namespace Agilent.SA.Measurements.RhoCdma1xev
 {
     /// <summary>

@@ -70,6 +70,12 @@ namespace Agilent.SA.Measurements {
             GpsaParameters.Enum(DataDictionary, name, value);
         }
 
+        /// <summary>Adds an On/Off setting that starts Off.</summary>
+        protected void OnOff(string name) {
+            if (!DataDictionary.Contains(name))
+                GpsaParameters.Put(DataDictionary, new OnOffParameter(name, OnOffValue.Off));
+        }
+
         /// <summary>Adds an enum array of MarkerCount that starts at value.</summary>
         protected void Choices(string name, object value) {
             DataDictionary[name] = new EnumParameterArray(name, MarkerCount, value.GetType(), value);

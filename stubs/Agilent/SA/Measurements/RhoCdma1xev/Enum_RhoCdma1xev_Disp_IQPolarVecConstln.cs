@@ -1,0 +1,8 @@
+// Stand-in for the host's 1xEV-DO rho I/Q polar drawing choice.
+namespace Agilent.SA.Measurements.RhoCdma1xev {
+    public enum Enum_RhoCdma1xev_Disp_IQPolarVecConstln {
+        VecConstln,
+        Vector,
+        Constellation,
+    }
+}
