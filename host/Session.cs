@@ -107,6 +107,9 @@ namespace MeasHost {
                 { "Agilent.SA.Measurements.PvT1xev.PvTViewContainer", () => new Agilent.SA.Measurements.PvT1xev.PvTMeasurement() },
                 { "RhoCdma2kViewContainer", () => new Agilent.SA.Measurements.Cdma2kRho.RhoCdma2kMeasurement() },
                 { "CdpCdma2kViewContainer", () => new Agilent.SA.Measurements.CodeDomainCdma2k.CdpCdma2kMeasurement() },
+                { "Cdp1xEvdoViewContainer", () => new Agilent.SA.Measurements.Cdp1xEvdo.Cdp1xEvdoMeasurement() },
+                { "CdpRL1xEvdoViewContainer", () => new Agilent.SA.Measurements.Cdp1xEvdo.CdpRL1xEvdoMeasurement() },
+                { "RhoCdma1xevViewContainer", () => new Agilent.SA.Measurements.RhoCdma1xev.RhoCdma1xevMeasurement() },
 
                 // P6 W-CDMA and TD-SCDMA
                 { "TdscdmaPvTViewContainer", () => new Agilent.SA.Measurements.TdPvT.TdscdmaPvTMeasurement() },

@@ -21,6 +21,8 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
     using Keysight.SA.Data;
     using Xsa.Presentation.DrawEngineBase;
     using MarkerMode = Agilent.SA.Graph.MarkerMode;
+    using MarkerTypeNum = Agilent.SA.Measurements.RhoCdma1xev.MarkerTypeNum;
+    using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
 
     public class MarkerHandler
     {

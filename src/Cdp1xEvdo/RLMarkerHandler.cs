@@ -24,6 +24,8 @@ using Agilent.SAPhysics.WcdmaUtil;
 using Agilent.Ccl.Core;
 using Agilent.SA.Application.Adapters;
 using MarkerMode = Agilent.SA.Graph.MarkerMode;
+using DataObject = Keysight.SA.Data.DataObject;
+using MarkerTypeNum = Agilent.SA.Measurements.RhoCdma1xev.MarkerTypeNum;
 
 namespace Agilent.SA.Measurements.Cdp1xEvdo
 {

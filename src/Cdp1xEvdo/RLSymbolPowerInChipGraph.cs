@@ -5,6 +5,7 @@ using Agilent.SA.ApplicationFramework;
 
 using Agilent.SA.Utils;
 using Agilent.SA.Graph;
+using RefreshType = Agilent.SA.Graph.DrawEngine.RefreshType;
 using Keysight.Ccl.Api.UI;
 using Agilent.Common.MemoryManager;
 

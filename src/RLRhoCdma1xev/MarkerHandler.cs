@@ -25,6 +25,7 @@ using Keysight.SA.Data;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Common;
 using MarkerMode = Agilent.SA.Graph.MarkerMode;
+using DataObject = Keysight.SA.Data.DataObject;
 
 
 namespace Agilent.SA.Measurements.RLRhoCdma1xev

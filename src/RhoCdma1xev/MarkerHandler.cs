@@ -18,6 +18,7 @@ using Agilent.SA.Application.ResourceCatalog;
 
 using Agilent.SA.InstInterfaces;
 using MarkerMode = Agilent.SA.Graph.MarkerMode;
+using DataObject = Keysight.SA.Data.DataObject;
 namespace Agilent.SA.Measurements.RhoCdma1xev
 {
     /// <summary>

@@ -13,6 +13,7 @@ using Agilent.SA.Measurements;
 using Agilent.TM.Presentation;
 using Agilent.SA.PlatformDatabase;
 using Agilent.SA.Application.HelpData;
+using KeyState = Agilent.SA.Types.KeyState;
 
 namespace Agilent.SA.Measurements.RhoCdma1xev
 {

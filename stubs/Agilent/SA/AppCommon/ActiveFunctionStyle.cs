@@ -387,5 +387,11 @@ namespace Agilent.SA.AppCommon {
         SupplementalTextWithDataText,
         Sticky,
         ParameterScroll,
+        BinaryOrEntry,
+        BooleanButtonWithNumericLabel,
+        Composite,
+        Composite1Digit,
+        OnOffValue,
+        ThreeD,
     }
 }

@@ -346,5 +346,7 @@ namespace Agilent.SA.AppCommon {
         Ternary,
         Dummy,
         BinaryWithTwoLines,
+        Aggregate,
+        ButtonAndNoIndicator,
     }
 }

@@ -130,6 +130,7 @@ namespace Agilent.SA.AppCommon {
         BranchAutoReset,
         ContextActive,
         Unlighted,
+        Empty,
         Held = Pressed,
         Down = KeyDown,
         Current = activeCurrent,
@@ -144,5 +145,12 @@ namespace Agilent.SA.AppCommon {
         Select = Selected,
         SoftKey_Normal = Normal,
         Standout = Highlighted,
+        Blue = BluePressedState,
+        KeyActiveStateWithInfo = Active,
+        KeyNormalState = Normal,
+        Lit_Down = KeyDown,
+        Unlit_Up = KeyUp,
+        hiLitedColor1 = Highlighted,
+        normalColor = Normal,
     }
 }

@@ -64,6 +64,10 @@ namespace Agilent.SA.Application {
             if (PanelInfo != null) PanelInfo.ActiveFunction = this;
             if (again && SelectedBooleanParameter != null && BinaryVisible) SelectedBooleanParameter.Value = !SelectedBooleanParameter.Value;
             RaiseClick();
+            if (BranchContext != null) OpenBranch(BranchContext);
         }
+
+        /// <summary>A panel the key opens when pressed (a hex entry for its value, say); none opens by default.</summary>
+        public SoftPanelActivationInfo BranchContext { get; set; }
     }
 }

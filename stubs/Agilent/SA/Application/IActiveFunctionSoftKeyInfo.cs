@@ -19,5 +19,7 @@ namespace Agilent.SA.Application {
         bool BinaryVisible { get; set; }
         /// <summary>Parses text such as "1 GHz", "1e9", "-10 dBm" or "10 ms" and writes it to the bound parameter, within its limits.</summary>
         void EnterValue(string text);
+        /// <summary>A panel the key opens when pressed; null opens none.</summary>
+        SoftPanelActivationInfo BranchContext { get; set; }
     }
 }

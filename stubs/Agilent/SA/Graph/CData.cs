@@ -25,6 +25,10 @@ namespace Agilent.SA.Graph {
             public double XDelta { get; set; } = 1;
 
             /// <summary>Takes the first <paramref name="count"/> values from <paramref name="offset"/> on as the set's data.</summary>
+            public void DataSet(double[] data, bool isXScaled, bool append, int count) {
+                DataSet(data, isXScaled, append, count, 0);
+            }
+
             public void DataSet(double[] data, bool isXScaled, bool append, int count, int offset) {
                 double[] set = new double[System.Math.Max(0, System.Math.Min(count, data.Length - offset))];
                 System.Array.Copy(data, offset, set, 0, set.Length);

@@ -57,5 +57,11 @@ namespace Agilent.SA.Graph {
         MarkerModeDelta = Delta,
         MarkerModePolarMarker = PolarMarker,
         MarkerModePolarDelta = PolarDeltaMarker,
+        DeltaIq = Delta,
+        DeltaMarkerXY = Delta,
+        DeltaSpot = Delta,
+        IqNormal = Normal,
+        MarkerXY = Normal,
+        On = Normal,
     }
 }

@@ -14,6 +14,9 @@ namespace Agilent.SA.Graph {
         public TextDisplay(string name, string unit, int x, int y) : this(name, unit, x, y, 0, 0) {
         }
 
+        public TextDisplay(string name, string unit, int x, int y, int width) : this(name, unit, x, y, width, 0) {
+        }
+
         public TextDisplay(string name, string unit, int x, int y, int width, int height) : base(name, x, y, width, height) {
             Unit = unit;
             FormatType = "N2";

@@ -8,5 +8,9 @@ namespace Agilent.SA.Graph {
         VectorTraceDrawMode_DrawLinesandPoints,
         SpectrumTraceDrawMode_PointSpectrum,
         Variance = 900,
+        Clear,
+        Ghost,
+        OverWrite,
+        Update,
     }
 }

@@ -4,5 +4,6 @@ namespace Agilent.SA.InstInterfaces {
         Off,
         On,
         ON = On,
+        OFF = Off,
     }
 }

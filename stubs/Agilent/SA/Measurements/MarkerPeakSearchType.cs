@@ -17,5 +17,16 @@ namespace Agilent.SA.Measurements {
         Right = NextPeakRight,
         Max = Peak,
         Min = MinimumSearch,
+        Minimum = MinimumSearch,
+        Next = NextLower,
+        NoPromotion = Peak,
+        Normal = Peak,
+        Regular = Peak,
+        SearchMax = Peak,
+        SearchMin = MinimumSearch,
+        SearchNextHigher = NextHigher,
+        SearchNextLeft = NextPeakLeft,
+        SearchNextLower = NextLower,
+        SearchNextRight = NextPeakRight,
     }
 }

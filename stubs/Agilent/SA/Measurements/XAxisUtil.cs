@@ -5,7 +5,14 @@ namespace Agilent.SA.Measurements {
             Left,
             Center,
             Right,
-            Middle = Center
+            Middle = Center,
+            Centre = Center,
+            XRefCenter = Center,
+            XRefLeft = Left,
+            XRefRight = Right,
+            _0 = Left,
+            _100 = Right,
+            _50 = Center,
         }
 
         /// <summary>The axis' left (max false) or right (max true) end, the reference sitting at the left edge, centre or right edge.</summary>

@@ -11,5 +11,12 @@ namespace Agilent.SA.Measurements {
         Right = RightEdge,
         Ctr = Center,
         Middle = Center,
+        Centre = Center,
+        XRefCenter = Center,
+        XRefLeft = Left,
+        XRefRight = Right,
+        _0 = Left,
+        _100 = Right,
+        _50 = Center,
     }
 }

@@ -23,5 +23,11 @@ namespace Agilent.SA.Measurements {
         MIDDLE_LINE = Center,
         BOTTOM_LINE = Bottom,
         TOP_LINE = Top,
+        Ref = Top,
+        YRefBottom = Bottom,
+        YRefCenter = Center,
+        YRefTop = Top,
+        _0 = Bottom,
+        _50 = Center,
     }
 }

@@ -38,5 +38,9 @@ namespace Agilent.SA.Types {
         UseNone = 5001,
         Unsupported,
         Restricted,
+        Control,
+        Shift,
+        DimmedGreyed = Disabled,
+        Down = Clicked,
     }
 }

@@ -15,5 +15,6 @@ namespace Agilent.SA.Types {
         RpBs = BS,
         UE = Ms,
         Bs = Bts,
+        BTSPath = Bts,
     }
 }

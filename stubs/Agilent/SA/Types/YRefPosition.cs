@@ -8,5 +8,13 @@ namespace Agilent.SA.Types {
         top = 901,
         Middle = Center,
         UpperEdge = Top,
+        BOTTOM = Bottom,
+        CENTER = Center,
+        TOP = Top,
+        YRefBottom = Bottom,
+        YRefCenter = Center,
+        YRefTop = Top,
+        _0 = Bottom,
+        _50 = Center,
     }
 }

@@ -68,5 +68,18 @@ namespace Agilent.SA.Types {
         PercentRmsError,
         Unknown,
         dbm,
+        CODE_DOMAIN_REL_POWER = dB,
+        DOT = None,
+        Degree = Degrees,
+        DegreesRMS = Degrees,
+        GenericYUnit = None,
+        Linear = LINEAR,
+        LinearX4 = LINEAR,
+        Lineardb = dB,
+        PhaseDegree = Degrees,
+        RHO_UNIT = Ratio,
+        UnitCDMAGain = dB,
+        Unity = Ratio,
+        WCDMA_CODE_DOMAIN_ERROR = dB,
     }
 }

@@ -6,7 +6,7 @@ namespace Keysight.SA.Data {
         public enum ExpRepeat {
             Exponential, Repeat,
             Exp = Exponential, EXP = Exponential, EXPONENTIAL = Exponential, Expon = Exponential, Averaging = Exponential,
-            REPEAT = Repeat, Repet = Repeat, Single = Repeat, Rep = Repeat,
+            REPEAT = Repeat, Repet = Repeat, Single = Repeat, Rep = Repeat, REP = Repeat,
             AVG_EXP = Exponential, AVG_RPT = Repeat, RPT = Repeat, ExpRepeatAverage = Exponential, ExpRepeatRepeat = Repeat,
             RepeatAverage = Repeat, Repeated = Repeat,
             exponential = Exponential,

@@ -3,7 +3,7 @@ using System;
 using System.Globalization;
 
 namespace Keysight.SA.Data {
-    public abstract class NumericParameter<T> : Parameter<T> where T : IComparable<T> {
+    public abstract class NumericParameter<T> : Parameter<T>, INumericParameter<T> where T : IComparable<T> {
         private T _min;
         private T _max;
 

@@ -10,6 +10,14 @@ namespace Keysight.SA.Data {
 
         public new Array ToArray() { return ToArray(ItemType); }
 
+        /// <summary>Copies the rows into a spanned array of T, sized to the rows.</summary>
+        public void Copy<T>(ref Agilent.Common.MemoryManager.SpannedArray<T> array) {
+            if (array == null) array = new Agilent.Common.MemoryManager.SpannedArray<T>(Count);
+            else if (array.Length != Count) array.Resize(Count);
+            for (int i = 0; i < Count; i++)
+                array[i] = (T)Convert.ChangeType(this[i], typeof(T), System.Globalization.CultureInfo.InvariantCulture);
+        }
+
         /// <summary>The number of rows (as an array gives it).</summary>
         public int Length { get { return Count; } }
 

@@ -18,5 +18,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         None,
         RangeRight,
         percentage,
+        Normal,
+        Uniform,
     }
 }

@@ -53,7 +53,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         public int DataCount { get; set; }
         public string DataXUnit { get; set; }
         public string DataYUnit { get; set; }
-        public uint DebugMask { get; set; }
+        public long DebugMask { get; set; }
         public string DebugName { get; set; }
         public bool DirtyFlag { get; set; }
         public int DirtyMarkerXAdjust { get; set; }

@@ -47,5 +47,10 @@ namespace Xsa.Presentation.DrawEngineBase {
         NoRescale,
         RefreshAll,
         Screen,
+        All,
+        Default,
+        Flush,
+        MeasureData,
+        Settings,
     }
 }

@@ -22,5 +22,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         Normal,
         Value,
         linear,
+        Default,
+        Linear,
     }
 }

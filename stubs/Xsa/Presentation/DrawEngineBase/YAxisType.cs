@@ -22,5 +22,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         RefValue,
         Value,
         linear,
+        Default,
+        Linear,
     }
 }

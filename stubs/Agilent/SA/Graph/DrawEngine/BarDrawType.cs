@@ -65,5 +65,17 @@ namespace Agilent.SA.Graph.DrawEngine {
         LineBar,
         RangeRight,
         percentage,
+        BAR_FROM_CENTERLINE,
+        Bar3d,
+        BarDrawSingle,
+        BarDrawTypeNone,
+        Colored,
+        Energy,
+        FromOrigin,
+        NoDrawBar,
+        Plain,
+        Rectangular,
+        UP,
+        Uniform,
     }
 }

@@ -42,5 +42,12 @@ namespace Agilent.SA.Graph.DrawEngine {
         Insert,
         Standard,
         BlackBorder,
+        BORDER_NONE,
+        BorderRectangle,
+        Box,
+        DotedLine,
+        Layout,
+        Null,
+        PlotOnly,
     }
 }

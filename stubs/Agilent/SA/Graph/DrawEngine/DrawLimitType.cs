@@ -58,5 +58,12 @@ namespace Agilent.SA.Graph.DrawEngine {
         UpperLimit,
         none,
         DrawLimitNone,
+        Both,
+        DRAW_LIMIT_NONE,
+        DrawLimitTypeNone,
+        GreaterThan,
+        LimitTypeNoLimitLine,
+        Unchanged,
+        YOnly,
     }
 }

@@ -73,5 +73,17 @@ namespace Agilent.SA.Graph.DrawEngine {
         drawLine,
         drawLine_Points,
         GraphMKs,
+        CodeDomain,
+        Constellation,
+        DRAW_LINE,
+        DrawLineAndDot,
+        GraphBmap,
+        GraphDrawTypeBmp,
+        GraphDrawTypeLines,
+        GraticuleOnly,
+        LineOn,
+        LinePoint,
+        ScatterPlot,
+        SymbolLinesInterpolation,
     }
 }

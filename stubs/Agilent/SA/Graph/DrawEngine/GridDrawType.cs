@@ -60,5 +60,14 @@ namespace Agilent.SA.Graph.DrawEngine {
         FineDot,
         percentageDisplay,
         Grid,
+        BOTH,
+        Composite,
+        DOT,
+        DrawGridLine,
+        GridDrawLinear,
+        GridDrawTypeDash,
+        Lin,
+        MinorLine,
+        SCL_LINEAR,
     }
 }

@@ -62,5 +62,13 @@ namespace Agilent.SA.Graph.DrawEngine {
         X,
         diamond,
         MkrShapeTriangleHead,
+        Ball,
+        CrossLine,
+        Crosshair,
+        Crosshairs,
+        LineLongArrow,
+        MKR_SHAPE_Diamond,
+        MkrPlus,
+        MkrShapeTypeTriangle,
     }
 }

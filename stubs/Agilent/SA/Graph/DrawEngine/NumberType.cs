@@ -57,5 +57,15 @@ namespace Agilent.SA.Graph.DrawEngine {
         SgBest,
         frequency,
         dbltFixed,
+        AutoPrefix,
+        EngineeringDecimal,
+        FixedNoUnit,
+        NumberShowFull,
+        ProhibitSI,
+        SCALED_FLOAT_USE_RBW,
+        SciNumber,
+        ScientificNotation3,
+        SigMagItem,
+        Unity,
     }
 }

@@ -58,5 +58,15 @@ namespace Agilent.SA.Graph.DrawEngine {
         Connected,
         IQ,
         circle,
+        Alarm,
+        DRAW_POINT_SYMBOL,
+        DrawPointAndError,
+        DrawPointNoPoint,
+        Lines,
+        OneByOne,
+        PointDrawTypeShape,
+        Polygon,
+        PolygonPoint,
+        SQUARE,
     }
 }

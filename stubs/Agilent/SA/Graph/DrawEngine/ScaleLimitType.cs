@@ -6,5 +6,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         Disable,
         LimitDataMinMax,
         LimitScaleMap,
+        Exceed,
+        Incr,
+        Right,
     }
 }

@@ -57,5 +57,14 @@ namespace Agilent.SA.Graph.DrawEngine {
         Square10Solid,
         Star,
         circle,
+        Box,
+        DRAW_ELLIPSE,
+        DataMark,
+        DownTriangle,
+        DrawDiamond,
+        DrawShapeLockon,
+        Round,
+        SQUARE,
+        ShapeDrawTypeDiamond,
     }
 }

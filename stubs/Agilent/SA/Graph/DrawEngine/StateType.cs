@@ -72,5 +72,15 @@ namespace Agilent.SA.Graph.DrawEngine {
         Squares,
         no_symbol,
         StateSquare,
+        Custom0,
+        Dot,
+        DrawSquareState,
+        Enabled,
+        NotInit,
+        O,
+        STATE_Ellipse,
+        STATE_Normal,
+        StateTypeEnabled,
+        Symbol,
     }
 }

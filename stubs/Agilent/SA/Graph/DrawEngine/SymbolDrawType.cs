@@ -90,5 +90,17 @@ namespace Agilent.SA.Graph.DrawEngine {
         Squares,
         Star,
         none,
+        All,
+        Box7X7,
+        DRAW_SYM_FILLED,
+        DRAW_SYM_ZERO_HOLD,
+        DrawNoSymbol,
+        DrawSymbolOnly,
+        Hard,
+        OnePixel,
+        PolySymbol,
+        SYM_STATE,
+        Standard,
+        SymbolDrawTypeNone,
     }
 }

@@ -64,5 +64,17 @@ namespace Agilent.SA.Graph.DrawEngine {
         CenterSpan,
         Value,
         linear,
+        AxisLinear,
+        Conventional,
+        Custom,
+        Default,
+        Firm,
+        LinearAxis,
+        LinearType,
+        NORMAL,
+        SCALED,
+        Scaled,
+        ScrollableAxis,
+        XAXIS_LINEAR,
     }
 }

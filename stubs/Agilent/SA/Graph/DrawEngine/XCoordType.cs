@@ -43,5 +43,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         Agilent_SA_Graph_DrawEngine_XCoordType_Linear = Linear,
         xctLinear = 5000,
         normal,
+        Auto,
+        DataLinear,
+        Index,
+        LIN,
+        Liner,
+        XCOR_FREQUENCY,
     }
 }

@@ -65,5 +65,16 @@ namespace Agilent.SA.Graph.DrawEngine {
         Value,
         linear,
         YAxisLog,
+        AxisLinear,
+        Conventional,
+        Custom,
+        Default,
+        Firm,
+        LinearAxis,
+        LinearType,
+        SCALED,
+        Scaled,
+        ScrollableAxis,
+        YAXIS_LINEAR_DB,
     }
 }

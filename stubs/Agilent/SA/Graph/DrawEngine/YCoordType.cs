@@ -54,5 +54,13 @@ namespace Agilent.SA.Graph.DrawEngine {
         Polar,
         dBmPerMHz,
         normal,
+        CoordAbsolute,
+        DataLinear,
+        LIN,
+        Lineardb,
+        Liner,
+        QuarterCircle,
+        Rectangular,
+        YCOR_DB,
     }
 }
