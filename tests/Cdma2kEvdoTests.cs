@@ -126,5 +126,41 @@ namespace MeasPresentation.Tests {
             Assert.True(active[marker] > 0);
             Assert.Equal(strongest, power[marker]);
         }
+
+        [Fact]
+        public void EvdoRhoSwitchesToTheCodeDomainPowerView() {
+            Session session = new Session("RhoCdma1xevViewContainer");
+            var view = session.Measurement.DataDictionary.SafeGet<IEnumParameter>("RhoCdma1xev_Disp_View Display");
+            Assert.Equal(Agilent.SA.Measurements.RhoCdma1xev.Enum_RhoCdma1xev_Disp_ViewDisplay.PolarView, view.Value);
+
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Code Domain Power"));
+            System.Windows.Forms.Application.DoEvents();
+
+            Assert.Equal(Agilent.SA.Measurements.RhoCdma1xev.Enum_RhoCdma1xev_Disp_ViewDisplay.Cdp, view.Value);
+        }
+
+        [Fact]
+        public void EvdoCodeDomainChannelTypeMacPutsPowerOnTheMacCodes() {
+            Session session = new Session("Cdp1xEvdoViewContainer");
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Chan Type"));
+            Assert.True(session.PressSoftKey("MAC"));
+
+            Assert.Equal(Agilent.SA.Measurements.Cdp1xEvdo.BurstType.MAC, session.Measurement.DataDictionary.SafeGet<IEnumParameter>("ChannelType").Value);
+            var power = session.Measurement.DataDictionary.SafeGet<SAListParameterArray<double>>("TraceArray")[2].Value;
+            Assert.True(power[1] > power[2]);
+        }
+
+        [Fact]
+        public void EvdoReverseLinkCodeDomainMeasuresTheWalshCodeLengthEntered() {
+            Session session = new Session("CdpRL1xEvdoViewContainer");
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Walsh Code Length"));
+            Assert.True(session.Enter("32"));
+
+            Assert.Equal(32, session.Measurement.DataDictionary.SafeGet<IIntParameter>("WalshCodeLength").Value);
+            Assert.Equal(32, session.Measurement.DataDictionary.SafeGet<SAListParameterArray<double>>("TraceArray")[2].Value.Length);
+        }
     }
 }

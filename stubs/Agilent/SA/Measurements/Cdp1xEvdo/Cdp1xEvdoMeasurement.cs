@@ -31,6 +31,20 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo {
             GpsaParameters.Double(d, "ILongCodeMask", 0, 0, 4.398e12);
             GpsaParameters.Double(d, "QLongCodeMask", 0, 0, 4.398e12);
             GpsaParameters.Put(d, new EnumParameter<Agilent.SA.Types.RadioDevice>("Radio Device", Agilent.SA.Types.RadioDevice.BTS));
+            // The scale settings of each graph, named by the graph's view.
+            foreach (string view in new[] { "ChipPower", "CodeDomainError", "CodeDomainPower1", "CodeDomainPower2", "CodeDomainPower3",
+                "CodeDomainPower4", "SlotPower1", "SlotPower2", "SymbolPower1", "SymbolPower2" }) {
+                foreach (string axis in new[] { "X", "Y" }) {
+                    GpsaParameters.Bool(d, axis + "ScaleAuto" + view, true);
+                    GpsaParameters.Bool(d, axis + "ScaleAutoChangeable" + view, true);
+                    GpsaParameters.Double(d, axis + "ScaleDiv" + view, axis == "X" ? 1 : 10, 1e-3, 1e6);
+                    GpsaParameters.Double(d, axis + "ScaleRef" + view, 0, -1e6, 1e6);
+                }
+                Choice("XScaleRefPos" + view, XRefPosition.Left);
+                Choice("YScaleRefPos" + view, YRefPosition.Top);
+            }
+            GpsaParameters.Int(d, "CodeSpanStartCodeNumber", 0, 0, 127);
+            GpsaParameters.Int(d, "CodeSpanStopCodeNumber", 15, 0, 127);
             Add("B", "IFGainAuto", "IFGain", "ActiveSetFlag", "IQCombined", "DemodBitsTriState", "DirtyMarker", "PreambleSetFlag", "MarkerCoupling", "IsAnyMarkerOn", "SyncStartFlag", "ActiveThresholdAuto", "ConsolidatedMarker", "ChipPowerComposite", "PilotRRIChan", "Sub01ACKChan", "Sub01DRCChan", "Sub01DataChan", "Sub23PilotChan", "Sub23ACKDSCChan", "Sub23DRCChan", "Sub23RRIChan", "Sub23AuxPilotChan", "FreqCompensation", "PhaseCompensation");
             Add("D", "ActiveSetThreshold", "FilterAlpha", "ChipRate", "PreambleLength", "SresSymbolEvmRms", "SresSymbolEvmPeak", "SresSymbolMagError", "SresSymbolPhaseError", "SresTotalPowerByChip", "SresAvgChannelPower", "PNOffset", "SyncStartSlot", "CaptureInterval");
             Choices("MarkerTrace", MarkerTrace.CdpError);
@@ -61,7 +75,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo {
             Choice("SyncType", RLSyncType.Pilot);
             Choice("Sub23DataChan", DataPreDefine.OFF);
             foreach (string n in new[] { "TraceSymbolWidth", "TraceSlotBitLength" })
-                Trace(n);
+                d[n] = new SAListParameter<double>(n);
         }
 
         public event MarkerStateFactory.PeakSearchDelegate OnMarkerMax, OnMarkerMin, OnMarkerNextHigher, OnMarkerNextLower,
@@ -183,8 +197,8 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo {
                 lists[23] = active;
                 for (int i = 0; i < TraceCount; i++)
                     ((IDataObject)t[i]).Value = lists[i];
-                ((IDataObject)DataDictionary["TraceSymbolWidth"]).Value = Array.ConvertAll(width, v => (float)v);
-                ((IDataObject)DataDictionary["TraceSlotBitLength"]).Value = new float[] { bits.Length };
+                ((IDataObject)DataDictionary["TraceSymbolWidth"]).Value = width;
+                ((IDataObject)DataDictionary["TraceSlotBitLength"]).Value = new double[] { bits.Length };
                 Set("SresSymbolEvmRms", Math.Sqrt(sumEvm / symbols));
                 Set("SresSymbolEvmPeak", peakEvm);
                 Set("SresSymbolMagError", Math.Sqrt(sumMag / symbols));

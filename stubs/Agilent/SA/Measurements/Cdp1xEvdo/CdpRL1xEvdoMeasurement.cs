@@ -10,6 +10,8 @@ using Keysight.SA.Data;
 namespace Agilent.SA.Measurements.Cdp1xEvdo {
     public class CdpRL1xEvdoMeasurement : Cdp1xEvdoMeasurement {
         public CdpRL1xEvdoMeasurement() : base("CdpRL1xEvdo") {
+            // The reverse link's graphs read the measurement offset as a double setting.
+            GpsaParameters.Double(DataDictionary, "MeasOffset", 0, 0, 31);
             Choice("ViewSwitch", RLViewSelect.CdpAndMetricsView);
             Choice("MeasType", RLMeasType.Cdp);
             Choice("IQBranch", RLIQBranch.I);

@@ -81,7 +81,7 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev {
             Choice("RLRhoCdma1xev_Meas_Spectrum", Cdma2kRho.SpectrumType.Normal);
             Choice("RLRhoCdma1xev_Meas_Data Chan ST2_3", RLRhoCdma1xevEnum_RLRhoCdma1xev_Meas_DataChanST23._OFF);
             foreach (string n in new[] { "RLRHO_ACTIVE_CHANNEL_DISP", "RLRHO_CODE_SYMBOL_WIDTH", "RLRHO_CODE_POWERS", "RLRHO_CODE_ACTIVE_STATES", "RLRHO_CODE_SYMBOL_RATE", "RLRHO_EVM", "RLRHO_MAG_ERR", "RLRHO_PHASE_ERR", "RHRHO_I_POLAR", "RHRHO_Q_POLAR", "RHRHO_I_FULL_POLAR", "RHRHO_Q_FULL_POLAR", "RLRHO_PASS_FAIL_MEASOFFSET", "RLRHO_PASS_FAIL" })
-                Trace(n);
+                d[n] = new SAListParameter<double>(n);
             RememberPresets();
             foreach (string n in new[] { "RhoCdma1xev_Disp_Chip Offset", "RhoCdma1xev_Disp_IQ Chips", "RLRhoCdma1xev_Meas_Filter Alpha",
                 "RLRhoCdma1xev_Meas_Multi Channel Estimator", "RLRhoCdma1xev_Meas_Active Set Th", "RLRhoCdma1xev_Meas_Meas Offset",
@@ -115,8 +115,9 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev {
             ((IDataObject)DataDictionary[name]).Value = value;
         }
 
+        /// <summary>Sets a result list (the host's lists hold doubles).</summary>
         private void List(string name, float[] values) {
-            ((IDataObject)DataDictionary[name]).Value = values;
+            ((IDataObject)DataDictionary[name]).Value = Array.ConvertAll(values, v => (double)v);
         }
 
         private bool On(string name) {

@@ -85,7 +85,7 @@ namespace Agilent.SA.Measurements.RhoCdma1xev {
             Choice("RhoCdma1xev_Meas_Meas Slot Type", MeasSlotType.Active);
             Choice("RhoCdma1xev_Meas_Spectrum", Cdma2kRho.SpectrumType.Normal);
             foreach (string n in new[] { "ActCh_disp", " ChipPowerTrace ", " SlotCDP_disp ", " Evm_disp ", " IqWaveformTrace ", " MagErr_disp ", " PhaseErr_disp ", " PassFailTraceForDisplay ", " IPolarVector ", " QPolarVector ", " I Full Polar Vector ", " Q Polar Vector " })
-                Trace(n);
+                d[n] = new SAListParameter<double>(n);
             foreach (string n in new[] { " SlotCdpBarWidth_disp ", " SlotCdpActive_disp ", " SlotCdpCodeRate_disp " })
                 d[n] = new SAListParameter<double>(n);
             RememberPresets();
@@ -119,8 +119,9 @@ namespace Agilent.SA.Measurements.RhoCdma1xev {
             ((IDataObject)DataDictionary[name]).Value = value;
         }
 
+        /// <summary>Sets a result list (the host's lists hold doubles).</summary>
         private void List(string name, float[] values) {
-            ((IDataObject)DataDictionary[name]).Value = values;
+            ((IDataObject)DataDictionary[name]).Value = Array.ConvertAll(values, v => (double)v);
         }
 
         /// <summary>Measures the chips of the set interval and the results that follow from them.</summary>
