@@ -737,6 +737,7 @@ namespace Agilent.SA.MAC.WcdmaDemodCommon { internal static class NamespaceMarke
 namespace Agilent.SA.MSGEngine { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MainApplication { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MarkerSupport { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Markers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MathUtils { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Mathematics { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Meas.Shared { internal static class NamespaceMarker { } }
@@ -877,6 +878,7 @@ namespace Agilent.SA.Measurements.LteAdvCommon { internal static class Namespace
 namespace Agilent.SA.Measurements.LteAdvEvm { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.LteAdvEvmCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.LteAdvTxp { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.Main { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Markers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.McSoftPanelInfos.Resources { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.MeasControls { internal static class NamespaceMarker { } }
@@ -1136,6 +1138,7 @@ namespace Agilent.SA.Tm.Shared { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Tmf { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Tools.ScpiController { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Trace { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Trace.Interop { internal static class NamespaceMarker { } }
 namespace Agilent.SA.TraceMath.Core { internal static class NamespaceMarker { } }
 namespace Agilent.SA.TraceMath.Core.DataFlow { internal static class NamespaceMarker { } }
 namespace Agilent.SA.TraceMath.Core.OutputFunctions { internal static class NamespaceMarker { } }

@@ -362,5 +362,7 @@ namespace Agilent.SA.AppCommon {
         FourLines,
         WrapperStyle,
         SharpBox,
+        Aggregate,
+        ButtonAndNoIndicator,
     }
 }

@@ -136,6 +136,7 @@ namespace Agilent.SA.AppCommon {
         NotBeingPressed,
         KeyTransientState,
         Enter,
+        Empty,
         Held = Pressed,
         Down = KeyDown,
         Current = activeCurrent,
@@ -151,5 +152,12 @@ namespace Agilent.SA.AppCommon {
         SoftKey_Normal = Normal,
         Standout = Highlighted,
         NONE = None,
+        Blue = BluePressedState,
+        KeyActiveStateWithInfo = Active,
+        KeyNormalState = Normal,
+        Lit_Down = KeyDown,
+        Unlit_Up = KeyUp,
+        hiLitedColor1 = Highlighted,
+        normalColor = Normal,
     }
 }

@@ -61,5 +61,11 @@ namespace Agilent.SA.Graph {
         NoMarker = Off,
         PolarMkr = PolarMarker,
         Mkr = Normal,
+        DeltaIq = Delta,
+        DeltaMarkerXY = Delta,
+        DeltaSpot = Delta,
+        IqNormal = Normal,
+        MarkerXY = Normal,
+        On = Normal,
     }
 }

@@ -16,5 +16,8 @@ namespace Agilent.SA.Graph {
         DrawPoints,
         Line,
         average,
+        Ghost,
+        OverWrite,
+        Update,
     }
 }

@@ -18,5 +18,16 @@ namespace Agilent.SA.Measurements {
         Max = Peak,
         Min = MinimumSearch,
         Lower = NextLower,
+        Minimum = MinimumSearch,
+        Next = NextLower,
+        NoPromotion = Peak,
+        Normal = Peak,
+        Regular = Peak,
+        SearchMax = Peak,
+        SearchMin = MinimumSearch,
+        SearchNextHigher = NextHigher,
+        SearchNextLeft = NextPeakLeft,
+        SearchNextLower = NextLower,
+        SearchNextRight = NextPeakRight,
     }
 }

@@ -14,5 +14,12 @@ namespace Agilent.SA.Measurements {
         XRefPositionLeft = LeftEdge,
         XRefPositionCenter = Center,
         XRefPositionRight = RightEdge,
+        Centre = Center,
+        XRefCenter = Center,
+        XRefLeft = Left,
+        XRefRight = Right,
+        _0 = Left,
+        _100 = Right,
+        _50 = Center,
     }
 }

@@ -31,5 +31,11 @@ namespace Agilent.SA.Measurements {
         YRefPositionBottom = Bottom,
         Bot = Bottom,
         Ctr = Center,
+        Ref = Top,
+        YRefBottom = Bottom,
+        YRefCenter = Center,
+        YRefTop = Top,
+        _0 = Bottom,
+        _50 = Center,
     }
 }

@@ -41,5 +41,9 @@ namespace Agilent.SA.Types {
         NORMAL,
         SELECTED,
         Grayed,
+        Control,
+        Shift,
+        DimmedGreyed = Disabled,
+        Down = Clicked,
     }
 }

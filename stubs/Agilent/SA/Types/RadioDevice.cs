@@ -16,5 +16,6 @@ namespace Agilent.SA.Types {
         UE = Ms,
         Bs = Bts,
         WCdmaBS = Bts,
+        BTSPath = Bts,
     }
 }

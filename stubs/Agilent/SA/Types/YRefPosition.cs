@@ -12,5 +12,13 @@ namespace Agilent.SA.Types {
         UpperEdge = Top,
         TenDiv = Bottom,
         FiveDiv = Center,
+        BOTTOM = Bottom,
+        CENTER = Center,
+        TOP = Top,
+        YRefBottom = Bottom,
+        YRefCenter = Center,
+        YRefTop = Top,
+        _0 = Bottom,
+        _50 = Center,
     }
 }

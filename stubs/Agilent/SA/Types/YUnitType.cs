@@ -1,6 +1,7 @@
 // Stand-in for the host's Y axis unit of a graph: the amplitude unit its values and readouts are shown in.
 namespace Agilent.SA.Types {
-    public enum YUnitType { Abs,
+    public enum YUnitType {
+        Abs,
         dBm,
         dBmV,
         dBuV,
@@ -80,5 +81,17 @@ namespace Agilent.SA.Types {
         PercentRmsError,
         Unknown,
         dbm,
+        CODE_DOMAIN_REL_POWER = dB,
+        DOT = None,
+        DegreesRMS = Degrees,
+        GenericYUnit = None,
+        Linear = LINEAR,
+        LinearX4 = LINEAR,
+        Lineardb = dB,
+        PhaseDegree = Degrees,
+        RHO_UNIT = Ratio,
+        UnitCDMAGain = dB,
+        Unity = Ratio,
+        WCDMA_CODE_DOMAIN_ERROR = dB,
     }
 }

@@ -37,5 +37,13 @@ namespace Keysight.SA.Data {
             foreach (object row in (IEnumerable)list.Values ?? list) rows.Add(row);
             return rows;
         }
+
+        /// <summary>Copies the rows into a spanned array of T, sized to the rows.</summary>
+        public void Copy<T>(ref Agilent.Common.MemoryManager.SpannedArray<T> array) {
+            if (array == null) array = new Agilent.Common.MemoryManager.SpannedArray<T>(Count);
+            else if (array.Length != Count) array.Resize(Count);
+            for (int i = 0; i < Count; i++)
+                array[i] = (T)Convert.ChangeType(this[i], typeof(T), System.Globalization.CultureInfo.InvariantCulture);
+        }
     }
 }

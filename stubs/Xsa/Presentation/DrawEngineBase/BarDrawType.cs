@@ -19,5 +19,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         None,
         RangeRight,
         percentage,
+        Normal,
+        Uniform,
     }
 }

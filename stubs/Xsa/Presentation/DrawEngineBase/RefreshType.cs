@@ -60,5 +60,10 @@ namespace Xsa.Presentation.DrawEngineBase {
         Redraw,
         graph,
         graphicsOnly,
+        All,
+        Default,
+        Flush,
+        MeasureData,
+        Settings,
     }
 }

@@ -23,5 +23,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         Normal,
         Value,
         linear,
+        Default,
+        Linear,
     }
 }

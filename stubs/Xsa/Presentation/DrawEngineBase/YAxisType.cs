@@ -23,5 +23,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         RefValue,
         Value,
         linear,
+        Default,
+        Linear,
     }
 }

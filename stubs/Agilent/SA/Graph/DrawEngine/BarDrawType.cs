@@ -74,5 +74,17 @@ namespace Agilent.SA.Graph.DrawEngine {
         BAR_TYPE_NONE,
         off,
         NEG,
+        BAR_FROM_CENTERLINE,
+        Bar3d,
+        BarDrawSingle,
+        BarDrawTypeNone,
+        Colored,
+        Energy,
+        FromOrigin,
+        NoDrawBar,
+        Plain,
+        Rectangular,
+        UP,
+        Uniform,
     }
 }

@@ -53,5 +53,12 @@ namespace Agilent.SA.Graph.DrawEngine {
         inner,
         void_,
         Fixed,
+        BORDER_NONE,
+        BorderRectangle,
+        Box,
+        DotedLine,
+        Layout,
+        Null,
+        PlotOnly,
     }
 }

@@ -67,5 +67,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         Points,
         DRAW_LIMIT_OFF,
         evm,
+        DRAW_LIMIT_NONE,
+        DrawLimitTypeNone,
+        GreaterThan,
+        LimitTypeNoLimitLine,
+        Unchanged,
+        YOnly,
     }
 }

@@ -86,5 +86,16 @@ namespace Agilent.SA.Graph.DrawEngine {
         line,
         PointToPoint,
         VECTOR,
+        CodeDomain,
+        DRAW_LINE,
+        DrawLineAndDot,
+        GraphBmap,
+        GraphDrawTypeBmp,
+        GraphDrawTypeLines,
+        GraticuleOnly,
+        LineOn,
+        LinePoint,
+        ScatterPlot,
+        SymbolLinesInterpolation,
     }
 }

@@ -70,5 +70,14 @@ namespace Agilent.SA.Graph.DrawEngine {
         percentageDisplay,
         Grid,
         GRID_LINE,
+        BOTH,
+        Composite,
+        DOT,
+        DrawGridLine,
+        GridDrawLinear,
+        GridDrawTypeDash,
+        Lin,
+        MinorLine,
+        SCL_LINEAR,
     }
 }

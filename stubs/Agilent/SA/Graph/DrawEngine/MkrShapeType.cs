@@ -71,5 +71,13 @@ namespace Agilent.SA.Graph.DrawEngine {
         SolidTriangle,
         SQUARE,
         triangle,
+        Ball,
+        CrossLine,
+        Crosshair,
+        Crosshairs,
+        LineLongArrow,
+        MKR_SHAPE_Diamond,
+        MkrPlus,
+        MkrShapeTypeTriangle,
     }
 }

@@ -71,5 +71,15 @@ namespace Agilent.SA.Graph.DrawEngine {
         circle,
         POINT_TYPE_NONE,
         plus,
+        Alarm,
+        DRAW_POINT_SYMBOL,
+        DrawPointAndError,
+        DrawPointNoPoint,
+        Lines,
+        OneByOne,
+        PointDrawTypeShape,
+        Polygon,
+        PolygonPoint,
+        SQUARE,
     }
 }

@@ -10,5 +10,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         Full,
         RangeData,
         XDATA,
+        Exceed,
+        Incr,
+        Right,
     }
 }

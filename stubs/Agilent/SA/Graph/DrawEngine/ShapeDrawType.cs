@@ -68,5 +68,13 @@ namespace Agilent.SA.Graph.DrawEngine {
         none,
         Polyline,
         LINES,
+        Box,
+        DRAW_ELLIPSE,
+        DataMark,
+        DownTriangle,
+        DrawDiamond,
+        DrawShapeLockon,
+        SQUARE,
+        ShapeDrawTypeDiamond,
     }
 }

@@ -83,5 +83,13 @@ namespace Agilent.SA.Graph.DrawEngine {
         at,
         circleSymbol,
         STATE_Cross,
+        Custom0,
+        DrawSquareState,
+        Enabled,
+        NotInit,
+        O,
+        STATE_Ellipse,
+        STATE_Normal,
+        StateTypeEnabled,
     }
 }

@@ -109,5 +109,17 @@ namespace Agilent.SA.Graph.DrawEngine {
         box,
         Bars,
         BUFFERED,
+        All,
+        Box7X7,
+        DRAW_SYM_FILLED,
+        DRAW_SYM_ZERO_HOLD,
+        DrawNoSymbol,
+        DrawSymbolOnly,
+        Hard,
+        OnePixel,
+        PolySymbol,
+        SYM_STATE,
+        Standard,
+        SymbolDrawTypeNone,
     }
 }

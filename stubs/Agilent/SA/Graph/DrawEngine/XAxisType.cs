@@ -79,5 +79,17 @@ namespace Agilent.SA.Graph.DrawEngine {
         XAXIS_Absolute,
         manual,
         SPARSE,
+        AxisLinear,
+        Conventional,
+        Custom,
+        Default,
+        Firm,
+        LinearAxis,
+        LinearType,
+        NORMAL,
+        SCALED,
+        Scaled,
+        ScrollableAxis,
+        XAXIS_LINEAR,
     }
 }

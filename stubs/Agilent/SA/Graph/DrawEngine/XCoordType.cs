@@ -47,5 +47,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         xctLinear = 5000,
         normal,
         X_LINEAR,
+        Auto,
+        DataLinear,
+        Index,
+        Liner,
+        XCOR_FREQUENCY,
     }
 }

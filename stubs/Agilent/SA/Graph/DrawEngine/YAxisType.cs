@@ -79,5 +79,16 @@ namespace Agilent.SA.Graph.DrawEngine {
         YAXIS_Absolute,
         manual,
         ZERO_AT_CENTER,
+        AxisLinear,
+        Conventional,
+        Custom,
+        Default,
+        Firm,
+        LinearAxis,
+        LinearType,
+        SCALED,
+        Scaled,
+        ScrollableAxis,
+        YAXIS_LINEAR_DB,
     }
 }

@@ -63,5 +63,15 @@ namespace Agilent.SA.Graph.DrawEngine {
         Unit,
         YCOORD_LINEAR,
         YType_FIXED,
-        Y_LIN_MAG, POLAR, }
+        Y_LIN_MAG,
+        POLAR,
+        CoordAbsolute,
+        DataLinear,
+        LIN,
+        Lineardb,
+        Liner,
+        QuarterCircle,
+        Rectangular,
+        YCOR_DB,
+    }
 }
