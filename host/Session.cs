@@ -149,6 +149,7 @@ namespace MeasHost {
                 { "WlanDsssMeasViewContainer", () => new Agilent.SA.Measurements.WlanDsss.WlanDsssMeasurement() },
                 { "WimaxMeasViewContainer", () => new Agilent.SA.Measurements.Wimax.WimaxMeasurement() },
                 { "Agilent.SA.Measurements.WlanEvm.WlanEvmViewContainer", () => new Agilent.SA.Measurements.WlanEvm.WlanEvmMeasurement() },
+                { "WLANEvmMimoViewContainer", () => new Agilent.SA.Measurements.WlanEvmMimo.WlanEvmMimo() },
 
                 // P10 digital video
                 { "CMMBEvmViewContainer", () => new Agilent.SA.Measurements.CMMBEvmMeasurement.CMMBEvmMeasurement() },

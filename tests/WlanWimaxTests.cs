@@ -43,6 +43,16 @@ namespace MeasPresentation.Tests {
         }
 
         [Fact]
+        public void WlanEvmMimoCenterFreqEntrySetsTheMeasurementsCenterFrequency() {
+            Session session = new Session("WLANEvmMimoViewContainer");
+            session.PressHardKey("Frequency");
+            Assert.True(session.PressSoftKey("Center Freq"));
+            session.Enter("5.2 GHz");
+
+            Assert.Equal(5.2e9, (double)Value(session, "Center Frequency"), 0);
+        }
+
+        [Fact]
         public void WlanDsssSearchLengthEntrySetsTheMeasurementsSearchLength() {
             Session session = new Session("WlanDsssMeasViewContainer");
             session.PressHardKey("MeasSetup");

@@ -217,6 +217,10 @@ namespace Agilent.SA.Measurements.WlanEvmMimo {
             this.Name = "WlanEvmMimoViewContainer";
         }
 
+        protected override Agilent.SA.Measurements.WlanEvm.WlanEVMMarkerUIHandler CreateMarkerUIHandlerInstance() {
+            return new WlanMimoEVMMarkerUIHandler(m_data, this, this.m_parentMeas.MarkerDataHandler);
+        }
+
         protected override void Dispose(bool disposing) {
             if (disposing) {
                 int idx;

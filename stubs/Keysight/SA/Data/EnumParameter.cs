@@ -19,6 +19,12 @@ namespace Keysight.SA.Data {
         public EnumParameter(Type enumType) : this(enumType.Name, enumType, Enum.GetValues(enumType).GetValue(0)) {
         }
 
+        // The member set, typed as IEnumParameter's (compared with and cast to the enum's members).
+        public new dynamic Value {
+            get { return base.Value; }
+            set { base.Value = value; }
+        }
+
         public Type EnumType { get; private set; }
         public object DefaultValue { get; set; }
 

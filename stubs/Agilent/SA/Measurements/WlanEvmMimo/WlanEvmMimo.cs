@@ -21,6 +21,75 @@ namespace Agilent.SA.Measurements.WlanEvmMimo {
         /// <summary>The trace views' names, which the per-view parameter names end with.</summary>
         public static readonly string[] TRACE_VIEW_NAMES = { "FreqResp", "EvmCarrier", "EvmSymbol", "EqImpResp", "SpecFlatness", "FftSem", "FftSemRelLimit", "SpecFlatnessLower", "SpecFlatnessUpper", "EvmSymbolChan" };
 
+        /// <summary>The MIMO settings beside the WLAN EVM ones: configuration, the window and trace selected,
+        /// the stream, channel and segment each window's trace shows, the view page and the EVM vs symbol grouping.</summary>
+        public WlanEvmMimo() {
+            IDataDictionary d = DataDictionary;
+            Enum(d, NameStrings.MimoType, WlanMimoType.WLAN_MIMOTYPE_2X2);
+            Int(d, "WLAN_EVM_Mimo_CurrentSelectedWindow", 0, 0, 15);
+            Int(d, "WLAN_EVM_Mimo_CurrentSelectedTrace", 1, 1, 8);
+            Int(d, "MimoViewPageNumber", 1, 1, 2);
+            Enum(d, "MimoEvmVsSymbolViewType", EvmVsSymbolViewType.Streams);
+            // The window (trace) each marker is on.
+            d["WLAN_EVM_Mimo_CurrentMarkerTraceIndexArray"] = new IntParameterArray("WLAN_EVM_Mimo_CurrentMarkerTraceIndexArray", Agilent.SA.Measurements.WlanEvm.WlanEVMMarkerDataHandler.MARKER_NUM, 0, 0, 3);
+            foreach (string n in new[] { "FreqRes", "EqImpulse" }) {
+                d["WLAN_EVM_Mimo_" + n + "StrmArray"] = new IntParameterArray("WLAN_EVM_Mimo_" + n + "StrmArray", 8, 1, 1, 8);
+                d["WLAN_EVM_Mimo_" + n + "ChanArray"] = new IntParameterArray("WLAN_EVM_Mimo_" + n + "ChanArray", 8, 1, 1, 8);
+                d["WLAN_EVM_Mimo_" + n + "SegArray"] = new IntParameterArray("WLAN_EVM_Mimo_" + n + "SegArray", 8, 1, 1, 2);
+            }
+            // Each trace view's X and Y scales, one a window, for the first and the second 80 MHz segment.
+            foreach (string seg in new[] { "MIMO_", "MIMOSeg2_" })
+                for (int v = 0; v < TRACE_VIEW_NAMES.Length; v++) {
+                    string view = TRACE_VIEW_NAMES[v];
+                    d[seg + "XAutoScale_" + view] = new BooleanParameterArray(seg + "XAutoScale_" + view, 8, true);
+                    d[seg + "YAutoScale_" + view] = new BooleanParameterArray(seg + "YAutoScale_" + view, 8, true);
+                    d[seg + "XRefPosition_" + view] = new EnumParameterArray(seg + "XRefPosition_" + view, 8, typeof(XRefPositionIQ), XRefPositionIQ.ReferencePositionLeft);
+                    d[seg + "YRefPosition_" + view] = new EnumParameterArray(seg + "YRefPosition_" + view, 8, typeof(Agilent.SA.Measurements.WlanEvm.YRefPosition), Agilent.SA.Measurements.WlanEvm.YRefPosition.Top);
+                    d[seg + "YRefLevel_" + view] = new RelativeAmplitudeParameterArray(seg + "YRefLevel_" + view, 8, 0, -1000, 1000);
+                    d[seg + "YScalePerDiv_" + view] = new RelativeAmplitudeParameterArray(seg + "YScalePerDiv_" + view, 8, 10, 1e-3, 1000);
+                    if (v == TRACE_VIEW_NAME_EQIMPL) {
+                        d[seg + "XRefLevel_" + view] = new TimeParameterArray(seg + "XRefLevel_" + view, 8, 0, -1, 1);
+                        d[seg + "XScalePerDiv_" + view] = new TimeParameterArray(seg + "XScalePerDiv_" + view, 8, 1e-7, 1e-12, 1);
+                    } else if (v == TRACE_VIEW_NAME_FFTSEMSPEC || v == TRACE_VIEW_NAME_FFTSEMSPEC_RELLIMIT) {
+                        d[seg + "XRefLevel_" + view] = new FrequencyParameterArray(seg + "XRefLevel_" + view, 8, 0, -1e10, 1e10);
+                        d[seg + "XScalePerDiv_" + view] = new FrequencyParameterArray(seg + "XScalePerDiv_" + view, 8, 1e7, 1, 1e10);
+                    } else {
+                        d[seg + "XRefLevel_" + view] = new DoubleParameterArray(seg + "XRefLevel_" + view, 8, 0, -10000, 10000);
+                        d[seg + "XScalePerDiv_" + view] = new DoubleParameterArray(seg + "XScalePerDiv_" + view, 8, 10, 1e-3, 10000);
+                    }
+                }
+            First(d, Agilent.SA.Measurements.WlanEvm.NameStrings.VecConstln, typeof(Agilent.SA.Measurements.WlanEvm.VecConstlnEnum));
+            Int(d, Agilent.SA.Measurements.WlanEvm.NameStrings.ViewIQPoints, 1000, 1, 100000);
+            Int(d, Agilent.SA.Measurements.WlanEvm.NameStrings.ViewIQPointsOffset, 0, 0, 100000);
+            Bool(d, Agilent.SA.Measurements.WlanEvm.NameStrings.ViewFullVector, false);
+            foreach (string n in new[] { NameStrings.EvmMeasuredDataVStrmArray, NameStrings.EvmMeasuredDataVStrmSeg2Array })
+                foreach (string iq in new[] { "", "I", "Q" })
+                    d[iq + n] = new SAListParameterArray<float>(iq + n, 8);
+            d[Agilent.SA.Measurements.WlanEvm.NameStrings.IFullPolarV] = new SAListParameter<float>(Agilent.SA.Measurements.WlanEvm.NameStrings.IFullPolarV);
+            d[Agilent.SA.Measurements.WlanEvm.NameStrings.QFullPolarV] = new SAListParameter<float>(Agilent.SA.Measurements.WlanEvm.NameStrings.QFullPolarV);
+            UpdateStreamResults();
+            IEnumParameter radioStd = (IEnumParameter)d["WLANRadioStd"];
+            ((IParameter)d["ModFormat" + radioStd.GetEnumMemberInfo(radioStd.Value).SCPIString]).AfterValueChanged += (s, e) => UpdateStreamResults();
+            RememberPresets();
+        }
+
+        /// <summary>The demodulated symbols of each stream of an ideal signal: the states of the set modulation
+        /// format, I and Q interleaved and apart, the full vector through them.</summary>
+        private void UpdateStreamResults() {
+            IDataDictionary d = DataDictionary;
+            float[] states = Ofdm11nStatePos.ToArray();
+            float[] i = new float[states.Length / 2], q = new float[states.Length / 2];
+            for (int k = 0; k < i.Length; k++) { i[k] = states[2 * k]; q[k] = states[2 * k + 1]; }
+            foreach (string n in new[] { NameStrings.EvmMeasuredDataVStrmArray, NameStrings.EvmMeasuredDataVStrmSeg2Array })
+                for (int stream = 0; stream < 8; stream++) {
+                    ((SAListParameterArray<float>)d[n])[stream].Value = new SAListValue<float>(states);
+                    ((SAListParameterArray<float>)d["I" + n])[stream].Value = new SAListValue<float>(i);
+                    ((SAListParameterArray<float>)d["Q" + n])[stream].Value = new SAListValue<float>(q);
+                }
+            ((SAListParameter<float>)d[Agilent.SA.Measurements.WlanEvm.NameStrings.IFullPolarV]).Value = new SAListValue<float>(i);
+            ((SAListParameter<float>)d[Agilent.SA.Measurements.WlanEvm.NameStrings.QFullPolarV]).Value = new SAListValue<float>(q);
+        }
+
         /// <summary>Whether one stream over two 80 MHz segments can be set up (it needs an option this analyzer has not).</summary>
         public static bool SisoTwo80Capability { get { return false; } }
 
