@@ -14,6 +14,10 @@ namespace Agilent.SA.Measurements.WlanEvm {
         public WlanEvmMeasurement() : base("WlanEvm") {
             IDataDictionary d = DataDictionary;
             CommonMeasParameters.Fill(d);
+            // The analyzer's WLAN options: none licensed.
+            System.Collections.Hashtable platform = d.SafeGet<System.Collections.Hashtable>("PlatformDatabase");
+            foreach (string option in new[] { "WLAN11nLicense", "WLAN11ahLicense", "WLAN11axLicense", "WLAN11afLicense" })
+                if (platform != null && !platform.ContainsKey(option)) platform[option] = false;
             EnumParameter radioStd = Enum(d, "WLANRadioStd", WLANRadioStandard.IEEE802_11a);
             // The bar reads a modulation format and guard intervals for each radio standard, by its SCPI name.
             foreach (EnumMemberInfo info in radioStd.Members.GetEnumMemberInfo()) {
@@ -32,6 +36,7 @@ namespace Agilent.SA.Measurements.WlanEvm {
             Enum(d, NameStrings.SegmentNumber, SegmentType.Segment1);
             Bool(d, "Calculate Climits Fail", false);
             Bool(d, "DirtyMarker", false);
+            Bool(d, NameStrings.EnableFftSem, false);
             Bool(d, NameStrings.ViewIQRotationState, false);
             Double(d, NameStrings.ViewIQRotation, 0, -360, 360);
             // The ideal constellation states of the set standard's modulation format, I and Q interleaved.
