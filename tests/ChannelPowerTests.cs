@@ -117,6 +117,7 @@ namespace MeasPresentation.Tests {
         [InlineData("DigitalVideoChpViewContainer", "Shoulder Offset Start")]
         [InlineData("DTMBChpViewContainer", "Shoulder Offset")]
         [InlineData("CMMBChpViewContainer", "Shoulder Offset")]
+        [InlineData("ISDBTChpViewContainer", "Shoulder Offset Start")]
         public void DigitalVideoChpShoulderOffsetEntryMovesTheShoulderLine(string container, string key) {
             Session session = new Session(container);
             session.PressHardKey("ViewDisplay");

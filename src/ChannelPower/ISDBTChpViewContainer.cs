@@ -279,6 +279,8 @@ namespace Agilent.SA.Measurements.ChannelPower
             // Recomputes the X and Y ranges from current parameters; the X part repeats the
             // assignments above.
             InitializeOthers();
+            m_markerUIHandler = new ISDBTChpMarkerUIHandler((MeasMode)m_measMode.Value, m_data, this, new ISDBTChpMarkerDataHandler((DigitalVideoChpMeasurement)m_theMeasurement));
+            TraceRefreshed += m_markerUIHandler.GraphView_TraceRefreshed;
 		}
 
         private void InitializeOthers()

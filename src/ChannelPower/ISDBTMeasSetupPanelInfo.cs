@@ -1,4 +1,5 @@
 using System;
+using Keysight.SA.Data;
 using Agilent.SA.Application;
 using Agilent.SA.AppCommon;
 using Agilent.SA.Data;

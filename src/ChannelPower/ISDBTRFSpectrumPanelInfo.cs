@@ -1,4 +1,6 @@
 using System;
+using Keysight.SA.Data;
+using Agilent.SA.AppCommon;
 using Agilent.SA.Application;
 using Agilent.SA.Data;
 using Agilent.SA.Graph.DrawEngine;

@@ -5,6 +5,7 @@ namespace Agilent.SA.Measurements {
             ISDBT,
             RadioStandard_1SEG,
             RadioStandard_ISDBTSB,
+            Ofdm,
         }
     }
 }
