@@ -120,6 +120,7 @@ namespace MeasHost {
                 { "Cdp1xEvdoViewContainer", () => new Agilent.SA.Measurements.Cdp1xEvdo.Cdp1xEvdoMeasurement() },
                 { "CdpRL1xEvdoViewContainer", () => new Agilent.SA.Measurements.Cdp1xEvdo.CdpRL1xEvdoMeasurement() },
                 { "RhoCdma1xevViewContainer", () => new Agilent.SA.Measurements.RhoCdma1xev.RhoCdma1xevMeasurement() },
+                { "RLRhoCdma1xevViewContainer", () => new Agilent.SA.Measurements.RLRhoCdma1xev.RLRhoCdma1xevMeasurement() },
 
                 // P6 W-CDMA and TD-SCDMA
                 { "TdscdmaPvTViewContainer", () => new Agilent.SA.Measurements.TdPvT.TdscdmaPvTMeasurement() },

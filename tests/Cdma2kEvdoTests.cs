@@ -162,5 +162,17 @@ namespace MeasPresentation.Tests {
             Assert.Equal(32, session.Measurement.DataDictionary.SafeGet<IIntParameter>("WalshCodeLength").Value);
             Assert.Equal(32, session.Measurement.DataDictionary.SafeGet<SAListParameterArray<double>>("TraceArray")[2].Value.Length);
         }
+
+        [Fact]
+        public void EvdoReverseLinkRhoAdvancedIfGainTakesTheHighGainChosen() {
+            Session session = new Session("RLRhoCdma1xevViewContainer");
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Advanced"));
+            Assert.True(session.PressSoftKey("If Gain"));
+            Assert.True(session.PressSoftKey("High Gain"));
+
+            Assert.False(session.Measurement.DataDictionary.SafeGet<IBooleanParameter>("IFGainAuto").Value);
+            Assert.True(session.Measurement.DataDictionary.SafeGet<IBooleanParameter>("IFGain").Value);
+        }
     }
 }

@@ -8,7 +8,8 @@ namespace Agilent.SA.Application {
         bool Enabled { get; set; }
         bool Visible { get; set; }
         bool UserEnabled { get; set; }
-        int HelpContext { get; set; }
+        /// <summary>The key's help number (panels give it signed or unsigned).</summary>
+        HelpContextId HelpContext { get; set; }
         int Position { get; set; }
         /// <summary>Whether the key shows on every page of its panel.</summary>
         bool InAllPages { get; set; }

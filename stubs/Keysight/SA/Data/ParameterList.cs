@@ -8,6 +8,9 @@ namespace Keysight.SA.Data {
 
         public Type ItemType { get; private set; }
 
+        /// <summary>A row, typed as the value it holds (a number row is read as a number).</summary>
+        public new dynamic this[int index] { get { return base[index]; } set { base[index] = value; } }
+
         public new Array ToArray() { return ToArray(ItemType); }
 
         /// <summary>The rows converted to T.</summary>
