@@ -146,5 +146,18 @@ namespace MeasPresentation.Tests {
             Assert.Equal(Agilent.SA.Measurements.CMMBEvmMeasurement.enumEVMMeasType.Frame, ((IEnumParameter)data["EVM Meas Type"]).Value);
             Assert.False(session.Panel.VisibleKeys.First(k => k.Label == "PLCH Settings").Enabled);
         }
+
+        // The digital cable EVM screen opens from the start on its polar view; View/Display's
+        // Numeric Result key switches the screen to the numeric results.
+        [Fact]
+        public void DigitalCatvViewDisplaySwitchesToNumericResults() {
+            Session session = new Session("DigitalCATVEvmViewContainer");
+            IDataDictionary data = session.Measurement.DataDictionary;
+
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Numeric Result"));
+
+            Assert.Equal(Agilent.SA.Measurements.DigitalCATVEvmMeasurement.ViewType.NumericResults, ((IEnumParameter)data["ViewSwitch"]).Value);
+        }
     }
 }

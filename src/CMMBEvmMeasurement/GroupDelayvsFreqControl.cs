@@ -1,5 +1,6 @@
 namespace Agilent.SA.Measurements.CMMBEvmMeasurement
 {
+    using XRefPosition = Agilent.SA.Measurements.XRefPosition;
     using System;
     using System.ComponentModel;
     using System.Drawing;

@@ -14,6 +14,7 @@ using Xsa.Presentation.DrawEngineBase;
 
 namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement
 {
+    using XRefPosition = Agilent.SA.Vsa.XRefPosition;
     [DesignerCategory("")]
     public class AmpVsFreqResultControl : ResultControl
     {

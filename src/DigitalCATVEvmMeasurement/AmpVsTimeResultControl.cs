@@ -30,6 +30,7 @@ using YCoordType = Agilent.SA.Graph.DrawEngine.YCoordType;
 using XAxisType = Agilent.SA.Graph.DrawEngine.XAxisType;
 using XCoordType = Agilent.SA.Graph.DrawEngine.XCoordType;
 using GridDrawType = Agilent.SA.Graph.DrawEngine.GridDrawType;
+using RefreshType = Xsa.Presentation.DrawEngineBase.RefreshType;
 
 namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement
 {   /// <summary>

@@ -22,6 +22,7 @@ using Agilent.SA.ComponentHelpKeys;
 
 namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement
 {
+    using OfdmaUtilities = Agilent.SA.Graph.OfdmaUtilities;
     /// <summary>
     /// View container for the digital CATV EVM measurement.
     /// </summary>

@@ -6,6 +6,7 @@ using Agilent.SA.Graph;
 
 namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement
 {
+    using XRefPosition = Agilent.SA.Vsa.XRefPosition;
    public class GraphScale
    {
       /// <summary>

@@ -17,6 +17,7 @@ using Agilent.SA.Utils;
 
 namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement
 {
+    using XRefPosition = Agilent.SA.Vsa.XRefPosition;
     [DesignerCategory("")]
     public class GroupDelayVsFreqResultControl : ResultControl
     {

@@ -20,6 +20,7 @@ using Agilent.SA.Application.Controls;
 
 namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement
 {
+    using XRefPosition = Agilent.SA.Vsa.XRefPosition;
     [DesignerCategory("")]
     public class PhaseVsFreqResultControl : ResultControl
     {

@@ -22,7 +22,7 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement
         Phase = 1,
         EVM = 2,
         Meter = 3,
-        Error = 1,
+        Error = 2,
         Qerror = 0,
         Qmag = 1,
         Qphase = 2,
@@ -32,7 +32,7 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement
     /// <summary>How the polar graph draws: vector (lines), constellation (dots), or both.</summary>
     public enum VecConstlnEnum
     {
-        DotLine = 0,
+        DotLine = 2,
         Line = 0,
         Dot = 1,
         Vector = 0,

@@ -1,5 +1,6 @@
 namespace Agilent.SA.Measurements.QpskEvm
 {
+    using XRefPosition = Agilent.SA.Measurements.WcdmaEnums.XRefPosition;
 	using System;
 	using System.ComponentModel;
 	using System.Drawing;

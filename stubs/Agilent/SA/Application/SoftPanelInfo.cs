@@ -6,7 +6,7 @@ using Agilent.SA.AppCommon;
 using Agilent.SA.InstInterfaces;
 
 namespace Agilent.SA.Application {
-    public class SoftPanelInfo : IDisposable {
+    public class SoftPanelInfo : IDisposable, ISoftPanelInfo {
         /// <summary>Whether keys past a page's end go to a More page by themselves; a panel that pages its keys itself clears it.</summary>
         protected bool _morePageAuto = true;
 

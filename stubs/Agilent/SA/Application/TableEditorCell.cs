@@ -29,6 +29,7 @@ namespace Agilent.SA.Application {
         public event EventHandler DataTouched;
         public event EventHandler BeforeValueChanged;
         public event EventHandler AfterValueChanged;
+        public event EventHandler FormattedValueChanged { add { } remove { } }
         public event EventHandler EnabledChanged;
 
         private IListParameter List {

@@ -19,7 +19,7 @@ namespace Agilent.SA.Graph {
         public XAxisType XStyle { get; set; }
         /// <summary>What the y axis coordinates are (either draw engine's enum, as given).</summary>
         public object YCoordinate { get; set; }
-        public YAxisType YStyle { get; set; }
+        public object YStyle { get; set; }
         public double YScaleFactor { get; set; } = 1.0;
 
         public double YMin {

@@ -19,7 +19,7 @@ namespace Agilent.SA.Graph {
         public int DataCount { get; set; }
         public string DataXUnit { get; set; }
         public string DataYUnit { get; set; }
-        public int DebugMask { get; set; }
+        public long DebugMask { get; set; }
         public string DebugName { get; set; }
         public Xsa.Presentation.BaseColor.Color DrawAltColor { get; set; }
         public object DrawBarType { get; set; }

@@ -10,6 +10,9 @@ namespace Agilent.SA.Graph {
         public double StartTime { get { return StartX; } set { StartX = value; } }
         public double StopTime { get { return StopX; } set { StopX = value; } }
 
+        /// <summary>The unit the start and stop of the time axis are counted in (a symbol, a second).</summary>
+        public string StartStopTimeUnit { get; set; } = "symbol";
+
         public void Refresh(Agilent.SA.WcdmaPresCommon.RefreshType type) { Invalidate(); }
 
         /// <summary>The format of the time axis labels.</summary>

@@ -21,5 +21,11 @@ namespace Agilent.SA.Measurements {
         _0 = Left,
         _100 = Right,
         _50 = Center,
+        left = LeftEdge,
+        center = Center,
+        right = RightEdge,
+        L0Div = LeftEdge,
+        L5Div = Center,
+        L10Div = RightEdge,
     }
 }

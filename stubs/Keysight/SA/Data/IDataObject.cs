@@ -15,5 +15,7 @@ namespace Keysight.SA.Data {
         event EventHandler BeforeValueChanged;
         event EventHandler AfterValueChanged;
         event EventHandler EnabledChanged;
+        // Raised when the value's shown text changes.
+        event EventHandler FormattedValueChanged;
     }
 }

@@ -22,6 +22,7 @@ namespace Keysight.SA.Data {
         public Agilent.SA.InstInterfaces.IParameterArray ParameterArray { get; set; }
 #pragma warning disable 67
         public event EventHandler DataTouched, BeforeValueChanged, AfterValueChanged, EnabledChanged;
+        public event EventHandler FormattedValueChanged { add { } remove { } }
 #pragma warning restore 67
     }
 }

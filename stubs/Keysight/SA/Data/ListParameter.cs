@@ -34,6 +34,7 @@ namespace Keysight.SA.Data {
         public event EventHandler DataTouched;
         public event EventHandler BeforeValueChanged;
         public event EventHandler AfterValueChanged;
+        public event EventHandler FormattedValueChanged { add { } remove { } }
         public event EventHandler EnabledChanged;
 
         // Setting replaces all rows.

@@ -3,7 +3,7 @@ using System;
 using System.Globalization;
 
 namespace Keysight.SA.Data {
-    public abstract class Parameter<T> : IParameter<T>, IScpiFactoryObject {
+    public abstract class Parameter<T> : DataObject, IParameter<T>, IScpiFactoryObject {
         private T _value;
         private bool _enabled = true;
 
@@ -25,7 +25,7 @@ namespace Keysight.SA.Data {
 
         public event EventHandler DataTouched;
         public event EventHandler BeforeValueChanged;
-        public event EventHandler AfterValueChanged;
+        public override event EventHandler AfterValueChanged;
         public event EventHandler EnabledChanged;
         /// <summary>Raised when the value's shown text changes (after each change of the value).</summary>
         public event EventHandler FormattedValueChanged;

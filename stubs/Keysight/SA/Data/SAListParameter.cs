@@ -22,6 +22,7 @@ namespace Keysight.SA.Data {
         public event EventHandler DataTouched;
         public event EventHandler BeforeValueChanged;
         public event EventHandler AfterValueChanged;
+        public event EventHandler FormattedValueChanged { add { } remove { } }
         public event EventHandler EnabledChanged;
 
         /// <summary>The list as its base type.</summary>

@@ -50,7 +50,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         public bool AnnYVisible { get; set; }
         public new BaseColor.Color BackColor { get; set; }
         public new object BorderStyle { get; set; }
-        public int DataCount { get; set; }
+        public long DataCount { get; set; }
         public string DataXUnit { get; set; }
         public string DataYUnit { get; set; }
         public long DebugMask { get; set; }
@@ -95,7 +95,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         public bool MkrIsOnDataPoint { get; set; }
         public object MkrShape { get; set; }
         public bool MkrVisible { get; set; }
-        public int MkrsCount { get; set; }
+        public long MkrsCount { get; set; }
         public bool MkrsIsAnnotVisible { get; set; }
         public bool MkrsIsCustom { get; set; }
         public bool MkrsIsKeyEnable { get; set; }

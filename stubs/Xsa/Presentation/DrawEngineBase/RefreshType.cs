@@ -65,5 +65,10 @@ namespace Xsa.Presentation.DrawEngineBase {
         Flush,
         MeasureData,
         Settings,
+        RefreshData,
+        RT_DATA_STATE,
+        RT_SCREEN,
+        Repaint,
+        General,
     }
 }

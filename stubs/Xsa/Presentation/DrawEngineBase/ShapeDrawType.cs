@@ -21,5 +21,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         Square10Solid,
         Star,
         circle,
+        ShapeType_CrossHair,
     }
 }

@@ -22,5 +22,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         SolidSquare,
         Squares,
         no_symbol,
+        StateType_Circle,
     }
 }

@@ -25,5 +25,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         linear,
         Default,
         Linear,
+        XAxisStyle_LINEAR,
+        LinearCenterScale,
     }
 }

@@ -25,5 +25,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         linear,
         Default,
         Linear,
+        YAxisStyle_LINEAR,
+        FixedReferenceValue,
     }
 }

@@ -18,5 +18,8 @@ namespace Xsa.Presentation.DrawEngineBase {
         DB,
         Polar,
         dBmPerMHz,
-        normal, Imag, }
+        normal, Imag,
+        YType_FIXED,
+        Linear,
+    }
 }
