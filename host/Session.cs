@@ -126,6 +126,7 @@ namespace MeasHost {
                 { "QpskEvmViewContainer", () => new Agilent.SA.Measurements.QpskEvm.QpskEvmMeasurement() },
                 { "WcdmaQpskEvmViewContainer", () => new Agilent.SA.Measurements.QpskEvm.QpskEvmMeasurement() },
                 { "RhoWcdmaViewContainer", () => new Agilent.SA.Measurements.WcdmaRho.RhoWcdmaMeasurement() },
+                { "TdEvmViewContainer", () => new Agilent.SA.Measurements.TdEvm.TdEvmMeasurement() },
 
                 // P7 GSM, EDGE and power steps
                 { "Agilent.SA.Measurements.PvT.PvTViewContainer", () => new Agilent.SA.Measurements.PvT.PvTMeasurement() },

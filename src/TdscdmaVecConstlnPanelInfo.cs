@@ -1,6 +1,7 @@
 using Agilent.SA.Application;
 using Agilent.SA.AppCommon;
 using Agilent.SA.InstInterfaces;
+using Agilent.SA.Measurements.TdEvm;
 
 namespace Agilent.SA.Measurements
 {

@@ -29,5 +29,17 @@ namespace MeasPresentation.Tests {
             Assert.Equal(Agilent.SA.Measurements.WcdmaRho.ViewSelect.IQError, d.SafeGet<IEnumParameter>("ViewSwitch").Value);
             Assert.Equal("I/Q Error", session.Container.CurrentView.ViewName);
         }
+
+        [Fact]
+        public void TdEvmViewDisplayKeyOpensTheCodeDomainView() {
+            Session session = new Session("TdEvmViewContainer");
+            Assert.True(session.PressHardKey("ViewDisplay"));
+            Assert.True(session.PressSoftKey("Code Domain Power"));
+
+            IDataDictionary d = session.Measurement.DataDictionary;
+            Assert.Equal(Agilent.SA.Measurements.TdEvm.ViewSelect.CDP, d.SafeGet<IEnumParameter>("ViewSwitch").Value);
+            Assert.Equal("CDP View", session.Container.CurrentView.ViewName);
+            Assert.Equal(16, d.SafeGet<SAListParameter<double>>("Display CDP Vector").Value.Length);
+        }
     }
 }

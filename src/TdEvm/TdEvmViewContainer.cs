@@ -25,6 +25,7 @@ using Agilent.SA.Application.ResourceCatalog;
 
 namespace Agilent.SA.Measurements.TdEvm
 {
+    using XDeltaChangedEventArgs = Agilent.SA.Measurements.QpskEvm.XDeltaChangedEventArgs;
 	[DesignerCategory("")]
 	public class TdEvmViewContainer : MeasurementViewContainer, ISummaryViewToggle, IEvmViewContainer
 	{

@@ -419,5 +419,7 @@ namespace Agilent.SA.AppCommon {
         LabelAndValue = Normal,
         ParameterStyle = Normal,
         EditActiveFunctionStyle = Normal,
+        LargeText = Normal,
+        SmallText = Normal,
     }
 }

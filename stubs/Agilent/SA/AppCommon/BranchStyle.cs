@@ -364,5 +364,6 @@ namespace Agilent.SA.AppCommon {
         SharpBox,
         Aggregate,
         ButtonAndNoIndicator,
+        Stacked,
     }
 }

@@ -401,5 +401,8 @@ namespace Agilent.SA.AppCommon {
         NoStyle,
         ImmediateActionNormal,
         Special,
+        VidBW,
+        QuadView,
+        WideWhiteLabel,
     }
 }

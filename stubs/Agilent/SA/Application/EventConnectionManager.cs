@@ -47,6 +47,10 @@ namespace Agilent.SA.Application {
             }
         }
 
+        public void Remove(IDataObject param, EventHandler handler) {
+            Remove(param, handler, null);
+        }
+
         /// <summary>Removes the handler of a parameter's event (the event is named for the reader only).</summary>
         public void Remove(IDataObject param, EventHandler handler, string eventName) {
             for (int i = _entries.Count - 1; i >= 0; i--) {

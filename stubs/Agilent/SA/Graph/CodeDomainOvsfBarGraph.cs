@@ -35,6 +35,7 @@ namespace Agilent.SA.Graph {
             QPhaseGraph = QPhase,
             Quadrature = QPhase,
             QuadriPhaseType = QPhase,
+            Phase1Phase2 = OneGraph,
         }
 
         /// <summary>The slot number, scrambling code (primary and offset) and centre code annotations.</summary>
@@ -82,11 +83,7 @@ namespace Agilent.SA.Graph {
         }
 
         /// <summary>A trace of bars: setting the values draws them anew.</summary>
-        public class BarTrace : GraphTrace {
-            public double[] BarValues {
-                get { return Data; }
-                set { Data = value; }
-            }
+        public class BarTrace : BarGraphTrace {
         }
     }
 }

@@ -67,5 +67,7 @@ namespace Agilent.SA.Graph {
         IqNormal = Normal,
         MarkerXY = Normal,
         On = Normal,
+        Constellation = PolarMarker,
+        ConstellationDelta = PolarDeltaMarker,
     }
 }

@@ -19,5 +19,7 @@ namespace Agilent.SA.Graph {
         Ghost,
         OverWrite,
         Update,
+        VIEW,
+        BLANK,
     }
 }

@@ -12,6 +12,10 @@ namespace Agilent.SA.Graph {
         public double Value { get; set; }
         public float LineWidth { get; set; } = 1;
 
+        public void Draw(CoordMap map, Graphics g, bool fullHeight) {
+            Draw(map, g, fullHeight, 0);
+        }
+
         /// <summary>Draws the line at its value across the plot's height (the other arguments are kept by the host's drawing only).</summary>
         public void Draw(CoordMap map, Graphics g, bool fullHeight, int index) {
             if (map == null || g == null) return;

@@ -52,6 +52,9 @@ namespace Agilent.SA.Measurements {
         NoType = Off,
         MarkerAbsolute = Normal,
         MarkerRelative = Delta,
+        eTdscdmaEvmMarkerOff = Off,
+        eTdscdmaEvmMarkerAbsolute = Normal,
+        eMarkerDelta = Delta,
     }
     }
 }

@@ -16,7 +16,15 @@ namespace Agilent.SA.Measurements {
             ScrollUp = PREVIOUS,
             ScrollDown = NEXT,
             FirstPage = TOP,
-            LastPage = BOTTOM
+            LastPage = BOTTOM,
+            Btm = TOP,
+            End = BOTTOM,
+            Home = TOP,
+            PageDown = PAGE_DWON,
+            PageUp = PAGE_UP,
+            DrumDown = NEXT,
+            DrumUp = PREVIOUS,
+            Previous = PREVIOUS,
         }
 
         public TdscdmaPagingEventArgs(PagingType paging) {

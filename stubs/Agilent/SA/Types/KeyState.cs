@@ -45,5 +45,6 @@ namespace Agilent.SA.Types {
         Shift,
         DimmedGreyed = Disabled,
         Down = Clicked,
+        Command = Default,
     }
 }

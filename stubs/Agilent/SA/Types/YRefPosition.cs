@@ -20,5 +20,8 @@ namespace Agilent.SA.Types {
         YRefTop = Top,
         _0 = Bottom,
         _50 = Center,
+        TopGrid = Top,
+        CenterGrid = Center,
+        BottomGrid = Bottom,
     }
 }

@@ -21,5 +21,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         percentage,
         Normal,
         Uniform,
+        Histogram,
     }
 }

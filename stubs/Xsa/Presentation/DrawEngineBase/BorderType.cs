@@ -14,5 +14,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         Raised,
         Insert,
         Standard,
+        Flat,
     }
 }

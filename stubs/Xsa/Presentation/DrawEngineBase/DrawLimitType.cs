@@ -15,5 +15,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         LimitAll = 901,
         LimitTypeNone = 902,
         Unlimited = 903,
+        LimitByYValue,
     }
 }

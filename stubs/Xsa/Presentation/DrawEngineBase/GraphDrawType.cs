@@ -24,5 +24,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         Tracking,
         drawLine,
         drawLine_Points,
+        TDGraph,
     }
 }

@@ -19,5 +19,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         Normal,
         Solid,
         percentageDisplay,
+        Lines,
     }
 }

@@ -17,5 +17,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         FlagMarker = 900,
         MkrShapeNone = 901,
         MkrShapeNormal = 902,
+        Cross,
     }
 }

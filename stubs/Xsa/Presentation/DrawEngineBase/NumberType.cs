@@ -18,5 +18,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         OnOff,
         SgBest,
         frequency,
+        AutoRange,
     }
 }

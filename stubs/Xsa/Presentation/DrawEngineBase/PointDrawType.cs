@@ -16,5 +16,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         IQ,
         None,
         circle,
+        Points,
     }
 }

@@ -22,5 +22,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         SolidSquare,
         Squares,
         no_symbol,
+        Shape,
+        Sized,
     }
 }

@@ -31,5 +31,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         Squares,
         Star,
         none,
+        Cross,
     }
 }

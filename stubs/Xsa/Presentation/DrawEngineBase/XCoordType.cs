@@ -16,5 +16,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         LinearX,
         Linear,
         normal,
+        RealData,
     }
 }

@@ -18,5 +18,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         DB,
         Polar,
         dBmPerMHz,
-        normal, Imag, }
+        normal, Imag,
+        Proportional, }
 }

@@ -61,8 +61,14 @@ namespace Agilent.SA.Application.Controls {
                 // The next redraw is timed from the end of this one: a redraw slower than the interval
                 // does not find another tick already due (a message loop would never empty).
                 _drawTimer.Stop();
-                DrawResults();
-                if (_active && !IsDisposed) _drawTimer.Start();
+                // As a timer message comes only when no other message waits, calls already posted to
+                // the window (a view switch) run before the redraw.
+                MethodInvoker draw = delegate {
+                    if (!_active || IsDisposed) return;
+                    DrawResults();
+                    if (_active && !IsDisposed) _drawTimer.Start();
+                };
+                if (IsHandleCreated) BeginInvoke(draw); else draw();
             };
         }
 

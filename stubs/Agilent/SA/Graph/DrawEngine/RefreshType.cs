@@ -162,5 +162,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         Forced = All,
         Graph_Control = All,
         Readout_Control = Markers,
+        TRACE_ONLY = TraceCurrent,
+        GRID_AND_TRACE = All,
+        ViewportChanged = All,
+        GraphChanged = All,
     }
 }

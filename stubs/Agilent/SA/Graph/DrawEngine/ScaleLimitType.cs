@@ -13,5 +13,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Exceed,
         Incr,
         Right,
+        DataMax,
     }
 }

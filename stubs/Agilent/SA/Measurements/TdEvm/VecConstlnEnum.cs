@@ -5,5 +5,8 @@ namespace Agilent.SA.Measurements.TdEvm {
         Line,
         Symbol,
         Vector,
+        vectorAndConstellation = Vector,
+        vector = Line,
+        constellation = Dot,
     }
 }

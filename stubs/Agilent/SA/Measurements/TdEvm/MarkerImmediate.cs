@@ -1,0 +1,28 @@
+// Stand-in for the host's TD-SCDMA marker peak search: moves a marker (1-based) to the peak asked for on its result trace.
+using Agilent.SA.Measurements.MarkerDepInfos;
+using Agilent.SA.InstInterfaces;
+using Keysight.SA.Data;
+
+namespace Agilent.SA.Measurements.TdEvm {
+    public static class MarkerImmediate {
+        public static void MoveMarkerTo(int marker, TypeOfPeak type, IDataDictionary data, MarkerDataHandlerTimeDomain handler) {
+            if (marker < 1) return;
+            int index = marker - 1;
+            SAListParameter[] traces = handler.ResultTraces;
+            int trace = System.Math.Max(0, System.Math.Min(traces.Length - 1, System.Convert.ToInt32(handler.MarkerTraceDataArray[index].Value) % System.Math.Max(1, traces.Length)));
+            double[] values = ((SAListParameter<double>)traces[trace]).Value.ToArray();
+            IDoubleParameter x = data.SafeGet<IDoubleParameterArray>("MarkerAbsX")[index];
+            MarkerPeakSearchType kind;
+            switch (type) {
+                case TypeOfPeak.Min: kind = MarkerPeakSearchType.MinimumSearch; break;
+                case TypeOfPeak.NextHigher: kind = MarkerPeakSearchType.NextHigher; break;
+                case TypeOfPeak.NextLower: kind = MarkerPeakSearchType.NextLower; break;
+                case TypeOfPeak.NextLeft: kind = MarkerPeakSearchType.NextLeft; break;
+                case TypeOfPeak.NextRight: kind = MarkerPeakSearchType.NextRight; break;
+                default: kind = MarkerPeakSearchType.Peak; break;
+            }
+            handler.MarkerStateDataArray[index].Value = true;
+            x.Value = MarkerPeakSearch.FindPeakIndex(values, kind, (int)System.Math.Round(x.Value));
+        }
+    }
+}

@@ -1,0 +1,167 @@
+// Stand-in for the host's TD-SCDMA EVM measurement: the QPSK EVM measurement's chip model at the TD-SCDMA chip rate
+// (1.28 Mcps, 864 chips a slot), its results also under the names the TD-SCDMA EVM screen reads, with the slot's
+// code domain, powers and captured RF computed from the same chips and the analysis time slot.
+using System;
+using System.Linq;
+using Agilent.SA.InstInterfaces;
+using Keysight.SA.Data;
+using static Agilent.SA.Measurements.GpsaParameters;
+
+namespace Agilent.SA.Measurements.TdEvm {
+    public class TdEvmMeasurement : QpskEvm.QpskEvmMeasurement, IEvmMeasurement {
+        public const int Codes = 16;
+
+        public TdEvmMeasurement() : base("TdEvm") {
+            IDataDictionary d = DataDictionary;
+            ((IFrequencyParameter)d["ChipRate"]).Value = 1.28e6;
+            ((IFrequencyParameter)d["InfoBw"]).Value = 1.6e6;
+            ((IIntParameter)d["MeasInterval"]).Value = 864;
+            Enum(d, "ViewSwitch", ViewSelect.IQPOLAR);
+            Enum(d, "VecAndConstln", VecConstlnEnum.Vector);
+            Enum(d, "Analysis TimeSlot", TdPvT.PvTSlot.TS0);
+            Int(d, "Analysis Subframe", 0, 0, 1023);
+            Int(d, "Result Length", 864, 1, 6750);
+            Int(d, "Scramble Code", 0, 0, 127);
+            Bool(d, "Normalize", false);
+            Bool(d, "Code Channel Detection", true);
+            Bool(d, "Cdp Graticule On", true);
+            Bool(d, "Cdp Screen Annotation On", true);
+            Bool(d, "Cdp Trace Annotation On", true);
+            Bool(d, "PreselHwExists", false);
+            Freq(d, "Preselector Adjust", 0, -500e6, 500e6);
+            Double(d, "Actural IFBW", 1.6e6, 1e3, 40e6);
+            Double(d, "Actural Sample Interval", 1 / 1.28e6 / 4, 1e-9, 1e-3);
+            d["Radio Device"] = new EnumParameter<Agilent.SA.Types.RadioDevice>("Radio Device", Agilent.SA.Types.RadioDevice.Bts);
+            Int(d, "XScaleDivCdp", 1, 1, Codes);
+            Int(d, "XScaleRefCdp", 0, 0, Codes);
+            Enum(d, "XScaleRefPosCdp", XRefPosition.LeftEdge);
+            Rel(d, "YScaleDivCdp", 10, 0.1, 20);
+            Double(d, "YScaleRefCdp", 0, -250, 250);
+            Enum(d, "YScaleRefPosCdp", YRefPosition.Top);
+            Bool(d, "YScaleAutoCdp", true);
+            Bool(d, "YScaleAutoCapTimeDataTrace", true);
+            Bool(d, "Pass/Fail Result", true);
+            Time(d, "XScaleDivCapTimeDataTrace", 675e-6, 1e-9, 1);
+            Time(d, "XScaleRefCapTimeDataTrace", 0, -1, 1);
+            Enum(d, "XScaleRefPosCapTimeDataTrace", XRefPosition.LeftEdge);
+            Rel(d, "YScaleDivCapTimeDataTrace", 10, 0.1, 20);
+            Double(d, "YScaleRefCapTimeDataTrace", 10, -250, 250);
+            Enum(d, "YScaleRefPosCapTimeDataTrace", YRefPosition.Top);
+            d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", MarkerCount, typeof(MarkerTrace), MarkerTrace.IqPolar);
+            d["MarkerXDisplayValue"] = new DoubleParameterArray("MarkerXDisplayValue", MarkerCount, 0, -1e9, 1e9);
+            d["MarkerXTimeDisplayValue"] = new TimeParameterArray("MarkerXTimeDisplayValue", MarkerCount, 0, -1, 1);
+            foreach (string key in new[] { "EVM Vector", "Mag Error Vector", "Phase Error Vector", "Scalar Results", "Captured RF", "Pass/Fail Vector",
+                                            "Display CDP Vector", "Display CD Active Flag Vector", "Display CDP Bar Width Vector", "Cdp Midamble Shift Vector",
+                                            "Channel List Cde In Db Vector", "Channel List Cdp In Db Vector", "Channel List Cdp In Dbm Vector",
+                                            "Channel List Code Index Vector", "Channel List Code Level Vector", "PhaseShiftForChannel",
+                                            "Data Power1 Vector", "Data Power2 Vector", "Midamble Power Vector", "Total Power Vector", "Time Offset Vector" })
+                d[key] = new SAListParameter<double>(key);
+            foreach (string key in new[] { "EMS EVM", "Peak EVM", "Freq Error", "Peak CDE", "Rho" })
+                Double(d, key, 0, -1e9, 1e9);
+            MarkerDataHandler = new TdscdmaEvmMarkerDataHandler(MarkerCount, d);
+            var results = (SAListParameterArray<double>)d["MEAS/READ/FETC Results"];
+            MarkerDataHandler.ResultTraces = new SAListParameter[] { results[0], results[1], results[2], results[3] };
+            RememberPresets();
+            MeasureSlot();
+            foreach (string key in new[] { "MeasInterval", "ChipOffset", "Alpha", "IFGain", "QpskEvmResultIqOffsetFp", "IqChips", "Analysis TimeSlot", "Center Frequency" })
+                ((IDataObject)d[key]).AfterValueChanged += (s, e) => MeasureSlot();
+        }
+
+        public new TdscdmaEvmMarkerDataHandler MarkerDataHandler { get; private set; }
+
+        /// <summary>The peak search requests of the marker keys.</summary>
+        public MarkerParameters MarkerParam { get; } = new MarkerParameters();
+
+        private static double[] Get(IDataDictionary d, string name) {
+            return ((SAListParameter<double>)d[name]).Value.ToArray();
+        }
+
+        private static void Set(IDataDictionary d, string name, double[] values) {
+            ((SAListParameter<double>)d[name]).Value = new SAListValue<double>(values);
+        }
+
+        /// <summary>Takes the chips just measured as the analysis slot: its error traces, metrics, code domain and powers.</summary>
+        private void MeasureSlot() {
+            IDataDictionary d = DataDictionary;
+            lock (SyncRoot) {
+                double[] evm = Get(d, "QPSK EVM EVM Vector"), scalar = Get(d, "QPSK EVM Scalar Results");
+                double[] i = Get(d, "I Polar Trace"), q = Get(d, "Q Polar Trace");
+                Set(d, "EVM Vector", evm);
+                Set(d, "Mag Error Vector", Get(d, "QPSK EVM Mag Error Vector"));
+                Set(d, "Phase Error Vector", Get(d, "QPSK EVM Phase Error Vector"));
+                int slot = Convert.ToInt32(((IEnumParameter)d["Analysis TimeSlot"]).Value);
+                double refLevel = -10 - 3 * slot;
+                // Code domain: the chips despread by each of the 16 codes; the channel of the slot's own code holds the power.
+                int n = i.Length, active = slot % Codes;
+                double[] cdp = new double[Codes], flag = new double[Codes], width = new double[Codes], index = new double[Codes];
+                for (int c = 0; c < Codes; c++) {
+                    double si = 0, sq = 0;
+                    for (int k = 0; k < n; k++) {
+                        double sign = (((k % Codes) * (c + 1)) & 1) == 0 ? 1 : -1;
+                        si += sign * i[k]; sq += sign * q[k];
+                    }
+                    double power = n == 0 ? 0 : (si * si + sq * sq) / ((double)n * n);
+                    cdp[c] = c == active ? 0 : 10 * Math.Log10(Math.Max(1e-10, power));
+                    flag[c] = c == active ? 1 : 0;
+                    width[c] = 1;
+                    index[c] = c;
+                }
+                Set(d, "Display CDP Vector", cdp);
+                Set(d, "Display CD Active Flag Vector", flag);
+                Set(d, "Display CDP Bar Width Vector", width);
+                Set(d, "Channel List Code Index Vector", new double[] { active });
+                Set(d, "Channel List Code Level Vector", new double[] { Codes });
+                Set(d, "Channel List Cdp In Db Vector", new double[] { 0 });
+                Set(d, "Channel List Cdp In Dbm Vector", new double[] { refLevel });
+                Set(d, "Channel List Cde In Db Vector", new double[] { cdp.Where((v, c) => c != active).DefaultIfEmpty(-100).Max() });
+                Set(d, "PhaseShiftForChannel", new double[] { 0 });
+                Set(d, "Cdp Midamble Shift Vector", new double[] { 0 });
+                // Powers of the slot: data halves and the midamble at the slot's level.
+                Set(d, "Data Power1 Vector", new[] { refLevel });
+                Set(d, "Data Power2 Vector", new[] { refLevel });
+                Set(d, "Midamble Power Vector", new[] { refLevel });
+                Set(d, "Total Power Vector", new[] { refLevel });
+                Set(d, "Time Offset Vector", new[] { slot * 675e-6 });
+                // Captured RF: the envelope of the chips in dBm around the slot's level.
+                Set(d, "Captured RF", i.Select((v, k) => refLevel + 10 * Math.Log10(Math.Max(1e-10, v * v + q[k] * q[k]))).ToArray());
+                // Scalar results: each result's average and maximum (one measurement: both alike), laid out as ScalarResultListEnum.
+                double rmsEvm = scalar.Length > 0 ? scalar[0] : 0;
+                double peakCde = cdp.Where((v, c) => c != active).DefaultIfEmpty(-100).Max();
+                int peakCdeCode = Array.IndexOf(cdp, peakCde);
+                double[] list = new double[(int)ScalarResultListEnum.LISTEND];
+                Action<ScalarResultListEnum, double> pair = (e, v) => { list[(int)e] = v; list[(int)e + 1] = v; };
+                pair(ScalarResultListEnum.RhoAvg, 1 / (1 + rmsEvm * rmsEvm / 1e4));
+                pair(ScalarResultListEnum.RmsEvmAvg, rmsEvm);
+                pair(ScalarResultListEnum.PeakEvmAvg, evm.DefaultIfEmpty(0).Max());
+                pair(ScalarResultListEnum.RmsMagErrAvg, scalar.Length > 4 ? scalar[4] : 0);
+                pair(ScalarResultListEnum.PeakMagErrAvg, Get(d, "QPSK EVM Mag Error Vector").Select(Math.Abs).DefaultIfEmpty(0).Max());
+                pair(ScalarResultListEnum.RmsPhaseErrAvg, scalar.Length > 6 ? scalar[6] : 0);
+                pair(ScalarResultListEnum.PeakPhaseErrAvg, Get(d, "QPSK EVM Phase Error Vector").Select(Math.Abs).DefaultIfEmpty(0).Max());
+                pair(ScalarResultListEnum.PeakCdeAvg, peakCde);
+                pair(ScalarResultListEnum.PeakActCdeAvg, double.NegativeInfinity);
+                pair(ScalarResultListEnum.IqOffsetAvg, scalar.Length > 10 ? scalar[10] : 0);
+                pair(ScalarResultListEnum.TimeOffsetAvg, slot * 675e-6);
+                list[(int)ScalarResultListEnum.NumActiveChannel] = 1;
+                list[(int)ScalarResultListEnum.TotalPower] = refLevel;
+                list[(int)ScalarResultListEnum.PeakActCde] = double.NegativeInfinity;
+                list[(int)ScalarResultListEnum.PeakActCdeLength] = double.NegativeInfinity;
+                list[(int)ScalarResultListEnum.PeakActCdeCode] = double.NegativeInfinity;
+                list[(int)ScalarResultListEnum.PeakCde] = peakCde;
+                list[(int)ScalarResultListEnum.PeakCdeLength] = Codes;
+                list[(int)ScalarResultListEnum.PeakCdeCode] = peakCdeCode;
+                list[(int)ScalarResultListEnum.NumOfMidShift] = 8;
+                Set(d, "Scalar Results", list);
+                bool pass = ((IBooleanParameter)d["QPSK EVM Pass/Fail Result"]).Value;
+                Set(d, "Pass/Fail Vector", new double[] { pass ? 1 : 0 });
+                ((IBooleanParameter)d["Pass/Fail Result"]).Value = pass;
+                ((IDoubleParameter)d["EMS EVM"]).Value = rmsEvm;
+                ((IDoubleParameter)d["Peak EVM"]).Value = evm.DefaultIfEmpty(0).Max();
+                ((IDoubleParameter)d["Freq Error"]).Value = 0;
+                ((IDoubleParameter)d["Peak CDE"]).Value = peakCde;
+                ((IDoubleParameter)d["Rho"]).Value = 1 / (1 + rmsEvm * rmsEvm / 1e4);
+                MarkerDataHandler.PolarI = i;
+                MarkerDataHandler.PolarQ = q;
+            }
+        }
+    }
+}
