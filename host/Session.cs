@@ -50,6 +50,7 @@ namespace MeasHost {
                 { "DigitalVideoChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.DigitalVideoChpMeasurement(MeasMode.Dvbt, "DVBTH", 7.61e6, Agilent.SA.Measurements.ChannelPower.enumViewSelectDVBTH.RfSpectrum) },
                 { "DTMBChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.DigitalVideoChpMeasurement(MeasMode.Dtmb, "DTMB", 7.56e6, Agilent.SA.Measurements.ChannelPower.enumViewSelectDTMB.NormalSpectrum) },
                 { "CMMBChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.DigitalVideoChpMeasurement(MeasMode.Cmmb, "CMMB", 7.512e6, Agilent.SA.Measurements.ChannelPower.enumViewSelectCMMB.RfSpectrum) },
+                { "ISDBTChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.DigitalVideoChpMeasurement(MeasMode.Isdbt, "ISDBT", 5.6e6, Agilent.SA.Measurements.ChannelPower.enumViewSelectISDBT.Rf_Spectrum) },
 
                 // P2 spectrum power measurements
                 { "ToiViewContainer", () => new Agilent.SA.Measurements.Toi.ToiMeasurement() },
@@ -120,6 +121,7 @@ namespace MeasHost {
                 { "Cdp1xEvdoViewContainer", () => new Agilent.SA.Measurements.Cdp1xEvdo.Cdp1xEvdoMeasurement() },
                 { "CdpRL1xEvdoViewContainer", () => new Agilent.SA.Measurements.Cdp1xEvdo.CdpRL1xEvdoMeasurement() },
                 { "RhoCdma1xevViewContainer", () => new Agilent.SA.Measurements.RhoCdma1xev.RhoCdma1xevMeasurement() },
+                { "RLRhoCdma1xevViewContainer", () => new Agilent.SA.Measurements.RLRhoCdma1xev.RLRhoCdma1xevMeasurement() },
 
                 // P6 W-CDMA and TD-SCDMA
                 { "TdscdmaPvTViewContainer", () => new Agilent.SA.Measurements.TdPvT.TdscdmaPvTMeasurement() },

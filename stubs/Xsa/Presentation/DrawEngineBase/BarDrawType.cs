@@ -21,6 +21,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         percentage,
         Normal,
         Uniform,
+        BarType_Normal,
         Histogram,
     }
 }

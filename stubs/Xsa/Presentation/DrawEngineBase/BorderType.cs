@@ -14,6 +14,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         Raised,
         Insert,
         Standard,
+        BorderType_RECT,
         Flat,
     }
 }

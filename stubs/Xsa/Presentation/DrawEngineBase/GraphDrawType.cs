@@ -24,6 +24,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         Tracking,
         drawLine,
         drawLine_Points,
+        DrawLine,
         TDGraph,
     }
 }

@@ -19,6 +19,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         Normal,
         Solid,
         percentageDisplay,
+        GridType_Auto,
         Lines,
     }
 }

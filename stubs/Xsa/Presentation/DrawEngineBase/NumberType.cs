@@ -18,6 +18,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         OnOff,
         SgBest,
         frequency,
+        NumberType_Numeric,
         AutoRange,
     }
 }

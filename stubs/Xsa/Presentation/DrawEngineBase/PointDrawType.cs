@@ -16,6 +16,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         IQ,
         None,
         circle,
+        PointType_Dot,
         Points,
     }
 }

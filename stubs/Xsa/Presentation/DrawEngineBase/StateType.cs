@@ -22,6 +22,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         SolidSquare,
         Squares,
         no_symbol,
+        StateType_Circle,
         Shape,
         Sized,
     }

@@ -31,6 +31,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         Squares,
         Star,
         none,
+        draw_Diamond,
         Cross,
     }
 }

@@ -16,6 +16,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         LinearX,
         Linear,
         normal,
+        XType_FIXED,
         RealData,
     }
 }

@@ -19,5 +19,8 @@ namespace Xsa.Presentation.DrawEngineBase {
         Polar,
         dBmPerMHz,
         normal, Imag,
-        Proportional, }
+        YType_FIXED,
+        Linear,
+        Proportional,
+    }
 }
