@@ -15,5 +15,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         Insert,
         Standard,
         BorderType_RECT,
+        Flat,
     }
 }

@@ -18,5 +18,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         MkrShapeNone = 901,
         MkrShapeNormal = 902,
         MkrType_RightLeftArrow,
+        Cross,
     }
 }

@@ -23,5 +23,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         Squares,
         no_symbol,
         StateType_Circle,
+        Shape,
+        Sized,
     }
 }

@@ -32,5 +32,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         Star,
         none,
         draw_Diamond,
+        Cross,
     }
 }

@@ -21,5 +21,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         normal, Imag,
         YType_FIXED,
         Linear,
+        Proportional,
     }
 }
