@@ -22,5 +22,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         Normal,
         Uniform,
         BarType_Normal,
+        Histogram,
     }
 }

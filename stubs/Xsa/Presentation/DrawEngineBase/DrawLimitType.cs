@@ -16,5 +16,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         LimitTypeNone = 902,
         Unlimited = 903,
         DrawLimit_Failed,
+        LimitByYValue,
     }
 }

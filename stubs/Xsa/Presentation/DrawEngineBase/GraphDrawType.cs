@@ -25,5 +25,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         drawLine,
         drawLine_Points,
         DrawLine,
+        TDGraph,
     }
 }

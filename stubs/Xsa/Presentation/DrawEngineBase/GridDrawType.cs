@@ -20,5 +20,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         Solid,
         percentageDisplay,
         GridType_Auto,
+        Lines,
     }
 }

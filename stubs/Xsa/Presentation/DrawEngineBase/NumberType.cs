@@ -19,5 +19,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         SgBest,
         frequency,
         NumberType_Numeric,
+        AutoRange,
     }
 }

@@ -17,5 +17,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         None,
         circle,
         PointType_Dot,
+        Points,
     }
 }

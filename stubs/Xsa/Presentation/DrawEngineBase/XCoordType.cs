@@ -17,5 +17,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         Linear,
         normal,
         XType_FIXED,
+        RealData,
     }
 }
