@@ -16,7 +16,7 @@ namespace Agilent.SA.Measurements.WlanEvm {
             CommonMeasParameters.Fill(d);
             // The analyzer's WLAN options: none licensed.
             System.Collections.Hashtable platform = d.SafeGet<System.Collections.Hashtable>("PlatformDatabase");
-            foreach (string option in new[] { "WLAN11nLicense", "WLAN11ahLicense", "WLAN11axLicense", "WLAN11afLicense" })
+            foreach (string option in new[] { "WLAN11nLicense", "WLAN11acLicense", "WLAN11ahLicense", "WLAN11axLicense", "WLAN11afLicense" })
                 if (platform != null && !platform.ContainsKey(option)) platform[option] = false;
             EnumParameter radioStd = Enum(d, "WLANRadioStd", WLANRadioStandard.IEEE802_11a);
             // The bar reads a modulation format and guard intervals for each radio standard, by its SCPI name.
