@@ -57,6 +57,9 @@ namespace Agilent.SA.Measurements.WlanEvm {
             Int(d, NameStrings.MeasInterval, 16, 1, 1367);
             Int(d, NameStrings.MeasOffset, 0, 0, 1366);
             Int(d, NameStrings.TotalSubCarrierNum, 52, 1, 2048);
+            // Which subcarriers the results take: all, the pilots, or the one numbered.
+            Enum(d, NameStrings.SubCarrierSel, SubCarrier.All);
+            Int(d, NameStrings.SubCarrierNum, 1, -1024, 1024);
             Bool(d, NameStrings.CarrIQEstimation, false);
             // The IQ impairment and EVM vs symbol graphs' X and Y scales.
             foreach (string[] n in new[] {
