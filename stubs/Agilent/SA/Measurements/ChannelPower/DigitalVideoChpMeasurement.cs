@@ -124,9 +124,8 @@ namespace Agilent.SA.Measurements.ChannelPower {
                 mask[i] = (float)(beyond <= 0 ? top + 3 : top - atten - 10 * beyond / Math.Max(half, 1));
                 if (dbm[i] > mask[i]) { freq.Add(f); pwr.Add(dbm[i]); rel.Add(dbm[i] - mask[i]); }
             }
-            SAListParameterArray<float> masks = (SAListParameterArray<float>)d[_mask];
-            masks[0].Value = Array.ConvertAll(dbm, v => (float)v);
-            masks[1].Value = mask;
+            // The screens read the mask from the second list; the spectrum under it is the result trace.
+            ((SAListParameterArray<float>)d[_mask])[1].Value = mask;
             SAListParameterArray<double> failed = (SAListParameterArray<double>)d["SpecMaskFailedPoints"];
             failed[0].Value = freq.ToArray();
             failed[1].Value = pwr.ToArray();
