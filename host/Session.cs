@@ -134,6 +134,7 @@ namespace MeasHost {
                 { "Agilent.SA.Measurements.PvT.PvTViewContainer", () => new Agilent.SA.Measurements.PvT.PvTMeasurement() },
                 { "PferViewContainer", () => new Agilent.SA.Measurements.GmskPfer.PferMeas() },
                 { "OrfsViewContainer", () => new Agilent.SA.Measurements.Orfs.OrfsMeasurement() },
+                { "CGsmViewContainer", () => new Agilent.SA.Measurements.CombinedGsm.CGsmMeasurement() },
                 { "PowerStepViewContainer", () => {
                     var meas = new Agilent.SA.Measurements.PowerStep.PowerStepMeas();
                     meas.MarkerPG.MarkerImmediate = new Agilent.SA.Measurements.PowerStep.MarkerImmediate(meas.DataDictionary, meas.MarkerPG);
@@ -325,6 +326,7 @@ namespace MeasHost {
                 // P7 GSM, EDGE and power steps
                 { "Agilent.SA.Measurements.PvT.PvTViewContainer", new object[] { MeasMode.GSM } },
                 { "OrfsViewContainer", new object[] { MeasMode.GSM } },
+                { "CGsmViewContainer", new object[] { null } },
                 // P2 spectrum power measurements: the spectrum emission mask screen takes its mode.
                 { "SemMeasurementViewContainer", new object[] { MeasMode.Sem } },
                 { "DTMBSemViewContainer", new object[] { MeasMode.Dtmb } },

@@ -19,6 +19,7 @@ namespace Agilent.SA.Measurements
         /// </summary>
         protected IOneOfNSelectionBranchSoftKeyInfo m_Summary;
         protected IOneOfNSelectionSoftKeyInfo m_Result2;
+        protected IOneOfNSelectionSoftKeyInfo agl { get { return m_Result2; } }
         protected IOneOfNSelectionBranchSoftKeyInfo m_Parameter;
 
         private IBooleanParameter m_showAllItems;

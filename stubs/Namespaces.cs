@@ -381,7 +381,6 @@ namespace Agilent.SA.Domain { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DrawEngine { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Drawing { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Drivers { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Dsp { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Dsp.Agilent.SA.Dsp { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Dsp.Contracts { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Dsp.DisplayTraces { internal static class NamespaceMarker { } }
@@ -531,7 +530,6 @@ namespace Agilent.SA.Graph.ACP { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Annotation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.AppSupport { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Base { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Graph.CGsmEdgeGraph { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Cdma2000 { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Chart.Charts { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Chart.GraphView { internal static class NamespaceMarker { } }

@@ -109,5 +109,20 @@ namespace MeasPresentation.Tests {
 
             Assert.Equal(100e3, ((IFrequencyParameter)Data(session)["ModCarrierRbw"]).Value, 1);
         }
+
+        [Fact]
+        public void CombinedGsmPowerVsTimeShowsTheBurstOfTheFrequencyEntered() {
+            Session session = new Session("CGsmViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Power vs Time"));
+            Assert.True(session.PressSoftKey("Frequency Index"));
+            session.Enter("2");
+            session.Container.Refresh();
+
+            Assert.IsType<Agilent.SA.Measurements.CombinedGsm.CGsmPvTView>(session.Container.CurrentView);
+            // The second carrier's burst is one dB under the input level, within its masks.
+            Assert.Equal(-11, ((IAmplitudeParameter)Data(session)["ViewAveragedPwr"]).Value, 3);
+            Assert.Equal(0, ((IIntParameter)Data(session)["ViewPvtTestResult"]).Value);
+        }
     }
 }

@@ -130,6 +130,23 @@ namespace Agilent.SA.Measurements.CombinedGsm
 			base.Dispose( disposing );
 		}
 
+		/// <summary>
+		/// The summary views of the base, then the RF envelope, power vs time and zero span views
+		/// that SwitchView and DrawResults use.
+		/// </summary>
+		protected override void CreateViews()
+		{
+			base.CreateViews();
+			m_RfEnvelopeView = new CGsmRfEnvelopeView(m_parentMeas.DataDictionary);
+			m_CGsmPvTView = new CGsmPvTView(m_parentMeas.DataDictionary);
+			m_ZeroSpanView = new CGSMZeroSpanView(m_parentMeas.DataDictionary, new CGSMMarkerDataHandler(m_parentMeas.DataDictionary));
+			foreach (ResultsView view in new ResultsView[] { m_RfEnvelopeView, m_CGsmPvTView, m_ZeroSpanView })
+			{
+				view.Dock = DockStyle.Fill;
+				AddView(view);
+			}
+		}
+
 		#region Data Dictionary
 		private void InitializeDataObjects()
 		{

@@ -3,6 +3,7 @@
 using System.Collections;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
+using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements {
     public static class InputOutputUtility {
@@ -12,6 +13,12 @@ namespace Agilent.SA.Measurements {
 
         /// <summary>One attenuator whose step is limited in some ranges (see "TenDbStepOnly").</summary>
         public static bool IsSingleLimitedAttenuator(IDataDictionary data) { return Has(data, "SingleLimitedAttenuator"); }
+
+        /// <summary>The external gain in dB before the input (the BTS external gain; 0 where the measurement has none).</summary>
+        public static double GetExtGainValue(IDataDictionary data, bool effective) {
+            IDoubleParameter gain = data == null ? null : data.SafeGet<IDoubleParameter>("ExtGainBtsDb");
+            return gain == null ? 0 : gain.Value;
+        }
 
         public static bool IsIfDitheringSupported(IDataDictionary data) { return Has(data, "IFDitheringSupported"); }
 

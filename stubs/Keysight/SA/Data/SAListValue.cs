@@ -27,6 +27,10 @@ namespace Keysight.SA.Data {
 
         public new T[] ToArray() { return (T[])_values.Clone(); }
 
+        /// <summary>The array that holds the values, from RefArrayInnerOffset on.</summary>
+        public Array RefArray { get { return _values; } }
+        public int RefArrayInnerOffset { get { return 0; } }
+
         /// <summary>A result array stands for the list it fills, and the list for its values.</summary>
         public static implicit operator SAListValue<T>(T[] values) { return new SAListValue<T>(values); }
         public static implicit operator T[](SAListValue<T> list) { return list == null ? null : list._values; }
