@@ -135,6 +135,8 @@ namespace MeasHost {
                 { "PferViewContainer", () => new Agilent.SA.Measurements.GmskPfer.PferMeas() },
                 { "OrfsViewContainer", () => new Agilent.SA.Measurements.Orfs.OrfsMeasurement() },
                 { "CGsmViewContainer", () => new Agilent.SA.Measurements.CombinedGsm.CGsmMeasurement() },
+                { "LPSViewContainer", () => new Agilent.SA.Measurements.ListPowerStep.ListPowerStepMeasurement() },
+                { "GsmLPSViewContainer", () => new Agilent.SA.Measurements.ListPowerStep.ListPowerStepMeasurement() },
                 { "PowerStepViewContainer", () => {
                     var meas = new Agilent.SA.Measurements.PowerStep.PowerStepMeas();
                     meas.MarkerPG.MarkerImmediate = new Agilent.SA.Measurements.PowerStep.MarkerImmediate(meas.DataDictionary, meas.MarkerPG);
@@ -327,6 +329,7 @@ namespace MeasHost {
                 { "Agilent.SA.Measurements.PvT.PvTViewContainer", new object[] { MeasMode.GSM } },
                 { "OrfsViewContainer", new object[] { MeasMode.GSM } },
                 { "CGsmViewContainer", new object[] { null } },
+                { "GsmLPSViewContainer", new object[] { null } },
                 // P2 spectrum power measurements: the spectrum emission mask screen takes its mode.
                 { "SemMeasurementViewContainer", new object[] { MeasMode.Sem } },
                 { "DTMBSemViewContainer", new object[] { MeasMode.Dtmb } },

@@ -124,5 +124,21 @@ namespace MeasPresentation.Tests {
             Assert.Equal(-11, ((IAmplitudeParameter)Data(session)["ViewAveragedPwr"]).Value, 3);
             Assert.Equal(0, ((IIntParameter)Data(session)["ViewPvtTestResult"]).Value);
         }
+
+        [Fact]
+        public void ListPowerStepResultTypeMaxGivesEachStepsHighestPower() {
+            Session session = new Session("GsmLPSViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Result Metrics"));
+            session.PressSoftKey("Result Type");
+            Assert.True(session.PressSoftKey("Max"));
+            session.Container.Redraw();
+
+            System.Windows.Forms.DataGridView table = ((TableFormResultView)session.Container.CurrentView).ResultControl.TableControl;
+            // The second step is a dB under the -10 dBm input level; its highest sample (every 10 us) is
+            // 0.19 dB over that, on the 0.2 dB ripple.
+            Assert.Equal("Step 2", table.Rows[1].Cells[1].Value);
+            Assert.Equal("-10.81 dBm", table.Rows[1].Cells[2].Value);
+        }
     }
 }

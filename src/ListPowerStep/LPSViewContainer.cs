@@ -227,9 +227,21 @@ namespace Agilent.SA.Measurements.ListPowerStep
             // selected.
             base.SwitchView();
             
-            ViewType viewType = (ViewType)m_ViewType.Value;
+            // The base's view choice: the base constructor switches the view before m_ViewType is read.
+            ViewType viewType = (ViewType)_viewSelect.Value;
             if(viewType == ViewType.RFEnvelopeView)
                 base.ActiveView(m_RfEnvelopeView);
+        }
+
+        /// <summary>
+        /// The table views draw as the base draws them; the RF envelope view draws its trace and
+        /// text results.
+        /// </summary>
+        protected override void DrawResults()
+        {
+            base.DrawResults();
+            if (CurrentView == m_RfEnvelopeView)
+                m_RfEnvelopeView.UpdateResults();
         }
 
         protected override void OnVisibleChanged(EventArgs e)

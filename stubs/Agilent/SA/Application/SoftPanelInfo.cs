@@ -1,5 +1,6 @@
 // Stand-in for the host's SoftPanelInfo: a soft panel's title and keys (in pages), its active function, and the hooks the panel manager calls.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Agilent.SA.AppCommon;
@@ -115,9 +116,35 @@ namespace Agilent.SA.Application {
             key.PanelInfo = this;
         }
 
-        /// <summary>The panel's keys, in the order added (a list of objects, as the host's is).</summary>
+        /// <summary>The panel's keys, in the order added (a list of objects, as the host's is); a key added to it,
+        /// set in it or removed from it is added to, set in or removed from the panel.</summary>
         public dynamic InfoList {
-            get { return new List<object>(_keys); }
+            get { return new KeyList(this); }
+        }
+
+        public class KeyList : IEnumerable {
+            private readonly SoftPanelInfo _panel;
+
+            internal KeyList(SoftPanelInfo panel) { _panel = panel; }
+
+            public int Count { get { return _panel._keys.Count; } }
+
+            public object this[int index] {
+                get { return _panel._keys[index]; }
+                set { _panel._keys[index] = (ISoftKeyInfo)value; ((ISoftKeyInfo)value).PanelInfo = _panel; }
+            }
+
+            public void Add(object key) { _panel.Add((ISoftKeyInfo)key); }
+
+            public bool Remove(object key) {
+                int index = _panel._keys.IndexOf(key as ISoftKeyInfo);
+                if (index < 0) return false;
+                _panel._keys.RemoveAt(index);
+                _panel._pages.RemoveAt(index);
+                return true;
+            }
+
+            public IEnumerator GetEnumerator() { return new List<object>(_panel._keys).GetEnumerator(); }
         }
 
         /// <summary>The page (0-based) the panel shows.</summary>
