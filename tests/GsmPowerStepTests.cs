@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Agilent.SA.Graph;
@@ -139,6 +140,31 @@ namespace MeasPresentation.Tests {
             // 0.19 dB over that, on the 0.2 dB ripple.
             Assert.Equal("Step 2", table.Rows[1].Cells[1].Value);
             Assert.Equal("-10.81 dBm", table.Rows[1].Cells[2].Value);
+        }
+
+        [Fact]
+        public void OrfsMultiOffsetTableShowsEachOffsetAgainstItsLimit() {
+            Session session = new Session("OrfsViewContainer");
+            session.Container.Redraw();
+
+            OrfsMultiOffsetModTransDisplay table = Find<OrfsMultiOffsetModTransDisplay>(session.Container).First(t => t.Visible);
+            // At 400 kHz the modulation spectrum is 75 dB under the carrier, 15 dB inside the -60 dBc limit.
+            Assert.Contains("Modulation 400 kHz: 30 kHz | -75.00 dB -75.00 dBm (-15.00) | -75.00 dB -75.00 dBm (-15.00)", table.Lines);
+
+            // The short list stops at 600 kHz: five offsets after the carrier.
+            session.PressHardKey("MeasSetup");
+            session.PressSoftKey("Meas Method");
+            session.PressSoftKey("Multi Offset");
+            Assert.True(session.PressSoftKey("Short Freq List"));
+            session.Container.Redraw();
+            Assert.Contains("Modulation Offset Power: 5", table.Lines);
+        }
+
+        private static IEnumerable<T> Find<T>(Control parent) where T : Control {
+            foreach (Control child in parent.Controls) {
+                if (child is T) yield return (T)child;
+                foreach (T found in Find<T>(child)) yield return found;
+            }
         }
     }
 }

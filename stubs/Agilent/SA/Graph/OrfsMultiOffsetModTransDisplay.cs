@@ -4,8 +4,16 @@ namespace Agilent.SA.Graph {
     public class OrfsMultiOffsetModTransDisplay : TextLinesDisplay {
         /// <summary>Rows of the offset table.</summary>
         public const int OffsetRows = 32;
-        public void AddModulationOffsetPower(OrfsOffsetTableMember[] rows) { SetLine("Modulation Offset Power", rows.Length); }
-        public void AddSwitchingOffsetPower(OrfsOffsetTableMember[] rows) { SetLine("Switching Offset Power", rows.Length); }
+        public void AddModulationOffsetPower(OrfsOffsetTableMember[] rows) { AddRows("Modulation", rows); }
+        public void AddSwitchingOffsetPower(OrfsOffsetTableMember[] rows) { AddRows("Switching", rows); }
+
+        // A line a row: the offset and bandwidth, then the lower and upper relative and absolute results with their margins.
+        private void AddRows(string kind, OrfsOffsetTableMember[] rows) {
+            SetLine(kind + " Offset Power", rows.Length);
+            for (int i = 0; i < rows.Length; i++)
+                SetLine(kind + " " + rows[i].OffsetFrequency, rows[i].ResBw + " | " + rows[i].LowerRelResults + " dB " + rows[i].LowerAbsResults + " dBm "
+                    + rows[i].LowerLimitDelta + " | " + rows[i].UpperRelResults + " dB " + rows[i].UpperAbsResults + " dBm " + rows[i].UpperLimitDelta);
+        }
         public bool[] IsAbsLimitAppliedForModLower { get; } = new bool[OffsetRows];
         public bool[] IsAbsLimitAppliedForModUpper { get; } = new bool[OffsetRows];
         public bool[] IsAbsLimitAppliedForTransLower { get; } = new bool[OffsetRows];

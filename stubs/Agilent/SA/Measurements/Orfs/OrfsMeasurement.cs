@@ -1,4 +1,5 @@
-// Stand-in for the host's output RF spectrum (ORFS) measurement: its dictionary of settings and results (results hold their preset values; not computed yet).
+// Stand-in for the host's output RF spectrum (ORFS) measurement: its dictionary of settings and results, the results
+// computed by OrfsResultsGen from the offset lists, their bandwidths and limits, the single offset and the span.
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 
@@ -14,7 +15,7 @@ namespace Agilent.SA.Measurements.Orfs {
             // The analyzer's and the GSM radio's common settings, as the power vs time stand-in holds them.
             IDataDictionary d = DataDictionary;
             GpsaParameters.AddAll(d, new Agilent.SA.Measurements.PvT.PvTMeasurement().DataDictionary);
-            GpsaParameters.Enum(d, "MeasType", Agilent.SA.MAC.Orfs.MeasType.ModAndSwitch);
+            GpsaParameters.Enum(d, "MeasType", Agilent.SA.MAC.Orfs.MeasType.ModAndSw);
             GpsaParameters.Enum(d, "MeasMethod", Agilent.SA.MAC.Orfs.MeasMethod.MultiOffset);
             GpsaParameters.Enum(d, "MultiOffsetFreqList", Agilent.SA.MAC.Orfs.MultiOffsetFreqencyList.Standard);
             GpsaParameters.Enum(d, "ViewSelection", ViewSelection.Summary);
@@ -145,11 +146,49 @@ namespace Agilent.SA.Measurements.Orfs {
             if (!d.Contains("PowRefCarrierType")) GpsaParameters.First(d, "PowRefCarrierType", typeof(Agilent.SA.MAC.Orfs.PowRefCarrierType));
             if (!d.Contains("TransRefPowerType")) GpsaParameters.First(d, "TransRefPowerType", typeof(Agilent.SA.MAC.Orfs.TransRefPowerType));
             if (!d.Contains("BtsClass")) GpsaParameters.First(d, "BtsClass", typeof(GsmBtsClass));
+            // The standard offset lists (index 0 is the carrier), their bandwidths and relative limits.
+            double[] modOffsets = { 0, 100e3, 200e3, 250e3, 400e3, 600e3, 800e3, 1200e3 }, transOffsets = { 0, 400e3, 600e3, 1200e3, 1800e3 };
+            double[] modLimits = { 0, 0.5, -30, -33, -60, -70, -73, -75 }, transLimits = { 0, -50, -58, -66, -66 };
+            ((IParameter)d["NumModOffsets"]).Value = modOffsets.Length;
+            ((IParameter)d["NumTransOffsets"]).Value = transOffsets.Length;
+            foreach (string kind in new[] { "Mod", "Trans" }) {
+                foreach (string side in new[] { "Lower", "Upper" })
+                    foreach (string result in new[] { "RelResults", "DeltaResults" })
+                        d["MultiOffset" + kind + side + result] = new RelativeAmplitudeParameterArray("MultiOffset" + kind + side + result, 8, 0, -1000, 1000);
+                d["MultiOffset" + kind + "RelLimits"] = new RelativeAmplitudeParameterArray("MultiOffset" + kind + "RelLimits", 8, 0, -200, 200);
+                GpsaParameters.SetEach((IParameterArray)d[kind + "OffsetRbw"], 30e3, 30e3, 30e3, 30e3, 30e3, 30e3, 30e3, 30e3);
+            }
+            d["MultiOffsetModLowerRelLimits"] = d["MultiOffsetModRelLimits"];
+            d["ModOffsetRbwTarget"] = new EnumParameterArray("ModOffsetRbwTarget", 8, typeof(Agilent.SA.MAC.Orfs.TargetOffset), Agilent.SA.MAC.Orfs.TargetOffset.Both);
+            GpsaParameters.SetEach((IParameterArray)d["ModOffsetFrequency"], modOffsets[0], modOffsets[1], modOffsets[2], modOffsets[3], modOffsets[4], modOffsets[5], modOffsets[6], modOffsets[7]);
+            GpsaParameters.SetEach((IParameterArray)d["TransOffsetFrequency"], transOffsets[0], transOffsets[1], transOffsets[2], transOffsets[3], transOffsets[4]);
+            GpsaParameters.SetEach((IParameterArray)d["MultiOffsetModRelLimits"], modLimits[0], modLimits[1], modLimits[2], modLimits[3], modLimits[4], modLimits[5], modLimits[6], modLimits[7]);
+            GpsaParameters.SetEach((IParameterArray)d["MultiOffsetTransRelLimits"], transLimits[0], transLimits[1], transLimits[2], transLimits[3], transLimits[4]);
+            ResultsGen = new OrfsResultsGen(d);
+            foreach (string name in new[] { "ModOffsetFrequency", "ModOffsetRbw", "TransOffsetFrequency", "TransOffsetRbw", "MultiOffsetModRelLimits", "MultiOffsetTransRelLimits" }) {
+                IParameterArray array = (IParameterArray)d[name];
+                for (int i = 0; i < array.Size; i++) array[i].AfterValueChanged += (s, e) => ResultsGen.Compute();
+            }
+            // The short list measures the offsets up to 600 kHz of each list, the others all of them.
+            ((IParameter)d["MultiOffsetFreqList"]).AfterValueChanged += (s, e) => {
+                bool isShort = (Agilent.SA.MAC.Orfs.MultiOffsetFreqencyList)((IEnumParameter)d["MultiOffsetFreqList"]).Value == Agilent.SA.MAC.Orfs.MultiOffsetFreqencyList.Short;
+                ((IParameter)d["NumModOffsets"]).Value = isShort ? 6 : modOffsets.Length;
+                ((IParameter)d["NumTransOffsets"]).Value = isShort ? 3 : transOffsets.Length;
+            };
+            foreach (string name in new[] { "NumModOffsets", "NumTransOffsets", "SingleOffsetFreq", "Span", "ModCarrierRbw", "ActualSweepTime" })
+                ((IParameter)d[name]).AfterValueChanged += (s, e) => ResultsGen.Compute();
             RememberPresets();
+            ResultsGen.Compute();
             MarkerDataHandler = new OrfsMarkerDataHandler(DataDictionary, m => new double[0], m => i => i, m => TimeFrequencyUnit.Frequency);
         }
 
         public OrfsMarkerDataHandler MarkerDataHandler { get; private set; }
+        public OrfsResultsGen ResultsGen { get; private set; }
+
+        public override void Preset() {
+            base.Preset();
+            ResultsGen.Compute();
+        }
         /// <summary>The measurement holds nothing to release.</summary>
         public void Dispose() {
         }
