@@ -92,6 +92,7 @@ namespace Agilent.SA.Measurements.Orfs {
             if (!d.Contains("PassFailStatusTrans")) d["PassFailStatusTrans"] = new BooleanParameterArray("PassFailStatusTrans", 8, false);
             if (!d.Contains("OrfsAveragePercentage")) GpsaParameters.Double(d, "OrfsAveragePercentage", 0, -1e9, 1e9);
             if (!d.Contains("MarkerXPosition")) d["MarkerXPosition"] = new DoubleParameterArray("MarkerXPosition", 8, 0, -1e9, 1e9);
+            d["MarkerXTimeFreq"] = new TimeFreqParameterArray("MarkerXTimeFreq", 8, 0, -1e12, 1e12);
             if (!d.Contains("MarkerXValue")) d["MarkerXValue"] = new DoubleParameterArray("MarkerXValue", 8, 0, -1e9, 1e9);
             if (!d.Contains("MarkerYValue")) d["MarkerYValue"] = new DoubleParameterArray("MarkerYValue", 8, 0, -1e9, 1e9);
             if (!d.Contains("SingleOffsetResults")) d["SingleOffsetResults"] = new DoubleParameterArray("SingleOffsetResults", 8, 0, -1e9, 1e9);
