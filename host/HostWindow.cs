@@ -107,6 +107,7 @@ namespace MeasHost {
                 }
             } catch (Exception e) {
                 output.WriteLine("error: " + e.GetType().Name + ": " + e.Message);
+                Console.Error.WriteLine(e);
             }
             RefreshPanel();
             return true;

@@ -16,6 +16,8 @@ namespace Agilent.SA.Measurements {
 
         public MeasurementBase(string name) {
             _data = new DataDictionary(name);
+            // The stand-in instrument has no auto-ranging hardware (the attenuation and range panels ask).
+            _data["IsAutoRangingEquipped"] = new BooleanParameter("IsAutoRangingEquipped", false);
         }
 
         public string Name { get { return _data.Name; } }
