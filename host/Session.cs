@@ -51,6 +51,7 @@ namespace MeasHost {
                 { "DTMBChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.DigitalVideoChpMeasurement(MeasMode.Dtmb, "DTMB", 7.56e6, Agilent.SA.Measurements.ChannelPower.enumViewSelectDTMB.NormalSpectrum) },
                 { "CMMBChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.DigitalVideoChpMeasurement(MeasMode.Cmmb, "CMMB", 7.512e6, Agilent.SA.Measurements.ChannelPower.enumViewSelectCMMB.RfSpectrum) },
                 { "ISDBTChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.DigitalVideoChpMeasurement(MeasMode.Isdbt, "ISDBT", 5.6e6, Agilent.SA.Measurements.ChannelPower.enumViewSelectISDBT.Rf_Spectrum) },
+                { "AcpMeasViewContainer", () => new Agilent.SA.Measurements.AcpMeasurement.AcpMeasurement() },
 
                 // P2 spectrum power measurements
                 { "ToiViewContainer", () => new Agilent.SA.Measurements.Toi.ToiMeasurement() },

@@ -802,8 +802,6 @@ namespace Agilent.SA.MeasurementUIX.Services { internal static class NamespaceMa
 namespace Agilent.SA.MeasurementUIX.ViewModels.TraceControl { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.AMPMUtlities { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.AVTestApp { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Measurements.AcpMeasurement.Constants.Names { internal static class NamespaceMarker { } }
-namespace Agilent.SA.Measurements.AcpMeasurement.Constants.UiSettings { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.ApplicationResource { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Argument { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.BackwardsCompatibility { internal static class NamespaceMarker { } }
@@ -1228,6 +1226,7 @@ namespace Agilent.SA.Utils.DpoSpec { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.DrawObject { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.Drawing { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.EmbeddedResource { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Utils.PopupNumberEntry { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.EventBus { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.EventHandling { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.Exceptions { internal static class NamespaceMarker { } }

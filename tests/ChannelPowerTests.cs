@@ -148,5 +148,22 @@ namespace MeasPresentation.Tests {
             Assert.True(failed > 0);
             Assert.Equal(failed, view.SpecMaskResultControl.FailedPointTable.Items.Count);
         }
+
+        // Bluetooth ACP: a far limit entered under Meas Setup > Limits below the power of the
+        // channels three or more away from the carrier fails them.
+        [Fact]
+        public void BluetoothAcpFarLimitEntryFailsTheFarChannels() {
+            Session session = new Session("AcpMeasViewContainer");
+            IBooleanParameter fail = (IBooleanParameter)session.Measurement.DataDictionary["Calculate Climits Fail"];
+            Assert.False(fail.Value);
+
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Limits"));
+            Assert.True(session.PressSoftKey("Far Limit"));
+            session.Enter("-100");
+
+            Assert.True(fail.Value);
+            Assert.True(((IIntParameter)session.Measurement.DataDictionary["MaxNumOfExceptions"]).Value > 0);
+        }
     }
 }

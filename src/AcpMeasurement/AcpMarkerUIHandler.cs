@@ -17,6 +17,8 @@ using Agilent.SA.Measurements;
 
 namespace Agilent.SA.Measurements.AcpMeasurement
 {
+    using AcpNames = Agilent.SA.Measurements.AcpMeasurement.Constants.Names;
+    using MarkerFunctionType = Agilent.SA.InstInterfaces.MarkerFunctionType;
     public class AcpMarkerUIHandler
     {
         #region .ctor & Variables

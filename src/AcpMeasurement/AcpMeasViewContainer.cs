@@ -17,6 +17,8 @@ using Agilent.SA.Utils;
 
 namespace Agilent.SA.Measurements.AcpMeasurement
 {
+    using MemoryManager = Agilent.Common.MemoryManager;
+
     /// <summary>
     /// Measurement view container for the swept ACP measurement.
     /// </summary>
@@ -40,6 +42,10 @@ namespace Agilent.SA.Measurements.AcpMeasurement
 
         public event EventHandler TraceRefreshed;
         public event EventHandler ResultWindowChanged;
+
+        /// <summary>The result windows by their number in CurrentWindow: the RF envelope 1, the spectrum 3.</summary>
+        public enum WindowIndex { Rf = 1, Waveform = 2, Fft = 3 }
+        public enum MeasViewType { RfEnv = 1, RfSpec = 3 }
 
         #region Constructor and Destructor
         // The soft keys are :
@@ -633,7 +639,7 @@ namespace Agilent.SA.Measurements.AcpMeasurement
                 // UserEnabled is set to true before that.
                 info.DetectorType.Enabled = false;
 
-                if (m_MeasMethod.Value == (int)BluetoothEnums.MeasureMethod.SPECTRUM)
+                if ((int)m_MeasMethod.Value == (int)BluetoothEnums.MeasureMethod.SPECTRUM)
                 {
                     info.DetectorType.Enabled = false;
                 }

@@ -17,6 +17,7 @@ using System.Windows.Forms;
 
 namespace Agilent.SA.Measurements.AcpMeasurement
 {
+    using SystemColors = System.Drawing.SystemColors;
     /// <summary>
     /// Class for displaying the acp measurement.
     /// </summary>

@@ -69,5 +69,6 @@ namespace Agilent.SA.Graph {
         On = Normal,
         Constellation = PolarMarker,
         ConstellationDelta = PolarDeltaMarker,
+        NormalMarker = Normal,
     }
 }

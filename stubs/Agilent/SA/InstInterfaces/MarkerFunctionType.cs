@@ -12,6 +12,7 @@ namespace Agilent.SA.InstInterfaces {
         BAND_FUNCTION_DENSITY,
         BAND_FUNCTION_POWER,
         BAND_FUNCTION_POWER_DENSITY,
+        BandPeakPower,
         OFF = Off,
         NOISE = Noise,
         BAND_POWER = BandPower,
@@ -20,5 +21,9 @@ namespace Agilent.SA.InstInterfaces {
         Marker_Noise = Noise,
         Band_Power = BandPower,
         Band_Density = BandDensity,
+        MarkerFctOff = Off,
+        MarkerFctNoise = Noise,
+        MarkerFctBandPower = BandPower,
+        MarkerFctBandDensity = BandDensity,
     }
 }

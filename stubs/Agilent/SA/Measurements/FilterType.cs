@@ -8,5 +8,6 @@ namespace Agilent.SA.Measurements {
         GaussianType = Gaussian,
         FlattopType = Flattop,
         Flat = Flattop,
+        FlatTop = Flattop,
     }
 }

@@ -7,5 +7,7 @@ namespace Agilent.SA.Types {
         StopMode,
         FixedPulseDelay = 5000,
         FixedPulseLength = 5001,
+        GateStartStop,
+        GateStartLength,
     }
 }

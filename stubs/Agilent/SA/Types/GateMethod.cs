@@ -12,5 +12,7 @@ namespace Agilent.SA.Types {
         PreDetected,
         SingleGate = 5000,
         GateView = 5001,
+        Pulse,
+        PulseServo,
     }
 }

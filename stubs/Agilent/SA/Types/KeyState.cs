@@ -43,6 +43,7 @@ namespace Agilent.SA.Types {
         Grayed,
         Control,
         Shift,
+        HardOff,
         DimmedGreyed = Disabled,
         Down = Clicked,
         Command = Default,

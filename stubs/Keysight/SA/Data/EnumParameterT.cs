@@ -37,5 +37,15 @@ namespace Keysight.SA.Data {
         T IParameter<T>.PreviousValue {
             get { return PreviousValue; }
         }
+
+        T IParameter<T>.DefaultValue {
+            get { return DefaultValue == null ? default(T) : (T)DefaultValue; }
+            set { DefaultValue = value; }
+        }
+
+        T IEnumParameter<T>.DefaultValue {
+            get { return ((IParameter<T>)this).DefaultValue; }
+            set { DefaultValue = value; }
+        }
     }
 }

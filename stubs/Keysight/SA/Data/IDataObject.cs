@@ -10,6 +10,8 @@ namespace Keysight.SA.Data {
         new string Key { get; set; }
         object Value { get; set; }
         bool Enabled { get; set; }
+        // How the shown text writes the value ("{0:F4}s": 4 decimals, then the unit).
+        string FormatString { get; set; }
         // Raised on every write of the value, changed or not.
         event EventHandler DataTouched;
         event EventHandler BeforeValueChanged;

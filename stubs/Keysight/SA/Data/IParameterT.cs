@@ -3,5 +3,7 @@ namespace Keysight.SA.Data {
     public interface IParameter<T> : IParameter {
         new T Value { get; set; }
         T PreviousValue { get; }
+        /// <summary>The value a preset restores.</summary>
+        T DefaultValue { get; set; }
     }
 }

@@ -2,5 +2,7 @@
 namespace Keysight.SA.Data {
     public interface IScpiFactoryObject {
         bool Enabled { get; set; }
+        /// <summary>Whether the user sees it; a hidden one only holds a value for the code.</summary>
+        bool CustomerVisible { get; set; }
     }
 }

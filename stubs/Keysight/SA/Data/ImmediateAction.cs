@@ -12,6 +12,7 @@ namespace Keysight.SA.Data {
         public Delegate CallbackDelegate { get; private set; }
         public bool Enabled { get; set; } = true;
         public string DisabledErrorMessage { get; set; }
+        public string FormatString { get; set; }
 
         // As a setting of the dictionary: known by its name, with no value of its own.
         public string Key { get; set; }

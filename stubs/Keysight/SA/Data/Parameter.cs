@@ -22,6 +22,12 @@ namespace Keysight.SA.Data {
         public Agilent.SA.Serialize.SaveRecallType SaveRecallType { get; set; }
         public Agilent.SA.InstInterfaces.IParameterArray ParameterArray { get; set; }
         public T PreviousValue { get; private set; }
+        /// <summary>Whether the user sees the parameter; a hidden one only holds a value for the code.</summary>
+        public bool CustomerVisible { get; set; } = true;
+        private T _default;
+        private string _format;
+        T IParameter<T>.DefaultValue { get { return _default; } set { _default = value; } }
+        string IDataObject.FormatString { get { return _format; } set { _format = value; } }
 
         public event EventHandler DataTouched;
         public event EventHandler BeforeValueChanged;

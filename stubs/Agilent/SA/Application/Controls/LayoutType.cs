@@ -58,6 +58,8 @@ namespace Agilent.SA.Application.Controls {
         Three4x4Five6x6,
         Triple,
         Wide7030Bottom,
+        Horizontal,
+        VerticalTemp,
         Default = Horizontal2,
         MaxTwoControl = Horizontal2,
         TripletStub = Vertical3,

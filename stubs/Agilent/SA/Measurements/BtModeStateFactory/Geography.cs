@@ -5,5 +5,6 @@ namespace Agilent.SA.Measurements.BtModeStateFactory {
         French,
         Japan,
         USA_CHINA,
+        BR_EDR,
     }
 }
