@@ -52,6 +52,10 @@ namespace MeasHost {
                 { "CMMBChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.DigitalVideoChpMeasurement(MeasMode.Cmmb, "CMMB", 7.512e6, Agilent.SA.Measurements.ChannelPower.enumViewSelectCMMB.RfSpectrum) },
                 { "ISDBTChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.DigitalVideoChpMeasurement(MeasMode.Isdbt, "ISDBT", 5.6e6, Agilent.SA.Measurements.ChannelPower.enumViewSelectISDBT.Rf_Spectrum) },
                 { "AcpMeasViewContainer", () => new Agilent.SA.Measurements.AcpMeasurement.AcpMeasurement() },
+                { "McChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.McChpMeasurement("LTEADVFDD") },
+                { "LteAdvChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.McChpMeasurement("LTEADVFDD") },
+                { "WlanChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.WlanChpMeasurement() },
+                { "CMMBAcprViewContainer", () => new Agilent.SA.Measurements.Acpr.AcprMeasurement(MeasMode.Cmmb, "CMMB") },
 
                 // P2 spectrum power measurements
                 { "ToiViewContainer", () => new Agilent.SA.Measurements.Toi.ToiMeasurement() },
@@ -333,6 +337,9 @@ namespace MeasHost {
                 { "CMMBSemViewContainer", new object[] { MeasMode.Cmmb } },
                 { "DigitalVideoSemViewContainer", new object[] { MeasMode.DigitalVideoSem } },
                 { "ISDBTSemViewContainer", new object[] { MeasMode.DigitalVideoSem } },
+                // P1: the multi-carrier channel power screens take their frequency panel (made for the measurement).
+                { "McChpViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m, true, false)) } },
+                { "LteAdvChpViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m, true, false)) } },
                 // P2: the multi-carrier spurious emission screen takes its frequency panel (made for the measurement).
                 { "McSpurViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m, true, false)) } },
                 // P3 EMI and monitoring: the GSM monitor takes its mode's default panel (none here).

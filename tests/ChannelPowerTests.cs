@@ -165,5 +165,37 @@ namespace MeasPresentation.Tests {
             Assert.True(fail.Value);
             Assert.True(((IIntParameter)session.Measurement.DataDictionary["MaxNumOfExceptions"]).Value > 0);
         }
+
+        // The multi-carrier channel power screens: View/Display > Carrier Info switches to the
+        // carrier table, which lists each carrier of the measurement's carrier configuration.
+        [Theory]
+        [InlineData("McChpViewContainer")]
+        [InlineData("LteAdvChpViewContainer")]
+        public void MultiCarrierChpCarrierInfoKeyShowsTheCarrierTable(string container) {
+            Session session = new Session(container);
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Carrier Info"));
+
+            IEnumParameter view = (IEnumParameter)session.Measurement.DataDictionary["McView"];
+            Assert.Equal(Agilent.SA.Measurements.ChannelPower.McView.CarrierInfo, (Agilent.SA.Measurements.ChannelPower.McView)view.Value);
+            session.Container.Redraw();
+            var table = session.Container.Controls.Find("ChpCarrierInfoResultControl", true).Single();
+            Assert.True(table.Visible);
+        }
+
+        // WLAN channel power: Meas Setup > Integ Bw narrows the band the power is measured in.
+        [Fact]
+        public void WlanChpIntegBwEntryNarrowsTheMeasuredBand() {
+            Session session = new Session("WlanChpViewContainer");
+            double wide = Value(session, "ChannelPowerResult");
+
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Integ Bw"));
+            session.Enter("1 MHz");
+
+            Assert.Equal(1e6, Value(session, "Integ BW"));
+            Assert.True(Value(session, "ChannelPowerResult") < wide);
+        }
+
     }
 }

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Diagnostics;
-using Agilent.SA.System;
 using Agilent.SA.Measurements;
 using Agilent.SA.Application;
 using Agilent.SA.Application.Controls;

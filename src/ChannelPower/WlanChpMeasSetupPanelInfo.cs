@@ -4,6 +4,7 @@ using Agilent.SA.GpsaInstrument;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
 using Agilent.SA.Vsa;
+using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements.ChannelPower
 {

@@ -12,5 +12,9 @@ namespace Agilent.SA.SystemInternal {
         public void Publish(string source, EventLogEntryType type, string message) {
             System.Diagnostics.Trace.WriteLine(type + " " + source + ": " + message);
         }
+
+        public void Publish(string source, EventLogEntryType type, string[] messages) {
+            Publish(source, type, string.Join(" ", messages));
+        }
     }
 }

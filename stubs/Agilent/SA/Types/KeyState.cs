@@ -44,6 +44,7 @@ namespace Agilent.SA.Types {
         Control,
         Shift,
         HardOff,
+        Shown,
         DimmedGreyed = Disabled,
         Down = Clicked,
         Command = Default,

@@ -11,5 +11,12 @@ namespace Agilent.SA.Types {
         DBM_PER_HZ = PerHz,
         DBm_Over_Hertz = PerHz,
         dBmMHz = PerMHz,
+        dBm_MHz = PerMHz,
+        dBm_Hz = PerHz,
+        Dbm_MHz = PerMHz,
+        DbmInMhz = PerMHz,
+        MHzHighFreq = PerMHz,
+        Per_Hz = PerHz,
+        DBmPerHz = PerHz,
     }
 }

@@ -114,5 +114,11 @@ namespace Agilent.SA.Types {
         WLANStandard_80211_AX_HE80,
         WLANStandard_80211_AX_HE80P80,
         WLANStandard_80211_N_HT80P80,
+        P80211n80_32MHzCh80,
+        P80211n80_20_20MHzCh80,
+        T_80P11ac_80MHz,
+        T_80P11ac_160MHz,
+        UwbMobile,
+        UwbFixedInfrastructure,
     }
 }

@@ -68,6 +68,7 @@ namespace Agilent.SA.Graph.ChannelPower {
             if (DrawBarGraph.Visible) {
                 using (Pen p = new Pen(Color.LimeGreen, 2)) {
                     foreach (ResultsPerCarrier c in DrawBarGraph.ResultsPerCarrierList) {
+                        if (!c.MeasureOn) continue;
                         float lo = px(c.X - c.ReferenceBw / 2), hi = px(c.X + c.ReferenceBw / 2);
                         if (DrawBarGraph.BarVisible) e.Graphics.DrawRectangle(p, lo, r.Top + r.Height / 3, Math.Max(1, hi - lo), r.Height * 2 / 3);
                         if (DrawBarGraph.ArrowVisible) {

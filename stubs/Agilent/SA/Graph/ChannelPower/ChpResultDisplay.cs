@@ -8,7 +8,7 @@ namespace Agilent.SA.Graph.ChannelPower {
     [System.ComponentModel.DesignerCategory("")]
     public class ChpResultDisplay : Agilent.SA.VSA.ChannelPower.ChpResultDisplay {
         private double _integBw = double.NaN;
-        private bool _powerFail, _psdFail;
+        private bool _powerFail, _psdFail, _second;
 
         /// <summary>The channel power as the view formats it (FormatedString).</summary>
         public TextDisplay ChannelPower { get; } = new TextDisplay("Channel Power", "dBm") { UseExternalFormat = true, FormatedString = "---" };
@@ -18,6 +18,16 @@ namespace Agilent.SA.Graph.ChannelPower {
         public string IntegBwUnit { get; set; } = "MHz";
         public string PsdUnit { get; set; } = "/MHz";
         public SimpleTextDisplay DirtyMarker { get; } = new SimpleTextDisplay("*") { Visible = false };
+
+        /// <summary>The second segment's results (WLAN 80+80 MHz), drawn under the first while visible.</summary>
+        public bool SecondCarrierResultVisible { get { return _second; } set { _second = value; Invalidate(); } }
+        public TextDisplay SecondChannelPower { get; } = new TextDisplay("Channel Power", "dBm") { UseExternalFormat = true, FormatedString = "---" };
+        public TextDisplay SecondPsd { get; } = new TextDisplay("Power Spectral Density", "dBm") { UseExternalFormat = true, FormatedString = "---" };
+        public double SecondIntegBw { get; set; } = double.NaN;
+        public string SecondIntegBwUnit { get; set; } = "MHz";
+        public string SecondPsdUnit { get; set; } = "/MHz";
+        public bool SetPowerFailSeg2 { get; set; }
+        public bool SetPsdFailSeg2 { get; set; }
 
         /// <summary>Whether the channel power fails its limit (drawn red).</summary>
         public bool SetPowerFail { get { return _powerFail; } set { _powerFail = value; Invalidate(); } }
@@ -31,6 +41,9 @@ namespace Agilent.SA.Graph.ChannelPower {
             Brush red = PenBrushFontFactory.GetSolidBrush(Color.Red);
             e.Graphics.DrawString("Channel Power  " + ChannelPower.FormatedString + " / " + _integBw.ToString("0.###", CultureInfo.InvariantCulture) + " " + IntegBwUnit, font, _powerFail ? red : WhiteBrush, 10, 10);
             e.Graphics.DrawString("Power Spectral Density  " + PowerSpectralDensity.FormatedString, font, _psdFail ? red : WhiteBrush, 10, 40);
+            if (!_second) return;
+            e.Graphics.DrawString("Channel Power  " + SecondChannelPower.FormatedString + " / " + SecondIntegBw.ToString("0.###", CultureInfo.InvariantCulture) + " " + SecondIntegBwUnit, font, SetPowerFailSeg2 ? red : WhiteBrush, 10, 70);
+            e.Graphics.DrawString("Power Spectral Density  " + SecondPsd.FormatedString + " " + SecondPsdUnit, font, SetPsdFailSeg2 ? red : WhiteBrush, 10, 100);
         }
     }
 }

@@ -98,6 +98,11 @@ namespace Agilent.SA.Measurements.Acpr {
                 GpsaParameters.Bool(d, "First Adjacent Pass/Fail Limit", true);
                 GpsaParameters.Bool(d, "Second Adjacent Pass/Fail Limit", true);
             }
+            // CMMB: the radio bandwidth and device type of the mode.
+            if (mode == MeasMode.Cmmb) {
+                GpsaParameters.Enum(d, "Device Type", CMMBModeParamStateFactory.enumDeviceType.Handset);
+                GpsaParameters.Enum(d, "Radio BW", CMMBModeParamStateFactory.enumRadioBW.BW8000kHz);
+            }
             // The trace arrays' elements are keyed by their trace index, which the graph reads back.
             foreach (string name in new[] { "AcpTraceUpdateArray", "AcpTraceVisibleArray" })
                 for (int i = 0; i < TRACE_NUM; i++) ((BooleanParameterArray)d[name])[i].Key = i.ToString();

@@ -11,5 +11,11 @@ namespace Agilent.SA.Measurements.Acpr {
         PowerSpectralDensity,
         Occupied,
         NR,
+        Receiver,
+        HighFreqSource,
+        Relative,
+        Absolute,
+        PSD_Ref_Trace,
+        Normal,
     }
 }

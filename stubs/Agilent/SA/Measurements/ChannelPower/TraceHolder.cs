@@ -1,9 +1,5 @@
 // Stand-in for the host's swept result trace holder: where the last result trace lies in frequency and how many of its points are valid.
 namespace Agilent.SA.Measurements.ChannelPower {
-    public class TraceHolder {
-        public int NumberOfPoints { get; set; }
-        public int ValidNumberOfPoints { get; set; }
-        public double StartFrequency { get; set; }
-        public double Span { get; set; }
+    public class TraceHolder : GraphTraceHolder {
     }
 }

@@ -107,5 +107,15 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
             Edges(2, out l2, out h2);
             return double.IsNaN(h1) || double.IsNaN(l2) ? 0 : Math.Max(0, l2 - h1);
         }
+
+        // The channel power screens' carrier settings: each carrier on, integrated over its bandwidth, no RRC filter, no LTE parameter set.
+        public IBooleanParameterArray CarrierStateArray { get; } = new BooleanParameterArray("CarrierStateArray", MaxCarriers, true);
+        public int NumParameterSets { get { return 0; } }
+        public IDataObject DemodLteBw(int paramSet) { return null; }
+        public double CarrierFreq(int carrier) { return CarrierRefFreq.Value + _offsets[carrier].Value; }
+        public double CarrierChpIntegBw(int carrier) { return CarrierBW(carrier); }
+        public string CarrierChpIntegBwText(int carrier) { return CarrierBWText(carrier); }
+        public string CarrierRRCFilterStateText(int carrier) { return "Off"; }
+        public bool PowerSummaryVisible { get { return false; } }
     }
 }

@@ -24,5 +24,18 @@ namespace Agilent.SA.Measurements.Interfaces.MultiCarrier {
         double SubblockCenterFreq(int subblock);
         double SubblockBw(int subblock);
         double SubblockGap(int subblock);
+        /// <summary>Each carrier on or off.</summary>
+        IBooleanParameterArray CarrierStateArray { get; }
+        int NumParameterSets { get; }
+        /// <summary>The LTE bandwidth of a parameter set.</summary>
+        IDataObject DemodLteBw(int paramSet);
+        /// <summary>The carrier's absolute frequency (reference frequency plus its offset).</summary>
+        double CarrierFreq(int carrier);
+        /// <summary>The bandwidth the channel power integrates over a carrier, and as text.</summary>
+        double CarrierChpIntegBw(int carrier);
+        string CarrierChpIntegBwText(int carrier);
+        string CarrierRRCFilterStateText(int carrier);
+        /// <summary>Whether the result shows a power a carrier.</summary>
+        bool PowerSummaryVisible { get; }
     }
 }
