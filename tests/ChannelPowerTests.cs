@@ -197,5 +197,16 @@ namespace MeasPresentation.Tests {
             Assert.True(Value(session, "ChannelPowerResult") < wide);
         }
 
+        // CMMB ACP: Meas Setup's Limit Test key turns the measurement's limit test on.
+        [Fact]
+        public void CmmbAcpLimitTestKeyTurnsTheLimitTestOn() {
+            Session session = new Session("CMMBAcprViewContainer");
+            var acp = (Agilent.SA.Measurements.Acpr.AcprMeasurement)session.Measurement;
+            Assert.False(acp.LimitTest.Value);
+
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Limit Test"));
+            Assert.True(acp.LimitTest.Value);
+        }
     }
 }
