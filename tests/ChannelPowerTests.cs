@@ -148,5 +148,65 @@ namespace MeasPresentation.Tests {
             Assert.True(failed > 0);
             Assert.Equal(failed, view.SpecMaskResultControl.FailedPointTable.Items.Count);
         }
+
+        // Bluetooth ACP: a far limit entered under Meas Setup > Limits below the power of the
+        // channels three or more away from the carrier fails them.
+        [Fact]
+        public void BluetoothAcpFarLimitEntryFailsTheFarChannels() {
+            Session session = new Session("AcpMeasViewContainer");
+            IBooleanParameter fail = (IBooleanParameter)session.Measurement.DataDictionary["Calculate Climits Fail"];
+            Assert.False(fail.Value);
+
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Limits"));
+            Assert.True(session.PressSoftKey("Far Limit"));
+            session.Enter("-100");
+
+            Assert.True(fail.Value);
+            Assert.True(((IIntParameter)session.Measurement.DataDictionary["MaxNumOfExceptions"]).Value > 0);
+        }
+
+        // The multi-carrier channel power screens: View/Display > Carrier Info switches to the
+        // carrier table, which lists each carrier of the measurement's carrier configuration.
+        [Theory]
+        [InlineData("McChpViewContainer")]
+        [InlineData("LteAdvChpViewContainer")]
+        public void MultiCarrierChpCarrierInfoKeyShowsTheCarrierTable(string container) {
+            Session session = new Session(container);
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Carrier Info"));
+
+            IEnumParameter view = (IEnumParameter)session.Measurement.DataDictionary["McView"];
+            Assert.Equal(Agilent.SA.Measurements.ChannelPower.McView.CarrierInfo, (Agilent.SA.Measurements.ChannelPower.McView)view.Value);
+            session.Container.Redraw();
+            var table = session.Container.Controls.Find("ChpCarrierInfoResultControl", true).Single();
+            Assert.True(table.Visible);
+        }
+
+        // WLAN channel power: Meas Setup > Integ Bw narrows the band the power is measured in.
+        [Fact]
+        public void WlanChpIntegBwEntryNarrowsTheMeasuredBand() {
+            Session session = new Session("WlanChpViewContainer");
+            double wide = Value(session, "ChannelPowerResult");
+
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Integ Bw"));
+            session.Enter("1 MHz");
+
+            Assert.Equal(1e6, Value(session, "Integ BW"));
+            Assert.True(Value(session, "ChannelPowerResult") < wide);
+        }
+
+        // CMMB ACP: Meas Setup's Limit Test key turns the measurement's limit test on.
+        [Fact]
+        public void CmmbAcpLimitTestKeyTurnsTheLimitTestOn() {
+            Session session = new Session("CMMBAcprViewContainer");
+            var acp = (Agilent.SA.Measurements.Acpr.AcprMeasurement)session.Measurement;
+            Assert.False(acp.LimitTest.Value);
+
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Limit Test"));
+            Assert.True(acp.LimitTest.Value);
+        }
     }
 }

@@ -405,5 +405,6 @@ namespace Agilent.SA.AppCommon {
         TypeA = 903,
         Border = 904,
         TypeB = 905,
+        PlainButton,
     }
 }
