@@ -128,6 +128,7 @@ namespace MeasHost {
                 { "QpskEvmViewContainer", () => new Agilent.SA.Measurements.QpskEvm.QpskEvmMeasurement() },
                 { "WcdmaQpskEvmViewContainer", () => new Agilent.SA.Measurements.QpskEvm.QpskEvmMeasurement() },
                 { "RhoWcdmaViewContainer", () => new Agilent.SA.Measurements.WcdmaRho.RhoWcdmaMeasurement() },
+                { "CdpWcdmaViewContainer", () => new Agilent.SA.Measurements.CodeDomainWcdma.CdpWcdmaMeasurement() },
                 { "TdEvmViewContainer", () => new Agilent.SA.Measurements.TdEvm.TdEvmMeasurement() },
 
                 // P7 GSM, EDGE and power steps

@@ -41,5 +41,18 @@ namespace MeasPresentation.Tests {
             Assert.Equal("CDP View", session.Container.CurrentView.ViewName);
             Assert.Equal(16, d.SafeGet<SAListParameter<double>>("Display CDP Vector").Value.Length);
         }
+
+        [Fact]
+        public void CdpWcdmaPeakSearchPutsTheMarkerOnTheStrongestCode() {
+            Session session = new Session("CdpWcdmaViewContainer");
+            Assert.True(session.PressHardKey("Marker"));
+            Assert.True(session.PressSoftKey("Normal"));
+            Assert.True(session.PressHardKey("PeakSearch"));
+
+            IDataDictionary d = session.Measurement.DataDictionary;
+            double[] power = d.SafeGet<SAListParameterArray<double>>("TraceArray")[2].Value;
+            int strongest = System.Array.IndexOf(power, System.Linq.Enumerable.Max(power));
+            Assert.Equal(strongest, d.SafeGet<IDoubleParameterArray>("MarkerXIndex")[0].Value);
+        }
     }
 }

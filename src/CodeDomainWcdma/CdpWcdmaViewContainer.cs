@@ -25,6 +25,7 @@ using WcdmaNameStrings = Agilent.SA.Measurements.CodeDomainWcdma.NameStrings;
 
 namespace Agilent.SA.Measurements.CodeDomainWcdma
 {
+    using Trace = System.Diagnostics.Trace;
     /// <summary>
     /// Summary description for CdpWcdmaViewContainer.
     /// </summary>

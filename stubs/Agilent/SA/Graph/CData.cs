@@ -4,11 +4,18 @@ namespace Agilent.SA.Graph {
     public class CData {
         private readonly System.Collections.Generic.List<CDataSet> _sets = new System.Collections.Generic.List<CDataSet>();
 
+        private readonly SymbolData _mirror;
+
+        public CData() { }
+
+        /// <summary>Bar data whose sets' values the graph's symbol data also shows (DataAsSet of the same trace).</summary>
+        public CData(SymbolData mirror) { _mirror = mirror; }
+
         /// <summary>How many data sets the graph holds.</summary>
         public int Count {
             get { return _sets.Count; }
             set {
-                while (_sets.Count < value) _sets.Add(new CDataSet());
+                while (_sets.Count < value) _sets.Add(new CDataSet { Mirror = _mirror == null ? null : _mirror[_sets.Count] });
                 if (_sets.Count > value) _sets.RemoveRange(value, _sets.Count - value);
             }
         }
@@ -18,6 +25,7 @@ namespace Agilent.SA.Graph {
 
         public class CDataSet {
             public double[] DataAsSet { get; set; }
+            internal TraceDataSettings Mirror;
             /// <summary>Whether the set's points are placed by their X values rather than by index.</summary>
             public bool IsXScaled { get; set; }
             /// <summary>The X value of the first point and the step between points.</summary>
@@ -33,6 +41,7 @@ namespace Agilent.SA.Graph {
                 double[] set = new double[System.Math.Max(0, System.Math.Min(count, data.Length - offset))];
                 System.Array.Copy(data, offset, set, 0, set.Length);
                 DataAsSet = set;
+                if (Mirror != null) Mirror.DataAsSet = set;
                 IsXScaled = isXScaled;
             }
 

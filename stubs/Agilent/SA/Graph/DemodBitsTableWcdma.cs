@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 namespace Agilent.SA.Graph {
-    public class DemodBitsTableWcdma : UserControl {
+    public class DemodBitsTableWcdma : MetricsDisplayBase {
         public DemodBitsTableWcdma() {
             RichTextBoxData = new FlickerFreeRichTextBox { Dock = DockStyle.Fill, ReadOnly = true, BorderStyle = BorderStyle.None, Font = new Font(FontFamily.GenericMonospace, 9f) };
             RichTextBoxHeader = new FlickerFreeRichTextBox { Dock = DockStyle.Top, Height = 40, ReadOnly = true, BorderStyle = BorderStyle.None };

@@ -5,5 +5,7 @@ namespace Agilent.SA.Graph {
         public int AltLimitTraceLower { get; set; } = -1;
         /// <summary>How many points of the trace the graph draws.</summary>
         public int SegCount { get; set; }
+        /// <summary>The trace's values as last given to the graph.</summary>
+        public double[] DataAsSet { get; set; }
     }
 }

@@ -5,10 +5,12 @@ using System;
 namespace Xsa.Presentation.DrawEngineBase {
     [System.ComponentModel.DesignerCategory("")]
     public class GTCDrawEngineAdapter : GTCDrawEngineWinform {
-        public GTCDrawEngineAdapter(int numTraces) : base(numTraces) { }
+        public GTCDrawEngineAdapter(int numTraces) : base(numTraces) {
+            CData = new Agilent.SA.Graph.CData(base.CData);
+        }
 
-        /// <summary>The bar data, drawing settings and scale of a bar graph drawn by the engine.</summary>
-        public Agilent.SA.Graph.CData CData { get; } = new Agilent.SA.Graph.CData();
+        /// <summary>The bar data (its sets' values shown in the display's trace data too), drawing settings and scale of a bar graph drawn by the engine.</summary>
+        public new Agilent.SA.Graph.CData CData { get; }
         public Agilent.SA.Graph.CScale CScale { get; } = new Agilent.SA.Graph.CScale();
 
         /// <summary>Raised before the traces are drawn; the arguments are DrawTraceEventArgs.</summary>

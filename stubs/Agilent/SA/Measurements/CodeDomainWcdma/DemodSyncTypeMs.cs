@@ -2,9 +2,9 @@
 namespace Agilent.SA.Measurements.CodeDomainWcdma {
     public enum DemodSyncTypeMs {
         Dpcch,
-        EDpcch,
-        Edpcch,
         Prach,
-        PrachMessage,
+        Edpcch,
+        PrachMessage = Prach,
+        EDpcch = Edpcch,
     }
 }

@@ -2,9 +2,9 @@
 namespace Agilent.SA.Measurements.CodeDomainWcdma {
     public enum MeasResultsType {
         Abs,
-        REL,
         Rel,
-        Relative,
         phase,
+        REL = Rel,
+        Relative = Rel,
     }
 }

@@ -23,6 +23,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma {
         public const string IqBranch = "IqBranch";
         public const string IsAnyMarkerOn = "IsAnyMarkerOn";
         public const string MarkerAbsXPosition = "MarkerAbsXPosition";
+        public const string MarkerCoupling = "MarkerCoupling";
         public const string MarkerInSymbol = "MarkerInSymbol";
         public const string MarkerRefTrace = "MarkerRefTrace";
         public const string MarkerState = "MarkerState";

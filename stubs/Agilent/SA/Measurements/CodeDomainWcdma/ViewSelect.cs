@@ -1,26 +1,28 @@
-// Stand-in for the host's W-CDMA code domain ViewSelect choices.
+// Stand-in for the host's W-CDMA code domain views. The container names each layout by its link (downlink for a
+// base station, uplink for a mobile); the panels and the marker handler name the view alone, which is the
+// downlink layout's value (the measurement turns it into the uplink one for a mobile).
 namespace Agilent.SA.Measurements.CodeDomainWcdma {
     public enum ViewSelect {
-        Cdp,
-        CdpAndCde,
-        CdpAndCdeViewDownlink,
-        CdpAndCdeViewUplink,
-        CdpAndDemodBits,
-        CdpAndMetricsView,
         CdpAndMetricsViewDownlink,
-        CdpAndMetricsViewUplink,
-        CdpCde,
-        CdpCdeIqErrorSymbolPower,
-        DemodBits,
-        DemodBitsLongCaptureView,
-        DemodBitsViewDownlink,
-        DemodBitsViewUplink,
-        IqError,
-        IqErrorMag,
-        IqErrorVector,
+        CdpAndCdeViewDownlink,
         IqErrorView,
         IqSybmolPolorViewDownlink,
-        IqSymbolPolar,
+        DemodBitsViewDownlink,
+        DemodBitsLongCaptureView,
+        CdpAndMetricsViewUplink,
+        CdpAndCdeViewUplink,
         IqSymbolPolorViewUplink,
+        DemodBitsViewUplink,
+        Cdp = CdpAndMetricsViewDownlink,
+        CdpAndMetricsView = CdpAndMetricsViewDownlink,
+        CdpCde = CdpAndCdeViewDownlink,
+        CdpAndCde = CdpAndCdeViewDownlink,
+        IqErrorMag = IqErrorView,
+        IqError = IqErrorView,
+        IqErrorVector = IqSybmolPolorViewDownlink,
+        IqSymbolPolar = IqSybmolPolorViewDownlink,
+        CdpCdeIqErrorSymbolPower = DemodBitsViewDownlink,
+        CdpAndDemodBits = DemodBitsViewDownlink,
+        DemodBits = DemodBitsLongCaptureView,
     }
 }

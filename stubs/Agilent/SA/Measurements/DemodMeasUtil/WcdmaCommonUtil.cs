@@ -52,6 +52,13 @@ namespace Agilent.SA.Measurements.DemodMeasUtil {
             for (int i = 0; i < n; i++) array[i] = list.GetDouble(i);
         }
 
+        /// <summary>Copies a result list into an int array, sized to the list.</summary>
+        public static void CopyToArray(ListValue list, ref int[] array) {
+            int n = list == null ? 0 : list.Length;
+            AllocateArray(ref array, n);
+            for (int i = 0; i < n; i++) array[i] = (int)list.GetDouble(i);
+        }
+
         /// <summary>Whether the W-CDMA enhanced option of the kind is licensed: never here.</summary>
         public static bool CheckWcdmaEnhancedLicense(Agilent.SA.LogicalLicenseInterfaces.WCDMAType type) {
             return false;
