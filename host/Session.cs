@@ -130,6 +130,7 @@ namespace MeasHost {
                 { "RhoWcdmaViewContainer", () => new Agilent.SA.Measurements.WcdmaRho.RhoWcdmaMeasurement() },
                 { "CdpWcdmaViewContainer", () => new Agilent.SA.Measurements.CodeDomainWcdma.CdpWcdmaMeasurement() },
                 { "TdEvmViewContainer", () => new Agilent.SA.Measurements.TdEvm.TdEvmMeasurement() },
+                { "TdCdpViewContainer", () => new Agilent.SA.Measurements.TdCdp.TdCdpMeasurement() },
 
                 // P7 GSM, EDGE and power steps
                 { "Agilent.SA.Measurements.PvT.PvTViewContainer", () => new Agilent.SA.Measurements.PvT.PvTMeasurement() },

@@ -54,5 +54,21 @@ namespace MeasPresentation.Tests {
             int strongest = System.Array.IndexOf(power, System.Linq.Enumerable.Max(power));
             Assert.Equal(strongest, d.SafeGet<IDoubleParameterArray>("MarkerXIndex")[0].Value);
         }
+
+        [Fact]
+        public void TdCdpCodeChannelEnteredInMeasSetupDespreadsThatChannel() {
+            Session session = new Session("TdCdpViewContainer");
+            IDataDictionary d = session.Measurement.DataDictionary;
+            double[] before = d.SafeGet<SAListParameter<double>>("Symbol Power Display Vector").Value;
+            Assert.True(session.PressHardKey("MeasSetup"));
+            Assert.True(session.PressSoftKey("Spread Code Length"));
+            Assert.True(session.Enter("8"));
+            Assert.True(session.PressSoftKey("Code Channel"));
+            Assert.True(session.Enter("3"));
+
+            Assert.Equal(3, d.SafeGet<IIntParameter>("Cdp Code Channel").Value);
+            double[] after = d.SafeGet<SAListParameter<double>>("Symbol Power Display Vector").Value;
+            Assert.Equal(2 * before.Length, after.Length);
+        }
     }
 }

@@ -3,6 +3,7 @@ using Agilent.SA.Application;
 using Agilent.SA.Graph;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
+using Agilent.SA.Measurements.Misc;
 using Agilent.SA.Measurements.TdPvT;
 using Keysight.SA.Data;
 using MeasHost;

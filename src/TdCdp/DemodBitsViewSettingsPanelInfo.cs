@@ -12,6 +12,7 @@ namespace Agilent.SA.Measurements.TdCdp
     using Agilent.SA.Measurements;
     using Agilent.SA.Measurements.Tdscdma;
     using Agilent.SA.Utils;
+    using Keysight.SA.Data;
 
     #endregion Using Directives
 

@@ -14,6 +14,7 @@ namespace Agilent.SA.Measurements.TdCdp
     using Agilent.SA.Util;
     using Agilent.SA.Utils;
     using Keysight.SA.Data;
+    using IDataObject = Keysight.SA.Data.IDataObject;
     using Agilent.SA.Application.MemoryManager.Implementation;
 
     /// <summary>

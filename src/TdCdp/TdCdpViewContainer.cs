@@ -17,6 +17,7 @@ using Agilent.SA.Utils;
 using Ixlezo.Presentation.DrawEngineBase;
 using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
 using Keysight.SA.Data;
+using XDeltaChangedEventArgs = Agilent.SA.Measurements.QpskEvm.XDeltaChangedEventArgs;
 
 namespace Agilent.SA.Measurements.TdCdp
 {

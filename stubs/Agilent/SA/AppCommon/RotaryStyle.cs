@@ -280,5 +280,7 @@ namespace Agilent.SA.AppCommon {
         StandAlone,
         NormalStyle,
         OneLineStyle,
+        Filled,
+        ToggleCheckButton,
     }
 }

@@ -32,7 +32,8 @@ namespace Agilent.SA.Application {
 
         public override string StateText {
             get {
-                string value = BinaryVisible ? (DataText ?? ParameterText.Format(SelectedDataParameter)) : "";
+                // DataText stands in for the value only while no parameter is bound (it may be just a width template).
+                string value = BinaryVisible ? (SelectedDataParameter == null && DataText != null ? DataText : ParameterText.Format(SelectedDataParameter)) : "";
                 if (SelectedBooleanParameter != null) {
                     string state = SelectedBooleanParameter.Value ? (BinaryLeftText ?? "On") : (BinaryRightText ?? "Off");
                     value = (value + " " + state).Trim();

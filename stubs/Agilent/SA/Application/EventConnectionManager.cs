@@ -51,6 +51,11 @@ namespace Agilent.SA.Application {
             Remove(param, handler, null);
         }
 
+        /// <summary>Removes the handler of the event of this kind.</summary>
+        public void Remove(IDataObject param, EventHandler handler, Keysight.SA.Data.ParameterEventType eventType) {
+            Remove(param, handler, eventType.ToString());
+        }
+
         /// <summary>Removes the handler of a parameter's event (the event is named for the reader only).</summary>
         public void Remove(IDataObject param, EventHandler handler, string eventName) {
             for (int i = _entries.Count - 1; i >= 0; i--) {

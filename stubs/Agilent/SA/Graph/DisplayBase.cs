@@ -169,6 +169,10 @@ namespace Agilent.SA.Graph {
             RepaintNow();
         }
 
+        public void Refresh(GraphDrawRefreshType type) {
+            RepaintNow();
+        }
+
         private void RepaintNow() {
             if (!IsHandleCreated || IsDisposed)
                 return;

@@ -69,5 +69,8 @@ namespace Agilent.SA.Graph {
         On = Normal,
         Constellation = PolarMarker,
         ConstellationDelta = PolarDeltaMarker,
+        Independent = Normal,
+        FlipIndependent = Normal,
+        FlipDelta = Delta,
     }
 }

@@ -33,7 +33,7 @@ namespace Agilent.SA.Graph {
         /// <summary>When set, FormatedString is shown in place of the formatted Value.</summary>
         public bool UseExternalFormat { get; set; }
 
-        public string FormatedString { get; set; }
+        public string FormatedString { get; set; } = string.Empty;
 
         /// <summary>The value to show: written into FormatedString with four significant digits.</summary>
         public double DisplayValue {

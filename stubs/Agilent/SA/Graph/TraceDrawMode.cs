@@ -21,5 +21,8 @@ namespace Agilent.SA.Graph {
         Update,
         VIEW,
         BLANK,
+        TraceLine,
+        All,
+        WhenNotWriting,
     }
 }

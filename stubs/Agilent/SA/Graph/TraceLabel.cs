@@ -1,7 +1,5 @@
 // Stand-in for the host graph's trace label: the name shown beside a trace.
 namespace Agilent.SA.Graph {
-    public class TraceLabel {
-        public string Name { get; set; }
-        public bool Visible { get; set; }
+    public class TraceLabel : Trace.TraceLabelSettings {
     }
 }

@@ -55,6 +55,7 @@ namespace Agilent.SA.Measurements {
         eTdscdmaEvmMarkerOff = Off,
         eTdscdmaEvmMarkerAbsolute = Normal,
         eMarkerDelta = Delta,
+        Independent = Normal,
     }
     }
 }

@@ -9,6 +9,10 @@ namespace Agilent.SA.Measurements {
         NextRight,
         MaximumPeak = Max,
         MinimumPeak = Min,
+        NextPeakRight = NextHigher,
+        NextPeakLeft = NextLower,
+        NextMarkerPosLeft = NextLeft,
+        NextMarkerPosRight = NextRight,
     }
 
     /// <summary>A peak search asked for on the marker of this (1-based) number.</summary>

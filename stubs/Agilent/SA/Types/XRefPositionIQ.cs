@@ -6,6 +6,9 @@ namespace Agilent.SA.Types {
         Right,
         LEFT = Left,
         CENTER = Center,
-        RIGHT = Right
+        RIGHT = Right,
+        XIQrefLeft = Left,
+        XIQrefCenter = Center,
+        XIQrefRight = Right,
     }
 }

@@ -23,5 +23,8 @@ namespace Agilent.SA.Types {
         TopGrid = Top,
         CenterGrid = Center,
         BottomGrid = Bottom,
+        TopRef = Top,
+        CenterRef = Center,
+        BottomRef = Bottom,
     }
 }

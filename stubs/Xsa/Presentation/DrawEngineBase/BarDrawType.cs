@@ -23,5 +23,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         Uniform,
         BarType_Normal,
         Histogram,
+        BarOnly,
     }
 }

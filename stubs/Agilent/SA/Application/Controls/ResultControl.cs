@@ -7,7 +7,11 @@ using Agilent.SA.InstInterfaces;
 
 namespace Agilent.SA.Application.Controls {
     [System.ComponentModel.DesignerCategory("")]
-    public class ResultControl : UserControl, IResultControl {
+    public class ResultControl : UserControl, IResultControl, Keysight.SA.Measurements.Misc.IMeasurementViewPanel {
+        /// <summary>The view container and measurement the panel shows (as a view panel).</summary>
+        MeasurementViewContainer Keysight.SA.Measurements.Misc.IMeasurementViewPanel.ParentDisplay { get; set; }
+        Agilent.SA.Application.IMeasurement Keysight.SA.Measurements.Misc.IMeasurementViewPanel.ParentMeas { get; set; }
+
         /// <summary>Whether the annotation around the graphs is shown; derived controls lay out on a change.</summary>
         public virtual bool ScreenAnnotationVisible { get; set; } = true;
 

@@ -65,7 +65,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo {
             Choice("MacPosition", MacPosition.FullSlot);
             Choice("ViewSwitch", ViewSelect.CdpAndMetric);
             // The paging request the tables read (the panels set the project's own PagingType into it).
-            Choice("PageAction", TdscdmaPagingEventArgs.PagingType.PREVIOUS);
+            Choice("PageAction", Misc.TdscdmaPagingEventArgs.PagingType.PREVIOUS);
             Choice("MeasType", MeasResultsType.RelativeLog);
             Choice("CodeOrder", CodeOrder.Hadamard);
             Choice("DataModScheme", DataModSchemeType.Auto);

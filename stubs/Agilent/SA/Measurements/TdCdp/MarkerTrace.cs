@@ -1,9 +1,8 @@
-// Stand-in for the host's TD-SCDMA code domain marker traces: the result trace each marker reads.
+// Stand-in for the host's TD-SCDMA code domain marker traces: the result trace each marker reads (a graph is named by
+// its trace; the marker handler's names of the code domain power and error graphs' traces come last).
 namespace Agilent.SA.Measurements.TdCdp {
     public enum MarkerTrace {
         ChipNum,
-        CodeDomainErrorTrace,
-        CodeDomainPowerTrace,
         CodePower,
         CodeQuadView,
         ConstellationMeasuredEVM,
@@ -23,5 +22,7 @@ namespace Agilent.SA.Measurements.TdCdp {
         SymbolPower,
         TdCdpCodeGraph,
         TdCdpErrorGraph,
+        CodeDomainPowerTrace = CodePower,
+        CodeDomainErrorTrace = RawTrace1,
     }
 }

@@ -1,12 +1,17 @@
-// Stand-in for the host's TD-SCDMA marker peak search: moves a marker (1-based) to the peak asked for on its result trace.
+// Stand-in for the host's TD-SCDMA marker peak search (EVM and code domain): moves a marker (1-based; below 1, the selected
+// marker) to the peak asked for on its result trace.
 using Agilent.SA.Measurements.MarkerDepInfos;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 
-namespace Agilent.SA.Measurements.TdEvm {
+namespace Agilent.SA.Measurements {
     public static class MarkerImmediate {
         public static void MoveMarkerTo(int marker, TypeOfPeak type, IDataDictionary data, MarkerDataHandlerTimeDomain handler) {
-            if (marker < 1) return;
+            if (marker < 1) {
+                IIntParameter selected = data.SafeGet<IIntParameter>("SelectedMarker");
+                if (selected == null) return;
+                marker = selected.Value;
+            }
             int index = marker - 1;
             SAListParameter[] traces = handler.ResultTraces;
             int trace = System.Math.Max(0, System.Math.Min(traces.Length - 1, System.Convert.ToInt32(handler.MarkerTraceDataArray[index].Value) % System.Math.Max(1, traces.Length)));

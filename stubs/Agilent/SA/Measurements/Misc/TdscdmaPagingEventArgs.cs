@@ -1,7 +1,7 @@
 // Stand-in for the host's TD-SCDMA paging event: which paging key (page up, down, previous, next, top, bottom) was pressed on a summary table.
 using System;
 
-namespace Agilent.SA.Measurements {
+namespace Agilent.SA.Measurements.Misc {
     public class TdscdmaPagingEventArgs : EventArgs {
         public enum PagingType {
             PAGE_UP,
@@ -24,7 +24,9 @@ namespace Agilent.SA.Measurements {
             PageUp = PAGE_UP,
             DrumDown = NEXT,
             DrumUp = PREVIOUS,
-            Previous = PREVIOUS,
+            Previous = PAGE_UP,
+            Scroll_Up = PREVIOUS,
+            Scroll_Down = NEXT,
         }
 
         public TdscdmaPagingEventArgs(PagingType paging) {

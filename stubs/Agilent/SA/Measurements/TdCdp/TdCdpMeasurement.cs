@@ -1,0 +1,94 @@
+// Stand-in for the host's TD-SCDMA code domain measurement: the TD-SCDMA EVM measurement's chips, slot code domain,
+// powers and marker searches, with the settings and results under the names the code domain screen reads: the code
+// domain error of each code, the symbol power and demodulated bits of the code channel asked for (its spreading code
+// length and channel number), and the scale settings of each graph.
+using System;
+using System.Linq;
+using Agilent.SA.InstInterfaces;
+using Keysight.SA.Data;
+using static Agilent.SA.Measurements.GpsaParameters;
+
+namespace Agilent.SA.Measurements.TdCdp {
+    public class TdCdpMeasurement : TdEvm.TdEvmMeasurement, ICdpMeasurement {
+        public TdCdpMeasurement() {
+            IDataDictionary d = DataDictionary;
+            Enum(d, "ViewSwitch", ViewSelect.CdpView);
+            Enum(d, "Demod Bits Format", DemodBitsFormatType.Binary);
+            d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", MarkerCount, typeof(MarkerTrace), MarkerTrace.CodePower);
+            Bool(d, "Composite", false);
+            Bool(d, "Actural Flag", true);
+            Bool(d, "GraticuleState", true);
+            foreach (string key in new[] { "FullVector", "Interpolation", "DirtyMarker" })
+                if (!d.Contains(key)) Bool(d, key, false);
+            Int(d, "Cdp Spread Code Len", 16, 1, 16);
+            Int(d, "Cdp Code Channel", 1, 1, 16);
+            Int(d, "Display Spread Code Length", 16, 1, 16);
+            Int(d, "Mode Detection", 0, 0, 1);
+            foreach (string g in new[] { "Cde", "Cdp2", "Cdp3" }) {
+                Int(d, "XScaleDiv" + g, 1, 1, Codes);
+                Int(d, "XScaleRef" + g, 0, 0, Codes);
+                Enum(d, "XScaleRefPos" + g, XRefPosition.LeftEdge);
+                Rel(d, "YScaleDiv" + g, 10, 0.1, 20);
+                Double(d, "YScaleRef" + g, 0, -250, 250);
+                Enum(d, "YScaleRefPos" + g, Agilent.SA.Types.YRefPosition.Top);
+                Bool(d, "YScaleAuto" + g, true);
+            }
+            foreach (string g in new[] { "Cdsp", "Cdsp2", "Evm", "Mag", "Phase" }) {
+                bool power = g.StartsWith("Cdsp");
+                Double(d, "XScaleDiv" + g, power ? 4.4 : 86.4, 0.1, 1e4);
+                Double(d, "XScaleRef" + g, 0, -1e4, 1e4);
+                Enum(d, "XScaleRefPos" + g, Agilent.SA.Types.XRefPositionIQ.Left);
+                Bool(d, "XScaleAuto" + g, true);
+                Put(d, new RelativeAmplitudeParameter("YScaleDiv" + g, power ? 10 : g == "Phase" ? 5 : 2, 0.01, 100));
+                Double(d, "YScaleRef" + g, power ? 0 : 20, -250, 250);
+                Enum(d, "YScaleRefPos" + g, Agilent.SA.Types.YRefPosition.Top);
+                Bool(d, "YScaleAuto" + g, true);
+            }
+            foreach (string key in new[] { "Display CDE Vector", "Symbol Power Display Vector", "Demod Bits Vector", "Midamble Shift Vector" })
+                d[key] = new SAListParameter<double>(key);
+            RememberPresets();
+            MeasureCodes();
+            foreach (string key in new[] { "Cdp Spread Code Len", "Cdp Code Channel", "MeasInterval", "ChipOffset", "Alpha", "IFGain", "Analysis TimeSlot" })
+                ((IDataObject)d[key]).AfterValueChanged += (s, e) => MeasureCodes();
+        }
+
+        private static double[] Get(IDataDictionary d, string name) {
+            return ((SAListParameter<double>)d[name]).Value.ToArray();
+        }
+
+        private static void Set(IDataDictionary d, string name, double[] values) {
+            ((SAListParameter<double>)d[name]).Value = new SAListValue<double>(values);
+        }
+
+        /// <summary>
+        /// The code domain error (each code's power against the slot's EVM floor), and the asked code channel's symbols
+        /// (the slot's chips despread by the channel's code of the asked spreading code length): their powers and bits.
+        /// </summary>
+        private void MeasureCodes() {
+            IDataDictionary d = DataDictionary;
+            lock (SyncRoot) {
+                double[] cdp = Get(d, "Display CDP Vector"), i = Get(d, "I Polar Trace"), q = Get(d, "Q Polar Trace");
+                double evmFloor = 20 * Math.Log10(Math.Max(1e-6, Get(d, "EVM Vector").DefaultIfEmpty(0).Average() / 100));
+                Set(d, "Display CDE Vector", cdp.Select(v => Math.Min(v, evmFloor) - 10).ToArray());
+                int sf = ((IIntParameter)d["Cdp Spread Code Len"]).Value, channel = Math.Min(((IIntParameter)d["Cdp Code Channel"]).Value, sf);
+                ((IIntParameter)d["Display Spread Code Length"]).Value = sf;
+                int symbols = i.Length / Math.Max(1, sf);
+                double[] power = new double[symbols], bits = new double[2 * symbols];
+                for (int s = 0; s < symbols; s++) {
+                    double si = 0, sq = 0;
+                    for (int k = 0; k < sf; k++) {
+                        double sign = ((k * channel) & 1) == 0 ? 1 : -1;
+                        si += sign * i[s * sf + k]; sq += sign * q[s * sf + k];
+                    }
+                    si /= sf; sq /= sf;
+                    power[s] = 10 * Math.Log10(Math.Max(1e-10, si * si + sq * sq));
+                    bits[2 * s] = si < 0 ? 1 : 0;
+                    bits[2 * s + 1] = sq < 0 ? 1 : 0;
+                }
+                Set(d, "Symbol Power Display Vector", power);
+                Set(d, "Demod Bits Vector", bits);
+                Set(d, "Midamble Shift Vector", new double[] { 0 });
+            }
+        }
+    }
+}
