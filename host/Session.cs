@@ -131,6 +131,7 @@ namespace MeasHost {
                 { "CdpWcdmaViewContainer", () => new Agilent.SA.Measurements.CodeDomainWcdma.CdpWcdmaMeasurement() },
                 { "TdEvmViewContainer", () => new Agilent.SA.Measurements.TdEvm.TdEvmMeasurement() },
                 { "TdCdpViewContainer", () => new Agilent.SA.Measurements.TdCdp.TdCdpMeasurement() },
+                { "CombinedWcdmaViewContainer", () => new Agilent.SA.Measurements.CombinedWcdma.CombinedWcdmaMeasurement() },
 
                 // P7 GSM, EDGE and power steps
                 { "Agilent.SA.Measurements.PvT.PvTViewContainer", () => new Agilent.SA.Measurements.PvT.PvTMeasurement() },

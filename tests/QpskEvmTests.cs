@@ -70,5 +70,16 @@ namespace MeasPresentation.Tests {
             double[] after = d.SafeGet<SAListParameter<double>>("Symbol Power Display Vector").Value;
             Assert.Equal(2 * before.Length, after.Length);
         }
+
+        [Fact]
+        public void CombinedWcdmaInterpolationSetsEightPointsASymbol() {
+            Session session = new Session("CombinedWcdmaViewContainer");
+            Assert.True(session.PressHardKey("Frequency"));
+            IDataDictionary d = session.Measurement.DataDictionary;
+            d.SafeGet<IBooleanParameter>("Interpolation").Value = true;
+            System.Windows.Forms.Application.DoEvents();
+
+            Assert.Equal(0.125, d.SafeGet<IDoubleParameter>("X Delta").Value);
+        }
     }
 }

@@ -164,8 +164,8 @@ namespace Agilent.SA.Application.Controls {
 
         public TerminationsProvider TerminationProvider { get; set; }
 
-        /// <summary>The panel opened on mode preset; null leaves the panel as it is.</summary>
-        public SoftPanelActivationInfo DefaultPanel { get; set; }
+        /// <summary>The panel opened on mode preset (its activation info or panel type, as given); null leaves the panel as it is.</summary>
+        public dynamic DefaultPanel { get; set; }
 
         /// <summary>The container's list of result views, when it has one.</summary>
         public ResultViewsMenuEntry ResultViewsMenu { get; set; }
