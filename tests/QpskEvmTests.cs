@@ -41,5 +41,45 @@ namespace MeasPresentation.Tests {
             Assert.Equal("CDP View", session.Container.CurrentView.ViewName);
             Assert.Equal(16, d.SafeGet<SAListParameter<double>>("Display CDP Vector").Value.Length);
         }
+
+        [Fact]
+        public void CdpWcdmaPeakSearchPutsTheMarkerOnTheStrongestCode() {
+            Session session = new Session("CdpWcdmaViewContainer");
+            Assert.True(session.PressHardKey("Marker"));
+            Assert.True(session.PressSoftKey("Normal"));
+            Assert.True(session.PressHardKey("PeakSearch"));
+
+            IDataDictionary d = session.Measurement.DataDictionary;
+            double[] power = d.SafeGet<SAListParameterArray<double>>("TraceArray")[2].Value;
+            int strongest = System.Array.IndexOf(power, System.Linq.Enumerable.Max(power));
+            Assert.Equal(strongest, d.SafeGet<IDoubleParameterArray>("MarkerXIndex")[0].Value);
+        }
+
+        [Fact]
+        public void TdCdpCodeChannelEnteredInMeasSetupDespreadsThatChannel() {
+            Session session = new Session("TdCdpViewContainer");
+            IDataDictionary d = session.Measurement.DataDictionary;
+            double[] before = d.SafeGet<SAListParameter<double>>("Symbol Power Display Vector").Value;
+            Assert.True(session.PressHardKey("MeasSetup"));
+            Assert.True(session.PressSoftKey("Spread Code Length"));
+            Assert.True(session.Enter("8"));
+            Assert.True(session.PressSoftKey("Code Channel"));
+            Assert.True(session.Enter("3"));
+
+            Assert.Equal(3, d.SafeGet<IIntParameter>("Cdp Code Channel").Value);
+            double[] after = d.SafeGet<SAListParameter<double>>("Symbol Power Display Vector").Value;
+            Assert.Equal(2 * before.Length, after.Length);
+        }
+
+        [Fact]
+        public void CombinedWcdmaInterpolationSetsEightPointsASymbol() {
+            Session session = new Session("CombinedWcdmaViewContainer");
+            Assert.True(session.PressHardKey("Frequency"));
+            IDataDictionary d = session.Measurement.DataDictionary;
+            d.SafeGet<IBooleanParameter>("Interpolation").Value = true;
+            System.Windows.Forms.Application.DoEvents();
+
+            Assert.Equal(0.125, d.SafeGet<IDoubleParameter>("X Delta").Value);
+        }
     }
 }

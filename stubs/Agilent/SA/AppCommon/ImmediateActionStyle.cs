@@ -406,5 +406,8 @@ namespace Agilent.SA.AppCommon {
         Border = 904,
         TypeB = 905,
         PlainButton,
+        LabelStyle2,
+        ImmediateActionWithOneChoice,
+        ImmediateActionWithNChoice,
     }
 }

@@ -10,7 +10,6 @@ namespace Agilent.SA.Graph {
         Ref,
         Span,
         Relative,
-        Reference = Ordinary + 1,
         Fixed,
         Off_callout,
         Discrete,
@@ -19,6 +18,7 @@ namespace Agilent.SA.Graph {
         PolarDeltaMarker,
         DeltaMarker,
         RefDb,
+        Reference = Ordinary + 1,
         MKR_OFF = Off,
         MKR_NORMAL = Normal,
         MKR_DELTA = Delta,
@@ -70,5 +70,8 @@ namespace Agilent.SA.Graph {
         Constellation = PolarMarker,
         ConstellationDelta = PolarDeltaMarker,
         NormalMarker = Normal,
+        Independent = Normal,
+        FlipIndependent = Normal,
+        FlipDelta = Delta,
     }
 }

@@ -56,6 +56,7 @@ namespace Agilent.SA.Measurements {
         eTdscdmaEvmMarkerAbsolute = Normal,
         eMarkerDelta = Delta,
         Marker = Normal,
+        Independent = Normal,
     }
     }
 }

@@ -156,6 +156,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         InvalidateBack,
         LocalData,
         GridOnly,
+        FullAll,
+        FullHoriz,
         Refresh = RefreshAll,
         RefreshMain = All,
         UpdateTraceMarkersOnly = Markers,
