@@ -53,6 +53,17 @@ namespace MeasPresentation.Tests {
         }
 
         [Fact]
+        public void WlanEvmMimoTraceStreamEntrySetsTheSelectedTracesStream() {
+            Session session = new Session("WLANEvmMimoViewContainer");
+            ((IEnumParameter)session.Measurement.DataDictionary[Agilent.SA.Measurements.WlanEvm.NameStrings.ViewSelect]).Value = Agilent.SA.Measurements.WlanEvm.ViewSelect.EVM;
+            session.PressHardKey("Trace");
+            Assert.True(session.PressSoftKey("Stream"));
+            session.Enter("2");
+
+            Assert.Equal(2, ((IIntParameterArray)session.Measurement.DataDictionary["WLAN_EVM_Mimo_CurrViewStrmArray"])[0].Value);
+        }
+
+        [Fact]
         public void WlanDsssSearchLengthEntrySetsTheMeasurementsSearchLength() {
             Session session = new Session("WlanDsssMeasViewContainer");
             session.PressHardKey("MeasSetup");

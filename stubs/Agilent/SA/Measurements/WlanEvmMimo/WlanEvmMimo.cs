@@ -32,7 +32,7 @@ namespace Agilent.SA.Measurements.WlanEvmMimo {
             Enum(d, "MimoEvmVsSymbolViewType", EvmVsSymbolViewType.Streams);
             // The window (trace) each marker is on.
             d["WLAN_EVM_Mimo_CurrentMarkerTraceIndexArray"] = new IntParameterArray("WLAN_EVM_Mimo_CurrentMarkerTraceIndexArray", Agilent.SA.Measurements.WlanEvm.WlanEVMMarkerDataHandler.MARKER_NUM, 0, 0, 3);
-            foreach (string n in new[] { "FreqRes", "EqImpulse" }) {
+            foreach (string n in new[] { "FreqRes", "EqImpulse", "CurrView" }) {
                 d["WLAN_EVM_Mimo_" + n + "StrmArray"] = new IntParameterArray("WLAN_EVM_Mimo_" + n + "StrmArray", 8, 1, 1, 8);
                 d["WLAN_EVM_Mimo_" + n + "ChanArray"] = new IntParameterArray("WLAN_EVM_Mimo_" + n + "ChanArray", 8, 1, 1, 8);
                 d["WLAN_EVM_Mimo_" + n + "SegArray"] = new IntParameterArray("WLAN_EVM_Mimo_" + n + "SegArray", 8, 1, 1, 2);
