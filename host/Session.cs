@@ -153,6 +153,7 @@ namespace MeasHost {
                 { "WimaxMeasViewContainer", () => new Agilent.SA.Measurements.Wimax.WimaxMeasurement() },
                 { "Agilent.SA.Measurements.WlanEvm.WlanEvmViewContainer", () => new Agilent.SA.Measurements.WlanEvm.WlanEvmMeasurement() },
                 { "WLANEvmMimoViewContainer", () => new Agilent.SA.Measurements.WlanEvmMimo.WlanEvmMimo() },
+                { "CWlanViewContainer", () => new Agilent.SA.Measurements.CombinedWlan.WlanCombinedMeasurement() },
 
                 // P10 digital video
                 { "CMMBEvmViewContainer", () => new Agilent.SA.Measurements.CMMBEvmMeasurement.CMMBEvmMeasurement() },

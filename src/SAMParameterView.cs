@@ -33,6 +33,14 @@ namespace Agilent.SA.Measurements
             this.AddWindow(m_parameterResultControl);//Add window so that the Window menu can bring this window     
             this.CurrentWindow = m_parameterResultControl;            
         }
+
+        /// <summary>
+        /// The view of a measurement's own settings and summary manager.
+        /// </summary>
+        public SAMParameterView(IMeasurement meas)
+            : this(meas.DataDictionary, (SAMManager)((dynamic)meas).SAMManager)
+        {
+        }
 #endregion //Constructor
 
         /// <summary>

@@ -64,6 +64,16 @@ namespace MeasPresentation.Tests {
         }
 
         [Fact]
+        public void CombinedWlanRfEnvelopeKeyShowsTheEnvelopeView() {
+            Session session = new Session("CWlanViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("RF Envelope"));
+
+            Assert.Equal(Agilent.SA.Measurements.CombinedWlan.ViewSelect.RfEnvelope, Value(session, "View Selection"));
+            Assert.IsType<Agilent.SA.Measurements.CombinedWlan.CWlanRfEnvelopeView>(session.Container.CurrentView);
+        }
+
+        [Fact]
         public void WlanDsssSearchLengthEntrySetsTheMeasurementsSearchLength() {
             Session session = new Session("WlanDsssMeasViewContainer");
             session.PressHardKey("MeasSetup");

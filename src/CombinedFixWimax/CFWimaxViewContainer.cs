@@ -51,6 +51,35 @@ namespace Agilent.SA.Measurements.CombinedFixWimax
 		private SAMParameterView m_parameterView;
 		private AdvancedTableEditorView m_parameterEditorView;
 
+		#region .ctor
+
+		/// <summary>
+		/// The measurement bar reads the dictionary, so the data objects come first; the soft
+		/// panels are made before the views.
+		/// </summary>
+		public CFWimaxViewContainer(IMeasurement theMeas, IApplicationView parentView)
+			: base(theMeas, parentView)
+		{
+			m_ParentMeas = (CombinedFixWimaxMeasurement)theMeas;
+			m_data = m_ParentMeas.DataDictionary;
+			m_manager = m_ParentMeas.SAMManager;
+			InitializeDataObjects();
+			EventConnectionManager.Add(m_data.SafeGet<IIntParameter>(SAMParameterNameString.SelectedRowNum), SelectedRowNum_ValueChanged);
+
+			m_measBar = new CFWimaxMeasBar(m_ParentMeas, false, false, true);
+			this.Controls.Add(m_measBar);
+			MeasurementBar = m_measBar;
+			UpdateAssociations();
+			m_measBar.InitializeValueChangedEvents(this.EventConnectionManager);
+
+			SetupHelpContext();
+			InitializeDisplayContext();
+			CreateSoftPanels();
+			CreateViews();
+		}
+
+		#endregion
+
 		#region dispose
 
 		protected override void Dispose(bool disposing)

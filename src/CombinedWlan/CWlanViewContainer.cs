@@ -60,6 +60,34 @@ namespace Agilent.SA.Measurements.CombinedWlan
 
         #region .ctor
 
+        /// <summary>
+        /// The measurement bar reads the dictionary, so the data objects come first; the soft
+        /// panels are made before the views.
+        /// </summary>
+        public CWlanViewContainer(IMeasurement theMeas, IApplicationView parentView)
+            : base(theMeas, parentView)
+        {
+            m_ParentMeas = (WlanCombinedMeasurement)theMeas;
+            m_data = m_ParentMeas.DataDictionary;
+            m_manager = m_ParentMeas.SAMManager;
+            m_LimitTest = new BooleanParameter("LimitTest", false);
+            InitializeDataObjects();
+            EventConnectionManager.Add(m_data.SafeGet<IIntParameter>(SAMParameterNameString.SelectedRowNum), SelectedRowNum_ValueChanged);
+            EventConnectionManager.Add(m_data.SafeGet<IEnumParameter>("RadioStd"), RadioFormat_ValueChanged);
+
+            m_measBar = new CWlanMeasBar(m_ParentMeas, false, false, true);
+            this.Controls.Add(m_measBar);
+            MeasurementBar = m_measBar;
+            UpdateAssociations();
+            m_measBar.InitializeValueChangedEvents(this.EventConnectionManager);
+            UpdatePassFailOnMeasbar();
+
+            SetupHelpContext();
+            InitializeDisplayContext();
+            CreateSoftPanels();
+            CreateViews();
+        }
+
         public override bool MeasBarVisible
         {
             set

@@ -2,7 +2,6 @@ using Keysight.SA;
 using Keysight.SA.Data;
 using Keysight.SA.InstInterfaces;
 using Agilent.SA.Application;
-using Agilent.SA.Help;
 using Agilent.SA.FrameworkCommon.Data;
 using Agilent.SA.Application.SwitchService;
 using Agilent.SA.Utils;

@@ -83,7 +83,7 @@ namespace Agilent.SA.Measurements.TdPvT
         {
             // Overridden so Reference Position offers only Top, Ctr and Bot with no auto choice.
             _refPosition = SoftKeyInfoFactory.CreateInstance(_refPosition);
-            _refPosition.LabelText1 = ReferencePosition;
+            _refPosition.LabelText1 = Agilent.SA.Application.ResourceCatalog.SoftpanelResources.ReferencePosition;
             _refPosition.ButtonStyle = RotaryStyle.OneButtonOnly;
             _refPosition.Enabled = true;
             _refPosition.KeyState = SoftKeyStates.Normal;

@@ -6,7 +6,9 @@ namespace Agilent.SA.Measurements {
             W11b,
             W11g_OFDM,
             W11g_DSSS,
-            W11n
+            W11n,
+            EBTest_20MHz,
+            EBTest_80_80MHz
         }
 
         public enum MeasOptimization {

@@ -144,5 +144,6 @@ namespace Agilent.SA.Types {
         WhiteNoTextures,
         White_on_Black,
         ScopeDefault,
+        NormalTheme,
     }
 }
