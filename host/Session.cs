@@ -154,6 +154,7 @@ namespace MeasHost {
                 { "Agilent.SA.Measurements.WlanEvm.WlanEvmViewContainer", () => new Agilent.SA.Measurements.WlanEvm.WlanEvmMeasurement() },
                 { "WLANEvmMimoViewContainer", () => new Agilent.SA.Measurements.WlanEvmMimo.WlanEvmMimo() },
                 { "CWlanViewContainer", () => new Agilent.SA.Measurements.CombinedWlan.WlanCombinedMeasurement() },
+                { "CFWimaxViewContainer", () => new Agilent.SA.Measurements.CombinedFixWimax.CombinedFixWimaxMeasurement() },
 
                 // P10 digital video
                 { "CMMBEvmViewContainer", () => new Agilent.SA.Measurements.CMMBEvmMeasurement.CMMBEvmMeasurement() },

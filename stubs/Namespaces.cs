@@ -1485,6 +1485,7 @@ namespace Agilent.Vsa.Diagnostics { internal static class NamespaceMarker { } }
 namespace Agilent.Vsa.Display { internal static class NamespaceMarker { } }
 namespace Agilent.Vsa.Display.Interop { internal static class NamespaceMarker { } }
 namespace Agilent.Vsa.Framework { internal static class NamespaceMarker { } }
+namespace Agilent.Vsa.Utilities { internal static class NamespaceMarker { } }
 namespace Agilent.Vsa.Framework.Properties { internal static class NamespaceMarker { } }
 namespace Agilent.Vsa.LTE.DataResultStrings.LteAnalysis.Measurement.EvmOverAnalysisGroup { internal static class NamespaceMarker { } }
 namespace Agilent.Vsa.LTE.LteAnalysisLib { internal static class NamespaceMarker { } }

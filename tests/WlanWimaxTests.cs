@@ -74,6 +74,16 @@ namespace MeasPresentation.Tests {
         }
 
         [Fact]
+        public void CombinedFixedWimaxParamListEntrySetsTheSelectedRowsSetting() {
+            Session session = new Session("CFWimaxViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Param List"));
+            session.Enter("3");
+
+            Assert.Equal(3, Value(session, "BurstCount"));
+        }
+
+        [Fact]
         public void WlanDsssSearchLengthEntrySetsTheMeasurementsSearchLength() {
             Session session = new Session("WlanDsssMeasViewContainer");
             session.PressHardKey("MeasSetup");

@@ -15,7 +15,6 @@ using Agilent.SA.Utils;
 using Agilent.SA.Utils.Spectrum;
 using Agilent.SA.Types;
 using Keysight.SA.Utilities.SystemLog;
-using Agilent.SA.Window;
 
 namespace Agilent.SA.Measurements.WLANFlexibleCaptureMeasurement
 {

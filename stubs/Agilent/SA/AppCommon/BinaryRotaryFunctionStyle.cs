@@ -4,5 +4,6 @@ namespace Agilent.SA.AppCommon {
         Normal,
         Soft,
         YellowBigButton,
+        Soft2State,
     }
 }

@@ -3,5 +3,6 @@ namespace Agilent.SA.Types {
     public enum ListSequencerAutoRfLevelRules {
         IncludeMechanicalAttens,
         MinimizeNoise,
+        AutoMechAtten,
     }
 }

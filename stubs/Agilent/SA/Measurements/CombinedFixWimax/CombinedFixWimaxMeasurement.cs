@@ -72,7 +72,7 @@ namespace Agilent.SA.Measurements.CombinedFixWimax {
             Bool(d, "XAutoScale_RfEnv", true);
             Amp(d, "YRefLevel_RfEnv", 10, -250, 250);
             Rel(d, "YScalePerDiv_RfEnv", 10, 0.1, 20);
-            Enum(d, "YRefPosition_RfEnv", Agilent.SA.Types.YRefPosition.Top);
+            Enum(d, "YRefPosition_RfEnv", RefPosition.RefLevelPosTop);
             Bool(d, "YAutoScale_RfEnv", true);
 
             Add(d, "Transmit Power", "Average Output Power", i => Format(Number("TXP_OutputPwr", 24), "dBm"));
