@@ -155,6 +155,7 @@ namespace MeasHost {
                 { "WLANEvmMimoViewContainer", () => new Agilent.SA.Measurements.WlanEvmMimo.WlanEvmMimo() },
                 { "CWlanViewContainer", () => new Agilent.SA.Measurements.CombinedWlan.WlanCombinedMeasurement() },
                 { "CFWimaxViewContainer", () => new Agilent.SA.Measurements.CombinedFixWimax.CombinedFixWimaxMeasurement() },
+                { "FlexibleCaptureWlanMeasViewContainer", () => new Agilent.SA.Measurements.WLANFlexibleCaptureMeasurement.FlexibleCaptureWlanMeasurement() },
 
                 // P10 digital video
                 { "CMMBEvmViewContainer", () => new Agilent.SA.Measurements.CMMBEvmMeasurement.CMMBEvmMeasurement() },

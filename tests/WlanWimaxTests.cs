@@ -84,6 +84,16 @@ namespace MeasPresentation.Tests {
         }
 
         [Fact]
+        public void WlanFlexibleCaptureParameterListEntrySetsTheSelectedRowsSetting() {
+            Session session = new Session("FlexibleCaptureWlanMeasViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Parameter List"));
+            session.Enter("-5 dBm");
+
+            Assert.Equal(-5.0, (double)Value(session, "Power Upper Limit"), 6);
+        }
+
+        [Fact]
         public void WlanDsssSearchLengthEntrySetsTheMeasurementsSearchLength() {
             Session session = new Session("WlanDsssMeasViewContainer");
             session.PressHardKey("MeasSetup");

@@ -85,7 +85,7 @@ namespace Agilent.SA.Measurements.WLANFlexibleCaptureMeasurement
 		/// </summary>
 		public override void InitializeValueChangedEvents(Agilent.SA.Application.EventConnectionManager eventConnectManager)
 		{
-			base.InitializeEvents();
+			base.InitializeValueChangedEvents(eventConnectManager);
 			if (m_semOn != null)
 			{
                 eventConnectManager.Add(m_semOn, new EventHandler(OnSemStatus_ValueChanged));

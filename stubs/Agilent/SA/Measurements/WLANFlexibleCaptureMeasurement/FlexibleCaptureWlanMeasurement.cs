@@ -1,5 +1,5 @@
-// Stand-in for the host's WLAN flexible capture measurement: the summary (SAM) measurement of a channel with the
-// switches of its transmit power, spectrum mask and EVM steps, the list sequence's mechanical attenuation (set, or
+// Stand-in for the host's WLAN flexible capture measurement: the summary (SAM) measurement of a channel, with the
+// common input settings, the switches of its transmit power, spectrum mask and EVM steps, the list sequence's mechanical attenuation (set, or
 // chosen by the RF level rule: the input level rounded up to 2 dB steps above 10 dB), and its view choice.
 using System;
 using Agilent.SA.InstInterfaces;
@@ -12,6 +12,9 @@ namespace Agilent.SA.Measurements.WLANFlexibleCaptureMeasurement {
     public class FlexibleCaptureWlanMeasurement : SAMMeasurement {
         public FlexibleCaptureWlanMeasurement() {
             IDataDictionary d = DataDictionary;
+            CommonMeasParameters.Fill(d);
+            Bool(d, "Average State", false);
+            Int(d, "Average Number", 10, 1, 20001);
             Enum(d, SAMParameterNameString.ViewSelect, WLSViewSelect.ResultView);
             Bool(d, "TXP Enable", true);
             Bool(d, "SEM Enable", false);
