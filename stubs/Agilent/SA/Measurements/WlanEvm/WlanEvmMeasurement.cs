@@ -36,6 +36,7 @@ namespace Agilent.SA.Measurements.WlanEvm {
             Enum(d, NameStrings.SegmentNumber, SegmentType.Segment1);
             Bool(d, "Calculate Climits Fail", false);
             Bool(d, "DirtyMarker", false);
+            Bool(d, "m_isPausing", false);
             Bool(d, NameStrings.EnableFftSem, false);
             Bool(d, NameStrings.ViewIQRotationState, false);
             Double(d, NameStrings.ViewIQRotation, 0, -360, 360);
