@@ -11,6 +11,7 @@ namespace Agilent.SA.Measurements.FlexibleCaptureMeasurement
     using Agilent.SA.Utils;
     using BaseColor = Xsa.Presentation.BaseColor;
     using Keysight.SA.Data;
+    using IDataObject = Keysight.SA.Data.IDataObject;
 
     /// <summary>
     /// The Flexible Capture measurement graph display for RF Envelope results.

@@ -3,5 +3,7 @@
 namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public class FlexCapRFEnvelopeGraph : PvTRFEnvelopeGraphTDSCDMA {
+        /// <summary>The Y unit conversion the designer hands the graph.</summary>
+        public new YUnitConversion YUnitConversion { get; set; } = new YUnitConversion();
     }
 }

@@ -13,6 +13,8 @@ namespace Agilent.SA.Application.Controls {
 
         public Control TopResult { get { return GetResult(0); } set { SetResult(0, value); } }
         public Control BottomResult { get { return GetResult(1); } set { SetResult(1, value); } }
+        /// <summary>Whether the bottom window is shown.</summary>
+        public bool BottomVisible { get { return BottomResult != null && BottomResult.Visible; } set { if (BottomResult != null) BottomResult.Visible = value; } }
         public int TopHeight { get { return TopResult == null ? 0 : TopResult.Height; } set { if (TopResult != null) TopResult.Height = value; } }
         public int BottomHeight { get { return BottomResult == null ? 0 : BottomResult.Height; } set { if (BottomResult != null) BottomResult.Height = value; } }
         private Control _top;

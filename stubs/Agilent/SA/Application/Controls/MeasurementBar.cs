@@ -436,6 +436,10 @@ namespace Agilent.SA.Application.Controls {
                 g.DrawString(text ?? string.Empty, font, brush, rect, format);
         }
 
+        /// <summary>Adds the bar's own value-changed handlers (the framework's bar has none of its own).</summary>
+        protected void InitializeEvents() {
+        }
+
         /// <summary>Removes the bar's own value-changed handlers; called once when the bar is disposed.</summary>
         protected virtual void UnInitializeEvents() {
         }

@@ -62,6 +62,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Scalar,
         SolidLines,
         TicksDash,
+        Solid_line,
         Agilent_SA_Graph_DrawEngine_GridDrawType_Solid = Solid,
         gstFineGrid = 5000,
         DotNoExendAxis,

@@ -153,6 +153,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         GRAPHICS_MEM,
         GRAPHICS_WINDOW,
         DoNotSetTraceUpdateNeeded,
+        BACKGROUND,
         Refresh = RefreshAll,
         RefreshMain = All,
         UpdateTraceMarkersOnly = Markers,

@@ -92,5 +92,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         ScrollableAxis,
         XAXIS_LINEAR,
         Decade,
+        Top_bottom,
     }
 }

@@ -73,5 +73,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         QuarterCircle,
         Rectangular,
         YCOR_DB,
+        LINEARY,
     }
 }
