@@ -9,6 +9,8 @@ namespace Agilent.SA.Spectrum {
     [System.ComponentModel.DesignerCategory("")]
     public class SpectralGraph : ChpGraph {
         public bool DirtyFlag { get; set; }
+        /// <summary>The graph's title text item (hidden unless a derived graph shows it).</summary>
+        protected SimpleTextDisplay m_title = new SimpleTextDisplay("Title") { Visible = false };
 
         public GraphLine StartLine { get; } = new GraphLine();
         public GraphLine StopLine { get; } = new GraphLine();
