@@ -164,6 +164,9 @@ namespace MeasHost {
                 { "WimaxMeasViewContainer", () => new Agilent.SA.Measurements.Wimax.WimaxMeasurement() },
                 { "Agilent.SA.Measurements.WlanEvm.WlanEvmViewContainer", () => new Agilent.SA.Measurements.WlanEvm.WlanEvmMeasurement() },
                 { "WLANEvmMimoViewContainer", () => new Agilent.SA.Measurements.WlanEvmMimo.WlanEvmMimo() },
+                { "CWlanViewContainer", () => new Agilent.SA.Measurements.CombinedWlan.WlanCombinedMeasurement() },
+                { "CFWimaxViewContainer", () => new Agilent.SA.Measurements.CombinedFixWimax.CombinedFixWimaxMeasurement() },
+                { "FlexibleCaptureWlanMeasViewContainer", () => new Agilent.SA.Measurements.WLANFlexibleCaptureMeasurement.FlexibleCaptureWlanMeasurement() },
 
                 // P10 digital video
                 { "CMMBEvmViewContainer", () => new Agilent.SA.Measurements.CMMBEvmMeasurement.CMMBEvmMeasurement() },

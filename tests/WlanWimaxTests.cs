@@ -53,6 +53,47 @@ namespace MeasPresentation.Tests {
         }
 
         [Fact]
+        public void WlanEvmMimoTraceStreamEntrySetsTheSelectedTracesStream() {
+            Session session = new Session("WLANEvmMimoViewContainer");
+            ((IEnumParameter)session.Measurement.DataDictionary[Agilent.SA.Measurements.WlanEvm.NameStrings.ViewSelect]).Value = Agilent.SA.Measurements.WlanEvm.ViewSelect.EVM;
+            session.PressHardKey("Trace");
+            Assert.True(session.PressSoftKey("Stream"));
+            session.Enter("2");
+
+            Assert.Equal(2, ((IIntParameterArray)session.Measurement.DataDictionary["WLAN_EVM_Mimo_CurrViewStrmArray"])[0].Value);
+        }
+
+        [Fact]
+        public void CombinedWlanRfEnvelopeKeyShowsTheEnvelopeView() {
+            Session session = new Session("CWlanViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("RF Envelope"));
+
+            Assert.Equal(Agilent.SA.Measurements.CombinedWlan.ViewSelect.RfEnvelope, Value(session, "View Selection"));
+            Assert.IsType<Agilent.SA.Measurements.CombinedWlan.CWlanRfEnvelopeView>(session.Container.CurrentView);
+        }
+
+        [Fact]
+        public void CombinedFixedWimaxParamListEntrySetsTheSelectedRowsSetting() {
+            Session session = new Session("CFWimaxViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Param List"));
+            session.Enter("3");
+
+            Assert.Equal(3, Value(session, "BurstCount"));
+        }
+
+        [Fact]
+        public void WlanFlexibleCaptureParameterListEntrySetsTheSelectedRowsSetting() {
+            Session session = new Session("FlexibleCaptureWlanMeasViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Parameter List"));
+            session.Enter("-5 dBm");
+
+            Assert.Equal(-5.0, (double)Value(session, "Power Upper Limit"), 6);
+        }
+
+        [Fact]
         public void WlanDsssSearchLengthEntrySetsTheMeasurementsSearchLength() {
             Session session = new Session("WlanDsssMeasViewContainer");
             session.PressHardKey("MeasSetup");

@@ -409,5 +409,7 @@ namespace Agilent.SA.AppCommon {
         LabelStyle2,
         ImmediateActionWithOneChoice,
         ImmediateActionWithNChoice,
+        CommonA,
+        ImmediateActionNone,
     }
 }

@@ -145,5 +145,6 @@ namespace Agilent.SA.Types {
         White_on_Black,
         ScopeDefault,
         IPhone,
+        NormalTheme,
     }
 }

@@ -158,6 +158,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         GridOnly,
         FullAll,
         FullHoriz,
+        DoNotSetTraceUpdateNeeded,
+        BACKGROUND,
         Refresh = RefreshAll,
         RefreshMain = All,
         UpdateTraceMarkersOnly = Markers,
