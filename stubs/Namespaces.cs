@@ -556,6 +556,7 @@ namespace Agilent.SA.Graph.DrawEngine.Custom { internal static class NamespaceMa
 namespace Agilent.SA.Graph.DrawEngine.CustomizableTraceRenderers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngine.DataSheet { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngine.Decimation { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Graph.DrawEngine.Display { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngine.Graphs { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngine.Grid { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngine.Interop { internal static class NamespaceMarker { } }
@@ -793,6 +794,7 @@ namespace Agilent.SA.MeasurementInterfaces { internal static class NamespaceMark
 namespace Agilent.SA.MeasurementInterfaces.ViewControllers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementManagement { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementMath { internal static class NamespaceMarker { } }
+namespace Agilent.SA.MeasurementPresentationCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementProvider { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementSharedUI { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementTypes { internal static class NamespaceMarker { } }
@@ -862,6 +864,7 @@ namespace Agilent.SA.Measurements.GsmProperties { internal static class Namespac
 namespace Agilent.SA.Measurements.HarmonicsEnums { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.IF.UI { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.ISDBTCommon { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.ISDBTEvmMeasurement.Properties { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.ISDBTEvmResource { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.InactiveDetector { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Interfaces { internal static class NamespaceMarker { } }
@@ -1204,6 +1207,7 @@ namespace Agilent.SA.UIUtils { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UIXPresentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UX.Display.Graph { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Units { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UserInterface.XP { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UserPrefs { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Util { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Util.XmlSerialization { internal static class NamespaceMarker { } }

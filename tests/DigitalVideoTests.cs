@@ -159,5 +159,19 @@ namespace MeasPresentation.Tests {
 
             Assert.Equal(Agilent.SA.Measurements.DigitalCATVEvmMeasurement.ViewType.NumericResults, ((IEnumParameter)data["ViewSwitch"]).Value);
         }
+
+        // The ISDB-T EVM screen opens from the start; View/Display TMCC Decoding shows the decoding view
+        // and turns decoding on for as long as that view is shown.
+        [Fact]
+        public void IsdbtTmccDecodingViewStartsDecodingUntilLeft() {
+            Session session = new Session("ISDBTEvmViewContainer");
+            IDataDictionary data = session.Measurement.DataDictionary;
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("TMCC Decoding"));
+            Assert.Equal("TMCC Decoding", session.Container.CurrentView.ViewName);
+            Assert.True(((IBooleanParameter)data["TMCCState"]).Value);
+            Assert.True(session.PressSoftKey("Numeric Results"));
+            Assert.False(((IBooleanParameter)data["TMCCState"]).Value);
+        }
     }
 }

@@ -1,6 +1,7 @@
 using System.Text;
 using Agilent.SA.Application;
 using Agilent.SA.InstInterfaces;
+using Keysight.SA.Data;
 using System.Resources;
 using Agilent.SA.Spm;
 using Agilent.SA.Logging;

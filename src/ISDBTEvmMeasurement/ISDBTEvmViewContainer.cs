@@ -26,6 +26,7 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
 {
+    using SystemColors = System.Drawing.SystemColors;
     [DesignerCategory("")]
     public class ISDBTEvmViewContainer : MeasurementViewContainer
     {

@@ -6,6 +6,7 @@ using Agilent.SA.Application.Controls;
 using Agilent.SA.Types;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Data;
+using Keysight.SA.Data;
 using Agilent.SA.Graph;
 using Agilent.SA.Graph.DrawEngine;
 using Agilent.SA.Utils;

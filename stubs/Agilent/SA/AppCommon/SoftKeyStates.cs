@@ -137,6 +137,7 @@ namespace Agilent.SA.AppCommon {
         KeyTransientState,
         Enter,
         Empty,
+        NotSet,
         Held = Pressed,
         Down = KeyDown,
         Current = activeCurrent,

@@ -74,6 +74,9 @@ namespace Agilent.SA.Graph {
             GTCOnWhite,
             GTCOnBlack,
             ColorOnWhite,
+            BlackgroundFlat,
+            User3,
+            WhitegroundFlat,
         }
 
         public Type CurrentValue { get; set; }

@@ -15,6 +15,12 @@ namespace Agilent.SA.Graph {
                 Markers.Add(new BasicMarker { Label = (i + 1).ToString(), Mode = MarkerMode.Off });
         }
 
+        /// <summary>The symbol colours by their index in the bright colour tables (the segment colours).</summary>
+        public enum SegColors : short {
+            Yellow = 0,
+            Blue = 5,
+        }
+
         /// <summary>How the trace points group into symbols.</summary>
         public class ConstellationData {
             public short PointsPerSymbol { get; set; } = 1;

@@ -99,6 +99,14 @@ namespace Agilent.SA.Graph {
             }
         }
 
+        /// <summary>The number of Y divisions of the graph.</summary>
+        public int YDivision {
+            get { return Owner != null ? Owner.YDivisions : 10; }
+        }
+
+        /// <summary>The lowest value a linear Y axis shows; kept as set.</summary>
+        public double YMinLin { get; set; }
+
         public ScaleType XScale {
             get { return Owner != null ? Owner.XScaleType : ScaleType.Linear; }
             set { if (Owner != null) Owner.XScaleType = value; }

@@ -5,6 +5,9 @@ using System.Windows.Forms;
 namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public class DigitalVideoIqErrorVsSymbolGraph : IqErrorVsSymbolGraph {
+        /// <summary>The normalized reference position mark.</summary>
+        public RefPosSymbols RefPosSymbols { get; } = new RefPosSymbols();
+
         public DigitalVideoIqErrorVsSymbolGraph() {
             foreach (Label label in new[] { MerLabel, MerValue, MerUnit }) {
                 label.AutoSize = true;

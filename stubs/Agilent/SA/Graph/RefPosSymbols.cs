@@ -2,5 +2,6 @@
 namespace Agilent.SA.Graph {
     public class RefPosSymbols {
         public int RefPosition { get; set; }
+        public bool On { get; set; }
     }
 }

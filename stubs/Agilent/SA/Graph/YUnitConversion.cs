@@ -7,7 +7,8 @@ namespace Agilent.SA.Graph {
     public class YUnitConversion {
         public Types.YUnitType CurrentUnit { get; set; }
 
-        public bool IsLogUnit { get { return CurrentUnit.ToString().StartsWith("dB", StringComparison.Ordinal); } }
+        /// <summary>True for a dB unit.</summary>
+        public bool IsLogUnit(Types.YUnitType unit) { return unit.ToString().StartsWith("dB", StringComparison.OrdinalIgnoreCase); }
 
         /// <summary>True for a linear unit (volts, watts, amperes), false for a dB unit.</summary>
         public bool IsLinUnit(Types.YUnitType unit) { return !unit.ToString().StartsWith("dB", StringComparison.OrdinalIgnoreCase); }

@@ -38,6 +38,7 @@ namespace Agilent.SA.Measurements {
         SearchRange,
         MarkerOnly,
         None,
+        OffReference,
         Trace = Normal,
         normal = Normal,
         delta = Delta,

@@ -27,5 +27,8 @@ namespace Agilent.SA.Measurements {
         L0Div = LeftEdge,
         L5Div = Center,
         L10Div = RightEdge,
+        XrefCenter = Center,
+        XrefLeft = LeftEdge,
+        XrefRight = RightEdge,
     }
 }

@@ -37,5 +37,7 @@ namespace Agilent.SA.Measurements {
         YRefTop = Top,
         _0 = Bottom,
         _50 = Center,
+        Maximum = Top,
+        Minimum = Bottom,
     }
 }

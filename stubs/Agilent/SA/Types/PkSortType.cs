@@ -9,5 +9,6 @@ namespace Agilent.SA.Types {
         X,
         AbsValue,
         Time,
+        ABScissa,
     }
 }

@@ -10,5 +10,6 @@ namespace Agilent.SA.Types {
         BandLow,
         Full,
         High,
+        HighBand,
     }
 }

@@ -144,5 +144,8 @@ namespace Agilent.SA.Types {
         WhiteNoTextures,
         White_on_Black,
         ScopeDefault,
+        DefaultTheme,
+        TFT,
+        ThemeGlacier,
     }
 }

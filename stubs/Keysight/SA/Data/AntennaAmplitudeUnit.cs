@@ -25,6 +25,8 @@ namespace Keysight.SA.Data {
         dBmicroA2 = DecibelMilliampere,
         dBmicroA_per_m = DecibelMicroamperePerMeter,
         dBmicroV = DecibelMicrovolt,
+        // The ISDB-T axis adapter's spellings.
+        dBUV = DecibelMicrovolt, dBUA = DecibelMicroampere, dBUApm = DecibelMicroamperePerMeter, dBUVpm = DecibelMicrovoltPerMeter, AMP = Ampere, dBMA = DecibelMilliampere,
         dBmicroV_per_m = DecibelMicrovoltPerMeter,
         dBuA_per_m = DecibelMicroamperePerMeter,
         dBuV_per_m = DecibelMicrovoltPerMeter,

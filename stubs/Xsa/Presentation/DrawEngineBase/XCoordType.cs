@@ -18,5 +18,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         normal,
         XType_FIXED,
         RealData,
+        LT,
     }
 }

@@ -22,5 +22,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         YType_FIXED,
         Linear,
         Proportional,
+        LOGPoynting,
     }
 }

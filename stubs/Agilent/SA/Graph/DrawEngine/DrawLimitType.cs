@@ -73,5 +73,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         LimitTypeNoLimitLine,
         Unchanged,
         YOnly,
+        LowerLimit,
+        Pass_Fail_Along_Y,
+        ClipData,
     }
 }

@@ -8,6 +8,8 @@ namespace Agilent.SA.Graph.DrawEngine {
 
         /// <summary>How the vertical grid lines are drawn; kept as set.</summary>
         public GridDrawType XLineType { get; set; }
+        /// <summary>Whether the scale per division is written while the Y axis is linear; kept as set.</summary>
+        public bool ShowScalePDivWhenLin { get; set; }
         public YSideAnnotGenerator YSideAnnotGenerator { get; } = new YSideAnnotGenerator();
     }
 }

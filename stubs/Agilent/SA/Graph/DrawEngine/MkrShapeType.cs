@@ -79,5 +79,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         MKR_SHAPE_Diamond,
         MkrPlus,
         MkrShapeTypeTriangle,
+        FilledDiamond,
+        MrkDiamond,
+        Inverted,
     }
 }

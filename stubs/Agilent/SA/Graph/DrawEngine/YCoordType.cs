@@ -73,5 +73,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         QuarterCircle,
         Rectangular,
         YCOR_DB,
+        HorzLines,
+        Power_1_4,
+        DivisionUnits,
     }
 }

@@ -1,12 +1,238 @@
-// Stand-in for the host's ISDB-T EVM measurement: its data dictionary holds every setting and result the presentation reads.
+// Stand-in for the host's ISDB-T EVM measurement: the DTMB one's demodulation, traces and markers, with the ISDB-T
+// settings the presentation reads (radio standard, mode, guard interval, layers A to C with their segments and
+// modulations, super segments, TMCC decoding, normalize, X and Y scales) under the ISDB-T mode's dictionary, and its
+// results: the EVM and MER of the data, pilot, TMCC and AC carriers, by layer, segment and super segment, and the
+// TMCC and transmission configuration decoded from the layer settings.
+using System;
+using System.Collections.Generic;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
+using Std = Agilent.SA.Measurements.ISDBTModeParamStateFactory;
 
 namespace Agilent.SA.Measurements.ISDBTEvmMeasurement {
-    public class ISDBTEvmMeasurement : MeasurementBase {
-        public ISDBTEvmMeasurement() : base("ISDB-T EVM") {
-            IDataDictionary d = DataDictionary;
-            RememberPresets();
+    public class ISDBTEvmMeasurement : DTMBEvmMeasurement.DTMBEvmMeasurement {
+        /// <summary>A super segment's kind: one of more segments (with layers), or within one segment.</summary>
+        public enum SuperSegType {
+            OnePlus,
+            Within1Seg,
         }
+
+        /// <summary>Segments of an ISDB-T channel.</summary>
+        public const int Segments = 13;
+
+        public ISDBTEvmMeasurement() : base("ISDB-T EVM") {
+            DataDictionary d = (DataDictionary)DataDictionary;
+            d.Parent = new DataDictionary("ISDBT");
+            GpsaParameters.Enum(d, "Radio Std", Std.enumRadioStd.ISDBT);
+            GpsaParameters.Enum(d, "Radio BW", Std.enumRadioBW.BW6MHz);
+            GpsaParameters.Enum(d, "Mode", IsdbtEvmMode.Mode3);
+            GpsaParameters.Enum(d, "FFT Size", FFTEnum.Size8192);
+            GpsaParameters.Enum(d, "GI", Std.enumGI.GI1_8);
+            GpsaParameters.Enum(d, "FFTStartPos", FFTStartPosEnum.CpPosition4_of_8);
+            GpsaParameters.Enum(d, "MirrorSpectrum", SpectrumEnum.Normal);
+            GpsaParameters.Enum(d, "DispViewType", ViewType.IQPolar);
+            GpsaParameters.Enum(d, "XScaleType", XScaleType.SubCarrier);
+            GpsaParameters.Enum(d, "YScaleType", ScaleType.Log);
+            GpsaParameters.Enum(d, "XScaleTypeForCirView", XScaleTypeForCIR.Time);
+            GpsaParameters.Enum(d, "LayerIndex", LayerEnum.ALL);
+            GpsaParameters.Enum(d, "LayerSegSelect", LayerSegEnum.All);
+            GpsaParameters.Enum(d, "AdjustNormalizeAmptdYAxisFlag", AdjustNormalizeYRefValueEnum.Hide);
+            d["Y Axis Unit"] = new AmplitudeUnitParameter("Y Axis Unit", AntennaAmplitudeUnit.DBm);
+            d["Impedance"] = new ImpedanceParameter("Impedance", 50, 50, 75);
+            // The log traces' Y scales are relative amplitudes (the amplitude axis adapter reads them so).
+            foreach (string trace in new[] { "LogAMPVsSubcarr", "LogMERVsSubcarr", "LogAMPVsTime", "LogSpectrum" }) {
+                GpsaParameters.Rel(d, "YRefValue" + trace, 10, -1000, 1000);
+                GpsaParameters.Rel(d, "YScaleDiv" + trace, 10, 0.01, 100);
+            }
+            // The layers: segments and modulation of A, B and C (ISDB-T and ISDB-Tsb).
+            int[] counts = { 1, 12, 0 };
+            Std.enumModType[] mods = { Std.enumModType.QPSK, Std.enumModType.QAM64, Std.enumModType.QAM16 };
+            for (int l = 0; l < 3; l++) {
+                string layer = "Layer " + (char)('A' + l);
+                GpsaParameters.Int(d, layer + " Segment Count", counts[l], 0, Segments);
+                GpsaParameters.Enum(d, layer + " Mod Type", mods[l]);
+                GpsaParameters.Int(d, layer + " Segment Count Tsb", l == 0 ? 1 : 0, 0, 3);
+                if (l < 2) GpsaParameters.Enum(d, layer + " Mod Type Tsb", mods[l]);
+            }
+            GpsaParameters.Int(d, "Segment Num", Segments, 1, 33);
+            GpsaParameters.Int(d, "SuperSeg Num", 1, 1, 33);
+            GpsaParameters.Int(d, "SuperSegIndex", 0, 0, 32);
+            GpsaParameters.Int(d, "TmmConfigSuperSegIndex", 0, 0, 32);
+            GpsaParameters.Int(d, "SegIndex", 0, 0, 32);
+            GpsaParameters.Int(d, "NormalizeRefPosition", 5, 0, 10);
+            GpsaParameters.Rel(d, "NormalizeRefLevel", 0, -100, 100);
+            GpsaParameters.Double(d, "NormalizeYRefValueReg", 0, -1000, 1000);
+            GpsaParameters.Double(d, "Aperture", 16, 1, 1000);
+            GpsaParameters.Freq(d, "ClockRate", 512e6 / 63, 1e6, 100e6);
+            foreach (string flag in new[] { "BlindEqualizationFlag", "ClockRateeState", "TMCCState", "DecodingStateAutoStart", "AutoDetectFlag",
+                "NormalizeState", "RefTraceDisplay", "PartialReception", "Bar Graph On" })
+                GpsaParameters.Bool(d, flag, flag == "ClockRateeState");
+            // The X and Y scales the impulse response adds to the DTMB ones.
+            GpsaParameters.Enum(d, "XRefPositionAmpVsTime", XRefPosition.Left);
+            GpsaParameters.Time(d, "XRefValueAmpVsTime", 0, -1, 1);
+            GpsaParameters.Time(d, "XScaleDivAmpVsTime", 12.6e-6, 1e-9, 1);
+            GpsaParameters.Bool(d, "XAutoScalingAmpVsTime", true);
+            GpsaParameters.Double(d, "XRefValueAmpVsDistance", 0, -1e6, 1e6);
+            GpsaParameters.Double(d, "XScaleDivAmpVsDistance", 3780, 1, 1e6);
+            foreach (string result in new[] { "EVM", "MER", "MERvsData", "MERvsPilot", "MERvsAC1", "MERvsTMCC", "EVMvsData", "EVMvsPilot",
+                "EVMvsAC1", "EVMvsTMCC", "EVMpk", "MERpk", "PkToPkAmptdVsFreq", "PkToPkPhaseVsFreq", "PkToPkGroupDelayVsFreq" })
+                GpsaParameters.Double(d, result, 0, -1e12, 1e12);
+            GpsaParameters.Int(d, "EVMpkPos", 0, 0, Carriers - 1);
+            GpsaParameters.Int(d, "MERpkPos", 0, 0, Carriers - 1);
+            GpsaParameters.Str(d, "InfoTypeBits", "");
+            foreach (string trace in new[] { "IqMeas", "IqRef", "IqAllRef", "ResIqMeasData", "ChanelAmpResponse", "RefCFRTraceStore", "SegConfigV", "SegRefLen",
+                "MERvsLayer", "MERvsSegment", "MERvsSuperSegment", "PEvsLayer", "PEvsSegment", "PEvsSuperSegment", "PkMERvsLayer", "PkMERvsSegment",
+                "PkMERvsSuperSegment", "PkMagEvsLayer", "PkMagEvsSegment", "PkMagEvsSuperSegment", "PkPEvsLayer", "PkPEvsSegment", "PkPEvsSuperSegment",
+                "Vector-Center Frequency Difference" })
+                d[trace] = new SAListParameter<float>(trace);
+            foreach (string list in new[] { "Modulation Per Seg", "SuperSeg Type", "Vector-Center SubChannel", "Vector-Seg Num Per Layer", "Vector-Seg Num Per SuperSeg" })
+                d[list] = new SAListParameter<int>(list);
+            d["Vector-Partial Reception"] = new SAListParameter<bool>("Vector-Partial Reception");
+            d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", MarkerDataHandler.MARKER_NUM, typeof(MarkerTrace), MarkerTrace.Constellation);
+            RememberPresets();
+            MarkerDataHandler = new MarkerDataHandler(d);
+            Measure();
+            foreach (string setting in new[] { "Radio Std", "Mode", "GI", "Layer A Segment Count", "Layer B Segment Count", "Layer C Segment Count",
+                "Layer A Mod Type", "Layer B Mod Type", "Layer C Mod Type", "PartialReception" })
+                ((IParameter)d[setting]).AfterValueChanged += (s, e) => Measure();
+        }
+
+        public AutoDetectProgress AutoDetectProgressDialog { get; set; }
+
+        /// <summary>
+        /// Demodulates as the DTMB measurement does, then gives the ISDB-T names their results: the points, the EVM and MER of
+        /// each carrier kind, the MER and errors of each layer, segment and super segment, and the configuration decoded
+        /// from the layer settings (TMCC current and next, the segments' modulation and the super segments).
+        /// </summary>
+        public override void Measure() {
+            base.Measure();
+            IDataDictionary d = DataDictionary;
+            if (!((DataDictionary)d).Contains("IqMeas"))
+                return;
+            float[] mer = List("MERvsCarrier"), evms = List("EVMvsCarrier"), amp = List("AmpvsCarrier");
+            SetList("IqMeas", List("ResIqMeas"));
+            SetList("ResIqMeasData", List("ResIqMeas"));
+            SetList("IqRef", List("ConstelRef"));
+            SetList("IqAllRef", List("ConstelRef"));
+            SetList("ChanelAmpResponse", amp);
+            double evm = d.SafeGet<IDoubleParameter>("dtmbEVM").Value, merAll = -20 * Math.Log10(Math.Max(evm / 100, 1e-15));
+            foreach (string kind in new[] { "", "vsData", "vsPilot", "vsAC1", "vsTMCC" }) {
+                d.SafeGet<IDoubleParameter>("EVM" + kind).Value = evm;
+                d.SafeGet<IDoubleParameter>("MER" + kind).Value = merAll;
+            }
+            int worstEvm = 0, worstMer = 0;
+            for (int c = 1; c < evms.Length; c++) {
+                if (evms[c] > evms[worstEvm]) worstEvm = c;
+                if (mer[c] < mer[worstMer]) worstMer = c;
+            }
+            d.SafeGet<IDoubleParameter>("EVMpk").Value = evms.Length > 0 ? evms[worstEvm] : 0;
+            d.SafeGet<IIntParameter>("EVMpkPos").Value = worstEvm;
+            d.SafeGet<IDoubleParameter>("MERpk").Value = mer.Length > 0 ? mer[worstMer] : 0;
+            d.SafeGet<IIntParameter>("MERpkPos").Value = worstMer;
+            d.SafeGet<IDoubleParameter>("PkToPkAmptdVsFreq").Value = Spread(amp);
+            d.SafeGet<IDoubleParameter>("PkToPkPhaseVsFreq").Value = Spread(List("PhasevsCarrier"));
+            d.SafeGet<IDoubleParameter>("PkToPkGroupDelayVsFreq").Value = Spread(List("GDvsCarrier"));
+            // The segments: each takes its share of the subcarriers; the layers hold their counts of segments in turn.
+            int[] counts = new int[3], mods = new int[3];
+            for (int l = 0; l < 3; l++) {
+                counts[l] = d.SafeGet<IIntParameter>("Layer " + (char)('A' + l) + " Segment Count").Value;
+                mods[l] = (int)d.SafeGet<IEnumParameter>("Layer " + (char)('A' + l) + " Mod Type").Value;
+            }
+            int perSeg = Math.Max(1, mer.Length / Segments);
+            float[] segMer = new float[Segments], segPk = new float[Segments], segMag = new float[Segments], segPhase = new float[Segments];
+            int[] segMod = new int[Segments];
+            for (int s = 0, layer = 0, used = 0; s < Segments; s++) {
+                while (layer < 2 && used >= counts[layer]) { layer++; used = 0; }
+                used++;
+                segMod[s] = mods[layer];
+                double sum = 0; float low = float.MaxValue, high = 0;
+                for (int c = s * perSeg; c < (s + 1) * perSeg && c < mer.Length; c++) {
+                    sum += mer[c]; low = Math.Min(low, mer[c]); high = Math.Max(high, evms[c]);
+                }
+                segMer[s] = (float)(sum / perSeg);
+                segPk[s] = low;
+                segMag[s] = high / (float)Math.Sqrt(2);
+                segPhase[s] = (float)(Math.Asin(Math.Min(1, high / 100.0)) * 180 / Math.PI);
+            }
+            float[] layerMer = new float[3], layerPk = new float[3], layerMag = new float[3], layerPhase = new float[3];
+            for (int l = 0, first = 0; l < 3; first += counts[l], l++) {
+                layerPk[l] = float.MaxValue;
+                for (int s = first; s < first + counts[l] && s < Segments; s++) {
+                    layerMer[l] += segMer[s] / counts[l];
+                    layerPk[l] = Math.Min(layerPk[l], segPk[s]);
+                    layerMag[l] = Math.Max(layerMag[l], segMag[s]);
+                    layerPhase[l] = Math.Max(layerPhase[l], segPhase[s]);
+                }
+                if (counts[l] == 0) layerPk[l] = 0;
+            }
+            SetList("MERvsSegment", segMer); SetList("PkMERvsSegment", segPk); SetList("PkMagEvsSegment", segMag); SetList("PkPEvsSegment", segPhase); SetList("PEvsSegment", segPhase);
+            SetList("MERvsLayer", layerMer); SetList("PkMERvsLayer", layerPk); SetList("PkMagEvsLayer", layerMag); SetList("PkPEvsLayer", layerPhase); SetList("PEvsLayer", layerPhase);
+            // One super segment: the whole channel, of layers A to C.
+            SetList("MERvsSuperSegment", new[] { (float)merAll }); SetList("PkMERvsSuperSegment", new[] { mer.Length > 0 ? mer[worstMer] : 0f });
+            SetList("PkMagEvsSuperSegment", new[] { Max(segMag) }); SetList("PkPEvsSuperSegment", new[] { Max(segPhase) }); SetList("PEvsSuperSegment", new[] { Max(segPhase) });
+            d.SafeGet<SAListParameter<int>>("Modulation Per Seg").Value = segMod;
+            d.SafeGet<SAListParameter<int>>("SuperSeg Type").Value = new[] { (int)SuperSegType.OnePlus };
+            d.SafeGet<SAListParameter<int>>("Vector-Seg Num Per SuperSeg").Value = new[] { Segments };
+            d.SafeGet<SAListParameter<int>>("Vector-Seg Num Per Layer").Value = counts;
+            d.SafeGet<SAListParameter<int>>("Vector-Center SubChannel").Value = new[] { 22 };
+            d.SafeGet<SAListParameter<bool>>("Vector-Partial Reception").Value = new[] { d.SafeGet<IBooleanParameter>("PartialReception").Value };
+            d.SafeGet<SAListParameter<float>>("Vector-Center Frequency Difference").Value = new[] { 0f };
+            d.SafeGet<IIntParameter>("SuperSeg Num").Value = 1;
+            // The TMCC decoding: the current and next configuration are the layers as set.
+            for (int l = 0; l < 3; l++) {
+                string layer = "L" + (char)('A' + l);
+                string mod = counts[l] == 0 ? "--" : ((Std.enumModType)mods[l]).ToString();
+                foreach (string when in new[] { "Current", "Next" }) {
+                    Text(layer + "ModScheme" + when, mod);
+                    Text(layer + "CodeRate" + when, counts[l] == 0 ? "--" : "3/4");
+                    Text(layer + "InterleavingLen" + when, counts[l] == 0 ? "--" : "2");
+                }
+                Text(layer + "SegsCurr", counts[l].ToString());
+                Text(layer + "SegsNext", counts[l].ToString());
+            }
+            Text("PartialReceptionCurrent", d.SafeGet<IBooleanParameter>("PartialReception").Value ? "On" : "Off");
+            Text("PartialReceptionNext", d.SafeGet<IBooleanParameter>("PartialReception").Value ? "On" : "Off");
+            Text("SystemID", d.SafeGet<IEnumParameter>("Radio Std").Value.ToString());
+            Text("Guard Interval", "1/" + (int)d.SafeGet<IEnumParameter>("GI").Value);
+            Text("SegNumTmm", Segments.ToString());
+        }
+
+        /// <summary>Copies the measured channel amplitude response into the normalize reference trace.</summary>
+        public void DoCopyTrace() {
+            SetList("RefCFRTraceStore", List("AmpvsCarrier"));
+        }
+
+        private float[] List(string name) {
+            return (float[])DataDictionary.SafeGet<SAListParameter<float>>(name).Value ?? new float[0];
+        }
+
+        private void SetList(string name, float[] values) {
+            DataDictionary.SafeGet<SAListParameter<float>>(name).Value = values;
+        }
+
+        private void Text(string name, string value) {
+            DataDictionary d = (DataDictionary)DataDictionary;
+            if (!d.Contains(name)) GpsaParameters.Str(d, name, value);
+            else d.SafeGet<IStringParameter>(name).Value = value;
+        }
+
+        private static float Max(float[] values) {
+            float max = 0;
+            foreach (float v in values) max = Math.Max(max, v);
+            return max;
+        }
+
+        private static double Spread(float[] values) {
+            if (values == null || values.Length == 0) return 0;
+            float min = float.MaxValue, max = float.MinValue;
+            foreach (float v in values) { min = Math.Min(min, v); max = Math.Max(max, v); }
+            return max - min;
+        }
+
+        public override void AbortAndRestart() {
+            Measure();
+        }
+
+        public new MarkerDataHandler MarkerDataHandler { get; private set; }
     }
 }

@@ -1,0 +1,11 @@
+// Stand-in for the host's ISDB-T segment map entry: a run of Num segments from Position, its colour and state.
+namespace Agilent.SA.Graph.ISDBTUtilities {
+    public class Segment {
+        public int Index { get; set; }
+        public int Num { get; set; }
+        public int Position { get; set; }
+        public bool Active { get; set; }
+        public bool Selected { get; set; }
+        public int ColorIndex { get; set; }
+    }
+}
