@@ -377,6 +377,7 @@ namespace Agilent.SA.DisplayElements { internal static class NamespaceMarker { }
 namespace Agilent.SA.DisplayInfos { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DisplayProcessing { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DisplayUtil { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Displays { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Domain { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DrawEngine { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Drawing { internal static class NamespaceMarker { } }
@@ -446,6 +447,7 @@ namespace Agilent.SA.Framework.DevTools { internal static class NamespaceMarker 
 namespace Agilent.SA.Framework.Helpers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Framework.InstCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Framework.InstCommon.Client { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Framework.InstConfInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Framework.Instrument.Scpi.ScpiKeywordNames { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Framework.Services { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Framework.Services.Client { internal static class NamespaceMarker { } }
@@ -479,6 +481,8 @@ namespace Agilent.SA.FrameworkPresentation { internal static class NamespaceMark
 namespace Agilent.SA.FrameworkPresentation.Application.Switching { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkPresentation.Controls { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkPresentation.Definitions { internal static class NamespaceMarker { } }
+namespace Agilent.SA.FrameworkPresentation.FPBase { internal static class NamespaceMarker { } }
+namespace Agilent.SA.FrameworkPresentation.FPData { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkPresentation.Menu { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkPresentation.MenuDispatcher { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkPresentation.PanelFramework { internal static class NamespaceMarker { } }
@@ -565,6 +569,8 @@ namespace Agilent.SA.Graph.DrawEngine.PropertyEditor { internal static class Nam
 namespace Agilent.SA.Graph.DrawEngine.Shapes { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngine.SpecExp { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngine.Traces { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Graph.DrawEngine.UnitConversion { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Graph.DrawEngine.UnitType { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngine.UserProperties { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngine.Util { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngineInternal { internal static class NamespaceMarker { } }
@@ -635,6 +641,7 @@ namespace Agilent.SA.Hardware.InfiniiVision { internal static class NamespaceMar
 namespace Agilent.SA.HardwareInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.HardwareSettings { internal static class NamespaceMarker { } }
 namespace Agilent.SA.HelpContextHelper { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Helper { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Helpers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Helpids { internal static class NamespaceMarker { } }
 namespace Agilent.SA.HostInterfaces { internal static class NamespaceMarker { } }
@@ -704,6 +711,7 @@ namespace Agilent.SA.LimitTest { internal static class NamespaceMarker { } }
 namespace Agilent.SA.LimitTest.Model { internal static class NamespaceMarker { } }
 namespace Agilent.SA.LimitTest.Presentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Localization { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Log { internal static class NamespaceMarker { } }
 namespace Agilent.SA.LogUtil { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Logging { internal static class NamespaceMarker { } }
 namespace Agilent.SA.LogicalLicenseInterfaces { internal static class NamespaceMarker { } }
@@ -806,6 +814,7 @@ namespace Agilent.SA.Measurements.AMPMUtlities { internal static class Namespace
 namespace Agilent.SA.Measurements.AVTestApp { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.AcpMeasurement.Constants.Names { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.AcpMeasurement.Constants.UiSettings { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.AppAccess { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.ApplicationResource { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Argument { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.BackwardsCompatibility { internal static class NamespaceMarker { } }
@@ -835,6 +844,7 @@ namespace Agilent.SA.Measurements.DTMBEVMMeasurement { internal static class Nam
 namespace Agilent.SA.Measurements.DTMBEvmMeasCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.DTMBEvmOption { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.DTMBModeFramework { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.Data2 { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.DataObjects { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.DataRetrieval { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.DemodCommon { internal static class NamespaceMarker { } }
@@ -850,6 +860,7 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurementCommon { internal sta
 namespace Agilent.SA.Measurements.EDGE { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.EMCApp { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.EMI { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement.EVMGlobal { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement.Resources { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.EVMVideoCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Enumerations { internal static class NamespaceMarker { } }
@@ -907,6 +918,7 @@ namespace Agilent.SA.Measurements.OfdmaLte { internal static class NamespaceMark
 namespace Agilent.SA.Measurements.PhaseNoiseCommonStateFactory { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.PhaseNoiseUtils { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.PowerStatCcdf { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.PowerVsTime { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.PreMisc { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Presentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.PresentationCommon { internal static class NamespaceMarker { } }
@@ -953,6 +965,7 @@ namespace Agilent.SA.Measurements.Tdscdma { internal static class NamespaceMarke
 namespace Agilent.SA.Measurements.TestModel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.TxPowerDependent { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.UI.Controls { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.Utility { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Utilties { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.VSA.DataGraph { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.VSA.DataSources { internal static class NamespaceMarker { } }
@@ -1009,6 +1022,7 @@ namespace Agilent.SA.PeakSearch { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Physics { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Physics.BasicTypes { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Physics.FDS.UI.Common { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Physics.PowerReferenceTypes { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Physics.Service { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Physics.Service.Config { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Physics.Service.Config.DataTypes { internal static class NamespaceMarker { } }
@@ -1120,6 +1134,7 @@ namespace Agilent.SA.Spectrum.DrawEngine { internal static class NamespaceMarker
 namespace Agilent.SA.Spectrum.Graph { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Spectrum.Presentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Spm { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Status { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Step { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Storage { internal static class NamespaceMarker { } }
 namespace Agilent.SA.SystemSettings { internal static class NamespaceMarker { } }

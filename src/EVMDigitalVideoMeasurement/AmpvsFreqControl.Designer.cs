@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
+using Agilent.SA.Application;
 using Agilent.SA.Application.Controls;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.EVMDigitalVideoMeasurement.Resources;

@@ -19,6 +19,7 @@ using Agilent.SA.GpsaEngine.ObjectModel;
 using Agilent.SA.Physics;
 using Agilent.SA.Data;
 using Agilent.SA.InstInterfaces;
+using Keysight.SA.Data;
 using Agilent.SA.Utils;
 using Agilent.SA.VSA;
 using Agilent.Common.MemoryManager;

@@ -15,7 +15,7 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
 {
-    using QuadWindowTypeEnum = LTE_UL.LTEUL_IQErrorQuadView.IqErrorQuadWindowTypeEnum;
+    using QuadWindowTypeEnum = IqErrorQuadWindowTypeEnum;
 
     [DesignerCategory("")]
     public class CenterCarrierPolarResultControl : ResultControl

@@ -5,7 +5,7 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.Application.Controls;
 using Agilent.SA.Vsa.LTE.UI;
 using Agilent.SA.Measurements.LTE.Common;
-using QuadWindowTypeEnum = Agilent.SA.Measurements.LTE_UL.LTEUL_IQErrorQuadView.IqErrorQuadWindowTypeEnum;
+using QuadWindowTypeEnum = Agilent.SA.Measurements.EVMDigitalVideoMeasurement.IqErrorQuadWindowTypeEnum;
 
 
 namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement

@@ -2,7 +2,6 @@ using Agilent.SA.Application.Controls;
 using Agilent.SA.Graph;
 using Agilent.SA.Graph.DrawEngine;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Keysight.SA.Measurements;
 using Agilent.SA.Application;
 using Agilent.SA.Licensing;
 using Agilent.SA.Types;

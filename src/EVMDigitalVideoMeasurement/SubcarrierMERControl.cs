@@ -13,7 +13,6 @@ using Agilent.SA.Types;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
 using Keysight.SA.NMF.Common;
-using Keysight.SA.System;
 
 namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
 {

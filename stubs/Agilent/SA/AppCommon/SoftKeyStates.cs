@@ -138,6 +138,7 @@ namespace Agilent.SA.AppCommon {
         Enter,
         Empty,
         NotSet,
+        BranchSelected,
         Held = Pressed,
         Down = KeyDown,
         Current = activeCurrent,

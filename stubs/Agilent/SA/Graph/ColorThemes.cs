@@ -77,6 +77,9 @@ namespace Agilent.SA.Graph {
             BlackgroundFlat,
             User3,
             WhitegroundFlat,
+            FlatAlt,
+            Normal,
+            NormalAlt,
         }
 
         public Type CurrentValue { get; set; }

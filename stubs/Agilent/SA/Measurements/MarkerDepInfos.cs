@@ -39,6 +39,7 @@ namespace Agilent.SA.Measurements {
         MarkerOnly,
         None,
         OffReference,
+        IQAmptdVsSymbol,
         Trace = Normal,
         normal = Normal,
         delta = Delta,

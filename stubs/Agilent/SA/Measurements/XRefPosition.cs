@@ -30,5 +30,9 @@ namespace Agilent.SA.Measurements {
         XrefCenter = Center,
         XrefLeft = LeftEdge,
         XrefRight = RightEdge,
+        CTR = Center,
+        Mesh0 = LeftEdge,
+        Mesh5 = Center,
+        Mesh10 = RightEdge,
     }
 }

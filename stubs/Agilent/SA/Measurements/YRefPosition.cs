@@ -39,5 +39,6 @@ namespace Agilent.SA.Measurements {
         _50 = Center,
         Maximum = Top,
         Minimum = Bottom,
+        CTR = Center,
     }
 }

@@ -10,5 +10,6 @@ namespace Agilent.SA.Types {
         AbsValue,
         Time,
         ABScissa,
+        ABS_X,
     }
 }

@@ -76,5 +76,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         LowerLimit,
         Pass_Fail_Along_Y,
         ClipData,
+        DrawLimitXAxis,
+        GNoLimit,
+        HIDETRACE,
     }
 }

@@ -82,5 +82,12 @@ namespace Agilent.SA.Graph.DrawEngine {
         FilledDiamond,
         MrkDiamond,
         Inverted,
+        GMkrCustomLine,
+        MkrTriangle,
+        OffScreenArrow,
+        Rev,
+        SOLIDROUND,
+        T1,
+        Underscore,
     }
 }

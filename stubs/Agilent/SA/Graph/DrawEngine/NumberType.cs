@@ -77,6 +77,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         Unity,
         DecimalWithUnit,
         ScaleFree,
+        Absolute,
+        Double,
+        Line,
+        Value,
         Agilent_SA_Graph_DrawEngine_NumberType_Decimal = Decimal,
         TYPE_NORMAL = Normal,
     }

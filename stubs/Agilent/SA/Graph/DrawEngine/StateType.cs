@@ -93,5 +93,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         StateTypeEnabled,
         LINE,
         OFF,
+        GShapeCross,
+        GShapeNone,
+        State1,
+        User,
     }
 }

@@ -92,5 +92,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         ScrollableAxis,
         XAXIS_LINEAR,
         LIN,
+        DATA,
+        GXAxisCoupledFreq,
     }
 }

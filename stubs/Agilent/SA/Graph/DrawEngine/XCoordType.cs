@@ -44,6 +44,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         XCOORD_LINEAR,
         XType_FIXED,
         Divisions,
+        GXLog,
+        Unit,
         Agilent_SA_Graph_DrawEngine_XCoordType_Linear = Linear,
         xctLinear = 5000,
         normal,

@@ -91,5 +91,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         ScrollableAxis,
         YAXIS_LINEAR_DB,
         LIN,
+        AUTOSCALE,
+        GYAxisCoupledFreq,
+        ReferenceValue,
     }
 }

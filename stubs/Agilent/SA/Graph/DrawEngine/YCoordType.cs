@@ -76,5 +76,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         HorzLines,
         Power_1_4,
         DivisionUnits,
+        GYLinearVolts,
+        GYUnknown,
+        LinPhase,
+        Magnitude,
     }
 }
