@@ -377,6 +377,7 @@ namespace Agilent.SA.DisplayElements { internal static class NamespaceMarker { }
 namespace Agilent.SA.DisplayInfos { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DisplayProcessing { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DisplayUtil { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Displays { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Domain { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DrawEngine { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Drawing { internal static class NamespaceMarker { } }
@@ -445,6 +446,7 @@ namespace Agilent.SA.Framework.DevTools { internal static class NamespaceMarker 
 namespace Agilent.SA.Framework.Helpers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Framework.InstCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Framework.InstCommon.Client { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Framework.InstConfInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Framework.Instrument.Scpi.ScpiKeywordNames { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Framework.Services { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Framework.Services.Client { internal static class NamespaceMarker { } }
@@ -478,6 +480,8 @@ namespace Agilent.SA.FrameworkPresentation { internal static class NamespaceMark
 namespace Agilent.SA.FrameworkPresentation.Application.Switching { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkPresentation.Controls { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkPresentation.Definitions { internal static class NamespaceMarker { } }
+namespace Agilent.SA.FrameworkPresentation.FPBase { internal static class NamespaceMarker { } }
+namespace Agilent.SA.FrameworkPresentation.FPData { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkPresentation.Menu { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkPresentation.MenuDispatcher { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkPresentation.PanelFramework { internal static class NamespaceMarker { } }
@@ -554,6 +558,7 @@ namespace Agilent.SA.Graph.DrawEngine.Custom { internal static class NamespaceMa
 namespace Agilent.SA.Graph.DrawEngine.CustomizableTraceRenderers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngine.DataSheet { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngine.Decimation { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Graph.DrawEngine.Display { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngine.Graphs { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngine.Grid { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngine.Interop { internal static class NamespaceMarker { } }
@@ -562,6 +567,8 @@ namespace Agilent.SA.Graph.DrawEngine.PropertyEditor { internal static class Nam
 namespace Agilent.SA.Graph.DrawEngine.Shapes { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngine.SpecExp { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngine.Traces { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Graph.DrawEngine.UnitConversion { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Graph.DrawEngine.UnitType { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngine.UserProperties { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngine.Util { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngineInternal { internal static class NamespaceMarker { } }
@@ -632,6 +639,7 @@ namespace Agilent.SA.Hardware.InfiniiVision { internal static class NamespaceMar
 namespace Agilent.SA.HardwareInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.HardwareSettings { internal static class NamespaceMarker { } }
 namespace Agilent.SA.HelpContextHelper { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Helper { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Helpers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Helpids { internal static class NamespaceMarker { } }
 namespace Agilent.SA.HostInterfaces { internal static class NamespaceMarker { } }
@@ -701,6 +709,7 @@ namespace Agilent.SA.LimitTest { internal static class NamespaceMarker { } }
 namespace Agilent.SA.LimitTest.Model { internal static class NamespaceMarker { } }
 namespace Agilent.SA.LimitTest.Presentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Localization { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Log { internal static class NamespaceMarker { } }
 namespace Agilent.SA.LogUtil { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Logging { internal static class NamespaceMarker { } }
 namespace Agilent.SA.LogicalLicenseInterfaces { internal static class NamespaceMarker { } }
@@ -791,6 +800,7 @@ namespace Agilent.SA.MeasurementInterfaces { internal static class NamespaceMark
 namespace Agilent.SA.MeasurementInterfaces.ViewControllers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementManagement { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementMath { internal static class NamespaceMarker { } }
+namespace Agilent.SA.MeasurementPresentationCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementProvider { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementSharedUI { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementTypes { internal static class NamespaceMarker { } }
@@ -800,6 +810,7 @@ namespace Agilent.SA.MeasurementUIX.Services { internal static class NamespaceMa
 namespace Agilent.SA.MeasurementUIX.ViewModels.TraceControl { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.AMPMUtlities { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.AVTestApp { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.AppAccess { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.ApplicationResource { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Argument { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.BackwardsCompatibility { internal static class NamespaceMarker { } }
@@ -829,6 +840,7 @@ namespace Agilent.SA.Measurements.DTMBEVMMeasurement { internal static class Nam
 namespace Agilent.SA.Measurements.DTMBEvmMeasCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.DTMBEvmOption { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.DTMBModeFramework { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.Data2 { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.DataObjects { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.DataRetrieval { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.DemodCommon { internal static class NamespaceMarker { } }
@@ -844,6 +856,7 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurementCommon { internal sta
 namespace Agilent.SA.Measurements.EDGE { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.EMCApp { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.EMI { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement.EVMGlobal { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement.Resources { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.EVMVideoCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Enumerations { internal static class NamespaceMarker { } }
@@ -858,6 +871,7 @@ namespace Agilent.SA.Measurements.GsmProperties { internal static class Namespac
 namespace Agilent.SA.Measurements.HarmonicsEnums { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.IF.UI { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.ISDBTCommon { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.ISDBTEvmMeasurement.Properties { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.ISDBTEvmResource { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.InactiveDetector { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Interfaces { internal static class NamespaceMarker { } }
@@ -900,6 +914,7 @@ namespace Agilent.SA.Measurements.OfdmaLte { internal static class NamespaceMark
 namespace Agilent.SA.Measurements.PhaseNoiseCommonStateFactory { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.PhaseNoiseUtils { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.PowerStatCcdf { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.PowerVsTime { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.PreMisc { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Presentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.PresentationCommon { internal static class NamespaceMarker { } }
@@ -946,6 +961,7 @@ namespace Agilent.SA.Measurements.Tdscdma { internal static class NamespaceMarke
 namespace Agilent.SA.Measurements.TestModel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.TxPowerDependent { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.UI.Controls { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.Utility { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Utilties { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.VSA.DataGraph { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.VSA.DataSources { internal static class NamespaceMarker { } }
@@ -1002,6 +1018,7 @@ namespace Agilent.SA.PeakSearch { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Physics { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Physics.BasicTypes { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Physics.FDS.UI.Common { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Physics.PowerReferenceTypes { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Physics.Service { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Physics.Service.Config { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Physics.Service.Config.DataTypes { internal static class NamespaceMarker { } }
@@ -1113,6 +1130,7 @@ namespace Agilent.SA.Spectrum.DrawEngine { internal static class NamespaceMarker
 namespace Agilent.SA.Spectrum.Graph { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Spectrum.Presentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Spm { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Status { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Step { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Storage { internal static class NamespaceMarker { } }
 namespace Agilent.SA.SystemSettings { internal static class NamespaceMarker { } }
@@ -1200,6 +1218,7 @@ namespace Agilent.SA.UIUtils { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UIXPresentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UX.Display.Graph { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Units { internal static class NamespaceMarker { } }
+namespace Agilent.SA.UserInterface.XP { internal static class NamespaceMarker { } }
 namespace Agilent.SA.UserPrefs { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Util { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Util.XmlSerialization { internal static class NamespaceMarker { } }

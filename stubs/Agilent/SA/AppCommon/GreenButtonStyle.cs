@@ -29,5 +29,7 @@ namespace Agilent.SA.AppCommon {
         Regular,
         OneLineStyle,
         LabelStyle1,
+        GreenButton,
+        NoArrow,
     }
 }

@@ -137,6 +137,8 @@ namespace Agilent.SA.AppCommon {
         KeyTransientState,
         Enter,
         Empty,
+        NotSet,
+        BranchSelected,
         Held = Pressed,
         Down = KeyDown,
         Current = activeCurrent,

@@ -74,6 +74,12 @@ namespace Agilent.SA.Graph {
             GTCOnWhite,
             GTCOnBlack,
             ColorOnWhite,
+            BlackgroundFlat,
+            User3,
+            WhitegroundFlat,
+            FlatAlt,
+            Normal,
+            NormalAlt,
         }
 
         public Type CurrentValue { get; set; }

@@ -38,6 +38,8 @@ namespace Agilent.SA.Measurements {
         SearchRange,
         MarkerOnly,
         None,
+        OffReference,
+        IQAmptdVsSymbol,
         Trace = Normal,
         normal = Normal,
         delta = Delta,

@@ -27,5 +27,12 @@ namespace Agilent.SA.Measurements {
         L0Div = LeftEdge,
         L5Div = Center,
         L10Div = RightEdge,
+        XrefCenter = Center,
+        XrefLeft = LeftEdge,
+        XrefRight = RightEdge,
+        CTR = Center,
+        Mesh0 = LeftEdge,
+        Mesh5 = Center,
+        Mesh10 = RightEdge,
     }
 }

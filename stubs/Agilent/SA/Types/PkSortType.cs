@@ -9,5 +9,7 @@ namespace Agilent.SA.Types {
         X,
         AbsValue,
         Time,
+        ABScissa,
+        ABS_X,
     }
 }

@@ -146,5 +146,8 @@ namespace Agilent.SA.Types {
         ScopeDefault,
         IPhone,
         NormalTheme,
+        DefaultTheme,
+        TFT,
+        ThemeGlacier,
     }
 }

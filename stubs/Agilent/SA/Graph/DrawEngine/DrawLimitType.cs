@@ -74,5 +74,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         Unchanged,
         YOnly,
         No,
+        LowerLimit,
+        Pass_Fail_Along_Y,
+        ClipData,
+        DrawLimitXAxis,
+        GNoLimit,
+        HIDETRACE,
     }
 }

@@ -63,7 +63,12 @@ namespace Agilent.SA.Graph.DrawEngine {
         SolidLines,
         TicksDash,
         Solid_line,
-        Agilent_SA_Graph_DrawEngine_GridDrawType_Solid = Solid,
+        DOTTED,
+        DottedLine,
+        Axis,
+        GGridCustomPower,
+        LogGrid,
+        User,
         gstFineGrid = 5000,
         DotNoExendAxis,
         Fine,
@@ -80,5 +85,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Lin,
         MinorLine,
         SCL_LINEAR,
+        Agilent_SA_Graph_DrawEngine_GridDrawType_Solid = Solid,
     }
 }

@@ -79,5 +79,15 @@ namespace Agilent.SA.Graph.DrawEngine {
         MKR_SHAPE_Diamond,
         MkrPlus,
         MkrShapeTypeTriangle,
+        FilledDiamond,
+        MrkDiamond,
+        Inverted,
+        GMkrCustomLine,
+        MkrTriangle,
+        OffScreenArrow,
+        Rev,
+        SOLIDROUND,
+        T1,
+        Underscore,
     }
 }

@@ -91,5 +91,11 @@ namespace Agilent.SA.Graph.DrawEngine {
         STATE_Ellipse,
         STATE_Normal,
         StateTypeEnabled,
+        LINE,
+        OFF,
+        GShapeCross,
+        GShapeNone,
+        State1,
+        User,
     }
 }

@@ -93,5 +93,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         XAXIS_LINEAR,
         Decade,
         Top_bottom,
+        LIN,
+        DATA,
+        GXAxisCoupledFreq,
     }
 }

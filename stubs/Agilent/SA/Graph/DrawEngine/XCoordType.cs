@@ -44,7 +44,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         XCOORD_LINEAR,
         XType_FIXED,
         LINEARX,
-        Agilent_SA_Graph_DrawEngine_XCoordType_Linear = Linear,
+        Divisions,
+        GXLog,
+        Unit,
         xctLinear = 5000,
         normal,
         X_LINEAR,
@@ -53,5 +55,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Index,
         Liner,
         XCOR_FREQUENCY,
+        Agilent_SA_Graph_DrawEngine_XCoordType_Linear = Linear,
     }
 }

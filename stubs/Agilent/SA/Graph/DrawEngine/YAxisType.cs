@@ -91,5 +91,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         ScrollableAxis,
         YAXIS_LINEAR_DB,
         Left_right,
+        LIN,
+        AUTOSCALE,
+        GYAxisCoupledFreq,
+        ReferenceValue,
     }
 }

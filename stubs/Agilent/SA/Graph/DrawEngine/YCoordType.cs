@@ -74,5 +74,12 @@ namespace Agilent.SA.Graph.DrawEngine {
         Rectangular,
         YCOR_DB,
         LINEARY,
+        HorzLines,
+        Power_1_4,
+        DivisionUnits,
+        GYLinearVolts,
+        GYUnknown,
+        LinPhase,
+        Magnitude,
     }
 }
