@@ -113,6 +113,7 @@ namespace MeasHost {
                 { "DigitalCATVWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas("Waveform", "DigitalCATV") },
                 { "DigitalVideoWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas("Waveform", "DigitalVideo") },
                 { "LteAdvWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas("Waveform", "LTE-Advanced") },
+                { "ADemodViewContainer", () => new Agilent.SA.Measurements.ADemod.ADemodMeasurement("FM") },
 
                 // P5 cdma2000 and 1xEV-DO
                 { "Agilent.SA.Measurements.PvT1xev.PvTViewContainer", () => new Agilent.SA.Measurements.PvT1xev.PvTMeasurement() },

@@ -1725,6 +1725,7 @@ namespace MeasPresentationCommon.VsaObjectModel { internal static class Namespac
 namespace MeasScience { internal static class NamespaceMarker { } }
 namespace MeasViewSettings { internal static class NamespaceMarker { } }
 namespace MemoryManager { internal static class NamespaceMarker { } }
+namespace NRResultUI { internal static class NamespaceMarker { } }
 namespace PropertyNotifications { internal static class NamespaceMarker { } }
 namespace RefTypeLib { internal static class NamespaceMarker { } }
 namespace Restore { internal static class NamespaceMarker { } }

@@ -204,5 +204,20 @@ namespace MeasPresentation.Tests {
             calculator.UpdateAtCenterFreq();
             Assert.Equal(Agilent.SA.Measurements.NoiseFigure.NFUnicode.PlusMinus + calculator.Results.UserCalUncertainty.FormattedValue, results.UserCalUncertainty);
         }
+        // The analog demod screen: its view menu lays out the chosen pane, and peak search puts marker 1 on the
+        // carrier, which the stand-in places at the set center frequency (a small deviation keeps it the highest line).
+        [Fact]
+        public void AnalogDemodViewMenuSwitchesTheViewAndPeakSearchFindsTheCarrier() {
+            Session session = new Session("ADemodViewContainer");
+            Assert.Contains(session.Container.MeasurementBar, session.Container.Controls.Cast<Control>());
+            Assert.True(session.PressHardKey("ViewDisplay"));
+            Assert.True(session.PressSoftKey("Demod Waveform Metrics"));
+            Assert.Equal(Agilent.SA.Measurements.ADemod.ADemodViews.DemodWaveformView, (Agilent.SA.Measurements.ADemod.ADemodViews)Get<IEnumParameter>(session, "View").Value);
+
+            Get<IFrequencyParameter>(session, "Center Frequency").Value = 2e9;
+            Get<IFrequencyParameter>(session, "RefDeviation").Value = 500;
+            Assert.True(session.PressHardKey("PeakSearch"));
+            Assert.Equal(2e9, ((IDoubleParameter)Get<IDoubleParameterArray>(session, "MarkerXAbs")[0]).Value, 0);
+        }
     }
 }

@@ -21,6 +21,7 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements.ADemod
 {
+    using MeasBar = Agilent.SA.MeasPresentation.Common.MeasBar;
 	
 	[DesignerCategory("")]
 	class ADemodMeasBar : MeasurementBar
@@ -85,7 +86,8 @@ namespace Agilent.SA.Measurements.ADemod
 			m_channelBW.AfterValueChanged += ChannelBW_ValueChanged;
 			ChannelBW_ValueChanged(null, null);
 
-			//Demod Time Change
+			//Demod Time Change (its handler reads the auto state too)
+			m_demodTimeAuto = m_data.SafeGet<IBooleanParameter>("DemodTimeAuto");
 			m_demodTime = m_data.SafeGet<ITimeParameter>("DemodTime");
 			if (m_demodTime != null)
 			{

@@ -9,6 +9,7 @@ using Keysight.SA.InstConfInterfaces;
 
 namespace Agilent.SA.Measurements.ADemod
 {
+    using ProductFamilyEnum = Agilent.SA.LicenseHandlerInterfaces.ProductFamilyEnum;
     internal class ADemodMeasSetupPanel : SoftPanelInfo
     {
 

@@ -16,6 +16,7 @@ using Keysight.SA.InstSrv.Digitizers;
 
 namespace Agilent.SA.Measurements.ADemod
 {
+    using MarkerMode = Agilent.SA.Types.MarkerMode;
     [DesignerCategory("")]
     public class ADemodViewContainer : MeasurementViewContainer
     {

@@ -15,8 +15,9 @@ using ScaleType = Agilent.SA.Types.ScaleType;
 
 namespace Agilent.SA.Measurements.ADemod
 {
+    using YRefPosition = Agilent.SA.Types.YRefPosition;
     [System.ComponentModel.DesignerCategory("")]
-    public class AFSpectrumControl : ResultControl
+    public partial class AFSpectrumControl : ResultControl
     {
         ChpGraph m_aDemodGraph;
 

@@ -21,6 +21,8 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements.ADemod
 {
+    using YRefPosition = Agilent.SA.Types.YRefPosition;
+    using ScaleType = Agilent.SA.Graph.ScaleType;
     public class DemodRawDataWaveformControl : ResultControl
     {
         private System.ComponentModel.Container components = null;

@@ -11,11 +11,12 @@ using Agilent.SA.Utils;
 
 namespace Agilent.SA.Measurements.ADemod
 {
+    using YRefPosition = Agilent.SA.Types.YRefPosition;
     /// <summary>
     /// Control to display Demodulation Waveform measurement
     /// </summary>
     [System.ComponentModel.DesignerCategory("")]
-    public class DemodWaveformControl : ResultControl
+    public partial class DemodWaveformControl : ResultControl
     {
         private ChpGraph m_aDemodGraph;
 

@@ -10,6 +10,7 @@ using Agilent.SA.Application.Controls;
 
 namespace Agilent.SA.Measurements.ADemod
 {
+    using MarkerMode = Agilent.SA.Types.MarkerMode;
     /// <summary>
     /// An empty designer category keeps the Visual Studio designer from opening this control as a
     /// design surface.

@@ -17,7 +17,7 @@ using Agilent.SA.Types;
 using Agilent.SA.Vsa.LTE.UI.ObjectModel;
 using Keysight.SA.Data;
 using AppCommon = Agilent.SA.AppCommon;
-using MessageUtil = Agilent.SA.Measurement.Manager.MessageUtil;
+using Agilent.SA.AppCommon;
 using Syncfusion;
 using SourceGrid;
 using Syncfusion.Tools.Windows;

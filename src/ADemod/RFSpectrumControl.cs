@@ -14,12 +14,13 @@ using Agilent.SA.Types;
 
 namespace Agilent.SA.Measurements.ADemod
 {
+    using YRefPosition = Agilent.SA.Types.YRefPosition;
     /// <summary>
     /// Results page control that keeps the RF spectrum graph's frequency axis, resolution and
     /// channel bandwidth, and Y range in step with measurement parameters from the data dictionary.
     /// </summary>
     [DesignerCategory("")]
-    public class RFSpectrumControl : ResultControl
+    public partial class RFSpectrumControl : ResultControl
     {
         private Agilent.SA.Measurements.ADemod.ChpGraph m_aDemodGraph;
 

@@ -31,6 +31,7 @@ using System.Windows.Forms;
 
 namespace Agilent.SA.Measurements.ADemod
 {
+    using YRefPosition = Agilent.SA.Types.YRefPosition;
 	internal class YScalePanelInfo : SoftPanelInfo
 	{
 		protected IActiveFunctionSoftKeyInfo _refValue;

@@ -100,6 +100,11 @@ namespace Agilent.SA.AppCommon {
         /// <summary>Shows a soft panel control as the current panel.</summary>
         public void SetContext(SoftPanel panel) {
             if (panel == null) return;
+            // The current panel set again (a screen re-applying its menu) is shown again as it is.
+            if (panel == CurrentContext) {
+                RefreshCurrent();
+                return;
+            }
             Context context = new Context();
             context.Panel = panel;
             Push(context);

@@ -74,6 +74,9 @@ namespace Agilent.SA.Graph {
             GTCOnWhite,
             GTCOnBlack,
             ColorOnWhite,
+            AgilentBlack,
+            ClassicWhite,
+            Dayspring,
         }
 
         public Type CurrentValue { get; set; }

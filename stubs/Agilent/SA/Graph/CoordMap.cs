@@ -99,6 +99,12 @@ namespace Agilent.SA.Graph {
             }
         }
 
+        /// <summary>The value of the y annotation at division line i, counted down from the top.</summary>
+        public double GetYAnnotVal(int i) {
+            int div = Owner != null ? System.Math.Max(1, Owner.YDivisions) : 10;
+            return _vertDouble.RangeEnd - i * (_vertDouble.RangeEnd - _vertDouble.RangeBegin) / div;
+        }
+
         public ScaleType XScale {
             get { return Owner != null ? Owner.XScaleType : ScaleType.Linear; }
             set { if (Owner != null) Owner.XScaleType = value; }

@@ -310,6 +310,12 @@ namespace Agilent.SA.Graph {
 
         /// <summary>Annotation texts the derived graph adds; drawn after the data.</summary>
         protected List<SimpleTextDisplay> m_annotList = new List<SimpleTextDisplay>();
+        /// <summary>The graph's title text, and the fonts of its annotation names and values.</summary>
+        protected SimpleTextDisplay m_title = new SimpleTextDisplay(string.Empty) { Visible = false };
+        protected Font m_annotTitleFont;
+        protected Font m_annotValueFont;
+        /// <summary>Whether the results shown are stale (the dirty marker is drawn).</summary>
+        public bool DirtyFlag { get; set; }
 
         /// <summary>Data-to-pixel map of the present ranges and plot area.</summary>
         public CoordMap Coordinate {

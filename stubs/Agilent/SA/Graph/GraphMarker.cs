@@ -20,6 +20,7 @@ namespace Agilent.SA.Graph {
         public bool WithHat;
         /// <summary>Whether a vertical line is drawn through the marker, and that line.</summary>
         public bool DrawVLine;
+        public bool DrawHLine;
         public VertDisplayLine VertLine = new VertDisplayLine();
 
         /// <summary>Raised by Update, when the marker's new place is to be drawn.</summary>

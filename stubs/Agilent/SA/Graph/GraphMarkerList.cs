@@ -4,8 +4,21 @@ using System.Collections.Generic;
 
 namespace Agilent.SA.Graph {
     public class GraphMarkerList : List<GraphMarker> {
+        /// <summary>The engine's bank of markers a graph can show.</summary>
+        public const int BankSize = 12;
+
         public GraphMarker this[uint index] {
             get { return this[(int)index]; }
+        }
+
+        /// <summary>The marker at index; a graph that has not made its markers yet gets the engine's bank (off markers) first.</summary>
+        public new GraphMarker this[int index] {
+            get {
+                while (Count <= index && Count < BankSize)
+                    Add(new BasicMarker { Label = (Count + 1).ToString(), Mode = MarkerMode.Off });
+                return base[index];
+            }
+            set { base[index] = value; }
         }
 
         /// <summary>The graph's selected marker (from 1), as its owner gives it.</summary>

@@ -10,7 +10,8 @@ using Agilent.SA.Graph.DrawEngine;
 namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public class IQWaveformOrgGraph : DisplayBase {
-        public IQWaveformOrgGraph() : base(2) {
+        // Eight traces: the waveform and the limit lines a screen may draw on it.
+        public IQWaveformOrgGraph() : base(8) {
             XUnit = "s";
             MarkerReadOut = new MarkerReadOut();
             SelectMarkerText = new TextDisplay("", "dBm");

@@ -10,6 +10,8 @@ namespace Agilent.SA.Graph {
         Ref,
         Span,
         Relative,
+        FUNCTION,
+        Noise,
         Reference = Ordinary + 1,
         Fixed,
         Off_callout,
@@ -69,5 +71,10 @@ namespace Agilent.SA.Graph {
         On = Normal,
         Constellation = PolarMarker,
         ConstellationDelta = PolarDeltaMarker,
+        FIXED = Fixed,
+        ModeDelta = Delta,
+        ModeFixed = Fixed,
+        ModeNormal = Normal,
+        ModeOff = Off,
     }
 }

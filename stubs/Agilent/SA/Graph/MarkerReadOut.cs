@@ -10,6 +10,9 @@ namespace Agilent.SA.Graph {
 
         public bool Visible { get; set; } = true;
 
+        /// <summary>The font size of the readout's result text.</summary>
+        public float ResFontSize { get; set; } = 10f;
+
         // The owner shows and hides the readout itself.
         public bool IsExternalVisibleControl { get; set; }
 

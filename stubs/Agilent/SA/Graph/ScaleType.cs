@@ -14,5 +14,8 @@ namespace Agilent.SA.Graph {
         Agilent_SA_Graph_ScaleType_Db,
         Agilent_SA_Graph_ScaleType_LinearHz,
         Log10,
+        LinearXAxis,
+        LinearYAxis,
+        LOG = Log,
     }
 }

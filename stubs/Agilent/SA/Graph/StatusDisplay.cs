@@ -14,6 +14,7 @@ namespace Agilent.SA.Graph {
             public TextDisplay Vbw { get; } = new TextDisplay("VBW ", "Hz");
             public TextDisplay SweepTime { get; } = new TextDisplay("Sweep ", "s");
             public TextDisplay FreqOffset { get; } = new TextDisplay("Freq Offset ", "Hz");
+            public int NumPoints { get; set; }
         }
 
         public StatusDisplay(CoordMap coordinate) {
@@ -24,7 +25,11 @@ namespace Agilent.SA.Graph {
         public XAxisStatus XAxis { get; } = new XAxisStatus();
 
         /// <summary>True when the X texts show center and span rather than start and stop.</summary>
-        public bool UseCF { get { return XAxis.UseCenterFreq; } }
+        public bool UseCF { get { return XAxis.UseCenterFreq; } set { XAxis.UseCenterFreq = value; } }
+
+        /// <summary>The fonts of the texts' names and values (the default font when null).</summary>
+        public Font TitleFont { get; set; }
+        public Font ValueFont { get; set; }
 
         /// <summary>Takes the first X text (start or center) and the second (stop or span).</summary>
         public void UpdateX(double first, double second) {
@@ -38,7 +43,7 @@ namespace Agilent.SA.Graph {
         public void Draw(System.Drawing.Graphics g, Graticule graticule, int width, int height, bool annotationOn) {
             if (!annotationOn)
                 return;
-            using (Font font = new Font("Arial", 8))
+            using (Font font = ValueFont != null ? (Font)ValueFont.Clone() : new Font("Arial", 8))
             using (Brush brush = new SolidBrush(Color.White)) {
                 List<TextDisplay> line2 = new List<TextDisplay> { XAxis.Rbw, XAxis.Vbw, XAxis.SweepTime, XAxis.FreqOffset };
                 float y = height - 2 * font.Height - 2;

@@ -21,5 +21,9 @@ namespace Agilent.SA.Graph {
         Update,
         VIEW,
         BLANK,
+        Accumulate,
+        ClearWrite,
+        TriangleListAxisAligned,
+        WriteAndHold,
     }
 }

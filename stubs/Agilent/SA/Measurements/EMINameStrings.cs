@@ -3,5 +3,6 @@ namespace Agilent.SA.Measurements {
     public static class EMINameStrings {
         /// <summary>The frequency axis scale (linear or logarithmic).</summary>
         public const string ScaleType = "ScaleType";
+        public const string DeleteAllLimits = "DeleteAllLimits";
     }
 }

@@ -10,5 +10,17 @@ namespace Agilent.SA.Types {
         _50us = Us50,
         _75us = Us75,
         _750us = Us750,
+        us25 = Us25,
+        E25us = Us25,
+        J25US = Us25,
+        us50 = Us50,
+        E50us = Us50,
+        J50US = Us50,
+        us75 = Us75,
+        E75us = Us75,
+        J75US = Us75,
+        us750 = Us750,
+        E750us = Us750,
+        J750US = Us750,
     }
 }

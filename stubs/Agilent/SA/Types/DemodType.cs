@@ -6,9 +6,17 @@ namespace Agilent.SA.Types {
         FM,
         PM,
         FMS,
+        Stereo,
+        Peak,
+        FPTrace,
+        STHidden,
         AmDemod = AM,
         FmDemod = FM,
         PmDemod = PM,
         None = Off,
+        Analog = FM,
+        Am = AM,
+        Fm = FM,
+        Pm = PM,
     }
 }

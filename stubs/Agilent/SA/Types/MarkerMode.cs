@@ -8,5 +8,18 @@ namespace Agilent.SA.Types {
         Flat,
         Discrete,
         PeakSearch,
+        Fixed,
+        Noise,
+        Relative,
+        FIXED = Fixed,
+        MarkerFixed = Fixed,
+        DELTA = Delta,
+        OFF = Off,
+        MarkerModeOff = Off,
+        MarkerModeNormal = Normal,
+        MarkerModeDelta = Delta,
+        MarkerOff = Off,
+        MarkerNormal = Normal,
+        MarkerDelta = Delta,
     }
 }

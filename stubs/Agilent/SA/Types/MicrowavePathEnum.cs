@@ -10,5 +10,8 @@ namespace Agilent.SA.Types {
         FullBypass,
         Lnp,
         Mpb = MPB,
+        STD = Standard,
+        LNP = LowNoisePath,
+        FP = FullBypass,
     }
 }

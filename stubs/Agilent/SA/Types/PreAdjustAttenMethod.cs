@@ -5,6 +5,7 @@ namespace Agilent.SA.Types {
         MinLoss,
         AdjustPreRFInputAtten,
         ElecAtten,
-        MechAndElecAtten
+        MechAndElecAtten,
+        Auto,
     }
 }

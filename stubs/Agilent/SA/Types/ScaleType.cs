@@ -5,5 +5,6 @@ namespace Agilent.SA.Types {
         Lin,
         Linear,
         dB,
+        Percent,
     }
 }

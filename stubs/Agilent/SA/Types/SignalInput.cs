@@ -28,5 +28,8 @@ namespace Agilent.SA.Types {
         Bbiq,
         Network,
         ExternalMixer = ExtMixer,
+        RFIN = RF,
+        BBIQ = BbiqPort,
+        EXT_MIXER = ExtMixer,
     }
 }

@@ -144,5 +144,12 @@ namespace Agilent.SA.Types {
         WhiteNoTextures,
         White_on_Black,
         ScopeDefault,
+        Color,
+        MellaliaDark,
+        MellaliaLight,
+        TdColor,
+        TdMonochrome,
+        UserColorDarkMode,
+        UserColorLightMode,
     }
 }

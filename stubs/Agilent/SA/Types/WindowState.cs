@@ -4,5 +4,6 @@ namespace Agilent.SA.Types {
         Large,
         Small,
         Minimized,
+        Normal,
     }
 }

@@ -23,5 +23,11 @@ namespace Agilent.SA.Types {
         TopGrid = Top,
         CenterGrid = Center,
         BottomGrid = Bottom,
+        BottomRef = Bottom,
+        CenterRef = Center,
+        TopRef = Top,
+        YrefBottom = Bottom,
+        YrefCenter = Center,
+        YrefTop = Top,
     }
 }

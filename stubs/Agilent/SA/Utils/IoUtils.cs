@@ -16,6 +16,8 @@ namespace Agilent.SA.Utils {
             return s != null && (s["PlatformDatabase"] as Hashtable).SafeGet<bool>(feature);
         }
 
+        /// <summary>Whether the front end's automatic gain is fitted.</summary>
+        public static bool AutoFeGainAvailable() { return Has("AutoFeGainAvailable"); }
         public static bool RFInputPowerRangingAvailable { get { return Has("RFInputPowerRangingAvailable"); } }
         /// <summary>Whether the multiport adapter is licensed: never (licence checks stay in force).</summary>
         public static bool MPAdapterIsLicensed { get { return false; } }

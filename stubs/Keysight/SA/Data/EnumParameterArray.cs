@@ -11,6 +11,8 @@ namespace Keysight.SA.Data {
 
         IEnumParameter IEnumParameterArray.this[int index] { get { return this[index]; } }
 
+        public Type EnumType { get { return Size > 0 ? this[0].EnumType : null; } }
+
         private bool _enabled = true;
 
         public event EventHandler EnabledChanged;

@@ -1,4 +1,5 @@
 // Stand-in for the host's SwitchableParameterArray: holds switchable parameters by index.
+using System.Collections;
 using System.Collections.Generic;
 
 namespace Keysight.SA.Data {
@@ -8,5 +9,11 @@ namespace Keysight.SA.Data {
         public SwitchableParameterArray(params ISwitchableParameter[] items) { _items = new List<ISwitchableParameter>(items); }
 
         public ISwitchableParameter this[int index] { get { return _items[index]; } }
+
+        public int FindIndex(object element) { return _items.IndexOf(element as ISwitchableParameter); }
+
+        public IEnumerator<ISwitchableParameter> GetEnumerator() { return _items.GetEnumerator(); }
+
+        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
 }

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Agilent.SA.AppCommon;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
+using Agilent.SA.Types;
 
 namespace Agilent.SA.Application.Controls {
     [System.ComponentModel.DesignerCategory("")]
@@ -25,6 +26,8 @@ namespace Agilent.SA.Application.Controls {
         protected ResultsView _resultsView;
         protected ResultsView _activeView;
         protected IEnumParameter _themes;
+        /// <summary>Whether the selected window is zoomed (Large) or all windows are shown (Normal).</summary>
+        protected IEnumParameter _windowState = new EnumParameter("WindowState", typeof(WindowState), WindowState.Normal);
         protected IBooleanParameter _extMixViewState;
 
         private readonly IApplicationView _parentView;
@@ -398,6 +401,8 @@ namespace Agilent.SA.Application.Controls {
         /// <summary>Raised when an amplitude correction group break starts or ends.</summary>
         protected virtual void OnIsAmpcorGroupBreakChanged(object sender, EventArgs e) { }
         protected virtual void ProcessAutoCoupleKey() { }
+        /// <summary>The help topic of the Auto Couple key on this screen (0: the application's).</summary>
+        public virtual int AutoCoupleHelpContext { get { return 0; } }
         protected virtual void ProcessSpanKey() { }
         protected virtual void ProcessAmplitudeKey() { }
         protected virtual void ProcessBWKey() { }
@@ -418,6 +423,7 @@ namespace Agilent.SA.Application.Controls {
         /// <summary>Zooms the selected result window to fill the view (true) or shows all windows again (false).</summary>
         public void Zoom(bool zoom) {
             if (_resultsView != null) _resultsView.Zoom(zoom);
+            _windowState.Value = zoom ? WindowState.Large : WindowState.Normal;
         }
         protected virtual void ProcessNextWindowKey() {
             if (_activeView != null)

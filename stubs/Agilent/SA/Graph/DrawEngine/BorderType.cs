@@ -44,6 +44,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         NotUsed,
         RectangleBorder,
         outset,
+        eRectangle,
         Agilent_SA_Graph_DrawEngine_BorderType_NoBorder = NoBorder,
         btFlat = 5000,
         Insert,

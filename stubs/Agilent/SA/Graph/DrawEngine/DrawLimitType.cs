@@ -73,5 +73,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         LimitTypeNoLimitLine,
         Unchanged,
         YOnly,
+        NO_LIMIT,
+        eDownLimit,
+        Helper,
     }
 }

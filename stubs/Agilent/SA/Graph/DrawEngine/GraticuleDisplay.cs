@@ -38,6 +38,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         public bool ShowYScaleType { get; set; } = true;
         /// <summary>The unit written after the per-division value, when the graph gives its own.</summary>
         public string CustomPDivUnit { get; set; }
+        /// <summary>The scale per division text shown instead of the computed one (when set), and whether a linear axis shows it.</summary>
+        public string CustomScalePDivString { get; set; }
+        public bool ShowScalePDivWhenLin { get; set; }
         /// <summary>Where the scale per division and log/lin texts stand.</summary>
         public int ScalePDivYPos { get; set; }
         public int LogLinYPos { get; set; }

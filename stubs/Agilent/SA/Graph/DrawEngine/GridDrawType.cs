@@ -62,6 +62,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         Scalar,
         SolidLines,
         TicksDash,
+        BROKEN,
+        eDot,
         Agilent_SA_Graph_DrawEngine_GridDrawType_Solid = Solid,
         gstFineGrid = 5000,
         DotNoExendAxis,

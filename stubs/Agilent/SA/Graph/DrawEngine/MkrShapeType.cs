@@ -79,5 +79,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         MKR_SHAPE_Diamond,
         MkrPlus,
         MkrShapeTypeTriangle,
+        NoShape,
+        Project,
+        eTriangle,
+        Inverted,
     }
 }

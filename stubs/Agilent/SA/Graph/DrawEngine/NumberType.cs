@@ -75,6 +75,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         ScientificNotation3,
         SigMagItem,
         Unity,
+        NumMinusOneToOne,
+        eTrace,
         Agilent_SA_Graph_DrawEngine_NumberType_Decimal = Decimal,
         TYPE_NORMAL = Normal,
     }

@@ -55,6 +55,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         ShapeOff,
         ShapeType_CrossHair,
         square,
+        RECT,
+        eCross,
         Agilent_SA_Graph_DrawEngine_ShapeDrawType_None = None,
         stRectangle = 5000,
         Circles,

@@ -91,5 +91,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         STATE_Ellipse,
         STATE_Normal,
         StateTypeEnabled,
+        Empty,
+        Line_Color1,
+        eDot,
+        Filled,
     }
 }

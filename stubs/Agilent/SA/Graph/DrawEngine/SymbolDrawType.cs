@@ -94,6 +94,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         draw_Square,
         fequalsf,
         test,
+        Dots,
+        eSymbol,
         Agilent_SA_Graph_DrawEngine_SymbolDrawType_None = None,
         stTriangleRight = 5000,
         Circles,

@@ -91,5 +91,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Scaled,
         ScrollableAxis,
         XAXIS_LINEAR,
+        Max,
+        eLinear,
     }
 }

@@ -43,6 +43,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         LIN,
         XCOORD_LINEAR,
         XType_FIXED,
+        LinearXAxis,
+        eMHz,
         Agilent_SA_Graph_DrawEngine_XCoordType_Linear = Linear,
         xctLinear = 5000,
         normal,

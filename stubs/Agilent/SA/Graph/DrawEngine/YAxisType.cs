@@ -90,5 +90,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Scaled,
         ScrollableAxis,
         YAXIS_LINEAR_DB,
+        Statistics,
+        eLinear,
     }
 }

@@ -73,5 +73,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         QuarterCircle,
         Rectangular,
         YCOR_DB,
+        LinearYAxis,
+        eLinear,
     }
 }

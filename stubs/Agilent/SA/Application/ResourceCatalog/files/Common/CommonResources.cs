@@ -19,6 +19,9 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Common {
 
         public static CultureInfo Culture { get; set; }
 
+        public static string ERROR_OPTION_NOT_FOUND { get { return ResourceManager.GetString("ERROR_OPTION_NOT_FOUND", Culture); } }
+        public static string RF_RATCHETED_ATTENUATOR_NOT_PRESENT { get { return ResourceManager.GetString("RF_RATCHETED_ATTENUATOR_NOT_PRESENT", Culture); } }
+        public static string SettingsConflictMsg { get { return ResourceManager.GetString("SettingsConflictMsg", Culture); } }
         public static string UnsupportedOptionForBashMode { get { return ResourceManager.GetString("UnsupportedOptionForBashMode", Culture); } }
         public static string SetLaterInSweepType { get { return ResourceManager.GetString("SetLaterInSweepType", Culture); } }
         public static string FunctionNotAvailableInCurrentState { get { return ResourceManager.GetString("FunctionNotAvailableInCurrentState", Culture); } }

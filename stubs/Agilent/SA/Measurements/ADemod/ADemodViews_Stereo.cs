@@ -1,0 +1,14 @@
+// Stand-in for the engine's FM stereo view choices (the stereo measurement's "View" parameter).
+namespace Agilent.SA.Measurements.ADemod {
+    public enum ADemodViews_Stereo {
+        MPX,
+        MonoLR,
+        StereoLR,
+        Left,
+        Right,
+        RdsRbds,
+        ResultMetrics,
+        Mono = MonoLR,
+        Stereo = StereoLR,
+    }
+}

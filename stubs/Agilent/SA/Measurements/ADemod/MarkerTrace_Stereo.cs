@@ -1,0 +1,33 @@
+// Stand-in for the engine's FM stereo marker traces: the RF spectrum, then each channel's (MPX, mono, stereo,
+// left, right) demod waveform, its average, max and min hold, and its AF spectrum, in the marker trace menu's order.
+namespace Agilent.SA.Measurements.ADemod {
+    public enum MarkerTrace_Stereo {
+        MarkerTrace_MPX_RFSpectrum,
+        MarkerTrace_MPX_Demod,
+        MarkerTrace_MPX_DemodAvg,
+        MarkerTrace_MPX_DemodMax,
+        MarkerTrace_MPX_DemodMin,
+        MarkerTrace_MPX_Spectrum,
+        MarkerTrace_Mono_Demod,
+        MarkerTrace_Mono_DemodAvg,
+        MarkerTrace_Mono_DemodMax,
+        MarkerTrace_Mono_DemodMin,
+        MarkerTrace_Mono_Spectrum,
+        MarkerTrace_Stereo_Demod,
+        MarkerTrace_Stereo_DemodAvg,
+        MarkerTrace_Stereo_DemodMax,
+        MarkerTrace_Stereo_DemodMin,
+        MarkerTrace_Stereo_Spectrum,
+        MarkerTrace_Left_Demod,
+        MarkerTrace_Left_DemodAvg,
+        MarkerTrace_Left_DemodMax,
+        MarkerTrace_Left_DemodMin,
+        MarkerTrace_Left_Spectrum,
+        MarkerTrace_Right_Demod,
+        MarkerTrace_Right_DemodAvg,
+        MarkerTrace_Right_DemodMax,
+        MarkerTrace_Right_DemodMin,
+        MarkerTrace_Right_Spectrum,
+        Avg = MarkerTrace_MPX_RFSpectrum,
+    }
+}
