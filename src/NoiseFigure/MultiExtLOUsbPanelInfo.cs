@@ -2,6 +2,7 @@ using System;
 using System.Threading;
 using Agilent.SA.Application;
 using Agilent.SA.Application.Controls;
+using Agilent.SA.AppCommon;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Types;
 using ApplicationCopyright;

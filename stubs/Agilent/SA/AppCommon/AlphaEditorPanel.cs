@@ -13,5 +13,26 @@ namespace Agilent.SA.AppCommon {
         public AlphaEditorPanel(IMeasurementViewContainer view)
             : this(view, null, 0, 0) {
         }
+
+        /// <summary>The text box being edited.</summary>
+        public AlphaEditor AlphaEditor { get; } = new AlphaEditor();
+
+        /// <summary>Raised with the text (a StringEventArgs) when the user is done; CancelEvent when they cancel.</summary>
+        public event System.EventHandler DoneEvent;
+        public event System.EventHandler CancelEvent;
+
+        /// <summary>Starts editing text.</summary>
+        public void ShowEditBox(string text) {
+            AlphaEditor.Text = text ?? string.Empty;
+        }
+
+        /// <summary>Ends the edit with the text typed (Done), or drops it (Cancel).</summary>
+        public void Done() {
+            DoneEvent?.Invoke(this, new StringEventArgs(AlphaEditor.Text));
+        }
+
+        public void Cancel() {
+            CancelEvent?.Invoke(this, System.EventArgs.Empty);
+        }
     }
 }

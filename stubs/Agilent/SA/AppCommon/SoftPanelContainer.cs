@@ -36,8 +36,10 @@ namespace Agilent.SA.AppCommon {
         /// <summary>The application's own panels (scroll, import and export panels), one a type, made when first asked for.</summary>
         public AppPanelProvider AppPanelProvider { get; } = new AppPanelProvider();
 
+        /// <summary>The active function; setting another control's takes over what it edits.</summary>
         public ActiveFunctionControl ActiveFunction {
             get { return _activeFunction; }
+            set { if (value != null && value != _activeFunction) _activeFunction.SelectedObject = value.SelectedObject; }
         }
 
         /// <summary>The current panel info; null when the current panel is a plain SoftPanel or none is open.</summary>

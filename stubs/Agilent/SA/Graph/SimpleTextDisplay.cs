@@ -72,6 +72,11 @@ namespace Agilent.SA.Graph {
             DrawString(g, font, Brushes.White, annotationOn);
         }
 
+        /// <summary>Draws the text in the value font (the name font is the label's, drawn beside it by the owner).</summary>
+        public void DrawString(Graphics g, Font nameFont, Font valueFont, bool annotationOn) {
+            DrawString(g, valueFont, Brushes.White, annotationOn);
+        }
+
         /// <summary>Draws the text in its box (aligned by TextAlign; a zero width box aligns on X) when visible and annotation is on.</summary>
         public void DrawString(Graphics g, Font font, Brush brush, bool annotationOn) {
             if (!Visible || !annotationOn || g == null)

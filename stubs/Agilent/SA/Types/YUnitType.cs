@@ -60,6 +60,7 @@ namespace Agilent.SA.Types {
         YUnit_Angle,
         linAMP,
         seconds,
+        dBPeriSec1,
         Db = dB,
         ABSOLUTE_POWER = dBm,
         Power = Watt,

@@ -11,7 +11,8 @@ namespace Keysight.SA.Data {
         /// <summary>A row, typed as the value it holds (a number row is read as a number).</summary>
         public new dynamic this[int index] { get { return base[index]; } set { base[index] = value; } }
 
-        public new Array ToArray() { return ToArray(ItemType); }
+        /// <summary>The rows as an array of the item type (a number list gives a double[]), typed as it is read.</summary>
+        public new dynamic ToArray() { return ToArray(ItemType); }
 
         /// <summary>The rows converted to T.</summary>
         public T[] ToArray<T>() {

@@ -24,6 +24,15 @@ namespace Agilent.SA.Measurements.NoiseFigure {
         public NoiseFigureMeasurement() : base("NoiseFigure") {
             _d = DataDictionary;
             Put(_d, new OnOffParameter("ApplyCal", OnOffValue.Off));
+            _d["PlatformDatabase"] = GpsaParameters.CreatePlatformDatabase();
+            Bool(_d, "Continuous Mode", true);
+            Bool(_d, "CalDataInterpolated", false);
+            Int(_d, "Sweep Average Count", 0, 0, 1000);
+            Str(_d, "USB Ext Preamp Model", string.Empty);
+            Str(_d, "USB Ext Preamp Serial", string.Empty);
+            // The four result traces (noise figure, gain, Y factor, T effective) and the meter's trace (noise figure).
+            _d["ResultTraceArray"] = new SAListParameterArray<double>("ResultTraceArray", 4);
+            Put(_d, new SAListParameter<double>(NameStrings.NfigMeterTrace));
             Enum(_d, "Context", Types.FrequencyContext.RF);
             Enum(_d, "CurrentENRTable", ENRTables.MeasENRTable);
             Enum(_d, "CurrentLossCompType", LossCompType.After);
@@ -339,6 +348,9 @@ namespace Agilent.SA.Measurements.NoiseFigure {
                 ((NativeSingleListParameter)_d["NFTrace2"]).Value = Array.ConvertAll(gain, v => (float)v);
                 ((NativeSingleListParameter)_d["NFTrace3"]).Value = Array.ConvertAll(y, v => (float)v);
                 ((NativeSingleListParameter)_d["NFTrace4"]).Value = Array.ConvertAll(teff, v => (float)v);
+                SAListParameterArray<double> results = (SAListParameterArray<double>)_d["ResultTraceArray"];
+                results[0].Value = nf; results[1].Value = gain; results[2].Value = y; results[3].Value = teff;
+                ((SAListParameter<double>)_d[NameStrings.NfigMeterTrace]).Value = nf;
                 ((IBooleanParameter)_d[NameStrings.ResultsReady]).Value = true;
                 ((IBooleanParameter)_d[NameStrings.MeasValid]).Value = true;
                 ResultsUpdated = true;
