@@ -80,6 +80,9 @@ namespace Agilent.SA.Graph {
             FlatAlt,
             Normal,
             NormalAlt,
+            AgilentBlack,
+            ClassicWhite,
+            Dayspring,
         }
 
         public Type CurrentValue { get; set; }

@@ -10,6 +10,8 @@ namespace Agilent.SA.Graph {
         Ref,
         Span,
         Relative,
+        FUNCTION,
+        Noise,
         Fixed,
         Off_callout,
         Discrete,
@@ -73,5 +75,10 @@ namespace Agilent.SA.Graph {
         Independent = Normal,
         FlipIndependent = Normal,
         FlipDelta = Delta,
+        FIXED = Fixed,
+        ModeDelta = Delta,
+        ModeFixed = Fixed,
+        ModeNormal = Normal,
+        ModeOff = Off,
     }
 }

@@ -15,6 +15,8 @@ namespace Agilent.SA.Graph {
         Agilent_SA_Graph_ScaleType_LinearHz,
         Log10,
         dBm,
+        LinearXAxis,
+        LinearYAxis,
         LOG = Log,
     }
 }

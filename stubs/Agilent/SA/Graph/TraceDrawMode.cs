@@ -24,5 +24,9 @@ namespace Agilent.SA.Graph {
         TraceLine,
         All,
         WhenNotWriting,
+        Accumulate,
+        ClearWrite,
+        TriangleListAxisAligned,
+        WriteAndHold,
     }
 }

@@ -149,5 +149,12 @@ namespace Agilent.SA.Types {
         DefaultTheme,
         TFT,
         ThemeGlacier,
+        Color,
+        MellaliaDark,
+        MellaliaLight,
+        TdColor,
+        TdMonochrome,
+        UserColorDarkMode,
+        UserColorLightMode,
     }
 }

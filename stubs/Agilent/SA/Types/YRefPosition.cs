@@ -26,5 +26,8 @@ namespace Agilent.SA.Types {
         TopRef = Top,
         CenterRef = Center,
         BottomRef = Bottom,
+        YrefBottom = Bottom,
+        YrefCenter = Center,
+        YrefTop = Top,
     }
 }

@@ -60,6 +60,7 @@ namespace Agilent.SA.Application.Controls {
         Wide7030Bottom,
         Horizontal,
         VerticalTemp,
+        DualRightStacked,
         Default = Horizontal2,
         MaxTwoControl = Horizontal2,
         TripletStub = Vertical3,

@@ -79,7 +79,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         Quantize,
         Simple,
         Wide,
-        Agilent_SA_Graph_DrawEngine_BarDrawType_None = None,
+        Data,
+        HorizontalBar,
+        eDownBar,
         btVertical = 5000,
         LineBar,
         RangeRight,
@@ -99,5 +101,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Rectangular,
         UP,
         Uniform,
+        Agilent_SA_Graph_DrawEngine_BarDrawType_None = None,
     }
 }

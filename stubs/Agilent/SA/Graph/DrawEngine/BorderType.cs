@@ -51,7 +51,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         GBorderEmpty,
         NormalBox,
         Outline,
-        Agilent_SA_Graph_DrawEngine_BorderType_NoBorder = NoBorder,
+        eRectangle,
         btFlat = 5000,
         Insert,
         Standard,
@@ -67,5 +67,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Layout,
         Null,
         PlotOnly,
+        Agilent_SA_Graph_DrawEngine_BorderType_NoBorder = NoBorder,
     }
 }

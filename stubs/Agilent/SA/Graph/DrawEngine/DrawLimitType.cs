@@ -80,5 +80,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         DrawLimitXAxis,
         GNoLimit,
         HIDETRACE,
+        NO_LIMIT,
+        eDownLimit,
+        Helper,
     }
 }

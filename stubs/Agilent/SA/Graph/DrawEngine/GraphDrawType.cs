@@ -80,7 +80,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         Fast,
         GVector,
         LineAndSymbol,
-        Agilent_SA_Graph_DrawEngine_GraphDrawType_Line = Line,
+        Overlapped,
+        PLINE,
+        WriteHold,
+        eLine,
         gtLine = 5000,
         Symbols,
         Texture,
@@ -103,5 +106,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         LinePoint,
         ScatterPlot,
         SymbolLinesInterpolation,
+        Agilent_SA_Graph_DrawEngine_GraphDrawType_Line = Line,
     }
 }

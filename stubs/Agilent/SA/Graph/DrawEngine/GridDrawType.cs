@@ -69,6 +69,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         GGridCustomPower,
         LogGrid,
         User,
+        BROKEN,
+        eDot,
         gstFineGrid = 5000,
         DotNoExendAxis,
         Fine,

@@ -89,5 +89,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         SOLIDROUND,
         T1,
         Underscore,
+        NoShape,
+        Project,
+        eTriangle,
     }
 }

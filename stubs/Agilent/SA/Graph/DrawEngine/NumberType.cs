@@ -83,6 +83,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         Double,
         Line,
         Value,
+        NumMinusOneToOne,
+        eTrace,
         Agilent_SA_Graph_DrawEngine_NumberType_Decimal = Decimal,
         TYPE_NORMAL = Normal,
     }

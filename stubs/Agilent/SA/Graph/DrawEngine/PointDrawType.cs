@@ -72,7 +72,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         Symbol,
         WithPoints,
         Y,
-        Agilent_SA_Graph_DrawEngine_PointDrawType_None = None,
+        Block,
+        Data,
+        ePoint,
         ptCircle = 5000,
         Connected,
         IQ,
@@ -89,5 +91,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Polygon,
         PolygonPoint,
         SQUARE,
+        Agilent_SA_Graph_DrawEngine_PointDrawType_None = None,
     }
 }

@@ -60,7 +60,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         Fill,
         GShapeRectangle,
         PointBlank,
-        Agilent_SA_Graph_DrawEngine_ShapeDrawType_None = None,
+        RECT,
+        eCross,
         stRectangle = 5000,
         Circles,
         Custom,
@@ -82,5 +83,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         SQUARE,
         ShapeDrawTypeDiamond,
         SH_Size20,
+        Agilent_SA_Graph_DrawEngine_ShapeDrawType_None = None,
     }
 }

@@ -97,5 +97,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         GShapeNone,
         State1,
         User,
+        Empty,
+        Line_Color1,
+        eDot,
+        Filled,
     }
 }

@@ -114,7 +114,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         PointBlank,
         Ref,
         RightTriangle,
-        Agilent_SA_Graph_DrawEngine_SymbolDrawType_None = None,
+        Dots,
+        eSymbol,
         stTriangleRight = 5000,
         Circles,
         Integer,
@@ -141,5 +142,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         SYM_STATE,
         Standard,
         SymbolDrawTypeNone,
+        Agilent_SA_Graph_DrawEngine_SymbolDrawType_None = None,
     }
 }

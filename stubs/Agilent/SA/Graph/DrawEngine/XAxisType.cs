@@ -96,5 +96,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         LIN,
         DATA,
         GXAxisCoupledFreq,
+        Max,
+        eLinear,
     }
 }

@@ -47,6 +47,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         Divisions,
         GXLog,
         Unit,
+        LinearXAxis,
+        eMHz,
         xctLinear = 5000,
         normal,
         X_LINEAR,

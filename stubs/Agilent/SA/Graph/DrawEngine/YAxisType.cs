@@ -95,5 +95,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         AUTOSCALE,
         GYAxisCoupledFreq,
         ReferenceValue,
+        Statistics,
+        eLinear,
     }
 }

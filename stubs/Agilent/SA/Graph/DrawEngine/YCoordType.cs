@@ -81,5 +81,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         GYUnknown,
         LinPhase,
         Magnitude,
+        LinearYAxis,
+        eLinear,
     }
 }
