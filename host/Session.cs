@@ -145,6 +145,7 @@ namespace MeasHost {
                 { "VsaMeasViewContainerEx", () => new Agilent.SA.Measurements.VSA.VsaMeasurementBaseEx() },
                 { "EtcTimingViewContainer", () => new Agilent.SA.Measurements.EtcTiming.EtcTimingMeas() },
                 { "LteAdvPvTViewContainer", () => new Agilent.SA.Measurements.LtePvT.LteAdvPvTMeasurement() },
+                { "LteAdvEvmViewContainer", () => new Agilent.SA.Measurements.LteAdvEvm.LteAdvEvmMeasurement() },
 
                 // P9 WLAN and WiMAX
                 { "Agilent.SA.Measurements.WlanPvT.PvTViewContainer", () => new Agilent.SA.Measurements.WlanPvT.WlanPvTMeasurement() },
@@ -342,6 +343,8 @@ namespace MeasHost {
                 // P8 LTE, MSR and VSA: the LTE-Advanced power vs time screen takes its frequency panel (made for the measurement).
                 { "LteAdvPvTViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m,
                     m.DataDictionary.Contains("Center Frequency Step"), m.DataDictionary.Contains("Frequency Offset"))) } },
+                // P8: the LTE-Advanced modulation analysis screen takes the LTE-Advanced (FDD) frequency panel.
+                { "LteAdvEvmViewContainer", new object[] { new SoftPanelActivationInfo(typeof(Agilent.SA.Measurements.LteAdvCommon.LteAdvFreqPanelInfo), true, false) } },
                 // P9 WLAN and WiMAX
                 { "Agilent.SA.Measurements.WlanPvT.PvTViewContainer", new object[] { MeasMode.Wlan } },
             };

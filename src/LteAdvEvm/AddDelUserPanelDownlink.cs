@@ -23,6 +23,17 @@ namespace Agilent.SA.Measurements.LteAdvEvm
     {
         #region Private member data
 
+        // Tags of the shadow parameters: the names of the selected user's properties.
+        private const string IncludeTag = "Include";
+        private const string RntiTag = "RNTI";
+        private const string UersActiveTag = "UERSActive";
+        private const string UersIncludeTag = "UERSInclude";
+        private const string UersPowerBoostTag = "UERSPowerBoost";
+        private const string UersTxPortNoTag = "UERSTxPortNo";
+        private const string UersNScIdTag = "UERSNScId";
+        // Users can be added up to this count, as on the uplink panel.
+        private const int MaxDownlinkUsers = 50;
+
         // soft keys
         private IImmediateActionSoftKeyInfo _addUser = null;
         private IImmediateActionSoftKeyInfo _deleteUser = null;

@@ -11,6 +11,7 @@ using Agilent.SA.Measurements.Lte;
 
 namespace Agilent.SA.Measurements.LteAdvEvm
 {
+    using Vsa = Agilent.Vsa;
 	/// <summary>
 	/// Softkey menu of uplink channel tabs whose selection is kept in step, both ways, with the
 	/// resource-block editor's ChannelTabIndex.

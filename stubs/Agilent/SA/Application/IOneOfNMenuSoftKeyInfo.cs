@@ -12,7 +12,9 @@ namespace Agilent.SA.Application {
         int AutoReturn { get; set; }
         IParameter Param { get; set; }
         /// <summary>The menu's entries (a List of object): each choice as its { value, label } pair, each key of its own as that key.</summary>
-        object Key { get; }
+        System.Collections.Generic.List<object> Key { get; }
+        /// <summary>The menu's choice keys as a panel (their enabled states hold for the menu).</summary>
+        OneOfNMenuInfo OneOfNMenuInfo { get; }
         /// <summary>Adds a choice: the value written to Param, its label lines, its supplemental text and help.</summary>
         void Add(object value, string label, string label2 = null, string supplemental = null, int helpContext = -1, Image image = null);
         void Add(object value, string label, int helpContext);

@@ -10,7 +10,7 @@ namespace Agilent.SA.Application {
         bool UserEnabled { get; set; }
         /// <summary>The key's help number (panels give it signed or unsigned).</summary>
         HelpContextId HelpContext { get; set; }
-        int Position { get; set; }
+        SoftKeyInfoPosition Position { get; set; }
         /// <summary>Whether the key shows on every page of its panel.</summary>
         bool InAllPages { get; set; }
         SoftKeyStates KeyState { get; set; }

@@ -25,6 +25,10 @@ namespace Agilent.SA.Application {
                 key.HelpContext = item.HelpContext;
                 key.ButtonData = item.Value;
                 key.BranchContext = ReturnToPrevious;
+                if (item.Choice != null) {
+                    key.UserEnabled = item.Choice.UserEnabled;
+                    key.Enabled = item.Choice.Enabled;
+                }
                 list.Add(key);
                 Add(key);
             }

@@ -16,10 +16,13 @@ namespace Agilent.SA.Application {
             public string Supplemental;
             public int HelpContext;
             public ISoftKeyInfo Key;
+            /// <summary>The choice's key on the menu's OneOfNMenuInfo, once that is made.</summary>
+            public IOneOfNSelectionSoftKeyInfo Choice;
         }
 
         private readonly List<string> _readback = new List<string>();
         private readonly List<MenuItem> _items = new List<MenuItem>();
+        private readonly List<object> _key = new List<object>();
 
         public OneOfNBranchStyle ButtonStyle { get; set; }
         public SoftPanelActivationInfo BranchContext { get; set; }
@@ -27,22 +30,36 @@ namespace Agilent.SA.Application {
         public int AutoReturn { get; set; }
         public IParameter Param { get; set; }
 
+        /// <summary>The entries still in Key (an entry taken out of Key leaves the menu).</summary>
         public IList<MenuItem> Items {
-            get { return _items; }
+            get { return _items.FindAll(i => _key.Contains(i.Key != null ? (object)i.Key : i.Entry)); }
         }
 
         /// <summary>The menu's entries in order: each choice as its { value, label } pair, whose label may be
         /// rewritten in place, and each key of its own (a sub-menu) as that key.</summary>
-        public object Key {
+        public List<object> Key {
+            get { return _key; }
+        }
+
+        private OneOfNMenuInfo _menuInfo;
+
+        /// <summary>The menu's choice keys as a panel, made at first use; the menu the key opens takes their enabled states.</summary>
+        public OneOfNMenuInfo OneOfNMenuInfo {
             get {
-                List<object> entries = new List<object>();
-                foreach (MenuItem item in _items) entries.Add(item.Key != null ? (object)item.Key : item.Entry);
-                return entries;
+                if (_menuInfo == null) {
+                    _menuInfo = new OneOfNMenuInfo();
+                    _menuInfo.StateObject = Param;
+                    foreach (MenuItem item in Items)
+                        if (item.Key == null) item.Choice = _menuInfo.Add(item.Value, item.Label, item.Label2);
+                }
+                return _menuInfo;
             }
         }
 
         public void Add(object value, string label, string label2 = null, string supplemental = null, int helpContext = -1, Image image = null) {
-            _items.Add(new MenuItem { Value = value, Label = label, Label2 = label2, Supplemental = supplemental, HelpContext = helpContext });
+            MenuItem item = new MenuItem { Value = value, Label = label, Label2 = label2, Supplemental = supplemental, HelpContext = helpContext };
+            _items.Add(item);
+            _key.Add(item.Entry);
         }
 
         public void Add(object value, string label, int helpContext) {
@@ -54,7 +71,9 @@ namespace Agilent.SA.Application {
         }
 
         public void Add(ISoftKeyInfo key) {
-            if (key != null) _items.Add(new MenuItem { Key = key });
+            if (key == null) return;
+            _items.Add(new MenuItem { Key = key });
+            _key.Add(key);
         }
 
         // The menu's settings take effect as they are set: nothing is left to apply.
@@ -97,7 +116,7 @@ namespace Agilent.SA.Application {
 
         /// <summary>The label of the choice holding the value, searched through the sub-menus too; null when none does.</summary>
         private string ChoiceLabel(object value) {
-            foreach (MenuItem item in _items) {
+            foreach (MenuItem item in Items) {
                 if (item.Key == null) {
                     if (ParameterText.Same(item.Value, value)) return item.Label;
                 } else {
@@ -113,7 +132,7 @@ namespace Agilent.SA.Application {
             RaiseClick();
             if (BranchContext != null) {
                 OpenBranch(BranchContext);
-            } else if (_items.Count > 0 && Param != null) {
+            } else if (_key.Count > 0 && Param != null) {
                 OpenBranch(new SoftPanelActivationInfo(typeof(OneOfNMenuPanelInfo), this));
             }
         }

@@ -44,7 +44,7 @@ namespace Agilent.SA.Application {
         public bool UserEnabled { get; set; }
         public int HelpContext { get; set; }
         HelpContextId ISoftKeyInfo.HelpContext { get { return HelpContext; } set { HelpContext = value; } }
-        public int Position { get; set; }
+        public SoftKeyInfoPosition Position { get; set; }
         public bool InAllPages { get; set; }
 
         public SoftKeyStates KeyState { get; set; }

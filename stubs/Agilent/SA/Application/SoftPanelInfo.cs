@@ -91,7 +91,7 @@ namespace Agilent.SA.Application {
                 int first = 0;
                 for (int i = 0; i < _keys.Count; i++) {
                     if (i > 0 && _pages[i] != _pages[i - 1]) first = i;
-                    slot[i] = _keys[i] != null && _keys[i].Position >= 0 ? _keys[i].Position : i - first;
+                    slot[i] = _keys[i] != null && _keys[i].Position >= 0 ? (int)_keys[i].Position : i - first;
                 }
                 order.Sort((a, b) => _pages[a] != _pages[b] ? _pages[a].CompareTo(_pages[b])
                     : slot[a] != slot[b] ? slot[a].CompareTo(slot[b]) : a.CompareTo(b));

@@ -22,7 +22,7 @@ namespace Agilent.SA.Application {
         public string DisplayName { get { return List == null ? Name : List.DisplayName; } set { } }
         public string Key { get; set; }
         public string DisabledErrorMessage { get; set; }
-        public Agilent.SA.Serialize.SaveRecallType SaveRecallType { get; set; }
+        public Agilent.SA.Serialize.SaveRecallTypeValue SaveRecallType { get; set; }
         public Agilent.SA.InstInterfaces.IParameterArray ParameterArray { get; set; }
         public bool Enabled { get { return List != null; } set { } }
 

@@ -11,7 +11,7 @@ namespace Keysight.SA.Data {
         }
 
         public object Member { get; private set; }
-        public object EnumValue { get { return Member; } }
+        public Enum EnumValue { get { return Member as Enum; } }
         public string DisplayName { get; set; }
         /// <summary>The member's name in remote commands (its enum name here).</summary>
         public string SCPIString { get { return _scpi ?? DisplayName; } set { _scpi = value; } }

@@ -3,7 +3,7 @@ using System;
 using System.Collections;
 
 namespace Keysight.SA.Data {
-    public class EnumMemberInfoHashtable : Hashtable {
+    public class EnumMemberInfoHashtable : DictionaryBase {
         public EnumMemberInfoHashtable(Type enumType, IEnumerable members) {
             EnumType = enumType;
             if (enumType == null) return;
@@ -14,10 +14,16 @@ namespace Keysight.SA.Data {
         public Type EnumType { get; private set; }
 
         /// <summary>The info of a member, null when the member is not there.</summary>
-        public new EnumMemberInfo this[object member] {
-            get { return base[member] as EnumMemberInfo; }
-            set { base[member] = value; }
+        public EnumMemberInfo this[object member] {
+            get { return Dictionary[member] as EnumMemberInfo; }
+            set { Dictionary[member] = value; }
         }
+
+        public ICollection Keys { get { return Dictionary.Keys; } }
+        public void Add(object member, object info) { Dictionary.Add(member, info); }
+        public void Remove(object member) { Dictionary.Remove(member); }
+        public bool Contains(object member) { return Dictionary.Contains(member); }
+        public bool ContainsKey(object member) { return Dictionary.Contains(member); }
 
         /// <summary>The members' infos in the order of their values.</summary>
         public EnumMemberInfo[] GetEnumMemberInfo() {

@@ -5,7 +5,7 @@ namespace Keysight.SA.Data {
         string FormattedValue { get; }
         string DisabledErrorMessage { get; set; }
         /// <summary>Whether a saved state holds it.</summary>
-        Agilent.SA.Serialize.SaveRecallType SaveRecallType { get; set; }
+        Agilent.SA.Serialize.SaveRecallTypeValue SaveRecallType { get; set; }
         /// <summary>The array it is an element of, or null.</summary>
         Agilent.SA.InstInterfaces.IParameterArray ParameterArray { get; }
     }

@@ -18,7 +18,7 @@ namespace Keysight.SA.Data {
         public string DisplayName { get; set; }
         public object Value { get { return null; } set { } }
         public string FormattedValue { get { return string.Empty; } }
-        public Agilent.SA.Serialize.SaveRecallType SaveRecallType { get; set; }
+        public Agilent.SA.Serialize.SaveRecallTypeValue SaveRecallType { get; set; }
         public Agilent.SA.InstInterfaces.IParameterArray ParameterArray { get; set; }
 #pragma warning disable 67
         public event EventHandler DataTouched, BeforeValueChanged, AfterValueChanged, EnabledChanged;

@@ -16,7 +16,7 @@ namespace Keysight.SA.Data {
         public string Key { get; set; }
         public string DisplayName { get; set; }
         public string DisabledErrorMessage { get; set; }
-        public Agilent.SA.Serialize.SaveRecallType SaveRecallType { get; set; }
+        public Agilent.SA.Serialize.SaveRecallTypeValue SaveRecallType { get; set; }
         public Agilent.SA.InstInterfaces.IParameterArray ParameterArray { get; set; }
 
         public event EventHandler DataTouched;

@@ -204,10 +204,15 @@ namespace Agilent.SA.Application.Controls {
             ActiveView(_resultsView);
         }
 
+        /// <summary>The views added, by their view names.</summary>
+        protected readonly System.Collections.Hashtable _viewTable = new System.Collections.Hashtable();
+
         protected void AddView(ResultsView view) {
             if (view == null || _views.Contains(view))
                 return;
             _views.Add(view);
+            if (view.ViewName != null)
+                _viewTable[view.ViewName] = view;
             view.Dock = DockStyle.Fill;
             view.Visible = false;
             _body.Controls.Add(view);
@@ -215,6 +220,10 @@ namespace Agilent.SA.Application.Controls {
 
         void IMeasurementViewContainer.ActiveView(ResultsView view) {
             ActiveView(view);
+        }
+
+        protected void ActiveView(IResultsView view) {
+            ActiveView(view as ResultsView);
         }
 
         protected void ActiveView(ResultsView view) {

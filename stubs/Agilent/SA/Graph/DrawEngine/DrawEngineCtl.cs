@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace Agilent.SA.Graph.DrawEngine {
     [System.ComponentModel.DesignerCategory("")]
-    public class DrawEngineCtl : Control {
+    public class DrawEngineCtl : ScrollableControl {
         private double[] _data = new double[0];
 
         public DrawEngineCtl() {

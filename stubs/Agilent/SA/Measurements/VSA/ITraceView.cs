@@ -13,5 +13,9 @@ namespace Agilent.SA.Measurements.VSA {
         void DisplayIndicatorReason();
         /// <summary>Scales the trace's Y axis to its data.</summary>
         void YScaleAuto();
+        /// <summary>The colors (ARGB) the trace draws its bursts and channels in.</summary>
+        int[] AllBurstColorsArgb { get; }
+        /// <summary>The color (ARGB) of a modulation type's points.</summary>
+        int ModTypeColorArgb(int modType);
     }
 }

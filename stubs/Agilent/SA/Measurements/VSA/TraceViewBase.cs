@@ -19,6 +19,19 @@ namespace Agilent.SA.Measurements.VSA {
         }
 
         public TraceCustomInfo CustomInfo { get; private set; }
+
+        private static readonly System.Drawing.Color[] BurstColors = {
+            System.Drawing.Color.Yellow, System.Drawing.Color.Cyan, System.Drawing.Color.Magenta, System.Drawing.Color.LimeGreen,
+            System.Drawing.Color.Orange, System.Drawing.Color.DodgerBlue, System.Drawing.Color.Red, System.Drawing.Color.White,
+        };
+
+        public int[] AllBurstColorsArgb {
+            get { return Array.ConvertAll(BurstColors, c => c.ToArgb()); }
+        }
+
+        public int ModTypeColorArgb(int modType) {
+            return BurstColors[((modType % BurstColors.Length) + BurstColors.Length) % BurstColors.Length].ToArgb();
+        }
         public string DataNameNoData { get { return NoData; } }
         public string Name { get { return DataName; } }
 
