@@ -126,6 +126,7 @@ namespace Agilent.SA.Application.Data { internal static class NamespaceMarker { 
 namespace Agilent.SA.Application.DataDisplay { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.DataInterface { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.DataMiningAtlasInterface { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.DataProvider { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.DataProviders { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.DataStructures { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.DataTypes { internal static class NamespaceMarker { } }
@@ -385,6 +386,7 @@ namespace Agilent.SA.Dsp { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Dsp.Agilent.SA.Dsp { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Dsp.Contracts { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Dsp.DisplayTraces { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Dsp.DspIntfs { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Dsp.Enum { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Dsp.FftTransform { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Dsp.Filter8 { internal static class NamespaceMarker { } }
@@ -1343,6 +1345,7 @@ namespace Agilent.SA.Vsa.MeasUserInterface { internal static class NamespaceMark
 namespace Agilent.SA.Vsa.Measurement { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.MemoryManagement.Interop { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Misc { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.MsrCevm { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Native { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.ObjectModel.GeneratedAutomationInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Plugin { internal static class NamespaceMarker { } }
@@ -1457,6 +1460,8 @@ namespace Agilent.TMFramework.ElementNames { internal static class NamespaceMark
 namespace Agilent.TMFramework.FormattedData { internal static class NamespaceMarker { } }
 namespace Agilent.TMFramework.FrequencyCompensation.Utility { internal static class NamespaceMarker { } }
 namespace Agilent.TMFramework.FrontPanel.Interop { internal static class NamespaceMarker { } }
+namespace Agilent.TMFramework.I2010 { internal static class NamespaceMarker { } }
+namespace Agilent.TMFramework.I2010.Foundations { internal static class NamespaceMarker { } }
 namespace Agilent.TMFramework.InstrumentIO.PanelLock { internal static class NamespaceMarker { } }
 namespace Agilent.TMFramework.MeasApplication.DataDictionary { internal static class NamespaceMarker { } }
 namespace Agilent.TMFramework.MeasApplication1.UserSetup.UserControls { internal static class NamespaceMarker { } }

@@ -130,5 +130,31 @@ namespace MeasPresentation.Tests {
 
             Assert.Equal(DisplayLayoutType.Quad2x2View, (DisplayLayoutType)((IEnumParameter)Data(session)[NameStringMeas.DisplayLayout]).Value);
         }
+
+        [Fact]
+        public void MsrCevmTableHoldsTheRowsOfTheMeasuredCarriersOnly() {
+            Session session = new Session("MsrCevmViewContainer");
+            var table = (DataGridView)FindAll(session.Container).First(c => c is DataGridView);
+            var draw = typeof(Agilent.SA.Application.Controls.MeasurementViewContainer).GetMethod("DrawResults",
+                System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            draw.Invoke(session.Container, null);
+            Assert.Equal(8, table.Rows.Count);
+
+            ((IBooleanParameterArray)Data(session)["MeasureCarrier"])[1].Value = false;
+            draw.Invoke(session.Container, null);
+
+            Assert.Equal(4, table.Rows.Count);
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Result Metrics Carrier Index"));
+            session.Enter("2");
+            Assert.Equal(2, ((IIntParameter)Data(session)["ResultMetricsCarrierIndex"]).Value);
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> FindAll(Control parent) {
+            foreach (Control c in parent.Controls) {
+                yield return c;
+                foreach (Control d in FindAll(c)) yield return d;
+            }
+        }
     }
 }

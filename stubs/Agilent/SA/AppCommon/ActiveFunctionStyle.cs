@@ -416,6 +416,7 @@ namespace Agilent.SA.AppCommon {
         Composite1Digit,
         OnOffValue,
         ThreeD,
+        HoldNum,
         LabelAndValue = Normal,
         ParameterStyle = Normal,
         EditActiveFunctionStyle = Normal,

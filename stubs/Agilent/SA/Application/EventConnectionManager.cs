@@ -20,6 +20,11 @@ namespace Agilent.SA.Application {
                 param.AfterValueChanged += handler;
         }
 
+        /// <summary>Hooks the handler to the parameter's DataTouched event (a value set, changed or not).</summary>
+        public void AddToDataTouched(IDataObject param, EventHandler handler) {
+            Add(param, handler, "DataTouched");
+        }
+
         /// <summary>Hooks the handler to the source's event of that name (while connected).</summary>
         public void Add(object source, EventHandler handler, string eventName) {
             Add(source, (Delegate)handler, eventName);

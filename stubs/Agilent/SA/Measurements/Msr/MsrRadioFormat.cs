@@ -16,5 +16,12 @@ namespace Agilent.SA.Measurements.Msr {
         CDMA2000,
         EVDO,
         TDSCDMA,
+        EvmLteFdd,
+        EvmWcdma,
+        EvmGsm,
+        EvmCdma,
+        EvmEvdo,
+        EvmLteTdd,
+        EvmTdscdma,
     }
 }
