@@ -147,6 +147,7 @@ namespace MeasHost {
                 { "LteAdvPvTViewContainer", () => new Agilent.SA.Measurements.LtePvT.LteAdvPvTMeasurement() },
                 { "LteAdvEvmViewContainer", () => new Agilent.SA.Measurements.LteAdvEvm.LteAdvEvmMeasurement() },
                 { "MsrCevmViewContainer", () => new Agilent.SA.Measurements.MsrCevm.MsrCevmMeasurement() },
+                { "LteAdvCevmViewContainer", () => new Agilent.SA.Measurements.LteAdvCevm.LteAdvCevmMeasurement() },
 
                 // P9 WLAN and WiMAX
                 { "Agilent.SA.Measurements.WlanPvT.PvTViewContainer", () => new Agilent.SA.Measurements.WlanPvT.WlanPvTMeasurement() },
@@ -346,6 +347,7 @@ namespace MeasHost {
                     m.DataDictionary.Contains("Center Frequency Step"), m.DataDictionary.Contains("Frequency Offset"))) } },
                 // P8: the LTE-Advanced modulation analysis screen takes the LTE-Advanced (FDD) frequency panel.
                 { "LteAdvEvmViewContainer", new object[] { new SoftPanelActivationInfo(typeof(Agilent.SA.Measurements.LteAdvCommon.LteAdvFreqPanelInfo), true, false) } },
+                { "LteAdvCevmViewContainer", new object[] { new SoftPanelActivationInfo(typeof(Agilent.SA.Measurements.LteAdvCommon.LteAdvFreqPanelInfo), true, false) } },
                 // P8: the MSR composite EVM screen takes the frequency panel (the MSR one waits for the MSR carrier setup panels).
                 { "MsrCevmViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m, false, true)) } },
                 // P9 WLAN and WiMAX

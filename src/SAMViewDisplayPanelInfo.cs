@@ -19,6 +19,8 @@ namespace Agilent.SA.Measurements
         /// </summary>
         protected IOneOfNSelectionBranchSoftKeyInfo m_Summary;
         protected IOneOfNSelectionSoftKeyInfo m_Result2;
+        /// <summary>The result metrics key, under the name the LTE-Advanced composite EVM panel uses.</summary>
+        protected IOneOfNSelectionSoftKeyInfo agl { get { return m_Result2; } }
         protected IOneOfNSelectionBranchSoftKeyInfo m_Parameter;
 
         private IBooleanParameter m_showAllItems;

@@ -352,6 +352,7 @@ namespace Agilent.SA.DataInterfaces { internal static class NamespaceMarker { } 
 namespace Agilent.SA.DataLib { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DataLib.Interop { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DataLibInterface { internal static class NamespaceMarker { } }
+namespace Agilent.SA.DataLoader { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DataLoggerXML { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DataManagement.PlatformDatabase { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DataModel { internal static class NamespaceMarker { } }
@@ -1755,6 +1756,9 @@ namespace UiLib.MeasDisplayCore { internal static class NamespaceMarker { } }
 namespace UiLib.MeasDisplayCore.MeasFramework { internal static class NamespaceMarker { } }
 namespace UiLib.MeasDisplayCore.Trace { internal static class NamespaceMarker { } }
 namespace WcdmaMeasPluginResults { internal static class NamespaceMarker { } }
+namespace Xsa.Application { internal static class NamespaceMarker { } }
+namespace Xsa.Application.Graph { internal static class NamespaceMarker { } }
+namespace Xsa.Application.Graph.DrawEngine { internal static class NamespaceMarker { } }
 namespace Xsa.Base.Util { internal static class NamespaceMarker { } }
 namespace Xsa.Common { internal static class NamespaceMarker { } }
 namespace Xsa.Common.ObjectModel { internal static class NamespaceMarker { } }

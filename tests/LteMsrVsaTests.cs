@@ -150,6 +150,18 @@ namespace MeasPresentation.Tests {
             Assert.Equal(2, ((IIntParameter)Data(session)["ResultMetricsCarrierIndex"]).Value);
         }
 
+        [Fact]
+        public void LteAdvCevmParameterListShowsTheSelectedCarriersParameterSet() {
+            Session session = new Session("LteAdvCevmViewContainer");
+            var meas = (Agilent.SA.Measurements.LteAdvCevm.LteAdvCevmMeasurement)session.Measurement;
+            ((IEnumParameter)Data(session)["CevmSelectedComponentCarrier"]).Value = Agilent.SA.Measurements.LteAdvComponentCarrier.CC1;
+            session.PressHardKey("ViewDisplay");
+
+            Assert.True(session.PressSoftKey("Parameter List"));
+
+            Assert.Equal(Agilent.SA.Measurements.LteAdvComponentCarrier.CC1, meas.SAMManager.CurrentSet);
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> FindAll(Control parent) {
             foreach (Control c in parent.Controls) {
                 yield return c;

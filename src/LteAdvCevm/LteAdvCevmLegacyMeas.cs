@@ -10,7 +10,6 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.LteAdvCommon;
 using Agilent.SA.Types;
-using Agilent.SA.SoftPanel;
 using Agilent.SA.UI;
 using Agilent.SA.Utils;
 using Agilent.SA.VectorSignalAnalysis;

@@ -417,6 +417,7 @@ namespace Agilent.SA.AppCommon {
         OnOffValue,
         ThreeD,
         HoldNum,
+        ChoiceOfExclusive,
         LabelAndValue = Normal,
         ParameterStyle = Normal,
         EditActiveFunctionStyle = Normal,

@@ -3,6 +3,13 @@ using Agilent.SA.AppCommon;
 
 namespace Agilent.SA.Application {
     public class OneOfNSelectionSoftKeyInfo : ImmediateActionSoftKeyInfo, IOneOfNSelectionSoftKeyInfo, IBranchInfo {
+        public OneOfNSelectionSoftKeyInfo() {
+        }
+
+        /// <summary>A key made as the factory makes one of the interface type given.</summary>
+        public OneOfNSelectionSoftKeyInfo(System.Type infoType) {
+        }
+
         public override string StateText {
             get {
                 // A list bound to a parameter shows the parameter's choice; an unbound one the key the panel lit.

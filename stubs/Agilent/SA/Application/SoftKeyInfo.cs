@@ -150,6 +150,15 @@ namespace Agilent.SA.Application {
             if (button == null) return;
             button.Click += (s, e) => Press();
             SoftKey = button;
+            BindEvents();
+        }
+
+        /// <summary>Hooks what a kind of key adds to its control, once the control is made.</summary>
+        public virtual void BindEvents() {
+        }
+
+        /// <summary>Unhooks what BindEvents hooked.</summary>
+        public virtual void UnbindEvents() {
         }
 
         /// <summary>The sender of Click and DisabledClick: the key's control, as in the host, or the key before it has one.</summary>
