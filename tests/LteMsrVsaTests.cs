@@ -162,6 +162,24 @@ namespace MeasPresentation.Tests {
             Assert.Equal(Agilent.SA.Measurements.LteAdvComponentCarrier.CC1, meas.SAMManager.CurrentSet);
         }
 
+        [Fact]
+        public void LteAdvEvmMeasSetupCarrierMenuSelectsTheComponentCarrier() {
+            // The screen needs WPF (its editors); its Meas Setup menu opens on the measurement's dictionary.
+            IDataDictionary data = new Agilent.SA.Measurements.LteAdvEvm.LteAdvEvmMeasurement().DataDictionary;
+            var view = new Agilent.SA.Application.Controls.ApplicationView();
+            view.PanelBase.DataDictionary = data;
+            view.PanelBase.SetContext(new Agilent.SA.Application.SoftPanelActivationInfo(typeof(Agilent.SA.Measurements.LteAdvEvm.MeasSetupPanelInfo)));
+            Press(view, "Configure Component Carrier");
+
+            Press(view, "CC1");
+
+            Assert.Equal(Agilent.SA.Measurements.LteAdvComponentCarrier.CC1, ((IEnumParameter)data["LteAdvEvmSelectedComponentCarrier"]).Value);
+        }
+
+        private static void Press(Agilent.SA.Application.Controls.ApplicationView view, string label) {
+            view.PanelBase.CurrentContextInfo.VisibleKeys.First(k => k.Label == label).Press();
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> FindAll(Control parent) {
             foreach (Control c in parent.Controls) {
                 yield return c;

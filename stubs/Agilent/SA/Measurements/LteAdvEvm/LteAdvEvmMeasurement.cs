@@ -17,6 +17,16 @@ namespace Agilent.SA.Measurements.LteAdvEvm {
         }
 
         public LteAdvEvmMeasurement(string name) : base(name) {
+            // The carrier and averaging settings of the Meas Setup menu and its Copy To menu.
+            IDataDictionary d = DataDictionary;
+            GpsaParameters.Enum(d, "LteAdvEvmSelectedComponentCarrier", LteAdvComponentCarrier.CC0);
+            GpsaParameters.Enum(d, "Auto Range For CC", LteAdvExtendedCarrier.All);
+            GpsaParameters.Enum(d, "EvmCopyToComponentCarrier", LteAdvExtendedCarrier.All);
+            GpsaParameters.Enum(d, "DemodLTELinkType", Agilent.SA.Types.LteLinkType.Downlink);
+            GpsaParameters.Enum(d, "LteAdvAcquisitionMode", LteAdvAcquisitionMode.Sequenced);
+            GpsaParameters.Int(d, "LteAdvEvmNumberOfAverages", 10, 1, 10000);
+            GpsaParameters.Bool(d, "LteAdvEvmAvgEnable", false);
+            GpsaParameters.Int(d, "NumComponentCarriers", 2, 1, LteAdvEvmNameStrings.MaxComponentCarriers);
             RememberPresets();
         }
 
