@@ -19,6 +19,7 @@ namespace Agilent.SA.Measurements
         /// </summary>
         protected IOneOfNSelectionBranchSoftKeyInfo m_Summary;
         protected IOneOfNSelectionSoftKeyInfo m_Result2;
+        /// <summary>The result metrics key, under the name the combined GSM, list power step and LTE-Advanced composite EVM panels use.</summary>
         protected IOneOfNSelectionSoftKeyInfo agl { get { return m_Result2; } }
         protected IOneOfNSelectionBranchSoftKeyInfo m_Parameter;
 

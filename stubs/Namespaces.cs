@@ -126,6 +126,7 @@ namespace Agilent.SA.Application.Data { internal static class NamespaceMarker { 
 namespace Agilent.SA.Application.DataDisplay { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.DataInterface { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.DataMiningAtlasInterface { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.DataProvider { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.DataProviders { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.DataStructures { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.DataTypes { internal static class NamespaceMarker { } }
@@ -351,6 +352,7 @@ namespace Agilent.SA.DataInterfaces { internal static class NamespaceMarker { } 
 namespace Agilent.SA.DataLib { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DataLib.Interop { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DataLibInterface { internal static class NamespaceMarker { } }
+namespace Agilent.SA.DataLoader { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DataLoggerXML { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DataManagement.PlatformDatabase { internal static class NamespaceMarker { } }
 namespace Agilent.SA.DataModel { internal static class NamespaceMarker { } }
@@ -385,6 +387,7 @@ namespace Agilent.SA.Drivers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Dsp.Agilent.SA.Dsp { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Dsp.Contracts { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Dsp.DisplayTraces { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Dsp.DspIntfs { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Dsp.Enum { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Dsp.FftTransform { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Dsp.Filter8 { internal static class NamespaceMarker { } }
@@ -1359,6 +1362,7 @@ namespace Agilent.SA.Vsa.MeasUserInterface { internal static class NamespaceMark
 namespace Agilent.SA.Vsa.Measurement { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.MemoryManagement.Interop { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Misc { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.MsrCevm { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Native { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.ObjectModel.GeneratedAutomationInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Plugin { internal static class NamespaceMarker { } }
@@ -1473,6 +1477,8 @@ namespace Agilent.TMFramework.ElementNames { internal static class NamespaceMark
 namespace Agilent.TMFramework.FormattedData { internal static class NamespaceMarker { } }
 namespace Agilent.TMFramework.FrequencyCompensation.Utility { internal static class NamespaceMarker { } }
 namespace Agilent.TMFramework.FrontPanel.Interop { internal static class NamespaceMarker { } }
+namespace Agilent.TMFramework.I2010 { internal static class NamespaceMarker { } }
+namespace Agilent.TMFramework.I2010.Foundations { internal static class NamespaceMarker { } }
 namespace Agilent.TMFramework.InstrumentIO.PanelLock { internal static class NamespaceMarker { } }
 namespace Agilent.TMFramework.MeasApplication.DataDictionary { internal static class NamespaceMarker { } }
 namespace Agilent.TMFramework.MeasApplication1.UserSetup.UserControls { internal static class NamespaceMarker { } }
@@ -1768,6 +1774,9 @@ namespace UiLib.MeasDisplayCore { internal static class NamespaceMarker { } }
 namespace UiLib.MeasDisplayCore.MeasFramework { internal static class NamespaceMarker { } }
 namespace UiLib.MeasDisplayCore.Trace { internal static class NamespaceMarker { } }
 namespace WcdmaMeasPluginResults { internal static class NamespaceMarker { } }
+namespace Xsa.Application { internal static class NamespaceMarker { } }
+namespace Xsa.Application.Graph { internal static class NamespaceMarker { } }
+namespace Xsa.Application.Graph.DrawEngine { internal static class NamespaceMarker { } }
 namespace Xsa.Base.Util { internal static class NamespaceMarker { } }
 namespace Xsa.Common { internal static class NamespaceMarker { } }
 namespace Xsa.Common.ObjectModel { internal static class NamespaceMarker { } }

@@ -130,5 +130,61 @@ namespace MeasPresentation.Tests {
 
             Assert.Equal(DisplayLayoutType.Quad2x2View, (DisplayLayoutType)((IEnumParameter)Data(session)[NameStringMeas.DisplayLayout]).Value);
         }
+
+        [Fact]
+        public void MsrCevmTableHoldsTheRowsOfTheMeasuredCarriersOnly() {
+            Session session = new Session("MsrCevmViewContainer");
+            var table = (DataGridView)FindAll(session.Container).First(c => c is DataGridView);
+            var draw = typeof(Agilent.SA.Application.Controls.MeasurementViewContainer).GetMethod("DrawResults",
+                System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            draw.Invoke(session.Container, null);
+            Assert.Equal(8, table.Rows.Count);
+
+            ((IBooleanParameterArray)Data(session)["MeasureCarrier"])[1].Value = false;
+            draw.Invoke(session.Container, null);
+
+            Assert.Equal(4, table.Rows.Count);
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Result Metrics Carrier Index"));
+            session.Enter("2");
+            Assert.Equal(2, ((IIntParameter)Data(session)["ResultMetricsCarrierIndex"]).Value);
+        }
+
+        [Fact]
+        public void LteAdvCevmParameterListShowsTheSelectedCarriersParameterSet() {
+            Session session = new Session("LteAdvCevmViewContainer");
+            var meas = (Agilent.SA.Measurements.LteAdvCevm.LteAdvCevmMeasurement)session.Measurement;
+            ((IEnumParameter)Data(session)["CevmSelectedComponentCarrier"]).Value = Agilent.SA.Measurements.LteAdvComponentCarrier.CC1;
+            session.PressHardKey("ViewDisplay");
+
+            Assert.True(session.PressSoftKey("Parameter List"));
+
+            Assert.Equal(Agilent.SA.Measurements.LteAdvComponentCarrier.CC1, meas.SAMManager.CurrentSet);
+        }
+
+        [Fact]
+        public void LteAdvEvmMeasSetupCarrierMenuSelectsTheComponentCarrier() {
+            // The screen needs WPF (its editors); its Meas Setup menu opens on the measurement's dictionary.
+            IDataDictionary data = new Agilent.SA.Measurements.LteAdvEvm.LteAdvEvmMeasurement().DataDictionary;
+            var view = new Agilent.SA.Application.Controls.ApplicationView();
+            view.PanelBase.DataDictionary = data;
+            view.PanelBase.SetContext(new Agilent.SA.Application.SoftPanelActivationInfo(typeof(Agilent.SA.Measurements.LteAdvEvm.MeasSetupPanelInfo)));
+            Press(view, "Configure Component Carrier");
+
+            Press(view, "CC1");
+
+            Assert.Equal(Agilent.SA.Measurements.LteAdvComponentCarrier.CC1, ((IEnumParameter)data["LteAdvEvmSelectedComponentCarrier"]).Value);
+        }
+
+        private static void Press(Agilent.SA.Application.Controls.ApplicationView view, string label) {
+            view.PanelBase.CurrentContextInfo.VisibleKeys.First(k => k.Label == label).Press();
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> FindAll(Control parent) {
+            foreach (Control c in parent.Controls) {
+                yield return c;
+                foreach (Control d in FindAll(c)) yield return d;
+            }
+        }
     }
 }

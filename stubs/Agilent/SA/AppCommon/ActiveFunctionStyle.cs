@@ -419,6 +419,8 @@ namespace Agilent.SA.AppCommon {
         LabelStyle1,
         LabelStyle2,
         FilledLite,
+        HoldNum,
+        ChoiceOfExclusive,
         LabelAndValue = Normal,
         ParameterStyle = Normal,
         EditActiveFunctionStyle = Normal,

@@ -366,5 +366,6 @@ namespace Agilent.SA.AppCommon {
         ButtonAndNoIndicator,
         Stacked,
         BranchStyleNone,
+        BranchWithDynamicLabel,
     }
 }

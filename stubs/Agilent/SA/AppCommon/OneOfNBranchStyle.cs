@@ -197,5 +197,6 @@ namespace Agilent.SA.AppCommon {
         TwoLabels,
         OneLabel,
         OneOfNEnumerated,
+        SmallBranch,
     }
 }

@@ -21,6 +21,7 @@ namespace Agilent.SA.Application {
         }
 
         /// <summary>Hooks the handler to each write of the parameter's value, changed or not (while connected).</summary>
+        /// <summary>Hooks the handler to the parameter's DataTouched event (a value set, changed or not).</summary>
         public void AddToDataTouched(IDataObject param, EventHandler handler) {
             Add(param, handler, "DataTouched");
         }

@@ -21,7 +21,7 @@ namespace Keysight.SA.Data {
         public string DisplayName { get; set; }
         public string DisabledErrorMessage { get; set; }
         public string FormatString { get; set; }
-        public Agilent.SA.Serialize.SaveRecallType SaveRecallType { get; set; }
+        public Agilent.SA.Serialize.SaveRecallTypeValue SaveRecallType { get; set; }
         public Agilent.SA.InstInterfaces.IParameterArray ParameterArray { get; set; }
         public IParameter ElementType { get; private set; }
         /// <summary>The rows a preset gives, as the measurement sets them.</summary>
