@@ -73,6 +73,7 @@ namespace MeasHost {
                 { "TdscdmaSemMeasurementViewContainer", () => new Agilent.SA.Measurements.Sem.SemMeasurement(MeasMode.TdScdma) },
                 { "WlanSemMeasurementViewContainer", () => new Agilent.SA.Measurements.Sem.WlanSemMeasurement() },
                 { "TddLteCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.TdLte) },
+                { "LteAdvSemViewContainer", () => new Agilent.SA.Measurements.Sem.McSemMeasurement() },
 
                 // P3 EMI and monitoring
                 { "RtsaMeasViewContainer", () => new Agilent.SA.Measurements.Rtsa.RtsaMeasurement() },
@@ -334,6 +335,7 @@ namespace MeasHost {
                 { "ISDBTSemViewContainer", new object[] { MeasMode.DigitalVideoSem } },
                 // P2: the multi-carrier spurious emission screen takes its frequency panel (made for the measurement).
                 { "McSpurViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m, true, false)) } },
+                { "LteAdvSemViewContainer", new object[] { MeasMode.FddLteAdvSem, (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m, true, false)) } },
                 // P3 EMI and monitoring: the GSM monitor takes its mode's default panel (none here).
                 { "GsmMonitorSpecViewContainer", new object[] { null } },
                 // P3: the multi-carrier monitors take their frequency panel (made for the measurement).

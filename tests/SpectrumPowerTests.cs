@@ -209,6 +209,23 @@ namespace MeasPresentation.Tests {
             Assert.True(power[7].Value > before);
         }
 
+        [Fact]
+        public void LteAdvSemInnerOffsetEditChangesTheInnerRegionMeasured() {
+            Session session = new Session("LteAdvSemViewContainer");
+            Agilent.SA.InstInterfaces.IDataDictionary d = session.Measurement.DataDictionary;
+            ((IIntParameterArray)d["CarrierSubblockArray"])[1].Value = 2;   // two sub-blocks: non-contiguous
+            IDoubleParameterArray power = (IDoubleParameterArray)d["OffsetIntegLevel"];
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Meas Region"));              // Outer to Inner
+            double before = power[3].Value;                                // offset A, upper side
+            Assert.True(session.PressSoftKey("Inner Offset/Limits"));
+            Assert.True(session.PressSoftKey("Start Freq"));
+            session.Enter("1 MHz");
+
+            Assert.Equal(1e6, ((IFrequencyParameterArray)d["InnerOffsetStartFrequencyBTS"])[0].Value);
+            Assert.True(power[3].Value > before);
+        }
+
         [Theory]
         [InlineData("DTMBSemViewContainer")]
         [InlineData("DigitalCATVSemViewContainer")]

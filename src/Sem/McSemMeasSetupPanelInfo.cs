@@ -1,3 +1,4 @@
+using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.AppCommon;
 using Keysight.SA.Data;

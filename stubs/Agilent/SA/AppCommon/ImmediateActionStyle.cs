@@ -404,5 +404,6 @@ namespace Agilent.SA.AppCommon {
         VidBW,
         QuadView,
         WideWhiteLabel,
+        Direct,
     }
 }

@@ -280,5 +280,6 @@ namespace Agilent.SA.AppCommon {
         StandAlone,
         NormalStyle,
         OneLineStyle,
+        MeasureAllCarriers,
     }
 }

@@ -10,7 +10,7 @@ namespace Agilent.SA.Graph {
             Offset,
         }
 
-        private static readonly string[] Columns = { "Carrier", "Freq", "Integ BW", "Filter", "Power Present", "Param Set", "Sub-block", "PSD" };
+        private static readonly string[] Columns = { "Carrier", "Freq", "Integ BW", "Filter", "Power Present", "Param Set", "Sub-block", "PSD", "Power" };
         private CarrierFreqAnnotType _freqType = CarrierFreqAnnotType.Offset;
 
         public CarrierInfoTable() {
@@ -63,6 +63,8 @@ namespace Agilent.SA.Graph {
             public string PowerPresent { get { return Get(4); } set { _row.Cells[4].Value = value; } }
             public string ParamSetName { get { return Get(5); } set { _row.Cells[5].Value = value; } }
             public string SubBlockIndex { get { return Get(6); } set { _row.Cells[6].Value = value; } }
+            public string CarrierPSD { get { return Get(7); } set { _row.Cells[7].Value = value; } }
+            public string CarrierPower { get { return Get(8); } set { _row.Cells[8].Value = value; } }
         }
     }
 }

@@ -189,7 +189,7 @@ namespace Agilent.SA.Application.Controls {
                 _layouts.TryGetValue(_activeLayoutName, out layout);
             LayoutType type = layout == null ? LayoutType.Single : layout.Type;
             Size client = ClientSize;
-            if (type == LayoutType.Single || _windows.Count == 1) {
+            if (layout == null || _windows.Count == 1) {
                 foreach (Control c in _windows)
                     c.Bounds = new Rectangle(Point.Empty, client);
                 return;
@@ -203,7 +203,9 @@ namespace Agilent.SA.Application.Controls {
                 _windows[2].Bounds = new Rectangle(0, top, client.Width, client.Height - top);
                 return;
             }
-            bool stacked = type == LayoutType.Horizontal2 || type == LayoutType.TwoVertical || type == LayoutType.Pyramid;
+            // A single layout of several results (a graph over its table) stacks them by their desired heights.
+            bool stacked = type == LayoutType.Horizontal2 || type == LayoutType.TwoVertical || type == LayoutType.Pyramid
+                || type == LayoutType.Single || type == LayoutType.VerticalSplitter;
             int total = 0;
             foreach (Control c in _windows)
                 total += System.Math.Max(1, SizeOf(c, stacked));

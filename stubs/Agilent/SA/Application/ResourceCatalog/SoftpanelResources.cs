@@ -1753,5 +1753,8 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string PowerClassC { get { return ResourceManager.GetString("PowerClassC", Culture); } }
         public static string PowerClassD { get { return ResourceManager.GetString("PowerClassD", Culture); } }
         public static string LimitStandard { get { return ResourceManager.GetString("LimitStandard", Culture); } }
+        public static string InnerOffsetLimits { get { return ResourceManager.GetString("InnerOffsetLimits", Culture); } }
+        public static string OuterOffsetLimits { get { return ResourceManager.GetString("OuterOffsetLimits", Culture); } }
+        public static string MeasAllRefCarriers { get { return ResourceManager.GetString("MeasAllRefCarriers", Culture); } }
     }
 }

@@ -4,5 +4,6 @@ namespace Agilent.SA.MAC.Sem {
     public enum InterferenceRegionType {
         InnerOnly,
         OuterOnly,
+        Inner = InnerOnly,
     }
 }

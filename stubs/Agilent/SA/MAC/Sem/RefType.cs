@@ -14,5 +14,12 @@ namespace Agilent.SA.MAC.Sem {
         TotalPowerRef = BTS,
         PsdRef = MS,
         SpectrumPeakRef = SPECTRUMPEAK,
+        PSD = MS,
+        Peak = SPECTRUMPEAK,
+        PsdMask = MS,
+        MinimumMargin = SPECTRUMPEAK,
+        None = BTS,
+        PowerSpectralDentsity = MS,
+        SpectrumPeak = SPECTRUMPEAK,
     }
 }

@@ -107,5 +107,10 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
             Edges(2, out l2, out h2);
             return double.IsNaN(h1) || double.IsNaN(l2) ? 0 : Math.Max(0, l2 - h1);
         }
+
+        public double CarrierSEMIntegBW(int carrier) { return CarrierBW(carrier); }
+        public string CarrierSEMIntegBWText(int carrier) { return CarrierBWText(carrier); }
+        public string CarrierRRCFilterStateText(int carrier) { return "Off"; }
+        public IFrequencyParameter RFBWCenterFrequencyParameter(IDataDictionary data) { return (IFrequencyParameter)data["Center Frequency"]; }
     }
 }

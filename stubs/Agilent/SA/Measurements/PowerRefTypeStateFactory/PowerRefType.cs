@@ -28,5 +28,15 @@ namespace Agilent.SA.Measurements.PowerRefTypeStateFactory {
         ManualState = ManualPower,
         KeyedPeakCarrier = MaxPowerInSubBlock,
         AggregatedCarriers = AggregatedChannelBW,
+        Legacy = Lr,
+        SB = MaxPowerInSubBlock,
+        RMS = MaxPower,
+        Peak = CarrierIndex,
+        Surround = RFBandwidth,
+        RefSpectrum = MaxPowerInSubBlock,
+        CarrierIndex1 = CarrierIndex,
+        Absolute = ManualPower,
+        List = Lr,
+        CarrierList = AggregatedChannelBW,
     }
 }

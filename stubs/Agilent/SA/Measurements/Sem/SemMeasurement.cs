@@ -52,35 +52,17 @@ namespace Agilent.SA.Measurements.Sem {
             GpsaParameters.Rel(d, "YScalePerDiv", 10, 0.1, 20);
             if (d["YRefValue"] == null) d["YRefValue"] = d["Reference Level"];
             if (d["YAutoScaling"] == null) GpsaParameters.Bool(d, "YAutoScaling", false);
-            d["ChanIntegBW"] = new DoubleParameterArray("ChanIntegBW", Devices, 3.84e6, 100, 2e9);
-            d["ChanResBW"] = new DoubleParameterArray("ChanResBW", Devices, 30e3, 1, 8e6);
-            // The offset table of each device: A..E.
-            double[] start = { 2.515e6, 2.715e6, 3.515e6, 4e6, 8e6 }, stop = { 2.715e6, 3.515e6, 4e6, 8e6, 12.5e6 };
-            foreach (string dev in new[] { "BTS", "MS" }) {
-                FrequencyParameterArray s = new FrequencyParameterArray("OffsetStartFrequency" + dev, Offsets, 0, 0, 1e9);
-                FrequencyParameterArray e = new FrequencyParameterArray("OffsetStopFrequency" + dev, Offsets, 0, 0, 1e9);
-                for (int i = 0; i < Offsets; i++) { s[i].Value = start[i]; e[i].Value = stop[i]; }
-                d[s.Name] = s;
-                d[e.Name] = e;
-                d["OffsetStateBTS".Replace("BTS", dev)] = new BooleanParameterArray("OffsetState" + dev, Offsets, true);
-                // Each offset's acquisition: RBW, measurement BW (in RBWs), VBW, sweep; and its stop limits.
-                d["OffsetResolutionBW" + dev] = new FrequencyParameterArray("OffsetResolutionBW" + dev, Offsets, 30e3, 1, 8e6);
-                d["OffsetMeasBW" + dev] = new IntParameterArray("OffsetMeasBW" + dev, Offsets, 1, 1, 1000);
-                // The integration BW an offset is measured in: its measurement BW times its RBW.
-                d["OffsetIntegBW" + dev] = new FrequencyParameterArray("OffsetIntegBW" + dev, Offsets, 30e3, 1, 1e9);
-                d["OffsetVideoBW" + dev] = new FrequencyParameterArray("OffsetVideoBW" + dev, Offsets, 300e3, 1, 50e6);
-                d["OffsetVbwRbwRatio" + dev] = new DoubleParameterArray("OffsetVbwRbwRatio" + dev, Offsets, 10, 1e-5, 3e6);
-                d["OffsetSweepTime" + dev] = new TimeParameterArray("OffsetSweepTime" + dev, Offsets, 0.01, 1e-6, 2000);
-                d["OffsetSweepType" + dev] = new EnumParameterArray("OffsetSweepType" + dev, Offsets, typeof(SemSweepType), SemSweepType.Swept);
-                d["OffsetSide" + dev] = new EnumParameterArray("OffsetSide" + dev, Offsets, typeof(OffsetSide), OffsetSide.Both);
-                foreach (string auto in new[] { "OffsetResolutionBWAuto", "OffsetVideoBWAuto", "OffsetVbwRbwRatioAuto", "OffsetSweepTimeAuto", "OffsetSweepTypeAuto", "OffsetLimitAbsStopAuto", "OffsetLimitRelStopAuto" })
-                    d[auto + dev] = new BooleanParameterArray(auto + dev, Offsets, true);
-                foreach (string lim in new[] { "OffsetLimitAbsStart", "OffsetLimitAbsStop" })
-                    d[lim + dev] = new AmplitudeParameterArray(lim + dev, Offsets, -14, -200, 100);
-                foreach (string lim in new[] { "OffsetLimitRelStart", "OffsetLimitRelStop" })
-                    d[lim + dev] = new RelativeAmplitudeParameterArray(lim + dev, Offsets, -30, -200, 100);
-                d["OffsetLimitFailMask" + dev] = new EnumParameterArray("OffsetLimitFailMask" + dev, Offsets, typeof(FailMask), FailMask.Relative);
-            }
+            // The reference channel of each device: integration BW, span, sweep, RBW, VBW, each with its auto state.
+            d["ChanIntegBW"] = new FrequencyParameterArray("ChanIntegBW", Devices, 3.84e6, 100, 2e9);
+            d["ChanResBW"] = new FrequencyParameterArray("ChanResBW", Devices, 30e3, 1, 8e6);
+            d["ChanSpan"] = new FrequencyParameterArray("ChanSpan", Devices, 5e6, 100, 2e9);
+            d["ChanSweepTime"] = new TimeParameterArray("ChanSweepTime", Devices, 0.01, 1e-6, 2000);
+            d["ChanVideoBW"] = new FrequencyParameterArray("ChanVideoBW", Devices, 300e3, 1, 50e6);
+            d["ChanVbwRbwRatio"] = new DoubleParameterArray("ChanVbwRbwRatio", Devices, 10, 1e-5, 3e6);
+            d["Sweep Type"] = new EnumParameterArray("Sweep Type", Devices, typeof(SemSweepType), SemSweepType.Swept);
+            foreach (string auto in new[] { "ChanSweepTimeAuto", "ChanResBWAuto", "ChanVideoBWAuto", "ChanVbwRbwRatioAuto", "ChanSweepTypeAuto" })
+                d[auto] = new BooleanParameterArray(auto, Devices, true);
+            AddOffsetTable(d, "");
             GpsaParameters.Enum(d, "OffsetSelection", SemOffset.A);
             GpsaParameters.Enum(d, "LimitState", LimitState.STD);
             // The detectors of the carrier and of the offsets, each with its auto state.
@@ -93,6 +75,7 @@ namespace Agilent.SA.Measurements.Sem {
             // The radio device chooses the offset table measured.
             ((IParameter)d["Radio Device"]).AfterValueChanged += (s, e) =>
                 ((IIntParameter)d["RadioDeviceIndex"]).Value = (Agilent.SA.Types.RadioDevice)((IEnumParameter)s).Value == Agilent.SA.Types.RadioDevice.MS ? 1 : 0;
+            GpsaParameters.Bool(d, "ChanPwrRefAuto", true);
             GpsaParameters.Amp(d, "PowerReference", 0, -1000, 1000);
             GpsaParameters.Amp(d, "PSDReference", 0, -1000, 1000);
             GpsaParameters.Amp(d, "PeakReference", 0, -1000, 1000);
@@ -119,6 +102,40 @@ namespace Agilent.SA.Measurements.Sem {
             }
         }
 
+        /// <summary>The offset table of each device (A..E) under the prefix: "" for the offsets, "Inner" for those
+        /// between the sub-blocks of a non-contiguous carrier setup.</summary>
+        protected static void AddOffsetTable(IDataDictionary d, string prefix) {
+            double[] start = { 2.515e6, 2.715e6, 3.515e6, 4e6, 8e6 }, stop = { 2.715e6, 3.515e6, 4e6, 8e6, 12.5e6 };
+            foreach (string dev in new[] { "BTS", "MS" }) {
+                FrequencyParameterArray s = new FrequencyParameterArray("OffsetStartFrequency" + dev, Offsets, 0, 0, 1e9);
+                FrequencyParameterArray e = new FrequencyParameterArray("OffsetStopFrequency" + dev, Offsets, 0, 0, 1e9);
+                for (int i = 0; i < Offsets; i++) { s[i].Value = start[i]; e[i].Value = stop[i]; }
+                d[prefix + s.Name] = s;
+                d[prefix + e.Name] = e;
+                d[prefix + "OffsetState" + dev] = new BooleanParameterArray("OffsetState" + dev, Offsets, true);
+                // Each offset's acquisition: RBW, measurement BW (in RBWs), VBW, sweep; and its stop limits.
+                d[prefix + "OffsetResolutionBW" + dev] = new FrequencyParameterArray("OffsetResolutionBW" + dev, Offsets, 30e3, 1, 8e6);
+                d[prefix + "OffsetMeasBW" + dev] = new IntParameterArray("OffsetMeasBW" + dev, Offsets, 1, 1, 1000);
+                // The integration BW an offset is measured in: its measurement BW times its RBW.
+                d[prefix + "OffsetIntegBW" + dev] = new FrequencyParameterArray("OffsetIntegBW" + dev, Offsets, 30e3, 1, 1e9);
+                d[prefix + "OffsetVideoBW" + dev] = new FrequencyParameterArray("OffsetVideoBW" + dev, Offsets, 300e3, 1, 50e6);
+                d[prefix + "OffsetVbwRbwRatio" + dev] = new DoubleParameterArray("OffsetVbwRbwRatio" + dev, Offsets, 10, 1e-5, 3e6);
+                d[prefix + "OffsetSweepTime" + dev] = new TimeParameterArray("OffsetSweepTime" + dev, Offsets, 0.01, 1e-6, 2000);
+                d[prefix + "OffsetSweepType" + dev] = new EnumParameterArray("OffsetSweepType" + dev, Offsets, typeof(SemSweepType), SemSweepType.Swept);
+                d[prefix + "OffsetSide" + dev] = new EnumParameterArray("OffsetSide" + dev, Offsets, typeof(OffsetSide), OffsetSide.Both);
+                foreach (string auto in new[] { "OffsetResolutionBWAuto", "OffsetVideoBWAuto", "OffsetVbwRbwRatioAuto", "OffsetSweepTimeAuto", "OffsetSweepTypeAuto", "OffsetLimitAbsStopAuto", "OffsetLimitRelStopAuto" })
+                    d[prefix + auto + dev] = new BooleanParameterArray(auto + dev, Offsets, true);
+                foreach (string lim in new[] { "OffsetLimitAbsStart", "OffsetLimitAbsStop" })
+                    d[prefix + lim + dev] = new AmplitudeParameterArray(lim + dev, Offsets, -14, -200, 100);
+                foreach (string lim in new[] { "OffsetLimitRelStart", "OffsetLimitRelStop" })
+                    d[prefix + lim + dev] = new RelativeAmplitudeParameterArray(lim + dev, Offsets, -30, -200, 100);
+                d[prefix + "OffsetLimitFailMask" + dev] = new EnumParameterArray("OffsetLimitFailMask" + dev, Offsets, typeof(FailMask), FailMask.Relative);
+            }
+        }
+
+        /// <summary>The prefix of the offset table measured ("" here).</summary>
+        protected virtual string TablePrefix { get { return ""; } }
+
         public MeasMode MeasurementMode { get; set; }
         public int NUM_OF_OFFSETS { get { return Offsets; } }
         public int NumOfOffset { get { return Offsets; } }
@@ -143,6 +160,7 @@ namespace Agilent.SA.Measurements.Sem {
         protected override void ComputeResults(double[] dbm, double start, double span) {
             IDataDictionary d = DataDictionary;
             string dev = ((IIntParameter)d["RadioDeviceIndex"]).Value == 0 ? "BTS" : "MS";
+            string table = TablePrefix;
             int device = dev == "BTS" ? 0 : 1;
             double center = ((IFrequencyParameter)d["Center Frequency"]).Value;
             double chanBw = ((IDoubleParameterArray)d["ChanIntegBW"])[device].Value;
@@ -155,16 +173,16 @@ namespace Agilent.SA.Measurements.Sem {
             RefType refType = (RefType)((IEnumParameter)d["MeasType"]).Value;
             double reference = refType == RefType.MS ? psd : refType == RefType.SPECTRUMPEAK ? peak : total;
 
-            IFrequencyParameterArray starts = (IFrequencyParameterArray)d["OffsetStartFrequency" + dev];
-            IFrequencyParameterArray stops = (IFrequencyParameterArray)d["OffsetStopFrequency" + dev];
-            IFrequencyParameterArray rbw = (IFrequencyParameterArray)d["OffsetResolutionBW" + dev];
-            IIntParameterArray measBw = (IIntParameterArray)d["OffsetMeasBW" + dev];
-            IEnumParameterArray sides = (IEnumParameterArray)d["OffsetSide" + dev];
-            IFrequencyParameterArray integ = (IFrequencyParameterArray)d["OffsetIntegBW" + dev];
-            IBooleanParameterArray state = (IBooleanParameterArray)d["OffsetState" + dev];
-            IDoubleParameterArray abs = (IDoubleParameterArray)d["OffsetLimitAbsStart" + dev];
-            IDoubleParameterArray rel = (IDoubleParameterArray)d["OffsetLimitRelStart" + dev];
-            IEnumParameterArray mask = (IEnumParameterArray)d["OffsetLimitFailMask" + dev];
+            IFrequencyParameterArray starts = (IFrequencyParameterArray)d[table + "OffsetStartFrequency" + dev];
+            IFrequencyParameterArray stops = (IFrequencyParameterArray)d[table + "OffsetStopFrequency" + dev];
+            IFrequencyParameterArray rbw = (IFrequencyParameterArray)d[table + "OffsetResolutionBW" + dev];
+            IIntParameterArray measBw = (IIntParameterArray)d[table + "OffsetMeasBW" + dev];
+            IEnumParameterArray sides = (IEnumParameterArray)d[table + "OffsetSide" + dev];
+            IFrequencyParameterArray integ = (IFrequencyParameterArray)d[table + "OffsetIntegBW" + dev];
+            IBooleanParameterArray state = (IBooleanParameterArray)d[table + "OffsetState" + dev];
+            IDoubleParameterArray abs = (IDoubleParameterArray)d[table + "OffsetLimitAbsStart" + dev];
+            IDoubleParameterArray rel = (IDoubleParameterArray)d[table + "OffsetLimitRelStart" + dev];
+            IEnumParameterArray mask = (IEnumParameterArray)d[table + "OffsetLimitFailMask" + dev];
             IDoubleParameterArray level = (IDoubleParameterArray)d["OffsetMinMarginLevel"], margin = (IDoubleParameterArray)d["OffsetMinMargin"];
             IDoubleParameterArray levelRatio = (IDoubleParameterArray)d["OffsetMinMarginLevelRatio"], integLevel = (IDoubleParameterArray)d["OffsetIntegLevel"];
             IDoubleParameterArray integRatio = (IDoubleParameterArray)d["OffsetIntegRatio"], psdLevel = (IDoubleParameterArray)d["OffsetPSD"], psdRatio = (IDoubleParameterArray)d["OffsetPSDRatio"];

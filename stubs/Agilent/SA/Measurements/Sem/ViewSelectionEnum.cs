@@ -4,8 +4,13 @@ namespace Agilent.SA.Measurements.Sem {
         Power,
         Ratio,
         Intergration,
+        CarrierTable,
         AbsPwrFreq = Power,
         RelPwrFreq = Ratio,
         IntegratedPowerResults = Intergration,
+        CarrierInfo = CarrierTable,
+        LimitLineAndFailedBars = Power,
+        Limitline = Ratio,
+        SpectrumOnly = Intergration,
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the host's multi-carrier parameters adapter: the carrier configuration (count,
 // reference frequency, offsets, bandwidths, sub-blocks) that the multi-carrier screens read.
+using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements.Interfaces.MultiCarrier {
@@ -24,5 +25,12 @@ namespace Agilent.SA.Measurements.Interfaces.MultiCarrier {
         double SubblockCenterFreq(int subblock);
         double SubblockBw(int subblock);
         double SubblockGap(int subblock);
+        /// <summary>The bandwidth a carrier's power is integrated over in the SEM measurement.</summary>
+        double CarrierSEMIntegBW(int carrier);
+        string CarrierSEMIntegBWText(int carrier);
+        /// <summary>Whether a carrier is measured through its RRC filter ("On" or "Off").</summary>
+        string CarrierRRCFilterStateText(int carrier);
+        /// <summary>The center frequency of the carriers' RF bandwidth, as a parameter of the dictionary.</summary>
+        IFrequencyParameter RFBWCenterFrequencyParameter(IDataDictionary data);
     }
 }
