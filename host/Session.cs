@@ -74,6 +74,7 @@ namespace MeasHost {
                 { "WlanSemMeasurementViewContainer", () => new Agilent.SA.Measurements.Sem.WlanSemMeasurement() },
                 { "TddLteCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.TdLte) },
                 { "LteAdvSemViewContainer", () => new Agilent.SA.Measurements.Sem.McSemMeasurement() },
+                { "TdscdmaCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.TdScdma) },
 
                 // P3 EMI and monitoring
                 { "RtsaMeasViewContainer", () => new Agilent.SA.Measurements.Rtsa.RtsaMeasurement() },

@@ -150,6 +150,22 @@ namespace MeasPresentation.Tests {
             Assert.Equal(2200, ((SAListParameter<float>)session.Measurement.DataDictionary["RfEnvelopeTrace"]).Value.Length);
         }
 
+        [Fact]
+        public void TdscdmaCcdfSlotViewBarCoversTheAnalysedSlots() {
+            Session session = new Session("TdscdmaCcdfViewContainer");
+            ((IEnumParameter)session.Measurement.DataDictionary["Analysis TimeSlot"]).Value = Agilent.SA.Types.StateFactoryTdscdmaModeSetup.EnumAnalysisTimeSlot.Ts3;
+            ((IIntParameter)session.Measurement.DataDictionary[Agilent.SA.Measurements.Ccdf.NameStrings.SlotNum]).Value = 2;
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Slot View"));
+            ((Agilent.SA.Measurements.Ccdf.CcdfMeasurement)session.Measurement).ResultsUpdated = true;
+            session.Container.Redraw();
+
+            // Slots 3 and 4 (TS1, TS2): from TS1's start at chip 1216 to TS2's end at chip 2944, at 1.28 Mcps.
+            var bar = Descendants(session.Container).OfType<Agilent.SA.Graph.CcdfWaveGraph>().Single().Bars[0];
+            Assert.Equal(1728 / 1.28e6, bar.ReferenceBw, 9);
+            Assert.Equal(2080 / 1.28e6, bar.X, 9);
+        }
+
         [Theory]
         [InlineData("SemMeasurementViewContainer")]
         [InlineData("TdscdmaSemMeasurementViewContainer")]

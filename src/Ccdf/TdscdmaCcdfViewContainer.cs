@@ -6,6 +6,7 @@ using Agilent.SA.Application;
 using Agilent.SA.Application.Controls;
 using Keysight.SA.Data;
 using Agilent.SA.Graph;
+using Agilent.SA.Graph.DrawEngine;
 using Agilent.SA.Instrument.Shared.Utils;
 using Agilent.SA.Measurements.Ccdf;
 using Agilent.SA.Types;

@@ -43,6 +43,8 @@ namespace Agilent.SA.Types {
         Grayed,
         Control,
         Shift,
+        HIDDEN,
+        GREYED_OUT,
         DimmedGreyed = Disabled,
         Down = Clicked,
         Command = Default,

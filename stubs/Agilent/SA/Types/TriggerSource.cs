@@ -113,6 +113,8 @@ namespace Agilent.SA.Types {
         LvlExt,
         LvlVideo,
         LvlRf,
+        Eti,
+        RfBurst5Ghz,
         Freerun = FreeRun,
     }
 }

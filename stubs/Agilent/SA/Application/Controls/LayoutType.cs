@@ -59,6 +59,8 @@ namespace Agilent.SA.Application.Controls {
         Triple,
         Wide7030Bottom,
         VerticalSplitter,
+        Roster,
+        HorizontalSideBySide,
         Default = Horizontal2,
         MaxTwoControl = Horizontal2,
         TripletStub = Vertical3,

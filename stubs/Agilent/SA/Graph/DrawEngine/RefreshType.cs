@@ -152,6 +152,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         Values,
         GRAPHICS_MEM,
         GRAPHICS_WINDOW,
+        RefreshLabels,
+        XyAndGraticule,
         Refresh = RefreshAll,
         RefreshMain = All,
         UpdateTraceMarkersOnly = Markers,

@@ -54,7 +54,20 @@ namespace Agilent.SA.Measurements.Ccdf {
             d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", MarkerCount, typeof(MarkerTrace), MarkerTrace.Measured);
             GpsaParameters.Int(d, "SelectedMarker", 1, 1, MarkerCount);
             MarkerDataHandler = new MarkerDataHandlerBase(MarkerCount, d);
-            if (mode == MeasMode.TdLte) {
+            if (mode == MeasMode.TdScdma) {
+                // The TD-SCDMA slot view: the nine slots of the 5 ms subframe (TS0, DwPTS, UpPTS, TS1..TS6) at 1.28 Mcps,
+                // each one's start and width, the first slot analysed and the number of slots.
+                double[] chips = { 0, 864, 1056, 1216, 2080, 2944, 3808, 4672, 5536 }, widths = { 864, 96, 160, 864, 864, 864, 864, 864, 864 };
+                ListParameter start = GpsaParameters.Put(d, new ListParameter(NameStrings.SlotStartTime, typeof(double), new TimeParameter("Value", 0, 0, 1)));
+                ListParameter width = GpsaParameters.Put(d, new ListParameter(NameStrings.SlotWidthTime, typeof(double), new TimeParameter("Value", 0, 0, 1)));
+                for (int i = 0; i < chips.Length; i++) {
+                    start.Value.Add(chips[i] / 1.28e6);
+                    width.Value.Add(widths[i] / 1.28e6);
+                }
+                GpsaParameters.Enum(d, "Analysis TimeSlot", Agilent.SA.Types.StateFactoryTdscdmaModeSetup.EnumAnalysisTimeSlot.Ts0);
+                GpsaParameters.Int(d, NameStrings.SlotNum, 1, 1, 9);
+            }
+            if (mode == MeasMode.TdLte || mode == MeasMode.TdScdma) {
                 // The TDD LTE slot view: the RF envelope over a 20 ms frame and its margins, and the measured interval's offset in it.
                 GpsaParameters.Bool(d, NameStrings.SlotViewState, false);
                 GpsaParameters.Time(d, NameStrings.SlotViewDspMargin, 1e-3, 0, 10e-3);
@@ -64,7 +77,7 @@ namespace Agilent.SA.Measurements.Ccdf {
             }
             RememberPresets();
             Follow((s, e) => Compute(), NameStrings.TargetCounts, "ReferenceLevel");
-            if (mode == MeasMode.TdLte)
+            if (mode == MeasMode.TdLte || mode == MeasMode.TdScdma)
                 Follow((s, e) => Compute(), NameStrings.SlotViewDspMargin, NameStrings.SlotViewSampleTime);
             Compute();
         }
