@@ -75,6 +75,7 @@ namespace MeasHost {
                 { "TddLteCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.TdLte) },
                 { "LteAdvSemViewContainer", () => new Agilent.SA.Measurements.Sem.McSemMeasurement() },
                 { "TdscdmaCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.TdScdma) },
+                { "TxSpurViewContainer", () => new Agilent.SA.Measurements.TxSpur.TxSpurMeasurement() },
 
                 // P3 EMI and monitoring
                 { "RtsaMeasViewContainer", () => new Agilent.SA.Measurements.Rtsa.RtsaMeasurement() },

@@ -166,6 +166,18 @@ namespace MeasPresentation.Tests {
             Assert.Equal(2080 / 1.28e6, bar.X, 9);
         }
 
+        [Fact]
+        public void TxSpurViewDisplayOffersOnlyTheSegmentsMeasured() {
+            Session session = new Session("TxSpurViewContainer");
+            ((IListParameter)session.Measurement.DataDictionary["SetupSpurRegionState"]).Value[3] = false;
+            session.PressHardKey("ViewDisplay");
+
+            Assert.False(session.Panel.VisibleKeys.Single(k => k.Label == "Highest Segment").Enabled);
+            Assert.True(session.PressSoftKey("Lowest Segment"));
+            Assert.Equal(Agilent.SA.Measurements.TxSpur.ViewSelect.Lowest,
+                (Agilent.SA.Measurements.TxSpur.ViewSelect)((IEnumParameter)session.Measurement.DataDictionary["ViewSelection"]).Value);
+        }
+
         [Theory]
         [InlineData("SemMeasurementViewContainer")]
         [InlineData("TdscdmaSemMeasurementViewContainer")]

@@ -1,4 +1,6 @@
 using Agilent.SA.Application;
+using Agilent.SA.AppCommon;
+using Agilent.SA.InstInterfaces;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.AppCommon;

@@ -137,6 +137,7 @@ namespace Agilent.SA.AppCommon {
         KeyTransientState,
         Enter,
         Empty,
+        Undefined,
         Held = Pressed,
         Down = KeyDown,
         Current = activeCurrent,

@@ -49,7 +49,7 @@ namespace Agilent.SA.Graph {
             get { return _traces.Count; }
             set {
                 while (_traces.Count < value)
-                    _traces.Add(new GraphTrace { CurrentColor = TraceColors[_traces.Count % TraceColors.Length] });
+                    _traces.Add(new TraceData { CurrentColor = TraceColors[_traces.Count % TraceColors.Length] });
                 if (_traces.Count > value)
                     _traces.RemoveRange(value, _traces.Count - value);
             }

@@ -1,8 +1,6 @@
-// Stand-in for the host's graph trace data: the points of one trace, from the first x and the spacing.
+// Stand-in for the host's graph trace data: the points of one trace of a graph, from the first x and the spacing
+// (a graph's traces are of this kind; a marker stands on one).
 namespace Agilent.SA.Graph {
-    public class TraceData {
-        public double StartX { get; set; }
-        public double StepX { get; set; }
-        public float[] Values { get; set; }
+    public class TraceData : GraphTrace {
     }
 }

@@ -4,5 +4,6 @@ namespace Agilent.SA.LogicalLicenseInterfaces {
         Basic,
         Premium,
         GSM,
+        GSM_ML,
     }
 }

@@ -59,7 +59,10 @@ namespace Agilent.SA.Measurements.TxSpur {
             List(d, "SetupSpurRbwList", 100e3, 30e3, 30e3, 100e3);
             List(d, "SetupSpurVbwList", 300e3, 100e3, 100e3, 300e3);
             List(d, "SetupSpurSweepTimeList", 0.1, 0.1, 0.1, 0.1);
-            d["SetupSpurRegionState"] = new BooleanParameterArray("SetupSpurRegionState", Segments, true);
+            // Which segments are measured (all of them at preset).
+            ListParameter regions = new ListParameter("SetupSpurRegionState", typeof(bool), null);
+            for (int s = 0; s < Segments; s++) regions.Value.Add(true);
+            d[regions.Name] = regions;
             // Markers on the shown segment's spectrum (0) or limit line (1): x in Hz.
             d["MarkerState"] = new BooleanParameterArray("MarkerState", MarkerCount, false);
             d["MarkerXValue"] = new FrequencyParameterArray("MarkerXValue", MarkerCount, 0, -1e12, 1e12);
@@ -131,7 +134,7 @@ namespace Agilent.SA.Measurements.TxSpur {
                     offsets[s] = start + (stop - start) * worst / (Points - 1);
                     deltaLimit[s] = spectrum[worst] - limit;
                     deltaCarrier[s] = spectrum[worst] - CarrierPower;
-                    pass &= deltaLimit[s] < 0;
+                    pass &= !(bool)((IListParameter)DataDictionary["SetupSpurRegionState"]).Value[s] || deltaLimit[s] < 0;
                 }
                 ((SAListParameter<double>)DataDictionary["ResWorstSpurFreqOffset"]).Value = new SAListValue<double>(offsets);
                 ((SAListParameter<double>)DataDictionary["ResWorstSpurDeltaLimit"]).Value = new SAListValue<double>(deltaLimit);
