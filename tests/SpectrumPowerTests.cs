@@ -238,6 +238,19 @@ namespace MeasPresentation.Tests {
         }
 
         [Fact]
+        public void LteAdvSemCarrierInfoViewListsEachCarriersPower() {
+            Session session = new Session("LteAdvSemViewContainer");
+            ((IIntParameter)session.Measurement.DataDictionary["NumComponentCarriers"]).Value = 3;
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Carrier Info"));
+            session.Container.Redraw();
+
+            var table = Descendants(session.Container).OfType<Agilent.SA.Graph.CarrierInfoTable>().Single();
+            Assert.Equal(3, table.Count);
+            Assert.Equal(((IAmplitudeParameterArray)session.Measurement.DataDictionary["SemCarrierPowers"])[2].FormattedValue, table[2].CarrierPower);
+        }
+
+        [Fact]
         public void LteAdvSemInnerOffsetEditChangesTheInnerRegionMeasured() {
             Session session = new Session("LteAdvSemViewContainer");
             Agilent.SA.InstInterfaces.IDataDictionary d = session.Measurement.DataDictionary;

@@ -25,7 +25,7 @@ namespace Agilent.SA.Measurements.Sem {
             Enum(d, "CarrierAllocation", Agilent.SA.Measurements.Msr.CarrierAllocationType.Contiguous);
             Int(d, "NumComponentCarriers", 2, 1, MaxCarriers);
             d["NumOfCarriers"] = d["NumComponentCarriers"];
-            Int(d, "SelectedCarrier", 0, 0, MaxCarriers - 1);
+            Put(d, new CarrierSelection(MaxCarriers));
             Int(d, "CarrierIndex", 1, 1, MaxCarriers);
             Bool(d, "MeasAllRefCarriers", false);
             d["SemChanSpanAutoMan"] = new BooleanParameterArray("SemChanSpanAutoMan", 2, true);
@@ -175,6 +175,19 @@ namespace Agilent.SA.Measurements.Sem {
 
         private static string Text(double hz) {
             return NumericStringFormatter.ToFourDigitsString(hz) + " " + NumericStringFormatter.FreqUnitString(hz);
+        }
+
+        /// <summary>The selected carrier: its index from 0, read as a number or as the carrier choice (an enum value).</summary>
+        private class CarrierSelection : IntParameter, IEnumParameter {
+            public CarrierSelection(int carriers) : base("SelectedCarrier", 0, 0, carriers - 1) {
+            }
+
+            dynamic IEnumParameter.Value { get { return Value; } set { Value = (int)value; } }
+            Type IEnumParameter.EnumType { get { return typeof(int); } }
+            object IEnumParameter.DefaultValue { get { return DefaultValue; } set { DefaultValue = (int)value; } }
+            object IEnumParameter.PreviousValue { get { return PreviousValue; } }
+            EnumMemberInfoHashtable IEnumParameter.Members { get; set; }
+            EnumMemberInfo IEnumParameter.GetEnumMemberInfo(object member) { return null; }
         }
     }
 }
