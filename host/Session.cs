@@ -76,6 +76,7 @@ namespace MeasHost {
                 { "LteAdvSemViewContainer", () => new Agilent.SA.Measurements.Sem.McSemMeasurement() },
                 { "TdscdmaCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.TdScdma) },
                 { "TxSpurViewContainer", () => new Agilent.SA.Measurements.TxSpur.TxSpurMeasurement() },
+                { "IdenPowerMeasViewContainer", () => new Agilent.SA.Measurements.IdenPower.IdenPowerMeasurement() },
 
                 // P3 EMI and monitoring
                 { "RtsaMeasViewContainer", () => new Agilent.SA.Measurements.Rtsa.RtsaMeasurement() },

@@ -178,6 +178,17 @@ namespace MeasPresentation.Tests {
                 (Agilent.SA.Measurements.TxSpur.ViewSelect)((IEnumParameter)session.Measurement.DataDictionary["ViewSelection"]).Value);
         }
 
+        [Fact]
+        public void IdenPowerAcpBurstViewShowsTheBurstBesideTheAcpSpectrum() {
+            Session session = new Session("IdenPowerMeasViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("ACP Burst View ACP Burst"));
+
+            Agilent.SA.InstInterfaces.IDataDictionary d = session.Measurement.DataDictionary;
+            Assert.Equal(Agilent.SA.Measurements.IdenPower.IdenPowerHelper.AcpTrc, ((IIntParameter)d[Agilent.SA.Measurements.VSA.NameStringTraces.ActiveTrace]).Value);
+            Assert.Equal("Main Time1", ((IStringParameter)d[Agilent.SA.Measurements.VSA.TraceStateFactory.KeyTrc(Agilent.SA.Measurements.VSA.NameStringTrace.DataName, 4)]).Value);
+        }
+
         [Theory]
         [InlineData("SemMeasurementViewContainer")]
         [InlineData("TdscdmaSemMeasurementViewContainer")]

@@ -28,5 +28,6 @@ namespace Agilent.SA.AppCommon {
         Textual,
         Regular,
         OneLineStyle,
+        GreenWideButton,
     }
 }

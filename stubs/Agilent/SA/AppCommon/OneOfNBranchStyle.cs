@@ -196,5 +196,6 @@ namespace Agilent.SA.AppCommon {
         Na,
         TwoLabels,
         OneLabel,
+        WideButton,
     }
 }

@@ -24,5 +24,7 @@ namespace Agilent.SA.InstInterfaces {
         object NullCheck(string name);
         // Raised after the measurement's settings went back to their presets.
         event System.EventHandler Presetted;
+        // Raised before the measurement's settings go back to their presets.
+        event System.EventHandler Presetting;
     }
 }

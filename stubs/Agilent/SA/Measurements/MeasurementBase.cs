@@ -59,6 +59,7 @@ namespace Agilent.SA.Measurements {
 
         /// <summary>Restore Meas Defaults: every setting back to its preset.</summary>
         public override void Preset() {
+            _data.OnPresetting();
             GpsaParameters.Preset(_data);
             _data.OnPresetted();
         }

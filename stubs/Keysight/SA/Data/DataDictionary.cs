@@ -66,6 +66,13 @@ namespace Keysight.SA.Data {
 
         public event System.EventHandler Presetted;
 
+        /// <summary>Raised before the settings go back to their presets.</summary>
+        public event System.EventHandler Presetting;
+
+        public void OnPresetting() {
+            Presetting?.Invoke(this, System.EventArgs.Empty);
+        }
+
         /// <summary>Tells the subscribers that the settings went back to their presets.</summary>
         public void OnPresetted() {
             Presetted?.Invoke(this, System.EventArgs.Empty);

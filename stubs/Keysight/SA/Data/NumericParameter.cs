@@ -14,8 +14,20 @@ namespace Keysight.SA.Data {
             DefaultValue = value;
         }
 
+        private T _defaultValue;
+
         /// <summary>The value the parameter was made with (a result still at it has not been measured).</summary>
-        public T DefaultValue { get; set; }
+        public T DefaultValue {
+            get { return _defaultValue; }
+            set {
+                bool changed = !Equals(_defaultValue, value);
+                _defaultValue = value;
+                if (changed) DefaultValueChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>Raised when the default value changes (a coupled default follows another setting).</summary>
+        public event EventHandler DefaultValueChanged;
 
         /// <summary>The step of the up/down keys and of the knob.</summary>
         public IStepProvider StepProvider { get; set; }

@@ -7,6 +7,7 @@ namespace Agilent.SA.Measurements.VSA {
         TripleHorizontal,
         QuadHorizontal,
         QuadVertical,
+        Layout2x2,
         OneWnd = Single,
         OneWndTwoTrc = DualHorizontal,
         TwoWndOneTrcTwoWndTwoTrc = TripleHorizontal,

@@ -128,5 +128,15 @@ namespace Agilent.SA.Measurements.VSA {
             public int Length { get { return _list.Count; } }
             public int SelectedMarkerValue { get { return _meas.DataDictionary.SafeGet<IIntParameter>(NameStringMarker.SelectedMarker).Value; } }
         }
+
+        /// <summary>Groups the settings changed until it is disposed (each change here takes effect as it is made).</summary>
+        public IDisposable NewChangeGroup() {
+            return new ChangeGroup();
+        }
+
+        private sealed class ChangeGroup : IDisposable {
+            public void Dispose() {
+            }
+        }
     }
 }
