@@ -77,6 +77,7 @@ namespace MeasHost {
                 { "TdscdmaCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.TdScdma) },
                 { "TxSpurViewContainer", () => new Agilent.SA.Measurements.TxSpur.TxSpurMeasurement() },
                 { "IdenPowerMeasViewContainer", () => new Agilent.SA.Measurements.IdenPower.IdenPowerMeasurement() },
+                { "DemodMotoTalkMeasViewContainer", () => new Agilent.SA.Measurements.MotoTalk.MotoTalkMeasurement() },
 
                 // P3 EMI and monitoring
                 { "RtsaMeasViewContainer", () => new Agilent.SA.Measurements.Rtsa.RtsaMeasurement() },

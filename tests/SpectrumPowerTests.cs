@@ -189,6 +189,16 @@ namespace MeasPresentation.Tests {
             Assert.Equal("Main Time1", ((IStringParameter)d[Agilent.SA.Measurements.VSA.TraceStateFactory.KeyTrc(Agilent.SA.Measurements.VSA.NameStringTrace.DataName, 4)]).Value);
         }
 
+        [Fact]
+        public void MotoTalkSlotViewShowsTheSlotErrorsFirst() {
+            Session session = new Session("DemodMotoTalkMeasViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Slot View Slot"));
+
+            string trace1 = Agilent.SA.Measurements.VSA.TraceStateFactory.KeyTrc(Agilent.SA.Measurements.VSA.NameStringTrace.DataName, 1);
+            Assert.Equal("Slot Error Vector Time1", ((IStringParameter)session.Measurement.DataDictionary[trace1]).Value);
+        }
+
         [Theory]
         [InlineData("SemMeasurementViewContainer")]
         [InlineData("TdscdmaSemMeasurementViewContainer")]

@@ -405,5 +405,6 @@ namespace Agilent.SA.AppCommon {
         QuadView,
         WideWhiteLabel,
         Direct,
+        HardwareSettingNoArrow,
     }
 }

@@ -4,5 +4,7 @@ namespace Agilent.SA.Serialize {
         string Name { get; }
         /// <summary>Raised after the state is preset or recalled, with SaveRecallTypeArgs.</summary>
         event System.EventHandler Presetted;
+        /// <summary>Raised before the state is preset.</summary>
+        event System.EventHandler Presetting;
     }
 }

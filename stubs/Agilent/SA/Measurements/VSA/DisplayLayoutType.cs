@@ -8,6 +8,7 @@ namespace Agilent.SA.Measurements.VSA {
         QuadHorizontal,
         QuadVertical,
         Layout2x2,
+        Quad_BLR,
         OneWnd = Single,
         OneWndTwoTrc = DualHorizontal,
         TwoWndOneTrcTwoWndTwoTrc = TripleHorizontal,
