@@ -78,6 +78,7 @@ namespace MeasHost {
                 { "TxSpurViewContainer", () => new Agilent.SA.Measurements.TxSpur.TxSpurMeasurement() },
                 { "IdenPowerMeasViewContainer", () => new Agilent.SA.Measurements.IdenPower.IdenPowerMeasurement() },
                 { "DemodMotoTalkMeasViewContainer", () => new Agilent.SA.Measurements.MotoTalk.MotoTalkMeasurement() },
+                { "DemodIdenMeasViewContainer", () => new Agilent.SA.Measurements.Iden.DemodIdenMeasurement() },
 
                 // P3 EMI and monitoring
                 { "RtsaMeasViewContainer", () => new Agilent.SA.Measurements.Rtsa.RtsaMeasurement() },

@@ -199,6 +199,17 @@ namespace MeasPresentation.Tests {
             Assert.Equal("Slot Error Vector Time1", ((IStringParameter)session.Measurement.DataDictionary[trace1]).Value);
         }
 
+        [Fact]
+        public void IdenDemodWidebandPvtViewNeedsAWidebandSlotFormat() {
+            Session session = new Session("DemodIdenMeasViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.False(session.Panel.VisibleKeys.Single(k => k.Label == "Widen Pvt View").Enabled);
+
+            ((IEnumParameter)session.Measurement.DataDictionary[Agilent.SA.Measurements.Model.VSA.NameStringSharedIden.SlotFormat]).Value = Agilent.SA.Measurements.Model.VSA.IdenSlotFormat.WFM;
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.Panel.VisibleKeys.Single(k => k.Label == "Widen Pvt View").Enabled);
+        }
+
         [Theory]
         [InlineData("SemMeasurementViewContainer")]
         [InlineData("TdscdmaSemMeasurementViewContainer")]

@@ -12,6 +12,7 @@ using Agilent.SAPhysics;
 using Agilent.SA.Dsp;
 using Agilent.SA.FrameworkCommon;
 using Agilent.SA.Measurements.VSA;
+using Agilent.SA.Measurements.Model.VSA;
 using Agilent.SA.Measurements.VSA.DataGraph;
 using Agilent.SA.Measurements.VSA.Display;
 using Agilent.Vsa.Steps.Interop;

@@ -7,6 +7,7 @@ namespace Agilent.SA.Measurements.IdenDemod
 
     using Agilent.SA.AppCommon;
     using Agilent.SA.Application;
+    using Agilent.SA.Measurements.Model.VSA;
     using Agilent.SA.InstInterfaces;
     using Agilent.SA.UI.VSA.Common;
 

@@ -4,6 +4,7 @@ using Agilent.SA.AppCommon;
 using Agilent.SA.Application;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.VSA;
+using Agilent.SA.Measurements.Model.VSA;
 using Agilent.SA.Measurements.IdenDemod;
 using Agilent.SA.UI.VSA.Common;
 using Keysight.SA.Data;

@@ -418,6 +418,7 @@ namespace Agilent.SA.AppCommon {
         ThreeD,
         ButtonAndField,
         FieldOffOnButton,
+        Tinted,
         LabelAndValue = Normal,
         ParameterStyle = Normal,
         EditActiveFunctionStyle = Normal,

@@ -29,5 +29,6 @@ namespace Agilent.SA.AppCommon {
         Regular,
         OneLineStyle,
         GreenWideButton,
+        Instrument,
     }
 }

@@ -406,5 +406,6 @@ namespace Agilent.SA.AppCommon {
         WideWhiteLabel,
         Direct,
         HardwareSettingNoArrow,
+        NonToggleAction,
     }
 }

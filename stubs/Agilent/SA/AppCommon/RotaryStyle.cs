@@ -281,5 +281,6 @@ namespace Agilent.SA.AppCommon {
         NormalStyle,
         OneLineStyle,
         MeasureAllCarriers,
+        Sticky2,
     }
 }

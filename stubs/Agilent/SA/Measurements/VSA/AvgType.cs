@@ -7,5 +7,6 @@ namespace Agilent.SA.Measurements.VSA {
         LogAvg,
         MaxMax,
         RmsAvg,
+        CompositeEvmAllOrNothing,
     }
 }

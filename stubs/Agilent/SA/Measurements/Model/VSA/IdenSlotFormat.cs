@@ -10,5 +10,15 @@ namespace Agilent.SA.Measurements.Model.VSA {
         OutputData,
         OutputVoice,
         OutputVoiceNew61,
+        OverlaidPreamble,
+        PreambleLoBank,
+        DWBcast,
+        DWPCh,
+        DWPCpich,
+        DWSCh,
+        DWUCt,
+        WCDMA,
+        WFM,
+        WFM_DIV2,
     }
 }
