@@ -150,6 +150,66 @@ namespace MeasPresentation.Tests {
             Assert.Equal(2200, ((SAListParameter<float>)session.Measurement.DataDictionary["RfEnvelopeTrace"]).Value.Length);
         }
 
+        [Fact]
+        public void TdscdmaCcdfSlotViewBarCoversTheAnalysedSlots() {
+            Session session = new Session("TdscdmaCcdfViewContainer");
+            ((IEnumParameter)session.Measurement.DataDictionary["Analysis TimeSlot"]).Value = Agilent.SA.Types.StateFactoryTdscdmaModeSetup.EnumAnalysisTimeSlot.Ts3;
+            ((IIntParameter)session.Measurement.DataDictionary[Agilent.SA.Measurements.Ccdf.NameStrings.SlotNum]).Value = 2;
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Slot View"));
+            ((Agilent.SA.Measurements.Ccdf.CcdfMeasurement)session.Measurement).ResultsUpdated = true;
+            session.Container.Redraw();
+
+            // Slots 3 and 4 (TS1, TS2): from TS1's start at chip 1216 to TS2's end at chip 2944, at 1.28 Mcps.
+            var bar = Descendants(session.Container).OfType<Agilent.SA.Graph.CcdfWaveGraph>().Single().Bars[0];
+            Assert.Equal(1728 / 1.28e6, bar.ReferenceBw, 9);
+            Assert.Equal(2080 / 1.28e6, bar.X, 9);
+        }
+
+        [Fact]
+        public void TxSpurViewDisplayOffersOnlyTheSegmentsMeasured() {
+            Session session = new Session("TxSpurViewContainer");
+            ((IListParameter)session.Measurement.DataDictionary["SetupSpurRegionState"]).Value[3] = false;
+            session.PressHardKey("ViewDisplay");
+
+            Assert.False(session.Panel.VisibleKeys.Single(k => k.Label == "Highest Segment").Enabled);
+            Assert.True(session.PressSoftKey("Lowest Segment"));
+            Assert.Equal(Agilent.SA.Measurements.TxSpur.ViewSelect.Lowest,
+                (Agilent.SA.Measurements.TxSpur.ViewSelect)((IEnumParameter)session.Measurement.DataDictionary["ViewSelection"]).Value);
+        }
+
+        [Fact]
+        public void IdenPowerAcpBurstViewShowsTheBurstBesideTheAcpSpectrum() {
+            Session session = new Session("IdenPowerMeasViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("ACP Burst View ACP Burst"));
+
+            Agilent.SA.InstInterfaces.IDataDictionary d = session.Measurement.DataDictionary;
+            Assert.Equal(Agilent.SA.Measurements.IdenPower.IdenPowerHelper.AcpTrc, ((IIntParameter)d[Agilent.SA.Measurements.VSA.NameStringTraces.ActiveTrace]).Value);
+            Assert.Equal("Main Time1", ((IStringParameter)d[Agilent.SA.Measurements.VSA.TraceStateFactory.KeyTrc(Agilent.SA.Measurements.VSA.NameStringTrace.DataName, 4)]).Value);
+        }
+
+        [Fact]
+        public void MotoTalkSlotViewShowsTheSlotErrorsFirst() {
+            Session session = new Session("DemodMotoTalkMeasViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Slot View Slot"));
+
+            string trace1 = Agilent.SA.Measurements.VSA.TraceStateFactory.KeyTrc(Agilent.SA.Measurements.VSA.NameStringTrace.DataName, 1);
+            Assert.Equal("Slot Error Vector Time1", ((IStringParameter)session.Measurement.DataDictionary[trace1]).Value);
+        }
+
+        [Fact]
+        public void IdenDemodWidebandPvtViewNeedsAWidebandSlotFormat() {
+            Session session = new Session("DemodIdenMeasViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.False(session.Panel.VisibleKeys.Single(k => k.Label == "Widen Pvt View").Enabled);
+
+            ((IEnumParameter)session.Measurement.DataDictionary[Agilent.SA.Measurements.Model.VSA.NameStringSharedIden.SlotFormat]).Value = Agilent.SA.Measurements.Model.VSA.IdenSlotFormat.WFM;
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.Panel.VisibleKeys.Single(k => k.Label == "Widen Pvt View").Enabled);
+        }
+
         [Theory]
         [InlineData("SemMeasurementViewContainer")]
         [InlineData("TdscdmaSemMeasurementViewContainer")]
@@ -207,6 +267,36 @@ namespace MeasPresentation.Tests {
             Assert.Equal(3e6, ((IFrequencyParameterArray)session.Measurement.DataDictionary["OffsetStartFrequencyBTS"])[2].Value);
             // The wider offset holds more power.
             Assert.True(power[7].Value > before);
+        }
+
+        [Fact]
+        public void LteAdvSemCarrierInfoViewListsEachCarriersPower() {
+            Session session = new Session("LteAdvSemViewContainer");
+            ((IIntParameter)session.Measurement.DataDictionary["NumComponentCarriers"]).Value = 3;
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Carrier Info"));
+            session.Container.Redraw();
+
+            var table = Descendants(session.Container).OfType<Agilent.SA.Graph.CarrierInfoTable>().Single();
+            Assert.Equal(3, table.Count);
+            Assert.Equal(((IAmplitudeParameterArray)session.Measurement.DataDictionary["SemCarrierPowers"])[2].FormattedValue, table[2].CarrierPower);
+        }
+
+        [Fact]
+        public void LteAdvSemInnerOffsetEditChangesTheInnerRegionMeasured() {
+            Session session = new Session("LteAdvSemViewContainer");
+            Agilent.SA.InstInterfaces.IDataDictionary d = session.Measurement.DataDictionary;
+            ((IIntParameterArray)d["CarrierSubblockArray"])[1].Value = 2;   // two sub-blocks: non-contiguous
+            IDoubleParameterArray power = (IDoubleParameterArray)d["OffsetIntegLevel"];
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Meas Region"));              // Outer to Inner
+            double before = power[3].Value;                                // offset A, upper side
+            Assert.True(session.PressSoftKey("Inner Offset/Limits"));
+            Assert.True(session.PressSoftKey("Start Freq"));
+            session.Enter("1 MHz");
+
+            Assert.Equal(1e6, ((IFrequencyParameterArray)d["InnerOffsetStartFrequencyBTS"])[0].Value);
+            Assert.True(power[3].Value > before);
         }
 
         [Theory]

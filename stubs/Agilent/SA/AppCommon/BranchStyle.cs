@@ -367,5 +367,6 @@ namespace Agilent.SA.AppCommon {
         Stacked,
         BranchStyleNone,
         BranchWithDynamicLabel,
+        SetColors,
     }
 }

@@ -31,5 +31,7 @@ namespace Agilent.SA.AppCommon {
         LabelStyle1,
         GreenButton,
         NoArrow,
+        GreenWideButton,
+        Instrument,
     }
 }

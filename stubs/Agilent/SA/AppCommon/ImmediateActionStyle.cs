@@ -411,5 +411,8 @@ namespace Agilent.SA.AppCommon {
         ImmediateActionWithNChoice,
         CommonA,
         ImmediateActionNone,
+        Direct,
+        HardwareSettingNoArrow,
+        NonToggleAction,
     }
 }

@@ -282,5 +282,7 @@ namespace Agilent.SA.AppCommon {
         OneLineStyle,
         Filled,
         ToggleCheckButton,
+        MeasureAllCarriers,
+        Sticky2,
     }
 }

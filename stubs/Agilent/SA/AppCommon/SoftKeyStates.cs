@@ -139,6 +139,7 @@ namespace Agilent.SA.AppCommon {
         Empty,
         NotSet,
         BranchSelected,
+        Undefined,
         Held = Pressed,
         Down = KeyDown,
         Current = activeCurrent,

@@ -45,6 +45,8 @@ namespace Agilent.SA.Types {
         Shift,
         HardOff,
         Shown,
+        HIDDEN,
+        GREYED_OUT,
         DimmedGreyed = Disabled,
         Down = Clicked,
         Command = Default,

@@ -183,6 +183,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         eGraph,
         eMarkerReadout,
         eSummaryReadout,
+        RefreshLabels,
+        XyAndGraticule,
         Refresh = RefreshAll,
         RefreshMain = All,
         UpdateTraceMarkersOnly = Markers,

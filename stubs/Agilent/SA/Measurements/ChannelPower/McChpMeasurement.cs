@@ -113,6 +113,9 @@ namespace Agilent.SA.Measurements.ChannelPower {
         public double CarrierChpIntegBw(int carrier) { return 0.9 * CarrierBW(carrier); }
         public string CarrierChpIntegBwText(int carrier) { return Text(CarrierChpIntegBw(carrier)); }
         public string CarrierRRCFilterStateText(int carrier) { return "Off"; }
+        public double CarrierSEMIntegBW(int carrier) { return CarrierChpIntegBw(carrier); }
+        public string CarrierSEMIntegBWText(int carrier) { return CarrierChpIntegBwText(carrier); }
+        public IFrequencyParameter RFBWCenterFrequencyParameter(IDataDictionary data) { return (IFrequencyParameter)data["Center Frequency"]; }
         public bool CarrierState(int carrier) { return carrier < NumOfCarriers.Value && _states[carrier].Value; }
         public string CarrierName(int carrier) { return "C" + (carrier + 1); }
         public string CarrierAttributeAnnotation(int carrier) { return CarrierName(carrier); }

@@ -117,5 +117,8 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
         public string CarrierChpIntegBwText(int carrier) { return CarrierBWText(carrier); }
         public string CarrierRRCFilterStateText(int carrier) { return "Off"; }
         public bool PowerSummaryVisible { get { return false; } }
+        public double CarrierSEMIntegBW(int carrier) { return CarrierBW(carrier); }
+        public string CarrierSEMIntegBWText(int carrier) { return CarrierBWText(carrier); }
+        public IFrequencyParameter RFBWCenterFrequencyParameter(IDataDictionary data) { return (IFrequencyParameter)data["Center Frequency"]; }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the host's multi-carrier parameters adapter: the carrier configuration (count,
 // reference frequency, offsets, bandwidths, sub-blocks) that the multi-carrier screens read.
+using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements.Interfaces.MultiCarrier {
@@ -34,8 +35,14 @@ namespace Agilent.SA.Measurements.Interfaces.MultiCarrier {
         /// <summary>The bandwidth the channel power integrates over a carrier, and as text.</summary>
         double CarrierChpIntegBw(int carrier);
         string CarrierChpIntegBwText(int carrier);
+        /// <summary>Whether a carrier is measured through its RRC filter ("On" or "Off").</summary>
         string CarrierRRCFilterStateText(int carrier);
         /// <summary>Whether the result shows a power a carrier.</summary>
         bool PowerSummaryVisible { get; }
+        /// <summary>The bandwidth a carrier's power is integrated over in the SEM measurement.</summary>
+        double CarrierSEMIntegBW(int carrier);
+        string CarrierSEMIntegBWText(int carrier);
+        /// <summary>The center frequency of the carriers' RF bandwidth, as a parameter of the dictionary.</summary>
+        IFrequencyParameter RFBWCenterFrequencyParameter(IDataDictionary data);
     }
 }
