@@ -80,6 +80,10 @@ namespace MeasHost {
             string verb = space < 0 ? line : line.Substring(0, space);
             string rest = space < 0 ? "" : line.Substring(space + 1).Trim();
             try {
+                // A user presses a key on a screen that shows its results: draw them first, as the draw
+                // timer does between a user's presses (scripted lines come faster than its ticks).
+                if (verb != "" && verb != "quit")
+                    _session.Container.Redraw();
                 switch (verb) {
                     case "":
                         return true;

@@ -18,7 +18,7 @@ namespace Agilent.SA.Measurements.PvT1xev {
                 "PVT_BurstSearchThresholdLineState", "PVT_LimitMaskState", "PVT_MaxHoldState", "PVT_MinHoldState",
                 "PVT_XAutoScale_Fall", "PVT_XAutoScale_RfEnv", "PVT_XAutoScale_RfEnvRegion", "PVT_XAutoScale_Rise",
                 "PVT_YAutoScale_Fall", "PVT_YAutoScale_RfEnv", "PVT_YAutoScale_RfEnvRegion", "PVT_YAutoScale_Rise",
-                "PvT_IdleSlotFiltering", "IFGain", "IFGainAuto", "GateState");
+                "PvT_IdleSlotFiltering", "IFGain", "IFGainAuto", "GateState", "m_isPausing");
             ((IBooleanParameter)DataDictionary["PVT_AllowToShowLimitMask"]).Value = true;
             ((IBooleanParameter)DataDictionary["PVT_LimitMaskState"]).Value = true;
             Add("R", "PVT_YScalePerDiv_Fall", "PVT_YScalePerDiv_RfEnvRegion", "PVT_YScalePerDiv_Rise", "YScalePerDiv");
