@@ -94,6 +94,7 @@ namespace MeasHost {
                 { "TddLteAdvMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.McMonitorSpectrum(Agilent.SA.LteDuplexDivisionMode.Tdd) },
                 { "WimaxMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement(Agilent.SA.Measurements.WimaxOfdmaRadioStandard.WiMAX) },
                 { "FreqScanViewContainer", () => new Agilent.SA.Measurements.FrequencyScan.FreqScanMeasurement() },
+                { "LogPlotViewContainer", () => new Agilent.SA.Measurements.LogPlot.LogPlotMeasurement() },
 
                 // P4 noise figure, analog demod and IQ
                 { "WaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },

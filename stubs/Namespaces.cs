@@ -1732,6 +1732,8 @@ namespace SA.Common.Api { internal static class NamespaceMarker { } }
 namespace SA.Licensing { internal static class NamespaceMarker { } }
 namespace SASEMSPluginInterface { internal static class NamespaceMarker { } }
 namespace ScLib { internal static class NamespaceMarker { } }
+namespace Shared.Xsa.BaseDrawEngine { internal static class NamespaceMarker { } }
+namespace Shared.Xsa.BaseDrawEngine.Colors { internal static class NamespaceMarker { } }
 namespace SignalAnalysisWrapper.TdEvm { internal static class NamespaceMarker { } }
 namespace SourceGrid { internal static class NamespaceMarker { } }
 namespace SourceGrid.Cells { internal static class NamespaceMarker { } }
@@ -1788,3 +1790,4 @@ namespace Xsa.Threading { internal static class NamespaceMarker { } }
 namespace Xsa.Types { internal static class NamespaceMarker { } }
 namespace Xsa.Utilities { internal static class NamespaceMarker { } }
 namespace keysight_ccl_debug_message_register { internal static class NamespaceMarker { } }
+namespace xsa.Presentation { internal static class NamespaceMarker { } }

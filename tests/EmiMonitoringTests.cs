@@ -327,5 +327,24 @@ namespace MeasPresentation.Tests {
             MeasurementBar bar = session.Container.Controls.OfType<MeasurementBar>().Single();
             Assert.Equal(shown, bar.CellAB);
         }
+
+        // The log plot: a start offset entered on the X scale panel sets the graph's axis, and the
+        // decade table then lists one row a decade from it, each trace's level at that offset.
+        [Fact]
+        public void LogPlotDecadeTableListsEachDecadeFromTheStartOffset() {
+            var session = new Session("LogPlotViewContainer");
+            session.PressHardKey("Span");
+            Assert.True(session.PressSoftKey("Start Offset"));
+            Assert.True(session.Enter("1 kHz"));
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Decade Table"));
+
+            var container = (Agilent.SA.Measurements.LogPlot.LogPlotViewContainer)session.Container;
+            Assert.Equal(1e3, container.LogPlotResultControl.LogPlotGraph.XStart);
+            System.Data.DataTable table = container.DecadeTableResultCtrl.DecadeTable.DataTable;
+            Assert.Equal(5, table.Rows.Count);
+            Assert.EndsWith("dBc/Hz", (string)table.Rows[4][1]);
+            Assert.Equal("---", table.Rows[0][3]);
+        }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 
 using Agilent.SA.Application;
+using Agilent.SA.AppCommon;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Data;
 using Keysight.SA.Data;

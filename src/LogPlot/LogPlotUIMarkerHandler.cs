@@ -16,6 +16,8 @@ using Agilent.SA.Vsa.LTE.UI.ObjectModel;
 
 namespace Agilent.SA.Measurements.LogPlot
 {
+    using DataObject = Keysight.SA.Data.DataObject;
+    using MarkerMode = Agilent.SA.Graph.MarkerMode;
     public class LogPlotUIMarkerHandler
     {
         private delegate void EventHandlerWithArgs(object sender, EventArgs e);

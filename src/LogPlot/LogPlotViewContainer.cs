@@ -20,6 +20,7 @@ using Keysight.SA.InstConfInterfaces;
 
 namespace Agilent.SA.Measurements.LogPlot
 {
+    using RefreshType = Agilent.SA.Graph.DrawEngine.RefreshType;
     [System.ComponentModel.DesignerCategory("")]
     public class LogPlotViewContainer : MeasurementViewContainer
     {

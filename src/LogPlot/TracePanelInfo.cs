@@ -1,5 +1,6 @@
 using System;
 using Agilent.SA.Application;
+using Agilent.SA.AppCommon;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Trace;
 using Agilent.SA.InstInterfaces;

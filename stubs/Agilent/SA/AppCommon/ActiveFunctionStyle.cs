@@ -416,6 +416,8 @@ namespace Agilent.SA.AppCommon {
         Composite1Digit,
         OnOffValue,
         ThreeD,
+        PercentFill,
+        RangeBar,
         LabelAndValue = Normal,
         ParameterStyle = Normal,
         EditActiveFunctionStyle = Normal,

@@ -365,5 +365,6 @@ namespace Agilent.SA.AppCommon {
         Aggregate,
         ButtonAndNoIndicator,
         Stacked,
+        Gate,
     }
 }

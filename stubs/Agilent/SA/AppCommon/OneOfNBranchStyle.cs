@@ -196,5 +196,7 @@ namespace Agilent.SA.AppCommon {
         Na,
         TwoLabels,
         OneLabel,
+        EnabledOneOf3,
+        TermGrid,
     }
 }

@@ -74,6 +74,13 @@ namespace Agilent.SA.Graph {
             GTCOnWhite,
             GTCOnBlack,
             ColorOnWhite,
+        Professional,
+        LsoPro,
+        LsoClassic,
+        ColorfulOnWhite,
+        IEEE,
+        Y,
+        Welcome,
         }
 
         public Type CurrentValue { get; set; }

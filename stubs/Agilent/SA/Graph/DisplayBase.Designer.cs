@@ -59,6 +59,10 @@ namespace Agilent.SA.Graph {
         public bool MkrVisible { get; set; }
         public uint MkrsCount { get; set; }
         public bool MkrsIsCustom { get; set; }
+        public bool MkrsIsAnnotVisible { get; set; }
+        public bool MkrsIsKeyEnable { get; set; }
+        public bool MkrsIsMouseEnable { get; set; }
+        public float MkrsLineWidth { get; set; }
         /// <summary>Number of horizontal display lines (trigger and display levels) the graph holds.</summary>
         public int NumHDisplayLines {
             get { return HDisplayLines.Count; }

@@ -15,6 +15,9 @@ namespace Agilent.SA.Graph {
         public bool WidthVisible;
         public bool Visible = true;
         public double Width;
+        /// <summary>The band's widths left and right of the marker (a log axis makes them differ).</summary>
+        public double LeftWidth;
+        public double RightWidth;
         public bool WingFullHeight;
         /// <summary>Drawn with a hat (a continuous peak marker).</summary>
         public bool WithHat;

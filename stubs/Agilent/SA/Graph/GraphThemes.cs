@@ -14,5 +14,10 @@ namespace Agilent.SA.Graph {
         }
 
         public event System.EventHandler ThemeChanged;
+
+        /// <summary>The annotation colours of traces 1 to 3.</summary>
+        public System.Drawing.Color YellowColor = System.Drawing.Color.Yellow;
+        public System.Drawing.Color SkyBlueAnnotColor = System.Drawing.Color.DeepSkyBlue;
+        public System.Drawing.Color VioletAnnotColor = System.Drawing.Color.Violet;
     }
 }

@@ -59,6 +59,7 @@ namespace Agilent.SA.Graph {
         MarkerModePolarDelta = PolarDeltaMarker,
         Polar = PolarMarker,
         NoMarker = Off,
+        NormalMarker = Normal,
         PolarMkr = PolarMarker,
         Mkr = Normal,
         DeltaIq = Delta,

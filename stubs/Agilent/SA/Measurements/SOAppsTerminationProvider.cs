@@ -7,6 +7,9 @@ using System.Collections.Generic;
 
 namespace Agilent.SA.Measurements {
     public class SOAppsTerminationProvider : TerminationsProvider {
+        /// <summary>A phase noise level: dBc per hertz (the name as the host spells it).</summary>
+        public static readonly TerminationSet TermDbmPerHelts = new TerminationSet(new[] { "dBc/Hz" }, new[] { "" }, "");
+
         public SOAppsTerminationProvider(IDataDictionary data) : base(data) {
         }
 

@@ -43,6 +43,8 @@ namespace Agilent.SA.Types {
         Grayed,
         Control,
         Shift,
+        AvailKey,
+        UnavailKey,
         DimmedGreyed = Disabled,
         Down = Clicked,
         Command = Default,

@@ -144,5 +144,15 @@ namespace Agilent.SA.Types {
         WhiteNoTextures,
         White_on_Black,
         ScopeDefault,
+        Professional,
+        ProfessionalAlternate,
+        ClassicAlternate,
+        LsoPro,
+        LsoClassic,
+        ColorfulOnWhite,
+        ColorfulOnWhiteThick,
+        IEEE,
+        Colorful,
+        Nostalgia,
     }
 }

@@ -4,7 +4,7 @@ using System.Collections;
 
 namespace Keysight.SA.Data {
     public class ListParameter : IListParameter {
-        private readonly ParameterList _rows;
+        private ParameterList _rows;
         private bool _enabled = true;
 
         public ListParameter(string name, Type itemType, IParameter elementType) {
@@ -43,9 +43,15 @@ namespace Keysight.SA.Data {
             set {
                 DataTouched?.Invoke(this, EventArgs.Empty);
                 BeforeValueChanged?.Invoke(this, EventArgs.Empty);
-                _rows.Clear();
-                IEnumerable rows = value as IEnumerable;
-                if (rows != null) foreach (object row in rows) _rows.Add(row);
+                // A value of a list type of its own (a trace with its offsets, ...) is kept as it is.
+                if (value != null && value.GetType().IsSubclassOf(typeof(ParameterList))) {
+                    _rows = (ParameterList)value;
+                } else {
+                    if (_rows.GetType() != typeof(ParameterList)) _rows = new ParameterList(_rows.ItemType);
+                    _rows.Clear();
+                    IEnumerable rows = value as IEnumerable;
+                    if (rows != null) foreach (object row in rows) _rows.Add(row);
+                }
                 AfterValueChanged?.Invoke(this, EventArgs.Empty);
             }
         }

@@ -58,6 +58,7 @@ namespace Agilent.SA.Application.Controls {
         Three4x4Five6x6,
         Triple,
         Wide7030Bottom,
+        Horizontal,
         Default = Horizontal2,
         MaxTwoControl = Horizontal2,
         TripletStub = Vertical3,

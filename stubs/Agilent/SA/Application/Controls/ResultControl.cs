@@ -45,6 +45,9 @@ namespace Agilent.SA.Application.Controls {
 
         public string ResultName { get; set; }
 
+        /// <summary>The viewer of the control's results: the scalar results it shows by name (none here).</summary>
+        public ResultViewer Viewer { get; } = new ResultViewer();
+
         /// <summary>Unmarks the window (redraws it).</summary>
         public virtual void HideOutline() {
             Invalidate();

@@ -709,7 +709,20 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string OnRestart { get { return ResourceManager.GetString("OnRestart", Culture); } }
         public static string MeasInterval { get { return ResourceManager.GetString("MeasInterval", Culture); } }
 
+        public static string OctaveSlope { get { return ResourceManager.GetString("OctaveSlope", Culture); } }
+        public static string DecadeSlope { get { return ResourceManager.GetString("DecadeSlope", Culture); } }
+        public static string DeltaMarkerScaleTitle { get { return ResourceManager.GetString("DeltaMarkerScaleTitle", Culture); } }
+        public static string Jitter { get { return ResourceManager.GetString("Jitter", Culture); } }
+        public static string DbcSsb { get { return ResourceManager.GetString("DbcSsb", Culture); } }
+        public static string NextSpur { get { return ResourceManager.GetString("NextSpur", Culture); } }
+        public static string NextSpurRight { get { return ResourceManager.GetString("NextSpurRight", Culture); } }
+        public static string NextSpurLeft { get { return ResourceManager.GetString("NextSpurLeft", Culture); } }
+        public static string Raw { get { return ResourceManager.GetString("Raw", Culture); } }
+        public static string Smoothed { get { return ResourceManager.GetString("Smoothed", Culture); } }
+        public static string ReferenceView { get { return ResourceManager.GetString("ReferenceView", Culture); } }
         public static class Methods {
+            public static string UsbParentheses() { return ResourceManager.GetString("UsbParentheses", Culture); }
+            public static string PMParentheses() { return ResourceManager.GetString("PMParentheses", Culture); }
             public static string MeasInterval() { return ResourceManager.GetString("MeasInterval", Culture); }
             public static string NbIoTSubCarrSpacing_Legacy() { return ResourceManager.GetString("NbIoTSubCarrSpacing_Legacy", Culture); }
             public static string S15K() { return ResourceManager.GetString("S15K", Culture); }

@@ -86,5 +86,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Rectangular,
         UP,
         Uniform,
+        Bottom,
     }
 }

@@ -36,6 +36,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         public bool AutoYAxisUnitConversion { get; set; }
         /// <summary>Whether the Y scale type is written beside the scale; kept as set.</summary>
         public bool ShowYScaleType { get; set; } = true;
+        /// <summary>Whether the bottom of the y axis is annotated; kept as set.</summary>
+        public bool ShowYBottomAnnot { get; set; }
         /// <summary>The unit written after the per-division value, when the graph gives its own.</summary>
         public string CustomPDivUnit { get; set; }
         /// <summary>Where the scale per division and log/lin texts stand.</summary>

@@ -79,5 +79,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         MKR_SHAPE_Diamond,
         MkrPlus,
         MkrShapeTypeTriangle,
+        SmallDiamond,
     }
 }

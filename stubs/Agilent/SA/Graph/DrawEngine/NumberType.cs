@@ -75,6 +75,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         ScientificNotation3,
         SigMagItem,
         Unity,
+        Float1,
         Agilent_SA_Graph_DrawEngine_NumberType_Decimal = Decimal,
         TYPE_NORMAL = Normal,
     }

@@ -152,6 +152,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Values,
         GRAPHICS_MEM,
         GRAPHICS_WINDOW,
+        RefreshAllWithClearDisplayAppend,
         Refresh = RefreshAll,
         RefreshMain = All,
         UpdateTraceMarkersOnly = Markers,

@@ -52,5 +52,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Index,
         Liner,
         XCOR_FREQUENCY,
+        StartStop,
     }
 }
