@@ -346,5 +346,19 @@ namespace MeasPresentation.Tests {
             Assert.EndsWith("dBc/Hz", (string)table.Rows[4][1]);
             Assert.Equal("---", table.Rows[0][3]);
         }
+
+        // The IF monitor: a centre frequency entered on its Frequency panel goes into the signal
+        // list with CF to List.
+        [Fact]
+        public void IFMonitorCfToListAppendsTheCenterFrequencyToTheSignalList() {
+            var session = new Session("MonitorSpectrumViewContainer");
+            session.PressHardKey("Frequency");
+            Assert.True(session.Enter("200 MHz"));
+            Assert.True(session.PressSoftKey("CF to List"));
+
+            IDataDictionary d = session.Measurement.DataDictionary;
+            Assert.Equal(1, ((IIntParameter)d["Signal List Number Of Signal"]).Value);
+            Assert.Equal(200e6, ((SAListParameter<double>)d["Signal List NFrequency"]).Value[0]);
+        }
     }
 }

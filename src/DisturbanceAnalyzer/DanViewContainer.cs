@@ -11,7 +11,6 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer
 	using Agilent.SA.Application.Actions;
 	using Agilent.SA.Application.Controls;
 	using Agilent.SA.Application.Commands;
-	using Agilent.SA.Agilent.SA.Measurements.DisturbanceAnalyzer;
 	using Agilent.SA.Measurements;
 	using Agilent.SA.Graph.DrawEngine;
 	using Agilent.SA.Analysis;

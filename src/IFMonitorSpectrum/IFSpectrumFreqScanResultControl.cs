@@ -26,6 +26,7 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum
     using Agilent.SA.Utils;
     using StopType = Agilent.SA.Measurements.EMI.StopType;
     using PeakSearchMode = Agilent.SA.Vsa.PeakSearchMode;
+    using ScaleType = Agilent.SA.Graph.ScaleType;
 
     [DesignerCategory("")]
     #region IFSpectrum Control Class Definition
@@ -110,17 +111,17 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum
             this.m_graph.AllowDrop = true;
             this.m_graph.AnnIsLinesTopAuto = true;
             this.m_graph.AnnotationOn = true;
-            this.m_graph.AnnXColor = ((Agilent.SA.Graph.DrawEngine.Color)(System.Drawing.Color.White));
+            this.m_graph.AnnXColor = ((Xsa.Presentation.BaseColor.Color)(System.Drawing.Color.White));
             this.m_graph.AnnXNumberType = ((Agilent.SA.Graph.DrawEngine.NumberType)(Agilent.SA.Graph.DrawEngine.NumberType.INTEGER));
             this.m_graph.AnnXTitle = "";
             this.m_graph.AnnXVisible = false;
             this.m_graph.AnnXYIsForeColor = true;
-            this.m_graph.AnnYColor = ((Agilent.SA.Graph.DrawEngine.Color)(System.Drawing.Color.White));
+            this.m_graph.AnnYColor = ((Xsa.Presentation.BaseColor.Color)(System.Drawing.Color.White));
             this.m_graph.AnnYNumberType = ((Agilent.SA.Graph.DrawEngine.NumberType)(Agilent.SA.Graph.DrawEngine.NumberType.INTEGER));
             this.m_graph.AnnYTitle = "";
             this.m_graph.AnnYVisible = false;
             this.m_graph.AutoDecimationOn = true;
-            this.m_graph.BackColor = ((Agilent.SA.Graph.DrawEngine.Color)(System.Drawing.Color.Black));
+            this.m_graph.BackColor = ((Xsa.Presentation.BaseColor.Color)(System.Drawing.Color.Black));
             this.m_graph.BorderStyle = ((Agilent.SA.Graph.DrawEngine.BorderType)(Agilent.SA.Graph.DrawEngine.BorderType.BOX));
             this.m_graph.DataAsStrings = new string[] {
         ""};
@@ -131,16 +132,16 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum
             this.m_graph.DebugName = "";
             this.m_graph.DetBarViewOn = true;
             this.m_graph.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.m_graph.DrawAltColor = ((Agilent.SA.Graph.DrawEngine.Color)(System.Drawing.Color.Yellow));
+            this.m_graph.DrawAltColor = ((Xsa.Presentation.BaseColor.Color)(System.Drawing.Color.Yellow));
             this.m_graph.DrawBarType = ((Agilent.SA.Graph.DrawEngine.BarDrawType)(Agilent.SA.Graph.DrawEngine.BarDrawType.BAR));
-            this.m_graph.DrawColor = ((Agilent.SA.Graph.DrawEngine.Color)(System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(0)))))));
+            this.m_graph.DrawColor = ((Xsa.Presentation.BaseColor.Color)(System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(0)))))));
             this.m_graph.DrawGraphType = ((Agilent.SA.Graph.DrawEngine.GraphDrawType)(Agilent.SA.Graph.DrawEngine.GraphDrawType.LINE_SMOOTH));
             this.m_graph.DrawLimit = ((Agilent.SA.Graph.DrawEngine.DrawLimitType)(Agilent.SA.Graph.DrawEngine.DrawLimitType.BOUNDARY_POINTS));
             this.m_graph.DrawLineWidth = 0F;
             this.m_graph.DrawPointType = ((Agilent.SA.Graph.DrawEngine.PointDrawType)(Agilent.SA.Graph.DrawEngine.PointDrawType.PIXEL));
             this.m_graph.DrawShapeSize = 180;
             this.m_graph.DrawShapeType = ((Agilent.SA.Graph.DrawEngine.ShapeDrawType)(Agilent.SA.Graph.DrawEngine.ShapeDrawType.CIRCLE));
-            this.m_graph.DrawSymColor = ((Agilent.SA.Graph.DrawEngine.Color)(System.Drawing.Color.Lime));
+            this.m_graph.DrawSymColor = ((Xsa.Presentation.BaseColor.Color)(System.Drawing.Color.Lime));
             this.m_graph.DrawSymPilotShape = ((Agilent.SA.Graph.DrawEngine.StateType)(Agilent.SA.Graph.DrawEngine.StateType.UP_TRIANGLE));
             this.m_graph.DrawSymPilotSize = 15F;
             this.m_graph.DrawSymStateShape = ((Agilent.SA.Graph.DrawEngine.StateType)(Agilent.SA.Graph.DrawEngine.StateType.UP_TRIANGLE));
@@ -149,11 +150,11 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum
             this.m_graph.GraticuleOn = true;
             this.m_graph.Graticule.LogLinYPos = 32;
             this.m_graph.Graticule.ScalePDivYPos = 18;
-            this.m_graph.GridBackColor = ((Agilent.SA.Graph.DrawEngine.Color)(System.Drawing.Color.Black));
-            this.m_graph.GridBorderColor = ((Agilent.SA.Graph.DrawEngine.Color)(System.Drawing.Color.Gray));
+            this.m_graph.GridBackColor = ((Xsa.Presentation.BaseColor.Color)(System.Drawing.Color.Black));
+            this.m_graph.GridBorderColor = ((Xsa.Presentation.BaseColor.Color)(System.Drawing.Color.Gray));
             this.m_graph.GridBorderLineWidth = 2F;
             this.m_graph.GridBorderStyle = ((Agilent.SA.Graph.DrawEngine.BorderType)(Agilent.SA.Graph.DrawEngine.BorderType.BOX));
-            this.m_graph.GridColor = ((Agilent.SA.Graph.DrawEngine.Color)(System.Drawing.Color.Gray));
+            this.m_graph.GridColor = ((Xsa.Presentation.BaseColor.Color)(System.Drawing.Color.Gray));
             this.m_graph.GridLineWidth = 1F;
             this.m_graph.GridText = new string[] {
         ""};
@@ -168,7 +169,7 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum
             this.m_graph.IsCustomerMarker = true;
             this.m_graph.IsRefreshOnChanged = true;
             this.m_graph.Location = new System.Drawing.Point(0, 0);
-            this.m_graph.MkrColor = ((Agilent.SA.Graph.DrawEngine.Color)(System.Drawing.Color.Red));
+            this.m_graph.MkrColor = ((Xsa.Presentation.BaseColor.Color)(System.Drawing.Color.Red));
             this.m_graph.MkrIsOnDataPoint = true;
             this.m_graph.MkrsCount = ((short)(0));
             this.m_graph.MkrShape = ((Agilent.SA.Graph.DrawEngine.MkrShapeType)(Agilent.SA.Graph.DrawEngine.MkrShapeType.XTAL));

@@ -19,6 +19,7 @@ using Agilent.SA.Measurements.EMI;
 
 namespace Agilent.SA.Measurements.IFMonitorSpectrum
 {
+    using LISNType = Agilent.SA.Measurements.FrequencyScan.LISNType;
     [DesignerCategory("")]
     public class IFSpectrumResultControl : Agilent.SA.Application.Controls.ResultControl
     {

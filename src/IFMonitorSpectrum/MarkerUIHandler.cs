@@ -8,6 +8,7 @@ using System;
 
 namespace Agilent.SA.Measurements.IFMonitorSpectrum
 {
+    using MarkerMode = Agilent.SA.Graph.MarkerMode;
 	/// <summary>
 	/// Keeps the spectrum and frequency scan graph markers in step with the marker parameter
 	/// arrays. Marker numbers are 1-based in SelectedMarker and on the graphs, and 0-based as array

@@ -13,6 +13,7 @@ using Xsa.Presentation.DrawEngine.ToolKitGraphic;
 
 namespace Agilent.SA.Measurements.IFMonitorSpectrum
 {
+    using MkrDragMode = Agilent.SA.Graph.DrawEngine.MkrDragMode;
     /// <summary>
     /// An empty designer category keeps the designer from opening this class as a design surface.
     /// </summary>

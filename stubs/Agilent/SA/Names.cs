@@ -11,6 +11,12 @@ namespace Agilent.SA {
         public const string BargraphState = "BargraphState";
         public const string CurrDetectorPower = "CurrDetectorPower";
         public const string MaxDetectorPower = "MaxDetectorPower";
+        public const string MaxDetectorBarPower = "MaxDetectorBarPower";
+        public const string LimitsTableEditorState = "LimitsTableEditorState";
+        public const string SelectedLimit = "SelectedLimit";
+        public const string LimitYOffset = "LimitYOffset";
+        public const string LimitX = "LimitX";
+        public const string LimitUpper = "LimitUpper";
         public const string MaxDetectorPowerFreq = "MaxDetectorPowerFreq";
         public const string MeasTime = "MeasTime";
         public const string NFSysLOFreqMode = "NFSysLOFreqMode";

@@ -366,5 +366,8 @@ namespace Agilent.SA.AppCommon {
         ButtonAndNoIndicator,
         Stacked,
         Gate,
+        Down,
+        Short,
+        Bordered,
     }
 }

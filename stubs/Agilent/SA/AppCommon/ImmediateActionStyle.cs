@@ -404,5 +404,8 @@ namespace Agilent.SA.AppCommon {
         VidBW,
         QuadView,
         WideWhiteLabel,
+        Undefined,
+        Light,
+        Bordered,
     }
 }

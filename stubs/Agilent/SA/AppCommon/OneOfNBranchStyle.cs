@@ -198,5 +198,6 @@ namespace Agilent.SA.AppCommon {
         OneLabel,
         EnabledOneOf3,
         TermGrid,
+        Light,
     }
 }

@@ -137,6 +137,7 @@ namespace Agilent.SA.AppCommon {
         KeyTransientState,
         Enter,
         Empty,
+        StateAccessLimited,
         Held = Pressed,
         Down = KeyDown,
         Current = activeCurrent,

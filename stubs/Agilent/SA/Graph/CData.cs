@@ -18,6 +18,8 @@ namespace Agilent.SA.Graph {
 
         public class CDataSet {
             public double[] DataAsSet { get; set; }
+            /// <summary>The number of points of the set that are valid.</summary>
+            public int SegCount { get; set; }
             /// <summary>Whether the set's points are placed by their X values rather than by index.</summary>
             public bool IsXScaled { get; set; }
             /// <summary>The X value of the first point and the step between points.</summary>

@@ -33,6 +33,8 @@ namespace Agilent.SA.Graph {
 
         /// <summary>Share of the plot height kept clear above the top value, in percent.</summary>
         public double TopClipPercent { get; set; }
+        /// <summary>The number of y divisions of the map.</summary>
+        public int YDivision { get; set; } = 10;
 
         /// <summary>Whether traces are clipped at the plot's top and bottom; kept as set.</summary>
         public bool VertClip { get; set; }

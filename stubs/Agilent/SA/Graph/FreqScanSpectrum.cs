@@ -29,6 +29,15 @@ namespace Agilent.SA.Graph {
         public HorizDisplayLine PkThreshLine { get; } = new HorizDisplayLine("Threshold");
         public HorizDisplayLine DisplayLine { get; } = new HorizDisplayLine("Display Line");
         public TextDisplay RefOffset { get; } = new TextDisplay("Ref Offst", "dB") { Visible = false };
+        /// <summary>The bar of scan settings above the graph (kept; hidden while screen annotation shows).</summary>
+        public TextDisplay RbwText { get; } = new TextDisplay("Res BW ", "Hz");
+        public TextDisplay VbwText { get; } = new TextDisplay("VBW ", "Hz");
+        public TextDisplay MeasTimeText { get; } = new TextDisplay("Meas Time ", "s");
+        public TextDisplay StepSizeText { get; } = new TextDisplay("Step ", "Hz");
+        public TextDisplay OpenBracket { get; } = new TextDisplay("(", "");
+        public TextDisplay CloseBracket { get; } = new TextDisplay(")", "");
+        public System.Drawing.Font AnnotTitleFont { get; set; }
+        public System.Drawing.Font AnnotValueFont { get; set; }
 
         public double StartFreq { get { return XStart; } set { XStart = value; RequestRedraw(); } }
         public double StopFreq { get { return XStop; } set { XStop = value; RequestRedraw(); } }
@@ -98,6 +107,11 @@ namespace Agilent.SA.Graph {
         public void UpdateLimitLine(int limit, bool on, int length, int traceNum, IList<float> x, IList<float> y, IList<float> marginY, int[] displayRegion) {
             SetTrace(LimitTraceStartIndex + limit, on, length, x, y);
             SetTrace(MarginTraceStartIndex + limit, on && marginY != null, length, x, marginY);
+        }
+
+        /// <summary>The same, for a line of which the first validLength points hold values.</summary>
+        public void UpdateLimitLine(int limit, bool on, int length, int validLength, int traceNum, IList<float> x, IList<float> y, IList<float> marginY, int[] displayRegion) {
+            UpdateLimitLine(limit, on, System.Math.Min(length, validLength), traceNum, x, y, marginY, displayRegion);
         }
 
         private void SetTrace(int index, bool on, int length, IList<float> x, IList<float> y) {

@@ -14,5 +14,7 @@ namespace Agilent.SA.Graph {
         Agilent_SA_Graph_ScaleType_Db,
         Agilent_SA_Graph_ScaleType_LinearHz,
         Log10,
+        LIN = Linear,
+        LOG = Log,
     }
 }

@@ -16,5 +16,8 @@ namespace Agilent.SA.InstInterfaces {
         T1,
         T2,
         T3,
+        FreqScanTrace1,
+        FreqScanTrace2,
+        FreqScanTrace3,
     }
 }

@@ -10,5 +10,6 @@ namespace Agilent.SA.InstInterfaces {
         MeasurementPreset,
         Meas = 5000,
         MeasPreset,
-        MeasurementSetup, FlexCapability, }
+        MeasurementSetup, FlexCapability, 
+        AppDefault,}
 }

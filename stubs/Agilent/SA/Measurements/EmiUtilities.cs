@@ -21,6 +21,20 @@ namespace Agilent.SA.Measurements {
             return new[] { first, last };
         }
 
+        /// <summary>The first and last point of a limit line inside the IF monitor's span.</summary>
+        public static int[] CalculateDisplayRegion(IFMonitorSpectrum.MonitorSpectrumMeasurement meas, int limit) {
+            FrequencyScan.FreqScanLimit line = meas.LimitHandler[limit];
+            double cf = meas.DataDictionary.SafeGet<IFrequencyParameter>("Center Frequency UI").Value;
+            double half = meas.DataDictionary.SafeGet<IFrequencyParameter>("Span").Value / 2;
+            int first = -1, last = -1;
+            for (int i = 0; i < line.TraceLength; i++) {
+                if (line.X[i] < cf - half || line.X[i] > cf + half) continue;
+                if (first < 0) first = i;
+                last = i;
+            }
+            return new[] { first, last };
+        }
+
         /// <summary>A delta to a limit line (or an amplitude correction) as text in dB.</summary>
         public static string GetLDeltaOrAmcorString(double delta, object unit, bool amcor) {
             if (double.IsNaN(delta)) return "---";

@@ -84,5 +84,92 @@ namespace Agilent.SA.Measurements {
         /// <summary>The x range a peak search covers.</summary>
         public double XStart { get; set; }
         public double XStop { get; set; }
+
+        // The searched range: the one set, else the span about the centre frequency.
+        private void Range(out double start, out double stop) {
+            start = XStart;
+            stop = XStop;
+            IFrequencyParameter cf = _data.SafeGet<IFrequencyParameter>("Center Frequency UI") ?? _data.SafeGet<IFrequencyParameter>("Center Frequency");
+            IFrequencyParameter span = _data.SafeGet<IFrequencyParameter>("Span");
+            if (start == stop && cf != null && span != null) {
+                start = cf.Value - span.Value / 2;
+                stop = cf.Value + span.Value / 2;
+            }
+        }
+
+        // The marker's trace at 1001 points over the range.
+        private double[] Points(int marker, out double start, out double step) {
+            double stop;
+            Range(out start, out stop);
+            step = (stop - start) / 1000;
+            double[] y = new double[1001];
+            for (int k = 0; k < y.Length; k++)
+                y[k] = _traceValueAt == null ? double.NaN : _traceValueAt(GetMarkerTrace(marker), start + step * k);
+            return y;
+        }
+
+        private void MoveTo(int marker, double x) {
+            IDoubleParameterArray xs = _data.SafeGet<IDoubleParameterArray>("MarkerXValue");
+            if (xs != null && marker >= 0 && marker < xs.Size) xs[marker].Value = x;
+        }
+
+        private static bool IsPeak(double[] y, int k) {
+            return (k == 0 || y[k] > y[k - 1]) && (k == y.Length - 1 || y[k] >= y[k + 1]);
+        }
+
+        /// <summary>Puts a marker (0-based) that is just turned on at the middle of its trace's range.</summary>
+        public void InitializeXArrayFromMarkerTrace(int marker) {
+            double start, stop;
+            Range(out start, out stop);
+            MoveTo(marker, (start + stop) / 2);
+        }
+
+        /// <summary>Peak search: the marker (1-based) to the highest point of its trace.</summary>
+        public void PeakSearchMax(int marker) { Search(marker, (y, k, cur) => true, true); }
+
+        /// <summary>The marker (1-based) to the lowest point of its trace.</summary>
+        public void PeakSearchMin(int marker) { Search(marker, (y, k, cur) => true, false); }
+
+        /// <summary>The marker (1-based) to the highest peak below its present level.</summary>
+        public void PeakSearchNext(int marker) { Search(marker, (y, k, cur) => IsPeak(y, k) && y[k] < y[cur], true); }
+
+        /// <summary>The marker (1-based) to the nearest peak right of it.</summary>
+        public void PeakSearchNextRight(int marker) { Nearest(marker, 1); }
+
+        /// <summary>The marker (1-based) to the nearest peak left of it.</summary>
+        public void PeakSearchNextLeft(int marker) { Nearest(marker, -1); }
+
+        private int Current(int marker, double start, double step, int count) {
+            int k = step == 0 ? 0 : (int)Math.Round((GetMarkerAbsXPosition(marker) - start) / step);
+            return Math.Max(0, Math.Min(count - 1, k));
+        }
+
+        private void Search(int marker, Func<double[], int, int, bool> candidate, bool highest) {
+            double start, step;
+            double[] y = Points(marker - 1, out start, out step);
+            int cur = Current(marker - 1, start, step, y.Length), best = -1;
+            for (int k = 0; k < y.Length; k++)
+                if (!double.IsNaN(y[k]) && candidate(y, k, cur) && (best < 0 || (highest ? y[k] > y[best] : y[k] < y[best]))) best = k;
+            if (best >= 0) MoveTo(marker - 1, start + step * best);
+        }
+
+        private void Nearest(int marker, int direction) {
+            double start, step;
+            double[] y = Points(marker - 1, out start, out step);
+            for (int k = Current(marker - 1, start, step, y.Length) + direction; k >= 0 && k < y.Length; k += direction)
+                if (!double.IsNaN(y[k]) && IsPeak(y, k)) { MoveTo(marker - 1, start + step * k); return; }
+        }
+
+        /// <summary>The marker's level (0-based marker) as a list of one value.</summary>
+        public Keysight.Ccl.Api.UI.ListValue GetMarkerYList(int marker) {
+            return new SAListValue<double>(new[] { GetMarkerAbsYPosition(marker) });
+        }
+
+        /// <summary>Marker to CF: the centre frequency takes the selected marker's frequency.</summary>
+        public void OnMarkerToCFClick(object sender, EventArgs e) {
+            IFrequencyParameter cf = _data.SafeGet<IFrequencyParameter>("Center Frequency UI") ?? _data.SafeGet<IFrequencyParameter>("Center Frequency");
+            int marker = GetSelectedMarker() - 1;
+            if (cf != null && GetMarkerState(marker)) cf.Value = GetMarkerAbsXPosition(marker);
+        }
     }
 }

@@ -38,6 +38,7 @@ namespace Agilent.SA.Measurements {
         SearchRange,
         MarkerOnly,
         None,
+        FixedMarker,
         Trace = Normal,
         normal = Normal,
         delta = Delta,

@@ -10,5 +10,9 @@ namespace Agilent.SA.Types {
         _50us = Us50,
         _75us = Us75,
         _750us = Us750,
+        D25 = Us25,
+        D50 = Us50,
+        D75 = Us75,
+        D750 = Us750,
     }
 }

@@ -6,5 +6,9 @@ namespace Agilent.SA.Types {
         UpperRight,
         LowerRight,
         RightMarker,
+        Upper_Left = UpperLeft,
+        Lower_Left = LowerLeft,
+        Upper_Right = UpperRight,
+        Lower_Right = LowerRight,
     }
 }

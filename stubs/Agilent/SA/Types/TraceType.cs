@@ -15,5 +15,6 @@ namespace Agilent.SA.Types {
         Write,
         Clear,
         Max,
+        MinimumHold,
     }
 }

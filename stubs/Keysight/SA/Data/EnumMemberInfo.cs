@@ -10,6 +10,14 @@ namespace Keysight.SA.Data {
             DisplayName = member == null ? "" : member.ToString();
         }
 
+        /// <summary>A member with its label, remote name, value and enabled state (the last flag, whether it is shown, is always so here).</summary>
+        public EnumMemberInfo(object member, string displayName, string scpiString, int value, bool enabled, bool visible) : this(member) {
+            DisplayName = displayName;
+            SCPIString = scpiString;
+            Order = value;
+            Enabled = enabled;
+        }
+
         public object Member { get; private set; }
         public object EnumValue { get { return Member; } }
         public string DisplayName { get; set; }

@@ -11,6 +11,16 @@ namespace Keysight.SA.Data {
             foreach (object m in members ?? Enum.GetValues(enumType)) this[m] = new EnumMemberInfo(m) { Order = ++order };
         }
 
+        /// <summary>An empty table: its members are added one by one.</summary>
+        public EnumMemberInfoHashtable() : this(null, null) {
+        }
+
+        /// <summary>Adds a member's info under its member.</summary>
+        public void Add(EnumMemberInfo info) {
+            this[info.Member] = info;
+            if (EnumType == null && info.Member != null) EnumType = info.Member.GetType();
+        }
+
         public Type EnumType { get; private set; }
 
         /// <summary>The info of a member, null when the member is not there.</summary>

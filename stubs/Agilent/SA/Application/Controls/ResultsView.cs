@@ -203,7 +203,7 @@ namespace Agilent.SA.Application.Controls {
                 _windows[2].Bounds = new Rectangle(0, top, client.Width, client.Height - top);
                 return;
             }
-            bool stacked = type == LayoutType.Horizontal2 || type == LayoutType.Horizontal || type == LayoutType.TwoVertical || type == LayoutType.Pyramid;
+            bool stacked = type == LayoutType.Horizontal2 || type == LayoutType.Horizontal || type == LayoutType.HorizontalSpectrumAndTable || type == LayoutType.HorizontalBargraphSpectrumAndTable || type == LayoutType.TwoVertical || type == LayoutType.Pyramid;
             int total = 0;
             foreach (Control c in _windows)
                 total += System.Math.Max(1, SizeOf(c, stacked));

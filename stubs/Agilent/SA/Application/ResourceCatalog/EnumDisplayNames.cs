@@ -46,5 +46,7 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string SweepSpeed { get { return ResourceManager.GetString("SweepSpeed", Culture); } }
         public static string CommonCont { get { return ResourceManager.GetString("CommonCont", Culture); } }
         public static string GsmBurst { get { return ResourceManager.GetString("GsmBurst", Culture); } }
+        public static string AvgTypeLogPwrRB { get { return ResourceManager.GetString("AvgTypeLogPwrRB", Culture); } }
+        public static string AvgTypeRmsPwrRB { get { return ResourceManager.GetString("AvgTypeRmsPwrRB", Culture); } }
     }
 }

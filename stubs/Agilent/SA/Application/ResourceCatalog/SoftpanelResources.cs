@@ -720,6 +720,14 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string Raw { get { return ResourceManager.GetString("Raw", Culture); } }
         public static string Smoothed { get { return ResourceManager.GetString("Smoothed", Culture); } }
         public static string ReferenceView { get { return ResourceManager.GetString("ReferenceView", Culture); } }
+        public static string MeasureAtCf { get { return ResourceManager.GetString("MeasureAtCf", Culture); } }
+        public static string MeasureAtCfWindow { get { return ResourceManager.GetString("MeasureAtCfWindow", Culture); } }
+        public static string MeasAtCfResultToList { get { return ResourceManager.GetString("MeasAtCfResultToList", Culture); } }
+        public static string CFToSignal { get { return ResourceManager.GetString("CFToSignal", Culture); } }
+        public static string CFToList { get { return ResourceManager.GetString("CFToList", Culture); } }
+        public static string ClearListAndRestart { get { return ResourceManager.GetString("ClearListAndRestart", Culture); } }
+        public static string CopyTrace1ToTrace2 { get { return ResourceManager.GetString("CopyTrace1ToTrace2", Culture); } }
+        public static string CopyTrace1ToTrace3 { get { return ResourceManager.GetString("CopyTrace1ToTrace3", Culture); } }
         public static class Methods {
             public static string UsbParentheses() { return ResourceManager.GetString("UsbParentheses", Culture); }
             public static string PMParentheses() { return ResourceManager.GetString("PMParentheses", Culture); }

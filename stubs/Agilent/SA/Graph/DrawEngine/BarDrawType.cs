@@ -87,5 +87,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         UP,
         Uniform,
         Bottom,
+        BAR,
+        Median,
     }
 }

@@ -60,5 +60,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Layout,
         Null,
         PlotOnly,
+        BOX,
     }
 }

@@ -73,5 +73,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         LimitTypeNoLimitLine,
         Unchanged,
         YOnly,
+        BOUNDARY_POINTS,
     }
 }

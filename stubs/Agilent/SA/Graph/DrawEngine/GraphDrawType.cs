@@ -97,5 +97,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         LinePoint,
         ScatterPlot,
         SymbolLinesInterpolation,
+        LINE_SMOOTH,
+        Bars,
     }
 }

@@ -79,5 +79,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Lin,
         MinorLine,
         SCL_LINEAR,
+        STD_LINE,
+        XIndeptLine,
     }
 }

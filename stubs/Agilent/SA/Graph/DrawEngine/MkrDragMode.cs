@@ -3,5 +3,6 @@ namespace Agilent.SA.Graph.DrawEngine {
     public enum MkrDragMode {
         None,
         Marker,
+        OffDragMode,
     }
 }

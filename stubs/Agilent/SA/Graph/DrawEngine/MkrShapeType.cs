@@ -80,5 +80,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         MkrPlus,
         MkrShapeTypeTriangle,
         SmallDiamond,
+        XTAL,
     }
 }

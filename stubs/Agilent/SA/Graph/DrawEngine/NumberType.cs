@@ -76,6 +76,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         SigMagItem,
         Unity,
         Float1,
+        INTEGER,
         Agilent_SA_Graph_DrawEngine_NumberType_Decimal = Decimal,
         TYPE_NORMAL = Normal,
     }

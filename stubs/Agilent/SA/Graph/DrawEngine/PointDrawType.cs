@@ -81,5 +81,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Polygon,
         PolygonPoint,
         SQUARE,
+        PIXEL,
+        AlwaysAll,
     }
 }

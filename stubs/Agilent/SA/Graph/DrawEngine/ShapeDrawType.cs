@@ -76,5 +76,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         DrawShapeLockon,
         SQUARE,
         ShapeDrawTypeDiamond,
+        CIRCLE,
     }
 }

@@ -91,5 +91,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         STATE_Ellipse,
         STATE_Normal,
         StateTypeEnabled,
+        UP_TRIANGLE,
+        Simple,
     }
 }

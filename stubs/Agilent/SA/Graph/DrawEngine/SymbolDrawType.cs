@@ -121,5 +121,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         SYM_STATE,
         Standard,
         SymbolDrawTypeNone,
+        PLUS_SIGN,
     }
 }

@@ -91,5 +91,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Scaled,
         ScrollableAxis,
         XAXIS_LINEAR,
+        LeftToRight,
     }
 }

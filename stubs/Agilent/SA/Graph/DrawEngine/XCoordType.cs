@@ -53,5 +53,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Liner,
         XCOR_FREQUENCY,
         StartStop,
+        USER,
     }
 }

@@ -90,5 +90,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Scaled,
         ScrollableAxis,
         YAXIS_LINEAR_DB,
+        TopToBottom,
     }
 }

@@ -15,6 +15,10 @@ namespace Agilent.SA.Measurements.FrequencyScan {
         /// <summary>The trace the line tests (0 to 2).</summary>
         public int TraceNum { get; set; }
         public int TraceLength { get { return Math.Min(X.Length, Y.Count); } }
+        /// <summary>The line's points as a spectrum (the IF monitor reads them so): its points and those with a level.</summary>
+        public FreqScanLimit Spectrum { get { return this; } }
+        public int NumPoints { get { return X.Length; } }
+        public int NumValidPoints { get { return TraceLength; } }
         public FreqScanLimitFail PassFail { get; set; }
 
         /// <summary>The line's level at a frequency, between its points; NaN outside them.</summary>

@@ -6,5 +6,6 @@ namespace Agilent.SA.Measurements.FrequencyScan {
         ESH2Z5,
         ESH2Z5a,
         OFF,
+        None = OFF,
     }
 }

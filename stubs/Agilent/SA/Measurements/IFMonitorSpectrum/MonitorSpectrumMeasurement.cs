@@ -16,32 +16,105 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum {
             IDataDictionary d = DataDictionary;
             SignalListDataHandler = new SignalListDataHandler(d);
             MarkerDataHandler = new MarkerDataHandler(d, TraceValueAt);
-            LimitHandler = new FreqScanLimitHandler(TraceValueAt);
+            LimitHandler = new MonitorSpectrumLimitHandler(TraceValueAt);
             Freq(d, "Center Frequency UI", 100e6, 0, 50e9);
-            Freq(d, "IF Span", 1e6, 10, 40e6);
-            Freq(d, "IF RBW", 10e3, 1, 8e6);
-            Rel(d, "IF Attenuation", 10, 0, 70);
             MeasAtCfStateFactory = new MeasAtCfStateFactory(d, TraceValueAt);
+            // The IF monitor's screen: its view, meters, measure at marker window, frequency scan
+            // graph, limit lines and markers.
+            Enum(d, Agilent.SA.Application.Controls.ApplicationViewContainer.kViewType, ViewType.Spectrum);
+            Enum(d, "MAMPosition", Agilent.SA.Types.MAMWindowPosition.UpperLeft);
+            Enum(d, "PeakSearchCriteria", PeakSearchCriteria.HIGHEST_PEAK);
+            Enum(d, "LISNType", LISNType.OFF);
+            Enum(d, "MAM Phase", LisnPhase.L1);
+            Enum(d, "MAM PE", LisnPE.Grounded);
+            Freq(d, NameStrings.IFRBW, 10e3, 1, 8e6);
+            Freq(d, "MAMFrequency", 100e6, 0, 50e9);
+            // A monitor span about the centre (the swept measurement's full span is far wider).
+            d.SafeGet<IFrequencyParameter>("Span").Value = 10e6;
+            Time(d, NameStrings.CaptureTime, 1e-3, 1e-6, 10);
+            Time(d, Agilent.SA.Names.MeasTime, 0.1, 1e-3, 100);
+            Amp(d, NameStrings.ReferenceLevelFS, 0, -170, 30);
+            Rel(d, NameStrings.ScalePerDivison, 10, 0.1, 20);
+            Rel(d, NameStrings.ScalePerDivisonFS, 10, 0.1, 20);
+            foreach (string name in new[] { NameStrings.DetecteorBarVisible, "MeasBarVisible", "ScreenAnnotState", "SystemAnnotations" })
+                Bool(d, name, true);
+            foreach (string name in new[] { "DirtyMarker", NameStrings.ExpandMetersFlag, NameStrings.FreqScanGraphOn, NameStrings.MeasAtCfReady,
+                                            NameStrings.MetersRBWLine, "PeakThreshLineState", "m_isPausing", "MAMActive" })
+                Bool(d, name, false);
+            d[Agilent.SA.Names.BargraphLimitAmplitude] = new AmplitudeParameterArray(Agilent.SA.Names.BargraphLimitAmplitude, TRACE_NUM, 0, -400, 400);
+            d["MAMDetValue"] = new AmplitudeParameterArray("MAMDetValue", TRACE_NUM, double.NaN, -1000, 1000);
+            d["MAM Detector Delta"] = new RelativeAmplitudeParameterArray("MAM Detector Delta", TRACE_NUM, 0, -1000, 1000);
+            d["MAM Limit For Delta"] = new IntParameterArray("MAM Limit For Delta", TRACE_NUM, 1, 1, 6);
+            d[NameStrings.TraceDisplayFS] = new BooleanParameterArray(NameStrings.TraceDisplayFS, TRACE_NUM, true);
+            BooleanParameterArray states = new BooleanParameterArray("MarkerState", MARKER_NUM, false);
+            d["MarkerState"] = states;
+            EnumParameterArray types = new EnumParameterArray("MarkerTypeEnum", MARKER_NUM, typeof(MarkerDepInfos.MarkerType), MarkerDepInfos.MarkerType.Off);
+            d["MarkerTypeEnum"] = types;
+            for (int i = 0; i < MARKER_NUM; i++) {
+                int m = i;
+                types[m].AfterValueChanged += (s, e) => states[m].Value = !MarkerDepInfos.MarkerType.Off.Equals(types[m].Value);
+                states[m].AfterValueChanged += (s, e) => {
+                    if (states[m].Value && MarkerDepInfos.MarkerType.Off.Equals(types[m].Value)) types[m].Value = MarkerDepInfos.MarkerType.Normal;
+                    if (!states[m].Value) types[m].Value = MarkerDepInfos.MarkerType.Off;
+                };
+            }
+            d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", MARKER_NUM, typeof(MarkerTraceEnum), MarkerTraceEnum.Trace1);
+            d["MarkerXValue"] = new FrequencyParameterArray("MarkerXValue", MARKER_NUM, 100e6, 0, 50e9);
+            d["MarkerXPosition"] = new DoubleParameterArray("MarkerXPosition", MARKER_NUM, 100e6, 0, 50e9);
+            d[NameStrings.MarkerYScpi] = new AmplitudeParameterArray(NameStrings.MarkerYScpi, MARKER_NUM, 0, -1000, 1000);
+            d[NameStrings.MeasAtCfToList] = new ImmediateAction(NameStrings.MeasAtCfToList, new Action(() => AddToList(Center)));
+            // The meters stand at the centre: CF to List appends it, CF to Signal replaces the selected signal with it.
+            d[NameStrings.MetersToList] = new ImmediateAction(NameStrings.MetersToList, new Action(() => AddToList(Center)));
+            d[NameStrings.MetersToSignal] = new ImmediateAction(NameStrings.MetersToSignal, new Action(() => {
+                ImmediateAction delete = d.SafeGet<ImmediateAction>("Delete Current Signal");
+                if (delete != null && delete.CallbackDelegate != null) delete.CallbackDelegate.DynamicInvoke();
+                AddToList(Center);
+            }));
+            // The limit lines on the screen are the limit handler's: on, points and test.
+            IBooleanParameterArray display = d.SafeGet<IBooleanParameterArray>("LimitDisplay");
+            for (int i = 0; display != null && i < Math.Min(display.Size, LimitHandler.NumLimits); i++) {
+                int l = i;
+                display[l].AfterValueChanged += (s, e) => { LimitHandler[l].On = display[l].Value; LimitHandler[l].Changed = true; };
+            }
+            IBooleanParameter test = d.SafeGet<IBooleanParameter>("LimitTest");
+            if (test != null) test.AfterValueChanged += (s, e) => LimitHandler.TestLimits = test.Value;
+            // The meters (one a detector: peak, quasi-peak, EMI average) read the traces at the centre.
+            Enum(d, "TriggerSource", Agilent.SA.Types.TriggerSource.FreeRun);
+            Enum(d, "ScaleType", ScaleTypeEnum.Linear);
+            d[Agilent.SA.Names.BargraphState] = new BooleanParameterArray(Agilent.SA.Names.BargraphState, TRACE_NUM, true);
+            d[Agilent.SA.Names.BargraphLimitDisplay] = new BooleanParameterArray(Agilent.SA.Names.BargraphLimitDisplay, TRACE_NUM, false);
+            d[Agilent.SA.Names.BargraphDetector] = new EnumParameterArray(Agilent.SA.Names.BargraphDetector, TRACE_NUM, typeof(Agilent.SA.Types.Detector), Agilent.SA.Types.Detector.Peak);
+            SetEach((IParameterArray)d[Agilent.SA.Names.BargraphDetector], Agilent.SA.Types.Detector.Peak, Agilent.SA.Types.Detector.QuasiPeak, Agilent.SA.Types.Detector.EmiAverage);
+            foreach (string name in new[] { Agilent.SA.Names.CurrDetectorPower, Agilent.SA.Names.MaxDetectorPower, Agilent.SA.Names.CurrDetectorBarPower, Agilent.SA.Names.MaxDetectorBarPower })
+                d[name] = new AmplitudeParameterArray(name, TRACE_NUM, -200, -400, 400);
+            d[Agilent.SA.Names.MaxDetectorPowerFreq] = new FrequencyParameterArray(Agilent.SA.Names.MaxDetectorPowerFreq, TRACE_NUM, 0, 0, 50e9);
+            foreach (string name in new[] { "Center Frequency UI", "Span", NameStrings.IFRBW, "Mechanical Atten" })
+                ((IDataObject)d[name]).AfterValueChanged += (s, e) => UpdateMeters();
+            UpdateMeters();
+            // The tuned centre frequency is the swept measurement's centre.
+            IFrequencyParameter ui = d.SafeGet<IFrequencyParameter>("Center Frequency UI");
+            ui.AfterValueChanged += (s, e) => d.SafeGet<IFrequencyParameter>("Center Frequency").Value = ui.Value;
             RememberPresets(d);
         }
 
         public SignalListDataHandler SignalListDataHandler { get; private set; }
         public MarkerDataHandler MarkerDataHandler { get; private set; }
-        public FreqScanLimitHandler LimitHandler { get; private set; }
+        public MonitorSpectrumLimitHandler LimitHandler { get; private set; }
         public MeasAtCfStateFactory MeasAtCfStateFactory { get; private set; }
         /// <summary>Set when new results came in.</summary>
         public bool ResultsUpdated { get; set; }
 
         private double Center { get { return DataDictionary.SafeGet<IFrequencyParameter>("Center Frequency UI").Value; } }
-        private double Span { get { return DataDictionary.SafeGet<IFrequencyParameter>("IF Span").Value; } }
+        private double Span { get { return DataDictionary.SafeGet<IFrequencyParameter>("Span").Value; } }
 
         /// <summary>The level a trace (from 0) reads at a frequency inside the span: the receiver noise in
         /// the RBW raised by the attenuation; the quasi-peak and average traces read 3 and 6 dB lower.</summary>
         public double TraceValueAt(int trace, double frequency) {
+            if (trace >= TRACE_NUM) trace = Index((MarkerTraceEnum)trace);
             if (Math.Abs(frequency - Center) > Span / 2) return double.NaN;
             if (_cleared[Math.Max(0, Math.Min(TRACE_NUM - 1, trace))]) return double.NaN;
-            double rbw = DataDictionary.SafeGet<IFrequencyParameter>("IF RBW").Value;
-            double atten = DataDictionary.SafeGet<IRelativeAmplitudeParameter>("IF Attenuation").Value;
+            double rbw = DataDictionary.SafeGet<IFrequencyParameter>(NameStrings.IFRBW).Value;
+            double atten = DataDictionary.SafeGet<IRelativeAmplitudeParameter>("Mechanical Atten").Value;
             return -174 + 30 + 10 * Math.Log10(rbw) + 10 + atten - 3 * trace + _offset[Math.Max(0, Math.Min(TRACE_NUM - 1, trace))];
         }
 
@@ -66,6 +139,27 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum {
                 case MarkerTraceEnum.T3: case MarkerTraceEnum.Trace3: case MarkerTraceEnum.TRACE_3: return 2;
                 default: return 0;
             }
+        }
+
+        /// <summary>Each meter's current level is its trace at the centre; its max is the highest it read since.</summary>
+        private void UpdateMeters() {
+            IDataDictionary d = DataDictionary;
+            string[] current = { Agilent.SA.Names.CurrDetectorPower, Agilent.SA.Names.CurrDetectorBarPower };
+            string[] max = { Agilent.SA.Names.MaxDetectorPower, Agilent.SA.Names.MaxDetectorBarPower };
+            for (int i = 0; i < TRACE_NUM; i++) {
+                double level = TraceValueAt(i, Center);
+                for (int k = 0; k < 2; k++) {
+                    ((IAmplitudeParameterArray)d[current[k]])[i].Value = level;
+                    IAmplitudeParameter m = ((IAmplitudeParameterArray)d[max[k]])[i];
+                    if (!(m.Value >= level)) { m.Value = level; if (k == 0) ((IFrequencyParameterArray)d[Agilent.SA.Names.MaxDetectorPowerFreq])[i].Value = Center; }
+                }
+            }
+            ResultsUpdated = true;
+        }
+
+        /// <summary>A signal at a frequency goes into the signal list with its level on trace 1.</summary>
+        private void AddToList(double frequency) {
+            SignalListDataHandler.AddSignal(frequency, TraceValueAt(0, frequency));
         }
 
         /// <summary>Drops the traces' results until the next sweep.</summary>
