@@ -8,6 +8,8 @@ using Agilent.SA.Vsa.SpectrumAnalyzer;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Application.Controls;
 using Agilent.SA.Application;
+using Keysight.SA.Data;
+using Agilent.SA.Graph.DrawEngine;
 using Agilent.SA.Utils;
 
 namespace Agilent.SA.Measurements.MonitorSpectrum
