@@ -29,6 +29,8 @@ namespace Agilent.SA.Measurements {
             _comment = List<string>("Signal List Comment");
             _unsortedComment = List<string>("Signal List Unsorted Comment");
             _marked = List<bool>("Signal List Marked");
+            _comment.Value = new[] { string.Empty };
+            _unsortedComment.Value = new[] { string.Empty };
             _count = Int(data, "Signal List Number Of Signal", 0, 0, 1000);
             _selected = Int(data, "Selected Signal", 0, 0, 1000);
             Enum(data, "Sort Order", SortOrder.Ascending);
@@ -55,8 +57,10 @@ namespace Agilent.SA.Measurements {
 
         /// <summary>Adds a signal found at the frequency with the level; it is shown on the trace.</summary>
         public void AddSignal(double frequency, double amplitude) {
+            // An empty list keeps one blank comment (the one its panel shows), which the first signal takes.
+            bool first = Count == 0;
             Rewrite(Append(_freq, frequency), Append(_amptd, amplitude), Append(_onTrace, true),
-                Append(_comment, string.Empty), Append(_unsortedComment, string.Empty), Append(_marked, false));
+                first ? new[] { string.Empty } : Append(_comment, string.Empty), first ? new[] { string.Empty } : Append(_unsortedComment, string.Empty), Append(_marked, false));
         }
 
         /// <summary>Removes every signal (the flag asks the host to confirm first; the stand-in does not ask).</summary>
@@ -98,8 +102,8 @@ namespace Agilent.SA.Measurements {
             _freq.Value = freq;
             _amptd.Value = amptd;
             _onTrace.Value = onTrace;
-            _comment.Value = comment;
-            _unsortedComment.Value = unsorted;
+            _comment.Value = comment.Length == 0 ? new[] { string.Empty } : comment;
+            _unsortedComment.Value = unsorted.Length == 0 ? new[] { string.Empty } : unsorted;
             _marked.Value = marked;
             _count.Value = freq.Length;
             if (_selected.Value > freq.Length)

@@ -315,8 +315,15 @@ namespace Agilent.SA.Measurements.FrequencyScan {
             Enum(d, "Emi Import Limit Def Directory", LimitLines.Limit1);
 
             // Actions.
-            Action(d, "AbortRestart", SignalInitiateMeas);
-            Action(d, "PauseResume", () => { IBooleanParameter p = d.SafeGet<IBooleanParameter>("IsScanPaused"); p.Value = !p.Value; });
+            // Start/Stop: the first flag stops the scan, else it starts (the second flag empties the signal list first).
+            d["AbortRestart"] = new ImmediateAction("AbortRestart", new Action<bool, bool, bool, bool>((stop, clearList, unused, fromStartStop) => {
+                d.SafeGet<IBooleanParameter>(NameStrings.IsScanStopped).Value = stop;
+                if (stop) return;
+                if (clearList) SignalListDataHandler.DeleteAll(false);
+                SignalInitiateMeas();
+            }));
+            // Pause (true) or resume (false) the scan.
+            d["PauseResume"] = new ImmediateAction("PauseResume", new Action<bool>(pause => d.SafeGet<IBooleanParameter>("IsScanPaused").Value = pause));
             Action(d, "CopyTrace", () => CopyTrace(false));
             Action(d, "ExchangeTrace", () => CopyTrace(true));
             Action(d, "Mark All Signals", () => MarkSignals(i => true, true));
