@@ -147,6 +147,9 @@ namespace Agilent.SA.Measurements {
             Enum(d, "AmpcorAntennaFactorState", AntennaUnit.None);
             RelativeAmplitudeParameter mechAtten = Rel(d, "Mechanical Atten", 10, 0, 70);
             Rel(d, "Mechanical Atten Step Size", 10, 2, 10);
+            // No auto-ranging input hardware here; the sweep is not paused.
+            Bool(d, "IsAutoRangingEquipped", false);
+            Bool(d, "m_isPausing", false);
             Enum(d, "MechanicalAttenStepEnum", MechAttenStep.Ten);
             RelativeAmplitudeParameter elecAtten = Rel(d, "Electrical Atten", 0, 0, 24);
             BooleanParameter elecAttenOn = Bool(d, "Electrical Atten State", false);

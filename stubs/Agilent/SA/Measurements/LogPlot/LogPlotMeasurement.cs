@@ -46,9 +46,6 @@ namespace Agilent.SA.Measurements.LogPlot {
             Bool(d, NameStrings.Overdrive, false);
             Bool(d, NameStrings.AllowZeroAtten, false);
             Bool(d, "SignalTracking", false);
-            Bool(d, "m_isPausing", false);
-            // No auto-ranging input hardware here.
-            Bool(d, "IsAutoRangingEquipped", false);
             Enum(d, NameStrings.MeasType, MeasType.PhaseNoise);
             d["ResultTraceArray"] = new ListParameterArray("ResultTraceArray", TRACE_NUM, typeof(double), () => new DoubleParameter());
             EnumParameterArray traceTypes = new EnumParameterArray(NameStrings.TraceType, TRACE_NUM, typeof(TraceType), TraceType.Raw);

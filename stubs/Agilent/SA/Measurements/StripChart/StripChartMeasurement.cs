@@ -75,8 +75,8 @@ namespace Agilent.SA.Measurements.StripChart {
             d["ReferenceTo"] = new IntParameterArray("ReferenceTo", MARKER_NUM, 1, 1, MARKER_NUM);
             Int(d, "SelectedMarker", 1, 1, MARKER_NUM);
             // The immediate actions of the strip chart's panels.
-            d[NameStrings.StartStop] = new ImmediateAction(NameStrings.StartStop, new Action(StartStop));
-            d[NameStrings.ClearTrace] = new ImmediateAction(NameStrings.ClearTrace, new Action(ClearSelectedTrace));
+            d[NameStrings.StartStop] = new ImmediateAction(NameStrings.StartStop, new Action<bool>(stop => ((IBooleanParameter)d[NameStrings.IsStop]).Value = stop));
+            d[NameStrings.ClearTrace] = new ImmediateAction(NameStrings.ClearTrace, new Action<int>(trace => ClearTrace(trace - 1)));
             d[NameStrings.ClearAllTraces] = new ImmediateAction(NameStrings.ClearAllTraces, new Action(ClearTraces));
             d[NameStrings.MarkerZoom] = new ImmediateAction(NameStrings.MarkerZoom, new Action<object>(m => ZoomTo(Agilent.SA.Graph.MarkerNumber.Of(m))));
             d[NameStrings.PrevMarkerZoom] = new ImmediateAction(NameStrings.PrevMarkerZoom, new Action<object>(m => ZoomOut(Agilent.SA.Graph.MarkerNumber.Of(m))));
@@ -172,15 +172,6 @@ namespace Agilent.SA.Measurements.StripChart {
                     foreach (double s in sorted) sum += s;
                     return sum / sorted.Length;
             }
-        }
-
-        private void StartStop() {
-            IBooleanParameter stop = (IBooleanParameter)DataDictionary[NameStrings.IsStop];
-            stop.Value = !stop.Value;
-        }
-
-        private void ClearSelectedTrace() {
-            ClearTrace(((IIntParameter)DataDictionary[NameStrings.SelectedTrace]).Value - 1);
         }
 
         private void ClearTrace(int i) {
