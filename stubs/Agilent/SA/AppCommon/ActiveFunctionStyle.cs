@@ -424,6 +424,8 @@ namespace Agilent.SA.AppCommon {
         ButtonAndField,
         FieldOffOnButton,
         Tinted,
+        PercentFill,
+        RangeBar,
         LabelAndValue = Normal,
         ParameterStyle = Normal,
         EditActiveFunctionStyle = Normal,

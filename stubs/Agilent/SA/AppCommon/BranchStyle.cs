@@ -368,5 +368,9 @@ namespace Agilent.SA.AppCommon {
         BranchStyleNone,
         BranchWithDynamicLabel,
         SetColors,
+        Gate,
+        Down,
+        Short,
+        Bordered,
     }
 }

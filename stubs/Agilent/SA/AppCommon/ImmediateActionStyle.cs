@@ -414,5 +414,8 @@ namespace Agilent.SA.AppCommon {
         Direct,
         HardwareSettingNoArrow,
         NonToggleAction,
+        Undefined,
+        Light,
+        Bordered,
     }
 }

@@ -199,5 +199,8 @@ namespace Agilent.SA.AppCommon {
         OneOfNEnumerated,
         SmallBranch,
         WideButton,
+        EnabledOneOf3,
+        TermGrid,
+        Light,
     }
 }

@@ -140,6 +140,7 @@ namespace Agilent.SA.AppCommon {
         NotSet,
         BranchSelected,
         Undefined,
+        StateAccessLimited,
         Held = Pressed,
         Down = KeyDown,
         Current = activeCurrent,

@@ -83,6 +83,13 @@ namespace Agilent.SA.Graph {
             AgilentBlack,
             ClassicWhite,
             Dayspring,
+        Professional,
+        LsoPro,
+        LsoClassic,
+        ColorfulOnWhite,
+        IEEE,
+        Y,
+        Welcome,
         }
 
         public Type CurrentValue { get; set; }

@@ -102,6 +102,7 @@ namespace Agilent.SA.Graph {
         /// <summary>The number of Y divisions of the graph.</summary>
         public int YDivision {
             get { return Owner != null ? Owner.YDivisions : 10; }
+            set { if (Owner != null) Owner.YDivisions = value; }
         }
 
         /// <summary>The lowest value a linear Y axis shows; kept as set.</summary>

@@ -17,6 +17,7 @@ namespace Agilent.SA.Graph {
         dBm,
         LinearXAxis,
         LinearYAxis,
+        LIN = Linear,
         LOG = Log,
     }
 }

@@ -11,5 +11,7 @@ namespace Agilent.SA.InstInterfaces {
         Meas = 5000,
         MeasPreset,
         MeasurementSetup, FlexCapability,
-        FlexCapMeasPreset, }
+        FlexCapMeasPreset,
+        AppDefault,
+    }
 }

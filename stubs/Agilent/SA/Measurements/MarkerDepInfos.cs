@@ -40,6 +40,7 @@ namespace Agilent.SA.Measurements {
         None,
         OffReference,
         IQAmptdVsSymbol,
+        FixedMarker,
         Trace = Normal,
         normal = Normal,
         delta = Delta,

@@ -22,5 +22,9 @@ namespace Agilent.SA.Types {
         us750 = Us750,
         E750us = Us750,
         J750US = Us750,
+        D25 = Us25,
+        D50 = Us50,
+        D75 = Us75,
+        D750 = Us750,
     }
 }

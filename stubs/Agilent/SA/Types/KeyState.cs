@@ -47,6 +47,8 @@ namespace Agilent.SA.Types {
         Shown,
         HIDDEN,
         GREYED_OUT,
+        AvailKey,
+        UnavailKey,
         DimmedGreyed = Disabled,
         Down = Clicked,
         Command = Default,

@@ -156,5 +156,15 @@ namespace Agilent.SA.Types {
         TdMonochrome,
         UserColorDarkMode,
         UserColorLightMode,
+        Professional,
+        ProfessionalAlternate,
+        ClassicAlternate,
+        LsoPro,
+        LsoClassic,
+        ColorfulOnWhite,
+        ColorfulOnWhiteThick,
+        IEEE,
+        Colorful,
+        Nostalgia,
     }
 }

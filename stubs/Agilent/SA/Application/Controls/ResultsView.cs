@@ -203,9 +203,10 @@ namespace Agilent.SA.Application.Controls {
                 _windows[2].Bounds = new Rectangle(0, top, client.Width, client.Height - top);
                 return;
             }
-            // A single layout of several results (a graph over its table) stacks them by their desired heights.
+            // A single or horizontal layout of several results (a graph over its table) stacks them by their desired heights.
             bool stacked = type == LayoutType.Horizontal2 || type == LayoutType.TwoVertical || type == LayoutType.Pyramid
-                || type == LayoutType.Single || type == LayoutType.VerticalSplitter;
+                || type == LayoutType.Single || type == LayoutType.VerticalSplitter || type == LayoutType.Horizontal
+                || type == LayoutType.HorizontalSpectrumAndTable || type == LayoutType.HorizontalBargraphSpectrumAndTable;
             int total = 0;
             foreach (Control c in _windows)
                 total += System.Math.Max(1, SizeOf(c, stacked));

@@ -101,6 +101,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         Rectangular,
         UP,
         Uniform,
+        Bottom,
+        BAR,
+        Median,
         Agilent_SA_Graph_DrawEngine_BarDrawType_None = None,
     }
 }

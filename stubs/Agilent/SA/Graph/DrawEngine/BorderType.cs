@@ -67,6 +67,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Layout,
         Null,
         PlotOnly,
+        BOX,
         Agilent_SA_Graph_DrawEngine_BorderType_NoBorder = NoBorder,
     }
 }

@@ -83,5 +83,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         NO_LIMIT,
         eDownLimit,
         Helper,
+        BOUNDARY_POINTS,
     }
 }

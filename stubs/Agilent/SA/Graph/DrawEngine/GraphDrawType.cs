@@ -106,6 +106,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         LinePoint,
         ScatterPlot,
         SymbolLinesInterpolation,
+        LINE_SMOOTH,
+        Bars,
         Agilent_SA_Graph_DrawEngine_GraphDrawType_Line = Line,
     }
 }

@@ -87,6 +87,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         Lin,
         MinorLine,
         SCL_LINEAR,
+        STD_LINE,
+        XIndeptLine,
         Agilent_SA_Graph_DrawEngine_GridDrawType_Solid = Solid,
     }
 }

@@ -92,5 +92,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         NoShape,
         Project,
         eTriangle,
+        SmallDiamond,
+        XTAL,
     }
 }

@@ -85,6 +85,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         Value,
         NumMinusOneToOne,
         eTrace,
+        Float1,
+        INTEGER,
         Agilent_SA_Graph_DrawEngine_NumberType_Decimal = Decimal,
         TYPE_NORMAL = Normal,
     }

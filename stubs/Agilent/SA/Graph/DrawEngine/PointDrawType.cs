@@ -91,6 +91,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         Polygon,
         PolygonPoint,
         SQUARE,
+        PIXEL,
+        AlwaysAll,
         Agilent_SA_Graph_DrawEngine_PointDrawType_None = None,
     }
 }

@@ -83,6 +83,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         SQUARE,
         ShapeDrawTypeDiamond,
         SH_Size20,
+        CIRCLE,
         Agilent_SA_Graph_DrawEngine_ShapeDrawType_None = None,
     }
 }

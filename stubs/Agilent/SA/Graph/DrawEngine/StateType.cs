@@ -101,5 +101,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Line_Color1,
         eDot,
         Filled,
+        UP_TRIANGLE,
+        Simple,
     }
 }

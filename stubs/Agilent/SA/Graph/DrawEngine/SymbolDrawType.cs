@@ -142,6 +142,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         SYM_STATE,
         Standard,
         SymbolDrawTypeNone,
+        PLUS_SIGN,
         Agilent_SA_Graph_DrawEngine_SymbolDrawType_None = None,
     }
 }

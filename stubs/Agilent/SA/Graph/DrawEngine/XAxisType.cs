@@ -98,5 +98,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         GXAxisCoupledFreq,
         Max,
         eLinear,
+        LeftToRight,
     }
 }

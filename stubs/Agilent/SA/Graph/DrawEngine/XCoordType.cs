@@ -57,6 +57,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         Index,
         Liner,
         XCOR_FREQUENCY,
+        StartStop,
+        USER,
         Agilent_SA_Graph_DrawEngine_XCoordType_Linear = Linear,
     }
 }

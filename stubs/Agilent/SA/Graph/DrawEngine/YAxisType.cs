@@ -97,5 +97,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         ReferenceValue,
         Statistics,
         eLinear,
+        TopToBottom,
     }
 }
