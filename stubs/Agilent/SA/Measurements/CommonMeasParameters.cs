@@ -25,6 +25,7 @@ namespace Agilent.SA.Measurements {
             elecAtten.AfterValueChanged += atten;
             elecAttenOn.AfterValueChanged += atten;
             Enum(d, "Pre-Adjust Atten", PreAdjustAttenMethod.Off);
+            Enum(d, "MechanicalAttenStepEnum", MechAttenStep.Ten);
             Amp(d, "RangeInDbm", 0, -170, 30);
             Bool(d, "Internal Preamp", false);
             Enum(d, "Internal Preamp Band", PreampBand.LowBand);
