@@ -80,6 +80,8 @@ namespace Agilent.SA.Measurements.WcdmaRho {
             Choice("Spectrum Inversion", SpectrumType.INV_SPECTRUM_OFF);
             Choice("MEqualizer Mode", MEqualizerModeType.Off);
             Choice("Time Offset Unit", TimeOffsetUnit.Chip);
+            Choice("Timing Estimation", Agilent.SA.Measurements.WcdmaEnums.TimingEstimationType.ByChannel);
+            Choice("Frequency Error Tolerance Range", Agilent.SA.Measurements.WcdmaEnums.FrequencyToleranceRangeType.Normal);
             Choice("ViewSwitch", ViewSelect.Polar);
             Choice("VecAndConstln", VecConstlnEnum.LineAndDots);
             Choices("MarkerTraceEnum", MarkerTrace.RawPolarScatter);
