@@ -28,6 +28,10 @@ namespace Agilent.SA.Measurements.AcpMeasurement {
             Enum(d, "LMHChannel", LMHChannel.Low);
             Enum(d, "Resolution BW Shape", FilterType.Gaussian);
             Enum(d, "GateMethod", GateMethod.LO);
+            // The screen's one detector (the trace menu reads it, not the swept analyzer's per-trace ones) and its radio standard.
+            Enum(d, "Detector", Detector.Normal);
+            Bool(d, "Detector Auto", true);
+            Enum(d, "RadioMode", RadioStd.BASIC);
             Double(d, "ChannelNum", 39, 0, 78);
             ((IFrequencyParameter)d["Center Frequency"]).Value = FirstChannel + 39 * ChannelWidth;
             ((IFrequencyParameter)d["Span"]).Value = 20e6;
