@@ -79,11 +79,17 @@ namespace MeasHost {
             int space = line.IndexOf(' ');
             string verb = space < 0 ? line : line.Substring(0, space);
             string rest = space < 0 ? "" : line.Substring(space + 1).Trim();
-            try {
-                // A user presses a key on a screen that shows its results: draw them first, as the draw
-                // timer does between a user's presses (scripted lines come faster than its ticks).
-                if (verb != "" && verb != "quit")
+            // A user presses a key on a screen that shows its results: draw them first, as the draw
+            // timer does between a user's presses (scripted lines come faster than its ticks).
+            if (verb != "" && verb != "quit") {
+                try {
                     _session.Container.Redraw();
+                } catch (Exception e) {
+                    output.WriteLine("error: drawing the results: " + e.GetType().Name + ": " + e.Message);
+                    Console.Error.WriteLine(e);
+                }
+            }
+            try {
                 switch (verb) {
                     case "":
                         return true;

@@ -151,6 +151,9 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
             for (int k = 0; k < points.Count; k++) points[k] *= scale;
             return points.ToArray();
         }
+        /// <summary>Each measured point's ideal point (I and Q in turn), from the last measurement.</summary>
+        public float[] IdealPoints { get; private set; } = new float[0];
+
 
         /// <summary>
         /// Demodulates the symbols the setup asks for: each subcarrier carries a point of its modulation of the data sequence, taken with
@@ -164,6 +167,7 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
             int count = reference.Length / 2;
             Random data = new Random(1), noise = new Random(2);
             float[] iq = new float[symbols * Carriers * 2], ideal = new float[iq.Length];
+            IdealPoints = ideal;
             double[] errPower = new double[Carriers], refPower = new double[Carriers], re = new double[Carriers], im = new double[Carriers];
             double totalErr = 0, totalRef = 0;
             for (int n = 0; n < symbols * Carriers; n++) {
