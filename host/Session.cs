@@ -55,6 +55,9 @@ namespace MeasHost {
                 { "McChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.McChpMeasurement("LTEADVFDD") },
                 { "LteAdvChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.McChpMeasurement("LTEADVFDD") },
                 { "WlanChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.WlanChpMeasurement() },
+                // The multi-standard radio screens: their Frequency key opens the MSR carrier setup chain.
+                { "MsrChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.MsrChpMeasurement() },
+                { "MsrObwViewContainer", () => new Agilent.SA.Measurements.OccupiedBW.ObwMeasurement(MeasMode.Msr) },
                 { "CMMBAcprViewContainer", () => new Agilent.SA.Measurements.Acpr.AcprMeasurement(MeasMode.Cmmb, "CMMB") },
 
                 // P2 spectrum power measurements

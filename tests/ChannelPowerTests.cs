@@ -208,5 +208,37 @@ namespace MeasPresentation.Tests {
             Assert.True(session.PressSoftKey("Limit Test"));
             Assert.True(acp.LimitTest.Value);
         }
+
+        [Fact]
+        public void MsrChpMeasureCarrierOffDropsItsPowerFromTheTotal() {
+            Session session = new Session("MsrChpViewContainer");
+            double both = Value(session, "ChannelPowerResult");
+
+            session.PressHardKey("Frequency");
+            Assert.True(session.PressSoftKey("Carrier Setup"));
+            Assert.True(session.PressSoftKey("Configure Carriers"));
+            Assert.True(session.PressSoftKey("Select Carrier"));
+            session.Enter("2");
+            Assert.True(session.PressSoftKey("Measure Carrier"));
+
+            Assert.False((bool)((IBooleanParameterArray)session.Measurement.DataDictionary["MeasureCarrier"])[1].Value);
+            // Only the first carrier's power is left in the total.
+            Assert.True(Value(session, "ChannelPowerResult") < both);
+        }
+
+        [Fact]
+        public void MsrObwCarrierRefFreqEntryMovesTheSweepAndCarriersKeySetsTheCount() {
+            Session session = new Session("MsrObwViewContainer");
+            var data = session.Measurement.DataDictionary;
+
+            session.PressHardKey("Frequency");
+            session.Enter("2 GHz");
+            Assert.Equal(2e9, ((IFrequencyParameter)data["Center Frequency"]).Value);
+
+            Assert.True(session.PressSoftKey("Carrier Setup"));
+            Assert.True(session.PressSoftKey("Carriers"));
+            session.Enter("3");
+            Assert.Equal(3, ((IIntParameter)data["NumOfCarriers"]).Value);
+        }
     }
 }

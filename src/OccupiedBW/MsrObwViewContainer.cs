@@ -14,6 +14,7 @@ namespace Agilent.SA.Measurements.OccupiedBW {
     using Agilent.SA.Preferences;
     using Keysight.Ccl.Api.UI.Scpi;
     using Keysight.SA.Data;
+    using Xsa.Presentation.DrawEngineBase;
 
 
     /// <summary>

@@ -372,5 +372,7 @@ namespace Agilent.SA.AppCommon {
         Down,
         Short,
         Bordered,
+        AutoExpandBranch,
+        SelectLabel,
     }
 }

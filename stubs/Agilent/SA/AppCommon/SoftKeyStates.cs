@@ -141,6 +141,7 @@ namespace Agilent.SA.AppCommon {
         BranchSelected,
         Undefined,
         StateAccessLimited,
+        NoChange,
         Held = Pressed,
         Down = KeyDown,
         Current = activeCurrent,

@@ -8,6 +8,7 @@ namespace Agilent.SA.Application {
         public string IndirectText { get; set; }
         public OneOfNMenuInfo OneOfNMenuInfo { get; set; }
         public bool AutoExpandOneOfNMenu { get; set; }
+        public OneOfNInfoList OneOfNList { get; set; }
 
         public override string StateText {
             get { return string.IsNullOrEmpty(IndirectText) ? base.StateText : IndirectText; }

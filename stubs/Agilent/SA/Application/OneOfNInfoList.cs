@@ -77,6 +77,13 @@ namespace Agilent.SA.Application {
         public static bool IsSelected(IOneOfNSelectionInfo key) {
             OneOfNInfoList list = key.OneOfNList;
             if (list == null || list.BindParameter == null) return false;
+            // A branch key that stands for several values (an array) is chosen while the value is one of them.
+            System.Array values = key.ButtonData as System.Array;
+            if (values != null) {
+                foreach (object value in values)
+                    if (ParameterText.Same(value, list.BindParameter.Value)) return true;
+                return false;
+            }
             return ParameterText.Same(key.ButtonData, list.BindParameter.Value);
         }
     }

@@ -8,6 +8,7 @@ namespace Agilent.SA.Types {
         DbmPerMHz,
         dBmHz,
         WPerHz,
+        Milliwatt,
         DBM_PER_HZ = PerHz,
         DBm_Over_Hertz = PerHz,
         dBmMHz = PerMHz,
@@ -18,5 +19,6 @@ namespace Agilent.SA.Types {
         MHzHighFreq = PerMHz,
         Per_Hz = PerHz,
         DBmPerHz = PerHz,
+        PerMhz = PerMHz,
     }
 }

@@ -190,6 +190,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Internal,
         AllAreasPostProcess,
         Auto,
+        DisplayObjects,
         Refresh = RefreshAll,
         RefreshMain = All,
         UpdateTraceMarkersOnly = Markers,

@@ -4,5 +4,6 @@ namespace Agilent.SA.Measurements.Msr {
         Contiguous,
         NonContiguous,
         ContiguousNonASA,
+        Multiple,
     }
 }

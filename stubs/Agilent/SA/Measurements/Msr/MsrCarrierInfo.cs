@@ -1,13 +1,15 @@
 // Stand-in for the host's MSR carrier record: one carrier of the MSR measurement's configuration, read
 // when asked.
-using Agilent.SA.Measurements.MonitorSpectrum;
+using Agilent.SA.InstInterfaces;
+using Agilent.SA.Measurements.Interfaces.MultiCarrier;
+using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements.Msr {
-    public class MsrCarrierInfo {
-        private readonly McMonitorSpectrum _carriers;
+    public class MsrCarrierInfo : MsrSingleCarrierInfo {
+        private readonly ICommonParametersAdapter _carriers;
         private readonly int _carrier;
 
-        internal MsrCarrierInfo(McMonitorSpectrum carriers, int carrier) {
+        internal MsrCarrierInfo(ICommonParametersAdapter carriers, int carrier) {
             _carriers = carriers;
             _carrier = carrier;
         }
@@ -17,7 +19,18 @@ namespace Agilent.SA.Measurements.Msr {
         public string CarrierAbsFreqFormattedValue { get { return _carriers.CarrierAbsFreqFormattedValue(_carrier); } }
         public string ParamSetName { get { return _carriers.CarrierParamSetName(_carrier); } }
         public int SubBlockIndex { get { return _carriers.CarrierSubblockIndex(_carrier); } }
-        /// <summary>Whether the carrier is measured: each configured carrier is.</summary>
-        public string MeasureCarrierText { get { return _carriers.CarrierState(_carrier) ? "Yes" : "No"; } }
+        /// <summary>Whether the carrier is measured ("On" or "Off", as the carrier tables compare it).</summary>
+        public string MeasureCarrierText { get { return _carriers.CarrierState(_carrier) ? "On" : "Off"; } }
+        public double CarrierFrequency { get { return _carriers.CarrierFreq(_carrier); } }
+        public double ChpIntegBw { get { return _carriers.CarrierChpIntegBw(_carrier); } }
+        public string ChpIntegBWText { get { return _carriers.CarrierChpIntegBwText(_carrier); } }
+        public override bool MeasureOn { get { return _carriers.CarrierState(_carrier); } }
+
+        public override MsrRadioFormat RadioFormat {
+            get {
+                IEnumParameterArray formats = ((IDataContainer)_carriers).DataDictionary.SafeGet<IEnumParameterArray>("CarrierRadioFormat");
+                return formats == null ? MsrRadioFormat.None : (MsrRadioFormat)formats[_carrier].Value;
+            }
+        }
     }
 }

@@ -23,5 +23,8 @@ namespace Agilent.SA.Measurements.Msr {
         EvmEvdo,
         EvmLteTdd,
         EvmTdscdma,
+        Custom,
+        Lte,
+        TdScdma,
     }
 }

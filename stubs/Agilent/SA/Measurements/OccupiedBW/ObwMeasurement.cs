@@ -47,6 +47,12 @@ namespace Agilent.SA.Measurements.OccupiedBW {
             // LTE-Advanced TDD: the uplink/downlink allocation of each component carrier.
             if (mode == MeasMode.Lte)
                 d["ModeUlDlAlloc"] = new EnumParameterArray("ModeUlDlAlloc", 5, typeof(LteUlDlAllocationType), LteUlDlAllocationType.Type0Config);
+            // Multi-standard radio: the carrier configuration its frequency panel sets up; the sweep is centred on the carrier reference.
+            if (mode == MeasMode.Msr) {
+                Agilent.SA.Measurements.Msr.MsrCarrierParameters.Fill(d, 12);
+                IFrequencyParameter carrierRef = (IFrequencyParameter)d["CarrierRefFreq"];
+                carrierRef.AfterValueChanged += (s, e) => ((IFrequencyParameter)d["Center Frequency"]).Value = carrierRef.Value;
+            }
             // Bluetooth: the channel settings of its frequency panel; the channel sets the center on the plan from 2402 MHz, 1 MHz apart.
             if (mode == MeasMode.BT) {
                 GpsaParameters.Enum(d, "RadioMode", BtModeStateFactory.RadioStd.BASIC);
