@@ -65,6 +65,7 @@ namespace MeasHost {
                 { "HarmonicsViewContainer", () => new Agilent.SA.Measurements.Harmonics.HarmonicsMeasurement() },
                 { "SpotFrequencyViewContainer", () => new Agilent.SA.Measurements.SpotFrequency.SpotFrequencyMeasurement() },
                 { "CcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement() },
+                { "MsrCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.Msr, "MSR") },
                 { "CMMBCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.Cmmb, "CMMB") },
                 { "DTMBCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.Dtmb, "DTMB") },
                 { "DigitalCATVCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.Dvbt, "DigitalCATV") },
@@ -105,6 +106,7 @@ namespace MeasHost {
                 { "TdscdmaMonitoSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement(Agilent.SA.Types.RadioStandard.TDScdma) },
                 { "WlanMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement(Agilent.SA.Types.WLANRadioStandard.IEEE802_11a) },
                 { "LteAdvMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.McMonitorSpectrum() },
+                { "MsrMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MsrMonitorSpectrum() },
                 { "TddLteAdvMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.McMonitorSpectrum(Agilent.SA.LteDuplexDivisionMode.Tdd) },
                 { "WimaxMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement(Agilent.SA.Measurements.WimaxOfdmaRadioStandard.WiMAX) },
                 { "FreqScanViewContainer", () => new Agilent.SA.Measurements.FrequencyScan.FreqScanMeasurement() },
@@ -129,6 +131,7 @@ namespace MeasHost {
                 { "DigitalCATVWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas("Waveform", "DigitalCATV") },
                 { "DigitalVideoWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas("Waveform", "DigitalVideo") },
                 { "LteAdvWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas("Waveform", "LTE-Advanced") },
+                { "MsrWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas("Waveform", "MSR") },
                 { "ADemodViewContainer", () => new Agilent.SA.Measurements.ADemod.ADemodMeasurement("FM") },
 
                 // P5 cdma2000 and 1xEV-DO

@@ -89,5 +89,25 @@ namespace MeasPresentation.Tests {
             Assert.True(session.Enter("1 MHz"));
             Assert.Equal(1e6, (double)Value(session, "Channel Bandwidth"), 3);
         }
+
+        [Theory]
+        [InlineData("MsrCcdfViewContainer")]
+        [InlineData("MsrMonitorSpecViewContainer")]
+        [InlineData("MsrWaveformViewContainer")]
+        public void MsrFrequencyPanelSetsTheCarrierReferenceAndTheSelectedCarriersOffset(string container) {
+            Session session = new Session(container);
+            IDataDictionary data = session.Measurement.DataDictionary;
+
+            session.PressHardKey("Frequency");
+            Assert.True(session.PressSoftKey("Carrier Ref Freq"));
+            session.Enter("2 GHz");
+            Assert.True(session.PressSoftKey("Carrier Setup"));
+            Assert.True(session.PressSoftKey("Configure Carriers"));
+            Assert.True(session.PressSoftKey("Carrier Offset"));
+            session.Enter("5 MHz");
+
+            Assert.Equal(2e9, ((IFrequencyParameter)data["CarrierRefFreq"]).Value);
+            Assert.Equal(5e6, (double)((IFrequencyParameterArray)data["CarrierFreqOffset"])[0].Value);
+        }
     }
 }

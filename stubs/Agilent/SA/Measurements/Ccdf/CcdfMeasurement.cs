@@ -75,6 +75,11 @@ namespace Agilent.SA.Measurements.Ccdf {
                 GpsaParameters.Time(d, "LTETDD_CCDF_Meas_Meas Offset", 0, 0, 20e-3);
                 d[NameStrings.RfEnvelopeTrace] = new SAListParameter<float>(NameStrings.RfEnvelopeTrace);
             }
+            // Multi-standard radio: the carrier configuration of its frequency panel.
+            if (mode == MeasMode.Msr) {
+                GpsaParameters.FillLteAdvCarrier(d);
+                Msr.MsrCarrierParameters.Fill(d, 12);
+            }
             RememberPresets();
             Follow((s, e) => Compute(), NameStrings.TargetCounts, "ReferenceLevel");
             if (mode == MeasMode.TdLte || mode == MeasMode.TdScdma)

@@ -22,6 +22,7 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
             select.AfterValueChanged += (s, e) => SelectedCarrier.Value = select.Value - 1;
             SelectedCarrier.AfterValueChanged += (s, e) => select.Value = SelectedCarrier.Value + 1;
             MsrEntireCarrierInfo.Carriers = this;
+            MsrCarrierParameters.Fill(d, MaxCarriers);
             RememberPresets(d);
         }
     }

@@ -30,11 +30,13 @@ namespace Agilent.SA.Measurements.Waveform {
         public WaveformMeas(string name, string modeName) : base(name) {
             _d = DataDictionary;
             GpsaParameters.AddAll(_d, new GPSAMeasurement().DataDictionary);
-            // LTE-Advanced holds the carrier settings of its frequency panel.
-            if (modeName == "LTE-Advanced")
+            // LTE-Advanced and MSR hold the carrier settings of their frequency panel (MSR: its carrier configuration too).
+            if (modeName == "LTE-Advanced" || modeName == "MSR")
                 FillLteAdvCarrier(_d);
             else if (modeName != null)
                 Agilent.SA.Measurements.Ccdf.CcdfMeasurement.AddChannelPlan(_d, modeName);
+            if (modeName == "MSR")
+                Agilent.SA.Measurements.Msr.MsrCarrierParameters.Fill(_d, 12);
             MarkerParamGroup = new IQMarkerParamGroup();
             Hashtable platform = _d["PlatformDatabase"] as Hashtable;
             if (platform != null) {
