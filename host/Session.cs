@@ -56,6 +56,9 @@ namespace MeasHost {
                 { "LteAdvChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.McChpMeasurement("LTEADVFDD") },
                 { "WlanChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.WlanChpMeasurement() },
                 { "CMMBAcprViewContainer", () => new Agilent.SA.Measurements.Acpr.AcprMeasurement(MeasMode.Cmmb, "CMMB") },
+                { "McAcprViewContainer", () => new Agilent.SA.Measurements.Acpr.McAcprMeasurement(false) },
+                { "LteAdvFDDAcprViewContainer", () => new Agilent.SA.Measurements.Acpr.McAcprMeasurement(false) },
+                { "LteAdvTDDAcprViewContainer", () => new Agilent.SA.Measurements.Acpr.McAcprMeasurement(true) },
 
                 // P2 spectrum power measurements
                 { "ToiViewContainer", () => new Agilent.SA.Measurements.Toi.ToiMeasurement() },
@@ -363,6 +366,9 @@ namespace MeasHost {
                 // P1: the multi-carrier channel power screens take their frequency panel (made for the measurement).
                 { "McChpViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m, true, false)) } },
                 { "LteAdvChpViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m, true, false)) } },
+                { "McAcprViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m, true, false)) } },
+                { "LteAdvFDDAcprViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m, true, false)) } },
+                { "LteAdvTDDAcprViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m, true, false)) } },
                 // P2: the multi-carrier spurious emission screen takes its frequency panel (made for the measurement).
                 { "McSpurViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m, true, false)) } },
                 { "LteAdvSemViewContainer", new object[] { MeasMode.FddLteAdvSem, (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m, true, false)) } },

@@ -208,5 +208,25 @@ namespace MeasPresentation.Tests {
             Assert.True(session.PressSoftKey("Limit Test"));
             Assert.True(acp.LimitTest.Value);
         }
+
+        // Multi-carrier and LTE-Advanced ACP: View/Display > Power Results > Outer & Inner shows the
+        // inner/outer table, a row an offset measured from the outer carriers.
+        [Theory]
+        [InlineData("McAcprViewContainer")]
+        [InlineData("LteAdvFDDAcprViewContainer")]
+        [InlineData("LteAdvTDDAcprViewContainer")]
+        public void McAcpOuterInnerKeyShowsTheInnerOuterTable(string container) {
+            Session session = new Session(container);
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Power Results"));
+            Assert.True(session.PressSoftKey("Outer & Inner"));
+
+            session.Container.Redraw();
+            var table = (Agilent.SA.Measurements.Acpr.AcprInnerOuterTableResultControl)session.Container.Controls.Find("m_acprInnerOuterTableResult", true).Single();
+            Assert.True(table.Visible);
+            string[] lines = table.InnerOuterResultDisplay.Lines;
+            Assert.Equal(2 + 2, lines.Length);
+            Assert.StartsWith("Outer Offset A  20 MHz", lines[2]);
+        }
     }
 }

@@ -7,6 +7,7 @@ using Agilent.SA.Application;
 using Agilent.SA.Application.Controls;
 using Agilent.SA.Utils;
 using Agilent.SA.Graph;
+using Agilent.SA.InstInterfaces;
 using SA = Agilent.SA;
 using SAData = Keysight.SA.Data;
 

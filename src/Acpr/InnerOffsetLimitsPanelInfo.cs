@@ -41,7 +41,7 @@ namespace Agilent.SA.Measurements.Acpr
 			}
 			catch (Exception e)
 			{
-				Trace.WriteLine(e.Message);
+				System.Diagnostics.Trace.WriteLine(e.Message);
 			}
 
             // In the two OFDM ACPR modes the method key is built but kept hidden.

@@ -319,6 +319,9 @@ namespace Agilent.SA.Application {
         /// A noisy event (one that fires often) is connected the same way.
         /// </summary>
         /// <summary>Subscribes the handler to the data object's event of that category while the panel is current.</summary>
+        /// <summary>The name of a parameter's value changed event, as AddEventInfo takes it.</summary>
+        public const string AfterValueChanged = "AfterValueChanged";
+
         public void AddEventInfo(object dataObject, EventHandler handler, EventInfoCategory category) {
             AddEventInfo(dataObject, handler, category.ToString());
         }

@@ -37,6 +37,7 @@ namespace Agilent.SA.DrawEngine {
         RefreshData,
         RefreshLabels,
         Final,
+        ImmediateTrace,
         DisplayTrace = Trace,
     }
 }

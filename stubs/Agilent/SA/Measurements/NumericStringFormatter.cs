@@ -59,10 +59,15 @@ namespace Agilent.SA.Measurements {
         }
 
         /// <summary>Four significant digits; NaN shows as "---" (or "NaN" when not handled).</summary>
-        public static string ToFourDigitsStringWithNanHandling(double value, bool handleNan) {
+        public static string ToFourDigitsStringWithNanHandling(this double value, bool handleNan = true) {
             if (double.IsNaN(value))
                 return handleNan ? "---" : "NaN";
             return value.ToString("G4", CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>A frequency's four significant digits in its unit, with the unit's name when withUnit.</summary>
+        public static string ToFrequencyFourDigitsString(this double hz, bool withUnit) {
+            return double.IsNaN(hz) ? "---" : ToFourDigitsString(hz) + (withUnit ? " " + FreqUnitString(hz) : "");
         }
 
         /// <summary>The given count of significant digits, scaled to the frequency unit FreqUnitString names or as the plain value.</summary>

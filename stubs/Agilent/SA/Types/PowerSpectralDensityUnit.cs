@@ -18,5 +18,8 @@ namespace Agilent.SA.Types {
         MHzHighFreq = PerMHz,
         Per_Hz = PerHz,
         DBmPerHz = PerHz,
+        DbmPerHertz = PerHz,
+        dBm_per_Hz = PerHz,
+        dBm_per_MHz = PerMHz,
     }
 }

@@ -12,6 +12,10 @@ namespace Agilent.SA.Application.Controls {
         protected ResultControl _subView = new ResultControl();
         private bool _additionalWindowVisible;
 
+        /// <summary>The designer's view: no dictionary, the windows in equal parts.</summary>
+        public ExpandedDualHorzResultView() : this(null, 50, 50) {
+        }
+
         public ExpandedDualHorzResultView(IDataDictionary dic, int upperPercent, int lowerPercent) : base(3, false) {
             DataDictionary = dic;
             Proportion = upperPercent * 100 / System.Math.Max(1, upperPercent + lowerPercent);

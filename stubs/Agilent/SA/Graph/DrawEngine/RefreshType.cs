@@ -204,5 +204,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         GRID_AND_TRACE = All,
         ViewportChanged = All,
         GraphChanged = All,
+        AllWaveformUpdate = All,
     }
 }

@@ -18,9 +18,11 @@ namespace Agilent.SA.Measurements.Acpr {
             public double IntegBW { get; set; }
             public string Filter { get; set; } = "";
             public double CarrierPower { get { return ResultPower; } }
+            public double PsdInDbmPerHz { get; set; }
+            public double PsdInDbmPerMHz { get { return PsdInDbmPerHz + 60; } }
         }
 
-        public class Offset : IOffsetResultsHolder {
+        public class OffsetPair : IOffsetResultsHolder {
             public double OffsetFrequency { get; set; }
             public double IntegBw { get; set; }
             public string Filter { get; set; } = "";
@@ -32,6 +34,22 @@ namespace Agilent.SA.Measurements.Acpr {
             public double UpperAbsPsd { get; set; }
             public double LowerRelPsdInDB { get; set; }
             public double UpperRelPsdInDB { get; set; }
+            public Acpr.Offset Offset { get; set; }
+            public OffsetPowerRefType PowerRefType { get; set; }
+            public double LowerPsdInDBmPerHz { get { return LowerAbsPsd; } }
+            public double LowerPsdInDBmPerMHz { get { return LowerAbsPsd + 60; } }
+            public double UpperPsdInDBmPerHz { get { return UpperAbsPsd; } }
+            public double UpperPsdInDBmPerMHz { get { return UpperAbsPsd + 60; } }
+            public int[] LowerReferenceCarrierIndices { get; set; } = { 1 };
+            public int[] UpperReferenceCarrierIndices { get; set; } = { 1 };
+            public bool LowerTestPass { get; set; } = true;
+            public bool UpperTestPass { get; set; } = true;
+            public double LowerRefPowerDBm { get; set; }
+            public double UpperRefPowerDBm { get; set; }
+            public double LowerRefPsdDBmPerHz { get; set; }
+            public double UpperRefPsdDBmPerHz { get; set; }
+            public double LowerRefPsdDBmPerMHz { get { return LowerRefPsdDBmPerHz + 60; } }
+            public double UpperRefPsdDBmPerMHz { get { return UpperRefPsdDBmPerHz + 60; } }
         }
 
         /// <summary>An offset of the DTMB screen: the lower side's powers as text.</summary>

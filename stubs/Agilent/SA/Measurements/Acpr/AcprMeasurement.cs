@@ -129,6 +129,17 @@ namespace Agilent.SA.Measurements.Acpr {
         /// <summary>Whether the mode measures non-contiguous carriers (inner offsets between carrier blocks).</summary>
         public bool SupportNonContiguous { get; set; }
         public ZeroSpanTraceHolder ZeroSpanTrace { get { return ZeroSpanTraceHolder; } }
+        /// <summary>The carrier information of a multi-carrier measurement (an IMcAcpCarrierInfoCollection), else null.</summary>
+        public object GetCarrierInfoCollectionRef() { return this as IMcAcpCarrierInfoCollection; }
+        /// <summary>Whether a result has been measured.</summary>
+        public bool MeasResultReady { get { return _results.CarrierResults != null; } }
+        /// <summary>The reference carriers of the lower and the upper offsets.</summary>
+        public AcpSingleRefCarrierResult LeftmostRefResult { get; protected set; } = new AcpSingleRefCarrierResult();
+        public AcpSingleRefCarrierResult RightmostRefResult { get; protected set; } = new AcpSingleRefCarrierResult();
+        /// <summary>The reference power (dBm).</summary>
+        public double ReferencePower { get; protected set; } = double.NaN;
+        /// <summary>The remote results: the left and right reference powers, their densities (in the PSD unit), the total carrier power.</summary>
+        public double[] ScpiRes1 { get; protected set; } = { double.NaN, double.NaN, double.NaN, double.NaN, double.NaN };
 
         public IEnumParameter MeasurementMethod { get { return (IEnumParameter)DataDictionary["AcpMeasurementMethod"]; } }
         public IEnumParameter MeasType { get { return (IEnumParameter)DataDictionary["AcpMeasurementType"]; } }
@@ -165,7 +176,7 @@ namespace Agilent.SA.Measurements.Acpr {
             IDoubleParameterArray limits = (IDoubleParameterArray)d["AcpOffsetCarrierRelativeLimitArray" + set];
 
             double carrier = BandPower(dbm, start, span, center - integ / 2, center + integ / 2);
-            var carriers = new ICarrierResultsHolder[] { new AcpResultsHolder.Carrier { ResultPower = carrier, IntegBW = integ } };
+            var carriers = new ICarrierResultsHolder[] { new AcpResultsHolder.Carrier { ResultPower = carrier, IntegBW = integ, PsdInDbmPerHz = carrier - 10 * Math.Log10(integ) } };
             var offsets = new List<IOffsetResultsHolder>();
             var powers = new List<double> { carrier };
             bool pass = true;
@@ -177,7 +188,10 @@ namespace Agilent.SA.Measurements.Acpr {
                 double lower = BandPower(dbm, start, span, center - f - bw / 2, center - f + bw / 2);
                 double upper = BandPower(dbm, start, span, center + f - bw / 2, center + f + bw / 2);
                 double density = 10 * Math.Log10(bw);
-                offsets.Add(new AcpResultsHolder.Offset {
+                offsets.Add(new AcpResultsHolder.OffsetPair {
+                    Offset = (Offset)i, LowerRefPowerDBm = carrier, UpperRefPowerDBm = carrier,
+                    LowerRefPsdDBmPerHz = carrier - 10 * Math.Log10(integ), UpperRefPsdDBmPerHz = carrier - 10 * Math.Log10(integ),
+                    LowerTestPass = !(lower - carrier > limits[i].Value), UpperTestPass = !(upper - carrier > limits[i].Value),
                     OffsetFrequency = f, IntegBw = bw,
                     LowerDBm = lower, UpperDBm = upper, LowerDBc = lower - carrier, UpperDBc = upper - carrier,
                     LowerAbsPsd = lower - density, UpperAbsPsd = upper - density,
@@ -197,6 +211,9 @@ namespace Agilent.SA.Measurements.Acpr {
             _results.TotalCarrierWidth = integ;
             _results.PsdReference = carrier - 10 * Math.Log10(integ);
             _results.AllPowerResults = powers.ToArray();
+            ReferencePower = carrier;
+            double psd = carrier - 10 * Math.Log10(integ) + ((Agilent.SA.Types.PowerSpectralDensityUnit)((IDataObject)d["PSD Unit"]).Value == Agilent.SA.Types.PowerSpectralDensityUnit.PerHz ? 0 : 60);
+            ScpiRes1 = new[] { carrier, carrier, psd, psd, carrier };
             TraceResults = new IXYPairResultTraceHolder[] { new TracePoints(dbm.Length) };
             LimitTestResult.Value = pass;
             for (int i = 0; i < 2; i++) {

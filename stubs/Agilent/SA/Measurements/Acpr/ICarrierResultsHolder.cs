@@ -6,5 +6,7 @@ namespace Agilent.SA.Measurements.Acpr {
         double IntegBW { get; }
         string Filter { get; }
         double CarrierPower { get; }
+        double PsdInDbmPerHz { get; }
+        double PsdInDbmPerMHz { get; }
     }
 }

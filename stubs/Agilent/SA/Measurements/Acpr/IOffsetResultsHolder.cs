@@ -13,5 +13,23 @@ namespace Agilent.SA.Measurements.Acpr {
         double UpperAbsPsd { get; }
         double LowerRelPsdInDB { get; }
         double UpperRelPsdInDB { get; }
+        Offset Offset { get; }
+        /// <summary>What the relative powers refer to.</summary>
+        OffsetPowerRefType PowerRefType { get; }
+        double LowerPsdInDBmPerHz { get; }
+        double LowerPsdInDBmPerMHz { get; }
+        double UpperPsdInDBmPerHz { get; }
+        double UpperPsdInDBmPerMHz { get; }
+        /// <summary>The reference carriers (from 1) of each side, their power and density.</summary>
+        int[] LowerReferenceCarrierIndices { get; }
+        int[] UpperReferenceCarrierIndices { get; }
+        double LowerRefPowerDBm { get; }
+        double UpperRefPowerDBm { get; }
+        double LowerRefPsdDBmPerHz { get; }
+        double UpperRefPsdDBmPerHz { get; }
+        double LowerRefPsdDBmPerMHz { get; }
+        double UpperRefPsdDBmPerMHz { get; }
+        bool LowerTestPass { get; }
+        bool UpperTestPass { get; }
     }
 }

@@ -17,5 +17,6 @@ namespace Agilent.SA.Measurements.Acpr {
         Absolute,
         PSD_Ref_Trace,
         Normal,
+        PSD = Psd,
     }
 }

@@ -103,6 +103,7 @@ namespace Agilent.SA.Measurements.ChannelPower {
         public IBooleanParameterArray CarrierStateArray { get { return _states; } }
         public bool PsdVisible { get { return true; } }
         public bool IsAllocationContiguous { get { return true; } }
+        public bool AggregatedChanBwSupported { get { return true; } }
         public bool PowerSummaryVisible { get { return true; } }
         public int NumParameterSets { get { return 0; } }
         public IDataObject DemodLteBw(int paramSet) { return null; }

@@ -116,6 +116,7 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
         public double CarrierChpIntegBw(int carrier) { return CarrierBW(carrier); }
         public string CarrierChpIntegBwText(int carrier) { return CarrierBWText(carrier); }
         public string CarrierRRCFilterStateText(int carrier) { return "Off"; }
+        public bool AggregatedChanBwSupported { get { return true; } }
         public bool PowerSummaryVisible { get { return false; } }
         public double CarrierSEMIntegBW(int carrier) { return CarrierBW(carrier); }
         public string CarrierSEMIntegBWText(int carrier) { return CarrierBWText(carrier); }

@@ -22,6 +22,7 @@ namespace Agilent.SA.Measurements.PowerRefTypeStateFactory {
         MaxPowerCarrierSideBand,
         RFBW,
         RefCarrier,
+        CarrierNumber,
         CompositeSweptMax = Lr,
         PeakCarrier = MaxPower,
         SelectedCarrier = CarrierIndex,
@@ -38,5 +39,9 @@ namespace Agilent.SA.Measurements.PowerRefTypeStateFactory {
         Absolute = ManualPower,
         List = Lr,
         CarrierList = AggregatedChannelBW,
+        Maximum = Lr,
+        MaximumCompare = MaxPowerInSubBlock,
+        Fixed = ManualPower,
+        AggregatedChanBw = AggregatedChannelBW,
     }
 }

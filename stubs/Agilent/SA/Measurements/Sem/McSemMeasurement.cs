@@ -168,6 +168,7 @@ namespace Agilent.SA.Measurements.Sem {
         public double CarrierFreq(int carrier) { return CarrierRefFreq.Value + CarrierFreqOffsetArray[carrier].Value; }
         public double CarrierChpIntegBw(int carrier) { return CarrierSEMIntegBW(carrier); }
         public string CarrierChpIntegBwText(int carrier) { return CarrierSEMIntegBWText(carrier); }
+        public bool AggregatedChanBwSupported { get { return true; } }
         public bool PowerSummaryVisible { get { return true; } }
         public bool CarrierState(int carrier) { return carrier < NumOfCarriers.Value; }
         public string CarrierName(int carrier) { return "CC" + carrier; }

@@ -44,5 +44,7 @@ namespace Agilent.SA.Measurements.Interfaces.MultiCarrier {
         string CarrierSEMIntegBWText(int carrier);
         /// <summary>The center frequency of the carriers' RF bandwidth, as a parameter of the dictionary.</summary>
         IFrequencyParameter RFBWCenterFrequencyParameter(IDataDictionary data);
+        /// <summary>Whether the carriers' aggregated channel bandwidth can be the power reference.</summary>
+        bool AggregatedChanBwSupported { get; }
     }
 }
