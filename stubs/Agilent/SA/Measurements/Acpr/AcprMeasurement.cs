@@ -85,6 +85,8 @@ namespace Agilent.SA.Measurements.Acpr {
                 d["AcpOffsetMethodArray" + set + "_UI"] = new EnumParameterArray("AcpOffsetMethodArray" + set + "_UI", OFFSET_NUM, typeof(OffsetMethod), OffsetMethod.IntegrationBw);
                 d["AcpOffsetFilterAlphaArray" + set] = new DoubleParameterArray("AcpOffsetFilterAlphaArray" + set, OFFSET_NUM, 0.22, 0.01, 1);
                 d["AcpOffsetCarrierRelativeLimitArray" + set] = new RelativeAmplitudeParameterArray("AcpOffsetCarrierRelativeLimitArray" + set, OFFSET_NUM, -45, -200, 200);
+                d["AcpOffsetAbsoluteLimitArray" + set] = new AmplitudeParameterArray("AcpOffsetAbsoluteLimitArray" + set, OFFSET_NUM, 0, -200, 100);
+                d["AcpOffsetPsdRelativeLimitArray" + set] = new RelativeAmplitudeParameterArray("AcpOffsetPsdRelativeLimitArray" + set, OFFSET_NUM, -45, -200, 200);
                 d["AcpOffsetFailConditionArray" + set] = new EnumParameterArray("AcpOffsetFailConditionArray" + set, OFFSET_NUM, typeof(FailCondition), FailCondition.Relative);
                 d["AcpInnerOffsetPowerRefTypeArray" + set] = new EnumParameterArray("AcpInnerOffsetPowerRefTypeArray" + set, OFFSET_NUM, typeof(OffsetPowerRefType), OffsetPowerRefType.Carrier);
                 d["AcpInnerOffsetAutoPowerRefTypeArray" + set] = new BooleanParameterArray("AcpInnerOffsetAutoPowerRefTypeArray" + set, OFFSET_NUM, true);

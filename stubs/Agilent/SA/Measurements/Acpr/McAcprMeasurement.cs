@@ -36,7 +36,19 @@ namespace Agilent.SA.Measurements.Acpr {
             d["CarrierStateArray"] = new BooleanParameterArray("CarrierStateArray", MaxCarriers, true);
             d["CommonParametersAdapterRef"] = this;
             foreach (IParameter p in (IParameterArray)d["PowerReferenceType"]) ((IEnumParameter)p).Value = PowerRefType.Lr;
+            d["AcpInnerOffsetFreqDefineArray"] = new EnumParameterArray("AcpInnerOffsetFreqDefineArray", DEVICE_NUM, typeof(InnerOffsetFreqDefineType), InnerOffsetFreqDefineType.SubblockEdgeToMeasBwCenter);
             foreach (string set in new[] { "BS", "MS" }) {
+                // The inner offsets (in a gap between carrier blocks) of each set, as the outer ones.
+                d["AcpInnerOffsetFrequencyArray_" + set] = new FrequencyParameterArray("AcpInnerOffsetFrequencyArray_" + set, OFFSET_NUM, 2.5e6, 0, 1e9);
+                d["AcpInnerOffsetIntegrationBandwidthArray_" + set] = new FrequencyParameterArray("AcpInnerOffsetIntegrationBandwidthArray_" + set, OFFSET_NUM, 3.84e6, 100, 1e9);
+                d["AcpInnerOffsetFrequencyStateArray" + set] = new BooleanParameterArray("AcpInnerOffsetFrequencyStateArray" + set, OFFSET_NUM, false);
+                d["AcpInnerOffsetSideArray" + set] = new EnumParameterArray("AcpInnerOffsetSideArray" + set, OFFSET_NUM, typeof(OffsetSideSelection), OffsetSideSelection.Both);
+                d["AcpInnerOffsetMethodArray" + set] = new BooleanParameterArray("AcpInnerOffsetMethodArray" + set, OFFSET_NUM, false);
+                d["AcpInnerOffsetCarrierRelativeLimitArray" + set] = new RelativeAmplitudeParameterArray("AcpInnerOffsetCarrierRelativeLimitArray" + set, OFFSET_NUM, -45, -200, 200);
+                d["AcpInnerOffsetPsdRelativeLimitArray" + set] = new RelativeAmplitudeParameterArray("AcpInnerOffsetPsdRelativeLimitArray" + set, OFFSET_NUM, -45, -200, 200);
+                d["AcpInnerOffsetAbsoluteLimitArray" + set] = new AmplitudeParameterArray("AcpInnerOffsetAbsoluteLimitArray" + set, OFFSET_NUM, 0, -200, 100);
+                d["AcpInnerOffsetFailConditionArray" + set] = new EnumParameterArray("AcpInnerOffsetFailConditionArray" + set, OFFSET_NUM, typeof(FailCondition), FailCondition.Relative);
+                d["AcpInnerOffsetFilterAlphaArray" + set] = new DoubleParameterArray("AcpInnerOffsetFilterAlphaArray" + set, OFFSET_NUM, 0.22, 0.01, 1);
                 GpsaParameters.SetEach((IParameterArray)d["AcpOffsetFrequencyArray_" + set], 20e6, 40e6);
                 GpsaParameters.SetEach((IParameterArray)d["AcpOffsetIntegrationBandwidthArray_" + set], 18e6, 18e6);
             }
