@@ -418,5 +418,7 @@ namespace Agilent.SA.AppCommon {
         Light,
         Bordered,
         DefaultStyle,
+        ButtonAction,
+        ButtonActionWithCheckMark,
     }
 }

@@ -20,5 +20,8 @@ namespace Agilent.SA.Types {
         Per_Hz = PerHz,
         DBmPerHz = PerHz,
         PerMhz = PerMHz,
+        DbmPerHertz = PerHz,
+        dBm_per_Hz = PerHz,
+        dBm_per_MHz = PerMHz,
     }
 }
