@@ -179,6 +179,7 @@ namespace MeasHost {
                 { "CWlanViewContainer", () => new Agilent.SA.Measurements.CombinedWlan.WlanCombinedMeasurement() },
                 { "CFWimaxViewContainer", () => new Agilent.SA.Measurements.CombinedFixWimax.CombinedFixWimaxMeasurement() },
                 { "FlexibleCaptureWlanMeasViewContainer", () => new Agilent.SA.Measurements.WLANFlexibleCaptureMeasurement.FlexibleCaptureWlanMeasurement() },
+                { "FlexibleCaptureMeasViewContainer", () => new Agilent.SA.Measurements.FlexibleCaptureMeasurement.FlexibleCaptureMeasurement() },
 
                 // P10 digital video
                 { "CMMBEvmViewContainer", () => new Agilent.SA.Measurements.CMMBEvmMeasurement.CMMBEvmMeasurement() },

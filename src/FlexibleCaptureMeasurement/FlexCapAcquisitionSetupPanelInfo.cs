@@ -199,11 +199,11 @@ namespace Agilent.SA.Measurements.FlexibleCaptureMeasurement
                 || (ListSequencerRadioStandard)m_RadioStandard.Value == ListSequencerRadioStandard.Evdv
                 || LicenseUtil.InstrumentProductFamily == ProductFamilyEnum.X9060A )
             {
-                m_AcqRadioSetupSoftPanel.SupplementalText = "[" + m_RadioStandard.Value.GetGuiName() + "]";
+                m_AcqRadioSetupSoftPanel.SupplementalText = "[" + ((Enum)m_RadioStandard.Value).GetGuiName() + "]";
             }
             else
             {
-                m_AcqRadioSetupSoftPanel.SupplementalText = "[" + m_RadioStandard.Value.GetGuiName() + "," + m_ResourceManager.GetString(m_DeviceType.Value.ToString()) + "]";
+                m_AcqRadioSetupSoftPanel.SupplementalText = "[" + ((Enum)m_RadioStandard.Value).GetGuiName() + "," + m_ResourceManager.GetString(m_DeviceType.Value.ToString()) + "]";
 
             }
 
@@ -348,7 +348,7 @@ namespace Agilent.SA.Measurements.FlexibleCaptureMeasurement
             m_AcqMPAdapterInputSoftPanel.LabelText1 = m_ResourceManager.GetString("MultiportAdapter");
             m_AcqMPAdapterInputSoftPanel.LabelText2 = m_ResourceManager.GetString("Input");
             m_AcqMPAdapterInputSoftPanel.UserEnabled = true;
-            m_AcqMPAdapterInputSoftPanel.SupplementalText = "[" + m_MPAdapterPreamp.FormattedValue.ToString() + "," + m_MPAdapterInputPort.Value.GetGuiName() + "]";
+            m_AcqMPAdapterInputSoftPanel.SupplementalText = "[" + m_MPAdapterPreamp.FormattedValue.ToString() + "," + ((Enum)m_MPAdapterInputPort.Value).GetGuiName() + "]";
             m_AcqMPAdapterInputSoftPanel.BranchContext = new SoftPanelActivationInfo(typeof(FlexCapMPAdapterInputPanelInfo), ConstructorArgs);
             m_AcqMPAdapterInputSoftPanel.Position = 0;
             m_AcqMPAdapterInputSoftPanel.HelpContext = (int)FlexCapHelpContext.MultiportAdapterInput;
@@ -400,7 +400,7 @@ namespace Agilent.SA.Measurements.FlexibleCaptureMeasurement
 
         private string GetMPAdapterSupplementalText()
         {
-            string returnString = "[" + m_MPAdapterPreamp.FormattedValue.ToString() + "," + m_MPAdapterInputPort.Value.GetGuiName() + "]";
+            string returnString = "[" + m_MPAdapterPreamp.FormattedValue.ToString() + "," + ((Enum)m_MPAdapterInputPort.Value).GetGuiName() + "]";
             return returnString;
         }
 
@@ -811,11 +811,11 @@ namespace Agilent.SA.Measurements.FlexibleCaptureMeasurement
             if ((ListSequencerRadioStandard)m_RadioStandard.Value == ListSequencerRadioStandard.Evdo
                 || (ListSequencerRadioStandard)m_RadioStandard.Value == ListSequencerRadioStandard.Evdv)
             {
-                m_AcqRadioSetupSoftPanel.SupplementalText = "[" + m_RadioStandard.Value.GetGuiName()  + "]";
+                m_AcqRadioSetupSoftPanel.SupplementalText = "[" + ((Enum)m_RadioStandard.Value).GetGuiName()  + "]";
             }
             else
             {
-                m_AcqRadioSetupSoftPanel.SupplementalText = "[" + m_RadioStandard.Value.GetGuiName() + "," + m_ResourceManager.GetString(m_DeviceType.Value.ToString()) + "]";
+                m_AcqRadioSetupSoftPanel.SupplementalText = "[" + ((Enum)m_RadioStandard.Value).GetGuiName() + "," + m_ResourceManager.GetString(m_DeviceType.Value.ToString()) + "]";
 
             }
         }

@@ -121,7 +121,7 @@ namespace Agilent.SA.Measurements.FlexibleCaptureMeasurement
 
             // softkey to autoset the recommend RF level
             m_AutoSetRf = SoftKeyInfoFactory.CreateInstance(m_AutoSetRf);
-            m_AutoSetRf.BranchContext = new SoftPanelActivationInfo(typeof(global::AutoSetRFPanelInfo));
+            m_AutoSetRf.BranchContext = new SoftPanelActivationInfo(typeof(AutoSetRFPanelInfo));
             m_AutoSetRf.Position = 3;
             m_AutoSetRf.HelpContext = 35196;
 

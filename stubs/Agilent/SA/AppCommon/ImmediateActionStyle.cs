@@ -417,5 +417,7 @@ namespace Agilent.SA.AppCommon {
         Undefined,
         Light,
         Bordered,
+        HalfHeight,
+        FullHeight,
     }
 }

@@ -33,7 +33,8 @@ namespace Agilent.SA.Measurements {
                 "RFBurst Trigger Rel Available", "PreselHwExists", "EMCSupportAvail", "PhaseNoiseOptAvail",
                 "SteppedBucketsAvailable", "ADCDitherHighAvail", "WideZerospanAvailable", "SupportPeakToMeanRatioSet",
                 "FmtTqtAvailable", "Internal Trigger Available", "Protocol Event Available",
-                "Protocol ChanDetection Event Available", "Protocol FrameAligned Event Available", "RFInputPowerRangingExists" })
+                "Protocol ChanDetection Event Available", "Protocol FrameAligned Event Available", "RFInputPowerRangingExists",
+                "HighPowerRFIOAvailable" })
                 p[key] = false;
             p["PreampMaxFreq"] = 3.6e9;
             p["PreampLowBandMaxFreq"] = 3.6e9;

@@ -49,6 +49,8 @@ namespace Agilent.SA.Types {
         GREYED_OUT,
         AvailKey,
         UnavailKey,
+        POPPED,
+        GRAYED_OUT,
         DimmedGreyed = Disabled,
         Down = Clicked,
         Command = Default,

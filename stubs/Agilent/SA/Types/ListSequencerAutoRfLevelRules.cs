@@ -4,5 +4,7 @@ namespace Agilent.SA.Types {
         IncludeMechanicalAttens,
         MinimizeNoise,
         AutoMechAtten,
+        ExcludeMechAtten,
+        IncludeMechAtten = IncludeMechanicalAttens,
     }
 }

@@ -1,10 +1,11 @@
-// Stand-in for the host's flexible capture measurement's FlexCapViewSelect: the choices its parameter holds.
+// Stand-in for the host's flexible capture measurement's FlexCapViewSelect: the choices its parameter holds
+// (the View/Display keys write ResultMetrics and RfEnvelope, the container switches on Table and RFEnvelope).
 namespace Agilent.SA.Measurements.FlexibleCaptureMeasurement {
     public enum FlexCapViewSelect {
         Inventory,
         RFEnvelope,
-        ResultMetrics,
-        RfEnvelope,
         Table,
+        ResultMetrics = Table,
+        RfEnvelope = RFEnvelope,
     }
 }
