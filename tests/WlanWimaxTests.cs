@@ -208,5 +208,20 @@ namespace MeasPresentation.Tests {
             d["SetupBurstMapSelect"] = new EnumParameter("SetupBurstMapSelect", typeof(Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement.BurstMapSelection), selection);
             Assert.Equal(prefix, Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement.Utilities.GetAutoManPrefix(d));
         }
+
+        // The flexible capture screen opens on the result table; View/Display's RF Envelope shows the
+        // envelope view, where the Marker key turns the selected marker on.
+        [Fact]
+        public void FlexCapRfEnvelopeKeySwitchesTheViewAndMarkerKeyTurnsTheMarkerOn() {
+            Session session = new Session("FlexibleCaptureMeasViewContainer");
+            var container = (Agilent.SA.Measurements.FlexibleCaptureMeasurement.FlexibleCaptureMeasViewContainer)session.Container;
+            Assert.Same(container.ResultTableView, container.CurrentView);
+
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("RF Envelope"));
+            Assert.Same(container.RFEnvelopeView, container.CurrentView);
+            session.PressHardKey("Marker");
+            Assert.True(((IBooleanParameterArray)session.Measurement.DataDictionary["MarkerState"])[0].Value);
+        }
     }
 }
