@@ -420,5 +420,7 @@ namespace Agilent.SA.AppCommon {
         DefaultStyle,
         ButtonAction,
         ButtonActionWithCheckMark,
+        HalfHeight,
+        FullHeight,
     }
 }
