@@ -84,6 +84,7 @@ namespace MeasHost {
                 { "IdenPowerMeasViewContainer", () => new Agilent.SA.Measurements.IdenPower.IdenPowerMeasurement() },
                 { "DemodMotoTalkMeasViewContainer", () => new Agilent.SA.Measurements.MotoTalk.MotoTalkMeasurement() },
                 { "DemodIdenMeasViewContainer", () => new Agilent.SA.Measurements.Iden.DemodIdenMeasurement() },
+                { "TdscdmaTxPowerViewContainer", () => new Agilent.SA.Measurements.TxPower.TxPowerMeas(MeasMode.TDSCDMA) },
 
                 // P3 EMI and monitoring
                 { "RtsaMeasViewContainer", () => new Agilent.SA.Measurements.Rtsa.RtsaMeasurement() },

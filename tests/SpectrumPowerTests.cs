@@ -179,6 +179,24 @@ namespace MeasPresentation.Tests {
         }
 
         [Fact]
+        public void TdscdmaTxPowerMeasMethodSetsWhatTheResultsMeasure() {
+            Session session = new Session("TdscdmaTxPowerViewContainer");
+            Agilent.SA.InstInterfaces.IDataDictionary d = session.Measurement.DataDictionary;
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Meas Method"));
+            Assert.True(session.PressSoftKey("Above Threshold Lvl"));
+            session.Container.Redraw();
+
+            Assert.Equal(Agilent.SA.Measurements.TxPower.MeasMethod.AboveThreshold,
+                (Agilent.SA.Measurements.TxPower.MeasMethod)((IEnumParameter)d["TXP_MeasMethod"]).Value);
+            // The burst's points above the threshold give its power, and the result lines name the method.
+            Assert.Equal(Agilent.SA.Measurements.TxPower.TxPowerMeas.BurstPower, ((IAmplitudeParameter)d["TXP_OutputPwr"]).Value, 1);
+            string[] lines = Descendants(session.Container).OfType<Agilent.SA.Graph.TxPowerTextGraph>().Single().Lines();
+            Assert.Contains(lines, l => l.Contains("(Above Threshold Lvl)"));
+            Assert.Contains(lines, l => l.StartsWith("Mean Power: -10"));
+        }
+
+        [Fact]
         public void IdenPowerAcpBurstViewShowsTheBurstBesideTheAcpSpectrum() {
             Session session = new Session("IdenPowerMeasViewContainer");
             session.PressHardKey("ViewDisplay");

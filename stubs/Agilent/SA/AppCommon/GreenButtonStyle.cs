@@ -33,5 +33,6 @@ namespace Agilent.SA.AppCommon {
         NoArrow,
         GreenWideButton,
         Instrument,
+        UniversalOffState,
     }
 }

@@ -202,5 +202,6 @@ namespace Agilent.SA.AppCommon {
         EnabledOneOf3,
         TermGrid,
         Light,
+        NonNumeric,
     }
 }

@@ -163,5 +163,6 @@ namespace Agilent.SA.AppCommon {
         Unlit_Up = KeyUp,
         hiLitedColor1 = Highlighted,
         normalColor = Normal,
+        KEY_INACTIVE = KeyUp,
     }
 }

@@ -320,6 +320,7 @@ namespace Agilent.SA.Measurements {
         ZEROSPAN,
         SpectrumAnalyzer,
         CustomSpec,
+        GSM_EDGE,
         PVT_GSM = GSM,
         PVT_EDGE = EDGE,
         TDSCDMA = TdScdma,

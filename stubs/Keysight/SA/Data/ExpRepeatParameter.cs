@@ -12,6 +12,7 @@ namespace Keysight.SA.Data {
             exp = Exponential,
             exponential = Exponential,
             repeat = Repeat,
+            Expo = Exponential,
         }
 
         public ExpRepeatParameter(string name, ExpRepeat value) : base(name, typeof(ExpRepeat), value) {

@@ -1777,5 +1777,11 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string InnerOffsetLimits { get { return ResourceManager.GetString("InnerOffsetLimits", Culture); } }
         public static string OuterOffsetLimits { get { return ResourceManager.GetString("OuterOffsetLimits", Culture); } }
         public static string MeasAllRefCarriers { get { return ResourceManager.GetString("MeasAllRefCarriers", Culture); } }
+        public static string AboveThresholdLvl { get { return ResourceManager.GetString("AboveThresholdLvl", Culture); } }
+        public static string MeasuredBurstWidth { get { return ResourceManager.GetString("MeasuredBurstWidth", Culture); } }
+        public static string ThresholdLvl { get { return ResourceManager.GetString("ThresholdLvl", Culture); } }
+        public static string BurstWidth { get { return ResourceManager.GetString("BurstWidth", Culture); } }
+        public static string AboveThresholdLvlSupp { get { return ResourceManager.GetString("AboveThresholdLvlSupp", Culture); } }
+        public static string MeasuredBurstWidthSupp { get { return ResourceManager.GetString("MeasuredBurstWidthSupp", Culture); } }
     }
 }
