@@ -17,7 +17,6 @@ namespace Agilent.SA.Measurements.TxPower
 	using Agilent.SA.Types;
 	using DrawEngineBase;
 	using Agilent.SA.Application.Controls;
-    using BaseColor;
 
     /// <summary>
     /// Result control showing the RF envelope trace of the transmit power measurement.

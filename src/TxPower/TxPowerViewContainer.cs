@@ -9,7 +9,7 @@ namespace Agilent.SA.Measurements.TxPower
 {
     /// <summary>
     /// Base view container of the transmit power screens: the measurement bar that a mode's container
-    /// sets up, the RF envelope result lines, and the Tx power panels behind the hard keys. A mode's
+    /// sets up, the RF envelope graph and result lines, and the Tx power panels behind the hard keys. A mode's
     /// container passes its MeasMode and replaces the keys it handles in its own way.
     /// </summary>
     [System.ComponentModel.DesignerCategory("")]
@@ -18,6 +18,7 @@ namespace Agilent.SA.Measurements.TxPower
         protected CommonMeasBar m_measBar;
         protected IMeasurement m_parentMeas;
         private readonly MeasMode m_measMode;
+        private RfEnvelopeTraceResult m_traceResult;
         private RfEnvelopeTextResult m_textResult;
 
         protected TxPowerViewContainer(IMeasurement theMeas, IApplicationView parentView, MeasMode measMode)
@@ -28,10 +29,13 @@ namespace Agilent.SA.Measurements.TxPower
             InitializeMeasBar();
 
             UseSplitterLayout();
+            m_traceResult = new RfEnvelopeTraceResult(measMode);
+            m_traceResult.Name = m_traceResult.ResultName = "m_RfEnvelopeTraceResult";
+            m_traceResult.Initialize(theMeas);
             m_textResult = new RfEnvelopeTextResult(EventConnectionManager, measMode);
             m_textResult.Name = m_textResult.ResultName = "m_RfEnvelopeTextResult";
             m_textResult.Initialize(theMeas);
-            AddLayout("TxPower", LayoutType.Single, new List<Control> { m_textResult });
+            AddLayout("TxPower", LayoutType.Splitter, new List<Control> { m_traceResult, m_textResult });
             ActiveLayout("TxPower");
             SetSize();
             IsDynamic = true;
@@ -47,13 +51,18 @@ namespace Agilent.SA.Measurements.TxPower
 
         protected override void SetSize()
         {
+            // The RF envelope takes two thirds of the height, the result lines the rest.
+            int height = ViewClientSize.Height * 2 / 3;
+            if (m_traceResult != null)
+                m_traceResult.DesiredSize = new System.Drawing.Size(ViewClientSize.Width, height);
             if (m_textResult != null)
-                m_textResult.DesiredSize = ViewClientSize;
+                m_textResult.DesiredSize = new System.Drawing.Size(ViewClientSize.Width, ViewClientSize.Height - height);
             SizeLayout();
         }
 
         protected override void DrawResults()
         {
+            m_traceResult.UpdateResults();
             m_textResult.UpdateResults();
         }
 

@@ -321,6 +321,7 @@ namespace Agilent.SA.Measurements {
         SpectrumAnalyzer,
         CustomSpec,
         GSM_EDGE,
+        Abs,
         PVT_GSM = GSM,
         PVT_EDGE = EDGE,
         TDSCDMA = TdScdma,

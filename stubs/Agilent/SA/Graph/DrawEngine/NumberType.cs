@@ -87,6 +87,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         eTrace,
         Float1,
         INTEGER,
+        Factor,
         Agilent_SA_Graph_DrawEngine_NumberType_Decimal = Decimal,
         TYPE_NORMAL = Normal,
     }

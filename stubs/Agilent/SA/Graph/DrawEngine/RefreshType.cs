@@ -190,6 +190,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         Internal,
         AllAreasPostProcess,
         Auto,
+        ForeBackGround,
+        FrontGround,
         Refresh = RefreshAll,
         RefreshMain = All,
         UpdateTraceMarkersOnly = Markers,

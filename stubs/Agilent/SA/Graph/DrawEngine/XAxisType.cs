@@ -99,5 +99,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Max,
         eLinear,
         LeftToRight,
+        CenterReference,
     }
 }

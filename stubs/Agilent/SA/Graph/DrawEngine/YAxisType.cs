@@ -98,5 +98,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Statistics,
         eLinear,
         TopToBottom,
+        CenterReference,
     }
 }

@@ -5,6 +5,7 @@ namespace Agilent.SA.Measurements.TxPower {
         AboveThreshold,
         BurstWidth,
         SINGLE_TIME_SLOT,
+        Sweeptime,
         Normal = AboveThreshold,
         ABOVE_TESH = AboveThreshold,
         pa_ctrl_above_threshold = AboveThreshold,
@@ -12,5 +13,7 @@ namespace Agilent.SA.Measurements.TxPower {
         MEAS_BURST = BurstWidth,
         pa_ctrl_measured_burst_width = BurstWidth,
         pa_ctrl_single_time_slot = SINGLE_TIME_SLOT,
+        AbsolutePowerThreshold = AboveThreshold,
+        UserTimingDuration = BurstWidth,
     }
 }

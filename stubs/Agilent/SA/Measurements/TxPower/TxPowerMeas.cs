@@ -64,9 +64,18 @@ namespace Agilent.SA.Measurements.TxPower {
             GpsaParameters.Int(d, "TXP_MeasuredBurstPts", 0, 0, Points);
             GpsaParameters.Int(d, "TXP_SingleTimeSlotPts", 0, 0, Points);
             d["TXP_RfEnvelopeTrace"] = new SAListParameter<float>("TXP_RfEnvelopeTrace");
+            d["TXP_MaxHoldTrace"] = new SAListParameter<float>("TXP_MaxHoldTrace");
+            d["TXP_MinHoldTrace"] = new SAListParameter<float>("TXP_MinHoldTrace");
+            GpsaParameters.Enum(d, "TXP_IFFilterType", Agilent.SA.MAC.PhysicsEnums.RBWType.Gaussian);
+            GpsaParameters.Int(d, "TXP_ActualAcqPoints", Points, 1, 1000000);
+            GpsaParameters.Time(d, "TXP_SampleInterval", 1e-6, 1e-9, 1);
+            GpsaParameters.Time(d, "TXP_StartTime", 0, 0, 1);
+            GpsaParameters.Time(d, "TXP_StopTime", 0, 0, 1);
+            GpsaParameters.Time(d, "TXP_BurstStartTime", 0, 0, 1);
+            GpsaParameters.Time(d, "TXP_BurstStopTime", 0, 0, 1);
             RememberPresets();
             Follow((s, e) => Compute(), "TXP_SweepTime", "TXP_InfoBw", "Mechanical Atten", "Average Type Txp", "TXP_ThresholdType",
-                "TXP_AbsAmpThresholdInputBuffer", "TXP_RelAmpThresholdInputBuffer", "TXP_MeasMethod", "TXP_BurstWidth", "TXP_BurstWidthAuto");
+                "TXP_AbsAmpThresholdInputBuffer", "TXP_RelAmpThresholdInputBuffer", "TXP_MeasMethod", "TXP_BurstWidth", "TXP_BurstWidthAuto", "TXP_MaxHoldState", "TXP_MinHoldState");
             Compute();
         }
 
@@ -77,6 +86,15 @@ namespace Agilent.SA.Measurements.TxPower {
         public double BurstWidthAtInput { get { return m_MeasMode == MeasMode.TDSCDMA ? SlotWidth : 542.8e-6; } }
 
         private static double Power(double dbm) { return Math.Pow(10, dbm / 10); }
+
+        /// <summary>A hold trace: the trace while its state is off, else each point held against the new trace.</summary>
+        private void Hold(string name, string state, float[] trace, Func<float, float, float> keep) {
+            SAListParameter<float> hold = (SAListParameter<float>)DataDictionary[name];
+            float[] held = (float[])trace.Clone();
+            if (((IBooleanParameter)DataDictionary[state]).Value && hold.Value.Count == trace.Length)
+                for (int i = 0; i < held.Length; i++) held[i] = keep(held[i], hold.Value[i]);
+            hold.Value = new SAListValue<float>(held);
+        }
 
         public void Compute() {
             IDataDictionary d = DataDictionary;
@@ -117,6 +135,12 @@ namespace Agilent.SA.Measurements.TxPower {
                 : avg == AverageTypeTxp.MaximumAvg ? max : avg == AverageTypeTxp.MinimumAvg ? min
                 : avg == AverageTypeTxp.LogPwrVideoAvg ? sum / count : 10 * Math.Log10(sum / count);
             ((SAListParameter<float>)d["TXP_RfEnvelopeTrace"]).Value = new SAListValue<float>(trace);
+            Hold("TXP_MaxHoldTrace", "TXP_MaxHoldState", trace, Math.Max);
+            Hold("TXP_MinHoldTrace", "TXP_MinHoldState", trace, Math.Min);
+            ((ITimeParameter)d["TXP_SampleInterval"]).Value = sweep / (Points - 1);
+            ((ITimeParameter)d["TXP_StopTime"]).Value = sweep;
+            ((ITimeParameter)d["TXP_BurstStartTime"]).Value = method == MeasMethod.AboveThreshold ? start : from;
+            ((ITimeParameter)d["TXP_BurstStopTime"]).Value = method == MeasMethod.AboveThreshold ? stop : from + width;
             ((IAmplitudeParameter)d["TXP_AbsAmpThreshold"]).Value = threshold;
             ((IRelativeAmplitudeParameter)d["TXP_RelAmpThreshold"]).Value = threshold - peak;
             ((IAmplitudeParameter)d["TXP_OutputPwr"]).Value = output;
