@@ -16,11 +16,13 @@ using Agilent.SA.Measurements.MarkerDepInfos;
 using Agilent.SA.Measurements.MeasDependent;
 using Agilent.SA.Measurements;
 using Agilent.SA.Graph.DrawEngine;
-using Agilent.SA.Graph.Graphics;
 using Agilent.SA.AppCommon;
 
 namespace Agilent.SA.Measurements.TxPower
 {
+    using DataObject = Keysight.SA.Data.DataObject;
+    using IDataObject = Keysight.SA.Data.IDataObject;
+    using MarkerMode = Agilent.SA.Graph.MarkerMode;
     /// <summary>
     /// Handles the marker control in the UI.
     /// </summary>

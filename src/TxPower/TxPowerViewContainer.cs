@@ -20,6 +20,7 @@ namespace Agilent.SA.Measurements.TxPower
         private readonly MeasMode m_measMode;
         private RfEnvelopeTraceResult m_traceResult;
         private RfEnvelopeTextResult m_textResult;
+        private MarkerUIHandler m_markerHandler;
 
         protected TxPowerViewContainer(IMeasurement theMeas, IApplicationView parentView, MeasMode measMode)
             : base(theMeas, parentView)
@@ -37,8 +38,15 @@ namespace Agilent.SA.Measurements.TxPower
             m_textResult.Initialize(theMeas);
             AddLayout("TxPower", LayoutType.Splitter, new List<Control> { m_traceResult, m_textResult });
             ActiveLayout("TxPower");
+            m_markerHandler = new MarkerUIHandler((TxPowerMeas)theMeas, this);
             SetSize();
             IsDynamic = true;
+        }
+
+        /// <summary>The RF envelope graph, where the markers stand.</summary>
+        public Agilent.SA.Graph.TxPowerGraph RfEnvelopeGraph
+        {
+            get { return m_traceResult.m_RfEnvelopeTraceGraph; }
         }
 
         /// <summary>Creates the mode's measurement bar and makes it the container's MeasurementBar.</summary>
@@ -63,12 +71,18 @@ namespace Agilent.SA.Measurements.TxPower
         protected override void DrawResults()
         {
             m_traceResult.UpdateResults();
+            m_markerHandler.UpdateMarkers();
             m_textResult.UpdateResults();
         }
 
         protected override void ProcessMeasSetupKey()
         {
             PanelBase.SetContext(new SoftPanelActivationInfo(typeof(MeasSetupPanelInfo), new object[] { this }));
+        }
+
+        protected override void ProcessMarkerKey()
+        {
+            m_markerHandler.MarkerHKeyPressed();
         }
 
         protected override void ProcessSweepKey()

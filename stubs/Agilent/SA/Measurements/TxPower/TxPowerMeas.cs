@@ -12,6 +12,7 @@ using Keysight.SA.Data;
 namespace Agilent.SA.Measurements.TxPower {
     public class TxPowerMeas : SweptMeasurementBase {
         public const int Points = 1001;
+        public const int MarkerCount = 12;
         public const double BurstPower = -10;
         public const double SlotWidth = 675e-6;
 
@@ -73,11 +74,23 @@ namespace Agilent.SA.Measurements.TxPower {
             GpsaParameters.Time(d, "TXP_StopTime", 0, 0, 1);
             GpsaParameters.Time(d, "TXP_BurstStartTime", 0, 0, 1);
             GpsaParameters.Time(d, "TXP_BurstStopTime", 0, 0, 1);
+            d["MarkerState"] = new BooleanParameterArray("MarkerState", MarkerCount, false);
+            d["MarkerXValue"] = new DoubleParameterArray("MarkerXValue", MarkerCount, 0, 0, 1);
+            d["MarkerXPosition"] = new DoubleParameterArray("MarkerXPosition", MarkerCount, 0, 0, Points);
+            d["MarkerYValue"] = new AmplitudeParameterArray("MarkerYValue", MarkerCount, 0, -1000, 1000);
+            d["MarkerTypeEnum"] = new EnumParameterArray("MarkerTypeEnum", MarkerCount, typeof(MarkerDepInfos.MarkerType), MarkerDepInfos.MarkerType.Normal);
+            d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", MarkerCount, typeof(MarkerTraceType), MarkerTraceType.Average);
+            d["ReferenceTo"] = new IntParameterArray("ReferenceTo", MarkerCount, 1, 1, MarkerCount);
+            GpsaParameters.Int(d, "SelectedMarker", 1, 1, MarkerCount);
+            GpsaParameters.Bool(d, "CoupleMarkers", false);
+            MarkerDataHandler = new TxPowerMarkerDataHandler(MarkerCount, d);
             RememberPresets();
             Follow((s, e) => Compute(), "TXP_SweepTime", "TXP_InfoBw", "Mechanical Atten", "Average Type Txp", "TXP_ThresholdType",
                 "TXP_AbsAmpThresholdInputBuffer", "TXP_RelAmpThresholdInputBuffer", "TXP_MeasMethod", "TXP_BurstWidth", "TXP_BurstWidthAuto", "TXP_MaxHoldState", "TXP_MinHoldState");
             Compute();
         }
+
+        public TxPowerMarkerDataHandler MarkerDataHandler { get; private set; }
 
         /// <summary>The measurement's mode (Normal, TD-SCDMA, ...).</summary>
         public MeasMode m_MeasMode;
