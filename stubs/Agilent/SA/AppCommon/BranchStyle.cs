@@ -374,5 +374,6 @@ namespace Agilent.SA.AppCommon {
         Bordered,
         AutoExpandBranch,
         SelectLabel,
+        UniversalOffState,
     }
 }

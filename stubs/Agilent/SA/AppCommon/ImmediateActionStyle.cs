@@ -422,5 +422,6 @@ namespace Agilent.SA.AppCommon {
         ButtonActionWithCheckMark,
         HalfHeight,
         FullHeight,
+        LatchPressedButton,
     }
 }

@@ -203,5 +203,6 @@ namespace Agilent.SA.AppCommon {
         TermGrid,
         Light,
         Context,
+        NonNumeric,
     }
 }

@@ -164,5 +164,6 @@ namespace Agilent.SA.AppCommon {
         Unlit_Up = KeyUp,
         hiLitedColor1 = Highlighted,
         normalColor = Normal,
+        KEY_INACTIVE = KeyUp,
     }
 }

@@ -320,6 +320,8 @@ namespace Agilent.SA.Measurements {
         ZEROSPAN,
         SpectrumAnalyzer,
         CustomSpec,
+        GSM_EDGE,
+        Abs,
         PVT_GSM = GSM,
         PVT_EDGE = EDGE,
         TDSCDMA = TdScdma,

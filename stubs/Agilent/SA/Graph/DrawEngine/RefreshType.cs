@@ -191,6 +191,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         AllAreasPostProcess,
         Auto,
         DisplayObjects,
+        ForeBackGround,
+        FrontGround,
         Refresh = RefreshAll,
         RefreshMain = All,
         UpdateTraceMarkersOnly = Markers,
