@@ -512,6 +512,7 @@ namespace Agilent.SA.General { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GenericFormControls { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Geometry { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GlobalDef { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Gpsa { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaAppCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaData { internal static class NamespaceMarker { } }
 namespace Agilent.SA.GpsaDriverInterfaces { internal static class NamespaceMarker { } }
@@ -569,6 +570,7 @@ namespace Agilent.SA.Graph.DrawEngine.Markers { internal static class NamespaceM
 namespace Agilent.SA.Graph.DrawEngine.PropertyEditor { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngine.Shapes { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngine.SpecExp { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Graph.DrawEngine.Trace { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngine.Traces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngine.UnitConversion { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.DrawEngine.UnitType { internal static class NamespaceMarker { } }

@@ -12,6 +12,10 @@ namespace Agilent.SA.Graph {
         public double Value { get; set; }
         public float LineWidth { get; set; } = 1;
 
+        public void Draw(CoordMap map, Graphics g) {
+            Draw(map, g, true, 0);
+        }
+
         public void Draw(CoordMap map, Graphics g, bool fullHeight) {
             Draw(map, g, fullHeight, 0);
         }

@@ -166,5 +166,10 @@ namespace Agilent.SA.Types {
         IEEE,
         Colorful,
         Nostalgia,
+        Cyberpunk,
+        Northstar,
+        Midnight,
+        Evening,
+        Morning,
     }
 }

@@ -87,6 +87,7 @@ namespace Agilent.SA.Types {
         PercentRmsError,
         Unknown,
         dbm,
+        Amplitude,
         Db = dB,
         ABSOLUTE_POWER = dBm,
         Power = Watt,

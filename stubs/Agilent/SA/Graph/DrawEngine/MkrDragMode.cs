@@ -4,5 +4,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         None,
         Marker,
         OffDragMode,
+        XOnly,
     }
 }

@@ -94,5 +94,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         eTriangle,
         SmallDiamond,
         XTAL,
+        Peak,
+        TriangleInverted,
     }
 }

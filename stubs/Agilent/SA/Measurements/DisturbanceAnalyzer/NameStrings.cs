@@ -37,5 +37,6 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer {
         public const string XRefLevel = "XRefLevel";
         public const string XScalePerDiv = "XScalePerDiv";
         public const string m_isStart = "m_isStart";
+        public const string AcqPoints = "AcqPoints";
     }
 }

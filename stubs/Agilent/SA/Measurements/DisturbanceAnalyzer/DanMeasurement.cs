@@ -1,0 +1,48 @@
+// Stand-in for the host's disturbance analyzer measurement: the swept measurement's settings plus the
+// disturbance analyzer's own. A start measures one interval a detector: the receiver noise in the RBW at
+// the set attenuation, as each detector's current and max power.
+using System;
+using Agilent.SA.InstInterfaces;
+using Agilent.SA.Types;
+using Keysight.SA.Data;
+using static Agilent.SA.Measurements.GpsaParameters;
+
+namespace Agilent.SA.Measurements.DisturbanceAnalyzer {
+    public class DanMeasurement : GPSAMeasurement {
+        public const int TRACE_NUM = 3;
+
+        public DanMeasurement() {
+            IDataDictionary d = DataDictionary;
+            Time(d, NameStrings.MeasTime, 0.1, 0.001, 10);
+            Double(d, NameStrings.XRefLevel, 0, -3600, 0);
+            Time(d, NameStrings.XScalePerDiv, 1, 0.01, 360);
+            Int(d, NameStrings.AcqPoints, 1, 1, 1000);
+            Bool(d, NameStrings.m_isStart, false);
+            Bool(d, NameStrings.DisturbanceAnalyzerCont, false);
+            Bool(d, "DirtyMarker", false);
+            Bool(d, "ScreenAnnotState", true);
+            d[NameStrings.TraceState] = new BooleanParameterArray(NameStrings.TraceState, TRACE_NUM, true);
+            d[Names.CurrDetectorPower] = new AmplitudeParameterArray(Names.CurrDetectorPower, TRACE_NUM, -200, -400, 400);
+            d[Names.MaxDetectorPower] = new AmplitudeParameterArray(Names.MaxDetectorPower, TRACE_NUM, -200, -400, 400);
+            ((IBooleanParameter)d[NameStrings.m_isStart]).AfterValueChanged += (s, e) => { if (((IBooleanParameter)d[NameStrings.m_isStart]).Value) Measure(); };
+            GpsaParameters.RememberPresets(d);
+        }
+
+        /// <summary>One interval: the noise level in the RBW at the set attenuation (noise figure 10 dB) into each detector that is on.</summary>
+        public void Measure() {
+            IDataDictionary d = DataDictionary;
+            double rbw = ((IFrequencyParameter)d["Resolution Band Width"]).Value;
+            double atten = d["Mechanical Atten"] is IRelativeAmplitudeParameter a ? a.Value : 10;
+            double noise = -174 + 10 * Math.Log10(Math.Max(1, rbw)) + 10 + atten;
+            var states = (IBooleanParameterArray)d[NameStrings.TraceState];
+            var curr = (IAmplitudeParameterArray)d[Names.CurrDetectorPower];
+            var max = (IAmplitudeParameterArray)d[Names.MaxDetectorPower];
+            for (int i = 0; i < TRACE_NUM; i++) {
+                if (!states[i].Value)
+                    continue;
+                curr[i].Value = noise;
+                max[i].Value = Math.Max(max[i].Value, noise);
+            }
+        }
+    }
+}
