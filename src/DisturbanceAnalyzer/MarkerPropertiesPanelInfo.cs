@@ -5,6 +5,8 @@ using Data = Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements.DisturbanceAnalyzer
 {
+    using Data = Keysight.SA.Data;
+    using MarkerTraceEnum = Agilent.SA.InstInterfaces.MarkerTraceEnum;
     /// <summary>
     /// Sub-panel that shows the reference marker and trace for the selected marker.
     /// </summary>

@@ -3,6 +3,7 @@ using Agilent.SA.Data.ResourceCatalog;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.SA.Data;
 using Agilent.SA.InstInterfaces;
+using Agilent.SA.AppCommon;
 
 namespace Agilent.SA.Measurements.DisturbanceAnalyzer
 {

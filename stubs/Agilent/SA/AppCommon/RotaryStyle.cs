@@ -284,5 +284,6 @@ namespace Agilent.SA.AppCommon {
         ToggleCheckButton,
         MeasureAllCarriers,
         Sticky2,
+        Top,
     }
 }

@@ -19,5 +19,7 @@ namespace Agilent.SA.InstInterfaces {
         FreqScanTrace1,
         FreqScanTrace2,
         FreqScanTrace3,
+        Peak = TRACE_1,
+        QPeak = TRACE_2,
     }
 }

@@ -1032,6 +1032,7 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string Disabled1 { get { return ResourceManager.GetString("Disabled1", Culture); } }
         public static string DisplayScanTableTitle { get { return ResourceManager.GetString("DisplayScanTableTitle", Culture); } }
         public static string DisplaySetupTable { get { return ResourceManager.GetString("DisplaySetupTable", Culture); } }
+        public static string DistIndicatorLine { get { return ResourceManager.GetString("DistIndicatorLine", Culture); } }
         public static string DisturbanceList { get { return ResourceManager.GetString("DisturbanceList", Culture); } }
         public static string Duration { get { return ResourceManager.GetString("Duration", Culture); } }
         public static string DwellTime { get { return ResourceManager.GetString("DwellTime", Culture); } }

@@ -14,19 +14,30 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer {
         public DanMeasurement() {
             IDataDictionary d = DataDictionary;
             Time(d, NameStrings.MeasTime, 0.1, 0.001, 10);
-            Double(d, NameStrings.XRefLevel, 0, -3600, 0);
+            Time(d, NameStrings.XRefLevel, 0, -3600, 0);
             Time(d, NameStrings.XScalePerDiv, 1, 0.01, 360);
             Int(d, NameStrings.AcqPoints, 1, 1, 1000);
             Bool(d, NameStrings.m_isStart, false);
             Bool(d, NameStrings.DisturbanceAnalyzerCont, false);
             Bool(d, "DirtyMarker", false);
             Bool(d, "ScreenAnnotState", true);
+            Bool(d, NameStrings.DistIndicatorLine, true);
+            Enum(d, NameStrings.View, View.Normal);
+            Int(d, NameStrings.NumberOfDists, 0, 0, 10000);
+            Enum(d, NameStrings.DANImportDataType, DisturbanceAnalyzerImportExportDataType.Trace);
+            Enum(d, NameStrings.DANImportSelectedTrace, DANTraceWOAll.DANPEAK);
+            Enum(d, NameStrings.DANImportSelectedAmptdCorr, DANAmptdCorr.DANAmptCorr1);
+            Enum(d, "Emi Import Amptd Corr Def Directory", Agilent.SA.AppCommon.DefaultDirectory.User);
             d[NameStrings.TraceState] = new BooleanParameterArray(NameStrings.TraceState, TRACE_NUM, true);
             d[Names.CurrDetectorPower] = new AmplitudeParameterArray(Names.CurrDetectorPower, TRACE_NUM, -200, -400, 400);
             d[Names.MaxDetectorPower] = new AmplitudeParameterArray(Names.MaxDetectorPower, TRACE_NUM, -200, -400, 400);
             ((IBooleanParameter)d[NameStrings.m_isStart]).AfterValueChanged += (s, e) => { if (((IBooleanParameter)d[NameStrings.m_isStart]).Value) Measure(); };
             GpsaParameters.RememberPresets(d);
         }
+
+        public static Agilent.SA.Serialize.DataContainerType TraceDataContainerType { get { return Agilent.SA.Serialize.DataContainerType.Trace; } }
+        public static Agilent.SA.Serialize.DataContainerType AmptdCorrDataContainerType { get { return Agilent.SA.Serialize.DataContainerType.AmptdCorr; } }
+        public static Agilent.SA.Serialize.DataContainerType DisturbanceListDataContainerType { get { return Agilent.SA.Serialize.DataContainerType.DisturbanceList; } }
 
         /// <summary>One interval: the noise level in the RBW at the set attenuation (noise figure 10 dB) into each detector that is on.</summary>
         public void Measure() {

@@ -38,5 +38,7 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer {
         public const string XScalePerDiv = "XScalePerDiv";
         public const string m_isStart = "m_isStart";
         public const string AcqPoints = "AcqPoints";
+        public const string View = "View";
+        public const string DistIndicatorLine = "DistIndicatorLine";
     }
 }
