@@ -360,5 +360,30 @@ namespace MeasPresentation.Tests {
             Assert.Equal(1, ((IIntParameter)d["Signal List Number Of Signal"]).Value);
             Assert.Equal(200e6, ((SAListParameter<double>)d["Signal List NFrequency"]).Value[0]);
         }
+
+        // The disturbance analyzer's Marker To panel: Marker Delta To Span acts only while the
+        // selected marker is a delta marker, and then spans the time axis from it to its reference.
+        [Fact]
+        public void DisturbanceAnalyzerDeltaToSpanFollowsTheSelectedMarker() {
+            var meas = new Agilent.SA.Measurements.DisturbanceAnalyzer.DanMeasurement();
+            IDataDictionary d = meas.DataDictionary;
+            var types = (IEnumParameterArray)d["MarkerTypeEnum"];
+            var x = (IDoubleParameterArray)d["MarkerXValue"];
+            types[0].Value = Agilent.SA.Measurements.MarkerDepInfos.MarkerType.Normal;
+            types[1].Value = Agilent.SA.Measurements.MarkerDepInfos.MarkerType.Ref;
+            x[0].Value = 2;
+            x[1].Value = 12;
+            var view = new ApplicationView();
+            view.PanelBase.SetContext(new SoftPanelActivationInfo(typeof(Agilent.SA.Graph.DanGraph).Assembly.GetType("Agilent.SA.Measurements.DisturbanceAnalyzer.MarkerToPanelInfo"), d, new object[] { meas }));
+            ISoftKeyInfo key = view.PanelBase.CurrentContextInfo.VisibleKeys.First(k => k.Label == "Marker Delta To Span");
+            Assert.False(key.Enabled);
+
+            ((IIntParameter)d["SelectedMarker"]).Value = 2;
+            Assert.True(key.Enabled);
+            key.Press();
+
+            Assert.Equal(2, ((ITimeParameter)d["XRefLevel"]).Value);
+            Assert.Equal(1, ((ITimeParameter)d["XScalePerDiv"]).Value);
+        }
     }
 }

@@ -10,6 +10,7 @@ using _SAI = Agilent.SA.InstInterfaces;
 using Data = Keysight.SA.Data;
 namespace Agilent.SA.Measurements.DisturbanceAnalyzer
 {
+    using Data = Keysight.SA.Data;
     /// <summary>
     /// Marker-to panel whose only key is Delta To Span. The key is enabled only while the selected
     /// marker is a delta (Ref) marker.

@@ -141,6 +141,7 @@ namespace Agilent.SA.AppCommon {
         BranchSelected,
         Undefined,
         StateAccessLimited,
+        Action,
         Held = Pressed,
         Down = KeyDown,
         Current = activeCurrent,

@@ -41,6 +41,7 @@ namespace Agilent.SA.Measurements {
         OffReference,
         IQAmptdVsSymbol,
         FixedMarker,
+        deltaTrace,
         Trace = Normal,
         normal = Normal,
         delta = Delta,
@@ -60,6 +61,7 @@ namespace Agilent.SA.Measurements {
         eMarkerDelta = Delta,
         Marker = Normal,
         Independent = Normal,
+        Ref = deltaTrace,
     }
     }
 }

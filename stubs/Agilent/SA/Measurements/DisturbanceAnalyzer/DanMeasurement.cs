@@ -10,11 +10,12 @@ using static Agilent.SA.Measurements.GpsaParameters;
 namespace Agilent.SA.Measurements.DisturbanceAnalyzer {
     public class DanMeasurement : GPSAMeasurement {
         public const int TRACE_NUM = 3;
+        public const int MARKER_NUM = 12;
 
         public DanMeasurement() {
             IDataDictionary d = DataDictionary;
             Time(d, NameStrings.MeasTime, 0.1, 0.001, 10);
-            Time(d, NameStrings.XRefLevel, 0, -3600, 0);
+            Time(d, NameStrings.XRefLevel, 0, 0, 7200);
             Time(d, NameStrings.XScalePerDiv, 1, 0.01, 360);
             Int(d, NameStrings.AcqPoints, 1, 1, 1000);
             Bool(d, NameStrings.m_isStart, false);
@@ -31,8 +32,41 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer {
             d[NameStrings.TraceState] = new BooleanParameterArray(NameStrings.TraceState, TRACE_NUM, true);
             d[Names.CurrDetectorPower] = new AmplitudeParameterArray(Names.CurrDetectorPower, TRACE_NUM, -200, -400, 400);
             d[Names.MaxDetectorPower] = new AmplitudeParameterArray(Names.MaxDetectorPower, TRACE_NUM, -200, -400, 400);
+            // The markers: state, type, position in time, level, trace and reference; a delta marker (Ref) reads from its reference.
+            BooleanParameterArray states = new BooleanParameterArray("MarkerState", MARKER_NUM, false);
+            d["MarkerState"] = states;
+            EnumParameterArray types = new EnumParameterArray("MarkerTypeEnum", MARKER_NUM, typeof(MarkerDepInfos.MarkerType), MarkerDepInfos.MarkerType.Off);
+            d["MarkerTypeEnum"] = types;
+            for (int i = 0; i < MARKER_NUM; i++) {
+                int m = i;
+                types[m].AfterValueChanged += (s, e) => states[m].Value = !MarkerDepInfos.MarkerType.Off.Equals(types[m].Value);
+            }
+            d["MarkerXValue"] = new DoubleParameterArray("MarkerXValue", MARKER_NUM, 0, -7200, 7200);
+            d["MarkerXPosition"] = new DoubleParameterArray("MarkerXPosition", MARKER_NUM, 0, -7200, 7200);
+            d["MarkerYValue"] = new AmplitudeParameterArray("MarkerYValue", MARKER_NUM, -200, -400, 400);
+            d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", MARKER_NUM, typeof(MarkerTraceEnum), MarkerTraceEnum.Peak);
+            d["ReferenceTo"] = new IntParameterArray("ReferenceTo", MARKER_NUM, 1, 1, MARKER_NUM);
+            Int(d, "SelectedMarker", 1, 1, MARKER_NUM);
+            d["Mkr\u2206\u2192Span"] = new ImmediateAction("Mkr\u2206\u2192Span", new Action<int>(DeltaToSpan));
+            MarkerDataHandler = new MarkerDataHandlerBase(MARKER_NUM, d);
+            MarkerToStateFactory = new DanMarkerTo();
             ((IBooleanParameter)d[NameStrings.m_isStart]).AfterValueChanged += (s, e) => { if (((IBooleanParameter)d[NameStrings.m_isStart]).Value) Measure(); };
             GpsaParameters.RememberPresets(d);
+        }
+
+        public MarkerDataHandlerBase MarkerDataHandler { get; private set; }
+        public DanMarkerTo MarkerToStateFactory { get; private set; }
+
+        /// <summary>Marker Delta to Span: the time axis spans from the delta marker to its reference (ten divisions).</summary>
+        private void DeltaToSpan(int marker) {
+            IDataDictionary d = DataDictionary;
+            var x = (IDoubleParameterArray)d["MarkerXValue"];
+            int reference = ((IIntParameterArray)d["ReferenceTo"])[marker - 1].Value;
+            double a = x[marker - 1].Value, b = x[reference - 1].Value;
+            if (a == b)
+                return;
+            ((ITimeParameter)d[NameStrings.XRefLevel]).Value = Math.Min(a, b);
+            ((ITimeParameter)d[NameStrings.XScalePerDiv]).Value = Math.Abs(a - b) / 10;
         }
 
         public static Agilent.SA.Serialize.DataContainerType TraceDataContainerType { get { return Agilent.SA.Serialize.DataContainerType.Trace; } }
