@@ -385,5 +385,30 @@ namespace MeasPresentation.Tests {
             Assert.Equal(2, ((ITimeParameter)d["XRefLevel"]).Value);
             Assert.Equal(1, ((ITimeParameter)d["XScalePerDiv"]).Value);
         }
+
+        // The disturbance analyzer's Marker Function panel: Marker Zoom stops and pauses the run,
+        // zooms the time axis to the selected marker and offers Zoom Out, which restores it.
+        [Fact]
+        public void DisturbanceAnalyzerMarkerZoomPausesAndZoomOutRestores() {
+            var meas = new Agilent.SA.Measurements.DisturbanceAnalyzer.DanMeasurement();
+            IDataDictionary d = meas.DataDictionary;
+            ((IDoubleParameterArray)d["MarkerXValue"])[0].Value = 20;
+            ((IBooleanParameter)d["m_isStart"]).Value = true;
+            var view = new ApplicationView();
+            view.PanelBase.SetContext(new SoftPanelActivationInfo(typeof(Agilent.SA.Graph.DanGraph).Assembly.GetType("Agilent.SA.Measurements.DisturbanceAnalyzer.MarkerFunctionPanelInfo"), d, new object[] { meas }));
+            ISoftKeyInfo zoomOut = view.PanelBase.CurrentContextInfo.VisibleKeys.First(k => k.Label == "Zoom Out");
+            Assert.False(zoomOut.Enabled);
+
+            Assert.True(Press(view, "Marker Zoom"));
+            Assert.False(((IBooleanParameter)d["m_isStart"]).Value);
+            Assert.True(((IBooleanParameter)d["m_isPausing"]).Value);
+            Assert.Equal(0.1, ((ITimeParameter)d["XScalePerDiv"]).Value, 9);
+            Assert.Equal(19.5, ((ITimeParameter)d["XRefLevel"]).Value, 9);
+            Assert.True(zoomOut.Enabled);
+
+            zoomOut.Press();
+            Assert.Equal(1, ((ITimeParameter)d["XScalePerDiv"]).Value);
+            Assert.Equal(0, ((ITimeParameter)d["XRefLevel"]).Value);
+        }
     }
 }

@@ -417,5 +417,6 @@ namespace Agilent.SA.AppCommon {
         Undefined,
         Light,
         Bordered,
+        ReturnToPrevious,
     }
 }

@@ -12,6 +12,8 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer {
         public const int TRACE_NUM = 3;
         public const int MARKER_NUM = 12;
 
+        private readonly System.Collections.Generic.Stack<double[]> _zooms = new System.Collections.Generic.Stack<double[]>();
+
         public DanMeasurement() {
             IDataDictionary d = DataDictionary;
             Time(d, NameStrings.MeasTime, 0.1, 0.001, 10);
@@ -48,6 +50,11 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer {
             d["ReferenceTo"] = new IntParameterArray("ReferenceTo", MARKER_NUM, 1, 1, MARKER_NUM);
             Int(d, "SelectedMarker", 1, 1, MARKER_NUM);
             d["Mkr\u2206\u2192Span"] = new ImmediateAction("Mkr\u2206\u2192Span", new Action<int>(DeltaToSpan));
+            Bool(d, NameStrings.Stop, false);
+            Int(d, NameStrings.MarkerZoomNum, 0, 0, 100);
+            d[NameStrings.MarkerZoom] = new ImmediateAction(NameStrings.MarkerZoom, new Action<int>(ZoomTo));
+            d[NameStrings.PrevMarkerZoom] = new ImmediateAction(NameStrings.PrevMarkerZoom, new Action<int>(ZoomOut));
+            d[NameStrings.MarkerZoomOff] = new ImmediateAction(NameStrings.MarkerZoomOff, new Action<int>(ZoomOff));
             MarkerDataHandler = new MarkerDataHandlerBase(MARKER_NUM, d);
             MarkerToStateFactory = new DanMarkerTo();
             ((IBooleanParameter)d[NameStrings.m_isStart]).AfterValueChanged += (s, e) => { if (((IBooleanParameter)d[NameStrings.m_isStart]).Value) Measure(); };
@@ -67,6 +74,35 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer {
                 return;
             ((ITimeParameter)d[NameStrings.XRefLevel]).Value = Math.Min(a, b);
             ((ITimeParameter)d[NameStrings.XScalePerDiv]).Value = Math.Abs(a - b) / 10;
+        }
+
+        /// <summary>Ends the run (the traces stay).</summary>
+        public void DoStop() {
+            ((IBooleanParameter)DataDictionary[NameStrings.m_isStart]).Value = false;
+        }
+
+        /// <summary>Marker Zoom: a tenth of the time scale, centred on the marker; each zoom is remembered.</summary>
+        private void ZoomTo(int marker) {
+            ITimeParameter reference = (ITimeParameter)DataDictionary[NameStrings.XRefLevel];
+            ITimeParameter scale = (ITimeParameter)DataDictionary[NameStrings.XScalePerDiv];
+            _zooms.Push(new[] { reference.Value, scale.Value });
+            scale.Value = scale.Value / 10;
+            reference.Value = Math.Max(0, ((IDoubleParameterArray)DataDictionary["MarkerXValue"])[marker - 1].Value - 5 * scale.Value);
+            ((IIntParameter)DataDictionary[NameStrings.MarkerZoomNum]).Value = _zooms.Count;
+        }
+
+        private void ZoomOut(int marker) {
+            if (_zooms.Count == 0)
+                return;
+            double[] previous = _zooms.Pop();
+            ((ITimeParameter)DataDictionary[NameStrings.XScalePerDiv]).Value = previous[1];
+            ((ITimeParameter)DataDictionary[NameStrings.XRefLevel]).Value = previous[0];
+            ((IIntParameter)DataDictionary[NameStrings.MarkerZoomNum]).Value = _zooms.Count;
+        }
+
+        private void ZoomOff(int marker) {
+            while (_zooms.Count > 0)
+                ZoomOut(marker);
         }
 
         public static Agilent.SA.Serialize.DataContainerType TraceDataContainerType { get { return Agilent.SA.Serialize.DataContainerType.Trace; } }

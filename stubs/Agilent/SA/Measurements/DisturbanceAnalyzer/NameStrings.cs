@@ -39,6 +39,11 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer {
         public const string m_isStart = "m_isStart";
         public const string AcqPoints = "AcqPoints";
         public const string View = "View";
+        public const string Stop = "m_isPausing";
+        public const string MarkerZoom = "MarkerZoom";
+        public const string MarkerZoomNum = "MarkerZoomNum";
+        public const string MarkerZoomOff = "MarkerZoomOff";
+        public const string PrevMarkerZoom = "PrevMarkerZoom";
         public const string DistIndicatorLine = "DistIndicatorLine";
     }
 }
