@@ -423,5 +423,6 @@ namespace Agilent.SA.AppCommon {
         HalfHeight,
         FullHeight,
         LatchPressedButton,
+        ReturnToPrevious,
     }
 }

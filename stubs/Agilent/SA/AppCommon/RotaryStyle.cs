@@ -285,5 +285,6 @@ namespace Agilent.SA.AppCommon {
         MeasureAllCarriers,
         Sticky2,
         ColumnList,
+        Top,
     }
 }

@@ -142,6 +142,7 @@ namespace Agilent.SA.AppCommon {
         Undefined,
         StateAccessLimited,
         NoChange,
+        Action,
         Held = Pressed,
         Down = KeyDown,
         Current = activeCurrent,
