@@ -246,7 +246,7 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
             }
         }
 
-        public static void CalcYMaxMin(SAListParameter< float> trace, ref double yMax, ref double yMin, int accuracy)
+        public static void CalcYMaxMin(SAListParameter< float> trace, ref double yMax, ref double yMin, int accuracy = 2)
         {
             // float.MinValue is the most negative float, so the first sample always replaces these
             // seeds.

@@ -40,7 +40,7 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
     {
         vecConstBoth = 2,
         vecLine = 0,
-        vecConstOnly = 2,
+        vecConstOnly = 1,
         VecAndConstln = 2,
         Vector = 0,
         Constln = 1

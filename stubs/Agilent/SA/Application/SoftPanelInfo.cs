@@ -44,7 +44,7 @@ namespace Agilent.SA.Application {
         public object[] ConstructorArgs { get; private set; }
         public string Name { get; set; }
         public string Title { get; set; }
-        public int HelpContext { get; set; }
+        public HelpContextId HelpContext { get; set; }
         /// <summary>Whether the panel as a whole is enabled (kept; the keys carry their own state).</summary>
         public bool Enabled { get; set; } = true;
 

@@ -2,7 +2,7 @@
 using System;
 
 namespace Agilent.SA.InstInterfaces {
-    public class StateManager : IStateManager, ISaveRecall {
+    public class StateManager : IStateManager, Agilent.SA.Serialize.ISaveRecall {
         public event Action<PresetType> PresetRequested;
 
         public void Preset(PresetType type) {

@@ -17,5 +17,10 @@ namespace Agilent.SA.Measurements {
         public static int HexToDecimal(string hex) {
             return string.IsNullOrEmpty(hex) ? 0 : System.Convert.ToInt32(hex, 16);
         }
+
+        /// <summary>The hex text of a value (255 is "FF", or "ff" when not upper case).</summary>
+        public static string DecimalToHex(int value, bool upperCase) {
+            return value.ToString(upperCase ? "X" : "x");
+        }
     }
 }

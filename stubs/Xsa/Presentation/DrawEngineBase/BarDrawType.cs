@@ -24,5 +24,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         BarType_Normal,
         Histogram,
         BarOnly,
+        Wide,
     }
 }

@@ -17,5 +17,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         Unlimited = 903,
         DrawLimit_Failed,
         LimitByYValue,
+        None,
     }
 }

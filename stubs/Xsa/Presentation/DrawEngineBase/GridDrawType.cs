@@ -21,5 +21,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         percentageDisplay,
         GridType_Auto,
         Lines,
+        Dot,
     }
 }

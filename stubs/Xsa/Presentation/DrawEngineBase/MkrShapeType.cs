@@ -19,5 +19,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         MkrShapeNormal = 902,
         MkrType_RightLeftArrow,
         Cross,
+        Triangle,
     }
 }

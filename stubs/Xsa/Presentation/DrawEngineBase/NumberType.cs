@@ -20,5 +20,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         frequency,
         NumberType_Numeric,
         AutoRange,
+        Double,
     }
 }

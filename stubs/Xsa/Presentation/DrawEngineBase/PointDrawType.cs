@@ -18,5 +18,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         circle,
         PointType_Dot,
         Points,
+        Y,
     }
 }

@@ -70,5 +70,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         RT_SCREEN,
         Repaint,
         General,
+        ANNOT,
+        BITMAP,
     }
 }

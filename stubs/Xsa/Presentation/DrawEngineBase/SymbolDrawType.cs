@@ -33,5 +33,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         none,
         draw_Diamond,
         Cross,
+        Rectangle,
     }
 }

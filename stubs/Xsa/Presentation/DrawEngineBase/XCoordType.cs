@@ -19,5 +19,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         XType_FIXED,
         RealData,
         LT,
+        Rectangular,
     }
 }

@@ -1,6 +1,9 @@
 // Stand-in for the host's enumRadioStd: the radio standards of the digital video mode's "Radio Std" setting that the code names.
 namespace Agilent.SA.Measurements.StateFactoryDigitalVideoModeSetup {
     public enum enumRadioStd {
-        ISDBT
+        ISDBT,
+        IEEE80216,
+        Wimax,
+        LTE
     }
 }
