@@ -133,6 +133,8 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
 
         /// <summary>Subcarriers of a DTMB symbol.</summary>
         public const int Carriers = 3780;
+        /// <summary>The ideal point of each measured point of the last measurement (I, Q pairs, as ResIqMeas).</summary>
+        protected float[] IdealPoints = new float[0];
 
         // The ideal points of the subcarriers' modulation, I and Q in turn, at unit mean power (32QAM: a 6 by 6 grid without its corners).
         private float[] Constellation() {
@@ -218,6 +220,7 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
             for (int p = 0; p < impulse.Length; p++)
                 impulse[p] = Math.Abs(t0 + tw * p / (impulse.Length - 1)) < tw / (impulse.Length - 1) / 2 ? 0 : (float)(floor - level);
             Set("ResIqMeas", iq);
+            IdealPoints = ideal;
             Set("ConstelRef", reference);
             Set("ResIqMeasCenterCarrier", center);
             Set("ResIqMeasCenterCarrierRef", centerRef);

@@ -113,7 +113,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement {
             SetList("IqMeas", List("ResIqMeas"));
             SetList("ResIqMeasData", List("ResIqMeas"));
             SetList("IqRef", List("ConstelRef"));
-            SetList("IqAllRef", List("ConstelRef"));
+            SetList("IqAllRef", IdealPoints);
             SetList("ChanelAmpResponse", amp);
             double evm = d.SafeGet<IDoubleParameter>("dtmbEVM").Value, merAll = -20 * Math.Log10(Math.Max(evm / 100, 1e-15));
             foreach (string kind in new[] { "", "vsData", "vsPilot", "vsAC1", "vsTMCC" }) {
