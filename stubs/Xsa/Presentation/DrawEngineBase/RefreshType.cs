@@ -72,5 +72,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         General,
         TraceNGraphic,
         AnnotationOnly,
+        ANNOT,
+        BITMAP,
     }
 }
