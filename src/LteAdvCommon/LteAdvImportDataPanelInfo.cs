@@ -16,6 +16,7 @@ using Agilent.SA.UI.VSA.SoftPanels;
 
 namespace Agilent.SA.Measurements.LteAdvCommon
 {
+	using LteAdvEvmMeasurement = Agilent.SA.Measurements.LteAdvEvm.LteAdvEvmMeasurement;
 	/// <summary>
 	/// Import Data menu: picks one of carrier setup, trace register or preset masks and runs the
 	/// import on Open. Which choices apply depends on the current measurement, checked each time

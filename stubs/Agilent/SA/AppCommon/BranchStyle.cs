@@ -372,5 +372,6 @@ namespace Agilent.SA.AppCommon {
         Down,
         Short,
         Bordered,
+        Spacer,
     }
 }

@@ -21,5 +21,6 @@ namespace Agilent.SA.Serialize {
         SignalList,
         LogoImage,
         AmptdCorrGroup,
+        Register,
     }
 }
