@@ -155,6 +155,7 @@ namespace MeasPresentation.Tests {
             Session session = new Session("LteAdvCevmViewContainer");
             var meas = (Agilent.SA.Measurements.LteAdvCevm.LteAdvCevmMeasurement)session.Measurement;
             ((IEnumParameter)Data(session)["CevmSelectedComponentCarrier"]).Value = Agilent.SA.Measurements.LteAdvComponentCarrier.CC1;
+            session.Container.Redraw(); // the result table, a category a carrier
             session.PressHardKey("ViewDisplay");
 
             Assert.True(session.PressSoftKey("Parameter List"));

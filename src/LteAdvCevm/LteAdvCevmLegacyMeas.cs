@@ -159,6 +159,14 @@ namespace Agilent.SA.Measurements.LteAdvCevm
         /// All Views are hidden, but always created in advance
         /// so that these do not need to be created later.
         /// </summary>
+        /// <summary>
+        /// The result and summary tables' categories: the measurement's, one a component carrier.
+        /// </summary>
+        protected override void CreateResultCategories()
+        {
+            ResultCategories = ((LteAdvCevmMeasurement)Measurement).ResultCategories;
+        }
+
         protected override void CreateViews()
         {
             base.CreateViews();

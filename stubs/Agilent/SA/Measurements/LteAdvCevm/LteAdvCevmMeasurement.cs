@@ -1,8 +1,11 @@
 // Stand-in for the host's LTE-Advanced composite EVM measurement: up to five component carriers (bandwidth of
 // each, the selected one), the summary manager and its general category switches, averaging, and the RF envelope
 // of the captured burst: magnitude-squared samples at the input level across the capture (the number of samples
-// and their interval follow the widest carrier's bandwidth), with its peak power.
+// and their interval follow the widest carrier's bandwidth), with its peak power; its result table, one category a
+// component carrier: the carrier's share of the capture's power, and its EVM against the noise floor of its bandwidth.
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.LteAdvCommon;
 using Agilent.SA.Types;
@@ -52,6 +55,7 @@ namespace Agilent.SA.Measurements.LteAdvCevm {
             SAMManager.ScpiCommandTable.Add(":SENSe:CEVM:CCARrier:COUNt", d["NumComponentCarriers"]);
             SAMManager.ScpiCommandTable.Add(":SENSe:CEVM:AVERage:COUNt", d["Lte Adv Avg/Hold Number"]);
             SAMManager.ScpiCommandTable.Add(":SENSe:CEVM:AVERage:STATe", d["Lte Adv Avg/Hold State"]);
+            for (int i = 0; i < MaxComponentCarriers; i++) _categories.Add(new CarrierCategory(this, i));
             RememberPresets();
             Capture();
         }
@@ -59,6 +63,10 @@ namespace Agilent.SA.Measurements.LteAdvCevm {
         public LteAdvSAMManager SAMManager { get; } = new LteAdvSAMManager();
         public LteAdvParameterSetSerializer FormatParameterSetSerializer { get; } = new LteAdvParameterSetSerializer(MaxComponentCarriers);
         public bool ProgressChanged { get; set; }
+        private readonly List<ICategory> _categories = new List<ICategory>();
+
+        /// <summary>The result table: one category a component carrier, enabled for the carriers counted.</summary>
+        public IEnumerable<ICategory> ResultCategories { get { return _categories; } }
 
         /// <summary>The capture: one 10 ms frame sampled at 1.536 times the widest carrier's bandwidth (an OFDM envelope at 0 dBm mean).</summary>
         private void Capture() {
@@ -95,6 +103,54 @@ namespace Agilent.SA.Measurements.LteAdvCevm {
                 case LteBWType.Bw20MHz: return 20;
                 default: return 10;
             }
+        }
+
+        private static readonly string[] Metrics = { "Power", "RMS EVM", "Peak EVM" };
+
+        private sealed class CarrierCategory : ICategory {
+            private readonly LteAdvCevmMeasurement _meas;
+            private readonly int _index;
+
+            public CarrierCategory(LteAdvCevmMeasurement meas, int index) { _meas = meas; _index = index; }
+
+            public string Name { get { return "CC" + _index; } }
+            public bool Enabled { get { return _index < ((IIntParameter)_meas.DataDictionary["NumComponentCarriers"]).Value; } }
+            public ICategory Parent { get; set; }
+            public IEnumerable<ICategory> ChildCateogries { get { return null; } }
+            public IEnumerable<ICategoryItem> Items {
+                get {
+                    List<ICategoryItem> items = new List<ICategoryItem>();
+                    for (int j = 0; j < Metrics.Length; j++) items.Add(new MetricItem(this, j));
+                    return items;
+                }
+            }
+
+            public string Result(int metric) {
+                IDataDictionary d = _meas.DataDictionary;
+                // The capture's 0 dBm shared by the carriers; thermal noise with a 20 dB noise figure over the carrier's bandwidth.
+                double power = -10 * Math.Log10(((IIntParameter)d["NumComponentCarriers"]).Value);
+                double bw = Megahertz((LteBWType)((IEnumParameter)((IParameterArray)d["ModeDemodLTEBW"])[_index]).Value) * 1e6;
+                double evm = 100 * Math.Pow(10, (-174 + 20 + 10 * Math.Log10(bw) - power) / 20);
+                double peakToMean = Math.Pow(10, ((IDoubleParameter)d["MaxRfEnvPower"]).Value / 20);
+                switch (metric) {
+                    case 0: return power.ToString("0.00", CultureInfo.InvariantCulture) + " dBm";
+                    case 1: return evm.ToString("0.0000", CultureInfo.InvariantCulture) + " %";
+                    default: return (evm * peakToMean).ToString("0.0000", CultureInfo.InvariantCulture) + " %";
+                }
+            }
+        }
+
+        private sealed class MetricItem : ICategoryItem {
+            private readonly CarrierCategory _carrier;
+            private readonly int _metric;
+
+            public MetricItem(CarrierCategory carrier, int metric) { _carrier = carrier; _metric = metric; Parent = carrier; }
+
+            public string Name { get { return Metrics[_metric]; } }
+            public string CategoryName { get { return _carrier.Name; } }
+            public bool Enabled { get { return _carrier.Enabled; } }
+            public object Value { get { return _carrier.Result(_metric); } }
+            public ICategory Parent { get; set; }
         }
     }
 }
