@@ -25,6 +25,12 @@ namespace Agilent.SA.Measurements {
             elecAtten.AfterValueChanged += atten;
             elecAttenOn.AfterValueChanged += atten;
             Enum(d, "Pre-Adjust Atten", PreAdjustAttenMethod.Off);
+            // The attenuator's step and the preamp's mode, as the attenuation and preamp panels read them.
+            if (!d.Contains("Mechanical Atten Step Size")) Rel(d, "Mechanical Atten Step Size", 10, 2, 10);
+            if (!d.Contains("MechanicalAttenStepEnum")) Enum(d, "MechanicalAttenStepEnum", MechAttenStep.Ten);
+            if (!d.Contains("TenDbStepOnly")) Bool(d, "TenDbStepOnly", false);
+            if (!d.Contains("Internal Preamp Mode")) d["Internal Preamp Mode"] = new PreampModeEnumParam("Internal Preamp Mode", PreampMode.Off);
+            if (!d.Contains("PreampMaxFreq")) Freq(d, "PreampMaxFreq", 3.6e9, 0, MaxFrequency);
             Amp(d, "RangeInDbm", 0, -170, 30);
             Bool(d, "Internal Preamp", false);
             Enum(d, "Internal Preamp Band", PreampBand.LowBand);
