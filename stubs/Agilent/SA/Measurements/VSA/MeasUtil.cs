@@ -20,12 +20,14 @@ namespace Agilent.SA.Measurements.VSA {
             return data[KeyArray(name, index1 - 1)] as Keysight.SA.Data.IParameter;
         }
 
-        /// <summary>The element index (0-based) a key made by KeyArray names; -1 for another key.</summary>
+        /// <summary>The element index (0-based) a key made by KeyArray, or an array element's key, names; -1 for another key.</summary>
         public static int KeyTrace(string key) {
             if (key == null) return -1;
             int open = key.LastIndexOf('['), close = key.LastIndexOf(']');
             int index;
-            return open >= 0 && close > open && int.TryParse(key.Substring(open + 1, close - open - 1), out index) ? index : -1;
+            if (open >= 0 && close > open) return int.TryParse(key.Substring(open + 1, close - open - 1), out index) ? index : -1;
+            // An element of a parameter array has its index as its key.
+            return int.TryParse(key, System.Globalization.NumberStyles.None, System.Globalization.CultureInfo.InvariantCulture, out index) ? index : -1;
         }
 
         /// <summary>The action of element index1 (1-based) of the action name.</summary>
