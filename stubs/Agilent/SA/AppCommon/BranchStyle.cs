@@ -375,5 +375,6 @@ namespace Agilent.SA.AppCommon {
         AutoExpandBranch,
         SelectLabel,
         UniversalOffState,
+        Spacer,
     }
 }

@@ -22,5 +22,6 @@ namespace Agilent.SA.Serialize {
         LogoImage,
         AmptdCorrGroup,
         DisturbanceList,
+        Register,
     }
 }
