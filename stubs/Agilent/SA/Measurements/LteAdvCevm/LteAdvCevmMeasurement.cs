@@ -55,7 +55,17 @@ namespace Agilent.SA.Measurements.LteAdvCevm {
             SAMManager.ScpiCommandTable.Add(":SENSe:CEVM:CCARrier:COUNt", d["NumComponentCarriers"]);
             SAMManager.ScpiCommandTable.Add(":SENSe:CEVM:AVERage:COUNt", d["Lte Adv Avg/Hold Number"]);
             SAMManager.ScpiCommandTable.Add(":SENSe:CEVM:AVERage:STATe", d["Lte Adv Avg/Hold State"]);
-            for (int i = 0; i < MaxComponentCarriers; i++) _categories.Add(new CarrierCategory(this, i));
+            for (int i = 0; i < MaxComponentCarriers; i++) {
+                int index = i;
+                Func<string> name = () => "CC" + index;
+                Func<bool> counted = () => index < ((IIntParameter)d["NumComponentCarriers"]).Value;
+                List<ICategoryItem> items = new List<ICategoryItem>();
+                for (int j = 0; j < Metrics.Length; j++) {
+                    int metric = j;
+                    items.Add(new ResultCategoryItem(name, Metrics[metric], counted, () => CarrierResult(index, metric)));
+                }
+                _categories.Add(new ResultCategory(name, counted, items));
+            }
             RememberPresets();
             Capture();
         }
@@ -107,50 +117,18 @@ namespace Agilent.SA.Measurements.LteAdvCevm {
 
         private static readonly string[] Metrics = { "Power", "RMS EVM", "Peak EVM" };
 
-        private sealed class CarrierCategory : ICategory {
-            private readonly LteAdvCevmMeasurement _meas;
-            private readonly int _index;
-
-            public CarrierCategory(LteAdvCevmMeasurement meas, int index) { _meas = meas; _index = index; }
-
-            public string Name { get { return "CC" + _index; } }
-            public bool Enabled { get { return _index < ((IIntParameter)_meas.DataDictionary["NumComponentCarriers"]).Value; } }
-            public ICategory Parent { get; set; }
-            public IEnumerable<ICategory> ChildCateogries { get { return null; } }
-            public IEnumerable<ICategoryItem> Items {
-                get {
-                    List<ICategoryItem> items = new List<ICategoryItem>();
-                    for (int j = 0; j < Metrics.Length; j++) items.Add(new MetricItem(this, j));
-                    return items;
-                }
+        private string CarrierResult(int index, int metric) {
+            IDataDictionary d = DataDictionary;
+            // The capture's 0 dBm shared by the carriers; thermal noise with a 20 dB noise figure over the carrier's bandwidth.
+            double power = -10 * Math.Log10(((IIntParameter)d["NumComponentCarriers"]).Value);
+            double bw = Megahertz((LteBWType)((IEnumParameter)((IParameterArray)d["ModeDemodLTEBW"])[index]).Value) * 1e6;
+            double evm = 100 * Math.Pow(10, (-174 + 20 + 10 * Math.Log10(bw) - power) / 20);
+            double peakToMean = Math.Pow(10, ((IDoubleParameter)d["MaxRfEnvPower"]).Value / 20);
+            switch (metric) {
+                case 0: return power.ToString("0.00", CultureInfo.InvariantCulture) + " dBm";
+                case 1: return evm.ToString("0.0000", CultureInfo.InvariantCulture) + " %";
+                default: return (evm * peakToMean).ToString("0.0000", CultureInfo.InvariantCulture) + " %";
             }
-
-            public string Result(int metric) {
-                IDataDictionary d = _meas.DataDictionary;
-                // The capture's 0 dBm shared by the carriers; thermal noise with a 20 dB noise figure over the carrier's bandwidth.
-                double power = -10 * Math.Log10(((IIntParameter)d["NumComponentCarriers"]).Value);
-                double bw = Megahertz((LteBWType)((IEnumParameter)((IParameterArray)d["ModeDemodLTEBW"])[_index]).Value) * 1e6;
-                double evm = 100 * Math.Pow(10, (-174 + 20 + 10 * Math.Log10(bw) - power) / 20);
-                double peakToMean = Math.Pow(10, ((IDoubleParameter)d["MaxRfEnvPower"]).Value / 20);
-                switch (metric) {
-                    case 0: return power.ToString("0.00", CultureInfo.InvariantCulture) + " dBm";
-                    case 1: return evm.ToString("0.0000", CultureInfo.InvariantCulture) + " %";
-                    default: return (evm * peakToMean).ToString("0.0000", CultureInfo.InvariantCulture) + " %";
-                }
-            }
-        }
-
-        private sealed class MetricItem : ICategoryItem {
-            private readonly CarrierCategory _carrier;
-            private readonly int _metric;
-
-            public MetricItem(CarrierCategory carrier, int metric) { _carrier = carrier; _metric = metric; Parent = carrier; }
-
-            public string Name { get { return Metrics[_metric]; } }
-            public string CategoryName { get { return _carrier.Name; } }
-            public bool Enabled { get { return _carrier.Enabled; } }
-            public object Value { get { return _carrier.Result(_metric); } }
-            public ICategory Parent { get; set; }
         }
     }
 }

@@ -62,8 +62,16 @@ namespace Agilent.SA.Measurements.MsrCevm {
                 GpsaParameters.Int(d, format + "AverageCount", 10, 1, 10000);
                 GpsaParameters.Bool(d, format + "AverageState", false);
             }
-            for (int n = 0; n < MaxCarriers; n++)
-                _categories.Add(new CarrierCategory(this, n));
+            for (int n = 0; n < MaxCarriers; n++) {
+                int index = n;
+                Func<string> name = () => "Carrier " + (index + 1) + " " + Format(index);
+                List<ICategoryItem> items = new List<ICategoryItem>();
+                for (int j = 0; j < Metrics.Length; j++) {
+                    int metric = j;
+                    items.Add(new ResultCategoryItem(name, Metrics[metric], () => Shown(index, metric), () => CarrierResult(index, metric)));
+                }
+                _categories.Add(new ResultCategory(name, () => Measured(index), items));
+            }
             foreach (object setting in new object[] { numOfCarriers, formats, measure, power, offset, d["Radio Device"] }) {
                 IParameterArray array = setting as IParameterArray;
                 if (array == null) ((IParameter)setting).AfterValueChanged += OnSettingChanged;
@@ -116,65 +124,39 @@ namespace Agilent.SA.Measurements.MsrCevm {
             }
         }
 
-        private sealed class CarrierCategory : ICategory {
-            private readonly MsrCevmMeasurement _meas;
-            private readonly int _index;
+        private MsrRadioFormat Format(int index) {
+            return (MsrRadioFormat)((IEnumParameter)((IParameterArray)DataDictionary["CarrierRadioFormat"])[index]).Value;
+        }
 
-            public CarrierCategory(MsrCevmMeasurement meas, int index) { _meas = meas; _index = index; }
+        /// <summary>Whether carrier index is counted, has a format and is measured.</summary>
+        private bool Measured(int index) {
+            IDataDictionary d = DataDictionary;
+            return index < ((IIntParameter)d["NumOfCarriers"]).Value && Format(index) != MsrRadioFormat.None
+                && ((IBooleanParameter)((IParameterArray)d["MeasureCarrier"])[index]).Value;
+        }
 
-            private IDataDictionary Data { get { return _meas.DataDictionary; } }
-            public MsrRadioFormat Format { get { return (MsrRadioFormat)((IEnumParameter)((IParameterArray)Data["CarrierRadioFormat"])[_index]).Value; } }
-            public string Name { get { return "Carrier " + (_index + 1) + " " + Format; } }
-            public bool Enabled {
-                get {
-                    return _index < ((IIntParameter)Data["NumOfCarriers"]).Value && Format != MsrRadioFormat.None
-                        && ((IBooleanParameter)((IParameterArray)Data["MeasureCarrier"])[_index]).Value;
-                }
-            }
-            public ICategory Parent { get; set; }
-            public IEnumerable<ICategory> ChildCateogries { get { return null; } }
-            public IEnumerable<ICategoryItem> Items {
-                get {
-                    List<ICategoryItem> items = new List<ICategoryItem>();
-                    for (int j = 0; j < Metrics.Length; j++) items.Add(new MetricItem(this, j));
-                    return items;
-                }
-            }
-
-            public object Result(int metric) {
-                double power = ((IAmplitudeParameter)((IParameterArray)Data["CarrierPower"])[_index]).Value;
-                double offset = ((IFrequencyParameter)((IParameterArray)Data["CarrierFreqOffset"])[_index]).Value;
-                // Thermal noise with a 20 dB noise figure over the format's bandwidth.
-                double floor = -174 + 20 + 10 * Math.Log10(Bandwidth(Format));
-                double evm = 100 * Math.Pow(10, (floor - power) / 20);
-                switch (metric) {
-                    case 0: return evm.ToString("0.000", CultureInfo.InvariantCulture) + " %";
-                    case 1: return (evm * Math.Sqrt(2)).ToString("0.000", CultureInfo.InvariantCulture) + " %";
-                    case 2: return offset.ToString("0.00", CultureInfo.InvariantCulture) + " Hz";
-                    default: return power.ToString("0.00", CultureInfo.InvariantCulture) + " dBm";
-                }
-            }
-
-            public bool Shown(int metric) {
-                string[] lists = _meas.Lists(Format);
-                if (lists == null) return false;
-                ParameterList result = ((IListParameter)Data[lists[0]]).Value;
-                ParameterList display = ((IListParameter)Data[lists[1]]).Value;
-                return metric < Math.Min(result.Length, display.Length) && (bool)result[metric] && (bool)display[metric];
+        private object CarrierResult(int index, int metric) {
+            IDataDictionary d = DataDictionary;
+            double power = ((IAmplitudeParameter)((IParameterArray)d["CarrierPower"])[index]).Value;
+            double offset = ((IFrequencyParameter)((IParameterArray)d["CarrierFreqOffset"])[index]).Value;
+            // Thermal noise with a 20 dB noise figure over the format's bandwidth.
+            double floor = -174 + 20 + 10 * Math.Log10(Bandwidth(Format(index)));
+            double evm = 100 * Math.Pow(10, (floor - power) / 20);
+            switch (metric) {
+                case 0: return evm.ToString("0.000", CultureInfo.InvariantCulture) + " %";
+                case 1: return (evm * Math.Sqrt(2)).ToString("0.000", CultureInfo.InvariantCulture) + " %";
+                case 2: return offset.ToString("0.00", CultureInfo.InvariantCulture) + " Hz";
+                default: return power.ToString("0.00", CultureInfo.InvariantCulture) + " dBm";
             }
         }
 
-        private sealed class MetricItem : ICategoryItem {
-            private readonly CarrierCategory _carrier;
-            private readonly int _metric;
-
-            public MetricItem(CarrierCategory carrier, int metric) { _carrier = carrier; _metric = metric; Parent = carrier; }
-
-            public string Name { get { return Metrics[_metric]; } }
-            public string CategoryName { get { return _carrier.Name; } }
-            public bool Enabled { get { return _carrier.Shown(_metric); } }
-            public object Value { get { return _carrier.Result(_metric); } }
-            public ICategory Parent { get; set; }
+        /// <summary>Whether a result row of carrier index is chosen in both selection lists of its format.</summary>
+        private bool Shown(int index, int metric) {
+            string[] lists = Lists(Format(index));
+            if (lists == null) return false;
+            ParameterList result = ((IListParameter)DataDictionary[lists[0]]).Value;
+            ParameterList display = ((IListParameter)DataDictionary[lists[1]]).Value;
+            return metric < Math.Min(result.Length, display.Length) && (bool)result[metric] && (bool)display[metric];
         }
     }
 }
