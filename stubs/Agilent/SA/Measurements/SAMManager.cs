@@ -29,6 +29,26 @@ namespace Agilent.SA.Measurements {
         public event EnableChangedEventHandler MeasurementEnableChanged;
         public event EnableChangedEventHandler PassFailEnableChanged;
 
+        /// <summary>Adds a result row of category, with its category and row switches in the dictionary ("SAM CATEGORY On",
+        /// "SAM NAME On") and, with a pass/fail handler, its limit switch and verdict.</summary>
+        public void Add(Agilent.SA.InstInterfaces.IDataDictionary d, string category, string name, MeasurementInfo.TextHandler result, MeasurementInfo.PassFailHandler passFail) {
+            MeasurementInfo info = new MeasurementInfo(category, name);
+            info.CategoryEnableData = d.SafeGet<Keysight.SA.Data.IBooleanParameter>("SAM " + category + " On") ?? GpsaParameters.Bool(d, "SAM " + category + " On", true);
+            info.MeasEnableData = GpsaParameters.Bool(d, "SAM " + name + " On", true);
+            info.UpdateResultHandler = result;
+            if (passFail != null) {
+                info.PassFailEnableData = GpsaParameters.Bool(d, "SAM " + name + " Limit On", true);
+                info.PassFailResultData = new Keysight.SA.Data.BooleanParameter("SAM " + name + " Verdict", false);
+                info.UpdatePassFailHandler = passFail;
+            }
+            Add(info);
+        }
+
+        /// <summary>A result's text: the value to two decimals and its unit.</summary>
+        public static string ResultText(double value, string unit) {
+            return value.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " " + unit;
+        }
+
         /// <summary>Adds a result as the next table row, raising the enable events with its row when its switches change.</summary>
         public void Add(MeasurementInfo info) {
             MeasurementInfoList.Add(info);

@@ -22,9 +22,9 @@ namespace Agilent.SA.Measurements {
             GpsaParameters.Bool(d, SAMParameterNameString.ShowAllSummaryItems, true);
 
             Func<double> power = () => level.Value;
-            Add(d, "Power", "Channel Power", i => Format(power(), "dBm"), i => power() <= limit.Value);
-            Add(d, "Power", "Power Spectral Density", i => Format(power() - 10 * Math.Log10(bandwidth.Value), "dBm/Hz"), null);
-            Add(d, "Frequency", "Center Frequency", i => Format(center.Value / 1e6, "MHz"), null);
+            _manager.Add(d, "Power", "Channel Power", i => SAMManager.ResultText(power(), "dBm"), i => power() <= limit.Value);
+            _manager.Add(d, "Power", "Power Spectral Density", i => SAMManager.ResultText(power() - 10 * Math.Log10(bandwidth.Value), "dBm/Hz"), null);
+            _manager.Add(d, "Frequency", "Center Frequency", i => SAMManager.ResultText(center.Value / 1e6, "MHz"), null);
 
             _manager.ScpiCommandTable.Add(":SENSe:FREQuency:CENTer", center);
             _manager.ScpiCommandTable.Add(":SENSe:POWer:LEVel", level);
@@ -40,22 +40,5 @@ namespace Agilent.SA.Measurements {
         }
 
         public SAMManager SAMManager { get { return _manager; } }
-
-        private void Add(IDataDictionary d, string category, string name, MeasurementInfo.TextHandler result, MeasurementInfo.PassFailHandler passFail) {
-            MeasurementInfo info = new MeasurementInfo(category, name);
-            info.CategoryEnableData = d.SafeGet<IBooleanParameter>("SAM " + category + " On") ?? GpsaParameters.Bool(d, "SAM " + category + " On", true);
-            info.MeasEnableData = GpsaParameters.Bool(d, "SAM " + name + " On", true);
-            info.UpdateResultHandler = result;
-            if (passFail != null) {
-                info.PassFailEnableData = GpsaParameters.Bool(d, "SAM " + name + " Limit On", true);
-                info.PassFailResultData = new BooleanParameter("SAM " + name + " Verdict", false);
-                info.UpdatePassFailHandler = passFail;
-            }
-            _manager.Add(info);
-        }
-
-        private static string Format(double value, string unit) {
-            return value.ToString("0.00", CultureInfo.InvariantCulture) + " " + unit;
-        }
     }
 }

@@ -75,9 +75,9 @@ namespace Agilent.SA.Measurements.CombinedFixWimax {
             Enum(d, "YRefPosition_RfEnv", RefPosition.RefLevelPosTop);
             Bool(d, "YAutoScale_RfEnv", true);
 
-            Add(d, "Transmit Power", "Average Output Power", i => Format(Number("TXP_OutputPwr", 24), "dBm"));
-            Add(d, "Transmit Power", "Maximum Output Power", i => Format(Number("TXP_OutputPwr", 26), "dBm"));
-            Add(d, "Transmit Power", "Average Peak PSD", i => Format(Number("TXP_OutputPwr", 25), "dBm/MHz"));
+            _manager.Add(d, "Transmit Power", "Average Output Power", i => SAMManager.ResultText(Number("TXP_OutputPwr", 24), "dBm"), null);
+            _manager.Add(d, "Transmit Power", "Maximum Output Power", i => SAMManager.ResultText(Number("TXP_OutputPwr", 26), "dBm"), null);
+            _manager.Add(d, "Transmit Power", "Average Peak PSD", i => SAMManager.ResultText(Number("TXP_OutputPwr", 25), "dBm/MHz"), null);
             foreach (string name in new[] { "BurstCount", "TxPowerStartBurst", "TxPowerStopBurst", "CFWiMAX_Mode_PresetProfile_double", "RangeInDbm" }) {
                 _manager.ScpiCommandTable.Add(name, d[name]);
                 ((IParameter)d[name]).AfterValueChanged += (s, e) => Compute();
@@ -144,18 +144,6 @@ namespace Agilent.SA.Measurements.CombinedFixWimax {
             ((IIntParameter)d["ActualNumOfSamples"]).Value = Math.Max(1, envelope.Count);
             _manager.UpdateResults();
             _updated = true;
-        }
-
-        private void Add(IDataDictionary d, string category, string name, MeasurementInfo.TextHandler result) {
-            MeasurementInfo info = new MeasurementInfo(category, name);
-            info.CategoryEnableData = d.SafeGet<IBooleanParameter>("SAM " + category + " On") ?? Bool(d, "SAM " + category + " On", true);
-            info.MeasEnableData = Bool(d, "SAM " + name + " On", true);
-            info.UpdateResultHandler = result;
-            _manager.Add(info);
-        }
-
-        private static string Format(double value, string unit) {
-            return value.ToString("0.00", CultureInfo.InvariantCulture) + " " + unit;
         }
     }
 }

@@ -63,8 +63,8 @@ namespace Agilent.SA.Measurements.CombinedGsm {
                     d[name + f] = new SAListParameterArray<float>(name + f, 8);
             d["ZeroSpanTrace"] = GpsaParameters.Lists("ZeroSpanTrace", 1);
 
-            Add(d, "Power vs Time", "Burst Average Power", () => Format(Value("ViewAveragedPwr"), "dBm"), () => Value("ViewPvtTestResult") == 0);
-            Add(d, "Power vs Time", "Burst Peak Power", () => Format(Value("ViewCurrentMaxPwr"), "dBm"), null);
+            _manager.Add(d, "Power vs Time", "Burst Average Power", i => SAMManager.ResultText(Value("ViewAveragedPwr"), "dBm"), i => Value("ViewPvtTestResult") == 0);
+            _manager.Add(d, "Power vs Time", "Burst Peak Power", i => SAMManager.ResultText(Value("ViewCurrentMaxPwr"), "dBm"), null);
             _manager.ScpiCommandTable.Add(":SENSe:FREQuency:CENTer", d["Center Frequency"]);
             _manager.ScpiCommandTable.Add(":SENSe:POWer:LEVel", level);
             _manager.ScpiCommandTable.Add(":CALCulate:PVTime:LIMit:UPPer", limit);
@@ -156,23 +156,6 @@ namespace Agilent.SA.Measurements.CombinedGsm {
             ((IParameter)_d["ViewCurrentMaxPwr"]).Value = peak;
             ((IParameter)_d["View1stErrorTime"]).Value = firstError;
             ((IParameter)_d["ViewPvtTestResult"]).Value = firstError >= 0 ? 1 : 0;
-        }
-
-        private void Add(IDataDictionary d, string category, string name, Func<string> result, Func<bool> passFail) {
-            MeasurementInfo info = new MeasurementInfo(category, name);
-            info.CategoryEnableData = d.SafeGet<IBooleanParameter>("SAM " + category + " On") ?? GpsaParameters.Bool(d, "SAM " + category + " On", true);
-            info.MeasEnableData = GpsaParameters.Bool(d, "SAM " + name + " On", true);
-            info.UpdateResultHandler = i => result();
-            if (passFail != null) {
-                info.PassFailEnableData = GpsaParameters.Bool(d, "SAM " + name + " Limit On", true);
-                info.PassFailResultData = new BooleanParameter("SAM " + name + " Verdict", false);
-                info.UpdatePassFailHandler = i => passFail();
-            }
-            _manager.Add(info);
-        }
-
-        private static string Format(double value, string unit) {
-            return value.ToString("0.00", CultureInfo.InvariantCulture) + " " + unit;
         }
     }
 }

@@ -84,9 +84,9 @@ namespace Agilent.SA.Measurements.CombinedWlan {
             d["BarXStartArray"] = new TimeParameterArray("BarXStartArray", MaxBursts, 0, 0, 1);
             Time(d, "BarWidth", 0, 0, 1);
 
-            Add(d, "Transmit Power", "Average Output Power", i => Format(Number("OutputPwr", 72), "dBm"), i => Number("OutputPwr", 72) <= Number("TxTotalPowerLimit"));
-            Add(d, "Transmit Power", "Maximum Output Power", i => Format(Number("OutputPwr", 74), "dBm"), null);
-            Add(d, "Transmit Power", "Average Peak PSD", i => Format(Number("OutputPwr", 73), "dBm/MHz"), i => Number("OutputPwr", 73) <= Number("TxPowerPSDLimit"));
+            _manager.Add(d, "Transmit Power", "Average Output Power", i => SAMManager.ResultText(Number("OutputPwr", 72), "dBm"), i => Number("OutputPwr", 72) <= Number("TxTotalPowerLimit"));
+            _manager.Add(d, "Transmit Power", "Maximum Output Power", i => SAMManager.ResultText(Number("OutputPwr", 74), "dBm"), null);
+            _manager.Add(d, "Transmit Power", "Average Peak PSD", i => SAMManager.ResultText(Number("OutputPwr", 73), "dBm/MHz"), i => Number("OutputPwr", 73) <= Number("TxPowerPSDLimit"));
             foreach (string name in new[] { "BurstCount", "TxPowerStartBurst", "TxPowerStopBurst", "TxTotalPowerLimit", "TxPowerPSDLimit", "TxPowerLimitState", "RangeInDbm" }) {
                 _manager.ScpiCommandTable.Add(name, d[name]);
                 ((IParameter)d[name]).AfterValueChanged += (s, e) => Compute();
@@ -155,23 +155,6 @@ namespace Agilent.SA.Measurements.CombinedWlan {
             ((IIntParameter)d["ActualNumOfSamples"]).Value = Math.Max(1, envelope.Count);
             _manager.UpdateResults();
             _updated = true;
-        }
-
-        private void Add(IDataDictionary d, string category, string name, MeasurementInfo.TextHandler result, MeasurementInfo.PassFailHandler passFail) {
-            MeasurementInfo info = new MeasurementInfo(category, name);
-            info.CategoryEnableData = d.SafeGet<IBooleanParameter>("SAM " + category + " On") ?? Bool(d, "SAM " + category + " On", true);
-            info.MeasEnableData = Bool(d, "SAM " + name + " On", true);
-            info.UpdateResultHandler = result;
-            if (passFail != null) {
-                info.PassFailEnableData = Bool(d, "SAM " + name + " Limit On", true);
-                info.PassFailResultData = new BooleanParameter("SAM " + name + " Verdict", false);
-                info.UpdatePassFailHandler = passFail;
-            }
-            _manager.Add(info);
-        }
-
-        private static string Format(double value, string unit) {
-            return value.ToString("0.00", CultureInfo.InvariantCulture) + " " + unit;
         }
     }
 }
