@@ -148,8 +148,8 @@ namespace Agilent.SA.Measurements.Orfs {
             if (!d.Contains("TransRefPowerType")) GpsaParameters.First(d, "TransRefPowerType", typeof(Agilent.SA.MAC.Orfs.TransRefPowerType));
             if (!d.Contains("BtsClass")) GpsaParameters.First(d, "BtsClass", typeof(GsmBtsClass));
             // The standard offset lists (index 0 is the carrier), their bandwidths and relative limits.
-            double[] modOffsets = { 0, 100e3, 200e3, 250e3, 400e3, 600e3, 800e3, 1200e3 }, transOffsets = { 0, 400e3, 600e3, 1200e3, 1800e3 };
-            double[] modLimits = { 0, 0.5, -30, -33, -60, -70, -73, -75 }, transLimits = { 0, -50, -58, -66, -66 };
+            object[] modOffsets = { 0.0, 100e3, 200e3, 250e3, 400e3, 600e3, 800e3, 1200e3 }, transOffsets = { 0.0, 400e3, 600e3, 1200e3, 1800e3 };
+            object[] modLimits = { 0.0, 0.5, -30.0, -33.0, -60.0, -70.0, -73.0, -75.0 }, transLimits = { 0.0, -50.0, -58.0, -66.0, -66.0 };
             ((IParameter)d["NumModOffsets"]).Value = modOffsets.Length;
             ((IParameter)d["NumTransOffsets"]).Value = transOffsets.Length;
             foreach (string kind in new[] { "Mod", "Trans" }) {
@@ -157,14 +157,14 @@ namespace Agilent.SA.Measurements.Orfs {
                     foreach (string result in new[] { "RelResults", "DeltaResults" })
                         d["MultiOffset" + kind + side + result] = new RelativeAmplitudeParameterArray("MultiOffset" + kind + side + result, 8, 0, -1000, 1000);
                 d["MultiOffset" + kind + "RelLimits"] = new RelativeAmplitudeParameterArray("MultiOffset" + kind + "RelLimits", 8, 0, -200, 200);
-                GpsaParameters.SetEach((IParameterArray)d[kind + "OffsetRbw"], 30e3, 30e3, 30e3, 30e3, 30e3, 30e3, 30e3, 30e3);
+                GpsaParameters.SetAll((IParameterArray)d[kind + "OffsetRbw"], 30e3);
             }
             d["MultiOffsetModLowerRelLimits"] = d["MultiOffsetModRelLimits"];
             d["ModOffsetRbwTarget"] = new EnumParameterArray("ModOffsetRbwTarget", 8, typeof(Agilent.SA.MAC.Orfs.TargetOffset), Agilent.SA.MAC.Orfs.TargetOffset.Both);
-            GpsaParameters.SetEach((IParameterArray)d["ModOffsetFrequency"], modOffsets[0], modOffsets[1], modOffsets[2], modOffsets[3], modOffsets[4], modOffsets[5], modOffsets[6], modOffsets[7]);
-            GpsaParameters.SetEach((IParameterArray)d["TransOffsetFrequency"], transOffsets[0], transOffsets[1], transOffsets[2], transOffsets[3], transOffsets[4]);
-            GpsaParameters.SetEach((IParameterArray)d["MultiOffsetModRelLimits"], modLimits[0], modLimits[1], modLimits[2], modLimits[3], modLimits[4], modLimits[5], modLimits[6], modLimits[7]);
-            GpsaParameters.SetEach((IParameterArray)d["MultiOffsetTransRelLimits"], transLimits[0], transLimits[1], transLimits[2], transLimits[3], transLimits[4]);
+            GpsaParameters.SetEach((IParameterArray)d["ModOffsetFrequency"], modOffsets);
+            GpsaParameters.SetEach((IParameterArray)d["TransOffsetFrequency"], transOffsets);
+            GpsaParameters.SetEach((IParameterArray)d["MultiOffsetModRelLimits"], modLimits);
+            GpsaParameters.SetEach((IParameterArray)d["MultiOffsetTransRelLimits"], transLimits);
             ResultsGen = new OrfsResultsGen(d);
             foreach (string name in new[] { "ModOffsetFrequency", "ModOffsetRbw", "TransOffsetFrequency", "TransOffsetRbw", "MultiOffsetModRelLimits", "MultiOffsetTransRelLimits" }) {
                 IParameterArray array = (IParameterArray)d[name];
