@@ -114,15 +114,16 @@ namespace Agilent.SA.Measurements.CombinedGsm {
                 }
                 traces[18 + f].Value = magSq;
                 traces[10 + f].Value = unconverted;
+                // Every slot of a carrier sends the same burst: its trace and masks are worked out once.
+                float[] pvt = new float[slot], up = new float[slot], low = new float[slot];
+                double level = Value("Input Level") - f;
+                for (int i = 0; i < slot; i++) {
+                    double inSlot = i * dt - BurstStart;
+                    pvt[i] = (float)EnvelopeAt(f, i * dt);
+                    up[i] = (float)(inSlot >= -Ramp && inSlot <= BurstWidth + Ramp ? level + upper : level - 30);
+                    low[i] = (float)(inSlot >= 0 && inSlot <= BurstWidth ? level - 1 : level + OffLevel - 30);
+                }
                 for (int b = 0; b < 8; b++) {
-                    float[] pvt = new float[slot], up = new float[slot], low = new float[slot];
-                    double level = Value("Input Level") - f;
-                    for (int i = 0; i < slot; i++) {
-                        double inSlot = i * dt - BurstStart;
-                        pvt[i] = (float)EnvelopeAt(f, i * dt);
-                        up[i] = (float)(inSlot >= -Ramp && inSlot <= BurstWidth + Ramp ? level + upper : level - 30);
-                        low[i] = (float)(inSlot >= 0 && inSlot <= BurstWidth ? level - 1 : level + OffLevel - 30);
-                    }
                     ((SAListParameterArray<float>)_d["PvTResultTrace_" + f])[b].Value = pvt;
                     ((SAListParameterArray<float>)_d["UpperLimitMaskTrace_" + f])[b].Value = up;
                     ((SAListParameterArray<float>)_d["LowerLimitMaskTrace_" + f])[b].Value = low;
