@@ -60,6 +60,11 @@ namespace Agilent.SA.Measurements {
             return MarkerXDataArray[index].Value;
         }
 
+        /// <summary>Moves marker index to x.</summary>
+        public virtual void SetMarkerAbsXPosition(int index, double x) {
+            MarkerXDataArray[index].Value = x;
+        }
+
         public virtual double GetMarkerAbsYPosition(int index) {
             return MarkerYDataArray[index].Value;
         }

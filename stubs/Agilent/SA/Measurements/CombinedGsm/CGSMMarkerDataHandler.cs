@@ -30,9 +30,5 @@ namespace Agilent.SA.Measurements.CombinedGsm {
             int i = (int)System.Math.Round(GetMarkerAbsXPosition(index) / sweep * (trace.Count - 1));
             return System.Convert.ToDouble(trace[System.Math.Max(0, System.Math.Min(trace.Count - 1, i))]);
         }
-
-        public void SetMarkerAbsXPosition(int index, double x) {
-            MarkerXDataArray[index].Value = x;
-        }
     }
 }

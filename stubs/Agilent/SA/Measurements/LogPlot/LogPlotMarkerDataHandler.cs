@@ -76,7 +76,7 @@ namespace Agilent.SA.Measurements.LogPlot {
         }
 
         /// <summary>Places the marker at an offset frequency (the graph's drag), and shows its values.</summary>
-        public void SetMarkerAbsXPosition(int index, double offset) {
+        public override void SetMarkerAbsXPosition(int index, double offset) {
             _absX[index] = Math.Max(Start, Math.Min(Stop, offset));
             UpdateMarkers();
         }

@@ -22,10 +22,6 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
             return spans == null ? 0 : spans[index].Value;
         }
 
-        public void SetMarkerAbsXPosition(int index, double x) {
-            MarkerXDataArray[index].Value = x;
-        }
-
         public void MarkerAllOff() {
             for (int i = 0; i < MarkerCount; i++) MarkerStateDataArray[i].Value = false;
         }

@@ -47,7 +47,7 @@ namespace Agilent.SA.Measurements.NoiseFigure {
         }
 
         /// <summary>Moves marker index (from 0) to x and writes its Y.</summary>
-        public void SetMarkerAbsXPosition(int index, double x) {
+        public override void SetMarkerAbsXPosition(int index, double x) {
             m_data.SafeGet<IFrequencyParameterArray>("MarkerXValue")[index].Value = x;
             m_data.SafeGet<IDoubleParameterArray>("MarkerYValue")[index].Value = GetMarkerAbsYPosition(index);
         }

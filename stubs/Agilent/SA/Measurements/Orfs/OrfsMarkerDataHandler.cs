@@ -34,7 +34,6 @@ namespace Agilent.SA.Measurements.Orfs {
             return trace[best];
         }
 
-        public void SetMarkerAbsXPosition(int index, double x) { MarkerXDataArray[index].Value = x; }
 
         public void MarkerAllOff() {
             for (int i = 0; i < MarkerCount; i++) MarkerStateDataArray[i].Value = false;

@@ -19,7 +19,7 @@ namespace Agilent.SA.Measurements.TdEvm {
             return list == null || list.Value == null || i < 0 || i >= list.Value.Length ? 0 : list.Value[i];
         }
 
-        public void SetMarkerAbsXPosition(int index, double x) {
+        public override void SetMarkerAbsXPosition(int index, double x) {
             m_data.SafeGet<IDoubleParameterArray>("MarkerAbsX")[index].Value = x;
         }
     }

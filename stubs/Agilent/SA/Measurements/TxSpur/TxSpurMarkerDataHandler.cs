@@ -29,7 +29,7 @@ namespace Agilent.SA.Measurements.TxSpur {
         }
 
         /// <summary>Puts marker index at x (Hz) on its trace, and its y at the trace's value there.</summary>
-        public void SetMarkerAbsXPosition(int index, double x) {
+        public override void SetMarkerAbsXPosition(int index, double x) {
             int i = PointOf(x);
             MarkerXDataArray[index].Value = Measurement.ShownStart + (Measurement.ShownStop - Measurement.ShownStart) * i / (TxSpurMeasurement.Points - 1);
             m_data.SafeGet<IDoubleParameterArray>("MarkerXPosition")[index].Value = i;

@@ -21,7 +21,7 @@ namespace Agilent.SA.Measurements.WlanIbspMeasurement {
             _range = range;
         }
 
-        public void SetMarkerAbsXPosition(int marker, double x) {
+        public override void SetMarkerAbsXPosition(int marker, double x) {
             IDoubleParameterArray a = _data.SafeGet<IDoubleParameterArray>("MarkerXValue");
             if (a != null && marker >= 0 && marker < a.Size) a[marker].Value = x;
         }
