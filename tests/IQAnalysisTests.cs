@@ -219,5 +219,26 @@ namespace MeasPresentation.Tests {
             Assert.True(session.PressHardKey("PeakSearch"));
             Assert.Equal(2e9, ((IDoubleParameter)Get<IDoubleParameterArray>(session, "MarkerXAbs")[0]).Value, 0);
         }
+
+        // FM stereo: the Result Metrics view shows each channel's deviation from the set reference deviation
+        // (the stand-in's tone is on the left channel at nine tenths of it).
+        [Fact]
+        public void FmStereoResultMetricsShowTheLeftChannelDeviation() {
+            Session session = new Session("FMStereoViewContainer");
+            Get<IFrequencyParameter>(session, "RefDeviation").Value = 75e3;
+            Assert.True(session.PressHardKey("ViewDisplay"));
+            Assert.True(session.PressSoftKey("Result Metrics"));
+            Application.DoEvents();
+            Assert.Equal(Agilent.SA.Measurements.ADemod.ADemodViews_Stereo.ResultMetrics, (Agilent.SA.Measurements.ADemod.ADemodViews_Stereo)Get<IEnumParameter>(session, "View").Value);
+            var summary = Descendants(session.Container).OfType<Agilent.SA.Graph.FMStereoResultMetricsSummary>().Single();
+            Assert.StartsWith("67.50 k", summary.LeftDev_PkPlus.Text);
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control c) {
+            yield return c;
+            foreach (Control child in c.Controls)
+                foreach (Control d in Descendants(child))
+                    yield return d;
+        }
     }
 }

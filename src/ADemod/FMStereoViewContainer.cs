@@ -16,6 +16,7 @@ using Agilent.SA.AppCommon;
 
 namespace Agilent.SA.Measurements.ADemod
 {
+    using MarkerMode = Agilent.SA.Types.MarkerMode;
     [DesignerCategory("")]
     public class FMStereoViewContainer : MeasurementViewContainer
     {

@@ -6,6 +6,7 @@ using Agilent.SA.Graph;
 
 namespace Agilent.SA.Measurements.ADemod
 {
+    using MarkerMode = Agilent.SA.Types.MarkerMode;
     /// <summary>
     /// Ties each marker parameter array to the marker at the same index on all three graphs, with
     /// index i standing for marker number i+1. Parameter changes are pushed to the graphs, and

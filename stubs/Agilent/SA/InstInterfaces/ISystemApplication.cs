@@ -3,6 +3,6 @@ namespace Agilent.SA.InstInterfaces {
     public interface ISystemApplication {
         string Model { get; }
         /// <summary>The instrument's product family.</summary>
-        Agilent.SA.LicenseHandlerInterfaces.ProductFamilyEnum ProductFamily { get; }
+        Agilent.SA.Utils.ProductFamily ProductFamily { get; }
     }
 }

@@ -2,6 +2,6 @@
 namespace Agilent.SA.InstInterfaces {
     public class SystemApplication : ISystemApplication {
         public string Model { get; set; } = "Stand-in";
-        public Agilent.SA.LicenseHandlerInterfaces.ProductFamilyEnum ProductFamily { get; set; } = Agilent.SA.LicenseHandlerInterfaces.ProductFamilyEnum.SA;
+        public Agilent.SA.Utils.ProductFamily ProductFamily { get; set; } = Agilent.SA.LicenseHandlerInterfaces.ProductFamilyEnum.SA;
     }
 }

@@ -1,12 +1,13 @@
-// Stand-in for the host's DemodType enum: the choices the code names.
+// Stand-in for the host's DemodType enum: the choices the code names. AM, FM, PM, none and FM stereo come first,
+// in the order of the analog demod graph's unit table (%, Hz, rad, none, Hz).
 namespace Agilent.SA.Types {
     public enum DemodType {
-        Off,
         AM,
         FM,
         PM,
-        FMS,
+        Off,
         Stereo,
+        FMS,
         Peak,
         FPTrace,
         STHidden,

@@ -21,5 +21,6 @@ namespace Agilent.SA.Types {
         MarkerOff = Off,
         MarkerNormal = Normal,
         MarkerDelta = Delta,
+        Position = Normal,
     }
 }

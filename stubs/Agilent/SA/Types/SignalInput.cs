@@ -31,5 +31,6 @@ namespace Agilent.SA.Types {
         RFIN = RF,
         BBIQ = BbiqPort,
         EXT_MIXER = ExtMixer,
+        EXTERNAL_MIXER = ExtMixer,
     }
 }

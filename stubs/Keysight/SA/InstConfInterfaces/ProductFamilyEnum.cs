@@ -12,5 +12,6 @@ namespace Keysight.SA.InstConfInterfaces {
         EXA11,
         nrExX,
         X9060A,
+        PXASeries,
     }
 }

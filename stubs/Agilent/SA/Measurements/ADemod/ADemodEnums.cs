@@ -71,6 +71,11 @@ namespace Agilent.SA.Measurements.ADemod {
         MetricStateQuick = MidPeak,
         MetricStatePara = RMS,
         MetricStateRMSRatio = Ratio,
+        Max = Peak,
+        PosPeakMidPeakRms = PosPeak,
+        MidPeakMidPeak = MidPeak,
+        RmsRms = RMS,
+        AvgRmsAvgRms = Ratio,
     }
 
     /// <summary>Unit of the distortion and THD figures.</summary>

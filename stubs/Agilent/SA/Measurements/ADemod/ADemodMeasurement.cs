@@ -4,6 +4,8 @@
 // deviation (AM depth in %, FM deviation in Hz, PM deviation in rad); its RF spectrum (Bessel sidebands seen in the
 // resolution bandwidth over the set span, on the receiver noise), demod waveform over the demod time, AF spectrum
 // and metrics (carrier power, modulation rate, peak and rms deviation, SINAD from the noise in the channel).
+// Named FMSTereo (as the code spells it), it is the FM stereo measurement: the tone is on the left channel, at nine tenths of the deviation,
+// with the 19 kHz pilot at one tenth; the metrics give each channel's share (MPX, mono, stereo, left, right, pilot).
 using System;
 using System.Collections.Generic;
 using Agilent.SA.InstInterfaces;
@@ -30,13 +32,13 @@ namespace Agilent.SA.Measurements.ADemod {
         /// <summary>The measurement named AM, FM or PM: its demod type follows the name.</summary>
         public ADemodMeasurement(string name) : base(name) {
             _d = DataDictionary;
-            DemodType = name == "AM" ? DemodType.AM : name == "PM" ? DemodType.PM : DemodType.FM;
+            DemodType = name == "AM" ? DemodType.AM : name == "PM" ? DemodType.PM : name == "FMSTereo" ? DemodType.Stereo : DemodType.FM;
             GpsaParameters.AddAll(_d, new GPSAMeasurement().DataDictionary);
             ((IFrequencyParameter)_d["Center Frequency"]).Value = 1e9;
             ((IFrequencyParameter)_d["Span"]).Value = 200e3;
             Enum(_d, "TriggerSource", TriggerSource.FreeRun);
             Int(_d, "CurrentWindow", 1, 1, 6);
-            Enum(_d, "View", ADemodViews.QuadView);
+            if (DemodType == DemodType.Stereo) Enum(_d, "View", ADemodViews_Stereo.MPX); else Enum(_d, "View", ADemodViews.QuadView);
             Bool(_d, "MarkerTableState", false);
             Bool(_d, "SystemAnnotations", true);
             Enum(_d, "Input Coupling", InputCoupling.AC);
@@ -79,7 +81,7 @@ namespace Agilent.SA.Measurements.ADemod {
             Enum(_d, "YAxisUnit", enumYAxisUnitPM.RAD);
             Double(_d, "BLERBlockCount", 100, 1, 1e6);
             NumericParameter<double> reference;
-            if (DemodType == DemodType.FM) {
+            if (IsFm) {
                 reference = Freq(_d, "RefDeviation", 10e3, 1, 1e6);
                 Freq(_d, "RmsRatioReferenceValue", 10e3 / Math.Sqrt(2), 0, 1e6);
             } else {
@@ -90,7 +92,7 @@ namespace Agilent.SA.Measurements.ADemod {
             double demodScale = DemodType == DemodType.AM ? 20 : DemodType == DemodType.PM ? 0.5 : 5e3;
             Amp(_d, "ReferenceLevel1", 0, -170, 30);
             Rel(_d, "YScalePerDiv1", 10, 0.1, 20);
-            if (DemodType == DemodType.FM) {
+            if (IsFm) {
                 Freq(_d, "ReferenceLevel2", 0, -1e6, 1e6);
                 Freq(_d, "YScalePerDiv2", demodScale, 1, 1e6);
             } else {
@@ -122,7 +124,9 @@ namespace Agilent.SA.Measurements.ADemod {
 
             Int(_d, "SelectedMarker", 1, 1, MarkerCount);
             _d["MarkerMode"] = new EnumParameterArray("MarkerMode", MarkerCount, typeof(MarkerMode), MarkerMode.Off);
-            _d["MarkerTraceNum"] = new EnumParameterArray("MarkerTraceNum", MarkerCount, typeof(MarkerTrace), MarkerTrace.RF);
+            _d["MarkerTraceNum"] = DemodType == DemodType.Stereo
+                ? new EnumParameterArray("MarkerTraceNum", MarkerCount, typeof(MarkerTrace_Stereo), MarkerTrace_Stereo.MarkerTrace_MPX_RFSpectrum)
+                : new EnumParameterArray("MarkerTraceNum", MarkerCount, typeof(MarkerTrace), MarkerTrace.RF);
             _d["MarkerX"] = new TimeFreqParameterArray("MarkerX", MarkerCount, 1e9, double.MinValue, double.MaxValue);
             _d["MarkerXAbs"] = new DoubleParameterArray("MarkerXAbs", MarkerCount, 1e9, double.MinValue, double.MaxValue);
             _d["MarkerRef"] = new IntParameterArray("MarkerRef", MarkerCount, 2, 1, MarkerCount);
@@ -157,6 +161,9 @@ namespace Agilent.SA.Measurements.ADemod {
 
         public DemodType DemodType { get; private set; }
 
+        /// <summary>Whether the deviation is a frequency (FM and FM stereo).</summary>
+        private bool IsFm { get { return DemodType == DemodType.FM || DemodType == DemodType.Stereo; } }
+
         public ADemodLimitHandler LimitHandler { get; private set; }
 
         /// <summary>Whether marker index (0-based) is the reference of a delta marker; anchor is that marker's index (or -1).</summary>
@@ -183,7 +190,8 @@ namespace Agilent.SA.Measurements.ADemod {
             IIntParameterArray refs = (IIntParameterArray)_d["MarkerRef"];
             double[] values = new double[MarkerCount];
             for (int i = 0; i < MarkerCount; i++) {
-                MarkerTrace trace = (MarkerTrace)((IDataObject)traces[i]).Value;
+                MarkerTrace trace = DemodType != DemodType.Stereo ? (MarkerTrace)((IDataObject)traces[i]).Value
+                    : new[] { MarkerTrace.RF, MarkerTrace.AmAlog, MarkerTrace.ShortVideo }[MarkerStereoUtil.Window((MarkerTrace_Stereo)((IDataObject)traces[i]).Value) - 1];
                 double x = ((IDoubleParameter)xs[i]).Value;
                 ((IDoubleParameter)abs[i]).Value = x;
                 int point = (int)System.Math.Round(_results.SpectrumPoint(trace, x));
@@ -204,7 +212,7 @@ namespace Agilent.SA.Measurements.ADemod {
         /// <summary>Auto BW and scale: the channel fits the signal (Carson's rule) and the demod scale its deviation.</summary>
         private void AutoScale() {
             double dev = ((IDataObject)_d["RefDeviation"]).Value is double v ? v : 0;
-            if (DemodType == DemodType.FM)
+            if (IsFm)
                 ((IFrequencyParameter)_d["ChannelBW"]).Value = 2 * (dev + ToneRate) * 1.5;
             ((IDataObject)_d["YScalePerDiv2"]).Value = dev / 4;
         }
@@ -221,7 +229,7 @@ namespace Agilent.SA.Measurements.ADemod {
 
             // Carrier and sidebands: AM has one pair at depth/2, FM and PM the Bessel lines of the modulation index.
             List<double> lineFreq = new List<double>(), linePower = new List<double>();
-            double beta = DemodType == DemodType.FM ? dev / ToneRate : dev;
+            double beta = IsFm ? dev / ToneRate : dev;
             int pairs = DemodType == DemodType.AM ? 1 : (int)(beta + 10);
             for (int k = -pairs; k <= pairs; k++) {
                 double share = DemodType == DemodType.AM ? (k == 0 ? 1 : Math.Pow(dev / 200, 2)) : Math.Pow(Bessel(Math.Abs(k), beta), 2);
@@ -297,6 +305,21 @@ namespace Agilent.SA.Measurements.ADemod {
                 m.THD = 0;
                 m.DistortionOverTotalPower = 100 * Math.Pow(10, -sinad / 20);
                 m.SetChannel("", dev, _results.RefDeviation.Value, ToneRate, sinad);
+                if (DemodType == DemodType.Stereo) {
+                    double r = _results.RefDeviation.Value, cross = floor * Math.Sqrt(2);
+                    m.SetChannel("MPX", dev, r, ToneRate, sinad);
+                    m.SetChannel("Mono", 0.45 * dev, r, ToneRate, sinad);
+                    m.SetChannel("Stereo", 0.45 * dev, r, ToneRate, sinad);
+                    m.SetChannel("Left", 0.9 * dev, r, ToneRate, sinad);
+                    m.SetChannel("Right", cross, r, 0, 0);
+                    m.SetChannel("Pilot", 0.1 * dev, r, 19e3, sinad);
+                    m.SetChannel("RDS", double.NaN, r, 0, 0);
+                    m.LeftToRightInDB = 20 * Math.Log10(0.9 * dev / cross);
+                    m.MonoToStereoInDB = 0;
+                    m.MPXSINAD = m.MonoSINAD = m.LeftSINAD = sinad;
+                    m.StereoFreqErr = m.StereoPhaseErr = 0;
+                    m.RDSMsgBits = string.Empty;
+                }
                 ResolveMarkers();
             }
             _results.OnResultsComplete();

@@ -9,5 +9,10 @@ namespace Agilent.SA.Measurements.ADemod {
         SpectrumView = RFSpectrumView,
         AfSpectrumView = AFSpectrumView,
         AttackReleaseTimeView = AttackView,
+        Quad = QuadView,
+        RFSpectrum = RFSpectrumView,
+        DemodWaveform = DemodWaveformView,
+        AFSpectrum = AFSpectrumView,
+        Metric = 4, // the fourth window: the metrics, where no attack view is shown
     }
 }

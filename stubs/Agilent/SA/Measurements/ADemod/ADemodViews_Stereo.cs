@@ -8,7 +8,15 @@ namespace Agilent.SA.Measurements.ADemod {
         Right,
         RdsRbds,
         ResultMetrics,
+        Spectrogram,
+        Waterfall,
         Mono = MonoLR,
         Stereo = StereoLR,
+        Quad = MPX,
+        AMPlusAF = MonoLR,
+        FMPlusAF = StereoLR,
+        PhaseLockedPlusAF = Left,
+        StereoBalance = Right,
+        RDSDecodingResults = RdsRbds,
     }
 }

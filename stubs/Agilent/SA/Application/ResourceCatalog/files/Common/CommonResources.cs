@@ -108,5 +108,7 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Common {
         public static string Out { get { return ResourceManager.GetString("Out", Culture); } }
         public static string ShutInlicNotInstalled { get { return ResourceManager.GetString("ShutInlicNotInstalled", Culture); } }
         public static string IncompatibleSettings { get { return ResourceManager.GetString("IncompatibleSettings", Culture); } }
+        public static string NoPreampPresent { get { return ResourceManager.GetString("NoPreampPresent", Culture); } }
+        public static string InvalidMixerProtAttACoupState { get { return ResourceManager.GetString("InvalidMixerProtAttACoupState", Culture); } }
     }
 }
