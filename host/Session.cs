@@ -138,6 +138,7 @@ namespace MeasHost {
                 { "MsrWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas("Waveform", "MSR") },
                 { "ADemodViewContainer", () => new Agilent.SA.Measurements.ADemod.ADemodMeasurement("FM") },
                 { "FMStereoViewContainer", () => new Agilent.SA.Measurements.ADemod.ADemodMeasurement("FMSTereo") },
+                { "NoiseFigureViewContainer", () => new Agilent.SA.Measurements.NoiseFigure.NoiseFigureMeasurement() },
 
                 // P5 cdma2000 and 1xEV-DO
                 { "Agilent.SA.Measurements.PvT1xev.PvTViewContainer", () => new Agilent.SA.Measurements.PvT1xev.PvTMeasurement() },

@@ -182,7 +182,7 @@ namespace Agilent.SA.Measurements.NoiseFigure
             // licensed. It stays null otherwise.
             if (m_NewCalculatorResult == null && m_2FPLicensed.Value)
             {
-                m_NewCalculatorResult = new NFUncertCalculatorResultControl(m_NoiseFigureMeas.Calculator, this);
+                m_NewCalculatorResult = NewCalculatorResult();
             }
             
             if(m_ExtLOSetupControl == null)
@@ -192,6 +192,11 @@ namespace Agilent.SA.Measurements.NoiseFigure
 
             m_MarkerTable = new MarkerTableControl(DataDictionary);
             m_MarkerComplexTable = new MarkerComplexTableControl(DataDictionary, m_NoiseFigureMeas.MarkerDataHandler);
+        }
+
+        private NFUncertCalculatorResultControl NewCalculatorResult()
+        {
+            return new NFUncertCalculatorResultControl(m_NoiseFigureMeas.Calculator, this);
         }
 
         /// <summary>
