@@ -234,6 +234,21 @@ namespace MeasPresentation.Tests {
             Assert.StartsWith("67.50 k", summary.LeftDev_PkPlus.Text);
         }
 
+        // Noise figure: Frequency > Freq Mode > Fixed sets the mode, and the Frequency menu then offers the fixed
+        // frequency instead of the swept start and stop.
+        [Fact]
+        public void NoiseFigureFixedFrequencyModeEnablesTheFixedFrequencyKey() {
+            Session session = new Session("NoiseFigureViewContainer");
+            Assert.True(session.PressHardKey("Frequency"));
+            Assert.True(session.PressSoftKey("Freq Mode"));
+            Assert.True(session.PressSoftKey("Fixed"));
+            Assert.Equal(Agilent.SA.Measurements.NoiseFigure.NoiseFigureEnums.FreqMode.Fixed,
+                (Agilent.SA.Measurements.NoiseFigure.NoiseFigureEnums.FreqMode)Get<IEnumParameter>(session, "FrequencyMode").Value);
+            Assert.True(session.PressHardKey("Frequency"));
+            Assert.True(session.Panel.VisibleKeys.Single(k => k.Label == "Fixed Frequency").Enabled);
+            Assert.False(session.Panel.VisibleKeys.Single(k => k.Label == "Start Freq").Enabled);
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> Descendants(Control c) {
             yield return c;
             foreach (Control child in c.Controls)

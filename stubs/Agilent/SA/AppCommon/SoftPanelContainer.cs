@@ -166,7 +166,8 @@ namespace Agilent.SA.AppCommon {
 
         /// <summary>
         /// Makes the panel through the constructor its arguments fit: (dictionary, args), then
-        /// (dictionary, each arg), then (each arg); when the caller hands a dictionary first, its
+        /// (dictionary, each arg), then (each arg), but (dictionary) before (dictionary, no args);
+        /// when the caller hands a dictionary first, its
         /// arguments are the constructor's own and (each arg) comes first.
         /// </summary>
         private object Create(Type type, object[] args) {
@@ -174,11 +175,13 @@ namespace Agilent.SA.AppCommon {
             args = args ?? new object[0];
             List<object[]> forms = new List<object[]>();
             if (args.Length > 0 && args[0] is IDataDictionary) forms.Add(args);
-            forms.Add(new object[] { DataDictionary, args });
+            // With no arguments, the constructor that takes none besides the dictionary comes first.
+            if (args.Length > 0) forms.Add(new object[] { DataDictionary, args });
             object[] withDictionary = new object[args.Length + 1];
             withDictionary[0] = DataDictionary;
             Array.Copy(args, 0, withDictionary, 1, args.Length);
             forms.Add(withDictionary);
+            if (args.Length == 0) forms.Add(new object[] { DataDictionary, args });
             forms.Add(args);
             foreach (object[] form in forms) {
                 foreach (ConstructorInfo ctor in type.GetConstructors()) {

@@ -1,15 +1,16 @@
-// Stand-in for the noise figure engine's FreqMode enum: the choices its parameter holds.
+// Stand-in for the noise figure engine's FreqMode enum: the choices its parameter holds. The code names the swept,
+// fixed and list modes in two spellings (Fixed, FixedFrequency), which are one value each.
 namespace Agilent.SA.Measurements.NoiseFigure.NoiseFigureEnums {
     public enum FreqMode {
+        Swept,
         Fixed,
-        FixedFrequency,
+        List,
         FixedIF,
         LO2FP,
-        List,
-        ListFrequency,
         RF2FP,
         SPECIFIED,
-        Swept,
-        SweptFrequency,
+        SweptFrequency = Swept,
+        FixedFrequency = Fixed,
+        ListFrequency = List,
     }
 }
