@@ -20,6 +20,7 @@ namespace Agilent.SA.InstInterfaces {
             platform["FrequencyCounterAvailable"] = true;
             platform["ZeroSpanAvailable"] = true;
             platform["IFGainAvailable"] = true;
+            platform["MixingModesAvailable"] = new object[] { Measurements.ImageShiftMixingLockEnum.Off, Measurements.ImageShiftMixingLockEnum.AlternateEnabled };
             _data["PlatformDatabase"] = platform;
         }
 
