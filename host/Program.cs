@@ -22,7 +22,7 @@ namespace MeasHost {
             System.IO.Directory.CreateDirectory(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..\\VsaFiles"));
             Session session;
             try {
-                session = new Session(args[0]);
+                session = new Session(args[0], true);
             } catch (ArgumentException e) {
                 Console.Error.WriteLine(e.Message);
                 return 2;

@@ -190,6 +190,7 @@ namespace MeasHost {
                 { "CFWimaxViewContainer", () => new Agilent.SA.Measurements.CombinedFixWimax.CombinedFixWimaxMeasurement() },
                 { "FlexibleCaptureWlanMeasViewContainer", () => new Agilent.SA.Measurements.WLANFlexibleCaptureMeasurement.FlexibleCaptureWlanMeasurement() },
                 { "FlexibleCaptureMeasViewContainer", () => new Agilent.SA.Measurements.FlexibleCaptureMeasurement.FlexibleCaptureMeasurement() },
+                { "Agilent.SA.Measurements.WlanIbspMeasurement.IbspMeasViewContainer", () => new Agilent.SA.Measurements.WlanIbspMeasurement.IbspMeasurement() },
 
                 // P10 digital video
                 { "CMMBEvmViewContainer", () => new Agilent.SA.Measurements.CMMBEvmMeasurement.CMMBEvmMeasurement() },
@@ -212,11 +213,15 @@ namespace MeasHost {
         public IMeasurement Measurement { get; private set; }
         public MeasurementViewContainer Container { get; private set; }
 
-        public Session(string containerName) {
+        /// <summary>Opens the container NAME; onScreen: as the start does, with the application's view on screen (its window made) first.</summary>
+        public Session(string containerName, bool onScreen = false) {
             if (ContainerTypes().All(t => KeyOf(t) != containerName))
                 throw new ArgumentException("no view container named " + containerName + "; run with no argument for the list");
             InstrumentServiceProvider.AddService<ISAResourceManagerFactory>(new SAResourceManagerFactory());
             View = new ApplicationView();
+            // The application's window is on screen before a measurement is chosen.
+            if (onScreen)
+                View.CreateControl();
             // The application answers a view's request for the Meas panel, and Restore Mode
             // Defaults (the state manager's mode preset) presets the shown measurement.
             View.MeasurePanelRequested += (s, e) => View.PanelBase.SetContext(new SoftPanelActivationInfo(new MeasurePanelInfo(this)));

@@ -223,5 +223,20 @@ namespace MeasPresentation.Tests {
             session.PressHardKey("Marker");
             Assert.True(((IBooleanParameterArray)session.Measurement.DataDictionary["MarkerState"])[0].Value);
         }
+
+        // The in-band spurious screen opens as the start opens it (the application's view on screen), its bar made
+        // before the gate cell it writes; the Sweep menu's Gate key turns the gate on and the bar shows it.
+        [Fact]
+        public void WlanIbspGateKeyShowsTheGateInTheBar() {
+            Session session = new Session("Agilent.SA.Measurements.WlanIbspMeasurement.IbspMeasViewContainer", true);
+            System.Windows.Forms.Application.DoEvents();
+            session.PressHardKey("Sweep");
+            Assert.True(session.PressSoftKey("Gate"));
+            Assert.True(session.PressSoftKey("Gate"));
+            System.Windows.Forms.Application.DoEvents();
+
+            Assert.True((bool)Value(session, "GateState"));
+            Assert.Equal("Gate: LO", session.Container.MeasurementBar.CellA1);
+        }
     }
 }

@@ -58,6 +58,12 @@ namespace Agilent.SA.Application.Controls {
             Controls.Add(_body);
             // Hooked once the body is in, so that no SetSize reaches a subclass before its constructor runs.
             _body.Resize += delegate { SetSize(); };
+            // The application makes a measurement's screen while its own window is on screen, and docks it there at
+            // once: made for a view that has its window, the container gets its own, so that what its constructor
+            // sends through SafeBeginInvoke runs from the message loop, once the container is made.
+            Control view = parentView as Control;
+            if (view != null && view.IsHandleCreated)
+                CreateHandle();
             _drawTimer.Interval = 100;
             _drawTimer.Tick += delegate {
                 if (!_active) return;

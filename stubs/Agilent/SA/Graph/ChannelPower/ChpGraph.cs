@@ -1,14 +1,16 @@
 // Stand-in for the host's channel power graph: a spectrum display (start..stop frequency, reference
 // level and scale) with the channel's band drawn as a box or arrows, the x dB band of OBW, its
-// annotation texts and marker readout. The designer settings it is given are kept.
+// annotation texts and marker readout. The designer settings it is given are kept. Like the host's graphs it is a
+// draw engine adapter (marker handlers cast it to one to redraw it).
 using System;
 using System.Drawing;
 using Agilent.SA.Graph.DrawEngine;
 
 namespace Agilent.SA.Graph.ChannelPower {
     [System.ComponentModel.DesignerCategory("")]
-    public class ChpGraph : DisplayBase {
+    public class ChpGraph : Xsa.Presentation.DrawEngineBase.GTCDrawEngineAdapter {
         public ChpGraph() : base(6) {
+            Markers.Clear(); // its own twelve markers, not the adapter's
             for (int i = 0; i < 12; i++) Markers.Add(new GraphMarker { Label = (i + 1).ToString(), Mode = Agilent.SA.Graph.MarkerMode.Off });
         }
 

@@ -24,7 +24,11 @@ namespace Agilent.SA.Measurements.WlanIbspMeasurement {
             IDataDictionary d = DataDictionary;
             Enum(d, "WLANRadioStd", WLANRadioStandard.IEEE802_11a);
             Enum(d, "MeasMethod", MeasureMethod.Triggered);
-            Enum(d, "ViewSelect", ViewSelect.Spectrum);
+            // The screen's one detector (the trace menu reads it, not the swept analyzer's per-trace ones).
+            Enum(d, "Detector", Detector.Normal);
+            Bool(d, "Detector Auto", true);
+            // One view choice under both names: the summary measurements' name (the screen) and its own (the View/Display menu).
+            d[SAMParameterNameString.ViewSelect] = Enum(d, "ViewSelect", ViewSelect.Spectrum);
             Int(d, "ChannelNum", 1, 1, 200);
             Freq(d, "TxFrequency", 2.412e9, 10e6, 6e9);
             Freq(d, "ACLRCenterFrequency", 494e6, 10e6, 6e9);
