@@ -596,6 +596,7 @@ namespace Agilent.SA.Graph.Module { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.MultiTrace { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.MultiTrace.Graphs { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.OfdmaUtilities { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.OfdmaUtilities { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.PlatformIndependentGraphInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.PowerStatusControl { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Graph.Presentation { internal static class NamespaceMarker { } }

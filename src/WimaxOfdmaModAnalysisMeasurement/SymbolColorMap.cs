@@ -1,4 +1,4 @@
-using Agilent.SA.Graph.ColorThemes;
+using static Agilent.SA.Graph.ColorThemes;
 
 namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
 {

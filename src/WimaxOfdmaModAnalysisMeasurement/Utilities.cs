@@ -17,5 +17,13 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
             object selection = data.SafeGet<IEnumParameter>("SetupBurstMapSelect").Value;
             return selection.Equals(BurstMapSelection.CustomMap) || selection.Equals(BurstMapSelection.Manual) ? "Manual" : "";
         }
+
+        /// <summary>
+        /// Whether the analyzed radio is the base station (downlink), whose results add the preamble and RSSI rows.
+        /// </summary>
+        public static bool IsBase(IDataDictionary data)
+        {
+            return data.SafeGet<IEnumParameter>("Radio Device").Value.Equals(Agilent.SA.Types.RadioDevice.BS);
+        }
     }
 }

@@ -90,6 +90,9 @@ namespace Agilent.SA.Graph {
         IEEE,
         Y,
         Welcome,
+        Standard,
+        Print_Standard,
+        Print_Monochrome,
         }
 
         public Type CurrentValue { get; set; }

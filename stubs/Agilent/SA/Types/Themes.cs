@@ -171,5 +171,6 @@ namespace Agilent.SA.Types {
         Midnight,
         Evening,
         Morning,
+        Print_Monochrome,
     }
 }

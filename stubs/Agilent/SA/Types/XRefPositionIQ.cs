@@ -10,5 +10,8 @@ namespace Agilent.SA.Types {
         XIQrefLeft = Left,
         XIQrefCenter = Center,
         XIQrefRight = Right,
+        XRefPos_Left = Left,
+        XRefPos_Middle = Center,
+        XRefPos_Right = Right,
     }
 }

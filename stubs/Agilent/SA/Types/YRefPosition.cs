@@ -8,6 +8,8 @@ namespace Agilent.SA.Types {
         Bottom = 10,
         center = 900,
         top = 901,
+        Left_bottom,
+        Right_top,
         Middle = Center,
         UpperEdge = Top,
         TenDiv = Bottom,
