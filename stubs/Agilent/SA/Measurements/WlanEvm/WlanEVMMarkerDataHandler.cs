@@ -25,10 +25,15 @@ namespace Agilent.SA.Measurements.WlanEvm {
             return _traceOf(index) ?? new float[0];
         }
 
+        // A constellation's trace holds I and Q interleaved: a marker's point is a symbol, its Y values the symbol's I and Q.
+        private bool IsIq(int index) {
+            return Equals(GetMarkerTrace(index), MarkerTrace.Constellation);
+        }
+
         private int Point(int index) {
-            float[] trace = Trace(index);
-            if (trace.Length == 0) return 0;
-            return Math.Max(0, Math.Min(trace.Length - 1, (int)Math.Round(MarkerXDataArray[index].Value)));
+            int count = IsIq(index) ? Trace(index).Length / 2 : Trace(index).Length;
+            if (count == 0) return 0;
+            return Math.Max(0, Math.Min(count - 1, (int)Math.Round(MarkerXDataArray[index].Value)));
         }
 
         public double GetMarkerScpiX(int index) { return MarkerXDataArray[index].Value; }
@@ -38,10 +43,13 @@ namespace Agilent.SA.Measurements.WlanEvm {
         public double GetMarkerXinTime(int index) { return MarkerXDataArray[index].Value; }
         public double GetMarkerTime(int index) { return MarkerXDataArray[index].Value; }
 
-        /// <summary>The marker's Y value: the trace's value at the marker's point.</summary>
+        /// <summary>The marker's Y value: the trace's value at the marker's point (a symbol's I and Q on a constellation).</summary>
         public ListValue GetMarkerYList(int index) {
             float[] trace = Trace(index);
-            return new SAListValue<double>(trace.Length == 0 ? new double[0] : new double[] { trace[Point(index)] });
+            int p = Point(index);
+            if (IsIq(index))
+                return new SAListValue<double>(trace.Length < 2 ? new double[0] : new double[] { trace[2 * p], trace[2 * p + 1] });
+            return new SAListValue<double>(trace.Length == 0 ? new double[0] : new double[] { trace[p] });
         }
 
         public ListValue GetMarkerAbsYPosList(int index) {

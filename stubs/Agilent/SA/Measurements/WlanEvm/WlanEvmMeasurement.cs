@@ -50,6 +50,23 @@ namespace Agilent.SA.Measurements.WlanEvm {
             Freq(d, NameStrings.FreqErrorAvgHz, 0, -1e9, 1e9);
             Freq(d, NameStrings.FreqErrorMaxHz, 0, -1e9, 1e9);
             First(d, "ofdm11acStdMode", typeof(StdModeEnum));
+            // The advanced menu's 802.11ac frequency sync and user choice; the IQ polar view's content.
+            First(d, "ofdm11acFreqSync", typeof(AcFreqSync));
+            First(d, "ofdm11acUserSel", typeof(AcUserSel));
+            First(d, NameStrings.VecConstln, typeof(VecConstlnEnum));
+            // The advanced demodulation settings: equalizer training and smoothing, sync sequence, spectrum, IQ and symbol clock compensation.
+            First(d, NameStrings.EqTraining, typeof(EqTraininType));
+            First(d, NameStrings.SyncTrainingSeq, typeof(SyncTraininType));
+            Enum(d, NameStrings.MirrorFreq, SpectrumType.Normal);
+            First(d, NameStrings.MimoMatrixType, typeof(MimoMatrixType));
+            Double(d, NameStrings.SymbolTimeAdjust, 0, -100, 0);
+            Bool(d, NameStrings.SymbolTimeAdjustAuto, true);
+            Bool(d, NameStrings.IQCompensation, false);
+            Int(d, NameStrings.SmoothEqFiltLen, 3, 1, 19);
+            Bool(d, NameStrings.SmoothEqFilterState, false);
+            Bool(d, NameStrings.SymClkErrCompState, true);
+            Bool(d, "UseMultiCarrierFilter", false);
+            Bool(d, "fofdmEqUseLLtf", false);
             Double(d, NameStrings.ClockErrorAvg, 0, -1e6, 1e6);
             Double(d, NameStrings.ClockErrorMax, 0, -1e6, 1e6);
             Bool(d, "ScreenAnnotState", true);
@@ -97,7 +114,8 @@ namespace Agilent.SA.Measurements.WlanEvm {
             d["MarkerXPosition"] = new DoubleParameterArray("MarkerXPosition", markers, 0, 0, 1e6);
             d["MarkerYValue"] = Lists("MarkerYValue", markers);
             d["ReferenceTo"] = new IntParameterArray("ReferenceTo", markers, 2, 1, markers);
-            _markers = new WlanEVMMarkerDataHandler(d, index => new float[0]);
+            // A marker on the constellation reads the symbols shown (the ideal signal's states); the other traces hold no results yet.
+            _markers = new WlanEVMMarkerDataHandler(d, index => Equals(_markers.GetMarkerTrace(index), MarkerTrace.Constellation) ? Ofdm11nStatePos.ToArray() : new float[0]);
             RememberPresets();
         }
 

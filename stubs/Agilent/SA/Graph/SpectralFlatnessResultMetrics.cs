@@ -1,0 +1,33 @@
+// Stand-in for the host's WiMAX OFDMA spectral flatness metrics display: the result fields the presentation writes
+// (absolute and differential flatness extremes, their positions, distances to the limits and pass/fail marks, the
+// mean power and IQ offset), laid out as FieldMetricsDisplay does.
+using System.Windows.Forms;
+
+namespace Agilent.SA.Graph {
+    [System.ComponentModel.DesignerCategory("")]
+    public class SpectralFlatnessResultMetrics : FieldMetricsDisplay {
+        public Label AbsDeltaLim_Label;
+        public Label DiffDeltaLim_Label;
+        public Label MeanPowerBand;
+        public Label AbsMax_dBm;
+        public Label AbsMax_dBc;
+        public Label AbsMaxDeltaLim;
+        public Label AbsMaxPos;
+        public Label AbsMin_dBm;
+        public Label AbsMin_dBc;
+        public Label AbsMinDeltaLim;
+        public Label AbsMinPos;
+        public Label DiffMax_dB;
+        public Label DiffMaxDeltaLim;
+        public Label DiffMaxPos;
+        public Label DiffMin_dB;
+        public Label DiffMinDeltaLim;
+        public Label DiffMinPos;
+        public Label IqOffset;
+        public Label IqOffsetTest;
+        public Label AbsMaxTest;
+        public Label AbsMinTest;
+        public Label DiffMaxTest;
+        public Label DiffMinTest;
+    }
+}
