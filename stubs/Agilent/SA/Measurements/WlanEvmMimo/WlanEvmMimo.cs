@@ -32,6 +32,9 @@ namespace Agilent.SA.Measurements.WlanEvmMimo {
             Enum(d, "MimoEvmVsSymbolViewType", EvmVsSymbolViewType.Streams);
             // The window (trace) each marker is on.
             d["WLAN_EVM_Mimo_CurrentMarkerTraceIndexArray"] = new IntParameterArray("WLAN_EVM_Mimo_CurrentMarkerTraceIndexArray", Agilent.SA.Measurements.WlanEvm.WlanEVMMarkerDataHandler.MARKER_NUM, 0, 0, 3);
+            // The trace each marker reads: one of the MIMO Select Trace menu's four (not the single-stream constellation).
+            d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", Agilent.SA.Measurements.WlanEvm.WlanEVMMarkerDataHandler.MARKER_NUM, typeof(Agilent.SA.Measurements.WlanEvm.MarkerTrace), Agilent.SA.Measurements.WlanEvm.MarkerTrace.Trace1);
+            d["MarkerTrace"] = d["MarkerTraceEnum"];
             foreach (string n in new[] { "FreqRes", "EqImpulse", "CurrView" }) {
                 d["WLAN_EVM_Mimo_" + n + "StrmArray"] = new IntParameterArray("WLAN_EVM_Mimo_" + n + "StrmArray", 8, 1, 1, 8);
                 d["WLAN_EVM_Mimo_" + n + "ChanArray"] = new IntParameterArray("WLAN_EVM_Mimo_" + n + "ChanArray", 8, 1, 1, 8);
