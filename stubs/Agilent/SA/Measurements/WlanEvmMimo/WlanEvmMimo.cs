@@ -71,6 +71,10 @@ namespace Agilent.SA.Measurements.WlanEvmMimo {
             d[Agilent.SA.Measurements.WlanEvm.NameStrings.IFullPolarV] = new SAListParameter<float>(Agilent.SA.Measurements.WlanEvm.NameStrings.IFullPolarV);
             d[Agilent.SA.Measurements.WlanEvm.NameStrings.QFullPolarV] = new SAListParameter<float>(Agilent.SA.Measurements.WlanEvm.NameStrings.QFullPolarV);
             UpdateStreamResults();
+            Int(d, Agilent.SA.Measurements.WlanEvm.NameStrings.OFDM11nStreamsOut, 2, 1, 8);
+            d[NameStrings.ChanMatrixList] = new SAListParameter<float>(NameStrings.ChanMatrixList);
+            UpdateChannelMatrix();
+            ((IParameter)d[NameStrings.MimoType]).AfterValueChanged += (s, e) => UpdateChannelMatrix();
             IEnumParameter radioStd = (IEnumParameter)d["WLANRadioStd"];
             ((IParameter)d["ModFormat" + radioStd.GetEnumMemberInfo(radioStd.Value).SCPIString]).AfterValueChanged += (s, e) => UpdateStreamResults();
             RememberPresets();
@@ -91,6 +95,17 @@ namespace Agilent.SA.Measurements.WlanEvmMimo {
                 }
             ((SAListParameter<float>)d[Agilent.SA.Measurements.WlanEvm.NameStrings.IFullPolarV]).Value = new SAListValue<float>(i);
             ((SAListParameter<float>)d[Agilent.SA.Measurements.WlanEvm.NameStrings.QFullPolarV]).Value = new SAListValue<float>(q);
+        }
+
+        /// <summary>The channel matrix of an ideal signal for the set configuration: each stream reaches its own
+        /// channel alone (the identity), real and imaginary parts interleaved, a row a stream.</summary>
+        private void UpdateChannelMatrix() {
+            IDataDictionary d = DataDictionary;
+            int n = GetChannelStreamNumber((IEnumParameter)d[NameStrings.MimoType]);
+            ((IIntParameter)d[Agilent.SA.Measurements.WlanEvm.NameStrings.OFDM11nStreamsOut]).Value = n;
+            float[] h = new float[n * n * 2];
+            for (int k = 0; k < n; k++) h[(k * n + k) * 2] = 1;
+            ((SAListParameter<float>)d[NameStrings.ChanMatrixList]).Value = new SAListValue<float>(h);
         }
 
         /// <summary>Whether one stream over two 80 MHz segments can be set up (it needs an option this analyzer has not).</summary>
