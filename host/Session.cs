@@ -62,6 +62,7 @@ namespace MeasHost {
                 { "McAcprViewContainer", () => new Agilent.SA.Measurements.Acpr.McAcprMeasurement(false) },
                 { "LteAdvFDDAcprViewContainer", () => new Agilent.SA.Measurements.Acpr.McAcprMeasurement(false) },
                 { "LteAdvTDDAcprViewContainer", () => new Agilent.SA.Measurements.Acpr.McAcprMeasurement(true) },
+                { "MsrAcprViewContainer", () => new Agilent.SA.Measurements.Acpr.MsrAcprMeasurement() },
 
                 // P2 spectrum power measurements
                 { "ToiViewContainer", () => new Agilent.SA.Measurements.Toi.ToiMeasurement() },

@@ -10,6 +10,7 @@ using Agilent.SA.A90251A;
 using Agilent.SA.Instrument;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
+using Agilent.SA.Measurements.Acpr;
 using Agilent.SA.Utils;
 using Agilent.SA.Utils.Core;
 using Agilent.Vsa.Measurements.Interop;
@@ -158,7 +159,7 @@ namespace Agilent.SA.Measurements
             // help contexts and three flags.
             _powerRef.BranchContext = new SoftPanelActivationInfo(
                 typeof(Agilent.SA.Measurements.MsrPowerRefPanelInfo),
-                new object[] { typeof(Agilent.SA.Measurements.MsrAcprPowerRefManualPanelInfo),
+                new object[] { typeof(Agilent.SA.Measurements.Acpr.MsrAcprPowerRefManualPanelInfo),
                                new[] { 7043, 7044, 7059 },
                                true, false, true } );
 
@@ -181,7 +182,7 @@ namespace Agilent.SA.Measurements
 
             _innerOffsetLimits = SoftKeyInfoFactory.CreateInstance(_innerOffsetLimits);
             // The inner offset limits panel gets the current measurement as its only argument.
-            _innerOffsetLimits.BranchContext = new SoftPanelActivationInfo(typeof(Agilent.SA.Measurements.InnerOffsetLimitsPanelInfo), new object[] { _theMeas });
+            _innerOffsetLimits.BranchContext = new SoftPanelActivationInfo(typeof(Agilent.SA.Measurements.Acpr.InnerOffsetLimitsPanelInfo), new object[] { _theMeas });
             _innerOffsetLimits.ButtonStyle = BranchStyle.Normal;
             _innerOffsetLimits.Enabled = true;
             _innerOffsetLimits.HelpContext = 7115;

@@ -260,5 +260,20 @@ namespace MeasPresentation.Tests {
             Assert.Equal(2 + 2, lines.Length);
             Assert.StartsWith("Outer Offset A  20 MHz", lines[2]);
         }
+
+        // MSR ACP: Meas Setup > Power Ref > Manual > Total Power makes the entered power the
+        // reference of every offset's dBc.
+        [Fact]
+        public void MsrAcpManualPowerRefIsTheOffsetsReference() {
+            Session session = new Session("MsrAcprViewContainer");
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Power Ref"));
+            Assert.True(session.PressSoftKey("Manual"));
+            Assert.True(session.PressSoftKey("Total Power"));
+            session.Enter("-10");
+
+            var offset = ((Agilent.SA.Measurements.Acpr.AcprMeasurement)session.Measurement).AcpResults.OffsetResults[0];
+            Assert.Equal(offset.LowerDBm + 10, offset.LowerDBc, 6);
+        }
     }
 }

@@ -8,12 +8,12 @@ namespace Agilent.SA.Measurements.Acpr
     using Agilent.SA.Application;
     using Agilent.SA.Application.Controls;
     using Agilent.SA.Graph;
-    using Agilent.SA.Graph.AcprInnerOuterResultDisplay;
+    using static Agilent.SA.Graph.AcprInnerOuterResultDisplay;
     using Agilent.SA.Utils;
     using Keysight.SA.Data;
     using Keysight.SA.Infrastructure;
     using Presentation;
-    using Type;
+    using Agilent.SA.Types;
 
     /// <summary>
     /// View container for the multi-standard radio ACP measurement. It chooses between the total

@@ -11,5 +11,6 @@ namespace Agilent.SA.AppCommon {
         Numeric,
         Menu,
         OnOff,
+        TwoLineLabel,
     }
 }

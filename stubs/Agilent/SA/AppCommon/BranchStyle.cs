@@ -376,5 +376,7 @@ namespace Agilent.SA.AppCommon {
         SelectLabel,
         UniversalOffState,
         Spacer,
+        Spawn,
+        TwoLinesTextLabel,
     }
 }

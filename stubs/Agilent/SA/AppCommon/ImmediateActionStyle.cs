@@ -424,5 +424,10 @@ namespace Agilent.SA.AppCommon {
         FullHeight,
         LatchPressedButton,
         ReturnToPrevious,
+        PressButton,
+        MultiLinePush,
+        OneOfNButtonWith2Labels,
+        OneOfNButtonWith3Labels,
+        OneOfNButtonWithTextLabel,
     }
 }

@@ -204,5 +204,6 @@ namespace Agilent.SA.AppCommon {
         Light,
         Context,
         NonNumeric,
+        OneOfFiveGrouping,
     }
 }

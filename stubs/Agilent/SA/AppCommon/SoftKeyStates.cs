@@ -166,5 +166,6 @@ namespace Agilent.SA.AppCommon {
         hiLitedColor1 = Highlighted,
         normalColor = Normal,
         KEY_INACTIVE = KeyUp,
+        Gray = Grayed,
     }
 }

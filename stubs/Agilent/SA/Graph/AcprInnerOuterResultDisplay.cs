@@ -11,9 +11,9 @@ namespace Agilent.SA.Graph {
     public class AcprInnerOuterResultDisplay : MetricsDisplayBase {
         public enum OuterInner { Outer, Inner, OUTER = Outer, INNER = Inner }
         /// <summary>The density unit of the table, none when the measurement type is total power.</summary>
-        public enum PsdRefType { NoPsd, Hz, MHz, NA = NoPsd, DBM_PER_HZ = Hz, DBM_PER_MHZ = MHz }
+        public enum PsdRefType { NoPsd, Hz, MHz, NA = NoPsd, DBM_PER_HZ = Hz, DBM_PER_MHZ = MHz, None = NoPsd, PerHz = Hz, PerMHz = MHz }
         /// <summary>What an offset's relative power refers to.</summary>
-        public enum CarrierType { Total, Adjacent, STANDARD, CUSTOM }
+        public enum CarrierType { Total, Adjacent, STANDARD, CUSTOM, Carrier = Adjacent }
 
         /// <summary>One offset's row.</summary>
         public class ScalarResults {

@@ -66,7 +66,7 @@ namespace Agilent.SA.Measurements {
         }
 
         /// <summary>A frequency's four significant digits in its unit, with the unit's name when withUnit.</summary>
-        public static string ToFrequencyFourDigitsString(this double hz, bool withUnit) {
+        public static string ToFrequencyFourDigitsString(this double hz, bool withUnit = true) {
             return double.IsNaN(hz) ? "---" : ToFourDigitsString(hz) + (withUnit ? " " + FreqUnitString(hz) : "");
         }
 

@@ -23,5 +23,7 @@ namespace Agilent.SA.Types {
         DbmPerHertz = PerHz,
         dBm_per_Hz = PerHz,
         dBm_per_MHz = PerMHz,
+        DBMHZ = PerHz,
+        DBMMHZ = PerMHz,
     }
 }

@@ -193,6 +193,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         DisplayObjects,
         ForeBackGround,
         FrontGround,
+        REFRESH_INITIALIZE_DISPLAY,
         Refresh = RefreshAll,
         RefreshMain = All,
         UpdateTraceMarkersOnly = Markers,

@@ -6,7 +6,8 @@
 // power the PowerReferenceType chooses (left and right carriers, the strongest, a carrier by number,
 // a manual power, or the carriers together), and each offset's lower power measured from the
 // leftmost carrier and upper power from the rightmost, relative to that reference and tested
-// against its limit. The span that takes in every offset is its RequiredSpan.
+// against its limit. The span that takes in every offset is its RequiredSpan; Apply Carrier Config
+// to Offsets/Limits places the offsets by the first carrier's bandwidth.
 using System;
 using System.Collections.Generic;
 using Agilent.SA.Measurements.Interfaces.MultiCarrier;
@@ -20,7 +21,10 @@ namespace Agilent.SA.Measurements.Acpr {
         private bool _centering;
 
         /// <param name="tdd">Whether the screen is the TDD one (its assumed adjacent channels are TD-SCDMA kinds).</param>
-        public McAcprMeasurement(bool tdd) : base(MeasMode.LTEADV) {
+        public McAcprMeasurement(bool tdd) : this(tdd, MeasMode.LTEADV) {
+        }
+
+        protected McAcprMeasurement(bool tdd, MeasMode mode) : base(mode) {
             IDataDictionary d = DataDictionary;
             GpsaParameters.Enum(d, "CommonAcprViewSelection", CommonAcprViewSelection.AcPerformance);
             GpsaParameters.Enum(d, "CarrierFreqType", McCarrierFreqType.Offset);
@@ -35,6 +39,7 @@ namespace Agilent.SA.Measurements.Acpr {
             d["CarrierBWArray"] = new FrequencyParameterArray("CarrierBWArray", MaxCarriers, 20e6, 1e3, 1e9);
             d["CarrierStateArray"] = new BooleanParameterArray("CarrierStateArray", MaxCarriers, true);
             d["CommonParametersAdapterRef"] = this;
+            d["ApplyCarrConfToOffsLimitForAcp"] = new ImmediateAction("ApplyCarrConfToOffsLimitForAcp", new Action(ApplyCarrierConfigToOffsets));
             foreach (IParameter p in (IParameterArray)d["PowerReferenceType"]) ((IEnumParameter)p).Value = PowerRefType.Lr;
             d["AcpInnerOffsetFreqDefineArray"] = new EnumParameterArray("AcpInnerOffsetFreqDefineArray", DEVICE_NUM, typeof(InnerOffsetFreqDefineType), InnerOffsetFreqDefineType.SubblockEdgeToMeasBwCenter);
             foreach (string set in new[] { "BS", "MS" }) {
@@ -112,7 +117,7 @@ namespace Agilent.SA.Measurements.Acpr {
             }
             double totalDbm = total > 0 ? 10 * Math.Log10(total) : double.NaN;
             // The reference of the lower offsets (left) and of the upper ones (right): power and bandwidth.
-            PowerRefType type = (PowerRefType)((IEnumParameterArray)d["PowerReferenceType"])[device].Value;
+            PowerRefType type = ReferenceType((PowerRefType)((IEnumParameterArray)d["PowerReferenceType"])[device].Value);
             int byNumber = ((IIntParameterArray)d["CarrierIndex"])[device].Value - 1;
             double leftPower, rightPower, leftBw, rightBw;
             if (type == PowerRefType.Lr) {
@@ -187,6 +192,22 @@ namespace Agilent.SA.Measurements.Acpr {
                     CarrierAbsFreqFormattedValue = CarrierAbsFreqFormattedValue(i), ACPMeasNoiseBWText = CarrierChpIntegBwText(i),
                     RRCFilterStateText = CarrierRRCFilterStateText(i), MeasureOn = CarrierState(i), SubBlockIndex = CarrierSubblockIndex(i),
                 };
+        }
+
+        /// <summary>The reference kind that a PowerReferenceType value names (the multi-carrier menu's own values).</summary>
+        protected virtual PowerRefType ReferenceType(PowerRefType type) {
+            return type;
+        }
+
+        /// <summary>Apply Carrier Config to Offsets/Limits: offset n of the current set moves to n times the first carrier's
+        /// bandwidth from the edge carrier and is measured in that carrier's integration bandwidth.</summary>
+        private void ApplyCarrierConfigToOffsets() {
+            var freqs = (IDoubleParameterArray)DataDictionary["AcpOffsetFrequencyArray_" + Set];
+            var bws = (IDoubleParameterArray)DataDictionary["AcpOffsetIntegrationBandwidthArray_" + Set];
+            for (int i = 0; i < OFFSET_NUM; i++) {
+                freqs[i].Value = (i + 1) * CarrierBW(0);
+                bws[i].Value = CarrierChpIntegBw(0);
+            }
         }
 
         private static void Reference(ICarrierResultsHolder[] carriers, int index, out double power, out double bw) {

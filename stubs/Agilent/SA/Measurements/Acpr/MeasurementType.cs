@@ -1,11 +1,9 @@
 // Stand-in for the engine's ACP measurement type (the AcpMeasurementType parameter's values): total power or power spectral density.
+// The Meas Type menu writes TotalPwrRef and PsdRef; the result views and power reference menus read the same two under their other names.
 namespace Agilent.SA.Measurements.Acpr {
     public enum MeasurementType {
-        TotalPower,
-        Psd,
-        Power,
-        PsdRef,
         TotalPwrRef,
+        PsdRef,
         CARRIER,
         ChannelPower,
         PowerSpectralDensity,
@@ -17,6 +15,11 @@ namespace Agilent.SA.Measurements.Acpr {
         Absolute,
         PSD_Ref_Trace,
         Normal,
-        PSD = Psd,
+        TotalPower = TotalPwrRef,
+        Power = TotalPwrRef,
+        Psd = PsdRef,
+        PSD = PsdRef,
+        ACPR = TotalPwrRef,
+        MCACPR = PsdRef,
     }
 }

@@ -5,5 +5,6 @@ namespace Agilent.SA.Measurements.Msr {
         NonContiguous,
         ContiguousNonASA,
         Multiple,
+        CDMA = NonContiguous,
     }
 }

@@ -4,5 +4,6 @@ namespace Agilent.SA.Measurements.Msr {
         Absolute,
         Offset,
         OffsetFromRFBWCenter = Offset,
+        OFFSET = Offset,
     }
 }

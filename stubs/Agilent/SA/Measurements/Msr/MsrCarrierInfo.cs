@@ -20,9 +20,11 @@ namespace Agilent.SA.Measurements.Msr {
         public string ParamSetName { get { return _carriers.CarrierParamSetName(_carrier); } }
         public int SubBlockIndex { get { return _carriers.CarrierSubblockIndex(_carrier); } }
         /// <summary>Whether the carrier is measured ("On" or "Off", as the carrier tables compare it).</summary>
-        public string MeasureCarrierText { get { return _carriers.CarrierState(_carrier) ? "On" : "Off"; } }
+        public override string MeasureCarrierText { get { return _carriers.CarrierState(_carrier) ? "On" : "Off"; } }
         public double CarrierFrequency { get { return _carriers.CarrierFreq(_carrier); } }
         public double ChpIntegBw { get { return _carriers.CarrierChpIntegBw(_carrier); } }
+        public string ACPMeasNoiseBWText { get { return _carriers.CarrierChpIntegBwText(_carrier); } }
+        public string RRCFilterStateText { get { return _carriers.CarrierRRCFilterStateText(_carrier); } }
         public string ChpIntegBWText { get { return _carriers.CarrierChpIntegBwText(_carrier); } }
         public override bool MeasureOn { get { return _carriers.CarrierState(_carrier); } }
 

@@ -3,5 +3,7 @@ namespace Agilent.SA.Measurements.Msr {
     public abstract class MsrSingleCarrierInfo {
         public abstract MsrRadioFormat RadioFormat { get; }
         public abstract bool MeasureOn { get; }
+        /// <summary>"On" or "Off", as the carrier tables compare it.</summary>
+        public abstract string MeasureCarrierText { get; }
     }
 }

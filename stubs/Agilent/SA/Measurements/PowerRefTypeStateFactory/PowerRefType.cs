@@ -43,5 +43,12 @@ namespace Agilent.SA.Measurements.PowerRefTypeStateFactory {
         MaximumCompare = MaxPowerInSubBlock,
         Fixed = ManualPower,
         AggregatedChanBw = AggregatedChannelBW,
+        LRCarrier = LeftAndRight,
+        LeftmostRightmost = LeftAndRight,
+        MpfmCarrier = MaxCarrier,
+        Max = MaxCarrier,
+        CarIndex = Index,
+        MpfmCarrierInSubBlock = MaxCarrierInSB,
+        PowerList = Manual,
     }
 }
