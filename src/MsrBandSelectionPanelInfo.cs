@@ -307,6 +307,49 @@ namespace Agilent.SA.Measurements
 
 
         /// <summary>
+        /// Page 1: the None key and the four keys that fan out to the band pages (2 to 5), each
+        /// lit while the operating band is one of its page's bands.
+        /// </summary>
+        private void InitializeThePanel()
+        {
+            NoneKey = Agilent.SA.Application.SoftKeyInfoFactory.CreateInstance(NoneKey);
+            NoneKey.LabelText1 = "None";
+            NoneKey.ButtonData = Msr.OperatingBand.None;
+            NoneKey.BranchContext = SoftPanelInfo.ReturnToPrevious;
+            NoneKey.HelpContext = HelpContext;
+            Band1To7Key = FanoutKey(Band1To7Key, "Band 1-7", 2, Msr.OperatingBand.Band1, Msr.OperatingBand.Band7);
+            Band8To14Key = FanoutKey(Band8To14Key, "Band 8-14", 3, Msr.OperatingBand.Band8, Msr.OperatingBand.Band14);
+            Band17To23Key = FanoutKey(Band17To23Key, "Band 17-23", 4, Msr.OperatingBand.Band17, Msr.OperatingBand.Band23);
+            Band24To25Key = FanoutKey(Band24To25Key, "Band 24-25", 5, Msr.OperatingBand.Band24, Msr.OperatingBand.Band25);
+
+            OneOfNInfoList _OneOfNInfoList = new OneOfNInfoList(new IOneOfNSelectionInfo[] { NoneKey, Band1To7Key, Band8To14Key, Band17To23Key, Band24To25Key });
+            _OneOfNInfoList.BindParameter = OperatingBandParam;
+            OneOfNInfoListCollection.Add(_OneOfNInfoList);
+
+            Add(NoneKey);
+            Add(Band1To7Key);
+            Add(Band8To14Key);
+            Add(Band17To23Key);
+            Add(Band24To25Key);
+        }
+
+        /// <summary>A key that opens page of this panel, lit for the bands first to last.</summary>
+        private IOneOfNFanoutSoftKeyInfo FanoutKey(IOneOfNFanoutSoftKeyInfo key, string label, int page, Msr.OperatingBand first, Msr.OperatingBand last)
+        {
+            key = Agilent.SA.Application.SoftKeyInfoFactory.CreateInstance(key);
+            key.LabelText1 = label;
+            var bands = new System.Collections.Generic.List<Msr.OperatingBand>();
+            for (var band = first; band <= last; band++)
+            {
+                bands.Add(band);
+            }
+            key.ButtonData = bands.ToArray();
+            key.BranchContext = new SoftPanelActivationInfo(typeof(MsrBandSelectionPanelInfo), ConstructorArgs, page);
+            key.HelpContext = HelpContext;
+            return key;
+        }
+
+        /// <summary>
         /// Called when [init panel2].
         /// </summary>
         private void InitializeThePanelPage2()

@@ -1,5 +1,6 @@
 using System;
 using Agilent.SA.Application;
+using Agilent.SA.AppCommon;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 using Agilent.SA.Utils;

@@ -18,6 +18,7 @@ using System.Windows.Forms;
 
 namespace Agilent.SA.Measurements.Sem
 {
+    using InterferenceRegionType = Agilent.SA.MAC.Sem.InterferenceRegionType;
     public abstract class McSemViewContainer : SemMeasurementViewContainer
     {
         protected const string DBM_TEXT = " dBm";

@@ -24,6 +24,7 @@ using Keysight.SA.Data.Validation;
 
 namespace Agilent.SA.Measurements.Sem
 {
+    using InterferenceRegionType = Agilent.SA.MAC.Sem.InterferenceRegionType;
     /// <summary>
     /// MeasSetup SoftPanelInfo for Sem Measurement.
     /// </summary>

@@ -378,5 +378,6 @@ namespace Agilent.SA.AppCommon {
         Spacer,
         Spawn,
         TwoLinesTextLabel,
+        Capability,
     }
 }

@@ -7,6 +7,8 @@ namespace Agilent.SA.InstInterfaces {
         IDataDictionary Parent { get; }
         object this[string name] { get; set; }
         bool Contains(string name);
+        // Adds the named item.
+        void Add(string name, object item);
         // The lock the dictionary's readers and writers share.
         object SyncRoot { get; }
         // As Contains; reportMissing only tells whether a missing entry is unexpected.

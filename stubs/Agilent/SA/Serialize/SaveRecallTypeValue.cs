@@ -7,6 +7,8 @@ namespace Agilent.SA.Serialize {
 
         public static implicit operator SaveRecallType(SaveRecallTypeValue v) { return v._flags; }
         public static implicit operator SaveRecallTypeValue(SaveRecallType flags) { return new SaveRecallTypeValue(flags); }
+        /// <summary>A setting saved with the state has no flag of its own.</summary>
+        public static implicit operator SaveRecallTypeValue(Keysight.SA.Data.ConfigurationItemSaveType type) { return new SaveRecallTypeValue(SaveRecallType.None); }
         public static implicit operator SaveRecallTypeValue(int flags) { return new SaveRecallTypeValue((SaveRecallType)flags); }
 
         public override string ToString() { return _flags.ToString(); }

@@ -43,6 +43,7 @@ namespace Keysight.SA.Data {
         }
 
         public void Add(IParameter p) { this[p.Name] = p; }
+        public void Add(string name, object item) { this[name] = item; }
 
         public bool Contains(string name) {
             lock (DataObject.SyncRoot) {

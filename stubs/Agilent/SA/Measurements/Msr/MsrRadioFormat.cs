@@ -26,5 +26,6 @@ namespace Agilent.SA.Measurements.Msr {
         Custom,
         Lte,
         TdScdma,
+        NxEvdo,
     }
 }

@@ -17,7 +17,7 @@ namespace Agilent.SA.Measurements.Msr {
         }
 
         /// <summary>The radio format the choice begins with (None for no measurement).</summary>
-        public static MsrRadioFormat GetRadioFormat(MsrRadioFormatAndPSet value) {
+        public static MsrRadioFormat GetRadioFormat(this MsrRadioFormatAndPSet value) {
             string name = value.ToString().TrimStart('e');
             foreach (MsrRadioFormat format in Formats)
                 if (name.StartsWith(format.ToString(), System.StringComparison.OrdinalIgnoreCase)) return format;
@@ -25,7 +25,7 @@ namespace Agilent.SA.Measurements.Msr {
         }
 
         /// <summary>The parameter set the choice names (P2, ParamSet2, ...); the first where it names none.</summary>
-        public static MsrFormatParamSet GetParamSet(MsrRadioFormatAndPSet value) {
+        public static MsrFormatParamSet GetParamSet(this MsrRadioFormatAndPSet value) {
             Match m = Regex.Match(value.ToString(), "P(?:aram[Ss]et)?([123])");
             return m.Success ? (MsrFormatParamSet)(m.Groups[1].Value[0] - '1') : MsrFormatParamSet.Pset1;
         }
