@@ -275,5 +275,20 @@ namespace MeasPresentation.Tests {
             var offset = ((Agilent.SA.Measurements.Acpr.AcprMeasurement)session.Measurement).AcpResults.OffsetResults[0];
             Assert.Equal(offset.LowerDBm + 10, offset.LowerDBc, 6);
         }
+
+        // MSR ACP: View/Display > Carrier Info fills the carrier table, a row a carrier with its
+        // power, and the total power over the carriers' bandwidth.
+        [Fact]
+        public void MsrAcpCarrierInfoShowsEachCarriersPowerAndTheTotal() {
+            Session session = new Session("MsrAcprViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Carrier Info"));
+
+            session.Container.Redraw();
+            var display = session.Container.Controls.Find("CarrierInfoTable", true).Single().Controls.OfType<Agilent.SA.Graph.CarrierInfoDisplay>().Single();
+            Assert.Equal(2, display.CarrierInfoTable.Count);
+            Assert.EndsWith(" dBm", display.CarrierInfoTable[1].CarrierPower);
+            Assert.EndsWith(" dBm / 36MHz", display.TotalPowerValue.FormatedString);
+        }
     }
 }

@@ -58,11 +58,11 @@ namespace Agilent.SA.Measurements {
             return frequency ? ToFourDigitsString(value) : value.ToString("G4", CultureInfo.InvariantCulture);
         }
 
-        /// <summary>Four significant digits; NaN shows as "---" (or "NaN" when not handled).</summary>
+        /// <summary>Four significant digits, in the unit FreqUnitString names (powers and levels stay as they are); NaN shows as "---" (or "NaN" when not handled).</summary>
         public static string ToFourDigitsStringWithNanHandling(this double value, bool handleNan = true) {
             if (double.IsNaN(value))
                 return handleNan ? "---" : "NaN";
-            return value.ToString("G4", CultureInfo.InvariantCulture);
+            return ToFourDigitsString(value);
         }
 
         /// <summary>A frequency's four significant digits in its unit, with the unit's name when withUnit.</summary>

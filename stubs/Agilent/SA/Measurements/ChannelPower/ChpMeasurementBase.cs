@@ -20,7 +20,7 @@ namespace Agilent.SA.Measurements.ChannelPower {
             ((IFrequencyParameter)d["Span"]).Value = span;
             GpsaParameters.Freq(d, "Center Frequency UI", 1e9, GpsaParameters.MinFrequency, GpsaParameters.MaxFrequency);
             GpsaParameters.Freq(d, "Integ BW", integBw, 100, 2e9);
-            GpsaParameters.Enum(d, "PSD Unit", Agilent.SA.Types.PowerSpectralDensityUnit.PerMHz);
+            GpsaParameters.Put(d, new EnumParameter<Agilent.SA.Types.PowerSpectralDensityUnit>("PSD Unit", Agilent.SA.Types.PowerSpectralDensityUnit.PerMHz));
             GpsaParameters.Bool(d, "DirtyMarker", false);
             GpsaParameters.Bool(d, "GateView", false);
             GpsaParameters.Bool(d, "Limit State", false);
