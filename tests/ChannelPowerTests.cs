@@ -260,5 +260,35 @@ namespace MeasPresentation.Tests {
             Assert.Equal(2 + 2, lines.Length);
             Assert.StartsWith("Outer Offset A  20 MHz", lines[2]);
         }
+
+        // MSR ACP: Meas Setup > Power Ref > Manual > Total Power makes the entered power the
+        // reference of every offset's dBc.
+        [Fact]
+        public void MsrAcpManualPowerRefIsTheOffsetsReference() {
+            Session session = new Session("MsrAcprViewContainer");
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Power Ref"));
+            Assert.True(session.PressSoftKey("Manual"));
+            Assert.True(session.PressSoftKey("Total Power"));
+            session.Enter("-10");
+
+            var offset = ((Agilent.SA.Measurements.Acpr.AcprMeasurement)session.Measurement).AcpResults.OffsetResults[0];
+            Assert.Equal(offset.LowerDBm + 10, offset.LowerDBc, 6);
+        }
+
+        // MSR ACP: View/Display > Carrier Info fills the carrier table, a row a carrier with its
+        // power, and the total power over the carriers' bandwidth.
+        [Fact]
+        public void MsrAcpCarrierInfoShowsEachCarriersPowerAndTheTotal() {
+            Session session = new Session("MsrAcprViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Carrier Info"));
+
+            session.Container.Redraw();
+            var display = session.Container.Controls.Find("CarrierInfoTable", true).Single().Controls.OfType<Agilent.SA.Graph.CarrierInfoDisplay>().Single();
+            Assert.Equal(2, display.CarrierInfoTable.Count);
+            Assert.EndsWith(" dBm", display.CarrierInfoTable[1].CarrierPower);
+            Assert.EndsWith(" dBm / 36MHz", display.TotalPowerValue.FormatedString);
+        }
     }
 }

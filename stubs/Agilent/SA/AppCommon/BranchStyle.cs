@@ -376,5 +376,8 @@ namespace Agilent.SA.AppCommon {
         SelectLabel,
         UniversalOffState,
         Spacer,
+        Spawn,
+        TwoLinesTextLabel,
+        Capability,
     }
 }

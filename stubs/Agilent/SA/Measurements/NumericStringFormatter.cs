@@ -58,15 +58,15 @@ namespace Agilent.SA.Measurements {
             return frequency ? ToFourDigitsString(value) : value.ToString("G4", CultureInfo.InvariantCulture);
         }
 
-        /// <summary>Four significant digits; NaN shows as "---" (or "NaN" when not handled).</summary>
+        /// <summary>Four significant digits, in the unit FreqUnitString names (powers and levels stay as they are); NaN shows as "---" (or "NaN" when not handled).</summary>
         public static string ToFourDigitsStringWithNanHandling(this double value, bool handleNan = true) {
             if (double.IsNaN(value))
                 return handleNan ? "---" : "NaN";
-            return value.ToString("G4", CultureInfo.InvariantCulture);
+            return ToFourDigitsString(value);
         }
 
         /// <summary>A frequency's four significant digits in its unit, with the unit's name when withUnit.</summary>
-        public static string ToFrequencyFourDigitsString(this double hz, bool withUnit) {
+        public static string ToFrequencyFourDigitsString(this double hz, bool withUnit = true) {
             return double.IsNaN(hz) ? "---" : ToFourDigitsString(hz) + (withUnit ? " " + FreqUnitString(hz) : "");
         }
 
