@@ -177,6 +177,7 @@ namespace MeasHost {
                 { "LteAdvPvTViewContainer", () => new Agilent.SA.Measurements.LtePvT.LteAdvPvTMeasurement() },
                 { "LteAdvEvmViewContainer", () => new Agilent.SA.Measurements.LteAdvEvm.LteAdvEvmMeasurement() },
                 { "MsrCevmViewContainer", () => new Agilent.SA.Measurements.MsrCevm.MsrCevmMeasurement() },
+                { "TransmitAnalysisMeasViewContainer", () => new Agilent.SA.Measurements.TransmitAnalysisMeasurement.TransmitAnalysisMeasurement() },
                 { "LteAdvCevmViewContainer", () => new Agilent.SA.Measurements.LteAdvCevm.LteAdvCevmMeasurement() },
 
                 // P9 WLAN and WiMAX

@@ -155,6 +155,7 @@ namespace Agilent.SA.Application.Interfaces { internal static class NamespaceMar
 namespace Agilent.SA.Application.Internal { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Layout.Rules { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.LayoutManager { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.LimitTest { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Localization { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Manager { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.MarkerHelpers { internal static class NamespaceMarker { } }
@@ -216,6 +217,7 @@ namespace Agilent.SA.Application.SoftkeyGroup { internal static class NamespaceM
 namespace Agilent.SA.Application.SpecFramework { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Support { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.SwitchService { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Application.Synchronization { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.TMApp { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Table { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Application.Theme { internal static class NamespaceMarker { } }
@@ -470,6 +472,7 @@ namespace Agilent.SA.FrameworkCommon.Utilities { internal static class Namespace
 namespace Agilent.SA.FrameworkCommunication.Interface { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkControls { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkCore { internal static class NamespaceMarker { } }
+namespace Agilent.SA.FrameworkCore.Data { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkCore.FmtTrigger { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkCore.FreqMaskTrigger { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkCore.Runtime { internal static class NamespaceMarker { } }
@@ -481,6 +484,7 @@ namespace Agilent.SA.FrameworkInternal { internal static class NamespaceMarker {
 namespace Agilent.SA.FrameworkPres.ExternalInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkPresentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkPresentation.Application.Switching { internal static class NamespaceMarker { } }
+namespace Agilent.SA.FrameworkPresentation.Common.Graphing { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkPresentation.Controls { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkPresentation.Definitions { internal static class NamespaceMarker { } }
 namespace Agilent.SA.FrameworkPresentation.FPBase { internal static class NamespaceMarker { } }
@@ -651,6 +655,7 @@ namespace Agilent.SA.HostInterfaces { internal static class NamespaceMarker { } 
 namespace Agilent.SA.Hrdw { internal static class NamespaceMarker { } }
 namespace Agilent.SA.HwEngines { internal static class NamespaceMarker { } }
 namespace Agilent.SA.IC { internal static class NamespaceMarker { } }
+namespace Agilent.SA.IMessaging { internal static class NamespaceMarker { } }
 namespace Agilent.SA.IO { internal static class NamespaceMarker { } }
 namespace Agilent.SA.IO.ConfigFile { internal static class NamespaceMarker { } }
 namespace Agilent.SA.IO.SA { internal static class NamespaceMarker { } }
@@ -665,6 +670,7 @@ namespace Agilent.SA.InstConfInterfaces { internal static class NamespaceMarker 
 namespace Agilent.SA.InstConfInterfaces.Util { internal static class NamespaceMarker { } }
 namespace Agilent.SA.InstConfInterfaces.Util.Controls { internal static class NamespaceMarker { } }
 namespace Agilent.SA.InstConfiguration { internal static class NamespaceMarker { } }
+namespace Agilent.SA.InstIntegration { internal static class NamespaceMarker { } }
 namespace Agilent.SA.InstInterfaceT { internal static class NamespaceMarker { } }
 namespace Agilent.SA.InstInterfaces.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SA.InstInterfaces.DataDictionaryKey { internal static class NamespaceMarker { } }
@@ -689,6 +695,7 @@ namespace Agilent.SA.Instrument.Shared.SAPhysics { internal static class Namespa
 namespace Agilent.SA.Instrument.Shared.Softpanel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Instrument.Shared.Utility { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Instrument.Shared.Utils { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Instrument.Shared.View.GraphSupport { internal static class NamespaceMarker { } }
 namespace Agilent.SA.InstrumentAcquisition { internal static class NamespaceMarker { } }
 namespace Agilent.SA.InstrumentConfiguration { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Instruments { internal static class NamespaceMarker { } }
@@ -777,6 +784,7 @@ namespace Agilent.SA.MeasPresentationCommon.Scpi { internal static class Namespa
 namespace Agilent.SA.MeasProcess { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasProcessClient { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasUISupport { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measure.BitwiseMeas { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasureScience { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasuredInstrument { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurement.CommonUserInterface { internal static class NamespaceMarker { } }
@@ -801,6 +809,7 @@ namespace Agilent.SA.MeasurementControls { internal static class NamespaceMarker
 namespace Agilent.SA.MeasurementCore { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementCore.CommonLib { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementEngine { internal static class NamespaceMarker { } }
+namespace Agilent.SA.MeasurementFramework { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementInterfaces { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementInterfaces.ViewControllers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasurementManagement { internal static class NamespaceMarker { } }
@@ -821,8 +830,11 @@ namespace Agilent.SA.Measurements.Argument { internal static class NamespaceMark
 namespace Agilent.SA.Measurements.BackwardsCompatibility { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.BaseClasses { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Basic { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.BiasAnalysisMeasurement { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.BluetoothDataHandlers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.BluetoothEnums { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.BluetoothMeasurement { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.BtLocalMeasurement { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.CMMBEvmMeasurement.Properties { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Captures { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Cdma1xEvdoRLAPI { internal static class NamespaceMarker { } }
@@ -833,6 +845,7 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k.Resources { internal static c
 namespace Agilent.SA.Measurements.ColorSpectrogram { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.ColorfulToolTip { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Common { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.Common.MeasurementData { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.CommonResults { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.CommonWlan.Presentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Components { internal static class NamespaceMarker { } }
@@ -869,6 +882,7 @@ namespace Agilent.SA.Measurements.Event { internal static class NamespaceMarker 
 namespace Agilent.SA.Measurements.FrequencyScan.Acquisition { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.FrequencyScan.Step { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Fundamental { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.GFSKAnalysis { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.GeneralStaging { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Global.Commands { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Gpsa { internal static class NamespaceMarker { } }
@@ -893,12 +907,14 @@ namespace Agilent.SA.Measurements.LteAdvCommon { internal static class Namespace
 namespace Agilent.SA.Measurements.LteAdvEvm { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.LteAdvEvmCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.LteAdvTxp { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.LteCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Main { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Markers { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.McSoftPanelInfos.Resources { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.MeasControls { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.MeasDependent { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.MeasurementCore { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.MeasurementStepsPresentation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Measuresweptsa { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Metrics { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Misc { internal static class NamespaceMarker { } }
@@ -980,12 +996,16 @@ namespace Agilent.SA.Measurements.Vsa { internal static class NamespaceMarker { 
 namespace Agilent.SA.Measurements.VsaMarkMeasurement { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.VsaResources { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.VsaTrace.UI { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.WIMAX.ObjectModel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.WLAN { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.WLANMeasUtil { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.WLANSA { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.Wcdma { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.WcdmaBase { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.WcdmaController { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.WcdmaEnums { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.WcdmaMeasCore { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.WcdmaMeasCore.Interface { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.WcdmaModel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.WcdmaModel.Metadata { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.WcdmaRho.ChannelResultTable { internal static class NamespaceMarker { } }
@@ -1051,6 +1071,7 @@ namespace Agilent.SA.Plot.Sa70PlotCore { internal static class NamespaceMarker {
 namespace Agilent.SA.PlugIn { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Plugin { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Plugin.CommonMeasurements { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Plugin.Marker { internal static class NamespaceMarker { } }
 namespace Agilent.SA.PluginLoader { internal static class NamespaceMarker { } }
 namespace Agilent.SA.PowerMetersReadBack { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Preferences { internal static class NamespaceMarker { } }
@@ -1277,6 +1298,7 @@ namespace Agilent.SA.Utils.UnitConverter.Units { internal static class Namespace
 namespace Agilent.SA.Utils.Units { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.Validation { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.ValueUnitConverters { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Utils.Win { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Utils.Win32 { internal static class NamespaceMarker { } }
 namespace Agilent.SA.VSA.DataLib { internal static class NamespaceMarker { } }
 namespace Agilent.SA.VSA.LTE.UI.ObjectModel { internal static class NamespaceMarker { } }
@@ -1299,6 +1321,7 @@ namespace Agilent.SA.Vsa { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.AppCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.AppFramework { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.AppGlobal { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Vsa.Application { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Bindings { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Bursting { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Vsa.Cdp { internal static class NamespaceMarker { } }
@@ -1426,6 +1449,7 @@ namespace Agilent.SAD { internal static class NamespaceMarker { } }
 namespace Agilent.SAGraph { internal static class NamespaceMarker { } }
 namespace Agilent.SAI.Common { internal static class NamespaceMarker { } }
 namespace Agilent.SAL.FrameworkCommon { internal static class NamespaceMarker { } }
+namespace Agilent.SAL.Message { internal static class NamespaceMarker { } }
 namespace Agilent.SAMemoryManager.Application { internal static class NamespaceMarker { } }
 namespace Agilent.SAP.MeasCore { internal static class NamespaceMarker { } }
 namespace Agilent.SAPTCommon.PropertyTypeConversions.TypeConversions { internal static class NamespaceMarker { } }
@@ -1485,6 +1509,7 @@ namespace Agilent.TMFramework.InstrumentIO.PanelLock { internal static class Nam
 namespace Agilent.TMFramework.MeasApplication.DataDictionary { internal static class NamespaceMarker { } }
 namespace Agilent.TMFramework.MeasApplication1.UserSetup.UserControls { internal static class NamespaceMarker { } }
 namespace Agilent.TMFramework.MeasData { internal static class NamespaceMarker { } }
+namespace Agilent.TMFramework.MeasInterface.Interfaces { internal static class NamespaceMarker { } }
 namespace Agilent.TMFramework.MeasPresentation { internal static class NamespaceMarker { } }
 namespace Agilent.TMFramework.PresentationCommon { internal static class NamespaceMarker { } }
 namespace Agilent.TMFramework.UI { internal static class NamespaceMarker { } }
@@ -1595,6 +1620,8 @@ namespace Keysight.SA.Application { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Application.Framework { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Application.ResourceCatalog { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Buttons { internal static class NamespaceMarker { } }
+namespace Keysight.SA.Calibration { internal static class NamespaceMarker { } }
+namespace Keysight.SA.Calibration.Interop { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Ccl.Framework.Converters { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Ccl.Framework.Panels { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Ccl.Resources { internal static class NamespaceMarker { } }
@@ -1669,6 +1696,7 @@ namespace Keysight.SA.Instrument.InstConfiguration { internal static class Names
 namespace Keysight.SA.Instrument.Shared { internal static class NamespaceMarker { } }
 namespace Keysight.SA.InstrumentConfigurationInterface.ResourceCatalog { internal static class NamespaceMarker { } }
 namespace Keysight.SA.InstrumentInterface.SignalPath { internal static class NamespaceMarker { } }
+namespace Keysight.SA.Instruments.UI { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Layout { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Logging { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Logging.Portable { internal static class NamespaceMarker { } }
@@ -1707,6 +1735,7 @@ namespace Keysight.SA.UICommon.Data { internal static class NamespaceMarker { } 
 namespace Keysight.SA.UILib { internal static class NamespaceMarker { } }
 namespace Keysight.SA.UTL.Graph.DrawEngine { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Utilities { internal static class NamespaceMarker { } }
+namespace Keysight.SA.Utilities.Ccl { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Utilities.Diag { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Utilities.SCPI { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Utilities.SystemLog { internal static class NamespaceMarker { } }
@@ -1729,6 +1758,7 @@ namespace Keysight.SCPI.WiMaxOFDMA.Rx { internal static class NamespaceMarker { 
 namespace Keysight.SPA { internal static class NamespaceMarker { } }
 namespace Keysight.SPA.Types { internal static class NamespaceMarker { } }
 namespace Keysight.SaPhysics { internal static class NamespaceMarker { } }
+namespace Keysight.TMFramework { internal static class NamespaceMarker { } }
 namespace KeysightUid.Measurements.DTMBEvm { internal static class NamespaceMarker { } }
 namespace MacroFramework { internal static class NamespaceMarker { } }
 namespace MeasCommon { internal static class NamespaceMarker { } }

@@ -13,6 +13,7 @@ using MarkerDepInfos = Agilent.SA.Measurements.MarkerDepInfos;
 
 namespace Agilent.SA.Measurements.TransmitAnalysisMeasurement
 {
+    using MarkerMode = Agilent.SA.Graph.MarkerMode;
     internal class BluetoothMarkerUIHandler
     {
         private TransmitAnalysisMeasViewContainer m_measView;

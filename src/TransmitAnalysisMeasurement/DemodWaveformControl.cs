@@ -13,6 +13,7 @@ using Agilent.Common.MemoryManager;
 
 namespace Agilent.SA.Measurements.TransmitAnalysisMeasurement
 {
+    using ScaleType = Agilent.SA.Graph.ScaleType;
     /// <summary>
     /// This class displays the demodulated waveform graph.
     /// </summary>

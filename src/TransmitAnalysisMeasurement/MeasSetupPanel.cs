@@ -2,7 +2,6 @@ using System;
 using Agilent.SA.Application;
 using Agilent.SA.AppCommon;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Measurements.Averaging;
 using Agilent.SA.Serialize;
 using Keysight.SA.Data;
 using Agilent.SA.Utils;

@@ -250,10 +250,6 @@ namespace Agilent.SA.AppCommon {
         STANDARD2,
         Solo,
         ThreeLineLabelsAbove,
-        DaisyChain = 900,
-        ActionAndBinaryToggle = 901,
-        NoWrap = 902,
-        Single = 903,
         Immediate,
         Orange4LinesBranch,
         OrangeBranch,
@@ -376,5 +372,12 @@ namespace Agilent.SA.AppCommon {
         SelectLabel,
         UniversalOffState,
         Spacer,
+        MultipleLabels,
+        BranchWithIndicator,
+        Dark,
+        DaisyChain = 900,
+        ActionAndBinaryToggle = 901,
+        NoWrap = 902,
+        Single = 903,
     }
 }

@@ -143,9 +143,6 @@ namespace Agilent.SA.AppCommon {
         Button1Line,
         Button1Line2Readback,
         Button2Line,
-        DaisyChain = 900,
-        MultiLine = 901,
-        StackedMultiLine = 902,
         Orange4Lines,
         BranchWithControl,
         CheckBox,
@@ -204,5 +201,10 @@ namespace Agilent.SA.AppCommon {
         Light,
         Context,
         NonNumeric,
+        Binary,
+        Style,
+        DaisyChain = 900,
+        MultiLine = 901,
+        StackedMultiLine = 902,
     }
 }

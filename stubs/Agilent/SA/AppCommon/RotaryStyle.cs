@@ -216,7 +216,6 @@ namespace Agilent.SA.AppCommon {
         OneInputTwoStates,
         TwoInputsNoState,
         TwoItemRotate,
-        TwoLabel = 900,
         Aux,
         Emerald4LinesToggle,
         Enum,
@@ -286,5 +285,8 @@ namespace Agilent.SA.AppCommon {
         Sticky2,
         ColumnList,
         Top,
+        PrefixDualLine,
+        Unknown,
+        TwoLabel = 900,
     }
 }

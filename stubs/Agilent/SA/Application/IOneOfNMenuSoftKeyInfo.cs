@@ -9,7 +9,7 @@ namespace Agilent.SA.Application {
         new SoftPanelActivationInfo BranchContext { get; set; }
         string MenuTitle { get; set; }
         /// <summary>Whether (1) or not (0) choosing an entry returns to the panel the menu was opened from.</summary>
-        int AutoReturn { get; set; }
+        AutoReturnValue AutoReturn { get; set; }
         IParameter Param { get; set; }
         /// <summary>The menu's entries (a List of object): each choice as its { value, label } pair, each key of its own as that key.</summary>
         System.Collections.Generic.List<object> Key { get; }

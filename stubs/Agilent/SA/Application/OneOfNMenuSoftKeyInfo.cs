@@ -27,7 +27,7 @@ namespace Agilent.SA.Application {
         public OneOfNBranchStyle ButtonStyle { get; set; }
         public SoftPanelActivationInfo BranchContext { get; set; }
         public string MenuTitle { get; set; }
-        public int AutoReturn { get; set; }
+        public AutoReturnValue AutoReturn { get; set; }
         public IParameter Param { get; set; }
 
         /// <summary>The entries still in Key (an entry taken out of Key leaves the menu).</summary>

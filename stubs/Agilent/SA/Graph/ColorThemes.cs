@@ -90,6 +90,9 @@ namespace Agilent.SA.Graph {
         IEEE,
         Y,
         Welcome,
+        Matlab,
+        Matlab2008,
+        ClassicWithGradient,
         }
 
         public Type CurrentValue { get; set; }

@@ -9,9 +9,9 @@ using Agilent.SA.Graph.DrawEngine;
 
 namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
-    public class IQWaveformOrgGraph : DisplayBase {
+    public class IQWaveformOrgGraph : TimeDomainGraph {
         // Eight traces: the waveform and the limit lines a screen may draw on it.
-        public IQWaveformOrgGraph() : base(8) {
+        public IQWaveformOrgGraph() : base(8, false) {
             XUnit = "s";
             MarkerReadOut = new MarkerReadOut();
             SelectMarkerText = new TextDisplay("", "dBm");
@@ -24,7 +24,10 @@ namespace Agilent.SA.Graph {
         }
 
         /// <summary>The number of traces, as the waveform designers give it (a short or an int).</summary>
-        public new int NumOfTraces { get { return (int)base.NumOfTraces; } set { base.NumOfTraces = (uint)value; } }
+        /// <summary>The display's coordinate scale (not the draw engine's bar scale).</summary>
+        public new CoordScale CScale { get { return ((DisplayBase)this).CScale; } }
+
+        public new int NumOfTraces { get { return (int)((DisplayBase)this).NumOfTraces; } set { ((DisplayBase)this).NumOfTraces = (uint)value; } }
 
         // Designer settings of the draw engine, kept as given.
         public bool AutoDecimationOn { get; set; }

@@ -7,6 +7,10 @@ namespace Agilent.SA.Graph {
             Name = "TimeDomainGraph";
         }
 
+        /// <summary>A time-domain graph of the given traces, with or without the draw engine's twelve markers.</summary>
+        protected TimeDomainGraph(int numTraces, bool markers) : base(numTraces, markers) {
+        }
+
         /// <summary>Per trace: the trace (index) drawn as its upper limit, -1 for none.</summary>
         public class TraceSettings {
             public int AltLimitTraceUpper = -1;

@@ -7,7 +7,6 @@ namespace Agilent.SA.Graph {
         WriteMode,
         VectorTraceDrawMode_DrawLinesandPoints,
         SpectrumTraceDrawMode_PointSpectrum,
-        Variance = 900,
         Clear,
         PointMode,
         LineMode,
@@ -28,5 +27,8 @@ namespace Agilent.SA.Graph {
         ClearWrite,
         TriangleListAxisAligned,
         WriteAndHold,
+        Mask,
+        Draw,
+        Variance = 900,
     }
 }

@@ -8,10 +8,11 @@ namespace Agilent.SA.InstInterfaces {
         Factory,
         Instrument,
         MeasurementPreset,
-        Meas = 5000,
         MeasPreset,
         MeasurementSetup, FlexCapability,
         FlexCapMeasPreset,
         AppDefault,
+        SwitchToMeasurement,
+        Meas = 5000,
     }
 }

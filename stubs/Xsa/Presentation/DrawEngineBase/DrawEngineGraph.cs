@@ -8,8 +8,12 @@ namespace Xsa.Presentation.DrawEngineBase {
     public class DrawEngineGraph : Agilent.SA.Graph.DisplayBase {
         public const int MarkerCount = 12;
 
-        public DrawEngineGraph(int numTraces) : base(numTraces) {
-            for (int i = 0; i < MarkerCount; i++)
+        public DrawEngineGraph(int numTraces) : this(numTraces, true) {
+        }
+
+        /// <summary>A graph of the given traces, with or without its twelve markers (a derived graph may make its own).</summary>
+        protected DrawEngineGraph(int numTraces, bool markers) : base(numTraces) {
+            for (int i = 0; markers && i < MarkerCount; i++)
                 Markers.Add(new Agilent.SA.Graph.BasicMarker { Mode = Agilent.SA.Graph.MarkerMode.Off, Label = (i + 1).ToString() });
         }
 

@@ -5,7 +5,10 @@ using System;
 namespace Xsa.Presentation.DrawEngineBase {
     [System.ComponentModel.DesignerCategory("")]
     public class GTCDrawEngineAdapter : GTCDrawEngineWinform {
-        public GTCDrawEngineAdapter(int numTraces) : base(numTraces) {
+        public GTCDrawEngineAdapter(int numTraces) : this(numTraces, true) {
+        }
+
+        protected GTCDrawEngineAdapter(int numTraces, bool markers) : base(numTraces, markers) {
             CData = new Agilent.SA.Graph.CData(base.CData);
         }
 

@@ -3,5 +3,6 @@ namespace Xsa.Presentation.DrawEngineBase {
     [System.ComponentModel.DesignerCategory("")]
     public class GTCDrawEngineWinform : DrawEngineGraph {
         public GTCDrawEngineWinform(int numTraces) : base(numTraces) { }
+        protected GTCDrawEngineWinform(int numTraces, bool markers) : base(numTraces, markers) { }
     }
 }

@@ -10,5 +10,7 @@ namespace Agilent.SA.Graph.ChannelPower {
         public string[] X2Title { get; set; } = { "Span" };
         /// <summary>Whether the x axis is annotated by its center rather than its start.</summary>
         public bool UseCenterFreq { get; set; }
+        /// <summary>The number of points (FFT bins) the x axis spans.</summary>
+        public int NumPoints { get; set; }
     }
 }

@@ -42,9 +42,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         NoneFlat,
         Hollow,
         Filled,
-        FlagMarker = 900,
-        MkrShapeNone = 901,
-        MkrShapeNormal = 902,
         MkrDiamond,
         MkrDeltaShape,
         Plus,
@@ -54,7 +51,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Up,
         mkDelta,
         Agilent_SA_Graph_DrawEngine_MkrShapeType_Solid,
-        mkrTriangle = 5000,
         Custom,
         Downward,
         ShapeInvertedTriangle,
@@ -96,5 +92,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         XTAL,
         Peak,
         TriangleInverted,
+        LineH,
+        FlagMarker = 900,
+        MkrShapeNone = 901,
+        MkrShapeNormal = 902,
+        mkrTriangle = 5000,
     }
 }

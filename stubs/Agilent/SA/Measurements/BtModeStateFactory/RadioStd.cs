@@ -18,5 +18,7 @@ namespace Agilent.SA.Measurements.BtModeStateFactory {
         Le = LE,
         BLE_1M = LE,
         CCBT_LowEnergy = LE,
+        BR_1M = BASIC,
+        EDR_2M = ENHANCED,
     }
 }
