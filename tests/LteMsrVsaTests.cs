@@ -177,6 +177,22 @@ namespace MeasPresentation.Tests {
             Assert.Equal(Agilent.SA.Measurements.LteAdvComponentCarrier.CC1, ((IEnumParameter)data["LteAdvEvmSelectedComponentCarrier"]).Value);
         }
 
+        [Fact]
+        public void TransmitAnalysisNumericResultsShowThePacketsAveragePower() {
+            Session session = new Session("TransmitAnalysisMeasViewContainer");
+            ((IAmplitudeParameter)Data(session)["ReferenceLevel_RF"]).Value = 5; // the packet 10 dB below it
+            session.PressHardKey("ViewDisplay");
+
+            Assert.True(session.PressSoftKey("Numeric Results"));
+            session.Container.Redraw();
+
+            var view = (Agilent.SA.Measurements.TransmitAnalysisMeasurement.ViewSelect)((IEnumParameter)Data(session)["ViewSelect"]).Value;
+            Assert.Equal(Agilent.SA.Measurements.TransmitAnalysisMeasurement.ViewSelect.Numeric, view);
+            Control numeric = FindAll(session.Container).First(c => c.GetType() == typeof(Agilent.SA.Graph.BlueTNumericResultsBasic));
+            Assert.Equal(((IAmplitudeParameterArray)Data(session)["AvgPower"])[3].FormattedValue, numeric.Controls.Find("avg_PwrAvg", true).Single().Text);
+            Assert.Equal(-5, ((IAmplitudeParameterArray)Data(session)["AvgPower"])[3].Value, 6);
+        }
+
         private static void Press(Agilent.SA.Application.Controls.ApplicationView view, string label) {
             view.PanelBase.CurrentContextInfo.VisibleKeys.First(k => k.Label == label).Press();
         }

@@ -124,8 +124,9 @@ namespace Agilent.SA.Measurements.TransmitAnalysisMeasurement {
             d["GuardInterval"] = new TimeParameterArray("GuardInterval", 4 * Bursts, double.NaN, -1, 1);
             d["ErrorBits"] = new IntParameterArray("ErrorBits", 4 * Bursts, -1, -1, int.MaxValue);
             d["DeltaF1Groups"] = new IntParameterArray("DeltaF1Groups", 4 * Bursts, -1, -1, int.MaxValue);
-            d["Payload"] = new IntParameterArray("Payload", Bursts, -1, -1, 65535);
-            d["PayloadLength"] = new IntParameterArray("PayloadLength", Bursts, -1, -1, int.MaxValue);
+            // The payload is read both by burst and by the burst's first slot.
+            d["Payload"] = new IntParameterArray("Payload", 4 * Bursts, -1, -1, 65535);
+            d["PayloadLength"] = new IntParameterArray("PayloadLength", 4 * Bursts, -1, -1, int.MaxValue);
             d["DEVM99Pc"] = new DoubleParameterArray("DEVM99Pc", Bursts, double.NaN, -1e9, 1e9);
             d["DEVM99PassPc"] = new DoubleParameterArray("DEVM99PassPc", Bursts, double.NaN, -1e9, 1e9);
             d["RfEnvelopeTrace"] = new SAListParameter<float>("RfEnvelopeTrace");
@@ -303,8 +304,10 @@ namespace Agilent.SA.Measurements.TransmitAnalysisMeasurement {
             SetAll("GuardInterval", b, edr ? 5e-6 : double.NaN);
             SetAll("ErrorBits", b, 0);
             SetAll("DeltaF1Groups", b, edr ? -1 : (int)(burst * SymbolRate / 8));
-            ((IIntParameterArray)d["Payload"])[b].Value = 65411;
-            ((IIntParameterArray)d["PayloadLength"])[b].Value = (int)(burst * SymbolRate / 8);
+            foreach (int slot in new[] { b, 4 * b }) {
+                ((IIntParameterArray)d["Payload"])[slot].Value = 65411;
+                ((IIntParameterArray)d["PayloadLength"])[slot].Value = (int)(burst * SymbolRate / 8);
+            }
             ((IDoubleParameterArray)d["DEVM99Pc"])[b].Value = edr ? 0 : double.NaN;
             ((IDoubleParameterArray)d["DEVM99PassPc"])[b].Value = edr ? 100 : double.NaN;
 
