@@ -459,7 +459,7 @@ namespace Agilent.SA.Measurements.VSA.Display.Views
         }
 
         /// <summary>
-        /// Column 3 (X) takes whatever width the other columns leave, and never goes below 0.
+        /// Column 3 (X) takes whatever width the other columns leave, and never goes below its minimum width.
         /// </summary>
         private void _mkrTableGrid_Resize(object sender, EventArgs e)
         {
@@ -479,7 +479,7 @@ namespace Agilent.SA.Measurements.VSA.Display.Views
                 return;
 
             int remainingWidth = grid.Width - totalFixedWidths;
-            grid.Columns[3].Width = Math.Max(remainingWidth, 0);
+            grid.Columns[3].Width = Math.Max(remainingWidth, grid.Columns[3].MinimumWidth);
         }
 
         private void _mkrTableGrid_VisibleChanged(object sender, EventArgs e)

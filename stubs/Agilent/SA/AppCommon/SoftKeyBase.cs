@@ -11,6 +11,9 @@ namespace Agilent.SA.AppCommon {
             HelpContext = -1;
         }
 
+        /// <summary>The size of a soft key on the panel (the start shows its keys 160 by 44), which drawings on a key are placed by.</summary>
+        public new const int Width = 160, Height = 44;
+
         public object ButtonData { get; set; }
         public int HelpContext { get; set; }
         public bool UserEnabled { get; set; }
