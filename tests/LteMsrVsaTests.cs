@@ -178,6 +178,18 @@ namespace MeasPresentation.Tests {
         }
 
         [Fact]
+        public void VsaMarkerTableNarrowerThanItsColumnsKeepsItsXColumnAtItsMinimumWidth() {
+            Session session = OpenVsa();
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Table"));
+            var grid = (DataGridView)FindAll(session.Container).First(c => c is DataGridView && c.Parent is Agilent.SA.Measurements.VSA.Display.Views.VsaMkrTableResult);
+
+            grid.Parent.Width = 10; // the table narrower than its other columns
+
+            Assert.Equal(grid.Columns[3].MinimumWidth, grid.Columns[3].Width);
+        }
+
+        [Fact]
         public void TransmitAnalysisNumericResultsShowThePacketsAveragePower() {
             Session session = new Session("TransmitAnalysisMeasViewContainer");
             ((IAmplitudeParameter)Data(session)["ReferenceLevel_RF"]).Value = 5; // the packet 10 dB below it
