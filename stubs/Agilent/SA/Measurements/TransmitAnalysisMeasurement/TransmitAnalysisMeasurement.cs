@@ -153,8 +153,11 @@ namespace Agilent.SA.Measurements.TransmitAnalysisMeasurement {
             GpsaParameters.RememberPresets(d);
             Measure();
             foreach (string name in new[] { "Center Frequency", "Span", "ReferenceLevel_RF", "RadioMode", "LEPhy", "UIacketType", "BTModeAcqTime", "DemodTime", "FftPoints", "CurrentBurst",
-                "AvgPowerUpper", "AvgPowerLower", "PeakPowerUpper", "ICFTUpper", "ICFTLower", "DF1AvgUpper", "DF1AvgLower", "DF2MaxLower", "DF2DF1RatioLower", "DH1DriftUpper", "DH1DriftLower" })
+                "AvgPowerUpper", "AvgPowerLower", "PeakPowerUpper", "ICFTUpper", "ICFTLower", "DF1AvgUpper", "DF1AvgLower", "DF2MaxLower", "DF2DF1RatioLower" })
                 ((IDataObject)d[name]).AfterValueChanged += (s, e) => Measure();
+            foreach (string drift in new[] { "DH1", "DH3", "DH5", "LE" })
+                foreach (string limit in new[] { "DriftUpper", "DriftLower" })
+                    ((IDataObject)d[drift + limit]).AfterValueChanged += (s, e) => Measure();
         }
 
         public BluetoothMarkerDataHandler MarkerDataHandler { get; private set; }
@@ -322,8 +325,10 @@ namespace Agilent.SA.Measurements.TransmitAnalysisMeasurement {
             fail |= Test("DF1AvgTestLower", !edr && df1 < Value("DF1AvgLower"));
             fail |= Test("DF2MaxTestLower", !edr && df2 < Value("DF2MaxLower"));
             fail |= Test("DF2DF1RatioTestLower", !edr && df2 / df1 < Value("DF2DF1RatioLower"));
-            fail |= Test("DriftTestUpper", 0 > Value("DH1DriftUpper"));
-            fail |= Test("DriftTestLower", 0 < Value("DH1DriftLower"));
+            // The drift limits of the packet's length (DH1, DH3 or DH5 slots) or of LE.
+            string drift = le ? "LE" : "DH" + Slots(packet);
+            fail |= Test("DriftTestUpper", 0 > Value(drift + "DriftUpper"));
+            fail |= Test("DriftTestLower", 0 < Value(drift + "DriftLower"));
             ((IBooleanParameter)d["Calculate Climits Fail"]).Value = fail;
             ResultsUpdated = true;
         }
