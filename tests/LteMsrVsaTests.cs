@@ -178,6 +178,18 @@ namespace MeasPresentation.Tests {
         }
 
         [Fact]
+        public void VsaMarkerPositionKeysTakeTheirLabelsFromTheMarkerPanelsResources() {
+            Session session = OpenVsa();
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Position"));
+
+            Assert.True(session.PressSoftKey("Mkr X"));
+            session.Enter("1.01 GHz");
+
+            Assert.Equal("1.01E+09", session.Panel.VisibleKeys.First(k => k.Label == "Mkr X").StateText);
+        }
+
+        [Fact]
         public void VsaMarkerTableNarrowerThanItsColumnsKeepsItsXColumnAtItsMinimumWidth() {
             Session session = OpenVsa();
             session.PressHardKey("Marker");
