@@ -177,6 +177,46 @@ namespace MeasPresentation.Tests {
             Assert.Equal(Agilent.SA.Measurements.LteAdvComponentCarrier.CC1, ((IEnumParameter)data["LteAdvEvmSelectedComponentCarrier"]).Value);
         }
 
+        [Fact]
+        public void VsaMarkerPositionKeysTakeTheirLabelsFromTheMarkerPanelsResources() {
+            Session session = OpenVsa();
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Position"));
+
+            Assert.True(session.PressSoftKey("Mkr X"));
+            session.Enter("1.01 GHz");
+
+            Assert.Equal("1.01E+09", session.Panel.VisibleKeys.First(k => k.Label == "Mkr X").StateText);
+        }
+
+        [Fact]
+        public void VsaMarkerTableNarrowerThanItsColumnsKeepsItsXColumnAtItsMinimumWidth() {
+            Session session = OpenVsa();
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Table"));
+            var grid = (DataGridView)FindAll(session.Container).First(c => c is DataGridView && c.Parent is Agilent.SA.Measurements.VSA.Display.Views.VsaMkrTableResult);
+
+            grid.Parent.Width = 10; // the table narrower than its other columns
+
+            Assert.Equal(grid.Columns[3].MinimumWidth, grid.Columns[3].Width);
+        }
+
+        [Fact]
+        public void TransmitAnalysisNumericResultsShowThePacketsAveragePower() {
+            Session session = new Session("TransmitAnalysisMeasViewContainer");
+            ((IAmplitudeParameter)Data(session)["ReferenceLevel_RF"]).Value = 5; // the packet 10 dB below it
+            session.PressHardKey("ViewDisplay");
+
+            Assert.True(session.PressSoftKey("Numeric Results"));
+            session.Container.Redraw();
+
+            var view = (Agilent.SA.Measurements.TransmitAnalysisMeasurement.ViewSelect)((IEnumParameter)Data(session)["ViewSelect"]).Value;
+            Assert.Equal(Agilent.SA.Measurements.TransmitAnalysisMeasurement.ViewSelect.Numeric, view);
+            Control numeric = FindAll(session.Container).First(c => c.GetType() == typeof(Agilent.SA.Graph.BlueTNumericResultsBasic));
+            Assert.Equal(((IAmplitudeParameterArray)Data(session)["AvgPower"])[3].FormattedValue, numeric.Controls.Find("avg_PwrAvg", true).Single().Text);
+            Assert.Equal(-5, ((IAmplitudeParameterArray)Data(session)["AvgPower"])[3].Value, 6);
+        }
+
         private static void Press(Agilent.SA.Application.Controls.ApplicationView view, string label) {
             view.PanelBase.CurrentContextInfo.VisibleKeys.First(k => k.Label == label).Press();
         }

@@ -143,9 +143,6 @@ namespace Agilent.SA.AppCommon {
         Button1Line,
         Button1Line2Readback,
         Button2Line,
-        DaisyChain = 900,
-        MultiLine = 901,
-        StackedMultiLine = 902,
         Orange4Lines,
         BranchWithControl,
         CheckBox,
@@ -205,5 +202,10 @@ namespace Agilent.SA.AppCommon {
         Context,
         NonNumeric,
         OneOfFiveGrouping,
+        Binary,
+        Style,
+        DaisyChain = 900,
+        MultiLine = 901,
+        StackedMultiLine = 902,
     }
 }

@@ -93,6 +93,9 @@ namespace Agilent.SA.Graph {
         Standard,
         Print_Standard,
         Print_Monochrome,
+        Matlab,
+        Matlab2008,
+        ClassicWithGradient,
         }
 
         public Type CurrentValue { get; set; }
