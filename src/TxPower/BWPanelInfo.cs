@@ -117,7 +117,7 @@ namespace Agilent.SA.Measurements.TxPower
             m_FilterType_Btn.Readback1 = m_FilterType_Btn.SelectedDataParameter.Value.ToString();
             Add(m_FilterType_Btn);
             // Handler refreshes the readback whenever the filter type parameter changes.
-            AddEventInfo(m_FilterType_Btn.SelectedDataParameter, OnFilterTypeChnaged, "AfterValueChanged", true);
+            AddEventInfo((object)m_FilterType_Btn.SelectedDataParameter, OnFilterTypeChnaged, "AfterValueChanged", true);
 
 
             OneOfNMenuInfo enumParameterMenuInfo = new OneOfNMenuInfo();

@@ -105,6 +105,11 @@ namespace Agilent.SA.Measurements.TxPower
             PanelBase.SetContext(new SoftPanelActivationInfo(typeof(XScaleRfEnvPanelInfo)));
         }
 
+        protected override void ProcessBWKey()
+        {
+            PanelBase.SetContext(new SoftPanelActivationInfo(typeof(BwPanelInfo)));
+        }
+
         protected override void ProcessAmplitudeKey()
         {
             PanelBase.SetContext(new SoftPanelActivationInfo(typeof(TxPAmplitudeYScalePanelInfo), new object[] { this, m_measMode }));
