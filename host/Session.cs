@@ -92,6 +92,7 @@ namespace MeasHost {
                 { "DemodMotoTalkMeasViewContainer", () => new Agilent.SA.Measurements.MotoTalk.MotoTalkMeasurement() },
                 { "DemodIdenMeasViewContainer", () => new Agilent.SA.Measurements.Iden.DemodIdenMeasurement() },
                 { "TdscdmaTxPowerViewContainer", () => new Agilent.SA.Measurements.TxPower.TxPowerMeas(MeasMode.TDSCDMA) },
+                { "ApdViewContainer", () => new Agilent.SA.Measurements.Apd.ApdMeasurement() },
 
                 // P3 EMI and monitoring
                 { "RtsaMeasViewContainer", () => new Agilent.SA.Measurements.Rtsa.RtsaMeasurement() },

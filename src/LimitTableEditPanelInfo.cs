@@ -8,6 +8,7 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements
 {
+      using LimitLines = Agilent.SA.Measurements.FrequencyScan.LimitLines;
       /// <summary>
       /// Table editor for the selected limit's point list. A second page adds copy, build, offset
       /// and X-axis fit keys.

@@ -368,6 +368,24 @@ namespace MeasPresentation.Tests {
             Assert.Equal(Agilent.SA.Measurements.SpuriousEmission.ViewSelection.RangeTable, view.Value);
         }
 
+        [Fact]
+        public void ApdLimitTableEditWritesThePointIntoTheLimitAndShowsTheTable() {
+            Session session = new Session("ApdViewContainer");
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Limits"));
+            Assert.True(session.PressSoftKey("Edit"));
+            Assert.True(session.PressSoftKey("Frequency"));
+            session.Enter("-50");
+            Assert.True(session.PressSoftKey("Insert Point Below"));
+
+            // Limit 1 uses the disturbance level method: its level list takes the point, and the editor's table shows it.
+            IListParameter levels = ((IListParameterArray)session.Measurement.DataDictionary["Limit X Dist Level"])[0];
+            Assert.Equal(new object[] { -50.0, -50.0 }, levels.Value.Cast<object>().ToArray());
+            Agilent.SA.Application.Controls.TableEditorControl table = Descendants(session.Container).OfType<Agilent.SA.Application.Controls.TableEditorControl>().Single();
+            Assert.Equal(2, table.Grid.Rows.Count);
+            Assert.Equal(Agilent.SA.Measurements.Apd.ViewType.Table, (Agilent.SA.Measurements.Apd.ViewType)((IEnumParameter)session.Measurement.DataDictionary["ViewType"]).Value);
+        }
+
         private static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control c) {
             yield return c;
             foreach (System.Windows.Forms.Control child in c.Controls)

@@ -16,6 +16,7 @@ namespace Agilent.SA.Measurements.Apd
 	using ArrayTrace = Agilent.SA.Graph.ArrayTrace;
     using TextDisplay = Agilent.SA.Graph.TextDisplay;
     using Agilent.SA.GpsaEngine;
+    using ScaleType = Agilent.SA.Graph.ScaleType;
 
 	/// <summary>
 	/// ApdGraph is a derived class from DisplayBase

@@ -3,7 +3,6 @@ using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.AppCommon;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Graphics;
 using Agilent.SA.Data;
 using Keysight.SA.Data;
 

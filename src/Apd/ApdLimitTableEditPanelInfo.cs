@@ -9,17 +9,15 @@ using System.Xml.Serialization;
 using Agilent.SA.Types;
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Graphics;
 using Agilent.SA.Graph;
 using Agilent.SA.Data;
 using Agilent.SA.Graph.DrawEngine;
 using Agilent.SA.Application.Controls;
 using Agilent.SA.Application.Controls.Functions;
-using ExceptionHandler = Keysight.SA.Framework.ExceptionHandler;
-using VeritySA=Agilent.TMFramework.VeritySA;
 
 namespace Agilent.SA.Measurements.Apd
 {
+    using ScaleType = Agilent.SA.Types.ScaleType;
     /// <summary>
     /// Soft-key panel for editing one APD limit table. The second column's key is a plain selection
     /// key or a branch key, depending on the selected limit's APD method.
@@ -512,7 +510,7 @@ namespace Agilent.SA.Measurements.Apd
             Point cell;
             switch (e)
             {
-                case Keys.Left:
+                case System.Windows.Forms.Keys.Left:
                     cell = m_TableEditorView.TableEditorResult.SelectedCell;
                     if (cell.X > 0)
                         m_TableEditorView.TableEditorResult.SelectedCell = new Point(cell.X - 1, cell.Y);
@@ -520,7 +518,7 @@ namespace Agilent.SA.Measurements.Apd
                         m_TableEditorView.TableEditorResult.SelectedCell = new Point(1, cell.Y - 1);
                     return true;
 
-                case Keys.Right:
+                case System.Windows.Forms.Keys.Right:
                     cell = m_TableEditorView.TableEditorResult.SelectedCell;
                     if (cell.X + 1 >= 2)
                         m_TableEditorView.TableEditorResult.SelectedCell = new Point(0, cell.Y + 1);
@@ -528,24 +526,24 @@ namespace Agilent.SA.Measurements.Apd
                         m_TableEditorView.TableEditorResult.SelectedCell = new Point(cell.X + 1, cell.Y);
                     return true;
 
-                case Keys.Up:
+                case System.Windows.Forms.Keys.Up:
                     cell = m_TableEditorView.TableEditorResult.SelectedCell;
                     m_TableEditorView.TableEditorResult.SelectedCell = new Point(cell.X, cell.Y - 1);
                     return true;
 
-                case Keys.Down:
+                case System.Windows.Forms.Keys.Down:
                     cell = m_TableEditorView.TableEditorResult.SelectedCell;
                     m_TableEditorView.TableEditorResult.SelectedCell = new Point(cell.X, cell.Y + 1);
 
                     return true;
 
-                case Keys.Delete:
+                case System.Windows.Forms.Keys.Delete:
                     m_TableEditorView.TableEditorResult.DeletePoint();
                     return true;
 
                 // Commits the value being edited before advancing. Unlike NextCell, Return on the
                 // last column wraps to the next row and inserts nothing.
-                case Keys.Return:
+                case System.Windows.Forms.Keys.Return:
                     m_TableEditorView.TableEditorResult.EditParameter_ValueChanged(null, null);
                     cell = m_TableEditorView.TableEditorResult.SelectedCell;
                     if (cell.X + 1 >= 2)

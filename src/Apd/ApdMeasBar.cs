@@ -4,7 +4,6 @@ namespace Agilent.SA.Measurements.Apd {
 
 	using Agilent.SA.Application;
 	using Agilent.SA.GpsaEngine;
-	using Agilent.SA.Names;
 	using Keysight.SA.Data;
 	using Agilent.SA.Types;
 	using Agilent.SA.Graph;

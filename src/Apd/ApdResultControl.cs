@@ -138,7 +138,7 @@ namespace Agilent.SA.Measurements.Apd
         private void InitializeComponent()
         {
             Agilent.SA.Graph.UnitConversion yUnitConversion1 = new Agilent.SA.Graph.UnitConversion();
-            m_apdGraph = new ApdGraph(m_data);
+            m_apdGraph = new ApdGraph((System.Collections.IDictionary)m_data);
             SuspendLayout();
             // 
             // _border
@@ -440,7 +440,7 @@ namespace Agilent.SA.Measurements.Apd
         {
             ControlsHelper.SafeBeginInvoke(this, delegate
             {
-                m_apdGraph.SelectedTrace = (int)m_selectedTrace.Value;
+                m_apdGraph.SelectedTrace = (uint)m_selectedTrace.Value;
             });
         }
 

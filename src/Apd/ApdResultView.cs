@@ -50,7 +50,7 @@ namespace Agilent.SA.Measurements.Apd
             // m_apdResultControl
             // 
             this.m_apdResultControl = new ApdResultControl(this.m_apdMeas);
-            m_signalListResultContol = new SignalListTableControl(this.m_data, this.m_apdMeas);
+            m_signalListResultContol = new SignalListTableControl(this.m_data, this.m_apdMeas.SignalListDataHandler);
             // 
             // ApdResultView
             // 

@@ -9,7 +9,6 @@ namespace Agilent.SA.Measurements.Apd
     using Keysight.SA.Data;
     using Agilent.SA.Drawing;
     using Agilent.SA.Graph;
-    using Agilent.SA.GraphTrace;
     using Agilent.SA.InstInterfaces;
 
     /// <summary>

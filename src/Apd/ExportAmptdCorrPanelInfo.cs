@@ -2,6 +2,7 @@ using System;
 using Agilent.SA.AppCommon;
 using Agilent.SA.Application;
 using Agilent.SA.InstInterfaces;
+using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements.Apd
 {

@@ -12,6 +12,7 @@ using Xsa.Presentation.DrawEngineBase;
 
 namespace Agilent.SA.Measurements.Apd
 {
+    using MarkerMode = Agilent.SA.Graph.MarkerMode;
     /// <summary>
     /// Connects the APD graph's markers to the marker parameters in the data dictionary in both
     /// directions: from the data to the graph in UpdateMarkers, and from the graph to the data

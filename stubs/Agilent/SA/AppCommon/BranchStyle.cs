@@ -376,5 +376,9 @@ namespace Agilent.SA.AppCommon {
         SelectLabel,
         UniversalOffState,
         Spacer,
+        Execute,
+        NoAutoResetNoHelp,
+        NoAutoReset,
+        CustomBranch,
     }
 }

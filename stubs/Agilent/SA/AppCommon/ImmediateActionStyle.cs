@@ -424,5 +424,11 @@ namespace Agilent.SA.AppCommon {
         FullHeight,
         LatchPressedButton,
         ReturnToPrevious,
+        Execute,
+        NoExecute,
+        MultilineSupplemental,
+        NoAutoReset,
+        MultilineSupplementalWithReset,
+        HotFocus,
     }
 }

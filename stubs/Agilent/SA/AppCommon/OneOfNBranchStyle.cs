@@ -204,5 +204,8 @@ namespace Agilent.SA.AppCommon {
         Light,
         Context,
         NonNumeric,
+        Execute,
+        Cycle,
+        ParameterPulldown,
     }
 }

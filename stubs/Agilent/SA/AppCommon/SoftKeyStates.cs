@@ -143,6 +143,7 @@ namespace Agilent.SA.AppCommon {
         StateAccessLimited,
         NoChange,
         Action,
+        ActiveLabeled,
         Held = Pressed,
         Down = KeyDown,
         Current = activeCurrent,

@@ -242,6 +242,11 @@ namespace Agilent.SA.Application {
             return AddLabelled(key, label);
         }
 
+        /// <summary>The same, with the panel it opens.</summary>
+        public IOneOfNBranchSoftKeyInfo AddOneOfNBranchKey(OneOfNBranchStyle style, string label, SoftPanelActivationInfo context) {
+            return AddOneOfNBranchKey(style, label, context, null, null);
+        }
+
         /// <summary>The same, with the panel it opens, its click handler and the key's data.</summary>
         public IOneOfNBranchSoftKeyInfo AddOneOfNBranchKey(OneOfNBranchStyle style, string label, SoftPanelActivationInfo context, EventHandler click, object data) {
             IOneOfNBranchSoftKeyInfo key = AddOneOfNBranchKey(style, label);

@@ -34,6 +34,12 @@ namespace Agilent.SA.Graph {
         /// <summary>Share of the plot height kept clear above the top value, in percent.</summary>
         public double TopClipPercent { get; set; }
 
+        /// <summary>Share of the plot height kept clear below the bottom value, in percent; kept as set.</summary>
+        public double BottomClipPercent { get; set; }
+
+        /// <summary>Whether a linear or log y axis follows the scale type by itself; kept as set.</summary>
+        public bool IsLinLogAuto { get; set; }
+
         /// <summary>Whether traces are clipped at the plot's top and bottom; kept as set.</summary>
         public bool VertClip { get; set; }
 

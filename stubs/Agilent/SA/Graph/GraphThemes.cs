@@ -19,5 +19,7 @@ namespace Agilent.SA.Graph {
         public System.Drawing.Color YellowColor = System.Drawing.Color.Yellow;
         public System.Drawing.Color SkyBlueAnnotColor = System.Drawing.Color.DeepSkyBlue;
         public System.Drawing.Color VioletAnnotColor = System.Drawing.Color.Violet;
+        /// <summary>The colour of a passed verdict.</summary>
+        public System.Drawing.Color PassColor = System.Drawing.Color.Lime;
     }
 }

@@ -11,9 +11,20 @@ namespace Agilent.SA.Graph {
         public double StopFreq { get; set; }
         /// <summary>Whether the trace is drawn on its graph's x range rather than its own; kept as set.</summary>
         public bool UseParentCoordinate { get; set; }
+        /// <summary>Whether the trace's x view follows its graph's; kept as set.</summary>
+        public bool SyncViewXWithParent { get; set; }
 
         /// <summary>Takes the first valid points, each at its own x.</summary>
         public void Update(SpannedArray<double> x, SpannedArray<double> y, int count, int valid) {
+            int n = System.Math.Max(0, System.Math.Min(valid, System.Math.Min(x == null ? 0 : x.Length, y == null ? 0 : y.Length)));
+            double[] xs = new double[n], ys = new double[n];
+            for (int i = 0; i < n; i++) { xs[i] = x[i]; ys[i] = y[i]; }
+            XData = xs;
+            Data = ys;
+        }
+
+        /// <summary>As the double form: the first valid points, each at its own x.</summary>
+        public void Update(SpannedArray<float> x, SpannedArray<float> y, int count, int valid) {
             int n = System.Math.Max(0, System.Math.Min(valid, System.Math.Min(x == null ? 0 : x.Length, y == null ? 0 : y.Length)));
             double[] xs = new double[n], ys = new double[n];
             for (int i = 0; i < n; i++) { xs[i] = x[i]; ys[i] = y[i]; }

@@ -20,6 +20,7 @@ namespace Agilent.SA.Graph {
         PolarDeltaMarker,
         DeltaMarker,
         RefDb,
+        Continuous,
         Reference = Ordinary + 1,
         MKR_OFF = Off,
         MKR_NORMAL = Normal,

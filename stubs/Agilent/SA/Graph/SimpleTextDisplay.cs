@@ -68,6 +68,22 @@ namespace Agilent.SA.Graph {
             TextAlign = align;
         }
 
+        /// <summary>As DrawString(g, valueFont, brush, annotationOn): the value font and brush given.</summary>
+        public void DrawString(Graphics g, Font nameFont, Font valueFont, Brush brush, bool annotationOn) {
+            DrawString(g, valueFont, brush, annotationOn);
+        }
+
+        /// <summary>Draws the text turned a quarter (bottom to top, or top to bottom when downward) from X, Y when visible and annotation is on.</summary>
+        public void DrawVerticalString(Graphics g, Font font, Brush brush, bool annotationOn, bool downward) {
+            if (!Visible || !annotationOn || g == null)
+                return;
+            System.Drawing.Drawing2D.GraphicsState state = g.Save();
+            g.TranslateTransform(X, Y + (downward ? 0 : Height));
+            g.RotateTransform(downward ? 90 : -90);
+            g.DrawString(Text, font, brush, 0, 0);
+            g.Restore(state);
+        }
+
         public void DrawString(Graphics g, Font font, bool annotationOn) {
             DrawString(g, font, Brushes.White, annotationOn);
         }

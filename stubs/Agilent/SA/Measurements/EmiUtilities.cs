@@ -41,6 +41,13 @@ namespace Agilent.SA.Measurements {
             return delta.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " dB";
         }
 
+        /// <summary>A formatted log value without its unit ("-10.00 dBm" gives "-10.00"), as a grid label shows it.</summary>
+        public static string TruncateYLogUnit(string formatted) {
+            string s = (formatted ?? string.Empty).Trim();
+            int space = s.IndexOf(' ');
+            return space < 0 ? s : s.Substring(0, space);
+        }
+
         /// <summary>The graph's Y unit for an amplitude unit (named alike; dBm when none is).</summary>
         public static Agilent.SA.Types.YUnitType GetYUnitType(object unit) {
             IEnumParameter parameter = unit as IEnumParameter;

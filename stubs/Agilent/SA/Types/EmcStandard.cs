@@ -5,6 +5,7 @@ namespace Agilent.SA.Types {
         Cispr,
         Mil,
         Custom,
+        MIL_STD,
         EmiOff = None,
         CISPR = Cispr,
         MIL = Mil,

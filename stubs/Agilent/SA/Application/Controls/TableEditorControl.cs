@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
 using Keysight.SA.Data;
@@ -28,22 +29,119 @@ namespace Agilent.SA.Application.Controls {
             _grid.CurrentCellChanged += OnCurrentCellChanged;
         }
 
-        /// <summary>Raised when the row being edited changes; EditParameter holds its values, one a column (null when no row is).</summary>
+        /// <summary>Raised when the row being edited changes or one of its values is edited.</summary>
         public event EventHandler EditValueChanged;
-        public List<INumericParameter> EditParameter { get; private set; }
+
+        private readonly List<INumericParameter> _edit = new List<INumericParameter>();
+        private bool _loading;
+
+        /// <summary>The values of the selected row, one a column: each reads its cell, and a value set writes the cell.</summary>
+        public List<INumericParameter> EditParameter {
+            get {
+                while (_edit.Count < System.Math.Max(2, NumberOfColumns)) {
+                    int column = _edit.Count;
+                    DoubleParameter p = new DoubleParameter { Value = 0.0 };
+                    p.AfterValueChanged += (s, e) => {
+                        if (_loading || column >= _columns.Count) return;
+                        new Agilent.SA.Application.TableEditorCell(this, column, _row).Value = p.Value;
+                        EditParameter_ValueChanged(this, EventArgs.Empty);
+                    };
+                    _edit.Add(p);
+                }
+                return _edit;
+            }
+        }
+
+        // Loads the selected row's values into the edit parameters.
+        private void LoadEditParameter() {
+            _loading = true;
+            List<INumericParameter> edit = EditParameter;
+            for (int c = 0; c < edit.Count; c++) {
+                object v = c < _columns.Count && _row.Value - 1 < _columns[c].Value.Count ? _columns[c].Value[_row.Value - 1] : null;
+                double d;
+                if (v != null && double.TryParse(Convert.ToString(v, CultureInfo.InvariantCulture), NumberStyles.Float, CultureInfo.InvariantCulture, out d))
+                    ((DoubleParameter)edit[c]).Value = d;
+            }
+            _loading = false;
+        }
 
         private void OnCurrentCellChanged(object sender, EventArgs e) {
-            DataGridViewRow row = _grid.CurrentRow;
-            if (row == null) {
-                EditParameter = null;
-            } else {
-                EditParameter = new List<INumericParameter>();
-                foreach (DataGridViewCell cell in row.Cells) {
-                    double v;
-                    double.TryParse(Convert.ToString(cell.Value, CultureInfo.InvariantCulture), NumberStyles.Float, CultureInfo.InvariantCulture, out v);
-                    EditParameter.Add(new DoubleParameter { Value = v });
-                }
+            LoadEditParameter();
+            EditValueChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        private readonly IntParameter _row = new IntParameter("Row", 1, 1, 1);
+        private int _column = -1;
+
+        /// <summary>Raised when the selected cell moves.</summary>
+        public event EventHandler SelectedCellChanged;
+        /// <summary>The soft panel container whose active function edits the selected cell.</summary>
+        public Agilent.SA.AppCommon.SoftPanelContainer SoftPanelContainer { get; set; }
+        /// <summary>The row last edited under each editor title.</summary>
+        public Dictionary<string, int> LastRow { get; } = new Dictionary<string, int>();
+
+        private int RowCount {
+            get {
+                int rows = 0;
+                foreach (IListParameter l in _columns) rows = System.Math.Max(rows, l.Value.Count);
+                return rows;
             }
+        }
+
+        /// <summary>X the column (-1: the rows are navigated), Y the row from 0 (the row after the last adds one);
+        /// the column's cell becomes the active function.</summary>
+        public Point SelectedCell {
+            get { return new Point(_column, _row.Value - 1); }
+            set {
+                _row.MaxValue = RowCount + 1;
+                _row.Value = System.Math.Max(1, System.Math.Min(RowCount + 1, value.Y + 1));
+                _column = System.Math.Max(-1, System.Math.Min(NumberOfColumns - 1, value.X));
+                if (_row.Value <= _grid.RowCount && _grid.ColumnCount > 0)
+                    _grid.CurrentCell = _grid[System.Math.Max(0, System.Math.Min(_grid.ColumnCount - 1, _column)), _row.Value - 1];
+                if (SoftPanelContainer != null)
+                    SoftPanelContainer.ActiveFunction.SelectedObject = _column < 0 ? null : new Agilent.SA.Application.TableEditorCell(this, _column, _row);
+                LoadEditParameter();
+                SelectedCellChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public int SelectedColumn {
+            get { return _column; }
+            set { SelectedCell = new Point(value, SelectedCell.Y); }
+        }
+
+        /// <summary>Inserts a point below the selected row in every column (halfway to the next row, or a copy of the last) and selects it.</summary>
+        public void InsertPoint() {
+            int at = _row.Value - 1;
+            foreach (IListParameter list in _columns) {
+                ArrayList rows = new ArrayList(list.Value);
+                if (rows.Count == 0) continue;
+                int i = System.Math.Min(System.Math.Max(at, 0), rows.Count - 1);
+                object point = rows[i];
+                if (i + 1 < rows.Count && point is double && rows[i + 1] is double)
+                    point = ((double)point + (double)rows[i + 1]) / 2;
+                rows.Insert(i + 1, point);
+                ((Keysight.SA.Data.IDataObject)list).Value = rows;
+            }
+            RefreshDataGrid();
+            SelectedCell = new Point(_column, at + 1);
+        }
+
+        /// <summary>Deletes the selected row from every column.</summary>
+        public void DeletePoint() {
+            int at = _row.Value - 1;
+            foreach (IListParameter list in _columns) {
+                ArrayList rows = new ArrayList(list.Value);
+                if (at >= 0 && at < rows.Count) rows.RemoveAt(at);
+                ((Keysight.SA.Data.IDataObject)list).Value = rows;
+            }
+            RefreshDataGrid();
+            SelectedCell = SelectedCell;
+        }
+
+        /// <summary>Ends the edit of the selected cell (its value is written as it is entered): the grid shows it and EditValueChanged tells the listeners.</summary>
+        public void EditParameter_ValueChanged(object sender, EventArgs e) {
+            RefreshDataGrid();
             EditValueChanged?.Invoke(this, EventArgs.Empty);
         }
 

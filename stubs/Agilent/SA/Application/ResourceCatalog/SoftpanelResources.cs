@@ -1784,5 +1784,18 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string BurstWidth { get { return ResourceManager.GetString("BurstWidth", Culture); } }
         public static string AboveThresholdLvlSupp { get { return ResourceManager.GetString("AboveThresholdLvlSupp", Culture); } }
         public static string MeasuredBurstWidthSupp { get { return ResourceManager.GetString("MeasuredBurstWidthSupp", Culture); } }
+        public static string FreqToSignal { get { return ResourceManager.GetString("FreqToSignal", Culture); } }
+        public static string FreqToList { get { return ResourceManager.GetString("FreqToList", Culture); } }
+        public static string PrbltyOfTimePlimit { get { return ResourceManager.GetString("PrbltyOfTimePlimit", Culture); } }
+        public static string APDMethod { get { return ResourceManager.GetString("APDMethod", Culture); } }
+        public static string InsertPointBelow { get { return ResourceManager.GetString("InsertPointBelow", Culture); } }
+        public static string DeletePoint { get { return ResourceManager.GetString("DeletePoint", Culture); } }
+        public static string DistLevelElimit { get { return ResourceManager.GetString("DistLevelElimit", Culture); } }
+        public static string ByDistLevel { get { return ResourceManager.GetString("ByDistLevel", Culture); } }
+        public static string ByPrbltyOfTime { get { return ResourceManager.GetString("ByPrbltyOfTime", Culture); } }
+        public static string ImportData { get { return ResourceManager.GetString("ImportData", Culture); } }
+        public static string AllSignals { get { return ResourceManager.GetString("AllSignals", Culture); } }
+        public static string MarkedSignals { get { return ResourceManager.GetString("MarkedSignals", Culture); } }
+        public static string ResetExceededLimit { get { return ResourceManager.GetString("ResetExceededLimit", Culture); } }
     }
 }

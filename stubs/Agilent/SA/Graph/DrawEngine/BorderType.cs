@@ -68,6 +68,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Null,
         PlotOnly,
         BOX,
+        Black,
         Agilent_SA_Graph_DrawEngine_BorderType_NoBorder = NoBorder,
     }
 }

@@ -38,6 +38,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         public bool ShowYScaleType { get; set; } = true;
         /// <summary>Whether the bottom of the y axis is annotated; kept as set.</summary>
         public bool ShowYBottomAnnot { get; set; }
+        /// <summary>Whether the top of the y axis is annotated; kept as set.</summary>
+        public bool ShowYTopAnnot { get; set; }
         /// <summary>The unit written after the per-division value, when the graph gives its own.</summary>
         public string CustomPDivUnit { get; set; }
         /// <summary>The scale per division text shown instead of the computed one (when set), and whether a linear axis shows it.</summary>

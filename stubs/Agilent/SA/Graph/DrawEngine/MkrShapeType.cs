@@ -96,5 +96,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         XTAL,
         Peak,
         TriangleInverted,
+        Square,
     }
 }

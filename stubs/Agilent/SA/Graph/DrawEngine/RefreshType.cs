@@ -193,6 +193,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         DisplayObjects,
         ForeBackGround,
         FrontGround,
+        EverythingButDrawLists,
+        AllButSetupAndPadding,
         Refresh = RefreshAll,
         RefreshMain = All,
         UpdateTraceMarkersOnly = Markers,

@@ -84,6 +84,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         ShapeDrawTypeDiamond,
         SH_Size20,
         CIRCLE,
+        Wide,
         Agilent_SA_Graph_DrawEngine_ShapeDrawType_None = None,
     }
 }

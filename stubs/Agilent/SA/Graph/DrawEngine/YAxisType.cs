@@ -99,5 +99,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         eLinear,
         TopToBottom,
         CenterReference,
+        LogarithmicActiveMap,
     }
 }

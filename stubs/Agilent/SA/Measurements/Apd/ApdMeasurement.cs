@@ -7,6 +7,7 @@
 using System;
 using System.Collections.Generic;
 using Agilent.SA.InstInterfaces;
+using Agilent.SA.Serialize;
 using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements.Apd {
@@ -16,10 +17,11 @@ namespace Agilent.SA.Measurements.Apd {
         public const int LIMIT_NUM = 4;
         public const int SIGNALLIST_SIZE = 200;
         public const int MarkerCount = 12;
-        public const string TraceDataContainerType = "ApdTrace";
-        public const string AmptdCorrDataContainerType = "ApdAmptdCorr";
-        public const string LimitDataContainerType = "ApdLimit";
-        public const string SignalListContainerType = "ApdSignalList";
+        public const int MARKER_NUM = MarkerCount;
+        public const DataContainerType TraceDataContainerType = DataContainerType.Trace;
+        public const DataContainerType AmptdCorrDataContainerType = DataContainerType.AmptdCorr;
+        public const DataContainerType LimitDataContainerType = DataContainerType.LimitLine;
+        public const DataContainerType SignalListContainerType = DataContainerType.SignalList;
 
         private static readonly double[] Probabilities = { 1e-1, 1e-2, 1e-3, 1e-4, 1e-5, 1e-6, 1e-7 };
         private readonly object _syncRoot = new object();
@@ -30,10 +32,14 @@ namespace Agilent.SA.Measurements.Apd {
             GpsaParameters.Amp(d, NameStrings.ApdRefLevel, -60, -170, 30);
             GpsaParameters.Rel(d, NameStrings.XScalePerDiv, 10, 0.1, 20);
             d[NameStrings.TraceXArray] = new SAListParameter<double>(NameStrings.TraceXArray);
+            // The x axis is the level: its start and stop (where the markers may go) stand under the sweep's names.
+            d["Start Frequency"] = new AmplitudeParameter("Start Frequency", -60, -170, 230);
+            d["Stop Frequency"] = new AmplitudeParameter("Stop Frequency", 40, -170, 230);
             d["ResultTraceArray"] = _traces;
             GpsaParameters.Bool(d, NameStrings.IsStopped, false);
-            d[NameStrings.StartStop] = new ImmediateAction(NameStrings.StartStop, new EventHandler((s, e) => Toggle(NameStrings.IsStopped)));
-            d[NameStrings.PauseResume] = new ImmediateAction(NameStrings.PauseResume, new EventHandler((s, e) => Toggle("m_isPausing")));
+            // Start/Stop and Pause/Resume are told whether the measurement stops or pauses.
+            d[NameStrings.StartStop] = new ImmediateAction(NameStrings.StartStop, new Action<bool>(stop => ((IBooleanParameter)d[NameStrings.IsStopped]).Value = stop));
+            d[NameStrings.PauseResume] = new ImmediateAction(NameStrings.PauseResume, new Action<bool>(pause => ((IBooleanParameter)d["m_isPausing"]).Value = pause));
             GpsaParameters.Bool(d, "m_isPausing", false);
             GpsaParameters.Time(d, "Meas Time", 1, 1e-3, 1000);
             GpsaParameters.First(d, "ViewType", typeof(ViewType));
@@ -56,23 +62,36 @@ namespace Agilent.SA.Measurements.Apd {
             GpsaParameters.Bool(d, "LimitsTableEditorState", false);
             d["LimitDisplay"] = new BooleanParameterArray("LimitDisplay", LIMIT_NUM, false);
             d["APD Method"] = new EnumParameterArray("APD Method", LIMIT_NUM, typeof(APDMethod), APDMethod.DisturbanceLevel);
+            GpsaParameters.First(d, "Prblty Enum Limit", typeof(Probability));
             d["Dist Level At Prblty"] = new EnumParameterArray("Dist Level At Prblty", LIMIT_NUM, typeof(Probability), Probability.OneE1);
             d["Limit Trace Type"] = new EnumParameterArray("Limit Trace Type", LIMIT_NUM, typeof(TraceType), TraceType.Current);
             d["Prblty At Dist Level"] = new AmplitudeParameterArray("Prblty At Dist Level", LIMIT_NUM, -50, -170, 30);
             d["LimitYOffset"] = new RelativeAmplitudeParameterArray("LimitYOffset", LIMIT_NUM, 0, -100, 100);
             d["ReferenceTo"] = new IntParameterArray("ReferenceTo", LIMIT_NUM, 1, 1, TRACE_NUM);
-            foreach (string n in new[] { "Limit X Dist Level", "Limit Y Dist Level", "Limit X Prblty", "Limit Y Prblty" })
+            // The limit tables: levels (disturbance level lists' y) as amplitudes, the others as numbers.
+            foreach (string n in new[] { "Limit X Dist Level", "Limit X Prblty", "Limit Y Prblty" })
                 d[n] = GpsaParameters.Lists(n, LIMIT_NUM);
-            d["Update Delta Limits"] = new ImmediateAction("Update Delta Limits", new EventHandler((s, e) => Compute()));
-            d["Delete All Limits"] = new ImmediateAction("Delete All Limits", new EventHandler((s, e) => {
+            d["Limit Y Dist Level"] = GpsaParameters.Lists("Limit Y Dist Level", LIMIT_NUM, () => new AmplitudeParameter("Value", 0, -170, 230));
+            d["Update Delta Limits"] = new ImmediateAction("Update Delta Limits", new Action(() => Compute()));
+            d["LimitParamFactory"] = new LimitLineStateFactory(d, "Limit X Dist Level", "Limit Y Dist Level", "Limit X Prblty", "Limit Y Prblty");
+            d["Delete All Limits"] = new ImmediateAction("Delete All Limits", new Action(() => {
                 GpsaParameters.SetAll((IParameterArray)d["LimitDisplay"], false); Compute(); }));
-            // Signal list.
-            GpsaParameters.Int(d, "Selected Signal", 0, 0, SIGNALLIST_SIZE);
-            GpsaParameters.Int(d, "Signal List Number Of Signal", 0, 0, SIGNALLIST_SIZE);
-            GpsaParameters.Bool(d, "Auto Sort", false);
+            // Signal list: the signals, their marks and comments, sorted by a key; measured at all of them or the marked ones.
             d["APD Signal List Comment"] = new SAListParameter<string>("APD Signal List Comment");
             d["APD Signal List Unsorted Comment"] = new SAListParameter<string>("APD Signal List Unsorted Comment");
-            SignalListDataHandler = new ApdSignalList(d);
+            SignalListDataHandler = new SignalListDataHandler(d);
+            // Freq to List appends a signal at the center frequency; Freq to Signal puts the selected signal there (or adds one).
+            d["FreqToList"] = new ImmediateAction("FreqToList", new Action(() => SignalListDataHandler.AddSignal(Number("Center Frequency"), NoisePower)));
+            d["FreqToSignal"] = new ImmediateAction("FreqToSignal", new Action(() => {
+                int selected = ((IIntParameter)d["Selected Signal"]).Value;
+                SAListParameter<double> freq = (SAListParameter<double>)d["Signal List NFrequency"];
+                if (selected == 0) { SignalListDataHandler.AddSignal(Number("Center Frequency"), NoisePower); return; }
+                double[] values = freq.Value.ToArray();
+                values[selected - 1] = Number("Center Frequency");
+                freq.Value = values;
+            }));
+            GpsaParameters.First(d, "Sort Signal By", typeof(SortSignalBy));
+            GpsaParameters.First(d, "Meas Control", typeof(MeasControl));
             // Markers on the APD traces: x the level, y the probability.
             d["MarkerState"] = new BooleanParameterArray("MarkerState", MarkerCount, false);
             d["MarkerXValue"] = new DoubleParameterArray("MarkerXValue", MarkerCount, 0, -170, 30);
@@ -84,19 +103,22 @@ namespace Agilent.SA.Measurements.Apd {
             GpsaParameters.Int(d, "SelectedMarker", 1, 1, MarkerCount);
             GpsaParameters.Bool(d, "DirtyMarker", false);
             GpsaParameters.Bool(d, "CoupleMarkers", false);
-            MarkerDataHandler = new MarkerDataHandlerBase(MarkerCount, d);
+            MarkerDataHandler = new MarkerDataHandler(d, (trace, x) => Exceeding(x));
             LimitHandler = new ApdLimitHandler();
+            // The limit table editor shows while it is on: the view follows its state.
+            ((IBooleanParameter)d["LimitsTableEditorState"]).AfterValueChanged += (s, e) =>
+                ((IEnumParameter)d["ViewType"]).Value = ((IBooleanParameter)d["LimitsTableEditorState"]).Value ? ViewType.Table : ViewType.Meas;
             RememberPresets();
             Follow((s, e) => Compute(), NameStrings.ApdRefLevel, NameStrings.XScalePerDiv, "Resolution Band Width", "Mechanical Atten", "LimitTest");
             foreach (string n in new[] { "LimitDisplay", "APD Method", "Dist Level At Prblty", "Prblty At Dist Level" })
-                foreach (IDataObject p in (IEnumerable<IDataObject>)d[n]) p.AfterValueChanged += (s, e) => Compute();
+                foreach (IDataObject p in (System.Collections.IEnumerable)d[n]) p.AfterValueChanged += (s, e) => Compute();
             Compute();
         }
 
         public object SyncRoot { get { return _syncRoot; } }
-        public MarkerDataHandlerBase MarkerDataHandler { get; private set; }
+        public MarkerDataHandler MarkerDataHandler { get; private set; }
         public ApdLimitHandler LimitHandler { get; private set; }
-        public ApdSignalList SignalListDataHandler { get; private set; }
+        public SignalListDataHandler SignalListDataHandler { get; private set; }
 
         /// <summary>Mean noise power at the input in dBm: kTB in the RBW, a 20 dB noise figure and the attenuation.</summary>
         public double NoisePower { get { return -174 + 10 * Math.Log10(Math.Max(1, Number("Resolution Band Width"))) + 20 + Number("Mechanical Atten"); } }
@@ -106,11 +128,6 @@ namespace Agilent.SA.Measurements.Apd {
 
         /// <summary>The level in dBm that the envelope exceeds with probability p.</summary>
         public double LevelAt(double p) { return NoisePower + 10 * Math.Log10(-Math.Log(p)); }
-
-        private void Toggle(string name) {
-            IBooleanParameter p = (IBooleanParameter)DataDictionary[name];
-            p.Value = !p.Value;
-        }
 
         /// <summary>The x axis (ten divisions from the reference level up), the measured trace and each limit's verdict.</summary>
         public void Compute() {
@@ -123,6 +140,8 @@ namespace Agilent.SA.Measurements.Apd {
                     y.Add(Exceeding(start + i * step));
                 }
                 ((SAListParameter<double>)d[NameStrings.TraceXArray]).Value = x.ToArray();
+                ((IAmplitudeParameter)d["Start Frequency"]).Value = MarkerDataHandler.XStart = x[0];
+                ((IAmplitudeParameter)d["Stop Frequency"]).Value = MarkerDataHandler.XStop = x[TRACE_SIZE - 1];
                 _traces[0].Value = y.ToArray();
                 _traces[1].Value = y.ToArray();
                 bool test = ((IBooleanParameter)d["LimitTest"]).Value;
@@ -166,26 +185,5 @@ namespace Agilent.SA.Measurements.Apd {
         public double[] PrbltyLimit = new double[ApdMeasurement.LIMIT_NUM];
         public double[] DistLevelOverLimit = new double[ApdMeasurement.LIMIT_NUM];
         public double[] PrbltyOverLimit = new double[ApdMeasurement.LIMIT_NUM];
-    }
-
-    /// <summary>The APD signal list's marks: one flag a signal in the list.</summary>
-    public class ApdSignalList {
-        private readonly IDataDictionary _data;
-        private readonly List<bool> _marked = new List<bool>();
-
-        public ApdSignalList(IDataDictionary data) { _data = data; }
-
-        public bool IsMarked(int index) { return index < _marked.Count && _marked[index]; }
-
-        public void ToggleSignalMarkingAtIndex(int index) {
-            while (_marked.Count <= index) _marked.Add(false);
-            _marked[index] = !_marked[index];
-        }
-
-        public void DeleteAll() {
-            _marked.Clear();
-            ((IIntParameter)_data["Signal List Number Of Signal"]).Value = 0;
-            ((IIntParameter)_data["Selected Signal"]).Value = 0;
-        }
     }
 }

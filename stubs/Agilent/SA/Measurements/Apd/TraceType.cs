@@ -1,7 +1,7 @@
-// Stand-in for the host's APD traces: the measured trace, the second one and the exceeded-limit trace.
+// Stand-in for the host's APD traces: the measured trace, the second one and the exceeded-limit trace, numbered from 1 as the graph's traces are.
 namespace Agilent.SA.Measurements.Apd {
     public enum TraceType {
-        Current,
+        Current = 1,
         Second,
         Exceed,
         MEASURED = Current,
