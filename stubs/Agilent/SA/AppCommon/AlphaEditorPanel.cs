@@ -9,6 +9,11 @@ namespace Agilent.SA.AppCommon {
             Title = "Alpha Editor";
         }
 
+        /// <summary>The editor of one row of a list setting, of any length.</summary>
+        public AlphaEditorPanel(IMeasurementViewContainer view, IListParameter list, int row)
+            : this(view, list, row, 0) {
+        }
+
         /// <summary>The editor for a text the caller reads back when it is done.</summary>
         public AlphaEditorPanel(IMeasurementViewContainer view)
             : this(view, null, 0, 0) {

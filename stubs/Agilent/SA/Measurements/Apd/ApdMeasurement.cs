@@ -63,6 +63,8 @@ namespace Agilent.SA.Measurements.Apd {
             d["LimitDisplay"] = new BooleanParameterArray("LimitDisplay", LIMIT_NUM, false);
             d["APD Method"] = new EnumParameterArray("APD Method", LIMIT_NUM, typeof(APDMethod), APDMethod.DisturbanceLevel);
             GpsaParameters.First(d, "Prblty Enum Limit", typeof(Probability));
+            d["LimitComment"] = GpsaParameters.Texts("LimitComment", "Comment", LIMIT_NUM);
+            d["LimitDescription"] = GpsaParameters.Texts("LimitDescription", "Description", LIMIT_NUM);
             d["Dist Level At Prblty"] = new EnumParameterArray("Dist Level At Prblty", LIMIT_NUM, typeof(Probability), Probability.OneE1);
             d["Limit Trace Type"] = new EnumParameterArray("Limit Trace Type", LIMIT_NUM, typeof(TraceType), TraceType.Current);
             d["Prblty At Dist Level"] = new AmplitudeParameterArray("Prblty At Dist Level", LIMIT_NUM, -50, -170, 30);
