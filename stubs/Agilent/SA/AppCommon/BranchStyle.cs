@@ -382,5 +382,9 @@ namespace Agilent.SA.AppCommon {
         ActionAndBinaryToggle = 901,
         NoWrap = 902,
         Single = 903,
+        Execute,
+        NoAutoResetNoHelp,
+        NoAutoReset,
+        CustomBranch,
     }
 }

@@ -35,5 +35,6 @@ namespace Agilent.SA.AppCommon {
         Instrument,
         UniversalOffState,
         RestartSingle,
+        Immediate,
     }
 }

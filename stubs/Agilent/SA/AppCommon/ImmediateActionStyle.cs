@@ -432,5 +432,11 @@ namespace Agilent.SA.AppCommon {
         TypeA = 903,
         Border = 904,
         TypeB = 905,
+        Execute,
+        NoExecute,
+        MultilineSupplemental,
+        NoAutoReset,
+        MultilineSupplementalWithReset,
+        HotFocus,
     }
 }

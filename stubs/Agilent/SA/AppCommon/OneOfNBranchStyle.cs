@@ -207,5 +207,8 @@ namespace Agilent.SA.AppCommon {
         DaisyChain = 900,
         MultiLine = 901,
         StackedMultiLine = 902,
+        Execute,
+        Cycle,
+        ParameterPulldown,
     }
 }

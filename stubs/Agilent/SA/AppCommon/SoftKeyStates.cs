@@ -145,6 +145,7 @@ namespace Agilent.SA.AppCommon {
         LeftState = 536870912,
         NOT_SELECTED = 268435456,
         SoftKeyIndicators = 1073741824,
+        ActiveLabeled,
         Held = Pressed,
         Down = KeyDown,
         Current = activeCurrent,

@@ -97,5 +97,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         MkrShapeNone = 901,
         MkrShapeNormal = 902,
         mkrTriangle = 5000,
+        Square,
     }
 }

@@ -198,6 +198,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         SCALING = 5000,
         TRACE = 5001,
         Selected = 5002,
+        EverythingButDrawLists,
+        AllButSetupAndPadding,
         Refresh = RefreshAll,
         RefreshMain = All,
         UpdateTraceMarkersOnly = Markers,

@@ -85,6 +85,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         ShapeDot = 901,
         Triangle = 902,
         stRectangle = 5000,
+        Wide,
         Agilent_SA_Graph_DrawEngine_ShapeDrawType_None = None,
     }
 }
