@@ -115,6 +115,7 @@ namespace MeasHost {
                 { "WimaxMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement(Agilent.SA.Measurements.WimaxOfdmaRadioStandard.WiMAX) },
                 { "FreqScanViewContainer", () => new Agilent.SA.Measurements.FrequencyScan.FreqScanMeasurement() },
                 { "LogPlotViewContainer", () => new Agilent.SA.Measurements.LogPlot.LogPlotMeasurement() },
+                { "DanViewContainer", () => new Agilent.SA.Measurements.DisturbanceAnalyzer.DanMeasurement() },
                 { "MonitorSpectrumViewContainer", () => new Agilent.SA.Measurements.IFMonitorSpectrum.MonitorSpectrumMeasurement() },
 
                 // P4 noise figure, analog demod and IQ

@@ -410,5 +410,30 @@ namespace MeasPresentation.Tests {
             Assert.Equal(1, ((ITimeParameter)d["XScalePerDiv"]).Value);
             Assert.Equal(0, ((ITimeParameter)d["XRefLevel"]).Value);
         }
+
+        // The disturbance analyzer's screen: with the limit set below the receiver noise, a run finds
+        // one disturbance as long as the run (a continuous disturbance, not a click), lists it, and
+        // Start Analysis gives the run's verdict, FAIL, on the measurement bar.
+        [Fact]
+        public void DisturbanceAnalyzerRunAboveTheLimitListsAContinuousDisturbanceAndFails() {
+            var session = new Session("DanViewContainer");
+            var meas = (Agilent.SA.Measurements.DisturbanceAnalyzer.DanMeasurement)session.Measurement;
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Setup Table"));
+            Assert.True(session.PressSoftKey("Limit"));
+            Assert.True(session.Enter("-150 dBm"));
+            session.PressHardKey("Sweep");
+            Assert.True(session.PressSoftKey("Start"));
+            for (int i = 0; i < 3; i++)
+                meas.Acquire();
+            Assert.True(session.PressSoftKey("Stop"));
+            Assert.True(session.PressSoftKey("Start Analysis"));
+            session.Container.Redraw();
+
+            Assert.Equal(1, meas.DistListDataHandler.Count);
+            Assert.Equal("Continuous", meas.DistListDataHandler.GetDistType(1));
+            Assert.Equal(0.3, meas.DistListDataHandler.GetDistDuration(1), 6);
+            Assert.Equal("FAIL", session.Container.MeasurementBar.CellAB);
+        }
     }
 }

@@ -24,6 +24,7 @@ using ResourceType = Agilent.SA.Instrument.Shared.Strings.ResourceType;
 
 namespace Agilent.SA.Measurements.DisturbanceAnalyzer
 {
+    using RefreshType = Xsa.Presentation.DrawEngineBase.RefreshType;
     /// <summary>
     /// Result control of the Disturbance Analyzer.
     /// </summary>

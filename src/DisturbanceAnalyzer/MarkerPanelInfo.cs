@@ -13,6 +13,7 @@ using Data = Keysight.SA.Data;
 // for SoftpanelResources
 namespace Agilent.SA.Measurements.DisturbanceAnalyzer
 {
+    using Data = Keysight.SA.Data;
     /// <summary>
     /// Soft panel for marker selection, marker type (normal, delta, off), marker properties,
     /// coupling and all-markers-off, split across two pages.

@@ -44,6 +44,7 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer
             Title = SoftpanelResources.SweepControlTitle;
             HelpContext = 47092;
 
+            m_isResume = _dataDictionary[NameStrings.m_isResume] as IBooleanParameter;
             m_resumePause = AddImmediateActionKey(ImmediateActionStyle.Top, SoftpanelResources.Pause);
             m_resumePause.HelpContext = 47093;
             m_resumePause.Position = 1;

@@ -2,6 +2,8 @@
 namespace Agilent.SA {
     public static class Names {
         public const string CurrDetectorBarPower = "CurrDetectorBarPower";
+        public const string MaxHoldTime = "MaxHoldTime";
+        public const string MaxHoldTimeType = "MaxHoldTimeType";
         public const string EmcStandard = "EmcStandard";
         public const string RadioStandard = "RadioStd";
         public const string BluetoothPacketType = "BluetoothPacketType";

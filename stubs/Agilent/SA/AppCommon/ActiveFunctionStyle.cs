@@ -302,6 +302,7 @@ namespace Agilent.SA.AppCommon {
         TriPosition,
         TwoEntries,
         TwoLinesAndOneEntry,
+        Radio,
         BinarySelection = 900,
         PrefixSelection = 902,
         Regular = 903,

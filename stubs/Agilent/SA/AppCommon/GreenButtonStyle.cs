@@ -34,5 +34,6 @@ namespace Agilent.SA.AppCommon {
         GreenWideButton,
         Instrument,
         UniversalOffState,
+        Execute,
     }
 }

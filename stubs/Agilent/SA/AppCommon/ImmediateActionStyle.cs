@@ -399,6 +399,7 @@ namespace Agilent.SA.AppCommon {
         QuadView,
         WideWhiteLabel,
         ImmediateActionWithState,
+        Ecl,
         Stacked = 900,
         TwoLabel = 901,
         NoBorder = 902,

@@ -216,6 +216,8 @@ namespace Agilent.SA.AppCommon {
         OneInputTwoStates,
         TwoInputsNoState,
         TwoItemRotate,
+        Multiline,
+        Transient,
         TwoLabel = 900,
         Aux,
         Emerald4LinesToggle,

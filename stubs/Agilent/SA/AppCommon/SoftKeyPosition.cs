@@ -103,5 +103,6 @@ namespace Agilent.SA.AppCommon {
         Three,
         Two,
         Key7,
+        SK_F2,
     }
 }

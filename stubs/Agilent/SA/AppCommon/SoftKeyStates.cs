@@ -14,6 +14,8 @@ namespace Agilent.SA.AppCommon {
         SOFTKEYS,
         UnavailableNotDisplayed,
         Focused,
+        HasMultilineSupData,
+        HasRotaryInput,
         None = 0,
         Active = 1,
         Checked = 2,

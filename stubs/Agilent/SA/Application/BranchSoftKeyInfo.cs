@@ -4,6 +4,8 @@ using Agilent.SA.AppCommon;
 namespace Agilent.SA.Application {
     public class BranchSoftKeyInfo : SoftKeyInfo, IBranchSoftKeyInfo, IBranchInfo {
         public BranchStyle ButtonStyle { get; set; }
+        /// <summary>The texts a rotary branch key steps through; kept as set.</summary>
+        public System.Collections.Generic.List<string> RotaryTexts { get; set; } = new System.Collections.Generic.List<string>();
         public SoftPanelActivationInfo BranchContext { get; set; }
         public string IndirectText { get; set; }
         public OneOfNMenuInfo OneOfNMenuInfo { get; set; }

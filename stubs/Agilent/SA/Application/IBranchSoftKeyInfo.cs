@@ -5,6 +5,7 @@ using Agilent.SA.AppCommon;
 namespace Agilent.SA.Application {
     public interface IBranchSoftKeyInfo : ISoftKeyInfo, IOneOfNSelectionInfo {
         BranchStyle ButtonStyle { get; set; }
+        System.Collections.Generic.List<string> RotaryTexts { get; set; }
         SoftPanelActivationInfo BranchContext { get; set; }
         string IndirectText { get; set; }
         OneOfNMenuInfo OneOfNMenuInfo { get; set; }

@@ -90,6 +90,11 @@ namespace Agilent.SA.Graph {
         IEEE,
         Y,
         Welcome,
+        Bizlike,
+        BlueLight,
+        GreenLight,
+        NormalThermalFriendly,
+        PrnThermFriendly,
         }
 
         public Type CurrentValue { get; set; }

@@ -365,6 +365,10 @@ namespace Agilent.SA.Graph {
             RequestRedraw();
         }
 
+        public void RefreshDisplay(Xsa.Presentation.DrawEngineBase.RefreshType type) {
+            RequestRedraw();
+        }
+
         /// <summary>The symbol data, drawing and scale settings of the graph.</summary>
         public SymbolData CData { get; } = new SymbolData();
         public DrawOrder CDraw { get; } = new DrawOrder();

@@ -38,6 +38,25 @@ namespace Agilent.SA.Graph {
             Update(x, y);
         }
 
+        /// <summary>The points of a run from its start: value i lies at i * step; those from xStart to xStop of the
+        /// first sweepPoints values are drawn (at most screenPoints of them).</summary>
+        public void UpdateFromBeginning(double xStart, double xStop, double step, SpannedArray<float> values, int screenPoints, int sweepPoints, bool running) {
+            int total = System.Math.Min(sweepPoints, values == null ? 0 : values.Length);
+            int first = System.Math.Max(0, (int)System.Math.Ceiling(xStart / step));
+            int last = System.Math.Min(total - 1, (int)System.Math.Floor(xStop / step));
+            int count = System.Math.Max(0, System.Math.Min(screenPoints, last - first + 1));
+            double[] y = new double[count];
+            double[] x = new double[count];
+            for (int i = 0; i < count; i++) {
+                y[i] = values[first + i];
+                x[i] = (first + i) * step;
+            }
+            X0 = count > 0 ? x[0] : xStart;
+            DX = step;
+            XData = x;
+            Update(x, y);
+        }
+
         /// <summary>Takes a new trace: the y values at the x values (evenly spaced across the graph).</summary>
         public void Update(double[] x, double[] y) {
             Data = y;

@@ -20,6 +20,7 @@ namespace Agilent.SA.Graph {
         PolarDeltaMarker,
         DeltaMarker,
         RefDb,
+        Inactive,
         Reference = Ordinary + 1,
         MKR_OFF = Off,
         MKR_NORMAL = Normal,

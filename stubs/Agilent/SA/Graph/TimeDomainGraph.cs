@@ -3,6 +3,8 @@
 namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public class TimeDomainGraph : Xsa.Presentation.DrawEngineBase.GTCDrawEngineAdapter {
+        /// <summary>Whether long traces are decimated to the screen; kept as set.</summary>
+        public bool AutoDecimationOn { get; set; }
         public TimeDomainGraph() : base(6) {
             Name = "TimeDomainGraph";
         }

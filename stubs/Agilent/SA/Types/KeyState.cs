@@ -34,6 +34,8 @@ namespace Agilent.SA.Types {
         None,
         Disabled_App,
         Enabled_App,
+        NormalVisible,
+        NotUsed,
         UseBoth = 5000,
         UseNone = 5001,
         Unsupported,

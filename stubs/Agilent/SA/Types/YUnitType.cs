@@ -32,6 +32,7 @@ namespace Agilent.SA.Types {
         Noun,
         None,
         VoltageTimeDomain,
+        LogW,
         Phase = 900,
         VectorRatioLinear = 901,
         MagnitudeErrorPercent = 902,

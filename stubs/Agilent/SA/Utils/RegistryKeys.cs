@@ -2,5 +2,6 @@
 namespace Agilent.SA.Utils {
     public static class RegistryKeys {
         public const string Simulation = @"Software\Instrument\Simulation";
+        public const string DevUi = @"Software\Instrument\DevUi";
     }
 }

@@ -7,5 +7,7 @@ namespace Keysight.SA.Data {
         IImpedanceParameter Impedance { get; set; }
         // Set from a text: the amplitude it starts with.
         new string FormattedValue { get; set; }
+        // The value in another amplitude unit.
+        double GetValue(AntennaAmplitudeUnit unit);
     }
 }

@@ -8,6 +8,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         Outline,
         NORMAL,
         off,
+        TubeStyleBar,
         BarNormal = 900,
         BarSameColor = 901,
         Lines = 902,

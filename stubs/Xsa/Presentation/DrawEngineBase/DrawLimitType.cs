@@ -11,6 +11,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         UpperLimit,
         none,
         evm,
+        DrawLimits,
         Clip = 900,
         LimitAll = 901,
         LimitTypeNone = 902,

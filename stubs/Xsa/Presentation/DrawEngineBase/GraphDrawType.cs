@@ -7,6 +7,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         Point,
         CONNECT,
         line,
+        LineGraph,
         Scatter = 900,
         DrawBar = 901,
         DrawStickBar = 902,

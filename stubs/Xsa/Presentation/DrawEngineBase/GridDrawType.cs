@@ -5,6 +5,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         Dot_line,
         solid,
         NORMAL,
+        DashLine,
         AllFine = 900,
         Auto = 901,
         GridLine = 902,

@@ -14,6 +14,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         X,
         diamond,
         triangle,
+        LargeCross,
         FlagMarker = 900,
         MkrShapeNone = 901,
         MkrShapeNormal = 902,

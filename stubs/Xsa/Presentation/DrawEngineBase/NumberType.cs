@@ -7,6 +7,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         Custom,
         HORZ,
         std,
+        DatObjFormat,
         None = 900,
         RealDisplay = 901,
         Format3Digits = 902,

@@ -6,6 +6,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         Thin,
         FILL,
         plus,
+        DrawXPoints,
         DataSymbolLine = 900,
         PointCircle = 901,
         PointsNone = 902,

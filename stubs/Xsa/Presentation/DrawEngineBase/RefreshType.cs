@@ -21,6 +21,8 @@ namespace Xsa.Presentation.DrawEngineBase {
         TotalWithErasingBackground,
         Update,
         Markers,
+        Dirty,
+        Recalc,
         Draw = 900,
         DrawRefresh = 901,
         Erase = 902,

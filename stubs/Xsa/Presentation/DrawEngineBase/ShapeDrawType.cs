@@ -8,6 +8,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         Disk,
         DIAMOND,
         none,
+        DrawSquareShape,
         Rectangle = 900,
         ShapeCircle = 901,
         ShapeDot = 902,

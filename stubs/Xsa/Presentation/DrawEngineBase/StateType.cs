@@ -8,6 +8,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         DIAMOND,
         Square,
         WideCross,
+        Empty,
         CIRCLE = 900,
         Inherit = 901,
         NO_CHANGE = 902,

@@ -10,6 +10,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         syLine,
         NoSymbol,
         box,
+        UpDownTick,
         SymbolFilledSquare = 900,
         Wide = 901,
         Custom = 902,

@@ -8,6 +8,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         Scale,
         NONE,
         manual,
+        BottomScale,
         Autoscale = 900,
         Minimum_Maximum = 901,
         Offset = 902,

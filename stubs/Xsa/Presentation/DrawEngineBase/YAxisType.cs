@@ -8,6 +8,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         Scale,
         NONE,
         manual,
+        LeftScale,
         Manual = 900,
         Minimum_Maximum = 901,
         Offset = 902,

@@ -1784,5 +1784,12 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string BurstWidth { get { return ResourceManager.GetString("BurstWidth", Culture); } }
         public static string AboveThresholdLvlSupp { get { return ResourceManager.GetString("AboveThresholdLvlSupp", Culture); } }
         public static string MeasuredBurstWidthSupp { get { return ResourceManager.GetString("MeasuredBurstWidthSupp", Culture); } }
+        public static string DisturbanceListTitle { get { return ResourceManager.GetString("DisturbanceListTitle", Culture); } }
+        public static string DisturbanceZoom { get { return ResourceManager.GetString("DisturbanceZoom", Culture); } }
+        public static string EditHeader { get { return ResourceManager.GetString("EditHeader", Culture); } }
+        public static string SelectDisturbance { get { return ResourceManager.GetString("SelectDisturbance", Culture); } }
+        public static string SetupTable { get { return ResourceManager.GetString("SetupTable", Culture); } }
+        public static string SortDisturbance { get { return ResourceManager.GetString("SortDisturbance", Culture); } }
+        public static string StartAnalysis { get { return ResourceManager.GetString("StartAnalysis", Culture); } }
     }
 }

@@ -43,6 +43,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         syBarLine,
         Fill,
         Both,
+        normal,
         BarNormal = 900,
         BarSameColor = 901,
         Lines = 902,

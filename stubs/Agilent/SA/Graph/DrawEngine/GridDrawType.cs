@@ -39,6 +39,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Grid50,
         gdNum,
         syGridLine,
+        normal,
         AllFine = 900,
         GridLine = 901,
         GridSolid = 902,

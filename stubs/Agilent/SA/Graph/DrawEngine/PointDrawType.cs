@@ -39,6 +39,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         pdSymbols,
         syPointLine,
         SinglePoint,
+        square,
         DataSymbolLine = 900,
         PointCircle = 901,
         PointsNone = 902,

@@ -43,6 +43,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Triangle,
         Default,
         FilledCircle,
+        square,
         Inherit = 900,
         NO_CHANGE = 901,
         NoLine = 902,

@@ -50,6 +50,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         RAW,
         SYMBOLS,
         Symbol,
+        marker,
         SymbolFilledSquare = 900,
         Wide = 901,
         Custom = 902,

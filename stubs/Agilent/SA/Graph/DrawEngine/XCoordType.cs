@@ -25,6 +25,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Log1,
         AcrossTop,
         Indep,
+        off,
         Absolute = 900,
         Cartesian = 901,
         CoordLinear = 902,

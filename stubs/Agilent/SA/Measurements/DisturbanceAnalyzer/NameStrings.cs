@@ -45,5 +45,47 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer {
         public const string MarkerZoomOff = "MarkerZoomOff";
         public const string PrevMarkerZoom = "PrevMarkerZoom";
         public const string DistIndicatorLine = "DistIndicatorLine";
+        public const string SelectedDist = "SelectedDist";
+        public const string DanMaxDuration = "DanMaxDuration";
+        public const string MeasResultHeaderTitle = "MeasResultHeaderTitle";
+        public const string MeasResultHeaderProductDesc = "MeasResultHeaderProductDesc";
+        public const string MeasResultHeaderOperator = "MeasResultHeaderOperator";
+        public const string MeasResultHeaderComment = "MeasResultHeaderComment";
+        public const string MeasResultHeaderClient = "MeasResultHeaderClient";
+        public const string TotalSegment = "TotalSegment";
+        public const string UnsortedDistListComment = "UnsortedDistListComment";
+        public const string DANExportSelectedAmptdCorr = "DANExportSelectedAmptdCorr";
+        public const string m_isResume = "m_isResume";
+        public const string ShowAnalysisGraph = "ShowAnalysisGraph";
+        public const string MeasResultMeasSetupState = "MeasResultMeasSetupState";
+        public const string MeasResultDisturbanceTraceState = "MeasResultDisturbanceTraceState";
+        public const string MeasResultDisturbanceListState = "MeasResultDisturbanceListState";
+        public const string DistZoomNum = "DistZoomNum";
+        public const string DistAtFullZoom = "DistAtFullZoom";
+        public const string DANExportSelectedTrace = "DANExportSelectedTrace";
+        public const string DANExportDataType = "DANExportDataType";
+        public const string CurrentSegment = "CurrentSegment";
+        public const string ClickRateLqType = "ClickRateLqType";
+        public const string TraceDetector = "TraceDetector";
+        public const string StartStop = "StartStop";
+        public const string StartAnalysis = "StartAnalysis";
+        public const string SelectedDistZoom = "SelectedDistZoom";
+        public const string ScreenAnnotState = "ScreenAnnotState";
+        public const string ResumePause = "ResumePause";
+        public const string RemainingTime = "RemainingTime";
+        public const string MeasBarVisible = "MeasBarVisible";
+        public const string MarkerYScpi = "MarkerYScpi";
+        public const string Duration = "Duration";
+        public const string DistZoomOut = "DistZoomOut";
+        public const string DistListComment = "DistListComment";
+        public const string DeleteAllDists = "DeleteAllDists";
+        public const string DataTrace = "DataTrace";
+        /// <summary>The keys of the settings whose entry the screen checks.</summary>
+        public static class Description {
+            public const string CenterFrequencyUI = Frequency;
+            public const string Hours = NameStrings.Hours;
+            public const string Minutes = NameStrings.Minutes;
+            public const string Seconds = NameStrings.Seconds;
+        }
     }
 }

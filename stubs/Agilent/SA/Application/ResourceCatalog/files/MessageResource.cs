@@ -30,5 +30,6 @@ namespace Agilent.SA.Application.ResourceCatalog.files {
         public static string MsgDeleteUnMarkSignal { get { return ResourceManager.GetString("MsgDeleteUnMarkSignal", Culture); } }
         public static string MsgCorrGroupImport { get { return ResourceManager.GetString("MsgCorrGroupImport", Culture); } }
         public static string MsgCorrGroupImportHeader { get { return ResourceManager.GetString("MsgCorrGroupImportHeader", Culture); } }
+        public static string MsgDeleteAllDisturbances { get { return ResourceManager.GetString("MsgDeleteAllDisturbances", Culture); } }
     }
 }

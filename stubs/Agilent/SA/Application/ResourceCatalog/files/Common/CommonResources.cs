@@ -108,5 +108,6 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Common {
         public static string Out { get { return ResourceManager.GetString("Out", Culture); } }
         public static string ShutInlicNotInstalled { get { return ResourceManager.GetString("ShutInlicNotInstalled", Culture); } }
         public static string IncompatibleSettings { get { return ResourceManager.GetString("IncompatibleSettings", Culture); } }
+        public static string DistributionZoomAlreadyInEffect { get { return ResourceManager.GetString("DistributionZoomAlreadyInEffect", Culture); } }
     }
 }
