@@ -30,7 +30,7 @@ namespace Agilent.SA.Graph {
             DirtyMarker = new SimpleTextDisplay("*") { Visible = false, TextAlign = StringAlignment.Far };
             AnnotationOn = true;
             SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
-            Dock = DockStyle.Fill;
+            base.Dock = DockStyle.Fill;
             XDivisions = 10;
             YDivisions = 10;
             XUnit = "Hz";
@@ -206,6 +206,20 @@ namespace Agilent.SA.Graph {
 
         protected virtual bool IsTraceShown(int index) {
             return _traces[index].Visible;
+        }
+
+        private bool _dockSet;
+
+        /// <summary>A display fills its parent until its code docks it or places it away from the origin.</summary>
+        public override DockStyle Dock {
+            get { return base.Dock; }
+            set { _dockSet = true; base.Dock = value; }
+        }
+
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified) {
+            if (!_dockSet && base.Dock == DockStyle.Fill && (specified & BoundsSpecified.Location) != 0 && (x != 0 || y != 0))
+                base.Dock = DockStyle.None;
+            base.SetBoundsCore(x, y, width, height, specified);
         }
 
         protected override void OnPaint(PaintEventArgs e) {

@@ -65,11 +65,17 @@ namespace Agilent.SA.Application.Controls {
             LayoutSlots();
         }
 
+        protected override void OnLayout(LayoutEventArgs e) {
+            base.OnLayout(e);
+            LayoutSlots();
+        }
+
         // The first slot takes Proportion percent (of the height, or of the width when vertical);
         // the others share the rest.
         protected virtual void LayoutSlots() {
             List<Control> shown = new List<Control>();
-            foreach (Control c in _results) if (c != null && c.Visible) shown.Add(c);
+            // Before the view shows, no child reads as visible: all slots are laid out then.
+            foreach (Control c in _results) if (c != null && (c.Visible || !Visible)) shown.Add(c);
             if (shown.Count == 0) return;
             Rectangle r = ClientRectangle;
             if (shown.Count == 1) { shown[0].Bounds = r; return; }
