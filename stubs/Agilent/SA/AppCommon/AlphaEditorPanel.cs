@@ -7,6 +7,34 @@ namespace Agilent.SA.AppCommon {
     public class AlphaEditorPanel : SoftPanel {
         public AlphaEditorPanel(IMeasurementViewContainer view, IListParameter list, int row, int maxChars) {
             Title = "Alpha Editor";
+            if (list == null)
+                return;
+            // The row's text is edited as the active function; a text entered goes into the row.
+            ParameterList rows = list.Value;
+            StringParameter text = new StringParameter("Alpha Editor", row >= 0 && row < rows.Count ? System.Convert.ToString(rows[row]) : string.Empty);
+            text.AfterValueChanged += (s, e) => {
+                ParameterList values = list.Value;
+                while (values.Count <= row) values.Add(string.Empty);
+                values[row] = text.Value;
+                list.Value = values;
+            };
+            Edit(view, text);
+        }
+
+        public AlphaEditorPanel(IMeasurementViewContainer view, IListParameter list, int row)
+            : this(view, list, row, 0) {
+        }
+
+        /// <summary>The editor for a text setting: a text entered becomes its value.</summary>
+        public AlphaEditorPanel(IMeasurementViewContainer view, IStringParameter text)
+            : this(view, null, 0, 0) {
+            Edit(view, text);
+        }
+
+        private void Edit(IMeasurementViewContainer view, IStringParameter text) {
+            ShowEditBox(text.Value);
+            // Shown, the panel makes the text the panel manager's active function.
+            ActiveContext += (s, e) => { if (ParentControl is SoftPanelContainer container) container.ActiveFunction.SelectedObject = text; };
         }
 
         /// <summary>The editor for a text the caller reads back when it is done.</summary>
