@@ -45,6 +45,7 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer
 			EventConnectionManager.Add(m_data.SafeGet<IIntParameter>(NameStrings.SelectedDist), OnListChanged);
 			EventConnectionManager.Add(m_data.SafeGet<IIntParameter>(NameStrings.NumberOfDists), OnListChanged);
 			DrawResults();
+			EventConnectionManager.ConnectEvents();
 		}
 
 		private void OnListChanged(object sender, EventArgs e)

@@ -50,6 +50,7 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer
 			foreach (string name in new[] { NameStrings.Minutes, NameStrings.Seconds, NameStrings.LimitState, NameStrings.AttenuationState, NameStrings.ClickRateLqState, NameStrings.ClickLimitState })
 				EventConnectionManager.Add(m_data[name] as Keysight.SA.Data.IDataObject, OnSettingChanged);
 			UpdateTable();
+			EventConnectionManager.ConnectEvents();
 		}
 
 		private void OnSettingChanged(object sender, EventArgs e)
@@ -57,7 +58,7 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer
 			ControlsHelper.SafeBeginInvoke(this, new MethodInvoker(UpdateTable));
 		}
 
-		/// <summary>The value text of one setup row; a setting that its state turns off reads Off.</summary>
+		/// <summary>The value text of one setup row: the limit with Auto or Man, the measured or user click rate, a click count limit that is off reads Off.</summary>
 		public string ValueText(string name)
 		{
 			switch (name)
@@ -66,9 +67,9 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer
 					return string.Format("{0:D2}:{1:D2}:{2:D2}", m_data.SafeGet<IIntParameter>(NameStrings.Hours).Value,
 						m_data.SafeGet<IIntParameter>(NameStrings.Minutes).Value, m_data.SafeGet<IIntParameter>(NameStrings.Seconds).Value);
 				case NameStrings.Limit:
-					return StateText(NameStrings.LimitState, name);
+					return ((IParameter)m_data[name]).FormattedValue + (m_data.SafeGet<IBooleanParameter>(NameStrings.LimitState).Value ? " Auto" : " Man");
 				case NameStrings.ClickRateLq:
-					return StateText(NameStrings.ClickRateLqState, name);
+					return m_data.SafeGet<IBooleanParameter>(NameStrings.ClickRateLqState).Value ? "Measured" : ((IParameter)m_data[name]).FormattedValue;
 				case NameStrings.ClickLimit:
 					return StateText(NameStrings.ClickLimitState, name);
 			}

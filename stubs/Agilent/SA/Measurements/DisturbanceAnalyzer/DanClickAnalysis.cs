@@ -1,7 +1,7 @@
 // Stand-in for the host's click analysis of the disturbance analyzer (the discontinuous disturbance
 // rules): a disturbance above the limit L of at most 200 ms is a click, a longer one a continuous
 // disturbance; two clicks less than 200 ms apart within 600 ms count as one (the 600 ms rule); the
-// click rate N is f times the clicks a minute (f = 0.5 is the freezer rule); the quasi-peak limit of
+// click rate N is f times the clicks a minute (f = 0.5 is the freezer rule), or the user's rate; the quasi-peak limit of
 // clicks Lq = L + 20 log(30 / N) (L + 44 dB below N = 0.2, L from N = 30); the run passes when no
 // continuous disturbance is found and at most a quarter of the clicks exceed Lq.
 using System;
@@ -136,8 +136,8 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer {
             double minutes = _meas.ElapsedTime / 60;
             c.Rate = minutes > 0 ? Factor() * c.Clicks / minutes : 0;
             double rate = c.Rate;
-            if (analysis && d.SafeGet<IBooleanParameter>(NameStrings.ClickRateLqState).Value
-                && ClickRateLqType.UserDefined.Equals(d.SafeGet<IEnumParameter>(NameStrings.ClickRateLqType).Value))
+            // Click Rate User (the state off): Lq from the user's click rate.
+            if (!d.SafeGet<IBooleanParameter>(NameStrings.ClickRateLqState).Value)
                 rate = d.SafeGet<IDoubleParameter>(NameStrings.ClickRateLq).Value;
             c.Lq = limit + (rate >= 30 ? 0 : rate < 0.2 ? 44 : 20 * Math.Log10(30 / rate));
             foreach (double level in clickLevels)

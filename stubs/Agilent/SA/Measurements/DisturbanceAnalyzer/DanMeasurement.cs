@@ -53,10 +53,22 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer {
             Amp(d, NameStrings.CisprLimit, -40, -200, 100);
             Amp(d, NameStrings.UserLimit, -40, -200, 100);
             Enum(d, NameStrings.LimitSelection, LimitSelection.UseTable);
+            // A CISPR band tunes to its frequency: 150 kHz, 500 kHz, 1.4 MHz, 30 MHz.
+            IEnumParameter range = (IEnumParameter)d[NameStrings.FrequencyRange];
+            range.AfterValueChanged += (s, e) => {
+                double[] bands = { 150e3, 500e3, 1.4e6, 30e6 };
+                int band = Convert.ToInt32(range.Value);
+                if (band < bands.Length)
+                    ((IFrequencyParameter)d[NameStrings.Frequency]).Value = bands[band];
+            };
+            // Limit Auto: L follows the CISPR table at the frequency.
+            EventHandler cispr = (s, e) => SetCisprLimit();
+            ((IFrequencyParameter)d[NameStrings.Frequency]).AfterValueChanged += cispr;
+            ((IBooleanParameter)d[NameStrings.LimitState]).AfterValueChanged += cispr;
             Rel(d, NameStrings.Attenuation, 10, 0, 70);
             Bool(d, NameStrings.AttenuationState, true);
             Double(d, NameStrings.ClickRateLq, 5, 0, 1000);
-            Bool(d, NameStrings.ClickRateLqState, false);
+            Bool(d, NameStrings.ClickRateLqState, true);
             Enum(d, NameStrings.ClickRateLqType, ClickRateLqType.TR);
             Rel(d, NameStrings.Correction, 0, -100, 100);
             Double(d, NameStrings.ClickLimit, 40, 1, 100000);
@@ -149,6 +161,7 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer {
             d[NameStrings.StartAnalysis] = new ImmediateAction(NameStrings.StartAnalysis, new Action(() => ((IBooleanParameter)d[NameStrings.ShowAnalysisGraph]).Value = true));
             d[NameStrings.FullScale] = new ImmediateAction(NameStrings.FullScale, new Action(FullScale));
             ((IBooleanParameter)d[NameStrings.m_isStart]).AfterValueChanged += (s, e) => { if (((IBooleanParameter)d[NameStrings.m_isStart]).Value) NewRun(); };
+            SetCisprLimit();
             GpsaParameters.RememberPresets(d);
             ITimeParameter measTime = (ITimeParameter)d[NameStrings.MeasTime];
             IIntParameter points = (IIntParameter)d[NameStrings.AcqPoints];
@@ -208,6 +221,17 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer {
             ((IDoubleParameter)d[NameStrings.DanMaxDuration]).Value = Math.Max(1, seconds);
             ((ITimeOfDayParameter)d[NameStrings.Duration]).Value = seconds;
             ((ITimeOfDayParameter)d[NameStrings.RemainingTime]).Value = Math.Max(0, seconds - ElapsedTime);
+        }
+
+        /// <summary>The quasi-peak limit of continuous disturbance at the mains terminals: 66 to 56 dBuV falling with
+        /// log f from 150 to 500 kHz, 56 dBuV to 5 MHz, 60 dBuV to 30 MHz (in dBm at 50 ohm: 107 dB less).</summary>
+        private void SetCisprLimit() {
+            IDataDictionary d = DataDictionary;
+            double f = ((IFrequencyParameter)d[NameStrings.Frequency]).Value;
+            double dbuv = f < 500e3 ? 66 - 10 * Math.Log10(Math.Max(f, 150e3) / 150e3) / Math.Log10(500e3 / 150e3) : f < 5e6 ? 56 : 60;
+            ((IAmplitudeParameter)d[NameStrings.CisprLimit]).Value = dbuv - 107;
+            if (((IBooleanParameter)d[NameStrings.LimitState]).Value)
+                ((IAmplitudeParameter)d[NameStrings.Limit]).Value = dbuv - 107;
         }
 
         /// <summary>A new run: the traces, the list and the counts start again; the receiver tunes to the frequency.</summary>
