@@ -36,5 +36,6 @@ namespace Agilent.SA.AppCommon {
         UniversalOffState,
         RestartSingle,
         Immediate,
+        Execute,
     }
 }

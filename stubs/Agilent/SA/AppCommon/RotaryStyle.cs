@@ -216,6 +216,9 @@ namespace Agilent.SA.AppCommon {
         OneInputTwoStates,
         TwoInputsNoState,
         TwoItemRotate,
+        Multiline,
+        Transient,
+        TwoLabel = 900,
         Aux,
         Emerald4LinesToggle,
         Enum,
@@ -287,6 +290,5 @@ namespace Agilent.SA.AppCommon {
         Top,
         PrefixDualLine,
         Unknown,
-        TwoLabel = 900,
     }
 }

@@ -96,6 +96,11 @@ namespace Agilent.SA.Graph {
         Matlab,
         Matlab2008,
         ClassicWithGradient,
+        Bizlike,
+        BlueLight,
+        GreenLight,
+        NormalThermalFriendly,
+        PrnThermFriendly,
         }
 
         public Type CurrentValue { get; set; }

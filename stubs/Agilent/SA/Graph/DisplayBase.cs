@@ -30,7 +30,7 @@ namespace Agilent.SA.Graph {
             DirtyMarker = new SimpleTextDisplay("*") { Visible = false, TextAlign = StringAlignment.Far };
             AnnotationOn = true;
             SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
-            Dock = DockStyle.Fill;
+            base.Dock = DockStyle.Fill;
             XDivisions = 10;
             YDivisions = 10;
             XUnit = "Hz";
@@ -208,6 +208,20 @@ namespace Agilent.SA.Graph {
             return _traces[index].Visible;
         }
 
+        private bool _dockSet;
+
+        /// <summary>A display fills its parent until its code docks it or places it away from the origin.</summary>
+        public override DockStyle Dock {
+            get { return base.Dock; }
+            set { _dockSet = true; base.Dock = value; }
+        }
+
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified) {
+            if (!_dockSet && base.Dock == DockStyle.Fill && (specified & BoundsSpecified.Location) != 0 && (x != 0 || y != 0))
+                base.Dock = DockStyle.None;
+            base.SetBoundsCore(x, y, width, height, specified);
+        }
+
         protected override void OnPaint(PaintEventArgs e) {
             System.Drawing.Graphics g = e.Graphics;
             g.Clear(_themes.BackColor);
@@ -362,6 +376,10 @@ namespace Agilent.SA.Graph {
         }
 
         public void RefreshDisplay(RefreshType type) {
+            RequestRedraw();
+        }
+
+        public void RefreshDisplay(Xsa.Presentation.DrawEngineBase.RefreshType type) {
             RequestRedraw();
         }
 

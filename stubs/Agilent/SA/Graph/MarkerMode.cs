@@ -21,6 +21,7 @@ namespace Agilent.SA.Graph {
         DeltaMarker,
         RefDb,
         Continuous,
+        Inactive,
         Reference = Ordinary + 1,
         MKR_OFF = Off,
         MKR_NORMAL = Normal,

@@ -1797,5 +1797,12 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string AllSignals { get { return ResourceManager.GetString("AllSignals", Culture); } }
         public static string MarkedSignals { get { return ResourceManager.GetString("MarkedSignals", Culture); } }
         public static string ResetExceededLimit { get { return ResourceManager.GetString("ResetExceededLimit", Culture); } }
+        public static string DisturbanceListTitle { get { return ResourceManager.GetString("DisturbanceListTitle", Culture); } }
+        public static string DisturbanceZoom { get { return ResourceManager.GetString("DisturbanceZoom", Culture); } }
+        public static string EditHeader { get { return ResourceManager.GetString("EditHeader", Culture); } }
+        public static string SelectDisturbance { get { return ResourceManager.GetString("SelectDisturbance", Culture); } }
+        public static string SetupTable { get { return ResourceManager.GetString("SetupTable", Culture); } }
+        public static string SortDisturbance { get { return ResourceManager.GetString("SortDisturbance", Culture); } }
+        public static string StartAnalysis { get { return ResourceManager.GetString("StartAnalysis", Culture); } }
     }
 }

@@ -111,5 +111,6 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Common {
         public static string NoPreampPresent { get { return ResourceManager.GetString("NoPreampPresent", Culture); } }
         public static string InvalidMixerProtAttACoupState { get { return ResourceManager.GetString("InvalidMixerProtAttACoupState", Culture); } }
         public static string TheOperationCouldNotBePerformed { get { return ResourceManager.GetString("TheOperationCouldNotBePerformed", Culture); } }
+        public static string DistributionZoomAlreadyInEffect { get { return ResourceManager.GetString("DistributionZoomAlreadyInEffect", Culture); } }
     }
 }
