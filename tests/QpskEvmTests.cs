@@ -81,5 +81,29 @@ namespace MeasPresentation.Tests {
 
             Assert.Equal(0.125, d.SafeGet<IDoubleParameter>("X Delta").Value);
         }
+
+        [Fact]
+        public void TdEvmLimitEnteredInMeasSetupDecidesTheVerdict() {
+            Session session = new Session("TdEvmViewContainer");
+            IDataDictionary d = session.Measurement.DataDictionary;
+            Assert.True(d.SafeGet<IBooleanParameter>("Pass/Fail Result").Value);
+            Assert.True(session.PressHardKey("MeasSetup"));
+            Assert.True(session.PressSoftKey("Limits"));
+            Assert.True(session.PressSoftKey("Rho"));
+            Assert.True(session.Enter("1"));
+
+            Assert.Equal(1, d.SafeGet<IDoubleParameterArray>("Rho")[1].Value);
+            Assert.False(d.SafeGet<IBooleanParameter>("Pass/Fail Result").Value);
+        }
+
+        [Fact]
+        public void RhoMeasPresetMeasuresTheSlotsAgain() {
+            Session session = new Session("RhoWcdmaViewContainer");
+            Assert.True(session.PressHardKey("MeasSetup"));
+            Assert.True(session.PressSoftKey("Meas Preset"));
+
+            IDataDictionary d = session.Measurement.DataDictionary;
+            Assert.Equal(15, d.SafeGet<SAListParameter<double>>("RMS Magnitude Error per Slot").Value.Length);
+        }
     }
 }

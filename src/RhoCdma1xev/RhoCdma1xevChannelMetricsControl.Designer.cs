@@ -222,17 +222,17 @@ namespace Agilent.SA.Measurements.RhoCdma1xev
         /// </summary>
         public void OnResultsUpdated()
         {
-            switch (m_MeasCh.Value)
+            switch ((int)m_MeasCh.Value)
             {
                 case (int)DisplayChTypeEnum.Pilot:
                     m_RhoCdma1xevResultDisplay.MeasChType = "Pilot";
                     break;
                 case (int)DisplayChTypeEnum.MAC:
-                    if (m_MacPosition.Value == (int)Enum_RhoCdma1xev_Meas_MacPosition.EnumFullMAC)
+                    if ((int)m_MacPosition.Value == (int)Enum_RhoCdma1xev_Meas_MacPosition.EnumFullMAC)
                         m_RhoCdma1xevResultDisplay.MeasChType = "MAC(Full)";
-                    else if (m_MacPosition.Value == (int)Enum_RhoCdma1xev_Meas_MacPosition.EnumMAC1)
+                    else if ((int)m_MacPosition.Value == (int)Enum_RhoCdma1xev_Meas_MacPosition.EnumMAC1)
                         m_RhoCdma1xevResultDisplay.MeasChType = "MAC(1st)";
-                    else if (m_MacPosition.Value == (int)Enum_RhoCdma1xev_Meas_MacPosition.EnumMAC2)
+                    else if ((int)m_MacPosition.Value == (int)Enum_RhoCdma1xev_Meas_MacPosition.EnumMAC2)
                         m_RhoCdma1xevResultDisplay.MeasChType = "MAC(2nd)";
                     break;
                 case (int)DisplayChTypeEnum.Data:
@@ -254,13 +254,13 @@ namespace Agilent.SA.Measurements.RhoCdma1xev
 
             string unit = "mW";
             IEnumParameter powerUnits = _data.SafeGet<IEnumParameter>("RhoCdma1xev_Meas_Meas Type");
-            if (powerUnits.Value == (int)Enum_RhoCdma1xev_Meas_MeasType.EnumPower_mW)
+            if ((int)powerUnits.Value == (int)Enum_RhoCdma1xev_Meas_MeasType.EnumPower_mW)
                 unit = "mW";
-            if (powerUnits.Value == (int)Enum_RhoCdma1xev_Meas_MeasType.EnumPower_dBm)
+            if ((int)powerUnits.Value == (int)Enum_RhoCdma1xev_Meas_MeasType.EnumPower_dBm)
                 unit = "dBm";
-            if (powerUnits.Value == (int)Enum_RhoCdma1xev_Meas_MeasType.EnumVectorVolt)
+            if ((int)powerUnits.Value == (int)Enum_RhoCdma1xev_Meas_MeasType.EnumVectorVolt)
                 unit = "";
-            if (powerUnits.Value == (int)Enum_RhoCdma1xev_Meas_MeasType.EnumPower_dBc)
+            if ((int)powerUnits.Value == (int)Enum_RhoCdma1xev_Meas_MeasType.EnumPower_dBc)
                 unit = "dB";
 
 

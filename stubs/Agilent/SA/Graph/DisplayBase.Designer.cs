@@ -80,7 +80,8 @@ namespace Agilent.SA.Graph {
         public double SclYMax { get; set; }
         public double SclYMin { get; set; }
         public object SclYStyle { get; set; }
-        public MarkerNumber SelectedMarker { get; set; }
+        // Marker 1 is selected until the code selects another (marker numbers count from 1).
+        public MarkerNumber SelectedMarker { get; set; } = 1;
         public uint SelectedTrace { get; set; }
         public System.Drawing.Font TitleFont { get; set; }
         public System.Drawing.Font ValueFont { get; set; }

@@ -76,13 +76,13 @@ namespace Agilent.SA.Graph {
             Update(start, step, values == null ? null : values.ToArray(), count, valid);
         }
 
-        /// <summary>The points held, each its x (or I) and y (or Q) value; null when there are none.</summary>
+        /// <summary>The points held, each its x (or I) and y (or Q) value; none (an empty set) before the trace has data.</summary>
         public TracePoints RawData {
             get {
-                if (Data == null) return null;
-                PointF[] points = new PointF[Data.Length];
+                double[] data = Data ?? new double[0];
+                PointF[] points = new PointF[data.Length];
                 for (int i = 0; i < points.Length; i++)
-                    points[i] = new PointF((float)(XData != null && i < XData.Length ? XData[i] : XStart + i * XStep), (float)Data[i]);
+                    points[i] = new PointF((float)(XData != null && i < XData.Length ? XData[i] : XStart + i * XStep), (float)data[i]);
                 return new TracePoints(points, XStart, XStep) { Cleared = ReleaseResources };
             }
         }

@@ -25,7 +25,7 @@ namespace Agilent.SA.Measurements {
             GpsaParameters.Int(d, "SelectedMarker", 1, 1, MarkerCount);
             d["MarkerState"] = new BooleanParameterArray("MarkerState", MarkerCount, false);
             d["MarkerXValue"] = new DoubleParameterArray("MarkerXValue", MarkerCount, 0, -1e12, 1e12);
-            d["MarkerYValue"] = new DoubleParameterArray("MarkerYValue", MarkerCount, 0, -1e12, 1e12);
+            d["MarkerYValue"] = new AmplitudeParameterArray("MarkerYValue", MarkerCount, 0, -1e12, 1e12);
             d["ReferenceTo"] = new IntParameterArray("ReferenceTo", MarkerCount, 1, 1, MarkerCount);
             d["MarkerTypeEnum"] = new EnumParameterArray("MarkerTypeEnum", MarkerCount, typeof(MarkerDepInfos.MarkerType), MarkerDepInfos.MarkerType.Off);
             GpsaParameters.Bool(d, "DirtyMarker", false);
@@ -79,6 +79,19 @@ namespace Agilent.SA.Measurements {
         /// <summary>Adds an enum array of MarkerCount that starts at value.</summary>
         protected void Choices(string name, object value) {
             DataDictionary[name] = new EnumParameterArray(name, MarkerCount, value.GetType(), value);
+        }
+
+        /// <summary>Adds the one-based copy of the marker trace array (each marker's trace member plus one), which follows its markers' traces.</summary>
+        protected void FakeTraces(string traceName, string fakeName) {
+            IEnumParameterArray traces = (IEnumParameterArray)DataDictionary[traceName];
+            IntParameterArray fake = new IntParameterArray(fakeName, MarkerCount, 1, 1, 1000);
+            DataDictionary[fakeName] = fake;
+            for (int i = 0; i < MarkerCount; i++) {
+                IEnumParameter trace = traces[i];
+                IntParameter one = fake[i];
+                one.Value = Convert.ToInt32(trace.Value) + 1;
+                trace.AfterValueChanged += (s, e) => one.Value = Convert.ToInt32(trace.Value) + 1;
+            }
         }
 
         /// <summary>A result trace (list of values).</summary>

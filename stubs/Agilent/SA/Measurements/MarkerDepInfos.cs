@@ -34,8 +34,6 @@ namespace Agilent.SA.Measurements {
         Bandpower,
         DeltaMarker,
         NormalMarker,
-        DeltaFromFixed,
-        SearchRange,
         MarkerOnly,
         None,
         OffReference,
@@ -43,6 +41,9 @@ namespace Agilent.SA.Measurements {
         FixedMarker,
         deltaTrace,
         Trace = Normal,
+        // The code domain marker handler's names for a delta and an off marker.
+        DeltaFromFixed = Delta,
+        SearchRange = Off,
         normal = Normal,
         delta = Delta,
         off = Off,

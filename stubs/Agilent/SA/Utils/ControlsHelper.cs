@@ -32,7 +32,10 @@ namespace Agilent.SA.Utils {
             if (control != null && control.IsDisposed)
                 return;
             if (control != null && control.IsHandleCreated) {
-                control.BeginInvoke(method, args);
+                // A queued call that fails is reported, as the host's window thread would (the queue itself drops it).
+                control.BeginInvoke(new MethodInvoker(() => {
+                    try { method.DynamicInvoke(args); } catch (System.Reflection.TargetInvocationException e) { Console.Error.WriteLine("error: queued call: " + e.InnerException); }
+                }));
                 return;
             }
             // A control without a window yet, called from another thread: the call goes to the thread of the

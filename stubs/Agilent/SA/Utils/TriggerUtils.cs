@@ -38,7 +38,6 @@ namespace Agilent.SA.Utils {
                 return bbiq;
             switch (source) {
                 case TriggerSource.Video:
-                case TriggerSource.RfBurst:
                 case TriggerSource.RFBurst:
                 case TriggerSource.TV:
                 case TriggerSource.Tv:

@@ -78,7 +78,7 @@ namespace Keysight.SA.Data {
         public override string FormattedValue {
             get {
                 double v = Convert.ToDouble(Value, CultureInfo.InvariantCulture);
-                if (!string.IsNullOrEmpty(FormatString)) return UnitFormat.FormatWith(FormatString, v);
+                if (!string.IsNullOrEmpty(FormatString)) return UnitFormat.FormatWith(FormatString, Value);
                 if (Accuracy == null) return UnitFormat.Format(v, Unit);
                 return string.IsNullOrEmpty(Unit) ? Accuracy.Format(v) : Accuracy.Format(v) + " " + Unit;
             }

@@ -7,12 +7,13 @@ namespace Keysight.SA.Data {
     public static class UnitFormat {
         private static readonly string[] Prefixes = { "p", "n", "u", "m", "", "k", "M", "G", "T" };
 
-        // "{0:A4}Hz": the value with an engineering prefix and 4 decimals (trailing zeros dropped), then the unit; other formats go to string.Format.
-        public static string FormatWith(string format, double value) {
+        // "{0:A4}Hz": the value with an engineering prefix and 4 decimals (trailing zeros dropped), then the unit; other formats go to
+        // string.Format with the value as its own type (an integer's "{0:D}").
+        public static string FormatWith(string format, object value) {
             Match m = Regex.Match(format, @"^\{0:A(\d+)\}\s*(.*)$");
             if (!m.Success) return string.Format(CultureInfo.InvariantCulture, format, value);
             int decimals = int.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture);
-            return Engineering(value, m.Groups[2].Value, "0." + new string('#', decimals));
+            return Engineering(Convert.ToDouble(value, CultureInfo.InvariantCulture), m.Groups[2].Value, "0." + new string('#', decimals));
         }
 
         public static string Format(double value, string unit) {

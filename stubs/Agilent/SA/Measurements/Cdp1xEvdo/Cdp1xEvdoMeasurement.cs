@@ -31,18 +31,8 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo {
             GpsaParameters.Double(d, "ILongCodeMask", 0, 0, 4.398e12);
             GpsaParameters.Double(d, "QLongCodeMask", 0, 0, 4.398e12);
             GpsaParameters.Put(d, new EnumParameter<Agilent.SA.Types.RadioDevice>("Radio Device", Agilent.SA.Types.RadioDevice.BTS));
-            // The scale settings of each graph, named by the graph's view.
-            foreach (string view in new[] { "ChipPower", "CodeDomainError", "CodeDomainPower1", "CodeDomainPower2", "CodeDomainPower3",
-                "CodeDomainPower4", "SlotPower1", "SlotPower2", "SymbolPower1", "SymbolPower2" }) {
-                foreach (string axis in new[] { "X", "Y" }) {
-                    GpsaParameters.Bool(d, axis + "ScaleAuto" + view, true);
-                    GpsaParameters.Bool(d, axis + "ScaleAutoChangeable" + view, true);
-                    GpsaParameters.Double(d, axis + "ScaleDiv" + view, axis == "X" ? 1 : 10, 1e-3, 1e6);
-                    GpsaParameters.Double(d, axis + "ScaleRef" + view, 0, -1e6, 1e6);
-                }
-                Choice("XScaleRefPos" + view, XRefPosition.Left);
-                Choice("YScaleRefPos" + view, YRefPosition.Top);
-            }
+            ScaleSettings("ChipPower", "CodeDomainError", "CodeDomainPower1", "CodeDomainPower2", "CodeDomainPower3",
+                "CodeDomainPower4", "SlotPower1", "SlotPower2", "SymbolPower1", "SymbolPower2");
             GpsaParameters.Int(d, "CodeSpanStartCodeNumber", 0, 0, 127);
             GpsaParameters.Int(d, "CodeSpanStopCodeNumber", 15, 0, 127);
             Add("B", "IFGainAuto", "IFGain", "ActiveSetFlag", "IQCombined", "DemodBitsTriState", "DirtyMarker", "PreambleSetFlag", "MarkerCoupling", "IsAnyMarkerOn", "SyncStartFlag", "ActiveThresholdAuto", "ConsolidatedMarker", "ChipPowerComposite", "PilotRRIChan", "Sub01ACKChan", "Sub01DRCChan", "Sub01DataChan", "Sub23PilotChan", "Sub23ACKDSCChan", "Sub23DRCChan", "Sub23RRIChan", "Sub23AuxPilotChan", "FreqCompensation", "PhaseCompensation");
@@ -54,7 +44,8 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo {
             Add("R", "TotalAtten");
             d["TraceArray"] = new SAListParameterArray<double>("TraceArray", TraceCount);
             Add("D[]", "MarkerXPosition", "MarkerAbsXPosition", "MarkerXIndex", "MarkerYPosition", "MarkerInSymbol");
-            Add("I[]", "FakeMarkerTrace", "MarkerRefTrace");
+            FakeTraces("MarkerTrace", "FakeMarkerTrace");
+            d["MarkerRefTrace"] = new IntParameterArray("MarkerRefTrace", MarkerCount, 1, 1, MarkerCount);
             Add("B[]", "MarkerState", "ContinuousPeakSearch");
             Add("S", "IHexString", "QHexString");
             Choice("ActiveCodeChannel", RLActiveCodeChan.Auto);
@@ -100,6 +91,21 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo {
         /// <summary>Despreads the code under the given marker (1 to 12).</summary>
         public void MarkerDespread(int marker) {
             if (OnMarkerDespread != null) OnMarkerDespread(marker);
+        }
+
+        /// <summary>The scale settings of each graph, named by the graph's view.</summary>
+        protected void ScaleSettings(params string[] views) {
+            IDataDictionary d = DataDictionary;
+            foreach (string view in views) {
+                foreach (string axis in new[] { "X", "Y" }) {
+                    GpsaParameters.Bool(d, axis + "ScaleAuto" + view, true);
+                    GpsaParameters.Bool(d, axis + "ScaleAutoChangeable" + view, true);
+                    GpsaParameters.Double(d, axis + "ScaleDiv" + view, axis == "X" ? 1 : 10, 1e-3, 1e6);
+                    GpsaParameters.Double(d, axis + "ScaleRef" + view, 0, -1e6, 1e6);
+                }
+                Choice("XScaleRefPos" + view, XRefPosition.Left);
+                Choice("YScaleRefPos" + view, YRefPosition.Top);
+            }
         }
 
         /// <summary>Remembers the presets and computes the first results; each setting that the results follow recomputes them.</summary>

@@ -10,8 +10,10 @@ using Keysight.SA.Data;
 namespace Agilent.SA.Measurements.Cdp1xEvdo {
     public class CdpRL1xEvdoMeasurement : Cdp1xEvdoMeasurement {
         public CdpRL1xEvdoMeasurement() : base("CdpRL1xEvdo") {
-            // The reverse link's graphs read the measurement offset as a double setting.
+            // The reverse link's graphs read the measurement offset and interval as double settings.
             GpsaParameters.Double(DataDictionary, "MeasOffset", 0, 0, 31);
+            GpsaParameters.Double(DataDictionary, "MeasInterval", 1, 1, 32);
+            ScaleSettings("EvmInSymbol", "MagErrorInSymbol", "PhaseErrorInSymbol");
             Choice("ViewSwitch", RLViewSelect.CdpAndMetricsView);
             Choice("MeasType", RLMeasType.Cdp);
             Choice("IQBranch", RLIQBranch.I);

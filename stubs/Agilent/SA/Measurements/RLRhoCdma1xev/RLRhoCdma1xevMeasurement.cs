@@ -42,7 +42,8 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev {
             Add("B[]", "MarkerState", "ContinuousPeakSearch");
             Add("D[]", "MarkerAbsX", "MarkerXValue", "MarkerXPosition", "MarkerYValue", "MarkerChip");
             Choices("MarkerTraceEnum", MarkerTrace.PolrTrace);
-            Add("I[]", "FakeMarkerTrace", "ReferenceTo");
+            FakeTraces("MarkerTraceEnum", "FakeMarkerTrace");
+            Add("I[]", "ReferenceTo");
             d["MeasReadFetchResults"] = new SAListParameterArray<double>("MeasReadFetchResults", 8);
             Add("F", "Preselector Adjust", "Center Frequency", "MEASOFFSET_FREQ_ERROR");
             Add("S", "IHexString", "QHexString", "DATA_INFO_STR");

@@ -45,9 +45,10 @@ namespace Agilent.SA.Measurements.RhoCdma1xev {
             Add("I", " FirstSlotNum ", "SlotActiveChannelNum_disp", "RhoCdma1xev_Meas_Meas Offset", "RhoCdma1xev_Disp_Chip Offset", "RhoCdma1xev_Disp_IQ Chips", "XScaleDivCDP", "XScaleRefCDP", "SelectedMarker", " SlotPkCDECodeLevel_disp ", " SlotPkCDECodeIndex_disp ", " SlotPkCDECodeAxis_disp ", " SlotNumActiveCh_pilot ", " SlotNumActiveCh_MAC ", " SlotNumActiveCh_data ", " SlotModScheme_data ", " SlotPreambleLength ", " SlotPreambleIndex ", " SlotMaxMacInactiveLevel ", " SlotMaxMacInactiveIndex ", " SlotMaxMacInactiveAxis ", " SlotMaxDataActiveLevel ", " SlotMaxDataActiveIndex ", " SlotMaxDataActiveAxis ", " SlotMinDataActiveLevel ", " SlotMinDataActiveIndex ", " SlotMinDataActiveAxis ", " AvgPkCDECodeLevel_disp ", " AvgPkCDECodeIndex_disp ", " AvgPkCDECodeAxis_disp ", " PkHoldPkCDECodeLevel_disp ", " PkHoldPkCDECodeIndex_disp ", " PkHoldPkCDECodeAxis_disp ", " AvgMaxMacInactiveLevel ", " AvgMaxMacInactiveIndex ", " AvgMaxMacInactiveAxis ", " PkHoldMaxMacInactiveLevel ", " PkHoldMaxMacInactiveIndex ", " PkHoldMaxMacInactiveAxis ", " AvgMaxDataActiveLevel ", " AvgMaxDataActiveIndex ", " AvgMaxDataActiveAxis ", " PkHoldMaxDataActiveLevel ", " PkHoldMaxDataActiveIndex ", " PkHoldMaxDataActiveAxis ", " AvgMinDataActiveLevel ", " AvgMinDataActiveIndex ", " AvgMinDataActiveAxis ", " PkHoldMinDataActiveLevel ", " PkHoldMinDataActiveIndex ", " PkHoldMinDataActiveAxis ", "Points per Chip");
             Add("D[]", "MarkerXValue", "MarkerAbsX", "MarkerXPosition", "MarkerYValue", "MarkerChip");
             Choices("MarkerTraceEnum", MarkerTrace.IqMeasuredPolar);
-            Add("I[]", "FakeMarkerTrace", "ReferenceTo");
+            FakeTraces("MarkerTraceEnum", "FakeMarkerTrace");
+            Add("I[]", "ReferenceTo");
             Add("B[]", "MarkerState", "ContinuousPeakSearch");
-            d["MeasReadFetchResults"] = new SAListParameterArray<double>("MeasReadFetchResults", 8);
+            d["MeasReadFetchResults"] = new SAListParameterArray<double>("MeasReadFetchResults", 80);
             Add("F", "Preselector Adjust", " SlotFrequencyError_disp ", "Center Frequency");
             Add("R", " SlotIqOffset_disp ", "TotalAtten");
             Add("T", "RhoCdma1xev_Meas_Pilot Offset", "RhoCdma1xev_Meas_Timing");
@@ -221,7 +222,9 @@ namespace Agilent.SA.Measurements.RhoCdma1xev {
                 List(" PassFailTraceForDisplay ", verdicts);
                 Set("EVDO EVM Pass/Fail Result", Array.IndexOf(verdicts, 0f) < 0);
                 SAListParameterArray<double> traces = (SAListParameterArray<double>)DataDictionary["MeasReadFetchResults"];
-                ((IDataObject)traces[(int)MarkerTrace.IqMeasuredPolar]).Value = Array.ConvertAll(iq, v => (double)v);
+                // The polar trace's I values, its Q values in the place after them.
+                ((IDataObject)traces[(int)MarkerTrace.IqMeasuredPolar]).Value = Array.ConvertAll(i0, v => (double)v);
+                ((IDataObject)traces[(int)MarkerTrace.IqMeasuredPolar + 1]).Value = Array.ConvertAll(q0, v => (double)v);
                 ((IDataObject)traces[(int)MarkerTrace.CompositeEvm]).Value = Array.ConvertAll(evm, v => (double)v);
                 ((IDataObject)traces[(int)MarkerTrace.CompositeMagError]).Value = Array.ConvertAll(mag, v => (double)v);
                 ((IDataObject)traces[(int)MarkerTrace.CompositePhaseError]).Value = Array.ConvertAll(phase, v => (double)v);

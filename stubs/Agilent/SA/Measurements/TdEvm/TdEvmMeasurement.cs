@@ -56,15 +56,22 @@ namespace Agilent.SA.Measurements.TdEvm {
                                             "Channel List Code Index Vector", "Channel List Code Level Vector", "PhaseShiftForChannel",
                                             "Data Power1 Vector", "Data Power2 Vector", "Midamble Power Vector", "Total Power Vector", "Time Offset Vector" })
                 d[key] = new SAListParameter<double>(key);
-            foreach (string key in new[] { "EMS EVM", "Peak EVM", "Freq Error", "Peak CDE", "Rho" })
-                Double(d, key, 0, -1e9, 1e9);
+            // The Limits panel's limits, by radio device (MS, then BTS): RMS and peak EVM in %, rho, peak CDE in dB, frequency error in ppm.
+            d["EMS EVM"] = new DoubleParameterArray("EMS EVM", 2, 17.5, 0, 100);
+            d["Peak EVM"] = new DoubleParameterArray("Peak EVM", 2, 50, 0, 100);
+            d["Rho"] = new DoubleParameterArray("Rho", 2, 0.9, 0, 1);
+            d["Peak CDE"] = new RelativeAmplitudeParameterArray("Peak CDE", 2, -20, -100, 0);
+            d["Freq Error"] = new DoubleParameterArray("Freq Error", 2, 0.1, 0, 10);
+            ((IDoubleParameterArray)d["Freq Error"])[1].Value = 0.05;
             MarkerDataHandler = new TdscdmaEvmMarkerDataHandler(MarkerCount, d);
             var results = (SAListParameterArray<double>)d["MEAS/READ/FETC Results"];
             MarkerDataHandler.ResultTraces = new SAListParameter[] { results[0], results[1], results[2], results[3] };
             RememberPresets();
             MeasureSlot();
-            foreach (string key in new[] { "MeasInterval", "ChipOffset", "Alpha", "IFGain", "QpskEvmResultIqOffsetFp", "IqChips", "Analysis TimeSlot", "Center Frequency" })
+            foreach (string key in new[] { "MeasInterval", "ChipOffset", "Alpha", "IFGain", "QpskEvmResultIqOffsetFp", "IqChips", "Analysis TimeSlot", "Center Frequency", "Radio Device" })
                 ((IDataObject)d[key]).AfterValueChanged += (s, e) => MeasureSlot();
+            foreach (string key in new[] { "EMS EVM", "Peak EVM", "Freq Error", "Peak CDE", "Rho" })
+                ((IParameterArray)d[key]).AfterValueChanged += (s, e) => MeasureSlot();
         }
 
         public new TdscdmaEvmMarkerDataHandler MarkerDataHandler { get; private set; }
@@ -151,14 +158,12 @@ namespace Agilent.SA.Measurements.TdEvm {
                 list[(int)ScalarResultListEnum.PeakCdeCode] = peakCdeCode;
                 list[(int)ScalarResultListEnum.NumOfMidShift] = 8;
                 Set(d, "Scalar Results", list);
-                bool pass = ((IBooleanParameter)d["QPSK EVM Pass/Fail Result"]).Value;
+                int dev = Math.Min(1, Convert.ToInt32(((IParameter)d["Radio Device"]).Value));
+                Func<string, double> limit = name => ((IDoubleParameterArray)d[name])[dev].Value;
+                bool pass = rmsEvm <= limit("EMS EVM") && evm.DefaultIfEmpty(0).Max() <= limit("Peak EVM")
+                    && 1 / (1 + rmsEvm * rmsEvm / 1e4) >= limit("Rho") && peakCde <= limit("Peak CDE");
                 Set(d, "Pass/Fail Vector", new double[] { pass ? 1 : 0 });
                 ((IBooleanParameter)d["Pass/Fail Result"]).Value = pass;
-                ((IDoubleParameter)d["EMS EVM"]).Value = rmsEvm;
-                ((IDoubleParameter)d["Peak EVM"]).Value = evm.DefaultIfEmpty(0).Max();
-                ((IDoubleParameter)d["Freq Error"]).Value = 0;
-                ((IDoubleParameter)d["Peak CDE"]).Value = peakCde;
-                ((IDoubleParameter)d["Rho"]).Value = 1 / (1 + rmsEvm * rmsEvm / 1e4);
                 MarkerDataHandler.PolarI = i;
                 MarkerDataHandler.PolarQ = q;
             }

@@ -61,6 +61,10 @@ namespace Agilent.SA.Measurements.WcdmaRho {
             Int(d, "S-CCPCH Sync Code Number", 0, 0, 255);
             Int(d, "S-CCPCH Sync Symbol Rate", 15000, 7500, 960000);
             Int(d, "Synchronization Code Number", 0, 0, 255);
+            // The paging and MBMS indicator channels' codes (of 256); the MICH is searched only while its state is on.
+            Int(d, "PICH Code Number", 16, 0, 255);
+            Int(d, "MICH Code Number", 0, 0, 255);
+            Bool(d, "MICH Code Number State", false);
             Int(d, "Synchronization Symbol Rate", 15000, 7500, 960000);
             Int(d, "Sync Start Slot", 0, 0, 14);
             Int(d, "Code Span Start Code Number", 0, 0, 511);
@@ -89,8 +93,9 @@ namespace Agilent.SA.Measurements.WcdmaRho {
             d["MarkerAbsXPosition"] = new DoubleParameterArray("MarkerAbsXPosition", MarkerCount, 0, 0, 1e6);
             d["MarkerXPosition"] = new DoubleParameterArray("MarkerXPosition", MarkerCount, 0, 0, 1e6);
             d["ContinuousPeakSearch"] = new BooleanParameterArray("ContinuousPeakSearch", MarkerCount, false);
-            d["FakeMarkerTrace"] = new IntParameterArray("FakeMarkerTrace", MarkerCount, 0, 0, 100);
-            d["TraceArray"] = Lists("TraceArray", 4);
+            FakeTraces("MarkerTraceEnum", "FakeMarkerTrace");
+            // Each marker trace's values at its number (the polar trace's I and Q interleaved).
+            d["TraceArray"] = Lists("TraceArray", 15);
             foreach (string g in new[] { "Evm", "Mag", "Phase" }) {
                 Double(d, "XScaleDiv" + g, 256, 1, 38400);
                 Double(d, "XScaleRef" + g, 0, -38400, 38400);
@@ -127,6 +132,9 @@ namespace Agilent.SA.Measurements.WcdmaRho {
             Add("R", "CPICH Power over a Slot Max", "CPICH Power over a Slot", "I/Q Offset Max", "I/Q Offset", "IQ Gain Imbalance Avg", "IQ Gain Imbalance Max",
                 "Peak Active CDE Averaged", "Peak Active CDE Max", "Peak Cde Result Avg", "Peak Cde Result Max");
             Add("A", "Total Power Meas Offset", "Total Power over a Slot Max", "Total Power over a Slot", "Unnormalized PSCH", "Unnormalized SSCH");
+            // The relative code domain error of the active channels (of their 64QAM ones on average) and the channel with its peak.
+            Add("R", "Avg 64QAM RCDE Avg", "Avg 64QAM RCDE Max", "Peak RCDE Avg", "Peak RCDE Max");
+            Add("D", "Peak RCDE Max Symbol Rate", "Peak RCDE Max Code Index", "Peak RCDE Max IQ Part");
             Freq(d, "Frequency Error Avg", 0, -1e6, 1e6);
             Freq(d, "Frequency Error Max", 0, -1e6, 1e6);
             RememberPresets();
@@ -135,6 +143,12 @@ namespace Agilent.SA.Measurements.WcdmaRho {
                                             "Active Set Threshold", "RMS EVM Limit", "Peak EVM Limit", "Rho (Composite) Limit", "Peak CDE Limit", "Frequency Error Limit", "Ref Value" })
                 if (d.Contains(key))
                     ((IDataObject)d[key]).AfterValueChanged += (o, e) => Measure();
+        }
+
+        /// <summary>Restore Meas Defaults: the settings back to their presets, then the slots measured anew (the presets hold no results).</summary>
+        public override void Preset() {
+            base.Preset();
+            Measure();
         }
 
         private static void Set(IDataDictionary d, string name, double[] values) {
@@ -239,6 +253,16 @@ namespace Agilent.SA.Measurements.WcdmaRho {
                 Write(d, "Total Power Meas Offset", slotPower[offset]); Write(d, "Total Power over a Slot", slotPower[offset]); Write(d, "Total Power over a Slot Max", slotPower.Max());
                 Write(d, "CPICH Power over a Slot", slotCpich[offset]); Write(d, "CPICH Power over a Slot Max", slotCpich.Max());
                 Write(d, "Pass/Fail", failEvm + failPeak + failRho + failCde + failFreq == 0);
+                // Each active channel's error relative to its own power: the slot's peak CDE less the channel's power.
+                double[] rcde = channels.Select(ch => slotCde[offset] - ch[2]).ToArray();
+                int peakChannel = Array.IndexOf(rcde, rcde.Max());
+                Write(d, "Peak RCDE Avg", rcde.Average()); Write(d, "Peak RCDE Max", rcde[peakChannel]);
+                Write(d, "Avg 64QAM RCDE Avg", rcde.Average()); Write(d, "Avg 64QAM RCDE Max", rcde.Max());
+                Write(d, "Peak RCDE Max Symbol Rate", channels[peakChannel][0]); Write(d, "Peak RCDE Max Code Index", channels[peakChannel][1]);
+                Write(d, "Peak RCDE Max IQ Part", isBase ? 0 : (channels[peakChannel][1] % 2 == 0 ? 1 : 0));
+                IParameterArray traces = (IParameterArray)d["TraceArray"];
+                foreach (MarkerTrace t in System.Enum.GetValues(typeof(MarkerTrace)))
+                    traces[(int)t].Value = t == MarkerTrace.RawPolarScatter ? iTrace.SelectMany((v, k) => new[] { v, qTrace[k] }).ToArray() : TraceValues(t);
                 _updated = true;
             }
         }
@@ -253,7 +277,11 @@ namespace Agilent.SA.Measurements.WcdmaRho {
 
         /// <summary>The result trace a marker (1-based) sits on: the list its marker trace names.</summary>
         protected virtual double[] MarkerTraceValues(int marker) {
-            MarkerTrace trace = (MarkerTrace)((IParameterArray)DataDictionary["MarkerTraceEnum"])[marker - 1].Value;
+            return TraceValues((MarkerTrace)((IParameterArray)DataDictionary["MarkerTraceEnum"])[marker - 1].Value);
+        }
+
+        /// <summary>A marker trace's values: the result list it names.</summary>
+        private double[] TraceValues(MarkerTrace trace) {
             string name;
             switch (trace) {
                 case MarkerTrace.Cdp: case MarkerTrace.CodeDomainPower: name = "CDP Vector of Single Slot"; break;
