@@ -108,6 +108,12 @@ namespace Agilent.SA.Measurements.Cdma2kRho {
             ((IDataObject)DataDictionary[name]).Value = value;
         }
 
+        /// <summary>Restore Meas Defaults: the settings back to their presets, then the results computed anew (the presets hold none).</summary>
+        public override void Preset() {
+            base.Preset();
+            Compute();
+        }
+
         /// <summary>Measures the chips of the set interval and the results that follow from them.</summary>
         public void Compute() {
             lock (DisplaySyncRoot) {

@@ -137,6 +137,12 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo {
             return p;
         }
 
+        /// <summary>Restore Meas Defaults: the settings back to their presets, then the results computed anew (the presets hold none).</summary>
+        public override void Preset() {
+            base.Preset();
+            Compute();
+        }
+
         /// <summary>Measures the slot at the set offset and the results that follow from its settings.</summary>
         public void Compute() {
             lock (DisplaySyncRoot) {

@@ -118,6 +118,12 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k {
             ((IDataObject)DataDictionary[name]).Value = value;
         }
 
+        /// <summary>Restore Meas Defaults: the settings back to their presets, then the results computed anew (the presets hold none).</summary>
+        public override void Preset() {
+            base.Preset();
+            Compute();
+        }
+
         /// <summary>
         /// Measures one capture. Traces: 0 code domain power and 1 code domain error of each code
         /// (dB), 2 the power by code again (I/Q view), 3 the symbol rate of each code, 4 the active

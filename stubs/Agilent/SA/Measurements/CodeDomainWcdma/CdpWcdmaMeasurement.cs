@@ -147,6 +147,12 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma {
             ((SAListParameterArray<double>)D[NameStrings.TraceArray])[index].Value = new SAListValue<double>(values);
         }
 
+        /// <summary>Restore Meas Defaults: the settings back to their presets, then the results computed anew (the presets hold none).</summary>
+        public override void Preset() {
+            base.Preset();
+            Measure();
+        }
+
         /// <summary>Measures the code domain of the slot at the offset and the despread code over the interval.</summary>
         public void Measure() {
             bool isBase = ((IEnumParameter<RadioDevice>)D["Radio Device"]).Value == RadioDevice.BTS;

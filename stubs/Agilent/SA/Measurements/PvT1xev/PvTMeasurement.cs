@@ -66,6 +66,12 @@ namespace Agilent.SA.Measurements.PvT1xev {
 
         private readonly SAListParameter<float> _envelope, _maxHold, _minHold, _upperMask, _lowerMask, _threshold;
 
+        /// <summary>Restore Meas Defaults: the settings back to their presets, then the results computed anew (the presets hold none).</summary>
+        public override void Preset() {
+            base.Preset();
+            Compute();
+        }
+
         /// <summary>Computes one slot's envelope, its holds, mask and threshold from the settings.</summary>
         public void Compute() {
             int n = (int)Number("PVT_ActualAcqPoints");

@@ -98,6 +98,12 @@ namespace Agilent.SA.Measurements.QpskEvm {
             ((SAListParameter<double>)d[name]).Value = new SAListValue<double>(values);
         }
 
+        /// <summary>Restore Meas Defaults: the settings back to their presets, then the results computed anew (the presets hold none).</summary>
+        public override void Preset() {
+            base.Preset();
+            Measure();
+        }
+
         /// <summary>Measures the chips of the interval against the ideal QPSK points.</summary>
         public void Measure() {
             IDataDictionary d = DataDictionary;

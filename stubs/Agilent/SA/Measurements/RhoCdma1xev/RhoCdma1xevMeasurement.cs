@@ -125,6 +125,12 @@ namespace Agilent.SA.Measurements.RhoCdma1xev {
             ((IDataObject)DataDictionary[name]).Value = Array.ConvertAll(values, v => (double)v);
         }
 
+        /// <summary>Restore Meas Defaults: the settings back to their presets, then the results computed anew (the presets hold none).</summary>
+        public override void Preset() {
+            base.Preset();
+            Compute();
+        }
+
         /// <summary>Measures the chips of the set interval and the results that follow from them.</summary>
         public void Compute() {
             lock (DisplaySyncRoot) {

@@ -60,6 +60,12 @@ namespace Agilent.SA.Measurements.TdCdp {
             ((SAListParameter<double>)d[name]).Value = new SAListValue<double>(values);
         }
 
+        /// <summary>Restore Meas Defaults: the settings back to their presets, then the results computed anew (the presets hold none).</summary>
+        public override void Preset() {
+            base.Preset();
+            MeasureCodes();
+        }
+
         /// <summary>
         /// The code domain error (each code's power against the slot's EVM floor), and the asked code channel's symbols
         /// (the slot's chips despread by the channel's code of the asked spreading code length): their powers and bits.

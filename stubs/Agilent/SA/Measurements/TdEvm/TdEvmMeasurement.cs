@@ -87,6 +87,12 @@ namespace Agilent.SA.Measurements.TdEvm {
             ((SAListParameter<double>)d[name]).Value = new SAListValue<double>(values);
         }
 
+        /// <summary>Restore Meas Defaults: the settings back to their presets, then the results computed anew (the presets hold none).</summary>
+        public override void Preset() {
+            base.Preset();
+            MeasureSlot();
+        }
+
         /// <summary>Takes the chips just measured as the analysis slot: its error traces, metrics, code domain and powers.</summary>
         private void MeasureSlot() {
             IDataDictionary d = DataDictionary;

@@ -112,6 +112,12 @@ namespace Agilent.SA.Measurements.TdPvT {
 
         private double T(string name) { return ((ITimeParameter)DataDictionary[name]).Value; }
 
+        /// <summary>Restore Meas Defaults: the settings back to their presets, then the results computed anew (the presets hold none).</summary>
+        public override void Preset() {
+            base.Preset();
+            Measure();
+        }
+
         /// <summary>Computes the envelope and every result from the present settings.</summary>
         public void Measure() {
             IDataDictionary d = DataDictionary;
