@@ -1,7 +1,6 @@
 // Stand-in for the host's TriggerSource enum: the choices the code names.
 namespace Agilent.SA.Types {
     public enum TriggerSource {
-        Free,
         External2,
         External,
         Line,
@@ -117,5 +116,7 @@ namespace Agilent.SA.Types {
         Ext4 = External4,
         RfBurst = RFBurst,
         TimerPeriodic = Periodic,
+        // The swept SA's name of the free run trigger (its meas bar and settings).
+        Free = FreeRun,
     }
 }
