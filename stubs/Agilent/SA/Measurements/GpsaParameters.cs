@@ -552,7 +552,9 @@ namespace Agilent.SA.Measurements {
             Bool(d, "ModAccuracyOn", false);
             Bool(d, "TxOutputSpecOn", false);
             Enum(d, "Device Type", RadioDevice.Bts);
-            foreach (string name in new[] { "Radio Std", "RadioStd", "ModType", "MeasOptimization", "DVB Channel Table",
+            // The radio standard the measurement bars show (none until a mode sets one).
+            Enum(d, "RadioStd", Agilent.SA.Types.RadioStandard.None);
+            foreach (string name in new[] { "Radio Std", "ModType", "MeasOptimization", "DVB Channel Table",
                 "DVB NTSC-J Table", "DVB NTSC-M Table", "DVB Pal-B/G Table", "DVB Pal-D/K Table", "DVB Pal-I Table", "DVB Pal-M Table" })
                 Enum(d, name, OnOffValue.Off);
             Double(d, "DVB Channel Number", 1, 0, 200);
