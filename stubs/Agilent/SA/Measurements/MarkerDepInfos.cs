@@ -34,8 +34,6 @@ namespace Agilent.SA.Measurements {
         Bandpower,
         DeltaMarker,
         NormalMarker,
-        DeltaFromFixed,
-        SearchRange,
         MarkerOnly,
         None,
         OffReference,
@@ -46,6 +44,9 @@ namespace Agilent.SA.Measurements {
         RefMrkDelta2Norm,
         RefMrkDelta,
         Trace = Normal,
+        // The code domain marker handler's names for a delta and an off marker.
+        DeltaFromFixed = Delta,
+        SearchRange = Off,
         normal = Normal,
         delta = Delta,
         off = Off,

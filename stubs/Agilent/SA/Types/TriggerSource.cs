@@ -1,12 +1,10 @@
 // Stand-in for the host's TriggerSource enum: the choices the code names.
 namespace Agilent.SA.Types {
     public enum TriggerSource {
-        Free,
         External2,
         External,
         Line,
         Video,
-        RfBurst,
         Period,
         IFVideo,
         MODVideo,
@@ -20,13 +18,8 @@ namespace Agilent.SA.Types {
         InputI,
         InputQ,
         AuxiliaryChannel,
-        Ext2,
-        Ext1,
-        Ext3,
-        Ext4,
         FreeRun,
         IfEnv,
-        TimerPeriodic,
         LanSweep,
         IqMag,
         I,
@@ -116,5 +109,14 @@ namespace Agilent.SA.Types {
         Eti,
         RfBurst5Ghz,
         Freerun = FreeRun,
+        // The meas bars' spellings of the external, RF burst and periodic timer triggers that the trigger panels set.
+        Ext1 = External1,
+        Ext2 = External2,
+        Ext3 = External3,
+        Ext4 = External4,
+        RfBurst = RFBurst,
+        TimerPeriodic = Periodic,
+        // The swept SA's name of the free run trigger (its meas bar and settings).
+        Free = FreeRun,
     }
 }

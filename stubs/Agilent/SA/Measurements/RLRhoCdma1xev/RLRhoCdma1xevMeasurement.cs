@@ -42,7 +42,8 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev {
             Add("B[]", "MarkerState", "ContinuousPeakSearch");
             Add("D[]", "MarkerAbsX", "MarkerXValue", "MarkerXPosition", "MarkerYValue", "MarkerChip");
             Choices("MarkerTraceEnum", MarkerTrace.PolrTrace);
-            Add("I[]", "FakeMarkerTrace", "ReferenceTo");
+            FakeTraces("MarkerTraceEnum", "FakeMarkerTrace");
+            Add("I[]", "ReferenceTo");
             d["MeasReadFetchResults"] = new SAListParameterArray<double>("MeasReadFetchResults", 8);
             Add("F", "Preselector Adjust", "Center Frequency", "MEASOFFSET_FREQ_ERROR");
             Add("S", "IHexString", "QHexString", "DATA_INFO_STR");
@@ -130,6 +131,12 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev {
             new object[] { "ACK", 4, 3.0 }, new object[] { "DATA", 2, 3.75 }, new object[] { "AUX_PILOT", 14, -6.0 },
             new object[] { "DSC", 12, -3.0 },
         };
+
+        /// <summary>Restore Meas Defaults: the settings back to their presets, then the results computed anew (the presets hold none).</summary>
+        public override void Preset() {
+            base.Preset();
+            Compute();
+        }
 
         /// <summary>Measures the chips of the set interval and the results that follow from them.</summary>
         public void Compute() {
