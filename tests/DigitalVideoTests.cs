@@ -173,5 +173,31 @@ namespace MeasPresentation.Tests {
             Assert.True(session.PressSoftKey("Numeric Results"));
             Assert.False(((IBooleanParameter)data["TMCCState"]).Value);
         }
+
+        // The DVB-T/H EVM screen opens from the start; View/Display MER vs Time shows the MER monitor's view
+        // and starts the monitor for as long as that view is shown.
+        [Fact]
+        public void DvbMerVsTimeViewStartsTheMonitorUntilLeft() {
+            Session session = new Session("EVMDigitalVideoViewContainer");
+            IDataDictionary data = session.Measurement.DataDictionary;
+            Assert.Equal("Polar View", session.Container.CurrentView.ViewName);
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("MER vs Time"));
+            Assert.Equal("MER vs Time", session.Container.CurrentView.ViewName);
+            Assert.True(((IBooleanParameter)data["MERvsTimeState"]).Value);
+            Assert.True(session.PressSoftKey("Numeric Results"));
+            Assert.False(((IBooleanParameter)data["MERvsTimeState"]).Value);
+        }
+
+        // The amplitude menu's Y axis unit key reads the chosen unit back by the unit value's name.
+        [Fact]
+        public void YAxisUnitKeyReadsBackTheChosenUnit() {
+            Session session = new Session("GpsaMeasViewContainer");
+            session.PressHardKey("Amplitude");
+            Assert.True(session.PressSoftKey("Y Axis Unit"));
+            Assert.True(session.PressSoftKey("dBmV"));
+            session.PressHardKey("Amplitude");
+            Assert.Equal("dBmV", session.Panel.VisibleKeys.First(k => k.Label == "Y Axis Unit").StateText);
+        }
     }
 }

@@ -11,5 +11,22 @@ namespace Agilent.SA.Graph {
         public DrawOrder CDraw { get; } = new DrawOrder();
         public SymbolData CData { get; } = new SymbolData();
         public System.Windows.Forms.Label XAxisTitle { get; } = new System.Windows.Forms.Label();
+
+        private Xsa.Presentation.DrawEngineBase.GTCDrawEngineAdapter _engine;
+
+        /// <summary>
+        /// The graph's draw engine, as a designer that casts the graph to it sees it: the drawing settings it is given are
+        /// kept there, and its place (dock, location, size) is the graph's own.
+        /// </summary>
+        public static explicit operator Xsa.Presentation.DrawEngineBase.GTCDrawEngineAdapter(IqErrorVsSymbolGraph graph) {
+            if (graph._engine == null) {
+                Xsa.Presentation.DrawEngineBase.GTCDrawEngineAdapter engine = new Xsa.Presentation.DrawEngineBase.GTCDrawEngineAdapter(1);
+                engine.DockChanged += (s, e) => graph.Dock = engine.Dock;
+                engine.LocationChanged += (s, e) => graph.Location = engine.Location;
+                engine.SizeChanged += (s, e) => graph.Size = engine.Size;
+                graph._engine = engine;
+            }
+            return graph._engine;
+        }
     }
 }

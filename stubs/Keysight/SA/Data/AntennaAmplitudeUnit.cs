@@ -1,34 +1,28 @@
 // Stand-in for the host's AntennaAmplitudeUnit enum: one value a unit, with every spelling the code names as an alias.
-// The Y axis unit readback compares the value's name (DecibelMilliwatt, Watt, ...): the members are written in value order
-// and each such name stands where the runtime's binary search over that order lands, so ToString gives it.
+// The Y axis unit readback compares the value's name (DecibelMilliwatt, Watt, ...). The members are written in value
+// order, so the runtime does not sort them and finds a value's name by a binary search over this order: each such name
+// stands where that search lands.
 namespace Keysight.SA.Data {
     public enum AntennaAmplitudeUnit {
-        DBm = DecibelMilliwatt, Dbm = DecibelMilliwatt, DecibelMilliwatt = 0, dbm = DecibelMilliwatt,
-        Watts = Watt, Watt = 1, W = Watt,
-        DBmV = DecibelMillivolt, DecibelMillivolt = 2, Dbmv = DecibelMillivolt, dBmV = DecibelMillivolt,
-        DBmA = DecibelMilliampere, DecibelMilliampere = 3, Dbma = DecibelMilliampere, dBmA = DecibelMilliampere,
-        DBuV = DecibelMicrovolt, DbuV = DecibelMicrovolt, dBuV = DecibelMicrovolt, DecibelMicrovolt = 4,
+        DBm = DecibelMilliwatt, Dbm = DecibelMilliwatt, dbm = DecibelMilliwatt, DecibelMilliwatt = 0, DBM = DecibelMilliwatt,
+        Watt = 1, Watts = Watt, W = Watt,
+        DecibelMillivolt = 2, DBmV = DecibelMillivolt, Dbmv = DecibelMillivolt, dBmV = DecibelMillivolt, DBMV = DecibelMillivolt,
+        DBmA = DecibelMilliampere, Dbma = DecibelMilliampere, dBmA = DecibelMilliampere, dBmicroA2 = DecibelMilliampere, dBMA = DecibelMilliampere, DecibelMilliampere = 3, DBMA = DecibelMilliampere,
+        DBuV = DecibelMicrovolt, DbuV = DecibelMicrovolt, dBuV = DecibelMicrovolt, DecibelMicrovolt = 4, dBmicroV = DecibelMicrovolt, dBUV = DecibelMicrovolt, DBUV = DecibelMicrovolt,
         Unknown = 5,
-        DBuA = DecibelMicroampere, DecibelMicroampere = 6, DbuA = DecibelMicroampere, dBuA = DecibelMicroampere,
-        Volts = Volt, Volt = 7, V = Volt,
-        Amperes = Ampere, Ampere = 8, A = Ampere,
-        DBpW = DecibelPicowatt, DecibelPicowatt = 9, DbpW = DecibelPicowatt, dBpW = DecibelPicowatt,
-        DecibelMicrovoltPerMeter = 10, DBuV_meter = DecibelMicrovoltPerMeter, dBuVm = DecibelMicrovoltPerMeter, dbuVm = DecibelMicrovoltPerMeter,
-        DecibelMicroamperePerMeter = 11, DBuA_meter = DecibelMicroamperePerMeter, dBuAm = DecibelMicroamperePerMeter, dbuAm = DecibelMicroamperePerMeter,
-        DBpT = DecibelpicoTesla, dBpT = DecibelpicoTesla, DecibelpicoTesla = 12,
-        DBG = DecibelGauss, dBg = DecibelGauss, DecibelGauss = 13, dBG = DecibelGauss,
-        // The antenna correction's dBµA, beside the plain dBµA.
+        DecibelMicroampere = 6, DBuA = DecibelMicroampere, DbuA = DecibelMicroampere, dBuA = DecibelMicroampere, dBmicroA = DecibelMicroampere, dBUA = DecibelMicroampere, DBUA = DecibelMicroampere,
+        Volt = 7, Volts = Volt, V = Volt,
+        Ampere = 8, Amperes = Ampere, A = Ampere, AMP = Ampere,
+        DBpW = DecibelPicowatt, DecibelPicowatt = 9, DbpW = DecibelPicowatt, dBpW = DecibelPicowatt, DBPW = DecibelPicowatt,
+        DBuV_meter = DecibelMicrovoltPerMeter, DecibelMicrovoltPerMeter = 10, dBuVm = DecibelMicrovoltPerMeter, dbuVm = DecibelMicrovoltPerMeter, dBUVpm = DecibelMicrovoltPerMeter, dBmicroV_per_m = DecibelMicrovoltPerMeter, dBuV_per_m = DecibelMicrovoltPerMeter, DBUV_PER_M = DecibelMicrovoltPerMeter,
+        DBuA_meter = DecibelMicroamperePerMeter, dBuAm = DecibelMicroamperePerMeter, dbuAm = DecibelMicroamperePerMeter, DecibelMicroamperePerMeter = 11, dBmicroA_per_m = DecibelMicroamperePerMeter, dBUApm = DecibelMicroamperePerMeter, dBuA_per_m = DecibelMicroamperePerMeter, DBUA_PER_M = DecibelMicroamperePerMeter,
+        DecibelpicoTesla = 12, DBpT = DecibelpicoTesla, dBpT = DecibelpicoTesla, DBPT = DecibelpicoTesla,
+        DBG = DecibelGauss, DecibelGauss = 13, dBg = DecibelGauss, dBG = DecibelGauss,
         dBuA_Antenna = 14, dbuA_Antenna = dBuA_Antenna,
-        dBm,
+        dBm = 15,
+        WATT_PER_SQ_M = 16,
+        RAD = 17,
+        DEG = 18,
         dB = 40,
-        dBmicroA = DecibelMicroampere,
-        dBmicroA2 = DecibelMilliampere,
-        dBmicroA_per_m = DecibelMicroamperePerMeter,
-        dBmicroV = DecibelMicrovolt,
-        // The ISDB-T axis adapter's spellings.
-        dBUV = DecibelMicrovolt, dBUA = DecibelMicroampere, dBUApm = DecibelMicroamperePerMeter, dBUVpm = DecibelMicrovoltPerMeter, AMP = Ampere, dBMA = DecibelMilliampere,
-        dBmicroV_per_m = DecibelMicrovoltPerMeter,
-        dBuA_per_m = DecibelMicroamperePerMeter,
-        dBuV_per_m = DecibelMicrovoltPerMeter,
     }
 }

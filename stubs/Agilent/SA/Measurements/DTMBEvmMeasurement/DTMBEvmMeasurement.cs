@@ -134,6 +134,9 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
         /// <summary>Subcarriers of a DTMB symbol.</summary>
         public const int Carriers = 3780;
 
+        /// <summary>Subcarriers a symbol of the measured signal holds (the DTMB symbol's, unless a standard sets its own).</summary>
+        protected virtual int CarrierCount { get { return Carriers; } }
+
         // The ideal points of the subcarriers' modulation, I and Q in turn, at unit mean power (32QAM: a 6 by 6 grid without its corners).
         private float[] Constellation() {
             DTMBModeParamStateFactory.enumModType type = (DTMBModeParamStateFactory.enumModType)DataDictionary.SafeGet<IEnumParameter>("ModType").Value;
@@ -162,16 +165,16 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
         /// </summary>
         public virtual void Measure() {
             IDataDictionary d = DataDictionary;
-            int symbols = d.SafeGet<IIntParameter>("NumDemodSymbols").Value;
+            int symbols = d.SafeGet<IIntParameter>("NumDemodSymbols").Value, carriers = CarrierCount;
             float[] reference = Constellation();
             int count = reference.Length / 2;
             Random data = new Random(1), noise = new Random(2);
-            float[] iq = new float[symbols * Carriers * 2], ideal = new float[iq.Length];
+            float[] iq = new float[symbols * carriers * 2], ideal = new float[iq.Length];
             IdealPoints = ideal;
-            double[] errPower = new double[Carriers], refPower = new double[Carriers], re = new double[Carriers], im = new double[Carriers];
+            double[] errPower = new double[carriers], refPower = new double[carriers], re = new double[carriers], im = new double[carriers];
             double totalErr = 0, totalRef = 0;
-            for (int n = 0; n < symbols * Carriers; n++) {
-                int k = data.Next(count), c = n % Carriers;
+            for (int n = 0; n < symbols * carriers; n++) {
+                int k = data.Next(count), c = n % carriers;
                 double i0 = reference[2 * k], q0 = reference[2 * k + 1];
                 double ei = 0.01 * (noise.NextDouble() - 0.5) * Math.Sqrt(12), eq = 0.01 * (noise.NextDouble() - 0.5) * Math.Sqrt(12);
                 iq[2 * n] = (float)(i0 + ei);
@@ -185,9 +188,9 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
                 re[c] += ((i0 + ei) * i0 + (q0 + eq) * q0) / m;
                 im[c] += ((q0 + eq) * i0 - (i0 + ei) * q0) / m;
             }
-            float[] mer = new float[Carriers], evm = new float[Carriers], amp = new float[Carriers], phase = new float[Carriers], gd = new float[Carriers];
-            double spacing = d.SafeGet<IFrequencyParameter>("SymbolRate").Value / Carriers;
-            for (int c = 0; c < Carriers; c++) {
+            float[] mer = new float[carriers], evm = new float[carriers], amp = new float[carriers], phase = new float[carriers], gd = new float[carriers];
+            double spacing = d.SafeGet<IFrequencyParameter>("SymbolRate").Value / carriers;
+            for (int c = 0; c < carriers; c++) {
                 totalErr += errPower[c];
                 totalRef += refPower[c];
                 mer[c] = (float)(10 * Math.Log10(refPower[c] / Math.Max(errPower[c], 1e-30)));
@@ -204,18 +207,18 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
                 : worst >= d.SafeGet<IRelativeAmplitudeParameter>("MERLimit").Value ? Types.LimitTestResult.Pass : Types.LimitTestResult.Fail;
             float[] center = new float[symbols * 2], centerRef = new float[symbols * 2];
             for (int s = 0; s < symbols; s++) {
-                int n = s * Carriers + Carriers / 2;
+                int n = s * carriers + carriers / 2;
                 center[2 * s] = iq[2 * n]; center[2 * s + 1] = iq[2 * n + 1];
                 centerRef[2 * s] = ideal[2 * n]; centerRef[2 * s + 1] = ideal[2 * n + 1];
             }
             // The spectrum across the shown span (offsets from the centre): the occupied band at the signal's level, and
             // the noise floor the measured error stands for outside it.
-            double level = 10 * Math.Log10(Math.Max(totalRef / Math.Max(1, symbols * Carriers), 1e-30)) - 10;
+            double level = 10 * Math.Log10(Math.Max(totalRef / Math.Max(1, symbols * carriers), 1e-30)) - 10;
             double floor = level - 10 * Math.Log10(Math.Max(totalRef, 1e-30) / Math.Max(totalErr, 1e-30));
             double start = d.SafeGet<IDoubleParameter>("XRefValueSpectrum").Value, width = 10 * d.SafeGet<IDoubleParameter>("XScaleDivSpectrum").Value;
             float[] spectrum = new float[1001];
             for (int p = 0; p < spectrum.Length; p++)
-                spectrum[p] = (float)(Math.Abs(start + width * p / (spectrum.Length - 1)) <= Carriers * spacing / 2 ? level : floor);
+                spectrum[p] = (float)(Math.Abs(start + width * p / (spectrum.Length - 1)) <= carriers * spacing / 2 ? level : floor);
             // The impulse response over the shown time: the channel's one path at zero delay, the error's floor elsewhere.
             double t0 = d.SafeGet<IDoubleParameter>("XRefValueErrVsTime").Value, tw = 10 * d.SafeGet<IDoubleParameter>("XScaleDivErrVsTime").Value;
             float[] impulse = new float[1001];

@@ -4,6 +4,8 @@ namespace Agilent.SA.Measurements.StateFactoryDigitalVideoModeSetup {
         ISDBT,
         IEEE80216,
         Wimax,
-        LTE
+        LTE,
+        // The DVB-T/H measurement's own standard.
+        DVBT,
     }
 }
