@@ -1530,6 +1530,7 @@ namespace Agilent.Vsa.Utils { internal static class NamespaceMarker { } }
 namespace Agilent.WMTHelperLTE { internal static class NamespaceMarker { } }
 namespace Agilent.Zaltavia.FDSManaged.Api { internal static class NamespaceMarker { } }
 namespace AnalysisFlat { internal static class NamespaceMarker { } }
+namespace AppCommon { internal static class NamespaceMarker { } }
 namespace AppFramework { internal static class NamespaceMarker { } }
 namespace AppFramework.Graph { internal static class NamespaceMarker { } }
 namespace AppGui { internal static class NamespaceMarker { } }
@@ -1770,6 +1771,7 @@ namespace Syncfusion.Collections.Generic { internal static class NamespaceMarker
 namespace Syncfusion.Tools.Windows { internal static class NamespaceMarker { } }
 namespace Syncfusion.Windows.Forms { internal static class NamespaceMarker { } }
 namespace Syncfusion.Windows.Forms.Grid { internal static class NamespaceMarker { } }
+namespace System.ArrayExtensions { internal static class NamespaceMarker { } }
 namespace TXsa.Core { internal static class NamespaceMarker { } }
 namespace TallalorMmApTypes { internal static class NamespaceMarker { } }
 namespace TdscdmaMeasurement.EVM { internal static class NamespaceMarker { } }

@@ -1,6 +1,7 @@
 namespace Agilent.SA.Measurements.T2EVMMeasurement
 {
     using System;
+    using Agilent.SA.Application;
     using Agilent.SA.Application.Controls;
     using Agilent.SA.Graph;
     using Agilent.SA.InstInterfaces;

@@ -10,7 +10,6 @@ using GpsaTypes = Agilent.SA.GpsaTypes;
 using Agilent.SA.Vsa;
 using FPData = Agilent.SA.FrameworkPresentation.FPData;
 using FPBase = Agilent.SA.FrameworkPresentation.FPBase;
-using EvmData = Agilent.SA.Measurements.Data2.EvmData;
 using Agilent.SA.Vsa.T2EVM;
 using Agilent.SA.Measurements.Data2;
 

@@ -19,6 +19,7 @@ namespace Agilent.SA.Measurements.WlanEvm
 	using Keysight.SA.Data;
 	using Math = System.Math;
 	using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
+	using ScrollType = Agilent.SA.Measurements.ScrollType;
 
 	/// <summary>
 	/// Summary description for WlanEvmViewContainer.

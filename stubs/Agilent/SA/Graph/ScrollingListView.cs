@@ -2,7 +2,7 @@
 // (a line or a page up or down, the first or the last page).
 using System;
 using System.Windows.Forms;
-using Agilent.SA.Measurements;
+using MScrollType = Agilent.SA.Measurements.ScrollType;
 
 namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
@@ -18,19 +18,26 @@ namespace Agilent.SA.Graph {
 
         private int PageRows { get { return Math.Max(1, ClientSize.Height / Math.Max(1, Font.Height + 4) - 1); } }
 
-        public void Scroll(ScrollType how) {
+        public void Scroll(MScrollType how) {
             int last = Math.Max(0, Items.Count - 1);
             switch (how) {
-                case ScrollType.ScrollUp: case ScrollType.Prev_Line: case ScrollType.StepUp: FirstRow--; break;
-                case ScrollType.ScrollDown: case ScrollType.Next_Line: case ScrollType.StepDown: FirstRow++; break;
-                case ScrollType.PreviousPage: case ScrollType.PrevPage: case ScrollType.Prev_Page: case ScrollType.PageUp: FirstRow -= PageRows; break;
-                case ScrollType.NextPage: case ScrollType.Next_Page: case ScrollType.PageDown: FirstRow += PageRows; break;
-                case ScrollType.FirstPage: case ScrollType.First: case ScrollType.Top: FirstRow = 0; break;
-                case ScrollType.LastPage: case ScrollType.Last: case ScrollType.Bottom: FirstRow = last; break;
+                case MScrollType.ScrollUp: case MScrollType.Prev_Line: case MScrollType.StepUp: FirstRow--; break;
+                case MScrollType.ScrollDown: case MScrollType.Next_Line: case MScrollType.StepDown: FirstRow++; break;
+                case MScrollType.PreviousPage: case MScrollType.PrevPage: case MScrollType.Prev_Page: case MScrollType.PageUp: FirstRow -= PageRows; break;
+                case MScrollType.NextPage: case MScrollType.Next_Page: case MScrollType.PageDown: FirstRow += PageRows; break;
+                case MScrollType.FirstPage: case MScrollType.First: case MScrollType.Top: FirstRow = 0; break;
+                case MScrollType.LastPage: case MScrollType.Last: case MScrollType.Bottom: FirstRow = last; break;
             }
             FirstRow = Math.Max(0, Math.Min(last, FirstRow));
             if (Items.Count > 0)
                 EnsureVisible(FirstRow);
+        }
+
+        /// <summary>Moves as a graph's table key asks (a line or a page up or down, the top or the bottom).</summary>
+        public void Scroll(Agilent.SA.Graph.ScrollType how) {
+            Scroll(how == Agilent.SA.Graph.ScrollType.ScrollUp ? MScrollType.ScrollUp : how == Agilent.SA.Graph.ScrollType.ScrollDown ? MScrollType.ScrollDown
+                : how == Agilent.SA.Graph.ScrollType.ScrollUpPage ? MScrollType.PrevPage : how == Agilent.SA.Graph.ScrollType.ScrollDownPage ? MScrollType.NextPage
+                : how == Agilent.SA.Graph.ScrollType.ScrollTop ? MScrollType.Top : MScrollType.Bottom);
         }
     }
 }

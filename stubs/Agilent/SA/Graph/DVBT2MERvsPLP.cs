@@ -1,0 +1,24 @@
+// Stand-in for the host's DVB-T2 MER by PLP display: the captured frames field and the PLPs' rows handed in, in a
+// scrolling table.
+using System.Windows.Forms;
+
+namespace Agilent.SA.Graph {
+    [System.ComponentModel.DesignerCategory("")]
+    public class DVBT2MERvsPLP : FieldMetricsDisplay {
+        public Label TotalCapturedFrames;
+        public ScrollingListView PLPTable = new ScrollingListView { Width = 640, Height = 200, BackColor = System.Drawing.Color.Black, ForeColor = System.Drawing.Color.White };
+
+        public DVBT2MERvsPLP() {
+            foreach (string column in new[] { "PLP ID", "Avg MER", "Peak MER", "Frames" })
+                PLPTable.Columns.Add(column, 120);
+        }
+
+        public void SetPLPTableValue(DVBT2MERvsPLPTableMember[] rows) {
+            PLPTable.BeginUpdate();
+            PLPTable.Items.Clear();
+            foreach (DVBT2MERvsPLPTableMember r in rows ?? new DVBT2MERvsPLPTableMember[0])
+                PLPTable.Items.Add(new ListViewItem(new[] { r.ID, r.AvgMER, r.PeakMER, r.AvgNum }));
+            PLPTable.EndUpdate();
+        }
+    }
+}

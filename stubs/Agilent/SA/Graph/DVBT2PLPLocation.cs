@@ -1,0 +1,24 @@
+// Stand-in for the host's DVB-T2 PLP configuration display: the frame's fields the callers write and the PLPs' rows
+// handed in, in a scrolling table.
+using System.Windows.Forms;
+
+namespace Agilent.SA.Graph {
+    [System.ComponentModel.DesignerCategory("")]
+    public class DVBT2PLPLocation : FieldMetricsDisplay {
+        public Label CarrierMode, FFTSize, GI, Mod_Post, PAPR, PilotPattern;
+        public ScrollingListView PLPTable = new ScrollingListView { Width = 820, Height = 200, BackColor = System.Drawing.Color.Black, ForeColor = System.Drawing.Color.White };
+
+        public DVBT2PLPLocation() {
+            foreach (string column in new[] { "PLP ID", "Name", "Group ID", "FEC Type", "Mod", "Rotation", "Code Rate", "FEC Blocks" })
+                PLPTable.Columns.Add(column, 96);
+        }
+
+        public void SetPLPTableValue(DVBT2PLPConfigTableMember[] rows) {
+            PLPTable.BeginUpdate();
+            PLPTable.Items.Clear();
+            foreach (DVBT2PLPConfigTableMember r in rows ?? new DVBT2PLPConfigTableMember[0])
+                PLPTable.Items.Add(new ListViewItem(new[] { r.PLPID, r.PLPName, r.PLPGroupID, r.FECType, r.ModType, r.Rotation, r.CodeRate, r.FECBlock }));
+            PLPTable.EndUpdate();
+        }
+    }
+}

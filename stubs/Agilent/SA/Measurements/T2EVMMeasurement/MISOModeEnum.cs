@@ -1,0 +1,31 @@
+// Stand-in for the host's MISOModeEnum: the DVB-T2 MISO settings (transmitters shown and measured), under the names the code gives them.
+namespace Agilent.SA.Measurements.T2EVMMeasurement {
+    public enum MISOModeEnum {
+        emNotChecked,
+        ModeMISO,
+        Both,
+        TX2EqTX1,
+        TX1,
+        TX2,
+        Tx1,
+        Tx2,
+        SISO_Special,
+        SeqLoc,
+        MISO1,
+        MISO2,
+        ALAMOUTI,
+        MODE_TX1,
+        MODE_TX2,
+        Differential,
+        SingleInput,
+        None,
+        Tx1Only,
+        Tx2Only,
+        Tx1Tx2,
+        BOTH,
+        SFN,
+        PARALLEL,
+        On,
+        NONMISO,
+    }
+}

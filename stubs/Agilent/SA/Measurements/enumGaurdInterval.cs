@@ -1,0 +1,33 @@
+// Stand-in for the host's enumGaurdInterval: the DVB-T2 guard interval, under each caller's name, under the names the code gives them.
+namespace Agilent.SA.Measurements {
+    public enum enumGaurdInterval {
+        FourBlocks,
+        _128over19,
+        EightBlocks,
+        _256over19,
+        SixteenBlocks,
+        ThirtyTwoBlocks,
+        OneTwentyEightBlocks,
+        TS8192,
+        TS4864,
+        TS4096,
+        TS256,
+        TS1024,
+        TS2048,
+        TS2432,
+        size128,
+        Gi_1_4,
+        Gi_19_128,
+        Gi_1_8,
+        Gi_1_32,
+        Gi_19_256,
+        Gi_128,
+        GAURDINTERVAL_1_4,
+        GAURDINTERVAL_1_8,
+        GAURDINTERVAL_1_16,
+        GAURDINTERVAL_1_32,
+        GAURDINTERVAL_1_128,
+        GAURDINTERVAL_19_128,
+        GAURDINTERVAL_19_256,
+    }
+}
