@@ -6,6 +6,7 @@ using Agilent.SA.Application;
 using Agilent.SA.Graph;
 using Agilent.SA.Utilities.Interop;
 using Agilent.SA.InstInterfaces;
+using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements.T2EVMMeasurement
 {

@@ -15,6 +15,8 @@ using Agilent.SA.Data;
 using Agilent.SA.InstInterfaces;
 using Keysight.NativeMemory.Arrays.Linq;
 using Agilent.SA.GpsaEngine.Math;
+using Keysight.SA.Data;
+using Agilent.SA.Types;
 
 namespace Agilent.SA.Measurements.T2EVMMeasurement
 {

@@ -14,6 +14,8 @@ namespace Agilent.SA.AppCommon {
         SOFTKEYS,
         UnavailableNotDisplayed,
         Focused,
+        Outdent,
+        Fanout,
         None = 0,
         Active = 1,
         Checked = 2,

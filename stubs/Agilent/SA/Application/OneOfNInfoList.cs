@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using Keysight.SA.Data;
 
 namespace Agilent.SA.Application {
-    public class OneOfNInfoList : IEnumerable<IOneOfNSelectionInfo> {
+    public class OneOfNInfoList : IOneOfNInfoList {
         private readonly List<IOneOfNSelectionInfo> _keys = new List<IOneOfNSelectionInfo>();
 
         public OneOfNInfoList() {

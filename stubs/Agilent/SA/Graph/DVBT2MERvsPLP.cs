@@ -6,19 +6,19 @@ namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public class DVBT2MERvsPLP : FieldMetricsDisplay {
         public Label TotalCapturedFrames;
-        public ScrollingListView PLPTable = new ScrollingListView { Width = 640, Height = 200, BackColor = System.Drawing.Color.Black, ForeColor = System.Drawing.Color.White };
+        public ScrollingListView MERvsPLPTable = new ScrollingListView { Width = 640, Height = 200, BackColor = System.Drawing.Color.Black, ForeColor = System.Drawing.Color.White };
 
         public DVBT2MERvsPLP() {
             foreach (string column in new[] { "PLP ID", "Avg MER", "Peak MER", "Frames" })
-                PLPTable.Columns.Add(column, 120);
+                MERvsPLPTable.Columns.Add(column, 120);
         }
 
         public void SetPLPTableValue(DVBT2MERvsPLPTableMember[] rows) {
-            PLPTable.BeginUpdate();
-            PLPTable.Items.Clear();
+            MERvsPLPTable.BeginUpdate();
+            MERvsPLPTable.Items.Clear();
             foreach (DVBT2MERvsPLPTableMember r in rows ?? new DVBT2MERvsPLPTableMember[0])
-                PLPTable.Items.Add(new ListViewItem(new[] { r.ID, r.AvgMER, r.PeakMER, r.AvgNum }));
-            PLPTable.EndUpdate();
+                MERvsPLPTable.Items.Add(new ListViewItem(new[] { r.ID, r.AvgMER, r.PeakMER, r.AvgNum }));
+            MERvsPLPTable.EndUpdate();
         }
     }
 }

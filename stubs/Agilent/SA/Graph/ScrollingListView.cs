@@ -21,8 +21,8 @@ namespace Agilent.SA.Graph {
         public void Scroll(MScrollType how) {
             int last = Math.Max(0, Items.Count - 1);
             switch (how) {
-                case MScrollType.ScrollUp: case MScrollType.Prev_Line: case MScrollType.StepUp: FirstRow--; break;
-                case MScrollType.ScrollDown: case MScrollType.Next_Line: case MScrollType.StepDown: FirstRow++; break;
+                case MScrollType.ScrollUp: case MScrollType.Prev_Line: case MScrollType.StepUp: case MScrollType.LineUp: FirstRow--; break;
+                case MScrollType.ScrollDown: case MScrollType.Next_Line: case MScrollType.StepDown: case MScrollType.LineDown: FirstRow++; break;
                 case MScrollType.PreviousPage: case MScrollType.PrevPage: case MScrollType.Prev_Page: case MScrollType.PageUp: FirstRow -= PageRows; break;
                 case MScrollType.NextPage: case MScrollType.Next_Page: case MScrollType.PageDown: FirstRow += PageRows; break;
                 case MScrollType.FirstPage: case MScrollType.First: case MScrollType.Top: FirstRow = 0; break;

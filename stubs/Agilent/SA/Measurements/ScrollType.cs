@@ -34,5 +34,7 @@ namespace Agilent.SA.Measurements {
         PageLeft,
         PageRight,
         PreviousPage,
+        LineUp,
+        LineDown,
     }
 }

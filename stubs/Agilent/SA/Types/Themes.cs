@@ -171,5 +171,7 @@ namespace Agilent.SA.Types {
         Midnight,
         Evening,
         Morning,
+        SAGraf,
+        DAGravityRt,
     }
 }

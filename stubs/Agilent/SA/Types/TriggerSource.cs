@@ -115,6 +115,7 @@ namespace Agilent.SA.Types {
         LvlRf,
         Eti,
         RfBurst5Ghz,
+        Pal,
         Freerun = FreeRun,
     }
 }
