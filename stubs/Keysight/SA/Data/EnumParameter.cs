@@ -8,7 +8,8 @@ namespace Keysight.SA.Data {
         public EnumParameter(string name, Type enumType, object value) : base(name, ToMember(enumType, value)) {
             EnumType = enumType;
             DefaultValue = Value;
-            _members = new EnumMemberInfoHashtable(enumType, null);
+            // A setting held as a plain number (an FFT size, ...) has that number as its one choice.
+            _members = new EnumMemberInfoHashtable(enumType, enumType != null && !enumType.IsEnum ? new[] { Value } : null);
         }
 
         /// <summary>A parameter of the enum, holding its first member.</summary>
@@ -50,6 +51,7 @@ namespace Keysight.SA.Data {
 
         private static object ToMember(Type enumType, object value) {
             if (enumType == null || value == null || value.GetType() == enumType) return value;
+            if (!enumType.IsEnum) return Convert.ChangeType(value, enumType);
             if (value is string) return Enum.Parse(enumType, (string)value, true);
             return Enum.ToObject(enumType, value);
         }

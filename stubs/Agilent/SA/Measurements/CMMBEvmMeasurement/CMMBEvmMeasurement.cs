@@ -63,6 +63,10 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement {
             foreach (string trace in new[] { "IqMeas", "IqRef", "ChanelAmpResponse" })
                 d[trace] = new SAListParameter<float>(trace);
             d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", MarkerDataHandler.MARKER_NUM, typeof(MarkerTrace), MarkerTrace.PolarTrace);
+            // The mode is the FFT size, a number (4096 in an 8 MHz channel); a limit test not run is disabled, from the preset on.
+            GpsaParameters.Enum(d, "Mode", 4096);
+            foreach (string test in new[] { "MERTest", "MaxFlatnessTest", "MinFlatnessTest" })
+                GpsaParameters.Enum(d, test, Types.LimitTestResult.Disable);
             RememberPresets();
             MarkerDataHandler = new MarkerDataHandler(d);
             Measure();
@@ -72,6 +76,11 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement {
         /// Demodulates as the DTMB measurement does, then gives the CMMB names their results: the measured and ideal
         /// points, the channel amplitude response, the EVM and MER and the spread of the channel response.
         /// </summary>
+        /// <summary>The subcarriers of a CMMB symbol: 3077 with the 4096 point FFT, 629 with the 1024 point one.</summary>
+        protected override int CarrierCount {
+            get { IEnumParameter mode = DataDictionary.SafeGet<IEnumParameter>("Mode"); return mode != null && mode.Value is int ? ((int)mode.Value == 4096 ? 3077 : 629) : Carriers; }
+        }
+
         public override void Measure() {
             base.Measure();
             IDataDictionary d = DataDictionary;
