@@ -141,10 +141,14 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement {
             int perSeg = Math.Max(1, mer.Length / Segments);
             float[] segMer = new float[Segments], segPk = new float[Segments], segMag = new float[Segments], segPhase = new float[Segments];
             int[] segMod = new int[Segments];
+            float[] segConfig = new float[4 * Segments];
             for (int s = 0, layer = 0, used = 0; s < Segments; s++) {
                 while (layer < 2 && used >= counts[layer]) { layer++; used = 0; }
                 used++;
                 segMod[s] = mods[layer];
+                // The segment's configuration, four entries a segment: its layer (1 for A to 3 for C) and modulation first.
+                segConfig[4 * s] = layer + 1;
+                segConfig[4 * s + 1] = mods[layer];
                 double sum = 0; float low = float.MaxValue, high = 0;
                 for (int c = s * perSeg; c < (s + 1) * perSeg && c < mer.Length; c++) {
                     sum += mer[c]; low = Math.Min(low, mer[c]); high = Math.Max(high, evms[c]);
@@ -171,6 +175,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement {
             SetList("MERvsSuperSegment", new[] { (float)merAll }); SetList("PkMERvsSuperSegment", new[] { mer.Length > 0 ? mer[worstMer] : 0f });
             SetList("PkMagEvsSuperSegment", new[] { Max(segMag) }); SetList("PkPEvsSuperSegment", new[] { Max(segPhase) }); SetList("PEvsSuperSegment", new[] { Max(segPhase) });
             d.SafeGet<SAListParameter<int>>("Modulation Per Seg").Value = segMod;
+            SetList("SegConfigV", segConfig);
             d.SafeGet<SAListParameter<int>>("SuperSeg Type").Value = new[] { (int)SuperSegType.OnePlus };
             d.SafeGet<SAListParameter<int>>("Vector-Seg Num Per SuperSeg").Value = new[] { Segments };
             d.SafeGet<SAListParameter<int>>("Vector-Seg Num Per Layer").Value = counts;
