@@ -16,6 +16,8 @@ namespace Agilent.SA.AppCommon {
         Focused,
         HasMultilineSupData,
         HasRotaryInput,
+        Outdent,
+        Fanout,
         None = 0,
         Active = 1,
         Checked = 2,

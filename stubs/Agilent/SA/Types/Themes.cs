@@ -181,5 +181,7 @@ namespace Agilent.SA.Types {
         Evening,
         Morning,
         Print_Monochrome,
+        SAGraf,
+        DAGravityRt,
     }
 }

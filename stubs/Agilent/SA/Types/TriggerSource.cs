@@ -108,6 +108,7 @@ namespace Agilent.SA.Types {
         LvlRf,
         Eti,
         RfBurst5Ghz,
+        Pal,
         Freerun = FreeRun,
         // The meas bars' spellings of the external, RF burst and periodic timer triggers that the trigger panels set.
         Ext1 = External1,
