@@ -48,6 +48,7 @@ namespace MeasHost {
                 { "DTMBAcprViewContainer", () => new Agilent.SA.Measurements.Acpr.AcprMeasurement(MeasMode.Dtmb, "DTMB") },
                 { "BTObwViewContainer", () => new Agilent.SA.Measurements.OccupiedBW.ObwMeasurement(MeasMode.BT) },
                 { "DigitalVideoChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.DigitalVideoChpMeasurement(MeasMode.Dvbt, "DVBTH", 7.61e6, Agilent.SA.Measurements.ChannelPower.enumViewSelectDVBTH.RfSpectrum) },
+                { "DigitalCATVChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.DigitalVideoChpMeasurement(MeasMode.Dvbt, "DigitalCATV", 7.61e6, Agilent.SA.Measurements.ChannelPower.enumViewSelectDVBTH.RfSpectrum) },
                 { "DTMBChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.DigitalVideoChpMeasurement(MeasMode.Dtmb, "DTMB", 7.56e6, Agilent.SA.Measurements.ChannelPower.enumViewSelectDTMB.NormalSpectrum) },
                 { "CMMBChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.DigitalVideoChpMeasurement(MeasMode.Cmmb, "CMMB", 7.512e6, Agilent.SA.Measurements.ChannelPower.enumViewSelectCMMB.RfSpectrum) },
                 { "ISDBTChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.DigitalVideoChpMeasurement(MeasMode.Isdbt, "ISDBT", 5.6e6, Agilent.SA.Measurements.ChannelPower.enumViewSelectISDBT.Rf_Spectrum) },
@@ -112,6 +113,7 @@ namespace MeasHost {
                 { "TdscdmaMonitoSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement(Agilent.SA.Types.RadioStandard.TDScdma) },
                 { "WlanMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement(Agilent.SA.Types.WLANRadioStandard.IEEE802_11a) },
                 { "LteAdvMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.McMonitorSpectrum() },
+                { "McMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.McMonitorSpectrum() },
                 { "MsrMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MsrMonitorSpectrum() },
                 { "TddLteAdvMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.McMonitorSpectrum(Agilent.SA.LteDuplexDivisionMode.Tdd) },
                 { "WimaxMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement(Agilent.SA.Measurements.WimaxOfdmaRadioStandard.WiMAX) },
@@ -139,6 +141,7 @@ namespace MeasHost {
                 { "DigitalVideoWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas("Waveform", "DigitalVideo") },
                 { "LteAdvWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas("Waveform", "LTE-Advanced") },
                 { "MsrWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas("Waveform", "MSR") },
+                { "GsmWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas("Waveform", "GSM") },
                 { "ADemodViewContainer", () => new Agilent.SA.Measurements.ADemod.ADemodMeasurement("FM") },
                 { "FMStereoViewContainer", () => new Agilent.SA.Measurements.ADemod.ADemodMeasurement("FMSTereo") },
                 { "NoiseFigureViewContainer", () => new Agilent.SA.Measurements.NoiseFigure.NoiseFigureMeasurement() },
@@ -396,6 +399,9 @@ namespace MeasHost {
                 // P3: the multi-carrier monitors take their frequency panel (made for the measurement).
                 { "LteAdvMonitorSpecViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m, true, false)) } },
                 { "TddLteAdvMonitorSpecViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m, true, false)) } },
+                { "McMonitorSpecViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m, true, false)) } },
+                // P4: the GSM waveform screen takes its mode's default panel (none here).
+                { "GsmWaveformViewContainer", new object[] { null } },
                 // P8 LTE, MSR and VSA: the LTE-Advanced power vs time screen takes its frequency panel (made for the measurement).
                 { "LteAdvPvTViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m,
                     m.DataDictionary.Contains("Center Frequency Step"), m.DataDictionary.Contains("Frequency Offset"))) } },

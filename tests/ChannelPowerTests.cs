@@ -84,6 +84,19 @@ namespace MeasPresentation.Tests {
             Assert.False(acp.LimitTestResult.Value);
         }
 
+        // The digital cable channel power screen tunes by the DVB channel table.
+        [Fact]
+        public void DigitalCatvChannelPowerChannelNumberTunesTheCenterFrequency() {
+            Session session = new Session("DigitalCATVChpViewContainer");
+            double before = Value(session, "Center Frequency");
+            session.PressHardKey("Frequency");
+            Assert.True(session.PressSoftKey("Channel Number"));
+            session.Enter("30");
+
+            Assert.Equal(30, Value(session, "DVB Channel Number"));
+            Assert.NotEqual(before, Value(session, "Center Frequency"));
+        }
+
         [Theory]
         [InlineData("DigitalCATVAcprViewContainer", true)]
         [InlineData("DigitalVideoAcprViewContainer", true)]

@@ -174,6 +174,7 @@ namespace MeasPresentation.Tests {
         [InlineData("WlanMonitorSpecViewContainer", "Center Freq")]
         [InlineData("LteAdvMonitorSpecViewContainer", "Center Freq")]
         [InlineData("TddLteAdvMonitorSpecViewContainer", "Center Freq")]
+        [InlineData("McMonitorSpecViewContainer", "Center Freq")]
         [InlineData("WimaxMonitorSpecViewContainer", "Center Freq")]
         public void ModeMonitorFrequencyPanelTunesTheCenterFrequency(string container, string key) {
             var session = new Session(container);

@@ -74,6 +74,17 @@ namespace MeasPresentation.Tests {
             Assert.Equal(5e6, Get<IFrequencyParameter>(session, AppParameterCatalog.CenterFreqOffset).Value);
         }
 
+        // The GSM waveform screen opens on its mode's default panel (none here), with the GSM bar and the envelope.
+        [Fact]
+        public void GsmWaveformOpensWithItsBarEnvelopeAndMenus() {
+            Session session = new Session("GsmWaveformViewContainer");
+            Assert.IsType<Agilent.SA.Measurements.GsmMeasBar>(session.Container.MeasurementBar);
+            Assert.Single(session.Container.Controls.Find(ParameterNames.WAV_RfEnvelopeControl, true));
+
+            Assert.True(session.PressHardKey("BW"));
+            Assert.IsType<BwPanelInfo>(session.Panel);
+        }
+
         [Fact]
         public void ViewDisplayKeySwitchesToTheIQTraceLayout() {
             Session session = new Session("WaveformViewContainer");

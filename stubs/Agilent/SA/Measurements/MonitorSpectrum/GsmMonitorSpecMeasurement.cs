@@ -9,15 +9,20 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
     public class GsmMonitorSpecMeasurement : MonitorSpecMeasurement {
         public GsmMonitorSpecMeasurement() {
             IDataDictionary d = DataDictionary;
+            FillRadio(d);
+            foreach (string gain in new[] { "ExtGainBtsDb", "ExtGainMsDb", "ExtGainPreampDb" })
+                if (!d.Contains(gain)) Rel(d, gain, 0, -100, 100);
+            GpsaParameters.RememberPresets(d);
+        }
+
+        /// <summary>The GSM radio settings the GSM measurement bar reads: channel, band, base station and burst type, training sequence.</summary>
+        public static void FillRadio(IDataDictionary d) {
             Int(d, "ARFCN", 1, 0, 1023);
             Enum(d, "RadioBand", GsmRadioBand.Pgsm);
             Enum(d, "BTSType", GsmBtsType.Macro);
             Enum(d, "BurstType", GsmBurstType.Normal);
             Int(d, "TSC", 0, 0, 7);
             Bool(d, "TSCStateAutoDet", true);
-            foreach (string gain in new[] { "ExtGainBtsDb", "ExtGainMsDb", "ExtGainPreampDb" })
-                if (!d.Contains(gain)) Rel(d, gain, 0, -100, 100);
-            GpsaParameters.RememberPresets(d);
         }
     }
 }

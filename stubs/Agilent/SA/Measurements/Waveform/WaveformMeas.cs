@@ -26,13 +26,15 @@ namespace Agilent.SA.Measurements.Waveform {
         public WaveformMeas(string name) : this(name, null) {
         }
 
-        /// <summary>The waveform measurement of the mode named modeName (a digital video mode tunes by channel, LTE-Advanced by carrier); null for none.</summary>
+        /// <summary>The waveform measurement of the mode named modeName (a digital video mode tunes by channel, LTE-Advanced by carrier, GSM by its radio settings); null for none.</summary>
         public WaveformMeas(string name, string modeName) : base(name) {
             _d = DataDictionary;
             GpsaParameters.AddAll(_d, new GPSAMeasurement().DataDictionary);
             // LTE-Advanced and MSR hold the carrier settings of their frequency panel (MSR: its carrier configuration too).
             if (modeName == "LTE-Advanced" || modeName == "MSR")
                 FillLteAdvCarrier(_d);
+            else if (modeName == "GSM")
+                Agilent.SA.Measurements.MonitorSpectrum.GsmMonitorSpecMeasurement.FillRadio(_d);
             else if (modeName != null)
                 Agilent.SA.Measurements.Ccdf.CcdfMeasurement.AddChannelPlan(_d, modeName);
             if (modeName == "MSR")
