@@ -27,6 +27,7 @@ namespace MeasPresentation.Tests {
         [InlineData("WcdmaWaveformViewContainer")]
         [InlineData("Cdma1xevWaveformViewContainer")]
         [InlineData("Cdma2kWaveformViewContainer")]
+        [InlineData("WimaxOfdmaWaveformViewContainer")]
         public void WaveformScreensOpenWithBarEnvelopeAndTheirMenus(string name) {
             Session session = new Session(name);
             Assert.Contains(session.Container.MeasurementBar, session.Container.Controls.Cast<Control>());

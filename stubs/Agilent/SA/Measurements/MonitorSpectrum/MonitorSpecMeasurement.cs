@@ -90,10 +90,15 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
 
         /// <summary>The WiMAX OFDMA mode's monitor: the standard and the profile its measurement bar shows the bandwidth of.</summary>
         public MonitorSpecMeasurement(WimaxOfdmaRadioStandard ofdmaStandard) : this() {
-            Enum(DataDictionary, "WimaxOfdmaRadioStd", ofdmaStandard);
-            Enum(DataDictionary, "WimaxOfdmaPredefY05", WimaxOfdmaPredefBW05.PredefBW05_10);
-            Enum(DataDictionary, "WimaxOfdmaPredefWiBro", WimaxOfdmaPredefWibro.Predef_20MHz);
+            FillWimaxProfiles(DataDictionary, ofdmaStandard);
             GpsaParameters.RememberPresets(DataDictionary);
+        }
+
+        /// <summary>The WiMAX OFDMA standard and profiles the WiMAX measurement bar reads.</summary>
+        public static void FillWimaxProfiles(IDataDictionary d, WimaxOfdmaRadioStandard ofdmaStandard) {
+            Enum(d, "WimaxOfdmaRadioStd", ofdmaStandard);
+            Enum(d, "WimaxOfdmaPredefY05", WimaxOfdmaPredefBW05.PredefBW05_10);
+            Enum(d, "WimaxOfdmaPredefWiBro", WimaxOfdmaPredefWibro.Predef_20MHz);
         }
 
         public object SyncRoot { get { return _syncRoot; } }
