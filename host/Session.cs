@@ -142,6 +142,7 @@ namespace MeasHost {
                 { "LteAdvWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas("Waveform", "LTE-Advanced") },
                 { "MsrWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas("Waveform", "MSR") },
                 { "GsmWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas("Waveform", "GSM") },
+                { "WlanWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas("Waveform", "WLAN") },
                 { "WimaxOfdmaWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas("Waveform", "WiMAX OFDMA") },
                 { "ADemodViewContainer", () => new Agilent.SA.Measurements.ADemod.ADemodMeasurement("FM") },
                 { "FMStereoViewContainer", () => new Agilent.SA.Measurements.ADemod.ADemodMeasurement("FMSTereo") },

@@ -28,6 +28,7 @@ namespace MeasPresentation.Tests {
         [InlineData("Cdma1xevWaveformViewContainer")]
         [InlineData("Cdma2kWaveformViewContainer")]
         [InlineData("WimaxOfdmaWaveformViewContainer")]
+        [InlineData("WlanWaveformViewContainer")]
         public void WaveformScreensOpenWithBarEnvelopeAndTheirMenus(string name) {
             Session session = new Session(name);
             Assert.Contains(session.Container.MeasurementBar, session.Container.Controls.Cast<Control>());

@@ -26,7 +26,7 @@ namespace Agilent.SA.Measurements.Waveform {
         public WaveformMeas(string name) : this(name, null) {
         }
 
-        /// <summary>The waveform measurement of the mode named modeName (a digital video mode tunes by channel, LTE-Advanced by carrier, GSM and WiMAX OFDMA by their radio settings); null for none.</summary>
+        /// <summary>The waveform measurement of the mode named modeName (a digital video mode tunes by channel, LTE-Advanced by carrier, GSM, WLAN and WiMAX OFDMA by their radio settings); null for none.</summary>
         public WaveformMeas(string name, string modeName) : base(name) {
             _d = DataDictionary;
             GpsaParameters.AddAll(_d, new GPSAMeasurement().DataDictionary);
@@ -35,6 +35,8 @@ namespace Agilent.SA.Measurements.Waveform {
                 FillLteAdvCarrier(_d);
             else if (modeName == "GSM")
                 Agilent.SA.Measurements.MonitorSpectrum.GsmMonitorSpecMeasurement.FillRadio(_d);
+            else if (modeName == "WLAN")
+                Agilent.SA.Measurements.WlanEvm.WlanEvmMeasurement.FillRadio(_d);
             else if (modeName == "WiMAX OFDMA")
                 Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement.FillWimaxProfiles(_d, WimaxOfdmaRadioStandard.WiMAX);
             else if (modeName != null)

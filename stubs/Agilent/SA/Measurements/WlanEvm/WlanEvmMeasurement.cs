@@ -11,15 +11,9 @@ namespace Agilent.SA.Measurements.WlanEvm {
     public class WlanEvmMeasurement : MeasurementBase {
         private readonly WlanEVMMarkerDataHandler _markers;
 
-        public WlanEvmMeasurement() : base("WlanEvm") {
-            IDataDictionary d = DataDictionary;
-            CommonMeasParameters.Fill(d);
-            // The analyzer's WLAN options: none licensed.
-            System.Collections.Hashtable platform = d.SafeGet<System.Collections.Hashtable>("PlatformDatabase");
-            foreach (string option in new[] { "WLAN11nLicense", "WLAN11acLicense", "WLAN11ahLicense", "WLAN11axLicense", "WLAN11afLicense" })
-                if (platform != null && !platform.ContainsKey(option)) platform[option] = false;
+        /// <summary>The WLAN radio standard, and for each standard (by its SCPI name) the modulation format and guard intervals the WLAN bar reads.</summary>
+        public static EnumParameter FillRadio(IDataDictionary d) {
             EnumParameter radioStd = Enum(d, "WLANRadioStd", WLANRadioStandard.IEEE802_11a);
-            // The bar reads a modulation format and guard intervals for each radio standard, by its SCPI name.
             foreach (EnumMemberInfo info in radioStd.Members.GetEnumMemberInfo()) {
                 string scpi = info.SCPIString;
                 if (Equals(info.EnumValue, WLANRadioStandard.Standard80211b)) Enum(d, "ModFormat" + scpi, WLAN11bgModFormat.Auto);
@@ -27,6 +21,17 @@ namespace Agilent.SA.Measurements.WlanEvm {
                 First(d, "GuardInterval" + scpi, typeof(WLANGuardInterval));
                 Double(d, "OtherGuardInterval" + scpi, 0.25, 0, 1);
             }
+            return radioStd;
+        }
+
+        public WlanEvmMeasurement() : base("WlanEvm") {
+            IDataDictionary d = DataDictionary;
+            CommonMeasParameters.Fill(d);
+            // The analyzer's WLAN options: none licensed.
+            System.Collections.Hashtable platform = d.SafeGet<System.Collections.Hashtable>("PlatformDatabase");
+            foreach (string option in new[] { "WLAN11nLicense", "WLAN11acLicense", "WLAN11ahLicense", "WLAN11axLicense", "WLAN11afLicense" })
+                if (platform != null && !platform.ContainsKey(option)) platform[option] = false;
+            EnumParameter radioStd = FillRadio(d);
             Freq(d, "Center Frequency", 2.412e9, 10e6, 6e9);
             Freq(d, "CarrierFreqSegment1", 5.21e9, 10e6, 6e9);
             Freq(d, "CarrierFreqSegment2", 5.69e9, 10e6, 6e9);
