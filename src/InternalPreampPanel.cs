@@ -8,7 +8,6 @@ using Agilent.SA.Utils;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
 using Agilent.SA.AppCommon;
-using Agilent.SA.Measurements.Application.Capabilities;
 using Agilent.SA.InstConfInterfaces;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.SA.Data;

@@ -277,10 +277,13 @@ namespace MeasPresentation.Tests {
         }
 
         // MSR ACP: View/Display > Carrier Info fills the carrier table, a row a carrier with its
-        // power, and the total power over the carriers' bandwidth.
+        // power, the total power over the carriers' bandwidth, and the reference carrier's power.
         [Fact]
         public void MsrAcpCarrierInfoShowsEachCarriersPowerAndTheTotal() {
             Session session = new Session("MsrAcprViewContainer");
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Power Ref"));
+            Assert.True(session.PressSoftKey("Carrier Index"));
             session.PressHardKey("ViewDisplay");
             Assert.True(session.PressSoftKey("Carrier Info"));
 
@@ -289,6 +292,8 @@ namespace MeasPresentation.Tests {
             Assert.Equal(2, display.CarrierInfoTable.Count);
             Assert.EndsWith(" dBm", display.CarrierInfoTable[1].CarrierPower);
             Assert.EndsWith(" dBm / 36MHz", display.TotalPowerValue.FormatedString);
+            Assert.Equal("(Carrier #1)", display.CarrierNumLeftLabel.Text);
+            Assert.StartsWith(display.CarrierInfoTable[0].CarrierPower.Replace(" dBm", ""), display.RefPowLeftValue.FormatedString);
         }
     }
 }

@@ -439,5 +439,6 @@ namespace Agilent.SA.AppCommon {
         NoAutoReset,
         MultilineSupplementalWithReset,
         HotFocus,
+        IndicationStep,
     }
 }

@@ -174,5 +174,7 @@ namespace Agilent.SA.AppCommon {
         normalColor = Normal,
         KEY_INACTIVE = KeyUp,
         Gray = Grayed,
+        StateZero = Normal,
+        StateThree = Selected,
     }
 }

@@ -9,6 +9,8 @@ namespace Agilent.SA.Serialize {
         public static implicit operator SaveRecallTypeValue(SaveRecallType flags) { return new SaveRecallTypeValue(flags); }
         /// <summary>A setting saved with the state has no flag of its own.</summary>
         public static implicit operator SaveRecallTypeValue(Keysight.SA.Data.ConfigurationItemSaveType type) { return new SaveRecallTypeValue(SaveRecallType.None); }
+        /// <summary>An ignored parameter is kept out of save and recall.</summary>
+        public static implicit operator SaveRecallTypeValue(Keysight.SA.Data.ParameterSaveRecallType type) { return new SaveRecallTypeValue(SaveRecallType.NotIncludedInSaveRecall); }
         public static implicit operator SaveRecallTypeValue(int flags) { return new SaveRecallTypeValue((SaveRecallType)flags); }
 
         public override string ToString() { return _flags.ToString(); }

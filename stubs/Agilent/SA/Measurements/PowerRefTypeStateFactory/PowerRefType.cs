@@ -1,5 +1,7 @@
 // Stand-in for the engine's power reference choice of multi-carrier measurements (the PowerReferenceType parameter's values).
 // The panels name the same choices in two spellings (Lr, CompositeSweptMax), which are one value each.
+// CarrierList is the multi-carrier SEM table's aggregated channels and the MSR ACP table's carrier index
+// (the MSR menu's CarIndex key): no caller tells those two apart.
 namespace Agilent.SA.Measurements.PowerRefTypeStateFactory {
     public enum PowerRefType {
         Lr,
@@ -10,7 +12,6 @@ namespace Agilent.SA.Measurements.PowerRefTypeStateFactory {
         AggregatedChannelBW,
         RFBandwidth,
         Carrier,
-        Index,
         LeftAndRight,
         Manual,
         MaxCarrier,
@@ -47,6 +48,7 @@ namespace Agilent.SA.Measurements.PowerRefTypeStateFactory {
         LeftmostRightmost = LeftAndRight,
         MpfmCarrier = MaxCarrier,
         Max = MaxCarrier,
+        Index = CarrierList,
         CarIndex = Index,
         MpfmCarrierInSubBlock = MaxCarrierInSB,
         PowerList = Manual,
