@@ -22,7 +22,30 @@ namespace Agilent.SA.Measurements.LtePvT {
             Bool(d, "PVT_70usRMSTraceState", false);
             Enum(d, "PvT_Fast70usRMSPowerState", Fast70usRMSPower.Speed);
             Bool(d, "PvT_AutoTimingAdjust", true);
+            foreach (string name in new[] { "PVT_EntireRf70usRMSTrace", "PVT_OffPowerLimitMaskLine" })
+                d[name] = new SAListParameter<float>(name);
             RememberPresets();
+            Measure();
+        }
+
+        /// <summary>The LTE results, then the envelope's power averaged (RMS) over the 70 us before each point and the off power limit (-85 dBm) across it.</summary>
+        public override void Measure() {
+            base.Measure();
+            IDataDictionary d = DataDictionary;
+            if (!d.Contains("PVT_OffPowerLimitMaskLine")) return;
+            lock (SyncRoot) {
+                double[] env = GetList("PVT_RfEnvelopeTrace"), rms = new double[env.Length], limit = new double[env.Length];
+                int window = System.Math.Max(1, (int)System.Math.Round(70e-6 / ((ITimeParameter)d["PVT_SampleInterval"]).Value));
+                double sum = 0;
+                for (int i = 0; i < env.Length; i++) {
+                    sum += System.Math.Pow(10, env[i] / 10);
+                    if (i >= window) sum -= System.Math.Pow(10, env[i - window] / 10);
+                    rms[i] = 10 * System.Math.Log10(System.Math.Max(1e-30, sum / System.Math.Min(i + 1, window)));
+                    limit[i] = -85;
+                }
+                SetList("PVT_EntireRf70usRMSTrace", rms);
+                SetList("PVT_OffPowerLimitMaskLine", limit);
+            }
         }
     }
 }

@@ -61,6 +61,9 @@ namespace Agilent.SA.Measurements.LtePvT {
                 ((IDataObject)d[name]).AfterValueChanged += (s, e) => Measure();
         }
 
+        // The LTE views read the envelope, hold and mask traces as float lists.
+        protected override bool FloatTraces { get { return true; } }
+
         public new MarkerDataHandler MarkerDataHandler { get { return _markerHandler; } }
 
         public IBooleanParameter NoiseCorrection { get { return DataDictionary.SafeGet<IBooleanParameter>("PVTNoiseCorrection"); } }
@@ -70,15 +73,15 @@ namespace Agilent.SA.Measurements.LtePvT {
         // The value of a result trace (0-based: envelope, max hold, min hold, upper and lower mask) at a time.
         private double TraceValueAt(int trace, double x) {
             string[] names = { "PVT_RfEnvelopeTrace", "PVT_MaxHoldTrace", "PVT_MinHoldTrace", "PVT_UpperLimitMaskTrace", "PVT_LowerLimitMaskTrace" };
-            SAListParameter<double> list = DataDictionary.SafeGet<SAListParameter<double>>(names[Math.Max(0, Math.Min(names.Length - 1, trace))]);
+            double[] list = GetList(names[Math.Max(0, Math.Min(names.Length - 1, trace))]);
             double start = ((ITimeParameter)DataDictionary["Start Frequency"]).Value, step = ((ITimeParameter)DataDictionary["PVT_SampleInterval"]).Value;
-            if (list == null || list.Value.Length == 0 || step <= 0) return 0;
+            if (list.Length == 0 || step <= 0) return 0;
             int i = (int)Math.Round((x - start) / step);
-            return list.Value[Math.Max(0, Math.Min(list.Value.Length - 1, i))];
+            return list[Math.Max(0, Math.Min(list.Length - 1, i))];
         }
 
         /// <summary>Computes the burst, then the LTE results: the second mean power, off powers, ramp times against the thresholds, the subframe table.</summary>
-        public new void Measure() {
+        public override void Measure() {
             base.Measure();
             IDataDictionary d = DataDictionary;
             if (!d.Contains("PVT_SubframeAvgPwrTrace")) return;

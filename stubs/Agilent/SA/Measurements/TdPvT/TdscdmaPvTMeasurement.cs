@@ -70,7 +70,9 @@ namespace Agilent.SA.Measurements.TdPvT {
             CommonMeasParameters.Fill(d);
 
             // Results.
-            foreach (string name in new[] { "PVT_RfEnvelopeTrace", "PVT_MaxHoldTrace", "PVT_MinHoldTrace", "PVT_UpperLimitMaskTrace", "PVT_LowerLimitMaskTrace", "PVT_SlotAvgPwrTrace", "PVT_SlotWidthTrace" })
+            foreach (string name in new[] { "PVT_RfEnvelopeTrace", "PVT_MaxHoldTrace", "PVT_MinHoldTrace", "PVT_UpperLimitMaskTrace", "PVT_LowerLimitMaskTrace" })
+                d[name] = FloatTraces ? (SAListParameter)new SAListParameter<float>(name) : new SAListParameter<double>(name);
+            foreach (string name in new[] { "PVT_SlotAvgPwrTrace", "PVT_SlotWidthTrace" })
                 d[name] = new SAListParameter<double>(name);
             foreach (string name in new[] { "PVT_MeanPower", "PVT_OffPower", "PVT_MaxPower", "PVT_MinPower" })
                 Amp(d, name, 0, -1000, 1000);
@@ -103,6 +105,9 @@ namespace Agilent.SA.Measurements.TdPvT {
                 ((IDataObject)d[name]).AfterValueChanged += (s, e) => Measure();
         }
 
+        /// <summary>True where the presentation reads the envelope, hold and mask traces as float lists (LTE).</summary>
+        protected virtual bool FloatTraces { get { return false; } }
+
         /// <summary>Set when a new result is there; the view clears it once drawn.</summary>
         public bool ResultsUpdated { get; set; }
 
@@ -119,7 +124,7 @@ namespace Agilent.SA.Measurements.TdPvT {
         }
 
         /// <summary>Computes the envelope and every result from the present settings.</summary>
-        public void Measure() {
+        public virtual void Measure() {
             IDataDictionary d = DataDictionary;
             lock (_syncRoot) {
                 double start = T("Start Frequency"), stop = T("Stop Frequency"), step = T("PVT_SampleInterval");
@@ -174,17 +179,27 @@ namespace Agilent.SA.Measurements.TdPvT {
             }
         }
 
-        private void SetList(string name, double[] values) {
-            ((SAListParameter<double>)DataDictionary[name]).Value = new SAListValue<double>(values);
+        protected void SetList(string name, double[] values) {
+            SAListParameter<float> floats = DataDictionary[name] as SAListParameter<float>;
+            if (floats != null) floats.Value = new SAListValue<float>(Array.ConvertAll(values, v => (float)v));
+            else ((SAListParameter<double>)DataDictionary[name]).Value = new SAListValue<double>(values);
+        }
+
+        /// <summary>A result list's values, whichever element type it holds.</summary>
+        protected double[] GetList(string name) {
+            SAListParameter list = (SAListParameter)DataDictionary[name];
+            double[] values = new double[list.Length];
+            for (int i = 0; i < values.Length; i++) values[i] = list.Value.GetDouble(i);
+            return values;
         }
 
         // A hold trace keeps the larger (or smaller) of its points and the new envelope while its state is on.
         private void Hold(string name, string state, double[] env, Func<double, double, double> pick) {
-            SAListParameter<double> hold = (SAListParameter<double>)DataDictionary[name];
+            double[] hold = GetList(name);
             double[] values = (double[])env.Clone();
-            if (((IBooleanParameter)DataDictionary[state]).Value && hold.Value.Length == env.Length)
-                for (int i = 0; i < env.Length; i++) values[i] = pick(hold.Value[i], env[i]);
-            hold.Value = new SAListValue<double>(values);
+            if (((IBooleanParameter)DataDictionary[state]).Value && hold.Length == env.Length)
+                for (int i = 0; i < env.Length; i++) values[i] = pick(hold[i], env[i]);
+            SetList(name, values);
         }
     }
 }
