@@ -15,6 +15,8 @@ namespace Agilent.SA.Measurements.Orfs {
             // The analyzer's and the GSM radio's common settings, as the power vs time stand-in holds them.
             IDataDictionary d = DataDictionary;
             GpsaParameters.AddAll(d, new Agilent.SA.Measurements.PvT.PvTMeasurement().DataDictionary);
+            // The ORFS marker panels and handler read each marker's trace as one of the ORFS traces.
+            d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", 12, typeof(MarkerTrace), MarkerTrace.RfEnvMod);
             GpsaParameters.Enum(d, "MeasType", Agilent.SA.MAC.Orfs.MeasType.ModAndSw);
             GpsaParameters.Enum(d, "MeasMethod", Agilent.SA.MAC.Orfs.MeasMethod.MultiOffset);
             GpsaParameters.Enum(d, "MultiOffsetFreqList", Agilent.SA.MAC.Orfs.MultiOffsetFreqencyList.Standard);
