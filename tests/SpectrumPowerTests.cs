@@ -301,6 +301,25 @@ namespace MeasPresentation.Tests {
         }
 
         [Fact]
+        public void MsrSemCarrierInfoShowsTheCarrierChosenAsPowerReference() {
+            Session session = new Session("MsrSemViewContainer");
+            ((IIntParameter)session.Measurement.DataDictionary["NumOfCarriers"]).Value = 3;
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Ref Channel"));
+            Assert.True(session.PressSoftKey("Power Ref"));
+            Assert.True(session.PressSoftKey("Carrier Index"));
+            session.Enter("2");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Carrier Info"));
+            session.Container.Redraw();
+
+            var view = Descendants(session.Container).OfType<Agilent.SA.Graph.CarrierInfoDisplay>().Single();
+            Assert.Equal("(Carrier #2)", view.CarrierNumLeftLabel.Text);
+            Assert.StartsWith(((IDoubleParameterArray)session.Measurement.DataDictionary["OffsetIntegLevel"])[0].FormattedValue + " dBm", view.RefPowLeftValue.FormatedString);
+            Assert.Equal(3, view.CarrierInfoTable.Count);
+        }
+
+        [Fact]
         public void LteAdvSemInnerOffsetEditChangesTheInnerRegionMeasured() {
             Session session = new Session("LteAdvSemViewContainer");
             Agilent.SA.InstInterfaces.IDataDictionary d = session.Measurement.DataDictionary;

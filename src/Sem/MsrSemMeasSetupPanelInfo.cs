@@ -6,7 +6,6 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.ApplicationConst;
 using Agilent.SA.Common;
 using Agilent.SA.Common.Markers;
-using Agilent.SA.Graph.Control;
 using Agilent.SA.Graph.DrawEngine;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.InstInterfaces.Common;

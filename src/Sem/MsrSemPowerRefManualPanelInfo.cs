@@ -1,4 +1,5 @@
 using System;
+using Agilent.SA.AppCommon;
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.ApplicationConst;

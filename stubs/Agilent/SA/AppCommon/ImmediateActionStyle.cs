@@ -394,6 +394,7 @@ namespace Agilent.SA.AppCommon {
         Instantaneous,
         NoStyle,
         ImmediateActionNormal,
+        MultilineLabels,
         Special,
         VidBW,
         QuadView,

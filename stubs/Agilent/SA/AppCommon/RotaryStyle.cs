@@ -290,5 +290,6 @@ namespace Agilent.SA.AppCommon {
         Top,
         PrefixDualLine,
         Unknown,
+        NoCheckMark,
     }
 }

@@ -6,6 +6,7 @@ namespace Agilent.SA.Application {
 
         public static implicit operator HelpContextId(int value) { return new HelpContextId(value); }
         public static implicit operator HelpContextId(uint value) { return new HelpContextId(unchecked((int)value)); }
+        public static implicit operator HelpContextId(HelpTopicEnum value) { return new HelpContextId((int)value); }
         public static implicit operator int(HelpContextId id) { return id._value; }
 
         public override string ToString() { return _value.ToString(); }

@@ -68,6 +68,7 @@ namespace Agilent.SA.Application.Controls {
         VerticalTableAndSpectrum,
         HorizontalBargraphSpectrumAndTable,
         VerticalTableAndBargraphSpectrum,
+        Panel,
         Default = Horizontal2,
         MaxTwoControl = Horizontal2,
         TripletStub = Vertical3,

@@ -21,5 +21,8 @@ namespace Agilent.SA.MAC.Sem {
         None = BTS,
         PowerSpectralDentsity = MS,
         SpectrumPeak = SPECTRUMPEAK,
+        CarrierTP = BTS,
+        CarrierPSD = MS,
+        CarrierMinMargin = SPECTRUMPEAK,
     }
 }

@@ -6,5 +6,6 @@ namespace Agilent.SA.Measurements.Msr {
         ContiguousNonASA,
         Multiple,
         CDMA = NonContiguous,
+        Non_Contiguous_Carrier_Allocation = NonContiguous,
     }
 }

@@ -3,5 +3,6 @@ namespace Agilent.SA.Measurements.Msr {
     public enum InterferenceRegionType {
         NonContiguous,
         Aggregated,
+        Inner_Interference = NonContiguous,
     }
 }

@@ -22,6 +22,7 @@ namespace Agilent.SA.Measurements.Msr {
         /// <summary>Whether the carrier is measured ("On" or "Off", as the carrier tables compare it).</summary>
         public override string MeasureCarrierText { get { return _carriers.CarrierState(_carrier) ? "On" : "Off"; } }
         public double CarrierFrequency { get { return _carriers.CarrierFreq(_carrier); } }
+        public double SEM_IntegBW { get { return _carriers.CarrierSEMIntegBW(_carrier); } }
         public double ChpIntegBw { get { return _carriers.CarrierChpIntegBw(_carrier); } }
         public string ACPMeasNoiseBWText { get { return _carriers.CarrierChpIntegBwText(_carrier); } }
         public string RRCFilterStateText { get { return _carriers.CarrierRRCFilterStateText(_carrier); } }

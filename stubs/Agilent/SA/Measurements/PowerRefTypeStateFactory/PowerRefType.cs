@@ -50,5 +50,12 @@ namespace Agilent.SA.Measurements.PowerRefTypeStateFactory {
         CarIndex = Index,
         MpfmCarrierInSubBlock = MaxCarrierInSB,
         PowerList = Manual,
+        SMART_Average = LeftAndRight,
+        SMART_Sweep = MaxCarrierInSB,
+        DisplayedPeak = MaxCarrier,
+        CustomCarrier = Index,
+        TotalPower = TotalMulticarriers,
+        AbsolutePower = Manual,
+        MaxPowerSBCarrier = MaxCarrierInSB,
     }
 }

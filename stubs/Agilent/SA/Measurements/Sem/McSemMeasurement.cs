@@ -98,7 +98,7 @@ namespace Agilent.SA.Measurements.Sem {
             ((IIntParameter)d["MaxCarrierPowerIndex"]).Value = max;
             ((IIntParameter)d["MaxCarrierPowerIndexSB2"]).Value = max2;
             // The reference carrier(s) lead the result arrays: the left one at 0, the right one at 1.
-            PowerRefType type = (PowerRefType)((IEnumParameter)d["PowerReferenceType"]).Value;
+            PowerRefType type = ReferenceType((PowerRefType)((IEnumParameter)d["PowerReferenceType"]).Value);
             int left = max, right = max;
             if (type == PowerRefType.Lr) { left = 0; right = n - 1; }
             else if (type == PowerRefType.MaxPowerInSubBlock) right = max2 < 0 ? max : max2;
@@ -115,6 +115,9 @@ namespace Agilent.SA.Measurements.Sem {
             }
             ((IBooleanParameter)d["MeasResultsReady"]).Value = true;
         }
+
+        /// <summary>The reference choice as this measurement reads it (the MSR menu names the same choices otherwise).</summary>
+        protected virtual PowerRefType ReferenceType(PowerRefType type) { return type; }
 
         private static double PeakIn(double[] dbm, double start, double span, double lo, double hi, out double at) {
             double best = double.NaN, step = span / Math.Max(1, dbm.Length - 1);

@@ -5,6 +5,8 @@ namespace Agilent.SA.Measurements.Sem {
         Ratio,
         Intergration,
         CarrierTable,
+        GateOnly,
+        GateSpectrum,
         AbsPwrFreq = Power,
         RelPwrFreq = Ratio,
         IntegratedPowerResults = Intergration,
@@ -12,5 +14,8 @@ namespace Agilent.SA.Measurements.Sem {
         LimitLineAndFailedBars = Power,
         Limitline = Ratio,
         SpectrumOnly = Intergration,
+        Spectrum = Power,
+        Carrier_All = CarrierTable,
+        Carrier = CarrierTable,
     }
 }
