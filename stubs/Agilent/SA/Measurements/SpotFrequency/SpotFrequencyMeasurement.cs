@@ -48,7 +48,7 @@ namespace Agilent.SA.Measurements.SpotFrequency {
             GpsaParameters.Freq(d, NameStrings.DeltaFrequency, 0, -GpsaParameters.MaxFrequency, GpsaParameters.MaxFrequency);
             GpsaParameters.Bool(d, NameStrings.ResultsUpdated, false);
             GpsaParameters.Bool(d, "DirtyMarker", false);
-            GpsaParameters.Bool(d, "AmpcorLLAllowed", false);
+            d["AmpcorLLAllowed"] = false;
             d[NameStrings.ResultTrace] = _trace;
             d[NameStrings.ResultAvgTrace] = _avgTrace;
             d[NameStrings.ResultDeltaTrace] = _deltaTrace;

@@ -42,7 +42,7 @@ namespace Agilent.SA.Measurements.Toi {
                 d["Center Frequency UI"] = d["Center Frequency"];
             GpsaParameters.Enum(d, "YReferencePosition", Agilent.SA.Types.YRefPosition.Top);
             d["Average Mode"] = new ExpRepeatParameter("Average Mode", ExpRepeatParameter.ExpRepeat.Exponential);
-            d["m_autoTune"] = new ImmediateAction("m_autoTune", new Action(AutoTune));
+            d["m_autoTune"] = new ImmediateAction("m_autoTune", new System.Threading.ThreadStart(AutoTune));
             d["Metrics"] = _results;
             RememberPresets();
             Follow((s, e) => Measure(), "Center Frequency", "Span", "Lower Tone", "Upper Tone", "Mechanical Atten",
