@@ -74,6 +74,17 @@ namespace Agilent.SA.Measurements.WlanEvm {
             Bool(d, "Average State", true);
             Int(d, NameStrings.MeasInterval, 16, 1, 1367);
             Int(d, NameStrings.MeasOffset, 0, 0, 1366);
+            // The burst info view's fields and the bursts found: five values a burst (type, modulation code, symbols, power, error).
+            First(d, NameStrings.BurstInfoType, typeof(BurstInfoType));
+            First(d, NameStrings.BurstInfoType11ah, typeof(BurstInfoType11ah));
+            Double(d, NameStrings.BurstInfoPower, 0, -1000, 1000);
+            Double(d, NameStrings.BurstInfoEvm, 0, -1000, 1000);
+            // The ideal burst's signal fields: its L-SIG decoded whole; no HT-SIG or VHT-SIG-A complete in it.
+            Enum(d, NameStrings.OFDM11nLSIGStat, HdrState11nLSig.Complete);
+            Enum(d, NameStrings.OFDM11nHTSIGStat, HdrState11nHTSig.DecodedOK);
+            Enum(d, NameStrings.OFDM11acVHTSIGAStat, HdrState11nHTSig.DecodedOK);
+            d[NameStrings.OFDM11nBurstInfoV] = new SAListParameter<float>(NameStrings.OFDM11nBurstInfoV, Burst(modFormat.Value.ToString(), d));
+            modFormat.AfterValueChanged += (s, e) => ((SAListParameter<float>)d[NameStrings.OFDM11nBurstInfoV]).Value = new SAListValue<float>(Burst(modFormat.Value.ToString(), d));
             Int(d, NameStrings.TotalSubCarrierNum, 52, 1, 2048);
             // Which subcarriers the results take: all, the pilots, or the one numbered.
             Enum(d, NameStrings.SubCarrierSel, SubCarrier.All);
@@ -127,6 +138,16 @@ namespace Agilent.SA.Measurements.WlanEvm {
         /// <summary>The 802.11n constellation's state positions, I and Q interleaved (those of the set modulation format).</summary>
         public List<float> Ofdm11nStatePos {
             get { return new List<float>((float[])((SAListParameter<float>)DataDictionary[NameStrings.OFDMStatePositionV]).Value); }
+        }
+
+        /// <summary>The one burst of the ideal signal: its type, the format's modulation code, the measured symbols, its
+        /// mean power (a tenth of linear power, which the view shows 10 dB up) and no error.</summary>
+        private static float[] Burst(string format, IDataDictionary d) {
+            float[] states = States(format);
+            double power = 0;
+            for (int k = 0; k < states.Length; k++) power += states[k] * states[k] / (states.Length / 2);
+            int code = Array.IndexOf(new[] { "BPSK", "QPSK", "QAM16", "QAM64", "QAM256" }, format);
+            return new float[] { 0, code < 0 ? 6 : code, ((IIntParameter)d[NameStrings.MeasInterval]).Value, (float)(power / 10), 0 };
         }
 
         /// <summary>The states of a square QAM (or BPSK) with unit mean power, I and Q interleaved.</summary>

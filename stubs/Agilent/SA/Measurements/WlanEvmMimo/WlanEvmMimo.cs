@@ -1,5 +1,6 @@
 // Stand-in for the host's WLAN MIMO modulation accuracy measurement: the WLAN EVM measurement with the MIMO
 // settings (configuration, per stream and channel trace selections and scales) and the names of its trace views.
+using System;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
@@ -70,6 +71,21 @@ namespace Agilent.SA.Measurements.WlanEvmMimo {
                     d[iq + n] = new SAListParameterArray<float>(iq + n, 8);
             d[Agilent.SA.Measurements.WlanEvm.NameStrings.IFullPolarV] = new SAListParameter<float>(Agilent.SA.Measurements.WlanEvm.NameStrings.IFullPolarV);
             d[Agilent.SA.Measurements.WlanEvm.NameStrings.QFullPolarV] = new SAListParameter<float>(Agilent.SA.Measurements.WlanEvm.NameStrings.QFullPolarV);
+            // The result summaries: a value a stream (EVMs, common pilot error) or a channel (the others), for each segment.
+            foreach (string seg in new[] { "", "Seg2" }) {
+                foreach (string n in new[] { "RmsEvm", "PeakEvm", "PilotEvm", "DataEvm", "Cpe", "CpeDegree" })
+                    foreach (string kind in new[] { "Avg", "Max" }) {
+                        d[n + kind + seg + "Array"] = new DoubleParameterArray(n + kind + seg + "Array", 8, 0, -1e9, 1e9);
+                        if (n.EndsWith("Evm")) d[n + kind + "Ch" + seg + "Array"] = new DoubleParameterArray(n + kind + "Ch" + seg + "Array", 8, 0, -1e9, 1e9);
+                    }
+                foreach (string n in new[] { "AvgPwr", "PkPwr", "CrossPwr", "FreqErr", "FreqErrPpm", "SymClkErr", "IQGainImbalance", "IQOffset", "IQQuadrError", "SyncCorr", "TimeOffset", "IQTimingSkew" })
+                    foreach (string kind in new[] { "Avg", "Max" })
+                        d[n + kind + "Ch" + seg + "Array"] = n == "IQTimingSkew" ? (object)new TimeParameterArray(n + kind + "Ch" + seg + "Array", 8, 0, -1, 1)
+                            : new DoubleParameterArray(n + kind + "Ch" + seg + "Array", 8, 0, -1e9, 1e9);
+                d["Stream" + seg + "RmsEvmPassedArray"] = new BooleanParameterArray("Stream" + seg + "RmsEvmPassedArray", 8, true);
+            }
+            foreach (string fail in new[] { NameStrings.Seg2ClockErrorFailStatus, NameStrings.Seg2FreqErrorFailStatus, NameStrings.Seg2IQOffsetFailStatus, NameStrings.Seg2RmsEvmFailStatus })
+                Bool(d, fail, false);
             UpdateStreamResults();
             Int(d, Agilent.SA.Measurements.WlanEvm.NameStrings.OFDM11nStreamsOut, 2, 1, 8);
             d[NameStrings.ChanMatrixList] = new SAListParameter<float>(NameStrings.ChanMatrixList);
@@ -95,6 +111,7 @@ namespace Agilent.SA.Measurements.WlanEvmMimo {
                 }
             ((SAListParameter<float>)d[Agilent.SA.Measurements.WlanEvm.NameStrings.IFullPolarV]).Value = new SAListValue<float>(i);
             ((SAListParameter<float>)d[Agilent.SA.Measurements.WlanEvm.NameStrings.QFullPolarV]).Value = new SAListValue<float>(q);
+            UpdateSummaries();
         }
 
         /// <summary>The channel matrix of an ideal signal for the set configuration: each stream reaches its own
@@ -106,7 +123,39 @@ namespace Agilent.SA.Measurements.WlanEvmMimo {
             float[] h = new float[n * n * 2];
             for (int k = 0; k < n; k++) h[(k * n + k) * 2] = 1;
             ((SAListParameter<float>)d[NameStrings.ChanMatrixList]).Value = new SAListValue<float>(h);
+            UpdateSummaries();
         }
+
+        /// <summary>The summaries of the ideal signal: each stream's symbols are the format's states, so no EVM, pilot,
+        /// frequency, clock or IQ error; each channel's power is its matrix row's gains on the symbols' mean and
+        /// peak power, its cross power what it takes from the other streams.</summary>
+        private void UpdateSummaries() {
+            IDataDictionary d = DataDictionary;
+            if (!d.Contains(NameStrings.ChanMatrixList) || !d.Contains(Agilent.SA.Measurements.WlanEvm.NameStrings.OFDM11nStreamsOut)) return;
+            float[] states = Ofdm11nStatePos.ToArray(), h = (float[])((SAListParameter<float>)d[NameStrings.ChanMatrixList]).Value;
+            double mean = 0, peak = 0;
+            for (int k = 0; k + 1 < states.Length; k += 2) {
+                double p = states[k] * states[k] + states[k + 1] * states[k + 1];
+                mean += p / (states.Length / 2); peak = Math.Max(peak, p);
+            }
+            int n = ((IIntParameter)d[Agilent.SA.Measurements.WlanEvm.NameStrings.OFDM11nStreamsOut]).Value;
+            foreach (string seg in new[] { "", "Seg2" })
+                foreach (string kind in new[] { "Avg", "Max" })
+                    for (int ch = 0; ch < n && ch < 8; ch++) {
+                        double own = 0, cross = 0;
+                        for (int st = 0; st < n; st++) {
+                            double g = h[(ch * n + st) * 2] * h[(ch * n + st) * 2] + h[(ch * n + st) * 2 + 1] * h[(ch * n + st) * 2 + 1];
+                            if (st == ch) own += g; else cross += g;
+                        }
+                        ((DoubleParameterArray)d["AvgPwr" + kind + "Ch" + seg + "Array"])[ch].Value = Db(own * mean);
+                        ((DoubleParameterArray)d["PkPwr" + kind + "Ch" + seg + "Array"])[ch].Value = Db(own * peak);
+                        ((DoubleParameterArray)d["CrossPwr" + kind + "Ch" + seg + "Array"])[ch].Value = Db(cross * mean);
+                        ((DoubleParameterArray)d["SyncCorr" + kind + "Ch" + seg + "Array"])[ch].Value = own > 0 ? 1 : 0;
+                    }
+        }
+
+        /// <summary>A power ratio in dB, -200 dB for none.</summary>
+        private static double Db(double ratio) { return ratio > 1e-20 ? 10 * Math.Log10(ratio) : -200; }
 
         /// <summary>Whether one stream over two 80 MHz segments can be set up (it needs an option this analyzer has not).</summary>
         public static bool SisoTwo80Capability { get { return false; } }
