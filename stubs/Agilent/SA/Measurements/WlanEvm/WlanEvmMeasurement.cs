@@ -67,6 +67,11 @@ namespace Agilent.SA.Measurements.WlanEvm {
             Bool(d, NameStrings.SymClkErrCompState, true);
             Bool(d, "UseMultiCarrierFilter", false);
             Bool(d, "fofdmEqUseLLtf", false);
+            // Pilot tracking: its mode and what it tracks (phase only, as the standards' test setups do).
+            Enum(d, NameStrings.TrkMode, PilotTrackMode.PostEq);
+            Bool(d, NameStrings.TrkPhase, true);
+            Bool(d, NameStrings.TrkAmplitude, false);
+            Bool(d, NameStrings.TrkTiming, false);
             Double(d, NameStrings.ClockErrorAvg, 0, -1e6, 1e6);
             Double(d, NameStrings.ClockErrorMax, 0, -1e6, 1e6);
             Bool(d, "ScreenAnnotState", true);
