@@ -127,6 +127,19 @@ namespace MeasPresentation.Tests {
             Assert.Contains(session.Panel.VisibleKeys, k => k.Label == "Filter Type" && k.StateText == "Flattop");
         }
 
+        // With max hold on, the marker trace menu puts the selected marker on the max hold trace.
+        [Fact]
+        public void WlanPvTMarkerTraceMenuPutsTheMarkerOnTheMaxHoldTrace() {
+            Session session = new Session("Agilent.SA.Measurements.WlanPvT.PvTViewContainer");
+            ((IBooleanParameter)session.Measurement.DataDictionary["PVT_MaxHoldState"]).Value = true;
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Properties"));
+            Assert.True(session.PressSoftKey("Marker Trace"));
+            Assert.True(session.PressSoftKey("Max Hold RF Envelope"));
+
+            Assert.Equal(Agilent.SA.Measurements.MarkerTraceType.MaxHold, ((IEnumParameterArray)session.Measurement.DataDictionary["MarkerTraceEnum"])[0].Value);
+        }
+
         // The WLAN measurement bar names the radio standard the measurement follows, and follows its changes.
         [Fact]
         public void WlanMeasBarShowsTheRadioStandard() {

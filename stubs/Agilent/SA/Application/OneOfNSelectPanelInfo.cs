@@ -21,6 +21,13 @@ namespace Agilent.SA.Application {
             Build(count, title, label, help, null);
         }
 
+        /// <summary>A panel of one choice a label; a subclass sets each key's value and binds the parameter.</summary>
+        public OneOfNSelectPanelInfo(IDataDictionary data, string title, string[] labels, int help) : base(data, new object[0]) {
+            Name = "OneOfNSelect";
+            Build(labels.Length, title, null, help, null);
+            for (int i = 0; i < labels.Length; i++) _keyList[i].SetMultilineLabels(labels[i]);
+        }
+
         private void Build(int count, string title, string label, int help, IDataObject param) {
             Title = title;
             HelpContext = help;

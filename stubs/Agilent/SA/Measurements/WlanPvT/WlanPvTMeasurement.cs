@@ -82,7 +82,9 @@ namespace Agilent.SA.Measurements.WlanPvT {
             d["MarkerXValue"] = new TimeParameterArray("MarkerXValue", MarkerCount, 100e-6, 0, 10e-3);
             d["MarkerYValue"] = new AmplitudeParameterArray("MarkerYValue", MarkerCount, 0, -1000, 1000);
             d["ReferenceTo"] = new IntParameterArray("ReferenceTo", MarkerCount, 0, 0, MarkerCount);
-            _markers = new MarkerDataHandler(d, (trace, x) => ValueAt(x));
+            // The trace each marker reads: the average envelope, or a hold trace.
+            d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", MarkerCount, typeof(MarkerTraceType), MarkerTraceType.Average);
+            _markers = new MarkerDataHandler(d, ValueAt);
 
             RememberPresets();
             Measure();
@@ -102,10 +104,13 @@ namespace Agilent.SA.Measurements.WlanPvT {
 
         private double T(string name) { return ((ITimeParameter)DataDictionary[name]).Value; }
 
-        private double ValueAt(double x) {
-            if (_envelope.Length == 0) return OffPower;
-            int i = Math.Max(0, Math.Min(_envelope.Length - 1, (int)Math.Round(x / T("PVT_ActualSampleInterval"))));
-            return _envelope[i];
+        private double ValueAt(int trace, double x) {
+            string hold = trace == (int)MarkerTraceType.MaxHold ? "PVT_MaxHoldTrace" : trace == (int)MarkerTraceType.MinHold ? "PVT_MinHoldTrace" : null;
+            float[] held = hold == null ? null : ((SAListParameter<float>)DataDictionary[hold]).Value;
+            int length = held != null ? held.Length : _envelope.Length;
+            if (length == 0) return OffPower;
+            int i = Math.Max(0, Math.Min(length - 1, (int)Math.Round(x / T("PVT_ActualSampleInterval"))));
+            return held != null ? held[i] : _envelope[i];
         }
 
         private static void Hold(IDataDictionary d, string name, string state, float[] trace, Func<float, float, float> keep) {
