@@ -11,7 +11,7 @@ namespace Agilent.SA.Measurements {
             Standard3Segments,
             LBAND,
             TMCC,
-            FullSeg = ISDBT,
+            FullSeg = RadioStandard_ISDBTSB,
             DTV = ISDBT,
             Oneseg = RadioStandard_1SEG,
             ISDB_T_1_SEG = RadioStandard_1SEG,

@@ -65,6 +65,9 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement {
             d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", MarkerDataHandler.MARKER_NUM, typeof(MarkerTrace), MarkerTrace.PolarTrace);
             // The mode is the FFT size, a number (4096 in an 8 MHz channel); a limit test not run is disabled, from the preset on.
             GpsaParameters.Enum(d, "Mode", 4096);
+            // The group delay view reads its reference positions as numbers (the position's index).
+            GpsaParameters.Enum(d, "XRefPositionGDVsSubcarr", (int)XRefPosition.Left);
+            GpsaParameters.Enum(d, "YRefPositionLinGDVsSubcarr", (int)YRefPosition.Top);
             foreach (string test in new[] { "MERTest", "MaxFlatnessTest", "MinFlatnessTest" })
                 GpsaParameters.Enum(d, test, Types.LimitTestResult.Disable);
             RememberPresets();

@@ -137,6 +137,18 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
         /// <summary>Subcarriers a symbol of the measured signal holds (the DTMB symbol's, unless a standard sets its own).</summary>
         protected virtual int CarrierCount { get { return Carriers; } }
 
+        // The index of the reference point (ConstelRef) nearest to a point: the hard decision.
+        protected int Nearest(float i, float q) {
+            float[] reference = DataDictionary.SafeGet<SAListParameter<float>>("ConstelRef").Value ?? new float[0];
+            int best = 0;
+            double bestDist = double.MaxValue;
+            for (int k = 0; k + 1 < reference.Length; k += 2) {
+                double dist = (reference[k] - i) * (reference[k] - i) + (reference[k + 1] - q) * (reference[k + 1] - q);
+                if (dist < bestDist) { bestDist = dist; best = k / 2; }
+            }
+            return best;
+        }
+
         // The ideal points of the subcarriers' modulation, I and Q in turn, at unit mean power (32QAM: a 6 by 6 grid without its corners).
         private float[] Constellation() {
             DTMBModeParamStateFactory.enumModType type = (DTMBModeParamStateFactory.enumModType)DataDictionary.SafeGet<IEnumParameter>("ModType").Value;

@@ -1,7 +1,7 @@
 // Stand-in for the host's digital cable EVM measurement: the DTMB one's demodulation, traces and markers, with the
 // digital cable settings the presentation reads (demodulation, equalizer, decoding, the X and Y scales of each
 // graph) and its results under the names the digital cable screen gives them: the measured and ideal points, the
-// EVM, magnitude and phase error and MER of each symbol with their RMS and peak, the channel response.
+// EVM, magnitude and phase error and MER of each symbol with their RMS and peak, the channel response, the bit errors.
 using System;
 using System.Collections;
 using Agilent.SA.InstInterfaces;
@@ -52,8 +52,8 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement {
             // The channel response graphs against frequency: reference, per division and position of each axis.
             foreach (string g in new[] { "AmpVsFreq", "PhaseVsFreq", "GroupDelayVsFreq" }) {
                 if (g == "GroupDelayVsFreq") {
-                    GpsaParameters.Double(d, "XScaleRef" + g, 0, -1e9, 1e9);
-                    GpsaParameters.Double(d, "XScaleDiv" + g, 536e3, 1, 1e9);
+                    GpsaParameters.Freq(d, "XScaleRef" + g, 0, -1e9, 1e9);
+                    GpsaParameters.Freq(d, "XScaleDiv" + g, 536e3, 1, 1e9);
                     GpsaParameters.Double(d, "YScaleRef" + g, 0, -1, 1);
                     GpsaParameters.Double(d, "YScaleDiv" + g, 10e-9, 1e-12, 1);
                 } else {
@@ -89,6 +89,9 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement {
                 GpsaParameters.Double(d, result, 0, -1e12, 1e12);
             foreach (string result in new[] { "ResEvmPkPos", "ResMagErrPkPos", "ResPhaseErrPkPos", "ResMerPkPos", "ResInterleaverControlWord" })
                 GpsaParameters.Int(d, result, 0, 0, int.MaxValue);
+            foreach (string result in new[] { "ResBitNumberBeforeRS", "ResBitErrCountBeforeRS", "ResBERBeforeRS", "ResBitNumberAfterRS",
+                "ResBitErrCountAfterRS", "ResBERAfterRS", "ResPacketCountBeforeRS", "ResPacketErrCountAfterRS", "ResPacketErrorRatio" })
+                GpsaParameters.Double(d, result, 0, 0, 1e15);
             d["PlatformDatabase"] = GpsaParameters.CreatePlatformDatabase();
             d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", MarkerDataHandler.MARKER_NUM, typeof(MarkerTrace), MarkerTrace.PolarTrace);
             RememberPresets();
@@ -139,6 +142,34 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement {
             d.SafeGet<IDoubleParameter>("ResMerRms").Value = -20 * Math.Log10(Math.Max(evmRms / 100, 1e-15));
             Summarize(d, "Mer", mer, true);
             d.SafeGet<IDoubleParameter>("ResMerRms").Value = -20 * Math.Log10(Math.Max(evmRms / 100, 1e-15));
+            CountBitErrors(d);
+        }
+
+        // The bit errors: a symbol whose hard decision misses its ideal point's is one bit wrong; the Reed-Solomon
+        // code corrects up to 8 wrong bytes (symbols here) in each 188 byte packet, and a packet with more stays wrong.
+        private void CountBitErrors(IDataDictionary d) {
+            float[] iq = d.SafeGet<SAListParameter<float>>("ResIqMeas").Value ?? new float[0], ideal = IdealPoints;
+            int symbols = Math.Min(iq.Length, ideal.Length) / 2;
+            int bits = (int)Math.Round(Math.Log(Math.Max(2, (d.SafeGet<SAListParameter<float>>("ConstelRef").Value ?? new float[0]).Length / 2), 2));
+            const int PacketBits = 188 * 8, Correctable = 8;
+            int perPacket = Math.Max(1, PacketBits / bits), packets = 0, packetErrors = 0, errors = 0, errorsAfter = 0;
+            for (int first = 0; first < symbols; first += perPacket, packets++) {
+                int wrong = 0;
+                for (int k = first; k < Math.Min(symbols, first + perPacket); k++)
+                    if (Nearest(iq[2 * k], iq[2 * k + 1]) != Nearest(ideal[2 * k], ideal[2 * k + 1])) wrong++;
+                errors += wrong;
+                if (wrong > Correctable) { packetErrors++; errorsAfter += wrong; }
+            }
+            double total = (double)symbols * bits;
+            d.SafeGet<IDoubleParameter>("ResBitNumberBeforeRS").Value = total;
+            d.SafeGet<IDoubleParameter>("ResBitErrCountBeforeRS").Value = errors;
+            d.SafeGet<IDoubleParameter>("ResBERBeforeRS").Value = total > 0 ? errors / total : 0;
+            d.SafeGet<IDoubleParameter>("ResBitNumberAfterRS").Value = total;
+            d.SafeGet<IDoubleParameter>("ResBitErrCountAfterRS").Value = errorsAfter;
+            d.SafeGet<IDoubleParameter>("ResBERAfterRS").Value = total > 0 ? errorsAfter / total : 0;
+            d.SafeGet<IDoubleParameter>("ResPacketCountBeforeRS").Value = packets;
+            d.SafeGet<IDoubleParameter>("ResPacketErrCountAfterRS").Value = packetErrors;
+            d.SafeGet<IDoubleParameter>("ResPacketErrorRatio").Value = packets > 0 ? (double)packetErrors / packets : 0;
         }
 
         // The RMS of the values and the peak (the largest magnitude, or for the MER the lowest) with its symbol.

@@ -244,18 +244,6 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement {
             }
         }
 
-        // The index of the reference point nearest to a point.
-        private int Nearest(float i, float q) {
-            float[] reference = List("ConstelRef");
-            int best = 0;
-            double bestDist = double.MaxValue;
-            for (int k = 0; k + 1 < reference.Length; k += 2) {
-                double dist = (reference[k] - i) * (reference[k] - i) + (reference[k + 1] - q) * (reference[k + 1] - q);
-                if (dist < bestDist) { bestDist = dist; best = k / 2; }
-            }
-            return best;
-        }
-
         private static string CodeRate(object rate) {
             string name = rate.ToString().Substring(3);
             string[] words = { "One", "Two", "Three", "Five", "Seven", "Four", "Six", "Eight" };

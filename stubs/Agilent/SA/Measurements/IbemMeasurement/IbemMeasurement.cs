@@ -26,6 +26,8 @@ namespace Agilent.SA.Measurements.IbemMeasurement {
             d[SAMParameterNameString.ViewSelect] = Enum(d, "ViewSelect", ViewSelect.RfSpectrum);
             Enum(d, "Geography", Geography.Others);
             Enum(d, "LMHChannel", LMHChannel.Low);
+            // The Bluetooth mode's radio standard (the LMH channel menu reads it).
+            Enum(d, "RadioMode", RadioStd.BASIC);
             // One trace: its detector is a single setting.
             Enum(d, "Detector", Detector.Normal);
             Bool(d, "Detector Auto", true);
