@@ -160,6 +160,19 @@ namespace MeasPresentation.Tests {
             Assert.Equal(Agilent.SA.Measurements.DigitalCATVEvmMeasurement.ViewType.NumericResults, ((IEnumParameter)data["ViewSwitch"]).Value);
         }
 
+        // The CMMB group delay, digital cable BER and ISDB-T I/Q error views draw from their measurement's settings
+        // and results, as the draw timer draws them once View/Display has shown them.
+        [Theory]
+        [InlineData("CMMBEvmViewContainer", "Channel Freq Response")]
+        [InlineData("DigitalCATVEvmViewContainer", "BER View")]
+        [InlineData("ISDBTEvmViewContainer", "I/Q Error")]
+        public void DigitalVideoViewsDrawTheirResults(string container, string view) {
+            Session session = new Session(container);
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey(view));
+            session.Container.Redraw();
+        }
+
         // The ISDB-T EVM screen opens from the start; View/Display TMCC Decoding shows the decoding view
         // and turns decoding on for as long as that view is shown.
         [Fact]

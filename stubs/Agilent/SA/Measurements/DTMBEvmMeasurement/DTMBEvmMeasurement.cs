@@ -253,6 +253,12 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
             Measure();
         }
 
+        /// <summary>Restore Meas Defaults, then the results measured anew from the preset settings.</summary>
+        public override void Preset() {
+            base.Preset();
+            AbortAndRestart();
+        }
+
         private void Set(string name, float[] values) {
             DataDictionary.SafeGet<SAListParameter<float>>(name).Value = values;
         }

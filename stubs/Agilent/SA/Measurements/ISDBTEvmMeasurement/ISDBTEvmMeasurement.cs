@@ -112,7 +112,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement {
             float[] mer = List("MERvsCarrier"), evms = List("EVMvsCarrier"), amp = List("AmpvsCarrier");
             SetList("IqMeas", List("ResIqMeas"));
             SetList("ResIqMeasData", List("ResIqMeas"));
-            SetList("IqRef", List("ConstelRef"));
+            SetList("IqRef", ReferenceStates());
             SetList("IqAllRef", IdealPoints);
             SetList("ChanelAmpResponse", amp);
             double evm = d.SafeGet<IDoubleParameter>("dtmbEVM").Value, merAll = -20 * Math.Log10(Math.Max(evm / 100, 1e-15));
@@ -209,6 +209,18 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement {
 
         private float[] List(string name) {
             return (float[])DataDictionary.SafeGet<SAListParameter<float>>(name).Value ?? new float[0];
+        }
+
+        // The ideal states of every ISDB-T modulation, I and Q in turn, in the order the views read them: the pilots'
+        // BPSK (+-4/3), then QPSK, 16QAM and 64QAM, each at unit mean power.
+        private static float[] ReferenceStates() {
+            List<float> states = new List<float> { 4f / 3, 0, -4f / 3, 0 };
+            foreach (int side in new[] { 2, 4, 8 }) {
+                float scale = (float)Math.Sqrt(1.5 / (side * side - 1));
+                for (int q = 0; q < side; q++)
+                    for (int i = 0; i < side; i++) { states.Add((2 * i - side + 1) * scale); states.Add((2 * q - side + 1) * scale); }
+            }
+            return states.ToArray();
         }
 
         private void SetList(string name, float[] values) {
