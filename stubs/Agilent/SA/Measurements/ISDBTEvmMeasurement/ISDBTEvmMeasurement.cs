@@ -85,7 +85,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement {
                 "PkMERvsSuperSegment", "PkMagEvsLayer", "PkMagEvsSegment", "PkMagEvsSuperSegment", "PkPEvsLayer", "PkPEvsSegment", "PkPEvsSuperSegment",
                 "Vector-Center Frequency Difference" })
                 d[trace] = new SAListParameter<float>(trace);
-            foreach (string list in new[] { "Modulation Per Seg", "SuperSeg Type", "Vector-Center SubChannel", "Vector-Seg Num Per Layer", "Vector-Seg Num Per SuperSeg" })
+            foreach (string list in new[] { "Modulation Per Seg", "Modulation Per Layer", "SuperSeg Type", "Vector-Center SubChannel", "Vector-Seg Num Per Layer", "Vector-Seg Num Per SuperSeg" })
                 d[list] = new SAListParameter<int>(list);
             d["Vector-Partial Reception"] = new SAListParameter<bool>("Vector-Partial Reception");
             d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", MarkerDataHandler.MARKER_NUM, typeof(MarkerTrace), MarkerTrace.Constellation);
@@ -175,6 +175,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement {
             SetList("MERvsSuperSegment", new[] { (float)merAll }); SetList("PkMERvsSuperSegment", new[] { mer.Length > 0 ? mer[worstMer] : 0f });
             SetList("PkMagEvsSuperSegment", new[] { Max(segMag) }); SetList("PkPEvsSuperSegment", new[] { Max(segPhase) }); SetList("PEvsSuperSegment", new[] { Max(segPhase) });
             d.SafeGet<SAListParameter<int>>("Modulation Per Seg").Value = segMod;
+            d.SafeGet<SAListParameter<int>>("Modulation Per Layer").Value = mods;
             SetList("SegConfigV", segConfig);
             d.SafeGet<SAListParameter<int>>("SuperSeg Type").Value = new[] { (int)SuperSegType.OnePlus };
             d.SafeGet<SAListParameter<int>>("Vector-Seg Num Per SuperSeg").Value = new[] { Segments };
