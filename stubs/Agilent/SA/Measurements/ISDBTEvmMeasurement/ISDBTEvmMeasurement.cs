@@ -85,7 +85,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement {
                 "PkMERvsSuperSegment", "PkMagEvsLayer", "PkMagEvsSegment", "PkMagEvsSuperSegment", "PkPEvsLayer", "PkPEvsSegment", "PkPEvsSuperSegment",
                 "Vector-Center Frequency Difference" })
                 d[trace] = new SAListParameter<float>(trace);
-            foreach (string list in new[] { "Modulation Per Seg", "SuperSeg Type", "Vector-Center SubChannel", "Vector-Seg Num Per Layer", "Vector-Seg Num Per SuperSeg" })
+            foreach (string list in new[] { "Modulation Per Seg", "Modulation Per Layer", "SuperSeg Type", "Vector-Center SubChannel", "Vector-Seg Num Per Layer", "Vector-Seg Num Per SuperSeg" })
                 d[list] = new SAListParameter<int>(list);
             d["Vector-Partial Reception"] = new SAListParameter<bool>("Vector-Partial Reception");
             d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", MarkerDataHandler.MARKER_NUM, typeof(MarkerTrace), MarkerTrace.Constellation);
@@ -112,7 +112,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement {
             float[] mer = List("MERvsCarrier"), evms = List("EVMvsCarrier"), amp = List("AmpvsCarrier");
             SetList("IqMeas", List("ResIqMeas"));
             SetList("ResIqMeasData", List("ResIqMeas"));
-            SetList("IqRef", List("ConstelRef"));
+            SetList("IqRef", ReferenceStates());
             SetList("IqAllRef", IdealPoints);
             SetList("ChanelAmpResponse", amp);
             double evm = d.SafeGet<IDoubleParameter>("dtmbEVM").Value, merAll = -20 * Math.Log10(Math.Max(evm / 100, 1e-15));
@@ -175,6 +175,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement {
             SetList("MERvsSuperSegment", new[] { (float)merAll }); SetList("PkMERvsSuperSegment", new[] { mer.Length > 0 ? mer[worstMer] : 0f });
             SetList("PkMagEvsSuperSegment", new[] { Max(segMag) }); SetList("PkPEvsSuperSegment", new[] { Max(segPhase) }); SetList("PEvsSuperSegment", new[] { Max(segPhase) });
             d.SafeGet<SAListParameter<int>>("Modulation Per Seg").Value = segMod;
+            d.SafeGet<SAListParameter<int>>("Modulation Per Layer").Value = mods;
             SetList("SegConfigV", segConfig);
             d.SafeGet<SAListParameter<int>>("SuperSeg Type").Value = new[] { (int)SuperSegType.OnePlus };
             d.SafeGet<SAListParameter<int>>("Vector-Seg Num Per SuperSeg").Value = new[] { Segments };
@@ -209,6 +210,18 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement {
 
         private float[] List(string name) {
             return (float[])DataDictionary.SafeGet<SAListParameter<float>>(name).Value ?? new float[0];
+        }
+
+        // The ideal states of every ISDB-T modulation, I and Q in turn, in the order the views read them: the pilots'
+        // BPSK (+-4/3), then QPSK, 16QAM and 64QAM, each at unit mean power.
+        private static float[] ReferenceStates() {
+            List<float> states = new List<float> { 4f / 3, 0, -4f / 3, 0 };
+            foreach (int side in new[] { 2, 4, 8 }) {
+                float scale = (float)Math.Sqrt(1.5 / (side * side - 1));
+                for (int q = 0; q < side; q++)
+                    for (int i = 0; i < side; i++) { states.Add((2 * i - side + 1) * scale); states.Add((2 * q - side + 1) * scale); }
+            }
+            return states.ToArray();
         }
 
         private void SetList(string name, float[] values) {
