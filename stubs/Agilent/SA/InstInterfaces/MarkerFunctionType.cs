@@ -1,11 +1,10 @@
-// Stand-in for the host's MarkerFunctionType enum: the function a marker measures over its band (both spellings the code names).
+// Stand-in for the host's MarkerFunctionType enum: the function a marker measures over its band (both spellings the code names; the monitor spectrum's marker handler names band density AdjacentChannelPower).
 namespace Agilent.SA.InstInterfaces {
     public enum MarkerFunctionType {
         Off,
         Noise,
         BandPower,
         BandDensity,
-        AdjacentChannelPower,
         AveragedNoiseDensity,
         ResidualFm,
         RmsNoise,
@@ -25,5 +24,6 @@ namespace Agilent.SA.InstInterfaces {
         MarkerFctNoise = Noise,
         MarkerFctBandPower = BandPower,
         MarkerFctBandDensity = BandDensity,
+        AdjacentChannelPower = BandDensity,
     }
 }

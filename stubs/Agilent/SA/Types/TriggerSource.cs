@@ -84,7 +84,6 @@ namespace Agilent.SA.Types {
         LxiAlarm,
         LxiLan,
         PeriodTimer,
-        PeriodicTimer,
         ProtocolChDetection,
         ProtocolEvent,
         VideoTrigger,
@@ -117,6 +116,7 @@ namespace Agilent.SA.Types {
         Ext4 = External4,
         RfBurst = RFBurst,
         TimerPeriodic = Periodic,
+        PeriodicTimer = Periodic,
         // The swept SA's name of the free run trigger (its meas bar and settings).
         Free = FreeRun,
     }
