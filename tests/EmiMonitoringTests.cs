@@ -103,6 +103,22 @@ namespace MeasPresentation.Tests {
             Assert.Equal(MarkerTraceEnum.TRACE_1, traces[1].Value);
         }
 
+        // Band Interval Density is one of the monitor's band functions: the redraw draws the
+        // marker's band over its span instead of stopping at an unknown function.
+        [Fact]
+        public void MonitorSpectrumBandDensityDrawsTheMarkersBand() {
+            var session = new Session("MonitorSpecViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("MarkerFunction");
+            Assert.True(session.PressSoftKey("Band Interval Density"));
+            session.Container.Redraw();
+
+            var marker = ((MonitorSpecViewContainer)session.Container).SpectrumResultControl.SpectralGraph.Markers[0];
+            Assert.True(marker.WidthVisible);
+            Assert.Equal(((IFrequencyParameterArray)session.Measurement.DataDictionary[Agilent.SA.Measurements.MonitorSpectrum.NameStrings.MarkerBandSpan])[0].Value, marker.Width);
+        }
+
         // The strip chart: the X scale panel sets the time axis; a span past the maximum duration
         // is held at the oldest point and the reference moves to its end.
         [Theory]
