@@ -128,8 +128,9 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
 
         private double _lastSpan = 1e6;
 
-        /// <summary>Clears one result trace (from 0); it fills again on the next sweep.</summary>
-        public void ClearTrace(int index) {
+        /// <summary>Clears one result trace (from 1, as the trace panel selects it); it fills again on the next sweep.</summary>
+        public void ClearTrace(int trace) {
+            int index = trace - 1;
             lock (_syncRoot) {
                 ((SAListParameterArray<float>)DataDictionary["ResultTraceArray"])[index].Value = new float[0];
                 ResultTraceHolders[index].NumberOfPoints = ResultTraceHolders[index].ValidNumberOfPoints = 0;
@@ -138,7 +139,7 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
         }
 
         public void ClearAllTraces() {
-            for (int i = 0; i < TRACE_NUM; i++)
+            for (int i = 1; i <= TRACE_NUM; i++)
                 ClearTrace(i);
         }
 

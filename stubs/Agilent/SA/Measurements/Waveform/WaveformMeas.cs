@@ -111,6 +111,9 @@ namespace Agilent.SA.Measurements.Waveform {
             Array(new TimeParameterArray("WAV_MarkerXValueAbs", MarkerCount, 0, -10, 10));
             Array(new TimeParameterArray("WAV_MarkerXPositionAbs", MarkerCount, 0, -10, 10));
             Array(new TimeParameterArray("WAV_MarkerFunctionBandWidth", MarkerCount, 1e-5, 0, 10));
+            // The band's left and right parts (Band Adjust): their sum is the band width.
+            Array(new TimeParameterArray("WAV_MarkerFunctionBandLeft", MarkerCount, 5e-6, 0, 10));
+            Array(new TimeParameterArray("WAV_MarkerFunctionBandRight", MarkerCount, 5e-6, 0, 10));
             Array(new EnumParameterArray("WAV_MarkerTrace", MarkerCount, typeof(MarkerTraceType), MarkerTraceType.RFEnvelope));
             Array(new EnumParameterArray("WAV_MarkerFunctionType", MarkerCount, typeof(eBandFunctionType), eBandFunctionType.Off));
             foreach (string n in new[] { "WAV_MarkerYValue", "WAV_MarkerYDisplayValue", "WAV_MarkerIValue", "WAV_MarkerQValue", "WAV_MarkerFunctionResult" })
@@ -124,6 +127,13 @@ namespace Agilent.SA.Measurements.Waveform {
                 int m = i;
                 ((IDataObject)states[i]).AfterValueChanged += (s, e) =>
                     ((IDataObject)modes[m]).Value = ((IBooleanParameter)states[m]).Value ? eMarkerMode.Normal : eMarkerMode.Off;
+            }
+            ITimeParameterArray width = (ITimeParameterArray)_d["WAV_MarkerFunctionBandWidth"];
+            ITimeParameterArray left = (ITimeParameterArray)_d["WAV_MarkerFunctionBandLeft"], right = (ITimeParameterArray)_d["WAV_MarkerFunctionBandRight"];
+            for (int i = 0; i < MarkerCount; i++) {
+                int m = i;
+                ((IDataObject)left[i]).AfterValueChanged += (s, e) => width[m].Value = left[m].Value + right[m].Value;
+                ((IDataObject)right[i]).AfterValueChanged += (s, e) => width[m].Value = left[m].Value + right[m].Value;
             }
             foreach (string n in new[] { ParameterNames.WAV_MarkerMode, ParameterNames.WAV_MarkerXValue, "WAV_MarkerTrace" })
                 foreach (object p in (IEnumerable)_d[n])
