@@ -374,6 +374,9 @@ namespace MeasHost {
 
         // Arguments a container's constructor takes after the measurement and the application view,
         // as the application gives them (the radio standard of a GSM/EDGE screen, ...).
+        // The frequency panel, made for the measurement, that several containers take as their default panel.
+        private static readonly Func<IMeasurement, object> FreqPanel = m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m, true, false);
+
         private static readonly Dictionary<string, object[]> ContainerArgs =
             new Dictionary<string, object[]> {
                 // P7 GSM, EDGE and power steps
@@ -389,21 +392,21 @@ namespace MeasHost {
                 { "DigitalVideoSemViewContainer", new object[] { MeasMode.DigitalVideoSem } },
                 { "ISDBTSemViewContainer", new object[] { MeasMode.DigitalVideoSem } },
                 // P1: the multi-carrier channel power screens take their frequency panel (made for the measurement).
-                { "McChpViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m, true, false)) } },
-                { "LteAdvChpViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m, true, false)) } },
-                { "McAcprViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m, true, false)) } },
-                { "LteAdvFDDAcprViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m, true, false)) } },
-                { "LteAdvTDDAcprViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m, true, false)) } },
+                { "McChpViewContainer", new object[] { FreqPanel } },
+                { "LteAdvChpViewContainer", new object[] { FreqPanel } },
+                { "McAcprViewContainer", new object[] { FreqPanel } },
+                { "LteAdvFDDAcprViewContainer", new object[] { FreqPanel } },
+                { "LteAdvTDDAcprViewContainer", new object[] { FreqPanel } },
                 // P2: the multi-carrier spurious emission screen takes its frequency panel (made for the measurement).
-                { "McSpurViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m, true, false)) } },
-                { "LteAdvSemViewContainer", new object[] { MeasMode.FddLteAdvSem, (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m, true, false)) } },
+                { "McSpurViewContainer", new object[] { FreqPanel } },
+                { "LteAdvSemViewContainer", new object[] { MeasMode.FddLteAdvSem, FreqPanel } },
                 { "MsrSemViewContainer", new object[] { MeasMode.Msr } },
                 // P3 EMI and monitoring: the GSM monitor takes its mode's default panel (none here).
                 { "GsmMonitorSpecViewContainer", new object[] { null } },
                 // P3: the multi-carrier monitors take their frequency panel (made for the measurement).
-                { "LteAdvMonitorSpecViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m, true, false)) } },
-                { "TddLteAdvMonitorSpecViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m, true, false)) } },
-                { "McMonitorSpecViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m, true, false)) } },
+                { "LteAdvMonitorSpecViewContainer", new object[] { FreqPanel } },
+                { "TddLteAdvMonitorSpecViewContainer", new object[] { FreqPanel } },
+                { "McMonitorSpecViewContainer", new object[] { FreqPanel } },
                 // P4: the GSM waveform screen takes its mode's default panel (none here).
                 { "GsmWaveformViewContainer", new object[] { null } },
                 // P8 LTE, MSR and VSA: the LTE-Advanced power vs time screen takes its frequency panel (made for the measurement).
