@@ -141,6 +141,21 @@ namespace MeasPresentation.Tests {
         }
 
         [Fact]
+        public void EvdoRhoChannelMetricsShowPowersInTheMeasTypeUnit() {
+            Session session = new Session("RhoCdma1xevViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Channel Peak Avg Metrics"));
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Meas Type"));
+            Assert.True(session.PressSoftKey("Absolute Log"));
+            System.Windows.Forms.Application.DoEvents();
+            session.Container.Redraw();
+
+            var metrics = session.Container.Controls.Find("m_RhoCdma1xevResultDisplay", true).OfType<Agilent.SA.Measurements.RhoCdma1xev.RhoCdma1xevChannelMetrics>().Single();
+            Assert.Equal("dBm", metrics.AvgPeakCDE.Unit);
+        }
+
+        [Fact]
         public void EvdoCodeDomainChannelTypeMacPutsPowerOnTheMacCodes() {
             Session session = new Session("Cdp1xEvdoViewContainer");
             session.PressHardKey("MeasSetup");

@@ -62,7 +62,8 @@ namespace Agilent.SA.Measurements.RhoCdma1xev {
             Choice("CDMA1XEVDO_Mode_Physical Layer SubType", Agilent.SA.Application.CDMA1XEVDO.Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType._0_1);
             Choice("RhoCdma1xev_Meas_Data Mod Scheme", Enum_RhoCdma1xev_Meas_DataModScheme.Disabled);
             Choice("RhoCdma1xev_Meas_Timing Estination", OnOffValue.Off);
-            Choice("RhoCdma1xev_Meas_Meas Type", Enum_RhoCdma1xev_Meas_MeasType.RelativeLog);
+            // The channel metrics view compares these two with the members' numbers, the other views with the members.
+            GpsaParameters.Put(d, new EnumValueParameter("RhoCdma1xev_Meas_Meas Type", Enum_RhoCdma1xev_Meas_MeasType.RelativeLog));
             Choice("XScaleRefPosChipPower", XRefPosition.Left);
             Choice("YScaleRefPosChipPower", YRefPosition.Center);
             Choice("YScaleRefPosCDP", YRefPosition.Center);
@@ -77,7 +78,7 @@ namespace Agilent.SA.Measurements.RhoCdma1xev {
             Choice("XScaleRefPosPhase", XRefPosition.Left);
             Choice("YScaleRefPosPhase", YRefPosition.Center);
             Choice("RhoCdma1xev_Disp_Diaplay Channel Type", Enum_RhoCdma1xev_Disp_DiaplayChannelType.Overall1);
-            Choice("RhoCdma1xev_Meas_MacPosition", Enum_RhoCdma1xev_Meas_MacPosition.FullSlot);
+            GpsaParameters.Put(d, new EnumValueParameter("RhoCdma1xev_Meas_MacPosition", Enum_RhoCdma1xev_Meas_MacPosition.FullSlot));
             Choice("RhoCdma1xev_Disp_IQ Polar Vec Constln", Enum_RhoCdma1xev_Disp_IQPolarVecConstln.VecConstln);
             Choice("RhoCdma1xev_Disp_View Display", Enum_RhoCdma1xev_Disp_ViewDisplay.PolarView);
             Choice("RhoCdma1xev_Meas_Active Data Chan", OnOffValue.Off);
