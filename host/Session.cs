@@ -96,6 +96,7 @@ namespace MeasHost {
                 { "DemodIdenMeasViewContainer", () => new Agilent.SA.Measurements.Iden.DemodIdenMeasurement() },
                 { "TdscdmaTxPowerViewContainer", () => new Agilent.SA.Measurements.TxPower.TxPowerMeas(MeasMode.TDSCDMA) },
                 { "ApdViewContainer", () => new Agilent.SA.Measurements.Apd.ApdMeasurement() },
+                { "SpectralFlatViewContainer", () => new Agilent.SA.Measurements.SpectralFlatness.SpectralFlatnessMeasurement() },
 
                 // P3 EMI and monitoring
                 { "RtsaMeasViewContainer", () => new Agilent.SA.Measurements.Rtsa.RtsaMeasurement() },

@@ -405,6 +405,23 @@ namespace MeasPresentation.Tests {
             Assert.Equal(Agilent.SA.Measurements.Apd.ViewType.Table, (Agilent.SA.Measurements.Apd.ViewType)((IEnumParameter)session.Measurement.DataDictionary["ViewType"]).Value);
         }
 
+        [Fact]
+        public void SpectralFlatnessSectionOneUpperLimitDecidesThePassFail() {
+            Session session = new Session("SpectralFlatViewContainer");
+            Agilent.SA.InstInterfaces.IDataDictionary d = session.Measurement.DataDictionary;
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Limits"));
+            Assert.True(session.PressSoftKey("Upper Limit Section 1"));
+            session.Enter("0.2 dB");
+            session.Container.Redraw();
+
+            // The Gaussian IF filter lifts the inner subcarriers above the mean by more than 0.2 dB.
+            Assert.False(((IBooleanParameter)d["MaxAPass"]).Value);
+            Assert.False(((IBooleanParameter)d["PassFail"]).Value);
+            Agilent.SA.Graph.WlanSpectralFlatnessResultMetrics metrics = Descendants(session.Container).OfType<Agilent.SA.Graph.WlanSpectralFlatnessResultMetrics>().Single();
+            Assert.Equal("Fail", metrics.MaxATest.Text);
+        }
+
         private static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control c) {
             yield return c;
             foreach (System.Windows.Forms.Control child in c.Controls)

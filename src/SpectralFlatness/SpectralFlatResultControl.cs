@@ -7,6 +7,7 @@ using Agilent.SA.Graph;
 using Agilent.SA.Application.Controls;
 using Keysight.SA.Data;
 using Agilent.SA.Utils;
+using Agilent.SA.InstInterfaces;
 
 namespace Agilent.SA.Measurements.SpectralFlatness
 {

@@ -19,7 +19,6 @@ using Keysight.SA.Data;
 using Agilent.SA.Measurements;
 using Agilent.SA.Dsp;
 using Agilent.SA.GpsaTypes;
-using Agilent.SA.Measurements.MAC;
 using Keysight.Ccl.Api.UI.Scpi;
 using Agilent.SA.Application.ResourceCatalog;
 

@@ -1,5 +1,7 @@
 using Agilent.SA.Application;
 using Agilent.SA.Measurements;
+using Agilent.SA.InstInterfaces;
+using Agilent.SA.AppCommon;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
 using System;

@@ -17,6 +17,9 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements.SpectralFlatness
 {
+    using MarkerMode = Agilent.SA.Graph.MarkerMode;
+    using DataObject = Keysight.SA.Data.DataObject;
+    using Trace = System.Diagnostics.Trace;
     /// <summary>
     /// Connects the marker and peak-search soft-key panels of the spectral flatness view to the
     /// marker parameters in the data dictionary and to the graph's marker objects. Graph markers

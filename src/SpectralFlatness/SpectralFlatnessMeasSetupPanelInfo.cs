@@ -7,6 +7,7 @@ using Agilent.SA.Vsa;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Serialize;
 using Agilent.SA.AppCommon;
+using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements.SpectralFlatness
 {

@@ -291,5 +291,7 @@ namespace Agilent.SA.AppCommon {
         PrefixDualLine,
         Unknown,
         NoCheckMark,
+        RotaryStyle2,
+        ValueAction,
     }
 }

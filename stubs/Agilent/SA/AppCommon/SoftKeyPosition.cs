@@ -104,5 +104,8 @@ namespace Agilent.SA.AppCommon {
         Two,
         Key7,
         SK_F2,
+        TopLSK1,
+        RightLSK2,
+        RightLSK4,
     }
 }

@@ -107,6 +107,8 @@ namespace Agilent.SA.Application {
             public const string Repeat = "Repeat";
             public const string Resume = "Resume";
             public const string SweepCtrl = "SweepCtrl";
+            public const string Bw = "Bw";
+            public const string DigitalIFBw = "DigitalIFBw";
         }
 
         /// <summary>The English text of a message (the catalogs here hold English only).</summary>

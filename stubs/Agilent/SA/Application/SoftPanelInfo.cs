@@ -31,6 +31,9 @@ namespace Agilent.SA.Application {
         private bool _connected;
 
         protected IDataDictionary _dataDictionary;
+        /// <summary>The first help context numbers of the measurements' own keys and of their amplitude scale keys.</summary>
+        protected const int _helpIdOtherOffset = 45700;
+        protected const int _helpIdAmplitudeScaleOffset = 45760;
 
         public SoftPanelInfo() {
             ConstructorArgs = new object[0];

@@ -55,6 +55,7 @@ namespace Agilent.SA.Types {
         GRAYED_OUT,
         eUnknown,
         eReset,
+        RFInput,
         DimmedGreyed = Disabled,
         Down = Clicked,
         Command = Default,

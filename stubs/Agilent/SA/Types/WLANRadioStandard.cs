@@ -120,5 +120,8 @@ namespace Agilent.SA.Types {
         T_80P11ac_160MHz,
         UwbMobile,
         UwbFixedInfrastructure,
+        IEEE802_11p,
+        IEEE802_11ac,
+        IEEE802_11ah,
     }
 }

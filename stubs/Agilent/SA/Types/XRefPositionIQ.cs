@@ -1,9 +1,10 @@
-// Stand-in for the host's x reference positions of an I/Q graph.
+// Stand-in for the host's x reference positions of an I/Q graph (Left, Center and Right in divisions from the left, as
+// Agilent.SA.Measurements.XRefPositionIQ's).
 namespace Agilent.SA.Types {
     public enum XRefPositionIQ { ReferencePositionLeft, ReferencePositionCenter, ReferencePositionRight,
-        Left,
-        Center,
-        Right,
+        Left = 0,
+        Center = 5,
+        Right = 10,
         LEFT = Left,
         CENTER = Center,
         RIGHT = Right,

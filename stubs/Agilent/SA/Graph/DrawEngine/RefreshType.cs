@@ -215,5 +215,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         ViewportChanged = All,
         GraphChanged = All,
         AllWaveformUpdate = All,
+        TraceOnly = TraceCurrent,
     }
 }

@@ -145,6 +145,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         PLUS_SIGN,
         SIMPLE,
         stTriangleRight = 5000,
+        Hexagon,
         Agilent_SA_Graph_DrawEngine_SymbolDrawType_None = None,
     }
 }

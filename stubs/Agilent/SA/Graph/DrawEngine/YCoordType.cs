@@ -83,5 +83,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Magnitude,
         LinearYAxis,
         eLinear,
+        Data,
     }
 }
