@@ -1010,6 +1010,7 @@ namespace Agilent.SA.Measurements.WcdmaMeasCore.Interface { internal static clas
 namespace Agilent.SA.Measurements.WcdmaModel { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.WcdmaModel.Metadata { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.WcdmaRho.ChannelResultTable { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement.Resources { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement.TraceDataProviders { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.WlanEvm.Native { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurements.WlanEvm.Vsa { internal static class NamespaceMarker { } }
@@ -1089,6 +1090,7 @@ namespace Agilent.SA.Presentation.Wlan { internal static class NamespaceMarker {
 namespace Agilent.SA.PresentationCommon { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Probe.Sense { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ProcManager { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Processing { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ProgrammingInterface { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ProgrammingInterface.Data { internal static class NamespaceMarker { } }
 namespace Agilent.SA.ProgrammingInterface.UI { internal static class NamespaceMarker { } }
@@ -1727,6 +1729,7 @@ namespace Keysight.SA.QuickMeasurements.Base { internal static class NamespaceMa
 namespace Keysight.SA.SA.Science.Common.DetectorIntervalProvide { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Scpi.Command { internal static class NamespaceMarker { } }
 namespace Keysight.SA.ScpiLib { internal static class NamespaceMarker { } }
+namespace Keysight.SA.Shared.Parameters { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Spectrum.Measurements { internal static class NamespaceMarker { } }
 namespace Keysight.SA.UI.Controls { internal static class NamespaceMarker { } }
 namespace Keysight.SA.UI.ObjectModel { internal static class NamespaceMarker { } }

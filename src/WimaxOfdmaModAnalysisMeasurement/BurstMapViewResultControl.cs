@@ -17,6 +17,7 @@ using Agilent.SA.Types;
 
 namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
 {
+    using WiMaxOfdmaEnums = Agilent.SA.Graph.WiMaxOfdmaEnums;
     #region BurstMapViewResultControl
 
     /// <summary>

@@ -20,6 +20,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
     using Agilent.SA.Vsa.LTE.VSAData;
     using Keysight.Ccl.Api.UI;
     using Agilent.SA.Graph.OfdmaUtilities;
+    using Agilent.SA.InstInterfaces;
 
     [DesignerCategory("")]
     public class DataBurstListControl : ResultControl

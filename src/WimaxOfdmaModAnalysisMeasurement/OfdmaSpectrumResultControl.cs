@@ -11,6 +11,7 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
 {
+    using Trace = Agilent.SA.Graph.GraphTrace;
 	[System.ComponentModel.DesignerCategory("")]
 	public class OfdmaSpectrumResultControl : ResultControl
 	{

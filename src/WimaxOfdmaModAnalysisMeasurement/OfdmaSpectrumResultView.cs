@@ -3,11 +3,10 @@ using Agilent.SA.Application.Controls;
 using Agilent.SA.Graph.DrawEngine;
 using System.ComponentModel;
 using Agilent.SA.Vsa;
-using MrkEnums = Agilent.SA.Graph.DrawEngine.MarkerEnums;
-using Settings = Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement.MeasurementSettings;
 using Agilent.SA.Data;
 using Agilent.SA.Measurements.CoreMeasurement;
 using Agilent.SA.Graph;
+using Agilent.SA.InstInterfaces;
 
 namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
 {

@@ -16,6 +16,7 @@ using Keysight.Ccl.Api.UI;
 
 namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
 {
+    using ScaleType = Agilent.SA.Types.ScaleType;
     /// <summary>
     /// Summary description for SubcarrierEvmControl.
     /// </summary>

@@ -14,6 +14,7 @@ using System.Windows.Forms;
 
 namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
 {
+    using ScaleType = Agilent.SA.Types.ScaleType;
 	[DesignerCategory("")] // avoid ambiguity with resource control
 	public class SymbolEvmControl : ResultControl
 	{

@@ -11,10 +11,8 @@ using Agilent.SA.Application.Controls;
 using Agilent.SA.Application;
 using Agilent.SA.Instrument.Shared;
 using Agilent.SA.Types;
-using XY = Agilent.SA.Types.XY<double,double>;
-using YAXIS = Agilent.SA.Types.YAxisType;
-using XAXIS = Agilent.SA.Types.XAxisType;
 using Keysight.SA.Data;
+using Agilent.SA.InstInterfaces;
 using Agilent.Common.MemoryManager;
 
 namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement

@@ -14,6 +14,8 @@ using Agilent.SA.Application;
 
 namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
 {
+    using MarkerMode = Agilent.SA.Graph.MarkerMode;
+    using DataObject = Keysight.SA.Data.DataObject;
     /// <summary>
     /// Drives the marker display for the modulation analysis views. It keeps the markers on nine
     /// graphs in step with the marker data objects, writes the readout lines, and connects the

@@ -16,6 +16,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
     using Agilent.SA.Graph;
     using Agilent.SA.InstInterfaces;
     using Agilent.SA.Measurements.OfdmaUtilities;
+    using Agilent.SA.Graph.OfdmaUtilities;
     using Agilent.SA.Measurements.SOApps;
     using Agilent.SA.Utils;
     #endregion

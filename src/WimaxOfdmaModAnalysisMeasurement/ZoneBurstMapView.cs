@@ -6,7 +6,6 @@ using Agilent.SA.Data;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
-using Process = Agilent.SA.Application.Controls.MeasurementViewProcessor;
 using UI = Keysight.Ccl.Api.UI;
 
 namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement

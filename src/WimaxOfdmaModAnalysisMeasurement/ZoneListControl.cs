@@ -12,6 +12,7 @@ using UI = Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Csa.UserControls.SingleClickEdit.Proxy;
 using Agilent.SA.Measurements;
 using Agilent.SA.Types;
+using Agilent.SA.InstInterfaces;
 
 namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
 {

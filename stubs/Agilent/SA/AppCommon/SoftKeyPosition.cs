@@ -104,5 +104,9 @@ namespace Agilent.SA.AppCommon {
         Two,
         Key7,
         SK_F2,
+        ThirdFromTop,
+        FourthFromTop,
+        FifthFromTop,
+        SixthFromTop,
     }
 }

@@ -38,6 +38,7 @@ namespace Agilent.SA.DrawEngine {
         RefreshLabels,
         Final,
         ImmediateTrace,
+        ForceSingleUpdate,
         DisplayTrace = Trace,
     }
 }

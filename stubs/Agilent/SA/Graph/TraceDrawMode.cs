@@ -30,5 +30,6 @@ namespace Agilent.SA.Graph {
         Mask,
         Draw,
         Variance = 900,
+        MaxHold,
     }
 }

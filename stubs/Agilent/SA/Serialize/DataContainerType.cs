@@ -23,5 +23,7 @@ namespace Agilent.SA.Serialize {
         AmptdCorrGroup,
         DisturbanceList,
         Register,
+        MapCsvFile,
+        MapXML,
     }
 }

@@ -17,5 +17,6 @@ namespace Agilent.SA.Types {
         Bs = Bts,
         WCdmaBS = Bts,
         BTSPath = Bts,
+        TX = BS,
     }
 }

@@ -9,6 +9,14 @@ namespace Agilent.SA.Utils {
             return max;
         }
 
+        /// <summary>The largest value (0 for no values).</summary>
+        public static int Max(int[] values) {
+            if (values == null || values.Length == 0) return 0;
+            int max = values[0];
+            foreach (int v in values) if (v > max) max = v;
+            return max;
+        }
+
         /// <summary>The value furthest from zero: the minimum or the maximum, whichever is larger in size.</summary>
         public static double MinOrMax(double[] values) {
             if (values == null || values.Length == 0) return 0;

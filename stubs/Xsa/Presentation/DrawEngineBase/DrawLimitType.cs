@@ -19,5 +19,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         DrawLimit_Failed,
         LimitByYValue,
         None,
+        Both,
     }
 }

@@ -21,5 +21,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         MkrType_RightLeftArrow,
         Cross,
         Triangle,
+        CornerTriangle,
     }
 }

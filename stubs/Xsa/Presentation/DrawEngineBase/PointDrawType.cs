@@ -20,5 +20,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         PointType_Dot,
         Points,
         Y,
+        Small,
     }
 }

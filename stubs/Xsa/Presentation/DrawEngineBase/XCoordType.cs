@@ -20,5 +20,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         RealData,
         LT,
         Rectangular,
+        SPECTRAL_LOG,
     }
 }

@@ -28,5 +28,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         Linear,
         YAxisStyle_LINEAR,
         FixedReferenceValue,
+        AutoAll,
     }
 }

@@ -17,9 +17,7 @@ namespace Agilent.SA.Application.Controls {
 
         /// <summary>The data lock, seen by derived classes ahead of the WinForms DataObject their usings also import.</summary>
         protected static class DataObject {
-            public static object SyncRoot {
-                get { return Keysight.SA.Data.DataObject.SyncRoot; }
-            }
+            public static readonly System.Func<object> SyncRoot = Keysight.SA.Data.DataObject.SyncRoot;
         }
 
         protected GroupBox _border;

@@ -106,6 +106,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         Median,
         DRAW,
         btVertical = 5000,
+        BarLine,
+        Hatched,
+        LinearLine,
         Agilent_SA_Graph_DrawEngine_BarDrawType_None = None,
     }
 }

@@ -69,6 +69,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         PlotOnly,
         BOX,
         Black,
+        Blank,
+        Rectangle,
         Agilent_SA_Graph_DrawEngine_BorderType_NoBorder = NoBorder,
     }
 }

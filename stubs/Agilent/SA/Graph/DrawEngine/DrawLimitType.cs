@@ -84,5 +84,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         eDownLimit,
         Helper,
         BOUNDARY_POINTS,
+        EndToEnd,
+        Solid,
+        UpperAndLower,
     }
 }

@@ -91,6 +91,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         XIndeptLine,
         ListVerticalTicks,
         gstFineGrid = 5000,
+        LinearAutoCalc,
         Agilent_SA_Graph_DrawEngine_GridDrawType_Solid = Solid,
     }
 }

@@ -98,5 +98,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         MkrShapeNormal = 902,
         mkrTriangle = 5000,
         Square,
+        MarkerShape,
+        Nabla,
+        VShape,
     }
 }

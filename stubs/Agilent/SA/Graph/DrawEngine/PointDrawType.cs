@@ -94,6 +94,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         SQUARE,
         PIXEL,
         AlwaysAll,
+        Dots,
         Agilent_SA_Graph_DrawEngine_PointDrawType_None = None,
     }
 }

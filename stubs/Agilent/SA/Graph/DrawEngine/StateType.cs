@@ -105,5 +105,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         Simple,
         SIMPLE,
         stCircle = 5000,
+        Filled_Square,
+        Solid,
+        State_1,
+        Zero,
     }
 }

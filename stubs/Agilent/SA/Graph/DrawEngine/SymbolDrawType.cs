@@ -145,6 +145,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         PLUS_SIGN,
         SIMPLE,
         stTriangleRight = 5000,
+        Chip,
+        Inverted,
         Agilent_SA_Graph_DrawEngine_SymbolDrawType_None = None,
     }
 }

@@ -100,5 +100,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         eLinear,
         LeftToRight,
         CenterReference,
+        AutoDataOnly,
+        AutoScaleOnLoad,
+        Dynamic,
+        Fixed,
+        Prime,
     }
 }

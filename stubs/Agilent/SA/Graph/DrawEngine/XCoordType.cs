@@ -60,6 +60,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         XCOR_FREQUENCY,
         StartStop,
         USER,
+        Hz,
+        NSym,
+        X_Linear,
         Agilent_SA_Graph_DrawEngine_XCoordType_Linear = Linear,
     }
 }

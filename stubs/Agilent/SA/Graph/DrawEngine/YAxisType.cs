@@ -100,5 +100,14 @@ namespace Agilent.SA.Graph.DrawEngine {
         TopToBottom,
         CenterReference,
         LogarithmicActiveMap,
+        AutoDataAveraged,
+        AutoScaleOnLoad,
+        Fixed,
+        FixedAutoScale,
+        Off,
+        Dynamic,
+        AutoScaleOnScreen,
+        AppWnd,
+        Annotated,
     }
 }

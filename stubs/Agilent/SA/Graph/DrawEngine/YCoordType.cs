@@ -83,5 +83,12 @@ namespace Agilent.SA.Graph.DrawEngine {
         Magnitude,
         LinearYAxis,
         eLinear,
+        LogMag,
+        Refined,
+        V,
+        Y_Linear,
+        Magn,
+        Power,
+        ZeroAndOne,
     }
 }

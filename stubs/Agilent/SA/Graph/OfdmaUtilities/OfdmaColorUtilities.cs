@@ -15,5 +15,8 @@ namespace Agilent.SA.Graph.OfdmaUtilities {
             Color.Olive, Color.Teal, Color.Purple, Color.Green, Color.DarkOrange, Color.Blue,
             Color.MediumVioletRed, Color.OliveDrab, Color.DarkGoldenrod, Color.SeaGreen, Color.DarkViolet, Color.Firebrick,
         };
+
+        /// <summary>The colour of the burst (or segment) numbered index, the bright colours taken in turn.</summary>
+        public static Color GetColor(int index) { return BrightColors[((index % BrightColors.Length) + BrightColors.Length) % BrightColors.Length]; }
     }
 }

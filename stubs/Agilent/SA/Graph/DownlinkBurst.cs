@@ -1,0 +1,6 @@
+// Stand-in for the host's downlink burst of the OFDMA zone map.
+namespace Agilent.SA.Graph {
+    public class DownlinkBurst : OfdmaBurst {
+        public WiMaxOfdmaEnums.DownlinkBurstType BurstType { get; set; }
+    }
+}

@@ -1,0 +1,117 @@
+// Stand-in for the host's WiMAX OFDMA marker data handler: each marker's trace (MarkerTraceEnum),
+// its point on that trace (MarkerXValue, a subcarrier, symbol or sample index), the Y values read
+// there from the measurement's results, and the peak searches that move the marker along its trace.
+using System;
+using Agilent.SA.InstInterfaces;
+using Keysight.Ccl.Api.UI;
+using Keysight.SA.Data;
+
+namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
+    public class WimaxOfdmaModAnalysisMarkerDataHandler : MarkerDataHandlerBase {
+        public const int MARKER_NUM = 12;
+        private readonly Func<MarkerTrace, float[]> _traceOf;
+
+        /// <param name="traceOf">The values of a trace (a constellation: I and Q interleaved).</param>
+        public WimaxOfdmaModAnalysisMarkerDataHandler(IDataDictionary data, Func<MarkerTrace, float[]> traceOf) : base(MARKER_NUM, data) {
+            _traceOf = traceOf;
+        }
+
+        public object GetMarkerTrace(int index) {
+            return (MarkerTrace)(int)m_data.SafeGet<IEnumParameterArray>("MarkerTraceEnum")[index].Value;
+        }
+
+        private MarkerTrace TraceOf(int index) { return (MarkerTrace)GetMarkerTrace(index); }
+        private bool IsIq(MarkerTrace t) { return t == MarkerTrace.All || t == MarkerTrace.Constellation; }
+
+        private float[] Trace(int index) {
+            MarkerTrace t = TraceOf(index);
+            return _traceOf(t == MarkerTrace.All ? MarkerTrace.Constellation : t) ?? new float[0];
+        }
+
+        private int Count(int index) { return IsIq(TraceOf(index)) ? Trace(index).Length / 2 : Trace(index).Length; }
+
+        private int Point(int index) {
+            int count = Count(index);
+            if (count == 0) return 0;
+            return Math.Max(0, Math.Min(count - 1, (int)Math.Round(MarkerXDataArray[index].Value)));
+        }
+
+        private static double Db(double v) { return 20 * Math.Log10(Math.Max(1e-12, Math.Abs(v) / 100.0)); }
+
+        public double GetMarkerScpiX(int index) { return Point(index); }
+        public int GetMarkerXSubCarrier(int index) { return Point(index); }
+        public int GetMarkerXSymbol(int index) { return Point(index); }
+        public int GetMarkerSubCarr(int index) { return Point(index); }
+        public int GetMarkerSymbol(int index) { return Point(index); }
+        public override double GetMarkerAbsXPosition(int index) { return Point(index); }
+
+        /// <summary>
+        /// The values at the marker's point: a symbol's I and Q, its error (% and dB) and power on All;
+        /// I and Q on the constellation; the error in % and dB on an error trace; the value elsewhere.
+        /// </summary>
+        public ListValue GetMarkerYList(int index) {
+            MarkerTrace t = TraceOf(index);
+            float[] trace = Trace(index);
+            int p = Point(index);
+            if (trace.Length == 0) return new SAListValue<double>(new double[0]);
+            if (IsIq(t)) {
+                double i = trace[2 * p], q = trace[2 * p + 1];
+                if (t == MarkerTrace.Constellation) return new SAListValue<double>(new[] { i, q });
+                float[] err = _traceOf(MarkerTrace.ErrorVsCarr) ?? new float[0];
+                double e = err.Length > p ? err[p] : 0;
+                return new SAListValue<double>(new[] { i, q, e, Db(e), 10 * Math.Log10(Math.Max(1e-12, i * i + q * q)) });
+            }
+            if (t == MarkerTrace.ErrorVsCarr || t == MarkerTrace.ErrorVsCarrAve || t == MarkerTrace.ErrorVsSymb || t == MarkerTrace.ErrorVsSymbAve)
+                return new SAListValue<double>(new[] { (double)trace[p], Db(trace[p]) });
+            return new SAListValue<double>(new[] { (double)trace[p] });
+        }
+
+        public ListValue GetMarkerAbsYPosList(int index) { return GetMarkerYList(index); }
+
+        private void MoveTo(int index, int point) { MarkerXDataArray[index].Value = point; }
+
+        // The value a search compares: the power of a symbol on a constellation, the value elsewhere.
+        private double[] Values(int index) {
+            float[] t = Trace(index);
+            bool iq = IsIq(TraceOf(index));
+            double[] v = new double[iq ? t.Length / 2 : t.Length];
+            for (int i = 0; i < v.Length; i++) v[i] = iq ? t[2 * i] * t[2 * i] + t[2 * i + 1] * t[2 * i + 1] : t[i];
+            return v;
+        }
+
+        public void PeakSearchMax(int index) {
+            double[] t = Values(index);
+            int best = 0;
+            for (int i = 1; i < t.Length; i++) if (t[i] > t[best]) best = i;
+            MoveTo(index, best);
+        }
+
+        public void PeakSearchMin(int index) {
+            double[] t = Values(index);
+            int best = 0;
+            for (int i = 1; i < t.Length; i++) if (t[i] < t[best]) best = i;
+            MoveTo(index, best);
+        }
+
+        /// <summary>The next lower value than the marker's, wherever it lies.</summary>
+        public void PeakSearchNext(int index) {
+            double[] t = Values(index);
+            if (t.Length == 0) return;
+            int at = Point(index), best = -1;
+            for (int i = 0; i < t.Length; i++)
+                if (t[i] < t[at] && (best < 0 || t[i] > t[best])) best = i;
+            if (best >= 0) MoveTo(index, best);
+        }
+
+        public void PeakSearchNextLeft(int index) { NextPeak(index, -1); }
+        public void PeakSearchNextRight(int index) { NextPeak(index, 1); }
+
+        private void NextPeak(int index, int step) {
+            double[] t = Values(index);
+            for (int i = Point(index) + step; i > 0 && i < t.Length - 1; i += step)
+                if (t[i] >= t[i - 1] && t[i] >= t[i + 1]) { MoveTo(index, i); return; }
+        }
+
+        public void PeakSearchPkToPk(int index) { PeakSearchMax(index); }
+    }
+}
