@@ -442,5 +442,6 @@ namespace Agilent.SA.AppCommon {
         HotFocus,
         IndicationStep,
         SelectAction,
+        Callout,
     }
 }

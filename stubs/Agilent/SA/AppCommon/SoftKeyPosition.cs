@@ -107,5 +107,9 @@ namespace Agilent.SA.AppCommon {
         TopLSK1,
         RightLSK2,
         RightLSK4,
+        ThirdFromTop,
+        FourthFromTop,
+        FifthFromTop,
+        SixthFromTop,
     }
 }

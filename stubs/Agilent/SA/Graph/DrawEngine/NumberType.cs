@@ -90,6 +90,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         ValueType = 904,
         ntFormat = 5000,
         Fixed,
+        ExpSig3,
+        LongDecimal,
+        Numbers,
+        SI,
         Agilent_SA_Graph_DrawEngine_NumberType_Decimal = Decimal,
         TYPE_NORMAL = Normal,
     }

@@ -146,6 +146,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         SIMPLE,
         stTriangleRight = 5000,
         Hexagon,
+        Chip,
+        Inverted,
         Agilent_SA_Graph_DrawEngine_SymbolDrawType_None = None,
     }
 }

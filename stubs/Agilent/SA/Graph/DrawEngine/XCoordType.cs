@@ -61,6 +61,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         StartStop,
         USER,
         Data,
+        Hz,
+        NSym,
+        X_Linear,
         Agilent_SA_Graph_DrawEngine_XCoordType_Linear = Linear,
     }
 }

@@ -84,5 +84,12 @@ namespace Agilent.SA.Graph.DrawEngine {
         LinearYAxis,
         eLinear,
         Data,
+        LogMag,
+        Refined,
+        V,
+        Y_Linear,
+        Magn,
+        Power,
+        ZeroAndOne,
     }
 }
