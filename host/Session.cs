@@ -96,6 +96,9 @@ namespace MeasHost {
                 { "DemodIdenMeasViewContainer", () => new Agilent.SA.Measurements.Iden.DemodIdenMeasurement() },
                 { "TdscdmaTxPowerViewContainer", () => new Agilent.SA.Measurements.TxPower.TxPowerMeas(MeasMode.TDSCDMA) },
                 { "ApdViewContainer", () => new Agilent.SA.Measurements.Apd.ApdMeasurement() },
+                { "TdscdmaSpuriousEmissionViewContainer", () => new Agilent.SA.Measurements.SpuriousEmission.SpuriousEmissionMeasurement(MeasMode.TdScdma) },
+                { "MsrSpurViewContainer", () => new Agilent.SA.Measurements.SpuriousEmission.SpuriousEmissionMeasurement(MeasMode.X6) },
+                { "DigitalVideoSpuriousEmissionViewContainer", () => new Agilent.SA.Measurements.SpuriousEmission.SpuriousEmissionMeasurement(MeasMode.Dvbt, "DigitalVideo") },
 
                 // P3 EMI and monitoring
                 { "RtsaMeasViewContainer", () => new Agilent.SA.Measurements.Rtsa.RtsaMeasurement() },

@@ -388,6 +388,49 @@ namespace MeasPresentation.Tests {
         }
 
         [Fact]
+        public void TdscdmaSpurRangePresetFillsTheRangesOfTheCategory() {
+            Session session = new Session("TdscdmaSpuriousEmissionViewContainer");
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Range Preset"));
+            Assert.True(session.PressSoftKey("Category B"));
+
+            Agilent.SA.InstInterfaces.IDataDictionary d = session.Measurement.DataDictionary;
+            Assert.True(((IBooleanParameterArray)d["RangeStateArray"])[3].Value);
+            Assert.Equal(12.75e9, ((IFrequencyParameterArray)d["RangeStopFrequencyArray"])[3].Value);
+            Assert.Equal(-30, ((IDoubleParameterArray)d["RangeStopLimitArray"])[3].Value);
+            Assert.Equal(-36, ((IDoubleParameterArray)d["RangeStartLimitArray"])[2].Value);
+        }
+
+        [Fact]
+        public void MsrSpurOffsetRangeStandsBelowTheOperatingBandStartEdge() {
+            Session session = new Session("MsrSpurViewContainer");
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Range Table"));
+            Assert.True(session.PressSoftKey("Freq Range"));
+            Assert.True(session.PressSoftKey("Freq Type"));
+            Assert.True(session.PressSoftKey("Offs Start Freq"));
+            session.Enter("20 MHz");
+            Assert.True(session.PressSoftKey("Offset Side"));
+            Assert.True(session.PressSoftKey("Negative"));
+
+            // The band: the 20 MHz maximum RF bandwidth about the 1 GHz carrier reference; the range 20 to 100 MHz below its start.
+            Agilent.SA.InstInterfaces.IDataDictionary d = session.Measurement.DataDictionary;
+            Assert.Equal(890e6, ((IFrequencyParameterArray)d["RangeStartFrequencyArray"])[0].Value);
+            Assert.Equal(970e6, ((IFrequencyParameterArray)d["RangeStopFrequencyArray"])[0].Value);
+        }
+
+        [Fact]
+        public void DigitalVideoSpurLimitsFollowTheChannelMeanPower() {
+            Session session = new Session("DigitalVideoSpuriousEmissionViewContainer");
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("CH Mean Power"));
+            session.Enter("-20");
+
+            float[] limit = ((SAListParameterArray<float>)session.Measurement.DataDictionary["LimitLineArray"])[0].Value;
+            Assert.Equal(-36 - 20, limit[0]);
+        }
+
+        [Fact]
         public void ApdLimitTableEditWritesThePointIntoTheLimitAndShowsTheTable() {
             Session session = new Session("ApdViewContainer");
             session.PressHardKey("MeasSetup");

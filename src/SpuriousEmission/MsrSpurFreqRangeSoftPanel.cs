@@ -4,8 +4,6 @@ using Agilent.SA.AppCommon;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Application.TriggerLibrary;
 using Agilent.SA.FrameworkCommon.AppControl;
-using Agilent.SA.Graphics;
-using Agilent.SA.Graphics.DrawEngine;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI.Scpi;

@@ -1,9 +1,9 @@
 using System;
 using Agilent.SA.Application;
+using Agilent.SA.AppCommon;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Application.TriggerLibrary;
 using Agilent.SA.FrameworkCommon.AppControl;
-using Agilent.SA.Graphics;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI.Scpi;

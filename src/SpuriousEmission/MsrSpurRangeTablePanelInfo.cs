@@ -2,8 +2,6 @@ using System;
 using Agilent.SA.Application;
 using Agilent.SA.AppCommon;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Graphics;
-using Agilent.SA.Graphics.DrawEngine;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 using Keysight.Common;

@@ -389,5 +389,6 @@ namespace Agilent.SA.AppCommon {
         NoAutoResetNoHelp,
         NoAutoReset,
         CustomBranch,
+        Flat,
     }
 }

@@ -37,5 +37,6 @@ namespace Agilent.SA.AppCommon {
         RestartSingle,
         Immediate,
         Execute,
+        Flat,
     }
 }

@@ -441,5 +441,6 @@ namespace Agilent.SA.AppCommon {
         MultilineSupplementalWithReset,
         HotFocus,
         IndicationStep,
+        ActiveGreen,
     }
 }

@@ -291,5 +291,7 @@ namespace Agilent.SA.AppCommon {
         PrefixDualLine,
         Unknown,
         NoCheckMark,
+        Toggle2,
+        Toggle4,
     }
 }

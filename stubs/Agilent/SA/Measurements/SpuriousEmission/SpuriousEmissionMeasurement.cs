@@ -4,6 +4,7 @@
 // frequency, with its harmonics 60 dB and more below it, above the noise floor of the range's RBW; the spurs
 // are the peaks above the threshold that stand out by the excursion, each judged against the range's limit
 // at its frequency. The report holds every spur, or only the failing ones in the limit test mode.
+// MSR: a range set by offsets on one side of the operating band; digital video: limits relative to the channel mean power.
 using System;
 using System.Collections;
 using Agilent.SA.InstInterfaces;
@@ -16,6 +17,13 @@ namespace Agilent.SA.Measurements.SpuriousEmission {
         private const int Ranges = SpuriousEmissionRangeParamStateFactory.c_NumberOfRanges;
 
         public SpuriousEmissionMeasurement() : this(MeasMode.SpuriousEmissions) { }
+
+        /// <summary>The digital video mode named modeName: its channel plan, and the channel mean power the range limits are relative to.</summary>
+        public SpuriousEmissionMeasurement(MeasMode mode, string modeName) : this(mode) {
+            Ccdf.CcdfMeasurement.AddChannelPlan(DataDictionary, modeName);
+            GpsaParameters.Amp(DataDictionary, SpuriousEmissionNameStrings.CHMeanPowerForDVBTH, 0, -200, 100).AfterValueChanged += (s, e) => Compute();
+            Compute();
+        }
 
         public SpuriousEmissionMeasurement(MeasMode mode) : base(mode, 10e6, 3.84e6) {
             MeasurementMode = mode;
@@ -80,6 +88,7 @@ namespace Agilent.SA.Measurements.SpuriousEmission {
             GpsaParameters.Bool(d, "LimitTestResult", true);
             // The carrier the multi-carrier screens refer to: the one measured, at the center frequency.
             d["CarrierRefFreq"] = d["Center Frequency"];
+            if (mode == MeasMode.X6) AddMsrRanges(d);
             if (d["YRefValue"] == null) d["YRefValue"] = d["Reference Level"];
             GpsaParameters.Rel(d, "YScalePerDiv", 10, 0.1, 20);
             d["MarkerContinuousPeakSearch"] = new BooleanParameterArray("MarkerContinuousPeakSearch", 12, false);
@@ -96,6 +105,37 @@ namespace Agilent.SA.Measurements.SpuriousEmission {
                 foreach (IParameter element in table)
                     element.AfterValueChanged += (s, e) => Compute();
             }
+        }
+
+        /// <summary>MSR: the carrier configuration of its frequency panel, and a range set by absolute frequencies or by offsets
+        /// on one side of the operating band (the base station's maximum RF bandwidth about the carrier reference).</summary>
+        private void AddMsrRanges(IDataDictionary d) {
+            GpsaParameters.FillLteAdvCarrier(d);
+            d["CarrierRefFreq"] = d["Center Frequency"];
+            Msr.MsrCarrierParameters.Fill(d, 12);
+            EnumParameterArray type = new EnumParameterArray("MsrSpurFrequencyTypeArray", Ranges, typeof(MsrSpurFrequencyType), MsrSpurFrequencyType.Absolute);
+            FrequencyParameterArray offStart = new FrequencyParameterArray("MsrSpurOffsetStartFreqArray", Ranges, 10e6, 0, 50e9);
+            FrequencyParameterArray offStop = new FrequencyParameterArray("MsrSpurOffsetStopFreqArray", Ranges, 100e6, 0, 50e9);
+            EnumParameterArray side = new EnumParameterArray("MsrSpurOffsetSideArray", Ranges, typeof(OffsetSide), OffsetSide.Positive);
+            foreach (IParameterArray table in new IParameterArray[] { type, offStart, offStop, side }) {
+                d[((dynamic)table).Name] = table;
+                for (int r = 0; r < Ranges; r++) {
+                    int range = r;
+                    table[r].AfterValueChanged += (s, e) => ApplyOffsets(range);
+                }
+            }
+            d["ApplyCarrConfToRangeTableForSpur"] = new ImmediateAction("ApplyCarrConfToRangeTableForSpur", new Action(() => { for (int r = 0; r < Ranges; r++) ApplyOffsets(r); }));
+        }
+
+        /// <summary>An offset range's absolute start and stop from its offsets, side and the operating band edges.</summary>
+        private void ApplyOffsets(int r) {
+            IDataDictionary d = DataDictionary;
+            if ((MsrSpurFrequencyType)((IEnumParameterArray)d["MsrSpurFrequencyTypeArray"])[r].Value != MsrSpurFrequencyType.Offset) return;
+            double half = ((IFrequencyParameter)d["MaxBsRfBw"]).Value / 2, reference = ((IFrequencyParameter)d["CarrierRefFreq"]).Value;
+            double from = ((IFrequencyParameterArray)d["MsrSpurOffsetStartFreqArray"])[r].Value, to = ((IFrequencyParameterArray)d["MsrSpurOffsetStopFreqArray"])[r].Value;
+            bool negative = (OffsetSide)((IEnumParameterArray)d["MsrSpurOffsetSideArray"])[r].Value == OffsetSide.Negative;
+            ((IFrequencyParameterArray)d[SpuriousEmissionNameStrings.RangeStartFrequencyArray])[r].Value = negative ? reference - half - to : reference + half + from;
+            ((IFrequencyParameterArray)d[SpuriousEmissionNameStrings.RangeStopFrequencyArray])[r].Value = negative ? reference - half - from : reference + half + to;
         }
 
         public MeasMode MeasurementMode { get; set; }
@@ -153,6 +193,7 @@ namespace Agilent.SA.Measurements.SpuriousEmission {
             bool limitTest = (ReportMode)((IEnumParameter)d[SpuriousEmissionNameStrings.ReportModeSelection]).Value == ReportMode.LimitTest;
             ArrayList records = new ArrayList();
             bool pass = true;
+            IDoubleParameter reference = d[SpuriousEmissionNameStrings.CHMeanPowerForDVBTH] as IDoubleParameter;
             for (int r = 0; r < Ranges; r++) {
                 int n = Math.Max(2, points[r].Value);
                 float[] y = new float[n], limit = new float[n];
@@ -161,7 +202,7 @@ namespace Agilent.SA.Measurements.SpuriousEmission {
                     for (int p = 0; p < n; p++) {
                         double f = f0 + step * p;
                         y[p] = (float)Level(f, step, carrier, rbw);
-                        limit[p] = (float)(startLimit[r].Value + (stopLimit[r].Value - startLimit[r].Value) * p / (n - 1));
+                        limit[p] = (float)(startLimit[r].Value + (stopLimit[r].Value - startLimit[r].Value) * p / (n - 1) + (reference == null ? 0 : reference.Value));
                     }
                     for (int p = 1; p < n - 1; p++) {
                         if (y[p] < y[p - 1] || y[p] < y[p + 1] || y[p] < threshold[r].Value) continue;
