@@ -145,7 +145,7 @@ namespace Agilent.SA.Measurements.Ccdf
         private void InitializeComponent()
         {
             System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(CcdfGraphView));
-            this.m_ccdfGraphResult = new Agilent.SA.Measurements.Ccdf.CcdfGraphResultControl();
+            this.m_ccdfGraphResult = new Agilent.SA.Measurements.CcdfGraphResultControl();
             this.m_ccdfTextResult = new Agilent.SA.Measurements.Ccdf.CcdfTextResultControl(m_data);
             ((System.ComponentModel.ISupportInitialize)(this._dockingManager)).BeginInit();
             // 

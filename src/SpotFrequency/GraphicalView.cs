@@ -18,6 +18,7 @@ using Xsa.Presentation.DrawEngineBase;
 
 namespace Agilent.SA.Measurements.SpotFrequency
 {
+    using RefreshType = Agilent.SA.Graph.DrawEngine.RefreshType;
     [DesignerCategory("")]   //supress code generation for designer
     public class GraphicalView : DualVertHorzResultView
     {

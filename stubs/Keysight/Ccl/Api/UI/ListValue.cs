@@ -39,6 +39,12 @@ namespace Keysight.Ccl.Api.UI {
         /// <summary>The values as an array of doubles.</summary>
         public Array ToArray() { return ToDoubleArray(); }
 
+        /// <summary>Copies the values into array from index on, each converted to the array's element type.</summary>
+        public void CopyTo(Array array, int index) {
+            Type type = array.GetType().GetElementType();
+            for (int i = 0; i < Length; i++) array.SetValue(Convert.ChangeType(GetDouble(i), type), index + i);
+        }
+
         public IEnumerator GetEnumerator() {
             for (int i = 0; i < Length; i++) yield return GetDouble(i);
         }
