@@ -430,6 +430,23 @@ namespace MeasPresentation.Tests {
             Assert.Equal(-36 - 20, limit[0]);
         }
 
+        [Theory]
+        [InlineData("MsrSemViewContainer")]
+        [InlineData("LteAdvSemViewContainer")]
+        public void SemPowerRefKeyReadsBackTheChosenReference(string container) {
+            Session session = new Session(container);
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Ref Channel"));
+            Assert.True(session.PressSoftKey("Power Ref"));
+            Assert.True(session.PressSoftKey("Left && Right Carriers"));
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Ref Channel"));
+
+            System.IO.StringWriter text = new System.IO.StringWriter();
+            session.Show(text);
+            Assert.Contains("[Power Ref] [Left && Right Carriers]", text.ToString());
+        }
+
         [Fact]
         public void ApdLimitTableEditWritesThePointIntoTheLimitAndShowsTheTable() {
             Session session = new Session("ApdViewContainer");

@@ -53,6 +53,7 @@ namespace Agilent.SA.Measurements.Sem
         /// <param name="data">The data reference object</param>
         /// <exception cref="System.ArgumentNullException"><paramref name="data" /> is <see langword="null" />.</exception>
         public McSemCarrierInfoResultControl(IDataDictionary data)
+            : base(data)
         {
             // The adapter is read before anything else because its PsdVisible flag decides which
             // grid columns the new view shows; the second argument to SafeGet is passed as true.

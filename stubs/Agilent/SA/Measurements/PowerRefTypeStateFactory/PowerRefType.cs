@@ -1,5 +1,6 @@
 // Stand-in for the engine's power reference choice of multi-carrier measurements (the PowerReferenceType parameter's values).
-// The panels name the same choices in two spellings (Lr, CompositeSweptMax), which are one value each.
+// The panels name the same choices in two spellings (Lr, CompositeSweptMax), which are one value each; the MSR menu's and the
+// power reference readbacks' names of the left and right, strongest, strongest in a sub-block and manual choices are those values.
 // CarrierList is the multi-carrier SEM table's aggregated channels and the MSR ACP table's carrier index
 // (the MSR menu's CarIndex key): no caller tells those two apart.
 namespace Agilent.SA.Measurements.PowerRefTypeStateFactory {
@@ -12,14 +13,8 @@ namespace Agilent.SA.Measurements.PowerRefTypeStateFactory {
         AggregatedChannelBW,
         RFBandwidth,
         Carrier,
-        LeftAndRight,
-        Manual,
-        MaxCarrier,
-        MaxCarrierInSB,
         Multicarriers,
         TotalMulticarriers,
-        LeftAndRightCarriers,
-        MaxPowerCarrier,
         MaxPowerCarrierSideBand,
         RFBW,
         RefCarrier,
@@ -59,5 +54,11 @@ namespace Agilent.SA.Measurements.PowerRefTypeStateFactory {
         TotalPower = TotalMulticarriers,
         AbsolutePower = Manual,
         MaxPowerSBCarrier = MaxCarrierInSB,
+        LeftAndRight = Lr,
+        Manual = ManualPower,
+        MaxCarrier = MaxPower,
+        MaxCarrierInSB = MaxPowerInSubBlock,
+        LeftAndRightCarriers = Lr,
+        MaxPowerCarrier = MaxPower,
     }
 }
