@@ -97,6 +97,9 @@ namespace MeasHost {
                 { "TdscdmaTxPowerViewContainer", () => new Agilent.SA.Measurements.TxPower.TxPowerMeas(MeasMode.TDSCDMA) },
                 { "ApdViewContainer", () => new Agilent.SA.Measurements.Apd.ApdMeasurement() },
                 { "SpectralFlatViewContainer", () => new Agilent.SA.Measurements.SpectralFlatness.SpectralFlatnessMeasurement() },
+                { "TdscdmaSpuriousEmissionViewContainer", () => new Agilent.SA.Measurements.SpuriousEmission.SpuriousEmissionMeasurement(MeasMode.TdScdma) },
+                { "MsrSpurViewContainer", () => new Agilent.SA.Measurements.SpuriousEmission.SpuriousEmissionMeasurement(MeasMode.X6) },
+                { "DigitalVideoSpuriousEmissionViewContainer", () => new Agilent.SA.Measurements.SpuriousEmission.SpuriousEmissionMeasurement(MeasMode.Dvbt, "DigitalVideo") },
 
                 // P3 EMI and monitoring
                 { "RtsaMeasViewContainer", () => new Agilent.SA.Measurements.Rtsa.RtsaMeasurement() },

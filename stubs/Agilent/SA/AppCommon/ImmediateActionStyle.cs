@@ -443,5 +443,6 @@ namespace Agilent.SA.AppCommon {
         IndicationStep,
         SelectAction,
         Callout,
+        ActiveGreen,
     }
 }

@@ -293,5 +293,7 @@ namespace Agilent.SA.AppCommon {
         NoCheckMark,
         RotaryStyle2,
         ValueAction,
+        Toggle2,
+        Toggle4,
     }
 }

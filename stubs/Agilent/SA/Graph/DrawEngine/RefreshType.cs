@@ -202,6 +202,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         AllButSetupAndPadding,
         NoUpdate,
         Complete,
+        CleanBackAndTraces,
+        ApplicationMeasureDone,
         Refresh = RefreshAll,
         RefreshMain = All,
         UpdateTraceMarkersOnly = Markers,
