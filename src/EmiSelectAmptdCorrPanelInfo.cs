@@ -11,14 +11,14 @@ namespace Agilent.SA.Measurements
 	/// <summary>
 	/// Panel for selecting corrections in emi
 	/// </summary>
-	public class EmiSelectAmptdCorrPanelInfo : SoftPanelInfo
+	public class AmptdCorrSelectPanelInfo : SoftPanelInfo
 	{
 		#region Constructor
 		/// <summary>
 		/// Default constructor creates an instance of the SoftPanel
 		/// </summary>
 		/// <param name="data">Data Dictionary</param>
-		public EmiSelectAmptdCorrPanelInfo(IDataDictionary data) : base(data)
+		public AmptdCorrSelectPanelInfo(IDataDictionary data) : base(data)
 		{
 			// Six keys map one-to-one onto enumEmiAmptdCorr values Corr1 to Corr6; positions 0 to
 			// 5 fix their order on screen.
@@ -63,6 +63,16 @@ namespace Agilent.SA.Measurements
 			OneOfNInfoList list = new OneOfNInfoList(m_amptdCorr1, m_amptdCorr2, m_amptdCorr3, m_amptdCorr4, m_amptdCorr5, m_amptdCorr6);
 			list.BindParameter = _dataDictionary.SafeGet<IEnumParameter>("Emi Import Selected Amptd Corr");
 			OneOfNInfoListCollection.Add(list);
+		}
+		/// <summary>
+		/// The form the export and import menus open: their help topics, and the correction picked
+		/// goes into their selection (correction 1 is 1).
+		/// </summary>
+		public AmptdCorrSelectPanelInfo(IDataDictionary data, IIntParameter selection, IIntParameter mapSelection, int helpContext, int keyHelpContext) : this(data)
+		{
+			HelpContext = helpContext;
+			IEnumParameter picked = _dataDictionary.SafeGet<IEnumParameter>("Emi Import Selected Amptd Corr");
+			picked.AfterValueChanged += (s, e) => selection.Value = (int)picked.Value + 1;
 		}
 		#endregion
 

@@ -41,6 +41,29 @@ namespace Agilent.SA.Measurements
 
         #endregion
 
+        /// <summary>
+        /// Parameter Set (the base's branch key) or Meas Results, chosen on the selection
+        /// parameter, and Save As, which exports the choice.
+        /// </summary>
+        public MsrExportDataPanelInfo(IDataDictionary dic, object[] args)
+            : base(dic, args)
+        {
+            AddParamSetKey(HelpContext);
+            ParamSetKey.ButtonData = DataType.ParameterSet;
+            _measResultsKey = SoftKeyInfoFactory.CreateInstance(_measResultsKey);
+            _measResultsKey.LabelText1 = "Meas Results";
+            _measResultsKey.ButtonData = DataType.MeasResults;
+            Add(_measResultsKey);
+            _selectionParameter = new EnumParameter<DataType>(false, null) { Value = DataType.ParameterSet };
+            OneOfNInfoListCollection.Add(new OneOfNInfoList(ParamSetKey, _measResultsKey) { BindParameter = _selectionParameter });
+            _saveAsKey = SoftKeyInfoFactory.CreateInstance(_saveAsKey);
+            _saveAsKey.LabelText1 = "Save As...";
+            _saveAsKey.Click += OnSaveClick;
+            Add(_saveAsKey);
+            _formatParameterSetSerializer = InstrumentServiceProvider.GetService<IMsrFormatParameterSetSerializer>();
+            Title = "Export Data";
+        }
+
         #region Event Handlers
 
         // ---------------------- Save As Key Handluing ---------------------

@@ -20,6 +20,29 @@ namespace Agilent.SA.Measurements
         private IEnumParameter _selectionParameter;
         private IMsrFormatParameterSetSerializer _formatParameterSetSerializer;
 
+        /// <summary>
+        /// Parameter Set (the base's branch key) or Mask, chosen on the selection parameter, and
+        /// Open, which imports the choice.
+        /// </summary>
+        public MsrImportDataPanelInfo(IDataDictionary dic, object[] args)
+            : base(dic, args)
+        {
+            AddParamSetKey(HelpContext);
+            ParamSetKey.ButtonData = DataType.ParameterSet;
+            _maskKey = SoftKeyInfoFactory.CreateInstance(_maskKey);
+            _maskKey.LabelText1 = "Mask";
+            _maskKey.ButtonData = DataType.Mask;
+            Add(_maskKey);
+            _selectionParameter = new EnumParameter<DataType>(false, null) { Value = DataType.ParameterSet };
+            OneOfNInfoListCollection.Add(new OneOfNInfoList(ParamSetKey, _maskKey) { BindParameter = _selectionParameter });
+            _openKey = SoftKeyInfoFactory.CreateInstance(_openKey);
+            _openKey.LabelText1 = "Open...";
+            _openKey.Click += OnOpenClick;
+            Add(_openKey);
+            _formatParameterSetSerializer = InstrumentServiceProvider.GetService<IMsrFormatParameterSetSerializer>();
+            Title = "Import Data";
+        }
+
         private void OnOpenClick(object sender, EventArgs e)
         {
             // While help mode is active, pressing the key must not perform the import.

@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 using System.Drawing;
 using Agilent.SA.Graph;
+using Agilent.SA.Graph.DrawEngine;
 using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements.FrequencyScan

@@ -2,7 +2,7 @@
 namespace Agilent.SA.AppCommon {
     [System.ComponentModel.DesignerCategory("")]
     public class BranchButtonBase : SoftKey {
-        /// <summary>The value the key stands for (its key info's ButtonData).</summary>
-        public object ButtonData { get; set; }
+        /// <summary>The value the key stands for (its key info's ButtonData): the soft key's own, which a one-of-N group orders by.</summary>
+        public new object ButtonData { get { return base.ButtonData; } set { base.ButtonData = value; } }
     }
 }

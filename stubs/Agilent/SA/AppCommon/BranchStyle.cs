@@ -389,5 +389,7 @@ namespace Agilent.SA.AppCommon {
         NoAutoResetNoHelp,
         NoAutoReset,
         CustomBranch,
+        ARROWS,
+        ActivateBranchSequential,
     }
 }

@@ -441,5 +441,7 @@ namespace Agilent.SA.AppCommon {
         MultilineSupplementalWithReset,
         HotFocus,
         IndicationStep,
+        DIRECT_ACTION,
+        NoExit,
     }
 }

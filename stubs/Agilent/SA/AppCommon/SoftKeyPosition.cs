@@ -104,5 +104,14 @@ namespace Agilent.SA.AppCommon {
         Two,
         Key7,
         SK_F2,
+        SK_POSITION_1,
+        SK_POSITION_2,
+        SK_POSITION_3,
+        SK_POSITION_4,
+        SK_POSITION_5,
+        LowerKey1,
+        LowerKey2,
+        LowerKey3,
+        LowerKey5,
     }
 }

@@ -176,5 +176,8 @@ namespace Agilent.SA.AppCommon {
         Gray = Grayed,
         StateZero = Normal,
         StateThree = Selected,
+        KEY_SELECTED_SELECTED_ENABLED = Selected,
+        KEY_SELECTED_NONSELECTED = Unselected,
+        KeyPressed = Pressed,
     }
 }

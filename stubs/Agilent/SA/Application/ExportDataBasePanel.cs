@@ -10,7 +10,7 @@ using Agilent.SA.Serialize;
 namespace Agilent.SA.Application {
     [System.ComponentModel.DesignerCategory("")]
     public class ExportDataBasePanel : SoftPanel {
-        protected readonly ArrayList m_oneOfNList = new ArrayList();
+        protected OneOfNButtonCollection m_oneOfNList = new OneOfNButtonCollection();
         protected OneOfNSelectionBranchButton m_ampcorSelectBranchBtn = new OneOfNSelectionBranchButton();
         protected ImmediateActionButton m_saveAs = new ImmediateActionButton();
         protected SoftKey m_selectedButton;
@@ -33,6 +33,33 @@ namespace Agilent.SA.Application {
 
         /// <summary>Save As: exports the chosen data.</summary>
         protected virtual void OnClickSaveAs(object sender, EventArgs e) {
+        }
+
+        /// <summary>The text of the chosen data kind, which the file panels show.</summary>
+        public virtual string SelectedButtonText { get { return m_selectedButtonText; } set { m_selectedButtonText = value; } }
+
+        /// <summary>The amplitude correction chosen (the system's AmpcorSelected; 9 is the MPA adapter's correction) and the MPA adapter's correction chosen.</summary>
+        protected Keysight.SA.Data.IIntParameter _corrSave = InstrumentServiceProvider.GetService<ISystemDataService>()["AmpcorSelected"] as Keysight.SA.Data.IIntParameter;
+        protected Keysight.SA.Data.IIntParameter _mpaCorrSave = InstrumentServiceProvider.GetService<ISystemDataService>()["MPAdapterAmpcorSaveSelection"] as Keysight.SA.Data.IIntParameter;
+
+        /// <summary>The kind of correction chosen: the MPA adapter's (slot 9) or an amplitude correction.</summary>
+        protected DataContainerType GetInputCorrectionType() {
+            return _corrSave.Value == 9 ? DataContainerType.MPAmplitudeCorrection : DataContainerType.AmplitudeCorrection;
+        }
+
+        /// <summary>The number of the correction chosen, of its kind.</summary>
+        protected int GetInputCorrectionId() {
+            return _corrSave.Value == 9 ? _mpaCorrSave.Value : _corrSave.Value;
+        }
+
+        /// <summary>Lights the chosen data kind's key and darkens the others of the group.</summary>
+        protected void UpdateButtonState() {
+            foreach (object o in m_oneOfNList) {
+                SoftKey key = o as SoftKey;
+                if (key == null) continue;
+                key.SelectedKeyState = key == m_selectedButton;
+                key.KeyState = key.SelectedKeyState ? SoftKeyStates.Selected : SoftKeyStates.Unselected;
+            }
         }
     }
 }

@@ -9,7 +9,7 @@ using Agilent.SA.Serialize;
 namespace Agilent.SA.Application {
     [System.ComponentModel.DesignerCategory("")]
     public class ImportDataBasePanel : SoftPanel {
-        protected readonly ArrayList m_oneOfNList = new ArrayList();
+        protected OneOfNButtonCollection m_oneOfNList = new OneOfNButtonCollection();
         protected OneOfNSelectionBranchButton m_ampcorSelectBranchBtn = new OneOfNSelectionBranchButton();
         protected ImmediateActionButton m_open = new ImmediateActionButton();
         protected SoftKey m_selectedButton;
@@ -29,6 +29,26 @@ namespace Agilent.SA.Application {
 
         /// <summary>Open: imports the chosen data.</summary>
         protected virtual void OnClickOpen(object sender, EventArgs e) {
+        }
+
+        /// <summary>The text of the chosen data kind, which the file panels show.</summary>
+        public virtual string SelectedButtonText { get { return m_selectedButtonText; } set { m_selectedButtonText = value; } }
+
+        /// <summary>Works out the chosen data kind's text and file type; a derived panel does it for its keys.</summary>
+        protected virtual void UpdateSelectedButtonText() { }
+
+        /// <summary>The amplitude correction chosen (the system's AmpcorSelected; 9 is the MPA adapter's correction) and the MPA adapter's correction chosen.</summary>
+        protected Keysight.SA.Data.IIntParameter _corrRecall = InstrumentServiceProvider.GetService<ISystemDataService>()["AmpcorSelected"] as Keysight.SA.Data.IIntParameter;
+        protected Keysight.SA.Data.IIntParameter _mpaCorrRecall = InstrumentServiceProvider.GetService<ISystemDataService>()["MPAdapterAmpcorRecallSelection"] as Keysight.SA.Data.IIntParameter;
+
+        /// <summary>The kind of correction chosen: the MPA adapter's (slot 9) or an amplitude correction.</summary>
+        protected DataContainerType GetInputCorrectionType() {
+            return _corrRecall.Value == 9 ? DataContainerType.MPAmplitudeCorrection : DataContainerType.AmplitudeCorrection;
+        }
+
+        /// <summary>The number of the correction chosen, of its kind.</summary>
+        protected int GetInputCorrectionId() {
+            return _corrRecall.Value == 9 ? _mpaCorrRecall.Value : _corrRecall.Value;
         }
     }
 }

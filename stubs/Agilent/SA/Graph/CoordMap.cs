@@ -43,6 +43,11 @@ namespace Agilent.SA.Graph {
         /// <summary>Whether traces are clipped at the plot's top and bottom; kept as set.</summary>
         public bool VertClip { get; set; }
 
+        /// <summary>The pixel of a trace point.</summary>
+        public System.Drawing.PointF TransformStr(Agilent.SA.Graph.DrawEngine.PointDStr point) {
+            return new System.Drawing.PointF(XTransformFloat(point.X), YTransformFloat(point.Y));
+        }
+
         public float XTransformFloat(double x) {
             return XTransform(x);
         }

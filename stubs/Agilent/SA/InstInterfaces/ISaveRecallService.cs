@@ -3,8 +3,9 @@ using Agilent.SA.Serialize;
 
 namespace Agilent.SA.InstInterfaces {
     public interface ISaveRecallService {
-        void ImportDataFromFile(DataContainerType type, int index);
-        void ExportAsDataToFile(DataContainerType type, int index);
+        /// <summary>Imports (exports) the data; true when the file was read (written).</summary>
+        bool ImportDataFromFile(DataContainerType type, int index);
+        bool ExportAsDataToFile(DataContainerType type, int index);
         /// <summary>Recalls a preset mask file, or an EVM setup file, from the folder of that name.</summary>
         void RecallPresetMaskFile(string folder);
         void RecallEVMSetupFile(string folder);

@@ -18,6 +18,7 @@ namespace Agilent.SA.InstInterfaces {
             AddService<ISystemApplication>(new SystemApplication());
             AddService<IApplicationContainer>(new ApplicationContainer());
             AddService<Keysight.SA.InstConfInterfaces.IxSAConfiguration>(new Keysight.SA.InstConfInterfaces.XSAConfiguration());
+            AddService<Agilent.SA.Msr.IMsrFormatParameterSetSerializer>(new Agilent.SA.Msr.MsrFormatParameterSetSerializer());
         }
 
         public static void AddService<T>(T service) {

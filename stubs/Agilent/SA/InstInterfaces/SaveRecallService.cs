@@ -18,16 +18,17 @@ namespace Agilent.SA.InstInterfaces {
             return Path.Combine(Folder, type + "_" + index + ".txt");
         }
 
-        public void ExportAsDataToFile(DataContainerType type, int index) {
+        public bool ExportAsDataToFile(DataContainerType type, int index) {
             KeyValuePair<Func<int, string>, Action<int, string>> h;
             if (!_handlers.TryGetValue(type, out h) || h.Key == null) {
                 Post("No " + type + " data to export");
-                return;
+                return false;
             }
             Directory.CreateDirectory(Folder);
             File.WriteAllText(FileName(type, index), h.Key(index));
             GetSelectedFileName = FileName(type, index);
             Post("Exported " + FileName(type, index));
+            return true;
         }
 
         public void RecallPresetMaskFile(string folder) {
@@ -50,20 +51,21 @@ namespace Agilent.SA.InstInterfaces {
             Post("Recalled " + files[0]);
         }
 
-        public void ImportDataFromFile(DataContainerType type, int index) {
+        public bool ImportDataFromFile(DataContainerType type, int index) {
             KeyValuePair<Func<int, string>, Action<int, string>> h;
             string file = FileName(type, index);
             if (!_handlers.TryGetValue(type, out h) || h.Value == null) {
                 Post("No " + type + " data can be imported");
-                return;
+                return false;
             }
             if (!File.Exists(file)) {
                 Post("File not found: " + file);
-                return;
+                return false;
             }
             h.Value(index, File.ReadAllText(file));
             GetSelectedFileName = file;
             Post("Imported " + file);
+            return true;
         }
 
         private static void Post(string message) {

@@ -12,6 +12,10 @@ namespace Agilent.SA.InstInterfaces {
             _data.Add(new EnumParameter("Themes", typeof(Themes), Themes.Normal));
             _data.Add(new StringParameter("RemoteIPAddress", string.Empty));
             _data.Add(new StringParameter("RemoteScpiSocketPort", "5025"));
+            // The amplitude correction the file panels save or recall (9 stands for the MPA adapter's correction, chosen by its own selection).
+            _data.Add(new IntParameter("AmpcorSelected", 1, 1, 9));
+            _data.Add(new IntParameter("MPAdapterAmpcorSaveSelection", 1, 1, 4));
+            _data.Add(new IntParameter("MPAdapterAmpcorRecallSelection", 1, 1, 4));
             // The stand-in analyzer: the measurement's platform plus the instrument-level options it lacks or has.
             System.Collections.Hashtable platform = Measurements.GpsaParameters.CreatePlatformDatabase();
             platform["RFInputPowerRangingAvailable"] = false;

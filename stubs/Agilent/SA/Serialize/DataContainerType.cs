@@ -23,5 +23,13 @@ namespace Agilent.SA.Serialize {
         AmptdCorrGroup,
         DisturbanceList,
         Register,
+        MEAS_RESULT,
+        LIMIT_LINE,
+        DATA_FORMAT,
+        AMPLITUDE_CORRECTIONS_GROUP,
+        IqDataRecord,
+        AmpcorGroup,
+        MeasurementStateFile,
+        MeasurementResultsFile,
     }
 }

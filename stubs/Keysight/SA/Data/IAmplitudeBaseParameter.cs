@@ -2,5 +2,8 @@
 namespace Keysight.SA.Data {
     public interface IAmplitudeBaseParameter : IDoubleParameter {
         AntennaAmplitudeUnit InternalUnit { get; }
+        /// <summary>The unit the amplitude is shown in, and the impedance it is converted at.</summary>
+        IAmplitudeUnitParameter AmplitudeUnit { get; set; }
+        IImpedanceParameter Impedance { get; set; }
     }
 }

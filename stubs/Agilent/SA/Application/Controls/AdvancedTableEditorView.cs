@@ -19,7 +19,7 @@ namespace Agilent.SA.Application.Controls {
         protected readonly Control _tableView = new Control();
         protected readonly Control _tableTitle = new Control();
         private readonly EventConnectionManager _eventConnectionManager = new EventConnectionManager();
-        private readonly List<ResultControl> _results = new List<ResultControl>();
+        private readonly List<Control> _results = new List<Control>();
 
         public AdvancedTableEditorView(IMeasurement meas) {
             _tableEditorResult = new TableEditorControl(meas);
@@ -40,7 +40,8 @@ namespace Agilent.SA.Application.Controls {
         /// <summary>One flag a laid-out result: true when it is docked beside the editor.</summary>
         public bool[] DockedControl { get; set; }
 
-        public void LayoutView(params ResultControl[] results) {
+        /// <summary>The views laid out beside the editor: result controls, or any control (a graph).</summary>
+        public void LayoutView(params Control[] results) {
             _results.Clear();
             _results.AddRange(results);
         }
@@ -51,7 +52,7 @@ namespace Agilent.SA.Application.Controls {
             controls.Add(_tableEditorResult);
             for (int i = 0; i < _results.Count; i++) {
                 if (DockedControl == null || i >= DockedControl.Length || DockedControl[i]) {
-                    _results[i].DesiredSize = new Size(67, 100);
+                    if (_results[i] is ResultControl) ((ResultControl)_results[i]).DesiredSize = new Size(67, 100);
                     controls.Add(_results[i]);
                 }
             }

@@ -4,15 +4,40 @@ using System.Drawing;
 
 namespace Agilent.SA.Graph.DrawEngine {
     public class BasicTrace : Xsa.Presentation.DrawEngineBase.BasicTrace {
-        /// <summary>The points held, each its x and y value; empty when there are none.</summary>
-        public PointDStr[] RawData {
-            get {
-                if (Data == null) return new PointDStr[0];
-                PointDStr[] points = new PointDStr[Data.Length];
-                for (int i = 0; i < points.Length; i++)
-                    points[i] = new PointDStr(XData != null && i < XData.Length ? XData[i] : i, Data[i]);
-                return points;
-            }
+        /// <summary>The points held, each its x and y value (the index where the trace has no x values); resized and
+        /// written point by point.</summary>
+        public RawTraceData RawData {
+            get { return new RawTraceData(this); }
+        }
+
+        public BasicTrace() {
+        }
+
+        /// <summary>A trace of the graph <paramref name="parent"/> drawn in <paramref name="normalColor"/> (<paramref name="viewColor"/> while viewed), number <paramref name="index"/> there.</summary>
+        public BasicTrace(Color normalColor, Color viewColor, Agilent.SA.Graph.DisplayBase parent, int index) {
+            NormalColor = normalColor;
+            ViewColor = viewColor;
+            ParentDisplay = parent;
+            Index = index;
+        }
+
+        /// <summary>The graph the trace belongs to, and its number there (-1 for none).</summary>
+        public Agilent.SA.Graph.DisplayBase ParentDisplay { get; private set; }
+        public int Index { get; private set; } = -1;
+
+        /// <summary>Takes numPoints points of the x and y values, the first numValidPoints of them valid.</summary>
+        public virtual void Update(double[] xPos, double[] yPos, int numPoints, int numValidPoints) {
+            RawData.ReSize(numPoints);
+            for (int i = 0; i < numValidPoints; i++) RawData.Update(i, xPos[i], yPos[i]);
+            NumValidPoints = numValidPoints;
+        }
+
+        /// <summary>Draws the valid points joined by lines in the trace's colour.</summary>
+        public virtual void Draw(Agilent.SA.Graph.CoordMap m, Graphics g) {
+            if (!On || NumValidPoints < 2) return;
+            using (Pen p = new Pen(CurrentColor))
+                for (int i = 0; i < NumValidPoints - 1; i++)
+                    g.DrawLine(p, (PointF)m.TransformStr(RawData[i]), (PointF)m.TransformStr(RawData[i + 1]));
         }
 
         public Agilent.SA.Graph.TraceDrawMode DrawMode { get; set; }

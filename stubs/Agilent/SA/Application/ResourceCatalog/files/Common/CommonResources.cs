@@ -112,5 +112,6 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Common {
         public static string InvalidMixerProtAttACoupState { get { return ResourceManager.GetString("InvalidMixerProtAttACoupState", Culture); } }
         public static string TheOperationCouldNotBePerformed { get { return ResourceManager.GetString("TheOperationCouldNotBePerformed", Culture); } }
         public static string DistributionZoomAlreadyInEffect { get { return ResourceManager.GetString("DistributionZoomAlreadyInEffect", Culture); } }
+        public static string CommonResources_DIRECTION_CANNOT_COMPLETE { get { return ResourceManager.GetString("CommonResources_DIRECTION_CANNOT_COMPLETE", Culture); } }
     }
 }
