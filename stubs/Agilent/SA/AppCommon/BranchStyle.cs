@@ -390,5 +390,7 @@ namespace Agilent.SA.AppCommon {
         NoAutoReset,
         CustomBranch,
         Flat,
+        ARROWS,
+        ActivateBranchSequential,
     }
 }

@@ -444,5 +444,7 @@ namespace Agilent.SA.AppCommon {
         SelectAction,
         Callout,
         ActiveGreen,
+        DIRECT_ACTION,
+        NoExit,
     }
 }

@@ -111,5 +111,14 @@ namespace Agilent.SA.AppCommon {
         FourthFromTop,
         FifthFromTop,
         SixthFromTop,
+        SK_POSITION_1,
+        SK_POSITION_2,
+        SK_POSITION_3,
+        SK_POSITION_4,
+        SK_POSITION_5,
+        LowerKey1,
+        LowerKey2,
+        LowerKey3,
+        LowerKey5,
     }
 }

@@ -25,5 +25,13 @@ namespace Agilent.SA.Serialize {
         Register,
         MapCsvFile,
         MapXML,
+        MEAS_RESULT,
+        LIMIT_LINE,
+        DATA_FORMAT,
+        AMPLITUDE_CORRECTIONS_GROUP,
+        IqDataRecord,
+        AmpcorGroup,
+        MeasurementStateFile,
+        MeasurementResultsFile,
     }
 }
