@@ -20,6 +20,7 @@ using Agilent.SA.Measurements.WLANMeasUtil;
 
 namespace Agilent.SA.Measurements
 {
+    using Utilities = Agilent.SA.Measurements.WlanEvm.Utilities;
     /// <summary>
     /// Soft-key panel for choosing what Open imports: a capture buffer, a mask file, or an 11ax
     /// configuration (that key exists only with the OFDMA license).

@@ -441,5 +441,10 @@ namespace Agilent.SA.AppCommon {
         MultilineSupplementalWithReset,
         HotFocus,
         IndicationStep,
+        GroupTop,
+        GroupBottom,
+        PressNow,
+        Arrow,
+        PushBtn,
     }
 }

@@ -104,5 +104,12 @@ namespace Agilent.SA.AppCommon {
         Two,
         Key7,
         SK_F2,
+        Bottom0,
+        Bottom1,
+        Position2,
+        Position4,
+        Bottom3,
+        Bottom4,
+        Bottom5,
     }
 }

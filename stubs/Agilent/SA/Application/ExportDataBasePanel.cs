@@ -13,6 +13,8 @@ namespace Agilent.SA.Application {
         protected readonly ArrayList m_oneOfNList = new ArrayList();
         protected OneOfNSelectionBranchButton m_ampcorSelectBranchBtn = new OneOfNSelectionBranchButton();
         protected ImmediateActionButton m_saveAs = new ImmediateActionButton();
+        /// <summary>The input corrections key, hidden unless a derived panel shows it.</summary>
+        public OneOfNSelectionButton InputCorrectionButton { get; } = new OneOfNSelectionButton { LabelText1 = "Input Corrections", Visible = false };
         protected SoftKey m_selectedButton;
         protected string m_selectedButtonText;
         protected DataFileType m_dataFileType;
@@ -28,6 +30,7 @@ namespace Agilent.SA.Application {
             m_oneOfNList.Add(m_ampcorSelectBranchBtn);
             Controls.Add(m_ampcorSelectBranchBtn);
             Controls.Add(m_saveAs);
+            Controls.Add(InputCorrectionButton);
             m_saveAs.Click += (s, e) => OnClickSaveAs(s, e);
         }
 

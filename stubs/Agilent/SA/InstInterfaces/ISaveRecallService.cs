@@ -10,5 +10,8 @@ namespace Agilent.SA.InstInterfaces {
         void RecallEVMSetupFile(string folder);
         /// <summary>The file last exported to or imported from.</summary>
         string GetSelectedFileName { get; }
+        /// <summary>Exports or imports the analyzer's and the source's list sequences; true when done.</summary>
+        bool ExportSequenceToFile(bool analyzerSequence, bool sourceSequence);
+        bool ImportSequenceFromFile(bool analyzerSequence, bool sourceSequence);
     }
 }

@@ -66,6 +66,17 @@ namespace Agilent.SA.InstInterfaces {
             Post("Imported " + file);
         }
 
+        // The stand-in instrument has no list sequencer: there is no sequence to export or import.
+        public bool ExportSequenceToFile(bool analyzerSequence, bool sourceSequence) {
+            Post("No sequence to export");
+            return false;
+        }
+
+        public bool ImportSequenceFromFile(bool analyzerSequence, bool sourceSequence) {
+            Post("No sequence can be imported");
+            return false;
+        }
+
         private static void Post(string message) {
             IMessageService m = InstrumentServiceProvider.GetService<IMessageService>();
             if (m != null)

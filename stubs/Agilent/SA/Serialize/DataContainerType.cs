@@ -23,5 +23,7 @@ namespace Agilent.SA.Serialize {
         AmptdCorrGroup,
         DisturbanceList,
         Register,
+        Meas,
+        Wlan11axConfig,
     }
 }

@@ -5,5 +5,7 @@ namespace Agilent.SA.Serialize {
         IQ,
         MeasResults,
         AllTracesBinary,
+        SequenceFile,
+        ListSequenceFile,
     }
 }

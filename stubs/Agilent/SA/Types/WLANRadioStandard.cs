@@ -120,5 +120,9 @@ namespace Agilent.SA.Types {
         T_80P11ac_160MHz,
         UwbMobile,
         UwbFixedInfrastructure,
+        A_11J,
+        P_OFDM,
+        ACQUISITION,
+        AUTO,
     }
 }

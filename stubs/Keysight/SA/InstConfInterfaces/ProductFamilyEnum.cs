@@ -13,5 +13,7 @@ namespace Keysight.SA.InstConfInterfaces {
         nrExX,
         X9060A,
         PXASeries,
+        PathWave_VNA_N52xBXX_E52xxBXX,
+        PathWave_Vector_V30XXASRE,
     }
 }

@@ -1804,5 +1804,6 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string SetupTable { get { return ResourceManager.GetString("SetupTable", Culture); } }
         public static string SortDisturbance { get { return ResourceManager.GetString("SortDisturbance", Culture); } }
         public static string StartAnalysis { get { return ResourceManager.GetString("StartAnalysis", Culture); } }
+        public static string RightArrow { get { return ResourceManager.GetString("RightArrow", Culture); } }
     }
 }
