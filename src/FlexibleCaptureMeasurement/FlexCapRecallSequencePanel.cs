@@ -9,7 +9,6 @@ using Agilent.SA.AppCommon;
 using Agilent.SA.Services.Data;
 using Agilent.SA.SaveRecall;
 using Agilent.SA.Types;
-using Agilent.SA.Serialize;
 using Agilent.SA.Utils;
 using Agilent.SA.ExecutionControl;
 using Agilent.SA.Feature;

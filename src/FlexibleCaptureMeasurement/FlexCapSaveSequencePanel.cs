@@ -6,7 +6,6 @@ using Agilent.SA.Application;
 using Agilent.SA.AppCommon;
 using Keysight.SA.Data;
 using Agilent.SA.Types;
-using Agilent.SA.Serialize;
 using Agilent.SA.Instrument.Common;
 
 namespace Agilent.SA.Measurements.FlexibleCaptureMeasurement

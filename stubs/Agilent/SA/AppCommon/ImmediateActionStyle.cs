@@ -446,5 +446,6 @@ namespace Agilent.SA.AppCommon {
         PressNow,
         Arrow,
         PushBtn,
+        TwoLineLabel,
     }
 }

@@ -111,5 +111,7 @@ namespace Agilent.SA.AppCommon {
         Bottom3,
         Bottom4,
         Bottom5,
+        BottomLeftInner,
+        Inner,
     }
 }

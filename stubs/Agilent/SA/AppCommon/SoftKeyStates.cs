@@ -152,6 +152,7 @@ namespace Agilent.SA.AppCommon {
         ActiveLabeled,
         SelectedOn,
         SelectedOff,
+        ActiveWithFocus,
         Held = Pressed,
         Down = KeyDown,
         Current = activeCurrent,

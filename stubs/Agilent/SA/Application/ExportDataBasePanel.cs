@@ -6,11 +6,12 @@ using System.Windows.Forms;
 using Agilent.SA.AppCommon;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Serialize;
+using Agilent.SA.Types;
 
 namespace Agilent.SA.Application {
     [System.ComponentModel.DesignerCategory("")]
     public class ExportDataBasePanel : SoftPanel {
-        protected readonly ArrayList m_oneOfNList = new ArrayList();
+        protected readonly OneOfNButtonCollection m_oneOfNList = new OneOfNButtonCollection();
         protected OneOfNSelectionBranchButton m_ampcorSelectBranchBtn = new OneOfNSelectionBranchButton();
         protected ImmediateActionButton m_saveAs = new ImmediateActionButton();
         /// <summary>The input corrections key, hidden unless a derived panel shows it.</summary>
@@ -32,6 +33,26 @@ namespace Agilent.SA.Application {
             Controls.Add(m_saveAs);
             Controls.Add(InputCorrectionButton);
             m_saveAs.Click += (s, e) => OnClickSaveAs(s, e);
+        }
+
+        /// <summary>The label of the data kind chosen.</summary>
+        public string SelectedButtonText {
+            get { return m_selectedButtonText; }
+            set { m_selectedButtonText = value; }
+        }
+
+        /// <summary>Makes the key the data kind chosen, and shows it selected.</summary>
+        protected void UpdateSelection(SoftKey button) {
+            m_selectedButton = button;
+            UpdateButtonState();
+        }
+
+        /// <summary>Shows the chosen key of the one-of-N group selected, the others not.</summary>
+        protected void UpdateButtonState() {
+            foreach (object key in m_oneOfNList) {
+                SoftKey softKey = key as SoftKey;
+                if (softKey != null) softKey.SelectedKeyState = softKey == m_selectedButton;
+            }
         }
 
         /// <summary>Save As: exports the chosen data.</summary>

@@ -12,6 +12,8 @@ namespace Agilent.SA.Application {
         string Name { get; }
         /// <summary>The mode's measurement of that name, or null.</summary>
         IMeasurement GetMeasurement(string name);
+        /// <summary>The mode's own settings.</summary>
+        Agilent.SA.InstInterfaces.IDataDictionary DataDictionary { get; }
         // Raised before a mode preset.
         event System.EventHandler Presetting;
     }

@@ -5,6 +5,7 @@ using System.Collections;
 using Agilent.SA.AppCommon;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Serialize;
+using Agilent.SA.Types;
 
 namespace Agilent.SA.Application {
     [System.ComponentModel.DesignerCategory("")]

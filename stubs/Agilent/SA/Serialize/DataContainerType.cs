@@ -25,5 +25,7 @@ namespace Agilent.SA.Serialize {
         Register,
         Meas,
         Wlan11axConfig,
+        StateAmplitudeCorrections,
+        IQCaptureBufferCorrections,
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the host's kinds of data file that the export and import panels choose between.
-namespace Agilent.SA.Serialize {
+namespace Agilent.SA.Types {
     public enum DataFileType {
         TraceData,
         IQ,
@@ -7,5 +7,10 @@ namespace Agilent.SA.Serialize {
         AllTracesBinary,
         SequenceFile,
         ListSequenceFile,
+        StateAmplitudeCorrections,
+        IQCaptureBufferCorrections,
+        SxM_MultiBand,
+        SxM,
+        SoappCalTable,
     }
 }
