@@ -3,7 +3,6 @@ using System.Collections;
 using System.Windows.Forms;
 using Agilent.SA.AppCommon;
 using Agilent.SA.Application;
-using Agilent.SA.DataDictionary;
 using Agilent.SA.Graph.DrawEngine;
 using Agilent.SA.InstCommon;
 using Agilent.SA.InstInterfaces;

@@ -447,5 +447,6 @@ namespace Agilent.SA.AppCommon {
         Arrow,
         PushBtn,
         TwoLineLabel,
+        Callout,
     }
 }

@@ -113,5 +113,9 @@ namespace Agilent.SA.AppCommon {
         Bottom5,
         BottomLeftInner,
         Inner,
+        ThirdFromTop,
+        FourthFromTop,
+        FifthFromTop,
+        SixthFromTop,
     }
 }

@@ -27,5 +27,7 @@ namespace Agilent.SA.Serialize {
         Wlan11axConfig,
         StateAmplitudeCorrections,
         IQCaptureBufferCorrections,
+        MapCsvFile,
+        MapXML,
     }
 }
