@@ -41,7 +41,11 @@ namespace Agilent.SA.Application {
             }
         }
 
+        /// <summary>Save As: exports the sequence of the first key (the first flag, as the derived panels pass it), and goes back to the panel before.</summary>
         protected virtual void OnClickOpen(object sender, EventArgs e) {
+            if (m_saveRecallService != null) m_saveRecallService.ExportSequenceToFile(true, false);
+            SoftPanelContainer container = ParentControl as SoftPanelContainer;
+            if (container != null) container.Previous();
         }
     }
 }
