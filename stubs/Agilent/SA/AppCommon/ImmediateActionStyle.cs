@@ -446,5 +446,11 @@ namespace Agilent.SA.AppCommon {
         ActiveGreen,
         DIRECT_ACTION,
         NoExit,
+        GroupTop,
+        GroupBottom,
+        PressNow,
+        Arrow,
+        PushBtn,
+        TwoLineLabel,
     }
 }

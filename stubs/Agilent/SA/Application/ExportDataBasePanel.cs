@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Agilent.SA.AppCommon;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Serialize;
+using Agilent.SA.Types;
 
 namespace Agilent.SA.Application {
     [System.ComponentModel.DesignerCategory("")]
@@ -13,6 +14,8 @@ namespace Agilent.SA.Application {
         protected OneOfNButtonCollection m_oneOfNList = new OneOfNButtonCollection();
         protected OneOfNSelectionBranchButton m_ampcorSelectBranchBtn = new OneOfNSelectionBranchButton();
         protected ImmediateActionButton m_saveAs = new ImmediateActionButton();
+        /// <summary>The input corrections key, hidden unless a derived panel shows it.</summary>
+        public OneOfNSelectionButton InputCorrectionButton { get; } = new OneOfNSelectionButton { LabelText1 = "Input Corrections", Visible = false };
         protected SoftKey m_selectedButton;
         protected string m_selectedButtonText;
         protected DataFileType m_dataFileType;
@@ -28,7 +31,14 @@ namespace Agilent.SA.Application {
             m_oneOfNList.Add(m_ampcorSelectBranchBtn);
             Controls.Add(m_ampcorSelectBranchBtn);
             Controls.Add(m_saveAs);
+            Controls.Add(InputCorrectionButton);
             m_saveAs.Click += (s, e) => OnClickSaveAs(s, e);
+        }
+
+        /// <summary>Makes the key the data kind chosen, and shows it selected.</summary>
+        protected void UpdateSelection(SoftKey button) {
+            m_selectedButton = button;
+            UpdateButtonState();
         }
 
         /// <summary>Save As: exports the chosen data.</summary>

@@ -33,5 +33,9 @@ namespace Agilent.SA.Serialize {
         AmpcorGroup,
         MeasurementStateFile,
         MeasurementResultsFile,
+        Meas,
+        Wlan11axConfig,
+        StateAmplitudeCorrections,
+        IQCaptureBufferCorrections,
     }
 }

@@ -123,5 +123,9 @@ namespace Agilent.SA.Types {
         IEEE802_11p,
         IEEE802_11ac,
         IEEE802_11ah,
+        A_11J,
+        P_OFDM,
+        ACQUISITION,
+        AUTO,
     }
 }

@@ -1805,5 +1805,6 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string SortDisturbance { get { return ResourceManager.GetString("SortDisturbance", Culture); } }
         public static string StartAnalysis { get { return ResourceManager.GetString("StartAnalysis", Culture); } }
         public static string CorrGroup { get { return ResourceManager.GetString("CorrGroup", Culture); } }
+        public static string RightArrow { get { return ResourceManager.GetString("RightArrow", Culture); } }
     }
 }
