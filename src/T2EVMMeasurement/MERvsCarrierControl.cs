@@ -34,6 +34,8 @@ using System.Linq;
 // All measurement code is packaged in this name space
 namespace Agilent.SA.Measurements.T2EVMMeasurement
 {
+    using YCoordType = Agilent.SA.Graph.DrawEngine.YCoordType;
+    using YAxisType = Agilent.SA.Graph.DrawEngine.YAxisType;
     /// <summary>
     /// Adds a control to be used in Trace display configuration
     /// </summary>

@@ -15,6 +15,11 @@ using Agilent.SA.Graph.DrawEngine;
 
 namespace Agilent.SA.Measurements.T2EVMMeasurement
 {
+    using GraphDrawType = Agilent.SA.Graph.DrawEngine.GraphDrawType;
+    using SymbolDrawType = Agilent.SA.Graph.DrawEngine.SymbolDrawType;
+    using RefreshType = Agilent.SA.Graph.DrawEngine.RefreshType;
+    using YCoordType = Agilent.SA.Graph.DrawEngine.YCoordType;
+    using YAxisType = Agilent.SA.Graph.DrawEngine.YAxisType;
     [System.ComponentModel.DesignerCategory("")]
     public class MERvsTimeControl : ResultControl
     {

@@ -15,6 +15,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
     using System.Drawing;
     using System.Runtime.CompilerServices;
     using System.Windows.Forms;
+    using YRefPosition = Agilent.SA.Measurements.YRefPosition;
 
     [DesignerCategory("")]
     public class PhasevsFreqControl : ResultControl

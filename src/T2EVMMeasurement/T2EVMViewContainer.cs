@@ -29,6 +29,7 @@ using Agilent.Vsa.ResultsInterfaces;
 using Agilent.Vsa.DataLib.Interop;
 namespace Agilent.SA.Measurements.T2EVMMeasurement
 {
+	using SystemColors = System.Drawing.SystemColors;
 	/// <summary>
 	/// Screen container for the DVB-T2 / ATSC 3.0 modulation-quality measurement. It owns every
 	/// result view and the measurement bar. It switches the active view when "DispViewType"

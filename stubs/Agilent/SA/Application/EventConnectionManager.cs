@@ -8,6 +8,14 @@ namespace Agilent.SA.Application {
         private readonly List<KeyValuePair<IDataObject, EventHandler>> _entries = new List<KeyValuePair<IDataObject, EventHandler>>();
         private bool _connected;
 
+        public EventConnectionManager() {
+        }
+
+        /// <summary>A manager that starts connected when asked (the first flag, weak references, is not needed here).</summary>
+        public EventConnectionManager(bool weakReferences, bool connected) {
+            _connected = connected;
+        }
+
         public bool IsConnected {
             get { return _connected; }
         }

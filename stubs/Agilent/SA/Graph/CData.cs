@@ -49,6 +49,8 @@ namespace Agilent.SA.Graph {
 
         }
         public short[] Bars { get; set; }
+        public short PointsPerSymbol { get; set; } = 1;
+        public short XPointsPerSymbol { get; set; } = 1;
         public short BarBase { get; set; }
         public int[] BarToColors { get; set; }
     }

@@ -9,5 +9,6 @@ namespace Agilent.SA.Graph {
         public object YStyle { get; set; }
         public object LimitData { get; set; }
         public object YCoordinate { get; set; }
+        public bool IsAvgCalc { get; set; }
     }
 }

@@ -38,6 +38,8 @@ namespace Agilent.SA.Graph {
             GoldenDark,
             GoldenLight,
             BlackandWhite,
+            BrightFlat,
+            BrokenWhiteFlat,
             BlackFlat,
             WhiteFlat,
         Defaults,

@@ -34,5 +34,7 @@ namespace Agilent.SA.Measurements {
         Mesh0 = LeftEdge,
         Mesh5 = Center,
         Mesh10 = RightEdge,
+        RefLevel = LeftEdge,
+        BottomLevel = RightEdge,
     }
 }

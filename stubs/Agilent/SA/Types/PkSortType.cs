@@ -11,5 +11,6 @@ namespace Agilent.SA.Types {
         Time,
         ABScissa,
         ABS_X,
+        AbsoluteMagnitudeYAxis,
     }
 }

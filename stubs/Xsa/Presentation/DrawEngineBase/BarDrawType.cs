@@ -26,5 +26,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         Histogram,
         BarOnly,
         Wide,
+        FullBar,
     }
 }

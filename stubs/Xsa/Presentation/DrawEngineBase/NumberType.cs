@@ -22,5 +22,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         NumberType_Numeric,
         AutoRange,
         Double,
+        Display,
     }
 }

@@ -77,5 +77,8 @@ namespace Xsa.Presentation.DrawEngineBase {
         ANNOT,
         BITMAP,
         OBJECT,
+        CLEARRESULTS,
+        DRAWRESULTS,
+        DRAWBACKGROUND,
     }
 }

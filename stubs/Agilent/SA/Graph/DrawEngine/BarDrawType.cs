@@ -106,6 +106,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         Median,
         DRAW,
         btVertical = 5000,
+        BARSINGLE,
+        NoOutline,
         Agilent_SA_Graph_DrawEngine_BarDrawType_None = None,
     }
 }

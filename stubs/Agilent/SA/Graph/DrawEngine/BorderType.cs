@@ -69,6 +69,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         PlotOnly,
         BOX,
         Black,
+        INNER2,
+        Cell,
+        STDBorder,
         Agilent_SA_Graph_DrawEngine_BorderType_NoBorder = NoBorder,
     }
 }

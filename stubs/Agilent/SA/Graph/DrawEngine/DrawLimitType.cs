@@ -84,5 +84,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         eDownLimit,
         Helper,
         BOUNDARY_POINTS,
+        REGULARPOS,
+        BoundaryDraw,
+        ColorChange,
+        MinMax,
     }
 }

@@ -91,6 +91,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         XIndeptLine,
         ListVerticalTicks,
         gstFineGrid = 5000,
+        FINE,
+        SolidLine,
+        AllGrid,
         Agilent_SA_Graph_DrawEngine_GridDrawType_Solid = Solid,
     }
 }

@@ -98,5 +98,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         MkrShapeNormal = 902,
         mkrTriangle = 5000,
         Square,
+        SIMPLETRIANGLE,
+        CircleDart,
     }
 }

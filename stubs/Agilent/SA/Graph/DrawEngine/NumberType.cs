@@ -89,6 +89,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         SciNotation = 903,
         ValueType = 904,
         ntFormat = 5000,
+        REAL,
+        FreeForm,
+        DblNumber,
         Agilent_SA_Graph_DrawEngine_NumberType_Decimal = Decimal,
         TYPE_NORMAL = Normal,
     }

@@ -94,6 +94,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         SQUARE,
         PIXEL,
         AlwaysAll,
+        CONNECTAUTO,
+        OneOutOf,
+        FourByFourPixels,
         Agilent_SA_Graph_DrawEngine_PointDrawType_None = None,
     }
 }

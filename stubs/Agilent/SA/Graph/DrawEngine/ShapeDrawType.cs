@@ -86,6 +86,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Triangle = 902,
         stRectangle = 5000,
         Wide,
+        HorzEar,
         Agilent_SA_Graph_DrawEngine_ShapeDrawType_None = None,
     }
 }

@@ -105,5 +105,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Simple,
         SIMPLE,
         stCircle = 5000,
+        ETSI_BROADCAST,
+        Hexagon,
     }
 }

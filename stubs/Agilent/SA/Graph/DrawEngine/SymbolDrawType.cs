@@ -145,6 +145,13 @@ namespace Agilent.SA.Graph.DrawEngine {
         PLUS_SIGN,
         SIMPLE,
         stTriangleRight = 5000,
+        PointOnly,
+        PointType,
+        FillSqSym,
+        TrcSegs,
+        Segment,
+        OpenSqSym,
+        OpenRoundSym,
         Agilent_SA_Graph_DrawEngine_SymbolDrawType_None = None,
     }
 }

@@ -100,5 +100,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         eLinear,
         LeftToRight,
         CenterReference,
+        SHOWLABELS,
+        Centered,
+        LinearT,
+        LeftZero,
     }
 }

@@ -60,6 +60,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         XCOR_FREQUENCY,
         StartStop,
         USER,
+        Numeric,
         Agilent_SA_Graph_DrawEngine_XCoordType_Linear = Linear,
     }
 }

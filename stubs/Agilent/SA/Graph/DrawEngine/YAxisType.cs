@@ -100,5 +100,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         TopToBottom,
         CenterReference,
         LogarithmicActiveMap,
+        VERTICAL,
+        RangePerDiv,
+        LinearY,
+        LeftBottom,
+        Center,
     }
 }

@@ -83,5 +83,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         Magnitude,
         LinearYAxis,
         eLinear,
+        LogY,
+        Numeric,
+        Grid100,
     }
 }

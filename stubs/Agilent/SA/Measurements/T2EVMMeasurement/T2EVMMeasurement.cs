@@ -5,7 +5,7 @@ using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements.T2EVMMeasurement {
-    public class T2EVMMeasurement : MeasurementBase {
+    public class T2EVMMeasurement : DTMBEvmMeasurement.DTMBEvmMeasurement {
         /// <summary>The help numbers of the DVB-T2 menus and their keys.</summary>
         public enum helpContext {
             AdvancedPanelInfo_Control_9 = 33000,
@@ -32,9 +32,13 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
         }
 
         public T2EVMMeasurement() : base("DVB-T2 EVM") {
-            IDataDictionary d = DataDictionary;
+            DataDictionary d = (DataDictionary)DataDictionary;
+            d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", MarkerDataHandler.MARKER_NUM, typeof(MarkerTrace), MarkerTrace.PolarTrace);
             RememberPresets();
+            MarkerDataHandler = new MarkerDataHandler(d);
         }
+
+        public new MarkerDataHandler MarkerDataHandler { get; private set; }
 
         /// <summary>Whether the last L1 signalling decoded was not valid (no frame was synchronized since the last restart).</summary>
         public bool L1ResultsInvalid { get; private set; }
