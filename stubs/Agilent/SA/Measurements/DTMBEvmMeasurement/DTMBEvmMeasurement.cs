@@ -149,11 +149,16 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
             return best;
         }
 
+        /// <summary>The points on a side of the modulation's square grid (32QAM: 6, without the corners).</summary>
+        protected virtual int ConstellationSide() {
+            DTMBModeParamStateFactory.enumModType type = (DTMBModeParamStateFactory.enumModType)DataDictionary.SafeGet<IEnumParameter>("ModType").Value;
+            return type == DTMBModeParamStateFactory.enumModType.QAM64 ? 8 : type == DTMBModeParamStateFactory.enumModType.QAM32 ? 6
+                : type == DTMBModeParamStateFactory.enumModType.QAM16 ? 4 : 2;
+        }
+
         // The ideal points of the subcarriers' modulation, I and Q in turn, at unit mean power (32QAM: a 6 by 6 grid without its corners).
         private float[] Constellation() {
-            DTMBModeParamStateFactory.enumModType type = (DTMBModeParamStateFactory.enumModType)DataDictionary.SafeGet<IEnumParameter>("ModType").Value;
-            int side = type == DTMBModeParamStateFactory.enumModType.QAM64 ? 8 : type == DTMBModeParamStateFactory.enumModType.QAM32 ? 6
-                : type == DTMBModeParamStateFactory.enumModType.QAM16 ? 4 : 2;
+            int side = ConstellationSide();
             System.Collections.Generic.List<float> points = new System.Collections.Generic.List<float>();
             for (int q = 0; q < side; q++)
                 for (int i = 0; i < side; i++) {

@@ -1,8 +1,14 @@
-// Stand-in for the host's DVB-T2 EVM measurement: its data dictionary holds the settings and results the presentation
-// reads, its help numbers by menu and key, the frame synchronization and the copy of the channel response into the
-// normalize reference.
+// Stand-in for the host's DVB-T2 EVM measurement: the DTMB one's demodulation, traces and markers on the DVB-T2
+// carriers, with the DVB-T2 settings the presentation reads (bandwidth, FFT size, carrier mode, guard interval, pilot
+// pattern, PAPR, L1 and PLP setup, MISO, decoding, MER monitor, normalize, scales) under the digital video mode's
+// dictionary, and its results: each point's kind, the PLPs' MER and errors, the MER monitor's points, the L1
+// signalling from the settings; its help numbers by menu and key, the frame synchronization and the copy of the
+// channel response into the normalize reference.
+using System;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
+using Mode = Agilent.SA.Measurements.StateFactoryDigitalVideoModeSetup;
+using Dtmb = Agilent.SA.Measurements.DTMBModeParamStateFactory;
 
 namespace Agilent.SA.Measurements.T2EVMMeasurement {
     public class T2EVMMeasurement : DTMBEvmMeasurement.DTMBEvmMeasurement {
@@ -33,9 +39,318 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
 
         public T2EVMMeasurement() : base("DVB-T2 EVM") {
             DataDictionary d = (DataDictionary)DataDictionary;
+            d.Parent = new DataDictionary("DigitalVideo");
+            // The signal: standard and version, bandwidth, FFT size, carrier mode, guard interval, pilot pattern, PAPR, L1 and PLP setup.
+            GpsaParameters.Enum(d, "Radio Std", Mode.enumT2TransMode.DVBT2Mode);
+            GpsaParameters.Enum(d, "Version", Mode.enumT2Version.Release111);
+            GpsaParameters.Enum(d, "T2Profile", enumProfile.Base);
+            GpsaParameters.Enum(d, "Transmission Mode", Mode.enumT2TransMode.SISO);
+            GpsaParameters.Enum(d, "MISOMode", MISOModeEnum.Both);
+            GpsaParameters.Enum(d, "MISODispType", MISOModeEnum.TX1);
+            GpsaParameters.Enum(d, "Radio BW", EVMDigitalVideoMeasurement.RadioBW.BW_8MHz);
+            GpsaParameters.Enum(d, "FFTSize", enumFFTSize.FFT8k);
+            GpsaParameters.Enum(d, "Carrier Mode", enumCarrierMode.Normal);
+            GpsaParameters.Enum(d, "GI", enumT2GI.GI_1_DIV_8);
+            GpsaParameters.Enum(d, "FFTStartPos", FFTStartPosEnum.CP4of8);
+            GpsaParameters.Enum(d, "Pilot Pattern", enumPilotPattern.PP2);
+            GpsaParameters.Enum(d, "PAPR", enumPAPR.None);
+            GpsaParameters.Enum(d, "L1Post Mod", enumL1PostMod.QAM16);
+            GpsaParameters.Enum(d, "PLP Mod", enumPLPMod.QAM256);
+            GpsaParameters.Enum(d, "PLP Cod", enumPLPCR.Rate3_5);
+            GpsaParameters.Enum(d, "FEC Type", enumFECType.Normal);
+            GpsaParameters.Enum(d, "BERCountType", enumBERCountType.BER_BEFORE_LDPC);
+            GpsaParameters.Enum(d, "MirrorSpecFlag", enumSpectrum.Normal);
+            GpsaParameters.Bool(d, "PLP Rotation", false);
+            GpsaParameters.Int(d, "PLP Num", 1, 1, 255);
+            GpsaParameters.Int(d, "PLPID", 0, 0, 255);
+            GpsaParameters.Int(d, "PLPIDForBER", 0, 0, 255);
+            GpsaParameters.Int(d, "PLPIndex", 0, 0, 254);
+            GpsaParameters.Int(d, "Data Symbols", 100, 1, 4000);
+            GpsaParameters.Int(d, "FEC Block Num", 200, 1, 1023);
+            GpsaParameters.Int(d, "Time IL Len", 3, 0, 255);
+            GpsaParameters.Int(d, "CellID", 0, 0, 65535);
+            GpsaParameters.Double(d, "MinLDPCIterNum", 50, 1, 100);
+            GpsaParameters.Double(d, "Aperture", 16, 1, 1000);
+            GpsaParameters.Double(d, "BERBitCount", 1e6, 1e3, 1e12);
+            GpsaParameters.Double(d, "TrigDelayNAvg", 0, -1, 1);
+            GpsaParameters.Freq(d, "SampleRate", 64e6 / 7, 1e6, 100e6);
+            foreach (string flag in new[] { "SampleRateState", "BlindEqualizationFlag", "DVB-T2 Auto Tune Flag", "DecodingState", "DecodingStateAutoStart",
+                "FrameTracking", "MERvsTimeState", "MERMonitorAutoStart", "MERLimitLineState", "MEROverflowFlag", "NormalizeState", "RefTraceDisplay",
+                "Bar Graph On", "P1CheckFlag", "L1PreCRCCheckFlag", "L1PostCRCCheckFlag", "L1DecodeErrFlag" })
+                GpsaParameters.Bool(d, flag, flag == "FrameTracking");
+            foreach (string flag in new[] { "DataConstlnFlag", "PilotConstlnFlag", "L1PreConstlnFlag", "L1PostConstlnFlag" })
+                GpsaParameters.Bool(d, flag, true);
+            GpsaParameters.Enum(d, "DispViewType", ViewType.PolarDiagram);
+            GpsaParameters.Enum(d, "XScaleTypeForCirView", XScaleTypeForCIR.Time);
+            GpsaParameters.Enum(d, "AdjustNormalizeAmptdYAxisFlag", AdjustNormalizeYRefValueEnum.NoAdjust);
+            d["Y Axis Unit"] = new AmplitudeUnitParameter("Y Axis Unit", AntennaAmplitudeUnit.DBm);
+            d["Impedance"] = new ImpedanceParameter("Impedance", 50, 50, 75);
+            GpsaParameters.Int(d, "NormalizeRefPosition", 5, 0, 10);
+            GpsaParameters.Rel(d, "NormalizeRefLevel", 0, -100, 100);
+            GpsaParameters.Double(d, "NormalizeYRefValueReg", 0, -1000, 1000);
+            GpsaParameters.Rel(d, "YRefValueLogAMPVsSubcarr", 10, -1000, 1000);
+            GpsaParameters.Rel(d, "YScaleDivLogAMPVsSubcarr", 10, 0.01, 100);
+            // The impulse response's X scale, by time (seconds) or by distance (metres), and the MER monitor's scales.
+            GpsaParameters.Time(d, "XRefValueAmpVsTime", 0, -1, 1);
+            GpsaParameters.Time(d, "XScaleDivAmpVsTime", 1e-5, 1e-9, 1);
+            GpsaParameters.Double(d, "XRefValueAmpVsDistance", 0, -1e6, 1e6);
+            GpsaParameters.Double(d, "XScaleDivAmpVsDistance", 3000, 1, 1e6);
+            GpsaParameters.Enum(d, "XRefPositionAmpVsTime", XRefPosition.Left);
+            GpsaParameters.Bool(d, "XAutoScalingAmpVsTime", true);
+            GpsaParameters.Double(d, "XRefValueMERVsTime", 0, -1e6, 1e6);
+            GpsaParameters.Double(d, "XScaleDivMERVsTime", 10, 1e-3, 1e6);
+            GpsaParameters.Enum(d, "XRefPositionMERVsTime", XRefPosition.Left);
+            GpsaParameters.Bool(d, "XAutoScalingMERVsTime", true);
+            GpsaParameters.Double(d, "YRefValueLogMERVsTime", 50, -1000, 1000);
+            GpsaParameters.Double(d, "YScaleDivLogMERVsTime", 5, 0.01, 100);
+            GpsaParameters.Enum(d, "YRefPositionLogMERVsTime", YRefPosition.Top);
+            GpsaParameters.Bool(d, "YAutoScalingLogMERVsTime", true);
+            GpsaParameters.Int(d, "MERvsTimePointNumSetup", 100, 1, 100000);
+            GpsaParameters.Double(d, "MERvsTimeLimit", 30, 0, 100);
+            foreach (string count in new[] { "MERTotalNum", "MERTotalPoints", "MERFailedPoints", "NP2" })
+                GpsaParameters.Int(d, count, 0, 0, int.MaxValue);
+            foreach (string result in new[] { "MERTotalTime_D", "MERTotalTime_H", "MERTotalTime_M", "MERTotalTime_S", "DataMER", "FCPEVM",
+                "PkToPkAmptdVsFreq", "PkToPkPhaseVsFreq", "PkToPkGroupDelayVsFreq", "PkToPkAmptdVsFreq2", "PkToPkPhaseVsFreq2", "PkToPkGroupDelayVsFreq2" })
+                GpsaParameters.Double(d, result, 0, -1e15, 1e15);
+            d["PeakListT"] = new StringParameterArray("PeakListT", 10, "");
+            foreach (string trace in new[] { "IqMeas", "IqSpecialRef", "DataType", "MeasL1Data", "MeasFECData", "FECDataLen", "AmpvsCarrier2",
+                "PhasevsCarrier2", "GDvsCarrier2", "AmpvsTime2", "MERvsTime", "RefCFRTraceStore", "RefCFRTrace2Store", "DataEVMV", "DataMERV",
+                "DataMagEV", "DataPEV", "DataPeakEVMV", "DataPeakMERV", "DataPeakMagEV", "DataPeakPEV", "DataMERV_Accumulated",
+                "DataPeakMERV_Accumulated", "MERCountV_Accumulated" })
+                d[trace] = new SAListParameter<float>(trace);
+            d["MERXTime"] = new SAListParameter<double>("MERXTime");
+            foreach (string list in new[] { "PLP Modulation Vec", "PLPIDV_B", "PLPTypeV_B", "PLPModV_B", "PLPCodeRateV_B", "PLPGroupIDV_B",
+                "PLPNumBlocksV_B", "PLPStartV_B", "PLPPayloadTypeV_B", "TimeILLengthV_B", "TimeILTypeV_B", "PLPStaticFlagV" })
+                d[list] = new SAListParameter<int>(list);
+            foreach (string list in new[] { "Vector-PLP Rotation", "PLPRotationV_B", "PLPShortFECV_B" })
+                d[list] = new SAListParameter<bool>(list);
+            // The L1 signalling decoded from the signal (the settings the transmitter signals).
+            GpsaParameters.Enum(d, "FFTSize_B", enumFFTSize.FFT8k);
+            GpsaParameters.Enum(d, "GI_B", enumGaurdInterval.GAURDINTERVAL_1_8);
+            GpsaParameters.Enum(d, "PAPR_B", enumPAPR.None);
+            GpsaParameters.Enum(d, "PilotPattern_B", enumPilotPattern.PP2);
+            GpsaParameters.Enum(d, "L1PostMod_B", enumL1PostMod.QAM16);
+            foreach (string flag in new[] { "CarrMode_B", "Mixed_B", "S2_Mixed_B", "L1PostExt_B" })
+                GpsaParameters.Bool(d, flag, false);
+            foreach (string number in new[] { "S2_FFTSize_B", "T2Version_B", "L1PostCodeRate_B", "L1PostFEC_B", "PLPNum_B" })
+                GpsaParameters.Int(d, number, 0, 0, 65535);
             d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", MarkerDataHandler.MARKER_NUM, typeof(MarkerTrace), MarkerTrace.PolarTrace);
             RememberPresets();
             MarkerDataHandler = new MarkerDataHandler(d);
+            Measure();
+            foreach (string setting in new[] { "Radio BW", "FFTSize", "Carrier Mode", "GI", "Pilot Pattern", "PAPR", "L1Post Mod", "PLP Mod",
+                "PLP Cod", "PLP Num", "PLP Rotation", "FEC Type", "Version", "Transmission Mode", "MERvsTimePointNumSetup", "MERvsTimeLimit" })
+                ((IParameter)d[setting]).AfterValueChanged += (s, e) => Measure();
+        }
+
+        private int FftSize { get { return (int)DataDictionary.SafeGet<IEnumParameter>("FFTSize").Value; } }
+
+        private bool Extended { get { return enumCarrierMode.Extended.Equals(DataDictionary.SafeGet<IEnumParameter>("Carrier Mode").Value); } }
+
+        /// <summary>The active carriers of a DVB-T2 symbol: FFT size times 213/256, plus one (the extended carrier mode's own counts from 8K up).</summary>
+        protected override int CarrierCount {
+            get {
+                if (!((DataDictionary)DataDictionary).Contains("FFTSize")) return Carriers;
+                int fft = FftSize;
+                if (Extended && fft >= 8192) return fft == 8192 ? 6913 : fft == 16384 ? 13921 : 27841;
+                return fft * 213 / 256 + 1;
+            }
+        }
+
+        /// <summary>The PLP modulation's constellation side (256QAM: 16 by 16), the others as the DTMB measurement draws them.</summary>
+        protected override int ConstellationSide() {
+            if (((DataDictionary)DataDictionary).Contains("PLP Mod") && enumPLPMod.QAM256.Equals(DataDictionary.SafeGet<IEnumParameter>("PLP Mod").Value))
+                return 16;
+            return base.ConstellationSide();
+        }
+
+        /// <summary>
+        /// Demodulates as the DTMB measurement does on the DVB-T2 carriers (the subcarrier spacing is the sample rate, 8/7 of
+        /// the bandwidth, over the FFT size), then gives the DVB-T2 names their results: the measured points and each
+        /// point's kind (P2, scattered, continual and edge pilots, data) by the pilot pattern, the MER and errors of the
+        /// PLPs, the second transmitter's channel response, the MER monitor's points, and the L1 signalling from the settings.
+        /// </summary>
+        public override void Measure() {
+            IDataDictionary d = DataDictionary;
+            if (!((DataDictionary)d).Contains("MERXTime")) {
+                base.Measure();
+                return;
+            }
+            int carriers = CarrierCount, fft = FftSize;
+            double bandwidth = (int)d.SafeGet<IEnumParameter>("Radio BW").Value;
+            d.SafeGet<IFrequencyParameter>("SymbolRate").Value = carriers * bandwidth * 8 / 7 / fft;
+            d.SafeGet<IEnumParameter>("ModType").Value = ModType();
+            base.Measure();
+            float[] iq = List("ResIqMeas"), mer = List("MERvsCarrier"), evms = List("EVMvsCarrier");
+            SetList("IqMeas", iq);
+            // Each point's kind: the first symbol is P2 (0), then scattered pilots (1) by the pattern's Dx and Dy,
+            // continual pilots (3) every 48th carrier, edge pilots (2) and data (6).
+            int[] dx = { 3, 6, 6, 12, 12, 24, 24, 6 }, dy = { 4, 2, 4, 2, 4, 2, 4, 16 };
+            int pattern = (int)d.SafeGet<IEnumParameter>("Pilot Pattern").Value;
+            float[] kinds = new float[iq.Length / 2];
+            int dataPoints = 0;
+            for (int n = 0; n < kinds.Length; n++) {
+                int c = n % carriers, sym = n / carriers;
+                kinds[n] = sym == 0 ? 0 : c == 0 || c == carriers - 1 ? 2 : c % (dx[pattern] * dy[pattern]) == dx[pattern] * (sym % dy[pattern]) ? 1
+                    : c % 48 == 0 ? 3 : 6;
+                if (kinds[n] == 6) dataPoints++;
+            }
+            SetList("DataType", kinds);
+            // The reference states of the pilot and P2 cells: their ideal points, each once.
+            System.Collections.Generic.List<float> special = new System.Collections.Generic.List<float>();
+            System.Collections.Generic.HashSet<long> seen = new System.Collections.Generic.HashSet<long>();
+            float[] ideal = IdealPoints;
+            for (int n = 0; n < kinds.Length && 2 * n + 1 < ideal.Length; n++)
+                if (kinds[n] < 6 && seen.Add(((long)BitConverter.ToInt32(BitConverter.GetBytes(ideal[2 * n]), 0) << 32) ^ (uint)BitConverter.ToInt32(BitConverter.GetBytes(ideal[2 * n + 1]), 0))) {
+                    special.Add(ideal[2 * n]);
+                    special.Add(ideal[2 * n + 1]);
+                }
+            SetList("IqSpecialRef", special.ToArray());
+            SetInt("NP2", carriers);
+            double evm = d.SafeGet<IDoubleParameter>("dtmbEVM").Value, merAll = -20 * Math.Log10(Math.Max(evm / 100, 1e-15));
+            Set("DataMER", merAll);
+            Set("FCPEVM", evm);
+            // The PLPs share the data cells in turn: each one's MER and errors over its own cells.
+            int plps = d.SafeGet<IIntParameter>("PLP Num").Value;
+            float[][] perPlp = new float[8][];
+            for (int k = 0; k < perPlp.Length; k++) perPlp[k] = new float[plps];
+            double[] err = new double[plps], peak = new double[plps];
+            int[] cells = new int[plps];
+            for (int n = 0, cell = 0; n < kinds.Length; n++) {
+                if (kinds[n] != 6) continue;
+                int plp = cell++ % plps, c = n % carriers;
+                double e = evms.Length > c ? evms[c] : evm;
+                err[plp] += e * e;
+                peak[plp] = Math.Max(peak[plp], e);
+                cells[plp]++;
+            }
+            for (int p = 0; p < plps; p++) {
+                double rms = cells[p] > 0 ? Math.Sqrt(err[p] / cells[p]) : evm;
+                perPlp[0][p] = (float)rms;
+                perPlp[1][p] = (float)(-20 * Math.Log10(Math.Max(rms / 100, 1e-15)));
+                perPlp[2][p] = (float)(rms / Math.Sqrt(2));
+                perPlp[3][p] = (float)(Math.Asin(Math.Min(1, rms / 100 / Math.Sqrt(2))) * 180 / Math.PI);
+                perPlp[4][p] = (float)peak[p];
+                perPlp[5][p] = (float)(-20 * Math.Log10(Math.Max(peak[p] / 100, 1e-15)));
+                perPlp[6][p] = (float)(peak[p] / Math.Sqrt(2));
+                perPlp[7][p] = (float)(Math.Asin(Math.Min(1, peak[p] / 100 / Math.Sqrt(2))) * 180 / Math.PI);
+            }
+            string[] names = { "DataEVMV", "DataMERV", "DataMagEV", "DataPEV", "DataPeakEVMV", "DataPeakMERV", "DataPeakMagEV", "DataPeakPEV" };
+            for (int k = 0; k < names.Length; k++) SetList(names[k], perPlp[k]);
+            SetList("DataMERV_Accumulated", perPlp[1]);
+            SetList("DataPeakMERV_Accumulated", perPlp[5]);
+            float[] counts = new float[plps];
+            for (int p = 0; p < plps; p++) counts[p] = cells[p];
+            SetList("MERCountV_Accumulated", counts);
+            // The decoded L1 and FEC cells (I and Q in turn) and each FEC block's length in cells.
+            float[] l1 = new float[Math.Min(iq.Length, 2 * carriers)];
+            Array.Copy(iq, l1, l1.Length);
+            SetList("MeasL1Data", l1);
+            SetList("MeasFECData", iq);
+            SetList("FECDataLen", new float[] { dataPoints });
+            // The second transmitter (MISO) sees the same channel.
+            SetList("AmpvsCarrier2", List("AmpvsCarrier"));
+            SetList("PhasevsCarrier2", List("PhasevsCarrier"));
+            SetList("GDvsCarrier2", List("GDvsCarrier"));
+            SetList("AmpvsTime2", List("AmpvsTime"));
+            foreach (string suffix in new[] { "", "2" }) {
+                Set("PkToPkAmptdVsFreq" + suffix, Spread(List("AmpvsCarrier")));
+                Set("PkToPkPhaseVsFreq" + suffix, Spread(List("PhasevsCarrier")));
+                Set("PkToPkGroupDelayVsFreq" + suffix, Spread(List("GDvsCarrier")));
+            }
+            // The MER monitor: one point a second, each the MER of a carrier in turn; the points under the limit fail.
+            int count = d.SafeGet<IIntParameter>("MERvsTimePointNumSetup").Value, failed = 0;
+            float[] merVsTime = new float[count];
+            double[] times = new double[count];
+            for (int p = 0; p < count; p++) {
+                merVsTime[p] = mer.Length > 0 ? mer[p % mer.Length] : (float)merAll;
+                times[p] = p;
+                if (merVsTime[p] < d.SafeGet<IDoubleParameter>("MERvsTimeLimit").Value) failed++;
+            }
+            SetList("MERvsTime", merVsTime);
+            d.SafeGet<SAListParameter<double>>("MERXTime").Value = times;
+            SetInt("MERTotalNum", count);
+            SetInt("MERTotalPoints", count);
+            SetInt("MERFailedPoints", failed);
+            TimeSpan total = TimeSpan.FromSeconds(count);
+            Set("MERTotalTime_D", total.Days); Set("MERTotalTime_H", total.Hours); Set("MERTotalTime_M", total.Minutes); Set("MERTotalTime_S", total.Seconds);
+            Decode(plps);
+        }
+
+        // The L1 signalling the transmitter sends is its setup: the FFT size, guard interval, pilot pattern, PAPR, L1-post
+        // modulation, carrier mode and version, and each PLP's identifier, modulation, code rate, rotation and FEC frame.
+        private void Decode(int plps) {
+            IDataDictionary d = DataDictionary;
+            d.SafeGet<IEnumParameter>("FFTSize_B").Value = d.SafeGet<IEnumParameter>("FFTSize").Value;
+            d.SafeGet<IEnumParameter>("GI_B").Value = enumGaurdInterval.GAURDINTERVAL_1_4 + (int)d.SafeGet<IEnumParameter>("GI").Value;
+            d.SafeGet<IEnumParameter>("PAPR_B").Value = d.SafeGet<IEnumParameter>("PAPR").Value;
+            d.SafeGet<IEnumParameter>("PilotPattern_B").Value = d.SafeGet<IEnumParameter>("Pilot Pattern").Value;
+            d.SafeGet<IEnumParameter>("L1PostMod_B").Value = d.SafeGet<IEnumParameter>("L1Post Mod").Value;
+            d.SafeGet<IBooleanParameter>("CarrMode_B").Value = Extended;
+            SetInt("S2_FFTSize_B", (int)Math.Round(Math.Log(FftSize / 1024.0, 2)));
+            SetInt("T2Version_B", (int)d.SafeGet<IEnumParameter>("Version").Value);
+            SetInt("PLPNum_B", plps);
+            int mod = ModCode(), rate = (int)d.SafeGet<IEnumParameter>("PLP Cod").Value, blocks = d.SafeGet<IIntParameter>("FEC Block Num").Value;
+            bool rotation = d.SafeGet<IBooleanParameter>("PLP Rotation").Value, shortFec = enumFECType.Short.Equals(d.SafeGet<IEnumParameter>("FEC Type").Value);
+            int[] ids = new int[plps], mods = new int[plps], rates = new int[plps], types = new int[plps], groups = new int[plps], numBlocks = new int[plps],
+                starts = new int[plps], payloads = new int[plps], ilLengths = new int[plps], ilTypes = new int[plps], statics = new int[plps];
+            bool[] rotations = new bool[plps], shorts = new bool[plps];
+            for (int p = 0; p < plps; p++) {
+                ids[p] = p; mods[p] = mod; rates[p] = rate; types[p] = plps > 1 ? 1 : 0; numBlocks[p] = blocks;
+                starts[p] = p * blocks; payloads[p] = 3; ilLengths[p] = d.SafeGet<IIntParameter>("Time IL Len").Value;
+                rotations[p] = rotation; shorts[p] = shortFec;
+            }
+            SetInts("PLP Modulation Vec", mods); SetInts("PLPIDV_B", ids); SetInts("PLPTypeV_B", types); SetInts("PLPModV_B", mods);
+            SetInts("PLPCodeRateV_B", rates); SetInts("PLPGroupIDV_B", groups); SetInts("PLPNumBlocksV_B", numBlocks); SetInts("PLPStartV_B", starts);
+            SetInts("PLPPayloadTypeV_B", payloads); SetInts("TimeILLengthV_B", ilLengths); SetInts("TimeILTypeV_B", ilTypes); SetInts("PLPStaticFlagV", statics);
+            d.SafeGet<SAListParameter<bool>>("Vector-PLP Rotation").Value = rotations;
+            d.SafeGet<SAListParameter<bool>>("PLPRotationV_B").Value = rotations;
+            d.SafeGet<SAListParameter<bool>>("PLPShortFECV_B").Value = shorts;
+        }
+
+        // The PLP modulation as the polar view's modulation code (QPSK, 16QAM, 64QAM, 256QAM).
+        private int ModCode() {
+            switch ((enumPLPMod)DataDictionary.SafeGet<IEnumParameter>("PLP Mod").Value) {
+                case enumPLPMod.QPSK: return (int)enumT2FEC_Type.MOD_QPSK;
+                case enumPLPMod.QAM16: return (int)enumT2FEC_Type.MOD_16QAM;
+                case enumPLPMod.QAM64: return (int)enumT2FEC_Type.MOD_64QAM;
+                default: return (int)enumT2FEC_Type.MOD_256QAM;
+            }
+        }
+
+        private Dtmb.enumModType ModType() {
+            switch ((enumPLPMod)DataDictionary.SafeGet<IEnumParameter>("PLP Mod").Value) {
+                case enumPLPMod.QPSK: return Dtmb.enumModType.QAM4;
+                case enumPLPMod.QAM16: return Dtmb.enumModType.QAM16;
+                default: return Dtmb.enumModType.QAM64;
+            }
+        }
+
+        private float[] List(string name) {
+            return (float[])DataDictionary.SafeGet<SAListParameter<float>>(name).Value ?? new float[0];
+        }
+
+        private void SetList(string name, float[] values) {
+            DataDictionary.SafeGet<SAListParameter<float>>(name).Value = values;
+        }
+
+        private void SetInts(string name, int[] values) {
+            DataDictionary.SafeGet<SAListParameter<int>>(name).Value = values;
+        }
+
+        private void Set(string name, double value) {
+            DataDictionary.SafeGet<IDoubleParameter>(name).Value = value;
+        }
+
+        private void SetInt(string name, int value) {
+            DataDictionary.SafeGet<IIntParameter>(name).Value = value;
+        }
+
+        private static double Spread(float[] values) {
+            if (values == null || values.Length == 0) return 0;
+            float min = float.MaxValue, max = float.MinValue;
+            foreach (float v in values) { min = Math.Min(min, v); max = Math.Max(max, v); }
+            return max - min;
         }
 
         public new MarkerDataHandler MarkerDataHandler { get; private set; }
@@ -50,11 +365,10 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
             L1ResultsInvalid = false;
         }
 
-        /// <summary>Copies the measured channel amplitude response into the normalize reference trace.</summary>
+        /// <summary>Copies the measured channel amplitude responses (of each transmitter) into the normalize reference traces.</summary>
         public void DoCopyTrace() {
-            SAListParameter<float> reference = DataDictionary.SafeGet<SAListParameter<float>>("RefCFRTraceStore"), response = DataDictionary.SafeGet<SAListParameter<float>>("AmpvsCarrier");
-            if (reference != null && response != null)
-                reference.Value = response.Value;
+            SetList("RefCFRTraceStore", List("AmpvsCarrier"));
+            SetList("RefCFRTrace2Store", List("AmpvsCarrier2"));
         }
     }
 }
