@@ -202,6 +202,22 @@ namespace MeasPresentation.Tests {
             Assert.False(((IBooleanParameter)data["MERvsTimeState"]).Value);
         }
 
+        // The DVB-T2 EVM screen opens from the start on its polar view; View/Display BER Results shows the BER view
+        // and starts decoding for as long as that view is shown.
+        [Fact]
+        public void T2BerViewStartsDecodingUntilLeft() {
+            Session session = new Session("T2EVMViewContainer");
+            IDataDictionary data = session.Measurement.DataDictionary;
+            Assert.Equal("Polar View", session.Container.CurrentView.ViewName);
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("BER Results"));
+            Assert.Equal("BER Results", session.Container.CurrentView.ViewName);
+            Assert.True(((IBooleanParameter)data["DecodingState"]).Value);
+            Assert.True(session.PressSoftKey("MER vs PLP"));
+            Assert.Equal("MER vs. PLP", session.Container.CurrentView.ViewName);
+            Assert.False(((IBooleanParameter)data["DecodingState"]).Value);
+        }
+
         // The amplitude menu's Y axis unit key reads the chosen unit back by the unit value's name.
         [Fact]
         public void YAxisUnitKeyReadsBackTheChosenUnit() {

@@ -49,8 +49,16 @@ namespace Agilent.SA.Graph {
 
         }
         public short[] Bars { get; set; }
-        public short PointsPerSymbol { get; set; } = 1;
-        public short XPointsPerSymbol { get; set; } = 1;
+        private short _pointsPerSymbol = 1, _xPointsPerSymbol = 1;
+        /// <summary>How many trace points make one symbol (the graph's symbol data's, where it mirrors one).</summary>
+        public short PointsPerSymbol {
+            get { return _mirror != null ? _mirror.PointsPerSymbol : _pointsPerSymbol; }
+            set { if (_mirror != null) _mirror.PointsPerSymbol = value; else _pointsPerSymbol = value; }
+        }
+        public short XPointsPerSymbol {
+            get { return _mirror != null ? _mirror.XPointsPerSymbol : _xPointsPerSymbol; }
+            set { if (_mirror != null) _mirror.XPointsPerSymbol = value; else _xPointsPerSymbol = value; }
+        }
         public short BarBase { get; set; }
         public int[] BarToColors { get; set; }
     }

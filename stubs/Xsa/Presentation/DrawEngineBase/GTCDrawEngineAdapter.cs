@@ -10,6 +10,7 @@ namespace Xsa.Presentation.DrawEngineBase {
 
         protected GTCDrawEngineAdapter(int numTraces, bool markers) : base(numTraces, markers) {
             CData = new Agilent.SA.Graph.CData(base.CData);
+            CData.Count = numTraces;
         }
 
         /// <summary>The bar data (its sets' values shown in the display's trace data too), drawing settings and scale of a bar graph drawn by the engine.</summary>
