@@ -29,7 +29,8 @@ namespace Agilent.SA.Graph {
                 case MScrollType.LastPage: case MScrollType.Last: case MScrollType.Bottom: FirstRow = last; break;
             }
             FirstRow = Math.Max(0, Math.Min(last, FirstRow));
-            if (Items.Count > 0)
+            // The list scrolls to the row only where a row fits (mono's list view cannot scroll a list shorter than a row).
+            if (Items.Count > 0 && GetItemRect(FirstRow).Height < ClientSize.Height)
                 EnsureVisible(FirstRow);
         }
 

@@ -81,7 +81,10 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
             d["MarkerXValue"] = new DoubleParameterArray("MarkerXValue", MarkerDataHandler.MARKER_NUM, 0, -1e12, 1e12);
             d["MarkerXPosition"] = new DoubleParameterArray("MarkerXPosition", MarkerDataHandler.MARKER_NUM, 0, -1e12, 1e12);
             d["MarkerYValue"] = GpsaParameters.Lists("MarkerYValue", MarkerDataHandler.MARKER_NUM);
-            d["ReferenceTo"] = new IntParameterArray("ReferenceTo", MarkerDataHandler.MARKER_NUM, 1, 1, MarkerDataHandler.MARKER_NUM);
+            // Each marker is relative to marker 1, and marker 1 to marker 2 (a marker is never relative to itself).
+            IntParameterArray references = new IntParameterArray("ReferenceTo", MarkerDataHandler.MARKER_NUM, 1, 1, MarkerDataHandler.MARKER_NUM);
+            references[0].Value = 2;
+            d["ReferenceTo"] = references;
             GpsaParameters.Bool(d, "DirtyMarker", false);
             GpsaParameters.Bool(d, "CoupleMarkers", false);
             // The front end the measurement bar shows, and the displays' own switches and limits.

@@ -106,6 +106,9 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
             GpsaParameters.Enum(d, "YRefPositionLogMERVsTime", YRefPosition.Top);
             GpsaParameters.Bool(d, "YAutoScalingLogMERVsTime", true);
             GpsaParameters.Int(d, "MERvsTimePointNumSetup", 100, 1, 100000);
+            GpsaParameters.Double(d, ParameterNames.MERMonitorTime, 100, 1, 1e6);
+            GpsaParameters.Int(d, ParameterNames.MaxRawDataFileNum, 100, 1, 10000);
+            GpsaParameters.Bool(d, ParameterNames.DeleteAllRawDataFileFlag, false);
             GpsaParameters.Double(d, "MERvsTimeLimit", 30, 0, 100);
             foreach (string count in new[] { "MERTotalNum", "MERTotalPoints", "MERFailedPoints", "NP2" })
                 GpsaParameters.Int(d, count, 0, 0, int.MaxValue);
@@ -176,6 +179,8 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
                 base.Measure();
                 return;
             }
+            // The MER monitor's raw data files are deleted as the measurement restarts (the stand-in keeps none).
+            d.SafeGet<IBooleanParameter>(ParameterNames.DeleteAllRawDataFileFlag).Value = false;
             int carriers = CarrierCount, fft = FftSize;
             double bandwidth = (int)d.SafeGet<IEnumParameter>("Radio BW").Value;
             d.SafeGet<IFrequencyParameter>("SymbolRate").Value = carriers * bandwidth * 8 / 7 / fft;
