@@ -27,5 +27,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         BarOnly,
         Wide,
         Line,
+        FullBar,
     }
 }

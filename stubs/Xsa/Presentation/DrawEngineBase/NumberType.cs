@@ -23,5 +23,6 @@ namespace Xsa.Presentation.DrawEngineBase {
         AutoRange,
         Double,
         Decimal,
+        Display,
     }
 }

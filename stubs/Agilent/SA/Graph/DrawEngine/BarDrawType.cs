@@ -109,6 +109,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         BarLine,
         Hatched,
         LinearLine,
+        BARSINGLE,
+        NoOutline,
         Agilent_SA_Graph_DrawEngine_BarDrawType_None = None,
     }
 }

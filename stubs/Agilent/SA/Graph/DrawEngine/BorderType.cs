@@ -71,6 +71,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         Black,
         Blank,
         Rectangle,
+        INNER2,
+        Cell,
+        STDBorder,
         Agilent_SA_Graph_DrawEngine_BorderType_NoBorder = NoBorder,
     }
 }

@@ -87,5 +87,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         EndToEnd,
         Solid,
         UpperAndLower,
+        REGULARPOS,
+        BoundaryDraw,
+        ColorChange,
+        MinMax,
     }
 }

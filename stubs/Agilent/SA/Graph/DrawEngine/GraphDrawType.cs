@@ -110,6 +110,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         SymbolVsMag = 907,
         gtLine = 5000,
         Segpoint,
+        LineDraw,
+        YLines,
+        Marker,
         Agilent_SA_Graph_DrawEngine_GraphDrawType_Line = Line,
     }
 }

@@ -92,6 +92,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         ListVerticalTicks,
         gstFineGrid = 5000,
         LinearAutoCalc,
+        FINE,
+        SolidLine,
+        AllGrid,
         Agilent_SA_Graph_DrawEngine_GridDrawType_Solid = Solid,
     }
 }

@@ -101,5 +101,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         MarkerShape,
         Nabla,
         VShape,
+        SIMPLETRIANGLE,
+        CircleDart,
     }
 }

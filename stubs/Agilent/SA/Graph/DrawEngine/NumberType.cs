@@ -94,6 +94,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         LongDecimal,
         Numbers,
         SI,
+        REAL,
+        FreeForm,
+        DblNumber,
         Agilent_SA_Graph_DrawEngine_NumberType_Decimal = Decimal,
         TYPE_NORMAL = Normal,
     }

@@ -95,6 +95,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         PIXEL,
         AlwaysAll,
         Dots,
+        CONNECTAUTO,
+        OneOutOf,
+        FourByFourPixels,
         Agilent_SA_Graph_DrawEngine_PointDrawType_None = None,
     }
 }

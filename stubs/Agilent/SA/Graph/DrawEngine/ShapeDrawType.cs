@@ -88,6 +88,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Wide,
         Dot,
         Empty,
+        HorzEar,
         Agilent_SA_Graph_DrawEngine_ShapeDrawType_None = None,
     }
 }

@@ -109,5 +109,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Solid,
         State_1,
         Zero,
+        ETSI_BROADCAST,
+        Hexagon,
     }
 }

@@ -148,6 +148,13 @@ namespace Agilent.SA.Graph.DrawEngine {
         Hexagon,
         Chip,
         Inverted,
+        PointOnly,
+        PointType,
+        FillSqSym,
+        TrcSegs,
+        Segment,
+        OpenSqSym,
+        OpenRoundSym,
         Agilent_SA_Graph_DrawEngine_SymbolDrawType_None = None,
     }
 }

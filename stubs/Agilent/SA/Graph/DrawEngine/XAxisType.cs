@@ -105,5 +105,9 @@ namespace Agilent.SA.Graph.DrawEngine {
         Dynamic,
         Fixed,
         Prime,
+        SHOWLABELS,
+        Centered,
+        LinearT,
+        LeftZero,
     }
 }

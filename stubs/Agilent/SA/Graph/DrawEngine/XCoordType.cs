@@ -64,6 +64,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Hz,
         NSym,
         X_Linear,
+        Numeric,
         Agilent_SA_Graph_DrawEngine_XCoordType_Linear = Linear,
     }
 }

@@ -109,5 +109,10 @@ namespace Agilent.SA.Graph.DrawEngine {
         AutoScaleOnScreen,
         AppWnd,
         Annotated,
+        VERTICAL,
+        RangePerDiv,
+        LinearY,
+        LeftBottom,
+        Center,
     }
 }

@@ -91,5 +91,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         Magn,
         Power,
         ZeroAndOne,
+        LogY,
+        Numeric,
+        Grid100,
     }
 }

@@ -81,7 +81,10 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
             d["MarkerXValue"] = new DoubleParameterArray("MarkerXValue", MarkerDataHandler.MARKER_NUM, 0, -1e12, 1e12);
             d["MarkerXPosition"] = new DoubleParameterArray("MarkerXPosition", MarkerDataHandler.MARKER_NUM, 0, -1e12, 1e12);
             d["MarkerYValue"] = GpsaParameters.Lists("MarkerYValue", MarkerDataHandler.MARKER_NUM);
-            d["ReferenceTo"] = new IntParameterArray("ReferenceTo", MarkerDataHandler.MARKER_NUM, 1, 1, MarkerDataHandler.MARKER_NUM);
+            // Each marker is relative to marker 1, and marker 1 to marker 2 (a marker is never relative to itself).
+            IntParameterArray references = new IntParameterArray("ReferenceTo", MarkerDataHandler.MARKER_NUM, 1, 1, MarkerDataHandler.MARKER_NUM);
+            references[0].Value = 2;
+            d["ReferenceTo"] = references;
             GpsaParameters.Bool(d, "DirtyMarker", false);
             GpsaParameters.Bool(d, "CoupleMarkers", false);
             // The front end the measurement bar shows, and the displays' own switches and limits.
@@ -149,11 +152,16 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
             return best;
         }
 
+        /// <summary>The points on a side of the modulation's square grid (32QAM: 6, without the corners).</summary>
+        protected virtual int ConstellationSide() {
+            DTMBModeParamStateFactory.enumModType type = (DTMBModeParamStateFactory.enumModType)DataDictionary.SafeGet<IEnumParameter>("ModType").Value;
+            return type == DTMBModeParamStateFactory.enumModType.QAM64 ? 8 : type == DTMBModeParamStateFactory.enumModType.QAM32 ? 6
+                : type == DTMBModeParamStateFactory.enumModType.QAM16 ? 4 : 2;
+        }
+
         // The ideal points of the subcarriers' modulation, I and Q in turn, at unit mean power (32QAM: a 6 by 6 grid without its corners).
         private float[] Constellation() {
-            DTMBModeParamStateFactory.enumModType type = (DTMBModeParamStateFactory.enumModType)DataDictionary.SafeGet<IEnumParameter>("ModType").Value;
-            int side = type == DTMBModeParamStateFactory.enumModType.QAM64 ? 8 : type == DTMBModeParamStateFactory.enumModType.QAM32 ? 6
-                : type == DTMBModeParamStateFactory.enumModType.QAM16 ? 4 : 2;
+            int side = ConstellationSide();
             System.Collections.Generic.List<float> points = new System.Collections.Generic.List<float>();
             for (int q = 0; q < side; q++)
                 for (int i = 0; i < side; i++) {
