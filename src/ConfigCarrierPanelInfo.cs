@@ -11,6 +11,8 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements
 {
+	using IDataObject = Keysight.SA.Data.IDataObject;
+	using YesNoType = Agilent.SA.Measurements.Acpr.YesNoType;
 	/// <summary>
 	/// Soft panel for the selected carrier: carrier number with Couple/Man toggle, power presence
 	/// and interval to the next carrier.

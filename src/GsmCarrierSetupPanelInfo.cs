@@ -7,7 +7,6 @@ using Agilent.SA.AppCommon;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Instrument;
 using Agilent.SA.Inst.Dignostics;
-using Agilent.SA.Measurements.ResourceCatalog;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
 using Agilent.SA.Utils.UI;

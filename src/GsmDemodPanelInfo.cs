@@ -12,6 +12,7 @@ using Agilent.SA.Utils;
 
 namespace Agilent.SA.Measurements
 {
+    using GsmBurstAlign = Agilent.SA.Measurements.GmskPfer.GsmBurstAlign;
     /// <summary>
     /// Information about the GSM demod panel
     /// </summary>

@@ -8,7 +8,6 @@ using Agilent.SA.Types;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Utils.Win32;
 using Keysight.SA.Data;
-using Extensions = Agilent.SA.Utils.ExtensionMethods;
 
 namespace Agilent.SA.Measurements
 {

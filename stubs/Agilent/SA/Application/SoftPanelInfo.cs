@@ -31,6 +31,7 @@ namespace Agilent.SA.Application {
         private bool _connected;
 
         protected IDataDictionary _dataDictionary;
+        protected int _helpIdOtherOffset;
 
         public SoftPanelInfo() {
             ConstructorArgs = new object[0];

@@ -42,6 +42,9 @@ namespace Agilent.SA.Measurements {
             p["MaxIFBW"] = 25e6;
             p["FftWidths"] = new List<double> { 4.11e3, 10.05e3, 167.4e3, 411.9e3, 7.99e6, 10e6, 25e6 };
             p["LOMapping"] = null;
+            p["WBDIFAvailable"] = false;
+            p["AuxWBDIFAvailable"] = false;
+            p["IfPathSelectable"] = false;
             return p;
         }
 

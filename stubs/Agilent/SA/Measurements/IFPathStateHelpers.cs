@@ -48,6 +48,15 @@ namespace Agilent.SA.Measurements {
             Post(-221, "Settings conflict; feature not available in the narrow IF path");
         }
 
+        public static bool IsMBDIF25MHzBwAvailable(Hashtable platform) { return Feature(platform, "MBDIF25MHzAvailable"); }
+        public static bool IsMBDIF40MHzBwAvailable(Hashtable platform) { return Feature(platform, "MBDIF40MHzAvailable"); }
+        public static bool IsWBDIF85MHz(Hashtable platform) { return Feature(platform, "WBDIF85MHz"); }
+        public static bool IsWBDIF125MHz(Hashtable platform) { return Feature(platform, "WBDIF125MHz"); }
+        public static bool IsWBDIF255MHz(IDataDictionary data) { return Feature(data.SafeGet<Hashtable>("PlatformDatabase"), "WBDIF255MHz"); }
+        public static bool IsWBDIF510MHz(IDataDictionary data) { return Feature(data.SafeGet<Hashtable>("PlatformDatabase"), "WBDIF510MHz"); }
+        public static bool IsWBPathExtended(IDataDictionary data) { return Feature(data.SafeGet<Hashtable>("PlatformDatabase"), "WBPathExtended"); }
+        private static bool Feature(Hashtable platform, string feature) { return platform != null && platform[feature] is bool && (bool)platform[feature]; }
+
         private static void Post(int number, string text) {
             IMessageService messages = InstrumentServiceProvider.GetService<IMessageService>();
             if (messages != null)

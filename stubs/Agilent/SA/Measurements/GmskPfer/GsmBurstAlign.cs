@@ -4,5 +4,7 @@ namespace Agilent.SA.Measurements.GmskPfer {
         TAIL,
         EXTRASTART,
         Midamble,
+        Middle,
+        SyncWord,
     }
 }
