@@ -176,5 +176,6 @@ namespace Agilent.SA.AppCommon {
         Gray = Grayed,
         StateZero = Normal,
         StateThree = Selected,
+        Selected3 = Selected,
     }
 }

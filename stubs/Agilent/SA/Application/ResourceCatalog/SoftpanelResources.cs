@@ -1804,5 +1804,7 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string SetupTable { get { return ResourceManager.GetString("SetupTable", Culture); } }
         public static string SortDisturbance { get { return ResourceManager.GetString("SortDisturbance", Culture); } }
         public static string StartAnalysis { get { return ResourceManager.GetString("StartAnalysis", Culture); } }
+        public static string ARFCN { get { return ResourceManager.GetString("ARFCN", Culture); } }
+        public static string BMTFreq { get { return ResourceManager.GetString("BMTFreq", Culture); } }
     }
 }
