@@ -14,7 +14,6 @@ using Agilent.SA.Controls;
 using Agilent.SA.Utils;
 using Agilent.SA.Measurements;
 using Agilent.SA.Application;
-using Agilent.SA.Type;
 using Agilent.SA.Types;
 using Agilent.SA.Framework.Data;
 

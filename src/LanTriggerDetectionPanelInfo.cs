@@ -1,5 +1,6 @@
 using Agilent.SA.AppCommon;
 using Agilent.SA.Application;
+using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
 

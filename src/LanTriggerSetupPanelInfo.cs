@@ -1,6 +1,7 @@
 using System;
 using Agilent.SA.AppCommon;
 using Agilent.SA.Application;
+using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
 

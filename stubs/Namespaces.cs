@@ -789,6 +789,7 @@ namespace Agilent.SA.Measure.BitwiseMeas { internal static class NamespaceMarker
 namespace Agilent.SA.MeasureScience { internal static class NamespaceMarker { } }
 namespace Agilent.SA.MeasuredInstrument { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurement.CommonUserInterface { internal static class NamespaceMarker { } }
+namespace Agilent.SA.Measurement.Main { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurement.Core { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurement.DTMBEvmMeasurement { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurement.DigitalCATVEvmMeasurement { internal static class NamespaceMarker { } }

@@ -11,6 +11,9 @@ namespace Agilent.SA.AppCommon {
         /// <summary>The integer setting the group chooses (a key's ButtonData is its value).</summary>
         public IIntParameter SelectedIntParam { get; set; }
 
+        /// <summary>The on/off setting the group chooses (a key's ButtonData is its value).</summary>
+        public IBooleanParameter SelectedBooleanParameter { get; set; }
+
         /// <summary>Puts the keys in the order of their ButtonData in <paramref name="order"/>; keys whose data is not listed go last.</summary>
         public void SetOrder(params ValueType[] order) {
             object[] keys = ToArray();

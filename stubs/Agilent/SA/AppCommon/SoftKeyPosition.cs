@@ -104,5 +104,6 @@ namespace Agilent.SA.AppCommon {
         Two,
         Key7,
         SK_F2,
+        Four,
     }
 }

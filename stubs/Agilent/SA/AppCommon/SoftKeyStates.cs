@@ -150,6 +150,8 @@ namespace Agilent.SA.AppCommon {
         SoftKeyState_Normal,
         SoftKeyIndicators = 1073741824,
         ActiveLabeled,
+        LabelOnly,
+        KeyedLighted,
         Held = Pressed,
         Down = KeyDown,
         Current = activeCurrent,

@@ -8,6 +8,11 @@ namespace Agilent.SA.InstInterfaces {
         private readonly ISoftKeyInfo _key;
         private readonly IParameter _parameter;
         private readonly Func<IParameter, string> _text;
+        private readonly Agilent.SA.AppCommon.SoftKeyBase _button;
+
+        public StringUpdater(Agilent.SA.AppCommon.SoftKeyBase button, IParameter parameter, Func<IParameter, string> text) : this((ISoftKeyInfo)null, parameter, text) {
+            _button = button;
+        }
 
         public StringUpdater(ISoftKeyInfo key, IParameter parameter, Func<IParameter, string> text) {
             _key = key;
@@ -24,7 +29,8 @@ namespace Agilent.SA.InstInterfaces {
         }
 
         private void OnValueChanged(object sender, EventArgs e) {
-            _key.SetMultilineSupplemental(_text(_parameter));
+            if (_button != null) _button.SupplementalText = _text(_parameter);
+            else _key.SetMultilineSupplemental(_text(_parameter));
         }
     }
 }

@@ -8,6 +8,8 @@ namespace Agilent.SA.Types {
         edgeRising = Rise,
         edgeFalling = Fall,
         levelHigh = High,
-        levelLow = Low
+        levelLow = Low,
+        Rising = Rise,
+        Falling = Fall
     }
 }

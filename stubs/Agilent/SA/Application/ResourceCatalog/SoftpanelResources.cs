@@ -1806,5 +1806,6 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string StartAnalysis { get { return ResourceManager.GetString("StartAnalysis", Culture); } }
         public static string ARFCN { get { return ResourceManager.GetString("ARFCN", Culture); } }
         public static string BMTFreq { get { return ResourceManager.GetString("BMTFreq", Culture); } }
+        public static string DetectionTitle { get { return ResourceManager.GetString("DetectionTitle", Culture); } }
     }
 }
