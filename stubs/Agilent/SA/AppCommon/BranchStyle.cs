@@ -389,5 +389,9 @@ namespace Agilent.SA.AppCommon {
         NoAutoResetNoHelp,
         NoAutoReset,
         CustomBranch,
+        BranchAndEnum,
+        Current,
+        Global,
+        Tools,
     }
 }

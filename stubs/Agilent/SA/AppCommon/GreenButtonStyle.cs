@@ -37,5 +37,7 @@ namespace Agilent.SA.AppCommon {
         RestartSingle,
         Immediate,
         Execute,
+        DynamicBinary,
+        ActionStyle2,
     }
 }

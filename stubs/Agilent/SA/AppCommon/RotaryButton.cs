@@ -17,6 +17,13 @@ namespace Agilent.SA.AppCommon {
             _elements.Add(new KeyValuePair<string, object>(label, value));
         }
 
+        /// <summary>Adds each choice of an enum setting, labelled with its shown name, and binds the key to it.</summary>
+        public void AddElement(Keysight.SA.Data.IEnumParameter parameter) {
+            foreach (object value in System.Enum.GetValues(parameter.Value.GetType()))
+                AddElement(Agilent.SA.Utils.EnumUtils.GetGuiName((System.Enum)value), value);
+            SelectedEnumParameter = parameter;
+        }
+
         /// <summary>Adds the two choices of an on/off setting and binds the key to it.</summary>
         public void AddElement(string onLabel, string offLabel, Keysight.SA.Data.IBooleanParameter parameter) {
             AddElement(onLabel, true);

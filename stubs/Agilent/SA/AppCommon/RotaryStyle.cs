@@ -291,5 +291,6 @@ namespace Agilent.SA.AppCommon {
         PrefixDualLine,
         Unknown,
         NoCheckMark,
+        Special,
     }
 }

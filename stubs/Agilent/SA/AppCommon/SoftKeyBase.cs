@@ -34,6 +34,8 @@ namespace Agilent.SA.AppCommon {
         public IParameter SelectedDataParameter { get; set; }
         public IBooleanParameter SelectedBooleanParameter { get; set; }
         public IStringParameter SelectedStringParameter { get; set; }
+        public string[] ScpiCommands { get; set; }
+        public string[] ScpiQueries { get; set; }
 
         /// <summary>Runs the delegate on the key's UI thread, or at once before the key has a window.</summary>
         public void SafeBeginInvoke(MethodInvoker method) {

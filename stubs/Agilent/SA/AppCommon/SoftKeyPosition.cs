@@ -105,5 +105,11 @@ namespace Agilent.SA.AppCommon {
         Key7,
         SK_F2,
         Four,
+        LeftTopOne,
+        BottomBranchButton,
+        OneOfN1,
+        OneOfN2,
+        LeftBottom,
+        BottomOne,
     }
 }

@@ -152,6 +152,7 @@ namespace Agilent.SA.AppCommon {
         ActiveLabeled,
         LabelOnly,
         KeyedLighted,
+        Live,
         Held = Pressed,
         Down = KeyDown,
         Current = activeCurrent,

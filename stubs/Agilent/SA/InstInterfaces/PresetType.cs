@@ -13,6 +13,7 @@ namespace Agilent.SA.InstInterfaces {
         FlexCapMeasPreset,
         AppDefault,
         SwitchToMeasurement,
+        CurrentMode,
         Meas = 5000,
     }
 }

@@ -1807,5 +1807,12 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string ARFCN { get { return ResourceManager.GetString("ARFCN", Culture); } }
         public static string BMTFreq { get { return ResourceManager.GetString("BMTFreq", Culture); } }
         public static string DetectionTitle { get { return ResourceManager.GetString("DetectionTitle", Culture); } }
+        public static string NfeOn { get { return ResourceManager.GetString("NfeOn", Culture); } }
+        public static string NfeOff { get { return ResourceManager.GetString("NfeOff", Culture); } }
+        public static string RadioStd { get { return ResourceManager.GetString("RadioStd", Culture); } }
+        public static string EnableNonStdMeasurements { get { return ResourceManager.GetString("EnableNonStdMeasurements", Culture); } }
+        public static string EmcStandard { get { return ResourceManager.GetString("EmcStandard", Culture); } }
+        public static string CisprPresets { get { return ResourceManager.GetString("CisprPresets", Culture); } }
+        public static string LegacyCompatibility { get { return ResourceManager.GetString("LegacyCompatibility", Culture); } }
     }
 }

@@ -112,5 +112,9 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Common {
         public static string InvalidMixerProtAttACoupState { get { return ResourceManager.GetString("InvalidMixerProtAttACoupState", Culture); } }
         public static string TheOperationCouldNotBePerformed { get { return ResourceManager.GetString("TheOperationCouldNotBePerformed", Culture); } }
         public static string DistributionZoomAlreadyInEffect { get { return ResourceManager.GetString("DistributionZoomAlreadyInEffect", Culture); } }
+        public static string RestoreModeDefaultsAlertTitle { get { return ResourceManager.GetString("RestoreModeDefaultsAlertTitle", Culture); } }
+        public static string RestoreModeDefaultAlertMsg { get { return ResourceManager.GetString("RestoreModeDefaultAlertMsg", Culture); } }
+        public static string ConfirmMSOperation { get { return ResourceManager.GetString("ConfirmMSOperation", Culture); } }
+        public static string ConfirmRestoreModeDefaults { get { return ResourceManager.GetString("ConfirmRestoreModeDefaults", Culture); } }
     }
 }
