@@ -790,6 +790,8 @@ namespace Agilent.SA.MeasureScience { internal static class NamespaceMarker { } 
 namespace Agilent.SA.MeasuredInstrument { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurement.CommonUserInterface { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurement.Main { internal static class NamespaceMarker { } }
+namespace WindowsAPI { internal static class NamespaceMarker { } }
+namespace CustomAppLib { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurement.Core { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurement.DTMBEvmMeasurement { internal static class NamespaceMarker { } }
 namespace Agilent.SA.Measurement.DigitalCATVEvmMeasurement { internal static class NamespaceMarker { } }

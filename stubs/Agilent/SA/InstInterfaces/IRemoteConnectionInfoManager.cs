@@ -7,5 +7,9 @@ namespace Agilent.SA.InstInterfaces {
         bool VerifyRemote(string address, int port);
         void ReleaseRemote();
         void InsertRemoteIp(string entry, bool highlight);
+        int HighlightedIndex { get; set; }
+        int Count { get; }
+        IRemoteConnectionInfo this[int index] { get; }
+        event System.Action RemoteChangesEventHandler;
     }
 }

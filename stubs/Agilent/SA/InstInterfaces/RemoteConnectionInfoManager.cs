@@ -5,6 +5,27 @@ using System.Globalization;
 namespace Agilent.SA.InstInterfaces {
     public class RemoteConnectionInfoManager : IRemoteConnectionInfoManager {
         private readonly List<string> _remotes = new List<string>();
+        private readonly HashSet<string> _verified = new HashSet<string>();
+
+        /// <summary>Raised after the list or the analyzer in use changes.</summary>
+        public event System.Action RemoteChangesEventHandler;
+
+        public int Count { get { return _remotes.Count; } }
+
+        /// <summary>The entry at <paramref name="index"/>: its channel (counted from 1), address, port and state; no *IDN? answer, as nothing is contacted.</summary>
+        public IRemoteConnectionInfo this[int index] {
+            get {
+                string entry = _remotes[index];
+                int colon = entry.LastIndexOf(':'), port;
+                int.TryParse(colon < 0 ? "" : entry.Substring(colon + 1), NumberStyles.None, CultureInfo.InvariantCulture, out port);
+                return new RemoteConnectionInfo(index + 1, colon < 0 ? entry : entry.Substring(0, colon), port, entry == CurrentRemote, _verified.Contains(entry));
+            }
+        }
+
+        private void Changed() {
+            System.Action handler = RemoteChangesEventHandler;
+            if (handler != null) handler();
+        }
 
         /// <summary>The highlighted entry's index, -1 when the list is empty.</summary>
         public int HighlightedIndex { get; set; } = -1;
@@ -16,6 +37,7 @@ namespace Agilent.SA.InstInterfaces {
             string entry = Find(address);
             if (entry != null)
                 CurrentRemote = entry;
+            Changed();
         }
 
         public void DeleteRemote(string address) {
@@ -26,12 +48,14 @@ namespace Agilent.SA.InstInterfaces {
             if (CurrentRemote == entry)
                 CurrentRemote = null;
             HighlightedIndex = System.Math.Min(HighlightedIndex, _remotes.Count - 1);
+            Changed();
         }
 
         public void DeleteAllRemote() {
             _remotes.Clear();
             CurrentRemote = null;
             HighlightedIndex = -1;
+            Changed();
         }
 
         /// <summary>True when the entry (with the port given, or its own when port is -1) has a host and a port 1-65535.</summary>
@@ -43,11 +67,14 @@ namespace Agilent.SA.InstInterfaces {
             string host = colon < 0 ? entry : entry.Substring(0, colon);
             if (port == -1 && (colon < 0 || !int.TryParse(entry.Substring(colon + 1), NumberStyles.None, CultureInfo.InvariantCulture, out port)))
                 return false;
-            return host.Trim().Length > 0 && port > 0 && port <= 65535;
+            bool verified = host.Trim().Length > 0 && port > 0 && port <= 65535;
+            if (verified && Find(address) != null && _verified.Add(Find(address))) Changed();
+            return verified;
         }
 
         public void ReleaseRemote() {
             CurrentRemote = null;
+            Changed();
         }
 
         public void InsertRemoteIp(string entry, bool highlight) {
@@ -60,6 +87,7 @@ namespace Agilent.SA.InstInterfaces {
             }
             if (highlight || HighlightedIndex < 0)
                 HighlightedIndex = i;
+            Changed();
         }
 
         // The entry an address names: the highlighted one for "", else the entry that is or starts with address.
