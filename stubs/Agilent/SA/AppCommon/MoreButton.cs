@@ -3,5 +3,7 @@ namespace Agilent.SA.AppCommon {
     [System.ComponentModel.DesignerCategory("")]
     public class MoreButton : SoftKey {
         public new ImmediateActionStyle ButtonStyle { get; set; }
+        /// <summary>The panel the key turns to.</summary>
+        public SoftPanel MoreContext { get; set; }
     }
 }
