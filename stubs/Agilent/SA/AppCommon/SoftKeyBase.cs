@@ -29,7 +29,7 @@ namespace Agilent.SA.AppCommon {
         public bool DataEnabled { get; set; }
         public bool BoolValue { get; set; }
         public bool BoolEnabled { get; set; }
-        public SoftKeyPosition Position { get; set; }
+        public Agilent.SA.Application.SoftKeyInfoPosition Position { get; set; }
         public IEnumParameter SelectedEnumParameter { get; set; }
         public IParameter SelectedDataParameter { get; set; }
         public IBooleanParameter SelectedBooleanParameter { get; set; }

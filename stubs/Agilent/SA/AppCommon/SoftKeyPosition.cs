@@ -111,5 +111,6 @@ namespace Agilent.SA.AppCommon {
         OneOfN2,
         LeftBottom,
         BottomOne,
+        Left2of8,
     }
 }

@@ -153,6 +153,8 @@ namespace Agilent.SA.AppCommon {
         LabelOnly,
         KeyedLighted,
         Live,
+        BlackOnWhite,
+        WhiteOnBlack,
         Held = Pressed,
         Down = KeyDown,
         Current = activeCurrent,

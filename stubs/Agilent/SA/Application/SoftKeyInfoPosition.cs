@@ -5,8 +5,10 @@ using Agilent.SA.AppCommon;
 namespace Agilent.SA.Application {
     public struct SoftKeyInfoPosition {
         private readonly int _slot;
+        private readonly SoftKeyPosition? _named;
 
-        private SoftKeyInfoPosition(int slot) { _slot = slot; }
+        private SoftKeyInfoPosition(int slot) { _slot = slot; _named = null; }
+        private SoftKeyInfoPosition(int slot, SoftKeyPosition named) { _slot = slot; _named = named; }
 
         public static implicit operator int(SoftKeyInfoPosition p) { return p._slot; }
         public static implicit operator SoftKeyInfoPosition(int slot) { return new SoftKeyInfoPosition(slot); }
@@ -17,7 +19,12 @@ namespace Agilent.SA.Application {
             int end = name.Length;
             while (end > 0 && char.IsDigit(name[end - 1])) end--;
             int n;
-            return new SoftKeyInfoPosition(end < name.Length && int.TryParse(name.Substring(end), out n) ? n - 1 : -1);
+            return new SoftKeyInfoPosition(end < name.Length && int.TryParse(name.Substring(end), out n) ? n - 1 : -1, position);
+        }
+
+        /// <summary>The named position it was given as; a numbered slot reads as the member of that number.</summary>
+        public static implicit operator SoftKeyPosition(SoftKeyInfoPosition p) {
+            return p._named ?? (SoftKeyPosition)p._slot;
         }
 
         public override string ToString() { return _slot.ToString(); }

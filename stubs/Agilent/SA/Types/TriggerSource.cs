@@ -119,5 +119,6 @@ namespace Agilent.SA.Types {
         PeriodicTimer = Periodic,
         // The swept SA's name of the free run trigger (its meas bar and settings).
         Free = FreeRun,
+        ALARM = Alarm,
     }
 }

@@ -26,6 +26,10 @@ namespace Agilent.SA.Utils {
             return GetGuiName(value as Enum, culture);
         }
 
+        public static string GetGuiName(object value, string context) {
+            return GetGuiName(value as Enum);
+        }
+
         /// <summary>The short name: as the name here.</summary>
         public static string GetGuiShortName(Enum value, CultureInfo culture = null) {
             return GetGuiName(value, culture);
