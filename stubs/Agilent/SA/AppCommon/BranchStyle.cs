@@ -392,5 +392,9 @@ namespace Agilent.SA.AppCommon {
         Flat,
         ARROWS,
         ActivateBranchSequential,
+        BranchAndEnum,
+        Current,
+        Global,
+        Tools,
     }
 }

@@ -38,5 +38,7 @@ namespace Agilent.SA.AppCommon {
         Immediate,
         Execute,
         Flat,
+        DynamicBinary,
+        ActionStyle2,
     }
 }

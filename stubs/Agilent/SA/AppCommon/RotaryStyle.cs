@@ -295,5 +295,6 @@ namespace Agilent.SA.AppCommon {
         ValueAction,
         Toggle2,
         Toggle4,
+        Special,
     }
 }

@@ -29,11 +29,13 @@ namespace Agilent.SA.AppCommon {
         public bool DataEnabled { get; set; }
         public bool BoolValue { get; set; }
         public bool BoolEnabled { get; set; }
-        public SoftKeyPosition Position { get; set; }
+        public Agilent.SA.Application.SoftKeyInfoPosition Position { get; set; }
         public IEnumParameter SelectedEnumParameter { get; set; }
         public IParameter SelectedDataParameter { get; set; }
         public IBooleanParameter SelectedBooleanParameter { get; set; }
         public IStringParameter SelectedStringParameter { get; set; }
+        public string[] ScpiCommands { get; set; }
+        public string[] ScpiQueries { get; set; }
 
         /// <summary>Runs the delegate on the key's UI thread, or at once before the key has a window.</summary>
         public void SafeBeginInvoke(MethodInvoker method) {

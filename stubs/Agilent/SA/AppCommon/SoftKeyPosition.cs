@@ -129,5 +129,13 @@ namespace Agilent.SA.AppCommon {
         LowerKey2,
         LowerKey3,
         LowerKey5,
+        Four,
+        LeftTopOne,
+        BottomBranchButton,
+        OneOfN1,
+        OneOfN2,
+        LeftBottom,
+        BottomOne,
+        Left2of8,
     }
 }

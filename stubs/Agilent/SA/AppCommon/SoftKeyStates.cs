@@ -153,6 +153,11 @@ namespace Agilent.SA.AppCommon {
         SelectedOn,
         SelectedOff,
         ActiveWithFocus,
+        LabelOnly,
+        KeyedLighted,
+        Live,
+        BlackOnWhite,
+        WhiteOnBlack,
         Held = Pressed,
         Down = KeyDown,
         Current = activeCurrent,
@@ -182,5 +187,6 @@ namespace Agilent.SA.AppCommon {
         KEY_SELECTED_SELECTED_ENABLED = Selected,
         KEY_SELECTED_NONSELECTED = Unselected,
         KeyPressed = Pressed,
+        Selected3 = Selected,
     }
 }

@@ -2,6 +2,7 @@
 namespace Agilent.SA.Types {
     public enum EnableNonStdMeasurements {
         Off,
+        On,
         Disabled = Off,
     }
 }
