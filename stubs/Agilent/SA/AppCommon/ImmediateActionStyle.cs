@@ -441,5 +441,8 @@ namespace Agilent.SA.AppCommon {
         MultilineSupplementalWithReset,
         HotFocus,
         IndicationStep,
+        SelectButton,
+        ImmediateButton,
+        TwoLineLabel,
     }
 }

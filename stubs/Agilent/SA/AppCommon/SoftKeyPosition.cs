@@ -104,5 +104,16 @@ namespace Agilent.SA.AppCommon {
         Two,
         Key7,
         SK_F2,
+        RightBottom,
+        Six,
+        Four,
+        RightThird,
+        RightMiddle,
+        Five,
+        BottomLeftInner,
+        Inner,
+        Ext_Rt_4,
+        Ext_Rt_3,
+        Ext_Rt_2,
     }
 }

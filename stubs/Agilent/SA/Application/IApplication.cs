@@ -14,5 +14,7 @@ namespace Agilent.SA.Application {
         IMeasurement GetMeasurement(string name);
         // Raised before a mode preset.
         event System.EventHandler Presetting;
+        /// <summary>The mode's settings.</summary>
+        Agilent.SA.InstInterfaces.IDataDictionary DataDictionary { get; }
     }
 }

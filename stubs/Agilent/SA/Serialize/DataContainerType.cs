@@ -23,5 +23,15 @@ namespace Agilent.SA.Serialize {
         AmptdCorrGroup,
         DisturbanceList,
         Register,
+        Dvb_PlpContainer,
+        CaptureBuffer,
+        ChanPlan,
+        AmpcorTable,
+        PreselectedIQ,
+        ChannelMapping,
+        ISDBTSAM,
+        StateAmplitudeCorrections,
+        IQCaptureBufferCorrections,
+        IqCaptureBuffer,
     }
 }

@@ -12,5 +12,7 @@ namespace Keysight.Ccl.Api {
         public const int Settings_conflict = SettingsConflict;
         /// <summary>-224: a value outside the allowed choices.</summary>
         public const int IllegalParameterValue = -224;
+        /// <summary>A measurement whose configuration does not allow the action: an execution error.</summary>
+        public const int MEASUREMENT_CONFIGURATION_PROBLEM = ExecutionError;
     }
 }

@@ -112,5 +112,7 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Common {
         public static string InvalidMixerProtAttACoupState { get { return ResourceManager.GetString("InvalidMixerProtAttACoupState", Culture); } }
         public static string TheOperationCouldNotBePerformed { get { return ResourceManager.GetString("TheOperationCouldNotBePerformed", Culture); } }
         public static string DistributionZoomAlreadyInEffect { get { return ResourceManager.GetString("DistributionZoomAlreadyInEffect", Culture); } }
+        public static string Common_MeasurementNotAvailable { get { return ResourceManager.GetString("Common_MeasurementNotAvailable", Culture); } }
+        public static string AmptdRequiresSingleStatusBlock { get { return ResourceManager.GetString("AmptdRequiresSingleStatusBlock", Culture); } }
     }
 }

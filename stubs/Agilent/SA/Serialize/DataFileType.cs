@@ -1,9 +1,0 @@
-// Stand-in for the host's kinds of data file that the export and import panels choose between.
-namespace Agilent.SA.Serialize {
-    public enum DataFileType {
-        TraceData,
-        IQ,
-        MeasResults,
-        AllTracesBinary,
-    }
-}
