@@ -211,7 +211,7 @@ namespace MeasHost {
                 { "EVMDigitalVideoViewContainer", () => new Agilent.SA.Measurements.EVMDigitalVideoMeasurement.EVMDigitalVideoMeasurement() },
                 { "ISDBTEvmViewContainer", () => new Agilent.SA.Measurements.ISDBTEvmMeasurement.ISDBTEvmMeasurement() },
                 { "IbemMeasViewContainer", () => new Agilent.SA.Measurements.IbemMeasurement.IbemMeasurement() },
-                { "Agilent.SA.Measurements.IbspMeasurement.IbspMeasViewContainer", () => new Agilent.SA.Measurements.IbspMeasurement.IbspMeasurement() },
+                { "Agilent.SA.Measurements.IbspMeasurement.IbspMeasViewContainer", () => new Agilent.SA.Measurements.SweptBT.IbspMeasurement() },
                 { "T2EVMViewContainer", () => new Agilent.SA.Measurements.T2EVMMeasurement.T2EVMMeasurement() },
 
                 // Shared panels and views of src/

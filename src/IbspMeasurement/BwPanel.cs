@@ -8,6 +8,7 @@ namespace Agilent.SA.Measurements.IbspMeasurement
 	using Agilent.SA.Application.ResourceCatalog;
 	using Agilent.SA.Measurements;
     using Agilent.SA.Measurements.BluetoothEnums;
+    using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
 
     /// <summary>
     /// Summary description for BWPanel.

@@ -18,6 +18,7 @@ namespace Agilent.SA.Measurements.IbspMeasurement
     using Xsa.Presentation.DrawEngineBase;
     using IGTCBaseColor = Xsa.Presentation.BaseColor.IColor;
     using GTCBaseColor = Xsa.Presentation.BaseColor.Color;
+    using YRefPosition = Agilent.SA.Types.YRefPosition;
 
 	/// <summary>
 	/// Graph control showing the gate view of the measurement.

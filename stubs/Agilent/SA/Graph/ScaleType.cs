@@ -17,6 +17,7 @@ namespace Agilent.SA.Graph {
         dBm,
         LinearXAxis,
         LinearYAxis,
+        Decibel,
         LIN = Linear,
         LOG = Log,
     }

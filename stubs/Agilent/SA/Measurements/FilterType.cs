@@ -5,6 +5,7 @@ namespace Agilent.SA.Measurements {
         Flattop,
         ChannelFilter,
         Normal,
+        RaisedCosine,
         GaussianType = Gaussian,
         FlattopType = Flattop,
         Flat = Flattop,

@@ -9,5 +9,7 @@ namespace Agilent.SA.Types {
         FixedPulseLength = 5001,
         GateStartStop,
         GateStartLength,
+        Length = LengthMode,
+        End = StopMode,
     }
 }

@@ -14,5 +14,6 @@ namespace Agilent.SA.Types {
         GateView = 5001,
         Pulse,
         PulseServo,
+        Real,
     }
 }

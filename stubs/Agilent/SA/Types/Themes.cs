@@ -183,5 +183,6 @@ namespace Agilent.SA.Types {
         Print_Monochrome,
         SAGraf,
         DAGravityRt,
+        AgilentDarkBlue,
     }
 }

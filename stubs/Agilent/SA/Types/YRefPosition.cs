@@ -31,5 +31,8 @@ namespace Agilent.SA.Types {
         YrefBottom = Bottom,
         YrefCenter = Center,
         YrefTop = Top,
+        AtTop = Top,
+        AtMiddle = Center,
+        AtBottom = Bottom,
     }
 }

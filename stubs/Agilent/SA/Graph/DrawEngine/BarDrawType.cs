@@ -106,6 +106,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Median,
         DRAW,
         btVertical = 5000,
+        Invisible,
         Agilent_SA_Graph_DrawEngine_BarDrawType_None = None,
     }
 }

@@ -84,5 +84,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         eDownLimit,
         Helper,
         BOUNDARY_POINTS,
+        Vertical,
+        NoDrawLimit,
     }
 }

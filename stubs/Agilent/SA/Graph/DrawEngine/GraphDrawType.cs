@@ -109,6 +109,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         Rectangular = 906,
         SymbolVsMag = 907,
         gtLine = 5000,
+        Connected,
         Agilent_SA_Graph_DrawEngine_GraphDrawType_Line = Line,
     }
 }

@@ -98,5 +98,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         MkrShapeNormal = 902,
         mkrTriangle = 5000,
         Square,
+        Bowtie,
     }
 }

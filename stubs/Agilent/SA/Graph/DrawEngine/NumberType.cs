@@ -89,6 +89,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         SciNotation = 903,
         ValueType = 904,
         ntFormat = 5000,
+        AutoScale,
         Agilent_SA_Graph_DrawEngine_NumberType_Decimal = Decimal,
         TYPE_NORMAL = Normal,
     }

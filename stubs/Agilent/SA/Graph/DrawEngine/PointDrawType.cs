@@ -94,6 +94,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         SQUARE,
         PIXEL,
         AlwaysAll,
+        Invisible,
         Agilent_SA_Graph_DrawEngine_PointDrawType_None = None,
     }
 }

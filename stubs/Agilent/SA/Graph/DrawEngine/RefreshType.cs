@@ -200,6 +200,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         Selected = 5002,
         EverythingButDrawLists,
         AllButSetupAndPadding,
+        VariableChanged,
+        Parameter,
         Refresh = RefreshAll,
         RefreshMain = All,
         UpdateTraceMarkersOnly = Markers,

@@ -86,6 +86,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         Triangle = 902,
         stRectangle = 5000,
         Wide,
+        Ellipse,
+        Invisible,
         Agilent_SA_Graph_DrawEngine_ShapeDrawType_None = None,
     }
 }

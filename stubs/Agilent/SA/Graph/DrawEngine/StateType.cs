@@ -105,5 +105,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Simple,
         SIMPLE,
         stCircle = 5000,
+        Standard,
     }
 }

@@ -100,5 +100,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         eLinear,
         LeftToRight,
         CenterReference,
+        Norm,
     }
 }

@@ -100,5 +100,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         TopToBottom,
         CenterReference,
         LogarithmicActiveMap,
+        Fixed,
     }
 }

@@ -17,5 +17,7 @@ namespace Agilent.SA.Measurements.BluetoothEnums {
         BurstSpectrum,
         Gated,
         GatedCW,
+        Cont,
+        Single,
     }
 }
