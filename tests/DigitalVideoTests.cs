@@ -187,6 +187,22 @@ namespace MeasPresentation.Tests {
             Assert.False(((IBooleanParameter)data["TMCCState"]).Value);
         }
 
+        // Under ISDB-Tsb the channel is the Tsb layers' segments (1, then 3 with layer B's two): the I/Q error view's
+        // constellation reads its segments by that count.
+        [Fact]
+        public void IsdbTsbIqErrorViewDrawsOneAndThreeSegments() {
+            Session session = new Session("ISDBTEvmViewContainer");
+            IDataDictionary data = session.Measurement.DataDictionary;
+            ((IEnumParameter)data["Radio Std"]).Value = ISDBTModeParamStateFactory.enumRadioStd.TSB;
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("I/Q Error"));
+            session.Container.Redraw();
+            Assert.Equal(1, ((IIntParameter)data["Segment Num"]).Value);
+            ((IIntParameter)data["Layer B Segment Count Tsb"]).Value = 2;
+            session.Container.Redraw();
+            Assert.Equal(3, ((IIntParameter)data["Segment Num"]).Value);
+        }
+
         // The DVB-T/H EVM screen opens from the start; View/Display MER vs Time shows the MER monitor's view
         // and starts the monitor for as long as that view is shown.
         [Fact]

@@ -93,7 +93,8 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement {
             MarkerDataHandler = new MarkerDataHandler(d);
             Measure();
             foreach (string setting in new[] { "Radio Std", "Mode", "GI", "Layer A Segment Count", "Layer B Segment Count", "Layer C Segment Count",
-                "Layer A Mod Type", "Layer B Mod Type", "Layer C Mod Type", "PartialReception" })
+                "Layer A Mod Type", "Layer B Mod Type", "Layer C Mod Type", "PartialReception", "Layer A Segment Count Tsb", "Layer B Segment Count Tsb",
+                "Layer C Segment Count Tsb", "Layer A Mod Type Tsb", "Layer B Mod Type Tsb" })
                 ((IParameter)d[setting]).AfterValueChanged += (s, e) => Measure();
         }
 
@@ -133,16 +134,22 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement {
             d.SafeGet<IDoubleParameter>("PkToPkPhaseVsFreq").Value = Spread(List("PhasevsCarrier"));
             d.SafeGet<IDoubleParameter>("PkToPkGroupDelayVsFreq").Value = Spread(List("GDvsCarrier"));
             // The segments: each takes its share of the subcarriers; the layers hold their counts of segments in turn.
+            // ISDB-Tsb reads its own layer settings (layer C keeps the ISDB-T modulation), and its channel is those layers'
+            // segments (1 or 3); ISDB-T's is 13.
+            bool tsb = d.SafeGet<IEnumParameter>("Radio Std").Value.Equals(Std.enumRadioStd.TSB);
             int[] counts = new int[3], mods = new int[3];
             for (int l = 0; l < 3; l++) {
-                counts[l] = d.SafeGet<IIntParameter>("Layer " + (char)('A' + l) + " Segment Count").Value;
-                mods[l] = (int)d.SafeGet<IEnumParameter>("Layer " + (char)('A' + l) + " Mod Type").Value;
+                string layer = "Layer " + (char)('A' + l);
+                counts[l] = d.SafeGet<IIntParameter>(layer + " Segment Count" + (tsb ? " Tsb" : "")).Value;
+                mods[l] = (int)d.SafeGet<IEnumParameter>(layer + " Mod Type" + (tsb && l < 2 ? " Tsb" : "")).Value;
             }
-            int perSeg = Math.Max(1, mer.Length / Segments);
-            float[] segMer = new float[Segments], segPk = new float[Segments], segMag = new float[Segments], segPhase = new float[Segments];
-            int[] segMod = new int[Segments];
-            float[] segConfig = new float[4 * Segments];
-            for (int s = 0, layer = 0, used = 0; s < Segments; s++) {
+            int segments = tsb ? Math.Max(1, counts[0] + counts[1] + counts[2]) : Segments;
+            d.SafeGet<IIntParameter>("Segment Num").Value = segments;
+            int perSeg = Math.Max(1, mer.Length / segments);
+            float[] segMer = new float[segments], segPk = new float[segments], segMag = new float[segments], segPhase = new float[segments];
+            int[] segMod = new int[segments];
+            float[] segConfig = new float[4 * segments];
+            for (int s = 0, layer = 0, used = 0; s < segments; s++) {
                 while (layer < 2 && used >= counts[layer]) { layer++; used = 0; }
                 used++;
                 segMod[s] = mods[layer];
@@ -161,7 +168,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement {
             float[] layerMer = new float[3], layerPk = new float[3], layerMag = new float[3], layerPhase = new float[3];
             for (int l = 0, first = 0; l < 3; first += counts[l], l++) {
                 layerPk[l] = float.MaxValue;
-                for (int s = first; s < first + counts[l] && s < Segments; s++) {
+                for (int s = first; s < first + counts[l] && s < segments; s++) {
                     layerMer[l] += segMer[s] / counts[l];
                     layerPk[l] = Math.Min(layerPk[l], segPk[s]);
                     layerMag[l] = Math.Max(layerMag[l], segMag[s]);
@@ -178,7 +185,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement {
             d.SafeGet<SAListParameter<int>>("Modulation Per Layer").Value = mods;
             SetList("SegConfigV", segConfig);
             d.SafeGet<SAListParameter<int>>("SuperSeg Type").Value = new[] { (int)SuperSegType.OnePlus };
-            d.SafeGet<SAListParameter<int>>("Vector-Seg Num Per SuperSeg").Value = new[] { Segments };
+            d.SafeGet<SAListParameter<int>>("Vector-Seg Num Per SuperSeg").Value = new[] { segments };
             d.SafeGet<SAListParameter<int>>("Vector-Seg Num Per Layer").Value = counts;
             d.SafeGet<SAListParameter<int>>("Vector-Center SubChannel").Value = new[] { 22 };
             d.SafeGet<SAListParameter<bool>>("Vector-Partial Reception").Value = new[] { d.SafeGet<IBooleanParameter>("PartialReception").Value };
@@ -200,7 +207,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement {
             Text("PartialReceptionNext", d.SafeGet<IBooleanParameter>("PartialReception").Value ? "On" : "Off");
             Text("SystemID", d.SafeGet<IEnumParameter>("Radio Std").Value.ToString());
             Text("Guard Interval", "1/" + (int)d.SafeGet<IEnumParameter>("GI").Value);
-            Text("SegNumTmm", Segments.ToString());
+            Text("SegNumTmm", segments.ToString());
         }
 
         /// <summary>Copies the measured channel amplitude response into the normalize reference trace.</summary>
