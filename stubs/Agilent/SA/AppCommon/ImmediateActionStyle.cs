@@ -451,6 +451,8 @@ namespace Agilent.SA.AppCommon {
         PressNow,
         Arrow,
         PushBtn,
+        SelectButton,
+        ImmediateButton,
         TwoLineLabel,
     }
 }

@@ -137,5 +137,13 @@ namespace Agilent.SA.AppCommon {
         LeftBottom,
         BottomOne,
         Left2of8,
+        RightBottom,
+        Six,
+        RightThird,
+        RightMiddle,
+        Five,
+        Ext_Rt_4,
+        Ext_Rt_3,
+        Ext_Rt_2,
     }
 }

@@ -54,5 +54,22 @@ namespace Agilent.SA.Application {
         protected int GetInputCorrectionId() {
             return _corrRecall.Value == 9 ? _mpaCorrRecall.Value : _corrRecall.Value;
         }
+
+        /// <summary>The Open key.</summary>
+        public ImmediateActionButton OpenButton { get { return m_open; } }
+
+        /// <summary>Makes the key the chosen one of the group: it is lit, the others are not.</summary>
+        protected void UpdateSelection(SoftKey key) {
+            m_selectedButton = key;
+            UpdateButtonState();
+        }
+
+        /// <summary>Lights the chosen key of the group and no other.</summary>
+        protected void UpdateButtonState() {
+            foreach (object o in m_oneOfNList) {
+                SoftKey k = o as SoftKey;
+                if (k != null) k.KeyState = k == m_selectedButton ? SoftKeyStates.On : SoftKeyStates.Off;
+            }
+        }
     }
 }

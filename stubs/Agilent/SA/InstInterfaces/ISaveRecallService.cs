@@ -5,7 +5,7 @@ namespace Agilent.SA.InstInterfaces {
     public interface ISaveRecallService {
         /// <summary>Imports (exports) the data; true when the file was read (written).</summary>
         bool ImportDataFromFile(DataContainerType type, int index);
-        bool ExportAsDataToFile(DataContainerType type, int index);
+        bool ExportAsDataToFile(DataContainerType type, int index = 0);
         /// <summary>Recalls a preset mask file, or an EVM setup file, from the folder of that name.</summary>
         void RecallPresetMaskFile(string folder);
         void RecallEVMSetupFile(string folder);

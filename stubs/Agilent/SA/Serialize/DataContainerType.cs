@@ -37,5 +37,13 @@ namespace Agilent.SA.Serialize {
         Wlan11axConfig,
         StateAmplitudeCorrections,
         IQCaptureBufferCorrections,
+        Dvb_PlpContainer,
+        CaptureBuffer,
+        ChanPlan,
+        AmpcorTable,
+        PreselectedIQ,
+        ChannelMapping,
+        ISDBTSAM,
+        IqCaptureBuffer,
     }
 }

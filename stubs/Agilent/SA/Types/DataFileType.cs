@@ -26,5 +26,17 @@ namespace Agilent.SA.Types {
         IqFile,
         MPAdapterAmpcor,
         VSAData,
+        INVALID,
+        MeasResult,
+        AmplitudeCorrection,
+        CaptureBuffer,
+        ChanPlanStruct,
+        IQS,
+        CHANTBL,
+        DVB_PLPMAP,
+        TvFrontEndSetup,
+        ChannelPlanTable,
+        Trace1,
+        Trace2,
     }
 }

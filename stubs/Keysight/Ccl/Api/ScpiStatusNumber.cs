@@ -14,5 +14,7 @@ namespace Keysight.Ccl.Api {
         public const int IllegalParameterValue = -224;
         /// <summary>-200: a direction the application cannot complete (an execution error).</summary>
         public const int ApplicationErrorDirectionCannotBeCompleted = ExecutionError;
+        /// <summary>A measurement whose configuration does not allow the action: an execution error.</summary>
+        public const int MEASUREMENT_CONFIGURATION_PROBLEM = ExecutionError;
     }
 }

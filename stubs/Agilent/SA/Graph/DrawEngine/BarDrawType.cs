@@ -111,6 +111,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         LinearLine,
         BARSINGLE,
         NoOutline,
+        Invisible,
         Agilent_SA_Graph_DrawEngine_BarDrawType_None = None,
     }
 }

@@ -91,5 +91,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         BoundaryDraw,
         ColorChange,
         MinMax,
+        Vertical,
+        NoDrawLimit,
     }
 }

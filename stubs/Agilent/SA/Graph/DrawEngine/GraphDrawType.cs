@@ -113,6 +113,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         LineDraw,
         YLines,
         Marker,
+        Connected,
         Agilent_SA_Graph_DrawEngine_GraphDrawType_Line = Line,
     }
 }

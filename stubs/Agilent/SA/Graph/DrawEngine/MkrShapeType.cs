@@ -103,5 +103,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         VShape,
         SIMPLETRIANGLE,
         CircleDart,
+        Bowtie,
     }
 }

@@ -97,6 +97,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         REAL,
         FreeForm,
         DblNumber,
+        AutoScale,
         Agilent_SA_Graph_DrawEngine_NumberType_Decimal = Decimal,
         TYPE_NORMAL = Normal,
     }

@@ -98,6 +98,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         CONNECTAUTO,
         OneOutOf,
         FourByFourPixels,
+        Invisible,
         Agilent_SA_Graph_DrawEngine_PointDrawType_None = None,
     }
 }

@@ -207,6 +207,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         UpdateContentsOnly,
         DisplayData,
         UpdateGraph,
+        VariableChanged,
+        Parameter,
         Refresh = RefreshAll,
         RefreshMain = All,
         UpdateTraceMarkersOnly = Markers,

@@ -89,6 +89,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         Dot,
         Empty,
         HorzEar,
+        Ellipse,
+        Invisible,
         Agilent_SA_Graph_DrawEngine_ShapeDrawType_None = None,
     }
 }

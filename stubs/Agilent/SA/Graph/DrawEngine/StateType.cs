@@ -111,5 +111,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Zero,
         ETSI_BROADCAST,
         Hexagon,
+        Standard,
     }
 }

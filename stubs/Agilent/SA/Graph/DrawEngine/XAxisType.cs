@@ -109,5 +109,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Centered,
         LinearT,
         LeftZero,
+        Norm,
     }
 }

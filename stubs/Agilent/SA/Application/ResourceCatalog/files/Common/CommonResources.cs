@@ -117,5 +117,7 @@ namespace Agilent.SA.Application.ResourceCatalog.files.Common {
         public static string RestoreModeDefaultAlertMsg { get { return ResourceManager.GetString("RestoreModeDefaultAlertMsg", Culture); } }
         public static string ConfirmMSOperation { get { return ResourceManager.GetString("ConfirmMSOperation", Culture); } }
         public static string ConfirmRestoreModeDefaults { get { return ResourceManager.GetString("ConfirmRestoreModeDefaults", Culture); } }
+        public static string Common_MeasurementNotAvailable { get { return ResourceManager.GetString("Common_MeasurementNotAvailable", Culture); } }
+        public static string AmptdRequiresSingleStatusBlock { get { return ResourceManager.GetString("AmptdRequiresSingleStatusBlock", Culture); } }
     }
 }
