@@ -222,6 +222,7 @@ namespace MeasHost {
                 { "McCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.Fdd, "LTE") },
                 { "WcdmaCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.W3g, "W-CDMA") },
                 { "LteAdvCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.Fdd, "LTE-Advanced FDD") },
+                { "TddLteAdvCcdfViewContainer", () => new Agilent.SA.Measurements.Ccdf.CcdfMeasurement(MeasMode.TdLte, "LTE-Advanced TDD") },
                 { "SAMViewContainer", () => new Agilent.SA.Measurements.SAMMeasurement() },
             };
 

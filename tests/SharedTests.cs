@@ -62,6 +62,15 @@ namespace MeasPresentation.Tests {
             Assert.Equal(1e9, (double)Value(session, "Center Frequency"), 3);
         }
 
+        [Fact]
+        public void TddLteAdvCcdfBarShowsTheComponentCarrierCount() {
+            Session session = new Session("TddLteAdvCcdfViewContainer");
+            ((IIntParameter)session.Measurement.DataDictionary["NumComponentCarriers"]).Value = 3;
+            System.Windows.Forms.Application.DoEvents();
+
+            Assert.Equal("Num CC(s): 3", session.Container.MeasurementBar.CellG2);
+        }
+
         [Theory]
         [InlineData("WcdmaCcdfViewContainer")]
         [InlineData("McCcdfViewContainer")]

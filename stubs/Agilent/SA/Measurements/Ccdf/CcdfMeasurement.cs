@@ -54,6 +54,11 @@ namespace Agilent.SA.Measurements.Ccdf {
             d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", MarkerCount, typeof(MarkerTrace), MarkerTrace.Measured);
             GpsaParameters.Int(d, "SelectedMarker", 1, 1, MarkerCount);
             MarkerDataHandler = new MarkerDataHandlerBase(MarkerCount, d);
+            // LTE-Advanced TDD: the uplink/downlink allocation of each component carrier and their count.
+            if (modeName == "LTE-Advanced TDD") {
+                d["ModeUlDlAlloc"] = new EnumParameterArray("ModeUlDlAlloc", 5, typeof(LteUlDlAllocationType), LteUlDlAllocationType.Type0Config);
+                GpsaParameters.Int(d, "NumComponentCarriers", 1, 1, 5);
+            }
             if (mode == MeasMode.TdScdma) {
                 // The TD-SCDMA slot view: the nine slots of the 5 ms subframe (TS0, DwPTS, UpPTS, TS1..TS6) at 1.28 Mcps,
                 // each one's start and width, the first slot analysed and the number of slots.
