@@ -288,6 +288,19 @@ namespace MeasPresentation.Tests {
         }
 
         [Fact]
+        public void SemOffsetSweepTypeFftTurnsAutoOffAndRelabelsTheSweepTime() {
+            Session session = new Session("SemMeasurementViewContainer");
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Offset/Limits"));
+            Assert.True(session.PressSoftKey("Sweep Type"));
+            Assert.True(session.PressSoftKey("FFT"));
+
+            Assert.Equal(Agilent.SA.Measurements.Sem.SemSweepType.FFT, (Agilent.SA.Measurements.Sem.SemSweepType)((IEnumParameterArray)session.Measurement.DataDictionary["OffsetSweepTypeBTS"])[0].Value);
+            Assert.False(((IBooleanParameterArray)session.Measurement.DataDictionary["OffsetSweepTypeAutoBTS"])[0].Value);
+            Assert.Contains(session.Panel.VisibleKeys, k => k.Label == "Sweep FFT");
+        }
+
+        [Fact]
         public void LteAdvSemCarrierInfoViewListsEachCarriersPower() {
             Session session = new Session("LteAdvSemViewContainer");
             ((IIntParameter)session.Measurement.DataDictionary["NumComponentCarriers"]).Value = 3;
