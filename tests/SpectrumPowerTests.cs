@@ -179,6 +179,17 @@ namespace MeasPresentation.Tests {
         }
 
         [Fact]
+        public void TxSpurMeasPresetMeasuresEverySegmentAgain() {
+            Session session = new Session("TxSpurViewContainer");
+            ((IListParameter)session.Measurement.DataDictionary["SetupSpurRegionState"]).Value[3] = false;
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Meas Preset"));
+            session.PressHardKey("ViewDisplay");
+
+            Assert.True(session.Panel.VisibleKeys.Single(k => k.Label == "Highest Segment").Enabled);
+        }
+
+        [Fact]
         public void TdscdmaTxPowerMeasMethodSetsWhatTheResultsMeasure() {
             Session session = new Session("TdscdmaTxPowerViewContainer");
             Agilent.SA.InstInterfaces.IDataDictionary d = session.Measurement.DataDictionary;

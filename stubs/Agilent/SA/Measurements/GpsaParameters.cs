@@ -589,7 +589,7 @@ namespace Agilent.SA.Measurements {
             if (dictionary == null) return;
             foreach (string name in dictionary.Names) {
                 IDataObject p = d[name] as IDataObject;
-                if (p != null && !presets.ContainsKey(p)) presets[p] = p.Value;
+                if (p != null && !presets.ContainsKey(p)) presets[p] = Snapshot(p.Value);
                 IParameterArray array = d[name] as IParameterArray;
                 if (array != null)
                     for (int i = 0; i < array.Size; i++)
@@ -597,6 +597,15 @@ namespace Agilent.SA.Measurements {
             }
             Presets.Remove(d);
             Presets.Add(d, presets);
+        }
+
+        // A list's rows are copied: a list parameter keeps one rows object, which a set clears before it takes the new rows.
+        private static object Snapshot(object value) {
+            ParameterList rows = value as ParameterList;
+            if (rows == null || rows.GetType() != typeof(ParameterList)) return value;
+            ParameterList copy = new ParameterList(rows.ItemType);
+            copy.AddRange(rows);
+            return copy;
         }
 
         internal static void SetAll(IParameterArray array, object value) {

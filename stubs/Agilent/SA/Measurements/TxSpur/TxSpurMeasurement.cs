@@ -110,6 +110,12 @@ namespace Agilent.SA.Measurements.TxSpur {
             return (LimitValueType)((IEnumParameter)DataDictionary["SetupLimitValueType"]).Value == LimitValueType.dBc ? CarrierPower + value : value;
         }
 
+        /// <summary>Restore Meas Defaults, then the results of the preset settings.</summary>
+        public override void Preset() {
+            base.Preset();
+            Compute();
+        }
+
         /// <summary>Restarts the measurement with the present settings.</summary>
         public void AbortAndRestart() {
             Compute();
