@@ -20,6 +20,7 @@ namespace Agilent.SA.Measurements.IbspMeasurement
     using System.Windows.Forms;
     using Agilent.Sa.System;
     using Keysight.SA.Data;
+    using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
 
     /// <summary>
     /// Top-level view for the IBSP measurement. It picks a pane layout from ViewSelect and

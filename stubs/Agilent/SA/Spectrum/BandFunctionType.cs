@@ -19,6 +19,8 @@ namespace Agilent.SA.Spectrum {
         OccupiedPowerBandwidth,
         ChannelPowerDensity,
         ChannelPower,
+        NoisePower,
+        BandNoise,
         Off = None,
         BandOff = None,
         BandPowerFunction = BandPower,

@@ -56,6 +56,8 @@ namespace Agilent.SA.Types {
         eUnknown,
         eReset,
         RFInput,
+        Hardkey_All,
+        Hardkey_Advanced,
         DimmedGreyed = Disabled,
         Down = Clicked,
         Command = Default,

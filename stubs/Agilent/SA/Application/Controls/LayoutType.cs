@@ -69,6 +69,7 @@ namespace Agilent.SA.Application.Controls {
         HorizontalBargraphSpectrumAndTable,
         VerticalTableAndBargraphSpectrum,
         Panel,
+        VerticalWith3Windows,
         Default = Horizontal2,
         MaxTwoControl = Horizontal2,
         TripletStub = Vertical3,

@@ -114,6 +114,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         YLines,
         Marker,
         Connected,
+        SamplePoint,
         Agilent_SA_Graph_DrawEngine_GraphDrawType_Line = Line,
     }
 }

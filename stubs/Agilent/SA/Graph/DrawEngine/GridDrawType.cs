@@ -95,6 +95,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         FINE,
         SolidLine,
         AllGrid,
+        Dots,
         Agilent_SA_Graph_DrawEngine_GridDrawType_Solid = Solid,
     }
 }

@@ -209,6 +209,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         UpdateGraph,
         VariableChanged,
         Parameter,
+        ImmediateDraw,
         Refresh = RefreshAll,
         RefreshMain = All,
         UpdateTraceMarkersOnly = Markers,

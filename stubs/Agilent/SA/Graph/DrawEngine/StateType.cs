@@ -112,5 +112,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         ETSI_BROADCAST,
         Hexagon,
         Standard,
+        EqSample,
     }
 }

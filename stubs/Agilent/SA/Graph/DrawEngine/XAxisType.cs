@@ -110,5 +110,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         LinearT,
         LeftZero,
         Norm,
+        DataMinMax,
     }
 }

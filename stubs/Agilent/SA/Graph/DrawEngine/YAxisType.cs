@@ -114,5 +114,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         LinearY,
         LeftBottom,
         Center,
+        TopBottom,
     }
 }

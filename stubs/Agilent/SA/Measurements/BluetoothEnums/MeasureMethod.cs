@@ -19,5 +19,7 @@ namespace Agilent.SA.Measurements.BluetoothEnums {
         GatedCW,
         Cont,
         Single,
+        ConduceeFast,
+        FreqHopping,
     }
 }

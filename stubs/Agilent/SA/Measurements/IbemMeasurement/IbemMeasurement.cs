@@ -116,19 +116,19 @@ namespace Agilent.SA.Measurements.IbemMeasurement {
         /// <summary>The gate view's time-domain trace.</summary>
         public ZeroSpanTraceHolder GateViewTraceHolder { get; } = new ZeroSpanTraceHolder();
 
-        private double Value(string name) { return Convert.ToDouble(((IDataObject)DataDictionary[name]).Value); }
+        protected double Value(string name) { return Convert.ToDouble(((IDataObject)DataDictionary[name]).Value); }
 
         private float[] Trace(int trace) {
             return ((SAListParameter<float>)DataDictionary[trace == (int)MarkerTrace.Envelope ? "RfEnvelopeTrace" : "SpectrumTrace"]).Value;
         }
 
         /// <summary>The x range of a trace: the sweep time of the envelope, the span around the centre frequency of the spectrum.</summary>
-        private Tuple<double, double> Range(int trace) {
+        protected Tuple<double, double> Range(int trace) {
             double center = Value("Center Frequency"), span = Value("Span");
             return trace == (int)MarkerTrace.Envelope ? Tuple.Create(0.0, Value("Sweep Time")) : Tuple.Create(center - span / 2, center + span / 2);
         }
 
-        private double ValueAt(int trace, double x) {
+        protected double ValueAt(int trace, double x) {
             float[] t = Trace(trace);
             if (t == null || t.Length == 0) return NoiseFloor;
             Tuple<double, double> r = Range(trace);
