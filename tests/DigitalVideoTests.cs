@@ -132,6 +132,24 @@ namespace MeasPresentation.Tests {
             Assert.True(((Agilent.SA.Measurements.IbemMeasurement.IbemMeasViewContainer)session.Container).RfEnvelopeControl.Visible);
         }
 
+        // The Bluetooth in-band spurious screen opens on its RF envelope; View/Display RF Spectrum
+        // switches the view to the spectrum, and the X Scale menu then offers the span.
+        [Fact]
+        public void IbspViewKeySwitchesToTheSpectrum() {
+            Session session = new Session("Agilent.SA.Measurements.IbspMeasurement.IbspMeasViewContainer");
+            var container = (Agilent.SA.Measurements.IbspMeasurement.IbspMeasViewContainer)session.Container;
+            Assert.NotNull(container.RfEnvelopeControl.Parent);
+            Assert.Null(container.RfSpectrumControl.Parent);
+
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("RF Spectrum"));
+            Assert.Equal(Agilent.SA.Measurements.IbspMeasurement.ViewSelect.BluetoothDirection, ((IEnumParameter)session.Measurement.DataDictionary["ViewSelect"]).Value);
+            Assert.NotNull(container.RfSpectrumControl.Parent);
+            Assert.Null(container.RfEnvelopeControl.Parent);
+            session.PressHardKey("Span");
+            Assert.True(session.PressSoftKey("Span"));
+        }
+
         // The CMMB EVM screen opens from the start; Meas Setup's Meas Type key chooses the frame
         // measurement, after which the PLCH settings no longer apply and their key is disabled.
         [Fact]

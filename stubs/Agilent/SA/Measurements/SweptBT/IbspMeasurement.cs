@@ -15,7 +15,7 @@ namespace Agilent.SA.Measurements.SweptBT {
     public class IbspMeasurement : IbemMeasurement.IbemMeasurement {
         public IbspMeasurement() {
             IDataDictionary d = DataDictionary;
-            Enum(d, "MeasMethod", MeasureMethod.BurstSlotted);
+            Put(d, new NumberedEnumParameter("MeasMethod", MeasureMethod.BurstSlotted));
             d[SAMParameterNameString.ViewSelect] = Enum(d, "ViewSelect", ViewSelect.Ibsp);
             Enum(d, "DetectType", DetectType.Average);
             Enum(d, "XRefPosition_RfEnv", XRefPositionRfEnv.Left);
