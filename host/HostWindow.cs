@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Agilent.SA.Application;
 
@@ -21,7 +22,7 @@ namespace MeasHost {
             ClientSize = new Size(1100, 700);
 
             var hardKeys = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink };
-            foreach (string key in Session.HardKeys) {
+            foreach (string key in Session.HardKeys.Concat(new[] { "File" })) {
                 string name = key;
                 var button = new Button { Text = name, AutoSize = true };
                 button.Click += (s, e) => { _session.PressHardKey(name); RefreshPanel(); };
@@ -60,6 +61,13 @@ namespace MeasHost {
             SoftPanelInfo panel = _session.Panel;
             _softKeys.Controls.Clear();
             _panelTitle.Text = panel == null ? "" : panel.Title;
+            // A panel with keys of its own: a button a key, which presses it as `soft` does.
+            foreach (Agilent.SA.AppCommon.SoftKey key in _session.OwnKeys()) {
+                string label = Session.LabelOf(key);
+                var button = new Button { Text = label + "\n" + Session.StateOf(key), Width = 160, Height = 44, Enabled = key.Enabled };
+                button.Click += (s, e) => { _session.PressSoftKey(label); RefreshPanel(); };
+                _softKeys.Controls.Add(button);
+            }
             if (panel == null)
                 return;
             foreach (ISoftKeyInfo key in panel.VisibleKeys) {

@@ -248,14 +248,18 @@ namespace MeasHost {
             Open(containerName);
         }
 
+        // The application (mode) the shown measurement belongs to.
+        private IApplication _mode;
+
         /// <summary>Shows the view container NAME for a new stand-in measurement, as a measurement is chosen in the application.</summary>
         public void Open(string containerName) {
             Type type = ContainerTypes().First(t => KeyOf(t) == containerName);
             Measurement = Measurements[containerName]();
             // The application the measurement belongs to, as the panels ask the application container for it.
             ApplicationContainer apps = InstrumentServiceProvider.GetService<IApplicationContainer>() as ApplicationContainer;
+            _mode = Measurement.ParentApplication ?? new ModeApplication(Measurement, (Measurement as Agilent.SA.Measurements.MeasurementBase)?.ApplicationName ?? "SA");
             if (apps != null)
-                apps.CurrentApplication = Measurement.ParentApplication ?? new ModeApplication(Measurement, (Measurement as Agilent.SA.Measurements.MeasurementBase)?.ApplicationName ?? "SA");
+                apps.CurrentApplication = _mode;
             // The panels a container opens while it is made read the selected measurement's settings.
             View.PanelBase.DataDictionary = Measurement.DataDictionary;
             object[] args = { Measurement, View };
@@ -310,13 +314,79 @@ namespace MeasHost {
             get { return View.PanelBase.CurrentContextInfo; }
         }
 
-        /// <summary>Presses a hard key; Mode Setup and System open the application's own panels.</summary>
+        // The application's File menu: the Import Data and Export Data panels of each screen's mode, by container name.
+        private static readonly Type[] Dvb = { typeof(DVBImportPanel), typeof(DVBExportPanel) };
+        private static readonly Type[] Isdb = { typeof(ISDBImportPanel), typeof(ISDBExportPanel) };
+        private static readonly Type[] DvCommon = { typeof(DigitalVideoCommonImportPanel), typeof(DigitalVideoCommonExportPanel) };
+        private static readonly Dictionary<string, Type[]> DataPanels = new Dictionary<string, Type[]> {
+            { "EVMDigitalVideoViewContainer", Dvb }, { "T2EVMViewContainer", Dvb }, { "DigitalVideoAcprViewContainer", Dvb },
+            { "DigitalVideoChpViewContainer", Dvb }, { "DigitalVideoCcdfViewContainer", Dvb }, { "DigitalVideoSemViewContainer", Dvb },
+            { "DigitalVideoSpuriousEmissionViewContainer", Dvb }, { "DigitalVideoMonitorSpecViewContainer", Dvb },
+            { "DigitalVideoWaveformViewContainer", Dvb },
+            { "ISDBTEvmViewContainer", Isdb }, { "ISDBTObwViewContainer", Isdb }, { "ISDBTAcprViewContainer", Isdb },
+            { "ISDBTChpViewContainer", Isdb }, { "ISDBTCcdfViewContainer", Isdb }, { "ISDBTSemViewContainer", Isdb },
+            { "ISDBTMonitorSpecViewContainer", Isdb }, { "ISDBTWaveformViewContainer", Isdb },
+            { "CMMBEvmViewContainer", DvCommon }, { "CMMBObwViewContainer", DvCommon }, { "CMMBAcprViewContainer", DvCommon },
+            { "CMMBChpViewContainer", DvCommon }, { "CMMBCcdfViewContainer", DvCommon }, { "CMMBSemViewContainer", DvCommon },
+            { "CMMBMonitorSpecViewContainer", DvCommon }, { "CMMBWaveformViewContainer", DvCommon },
+            { "DTMBEvmViewContainer", DvCommon }, { "DTMBAcprViewContainer", DvCommon }, { "DTMBChpViewContainer", DvCommon },
+            { "DTMBCcdfViewContainer", DvCommon }, { "DTMBSemViewContainer", DvCommon }, { "DTMBMonitorSpecViewContainer", DvCommon },
+            { "DTMBWaveformViewContainer", DvCommon },
+            { "DigitalCATVEvmViewContainer", DvCommon }, { "DigitalCATVAcprViewContainer", DvCommon }, { "DigitalCATVChpViewContainer", DvCommon },
+            { "DigitalCATVCcdfViewContainer", DvCommon }, { "DigitalCATVSemViewContainer", DvCommon },
+            { "DigitalCATVMonitorSpecViewContainer", DvCommon }, { "DigitalCATVWaveformViewContainer", DvCommon },
+        };
+
+        // File: the menu of the container's import and export data panels; none where the table has no entry.
+        private bool OpenFileMenu() {
+            Type[] panels;
+            if (!DataPanels.TryGetValue(KeyOf(Container.GetType()), out panels))
+                return false;
+            // The mode's settings that these panels read in its dictionary: amplitude corrections allowed (as in
+            // the SA mode) and, for ISDB-T, the radio standard: the measurement's own, else the mode's at its preset.
+            IDataDictionary mode = _mode.DataDictionary;
+            if (!mode.Contains("AmpcorLLAllowed"))
+                mode["AmpcorLLAllowed"] = true;
+            if (panels == Isdb && !mode.Contains("Radio Std"))
+                mode["Radio Std"] = Measurement.DataDictionary["Radio Std"] as Keysight.SA.Data.IEnumParameter
+                    ?? new Keysight.SA.Data.EnumParameter<ISDBTModeParamStateFactory.enumRadioStd>("Radio Std", ISDBTModeParamStateFactory.enumRadioStd.ISDBT);
+            SoftPanelInfo file = new SoftPanelInfo { Name = "FilePanel", Title = "File" };
+            file.AddBranchKey(BranchStyle.Normal, "Import Data", new SoftPanelActivationInfo(panels[0], _mode));
+            file.AddBranchKey(BranchStyle.Normal, "Export Data", new SoftPanelActivationInfo(panels[1], _mode));
+            View.PanelBase.SetContext(new SoftPanelActivationInfo(file));
+            return true;
+        }
+
+        // The current panel where it has keys of its own (a SoftPanel, such as an import or export data panel), else null.
+        private SoftPanel OwnPanel {
+            get { return Panel == null ? View.PanelBase.CurrentContext : null; }
+        }
+
+        /// <summary>The visible keys of a panel with keys of its own; none for a panel info.</summary>
+        public IEnumerable<SoftKey> OwnKeys() {
+            SoftPanel panel = OwnPanel;
+            return panel == null ? Enumerable.Empty<SoftKey>() : panel.Controls.OfType<SoftKey>().Where(k => k.Visible);
+        }
+
+        /// <summary>A key's label as `show` prints it and `soft` takes it: its label lines on one line.</summary>
+        public static string LabelOf(SoftKey key) {
+            return (key.Text ?? "").Replace('\n', ' ');
+        }
+
+        /// <summary>A key's state as `show` prints it: the names of its state's flags (the stand-in's state names several flags of value 0).</summary>
+        public static string StateOf(SoftKey key) {
+            return string.Join(", ", key.KeyState.ToString().Split(',').Select(n => n.Trim()).Where(n => (int)Enum.Parse(typeof(SoftKeyStates), n) != 0));
+        }
+
+        /// <summary>Presses a hard key; Mode Setup, System and File open the application's own panels.</summary>
         public bool PressHardKey(string name) {
             switch (name) {
                 case "ModeSetup":
                     // Arguments: no set-up handler, Global Settings shown.
                     View.PanelBase.SetContext(new SoftPanelActivationInfo(Plugin.GetType("Agilent.SA.Application.ModeSetupPanelInfo", true), null, true));
                     return true;
+                case "File":
+                    return OpenFileMenu();
                 case "System":
                     View.PanelBase.SetContext(new SoftPanelActivationInfo(Plugin.GetType("Agilent.SA.Application.RemoteConfigPanelInfo", true), View));
                     return true;
@@ -333,8 +403,14 @@ namespace MeasHost {
             else
                 nth = 1;
             ISoftKeyInfo key = Panel?.VisibleKeys.Where(k => string.Equals(k.Label, label, StringComparison.OrdinalIgnoreCase)).Skip(nth - 1).FirstOrDefault();
-            if (key == null)
-                return false;
+            if (key == null) {
+                // A panel with keys of its own: its key is clicked, as the front panel's soft key presses it (disabled: its DisabledClick).
+                SoftKey own = OwnKeys().Where(k => string.Equals(LabelOf(k), label, StringComparison.OrdinalIgnoreCase)).Skip(nth - 1).FirstOrDefault();
+                if (own == null)
+                    return false;
+                typeof(System.Windows.Forms.Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(own, new object[] { EventArgs.Empty });
+                return true;
+            }
             key.Press();
             return true;
         }
@@ -358,6 +434,13 @@ namespace MeasHost {
         /// <summary>Prints the panel's title, each key's label and state, and the active value.</summary>
         public void Show(TextWriter output) {
             SoftPanelInfo panel = Panel;
+            SoftPanel own = OwnPanel;
+            if (panel == null && own != null) {
+                output.WriteLine("panel: " + (own.Title ?? own.Name));
+                foreach (SoftKey key in OwnKeys())
+                    output.WriteLine("  [" + LabelOf(key) + "]" + (StateOf(key) == "" ? "" : " " + StateOf(key)) + (key.Enabled ? "" : " (disabled)"));
+                return;
+            }
             if (panel == null) {
                 output.WriteLine("(no panel)");
                 return;

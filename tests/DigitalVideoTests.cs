@@ -252,6 +252,24 @@ namespace MeasPresentation.Tests {
             Assert.False(((IBooleanParameter)data["DecodingState"]).Value);
         }
 
+        // The DVB-T/H screen's File key opens the application's File menu; Export Data opens the DVB export panel,
+        // whose Channel Table key, pressed by its label, becomes the data kind chosen in place of Meas Results.
+        [Fact]
+        public void FileExportDataOpensTheDvbExportPanelAndItsKeysAct() {
+            Session session = new Session("EVMDigitalVideoViewContainer");
+            Assert.True(session.PressHardKey("File"));
+            Assert.True(session.PressSoftKey("Export Data"));
+            DVBExportPanel panel = Assert.IsType<DVBExportPanel>(session.View.PanelBase.CurrentContext);
+            Assert.Equal(Agilent.SA.AppCommon.SoftKeyStates.On, ((Agilent.SA.AppCommon.SoftKey)panel.Controls["m_measResultBtn"]).KeyState);
+
+            Assert.True(session.PressSoftKey("Channel Table"));
+            Assert.Equal(Agilent.SA.AppCommon.SoftKeyStates.On, panel.ChanPlanBtn.KeyState);
+            Assert.Equal(Agilent.SA.AppCommon.SoftKeyStates.Off, ((Agilent.SA.AppCommon.SoftKey)panel.Controls["m_measResultBtn"]).KeyState);
+            var shown = new System.IO.StringWriter();
+            session.Show(shown);
+            Assert.Contains("[Channel Table] On", shown.ToString());
+        }
+
         // The amplitude menu's Y axis unit key reads the chosen unit back by the unit value's name.
         [Fact]
         public void YAxisUnitKeyReadsBackTheChosenUnit() {
