@@ -16,10 +16,13 @@ using System.Resources;
 using Syncfusion.Windows.Forms.Tools;
 using Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement;
 using Agilent.SA.Drawing;
+using Agilent.SA.Graph.DrawEngine;
 
 
 namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
 {
+    using XRefPositionIQ = Agilent.SA.Types.XRefPositionIQ;
+    using YRefPositionIQ = Agilent.SA.Types.YRefPosition;
     [DesignerCategory("")]
     public class AbsoluteSpectralFlatnessControl : ResultControl
     {
@@ -507,16 +510,16 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
             this.m_AbsSpecFlatnessGraph.AnnIsLinesTopAuto = true;
             this.m_AbsSpecFlatnessGraph.AnnotationOn = true;
             this.m_AbsSpecFlatnessGraph.AnnXColor = System.Drawing.Color.White;
-            this.m_AbsSpecFlatnessGraph.AnnXNumberType = Agilent.SA.Types.NumberType.Integer;
+            this.m_AbsSpecFlatnessGraph.AnnXNumberType = Agilent.SA.Graph.DrawEngine.NumberType.Integer;
             this.m_AbsSpecFlatnessGraph.AnnXTitle = "";
             this.m_AbsSpecFlatnessGraph.AnnXVisible = false;
             this.m_AbsSpecFlatnessGraph.AnnXYIsForeColor = true;
             this.m_AbsSpecFlatnessGraph.AnnYColor = System.Drawing.Color.White;
-            this.m_AbsSpecFlatnessGraph.AnnYNumberType = Agilent.SA.Types.NumberType.Integer;
+            this.m_AbsSpecFlatnessGraph.AnnYNumberType = Agilent.SA.Graph.DrawEngine.NumberType.Integer;
             this.m_AbsSpecFlatnessGraph.AnnYTitle = "";
             this.m_AbsSpecFlatnessGraph.AnnYVisible = false;
             this.m_AbsSpecFlatnessGraph.BackColor = System.Drawing.Color.Black;
-            this.m_AbsSpecFlatnessGraph.BorderStyle = Agilent.SA.Types.BorderType.FocusVisual;
+            this.m_AbsSpecFlatnessGraph.BorderStyle = Agilent.SA.Graph.DrawEngine.BorderType.FocusVisual;
             this.m_AbsSpecFlatnessGraph.DataAsStrings = new string[] {
             ""};
             this.m_AbsSpecFlatnessGraph.DataCount = 6;
@@ -527,34 +530,34 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
             this.m_AbsSpecFlatnessGraph.DirtyMarkerFont = null;
             this.m_AbsSpecFlatnessGraph.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_AbsSpecFlatnessGraph.DrawAltColor = System.Drawing.Color.Red;
-            this.m_AbsSpecFlatnessGraph.DrawBarType = Agilent.SA.Types.BarDrawType.Thick;
+            this.m_AbsSpecFlatnessGraph.DrawBarType = Agilent.SA.Graph.DrawEngine.BarDrawType.Thick;
             this.m_AbsSpecFlatnessGraph.DrawColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(0)))));
-            this.m_AbsSpecFlatnessGraph.DrawGraphType = Agilent.SA.Types.GraphDrawType.Lines;
-            this.m_AbsSpecFlatnessGraph.DrawLimit = Agilent.SA.Types.DrawLimitType.Both;
+            this.m_AbsSpecFlatnessGraph.DrawGraphType = Agilent.SA.Graph.DrawEngine.GraphDrawType.Lines;
+            this.m_AbsSpecFlatnessGraph.DrawLimit = Agilent.SA.Graph.DrawEngine.DrawLimitType.Both;
             this.m_AbsSpecFlatnessGraph.DrawLineWidth = 0F;
-            this.m_AbsSpecFlatnessGraph.DrawPointType = Agilent.SA.Types.PointDrawType.Dot;
+            this.m_AbsSpecFlatnessGraph.DrawPointType = Agilent.SA.Graph.DrawEngine.PointDrawType.Dot;
             this.m_AbsSpecFlatnessGraph.DrawShapeSize = 180;
-            this.m_AbsSpecFlatnessGraph.DrawShapeType = Agilent.SA.Types.ShapeDrawType.Dot;
+            this.m_AbsSpecFlatnessGraph.DrawShapeType = Agilent.SA.Graph.DrawEngine.ShapeDrawType.Dot;
             this.m_AbsSpecFlatnessGraph.DrawSymColor = System.Drawing.Color.Lime;
-            this.m_AbsSpecFlatnessGraph.DrawSymPilotShape = Agilent.SA.Types.StateType.Square;
+            this.m_AbsSpecFlatnessGraph.DrawSymPilotShape = Agilent.SA.Graph.DrawEngine.StateType.Square;
             this.m_AbsSpecFlatnessGraph.DrawSymPilotSize = 15F;
-            this.m_AbsSpecFlatnessGraph.DrawSymStateShape = Agilent.SA.Types.StateType.Square;
+            this.m_AbsSpecFlatnessGraph.DrawSymStateShape = Agilent.SA.Graph.DrawEngine.StateType.Square;
             this.m_AbsSpecFlatnessGraph.DrawSymStateSize = 15F;
-            this.m_AbsSpecFlatnessGraph.DrawSymType = Agilent.SA.Types.SymbolDrawType.Symbol;
+            this.m_AbsSpecFlatnessGraph.DrawSymType = Agilent.SA.Graph.DrawEngine.SymbolDrawType.Symbol;
             this.m_AbsSpecFlatnessGraph.GraticuleOn = true;
             this.m_AbsSpecFlatnessGraph.GridBackColor = System.Drawing.Color.Black;
             this.m_AbsSpecFlatnessGraph.GridBorderColor = System.Drawing.Color.Gray;
             this.m_AbsSpecFlatnessGraph.GridBorderLineWidth = 2F;
-            this.m_AbsSpecFlatnessGraph.GridBorderStyle = Agilent.SA.Types.BorderType.Raised;
+            this.m_AbsSpecFlatnessGraph.GridBorderStyle = Agilent.SA.Graph.DrawEngine.BorderType.Raised;
             this.m_AbsSpecFlatnessGraph.GridColor = System.Drawing.Color.Gray;
             this.m_AbsSpecFlatnessGraph.GridLineWidth = 1F;
             this.m_AbsSpecFlatnessGraph.GridText = new string[] {
             ""};
             this.m_AbsSpecFlatnessGraph.GridVisible = true;
-            this.m_AbsSpecFlatnessGraph.GridXLineType = Agilent.SA.Types.GridDrawType.Log;
+            this.m_AbsSpecFlatnessGraph.GridXLineType = Agilent.SA.Graph.DrawEngine.GridDrawType.Log;
             this.m_AbsSpecFlatnessGraph.GridXMaxDecades = 10;
             this.m_AbsSpecFlatnessGraph.GridXTicks = ((short)(10));
-            this.m_AbsSpecFlatnessGraph.GridYLineType = Agilent.SA.Types.GridDrawType.Log;
+            this.m_AbsSpecFlatnessGraph.GridYLineType = Agilent.SA.Graph.DrawEngine.GridDrawType.Log;
             this.m_AbsSpecFlatnessGraph.GridYTicks = ((short)(10));
             this.m_AbsSpecFlatnessGraph.IsChanged = false;
             this.m_AbsSpecFlatnessGraph.IsCustomerMarker = false;
@@ -564,7 +567,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
             this.m_AbsSpecFlatnessGraph.MkrColor = System.Drawing.Color.Red;
             this.m_AbsSpecFlatnessGraph.MkrIsOnDataPoint = true;
             this.m_AbsSpecFlatnessGraph.MkrsCount = 0;
-            this.m_AbsSpecFlatnessGraph.MkrShape = Agilent.SA.Types.MkrShapeType.Line;
+            this.m_AbsSpecFlatnessGraph.MkrShape = Agilent.SA.Graph.DrawEngine.MkrShapeType.Line;
             this.m_AbsSpecFlatnessGraph.MkrsIsAnnotVisible = true;
             this.m_AbsSpecFlatnessGraph.MkrsIsCustom = true;
             this.m_AbsSpecFlatnessGraph.MkrsIsKeyEnable = true;
@@ -573,14 +576,14 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
             this.m_AbsSpecFlatnessGraph.MkrVisible = false;
             this.m_AbsSpecFlatnessGraph.Name = "m_AbsSpecFlatnessGraph";
             this.m_AbsSpecFlatnessGraph.NumHDisplayLines = 2;
-            this.m_AbsSpecFlatnessGraph.SclXCoordinate = Agilent.SA.Types.XCoordType.Linear;
+            this.m_AbsSpecFlatnessGraph.SclXCoordinate = Agilent.SA.Graph.DrawEngine.XCoordType.Linear;
             this.m_AbsSpecFlatnessGraph.SclXDataMax = 10000000;
             this.m_AbsSpecFlatnessGraph.SclXDataMin = 1000000;
-            this.m_AbsSpecFlatnessGraph.SclXStyle = Agilent.SA.Types.XAxisType.Manual;
-            this.m_AbsSpecFlatnessGraph.SclYCoordinate = Agilent.SA.Types.YCoordType.Logarithmic;
+            this.m_AbsSpecFlatnessGraph.SclXStyle = Agilent.SA.Graph.DrawEngine.XAxisType.Manual;
+            this.m_AbsSpecFlatnessGraph.SclYCoordinate = Agilent.SA.Graph.DrawEngine.YCoordType.Logarithmic;
             this.m_AbsSpecFlatnessGraph.SclYMax = 0;
             this.m_AbsSpecFlatnessGraph.SclYMin = -120;
-            this.m_AbsSpecFlatnessGraph.SclYStyle = Agilent.SA.Types.YAxisType.Manual;
+            this.m_AbsSpecFlatnessGraph.SclYStyle = Agilent.SA.Graph.DrawEngine.YAxisType.Manual;
             this.m_AbsSpecFlatnessGraph.SelectedMarker = 1;
             this.m_AbsSpecFlatnessGraph.SelectedTrace = 1;
             this.m_AbsSpecFlatnessGraph.Size = new System.Drawing.Size(824, 336);

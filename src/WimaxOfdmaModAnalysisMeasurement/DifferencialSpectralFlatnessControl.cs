@@ -24,6 +24,9 @@ using Agilent.Common.MemoryManager;
 
 namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
 {
+    using XRefPositionIQ = Agilent.SA.Types.XRefPositionIQ;
+    using YRefPosition = Agilent.SA.Types.YRefPosition;
+    using YUnitType = Agilent.SA.Types.YUnitType;
     [DesignerCategory("")]
     public class DifferencialSpectralFlatnessControl : ResultControl
     {

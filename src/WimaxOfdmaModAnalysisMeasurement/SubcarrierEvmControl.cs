@@ -16,6 +16,8 @@ using Keysight.Ccl.Api.UI;
 
 namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
 {
+    using XRefPositionIQ = Agilent.SA.Types.XRefPositionIQ;
+    using YRefPosition = Agilent.SA.Types.YRefPosition;
     using ScaleType = Agilent.SA.Types.ScaleType;
     /// <summary>
     /// Summary description for SubcarrierEvmControl.

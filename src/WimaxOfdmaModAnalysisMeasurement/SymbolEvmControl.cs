@@ -14,6 +14,8 @@ using System.Windows.Forms;
 
 namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
 {
+    using XRefPositionIQ = Agilent.SA.Types.XRefPositionIQ;
+    using YRefPosition = Agilent.SA.Types.YRefPosition;
     using ScaleType = Agilent.SA.Types.ScaleType;
 	[DesignerCategory("")] // avoid ambiguity with resource control
 	public class SymbolEvmControl : ResultControl

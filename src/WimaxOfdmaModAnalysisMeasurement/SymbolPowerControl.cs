@@ -17,6 +17,8 @@ using Agilent.Common.MemoryManager;
 
 namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
 {
+    using XRefPositionIQ = Agilent.SA.Types.XRefPositionIQ;
+    using YRefPosition = Agilent.SA.Types.YRefPosition;
     /// Represents the graph view of measured power values versus symbol.
     [DesignerCategory("")]
     public class SymbolPowerControl : ResultControl

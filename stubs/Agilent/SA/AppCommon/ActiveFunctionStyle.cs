@@ -438,6 +438,7 @@ namespace Agilent.SA.AppCommon {
         Average,
         Modified,
         ActiveFunctionStyle,
+        Float,
         LabelAndValue = Normal,
         ParameterStyle = Normal,
         EditActiveFunctionStyle = Normal,

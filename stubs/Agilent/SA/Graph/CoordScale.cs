@@ -21,6 +21,10 @@ namespace Agilent.SA.Graph {
         public object YCoordinate { get; set; }
         public object YStyle { get; set; }
         public double YScaleFactor { get; set; } = 1.0;
+        public double InputImpedance { get; set; } = 50.0;
+        /// <summary>What the y values are and how peaks show (either draw engine's enum, as given).</summary>
+        public object YBaseStyle { get; set; }
+        public object YPeakStyle { get; set; }
 
         public double YMin {
             get { return _graph.YBottom; }

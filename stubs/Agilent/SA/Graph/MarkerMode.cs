@@ -22,6 +22,7 @@ namespace Agilent.SA.Graph {
         RefDb,
         Continuous,
         Inactive,
+        FixedPolar,
         Reference = Ordinary + 1,
         MKR_OFF = Off,
         MKR_NORMAL = Normal,

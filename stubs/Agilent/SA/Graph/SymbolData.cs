@@ -5,6 +5,10 @@ namespace Agilent.SA.Graph {
         public short PointsPerSymbol { get; set; } = 1;
         /// <summary>The X step between two trace points (symbols).</summary>
         public double XDelta { get; set; } = 1;
+        /// <summary>Each symbol's segment (colour index), as given.</summary>
+        public short[] Segs { get; set; }
+        /// <summary>The Y unit the data is in, as given.</summary>
+        public string YUnit { get; set; }
 
         private readonly System.Collections.Generic.Dictionary<int, TraceDataSettings> _traces = new System.Collections.Generic.Dictionary<int, TraceDataSettings>();
 

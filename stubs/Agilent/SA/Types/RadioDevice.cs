@@ -18,5 +18,6 @@ namespace Agilent.SA.Types {
         WCdmaBS = Bts,
         BTSPath = Bts,
         TX = BS,
+        Downlink = BS,
     }
 }

@@ -106,6 +106,7 @@ namespace Agilent.SA.Types {
         Power_W_m,
         powerdensity_dB,
         dBuV_m,
+        MagAmb,
         Db = dB,
         ABSOLUTE_POWER = dBm,
         Power = Watt,

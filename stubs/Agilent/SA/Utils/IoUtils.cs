@@ -34,6 +34,9 @@ namespace Agilent.SA.Utils {
             return 10 * System.Math.Log10(1000.0 / 50);
         }
 
+        /// <summary>The baseband I/Q inputs' reference impedance in ohms (the input's 50 ohms).</summary>
+        public static double BbiqRefImpedanceValue { get { return 50.0; } }
+
 
         /// <summary>The instrument's signal input selection (RF, external mixer, baseband I/Q ...).</summary>
         public static IEnumParameter InputPort {

@@ -17,6 +17,8 @@ using Agilent.SA.Utils;
 
 namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
 {
+    using XRefPositionIQ = Agilent.SA.Types.XRefPositionIQ;
+    using YRefPosition = Agilent.SA.Types.YRefPosition;
     [DesignerCategory("")]
     public class SubcarrierPowerControl : ResultControl
     {

@@ -112,6 +112,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         BARSINGLE,
         NoOutline,
         Invisible,
+        Thick,
         Agilent_SA_Graph_DrawEngine_BarDrawType_None = None,
     }
 }

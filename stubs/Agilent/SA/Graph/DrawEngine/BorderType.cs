@@ -74,6 +74,7 @@ namespace Agilent.SA.Graph.DrawEngine {
         INNER2,
         Cell,
         STDBorder,
+        FocusVisual,
         Agilent_SA_Graph_DrawEngine_BorderType_NoBorder = NoBorder,
     }
 }
