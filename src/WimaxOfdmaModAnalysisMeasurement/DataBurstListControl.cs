@@ -21,6 +21,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
     using Keysight.Ccl.Api.UI;
     using Agilent.SA.Graph.OfdmaUtilities;
     using Agilent.SA.InstInterfaces;
+    using Keysight.SA.Data;
 
     [DesignerCategory("")]
     public class DataBurstListControl : ResultControl

@@ -11,6 +11,7 @@ using Agilent.SA.Measurements;
 
 namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
 {
+    using IGraphContainer = Agilent.SA.Application.Controls.IGraphContainer;
     //
     // This is the 'outer' derived class, which only derives from
     // DualVerticalResultsView.

@@ -69,7 +69,7 @@ namespace Xsa.Presentation.DrawEngineBase {
         public object DrawLimit { get; set; }
         public float DrawLineWidth { get; set; }
         public object DrawPointType { get; set; }
-        public int DrawShapeSize { get; set; }
+        public long DrawShapeSize { get; set; }
         public object DrawShapeType { get; set; }
         public BaseColor.Color DrawSymColor { get; set; }
         public object DrawSymPilotShape { get; set; }

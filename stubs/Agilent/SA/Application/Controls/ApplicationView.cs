@@ -69,5 +69,8 @@ namespace Agilent.SA.Application.Controls {
             if (MeasurePanelRequested != null)
                 MeasurePanelRequested(this, System.EventArgs.Empty);
         }
+
+        /// <summary>The stand-in application has no save screen image guide: never shown.</summary>
+        public bool IsSaveScreenImageGuideShown() { return false; }
     }
 }

@@ -9,5 +9,7 @@ namespace Agilent.SA.Application.Controls {
         IApplication Application { get; }
         /// <summary>The measurement screen now shown.</summary>
         MeasurementViewContainer ActiveMeasurementView { get; }
+        /// <summary>Whether the save screen image guide is up (results are not redrawn under it).</summary>
+        bool IsSaveScreenImageGuideShown();
     }
 }
