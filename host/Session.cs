@@ -314,10 +314,15 @@ namespace MeasHost {
             get { return View.PanelBase.CurrentContextInfo; }
         }
 
-        // The application's File menu: the Import Data and Export Data panels of each screen's mode, by container name.
+        // The application's File menu: the Import Data and Export Data panels of each screen's mode, by container name
+        // (no Import Data where the import panel does not open here: the swept SA's and the APD's, see the README).
         private static readonly Type[] Dvb = { typeof(DVBImportPanel), typeof(DVBExportPanel) };
         private static readonly Type[] Isdb = { typeof(ISDBImportPanel), typeof(ISDBExportPanel) };
         private static readonly Type[] DvCommon = { typeof(DigitalVideoCommonImportPanel), typeof(DigitalVideoCommonExportPanel) };
+        private static readonly Type[] Msr = { typeof(MsrImportDataPanelInfo), typeof(MsrExportDataPanelInfo) };
+        private static readonly Type[] Wlan = { typeof(WlanImportPanel), typeof(WlanExportPanel) };
+        private static readonly Type[] FlexCap = { typeof(Agilent.SA.Measurements.FlexibleCaptureMeasurement.FlexCapImportDataPanel), typeof(Agilent.SA.Measurements.FlexibleCaptureMeasurement.FlexCapExportDataPanel) };
+        private static readonly Type[] Vsa = { typeof(Agilent.SA.UI.VSA.SoftPanels.ImportDataPanel), typeof(Agilent.SA.UI.VSA.SoftPanels.ExportDataPanel) };
         private static readonly Dictionary<string, Type[]> DataPanels = new Dictionary<string, Type[]> {
             { "EVMDigitalVideoViewContainer", Dvb }, { "T2EVMViewContainer", Dvb }, { "DigitalVideoAcprViewContainer", Dvb },
             { "DigitalVideoChpViewContainer", Dvb }, { "DigitalVideoCcdfViewContainer", Dvb }, { "DigitalVideoSemViewContainer", Dvb },
@@ -335,6 +340,18 @@ namespace MeasHost {
             { "DigitalCATVEvmViewContainer", DvCommon }, { "DigitalCATVAcprViewContainer", DvCommon }, { "DigitalCATVChpViewContainer", DvCommon },
             { "DigitalCATVCcdfViewContainer", DvCommon }, { "DigitalCATVSemViewContainer", DvCommon },
             { "DigitalCATVMonitorSpecViewContainer", DvCommon }, { "DigitalCATVWaveformViewContainer", DvCommon },
+            { "GpsaMeasViewContainer", new[] { null, typeof(GPSAExportDataPanel) } },
+            { "MsrAcprViewContainer", Msr }, { "MsrCcdfViewContainer", Msr }, { "MsrCevmViewContainer", Msr }, { "MsrChpViewContainer", Msr },
+            { "MsrMonitorSpecViewContainer", Msr }, { "MsrObwViewContainer", Msr }, { "MsrSemViewContainer", Msr },
+            { "MsrSpurViewContainer", Msr }, { "MsrWaveformViewContainer", Msr },
+            { "WlanChpViewContainer", Wlan }, { "WlanSemMeasurementViewContainer", Wlan }, { "WlanMonitorSpecViewContainer", Wlan },
+            { "WlanWaveformViewContainer", Wlan }, { "WlanOfdmMeasViewContainer", Wlan }, { "WlanDsssMeasViewContainer", Wlan },
+            { "WLANEvmMimoViewContainer", Wlan }, { "Agilent.SA.Measurements.WlanEvm.WlanEvmViewContainer", Wlan },
+            { "Agilent.SA.Measurements.WlanIbspMeasurement.IbspMeasViewContainer", Wlan }, { "Agilent.SA.Measurements.WlanPvT.PvTViewContainer", Wlan },
+            { "FlexibleCaptureMeasViewContainer", FlexCap }, { "FlexibleCaptureWlanMeasViewContainer", FlexCap },
+            { "VsaMeasViewContainer", Vsa }, { "VsaMeasViewContainerEx", Vsa },
+            { "StripChartViewContainer", new[] { typeof(Agilent.SA.Measurements.StripChart.StripChartImportDataPanelInfo), typeof(Agilent.SA.Measurements.StripChart.StripChartExportDataPanelInfo) } },
+            { "ApdViewContainer", new[] { null, typeof(Agilent.SA.Measurements.Apd.ApdExportDataPanelInfo) } },
         };
 
         // File: the menu of the container's import and export data panels; none where the table has no entry.
@@ -350,11 +367,27 @@ namespace MeasHost {
             if (panels == Isdb && !mode.Contains("Radio Std"))
                 mode["Radio Std"] = Measurement.DataDictionary["Radio Std"] as Keysight.SA.Data.IEnumParameter
                     ?? new Keysight.SA.Data.EnumParameter<ISDBTModeParamStateFactory.enumRadioStd>("Radio Std", ISDBTModeParamStateFactory.enumRadioStd.ISDBT);
+            // The swept SA's: its measurement's dictionary ("GPSA"), the platform database, the result chosen to export.
+            if (panels[1] == typeof(GPSAExportDataPanel) && !mode.Contains("GPSA")) {
+                mode["GPSA"] = Measurement.DataDictionary;
+                mode["PlatformDatabase"] = InstrumentServiceProvider.GetService<ISystemDataService>().DataDictionary["PlatformDatabase"];
+                mode["GpsaMeasResultType"] = new Keysight.SA.Data.EnumParameter<Agilent.SA.Types.GpsaMeasResultType>("GpsaMeasResultType", Agilent.SA.Types.GpsaMeasResultType.PeakTable);
+            }
             SoftPanelInfo file = new SoftPanelInfo { Name = "FilePanel", Title = "File" };
-            file.AddBranchKey(BranchStyle.Normal, "Import Data", new SoftPanelActivationInfo(panels[0], _mode));
-            file.AddBranchKey(BranchStyle.Normal, "Export Data", new SoftPanelActivationInfo(panels[1], _mode));
+            if (panels[0] != null)
+                file.AddBranchKey(BranchStyle.Normal, "Import Data", new SoftPanelActivationInfo(panels[0], ArgsOf(panels[0])));
+            file.AddBranchKey(BranchStyle.Normal, "Export Data", new SoftPanelActivationInfo(panels[1], ArgsOf(panels[1])));
             View.PanelBase.SetContext(new SoftPanelActivationInfo(file));
             return true;
+        }
+
+        // What the panel's fullest constructor takes after the dictionary: the mode, the measurement or the view, by type;
+        // an argument array stands for the arguments themselves (none).
+        private object[] ArgsOf(Type panel) {
+            object[] given = { _mode, Measurement, View };
+            ParameterInfo[] parameters = panel.GetConstructors().OrderByDescending(c => c.GetParameters().Length).First().GetParameters();
+            return parameters.Skip(1).Where(p => p.ParameterType != typeof(object[]))
+                .Select(p => given.FirstOrDefault(p.ParameterType.IsInstanceOfType)).ToArray();
         }
 
         // The current panel where it has keys of its own (a SoftPanel, such as an import or export data panel), else null.

@@ -118,5 +118,17 @@ namespace MeasPresentation.Tests {
             Assert.Equal(2e9, ((IFrequencyParameter)data["CarrierRefFreq"]).Value);
             Assert.Equal(5e6, (double)((IFrequencyParameterArray)data["CarrierFreqOffset"])[0].Value);
         }
+
+        // The swept SA's File > Export Data opens the SA mode's export panel; its Limit key takes the place of Trace as the data to export.
+        [Fact]
+        public void FileExportDataOpensTheGpsaExportPanelAndItsKeysAct() {
+            Session session = new Session("GpsaMeasViewContainer");
+            Assert.True(session.PressHardKey("File"));
+            Assert.True(session.PressSoftKey("Export Data"));
+            GPSAExportDataPanel panel = Assert.IsType<GPSAExportDataPanel>(session.View.PanelBase.CurrentContext);
+            Assert.StartsWith("Trace", panel.SelectedButtonText);
+            Assert.True(session.PressSoftKey("Limit"));
+            Assert.StartsWith("Limit", panel.SelectedButtonText);
+        }
     }
 }
