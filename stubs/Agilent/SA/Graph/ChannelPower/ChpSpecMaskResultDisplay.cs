@@ -24,9 +24,9 @@ namespace Agilent.SA.Graph.ChannelPower {
 
         /// <summary>Shows the failed points, one row each.</summary>
         public void SetFailedPointTableValue(FailedPointResultTableMember[] rows) {
+            // All rows in one change: the list lays itself out again on each change, which a row at a time makes slow.
             FailedPointTable.Items.Clear();
-            foreach (FailedPointResultTableMember row in rows)
-                FailedPointTable.Items.Add(new ListViewItem(new[] { row.FailedPointFreq, row.FailedPointPwr, row.FailedPointRelToMask }));
+            FailedPointTable.Items.AddRange(System.Array.ConvertAll(rows, row => new ListViewItem(new[] { row.FailedPointFreq, row.FailedPointPwr, row.FailedPointRelToMask })));
         }
     }
 }
