@@ -470,8 +470,10 @@ namespace MeasHost {
             SoftPanel own = OwnPanel;
             if (panel == null && own != null) {
                 output.WriteLine("panel: " + (own.Title ?? own.Name));
-                foreach (SoftKey key in OwnKeys())
-                    output.WriteLine("  [" + LabelOf(key) + "]" + (StateOf(key) == "" ? "" : " " + StateOf(key)) + (key.Enabled ? "" : " (disabled)"));
+                foreach (SoftKey key in OwnKeys()) {
+                    string state = StateOf(key);
+                    output.WriteLine("  [" + LabelOf(key) + "]" + (state == "" ? "" : " " + state) + (key.Enabled ? "" : " (disabled)"));
+                }
                 return;
             }
             if (panel == null) {
