@@ -207,6 +207,7 @@ namespace MeasHost {
                 { "FlexibleCaptureWlanMeasViewContainer", () => new Agilent.SA.Measurements.WLANFlexibleCaptureMeasurement.FlexibleCaptureWlanMeasurement() },
                 { "FlexibleCaptureMeasViewContainer", () => new Agilent.SA.Measurements.FlexibleCaptureMeasurement.FlexibleCaptureMeasurement() },
                 { "Agilent.SA.Measurements.WlanIbspMeasurement.IbspMeasViewContainer", () => new Agilent.SA.Measurements.WlanIbspMeasurement.IbspMeasurement() },
+                { "WimaxOfdmaModAnalysisViewContainer", () => new Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement.WimaxOfdmaModAnalysisMeasurement() },
 
                 // P10 digital video
                 { "CMMBEvmViewContainer", () => new Agilent.SA.Measurements.CMMBEvmMeasurement.CMMBEvmMeasurement() },

@@ -17,7 +17,7 @@ namespace Agilent.SA.Graph {
         public GraphMarker this[int index] {
             get {
                 while (_markers.Count <= index) {
-                    GraphMarker m = new GraphMarker { Label = (_markers.Count + 1).ToString(), Mode = MarkerMode.Off };
+                    GraphMarker m = new BasicMarker { Label = (_markers.Count + 1).ToString(), Mode = MarkerMode.Off };
                     _markers.Add(m);
                     _drawn.Add(m);
                 }

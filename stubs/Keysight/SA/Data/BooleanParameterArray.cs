@@ -6,8 +6,8 @@ namespace Keysight.SA.Data {
 
         IBooleanParameter IBooleanParameterArray.this[int index] { get { return this[index]; } }
 
-        public BooleanValues Value {
-            get { var v = new System.Collections.Generic.List<bool>(); for (int i = 0; i < Size; i++) v.Add(this[i].Value); return new BooleanValues(v); }
+        public new BooleanValues Value {
+            get { var v = new System.Collections.Generic.List<IBooleanParameter>(); for (int i = 0; i < Size; i++) v.Add(this[i]); return new BooleanValues(v); }
         }
     }
 }

@@ -1,28 +1,34 @@
-// Stand-in for the host's list of a boolean array's values: the values in order, readable as
-// booleans or as the untyped list older views take.
+// Stand-in for the host's BooleanValues: the elements of a boolean parameter array, read by index
+// either as the element's value (a bool) or as the element parameter itself.
 using System.Collections;
 using System.Collections.Generic;
 
 namespace Keysight.SA.Data {
     public class BooleanValues : ArrayList, IList<bool> {
-        public BooleanValues(IEnumerable<bool> values) {
-            foreach (bool v in values) base.Add(v);
+        public BooleanValues(IEnumerable<IBooleanParameter> elements) {
+            foreach (IBooleanParameter e in elements) base.Add(e);
         }
 
-        public new bool this[int index] {
-            get { return (bool)base[index]; }
-            set { base[index] = value; }
+        private IBooleanParameter Element(int index) { return (IBooleanParameter)base[index]; }
+
+        public new IBooleanParameter this[int index] { get { return Element(index); } }
+
+        bool IList<bool>.this[int index] {
+            get { return Element(index).Value; }
+            set { Element(index).Value = value; }
         }
 
-        public int IndexOf(bool item) { return base.IndexOf(item); }
-        public void Insert(int index, bool item) { base.Insert(index, item); }
-        public void Add(bool item) { base.Add(item); }
-        public bool Contains(bool item) { return base.Contains(item); }
-        public void CopyTo(bool[] array, int arrayIndex) { base.CopyTo(array, arrayIndex); }
-        public bool Remove(bool item) { bool found = base.Contains(item); base.Remove(item); return found; }
+        public int IndexOf(bool item) { return ((List<bool>)Values).IndexOf(item); }
+        public void Insert(int index, bool item) { throw new System.NotSupportedException(); }
+        public void Add(bool item) { throw new System.NotSupportedException(); }
+        public bool Contains(bool item) { return ((List<bool>)Values).Contains(item); }
+        public void CopyTo(bool[] array, int arrayIndex) { ((List<bool>)Values).CopyTo(array, arrayIndex); }
+        public bool Remove(bool item) { throw new System.NotSupportedException(); }
 
-        IEnumerator<bool> IEnumerable<bool>.GetEnumerator() {
-            foreach (object v in (ArrayList)this) yield return (bool)v;
+        private IList<bool> Values {
+            get { List<bool> v = new List<bool>(); for (int i = 0; i < Count; i++) v.Add(Element(i).Value); return v; }
         }
+
+        IEnumerator<bool> IEnumerable<bool>.GetEnumerator() { return Values.GetEnumerator(); }
     }
 }

@@ -10,7 +10,7 @@ namespace Keysight.SA.Data {
 
         IIntParameter IIntParameterArray.this[int index] { get { return this[index]; } }
 
-        public System.Collections.Generic.IList<int> Value {
+        public new System.Collections.Generic.IList<int> Value {
             get {
                 int[] values = new int[Size];
                 for (int i = 0; i < values.Length; i++) values[i] = this[i].Value;

@@ -42,6 +42,9 @@ namespace Keysight.SA.Data {
 
         public TElem this[int index] { get { return _elements[index]; } }
 
+        /// <summary>The element parameters, read by index.</summary>
+        public IList Value { get { return _elements.ToArray(); } }
+
         IParameter IParameterArray.this[int index] { get { return _elements[index]; } }
 
         public event EventHandler BeforeValueChanged;
