@@ -251,5 +251,23 @@ namespace MeasPresentation.Tests {
             Assert.True((bool)Value(session, "GateState"));
             Assert.Equal("Gate: LO", session.Container.MeasurementBar.CellA1);
         }
+
+        // The WiMAX OFDMA modulation analysis screen's Zone Map view draws the map detected from the settings:
+        // Meas Setup's Subchannel Group Bitmask turning group 2 off takes its subchannels (10 to 15 of 1024
+        // points' 30) out of the zone's bursts, and the data burst list keeps a row a burst.
+        [Fact]
+        public void WimaxOfdmaSubchannelGroupTurnedOffLeavesTheZoneMapsBursts() {
+            Session session = new Session("WimaxOfdmaModAnalysisViewContainer");
+            var container = (Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement.WimaxOfdmaModAnalysisViewContainer)session.Container;
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Zone && Data Burst Info"));
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Subchannel Group Bitmask"));
+            Assert.Contains(10, ((IListParameter)session.Measurement.DataDictionary["MapBurstSubchannelList"]).Value.ToArray<int>());
+            Assert.True(session.PressSoftKey("Group 2"));
+            Assert.DoesNotContain(10, ((IListParameter)session.Measurement.DataDictionary["MapBurstSubchannelList"]).Value.ToArray<int>());
+            container.Redraw();
+            Assert.Equal(3, container.ZoneBurstMapView.DataBurstListControl.DataBurstGridDisplay.DataBurstGridView.Rows.Count);
+        }
     }
 }

@@ -44,12 +44,12 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
             Enum(d, "LimitTestSpecFlatDiffMax", LimitTestResult.Pass);
             Enum(d, "LimitTestSpecFlatDiffMin", LimitTestResult.Pass);
             Enum(d, "LimitTestTimeOffset", LimitTestResult.Pass);
-            Floats(d, "MapBurstActualLengthList");
-            Floats(d, "MapBurstCollidedSubchList");
-            Floats(d, "MapBurstCollidedSymbolList");
-            Floats(d, "MapBurstIndexList");
-            Floats(d, "MapBurstSubchannelList");
-            Floats(d, "MapBurstSymbolList");
+            d["MapBurstActualLengthList"] = new ListParameter("MapBurstActualLengthList", typeof(int), null);
+            d["MapBurstCollidedSubchList"] = new ListParameter("MapBurstCollidedSubchList", typeof(int), null);
+            d["MapBurstCollidedSymbolList"] = new ListParameter("MapBurstCollidedSymbolList", typeof(int), null);
+            d["MapBurstIndexList"] = new ListParameter("MapBurstIndexList", typeof(int), null);
+            d["MapBurstSubchannelList"] = new ListParameter("MapBurstSubchannelList", typeof(int), null);
+            d["MapBurstSymbolList"] = new ListParameter("MapBurstSymbolList", typeof(int), null);
             Int(d, "MapZoneNumSubchannel", 0, 0, 100000);
             Double(d, "MuiAbsLowerMaskStart", 0, -1e6, 1e6);
             Bool(d, "MuiAbsLowerMaskStartState", false);
@@ -75,8 +75,8 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
             Bool(d, "MuiDiffUpperMaskStartState", false);
             Double(d, "MuiDiffUpperMaskStop", 0, -1e6, 1e6);
             Bool(d, "MuiDiffUpperMaskStopAuto", false);
-            d["MuiSubchGroupBitMask"] = new BooleanParameterArray("MuiSubchGroupBitMask", 2, false);
-            Int(d, "PanelDataBurstSelectIndex", 0, 0, 100000);
+            d["MuiSubchGroupBitMask"] = new BooleanParameterArray("MuiSubchGroupBitMask", 6, true);
+            Int(d, "PanelDataBurstSelectIndex", 1, 1, 100000);
             Bool(d, "PanelDataBurstSelectState", false);
             Int(d, "ParamRegionIntervalInSymbol", 0, 0, 100000);
             Time(d, "ParamRegionIntervalInTime", 0, -1, 1);
@@ -194,7 +194,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
             Enum(d, "SetupBurstMapSelect", BurstMapSelection.AutoDetection);
             Int(d, "SetupCaptureInterval", 0, 0, 100000);
             Str(d, "SetupCustomMapName", "");
-            Floats(d, "SetupDataBurstSelect");
+            d["SetupDataBurstSelect"] = new ListParameter("SetupDataBurstSelect", typeof(bool), null);
             d["SetupDiffSpecLowerMaskState"] = Lists("SetupDiffSpecLowerMaskState", 2);
             Enum(d, "SetupDiffSpecOffset", SpecFlatnessOffset.A);
             d["SetupDiffSpecStartSubCarrier"] = Lists("SetupDiffSpecStartSubCarrier", 2);
@@ -219,7 +219,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
             Bool(d, "SetupPilotTrackAmplitude", false);
             Bool(d, "SetupPilotTrackPhase", false);
             Bool(d, "SetupPilotTrackTiming", false);
-            Int(d, "SetupPreambleIndex", 0, 0, 100000);
+            Int(d, "SetupPreambleIndex", 0, 0, 113);
             d["SetupRmsRce16Qam1by2Limit"] = new DoubleParameterArray("SetupRmsRce16Qam1by2Limit", 2, 0, -1000, 1000);
             d["SetupRmsRce16Qam3by4Limit"] = new DoubleParameterArray("SetupRmsRce16Qam3by4Limit", 2, 0, -1000, 1000);
             d["SetupRmsRce64Qam1by2Limit"] = new DoubleParameterArray("SetupRmsRce64Qam1by2Limit", 2, 0, -1000, 1000);
@@ -236,17 +236,17 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
             Enum(d, "SetupSingleBurstModTypeMs", SingleBurstModType.QPSK1By2);
             Enum(d, "SetupSingleBurstShapeBs", SingleBurstShape.SingleSymbol);
             Enum(d, "SetupSingleBurstShapeMs", SingleBurstShape.SingleSymbol);
-            Int(d, "SetupSingleBurstSubChanIntervalBs", 0, 0, 100000);
-            Int(d, "SetupSingleBurstSubChanIntervalMs", 0, 0, 100000);
+            Int(d, "SetupSingleBurstSubChanIntervalBs", 4, 0, 100000);
+            Int(d, "SetupSingleBurstSubChanIntervalMs", 4, 0, 100000);
             Int(d, "SetupSingleBurstSubChanOffsetBs", 0, 0, 100000);
             Int(d, "SetupSingleBurstSubChanOffsetMs", 0, 0, 100000);
-            Int(d, "SetupSingleBurstSymbolIntervalBs", 0, 0, 100000);
-            Int(d, "SetupSingleBurstSymbolIntervalMs", 0, 0, 100000);
+            Int(d, "SetupSingleBurstSymbolIntervalBs", 2, 0, 100000);
+            Int(d, "SetupSingleBurstSymbolIntervalMs", 3, 0, 100000);
             Int(d, "SetupSingleBurstSymbolOffsetBs", 0, 0, 100000);
             Int(d, "SetupSingleBurstSymbolOffsetMs", 0, 0, 100000);
             Enum(d, "SetupSpecFlatnessMeasInterval", SpecFlatnessMeasInterval.All);
             Enum(d, "SetupSpectrumInvertion", SpectrumInversion.Normal);
-            Floats(d, "SetupSubChanGroupBitMask");
+            d["SetupSubChanGroupBitMask"] = new ListParameter("SetupSubChanGroupBitMask", typeof(bool), null);
             Double(d, "SetupSymbolTimingAdjust", 0, -1e6, 1e6);
             d["SetupTimeOffsetLimit"] = new TimeParameterArray("SetupTimeOffsetLimit", 2, 0, -1, 1);
             d["SetupTimeOffsetLimitState"] = new BooleanParameterArray("SetupTimeOffsetLimitState", 2, false);
@@ -256,7 +256,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
             Bool(d, "SetupUseEqSmoothing", false);
             Int(d, "SetupZoneInterval", 0, 0, 100000);
             Bool(d, "SetupZoneIntervalAuto", false);
-            Int(d, "SetupZoneNumber", 0, 0, 100000);
+            Int(d, "SetupZoneNumber", 1, 1, 8);
             Int(d, "SetupZoneOffset", 0, 0, 100000);
             Bool(d, "SetupZoneOffsetAuto", false);
             Double(d, "WimaxOfdmaDownlinkRatio", 0, -1e6, 1e6);
@@ -361,6 +361,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
             d["MarkerYValue"] = Lists("MarkerYValue", markers);
             d["ReferenceTo"] = new IntParameterArray("ReferenceTo", markers, 2, 1, markers);
             _markers = new WimaxOfdmaModAnalysisMarkerDataHandler(d, Trace);
+            WimaxOfdmaBurstMap.Attach(d, FireAutoDetection);
             RememberPresets();
         }
 
@@ -379,6 +380,8 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
 
         /// <summary>Detects the map again: the detected map is the one the signal carries.</summary>
         public void FireAutoDetection() {
+            WimaxOfdmaBurstMap.Detect(DataDictionary);
+            IsResultsUpdated = true;
             OfdmaMapUpdated?.Invoke(this, EventArgs.Empty);
         }
 
