@@ -22,7 +22,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
         // The settings the map is detected from and the analysis settings the map results follow.
         private static readonly string[] Settings = { "Radio Device", "WimaxOfdmaFFTSize", "SetupPreambleIndex", "SetupPermBase",
             "SetupSubChanGroupBitMask", "WimaxOfdmaFrameDuration", "WimaxOfdmaDownlinkRatio", "SetupZoneNumber", "SetupBurstAnalysisMethod",
-            "SetupBurstMapSelect", "SetupZoneOffset", "SetupZoneInterval", "SetupUseDefinedBoostingLevel", "ReferenceLevel",
+            "SetupBurstMapSelect", "SetupZoneOffset", "SetupZoneInterval", "ReferenceLevel",
             "SetupSingleBurstSubChanOffsetBs", "SetupSingleBurstSubChanIntervalBs", "SetupSingleBurstSymbolOffsetBs", "SetupSingleBurstSymbolIntervalBs",
             "SetupSingleBurstSubChanOffsetMs", "SetupSingleBurstSubChanIntervalMs", "SetupSingleBurstSymbolOffsetMs", "SetupSingleBurstSymbolIntervalMs",
             "SetupSingleBurstModTypeBs", "SetupSingleBurstModTypeMs", "SetupUniformZoneModTypeBs", "SetupUniformZoneModTypeMs" };
