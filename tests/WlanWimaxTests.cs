@@ -251,5 +251,26 @@ namespace MeasPresentation.Tests {
             Assert.True((bool)Value(session, "GateState"));
             Assert.Equal("Gate: LO", session.Container.MeasurementBar.CellA1);
         }
+
+        // The WiMAX OFDMA modulation analysis screen opens as the start opens it, measuring the ideal signal; more
+        // attenuation raises the receiver noise: the RMS RCE rises and the differential flatness limit test fails,
+        // which the bar shows.
+        [Fact]
+        public void WimaxOfdmaAttenuationRaisesTheRceAndFailsTheFlatnessLimit() {
+            Session session = new Session("WimaxOfdmaModAnalysisViewContainer");
+            double quiet = (double)Value(session, "ResRmsRceAvg");
+            session.Container.Redraw();
+            Assert.Equal("PASS", session.Container.MeasurementBar.CellAB);
+
+            session.PressHardKey("Amplitude");
+            Assert.True(session.PressSoftKey("Attenuation"));
+            Assert.True(session.PressSoftKey("Single Attenuation"));
+            session.Enter("60");
+            session.Container.Redraw();
+
+            Assert.True((double)Value(session, "ResRmsRceAvg") > quiet + 40);
+            Assert.Equal(Agilent.SA.Types.LimitTestResult.Fail, Value(session, "LimitTestSpecFlatDiffMax"));
+            Assert.Equal("FAIL", session.Container.MeasurementBar.CellAB);
+        }
     }
 }

@@ -31,6 +31,8 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
 			// real size.
 			m_SubcarrSymbolColorData = new short[1];
 			m_colorVec = new short[1];
+			m_SubcarrEvmVec = new SpannedArray<float>(0);
+			m_traceVec = new SpannedArray<float>(0);
 
 			m_measuredSymbols = 0;
 

@@ -7,7 +7,7 @@ namespace Agilent.SA.Types {
         None,
         NotTested,
         Disable,
-        Undefined,
-        FAIL,
+        Undefined = None,
+        FAIL = 7,
     }
 }

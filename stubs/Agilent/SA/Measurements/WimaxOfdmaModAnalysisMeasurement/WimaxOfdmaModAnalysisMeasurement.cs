@@ -360,8 +360,11 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
             d["MarkerXPosition"] = new DoubleParameterArray("MarkerXPosition", markers, 0, 0, 1e6);
             d["MarkerYValue"] = Lists("MarkerYValue", markers);
             d["ReferenceTo"] = new IntParameterArray("ReferenceTo", markers, 2, 1, markers);
+            WimaxOfdmaResults.Fill(d);
             _markers = new WimaxOfdmaModAnalysisMarkerDataHandler(d, Trace);
             RememberPresets();
+            Measure();
+            WimaxOfdmaResults.Watch(d, Measure);
         }
 
         /// <summary>Set when a new result is there; the views clear it once drawn.</summary>
@@ -386,7 +389,15 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
 
         /// <summary>The values of a marker's trace.</summary>
         private float[] Trace(MarkerTrace trace) {
-            return new float[0];
+            return WimaxOfdmaResults.Trace(DataDictionary, trace);
+        }
+
+        /// <summary>One measurement of the signal from the present settings; the views draw its results.</summary>
+        public void Measure() {
+            lock (_syncRoot) {
+                WimaxOfdmaResults.Compute(DataDictionary);
+                IsResultsUpdated = true;
+            }
         }
     }
 }
