@@ -339,6 +339,8 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
                         else fetch.AddRange(new[] { (float)maxV, (float)maxTo, maxK, (float)minV, (float)minTo, minK });
                     }
                 }
+                // The DC subcarrier, in no offset, takes the masks of its neighbours (the nearer limit), so that the mask lines run on across it.
+                if (dc > 0 && dc < sub - 1) { upper[dc] = Math.Min(upper[dc - 1], upper[dc + 1]); lower[dc] = Math.Max(lower[dc - 1], lower[dc + 1]); }
                 if (kind == "Abs") { aU = upper; aL = lower; absMax = maxPass; absMin = minPass; } else { dU = upper; dL = lower; diffMax = maxPass; diffMin = minPass; }
                 // The extremes over the used subcarriers, and their distance to the mask there.
                 int hi = -1, lo = -1;
