@@ -349,6 +349,7 @@ namespace MeasHost {
             { "WlanWaveformViewContainer", Wlan }, { "WlanOfdmMeasViewContainer", Wlan }, { "WlanDsssMeasViewContainer", Wlan },
             { "WLANEvmMimoViewContainer", Wlan }, { "Agilent.SA.Measurements.WlanEvm.WlanEvmViewContainer", Wlan },
             { "Agilent.SA.Measurements.WlanIbspMeasurement.IbspMeasViewContainer", Wlan }, { "Agilent.SA.Measurements.WlanPvT.PvTViewContainer", Wlan },
+            { "WimaxOfdmaModAnalysisViewContainer", new[] { typeof(Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement.ImportPanel), typeof(Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement.ExportPanel) } },
             { "FlexibleCaptureMeasViewContainer", FlexCap }, { "FlexibleCaptureWlanMeasViewContainer", FlexCap },
             { "VsaMeasViewContainer", Vsa }, { "VsaMeasViewContainerEx", Vsa },
             { "StripChartViewContainer", new[] { typeof(Agilent.SA.Measurements.StripChart.StripChartImportDataPanelInfo), typeof(Agilent.SA.Measurements.StripChart.StripChartExportDataPanelInfo) } },
