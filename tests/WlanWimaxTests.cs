@@ -251,5 +251,22 @@ namespace MeasPresentation.Tests {
             Assert.True((bool)Value(session, "GateState"));
             Assert.Equal("Gate: LO", session.Container.MeasurementBar.CellA1);
         }
+
+        // The WiMAX OFDMA screen's Amplitude key binds the scale of the view shown: on the spectral flatness view a
+        // scale entered is the absolute flatness graph's, and the reference position key steps to the centre, five
+        // divisions from the top (the number the graphs read).
+        [Fact]
+        public void WimaxOfdmaFlatnessAmplitudeKeysSetTheFlatnessGraphsScale() {
+            Session session = new Session("WimaxOfdmaModAnalysisViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Spectral Flatness"));
+            session.PressHardKey("Amplitude");
+            Assert.True(session.PressSoftKey("Scale Per Div"));
+            session.Enter("3");
+            Assert.True(session.PressSoftKey("Reference Position"));
+
+            Assert.Equal(3.0, (double)Value(session, "YScaleDivAbsoluteFlatness"), 6);
+            Assert.Equal(5, (int)Value(session, "YRefPositionAbsoluteFlatness"));
+        }
     }
 }
