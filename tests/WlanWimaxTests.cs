@@ -267,6 +267,8 @@ namespace MeasPresentation.Tests {
 
             Assert.Equal(3.0, (double)Value(session, "YScaleDivAbsoluteFlatness"), 6);
             Assert.Equal(5, (int)Value(session, "YRefPositionAbsoluteFlatness"));
+            // Closed, so that its draw timer does not draw on the next tests' message loops.
+            session.Container.Dispose();
         }
     }
 }

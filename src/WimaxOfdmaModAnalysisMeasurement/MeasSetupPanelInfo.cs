@@ -257,6 +257,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
             this.m_MeasPreset_Btn.HelpContext = 20308;
             this.m_MeasPreset_Btn.LabelText1 = "Meas Preset";
             this.m_MeasPreset_Btn.Name = "m_MeasPreset_Btn";
+            this.m_MeasPreset_Btn.Click += new EventHandler(this.m_MeasPreset_Btn_Click);
             
             // 
             // MeasSetupPanel

@@ -596,7 +596,7 @@ namespace Agilent.SA.Measurements {
                 IParameterArray array = d[name] as IParameterArray;
                 if (array != null)
                     for (int i = 0; i < array.Size; i++)
-                        if (!presets.ContainsKey(array[i])) presets[array[i]] = array[i].Value;
+                        if (!presets.ContainsKey(array[i])) presets[array[i]] = Snapshot(array[i].Value);
             }
             Presets.Remove(d);
             Presets.Add(d, presets);
