@@ -20,6 +20,10 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
             Couple(d, "SetupDiffSpecOffset", "MuiDiffOffsetState", "SetupDiffSpecState", "MuiDiffOffsetStart", "SetupDiffSpecStartSubCarrier",
                 "MuiDiffOffsetStop", "SetupDiffSpecStopSubCarrier",
                 "MuiDiffUpperMaskStartState", "SetupDiffSpecUpperMaskState", "MuiDiffLowerMaskStartState", "SetupDiffSpecLowerMaskState");
+            // The differential menu's offsets read back as its keys name them.
+            EnumMemberInfoHashtable members = ((IEnumParameter)d["SetupDiffSpecOffset"]).Members;
+            for (SpecFlatnessOffset offset = SpecFlatnessOffset.PosA; offset <= SpecFlatnessOffset.NegC; offset++)
+                members[offset].DisplayName = ((char)('A' + Row(offset))).ToString();
         }
 
         // Each pair is a menu setting and its table: the table's rows start at the setting's value; a change of the
