@@ -18,14 +18,14 @@ namespace Keysight.SA.Data {
             set { Element(index).Value = value; }
         }
 
-        public int IndexOf(bool item) { return ((List<bool>)Values).IndexOf(item); }
+        public int IndexOf(bool item) { return Values.IndexOf(item); }
         public void Insert(int index, bool item) { throw new System.NotSupportedException(); }
         public void Add(bool item) { throw new System.NotSupportedException(); }
-        public bool Contains(bool item) { return ((List<bool>)Values).Contains(item); }
-        public void CopyTo(bool[] array, int arrayIndex) { ((List<bool>)Values).CopyTo(array, arrayIndex); }
+        public bool Contains(bool item) { return Values.Contains(item); }
+        public void CopyTo(bool[] array, int arrayIndex) { Values.CopyTo(array, arrayIndex); }
         public bool Remove(bool item) { throw new System.NotSupportedException(); }
 
-        private IList<bool> Values {
+        private List<bool> Values {
             get { List<bool> v = new List<bool>(); for (int i = 0; i < Count; i++) v.Add(Element(i).Value); return v; }
         }
 

@@ -33,14 +33,11 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
         private static readonly double[] Boosts = { 0, 3, 0 };
 
         /// <summary>
-        /// Sets the frame profile the map is detected from (a base station's 1024-point, 5 ms frame), detects
+        /// Sets the radio device the map is detected for (a base station's; the measurement holds the 1024-point, 5 ms frame), detects
         /// the map, starts the custom map as a copy of it, and has every setting change call detect.
         /// </summary>
         internal static void Attach(IDataDictionary d, Action detect) {
             ((IEnumParameter<RadioDevice>)d["Radio Device"]).Value = RadioDevice.BS;
-            ((IIntParameter)d["WimaxOfdmaFFTSize"]).Value = 1024;
-            ((ITimeParameter)d["WimaxOfdmaFrameDuration"]).Value = 5e-3;
-            ((IDoubleParameter)d["WimaxOfdmaDownlinkRatio"]).Value = 60;
             IBooleanParameterArray groups = (IBooleanParameterArray)d["MuiSubchGroupBitMask"];
             EventHandler bitmask = (s, e) => {
                 object[] bits = new object[groups.Size];

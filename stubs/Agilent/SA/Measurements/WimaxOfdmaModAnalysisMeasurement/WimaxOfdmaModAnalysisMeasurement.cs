@@ -87,7 +87,8 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
             Floats(d, "ResActiveBurstIndex");
             Floats(d, "ResBebopBurstPilotPowerV");
             Floats(d, "ResBebopBurstPowerV");
-            Floats(d, "ResBebopDataBurstV");
+            // The burst of each point, as whole numbers (the views copy them into integer arrays).
+            d["ResBebopDataBurstV"] = new SAListParameter<int>("ResBebopDataBurstV");
             Floats(d, "ResBebopEvmBurstV");
             Floats(d, "ResBebopStatePosV");
             Int(d, "ResBebopZoneNumSubcarriers", 0, 0, 100000);
@@ -108,15 +109,15 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
             Double(d, "ResIqQuadErrMax", 0, -1e6, 1e6);
             Time(d, "ResIqTimingSkewAvg", 0, -1, 1);
             Time(d, "ResIqTimingSkewMax", 0, -1, 1);
-            Int(d, "ResMaxAbsFlatness_Index", 0, 0, 100000);
+            Int(d, "ResMaxAbsFlatness_Index", 0, -100000, 100000);
             Double(d, "ResMaxAbsFlatness_dBc", 0, -1e6, 1e6);
             Double(d, "ResMaxAbsFlatness_dBm", 0, -1e6, 1e6);
-            Int(d, "ResMaxDiffFlatness_Index", 0, 0, 100000);
+            Int(d, "ResMaxDiffFlatness_Index", 0, -100000, 100000);
             Double(d, "ResMaxDiffFlatness_dB", 0, -1e6, 1e6);
-            Int(d, "ResMinAbsFlatness_Index", 0, 0, 100000);
+            Int(d, "ResMinAbsFlatness_Index", 0, -100000, 100000);
             Double(d, "ResMinAbsFlatness_dBc", 0, -1e6, 1e6);
             Double(d, "ResMinAbsFlatness_dBm", 0, -1e6, 1e6);
-            Int(d, "ResMinDiffFlatness_Index", 0, 0, 100000);
+            Int(d, "ResMinDiffFlatness_Index", 0, -100000, 100000);
             Double(d, "ResMinDiffFlatness_dB", 0, -1e6, 1e6);
             Freq(d, "ResOccupiedBw", 0, -1e9, 1e9);
             Double(d, "ResPkEvmAvg", 0, -1e6, 1e6);
@@ -124,8 +125,8 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
             Double(d, "ResPkEvmSD", 0, -1e6, 1e6);
             Double(d, "ResPkRceAvg", 0, -1e6, 1e6);
             Double(d, "ResPkRceMax", 0, -1e6, 1e6);
-            Int(d, "ResPkRcePosCarrMax", 0, 0, 100000);
-            Int(d, "ResPkRcePosSymbMax", 0, 0, 100000);
+            Int(d, "ResPkRcePosCarrMax", 0, -100000, 100000);
+            Int(d, "ResPkRcePosSymbMax", 0, -100000, 100000);
             Double(d, "ResPkRceSD", 0, -1e6, 1e6);
             Rel(d, "ResPmblBoostingAvg", 0, -1000, 1000);
             Rel(d, "ResPmblBoostingMax", 0, -1000, 1000);
@@ -259,9 +260,9 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
             Int(d, "SetupZoneNumber", 1, 1, 8);
             Int(d, "SetupZoneOffset", 0, 0, 100000);
             Bool(d, "SetupZoneOffsetAuto", false);
-            Double(d, "WimaxOfdmaDownlinkRatio", 0, -1e6, 1e6);
-            Int(d, "WimaxOfdmaFFTSize", 0, 0, 100000);
-            Time(d, "WimaxOfdmaFrameDuration", 0, -1, 1);
+            Double(d, "WimaxOfdmaDownlinkRatio", 60, -1e6, 1e6);
+            Int(d, "WimaxOfdmaFFTSize", 1024, 0, 100000);
+            Time(d, "WimaxOfdmaFrameDuration", 5e-3, -1, 1);
             Bool(d, "XAutoScalingAbsFlatness", false);
             Bool(d, "XAutoScalingDiffFlatness", false);
             Bool(d, "XAutoScalingErrVsSubcarr", false);

@@ -33,20 +33,15 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
             "SetupUniformZoneModTypeBs", "SetupUniformZoneModTypeMs", "SetupSamplingInterval",
             "SetupCaptureInterval", "SetupPreambleIndex", "SetupAbsSpecOffset", "SetupDiffSpecOffset" };
 
-        /// <summary>The result names the views read that the dictionary lacks, and the defaults of an ideal downlink signal.</summary>
+        /// <summary>The result names the views read that the dictionary lacks, and the defaults that follow the FFT size.</summary>
         internal static void Fill(IDataDictionary d) {
             foreach (string name in new[] { "ResRmsRce", "ResRmsEvm", "ResPkRce", "ResPkEvm", "ResRmsPilotRce", "ResRmsPilotEvm", "ResIqOffset", "ResSymbClockErr", "ResSyncCorr",
                 "ResMaxAbsFlatness_dBLimit", "ResMinAbsFlatness_dBLimit", "ResMaxDiffFlatness_dBLimit", "ResMinDiffFlatness_dBLimit" })
                 Double(d, name, 0, -1e6, 1e6);
             Freq(d, "ResFreqError", 0, -1e9, 1e9);
-            foreach (string name in new[] { "ResPkRcePosSymb", "ResPkRcePosCarr", "ResPkRcePosSymbMax", "ResPkRcePosCarrMax", "ResMaxAbsFlatness_Index", "ResMinAbsFlatness_Index", "ResMaxDiffFlatness_Index", "ResMinDiffFlatness_Index" })
+            foreach (string name in new[] { "ResPkRcePosSymb", "ResPkRcePosCarr" })
                 Int(d, name, 0, -100000, 100000);
             d["ResIqMeas"] = new SAListParameter<float>("ResIqMeas");
-            // The burst of each point, as whole numbers (the views copy them into integer arrays).
-            d["ResBebopDataBurstV"] = new SAListParameter<int>("ResBebopDataBurstV");
-            if (Num(d, "WimaxOfdmaFFTSize") <= 0) Set(d, "WimaxOfdmaFFTSize", 1024);
-            if (Num(d, "WimaxOfdmaFrameDuration") <= 0) Set(d, "WimaxOfdmaFrameDuration", 5e-3);
-            if (Num(d, "WimaxOfdmaDownlinkRatio") <= 0) Set(d, "WimaxOfdmaDownlinkRatio", 60.0);
             int fft = (int)Num(d, "WimaxOfdmaFFTSize"), used = Used(fft);
             double bw = fft * 10e6 / 1024;
             Freq(d, "WimaxOfdmaNominalBW", bw, 0, 1e9);
