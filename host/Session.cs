@@ -269,6 +269,8 @@ namespace MeasHost {
                 args = args.Concat(extra.Select(a => a is Func<IMeasurement, object> made ? made(Measurement) : a)).ToArray();
             Container = (MeasurementViewContainer)Activator.CreateInstance(type, args);
             View.ShowMeasurementView(Container);
+            // The VSA screens: the application joins the measurement's traces to the screen's trace windows.
+            type.GetMethod("ConnectMeasurementToDisplay", new[] { typeof(System.ComponentModel.ISynchronizeInvoke) })?.Invoke(Container, new object[] { Container });
         }
 
         // Mode preset: the measurement's settings back to their presets, then the view's own preset.

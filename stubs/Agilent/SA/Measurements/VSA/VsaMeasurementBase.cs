@@ -25,6 +25,7 @@ namespace Agilent.SA.Measurements.VSA {
         private readonly DataRegisters _registers = new DataRegisters(6);
         private readonly Agilent.SA.UI.VSA.Common.Measurement _engine = new Agilent.SA.UI.VSA.Common.Measurement();
         private DrawEngineCtl[] _displays = new DrawEngineCtl[0];
+        private bool _watching;
 
         public VsaMeasurementBase() : this("VSA") {
         }
@@ -68,7 +69,21 @@ namespace Agilent.SA.Measurements.VSA {
         /// <summary>Joins the trace windows' draw engines to the traces and draws them.</summary>
         public void ConnectDisplay(ResultControl[] results, DrawEngineCtl[] displays, ISynchronizeInvoke uiSync) {
             _displays = displays ?? new DrawEngineCtl[0];
+            WatchSettings();
             Update();
+        }
+
+        // While it runs, the measurement acquires again whenever one of its settings changes.
+        private void WatchSettings() {
+            Keysight.SA.Data.DataDictionary dictionary = DataDictionary as Keysight.SA.Data.DataDictionary;
+            if (_watching || dictionary == null) return;
+            _watching = true;
+            HashSet<IDataObject> seen = new HashSet<IDataObject>();
+            foreach (string name in dictionary.Names) {
+                IDataObject p = DataDictionary[name] as IDataObject;
+                if (p != null && seen.Add(p))
+                    p.AfterValueChanged += (s, e) => { if (IsRunning) Update(); };
+            }
         }
 
         /// <summary>Computes every trace from the settings and draws it in its window.</summary>
@@ -80,13 +95,37 @@ namespace Agilent.SA.Measurements.VSA {
                 TraceViewBase t = (TraceViewBase)_traces[i];
                 d.SetData(t.Compute());
                 d.DataXUnit = t.XUnit;
-                d.GridText = new[] { t.DataName };
+                // X across the span around the center (time traces: the main time length); Y from the
+                // trace's reference level down ten divisions (the reference at the top, middle or bottom).
+                double center = Setting(NameStringMeas.InputCenter), span = Setting(NameStringMeas.InputSpan);
+                d.SclXDataMin = t.IsTime ? 0 : center - span / 2;
+                d.SclXDataMax = t.IsTime ? Setting(NameStringMeas.TimeMainLength) : center + span / 2;
+                double perDiv = Setting(MeasUtil.KeyArray(NameStringTrace.YPerDiv, i));
+                YReferencePos refPos = (YReferencePos)((IEnumParameter)DataDictionary[MeasUtil.KeyArray(NameStringTrace.YRefPosEnum, i)]).Value;
+                int below = refPos == YReferencePos.Bottom ? 0 : refPos == YReferencePos.Top ? 10 : 5;
+                d.SclYMax = Setting(MeasUtil.KeyArray(NameStringTrace.YRefLevel, i)) + (10 - below) * perDiv;
+                d.SclYMin = d.SclYMax - 10 * perDiv;
+                d.GridText = new[] { (char)('A' + i) + ": " + t.DataName,
+                    t.IsTime ? "Start 0 s   Stop " + Readout(d.SclXDataMax, "s") : "Center " + Readout(center, "Hz") + "   Span " + Readout(span, "Hz"),
+                    "Ref " + Readout(d.SclYMax, "dBm") + "   " + Readout(perDiv, "dB") + "/div" };
                 d.MkrVisible = false;
             }
             CurrentAvgNum++;
             _engine.IsUpdating = false;
             OnWaitTriggerChanged?.Invoke(false);
             OnTestPassFail?.Invoke(true);
+        }
+
+        private double Setting(string name) {
+            return Convert.ToDouble(((IDataObject)DataDictionary[name]).Value);
+        }
+
+        // A value with its engineering prefix (1 GHz, 40 us).
+        private static string Readout(double value, string unit) {
+            string[] prefixes = { "p", "n", "u", "m", "", "k", "M", "G", "T" };
+            int power = value == 0 || unit.StartsWith("dB") ? 0 : (int)Math.Floor(Math.Log10(Math.Abs(value)) / 3);
+            power = Math.Max(-4, Math.Min(4, power));
+            return (value / Math.Pow(1000, power)).ToString("0.###", System.Globalization.CultureInfo.InvariantCulture) + " " + prefixes[power + 4] + unit;
         }
 
         public override void Preset() {
