@@ -17,9 +17,10 @@ namespace Agilent.SA.Graph {
         public AcprBarCollection Bars { get; } = new AcprBarCollection();
         public TextDisplay RefOffset { get; } = new TextDisplay("Ref Offst", "dB") { Visible = false };
 
-        public double Rbw { get; set; }
-        public double Vbw { get; set; }
-        public double SweepTime { get; set; }
+        // The bandwidths and sweep time given to the graph are the values its x axis annotation shows.
+        public double Rbw { get { return Annotation.XAxis.Rbw.Value; } set { Annotation.XAxis.Rbw.Value = value; RequestRedraw(); } }
+        public double Vbw { get { return Annotation.XAxis.Vbw.Value; } set { Annotation.XAxis.Vbw.Value = value; RequestRedraw(); } }
+        public double SweepTime { get { return Annotation.XAxis.SweepTime.Value; } set { Annotation.XAxis.SweepTime.Value = value; RequestRedraw(); } }
         public double Attenuation { get; set; }
 
         public double StartFreq { get { return XStart; } set { XStart = value; RequestRedraw(); } }
@@ -71,7 +72,7 @@ namespace Agilent.SA.Graph {
                 float y = r.Bottom + 4 + Font.Height;
                 foreach (TextDisplay t in new[] { a.Rbw, a.Vbw, a.SweepTime }) {
                     if (!t.Visible) continue;
-                    e.Graphics.DrawString(t.Name + " " + (t.UseExternalFormat ? t.FormatedString : FormatX(t.Value).Split(' ')[0]), Font, b, r.Left, y);
+                    e.Graphics.DrawString(t.Name + " " + (t.UseExternalFormat ? t.FormatedString : Keysight.SA.Data.UnitFormat.Format(t.Value, t.Unit)), Font, b, r.Left, y);
                     y += Font.Height;
                 }
                 if (MarkerReadOut.FirstLineText.UseExternalFormat)

@@ -134,6 +134,8 @@ namespace Agilent.SA.Graph {
                 d[i] = data[i];
             XStart = xStart;
             XStep = xStep;
+            StartX = xStart;
+            StepX = xStep;
             Data = d;
         }
         /// <summary>The x of the first point and the x step between points, as the last Update gave them.</summary>

@@ -15,6 +15,9 @@ namespace Agilent.SA.Graph {
 
         public Meter() : base(1) {
             Name = "Meter";
+            // The bars stand side by side: there is no x axis to annotate.
+            XLeftText.Visible = false;
+            XRightText.Visible = false;
         }
 
         public BarGraphSettings BarGraph { get; } = new BarGraphSettings();

@@ -376,7 +376,8 @@ namespace Agilent.SA.Measurements {
 
         // The "... UI" frequency the panels and the measurement bar show and take: the analyzer's
         // frequency plus the frequency offset, within the analyzer's limits shifted by the offset.
-        private static void Shown(IDataDictionary d, FrequencyParameter raw, IFrequencyParameter offset) {
+        // Every stand-in that has a "... UI" frequency couples it here.
+        internal static void Shown(IDataDictionary d, FrequencyParameter raw, IFrequencyParameter offset) {
             FrequencyParameter ui = Freq(d, raw.Name + " UI", raw.Value + offset.Value, raw.MinValue + offset.Value, raw.MaxValue + offset.Value);
             bool busy = false;
             EventHandler fromRaw = (s, e) => {

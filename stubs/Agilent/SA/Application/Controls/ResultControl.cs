@@ -80,6 +80,12 @@ namespace Agilent.SA.Application.Controls {
             get { return _eventConnectionManager; }
         }
 
+        // Like the results view it sits in, a result connects its events (and takes the settings) once it is on screen.
+        protected override void OnHandleCreated(EventArgs e) {
+            base.OnHandleCreated(e);
+            DoConnectEvents();
+        }
+
         public void DoConnectEvents() {
             if (_eventsConnected)
                 return;

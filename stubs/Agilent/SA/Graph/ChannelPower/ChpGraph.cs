@@ -22,9 +22,10 @@ namespace Agilent.SA.Graph.ChannelPower {
         public YUnitConversion YUnitConversion { get; set; } = new YUnitConversion();
         public TextDisplay RefOffset { get; } = new TextDisplay("Ref Offst", "dB") { Visible = false };
 
-        public double Rbw { get; set; }
-        public double Vbw { get; set; }
-        public double SweepTime { get; set; }
+        // The bandwidths and sweep time given to the graph are the values its x axis annotation shows.
+        public double Rbw { get { return Annotation.XAxis.Rbw.Value; } set { Annotation.XAxis.Rbw.Value = value; RequestRedraw(); } }
+        public double Vbw { get { return Annotation.XAxis.Vbw.Value; } set { Annotation.XAxis.Vbw.Value = value; RequestRedraw(); } }
+        public double SweepTime { get { return Annotation.XAxis.SweepTime.Value; } set { Annotation.XAxis.SweepTime.Value = value; RequestRedraw(); } }
         public double Attenuation { get; set; }
 
         public double StartFreq { get { return XStart; } set { XStart = value; RequestRedraw(); } }
@@ -95,7 +96,7 @@ namespace Agilent.SA.Graph.ChannelPower {
                 float y = r.Bottom + 4 + Font.Height;
                 foreach (TextDisplay t in new[] { a.Rbw, a.Vbw, a.SweepTime }) {
                     if (!t.Visible) continue;
-                    string text = t.UseExternalFormat ? t.Name + " " + t.FormatedString : t.Name + " " + FormatX(t == a.SweepTime ? 0 : t.Value).Split(' ')[0];
+                    string text = t.Name + " " + (t.UseExternalFormat ? t.FormatedString : Keysight.SA.Data.UnitFormat.Format(t.Value, t.Unit));
                     e.Graphics.DrawString(text, Font, b, r.Left, y);
                     y += Font.Height;
                 }

@@ -67,6 +67,9 @@ namespace Agilent.SA.Measurements.Acpr {
             };
             foreach (string name in new[] { "PowerReferenceType", "CarrierIndex" })
                 foreach (IParameter p in (IParameterArray)d[name]) p.AfterValueChanged += (s, e) => Compute();
+            // The graph is centred on the carriers' RF bandwidth.
+            GpsaParameters.Freq(d, "McAcpCenterFrequency", McRFBWCenterFreq, GpsaParameters.MinFrequency, GpsaParameters.MaxFrequency);
+            ((IDataObject)d["Center Frequency"]).AfterValueChanged += (s, e) => ((IFrequencyParameter)d["McAcpCenterFrequency"]).Value = McRFBWCenterFreq;
             ((IFrequencyParameter)d["Span"]).Value = RequiredSpan();
             CenterOnCarriers();
         }

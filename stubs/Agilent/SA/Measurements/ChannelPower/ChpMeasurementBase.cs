@@ -18,7 +18,6 @@ namespace Agilent.SA.Measurements.ChannelPower {
             GpsaParameters.Put(d, new EnumParameter<MeasMode>("MeasMode", mode));
             ((IFrequencyParameter)d["Center Frequency"]).Value = 1e9;
             ((IFrequencyParameter)d["Span"]).Value = span;
-            GpsaParameters.Freq(d, "Center Frequency UI", 1e9, GpsaParameters.MinFrequency, GpsaParameters.MaxFrequency);
             GpsaParameters.Freq(d, "Integ BW", integBw, 100, 2e9);
             GpsaParameters.Put(d, new EnumParameter<Agilent.SA.Types.PowerSpectralDensityUnit>("PSD Unit", Agilent.SA.Types.PowerSpectralDensityUnit.PerMHz));
             GpsaParameters.Bool(d, "DirtyMarker", false);

@@ -187,7 +187,7 @@ namespace Agilent.SA.Measurements.FrequencyScan {
             d["LimitFunctionality"] = new EmiLimitUiFunctionality(LimitHandler, TraceValueAt, () => _start[0].Value, () => _stop[0].Value, () => selectedLimit.Value);
             TakeScanTable();
             MarkerDataHandler = new FreqScanMarkerDataHandler(d, TraceValueAt) { XStart = _start[0].Value, XStop = _stop[0].Value };
-            Freq(d, "Center Frequency UI", 100e6, 0, 50e9);
+            d.SafeGet<IFrequencyParameter>("Center Frequency UI").Value = 100e6;
             d[NameStrings.MarkerToParamFactory] = new MarkerToStateFactory(d, MarkerDataHandler, SignalListDataHandler, "Center Frequency UI");
             Bool(d, "MAMActive", false);
             FillScreen(d);

@@ -17,7 +17,7 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum {
             SignalListDataHandler = new SignalListDataHandler(d);
             MarkerDataHandler = new MarkerDataHandler(d, TraceValueAt);
             LimitHandler = new MonitorSpectrumLimitHandler(TraceValueAt);
-            Freq(d, "Center Frequency UI", 100e6, 0, 50e9);
+            d.SafeGet<IFrequencyParameter>("Center Frequency UI").Value = 100e6;
             MeasAtCfStateFactory = new MeasAtCfStateFactory(d, TraceValueAt);
             // The IF monitor's screen: its view, meters, measure at marker window, frequency scan
             // graph, limit lines and markers.
@@ -91,9 +91,6 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum {
             foreach (string name in new[] { "Center Frequency UI", "Span", NameStrings.IFRBW, "Mechanical Atten" })
                 ((IDataObject)d[name]).AfterValueChanged += (s, e) => UpdateMeters();
             UpdateMeters();
-            // The tuned centre frequency is the swept measurement's centre.
-            IFrequencyParameter ui = d.SafeGet<IFrequencyParameter>("Center Frequency UI");
-            ui.AfterValueChanged += (s, e) => d.SafeGet<IFrequencyParameter>("Center Frequency").Value = ui.Value;
             RememberPresets(d);
         }
 

@@ -18,8 +18,7 @@ namespace Agilent.SA.Measurements.LteAdvCevm {
         public LteAdvCevmMeasurement() : base("LTE-Advanced Composite EVM") {
             IDataDictionary d = DataDictionary;
             CommonMeasParameters.Fill(d);
-            GpsaParameters.Freq(d, "Center Frequency", 1e9, 10e6, 26.5e9);
-            GpsaParameters.Freq(d, "Center Frequency UI", 1e9, 10e6, 26.5e9);
+            GpsaParameters.Shown(d, GpsaParameters.Freq(d, "Center Frequency", 1e9, 10e6, 26.5e9), GpsaParameters.Freq(d, "Frequency Offset", 0, -500e9, 500e9));
             GpsaParameters.Freq(d, "Center Frequency Step", 1e6, 1, 1e9);
             GpsaParameters.Bool(d, "Center Frequency Step State", false);
             GpsaParameters.FillLteAdvCarrier(d);

@@ -22,13 +22,11 @@ namespace Agilent.SA.Measurements.MsrCevm {
             CommonMeasParameters.Fill(d);
             GpsaParameters.Bool(d, "Average State", false);
             GpsaParameters.Int(d, "Average Number", 10, 1, 10000);
-            GpsaParameters.Freq(d, "Center Frequency", 1e9, 10e6, 26.5e9);
-            GpsaParameters.Freq(d, "Center Frequency UI", 1e9, 10e6, 26.5e9);
+            GpsaParameters.Shown(d, GpsaParameters.Freq(d, "Center Frequency", 1e9, 10e6, 26.5e9), GpsaParameters.Freq(d, "Frequency Offset", 0, -500e9, 500e9));
             GpsaParameters.Freq(d, "CarrierRefFreq", 1e9, 10e6, 26.5e9);
             GpsaParameters.Freq(d, "CenterFreqOffset", 0, -1e9, 1e9);
             GpsaParameters.Freq(d, "Center Frequency Step", 1e6, 1, 1e9);
             GpsaParameters.Bool(d, "Center Frequency Step State", false);
-            GpsaParameters.Freq(d, "Frequency Offset", 0, -500e9, 500e9);
             GpsaParameters.Bool(d, "CenterFrequencyAuto", true);
             GpsaParameters.Enum(d, "Themes", Themes.Default);
             GpsaParameters.Bool(d, "DirtyMarker", false);

@@ -37,8 +37,6 @@ namespace Agilent.SA.Measurements.Sem {
             // The view's center and span are the measurement's.
             d["ViewCenterFreq"] = d["Center Frequency"];
             d["ViewSpan"] = d["Span"];
-            // The Center Freq key of the frequency panel (with the frequency offset) sets the measurement's center.
-            d["Center Frequency UI"] = d["Center Frequency"];
             GpsaParameters.Enum(d, "MeasType", RefType.BTS);
             GpsaParameters.Enum(d, "ViewSelection", ViewSelectionEnum.Power);
             GpsaParameters.Int(d, "RadioDeviceIndex", 0, 0, Devices - 1);
