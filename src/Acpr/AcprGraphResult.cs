@@ -609,10 +609,10 @@ namespace Agilent.SA.Measurements.Acpr
                     // reference value sits in it. The call takes the lower bound first, so
                     // yTopValue is the lower value. With a reference of 0 dBm and 10 dB per
                     // division, Top gives -100 to 0, Center gives -50 to 50 and Bottom gives 0 to
-                    // 100. Any other position falls back to the Bottom layout.
+                    // 100. Any other position falls back to the Top layout.
                     switch ((YRefPosition)(Enum)yRefPositionParam.Value)
                     {
-                        case YRefPosition.Bottom:
+                        case YRefPosition.Top:
                             yBottomValue = yRefValueParam.Value;
                             yTopValue = yRefValueParam.Value - yScaleParam.Value * 10;
                             break;
@@ -622,7 +622,7 @@ namespace Agilent.SA.Measurements.Acpr
                             yTopValue = yRefValueParam.Value - yScaleParam.Value * 5;
                             break;
 
-                        case YRefPosition.Top:
+                        case YRefPosition.Bottom:
                             yBottomValue = yRefValueParam.Value + yScaleParam.Value * 10;
                             yTopValue = yRefValueParam.Value;
                             break;

@@ -1209,7 +1209,7 @@ namespace Agilent.SA.Measurements.ChannelPower
                     case Agilent.SA.Types.YRefPosition.Center:
                         divisionOffSet = 5;
                         break;
-                    case Agilent.SA.Types.YRefPosition.Top:
+                    case Agilent.SA.Types.YRefPosition.Bottom:
                         divisionOffSet = 10;
                         break;
                     default:

@@ -794,7 +794,7 @@ namespace Agilent.SA.Measurements.ChannelPower
 
         /// <summary>
         /// The Y range is always ten divisions. The reference level sits yPos divisions below the
-        /// top: 5 for Top and 10 for Bottom, and any other position leaves it at 0, at the top. For
+        /// top: 5 for Center and 10 for Bottom, and any other position leaves it at 0, at the top. For
         /// example, a 0 dBm reference at 10 dB/div with Bottom gives a range of 0 to 100.
         /// </summary>
         private void CalculateSpectrumYRange_ISDBTShoulderAttenView()
@@ -802,7 +802,7 @@ namespace Agilent.SA.Measurements.ChannelPower
             int yPos = 0;
             switch ((Agilent.SA.Types.YRefPosition)YRefPosition.Value)
             {
-                case Agilent.SA.Types.YRefPosition.Top:
+                case Agilent.SA.Types.YRefPosition.Center:
                     yPos = 5;
                     break;
                 case Agilent.SA.Types.YRefPosition.Bottom:

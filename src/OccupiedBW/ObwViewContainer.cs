@@ -1208,7 +1208,7 @@ namespace Agilent.SA.Measurements.OccupiedBW
 
         /// <summary>
         /// The Y range always spans ten divisions. The reference value sits referenceDivision
-        /// divisions below the top; a position outside Center and Top leaves it at 0. For example,
+        /// divisions below the top; a position outside Center and Bottom leaves it at 0. For example,
         /// ref −10 dBm, 10 dB/div, Center: high 40, low −60.
         /// </summary>
         protected virtual void CalculateSpectrumYRange()
@@ -1219,7 +1219,7 @@ namespace Agilent.SA.Measurements.OccupiedBW
                 case Agilent.SA.Types.YRefPosition.Center:
                     referenceDivision = 5;
                     break;
-                case Agilent.SA.Types.YRefPosition.Top:
+                case Agilent.SA.Types.YRefPosition.Bottom:
                     referenceDivision = 10;
                     break;
             }
