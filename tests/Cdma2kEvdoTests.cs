@@ -175,7 +175,7 @@ namespace MeasPresentation.Tests {
             Assert.True(session.Enter("32"));
 
             Assert.Equal(32, session.Measurement.DataDictionary.SafeGet<IIntParameter>("WalshCodeLength").Value);
-            Assert.Equal(32, session.Measurement.DataDictionary.SafeGet<SAListParameterArray<double>>("TraceArray")[2].Value.Length);
+            Assert.Equal(32, session.Measurement.DataDictionary.SafeGet<SAListParameterArray<double>>("TraceArray")[0].Value.Length);
         }
 
         [Fact]

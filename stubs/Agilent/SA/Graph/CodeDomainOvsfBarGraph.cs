@@ -67,6 +67,10 @@ namespace Agilent.SA.Graph {
 
         protected override void OnPaint(PaintEventArgs e) {
             base.OnPaint(e);
+            if (CData.Count > 0 && CData[0].DataAsSet != null) {
+                DrawDataSet(e.Graphics, CData[0]);
+                return;
+            }
             double[] bars = BarGraphTrace.BarValues;
             if (bars == null || bars.Length == 0 || !BarGraphTrace.Visible)
                 return;
@@ -79,6 +83,34 @@ namespace Agilent.SA.Graph {
                     float h = (float)((v - bottom) / (top - bottom) * ClientSize.Height);
                     e.Graphics.FillRectangle(b, i * w, ClientSize.Height - h, System.Math.Max(1f, w - 1), h);
                 }
+            }
+        }
+
+        /// <summary>
+        /// Draws the first data set as bars in the plot area: bar i stands at XFirst + i * XDelta (one XDelta wide) across
+        /// XStart..XStop and stands on zero (within CScale.YMin..YMax) up or down to its value, in the draw colour of its
+        /// BarToColors index; values below YMin (the invalid -999) draw nothing.
+        /// </summary>
+        private void DrawDataSet(Graphics g, Agilent.SA.Graph.CData.CDataSet set) {
+            double[] values = set.DataAsSet;
+            double top = CScale.YMax, bottom = CScale.YMin, span = XStop - XStart;
+            Rectangle r = Graticule.DrawArea;
+            if (top <= bottom || span == 0 || r.Width < 1) return;
+            float w = (float)(set.XDelta / span * r.Width);
+            int[] colors = CData.BarToColors;
+            // Bars stand on zero (a graph whose scale lies below zero hangs them from its top).
+            double zero = System.Math.Max(bottom, System.Math.Min(top, 0));
+            float y0 = (float)(r.Bottom - (zero - bottom) / (top - bottom) * r.Height);
+            for (int i = 0; i < values.Length; i++) {
+                if (values[i] < bottom || values[i] == zero) continue;
+                double v = System.Math.Min(top, values[i]);
+                float yv = (float)(r.Bottom - (v - bottom) / (top - bottom) * r.Height);
+                float x = (float)(r.Left + (set.XFirst + i * set.XDelta - XStart) / span * r.Width);
+                if (x + w < r.Left || x > r.Right) continue;
+                Color c = colors != null && i < colors.Length && colors[i] >= 0 && colors[i] < CDraw.Color.Length && CDraw.Color[colors[i]].A != 0
+                    ? CDraw.Color[colors[i]] : BarGraphTrace.NormalColor;
+                using (Brush b = new SolidBrush(c))
+                    g.FillRectangle(b, x, System.Math.Min(y0, yv), System.Math.Max(1f, w - 1), System.Math.Abs(y0 - yv));
             }
         }
 

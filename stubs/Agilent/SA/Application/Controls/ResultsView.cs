@@ -189,7 +189,8 @@ namespace Agilent.SA.Application.Controls {
                 _layouts.TryGetValue(_activeLayoutName, out layout);
             LayoutType type = layout == null ? LayoutType.Single : layout.Type;
             Size client = ClientSize;
-            if (layout == null || _windows.Count == 1) {
+            // With no layout named, several windows stack as the docking manager's saved layout places them, one under another.
+            if (_windows.Count == 1) {
                 foreach (Control c in _windows)
                     c.Bounds = new Rectangle(Point.Empty, client);
                 return;

@@ -73,6 +73,9 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement {
             RememberPresets();
             MarkerDataHandler = new MarkerDataHandler(d);
             Measure();
+            // Measuring continuously, a new capture is in once the view has drawn the last one.
+            IBooleanParameter updated = d.SafeGet<IBooleanParameter>("IsResultsUpdated");
+            updated.AfterValueChanged += (s, e) => { if (!updated.Value && ContinuousMode.Value) updated.Value = true; };
         }
 
         /// <summary>
@@ -115,6 +118,7 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement {
             d.SafeGet<IDoubleParameter>("PkToPkAmptdVsFreq").Value = Spread(amp);
             d.SafeGet<IDoubleParameter>("PkToPkPhaseVsFreq").Value = Spread(d.SafeGet<SAListParameter<float>>("PhasevsCarrier").Value);
             d.SafeGet<IDoubleParameter>("PkToPkGroupDelayVsFreq").Value = Spread(d.SafeGet<SAListParameter<float>>("GDvsCarrier").Value);
+            d.SafeGet<IBooleanParameter>("IsResultsUpdated").Value = true;
         }
 
         private static double Spread(float[] values) {

@@ -112,7 +112,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo {
         protected void Start() {
             RememberPresets();
             foreach (string n in new[] { "ActiveSetThreshold", "FilterAlpha", "WalshCodeLength", "WalshCodeNum", "MeasOffset", "MeasInterval",
-                "ChannelType", "IQBranch", "Center Frequency", "MacPosition", "Sub23DataChan" })
+                "ChannelType", "IQBranch", "Center Frequency", "MacPosition", "Sub23DataChan", "IQCombined" })
                 ((IDataObject)DataDictionary[n]).AfterValueChanged += (s, e) => Compute();
             Compute();
         }
@@ -135,6 +135,16 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo {
                 default: for (int c = 0; c < codes; c++) p[c] = -10 * Math.Log10(codes); break;
             }
             return p;
+        }
+
+        /// <summary>The trace the I/Q graphs read each code's error from.</summary>
+        protected virtual int ErrorTraceIndex { get { return 8; } }
+
+        // Each value twice, the I branch's then the Q branch's, offset by the given dB.
+        private static double[] Branches(double[] values, double offset) {
+            double[] pairs = new double[2 * values.Length];
+            for (int c = 0; c < values.Length; c++) pairs[2 * c] = pairs[2 * c + 1] = values[c] + offset;
+            return pairs;
         }
 
         /// <summary>Restore Meas Defaults: the settings back to their presets, then the results computed anew (the presets hold none).</summary>
@@ -207,6 +217,14 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo {
                 lists[21] = width;
                 lists[22] = cde;
                 lists[23] = active;
+                // With I/Q not combined, the code traces hold each code's I and Q branch in turn, each branch at half the code's power.
+                if (!((IBooleanParameter)DataDictionary["IQCombined"]).Value) {
+                    lists[1] = Branches(active, 0);
+                    lists[2] = Branches(cdp, -3.01);
+                    lists[4] = Branches(level, 0);
+                    lists[ErrorTraceIndex] = Branches(cde, -3.01);
+                    width = Branches(width, 0);
+                }
                 for (int i = 0; i < TraceCount; i++)
                     ((IDataObject)t[i]).Value = lists[i];
                 ((IDataObject)DataDictionary["TraceSymbolWidth"]).Value = width;

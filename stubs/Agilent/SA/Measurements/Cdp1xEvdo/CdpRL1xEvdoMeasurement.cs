@@ -50,6 +50,9 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo {
             if (OnMarkerDespread != null) OnMarkerDespread(marker);
         }
 
+        /// <summary>The reverse link's I/Q graphs read each code's error from trace 13.</summary>
+        protected override int ErrorTraceIndex { get { return 13; } }
+
         private bool On(string name) {
             return ((IBooleanParameter)DataDictionary[name]).Value;
         }

@@ -25,7 +25,7 @@ namespace Agilent.SA.Measurements.TdCdp {
             Int(d, "Display Spread Code Length", 16, 1, 16);
             Int(d, "Mode Detection", 0, 0, 1);
             foreach (string g in new[] { "Cde", "Cdp2", "Cdp3" }) {
-                Int(d, "XScaleDiv" + g, 1, 1, Codes);
+                Int(d, "XScaleDiv" + g, Codes, 1, Codes);
                 Int(d, "XScaleRef" + g, 0, 0, Codes);
                 Enum(d, "XScaleRefPos" + g, XRefPosition.LeftEdge);
                 Rel(d, "YScaleDiv" + g, 10, 0.1, 20);
@@ -75,7 +75,8 @@ namespace Agilent.SA.Measurements.TdCdp {
             lock (SyncRoot) {
                 double[] cdp = Get(d, "Display CDP Vector"), i = Get(d, "I Polar Trace"), q = Get(d, "Q Polar Trace");
                 double evmFloor = 20 * Math.Log10(Math.Max(1e-6, Get(d, "EVM Vector").DefaultIfEmpty(0).Average() / 100));
-                Set(d, "Display CDE Vector", cdp.Select(v => Math.Min(v, evmFloor) - 10).ToArray());
+                double[] cde = cdp.Select(v => Math.Min(v, evmFloor) - 10).ToArray();
+                Set(d, "Display CDE Vector", cde);
                 int sf = ((IIntParameter)d["Cdp Spread Code Len"]).Value, channel = Math.Min(((IIntParameter)d["Cdp Code Channel"]).Value, sf);
                 ((IIntParameter)d["Display Spread Code Length"]).Value = sf;
                 int symbols = i.Length / Math.Max(1, sf);
@@ -94,6 +95,21 @@ namespace Agilent.SA.Measurements.TdCdp {
                 Set(d, "Symbol Power Display Vector", power);
                 Set(d, "Demod Bits Vector", bits);
                 Set(d, "Midamble Shift Vector", new double[] { 0 });
+                // The scalar results as the code domain screen reads them (24 values): the asked channel's EVM, magnitude and
+                // phase error (RMS, peak, position), its absolute and relative power and error, the active channels and the
+                // slot's power, the peak error of the active and of all codes (value, code length, code), the midamble shifts.
+                double[] evm = Get(d, "EVM Vector"), mag = Get(d, "Mag Error Vector"), phase = Get(d, "Phase Error Vector"), flags = Get(d, "Display CD Active Flag Vector");
+                Func<double[], double> rms = v => Math.Sqrt(v.Select(x => x * x).DefaultIfEmpty(0).Average());
+                Func<double[], double> peak = v => v.Select(Math.Abs).DefaultIfEmpty(0).Max();
+                Func<double[], double> at = v => Array.IndexOf(v.Select(Math.Abs).ToArray(), peak(v));
+                double total = Get(d, "Total Power Vector").DefaultIfEmpty(0).First();
+                int code = Math.Max(0, channel - 1) % Math.Max(1, cdp.Length);
+                int activeCode = Array.IndexOf(flags, 1.0), peakCode = Array.IndexOf(cde, cde.DefaultIfEmpty(0).Max());
+                double[] list = { rms(evm), peak(evm), at(evm), rms(mag), peak(mag), at(mag), rms(phase), peak(phase), at(phase), 0,
+                    flags.Count(f => f > 0), total, total + cdp[code], cdp[code], 0, cde[code],
+                    activeCode < 0 ? double.NegativeInfinity : cde[activeCode], Codes, activeCode < 0 ? double.NegativeInfinity : activeCode,
+                    cde[peakCode], Codes, peakCode, 8, ((IIntParameter)d["Mode Detection"]).Value };
+                Set(d, "Scalar Results", list);
             }
         }
     }

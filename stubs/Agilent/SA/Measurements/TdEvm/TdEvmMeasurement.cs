@@ -32,7 +32,7 @@ namespace Agilent.SA.Measurements.TdEvm {
             Double(d, "Actural IFBW", 1.6e6, 1e3, 40e6);
             Double(d, "Actural Sample Interval", 1 / 1.28e6 / 4, 1e-9, 1e-3);
             d["Radio Device"] = new EnumParameter<Agilent.SA.Types.RadioDevice>("Radio Device", Agilent.SA.Types.RadioDevice.Bts);
-            Int(d, "XScaleDivCdp", 1, 1, Codes);
+            Int(d, "XScaleDivCdp", Codes, 1, Codes);
             Int(d, "XScaleRefCdp", 0, 0, Codes);
             Enum(d, "XScaleRefPosCdp", XRefPosition.LeftEdge);
             Rel(d, "YScaleDivCdp", 10, 0.1, 20);

@@ -137,7 +137,76 @@ namespace Agilent.SA.Measurements.WlanEvm {
             d["ReferenceTo"] = new IntParameterArray("ReferenceTo", markers, 2, 1, markers);
             // A marker on the constellation reads the symbols shown (the ideal signal's states); the other traces hold no results yet.
             _markers = new WlanEVMMarkerDataHandler(d, index => Equals(_markers.GetMarkerTrace(index), MarkerTrace.Constellation) ? Ofdm11nStatePos.ToArray() : new float[0]);
+            // The polar view's settings and the demodulated results (see Measure).
+            Bool(d, NameStrings.ViewFullVector, false);
+            foreach (string list in new[] { "IQPolarV", NameStrings.IPolarV, NameStrings.QPolarV, NameStrings.IFullPolarV, NameStrings.QFullPolarV })
+                d[list] = new SAListParameter<float>(list);
+            foreach (string result in new[] { NameStrings.RmsEvmAvg, NameStrings.RmsEvmMax, NameStrings.PeakEvmAvg, NameStrings.PeakEvmMax,
+                NameStrings.PilotEvmAvg, NameStrings.PilotEvmMax, NameStrings.DataEvmAvg, NameStrings.DataEvmMax, NameStrings.IQOffsetAvg,
+                NameStrings.IQOffsetMax, NameStrings.AvgBurstPowerAvg, NameStrings.AvgBurstPowerMax, NameStrings.PeakBurstPowerAvg,
+                NameStrings.PeakBurstPowerMax, NameStrings.TimeOffset })
+                Double(d, result, 0, -1e6, 1e6);
             RememberPresets();
+            Measure();
+            modFormat.AfterValueChanged += (s, e) => Measure();
+            foreach (string setting in new[] { NameStrings.MeasInterval, NameStrings.TotalSubCarrierNum, "Mechanical Atten", "Center Frequency" })
+                ((IDataObject)d[setting]).AfterValueChanged += (s, e) => Measure();
+        }
+
+        /// <summary>The level of the measured signal at the analyzer's input (dBm).</summary>
+        public const double InputLevel = -10;
+
+        /// <summary>
+        /// Demodulates the set measurement interval of the burst: each symbol's subcarriers carry states of the set
+        /// modulation format (every 13th a BPSK pilot), with the analyzer's noise added, which rises with the attenuation.
+        /// The measured points (I and Q), the RMS and peak EVM of all, the pilot and the data subcarriers, the I/Q offset
+        /// and the burst's mean and peak power follow from them.
+        /// </summary>
+        public void Measure() {
+            IDataDictionary d = DataDictionary;
+            lock (SyncRoot) {
+                EnumParameter radioStd = (EnumParameter)d["WLANRadioStd"];
+                string format = ((IEnumParameter)d["ModFormat" + radioStd.GetEnumMemberInfo(radioStd.Value).SCPIString]).Value.ToString();
+                float[] states = States(format);
+                int carriers = ((IIntParameter)d[NameStrings.TotalSubCarrierNum]).Value, symbols = ((IIntParameter)d[NameStrings.MeasInterval]).Value;
+                double sigma = 0.004 * Math.Pow(10, Convert.ToDouble(((IParameter)d["Mechanical Atten"]).Value) / 20 - 0.5);
+                Random data = new Random(carriers * 7 + symbols), noise = new Random(symbols);
+                int n = carriers * symbols;
+                float[] i = new float[n], q = new float[n];
+                double err = 0, refPower = 0, pilotErr = 0, pilotRef = 0, peak = 0, power = 0, peakPower = 0, sumI = 0, sumQ = 0;
+                for (int k = 0; k < n; k++) {
+                    bool pilot = k % carriers % 13 == 6;
+                    int state = data.Next(states.Length / 2);
+                    double i0 = pilot ? (state % 2 == 0 ? 1 : -1) : states[2 * state], q0 = pilot ? 0 : states[2 * state + 1];
+                    double ei = sigma * (noise.NextDouble() - 0.5) * Math.Sqrt(12), eq = sigma * (noise.NextDouble() - 0.5) * Math.Sqrt(12);
+                    i[k] = (float)(i0 + ei);
+                    q[k] = (float)(q0 + eq);
+                    double e2 = ei * ei + eq * eq, r2 = i0 * i0 + q0 * q0, m2 = i[k] * i[k] + q[k] * q[k];
+                    err += e2; refPower += r2; peak = Math.Max(peak, e2);
+                    if (pilot) { pilotErr += e2; pilotRef += r2; }
+                    power += m2; peakPower = Math.Max(peakPower, m2);
+                    sumI += ei; sumQ += eq;
+                }
+                ((SAListParameter<float>)d["IQPolarV"]).Value = new SAListValue<float>(i);
+                ((SAListParameter<float>)d[NameStrings.IPolarV]).Value = new SAListValue<float>(i);
+                ((SAListParameter<float>)d[NameStrings.QPolarV]).Value = new SAListValue<float>(q);
+                ((SAListParameter<float>)d[NameStrings.IFullPolarV]).Value = new SAListValue<float>(i);
+                ((SAListParameter<float>)d[NameStrings.QFullPolarV]).Value = new SAListValue<float>(q);
+                double meanRef = refPower / n, rms = 100 * Math.Sqrt(err / refPower), peakEvm = 100 * Math.Sqrt(peak / meanRef);
+                double pilotEvm = 100 * Math.Sqrt(pilotErr / Math.Max(pilotRef, 1e-30)), dataEvm = 100 * Math.Sqrt((err - pilotErr) / Math.Max(refPower - pilotRef, 1e-30));
+                double offset = 10 * Math.Log10(Math.Max((sumI * sumI + sumQ * sumQ) / n / n / meanRef, 1e-30));
+                double avgPower = InputLevel + 10 * Math.Log10(power / n / meanRef), peakBurst = InputLevel + 10 * Math.Log10(peakPower / meanRef);
+                foreach (var result in new[] { Tuple.Create(NameStrings.RmsEvmAvg, rms), Tuple.Create(NameStrings.RmsEvmMax, rms),
+                    Tuple.Create(NameStrings.PeakEvmAvg, peakEvm), Tuple.Create(NameStrings.PeakEvmMax, peakEvm),
+                    Tuple.Create(NameStrings.PilotEvmAvg, pilotEvm), Tuple.Create(NameStrings.PilotEvmMax, pilotEvm),
+                    Tuple.Create(NameStrings.DataEvmAvg, dataEvm), Tuple.Create(NameStrings.DataEvmMax, dataEvm),
+                    Tuple.Create(NameStrings.IQOffsetAvg, offset), Tuple.Create(NameStrings.IQOffsetMax, offset),
+                    Tuple.Create(NameStrings.AvgBurstPowerAvg, avgPower), Tuple.Create(NameStrings.AvgBurstPowerMax, avgPower),
+                    Tuple.Create(NameStrings.PeakBurstPowerAvg, peakBurst), Tuple.Create(NameStrings.PeakBurstPowerMax, peakBurst),
+                    Tuple.Create(NameStrings.TimeOffset, 0.0) })
+                    ((IDoubleParameter)d[result.Item1]).Value = result.Item2;
+                IsResultsUpdated = true;
+            }
         }
 
         /// <summary>Set when a new result is there; the views clear it once drawn.</summary>

@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Agilent.SA.Graph;
+using Agilent.SA.InstInterfaces;
+using Keysight.SA.Data;
+using MeasHost;
+using Xunit;
+
+namespace MeasPresentation.Tests {
+    /// <summary>
+    /// The code domain and modulation screens opened as the start opens them: what their graphs and metrics draw after
+    /// a redraw, against what the measurement's settings give.
+    /// </summary>
+    public class CodeDomainModulationTests {
+        // The controls of a type on the shown view.
+        private static IEnumerable<T> All<T>(Control root) where T : Control {
+            foreach (Control c in root.Controls) {
+                if (!c.Visible) continue;
+                if (c is T) yield return (T)c;
+                foreach (T inner in All<T>(c)) yield return inner;
+            }
+        }
+
+        private static void Redraw(Session session) {
+            session.Container.Redraw();
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void CodeDomainGraphDrawsEachCodesPowerOverItsMetricsAndFollowsTheBaseCodeLength() {
+            Session session = new Session("CdpCdma2kViewContainer");
+            IDataDictionary d = session.Measurement.DataDictionary;
+            Redraw(session);
+
+            var view = ((Agilent.SA.Measurements.CodeDomainCdma2k.CdpCdma2kViewContainer)session.Container).ViewCdpAndMetricsDownlink;
+            CodeDomainOvsfBarGraph graph = view.CdpGraph.CodeDomainOvsfGraph;
+            float[] power = d.SafeGet<SAListParameterArray<float>>("TraceArray")[0].Value;
+            double div = d.SafeGet<IDoubleParameter>("YScaleDivCodeDomainPower1").Value, top = d.SafeGet<IDoubleParameter>("YScaleRefCodeDomainPower1").Value;
+            // Each bar's height above the bottom of the ten divisions: the code's power below the top of the scale.
+            Assert.Equal(power.Select(p => 10 * div - Math.Max(0, top - p)), graph.CData[0].DataAsSet, new Tolerance(1e-4));
+            Assert.True(view.CdpGraph.Height > 0 && view.CdpMetrics.Top >= view.CdpGraph.Bottom);
+
+            d.SafeGet<IIntParameter>("BaseCodeLength").Value = 128;
+            Redraw(session);
+            Assert.Equal(128, graph.CData[0].DataAsSet.Length);
+        }
+
+        [Fact]
+        public void EvdoCodeDomainWithIqNotCombinedDrawsTheIAndQBranchOfEachCode() {
+            Session session = new Session("Cdp1xEvdoViewContainer");
+            IDataDictionary d = session.Measurement.DataDictionary;
+            Redraw(session);
+
+            CodeDomainOvsfBarGraph[] graphs = All<CodeDomainOvsfBarGraph>(session.Container).ToArray();
+            int codes = d.SafeGet<IIntParameter>("WalshCodeLength").Value;
+            Assert.Equal(2, graphs.Length);
+            Assert.All(graphs, g => Assert.Equal(codes, g.CData[0].DataAsSet.Length));
+            // The pilot on code 0: half its power in each branch, the I bar up from the bottom and the Q bar down from the top.
+            Assert.True(graphs.Single(g => g.CScale.YMin == 0).CData[0].DataAsSet[0] > 0);
+            Assert.True(graphs.Single(g => g.CScale.YMax == 0).CData[0].DataAsSet[0] < 0);
+        }
+
+        [Fact]
+        public void WlanEvmPolarGraphAndMetricsShowTheDemodulatedSymbolsAndTheirErrorRisesWithTheAttenuation() {
+            Session session = new Session("Agilent.SA.Measurements.WlanEvm.WlanEvmViewContainer");
+            IDataDictionary d = session.Measurement.DataDictionary;
+            Redraw(session);
+
+            GraphTrace trace = All<ConstellationGraph>(session.Container).Single().Traces[0];
+            WLANIqPolarNumericDisplay metrics = All<WLANIqPolarNumericDisplay>(session.Container).Single();
+            int points = d.SafeGet<IIntParameter>("MeasInterval").Value * d.SafeGet<IIntParameter>("TotalSubCarrierNum").Value;
+            Assert.True(trace.On);
+            Assert.Equal(points, trace.NumValidPoints);
+            double evm = d.SafeGet<IDoubleParameter>("RmsEvmAvg").Value;
+            Assert.Equal(d.SafeGet<IDoubleParameter>("RmsEvmAvg").FormattedValue, metrics.AVG_EVM.Text);
+
+            d.SafeGet<IParameter>("Mechanical Atten").Value = 30.0;
+            Redraw(session);
+            // The analyzer's noise 20 dB up: ten times the error.
+            Assert.Equal(10 * evm, d.SafeGet<IDoubleParameter>("RmsEvmAvg").Value, 6);
+            Assert.Equal(d.SafeGet<IDoubleParameter>("RmsEvmAvg").FormattedValue, metrics.AVG_EVM.Text);
+        }
+
+        [Fact]
+        public void CmmbEvmPolarGraphShowsTheMeasuredPointsOnceTheNextCaptureIsIn() {
+            Session session = new Session("CMMBEvmViewContainer");
+            Redraw(session);
+            Redraw(session);
+
+            GraphTrace trace = All<ConstellationGraph>(session.Container).Single().Traces[0];
+            Assert.True(trace.On);
+            Assert.True(trace.NumValidPoints > 0);
+        }
+
+        private class Tolerance : IEqualityComparer<double> {
+            private readonly double _tolerance;
+            public Tolerance(double tolerance) { _tolerance = tolerance; }
+            public bool Equals(double a, double b) { return Math.Abs(a - b) <= _tolerance; }
+            public int GetHashCode(double value) { return 0; }
+        }
+    }
+}
