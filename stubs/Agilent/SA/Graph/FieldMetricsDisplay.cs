@@ -33,6 +33,17 @@ namespace Agilent.SA.Graph {
             }
         }
 
+        /// <summary>Placed at the origin of a result control that shows nothing else, the display fills it.</summary>
+        protected override void OnParentChanged(EventArgs e) {
+            base.OnParentChanged(e);
+            if (Parent == null || Dock != DockStyle.None || Location != Point.Empty)
+                return;
+            foreach (Control other in Parent.Controls)
+                if (other != this && other.Visible)
+                    return;
+            Dock = DockStyle.Fill;
+        }
+
         /// <summary>A result table whose columns carry the given names (the cells are found by them).</summary>
         protected static DataGridView GridOf(params string[] columns) {
             DataGridView grid = new DataGridView { AllowUserToAddRows = false, ReadOnly = true, RowHeadersVisible = false, Width = 640, Height = 200 };
