@@ -175,6 +175,7 @@ namespace MeasHost {
                 // P7 GSM, EDGE and power steps
                 { "Agilent.SA.Measurements.PvT.PvTViewContainer", () => new Agilent.SA.Measurements.PvT.PvTMeasurement() },
                 { "PferViewContainer", () => new Agilent.SA.Measurements.GmskPfer.PferMeas() },
+                { "EdgeEvmViewContainer", () => new Agilent.SA.Measurements.EdgeEvm.EdgeEvmMeasurement() },
                 { "OrfsViewContainer", () => new Agilent.SA.Measurements.Orfs.OrfsMeasurement() },
                 { "CGsmViewContainer", () => new Agilent.SA.Measurements.CombinedGsm.CGsmMeasurement() },
                 { "LPSViewContainer", () => new Agilent.SA.Measurements.ListPowerStep.ListPowerStepMeasurement() },
@@ -509,6 +510,7 @@ namespace MeasHost {
                 { "OrfsViewContainer", new object[] { MeasMode.GSM } },
                 { "CGsmViewContainer", new object[] { null } },
                 { "GsmLPSViewContainer", new object[] { null } },
+                { "EdgeEvmViewContainer", new object[] { null } },
                 // P2 spectrum power measurements: the spectrum emission mask screen takes its mode.
                 { "SemMeasurementViewContainer", new object[] { MeasMode.Sem } },
                 { "DTMBSemViewContainer", new object[] { MeasMode.Dtmb } },

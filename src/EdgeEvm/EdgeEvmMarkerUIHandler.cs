@@ -8,6 +8,8 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using Xsa.Presentation.DrawEngineBase;
+using DataObject = Keysight.SA.Data.DataObject;
+using MarkerMode = Agilent.SA.Graph.MarkerMode;
 
 namespace Agilent.SA.Measurements.EdgeEvm
 {

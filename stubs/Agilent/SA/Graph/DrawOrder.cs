@@ -1,7 +1,8 @@
 // Stand-in for the host's draw order of a graph: the order in which its traces are drawn, their colours and a bar graph's bar colours and look.
 namespace Agilent.SA.Graph {
     public class DrawOrder {
-        public int[] Order { get; set; }
+        /// <summary>The traces in the order drawn; a new graph's, its first trace.</summary>
+        public int[] Order { get; set; } = { 0 };
 
         /// <summary>The colours the alternate (limit-failing) points are drawn in.</summary>
         public System.Drawing.Color[] AltColor { get; private set; } = { System.Drawing.Color.Red };

@@ -83,5 +83,10 @@ namespace Agilent.SA.Graph {
         ModeFixed = Fixed,
         ModeNormal = Normal,
         ModeOff = Off,
+        // The EDGE EVM marker handler's names of the modes shown on a graph.
+        MarkerOnDisplay = Normal,
+        DeltaMarkerOnDisplay = Delta,
+        PolarMarkerOnDisplay = PolarMarker,
+        PolarDeltaMarkerOnDisplay = PolarDeltaMarker,
     }
 }

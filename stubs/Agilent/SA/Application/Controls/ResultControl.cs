@@ -41,8 +41,14 @@ namespace Agilent.SA.Application.Controls {
 
         protected IDataDictionary _dataDictionary;
 
+        /// <summary>The dictionary given, else that of the measurement whose screen holds the control.</summary>
         public IDataDictionary DataDictionary {
-            get { return _dataDictionary; }
+            get {
+                for (Control c = Parent; _dataDictionary == null && c != null; c = c.Parent)
+                    if (c is MeasurementViewContainer)
+                        return ((MeasurementViewContainer)c).DataDictionary;
+                return _dataDictionary;
+            }
         }
 
         public string ResultName { get; set; }

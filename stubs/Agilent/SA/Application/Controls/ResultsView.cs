@@ -203,6 +203,13 @@ namespace Agilent.SA.Application.Controls {
                 _windows[2].Bounds = new Rectangle(0, top, client.Width, client.Height - top);
                 return;
             }
+            if (type == LayoutType.Quad && _windows.Count == 4) {
+                // Two rows of two, in the order given.
+                int half = client.Width / 2, mid = client.Height / 2;
+                for (int i = 0; i < 4; i++)
+                    _windows[i].Bounds = new Rectangle(i % 2 == 0 ? 0 : half, i < 2 ? 0 : mid, i % 2 == 0 ? half : client.Width - half, i < 2 ? mid : client.Height - mid);
+                return;
+            }
             // A single or horizontal layout of several results (a graph over its table) stacks them by their desired heights.
             bool stacked = type == LayoutType.Horizontal2 || type == LayoutType.TwoVertical || type == LayoutType.Pyramid
                 || type == LayoutType.Single || type == LayoutType.VerticalSplitter || type == LayoutType.Horizontal
