@@ -58,6 +58,11 @@ namespace Agilent.SA.Graph {
             return false;
         }
 
+        // The markers sit at their I (X) and Q (Y) on the points' scale, drawn below, not along the X range.
+        protected override bool IsMarkerShown(GraphMarker marker) {
+            return false;
+        }
+
         protected override void OnDrawAfterData(DrawTraceEventArgs e) {
             base.OnDrawAfterData(e);
             Rectangle r = Graticule.DrawArea;
@@ -85,6 +90,14 @@ namespace Agilent.SA.Graph {
                             e.Graphics.FillEllipse(dot, pts[k].X - 2, pts[k].Y - 2, 4, 4);
                 }
             }
+            using (Brush b = new SolidBrush(Color.White))
+                foreach (GraphMarker m in Markers) {
+                    if (m.Mode == MarkerMode.Off)
+                        continue;
+                    float x = r.Left + (float)((m.X - YBottom) / span * r.Width), y = r.Bottom - (float)((m.Y - YBottom) / span * r.Height);
+                    e.Graphics.FillPolygon(b, new[] { new PointF(x, y), new PointF(x - 4, y - 8), new PointF(x + 4, y - 8) });
+                    e.Graphics.DrawString(m.Label ?? string.Empty, Font, b, x + 4, y - 20);
+                }
         }
 
         /// <summary>The text under the graph.</summary>
