@@ -47,11 +47,6 @@ namespace Agilent.SA.Measurements.EdgeEvm
         /// </summary>
         private Hashtable m_graphToMarkerTable = new Hashtable();
 
-        public EdgeEvmViewContainer()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// The views must exist before the graph table, and the table before the marker handler,
         /// which sets up every graph in it. The view is switched last, once the handler exists.
@@ -292,7 +287,7 @@ namespace Agilent.SA.Measurements.EdgeEvm
 
         #region Result drawing
 
-        public void SetStatusForUpdate()
+        private void SetStatusForUpdate()
         {
             m_statusForUpdate = true;
         }

@@ -168,6 +168,8 @@ namespace Agilent.SA.Measurements.EdgeEvm {
             Set("SresTsc", tsc);
             Set("SresMidambleOffset", midOffset); Set("SresMidambleLength", midLength);
             Get<IStringParameter>("SresModScheme").Value = scheme;
+            if (Get<IBooleanParameter>("Average State").Value)
+                Get<IIntParameter>("Average Counter").Value = bursts;
 
             // The limits of the radio device, test condition and modulation (EVM in %, origin offset in dB, frequency in ppm).
             bool ms = Get<IEnumParameter<RadioDevice>>("Radio Device").Value == RadioDevice.Ms;
