@@ -6,7 +6,6 @@ namespace Agilent.SA.Measurements.EdgeEvm
     using System.Windows.Forms;
     using Agilent.SA.Application;
     using Agilent.SA.Application.Controls;
-    using Agilent.SA.Application.ResourceCatalog;
     using Agilent.SA.InstInterfaces;
     using Agilent.SA.Utils;
     using Keysight.Ccl.Api.UI;
@@ -335,6 +334,7 @@ namespace Agilent.SA.Measurements.EdgeEvm
                         default:
                             PolarGraph.OnTraceDataUpdate(this, args);
                             PolarMetrics.OnTraceDataUpdate(this, args);
+                            // The graph's refresh is direct, so it is queued behind the update it draws.
                             ControlsHelper.SafeBeginInvoke(this, delegate
                             {
                                 PolarGraph.OnRefresh(this, traces);
