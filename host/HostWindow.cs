@@ -22,7 +22,7 @@ namespace MeasHost {
             ClientSize = new Size(1100, 700);
 
             var hardKeys = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink };
-            foreach (string key in Session.HardKeys.Concat(new[] { "File" })) {
+            foreach (string key in Session.HardKeys.Concat(new[] { "File", "Save", "Recall" })) {
                 string name = key;
                 var button = new Button { Text = name, AutoSize = true };
                 button.Click += (s, e) => { _session.PressHardKey(name); RefreshPanel(); };

@@ -316,7 +316,7 @@ namespace MeasHost {
         }
 
         // The application's File menu: the Import Data and Export Data panels of each screen's mode, by container name
-        // (no Import Data where the import panel does not open here: the swept SA's and the APD's, see the README).
+        // (null where the mode has no such panel: the IQ analyzer screens import only).
         private static readonly Type[] Dvb = { typeof(DVBImportPanel), typeof(DVBExportPanel) };
         private static readonly Type[] Isdb = { typeof(ISDBImportPanel), typeof(ISDBExportPanel) };
         private static readonly Type[] DvCommon = { typeof(DigitalVideoCommonImportPanel), typeof(DigitalVideoCommonExportPanel) };
@@ -324,6 +324,9 @@ namespace MeasHost {
         private static readonly Type[] Wlan = { typeof(WlanImportPanel), typeof(WlanExportPanel) };
         private static readonly Type[] FlexCap = { typeof(Agilent.SA.Measurements.FlexibleCaptureMeasurement.FlexCapImportDataPanel), typeof(Agilent.SA.Measurements.FlexibleCaptureMeasurement.FlexCapExportDataPanel) };
         private static readonly Type[] Vsa = { typeof(Agilent.SA.UI.VSA.SoftPanels.ImportDataPanel), typeof(Agilent.SA.UI.VSA.SoftPanels.ExportDataPanel) };
+        private static readonly Type[] LteAdv = { typeof(Agilent.SA.Measurements.LteAdvCommon.LteAdvImportDataPanelInfo), typeof(Agilent.SA.Measurements.LteAdvCommon.LteAdvExportDataPanelInfo) };
+        private static readonly Type[] Emi = { typeof(EmiImportDataPanelInfo), typeof(EmiExportDataPanelInfo) };
+        private static readonly Type[] Soapp = { typeof(SoappImportPanel), null };
         private static readonly Dictionary<string, Type[]> DataPanels = new Dictionary<string, Type[]> {
             { "EVMDigitalVideoViewContainer", Dvb }, { "T2EVMViewContainer", Dvb }, { "DigitalVideoAcprViewContainer", Dvb },
             { "DigitalVideoChpViewContainer", Dvb }, { "DigitalVideoCcdfViewContainer", Dvb }, { "DigitalVideoSemViewContainer", Dvb },
@@ -341,7 +344,7 @@ namespace MeasHost {
             { "DigitalCATVEvmViewContainer", DvCommon }, { "DigitalCATVAcprViewContainer", DvCommon }, { "DigitalCATVChpViewContainer", DvCommon },
             { "DigitalCATVCcdfViewContainer", DvCommon }, { "DigitalCATVSemViewContainer", DvCommon },
             { "DigitalCATVMonitorSpecViewContainer", DvCommon }, { "DigitalCATVWaveformViewContainer", DvCommon },
-            { "GpsaMeasViewContainer", new[] { null, typeof(GPSAExportDataPanel) } },
+            { "GpsaMeasViewContainer", new[] { typeof(GPSAImportDataPanel), typeof(GPSAExportDataPanel) } },
             { "MsrAcprViewContainer", Msr }, { "MsrCcdfViewContainer", Msr }, { "MsrCevmViewContainer", Msr }, { "MsrChpViewContainer", Msr },
             { "MsrMonitorSpecViewContainer", Msr }, { "MsrObwViewContainer", Msr }, { "MsrSemViewContainer", Msr },
             { "MsrSpurViewContainer", Msr }, { "MsrWaveformViewContainer", Msr },
@@ -353,7 +356,17 @@ namespace MeasHost {
             { "FlexibleCaptureMeasViewContainer", FlexCap }, { "FlexibleCaptureWlanMeasViewContainer", FlexCap },
             { "VsaMeasViewContainer", Vsa }, { "VsaMeasViewContainerEx", Vsa },
             { "StripChartViewContainer", new[] { typeof(Agilent.SA.Measurements.StripChart.StripChartImportDataPanelInfo), typeof(Agilent.SA.Measurements.StripChart.StripChartExportDataPanelInfo) } },
-            { "ApdViewContainer", new[] { null, typeof(Agilent.SA.Measurements.Apd.ApdExportDataPanelInfo) } },
+            { "ApdViewContainer", new[] { typeof(Agilent.SA.Measurements.Apd.ApdImportDataPanelInfo), typeof(Agilent.SA.Measurements.Apd.ApdExportDataPanelInfo) } },
+            { "FreqScanViewContainer", new[] { typeof(Agilent.SA.Measurements.FrequencyScan.FreqScanImportDataPanelInfo), typeof(Agilent.SA.Measurements.FrequencyScan.FreqScanExportDataPanelInfo) } },
+            { "DanViewContainer", new[] { typeof(Agilent.SA.Measurements.DisturbanceAnalyzer.DanImportTracePanelInfo), typeof(Agilent.SA.Measurements.DisturbanceAnalyzer.DanExportTracePanelInfo) } },
+            { "MonitorSpectrumViewContainer", Emi },
+            { "RtsaMeasViewContainer", new[] { typeof(Agilent.SA.Measurements.Rtsa.RtsaImportDataPanel), typeof(Agilent.SA.Measurements.Rtsa.RtsaExportDataPanel) } },
+            { "LteAdvObwViewContainer", LteAdv }, { "TddLteAdvObwViewContainer", LteAdv }, { "LteAdvChpViewContainer", LteAdv },
+            { "LteAdvFDDAcprViewContainer", LteAdv }, { "LteAdvTDDAcprViewContainer", LteAdv }, { "LteAdvSemViewContainer", LteAdv },
+            { "LteAdvMonitorSpecViewContainer", LteAdv }, { "TddLteAdvMonitorSpecViewContainer", LteAdv }, { "LteAdvWaveformViewContainer", LteAdv },
+            { "LteAdvPvTViewContainer", LteAdv }, { "LteAdvEvmViewContainer", LteAdv }, { "LteAdvCevmViewContainer", LteAdv },
+            { "LteAdvCcdfViewContainer", LteAdv }, { "TddLteAdvCcdfViewContainer", LteAdv },
+            { "WaveformViewContainer", Soapp }, { "IQAnalyzerWaveformViewContainer", Soapp }, { "ComplexSpectrumViewContainer", Soapp },
         };
 
         // File: the menu of the container's import and export data panels; none where the table has no entry.
@@ -375,21 +388,136 @@ namespace MeasHost {
                 mode["PlatformDatabase"] = InstrumentServiceProvider.GetService<ISystemDataService>().DataDictionary["PlatformDatabase"];
                 mode["GpsaMeasResultType"] = new Keysight.SA.Data.EnumParameter<Agilent.SA.Types.GpsaMeasResultType>("GpsaMeasResultType", Agilent.SA.Types.GpsaMeasResultType.PeakTable);
             }
+            // The LTE-Advanced mode's: the component carrier a carrier setup import fills, and the carriers in use.
+            IDataDictionary data = View.PanelBase.DataDictionary;
+            if (panels == LteAdv && !data.Contains("ImportComponentCarrier")) {
+                data["ImportComponentCarrier"] = new Keysight.SA.Data.EnumParameter<Agilent.SA.Measurements.LteAdvCevm.ImportComponentCarrier>(
+                    "ImportComponentCarrier", Agilent.SA.Measurements.LteAdvCevm.ImportComponentCarrier.All);
+                if (!data.Contains("NumComponentCarriers"))
+                    data["NumComponentCarriers"] = new Agilent.SA.Measurements.LteAdvCevm.LteAdvCevmMeasurement().DataDictionary["NumComponentCarriers"];
+            }
             SoftPanelInfo file = new SoftPanelInfo { Name = "FilePanel", Title = "File" };
             if (panels[0] != null)
                 file.AddBranchKey(BranchStyle.Normal, "Import Data", new SoftPanelActivationInfo(panels[0], ArgsOf(panels[0])));
-            file.AddBranchKey(BranchStyle.Normal, "Export Data", new SoftPanelActivationInfo(panels[1], ArgsOf(panels[1])));
+            if (panels[1] != null)
+                file.AddBranchKey(BranchStyle.Normal, "Export Data", new SoftPanelActivationInfo(panels[1], ArgsOf(panels[1])));
             View.PanelBase.SetContext(new SoftPanelActivationInfo(file));
             return true;
+        }
+
+        // The application's Mode Setup menu for each screen's mode, by container name: the mode's own Mode Setup panel, or the
+        // common one (ModeSetupPanelInfo) with the Radio and Demod keys that the mode turns on, branching to its panels.
+        private static readonly string[] SaScreens = { "GpsaMeasViewContainer", "ListSweepViewContainer", "ChpViewContainer",
+            "Agilent.SA.Measurements.OccupiedBW.ObwViewContainer", "AcprViewContainer", "ToiViewContainer", "HarmonicsViewContainer",
+            "CcdfViewContainer", "SemMeasurementViewContainer", "SpuriousEmissionViewContainer" };
+        private static readonly string[] IqScreens = { "WaveformViewContainer", "IQAnalyzerWaveformViewContainer", "ComplexSpectrumViewContainer" };
+        private static readonly Type[] Gsm = { typeof(GsmRadioPanelInfo), typeof(GsmDemodPanelInfo) };
+        private static readonly Type[] Cdma2k = { typeof(C2KRadioPanelInfo), null };
+        private static readonly Type[] Wcdma = { typeof(RadioPanel), typeof(WcdmaDemodPanel) };
+        private static readonly Type[] Tdscdma = { null, typeof(TdscdmaFixedReferenceChannelPanelInfo) };
+        private static readonly Dictionary<string, Type[]> RadioDemod = new Dictionary<string, Type[]> {
+            { "Agilent.SA.Measurements.PvT.PvTViewContainer", Gsm }, { "PferViewContainer", Gsm }, { "OrfsViewContainer", Gsm },
+            { "CGsmViewContainer", Gsm }, { "GsmLPSViewContainer", Gsm }, { "GsmMonitorSpecViewContainer", Gsm },
+            { "GsmWaveformViewContainer", Gsm }, { "TxSpurViewContainer", Gsm },
+            { "Cdma2kChpViewContainer", Cdma2k }, { "RhoCdma2kViewContainer", Cdma2k }, { "CdpCdma2kViewContainer", Cdma2k },
+            { "Cdma2kMonitorSpecViewContainer", Cdma2k }, { "Cdma2kWaveformViewContainer", Cdma2k },
+            { "RhoWcdmaViewContainer", Wcdma }, { "CdpWcdmaViewContainer", Wcdma }, { "CombinedWcdmaViewContainer", Wcdma },
+            { "WcdmaQpskEvmViewContainer", Wcdma }, { "WcdmaWaveformViewContainer", Wcdma }, { "WcdmaCcdfViewContainer", Wcdma },
+            { "TdscdmaPvTViewContainer", Tdscdma }, { "TdEvmViewContainer", Tdscdma }, { "TdCdpViewContainer", Tdscdma },
+            { "TdscdmaObwViewContainer", Tdscdma }, { "TdscdmaAcprViewContainer", Tdscdma }, { "TdscdmaSemMeasurementViewContainer", Tdscdma },
+            { "TdscdmaCcdfViewContainer", Tdscdma }, { "TdscdmaTxPowerViewContainer", Tdscdma }, { "TdscdmaSpuriousEmissionViewContainer", Tdscdma },
+            { "TdscdmaMonitoSpecViewContainer", Tdscdma }, { "TdscdmaWaveformViewContainer", Tdscdma },
+        };
+
+        // The application's Save and Recall menus, hard keys beside File: the panels of the screen's mode, by container name.
+        private static readonly Dictionary<string, Type[]> SaveRecallPanels = new Dictionary<string, Type[]> {
+            { "FlexibleCaptureMeasViewContainer", new[] { typeof(Agilent.SA.Measurements.FlexibleCaptureMeasurement.FlexCapSavePanelInfo), typeof(Agilent.SA.Measurements.FlexibleCaptureMeasurement.FlexCapRecallPanel) } },
+            { "FlexibleCaptureWlanMeasViewContainer", new[] { typeof(Agilent.SA.Measurements.FlexibleCaptureMeasurement.FlexCapSavePanelInfo), typeof(Agilent.SA.Measurements.FlexibleCaptureMeasurement.FlexCapRecallPanel) } },
+            { "RtsaMeasViewContainer", new[] { typeof(Agilent.SA.Measurements.Rtsa.RtsaSavePanelInfo), typeof(Agilent.SA.Measurements.Rtsa.RtsaRecallPanel) } },
+        };
+
+        // Save (0) or Recall (1): the mode's panel; false where the screen's mode has none.
+        private bool OpenSaveRecall(int which) {
+            Type[] panels;
+            if (!SaveRecallPanels.TryGetValue(KeyOf(Container.GetType()) ?? "", out panels))
+                return false;
+            View.PanelBase.SetContext(new SoftPanelActivationInfo(panels[which]));
+            return true;
+        }
+
+        // Mode Setup: the panel of the screen's mode.
+        private SoftPanelActivationInfo ModeSetupPanel() {
+            string name = KeyOf(Container.GetType()) ?? "";
+            IDataDictionary data = View.PanelBase.DataDictionary;
+            if (name.StartsWith("LteAdv") || name.StartsWith("TddLteAdv")) {
+                // The LTE-Advanced panel tells FDD from TDD by its mode's name.
+                Keysight.SA.Data.DataDictionary dic = data as Keysight.SA.Data.DataDictionary;
+                if (dic != null && dic.Parent == null)
+                    dic.Parent = new Keysight.SA.Data.DataDictionary(name.StartsWith("TddLteAdv") || name.Contains("TDD") ? "LTEADVTDD" : "LTEADVFDD");
+                return new SoftPanelActivationInfo(typeof(Agilent.SA.Measurements.LteAdvCommon.LteAdvModeSetupPanelInfo));
+            }
+            if (name.StartsWith("Msr")) {
+                // Its Radio and Format keys wait for the application to turn them on; the format panel takes the view.
+                MsrModeSetupPanelInfo msr = new MsrModeSetupPanelInfo(data, new object[] { View });
+                msr.RadioKey.UserEnabled = true;
+                msr.FormatKey.UserEnabled = true;
+                return new SoftPanelActivationInfo(msr);
+            }
+            if (SaScreens.Contains(name))
+                return new SoftPanelActivationInfo(typeof(SAModeSetupPanelInfo), (object)null);
+            if (IqScreens.Contains(name)) {
+                // The IF path in use and its auto state, as the IQ analyzer's mode holds them.
+                if (!data.Contains("IFPathMode")) {
+                    data["IFPathMode"] = new Keysight.SA.Data.EnumParameter<IFPathMode>("IFPathMode", IFPathMode.BandWidth25MHZ);
+                    data["IFPathModeAuto"] = new Keysight.SA.Data.BooleanParameter("IFPathModeAuto", true);
+                }
+                return new SoftPanelActivationInfo(typeof(ModeSetupPanelInfoIFPath), (object)null);
+            }
+            Type[] keys;
+            RadioDemod.TryGetValue(name, out keys);
+            // The mode's settings that its Radio and Demod panels read: the radio device, the GSM demodulation settings.
+            if (keys != null && keys[0] != null && !data.Contains("Radio Device"))
+                data["Radio Device"] = new Keysight.SA.Data.EnumParameter<Agilent.SA.Types.RadioDevice>("Radio Device", Agilent.SA.Types.RadioDevice.Bts);
+            if (keys == Gsm)
+                GsmModeSettings.Fill(data);
+            if (keys == Tdscdma && !data.Contains("Fixed Reference Channel"))
+                data["Fixed Reference Channel"] = new Keysight.SA.Data.EnumParameter<Agilent.SA.Types.StateFactoryTdscdmaModeSetup.EnumFixedReferenceChannel>(
+                    "Fixed Reference Channel", Agilent.SA.Types.StateFactoryTdscdmaModeSetup.EnumFixedReferenceChannel.None);
+            // Arguments: the handler that turns the mode's keys on, Global Settings shown.
+            EventHandler turnOn = (s, e) => {
+                ModeSetupPanelInfo panel = (ModeSetupPanelInfo)s;
+                if (keys != null) {
+                    TurnOn(panel.RadioKey, keys[0]);
+                    TurnOn(panel.DemodKey, keys[1]);
+                }
+                if (name == "NoiseFigureViewContainer")
+                    panel.AddBranchKey(BranchStyle.Normal, "Advanced", new SoftPanelActivationInfo(typeof(Agilent.SA.Measurements.NoiseFigure.ModeSetupAdvancePanelInfo)));
+            };
+            return new SoftPanelActivationInfo(Plugin.GetType("Agilent.SA.Application.ModeSetupPanelInfo", true), turnOn, true);
+        }
+
+        // A Radio or Demod key of the mode: on, branching to its panel (the TD-SCDMA reference channel panel takes its help id).
+        private static void TurnOn(IBranchSoftKeyInfo key, Type panel) {
+            if (panel == null)
+                return;
+            key.UserEnabled = true;
+            key.BranchContext = panel == typeof(TdscdmaFixedReferenceChannelPanelInfo)
+                ? new SoftPanelActivationInfo(panel, (object)0)
+                : new SoftPanelActivationInfo(panel);
         }
 
         // What the panel's fullest constructor takes after the dictionary: the mode, the measurement or the view, by type;
         // an argument array stands for the arguments themselves (none).
         private object[] ArgsOf(Type panel) {
+            // The LTE-Advanced import: the mode, the view, and the mode's CEVM and EVM measurements (the shown one where it is one).
+            if (panel == typeof(Agilent.SA.Measurements.LteAdvCommon.LteAdvImportDataPanelInfo))
+                return new object[] { _mode, View,
+                    Measurement as Agilent.SA.Measurements.LteAdvCevm.LteAdvCevmMeasurement ?? new Agilent.SA.Measurements.LteAdvCevm.LteAdvCevmMeasurement(),
+                    Measurement as Agilent.SA.Measurements.LteAdvEvm.LteAdvEvmMeasurement ?? new Agilent.SA.Measurements.LteAdvEvm.LteAdvEvmMeasurement() };
             object[] given = { _mode, Measurement, View };
             ParameterInfo[] parameters = panel.GetConstructors().OrderByDescending(c => c.GetParameters().Length).First().GetParameters();
             return parameters.Skip(1).Where(p => p.ParameterType != typeof(object[]))
-                .Select(p => given.FirstOrDefault(p.ParameterType.IsInstanceOfType)).ToArray();
+                .Select(p => given.FirstOrDefault(p.ParameterType.IsInstanceOfType) ?? (p.ParameterType.IsValueType ? Activator.CreateInstance(p.ParameterType) : null)).ToArray();
         }
 
         // The current panel where it has keys of its own (a SoftPanel, such as an import or export data panel), else null.
@@ -417,11 +545,14 @@ namespace MeasHost {
         public bool PressHardKey(string name) {
             switch (name) {
                 case "ModeSetup":
-                    // Arguments: no set-up handler, Global Settings shown.
-                    View.PanelBase.SetContext(new SoftPanelActivationInfo(Plugin.GetType("Agilent.SA.Application.ModeSetupPanelInfo", true), null, true));
+                    View.PanelBase.SetContext(ModeSetupPanel());
                     return true;
                 case "File":
                     return OpenFileMenu();
+                case "Save":
+                    return OpenSaveRecall(0);
+                case "Recall":
+                    return OpenSaveRecall(1);
                 case "System":
                     View.PanelBase.SetContext(new SoftPanelActivationInfo(Plugin.GetType("Agilent.SA.Application.RemoteConfigPanelInfo", true), View));
                     return true;

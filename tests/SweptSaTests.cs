@@ -96,7 +96,7 @@ namespace MeasPresentation.Tests {
         public void ModeSetupAndSystemKeysOpenTheApplicationPanels() {
             Session session = Open();
             session.PressHardKey("ModeSetup");
-            Assert.IsType<ModeSetupPanelInfo>(session.Panel);
+            Assert.IsType<SAModeSetupPanelInfo>(session.Panel);
             session.PressHardKey("System");
             Assert.IsType<RemoteConfigPanelInfo>(session.Panel);
         }

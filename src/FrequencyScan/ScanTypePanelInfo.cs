@@ -35,7 +35,8 @@ namespace Agilent.SA.Measurements.FrequencyScan
             IOneOfNSelectionSoftKeyInfo key = AddOneOfnSelectionKey(ImmediateActionStyle.Regular, label);
             key.ButtonData = value;
             key.UserEnabled = true;
-            key.BranchContext = ReturnToPrevious;
+            // Time domain goes on to its setup (impulse or CW); the others return.
+            key.BranchContext = value == ScanType.TimeDomain ? new SoftPanelActivationInfo(typeof(TimeDomainPanelInfo)) : ReturnToPrevious;
             return key;
         }
     }

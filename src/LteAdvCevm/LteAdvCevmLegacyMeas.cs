@@ -265,6 +265,14 @@ namespace Agilent.SA.Measurements.LteAdvCevm
         }
 
         /// <summary>
+        /// View/Display: the composite EVM's own view menu (RF Envelope, component carrier, copy to).
+        /// </summary>
+        protected override void ProcessViewDisplayKey()
+        {
+            PanelBase.SetContext(new SoftPanelActivationInfo(typeof(CevmViewDisplayPanelInfo), new object[] { this, null, _helpContext }, 1));
+        }
+
+        /// <summary>
         /// Handling Amplitude key process
         /// </summary>
         protected override void ProcessAmplitudeKey()

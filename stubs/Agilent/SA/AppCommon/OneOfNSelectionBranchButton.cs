@@ -7,9 +7,8 @@ namespace Agilent.SA.AppCommon {
         /// <summary>Raised before the key opens its branch.</summary>
         public event EventHandler BranchButtonActive;
 
-        protected override void OnClick(EventArgs e) {
-            base.OnClick(e);
-            if (Enabled && BranchButtonActive != null) BranchButtonActive(this, e);
+        protected override void OnBranchActive(EventArgs e) {
+            if (BranchButtonActive != null) BranchButtonActive(this, e);
         }
 
         public void SetMultilineLabels(params string[] labels) {

@@ -1,5 +1,5 @@
 // Stand-in for the host's Recall panel: a panel with keys of its own: Trace (opens the measurement's trace recall panel),
-// Sequence (opens the panel its BranchContext holds, the sequence recall panel) and the trace update key.
+// Sequence (opens the panel its BranchContext holds, the sequence recall panel) and the trace update key, laid out when its control is made and each time it is shown.
 using System;
 using Agilent.SA.AppCommon;
 using Agilent.SA.InstInterfaces;
@@ -28,6 +28,8 @@ namespace Agilent.SA.Application {
             Controls.Add(_trace);
             Controls.Add(_sequence);
             Controls.Add(_traceUpdate);
+            // The keys are laid out again each time the panel is shown.
+            ActiveContext += (s, e) => SetSoftKeys();
         }
 
         protected virtual Type RecallTracePanelType {

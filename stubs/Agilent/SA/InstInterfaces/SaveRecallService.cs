@@ -14,6 +14,11 @@ namespace Agilent.SA.InstInterfaces {
 
         public string Folder { get; set; } = Path.Combine(Path.GetTempPath(), "SaveRecall");
 
+        /// <summary>Registers how the owner of a kind of data writes the item of an index as a file's text, and reads it back.</summary>
+        public void Register(DataContainerType type, Func<int, string> export, Action<int, string> import) {
+            _handlers[type] = new KeyValuePair<Func<int, string>, Action<int, string>>(export, import);
+        }
+
         public string FileName(DataContainerType type, int index) {
             return Path.Combine(Folder, type + "_" + index + ".txt");
         }

@@ -56,6 +56,9 @@ namespace Agilent.SA.Measurements.Apd {
             GpsaParameters.First(d, NameStrings.ApdExportSelectedLimit, typeof(ApdLimitLines));
             GpsaParameters.First(d, NameStrings.ApdImportSelectedAmptdCorr, typeof(ApdAmptdCorr));
             GpsaParameters.First(d, NameStrings.ApdExportSelectedAmptdCorr, typeof(ApdAmptdCorr));
+            // The default folders the import offers for amplitude corrections and limits.
+            d["Emi Import Amptd Corr Def Directory"] = new EnumParameter<Agilent.SA.AppCommon.DefaultDirectory>("Emi Import Amptd Corr Def Directory", Agilent.SA.AppCommon.DefaultDirectory.User);
+            d["Emi Import Limit Def Directory"] = new EnumParameter<Agilent.SA.AppCommon.DefaultDirectory>("Emi Import Limit Def Directory", Agilent.SA.AppCommon.DefaultDirectory.User);
             // Limits: each on or off, its method, and the disturbance level at a probability or the probability at a level.
             GpsaParameters.Int(d, "SelectedLimit", 1, 1, LIMIT_NUM);
             GpsaParameters.Bool(d, "LimitTest", false);

@@ -42,6 +42,28 @@ namespace Agilent.SA.Measurements.FrequencyScan {
         }
 
         public FreqScanLimit this[int index] { get { return _limits[index]; } }
+
+        /// <summary>A limit line as a file holds it: one "frequency,level" line a point.</summary>
+        public string Write(int index) {
+            FreqScanLimit limit = _limits[index];
+            System.Text.StringBuilder text = new System.Text.StringBuilder();
+            for (int i = 0; i < limit.TraceLength; i++)
+                text.AppendLine(limit.X[i].ToString("R", System.Globalization.CultureInfo.InvariantCulture) + "," + limit.Y[i].ToString("R", System.Globalization.CultureInfo.InvariantCulture));
+            return text.ToString();
+        }
+
+        /// <summary>Reads a limit line's points from a file's text, as Write writes them.</summary>
+        public void Read(int index, string text) {
+            List<float> x = new List<float>(), y = new List<float>();
+            foreach (string line in text.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries)) {
+                string[] pair = line.Split(',');
+                x.Add(float.Parse(pair[0], System.Globalization.CultureInfo.InvariantCulture));
+                y.Add(float.Parse(pair[1], System.Globalization.CultureInfo.InvariantCulture));
+            }
+            _limits[index].X = x.ToArray();
+            _limits[index].Y = y;
+            _limits[index].Changed = true;
+        }
         public int Length { get { return _limits.Length; } }
         /// <summary>Whether the lines that are on are tested.</summary>
         public bool TestLimits { get; set; } = true;

@@ -183,6 +183,8 @@ namespace Agilent.SA.Measurements.FrequencyScan {
             Bool(d, NameStrings.MeterDirtyMarkerFlag, false);
             Enum(d, "ViewType", FreqScanViewType.Trace);
             LimitHandler = new FreqScanLimitHandler(TraceValueAt);
+            // Its limit lines are what File > Export and Import write to and read from a file.
+            (InstrumentServiceProvider.GetService<ISaveRecallService>() as SaveRecallService)?.Register(LimitsDataContainerType, LimitHandler.Write, LimitHandler.Read);
             IIntParameter selectedLimit = Int(d, "SelectedLimit", 1, 1, 6);
             d["LimitFunctionality"] = new EmiLimitUiFunctionality(LimitHandler, TraceValueAt, () => _start[0].Value, () => _stop[0].Value, () => selectedLimit.Value);
             TakeScanTable();

@@ -25,6 +25,15 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum {
             Enum(d, "MAMPosition", Agilent.SA.Types.MAMWindowPosition.UpperLeft);
             Enum(d, "PeakSearchCriteria", PeakSearchCriteria.HIGHEST_PEAK);
             Enum(d, "LISNType", LISNType.OFF);
+            // The EMI mode's File menu: the kind of file, trace and limit to import or export, and the default folders.
+            Enum(d, "Emi Import Data Type", Agilent.SA.Measurements.enumEmiDataFileType.Trace);
+            Enum(d, "Emi Export Data Type", Agilent.SA.Measurements.enumEmiDataFileType.Trace);
+            Enum(d, "Emi Import Selected Trace", Agilent.SA.Measurements.enumEmiTraceWOAll.One);
+            Enum(d, "Emi Export Selected Trace", Agilent.SA.Measurements.enumEmiTraceWAll.One);
+            Enum(d, "Emi Import Selected Limit", Agilent.SA.Measurements.enumEmiLimitLines.Limit1);
+            Enum(d, "Emi Export Selected Limit", Agilent.SA.Measurements.enumEmiLimitLines.Limit1);
+            Enum(d, "Emi Import Amptd Corr Def Directory", Agilent.SA.AppCommon.DefaultDirectory.User);
+            Enum(d, "Emi Import Limit Def Directory", Agilent.SA.AppCommon.DefaultDirectory.User);
             Enum(d, "MAM Phase", LisnPhase.L1);
             Enum(d, "MAM PE", LisnPE.Grounded);
             Freq(d, NameStrings.IFRBW, 10e3, 1, 8e6);

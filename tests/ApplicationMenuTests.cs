@@ -1,0 +1,80 @@
+using System.IO;
+using System.Linq;
+using Agilent.SA.Application;
+using Agilent.SA.InstInterfaces;
+using Agilent.SA.Measurements;
+using Agilent.SA.Measurements.FlexibleCaptureMeasurement;
+using Agilent.SA.Measurements.FrequencyScan;
+using Agilent.SA.Types;
+using Keysight.SA.Data;
+using MeasHost;
+using Xunit;
+
+namespace MeasPresentation.Tests {
+    /// <summary>
+    /// The application's menus of a screen's mode (Mode Setup, File, Save and Recall), opened from
+    /// the start's hard keys the way a user reaches them.
+    /// </summary>
+    public class ApplicationMenuTests {
+        // Mode Setup on a GSM/EDGE screen: the mode turns its Radio key on, which opens the GSM radio menu; its Device key switches the radio device.
+        [Fact]
+        public void ModeSetupRadioOfTheGsmModeSwitchesTheRadioDevice() {
+            Session session = new Session("Agilent.SA.Measurements.PvT.PvTViewContainer");
+            Assert.True(session.PressHardKey("ModeSetup"));
+            Assert.True(session.PressSoftKey("Radio"));
+            Assert.IsType<GsmRadioPanelInfo>(session.Panel);
+            IEnumParameter<RadioDevice> device = (IEnumParameter<RadioDevice>)session.Measurement.DataDictionary["Radio Device"];
+            RadioDevice before = device.Value;
+            Assert.True(session.PressSoftKey("Device"));
+            Assert.NotEqual(before, device.Value);
+        }
+
+        // File on the frequency scan: a limit line exported writes a file, and importing it into another line reads its points back.
+        [Fact]
+        public void FileExportWritesAFreqScanLimitLineAndImportReadsItBack() {
+            Session session = new Session("FreqScanViewContainer");
+            FreqScanMeasurement scan = (FreqScanMeasurement)session.Measurement;
+            scan.LimitHandler[0].X = new float[] { 30e6f, 300e6f };
+            scan.LimitHandler[0].Y = new System.Collections.Generic.List<float> { 40, 47 };
+            SaveRecallService files = (SaveRecallService)InstrumentServiceProvider.GetService<ISaveRecallService>();
+            string file = files.FileName(FreqScanMeasurement.LimitsDataContainerType, 0);
+            File.Delete(file);
+
+            Assert.True(session.PressHardKey("File"));
+            Assert.True(session.PressSoftKey("Export Data"));
+            Assert.True(session.PressSoftKey("Limit"));
+            Assert.True(session.PressSoftKey("Limit 1"));
+            Assert.True(session.PressSoftKey("Save As"));
+            Assert.True(File.Exists(file));
+
+            File.Copy(file, files.FileName(FreqScanMeasurement.LimitsDataContainerType, 1), true);
+            Assert.True(session.PressHardKey("File"));
+            Assert.True(session.PressSoftKey("Import Data"));
+            Assert.True(session.PressSoftKey("Limit"));
+            Assert.True(session.PressSoftKey("Select Limit"));
+            Assert.True(session.PressSoftKey("Limit 2"));
+            Assert.True(session.PressHardKey("File"));
+            Assert.True(session.PressSoftKey("Import Data"));
+            Assert.True(session.PressSoftKey("Open"));
+            Assert.Equal(new float[] { 30e6f, 300e6f }, scan.LimitHandler[1].X);
+            Assert.Equal(new float[] { 40, 47 }, scan.LimitHandler[1].Y.ToArray());
+        }
+
+        // Save and Recall on the flexible capture screen: its own save menu (no Trace key) leads to its sequence save;
+        // its recall menu hides Trace Update. A screen whose mode has neither has no Save key.
+        [Fact]
+        public void SaveAndRecallOpenTheFlexibleCapturePanels() {
+            Session session = new Session("FlexibleCaptureMeasViewContainer");
+            Assert.True(session.PressHardKey("Save"));
+            Assert.IsType<FlexCapSavePanelInfo>(session.Panel);
+            Assert.DoesNotContain(session.Panel.VisibleKeys, k => k.Label == "Trace");
+            Assert.True(session.PressSoftKey("Sequence"));
+            Assert.IsType<FlexCapSaveSequencePanel>(session.View.PanelBase.CurrentContext);
+
+            Assert.True(session.PressHardKey("Recall"));
+            Assert.IsType<FlexCapRecallPanel>(session.View.PanelBase.CurrentContext);
+            Assert.DoesNotContain(session.OwnKeys(), k => Session.LabelOf(k) == "Trace Update");
+            Assert.False(new Session("GpsaMeasViewContainer").PressHardKey("Save"));
+        }
+    }
+}
