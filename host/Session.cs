@@ -388,11 +388,13 @@ namespace MeasHost {
                 mode["PlatformDatabase"] = InstrumentServiceProvider.GetService<ISystemDataService>().DataDictionary["PlatformDatabase"];
                 mode["GpsaMeasResultType"] = new Keysight.SA.Data.EnumParameter<Agilent.SA.Types.GpsaMeasResultType>("GpsaMeasResultType", Agilent.SA.Types.GpsaMeasResultType.PeakTable);
             }
-            // The LTE-Advanced mode's: the component carrier a carrier setup import fills, and the carriers in use.
+            // The LTE-Advanced mode's: the component carrier a carrier setup import fills, the data register a trace import fills, and the carriers in use.
             IDataDictionary data = View.PanelBase.DataDictionary;
             if (panels == LteAdv && !data.Contains("ImportComponentCarrier")) {
                 data["ImportComponentCarrier"] = new Keysight.SA.Data.EnumParameter<Agilent.SA.Measurements.LteAdvCevm.ImportComponentCarrier>(
                     "ImportComponentCarrier", Agilent.SA.Measurements.LteAdvCevm.ImportComponentCarrier.All);
+                if (!data.Contains("ImportRegNum"))
+                    data["ImportRegNum"] = new Keysight.SA.Data.IntParameter("ImportRegNum", 1, 1, 6);
                 if (!data.Contains("NumComponentCarriers"))
                     data["NumComponentCarriers"] = new Agilent.SA.Measurements.LteAdvCevm.LteAdvCevmMeasurement().DataDictionary["NumComponentCarriers"];
             }
@@ -510,10 +512,14 @@ namespace MeasHost {
         // an argument array stands for the arguments themselves (none).
         private object[] ArgsOf(Type panel) {
             // The LTE-Advanced import: the mode, the view, and the mode's CEVM and EVM measurements (the shown one where it is one).
-            if (panel == typeof(Agilent.SA.Measurements.LteAdvCommon.LteAdvImportDataPanelInfo))
-                return new object[] { _mode, View,
+            if (panel == typeof(Agilent.SA.Measurements.LteAdvCommon.LteAdvImportDataPanelInfo)) {
+                object[] made = { _mode, View,
                     Measurement as Agilent.SA.Measurements.LteAdvCevm.LteAdvCevmMeasurement ?? new Agilent.SA.Measurements.LteAdvCevm.LteAdvCevmMeasurement(),
                     Measurement as Agilent.SA.Measurements.LteAdvEvm.LteAdvEvmMeasurement ?? new Agilent.SA.Measurements.LteAdvEvm.LteAdvEvmMeasurement() };
+                // A measurement made here leaves the shown screen's mode the one the instrument runs.
+                ((ApplicationContainer)InstrumentServiceProvider.GetService<IApplicationContainer>()).CurrentApplication = _mode;
+                return made;
+            }
             object[] given = { _mode, Measurement, View };
             ParameterInfo[] parameters = panel.GetConstructors().OrderByDescending(c => c.GetParameters().Length).First().GetParameters();
             return parameters.Skip(1).Where(p => p.ParameterType != typeof(object[]))

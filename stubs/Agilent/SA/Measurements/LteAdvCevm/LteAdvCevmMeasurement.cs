@@ -15,7 +15,7 @@ namespace Agilent.SA.Measurements.LteAdvCevm {
     public class LteAdvCevmMeasurement : MeasurementBase {
         public const int MaxComponentCarriers = 5;
 
-        public LteAdvCevmMeasurement() : base("LTE-Advanced Composite EVM") {
+        public LteAdvCevmMeasurement() : base("CEVM") {
             IDataDictionary d = DataDictionary;
             CommonMeasParameters.Fill(d);
             GpsaParameters.Freq(d, "Center Frequency", 1e9, 10e6, 26.5e9);
@@ -102,6 +102,8 @@ namespace Agilent.SA.Measurements.LteAdvCevm {
             ((IDoubleParameter)d["MaxRfEnvPower"]).Value = 10 * Math.Log10(peak);
             ((IDoubleParameter)d["DetectedPeakPowerLevelRFBurstRel"]).Value = 10 * Math.Log10(peak);
             ProgressChanged = true;
+            // A new envelope for the RF Envelope view to draw.
+            SAMManager.ResultsUpdated = true;
         }
 
         private static double Megahertz(LteBWType bw) {

@@ -7,7 +7,7 @@ using static Agilent.SA.Measurements.GpsaParameters;
 
 namespace Agilent.SA.Measurements.LtePvT {
     public class LteAdvPvTMeasurement : LtePvTMeasurement {
-        public LteAdvPvTMeasurement() : this("LteAdvPvT", LteDuplexDivisionMode.Fdd) {
+        public LteAdvPvTMeasurement() : this("PVT", LteDuplexDivisionMode.Fdd) {
         }
 
         protected LteAdvPvTMeasurement(string measurementName, LteDuplexDivisionMode duplex) : base(measurementName, duplex) {

@@ -3,7 +3,7 @@ using Agilent.SA.Types;
 
 namespace Agilent.SA.Measurements.LtePvT {
     public class TddLteAdvPvTMeasurement : LteAdvPvTMeasurement {
-        public TddLteAdvPvTMeasurement() : base("TddLteAdvPvT", LteDuplexDivisionMode.Tdd) {
+        public TddLteAdvPvTMeasurement() : base("PVT", LteDuplexDivisionMode.Tdd) {
         }
     }
 }
