@@ -358,7 +358,7 @@ namespace MeasHost {
             { "StripChartViewContainer", new[] { typeof(Agilent.SA.Measurements.StripChart.StripChartImportDataPanelInfo), typeof(Agilent.SA.Measurements.StripChart.StripChartExportDataPanelInfo) } },
             { "ApdViewContainer", new[] { typeof(Agilent.SA.Measurements.Apd.ApdImportDataPanelInfo), typeof(Agilent.SA.Measurements.Apd.ApdExportDataPanelInfo) } },
             { "FreqScanViewContainer", new[] { typeof(Agilent.SA.Measurements.FrequencyScan.FreqScanImportDataPanelInfo), typeof(Agilent.SA.Measurements.FrequencyScan.FreqScanExportDataPanelInfo) } },
-            { "DanViewContainer", new[] { typeof(Agilent.SA.Measurements.DisturbanceAnalyzer.DanImportTracePanelInfo), typeof(Agilent.SA.Measurements.DisturbanceAnalyzer.DanExportTracePanelInfo) } },
+            { "DanViewContainer", new[] { typeof(Agilent.SA.Measurements.DisturbanceAnalyzer.DanImportDataPanelInfo), typeof(Agilent.SA.Measurements.DisturbanceAnalyzer.DanExportDataPanelInfo) } },
             { "MonitorSpectrumViewContainer", Emi },
             { "RtsaMeasViewContainer", new[] { typeof(Agilent.SA.Measurements.Rtsa.RtsaImportDataPanel), typeof(Agilent.SA.Measurements.Rtsa.RtsaExportDataPanel) } },
             { "LteAdvObwViewContainer", LteAdv }, { "TddLteAdvObwViewContainer", LteAdv }, { "LteAdvChpViewContainer", LteAdv },

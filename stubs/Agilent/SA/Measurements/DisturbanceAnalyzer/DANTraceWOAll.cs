@@ -1,7 +1,7 @@
 // Stand-in for the host's DANTraceWOAll choices of the DisturbanceAnalyzer measurement: the members its panels name.
 namespace Agilent.SA.Measurements.DisturbanceAnalyzer {
     public enum DANTraceWOAll {
-        DANPEAK,
-        DANQPEAK,
+        DANPEAK = 1,
+        DANQPEAK = 2,
     }
 }

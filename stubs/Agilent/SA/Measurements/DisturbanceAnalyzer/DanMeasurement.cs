@@ -120,6 +120,8 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer {
             Enum(d, NameStrings.DANExportDataType, DisturbanceAnalyzerImportExportDataType.Trace);
             Enum(d, NameStrings.DANImportSelectedTrace, DANTraceWOAll.DANPEAK);
             Enum(d, NameStrings.DANExportSelectedTrace, DANTraceWAll.eAll);
+            // Its traces are what File > Export and Import write to and read from a file.
+            (InstrumentServiceProvider.GetService<ISaveRecallService>() as SaveRecallService)?.Register(TraceDataContainerType, WriteTraces, ReadTraces);
             Enum(d, NameStrings.DANImportSelectedAmptdCorr, DANAmptdCorr.DANAmptCorr1);
             Enum(d, NameStrings.DANExportSelectedAmptdCorr, DANAmptdCorr.DANAmptCorr1);
             Enum(d, "Emi Import Amptd Corr Def Directory", Agilent.SA.AppCommon.DefaultDirectory.User);
@@ -207,6 +209,34 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer {
         }
 
         public static Agilent.SA.Serialize.DataContainerType TraceDataContainerType { get { return Agilent.SA.Serialize.DataContainerType.Trace; } }
+
+        /// <summary>The traces as File > Export writes them: one line a trace, its values by commas; all traces (0) or the one chosen (1, 2).</summary>
+        private string WriteTraces(int index) {
+            var traces = (SAListParameterArray<float>)DataDictionary[NameStrings.DataTrace];
+            System.Text.StringBuilder text = new System.Text.StringBuilder();
+            for (int i = 0; i < TRACE_NUM; i++) {
+                if (index != 0 && index != i + 1)
+                    continue;
+                List<string> values = new List<string>();
+                foreach (float v in traces[i].Value)
+                    values.Add(v.ToString("R", System.Globalization.CultureInfo.InvariantCulture));
+                text.AppendLine(string.Join(",", values));
+            }
+            return text.ToString();
+        }
+
+        /// <summary>Reads traces as WriteTraces writes them, from the first trace (0) or into the one chosen (1, 2).</summary>
+        private void ReadTraces(int index, string text) {
+            var traces = (SAListParameterArray<float>)DataDictionary[NameStrings.DataTrace];
+            string[] lines = text.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            int first = index == 0 ? 0 : index - 1;
+            for (int l = 0; l < lines.Length && first + l < TRACE_NUM; l++) {
+                List<float> values = new List<float>();
+                foreach (string v in lines[l].Split(','))
+                    values.Add(float.Parse(v, System.Globalization.CultureInfo.InvariantCulture));
+                traces[first + l].Value = new SAListValue<float>(values.ToArray());
+            }
+        }
         public static Agilent.SA.Serialize.DataContainerType AmptdCorrDataContainerType { get { return Agilent.SA.Serialize.DataContainerType.AmptdCorr; } }
         public static Agilent.SA.Serialize.DataContainerType DisturbanceListDataContainerType { get { return Agilent.SA.Serialize.DataContainerType.DisturbanceList; } }
         public static Agilent.SA.Serialize.DataContainerType MeasResultDataContainerType { get { return Agilent.SA.Serialize.DataContainerType.MeasResult; } }
