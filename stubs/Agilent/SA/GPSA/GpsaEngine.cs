@@ -200,6 +200,31 @@ namespace Agilent.SA.GPSA {
             return t.XAt(best);
         }
 
+        /// <summary>Trace n (from 1) as a file holds it: "start,stop", then its values, one a line.</summary>
+        public string WriteTrace(int number) {
+            SpectrumTrace t = _traces[number - 1];
+            System.Globalization.CultureInfo c = System.Globalization.CultureInfo.InvariantCulture;
+            System.Text.StringBuilder text = new System.Text.StringBuilder();
+            text.AppendLine(t.StartX.ToString("R", c) + "," + t.StopX.ToString("R", c));
+            foreach (double v in t.Data)
+                text.AppendLine(v.ToString("R", c));
+            return text.ToString();
+        }
+
+        /// <summary>Reads trace n (from 1) as WriteTrace writes it.</summary>
+        public void ReadTrace(int number, string text) {
+            System.Globalization.CultureInfo c = System.Globalization.CultureInfo.InvariantCulture;
+            string[] lines = text.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] span = lines[0].Split(',');
+            double[] data = new double[lines.Length - 1];
+            for (int i = 1; i < lines.Length; i++)
+                data[i - 1] = double.Parse(lines[i], c);
+            SpectrumTrace t = _traces[number - 1];
+            t.StartX = double.Parse(span[0], c);
+            t.StopX = double.Parse(span[1], c);
+            t.Data = data;
+        }
+
         public void ClearTrace(int index) {
             if (index < 0 || index >= _traces.Count) return;
             _traces[index].Data = new double[0];

@@ -27,6 +27,12 @@ namespace Agilent.SA.Measurements {
             DetectorUI = (DetectorParamGroup)_paramGroups["DetectorGroup"];
             IIntParameter counter = _data["Average Counter"] as IIntParameter;
             if (counter != null) Engine.SweepCompleted += (s, e) => CountAverage(counter);
+            // Its traces are what File > Export and Import write to and read from a file (the export names the kind TRACE, the import Trace).
+            SaveRecallService files = InstrumentServiceProvider.GetService<ISaveRecallService>() as SaveRecallService;
+            if (files != null) {
+                files.Register(Agilent.SA.Serialize.DataContainerType.TRACE, Engine.WriteTrace, Engine.ReadTrace);
+                files.Register(Agilent.SA.Serialize.DataContainerType.Trace, Engine.WriteTrace, Engine.ReadTrace);
+            }
         }
 
         public override string ScpiName { get { return "SANalyzer"; } }
