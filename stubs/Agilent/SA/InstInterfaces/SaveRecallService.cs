@@ -29,8 +29,16 @@ namespace Agilent.SA.InstInterfaces {
                 Post("No " + type + " data to export");
                 return false;
             }
+            string text;
+            try {
+                text = h.Key(index);
+            } catch (Exception e) when (e is ArgumentOutOfRangeException || e is IndexOutOfRangeException) {
+                // An index the owner does not hold (a trace or line number outside its range).
+                Post("No " + type + " " + index + " to export");
+                return false;
+            }
             Directory.CreateDirectory(Folder);
-            File.WriteAllText(FileName(type, index), h.Key(index));
+            File.WriteAllText(FileName(type, index), text);
             GetSelectedFileName = FileName(type, index);
             Post("Exported " + FileName(type, index));
             return true;
@@ -67,7 +75,12 @@ namespace Agilent.SA.InstInterfaces {
                 Post("File not found: " + file);
                 return false;
             }
-            h.Value(index, File.ReadAllText(file));
+            try {
+                h.Value(index, File.ReadAllText(file));
+            } catch (Exception e) when (e is ArgumentOutOfRangeException || e is IndexOutOfRangeException) {
+                Post("No " + type + " " + index + " to import into");
+                return false;
+            }
             GetSelectedFileName = file;
             Post("Imported " + file);
             return true;
