@@ -83,6 +83,8 @@ namespace Agilent.SA.Measurements
             EventConnectionManager.Add(_selectedRowNum, new EventHandler(SelectedRowNum_ValueChanged));
             EventConnectionManager.Add(_dataDictionary.SafeGet<IEnumParameter>("Themes"), new EventHandler(OnThemeChanged));
             ActiveViewDisplayed += TableFormViewContainer_ActiveViewDisplayed;
+            EventConnectionManager.Add(_dataDictionary.SafeGet<IBooleanParameter>("DirtyMarker"), OnDirtyMarker_ValueChanged);
+            EventConnectionManager.Add(theMeas, OnResultUpdated, "ResultUpdated");
             CreateViews();
         }
 

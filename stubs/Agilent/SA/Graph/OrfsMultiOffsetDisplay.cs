@@ -36,7 +36,8 @@ namespace Agilent.SA.Graph {
         public double ReferencePowerResBw3ForMcs2 { set { SetLine("Reference Power Res Bw3 For Mcs2", value); } }
         public double ReferencePowerResBwForMcs { set { SetLine("Reference Power Res Bw For Mcs", value); } }
         public double ReferencePowerResBwForMcs2 { set { SetLine("Reference Power Res Bw For Mcs2", value); } }
-        public System.Windows.Forms.Control ResultsTable { get { return this; } }
+        /// <summary>The table part of the window (its rows are drawn as the window's lines); sized apart from the window.</summary>
+        public System.Windows.Forms.Control ResultsTable { get; } = new System.Windows.Forms.Control();
         public string TitleLabelText { set { SetLine("Title Label Text", value); } }
         public bool[] UpperResultsPassed { get; } = new bool[OffsetRows];
         public string VbwRbwRatioLabelText { set { SetLine("Vbw Rbw Ratio Label Text", value); } }

@@ -58,7 +58,8 @@ namespace Agilent.SA.Graph {
         public double ReferencePowerResBw2ForMcs2 { set { SetLine("Reference Power Res Bw2 For Mcs2", value); } }
         public double ReferencePowerResBw3ForMcs { set { SetLine("Reference Power Res Bw3 For Mcs", value); } }
         public double ReferencePowerResBw3ForMcs2 { set { SetLine("Reference Power Res Bw3 For Mcs2", value); } }
-        public System.Windows.Forms.Control SwitchingResultsTable { get { return this; } }
+        /// <summary>The table part of the window (its rows are drawn as the window's lines); sized apart from the window.</summary>
+        public System.Windows.Forms.Control SwitchingResultsTable { get; } = new System.Windows.Forms.Control();
         public bool[] UpperResultsPassedMod { get; } = new bool[OffsetRows];
         public bool[] UpperResultsPassedTrans { get; } = new bool[OffsetRows];
     }

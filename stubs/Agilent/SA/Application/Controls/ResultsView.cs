@@ -135,6 +135,8 @@ namespace Agilent.SA.Application.Controls {
             if (!Controls.Contains(window))
                 Controls.Add(window);
             SizeLayout();
+            if (Visible && IsHandleCreated)
+                ConnectWindows();
         }
 
         /// <summary>Adds a result control, given by its interface, as a window (the control itself).</summary>
@@ -173,6 +175,8 @@ namespace Agilent.SA.Application.Controls {
             _selectedWindow = System.Math.Max(1, System.Math.Min(activeWindow, _windows.Count));
             ResumeLayout(false);
             SizeLayout();
+            if (Visible && IsHandleCreated)
+                ConnectWindows();
         }
 
         /// <summary>Returns the view to its first window.</summary>
@@ -246,6 +250,8 @@ namespace Agilent.SA.Application.Controls {
         protected override void OnHandleCreated(EventArgs e) {
             base.OnHandleCreated(e);
             InitializeEvents();
+            if (Visible)
+                ConnectWindows();
         }
 
         protected override void OnHandleDestroyed(EventArgs e) {
@@ -268,6 +274,23 @@ namespace Agilent.SA.Application.Controls {
                 Activate();
             else
                 InActivate();
+            ConnectWindows();
+        }
+
+        /// <summary>The result controls of a shown view have their events connected (they take the present results), those of a hidden one disconnected.</summary>
+        private void ConnectWindows() {
+            foreach (Control c in _windows) {
+                ResultControl rc = c as ResultControl;
+                // A result that fails as it takes the results is reported, as the host's window thread would.
+                try {
+                    if (rc != null && Visible && IsHandleCreated)
+                        rc.DoConnectEvents();
+                    else if (rc != null && !Visible)
+                        rc.DoDisconnectEvents();
+                } catch (Exception e) {
+                    Console.Error.WriteLine("error: connecting " + rc.GetType().Name + ": " + e);
+                }
+            }
         }
     }
 }

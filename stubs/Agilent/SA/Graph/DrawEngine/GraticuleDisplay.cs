@@ -56,8 +56,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         public string YSideAnnotationFormatType { get; set; }
         /// <summary>The plot area's height, and the fonts of the title and the side texts.</summary>
         public int Height { get { return DrawArea.Height; } }
-        public System.Drawing.Font TitleFont { get; set; }
-        public System.Drawing.Font SideFont { get; set; }
+        public System.Drawing.Font TitleFont { get; set; } = System.Drawing.SystemFonts.DefaultFont;
+        public System.Drawing.Font SideFont { get; set; } = System.Drawing.SystemFonts.DefaultFont;
         public int XMarginRight { get; set; }
         public int YMarginTop { get; set; }
         public int YMarginBottom { get; set; }

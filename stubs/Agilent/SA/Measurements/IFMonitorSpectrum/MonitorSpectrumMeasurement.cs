@@ -88,6 +88,8 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum {
             foreach (string name in new[] { Agilent.SA.Names.CurrDetectorPower, Agilent.SA.Names.MaxDetectorPower, Agilent.SA.Names.CurrDetectorBarPower, Agilent.SA.Names.MaxDetectorBarPower })
                 d[name] = new AmplitudeParameterArray(name, TRACE_NUM, -200, -400, 400);
             d[Agilent.SA.Names.MaxDetectorPowerFreq] = new FrequencyParameterArray(Agilent.SA.Names.MaxDetectorPowerFreq, TRACE_NUM, 0, 0, 50e9);
+            d[NameStrings.TraceX] = new SAListParameter<double>(NameStrings.TraceX);
+            d[NameStrings.DataTrace] = new SAListParameterArray<float>(NameStrings.DataTrace, TRACE_NUM);
             foreach (string name in new[] { "Center Frequency UI", "Span", NameStrings.IFRBW, "Mechanical Atten" })
                 ((IDataObject)d[name]).AfterValueChanged += (s, e) => UpdateMeters();
             UpdateMeters();
@@ -144,6 +146,12 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum {
         /// <summary>Each meter's current level is its trace at the centre; its max is the highest it read since.</summary>
         private void UpdateMeters() {
             IDataDictionary d = DataDictionary;
+            // The traces: each trace's level at the display points across the span about the centre.
+            double[] x = new double[Points];
+            for (int p = 0; p < Points; p++) x[p] = Center - Span / 2 + Span * p / (Points - 1);
+            ((SAListParameter<double>)d[NameStrings.TraceX]).Value = new SAListValue<double>(x);
+            for (int t = 0; t < TRACE_NUM; t++)
+                ((SAListParameterArray<float>)d[NameStrings.DataTrace])[t].Value = new SAListValue<float>(Array.ConvertAll(x, f => (float)TraceValueAt(t, f)));
             string[] current = { Agilent.SA.Names.CurrDetectorPower, Agilent.SA.Names.CurrDetectorBarPower };
             string[] max = { Agilent.SA.Names.MaxDetectorPower, Agilent.SA.Names.MaxDetectorBarPower };
             for (int i = 0; i < TRACE_NUM; i++) {

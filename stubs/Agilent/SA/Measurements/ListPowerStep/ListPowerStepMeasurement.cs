@@ -25,7 +25,7 @@ namespace Agilent.SA.Measurements.ListPowerStep {
             IDataDictionary d = _d = DataDictionary;
             AddAll(d, new PvTMeasurement().DataDictionary);
             AmplitudeParameter level = Amp(d, "Input Level", -10, -150, 30);
-            Enum(d, SAMParameterNameString.ViewSelect, ViewType.Summary);
+            Enum(d, SAMParameterNameString.ViewSelect, ViewType.Result);
             Bool(d, SAMParameterNameString.ShowAllSummaryItems, true);
             Bool(d, "m_isPausing", false);
             Bool(d, "DirtyMarker", false);
@@ -75,6 +75,9 @@ namespace Agilent.SA.Measurements.ListPowerStep {
         }
 
         public SAMManager SAMManager { get { return _manager; } }
+
+        /// <summary>Raised as each measurement completes.</summary>
+        public event EventHandler ResultUpdated;
 
         public override void Preset() {
             base.Preset();
@@ -132,6 +135,7 @@ namespace Agilent.SA.Measurements.ListPowerStep {
             ((IParameter)_d["LPS_MinPwr"]).Value = points > 0 ? min : -999;
             ((IParameter)_d["LPS_PeakToMean"]).Value = points > 0 ? max - mean : 0;
             _manager.UpdateResults();
+            ResultUpdated?.Invoke(this, EventArgs.Empty);
         }
     }
 }

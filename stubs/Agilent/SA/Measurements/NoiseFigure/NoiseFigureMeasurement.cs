@@ -192,27 +192,27 @@ namespace Agilent.SA.Measurements.NoiseFigure {
             Bool(_d, NameStrings.UserTColdFromSNS, false);
             Enum(_d, NameStrings.gainRefPosition, RefPosition.Bottom);
             Rel(_d, NameStrings.gainYRefValue, 0, -100, 100);
-            Rel(_d, NameStrings.gainYScalePerDiv, 0, -100, 100);
+            Rel(_d, NameStrings.gainYScalePerDiv, 1, -100, 100);
             Rel(_d, NameStrings.meterViewYRefValue, 0, -100, 100);
-            Rel(_d, NameStrings.meterViewYScalePerDiv, 0, -100, 100);
+            Rel(_d, NameStrings.meterViewYScalePerDiv, 1, -100, 100);
             Enum(_d, NameStrings.noiseFactorRefPosition, RefPosition.Bottom);
             Double(_d, NameStrings.noiseFactorYRefValue, 0, -1000, 1000);
-            Double(_d, NameStrings.noiseFactorYScalePerDiv, 0, -1000, 1000);
+            Double(_d, NameStrings.noiseFactorYScalePerDiv, 1, -1000, 1000);
             Enum(_d, NameStrings.noiseFigureRefPosition, RefPosition.Bottom);
             Rel(_d, NameStrings.noiseFigureYRefValue, 0, -100, 100);
-            Rel(_d, NameStrings.noiseFigureYScalePerDiv, 0, -100, 100);
+            Rel(_d, NameStrings.noiseFigureYScalePerDiv, 1, -100, 100);
             Enum(_d, NameStrings.pColdRefPosition, RefPosition.Bottom);
             Rel(_d, NameStrings.pColdYRefValue, 0, -100, 100);
-            Rel(_d, NameStrings.pColdYScalePerDiv, 0, -100, 100);
+            Rel(_d, NameStrings.pColdYScalePerDiv, 1, -100, 100);
             Enum(_d, NameStrings.pHotRefPosition, RefPosition.Bottom);
             Rel(_d, NameStrings.pHotYRefValue, 0, -100, 100);
-            Rel(_d, NameStrings.pHotYScalePerDiv, 0, -100, 100);
+            Rel(_d, NameStrings.pHotYScalePerDiv, 1, -100, 100);
             Enum(_d, NameStrings.tEffectiveRefPosition, RefPosition.Bottom);
             Put(_d, new TemperatureParameter(NameStrings.tEffectiveYRefValue, 296.5, 0, 30000));
             Put(_d, new TemperatureParameter(NameStrings.tEffectiveYScalePerDiv, 296.5, 0, 30000));
             Enum(_d, NameStrings.yFactorRefPosition, RefPosition.Bottom);
             Rel(_d, NameStrings.yFactorYRefValue, 0, -100, 100);
-            Rel(_d, NameStrings.yFactorYScalePerDiv, 0, -100, 100);
+            Rel(_d, NameStrings.yFactorYScalePerDiv, 1, -100, 100);
             Enum(_d, Names.NFSysLOFreqMode, Types.ExtLOMode.Fixed);
             _d["LimitDisplay"] = new BooleanParameterArray("LimitDisplay", LimitCount, false);
             _d["LimitLower"] = Lists("LimitLower", LimitCount);
@@ -344,6 +344,8 @@ namespace Agilent.SA.Measurements.NoiseFigure {
             lock (_syncRoot) {
                 DependencyResolver.Resolved();
                 Frequencies = freq;
+                // The frequencies the results are shown at.
+                ((IListParameter)_d[NameStrings.DisplayFreqList]).Value = new SAListValue<double>(freq);
                 ((NativeSingleListParameter)_d["NFTrace1"]).Value = Array.ConvertAll(nf, v => (float)v);
                 ((NativeSingleListParameter)_d["NFTrace2"]).Value = Array.ConvertAll(gain, v => (float)v);
                 ((NativeSingleListParameter)_d["NFTrace3"]).Value = Array.ConvertAll(y, v => (float)v);

@@ -43,6 +43,12 @@ namespace Agilent.SA.Measurements.Toi {
             GpsaParameters.Enum(d, "YReferencePosition", Agilent.SA.Types.YRefPosition.Top);
             d["Average Mode"] = new ExpRepeatParameter("Average Mode", ExpRepeatParameter.ExpRepeat.Exponential);
             d["m_autoTune"] = new ImmediateAction("m_autoTune", new System.Threading.ThreadStart(AutoTune));
+            // The video bandwidth settings under the names the TOI screen reads.
+            string[,] names = { { "Video Bandwidth", "Video Band Width" }, { "Video Bandwidth Auto", "VbwMode" },
+                { "Video Bandwidth Resolution Bandwidth Ratio", "VbwRbwRatio" }, { "Video Bandwidth Resolution Bandwidth Auto", "VbwRbwMode" } };
+            for (int i = 0; i < names.GetLength(0); i++)
+                if (d[names[i, 0]] == null)
+                    d[names[i, 0]] = d[names[i, 1]];
             d["Metrics"] = _results;
             RememberPresets();
             Follow((s, e) => Measure(), "Center Frequency", "Span", "Lower Tone", "Upper Tone", "Mechanical Atten",

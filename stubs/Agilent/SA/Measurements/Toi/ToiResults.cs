@@ -12,7 +12,12 @@ namespace Agilent.SA.Measurements.Toi {
             public double Toi;
         }
 
-        public event EventHandler TraceUpdated;
+        private EventHandler _traceUpdated;
+        /// <summary>Raised as a sweep completes; a new listener gets the last trace at once, as the running sweep would hand it on.</summary>
+        public event EventHandler TraceUpdated {
+            add { _traceUpdated += value; if (X.Length > 0) value(this, EventArgs.Empty); }
+            remove { _traceUpdated -= value; }
+        }
         public event EventHandler ResultsComplete;
 
         public double[] X { get; private set; } = new double[0];
@@ -32,7 +37,7 @@ namespace Agilent.SA.Measurements.Toi {
             ZeroSpan = zeroSpan;
             Toi = Math.Min(Tone[0].Toi, Tone[3].Toi);
             Delta = Tone[2].Amplitude - Tone[1].Amplitude;
-            TraceUpdated?.Invoke(this, EventArgs.Empty);
+            _traceUpdated?.Invoke(this, EventArgs.Empty);
             ResultsComplete?.Invoke(this, EventArgs.Empty);
         }
     }

@@ -6,7 +6,8 @@ namespace Agilent.SA.Measurements.NoiseFigure.NoiseFigureEnums {
         METER_VIEW,
         Meter,
         NoiseTable,
-        Split,
         Table,
+        /// <summary>The graph layout, split or combined by the overlay setting: the Graph choice of the layout menu.</summary>
+        Split = Graph,
     }
 }
