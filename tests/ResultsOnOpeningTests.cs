@@ -112,5 +112,19 @@ namespace MeasPresentation.Tests {
             Application.DoEvents();
             Assert.Equal(2e9, graph.StopFrequency);
         }
+        // The combined GSM screen's result list shows the burst power the input level gives, and follows a new level.
+        [Fact]
+        public void CombinedGsmResultListFollowsTheInputLevel() {
+            Session session = _session = new Session("CGsmViewContainer", true);
+            IDataDictionary d = session.Measurement.DataDictionary;
+            session.Container.Redraw();
+            Agilent.SA.Graph.SAM.SAMResultGraph table = All<Agilent.SA.Graph.SAM.SAMResultGraph>(session.Container).Single(g => g.Visible);
+            Assert.Equal(Agilent.SA.Measurements.SAMManager.ResultText(((IAmplitudeParameter)d["ViewAveragedPwr"]).Value, "dBm"), table.Grid[1, 4].Value);
+
+            ((IAmplitudeParameter)d["Input Level"]).Value = -20;
+            session.Container.Redraw();
+            Assert.Equal(Agilent.SA.Measurements.SAMManager.ResultText(((IAmplitudeParameter)d["ViewAveragedPwr"]).Value, "dBm"), table.Grid[1, 4].Value);
+            Assert.StartsWith("-20", (string)table.Grid[1, 4].Value);
+        }
     }
 }

@@ -50,6 +50,9 @@ namespace Agilent.SA.Graph.SAM {
                     Grid[row, 5].Value = details.HasPassFail ? (object)details.PassFail : null;
                 }
             }
+            // Each column as wide as its texts, so that names and results are read whole.
+            for (int column = 0; column < Grid.ColumnsCount; column++)
+                Grid.Columns.AutoSizeColumn(column);
             Grid.Invalidate();
         }
     }
