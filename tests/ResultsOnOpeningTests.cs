@@ -61,6 +61,15 @@ namespace MeasPresentation.Tests {
             session.Container.Redraw();
             Assert.Contains("Modulation Offset Power: " + (((IIntParameter)d["NumModOffsets"]).Value - 1), table.Lines);
             Assert.Contains("Switching Offset Power: " + (((IIntParameter)d["NumTransOffsets"]).Value - 1), table.Lines);
+
+            // The Meas Type menu's Modulation shows the modulation table alone, measured again.
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Meas Type"));
+            Assert.True(session.PressSoftKey("Modulation"));
+            Application.DoEvents();
+            session.Container.Redraw();
+            Agilent.SA.Graph.OrfsMultiOffsetDisplay modulation = All<Agilent.SA.Graph.OrfsMultiOffsetDisplay>(session.Container).Single(w => w.Visible);
+            Assert.Contains("Offset Power: " + (((IIntParameter)d["NumModOffsets"]).Value - 1), modulation.Lines);
         }
 
         // The list power step screen opens on its results: a value a step, which follows the input level.

@@ -4,7 +4,13 @@ namespace Agilent.SA.Graph {
     public class OrfsMultiOffsetDisplay : TextLinesDisplay {
         /// <summary>Rows of the offset table.</summary>
         public const int OffsetRows = 32;
-        public void AddOffsetPower(OrfsOffsetTableMember[] rows) { SetLine("Offset Power", rows.Length); }
+        // A line a row: the offset and bandwidth, then the lower and upper relative and absolute results with their margins.
+        public void AddOffsetPower(OrfsOffsetTableMember[] rows) {
+            SetLine("Offset Power", rows.Length);
+            for (int i = 0; i < rows.Length; i++)
+                SetLine("Offset " + rows[i].OffsetFrequency, rows[i].ResBw + " | " + rows[i].LowerRelResults + " dB " + rows[i].LowerAbsResults + " dBm "
+                    + rows[i].LowerLimitDelta + " | " + rows[i].UpperRelResults + " dB " + rows[i].UpperAbsResults + " dBm " + rows[i].UpperLimitDelta);
+        }
         public bool[] IsAbsLimitAppliedForLower { get; } = new bool[OffsetRows];
         public bool[] IsAbsLimitAppliedForUpper { get; } = new bool[OffsetRows];
         public bool IsMcsEnabled { get; set; }

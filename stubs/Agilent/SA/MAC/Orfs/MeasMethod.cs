@@ -4,7 +4,6 @@ namespace Agilent.SA.MAC.Orfs {
         MultiOffset,
         SingleOffset,
         Swept,
-        BasebandDemod,
         FastMod,
         FastSwitch,
         ModulationVectorError,
@@ -12,8 +11,10 @@ namespace Agilent.SA.MAC.Orfs {
         OneToThree,
         OneToTwo,
         Sllr,
-        SpecAnSingleOffset,
-        SpecAnSwept,
         SwitchingPower,
+        /// <summary>The screen's names of the methods the Meas Method menu writes: multiple offsets by baseband demodulation, a single offset or a swept spectrum by the spectrum analyzer.</summary>
+        BasebandDemod = MultiOffset,
+        SpecAnSingleOffset = SingleOffset,
+        SpecAnSwept = Swept,
     }
 }

@@ -1,13 +1,11 @@
 // Stand-in for the host's ORFS measurement type: which spectrum parts are measured.
 namespace Agilent.SA.MAC.Orfs {
     public enum MeasType {
-        Mod,
-        Transient,
-        ModAndSw,
         Modulation,
         Switching,
-        FullFrameMod,
         ModAndSwitch,
+        Mod,
+        FullFrameMod,
         Swept,
         SingleOffset,
         BothOffset,
@@ -16,7 +14,6 @@ namespace Agilent.SA.MAC.Orfs {
         ExpectedVsSwitching,
         FullFrameModFast,
         ModAndSwitchSplit1Into2,
-        ModOnly,
         ModSw,
         ModTrans,
         MonotonicRampBurst,
@@ -26,10 +23,15 @@ namespace Agilent.SA.MAC.Orfs {
         OffsetList,
         PowerTime,
         SwModMod,
-        SwitchingOnly,
         TimeMask,
         Trans,
         Z75OhmsOffset,
         Z9kHzOffset,
+        /// <summary>The screen's names of the types the Meas Type menu writes (the switching envelope is the
+        /// result trace of the switching index).</summary>
+        ModOnly = Modulation,
+        Transient = Switching,
+        SwitchingOnly = Switching,
+        ModAndSw = ModAndSwitch,
     }
 }

@@ -178,7 +178,7 @@ namespace Agilent.SA.Measurements.Orfs {
                 ((IParameter)d["NumModOffsets"]).Value = isShort ? 6 : modOffsets.Length;
                 ((IParameter)d["NumTransOffsets"]).Value = isShort ? 3 : transOffsets.Length;
             };
-            foreach (string name in new[] { "NumModOffsets", "NumTransOffsets", "SingleOffsetFreq", "Span", "ModCarrierRbw", "ActualSweepTime" })
+            foreach (string name in new[] { "NumModOffsets", "NumTransOffsets", "SingleOffsetFreq", "Span", "ModCarrierRbw", "ActualSweepTime", "MeasType", "MeasMethod" })
                 ((IParameter)d[name]).AfterValueChanged += (s, e) => ResultsGen.Compute();
             RememberPresets();
             ResultsGen.Compute();
