@@ -4,7 +4,13 @@ namespace Agilent.SA.Graph {
     public class OrfsMultiOffsetDisplay : TextLinesDisplay {
         /// <summary>Rows of the offset table.</summary>
         public const int OffsetRows = 32;
-        public void AddOffsetPower(OrfsOffsetTableMember[] rows) { SetLine("Offset Power", rows.Length); }
+        // A line a row: the offset and bandwidth, then the lower and upper relative and absolute results with their margins.
+        public void AddOffsetPower(OrfsOffsetTableMember[] rows) {
+            SetLine("Offset Power", rows.Length);
+            for (int i = 0; i < rows.Length; i++)
+                SetLine("Offset " + rows[i].OffsetFrequency, rows[i].ResBw + " | " + rows[i].LowerRelResults + " dB " + rows[i].LowerAbsResults + " dBm "
+                    + rows[i].LowerLimitDelta + " | " + rows[i].UpperRelResults + " dB " + rows[i].UpperAbsResults + " dBm " + rows[i].UpperLimitDelta);
+        }
         public bool[] IsAbsLimitAppliedForLower { get; } = new bool[OffsetRows];
         public bool[] IsAbsLimitAppliedForUpper { get; } = new bool[OffsetRows];
         public bool IsMcsEnabled { get; set; }
@@ -36,7 +42,8 @@ namespace Agilent.SA.Graph {
         public double ReferencePowerResBw3ForMcs2 { set { SetLine("Reference Power Res Bw3 For Mcs2", value); } }
         public double ReferencePowerResBwForMcs { set { SetLine("Reference Power Res Bw For Mcs", value); } }
         public double ReferencePowerResBwForMcs2 { set { SetLine("Reference Power Res Bw For Mcs2", value); } }
-        public System.Windows.Forms.Control ResultsTable { get { return this; } }
+        /// <summary>The table part of the window (its rows are drawn as the window's lines); sized apart from the window.</summary>
+        public System.Windows.Forms.Control ResultsTable { get; } = new System.Windows.Forms.Control();
         public string TitleLabelText { set { SetLine("Title Label Text", value); } }
         public bool[] UpperResultsPassed { get; } = new bool[OffsetRows];
         public string VbwRbwRatioLabelText { set { SetLine("Vbw Rbw Ratio Label Text", value); } }
