@@ -24,7 +24,7 @@ namespace Agilent.SA.Application {
 
         public static bool Same(object a, object b) {
             if (a == null || b == null) return false;
-            if (a.Equals(b)) return true;
+            if (a.Equals(b) || b.Equals(a)) return true;
             if (a is Enum || b is Enum) {
                 try {
                     return Convert.ToInt64(a, CultureInfo.InvariantCulture) == Convert.ToInt64(b, CultureInfo.InvariantCulture)

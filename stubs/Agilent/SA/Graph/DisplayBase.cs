@@ -245,6 +245,8 @@ namespace Agilent.SA.Graph {
             }
             OnDrawAfterBackground(args);
             OnDrawBeforeData(args);
+            // Traces stay inside the grid.
+            g.SetClip(r);
             for (int t = 0; t < _traces.Count; t++) {
                 double[] d = _traces[t].Data;
                 if (d == null || d.Length < 2 || !IsTraceShown(t))
@@ -261,6 +263,7 @@ namespace Agilent.SA.Graph {
                         g.DrawLines(p, pts);
                 }
             }
+            g.ResetClip();
             foreach (HorizDisplayLine line in HDisplayLines) {
                 if (!line.Visible)
                     continue;

@@ -42,7 +42,8 @@ namespace Agilent.SA.Graph {
         }
 
         protected override void OnPaint(PaintEventArgs e) {
-            e.Graphics.Clear(BackColor);
+            // The base clears the area: the lines are drawn after it.
+            base.OnPaint(e);
             using (Brush b = new SolidBrush(Color.White)) {
                 string[] lines = Lines;
                 for (int i = 0; i < lines.Length; i++)
@@ -50,7 +51,6 @@ namespace Agilent.SA.Graph {
                 if (DirtyMarker.Visible)
                     e.Graphics.DrawString(DirtyMarker.Name, Font, b, Width - 16, 2);
             }
-            base.OnPaint(e);
         }
     }
 }

@@ -13,11 +13,11 @@ namespace Keysight.SA.Data {
         public static bool operator ==(EnumValue a, int b) { return Convert.ToInt32(a.Member) == b; }
         public static bool operator !=(EnumValue a, int b) { return !(a == b); }
         public static explicit operator Enum(EnumValue v) { return v.Member; }
-        public static explicit operator int(EnumValue v) { return Convert.ToInt32(v.Member); }
+        public static implicit operator int(EnumValue v) { return Convert.ToInt32(v.Member); }
 
         public override bool Equals(object obj) {
             EnumValue other = obj as EnumValue;
-            return Equals(Member, other != null ? other.Member : obj);
+            return Equals(Member, (object)other != null ? other.Member : obj);
         }
 
         public override int GetHashCode() { return Member.GetHashCode(); }

@@ -159,8 +159,10 @@ namespace Agilent.SA.Application.Controls {
                 return;
             SuspendLayout();
             foreach (Control c in _windows)
-                if (!layout.Controls.Contains(c))
+                if (!layout.Controls.Contains(c)) {
                     Controls.Remove(c);
+                    (c as ResultControl)?.DoDisconnectEvents();
+                }
             _windows.Clear();
             _windows.AddRange(layout.Controls);
             foreach (Control c in _windows) {
@@ -168,6 +170,8 @@ namespace Agilent.SA.Application.Controls {
                 if (!Controls.Contains(c))
                     Controls.Add(c);
                 c.Visible = true;
+                // A result shown connects its events and sets up its graph (its Activate).
+                (c as ResultControl)?.DoConnectEvents();
             }
             _activeLayoutName = name;
             _selectedWindow = System.Math.Max(1, System.Math.Min(activeWindow, _windows.Count));

@@ -4,6 +4,7 @@
 // spectrum at their frequencies.
 using System;
 using System.Collections;
+using System.Linq;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
@@ -65,6 +66,7 @@ namespace Agilent.SA.Measurements.ComplexSpectrum {
             Freq(_d, "SPEC_Used_ENBW", 0, 0, double.MaxValue);
             Double(_d, "SPEC_Used_WindowZeropadRatio", 1, 0, 100);
             Time(_d, "SPEC_Used_SweepTime", 0, 0, 1000);
+            Time(_d, "SPEC_Used_DeltaTime", 0, 0, 1000);
             Amp(_d, "PeakThreshold", -90, -200, 100);
             Bool(_d, "PeakThresholdOn", false);
             Bool(_d, "PeakThreshLineState", false);
@@ -141,6 +143,9 @@ namespace Agilent.SA.Measurements.ComplexSpectrum {
                     h.NumberOfPoints = Points;
                     h.ValidNumberOfPoints = Points;
                 }
+                // Auto scaling puts the reference (top line) at the 10 dB step above the spectrum's highest point.
+                if (((IBooleanParameter)_d["SPEC_YAutoScale"]).Value)
+                    ((IAmplitudeParameter)_d["YRefValue"]).Value = 10 * System.Math.Ceiling(live.Max() / 10);
                 ResultTraceHolders[0].ResultTrace = live;
                 ResultTraceHolders[1].ResultTrace = average;
                 ((NativeSingleListParameter)_d["SPEC_SpectrumTrace"]).Value = live;
@@ -153,7 +158,11 @@ namespace Agilent.SA.Measurements.ComplexSpectrum {
                 ((IFrequencyParameter)_d["SPEC_Used_DeltaFreq"]).Value = span / (Points - 1);
                 ((IFrequencyParameter)_d["SPEC_Used_ENBW"]).Value = rbw;
                 ((ITimeParameter)_d["SPEC_Used_SweepTime"]).Value = 1 / rbw;
+                // The I/Q traces are the waveform capture's, sampled at its interval.
+                ((ITimeParameter)_d["SPEC_Used_DeltaTime"]).Value = ((ITimeParameter)_d["WAV_SampleInterval"]).Value;
                 ResolveSpectrumMarkers();
+                // The spectrum waits to be drawn.
+                ((IBooleanParameter)_d["SPEC_PendingUpdateUI"]).Value = true;
             }
             IBooleanParameter updated = (IBooleanParameter)_d["SPEC_ResultsUpdated"];
             updated.Value = !updated.Value;

@@ -73,10 +73,10 @@ namespace Agilent.SA.Measurements.PvT {
             Add(d, new BooleanParameter("DirtyMarker", false));
             Add(d, new TimeParameter("PVT_XRefLevel_RfEnv", 0, -1, 1));
             Add(d, new TimeParameter("PVT_XScalePerDiv_RfEnv", 0.12e-3, -1, 1));
-            Add(d, new EnumParameter("PVT_XRefPosition_RfEnv", typeof(XRefPosition), XRefPosition.LEFT));
+            Add(d, new EnumParameter("PVT_XRefPosition_RfEnv", typeof(XRefPosition), XRefPosition.Left));
             Add(d, new AmplitudeParameter("PVT_YRefLevel_RfEnv", 10, -200, 100));
             Add(d, new RelativeAmplitudeParameter("YScalePerDiv", 10, -200, 200));
-            Add(d, new EnumParameter("PVT_YRefPosition_RfEnv", typeof(YRefPosition), YRefPosition.TOP));
+            Add(d, new EnumParameter("PVT_YRefPosition_RfEnv", typeof(YRefPosition), YRefPosition.Top));
             Add(d, new TimeParameter("PVT_StartTime", 0, -1, 1));
             Add(d, new TimeParameter("PVT_StopTime", 1.2e-3, -1, 1));
             Add(d, new IntParameterArray("ReferenceTo", Markers, 0, 0, 1000));

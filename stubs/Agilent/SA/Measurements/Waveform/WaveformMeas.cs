@@ -197,7 +197,15 @@ namespace Agilent.SA.Measurements.Waveform {
                 ((IAmplitudeParameter)_d["WAV_MaxCurrentIQPwr"]).Value = max - fullScale;
                 ((IAmplitudeParameter)_d["WAV_MinCurrentIQPwr"]).Value = min - fullScale;
                 ((IRelativeAmplitudeParameter)_d["WAV_PeakToMean"]).Value = max - mean;
+                // An auto scaled time axis spans the capture.
+                foreach (string view in new[] { "RfEnv", "IQ" })
+                    if (((IBooleanParameter)_d["WAV_XAutoScale_" + view]).Value) {
+                        ((ITimeParameter)_d["WAV_XRefLevel_" + view]).Value = 0;
+                        ((ITimeParameter)_d["WAV_XScalePerDiv_" + view]).Value = capture / 10;
+                    }
                 ResolveMarkers();
+                // The capture waits to be drawn.
+                ((IBooleanParameter)_d[ParameterNames.WAV_PendingUpdateUI]).Value = true;
             }
             IBooleanParameter updated = (IBooleanParameter)_d[ParameterNames.WAV_ResultsUpdated];
             updated.Value = !updated.Value;

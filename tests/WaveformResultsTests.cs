@@ -1,0 +1,61 @@
+using System.Linq;
+using System.Windows.Forms;
+using Agilent.SA.Graph;
+using Agilent.SA.Measurements.Waveform;
+using Keysight.SA.Data;
+using MeasHost;
+using Xunit;
+
+namespace MeasPresentation.Tests {
+    /// <summary>The I/Q waveform screens draw the capture their settings give, on opening and after a setting.</summary>
+    public class WaveformResultsTests {
+        [Theory]
+        [InlineData("WaveformViewContainer")]
+        [InlineData("GsmWaveformViewContainer")]
+        [InlineData("LteAdvWaveformViewContainer")]
+        public void EnvelopeGraphAndTextShowTheCaptureOfTheInfoBwEntered(string name) {
+            Session session = new Session(name);
+            var data = session.Measurement.DataDictionary;
+            IQWaveformOrgGraph graph = ((RfEnvelopeTraceResult)session.Container.Controls.Find(ParameterNames.WAV_RfEnvelopeControl, true).Single()).RfEnvelopeTraceGraph;
+            IQWaveformTextGraph text = ((RfEnvelopeTextResult)session.Container.Controls.Find(ParameterNames.WAV_RfEnvelopeTextControl, true).Single()).m_RfEnvelopeTextGraph;
+            session.Container.Redraw();
+            Assert.Equal(8e6, graph.IFBWText);
+            Assert.Equal(((NativeSingleListParameter)data["WAV_RfEnvelopeTrace"]).Value.Select(v => (double)v), graph.Traces[0].Data);
+            Assert.Equal(((IAmplitudeParameter)data["WAV_MeanPwr"]).Value, text.MeanPower);
+
+            session.PressHardKey("BW");
+            Assert.True(session.PressSoftKey("Info BW"));
+            Assert.True(session.Enter("4 MHz"));
+            Application.DoEvents();
+            session.Container.Redraw();
+
+            // 2 ms sampled at 1.25 times the information bandwidth.
+            Assert.Equal(10000, graph.Traces[0].Data.Length);
+            Assert.Equal(1 / 5e6, ((GraphTrace)graph.Traces[0]).XStep, 12);
+            Assert.Equal(4e6, graph.IFBWText);
+            Assert.Equal(((IAmplitudeParameter)data["WAV_MeanPwr"]).Value, text.MeanPower);
+        }
+
+        // The complex spectrum screen: the spectrum across the span entered, and the capture's I and Q at its sample interval.
+        [Fact]
+        public void ComplexSpectrumDrawsTheSpectrumOfTheSpanEnteredAndTheIQCapture() {
+            Session session = new Session("ComplexSpectrumViewContainer");
+            var data = session.Measurement.DataDictionary;
+            Agilent.SA.Spectrum.SpectralGraph spectrum = ((Agilent.SA.Measurements.ComplexSpectrum.SpectrumGraphResult)session.Container.Controls.Find("SpectrumControl", true).Single()).SpectrumGraph;
+            IQWaveformGraph iq = ((Agilent.SA.Measurements.ComplexSpectrum.IQWaveformGraphResult)session.Container.Controls.Find("IQTraceControl", true).Single()).IQWaveformGraph;
+            session.Container.Redraw();
+            Assert.Equal(((NativeSingleListParameter)data["SPEC_SpectrumTrace"]).Value.Select(v => (double)v), spectrum.Traces[0].Data);
+            Assert.Equal(((NativeSingleListParameter)data["WAV_ITrace"]).Value.Select(v => (double)v), iq.Traces[0].Data);
+            Assert.Equal(((ITimeParameter)data["WAV_SampleInterval"]).Value, ((GraphTrace)iq.Traces[0]).XStep);
+
+            session.PressHardKey("Span");
+            Assert.True(session.Enter("100 kHz"));
+            session.Container.Redraw();
+
+            double center = ((IFrequencyParameter)data["Center Frequency"]).Value;
+            Assert.Equal(center - 50e3, ((GraphTrace)spectrum.Traces[0]).XStart, 3);
+            Assert.Equal(100e3 / 800, ((GraphTrace)spectrum.Traces[0]).XStep, 6);
+            Assert.Equal(((NativeSingleListParameter)data["SPEC_SpectrumTrace"]).Value.Select(v => (double)v), spectrum.Traces[0].Data);
+        }
+    }
+}
