@@ -144,7 +144,7 @@ namespace Agilent.SA.Measurements.Waveform {
             foreach (string n in new[] { ParameterNames.WAV_MarkerMode, ParameterNames.WAV_MarkerXValue, "WAV_MarkerTrace" })
                 foreach (object p in (IEnumerable)_d[n])
                     ((IDataObject)p).AfterValueChanged += (s, e) => ResolveMarkers();
-            foreach (string n in new[] { "WAV_CaptureTime", "WAV_InfoBw", "DirectADC" })
+            foreach (string n in new[] { "WAV_CaptureTime", "WAV_InfoBw", "DirectADC", ParameterNames.WAV_ViewType })
                 ((IDataObject)_d[n]).AfterValueChanged += (s, e) => Acquire();
             RememberPresets();
             Acquire();
@@ -183,6 +183,9 @@ namespace Agilent.SA.Measurements.Waveform {
                     min = System.Math.Min(min, env[k]);
                 }
                 double mean = 10 * System.Math.Log10(sum / n * 1000);
+                double peakIQ = 0;
+                for (int k = 0; k < n; k++)
+                    peakIQ = System.Math.Max(peakIQ, System.Math.Max(System.Math.Abs(iTrace[k]), System.Math.Abs(qTrace[k])));
                 ((IFrequencyParameter)_d["WAV_SampleRate"]).Value = rate;
                 ((ITimeParameter)_d["WAV_SampleInterval"]).Value = interval;
                 ((ITimeParameter)_d["WAV_StopTime"]).Value = capture;
@@ -203,6 +206,12 @@ namespace Agilent.SA.Measurements.Waveform {
                         ((ITimeParameter)_d["WAV_XRefLevel_" + view]).Value = 0;
                         ((ITimeParameter)_d["WAV_XScalePerDiv_" + view]).Value = capture / 10;
                     }
+                // Auto scaling puts the envelope's top line at the 10 dB step above its highest point.
+                if (((IBooleanParameter)_d["WAV_YAutoScale_RfEnv"]).Value)
+                    ((IAmplitudeParameter)_d["WAV_YRefLevel_RfEnv"]).Value = 10 * System.Math.Ceiling(max / 10);
+                // and the I/Q graph's divisions about its centre hold the largest I or Q value.
+                if (((IBooleanParameter)_d["WAV_YAutoScale_IQ"]).Value)
+                    ((IAmplitudeParameter)_d["WAV_YScalePerDiv_IQ"]).Value = peakIQ / 4;
                 ResolveMarkers();
                 // The capture waits to be drawn.
                 ((IBooleanParameter)_d[ParameterNames.WAV_PendingUpdateUI]).Value = true;
