@@ -19,6 +19,9 @@ namespace Agilent.SA.Graph {
         }
 
         protected override string Annotation() {
+            // The complex spectrum's I/Q window names its pre-FFT bandwidth and capture time instead.
+            if (PreFFTBWValueText != null)
+                return "Pre-FFT BW " + PreFFTBWValueText + "  Capture " + CaptureTimeValueText + "  I " + IString + "  Q " + QString;
             return string.Format(CultureInfo.InvariantCulture, "IF BW {0}  {1}  Samples {2}  {3} s/pt  I {4}  Q {5}",
                 IFBWValueText, IFFilterTypeText, NumOfSamplesText, TimePerSampleText, IString, QString);
         }
