@@ -41,8 +41,14 @@ namespace Agilent.SA.Application.Controls {
 
         protected IDataDictionary _dataDictionary;
 
+        /// <summary>The dictionary given, else that of the measurement whose screen holds the control.</summary>
         public IDataDictionary DataDictionary {
-            get { return _dataDictionary; }
+            get {
+                for (Control c = Parent; _dataDictionary == null && c != null; c = c.Parent)
+                    if (c is MeasurementViewContainer)
+                        return ((MeasurementViewContainer)c).DataDictionary;
+                return _dataDictionary;
+            }
         }
 
         public string ResultName { get; set; }
@@ -78,6 +84,12 @@ namespace Agilent.SA.Application.Controls {
 
         public EventConnectionManager EventConnectionManager {
             get { return _eventConnectionManager; }
+        }
+
+        // Like the results view it sits in, a result connects its events (and takes the settings) once it is on screen.
+        protected override void OnHandleCreated(EventArgs e) {
+            base.OnHandleCreated(e);
+            DoConnectEvents();
         }
 
         public void DoConnectEvents() {

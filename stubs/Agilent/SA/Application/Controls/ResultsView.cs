@@ -193,7 +193,8 @@ namespace Agilent.SA.Application.Controls {
                 _layouts.TryGetValue(_activeLayoutName, out layout);
             LayoutType type = layout == null ? LayoutType.Single : layout.Type;
             Size client = ClientSize;
-            if (layout == null || _windows.Count == 1) {
+            // With no layout named, several windows stack as the docking manager's saved layout places them, one under another.
+            if (_windows.Count == 1) {
                 foreach (Control c in _windows)
                     c.Bounds = new Rectangle(Point.Empty, client);
                 return;
@@ -205,6 +206,13 @@ namespace Agilent.SA.Application.Controls {
                 _windows[0].Bounds = new Rectangle(0, 0, left, top);
                 _windows[1].Bounds = new Rectangle(left, 0, client.Width - left, top);
                 _windows[2].Bounds = new Rectangle(0, top, client.Width, client.Height - top);
+                return;
+            }
+            if (type == LayoutType.Quad && _windows.Count == 4) {
+                // Two rows of two, in the order given.
+                int half = client.Width / 2, mid = client.Height / 2;
+                for (int i = 0; i < 4; i++)
+                    _windows[i].Bounds = new Rectangle(i % 2 == 0 ? 0 : half, i < 2 ? 0 : mid, i % 2 == 0 ? half : client.Width - half, i < 2 ? mid : client.Height - mid);
                 return;
             }
             // A single or horizontal layout of several results (a graph over its table) stacks them by their desired heights.
