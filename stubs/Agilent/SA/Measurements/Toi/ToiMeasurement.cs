@@ -40,6 +40,9 @@ namespace Agilent.SA.Measurements.Toi {
                 GpsaParameters.Amp(d, "Video Trigger Level", -25, -170, 30);
             if (d["Center Frequency UI"] == null)
                 d["Center Frequency UI"] = d["Center Frequency"];
+            // The graph reads the swept video bandwidth under this name: the same parameter.
+            if (d["Video Bandwidth"] == null)
+                d["Video Bandwidth"] = d["Video Band Width"];
             GpsaParameters.Enum(d, "YReferencePosition", Agilent.SA.Types.YRefPosition.Top);
             d["Average Mode"] = new ExpRepeatParameter("Average Mode", ExpRepeatParameter.ExpRepeat.Exponential);
             d["m_autoTune"] = new ImmediateAction("m_autoTune", new System.Threading.ThreadStart(AutoTune));
