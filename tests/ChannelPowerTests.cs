@@ -308,5 +308,27 @@ namespace MeasPresentation.Tests {
             Assert.Equal("(Carrier #1)", display.CarrierNumLeftLabel.Text);
             Assert.StartsWith(display.CarrierInfoTable[0].CarrierPower.Replace(" dBm", ""), display.RefPowLeftValue.FormatedString);
         }
+
+        // 1xEV-DO channel power: Sweep > Gate > Gate View shows the time graph, a burst at the carrier's level at the
+        // center frequency (10 dB below the reference level, spread over the 2 MHz channel) across the gate view's sweep time.
+        [Fact]
+        public void Cdma1xevChpGateViewDrawsTheCarrierLevelOverTime() {
+            Session session = new Session("Cdma1xevChpViewContainer");
+            Agilent.SA.InstInterfaces.IDataDictionary data = session.Measurement.DataDictionary;
+            session.PressHardKey("Sweep");
+            Assert.True(session.PressSoftKey("Gate"));
+            Assert.True(session.PressSoftKey("Gate View"));
+            session.PressHardKey("Amplitude");
+            session.Enter("-20 dBm");
+            session.Container.Redraw();
+
+            var graph = ((Agilent.SA.Measurements.CommonGateResultControl)session.Container.Controls.Find("GateCotrol", true).Single()).m_gateGraph;
+            double[] y = graph.SelectedTraceData.Data;
+            double rbw = ((IFrequencyParameter)data["Resolution Band Width"]).Value;
+            double carrier = -20 - 10 + 10 * System.Math.Log10(rbw / 2e6);
+            Assert.InRange(y[y.Length / 2], carrier - 3, carrier + 3);
+            Assert.True(y[0] < y[y.Length / 2] - 30);
+            Assert.Equal(((ITimeParameter)data["GateViewSweepTime"]).Value, graph.SelectedTraceData.XStep * (y.Length - 1), 9);
+        }
     }
 }

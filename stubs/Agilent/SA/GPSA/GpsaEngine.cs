@@ -34,6 +34,8 @@ namespace Agilent.SA.GPSA {
         public IList<EngineMarker> Markers { get { return _markers; } }
         public LimitHandler LimitHandler { get; private set; }
         public int SweepCount { get; private set; }
+        /// <summary>The input's level (dBm in the RBW) at a frequency, added to the noise floor; null: no input.</summary>
+        public Func<double, double> Signal { get; set; }
 
         /// <summary>No smart noise source is attached to the stand-in.</summary>
         public bool SNSConnectedState { get { return false; } }
@@ -112,7 +114,8 @@ namespace Agilent.SA.GPSA {
             double noise = -174 + 10 * System.Math.Log10(rbw) + noiseFigure + DetectorOffset(trace);
             double x = frequency / rbw;
             double feedthrough = -15 - 40.0 * x * x / 4;      // Gaussian RBW shape in dB
-            double linear = System.Math.Pow(10, noise / 10) + System.Math.Pow(10, feedthrough / 10);
+            double linear = System.Math.Pow(10, noise / 10) + System.Math.Pow(10, feedthrough / 10)
+                + (Signal != null ? System.Math.Pow(10, Signal(frequency) / 10) : 0);
             double scatter = (_noise.NextDouble() + _noise.NextDouble() - 1) * 2.5;
             // A reference level offset shifts every level shown (external gain or loss).
             return 10 * System.Math.Log10(linear) + scatter + Rel("ReferenceLevelOffset", 0);

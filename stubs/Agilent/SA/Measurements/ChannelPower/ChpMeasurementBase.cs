@@ -120,6 +120,11 @@ namespace Agilent.SA.Measurements.ChannelPower {
                     ResultTraceHolder.Span = ((IFrequencyParameter)d["Span"]).Value;
                     ((SAListParameterArray<float>)d["ResultTraceArray"])[0].Value = values;
                     ComputeResults(data, ResultTraceHolder.StartFrequency, ResultTraceHolder.Span);
+                    // The gate view's time trace: a burst at the level seen at the center frequency, the span's lowest level outside it.
+                    double floor = double.MaxValue;
+                    foreach (double v in data) floor = Math.Min(floor, v);
+                    ((SAListParameter<float>)d["GateViewTrace"]).Value = ZeroSpanTraceHolder.HoldBurst(data.Length,
+                        data[(data.Length - 1) / 2], floor, ((ITimeParameter)d["GateViewSweepTime"]).Value);
                     ((IBooleanParameter)d["ResultDataReady"]).Value = true;
                 }
             } finally {

@@ -3,7 +3,8 @@
 // off) that it hands to the screen as its parameters adapter (CommonParametersAdapterRef). The sweep
 // is centred on the carriers (McChpCenterFrequency), and the span takes 1.5 times their RF bandwidth
 // while ChpSpanAutoMan is on; from the swept trace come each carrier's power and density in 90 % of
-// its bandwidth (the remote results' carrier lists) and the total power of the carriers that are on.
+// its bandwidth (the remote results' carrier lists) and the total power of the carriers that are on. The input
+// holds each carrier that is on, across its bandwidth at its frequency.
 using System;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.Interfaces.MultiCarrier;
@@ -94,6 +95,14 @@ namespace Agilent.SA.Measurements.ChannelPower {
             double totalDbm = total > 0 ? 10 * Math.Log10(total) : -200;
             ((IDoubleParameter)d["ChannelPowerResult"]).Value = totalDbm;
             ((IDoubleParameter)d["PowerSpecralDensityResult"]).Value = integ > 0 ? totalDbm - 10 * Math.Log10(integ) : double.NaN;
+        }
+
+        /// <summary>The input: each carrier that is on, at its frequency across its bandwidth.</summary>
+        protected override double Carrier(double f) {
+            double sum = 0;
+            for (int i = 0; i < NumOfCarriers.Value; i++)
+                if (CarrierState(i)) sum += Math.Pow(10, CarrierLevel(f, CarrierFreq(i), CarrierBW(i)) / 10);
+            return sum > 0 ? 10 * Math.Log10(sum) : -200;
         }
 
         public IIntParameter NumOfCarriers { get { return (IIntParameter)DataDictionary["NumOfCarriers"]; } }
