@@ -24,6 +24,7 @@ namespace Agilent.SA.Application {
 
         public static bool Same(object a, object b) {
             if (a == null || b == null) return false;
+            if (b is EnumValue) b = ((EnumValue)b).Member;
             if (a.Equals(b)) return true;
             if (a is Enum || b is Enum) {
                 try {

@@ -23,7 +23,7 @@ namespace Agilent.SA.Graph {
             _graticule = new Graticule(this) { XMarginLeft = 40, XMarginRight = 10, YMarginTop = 20, YMarginBottom = 30 };
             _markers.Selected = () => SelectedMarker;
             _markers.Select = n => SelectedMarker = n;
-            YRef = new TextDisplay("Ref", "");
+            YRef = new TextDisplay("Ref", "") { UnitOf = () => YUnitConversion.CurrentUnit == Types.YUnitType.Abs ? "" : YUnitConversion.CurrentUnit.ToString() };
             YCenter = new TextDisplay("Center", "");
             XLeftText = new TextDisplay("Start", "");
             XRightText = new TextDisplay("Stop", "");

@@ -22,7 +22,10 @@ namespace Agilent.SA.Graph {
             FormatType = "N2";
         }
 
-        public string Unit { get; set; }
+        // Unset, the unit is that of UnitOf (a graph's Y reference reads its Y unit).
+        public string Unit { get { return string.IsNullOrEmpty(_unit) && UnitOf != null ? UnitOf() : _unit; } set { _unit = value; } }
+        private string _unit;
+        internal System.Func<string> UnitOf { get; set; }
 
         /// <summary>The Y unit the value is shown in.</summary>
         public Agilent.SA.Types.YUnitType UnitType { get; set; }

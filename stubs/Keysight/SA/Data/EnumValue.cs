@@ -13,7 +13,8 @@ namespace Keysight.SA.Data {
         public static bool operator ==(EnumValue a, int b) { return Convert.ToInt32(a.Member) == b; }
         public static bool operator !=(EnumValue a, int b) { return !(a == b); }
         public static explicit operator Enum(EnumValue v) { return v.Member; }
-        public static explicit operator int(EnumValue v) { return Convert.ToInt32(v.Member); }
+        // Implicit, so that the value passes where a number is taken.
+        public static implicit operator int(EnumValue v) { return Convert.ToInt32(v.Member); }
 
         public override bool Equals(object obj) {
             EnumValue other = obj as EnumValue;

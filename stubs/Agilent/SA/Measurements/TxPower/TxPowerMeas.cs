@@ -34,7 +34,9 @@ namespace Agilent.SA.Measurements.TxPower {
             GpsaParameters.Bool(d, "TXP_BarGraphState", true);
             GpsaParameters.Time(d, "TXP_XRefLevel_RfEnv", 0, -1, 1);
             GpsaParameters.Time(d, "TXP_XScalePerDiv_RfEnv", 1e-4, 1e-9, 1);
-            GpsaParameters.Enum(d, "TXP_XRefPosition_RfEnv", XRefPosition.Left);
+            // The RF envelope reads its reference positions as numbers, the scale menus as members.
+            GpsaParameters.Put(d, new EnumValueParameter("TXP_XRefPosition_RfEnv", XRefPosition.Left));
+            GpsaParameters.Put(d, new EnumValueParameter("YRefPosition", YRefPosition.Top));
             GpsaParameters.Bool(d, "TXP_XAutoScale_RfEnv", true);
             GpsaParameters.Bool(d, "TXP_YAutoScale_RfEnv", true);
             d["Average Mode"] = new ExpRepeatParameter("Average Mode", ExpRepeatParameter.ExpRepeat.Exp);

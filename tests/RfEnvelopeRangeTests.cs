@@ -1,0 +1,67 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Agilent.SA.InstInterfaces;
+using Agilent.SA.Measurements;
+using Keysight.SA.Data;
+using MeasHost;
+using Xunit;
+
+namespace MeasPresentation.Tests {
+    /// <summary>
+    /// RF envelope graphs span ten divisions of the set scale from the set reference level, placed by the
+    /// reference position the scale menus write.
+    /// </summary>
+    public class RfEnvelopeRangeTests : System.IDisposable {
+        private Session _session;
+
+        public void Dispose() {
+            _session?.Container.Dispose();
+        }
+
+        private static IEnumerable<T> All<T>(Control parent) where T : Control {
+            foreach (Control c in parent.Controls) {
+                if (c is T t)
+                    yield return t;
+                foreach (T inner in All<T>(c))
+                    yield return inner;
+            }
+        }
+
+        // Transmit power: the time axis starts at the reference (Left), then centres on it.
+        [Fact]
+        public void TxPowerEnvelopeTimeAxisFollowsTheReferencePosition() {
+            Session session = _session = new Session("TdscdmaTxPowerViewContainer", true);
+            IDataDictionary d = session.Measurement.DataDictionary;
+            Application.DoEvents();
+            Agilent.SA.Graph.TxPowerGraph graph = All<Agilent.SA.Graph.TxPowerGraph>(session.Container).Single();
+            double scale = ((ITimeParameter)d["TXP_XScalePerDiv_RfEnv"]).Value;
+            Assert.Equal(0, graph.XStart, 9);
+            Assert.Equal(10 * scale, graph.XStop, 9);
+            Assert.Equal(((IAmplitudeParameter)d["YRefValue"]).Value, graph.YTop, 6);
+
+            ((IEnumParameter)d["TXP_XRefPosition_RfEnv"]).Value = XRefPosition.Center;
+            Application.DoEvents();
+            Assert.Equal(-5 * scale, graph.XStart, 9);
+            Assert.Equal(5 * scale, graph.XStop, 9);
+        }
+
+        // GSM power vs time: the amplitude axis hangs from the reference at Top, and rises from it at Bottom.
+        [Fact]
+        public void PvTEnvelopeAmplitudeAxisFollowsTheReferencePosition() {
+            Session session = _session = new Session("Agilent.SA.Measurements.PvT.PvTViewContainer", true);
+            IDataDictionary d = session.Measurement.DataDictionary;
+            Application.DoEvents();
+            Agilent.SA.Graph.PvTRFEnvelopeGraph graph = All<Agilent.SA.Graph.PvTRFEnvelopeGraph>(session.Container).Single();
+            double reference = ((IAmplitudeParameter)d["PVT_YRefLevel_RfEnv"]).Value;
+            double scale = ((IRelativeAmplitudeParameter)d["YScalePerDiv"]).Value;
+            Assert.Equal(reference, graph.YTop, 6);
+            Assert.Equal(reference - 10 * scale, graph.YBottom, 6);
+
+            ((IEnumParameter)d["PVT_YRefPosition_RfEnv"]).Value = YRefPosition.Bottom;
+            Application.DoEvents();
+            Assert.Equal(reference, graph.YBottom, 6);
+            Assert.Equal(reference + 10 * scale, graph.YTop, 6);
+        }
+    }
+}
