@@ -3,5 +3,11 @@ namespace Agilent.SA.Measurements {
     public enum PRACHPreambleFormat {
         Off,
         SRS,
+        P0,
+        P1,
+        P2,
+        P3,
+        P4,
+        DSRS,
     }
 }

@@ -62,6 +62,8 @@ namespace Agilent.SA.Measurements.CombinedGsm {
                 foreach (string name in new[] { "PvTResultTrace_", "UpperLimitMaskTrace_", "LowerLimitMaskTrace_" })
                     d[name + f] = new SAListParameterArray<float>(name + f, 8);
             d["ZeroSpanTrace"] = GpsaParameters.Lists("ZeroSpanTrace", 1);
+            // The zero span view reads the video bandwidth under this name.
+            d["Video Bandwidth"] = d["Video Band Width"];
 
             _manager.Add(d, "Power vs Time", "Burst Average Power", i => SAMManager.ResultText(Value("ViewAveragedPwr"), "dBm"), i => Value("ViewPvtTestResult") == 0);
             _manager.Add(d, "Power vs Time", "Burst Peak Power", i => SAMManager.ResultText(Value("ViewCurrentMaxPwr"), "dBm"), null);
