@@ -1,5 +1,5 @@
 // Stand-in for the host's GSM/EDGE mode settings that its Radio and Demod menus read and that a GSM measurement
-// does not hold itself: the modulation schemes looked for (auto or chosen), the carrier bandpass filter, burst
+// does not hold itself: the burst type, the modulation schemes looked for (auto or chosen), the carrier bandpass filter, burst
 // alignment and search threshold, RF sync delay, AQPSK detection and SCPIR, and the EDGE Evolution licence state
 // (off: never licensed here).
 using Keysight.SA.Data;
@@ -9,6 +9,7 @@ namespace Agilent.SA.Measurements {
     public static class GsmModeSettings {
         /// <summary>Adds to the dictionary each of these settings that it lacks, at its preset.</summary>
         public static void Fill(IDataDictionary d) {
+            Add(d, new EnumParameter<Agilent.SA.Types.GsmBurstType>("BurstType", Agilent.SA.Types.GsmBurstType.Normal));
             Add(d, new BooleanParameter("ModSchemeAuto", true));
             Add(d, new EnumParameter<GsmModSchemeType>("ModScheme", GsmModSchemeType.Gmsk));
             Add(d, new BooleanParameter("ModSchemeHsrAuto", true));
