@@ -76,5 +76,50 @@ namespace MeasPresentation.Tests {
             Assert.DoesNotContain(session.OwnKeys(), k => Session.LabelOf(k) == "Trace Update");
             Assert.False(new Session("GpsaMeasViewContainer").PressHardKey("Save"));
         }
+
+        // File on the EMI monitor: its traces are numbered from 0, its limit lines from 1 on export and from 0 on import;
+        // a trace exported is read into another trace, and a limit line exported is read back into itself.
+        [Fact]
+        public void FileExportAndImportOfTheEmiMonitorRoundTripATraceAndALimitLine() {
+            Session session = new Session("MonitorSpectrumViewContainer");
+            var emi = (Agilent.SA.Measurements.IFMonitorSpectrum.MonitorSpectrumMeasurement)session.Measurement;
+            var traces = (SAListParameterArray<float>)emi.DataDictionary["DataTrace"];
+            SaveRecallService files = (SaveRecallService)InstrumentServiceProvider.GetService<ISaveRecallService>();
+            File.Delete(files.FileName(Agilent.SA.Serialize.DataContainerType.Trace, 1));
+            Assert.True(session.PressHardKey("File"));
+            Assert.True(session.PressSoftKey("Export Data"));
+            Assert.True(session.PressSoftKey("Trace"));
+            Assert.True(session.PressSoftKey("Trace 2"));
+            Assert.True(session.PressSoftKey("Save As"));
+            File.Copy(files.FileName(Agilent.SA.Serialize.DataContainerType.Trace, 1), files.FileName(Agilent.SA.Serialize.DataContainerType.Trace, 0), true);
+            Assert.NotEqual(traces[1].Value.ToArray(), traces[0].Value.ToArray());
+            Assert.True(session.PressHardKey("File"));
+            Assert.True(session.PressSoftKey("Import Data"));
+            Assert.True(session.PressSoftKey("Trace"));
+            Assert.True(session.PressSoftKey("Trace 1"));
+            Assert.True(session.PressSoftKey("Open Dots"));
+            Assert.Equal(traces[1].Value.ToArray(), traces[0].Value.ToArray());
+
+            emi.LimitHandler[0].X = new float[] { 30e6f, 300e6f };
+            emi.LimitHandler[0].Y = new System.Collections.Generic.List<float> { 40, 47 };
+            File.Delete(files.FileName(Agilent.SA.Serialize.DataContainerType.LimitLine, 0));
+            Assert.True(session.PressHardKey("File"));
+            Assert.True(session.PressSoftKey("Export Data"));
+            Assert.True(session.PressSoftKey("Limit"));
+            Assert.True(session.PressSoftKey("Limit 1"));
+            Assert.True(session.PressSoftKey("Save As"));
+            emi.LimitHandler[0].X = new float[] { 1e6f };
+            emi.LimitHandler[0].Y = new System.Collections.Generic.List<float> { 0 };
+            Assert.True(session.PressHardKey("File"));
+            Assert.True(session.PressSoftKey("Import Data"));
+            Assert.True(session.PressSoftKey("Limit"));
+            Assert.True(session.PressSoftKey("Select Limit"));
+            Assert.True(session.PressSoftKey("Limit 1"));
+            Assert.True(session.PressHardKey("File"));
+            Assert.True(session.PressSoftKey("Import Data"));
+            Assert.True(session.PressSoftKey("Open Dots"));
+            Assert.Equal(new float[] { 30e6f, 300e6f }, emi.LimitHandler[0].X);
+            Assert.Equal(new float[] { 40, 47 }, emi.LimitHandler[0].Y.ToArray());
+        }
     }
 }

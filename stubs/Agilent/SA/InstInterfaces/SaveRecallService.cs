@@ -16,8 +16,16 @@ namespace Agilent.SA.InstInterfaces {
 
         /// <summary>Registers how the owner of a kind of data writes the item of an index as a file's text, and reads it back.</summary>
         public void Register(DataContainerType type, Func<int, string> export, Action<int, string> import) {
-            _handlers[type] = new KeyValuePair<Func<int, string>, Action<int, string>>(export, import);
+            Register(type, export, import, 0);
         }
+
+        /// <summary>As Register, for an owner whose export numbers its items from exportFrom (the EMI limit lines from 1) and its import from 0.</summary>
+        public void Register(DataContainerType type, Func<int, string> export, Action<int, string> import, int exportFrom) {
+            _handlers[type] = new KeyValuePair<Func<int, string>, Action<int, string>>(export, import);
+            _exportFrom[type] = exportFrom;
+        }
+
+        private readonly Dictionary<DataContainerType, int> _exportFrom = new Dictionary<DataContainerType, int>();
 
         public string FileName(DataContainerType type, int index) {
             return Path.Combine(Folder, type + "_" + index + ".txt");
@@ -29,6 +37,7 @@ namespace Agilent.SA.InstInterfaces {
                 Post("No " + type + " data to export");
                 return false;
             }
+            index -= _exportFrom[type];
             string text;
             try {
                 text = h.Key(index);

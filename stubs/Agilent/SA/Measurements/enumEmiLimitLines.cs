@@ -1,7 +1,7 @@
-// Stand-in for the host's enumEmiLimitLines enum: the six EMI limit lines.
+// Stand-in for the host's enumEmiLimitLines enum: the six EMI limit lines, numbered from 1 (the import takes one off for its index).
 namespace Agilent.SA.Measurements {
     public enum enumEmiLimitLines {
-        One,
+        One = 1,
         Two,
         Three,
         Four,

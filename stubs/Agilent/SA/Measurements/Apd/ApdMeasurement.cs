@@ -50,7 +50,7 @@ namespace Agilent.SA.Measurements.Apd {
             d["Force Update"] = new BooleanParameterArray("Force Update", TRACE_NUM, false);
             foreach (string n in new[] { NameStrings.ApdImportDataType, NameStrings.ApdExportDataType })
                 GpsaParameters.First(d, n, typeof(ApdImportExportDataType));
-            GpsaParameters.First(d, NameStrings.ApdImportSelectedTrace, typeof(ApdTraceWAll));
+            GpsaParameters.First(d, NameStrings.ApdImportSelectedTrace, typeof(ApdTraceWOAll));
             GpsaParameters.First(d, NameStrings.ApdExportSelectedTrace, typeof(ApdTraceWAll));
             GpsaParameters.First(d, NameStrings.ApdImportSelectedLimit, typeof(ApdLimitLines));
             GpsaParameters.First(d, NameStrings.ApdExportSelectedLimit, typeof(ApdLimitLines));
@@ -113,6 +113,8 @@ namespace Agilent.SA.Measurements.Apd {
             // The limit table editor shows while it is on: the view follows its state.
             ((IBooleanParameter)d["LimitsTableEditorState"]).AfterValueChanged += (s, e) =>
                 ((IEnumParameter)d["ViewType"]).Value = ((IBooleanParameter)d["LimitsTableEditorState"]).Value ? ViewType.Table : ViewType.Meas;
+            // Its traces are what File > Export and Import write to and read from a file (one line a trace).
+            (InstrumentServiceProvider.GetService<ISaveRecallService>() as SaveRecallService)?.Register(TraceDataContainerType, WriteTraces, ReadTraces);
             RememberPresets();
             Follow((s, e) => Compute(), NameStrings.ApdRefLevel, NameStrings.XScalePerDiv, "Resolution Band Width", "Mechanical Atten", "LimitTest");
             foreach (string n in new[] { "LimitDisplay", "APD Method", "Dist Level At Prblty", "Prblty At Dist Level" })
@@ -134,11 +136,35 @@ namespace Agilent.SA.Measurements.Apd {
         /// <summary>The level in dBm that the envelope exceeds with probability p.</summary>
         public double LevelAt(double p) { return NoisePower + 10 * Math.Log10(-Math.Log(p)); }
 
-        /// <summary>The x axis (ten divisions from the reference level up), the measured trace and each limit's verdict.</summary>
+        /// <summary>The trace of an index (Measured 0, Measured2 1, ExceededLimit 2) or all (3), one line a trace of comma-separated values.</summary>
+        private string WriteTraces(int index) {
+            if (index < 0 || index > TRACE_NUM) throw new ArgumentOutOfRangeException("index");
+            System.Text.StringBuilder text = new System.Text.StringBuilder();
+            for (int i = 0; i < TRACE_NUM; i++)
+                if (index == TRACE_NUM || index == i) {
+                    List<string> values = new List<string>();
+                    foreach (double v in _traces[i].Value)
+                        values.Add(v.ToString("R", System.Globalization.CultureInfo.InvariantCulture));
+                    text.AppendLine(string.Join(",", values));
+                }
+            return text.ToString();
+        }
+
+        /// <summary>Reads the first line that WriteTraces wrote into the trace of an index (Measured 0, Measured2 1), and has it drawn.</summary>
+        private void ReadTraces(int index, string text) {
+            if (index < 0 || index >= TRACE_NUM) throw new ArgumentOutOfRangeException("index");
+            string line = text.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries)[0];
+            lock (_syncRoot)
+                _traces[index].Value = Array.ConvertAll(line.Split(','), v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture));
+            // The view redraws a trace whose Force Update is set.
+            ((IBooleanParameterArray)DataDictionary["Force Update"])[index].Value = true;
+        }
+
+        /// <summary>The x axis (ten divisions up to the reference level, as the view draws it), the measured trace and each limit's verdict.</summary>
         public void Compute() {
             lock (_syncRoot) {
                 IDataDictionary d = DataDictionary;
-                double start = Number(NameStrings.ApdRefLevel), step = 10 * Number(NameStrings.XScalePerDiv) / (TRACE_SIZE - 1);
+                double start = Number(NameStrings.ApdRefLevel) - 10 * Number(NameStrings.XScalePerDiv), step = 10 * Number(NameStrings.XScalePerDiv) / (TRACE_SIZE - 1);
                 List<double> x = new List<double>(), y = new List<double>();
                 for (int i = 0; i < TRACE_SIZE; i++) {
                     x.Add(start + i * step);

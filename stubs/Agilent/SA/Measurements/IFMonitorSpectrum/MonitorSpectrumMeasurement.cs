@@ -103,6 +103,34 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum {
                 ((IDataObject)d[name]).AfterValueChanged += (s, e) => UpdateMeters();
             UpdateMeters();
             RememberPresets(d);
+            // File > Export and Import: its traces (numbered from 0, 3 all; one line a trace) and its limit lines
+            // ("frequency,level" lines; the export numbers them from 1, the import from 0).
+            SaveRecallService files = InstrumentServiceProvider.GetService<ISaveRecallService>() as SaveRecallService;
+            if (files != null) {
+                files.Register(Agilent.SA.Serialize.DataContainerType.Trace, WriteTraces, ReadTraces);
+                files.Register(Agilent.SA.Serialize.DataContainerType.LimitLine, LimitHandler.Write, LimitHandler.Read, 1);
+            }
+        }
+
+        /// <summary>The trace of an index (0 to 2) or all (3), one line a trace of comma-separated levels.</summary>
+        private string WriteTraces(int index) {
+            if (index < 0 || index > TRACE_NUM) throw new ArgumentOutOfRangeException("index");
+            SAListParameterArray<float> traces = (SAListParameterArray<float>)DataDictionary[NameStrings.DataTrace];
+            System.Text.StringBuilder text = new System.Text.StringBuilder();
+            for (int t = 0; t < TRACE_NUM; t++)
+                if (index == TRACE_NUM || index == t)
+                    text.AppendLine(string.Join(",", Array.ConvertAll(traces[t].Value.ToArray(), v => v.ToString("R", System.Globalization.CultureInfo.InvariantCulture))));
+            return text.ToString();
+        }
+
+        /// <summary>Reads the first line that WriteTraces wrote into the trace of an index (0 to 2), and has it drawn.</summary>
+        private void ReadTraces(int index, string text) {
+            if (index < 0 || index >= TRACE_NUM) throw new ArgumentOutOfRangeException("index");
+            string line = text.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries)[0];
+            float[] values = Array.ConvertAll(line.Split(','), v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture));
+            ((SAListParameterArray<float>)DataDictionary[NameStrings.DataTrace])[index].Value = new SAListValue<float>(values);
+            _cleared[index] = false;
+            ResultsUpdated = true;
         }
 
         public SignalListDataHandler SignalListDataHandler { get; private set; }
