@@ -401,6 +401,17 @@ namespace MeasHost {
                 if (!data.Contains("NumComponentCarriers"))
                     data["NumComponentCarriers"] = new Agilent.SA.Measurements.LteAdvCevm.LteAdvCevmMeasurement().DataDictionary["NumComponentCarriers"];
             }
+            // The LTE-Advanced export reads its trace choices in the shown measurement's dictionary; a measurement other than
+            // a VSA one exports its results (LteNr): one "name,value" line a parameter, as its screen shows them.
+            if (panels == LteAdv && !Measurement.DataDictionary.Contains(Agilent.SA.Measurements.VSA.NameStringTrace.NumTraces)) {
+                IDataDictionary meas = Measurement.DataDictionary;
+                meas[Agilent.SA.Measurements.VSA.NameStringTrace.NumTraces] = 1;
+                meas[Agilent.SA.Measurements.VSA.NameStringApp.ExportTraceNum] = new Keysight.SA.Data.IntParameter(Agilent.SA.Measurements.VSA.NameStringApp.ExportTraceNum, 1, 1, 1);
+                meas[Agilent.SA.Measurements.VSA.NameStringApp.IncludeTraceHdr] = new Keysight.SA.Data.BooleanParameter(Agilent.SA.Measurements.VSA.NameStringApp.IncludeTraceHdr, true);
+                ((SaveRecallService)InstrumentServiceProvider.GetService<ISaveRecallService>()).Register(Agilent.SA.Serialize.DataContainerType.LteNr,
+                    i => string.Join(Environment.NewLine, ((Keysight.SA.Data.DataDictionary)meas).Names.OrderBy(n => n)
+                        .Select(n => meas[n] as Keysight.SA.Data.IParameter).Where(p => p != null).Select(p => p.Name + "," + p.FormattedValue)) + Environment.NewLine, null);
+            }
             SoftPanelInfo file = new SoftPanelInfo { Name = "FilePanel", Title = "File" };
             if (panels[0] != null)
                 file.AddBranchKey(BranchStyle.Normal, "Import Data", new SoftPanelActivationInfo(panels[0], ArgsOf(panels[0])));
