@@ -259,7 +259,13 @@ namespace MeasHost {
             Measurement = Measurements[containerName]();
             // The application the measurement belongs to, as the panels ask the application container for it.
             ApplicationContainer apps = InstrumentServiceProvider.GetService<IApplicationContainer>() as ApplicationContainer;
-            _mode = Measurement.ParentApplication ?? new ModeApplication(Measurement, (Measurement as Agilent.SA.Measurements.MeasurementBase)?.ApplicationName ?? "SA");
+            // The LTE-Advanced screens run in the LTE-Advanced FDD or TDD mode, named as the application names it.
+            string lteAdv = !containerName.StartsWith("LteAdv") && !containerName.StartsWith("TddLteAdv") ? null
+                : containerName.StartsWith("TddLteAdv") || containerName.Contains("TDD") ? "LTEADVTDD" : "LTEADVFDD";
+            Agilent.SA.Measurements.MeasurementBase based = Measurement as Agilent.SA.Measurements.MeasurementBase;
+            if (lteAdv != null && based != null && based.ParentApplication.Name != lteAdv)
+                based.ParentApplication = new ModeApplication(Measurement, lteAdv);
+            _mode = Measurement.ParentApplication ?? new ModeApplication(Measurement, lteAdv ?? based?.ApplicationName ?? "SA");
             if (apps != null)
                 apps.CurrentApplication = _mode;
             // The panels a container opens while it is made read the selected measurement's settings.
