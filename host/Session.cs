@@ -259,7 +259,13 @@ namespace MeasHost {
             Measurement = Measurements[containerName]();
             // The application the measurement belongs to, as the panels ask the application container for it.
             ApplicationContainer apps = InstrumentServiceProvider.GetService<IApplicationContainer>() as ApplicationContainer;
-            _mode = Measurement.ParentApplication ?? new ModeApplication(Measurement, (Measurement as Agilent.SA.Measurements.MeasurementBase)?.ApplicationName ?? "SA");
+            // The LTE-Advanced screens run in the LTE-Advanced FDD or TDD mode, named as the application names it.
+            string lteAdv = !containerName.StartsWith("LteAdv") && !containerName.StartsWith("TddLteAdv") ? null
+                : containerName.StartsWith("TddLteAdv") || containerName.Contains("TDD") ? "LTEADVTDD" : "LTEADVFDD";
+            Agilent.SA.Measurements.MeasurementBase based = Measurement as Agilent.SA.Measurements.MeasurementBase;
+            if (lteAdv != null && based != null && based.ParentApplication.Name != lteAdv)
+                based.ParentApplication = new ModeApplication(Measurement, lteAdv);
+            _mode = Measurement.ParentApplication ?? new ModeApplication(Measurement, lteAdv ?? based?.ApplicationName ?? "SA");
             if (apps != null)
                 apps.CurrentApplication = _mode;
             // The panels a container opens while it is made read the selected measurement's settings.
@@ -400,6 +406,17 @@ namespace MeasHost {
                     data["ImportRegNum"] = new Keysight.SA.Data.IntParameter("ImportRegNum", 1, 1, 6);
                 if (!data.Contains("NumComponentCarriers"))
                     data["NumComponentCarriers"] = new Agilent.SA.Measurements.LteAdvCevm.LteAdvCevmMeasurement().DataDictionary["NumComponentCarriers"];
+            }
+            // The LTE-Advanced export reads its trace choices in the shown measurement's dictionary; a measurement other than
+            // a VSA one exports its results (LteNr): one "name,value" line a parameter, as its screen shows them.
+            if (panels == LteAdv && !Measurement.DataDictionary.Contains(Agilent.SA.Measurements.VSA.NameStringTrace.NumTraces)) {
+                IDataDictionary meas = Measurement.DataDictionary;
+                meas[Agilent.SA.Measurements.VSA.NameStringTrace.NumTraces] = 1;
+                meas[Agilent.SA.Measurements.VSA.NameStringApp.ExportTraceNum] = new Keysight.SA.Data.IntParameter(Agilent.SA.Measurements.VSA.NameStringApp.ExportTraceNum, 1, 1, 1);
+                meas[Agilent.SA.Measurements.VSA.NameStringApp.IncludeTraceHdr] = new Keysight.SA.Data.BooleanParameter(Agilent.SA.Measurements.VSA.NameStringApp.IncludeTraceHdr, true);
+                ((SaveRecallService)InstrumentServiceProvider.GetService<ISaveRecallService>()).Register(Agilent.SA.Serialize.DataContainerType.LteNr,
+                    i => string.Join(Environment.NewLine, ((Keysight.SA.Data.DataDictionary)meas).Names.OrderBy(n => n)
+                        .Select(n => meas[n] as Keysight.SA.Data.IParameter).Where(p => p != null).Select(p => p.Name + "," + p.FormattedValue)) + Environment.NewLine, null);
             }
             SoftPanelInfo file = new SoftPanelInfo { Name = "FilePanel", Title = "File" };
             if (panels[0] != null)
