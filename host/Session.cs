@@ -265,6 +265,9 @@ namespace MeasHost {
             Agilent.SA.Measurements.MeasurementBase based = Measurement as Agilent.SA.Measurements.MeasurementBase;
             if (lteAdv != null && based != null && based.ParentApplication.Name != lteAdv)
                 based.ParentApplication = new ModeApplication(Measurement, lteAdv);
+            // The IQ analyzer screens run in the IQ analyzer mode, the application with the IQ capture buffer.
+            if (IqScreens.Contains(containerName) && based != null)
+                based.ParentApplication = new IQCaptureApplication(Measurement, based.ApplicationName);
             _mode = Measurement.ParentApplication ?? new ModeApplication(Measurement, lteAdv ?? based?.ApplicationName ?? "SA");
             if (apps != null)
                 apps.CurrentApplication = _mode;
@@ -325,7 +328,7 @@ namespace MeasHost {
         }
 
         // The application's File menu: the Import Data and Export Data panels of each screen's mode, by container name
-        // (null where the mode has no such panel: the IQ analyzer screens import only).
+        // (null where the mode has no such panel).
         private static readonly Type[] Dvb = { typeof(DVBImportPanel), typeof(DVBExportPanel) };
         private static readonly Type[] Isdb = { typeof(ISDBImportPanel), typeof(ISDBExportPanel) };
         private static readonly Type[] DvCommon = { typeof(DigitalVideoCommonImportPanel), typeof(DigitalVideoCommonExportPanel) };
@@ -335,7 +338,7 @@ namespace MeasHost {
         private static readonly Type[] Vsa = { typeof(Agilent.SA.UI.VSA.SoftPanels.ImportDataPanel), typeof(Agilent.SA.UI.VSA.SoftPanels.ExportDataPanel) };
         private static readonly Type[] LteAdv = { typeof(Agilent.SA.Measurements.LteAdvCommon.LteAdvImportDataPanelInfo), typeof(Agilent.SA.Measurements.LteAdvCommon.LteAdvExportDataPanelInfo) };
         private static readonly Type[] Emi = { typeof(EmiImportDataPanelInfo), typeof(EmiExportDataPanelInfo) };
-        private static readonly Type[] Soapp = { typeof(SoappImportPanel), null };
+        private static readonly Type[] Soapp = { typeof(SoappImportPanel), typeof(SoappExportPanel) };
         private static readonly Dictionary<string, Type[]> DataPanels = new Dictionary<string, Type[]> {
             { "EVMDigitalVideoViewContainer", Dvb }, { "T2EVMViewContainer", Dvb }, { "DigitalVideoAcprViewContainer", Dvb },
             { "DigitalVideoChpViewContainer", Dvb }, { "DigitalVideoCcdfViewContainer", Dvb }, { "DigitalVideoSemViewContainer", Dvb },
@@ -418,6 +421,9 @@ namespace MeasHost {
                     i => string.Join(Environment.NewLine, ((Keysight.SA.Data.DataDictionary)meas).Names.OrderBy(n => n)
                         .Select(n => meas[n] as Keysight.SA.Data.IParameter).Where(p => p != null).Select(p => p.Name + "," + p.FormattedValue)) + Environment.NewLine, null);
             }
+            // The IQ analyzer's capture buffer file: written from the shown measurement's samples, read back into them.
+            if (_mode is IQCaptureApplication)
+                ((IQCaptureApplication)_mode).RegisterCaptureBuffer((SaveRecallService)InstrumentServiceProvider.GetService<ISaveRecallService>());
             SoftPanelInfo file = new SoftPanelInfo { Name = "FilePanel", Title = "File" };
             if (panels[0] != null)
                 file.AddBranchKey(BranchStyle.Normal, "Import Data", new SoftPanelActivationInfo(panels[0], ArgsOf(panels[0])));

@@ -121,5 +121,32 @@ namespace MeasPresentation.Tests {
             Assert.Equal(new float[] { 30e6f, 300e6f }, emi.LimitHandler[0].X);
             Assert.Equal(new float[] { 40, 47 }, emi.LimitHandler[0].Y.ToArray());
         }
+
+        // File on the IQ analyzer waveform: the capture buffer exported writes the capture's I/Q samples, and importing it after
+        // a new capture brings those samples, and the results computed from them, back on the screen.
+        [Fact]
+        public void FileExportAndImportOfTheIQAnalyzerRoundTripTheCaptureBuffer() {
+            Session session = new Session("IQAnalyzerWaveformViewContainer");
+            Agilent.SA.Measurements.Waveform.WaveformMeas wave = (Agilent.SA.Measurements.Waveform.WaveformMeas)session.Measurement;
+            SaveRecallService files = (SaveRecallService)InstrumentServiceProvider.GetService<ISaveRecallService>();
+            File.Delete(files.FileName(Agilent.SA.Serialize.DataContainerType.IqCaptureBuffer, 0));
+            float[] captured = wave.IQSamples;
+            double mean = ((IAmplitudeParameter)wave.DataDictionary["WAV_MeanPwr"]).Value;
+
+            Assert.True(session.PressHardKey("File"));
+            Assert.True(session.PressSoftKey("Export Data"));
+            Assert.True(session.PressSoftKey("Capture Buffer"));
+            Assert.True(session.PressSoftKey("Save As..."));
+            Assert.True(File.Exists(files.FileName(Agilent.SA.Serialize.DataContainerType.IqCaptureBuffer, 0)));
+
+            wave.Acquire();
+            Assert.NotEqual(captured, wave.IQSamples);
+            Assert.True(session.PressHardKey("File"));
+            Assert.True(session.PressSoftKey("Import Data"));
+            Assert.True(session.PressSoftKey("Open..."));
+            Assert.Equal(captured, wave.IQSamples);
+            Assert.Equal(captured, ((IIQCaptureApplication)wave.ParentApplication).CaptureBuffer);
+            Assert.Equal(mean, ((IAmplitudeParameter)wave.DataDictionary["WAV_MeanPwr"]).Value, 3);
+        }
     }
 }

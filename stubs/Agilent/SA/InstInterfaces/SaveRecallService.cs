@@ -28,6 +28,8 @@ namespace Agilent.SA.InstInterfaces {
         private readonly Dictionary<DataContainerType, int> _exportFrom = new Dictionary<DataContainerType, int>();
 
         public string FileName(DataContainerType type, int index) {
+            // The export panel's capture buffer kind and the import panel's are one file.
+            if (type == DataContainerType.IQCaptureBufferCorrections) type = DataContainerType.IqCaptureBuffer;
             return Path.Combine(Folder, type + "_" + index + ".txt");
         }
 

@@ -1,7 +1,7 @@
 // Stand-in for the engine's complex spectrum measurement: the I/Q analyzer's settings (those of the waveform
 // measurement) plus the spectrum's own. Each capture is computed from its settings: the receiver noise over the
 // set span as I and Q traces and as a spectrum in the resolution bandwidth (and its average); markers read the
-// spectrum at their frequencies.
+// spectrum at their frequencies. Loaded I/Q samples (an import) give the spectrum of the samples.
 using System;
 using System.Collections;
 using System.Linq;
@@ -122,50 +122,81 @@ namespace Agilent.SA.Measurements.ComplexSpectrum {
         /// <summary>Takes a new spectrum from the present center, span and resolution bandwidth.</summary>
         public void AcquireSpectrum() {
             lock (DisplaySyncRoot) {
-                double center = ((IFrequencyParameter)_d["Center Frequency"]).Value;
-                double span = ((IFrequencyParameter)_d["SPEC_Span"]).Value;
                 double rbw = ((IFrequencyParameter)_d["SPEC_ResBw"]).Value;
                 double level = NoiseDensity + 10 * System.Math.Log10(rbw);
                 Random random = new Random(++_captures);
                 float[] live = new float[Points];
-                float[] avg = ((NativeSingleListParameter)_d["SPEC_AvgSpectrumTrace"]).Value;
-                bool averaging = ((IBooleanParameter)_d["Average State"]).Value && avg.Length == Points;
-                float[] average = new float[Points];
                 for (int k = 0; k < Points; k++) {
                     // The power of complex Gaussian noise in one bin is exponentially distributed.
                     double p = -System.Math.Log(1 - random.NextDouble());
                     live[k] = (float)(level + 10 * System.Math.Log10(System.Math.Max(p, 1e-12)));
-                    average[k] = averaging ? (avg[k] + live[k]) / 2 : live[k];
                 }
-                foreach (SpecDeltaTraceHolder h in ResultTraceHolders) {
-                    h.StartFrequency = center - span / 2;
-                    h.Span = span;
-                    h.NumberOfPoints = Points;
-                    h.ValidNumberOfPoints = Points;
-                }
-                // Auto scaling puts the reference (top line) at the 10 dB step above the spectrum's highest point.
-                if (((IBooleanParameter)_d["SPEC_YAutoScale"]).Value)
-                    ((IAmplitudeParameter)_d["YRefValue"]).Value = 10 * System.Math.Ceiling(live.Max() / 10);
-                ResultTraceHolders[0].ResultTrace = live;
-                ResultTraceHolders[1].ResultTrace = average;
-                ((NativeSingleListParameter)_d["SPEC_SpectrumTrace"]).Value = live;
-                ((NativeSingleListParameter)_d["SPEC_AvgSpectrumTrace"]).Value = average;
-                ((NativeSingleListParameter)_d["SPEC_ITrace"]).Value = ((NativeSingleListParameter)_d["WAV_ITrace"]).Value;
-                ((NativeSingleListParameter)_d["SPEC_QTrace"]).Value = ((NativeSingleListParameter)_d["WAV_QTrace"]).Value;
-                ((IFrequencyParameter)_d["SPEC_StartFreq"]).Value = center - span / 2;
-                ((IFrequencyParameter)_d["SPEC_Used_CenterFrequency"]).Value = center;
-                ((IFrequencyParameter)_d["SPEC_Used_Span"]).Value = span;
-                ((IFrequencyParameter)_d["SPEC_Used_DeltaFreq"]).Value = span / (Points - 1);
-                ((IFrequencyParameter)_d["SPEC_Used_ENBW"]).Value = rbw;
-                ((ITimeParameter)_d["SPEC_Used_SweepTime"]).Value = 1 / rbw;
-                // The I/Q traces are the waveform capture's, sampled at its interval.
-                ((ITimeParameter)_d["SPEC_Used_DeltaTime"]).Value = ((ITimeParameter)_d["WAV_SampleInterval"]).Value;
-                ResolveSpectrumMarkers();
-                // The spectrum waits to be drawn.
-                ((IBooleanParameter)_d["SPEC_PendingUpdateUI"]).Value = true;
+                ShowSpectrum(live);
             }
             IBooleanParameter updated = (IBooleanParameter)_d["SPEC_ResultsUpdated"];
             updated.Value = !updated.Value;
+        }
+
+        /// <summary>The capture's samples loaded (an import): the I/Q traces, and the spectrum computed from them over the set span.</summary>
+        public override void LoadIQSamples(float[] iq) {
+            base.LoadIQSamples(iq);
+            lock (DisplaySyncRoot) {
+                double span = ((IFrequencyParameter)_d["SPEC_Span"]).Value;
+                double interval = ((ITimeParameter)_d["WAV_SampleInterval"]).Value;
+                int n = iq.Length / 2;
+                float[] live = new float[Points];
+                for (int k = 0; k < Points; k++) {
+                    // The samples' power at the bin's offset from the center (dBm on 50 ohms).
+                    double w = -2 * System.Math.PI * (-span / 2 + span * k / (Points - 1)) * interval, re = 0, im = 0;
+                    for (int t = 0; t < n; t++) {
+                        double c = System.Math.Cos(w * t), s = System.Math.Sin(w * t);
+                        re += iq[2 * t] * c - iq[2 * t + 1] * s;
+                        im += iq[2 * t] * s + iq[2 * t + 1] * c;
+                    }
+                    live[k] = (float)(10 * System.Math.Log10(System.Math.Max((re * re + im * im) / ((double)n * n) / 50 * 1000, 1e-30)));
+                }
+                ShowSpectrum(live);
+            }
+            IBooleanParameter updated = (IBooleanParameter)_d["SPEC_ResultsUpdated"];
+            updated.Value = !updated.Value;
+        }
+
+        // Shows a spectrum (and its average with the last one, where averaging is on) as the present results.
+        private void ShowSpectrum(float[] live) {
+            double center = ((IFrequencyParameter)_d["Center Frequency"]).Value;
+            double span = ((IFrequencyParameter)_d["SPEC_Span"]).Value;
+            double rbw = ((IFrequencyParameter)_d["SPEC_ResBw"]).Value;
+            float[] avg = ((NativeSingleListParameter)_d["SPEC_AvgSpectrumTrace"]).Value;
+            bool averaging = ((IBooleanParameter)_d["Average State"]).Value && avg.Length == Points;
+            float[] average = new float[Points];
+            for (int k = 0; k < Points; k++)
+                average[k] = averaging ? (avg[k] + live[k]) / 2 : live[k];
+            foreach (SpecDeltaTraceHolder h in ResultTraceHolders) {
+                h.StartFrequency = center - span / 2;
+                h.Span = span;
+                h.NumberOfPoints = Points;
+                h.ValidNumberOfPoints = Points;
+            }
+            // Auto scaling puts the reference (top line) at the 10 dB step above the spectrum's highest point.
+            if (((IBooleanParameter)_d["SPEC_YAutoScale"]).Value)
+                ((IAmplitudeParameter)_d["YRefValue"]).Value = 10 * System.Math.Ceiling(live.Max() / 10);
+            ResultTraceHolders[0].ResultTrace = live;
+            ResultTraceHolders[1].ResultTrace = average;
+            ((NativeSingleListParameter)_d["SPEC_SpectrumTrace"]).Value = live;
+            ((NativeSingleListParameter)_d["SPEC_AvgSpectrumTrace"]).Value = average;
+            ((NativeSingleListParameter)_d["SPEC_ITrace"]).Value = ((NativeSingleListParameter)_d["WAV_ITrace"]).Value;
+            ((NativeSingleListParameter)_d["SPEC_QTrace"]).Value = ((NativeSingleListParameter)_d["WAV_QTrace"]).Value;
+            ((IFrequencyParameter)_d["SPEC_StartFreq"]).Value = center - span / 2;
+            ((IFrequencyParameter)_d["SPEC_Used_CenterFrequency"]).Value = center;
+            ((IFrequencyParameter)_d["SPEC_Used_Span"]).Value = span;
+            ((IFrequencyParameter)_d["SPEC_Used_DeltaFreq"]).Value = span / (Points - 1);
+            ((IFrequencyParameter)_d["SPEC_Used_ENBW"]).Value = rbw;
+            ((ITimeParameter)_d["SPEC_Used_SweepTime"]).Value = 1 / rbw;
+            // The I/Q traces are the waveform capture's, sampled at its interval.
+            ((ITimeParameter)_d["SPEC_Used_DeltaTime"]).Value = ((ITimeParameter)_d["WAV_SampleInterval"]).Value;
+            ResolveSpectrumMarkers();
+            // The spectrum waits to be drawn.
+            ((IBooleanParameter)_d["SPEC_PendingUpdateUI"]).Value = true;
         }
 
         /// <summary>Each marker that is on reads the spectrum (or its average) at its frequency.</summary>

@@ -2,6 +2,7 @@
 // measurement's dictionary) plus the waveform's own. Each capture is computed from its settings: the receiver
 // noise in the information bandwidth sampled at the sample rate over the capture time, as I and Q traces, the RF
 // envelope in dBm and its mean, peak-to-mean, highest and lowest powers; markers read the traces at their times.
+// Its I/Q samples are the capture buffer: samples loaded into it (an import) give the same results.
 using System;
 using System.Collections;
 using Agilent.SA.Application.Acquisition;
@@ -11,7 +12,7 @@ using Keysight.SA.Data;
 using static Agilent.SA.Measurements.GpsaParameters;
 
 namespace Agilent.SA.Measurements.Waveform {
-    public class WaveformMeas : MeasurementBase {
+    public class WaveformMeas : MeasurementBase, IIQCaptureMeasurement {
         public const int MarkerCount = 12;
         /// <summary>Receiver noise density at the input (dBm/Hz).</summary>
         public const double NoiseDensity = -174 + 20;
@@ -171,53 +172,91 @@ namespace Agilent.SA.Measurements.Waveform {
                 double noiseDbm = NoiseDensity + 10 * System.Math.Log10(infoBw);
                 double vrms = System.Math.Sqrt(System.Math.Pow(10, noiseDbm / 10) / 1000 * 50);
                 Random random = new Random(++_captures);
-                float[] iTrace = new float[n], qTrace = new float[n], env = new float[n];
-                double sum = 0, max = double.MinValue, min = double.MaxValue;
+                float[] iTrace = new float[n], qTrace = new float[n];
                 for (int k = 0; k < n; k++) {
                     iTrace[k] = (float)(Gauss(random) * vrms / System.Math.Sqrt(2));
                     qTrace[k] = (float)(Gauss(random) * vrms / System.Math.Sqrt(2));
-                    double watts = ((double)iTrace[k] * iTrace[k] + (double)qTrace[k] * qTrace[k]) / 50;
-                    sum += watts;
-                    env[k] = (float)(10 * System.Math.Log10(System.Math.Max(watts, 1e-30) * 1000));
-                    max = System.Math.Max(max, env[k]);
-                    min = System.Math.Min(min, env[k]);
                 }
-                double mean = 10 * System.Math.Log10(sum / n * 1000);
-                double peakIQ = 0;
-                for (int k = 0; k < n; k++)
-                    peakIQ = System.Math.Max(peakIQ, System.Math.Max(System.Math.Abs(iTrace[k]), System.Math.Abs(qTrace[k])));
-                ((IFrequencyParameter)_d["WAV_SampleRate"]).Value = rate;
-                ((ITimeParameter)_d["WAV_SampleInterval"]).Value = interval;
-                ((ITimeParameter)_d["WAV_StopTime"]).Value = capture;
-                ((IIntParameter)_d["WAV_ActualAcqPoints"]).Value = n;
-                ((NativeSingleListParameter)_d["WAV_ITrace"]).Value = iTrace;
-                ((NativeSingleListParameter)_d["WAV_QTrace"]).Value = qTrace;
-                ((NativeSingleListParameter)_d["WAV_RfEnvelopeTrace"]).Value = env;
-                ((IAmplitudeParameter)_d["WAV_MeanPwr"]).Value = mean;
-                ((IAmplitudeParameter)_d["WAV_MaxCurPwr"]).Value = max;
-                ((IAmplitudeParameter)_d["WAV_MinCUrPwr"]).Value = min;
-                double fullScale = ((IAmplitudeParameter)_d["dBFs"]).Value;
-                ((IAmplitudeParameter)_d["WAV_MaxCurrentIQPwr"]).Value = max - fullScale;
-                ((IAmplitudeParameter)_d["WAV_MinCurrentIQPwr"]).Value = min - fullScale;
-                ((IRelativeAmplitudeParameter)_d["WAV_PeakToMean"]).Value = max - mean;
-                // An auto scaled time axis spans the capture.
-                foreach (string view in new[] { "RfEnv", "IQ" })
-                    if (((IBooleanParameter)_d["WAV_XAutoScale_" + view]).Value) {
-                        ((ITimeParameter)_d["WAV_XRefLevel_" + view]).Value = 0;
-                        ((ITimeParameter)_d["WAV_XScalePerDiv_" + view]).Value = capture / 10;
-                    }
-                // Auto scaling puts the envelope's top line at the 10 dB step above its highest point.
-                if (((IBooleanParameter)_d["WAV_YAutoScale_RfEnv"]).Value)
-                    ((IAmplitudeParameter)_d["WAV_YRefLevel_RfEnv"]).Value = 10 * System.Math.Ceiling(max / 10);
-                // and the I/Q graph's divisions about its centre hold the largest I or Q value.
-                if (((IBooleanParameter)_d["WAV_YAutoScale_IQ"]).Value)
-                    ((IAmplitudeParameter)_d["WAV_YScalePerDiv_IQ"]).Value = peakIQ / 4;
-                ResolveMarkers();
-                // The capture waits to be drawn.
-                ((IBooleanParameter)_d[ParameterNames.WAV_PendingUpdateUI]).Value = true;
+                Compute(iTrace, qTrace, interval, capture);
             }
             IBooleanParameter updated = (IBooleanParameter)_d[ParameterNames.WAV_ResultsUpdated];
             updated.Value = !updated.Value;
+        }
+
+        /// <summary>The capture's I/Q samples (I and Q interleaved), as the capture buffer holds them.</summary>
+        public float[] IQSamples {
+            get {
+                float[] i = ((NativeSingleListParameter)_d["WAV_ITrace"]).Value, q = ((NativeSingleListParameter)_d["WAV_QTrace"]).Value;
+                float[] iq = new float[2 * i.Length];
+                for (int k = 0; k < i.Length; k++) {
+                    iq[2 * k] = i[k];
+                    iq[2 * k + 1] = q[k];
+                }
+                return iq;
+            }
+        }
+
+        /// <summary>Takes the I/Q samples given (I and Q interleaved, at the present sample interval) as the capture, and marks the results updated.</summary>
+        public virtual void LoadIQSamples(float[] iq) {
+            lock (DisplaySyncRoot) {
+                int n = iq.Length / 2;
+                float[] iTrace = new float[n], qTrace = new float[n];
+                for (int k = 0; k < n; k++) {
+                    iTrace[k] = iq[2 * k];
+                    qTrace[k] = iq[2 * k + 1];
+                }
+                double interval = ((ITimeParameter)_d["WAV_SampleInterval"]).Value;
+                Compute(iTrace, qTrace, interval, n * interval);
+            }
+            IBooleanParameter updated = (IBooleanParameter)_d[ParameterNames.WAV_ResultsUpdated];
+            updated.Value = !updated.Value;
+        }
+
+        // The results of a capture of I/Q samples at an interval: the envelope, its powers, the axes' auto scales and the markers.
+        private void Compute(float[] iTrace, float[] qTrace, double interval, double capture) {
+            int n = iTrace.Length;
+            float[] env = new float[n];
+            double sum = 0, max = double.MinValue, min = double.MaxValue;
+            for (int k = 0; k < n; k++) {
+                double watts = ((double)iTrace[k] * iTrace[k] + (double)qTrace[k] * qTrace[k]) / 50;
+                sum += watts;
+                env[k] = (float)(10 * System.Math.Log10(System.Math.Max(watts, 1e-30) * 1000));
+                max = System.Math.Max(max, env[k]);
+                min = System.Math.Min(min, env[k]);
+            }
+            double mean = 10 * System.Math.Log10(sum / n * 1000);
+            double peakIQ = 0;
+            for (int k = 0; k < n; k++)
+                peakIQ = System.Math.Max(peakIQ, System.Math.Max(System.Math.Abs(iTrace[k]), System.Math.Abs(qTrace[k])));
+            ((IFrequencyParameter)_d["WAV_SampleRate"]).Value = 1 / interval;
+            ((ITimeParameter)_d["WAV_SampleInterval"]).Value = interval;
+            ((ITimeParameter)_d["WAV_StopTime"]).Value = capture;
+            ((IIntParameter)_d["WAV_ActualAcqPoints"]).Value = n;
+            ((NativeSingleListParameter)_d["WAV_ITrace"]).Value = iTrace;
+            ((NativeSingleListParameter)_d["WAV_QTrace"]).Value = qTrace;
+            ((NativeSingleListParameter)_d["WAV_RfEnvelopeTrace"]).Value = env;
+            ((IAmplitudeParameter)_d["WAV_MeanPwr"]).Value = mean;
+            ((IAmplitudeParameter)_d["WAV_MaxCurPwr"]).Value = max;
+            ((IAmplitudeParameter)_d["WAV_MinCUrPwr"]).Value = min;
+            double fullScale = ((IAmplitudeParameter)_d["dBFs"]).Value;
+            ((IAmplitudeParameter)_d["WAV_MaxCurrentIQPwr"]).Value = max - fullScale;
+            ((IAmplitudeParameter)_d["WAV_MinCurrentIQPwr"]).Value = min - fullScale;
+            ((IRelativeAmplitudeParameter)_d["WAV_PeakToMean"]).Value = max - mean;
+            // An auto scaled time axis spans the capture.
+            foreach (string view in new[] { "RfEnv", "IQ" })
+                if (((IBooleanParameter)_d["WAV_XAutoScale_" + view]).Value) {
+                    ((ITimeParameter)_d["WAV_XRefLevel_" + view]).Value = 0;
+                    ((ITimeParameter)_d["WAV_XScalePerDiv_" + view]).Value = capture / 10;
+                }
+            // Auto scaling puts the envelope's top line at the 10 dB step above its highest point.
+            if (((IBooleanParameter)_d["WAV_YAutoScale_RfEnv"]).Value)
+                ((IAmplitudeParameter)_d["WAV_YRefLevel_RfEnv"]).Value = 10 * System.Math.Ceiling(max / 10);
+            // and the I/Q graph's divisions about its centre hold the largest I or Q value.
+            if (((IBooleanParameter)_d["WAV_YAutoScale_IQ"]).Value)
+                ((IAmplitudeParameter)_d["WAV_YScalePerDiv_IQ"]).Value = peakIQ / 4;
+            ResolveMarkers();
+            // The capture waits to be drawn.
+            ((IBooleanParameter)_d[ParameterNames.WAV_PendingUpdateUI]).Value = true;
         }
 
         /// <summary>Each marker that is on reads the traces at its time: the envelope (dBm), I and Q (V).</summary>
