@@ -259,9 +259,7 @@ namespace MeasHost {
             Measurement = Measurements[containerName]();
             // The application the measurement belongs to, as the panels ask the application container for it.
             ApplicationContainer apps = InstrumentServiceProvider.GetService<IApplicationContainer>() as ApplicationContainer;
-            // The LTE-Advanced screens run in the LTE-Advanced FDD or TDD mode, named as the application names it.
-            string lteAdv = !containerName.StartsWith("LteAdv") && !containerName.StartsWith("TddLteAdv") ? null
-                : containerName.StartsWith("TddLteAdv") || containerName.Contains("TDD") ? "LTEADVTDD" : "LTEADVFDD";
+            string lteAdv = LteAdvModeName(containerName);
             Agilent.SA.Measurements.MeasurementBase based = Measurement as Agilent.SA.Measurements.MeasurementBase;
             if (lteAdv != null && based != null && based.ParentApplication.Name != lteAdv)
                 based.ParentApplication = new ModeApplication(Measurement, lteAdv);
@@ -473,15 +471,23 @@ namespace MeasHost {
             return true;
         }
 
+        // The LTE-Advanced screens run in the LTE-Advanced FDD or TDD mode, named as the application names it; null for other screens.
+        private static string LteAdvModeName(string containerName) {
+            if (!containerName.StartsWith("LteAdv") && !containerName.StartsWith("TddLteAdv"))
+                return null;
+            return containerName.StartsWith("TddLteAdv") || containerName.Contains("TDD") ? "LTEADVTDD" : "LTEADVFDD";
+        }
+
         // Mode Setup: the panel of the screen's mode.
         private SoftPanelActivationInfo ModeSetupPanel() {
             string name = KeyOf(Container.GetType()) ?? "";
             IDataDictionary data = View.PanelBase.DataDictionary;
-            if (name.StartsWith("LteAdv") || name.StartsWith("TddLteAdv")) {
+            string lteAdv = LteAdvModeName(name);
+            if (lteAdv != null) {
                 // The LTE-Advanced panel tells FDD from TDD by its mode's name.
                 Keysight.SA.Data.DataDictionary dic = data as Keysight.SA.Data.DataDictionary;
                 if (dic != null && dic.Parent == null)
-                    dic.Parent = new Keysight.SA.Data.DataDictionary(name.StartsWith("TddLteAdv") || name.Contains("TDD") ? "LTEADVTDD" : "LTEADVFDD");
+                    dic.Parent = new Keysight.SA.Data.DataDictionary(lteAdv);
                 return new SoftPanelActivationInfo(typeof(Agilent.SA.Measurements.LteAdvCommon.LteAdvModeSetupPanelInfo));
             }
             if (name.StartsWith("Msr")) {

@@ -179,8 +179,6 @@ namespace Agilent.SA.Application.Controls {
             _selectedWindow = System.Math.Max(1, System.Math.Min(activeWindow, _windows.Count));
             ResumeLayout(false);
             SizeLayout();
-            if (Visible && IsHandleCreated)
-                ConnectWindows();
         }
 
         /// <summary>Returns the view to its first window.</summary>
