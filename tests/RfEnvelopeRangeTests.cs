@@ -46,6 +46,21 @@ namespace MeasPresentation.Tests {
             Assert.Equal(5 * scale, graph.XStop, 9);
         }
 
+        // Power steps: the chip power graph hangs from the Ref Value entered (Top) and starts at the capture's start (Left).
+        [Fact]
+        public void PowerStepEnvelopeHangsFromTheRefValueEntered() {
+            Session session = _session = new Session("PowerStepViewContainer", true);
+            session.PressHardKey("Amplitude");
+            Assert.True(session.PressSoftKey("Ref Value"));
+            session.Enter("-5 dBm");
+            Application.DoEvents();
+
+            Agilent.SA.Graph.PconRfEnvelopeGraph graph = All<Agilent.SA.Graph.PconRfEnvelopeGraph>(session.Container).Single();
+            Assert.Equal(-5, graph.YTop, 6);
+            Assert.Equal(-105, graph.YBottom, 6);
+            Assert.Equal(0, graph.XStart, 9);
+        }
+
         // GSM power vs time: the amplitude axis hangs from the reference at Top, and rises from it at Bottom.
         [Fact]
         public void PvTEnvelopeAmplitudeAxisFollowsTheReferencePosition() {

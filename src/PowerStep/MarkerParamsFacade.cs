@@ -587,6 +587,17 @@ namespace Agilent.SA.Measurements.PowerStep
                         }
                         break;
 
+                    case MarkerType.Off:
+                        if (isRfEnvelopeTrace)
+                        {
+                            m_rfEnvelopeGraph.Markers[index].Mode = MarkerMode.Off;
+                        }
+                        else
+                        {
+                            m_phaseErrorGraph.Markers[index].Mode = MarkerMode.Off;
+                        }
+                        break;
+
                     default:
                         throw new Exception("MarkerParamsFacade.MarkerTypeArray_ValueChanged: This MarkerType is not supported.");
                 }

@@ -7,6 +7,7 @@ namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public class PconGraph : Xsa.Presentation.DrawEngineBase.DrawEngineGraph {
         public PconGraph() : base(3) {
+            XUnit = "s";
         }
 
         public TextDisplay TitleText { get; } = new TextDisplay("", "");

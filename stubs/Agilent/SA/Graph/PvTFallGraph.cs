@@ -3,6 +3,7 @@ namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public class PvTFallGraph : Xsa.Presentation.DrawEngineBase.DrawEngineGraph {
         public PvTFallGraph() : base(5) {
+            XUnit = "s";
         }
     }
 }

@@ -3,6 +3,7 @@ namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public class PvTRFEnvelopeGraph : Xsa.Presentation.DrawEngineBase.DrawEngineGraph {
         public PvTRFEnvelopeGraph() : base(5) {
+            XUnit = "s";
         }
     }
 }

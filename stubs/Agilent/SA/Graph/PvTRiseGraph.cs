@@ -3,6 +3,7 @@ namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public class PvTRiseGraph : Xsa.Presentation.DrawEngineBase.DrawEngineGraph {
         public PvTRiseGraph() : base(5) {
+            XUnit = "s";
         }
     }
 }

@@ -1,8 +1,8 @@
 // Stand-in for the host's power step x reference position.
 namespace Agilent.SA.Measurements.PowerStep {
     public enum EnumXRefPosition {
-        Center,
         Left,
+        Center,
         Right,
     }
 }

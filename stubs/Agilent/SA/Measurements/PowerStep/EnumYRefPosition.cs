@@ -1,8 +1,8 @@
 // Stand-in for the host's power step y reference position.
 namespace Agilent.SA.Measurements.PowerStep {
     public enum EnumYRefPosition {
-        Bottom,
-        Center,
         Top,
+        Center,
+        Bottom,
     }
 }
