@@ -262,6 +262,21 @@ namespace MeasPresentation.Tests {
             Assert.False(session.Panel.VisibleKeys.Single(k => k.Label == "Start Freq").Enabled);
         }
 
+        // Noise figure: Trace > Select Trace steps the trace 2, 1 (the graphs' names of a trace are that trace), the Trace
+        // menu opens after each step, and View Blank shows the selected trace's state.
+        [Fact]
+        public void NoiseFigureSelectTraceStepsBetweenTheTwoTracesAndViewBlankFollows() {
+            Session session = new Session("NoiseFigureViewContainer");
+            Get<IEnumParameterArray>(session, "ViewBlankSelection")[1].Value = Agilent.SA.Measurements.NoiseFigure.NoiseFigureEnums.ViewBlankSelections.Blank;
+            foreach (string trace in new[] { "2", "1" }) {
+                Assert.True(session.PressHardKey("Trace"));
+                Assert.True(session.PressSoftKey("Select Trace"));
+                Assert.True(session.PressHardKey("Trace"));
+                Assert.Equal(trace, session.Panel.VisibleKeys.Single(k => k.Label == "Select Trace").StateText);
+                Assert.Equal(trace == "2" ? "Blank" : "TraceOn", session.Panel.VisibleKeys.Single(k => k.Label == "View Blank").StateText);
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> Descendants(Control c) {
             yield return c;
             foreach (Control child in c.Controls)

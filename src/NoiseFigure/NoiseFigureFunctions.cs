@@ -159,7 +159,6 @@ namespace Agilent.SA.Measurements.NoiseFigure
             switch ((NoiseFigureEnums.MarkerTraceEnum)dd.SafeGet<IEnumParameter>(NameStrings.SelectedTrace).Value)
             {
                 case NoiseFigureEnums.MarkerTraceEnum.Trace2:
-                case NoiseFigureEnums.MarkerTraceEnum.Result2:
                     return 1;
             }
             return 0;

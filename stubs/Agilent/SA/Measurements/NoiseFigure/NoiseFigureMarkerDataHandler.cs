@@ -19,7 +19,7 @@ namespace Agilent.SA.Measurements.NoiseFigure {
         /// <summary>The trace (1 upper, 2 lower) that marker index (from 0) is on.</summary>
         public int GetMarkerTrace(int index) {
             MarkerTraceEnum trace = (MarkerTraceEnum)m_data.SafeGet<IEnumParameterArray>("MarkerTraceEnum")[index].Value;
-            return trace == MarkerTraceEnum.Trace2 || trace == MarkerTraceEnum.Result2 ? 2 : 1;
+            return trace == MarkerTraceEnum.Trace2 ? 2 : 1;
         }
 
         /// <summary>The value of trace (0 upper, 1 lower) at marker (from 1); for a delta marker, less the reference marker's.</summary>
