@@ -574,9 +574,12 @@ namespace MeasHost {
             return (key.Text ?? "").Replace('\n', ' ');
         }
 
-        /// <summary>A key's state as `show` prints it: the names of its state's flags (the stand-in's state names several flags of value 0).</summary>
+        /// <summary>A key's state as `show` prints it, as a user reads it: its data text where it shows one, "selected" for the
+        /// chosen key (as the panel infos read it), else nothing.</summary>
         public static string StateOf(SoftKey key) {
-            return string.Join(", ", key.KeyState.ToString().Split(',').Select(n => n.Trim()).Where(n => (int)Enum.Parse(typeof(SoftKeyStates), n) != 0));
+            if (key.DataEnabled && !string.IsNullOrEmpty(key.DataText))
+                return key.DataText;
+            return key.SelectedKeyState || OneOfNSelectionSoftKeyInfo.IsLit(key.KeyState) ? "selected" : "";
         }
 
         /// <summary>Presses a hard key; Mode Setup, System and File open the application's own panels.</summary>

@@ -148,5 +148,31 @@ namespace MeasPresentation.Tests {
             Assert.Equal(captured, ((IIQCaptureApplication)wave.ParentApplication).CaptureBuffer);
             Assert.Equal(mean, ((IAmplitudeParameter)wave.DataDictionary["WAV_MeanPwr"]).Value, 3);
         }
+
+        // File > Import Data on the VSA screen: the trace key shows its label lines (not the control's name that its designer
+        // code sets after them), and pressed by them it opens the data registers.
+        [Fact]
+        public void VsaImportDataTraceKeyShowsItsLabelLines() {
+            Session session = new Session("VsaMeasViewContainer");
+            Assert.True(session.PressHardKey("File"));
+            Assert.True(session.PressSoftKey("Import Data"));
+            Assert.Contains(session.OwnKeys(), k => Session.LabelOf(k) == "Trace (to)");
+            Assert.True(session.PressSoftKey("Trace (to)"));
+            Assert.IsType<Agilent.SA.UI.VSA.SoftPanels.ImportRegPanel>(session.View.PanelBase.CurrentContext);
+        }
+
+        // File > Import Data > Trace on the swept SA: `show` reads the chosen trace key as selected and the others as plain keys.
+        [Fact]
+        public void ImportTraceKeysShowTheChosenTraceAsSelected() {
+            Session session = new Session("GpsaMeasViewContainer");
+            Assert.True(session.PressHardKey("File"));
+            Assert.True(session.PressSoftKey("Import Data"));
+            Assert.True(session.PressSoftKey("Trace"));
+            Assert.True(session.PressSoftKey("Trace 3"));
+            Assert.True(session.PressSoftKey("Trace"));
+            StringWriter shown = new StringWriter();
+            session.Show(shown);
+            Assert.Contains("  [Trace 3] selected" + shown.NewLine + "  [Trace 4]" + shown.NewLine, shown.ToString());
+        }
     }
 }

@@ -267,7 +267,7 @@ namespace MeasPresentation.Tests {
             Assert.Equal(Agilent.SA.AppCommon.SoftKeyStates.Off, ((Agilent.SA.AppCommon.SoftKey)panel.Controls["m_measResultBtn"]).KeyState);
             var shown = new System.IO.StringWriter();
             session.Show(shown);
-            Assert.Contains("[Channel Table] On", shown.ToString());
+            Assert.Contains("[Channel Table] selected", shown.ToString());
         }
 
         // The amplitude menu's Y axis unit key reads the chosen unit back by the unit value's name.

@@ -21,10 +21,22 @@ namespace Agilent.SA.AppCommon {
             set { _label3 = value; UpdateLabel(); }
         }
 
-        private void UpdateLabel() {
-            Text = string.IsNullOrEmpty(_label2) ? _label1 : _label1 + "\n" + _label2;
+        // The label lines, or null where the key has none.
+        private string Lines() {
+            string lines = string.IsNullOrEmpty(_label2) ? _label1 : _label1 + "\n" + _label2;
             if (!string.IsNullOrEmpty(_label3))
-                Text += "\n" + _label3;
+                lines += "\n" + _label3;
+            return string.IsNullOrEmpty(lines) ? null : lines;
+        }
+
+        private void UpdateLabel() {
+            base.Text = Lines();
+        }
+
+        /// <summary>The key's text: its label lines where it has any (a text set beside them, such as the control's name, is not shown).</summary>
+        public override string Text {
+            get { return base.Text; }
+            set { base.Text = Lines() ?? value; }
         }
 
         /// <summary>How the key is drawn (a style enum of its kind), kept only.</summary>

@@ -108,9 +108,10 @@ namespace Agilent.SA.AppCommon {
         NormalKey,
         PresetState,
         Ready,
-        SELECTED,
-        STANDARD,
-        SelectClear,
+        // The chosen and the plain key of a one-of-N panel, as the flags of the same names; the values after them stay as they were.
+        SELECTED = Selected,
+        STANDARD = Standard,
+        SelectClear = NOT_SELECTED + 61,
         SelectSet,
         SelectedDialogKey,
         TextOnly,

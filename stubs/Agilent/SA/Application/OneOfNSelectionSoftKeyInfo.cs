@@ -19,7 +19,7 @@ namespace Agilent.SA.Application {
         }
 
         /// <summary>True for the key states a panel sets to light the chosen key of an unbound list.</summary>
-        internal static bool IsLit(SoftKeyStates state) {
+        public static bool IsLit(SoftKeyStates state) {
             const SoftKeyStates lit = SoftKeyStates.NormalOn | SoftKeyStates.Highlighted | SoftKeyStates.activeCurrent
                 | SoftKeyStates.Selected | SoftKeyStates.On | SoftKeyStates.RadioChecked | SoftKeyStates.KeyOn;
             return (state & lit) != 0;
