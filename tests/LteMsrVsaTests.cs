@@ -163,6 +163,22 @@ namespace MeasPresentation.Tests {
             Assert.Equal(Agilent.SA.Measurements.LteAdvComponentCarrier.CC1, meas.SAMManager.CurrentSet);
         }
 
+        // Composite EVM: View/Display > Copy CC0 To enables All and the carriers counted, and a carrier's key
+        // copies CC0's settings (its bandwidth) to that carrier.
+        [Fact]
+        public void LteAdvCevmCopyToCopiesTheSelectedCarriersBandwidthToTheCarrierPressed() {
+            Session session = new Session("LteAdvCevmViewContainer");
+            IParameterArray bandwidths = (IParameterArray)Data(session)["ModeDemodLTEBW"];
+            bandwidths[0].Value = Agilent.SA.Types.LteBWType.Bw20MHz;
+            session.PressHardKey("ViewDisplay");
+
+            Assert.True(session.PressSoftKey("Copy CC0 To"));
+            Assert.Equal(new[] { "All", "CC0", "CC1" }, session.Panel.VisibleKeys.Where(k => k.Enabled).Select(k => k.Label));
+            Assert.True(session.PressSoftKey("CC1"));
+
+            Assert.Equal(Agilent.SA.Types.LteBWType.Bw20MHz, (Agilent.SA.Types.LteBWType)bandwidths[1].Value);
+        }
+
         [Fact]
         public void LteAdvEvmMeasSetupCarrierMenuSelectsTheComponentCarrier() {
             // The screen needs WPF (its editors); its Meas Setup menu opens on the measurement's dictionary.

@@ -9,8 +9,8 @@ using Xunit;
 
 namespace MeasPresentation.Tests {
     /// <summary>
-    /// RF envelope graphs span ten divisions of the set scale from the set reference level, placed by the
-    /// reference position the scale menus write.
+    /// RF envelope and spectrum graphs span ten divisions of the set scale from the set reference level, placed
+    /// by the reference position the scale menus write.
     /// </summary>
     public class RfEnvelopeRangeTests : System.IDisposable {
         private Session _session;
@@ -44,6 +44,26 @@ namespace MeasPresentation.Tests {
             Application.DoEvents();
             Assert.Equal(-5 * scale, graph.XStart, 9);
             Assert.Equal(5 * scale, graph.XStop, 9);
+        }
+
+        // Ref Position Top puts the reference level on the graph's top line: the analog demod RF spectrum and demod
+        // waveform, the harmonics graph and the phase noise log plot.
+        [Theory]
+        [InlineData("ADemodViewContainer", typeof(Agilent.SA.Measurements.ADemod.RFSpectrumControl), "YReferencePosition1", "ReferenceLevel1", "YScalePerDiv1")]
+        [InlineData("ADemodViewContainer", typeof(Agilent.SA.Measurements.ADemod.DemodWaveformControl), "YReferencePosition2", "ReferenceLevel2", "YScalePerDiv2")]
+        [InlineData("HarmonicsViewContainer", typeof(Agilent.SA.Measurements.Harmonics.GraphControl), "YReferencePosition", "YRefValue", "YScalePerDiv")]
+        [InlineData("LogPlotViewContainer", typeof(Agilent.SA.Measurements.LogPlot.LogPlotResultControl), "YRefPosition", "YRefValue", "YScalePerDiv")]
+        public void RefPositionTopHangsTheGraphFromTheReferenceLevel(string container, System.Type control, string position, string level, string scale) {
+            Session session = _session = new Session(container, true);
+            IDataDictionary d = session.Measurement.DataDictionary;
+            ((IEnumParameter)d[position]).Value = "Top";
+            ((Keysight.SA.Data.IDataObject)d[level]).Value = -20.0;
+            Application.DoEvents();
+
+            Control result = All<Control>(session.Container).First(c => c.GetType() == control);
+            var graph = (Agilent.SA.Graph.DisplayBase)control.GetProperties().First(p => typeof(Agilent.SA.Graph.DisplayBase).IsAssignableFrom(p.PropertyType)).GetValue(result);
+            Assert.Equal(-20, graph.YTop, 6);
+            Assert.Equal(-20 - 10 * System.Convert.ToDouble(((Keysight.SA.Data.IDataObject)d[scale]).Value), graph.YBottom, 6);
         }
 
         // GSM power vs time: the amplitude axis hangs from the reference at Top, and rises from it at Bottom.

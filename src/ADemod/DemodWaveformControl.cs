@@ -387,13 +387,13 @@ namespace Agilent.SA.Measurements.ADemod
                     ADemodGraph.SetUpYRange(rl - Rl_scale * 5, rl + Rl_scale * 5);
                     break;
 
-                case YRefPosition.YrefBottom:
-                    // Bottom puts the reference level on the lowest gridline and spans ten
-                    // divisions upward. Top, below, does the reverse.
+                case YRefPosition.YrefTop:
+                    // Top puts the reference level on the highest gridline and spans ten
+                    // divisions downward. Bottom, below, does the reverse.
                     ADemodGraph.SetUpYRange(rl - Rl_scale * 10, rl);
                     break;
 
-                case YRefPosition.YrefTop:
+                case YRefPosition.YrefBottom:
                     ADemodGraph.SetUpYRange(rl, rl + Rl_scale * 10);
                     break;
             }

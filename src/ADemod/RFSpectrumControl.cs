@@ -195,14 +195,14 @@ namespace Agilent.SA.Measurements.ADemod
 
             m_aDemodGraph.YRef.Value = rlValue;
             // The Y range spans ten divisions. With a -10 dBm reference and 10 dB per division,
-            // bottom gives -110 to -10, top gives -10 to 90 and center gives -60 to 40. Any other
+            // top gives -110 to -10, bottom gives -10 to 90 and center gives -60 to 40. Any other
             // position leaves the range unchanged.
             switch (yRefPos)
             {
-                case YRefPosition.BottomRef:
+                case YRefPosition.TopRef:
                     m_aDemodGraph.SetUpYRange(rlValue - scaleValue * 10, rlValue);
                     break;
-                case YRefPosition.TopRef:
+                case YRefPosition.BottomRef:
                     m_aDemodGraph.SetUpYRange(rlValue, rlValue + scaleValue * 10);
                     break;
                 case YRefPosition.CenterRef:

@@ -252,7 +252,7 @@ namespace Agilent.SA.Measurements.Harmonics
                 // Any position value other than these three leaves the Y range unchanged.
                 switch ((YRefPosition)m_rlPos.Value)
                 {
-                    case YRefPosition.Bottom:
+                    case YRefPosition.Top:
                         // The reference level sits on the top edge and the grid spans ten
                         // divisions below it. For example, a level of -10 at 10 per division gives
                         // a range of -110 to -10.
@@ -264,7 +264,7 @@ namespace Agilent.SA.Measurements.Harmonics
                         // 40.
                         m_harmonicsGraph.SetUpYRange(rl - (div * 5), rl + (div * 5));
                         break;
-                    case YRefPosition.Top:
+                    case YRefPosition.Bottom:
                         // The reference level sits on the bottom edge and the grid spans ten
                         // divisions above it. For example, a level of -10 at 10 per division gives
                         // a range of -10 to 90.

@@ -570,13 +570,13 @@ namespace Agilent.SA.Measurements.LogPlot
         {
             ControlsHelper.SafeBeginInvoke(this, delegate
             {
-                // The Y range spans ten divisions. With the reference at the bottom, the range
-                // runs from the reference value up; at the centre it is shifted by five divisions,
-                // at the top by ten.
+                // The Y range spans ten divisions. With the reference at the top, the range
+                // runs from the reference value down; at the centre it is shifted up by five
+                // divisions, at the bottom by ten.
                 double refValue = RefValue.Value - (ScalePerDiv.Value * 10);
                 double resultValue = RefValue.Value;
 
-                if (!RefPosition.Value.Equals(YRefPosition.Bottom))
+                if (!RefPosition.Value.Equals(YRefPosition.Top))
                 {
                     if (RefPosition.Value.Equals(YRefPosition.Ctr))
                     {

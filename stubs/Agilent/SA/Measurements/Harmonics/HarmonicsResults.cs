@@ -1,6 +1,7 @@
 // Stand-in for the host's harmonics results: the trace (400 points a measured harmonic, side by
 // side), each harmonic's frequency, level and level relative to the fundamental, and the total
-// harmonic distortion; raises TraceUpdated and ResultsComplete as a measurement completes.
+// harmonic distortion; raises TraceUpdated and ResultsComplete as a measurement completes, and
+// TraceUpdated to a new listener when a trace is there.
 using System;
 
 namespace Agilent.SA.Measurements.Harmonics {
@@ -17,7 +18,11 @@ namespace Agilent.SA.Measurements.Harmonics {
             public double RelativeAmplitude;
         }
 
-        public event EventHandler TraceUpdated;
+        private EventHandler _traceUpdated;
+        public event EventHandler TraceUpdated {
+            add { _traceUpdated += value; if (Y.Length > 0) value(this, EventArgs.Empty); }
+            remove { _traceUpdated -= value; }
+        }
         public event EventHandler ResultsComplete;
 
         public double[] Y { get; private set; } = new double[0];
@@ -39,7 +44,7 @@ namespace Agilent.SA.Measurements.Harmonics {
             }
             ThdPercent = fundamental > 0 ? 100 * Math.Sqrt(rest / fundamental) : double.NaN;
             ThdDbc = fundamental > 0 && rest > 0 ? 10 * Math.Log10(rest / fundamental) : double.NaN;
-            TraceUpdated?.Invoke(this, EventArgs.Empty);
+            _traceUpdated?.Invoke(this, EventArgs.Empty);
             ResultsComplete?.Invoke(this, EventArgs.Empty);
         }
     }

@@ -1,5 +1,5 @@
 // Stand-in for the host's LTE-Advanced composite EVM measurement: up to five component carriers (bandwidth of
-// each, the selected one), the summary manager and its general category switches, averaging, and the RF envelope
+// each, the selected one, its bandwidth copied to others by Copy To), the summary manager and its general category switches, averaging, and the RF envelope
 // of the captured burst: magnitude-squared samples at the input level across the capture (the number of samples
 // and their interval follow the widest carrier's bandwidth), with its peak power; its result table, one category a
 // component carrier: the carrier's share of the capture's power, and its EVM against the noise floor of its bandwidth.
@@ -37,6 +37,7 @@ namespace Agilent.SA.Measurements.LteAdvCevm {
             GpsaParameters.Int(d, "NumComponentCarriers", 2, 1, MaxComponentCarriers);
             GpsaParameters.Enum(d, "CevmSelectedComponentCarrier", LteAdvComponentCarrier.CC0);
             d["ModeDemodLTEBW"] = new EnumParameterArray("ModeDemodLTEBW", MaxComponentCarriers, typeof(LteBWType), LteBWType.Bw10MHz);
+            GpsaParameters.Put(d, new CopyToComponentCarrierParameter("CevmCopyToComponentCarrier", (IIntParameter)d["NumComponentCarriers"], (IEnumParameter)d["CevmSelectedComponentCarrier"], (IParameterArray)d["ModeDemodLTEBW"]));
             d["SammGeneralCategoryEnable"] = new BooleanParameterArray("SammGeneralCategoryEnable", 4, true);
             d["SammGeneralMeasEnable"] = new BooleanParameterArray("SammGeneralMeasEnable", 8, true);
             GpsaParameters.Freq(d, "ActualIFBW", 10e6, 1e3, 160e6);

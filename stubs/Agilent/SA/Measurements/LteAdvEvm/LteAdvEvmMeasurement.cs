@@ -1,11 +1,13 @@
 // Stand-in for the host's LTE-Advanced modulation analysis measurement: a VSA measurement with the
 // LTE demodulation settings of each component carrier (a data dictionary of its own per carrier),
-// its duplex mode, the carriers' user mappings and the trace update switch the view presets use.
+// its duplex mode, the carriers' user mappings, the Copy To choice of the carriers counted and the
+// trace update switch the view presets use.
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.Lte;
 using Agilent.SA.Measurements.LteAdvCommon;
 using Agilent.SA.Measurements.VSA;
 using Agilent.Vsa.LTE;
+using Keysight.SA.Data;
 using LteDuplexMode = Agilent.SA.Measurements.Lte.LteDuplexMode;
 
 namespace Agilent.SA.Measurements.LteAdvEvm {
@@ -21,12 +23,12 @@ namespace Agilent.SA.Measurements.LteAdvEvm {
             IDataDictionary d = DataDictionary;
             GpsaParameters.Enum(d, "LteAdvEvmSelectedComponentCarrier", LteAdvComponentCarrier.CC0);
             GpsaParameters.Enum(d, "Auto Range For CC", LteAdvExtendedCarrier.All);
-            GpsaParameters.Enum(d, "EvmCopyToComponentCarrier", LteAdvExtendedCarrier.All);
             GpsaParameters.Enum(d, "DemodLTELinkType", Agilent.SA.Types.LteLinkType.Downlink);
             GpsaParameters.Enum(d, "LteAdvAcquisitionMode", LteAdvAcquisitionMode.Sequenced);
             GpsaParameters.Int(d, "LteAdvEvmNumberOfAverages", 10, 1, 10000);
             GpsaParameters.Bool(d, "LteAdvEvmAvgEnable", false);
             GpsaParameters.Int(d, "NumComponentCarriers", 2, 1, LteAdvEvmNameStrings.MaxComponentCarriers);
+            GpsaParameters.Put(d, new CopyToComponentCarrierParameter("EvmCopyToComponentCarrier", (IIntParameter)d["NumComponentCarriers"], (IEnumParameter)d["LteAdvEvmSelectedComponentCarrier"]));
             RememberPresets();
         }
 
