@@ -78,6 +78,7 @@ namespace Agilent.SA.Measurements.PvT {
             Add(d, new RelativeAmplitudeParameter("YScalePerDiv", 10, -200, 200));
             Add(d, new EnumParameter("PVT_YRefPosition_RfEnv", typeof(YRefPosition), YRefPosition.Top));
             Add(d, new BooleanParameter("PVT_YAutoScale_RfEnv", false));
+            Add(d, new BooleanParameter("PVT_XAutoScale_RfEnv", false));
             Add(d, new TimeParameter("PVT_StartTime", 0, -1, 1));
             Add(d, new TimeParameter("PVT_StopTime", 1.2e-3, -1, 1));
             Add(d, new IntParameterArray("ReferenceTo", Markers, 0, 0, 1000));
@@ -170,6 +171,7 @@ namespace Agilent.SA.Measurements.PvT {
             Add(d, new RelativeAmplitudeParameter("PVT_YScalePerDiv_Fall", 10, -200, 200));
             Add(d, new EnumParameter("PVT_YRefPosition_Fall", typeof(YRefPosition), YRefPosition.TOP));
             Add(d, new BooleanParameter("PVT_YAutoScale_Fall", false));
+            Add(d, new BooleanParameter("PVT_XAutoScale_Fall", false));
             Add(d, new TimeParameter("PVT_XRefLevel_Fall", 530e-6, -1, 1));
             Add(d, new TimeParameter("PVT_XScalePerDiv_Fall", 10e-6, -1, 1));
             Add(d, new EnumParameter("PVT_XRefPosition_Fall", typeof(XRefPosition), XRefPosition.LEFT));
@@ -181,6 +183,7 @@ namespace Agilent.SA.Measurements.PvT {
             Add(d, new EnumParameter("PVT_XRefPosition_Rise", typeof(XRefPosition), XRefPosition.LEFT));
             Add(d, new EnumParameter("PVT_YRefPosition_Rise", typeof(YRefPosition), YRefPosition.TOP));
             Add(d, new BooleanParameter("PVT_YAutoScale_Rise", false));
+            Add(d, new BooleanParameter("PVT_XAutoScale_Rise", false));
             Add(d, new EnumParameter("PVT_XRefPosition_Multi", typeof(XRefPosition), XRefPosition.LEFT));
             Add(d, new TimeParameter("PVT_XRefLevel_Multi", 0, -1, 1));
             Add(d, new TimeParameter("PVT_XScalePerDiv_Multi", 0.5e-3, -1, 1));
@@ -188,6 +191,7 @@ namespace Agilent.SA.Measurements.PvT {
             Add(d, new RelativeAmplitudeParameter("PVT_YScalePerDiv_Multi", 10, -200, 200));
             Add(d, new EnumParameter("PVT_YRefPosition_Multi", typeof(YRefPosition), YRefPosition.TOP));
             Add(d, new BooleanParameter("PVT_YAutoScale_Multi", false));
+            Add(d, new BooleanParameter("PVT_XAutoScale_Multi", false));
             Add(d, new IntParameter("ARFCN", 0, 0, 100000));
             Add(d, new EnumParameter("RadioBand", typeof(GsmRadioBand), GsmRadioBand.Pgsm));
             Add(d, new EnumParameter("BTSType", typeof(GsmBtsType), GsmBtsType.Macro));
