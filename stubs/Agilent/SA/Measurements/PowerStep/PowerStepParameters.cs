@@ -72,7 +72,7 @@ namespace Agilent.SA.Measurements.PowerStep {
             d[NameStringTrace.TraceArray] = new SAListParameterArray<double>(NameStringTrace.TraceArray, Traces);
 
             d[NameStringMarker.MarkerState] = new BooleanParameterArray(NameStringMarker.MarkerState, Markers, false);
-            d[NameStringMarker.MarkerType] = new EnumParameterArray(NameStringMarker.MarkerType, Markers, typeof(MarkerDepInfos.MarkerType), MarkerDepInfos.MarkerType.Normal);
+            d[NameStringMarker.MarkerType] = new EnumParameterArray(NameStringMarker.MarkerType, Markers, typeof(MarkerDepInfos.MarkerType), MarkerDepInfos.MarkerType.Off);
             d[NameStringMarker.MarkerTrace] = new EnumParameterArray(NameStringMarker.MarkerTrace, Markers, typeof(EnumMarkerTraceType), EnumMarkerTraceType.RFEnvelope);
             d[NameStringMarker.MarkerXPosition] = new DoubleParameterArray(NameStringMarker.MarkerXPosition, Markers, 0, 0, 1 << 20);
             d[NameStringMarker.MarkerXValueAbs] = new DoubleParameterArray(NameStringMarker.MarkerXValueAbs, Markers, 0, -1, 1);
