@@ -161,6 +161,21 @@ namespace MeasPresentation.Tests {
             Assert.IsType<Agilent.SA.UI.VSA.SoftPanels.ImportRegPanel>(session.View.PanelBase.CurrentContext);
         }
 
+        // A data register key of File > Import Data > Trace (to) on the VSA screen writes its number to the import register
+        // setting, and the menu opened again shows that key as chosen.
+        [Fact]
+        public void VsaImportDataRegisterKeyWritesTheRegisterAndShowsItChosen() {
+            Session session = new Session("VsaMeasViewContainer");
+            string[] path = { "Import Data", "Trace (to)" };
+            Assert.True(session.PressHardKey("File"));
+            foreach (string key in path) Assert.True(session.PressSoftKey(key));
+            Assert.True(session.PressSoftKey("Data 3"));
+            Assert.Equal(3, ((IIntParameter)session.View.DataDictionary[Agilent.SA.Measurements.VSA.NameStringApp.ImportRegNum]).Value);
+            Assert.True(session.PressHardKey("File"));
+            foreach (string key in path) Assert.True(session.PressSoftKey(key));
+            Assert.Equal("selected", Session.StateOf(session.OwnKeys().Single(k => Session.LabelOf(k) == "Data 3")));
+        }
+
         // File > Import Data > Trace on the swept SA: `show` reads the chosen trace key as selected and the others as plain keys.
         [Fact]
         public void ImportTraceKeysShowTheChosenTraceAsSelected() {
