@@ -176,6 +176,17 @@ namespace MeasPresentation.Tests {
             Assert.Equal("selected", Session.StateOf(session.OwnKeys().Single(k => Session.LabelOf(k) == "Data 3")));
         }
 
+        // File > Export Data > Limit on the swept SA: a chosen limit line goes back to the export menu with Limit chosen.
+        [Fact]
+        public void ExportDataLimitChoiceReturnsWithLimitChosen() {
+            Session session = new Session("GpsaMeasViewContainer");
+            Assert.True(session.PressHardKey("File"));
+            Assert.True(session.PressSoftKey("Export Data"));
+            Assert.True(session.PressSoftKey("Limit"));
+            Assert.True(session.PressSoftKey("Limit 3"));
+            Assert.Equal("selected", Session.StateOf(session.OwnKeys().Single(k => Session.LabelOf(k) == "Limit")));
+        }
+
         // File > Import Data > Trace on the swept SA: `show` reads the chosen trace key as selected and the others as plain keys.
         [Fact]
         public void ImportTraceKeysShowTheChosenTraceAsSelected() {
