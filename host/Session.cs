@@ -563,10 +563,12 @@ namespace MeasHost {
             get { return Panel == null ? View.PanelBase.CurrentContext : null; }
         }
 
-        /// <summary>The visible keys of a panel with keys of its own; none for a panel info.</summary>
+        /// <summary>The visible keys of a panel with keys of its own, top to bottom as the panel places them (by Location, else
+        /// Position); none for a panel info.</summary>
         public IEnumerable<SoftKey> OwnKeys() {
             SoftPanel panel = OwnPanel;
-            return panel == null ? Enumerable.Empty<SoftKey>() : panel.Controls.OfType<SoftKey>().Where(k => k.Visible);
+            return panel == null ? Enumerable.Empty<SoftKey>()
+                : panel.Controls.OfType<SoftKey>().Where(k => k.Visible).OrderBy(k => k.Location.Y).ThenBy(k => (int)k.Position);
         }
 
         /// <summary>A key's label as `show` prints it and `soft` takes it: its label lines on one line.</summary>
@@ -574,11 +576,13 @@ namespace MeasHost {
             return (key.Text ?? "").Replace('\n', ' ');
         }
 
-        /// <summary>A key's state as `show` prints it, as a user reads it: its data text where it shows one, "selected" for the
-        /// chosen key (as the panel infos read it), else nothing.</summary>
+        /// <summary>A key's state as `show` prints it, as a user reads it: its data text where it shows one, its setting's value
+        /// where it is bound to one, "selected" for the chosen key (as the panel infos read it), else nothing.</summary>
         public static string StateOf(SoftKey key) {
             if (key.DataEnabled && !string.IsNullOrEmpty(key.DataText))
                 return key.DataText;
+            if (!string.IsNullOrEmpty(key.ValueText))
+                return key.ValueText;
             return key.SelectedKeyState || OneOfNSelectionSoftKeyInfo.IsLit(key.KeyState) ? "selected" : "";
         }
 
@@ -633,6 +637,10 @@ namespace MeasHost {
             ActiveFunctionControl function = View.PanelBase.ActiveFunction;
             if (function == null || function.SelectedObject == null)
                 return false;
+            // A key of a panel of its own with an Auto/Man readout goes to Man on an entered value, as a panel info's key does.
+            ActiveFunctionButton key = OwnPanel?.CurrentActiveFunction;
+            if (key != null && key.BinaryDataVisible && key.SelectedBooleanParameter != null && (key.BinaryRightText ?? "Man") == "Man")
+                key.SelectedBooleanParameter.Value = false;
             function.InputText(text);
             function.EndInput();
             return true;
@@ -648,6 +656,8 @@ namespace MeasHost {
                     string state = StateOf(key);
                     output.WriteLine("  [" + LabelOf(key) + "]" + (state == "" ? "" : " " + state) + (key.Enabled ? "" : " (disabled)"));
                 }
+                if (own.CurrentActiveFunction != null)
+                    output.WriteLine("active: " + LabelOf(own.CurrentActiveFunction) + " = " + StateOf(own.CurrentActiveFunction));
                 return;
             }
             if (panel == null) {

@@ -330,5 +330,19 @@ namespace MeasPresentation.Tests {
             Assert.True(y[0] < y[y.Length / 2] - 30);
             Assert.Equal(((ITimeParameter)data["GateViewSweepTime"]).Value, graph.SelectedTraceData.XStep * (y.Length - 1), 9);
         }
+
+        [Fact]
+        public void AcpSweepTimeKeyTakesTheEnteredSweepTime() {
+            Session session = new Session("AcprViewContainer");
+            Agilent.SA.InstInterfaces.IDataDictionary data = session.Measurement.DataDictionary;
+            session.PressHardKey("Sweep");
+            Assert.True(session.PressSoftKey("Sweep Time"));
+            Assert.True(session.Enter("20 ms"));
+
+            Assert.Equal(20e-3, ((ITimeParameter)data["Sweep Time"]).Value, 9);
+            Assert.False(((IBooleanParameter)data["Sweep Time Auto"]).Value);
+            // The panel's top key shows the setting it now holds.
+            Assert.Equal("20 ms Man", Session.StateOf(session.OwnKeys().First()));
+        }
     }
 }

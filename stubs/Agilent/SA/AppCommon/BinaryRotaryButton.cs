@@ -1,4 +1,6 @@
 // Stand-in for the host's BinaryRotaryButton: a two- or three-way rotary key control, with the words of its readout.
+using System.Linq;
+
 namespace Agilent.SA.AppCommon {
     [System.ComponentModel.DesignerCategory("")]
     public class BinaryRotaryButton : RotaryButton {
@@ -15,6 +17,25 @@ namespace Agilent.SA.AppCommon {
         public string RotaryText2 { get; set; }
         public string RotaryText3 { get; set; }
         public Rotary3Toggle Toggle3 { get; private set; }
+
+        // A key given its words (Left, Ctr, Right) and bound to an enum setting, with no choices of its own, steps through the
+        // setting's values in order under those words.
+        private void AddWordChoices() {
+            if (HasChoices || RotaryText1 == null || SelectedEnumParameter == null || SelectedEnumParameter.Value == null) return;
+            string[] words = { RotaryText1, RotaryText2, RotaryText3 };
+            object value = SelectedEnumParameter.Value;
+            object[] values = System.Enum.GetValues(value.GetType()).Cast<object>().Distinct().ToArray();
+            for (int i = 0; i < values.Length && i < words.Length && words[i] != null; i++) AddElement(words[i], values[i]);
+        }
+
+        public override string ValueText {
+            get { AddWordChoices(); return base.ValueText; }
+        }
+
+        protected override void OnClick(System.EventArgs e) {
+            AddWordChoices();
+            base.OnClick(e);
+        }
 
         public void SetRotary3Toggle(Rotary3Toggle toggle) {
             Toggle3 = toggle;

@@ -9,6 +9,9 @@ namespace Agilent.SA.AppCommon {
         /// <summary>True when the key's owner handles the press itself instead of the key stepping its choice.</summary>
         public bool OwnerClick { get; set; }
 
+        /// <summary>True once the key has choices.</summary>
+        protected bool HasChoices { get { return _elements.Count > 0; } }
+
         /// <summary>The index of the choice shown.</summary>
         public int SelectedIndex { get; private set; }
 
@@ -31,9 +34,21 @@ namespace Agilent.SA.AppCommon {
             SelectedBooleanParameter = parameter;
         }
 
+        // The choice the bound setting holds, or -1.
+        private int Current() {
+            object value = SelectedEnumParameter != null ? SelectedEnumParameter.Value : SelectedBooleanParameter != null ? (object)SelectedBooleanParameter.Value : null;
+            return _elements.FindIndex(c => Agilent.SA.Application.ParameterText.Same(c.Value, value));
+        }
+
+        /// <summary>The label of the choice the bound setting holds, else the setting's value.</summary>
+        public override string ValueText {
+            get { int i = Current(); return i >= 0 ? _elements[i].Key : base.ValueText; }
+        }
+
         protected override void OnClick(System.EventArgs e) {
             if (!OwnerClick && _elements.Count > 0) {
-                SelectedIndex = (SelectedIndex + 1) % _elements.Count;
+                int current = Current();
+                SelectedIndex = ((current >= 0 ? current : SelectedIndex) + 1) % _elements.Count;
                 object value = _elements[SelectedIndex].Value;
                 SupplementalText = _elements[SelectedIndex].Key;
                 if (SelectedBooleanParameter != null && value is bool)

@@ -37,6 +37,18 @@ namespace Agilent.SA.AppCommon {
         public string[] ScpiCommands { get; set; }
         public string[] ScpiQueries { get; set; }
 
+        /// <summary>The value of the setting the key is bound to, as the key shows it; null where it is bound to none.</summary>
+        public virtual string ValueText {
+            get { return BoundValue("On", "Off"); }
+        }
+
+        /// <summary>The bound data or enum setting's value, then the bound on/off setting's word (on or off).</summary>
+        protected string BoundValue(string on, string off) {
+            string value = Agilent.SA.Application.ParameterText.Format((object)SelectedDataParameter ?? SelectedEnumParameter);
+            if (SelectedBooleanParameter != null) value = (value + " " + (SelectedBooleanParameter.Value ? on : off)).Trim();
+            return SelectedDataParameter == null && SelectedEnumParameter == null && SelectedBooleanParameter == null ? null : value;
+        }
+
         /// <summary>Runs the delegate on the key's UI thread, or at once before the key has a window.</summary>
         public void SafeBeginInvoke(MethodInvoker method) {
             ControlsHelper.SafeBeginInvoke(this, method);

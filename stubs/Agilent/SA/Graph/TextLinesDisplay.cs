@@ -2,6 +2,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 namespace Agilent.SA.Graph {
@@ -15,11 +16,19 @@ namespace Agilent.SA.Graph {
         }
 
         protected void SetLine(string name, object value) {
-            string text = value is double ? ((double)value).ToString("0.00", CultureInfo.InvariantCulture) : System.Convert.ToString(value, CultureInfo.InvariantCulture);
+            string text = value is double ? Text(name, (double)value) : System.Convert.ToString(value, CultureInfo.InvariantCulture);
             int i = _lines.FindIndex(l => l.Key == name);
             if (i >= 0) _lines[i] = new KeyValuePair<string, string>(name, text);
             else _lines.Add(new KeyValuePair<string, string>(name, text));
             Invalidate();
+        }
+
+        // A result as its name reads: a count (PCL, TSC) whole, a width, time or place in the burst (handed in seconds) in s, ms
+        // or us as the time items write it (to six digits), a mean, peak or level power in dBm; others with two decimals.
+        private static string Text(string name, double v) {
+            if (Regex.IsMatch(name, "^(PCL|Detected TSC)$")) return v.ToString("0", CultureInfo.InvariantCulture);
+            if (Regex.IsMatch(name, "Width|Time$|Point|Midamble")) return new TimeDisplay(null) { Value = double.Parse(v.ToString("G6", CultureInfo.InvariantCulture), CultureInfo.InvariantCulture) }.Text.Trim();
+            return v.ToString("0.00", CultureInfo.InvariantCulture) + (Regex.IsMatch(name, "Power$|Power (On|Down)|^Slot") ? " dBm" : "");
         }
 
         protected override void OnPaint(PaintEventArgs e) {

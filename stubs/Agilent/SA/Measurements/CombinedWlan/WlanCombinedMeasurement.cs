@@ -74,7 +74,8 @@ namespace Agilent.SA.Measurements.CombinedWlan {
             Freq(d, "SampleInterval", 20e6, 1e3, 100e6);
             Time(d, "XRefLevel_RfEnv", 0, -1, 1);
             Time(d, "XScalePerDiv_RfEnv", 25e-6, 1e-9, 1);
-            Enum(d, "XRefPosition_RfEnv", XRefPositionIQ.Left);
+            // The RF envelope graph reads the reference position as a ReferencePosition.
+            Enum(d, "XRefPosition_RfEnv", ReferencePosition.Left);
             Bool(d, "XAutoScale_RfEnv", true);
             Amp(d, "YRefLevel_RfEnv", 10, -250, 250);
             Rel(d, "YScalePerDiv_RfEnv", 10, 0.1, 20);
