@@ -576,14 +576,12 @@ namespace MeasHost {
             return (key.Text ?? "").Replace('\n', ' ');
         }
 
-        /// <summary>A key's state as `show` prints it, as a user reads it: its data text where it shows one, its setting's value
-        /// where it is bound to one, "selected" for the chosen key (as the panel infos read it), else nothing.</summary>
+        /// <summary>A key's state as `show` prints it, as a user reads it: its data text where it shows one, else its setting's
+        /// value where it is bound to one, then "selected" for the chosen key (as the panel infos read it).</summary>
         public static string StateOf(SoftKey key) {
             if (key.DataEnabled && !string.IsNullOrEmpty(key.DataText))
                 return key.DataText;
-            if (!string.IsNullOrEmpty(key.ValueText))
-                return key.ValueText;
-            return key.SelectedKeyState || OneOfNSelectionSoftKeyInfo.IsLit(key.KeyState) ? "selected" : "";
+            return (key.ValueText + " " + (key.SelectedKeyState || OneOfNSelectionSoftKeyInfo.IsLit(key.KeyState) ? "selected" : "")).Trim();
         }
 
         /// <summary>Presses a hard key; Mode Setup, System and File open the application's own panels.</summary>

@@ -184,7 +184,7 @@ namespace MeasPresentation.Tests {
             Assert.True(session.PressSoftKey("Export Data"));
             Assert.True(session.PressSoftKey("Limit"));
             Assert.True(session.PressSoftKey("Limit 3"));
-            Assert.Equal("selected", Session.StateOf(session.OwnKeys().Single(k => Session.LabelOf(k) == "Limit")));
+            Assert.Equal("3 selected", Session.StateOf(session.OwnKeys().Single(k => Session.LabelOf(k) == "Limit")));
         }
 
         // File > Import Data > Trace on the swept SA: `show` reads the chosen trace key as selected and the others as plain keys.
