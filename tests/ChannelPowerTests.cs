@@ -179,6 +179,21 @@ namespace MeasPresentation.Tests {
             Assert.True(((IIntParameter)session.Measurement.DataDictionary["MaxNumOfExceptions"]).Value > 0);
         }
 
+        // Bluetooth ACP: the carrier's spectrum is symmetric about its channel, so the adjacent channels read alike,
+        // below the Tx channel, whose power its row of the channel table reads.
+        [Fact]
+        public void BluetoothAcpAdjacentChannelsReadAlikeBelowTheTxChannel() {
+            Session session = new Session("AcpMeasViewContainer", true);
+            session.Container.Redraw();
+            System.Windows.Forms.Application.DoEvents();
+            string Text(string name) => session.Container.Controls.Find(name, true).Single().Text;
+            Assert.Equal(Text("m_displayNeg1MHzTxPower"), Text("m_displayPos1MHzTxPower"));
+            Assert.NotEqual(Text("m_displayTxRefPower"), Text("m_displayNeg1MHzTxPower"));
+            var table = (System.Windows.Forms.ListView)session.Container.Controls.Find("m_ChannelPowerView", true).Single();
+            Assert.Equal(Text("m_displayTxRefPower").Replace(" ", ""), table.Items.Cast<System.Windows.Forms.ListViewItem>().Single(i => i.Text == "39").SubItems[1].Text);
+            session.Container.Dispose();
+        }
+
         // The multi-carrier channel power screens: View/Display > Carrier Info switches to the
         // carrier table, which lists each carrier of the measurement's carrier configuration.
         [Theory]

@@ -215,15 +215,15 @@ namespace Agilent.SA.Measurements.TransmitAnalysisMeasurement
             switch ((YRefPosition)m_YRefPosition.Value)
             {
                 case YRefPosition.Bottom:
-                    refLevel = this.m_YRefValue.Value + yScale * 5;
+                    refLevel = this.m_YRefValue.Value + yScale * 10;
                     break;
 
                 case YRefPosition.Center:
-                    refLevel = this.m_YRefValue.Value;
+                    refLevel = this.m_YRefValue.Value + yScale * 5;
                     break;
 
                 case YRefPosition.Top:
-                    refLevel = this.m_YRefValue.Value + yScale * 10;
+                    refLevel = this.m_YRefValue.Value;
                     break;
 
                 default:

@@ -378,13 +378,13 @@ namespace Agilent.SA.Measurements.TransmitAnalysisMeasurement
             switch (ypos)
             {
                 case Agilent.SA.Types.YRefPosition.Bottom:
-                    ymax = m_RefValue.Value;
+                    ymax = m_RefValue.Value + scalePerDiv * 10;
                     break;
                 case Agilent.SA.Types.YRefPosition.Middle:
                     ymax = m_RefValue.Value + scalePerDiv * 5;
                     break;
                 case Agilent.SA.Types.YRefPosition.Top:
-                    ymax = m_RefValue.Value + scalePerDiv * 10;
+                    ymax = m_RefValue.Value;
                     break;
                 default:
                     ymax = m_RefValue.Value;

@@ -550,7 +550,7 @@ namespace Agilent.SA.Measurements {
             Enum(d, "PredefPRACHFormat", PRACHPreambleFormat.Off);
             Enum(d, "ModeLTEPresetToStandardState", OnOffValue.Off);
             Enum(d, "PredefCpLengthMode", OnOffValue.Off);
-            Enum(d, "AnalysisSlot", OnOffValue.Off);
+            Enum(d, "AnalysisSlot", TddLteAnalysisSlotSelection.TS0);
             Enum(d, "TddConfigRelativeToComponentCarrier", OnOffValue.Off);
             Time(d, "LTEPowerMeasureInterval", 1e-3, 1e-6, 1);
             Bool(d, "ModAccuracyOn", false);

@@ -34,7 +34,8 @@ namespace Agilent.SA.Measurements.AcpMeasurement {
             Enum(d, "RadioMode", RadioStd.BASIC);
             Double(d, "ChannelNum", 39, 0, 78);
             ((IFrequencyParameter)d["Center Frequency"]).Value = FirstChannel + 39 * ChannelWidth;
-            ((IFrequencyParameter)d["Span"]).Value = 20e6;
+            // The band's 79 channels, so that the middle one of the 1 MHz channels laid from the span's start is the carrier's.
+            ((IFrequencyParameter)d["Span"]).Value = 79 * ChannelWidth;
             Freq(d, "InfoBw", 1e6, 1e3, 10e6);
             Freq(d, "DisplayCF", FirstChannel, 0, 6e9);
             Freq(d, "BandPowersStartFreq", FirstChannel, 0, 6e9);
@@ -177,8 +178,9 @@ namespace Agilent.SA.Measurements.AcpMeasurement {
             double[] powers = new double[channels];
             float[] limits = new float[channels], tests = new float[channels];
             int exceptions = 0;
-            for (int k = 0; k < channels; k++) {
+            for (int k = 0; k < channels; k++)
                 powers[k] = ChannelPower(start + (k + 0.5) * ChannelWidth, carrier, center, bw);
+            for (int k = 0; k < channels; k++) {
                 int away = Math.Abs(k - reference);
                 limits[k] = (float)(away < 2 ? powers[reference] : away == 2 ? Value("NearLimit") : Value("FarLimit"));
                 bool pass = away < 2 || powers[k] <= limits[k];

@@ -1,6 +1,7 @@
 // Stand-in for the host's disturbance analyzer measurement: the swept measurement's settings plus the
 // disturbance analyzer's own. While a run goes (Start, not paused) each segment of acquisition points,
-// one a measurement time, is detected from the receiver noise in the RBW at the set attenuation as peak,
+// one a measurement time, is detected from the receiver noise in the RBW at the set attenuation and the input's
+// clicks (one every 10 s, 5 to 20 ms at -35 to -20 dBm) as peak,
 // quasi-peak and average into each trace; the stretches of the peak trace above the limit make the
 // disturbance list, which the click analysis counts. The run ends after the set duration.
 using System;
@@ -301,10 +302,11 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer {
                 var max = (IAmplitudeParameterArray)d[Names.MaxDetectorPower];
                 int points = ((IIntParameter)d[NameStrings.AcqPoints]).Value;
                 double[][] samples = new double[points][];
+                double t0 = ElapsedTime, step = ((ITimeParameter)d[NameStrings.MeasTime]).Value;
                 for (int p = 0; p < points; p++) {
                     samples[p] = new double[16];
                     for (int k = 0; k < 16; k++)
-                        samples[p][k] = -Math.Log(Math.Max(1e-12, _noise.NextDouble())) * Math.Pow(10, noise / 10);
+                        samples[p][k] = -Math.Log(Math.Max(1e-12, _noise.NextDouble())) * Math.Pow(10, noise / 10) + Click(t0 + p * step);
                 }
                 for (int i = 0; i < TRACE_NUM; i++) {
                     if (!states[i].Value)
@@ -327,6 +329,13 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer {
                 if (ElapsedTime >= duration)
                     ((IBooleanParameter)d[NameStrings.m_isStart]).Value = false;
             }
+        }
+
+        /// <summary>The input's clicks (mW at time t of the run): one every 10 s from 1 s on, some 5, 10, 15 and 20 ms long at -35, -30, -25 and -20 dBm in turn.</summary>
+        private static double Click(double t) {
+            int n = (int)Math.Floor(t / 10);
+            double at = t - 10 * n - 1;
+            return at >= 0 && at < 0.005 * (1 + n % 4) ? Math.Pow(10, (-35 + 5 * (n % 4)) / 10.0) : 0;
         }
 
         /// <summary>Peak: the highest sample; quasi-peak: the mean of the upper half; average: the mean.</summary>

@@ -4,7 +4,7 @@
 // reference level, over a noise floor; its spectrum across the span, its burst envelope over the sweep
 // time, the power of each 1 MHz band from the band start to the band stop frequency, the carrier's band
 // and the bands 1 MHz beside it, and each band two or more away tested against its limit (-20 dBm two
-// bands away, -40 dBm further).
+// bands away, -40 dBm further; 1 is a pass).
 using System;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.BluetoothEnums;
@@ -176,12 +176,13 @@ namespace Agilent.SA.Measurements.IbemMeasurement {
             double[] powers = new double[bands];
             float[] limits = new float[bands], tests = new float[bands];
             int exceptions = 0;
-            for (int k = 0; k < bands; k++) {
+            for (int k = 0; k < bands; k++)
                 powers[k] = BandPower(bandStart + (k + 0.5) * BandWidth, carrier, center, bw);
+            for (int k = 0; k < bands; k++) {
                 int away = Math.Abs(k - reference);
                 limits[k] = away < 2 ? (float)powers[reference] : away == 2 ? -20f : -40f;
-                tests[k] = away >= 2 && powers[k] > limits[k] ? 1 : 0;
-                if (tests[k] > 0) exceptions++;
+                tests[k] = away >= 2 && powers[k] > limits[k] ? 0 : 1;
+                if (tests[k] == 0) exceptions++;
             }
             ((SAListParameter<double>)d["BandPowers"]).Value = powers;
             ((SAListParameter<float>)d["BandPowersLimitTest"]).Value = tests;

@@ -56,8 +56,8 @@ namespace Agilent.SA.Measurements.SweptBT {
             for (int k = 0; k < powers.Length; k++) {
                 int away = Math.Abs(k - reference);
                 limits[k] = (float)(away == 0 ? powers[reference] : away == 1 ? powers[reference] + Value("RelativeLimit") : away == 2 ? Value("NearLimit") : Value("FarLimit"));
-                tests[k] = away > 0 && powers[k] > limits[k] ? 1 : 0;
-                if (tests[k] > 0) exceptions++;
+                tests[k] = away > 0 && powers[k] > limits[k] ? 0 : 1;
+                if (tests[k] == 0) exceptions++;
             }
             ((SAListParameter<float>)d["LimitBandPowers"]).Value = limits;
             ((SAListParameter<float>)d["BandPowersLimitTest"]).Value = tests;
@@ -66,7 +66,7 @@ namespace Agilent.SA.Measurements.SweptBT {
                 int k = reference + (s == 0 ? -1 : 1);
                 bool inside = k >= 0 && k < powers.Length;
                 ((IRelativeAmplitudeParameter)d["Max" + sides[s] + "500kHzTxPower"]).Value = inside ? powers[k] : double.NaN;
-                ((IDataObject)d[sides[s] + "500kHzLimitTest"]).Value = inside && tests[k] > 0 ? LimitTestResult.Fail : LimitTestResult.Pass;
+                ((IDataObject)d[sides[s] + "500kHzLimitTest"]).Value = inside && tests[k] == 0 ? LimitTestResult.Fail : LimitTestResult.Pass;
             }
             ((IIntParameter)d["MaxNumOfExceptions"]).Value = exceptions;
             ((IBooleanParameter)d["Calculate Climits Fail"]).Value = exceptions > 0;

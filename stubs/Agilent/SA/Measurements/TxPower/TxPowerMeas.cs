@@ -3,7 +3,7 @@
 // a burst of -10 dBm in the middle of the sweep (a GSM burst, 542.8 us; in TD-SCDMA one 675 us time slot)
 // over the noise floor of the RBW and the attenuation; the threshold absolute, or relative to the peak; the
 // output power averaged (RMS, log, max or min) over the points above the threshold, over the set burst
-// width about the burst's middle, or over one time slot, as the method says; the power range.
+// width about the burst's middle, or over one time slot, as the method says; the power range; an auto scaled time axis spans the sweep.
 using System;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
@@ -88,7 +88,7 @@ namespace Agilent.SA.Measurements.TxPower {
             MarkerDataHandler = new TxPowerMarkerDataHandler(MarkerCount, d);
             RememberPresets();
             Follow((s, e) => Compute(), "TXP_SweepTime", "TXP_InfoBw", "Mechanical Atten", "Average Type Txp", "TXP_ThresholdType",
-                "TXP_AbsAmpThresholdInputBuffer", "TXP_RelAmpThresholdInputBuffer", "TXP_MeasMethod", "TXP_BurstWidth", "TXP_BurstWidthAuto", "TXP_MaxHoldState", "TXP_MinHoldState");
+                "TXP_AbsAmpThresholdInputBuffer", "TXP_RelAmpThresholdInputBuffer", "TXP_MeasMethod", "TXP_BurstWidth", "TXP_BurstWidthAuto", "TXP_MaxHoldState", "TXP_MinHoldState", "TXP_XAutoScale_RfEnv");
             Compute();
         }
 
@@ -154,6 +154,8 @@ namespace Agilent.SA.Measurements.TxPower {
             Hold("TXP_MinHoldTrace", "TXP_MinHoldState", trace, Math.Min);
             ((ITimeParameter)d["TXP_SampleInterval"]).Value = sweep / (Points - 1);
             ((ITimeParameter)d["TXP_StopTime"]).Value = sweep;
+            // An auto scaled time axis spans the sweep.
+            if (((IBooleanParameter)d["TXP_XAutoScale_RfEnv"]).Value) ((ITimeParameter)d["TXP_XScalePerDiv_RfEnv"]).Value = sweep / 10;
             ((ITimeParameter)d["TXP_BurstStartTime"]).Value = method == MeasMethod.AboveThreshold ? start : from;
             ((ITimeParameter)d["TXP_BurstStopTime"]).Value = method == MeasMethod.AboveThreshold ? stop : from + width;
             ((IAmplitudeParameter)d["TXP_AbsAmpThreshold"]).Value = threshold;
@@ -165,7 +167,7 @@ namespace Agilent.SA.Measurements.TxPower {
             ((ITimeParameter)d["TXP_FullBurstWidth"]).Value = BurstWidthAtInput;
             if (((IBooleanParameter)d["TXP_BurstWidthAuto"]).Value) ((ITimeParameter)d["TXP_BurstWidth"]).Value = BurstWidthAtInput;
             ((IIntParameter)d["TXP_AboveThresholdPts"]).Value = above;
-            ((IIntParameter)d["TXP_MeasuredBurstPts"]).Value = method == MeasMethod.BurstWidth ? count : 0;
+            ((IIntParameter)d["TXP_MeasuredBurstPts"]).Value = method != MeasMethod.AboveThreshold ? count : 0;
             ((IIntParameter)d["TXP_SingleTimeSlotPts"]).Value = method == MeasMethod.SINGLE_TIME_SLOT ? count : 0;
         }
     }
