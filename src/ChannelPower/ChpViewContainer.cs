@@ -977,6 +977,10 @@ namespace Agilent.SA.Measurements.ChannelPower
        public ChpGraphControl GraphControl { get; set; }
 
        public ChpResultControl ChpResultControl { get; set; }
+
+       // The result control the active layout shows (the one given to AddChpControls), which SetSize sizes.
+       private ResultControl m_shownResultControl;
+       private ResultControl ShownResultControl { get { return m_shownResultControl ?? ChpResultControl; } }
         #endregion public properties
 
         #region View Layout
@@ -992,6 +996,7 @@ namespace Agilent.SA.Measurements.ChannelPower
         /// </summary>
         public void AddChpControls(string gateLayout, string noGateLayout, Control chpResultControl)
         {
+            m_shownResultControl = chpResultControl as ResultControl;
             List<Control> controlList = new List<Control>();
             if (_showGateLayout)
             {
@@ -1034,16 +1039,16 @@ namespace Agilent.SA.Measurements.ChannelPower
                     m_gateControl.DesiredSize = new Size(width, controlResultHeight);
                 if (GraphControl != null)
                     GraphControl.DesiredSize = new Size(width, graphHeight);
-                if (ChpResultControl != null)
-                    ChpResultControl.DesiredSize = new Size(width, height - controlResultHeight - graphHeight);
+                if (ShownResultControl != null)
+                    ShownResultControl.DesiredSize = new Size(width, height - controlResultHeight - graphHeight);
             }
             else
             {
                 int graphHeight = (int)(height * 0.62);
                 if (GraphControl != null)
                     GraphControl.DesiredSize = new Size(width, graphHeight);
-                if (ChpResultControl != null)
-                    ChpResultControl.DesiredSize = new Size(width, height - graphHeight);
+                if (ShownResultControl != null)
+                    ShownResultControl.DesiredSize = new Size(width, height - graphHeight);
             }
 
             SizeLayout();

@@ -978,7 +978,7 @@ namespace Agilent.SA.Measurements.Sem
             m_resultMetrics.m_MetricsWindow.CarrierTPRefPower.FormatedString =
                 m_chanPwrRef.FormattedValue + " /";
 
-            switch (m_MeasType.Value)
+            switch ((int)m_MeasType.Value)
             {
                 case (int)RefType.BTS:
                     {
@@ -1449,7 +1449,7 @@ namespace Agilent.SA.Measurements.Sem
 
         public void UpdateLimitReferenceLine_VideoApps()
         {
-            switch (m_MeasType.Value)
+            switch ((int)m_MeasType.Value)
             {
                 case (int)RefType.BTS:
                     {
@@ -1547,7 +1547,7 @@ namespace Agilent.SA.Measurements.Sem
         /// </summary>
         protected virtual void UpdateReferencePowerAnnotationVisible()
         {
-            switch (m_MeasType.Value)
+            switch ((int)m_MeasType.Value)
             {
                 case (int)RefType.BTS:
                     {
@@ -1624,7 +1624,7 @@ namespace Agilent.SA.Measurements.Sem
                 unitString = SemUIUtils.GetUnitString(m_YAxisUnit.Value);
             }
            
-            switch (m_MeasType.Value)
+            switch ((int)m_MeasType.Value)
             {
                 case (int)RefType.BTS:
                     {

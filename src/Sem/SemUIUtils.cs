@@ -28,11 +28,10 @@ namespace Agilent.SA.Measurements.Sem
             unit = " " + NumericStringFormatter.FreqUnitString(frequency);
         }
 
-        /// <summary>The Y axis unit as written after a result ("dBm", "dBmV", ...).</summary>
+        /// <summary>The Y axis unit as written after a result ("dBm", "dBmV", ...): the unit's display name.</summary>
         public static string GetUnitString(object unit)
         {
-            string name = Convert.ToString(unit);
-            return name.StartsWith("DB", StringComparison.Ordinal) ? "dB" + name.Substring(2) : name;
+            return new AmplitudeUnitParameter("Y Axis Unit", (AntennaAmplitudeUnit)unit).FormattedValue;
         }
 
         /// <summary>

@@ -1,5 +1,5 @@
 // Stand-in for the host's SEM result metrics: the carrier's reference powers as text lines, and the offset
-// table (one row an offset: start, stop, integration BW, lower and upper results with their margins; a failed
+// table (one row an offset, A to E: start, stop, integration BW, lower and upper results with their margins; a failed
 // margin is marked).
 using System.Globalization;
 using System.Windows.Forms;
@@ -47,17 +47,26 @@ namespace Agilent.SA.Graph {
         public bool[] Column4_MarginResult { get; private set; }
         public bool[] Column6_MarginResult { get; private set; }
 
-        /// <summary>Shows the carrier lines and one table row an offset.</summary>
+        /// <summary>Shows the carrier lines (a reference power written with a trailing "/" is followed by the carrier's
+        /// integration BW, in MHz; a line whose label is blank is not shown) and one table row an offset, named A, B, ...;
+        /// rows 1 to 4 carry the value columns' headers (the lower and upper sides' units).</summary>
         public void AddOffsetPower(SemOffsetTableMember[] rows) {
-            SetLine(CarrierTPRefPowerAnnot.Text, CarrierTPRefPower.FormatedString);
-            if (CarrierPsdRefVisible) SetLine(CarrierPSDRefPowerAnnot.Text, CarrierPsdRefPower.FormatedString);
-            if (CarrierPeakRefVisible) SetLine(CarrierPeakRefPowerAnnot.Text, CarrierPeakRefPower.FormatedString);
-            SetLine("Carrier Integ BW", CarrierIntegBW.ToString("0.000", CultureInfo.InvariantCulture) + " MHz");
+            ClearLines();
+            string bw = CarrierIntegBW.ToString("0.###", CultureInfo.InvariantCulture) + " MHz";
+            string tp = CarrierTPRefPower.FormatedString ?? "";
+            if (CarrierTPRefPowerAnnot.Text.Length > 0) SetLine(CarrierTPRefPowerAnnot.Text, tp.EndsWith("/") ? tp + " " + bw : tp);
+            if (CarrierPsdRefVisible && CarrierPSDRefPowerAnnot.Text.Length > 0) SetLine(CarrierPSDRefPowerAnnot.Text, CarrierPsdRefPower.FormatedString);
+            if (CarrierPeakRefVisible && CarrierPeakRefPowerAnnot.Text.Length > 0) SetLine(CarrierPeakRefPowerAnnot.Text, CarrierPeakRefPower.FormatedString);
+            if (CarrierIntegBWVisible) SetLine("Carrier Integ BW", bw);
+            if (rows != null && rows.Length >= 5 && !string.IsNullOrEmpty(rows[1].ColumnHeader)) {
+                string[] heads = { "Lower " + rows[1].ColumnHeader, "Margin", "Lower " + rows[2].ColumnHeader, "Upper " + rows[3].ColumnHeader, "Margin", "Upper " + rows[4].ColumnHeader };
+                for (int c = 0; c < heads.Length; c++) SemOffsetPowerWindow.Columns[4 + c].Text = heads[c];
+            }
             SemOffsetPowerWindow.Items.Clear();
             for (int i = 0; rows != null && i < rows.Length; i++) {
                 SemOffsetTableMember r = rows[i];
                 if (r.StartFreq == null) continue;
-                ListViewItem item = new ListViewItem(r.ColumnHeader ?? "");
+                ListViewItem item = new ListViewItem(((char)('A' + i)).ToString());
                 bool lowerFail = i < Column4_MarginResult.Length && !Column4_MarginResult[i];
                 bool upperFail = i < Column6_MarginResult.Length && !Column6_MarginResult[i];
                 foreach (string s in new[] { r.StartFreq, r.StopFreq, r.IntegBW, r.Column4, r.Column4_Margin + (lowerFail ? " F" : ""), r.Column5, r.Column6, r.Column6_Margin + (upperFail ? " F" : ""), r.Column7 })

@@ -22,6 +22,11 @@ namespace Agilent.SA.Graph {
             Invalidate();
         }
 
+        /// <summary>Drops every line, for a display that writes its lines anew.</summary>
+        protected void ClearLines() {
+            _lines.Clear();
+        }
+
         protected override void OnPaint(PaintEventArgs e) {
             e.Graphics.Clear(MetricsBackColor);
             float y = 4;

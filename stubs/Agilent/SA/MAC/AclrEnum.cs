@@ -12,7 +12,6 @@ namespace Agilent.SA.MAC {
             BaseBand,
             Ccdf,
             ChannelPower,
-            Conventional,
             Digital,
             DirectGsm,
             Dsss,
@@ -24,7 +23,6 @@ namespace Agilent.SA.MAC {
             FastAcp,
             FastIBW,
             FastPower,
-            Fft,
             Filter,
             FilteredIbw,
             GenericWcdma,
@@ -105,6 +103,9 @@ namespace Agilent.SA.MAC {
             FilteredIntegration = FilteredIbw,
             Fpow = FastPower,
             FPower = FastPower,
+            // The graph names the swept integration method conventional, and the fast method by its FFT.
+            Conventional = Ibw,
+            Fft = Fast,
         }
     }
 }

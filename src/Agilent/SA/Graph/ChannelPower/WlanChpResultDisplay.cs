@@ -61,7 +61,7 @@ namespace Agilent.SA.Graph.ChannelPower
             }
         }
 
-        public bool SecondCarrierResultVisible
+        public override bool SecondCarrierResultVisible
         {
             get
             {
@@ -72,6 +72,7 @@ namespace Agilent.SA.Graph.ChannelPower
             // the rest.
             set
             {
+                base.SecondCarrierResultVisible = value;
                 SecondChannelPower.Visible = value;
                 m_secondIntegBw.Visible = value;
                 SecondPsd.Visible = value;

@@ -20,7 +20,7 @@ namespace Agilent.SA.Graph.ChannelPower {
         public SimpleTextDisplay DirtyMarker { get; } = new SimpleTextDisplay("*") { Visible = false };
 
         /// <summary>The second segment's results (WLAN 80+80 MHz), drawn under the first while visible.</summary>
-        public bool SecondCarrierResultVisible { get { return _second; } set { _second = value; Invalidate(); } }
+        public virtual bool SecondCarrierResultVisible { get { return _second; } set { _second = value; Invalidate(); } }
         public TextDisplay SecondChannelPower { get; } = new TextDisplay("Channel Power", "dBm") { UseExternalFormat = true, FormatedString = "---" };
         public TextDisplay SecondPsd { get; } = new TextDisplay("Power Spectral Density", "dBm") { UseExternalFormat = true, FormatedString = "---" };
         public double SecondIntegBw { get; set; } = double.NaN;

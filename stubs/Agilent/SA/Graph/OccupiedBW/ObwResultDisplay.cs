@@ -29,11 +29,15 @@ namespace Agilent.SA.Graph.OccupiedBW {
             if (!AnnotationOn) return;
             Font font = PenBrushFontFactory.GetFont("Arial", 14, FontStyle.Bold);
             if (OccupiedBWText != null) {
-                e.Graphics.DrawString("Occupied Bandwidth  " + OccupiedBWText, font, WhiteBrush, 10, 10);
-                if (FlagDrawPowerResult) e.Graphics.DrawString("Total Power  " + TotalPowerText, font, WhiteBrush, 10, 40);
-                e.Graphics.DrawString("Transmit Freq Error  " + TransmitFreqErrorText, font, WhiteBrush, 10, 70);
-                e.Graphics.DrawString("x dB Bandwidth  " + XdBBandWidthText + "  (" + XdBText + ")", font, WhiteBrush, 10, 100);
-                e.Graphics.DrawString(PowerRefText + "  " + OBWPctPwrText, font, WhiteBrush, 10, 130);
+                // One line under another; the occupied power is the set percentage of the power it is taken of (PowerRefText).
+                int y = 10;
+                foreach (string line in new[] { "Occupied Bandwidth  " + OccupiedBWText, FlagDrawPowerResult ? "Total Power  " + TotalPowerText : null,
+                    "Transmit Freq Error  " + TransmitFreqErrorText, "x dB Bandwidth  " + XdBBandWidthText + "  (" + XdBText + ")",
+                    "Occupied Power  " + OBWPctPwrText + " %" + (string.IsNullOrEmpty(PowerRefText) ? "" : " of " + PowerRefText) }) {
+                    if (line == null) continue;
+                    e.Graphics.DrawString(line, font, WhiteBrush, 10, y);
+                    y += 30;
+                }
                 return;
             }
             e.Graphics.DrawString("Occupied Bandwidth  " + (_occupiedBW / 1e6).ToString("0.0000", CultureInfo.InvariantCulture) + " MHz", font, WhiteBrush, 10, 10);

@@ -108,6 +108,7 @@ namespace Agilent.SA.Measurements.Acpr {
             // The trace arrays' elements are keyed by their trace index, which the graph reads back.
             foreach (string name in new[] { "AcpTraceUpdateArray", "AcpTraceVisibleArray" })
                 for (int i = 0; i < TRACE_NUM; i++) ((BooleanParameterArray)d[name])[i].Key = i.ToString();
+            Engine.Signal = Carrier;
             Start();
             // The carriers' and offsets' settings are arrays: a change of any element measures again too.
             foreach (string name in new List<string>(((DataDictionary)d).Names))

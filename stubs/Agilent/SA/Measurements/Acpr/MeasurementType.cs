@@ -5,14 +5,9 @@ namespace Agilent.SA.Measurements.Acpr {
         TotalPwrRef,
         PsdRef,
         CARRIER,
-        ChannelPower,
-        PowerSpectralDensity,
-        Occupied,
         NR,
         Receiver,
         HighFreqSource,
-        Relative,
-        Absolute,
         PSD_Ref_Trace,
         Normal,
         TotalPower = TotalPwrRef,
@@ -21,5 +16,11 @@ namespace Agilent.SA.Measurements.Acpr {
         PSD = PsdRef,
         ACPR = TotalPwrRef,
         MCACPR = PsdRef,
+        // The CMMB and DTMB screens' names of the same two.
+        Absolute = TotalPwrRef,
+        ChannelPower = TotalPwrRef,
+        Relative = PsdRef,
+        Occupied = PsdRef,
+        PowerSpectralDensity = PsdRef,
     }
 }

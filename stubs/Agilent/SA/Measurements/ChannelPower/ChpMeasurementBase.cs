@@ -1,6 +1,7 @@
 // Stand-in for the host's base of the channel power family (channel power, occupied bandwidth):
 // a swept measurement whose spectrum trace comes from the swept engine across the set span, with
-// the result trace array, trace holders and lock that the views read. Each change of a setting
+// the result trace array, trace holders and lock that the views read. The channel power, ACP, OBW
+// and SEM measurements put a carrier at the center into the engine (Carrier). Each change of a setting
 // sweeps again and recomputes the results from the new trace.
 using System;
 using System.Collections.Generic;
@@ -12,9 +13,11 @@ namespace Agilent.SA.Measurements.ChannelPower {
         private readonly object _syncRoot = new object();
         private readonly List<IDataObject> _settings = new List<IDataObject>();
         private bool _computing;
+        private readonly double _carrierBw;
 
         public ChpMeasurementBase(MeasMode mode, double span, double integBw) {
             IDataDictionary d = DataDictionary;
+            _carrierBw = integBw;
             GpsaParameters.Put(d, new EnumParameter<MeasMode>("MeasMode", mode));
             ((IFrequencyParameter)d["Center Frequency"]).Value = 1e9;
             ((IFrequencyParameter)d["Span"]).Value = span;
@@ -78,6 +81,19 @@ namespace Agilent.SA.Measurements.ChannelPower {
         public TraceHolder ResultTraceHolder { get; private set; }
         public ZeroSpanTraceHolder ZeroSpanTraceHolder { get; private set; }
         public ChpMarkerDataHandler MarkerHandler { get; protected set; }
+
+        /// <summary>The input's level (dBm in the RBW) at frequency f: the carrier, which a measurement puts into its engine (Engine.Signal).</summary>
+        protected virtual double Carrier(double f) {
+            return CarrierLevel(f, ((IFrequencyParameter)DataDictionary["Center Frequency"]).Value, _carrierBw);
+        }
+
+        /// <summary>The level (dBm in the RBW) at f of a carrier 10 dB below the reference level, flat over bw around center
+        /// (the standard's channel bandwidth, the integration bandwidth the measurement starts with) and falling 30 dB a tenth of bw outside it.</summary>
+        protected double CarrierLevel(double f, double center, double bw) {
+            double rbw = ((IFrequencyParameter)DataDictionary["Resolution Band Width"]).Value;
+            double outside = Math.Max(0, Math.Abs(f - center) - bw / 2);
+            return ((IDoubleParameter)DataDictionary["ReferenceLevel"]).Value - 10 + 10 * Math.Log10(rbw / bw) - 300 * outside / bw;
+        }
 
         /// <summary>Subscribes to every setting so each change sweeps again; call last in a constructor.</summary>
         protected void Start() {

@@ -66,6 +66,7 @@ namespace Agilent.SA.Measurements.OccupiedBW {
             }
             // The remote results: element 3 is the per-carrier list, its first value the number of carriers.
             d["MEAS/READ/FETC Results"] = new SAListParameterArray<double>("MEAS/READ/FETC Results", 4);
+            Engine.Signal = Carrier;
             Start();
         }
 

@@ -3,8 +3,9 @@ namespace Agilent.SA.Measurements.OccupiedBW {
     public enum PowerRef {
         TotalPower,
         ObwPower,
-        Ndbc,
-        Noc,
         OBWPower = ObwPower,
+        // The screen's names: the percentage of the total power, or of the power in the occupied band.
+        Ndbc = TotalPower,
+        Noc = ObwPower,
     }
 }

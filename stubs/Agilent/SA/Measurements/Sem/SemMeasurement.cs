@@ -90,6 +90,7 @@ namespace Agilent.SA.Measurements.Sem {
             d["ZeroSpanSyncTrace"] = new SAListParameter<float>("ZeroSpanSyncTrace");
             MarkerDataHandler = new MarkerDataHandlerSpectrum(12, d, TraceValues,
                 () => ResultTraceHolder.StartFrequency, () => ResultTraceHolder.StartFrequency + ResultTraceHolder.Span);
+            Engine.Signal = Carrier;
             Start();
             // An edit in the offset table sweeps again.
             foreach (string name in new System.Collections.Generic.List<string>(((DataDictionary)d).Names)) {
