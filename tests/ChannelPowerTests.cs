@@ -330,5 +330,18 @@ namespace MeasPresentation.Tests {
             Assert.True(y[0] < y[y.Length / 2] - 30);
             Assert.Equal(((ITimeParameter)data["GateViewSweepTime"]).Value, graph.SelectedTraceData.XStep * (y.Length - 1), 9);
         }
+
+        // Multi-carrier channel power: the power results beside the graph get their share of the width (as the channel
+        // power screen's results do), not a sliver that cuts the carriers' power and density off.
+        [Fact]
+        public void McChpPowerResultsTakeTheirShareOfTheWidth() {
+            Session session = new Session("McChpViewContainer");
+            session.Container.Size = new System.Drawing.Size(900, 500);
+
+            System.Windows.Forms.Control graph = session.Container.Controls.Find("GraphControl", true).Single();
+            System.Windows.Forms.Control results = session.Container.Controls.Find("PowerResults", true).Single();
+            Assert.True(results.Visible);
+            Assert.True(results.Width >= graph.Width * 0.9, "results " + results.Width + " px beside a graph of " + graph.Width + " px");
+        }
     }
 }

@@ -506,6 +506,21 @@ namespace MeasPresentation.Tests {
             Assert.Equal("Fail", metrics.MaxATest.Text);
         }
 
+        // SEM result metrics: the total power reference with the carrier's integration bandwidth after the slash, and
+        // each offset row named by its offset with its level in dBm.
+        [Fact]
+        public void SemResultsReadTheReferenceWithItsBandwidthAndEachOffsetInDbm() {
+            Session session = new Session("SemMeasurementViewContainer");
+            session.Container.Redraw();
+
+            Agilent.SA.Graph.SemResultDisplay display = Descendants(session.Container).OfType<Agilent.SA.Graph.SemResultDisplay>().Single();
+            string power = ((IAmplitudeParameter)session.Measurement.DataDictionary["PowerReference"]).FormattedValue;
+            Assert.Contains("Total Power Ref: " + power + " / 3.84 MHz", display.Lines);
+            System.Windows.Forms.ListViewItem row = display.SemOffsetPowerWindow.Items[0];
+            Assert.Equal("A", row.Text);
+            Assert.EndsWith(" dBm", row.SubItems[4].Text);
+        }
+
         private static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control c) {
             yield return c;
             foreach (System.Windows.Forms.Control child in c.Controls)

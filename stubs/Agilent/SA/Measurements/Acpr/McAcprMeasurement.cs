@@ -7,7 +7,7 @@
 // a manual power, or the carriers together), and each offset's lower power measured from the
 // leftmost carrier and upper power from the rightmost, relative to that reference and tested
 // against its limit. The span that takes in every offset is its RequiredSpan; Apply Carrier Config
-// to Offsets/Limits places the offsets by the first carrier's bandwidth.
+// to Offsets/Limits places the offsets by the first carrier's bandwidth. The input holds each carrier that is on.
 using System;
 using System.Collections.Generic;
 using Agilent.SA.Measurements.Interfaces.MultiCarrier;
@@ -238,6 +238,11 @@ namespace Agilent.SA.Measurements.Acpr {
         public bool AggregatedChanBwSupported { get { return true; } }
         public int NumParameterSets { get { return 0; } }
         public IDataObject DemodLteBw(int paramSet) { return null; }
+        /// <summary>The input: each carrier that is on, at its frequency across its bandwidth (the ACP carrier until they are set up).</summary>
+        protected override double Carrier(double f) {
+            return DataDictionary["CarrierStateArray"] == null ? base.Carrier(f) : CarriersLevel(f, this);
+        }
+
         public double CarrierFreq(int carrier) { return CarrierRefFreq.Value + CarrierFreqOffsetArray[carrier].Value; }
         public double CarrierBW(int carrier) { return ((IDoubleParameterArray)DataDictionary["CarrierBWArray"])[carrier].Value; }
         public string CarrierBWText(int carrier) { return Text(CarrierBW(carrier)); }

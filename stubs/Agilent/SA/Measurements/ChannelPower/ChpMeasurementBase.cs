@@ -95,6 +95,14 @@ namespace Agilent.SA.Measurements.ChannelPower {
             return ((IDoubleParameter)DataDictionary["ReferenceLevel"]).Value - 10 + 10 * Math.Log10(rbw / bw) - 300 * outside / bw;
         }
 
+        /// <summary>The level (dBm in the RBW) at f of a multi-carrier setup: each carrier that is on, at its frequency across its bandwidth.</summary>
+        protected double CarriersLevel(double f, Agilent.SA.Measurements.Interfaces.MultiCarrier.ICommonParametersAdapter carriers) {
+            double sum = 0;
+            for (int i = 0; i < carriers.NumOfCarriers.Value; i++)
+                if (carriers.CarrierState(i)) sum += Math.Pow(10, CarrierLevel(f, carriers.CarrierFreq(i), carriers.CarrierBW(i)) / 10);
+            return sum > 0 ? 10 * Math.Log10(sum) : -200;
+        }
+
         /// <summary>Subscribes to every setting so each change sweeps again; call last in a constructor.</summary>
         protected void Start() {
             IDataDictionary d = DataDictionary;

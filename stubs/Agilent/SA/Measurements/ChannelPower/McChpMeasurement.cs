@@ -99,10 +99,7 @@ namespace Agilent.SA.Measurements.ChannelPower {
 
         /// <summary>The input: each carrier that is on, at its frequency across its bandwidth.</summary>
         protected override double Carrier(double f) {
-            double sum = 0;
-            for (int i = 0; i < NumOfCarriers.Value; i++)
-                if (CarrierState(i)) sum += Math.Pow(10, CarrierLevel(f, CarrierFreq(i), CarrierBW(i)) / 10);
-            return sum > 0 ? 10 * Math.Log10(sum) : -200;
+            return CarriersLevel(f, this);
         }
 
         public IIntParameter NumOfCarriers { get { return (IIntParameter)DataDictionary["NumOfCarriers"]; } }
