@@ -31,6 +31,11 @@ namespace Agilent.SA.Graph {
             return v.ToString("0.00", CultureInfo.InvariantCulture) + (Regex.IsMatch(name, "Power$|Power (On|Down)|^Slot") ? " dBm" : "");
         }
 
+        /// <summary>Drops every line, for a display that writes its lines anew.</summary>
+        protected void ClearLines() {
+            _lines.Clear();
+        }
+
         protected override void OnPaint(PaintEventArgs e) {
             e.Graphics.Clear(MetricsBackColor);
             float y = 4;
