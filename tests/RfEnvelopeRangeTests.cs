@@ -81,6 +81,24 @@ namespace MeasPresentation.Tests {
             Assert.Equal(-20 - 10 * System.Convert.ToDouble(((Keysight.SA.Data.IDataObject)d[scale]).Value), graph.YBottom, 6);
         }
 
+        // TD-SCDMA power vs time, Amplitude > Reference Position pressed once: the key steps from Top to Ctr and the
+        // graph puts the reference level on its middle line.
+        [Fact]
+        public void ReferencePositionPressPutsTheReferenceOnTheMiddleLine() {
+            Session session = _session = new Session("TdscdmaPvTViewContainer", true);
+            IDataDictionary d = session.Measurement.DataDictionary;
+            session.PressHardKey("Amplitude");
+            Assert.True(session.PressSoftKey("Reference Position"));
+            Application.DoEvents();
+
+            Assert.Equal("Ctr", session.Panel.VisibleKeys.Single(k => k.Label == "Reference Position").StateText);
+            Agilent.SA.Graph.PvTRFEnvelopeGraphTDSCDMA graph = All<Agilent.SA.Graph.PvTRFEnvelopeGraphTDSCDMA>(session.Container).Single();
+            double reference = ((IAmplitudeParameter)d["YRefValue"]).Value;
+            double scale = ((IRelativeAmplitudeParameter)d["YScalePerDiv"]).Value;
+            Assert.Equal(reference + 5 * scale, graph.YTop, 6);
+            Assert.Equal(reference - 5 * scale, graph.YBottom, 6);
+        }
+
         // GSM power vs time: the amplitude axis hangs from the reference at Top, and rises from it at Bottom.
         [Fact]
         public void PvTEnvelopeAmplitudeAxisFollowsTheReferencePosition() {

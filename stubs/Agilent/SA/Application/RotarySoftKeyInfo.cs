@@ -59,8 +59,8 @@ namespace Agilent.SA.Application {
             get {
                 if (SelectedBooleanParameter != null) return BooleanLabel(SelectedBooleanParameter.Value);
                 if (SelectedEnumParameter != null) {
-                    foreach (KeyValuePair<string, object> e in _elements) {
-                        if (ParameterText.Same(e.Value, SelectedEnumParameter.Value)) return e.Key;
+                    for (int i = 0; i < _elements.Count; i++) {
+                        if (ParameterText.Same(ValueOf(i), SelectedEnumParameter.Value)) return _elements[i].Key;
                     }
                     return ParameterText.Format(SelectedEnumParameter);
                 }
@@ -90,15 +90,26 @@ namespace Agilent.SA.Application {
 
         private object NextValue(IEnumParameter param) {
             List<object> values = new List<object>();
-            foreach (KeyValuePair<string, object> e in _elements) values.Add(e.Value);
+            for (int i = 0; i < _elements.Count; i++) values.Add(ValueOf(i));
             if (values.Count == 0 && param.EnumType != null) {
-                foreach (object v in Enum.GetValues(param.EnumType)) values.Add(v);
+                // With no choices of its own, the key steps through the parameter's members, each value once.
+                foreach (object v in Enum.GetValues(param.EnumType)) {
+                    if (!values.Contains(v) && (param.Members == null || param.Members.ContainsKey(v))) values.Add(v);
+                }
             }
             if (values.Count == 0) return null;
             for (int i = 0; i < values.Count; i++) {
                 if (ParameterText.Same(values[i], param.Value)) return values[(i + 1) % values.Count];
             }
             return values[0];
+        }
+
+        // A choice given by its text alone (RotaryTexts) stands for the enum's member in its place.
+        private object ValueOf(int i) {
+            object value = _elements[i].Value;
+            if (value != null || SelectedEnumParameter == null || SelectedEnumParameter.EnumType == null || !SelectedEnumParameter.EnumType.IsEnum) return value;
+            Array members = Enum.GetValues(SelectedEnumParameter.EnumType);
+            return i < members.Length ? members.GetValue(i) : null;
         }
     }
 }

@@ -545,7 +545,7 @@ namespace Agilent.SA.Measurements {
             Bool(d, "UseGlobalExtendBandLimit", false);
             Bool(d, "GlobalBandLimitExtensionSupported", false);
             Enum(d, "DemodLTEDuplexMode", LteDuplexDivisionMode.Fdd);
-            Enum(d, "DemodLTELinkType", LteLinkType.Uplink);
+            LteDirection(d, LteLinkType.Uplink);
             Enum(d, "NbIotSubCarrierSpacing", NBIoTSubCarrierSpacingMode.SubCarrierSpacing15);
             Enum(d, "PredefPRACHFormat", PRACHPreambleFormat.Off);
             Enum(d, "ModeLTEPresetToStandardState", OnOffValue.Off);
@@ -656,5 +656,10 @@ namespace Agilent.SA.Measurements {
         internal static StringParameter Str(IDataDictionary d, string name, string value) { return Put(d, new StringParameter(name, value)); }
         internal static EnumParameter First(IDataDictionary d, string name, Type enumType) { return Put(d, new EnumParameter(name, enumType, System.Enum.GetValues(enumType).GetValue(0))); }
         internal static EnumParameter Enum(IDataDictionary d, string name, object value) { return Put(d, new EnumParameter(name, value.GetType(), value)); }
+
+        /// <summary>The LTE link direction (DemodLTELinkType): its members are Uplink and Downlink, which the Direction key steps through.</summary>
+        internal static void LteDirection(IDataDictionary d, LteLinkType value) {
+            Enum(d, "DemodLTELinkType", value).Members = new EnumMemberInfoHashtable(typeof(LteLinkType), new object[] { LteLinkType.Uplink, LteLinkType.Downlink });
+        }
     }
 }

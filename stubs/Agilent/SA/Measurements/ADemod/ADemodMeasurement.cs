@@ -105,11 +105,11 @@ namespace Agilent.SA.Measurements.ADemod {
             Rel(_d, "YScalePerDiv4", 10, 0.1, 20);
             Freq(_d, "ReferenceLevel5", 0, -1e6, 1e6);
             Freq(_d, "YScalePerDiv5", demodScale, 1, 1e6);
-            Enum(_d, "YReferencePosition1", YRefPosition.Top);
-            Enum(_d, "YReferencePosition2", YRefPosition.Center);
-            Enum(_d, "YReferencePosition3", YRefPosition.Top);
-            Enum(_d, "YReferencePosition4", YRefPosition.Top);
-            Enum(_d, "YReferencePosition5", YRefPosition.Center);
+            Enum(_d, "YReferencePosition1", Agilent.SA.Types.YRefPosition.Top);
+            Enum(_d, "YReferencePosition2", Agilent.SA.Types.YRefPosition.Center);
+            Enum(_d, "YReferencePosition3", Agilent.SA.Types.YRefPosition.Top);
+            Enum(_d, "YReferencePosition4", Agilent.SA.Types.YRefPosition.Top);
+            Enum(_d, "YReferencePosition5", Agilent.SA.Types.YRefPosition.Center);
             foreach (int w in new[] { 4, 5 }) {
                 Time(_d, "XReferenceLevel" + w, 0, -10, 10);
                 Time(_d, "XScalePerDiv" + w, 5e-4, 1e-9, 1);

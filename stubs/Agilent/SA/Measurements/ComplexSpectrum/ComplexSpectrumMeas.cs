@@ -31,8 +31,8 @@ namespace Agilent.SA.Measurements.ComplexSpectrum {
             Enum(_d, "SPEC_FftWindowType", Dsp.FourierTransform.FourierTransform.WindowShape.Flattop);
             Enum(_d, "SPEC_LoMode", MAC.PhysicsEnums.LOMode.Manual);
             Enum(_d, "SPEC_XRefPositionIQ", XRefPositionEnum.Left);
-            Enum(_d, "SPEC_YRefPositionIQ", YRefPosition.Center);
-            Enum(_d, "YRefPosition", YRefPosition.Top);
+            Enum(_d, "SPEC_YRefPositionIQ", YRefPositionEnum.Center);
+            Enum(_d, "YRefPosition", YRefPositionEnum.Top);
             Enum(_d, "LoMixingMode", ImageShiftMixingLockEnum.Off);
             Enum(_d, "PeakSearchCriteria", Application.PeakCriteriaType.HighestPeak);
             Freq(_d, "SPEC_Span", 1e6, 10, 40e6);

@@ -48,7 +48,7 @@ namespace Agilent.SA.Measurements.Harmonics {
             GpsaParameters.Bool(d, "DirtyMarker", false);
             if (d["Video Trigger Level"] == null)
                 GpsaParameters.Amp(d, "Video Trigger Level", -25, -170, 30);
-            GpsaParameters.Enum(d, "YReferencePosition", Agilent.SA.Types.YRefPosition.Top);
+            GpsaParameters.Enum(d, "YReferencePosition", YRefPosition.Top);
             d["Average Mode"] = new ExpRepeatParameter("Average Mode", ExpRepeatParameter.ExpRepeat.Exponential);
             d["m_autoFillRangeTable"] = new ImmediateAction("m_autoFillRangeTable", new ThreadStart(AutoFillRangeTable));
             d["Metrics"] = _results;

@@ -30,7 +30,16 @@ namespace Agilent.SA.Measurements.LteAdvCevm {
             GpsaParameters.Bool(d, "DirtyMarker", false);
             GpsaParameters.Enum(d, "Themes", Themes.Default);
             GpsaParameters.Enum(d, "MeasMethod", MeasMethodType.Normal);
-            GpsaParameters.Enum(d, "DemodLTELinkType", LteLinkType.Downlink);
+            GpsaParameters.LteDirection(d, LteLinkType.Downlink);
+            // The mode's settings that Mode Setup > Predefined Params reads.
+            GpsaParameters.Enum(d, "DemodLTEDuplexMode", LteDuplexDivisionMode.Fdd);
+            GpsaParameters.Enum(d, "PredefPRACHFormat", PRACHPreambleFormat.Off);
+            GpsaParameters.Enum(d, "ModeLTEPresetToStandardState", OnOffValue.Off);
+            GpsaParameters.Enum(d, "NbIotSubCarrierSpacing", NBIoTSubCarrierSpacingMode.SubCarrierSpacing15);
+            GpsaParameters.Enum(d, "AnalysisSlot", FddLteAnalysisSlotSelection.S0);
+            GpsaParameters.Enum(d, "PredefCpLengthMode", PreCpLengthMode.Normal);
+            GpsaParameters.Enum(d, "TddConfigRelativeToComponentCarrier", LteAdvComponentCarrier.CC0);
+            GpsaParameters.Int(d, "LTEPowerMeasureInterval", 10, 1, 20);
             GpsaParameters.Enum(d, SAMParameterNameString.ViewSelect, ViewSelect.Results);
             GpsaParameters.Int(d, SAMParameterNameString.SelectedRowNum, 1, 1, 4);
             GpsaParameters.Bool(d, SAMParameterNameString.ShowAllSummaryItems, true);

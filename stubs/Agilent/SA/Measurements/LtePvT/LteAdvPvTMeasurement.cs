@@ -12,8 +12,9 @@ namespace Agilent.SA.Measurements.LtePvT {
 
         protected LteAdvPvTMeasurement(string measurementName, LteDuplexDivisionMode duplex) : base(measurementName, duplex) {
             IDataDictionary d = DataDictionary;
-            ((IDataObject)d["DemodLTELinkType"]).Value = LteLinkType.LteAdv;
+            LteDirection(d, LteLinkType.Uplink);
             Enum(d, "Current Component Carrier", LteAdvComponentCarrier.CC0);
+            Enum(d, "TddConfigRelativeToComponentCarrier", LteAdvComponentCarrier.CC0);
             Int(d, "NumComponentCarriers", 1, 1, 5);
             Int(d, "Multi-Carrier Active CC Number", 1, 1, 5);
             d["MeasureCarrier"] = new BooleanParameterArray("MeasureCarrier", 5, true);

@@ -20,8 +20,10 @@ namespace Agilent.SA.Measurements.LtePvT {
             IDataDictionary d = DataDictionary;
             Enum(d, "DemodLTEDuplexMode", duplex);
             Enum(d, "PredefPRACHFormat", PRACHPreambleFormat.Off);
+            Enum(d, "NbIotSubCarrierSpacing", NBIoTSubCarrierSpacingMode.SubCarrierSpacing15);
+            Enum(d, "PredefCpLengthMode", PreCpLengthMode.Normal);
             Enum(d, "ModeLTEPresetToStandardState", OnOffValue.Off);
-            Int(d, "LTEPowerMeasureInterval", 1, 1, 20);
+            Int(d, "LTEPowerMeasureInterval", 10, 1, 20);
             Enum(d, "DemodLTELinkType", duplex == LteDuplexDivisionMode.Tdd ? LteLinkType.TDD : LteLinkType.FDD);
             Enum(d, "AnalysisSlot", TddLteAnalysisSlotSelection.TS0);
             Enum(d, "DemodLTEUlDlAllocation", LteUlDlAllocationType.Type0Config);
@@ -32,10 +34,11 @@ namespace Agilent.SA.Measurements.LtePvT {
             Time(d, "PVT_ActualSampleInterval", 1e-6, 1e-9, 1e-3);
             Amp(d, "PVT_YRefLevel_RfEnv", 10, -250, 250);
             Enum(d, "PVT_YRefPosition_RfEnv", YRefPosition.Top);
+            Enum(d, "PVT_XRefPosition_RfEnv", XRefPosition.Left);
             foreach (string edge in new[] { "Rise", "Fall" }) {
                 Time(d, "PVT_XRefLevel_" + edge, 0, -10e-3, 10e-3);
                 Time(d, "PVT_XScalePerDiv_" + edge, 2e-6, 1e-9, 1e-3);
-                Enum(d, "PVT_XRefPosition_" + edge, XRefPositionIQ.Left);
+                Enum(d, "PVT_XRefPosition_" + edge, XRefPosition.Left);
                 Bool(d, "PVT_XAutoScale_" + edge, true);
                 Amp(d, "PVT_YRefLevel_" + edge, 10, -250, 250);
                 Rel(d, "PVT_YScalePerDiv_" + edge, 10, 0.1, 20);
@@ -59,6 +62,7 @@ namespace Agilent.SA.Measurements.LtePvT {
             Measure();
             foreach (string name in new[] { "PvT_UpStartLevel", "PvT_UpEndLevel", "PvT_DownStartLevel", "PvT_DownEndLevel" })
                 ((IDataObject)d[name]).AfterValueChanged += (s, e) => Measure();
+            ((IDataObject)d["LTEPowerMeasureInterval"]).AfterValueChanged += (s, e) => Measure();
         }
 
         // The LTE views read the envelope, hold and mask traces as float lists.
@@ -96,9 +100,22 @@ namespace Agilent.SA.Measurements.LtePvT {
                 ((IBooleanParameter)d["PVT_RampUp_Fail"]).Value = ((ITimeParameter)d["PVT_RampUp"]).Value > allowed;
                 ((IBooleanParameter)d["PVT_RampDown_Fail"]).Value = ((ITimeParameter)d["PVT_RampDown"]).Value > allowed;
                 ((IBooleanParameter)d["PVT_OffPower_Fail"]).Value = off > -85;
-                double width = ((ITimeParameter)d["PVT_BurstWidthTime"]).Value;
-                ((SAListParameter<double>)d["PVT_SubframeAvgPwrTrace"]).Value = new SAListValue<double>(new[] { mean });
-                ((SAListParameter<double>)d["PVT_SubframeWidthTrace"]).Value = new SAListValue<double>(new[] { width });
+                // A row a whole subframe (1 ms) of the measure interval (in slots of 0.5 ms): the envelope's mean power over
+                // it (the off power past the envelope's end), and the time it is within 3 dB of the burst's mean power.
+                double[] env = GetList("PVT_RfEnvelopeTrace"), sum = new double[((IIntParameter)d["LTEPowerMeasureInterval"]).Value / 2];
+                double[] power = new double[sum.Length], width = new double[sum.Length];
+                int[] count = new int[sum.Length];
+                double step = ((ITimeParameter)d["PVT_SampleInterval"]).Value;
+                for (int i = 0; i < env.Length; i++) {
+                    int k = (int)Math.Floor(i * step / 1e-3 + 1e-9);
+                    if (k >= sum.Length) break;
+                    sum[k] += Math.Pow(10, env[i] / 10);
+                    count[k]++;
+                    if (env[i] >= mean - 3) width[k] += step;
+                }
+                for (int k = 0; k < sum.Length; k++) power[k] = count[k] > 0 ? 10 * Math.Log10(sum[k] / count[k]) : off;
+                ((SAListParameter<double>)d["PVT_SubframeAvgPwrTrace"]).Value = new SAListValue<double>(power);
+                ((SAListParameter<double>)d["PVT_SubframeWidthTrace"]).Value = new SAListValue<double>(width);
             }
         }
     }

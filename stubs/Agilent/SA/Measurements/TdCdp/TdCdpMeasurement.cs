@@ -27,7 +27,7 @@ namespace Agilent.SA.Measurements.TdCdp {
             foreach (string g in new[] { "Cde", "Cdp2", "Cdp3" }) {
                 Int(d, "XScaleDiv" + g, Codes, 1, Codes);
                 Int(d, "XScaleRef" + g, 0, 0, Codes);
-                Enum(d, "XScaleRefPos" + g, XRefPosition.LeftEdge);
+                Enum(d, "XScaleRefPos" + g, XRefPositionIQ.Left);
                 Rel(d, "YScaleDiv" + g, 10, 0.1, 20);
                 Double(d, "YScaleRef" + g, 0, -250, 250);
                 Enum(d, "YScaleRefPos" + g, Agilent.SA.Types.YRefPosition.Top);
@@ -37,7 +37,7 @@ namespace Agilent.SA.Measurements.TdCdp {
                 bool power = g.StartsWith("Cdsp");
                 Double(d, "XScaleDiv" + g, power ? 4.4 : 86.4, 0.1, 1e4);
                 Double(d, "XScaleRef" + g, 0, -1e4, 1e4);
-                Enum(d, "XScaleRefPos" + g, Agilent.SA.Types.XRefPositionIQ.Left);
+                Enum(d, "XScaleRefPos" + g, XRefPositionIQ.Left);
                 Bool(d, "XScaleAuto" + g, true);
                 Put(d, new RelativeAmplitudeParameter("YScaleDiv" + g, power ? 10 : g == "Phase" ? 5 : 2, 0.01, 100));
                 Double(d, "YScaleRef" + g, power ? 0 : 20, -250, 250);

@@ -34,7 +34,7 @@ namespace Agilent.SA.Measurements.TdEvm {
             d["Radio Device"] = new EnumParameter<Agilent.SA.Types.RadioDevice>("Radio Device", Agilent.SA.Types.RadioDevice.Bts);
             Int(d, "XScaleDivCdp", Codes, 1, Codes);
             Int(d, "XScaleRefCdp", 0, 0, Codes);
-            Enum(d, "XScaleRefPosCdp", XRefPosition.LeftEdge);
+            Enum(d, "XScaleRefPosCdp", XRefPositionIQ.Left);
             Rel(d, "YScaleDivCdp", 10, 0.1, 20);
             Double(d, "YScaleRefCdp", 0, -250, 250);
             Enum(d, "YScaleRefPosCdp", YRefPosition.Top);

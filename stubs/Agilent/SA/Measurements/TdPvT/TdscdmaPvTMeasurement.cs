@@ -35,7 +35,7 @@ namespace Agilent.SA.Measurements.TdPvT {
             Enum(d, "PVT_XRefPosition_RfEnv", XRefPositionIQ.Left);
             Amp(d, "YRefValue", 10, -250, 250);
             Rel(d, "YScalePerDiv", 10, 0.1, 20);
-            Enum(d, "YRefPosition", Agilent.SA.Types.YRefPosition.Top);
+            Enum(d, "YRefPosition", YRefPosition.Top);
             Bool(d, "PVT_YAutoScale_RfEnv", true);
             Bool(d, "PVT_XAutoScale_RfEnv", true);
             d["Y Axis Unit"] = new AmplitudeUnitParameter("Y Axis Unit", AntennaAmplitudeUnit.DBm);

@@ -43,7 +43,7 @@ namespace Agilent.SA.Measurements.Toi {
             // The graph reads the swept video bandwidth under this name: the same parameter.
             if (d["Video Bandwidth"] == null)
                 d["Video Bandwidth"] = d["Video Band Width"];
-            GpsaParameters.Enum(d, "YReferencePosition", Agilent.SA.Types.YRefPosition.Top);
+            GpsaParameters.Enum(d, "YReferencePosition", YRefPosition.Top);
             d["Average Mode"] = new ExpRepeatParameter("Average Mode", ExpRepeatParameter.ExpRepeat.Exponential);
             d["m_autoTune"] = new ImmediateAction("m_autoTune", new System.Threading.ThreadStart(AutoTune));
             // The video bandwidth settings under the names the TOI screen reads.

@@ -36,7 +36,7 @@ namespace Agilent.SA.Measurements.TxPower {
             GpsaParameters.Time(d, "TXP_XScalePerDiv_RfEnv", 1e-4, 1e-9, 1);
             // The envelope graph hands both positions on as their numbers.
             GpsaParameters.Put(d, new EnumValueParameter("TXP_XRefPosition_RfEnv", XRefPosition.Left));
-            GpsaParameters.Put(d, new EnumValueParameter("YRefPosition", YRefPositionChoices.Top));
+            GpsaParameters.Put(d, new EnumValueParameter("YRefPosition", YRefPosition.Top));
             GpsaParameters.Bool(d, "TXP_XAutoScale_RfEnv", true);
             GpsaParameters.Bool(d, "TXP_YAutoScale_RfEnv", true);
             d["Average Mode"] = new ExpRepeatParameter("Average Mode", ExpRepeatParameter.ExpRepeat.Exp);

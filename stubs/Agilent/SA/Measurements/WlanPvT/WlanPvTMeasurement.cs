@@ -40,10 +40,10 @@ namespace Agilent.SA.Measurements.WlanPvT {
             foreach (string view in new[] { "RfEnv", "Rise", "Fall" }) {
                 Time(d, "PVT_XRefLevel_" + view, 0, -10e-3, 10e-3);
                 Time(d, "PVT_XScalePerDiv_" + view, view == "RfEnv" ? 25e-6 : 1e-6, 1e-9, 1e-3);
-                Enum(d, "PVT_XRefPosition_" + view, XRefPositionIQ.Left);
+                Enum(d, "PVT_XRefPosition_" + view, XRefPosition.Left);
                 Bool(d, "PVT_XAutoScale_" + view, true);
                 Amp(d, "PVT_YRefLevel_" + view, 10, -250, 250);
-                Enum(d, "PVT_YRefPosition_" + view, Agilent.SA.Types.YRefPosition.Top);
+                Enum(d, "PVT_YRefPosition_" + view, YRefPosition.Top);
                 if (view != "RfEnv") Rel(d, "PVT_YScalePerDiv_" + view, 10, 0.1, 20);
             }
             Rel(d, "YScalePerDiv", 10, 0.1, 20);
