@@ -39,12 +39,15 @@ namespace Agilent.SA.Measurements.WlanEvm
         }
 
         /// <summary>
-        /// A result as shown: the named parameter's value, or for a list (kind "Array") its value at
-        /// index (the first where index is negative); "---" where there is none.
+        /// A result as shown: the named parameter's value, or for a list (kind "Array") or an array of
+        /// parameters its value at index (the first where index is negative); "---" where there is none.
         /// </summary>
         public static string GetFormattedValue(Agilent.SA.InstInterfaces.IDataDictionary data, string name, string kind = "", int index = -1)
         {
             object item = data == null || !data.Contains(name) ? null : data[name];
+            Agilent.SA.InstInterfaces.IParameterArray array = item as Agilent.SA.InstInterfaces.IParameterArray;
+            if (array != null)
+                return Math.Max(index, 0) < array.Size ? array[Math.Max(index, 0)].FormattedValue : "---";
             IDataObject obj = item as IDataObject;
             if (obj == null)
                 return "---";

@@ -3,6 +3,7 @@
 // flowing grid, so the values the presentation writes into them (Text, ForeColor, Visible) show.
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -31,6 +32,25 @@ namespace Agilent.SA.Graph {
                 f.SetValue(this, c);
                 _fields.Controls.Add(c);
             }
+        }
+
+        private int _rows;
+
+        /// <summary>
+        /// Lays a line of the display out first, in the order given: its name (a text, or a field
+        /// the presentation may rename) and its value fields, the line ending after the last (an
+        /// empty mark ends it, as a hidden field's break would not).
+        /// </summary>
+        protected void Row(object name, params Control[] cells) {
+            Control first = name as Control ?? new Label { Text = (string)name, ForeColor = MetricsTextColor, Height = 18 };
+            first.Width = 100;
+            Control end = new Control { Width = 0, Height = 0, Margin = Padding.Empty };
+            foreach (Control c in new[] { first }.Concat(cells).Concat(new[] { end })) {
+                if (c != first && c != end) c.Width = 110;
+                _fields.Controls.Add(c);
+                _fields.Controls.SetChildIndex(c, _rows++);
+            }
+            _fields.SetFlowBreak(end, true);
         }
 
         /// <summary>Placed at the origin of a result control that shows nothing else, the display fills it.</summary>

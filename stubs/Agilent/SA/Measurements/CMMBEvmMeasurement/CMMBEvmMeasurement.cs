@@ -118,6 +118,7 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement {
             d.SafeGet<IDoubleParameter>("PkToPkAmptdVsFreq").Value = Spread(amp);
             d.SafeGet<IDoubleParameter>("PkToPkPhaseVsFreq").Value = Spread(d.SafeGet<SAListParameter<float>>("PhasevsCarrier").Value);
             d.SafeGet<IDoubleParameter>("PkToPkGroupDelayVsFreq").Value = Spread(d.SafeGet<SAListParameter<float>>("GDvsCarrier").Value);
+            Summarize("", "FrequencyError", null);
             d.SafeGet<IBooleanParameter>("IsResultsUpdated").Value = true;
         }
 

@@ -172,6 +172,7 @@ namespace Agilent.SA.Measurements.Cdma2kRho {
                     channels[6 * c + 5] = (float)(-45 + 20 * Math.Log10(1 + 10 * sigma) - c);
                 }
                 ((IDataObject)_channels).Value = channels;
+                Set("Number of Active Channels Averaged", codes.Length);
                 // Verdicts of the average results against the limits: RMS EVM, peak EVM, rho,
                 // phase error, time offset (1 a pass).
                 float[] verdicts = {

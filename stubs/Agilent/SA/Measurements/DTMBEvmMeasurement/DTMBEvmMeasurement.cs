@@ -124,6 +124,7 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
             GpsaParameters.Int(d, "StopCarrNum", Carriers - 1, 0, Carriers - 1);
             GpsaParameters.Double(d, "ResSpectrumRBW", 10e3, 1, 1e9);
             GpsaParameters.Double(d, "dtmbEVM", 0, 0, 100);
+            if (name == "DTMB EVM") GpsaParameters.Double(d, "dtmbMER", 0, -1e15, 1e15);
             foreach (string trace in new[] { "ResIqMeas", "ResIqMeasCenterCarrier", "ResIqMeasCenterCarrierRef", "ConstelRef", "MERvsCarrier",
                 "EVMvsCarrier", "AmpvsCarrier", "PhasevsCarrier", "GDvsCarrier", "Spectrum", "AmpvsTime" })
                 d[trace] = new SAListParameter<float>(trace);
@@ -192,7 +193,9 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
             float[] iq = new float[symbols * carriers * 2], ideal = new float[iq.Length];
             IdealPoints = ideal;
             double[] errPower = new double[carriers], refPower = new double[carriers], re = new double[carriers], im = new double[carriers];
-            double totalErr = 0, totalRef = 0;
+            double totalErr = 0, totalRef = 0, measPower = 0;
+            double[] magErr = new double[carriers], phaseErr = new double[carriers];
+            double[,] phaseSum = new double[2, 2];
             for (int n = 0; n < symbols * carriers; n++) {
                 int k = data.Next(count), c = n % carriers;
                 double i0 = reference[2 * k], q0 = reference[2 * k + 1];
@@ -203,6 +206,13 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
                 ideal[2 * n + 1] = (float)q0;
                 errPower[c] += ei * ei + eq * eq;
                 refPower[c] += i0 * i0 + q0 * q0;
+                double dm = Math.Sqrt((i0 + ei) * (i0 + ei) + (q0 + eq) * (q0 + eq)) - Math.Sqrt(i0 * i0 + q0 * q0);
+                double dp = Math.Atan2(q0 + eq, i0 + ei) - Math.Atan2(q0, i0);
+                dp = dp > Math.PI ? dp - 2 * Math.PI : dp < -Math.PI ? dp + 2 * Math.PI : dp;
+                magErr[c] += dm * dm;
+                phaseErr[c] += dp * dp;
+                phaseSum[n / carriers % 2, c < carriers / 2 ? 0 : 1] += dp;
+                measPower += (i0 + ei) * (i0 + ei) + (q0 + eq) * (q0 + eq);
                 // The channel's response: the measured point over the ideal one.
                 double m = i0 * i0 + q0 * q0;
                 re[c] += ((i0 + ei) * i0 + (q0 + eq) * q0) / m;
@@ -220,6 +230,27 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
                 gd[c] = c == 0 ? 0 : (float)(-(phase[c] - phase[c - 1]) / 360 / spacing);
             }
             ((IDoubleParameter)d["dtmbEVM"]).Value = 100 * Math.Sqrt(totalErr / Math.Max(totalRef, 1e-30));
+            // The polar summary: each error's RMS over the points and its worst subcarrier; the frequency error is the
+            // mean phase turn from even to odd symbols over a symbol's time, the clock error the difference of that turn
+            // between the upper and lower half of the subcarriers over their distance; the power the points' mean power
+            // at the spectrum's level.
+            double meanRef = Math.Max(totalRef / Math.Max(1, symbols * carriers), 1e-30), turn = 0, spread = 0;
+            for (int half = 0; half < 2; half++) {
+                double odd = phaseSum[1, half] / Math.Max(1, symbols / 2 * carriers / 2), even = phaseSum[0, half] / Math.Max(1, (symbols + 1) / 2 * carriers / 2);
+                turn += (odd - even) / 2;
+                spread += half == 0 ? even - odd : odd - even;
+            }
+            Summary = new double[] { d.SafeGet<IDoubleParameter>("dtmbEVM").Value, -20 * Math.Log10(Math.Max(Math.Sqrt(totalErr / Math.Max(totalRef, 1e-30)), 1e-15)),
+                100 * Math.Sqrt(Sum(magErr) / Math.Max(1, symbols * carriers) / meanRef), Math.Sqrt(Sum(phaseErr) / Math.Max(1, symbols * carriers)) * 180 / Math.PI,
+                turn / 2 / Math.PI * spacing, spread / 2 / Math.PI * spacing / Math.Max(1, carriers / 2) * d.SafeGet<IFrequencyParameter>("SymbolRate").Value / spacing,
+                10 * Math.Log10(Math.Max(measPower / Math.Max(1, symbols * carriers), 1e-30)) - 10 };
+            SummaryPeaks = new double[4, 2];
+            for (int c = 0; c < carriers; c++) {
+                double[] errors = { evm[c], -mer[c], 100 * Math.Sqrt(magErr[c] / Math.Max(1, symbols) / meanRef), Math.Sqrt(phaseErr[c] / Math.Max(1, symbols)) * 180 / Math.PI };
+                for (int k = 0; k < 4; k++)
+                    if (c == 0 || errors[k] > (k == 1 ? -SummaryPeaks[k, 0] : SummaryPeaks[k, 0])) { SummaryPeaks[k, 0] = k == 1 ? -errors[k] : errors[k]; SummaryPeaks[k, 1] = c; }
+            }
+            if (((DataDictionary)d).Contains("dtmbMER")) Summarize("dtmb", "RmsFreqErr", null);
             // The MER test: every subcarrier's MER at or above the limit, while the limit is on.
             float worst = float.MaxValue;
             foreach (float m in mer) worst = Math.Min(worst, m);
@@ -255,6 +286,47 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
             Set("GDvsCarrier", gd);
             Set("Spectrum", spectrum);
             Set("AmpvsTime", impulse);
+        }
+
+        private static double Sum(double[] values) {
+            double sum = 0;
+            foreach (double v in values) sum += v;
+            return sum;
+        }
+
+        /// <summary>The last polar summary: EVM (%), MER (dB), magnitude error (%), phase error (deg) RMS, frequency and clock error (Hz), channel power (dBm).</summary>
+        protected double[] Summary { get; private set; }
+
+        /// <summary>The worst subcarrier's EVM, MER, magnitude and phase error, and its index.</summary>
+        protected double[,] SummaryPeaks { get; private set; }
+
+        /// <summary>
+        /// Gives the last polar summary the names a view reads: prefix + EVM, MER, MagErms and PErms, their peaks (EVMpk,
+        /// MERpk, MagEpk, PEpk) with the subcarrier of each (+ "Pos"), the frequency error and clock error under the names
+        /// given (none where null) and ChannelPower; each is made on first use.
+        /// </summary>
+        protected void Summarize(string prefix, string freqErr, string clockErr) {
+            DataDictionary d = (DataDictionary)DataDictionary;
+            string[] names = { "EVM", "MER", "MagE", "PE" };
+            for (int k = 0; k < 4; k++) {
+                string rms = prefix + names[k] + (k < 2 ? "" : "rms"), pk = prefix + names[k] + "pk";
+                Result(d, rms, Summary[k]);
+                Result(d, pk, SummaryPeaks[k, 0]);
+                if (!d.Contains(pk + "Pos")) GpsaParameters.Int(d, pk + "Pos", 0, 0, int.MaxValue);
+                d.SafeGet<IIntParameter>(pk + "Pos").Value = (int)SummaryPeaks[k, 1];
+            }
+            foreach (string[] f in new[] { new[] { freqErr, "4" }, new[] { clockErr, "5" } })
+                if (f[0] != null) {
+                    if (!d.Contains(f[0])) GpsaParameters.Freq(d, f[0], 0, -1e12, 1e12);
+                    d.SafeGet<IDoubleParameter>(f[0]).Value = Summary[int.Parse(f[1])];
+                }
+            if (!d.Contains("ChannelPower")) GpsaParameters.Amp(d, "ChannelPower", 0, -1000, 1000);
+            d.SafeGet<IDoubleParameter>("ChannelPower").Value = Summary[6];
+        }
+
+        private static void Result(DataDictionary d, string name, double value) {
+            if (!d.Contains(name)) GpsaParameters.Double(d, name, 0, -1e15, 1e15);
+            d.SafeGet<IDoubleParameter>(name).Value = value;
         }
 
         public override void AbortAndRestart() {

@@ -85,7 +85,7 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement {
                 "ResAmpVsFreqV", "ResPhaseVsFreqV", "ResChannelResponseV" })
                 d[trace] = new SAListParameter<float>(trace);
             foreach (string result in new[] { "ResEvmRms", "ResEvmPk", "ResMagErrRms", "ResMagErrPk", "ResPhaseErrRms", "ResPhaseErrPk",
-                "ResMerRms", "ResMerPk", "ResFreqErr", "ResClkErr", "ResIqOffset", "ResGainImb", "ResQuadErr" })
+                "ResMerRms", "ResMerPk", "ResFreqErr", "ResClkErr", "ResIqOffset", "ResGainImb", "ResQuadErr", "ResSNR", "ResChannelPower" })
                 GpsaParameters.Double(d, result, 0, -1e12, 1e12);
             foreach (string result in new[] { "ResEvmPkPos", "ResMagErrPkPos", "ResPhaseErrPkPos", "ResMerPkPos", "ResInterleaverControlWord" })
                 GpsaParameters.Int(d, result, 0, 0, int.MaxValue);
@@ -110,7 +110,7 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement {
             if (!((DataDictionary)d).Contains("ResIqMeasDataV"))
                 return;
             float[] iq = d.SafeGet<SAListParameter<float>>("ResIqMeas").Value ?? new float[0];
-            float[] reference = d.SafeGet<SAListParameter<float>>("ConstelRef").Value ?? new float[0];
+            float[] reference = IdealPoints;
             int n = Math.Min(iq.Length, reference.Length) / 2;
             float[] evm = new float[n], mag = new float[n], phase = new float[n], mer = new float[n];
             double refPower = 0;
@@ -142,6 +142,10 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement {
             d.SafeGet<IDoubleParameter>("ResMerRms").Value = -20 * Math.Log10(Math.Max(evmRms / 100, 1e-15));
             Summarize(d, "Mer", mer, true);
             d.SafeGet<IDoubleParameter>("ResMerRms").Value = -20 * Math.Log10(Math.Max(evmRms / 100, 1e-15));
+            // The signal to noise ratio (the MER), the frequency and clock errors and the power of the polar summary.
+            double[] summary = { Summary[1], Summary[4], Summary[5], Summary[6] };
+            string[] names = { "ResSNR", "ResFreqErr", "ResClkErr", "ResChannelPower" };
+            for (int k = 0; k < names.Length; k++) d.SafeGet<IDoubleParameter>(names[k]).Value = summary[k];
             CountBitErrors(d);
         }
 

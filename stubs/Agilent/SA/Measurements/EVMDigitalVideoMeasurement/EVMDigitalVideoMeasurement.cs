@@ -91,9 +91,11 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement {
             GpsaParameters.Double(d, "XRefValueErrVsDistance", 0, -1e6, 1e6);
             GpsaParameters.Double(d, "XScaleDivErrVsDistance", 3000, 1, 1e6);
             foreach (string result in new[] { "MERvsData", "EVMvsData", "dvbEVM", "dvbMER", "dvbEVMpk", "dvbMERpk", "dvbMagErms", "dvbMagEpk", "dvbPErms",
-                "dvbPEpk", "dvbFrequencyError", "dvbClockError", "dvbQE", "dvbAI", "dvbAIdB", "dvbPJ", "dvbCS", "dvbSNR",
+                "dvbPEpk", "dvbQE", "dvbAI", "dvbAIdB", "dvbPJ", "dvbCS", "dvbSNR",
                 "PkToPkAmptdVsFreq", "PkToPkPhaseVsFreq", "PkToPkGroupDelayVsFreq" })
                 GpsaParameters.Double(d, result, 0, -1e12, 1e12);
+            GpsaParameters.Freq(d, "dvbFrequencyError", 0, -1e12, 1e12);
+            GpsaParameters.Freq(d, "dvbClockError", 0, -1e12, 1e12);
             foreach (string position in new[] { "dvbEVMpkPos", "dvbMERpkPos", "dvbMagEpkPos", "dvbPEpkPos" })
                 GpsaParameters.Int(d, position, 0, 0, 1 << 20);
             foreach (string trace in new[] { "ResIqMeasData", "ResIqMeasPilot", "ResIqMeasTPS", "MERvsTime", "PhasevsTime", "RefCFRTraceStore" })
@@ -172,6 +174,7 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement {
             Set("PkToPkAmptdVsFreq", Spread(amp));
             Set("PkToPkPhaseVsFreq", Spread(List("PhasevsCarrier")));
             Set("PkToPkGroupDelayVsFreq", Spread(List("GDvsCarrier")));
+            Summarize("dvb", "dvbFrequencyError", "dvbClockError");
             // The spectrum on the FFT's grid (one point a subcarrier spacing, across 10 MHz above 6 MHz of bandwidth, else
             // 7.5 MHz): the occupied carriers at the signal's level, the noise floor of the measured error elsewhere.
             float[] baseSpectrum = List("Spectrum");

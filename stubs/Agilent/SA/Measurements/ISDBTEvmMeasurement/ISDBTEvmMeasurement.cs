@@ -133,6 +133,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement {
             d.SafeGet<IDoubleParameter>("PkToPkAmptdVsFreq").Value = Spread(amp);
             d.SafeGet<IDoubleParameter>("PkToPkPhaseVsFreq").Value = Spread(List("PhasevsCarrier"));
             d.SafeGet<IDoubleParameter>("PkToPkGroupDelayVsFreq").Value = Spread(List("GDvsCarrier"));
+            Summarize("", "FrequencyError", "ClockError");
             // The segments: each takes its share of the subcarriers; the layers hold their counts of segments in turn.
             // ISDB-Tsb reads its own layer settings (layer C keeps the ISDB-T modulation), and its channel is those layers'
             // segments (1 or 3); ISDB-T's is 13.

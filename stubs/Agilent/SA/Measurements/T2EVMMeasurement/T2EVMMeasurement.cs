@@ -280,6 +280,16 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
             TimeSpan total = TimeSpan.FromSeconds(count);
             Set("MERTotalTime_D", total.Days); Set("MERTotalTime_H", total.Hours); Set("MERTotalTime_M", total.Minutes); Set("MERTotalTime_S", total.Seconds);
             Decode(plps);
+            // The polar summary under the DVB-T2 names.
+            Summarize("", "FrequencyError", "ClockErr");
+            foreach (string[] n in new[] { new[] { "MagErr", "MagErms" }, new[] { "PErr", "PErms" }, new[] { "MagErrPk", "MagEpk" }, new[] { "PErrPk", "PEpk" } }) {
+                if (!((DataDictionary)d).Contains(n[0])) {
+                    GpsaParameters.Double(d, n[0], 0, -1e15, 1e15);
+                    if (n[0].EndsWith("Pk")) GpsaParameters.Int(d, n[0] + "Pos", 0, 0, int.MaxValue);
+                }
+                Set(n[0], d.SafeGet<IDoubleParameter>(n[1]).Value);
+                if (n[0].EndsWith("Pk")) SetInt(n[0] + "Pos", d.SafeGet<IIntParameter>(n[1] + "Pos").Value);
+            }
         }
 
         // The L1 signalling the transmitter sends is its setup: the FFT size, guard interval, pilot pattern, PAPR, L1-post

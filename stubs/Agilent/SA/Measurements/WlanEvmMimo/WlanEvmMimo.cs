@@ -27,6 +27,8 @@ namespace Agilent.SA.Measurements.WlanEvmMimo {
         public WlanEvmMimo() {
             IDataDictionary d = DataDictionary;
             Enum(d, NameStrings.MimoType, WlanMimoType.WLAN_MIMOTYPE_2X2);
+            // The MIMO screen opens on its I/Q polar view (constellation of each stream, the streams' summary).
+            ((IEnumParameter)d[NameStrings.ViewSelect]).Value = Agilent.SA.Measurements.WlanEvm.ViewSelect.IqPolar;
             Int(d, "WLAN_EVM_Mimo_CurrentSelectedWindow", 0, 0, 15);
             Int(d, "WLAN_EVM_Mimo_CurrentSelectedTrace", 1, 1, 8);
             Int(d, "MimoViewPageNumber", 1, 1, 2);
