@@ -35,5 +35,33 @@ namespace MeasPresentation.Tests {
             Assert.Equal(2.01e9, shown.Value);
             Assert.Equal(2e9, data.SafeGet<IFrequencyParameter>("Center Frequency").Value);
         }
+
+        // The DVB-T2 EVM polar metrics read each result on the line of its name: the EVM the
+        // measurement computed from its symbols, and its Tx power in dBm.
+        [Fact]
+        public void T2EvmPolarMetricsShowEachValueBesideItsName() {
+            Session session = new Session("T2EVMViewContainer", true);
+            session.Container.Redraw();
+            var display = AllControls(session.Container).OfType<Agilent.SA.Graph.DTVEvmIqPolarNumericDisplay>().First();
+
+            Assert.Equal(((IParameter)session.Measurement.DataDictionary["EVM"]).FormattedValue, display.EVMrms.Text);
+            Assert.Equal(display.EVM_label.Top, display.EVMrms.Top);
+            Assert.Equal("Tx Power:", display.ClockErr_Label.Text);
+            Assert.EndsWith("dBm", display.ClockErrorValue.Text);
+            Assert.Equal(display.ClockErr_Label.Top, display.ClockErrorValue.Top);
+        }
+
+        // The WLAN MIMO screen opens on its I/Q polar view, whose summary shows each stream's
+        // results (a value of the per-stream arrays in each cell).
+        [Fact]
+        public void WlanMimoSummaryShowsEachStreamsResults() {
+            Session session = new Session("WLANEvmMimoViewContainer", true);
+            session.Container.Redraw();
+            var grid = AllControls(session.Container).OfType<Agilent.SA.Graph.EvmMaxAvgResultsMimo2x2>().First();
+
+            IParameterArray power = (IParameterArray)session.Measurement.DataDictionary["AvgPwrAvgChArray"];
+            Assert.Equal(power[1].FormattedValue, grid[6, 1, false].Text);
+            Assert.NotEqual("", grid[0, 0, true].Text);
+        }
     }
 }
