@@ -51,6 +51,19 @@ namespace MeasPresentation.Tests {
             Assert.Equal(display.ClockErr_Label.Top, display.ClockErrorValue.Top);
         }
 
+        // The 1xEV-DO reverse link rho metrics give each limit the verdict the bar gives them all
+        // (PASS: no limit failed).
+        [Fact]
+        public void RlRhoMetricsLimitVerdictsAgreeWithTheBar() {
+            Session session = new Session("RLRhoCdma1xevViewContainer", true);
+            session.Container.Redraw();
+            Application.DoEvents();
+            var metrics = AllControls(session.Container).OfType<Agilent.SA.Measurements.RLRhoCdma1xev.RLRhoCdma1xevPolarResultMetrics>().First();
+
+            Assert.True(((IBooleanParameter)session.Measurement.DataDictionary["EVDO RL EVM Pass/Fail Result"]).Value);
+            Assert.All(metrics.PassFail, failed => Assert.Equal(0, failed));
+        }
+
         // The WLAN MIMO screen opens on its I/Q polar view, whose summary shows each stream's
         // results (a value of the per-stream arrays in each cell).
         [Fact]

@@ -36,7 +36,23 @@ namespace Agilent.SA.Measurements.RhoCdma1xev
             PeakCDELocation = axis == "---" ? "---" : index.ToString(CultureInfo.InvariantCulture) + " (" + length.ToString(CultureInfo.InvariantCulture) + ") " + axis;
         }
 
-        /// <summary>The lines drawn: each readable result property of the table, by name.</summary>
+        // The names of the results as the one-slot metrics (RhoCdma1xev1SlotMetrics) label them; the
+        // other results read their property's words.
+        private static readonly Dictionary<string, string> Labels = new Dictionary<string, string>
+        {
+            { "MeasChType", "Measured Ch" }, { "TimeSlot", "Slot #" }, { "AvgSlot", "Slot #" }, { "NumChPilot", "P" }, { "NumChMac", "M" },
+            { "NumChData", "D" }, { "RmsEVM", "EVM" }, { "PeakEVM", "EVM Peak" }, { "RmsMagError", "Magnitude Error" },
+            { "RmsPhaseError", "Phase Error" }, { "RmsFreqError", "Frequency Error" }, { "RmsIqOffset", "I/Q Origin Offset" },
+            { "NumActiveCh", "Active Channels" }, { "ActiveChNum", "Active Channels" }, { "PeakCDELocation", "Peak CDE at" }, { "PassFail", "Limit Test" },
+        };
+
+        private static string Label(string name)
+        {
+            string label;
+            return Labels.TryGetValue(name, out label) ? label : System.Text.RegularExpressions.Regex.Replace(name, "(?<=[a-z0-9])(?=[A-Z])", " ");
+        }
+
+        /// <summary>The lines drawn: each readable result property of the table, by its label.</summary>
         protected virtual IEnumerable<string> Lines()
         {
             foreach (PropertyInfo p in GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
@@ -45,11 +61,11 @@ namespace Agilent.SA.Measurements.RhoCdma1xev
                     continue;
                 object v = p.GetValue(this, null);
                 if (v is double)
-                    yield return p.Name + ": " + ((double)v).ToString("G5", CultureInfo.InvariantCulture);
+                    yield return Label(p.Name) + ": " + ((double)v).ToString("G5", CultureInfo.InvariantCulture);
                 else if (v is double[])
-                    yield return p.Name + ": " + (Array.IndexOf((double[])v, 0.0) >= 0 || ((double[])v).Length == 0 ? "Pass" : "Fail");
+                    yield return Label(p.Name) + ": " + (Array.TrueForAll((double[])v, f => f == 0) ? "Pass" : "Fail");
                 else if (v is int || v is string || v is bool)
-                    yield return p.Name + ": " + Convert.ToString(v, CultureInfo.InvariantCulture);
+                    yield return Label(p.Name) + ": " + Convert.ToString(v, CultureInfo.InvariantCulture);
                 else if (v is TextDisplay)
                     yield return ((TextDisplay)v).Text;
             }

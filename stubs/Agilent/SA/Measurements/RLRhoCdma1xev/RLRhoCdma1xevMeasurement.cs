@@ -30,6 +30,7 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev {
                 GpsaParameters.Double(d, "RLRhoCdma1xev_Meas_Peak Evm " + st, 40, 0, 100);
                 GpsaParameters.Double(d, "RLRhoCdma1xev_Meas_Freq Error " + st, 300, 0, 1e4);
                 GpsaParameters.Double(d, "RLRhoCdma1xev_Meas_Peak CDE " + st, -15, -100, 0);
+                GpsaParameters.Double(d, "RLRhoCdma1xev_Meas_Pilot Offset " + st, 1, 0, 1000);
             }
             foreach (string n in new[] { "XScaleDivEvm", "XScaleDivMag", "XScaleDivPhase" })
                 GpsaParameters.Double(d, n, 10, 0.01, 1e5);
@@ -232,19 +233,20 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev {
                     }
                     Set(p + "RRIPILOT_POWER", -norm);
                 }
-                // Verdicts against the limits of the mode's subtype (1 a pass): rho, RMS EVM, peak
-                // EVM, frequency error, peak CDE.
+                // Verdicts against the limits of the mode's subtype (1 a failure, as the metrics show
+                // an F for it): rho, RMS EVM, peak EVM, frequency error, pilot (time) offset in µs, peak CDE.
                 string st = Convert.ToInt32(((IParameter)DataDictionary["CDMA1XEVDO_Mode_Physical Layer SubType"]).Value) == 0 ? "ST0_1" : "ST2_3";
                 float[] verdicts = {
-                    rho >= Number("RLRhoCdma1xev_Meas_Rho " + st) ? 1 : 0,
-                    rmsEvm <= Number("RLRhoCdma1xev_Meas_RMS EVM " + st) ? 1 : 0,
-                    peakEvm <= Number("RLRhoCdma1xev_Meas_Peak Evm " + st) ? 1 : 0,
-                    Math.Abs(freqErr) <= Number("RLRhoCdma1xev_Meas_Freq Error " + st) ? 1 : 0,
-                    pkCde <= Number("RLRhoCdma1xev_Meas_Peak CDE " + st) ? 1 : 0,
+                    rho >= Number("RLRhoCdma1xev_Meas_Rho " + st) ? 0 : 1,
+                    rmsEvm <= Number("RLRhoCdma1xev_Meas_RMS EVM " + st) ? 0 : 1,
+                    peakEvm <= Number("RLRhoCdma1xev_Meas_Peak Evm " + st) ? 0 : 1,
+                    Math.Abs(freqErr) <= Number("RLRhoCdma1xev_Meas_Freq Error " + st) ? 0 : 1,
+                    Math.Abs(timing) * 1e6 <= Number("RLRhoCdma1xev_Meas_Pilot Offset " + st) ? 0 : 1,
+                    pkCde <= Number("RLRhoCdma1xev_Meas_Peak CDE " + st) ? 0 : 1,
                 };
                 List("RLRHO_PASS_FAIL", verdicts);
                 List("RLRHO_PASS_FAIL_MEASOFFSET", verdicts);
-                Set("EVDO RL EVM Pass/Fail Result", Array.IndexOf(verdicts, 0f) < 0);
+                Set("EVDO RL EVM Pass/Fail Result", Array.IndexOf(verdicts, 1f) < 0);
                 SAListParameterArray<double> traces = (SAListParameterArray<double>)DataDictionary["MeasReadFetchResults"];
                 ((IDataObject)traces[(int)MarkerTrace.PolrTrace]).Value = Array.ConvertAll(iq, v => (double)v);
                 ((IDataObject)traces[(int)MarkerTrace.EvmTrace]).Value = Array.ConvertAll(evm, v => (double)v);

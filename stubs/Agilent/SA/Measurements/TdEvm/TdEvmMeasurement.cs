@@ -151,14 +151,16 @@ namespace Agilent.SA.Measurements.TdEvm {
                 pair(ScalarResultListEnum.RmsPhaseErrAvg, scalar.Length > 6 ? scalar[6] : 0);
                 pair(ScalarResultListEnum.PeakPhaseErrAvg, Get(d, "QPSK EVM Phase Error Vector").Select(Math.Abs).DefaultIfEmpty(0).Max());
                 pair(ScalarResultListEnum.PeakCdeAvg, peakCde);
-                pair(ScalarResultListEnum.PeakActCdeAvg, double.NegativeInfinity);
+                // The active channel's code domain error: the error power (the EVM's) spread evenly over the codes.
+                double actCde = 20 * Math.Log10(Math.Max(1e-10, rmsEvm / 100)) - 10 * Math.Log10(Codes);
+                pair(ScalarResultListEnum.PeakActCdeAvg, actCde);
                 pair(ScalarResultListEnum.IqOffsetAvg, scalar.Length > 10 ? scalar[10] : 0);
                 pair(ScalarResultListEnum.TimeOffsetAvg, slot * 675e-6);
                 list[(int)ScalarResultListEnum.NumActiveChannel] = 1;
                 list[(int)ScalarResultListEnum.TotalPower] = refLevel;
-                list[(int)ScalarResultListEnum.PeakActCde] = double.NegativeInfinity;
-                list[(int)ScalarResultListEnum.PeakActCdeLength] = double.NegativeInfinity;
-                list[(int)ScalarResultListEnum.PeakActCdeCode] = double.NegativeInfinity;
+                list[(int)ScalarResultListEnum.PeakActCde] = actCde;
+                list[(int)ScalarResultListEnum.PeakActCdeLength] = Codes;
+                list[(int)ScalarResultListEnum.PeakActCdeCode] = active;
                 list[(int)ScalarResultListEnum.PeakCde] = peakCde;
                 list[(int)ScalarResultListEnum.PeakCdeLength] = Codes;
                 list[(int)ScalarResultListEnum.PeakCdeCode] = peakCdeCode;
