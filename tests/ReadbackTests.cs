@@ -64,6 +64,19 @@ namespace MeasPresentation.Tests {
             Assert.All(metrics.PassFail, failed => Assert.Equal(0, failed));
         }
 
+        // The noise figure screen puts its settings (start and stop frequency, bandwidth, points)
+        // across the screen under the graph, where their text has room.
+        [Fact]
+        public void NoiseFigureSettingsLieUnderTheGraph() {
+            Session session = new Session("NoiseFigureViewContainer", true);
+            Application.DoEvents();
+            var graph = AllControls(session.Container).OfType<Agilent.SA.Measurements.NoiseFigure.NFCombineGraphResult>().First();
+            var settings = AllControls(session.Container).OfType<Agilent.SA.Measurements.NoiseFigure.DataDisplayControl>().First();
+
+            Assert.True(settings.Top >= graph.Bottom);
+            Assert.Equal(graph.Width, settings.Width);
+        }
+
         // The WLAN MIMO screen opens on its I/Q polar view, whose summary shows each stream's
         // results (a value of the per-stream arrays in each cell).
         [Fact]

@@ -220,7 +220,8 @@ namespace Agilent.SA.Application.Controls {
             // A single or horizontal layout of several results (a graph over its table) stacks them by their desired heights.
             bool stacked = type == LayoutType.Horizontal2 || type == LayoutType.TwoVertical || type == LayoutType.Pyramid
                 || type == LayoutType.Single || type == LayoutType.VerticalSplitter || type == LayoutType.Horizontal
-                || type == LayoutType.HorizontalSpectrumAndTable || type == LayoutType.HorizontalBargraphSpectrumAndTable || type == LayoutType.Panel;
+                || type == LayoutType.HorizontalSpectrumAndTable || type == LayoutType.HorizontalBargraphSpectrumAndTable || type == LayoutType.Panel
+                || type == LayoutType.ResultsWithSettings;
             int total = 0;
             foreach (Control c in _windows)
                 total += System.Math.Max(1, SizeOf(c, stacked));

@@ -168,9 +168,11 @@ namespace Agilent.SA.Measurements.TdEvm {
                 Set(d, "Scalar Results", list);
                 int dev = Math.Min(1, Convert.ToInt32(((IParameter)d["Radio Device"]).Value));
                 Func<string, double> limit = name => ((IDoubleParameterArray)d[name])[dev].Value;
-                bool pass = rmsEvm <= limit("EMS EVM") && evm.DefaultIfEmpty(0).Max() <= limit("Peak EVM")
-                    && 1 / (1 + rmsEvm * rmsEvm / 1e4) >= limit("Rho") && peakCde <= limit("Peak CDE");
-                Set(d, "Pass/Fail Vector", new double[] { pass ? 1 : 0 });
+                // Each limit's verdict, a failure 1 (as the metrics mark it F): RMS EVM, peak EVM, rho, peak CDE.
+                double[] failed = { rmsEvm <= limit("EMS EVM") ? 0 : 1, evm.DefaultIfEmpty(0).Max() <= limit("Peak EVM") ? 0 : 1,
+                    1 / (1 + rmsEvm * rmsEvm / 1e4) >= limit("Rho") ? 0 : 1, peakCde <= limit("Peak CDE") ? 0 : 1 };
+                bool pass = failed.All(f => f == 0);
+                Set(d, "Pass/Fail Vector", failed);
                 ((IBooleanParameter)d["Pass/Fail Result"]).Value = pass;
                 MarkerDataHandler.PolarI = i;
                 MarkerDataHandler.PolarQ = q;
