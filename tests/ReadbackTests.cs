@@ -35,5 +35,59 @@ namespace MeasPresentation.Tests {
             Assert.Equal(2.01e9, shown.Value);
             Assert.Equal(2e9, data.SafeGet<IFrequencyParameter>("Center Frequency").Value);
         }
+
+        // The DVB-T2 EVM polar metrics read each result on the line of its name: the EVM the
+        // measurement computed from its symbols, and its Tx power in dBm.
+        [Fact]
+        public void T2EvmPolarMetricsShowEachValueBesideItsName() {
+            Session session = new Session("T2EVMViewContainer", true);
+            session.Container.Redraw();
+            var display = AllControls(session.Container).OfType<Agilent.SA.Graph.DTVEvmIqPolarNumericDisplay>().First();
+
+            Assert.Equal(((IParameter)session.Measurement.DataDictionary["EVM"]).FormattedValue, display.EVMrms.Text);
+            Assert.Equal(display.EVM_label.Top, display.EVMrms.Top);
+            Assert.Equal("Tx Power:", display.ClockErr_Label.Text);
+            Assert.EndsWith("dBm", display.ClockErrorValue.Text);
+            Assert.Equal(display.ClockErr_Label.Top, display.ClockErrorValue.Top);
+        }
+
+        // The 1xEV-DO reverse link rho metrics give each limit the verdict the bar gives them all
+        // (PASS: no limit failed).
+        [Fact]
+        public void RlRhoMetricsLimitVerdictsAgreeWithTheBar() {
+            Session session = new Session("RLRhoCdma1xevViewContainer", true);
+            session.Container.Redraw();
+            Application.DoEvents();
+            var metrics = AllControls(session.Container).OfType<Agilent.SA.Measurements.RLRhoCdma1xev.RLRhoCdma1xevPolarResultMetrics>().First();
+
+            Assert.True(((IBooleanParameter)session.Measurement.DataDictionary["EVDO RL EVM Pass/Fail Result"]).Value);
+            Assert.All(metrics.PassFail, failed => Assert.Equal(0, failed));
+        }
+
+        // The noise figure screen puts its settings (start and stop frequency, bandwidth, points)
+        // across the screen under the graph, where their text has room.
+        [Fact]
+        public void NoiseFigureSettingsLieUnderTheGraph() {
+            Session session = new Session("NoiseFigureViewContainer", true);
+            Application.DoEvents();
+            var graph = AllControls(session.Container).OfType<Agilent.SA.Measurements.NoiseFigure.NFCombineGraphResult>().First();
+            var settings = AllControls(session.Container).OfType<Agilent.SA.Measurements.NoiseFigure.DataDisplayControl>().First();
+
+            Assert.True(settings.Top >= graph.Bottom);
+            Assert.Equal(graph.Width, settings.Width);
+        }
+
+        // The WLAN MIMO screen opens on its I/Q polar view, whose summary shows each stream's
+        // results (a value of the per-stream arrays in each cell).
+        [Fact]
+        public void WlanMimoSummaryShowsEachStreamsResults() {
+            Session session = new Session("WLANEvmMimoViewContainer", true);
+            session.Container.Redraw();
+            var grid = AllControls(session.Container).OfType<Agilent.SA.Graph.EvmMaxAvgResultsMimo2x2>().First();
+
+            IParameterArray power = (IParameterArray)session.Measurement.DataDictionary["AvgPwrAvgChArray"];
+            Assert.Equal(power[1].FormattedValue, grid[6, 1, false].Text);
+            Assert.NotEqual("", grid[0, 0, true].Text);
+        }
     }
 }

@@ -151,14 +151,16 @@ namespace Agilent.SA.Measurements.TdEvm {
                 pair(ScalarResultListEnum.RmsPhaseErrAvg, scalar.Length > 6 ? scalar[6] : 0);
                 pair(ScalarResultListEnum.PeakPhaseErrAvg, Get(d, "QPSK EVM Phase Error Vector").Select(Math.Abs).DefaultIfEmpty(0).Max());
                 pair(ScalarResultListEnum.PeakCdeAvg, peakCde);
-                pair(ScalarResultListEnum.PeakActCdeAvg, double.NegativeInfinity);
+                // The active channel's code domain error: the error power (the EVM's) spread evenly over the codes.
+                double actCde = 20 * Math.Log10(Math.Max(1e-10, rmsEvm / 100)) - 10 * Math.Log10(Codes);
+                pair(ScalarResultListEnum.PeakActCdeAvg, actCde);
                 pair(ScalarResultListEnum.IqOffsetAvg, scalar.Length > 10 ? scalar[10] : 0);
                 pair(ScalarResultListEnum.TimeOffsetAvg, slot * 675e-6);
                 list[(int)ScalarResultListEnum.NumActiveChannel] = 1;
                 list[(int)ScalarResultListEnum.TotalPower] = refLevel;
-                list[(int)ScalarResultListEnum.PeakActCde] = double.NegativeInfinity;
-                list[(int)ScalarResultListEnum.PeakActCdeLength] = double.NegativeInfinity;
-                list[(int)ScalarResultListEnum.PeakActCdeCode] = double.NegativeInfinity;
+                list[(int)ScalarResultListEnum.PeakActCde] = actCde;
+                list[(int)ScalarResultListEnum.PeakActCdeLength] = Codes;
+                list[(int)ScalarResultListEnum.PeakActCdeCode] = active;
                 list[(int)ScalarResultListEnum.PeakCde] = peakCde;
                 list[(int)ScalarResultListEnum.PeakCdeLength] = Codes;
                 list[(int)ScalarResultListEnum.PeakCdeCode] = peakCdeCode;
@@ -166,9 +168,11 @@ namespace Agilent.SA.Measurements.TdEvm {
                 Set(d, "Scalar Results", list);
                 int dev = Math.Min(1, Convert.ToInt32(((IParameter)d["Radio Device"]).Value));
                 Func<string, double> limit = name => ((IDoubleParameterArray)d[name])[dev].Value;
-                bool pass = rmsEvm <= limit("EMS EVM") && evm.DefaultIfEmpty(0).Max() <= limit("Peak EVM")
-                    && 1 / (1 + rmsEvm * rmsEvm / 1e4) >= limit("Rho") && peakCde <= limit("Peak CDE");
-                Set(d, "Pass/Fail Vector", new double[] { pass ? 1 : 0 });
+                // Each limit's verdict, a failure 1 (as the metrics mark it F): RMS EVM, peak EVM, rho, peak CDE.
+                double[] failed = { rmsEvm <= limit("EMS EVM") ? 0 : 1, evm.DefaultIfEmpty(0).Max() <= limit("Peak EVM") ? 0 : 1,
+                    1 / (1 + rmsEvm * rmsEvm / 1e4) >= limit("Rho") ? 0 : 1, peakCde <= limit("Peak CDE") ? 0 : 1 };
+                bool pass = failed.All(f => f == 0);
+                Set(d, "Pass/Fail Vector", failed);
                 ((IBooleanParameter)d["Pass/Fail Result"]).Value = pass;
                 MarkerDataHandler.PolarI = i;
                 MarkerDataHandler.PolarQ = q;
