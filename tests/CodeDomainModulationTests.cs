@@ -63,6 +63,24 @@ namespace MeasPresentation.Tests {
         }
 
         [Fact]
+        public void CodeDomainAndConstellationAxesShowNoFrequencyOrPowerUnit() {
+            Session session = new Session("CdpWcdmaViewContainer");
+            Redraw(session);
+            // Codes against their relative power: neither axis has a unit.
+            CodeDomainOvsfBarGraph bars = All<CodeDomainOvsfBarGraph>(session.Container).First();
+            Assert.Equal("", bars.XUnit + bars.YUnit);
+
+            session = new Session("RhoWcdmaViewContainer");
+            Redraw(session);
+            ConstellationGraph polar = All<ConstellationGraph>(session.Container).Single();
+            using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(Math.Max(1, polar.Width), Math.Max(1, polar.Height)))
+                polar.DrawToBitmap(bitmap, new System.Drawing.Rectangle(0, 0, bitmap.Width, bitmap.Height));
+            // Q against I on one square scale: the x axis reads the ends of that scale, with no unit.
+            Assert.Equal(new[] { polar.YBottom + " ", polar.YTop + " " }, new[] { polar.LowerLeftText, polar.LowerRightText });
+            Assert.Equal("", polar.YUnit);
+        }
+
+        [Fact]
         public void WlanEvmPolarGraphAndMetricsShowTheDemodulatedSymbolsAndTheirErrorRisesWithTheAttenuation() {
             Session session = new Session("Agilent.SA.Measurements.WlanEvm.WlanEvmViewContainer");
             IDataDictionary d = session.Measurement.DataDictionary;

@@ -96,6 +96,8 @@ namespace Agilent.SA.Measurements.Harmonics
 		}
 		#region Designer-set draw settings, kept as set
 		public bool DirtyFlag { get; set; }
+		/// <summary>Whether the x axis texts are drawn under the segments.</summary>
+		public new bool AnnXVisible { get { return XLeftText.Visible; } set { XLeftText.Visible = XRightText.Visible = value; } }
 		public new NumberType AnnXNumberType { get; set; }
 		public new NumberType AnnYNumberType { get; set; }
 		public new BorderType BorderStyle { get; set; }

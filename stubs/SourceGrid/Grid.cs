@@ -74,6 +74,9 @@ namespace SourceGrid {
                         e.Graphics.FillRectangle(SystemBrushes.Highlight, cell);
                     e.Graphics.DrawRectangle(Pens.Gray, cell);
                     object value = _rows[row][column] == null ? null : _rows[row][column].Value;
+                    // A check cell (a flag) reads On or Off.
+                    if (value is bool)
+                        value = (bool)value ? "On" : "Off";
                     if (value != null)
                         TextRenderer.DrawText(e.Graphics, value.ToString(), Font, cell, ForeColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
                     x += Columns[column].Width;

@@ -47,6 +47,7 @@ namespace Agilent.SA.Graph {
 
         public CodeDomainOvsfBarGraph() : base(2) {
             Name = "CodeDomainOvsfBarGraph";
+            XUnit = YUnit = ""; // codes against relative power: no unit
         }
 
         /// <summary>The trace of the bars, one value a code.</summary>

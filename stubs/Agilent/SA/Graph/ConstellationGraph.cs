@@ -8,6 +8,7 @@ namespace Agilent.SA.Graph {
     public class ConstellationGraph : Xsa.Presentation.DrawEngineBase.GTCDrawEngineAdapter {
         public ConstellationGraph() : base(2) {
             Name = "ConstellationGraph";
+            XUnit = YUnit = ""; // Q against I: no unit
             // The marker handlers take each of the 12 markers as a basic marker and write the readout the graph draws.
             ((DisplayBase)this).MarkerReadOut = MarkerReadOut;
             Markers.Clear();
@@ -61,6 +62,13 @@ namespace Agilent.SA.Graph {
         // The markers sit at their I (X) and Q (Y) on the points' scale, drawn below, not along the X range.
         protected override bool IsMarkerShown(GraphMarker marker) {
             return false;
+        }
+
+        // I runs over the same square scale as Q: the x axis texts read its ends.
+        protected override void OnPaint(System.Windows.Forms.PaintEventArgs e) {
+            LowerLeftText = FormatX(YBottom);
+            LowerRightText = FormatX(YTop);
+            base.OnPaint(e);
         }
 
         protected override void OnDrawAfterData(DrawTraceEventArgs e) {

@@ -132,6 +132,8 @@ namespace Agilent.SA.Graph {
 
         public string XUnit { get; set; }
         public string YUnit { get; set; }
+        // The unit of the graticule's divisions (" dB/div", " %"), where the graph is given one, else YUnit.
+        private string YUnitShown { get { return _graticule.CustomPDivUnit == null ? YUnit : _graticule.CustomPDivUnit.Replace("/div", "").Trim(); } }
         public string LowerLeftText { get; set; }
         public string LowerRightText { get; set; }
 
@@ -284,7 +286,7 @@ namespace Agilent.SA.Graph {
                 }
                 bool annot = AnnotationOn && _graticule.ShowAnnot;
                 if (annot && YRef != null && YRef.Visible)
-                    g.DrawString(YTop.ToString("0.##", CultureInfo.InvariantCulture) + " " + YUnit, Font, b, 0, r.Top);
+                    g.DrawString(YTop.ToString("0.##", CultureInfo.InvariantCulture) + " " + YUnitShown, Font, b, 0, r.Top);
                 if (annot && YCenter != null && YCenter.Visible)
                     g.DrawString(((YTop + YBottom) / 2).ToString("0.##", CultureInfo.InvariantCulture), Font, b, 0, r.Top + r.Height / 2);
                 if (annot && XLeftText != null && XLeftText.Visible)

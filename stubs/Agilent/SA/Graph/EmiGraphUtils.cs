@@ -13,7 +13,8 @@ namespace Agilent.SA.Graph {
         }
 
         public static string GetUnitText(object yUnit, IBooleanParameterArray states, IAmplitudeParameterArray curr, IAmplitudeParameterArray max) {
-            return System.Convert.ToString(yUnit, CultureInfo.InvariantCulture);
+            // An amplitude unit reads as its unit (dBm, dBmV, ...).
+            return yUnit is AntennaAmplitudeUnit ? new AmplitudeUnitParameter("", (AntennaAmplitudeUnit)yUnit).FormattedValue : System.Convert.ToString(yUnit, CultureInfo.InvariantCulture);
         }
 
         public static void GetCurrAndMaxPwrWithUnit(object yUnit, IBooleanParameterArray states, IAmplitudeParameterArray curr, IAmplitudeParameterArray max,

@@ -116,8 +116,10 @@ namespace Agilent.SA.Graph {
         }
 
         protected virtual string Annotation() {
-            return string.Format(CultureInfo.InvariantCulture, "IF BW {0} Hz  {1}  Samples {2}  {3} s/pt",
-                IFBWText, IFFilterTypeText, NumOfSamplesText, SampleIntervalText);
+            // Until the screen gives the sample interval, the spacing of the drawn samples.
+            double interval = SampleIntervalText != 0 ? SampleIntervalText : Traces[0].StepX;
+            return string.Format(CultureInfo.InvariantCulture, "IF BW {0} Hz  {1}  Samples {2}  {3}/pt",
+                IFBWText, IFFilterTypeText, NumOfSamplesText, Keysight.SA.Data.UnitFormat.Format(interval, "s"));
         }
 
         protected override void OnPaint(PaintEventArgs e) {

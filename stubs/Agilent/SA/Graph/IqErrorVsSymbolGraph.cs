@@ -3,9 +3,15 @@ namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public class IqErrorVsSymbolGraph : IQWaveformOrgGraph {
         public IqErrorVsSymbolGraph() {
+            XUnit = YUnit = ""; // an error against symbols or carriers: no unit
             ((DisplayBase)this).MarkerReadOut = MarkerReadOut;
             for (int i = 0; i < 12; i++)
                 ((DisplayBase)this).Markers.Add(new BasicMarker { Label = (i + 1).ToString(), Mode = MarkerMode.Off });
+        }
+
+        // No capture settings under an error graph.
+        protected override string Annotation() {
+            return string.Empty;
         }
 
         public DrawOrder CDraw { get; } = new DrawOrder();

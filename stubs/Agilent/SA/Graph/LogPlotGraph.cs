@@ -4,6 +4,7 @@ namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public class LogPlotGraph : DisplayBase {
         public LogPlotGraph() : base(3) {
+            YUnit = "dBc/Hz";
             for (int i = 0; i < 12; i++)
                 Markers.Add(new BasicMarker { Label = (i + 1).ToString() });
             CarrierPower = new TextDisplay("Carrier Power", "dBm");

@@ -11,11 +11,11 @@ namespace Agilent.SA.Graph {
         }
 
         public TextDisplay TitleText { get; } = new TextDisplay("", "");
-        public TextDisplay IFBWTextProp { get; } = new TextDisplay("IF BW", "Hz");
-        public TextDisplay IFFilterTypeTextProp { get; } = new TextDisplay("IF Filter", "") { UseExternalFormat = true };
-        public TextDisplay NumOfSamplesTextProp { get; } = new TextDisplay("Samples", "") { FormatType = "N0" };
-        public TextDisplay TimePerSampleTextProp { get; } = new TextDisplay("Time/Sample", "s") { FormatType = "G4" };
-        public TextDisplay ChipRateTextProp { get; } = new TextDisplay("Chip Rate", "Hz") { FormatType = "G6" };
+        public TextDisplay IFBWTextProp { get; } = new TextDisplay("IF BW ", "Hz");
+        public TextDisplay IFFilterTypeTextProp { get; } = new TextDisplay("IF Filter ", "") { UseExternalFormat = true };
+        public TextDisplay NumOfSamplesTextProp { get; } = new TextDisplay("Samples ", "") { FormatType = "N0" };
+        public TextDisplay TimePerSampleTextProp { get; } = new TextDisplay("Time/Sample ", "s") { FormatType = "G4" };
+        public TextDisplay ChipRateTextProp { get; } = new TextDisplay("Chip Rate ", "Hz") { FormatType = "G6" };
         public TextDisplay RRCFilterTextProp { get; } = new TextDisplay("", "") { UseExternalFormat = true };
 
         public double ChipRateText { get; set; }

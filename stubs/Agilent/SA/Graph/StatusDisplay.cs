@@ -37,6 +37,9 @@ namespace Agilent.SA.Graph {
             XAxis.X2.Name = UseCF ? "Span " : "Stop ";
             XAxis.X1.Value = first;
             XAxis.X2.Value = second;
+            // A graph given no frequencies runs in time (zero span): its x axis reads seconds.
+            if (Coordinate != null && Coordinate.Owner != null)
+                Coordinate.Owner.XUnit = first == 0 && second == 0 ? "s" : "Hz";
         }
 
         /// <summary>Draws the texts in the bottom margin: the X texts on the first line, the rest on the second.</summary>
@@ -47,8 +50,11 @@ namespace Agilent.SA.Graph {
             using (Brush brush = new SolidBrush(Color.White)) {
                 List<TextDisplay> line2 = new List<TextDisplay> { XAxis.Rbw, XAxis.Vbw, XAxis.SweepTime, XAxis.FreqOffset };
                 float y = height - 2 * font.Height - 2;
-                g.DrawString(XAxis.X1.Text, font, brush, 2, y);
-                g.DrawString(XAxis.X2.Text, font, brush, width / 2, y);
+                // A graph given no frequencies (a time axis) shows no start and stop or center and span.
+                if (XAxis.X1.Value != 0 || XAxis.X2.Value != 0) {
+                    g.DrawString(XAxis.X1.Text, font, brush, 2, y);
+                    g.DrawString(XAxis.X2.Text, font, brush, width / 2, y);
+                }
                 float x = 2;
                 foreach (TextDisplay t in line2) {
                     if (!t.Visible)

@@ -7,10 +7,12 @@ namespace Agilent.SA.Graph {
         public bool AutoDecimationOn { get; set; }
         public TimeDomainGraph() : base(6) {
             Name = "TimeDomainGraph";
+            XUnit = "s";
         }
 
         /// <summary>A time-domain graph of the given traces, with or without the draw engine's twelve markers.</summary>
         protected TimeDomainGraph(int numTraces, bool markers) : base(numTraces, markers) {
+            XUnit = "s";
         }
 
         /// <summary>Per trace: the trace (index) drawn as its upper limit, -1 for none.</summary>

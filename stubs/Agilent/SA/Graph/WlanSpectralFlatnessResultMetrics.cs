@@ -15,7 +15,7 @@ namespace Agilent.SA.Graph {
 
         /// <summary>The radio standard of the results (its number), or -1: no valid result.</summary>
         public int SetRadioFormatInfo {
-            set { RadioFormat.Text = value < 0 ? "Radio Std: ---" : "Radio Std: " + (Agilent.SA.Types.WLANRadioStandard)value; }
+            set { RadioFormat.Text = value < 0 ? "Radio Std: ---" : "Radio Std: " + System.Text.RegularExpressions.Regex.Replace(((Agilent.SA.Types.WLANRadioStandard)value).ToString(), "^(IEEE802_?|Standard80211|Ofdm)(11)?", "802.11").Replace('_', ' '); }
         }
 
         public double SetMaxAValueIndB { set { MaxA.Text = "Sect 1 Max: " + Db(value); } }

@@ -18,7 +18,8 @@ namespace Agilent.SA.MAC.PhysicsEnums {
     }
 
     public enum RBWType {
-        Gaussian, FlatTop, Pentagonal,
-        Flattop = FlatTop, RBWTypeGaussian = Gaussian, RBWTypeFlattop = FlatTop, RBWGaussianType = Gaussian, RBWFlattopType = FlatTop,
+        // A graph writes the member's name: each word stands where the runtime's name search lands.
+        RBWTypeGaussian = Gaussian, Gaussian = 0, RBWGaussianType = Gaussian,
+        FlatTop = 1, Flattop = FlatTop, RBWTypeFlattop = FlatTop, RBWFlattopType = FlatTop, Pentagonal = 2,
     }
 }

@@ -8,7 +8,8 @@ namespace Agilent.SA.Measurements {
             Pal_M = PAL_M, Pal_I = PAL_I, Pal_B = PAL_BG, Pal_D = PAL_DK,
         }
 
-        public enum enumNTSCMTable { DVBChannel_Air, DVBChannel_Std, DVBChannel_Hrc, DVBChannel_Irc }
+        // The channel key writes the member's name: each word stands where the runtime's name search lands.
+        public enum enumNTSCMTable { DVBChannel_Air = Air, Air = 0, DVBChannel_Std = Std, Std = 1, DVBChannel_Hrc = HRC, HRC = 2, IRC = 3, DVBChannel_Irc = IRC }
         public enum enumNTSCJTable { Air, CBL, DCBL }
         public enum enumNTSCBTable { VHF_2_4, UHF_5_69 }
         public enum enumPALMTable { AIR, STD, HRC, IRC }

@@ -4,6 +4,7 @@ namespace Agilent.SA.Graph.SpotFrequencyGraph {
     [System.ComponentModel.DesignerCategory("")]
     public class SpotFrequencyGraph : DisplayBase {
         public SpotFrequencyGraph() : base(3) {
+            YUnit = "dBc/Hz";
         }
 
         /// <summary>The title drawn at the top of the graph.</summary>

@@ -78,7 +78,7 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
 
         /// <summary>The monitor of a mode that follows a radio standard (the measurement bar shows it).</summary>
         public MonitorSpecMeasurement(Agilent.SA.Types.RadioStandard standard) : this() {
-            Enum(DataDictionary, Agilent.SA.Names.RadioStandard, standard);
+            Enum(DataDictionary, Agilent.SA.Names.RadioStandard, standard).GetEnumMemberInfo(Agilent.SA.Types.RadioStandard.TDScdma).DisplayName = "TD-SCDMA";
             GpsaParameters.RememberPresets(DataDictionary);
         }
 

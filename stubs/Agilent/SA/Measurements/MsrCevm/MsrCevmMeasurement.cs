@@ -62,7 +62,7 @@ namespace Agilent.SA.Measurements.MsrCevm {
             }
             for (int n = 0; n < MaxCarriers; n++) {
                 int index = n;
-                Func<string> name = () => "Carrier " + (index + 1) + " " + Format(index);
+                Func<string> name = () => "Carrier " + (index + 1) + " " + ((int)Format(index) < FormatWords.Length ? FormatWords[(int)Format(index)] : Format(index).ToString());
                 List<ICategoryItem> items = new List<ICategoryItem>();
                 for (int j = 0; j < Metrics.Length; j++) {
                     int metric = j;
@@ -121,6 +121,9 @@ namespace Agilent.SA.Measurements.MsrCevm {
                 default: return null;
             }
         }
+
+        // The radio formats' names as the screen writes them (None, Gsm, ... Tdscdma).
+        private static readonly string[] FormatWords = { "", "GSM", "W-CDMA", "LTE FDD", "LTE TDD", "CDMA2000", "1xEV-DO", "TD-SCDMA" };
 
         private MsrRadioFormat Format(int index) {
             return (MsrRadioFormat)((IEnumParameter)((IParameterArray)DataDictionary["CarrierRadioFormat"])[index]).Value;

@@ -57,7 +57,7 @@ namespace Agilent.SA.Measurements.NoiseFigure {
             Bool(_d, "LimitsTableEditorState", false);
             Enum(_d, "Loss After DUT Mode", Types.LossCompMode.Off);
             Enum(_d, "Loss Before DUT Mode", Types.LossCompMode.Off);
-            Amp(_d, "Mechanical Atten", 10, 0, 70);
+            Rel(_d, "Mechanical Atten", 10, 0, 70);
             Freq(_d, "RFCenterFreq", 1e9, 10e6, 26.5e9);
             Freq(_d, "RFFixedFreq", 1e9, 10e6, 26.5e9);
             Freq(_d, "RFFreqStart", 1e9, 10e6, 26.5e9);
@@ -165,8 +165,10 @@ namespace Agilent.SA.Measurements.NoiseFigure {
             Put(_d, new TemperatureParameter(NameStrings.TCold, 296.5, 0, 30000));
             Enum(_d, NameStrings.TColdMode, TColdMode.DefaultHot);
             Int(_d, NameStrings.TablePosition, 0, 0, 1000);
-            Enum(_d, NameStrings.Trace1DataType, NFTraceDataType.NoiseFigure);
-            Enum(_d, NameStrings.Trace2DataType, NFTraceDataType.Gain);
+            // The graphs title a trace with its result's name in words (Noise Figure, Y Factor, ...).
+            foreach (EnumParameter type in new[] { Enum(_d, NameStrings.Trace1DataType, NFTraceDataType.NoiseFigure), Enum(_d, NameStrings.Trace2DataType, NFTraceDataType.Gain) })
+                foreach (EnumMemberInfo info in type.Members.GetEnumMemberInfo())
+                    info.DisplayName = Agilent.SA.Utils.EnumUtils.GetGuiName((Enum)info.Member);
             Bool(_d, NameStrings.UncertaintyCalcAutomateSettings, false);
             Enum(_d, NameStrings.UncertaintyCalcDut, UncertaintyCalcDut.Amplifier);
             Enum(_d, NameStrings.UncertaintyCalcExtPreamp, UncertaintyCalcExtPreamp.Auto);

@@ -7,5 +7,6 @@ namespace Agilent.SA.Measurements.StateFactoryDigitalVideoModeSetup {
         LTE,
         // The DVB-T/H measurement's own standard.
         DVBT,
+        DVBT2,
     }
 }

@@ -41,7 +41,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
             DataDictionary d = (DataDictionary)DataDictionary;
             d.Parent = new DataDictionary("DigitalVideo");
             // The signal: standard and version, bandwidth, FFT size, carrier mode, guard interval, pilot pattern, PAPR, L1 and PLP setup.
-            GpsaParameters.Enum(d, "Radio Std", Mode.enumT2TransMode.DVBT2Mode);
+            GpsaParameters.Enum(d, "Radio Std", Mode.enumRadioStd.DVBT2);
             GpsaParameters.Enum(d, "Version", Mode.enumT2Version.Release111);
             GpsaParameters.Enum(d, "T2Profile", enumProfile.Base);
             GpsaParameters.Enum(d, "Transmission Mode", Mode.enumT2TransMode.SISO);
