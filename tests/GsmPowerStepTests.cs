@@ -46,6 +46,21 @@ namespace MeasPresentation.Tests {
             Assert.False(((IBooleanParameter)Data(session)["PvT_LimitTest"]).Value);
         }
 
+        [Fact]
+        public void PvtResultsPlaceTheMidambleInsideTheBurstAndTheFirstErrorOnItsFall() {
+            Session session = new Session(PvT);
+            session.Container.Redraw();
+
+            List<string> lines = Find<PvTGsmNumericResultDisplay>(session.Container).Single().Lines.ToList();
+            // The 147 useful bits start at 0 s; the midamble is bits 60.5 to 86.5 (48/13 us each), at the burst's level.
+            Assert.Contains("Midamble Start: 223.385 us", lines);
+            Assert.Contains("Midamble Stop: 319.385 us", lines);
+            Assert.Contains("Mean Transmit Power: 0.00 dBm", lines);
+            Assert.Contains("Mask Ref Power: 0.00 dBm", lines);
+            // The fall (after 542.769 us) drops under the -30 dB lower mask that lasts to 602.8 us.
+            Assert.Contains("First Error Point: 553.2 us", lines);
+        }
+
         [Theory]
         [InlineData("5", 5)]
         [InlineData("1", 1)]

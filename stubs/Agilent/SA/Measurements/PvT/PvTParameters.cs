@@ -94,7 +94,7 @@ namespace Agilent.SA.Measurements.PvT {
             Add(d, new EnumParameter("PvT_RegionSelection", typeof(PvTRegion), PvTRegion.A));
             Add(d, new EnumParameterArray("PvT_UpperFailConditionArray_BS", Regions, typeof(AbsRelAndOrType), AbsRelAndOrType.Absolute));
             Add(d, new EnumParameterArray("PvT_UpperFailConditionArray_MS", Regions, typeof(AbsRelAndOrType), AbsRelAndOrType.Absolute));
-            Add(d, new TimeParameter("PVT_FirstErrorTime", 0, -1, 1));
+            Add(d, new TimeParameter("PVT_FirstErrorTime", 0, -999, 1));
             Add(d, new IntParameter("PwrCtrlLvl", 0, 0, 100000));
             Add(d, new BooleanParameter("PwrCtrlLvlStateAutorange", true));
             Add(d, new IntParameter("TimeSlot", 0, 0, 100000));

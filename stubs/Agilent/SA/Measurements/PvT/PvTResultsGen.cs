@@ -151,17 +151,27 @@ namespace Agilent.SA.Measurements.PvT {
                 ((IBooleanParameter)_d["Calculate Climits Fail"]).Value = fail;
                 ((IBooleanParameter)_d["PVT_GsmValidBurstFound"]).Value = true;
                 // The burst's mean (power average over its useful part), highest and lowest power.
+                // The midamble (training sequence) is the middle 26 of the useful bits; the mask reference is its mean power.
+                // The first error point is the first sample outside the mask (-999 and index 0 when the trace passes).
                 double begin = Time("PvT_TimeRefOffset"), width = ((IIntParameter)_d["PvT_BurstWidthInSymbol"]).Value * SymbolTime;
-                double psum = 0, pmax = Floor, pmin = BurstLevel;
-                int pn = 0;
+                double mid0 = begin + (width / SymbolTime - 26) / 2 * SymbolTime, mid1 = mid0 + 26 * SymbolTime;
+                double psum = 0, pmax = Floor, pmin = BurstLevel, msum = 0;
+                int pn = 0, mn = 0, firstError = -1;
                 for (int k = 0; k < n; k++) {
                     double t = start + k * step;
+                    if (firstError < 0 && (env[k] > up[k] || env[k] < low[k])) firstError = k;
+                    if (t >= mid0 && t <= mid1) { msum += Math.Pow(10, env[k] / 10); mn++; }
                     if (t < begin || t > begin + width) continue;
                     psum += Math.Pow(10, env[k] / 10); pmax = Math.Max(pmax, env[k]); pmin = Math.Min(pmin, env[k]); pn++;
                 }
                 double mean = pn > 0 ? 10 * Math.Log10(psum / pn) : Floor;
-                foreach (string name in new[] { "PVT_AveragedPwr", "PVT_CurrentRefPwr", "PVT_MaskRefPwrMidamble", "PVT_EstimatedCarrierPwr", "PVT_MaskRefPwrTailbits" })
+                foreach (string name in new[] { "PVT_AveragedPwr", "PVT_CurrentRefPwr", "PVT_EstimatedCarrierPwr", "PVT_MaskRefPwrTailbits" })
                     ((IAmplitudeParameter)_d[name]).Value = mean;
+                ((IAmplitudeParameter)_d["PVT_MaskRefPwrMidamble"]).Value = mn > 0 ? 10 * Math.Log10(msum / mn) : Floor;
+                ((ITimeParameter)_d["PVT_MidambleStartTime"]).Value = mid0;
+                ((ITimeParameter)_d["PVT_MidambleStopTime"]).Value = mid1;
+                ((ITimeParameter)_d["PVT_FirstErrorTime"]).Value = firstError < 0 ? -999 : start + firstError * step;
+                ((IIntParameter)_d["PVT_FirstErrorPoint"]).Value = Math.Max(0, firstError);
                 ((IAmplitudeParameter)_d["PVT_CurrentMaxPwr"]).Value = pmax;
                 ((IAmplitudeParameter)_d["PVT_CurrentMinPwr"]).Value = pmin;
                 LastValidBurstFound = true;
