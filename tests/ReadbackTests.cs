@@ -64,6 +64,32 @@ namespace MeasPresentation.Tests {
             Assert.All(metrics.PassFail, failed => Assert.Equal(0, failed));
         }
 
+        // The cdma2000 rho metrics flag no limit that the results pass (with a limit entered), and the bar reads PASS.
+        [Fact]
+        public void Cdma2kRhoFailureFlagsAgreeWithTheBar() {
+            Session session = new Session("RhoCdma2kViewContainer", true);
+            ((IDoubleParameter)session.Measurement.DataDictionary["Peak CDE Limit"]).Value = -30;
+            System.Threading.Thread.Sleep(Agilent.SA.Measurements.Cdma2kRho.RhoCdma2kMeasurement.CaptureTime);
+            session.Container.Redraw();
+            Application.DoEvents();
+            var metrics = AllControls(session.Container).OfType<Agilent.SA.Measurements.Cdma2kRho.RhoCdma2kPolarMetricsGraph>().First();
+
+            Assert.False(((IBooleanParameter)session.Measurement.DataDictionary["Pass/Fail"]).Value);
+            Assert.All(new[] { metrics.FailIndRho, metrics.FailIndEvmRms, metrics.FailIndEvmPeak, metrics.FailIndPeakCde }, flag => Assert.False(flag.Visible));
+        }
+
+        // The log plot reads the carrier power the measurement takes with each result, in dBm.
+        [Fact]
+        public void LogPlotReadsTheMeasuredCarrierPower() {
+            Session session = new Session("LogPlotViewContainer", true);
+            session.Container.Redraw();
+            Application.DoEvents();
+            var graph = AllControls(session.Container).OfType<Agilent.SA.Measurements.LogPlot.LogPlotResultControl>().First().LogPlotGraph;
+
+            Assert.Equal(((IDoubleParameter)session.Measurement.DataDictionary["ReferenceLevel"]).Value - 10, graph.CarrierPower.Value);
+            Assert.Equal("dBm", graph.CarrierPower.Unit);
+        }
+
         // The noise figure screen puts its settings (start and stop frequency, bandwidth, points)
         // across the screen under the graph, where their text has room.
         [Fact]

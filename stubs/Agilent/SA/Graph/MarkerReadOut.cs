@@ -39,7 +39,8 @@ namespace Agilent.SA.Graph {
             }
         }
 
-        /// <summary>Draws the shown lines right-aligned at the right edge (width) of the graph with textBrush (the plain readout draws a customer marker and a linear Y the same way, and takes no separate unit brush).</summary>
+        /// <summary>Draws the shown lines right-aligned at the right edge (width) of the graph with textBrush (the plain readout draws a customer marker and a linear Y the same way, and takes no separate unit brush);
+        /// a line formatted outside is drawn as its caller wrote it, name and unit included.</summary>
         public void UpdateMarkerText(System.Drawing.Graphics g, bool annotationOn, int width, bool customerMarker, bool yTypeLog, System.Drawing.Brush textBrush, System.Drawing.Brush unitBrush) {
             if (g == null || !annotationOn)
                 return;
@@ -47,10 +48,8 @@ namespace Agilent.SA.Graph {
                 int y = 4;
                 foreach (TextDisplay line in new[] { FirstLineText, SecondLineText, FourthLineText }) {
                     if (!line.Visible) continue;
-                    line.TextAlign = System.Drawing.StringAlignment.Far;
-                    line.X = width - 4;
-                    line.Y = y;
-                    line.DrawString(g, font, textBrush, annotationOn);
+                    string text = line.UseExternalFormat ? line.FormatedString ?? string.Empty : line.Text;
+                    g.DrawString(text, font, textBrush, width - 4 - g.MeasureString(text, font).Width, y);
                     y += font.Height;
                 }
             }

@@ -6,6 +6,8 @@ namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public class SpuriousEmissionGraph : Xsa.Presentation.DrawEngineBase.GTCDrawEngineAdapter {
         public SpuriousEmissionGraph() : base(4) {
+            // The marker readout's first line is the marker's frequency.
+            MarkerReadOut.FirstLineText.Unit = "Hz";
         }
 
         public Agilent.SA.Graph.ChannelPower.ChpAnnotation Annotation { get; } = new Agilent.SA.Graph.ChannelPower.ChpAnnotation();
@@ -30,13 +32,13 @@ namespace Agilent.SA.Graph {
         /// <summary>Whether the FFT sweep annotation is shown (kept).</summary>
         public bool ShowFftAnnotation { get; set; }
 
-        /// <summary>Writes the marker readout of a derived graph; called at each paint while a marker is selected.</summary>
+        /// <summary>Writes the marker readout of a derived graph; called at each paint while the selected marker is on.</summary>
         protected virtual void UpdateMarkerText(System.Drawing.Graphics g) {
         }
 
         protected override void OnDrawAfterData(Agilent.SA.Graph.DrawEngine.DrawTraceEventArgs e) {
             base.OnDrawAfterData(e);
-            if (Markers.Count > 0 && SelectedMarker > 0 && SelectedMarker <= Markers.Count)
+            if (Markers.Count > 0 && SelectedMarker > 0 && SelectedMarker <= Markers.Count && IsMarkerShown(Markers[SelectedMarker - 1]))
                 UpdateMarkerText(e.Graphics);
         }
 

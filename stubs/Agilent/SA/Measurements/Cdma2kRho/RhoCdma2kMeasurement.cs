@@ -64,7 +64,7 @@ namespace Agilent.SA.Measurements.Cdma2kRho {
             d["MEAS/READ/FETC Results"] = _traces;
             RememberPresets();
             foreach (string n in new[] { "ChipOffset", "IqChips", "PN Offset", "Alpha", "Multi Channel Estimator", "Center Frequency",
-                "RMS EVM Limit", "Peak EVM Limit", "Phase Error Limit", "Rho (Composite) Limit", "Timing Error Limit", "Radio Device" })
+                "RMS EVM Limit", "Peak EVM Limit", "Phase Error Limit", "Rho (Composite) Limit", "Timing Error Limit", "Peak CDE Limit", "Radio Device" })
                 ((IDataObject)d[n]).AfterValueChanged += (s, e) => Compute();
             Compute();
         }
@@ -173,17 +173,18 @@ namespace Agilent.SA.Measurements.Cdma2kRho {
                 }
                 ((IDataObject)_channels).Value = channels;
                 Set("Number of Active Channels Averaged", codes.Length);
-                // Verdicts of the average results against the limits: RMS EVM, peak EVM, rho,
-                // phase error, time offset (1 a pass).
+                // Verdicts of the average results against the limits (1 a failure, as the metrics show
+                // an F for it, and Pass/Fail true on any): RMS EVM, peak EVM, rho, peak CDE, phase error, time offset.
                 float[] verdicts = {
-                    rmsEvm <= Number("RMS EVM Limit") ? 1 : 0,
-                    peakEvm <= Number("Peak EVM Limit") ? 1 : 0,
-                    rho >= Number("Rho (Composite) Limit") ? 1 : 0,
-                    Math.Sqrt(sumPhase / n) <= Number("Phase Error Limit") ? 1 : 0,
-                    Math.Abs(timing) <= Number("Timing Error Limit") ? 1 : 0,
+                    rmsEvm <= Number("RMS EVM Limit") ? 0 : 1,
+                    peakEvm <= Number("Peak EVM Limit") ? 0 : 1,
+                    rho >= Number("Rho (Composite) Limit") ? 0 : 1,
+                    Number("Peak Cde Result Max") <= Number("Peak CDE Limit") ? 0 : 1,
+                    Math.Sqrt(sumPhase / n) <= Number("Phase Error Limit") ? 0 : 1,
+                    Math.Abs(timing) <= Number("Timing Error Limit") ? 0 : 1,
                 };
                 ((IDataObject)_passFailList).Value = verdicts;
-                Set("Pass/Fail", Array.IndexOf(verdicts, 0f) < 0);
+                Set("Pass/Fail", Array.IndexOf(verdicts, 1f) >= 0);
                 ((IDataObject)_traces[(int)MarkerTrace.IqTrace]).Value = iq;
                 ((IDataObject)_traces[(int)MarkerTrace.MagErrorTrace]).Value = mag;
                 ((IDataObject)_traces[(int)MarkerTrace.PhaseErrorTrace]).Value = phase;

@@ -2,8 +2,10 @@
 // the log plot's own. Its traces are the single-sideband phase noise of the signal at the carrier
 // frequency, worked out over the start to stop offsets (points evenly spaced in log frequency) from a
 // close-in 1/f^3 and a 1/f^2 slope, both rising with the carrier frequency, over the analyzer's noise
-// floor at the carrier power and attenuation; the smoothed trace averages the raw one over the set
-// smoothing aperture, and a spur table lists the raw trace's peaks above the threshold.
+// floor at the carrier's level (10 dB under the reference level) and attenuation; the smoothed trace
+// averages the raw one over the set smoothing aperture, and a spur table lists the raw trace's peaks
+// above the threshold. The carrier power (none, -200 dBm, until measured) is the carrier's level,
+// measured as the screen takes each result, as the sweep that follows it would.
 using System;
 using System.Collections.Generic;
 using Agilent.SA.InstInterfaces;
@@ -24,7 +26,7 @@ namespace Agilent.SA.Measurements.LogPlot {
             // The log plot's measurement bar names the free run trigger FreeRun.
             Enum(d, "TriggerSource", Agilent.SA.Types.TriggerSource.FreeRun);
             Enum(d, "YRefPosition", YRefPosition.Top);
-            Amp(d, NameStrings.CarrierPower, -10, -200, 30);
+            Amp(d, NameStrings.CarrierPower, -200, -200, 30);
             Freq(d, NameStrings.StartOffset, 10, 1, 40e9);
             Freq(d, NameStrings.StopOffset, 10e6, 10, 40e9);
             Freq(d, NameStrings.MultiplierHandler, 0, double.MinValue, double.MaxValue);
@@ -80,11 +82,13 @@ namespace Agilent.SA.Measurements.LogPlot {
             d[NameStrings.MarkerBandRight] = new FrequencyParameterArray(NameStrings.MarkerBandRight, MARKER_NUM, 1.5e3, 0, 40e9);
             MarkerDataHandler = new LogPlotMarkerDataHandler(this);
             RememberPresets();
-            foreach (string name in new[] { NameStrings.StartOffset, NameStrings.StopOffset, NameStrings.CarrierPower, NameStrings.Smoothing,
+            foreach (string name in new[] { NameStrings.StartOffset, NameStrings.StopOffset, "ReferenceLevel", NameStrings.Smoothing,
                                             NameStrings.Threshold, NameStrings.MeasType, "Center Frequency", "Mechanical Atten" })
                 ((IDataObject)d[name]).AfterValueChanged += (s, e) => Measure();
             for (int i = 0; i < TRACE_NUM; i++)
                 traceTypes[i].AfterValueChanged += (s, e) => Measure();
+            IBooleanParameter updated = (IBooleanParameter)d[NameStrings.ResultsUpdated];
+            updated.AfterValueChanged += (s, e) => { if (!updated.Value) MeasureCarrierPower(); };
             Measure();
         }
 
@@ -108,7 +112,7 @@ namespace Agilent.SA.Measurements.LogPlot {
         private double PhaseNoise(double offset, bool floorOnly) {
             double carrier = ((IFrequencyParameter)D["Center Frequency"]).Value;
             double atten = D["Mechanical Atten"] is IRelativeAmplitudeParameter a ? a.Value : 10;
-            double floor = -174 + 10 + atten - Value(NameStrings.CarrierPower);
+            double floor = -174 + 10 + atten - (Value("ReferenceLevel") - 10);
             double scale = 20 * Math.Log10(Math.Max(1e6, carrier) / 1e9);
             double closeIn = -60 + scale - 30 * Math.Log10(offset / 100);
             double slope = -100 + scale - 20 * Math.Log10(offset / 10e3);
@@ -157,6 +161,11 @@ namespace Agilent.SA.Measurements.LogPlot {
             }
         }
 
+        /// <summary>The carrier power: the input carrier's level, 10 dB under the reference level.</summary>
+        private void MeasureCarrierPower() {
+            ((IDoubleParameter)D[NameStrings.CarrierPower]).Value = Value("ReferenceLevel") - 10;
+        }
+
         private void FindSpurs(double[] raw, double[] smoothed, double start, double stop) {
             double threshold = Value(NameStrings.Threshold);
             double carrier = ((IFrequencyParameter)D["Center Frequency"]).Value;
@@ -181,7 +190,7 @@ namespace Agilent.SA.Measurements.LogPlot {
             return list == null ? new double[0] : list.ToArray<double>();
         }
 
-        /// <summary>Auto Tune: the carrier is found at the strongest signal; here the carrier power is the set reference level.</summary>
+        /// <summary>Auto Tune: the carrier is found at the strongest signal; here it lies 10 dB under the reference level.</summary>
         public void AutoTune() {
             Measure();
         }

@@ -216,18 +216,27 @@ namespace Agilent.SA.Measurements.RhoCdma1xev {
                 Set(" SlotNumActiveCh_MAC ", activeCount);
                 Set("SlotActiveChannelNum_disp", activeCount);
                 Set("SlotTotalPower", Number("ReferenceLevel") - 10);
-                // Verdicts of the results against the limits (1 a pass): rho overall, RMS EVM, peak
-                // EVM, phase error, frequency error, time offset.
+                // Verdicts of the results against the limits (1 a failure, as the metrics show an F for
+                // it), in the places the metrics read: rho, RMS EVM, peak EVM, frequency error (the limit
+                // in ppm), pilot offset, max time and phase offsets, the MAC and data channels' powers
+                // (not tested), then the pilot, MAC, data and overall rhos.
                 float[] verdicts = {
-                    rho >= Number("RhoCdma1xev_Meas_Rho Overall") ? 1 : 0,
-                    rmsEvm <= Number("RhoCdma1xev_Meas_RMS EVM") ? 1 : 0,
-                    peakEvm <= Number("RhoCdma1xev_Meas_Peak EVM") ? 1 : 0,
-                    phaseErr <= Number("RhoCdma1xev_Meas_Phase") ? 1 : 0,
-                    Math.Abs(freqErr) <= Number("RhoCdma1xev_Meas_Freq Error") ? 1 : 0,
-                    Math.Abs(timing) <= Number("RhoCdma1xev_Meas_Timing") ? 1 : 0,
+                    rho >= Number("RhoCdma1xev_Meas_Rho Overall") ? 0 : 1,
+                    rmsEvm <= Number("RhoCdma1xev_Meas_RMS EVM") ? 0 : 1,
+                    peakEvm <= Number("RhoCdma1xev_Meas_Peak EVM") ? 0 : 1,
+                    Math.Abs(freqErr) / Number("Center Frequency") * 1e6 <= Number("RhoCdma1xev_Meas_Freq Error") ? 0 : 1,
+                    Math.Abs(timing) <= Number("RhoCdma1xev_Meas_Timing") ? 0 : 1,
+                    Math.Abs(timing) / 2 <= Number("RhoCdma1xev_Meas_Timing") ? 0 : 1,
+                    phaseErr <= Number("RhoCdma1xev_Meas_Phase") ? 0 : 1,
+                    0, 0, 0,
+                    rho >= Number("RhoCdma1xev_Meas_Rho Pilot") ? 0 : 1,
+                    rho >= Number("RhoCdma1xev_Meas_Rho MAC") ? 0 : 1,
+                    rho >= Number("RhoCdma1xev_Meas_Rho Data") ? 0 : 1,
+                    rho >= Number("RhoCdma1xev_Meas_Rho Overall") ? 0 : 1,
+                    rho >= Number("RhoCdma1xev_Meas_Rho Overall") ? 0 : 1,
                 };
                 List(" PassFailTraceForDisplay ", verdicts);
-                Set("EVDO EVM Pass/Fail Result", Array.IndexOf(verdicts, 0f) < 0);
+                Set("EVDO EVM Pass/Fail Result", Array.IndexOf(verdicts, 1f) < 0);
                 SAListParameterArray<double> traces = (SAListParameterArray<double>)DataDictionary["MeasReadFetchResults"];
                 // The polar trace's I values, its Q values in the place after them.
                 ((IDataObject)traces[(int)MarkerTrace.IqMeasuredPolar]).Value = Array.ConvertAll(i0, v => (double)v);
