@@ -246,9 +246,17 @@ namespace MeasHost {
             View.MeasurePanelRequested += (s, e) => View.PanelBase.SetContext(new SoftPanelActivationInfo(new MeasurePanelInfo(this)));
             StateManager states = InstrumentServiceProvider.GetService<IStateManager>() as StateManager;
             if (states != null)
-                states.PresetRequested += type => PresetMode();
+                states.PresetRequested += type => { if (_shown == this) PresetMode(); };
+            // One application shows one measurement: a session opened after another takes its place, whose screen stops
+            // drawing and listening.
+            if (_shown != null && _shown.Container != null && !_shown.Container.IsDisposed)
+                _shown.View.ShowMeasurementView(null);
+            _shown = this;
             Open(containerName);
         }
+
+        // The session last opened, whose screen is the one shown.
+        private static Session _shown;
 
         // The application (mode) the shown measurement belongs to.
         private IApplication _mode;
