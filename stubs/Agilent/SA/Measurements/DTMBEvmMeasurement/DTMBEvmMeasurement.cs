@@ -2,6 +2,7 @@
 // DTMB panels read (averaging, demodulation setup, the shown view and window, the X and Y scale of each
 // trace), under the DTMB mode's dictionary.
 using System;
+using System.Linq;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 
@@ -241,7 +242,7 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
                 spread += half == 0 ? even - odd : odd - even;
             }
             Summary = new double[] { d.SafeGet<IDoubleParameter>("dtmbEVM").Value, -20 * Math.Log10(Math.Max(Math.Sqrt(totalErr / Math.Max(totalRef, 1e-30)), 1e-15)),
-                100 * Math.Sqrt(Sum(magErr) / Math.Max(1, symbols * carriers) / meanRef), Math.Sqrt(Sum(phaseErr) / Math.Max(1, symbols * carriers)) * 180 / Math.PI,
+                100 * Math.Sqrt(magErr.Sum() / Math.Max(1, symbols * carriers) / meanRef), Math.Sqrt(phaseErr.Sum() / Math.Max(1, symbols * carriers)) * 180 / Math.PI,
                 turn / 2 / Math.PI * spacing, spread / 2 / Math.PI * spacing / Math.Max(1, carriers / 2) * d.SafeGet<IFrequencyParameter>("SymbolRate").Value / spacing,
                 10 * Math.Log10(Math.Max(measPower / Math.Max(1, symbols * carriers), 1e-30)) - 10 };
             SummaryPeaks = new double[4, 2];
@@ -288,12 +289,6 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
             Set("AmpvsTime", impulse);
         }
 
-        private static double Sum(double[] values) {
-            double sum = 0;
-            foreach (double v in values) sum += v;
-            return sum;
-        }
-
         /// <summary>The last polar summary: EVM (%), MER (dB), magnitude error (%), phase error (deg) RMS, frequency and clock error (Hz), channel power (dBm).</summary>
         protected double[] Summary { get; private set; }
 
@@ -312,21 +307,28 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
                 string rms = prefix + names[k] + (k < 2 ? "" : "rms"), pk = prefix + names[k] + "pk";
                 Result(d, rms, Summary[k]);
                 Result(d, pk, SummaryPeaks[k, 0]);
-                if (!d.Contains(pk + "Pos")) GpsaParameters.Int(d, pk + "Pos", 0, 0, int.MaxValue);
-                d.SafeGet<IIntParameter>(pk + "Pos").Value = (int)SummaryPeaks[k, 1];
+                Position(d, pk + "Pos", (int)SummaryPeaks[k, 1]);
             }
-            foreach (string[] f in new[] { new[] { freqErr, "4" }, new[] { clockErr, "5" } })
-                if (f[0] != null) {
-                    if (!d.Contains(f[0])) GpsaParameters.Freq(d, f[0], 0, -1e12, 1e12);
-                    d.SafeGet<IDoubleParameter>(f[0]).Value = Summary[int.Parse(f[1])];
+            string[] errors = { freqErr, clockErr };
+            for (int k = 0; k < errors.Length; k++)
+                if (errors[k] != null) {
+                    if (!d.Contains(errors[k])) GpsaParameters.Freq(d, errors[k], 0, -1e12, 1e12);
+                    d.SafeGet<IDoubleParameter>(errors[k]).Value = Summary[4 + k];
                 }
             if (!d.Contains("ChannelPower")) GpsaParameters.Amp(d, "ChannelPower", 0, -1000, 1000);
             d.SafeGet<IDoubleParameter>("ChannelPower").Value = Summary[6];
         }
 
-        private static void Result(DataDictionary d, string name, double value) {
+        /// <summary>Sets the result name, made on first use.</summary>
+        protected static void Result(IDataDictionary d, string name, double value) {
             if (!d.Contains(name)) GpsaParameters.Double(d, name, 0, -1e15, 1e15);
             d.SafeGet<IDoubleParameter>(name).Value = value;
+        }
+
+        /// <summary>Sets the position (a subcarrier or symbol) name, made on first use.</summary>
+        protected static void Position(IDataDictionary d, string name, int value) {
+            if (!d.Contains(name)) GpsaParameters.Int(d, name, 0, 0, int.MaxValue);
+            d.SafeGet<IIntParameter>(name).Value = value;
         }
 
         public override void AbortAndRestart() {

@@ -283,12 +283,8 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
             // The polar summary under the DVB-T2 names.
             Summarize("", "FrequencyError", "ClockErr");
             foreach (string[] n in new[] { new[] { "MagErr", "MagErms" }, new[] { "PErr", "PErms" }, new[] { "MagErrPk", "MagEpk" }, new[] { "PErrPk", "PEpk" } }) {
-                if (!((DataDictionary)d).Contains(n[0])) {
-                    GpsaParameters.Double(d, n[0], 0, -1e15, 1e15);
-                    if (n[0].EndsWith("Pk")) GpsaParameters.Int(d, n[0] + "Pos", 0, 0, int.MaxValue);
-                }
-                Set(n[0], d.SafeGet<IDoubleParameter>(n[1]).Value);
-                if (n[0].EndsWith("Pk")) SetInt(n[0] + "Pos", d.SafeGet<IIntParameter>(n[1] + "Pos").Value);
+                Result(d, n[0], d.SafeGet<IDoubleParameter>(n[1]).Value);
+                if (n[0].EndsWith("Pk")) Position(d, n[0] + "Pos", d.SafeGet<IIntParameter>(n[1] + "Pos").Value);
             }
         }
 
