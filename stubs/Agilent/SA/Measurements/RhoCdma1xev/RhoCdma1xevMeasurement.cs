@@ -219,7 +219,7 @@ namespace Agilent.SA.Measurements.RhoCdma1xev {
                 // Verdicts of the results against the limits (1 a failure, as the metrics show an F for
                 // it), in the places the metrics read: rho, RMS EVM, peak EVM, frequency error (the limit
                 // in ppm), pilot offset, max time and phase offsets, the MAC and data channels' powers
-                // (not tested), then the pilot, MAC, data and overall rhos.
+                // (not tested), then the pilot, MAC, data and overall rhos and the overall rho again (the summary reads the five).
                 float[] verdicts = {
                     rho >= Number("RhoCdma1xev_Meas_Rho Overall") ? 0 : 1,
                     rmsEvm <= Number("RhoCdma1xev_Meas_RMS EVM") ? 0 : 1,
