@@ -1,14 +1,15 @@
-// Stand-in for the host's power spectral density unit: the bandwidth a density result is given in.
+// Stand-in for the host's power spectral density unit: the bandwidth a density result is given in, per Hz or per MHz.
 namespace Agilent.SA.Types {
     public enum PowerSpectralDensityUnit {
         PerHz,
         PerMHz,
-        MHz,
-        DbmPerHz,
-        DbmPerMHz,
-        dBmHz,
-        WPerHz,
-        Milliwatt,
+        // The names the screens and panels give the two units.
+        MHz = PerMHz,
+        DbmPerHz = PerHz,
+        DbmPerMHz = PerMHz,
+        dBmHz = PerHz,
+        WPerHz = PerHz,
+        Milliwatt = PerHz,
         DBM_PER_HZ = PerHz,
         DBm_Over_Hertz = PerHz,
         dBmMHz = PerMHz,

@@ -1,6 +1,8 @@
-// Stand-in for the host's MeasurementBar: the settings bar at the top of a measurement view, a grid of text cells (columns A, B, E, F, G; rows 0-3) drawn plainly.
+// Stand-in for the host's MeasurementBar: the settings bar at the top of a measurement view, a grid of text cells (columns A, B, E, F, G; rows 0-3)
+// drawn plainly, one line a cell, right of the bar's own controls; a bar that draws a cell itself (DrawCellE0, ...) keeps it out of the grid.
 using System;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using Agilent.SA.Graph;
 using Keysight.SA.Data;
@@ -410,14 +412,22 @@ namespace Agilent.SA.Application.Controls {
             int cols = grid.GetLength(0) + (UseCellAB ? 1 : 0);
             float colW = (float)Width / cols;
             float rowH = System.Math.Max(10f, Height / 4f);
-            using (Brush b = new SolidBrush(ForeColor)) {
+            using (Brush b = new SolidBrush(ForeColor))
+            using (StringFormat oneLine = new StringFormat(StringFormatFlags.NoWrap) { Trimming = StringTrimming.None }) {
                 for (int c = 0; c < grid.GetLength(0); c++) {
                     for (int r = 0; r < 4; r++) {
                         string t = grid[c, r];
-                        if (string.IsNullOrEmpty(t))
+                        // A cell that the bar draws itself (its own DrawCell<cell>) is left to it.
+                        if (string.IsNullOrEmpty(t) || GetType().GetMethod("DrawCell" + "ABEFG"[c] + r, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public) != null)
                             continue;
+                        // One line a cell, cut at its column's edge; a cell under one of the bar's own
+                        // controls (a trace and detector box) is drawn right of it.
+                        RectangleF cell = new RectangleF(c * colW, r * rowH, colW, rowH);
+                        foreach (Control child in Controls)
+                            if (child != _activeFunction && child.Visible && cell.IntersectsWith(child.Bounds))
+                                cell.X = System.Math.Max(cell.X, child.Right);
                         using (Font f = new Font(Font, styles[c, r]))
-                            g.DrawString(t, f, b, new RectangleF(c * colW, r * rowH, colW, rowH));
+                            g.DrawString(t, f, b, cell, oneLine);
                     }
                 }
                 if (UseCellAB && _cellAB.Length > 0) {

@@ -1,5 +1,5 @@
 // Stand-in for the host's channel power result text of the channel power screens: the channel
-// power, its density and the integration bandwidth they are taken in, red while a limit fails.
+// power, its density (with its unit) and the integration bandwidth they are taken in, red while a limit fails.
 using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
@@ -40,10 +40,10 @@ namespace Agilent.SA.Graph.ChannelPower {
             Font font = PenBrushFontFactory.GetFont("Arial", 14, FontStyle.Bold);
             Brush red = PenBrushFontFactory.GetSolidBrush(Color.Red);
             e.Graphics.DrawString("Channel Power  " + ChannelPower.FormatedString + " / " + _integBw.ToString("0.###", CultureInfo.InvariantCulture) + " " + IntegBwUnit, font, _powerFail ? red : WhiteBrush, 10, 10);
-            e.Graphics.DrawString("Power Spectral Density  " + PowerSpectralDensity.FormatedString, font, _psdFail ? red : WhiteBrush, 10, 40);
+            e.Graphics.DrawString("Power Spectral Density  " + PowerSpectralDensity.FormatedString + PsdUnit, font, _psdFail ? red : WhiteBrush, 10, 40);
             if (!_second) return;
             e.Graphics.DrawString("Channel Power  " + SecondChannelPower.FormatedString + " / " + SecondIntegBw.ToString("0.###", CultureInfo.InvariantCulture) + " " + SecondIntegBwUnit, font, SetPowerFailSeg2 ? red : WhiteBrush, 10, 70);
-            e.Graphics.DrawString("Power Spectral Density  " + SecondPsd.FormatedString + " " + SecondPsdUnit, font, SetPsdFailSeg2 ? red : WhiteBrush, 10, 100);
+            e.Graphics.DrawString("Power Spectral Density  " + SecondPsd.FormatedString + SecondPsdUnit, font, SetPsdFailSeg2 ? red : WhiteBrush, 10, 100);
         }
     }
 }

@@ -32,8 +32,9 @@ namespace Agilent.SA.Measurements.ChannelPower {
             GpsaParameters.Bool(d, "BarGraphOnOff", true);
             GpsaParameters.Bool(d, "PSD Limit Fail", false);
             GpsaParameters.Bool(d, "Power Limit Fail", false);
-            GpsaParameters.Double(d, "ChannelPowerResult", double.NaN, double.MinValue, double.MaxValue);
-            GpsaParameters.Double(d, "PowerSpecralDensityResult", double.NaN, double.MinValue, double.MaxValue);
+            // The results read in dBm (the density's bandwidth is the PSD Unit's, which the screens write after it).
+            GpsaParameters.Double(d, "ChannelPowerResult", double.NaN, double.MinValue, double.MaxValue).Unit = "dBm";
+            GpsaParameters.Double(d, "PowerSpecralDensityResult", double.NaN, double.MinValue, double.MaxValue).Unit = "dBm";
             GpsaParameters.Time(d, "GateViewSweepTime", 0.001, 1e-6, 6000);
             GpsaParameters.Time(d, "GateViewStartTime", 0, -1, 6000);
             // The common measurement bar of these screens names free run FreeRun.
@@ -163,7 +164,13 @@ namespace Agilent.SA.Measurements.ChannelPower {
             double integ = ((IFrequencyParameter)d["Integ BW"]).Value;
             double power = BandPower(dbm, start, span, center - integ / 2, center + integ / 2);
             ((IDoubleParameter)d["ChannelPowerResult"]).Value = power;
-            ((IDoubleParameter)d["PowerSpecralDensityResult"]).Value = power - 10 * Math.Log10(integ);
+            ((IDoubleParameter)d["PowerSpecralDensityResult"]).Value = Psd(power, integ);
+        }
+
+        /// <summary>The density (dBm per Hz, or per MHz as the PSD Unit says) of a power (dBm) spread over bw (Hz).</summary>
+        protected double Psd(double power, double bw) {
+            bool perHz = (Agilent.SA.Types.PowerSpectralDensityUnit)((IDataObject)DataDictionary["PSD Unit"]).Value == Agilent.SA.Types.PowerSpectralDensityUnit.PerHz;
+            return power - 10 * Math.Log10(bw) + (perHz ? 0 : 60);
         }
 
         /// <summary>

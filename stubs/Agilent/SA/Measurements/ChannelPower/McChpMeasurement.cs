@@ -84,7 +84,7 @@ namespace Agilent.SA.Measurements.ChannelPower {
                 double bw = CarrierChpIntegBw(i), f = CarrierFreq(i);
                 double p = BandPower(dbm, start, span, f - bw / 2, f + bw / 2);
                 power[i] = (float)p;
-                psd[i] = (float)(p - 10 * Math.Log10(bw));
+                psd[i] = (float)Psd(p, bw);
                 if (!CarrierState(i)) continue;
                 total += Math.Pow(10, p / 10);
                 integ += bw;
@@ -94,7 +94,7 @@ namespace Agilent.SA.Measurements.ChannelPower {
             results[(int)ChannelPowerResult.CarrierPsd].Value = psd;
             double totalDbm = total > 0 ? 10 * Math.Log10(total) : -200;
             ((IDoubleParameter)d["ChannelPowerResult"]).Value = totalDbm;
-            ((IDoubleParameter)d["PowerSpecralDensityResult"]).Value = integ > 0 ? totalDbm - 10 * Math.Log10(integ) : double.NaN;
+            ((IDoubleParameter)d["PowerSpecralDensityResult"]).Value = integ > 0 ? Psd(totalDbm, integ) : double.NaN;
         }
 
         /// <summary>The input: each carrier that is on, at its frequency across its bandwidth.</summary>

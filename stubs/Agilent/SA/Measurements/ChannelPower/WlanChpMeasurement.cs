@@ -18,8 +18,8 @@ namespace Agilent.SA.Measurements.ChannelPower {
             GpsaParameters.Freq(d, "CarrierFreqSegment1", center - SegmentBw / 2, 0, 50e9);
             GpsaParameters.Freq(d, "CarrierFreqSegment2", center + SegmentBw / 2, 0, 50e9);
             foreach (string s in Segments) {
-                GpsaParameters.Double(d, "Wlan" + s + "ChannelPower", double.NaN, double.MinValue, double.MaxValue);
-                GpsaParameters.Double(d, "Wlan" + s + "ChannelPsd", double.NaN, double.MinValue, double.MaxValue);
+                GpsaParameters.Double(d, "Wlan" + s + "ChannelPower", double.NaN, double.MinValue, double.MaxValue).Unit = "dBm";
+                GpsaParameters.Double(d, "Wlan" + s + "ChannelPsd", double.NaN, double.MinValue, double.MaxValue).Unit = "dBm";
                 GpsaParameters.Bool(d, "Wlan" + s + "PowerFail", false);
                 GpsaParameters.Bool(d, "Wlan" + s + "PsdFail", false);
             }
@@ -37,11 +37,11 @@ namespace Agilent.SA.Measurements.ChannelPower {
             for (int i = 0; i < Segments.Length; i++) {
                 double c = ((IFrequencyParameter)d["CarrierFreqSegment" + (i + 1)]).Value;
                 double power = BandPower(dbm, start, span, c - SegmentBw / 2, c + SegmentBw / 2);
-                double psd = power - 10 * Math.Log10(SegmentBw);
+                double psd = Psd(power, SegmentBw);
                 ((IDoubleParameter)d["Wlan" + Segments[i] + "ChannelPower"]).Value = power;
                 ((IDoubleParameter)d["Wlan" + Segments[i] + "ChannelPsd"]).Value = psd;
                 ((IBooleanParameter)d["Wlan" + Segments[i] + "PowerFail"]).Value = On("Power Limit State") && power > Level("Power Limit");
-                ((IBooleanParameter)d["Wlan" + Segments[i] + "PsdFail"]).Value = On("PSD Limit State") && psd + 60 > Level("PSD Limit");
+                ((IBooleanParameter)d["Wlan" + Segments[i] + "PsdFail"]).Value = On("PSD Limit State") && power - 10 * Math.Log10(SegmentBw / 1e6) > Level("PSD Limit");
             }
         }
 
