@@ -28,6 +28,28 @@ namespace MeasPresentation.Tests {
             Assert.True(Value(session, "ChannelPowerResult") < wide);
         }
 
+        // Channel power: the result text reads the power and the density in dBm with two decimals, the density per
+        // the PSD Unit's bandwidth; Meas Setup > Psd Unit > Dbm Per Hz gives it per Hz, 60 dB below per MHz.
+        [Fact]
+        public void ChannelPowerTextReadsItsUnitsAndThePsdUnitsBandwidth() {
+            Session session = new Session("ChpViewContainer");
+            var metrics = ((Agilent.SA.Measurements.ChannelPower.ChpViewContainer)session.Container).ChpResultControl.ResultMetrics;
+            session.Container.Redraw();
+            Assert.Matches(@"^-\d+\.\d\d dBm$", metrics.ChannelPower.FormatedString);
+            Assert.Matches(@"^-\d+\.\d\d dBm$", metrics.PowerSpectralDensity.FormatedString);
+            Assert.Equal("/MHz", metrics.PsdUnit);
+            double perMHz = double.Parse(metrics.PowerSpectralDensity.FormatedString.Replace(" dBm", ""), System.Globalization.CultureInfo.InvariantCulture);
+
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Psd Unit"));
+            Assert.True(session.PressSoftKey("Dbm Per Hz"));
+            session.Container.Redraw();
+
+            Assert.Equal("/Hz", metrics.PsdUnit);
+            double perHz = double.Parse(metrics.PowerSpectralDensity.FormatedString.Replace(" dBm", ""), System.Globalization.CultureInfo.InvariantCulture);
+            Assert.InRange(perMHz - perHz, 59, 61);
+        }
+
         [Fact]
         public void OccupiedBandwidthPercentEntryNarrowsTheOccupiedBand() {
             Session session = new Session("Agilent.SA.Measurements.OccupiedBW.ObwViewContainer");
