@@ -175,6 +175,18 @@ namespace MeasPresentation.Tests {
             Assert.Contains("Modulation Offset Power: 5", table.Lines);
         }
 
+        [Fact]
+        public void OrfsCarrierInfoKeyShowsTheCarrierTable() {
+            Session session = new Session("OrfsViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Carrier Info"));
+            session.Container.Redraw();
+
+            Assert.IsType<Agilent.SA.Measurements.Orfs.CarrierInfoMultiOffsetModSwView>(session.Container.CurrentView);
+            // One carrier, the measured one, at the center frequency with its power present.
+            Assert.Contains(Find<OrfsCarrierInfoMultiOffsetModSwDisplay>(session.Container).Single().Lines, l => l.StartsWith("Mod Carrier 1: ") && l.Contains(" 0 Hz  Yes "));
+        }
+
         private static IEnumerable<T> Find<T>(Control parent) where T : Control {
             foreach (Control child in parent.Controls) {
                 if (child is T) yield return (T)child;

@@ -409,6 +409,12 @@ namespace MeasPresentation.Tests {
 
             IEnumParameter view = (IEnumParameter)session.Measurement.DataDictionary[Agilent.SA.Measurements.SpuriousEmission.SpuriousEmissionNameStrings.ViewSelection];
             Assert.Equal(Agilent.SA.Measurements.SpuriousEmission.ViewSelection.RangeTable, view.Value);
+            // The ranges' first page (start and stop frequency, RBW, VBW) takes the spur list's place, a row a range.
+            session.Container.Redraw();
+            Agilent.SA.Graph.SpuriousEmissionRangeSetup1 ranges = Assert.IsType<Agilent.SA.Graph.SpuriousEmissionRangeSetup1>(
+                Descendants(session.Container).OfType<Agilent.SA.Measurements.SpuriousEmission.SpuriousEmissionTextResultControl>().Single().DefaultMetrics);
+            Assert.Equal("1", ranges.SetupTable.Rows[0].Cells[0].Value);
+            Assert.EndsWith("Hz", (string)ranges.SetupTable.Rows[0].Cells[1].Value);
         }
 
         [Fact]

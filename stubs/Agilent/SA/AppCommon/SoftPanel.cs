@@ -90,7 +90,7 @@ namespace Agilent.SA.AppCommon {
         }
 
         /// <summary>Shows the panel info again at the page (its keys as they are now).</summary>
-        public void Activate(SoftPanelInfo info, int page = 0) {
+        public void Activate(SoftPanelInfo info, int page = 1) {
             if (info == null) return;
             info.CurrentPage = page;
             info.ApplyProperties();

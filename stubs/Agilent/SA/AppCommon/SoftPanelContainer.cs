@@ -87,7 +87,7 @@ namespace Agilent.SA.AppCommon {
             }
             if (context.Info != null) {
                 context.Info.Initialize();
-                if (info.PageToDisplay > 0) context.Info.CurrentPage = info.PageToDisplay - 1;
+                if (info.PageToDisplay > 0) context.Info.CurrentPage = info.PageToDisplay;
                 if (PanelInfoCreated != null) PanelInfoCreated(this, new PanelInfoCreatedEventArgs(context.Info));
             }
             Push(context);

@@ -150,17 +150,17 @@ namespace Agilent.SA.Application {
             public IEnumerator GetEnumerator() { return new List<object>(_panel._keys).GetEnumerator(); }
         }
 
-        /// <summary>The page (0-based) the panel shows.</summary>
-        public int CurrentPage { get; set; }
+        /// <summary>The page (from 1, in the order of the page breaks) the panel shows.</summary>
+        public int CurrentPage { get; set; } = 1;
 
         /// <summary>The page shown, as the panels that page by hand read it.</summary>
         protected int _currentPage { get { return CurrentPage; } }
 
-        /// <summary>The keys of one page (0-based).</summary>
+        /// <summary>The keys of one page (from 1).</summary>
         public PageInfo PageInfoList(int page) {
             List<ISoftKeyInfo> keys = new List<ISoftKeyInfo>();
             for (int i = 0; i < _keys.Count; i++)
-                if (_pages[i] == page || (_keys[i] != null && _keys[i].InAllPages)) keys.Add(_keys[i]);
+                if (_pages[i] == page - 1 || (_keys[i] != null && _keys[i].InAllPages)) keys.Add(_keys[i]);
             PageInfo info;
             if (!_pageInfos.TryGetValue(page, out info)) _pageInfos[page] = info = new PageInfo(keys);
             info.Keys = keys;
@@ -184,7 +184,7 @@ namespace Agilent.SA.Application {
             public int NextPage {
                 get {
                     int pages = Owner == null || Owner._pages.Count == 0 ? 1 : System.Linq.Enumerable.Max(Owner._pages) + 1;
-                    return pages <= 1 ? Number : (Number + 1) % pages;
+                    return pages <= 1 ? Number : Number % pages + 1;
                 }
             }
         }

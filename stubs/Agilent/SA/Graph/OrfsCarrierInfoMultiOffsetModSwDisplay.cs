@@ -1,8 +1,11 @@
-// Stand-in for the host's OrfsCarrierInfoMultiOffsetModSwDisplay: an ORFS text result window (offsets with their powers, limits and margins), drawn as text lines.
+// Stand-in for the host's OrfsCarrierInfoMultiOffsetModSwDisplay: an ORFS carrier information window (a line a carrier: frequency, offset, power and reference power), drawn as text lines.
 namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public class OrfsCarrierInfoMultiOffsetModSwDisplay : TextLinesDisplay {
-        public void AddTwoCarrierInfo(OrfsCarrierInfoTableMember[] first, OrfsCarrierInfoTableMember[] second) { SetLine("Carriers", first.Length); SetLine("Second Table Carriers", second.Length); }
+        public void AddTwoCarrierInfo(OrfsCarrierInfoTableMember[] first, OrfsCarrierInfoTableMember[] second) {
+            foreach (OrfsCarrierInfoTableMember row in first) SetLine(row.Name("Mod"), row);
+            foreach (OrfsCarrierInfoTableMember row in second) SetLine(row.Name("Trans"), row);
+        }
         public string MCBtsClassText { set { SetLine("MCBts Class Text", value); } }
         public bool MCBtsClassVisible { get; set; }
         public string ModRefCarrierPowerLabelText { set { SetLine("Mod Ref Carrier Power Label Text", value); } }

@@ -1,8 +1,10 @@
-// Stand-in for the host's OrfsCarrierInfoSweptDisplay: an ORFS text result window (offsets with their powers, limits and margins), drawn as text lines.
+// Stand-in for the host's OrfsCarrierInfoSweptDisplay: an ORFS carrier information window (a line a carrier: frequency, offset, power and reference power), drawn as text lines.
 namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public class OrfsCarrierInfoSweptDisplay : TextLinesDisplay {
-        public void AddCarrierInfo(OrfsCarrierInfoTableMember[] rows) { SetLine("Carrier Info", rows.Length); }
+        public void AddCarrierInfo(OrfsCarrierInfoTableMember[] rows) {
+            foreach (OrfsCarrierInfoTableMember row in rows) SetLine(row.Name(""), row);
+        }
         public string MCBtsClassText { set { SetLine("MCBts Class Text", value); } }
         public bool MCBtsClassVisible { get; set; }
         public double PowerControlLevel { set { SetLine("Power Control Level", value); } }

@@ -6,7 +6,8 @@ using Keysight.SA.Data;
 namespace Agilent.SA.Measurements.Orfs {
     public class OrfsMeasurement : MeasurementBase {
         public enum ApplyLevelOffset { No, Auto }
-        public enum ViewSelection { Summary, CarrierInfo, MeasSetup }
+        // The panel's Carrier Info and the screen's MeasSetup name one view.
+        public enum ViewSelection { Summary, CarrierInfo, MeasSetup = CarrierInfo }
         public enum MarkerTrace { RfEnvMod, AmpSpec, LimitMod, LimitModulation, Mod, PSum, RFEnvelope, RFEnvelopeSwitching, RMax, RfEnvSw, Sw, SwpSpecMod, SwpSpectrum, Trace3, Trace4 }
 
         public MeasMode m_measMode = MeasMode.Gsm;
@@ -46,6 +47,8 @@ namespace Agilent.SA.Measurements.Orfs {
             if (!d.Contains("YRefValue")) GpsaParameters.Amp(d, "YRefValue", 0, -250, 250);
             if (!d.Contains("YRefValueRfEnv")) GpsaParameters.Amp(d, "YRefValueRfEnv", 0, -250, 250);
             if (!d.Contains("CarrPowerArray")) d["CarrPowerArray"] = new AmplitudeParameterArray("CarrPowerArray", 8, 0, -250, 250);
+            // Whether each carrier's power is present, as the carrier info view lists it.
+            d["CarrierPwrPresentArray"] = new EnumParameterArray("CarrierPwrPresentArray", 8, typeof(Agilent.SA.Types.YesNo), Agilent.SA.Types.YesNo.Yes);
             if (!d.Contains("ModCarrRefPowerArray")) d["ModCarrRefPowerArray"] = new AmplitudeParameterArray("ModCarrRefPowerArray", 8, 0, -250, 250);
             if (!d.Contains("ModCarrRefPowerFor100kRbwArray")) d["ModCarrRefPowerFor100kRbwArray"] = new AmplitudeParameterArray("ModCarrRefPowerFor100kRbwArray", 8, 0, -250, 250);
             if (!d.Contains("ModCarrRefPowerFor300kRbwArray")) d["ModCarrRefPowerFor300kRbwArray"] = new AmplitudeParameterArray("ModCarrRefPowerFor300kRbwArray", 8, 0, -250, 250);
@@ -148,7 +151,8 @@ namespace Agilent.SA.Measurements.Orfs {
             if (!d.Contains("TestLimitExceptionType")) GpsaParameters.First(d, "TestLimitExceptionType", typeof(Agilent.SA.MAC.Orfs.TestLimitExceptionType));
             if (!d.Contains("PowRefCarrierType")) GpsaParameters.First(d, "PowRefCarrierType", typeof(Agilent.SA.MAC.Orfs.PowRefCarrierType));
             if (!d.Contains("TransRefPowerType")) GpsaParameters.First(d, "TransRefPowerType", typeof(Agilent.SA.MAC.Orfs.TransRefPowerType));
-            if (!d.Contains("BtsClass")) GpsaParameters.First(d, "BtsClass", typeof(GsmBtsClass));
+            // The carrier views compare the BTS class with a member's number.
+            if (!d.Contains("BtsClass")) GpsaParameters.Put(d, new EnumValueParameter("BtsClass", GsmBtsClass.Class2));
             // The standard offset lists (index 0 is the carrier), their bandwidths and relative limits.
             object[] modOffsets = { 0.0, 100e3, 200e3, 250e3, 400e3, 600e3, 800e3, 1200e3 }, transOffsets = { 0.0, 400e3, 600e3, 1200e3, 1800e3 };
             object[] modLimits = { 0.0, 0.5, -30.0, -33.0, -60.0, -70.0, -73.0, -75.0 }, transLimits = { 0.0, -50.0, -58.0, -66.0, -66.0 };

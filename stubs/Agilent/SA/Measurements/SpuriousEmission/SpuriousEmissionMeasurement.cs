@@ -79,8 +79,8 @@ namespace Agilent.SA.Measurements.SpuriousEmission {
             GpsaParameters.Enum(d, SpuriousEmissionNameStrings.MeasType, MeasTypeSelection.Examine);
             GpsaParameters.Enum(d, SpuriousEmissionNameStrings.AutoSweepTimeRules, AutoSweepTimeRulesSelection.NormalWide);
             GpsaParameters.Bool(d, SpuriousEmissionNameStrings.SweepTypeAuto, true);
-            // The range table's page shown, and the span of all ranges on (the merged view).
-            GpsaParameters.Int(d, SpuriousEmissionNameStrings.RangeTableSelection, 0, 0, 2);
+            // The range table's page shown (1 to 3, as the range table menu numbers its pages), and the span of all ranges on (the merged view).
+            GpsaParameters.Int(d, SpuriousEmissionNameStrings.RangeTableSelection, 1, 1, 3);
             GpsaParameters.Freq(d, SpuriousEmissionNameStrings.MinStartFrequency, 9e3, 0, 50e9);
             GpsaParameters.Freq(d, SpuriousEmissionNameStrings.MaxStopFrequency, 3e9, 0, 50e9);
             GpsaParameters.Bool(d, SpuriousEmissionNameStrings.AutoScaling, false);
