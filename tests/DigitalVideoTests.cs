@@ -252,6 +252,23 @@ namespace MeasPresentation.Tests {
             Assert.False(((IBooleanParameter)data["DecodingState"]).Value);
         }
 
+        // The DVB-T/H screen's TPS Decoding view names each decoded TPS field by the caption the measurement gives it,
+        // on the line of its value.
+        [Fact]
+        public void DvbTpsDecodingViewNamesEachFieldBesideItsValue() {
+            Session session = new Session("EVMDigitalVideoViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("TPS Decoding"));
+            session.Container.Redraw();
+            System.Collections.Generic.IEnumerable<Control> All(Control c) => new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(All));
+            var tps = All(session.Container).OfType<Agilent.SA.Graph.DigitalVideoDecodingResultsMetrics>().Single();
+            foreach (Label[] line in new[] { new[] { tps.Constellation_label, tps.B25to26Value }, new[] { tps.GI_label, tps.B36to37Value }, new[] { tps.MPE_label, tps.B49Value } }) {
+                Assert.NotEqual("", line[0].Text);
+                Assert.Equal(line[1].Top, line[0].Top);
+                Assert.True(line[0].Right <= line[1].Left);
+            }
+        }
+
         // The DVB-T/H screen's File key opens the application's File menu; Export Data opens the DVB export panel,
         // whose Channel Table key, pressed by its label, becomes the data kind chosen in place of Meas Results.
         [Fact]

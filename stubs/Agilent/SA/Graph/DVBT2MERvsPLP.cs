@@ -1,16 +1,17 @@
-// Stand-in for the host's DVB-T2 MER by PLP display: the captured frames field and the PLPs' rows handed in, in a
-// scrolling table.
+// Stand-in for the host's DVB-T2 MER by PLP display: the captured frames field on its named line and the PLPs' rows
+// handed in, in a scrolling table.
 using System.Windows.Forms;
 
 namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public class DVBT2MERvsPLP : FieldMetricsDisplay {
         public Label TotalCapturedFrames;
-        public ScrollingListView MERvsPLPTable = new ScrollingListView { Width = 640, Height = 200, BackColor = System.Drawing.Color.Black, ForeColor = System.Drawing.Color.White };
+        public ScrollingListView MERvsPLPTable = new ScrollingListView { Width = 640, Height = 200, BackColor = System.Drawing.Color.Black, ForeColor = System.Drawing.Color.White, Dock = DockStyle.None };
 
         public DVBT2MERvsPLP() {
             foreach (string column in new[] { "PLP ID", "Avg MER", "Peak MER", "Frames" })
                 MERvsPLPTable.Columns.Add(column, 120);
+            Row("Captured Frames:", TotalCapturedFrames);
         }
 
         public void SetPLPTableValue(DVBT2MERvsPLPTableMember[] rows) {

@@ -1,16 +1,22 @@
-// Stand-in for the host's DVB-T2 PLP configuration display: the frame's fields the callers write and the PLPs' rows
-// handed in, in a scrolling table.
+// Stand-in for the host's DVB-T2 PLP configuration display: the frame's fields the callers write, laid out by
+// FieldMetricsDisplay in named lines, and the PLPs' rows handed in, in a scrolling table.
 using System.Windows.Forms;
 
 namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public class DVBT2PLPLocation : FieldMetricsDisplay {
         public Label CarrierMode, FFTSize, GI, Mod_Post, PAPR, PilotPattern;
-        public ScrollingListView PLPTable = new ScrollingListView { Width = 820, Height = 200, BackColor = System.Drawing.Color.Black, ForeColor = System.Drawing.Color.White };
+        public ScrollingListView PLPTable = new ScrollingListView { Width = 450, Height = 200, BackColor = System.Drawing.Color.Black, ForeColor = System.Drawing.Color.White, Dock = DockStyle.None };
 
         public DVBT2PLPLocation() {
             foreach (string column in new[] { "PLP ID", "Name", "Group ID", "FEC Type", "Mod", "Rotation", "Code Rate", "FEC Blocks" })
                 PLPTable.Columns.Add(column, 96);
+            Row("FFT Size:", FFTSize);
+            Row("Guard Interval:", GI);
+            Row("Pilot Pattern:", PilotPattern);
+            Row("Carrier Mode:", CarrierMode);
+            Row("PAPR:", PAPR);
+            Row("L1-Post Mod:", Mod_Post);
         }
 
         public void SetPLPTableValue(DVBT2PLPConfigTableMember[] rows) {

@@ -1,4 +1,5 @@
-// Stand-in for the host's digital video peak and RMS error results: its result fields, laid out by FieldMetricsDisplay.
+// Stand-in for the host's digital video peak and RMS error results: its result fields, laid out by FieldMetricsDisplay in
+// named lines.
 using System.Windows.Forms;
 
 namespace Agilent.SA.Graph {
@@ -6,5 +7,16 @@ namespace Agilent.SA.Graph {
     public class DigitalVideoPeakMetrics : FieldMetricsDisplay {
         public Label AIrms, AIrmsdB, CSrms, EVMpeak, EVMrms, MERpeak, MERrms, PJrms, QErms, SNRrms;
         public Panel m_Border;
+
+        public DigitalVideoPeakMetrics() {
+            Row("", new Label { Text = "rms", ForeColor = MetricsTextColor }, new Label { Text = "peak", ForeColor = MetricsTextColor });
+            Row("MER:", MERrms, MERpeak);
+            Row("EVM:", EVMrms, EVMpeak);
+            Row("SNR:", SNRrms);
+            Row("Phase Jitter:", PJrms);
+            Row("Quad Err:", QErms);
+            Row("Amp Imb:", AIrms, AIrmsdB);
+            Row("Carrier Suppr:", CSrms);
+        }
     }
 }

@@ -3,7 +3,7 @@
 // decoding, MER monitor, normalize, X and Y scales, the analog channel table and each standard's band plan) under
 // the digital video mode's dictionary, and its results: the EVM, MER and errors of the data, pilot and TPS carriers,
 // the spectrum and impulse response on the FFT's grid, the MER monitor's points, and the TPS and BER decoded from
-// the settings.
+// the settings with each TPS field's caption.
 using System;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
@@ -229,6 +229,12 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement {
             Text("TPSLengthIndicator", "23");
             Text("TPSTimeSlicing", "Off");
             Text("TPSMPE", "Off");
+            // Each TPS field's caption, which the decoding view shows beside it.
+            string[] fields = { "TPSLengthIndicator", "TPSFrameNum", "TPSConstellation", "TPSInterleaver", "TPSHierInfo", "TPSCodeRateH", "TPSCodeRateL",
+                "TPSGuardInterval", "TPSTransMode", "TPSCellIdentifier", "TPSTimeSlicing", "TPSMPE" };
+            string[] captions = { "Length Indicator", "Frame Number", "Constellation", "Interleaver", "Hierarchy", "HP Code Rate", "LP Code Rate",
+                "Guard Interval", "Transmission Mode", "Cell Identifier", "Time Slicing", "MPE-FEC" };
+            for (int f = 0; f < fields.Length; f++) Text(fields[f] + "_lable", captions[f]);
             float[] iq = List("ResIqMeas"), ideal = IdealPoints;
             int errors = 0, bits = (int)Math.Round(Math.Log(Math.Max(2, List("ConstelRef").Length / 2), 2));
             for (int n = 0; n + 1 < iq.Length && n + 1 < ideal.Length; n += 2)
