@@ -15,7 +15,8 @@ namespace Agilent.SA.Graph {
             Row("SNR:", SNRrms);
             Row("Phase Jitter:", PJrms);
             Row("Quad Err:", QErms);
-            Row("Amp Imb:", AIrms, AIrmsdB);
+            Row("Amp Imb:", AIrms);
+            Row("Amp Imb (dB):", AIrmsdB);
             Row("Carrier Suppr:", CSrms);
         }
     }

@@ -38,7 +38,7 @@ namespace Agilent.SA.Graph {
             Row("  dBFS:", PilotDev_PkPlus_dBFS, PilotDev_Pk2Pk_dBFS, PilotDev_RMS_dBFS);
             Row("RDS:", RDSDev_PkPlus, RDSDev_Pk2Pk, RDSDev_RMS);
             Row("  dBFS:", RDSDev_PkPlus_dBFS, RDSDev_Pk2Pk_dBFS, RDSDev_RMS_dBFS);
-            Row("L to R:", LeftToRight, Name("Mono to Stereo:"), MonoToStereo);
+            Row("Left to Right:", LeftToRight, Name("Mono to Stereo:"), MonoToStereo);
             Row("Carrier Power:", CarrierPower, Name("Carrier FE:"), RFCarrierFE);
             Row("38 kHz FE:", Carrier38kFE, Name("38 kHz PE:"), Carrier38kPE);
         }

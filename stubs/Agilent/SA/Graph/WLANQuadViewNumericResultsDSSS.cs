@@ -13,10 +13,6 @@ namespace Agilent.SA.Graph {
         public void OnRefresh(object sender, System.EventArgs e) { Invalidate(true); }
 
         public WLANQuadViewNumericResultsDSSS() {
-            foreach (Label fail in new[] { Fail_Avg_EVM, Fail_Max_Freq, Fail_Avg_Chips_Evm }) {
-                fail.Text = "Fail";
-                fail.ForeColor = MetricsRedColor;
-            }
             Row("", new Label { Text = "Average", ForeColor = MetricsTextColor }, new Label { Text = "Maximum", ForeColor = MetricsTextColor });
             Row("RMS EVM", Avg_EVM, Max_EVM, Fail_Avg_EVM);
             Row("Peak EVM", Avg_Peak, Max_Peak);
@@ -27,6 +23,11 @@ namespace Agilent.SA.Graph {
             Row("IQ Offset", Avg_IQ_Offset, Max_IQ_Offset);
             Row("Avg Power", Avg_Avg_Power, Max_Avg_Power);
             Row("Peak Power", Avg_Peak_Power, Max_Peak_Power);
+            foreach (Label fail in new[] { Fail_Avg_EVM, Fail_Max_Freq, Fail_Avg_Chips_Evm }) {
+                fail.Text = "Fail";
+                fail.ForeColor = MetricsRedColor;
+                fail.Width = 40;
+            }
         }
     }
 }

@@ -9,10 +9,6 @@ namespace Agilent.SA.Graph {
 
         public WLANQuadViewNumericResultsOFDM() {
             Label Name(string text) => new Label { Text = text, ForeColor = MetricsTextColor };
-            foreach (Label fail in new[] { Fail_Avg_EVM, Fail_Max_Freq, Fail_Max_Clock, Fail_Avg_IQ_Offset }) {
-                fail.Text = "Fail";
-                fail.ForeColor = MetricsRedColor;
-            }
             Freq_label.Text = "Freq Error";
             Clock_label.Text = "Clock Error";
             IQ_Offset_Label.Text = "IQ Offset";
@@ -41,6 +37,11 @@ namespace Agilent.SA.Graph {
                 value.Width = 74;
             foreach (Label unit in new[] { label_Avg_EVM_dB, label_Avg_IQ_Offset_dB, label_Max_IQ_Offset_dB, Avg_Gain_Imb_dB, Max_Gain_Imb_dB, label_Avg_Quad_deg, label_Max_Quad_deg })
                 unit.Width = 40;
+            foreach (Label fail in new[] { Fail_Avg_EVM, Fail_Max_Freq, Fail_Max_Clock, Fail_Avg_IQ_Offset }) {
+                fail.Text = "Fail";
+                fail.ForeColor = MetricsRedColor;
+                fail.Width = 40;
+            }
         }
     }
 }
