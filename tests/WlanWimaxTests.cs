@@ -3,6 +3,7 @@ using Agilent.SA.Measurements.VSA;
 using Agilent.SA.Measurements.Wimax;
 using Agilent.SA.Measurements.WlanDsss;
 using Agilent.SA.Measurements.WlanOfdm;
+using System.Linq;
 using Keysight.SA.Data;
 using MeasHost;
 using Xunit;
@@ -308,6 +309,56 @@ namespace MeasPresentation.Tests {
             Assert.Equal(5, (int)Value(session, "YRefPositionAbsoluteFlatness"));
             // Closed, so that its draw timer does not draw on the next tests' message loops.
             session.Container.Dispose();
+        }
+
+        private static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control control) {
+            foreach (System.Windows.Forms.Control child in control.Controls) {
+                yield return child;
+                foreach (System.Windows.Forms.Control inner in Descendants(child)) yield return inner;
+            }
+        }
+
+        // Issue 43, item 1: each View/Display key of the WLAN EVM screen shows its container's view, drawn from the
+        // measurement (OFDM EVM: EVM by subcarrier, one point a subcarrier).
+        [Fact]
+        public void WlanEvmViewKeysShowTheirViews() {
+            Session session = new Session("Agilent.SA.Measurements.WlanEvm.WlanEvmViewContainer");
+            foreach (var key in new[] { System.Tuple.Create("Numeric Results", typeof(Agilent.SA.Measurements.WlanEvm.WlanNumericResultView)),
+                System.Tuple.Create("Preamble Freq Error", typeof(Agilent.SA.Measurements.WlanEvm.OfdmPreFreqErrView)),
+                System.Tuple.Create("Demod Bits", typeof(Agilent.SA.Measurements.WlanEvm.WlanDemodBitsView)),
+                System.Tuple.Create("OFDM EVM", typeof(Agilent.SA.Measurements.WlanEvm.WlanOFDMQuadView)) }) {
+                session.PressHardKey("ViewDisplay");
+                Assert.True(session.PressSoftKey(key.Item1));
+                session.Container.Redraw();
+                System.Windows.Forms.Application.DoEvents();
+                Assert.IsType(key.Item2, session.Container.CurrentView);
+            }
+            var quad = (Agilent.SA.Measurements.WlanEvm.WlanOFDMQuadView)session.Container.CurrentView;
+            Assert.Equal((int)Value(session, "TotalSubCarrierNum"), quad.CarrierEVMGraph.ErrorVsCarrGraph.Traces[0].NumValidPoints);
+        }
+
+        // Issue 43, item 2: each trace view key of the WLAN MIMO screen (SEM Summary once FFT SEM is on) shows its
+        // layout, each window drawing its stream's or channel's trace.
+        [Fact]
+        public void WlanEvmMimoTraceViewKeysShowTheirLayouts() {
+            Session session = new Session("WLANEvmMimoViewContainer");
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Advanced"));
+            Assert.True(session.PressSoftKey("FFT SEM Enable"));
+            foreach (var key in new[] { System.Tuple.Create("Frequency Response", "WlanFreqRespLayout"),
+                System.Tuple.Create("Stream EVM Vs Carrier", "WlanMimo2x2EvmVsCarrierLayout"), System.Tuple.Create("EVM Vs Symbol", "WlanMimo2x2EvmVsSymbolLayout"),
+                System.Tuple.Create("Equalizer Impulse Response", "WlanEqImpRespLayout"), System.Tuple.Create("Spectral Flatness", "WlanMimo2x2FlatnessLayout"),
+                System.Tuple.Create("SEM Summary", "WlanMimo2x2FftSemLayout") }) {
+                session.PressHardKey("ViewDisplay");
+                Assert.True(session.PressSoftKey(key.Item1));
+                session.Container.Redraw();
+                System.Windows.Forms.Application.DoEvents();
+                Assert.Equal(key.Item2, session.Container.ActiveLayoutName);
+                var windows = Descendants(session.Container.CurrentView).OfType<Agilent.SA.Measurements.WlanEvmMimo.WlanMimoTraceStrmXChXGraph>().ToArray();
+                Assert.Equal(key.Item2.Contains("2x2") ? 2 : 4, windows.Length);
+                foreach (var window in windows)
+                    Assert.True(window.TraceStrmXChXGraph.Traces[0].NumValidPoints > 1, key.Item1);
+            }
         }
     }
 }

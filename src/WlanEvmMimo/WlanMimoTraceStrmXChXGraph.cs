@@ -1051,7 +1051,7 @@ namespace Agilent.SA.Measurements.WlanEvmMimo
                     string traceViewName = WlanEvmMimo.TRACE_VIEW_NAMES[WlanEvmMimo.TRACE_VIEW_NAME_SPECFLATNESS_UPPERLIMIT];
                     // The limit traces are indexed by stream - 1, not by the result index, and are
                     // drawn from the data's start offset with their own length.
-                    SAListParameterArray<float> upperLimitTmpArray = _dataDictionary.SafeGet<SAListParameterArray<float>>(NameStrings.TraceStrmChListArray_ + traceViewName);
+                    SAListParameterArray<float> upperLimitTmpArray = _data.SafeGet<SAListParameterArray<float>>(NameStrings.TraceStrmChListArray_ + traceViewName);
                     if (upperLimitTmpArray[stream - 1] == null || (upperLimitTmpArray[stream - 1].Value as ListValue).Length < 1)
                     {
                         upperLimitTmpArray[stream - 1].Value = arrayBak;
@@ -1070,7 +1070,7 @@ namespace Agilent.SA.Measurements.WlanEvmMimo
 
                     // lower limit trace
                     traceViewName = WlanEvmMimo.TRACE_VIEW_NAMES[WlanEvmMimo.TRACE_VIEW_NAME_SPECFLATNESS_LOWERLIMIT];
-                    SAListParameterArray<float> lowerLimitTmpArray = _dataDictionary.SafeGet<SAListParameterArray<float>>(NameStrings.TraceStrmChListArray_ + traceViewName);
+                    SAListParameterArray<float> lowerLimitTmpArray = _data.SafeGet<SAListParameterArray<float>>(NameStrings.TraceStrmChListArray_ + traceViewName);
                     if (lowerLimitTmpArray[stream - 1] == null || (lowerLimitTmpArray[stream - 1].Value as ListValue).Length < 1)
                     {
                         lowerLimitTmpArray[stream - 1].Value = arrayBak;

@@ -1,5 +1,5 @@
-// Stand-in for the host's WLAN error vs subcarrier bar graph: the symbol graph, whose first trace takes a result
-// list, one value a subcarrier from the given first subcarrier.
+// Stand-in for the host's WLAN error vs subcarrier bar graph: the symbol graph, whose traces take the result lists
+// (one value a subcarrier or symbol).
 using Keysight.SA.Data;
 
 namespace Agilent.SA.Graph {
@@ -8,14 +8,8 @@ namespace Agilent.SA.Graph {
         /// <summary>Whether the graph draws its traces as a plain graph rather than as bars.</summary>
         public bool NormalGraph { get; set; }
 
+        /// <summary>Hands the graph the result list its markers read; the traces take their values through their own Update.</summary>
         public void setArray(SAListParameter<float> values, int firstSubcarrier) {
-            float[] v = values == null ? new float[0] : (float[])values.Value;
-            double[] x = new double[v.Length], y = new double[v.Length];
-            for (int i = 0; i < v.Length; i++) {
-                x[i] = firstSubcarrier + i;
-                y[i] = v[i];
-            }
-            Traces[0].Update(x, y);
             Invalidate();
         }
     }

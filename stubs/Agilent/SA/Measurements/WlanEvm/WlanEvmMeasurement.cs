@@ -2,6 +2,7 @@
 // EVM presentation reads) and its marker data handler.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 using Agilent.SA.Types;
@@ -146,6 +147,37 @@ namespace Agilent.SA.Measurements.WlanEvm {
                 NameStrings.IQOffsetMax, NameStrings.AvgBurstPowerAvg, NameStrings.AvgBurstPowerMax, NameStrings.PeakBurstPowerAvg,
                 NameStrings.PeakBurstPowerMax, NameStrings.TimeOffset })
                 Double(d, result, 0, -1e6, 1e6);
+            // The numeric results beside them (see Measure), and the standard's limits they are held to (dB, ppm).
+            foreach (string result in new[] { NameStrings.RmsEvmAvgByPercent, NameStrings.RmsEvmMaxByPercent, NameStrings.PeakEvmAvgByPercent,
+                NameStrings.PeakEvmMaxByPercent, NameStrings.PilotEvmAvgByPercent, NameStrings.PilotEvmMaxByPercent, NameStrings.DataEvmAvgByPercent,
+                NameStrings.DataEvmMaxByPercent, NameStrings.FreqErrorAvgPpm, NameStrings.FreqErrorMaxPpm, NameStrings.GainImbalanceAvg,
+                NameStrings.GainImbalanceMax, NameStrings.QuadrErrorAvg, NameStrings.QuadrErrorMax, NameStrings.PeakToAvgRatioAvg,
+                NameStrings.PeakToAvgRatioMax, NameStrings.ActuralDataRate, NameStrings.LimitOFDMRmsEvm, NameStrings.LimitRmsEvm })
+                Double(d, result, 0, -1e6, 1e6);
+            Int(d, NameStrings.MaxPeakEvmIndex, 0, -1024, 1024);
+            Double(d, NameStrings.LimitFreqError, 20, 0, 1000);
+            Double(d, NameStrings.LimitClockError, 20, 0, 1000);
+            Double(d, NameStrings.LimitIQOffset, -15, -100, 0);
+            Enum(d, NameStrings.OFDMActuralModeFormat, (object)modFormat.Value);
+            Int(d, NameStrings.ActuralCarriewNum, 48, 1, 2048);
+            if (!d.Contains("Themes")) FromSystem(d, "Themes");
+            // The OFDM EVM view's EVM vs subcarrier and vs symbol traces, the preamble frequency error, the demodulated
+            // bits (see Measure) and the graphs' scales: subcarrier and symbol EVM in %, the preamble's time and frequency error.
+            foreach (string list in new[] { NameStrings.EvmCarrierV, NameStrings.SmoothedEvmSymbolV, NameStrings.OFDMPreFreqErrV, NameStrings.DemodBitsV })
+                d[list] = new SAListParameter<float>(list);
+            foreach (string auto in new[] { NameStrings.XScaleAuto + NameStrings.EvmCarrView1, NameStrings.YScaleAuto + NameStrings.EvmCarrView1, NameStrings.YScaleAutoPFE })
+                Bool(d, auto, true);
+            Double(d, NameStrings.XScaleRef + NameStrings.EvmCarrView1, -26, -10000, 10000);
+            Double(d, NameStrings.XScaleDiv + NameStrings.EvmCarrView1, 5.2, 1e-6, 10000);
+            First(d, NameStrings.XScaleRefPos + NameStrings.EvmCarrView1, typeof(XRefPositionIQ));
+            Double(d, NameStrings.YScaleRef + NameStrings.EvmCarrView1, 10, -10000, 10000);
+            Double(d, NameStrings.YScaleDiv + NameStrings.EvmCarrView1, 1, 1e-6, 10000);
+            First(d, NameStrings.YScaleRefPos + NameStrings.EvmCarrView1, typeof(YRefPosition));
+            Time(d, NameStrings.XScaleRefPFE, -0.8e-6, -1, 1);
+            Time(d, NameStrings.XScaleDivPFE, 1.52e-6, 1e-12, 1);
+            Put(d, new TimeFreqParameter(NameStrings.YScaleRefPFE, 0, -1e9, 1e9));
+            Put(d, new TimeFreqParameter(NameStrings.YScaleDivPFE, 1e3, 1e-3, 1e9));
+            Enum(d, NameStrings.YScaleRefPosPFE, YRefPosition.Center);
             RememberPresets();
             Measure();
             modFormat.AfterValueChanged += (s, e) => Measure();
@@ -159,21 +191,27 @@ namespace Agilent.SA.Measurements.WlanEvm {
         /// <summary>
         /// Demodulates the set measurement interval of the burst: each symbol's subcarriers carry states of the set
         /// modulation format (every 13th a BPSK pilot), with the analyzer's noise added, which rises with the attenuation.
-        /// The measured points (I and Q), the RMS and peak EVM of all, the pilot and the data subcarriers, the I/Q offset
-        /// and the burst's mean and peak power follow from them.
+        /// The measured points (I and Q), the RMS and peak EVM of all, the pilot and the data subcarriers, each
+        /// subcarrier's and each symbol's EVM, the I/Q offset, gain imbalance and quadrature error, the burst's mean and
+        /// peak power, the data subcarriers' bits and the preamble's frequency error follow from them.
         /// </summary>
         public void Measure() {
             IDataDictionary d = DataDictionary;
             lock (SyncRoot) {
                 EnumParameter radioStd = (EnumParameter)d["WLANRadioStd"];
-                string format = ((IEnumParameter)d["ModFormat" + radioStd.GetEnumMemberInfo(radioStd.Value).SCPIString]).Value.ToString();
+                object formatValue = ((IEnumParameter)d["ModFormat" + radioStd.GetEnumMemberInfo(radioStd.Value).SCPIString]).Value;
+                string format = formatValue.ToString();
                 float[] states = States(format);
+                int bitsPerState = (int)Math.Round(Math.Log(states.Length / 2, 2));
                 int carriers = ((IIntParameter)d[NameStrings.TotalSubCarrierNum]).Value, symbols = ((IIntParameter)d[NameStrings.MeasInterval]).Value;
-                double sigma = 0.004 * Math.Pow(10, Convert.ToDouble(((IParameter)d["Mechanical Atten"]).Value) / 20 - 0.5);
+                double sigma = NoiseSigma;
                 Random data = new Random(carriers * 7 + symbols), noise = new Random(symbols);
-                int n = carriers * symbols;
+                int n = carriers * symbols, peakAt = 0, dataCarriers = 0;
                 float[] i = new float[n], q = new float[n];
+                double[] carrierErr = new double[carriers], symbolErr = new double[symbols];
+                var bits = new List<float>();
                 double err = 0, refPower = 0, pilotErr = 0, pilotRef = 0, peak = 0, power = 0, peakPower = 0, sumI = 0, sumQ = 0;
+                double gainI = 0, refI = 0, gainQ = 0, refQ = 0, qIntoI = 0, iIntoQ = 0;
                 for (int k = 0; k < n; k++) {
                     bool pilot = k % carriers % 13 == 6;
                     int state = data.Next(states.Length / 2);
@@ -182,10 +220,17 @@ namespace Agilent.SA.Measurements.WlanEvm {
                     i[k] = (float)(i0 + ei);
                     q[k] = (float)(q0 + eq);
                     double e2 = ei * ei + eq * eq, r2 = i0 * i0 + q0 * q0, m2 = i[k] * i[k] + q[k] * q[k];
-                    err += e2; refPower += r2; peak = Math.Max(peak, e2);
+                    err += e2; refPower += r2;
+                    if (e2 > peak) { peak = e2; peakAt = k % carriers - carriers / 2; }
+                    carrierErr[k % carriers] += e2; symbolErr[k / carriers] += e2;
                     if (pilot) { pilotErr += e2; pilotRef += r2; }
+                    else {
+                        if (k < carriers) dataCarriers++;
+                        for (int b = bitsPerState - 1; b >= 0; b--) bits.Add((state >> b) & 1);
+                    }
                     power += m2; peakPower = Math.Max(peakPower, m2);
                     sumI += ei; sumQ += eq;
+                    gainI += i[k] * i0; refI += i0 * i0; gainQ += q[k] * q0; refQ += q0 * q0; qIntoI += ei * q0; iIntoQ += eq * i0;
                 }
                 ((SAListParameter<float>)d["IQPolarV"]).Value = new SAListValue<float>(i);
                 ((SAListParameter<float>)d[NameStrings.IPolarV]).Value = new SAListValue<float>(i);
@@ -196,17 +241,92 @@ namespace Agilent.SA.Measurements.WlanEvm {
                 double pilotEvm = 100 * Math.Sqrt(pilotErr / Math.Max(pilotRef, 1e-30)), dataEvm = 100 * Math.Sqrt((err - pilotErr) / Math.Max(refPower - pilotRef, 1e-30));
                 double offset = 10 * Math.Log10(Math.Max((sumI * sumI + sumQ * sumQ) / n / n / meanRef, 1e-30));
                 double avgPower = InputLevel + 10 * Math.Log10(power / n / meanRef), peakBurst = InputLevel + 10 * Math.Log10(peakPower / meanRef);
+                double gainImbalance = 20 * Math.Log10((gainI / Math.Max(refI, 1e-30)) / (refQ > 0 ? gainQ / refQ : 1));
+                double quadError = (qIntoI / Math.Max(refQ, 1e-30) + iIntoQ / Math.Max(refI, 1e-30)) * 180 / Math.PI;
+                // The data rate of the format at the standard's coding rate (3/4 from 64QAM up, else 1/2) over 4 us
+                // symbols, and the standard's RMS EVM limit for that rate.
+                double codeRate = bitsPerState >= 6 ? 0.75 : 0.5;
+                double limit = bitsPerState <= 1 ? -5 : bitsPerState == 2 ? -10 : bitsPerState == 4 ? -16 : bitsPerState == 6 ? -25 : bitsPerState == 8 ? -30 : -35;
+                // The preamble's frequency error: the phase step over each short training period (0.8 us) of the
+                // noisy samples that follow the first one (20 MHz sampling, 50 ns a sample), and its mean and peak.
+                double samplePeriod = 50e-9, center = Convert.ToDouble(((IParameter)d["Center Frequency"]).Value);
+                float[] pfe = new float[(int)Math.Round(15.2e-6 / samplePeriod)];
+                Random phase = new Random(symbols + 1);
+                double pfeSum = 0, pfePeak = 0;
+                for (int k = 0; k < pfe.Length; k++) {
+                    pfe[k] = (float)(sigma * (phase.NextDouble() - phase.NextDouble()) * Math.Sqrt(6) / (2 * Math.PI * 0.8e-6));
+                    pfeSum += pfe[k]; pfePeak = Math.Max(pfePeak, Math.Abs(pfe[k]));
+                }
                 foreach (var result in new[] { Tuple.Create(NameStrings.RmsEvmAvg, rms), Tuple.Create(NameStrings.RmsEvmMax, rms),
                     Tuple.Create(NameStrings.PeakEvmAvg, peakEvm), Tuple.Create(NameStrings.PeakEvmMax, peakEvm),
                     Tuple.Create(NameStrings.PilotEvmAvg, pilotEvm), Tuple.Create(NameStrings.PilotEvmMax, pilotEvm),
                     Tuple.Create(NameStrings.DataEvmAvg, dataEvm), Tuple.Create(NameStrings.DataEvmMax, dataEvm),
+                    Tuple.Create(NameStrings.RmsEvmAvgByPercent, rms), Tuple.Create(NameStrings.RmsEvmMaxByPercent, rms),
+                    Tuple.Create(NameStrings.PeakEvmAvgByPercent, peakEvm), Tuple.Create(NameStrings.PeakEvmMaxByPercent, peakEvm),
+                    Tuple.Create(NameStrings.PilotEvmAvgByPercent, pilotEvm), Tuple.Create(NameStrings.PilotEvmMaxByPercent, pilotEvm),
+                    Tuple.Create(NameStrings.DataEvmAvgByPercent, dataEvm), Tuple.Create(NameStrings.DataEvmMaxByPercent, dataEvm),
                     Tuple.Create(NameStrings.IQOffsetAvg, offset), Tuple.Create(NameStrings.IQOffsetMax, offset),
+                    Tuple.Create(NameStrings.GainImbalanceAvg, gainImbalance), Tuple.Create(NameStrings.GainImbalanceMax, gainImbalance),
+                    Tuple.Create(NameStrings.QuadrErrorAvg, quadError), Tuple.Create(NameStrings.QuadrErrorMax, quadError),
                     Tuple.Create(NameStrings.AvgBurstPowerAvg, avgPower), Tuple.Create(NameStrings.AvgBurstPowerMax, avgPower),
                     Tuple.Create(NameStrings.PeakBurstPowerAvg, peakBurst), Tuple.Create(NameStrings.PeakBurstPowerMax, peakBurst),
+                    Tuple.Create(NameStrings.PeakToAvgRatioAvg, peakBurst - avgPower), Tuple.Create(NameStrings.PeakToAvgRatioMax, peakBurst - avgPower),
+                    Tuple.Create(NameStrings.FreqErrorAvgPpm, pfeSum / pfe.Length / center * 1e6), Tuple.Create(NameStrings.FreqErrorMaxPpm, pfePeak / center * 1e6),
+                    Tuple.Create(NameStrings.FreqErrorAvgHz, pfeSum / pfe.Length), Tuple.Create(NameStrings.FreqErrorMaxHz, pfePeak),
+                    Tuple.Create(NameStrings.ActuralDataRate, dataCarriers * bitsPerState * codeRate / 4e-6 / 1e6),
+                    Tuple.Create(NameStrings.LimitOFDMRmsEvm, limit), Tuple.Create(NameStrings.LimitRmsEvm, limit),
                     Tuple.Create(NameStrings.TimeOffset, 0.0) })
                     ((IDoubleParameter)d[result.Item1]).Value = result.Item2;
+                ((IIntParameter)d[NameStrings.MaxPeakEvmIndex]).Value = peakAt;
+                ((IIntParameter)d[NameStrings.ActuralCarriewNum]).Value = dataCarriers;
+                if (formatValue is WLAN11agnModFormat) ((IEnumParameter)d[NameStrings.OFDMActuralModeFormat]).Value = formatValue;
+                float[] carrierEvm = new float[carriers], symbolEvm = new float[symbols];
+                for (int c = 0; c < carriers; c++) carrierEvm[c] = (float)(100 * Math.Sqrt(carrierErr[c] / symbols / meanRef));
+                for (int t = 0; t < symbols; t++) symbolEvm[t] = (float)(100 * Math.Sqrt(symbolErr[t] / carriers / meanRef));
+                ((SAListParameter<float>)d[NameStrings.EvmCarrierV]).Value = new SAListValue<float>(carrierEvm);
+                ((SAListParameter<float>)d[NameStrings.SmoothedEvmSymbolV]).Value = new SAListValue<float>(symbolEvm);
+                ((SAListParameter<float>)d[NameStrings.OFDMPreFreqErrV]).Value = new SAListValue<float>(pfe);
+                ((SAListParameter<float>)d[NameStrings.DemodBitsV]).Value = new SAListValue<float>(bits);
+                // Auto scale: the subcarriers and symbols across the X axis, EVM from 0 % up to a round value above the
+                // highest; the preamble's time to its end, its frequency error around 0 Hz.
+                if (((IBooleanParameter)d[NameStrings.XScaleAuto + NameStrings.EvmCarrView1]).Value) {
+                    ((IDoubleParameter)d[NameStrings.XScaleRef + NameStrings.EvmCarrView1]).Value = -(carriers / 2);
+                    ((IDoubleParameter)d[NameStrings.XScaleDiv + NameStrings.EvmCarrView1]).Value = carriers / 10.0;
+                    ((IDoubleParameter)d[NameStrings.XScaleRefEvmSymbol]).Value = ((IIntParameter)d[NameStrings.MeasOffset]).Value;
+                    ((IDoubleParameter)d[NameStrings.XScaleDivEvmSymbol]).Value = symbols / 10.0;
+                }
+                if (((IBooleanParameter)d[NameStrings.YScaleAuto + NameStrings.EvmCarrView1]).Value) {
+                    double top = RoundUp(1.2 * Math.Max(carrierEvm.Max(), symbolEvm.Max()));
+                    foreach (string[] y in new[] { new[] { NameStrings.YScaleRef + NameStrings.EvmCarrView1, NameStrings.YScaleDiv + NameStrings.EvmCarrView1 },
+                        new[] { NameStrings.YScaleRefEvmSymb, NameStrings.YScaleDivEvmSymb } }) {
+                        ((IDoubleParameter)d[y[0]]).Value = top;
+                        ((IDoubleParameter)d[y[1]]).Value = top / 10;
+                    }
+                }
+                if (((IBooleanParameter)d[NameStrings.XScaleAutoPFE]).Value) {
+                    ((IEnumParameter)d[NameStrings.XScaleRefPosPFE]).Value = XRefPositionIQ.Right;
+                    ((IDoubleParameter)d[NameStrings.XScaleRefPFE]).Value = -0.8e-6;
+                    ((IDoubleParameter)d[NameStrings.XScaleDivPFE]).Value = pfe.Length * samplePeriod / 10;
+                }
+                if (((IBooleanParameter)d[NameStrings.YScaleAutoPFE]).Value) {
+                    ((IDoubleParameter)d[NameStrings.YScaleRefPFE]).Value = 0;
+                    ((IDoubleParameter)d[NameStrings.YScaleDivPFE]).Value = RoundUp(pfePeak) / 4;
+                }
                 IsResultsUpdated = true;
             }
+        }
+
+        /// <summary>The analyzer's noise on each of I and Q of a unit power symbol, rising with the attenuation.</summary>
+        protected double NoiseSigma {
+            get { return 0.004 * Math.Pow(10, Convert.ToDouble(((IParameter)DataDictionary["Mechanical Atten"]).Value) / 20 - 0.5); }
+        }
+
+        /// <summary>The next value of the 1, 2, 5 series at or above a positive value.</summary>
+        private static double RoundUp(double value) {
+            double decade = Math.Pow(10, Math.Floor(Math.Log10(Math.Max(value, 1e-9))));
+            foreach (double step in new[] { 1, 2, 5, 10 })
+                if (step * decade >= value) return step * decade;
+            return 10 * decade;
         }
 
         /// <summary>Set when a new result is there; the views clear it once drawn.</summary>

@@ -1,6 +1,7 @@
 // Stand-in for the host's WLAN MIMO modulation accuracy measurement: the WLAN EVM measurement with the MIMO
 // settings (configuration, per stream and channel trace selections and scales) and the names of its trace views.
 using System;
+using System.Linq;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
@@ -42,6 +43,9 @@ namespace Agilent.SA.Measurements.WlanEvmMimo {
                 d["WLAN_EVM_Mimo_" + n + "StrmArray"] = new IntParameterArray("WLAN_EVM_Mimo_" + n + "StrmArray", 8, 1, 1, 8);
                 d["WLAN_EVM_Mimo_" + n + "ChanArray"] = new IntParameterArray("WLAN_EVM_Mimo_" + n + "ChanArray", 8, 1, 1, 8);
                 d["WLAN_EVM_Mimo_" + n + "SegArray"] = new IntParameterArray("WLAN_EVM_Mimo_" + n + "SegArray", 8, 1, 1, 2);
+                // The quad layouts' windows show stream 1 to channel 1 and 2, then stream 2 to channel 1 and 2, ...
+                SetEach((IParameterArray)d["WLAN_EVM_Mimo_" + n + "StrmArray"], 1, 1, 2, 2, 3, 3, 4, 4);
+                SetEach((IParameterArray)d["WLAN_EVM_Mimo_" + n + "ChanArray"], 1, 2, 1, 2, 3, 4, 3, 4);
             }
             // Each trace view's X and Y scales, one a window, for the first and the second 80 MHz segment.
             foreach (string seg in new[] { "MIMO_", "MIMOSeg2_" })
@@ -95,7 +99,113 @@ namespace Agilent.SA.Measurements.WlanEvmMimo {
             ((IParameter)d[NameStrings.MimoType]).AfterValueChanged += (s, e) => UpdateChannelMatrix();
             IEnumParameter radioStd = (IEnumParameter)d["WLANRadioStd"];
             ((IParameter)d["ModFormat" + radioStd.GetEnumMemberInfo(radioStd.Value).SCPIString]).AfterValueChanged += (s, e) => UpdateStreamResults();
+            // The trace views' results (see UpdateTraces), a list a stream, channel or stream-to-channel path and segment;
+            // the spectral flatness and SEM verdicts; the SEM's span.
+            foreach (string seg in new[] { NameStrings.TraceStrmChListArray_, NameStrings.TraceStrmChSeg2ListArray_ })
+                foreach (string view in TRACE_VIEW_NAMES)
+                    d[seg + view] = new SAListParameterArray<float>(seg + view, 64);
+            d["WLAN_EVM_Mimo_FlatnessPassFailArray"] = new BooleanParameterArray("WLAN_EVM_Mimo_FlatnessPassFailArray", 8, true);
+            d["WLAN_EVM_Mimo_FlatnessPassFailSeg2Array"] = new BooleanParameterArray("WLAN_EVM_Mimo_FlatnessPassFailSeg2Array", 8, true);
+            d[NameStrings.fftSemMimoLimitTest] = new EnumParameterArray(NameStrings.fftSemMimoLimitTest, 8, typeof(LimitTestResult), LimitTestResult.Pass);
+            // The spectral flatness limits of the inner (A) and outer (B) subcarriers, as the standard sets them.
+            Rel(d, Agilent.SA.Measurements.WlanEvm.NameStrings.UpperLimitSegmentA, 4, -100, 100);
+            Rel(d, Agilent.SA.Measurements.WlanEvm.NameStrings.UpperLimitSegmentB, 4, -100, 100);
+            Rel(d, Agilent.SA.Measurements.WlanEvm.NameStrings.LowerLimitSegmentA, -4, -100, 100);
+            Rel(d, Agilent.SA.Measurements.WlanEvm.NameStrings.LowerLimitSegmentB, -6, -100, 100);
+            Bool(d, NameStrings.FftSemWideSpanNonT80, false);
+            Freq(d, NameStrings.FftSemSpanForTwo80M, 400e6, 10e6, 1e9);
+            UpdateTraces();
+            foreach (string setting in new[] { Agilent.SA.Measurements.WlanEvm.NameStrings.MeasInterval, Agilent.SA.Measurements.WlanEvm.NameStrings.TotalSubCarrierNum, "Mechanical Atten" })
+                ((IParameter)d[setting]).AfterValueChanged += (s, e) => UpdateTraces();
             RememberPresets();
+        }
+
+        /// <summary>
+        /// The trace views of the burst through the set configuration's channel matrix, with the analyzer's noise (as
+        /// the single stream measurement's): each stream's (and channel's) EVM by subcarrier and by symbol (%); each
+        /// stream-to-channel path's frequency response across the subcarriers and its equalizer's impulse response
+        /// (dB), where a path that carries nothing reads the noise of its estimate; each stream's spectral flatness
+        /// (its response less its mean, dB) within the set limits of the inner (A) and outer (B) subcarriers; each
+        /// channel's spectrum across the SEM span (100 kHz bins, its power over the occupied subcarriers, the noise
+        /// outside) under the 20 MHz mask relative to its peak.
+        /// </summary>
+        private void UpdateTraces() {
+            IDataDictionary d = DataDictionary;
+            if (!d.Contains(NameStrings.fftSemMimoLimitTest)) return;
+            lock (SyncRoot) {
+                int carriers = ((IIntParameter)d[Agilent.SA.Measurements.WlanEvm.NameStrings.TotalSubCarrierNum]).Value;
+                int symbols = ((IIntParameter)d[Agilent.SA.Measurements.WlanEvm.NameStrings.MeasInterval]).Value;
+                int n = ((IIntParameter)d[Agilent.SA.Measurements.WlanEvm.NameStrings.OFDM11nStreamsOut]).Value;
+                float[] h = (float[])((SAListParameter<float>)d[NameStrings.ChanMatrixList]).Value;
+                double sigma = NoiseSigma, estimate = sigma / Math.Sqrt(symbols);
+                Random noise = new Random(symbols * 31 + carriers);
+                Func<double> draw = () => (noise.NextDouble() - 0.5) * Math.Sqrt(12);
+                void Store(int view, int index, float[] values) {
+                    foreach (string seg in new[] { NameStrings.TraceStrmChListArray_, NameStrings.TraceStrmChSeg2ListArray_ })
+                        ((SAListParameterArray<float>)d[seg + TRACE_VIEW_NAMES[view]])[index].Value = new SAListValue<float>(values);
+                }
+                for (int k = 0; k < 8; k++) {
+                    double[] byCarrier = new double[carriers], bySymbol = new double[symbols];
+                    for (int t = 0; t < symbols; t++)
+                        for (int c = 0; c < carriers; c++) {
+                            double ei = sigma * draw(), eq = sigma * draw();
+                            byCarrier[c] += ei * ei + eq * eq; bySymbol[t] += ei * ei + eq * eq;
+                        }
+                    Store(TRACE_VIEW_NAME_EVMCARRIER, k, byCarrier.Select(e => (float)(100 * Math.Sqrt(e / symbols))).ToArray());
+                    float[] evm = bySymbol.Select(e => (float)(100 * Math.Sqrt(e / carriers))).ToArray();
+                    Store(TRACE_VIEW_NAME_EVMSYMBOL, k, evm);
+                    Store(TRACE_VIEW_NAME_EVMSYMBOL_CHAN, k, evm);
+                }
+                for (int st = 0; st < n && st < 8; st++)
+                    for (int ch = 0; ch < n && ch < 8; ch++) {
+                        double g = h[(ch * n + st) * 2] * h[(ch * n + st) * 2] + h[(ch * n + st) * 2 + 1] * h[(ch * n + st) * 2 + 1];
+                        float[] response = new float[carriers], impulse = new float[64];
+                        for (int c = 0; c < carriers; c++) {
+                            double re = Math.Sqrt(g) + estimate * draw(), im = estimate * draw();
+                            response[c] = (float)Db(re * re + im * im);
+                        }
+                        for (int t = 0; t < impulse.Length; t++) {
+                            double tap = estimate * draw() / Math.Sqrt(carriers) + (t == impulse.Length / 2 ? Math.Sqrt(g) : 0);
+                            impulse[t] = (float)Db(tap * tap);
+                        }
+                        Store(TRACE_VIEW_NAME_FREQRESP, st * n + ch, response);
+                        Store(TRACE_VIEW_NAME_EQIMPL, st * n + ch, impulse);
+                        if (st != ch) continue;
+                        double mean = response.Average();
+                        float[] flatness = response.Select(r => (float)(r - mean)).ToArray(), upper = new float[carriers], lower = new float[carriers];
+                        bool pass = true;
+                        for (int c = 0; c < carriers; c++) {
+                            string segment = Math.Abs(c - carriers / 2) <= carriers * 16 / 52 ? "A" : "B";
+                            upper[c] = (float)((IDoubleParameter)d["UpperLimitSegment" + segment]).Value;
+                            lower[c] = (float)((IDoubleParameter)d["LowerLimitSegment" + segment]).Value;
+                            pass &= flatness[c] <= upper[c] && flatness[c] >= lower[c];
+                        }
+                        Store(TRACE_VIEW_NAME_SPECFLATNESS, st, flatness);
+                        Store(TRACE_VIEW_NAME_SPECFLATNESS_UPPERLIMIT, st, upper);
+                        Store(TRACE_VIEW_NAME_SPECFLATNESS_LOWERLIMIT, st, lower);
+                        ((BooleanParameterArray)d["WLAN_EVM_Mimo_FlatnessPassFailArray"])[st].Value = pass;
+                        ((BooleanParameterArray)d["WLAN_EVM_Mimo_FlatnessPassFailSeg2Array"])[st].Value = pass;
+                    }
+                for (int ch = 0; ch < n && ch < 8; ch++) {
+                    double own = 0;
+                    for (int st = 0; st < n; st++) own += h[(ch * n + st) * 2] * h[(ch * n + st) * 2] + h[(ch * n + st) * 2 + 1] * h[(ch * n + st) * 2 + 1];
+                    double inBand = InputLevel + Db(own * 1e5 / (carriers * 312.5e3));
+                    float[] spectrum = new float[601], limit = new float[601];
+                    for (int b = 0; b < spectrum.Length; b++)
+                        spectrum[b] = (float)(inBand + (Math.Abs(b - 300) * 1e5 <= carriers * 312.5e3 / 2 ? 0 : 20 * Math.Log10(sigma)) + 0.5 * draw());
+                    double peak = spectrum.Max();
+                    bool pass = true;
+                    for (int b = 0; b < spectrum.Length; b++) {
+                        double f = Math.Abs(b - 300) * 1e5;
+                        limit[b] = (float)(peak + (f <= 9e6 ? 0 : f <= 11e6 ? -20 * (f - 9e6) / 2e6 : f <= 20e6 ? -20 - 8 * (f - 11e6) / 9e6 : -28 - 12 * (f - 20e6) / 10e6));
+                        pass &= spectrum[b] <= limit[b];
+                    }
+                    Store(TRACE_VIEW_NAME_FFTSEMSPEC, ch, spectrum);
+                    Store(TRACE_VIEW_NAME_FFTSEMSPEC_RELLIMIT, ch, limit);
+                    ((EnumParameterArray)d[NameStrings.fftSemMimoLimitTest])[ch].Value = pass ? LimitTestResult.Pass : LimitTestResult.Fail;
+                }
+                IsResultsUpdated = true;
+            }
         }
 
         /// <summary>The demodulated symbols of each stream of an ideal signal: the states of the set modulation
@@ -126,6 +236,7 @@ namespace Agilent.SA.Measurements.WlanEvmMimo {
             for (int k = 0; k < n; k++) h[(k * n + k) * 2] = 1;
             ((SAListParameter<float>)d[NameStrings.ChanMatrixList]).Value = new SAListValue<float>(h);
             UpdateSummaries();
+            UpdateTraces();
         }
 
         /// <summary>The summaries of the ideal signal: each stream's symbols are the format's states, so no EVM, pilot,
