@@ -334,7 +334,7 @@ namespace MeasPresentation.Tests {
                 Assert.IsType(key.Item2, session.Container.CurrentView);
             }
             var quad = (Agilent.SA.Measurements.WlanEvm.WlanOFDMQuadView)session.Container.CurrentView;
-            Assert.Equal((int)Value(session, "TotalSubCarrierNum"), quad.CarrierEVMGraph.ErrorVsCarrGraph.Traces[0].NumValidPoints);
+            Assert.Equal((int)Value(session, "TotalSubCarrierNum"), quad.CarrierEVMGraph.ErrorVsCarrGraph.Traces[0].Data.Length);
         }
 
         // Issue 43, item 2: each trace view key of the WLAN MIMO screen (SEM Summary once FFT SEM is on) shows its
@@ -357,7 +357,7 @@ namespace MeasPresentation.Tests {
                 var windows = Descendants(session.Container.CurrentView).OfType<Agilent.SA.Measurements.WlanEvmMimo.WlanMimoTraceStrmXChXGraph>().ToArray();
                 Assert.Equal(key.Item2.Contains("2x2") ? 2 : 4, windows.Length);
                 foreach (var window in windows)
-                    Assert.True(window.TraceStrmXChXGraph.Traces[0].NumValidPoints > 1, key.Item1);
+                    Assert.True(window.TraceStrmXChXGraph.Traces[0].Data.Length > 1, key.Item1);
             }
         }
     }
