@@ -173,6 +173,14 @@ namespace Agilent.SA.Measurements.WlanEvm {
             Double(d, NameStrings.YScaleRef + NameStrings.EvmCarrView1, 10, -10000, 10000);
             Double(d, NameStrings.YScaleDiv + NameStrings.EvmCarrView1, 1, 1e-6, 10000);
             First(d, NameStrings.YScaleRefPos + NameStrings.EvmCarrView1, typeof(YRefPosition));
+            // The scale menus name the subcarrier graph's scales in their own way: the same settings.
+            foreach (string[] n in new[] { new[] { NameStrings.XScaleRefEvmCarrier, NameStrings.XScaleRef }, new[] { NameStrings.XScaleDivEvmCarrier, NameStrings.XScaleDiv },
+                new[] { NameStrings.XScaleRefPosEvmCarrier, NameStrings.XScaleRefPos }, new[] { NameStrings.XScaleAutoEvmCarrier, NameStrings.XScaleAuto },
+                new[] { NameStrings.YScaleRefEvmCarr, NameStrings.YScaleRef }, new[] { NameStrings.YScaleDivEvmCarr, NameStrings.YScaleDiv },
+                new[] { NameStrings.YScaleRefPosEvmCarr, NameStrings.YScaleRefPos }, new[] { NameStrings.YScaleAutoEvmCarr, NameStrings.YScaleAuto } })
+                d[n[0]] = d[n[1] + NameStrings.EvmCarrView1];
+            Bool(d, NameStrings.XScaleAutoEvmSymbol, true);
+            Bool(d, NameStrings.YScaleAutoEvmSymb, true);
             Time(d, NameStrings.XScaleRefPFE, -0.8e-6, -1, 1);
             Time(d, NameStrings.XScaleDivPFE, 1.52e-6, 1e-12, 1);
             Put(d, new TimeFreqParameter(NameStrings.YScaleRefPFE, 0, -1e9, 1e9));
@@ -292,17 +300,17 @@ namespace Agilent.SA.Measurements.WlanEvm {
                 if (((IBooleanParameter)d[NameStrings.XScaleAuto + NameStrings.EvmCarrView1]).Value) {
                     ((IDoubleParameter)d[NameStrings.XScaleRef + NameStrings.EvmCarrView1]).Value = -(carriers / 2);
                     ((IDoubleParameter)d[NameStrings.XScaleDiv + NameStrings.EvmCarrView1]).Value = carriers / 10.0;
+                }
+                if (((IBooleanParameter)d[NameStrings.XScaleAutoEvmSymbol]).Value) {
                     ((IDoubleParameter)d[NameStrings.XScaleRefEvmSymbol]).Value = ((IIntParameter)d[NameStrings.MeasOffset]).Value;
                     ((IDoubleParameter)d[NameStrings.XScaleDivEvmSymbol]).Value = symbols / 10.0;
                 }
-                if (((IBooleanParameter)d[NameStrings.YScaleAuto + NameStrings.EvmCarrView1]).Value) {
-                    double top = RoundUp(1.2 * Math.Max(carrierEvm.Max(), symbolEvm.Max()));
-                    foreach (string[] y in new[] { new[] { NameStrings.YScaleRef + NameStrings.EvmCarrView1, NameStrings.YScaleDiv + NameStrings.EvmCarrView1 },
-                        new[] { NameStrings.YScaleRefEvmSymb, NameStrings.YScaleDivEvmSymb } }) {
-                        ((IDoubleParameter)d[y[0]]).Value = top;
-                        ((IDoubleParameter)d[y[1]]).Value = top / 10;
+                foreach (var y in new[] { Tuple.Create(NameStrings.YScaleAutoEvmCarr, NameStrings.YScaleRefEvmCarr, NameStrings.YScaleDivEvmCarr, carrierEvm),
+                    Tuple.Create(NameStrings.YScaleAutoEvmSymb, NameStrings.YScaleRefEvmSymb, NameStrings.YScaleDivEvmSymb, symbolEvm) })
+                    if (((IBooleanParameter)d[y.Item1]).Value) {
+                        ((IDoubleParameter)d[y.Item2]).Value = RoundUp(1.2 * y.Item4.Max());
+                        ((IDoubleParameter)d[y.Item3]).Value = RoundUp(1.2 * y.Item4.Max()) / 10;
                     }
-                }
                 if (((IBooleanParameter)d[NameStrings.XScaleAutoPFE]).Value) {
                     ((IEnumParameter)d[NameStrings.XScaleRefPosPFE]).Value = XRefPositionIQ.Right;
                     ((IDoubleParameter)d[NameStrings.XScaleRefPFE]).Value = -0.8e-6;
