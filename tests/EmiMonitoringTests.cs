@@ -378,6 +378,28 @@ namespace MeasPresentation.Tests {
             Assert.Equal(200e6, ((SAListParameter<double>)d["Signal List NFrequency"]).Value[0]);
         }
 
+        // The IF monitor's three meters stand right of the spectrum's plot area and within its window, wider when expanded.
+        [Fact]
+        public void IFMonitorMetersStandBesideTheSpectrumWithinTheWindow() {
+            var session = new Session("MonitorSpectrumViewContainer", true);
+            session.View.Size = new System.Drawing.Size(920, 600); // about the start's results area
+            var control = (Agilent.SA.Measurements.IFMonitorSpectrum.IFSpectrumResultControl)session.Container.Controls.Find("IFSpectrumGraphControl", true).Single();
+            int narrow = 0;
+            foreach (bool expand in new[] { false, true }) {
+                if (expand) {
+                    session.PressHardKey("ViewDisplay");
+                    Assert.True(session.PressSoftKey("Expand Meters"));
+                }
+                System.Windows.Forms.Application.DoEvents();
+                session.Container.Redraw();
+                Assert.True(control.m_meterBar.Visible);
+                Assert.True(control.m_meterBar.Left > control.m_graph.Graticule.DrawArea.Right);
+                Assert.True(control.m_meterBar.Right <= control.ClientSize.Width);
+                Assert.True(control.m_meterBar.Width > narrow);
+                narrow = control.m_meterBar.Width;
+            }
+        }
+
         // The disturbance analyzer's Marker To panel: Marker Delta To Span acts only while the
         // selected marker is a delta marker, and then spans the time axis from it to its reference.
         [Fact]

@@ -1,6 +1,6 @@
 // Stand-in for the host's frequency scan spectrum graph: the draw engine graph with the scan's traces
 // across frequency, the marker readout, and a mark at each signal of the signal list annotation that
-// is shown on the trace (the selected signal filled).
+// is shown on the trace (the selected signal filled); a line at the meters' frequency while FreqLineVisible.
 using System.Collections.Generic;
 using System.Drawing;
 using Agilent.SA.Graph.DrawEngine;
@@ -144,6 +144,16 @@ namespace Agilent.SA.Graph {
             RequestRedraw();
         }
 
+        /// <summary>A vertical line across the plot area at a frequency inside the X range.</summary>
+        protected void DrawFreqLine(Graphics g, double freq, Color color) {
+            Rectangle r = Graticule.DrawArea;
+            if (XStop == XStart || freq < System.Math.Min(XStart, XStop) || freq > System.Math.Max(XStart, XStop))
+                return;
+            float x = r.Left + (float)((freq - XStart) / (XStop - XStart) * r.Width);
+            using (Pen pen = new Pen(color))
+                g.DrawLine(pen, x, r.Top, x, r.Bottom);
+        }
+
         /// <summary>True when the y axis is in a linear unit (volts, watts, amperes) rather than in dB.</summary>
         public bool IsYLinUnit() {
             return !string.IsNullOrEmpty(YUnit) && !YUnit.StartsWith("dB", System.StringComparison.Ordinal);
@@ -151,9 +161,11 @@ namespace Agilent.SA.Graph {
 
         protected override void OnDrawAfterData(DrawTraceEventArgs e) {
             base.OnDrawAfterData(e);
+            Rectangle r = Graticule.DrawArea;
+            if (FreqLineVisible)
+                DrawFreqLine(e.Graphics, MetersFreq, Color.Orange);
             if (_signals == null || XStop == XStart || YTop == YBottom)
                 return;
-            Rectangle r = Graticule.DrawArea;
             using (Pen pen = new Pen(Themes.TextColor))
             using (Brush brush = new SolidBrush(Themes.TextColor)) {
                 for (int i = 0; i < _signals.NumSignals && i < SignalListAnnotation.MaxSignals; i++) {

@@ -1,5 +1,6 @@
 // Stand-in for the host's spectral (and zero span) graph of the gate view: the channel power
-// graph's drawing, with the gate's start, stop and reference lines over the time axis.
+// graph's drawing, with the gate's start, stop and reference lines over the time axis, and the multi-carrier
+// screens' carrier and sub-block attributes over the spectrum while shown.
 using System.Drawing;
 using Agilent.SA.Graph;
 using Agilent.SA.Graph.ChannelPower;
@@ -17,7 +18,7 @@ namespace Agilent.SA.Spectrum {
         public GraphLine RefLine { get; } = new GraphLine();
         public GraphLine Ref2Line { get; } = new GraphLine();
         public double ZeroSpanStartTime { get; set; }
-        /// <summary>The multi-carrier screens' carrier and sub-block annotations (kept).</summary>
+        /// <summary>The multi-carrier screens' carrier and sub-block annotations, drawn while Visible.</summary>
         public CarrierInfoCollection CarrierInfos { get; } = new CarrierInfoCollection();
         public SubBlockInfoCollection SubBlockInfoCollection { get; } = new SubBlockInfoCollection();
 
@@ -62,6 +63,7 @@ namespace Agilent.SA.Spectrum {
         protected override void OnDrawAfterData(DrawTraceEventArgs e) {
             base.OnDrawAfterData(e);
             Rectangle r = Graticule.DrawArea;
+            DrawBandAnnotations(e.Graphics, r);
             if (SweepTime <= 0 || r.Width < 1) return;
             using (Pen p = new Pen(Color.LimeGreen)) {
                 foreach (GraphLine l in new[] { StartLine, StopLine, RefLine, Ref2Line }) {
@@ -70,6 +72,39 @@ namespace Agilent.SA.Spectrum {
                     e.Graphics.DrawLine(p, x, r.Top, x, r.Bottom);
                 }
             }
+        }
+
+        /// <summary>While shown, each carrier's band and attribute texts (number, radio format, parameter set) near the top of
+        /// the plot, and each sub-block's band and name under them.</summary>
+        private void DrawBandAnnotations(Graphics g, Rectangle r) {
+            double span = XStop - XStart;
+            if (span <= 0 || r.Width < 1) return;
+            float top = r.Top + 4;
+            if (CarrierInfos.Visible)
+                foreach (CarrierInfoAnnotation c in CarrierInfos)
+                    DrawBand(g, r, c.Center, c.CarrierBW, top, Color.White, c.CarrierNumAnnnot, c.CarrierNameAnnot, c.ParamSetAnnot);
+            top += 4 * Font.Height;
+            if (SubBlockInfoCollection.Visible)
+                foreach (SubBlockAnnotation b in SubBlockInfoCollection)
+                    DrawBand(g, r, b.SubBlockCenterFreq, b.SubBlockBW, top, Color.Orange, b.SubBlockNameAnnot);
+        }
+
+        private void DrawBand(Graphics g, Rectangle r, double center, double bw, float y, Color color, params string[] texts) {
+            double span = XStop - XStart;
+            // A band of no width (a sub-block without carriers) or wholly outside the X range is not drawn.
+            if (bw <= 0 || center + bw / 2 < XStart || center - bw / 2 > XStop) return;
+            g.SetClip(r);
+            float lo = (float)(r.Left + (center - bw / 2 - XStart) / span * r.Width), hi = (float)(r.Left + (center + bw / 2 - XStart) / span * r.Width);
+            string text = string.Join("\n", System.Array.FindAll(texts, t => !string.IsNullOrEmpty(t))).Replace("\n\n", "\n").Trim();
+            using (Pen p = new Pen(color))
+            using (Brush b = new SolidBrush(color)) {
+                g.DrawLine(p, lo, y, hi, y);
+                g.DrawLine(p, lo, y, lo, y + 4);
+                g.DrawLine(p, hi, y, hi, y + 4);
+                SizeF size = g.MeasureString(text, Font);
+                g.DrawString(text, Font, b, (lo + hi - size.Width) / 2, y + 2);
+            }
+            g.ResetClip();
         }
     }
 }

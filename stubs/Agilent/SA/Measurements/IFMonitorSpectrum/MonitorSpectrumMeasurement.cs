@@ -50,6 +50,13 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum {
             foreach (string name in new[] { "DirtyMarker", NameStrings.ExpandMetersFlag, NameStrings.FreqScanGraphOn, NameStrings.MeasAtCfReady,
                                             NameStrings.MetersRBWLine, "PeakThreshLineState", "m_isPausing", "MAMActive" })
                 Bool(d, name, false);
+            // The view follows the frequency scan graph and the limits table editor: each adds its window to the spectrum.
+            IBooleanParameter scan = d.SafeGet<IBooleanParameter>(NameStrings.FreqScanGraphOn), editor = d.SafeGet<IBooleanParameter>(Agilent.SA.Names.LimitsTableEditorState);
+            EventHandler followView = (s, e) => d.SafeGet<IEnumParameter>(Agilent.SA.Application.Controls.ApplicationViewContainer.kViewType).Value = scan.Value
+                ? (editor.Value ? ViewType.SpectrumWithLimitsTableEditorWithFreqScan : ViewType.SpectrumWithFreqScan)
+                : (editor.Value ? ViewType.SpectrumWithLimitsTableEditor : ViewType.Spectrum);
+            scan.AfterValueChanged += followView;
+            editor.AfterValueChanged += followView;
             d[Agilent.SA.Names.BargraphLimitAmplitude] = new AmplitudeParameterArray(Agilent.SA.Names.BargraphLimitAmplitude, TRACE_NUM, 0, -400, 400);
             d["MAMDetValue"] = new AmplitudeParameterArray("MAMDetValue", TRACE_NUM, double.NaN, -1000, 1000);
             d["MAM Detector Delta"] = new RelativeAmplitudeParameterArray("MAM Detector Delta", TRACE_NUM, 0, -1000, 1000);
@@ -99,7 +106,9 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum {
             d[Agilent.SA.Names.MaxDetectorPowerFreq] = new FrequencyParameterArray(Agilent.SA.Names.MaxDetectorPowerFreq, TRACE_NUM, 0, 0, 50e9);
             d[NameStrings.TraceX] = new SAListParameter<double>(NameStrings.TraceX);
             d[NameStrings.DataTrace] = new SAListParameterArray<float>(NameStrings.DataTrace, TRACE_NUM);
-            foreach (string name in new[] { "Center Frequency UI", "Span", NameStrings.IFRBW, "Mechanical Atten" })
+            d[NameStrings.FSTraceX] = new SAListParameter<double>(NameStrings.FSTraceX);
+            d[NameStrings.FSSpectrumTraceArray] = new SAListParameterArray<float>(NameStrings.FSSpectrumTraceArray, TRACE_NUM);
+            foreach (string name in new[] { "Center Frequency UI", "Span", NameStrings.IFRBW, "Mechanical Atten", "Start Frequency", "Stop Frequency" })
                 ((IDataObject)d[name]).AfterValueChanged += (s, e) => UpdateMeters();
             UpdateMeters();
             RememberPresets(d);
@@ -149,9 +158,13 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum {
             if (trace >= TRACE_NUM) trace = Index((MarkerTraceEnum)trace);
             if (Math.Abs(frequency - Center) > Span / 2) return double.NaN;
             if (_cleared[Math.Max(0, Math.Min(TRACE_NUM - 1, trace))]) return double.NaN;
+            return NoiseLevel(trace) + _offset[Math.Max(0, Math.Min(TRACE_NUM - 1, trace))];
+        }
+
+        private double NoiseLevel(int trace) {
             double rbw = DataDictionary.SafeGet<IFrequencyParameter>(NameStrings.IFRBW).Value;
             double atten = DataDictionary.SafeGet<IRelativeAmplitudeParameter>("Mechanical Atten").Value;
-            return -174 + 30 + 10 * Math.Log10(rbw) + 10 + atten - 3 * trace + _offset[Math.Max(0, Math.Min(TRACE_NUM - 1, trace))];
+            return -174 + 30 + 10 * Math.Log10(rbw) + 10 + atten - 3 * trace;
         }
 
         private readonly bool[] _cleared = new bool[TRACE_NUM];
@@ -186,6 +199,13 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum {
             ((SAListParameter<double>)d[NameStrings.TraceX]).Value = new SAListValue<double>(x);
             for (int t = 0; t < TRACE_NUM; t++)
                 ((SAListParameterArray<float>)d[NameStrings.DataTrace])[t].Value = new SAListValue<float>(Array.ConvertAll(x, f => (float)TraceValueAt(t, f)));
+            // The frequency scan graph's traces: the same levels across the scan's start to stop frequency.
+            double start = d.SafeGet<IFrequencyParameter>("Start Frequency").Value, stop = d.SafeGet<IFrequencyParameter>("Stop Frequency").Value;
+            double[] scanX = new double[Points];
+            for (int p = 0; p < Points; p++) scanX[p] = start + (stop - start) * p / (Points - 1);
+            ((SAListParameter<double>)d[NameStrings.FSTraceX]).Value = new SAListValue<double>(scanX);
+            for (int t = 0; t < TRACE_NUM; t++)
+                ((SAListParameterArray<float>)d[NameStrings.FSSpectrumTraceArray])[t].Value = new SAListValue<float>(Array.ConvertAll(x, f => (float)NoiseLevel(t)));
             string[] current = { Agilent.SA.Names.CurrDetectorPower, Agilent.SA.Names.CurrDetectorBarPower };
             string[] max = { Agilent.SA.Names.MaxDetectorPower, Agilent.SA.Names.MaxDetectorBarPower };
             for (int i = 0; i < TRACE_NUM; i++) {

@@ -11,7 +11,8 @@ namespace Agilent.SA.Measurements.PowerStep {
             MarkerPG = new ParamGroupMarker(DataDictionary);
             ResultsGen = new PowerStepResultsGen(DataDictionary);
             foreach (string name in new[] { "Capture Interval", "Meas Type", "ReferenceLevel", "Chip Rate", "Center Frequency",
-                "Meas Intvl Slot Phase", "Number Of PRACH Preamble", "Number Of PRACH Message", "PRACH Noise Floor" })
+                "Meas Intvl Slot Phase", "Number Of PRACH Preamble", "Number Of PRACH Message", "PRACH Noise Floor",
+                "Slot Number", "First Slot Number" })
                 ((IParameter)DataDictionary[name]).AfterValueChanged += (s, e) => Compute();
             Compute();
         }

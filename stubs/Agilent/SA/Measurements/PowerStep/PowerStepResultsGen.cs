@@ -58,8 +58,10 @@ namespace Agilent.SA.Measurements.PowerStep {
 
         private void ComputeSlotPowers(int slots) {
             double[] index = new double[slots], abs = new double[slots], delta = new double[slots], rel = new double[slots];
+            bool relative = AbsRelEnum.REL.Equals(((IDataObject)_d["Slot Number"]).Value);
             for (int k = 0; k < slots; k++) {
-                index[k] = k;
+                // Rel numbers each slot within its frame from the first slot number, Abs counts the slots from 1.
+                index[k] = relative ? (k + (int)Value("First Slot Number")) % SlotsPerFrame : k + 1;
                 abs[k] = SlotPower(k);
                 delta[k] = k == 0 ? 0 : SlotPower(k) - SlotPower(k - 1);
                 rel[k] = SlotPower(k) - SlotPower(0);
@@ -93,11 +95,10 @@ namespace Agilent.SA.Measurements.PowerStep {
         private void ComputeSlotPhases(int slots) {
             int div = PowerStepMeasUtils.IsHalfslotMode(Value("Meas Intvl Slot Phase")) ? 2 : 1, rows = slots * div;
             double freqError = Value("Center Frequency") * 1e-8;
-            double[] index = new double[rows], phase = new double[rows], discon = new double[rows], evm = new double[rows],
+            double[] phase = new double[rows], discon = new double[rows], evm = new double[rows],
                 rmsPhase = new double[rows], freq = new double[rows], mag = new double[rows], iq = new double[rows];
             for (int r = 0; r < rows; r++) {
                 int k = r / div;
-                index[r] = r;
                 phase[r] = PhasePerDb * (SlotPower(k) - SlotPower(0));
                 discon[r] = r == 0 ? 0 : phase[r] - phase[r - 1];
                 rmsPhase[r] = 0.5 + Math.Abs(phase[r]) / 10;
@@ -113,7 +114,6 @@ namespace Agilent.SA.Measurements.PowerStep {
             List("Frequency Error Results", freq);
             List("RMS Magnitude Error Results", mag);
             List("IQ Offset Results", iq);
-            if (div == 2 || (MeasTypeEnum)((IDataObject)_d["Meas Type"]).Value != MeasTypeEnum.PRACH) List("Slot Index", index);
         }
     }
 }

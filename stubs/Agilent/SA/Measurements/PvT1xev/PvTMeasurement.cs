@@ -53,6 +53,14 @@ namespace Agilent.SA.Measurements.PvT1xev {
             _threshold = Trace("PVT_ThresholdTrace");
             ResultsGen = new PvTResults();
             MarkerDataHandler = new MarkerDataHandler(DataDictionary, _envelope);
+            // The burst search threshold line may show while the sync searches for the burst (idle slot or burst search).
+            IEnumParameter sync = (IEnumParameter)DataDictionary["PvT_BurstSync"];
+            EventHandler allow = (s, e) => ((IBooleanParameter)DataDictionary["PVT_AllowToShowBurstSearchThresholdLine"]).Value =
+                BurstSyncType.IdleSlot.Equals(sync.Value) || BurstSyncType.BurstSearch.Equals(sync.Value);
+            sync.AfterValueChanged += allow;
+            allow(null, null);
+            // Turning the line on measures again, so its trace comes with the next results.
+            ((IDataObject)DataDictionary["PVT_BurstSearchThresholdLineState"]).AfterValueChanged += (s, e) => Compute();
             RememberPresets();
             foreach (string n in new[] { "PVT_ActualAcqPoints", "PVT_SampleInterval", "YRefValue", "PvT_TimeRefTime", "PvT_IdleSlotThreshold" })
                 ((IDataObject)DataDictionary[n]).AfterValueChanged += (s, e) => Compute();
