@@ -55,6 +55,27 @@ namespace MeasPresentation.Tests {
             Assert.Equal(RootViewSelect.RiseAndFall, Value(meas, "RootViewSwitch"));
             Assert.Equal(RegionViewSelect.BurstRfEnvelope_Region_All, Value(meas, "RegionViewSwitch"));
         }
+
+        // View/Display > Rise Fall shows the rise and fall graphs; Region C the envelope again, across the burst's top alone.
+        [Fact]
+        public void RiseFallAndRegionKeysSwitchTheScreensView() {
+            Session session = new Session("Agilent.SA.Measurements.PvT1xev.PvTViewContainer", true);
+            var container = (PvTViewContainer)session.Container;
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Rise Fall"));
+            System.Windows.Forms.Application.DoEvents();
+            Assert.Same(container.RiseAndFallView, container.CurrentView);
+
+            Assert.True(session.PressSoftKey("Region C"));
+            for (int i = 0; i < 3; i++)
+                System.Windows.Forms.Application.DoEvents();
+            Assert.Same(container.RfEnvelopeView, container.CurrentView);
+            var graph = container.RfEnvelopeView.Windows.OfType<ResultControl>().Select(w => w.DefaultGraph).OfType<Agilent.SA.Graph.PvTRFEnvelopeGraph>().Single();
+            double dt = (double)Value((PvTMeasurement)session.Measurement, "PVT_SampleInterval");
+            int start = (int)Value((PvTMeasurement)session.Measurement, "PVT_FirstBurstStartPoint");
+            Assert.InRange(graph.XStart, start * dt, 2 * start * dt);
+            Assert.InRange(graph.XStop, 2 * start * dt, 3 * start * dt);
+        }
     
         [Fact]
         public void RhoOpensOnThePolarGraphAndShowsTheIqErrorViewWhenChosen() {

@@ -428,6 +428,21 @@ namespace MeasPresentation.Tests {
             Assert.Equal(0, ((ITimeParameter)d["XRefLevel"]).Value);
         }
 
+        // The disturbance analyzer's View/Display > Meas puts the click analysis results in the top pane; Normal the graph.
+        [Fact]
+        public void DisturbanceAnalyzerMeasKeyShowsTheAnalysisResults() {
+            var session = new Session("DanViewContainer");
+            var view = ((Agilent.SA.Measurements.DisturbanceAnalyzer.DanViewContainer)session.Container).DanResultView;
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Meas"));
+            System.Windows.Forms.Application.DoEvents();
+            Assert.Same(view.DanAnalysisResultControl, view.TopResult);
+
+            Assert.True(session.PressSoftKey("Normal"));
+            System.Windows.Forms.Application.DoEvents();
+            Assert.Same(view.DanResultControl, view.TopResult);
+        }
+
         // The disturbance analyzer's screen: with the limit set below the receiver noise, a run finds
         // one disturbance as long as the run (a continuous disturbance, not a click), lists it, and
         // Start Analysis gives the run's verdict, FAIL, on the measurement bar.

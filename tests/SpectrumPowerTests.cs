@@ -218,6 +218,23 @@ namespace MeasPresentation.Tests {
             Assert.Equal("Main Time1", ((IStringParameter)d[Agilent.SA.Measurements.VSA.TraceStateFactory.KeyTrc(Agilent.SA.Measurements.VSA.NameStringTrace.DataName, 4)]).Value);
         }
 
+        // ACP View shows trace C alone; OccBW & ACP View the 2x2 grid of the OBW and ACP spectra and summaries.
+        [Fact]
+        public void IdenPowerViewKeysLayTheTraceWindowsOut() {
+            Session session = new Session("IdenPowerMeasViewContainer", true);
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("ACP View ACP"));
+            Assert.Equal(new[] { Agilent.SA.Measurements.IdenPower.IdenPowerHelper.AcpTrc }, ShownTraces(session));
+            Assert.True(session.PressSoftKey("OccBW & ACP View OBW & ACP"));
+            Assert.Equal(new[] { 1, 2, 3, 4 }, ShownTraces(session));
+        }
+
+        private static int[] ShownTraces(Session session) {
+            for (int i = 0; i < 5; i++)
+                System.Windows.Forms.Application.DoEvents();
+            return Descendants(session.Container).OfType<Agilent.SA.Measurements.VSA.Display.Views.VsaTraceResult>().Where(v => v.Visible).Select(v => v.Index1).OrderBy(i => i).ToArray();
+        }
+
         [Fact]
         public void MotoTalkSlotViewShowsTheSlotErrorsFirst() {
             Session session = new Session("DemodMotoTalkMeasViewContainer");

@@ -255,7 +255,7 @@ namespace Agilent.SA.Graph {
                     continue;
                 PointF[] pts = new PointF[d.Length];
                 for (int i = 0; i < d.Length; i++)
-                    pts[i] = new PointF(r.Left + (float)r.Width * i / (d.Length - 1), YToPixel(d[i], r));
+                    pts[i] = new PointF(TracePointX(_traces[t], i, d.Length, r), YToPixel(d[i], r));
                 if (CDraw.IsPoints(t)) {
                     using (Brush pb = new SolidBrush(_traces[t].CurrentColor))
                         foreach (PointF pt in pts)
@@ -321,7 +321,12 @@ namespace Agilent.SA.Graph {
             return (float)(r.Top + f * r.Height);
         }
 
-        private float XToPixel(double x, Rectangle r) {
+        /// <summary>The pixel x of point i of a trace's n points: evenly across the grid, unless a graph places points at their x.</summary>
+        protected virtual float TracePointX(GraphTrace trace, int i, int n, Rectangle r) {
+            return r.Left + (float)r.Width * i / (n - 1);
+        }
+
+        protected float XToPixel(double x, Rectangle r) {
             double span = XStop - XStart;
             if (span == 0)
                 span = 1;

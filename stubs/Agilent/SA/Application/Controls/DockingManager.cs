@@ -43,12 +43,17 @@ namespace Agilent.SA.Application.Controls {
         /// </summary>
         public void DockControl(Control control, Control target, DockingStyle style, int size) {
             if (control == null) return;
-            Control parent = target == null || target == HostControl || !_docked.Contains(target) ? target : target.Parent;
+            Unsplit(control);
+            bool split = target != null && target != HostControl && _docked.Contains(target) && target.Parent != null
+                && (style == DockingStyle.Left || style == DockingStyle.Right || style == DockingStyle.Top || style == DockingStyle.Bottom);
+            Control parent = split ? SplitOf(target) : target == null || target == HostControl || !_docked.Contains(target) ? target : target.Parent;
             if (parent == null) parent = HostControl;
             if (parent != null && control.Parent != parent) {
                 if (control.Parent != null) control.Parent.Controls.Remove(control);
                 parent.Controls.Add(control);
             }
+            // Beside its target: inside the ones docked there before it, the target filling what they leave.
+            if (split) parent.Controls.SetChildIndex(control, 1);
             switch (style) {
                 case DockingStyle.Left: control.Dock = DockStyle.Left; control.Width = System.Math.Max(1, size); break;
                 case DockingStyle.Right: control.Dock = DockStyle.Right; control.Width = System.Math.Max(1, size); break;
@@ -81,11 +86,60 @@ namespace Agilent.SA.Application.Controls {
         }
 
         private void FillFirst() {
-            Control first = _docked.Find(c => c.Parent != null && c.Visible);
+            Control first = _docked.Find(c => c.Parent != null && c.Visible && (!_splitPanels.Contains(c.Parent) || _splits.ContainsKey(c)));
             if (first != null) {
+                if (_splits.ContainsKey(first)) first = _splits[first];
                 first.Dock = DockStyle.Fill;
                 first.BringToFront();
             }
+        }
+
+        // A docked control that another is docked beside (left, right, top or bottom) gives its place to a panel that
+        // holds both: the one beside takes its side of the control's area, the control fills the rest.
+        private readonly Dictionary<Control, Panel> _splits = new Dictionary<Control, Panel>();
+        private readonly HashSet<Control> _splitPanels = new HashSet<Control>();
+
+        private Panel SplitOf(Control target) {
+            Panel panel;
+            if (!_splits.TryGetValue(target, out panel)) {
+                Control parent = target.Parent;
+                int at = parent.Controls.GetChildIndex(target);
+                panel = new Panel { Dock = target.Dock, Size = target.Size };
+                parent.Controls.Remove(target);
+                parent.Controls.Add(panel);
+                parent.Controls.SetChildIndex(panel, at);
+                panel.Controls.Add(target);
+                target.Dock = DockStyle.Fill;
+                _splits[target] = panel;
+                _splitPanels.Add(panel);
+                target.VisibleChanged += (s, e) => { Panel p; if (!target.Visible && _splits.TryGetValue(target, out p)) p.Visible = false; };
+            }
+            panel.Visible = true;
+            return panel;
+        }
+
+        // A control docked anew takes its place back from its panel; the ones beside it stay where the panel was.
+        private void Unsplit(Control control) {
+            Panel panel;
+            if (!_splits.TryGetValue(control, out panel))
+                return;
+            _splits.Remove(control);
+            _splitPanels.Remove(panel);
+            Control parent = panel.Parent;
+            if (parent != null) {
+                int at = parent.Controls.GetChildIndex(panel);
+                control.Dock = panel.Dock;
+                control.Size = panel.Size;
+                Control[] held = new Control[panel.Controls.Count];
+                panel.Controls.CopyTo(held, 0);
+                for (int i = held.Length - 1; i >= 0; i--) {
+                    panel.Controls.Remove(held[i]);
+                    parent.Controls.Add(held[i]);
+                    parent.Controls.SetChildIndex(held[i], at);
+                }
+                parent.Controls.Remove(panel);
+            }
+            panel.Dispose();
         }
 
         public void BeginInit() {

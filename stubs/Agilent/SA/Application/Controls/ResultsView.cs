@@ -63,20 +63,31 @@ namespace Agilent.SA.Application.Controls {
             get { return _windows.AsReadOnly(); }
         }
 
-        /// <summary>1-based number of the selected window.</summary>
+        /// <summary>1-based number of the selected window; a result control is selected through CurrentWindow, as a view that
+        /// lays its windows out again for the one selected overrides it.</summary>
         public int SelectedWindow {
             get { return _selectedWindow; }
             set {
                 if (value < 1 || value > System.Math.Max(1, _windows.Count) || value == _selectedWindow)
                     return;
-                WindowEventArgs e = new WindowEventArgs(value);
-                if (ActiveResultWindowChanging != null)
-                    ActiveResultWindowChanging(this, e);
-                _selectedWindow = value;
-                if (ActiveResultWindowChanged != null)
-                    ActiveResultWindowChanged(this, e);
-                Invalidate(true);
+                IResultControl window = value <= _windows.Count ? _windows[value - 1] as IResultControl : null;
+                if (window != null)
+                    CurrentWindow = window;
+                else
+                    Select(value);
             }
+        }
+
+        private void Select(int value) {
+            if (value == _selectedWindow)
+                return;
+            WindowEventArgs e = new WindowEventArgs(value);
+            if (ActiveResultWindowChanging != null)
+                ActiveResultWindowChanging(this, e);
+            _selectedWindow = value;
+            if (ActiveResultWindowChanged != null)
+                ActiveResultWindowChanged(this, e);
+            Invalidate(true);
         }
 
         public virtual IResultControl CurrentWindow {
@@ -84,7 +95,7 @@ namespace Agilent.SA.Application.Controls {
             set {
                 int i = _windows.IndexOf(value as Control);
                 if (i >= 0)
-                    SelectedWindow = i + 1;
+                    Select(i + 1);
             }
         }
 

@@ -43,6 +43,9 @@ namespace Agilent.SA.Measurements.PvT1xev {
             Choice("ViewSwitch", ViewSelect.RfEnvelope);
             Choice("RegionViewSwitch", RegionViewSelect.BurstRfEnvelope_Region_All);
             Choice("RootViewSwitch", RootViewSelect.Burst);
+            Choice("PVT_XRefPosition_RfEnvRegion", XRefPositionRfEnv.Left);
+            Choice("PVT_YRefPosition_RfEnvRegion", YRefPositionRfEnv.Top);
+            ((IDataObject)DataDictionary["ViewSwitch"]).AfterValueChanged += (s, e) => ScaleToRegion();
             Choices("MarkerTraceEnum", MarkerTraceTypeEvdo.Average);
             Choice("CDMA1XEVDO_Mode_Physical Layer SubType", Agilent.SA.Application.CDMA1XEVDO.Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType._0_1);
             _envelope = Trace("PVT_RfEnvelopeTrace");
@@ -90,6 +93,7 @@ namespace Agilent.SA.Measurements.PvT1xev {
                 thr[i] = (float)(on - Number("PvT_IdleSlotThreshold") - 30);
             }
             lock (SyncRoot) {
+                _env = env;
                 ((IIntParameter)DataDictionary["PVT_FirstBurstStartPoint"]).Value = start;
                 _envelope.Value = env;
                 _maxHold.Value = max;
@@ -101,6 +105,35 @@ namespace Agilent.SA.Measurements.PvT1xev {
                 ((IBooleanParameter)DataDictionary["Calculate Climits Fail"]).Value = false;
                 ResultsUpdated = true;
             }
+        }
+
+        private float[] _env;
+
+        /// <summary>
+        /// A region view shows its part of the slot: A before the burst, B its rise, C its top, D its fall, E after it
+        /// (the rise and fall a twentieth of the burst either side of its edges). The region scales take the region's
+        /// time across the ten divisions, and its power from its highest level down.
+        /// </summary>
+        private void ScaleToRegion() {
+            int r = (int)(ViewSelect)Param("ViewSwitch").Value - (int)ViewSelect.BurstRfEnvelope_RegionA;
+            float[] env = _env;
+            if (r < 0 || env == null)
+                return;
+            int n = env.Length, start = (int)Number("PVT_FirstBurstStartPoint"), stop = n - start, ramp = Math.Max(1, (stop - start) / 20);
+            int[] bounds = { 0, start - ramp, start + ramp, stop - ramp, stop + ramp, n };
+            for (int i = 0; i < bounds.Length; i++)
+                bounds[i] = Math.Max(0, Math.Min(n, bounds[i]));
+            double max = double.MinValue, min = double.MaxValue, dt = Number("PVT_SampleInterval");
+            for (int i = bounds[r]; i < bounds[r + 1]; i++) {
+                max = Math.Max(max, env[i]);
+                min = Math.Min(min, env[i]);
+            }
+            if (max < min)
+                return;
+            Param("PVT_XRefLevel_RfEnvRegion").Value = bounds[r] * dt;
+            Param("PVT_XScalePerDiv_RfEnvRegion").Value = (bounds[r + 1] - bounds[r]) * dt / 10;
+            Param("PVT_YRefLevel_RfEnvRegion").Value = Math.Ceiling(max);
+            Param("PVT_YScalePerDiv_RfEnvRegion").Value = Math.Max(1, Math.Ceiling((max - min) / 8));
         }
     }
 }

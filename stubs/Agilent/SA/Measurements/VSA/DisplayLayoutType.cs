@@ -1,4 +1,7 @@
-// Stand-in for the host's VSA display layout enum: how many trace windows show and how they stand.
+// Stand-in for the host's VSA display layout enum: how many trace windows show and how they stand. The trace
+// windows (VsaTracesResult) lay Single out as one pane, DualHorizontal as 2 rows, DualVertical as 2 rows of 2,
+// TripleHorizontal as 2 rows of 3, QuadHorizontal as 3 rows, QuadVertical as 3 rows of 2: the grid and stack
+// names are those values.
 namespace Agilent.SA.Measurements.VSA {
     public enum DisplayLayoutType {
         Single,
@@ -7,7 +10,6 @@ namespace Agilent.SA.Measurements.VSA {
         TripleHorizontal,
         QuadHorizontal,
         QuadVertical,
-        Layout2x2,
         Quad_BLR,
         Layout1,
         Layout1x2,
@@ -19,10 +21,10 @@ namespace Agilent.SA.Measurements.VSA {
         AllTrc = QuadVertical,
         SingleView = Single,
         DoubleStackedView = DualHorizontal,
-        TripleStackedView = TripleHorizontal,
-        Quad2x2View = QuadHorizontal,
-        Grid2x3View = QuadVertical + 1,
-        Grid3x2View,
+        TripleStackedView = QuadHorizontal,
+        Quad2x2View = DualVertical,
+        Grid2x3View = TripleHorizontal,
+        Grid3x2View = QuadVertical,
         Twinview = DualVertical,
         Triview = TripleHorizontal,
         Quadview = QuadHorizontal,
@@ -32,6 +34,7 @@ namespace Agilent.SA.Measurements.VSA {
         Grid2x3 = Grid2x3View,
         Grid3x2 = Grid3x2View,
         Stack2 = DualHorizontal,
-        Stack3 = TripleHorizontal,
+        Stack3 = TripleStackedView,
+        Layout2x2 = Quad2x2View,
     }
 }
