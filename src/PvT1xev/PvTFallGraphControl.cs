@@ -515,11 +515,11 @@ namespace Agilent.SA.Measurements.PvT1xev
                 double yMin;
                 // The grid is 10 divisions tall, so the reference level is placed at the bottom,
                 // middle or top of that span. Example: ref -10 dBm, 10 dB/div, CENTER gives -60 to
-                // +40 dBm; TOP gives -10 to +90 dBm. An unknown position returns without touching
+                // +40 dBm; BOTTOM gives -10 to +90 dBm. An unknown position returns without touching
                 // the graph.
                 switch ((YRefPosition)yRefPositionParam.Value)
                 {
-                    case YRefPosition.BOTTOM:
+                    case YRefPosition.TOP:
                         yMax = yRefLevelParam.Value;
                         yMin = yRefLevelParam.Value - yScalePerDivParam.Value * 10.0;
                         break;
@@ -527,7 +527,7 @@ namespace Agilent.SA.Measurements.PvT1xev
                         yMax = yRefLevelParam.Value + yScalePerDivParam.Value * 5.0;
                         yMin = yRefLevelParam.Value - yScalePerDivParam.Value * 5.0;
                         break;
-                    case YRefPosition.TOP:
+                    case YRefPosition.BOTTOM:
                         yMax = yRefLevelParam.Value + yScalePerDivParam.Value * 10.0;
                         yMin = yRefLevelParam.Value;
                         break;

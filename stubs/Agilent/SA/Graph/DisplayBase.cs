@@ -321,12 +321,14 @@ namespace Agilent.SA.Graph {
             return (float)(r.Top + f * r.Height);
         }
 
-        /// <summary>The pixel x of point i of a trace's n points: evenly across the grid, unless a graph places points at their x.</summary>
-        protected virtual float TracePointX(GraphTrace trace, int i, int n, Rectangle r) {
-            return r.Left + (float)r.Width * i / (n - 1);
+        /// <summary>Whether a trace's points stand at their x (the start and step the trace was given), not evenly across the grid.</summary>
+        protected bool PointsAtX { get; set; }
+
+        private float TracePointX(GraphTrace trace, int i, int n, Rectangle r) {
+            return PointsAtX && trace.StepX > 0 ? XToPixel(trace.StartX + i * trace.StepX, r) : r.Left + (float)r.Width * i / (n - 1);
         }
 
-        protected float XToPixel(double x, Rectangle r) {
+        private float XToPixel(double x, Rectangle r) {
             double span = XStop - XStart;
             if (span == 0)
                 span = 1;

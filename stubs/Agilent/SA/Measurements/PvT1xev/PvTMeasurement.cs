@@ -45,6 +45,10 @@ namespace Agilent.SA.Measurements.PvT1xev {
             Choice("RootViewSwitch", RootViewSelect.Burst);
             Choice("PVT_XRefPosition_RfEnvRegion", XRefPositionRfEnv.Left);
             Choice("PVT_YRefPosition_RfEnvRegion", YRefPositionRfEnv.Top);
+            Choice("PVT_XRefPosition_Rise", XRefPosition.LEFT);
+            Choice("PVT_XRefPosition_Fall", XRefPosition.LEFT);
+            Choice("PVT_YRefPosition_Rise", YRefPosition.TOP);
+            Choice("PVT_YRefPosition_Fall", YRefPosition.TOP);
             ((IDataObject)DataDictionary["ViewSwitch"]).AfterValueChanged += (s, e) => ScaleToRegion();
             Choices("MarkerTraceEnum", MarkerTraceTypeEvdo.Average);
             Choice("CDMA1XEVDO_Mode_Physical Layer SubType", Agilent.SA.Application.CDMA1XEVDO.Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType._0_1);
@@ -111,13 +115,22 @@ namespace Agilent.SA.Measurements.PvT1xev {
 
         /// <summary>
         /// A region view shows its part of the slot: A before the burst, B its rise, C its top, D its fall, E after it
-        /// (the rise and fall a twentieth of the burst either side of its edges). The region scales take the region's
-        /// time across the ten divisions, and its power from its highest level down.
+        /// (the rise and fall a twentieth of the burst either side of its edges); the rise and fall view shows B and D.
+        /// Their scales take the part's time across the ten divisions, and its power from its highest level down.
         /// </summary>
         private void ScaleToRegion() {
             int r = (int)(ViewSelect)Param("ViewSwitch").Value - (int)ViewSelect.BurstRfEnvelope_RegionA;
+            if (r >= 0)
+                Scale("RfEnvRegion", r);
+            else if ((ViewSelect)Param("ViewSwitch").Value == ViewSelect.BurstRiseFall) {
+                Scale("Rise", 1);
+                Scale("Fall", 3);
+            }
+        }
+
+        private void Scale(string view, int r) {
             float[] env = _env;
-            if (r < 0 || env == null)
+            if (env == null)
                 return;
             int n = env.Length, start = (int)Number("PVT_FirstBurstStartPoint"), stop = n - start, ramp = Math.Max(1, (stop - start) / 20);
             int[] bounds = { 0, start - ramp, start + ramp, stop - ramp, stop + ramp, n };
@@ -130,10 +143,10 @@ namespace Agilent.SA.Measurements.PvT1xev {
             }
             if (max < min)
                 return;
-            Param("PVT_XRefLevel_RfEnvRegion").Value = bounds[r] * dt;
-            Param("PVT_XScalePerDiv_RfEnvRegion").Value = (bounds[r + 1] - bounds[r]) * dt / 10;
-            Param("PVT_YRefLevel_RfEnvRegion").Value = Math.Ceiling(max);
-            Param("PVT_YScalePerDiv_RfEnvRegion").Value = Math.Max(1, Math.Ceiling((max - min) / 8));
+            Param("PVT_XRefLevel_" + view).Value = bounds[r] * dt - Number("PvT_TimeRefTime");
+            Param("PVT_XScalePerDiv_" + view).Value = (bounds[r + 1] - bounds[r]) * dt / 10;
+            Param("PVT_YRefLevel_" + view).Value = Math.Ceiling(max);
+            Param("PVT_YScalePerDiv_" + view).Value = Math.Max(1, Math.Ceiling((max - min) / 8));
         }
     }
 }
