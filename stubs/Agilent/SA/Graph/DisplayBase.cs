@@ -255,7 +255,7 @@ namespace Agilent.SA.Graph {
                     continue;
                 PointF[] pts = new PointF[d.Length];
                 for (int i = 0; i < d.Length; i++)
-                    pts[i] = new PointF(r.Left + (float)r.Width * i / (d.Length - 1), YToPixel(d[i], r));
+                    pts[i] = new PointF(TracePointX(_traces[t], i, d.Length, r), YToPixel(d[i], r));
                 if (CDraw.IsPoints(t)) {
                     using (Brush pb = new SolidBrush(_traces[t].CurrentColor))
                         foreach (PointF pt in pts)
@@ -319,6 +319,13 @@ namespace Agilent.SA.Graph {
             double f = (YTop - y) / span;
             f = System.Math.Max(-0.05, System.Math.Min(1.05, f));
             return (float)(r.Top + f * r.Height);
+        }
+
+        /// <summary>Whether a trace's points stand at their x (the start and step the trace was given), not evenly across the grid.</summary>
+        protected bool PointsAtX { get; set; }
+
+        private float TracePointX(GraphTrace trace, int i, int n, Rectangle r) {
+            return PointsAtX && trace.StepX > 0 ? XToPixel(trace.StartX + i * trace.StepX, r) : r.Left + (float)r.Width * i / (n - 1);
         }
 
         private float XToPixel(double x, Rectangle r) {

@@ -43,6 +43,13 @@ namespace Agilent.SA.Measurements.PvT1xev {
             Choice("ViewSwitch", ViewSelect.RfEnvelope);
             Choice("RegionViewSwitch", RegionViewSelect.BurstRfEnvelope_Region_All);
             Choice("RootViewSwitch", RootViewSelect.Burst);
+            Choice("PVT_XRefPosition_RfEnvRegion", XRefPositionRfEnv.Left);
+            Choice("PVT_YRefPosition_RfEnvRegion", YRefPositionRfEnv.Top);
+            Choice("PVT_XRefPosition_Rise", XRefPosition.LEFT);
+            Choice("PVT_XRefPosition_Fall", XRefPosition.LEFT);
+            Choice("PVT_YRefPosition_Rise", YRefPosition.TOP);
+            Choice("PVT_YRefPosition_Fall", YRefPosition.TOP);
+            ((IDataObject)DataDictionary["ViewSwitch"]).AfterValueChanged += (s, e) => ScaleToRegion();
             Choices("MarkerTraceEnum", MarkerTraceTypeEvdo.Average);
             Choice("CDMA1XEVDO_Mode_Physical Layer SubType", Agilent.SA.Application.CDMA1XEVDO.Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType._0_1);
             _envelope = Trace("PVT_RfEnvelopeTrace");
@@ -98,6 +105,7 @@ namespace Agilent.SA.Measurements.PvT1xev {
                 thr[i] = (float)(on - Number("PvT_IdleSlotThreshold") - 30);
             }
             lock (SyncRoot) {
+                _env = env;
                 ((IIntParameter)DataDictionary["PVT_FirstBurstStartPoint"]).Value = start;
                 _envelope.Value = env;
                 _maxHold.Value = max;
@@ -109,6 +117,44 @@ namespace Agilent.SA.Measurements.PvT1xev {
                 ((IBooleanParameter)DataDictionary["Calculate Climits Fail"]).Value = false;
                 ResultsUpdated = true;
             }
+        }
+
+        private float[] _env;
+
+        /// <summary>
+        /// A region view shows its part of the slot: A before the burst, B its rise, C its top, D its fall, E after it
+        /// (the rise and fall a twentieth of the burst either side of its edges); the rise and fall view shows B and D.
+        /// Their scales take the part's time across the ten divisions, and its power from its highest level down.
+        /// </summary>
+        private void ScaleToRegion() {
+            int r = (int)(ViewSelect)Param("ViewSwitch").Value - (int)ViewSelect.BurstRfEnvelope_RegionA;
+            if (r >= 0)
+                Scale("RfEnvRegion", r);
+            else if ((ViewSelect)Param("ViewSwitch").Value == ViewSelect.BurstRiseFall) {
+                Scale("Rise", 1);
+                Scale("Fall", 3);
+            }
+        }
+
+        private void Scale(string view, int r) {
+            float[] env = _env;
+            if (env == null)
+                return;
+            int n = env.Length, start = (int)Number("PVT_FirstBurstStartPoint"), stop = n - start, ramp = Math.Max(1, (stop - start) / 20);
+            int[] bounds = { 0, start - ramp, start + ramp, stop - ramp, stop + ramp, n };
+            for (int i = 0; i < bounds.Length; i++)
+                bounds[i] = Math.Max(0, Math.Min(n, bounds[i]));
+            double max = double.MinValue, min = double.MaxValue, dt = Number("PVT_SampleInterval");
+            for (int i = bounds[r]; i < bounds[r + 1]; i++) {
+                max = Math.Max(max, env[i]);
+                min = Math.Min(min, env[i]);
+            }
+            if (max < min)
+                return;
+            Param("PVT_XRefLevel_" + view).Value = bounds[r] * dt - Number("PvT_TimeRefTime");
+            Param("PVT_XScalePerDiv_" + view).Value = (bounds[r + 1] - bounds[r]) * dt / 10;
+            Param("PVT_YRefLevel_" + view).Value = Math.Ceiling(max);
+            Param("PVT_YScalePerDiv_" + view).Value = Math.Max(1, Math.Ceiling((max - min) / 8));
         }
     }
 }
