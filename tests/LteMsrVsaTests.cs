@@ -233,6 +233,19 @@ namespace MeasPresentation.Tests {
             Assert.Equal(-5, ((IAmplitudeParameterArray)Data(session)["AvgPower"])[3].Value, 6);
         }
 
+        [Fact]
+        public void TransmitAnalysisOpensWithEachNumericResultOnTheLineOfItsName() {
+            Session session = new Session("TransmitAnalysisMeasViewContainer");
+            session.Container.Redraw();
+
+            Control numeric = FindAll(session.Container).First(c => c.GetType() == typeof(Agilent.SA.Graph.BlueTQuadViewNumericResultsBasic));
+            Control value = numeric.Controls.Find("avg_PwrAvg", true).Single();
+            Control name = FindAll(numeric).Single(c => c.Text == "Avg Power");
+            Assert.Equal(((IAmplitudeParameterArray)Data(session)["AvgPower"])[3].FormattedValue, value.Text);
+            Assert.Equal(name.Top, value.Top);
+            Assert.True(name.Right <= value.Left);
+        }
+
         private static void Press(Agilent.SA.Application.Controls.ApplicationView view, string label) {
             view.PanelBase.CurrentContextInfo.VisibleKeys.First(k => k.Label == label).Press();
         }

@@ -1,4 +1,4 @@
-// Stand-in for the host's ISDB-T transmission (TMM) configuration display: its fields (laid out by FieldMetricsDisplay),
+// Stand-in for the host's ISDB-T transmission (TMM) configuration display: its fields (laid out by FieldMetricsDisplay in named lines),
 // the two segment map rows painted in a strip, and the Type B segment table.
 using System.Drawing;
 using System.Windows.Forms;
@@ -20,6 +20,25 @@ namespace Agilent.SA.Graph {
             };
             foreach (string column in new[] { "Seg #", "Center Sub-Channel", "Center Freq Diff", "Center Freq (MHz)", "Modulation" })
                 TmmConfig_TypeBTable.Columns.Add(column, 120);
+            Row("Mode", Mode);
+            Row("Guard Interval", GI);
+            Row("Total Segments", TotalSegNum);
+            Row("Super Segments", SuperSegNum);
+            Row(Named(CurrSuperSegInfo_Title, "Current Super Segment"));
+            CurrSuperSegInfo_Title.Width = 300;
+            Row("Index", SuperSegIndex);
+            Row("Type", SuperSegType);
+            Row("Segments", SegNum);
+            Row(Named(CenterFreq_Label, "Center (MHz)"), CenterFreq);
+            Row(Named(PartialRecep_Label, "Partial Recep"), PartialReception);
+            Row(Named(LA_Label, "Layer A"), Named(LAModFormat_Label, "Modulation"), LAModFormat, Named(LASegs_Label, "Segments"), LASegs);
+            Row(Named(LB_Label, "Layer B"), Named(LBModFormat_Label, "Modulation"), LBModFormat, Named(LBSegs_Label, "Segments"), LBSegs);
+            Row(Named(LC_Label, "Layer C"), Named(LCModFormat_Label, "Modulation"), LCModFormat, Named(LCSegs_Label, "Segments"), LCSegs);
+        }
+
+        private static Label Named(Label label, string text) {
+            label.Text = text;
+            return label;
         }
 
         public Frame Frame { get; set; }

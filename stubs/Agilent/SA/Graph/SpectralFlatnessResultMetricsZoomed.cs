@@ -1,6 +1,6 @@
 // Stand-in for the host's zoomed WiMAX OFDMA spectral flatness metrics display: the absolute and differential
 // flatness tables (a row pair for each of the six ranges: the maximum against the upper limit and the minimum against
-// the lower), each shown in a grid whose columns carry the tables' column names, with the mean power and IQ offset fields.
+// the lower), each shown in a grid whose columns carry the tables' column names, with the mean power and IQ offset fields on named lines above them.
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
@@ -21,6 +21,8 @@ namespace Agilent.SA.Graph {
         public SpectralFlatnessResultMetricsZoomed() {
             Bind(AbsSpecFlatnessDataGridView, AbsSpecFlatnessDataTable);
             Bind(DiffSpecFlatnessDataGridView, DiffSpecFlatnessDataTable);
+            Row("Mean Power / BW", MeanPowerBand);
+            Row("IQ Offset", IqOffset, IqOffsetTest);
         }
 
         public bool AnnotationOn { get; set; }
