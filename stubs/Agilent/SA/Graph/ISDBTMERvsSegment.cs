@@ -10,9 +10,16 @@ namespace Agilent.SA.Graph {
         public Panel m_Border;
 
         public ISDBTMERvsSegment() {
-            Row("", Heads("Layer", "MER (dB)", "Super Seg", "", "Layer", "MER (dB)", "Super Seg"));
+            Line("", Heads("Layer", "MER (dB)", "Super Seg", "", "Layer", "MER (dB)", "Super Seg"));
             for (int i = 0; i < 17; i++)
-                Row("Segment " + i, Slot(i).Concat(Heads(i + 17 < 33 ? "Segment " + (i + 17) : "")).Concat(i + 17 < 33 ? Slot(i + 17) : new Control[0]).ToArray());
+                Line("Segment " + i, Slot(i).Concat(Heads(i + 17 < 33 ? "Segment " + (i + 17) : "")).Concat(i + 17 < 33 ? Slot(i + 17) : new Control[0]).ToArray());
+        }
+
+        // A line in narrower columns, so that two segments fit.
+        private void Line(string name, Control[] cells) {
+            Row(name, cells);
+            foreach (Control cell in cells)
+                cell.Width = 85;
         }
 
         // A segment's layer, MER and super segment fields.
