@@ -15,6 +15,8 @@ namespace Agilent.SA.Graph {
             ME_label.Text = "Mag Err:";
             PE_label.Text = "Phase Err:";
             TimingSkew_label.Text = "Timing Skew:";
+            // The lines start under the band where the DVB-T2 view writes the PLP over the display.
+            Padding = new Padding(0, 36, 0, 0);
             Row(SegLayerIndex);
             Row("", Heads("rms", "peak"));
             Row(EVM_label, EVMrms, EVMpeak);
