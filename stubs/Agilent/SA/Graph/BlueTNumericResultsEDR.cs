@@ -9,7 +9,7 @@ namespace Agilent.SA.Graph {
 
         protected override Control[] LimitsOf(string result) {
             switch (result) {
-                case null: return BlueTBaseNumericResultsBasic.Texts(MetricsTextColor, "Limits", "");
+                case null: return Texts(MetricsTextColor, "Limits", "");
                 case "OffsetI": return new Control[] { limit_OffsetILower, limit_OffsetIUpper };
                 case "OffsetO": return new Control[] { limit_OffsetOLower, limit_OffsetOUpper };
                 case "OffsetIplusO": return new Control[] { limit_OffsetIplusOLower, limit_OffsetIplusOUpper };
