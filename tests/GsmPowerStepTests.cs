@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
@@ -47,7 +48,7 @@ namespace MeasPresentation.Tests {
         }
 
         [Fact]
-        public void PvtResultsPlaceTheMidambleInsideTheBurstAndTheFirstErrorOnItsFall() {
+        public void PvtResultsPlaceTheMidambleInsideTheBurstAndTheFirstErrorBeforeItsRise() {
             Session session = new Session(PvT);
             session.Container.Redraw();
 
@@ -57,8 +58,25 @@ namespace MeasPresentation.Tests {
             Assert.Contains("Midamble Stop: 319.385 us", lines);
             Assert.Contains("Mean Transmit Power: 0.00 dBm", lines);
             Assert.Contains("Mask Ref Power: 0.00 dBm", lines);
-            // The fall (after 542.769 us) drops under the -30 dB lower mask that lasts to 602.8 us.
-            Assert.Contains("First Error Point: 553.2 us", lines);
+            // The trace holds the whole mask from region A (-28 us), whose -30 dB lower limit the floor before the rise is under.
+            Assert.Contains("First Error Point: -27.6 us", lines);
+        }
+
+        [Fact]
+        public void PvtRiseAndFallGraphsShowTheBurstsEdgesInTheirWindows() {
+            Session session = new Session(PvT);
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Rise & Fall"));
+            session.Container.Redraw();
+
+            // Time 0 is the burst's start: the rise (10 us) ends there and the fall ends 10 us after its 542.8 us,
+            // both within the graphs' windows (-20 to 80 us and 530 to 630 us).
+            GraphTrace rise = Find<PvTRiseGraph>(session.Container).Single().Traces[0], fall = Find<PvTFallGraph>(session.Container).Single().Traces[0];
+            Func<GraphTrace, double, double> at = (trace, x) => trace.Data[(int)Math.Round((x - trace.StartX) / trace.StepX)];
+            Assert.Equal(PvTResultsGen.Floor, at(rise, -12e-6), 1);
+            Assert.Equal(PvTResultsGen.BurstLevel, at(rise, 0), 1);
+            Assert.Equal(PvTResultsGen.BurstLevel, at(fall, 540e-6), 1);
+            Assert.Equal(PvTResultsGen.Floor, at(fall, 555e-6), 1);
         }
 
         [Theory]

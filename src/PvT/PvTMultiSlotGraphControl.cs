@@ -645,13 +645,13 @@ namespace Agilent.SA.Measurements.PvT
           double top, bottom;
           int pos;
           // The reference level is pinned at grid division 0, 5 or 10 of ten. For example, a
-          // reference of 0 dBm at TOP with 10 dB/div gives a range from 0 up to 100.
+          // reference of 0 dBm at TOP with 10 dB/div gives a range from -100 up to 0.
           switch ((YRefPosition)yRefPos.Value)
           {
             case YRefPosition.BOTTOM:
               pos = 0;
-              top = yRefLevel.Value;
-              bottom = yRefLevel.Value - yScalePerDiv.Value * 10.0;
+              top = yRefLevel.Value + yScalePerDiv.Value * 10.0;
+              bottom = yRefLevel.Value;
               break;
             case YRefPosition.CENTER:
               pos = 5;
@@ -660,8 +660,8 @@ namespace Agilent.SA.Measurements.PvT
               break;
             case YRefPosition.TOP:
               pos = 10;
-              top = yRefLevel.Value + yScalePerDiv.Value * 10.0;
-              bottom = yRefLevel.Value;
+              top = yRefLevel.Value;
+              bottom = yRefLevel.Value - yScalePerDiv.Value * 10.0;
               break;
             // An unknown position leaves the Y range unchanged.
             default:    // this should never be reached

@@ -11,7 +11,8 @@ namespace Agilent.SA.Graph {
 
         public void SetPulseShapeFilter(object filter) { SetLine("Pulse Shape Filter", filter); }
 
-        public void SetModSchemeArray(object schemes) { SetLine("Modulation", schemes); }
+        /// <summary>The slots' modulation schemes, those set (a slot without a valid burst has none).</summary>
+        public void SetModSchemeArray(string[] schemes) { SetLine("Modulation", string.Join(", ", System.Array.FindAll(schemes, s => !string.IsNullOrEmpty(s)))); }
 
         /// <summary>The slots' results: for each of numSlots slots, its power (results[slot]); selected is the slot shown first.</summary>
         public void SetMultiSlotBurst(int numSlots, int selected, double[] results) {

@@ -1,7 +1,10 @@
 // Stand-in for the host's power vs time result generator: the burst's RF envelope, hold traces, limit masks
 // and region powers, computed from the measurement's settings. The stand-in's signal is a 0 dBm normal
 // burst that starts at the time reference offset and lasts the set burst width (in symbols of 48/13 us),
-// with 10 us raised-cosine ramps over a -70 dBm floor, sampled across the set start..stop time.
+// with 10 us raised-cosine ramps over a -70 dBm floor. Its trace lasts the set start..stop time and holds
+// the whole burst: it begins at the first active mask region or the rising ramp, whichever comes first, the
+// burst's start on a sample (PVT_FirstBurstStartPoint, the graphs' time 0). Region, midamble and error
+// times are read from the time reference, as the region limits are set.
 using System;
 using System.Collections.Generic;
 using Agilent.SA.InstInterfaces;
@@ -37,7 +40,7 @@ namespace Agilent.SA.Measurements.PvT {
 
         public bool LastValidBurstFound { get; private set; }
 
-        /// <summary>The SCPI index 7 results of a multi-slot measurement: per slot, its power.</summary>
+        /// <summary>The SCPI index 7 results of a multi-slot measurement: per slot, its burst's mean power.</summary>
         public double[] ScpiGsmIndex7Results { get; private set; } = new double[0];
 
         private double Time(string name) { return ((ITimeParameter)_d[name]).Value; }
@@ -78,9 +81,16 @@ namespace Agilent.SA.Measurements.PvT {
             IDoubleParameterArray upper = (IDoubleParameterArray)_d["PvT_UpperRelStartArray" + sfx];
             IDoubleParameterArray lower = (IDoubleParameterArray)_d["PvT_LowerRelStartArray" + sfx];
 
+            // The burst's start sample, and the time (from the time reference) of the first sample.
+            double begin = Time("PvT_TimeRefOffset"), first = begin - RampTime;
+            for (int r = 0; r < PvTParameters.Regions; r++)
+                if (on[r].Value) first = Math.Min(first, rStart[r].Value);
+            int burstStart = Math.Min(n - 1, (int)Math.Ceiling((begin - first) / step - 1e-6));
+            double t0 = begin - burstStart * step;
+
             float[] env = new float[n], up = new float[n], low = new float[n];
             for (int k = 0; k < n; k++) {
-                double t = start + k * step;
+                double t = t0 + k * step;
                 env[k] = (float)EnvelopeAt(t);
                 up[k] = low[k] = float.NaN;
                 for (int r = 0; r < PvTParameters.Regions; r++)
@@ -100,7 +110,7 @@ namespace Agilent.SA.Measurements.PvT {
                 double sum = 0, max = double.MinValue, min = double.MaxValue, up1 = double.MinValue, low1 = double.MaxValue;
                 int count = 0;
                 for (int k = 0; k < n; k++) {
-                    double t = start + k * step;
+                    double t = t0 + k * step;
                     if (t < rStart[r].Value || t >= rStop[r].Value) continue;
                     sum += Math.Pow(10, env[k] / 10);
                     max = Math.Max(max, env[k]);
@@ -130,6 +140,7 @@ namespace Agilent.SA.Measurements.PvT {
                 ((SAListParameter<float>)_d["PVT_LowerLimitMaskTrace"]).Value = new SAListValue<float>(low);
                 ((IIntParameter)_d["PVT_ActualAcqPoints"]).Value = n;
                 ((IIntParameter)_d["PVT_PointsInResultTrace"]).Value = n;
+                ((IIntParameter)_d["PVT_FirstBurstStartPoint"]).Value = burstStart;
                 SetList("PVT_AvgPwrAbsTrace", avgAbs, 0);
                 SetList("PVT_AvgPwrRelTrace", avgAbs, -BurstLevel);
                 SetList("PVT_MaxPkPwrAbsTrace", maxAbs, 0);
@@ -153,12 +164,12 @@ namespace Agilent.SA.Measurements.PvT {
                 // The burst's mean (power average over its useful part), highest and lowest power.
                 // The midamble (training sequence) is the middle 26 of the useful bits; the mask reference is its mean power.
                 // The first error point is the first sample outside the mask (-999 and index 0 when the trace passes).
-                double begin = Time("PvT_TimeRefOffset"), width = ((IIntParameter)_d["PvT_BurstWidthInSymbol"]).Value * SymbolTime;
+                double width = ((IIntParameter)_d["PvT_BurstWidthInSymbol"]).Value * SymbolTime;
                 double mid0 = begin + (width / SymbolTime - 26) / 2 * SymbolTime, mid1 = mid0 + 26 * SymbolTime;
                 double psum = 0, pmax = Floor, pmin = BurstLevel, msum = 0;
                 int pn = 0, mn = 0, firstError = -1;
                 for (int k = 0; k < n; k++) {
-                    double t = start + k * step;
+                    double t = t0 + k * step;
                     if (firstError < 0 && (env[k] > up[k] || env[k] < low[k])) firstError = k;
                     if (t >= mid0 && t <= mid1) { msum += Math.Pow(10, env[k] / 10); mn++; }
                     if (t < begin || t > begin + width) continue;
@@ -170,12 +181,12 @@ namespace Agilent.SA.Measurements.PvT {
                 ((IAmplitudeParameter)_d["PVT_MaskRefPwrMidamble"]).Value = mn > 0 ? 10 * Math.Log10(msum / mn) : Floor;
                 ((ITimeParameter)_d["PVT_MidambleStartTime"]).Value = mid0;
                 ((ITimeParameter)_d["PVT_MidambleStopTime"]).Value = mid1;
-                ((ITimeParameter)_d["PVT_FirstErrorTime"]).Value = firstError < 0 ? -999 : start + firstError * step;
+                ((ITimeParameter)_d["PVT_FirstErrorTime"]).Value = firstError < 0 ? -999 : t0 + firstError * step;
                 ((IIntParameter)_d["PVT_FirstErrorPoint"]).Value = Math.Max(0, firstError);
                 ((IAmplitudeParameter)_d["PVT_CurrentMaxPwr"]).Value = pmax;
                 ((IAmplitudeParameter)_d["PVT_CurrentMinPwr"]).Value = pmin;
                 LastValidBurstFound = true;
-                ScpiGsmIndex7Results = new[] { avgAbs.Count > 0 ? avgAbs[0] : BurstLevel };
+                ScpiGsmIndex7Results = new[] { mean };
                 _meas.ResultsUpdated = true;
             }
         }
