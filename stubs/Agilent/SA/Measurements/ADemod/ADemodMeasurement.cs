@@ -5,7 +5,8 @@
 // resolution bandwidth over the set span, on the receiver noise), demod waveform over the demod time, AF spectrum
 // and metrics (carrier power, modulation rate, peak and rms deviation, SINAD from the noise in the channel).
 // Named FMSTereo (as the code spells it), it is the FM stereo measurement: the tone is on the left channel, at nine tenths of the deviation,
-// with the 19 kHz pilot at one tenth; the metrics give each channel's share (MPX, mono, stereo, left, right, pilot).
+// with the 19 kHz pilot at one tenth and the RDS subcarrier at three hundredths (RdsStream: its data received and decoded);
+// the metrics give each channel's share (MPX, mono, stereo, left, right, pilot, RDS).
 using System;
 using System.Collections.Generic;
 using Agilent.SA.InstInterfaces;
@@ -22,6 +23,8 @@ namespace Agilent.SA.Measurements.ADemod {
         /// <summary>Receiver noise density at the input (dBm/Hz).</summary>
         public const double NoiseDensity = -174 + 20;
         private const int Points = 1001;
+        /// <summary>The RDS subcarrier's deviation, a share of the reference deviation (FM stereo).</summary>
+        public const double RdsShare = 0.03;
 
         private readonly IDataDictionary _d;
         private readonly ADemodResults _results;
@@ -150,7 +153,7 @@ namespace Agilent.SA.Measurements.ADemod {
             _d["Metrics"] = _results;
             foreach (string n in new[] { "Center Frequency", "Span", "Resolution Band Width", "ChannelBW", "RefDeviation",
                 "DemodTime", "AFStartFreq", "AFStopFreq", "AFResBW", "ReferenceLevel1", "RmsRatioReferenceValue",
-                "DetectorMetricState", "ModRateMetricState", "DistortionMetricState" })
+                "DetectorMetricState", "ModRateMetricState", "DistortionMetricState", "BLERBlockCount" })
                 ((IDataObject)_d[n]).AfterValueChanged += (s, e) => Acquire();
             foreach (string n in new[] { "MarkerMode", "MarkerTraceNum", "MarkerX", "MarkerRef" })
                 foreach (object p in (System.Collections.IEnumerable)_d[n])
@@ -313,12 +316,15 @@ namespace Agilent.SA.Measurements.ADemod {
                     m.SetChannel("Left", 0.9 * dev, r, ToneRate, sinad);
                     m.SetChannel("Right", cross, r, 0, 0);
                     m.SetChannel("Pilot", 0.1 * dev, r, 19e3, sinad);
-                    m.SetChannel("RDS", double.NaN, r, 0, 0);
+                    m.SetChannel("RDS", RdsShare * dev, r, 0, sinad);
                     m.LeftToRightInDB = 20 * Math.Log10(0.9 * dev / cross);
                     m.MonoToStereoInDB = 0;
                     m.MPXSINAD = m.MonoSINAD = m.LeftSINAD = sinad;
                     m.StereoFreqErr = m.StereoPhaseErr = 0;
-                    m.RDSMsgBits = string.Empty;
+                    // The RDS bits' energy against the noise: the subcarrier's share of the SINAD, over the bit rate in the channel.
+                    double ebOverN0 = Math.Pow(10, (sinad + 20 * Math.Log10(RdsShare)) / 10) * channel / RdsStream.BitRate;
+                    RdsStream.Receive(m, center, string.Format(System.Globalization.CultureInfo.InvariantCulture, "Test tone {0:0.#} kHz left, deviation {1:0.#} kHz",
+                        ToneRate / 1e3, dev / 1e3), (int)((IDoubleParameter)_d["BLERBlockCount"]).Value, RdsStream.BitErrorRate(ebOverN0), DateTime.UtcNow);
                 }
                 ResolveMarkers();
             }
