@@ -247,6 +247,22 @@ namespace MeasPresentation.Tests {
             Assert.StartsWith("67.50 k", summary.LeftDev_PkPlus.Text);
         }
 
+        // FM stereo: the RDS/RBDS view counts the blocks that Meas Setup > Advanced > Bler Block Count asks for, and shows
+        // the error rate and the decoded program service name.
+        [Fact]
+        public void FmStereoRdsViewDecodesTheBlerBlockCount() {
+            Session session = new Session("FMStereoViewContainer");
+            Assert.True(session.PressHardKey("MeasSetup"));
+            Assert.True(session.PressSoftKey("Advanced"));
+            Assert.True(session.PressSoftKey("Bler Block Count"));
+            Assert.True(session.Enter("40"));
+            Assert.True(session.PressHardKey("ViewDisplay"));
+            Assert.True(session.PressSoftKey("Rds Rbds"));
+            Application.DoEvents();
+            var rds = Descendants(session.Container).OfType<Agilent.SA.Graph.FMStereoRDSDecoding>().Single();
+            Assert.Equal(new[] { "40", "0.00E+000", "FM1000.0" }, new[] { rds.RDSTotalBlockCount.Text, rds.RDSBLER.Text, rds.GroupType0_PS.Text });
+        }
+
         // Noise figure: Frequency > Freq Mode > Fixed sets the mode, and the Frequency menu then offers the fixed
         // frequency instead of the swept start and stop.
         [Fact]

@@ -20,8 +20,8 @@ namespace Agilent.SA.Graph {
             Label_UnusedToneError_Max_Ru.Text = "RU";
             Unit_CPE_Avg_PcntRMS.Text = Unit_CPE_Max_PcntRMS.Text = "%rms";
             Unit_UnusedToneError_Avg_dB.Text = Unit_UnusedToneError_Max_dB.Text = "dB";
-            // The presentation writes no limit here: the unused tone limits are per resource unit (the Unused Tone Error
-            // view's mask) and the common pilot error has none, so these limits read as no value.
+            // The presentation writes no text here and reads no limit for these two results (the unused tone limits it reads
+            // are per resource unit, for the Unused Tone Error view): they read as no value.
             Limit_CPE_Max.Text = Limit_UnusedToneError_Max.Text = "---";
             Row("", Name("Average"), Name("Maximum"), Name("Limit"));
             Row("RMS EVM", Avg_EVM, Max_EVM, Limit_EVM, Fail_Avg_EVM);
