@@ -98,6 +98,21 @@ namespace MeasPresentation.Tests {
             Assert.True(session.PressSoftKey(key));
             Assert.Equal(view, session.Container.CurrentView.ViewName);
         }
+        // The DTMB mode reads as its carrier count: on the 3780 carrier mode the Spec Flat view writes the
+        // flatness maximum and minimum (the channel response's highest and lowest subcarrier) and their carriers.
+        [Fact]
+        public void DtmbSpecFlatViewShowsTheFlatnessOnTheMultiCarrierMode() {
+            Session session = new Session("DTMBEvmViewContainer", true);
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Spec Flat"));
+            session.Container.Redraw();
+
+            IDataDictionary data = session.Measurement.DataDictionary;
+            var metrics = ReadbackTests.AllControls(session.Container).OfType<Agilent.SA.Graph.DTMBSpectralFlatnessMetric>().First();
+            Assert.Equal(((IParameter)data["ResAmpvsFreqMaxSubCF"]).FormattedValue, metrics.MaxVal.Text);
+            Assert.Equal("Min at carrier " + ((IParameter)data["ResAmpvsFreqMinPos"]).FormattedValue, metrics.Min_Position.Text);
+        }
+
         // On the impulse response view, the Peak Table key swaps in the peak table view and back.
         [Fact]
         public void DtmbPeakTableKeySwapsTheImpulseResponseView() {

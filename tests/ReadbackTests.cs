@@ -12,7 +12,7 @@ namespace MeasPresentation.Tests {
     /// Readbacks and graph axes that follow the settings, on screens opened the way the start opens them.
     /// </summary>
     public class ReadbackTests {
-        private static IEnumerable<Control> AllControls(Control parent) {
+        internal static IEnumerable<Control> AllControls(Control parent) {
             return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
         }
 

@@ -2,13 +2,14 @@
 // bandwidth, device type, frame header), several names of one choice standing for the same value.
 namespace Agilent.SA.Measurements {
     public class DTMBModeParamStateFactory {
+        /// <summary>The mode, read as its carrier count: the 3780 subcarrier mode under each name the views test, PN 2.</summary>
         public enum enumMode {
-            DTMB = 0,
-            VMT = 0,
-            Dtmb3780 = 1,
-            DTMBRC_3780 = 1,
-            MODE_3780 = 1,
-            Mode_TDS_3780 = 1,
+            DTMB = 3780,
+            VMT = 3780,
+            Dtmb3780 = 3780,
+            DTMBRC_3780 = 3780,
+            MODE_3780 = 3780,
+            Mode_TDS_3780 = 3780,
             PN = 2,
         }
 

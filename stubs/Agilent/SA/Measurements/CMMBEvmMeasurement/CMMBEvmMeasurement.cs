@@ -1,6 +1,7 @@
 // Stand-in for the host's CMMB EVM measurement: the DTMB one's demodulation, traces and markers, with the CMMB
 // settings the presentation reads (measurement type, logical channels, time slots, FFT start, X and Y scales of
-// its views) and its views, traces and scale choices as the CMMB screen names them.
+// its views) and its views, traces and scale choices as the CMMB screen names them; its results: the EVM and MER of
+// the data, continual and scattered pilot points, the I/Q imbalance, the trigger delay and the MER of each time slot.
 using System;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
@@ -60,7 +61,7 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement {
                 GpsaParameters.Double(d, result, 0, -1e12, 1e12);
             GpsaParameters.Int(d, "EVMpkPos", 0, 0, Carriers - 1);
             GpsaParameters.Int(d, "MERpkPos", 0, 0, Carriers - 1);
-            foreach (string trace in new[] { "IqMeas", "IqRef", "ChanelAmpResponse" })
+            foreach (string trace in new[] { "IqMeas", "IqRef", "ChanelAmpResponse", "MERvsSlot" })
                 d[trace] = new SAListParameter<float>(trace);
             d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", MarkerDataHandler.MARKER_NUM, typeof(MarkerTrace), MarkerTrace.PolarTrace);
             // The mode is the FFT size, a number (4096 in an 8 MHz channel); a limit test not run is disabled, from the preset on.
@@ -119,6 +120,41 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement {
             d.SafeGet<IDoubleParameter>("PkToPkPhaseVsFreq").Value = Spread(d.SafeGet<SAListParameter<float>>("PhasevsCarrier").Value);
             d.SafeGet<IDoubleParameter>("PkToPkGroupDelayVsFreq").Value = Spread(d.SafeGet<SAListParameter<float>>("GDvsCarrier").Value);
             Summarize("", "FrequencyError", null);
+            NameImbalance("GainImbalancedB", "QuadErr", "TimingSkew");
+            // Each point's kind: continual pilots on every 38th subcarrier, scattered pilots on every 8th (from 1 on even
+            // symbols, from 5 on odd ones), data on the others; the EVM and MER of each kind.
+            float[] iq = d.SafeGet<SAListParameter<float>>("ResIqMeas").Value, ideal = IdealPoints;
+            int carriers = CarrierCount, symbols = iq.Length / 2 / Math.Max(1, carriers);
+            Func<int, int, int> kind = (s, c) => c % 38 == 0 ? 1 : c % 8 == (s % 2 == 0 ? 1 : 5) ? 2 : 0;
+            string[] kinds = { "Data", "ContPilot", "ScatPilot" };
+            for (int k = 0; k < kinds.Length; k++) {
+                double[] e = PointErrors(iq, ideal, carriers, (s, c) => kind(s, c) == k);
+                Result(d, kinds[k] + "EVM", e[0]);
+                Result(d, kinds[k] + "MER", e[1]);
+            }
+            // The frame starts where the capture does: the averaged trigger delay is the single capture's.
+            if (!((DataDictionary)d).Contains("TrigDelay")) GpsaParameters.Time((DataDictionary)d, "TrigDelay", 0, -1, 1);
+            d.SafeGet<ITimeParameter>("TrigDelay").Value = d.SafeGet<ITimeParameter>("TrigDelayNAvg").Value;
+            // The MER of each of the frame's 40 time slots: the symbols spread over the measured slots (the chosen logical
+            // channel's, or the set time slots), each slot's MER over its own; -999 where no slot was measured.
+            int first = 0, count = 40;
+            object type = d.SafeGet<IEnumParameter>("EVM Meas Type").Value;
+            if (enumEVMMeasType.PLCH.Equals(type)) {
+                int lch = enumPLCHType.SLCH.Equals(d.SafeGet<IEnumParameter>("PLCHType").Value) ? d.SafeGet<IIntParameter>("SLCH Number").Value + 1 : 0;
+                first = ((IIntParameterArray)d["LCH_Start"])[lch].Value;
+                count = ((IIntParameterArray)d["LCH_Length"])[lch].Value;
+            } else if (enumEVMMeasType.Timeslot.Equals(type)) {
+                first = d.SafeGet<IIntParameter>("Time Slot Start").Value;
+                count = d.SafeGet<IIntParameter>("Time Slot Len").Value;
+            }
+            count = Math.Max(1, Math.Min(count, 40 - first));
+            float[] slots = new float[40];
+            for (int slot = 0; slot < slots.Length; slot++) {
+                int t = slot;
+                slots[slot] = t < first || t >= first + count ? -999
+                    : (float)PointErrors(iq, ideal, carriers, (s, c) => first + s * count / Math.Max(1, symbols) == t)[1];
+            }
+            d.SafeGet<SAListParameter<float>>("MERvsSlot").Value = slots;
             d.SafeGet<IBooleanParameter>("IsResultsUpdated").Value = true;
         }
 

@@ -196,7 +196,7 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
             double[] errPower = new double[carriers], refPower = new double[carriers], re = new double[carriers], im = new double[carriers];
             double totalErr = 0, totalRef = 0, measPower = 0;
             double[] magErr = new double[carriers], phaseErr = new double[carriers];
-            double[,] phaseSum = new double[2, 2];
+            double[,] phaseSum = new double[2, 2], axes = new double[2, 7];
             for (int n = 0; n < symbols * carriers; n++) {
                 int k = data.Next(count), c = n % carriers;
                 double i0 = reference[2 * k], q0 = reference[2 * k + 1];
@@ -213,6 +213,8 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
                 magErr[c] += dm * dm;
                 phaseErr[c] += dp * dp;
                 phaseSum[n / carriers % 2, c < carriers / 2 ? 0 : 1] += dp;
+                double[] terms = { (i0 + ei) * i0, i0 * i0, (i0 + ei) * q0, q0 * q0, (q0 + eq) * i0, (q0 + eq) * q0, i0 * q0 };
+                for (int t = 0; t < terms.Length; t++) axes[c < carriers / 2 ? 0 : 1, t] += terms[t];
                 measPower += (i0 + ei) * (i0 + ei) + (q0 + eq) * (q0 + eq);
                 // The channel's response: the measured point over the ideal one.
                 double m = i0 * i0 + q0 * q0;
@@ -251,12 +253,63 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
                 for (int k = 0; k < 4; k++)
                     if (c == 0 || errors[k] > (k == 1 ? -SummaryPeaks[k, 0] : SummaryPeaks[k, 0])) { SummaryPeaks[k, 0] = k == 1 ? -errors[k] : errors[k]; SummaryPeaks[k, 1] = c; }
             }
-            if (((DataDictionary)d).Contains("dtmbMER")) Summarize("dtmb", "RmsFreqErr", null);
+            // The I/Q imbalance: the measured points against the ideal ones as m = A * ideal (least squares), A's columns
+            // the images of the I and Q axes: the gain imbalance is the ratio of
+            // their lengths, the quadrature error their angle less 90 degrees; the timing skew is the turn of that angle
+            // from the lower to the upper half of the subcarriers over the frequency between them.
+            double[] quad = new double[3], all = new double[7];
+            for (int half = 0; half < 3; half++) {
+                for (int t = 0; t < 7; t++) if (half < 2) all[t] += axes[half, t];
+                Func<int, double> sum = t => half < 2 ? axes[half, t] : all[t];
+                double det = Math.Max(sum(1) * sum(3) - sum(6) * sum(6), 1e-30);
+                double a = (sum(0) * sum(3) - sum(2) * sum(6)) / det, b = (sum(2) * sum(1) - sum(0) * sum(6)) / det;
+                double cc = (sum(4) * sum(3) - sum(5) * sum(6)) / det, dd = (sum(5) * sum(1) - sum(4) * sum(6)) / det;
+                quad[half] = Math.Atan2(dd, b) - Math.Atan2(cc, a) - Math.PI / 2;
+                if (half == 2) IqImbalance = new[] { 20 * Math.Log10(Math.Sqrt(a * a + cc * cc) / Math.Max(Math.Sqrt(b * b + dd * dd), 1e-30)), quad[2] * 180 / Math.PI,
+                    (quad[1] - quad[0]) / (2 * Math.PI * Math.Max(1, carriers / 2) * spacing) };
+            }
+            // The spectral flatness: the highest and lowest subcarrier of the channel's amplitude response.
+            int high = 0, low = 0;
+            for (int c = 1; c < carriers; c++) {
+                if (amp[c] > amp[high]) high = c;
+                if (amp[c] < amp[low]) low = c;
+            }
+            Result(d, "ResAmpvsFreqMaxSubCF", amp[high]);
+            Result(d, "ResAmpvsFreqMinSubCF", amp[low]);
+            Position(d, "ResAmpvsFreqMaxPos", high);
+            Position(d, "ResAmpvsFreqMinPos", low);
+            if (((DataDictionary)d).Contains("dtmbMER")) {
+                Summarize("dtmb", "RmsFreqErr", "clkError");
+                NameImbalance("AI", "QE", null);
+                // The frame: a header (a PN sequence of BPSK points, as long as the header type) before each frame body
+                // of the subcarriers; its system information on 36 subcarriers spread over the body, the user data on the others.
+                DTMBModeParamStateFactory.enumHeaderType header = (DTMBModeParamStateFactory.enumHeaderType)d.SafeGet<IEnumParameter>("Header Type").Value;
+                int length = header == DTMBModeParamStateFactory.enumHeaderType.C420 ? 420 : header == DTMBModeParamStateFactory.enumHeaderType.C595 ? 595 : 945;
+                float[] pn = new float[symbols * length * 2], pnIdeal = new float[pn.Length];
+                for (int k = 0; k < pn.Length; k += 2) {
+                    pnIdeal[k] = data.Next(2) == 0 ? -1 : 1;
+                    pn[k] = (float)(pnIdeal[k] + 0.01 * (noise.NextDouble() - 0.5) * Math.Sqrt(12));
+                    pn[k + 1] = (float)(0.01 * (noise.NextDouble() - 0.5) * Math.Sqrt(12));
+                }
+                int siStep = carriers / 36;
+                string[][] parts = { new[] { "Header", null }, new[] { "SI", "si" }, new[] { "UI", "ui" } };
+                foreach (string[] part in parts) {
+                    double[] e = part[1] == null ? PointErrors(pn, pnIdeal, 1, (s, c) => true)
+                        : PointErrors(iq, ideal, carriers, (s, c) => (c % siStep == 0 && c / siStep < 36) == (part[1] == "si"));
+                    Result(d, part[0] + "RmsEvm", e[0]);
+                    Result(d, part[0] + "MER", e[1]);
+                    Result(d, part[0] + "MagErr", e[2]);
+                    Result(d, part[0] + "PhaseErr", e[3]);
+                }
+            }
             // The MER test: every subcarrier's MER at or above the limit, while the limit is on.
             float worst = float.MaxValue;
             foreach (float m in mer) worst = Math.Min(worst, m);
             ((IEnumParameter)d["MERTest"]).Value = !d.SafeGet<IBooleanParameter>("MERLimitState").Value ? Types.LimitTestResult.Off
                 : worst >= d.SafeGet<IRelativeAmplitudeParameter>("MERLimit").Value ? Types.LimitTestResult.Pass : Types.LimitTestResult.Fail;
+            // The spectral flatness passes while neither of its limit tests fails.
+            d.SafeGet<IBooleanParameter>("LimitTest").Value = !Types.LimitTestResult.Fail.Equals(d.SafeGet<IEnumParameter>("MaxFlatnessTest").Value)
+                && !Types.LimitTestResult.Fail.Equals(d.SafeGet<IEnumParameter>("MinFlatnessTest").Value);
             float[] center = new float[symbols * 2], centerRef = new float[symbols * 2];
             for (int s = 0; s < symbols; s++) {
                 int n = s * carriers + carriers / 2;
@@ -317,6 +370,44 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
                 }
             if (!d.Contains("ChannelPower")) GpsaParameters.Amp(d, "ChannelPower", 0, -1000, 1000);
             d.SafeGet<IDoubleParameter>("ChannelPower").Value = Summary[6];
+        }
+
+        /// <summary>The last I/Q imbalance: gain imbalance (dB), quadrature error (deg), timing skew (s).</summary>
+        protected double[] IqImbalance { get; private set; }
+
+        /// <summary>Gives the last I/Q imbalance the names a view reads (none where null); each is made on first use.</summary>
+        protected void NameImbalance(string gain, string quad, string skew) {
+            DataDictionary d = (DataDictionary)DataDictionary;
+            if (gain != null) Result(d, gain, IqImbalance[0]);
+            if (quad != null) Result(d, quad, IqImbalance[1]);
+            if (skew != null) {
+                if (!d.Contains(skew)) GpsaParameters.Time(d, skew, 0, -1, 1);
+                d.SafeGet<ITimeParameter>(skew).Value = IqImbalance[2];
+            }
+        }
+
+        /// <summary>
+        /// The errors over the points (I and Q in turn, <paramref name="carriers"/> a symbol) that <paramref name="takes"/>
+        /// takes by symbol and subcarrier: EVM (%), MER (dB), magnitude error (%) and phase error (deg) RMS, then the
+        /// peak EVM (%), the lowest MER (dB), the peak magnitude error (%) and phase error (deg) of a point; -999 each where it takes none.
+        /// </summary>
+        protected static double[] PointErrors(float[] iq, float[] ideal, int carriers, Func<int, int, bool> takes) {
+            double err = 0, reference = 0, mag = 0, phase = 0, peakErr = 0, peakMag = 0, peakPhase = 0;
+            int count = 0;
+            for (int n = 0; 2 * n + 1 < iq.Length && 2 * n + 1 < ideal.Length; n++) {
+                if (!takes(n / carriers, n % carriers)) continue;
+                double i0 = ideal[2 * n], q0 = ideal[2 * n + 1], i1 = iq[2 * n], q1 = iq[2 * n + 1];
+                double e = (i1 - i0) * (i1 - i0) + (q1 - q0) * (q1 - q0);
+                double dm = Math.Sqrt(i1 * i1 + q1 * q1) - Math.Sqrt(i0 * i0 + q0 * q0), dp = Math.Atan2(q1, i1) - Math.Atan2(q0, i0);
+                dp = dp > Math.PI ? dp - 2 * Math.PI : dp < -Math.PI ? dp + 2 * Math.PI : dp;
+                err += e; reference += i0 * i0 + q0 * q0; mag += dm * dm; phase += dp * dp; count++;
+                peakErr = Math.Max(peakErr, e); peakMag = Math.Max(peakMag, Math.Abs(dm)); peakPhase = Math.Max(peakPhase, Math.Abs(dp));
+            }
+            if (count == 0) return new double[] { -999, -999, -999, -999, -999, -999, -999, -999 };
+            double meanRef = Math.Max(reference / count, 1e-30), toDeg = 180 / Math.PI;
+            err = Math.Max(err, 1e-30);
+            return new[] { 100 * Math.Sqrt(err / count / meanRef), 10 * Math.Log10(reference / err), 100 * Math.Sqrt(mag / count / meanRef), Math.Sqrt(phase / count) * toDeg,
+                100 * Math.Sqrt(peakErr / meanRef), -10 * Math.Log10(Math.Max(peakErr, 1e-30) / meanRef), 100 * peakMag / Math.Sqrt(meanRef), peakPhase * toDeg };
         }
 
         /// <summary>Sets the result name, made on first use.</summary>

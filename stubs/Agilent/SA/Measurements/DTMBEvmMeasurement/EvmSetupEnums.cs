@@ -2,8 +2,8 @@
 // optimisation, accuracy and the mode read as its carrier count.
 namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
     public enum DTMBCarrierFormat {
-        Singlecarrier,
-        Multicarrier,
+        Singlecarrier = 1,
+        Multicarrier = 3780,
     }
 
     public enum EVMRefEnum {
@@ -24,8 +24,8 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
 
     /// <summary>The DTMB mode read as its carrier count (the mode setting's values: single carrier, 3780 carriers).</summary>
     public enum DvbtMode {
-        C1 = 0,
-        C3780 = 1,
+        C1 = 1,
+        C3780 = 3780,
         PN = 2,
     }
 }

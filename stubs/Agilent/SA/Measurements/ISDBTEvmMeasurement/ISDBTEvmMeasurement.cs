@@ -82,7 +82,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement {
             GpsaParameters.Str(d, "InfoTypeBits", "");
             foreach (string trace in new[] { "IqMeas", "IqRef", "IqAllRef", "ResIqMeasData", "ChanelAmpResponse", "RefCFRTraceStore", "SegConfigV", "SegRefLen",
                 "MERvsLayer", "MERvsSegment", "MERvsSuperSegment", "PEvsLayer", "PEvsSegment", "PEvsSuperSegment", "PkMERvsLayer", "PkMERvsSegment",
-                "PkMERvsSuperSegment", "PkMagEvsLayer", "PkMagEvsSegment", "PkMagEvsSuperSegment", "PkPEvsLayer", "PkPEvsSegment", "PkPEvsSuperSegment",
+                "PkMERvsSuperSegment", "MagEvsLayer", "MagEvsSegment", "MagEvsSuperSegment", "PkMagEvsLayer", "PkMagEvsSegment", "PkMagEvsSuperSegment", "PkPEvsLayer", "PkPEvsSegment", "PkPEvsSuperSegment",
                 "Vector-Center Frequency Difference" })
                 d[trace] = new SAListParameter<float>(trace);
             foreach (string list in new[] { "Modulation Per Seg", "Modulation Per Layer", "SuperSeg Type", "Vector-Center SubChannel", "Vector-Seg Num Per Layer", "Vector-Seg Num Per SuperSeg" })
@@ -134,6 +134,11 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement {
             d.SafeGet<IDoubleParameter>("PkToPkPhaseVsFreq").Value = Spread(List("PhasevsCarrier"));
             d.SafeGet<IDoubleParameter>("PkToPkGroupDelayVsFreq").Value = Spread(List("GDvsCarrier"));
             Summarize("", "FrequencyError", "ClockError");
+            NameImbalance("AIdB", "QE", null);
+            // Every subcarrier carries data here (as EVMvsData): the data points' errors are the signal's.
+            foreach (string[] n in new[] { new[] { "DataMERpk", "MERpk" }, new[] { "DataEVMpk", "EVMpk" }, new[] { "DataMagE", "MagErms" },
+                new[] { "DataMagEpk", "MagEpk" }, new[] { "DataPhaseE", "PErms" }, new[] { "DataPhaseEpk", "PEpk" } })
+                Result(d, n[0], d.SafeGet<IDoubleParameter>(n[1]).Value);
             // The segments: each takes its share of the subcarriers; the layers hold their counts of segments in turn.
             // ISDB-Tsb reads its own layer settings (layer C keeps the ISDB-T modulation), and its channel is those layers'
             // segments (1 or 3); ISDB-T's is 13.
@@ -147,7 +152,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement {
             int segments = tsb ? Math.Max(1, counts[0] + counts[1] + counts[2]) : Segments;
             d.SafeGet<IIntParameter>("Segment Num").Value = segments;
             int perSeg = Math.Max(1, mer.Length / segments);
-            float[] segMer = new float[segments], segPk = new float[segments], segMag = new float[segments], segPhase = new float[segments];
+            float[] segMer = new float[segments], segPk = new float[segments], segMag = new float[segments], segPhase = new float[segments], segMagRms = new float[segments];
             int[] segMod = new int[segments];
             float[] segConfig = new float[4 * segments];
             for (int s = 0, layer = 0, used = 0; s < segments; s++) {
@@ -157,20 +162,22 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement {
                 // The segment's configuration, four entries a segment: its layer (1 for A to 3 for C) and modulation first.
                 segConfig[4 * s] = layer + 1;
                 segConfig[4 * s + 1] = mods[layer];
-                double sum = 0; float low = float.MaxValue, high = 0;
+                double sum = 0, squares = 0; float low = float.MaxValue, high = 0;
                 for (int c = s * perSeg; c < (s + 1) * perSeg && c < mer.Length; c++) {
-                    sum += mer[c]; low = Math.Min(low, mer[c]); high = Math.Max(high, evms[c]);
+                    sum += mer[c]; low = Math.Min(low, mer[c]); high = Math.Max(high, evms[c]); squares += evms[c] * evms[c];
                 }
+                segMagRms[s] = (float)Math.Sqrt(squares / perSeg / 2);
                 segMer[s] = (float)(sum / perSeg);
                 segPk[s] = low;
                 segMag[s] = high / (float)Math.Sqrt(2);
                 segPhase[s] = (float)(Math.Asin(Math.Min(1, high / 100.0)) * 180 / Math.PI);
             }
-            float[] layerMer = new float[3], layerPk = new float[3], layerMag = new float[3], layerPhase = new float[3];
+            float[] layerMer = new float[3], layerPk = new float[3], layerMag = new float[3], layerPhase = new float[3], layerMagRms = new float[3];
             for (int l = 0, first = 0; l < 3; first += counts[l], l++) {
                 layerPk[l] = float.MaxValue;
                 for (int s = first; s < first + counts[l] && s < segments; s++) {
                     layerMer[l] += segMer[s] / counts[l];
+                    layerMagRms[l] = (float)Math.Sqrt(layerMagRms[l] * layerMagRms[l] + segMagRms[s] * segMagRms[s] / counts[l]);
                     layerPk[l] = Math.Min(layerPk[l], segPk[s]);
                     layerMag[l] = Math.Max(layerMag[l], segMag[s]);
                     layerPhase[l] = Math.Max(layerPhase[l], segPhase[s]);
@@ -178,6 +185,8 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement {
                 if (counts[l] == 0) layerPk[l] = 0;
             }
             SetList("MERvsSegment", segMer); SetList("PkMERvsSegment", segPk); SetList("PkMagEvsSegment", segMag); SetList("PkPEvsSegment", segPhase); SetList("PEvsSegment", segPhase);
+            SetList("MagEvsSegment", segMagRms); SetList("MagEvsLayer", layerMagRms);
+            SetList("MagEvsSuperSegment", new[] { (float)d.SafeGet<IDoubleParameter>("MagErms").Value });
             SetList("MERvsLayer", layerMer); SetList("PkMERvsLayer", layerPk); SetList("PkMagEvsLayer", layerMag); SetList("PkPEvsLayer", layerPhase); SetList("PEvsLayer", layerPhase);
             // One super segment: the whole channel, of layers A to C.
             SetList("MERvsSuperSegment", new[] { (float)merAll }); SetList("PkMERvsSuperSegment", new[] { mer.Length > 0 ? mer[worstMer] : 0f });
@@ -209,6 +218,43 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement {
             Text("SystemID", d.SafeGet<IEnumParameter>("Radio Std").Value.ToString());
             Text("Guard Interval", "1/" + (int)d.SafeGet<IEnumParameter>("GI").Value);
             Text("SegNumTmm", segments.ToString());
+            // The transmission parameters switch counts down from 15 ahead of a change: the next configuration is the
+            // current one, so it stays at 15; no emergency alarm starts (the AC's start flag below); the phase correction
+            // of connected transmission is unused (all ones) but for ISDB-Tsb.
+            bool same = true;
+            for (int l = 0; l < 3; l++) {
+                string layer = "L" + (char)('A' + l);
+                foreach (string field in new[] { "ModScheme", "CodeRate", "InterleavingLen" })
+                    same &= d.SafeGet<IStringParameter>(layer + field + "Current").Value == d.SafeGet<IStringParameter>(layer + field + "Next").Value;
+            }
+            Text("Indicator_TransParaSwitch", same ? "1111" : "1110");
+            DecodeAc(List("ResIqMeas"));
+            Text("StartupControl", d.SafeGet<IStringParameter>("StartStopFlagBits").Value == "00" ? "On" : "Off");
+            Text("PhaseCorrection", tsb ? "000" : "111");
+        }
+
+        // The AC (auxiliary channel) decoding: 204 bits, B0 the reference, each bit the sign of the I of an AC cell's
+        // measured point, the cells spread evenly over the capture; each field's bits and its value as a number, the
+        // detailed emergency information (B56 on) when the info type bit is 1, else the area information.
+        private void DecodeAc(float[] iq) {
+            int cells = iq.Length / 2, step = Math.Max(1, cells / 204);
+            char[] bits = new char[204];
+            for (int k = 0; k < bits.Length; k++) bits[k] = k * step < cells && iq[2 * k * step] >= 0 ? '1' : '0';
+            string all = new string(bits);
+            Func<int, int, string> field = (from, to) => all.Substring(from, to - from + 1);
+            Text("ACBits1to64", field(1, 64)); Text("ACBits65to128", field(65, 128)); Text("ACBits129to192", field(129, 192)); Text("ACBits193to203", field(193, 203));
+            string[][] fields = { new[] { "SignalType", "1", "3" }, new[] { "StartStopFlag", "17", "18" }, new[] { "UpdateFlag", "19", "20" },
+                new[] { "Identification", "21", "23" }, new[] { "InfoType", "55", "55" }, new[] { "EarthquakeInfoNum", "56", "56" },
+                new[] { "EarthquakeInfoID", "57", "57" }, new[] { "AlarmID", "58", "66" }, new[] { "AlarmState", "67", "67" },
+                new[] { "EarthquakeDepth", "91", "100" }, new[] { "OccurTime", "101", "110" } };
+            foreach (string[] f in fields) {
+                string value = field(int.Parse(f[1]), int.Parse(f[2]));
+                Text(f[0] + "Bits", value);
+                Text(f[0] == "EarthquakeInfoID" ? "EarthquakeInfoIdentification" : f[0] == "AlarmID" ? "AlarmIdentification" : f[0], Convert.ToInt64(value, 2).ToString());
+            }
+            Text("CurrTime", Convert.ToInt64(field(24, 54), 2).ToString());
+            Text("Position", Convert.ToInt64(field(68, 90), 2).ToString());
+            Text("AreaInfo", "0x" + Convert.ToInt64(field(56, 111), 2).ToString("X"));
         }
 
         /// <summary>Copies the measured channel amplitude response into the normalize reference trace.</summary>

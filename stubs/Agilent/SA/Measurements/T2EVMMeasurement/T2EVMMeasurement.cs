@@ -110,7 +110,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
             GpsaParameters.Int(d, ParameterNames.MaxRawDataFileNum, 100, 1, 10000);
             GpsaParameters.Bool(d, ParameterNames.DeleteAllRawDataFileFlag, false);
             GpsaParameters.Double(d, "MERvsTimeLimit", 30, 0, 100);
-            foreach (string count in new[] { "MERTotalNum", "MERTotalPoints", "MERFailedPoints", "NP2" })
+            foreach (string count in new[] { "MERTotalNum", "MERTotalPoints", "MERFailedPoints", "NP2", "CapturedFrames" })
                 GpsaParameters.Int(d, count, 0, 0, int.MaxValue);
             foreach (string result in new[] { "MERTotalTime_D", "MERTotalTime_H", "MERTotalTime_M", "MERTotalTime_S", "DataMER", "FCPEVM",
                 "PkToPkAmptdVsFreq", "PkToPkPhaseVsFreq", "PkToPkGroupDelayVsFreq", "PkToPkAmptdVsFreq2", "PkToPkPhaseVsFreq2", "PkToPkGroupDelayVsFreq2" })
@@ -282,6 +282,10 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
             Decode(plps);
             // The polar summary under the DVB-T2 names.
             Summarize("", "FrequencyError", "ClockErr");
+            NameImbalance("AIdB", "QE", "TimingSkew");
+            // The frames the demodulated symbols span, a P2 symbol and the set data symbols a frame.
+            int perFrame = d.SafeGet<IIntParameter>("Data Symbols").Value + 1;
+            SetInt("CapturedFrames", (d.SafeGet<IIntParameter>("NumDemodSymbols").Value + perFrame - 1) / perFrame);
             foreach (string[] n in new[] { new[] { "MagErr", "MagErms" }, new[] { "PErr", "PErms" }, new[] { "MagErrPk", "MagEpk" }, new[] { "PErrPk", "PEpk" } }) {
                 Result(d, n[0], d.SafeGet<IDoubleParameter>(n[1]).Value);
                 if (n[0].EndsWith("Pk")) Position(d, n[0] + "Pos", d.SafeGet<IIntParameter>(n[1] + "Pos").Value);
