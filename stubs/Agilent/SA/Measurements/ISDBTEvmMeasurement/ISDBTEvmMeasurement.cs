@@ -152,7 +152,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement {
             int segments = tsb ? Math.Max(1, counts[0] + counts[1] + counts[2]) : Segments;
             d.SafeGet<IIntParameter>("Segment Num").Value = segments;
             int perSeg = Math.Max(1, mer.Length / segments);
-            float[] segMer = new float[segments], segPk = new float[segments], segMag = new float[segments], segPhase = new float[segments], segMagRms = new float[segments];
+            float[] segMer = new float[segments], segPk = new float[segments], segMag = new float[segments], segPhase = new float[segments], segMagRms = new float[segments], segPhaseRms = new float[segments];
             int[] segMod = new int[segments];
             float[] segConfig = new float[4 * segments];
             for (int s = 0, layer = 0, used = 0; s < segments; s++) {
@@ -167,30 +167,32 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement {
                     sum += mer[c]; low = Math.Min(low, mer[c]); high = Math.Max(high, evms[c]); squares += evms[c] * evms[c];
                 }
                 segMagRms[s] = (float)Math.Sqrt(squares / perSeg / 2);
+                segPhaseRms[s] = (float)(Math.Asin(Math.Min(1, segMagRms[s] / 100.0)) * 180 / Math.PI);
                 segMer[s] = (float)(sum / perSeg);
                 segPk[s] = low;
                 segMag[s] = high / (float)Math.Sqrt(2);
                 segPhase[s] = (float)(Math.Asin(Math.Min(1, high / 100.0)) * 180 / Math.PI);
             }
-            float[] layerMer = new float[3], layerPk = new float[3], layerMag = new float[3], layerPhase = new float[3], layerMagRms = new float[3];
+            float[] layerMer = new float[3], layerPk = new float[3], layerMag = new float[3], layerPhase = new float[3], layerMagRms = new float[3], layerPhaseRms = new float[3];
             for (int l = 0, first = 0; l < 3; first += counts[l], l++) {
                 layerPk[l] = float.MaxValue;
                 for (int s = first; s < first + counts[l] && s < segments; s++) {
                     layerMer[l] += segMer[s] / counts[l];
                     layerMagRms[l] = (float)Math.Sqrt(layerMagRms[l] * layerMagRms[l] + segMagRms[s] * segMagRms[s] / counts[l]);
+                    layerPhaseRms[l] = (float)Math.Sqrt(layerPhaseRms[l] * layerPhaseRms[l] + segPhaseRms[s] * segPhaseRms[s] / counts[l]);
                     layerPk[l] = Math.Min(layerPk[l], segPk[s]);
                     layerMag[l] = Math.Max(layerMag[l], segMag[s]);
                     layerPhase[l] = Math.Max(layerPhase[l], segPhase[s]);
                 }
                 if (counts[l] == 0) layerPk[l] = 0;
             }
-            SetList("MERvsSegment", segMer); SetList("PkMERvsSegment", segPk); SetList("PkMagEvsSegment", segMag); SetList("PkPEvsSegment", segPhase); SetList("PEvsSegment", segPhase);
+            SetList("MERvsSegment", segMer); SetList("PkMERvsSegment", segPk); SetList("PkMagEvsSegment", segMag); SetList("PkPEvsSegment", segPhase); SetList("PEvsSegment", segPhaseRms);
             SetList("MagEvsSegment", segMagRms); SetList("MagEvsLayer", layerMagRms);
             SetList("MagEvsSuperSegment", new[] { (float)d.SafeGet<IDoubleParameter>("MagErms").Value });
-            SetList("MERvsLayer", layerMer); SetList("PkMERvsLayer", layerPk); SetList("PkMagEvsLayer", layerMag); SetList("PkPEvsLayer", layerPhase); SetList("PEvsLayer", layerPhase);
+            SetList("MERvsLayer", layerMer); SetList("PkMERvsLayer", layerPk); SetList("PkMagEvsLayer", layerMag); SetList("PkPEvsLayer", layerPhase); SetList("PEvsLayer", layerPhaseRms);
             // One super segment: the whole channel, of layers A to C.
             SetList("MERvsSuperSegment", new[] { (float)merAll }); SetList("PkMERvsSuperSegment", new[] { mer.Length > 0 ? mer[worstMer] : 0f });
-            SetList("PkMagEvsSuperSegment", new[] { Max(segMag) }); SetList("PkPEvsSuperSegment", new[] { Max(segPhase) }); SetList("PEvsSuperSegment", new[] { Max(segPhase) });
+            SetList("PkMagEvsSuperSegment", new[] { Max(segMag) }); SetList("PkPEvsSuperSegment", new[] { Max(segPhase) }); SetList("PEvsSuperSegment", new[] { (float)d.SafeGet<IDoubleParameter>("PErms").Value });
             d.SafeGet<SAListParameter<int>>("Modulation Per Seg").Value = segMod;
             d.SafeGet<SAListParameter<int>>("Modulation Per Layer").Value = mods;
             SetList("SegConfigV", segConfig);
