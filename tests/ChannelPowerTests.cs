@@ -394,5 +394,88 @@ namespace MeasPresentation.Tests {
             Assert.True(results.Visible);
             Assert.True(results.Width >= graph.Width * 0.9, "results " + results.Width + " px beside a graph of " + graph.Width + " px");
         }
+
+        // OBW: View/Display > Obw Boundaries shows the lower and upper OBW and x dB edges beside their names, as offsets
+        // from the center; Boundaries > Frequency turns them into absolute frequencies.
+        [Fact]
+        public void ObwBoundariesViewShowsTheEdgesAsOffsetsThenAbsolute() {
+            Session session = new Session("Agilent.SA.Measurements.OccupiedBW.ObwViewContainer");
+            var data = session.Measurement.DataDictionary;
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Obw Boundaries"));
+            session.Container.Redraw();
+            var display = (Agilent.SA.Graph.OccupiedBW.ObwBoundariesResultDisplay)session.Container.Controls.Find("m_ObwBoundariesResultMetrics", true).Single();
+            string[] Row(string name) => display.Lines.Single(l => l[0] == name);
+
+            Assert.Equal(((IParameter)data["OccupiedBWResult"]).FormattedValue, Row("Occupied Bandwidth")[1]);
+            Assert.Equal(((IParameter)data["LowerObwOffsetFrequency"]).FormattedValue, Row("OBW Offset Freq")[1]);
+            Assert.Equal(((IParameter)data["UpperXdBOffsetFrequency"]).FormattedValue, Row("x dB Offset Freq")[2]);
+
+            Assert.True(session.PressSoftKey("Frequency"));
+            session.Container.Redraw();
+            Assert.Equal(((IParameter)data["LowerObwAbsFrequency"]).FormattedValue, Row("OBW Frequency")[1]);
+            Assert.Equal(((IParameter)data["UpperXdBAbsFrequency"]).FormattedValue, Row("x dB Frequency")[2]);
+        }
+
+        private static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control c) {
+            return c.Controls.Cast<System.Windows.Forms.Control>().SelectMany(child => new[] { child }.Concat(Descendants(child)));
+        }
+
+        // Multi-carrier channel power: View/Display > Carrier Info lists the total power, PSD and RF bandwidth, each after its
+        // name, and leaves out the reference carrier lines the screen hides.
+        [Fact]
+        public void McChpCarrierInfoShowsTheTotalsAfterTheirNames() {
+            Session session = new Session("McChpViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Carrier Info"));
+            session.Container.Redraw();
+
+            string[][] lines = Descendants(session.Container).OfType<Agilent.SA.Graph.CarrierInfoDisplay>().Single().Lines;
+            Assert.Equal(new[] { "Total Power:", "Total PSD:", "RF BW:" }, lines.Select(l => l[0]));
+            Assert.StartsWith(((IParameter)session.Measurement.DataDictionary["ChannelPowerResult"]).FormattedValue + " / ", lines[0][1]);
+            Assert.StartsWith(((IParameter)session.Measurement.DataDictionary["PowerSpecralDensityResult"]).FormattedValue, lines[1][1]);
+        }
+
+        // CMMB channel power: View/Display > Shoulder Attenuation names each shoulder's attenuation, the left one the lower shoulder's.
+        [Fact]
+        public void CmmbChpShoulderViewNamesEachShouldersAttenuation() {
+            Session session = new Session("CMMBChpViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Shoulder Attenuation"));
+            session.Container.Redraw();
+
+            string[][] lines = Descendants(session.Container).OfType<Agilent.SA.Graph.ChannelPower.ChpShoulderResultDisplay>().Single(d => d.Visible).Lines;
+            Assert.Equal(new[] { "Shoulder Atten", "Left", "Right" }, lines.Take(3).Select(l => l[0]));
+            Assert.StartsWith(Value(session, "LowerShouAttenResult").ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " dB", lines[1][1]);
+        }
+
+        // Channel power and OBW: Marker > Normal, then Peak Search, puts marker 1 on the spectrum's highest point, and the
+        // readout gives that point's frequency and level; Delta then reads 0 dB from the reference left there.
+        [Theory]
+        [InlineData("ChpViewContainer")]
+        [InlineData("Agilent.SA.Measurements.OccupiedBW.ObwViewContainer")]
+        public void ChpMarkerPeakSearchPutsMarkerOneOnTheHighestPoint(string container) {
+            Session session = new Session(container);
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            session.Container.Redraw();
+
+            var graph = Descendants(session.Container).OfType<Agilent.SA.Graph.ChannelPower.ChpGraph>().First(g => g.Visible);
+            Agilent.SA.Graph.GraphMarker marker = graph.Markers[0];
+            double[] trace = marker.TraceData.Data;
+            int peak = System.Array.IndexOf(trace, trace.Max());
+            Assert.NotEqual(Agilent.SA.Graph.MarkerMode.Off, marker.Mode);
+            Assert.Equal(peak, marker.XIndex);
+            Assert.Equal(trace[peak], marker.Y, 3);
+            Assert.Equal(marker.TraceData.XStart + peak * marker.TraceData.XStep, graph.MarkerReadOut.FirstLineText.Value, 0);
+            Assert.Equal(trace[peak].ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " dBm", graph.MarkerReadOut.SecondLineText.FormatedString);
+
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Delta"));
+            session.Container.Redraw();
+            Assert.Equal("0.00 dB", graph.MarkerReadOut.SecondLineText.FormatedString);
+            Assert.Equal(peak, graph.Markers[1].XIndex);
+        }
     }
 }

@@ -1,6 +1,6 @@
-// Stand-in for the host's carrier information display of the multi-carrier channel power and SEM screens: the carrier
-// table, and with it the total power, PSD and RF bandwidth and the
-// reference powers (left and right carrier) and reference PSDs, each value drawn after its label.
+// Stand-in for the host's carrier information display of the multi-carrier channel power, ACP and SEM screens: the
+// carrier table, and above it the total power, PSD and RF bandwidth and the reference powers (left and right carrier)
+// and reference PSDs that are shown, a line each, each value after its name, in a font that keeps them in the pane.
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -22,38 +22,63 @@ namespace Agilent.SA.Graph {
         public Label RefPsdLeftLabel { get; } = new Label { Text = "Ref PSD:" };
         public Label RefPsdRightLabel { get; } = new Label { Text = "Ref PSD:" };
 
-        private readonly Label[] _fixed = { new Label { Text = "Total Power:" }, new Label { Text = "RF BW:" }, new Label { Text = "Ref Power:" } };
+        private readonly Label _totalPowerLabel = new Label { Text = "Total Power:" }, _rfBwLabel = new Label { Text = "RF BW:" };
 
         public CarrierInfoDisplay() {
             Controls.Add(CarrierInfoTable);
-            // Labels at the left of each value: row 1 the totals, row 2 the reference powers, row 3 the reference PSDs.
-            Place(_fixed[0], 0, 0); Place(TotalPsdLabel, 2, 0); Place(_fixed[1], 4, 0);
-            Place(_fixed[2], 0, 1); Place(CarrierNumLeftLabel, 2, 1); Place(CarrierNumRightLabel, 4, 1);
-            Place(RefPsdLeftLabel, 0, 2); Place(RefPsdRightLabel, 2, 2);
         }
 
         private static TextDisplay Value() {
             return new TextDisplay("", "") { UseExternalFormat = true, FormatedString = "---" };
         }
 
-        private void Place(Label label, int column, int row) {
-            label.ForeColor = Color.White;
-            label.BackColor = Color.Black;
-            label.AutoSize = true;
-            label.Location = new Point(10 + column * 150, 75 + row * 25);
-            Controls.Add(label);
+        /// <summary>The lines drawn above the table, each a name and its value, a line a shown value: the totals, then the
+        /// reference carriers' powers (after the carrier they are taken of) and PSDs.</summary>
+        public string[][] Lines {
+            get {
+                var lines = new System.Collections.Generic.List<string[]>();
+                System.Action<Label, Label, TextDisplay> add = (name, carrier, value) => {
+                    if (!value.Visible || (name != null && !name.Visible)) return;
+                    string of = carrier != null && carrier.Visible ? carrier.Text + "  " : "";
+                    lines.Add(new[] { name == null ? "" : name.Text, of + value.FormatedString });
+                };
+                add(_totalPowerLabel, null, TotalPowerValue);
+                add(TotalPsdLabel, null, TotalPsdValue);
+                add(_rfBwLabel, null, RfBwValue);
+                add(RefCarrierPowLabel, CarrierNumLeftLabel, RefPowLeftValue);
+                add(RefCarrierPowLabel.Visible ? null : RefCarrierPowLabel, CarrierNumRightLabel, RefPowRightValue);
+                add(RefPsdLeftLabel, null, RefPsdPowLeftValue);
+                add(RefPsdRightLabel, null, RefPsdPowRightValue);
+                return lines.ToArray();
+            }
         }
+
+        protected override bool ChannelPowerShown { get { return false; } }
 
         protected override void OnPaint(PaintEventArgs e) {
             base.OnPaint(e);
-            Font font = PenBrushFontFactory.GetFont("Arial", 10, FontStyle.Regular);
-            TextDisplay[,] values = { { TotalPowerValue, TotalPsdValue, RfBwValue }, { RefPowLeftValue, RefPowRightValue, null }, { RefPsdPowLeftValue, RefPsdPowRightValue, null } };
-            for (int row = 0; row < 3; row++)
-                for (int column = 0; column < 3; column++) {
-                    TextDisplay t = values[row, column];
-                    if (t == null || !t.Visible) continue;
-                    e.Graphics.DrawString(t.FormatedString, font, Brushes.White, 10 + (2 * column + 1) * 150, 75 + row * 25);
+            string[][] lines = Lines;
+            // The largest size (at most 11 pt) at which each line fits the width; the table takes the height below them.
+            Font font = null;
+            float name = 0;
+            for (float size = 11; size >= 6; size -= 0.5f) {
+                font = PenBrushFontFactory.GetFont("Arial", size, FontStyle.Regular);
+                name = 0;
+                float value = 0;
+                foreach (string[] line in lines) {
+                    name = System.Math.Max(name, e.Graphics.MeasureString(line[0], font).Width);
+                    value = System.Math.Max(value, e.Graphics.MeasureString(line[1], font).Width);
                 }
+                if (30 + name + value <= Width)
+                    break;
+            }
+            int table = System.Math.Max(Height / 3, Height - (int)(15 + lines.Length * font.Height * 1.4f));
+            if (CarrierInfoTable.Height != table)
+                CarrierInfoTable.Height = table;
+            for (int i = 0; i < lines.Length; i++) {
+                e.Graphics.DrawString(lines[i][0], font, Brushes.White, 10, 10 + i * font.Height * 1.4f);
+                e.Graphics.DrawString(lines[i][1], font, Brushes.White, 20 + name, 10 + i * font.Height * 1.4f);
+            }
         }
     }
 }

@@ -19,6 +19,8 @@ namespace Agilent.SA.Graph {
             RowHeadersVisible = false;
             foreach (string c in Columns)
                 base.Columns.Add(c.Replace(" ", ""), c);
+            // The density column shows only where the screen turns it on (a PSD measurement), as it fills it only then.
+            CarrierPSDVisible = false;
             UpdateHeader();
         }
 

@@ -102,6 +102,9 @@ namespace Agilent.SA.Graph.ChannelPower {
                 }
                 if (MarkerReadOut.FirstLineText.UseExternalFormat)
                     e.Graphics.DrawString(MarkerReadOut.FirstLineText.FormatedString + " " + MarkerReadOut.SecondLineText.FormatedString, Font, b, r.Right - 220, 2);
+                else if (Markers.Exists(m => m.Mode != Agilent.SA.Graph.MarkerMode.Off))
+                    // The selected marker's frequency (the value its handler gives) and its Y readout.
+                    e.Graphics.DrawString("Mkr" + SelectedMarker + " " + Keysight.SA.Data.UnitFormat.Format(MarkerReadOut.FirstLineText.Value, "Hz") + " " + MarkerReadOut.SecondLineText.FormatedString, Font, b, r.Right - 220, 2);
             }
         }
 

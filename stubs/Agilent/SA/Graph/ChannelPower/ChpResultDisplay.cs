@@ -34,9 +34,13 @@ namespace Agilent.SA.Graph.ChannelPower {
         /// <summary>Whether the density fails its limit (drawn red).</summary>
         public bool SetPSDFail { get { return _psdFail; } set { _psdFail = value; Invalidate(); } }
 
+        /// <summary>Whether the channel power and density lines are drawn: not by the displays built on this one that
+        /// show other results (carrier info, shoulder attenuation), which src/ never hands a channel power.</summary>
+        protected virtual bool ChannelPowerShown { get { return true; } }
+
         protected override void OnPaint(PaintEventArgs e) {
             base.OnPaint(e);
-            if (!AnnotationOn) return;
+            if (!AnnotationOn || !ChannelPowerShown) return;
             Font font = PenBrushFontFactory.GetFont("Arial", 14, FontStyle.Bold);
             Brush red = PenBrushFontFactory.GetSolidBrush(Color.Red);
             e.Graphics.DrawString("Channel Power  " + ChannelPower.FormatedString + " / " + _integBw.ToString("0.###", CultureInfo.InvariantCulture) + " " + IntegBwUnit, font, _powerFail ? red : WhiteBrush, 10, 10);

@@ -41,17 +41,40 @@ namespace Agilent.SA.Graph.ChannelPower {
         public TextDisplay LeftMaxShouPower { get; } = new TextDisplay("Left Max", "dBm") { UseExternalFormat = true, FormatedString = "---" };
         public TextDisplay RightMaxShouPower { get; } = new TextDisplay("Right Max", "dBm") { UseExternalFormat = true, FormatedString = "---" };
 
+        protected override bool ChannelPowerShown { get { return false; } }
+
+        /// <summary>The lines drawn, each a name and its value: the attenuations, then the settings they were measured with.</summary>
+        public string[][] Lines {
+            get {
+                string f = "0.00", g = "0.###";
+                System.Func<double, string, string> v = (x, fmt) => x.ToString(fmt, CultureInfo.InvariantCulture);
+                return new[] {
+                    new[] { "Shoulder Atten", v(_overall, f) + " " + ShoulderUnit },
+                    new[] { "Left", v(_left, f) + " " + LeftShoulderUnit + "   at " + v(_leftFreq, g) + " " + LeftMaxShouUnit },
+                    new[] { "Right", v(_right, f) + " " + RightShoulderUnit + "   at " + v(_rightFreq, g) + " " + RightMaxShouUnit },
+                    new[] { "Center", v(CenterFreq, g) + " " + CenterFreqUnit },
+                    new[] { "Span", v(Span, g) + " " + SpanUnit },
+                    new[] { ResBWLabelString, v(ResBW, g) + " " + ResBWUnit },
+                    new[] { VBWLabelString, v(VBW, g) + " " + VBWUnit },
+                    new[] { SweepTimeLabelString, v(SweepTime, g) + " " + SweepTimeUnit },
+                };
+            }
+        }
+
         protected override void OnPaint(PaintEventArgs e) {
             base.OnPaint(e);
             if (!AnnotationOn) return;
             Font font = PenBrushFontFactory.GetFont("Arial", 12, FontStyle.Bold);
-            string f = "0.00";
-            e.Graphics.DrawString("Shoulder Atten  " + _overall.ToString(f, CultureInfo.InvariantCulture) + " " + ShoulderUnit, font, WhiteBrush, 10, 10);
-            e.Graphics.DrawString("Left  " + _left.ToString(f, CultureInfo.InvariantCulture) + " " + LeftShoulderUnit + "   at " + _leftFreq.ToString("0.###", CultureInfo.InvariantCulture) + " " + LeftMaxShouUnit, font, WhiteBrush, 10, 35);
-            e.Graphics.DrawString("Center " + CenterFreq.ToString("0.###", CultureInfo.InvariantCulture) + " " + CenterFreqUnit + "   Span " + Span.ToString("0.###", CultureInfo.InvariantCulture) + " " + SpanUnit
-                + "   " + ResBWLabelString + " " + ResBW.ToString("0.###", CultureInfo.InvariantCulture) + " " + ResBWUnit + "   " + VBWLabelString + " " + VBW.ToString("0.###", CultureInfo.InvariantCulture) + " " + VBWUnit
-                + "   " + SweepTimeLabelString + " " + SweepTime.ToString("0.###", CultureInfo.InvariantCulture) + " " + SweepTimeUnit, font, WhiteBrush, 10, 85);
-            e.Graphics.DrawString("Right " + _right.ToString(f, CultureInfo.InvariantCulture) + " " + RightShoulderUnit + "   at " + _rightFreq.ToString("0.###", CultureInfo.InvariantCulture) + " " + RightMaxShouUnit, font, WhiteBrush, 10, 60);
+            string[][] lines = Lines;
+            float name = 0;
+            foreach (string[] line in lines)
+                name = System.Math.Max(name, e.Graphics.MeasureString(line[0], font).Width);
+            for (int i = 0; i < lines.Length; i++) {
+                // A gap between the attenuations and the settings.
+                float y = 10 + i * 25 + (i >= 3 ? 15 : 0);
+                e.Graphics.DrawString(lines[i][0], font, WhiteBrush, 10, y);
+                e.Graphics.DrawString(lines[i][1], font, WhiteBrush, 20 + name, y);
+            }
         }
     }
 }

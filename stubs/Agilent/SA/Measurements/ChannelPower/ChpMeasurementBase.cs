@@ -71,6 +71,12 @@ namespace Agilent.SA.Measurements.ChannelPower {
             d["MarkerXValue"] = new FrequencyParameterArray("MarkerXValue", 12, 1e9, GpsaParameters.MinFrequency, GpsaParameters.MaxFrequency);
             d["MarkerXPosition"] = new DoubleParameterArray("MarkerXPosition", 12, 0, 0, 100000);
             d["MarkerYValue"] = new AmplitudeParameterArray("MarkerYValue", 12, 0, -1000, 1000);
+            // What the marker panel sets: each marker's type, the marker a delta marker is taken from (the next one), coupling.
+            d["MarkerTypeEnum"] = new EnumParameterArray("MarkerTypeEnum", 12, typeof(MarkerDepInfos.MarkerType), MarkerDepInfos.MarkerType.Off);
+            IntParameterArray references = new IntParameterArray("ReferenceTo", 12, 2, 1, 12);
+            for (int i = 0; i < 12; i++) references[i].Value = i == 11 ? 1 : i + 2;
+            d["ReferenceTo"] = references;
+            GpsaParameters.Bool(d, "CoupleMarkers", false);
             d["ResultTraceArray"] = new SAListParameterArray<float>("ResultTraceArray", 1);
             d["GateViewTrace"] = new SAListParameter<float>("GateViewTrace");
             d["GateSyncTrace"] = new SAListParameter<float>("GateSyncTrace");
@@ -113,9 +119,14 @@ namespace Agilent.SA.Measurements.ChannelPower {
                 p.AfterValueChanged += (s, e) => Compute();
                 _settings.Add(p);
             }
-            MarkerHandler = new ChpMarkerDataHandler(this);
+            MarkerHandler = CreateMarkerHandler();
             RememberPresets();
             Compute();
+        }
+
+        /// <summary>The markers' data: the channel power graph calls a normal marker Discrete and a delta marker Delta.</summary>
+        protected virtual ChpMarkerDataHandler CreateMarkerHandler() {
+            return new ChpMarkerDataHandler(this, MarkerDepInfos.MarkerType.Discrete, MarkerDepInfos.MarkerType.Delta);
         }
 
         protected virtual bool IsResult(string name) {
@@ -145,6 +156,7 @@ namespace Agilent.SA.Measurements.ChannelPower {
                     ResultTraceHolder.Span = ((IFrequencyParameter)d["Span"]).Value;
                     ((SAListParameterArray<float>)d["ResultTraceArray"])[0].Value = values;
                     ComputeResults(data, ResultTraceHolder.StartFrequency, ResultTraceHolder.Span);
+                    MarkerHandler?.Refresh();
                     // The gate view's time trace: a burst at the level seen at the center frequency, the span's lowest level outside it.
                     double floor = double.MaxValue;
                     foreach (double v in data) floor = Math.Min(floor, v);

@@ -70,6 +70,11 @@ namespace Agilent.SA.Measurements.OccupiedBW {
             Start();
         }
 
+        /// <summary>The OBW graph calls a normal marker TraceData and a delta marker Reference.</summary>
+        protected override Agilent.SA.Measurements.ChannelPower.ChpMarkerDataHandler CreateMarkerHandler() {
+            return new Agilent.SA.Measurements.ChannelPower.ChpMarkerDataHandler(this, MarkerDepInfos.MarkerType.TraceData, MarkerDepInfos.MarkerType.Reference);
+        }
+
         /// <summary>The measurement of the mode named modeName (the name of its dictionary's parent, the mode's own).</summary>
         public ObwMeasurement(MeasMode mode, string modeName) : this(mode) {
             ((DataDictionary)DataDictionary).Parent = new DataDictionary(modeName);
