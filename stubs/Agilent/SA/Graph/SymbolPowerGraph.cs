@@ -1,5 +1,6 @@
 // Stand-in for the host's symbol (chip) power graph: a draw engine graph of the power of each symbol or chip,
-// with the slot boundary lines (the first slot's offset and the slot interval) drawn over it.
+// with the slot boundary lines (the first slot's offset and the slot interval) drawn over it; the X axis edges read
+// the symbols the graph's edge texts are given (the graph spans chips), with no unit.
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -8,6 +9,7 @@ namespace Agilent.SA.Graph {
     public class SymbolPowerGraph : Xsa.Presentation.DrawEngineBase.GTCDrawEngineAdapter {
         public SymbolPowerGraph() : base(2) {
             Name = "SymbolPowerGraph";
+            XUnit = "";
         }
 
         public SlotLine SlotLineOffset { get; } = new SlotLine();
@@ -15,6 +17,8 @@ namespace Agilent.SA.Graph {
         public Label XAxisTitle { get; } = new Label();
 
         protected override void OnPaint(PaintEventArgs e) {
+            LowerLeftText = double.IsNaN(XLeftText.Value) ? null : XLeftText.Value.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture);
+            LowerRightText = double.IsNaN(XRightText.Value) ? null : XRightText.Value.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture);
             base.OnPaint(e);
             double span = StopX - StartX;
             if (span <= 0) return;
