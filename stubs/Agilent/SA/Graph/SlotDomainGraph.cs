@@ -1,10 +1,17 @@
 // Stand-in for the host's slot domain graph: a result per slot (EVM, code domain error, frequency error) drawn
-// as lines and points across the slots, with the first slot's number and the selected result as texts.
+// as lines and points across the slots, with the first slot's number and the selected result as texts; the X axis
+// counts slots (no unit), the Y reference reads the unit of its type.
 namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public class SlotDomainGraph : Xsa.Presentation.DrawEngineBase.GTCDrawEngineAdapter {
         public SlotDomainGraph() : base(3) {
             Name = "SlotDomainGraph";
+            XUnit = "";
+        }
+
+        protected override void OnPaint(System.Windows.Forms.PaintEventArgs e) {
+            YUnit = EvmTimeDomainGraph.UnitText(YRef.UnitType);
+            base.OnPaint(e);
         }
 
         private double _slotNumber;

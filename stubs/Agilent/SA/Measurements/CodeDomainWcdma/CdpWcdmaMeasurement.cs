@@ -91,7 +91,8 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma {
                 bool power = g.StartsWith("CodeDomainPower") || g.StartsWith("SymbolPower");
                 Double(d, DisplayNameStrings.YScaleDiv + g, power ? 10 : g == DisplayNameStrings.CodeDomainError ? 5 : 2, 0.01, 100);
                 Double(d, DisplayNameStrings.YScaleRef + g, power ? 0 : g == DisplayNameStrings.CodeDomainError ? -20 : 20, -1000, 1000);
-                Choice(DisplayNameStrings.YScaleRefPos + g, YRefPosition.Top);
+                // The symbol power graph puts its reference on the top line for MIN, the others for Top.
+                Choice(DisplayNameStrings.YScaleRefPos + g, g.StartsWith("SymbolPower") ? YRefPosition.MIN : YRefPosition.Top);
                 Bool(d, DisplayNameStrings.YScaleAuto + g, true);
                 Double(d, DisplayNameStrings.XScaleDiv + g, 10, 0.1, 38400);
                 Double(d, DisplayNameStrings.XScaleRef + g, 0, -38400, 38400);

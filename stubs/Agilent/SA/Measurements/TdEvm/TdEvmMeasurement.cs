@@ -1,6 +1,7 @@
 // Stand-in for the host's TD-SCDMA EVM measurement: the QPSK EVM measurement's chip model at the TD-SCDMA chip rate
 // (1.28 Mcps, 864 chips a slot), its results also under the names the TD-SCDMA EVM screen reads, with the slot's
-// code domain, powers and captured RF computed from the same chips and the analysis time slot.
+// code domain computed from the same chips and the analysis time slot; the subframe's slots (each at its own level)
+// give the capture time summary's powers and the captured RF envelope.
 using System;
 using System.Linq;
 using Agilent.SA.InstInterfaces;
@@ -16,6 +17,9 @@ namespace Agilent.SA.Measurements.TdEvm {
             ((IFrequencyParameter)d["ChipRate"]).Value = 1.28e6;
             ((IFrequencyParameter)d["InfoBw"]).Value = 1.6e6;
             ((IIntParameter)d["MeasInterval"]).Value = 864;
+            // The error graphs span the slot's chips, ten divisions.
+            foreach (string g in new[] { "Evm", "Mag", "Phase" })
+                ((IDoubleParameter)d["XScaleDiv" + g]).Value = 86.4;
             Enum(d, "ViewSwitch", ViewSelect.IQPOLAR);
             Enum(d, "VecAndConstln", VecConstlnEnum.Vector);
             Enum(d, "Analysis TimeSlot", TdPvT.PvTSlot.TS0);
@@ -41,7 +45,7 @@ namespace Agilent.SA.Measurements.TdEvm {
             Bool(d, "YScaleAutoCdp", true);
             Bool(d, "YScaleAutoCapTimeDataTrace", true);
             Bool(d, "Pass/Fail Result", true);
-            Time(d, "XScaleDivCapTimeDataTrace", 675e-6, 1e-9, 1);
+            Time(d, "XScaleDivCapTimeDataTrace", 500e-6, 1e-9, 1); // the 5 ms subframe over ten divisions
             Time(d, "XScaleRefCapTimeDataTrace", 0, -1, 1);
             Enum(d, "XScaleRefPosCapTimeDataTrace", XRefPosition.LeftEdge);
             Rel(d, "YScaleDivCapTimeDataTrace", 10, 0.1, 20);
@@ -73,6 +77,14 @@ namespace Agilent.SA.Measurements.TdEvm {
             foreach (string key in new[] { "EMS EVM", "Peak EVM", "Freq Error", "Peak CDE", "Rho" })
                 ((IParameterArray)d[key]).AfterValueChanged += (s, e) => MeasureSlot();
         }
+
+        /// <summary>The slots of the capture time summary, in its order, with their first chip in the subframe and their length.</summary>
+        private static readonly TdPvT.PvTSlot[] SummarySlots = { TdPvT.PvTSlot.TS0, TdPvT.PvTSlot.DwPTS, TdPvT.PvTSlot.UpPTS, TdPvT.PvTSlot.TS1,
+            TdPvT.PvTSlot.TS2, TdPvT.PvTSlot.TS3, TdPvT.PvTSlot.TS4, TdPvT.PvTSlot.TS5, TdPvT.PvTSlot.TS6 };
+        private static readonly int[] SlotStartChip = { 0, 864, 1056, 1216, 2080, 2944, 3808, 4672, 5536 };
+        private static readonly int[] SlotChips = { 864, 96, 160, 864, 864, 864, 864, 864, 864 };
+        private const int SubframeChips = 6400;
+        private const double FloorDbm = -90;
 
         public new TdscdmaEvmMarkerDataHandler MarkerDataHandler { get; private set; }
 
@@ -129,14 +141,36 @@ namespace Agilent.SA.Measurements.TdEvm {
                 Set(d, "Channel List Cde In Db Vector", new double[] { cdp.Where((v, c) => c != active).DefaultIfEmpty(-100).Max() });
                 Set(d, "PhaseShiftForChannel", new double[] { 0 });
                 Set(d, "Cdp Midamble Shift Vector", new double[] { 0 });
-                // Powers of the slot: data halves and the midamble at the slot's level.
-                Set(d, "Data Power1 Vector", new[] { refLevel });
-                Set(d, "Data Power2 Vector", new[] { refLevel });
-                Set(d, "Midamble Power Vector", new[] { refLevel });
-                Set(d, "Total Power Vector", new[] { refLevel });
-                Set(d, "Time Offset Vector", new[] { slot * 675e-6 });
-                // Captured RF: the envelope of the chips in dBm around the slot's level.
-                Set(d, "Captured RF", i.Select((v, k) => refLevel + 10 * Math.Log10(Math.Max(1e-10, v * v + q[k] * q[k]))).ToArray());
+                // The subframe: each slot at its own level (-10 dBm less 3 dB a place in the slot order), its chips those
+                // just measured. Per slot of the summary (TS0, DwPTS, UpPTS, TS1..TS6): total power, the two data parts
+                // (352 chips each) and the midamble (144 chips) between them, and its start in chips from the subframe's.
+                double[] total = new double[SummarySlots.Length], dataL = new double[SummarySlots.Length], mid = new double[SummarySlots.Length],
+                    dataR = new double[SummarySlots.Length], start = new double[SummarySlots.Length];
+                double[] envelope = new double[SubframeChips];
+                for (int k = 0; k < SubframeChips; k++)
+                    envelope[k] = FloorDbm;
+                Func<int, int, double> chipPower = (from, count) => 10 * Math.Log10(Math.Max(1e-10,
+                    Enumerable.Range(from, count).Average(k => i[k % n] * i[k % n] + q[k % n] * q[k % n])));
+                for (int r = 0; r < SummarySlots.Length; r++) {
+                    double level = -10 - 3 * (int)SummarySlots[r];
+                    int first = SlotStartChip[r], length = SlotChips[r];
+                    start[r] = first;
+                    total[r] = level + chipPower(0, length);
+                    bool traffic = length == 864;
+                    dataL[r] = traffic ? level + chipPower(0, 352) : double.NaN;
+                    mid[r] = traffic ? level + chipPower(352, 144) : double.NaN;
+                    dataR[r] = traffic ? level + chipPower(496, 352) : double.NaN;
+                    for (int k = 0; k < length && first + k < SubframeChips; k++)
+                        envelope[first + k] = level + 10 * Math.Log10(Math.Max(1e-10, i[k % n] * i[k % n] + q[k % n] * q[k % n]));
+                }
+                Set(d, "Data Power1 Vector", dataL);
+                Set(d, "Data Power2 Vector", dataR);
+                Set(d, "Midamble Power Vector", mid);
+                Set(d, "Total Power Vector", total);
+                Set(d, "Time Offset Vector", start);
+                // Captured RF: the subframe's envelope in dBm, a sample a chip.
+                Set(d, "Captured RF", envelope);
+                ((IDoubleParameter)d["Actural Sample Interval"]).Value = 1 / 1.28e6;
                 // Scalar results: each result's average and maximum (one measurement: both alike), laid out as ScalarResultListEnum.
                 double rmsEvm = scalar.Length > 0 ? scalar[0] : 0;
                 double peakCde = cdp.Where((v, c) => c != active).DefaultIfEmpty(-100).Max();

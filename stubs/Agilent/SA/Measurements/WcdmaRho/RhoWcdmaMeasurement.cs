@@ -108,7 +108,7 @@ namespace Agilent.SA.Measurements.WcdmaRho {
             }
             foreach (string g in new[] { "CDE/EVM", "CDE/FreqError", "CDE" }) {
                 Bool(d, "Y Scale Auto " + g, true);
-                Choice("Y Scale RefPos " + g, YRefPosition.Top);
+                Choice("Y Scale RefPos " + g, YRefPosition.Bottom); // the member the Y Scale panel labels Top
             }
             Double(d, "Y Scale Div CDE/EVM", 2, 0.01, 100);
             Double(d, "Y Scale Div CDE/FreqError", 20, 0.01, 1000);
