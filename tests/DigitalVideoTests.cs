@@ -312,5 +312,23 @@ namespace MeasPresentation.Tests {
             session.PressHardKey("Amplitude");
             Assert.Equal("dBmV", session.Panel.VisibleKeys.First(k => k.Label == "Y Axis Unit").StateText);
         }
+
+        // The DVB-T2 Numeric Results view shows the EVM and MER of each kind of cell (data, L1-pre, continual pilots),
+        // each computed from the demodulated cells of that kind.
+        [Fact]
+        public void T2NumericResultsShowEachCellKindsErrors() {
+            Session session = new Session("T2EVMViewContainer");
+            IDataDictionary data = session.Measurement.DataDictionary;
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Numeric Results"));
+            session.Container.Redraw();
+            var summary = ReadbackTests.AllControls(session.Container).OfType<Agilent.SA.Graph.DVBT2ResultMetricsSummary>().Single();
+            foreach (var shown in new[] { new { Label = summary.EVMData, Name = "DataEVM" }, new { Label = summary.EVML1Pre, Name = "L1PreEVM" },
+                new { Label = summary.MERContPilot, Name = "CPMER" } }) {
+                Assert.NotEqual("", shown.Label.Text);
+                Assert.Equal(((IParameter)data[shown.Name]).FormattedValue, shown.Label.Text);
+            }
+            Assert.InRange(((IDoubleParameter)data["L1PreMER"]).Value, 20, 60);
+        }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the host's DVB-T2 L1 signalling display: the P1, L1-pre and L1-post fields the callers write, laid out by
-// FieldMetricsDisplay in named lines (two fields a line; a failed CRC's flag), and the PLPs' rows handed in, in a scrolling table.
+// FieldMetricsDisplay in named lines (two fields a line; a failed CRC's flag), and the PLPs' rows handed in, in a scrolling table (under the two heading rows the presentation writes).
 using System.Windows.Forms;
 
 namespace Agilent.SA.Graph {
@@ -9,7 +9,7 @@ namespace Agilent.SA.Graph {
             L1PreS2_Preambles, L1_FEC, NetworkID, PAPR, PLPNum, PilotPattern, RFNum, S1_P2Type, S2_FFTSize, S2_Preambles, SubSliceIntvl, SubSlices, T2Frames,
             T2SysID, TxInput, Version;
         public Panel m_Border, m_Border1, m_Border2;
-        public ScrollingListView L1Signalling_PLPTable = new ScrollingListView { Width = 820, Height = 200, BackColor = System.Drawing.Color.Black, ForeColor = System.Drawing.Color.White, Dock = DockStyle.None };
+        public ScrollingListView L1Signalling_PLPTable = new ScrollingListView { HeaderStyle = ColumnHeaderStyle.None, Width = 820, Height = 200, BackColor = System.Drawing.Color.Black, ForeColor = System.Drawing.Color.White, Dock = DockStyle.None };
 
         public DVBT2L1Signalling() {
             foreach (string column in new[] { "ID", "Type", "Payload", "Group ID", "FEC Type", "Mod", "Rotation", "Code Rate", "FEC Blocks", "Start", "Time IL", "IL Type", "Static" })

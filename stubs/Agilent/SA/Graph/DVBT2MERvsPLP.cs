@@ -1,12 +1,12 @@
 // Stand-in for the host's DVB-T2 MER by PLP display: the captured frames field on its named line and the PLPs' rows
-// handed in, in a scrolling table.
+// handed in, in a scrolling table (its first row, the headings the presentation writes, heads it).
 using System.Windows.Forms;
 
 namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public class DVBT2MERvsPLP : FieldMetricsDisplay {
         public Label TotalCapturedFrames;
-        public ScrollingListView MERvsPLPTable = new ScrollingListView { Width = 640, Height = 200, BackColor = System.Drawing.Color.Black, ForeColor = System.Drawing.Color.White, Dock = DockStyle.None };
+        public ScrollingListView MERvsPLPTable = new ScrollingListView { HeaderStyle = ColumnHeaderStyle.None, Width = 640, Height = 200, BackColor = System.Drawing.Color.Black, ForeColor = System.Drawing.Color.White, Dock = DockStyle.None };
 
         public DVBT2MERvsPLP() {
             foreach (string column in new[] { "PLP ID", "Avg MER", "Peak MER", "Frames" })

@@ -24,6 +24,7 @@ namespace Agilent.SA.Graph {
             Row("", new Label { Height = 18 }, Named("Current Time"), CurrTimeVal);
             Row("B55", B55Value, Named("Info Type"), InfoTypeVal);
             Row("B56-111", new Label { Height = 18 }, b56tob111Info, DetailedInfoValue, AreaInfoVal);
+            DetailedInfoValue.Width = 240;
             Row(Named(b56_label, "B56"), B56Value, Named(EarthquakeInfoNum, "Quake Info No."), EarthquakeInfoNumVal);
             Row(Named(b57_label, "B57"), B57Value, Named(EarthquakeInfoID, "Quake Info ID"), EarthquakeInfoIDVal);
             Row(Named(b58to66_label, "B58-66"), B58to66Value, Named(AlarmIdentification, "Alarm ID"), AlarmIdentificationVal);

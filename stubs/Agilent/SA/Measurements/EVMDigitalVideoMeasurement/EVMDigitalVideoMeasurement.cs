@@ -39,6 +39,11 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement {
             GpsaParameters.Enum(d, "HPCodeRate", enumCodeRate.HP_Two_divide_Three);
             GpsaParameters.Enum(d, "LPCodeRate", enumCodeRate.LP_Two_divide_Three);
             GpsaParameters.Enum(d, "Alpha", enumAlpha.Alpha1);
+            // The code rates, guard intervals and FFT sizes read as the TPS writes them (2/3, 1/4, 2K).
+            Label(d, "HPCodeRate", CodeRate);
+            Label(d, "LPCodeRate", CodeRate);
+            Label(d, "Guard Interval", m => "1/" + (int)m);
+            Label(d, "FFT Size", m => (int)m / 1024 + "K");
             GpsaParameters.Enum(d, "InnerInterlvType", enumInnerInterleaver.Native);
             GpsaParameters.Enum(d, "BERCountType", enumBERCountType.HPBeforeRS);
             GpsaParameters.Enum(d, "PayloadType", enumPayload.NullPacket);
@@ -251,6 +256,11 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement {
                 Set("dvb" + priority + "PacketErrNum", 0);
                 Set("dvb" + priority + "PacketErrRate", 0);
             }
+        }
+
+        private static void Label(IDataDictionary d, string name, Func<object, string> label) {
+            foreach (EnumMemberInfo info in d.SafeGet<EnumParameter>(name).Members.GetEnumMemberInfo())
+                info.DisplayName = label(info.Member);
         }
 
         private static string CodeRate(object rate) {

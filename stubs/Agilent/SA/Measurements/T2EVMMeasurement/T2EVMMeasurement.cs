@@ -69,15 +69,22 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
             GpsaParameters.Int(d, "FEC Block Num", 200, 1, 1023);
             GpsaParameters.Int(d, "Time IL Len", 3, 0, 255);
             GpsaParameters.Int(d, "CellID", 0, 0, 65535);
-            GpsaParameters.Double(d, "MinLDPCIterNum", 50, 1, 100);
+            GpsaParameters.Double(d, "MinLDPCIterNum", 0, -1e15, 1e15);
             GpsaParameters.Double(d, "Aperture", 16, 1, 1000);
             GpsaParameters.Double(d, "BERBitCount", 1e6, 1e3, 1e12);
-            GpsaParameters.Double(d, "TrigDelayNAvg", 0, -1, 1);
+            GpsaParameters.Double(d, "TrigDelayNAvg", 0, -1e15, 1e15);
             GpsaParameters.Freq(d, "SampleRate", 64e6 / 7, 1e6, 100e6);
             foreach (string flag in new[] { "SampleRateState", "BlindEqualizationFlag", "DVB-T2 Auto Tune Flag", "DecodingState", "DecodingStateAutoStart",
                 "FrameTracking", "MERvsTimeState", "MERMonitorAutoStart", "MERLimitLineState", "MEROverflowFlag", "NormalizeState", "RefTraceDisplay",
                 "Bar Graph On", "P1CheckFlag", "L1PreCRCCheckFlag", "L1PostCRCCheckFlag", "L1DecodeErrFlag" })
                 GpsaParameters.Bool(d, flag, flag == "FrameTracking");
+            // The errors of each kind of cell, the BER of the decoded PLP and the trigger delay.
+            foreach (string result in new[] { "DataEVM", "L1PreEVM", "L1PreMER", "L1PostEVM", "L1PostMER", "CPEVM", "CPMER", "SPEVM", "SPMER",
+                "P2PilotEVM", "P2PilotMER", "FCPMER", "ErrBitsBeforeLDPC", "InfoBitsBeforeLDPC", "BERBeforeLDPC", "ErrBitsBeforeBCH", "InfoBitsBeforeBCH",
+                "BERBeforeBCH", "ErrBitsAfterBCH", "InfoBitsAfterBCH", "BERAfterBCH", "ErrPackets", "InfoPackets", "PacketErrRate", "AvgLDPCIterNum",
+                "CurrLDPCIterNum", "MaxLDPCIterNum", "L1PreCurrLDPCIterNum", "L1PostCurrLDPCIterNum" })
+                GpsaParameters.Double(d, result, 0, -1e15, 1e15);
+            GpsaParameters.Time(d, "TrigDelay", 0, -1, 1);
             foreach (string flag in new[] { "DataConstlnFlag", "PilotConstlnFlag", "L1PreConstlnFlag", "L1PostConstlnFlag" })
                 GpsaParameters.Bool(d, flag, true);
             GpsaParameters.Enum(d, "DispViewType", ViewType.PolarDiagram);
@@ -133,10 +140,18 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
             GpsaParameters.Enum(d, "PAPR_B", enumPAPR.None);
             GpsaParameters.Enum(d, "PilotPattern_B", enumPilotPattern.PP2);
             GpsaParameters.Enum(d, "L1PostMod_B", enumL1PostMod.QAM16);
+            // The decoded FFT size and guard interval read as the signalling gives them (8K, 1/8).
+            foreach (EnumMemberInfo info in d.SafeGet<EnumParameter>("FFTSize_B").Members.GetEnumMemberInfo())
+                info.DisplayName = (int)info.Member / 1024 + "K";
+            foreach (EnumMemberInfo info in d.SafeGet<EnumParameter>("GI_B").Members.GetEnumMemberInfo())
+                if (info.Member.ToString().StartsWith("GAURDINTERVAL_")) info.DisplayName = info.Member.ToString().Substring(14).Replace('_', '/');
             foreach (string flag in new[] { "CarrMode_B", "Mixed_B", "S2_Mixed_B", "L1PostExt_B" })
                 GpsaParameters.Bool(d, flag, false);
-            foreach (string number in new[] { "S2_FFTSize_B", "T2Version_B", "L1PostCodeRate_B", "L1PostFEC_B", "PLPNum_B" })
-                GpsaParameters.Int(d, number, 0, 0, 65535);
+            foreach (string number in new[] { "S2_FFTSize_B", "T2Version_B", "L1PostCodeRate_B", "L1PostFEC_B", "PLPNum_B", "NetworkID", "T2SystemID",
+                "T2Frames_B", "DataSymbols_B", "RFNum_B", "SubSlices_B", "SubSliceIntvl_B" })
+                GpsaParameters.Int(d, number, 0, 0, int.MaxValue);
+            foreach (string text in new[] { "S1_P2Type_B", "P2Type_B", "TxInput_B" })
+                GpsaParameters.Str(d, text, "");
             d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", MarkerDataHandler.MARKER_NUM, typeof(MarkerTrace), MarkerTrace.PolarTrace);
             RememberPresets();
             MarkerDataHandler = new MarkerDataHandler(d);
@@ -196,7 +211,8 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
             int dataPoints = 0;
             for (int n = 0; n < kinds.Length; n++) {
                 int c = n % carriers, sym = n / carriers;
-                kinds[n] = sym == 0 ? 0 : c == 0 || c == carriers - 1 ? 2 : c % (dx[pattern] * dy[pattern]) == dx[pattern] * (sym % dy[pattern]) ? 1
+                kinds[n] = sym == 0 ? (c % 3 == 0 ? 0 : c - c / 3 - 1 < L1PreCells ? 4 : 5)
+                    : c == 0 || c == carriers - 1 ? 2 : c % (dx[pattern] * dy[pattern]) == dx[pattern] * (sym % dy[pattern]) ? 1
                     : c % 48 == 0 ? 3 : 6;
                 if (kinds[n] == 6) dataPoints++;
             }
@@ -213,8 +229,24 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
             SetList("IqSpecialRef", special.ToArray());
             SetInt("NP2", carriers);
             double evm = d.SafeGet<IDoubleParameter>("dtmbEVM").Value, merAll = -20 * Math.Log10(Math.Max(evm / 100, 1e-15));
-            Set("DataMER", merAll);
-            Set("FCPEVM", evm);
+            // Each kind of cell's EVM and MER over its own points: the data, the L1-pre and L1-post cells and the P2 pilots
+            // of the P2 symbol, the continual and scattered pilots, and the frame closing symbol's pilots (the last one).
+            int symbols = kinds.Length / Math.Max(1, carriers);
+            Func<int, int, int> kind = (s, c) => s * carriers + c < kinds.Length ? (int)kinds[s * carriers + c] : -1;
+            string[][] parts = { new[] { "Data", "6" }, new[] { "L1Pre", "4" }, new[] { "L1Post", "5" }, new[] { "CP", "3" }, new[] { "SP", "1" }, new[] { "P2Pilot", "0" } };
+            foreach (string[] part in parts) {
+                int k = int.Parse(part[1]);
+                double[] e = PointErrors(iq, IdealPoints, carriers, (s, c) => kind(s, c) == k);
+                Set(part[0] + "EVM", e[0]);
+                Set(part[0] + "MER", e[1]);
+            }
+            double[] fcp = symbols < 2 ? new double[] { -999, -999 } : PointErrors(iq, IdealPoints, carriers, (s, c) => s == symbols - 1 && kind(s, c) >= 1 && kind(s, c) <= 3);
+            Set("FCPEVM", fcp[0]);
+            Set("FCPMER", fcp[1]);
+            // The trigger delay: the frame starts where the capture does, at the trigger; free running, there is none.
+            bool freeRun = Types.TriggerSource.FreeRun.Equals(d.SafeGet<IEnumParameter>("TriggerSource").Value);
+            Set("TrigDelayNAvg", freeRun ? -999 : 1);
+            d.SafeGet<ITimeParameter>("TrigDelay").Value = 0;
             // The PLPs share the data cells in turn: each one's MER and errors over its own cells.
             int plps = d.SafeGet<IIntParameter>("PLP Num").Value;
             float[][] perPlp = new float[8][];
@@ -244,8 +276,10 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
             for (int k = 0; k < names.Length; k++) SetList(names[k], perPlp[k]);
             SetList("DataMERV_Accumulated", perPlp[1]);
             SetList("DataPeakMERV_Accumulated", perPlp[5]);
+            // The frames that carried each PLP: every captured frame carries each PLP that has cells.
             float[] counts = new float[plps];
-            for (int p = 0; p < plps; p++) counts[p] = cells[p];
+            int framesCaptured = (d.SafeGet<IIntParameter>("NumDemodSymbols").Value + d.SafeGet<IIntParameter>("Data Symbols").Value) / (d.SafeGet<IIntParameter>("Data Symbols").Value + 1);
+            for (int p = 0; p < plps; p++) counts[p] = cells[p] > 0 ? framesCaptured : 0;
             SetList("MERCountV_Accumulated", counts);
             // The decoded L1 and FEC cells (I and Q in turn) and each FEC block's length in cells.
             float[] l1 = new float[Math.Min(iq.Length, 2 * carriers)];
@@ -280,6 +314,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
             TimeSpan total = TimeSpan.FromSeconds(count);
             Set("MERTotalTime_D", total.Days); Set("MERTotalTime_H", total.Hours); Set("MERTotalTime_M", total.Minutes); Set("MERTotalTime_S", total.Seconds);
             Decode(plps);
+            CountErrors(iq, kinds, plps);
             // The polar summary under the DVB-T2 names.
             Summarize("", "FrequencyError", "ClockErr");
             NameImbalance("AIdB", "QE", "TimingSkew");
@@ -302,9 +337,25 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
             d.SafeGet<IEnumParameter>("PilotPattern_B").Value = d.SafeGet<IEnumParameter>("Pilot Pattern").Value;
             d.SafeGet<IEnumParameter>("L1PostMod_B").Value = d.SafeGet<IEnumParameter>("L1Post Mod").Value;
             d.SafeGet<IBooleanParameter>("CarrMode_B").Value = Extended;
-            SetInt("S2_FFTSize_B", (int)Math.Round(Math.Log(FftSize / 1024.0, 2)));
+            // The P1's S2 field: the FFT size (2K 0, 8K 1, 4K 2, 1K 3, 16K 4, 32K 5), 8K and 32K with the 1/128 and 19/256 guard intervals 6 and 7.
+            int gi = (int)d.SafeGet<IEnumParameter>("GI").Value;
+            bool newGi = gi >= (int)enumT2GI.GI_1_DIV_128, big = FftSize == 8192 || FftSize == 32768;
+            int[] s2 = { 3, 0, 2, 1, 4, 5 };
+            SetInt("S2_FFTSize_B", newGi && big ? (FftSize == 8192 ? 6 : 7) : s2[Math.Max(0, Math.Min(5, (int)Math.Round(Math.Log(FftSize / 1024.0, 2))))]);
             SetInt("T2Version_B", (int)d.SafeGet<IEnumParameter>("Version").Value);
             SetInt("PLPNum_B", plps);
+            // The P1 and L1-pre fields: the transmission (SISO or MISO) as the P2 type, a transport stream input, the frames
+            // and data symbols, one RF channel, and one sub-slice of each type 1 PLP, as long as a frame's data cells.
+            string p2Type = Mode.enumT2TransMode.MISO.Equals(d.SafeGet<IEnumParameter>("Transmission Mode").Value) ? "T2_MISO" : "T2_SISO";
+            d.SafeGet<IStringParameter>("S1_P2Type_B").Value = p2Type;
+            d.SafeGet<IStringParameter>("P2Type_B").Value = p2Type;
+            d.SafeGet<IStringParameter>("TxInput_B").Value = "TS";
+            int dataSymbols = d.SafeGet<IIntParameter>("Data Symbols").Value;
+            SetInt("DataSymbols_B", dataSymbols);
+            SetInt("T2Frames_B", (d.SafeGet<IIntParameter>("NumDemodSymbols").Value + dataSymbols) / (dataSymbols + 1));
+            SetInt("RFNum_B", 1);
+            SetInt("SubSlices_B", 1);
+            SetInt("SubSliceIntvl_B", dataSymbols * (CarrierCount - CarrierCount / 12));
             int mod = ModCode(), rate = (int)d.SafeGet<IEnumParameter>("PLP Cod").Value, blocks = d.SafeGet<IIntParameter>("FEC Block Num").Value;
             bool rotation = d.SafeGet<IBooleanParameter>("PLP Rotation").Value, shortFec = enumFECType.Short.Equals(d.SafeGet<IEnumParameter>("FEC Type").Value);
             int[] ids = new int[plps], mods = new int[plps], rates = new int[plps], types = new int[plps], groups = new int[plps], numBlocks = new int[plps],
@@ -321,6 +372,49 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
             d.SafeGet<SAListParameter<bool>>("Vector-PLP Rotation").Value = rotations;
             d.SafeGet<SAListParameter<bool>>("PLPRotationV_B").Value = rotations;
             d.SafeGet<SAListParameter<bool>>("PLPShortFECV_B").Value = shorts;
+        }
+
+        /// <summary>The L1-pre signalling's cells in the P2 symbol (the L1-post's follow them).</summary>
+        private const int L1PreCells = 1840;
+
+        /// <summary>
+        /// The bit errors: the cells whose hard decision misses their ideal point, a bit each. The decoded PLP's cells give
+        /// the bits before LDPC; the LDPC code (of the set rate, its blocks 64800 or 16200 bits) corrects a block whose errors
+        /// stay within a sixteenth of its parity bits, an iteration a doubling of the errors it meets; the BCH code adds
+        /// 192 parity bits a block; packets of 188 bytes. The L1 cells' errors set their own iterations; the P1 is found
+        /// while the signal is there, and each L1 part's CRC passes while its cells decide right.
+        /// </summary>
+        private void CountErrors(float[] iq, float[] kinds, int plps) {
+            IDataDictionary d = DataDictionary;
+            float[] ideal = IdealPoints;
+            int plp = Math.Min(d.SafeGet<IIntParameter>("PLPIDForBER").Value, plps - 1), bits = (int)Math.Round(Math.Log(Math.Max(2, List("ConstelRef").Length / 2), 2));
+            double limit = d.SafeGet<IDoubleParameter>("BERBitCount").Value, total = 0, errors = 0, l1Pre = 0, l1Post = 0;
+            for (int n = 0, cell = 0; 2 * n + 1 < iq.Length && 2 * n + 1 < ideal.Length && n < kinds.Length; n++) {
+                bool wrong = kinds[n] != 6 && kinds[n] < 4 ? false : Nearest(iq[2 * n], iq[2 * n + 1]) != Nearest(ideal[2 * n], ideal[2 * n + 1]);
+                if (kinds[n] == 4) { if (wrong) l1Pre++; continue; }
+                if (kinds[n] == 5) { if (wrong) l1Post++; continue; }
+                if (kinds[n] != 6 || cell++ % plps != plp || total + bits > limit) continue;
+                total += bits;
+                if (wrong) errors++;
+            }
+            double[] rates = { 1 / 2.0, 3 / 5.0, 2 / 3.0, 3 / 4.0, 4 / 5.0, 5 / 6.0, 1 / 3.0, 2 / 5.0 };
+            double rate = rates[(int)d.SafeGet<IEnumParameter>("PLP Cod").Value % rates.Length];
+            double block = enumFECType.Short.Equals(d.SafeGet<IEnumParameter>("FEC Type").Value) ? 16200 : 64800, blocks = Math.Max(1, Math.Ceiling(total / block));
+            double perBlock = errors / blocks, afterLdpc = perBlock <= block * (1 - rate) / 16 ? 0 : errors;
+            double ldpcBits = total * rate, bchBits = Math.Max(0, ldpcBits - 192 * blocks), packets = Math.Floor(bchBits / (188 * 8));
+            Func<double, double> iterations = e => 1 + Math.Ceiling(Math.Log(1 + e, 2));
+            double[] values = { errors, total, total > 0 ? errors / total : 0, afterLdpc, ldpcBits, ldpcBits > 0 ? afterLdpc / ldpcBits : 0,
+                afterLdpc, bchBits, bchBits > 0 ? afterLdpc / bchBits : 0, afterLdpc > 0 ? Math.Ceiling(afterLdpc / (188 * 8)) : 0, packets };
+            string[] names = { "ErrBitsBeforeLDPC", "InfoBitsBeforeLDPC", "BERBeforeLDPC", "ErrBitsBeforeBCH", "InfoBitsBeforeBCH", "BERBeforeBCH",
+                "ErrBitsAfterBCH", "InfoBitsAfterBCH", "BERAfterBCH", "ErrPackets", "InfoPackets" };
+            for (int k = 0; k < names.Length; k++) Set(names[k], values[k]);
+            Set("PacketErrRate", packets > 0 ? Math.Min(1, values[9] / packets) : 0);
+            foreach (string name in new[] { "AvgLDPCIterNum", "CurrLDPCIterNum", "MaxLDPCIterNum", "MinLDPCIterNum" }) Set(name, iterations(perBlock));
+            Set("L1PreCurrLDPCIterNum", iterations(l1Pre));
+            Set("L1PostCurrLDPCIterNum", iterations(l1Post));
+            d.SafeGet<IBooleanParameter>("P1CheckFlag").Value = iq.Length > 0;
+            d.SafeGet<IBooleanParameter>("L1PreCRCCheckFlag").Value = l1Pre == 0;
+            d.SafeGet<IBooleanParameter>("L1PostCRCCheckFlag").Value = l1Post == 0;
         }
 
         // The PLP modulation as the polar view's modulation code (QPSK, 16QAM, 64QAM, 256QAM).

@@ -3,6 +3,6 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
     public enum enumProfile {
         Lite,
         Base,
-        T2BASE,
+        T2BASE = Base,
     }
 }
