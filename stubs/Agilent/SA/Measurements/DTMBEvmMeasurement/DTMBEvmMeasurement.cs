@@ -132,7 +132,7 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
             RememberPresets();
             MarkerDataHandler = new MarkerDataHandler(d);
             Measure();
-            foreach (string setting in new[] { "NumDemodSymbols", "Mode", "ModType", "MERLimitState", "MERLimit", "XRefValueSpectrum", "XScaleDivSpectrum", "XRefValueErrVsTime", "XScaleDivErrVsTime" })
+            foreach (string setting in new[] { "NumDemodSymbols", "Mode", "ModType", "MERLimitState", "MERLimit", "XRefValueErrVsTime", "XScaleDivErrVsTime" })
                 ((IParameter)d[setting]).AfterValueChanged += (s, e) => Measure();
         }
 
@@ -316,14 +316,14 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
                 center[2 * s] = iq[2 * n]; center[2 * s + 1] = iq[2 * n + 1];
                 centerRef[2 * s] = ideal[2 * n]; centerRef[2 * s + 1] = ideal[2 * n + 1];
             }
-            // The spectrum across the shown span (offsets from the centre): the occupied band at the signal's level, and
-            // the noise floor the measured error stands for outside it.
+            // The spectrum on the FFT's bins (the symbol rate over 4096) across 10 MHz about the centre, as the spectrum view
+            // plots it: the occupied band at the signal's level, and the noise floor the measured error stands for outside it.
             double level = 10 * Math.Log10(Math.Max(totalRef / Math.Max(1, symbols * carriers), 1e-30)) - 10;
             double floor = level - 10 * Math.Log10(Math.Max(totalRef, 1e-30) / Math.Max(totalErr, 1e-30));
-            double start = d.SafeGet<IDoubleParameter>("XRefValueSpectrum").Value, width = 10 * d.SafeGet<IDoubleParameter>("XScaleDivSpectrum").Value;
-            float[] spectrum = new float[1001];
+            double bin = d.SafeGet<IFrequencyParameter>("SymbolRate").Value / 4096;
+            float[] spectrum = new float[(int)(10e6 / bin) + 1];
             for (int p = 0; p < spectrum.Length; p++)
-                spectrum[p] = (float)(Math.Abs(start + width * p / (spectrum.Length - 1)) <= carriers * spacing / 2 ? level : floor);
+                spectrum[p] = (float)(Math.Abs((p - spectrum.Length / 2) * bin) <= carriers * spacing / 2 ? level : floor);
             // The impulse response over the shown time: the channel's one path at zero delay, the error's floor elsewhere.
             double t0 = d.SafeGet<IDoubleParameter>("XRefValueErrVsTime").Value, tw = 10 * d.SafeGet<IDoubleParameter>("XScaleDivErrVsTime").Value;
             float[] impulse = new float[1001];
