@@ -17,7 +17,7 @@ namespace Agilent.SA.Graph.ISDBTUtilities {
                 RectangleF r = new RectangleF(area.X + s.Position * cell, area.Y, s.Num * cell, area.Height);
                 if (s.Selected)
                     using (Brush b = new SolidBrush(c)) g.FillRectangle(b, r);
-                using (Pen p = new Pen(c)) g.DrawRectangle(p, r.X, r.Y, r.Width - 1, r.Height - 1);
+                using (Pen p = new Pen(Color.Black)) g.DrawRectangle(p, r.X, r.Y, r.Width - 1, r.Height - 1);
             }
         }
     }

@@ -230,7 +230,12 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
                 evm[c] = (float)(100 * Math.Sqrt(errPower[c] / Math.Max(refPower[c], 1e-30)));
                 amp[c] = (float)(20 * Math.Log10(Math.Sqrt(re[c] * re[c] + im[c] * im[c]) / Math.Max(1, symbols)));
                 phase[c] = (float)(Math.Atan2(im[c], re[c]) * 180 / Math.PI);
-                gd[c] = c == 0 ? 0 : (float)(-(phase[c] - phase[c - 1]) / 360 / spacing);
+            }
+            // The group delay (ns): the phase's turn over the aperture's subcarriers about each one, over their frequency span.
+            int aperture = ((DataDictionary)d).Contains("Aperture") ? Math.Max(1, (int)d.SafeGet<IDoubleParameter>("Aperture").Value) : 1;
+            for (int c = 0; c < carriers; c++) {
+                int lo = Math.Max(0, Math.Min(c - aperture / 2, carriers - 1 - aperture)), hi = Math.Min(carriers - 1, lo + aperture);
+                gd[c] = hi > lo ? (float)(-(phase[hi] - phase[lo]) / 360 / ((hi - lo) * spacing) * 1e9) : 0;
             }
             ((IDoubleParameter)d["dtmbEVM"]).Value = 100 * Math.Sqrt(totalErr / Math.Max(totalRef, 1e-30));
             // The polar summary: each error's RMS over the points and its worst subcarrier; the frequency error is the

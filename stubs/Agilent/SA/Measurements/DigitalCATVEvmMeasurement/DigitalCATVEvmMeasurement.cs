@@ -82,7 +82,7 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement {
             GpsaParameters.Bool(d, "XScaleAutoCIRAmpVsTime", true);
             GpsaParameters.Bool(d, "YScaleAutoCIRAmpVsTime", true);
             foreach (string trace in new[] { "ResIqMeasDataV", "ResIqRefMeasDataV", "ResEvmV", "ResMagErrV", "ResPhaseErrV", "ResMerV",
-                "ResAmpVsFreqV", "ResPhaseVsFreqV", "ResChannelResponseV" })
+                "ResAmpVsFreqV", "ResPhaseVsFreqV", "ResGroupDelayVsFreqV", "ResChannelResponseV" })
                 d[trace] = new SAListParameter<float>(trace);
             foreach (string result in new[] { "ResEvmRms", "ResEvmPk", "ResMagErrRms", "ResMagErrPk", "ResPhaseErrRms", "ResPhaseErrPk",
                 "ResMerRms", "ResMerPk", "ResFreqErr", "ResClkErr", "ResIqOffset", "ResGainImb", "ResQuadErr", "ResSNR", "ResChannelPower" })
@@ -135,6 +135,10 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement {
             d.SafeGet<SAListParameter<float>>("ResAmpVsFreqV").Value = d.SafeGet<SAListParameter<float>>("AmpvsCarrier").Value;
             d.SafeGet<SAListParameter<float>>("ResPhaseVsFreqV").Value = d.SafeGet<SAListParameter<float>>("PhasevsCarrier").Value;
             d.SafeGet<SAListParameter<float>>("ResChannelResponseV").Value = d.SafeGet<SAListParameter<float>>("AmpvsTime").Value;
+            // The group delay between the equalizer's 1024 frequency points (1023 values, as the channel response's first 1024 points).
+            float[] delay = d.SafeGet<SAListParameter<float>>("GDvsCarrier").Value ?? new float[0];
+            Array.Resize(ref delay, Math.Min(delay.Length, 1023));
+            d.SafeGet<SAListParameter<float>>("ResGroupDelayVsFreqV").Value = delay;
             Summarize(d, "Evm", evm, false);
             Summarize(d, "MagErr", mag, false);
             Summarize(d, "PhaseErr", phase, false);

@@ -92,13 +92,37 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement {
             RememberPresets();
             MarkerDataHandler = new MarkerDataHandler(d);
             Measure();
-            foreach (string setting in new[] { "Radio Std", "Mode", "GI", "Layer A Segment Count", "Layer B Segment Count", "Layer C Segment Count",
+            foreach (string setting in new[] { "Radio Std", "Mode", "FFT Size", "GI", "Layer A Segment Count", "Layer B Segment Count", "Layer C Segment Count",
                 "Layer A Mod Type", "Layer B Mod Type", "Layer C Mod Type", "PartialReception", "Layer A Segment Count Tsb", "Layer B Segment Count Tsb",
                 "Layer C Segment Count Tsb", "Layer A Mod Type Tsb", "Layer B Mod Type Tsb" })
                 ((IParameter)d[setting]).AfterValueChanged += (s, e) => Measure();
         }
 
         public AutoDetectProgress AutoDetectProgressDialog { get; set; }
+
+        // The layers' segment counts and modulations as set (ISDB-Tsb reads its own, layer C keeps the ISDB-T modulation), and
+        // the channel's segments: ISDB-Tsb's layers' (1 or 3), ISDB-T's 13.
+        private int Layers(out int[] counts, out int[] mods) {
+            IDataDictionary d = DataDictionary;
+            bool tsb = d.SafeGet<IEnumParameter>("Radio Std").Value.Equals(Std.enumRadioStd.TSB);
+            counts = new int[3];
+            mods = new int[3];
+            for (int l = 0; l < 3; l++) {
+                string layer = "Layer " + (char)('A' + l);
+                counts[l] = d.SafeGet<IIntParameter>(layer + " Segment Count" + (tsb ? " Tsb" : "")).Value;
+                mods[l] = (int)d.SafeGet<IEnumParameter>(layer + " Mod Type" + (tsb && l < 2 ? " Tsb" : "")).Value;
+            }
+            return tsb ? Math.Max(1, counts[0] + counts[1] + counts[2]) : Segments;
+        }
+
+        /// <summary>The carriers of a symbol: each segment's at the FFT size (108, 216 or 432), and the last continual pilot.</summary>
+        protected override int CarrierCount {
+            get {
+                if (!((DataDictionary)DataDictionary).Contains("Layer C Mod Type")) return Carriers;
+                int[] counts, mods;
+                return Layers(out counts, out mods) * (108 << (int)DataDictionary.SafeGet<IEnumParameter>("FFT Size").Value) + 1;
+            }
+        }
 
         /// <summary>
         /// Demodulates as the DTMB measurement does, then gives the ISDB-T names their results: the points, the EVM and MER of
@@ -142,14 +166,8 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement {
             // The segments: each takes its share of the subcarriers; the layers hold their counts of segments in turn.
             // ISDB-Tsb reads its own layer settings (layer C keeps the ISDB-T modulation), and its channel is those layers'
             // segments (1 or 3); ISDB-T's is 13.
-            bool tsb = d.SafeGet<IEnumParameter>("Radio Std").Value.Equals(Std.enumRadioStd.TSB);
-            int[] counts = new int[3], mods = new int[3];
-            for (int l = 0; l < 3; l++) {
-                string layer = "Layer " + (char)('A' + l);
-                counts[l] = d.SafeGet<IIntParameter>(layer + " Segment Count" + (tsb ? " Tsb" : "")).Value;
-                mods[l] = (int)d.SafeGet<IEnumParameter>(layer + " Mod Type" + (tsb && l < 2 ? " Tsb" : "")).Value;
-            }
-            int segments = tsb ? Math.Max(1, counts[0] + counts[1] + counts[2]) : Segments;
+            int[] counts, mods;
+            int segments = Layers(out counts, out mods);
             d.SafeGet<IIntParameter>("Segment Num").Value = segments;
             int perSeg = Math.Max(1, mer.Length / segments);
             float[] segMer = new float[segments], segPk = new float[segments], segMag = new float[segments], segPhase = new float[segments], segMagRms = new float[segments], segPhaseRms = new float[segments];
@@ -232,7 +250,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement {
             Text("Indicator_TransParaSwitch", same ? "1111" : "1110");
             DecodeAc(List("ResIqMeas"));
             Text("StartupControl", d.SafeGet<IStringParameter>("StartStopFlagBits").Value == "00" ? "On" : "Off");
-            Text("PhaseCorrection", tsb ? "000" : "111");
+            Text("PhaseCorrection", d.SafeGet<IEnumParameter>("Radio Std").Value.Equals(Std.enumRadioStd.TSB) ? "000" : "111");
         }
 
         // The AC (auxiliary channel) decoding: 204 bits, B0 the reference, each bit the sign of the I of an AC cell's
