@@ -1,5 +1,6 @@
 // Stand-in for the host's power step graphs' common part: a draw engine graph with its title and annotation items
-// (IF BW, filter, samples, time per sample, chip rate, RRC filter), each shown or hidden and drawn under the graph's title.
+// (IF BW, filter, samples, time per sample, chip rate, RRC filter), each shown or hidden and drawn under the graph's title,
+// on as many lines as the graph's width needs.
 using System.Drawing;
 using Agilent.SA.Graph.DrawEngine;
 
@@ -32,15 +33,20 @@ namespace Agilent.SA.Graph {
             return new[] { TitleText, IFBWTextProp, IFFilterTypeTextProp, NumOfSamplesTextProp, TimePerSampleTextProp, ChipRateTextProp, RRCFilterTextProp };
         }
 
+        // The items run on from the left, a new line where the next would pass the right edge; the grid starts under the last line.
         protected override void OnDrawAfterData(DrawTraceEventArgs e) {
-            float x = 4;
+            float x = 4, y = 2, line = e.Graphics.MeasureString("Ag", Font).Height;
             using (Brush brush = new SolidBrush(Color.White))
                 foreach (TextDisplay item in AnnotationItems()) {
                     if (!item.Visible || string.IsNullOrEmpty(item == TitleText ? item.Name : item.Text)) continue;
                     string text = item == TitleText ? item.Name : item.Text;
-                    e.Graphics.DrawString(text, Font, brush, x, 2);
-                    x += e.Graphics.MeasureString(text, Font).Width + 8;
+                    float width = e.Graphics.MeasureString(text, Font).Width;
+                    if (x > 4 && x + width > Width) { x = 4; y += line; }
+                    e.Graphics.DrawString(text, Font, brush, x, y);
+                    x += width + 8;
                 }
+            int top = System.Math.Max(20, (int)(y + line + 2));
+            if (Graticule.YMarginTop != top) { Graticule.YMarginTop = top; Invalidate(); }
         }
     }
 }

@@ -1,4 +1,5 @@
-// Stand-in for the host's power step trace a marker is on.
+// Stand-in for the host's power step trace a marker is on. The trace array's traces (trace1..trace5) are, in its
+// order, the RF envelope, RF premask, phase error, frequency error and chip phase.
 namespace Agilent.SA.Measurements.PowerStep {
     public enum EnumMarkerTraceType {
         AvgChipPhase,
@@ -9,10 +10,10 @@ namespace Agilent.SA.Measurements.PowerStep {
         RFEnvelope,
         RFPremask,
         SlotPower,
-        trace1,
-        trace2,
-        trace3,
-        trace4,
-        trace5,
+        trace1 = RFEnvelope,
+        trace2 = RFPremask,
+        trace3 = PhaseError,
+        trace4 = FreqError,
+        trace5 = ChipPhase,
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the host's power step (power control) measurement: its dictionary of settings and results, and the slots' powers and phases
 // computed from those settings (again whenever one of them changes).
+using System;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 
@@ -14,7 +15,42 @@ namespace Agilent.SA.Measurements.PowerStep {
                 "Meas Intvl Slot Phase", "Number Of PRACH Preamble", "Number Of PRACH Message", "PRACH Noise Floor",
                 "Slot Number", "First Slot Number" })
                 ((IParameter)DataDictionary[name]).AfterValueChanged += (s, e) => Compute();
+            IDoubleParameterArray position = (IDoubleParameterArray)DataDictionary[NameStringMarker.MarkerXPosition];
+            ITimeParameterArray time = (ITimeParameterArray)DataDictionary[NameStringMarker.MarkerXValue];
+            IBooleanParameterArray state = (IBooleanParameterArray)DataDictionary[NameStringMarker.MarkerState];
+            for (int i = 0; i < PowerStepParameters.Markers; i++) {
+                int marker = i;
+                state[i].AfterValueChanged += (s, e) => {
+                    bool any = false;
+                    for (int k = 0; k < state.Size; k++) any |= state[k].Value;
+                    ((IBooleanParameter)DataDictionary[NameStringMarker.IsAnyMarkerOn]).Value = any;
+                };
+                position[i].AfterValueChanged += (s, e) => UpdateMarker(marker);
+                time[i].AfterValueChanged += (s, e) => {
+                    double k = Math.Round(time[marker].Value / SampleInterval);
+                    if (position[marker].Value != k) position[marker].Value = k;
+                };
+            }
             Compute();
+        }
+
+        private double SampleInterval { get { return ((ITimeParameter)DataDictionary[NameStringTimeFreq.SampleInterval]).Value; } }
+
+        private static readonly EnumMarkerTraceType[] TraceOrder = {
+            EnumMarkerTraceType.trace1, EnumMarkerTraceType.trace2, EnumMarkerTraceType.trace3, EnumMarkerTraceType.trace4, EnumMarkerTraceType.trace5 };
+
+        // A marker at a point of its trace (MarkerXPosition): its time and its trace's value there.
+        private void UpdateMarker(int i) {
+            IDoubleParameterArray position = (IDoubleParameterArray)DataDictionary[NameStringMarker.MarkerXPosition];
+            IEnumParameterArray trace = (IEnumParameterArray)DataDictionary[NameStringMarker.MarkerTrace];
+            SAListParameterArray<double> traces = (SAListParameterArray<double>)DataDictionary[NameStringTrace.TraceArray];
+            int t = Math.Max(0, Array.IndexOf(TraceOrder, (EnumMarkerTraceType)trace[i].Value));
+            double[] y = (double[])(object)traces[t].Value.ToArray();
+            if (y.Length == 0) return;
+            int k = Math.Max(0, Math.Min(y.Length - 1, (int)Math.Round(position[i].Value)));
+            ((IDoubleParameterArray)DataDictionary[NameStringMarker.MarkerYValue])[i].Value = y[k];
+            ((ITimeParameterArray)DataDictionary[NameStringMarker.MarkerXValue])[i].Value = k * SampleInterval;
+            ((IDoubleParameterArray)DataDictionary[NameStringMarker.MarkerXValueAbs])[i].Value = k * SampleInterval;
         }
 
         public object SyncRoot { get { return DisplaySyncRoot; } }
@@ -26,6 +62,7 @@ namespace Agilent.SA.Measurements.PowerStep {
 
         private void Compute() {
             lock (SyncRoot) ResultsGen.Compute();
+            for (int i = 0; i < PowerStepParameters.Markers; i++) UpdateMarker(i);
         }
 
         public override void Preset() {

@@ -4,7 +4,9 @@
 // with 10 us raised-cosine ramps over a -70 dBm floor. Its trace lasts the set start..stop time and holds
 // the whole burst: it begins at the first active mask region or the rising ramp, whichever comes first, the
 // burst's start on a sample (PVT_FirstBurstStartPoint, the graphs' time 0). Region, midamble and error
-// times are read from the time reference, as the region limits are set.
+// times are read from the time reference, as the region limits are set. In the multi-slot view the burst repeats in each
+// of the Meas Time slots (156.25 symbols apart) and the trace lasts at least those slots and the view's time axis; each
+// slot's mean power is its result.
 using System;
 using System.Collections.Generic;
 using Agilent.SA.InstInterfaces;
@@ -15,6 +17,7 @@ namespace Agilent.SA.Measurements.PvT {
         public const double BurstLevel = 0;
         public const double Floor = -70;
         public const double SymbolTime = 48e-6 / 13;
+        public const double SlotTime = 156.25 * SymbolTime;
         private const double RampTime = 10e-6;
 
         private readonly PvTMeasurement _meas;
@@ -27,7 +30,8 @@ namespace Agilent.SA.Measurements.PvT {
             _meas = meas;
             _d = meas.DataDictionary;
             foreach (string name in new[] { "PVT_StartTime", "PVT_StopTime", "PVT_SampleInterval", "PvT_BurstWidthInSymbol", "PvT_TimeRefOffset",
-                                            "Radio Device", "PVT_MaxHoldState", "PVT_MinHoldState" }) {
+                                            "Radio Device", "PVT_MaxHoldState", "PVT_MinHoldState",
+                                            "ViewSwitch", "PvT_CaptureNumFrames", "PVT_XRefLevel_Multi", "PVT_XScalePerDiv_Multi" }) {
                 IDataObject p = _d[name] as IDataObject;
                 if (p != null) p.AfterValueChanged += (s, e) => Compute();
             }
@@ -73,7 +77,6 @@ namespace Agilent.SA.Measurements.PvT {
         public void Compute() {
             double start = Time("PVT_StartTime"), stop = Time("PVT_StopTime"), step = Time("PVT_SampleInterval");
             if (!(step > 0) || !(stop > start)) return;
-            int n = (int)Math.Min(4000, Math.Round((stop - start) / step) + 1);
             string sfx = Suffix;
             IBooleanParameterArray on = (IBooleanParameterArray)_d["PvT_RegionStateArray" + sfx];
             ITimeParameterArray rStart = (ITimeParameterArray)_d["PvT_StartTimeArray" + sfx];
@@ -85,12 +88,32 @@ namespace Agilent.SA.Measurements.PvT {
             double begin = Time("PvT_TimeRefOffset"), first = begin - RampTime;
             for (int r = 0; r < PvTParameters.Regions; r++)
                 if (on[r].Value) first = Math.Min(first, rStart[r].Value);
-            int burstStart = Math.Min(n - 1, (int)Math.Ceiling((begin - first) / step - 1e-6));
+            int burstStart = (int)Math.Ceiling((begin - first) / step - 1e-6);
+            // The multi-slot view measures Meas Time slots, a burst in each, over at least its time axis (from the first burst's start).
+            bool multi = Convert.ToInt32(((IDataObject)_d["ViewSwitch"]).Value) == (int)ViewSelect.MULTI_SLOT_VIEW;
+            int slots = multi ? Math.Max(1, ((IIntParameter)_d["PvT_CaptureNumFrames"]).Value) : 1;
+            double length = stop - start;
+            if (multi)
+                length = Math.Max(length, burstStart * step + Math.Max(slots * SlotTime,
+                    Time("PVT_XRefLevel_Multi") + 10 * Time("PVT_XScalePerDiv_Multi")));
+            int n = (int)Math.Min(20000, Math.Round(length / step) + 1);
+            burstStart = Math.Min(n - 1, burstStart);
             double t0 = begin - burstStart * step;
+            double width = ((IIntParameter)_d["PvT_BurstWidthInSymbol"]).Value * SymbolTime;
+            double guard = (SlotTime - width) / 2;
+
+            // Each sample's time from its slot's time reference, and its slot.
+            double[] local = new double[n];
+            int[] slotOf = new int[n];
+            for (int k = 0; k < n; k++) {
+                double t = t0 + k * step;
+                slotOf[k] = Math.Max(0, Math.Min(slots - 1, (int)Math.Floor((t - begin + guard) / SlotTime)));
+                local[k] = t - slotOf[k] * SlotTime;
+            }
 
             float[] env = new float[n], up = new float[n], low = new float[n];
             for (int k = 0; k < n; k++) {
-                double t = t0 + k * step;
+                double t = local[k];
                 env[k] = (float)EnvelopeAt(t);
                 up[k] = low[k] = float.NaN;
                 for (int r = 0; r < PvTParameters.Regions; r++)
@@ -110,7 +133,7 @@ namespace Agilent.SA.Measurements.PvT {
                 double sum = 0, max = double.MinValue, min = double.MaxValue, up1 = double.MinValue, low1 = double.MaxValue;
                 int count = 0;
                 for (int k = 0; k < n; k++) {
-                    double t = t0 + k * step;
+                    double t = local[k];
                     if (t < rStart[r].Value || t >= rStop[r].Value) continue;
                     sum += Math.Pow(10, env[k] / 10);
                     max = Math.Max(max, env[k]);
@@ -130,7 +153,6 @@ namespace Agilent.SA.Measurements.PvT {
             }
 
             lock (_meas.SyncRoot) {
-                _start = start;
                 _step = step;
                 _traces[0] = env; _traces[1] = env; _traces[2] = env; _traces[3] = up; _traces[4] = low;
                 ((SAListParameter<float>)_d["PVT_RfEnvelopeTrace"]).Value = new SAListValue<float>(env);
@@ -164,18 +186,23 @@ namespace Agilent.SA.Measurements.PvT {
                 // The burst's mean (power average over its useful part), highest and lowest power.
                 // The midamble (training sequence) is the middle 26 of the useful bits; the mask reference is its mean power.
                 // The first error point is the first sample outside the mask (-999 and index 0 when the trace passes).
-                double width = ((IIntParameter)_d["PvT_BurstWidthInSymbol"]).Value * SymbolTime;
                 double mid0 = begin + (width / SymbolTime - 26) / 2 * SymbolTime, mid1 = mid0 + 26 * SymbolTime;
                 double psum = 0, pmax = Floor, pmin = BurstLevel, msum = 0;
                 int pn = 0, mn = 0, firstError = -1;
+                double[] slotSum = new double[slots];
+                int[] slotCount = new int[slots];
                 for (int k = 0; k < n; k++) {
-                    double t = t0 + k * step;
+                    double t = local[k];
                     if (firstError < 0 && (env[k] > up[k] || env[k] < low[k])) firstError = k;
-                    if (t >= mid0 && t <= mid1) { msum += Math.Pow(10, env[k] / 10); mn++; }
                     if (t < begin || t > begin + width) continue;
+                    slotSum[slotOf[k]] += Math.Pow(10, env[k] / 10); slotCount[slotOf[k]]++;
+                    if (slotOf[k] > 0) continue;
+                    if (t >= mid0 && t <= mid1) { msum += Math.Pow(10, env[k] / 10); mn++; }
                     psum += Math.Pow(10, env[k] / 10); pmax = Math.Max(pmax, env[k]); pmin = Math.Min(pmin, env[k]); pn++;
                 }
                 double mean = pn > 0 ? 10 * Math.Log10(psum / pn) : Floor;
+                double[] slotMeans = new double[slots];
+                for (int i = 0; i < slots; i++) slotMeans[i] = slotCount[i] > 0 ? 10 * Math.Log10(slotSum[i] / slotCount[i]) : -999;
                 foreach (string name in new[] { "PVT_AveragedPwr", "PVT_CurrentRefPwr", "PVT_EstimatedCarrierPwr", "PVT_MaskRefPwrTailbits" })
                     ((IAmplitudeParameter)_d[name]).Value = mean;
                 ((IAmplitudeParameter)_d["PVT_MaskRefPwrMidamble"]).Value = mn > 0 ? 10 * Math.Log10(msum / mn) : Floor;
@@ -186,7 +213,14 @@ namespace Agilent.SA.Measurements.PvT {
                 ((IAmplitudeParameter)_d["PVT_CurrentMaxPwr"]).Value = pmax;
                 ((IAmplitudeParameter)_d["PVT_CurrentMinPwr"]).Value = pmin;
                 LastValidBurstFound = true;
-                ScpiGsmIndex7Results = new[] { mean };
+                ScpiGsmIndex7Results = slotMeans;
+                ((IBooleanParameter)_d["PVT_GsmIsLastSlotValid"]).Value = slotCount[slots - 1] > 0;
+                // A marker's time is the graph's: from the first burst's start in the multi-slot view, else from the set start time.
+                _start = multi ? -burstStart * step : start;
+                if (_meas.MarkerDataHandler != null) {
+                    _meas.MarkerDataHandler.XStart = _start;
+                    _meas.MarkerDataHandler.XStop = _start + (n - 1) * step;
+                }
                 _meas.ResultsUpdated = true;
             }
         }
