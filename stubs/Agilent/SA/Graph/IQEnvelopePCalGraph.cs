@@ -7,6 +7,8 @@ namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public class IQEnvelopePCalGraph : Xsa.Presentation.DrawEngineBase.DrawEngineGraph {
         public IQEnvelopePCalGraph() : base(1) {
+            XUnit = "s";
+            PointsAtX = true;
         }
 
         /// <summary>The time bars, one a step; only the visible ones are drawn.</summary>
