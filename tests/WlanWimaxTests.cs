@@ -360,5 +360,27 @@ namespace MeasPresentation.Tests {
                     Assert.True(window.TraceStrmXChXGraph.Traces[0].Data.Length > 1, key.Item1);
             }
         }
-    }
+
+        // Issue 48: Rise && Fall draws the burst's ramp up and ramp down within each graph's axes, from the
+        // floor to the burst's power.
+        [Fact]
+        public void WlanPvTRiseAndFallGraphsDrawTheRampsWithinTheirAxes() {
+            Session session = new Session("Agilent.SA.Measurements.WlanPvT.PvTViewContainer", true);
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Rise && Fall"));
+            System.Windows.Forms.Application.DoEvents();
+            session.Container.Redraw();
+            System.Windows.Forms.Application.DoEvents();
+            var view = ((Agilent.SA.Measurements.WlanPvT.PvTViewContainer)session.Container).RiseAndFallView;
+            double on = (double)Value(session, "PVT_PowerOnStopLevel");
+            foreach (Agilent.SA.Graph.DisplayBase graph in new Agilent.SA.Graph.DisplayBase[] { view.RiseGraph, view.FallGraph }) {
+                var trace = graph.Traces[0];
+                var shown = trace.Data.Where((y, i) => trace.StartX + i * trace.StepX >= graph.XStart && trace.StartX + i * trace.StepX <= graph.XStop).ToArray();
+                Assert.Contains(on, shown.Select(y => System.Math.Round(y, 6)));
+                Assert.InRange(on, graph.YBottom, graph.YTop);
+                Assert.Contains(shown, y => y > graph.YBottom && y < on - 10);
+            }
+            session.Container.Dispose();
+        }
+}
 }

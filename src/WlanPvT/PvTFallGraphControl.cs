@@ -650,9 +650,9 @@ namespace Agilent.SA.Measurements.WlanPvT
                                 switch ((YRefPosition)refPosition.Value)
                                 {
                                     // Ten vertical divisions are assumed (GridYTicks is 10).
-                                    // Bottom places the reference at the top edge: ref 0 dBm, 10
+                                    // Top places the reference at the top edge: ref 0 dBm, 10
                                     // dB/div gives -100 to 0 dBm.
-                                    case YRefPosition.Bottom:
+                                    case YRefPosition.Top:
                                         {
                                             maxY = refLevel.Value;
                                             minY = refLevel.Value - (scaleDiv.Value * 10.0);
@@ -668,7 +668,7 @@ namespace Agilent.SA.Measurements.WlanPvT
                                             break;
                                         }
 
-                                    case YRefPosition.Top:
+                                    case YRefPosition.Bottom:
                                         {
                                             maxY = refLevel.Value + (scaleDiv.Value * 10.0);
                                             minY = refLevel.Value;

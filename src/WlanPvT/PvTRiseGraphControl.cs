@@ -594,9 +594,9 @@ namespace Agilent.SA.Measurements.WlanPvT
                 double dYMax; 
                 switch ((YRefPosition) pYRefPosition_Rise.Value)
                 {
-                    // Reference at the bottom: the range runs ten divisions down from it. With
+                    // Reference at the top: the range runs ten divisions down from it. With
                     // level -10 and 10 per division the range is -110 to -10.
-                    case YRefPosition.Bottom:
+                    case YRefPosition.Top:
                         dYMax = pYRefLevel_Rise.Value;
                         dYMin = (pYRefLevel_Rise.Value - pYScalePerDiv_Rise.Value * 10);
                         break;
@@ -606,10 +606,10 @@ namespace Agilent.SA.Measurements.WlanPvT
                         dYMax = pYRefLevel_Rise.Value + pYScalePerDiv_Rise.Value * 5;
                         dYMin = pYRefLevel_Rise.Value - pYScalePerDiv_Rise.Value * 5;
                         break;
-                    // Reference at the top: the range runs ten divisions up from the reference
+                    // Reference at the bottom: the range runs ten divisions up from the reference
                     // value, so the reference becomes the minimum. With level -10 and 10 per
                     // division the range is -10 to 90.
-                    case YRefPosition.Top:
+                    case YRefPosition.Bottom:
                         dYMax = pYRefLevel_Rise.Value + pYScalePerDiv_Rise.Value * 10;
                         dYMin = pYRefLevel_Rise.Value;
                         break;

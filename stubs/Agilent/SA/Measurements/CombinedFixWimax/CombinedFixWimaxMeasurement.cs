@@ -86,6 +86,8 @@ namespace Agilent.SA.Measurements.CombinedFixWimax {
                 for (int k = 0; k < MaxBursts; k++)
                     ((IParameterArray)d[name])[k].AfterValueChanged += (s, e) => Compute();
             Int(d, SAMParameterNameString.SelectedRowNum, 1, 1, _manager.ScpiCommandTable.Count);
+            // A view chosen anew draws the present results.
+            ((IParameter)d["View Selection"]).AfterValueChanged += (s, e) => _updated = true;
             Compute();
             RememberPresets();
         }

@@ -101,7 +101,8 @@ namespace Agilent.SA.Measurements.LteAdvCevm {
             for (int k = 0; k < n; k++) {
                 // The envelope of a sum of subcarriers: unit mean power with a slow ripple.
                 double v = 1 + 0.5 * Math.Sin(2 * Math.PI * k / 97.0) * Math.Cos(2 * Math.PI * k / 13.0);
-                magSqr[k] = (float)v;
+                // Drawn against the graph's dBm scale.
+                magSqr[k] = (float)(10 * Math.Log10(v));
                 peak = Math.Max(peak, v);
             }
             ((IIntParameter)d["ActualNumOfSamples"]).Value = n;

@@ -88,7 +88,7 @@ namespace Agilent.SA.Measurements.WlanPvT {
 
             RememberPresets();
             Measure();
-            foreach (string name in new[] { "PVT_BurstStart", "PVT_BurstStop", "PVT_RampUpStart", "PVT_RampUpStop", "PVT_RampDownStart", "PVT_RampDownStop", "PVT_YRefLevel_RfEnv", "PVT_InfoBw", "PVT_MaxHoldState", "PVT_MinHoldState" })
+            foreach (string name in new[] { "PVT_BurstStart", "PVT_BurstStop", "PVT_RampUpStart", "PVT_RampUpStop", "PVT_RampDownStart", "PVT_RampDownStop", "PVT_YRefLevel_RfEnv", "PVT_InfoBw", "PVT_MaxHoldState", "PVT_MinHoldState", "PVT_XAutoScale_Rise", "PVT_XAutoScale_Fall" })
                 ((IDataObject)d[name]).AfterValueChanged += (s, e) => Measure();
         }
 
@@ -123,6 +123,13 @@ namespace Agilent.SA.Measurements.WlanPvT {
             float[] held = new float[trace.Length];
             for (int i = 0; i < held.Length; i++) held[i] = keep(last[i], trace[i]);
             hold.Value = held;
+        }
+
+        private void AutoScaleX(string view, double left) {
+            if (!((IBooleanParameter)DataDictionary["PVT_XAutoScale_" + view]).Value) return;
+            XRefPosition position = (XRefPosition)((IEnumParameter)DataDictionary["PVT_XRefPosition_" + view]).Value;
+            int divisions = position == XRefPosition.Left ? 0 : position == XRefPosition.Center ? 5 : 10;
+            ((ITimeParameter)DataDictionary["PVT_XRefLevel_" + view]).Value = left + divisions * T("PVT_XScalePerDiv_" + view);
         }
 
         /// <summary>Computes the envelope and the burst's powers and times from the present settings.</summary>
@@ -166,6 +173,9 @@ namespace Agilent.SA.Measurements.WlanPvT {
                 ((ITimeParameter)d["PVT_BurstWidthTime"]).Value = T("PVT_BurstStop") - T("PVT_BurstStart");
                 ((ITimeParameter)d["PVT_RampUp"]).Value = upStop - upStart;
                 ((ITimeParameter)d["PVT_RampDown"]).Value = downStop - downStart;
+                // Auto scale puts the ramp up two divisions after the rise graph's left edge and the ramp down two before the fall graph's right edge.
+                AutoScaleX("Rise", upStart - 2 * T("PVT_XScalePerDiv_Rise"));
+                AutoScaleX("Fall", downStop - 8 * T("PVT_XScalePerDiv_Fall"));
                 ResultsUpdated = true;
             }
         }
