@@ -544,6 +544,37 @@ namespace MeasPresentation.Tests {
             Assert.EndsWith(" dBm", row.SubItems[4].Text);
         }
 
+        // Issue 48: the graph of the range shown (the first, 9 kHz to 150 kHz) draws its trace within its Y axis.
+        [Fact]
+        public void SpurGraphDrawsTheFirstRangesTraceWithinItsAxis() {
+            Session session = new Session("SpuriousEmissionViewContainer");
+            session.Container.Redraw();
+
+            Agilent.SA.Graph.SpuriousEmissionGraph graph = Descendants(session.Container).OfType<Agilent.SA.Measurements.SpuriousEmission.SpuriousEmissionGraphResultControl>().Single().m_spuriousEmissionGraph;
+            Assert.Equal(new[] { 9e3, 150e3 }, graph.StartStopFreq);
+            Assert.NotEmpty(graph.Traces[0].Data);
+            Assert.All(graph.Traces[0].Data, v => Assert.InRange(v, graph.YBottom, graph.YTop));
+        }
+
+        // Issue 51: Marker > Normal and Peak Search put marker 1 on the drawn trace's highest point, its readout its value.
+        [Fact]
+        public void SpurPeakSearchPutsMarkerOneOnTheTracesHighestPoint() {
+            Session session = new Session("SpuriousEmissionViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            session.Container.Redraw();
+
+            Agilent.SA.Graph.SpuriousEmissionGraph graph = Descendants(session.Container).OfType<Agilent.SA.Measurements.SpuriousEmission.SpuriousEmissionGraphResultControl>().Single().m_spuriousEmissionGraph;
+            double[] trace = graph.Traces[0].Data;
+            int peak = System.Array.IndexOf(trace, trace.Max());
+            Assert.Equal(trace[peak], graph.Markers[0].Y, 3);
+            Assert.Equal(graph.Traces[0].XStart + peak * graph.Traces[0].XStep, graph.Markers[0].X, graph.Traces[0].XStep / 2);
+            IAmplitudeParameter y = ((IAmplitudeParameterArray)session.Measurement.DataDictionary["MarkerYValue"])[0];
+            Assert.Equal(trace[peak], y.Value, 3);
+            Assert.Equal(y.FormattedValue, graph.MarkerReadOut.SecondLineText.FormatedString);
+        }
+
         private static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control c) {
             yield return c;
             foreach (System.Windows.Forms.Control child in c.Controls)

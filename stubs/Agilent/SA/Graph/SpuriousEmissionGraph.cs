@@ -32,8 +32,15 @@ namespace Agilent.SA.Graph {
         /// <summary>Whether the FFT sweep annotation is shown (kept).</summary>
         public bool ShowFftAnnotation { get; set; }
 
-        /// <summary>Writes the marker readout of a derived graph; called at each paint while the selected marker is on.</summary>
+        /// <summary>Writes the marker readout; called at each paint while the selected marker is on. This graph writes the
+        /// selected marker's two lines at the top right, as the screen formatted them; a derived graph writes its own.</summary>
         protected virtual void UpdateMarkerText(System.Drawing.Graphics g) {
+            if (GetType() != typeof(SpuriousEmissionGraph) || !AnnotationOn) return;
+            string text = "Mkr" + SelectedMarker;
+            foreach (Agilent.SA.Graph.TextDisplay line in new[] { MarkerReadOut.FirstLineText, MarkerReadOut.SecondLineText })
+                text += "  " + (line.UseExternalFormat ? line.FormatedString : line.Text);
+            using (System.Drawing.Brush b = new System.Drawing.SolidBrush(System.Drawing.Color.White))
+                g.DrawString(text, Font, b, Width - 4 - g.MeasureString(text, Font).Width, 2);
         }
 
         protected override void OnDrawAfterData(Agilent.SA.Graph.DrawEngine.DrawTraceEventArgs e) {

@@ -83,7 +83,7 @@ namespace Agilent.SA.Measurements.SpuriousEmission {
             GpsaParameters.Int(d, SpuriousEmissionNameStrings.RangeTableSelection, 1, 1, 3);
             GpsaParameters.Freq(d, SpuriousEmissionNameStrings.MinStartFrequency, 9e3, 0, 50e9);
             GpsaParameters.Freq(d, SpuriousEmissionNameStrings.MaxStopFrequency, 3e9, 0, 50e9);
-            GpsaParameters.Bool(d, SpuriousEmissionNameStrings.AutoScaling, false);
+            GpsaParameters.Bool(d, SpuriousEmissionNameStrings.AutoScaling, true);
             GpsaParameters.Amp(d, SpuriousEmissionNameStrings.UnitConversionForYAxisUnit, 0, -1000, 1000);
             GpsaParameters.Bool(d, "LimitTestResult", true);
             // The carrier the multi-carrier screens refer to: the one measured, at the center frequency.
@@ -97,6 +97,7 @@ namespace Agilent.SA.Measurements.SpuriousEmission {
             GpsaParameters.Int(d, "SelectedMarker", 1, 1, 12);
             GpsaParameters.Bool(d, "CoupleMarkers", false);
             MarkerDataHandler = new WlanIbspMeasurement.IbspMarkerDataHandler(d, ValueAt, t => Tuple.Create(SelectedRange(true), SelectedRange(false)));
+            FollowMarkers(d);
             Start();
             // An edit in the range table measures again.
             foreach (string name in new System.Collections.Generic.List<string>(((DataDictionary)d).Names)) {
@@ -104,6 +105,39 @@ namespace Agilent.SA.Measurements.SpuriousEmission {
                 if (!name.StartsWith("Range", StringComparison.Ordinal) || table == null || name == SpuriousEmissionNameStrings.RangeNumberOfValidPointsArray) continue;
                 foreach (IParameter element in table)
                     element.AfterValueChanged += (s, e) => Compute();
+            }
+        }
+
+        /// <summary>The markers' types and references as the handler reads them: each marker refers to the next (the last to the first),
+        /// a delta marker leaves its reference where it stood; each marker's value (a delta's the difference to its reference) follows
+        /// its position and the traces.</summary>
+        private void FollowMarkers(IDataDictionary d) {
+            d["MarkerType"] = d["MarkerTypeEnum"];
+            d["MarkerReference"] = d["ReferenceTo"];
+            IIntParameterArray reference = (IIntParameterArray)d["ReferenceTo"];
+            IDoubleParameterArray x = (IDoubleParameterArray)d["MarkerXValue"];
+            for (int i = 0; i < 12; i++) {
+                int m = i, r = (i + 1) % 12;
+                reference[m].Value = r + 1;
+                x[m].AfterValueChanged += (s, e) => MarkerValues();
+                ((IEnumParameterArray)d["MarkerTypeEnum"])[m].AfterValueChanged += (s, e) => {
+                    if (MarkerDataHandler.GetMarkerType(m) == MarkerDepInfos.MarkerType.Reference && MarkerDataHandler.GetMarkerState(m)) {
+                        x[reference[m].Value - 1].Value = x[m].Value;
+                        ((IBooleanParameterArray)d["MarkerState"])[reference[m].Value - 1].Value = true;
+                    }
+                    MarkerValues();
+                };
+            }
+        }
+
+        private void MarkerValues() {
+            IAmplitudeParameterArray y = (IAmplitudeParameterArray)DataDictionary["MarkerYValue"];
+            if (MarkerDataHandler == null || y == null) return;
+            for (int i = 0; i < y.Size; i++) {
+                double value = MarkerDataHandler.GetMarkerAbsYPosition(i);
+                if (MarkerDataHandler.GetMarkerType(i) == MarkerDepInfos.MarkerType.Reference)
+                    value -= MarkerDataHandler.GetMarkerAbsYPosition(MarkerDataHandler.GetMarkerReference(i));
+                if (!double.IsNaN(value)) y[i].Value = value;
             }
         }
 
@@ -194,14 +228,19 @@ namespace Agilent.SA.Measurements.SpuriousEmission {
             ArrayList records = new ArrayList();
             bool pass = true;
             IDoubleParameter reference = d[SpuriousEmissionNameStrings.CHMeanPowerForDVBTH] as IDoubleParameter;
+            bool merged = Convert.ToInt32(((IEnumParameter)d[SpuriousEmissionNameStrings.ViewSelection]).Value) == (int)ViewSelection.Merged;
+            double top = double.MinValue;
             for (int r = 0; r < Ranges; r++) {
                 int n = Math.Max(2, points[r].Value);
                 float[] y = new float[n], limit = new float[n];
                 if (state[r].Value) {
                     double f0 = starts[r].Value, step = (stops[r].Value - f0) / (n - 1), rbw = rbws[r].Value;
+                    // The noise's scatter in each point, as the swept engine's; the same in each sweep of the same range.
+                    Random noise = new Random(r + 1);
                     for (int p = 0; p < n; p++) {
                         double f = f0 + step * p;
-                        y[p] = (float)Level(f, step, carrier, rbw);
+                        y[p] = (float)Level(f, step, carrier, rbw, (noise.NextDouble() + noise.NextDouble() - 1) * 2.5);
+                        if (merged || r == Selected) top = Math.Max(top, y[p]);
                         limit[p] = (float)(startLimit[r].Value + (stopLimit[r].Value - startLimit[r].Value) * p / (n - 1) + (reference == null ? 0 : reference.Value));
                     }
                     for (int p = 1; p < n - 1; p++) {
@@ -225,9 +264,14 @@ namespace Agilent.SA.Measurements.SpuriousEmission {
                 ((IFrequencyParameter)d[SpuriousEmissionNameStrings.MinStartFrequency]).Value = min;
                 ((IFrequencyParameter)d[SpuriousEmissionNameStrings.MaxStopFrequency]).Value = max;
             }
+            // Auto scaling puts the Y reference at the 10 dB step above the highest point shown: the selected range's,
+            // or every range's in the merged view.
+            if (((IBooleanParameter)d[SpuriousEmissionNameStrings.AutoScaling]).Value && top > double.MinValue)
+                ((IAmplitudeParameter)d["YRefValue"]).Value = 10 * Math.Floor(top / 10) + 10;
             ResultRecords = records;
             ((IIntParameter)d[SpuriousEmissionNameStrings.NumberOfSpur]).Value = records.Count;
             LimitTestResult.Value = pass;
+            MarkerValues();
             IsResultsReady = true;
         }
 
@@ -239,9 +283,9 @@ namespace Agilent.SA.Measurements.SpuriousEmission {
         }
 
         /// <summary>dBm of the point at f (its bucket step wide, peak detected): the carrier and its harmonics, each seen
-        /// through a Gaussian RBW filter, over the noise floor.</summary>
-        private static double Level(double f, double step, double carrier, double rbw) {
-            double mw = Math.Pow(10, (-164 + 10 * Math.Log10(rbw)) / 10);
+        /// through a Gaussian RBW filter, over the noise floor (scattered by scatter dB).</summary>
+        private static double Level(double f, double step, double carrier, double rbw, double scatter) {
+            double mw = Math.Pow(10, (-164 + 10 * Math.Log10(rbw) + scatter) / 10);
             for (int h = 1; h <= 5; h++) {
                 double dbc = h == 1 ? 0 : -50 - 10 * h, x = Math.Max(0, Math.Abs(f - h * carrier) - Math.Abs(step) / 2) / rbw;
                 mw += Math.Pow(10, (-10 + dbc) / 10) * Math.Exp(-2.77 * x * x);
