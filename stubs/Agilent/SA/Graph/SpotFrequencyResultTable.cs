@@ -1,6 +1,6 @@
 // Stand-in for the host's spot frequency result table: the 101 readings of the result trace, one
-// a row (reading number and value, a Double.MinValue reading shown as "---"), the selected row
-// marked, in the colours of the chosen theme.
+// a row (reading number and value, a Double.MinValue reading shown as "---"), whole rows in as many columns as
+// the pane holds, the selected row marked and kept in view, in the colours of the chosen theme.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -46,13 +46,20 @@ namespace Agilent.SA.Graph {
 
         protected override void OnPaint(PaintEventArgs e) {
             base.OnPaint(e);
-            int line = Font.Height + 2;
-            int first = _selected >= 0 ? Math.Max(0, _selected - Height / line / 2) : 0;
+            // Whole rows only, in as many columns as the width holds (each as wide as the widest row); while the rows do
+            // not all fit, the first row shown keeps the selected row in view.
+            int line = Font.Height + 2, perColumn = Math.Max(1, Height / line);
+            int columnWidth = 8;
+            for (int row = 0; row < _trace.Length; row++)
+                columnWidth = Math.Max(columnWidth, (int)e.Graphics.MeasureString(RowText(row), Font).Width + 12);
+            int shown = perColumn * Math.Max(1, Width / columnWidth);
+            int first = _selected >= shown ? _selected - shown + 1 : 0;
             using (Brush text = new SolidBrush(ForeColor))
             using (Brush mark = new SolidBrush(Color.FromArgb(80, 80, 160))) {
-                for (int row = first, y = 0; row < _trace.Length && y < Height; row++, y += line) {
-                    if (row == _selected) e.Graphics.FillRectangle(mark, 0, y, Width, line);
-                    e.Graphics.DrawString(RowText(row), Font, text, 4, y);
+                for (int row = first; row < _trace.Length && row < first + shown; row++) {
+                    int x = (row - first) / perColumn * columnWidth, y = (row - first) % perColumn * line;
+                    if (row == _selected) e.Graphics.FillRectangle(mark, x, y, columnWidth, line);
+                    e.Graphics.DrawString(RowText(row), Font, text, x + 4, y);
                 }
             }
         }
