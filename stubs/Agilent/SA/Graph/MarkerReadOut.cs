@@ -21,20 +21,16 @@ namespace Agilent.SA.Graph {
         /// <summary>A second y line (the value on the other trace), drawn below the first two when visible.</summary>
         public TextDisplay FourthLineText { get; private set; }
 
-        /// <summary>Draws the two lines at x (right of the graph), when annotation is on.</summary>
+        /// <summary>Draws the lines ending at x (at the right of the graph), when annotation is on.</summary>
         public void UpdateMarkerText(System.Drawing.Graphics g, bool annotationOn, int x, bool expanded) {
             if (g == null || !annotationOn)
                 return;
             using (System.Drawing.Font font = new System.Drawing.Font("Arial", expanded ? 14f : 10f)) {
-                FirstLineText.X = SecondLineText.X = x;
-                FirstLineText.Y = 4;
-                SecondLineText.Y = 4 + font.Height;
-                FirstLineText.DrawString(g, font, annotationOn);
-                SecondLineText.DrawString(g, font, annotationOn);
-                if (FourthLineText.Visible) {
-                    FourthLineText.X = x;
-                    FourthLineText.Y = 4 + 2 * font.Height;
-                    FourthLineText.DrawString(g, font, annotationOn);
+                TextDisplay[] lines = FourthLineText.Visible ? new[] { FirstLineText, SecondLineText, FourthLineText } : new[] { FirstLineText, SecondLineText };
+                for (int i = 0; i < lines.Length; i++) {
+                    lines[i].X = x - (int)g.MeasureString(lines[i].Text, font).Width;
+                    lines[i].Y = 4 + i * font.Height;
+                    lines[i].DrawString(g, font, annotationOn);
                 }
             }
         }

@@ -74,14 +74,26 @@ namespace Agilent.SA.Graph {
         }
 
         /// <summary>Draws the text turned a quarter (bottom to top, or top to bottom when downward) from X, Y when visible and annotation is on.</summary>
+        /// <summary>Draws the text turned on its side (a text formatted outside as its caller wrote it, name before it) along
+        /// the part of its box within the area drawn, centred on it (a box of no height: from Y), in a smaller font where
+        /// the text is longer than that part.</summary>
         public void DrawVerticalString(Graphics g, Font font, Brush brush, bool annotationOn, bool downward) {
             if (!Visible || !annotationOn || g == null)
                 return;
+            TextDisplay external = this as TextDisplay;
+            string text = external != null && external.UseExternalFormat ? (Name ?? string.Empty) + external.FormatedString : Text;
+            RectangleF area = g.VisibleClipBounds;
+            float top = System.Math.Max(Y, area.Top), bottom = Height > 0 ? System.Math.Min(Y + Height, area.Bottom) : area.Bottom;
+            float length = System.Math.Max(1, bottom - top), width = g.MeasureString(text, font).Width;
+            Font fitted = width > length ? new Font(font.FontFamily, font.Size * length / width, font.Style, font.Unit) : font;
+            width = System.Math.Min(width, length);
+            float start = Height > 0 ? top + (length - width) / 2 : top;
             System.Drawing.Drawing2D.GraphicsState state = g.Save();
-            g.TranslateTransform(X, Y + (downward ? 0 : Height));
+            g.TranslateTransform(X, downward ? start : start + width);
             g.RotateTransform(downward ? 90 : -90);
-            g.DrawString(Text, font, brush, 0, 0);
+            g.DrawString(text, fitted, brush, 0, 0);
             g.Restore(state);
+            if (fitted != font) fitted.Dispose();
         }
 
         public void DrawString(Graphics g, Font font, bool annotationOn) {
