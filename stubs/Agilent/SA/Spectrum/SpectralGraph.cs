@@ -79,6 +79,7 @@ namespace Agilent.SA.Spectrum {
         private void DrawBandAnnotations(Graphics g, Rectangle r) {
             double span = XStop - XStart;
             if (span <= 0 || r.Width < 1) return;
+            _placed.Clear();
             float top = r.Top + 4;
             if (CarrierInfos.Visible)
                 foreach (CarrierInfoAnnotation c in CarrierInfos)
@@ -101,10 +102,26 @@ namespace Agilent.SA.Spectrum {
                 g.DrawLine(p, lo, y, hi, y);
                 g.DrawLine(p, lo, y, lo, y + 4);
                 g.DrawLine(p, hi, y, hi, y + 4);
+                // The text centred over its band, kept within the plot, and moved right (then a line down) past the texts
+                // already drawn that it would cover.
                 SizeF size = g.MeasureString(text, Font);
-                g.DrawString(text, Font, b, (lo + hi - size.Width) / 2, y + 2);
+                RectangleF box = new RectangleF(System.Math.Max(r.Left, System.Math.Min(r.Right - size.Width, (lo + hi - size.Width) / 2)), y + 2, size.Width, size.Height);
+                for (RectangleF hit = Covered(box); hit != RectangleF.Empty; hit = Covered(box)) {
+                    box.X = hit.Right + 4;
+                    if (box.Right > r.Right) { box.X = System.Math.Max(r.Left, System.Math.Min(r.Right - size.Width, (lo + hi - size.Width) / 2)); box.Y = hit.Bottom; }
+                }
+                _placed.Add(box);
+                g.DrawString(text, Font, b, box.X, box.Y);
             }
             g.ResetClip();
+        }
+
+        private readonly System.Collections.Generic.List<RectangleF> _placed = new System.Collections.Generic.List<RectangleF>();
+
+        private RectangleF Covered(RectangleF box) {
+            foreach (RectangleF placed in _placed)
+                if (placed.IntersectsWith(box)) return placed;
+            return RectangleF.Empty;
         }
     }
 }
