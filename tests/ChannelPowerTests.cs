@@ -477,5 +477,33 @@ namespace MeasPresentation.Tests {
             Assert.Equal("0.00 dB", graph.MarkerReadOut.SecondLineText.FormatedString);
             Assert.Equal(peak, graph.Markers[1].XIndex);
         }
+
+        // Bluetooth ACP: Marker > Normal, then Peak Search, puts marker 1 on the RF spectrum's highest point with its level
+        // in the readout; Peak Search > Marker Delta, then Next Peak, moves it to a lower peak, read against its reference.
+        [Fact]
+        public void BluetoothAcpMarkerPeakSearchThenDeltaNextPeak() {
+            Session session = new Session("AcpMeasViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            session.Container.Redraw();
+
+            float[] trace = ((SAListParameter<float>)session.Measurement.DataDictionary["SpectrumTrace"]).Value;
+            var graph = Descendants(session.Container).OfType<Agilent.SA.Spectrum.SpectralGraph>().Single(g => g.Markers[0].Mode != Agilent.SA.Graph.MarkerMode.Off);
+            Agilent.SA.Graph.GraphMarker marker = graph.Markers[0];
+            double peakX = graph.XStart + (graph.XStop - graph.XStart) * System.Array.IndexOf(trace, trace.Max()) / (trace.Length - 1);
+            Assert.Equal(trace.Max(), marker.Y, 3);
+            double step = (graph.XStop - graph.XStart) / 500;
+            Assert.InRange(marker.X, peakX - step, peakX + step);
+            Assert.Equal(marker.X, graph.MarkerReadOut.FirstLineText.Value);
+            Assert.EndsWith("dBm", graph.MarkerReadOut.SecondLineText.FormatedString);
+
+            Assert.True(session.PressSoftKey("Marker Delta"));
+            Assert.True(session.PressSoftKey("Next Peak"));
+            session.Container.Redraw();
+            Assert.True(marker.Y < trace.Max());
+            Assert.Equal(marker.Y - trace.Max(), ((IDoubleParameterArray)session.Measurement.DataDictionary["MarkerYValue"])[0].Value, 3);
+            Assert.EndsWith("dB", graph.MarkerReadOut.SecondLineText.FormatedString);
+        }
     }
 }

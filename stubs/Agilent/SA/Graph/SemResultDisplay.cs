@@ -60,7 +60,12 @@ namespace Agilent.SA.Graph {
             if (CarrierIntegBWVisible) SetLine("Carrier Integ BW", bw);
             if (rows != null && rows.Length >= 5 && !string.IsNullOrEmpty(rows[1].ColumnHeader)) {
                 string[] heads = { "Lower " + rows[1].ColumnHeader, "Margin", "Lower " + rows[2].ColumnHeader, "Upper " + rows[3].ColumnHeader, "Margin", "Upper " + rows[4].ColumnHeader };
-                for (int c = 0; c < heads.Length; c++) SemOffsetPowerWindow.Columns[4 + c].Text = heads[c];
+                for (int c = 0; c < heads.Length; c++) {
+                    // A column wide enough for its whole heading.
+                    ColumnHeader column = SemOffsetPowerWindow.Columns[4 + c];
+                    column.Text = heads[c];
+                    column.Width = System.Math.Max(80, TextRenderer.MeasureText(heads[c], SemOffsetPowerWindow.Font).Width + 12);
+                }
             }
             SemOffsetPowerWindow.Items.Clear();
             for (int i = 0; rows != null && i < rows.Length; i++) {

@@ -49,11 +49,16 @@ namespace Agilent.SA.Graph.ChannelPower {
         /// <summary>Takes in the annotation settings changed since the last draw.</summary>
         public void UpdateConfig() { RequestRedraw(); }
 
-        // A marker is drawn while it is on, where it stands on its trace.
+        // Markers placed by their trace point (XIndex) rather than by their X (as the spectral graphs' handlers place them).
+        private readonly System.Collections.Generic.HashSet<GraphMarker> _byPoint = new System.Collections.Generic.HashSet<GraphMarker>();
+
+        // A marker is drawn while it is on, where it stands on its trace: at its point, or at its X where its handler
+        // gives an X and no point.
         protected override bool IsMarkerShown(GraphMarker marker) {
             if (marker.Mode == Agilent.SA.Graph.MarkerMode.Off) return false;
             GraphTrace t = marker.TraceData;
-            if (t != null && t.Data != null && t.Data.Length > 1)
+            if (marker.XIndex > 0) _byPoint.Add(marker);
+            if (t != null && t.Data != null && t.Data.Length > 1 && _byPoint.Contains(marker))
                 marker.X = XStart + (XStop - XStart) * Math.Max(0, Math.Min(t.Data.Length - 1, marker.XIndex)) / (t.Data.Length - 1);
             return true;
         }
@@ -102,9 +107,12 @@ namespace Agilent.SA.Graph.ChannelPower {
                 }
                 if (MarkerReadOut.FirstLineText.UseExternalFormat)
                     e.Graphics.DrawString(MarkerReadOut.FirstLineText.FormatedString + " " + MarkerReadOut.SecondLineText.FormatedString, Font, b, r.Right - 220, 2);
-                else if (Markers.Exists(m => m.Mode != Agilent.SA.Graph.MarkerMode.Off))
-                    // The selected marker's frequency (the value its handler gives) and its Y readout.
-                    e.Graphics.DrawString("Mkr" + SelectedMarker + " " + Keysight.SA.Data.UnitFormat.Format(MarkerReadOut.FirstLineText.Value, "Hz") + " " + MarkerReadOut.SecondLineText.FormatedString, Font, b, r.Right - 220, 2);
+                else if (Markers.Exists(m => m.Mode != Agilent.SA.Graph.MarkerMode.Off)) {
+                    // The selected marker's frequency (the value its handler gives) and its Y readout, at the right of the grid.
+                    TextDisplay yLine = MarkerReadOut.SecondLineText;
+                    string text = "Mkr" + SelectedMarker + " " + Keysight.SA.Data.UnitFormat.Format(MarkerReadOut.FirstLineText.Value, "Hz") + " " + (yLine.UseExternalFormat ? yLine.FormatedString : yLine.Text);
+                    e.Graphics.DrawString(text, Font, b, r.Right - e.Graphics.MeasureString(text, Font).Width, 2);
+                }
             }
         }
 

@@ -7,9 +7,8 @@ namespace Agilent.SA.Graph.ChannelPower {
     public class ChpSpecMaskResultDisplay : ChpResultDisplay {
         public ChpSpecMaskResultDisplay() {
             FailedPointTable.View = System.Windows.Forms.View.Details;
-            FailedPointTable.Columns.Add("Frequency (MHz)");
-            FailedPointTable.Columns.Add("Power Level");
-            FailedPointTable.Columns.Add("Relative to Mask (dB)");
+            foreach (string heading in new[] { "Frequency (MHz)", "Power Level", "Relative to Mask (dB)" })
+                FailedPointTable.Columns.Add(heading, HeadingWidth(heading));
             FailedPointTable.Dock = DockStyle.Bottom;
             Controls.Add(FailedPointTable);
         }
@@ -19,7 +18,12 @@ namespace Agilent.SA.Graph.ChannelPower {
         /// <summary>The heading of the power column.</summary>
         public string FailedPointAbsPwr_LabelText {
             get { return FailedPointTable.Columns[1].Text; }
-            set { FailedPointTable.Columns[1].Text = value; }
+            set { FailedPointTable.Columns[1].Text = value; FailedPointTable.Columns[1].Width = HeadingWidth(value); }
+        }
+
+        /// <summary>A column wide enough for its whole heading.</summary>
+        private int HeadingWidth(string heading) {
+            return TextRenderer.MeasureText(heading ?? string.Empty, FailedPointTable.Font).Width + 16;
         }
 
         /// <summary>Shows the failed points, one row each.</summary>

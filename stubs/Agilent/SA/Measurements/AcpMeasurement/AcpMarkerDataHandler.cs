@@ -13,6 +13,19 @@ namespace Agilent.SA.Measurements.AcpMeasurement {
             _data = data;
         }
 
+        /// <summary>The marker's kind as the screen's graphs take it: normal or delta (from the marker panel's or the
+        /// Peak Search panel's key), off while the marker is off.</summary>
+        public new MarkerDepInfos.MarkerType GetMarkerType(int marker) {
+            IParameterArray types = _data.SafeGet<IParameterArray>("MarkerTypeEnum"), states = _data.SafeGet<IParameterArray>("MarkerState");
+            if (types == null || marker < 0 || marker >= types.Size || !(bool)states[marker].Value) return MarkerDepInfos.MarkerType.Off;
+            switch ((MarkerDepInfos.MarkerType)Convert.ToInt32(types[marker].Value)) {
+                case MarkerDepInfos.MarkerType.Off: return MarkerDepInfos.MarkerType.Off;
+                case MarkerDepInfos.MarkerType.Delta:
+                case MarkerDepInfos.MarkerType.DeltaMarker: return MarkerDepInfos.MarkerType.DeltaMarker;
+                default: return MarkerDepInfos.MarkerType.NormalMarker;
+            }
+        }
+
         /// <summary>The marker's band function: off, noise, band power or band density.</summary>
         public new MarkerFunctionType GetMarkerFunctionType(int marker) {
             IParameterArray a = _data.SafeGet<IParameterArray>(AcpNames.MarkerFunctionType);

@@ -86,7 +86,7 @@ namespace Agilent.SA.Measurements.AcpMeasurement {
 
             // Markers: state, type, trace, reference and position, and the band function of each.
             d["MarkerState"] = new BooleanParameterArray("MarkerState", Markers, false);
-            d["MarkerTypeEnum"] = new EnumParameterArray("MarkerTypeEnum", Markers, typeof(MarkerDepInfos.MarkerType), MarkerDepInfos.MarkerType.Normal);
+            d["MarkerTypeEnum"] = new EnumParameterArray("MarkerTypeEnum", Markers, typeof(MarkerDepInfos.MarkerType), MarkerDepInfos.MarkerType.NormalMarker);
             d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", Markers, typeof(MarkerTrace), MarkerTrace.Spectrum);
             d["MarkerXValue"] = new DoubleParameterArray("MarkerXValue", Markers, FirstChannel, -1e12, 1e12);
             d["MarkerAbsX"] = new DoubleParameterArray("MarkerAbsX", Markers, FirstChannel, -1e12, 1e12);
@@ -97,6 +97,12 @@ namespace Agilent.SA.Measurements.AcpMeasurement {
             foreach (string band in new[] { AcpNames.MarkerBandSpan, AcpNames.MarkerBandLeft, AcpNames.MarkerBandRight })
                 d[band] = new DoubleParameterArray(band, Markers, 0, 0, 1e12);
             MarkerDataHandler = new AcpMarkerDataHandler(d, ValueAt, Range);
+            for (int i = 0; i < Markers; i++) {
+                int marker = i;
+                ((IDataObject)((IParameterArray)d["MarkerTypeEnum"])[i]).AfterValueChanged += (s, e) => OnMarkerTypeChanged(marker);
+                ((IDataObject)((IParameterArray)d["MarkerXValue"])[i]).AfterValueChanged += (s, e) => ReadMarkers();
+                ((IDataObject)((IParameterArray)d["MarkerState"])[i]).AfterValueChanged += (s, e) => ReadMarkers();
+            }
 
             ((IDataObject)d["ChannelNum"]).AfterValueChanged += (s, e) => {
                 ((IFrequencyParameter)d["Center Frequency"]).Value = FirstChannel + ChannelWidth * Value("ChannelNum");
@@ -196,7 +202,43 @@ namespace Agilent.SA.Measurements.AcpMeasurement {
             ((IAmplitudeParameter)d["MaxPos1MHzTxPower"]).Value = reference < channels - 1 ? powers[reference + 1] : double.NaN;
             ((IIntParameter)d["MaxNumOfExceptions"]).Value = exceptions;
             ((IBooleanParameter)d["Calculate Climits Fail"]).Value = exceptions > 0;
+            ReadMarkers();
             ResultsUpdated = true;
+        }
+
+        /// <summary>A marker given a type is on (Off turns it off); one made delta puts its reference marker, turned on,
+        /// where it stands.</summary>
+        private void OnMarkerTypeChanged(int marker) {
+            IDataDictionary d = DataDictionary;
+            // The marker panel's Normal and Delta are the graphs' normal and delta markers (the readout's unit follows them).
+            var written = ((IParameterArray)d["MarkerTypeEnum"])[marker];
+            if (Equals(written.Value, MarkerDepInfos.MarkerType.Normal) || Equals(written.Value, MarkerDepInfos.MarkerType.Delta)) {
+                written.Value = Equals(written.Value, MarkerDepInfos.MarkerType.Normal) ? MarkerDepInfos.MarkerType.NormalMarker : MarkerDepInfos.MarkerType.DeltaMarker;
+                return;
+            }
+            MarkerDepInfos.MarkerType type = MarkerDataHandler.GetMarkerType(marker);
+            ((IBooleanParameterArray)d["MarkerState"])[marker].Value = !Equals(((IParameterArray)d["MarkerTypeEnum"])[marker].Value, MarkerDepInfos.MarkerType.Off);
+            int reference = MarkerDataHandler.GetMarkerReference(marker);
+            if (type == MarkerDepInfos.MarkerType.DeltaMarker && reference != marker) {
+                ((IParameterArray)d["MarkerTraceEnum"])[reference].Value = ((IParameterArray)d["MarkerTraceEnum"])[marker].Value;
+                ((IDoubleParameterArray)d["MarkerXValue"])[reference].Value = ((IDoubleParameterArray)d["MarkerXValue"])[marker].Value;
+                ((IParameterArray)d["MarkerTypeEnum"])[reference].Value = MarkerDepInfos.MarkerType.NormalMarker;
+                ((IBooleanParameterArray)d["MarkerState"])[reference].Value = true;
+            }
+            ReadMarkers();
+        }
+
+        /// <summary>Each marker's Y: its trace's level at its X, a delta marker's less its reference's level.</summary>
+        private void ReadMarkers() {
+            IDataDictionary d = DataDictionary;
+            IDoubleParameterArray ys = (IDoubleParameterArray)d["MarkerYValue"], xs = (IDoubleParameterArray)d["MarkerXValue"];
+            for (int i = 0; i < Markers; i++) {
+                double y = MarkerDataHandler.GetMarkerAbsYPosition(i);
+                if (MarkerDataHandler.GetMarkerType(i) == MarkerDepInfos.MarkerType.DeltaMarker)
+                    y -= MarkerDataHandler.GetMarkerAbsYPosition(MarkerDataHandler.GetMarkerReference(i));
+                ys[i].Value = y;
+                ((IDoubleParameterArray)d["MarkerAbsX"])[i].Value = xs[i].Value;
+            }
         }
     }
 }
