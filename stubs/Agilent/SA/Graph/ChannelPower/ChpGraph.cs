@@ -105,14 +105,14 @@ namespace Agilent.SA.Graph.ChannelPower {
                     e.Graphics.DrawString(text, Font, b, r.Left, y);
                     y += Font.Height;
                 }
-                if (MarkerReadOut.FirstLineText.UseExternalFormat)
-                    e.Graphics.DrawString(MarkerReadOut.FirstLineText.FormatedString + " " + MarkerReadOut.SecondLineText.FormatedString, Font, b, r.Right - 220, 2);
-                else if (Markers.Exists(m => m.Mode != Agilent.SA.Graph.MarkerMode.Off)) {
-                    // The selected marker's frequency (the value its handler gives) and its Y readout, at the right of the grid.
-                    TextDisplay yLine = MarkerReadOut.SecondLineText;
-                    string text = "Mkr" + SelectedMarker + " " + Keysight.SA.Data.UnitFormat.Format(MarkerReadOut.FirstLineText.Value, "Hz") + " " + (yLine.UseExternalFormat ? yLine.FormatedString : yLine.Text);
-                    e.Graphics.DrawString(text, Font, b, r.Right - e.Graphics.MeasureString(text, Font).Width, 2);
-                }
+                // The readout at the right of the grid: as its handler wrote it, else the selected marker's frequency (the
+                // value its handler gives) and its Y readout.
+                TextDisplay yLine = MarkerReadOut.SecondLineText;
+                string readout = MarkerReadOut.FirstLineText.UseExternalFormat ? MarkerReadOut.FirstLineText.FormatedString + " " + yLine.FormatedString
+                    : Markers.Exists(m => m.Mode != Agilent.SA.Graph.MarkerMode.Off) ? "Mkr" + SelectedMarker + " " + Keysight.SA.Data.UnitFormat.Format(MarkerReadOut.FirstLineText.Value, "Hz") + " " + (yLine.UseExternalFormat ? yLine.FormatedString : yLine.Text)
+                    : null;
+                if (readout != null)
+                    e.Graphics.DrawString(readout, Font, b, Math.Max(0, r.Right - e.Graphics.MeasureString(readout, Font).Width), 2);
             }
         }
 
