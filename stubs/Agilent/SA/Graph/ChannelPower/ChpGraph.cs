@@ -49,11 +49,16 @@ namespace Agilent.SA.Graph.ChannelPower {
         /// <summary>Takes in the annotation settings changed since the last draw.</summary>
         public void UpdateConfig() { RequestRedraw(); }
 
-        // A marker is drawn while it is on, where it stands on its trace.
+        // Markers placed by their trace point (XIndex) rather than by their X (as the spectral graphs' handlers place them).
+        private readonly System.Collections.Generic.HashSet<GraphMarker> _byPoint = new System.Collections.Generic.HashSet<GraphMarker>();
+
+        // A marker is drawn while it is on, where it stands on its trace: at its point, or at its X where its handler
+        // gives an X and no point.
         protected override bool IsMarkerShown(GraphMarker marker) {
             if (marker.Mode == Agilent.SA.Graph.MarkerMode.Off) return false;
             GraphTrace t = marker.TraceData;
-            if (t != null && t.Data != null && t.Data.Length > 1)
+            if (marker.XIndex > 0) _byPoint.Add(marker);
+            if (t != null && t.Data != null && t.Data.Length > 1 && _byPoint.Contains(marker))
                 marker.X = XStart + (XStop - XStart) * Math.Max(0, Math.Min(t.Data.Length - 1, marker.XIndex)) / (t.Data.Length - 1);
             return true;
         }
@@ -100,11 +105,14 @@ namespace Agilent.SA.Graph.ChannelPower {
                     e.Graphics.DrawString(text, Font, b, r.Left, y);
                     y += Font.Height;
                 }
-                if (MarkerReadOut.FirstLineText.UseExternalFormat)
-                    e.Graphics.DrawString(MarkerReadOut.FirstLineText.FormatedString + " " + MarkerReadOut.SecondLineText.FormatedString, Font, b, r.Right - 220, 2);
-                else if (Markers.Exists(m => m.Mode != Agilent.SA.Graph.MarkerMode.Off))
-                    // The selected marker's frequency (the value its handler gives) and its Y readout.
-                    e.Graphics.DrawString("Mkr" + SelectedMarker + " " + Keysight.SA.Data.UnitFormat.Format(MarkerReadOut.FirstLineText.Value, "Hz") + " " + MarkerReadOut.SecondLineText.FormatedString, Font, b, r.Right - 220, 2);
+                // The readout at the right of the grid: as its handler wrote it, else the selected marker's frequency (the
+                // value its handler gives) and its Y readout.
+                TextDisplay yLine = MarkerReadOut.SecondLineText;
+                string readout = MarkerReadOut.FirstLineText.UseExternalFormat ? MarkerReadOut.FirstLineText.FormatedString + " " + yLine.FormatedString
+                    : Markers.Exists(m => m.Mode != Agilent.SA.Graph.MarkerMode.Off) ? "Mkr" + SelectedMarker + " " + Keysight.SA.Data.UnitFormat.Format(MarkerReadOut.FirstLineText.Value, "Hz") + " " + (yLine.UseExternalFormat ? yLine.FormatedString : yLine.Text)
+                    : null;
+                if (readout != null)
+                    e.Graphics.DrawString(readout, Font, b, Math.Max(0, r.Right - e.Graphics.MeasureString(readout, Font).Width), 2);
             }
         }
 
