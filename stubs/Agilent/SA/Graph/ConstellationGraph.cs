@@ -1,5 +1,6 @@
 // Stand-in for the host's constellation graph: each complex trace's I/Q points, Q against I on a square
-// scale of YBottom..YTop, joined by vector lines, drawn as symbol dots, or both.
+// scale of YBottom..YTop, joined by vector lines, drawn as symbol dots, or both; a marker at its I and Q, or, given only
+// its point (XIndex), on that point of its trace; the readout its marker handler writes at the top right of the grid.
 using System.Drawing;
 using Agilent.SA.Graph.DrawEngine;
 
@@ -102,9 +103,34 @@ namespace Agilent.SA.Graph {
                 foreach (GraphMarker m in Markers) {
                     if (m.Mode == MarkerMode.Off)
                         continue;
-                    float x = r.Left + (float)((m.X - YBottom) / span * r.Width), y = r.Bottom - (float)((m.Y - YBottom) / span * r.Height);
+                    double mx = m.X, my = m.Y;
+                    // A marker given only its point (XIndex) stands on that point of its trace.
+                    GraphTrace on = m.TraceData;
+                    if (mx == 0 && my == 0 && on != null && on.XData != null && on.Data != null && m.XIndex > 0 && m.XIndex < System.Math.Min(on.XData.Length, on.Data.Length)) {
+                        mx = on.XData[m.XIndex];
+                        my = on.Data[m.XIndex];
+                    }
+                    float x = r.Left + (float)((mx - YBottom) / span * r.Width), y = r.Bottom - (float)((my - YBottom) / span * r.Height);
                     e.Graphics.FillPolygon(b, new[] { new PointF(x, y), new PointF(x - 4, y - 8), new PointF(x + 4, y - 8) });
                     e.Graphics.DrawString(m.Label ?? string.Empty, Font, b, x + 4, y - 20);
+                }
+        }
+
+        // The readout lines its marker handler wrote (Mkr, X, Y), right-aligned at the top of the grid while a marker is on.
+        protected override void UpdateMarkerText(Graphics g) {
+            bool on = false;
+            foreach (GraphMarker m in Markers)
+                on |= m.Mode != MarkerMode.Off;
+            Rectangle r = Graticule.DrawArea;
+            if (!on || !AnnotationOn)
+                return;
+            float y = r.Top + 2;
+            using (Brush b = new SolidBrush(Color.White))
+                foreach (TextDisplay line in new[] { MarkerReadOut.FirstLineText, MarkerReadOut.SecondLineText, MarkerReadOut.ThirdLineText }) {
+                    if (!line.UseExternalFormat || string.IsNullOrEmpty(line.FormatedString))
+                        continue;
+                    g.DrawString(line.FormatedString, Font, b, r.Right - 4 - g.MeasureString(line.FormatedString, Font).Width, y);
+                    y += Font.Height;
                 }
         }
 
