@@ -1,6 +1,7 @@
 // Stand-in for the host's code domain (OVSF) bar graph: a draw engine graph whose bar trace holds one value a
 // code; InitializeGraph sets it up as a plain code domain graph or as the I or Q phase graph. The bars are
-// drawn from the bottom of the scale up to each value, in the bar trace's colour.
+// drawn from the bottom of the scale up to each value, in the bar trace's colour; each marker on the top of its code's
+// bar, its number inside the grid.
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -48,6 +49,7 @@ namespace Agilent.SA.Graph {
         public CodeDomainOvsfBarGraph() : base(2) {
             Name = "CodeDomainOvsfBarGraph";
             XUnit = YUnit = ""; // codes against relative power: no unit
+            ((DisplayBase)this).MarkerReadOut = MarkerReadOut; // one readout, whichever type its handler writes it through
         }
 
         /// <summary>The trace of the bars, one value a code.</summary>
@@ -66,10 +68,16 @@ namespace Agilent.SA.Graph {
             Invalidate();
         }
 
+        // The markers are drawn over the bars (below), not under them.
+        protected override bool IsMarkerShown(GraphMarker marker) {
+            return false;
+        }
+
         protected override void OnPaint(PaintEventArgs e) {
             base.OnPaint(e);
             if (CData.Count > 0 && CData[0].DataAsSet != null) {
                 DrawDataSet(e.Graphics, CData[0]);
+                DrawMarkers(e.Graphics, CData[0]);
                 return;
             }
             double[] bars = BarGraphTrace.BarValues;
@@ -112,6 +120,45 @@ namespace Agilent.SA.Graph {
                     ? CDraw.Color[colors[i]] : BarGraphTrace.NormalColor;
                 using (Brush b = new SolidBrush(c))
                     g.FillRectangle(b, x, System.Math.Min(y0, yv), System.Math.Max(1f, w - 1), System.Math.Abs(y0 - yv));
+            }
+        }
+
+        /// <summary>
+        /// Draws each marker that is on at the top of the bar of its code (the bar under its X), or at its Y where no bar
+        /// stands there; its number beside it, within the grid (below the mark where the bar reaches the top), and the
+        /// readout lines its marker handler wrote at the top right of the grid.
+        /// </summary>
+        private void DrawMarkers(Graphics g, Agilent.SA.Graph.CData.CDataSet set) {
+            double[] values = set.DataAsSet;
+            double top = CScale.YMax, bottom = CScale.YMin, span = XStop - XStart;
+            Rectangle r = Graticule.DrawArea;
+            if (top <= bottom || span == 0 || r.Width < 1 || YTop <= YBottom) return;
+            bool any = false;
+            using (Brush b = new SolidBrush(Color.White)) {
+                foreach (GraphMarker m in Markers) {
+                    if (m.Mode == MarkerMode.Off) continue;
+                    any = true;
+                    float x = (float)(r.Left + (m.X - XStart) / span * r.Width), y;
+                    int i = set.XDelta > 0 ? (int)System.Math.Floor((m.X - set.XFirst) / set.XDelta) : -1;
+                    if (i >= 0 && i < values.Length && values[i] >= bottom)
+                        y = (float)(r.Bottom - (System.Math.Min(top, values[i]) - bottom) / (top - bottom) * r.Height);
+                    else
+                        y = (float)(r.Bottom - (System.Math.Max(YBottom, System.Math.Min(YTop, m.Y)) - YBottom) / (YTop - YBottom) * r.Height);
+                    if (y - 20 < r.Top) {
+                        g.FillPolygon(b, new[] { new PointF(x, y), new PointF(x - 4, y + 8), new PointF(x + 4, y + 8) });
+                        g.DrawString(m.Label ?? string.Empty, Font, b, x + 5, y + 2);
+                    } else {
+                        g.FillPolygon(b, new[] { new PointF(x, y), new PointF(x - 4, y - 8), new PointF(x + 4, y - 8) });
+                        g.DrawString(m.Label ?? string.Empty, Font, b, x + 4, y - 20);
+                    }
+                }
+                if (!any || !AnnotationOn) return;
+                float ty = r.Top + 2;
+                foreach (TextDisplay line in new[] { MarkerReadOut.FirstLineText, MarkerReadOut.SecondLineText, MarkerReadOut.ThirdLineText }) {
+                    if (!line.UseExternalFormat || string.IsNullOrEmpty(line.FormatedString)) continue;
+                    g.DrawString(line.FormatedString, Font, b, r.Right - 4 - g.MeasureString(line.FormatedString, Font).Width, ty);
+                    ty += Font.Height;
+                }
             }
         }
 
