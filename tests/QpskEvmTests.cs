@@ -105,5 +105,67 @@ namespace MeasPresentation.Tests {
             IDataDictionary d = session.Measurement.DataDictionary;
             Assert.Equal(15, d.SafeGet<SAListParameter<double>>("RMS Magnitude Error per Slot").Value.Length);
         }
-    }
+    
+        // The graphs of a type on the shown view.
+        private static System.Collections.Generic.IEnumerable<T> Shown<T>(System.Windows.Forms.Control root) where T : System.Windows.Forms.Control {
+            foreach (System.Windows.Forms.Control c in root.Controls) {
+                if (!c.Visible) continue;
+                if (c is T) yield return (T)c;
+                foreach (T inner in Shown<T>(c)) yield return inner;
+            }
+        }
+
+        private static void Paint(System.Windows.Forms.Control graph) {
+            using (var bitmap = new System.Drawing.Bitmap(System.Math.Max(1, graph.Width), System.Math.Max(1, graph.Height)))
+                graph.DrawToBitmap(bitmap, new System.Drawing.Rectangle(0, 0, bitmap.Width, bitmap.Height));
+        }
+
+        [Fact]
+        public void RhoSlotEvmGraphDrawsEachSlotsEvmWithinItsScale() {
+            Session session = new Session("RhoWcdmaViewContainer");
+            Assert.True(session.PressHardKey("ViewDisplay"));
+            Assert.True(session.PressSoftKey("Slot CDE/EVM"));
+            session.Container.Redraw();
+            System.Windows.Forms.Application.DoEvents();
+
+            Agilent.SA.Graph.SlotDomainGraph evm = System.Linq.Enumerable.Single(Shown<Agilent.SA.Graph.SlotDomainGraph>(session.Container), g => g.Title == "EVM");
+            double[] slots = session.Measurement.DataDictionary.SafeGet<SAListParameter<double>>("RMS EVM Vector per Slot").Value;
+            Assert.Equal(slots, evm.Traces[0].Data);
+            Assert.All(slots, v => Assert.InRange(v, evm.YBottom, evm.YTop));
+        }
+
+        [Fact]
+        public void TdEvmErrorGraphsReadTheirUnitOverTheSlotsChips() {
+            Session session = new Session("TdEvmViewContainer");
+            Assert.True(session.PressHardKey("ViewDisplay"));
+            Assert.True(session.PressSoftKey("I/Q Error"));
+            session.Container.Redraw();
+            System.Windows.Forms.Application.DoEvents();
+
+            var graphs = System.Linq.Enumerable.ToArray(Shown<Agilent.SA.Graph.EvmTimeDomainGraph>(session.Container));
+            Assert.Equal(3, graphs.Length);
+            foreach (var graph in graphs) Paint(graph);
+            // EVM and magnitude error in %, phase error in degrees, each over the 864 chips of the slot.
+            Assert.Equal(new[] { "%", "%", "deg" }, System.Linq.Enumerable.Select(System.Linq.Enumerable.OrderBy(graphs, g => g.Title), g => g.YUnit));
+            Assert.All(graphs, g => Assert.Equal(new[] { "0", "864" }, new[] { g.LowerLeftText, g.LowerRightText }));
+        }
+
+        [Fact]
+        public void TdEvmPeakSearchPutsMarkerOneOnThePolarPointOfTheLargestMagnitude() {
+            Session session = new Session("TdEvmViewContainer");
+            Assert.True(session.PressHardKey("Marker"));
+            Assert.True(session.PressSoftKey("Normal"));
+            Assert.True(session.PressHardKey("PeakSearch"));
+            session.Container.Redraw();
+
+            var meas = (Agilent.SA.Measurements.TdEvm.TdEvmMeasurement)session.Measurement;
+            double[] i = meas.MarkerDataHandler.PolarI, q = meas.MarkerDataHandler.PolarQ;
+            double[] magnitude = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(i, (v, k) => v * v + q[k] * q[k]));
+            int chip = System.Array.IndexOf(magnitude, System.Linq.Enumerable.Max(magnitude));
+            Assert.Equal(chip, session.Measurement.DataDictionary.SafeGet<IDoubleParameterArray>("MarkerXValue")[0].Value);
+            Agilent.SA.Graph.GraphMarker marker = System.Linq.Enumerable.Single(Shown<Agilent.SA.Graph.ConstellationGraph>(session.Container)).Markers[0];
+            Assert.NotEqual(Agilent.SA.Graph.MarkerMode.Off, marker.Mode);
+            Assert.Equal(new[] { i[chip], q[chip] }, new[] { marker.X, marker.Y });
+        }
+}
 }

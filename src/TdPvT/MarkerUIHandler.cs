@@ -143,14 +143,16 @@ namespace Agilent.SA.Measurements.TdPvT
                     // Make marker type
                     if (m_dataHandler.GetMarkerType(i) == MarkerDepInfos.MarkerType.Delta)
                     {
-                        // Types other than Delta and ReferencedToMarker leave the graph marker's
-                        // mode as it was, only updating its position and trace.
                         m_graph.Markers[i].Mode = MarkerMode.Delta;
                     }
                     else if (m_dataHandler.GetMarkerType(i) == MarkerDepInfos.MarkerType.ReferencedToMarker)
                     {
                         m_graph.Markers[i].RefNumber = m_dataHandler.GetMarkerReference(i);
                         m_graph.Markers[i].Mode = MarkerMode.Reference;
+                    }
+                    else
+                    {
+                        m_graph.Markers[i].Mode = MarkerMode.Normal;
                     }
                     
                     // Make position

@@ -1,5 +1,6 @@
 // Stand-in for the host's TD-SCDMA marker peak search (EVM and code domain): moves a marker (1-based; below 1, the selected
-// marker) to the peak asked for on its result trace.
+// marker) to the peak asked for on its result trace (the measurement's result list at the trace's value), and writes
+// its position and value.
 using Agilent.SA.Measurements.MarkerDepInfos;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
@@ -28,6 +29,11 @@ namespace Agilent.SA.Measurements {
             }
             handler.MarkerStateDataArray[index].Value = true;
             x.Value = MarkerPeakSearch.FindPeakIndex(values, kind, (int)System.Math.Round(x.Value));
+            // The marker's position and value as its readout shows them.
+            IDoubleParameterArray xValue = data.SafeGet<IDoubleParameterArray>("MarkerXValue"), yValue = data.SafeGet<IDoubleParameterArray>("MarkerYValue");
+            if (xValue != null) xValue[index].Value = x.Value;
+            int at = (int)x.Value;
+            if (yValue != null && at >= 0 && at < values.Length) yValue[index].Value = values[at];
         }
     }
 }

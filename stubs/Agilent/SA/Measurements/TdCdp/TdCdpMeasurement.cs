@@ -65,6 +65,21 @@ namespace Agilent.SA.Measurements.TdCdp {
             ((SAListParameter<double>)d[name]).Value = new SAListValue<double>(values);
         }
 
+        /// <summary>The result list of each marker trace (by its value): the error traces, the code domain power and error,
+        /// the asked channel's symbol power and the polar points' magnitude; the others read the EVM.</summary>
+        protected override string[] MarkerTraceLists {
+            get {
+                string[] lists = Enumerable.Repeat("EVM Vector", 22).ToArray();
+                lists[(int)MarkerTrace.MagError] = "Mag Error Vector";
+                lists[(int)MarkerTrace.PhaseError] = "Phase Error Vector";
+                lists[(int)MarkerTrace.CodePower] = "Display CDP Vector";
+                lists[(int)MarkerTrace.RawTrace1] = "Display CDE Vector";
+                lists[(int)MarkerTrace.SymbolPower] = "Symbol Power Display Vector";
+                lists[(int)MarkerTrace.Polar] = "Polar Magnitude Vector";
+                return lists;
+            }
+        }
+
         /// <summary>Restore Meas Defaults: the settings back to their presets, then the results computed anew (the presets hold none).</summary>
         public override void Preset() {
             base.Preset();
@@ -115,6 +130,7 @@ namespace Agilent.SA.Measurements.TdCdp {
                     activeCode < 0 ? double.NegativeInfinity : cde[activeCode], Codes, activeCode < 0 ? double.NegativeInfinity : activeCode,
                     cde[peakCode], Codes, peakCode, 8, ((IIntParameter)d["Mode Detection"]).Value };
                 Set(d, "Scalar Results", list);
+                FillMarkerTraces();
             }
         }
     }

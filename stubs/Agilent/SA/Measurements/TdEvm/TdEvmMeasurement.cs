@@ -67,9 +67,12 @@ namespace Agilent.SA.Measurements.TdEvm {
             d["Peak CDE"] = new RelativeAmplitudeParameterArray("Peak CDE", 2, -20, -100, 0);
             d["Freq Error"] = new DoubleParameterArray("Freq Error", 2, 0.1, 0, 10);
             ((IDoubleParameterArray)d["Freq Error"])[1].Value = 0.05;
+            d["Polar Magnitude Vector"] = new SAListParameter<double>("Polar Magnitude Vector");
+            // The result list of each marker trace, at the trace's value.
+            var results = new SAListParameterArray<double>("MEAS/READ/FETC Results", MarkerTraceLists.Length);
+            d["MEAS/READ/FETC Results"] = results;
             MarkerDataHandler = new TdscdmaEvmMarkerDataHandler(MarkerCount, d);
-            var results = (SAListParameterArray<double>)d["MEAS/READ/FETC Results"];
-            MarkerDataHandler.ResultTraces = new SAListParameter[] { results[0], results[1], results[2], results[3] };
+            MarkerDataHandler.ResultTraces = results.ToArray<SAListParameter>();
             RememberPresets();
             MeasureSlot();
             foreach (string key in new[] { "MeasInterval", "ChipOffset", "Alpha", "IFGain", "QpskEvmResultIqOffsetFp", "IqChips", "Analysis TimeSlot", "Center Frequency", "Radio Device" })
@@ -85,6 +88,22 @@ namespace Agilent.SA.Measurements.TdEvm {
         private static readonly int[] SlotChips = { 864, 96, 160, 864, 864, 864, 864, 864, 864 };
         private const int SubframeChips = 6400;
         private const double FloorDbm = -90;
+
+        /// <summary>The result list each marker trace reads, at the trace's value (MarkerTrace): EVM, magnitude and phase
+        /// error, the polar points' magnitude, the code domain power, the captured RF; the others read the EVM.</summary>
+        protected virtual string[] MarkerTraceLists {
+            get { return new[] { "EVM Vector", "Mag Error Vector", "Phase Error Vector", "Polar Magnitude Vector", "Display CDP Vector", "Captured RF", "EVM Vector", "EVM Vector", "EVM Vector" }; }
+        }
+
+        /// <summary>Copies each marker trace's result list into its place of "MEAS/READ/FETC Results".</summary>
+        protected void FillMarkerTraces() {
+            IDataDictionary d = DataDictionary;
+            var results = (SAListParameterArray<double>)d["MEAS/READ/FETC Results"];
+            string[] lists = MarkerTraceLists;
+            for (int t = 0; t < lists.Length && t < results.Length; t++)
+                if (d.Contains(lists[t]))
+                    results[t].Value = ((SAListParameter<double>)d[lists[t]]).Value;
+        }
 
         public new TdscdmaEvmMarkerDataHandler MarkerDataHandler { get; private set; }
 
@@ -210,6 +229,8 @@ namespace Agilent.SA.Measurements.TdEvm {
                 ((IBooleanParameter)d["Pass/Fail Result"]).Value = pass;
                 MarkerDataHandler.PolarI = i;
                 MarkerDataHandler.PolarQ = q;
+                Set(d, "Polar Magnitude Vector", i.Select((v, k) => Math.Sqrt(v * v + q[k] * q[k])).ToArray());
+                FillMarkerTraces();
             }
         }
     }

@@ -1,5 +1,6 @@
 // Stand-in for the host's TD-SCDMA EVM marker data handler: the QPSK EVM markers (one sample a chip, I/Q at the marker's chip),
-// with the marker's x set directly, and the code domain power or error of the code under a marker.
+// with the marker's x set directly (and read back), its value that of its trace's result list there, and the code
+// domain power or error of the code under a marker.
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.QpskEvm;
 using Keysight.SA.Data;
@@ -21,6 +22,21 @@ namespace Agilent.SA.Measurements.TdEvm {
 
         public override void SetMarkerAbsXPosition(int index, double x) {
             m_data.SafeGet<IDoubleParameterArray>("MarkerAbsX")[index].Value = x;
+        }
+
+        /// <summary>The marker's x: the point (chip, symbol or code) the search or the graph put it on.</summary>
+        public override double GetMarkerAbsXPosition(int index) {
+            return m_data.SafeGet<IDoubleParameterArray>("MarkerAbsX")[index].Value;
+        }
+
+        /// <summary>The marker's value: its trace's result list (at the trace's value) at the marker's point.</summary>
+        public override double GetMarkerAbsYPosition(int index) {
+            int trace = System.Convert.ToInt32(MarkerTraceDataArray[index].Value);
+            if (trace < 0 || trace >= ResultTraces.Length)
+                return 0;
+            var values = ((SAListParameter<double>)ResultTraces[trace]).Value;
+            int i = (int)System.Math.Round(GetMarkerAbsXPosition(index));
+            return values == null || i < 0 || i >= values.Length ? 0 : values[i];
         }
     }
 }

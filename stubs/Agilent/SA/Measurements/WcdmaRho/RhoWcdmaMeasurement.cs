@@ -292,6 +292,10 @@ namespace Agilent.SA.Measurements.WcdmaRho {
                 case MarkerTrace.SlotFerr: case MarkerTrace.FreqError: name = "Frequency Error per Slot"; break;
                 default: name = "EVM Vector"; break;
             }
+            return TraceOf(name);
+        }
+
+        private double[] TraceOf(string name) {
             ListValue list = ((SAListParameter<double>)DataDictionary[name]).Value;
             double[] values = new double[list == null ? 0 : list.Length];
             for (int i = 0; i < values.Length; i++) values[i] = list.GetDouble(i);
@@ -301,8 +305,22 @@ namespace Agilent.SA.Measurements.WcdmaRho {
         /// <summary>Moves the marker (1-based) to the point of its trace that the search finds, and reads its value there.</summary>
         private void Search(int marker, MarkerPeakSearchType type) {
             IDataDictionary d = DataDictionary;
+            if (marker < 1 || marker > MarkerCount)
+                return;
+            if ((MarkerTrace)((IParameterArray)d["MarkerTraceEnum"])[marker - 1].Value == MarkerTrace.RawPolarScatter) {
+                // On the polar points the search runs over their magnitudes; the marker stands on the chip found, at its I and Q.
+                double[] i = TraceOf("I Polar Vector"), q = TraceOf("Q Polar Vector");
+                if (i.Length == 0 || q.Length < i.Length)
+                    return;
+                IDoubleParameter chip = (IDoubleParameter)((IParameterArray)d["MarkerInChip"])[marker - 1];
+                int found = MarkerDepInfos.MarkerPeakSearch.FindPeakIndex(i.Select((v, k) => Math.Sqrt(v * v + q[k] * q[k])).ToArray(), type, (int)Math.Round(chip.Value));
+                chip.Value = found;
+                ((IDoubleParameter)((IParameterArray)d["MarkerXValue"])[marker - 1]).Value = i[found];
+                ((IDoubleParameter)((IParameterArray)d["MarkerYValue"])[marker - 1]).Value = q[found];
+                return;
+            }
             double[] trace = MarkerTraceValues(marker);
-            if (trace.Length == 0 || marker < 1 || marker > MarkerCount)
+            if (trace.Length == 0)
                 return;
             IDoubleParameter x = (IDoubleParameter)((IParameterArray)d["MarkerXValue"])[marker - 1];
             int at = MarkerDepInfos.MarkerPeakSearch.FindPeakIndex(trace, type, (int)System.Math.Round(x.Value));
