@@ -162,7 +162,10 @@ namespace MeasPresentation.Tests {
             double[] i = meas.MarkerDataHandler.PolarI, q = meas.MarkerDataHandler.PolarQ;
             double[] magnitude = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(i, (v, k) => v * v + q[k] * q[k]));
             int chip = System.Array.IndexOf(magnitude, System.Linq.Enumerable.Max(magnitude));
-            Assert.Equal(chip, session.Measurement.DataDictionary.SafeGet<IDoubleParameterArray>("MarkerXValue")[0].Value);
+            Assert.Equal(chip, session.Measurement.DataDictionary.SafeGet<IDoubleParameterArray>("MarkerAbsX")[0].Value);
+            // The readout: the point's I and Q.
+            Assert.Equal(new[] { i[chip], q[chip] }, new[] { session.Measurement.DataDictionary.SafeGet<IDoubleParameterArray>("MarkerXValue")[0].Value,
+                session.Measurement.DataDictionary.SafeGet<IDoubleParameterArray>("MarkerYValue")[0].Value });
             Agilent.SA.Graph.GraphMarker marker = System.Linq.Enumerable.Single(Shown<Agilent.SA.Graph.ConstellationGraph>(session.Container)).Markers[0];
             Assert.NotEqual(Agilent.SA.Graph.MarkerMode.Off, marker.Mode);
             Assert.Equal(new[] { i[chip], q[chip] }, new[] { marker.X, marker.Y });

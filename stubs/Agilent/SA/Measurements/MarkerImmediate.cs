@@ -33,7 +33,12 @@ namespace Agilent.SA.Measurements {
             IDoubleParameterArray xValue = data.SafeGet<IDoubleParameterArray>("MarkerXValue"), yValue = data.SafeGet<IDoubleParameterArray>("MarkerYValue");
             if (xValue != null) xValue[index].Value = x.Value;
             int at = (int)x.Value;
-            if (yValue != null && at >= 0 && at < values.Length) yValue[index].Value = values[at];
+            var polar = handler as TdEvm.TdscdmaEvmMarkerDataHandler;
+            if (polar != null && trace == polar.PolarTrace && at >= 0 && at < polar.PolarI.Length && at < polar.PolarQ.Length) {
+                // On the polar points the readout's X and Y are the point's I and Q.
+                if (xValue != null) xValue[index].Value = polar.PolarI[at];
+                if (yValue != null) yValue[index].Value = polar.PolarQ[at];
+            } else if (yValue != null && at >= 0 && at < values.Length) yValue[index].Value = values[at];
         }
     }
 }

@@ -121,7 +121,8 @@ namespace Agilent.SA.Measurements.TdCdp {
                 double[] evm = Get(d, "EVM Vector"), mag = Get(d, "Mag Error Vector"), phase = Get(d, "Phase Error Vector"), flags = Get(d, "Display CD Active Flag Vector");
                 Func<double[], double> rms = v => Math.Sqrt(v.Select(x => x * x).DefaultIfEmpty(0).Average());
                 Func<double[], double> peak = v => v.Select(Math.Abs).DefaultIfEmpty(0).Max();
-                Func<double[], double> at = v => Array.IndexOf(v.Select(Math.Abs).ToArray(), peak(v));
+                // A peak's position: the symbol of the asked channel that holds its chip.
+                Func<double[], double> at = v => Math.Floor(Array.IndexOf(v.Select(Math.Abs).ToArray(), peak(v)) / (double)Math.Max(1, sf));
                 double total = Get(d, "Total Power Vector").DefaultIfEmpty(0).First();
                 int code = Math.Max(0, channel - 1) % Math.Max(1, cdp.Length);
                 int activeCode = Array.IndexOf(flags, 1.0), peakCode = Array.IndexOf(cde, cde.DefaultIfEmpty(0).Max());

@@ -73,6 +73,7 @@ namespace Agilent.SA.Measurements.TdEvm {
             d["MEAS/READ/FETC Results"] = results;
             MarkerDataHandler = new TdscdmaEvmMarkerDataHandler(MarkerCount, d);
             MarkerDataHandler.ResultTraces = results.ToArray<SAListParameter>();
+            MarkerDataHandler.PolarTrace = Array.IndexOf(MarkerTraceLists, "Polar Magnitude Vector");
             RememberPresets();
             MeasureSlot();
             foreach (string key in new[] { "MeasInterval", "ChipOffset", "Alpha", "IFGain", "QpskEvmResultIqOffsetFp", "IqChips", "Analysis TimeSlot", "Center Frequency", "Radio Device" })

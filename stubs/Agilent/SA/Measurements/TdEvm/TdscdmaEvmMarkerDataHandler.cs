@@ -24,6 +24,9 @@ namespace Agilent.SA.Measurements.TdEvm {
             m_data.SafeGet<IDoubleParameterArray>("MarkerAbsX")[index].Value = x;
         }
 
+        /// <summary>The value of the polar points' marker trace, whose readout is a point's I and Q.</summary>
+        public int PolarTrace { get; set; } = -1;
+
         /// <summary>The marker's x: the point (chip, symbol or code) the search or the graph put it on.</summary>
         public override double GetMarkerAbsXPosition(int index) {
             return m_data.SafeGet<IDoubleParameterArray>("MarkerAbsX")[index].Value;
