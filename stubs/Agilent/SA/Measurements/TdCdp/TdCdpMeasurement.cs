@@ -65,6 +65,21 @@ namespace Agilent.SA.Measurements.TdCdp {
             ((SAListParameter<double>)d[name]).Value = new SAListValue<double>(values);
         }
 
+        /// <summary>The result list of each marker trace (by its value): the error traces, the code domain power and error,
+        /// the asked channel's symbol power and the polar points' magnitude; the others read the EVM.</summary>
+        protected override string[] MarkerTraceLists {
+            get {
+                string[] lists = Enumerable.Repeat("EVM Vector", 22).ToArray();
+                lists[(int)MarkerTrace.MagError] = "Mag Error Vector";
+                lists[(int)MarkerTrace.PhaseError] = "Phase Error Vector";
+                lists[(int)MarkerTrace.CodePower] = "Display CDP Vector";
+                lists[(int)MarkerTrace.RawTrace1] = "Display CDE Vector";
+                lists[(int)MarkerTrace.SymbolPower] = "Symbol Power Display Vector";
+                lists[(int)MarkerTrace.Polar] = "Polar Magnitude Vector";
+                return lists;
+            }
+        }
+
         /// <summary>Restore Meas Defaults: the settings back to their presets, then the results computed anew (the presets hold none).</summary>
         public override void Preset() {
             base.Preset();
@@ -106,7 +121,8 @@ namespace Agilent.SA.Measurements.TdCdp {
                 double[] evm = Get(d, "EVM Vector"), mag = Get(d, "Mag Error Vector"), phase = Get(d, "Phase Error Vector"), flags = Get(d, "Display CD Active Flag Vector");
                 Func<double[], double> rms = v => Math.Sqrt(v.Select(x => x * x).DefaultIfEmpty(0).Average());
                 Func<double[], double> peak = v => v.Select(Math.Abs).DefaultIfEmpty(0).Max();
-                Func<double[], double> at = v => Array.IndexOf(v.Select(Math.Abs).ToArray(), peak(v));
+                // A peak's position: the symbol of the asked channel that holds its chip.
+                Func<double[], double> at = v => Math.Floor(Array.IndexOf(v.Select(Math.Abs).ToArray(), peak(v)) / (double)Math.Max(1, sf));
                 double total = Get(d, "Total Power Vector").DefaultIfEmpty(0).First();
                 int code = Math.Max(0, channel - 1) % Math.Max(1, cdp.Length);
                 int activeCode = Array.IndexOf(flags, 1.0), peakCode = Array.IndexOf(cde, cde.DefaultIfEmpty(0).Max());
@@ -115,6 +131,7 @@ namespace Agilent.SA.Measurements.TdCdp {
                     activeCode < 0 ? double.NegativeInfinity : cde[activeCode], Codes, activeCode < 0 ? double.NegativeInfinity : activeCode,
                     cde[peakCode], Codes, peakCode, 8, ((IIntParameter)d["Mode Detection"]).Value };
                 Set(d, "Scalar Results", list);
+                FillMarkerTraces();
             }
         }
     }
