@@ -286,9 +286,9 @@ namespace Agilent.SA.Graph {
                 }
                 bool annot = AnnotationOn && _graticule.ShowAnnot;
                 if (annot && YRef != null && YRef.Visible)
-                    g.DrawString(YTop.ToString("0.##", CultureInfo.InvariantCulture) + " " + YUnitShown, Font, b, 0, r.Top);
+                    g.DrawString(YTopText, Font, b, 0, r.Top);
                 if (annot && YCenter != null && YCenter.Visible)
-                    g.DrawString(((YTop + YBottom) / 2).ToString("0.##", CultureInfo.InvariantCulture), Font, b, 0, r.Top + r.Height / 2);
+                    g.DrawString(FormatY((YTop + YBottom) / 2, null), Font, b, 0, r.Top + r.Height / 2);
                 if (annot && XLeftText != null && XLeftText.Visible)
                     g.DrawString(LowerLeftText ?? FormatX(XStart), Font, b, r.Left, r.Bottom + 4);
                 string right = LowerRightText ?? FormatX(XStop);
@@ -299,6 +299,14 @@ namespace Agilent.SA.Graph {
             OnDrawCustomMarker(args);
             OnDrawAfterData(args);
             base.OnPaint(e);
+        }
+
+        /// <summary>The label at the top of the Y axis: the top value and its unit.</summary>
+        public string YTopText { get { return FormatY(YTop, YUnitShown); } }
+
+        /// <summary>A Y axis label: the value, then its unit where one is given.</summary>
+        protected virtual string FormatY(double y, string unit) {
+            return y.ToString("0.##", CultureInfo.InvariantCulture) + (unit == null ? "" : " " + unit);
         }
 
         protected string FormatX(double x) {
