@@ -62,9 +62,9 @@ namespace Agilent.SA.Graph {
         /// <summary>The number of markers the designer gives the graph (markers are made as they are used).</summary>
         public int MkrsCount { get; set; }
 
-        /// <summary>A marker is drawn while its mode is not off.</summary>
+        /// <summary>A marker is drawn while its mode is not off and it stands at a point (a marker the screen has not placed stands nowhere).</summary>
         protected override bool IsMarkerShown(GraphMarker marker) {
-            return marker.Mode != MarkerMode.Off;
+            return marker.Mode != MarkerMode.Off && !double.IsNaN(marker.X) && !double.IsNaN(marker.Y);
         }
 
         public short GridXTicks {
@@ -122,6 +122,23 @@ namespace Agilent.SA.Graph {
                 IFBWText, IFFilterTypeText, NumOfSamplesText, Keysight.SA.Data.UnitFormat.Format(interval, "s"));
         }
 
+        /// <summary>The selected marker's readout line: its number, x, then y.</summary>
+        public string MarkerReadoutText {
+            get { return "Mkr" + SelectedMarker + " " + ReadoutText(MarkerReadOut.FirstLineText) + "  " + MarkerReadOut.SecondLineText.Text; }
+        }
+
+        // A time in the readout is written with its prefix (us, ms), as the axis writes it.
+        private static string ReadoutText(TextDisplay line) {
+            if (line.UseExternalFormat || line.Unit != "s" || double.IsNaN(line.Value))
+                return line.Text;
+            return line.Name + Keysight.SA.Data.UnitFormat.Format(line.Value, "s");
+        }
+
+        /// <summary>Redraws once the calls queued before it (the markers' values) have run.</summary>
+        public new void Refresh(Xsa.Presentation.DrawEngineBase.RefreshType type) {
+            RequestRedraw();
+        }
+
         protected override void OnPaint(PaintEventArgs e) {
             LowerLeftText = FormatX(XStart) + "   " + Annotation();
             base.OnPaint(e);
@@ -133,8 +150,7 @@ namespace Agilent.SA.Graph {
                         e.Graphics.DrawLine(p, r.Left, y, r.Right, y);
                 }
                 if (SelectedMarker > 0 && SelectedMarker <= Markers.Count && Markers[SelectedMarker - 1].Mode != MarkerMode.Off)
-                    e.Graphics.DrawString("Mkr" + SelectedMarker + " " + MarkerReadOut.FirstLineText.Text + "  " + MarkerReadOut.SecondLineText.Text,
-                        Font, b, r.Right - 260, 2);
+                    e.Graphics.DrawString(MarkerReadoutText, Font, b, r.Right - 260, 2);
                 if (DirtyMarker != null && DirtyMarker.Visible)
                     e.Graphics.DrawString(DirtyMarker.Name, Font, b, r.Right - 10, 2);
             }
