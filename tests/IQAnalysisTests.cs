@@ -293,6 +293,27 @@ namespace MeasPresentation.Tests {
             }
         }
 
+        // CCDF: Marker > Normal puts marker 1 on the measured CCDF at the x entered (its Peak Search panel is blank), at the
+        // probability the curve has there, and the readout gives both.
+        [Theory]
+        [InlineData("CcdfViewContainer")]
+        [InlineData("TddLteCcdfViewContainer")]
+        public void CcdfMarkerStandsOnTheMeasuredCurveAtItsX(string name) {
+            Session session = new Session(name);
+            Assert.True(session.PressHardKey("Marker"));
+            Assert.True(session.PressSoftKey("Normal"));
+            Assert.True(session.Enter("5"));
+            Assert.True(session.PressHardKey("PeakSearch"));
+            session.Container.Redraw();
+            var graph = ((Agilent.SA.Measurements.Ccdf.CcdfViewContainer)session.Container).CcdfGraphResultControl.CcdfGraph;
+
+            double expected = Agilent.SA.Measurements.Ccdf.CcdfMeasurement.Gaussian(5);
+            Assert.NotEqual(Agilent.SA.Graph.MarkerMode.Off, graph.Markers[0].Mode);
+            Assert.Equal(5, graph.Markers[0].X, 6);
+            Assert.InRange(graph.Markers[0].Y, expected - 0.01, expected + 0.01);
+            Assert.Equal(graph.Markers[0].Y.ToString("0.000", System.Globalization.CultureInfo.InvariantCulture) + "%", graph.MarkerReadOut.SecondLineText.FormatedString);
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> Descendants(Control c) {
             yield return c;
             foreach (Control child in c.Controls)

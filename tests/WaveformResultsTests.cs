@@ -57,5 +57,44 @@ namespace MeasPresentation.Tests {
             Assert.Equal(100e3 / 800, ((GraphTrace)spectrum.Traces[0]).XStep, 6);
             Assert.Equal(((NativeSingleListParameter)data["SPEC_SpectrumTrace"]).Value.Select(v => (double)v), spectrum.Traces[0].Data);
         }
+
+        // The I/Q waveform's Y axis holds its I and Q about 0 V and its top reads that level in volts, with its prefix.
+        [Fact]
+        public void IQWaveformYAxisTopReadsTheLevelThatHoldsTheCaptureInVolts() {
+            Session session = new Session("WaveformViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("I/Q Waveform"));
+            Application.DoEvents();
+            session.Container.Redraw();
+            Application.DoEvents();
+            IQWaveformGraph graph = ((IQTraceResult)session.Container.Controls.Find("IQTraceResult", true).Single()).IQWaveformGraph;
+            var data = session.Measurement.DataDictionary;
+            double peak = ((NativeSingleListParameter)data["WAV_ITrace"]).Value.Concat(((NativeSingleListParameter)data["WAV_QTrace"]).Value).Max(v => System.Math.Abs(v));
+
+            Assert.InRange(graph.YTop, peak, 2 * peak);
+            Assert.Equal(-graph.YTop, graph.YBottom, 12);
+            Assert.Equal(UnitFormat.FormatWith("{0:A3}V", graph.YTop), graph.YTopText);
+            Assert.EndsWith("uV", graph.YTopText);
+        }
+
+        // Marker > Normal, then Peak Search: marker 1 stands on the envelope's highest sample, and its readout gives that time and power.
+        [Fact]
+        public void WaveformPeakSearchPutsMarkerOneOnTheEnvelopePeakAndItsReadoutAgrees() {
+            Session session = new Session("WaveformViewContainer");
+            var data = session.Measurement.DataDictionary;
+            IQWaveformOrgGraph graph = ((RfEnvelopeTraceResult)session.Container.Controls.Find(ParameterNames.WAV_RfEnvelopeControl, true).Single()).RfEnvelopeTraceGraph;
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            Assert.True(session.PressHardKey("PeakSearch"));
+            Application.DoEvents();
+            session.Container.Redraw();
+            Application.DoEvents();
+
+            float[] env = ((NativeSingleListParameter)data["WAV_RfEnvelopeTrace"]).Value;
+            double time = System.Array.IndexOf(env, env.Max()) * ((ITimeParameter)data["WAV_SampleInterval"]).Value;
+            Assert.Equal(time, graph.Markers[0].X, 12);
+            Assert.Equal(env.Max(), graph.Markers[0].Y, 4);
+            Assert.Equal("Mkr1 " + UnitFormat.Format(time, "s") + "  " + env.Max().ToString("F2", System.Globalization.CultureInfo.InvariantCulture) + " dBm", graph.MarkerReadoutText);
+        }
     }
 }

@@ -240,6 +240,10 @@ namespace Agilent.SA.Measurements.Ccdf
                         m_ccdfGraph.Markers[i].RefNumber = m_dataHandler.GetMarkerReference(i);
                         m_ccdfGraph.Markers[i].Mode = MarkerMode.Ref;
                     }
+                    else
+                    {
+                        m_ccdfGraph.Markers[i].Mode = MarkerMode.Normal;
+                    }
 
                     m_ccdfGraph.Markers[i].X = m_dataHandler.GetMarkerAbsXPosition(i);
 

@@ -83,6 +83,16 @@ namespace Agilent.SA.Graph {
             }
         }
 
+        // The selected marker's readout (its x, then the probability the screen formats), at the graph's top right while it is on.
+        protected override void UpdateMarkerText(Graphics g) {
+            int selected = SelectedMarker is int ? (int)SelectedMarker : 1;
+            if (!AnnotationOn || selected < 1 || selected > Markers.Count || Markers[selected - 1].Mode == MarkerMode.Off) return;
+            TextDisplay y = MarkerReadOut.SecondLineText;
+            string text = "Mkr" + selected + " " + MarkerReadOut.FirstLineText.Text + "  " + (y.UseExternalFormat ? y.FormatedString : y.Text);
+            using (Brush b = new SolidBrush(Color.White))
+                g.DrawString(text, Font, b, Graticule.DrawArea.Right - g.MeasureString(text, Font).Width, 2);
+        }
+
         protected override void OnDrawAfterData(DrawTraceEventArgs e) {
             Graphics g = e.Graphics;
             DrawAxes(g, Graticule.DrawArea);

@@ -18,6 +18,18 @@ namespace Agilent.SA.Graph {
             XUnit = "s";
         }
 
+        // A marker stands on the I/Q graph once the screen puts it on the I or Q trace (an envelope marker has none here).
+        protected override bool IsMarkerShown(GraphMarker marker) {
+            return base.IsMarkerShown(marker) && marker.TraceData != null;
+        }
+
+        // Volts are written with their prefix (mV, uV): a capture's I and Q are often far below a volt.
+        protected override string FormatY(double y, string unit) {
+            if (YUnit != "V")
+                return base.FormatY(y, unit);
+            return Keysight.SA.Data.UnitFormat.FormatWith("{0:A3}V", y);
+        }
+
         protected override string Annotation() {
             // The complex spectrum's I/Q window names its pre-FFT bandwidth and capture time instead.
             if (PreFFTBWValueText != null)

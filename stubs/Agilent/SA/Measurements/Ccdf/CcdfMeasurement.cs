@@ -50,10 +50,17 @@ namespace Agilent.SA.Measurements.Ccdf {
             d["MarkerXValue"] = new DoubleParameterArray("MarkerXValue", MarkerCount, 0, 0, 50);
             d["MarkerXPosition"] = new DoubleParameterArray("MarkerXPosition", MarkerCount, 0, 0, Points);
             d["MarkerYValue"] = new AmplitudeParameterArray("MarkerYValue", MarkerCount, 0, -1000, 1000);
+            // a probability, written with no unit (the screen adds its percent sign).
+            foreach (AmplitudeParameter y in (System.Collections.IEnumerable)d["MarkerYValue"])
+                y.Unit = null;
             d["MarkerTypeEnum"] = new EnumParameterArray("MarkerTypeEnum", MarkerCount, typeof(MarkerDepInfos.MarkerType), MarkerDepInfos.MarkerType.Off);
             d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", MarkerCount, typeof(MarkerTrace), MarkerTrace.Measured);
             GpsaParameters.Int(d, "SelectedMarker", 1, 1, MarkerCount);
             MarkerDataHandler = new MarkerDataHandlerBase(MarkerCount, d);
+            // A marker reads its trace at its x: whenever it is turned on, moved or put on another trace.
+            foreach (string n in new[] { "MarkerState", "MarkerXValue", "MarkerTraceEnum" })
+                foreach (object p in (System.Collections.IEnumerable)d[n])
+                    ((IDataObject)p).AfterValueChanged += (s, e) => ResolveMarkers();
             // LTE-Advanced TDD: the uplink/downlink allocation of each component carrier and their count.
             if (modeName == "LTE-Advanced TDD") {
                 d["ModeUlDlAlloc"] = new EnumParameterArray("ModeUlDlAlloc", 5, typeof(LteUlDlAllocationType), LteUlDlAllocationType.Type0Config);
@@ -181,12 +188,33 @@ namespace Agilent.SA.Measurements.Ccdf {
                     envelope.Value = Envelope(headroom);
                 ResultsUpdated = true;
             }
+            ResolveMarkers();
         }
 
-        /// <summary>The RF envelope in dBm across the frame and its margins, one sample a sample time: the noise-like
+        /// <summary>Each marker that is on takes its trace's point nearest its x: the point's index and its probability in percent.</summary>
+        public void ResolveMarkers() {
+            IDataDictionary d = DataDictionary;
+            IBooleanParameterArray states = (IBooleanParameterArray)d["MarkerState"];
+            IDoubleParameterArray xs = (IDoubleParameterArray)d["MarkerXValue"], positions = (IDoubleParameterArray)d["MarkerXPosition"];
+            IEnumParameterArray traces = (IEnumParameterArray)d["MarkerTraceEnum"];
+            IAmplitudeParameterArray ys = (IAmplitudeParameterArray)d["MarkerYValue"];
+            lock (_syncRoot)
+                for (int i = 0; i < MarkerCount; i++) {
+                    if (!states[i].Value) continue;
+                    double[] trace = _traces[(int)(MarkerTrace)traces[i].Value - 1].Value.ToArray();
+                    if (trace.Length == 0) continue;
+                    int k = (int)Math.Max(0, Math.Min(trace.Length - 1, Math.Round(xs[i].Value / 50.0 * Points)));
+                    positions[i].Value = k;
+                    ys[i].Value = trace[k];
+                }
+        }
+
+        /// <summary>The RF envelope in dBm across the frame (TD-SCDMA: two subframes) and its margins, one sample a sample time: the noise-like
         /// signal's power, exponentially distributed about its average (the Gaussian CCDF), clipped at the headroom.</summary>
         private float[] Envelope(double headroom) {
-            double span = 20e-3 + 2 * ((ITimeParameter)DataDictionary[NameStrings.SlotViewDspMargin]).Value;
+            // A TD-SCDMA capture holds two 5 ms subframes, a TDD LTE one a 20 ms frame.
+            double frame = MeasurementMode == MeasMode.TdScdma ? 10e-3 : 20e-3;
+            double span = frame + 2 * ((ITimeParameter)DataDictionary[NameStrings.SlotViewDspMargin]).Value;
             int n = Math.Max(1, (int)Math.Round(span / ((ITimeParameter)DataDictionary[NameStrings.SlotViewSampleTime]).Value));
             Random random = new Random(1);
             float[] v = new float[n];
