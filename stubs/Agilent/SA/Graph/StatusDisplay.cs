@@ -42,27 +42,38 @@ namespace Agilent.SA.Graph {
                 Coordinate.Owner.XUnit = first == 0 && second == 0 ? "s" : "Hz";
         }
 
-        /// <summary>Draws the texts in the bottom margin: the X texts on the first line, the rest on the second.</summary>
+        /// <summary>Draws the texts in the bottom margin, under the axis labels: the X texts on the first line, the rest on the
+        /// second; the margin grows to hold them. Frequencies and times are written with their prefix, each after its name.</summary>
         public void Draw(System.Drawing.Graphics g, Graticule graticule, int width, int height, bool annotationOn) {
             if (!annotationOn)
                 return;
             using (Font font = ValueFont != null ? (Font)ValueFont.Clone() : new Font("Arial", 8))
             using (Brush brush = new SolidBrush(Color.White)) {
                 List<TextDisplay> line2 = new List<TextDisplay> { XAxis.Rbw, XAxis.Vbw, XAxis.SweepTime, XAxis.FreqOffset };
+                int margin = SystemFonts.DefaultFont.Height + 2 * font.Height + 8;
+                if (graticule != null && graticule.YMarginBottom < margin)
+                    graticule.YMarginBottom = margin;
                 float y = height - 2 * font.Height - 2;
                 // A graph given no frequencies (a time axis) shows no start and stop or center and span.
                 if (XAxis.X1.Value != 0 || XAxis.X2.Value != 0) {
-                    g.DrawString(XAxis.X1.Text, font, brush, 2, y);
-                    g.DrawString(XAxis.X2.Text, font, brush, width / 2, y);
+                    g.DrawString(Text(XAxis.X1), font, brush, 2, y);
+                    g.DrawString(Text(XAxis.X2), font, brush, width / 2, y);
                 }
                 float x = 2;
                 foreach (TextDisplay t in line2) {
                     if (!t.Visible)
                         continue;
-                    g.DrawString(t.Text, font, brush, x, y + font.Height);
+                    g.DrawString(Text(t), font, brush, x, y + font.Height);
                     x += width / 4;
                 }
             }
+        }
+
+        private static string Text(TextDisplay t) {
+            string name = string.IsNullOrEmpty(t.Name) || t.Name.EndsWith(" ") ? t.Name ?? string.Empty : t.Name + " ";
+            if (t.UseExternalFormat || double.IsNaN(t.Value) || (t.Unit != "Hz" && t.Unit != "s"))
+                return t.Text.StartsWith(name) || t.Name == null ? t.Text : name + t.Text.Substring(t.Name.Length);
+            return name + Keysight.SA.Data.UnitFormat.Format(t.Value, t.Unit);
         }
     }
 }
