@@ -149,7 +149,7 @@ namespace Agilent.SA.Graph {
                     using (Pen p = new Pen(Color.LightGreen))
                         e.Graphics.DrawLine(p, r.Left, y, r.Right, y);
                 }
-                if (SelectedMarker > 0 && SelectedMarker <= Markers.Count && Markers[SelectedMarker - 1].Mode != MarkerMode.Off)
+                if (SelectedMarker > 0 && SelectedMarker <= Markers.Count && IsMarkerShown(Markers[SelectedMarker - 1]))
                     e.Graphics.DrawString(MarkerReadoutText, Font, b, r.Right - 260, 2);
                 if (DirtyMarker != null && DirtyMarker.Visible)
                     e.Graphics.DrawString(DirtyMarker.Name, Font, b, r.Right - 10, 2);
