@@ -224,6 +224,15 @@ namespace Agilent.SA.Graph {
             base.SetBoundsCore(x, y, width, height, specified);
         }
 
+        /// <summary>A font larger than the margins were made for widens them: the title above the grid, the
+        /// reference level left of it and the x labels under it stand clear of the grid.</summary>
+        protected override void OnFontChanged(EventArgs e) {
+            base.OnFontChanged(e);
+            _graticule.YMarginTop = System.Math.Max(_graticule.YMarginTop, Font.Height + 4);
+            _graticule.YMarginBottom = System.Math.Max(_graticule.YMarginBottom, Font.Height + 8);
+            _graticule.XMarginLeft = System.Math.Max(_graticule.XMarginLeft, TextRenderer.MeasureText("0 dBm", Font).Width);
+        }
+
         protected override void OnPaint(PaintEventArgs e) {
             System.Drawing.Graphics g = e.Graphics;
             g.Clear(_themes.BackColor);
