@@ -7,12 +7,32 @@ using System.Windows.Forms;
 namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public class BlueTNumericResultsDisplay : FieldMetricsDisplay {
-        /// <summary>The packet's lines and the values' headings, the first lines of each view.</summary>
+        /// <summary>The packet's type, length and payload, and the values' headings, the first lines of each view.</summary>
         protected void PacketLines(Label type, Label length, Label payload) {
-            Row("Packet Type", type);
-            Row("Packet Length", length);
-            Row("Payload", payload);
+            // One line where the cells are wide (the dual and numeric views), three in the quad view's narrow quarter.
+            if (CellWidth >= 110) {
+                Row("Packet Type", type, Texts(MetricsTextColor, "Packet Length")[0], length, Texts(MetricsTextColor, "Payload")[0], payload);
+            } else {
+                Row("Packet Type", type);
+                Row("Packet Length", length);
+                Row("Payload", payload);
+            }
             Line("", Texts(MetricsTextColor, "Maximum", "Minimum", "Average"));
+        }
+
+        /// <summary>
+        /// Placed in its result control, the display fills it (the presentation shows one of its six displays at a time),
+        /// each line as high as its text, so that the dual view's lower pane holds every line.
+        /// </summary>
+        protected override void OnParentChanged(System.EventArgs e) {
+            base.OnParentChanged(e);
+            if (Parent == null) return;
+            Dock = DockStyle.Fill;
+            foreach (Control line in Controls[0].Controls)
+                if (line.Height > 0) {
+                    line.Height = Font.Height + 2;
+                    line.Margin = new Padding(line.Margin.Left, 0, line.Margin.Right, 0);
+                }
         }
 
         /// <summary>The width of a value's cell (narrower in the quad view).</summary>

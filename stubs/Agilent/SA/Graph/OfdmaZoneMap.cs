@@ -30,7 +30,9 @@ namespace Agilent.SA.Graph {
             int symbols = System.Math.Max(1, zone.SymbolLength), subch = System.Math.Max(1, System.Math.Max(zone.NumSubchannels, zone.MaxOccupiedSubch + 1));
             MaxSymbol.Text = (zone.SymbolOffset + symbols - 1).ToString();
             MaxSubch.Text = (subch - 1).ToString();
-            Rectangle r = new Rectangle(40, 10, System.Math.Max(1, Width - 50), System.Math.Max(1, Height - 40));
+            // The map starts under the subchannel label, which stands at the top left.
+            int top = Font.Height + 4;
+            Rectangle r = new Rectangle(40, top, System.Math.Max(1, Width - 50), System.Math.Max(1, Height - top - 30));
             float cw = (float)r.Width / symbols, ch = (float)r.Height / subch;
             using (Pen grid = new Pen(Color.DimGray)) e.Graphics.DrawRectangle(grid, r);
             foreach (OfdmaBurst b in zone.Bursts) {

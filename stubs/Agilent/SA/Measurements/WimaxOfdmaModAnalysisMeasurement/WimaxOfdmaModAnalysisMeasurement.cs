@@ -329,7 +329,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
             Rel(d, "YScaleDivAbsoluteFlatness", 2, 0.01, 100);
             Rel(d, "YScaleDivAbsolutePowerVsSpectum", 10, 0.1, 20);
             Rel(d, "YScaleDivAbsolutePowerVsTime", 10, 0.1, 20);
-            d["YScaleDivAbsolutePowerVsTimeSpectrum"] = new RelativeAmplitudeParameterArray("YScaleDivAbsolutePowerVsTimeSpectrum", 2, 0, -1000, 1000);
+            d["YScaleDivAbsolutePowerVsTimeSpectrum"] = new RelativeAmplitudeParameterArray("YScaleDivAbsolutePowerVsTimeSpectrum", 2, 10, 0.1, 20);
             Rel(d, "YScaleDivDifferentialFlatness", 0.2, 0.01, 100);
             Double(d, "YScaleDivLinErrVsSubcarr", 2, 0.01, 100);
             Double(d, "YScaleDivLinErrVsSymbol", 2, 0.01, 100);
