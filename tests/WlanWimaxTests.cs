@@ -382,5 +382,18 @@ namespace MeasPresentation.Tests {
             }
             session.Container.Dispose();
         }
+
+        // Issue 51: on WLAN power vs time, Marker > Normal then Peak Search puts marker 1 on the burst's top.
+        [Fact]
+        public void WlanPvTPeakSearchPutsTheMarkerOnTheBurst() {
+            Session session = new Session("Agilent.SA.Measurements.WlanPvT.PvTViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            var markers = ((Agilent.SA.Measurements.WlanPvT.WlanPvTMeasurement)session.Measurement).MarkerDataHandler;
+
+            Assert.InRange(markers.GetMarkerAbsXPosition(0), (double)Value(session, "PVT_RampUpStop"), (double)Value(session, "PVT_RampDownStart"));
+            Assert.Equal((double)Value(session, "PVT_PowerOnStopLevel"), markers.GetMarkerAbsYPosition(0), 6);
+        }
 }
 }

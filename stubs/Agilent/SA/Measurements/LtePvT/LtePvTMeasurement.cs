@@ -57,7 +57,10 @@ namespace Agilent.SA.Measurements.LtePvT {
                 Bool(d, name, false);
             foreach (string name in new[] { "PVT_SubframeAvgPwrTrace", "PVT_SubframeWidthTrace" })
                 d[name] = new SAListParameter<double>(name);
+            // Each marker's level, a plain number: the presentation writes its unit after it. It follows the marker's time.
+            d["MarkerYValue"] = new DoubleParameterArray("MarkerYValue", MarkerCount, 0, -1000, 1000);
             _markerHandler = new MarkerDataHandler(d, TraceValueAt);
+            ((IParameterArray)d["MarkerXValue"]).AfterValueChanged += (s, e) => MarkerLevels();
             RememberPresets();
             Measure();
             foreach (string name in new[] { "PvT_UpStartLevel", "PvT_UpEndLevel", "PvT_DownStartLevel", "PvT_DownEndLevel" })
@@ -116,7 +119,17 @@ namespace Agilent.SA.Measurements.LtePvT {
                 for (int k = 0; k < sum.Length; k++) power[k] = count[k] > 0 ? 10 * Math.Log10(sum[k] / count[k]) : off;
                 ((SAListParameter<double>)d["PVT_SubframeAvgPwrTrace"]).Value = new SAListValue<double>(power);
                 ((SAListParameter<double>)d["PVT_SubframeWidthTrace"]).Value = new SAListValue<double>(width);
+                if (_markerHandler == null) return;
+                // A peak search covers the whole envelope.
+                _markerHandler.XStart = ((ITimeParameter)d["Start Frequency"]).Value;
+                _markerHandler.XStop = stop;
+                MarkerLevels();
             }
+        }
+
+        private void MarkerLevels() {
+            IDoubleParameterArray y = (IDoubleParameterArray)DataDictionary["MarkerYValue"];
+            for (int i = 0; i < y.Size; i++) y[i].Value = _markerHandler.GetMarkerAbsYPosition(i);
         }
     }
 }

@@ -84,6 +84,8 @@ namespace Agilent.SA.Measurements.WlanPvT {
             d["ReferenceTo"] = new IntParameterArray("ReferenceTo", MarkerCount, 0, 0, MarkerCount);
             // The trace each marker reads: the average envelope, or a hold trace.
             d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", MarkerCount, typeof(MarkerTraceType), MarkerTraceType.Average);
+            // The marker type under the name the marker data handler reads too.
+            d["MarkerType"] = d["MarkerTypeEnum"];
             _markers = new MarkerDataHandler(d, ValueAt);
 
             RememberPresets();
@@ -164,6 +166,9 @@ namespace Agilent.SA.Measurements.WlanPvT {
                 Hold(d, "PVT_MinHoldTrace", "PVT_MinHoldState", trace, Math.Min);
                 ((IIntParameter)d["PVT_ActualAcqPoints"]).Value = n;
                 ((ITimeParameter)d["Stop Frequency"]).Value = (n - 1) * step;
+                // A peak search covers the whole envelope.
+                _markers.XStart = 0;
+                _markers.XStop = (n - 1) * step;
                 ((IFrequencyParameter)d["PVT_InfoBwResult"]).Value = ((IFrequencyParameter)d["PVT_InfoBw"]).Value;
                 ((IAmplitudeParameter)d["PVT_MeanPower"]).Value = inBurst > 0 ? 10 * Math.Log10(sum / inBurst) : OffPower;
                 ((IAmplitudeParameter)d["PVT_PowerOnStartLevel"]).Value = OffPower;
