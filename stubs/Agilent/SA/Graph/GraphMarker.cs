@@ -4,10 +4,14 @@ using Agilent.SA.InstInterfaces;
 namespace Agilent.SA.Graph {
     public class GraphMarker {
         public string Label;
-        public double X;
+        private double _x;
+        private int _xIndex;
+        public double X { get { return _x; } set { _x = value; XIndexSet = false; } }
         public double Y;
         /// <summary>The trace point it stands on (with TraceData).</summary>
-        public int XIndex;
+        public int XIndex { get { return _xIndex; } set { _xIndex = value; XIndexSet = true; } }
+        /// <summary>Whether XIndex was set after X: the marker is placed by its trace point, else by X.</summary>
+        public bool XIndexSet { get; set; }
         public GraphTrace TraceData;
         /// <summary>The marker (from 1) a delta marker is taken from.</summary>
         public int RefNumber;
