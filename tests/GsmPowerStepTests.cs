@@ -79,6 +79,34 @@ namespace MeasPresentation.Tests {
             Assert.Equal(PvTResultsGen.Floor, at(fall, 555e-6), 1);
         }
 
+        [Fact]
+        public void PvtPeakSearchPutsMarkerOneOnTheBurstsHighestPoint() {
+            Session session = new Session(PvT);
+            session.PressHardKey("Marker");
+            session.PressHardKey("PeakSearch");
+            session.Container.Redraw();
+
+            PvTRFEnvelopeGraph graph = (PvTRFEnvelopeGraph)session.Container.Controls.Find("m_RfEnvelopeTraceGraph", true).Single();
+            GraphMarker marker = graph.Markers[0];
+            GraphTrace trace = graph.Traces[0];
+            // On the burst's 0 dBm top, at a point of the drawn trace that is that high, and not at its first point.
+            Assert.Equal(PvTResultsGen.BurstLevel, marker.Y, 1);
+            Assert.True(marker.X > trace.StartX);
+            Assert.Equal(trace.Data.Max(), trace.Data[(int)Math.Round((marker.X - trace.StartX) / trace.StepX)], 1);
+        }
+
+        [Fact]
+        public void PvtMultiSlotTraceSpansItsTimeAxis() {
+            Session session = new Session(PvT);
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Multi-Slot"));
+            session.Container.Redraw();
+
+            PvTRFEnvelopeGraph graph = Find<PvTRFEnvelopeGraph>(Find<PvTMultiSlotGraphControl>(session.Container).Single()).Single();
+            GraphTrace trace = graph.Traces[0];
+            Assert.True(trace.StartX + trace.StepX * (trace.Data.Length - 1) >= graph.XStop);
+        }
+
         [Theory]
         [InlineData("5", 5)]
         [InlineData("1", 1)]

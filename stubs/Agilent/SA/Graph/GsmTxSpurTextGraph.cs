@@ -1,21 +1,30 @@
 // Stand-in for the host's Tx band spur result table: the shown segment, the carrier's mean power, the
 // worst spur's offset and its level against the limit and the carrier with pass or fail, and the
-// selected marker's reading, drawn as lines of text.
+// selected marker's reading, drawn as lines of text, again whenever one of them is set.
 using System.Drawing;
 using System.Windows.Forms;
 
 namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public class GsmTxSpurTextGraph : MetricsDisplayBase {
-        public string Segment { get; set; }
-        public string MeanPower { get; set; }
-        public string SpurOffsetFreq { get; set; }
-        public string SpurFromLimit { get; set; }
-        public string SpurFromCarr { get; set; }
-        public bool PassFail { get; set; }
-        public string MarkerOffsetFreq { get; set; }
-        public string MarkerFromLimit { get; set; }
-        public string MarkerFromCarr { get; set; }
+        private string _segment;
+        public string Segment { get { return _segment; } set { _segment = value; Invalidate(); } }
+        private string _meanPower;
+        public string MeanPower { get { return _meanPower; } set { _meanPower = value; Invalidate(); } }
+        private string _spurOffsetFreq;
+        public string SpurOffsetFreq { get { return _spurOffsetFreq; } set { _spurOffsetFreq = value; Invalidate(); } }
+        private string _spurFromLimit;
+        public string SpurFromLimit { get { return _spurFromLimit; } set { _spurFromLimit = value; Invalidate(); } }
+        private string _spurFromCarr;
+        public string SpurFromCarr { get { return _spurFromCarr; } set { _spurFromCarr = value; Invalidate(); } }
+        private bool _passFail;
+        public bool PassFail { get { return _passFail; } set { _passFail = value; Invalidate(); } }
+        private string _markerOffsetFreq;
+        public string MarkerOffsetFreq { get { return _markerOffsetFreq; } set { _markerOffsetFreq = value; Invalidate(); } }
+        private string _markerFromLimit;
+        public string MarkerFromLimit { get { return _markerFromLimit; } set { _markerFromLimit = value; Invalidate(); } }
+        private string _markerFromCarr;
+        public string MarkerFromCarr { get { return _markerFromCarr; } set { _markerFromCarr = value; Invalidate(); } }
 
         /// <summary>The lines as drawn.</summary>
         public string[] Lines() {

@@ -1,5 +1,5 @@
 // Stand-in for the host's Tx band spur helpers: the selected marker's reading as the result table shows
-// it (offset from the carrier in MHz, level against the limit and against the carrier in dB).
+// it (a marker's x is its offset from the carrier: in MHz, or the absolute frequency, level against the limit and against the carrier in dB).
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 
@@ -15,7 +15,7 @@ namespace Agilent.SA.Measurements.TxSpur {
             double cf = ((IDoubleParameter)data["Center Frequency"]).Value;
             double limit = ((IDoubleParameter)data["SetupLimitValue"]).Value;
             if ((LimitValueType)((IEnumParameter)data["SetupLimitValueType"]).Value == LimitValueType.dBc) limit += TxSpurMeasurement.CarrierPower;
-            frequency = (absolute ? x : x - cf) / 1e6;
+            frequency = (absolute ? x + cf : x) / 1e6;
             deltaFromLimit = y - limit;
             deltaFromCarr = y - ((IDoubleParameter)data["ResMeanPower"]).Value;
         }

@@ -1,5 +1,5 @@
 // Stand-in for the host's Tx band spur marker data: the markers sit on the shown segment's spectrum or
-// limit line, x in Hz; y is that trace's value at the nearest point; a peak search moves a marker to
+// limit line, x the offset from the carrier in Hz (the graph's axis); y is that trace's value at the nearest point; a peak search moves a marker to
 // the trace's highest point.
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;

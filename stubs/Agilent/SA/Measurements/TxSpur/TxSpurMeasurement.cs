@@ -63,7 +63,7 @@ namespace Agilent.SA.Measurements.TxSpur {
             ListParameter regions = new ListParameter("SetupSpurRegionState", typeof(bool), null);
             for (int s = 0; s < Segments; s++) regions.Value.Add(true);
             d[regions.Name] = regions;
-            // Markers on the shown segment's spectrum (0) or limit line (1): x in Hz.
+            // Markers on the shown segment's spectrum (0) or limit line (1): x the offset from the carrier in Hz.
             d["MarkerState"] = new BooleanParameterArray("MarkerState", MarkerCount, false);
             d["MarkerXValue"] = new FrequencyParameterArray("MarkerXValue", MarkerCount, 0, -1e12, 1e12);
             d["MarkerXPosition"] = new DoubleParameterArray("MarkerXPosition", MarkerCount, 0, 0, Points);
@@ -122,7 +122,7 @@ namespace Agilent.SA.Measurements.TxSpur {
         }
 
         public void Compute() {
-            double cf = Number("Center Frequency"), limit = Limit();
+            double limit = Limit();
             double[] offsets = new double[Segments], deltaLimit = new double[Segments], deltaCarrier = new double[Segments];
             bool pass = true;
             lock (_syncRoot) {
@@ -147,9 +147,9 @@ namespace Agilent.SA.Measurements.TxSpur {
                 ((SAListParameter<double>)DataDictionary["ResWorstSpurDeltaCarrier"]).Value = new SAListValue<double>(deltaCarrier);
                 ((IDoubleParameter)DataDictionary["ResMeanPower"]).Value = CarrierPower;
                 ((IBooleanParameter)DataDictionary["ResPassFail"]).Value = pass;
-                // Start and stop of the shown segment as absolute frequencies, for the markers.
-                ShownStart = cf + Setup("SetupSpurStartFreqList", ShownSegment);
-                ShownStop = cf + Setup("SetupSpurStopFreqList", ShownSegment);
+                // Start and stop of the shown segment as offsets from the carrier, as its graph's axis, for the markers.
+                ShownStart = Setup("SetupSpurStartFreqList", ShownSegment);
+                ShownStop = Setup("SetupSpurStopFreqList", ShownSegment);
                 ResultsUpdated = true;
             }
         }
