@@ -1,5 +1,5 @@
 // Stand-in for the host's GMSK phase and frequency error measurement: its dictionary of settings and results, and a burst's
-// phase error, I/Q vector and envelope computed from those settings (again whenever one of them changes).
+// phase error, I/Q vector and envelope computed from those settings (again whenever one of them or the view changes).
 using System;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
@@ -15,7 +15,8 @@ namespace Agilent.SA.Measurements.GmskPfer {
             MarkerDataHandler = new PferMarkerDataHandler(DataDictionary, ResultsGen);
             foreach (string name in new[] { "Center Frequency", "ReferenceLevel", "Radio Device", "BTSType", "TscAutoDetected", "Limit Test",
                 "RMS Phase Error Limit for MS", "RMS Phase Error Limit for BTS", "Peak Phase Error Limit for MS", "Peak Phase Error Limit for BTS",
-                "Frequency Error Limit for MS", "Frequency Error Limit for BTS", "Frequency Error Limit for mBTS", "Frequency Error Limit for pBTS" })
+                "Frequency Error Limit for MS", "Frequency Error Limit for BTS", "Frequency Error Limit for mBTS", "Frequency Error Limit for pBTS",
+                "Current View" })
                 ((IParameter)DataDictionary[name]).AfterValueChanged += (s, e) => Compute();
             Compute();
         }

@@ -1,6 +1,6 @@
 // Stand-in for the host's GMSK phase and frequency error results: a normal burst computed from the measurement's settings.
 // The bits come from a shift register seeded with the training sequence code, the frequency error is 0.01 ppm of the
-// center frequency, and the phase error is a small ripple; from these follow the phase error traces, the I/Q vector,
+// center frequency, and the phase error is a small ripple (with the frequency error, a phase ramp through the burst's middle); from these follow the phase error traces, the I/Q vector,
 // the RF envelope at the reference level, the metrics and the pass/fail of the three limits.
 using System;
 using Agilent.SA.InstInterfaces;
@@ -42,6 +42,21 @@ namespace Agilent.SA.Measurements.GmskPfer {
             return Math.Max(0, Math.Min(n - 1, (int)Math.Round(i)));
         }
 
+        // With Y auto scaling on, a phase graph's divisions (1, 2 or 5 times a power of ten) and reference put its whole
+        // trace within its ten divisions, the reference at the set reference position (divisions from the top, as the graph reads it).
+        private void AutoScale(string graph, double[] trace) {
+            if (!((IBooleanParameter)_d["YScaleAuto_" + graph]).Value || trace.Length == 0) return;
+            double max = trace[0], min = trace[0];
+            foreach (double v in trace) { max = Math.Max(max, v); min = Math.Min(min, v); }
+            double step = Math.Max((max - min) / 9, 1e-3), decade = Math.Pow(10, Math.Floor(Math.Log10(step)));
+            double div = step <= decade ? decade : step <= 2 * decade ? 2 * decade : step <= 5 * decade ? 5 * decade : 10 * decade;
+            double top = Math.Ceiling(max / div) * div;
+            if (top - 10 * div > min) top = Math.Ceiling((max + min + 10 * div) / 2 / div) * div;
+            int below = 10 - Convert.ToInt32(((IEnumParameter)_d["YScaleRefPos_" + graph]).Value);
+            Set("YScaleDiv_" + graph, div);
+            Set("YScaleRef_" + graph, top - (10 - below) * div);
+        }
+
         public void Compute() {
             int n = Symbols * PointsPerSymbol;
             int tsc = ((IIntParameter)_d["TscAutoDetected"]).Value;
@@ -65,7 +80,7 @@ namespace Agilent.SA.Measurements.GmskPfer {
                 double err = 2.0 * Math.Sin(2 * Math.PI * k / 370.0) + (bits[s] > 0 ? 0.5 : -0.5);
                 double t = k / fs;
                 phase[k] = err;
-                phaseFreq[k] = err + 360.0 * freqError * t;
+                phaseFreq[k] = err + 360.0 * freqError * (t - n / 2.0 / fs);
                 ideal += (bits[s] > 0 ? 90.0 : -90.0) / PointsPerSymbol;
                 double rad = (ideal + err) * Math.PI / 180;
                 iTrace[k] = Math.Cos(rad);
@@ -88,6 +103,8 @@ namespace Agilent.SA.Measurements.GmskPfer {
                 env[k] = floor + (level - floor) * ramp;
             }
 
+            AutoScale("Phase Error", phase);
+            AutoScale("Phase Error w/Freq", phaseFreq);
             Traces[(int)MarkerTrace.Phase].Value = phase;
             Traces[(int)MarkerTrace.PhaseFreq].Value = phaseFreq;
             Traces[2].Value = iTrace;
