@@ -233,6 +233,19 @@ namespace MeasPresentation.Tests {
             Assert.Contains(Find<OrfsCarrierInfoMultiOffsetModSwDisplay>(session.Container).Single().Lines, l => l.StartsWith("Mod Carrier 1: ") && l.Contains(" 0 Hz  Yes "));
         }
 
+        [Fact]
+        public void ListPowerStepParameterListNamesEachSettingBesideItsValue() {
+            Session session = new Session("GsmLPSViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Parameter List"));
+            session.Container.Redraw();
+
+            Agilent.SA.Graph.SAM.SAMGrid grid = Find<Agilent.SA.Graph.SAM.SAMParameterGraph>(session.Container).Single().Grid;
+            var rows = Enumerable.Range(1, grid.RowsCount - 1).ToDictionary(r => (string)grid[r, 0].Value, r => (string)grid[r, 2].Value);
+            Assert.Equal("800 us", rows["Bar Width"]);
+            Assert.Equal("5", rows["Number of Steps"]);
+        }
+
         private static IEnumerable<T> Find<T>(Control parent) where T : Control {
             foreach (Control child in parent.Controls) {
                 if (child is T) yield return (T)child;

@@ -20,7 +20,8 @@ namespace Agilent.SA.Graph.SAM {
         public bool AnnotationOn { get; set; }
         public Font DirtyMarkerFont { get; set; }
         public Color MetricsAquaColor { get; set; }
-        public Color MetricsBackColor { get; set; }
+        /// <summary>The grid's background, under its text colour (MetricsTextColor).</summary>
+        public Color MetricsBackColor { get { return Grid.BackColor; } set { Grid.BackColor = value; } }
         public Color MetricsRedColor { get; set; }
         public Color MetricsTextColor { get { return Grid.ForeColor; } set { Grid.ForeColor = value; } }
         public Color MetricsWhiteColor { get; set; }

@@ -61,6 +61,9 @@ namespace Agilent.SA.Measurements.ListPowerStep {
             _manager.ScpiCommandTable.Add(":SENSe:POWer:LEVel", level);
             _manager.ScpiCommandTable.Add(":SENSe:LPSTep:LIST:STEP", steps[0]);
             _manager.ScpiCommandTable.Add(":SENSe:LPSTep:BAR:WIDTh", d["LPS_BarWidth"]);
+            // The names the parameter list shows.
+            steps[0].DisplayName = "Number of Steps";
+            ((TimeParameter)d["LPS_BarWidth"]).DisplayName = "Bar Width";
             foreach (IParameter parameter in _manager.ScpiCommandTable.Values)
                 _manager.ParamsUpdatedByTimer.Add(parameter);
             Int(d, SAMParameterNameString.SelectedRowNum, 1, 1, _manager.ScpiCommandTable.Count);

@@ -64,6 +64,9 @@ namespace Agilent.SA.Measurements.LteAdvCevm {
             SAMManager.ScpiCommandTable.Add(":SENSe:CEVM:CCARrier:COUNt", d["NumComponentCarriers"]);
             SAMManager.ScpiCommandTable.Add(":SENSe:CEVM:AVERage:COUNt", d["Lte Adv Avg/Hold Number"]);
             SAMManager.ScpiCommandTable.Add(":SENSe:CEVM:AVERage:STATe", d["Lte Adv Avg/Hold State"]);
+            ((dynamic)d["NumComponentCarriers"]).DisplayName = "Component Carriers";
+            ((dynamic)d["Lte Adv Avg/Hold Number"]).DisplayName = "Avg/Hold Number";
+            ((dynamic)d["Lte Adv Avg/Hold State"]).DisplayName = "Avg/Hold";
             for (int i = 0; i < MaxComponentCarriers; i++) {
                 int index = i;
                 Func<string> name = () => "CC" + index;
