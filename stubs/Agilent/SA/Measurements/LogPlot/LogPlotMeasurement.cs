@@ -1,7 +1,7 @@
 // Stand-in for the host's log plot (phase noise) measurement: the swept measurement's settings plus
 // the log plot's own. Its traces are the single-sideband phase noise of the signal at the carrier
 // frequency, worked out over the start to stop offsets (points evenly spaced in log frequency) from a
-// close-in 1/f^3 and a 1/f^2 slope, both rising with the carrier frequency, over the analyzer's noise
+// close-in 1/f^3 and a 1/f^2 slope (flat inside 1 kHz, the synthesizer's loop bandwidth), both rising with the carrier frequency, over the analyzer's noise
 // floor at the carrier's level (10 dB under the reference level) and attenuation; the smoothed trace
 // averages the raw one over the set smoothing aperture, and a spur table lists the raw trace's peaks
 // above the threshold. The carrier power (none, -200 dBm, until measured) is the carrier's level,
@@ -69,8 +69,11 @@ namespace Agilent.SA.Measurements.LogPlot {
                     if (!states[m].Value) types[m].Value = MarkerDepInfos.MarkerType.Off;
                 };
             }
-            d["MarkerXValue"] = new FrequencyParameterArray("MarkerXValue", MARKER_NUM, 1e3, 0, 40e9);
-            d["MarkerYValue"] = new AmplitudeParameterArray("MarkerYValue", MARKER_NUM, 0, -1000, 1000);
+            d["MarkerXValue"] = new MarkerOffsetParameterArray("MarkerXValue", MARKER_NUM, 1e3, 0, 40e9);
+            // The markers' levels relative to the carrier: the screen writes their unit (dBc/Hz, dB, ...) after them.
+            AmplitudeParameterArray levels = new AmplitudeParameterArray("MarkerYValue", MARKER_NUM, 0, -1000, 1000);
+            for (int m = 0; m < MARKER_NUM; m++) { levels[m].Unit = string.Empty; levels[m].FormatString = "{0:F2}"; }
+            d["MarkerYValue"] = levels;
             d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", MARKER_NUM, typeof(MarkerTraceEnum), MarkerTraceEnum.TRACE_1);
             d["ReferenceTo"] = new IntParameterArray("ReferenceTo", MARKER_NUM, 1, 1, MARKER_NUM);
             Int(d, "SelectedMarker", 1, 1, MARKER_NUM);
@@ -114,8 +117,8 @@ namespace Agilent.SA.Measurements.LogPlot {
             double atten = D["Mechanical Atten"] is IRelativeAmplitudeParameter a ? a.Value : 10;
             double floor = -174 + 10 + atten - (Value("ReferenceLevel") - 10);
             double scale = 20 * Math.Log10(Math.Max(1e6, carrier) / 1e9);
-            double closeIn = -60 + scale - 30 * Math.Log10(offset / 100);
-            double slope = -100 + scale - 20 * Math.Log10(offset / 10e3);
+            double closeIn = -80 + scale - 30 * Math.Log10(offset / 100);
+            double slope = -100 + scale - 20 * Math.Log10(Math.Max(offset, 1e3) / 10e3);
             double power = Math.Pow(10, floor / 10);
             if (!floorOnly)
                 power += Math.Pow(10, closeIn / 10) + Math.Pow(10, slope / 10);
