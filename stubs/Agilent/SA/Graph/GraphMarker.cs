@@ -6,8 +6,10 @@ namespace Agilent.SA.Graph {
         public string Label;
         public double X;
         public double Y;
-        /// <summary>The trace point it stands on (with TraceData).</summary>
-        public int XIndex;
+        /// <summary>The trace point it stands on (with TraceData); XIndexSet once a screen places the marker by its point.</summary>
+        public int XIndex { get { return _xIndex; } set { _xIndex = value; XIndexSet = true; } }
+        private int _xIndex;
+        public bool XIndexSet { get; private set; }
         public GraphTrace TraceData;
         /// <summary>The marker (from 1) a delta marker is taken from.</summary>
         public int RefNumber;

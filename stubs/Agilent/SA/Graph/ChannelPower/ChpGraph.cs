@@ -49,11 +49,11 @@ namespace Agilent.SA.Graph.ChannelPower {
         /// <summary>Takes in the annotation settings changed since the last draw.</summary>
         public void UpdateConfig() { RequestRedraw(); }
 
-        // A marker is drawn while it is on, where it stands on its trace.
+        // A marker is drawn while it is on, where it stands on its trace (at its point, where its screen places it by its point).
         protected override bool IsMarkerShown(GraphMarker marker) {
             if (marker.Mode == Agilent.SA.Graph.MarkerMode.Off) return false;
             GraphTrace t = marker.TraceData;
-            if (t != null && t.Data != null && t.Data.Length > 1)
+            if (marker.XIndexSet && t != null && t.Data != null && t.Data.Length > 1)
                 marker.X = XStart + (XStop - XStart) * Math.Max(0, Math.Min(t.Data.Length - 1, marker.XIndex)) / (t.Data.Length - 1);
             return true;
         }
