@@ -1,5 +1,5 @@
 // Stand-in for the host's symbol (chip) power graph: a draw engine graph of the power of each symbol or chip,
-// with the slot boundary lines (the first slot's offset and the slot interval) drawn over it.
+// with the slot boundary lines (the first slot's offset and the slot interval) drawn over its grid.
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -17,14 +17,16 @@ namespace Agilent.SA.Graph {
         protected override void OnPaint(PaintEventArgs e) {
             base.OnPaint(e);
             double span = StopX - StartX;
-            if (span <= 0) return;
+            Rectangle r = Graticule.DrawArea;
+            if (span <= 0 || r.Width < 1) return;
             foreach (SlotLine line in new[] { SlotLineOffset, SlotLineInterval }) {
                 if (!line.Visible) continue;
                 using (Pen p = new Pen(line.LineColor)) {
                     double step = line == SlotLineInterval && line.Width > 0 ? line.Width : span;
                     for (double x = line.X; x <= StopX && x >= StartX - step; x += step) {
-                        float px = (float)((x - StartX) / span * ClientSize.Width);
-                        e.Graphics.DrawLine(p, px, 0, px, ClientSize.Height);
+                        if (x < StartX) continue;
+                        float px = (float)(r.Left + (x - StartX) / span * r.Width);
+                        e.Graphics.DrawLine(p, px, r.Top, px, r.Bottom);
                     }
                 }
             }
