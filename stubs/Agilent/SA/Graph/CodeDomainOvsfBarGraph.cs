@@ -1,6 +1,6 @@
 // Stand-in for the host's code domain (OVSF) bar graph: a draw engine graph whose bar trace holds one value a
 // code; InitializeGraph sets it up as a plain code domain graph or as the I or Q phase graph. The bars are
-// drawn from the bottom of the scale up to each value, in the bar trace's colour.
+// drawn from the bottom of the scale up to each value, in the bar trace's colour, and each marker that is on stands on its bar.
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -70,6 +70,7 @@ namespace Agilent.SA.Graph {
             base.OnPaint(e);
             if (CData.Count > 0 && CData[0].DataAsSet != null) {
                 DrawDataSet(e.Graphics, CData[0]);
+                DrawMarkers(e.Graphics, CData[0]);
                 return;
             }
             double[] bars = BarGraphTrace.BarValues;
@@ -112,6 +113,39 @@ namespace Agilent.SA.Graph {
                     ? CDraw.Color[colors[i]] : BarGraphTrace.NormalColor;
                 using (Brush b = new SolidBrush(c))
                     g.FillRectangle(b, x, System.Math.Min(y0, yv), System.Math.Max(1f, w - 1), System.Math.Abs(y0 - yv));
+            }
+        }
+
+        // Over a data set, the markers stand on their bars (drawn in the bars' scale below), not at their Y.
+        protected override bool IsMarkerShown(GraphMarker marker) {
+            return (CData.Count == 0 || CData[0].DataAsSet == null) && base.IsMarkerShown(marker);
+        }
+
+        /// <summary>
+        /// Draws each marker that is on at the end of the bar under its X, its number beside it (turned to stay inside the
+        /// plot where the bar reaches its top), then the readout the marker handler wrote, at the graph's top right.
+        /// </summary>
+        private void DrawMarkers(Graphics g, Agilent.SA.Graph.CData.CDataSet set) {
+            double[] values = set.DataAsSet;
+            double top = CScale.YMax, bottom = CScale.YMin, span = XStop - XStart;
+            Rectangle r = Graticule.DrawArea;
+            if (top <= bottom || span == 0 || set.XDelta == 0) return;
+            bool shown = false;
+            using (Brush b = new SolidBrush(Color.White)) {
+                foreach (GraphMarker m in Markers) {
+                    int i = (int)System.Math.Floor((m.X - set.XFirst) / set.XDelta);
+                    if (!base.IsMarkerShown(m) || i < 0 || i >= values.Length || values[i] < bottom) continue;
+                    double v = System.Math.Min(top, values[i]);
+                    float x = (float)(r.Left + (m.X - XStart) / span * r.Width), y = (float)(r.Bottom - (v - bottom) / (top - bottom) * r.Height);
+                    // Above the bar's end, or under it for a bar hanging down or one that leaves no room above.
+                    float dir = v < 0 || y - 20 < r.Top ? -1 : 1;
+                    g.FillPolygon(b, new[] { new PointF(x, y), new PointF(x - 4, y - 8 * dir), new PointF(x + 4, y - 8 * dir) });
+                    g.DrawString(m.Label ?? string.Empty, Font, b, x + 4, dir > 0 ? y - 20 : y + 8);
+                    shown = true;
+                }
+                MarkerReadOut readout = ((DisplayBase)this).MarkerReadOut;
+                if (shown && readout != null && readout.Visible)
+                    readout.UpdateMarkerText(g, AnnotationOn, r.Right, true, false, b, b);
             }
         }
 
