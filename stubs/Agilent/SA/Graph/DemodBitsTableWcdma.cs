@@ -1,5 +1,5 @@
 // Stand-in for the host's demodulated bits table control: a title line with its dirty marker, a header
-// text box (channel, slot, symbol rate) and the bits text box below it.
+// text box (channel, slot, symbol rate) and the bits text box below it, all on the table's background.
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -15,6 +15,18 @@ namespace Agilent.SA.Graph {
             Controls.Add(RichTextBoxData);
             Controls.Add(RichTextBoxHeader);
             Controls.Add(LabelTitle);
+            OnBackColorChanged(System.EventArgs.Empty);
+        }
+
+        // The title and the text boxes take the table's background, their text the colour that reads on it.
+        protected override void OnBackColorChanged(System.EventArgs e) {
+            base.OnBackColorChanged(e);
+            Color text = BackColor.GetBrightness() < 0.5f ? Color.White : Color.Black;
+            foreach (Control c in new Control[] { LabelTitle, RichTextBoxHeader, RichTextBoxData }) {
+                if (c == null) continue;
+                c.BackColor = BackColor;
+                c.ForeColor = text;
+            }
         }
 
         public Label LabelTitle { get; private set; }
