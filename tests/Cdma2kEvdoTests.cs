@@ -210,5 +210,59 @@ namespace MeasPresentation.Tests {
             Assert.False(session.Measurement.DataDictionary.SafeGet<IBooleanParameter>("IFGainAuto").Value);
             Assert.True(session.Measurement.DataDictionary.SafeGet<IBooleanParameter>("IFGain").Value);
         }
+        private static void Settle(Session session) {
+            for (int i = 0; i < 5; i++) {
+                System.Windows.Forms.Application.DoEvents();
+                session.Container.Redraw();
+            }
+            System.Windows.Forms.Application.DoEvents();
+        }
+
+        // Each metric of the I/Q error view stands once, its name beside the value the measurement computed.
+        [Fact]
+        public void CodeDomainIqErrorMetricsShowEachValueBesideItsNameOnce() {
+            Session session = new Session("CdpCdma2kViewContainer", true);
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("I/Q Error (Quad View)"));
+            Settle(session);
+
+            var container = (CodeDomain.CdpCdma2kViewContainer)session.Container;
+            string[] lines = container.ViewIqError.IqErrorMetrics.IqErrMetrics.Lines;
+            double evm = session.Measurement.DataDictionary.SafeGet<IDoubleParameter>(CodeDomain.NameStrings.SresSymbolEvmRms).Value;
+            Assert.Contains("EVM: " + evm.ToString("F2", System.Globalization.CultureInfo.InvariantCulture) + " %", lines);
+            Assert.DoesNotContain(lines, l => l.IndexOf(l.Substring(0, l.IndexOf(':')), l.IndexOf(':'), StringComparison.Ordinal) >= 0);
+        }
+
+        // View/Display > I/Q Error draws the selected code's phase error against symbol, within the graph's Y range.
+        [Fact]
+        public void CodeDomainIqErrorViewDrawsThePhaseErrorOfEachSymbol() {
+            Session session = new Session("CdpCdma2kViewContainer", true);
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("I/Q Error (Quad View)"));
+            Settle(session);
+
+            var container = (CodeDomain.CdpCdma2kViewContainer)session.Container;
+            var graph = container.ViewIqError.PhaseErrorVsSymbolGraph.IqErrorVsSymbolGraph;
+            float[] phase = session.Measurement.DataDictionary.SafeGet<SAListParameterArray<float>>(CodeDomain.NameStrings.TraceArray)[7].Value;
+            double[] drawn = graph.Traces[0].Data;
+            Assert.Equal(phase.Select(v => (double)v), drawn);
+            Assert.All(drawn, v => Assert.InRange(v, graph.YBottom, graph.YTop));
+        }
+
+        // Peak Search puts marker 1 on the strongest code: the graph's marker at that bar, its value the code's power.
+        [Fact]
+        public void EvdoCodeDomainPeakSearchPutsMarkerOneOnTheStrongestBar() {
+            Session session = new Session("Cdp1xEvdoViewContainer", true);
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            Settle(session);
+
+            var d = session.Measurement.DataDictionary;
+            double[] power = d.SafeGet<SAListParameterArray<double>>("TraceArray")[0].Value;
+            int strongest = Array.IndexOf(power, power.Max());
+            Assert.Equal(strongest, d.SafeGet<IDoubleParameterArray>("MarkerAbsXPosition")[0].Value);
+            Assert.Equal(power[strongest], d.SafeGet<IDoubleParameterArray>("MarkerYPosition")[0].Value, 3);
+        }
     }
 }

@@ -4,20 +4,12 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
 {
     /// <summary>
     /// Names what a cdma2000 code domain view asks its result controls to refresh ("TraceResults",
-    /// "ScalarResults").
+    /// "ScalarResults"); the host's refresh event, which the metrics read it as.
     /// </summary>
-    public class RefreshEventArgs : EventArgs
+    public class RefreshEventArgs : Agilent.SA.EventConnection.RefreshEventArgs
     {
-        private string _refreshType;
-
-        public string RefreshType
+        public RefreshEventArgs(string type) : base(type)
         {
-            get { return _refreshType; }
-        }
-
-        public RefreshEventArgs(string type)
-        {
-            _refreshType = type;
         }
     }
 }

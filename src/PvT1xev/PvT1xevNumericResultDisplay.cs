@@ -7,12 +7,18 @@ using Agilent.SA.Graph;
 namespace Agilent.SA.Measurements.PvT1xev
 {
     /// <summary>
-    /// The numeric results of the power vs time measurement: one row a result, its name and value.
+    /// The numeric results of the power vs time measurement: one row a result, its name and value, white on black.
     /// </summary>
     [System.ComponentModel.DesignerCategory("")]
     public class PvT1xevNumericResultDisplay : MetricsDisplayBase
     {
         private readonly List<KeyValuePair<string, string>> m_rows = new List<KeyValuePair<string, string>>();
+
+        /// <summary>White rows on black, as the other result windows.</summary>
+        public PvT1xevNumericResultDisplay()
+        {
+            BackColor = Color.Black;
+        }
 
         /// <summary>The rows shown, in order.</summary>
         public IList<KeyValuePair<string, string>> Rows

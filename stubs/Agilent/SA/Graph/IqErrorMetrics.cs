@@ -1,6 +1,7 @@
 // Stand-in for the host's code domain I/Q error metrics display: the channel's code, EVM, magnitude and phase
-// error, power ratio and channel power, each a label and its value, drawn one line each while visible.
+// error, power ratio and channel power, each a name and its value, drawn one line each while visible, within the pane.
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Agilent.SA.Graph {
@@ -18,17 +19,43 @@ namespace Agilent.SA.Graph {
         public TextDisplay ValueTotalPower { get; } = new TextDisplay("Total Power Ratio", "dB") { Visible = true };
         public TextDisplay ValueChannelPower { get; } = new TextDisplay("Channel Power", "") { Visible = true };
 
+        // Each shown item: its name in the left column, its value (the item's text after its name) in the right,
+        // the font made smaller until both columns and all lines fit the pane.
         protected override void OnPaint(PaintEventArgs e) {
             base.OnPaint(e);
-            int y = 5;
-            using (Font font = new Font("Arial", 9)) {
-                foreach (TextDisplay t in new[] { LabelTDpch, LabelTHSDpcch, ValueTau, ValueSymbsAndSlot, ValueCode, ValueEvmRms,
-                    ValueEvmPeak, ValueMagError, ValuePhaseError, ValueTotalPower, ValueChannelPower }) {
-                    if (!t.Visible) continue;
-                    e.Graphics.DrawString(t.Name + ": " + t.Text, font, WhiteBrush, 5, y);
-                    y += font.Height + 2;
+            TextDisplay[] shown = Shown();
+            for (float size = 9; ; size -= 0.5f) {
+                using (Font font = new Font("Arial", size)) {
+                    float names = 0, values = 0;
+                    foreach (TextDisplay t in shown) {
+                        names = System.Math.Max(names, e.Graphics.MeasureString(t.Name + ":", font).Width);
+                        values = System.Math.Max(values, e.Graphics.MeasureString(ValueText(t), font).Width);
+                    }
+                    if (size > 6 && (names + values + 14 > Width || shown.Length * (font.Height + 2) + 5 > Height)) continue;
+                    int y = 5;
+                    foreach (TextDisplay t in shown) {
+                        e.Graphics.DrawString(t.Name + ":", font, WhiteBrush, 5, y);
+                        e.Graphics.DrawString(ValueText(t), font, WhiteBrush, 9 + names, y);
+                        y += font.Height + 2;
+                    }
+                    return;
                 }
             }
+        }
+
+        private TextDisplay[] Shown() {
+            return new[] { LabelTDpch, LabelTHSDpcch, ValueTau, ValueSymbsAndSlot, ValueCode, ValueEvmRms, ValueEvmPeak,
+                ValueMagError, ValuePhaseError, ValueTotalPower, ValueChannelPower }.Where(t => t.Visible).ToArray();
+        }
+
+        /// <summary>The lines drawn: each shown item's name and its value.</summary>
+        public string[] Lines {
+            get { return Shown().Select(t => t.Name + ": " + ValueText(t)).ToArray(); }
+        }
+
+        private static string ValueText(TextDisplay t) {
+            string text = t.Text, name = t.Name ?? string.Empty;
+            return text.StartsWith(name) ? text.Substring(name.Length) : text;
         }
     }
 }

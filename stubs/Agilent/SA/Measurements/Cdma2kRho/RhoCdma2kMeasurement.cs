@@ -26,12 +26,13 @@ namespace Agilent.SA.Measurements.Cdma2kRho {
             GpsaParameters.Double(d, "Phase Error Limit", 10, 0, 360);
             GpsaParameters.Double(d, "Rho (Composite) Limit", 0.912, 0, 1);
             GpsaParameters.Time(d, "Timing Error Limit", 50e-9, 0, 1e-6);
-            foreach (string n in new[] { "XScaleDivEvm", "XScaleDivMag", "XScaleDivPhase" })
-                GpsaParameters.Double(d, n, 10, 0.01, 1e5);
             foreach (string n in new[] { "YScaleDivEvm", "YScaleDivMag", "YScaleDivPhase" })
                 GpsaParameters.Double(d, n, 2, 0.01, 100);
             GpsaParameters.Int(d, "ChipOffset", 0, 0, 32767);
             GpsaParameters.Int(d, "IqChips", 256, 64, 32768);
+            // The chip graphs span the chips shown, in ten divisions.
+            foreach (string n in new[] { "XScaleDivEvm", "XScaleDivMag", "XScaleDivPhase" })
+                GpsaParameters.Double(d, n, Number("IqChips") / 10, 0.01, 1e5);
             GpsaParameters.Int(d, "PN Offset", 0, 0, 511);
             Add("I", "Number of Active Channels Averaged", "Peak CDE Code Level", "Peak Cde Channel Number");
             GpsaParameters.Rel(d, "Peak CDE Limit", -33, -100, 0);
@@ -49,8 +50,9 @@ namespace Agilent.SA.Measurements.Cdma2kRho {
             Choice("ViewSwitch", ViewSelect.Polar);
             foreach (string n in new[] { "XScaleRefPosEvm", "XScaleRefPosMag", "XScaleRefPosPhase" })
                 Choice(n, XRefPosition.Left);
+            // The error graphs read the reference position as the graph's own position (Top 0, Center 5, Bottom 10 divisions).
             foreach (string n in new[] { "YScaleRefPosEvm", "YScaleRefPosMag", "YScaleRefPosPhase" })
-                Choice(n, YRefPosition.Center);
+                Choice(n, Agilent.SA.Types.YRefPosition.Center);
             GpsaParameters.Put(d, new EnumParameter<RadioDevice>("Radio Device", RadioDevice.BTS));
             Choices("MarkerTraceEnum", MarkerTrace.IqTrace);
             _evm = Trace("EVM Vector");
@@ -64,7 +66,7 @@ namespace Agilent.SA.Measurements.Cdma2kRho {
             d["MEAS/READ/FETC Results"] = _traces;
             RememberPresets();
             foreach (string n in new[] { "ChipOffset", "IqChips", "PN Offset", "Alpha", "Multi Channel Estimator", "Center Frequency",
-                "RMS EVM Limit", "Peak EVM Limit", "Phase Error Limit", "Rho (Composite) Limit", "Timing Error Limit", "Peak CDE Limit", "Radio Device" })
+                "RMS EVM Limit", "Peak EVM Limit", "Phase Error Limit", "Rho (Composite) Limit", "Timing Error Limit", "Peak CDE Limit", "Radio Device", "ViewSwitch" })
                 ((IDataObject)d[n]).AfterValueChanged += (s, e) => Compute();
             Compute();
         }

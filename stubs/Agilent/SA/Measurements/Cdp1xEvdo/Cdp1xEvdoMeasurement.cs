@@ -4,7 +4,7 @@
 // subtypes, view and scale choices) and the results of one slot computed from them: the power and
 // error of each code of the set Walsh code length (the channels of the set channel type above the
 // active set threshold), each code's level, the symbols of the set Walsh code in I/Q, the symbol
-// power across the slot, its demodulated bits, and the symbol EVM, magnitude and phase error.
+// power, the power of each slot of the capture, its demodulated bits, and the symbol EVM, magnitude and phase error.
 using System;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
@@ -27,6 +27,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo {
             GpsaParameters.Int(d, "WalshCodeLength", 16, 4, 128);
             GpsaParameters.Int(d, "WalshCodeNum", 0, 0, 127);
             GpsaParameters.Int(d, "MeasInterval", 1, 1, 32);
+            GpsaParameters.Double(d, "CaptureInterval", 16, 1, 32); // slots: one frame
             GpsaParameters.Int(d, "MeasOffset", 0, 0, 31);
             GpsaParameters.Double(d, "ILongCodeMask", 0, 0, 4.398e12);
             GpsaParameters.Double(d, "QLongCodeMask", 0, 0, 4.398e12);
@@ -98,7 +99,8 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo {
             IDataDictionary d = DataDictionary;
             foreach (string view in views) {
                 foreach (string axis in new[] { "X", "Y" }) {
-                    GpsaParameters.Bool(d, axis + "ScaleAuto" + view, true);
+                    // The code domain graphs open on their own scale (the reference at the top, 10 dB a division).
+                    GpsaParameters.Bool(d, axis + "ScaleAuto" + view, !(axis == "Y" && view.StartsWith("CodeDomain", StringComparison.Ordinal)));
                     GpsaParameters.Bool(d, axis + "ScaleAutoChangeable" + view, true);
                     GpsaParameters.Double(d, axis + "ScaleDiv" + view, axis == "X" ? 1 : 10, 1e-3, 1e6);
                     GpsaParameters.Double(d, axis + "ScaleRef" + view, 0, -1e6, 1e6);
@@ -112,7 +114,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo {
         protected void Start() {
             RememberPresets();
             foreach (string n in new[] { "ActiveSetThreshold", "FilterAlpha", "WalshCodeLength", "WalshCodeNum", "MeasOffset", "MeasInterval",
-                "ChannelType", "IQBranch", "Center Frequency", "MacPosition", "Sub23DataChan", "IQCombined" })
+                "ChannelType", "IQBranch", "Center Frequency", "MacPosition", "Sub23DataChan", "IQCombined", "CaptureInterval" })
                 ((IDataObject)DataDictionary[n]).AfterValueChanged += (s, e) => Compute();
             Compute();
         }
@@ -135,6 +137,20 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo {
                 default: for (int c = 0; c < codes; c++) p[c] = -10 * Math.Log10(codes); break;
             }
             return p;
+        }
+
+        /// <summary>The power of each slot of the capture (dB): the codes' powers together, each slot with its noise.</summary>
+        private double[] SlotPower(double[] cdp, Random rnd) {
+            double total = 0;
+            foreach (double p in cdp) total += Math.Pow(10, p / 10);
+            double[] slots = new double[(int)Number("CaptureInterval")];
+            for (int k = 0; k < slots.Length; k++)
+                slots[k] = 10 * Math.Log10(total) + 0.5 * (rnd.NextDouble() - 0.5);
+            return slots;
+        }
+
+        /// <summary>Lets a link put the symbols' results where its own graphs read them (the forward link's places are kept as given).</summary>
+        protected virtual void Place(double[][] lists, double[] polar, double[] symbolPower, double[] bits, ref double[] slotBits, double totalPower, int codes, Random rnd) {
         }
 
         /// <summary>The trace the I/Q graphs read each code's error from.</summary>
@@ -200,7 +216,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo {
                 lists[4] = level;
                 lists[5] = polar;
                 lists[6] = evm;
-                lists[7] = symbolPower;
+                lists[7] = SlotPower(cdp, rnd);
                 lists[8] = cde;
                 lists[9] = bits;
                 lists[10] = bits;
@@ -225,10 +241,12 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo {
                     lists[ErrorTraceIndex] = Branches(cde, -3.01);
                     width = Branches(width, 0);
                 }
+                double[] slotBits = new double[] { bits.Length };
+                Place(lists, polar, symbolPower, bits, ref slotBits, Math.Pow(10, (Number("ReferenceLevel") - 10) / 10), codes, rnd);
                 for (int i = 0; i < TraceCount; i++)
                     ((IDataObject)t[i]).Value = lists[i];
                 ((IDataObject)DataDictionary["TraceSymbolWidth"]).Value = width;
-                ((IDataObject)DataDictionary["TraceSlotBitLength"]).Value = new double[] { bits.Length };
+                ((IDataObject)DataDictionary["TraceSlotBitLength"]).Value = slotBits;
                 Set("SresSymbolEvmRms", Math.Sqrt(sumEvm / symbols));
                 Set("SresSymbolEvmPeak", peakEvm);
                 Set("SresSymbolMagError", Math.Sqrt(sumMag / symbols));

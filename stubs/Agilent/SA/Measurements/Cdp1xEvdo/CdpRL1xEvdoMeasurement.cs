@@ -14,6 +14,9 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo {
             GpsaParameters.Double(DataDictionary, "MeasOffset", 0, 0, 31);
             GpsaParameters.Double(DataDictionary, "MeasInterval", 1, 1, 32);
             ScaleSettings("EvmInSymbol", "MagErrorInSymbol", "PhaseErrorInSymbol");
+            // The signed errors swing about their reference, set in the middle.
+            Choice("YScaleRefPosMagErrorInSymbol", YRefPosition.Middle);
+            Choice("YScaleRefPosPhaseErrorInSymbol", YRefPosition.Middle);
             Choice("ViewSwitch", RLViewSelect.CdpAndMetricsView);
             Choice("MeasType", RLMeasType.Cdp);
             Choice("IQBranch", RLIQBranch.I);
@@ -52,6 +55,26 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo {
 
         /// <summary>The reverse link's I/Q graphs read each code's error from trace 13.</summary>
         protected override int ErrorTraceIndex { get { return 13; } }
+
+        /// <summary>
+        /// The reverse link's graphs read the symbols from other places: 8 the I/Q symbols, 9 the symbol power and 10
+        /// the power of each chip under them (the total power with the chip noise), 12 the demodulated bits and 14 the
+        /// modulation of each half slot (BPSK), the bits split in two half slots a measured slot.
+        /// </summary>
+        protected override void Place(double[][] lists, double[] polar, double[] symbolPower, double[] bits, ref double[] slotBits, double totalPower, int codes, Random rnd) {
+            int halves = 2 * (int)Number("MeasInterval");
+            double[] chips = new double[symbolPower.Length * codes];
+            for (int c = 0; c < chips.Length; c++)
+                chips[c] = 10 * Math.Log10(totalPower) + 20 * Math.Log10(1 + 0.1 * (rnd.NextDouble() - 0.5));
+            lists[8] = polar;
+            lists[9] = symbolPower;
+            lists[10] = chips;
+            lists[12] = bits;
+            lists[14] = new double[halves + 2 * (int)Number("MeasOffset")];
+            slotBits = new double[halves];
+            for (int h = 0; h < halves; h++)
+                slotBits[h] = bits.Length * (h + 1) / halves - bits.Length * h / halves;
+        }
 
         private bool On(string name) {
             return ((IBooleanParameter)DataDictionary[name]).Value;

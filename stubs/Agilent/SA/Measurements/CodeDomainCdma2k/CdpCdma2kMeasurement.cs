@@ -57,10 +57,12 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k {
             foreach (string g in new[] { DisplayNameStrings.EvmInSymbol, DisplayNameStrings.MagErrorInSymbol, DisplayNameStrings.PhaseErrorInSymbol,
                 DisplayNameStrings.SymbolPower1, DisplayNameStrings.SymbolPower2, DisplayNameStrings.CodeDomainError,
                 DisplayNameStrings.CodeDomainPower1, DisplayNameStrings.CodeDomainPower2, DisplayNameStrings.CodeDomainPower3, DisplayNameStrings.CodeDomainPower4 }) {
+                // The symbol error graphs: 1 % (or degree) a division, the signed errors about their centre.
+                bool error = g == DisplayNameStrings.EvmInSymbol || g == DisplayNameStrings.MagErrorInSymbol || g == DisplayNameStrings.PhaseErrorInSymbol;
                 GpsaParameters.Bool(d, DisplayNameStrings.YScaleAuto + g, true);
-                GpsaParameters.Double(d, DisplayNameStrings.YScaleDiv + g, 10, 0.01, 100);
+                GpsaParameters.Double(d, DisplayNameStrings.YScaleDiv + g, error ? 1 : 10, 0.01, 100);
                 GpsaParameters.Double(d, DisplayNameStrings.YScaleRef + g, 0, -250, 250);
-                Choice(DisplayNameStrings.YScaleRefPos + g, YRefPosition.Top);
+                Choice(DisplayNameStrings.YScaleRefPos + g, error && g != DisplayNameStrings.EvmInSymbol ? YRefPosition.center : YRefPosition.Top);
             }
             Add("B[]", NameStrings.ContinuousPeakSearch);
             Add("D[]", "MarkerXPosition", NameStrings.MarkerAbsXPosition, NameStrings.MarkerInSymbol);
@@ -72,7 +74,7 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k {
             _demodBits = Trace(NameStrings.TraceDemodBits);
             RememberPresets();
             foreach (string n in new[] { DisplayNameStrings.BaseCodeLength, NameStrings.ActiveSetThreshold, NameStrings.CodeNumber,
-                NameStrings.CodeLength, NameStrings.PNOffset, NameStrings.MeasType, "FilterAlpha", "Radio Device", "Center Frequency" })
+                NameStrings.CodeLength, NameStrings.PNOffset, NameStrings.MeasType, "FilterAlpha", "Radio Device", "Center Frequency", NameStrings.ViewSwitch })
                 ((IDataObject)d[n]).AfterValueChanged += (s, e) => Compute();
             Compute();
         }
@@ -127,7 +129,7 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k {
         /// <summary>
         /// Measures one capture. Traces: 0 code domain power and 1 code domain error of each code
         /// (dB), 2 the power by code again (I/Q view), 3 the symbol rate of each code, 4 the active
-        /// state of each code (1 above the active set threshold), 5 magnitude, 6 phase and 7 EVM
+        /// state of each code (1 above the active set threshold), 5 EVM, 6 magnitude and 7 phase
         /// error against symbol of the selected code, 8 its I/Q symbols (pairs), 9 symbol and 10
         /// chip power, 11 the code number of each position, 12 the error by code again.
         /// </summary>
@@ -163,7 +165,7 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k {
                     iq[2 * s] = (float)(ri + ei);
                     iq[2 * s + 1] = (float)eq;
                     mag[s] = (float)(ei * ri * 100);
-                    phase[s] = (float)(Math.Atan2(eq, ri + ei) * 180 / Math.PI);
+                    phase[s] = (float)(Math.Atan2(eq * ri, (ri + ei) * ri) * 180 / Math.PI); // from the ideal symbol's phase
                     evm[s] = (float)(Math.Sqrt(ei * ei + eq * eq) * 100);
                     symPower[s] = (float)(cdp[sel] + 20 * Math.Log10(Math.Sqrt((ri + ei) * (ri + ei) + eq * eq)));
                     sumEvm += evm[s] * evm[s];
@@ -173,14 +175,15 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k {
                 }
                 for (int k = 0; k < chipPower.Length; k++)
                     chipPower[k] = (float)(10 * Math.Log10(total) + 2 * (rnd.NextDouble() - 0.5));
-                float[][] traces = { cdp, cde, cdp, rate, active, mag, phase, evm, iq, symPower, chipPower, code, cde };
+                float[][] traces = { cdp, cde, cdp, rate, active, evm, mag, phase, iq, symPower, chipPower, code, cde };
                 for (int t = 0; t < TraceCount; t++)
                     ((IDataObject)_traces[t]).Value = traces[t];
                 float[] widths = new float[len];
                 for (int k = 0; k < len; k++) widths[k] = 1;
                 ((IDataObject)_symbolWidth).Value = widths;
-                float[] bits = new float[symbols];
-                for (int s = 0; s < symbols; s++) bits[s] = iq[2 * s] > 0 ? 0 : 1;
+                // The bits of each symbol: its I bit, then its Q bit.
+                float[] bits = new float[2 * symbols];
+                for (int s = 0; s < 2 * symbols; s++) bits[s] = iq[s] > 0 ? 0 : 1;
                 ((IDataObject)_demodBits).Value = bits;
                 bool relative = (MeasResultsType)((IParameter)DataDictionary[NameStrings.MeasType]).Value != MeasResultsType.Absolute;
                 double level = Number("ReferenceLevel");

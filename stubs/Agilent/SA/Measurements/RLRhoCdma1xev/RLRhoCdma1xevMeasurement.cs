@@ -32,8 +32,9 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev {
                 GpsaParameters.Double(d, "RLRhoCdma1xev_Meas_Peak CDE " + st, -15, -100, 0);
                 GpsaParameters.Double(d, "RLRhoCdma1xev_Meas_Pilot Offset " + st, 1, 0, 1000);
             }
+            // The chip graphs span the chips shown, in ten divisions.
             foreach (string n in new[] { "XScaleDivEvm", "XScaleDivMag", "XScaleDivPhase" })
-                GpsaParameters.Double(d, n, 10, 0.01, 1e5);
+                GpsaParameters.Double(d, n, Number("RhoCdma1xev_Disp_IQ Chips") / 10, 0.01, 1e5);
             foreach (string n in new[] { "YScaleDivCDP", "YScaleDivEvm", "YScaleDivMag", "YScaleDivPhase" })
                 GpsaParameters.Double(d, n, 2, 0.01, 100);
             GpsaParameters.Int(d, "XScaleDivCDP", 4, 1, 64);
@@ -68,11 +69,13 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev {
             Choice("RhoCdma1xev_Disp_Code Order", Enum_RhoCdma1xev_Disp_CodeOrder.Hadamard);
             Choice("CDMA1XEVDO_Mode_Physical Layer SubType", Agilent.SA.Application.CDMA1XEVDO.Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType._0_1);
             Choice("XScaleRefPosEvm", XRefPosition.Left);
-            Choice("YScaleRefPosEvm", YRefPosition.Center);
+            // The error graphs read their reference position as divisions from the top: the EVM's at the bottom, the
+            // signed errors' at the center.
+            Choice("YScaleRefPosEvm", YRefPosition.ReferenceAtBottom);
             Choice("XScaleRefPosMag", XRefPosition.Left);
-            Choice("YScaleRefPosMag", YRefPosition.Center);
+            Choice("YScaleRefPosMag", YRefPosition.ReferenceAtCenter);
             Choice("XScaleRefPosPhase", XRefPosition.Left);
-            Choice("YScaleRefPosPhase", YRefPosition.Center);
+            Choice("YScaleRefPosPhase", YRefPosition.ReferenceAtCenter);
             Choice("RhoCdma1xev_Disp_View Display", Enum_RhoCdma1xev_Disp_ViewDisplay.PolarView);
             Choice("RLRhoCdma1xev_Meas_Active Code Chan", RLRhoCdma1xevEnum_RLRhoCdma1xev_Meas_ActiveCodeChan._Auto);
             Choice("RLRhoCdma1xev_Meas_Freq Error Tol Range", RLRhoCdma1xevEnum_RLRhoCdma1xev_Meas_FreqErrorTolRange._Normal);
@@ -244,7 +247,11 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev {
                     Math.Abs(timing) * 1e6 <= Number("RLRhoCdma1xev_Meas_Pilot Offset " + st) ? 0 : 1,
                     pkCde <= Number("RLRhoCdma1xev_Meas_Peak CDE " + st) ? 0 : 1,
                 };
-                List("RLRHO_PASS_FAIL", verdicts);
+                // The average and peak hold verdicts: the six, the maximum inactive channel and the six channel powers after
+                // them (thirteen places, the channel powers not tested).
+                float[] averaged = new float[13];
+                verdicts.CopyTo(averaged, 0);
+                List("RLRHO_PASS_FAIL", averaged);
                 List("RLRHO_PASS_FAIL_MEASOFFSET", verdicts);
                 Set("EVDO RL EVM Pass/Fail Result", Array.IndexOf(verdicts, 1f) < 0);
                 SAListParameterArray<double> traces = (SAListParameterArray<double>)DataDictionary["MeasReadFetchResults"];

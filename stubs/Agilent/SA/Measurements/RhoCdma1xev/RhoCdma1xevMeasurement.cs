@@ -35,10 +35,11 @@ namespace Agilent.SA.Measurements.RhoCdma1xev {
             GpsaParameters.Time(d, "RhoCdma1xev_Meas_Timing", 1e-6, 0, 1e-3);
             GpsaParameters.Time(d, "RhoCdma1xev_Meas_Pilot Offset", 0, 0, 1e-3);
             GpsaParameters.Put(d, new EnumParameter<Agilent.SA.Types.RadioDevice>("Radio Device", Agilent.SA.Types.RadioDevice.BTS));
+            // The chip graphs span the chips shown, in ten divisions; the I/Q waveform's unit amplitude spans five.
             foreach (string n in new[] { "XScaleDivChipPower", "XScaleDivEvm", "XScaleDivIQWF", "XScaleDivMag", "XScaleDivPhase" })
-                GpsaParameters.Double(d, n, 10, 0.01, 1e5);
+                GpsaParameters.Double(d, n, Number("RhoCdma1xev_Disp_IQ Chips") / 10, 0.01, 1e5);
             foreach (string n in new[] { "YScaleDivChipPower", "YScaleDivCDP", "YScaleDivEvm", "YScaleDivIQWF", "YScaleDivMag", "YScaleDivPhase" })
-                GpsaParameters.Double(d, n, 2, 0.01, 100);
+                GpsaParameters.Double(d, n, n == "YScaleDivIQWF" ? 0.2 : 2, 0.01, 100);
             GpsaParameters.Int(d, "XScaleDivCDP", 4, 1, 64);
             Add("B", "IFGainAuto", "IFGain", "RhoCdma1xev_Meas_EVM Result I/Q Offset", "RhoCdma1xev_Meas_Result Preamble", "RhoCdma1xev_Meas_Active Set Ch State", "DirtyMarker", "XScaleAutoChipPower", "YScaleAutoChipPower", "YScaleAutoChangeableChipPower", "YScaleAutoCDP", "YScaleAutoChangeableCDP", "XScaleAutoEvm", "YScaleAutoEvm", "YScaleAutoChangeableEvm", "XScaleAutoIQWF", "YScaleAutoIQWF", "YScaleAutoChangeableIQWF", "XScaleAutoMag", "YScaleAutoMag", "YScaleAutoChangeableMag", "CoupleMarkers", "IsAnyMarkerOn", "XScaleAutoPhase", "YScaleAutoPhase", "YScaleAutoChangeablePhase", "SlotActiveState", "m_isPausing", "EVDO EVM Pass/Fail Result", "RhoCdma1xev_Meas_Preamble Length State", "Average State", "RhoCdma1xev_Meas_Sync Start Slot State");
             Add("D", "RhoCdma1xev_Meas_Filter Alpha", "RhoCdma1xev_Meas_Chip Rate", "RhoCdma1xev_Meas_Active Set Ch", "RhoCdma1xev_Meas_Idl Slot Th", "SlotTotalPower", "XScaleDivChipPower", "XScaleRefChipPower", "YScaleDivChipPower", "YScaleRefChipPower", "YScaleDivCDP", "YScaleRefCDP", "XScaleDivEvm", "XScaleRefEvm", "YScaleDivEvm", "YScaleRefEvm", "XScaleDivIQWF", "XScaleRefIQWF", "YScaleDivIQWF", "YScaleRefIQWF", " MeanPower ", "XScaleDivMag", "XScaleRefMag", "YScaleDivMag", "YScaleRefMag", "X Delta", "XScaleDivPhase", "XScaleRefPhase", "YScaleDivPhase", "YScaleRefPhase", " SlotEvmRms_disp ", " SlotEvmPeak_disp ", " SlotPkCDE_disp ", " SlotMagError_disp ", " SlotPhaseError_disp ", " SlotTimeOffset_disp ", " SlotMaxMacInactivePower ", " SlotMaxDataActivePower ", " SlotMinDataActivePower ", " AvgRho_disp ", " PkHoldRho_disp ", " AvgEvmRms_disp ", " PkHoldEvmRms_disp ", " AvgEvmPeak_disp ", " PkHoldEvmPeak_disp ", " AvgPkCDE_disp ", " PkHoldPkCDE_disp ", " AvgMagError_disp ", " PkHoldMagError_disp ", " AvgPhaseError_disp ", " PkHoldPhaseError_disp ", " AvgFrequencyError_disp ", " PkHoldFrequencyError_disp ", " AvgIqOffset_disp ", " PkHoldIqOffset_disp ", " AvgTimeOffset_disp ", " PkHoldTimeOffset_disp ", " AvgMaxChTimingOffset_disp ", " PkHoldMaxChTimingOffset_disp ", " AvgMaxChPhaseOffset_disp ", " PkHoldMaxChPhaseOffset_disp ", " AvgMaxMacInactivePower ", " PkHoldMaxMacInactivePower ", " AvgMaxDataActivePower ", " PkHoldMaxDataActivePower ", " AvgMinDataActivePower ", " PkHoldMinDataActivePower ", " SlotRho_disp ", " AvgRho_pilot ", " PkHoldRho_pilot ", " AvgRho_MAC ", " PkHoldRho_MAC ", " AvgRho_data ", " PkHoldRho_data ", " AvgRho_all1 ", " PkHoldRho_all1 ", " AvgRho_all2 ", " PkHoldRho_all2 ", "RhoCdma1xev_Meas_Preamble Length", "RhoCdma1xev_Meas_Rho Pilot", "RhoCdma1xev_Meas_Rho MAC", "RhoCdma1xev_Meas_Rho Data", "RhoCdma1xev_Meas_Freq Error", "RhoCdma1xev_Meas_Max MAC Inactive Pwr", "RhoCdma1xev_Meas_Max Data Inactive Pwr", "RhoCdma1xev_Meas_Min Data  Active Pwr", "RhoCdma1xev_Meas_Rho Overall", "RhoCdma1xev_Meas_Rho Preamble", "RhoCdma1xev_Meas_RMS EVM", "RhoCdma1xev_Meas_Peak EVM", "RhoCdma1xev_Meas_Phase", "Average Number", "RhoCdma1xev_Meas_Capture Interval", "RhoCdma1xev_Meas_PN Offset", "RhoCdma1xev_Meas_Sync Start Slot");
@@ -70,13 +71,15 @@ namespace Agilent.SA.Measurements.RhoCdma1xev {
             Choice("XScaleRefPosCDP", XRefPosition.Left);
             Choice("RhoCdma1xev_Disp_Code Order", Enum_RhoCdma1xev_Disp_CodeOrder.HadamardCode);
             Choice("XScaleRefPosEvm", XRefPosition.Left);
-            Choice("YScaleRefPosEvm", YRefPosition.Center);
+            // The error graphs read their reference position as divisions from the top: the EVM's at the bottom, the
+            // signed errors' and the I/Q waveform's at the center.
+            Choice("YScaleRefPosEvm", YRefPosition.ReferenceAtBottom);
             Choice("XScaleRefPosIQWF", XRefPosition.Left);
-            Choice("YScaleRefPosIQWF", YRefPosition.Center);
+            Choice("YScaleRefPosIQWF", YRefPosition.ReferenceAtCenter);
             Choice("XScaleRefPosMag", XRefPosition.Left);
-            Choice("YScaleRefPosMag", YRefPosition.Center);
+            Choice("YScaleRefPosMag", YRefPosition.ReferenceAtCenter);
             Choice("XScaleRefPosPhase", XRefPosition.Left);
-            Choice("YScaleRefPosPhase", YRefPosition.Center);
+            Choice("YScaleRefPosPhase", YRefPosition.ReferenceAtCenter);
             Choice("RhoCdma1xev_Disp_Diaplay Channel Type", Enum_RhoCdma1xev_Disp_DiaplayChannelType.Overall1);
             GpsaParameters.Put(d, new EnumValueParameter("RhoCdma1xev_Meas_MacPosition", Enum_RhoCdma1xev_Meas_MacPosition.FullSlot));
             Choice("RhoCdma1xev_Disp_IQ Polar Vec Constln", Enum_RhoCdma1xev_Disp_IQPolarVecConstln.VecConstln);
@@ -166,6 +169,9 @@ namespace Agilent.SA.Measurements.RhoCdma1xev {
                 List(" PhaseErr_disp ", phase);
                 List(" ChipPowerTrace ", chipPower);
                 List(" IqWaveformTrace ", iq);
+                double meanPower = 0;
+                for (int k = 0; k < n; k++) meanPower += (i0[k] * i0[k] + q0[k] * q0[k]) / (double)n;
+                Set(" MeanPower ", 10 * Math.Log10(meanPower) + Number("ReferenceLevel") - 10);
                 foreach (string v in new[] { " IPolarVector ", " I Full Polar Vector " }) List(v, i0);
                 foreach (string v in new[] { " QPolarVector ", " Q Polar Vector " }) List(v, q0);
                 // The 16 MAC codes of the slot (64-ary Walsh, shown at 16): pilot power on code 0,
