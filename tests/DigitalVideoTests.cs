@@ -330,5 +330,22 @@ namespace MeasPresentation.Tests {
             }
             Assert.InRange(((IDoubleParameter)data["L1PreMER"]).Value, 20, 60);
         }
+
+        // The DVB-T2 Channel Impulse Response view draws the impulse response on the FFT's samples, centred on zero
+        // delay: the channel's path there, highest, at 0 dB.
+        [Fact]
+        public void T2ImpulseResponseViewDrawsThePathAtZeroDelay() {
+            Session session = new Session("T2EVMViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Channel Impulse Response"));
+            session.Container.Redraw();
+            var graph = ReadbackTests.AllControls(session.Container).OfType<Agilent.SA.Measurements.ModAccuracyMeasurement.PeakTableDisplay>().Single(g => g.Visible);
+            Agilent.SA.Graph.GraphTrace trace = graph.Traces[0];
+            Assert.Equal((int)((IEnumParameter)session.Measurement.DataDictionary["FFTSize"]).Value, trace.NumValidPoints);
+            double[] data = trace.Data;
+            int peak = System.Array.IndexOf(data, data.Max());
+            Assert.Equal(0, data[peak], 3);
+            Assert.Equal(0, trace.XStart + peak * trace.XStep, 9);
+        }
     }
 }

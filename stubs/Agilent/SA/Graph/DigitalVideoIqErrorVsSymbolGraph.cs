@@ -1,6 +1,6 @@
 // Stand-in for the host's DigitalVideoIqErrorVsSymbolGraph: the error-vs-carrier graph of the digital video measurements
 // (an IqErrorVsSymbolGraph), with the MER readout (label, value, unit) and the cell ID readout (label, hex / decimal)
-// its views place and fill over the graph.
+// its views fill and show over the graph, laid out on the title's line from the graph's middle.
 using System.Windows.Forms;
 
 namespace Agilent.SA.Graph {
@@ -16,7 +16,30 @@ namespace Agilent.SA.Graph {
                 label.ForeColor = System.Drawing.Color.White;
                 label.BackColor = System.Drawing.Color.Transparent;
                 Controls.Add(label);
+                label.TextChanged += (s, e) => Arrange();
+                label.VisibleChanged += (s, e) => Arrange();
             }
+        }
+
+        private readonly System.Collections.Generic.Dictionary<Label, System.Drawing.Point> _placed = new System.Collections.Generic.Dictionary<Label, System.Drawing.Point>();
+
+        // A readout label that its view leaves where it stands (at the origin) stands on the title's line from a third of the
+        // graph, the MER readout first, then the cell ID readout, each after the one before; one the view places stays put.
+        private void Arrange() {
+            int x = Width / 3;
+            foreach (Label label in new[] { MerLabel, MerValue, MerUnit, CellIdentifierLabel, CellIDHex, CellIDSlash, CellIDDec }) {
+                System.Drawing.Point given;
+                if (label.Location != System.Drawing.Point.Empty && !(_placed.TryGetValue(label, out given) && given == label.Location))
+                    continue;
+                if (label == CellIdentifierLabel) x += 12;
+                _placed[label] = label.Location = new System.Drawing.Point(x, 0);
+                if (label.Visible) x += label.PreferredWidth;
+            }
+        }
+
+        protected override void OnLayout(LayoutEventArgs e) {
+            base.OnLayout(e);
+            Arrange();
         }
 
         public Label MerLabel { get; } = new Label { Text = "MER" };

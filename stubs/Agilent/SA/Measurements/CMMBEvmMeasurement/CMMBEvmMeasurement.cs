@@ -3,6 +3,7 @@
 // its views) and its views, traces and scale choices as the CMMB screen names them; its results: the EVM and MER of
 // the data, continual and scattered pilot points, the I/Q imbalance, the trigger delay and the MER of each time slot.
 using System;
+using System.Linq;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 
@@ -97,7 +98,7 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement {
             float[] mer = d.SafeGet<SAListParameter<float>>("MERvsCarrier").Value;
             d.SafeGet<SAListParameter<float>>("IqMeas").Value = d.SafeGet<SAListParameter<float>>("ResIqMeas").Value;
             d.SafeGet<SAListParameter<float>>("IqRef").Value = d.SafeGet<SAListParameter<float>>("ConstelRef").Value;
-            d.SafeGet<SAListParameter<float>>("ChanelAmpResponse").Value = amp;
+            d.SafeGet<SAListParameter<float>>("ChanelAmpResponse").Value = ImpulseOnSamples((int)d.SafeGet<IEnumParameter>("Mode").Value);
             double evm = d.SafeGet<IDoubleParameter>("dtmbEVM").Value;
             d.SafeGet<IDoubleParameter>("EVM").Value = evm;
             d.SafeGet<IDoubleParameter>("MER").Value = -20 * Math.Log10(Math.Max(evm / 100, 1e-15));
@@ -135,24 +136,27 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement {
             // The frame starts where the capture does: the averaged trigger delay is the single capture's.
             if (!((DataDictionary)d).Contains("TrigDelay")) GpsaParameters.Time((DataDictionary)d, "TrigDelay", 0, -1, 1);
             d.SafeGet<ITimeParameter>("TrigDelay").Value = d.SafeGet<ITimeParameter>("TrigDelayNAvg").Value;
-            // The MER of each of the frame's 40 time slots: the symbols spread over the measured slots (the chosen logical
-            // channel's, or the set time slots), each slot's MER over its own; -999 where no slot was measured.
-            int first = 0, count = 40;
+            // The MER of each of the frame's 40 time slots: the points spread evenly over the measured slots (in turn those of every
+            // logical channel the channel table assigns, or the set time slots, or the whole frame), each slot's MER over its
+            // own; -999 where no slot was measured.
+            bool[] measured = new bool[40];
             object type = d.SafeGet<IEnumParameter>("EVM Meas Type").Value;
-            if (enumEVMMeasType.PLCH.Equals(type)) {
-                int lch = enumPLCHType.SLCH.Equals(d.SafeGet<IEnumParameter>("PLCHType").Value) ? d.SafeGet<IIntParameter>("SLCH Number").Value + 1 : 0;
-                first = ((IIntParameterArray)d["LCH_Start"])[lch].Value;
-                count = ((IIntParameterArray)d["LCH_Length"])[lch].Value;
-            } else if (enumEVMMeasType.Timeslot.Equals(type)) {
-                first = d.SafeGet<IIntParameter>("Time Slot Start").Value;
-                count = d.SafeGet<IIntParameter>("Time Slot Len").Value;
+            IIntParameterArray starts = (IIntParameterArray)d["LCH_Start"], lengths = (IIntParameterArray)d["LCH_Length"];
+            for (int t = 0; t < 40; t++) {
+                if (enumEVMMeasType.PLCH.Equals(type)) {
+                    for (int lch = 0; lch < d.SafeGet<IIntParameter>("LCH_Number").Value; lch++)
+                        measured[t] |= t >= starts[lch].Value && t < starts[lch].Value + lengths[lch].Value;
+                } else if (enumEVMMeasType.Timeslot.Equals(type)) {
+                    int first = d.SafeGet<IIntParameter>("Time Slot Start").Value;
+                    measured[t] = t >= first && t < first + d.SafeGet<IIntParameter>("Time Slot Len").Value;
+                } else measured[t] = true;
             }
-            count = Math.Max(1, Math.Min(count, 40 - first));
+            int[] order = Enumerable.Range(0, 40).Where(t => measured[t]).ToArray();
             float[] slots = new float[40];
             for (int slot = 0; slot < slots.Length; slot++) {
-                int t = slot;
-                slots[slot] = t < first || t >= first + count ? -999
-                    : (float)PointErrors(iq, ideal, carriers, (s, c) => first + s * count / Math.Max(1, symbols) == t)[1];
+                int place = Array.IndexOf(order, slot);
+                slots[slot] = place < 0 ? -999
+                    : (float)PointErrors(iq, ideal, carriers, (s, c) => (long)(s * carriers + c) * order.Length / Math.Max(1, symbols * carriers) == place)[1];
             }
             d.SafeGet<SAListParameter<float>>("MERvsSlot").Value = slots;
             d.SafeGet<IBooleanParameter>("IsResultsUpdated").Value = true;

@@ -347,6 +347,17 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
             Set("AmpvsTime", impulse);
         }
 
+        /// <summary>
+        /// The impulse response on the FFT's samples (a standard's impulse response view plots one a sample, zero delay in
+        /// the middle): the channel's one path at zero delay at 0 dB, the measured error's floor (the MER below) elsewhere.
+        /// </summary>
+        protected float[] ImpulseOnSamples(int samples) {
+            float floor = (float)(20 * Math.Log10(Math.Max(Summary[0] / 100, 1e-15)));
+            float[] impulse = new float[Math.Max(0, samples)];
+            for (int p = 0; p < impulse.Length; p++) impulse[p] = p == samples / 2 ? 0 : floor;
+            return impulse;
+        }
+
         /// <summary>The last polar summary: EVM (%), MER (dB), magnitude error (%), phase error (deg) RMS, frequency and clock error (Hz), channel power (dBm).</summary>
         protected double[] Summary { get; private set; }
 

@@ -139,7 +139,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement {
             SetList("ResIqMeasData", List("ResIqMeas"));
             SetList("IqRef", ReferenceStates());
             SetList("IqAllRef", IdealPoints);
-            SetList("ChanelAmpResponse", amp);
+            SetList("ChanelAmpResponse", ImpulseOnSamples(2048 << (int)d.SafeGet<IEnumParameter>("FFT Size").Value));
             double evm = d.SafeGet<IDoubleParameter>("dtmbEVM").Value, merAll = -20 * Math.Log10(Math.Max(evm / 100, 1e-15));
             foreach (string kind in new[] { "", "vsData", "vsPilot", "vsAC1", "vsTMCC" }) {
                 d.SafeGet<IDoubleParameter>("EVM" + kind).Value = evm;

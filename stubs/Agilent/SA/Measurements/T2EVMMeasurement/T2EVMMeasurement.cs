@@ -291,6 +291,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
             SetList("AmpvsCarrier2", List("AmpvsCarrier"));
             SetList("PhasevsCarrier2", List("PhasevsCarrier"));
             SetList("GDvsCarrier2", List("GDvsCarrier"));
+            SetList("AmpvsTime", ImpulseOnSamples(fft));
             SetList("AmpvsTime2", List("AmpvsTime"));
             foreach (string suffix in new[] { "", "2" }) {
                 Set("PkToPkAmptdVsFreq" + suffix, Spread(List("AmpvsCarrier")));
