@@ -1,6 +1,7 @@
 // Stand-in for the host's EVM time domain graph: an error trace against symbol, drawn as lines and points
 // across StartTime..StopTime; the X axis reads symbols (or chips) as numbers, in the unit StartStopTimeUnit names
-// where one is set, and the Y reference reads the unit of its type (%, dB, degrees, Hz).
+// where one is set, and the Y reference reads the unit of its type (%, dB, degrees, Hz); auto Y scaling
+// (YBitmapAutoScale) fits CScale to the trace on a refresh.
 namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public class EvmTimeDomainGraph : Xsa.Presentation.DrawEngineBase.GTCDrawEngineAdapter {
@@ -16,6 +17,25 @@ namespace Agilent.SA.Graph {
         public string StartStopTimeUnit { get; set; } = "";
 
         public void Refresh(Agilent.SA.WcdmaPresCommon.RefreshType type) { Invalidate(); }
+
+        /// <summary>Redraws; under auto Y scaling, CScale first takes the trace's range (a tenth of it spare above and below).</summary>
+        public new void Refresh(Agilent.SA.Graph.DrawEngine.RefreshType type) {
+            double[] data = Traces[0].Data;
+            if (Agilent.SA.Graph.DrawEngine.YAxisType.YBitmapAutoScale.Equals(CScale.YStyle) && data != null && data.Length > 0) {
+                double low = double.MaxValue, high = double.MinValue;
+                foreach (double v in data) {
+                    if (double.IsNaN(v) || double.IsInfinity(v)) continue;
+                    low = System.Math.Min(low, v);
+                    high = System.Math.Max(high, v);
+                }
+                if (low <= high) {
+                    double spare = System.Math.Max((high - low) / 10, 1e-3);
+                    CScale.YMax = high + spare;
+                    CScale.YMin = low - spare;
+                }
+            }
+            base.Refresh(type);
+        }
 
         /// <summary>The format of the time axis labels.</summary>
         public string TimeFormat { get; set; } = "F2";
