@@ -48,7 +48,6 @@ namespace Agilent.SA.Graph {
         public CodeDomainOvsfBarGraph() : base(2) {
             Name = "CodeDomainOvsfBarGraph";
             XUnit = YUnit = ""; // codes against relative power: no unit
-            ((DisplayBase)this).MarkerReadOut = MarkerReadOut; // one readout, whichever type its handler writes it through
         }
 
         /// <summary>The trace of the bars, one value a code.</summary>
@@ -65,11 +64,6 @@ namespace Agilent.SA.Graph {
             GraphType = type;
             CData.Count = 1;
             Invalidate();
-        }
-
-        // The markers are drawn over the bars (below), not under them.
-        protected override bool IsMarkerShown(GraphMarker marker) {
-            return false;
         }
 
         protected override void OnPaint(PaintEventArgs e) {
