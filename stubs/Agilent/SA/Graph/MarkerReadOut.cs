@@ -21,16 +21,19 @@ namespace Agilent.SA.Graph {
         /// <summary>A second y line (the value on the other trace), drawn below the first two when visible.</summary>
         public TextDisplay FourthLineText { get; private set; }
 
-        /// <summary>Draws the lines ending at x (at the right of the graph), when annotation is on.</summary>
+        /// <summary>Draws the shown lines ending at x (at the right of the graph), when annotation is on; a line formatted outside
+        /// is drawn as its caller wrote it.</summary>
         public void UpdateMarkerText(System.Drawing.Graphics g, bool annotationOn, int x, bool expanded) {
             if (g == null || !annotationOn)
                 return;
             using (System.Drawing.Font font = new System.Drawing.Font("Arial", expanded ? 14f : 10f)) {
                 TextDisplay[] lines = FourthLineText.Visible ? new[] { FirstLineText, SecondLineText, FourthLineText } : new[] { FirstLineText, SecondLineText };
                 for (int i = 0; i < lines.Length; i++) {
-                    lines[i].X = x - (int)g.MeasureString(lines[i].Text, font).Width;
+                    if (!lines[i].Visible) continue;
+                    string text = lines[i].UseExternalFormat ? lines[i].FormatedString ?? string.Empty : lines[i].Text;
+                    lines[i].X = x - (int)g.MeasureString(text, font).Width;
                     lines[i].Y = 4 + i * font.Height;
-                    lines[i].DrawString(g, font, annotationOn);
+                    g.DrawString(text, font, System.Drawing.Brushes.White, lines[i].X, lines[i].Y);
                 }
             }
         }
