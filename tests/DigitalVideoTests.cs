@@ -312,5 +312,40 @@ namespace MeasPresentation.Tests {
             session.PressHardKey("Amplitude");
             Assert.Equal("dBmV", session.Panel.VisibleKeys.First(k => k.Label == "Y Axis Unit").StateText);
         }
+
+        // The DVB-T2 Numeric Results view shows the EVM and MER of each kind of cell (data, L1-pre, continual pilots),
+        // each computed from the demodulated cells of that kind.
+        [Fact]
+        public void T2NumericResultsShowEachCellKindsErrors() {
+            Session session = new Session("T2EVMViewContainer");
+            IDataDictionary data = session.Measurement.DataDictionary;
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Numeric Results"));
+            session.Container.Redraw();
+            var summary = ReadbackTests.AllControls(session.Container).OfType<Agilent.SA.Graph.DVBT2ResultMetricsSummary>().Single();
+            foreach (var shown in new[] { new { Label = summary.EVMData, Name = "DataEVM" }, new { Label = summary.EVML1Pre, Name = "L1PreEVM" },
+                new { Label = summary.MERContPilot, Name = "CPMER" } }) {
+                Assert.NotEqual("", shown.Label.Text);
+                Assert.Equal(((IParameter)data[shown.Name]).FormattedValue, shown.Label.Text);
+            }
+            Assert.InRange(((IDoubleParameter)data["L1PreMER"]).Value, 20, 60);
+        }
+
+        // The DVB-T2 Channel Impulse Response view draws the impulse response on the FFT's samples, centred on zero
+        // delay: the channel's path there, highest, at 0 dB.
+        [Fact]
+        public void T2ImpulseResponseViewDrawsThePathAtZeroDelay() {
+            Session session = new Session("T2EVMViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Channel Impulse Response"));
+            session.Container.Redraw();
+            var graph = ReadbackTests.AllControls(session.Container).OfType<Agilent.SA.Measurements.ModAccuracyMeasurement.PeakTableDisplay>().Single(g => g.Visible);
+            Agilent.SA.Graph.GraphTrace trace = graph.Traces[0];
+            Assert.Equal((int)((IEnumParameter)session.Measurement.DataDictionary["FFTSize"]).Value, trace.NumValidPoints);
+            double[] data = trace.Data;
+            int peak = System.Array.IndexOf(data, data.Max());
+            Assert.Equal(0, data[peak], 3);
+            Assert.Equal(0, trace.XStart + peak * trace.XStep, 9);
+        }
     }
 }

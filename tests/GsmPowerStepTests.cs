@@ -79,6 +79,34 @@ namespace MeasPresentation.Tests {
             Assert.Equal(PvTResultsGen.Floor, at(fall, 555e-6), 1);
         }
 
+        [Fact]
+        public void PvtPeakSearchPutsMarkerOneOnTheBurstsHighestPoint() {
+            Session session = new Session(PvT);
+            session.PressHardKey("Marker");
+            session.PressHardKey("PeakSearch");
+            session.Container.Redraw();
+
+            PvTRFEnvelopeGraph graph = (PvTRFEnvelopeGraph)session.Container.Controls.Find("m_RfEnvelopeTraceGraph", true).Single();
+            GraphMarker marker = graph.Markers[0];
+            GraphTrace trace = graph.Traces[0];
+            // On the burst's 0 dBm top, at a point of the drawn trace that is that high, and not at its first point.
+            Assert.Equal(PvTResultsGen.BurstLevel, marker.Y, 1);
+            Assert.True(marker.X > trace.StartX);
+            Assert.Equal(trace.Data.Max(), trace.Data[(int)Math.Round((marker.X - trace.StartX) / trace.StepX)], 1);
+        }
+
+        [Fact]
+        public void PvtMultiSlotTraceSpansItsTimeAxis() {
+            Session session = new Session(PvT);
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Multi-Slot"));
+            session.Container.Redraw();
+
+            PvTRFEnvelopeGraph graph = Find<PvTRFEnvelopeGraph>(Find<PvTMultiSlotGraphControl>(session.Container).Single()).Single();
+            GraphTrace trace = graph.Traces[0];
+            Assert.True(trace.StartX + trace.StepX * (trace.Data.Length - 1) >= graph.XStop);
+        }
+
         [Theory]
         [InlineData("5", 5)]
         [InlineData("1", 1)]
@@ -203,6 +231,19 @@ namespace MeasPresentation.Tests {
             Assert.IsType<Agilent.SA.Measurements.Orfs.CarrierInfoMultiOffsetModSwView>(session.Container.CurrentView);
             // One carrier, the measured one, at the center frequency with its power present.
             Assert.Contains(Find<OrfsCarrierInfoMultiOffsetModSwDisplay>(session.Container).Single().Lines, l => l.StartsWith("Mod Carrier 1: ") && l.Contains(" 0 Hz  Yes "));
+        }
+
+        [Fact]
+        public void ListPowerStepParameterListNamesEachSettingBesideItsValue() {
+            Session session = new Session("GsmLPSViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Parameter List"));
+            session.Container.Redraw();
+
+            Agilent.SA.Graph.SAM.SAMGrid grid = Find<Agilent.SA.Graph.SAM.SAMParameterGraph>(session.Container).Single().Grid;
+            var rows = Enumerable.Range(1, grid.RowsCount - 1).ToDictionary(r => (string)grid[r, 0].Value, r => (string)grid[r, 2].Value);
+            Assert.Equal("800 us", rows["Bar Width"]);
+            Assert.Equal("5", rows["Number of Steps"]);
         }
 
         private static IEnumerable<T> Find<T>(Control parent) where T : Control {

@@ -1,7 +1,6 @@
 // Stand-in for the host's code domain (OVSF) bar graph: a draw engine graph whose bar trace holds one value a
 // code; InitializeGraph sets it up as a plain code domain graph or as the I or Q phase graph. The bars are
-// drawn from the bottom of the scale up to each value, in the bar trace's colour; each marker on the top of its code's
-// bar, its number inside the grid.
+// drawn from the bottom of the scale up to each value, in the bar trace's colour, and each marker that is on stands on its bar.
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -89,11 +88,6 @@ namespace Agilent.SA.Graph {
             Invalidate();
         }
 
-        // The markers are drawn over the bars (below), not under them.
-        protected override bool IsMarkerShown(GraphMarker marker) {
-            return false;
-        }
-
         protected override void OnPaint(PaintEventArgs e) {
             _markersDrawn = MarkersNow();
             base.OnPaint(e);
@@ -145,42 +139,36 @@ namespace Agilent.SA.Graph {
             }
         }
 
+        // Over a data set, the markers stand on their bars (drawn in the bars' scale below), not at their Y.
+        protected override bool IsMarkerShown(GraphMarker marker) {
+            return (CData.Count == 0 || CData[0].DataAsSet == null) && base.IsMarkerShown(marker);
+        }
+
         /// <summary>
-        /// Draws each marker that is on at the top of the bar of its code (the bar under its X), or at its Y where no bar
-        /// stands there; its number beside it, within the grid (below the mark where the bar reaches the top), and the
-        /// readout lines its marker handler wrote at the top right of the grid.
+        /// Draws each marker that is on at the end of the bar under its X, its number beside it (turned to stay inside the
+        /// plot where the bar reaches its top), then the readout the marker handler wrote, at the graph's top right.
         /// </summary>
         private void DrawMarkers(Graphics g, Agilent.SA.Graph.CData.CDataSet set) {
             double[] values = set.DataAsSet;
             double top = CScale.YMax, bottom = CScale.YMin, span = XStop - XStart;
             Rectangle r = Graticule.DrawArea;
-            if (top <= bottom || span == 0 || r.Width < 1 || YTop <= YBottom) return;
-            bool any = false;
+            if (top <= bottom || span == 0 || set.XDelta == 0) return;
+            bool shown = false;
             using (Brush b = new SolidBrush(Color.White)) {
                 foreach (GraphMarker m in Markers) {
-                    if (m.Mode == MarkerMode.Off) continue;
-                    any = true;
-                    float x = (float)(r.Left + (m.X - XStart) / span * r.Width), y;
-                    int i = set.XDelta > 0 ? (int)System.Math.Floor((m.X - set.XFirst) / set.XDelta) : -1;
-                    if (i >= 0 && i < values.Length && values[i] >= bottom)
-                        y = (float)(r.Bottom - (System.Math.Min(top, values[i]) - bottom) / (top - bottom) * r.Height);
-                    else
-                        y = (float)(r.Bottom - (System.Math.Max(YBottom, System.Math.Min(YTop, m.Y)) - YBottom) / (YTop - YBottom) * r.Height);
-                    if (y - 20 < r.Top) {
-                        g.FillPolygon(b, new[] { new PointF(x, y), new PointF(x - 4, y + 8), new PointF(x + 4, y + 8) });
-                        g.DrawString(m.Label ?? string.Empty, Font, b, x + 5, y + 2);
-                    } else {
-                        g.FillPolygon(b, new[] { new PointF(x, y), new PointF(x - 4, y - 8), new PointF(x + 4, y - 8) });
-                        g.DrawString(m.Label ?? string.Empty, Font, b, x + 4, y - 20);
-                    }
+                    int i = (int)System.Math.Floor((m.X - set.XFirst) / set.XDelta);
+                    if (!base.IsMarkerShown(m) || i < 0 || i >= values.Length || values[i] < bottom) continue;
+                    double v = System.Math.Min(top, values[i]);
+                    float x = (float)(r.Left + (m.X - XStart) / span * r.Width), y = (float)(r.Bottom - (v - bottom) / (top - bottom) * r.Height);
+                    // Above the bar's end, or under it for a bar hanging down or one that leaves no room above.
+                    float dir = v < 0 || y - 20 < r.Top ? -1 : 1;
+                    g.FillPolygon(b, new[] { new PointF(x, y), new PointF(x - 4, y - 8 * dir), new PointF(x + 4, y - 8 * dir) });
+                    g.DrawString(m.Label ?? string.Empty, Font, b, x + 4, dir > 0 ? y - 20 : y + 8);
+                    shown = true;
                 }
-                if (!any || !AnnotationOn) return;
-                float ty = r.Top + 2;
-                foreach (TextDisplay line in new[] { MarkerReadOut.FirstLineText, MarkerReadOut.SecondLineText, MarkerReadOut.ThirdLineText }) {
-                    if (!line.UseExternalFormat || string.IsNullOrEmpty(line.FormatedString)) continue;
-                    g.DrawString(line.FormatedString, Font, b, r.Right - 4 - g.MeasureString(line.FormatedString, Font).Width, ty);
-                    ty += Font.Height;
-                }
+                MarkerReadOut readout = ((DisplayBase)this).MarkerReadOut;
+                if (shown && readout != null && readout.Visible)
+                    readout.UpdateMarkerText(g, AnnotationOn, r.Right, true, false, b, b);
             }
         }
 

@@ -1,14 +1,13 @@
 // Stand-in for the host's demodulated bits table control: a title line with its dirty marker, a header
-// text box (channel, slot, symbol rate) and the bits text box below it; the text boxes take the table's background
-// (white text on it) until a theme sets their own.
+// text box (channel, slot, symbol rate) and the bits text box below it, all on the table's background.
 using System.Drawing;
 using System.Windows.Forms;
 
 namespace Agilent.SA.Graph {
     public class DemodBitsTableWcdma : MetricsDisplayBase {
         public DemodBitsTableWcdma() {
-            RichTextBoxData = new FlickerFreeRichTextBox { Dock = DockStyle.Fill, ReadOnly = true, BorderStyle = BorderStyle.None, Font = new Font(FontFamily.GenericMonospace, 9f), ForeColor = Color.White };
-            RichTextBoxHeader = new FlickerFreeRichTextBox { Dock = DockStyle.Top, Height = 40, ReadOnly = true, BorderStyle = BorderStyle.None, ForeColor = Color.White };
+            RichTextBoxData = new FlickerFreeRichTextBox { Dock = DockStyle.Fill, ReadOnly = true, BorderStyle = BorderStyle.None, Font = new Font(FontFamily.GenericMonospace, 9f) };
+            RichTextBoxHeader = new FlickerFreeRichTextBox { Dock = DockStyle.Top, Height = 40, ReadOnly = true, BorderStyle = BorderStyle.None };
             LabelTitle = new Label { Dock = DockStyle.Top, Height = 18, Text = "Demod Bits" };
             DirtyMarkerLabel = new Label { Dock = DockStyle.Right, Width = 14, Text = "*" };
             DirtyMarker = DirtyMarkerLabel;
@@ -16,11 +15,18 @@ namespace Agilent.SA.Graph {
             Controls.Add(RichTextBoxData);
             Controls.Add(RichTextBoxHeader);
             Controls.Add(LabelTitle);
+            OnBackColorChanged(System.EventArgs.Empty);
         }
 
+        // The title and the text boxes take the table's background, their text the colour that reads on it.
         protected override void OnBackColorChanged(System.EventArgs e) {
             base.OnBackColorChanged(e);
-            RichTextBoxData.BackColor = RichTextBoxHeader.BackColor = BackColor;
+            Color text = BackColor.GetBrightness() < 0.5f ? Color.White : Color.Black;
+            foreach (Control c in new Control[] { LabelTitle, RichTextBoxHeader, RichTextBoxData }) {
+                if (c == null) continue;
+                c.BackColor = BackColor;
+                c.ForeColor = text;
+            }
         }
 
         public Label LabelTitle { get; private set; }

@@ -64,6 +64,9 @@ namespace Agilent.SA.Measurements.LteAdvCevm {
             SAMManager.ScpiCommandTable.Add(":SENSe:CEVM:CCARrier:COUNt", d["NumComponentCarriers"]);
             SAMManager.ScpiCommandTable.Add(":SENSe:CEVM:AVERage:COUNt", d["Lte Adv Avg/Hold Number"]);
             SAMManager.ScpiCommandTable.Add(":SENSe:CEVM:AVERage:STATe", d["Lte Adv Avg/Hold State"]);
+            ((dynamic)d["NumComponentCarriers"]).DisplayName = "Component Carriers";
+            ((dynamic)d["Lte Adv Avg/Hold Number"]).DisplayName = "Avg/Hold Number";
+            ((dynamic)d["Lte Adv Avg/Hold State"]).DisplayName = "Avg/Hold";
             for (int i = 0; i < MaxComponentCarriers; i++) {
                 int index = i;
                 Func<string> name = () => "CC" + index;
@@ -101,7 +104,8 @@ namespace Agilent.SA.Measurements.LteAdvCevm {
             for (int k = 0; k < n; k++) {
                 // The envelope of a sum of subcarriers: unit mean power with a slow ripple.
                 double v = 1 + 0.5 * Math.Sin(2 * Math.PI * k / 97.0) * Math.Cos(2 * Math.PI * k / 13.0);
-                magSqr[k] = (float)v;
+                // Drawn against the graph's dBm scale.
+                magSqr[k] = (float)(10 * Math.Log10(v));
                 peak = Math.Max(peak, v);
             }
             ((IIntParameter)d["ActualNumOfSamples"]).Value = n;

@@ -84,11 +84,13 @@ namespace Agilent.SA.Measurements.WlanPvT {
             d["ReferenceTo"] = new IntParameterArray("ReferenceTo", MarkerCount, 0, 0, MarkerCount);
             // The trace each marker reads: the average envelope, or a hold trace.
             d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", MarkerCount, typeof(MarkerTraceType), MarkerTraceType.Average);
+            // The marker type under the name the marker data handler reads too.
+            d["MarkerType"] = d["MarkerTypeEnum"];
             _markers = new MarkerDataHandler(d, ValueAt);
 
             RememberPresets();
             Measure();
-            foreach (string name in new[] { "PVT_BurstStart", "PVT_BurstStop", "PVT_RampUpStart", "PVT_RampUpStop", "PVT_RampDownStart", "PVT_RampDownStop", "PVT_YRefLevel_RfEnv", "PVT_InfoBw", "PVT_MaxHoldState", "PVT_MinHoldState" })
+            foreach (string name in new[] { "PVT_BurstStart", "PVT_BurstStop", "PVT_RampUpStart", "PVT_RampUpStop", "PVT_RampDownStart", "PVT_RampDownStop", "PVT_YRefLevel_RfEnv", "PVT_InfoBw", "PVT_MaxHoldState", "PVT_MinHoldState", "PVT_XAutoScale_Rise", "PVT_XAutoScale_Fall" })
                 ((IDataObject)d[name]).AfterValueChanged += (s, e) => Measure();
         }
 
@@ -125,6 +127,13 @@ namespace Agilent.SA.Measurements.WlanPvT {
             hold.Value = held;
         }
 
+        private void AutoScaleX(string view, double left) {
+            if (!((IBooleanParameter)DataDictionary["PVT_XAutoScale_" + view]).Value) return;
+            XRefPosition position = (XRefPosition)((IEnumParameter)DataDictionary["PVT_XRefPosition_" + view]).Value;
+            int divisions = position == XRefPosition.Left ? 0 : position == XRefPosition.Center ? 5 : 10;
+            ((ITimeParameter)DataDictionary["PVT_XRefLevel_" + view]).Value = left + divisions * T("PVT_XScalePerDiv_" + view);
+        }
+
         /// <summary>Computes the envelope and the burst's powers and times from the present settings.</summary>
         public void Measure() {
             IDataDictionary d = DataDictionary;
@@ -157,6 +166,9 @@ namespace Agilent.SA.Measurements.WlanPvT {
                 Hold(d, "PVT_MinHoldTrace", "PVT_MinHoldState", trace, Math.Min);
                 ((IIntParameter)d["PVT_ActualAcqPoints"]).Value = n;
                 ((ITimeParameter)d["Stop Frequency"]).Value = (n - 1) * step;
+                // A peak search covers the whole envelope.
+                _markers.XStart = 0;
+                _markers.XStop = (n - 1) * step;
                 ((IFrequencyParameter)d["PVT_InfoBwResult"]).Value = ((IFrequencyParameter)d["PVT_InfoBw"]).Value;
                 ((IAmplitudeParameter)d["PVT_MeanPower"]).Value = inBurst > 0 ? 10 * Math.Log10(sum / inBurst) : OffPower;
                 ((IAmplitudeParameter)d["PVT_PowerOnStartLevel"]).Value = OffPower;
@@ -166,6 +178,9 @@ namespace Agilent.SA.Measurements.WlanPvT {
                 ((ITimeParameter)d["PVT_BurstWidthTime"]).Value = T("PVT_BurstStop") - T("PVT_BurstStart");
                 ((ITimeParameter)d["PVT_RampUp"]).Value = upStop - upStart;
                 ((ITimeParameter)d["PVT_RampDown"]).Value = downStop - downStart;
+                // Auto scale puts the ramp up two divisions after the rise graph's left edge and the ramp down two before the fall graph's right edge.
+                AutoScaleX("Rise", upStart - 2 * T("PVT_XScalePerDiv_Rise"));
+                AutoScaleX("Fall", downStop - 8 * T("PVT_XScalePerDiv_Fall"));
                 ResultsUpdated = true;
             }
         }
