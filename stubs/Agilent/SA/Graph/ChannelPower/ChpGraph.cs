@@ -49,11 +49,13 @@ namespace Agilent.SA.Graph.ChannelPower {
         /// <summary>Takes in the annotation settings changed since the last draw.</summary>
         public void UpdateConfig() { RequestRedraw(); }
 
-        // A marker is drawn while it is on, where it stands on its trace.
+        // A marker is drawn while it is on, where it stands on its trace (at its point, unless a view gives its X alone:
+        // a marker on the first point whose X lies further in the X range stands at that X).
         protected override bool IsMarkerShown(GraphMarker marker) {
             if (marker.Mode == Agilent.SA.Graph.MarkerMode.Off) return false;
             GraphTrace t = marker.TraceData;
-            if (t != null && t.Data != null && t.Data.Length > 1)
+            bool xAlone = marker.XIndex == 0 && marker.X > XStart && marker.X <= XStop;
+            if (t != null && t.Data != null && t.Data.Length > 1 && !xAlone)
                 marker.X = XStart + (XStop - XStart) * Math.Max(0, Math.Min(t.Data.Length - 1, marker.XIndex)) / (t.Data.Length - 1);
             return true;
         }
