@@ -505,5 +505,26 @@ namespace MeasPresentation.Tests {
             Assert.Equal(marker.Y - trace.Max(), ((IDoubleParameterArray)session.Measurement.DataDictionary["MarkerYValue"])[0].Value, 3);
             Assert.EndsWith("dB", graph.MarkerReadOut.SecondLineText.FormatedString);
         }
+
+        // ACP: Marker > Normal, then Peak Search, puts marker 1 on the spectrum's highest point; the readout gives its
+        // frequency and level.
+        [Fact]
+        public void AcpMarkerPeakSearchPutsMarkerOneOnTheHighestPoint() {
+            Session session = new Session("AcprViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            session.Container.Redraw();
+
+            var graph = Descendants(session.Container).OfType<Agilent.SA.Graph.AcprGraph>().Single();
+            Agilent.SA.Graph.GraphMarker marker = graph.Markers[0];
+            float[] trace = ((SAListParameterArray<float>)session.Measurement.DataDictionary["ResultTraceArray"])[0].Value;
+            int peak = System.Array.IndexOf(trace, trace.Max());
+            Assert.Equal(Agilent.SA.Graph.MarkerMode.Normal, marker.Mode);
+            Assert.Equal(peak, marker.XIndex);
+            Assert.Equal(trace[peak], marker.Y, 3);
+            Assert.Equal(((IParameter)((IDoubleParameterArray)session.Measurement.DataDictionary["MarkerXValue"])[0]).FormattedValue, graph.MarkerReadOut.FirstLineText.FormatedString);
+            Assert.StartsWith(trace[peak].ToString("0.00", System.Globalization.CultureInfo.InvariantCulture), graph.MarkerReadOut.SecondLineText.FormatedString);
+        }
     }
 }

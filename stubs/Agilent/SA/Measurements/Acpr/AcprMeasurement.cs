@@ -161,7 +161,9 @@ namespace Agilent.SA.Measurements.Acpr {
 
         protected override bool IsResult(string name) {
             return base.IsResult(name) || name == "AcpLimitTestResult" || name == "MeasSpan" || name == "MeasCenterFrequency"
-                || name == "MarkerYValue" || name == "MarkerXValue" || name.EndsWith("Pass/Fail Limit", StringComparison.Ordinal);
+                || name == "MarkerYValue" || name == "MarkerXValue" || name.EndsWith("Pass/Fail Limit", StringComparison.Ordinal)
+                // the view's scratch value for converting the results to the Y axis unit
+                || name == "UnitConversionForYAxisUnit";
         }
 
         /// <summary>The carriers' and offsets' powers from the swept trace (dBm a point, from start across span).</summary>

@@ -113,13 +113,13 @@ namespace Agilent.SA.Measurements.ChannelPower {
         /// <summary>Subscribes to every setting so each change sweeps again; call last in a constructor.</summary>
         protected void Start() {
             IDataDictionary d = DataDictionary;
+            MarkerHandler = CreateMarkerHandler();
             foreach (string name in new List<string>(((DataDictionary)d).Names)) {
                 IParameter p = d[name] as IParameter;
-                if (p == null || IsResult(name)) continue;
+                if (p == null || IsResult(name) || (MarkerHandler != null && IsMarker(name))) continue;
                 p.AfterValueChanged += (s, e) => Compute();
                 _settings.Add(p);
             }
-            MarkerHandler = CreateMarkerHandler();
             RememberPresets();
             Compute();
         }
@@ -127,6 +127,11 @@ namespace Agilent.SA.Measurements.ChannelPower {
         /// <summary>The markers' data: the channel power graph calls a normal marker Discrete and a delta marker Delta.</summary>
         protected virtual ChpMarkerDataHandler CreateMarkerHandler() {
             return new ChpMarkerDataHandler(this, MarkerDepInfos.MarkerType.Discrete, MarkerDepInfos.MarkerType.Delta);
+        }
+
+        /// <summary>A marker setting: a marker moved or turned on reads the trace that is there and sweeps nothing again.</summary>
+        private static bool IsMarker(string name) {
+            return name.StartsWith("Marker", StringComparison.Ordinal) || name == "SelectedMarker" || name == "ReferenceTo";
         }
 
         protected virtual bool IsResult(string name) {

@@ -150,6 +150,11 @@ namespace Agilent.SA.Measurements.Sem {
             return r;
         }
 
+        /// <summary>None: the SEM screens' markers are held by their own marker data handler.</summary>
+        protected override Agilent.SA.Measurements.ChannelPower.ChpMarkerDataHandler CreateMarkerHandler() {
+            return null;
+        }
+
         protected override bool IsResult(string name) {
             return base.IsResult(name) || name.StartsWith("OffsetMin", StringComparison.Ordinal) || name.StartsWith("OffsetInteg", StringComparison.Ordinal) && !name.StartsWith("OffsetIntegBW", StringComparison.Ordinal)
                 || name.StartsWith("OffsetPSD", StringComparison.Ordinal) || name.EndsWith("Reference", StringComparison.Ordinal) || name == "PassFailTotal" || name == "PartialUpdateNeeded";

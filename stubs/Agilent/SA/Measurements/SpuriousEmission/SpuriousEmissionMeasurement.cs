@@ -166,6 +166,11 @@ namespace Agilent.SA.Measurements.SpuriousEmission {
             return v[Math.Max(0, Math.Min(v.Length - 1, i))];
         }
 
+        /// <summary>None: the spurious screens' markers are held by their own marker data handler.</summary>
+        protected override Agilent.SA.Measurements.ChannelPower.ChpMarkerDataHandler CreateMarkerHandler() {
+            return null;
+        }
+
         protected override bool IsResult(string name) {
             return base.IsResult(name) || name == SpuriousEmissionNameStrings.NumberOfSpur || name == "LimitTestResult"
                 || name == SpuriousEmissionNameStrings.MinStartFrequency || name == SpuriousEmissionNameStrings.MaxStopFrequency;
