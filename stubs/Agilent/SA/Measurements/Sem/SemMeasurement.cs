@@ -139,9 +139,6 @@ namespace Agilent.SA.Measurements.Sem {
         public int NUM_OF_OFFSETS { get { return Offsets; } }
         public int NumOfOffset { get { return Offsets; } }
         public MarkerDataHandlerBase MarkerDataHandler { get; private set; }
-
-        /// <summary>None: the markers are kept by MarkerDataHandler, not the channel power marker handler.</summary>
-        protected override ChannelPower.ChpMarkerDataHandler CreateMarkerHandler() { return null; }
         public ZeroSpanTraceHolder ZeroSpanTrace { get { return ZeroSpanTraceHolder; } }
         public MeasConfig MeasConfig { get; } = new MeasConfig();
 

@@ -175,9 +175,6 @@ namespace Agilent.SA.Measurements.SpuriousEmission {
         public MeasMode MeasurementMode { get; set; }
         /// <summary>Markers on the selected range's traces, and the searches along them.</summary>
         public WlanIbspMeasurement.IbspMarkerDataHandler MarkerDataHandler { get; private set; }
-
-        /// <summary>None: the markers are the range's, kept by MarkerDataHandler, not the channel power trace's.</summary>
-        protected override ChpMarkerDataHandler CreateMarkerHandler() { return null; }
         public ZeroSpanTraceHolder ZeroSpanTrace { get { return ZeroSpanTraceHolder; } }
         public IBooleanParameterArray MarkerContinuousPeakSearch { get { return (IBooleanParameterArray)DataDictionary["MarkerContinuousPeakSearch"]; } }
         public IBooleanParameter LimitTestResult { get { return (IBooleanParameter)DataDictionary["LimitTestResult"]; } }
