@@ -249,20 +249,32 @@ namespace MeasPresentation.Tests {
             Assert.All(drawn, v => Assert.InRange(v, graph.YBottom, graph.YTop));
         }
 
-        // Peak Search puts marker 1 on the strongest code: the graph's marker at that bar, its value the code's power.
+        // Peak Search puts marker 1 on the strongest code, Next Peak on the next weaker active code: its code and
+        // power, and the graph's marker at that bar.
         [Fact]
-        public void EvdoCodeDomainPeakSearchPutsMarkerOneOnTheStrongestBar() {
-            Session session = new Session("Cdp1xEvdoViewContainer", true);
+        public void CodeDomainPeakSearchThenNextPeakMoveMarkerOneAlongTheActiveCodes() {
+            Session session = new Session("CdpCdma2kViewContainer", true);
             session.PressHardKey("Marker");
             Assert.True(session.PressSoftKey("Normal"));
             session.PressHardKey("PeakSearch");
             Settle(session);
 
             var d = session.Measurement.DataDictionary;
-            double[] power = d.SafeGet<SAListParameterArray<double>>("TraceArray")[0].Value;
-            int strongest = Array.IndexOf(power, power.Max());
-            Assert.Equal(strongest, d.SafeGet<IDoubleParameterArray>("MarkerAbsXPosition")[0].Value);
-            Assert.Equal(power[strongest], d.SafeGet<IDoubleParameterArray>("MarkerYPosition")[0].Value, 3);
+            var traces = d.SafeGet<SAListParameterArray<float>>(CodeDomain.NameStrings.TraceArray);
+            float[] power = traces[2].Value, active = traces[4].Value;
+            var x = d.SafeGet<IDoubleParameterArray>(CodeDomain.NameStrings.MarkerAbsXPosition)[0];
+            var y = d.SafeGet<IDoubleParameterArray>("MarkerYValue")[0];
+            int strongest = Enumerable.Range(0, power.Length).Where(i => active[i] > 0).OrderByDescending(i => power[i]).First();
+            Assert.Equal(strongest, x.Value);
+            Assert.Equal(power[strongest], y.Value, 3);
+
+            Assert.True(session.PressSoftKey("Next Peak"));
+            Settle(session);
+            int next = Enumerable.Range(0, power.Length).Where(i => active[i] > 0 && power[i] < power[strongest]).OrderByDescending(i => power[i]).First();
+            Assert.Equal(next, x.Value);
+            Assert.Equal(power[next], y.Value, 3);
+            var graph = ((CodeDomain.CdpCdma2kViewContainer)session.Container).ViewCdpAndMetricsDownlink.CdpGraph.CodeDomainOvsfGraph;
+            Assert.Equal(next + 0.5, graph.Markers[0].X);
         }
     }
 }

@@ -6,6 +6,7 @@
 // active set threshold), each code's level, the symbols of the set Walsh code in I/Q, the symbol
 // power, the power of each slot of the capture, its demodulated bits, and the symbol EVM, magnitude and phase error.
 using System;
+using System.Linq;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 
@@ -117,6 +118,28 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo {
                 "ChannelType", "IQBranch", "Center Frequency", "MacPosition", "Sub23DataChan", "IQCombined", "CaptureInterval" })
                 ((IDataObject)DataDictionary[n]).AfterValueChanged += (s, e) => Compute();
             Compute();
+            IDoubleParameterArray found = (IDoubleParameterArray)DataDictionary["MarkerXIndex"];
+            for (int i = 0; i < MarkerCount; i++) {
+                int marker = i;
+                ((IDataObject)found[i]).AfterValueChanged += (s, e) => MarkerFound(marker);
+                // Whether any marker is on, which the views read to move their markers with new results.
+                ((IDataObject)((IBooleanParameterArray)DataDictionary["MarkerState"])[i]).AfterValueChanged += (s, e) =>
+                    ((IBooleanParameter)DataDictionary["IsAnyMarkerOn"]).Value = Enumerable.Range(0, MarkerCount).Any(k => ((IBooleanParameterArray)DataDictionary["MarkerState"])[k].Value);
+            }
+        }
+
+        /// <summary>
+        /// A marker's search found the point at its trace index (MarkerXIndex, in the trace its marker trace names): the
+        /// marker's value is that point and its position that index (the polar marker keeps its own).
+        /// </summary>
+        private void MarkerFound(int marker) {
+            IDataDictionary d = DataDictionary;
+            object trace = ((IEnumParameterArray)d["MarkerTrace"])[marker].Value;
+            int index = (int)Math.Round(((IDoubleParameterArray)d["MarkerXIndex"])[marker].Value), t = Convert.ToInt32(trace);
+            double[] values = ((SAListParameterArray<double>)d["TraceArray"])[t].Value;
+            if (trace.ToString().Contains("Polar") || values == null || index < 0 || index >= values.Length) return;
+            ((IDoubleParameterArray)d["MarkerYPosition"])[marker].Value = values[index];
+            ((IDoubleParameterArray)d["MarkerAbsXPosition"])[marker].Value = index;
         }
 
         protected void Set(string name, object value) {
@@ -212,7 +235,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo {
                 lists[0] = cdp;
                 lists[1] = active;
                 lists[2] = cdp;
-                lists[3] = level;
+                lists[3] = Array.ConvertAll(level, l => Number("ChipRate") / l); // each code's symbol rate
                 lists[4] = level;
                 lists[5] = polar;
                 lists[6] = evm;
@@ -253,6 +276,8 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo {
                 Set("SresSymbolPhaseError", Math.Sqrt(sumPhase / symbols));
                 Set("SresAvgChannelPower", cdp[code]);
                 Set("SresTotalPowerByChip", Number("ReferenceLevel") - 10);
+                if (DataDictionary.Contains("MarkerXIndex"))
+                    for (int m = 0; m < MarkerCount; m++) MarkerFound(m);
             }
         }
     }

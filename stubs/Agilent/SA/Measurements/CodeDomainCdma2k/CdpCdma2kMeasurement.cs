@@ -5,6 +5,7 @@
 // power, the selected code's magnitude, phase and EVM error against symbol, its I/Q symbols and
 // the metrics (total and channel power, EVM, errors).
 using System;
+using System.Linq;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 
@@ -77,6 +78,44 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k {
                 NameStrings.CodeLength, NameStrings.PNOffset, NameStrings.MeasType, "FilterAlpha", "Radio Device", "Center Frequency", NameStrings.ViewSwitch })
                 ((IDataObject)d[n]).AfterValueChanged += (s, e) => Compute();
             Compute();
+            IDoubleParameterArray found = (IDoubleParameterArray)d["MarkerXValue"];
+            for (int i = 0; i < MarkerCount; i++) {
+                int marker = i;
+                ((IDataObject)found[i]).AfterValueChanged += (s, e) => MarkerFound(marker);
+                // Whether any marker is on, which the views read to move their markers with new results.
+                ((IDataObject)((IBooleanParameterArray)d["MarkerState"])[i]).AfterValueChanged += (s, e) =>
+                    ((IBooleanParameter)d["IsAnyMarkerOn"]).Value = Enumerable.Range(0, MarkerCount).Any(k => ((IBooleanParameterArray)d["MarkerState"])[k].Value);
+                ((IDataObject)((IEnumParameterArray)d["MarkerTraceEnum"])[i]).AfterValueChanged += (s, e) => MarkerFound(marker);
+            }
+        }
+
+        /// <summary>
+        /// A marker's search found the point at its trace index (MarkerXValue): the marker's value is that point of its
+        /// trace and its position the code (a mobile's code traces hold each code's I and Q in turn) or the symbol; the
+        /// views draw it at their next results. New results give each marker its value anew.
+        /// </summary>
+        private void MarkerFound(int marker) {
+            IDataDictionary d = DataDictionary;
+            int index = (int)Math.Round(((IDoubleParameterArray)d["MarkerXValue"])[marker].Value);
+            MarkerTrace trace = (MarkerTrace)((IEnumParameterArray)d["MarkerTraceEnum"])[marker].Value;
+            int t;
+            switch (trace) {
+                case MarkerTrace.CodeDomainError: t = 12; break;
+                case MarkerTrace.Evm: t = 5; break;
+                case MarkerTrace.MagError: t = 6; break;
+                case MarkerTrace.PhaseError: t = 7; break;
+                case MarkerTrace.IqPolar: return;
+                case MarkerTrace.SymbolPower: t = 9; break;
+                case MarkerTrace.SymbolPowerAverage: t = 10; break;
+                default: t = 2; break;
+            }
+            float[] values = _traces[t].Value;
+            if (values == null || index < 0 || index >= values.Length) return;
+            bool code = trace == MarkerTrace.CodeDomainPower || trace == MarkerTrace.CodeDomainError;
+            bool ms = ((IEnumParameter<Agilent.SA.Types.RadioDevice>)d["Radio Device"]).Value == Agilent.SA.Types.RadioDevice.MS;
+            ((IDoubleParameterArray)d["MarkerYValue"])[marker].Value = values[index];
+            ((IDoubleParameterArray)d[NameStrings.MarkerAbsXPosition])[marker].Value = code && ms ? index / 2.0 : index;
+            _updated = true;
         }
 
         public event MarkerStateFactory.PeakSearchDelegate OnMarkerMax, OnMarkerMin, OnMarkerNextHigher, OnMarkerNextLower,
@@ -198,6 +237,8 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k {
                 Set(NameStrings.SresSymbolMagError, Math.Sqrt(sumMag / symbols));
                 Set(NameStrings.SresSymbolPhaseError, Math.Sqrt(sumPhase / symbols));
                 Set(NameStrings.SresTotalPowerByChip, 10 * Math.Log10(total));
+                if (DataDictionary.Contains(NameStrings.MarkerAbsXPosition))
+                    for (int m = 0; m < MarkerCount; m++) MarkerFound(m);
                 _updated = true;
             }
         }
