@@ -605,7 +605,7 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement
                         this.m_markerTraceArray[markerIndex].Value = MarkerTrace.CHIMP;
                         break;
                     case ViewType.kViewTypeIQPolar:
-                        this.m_markerTraceArray[markerIndex].Value = MarkerTrace.Trace2;
+                        this.m_markerTraceArray[markerIndex].Value = MarkerTrace.Trace0;
                         break;
                     default:
                         break;
@@ -1222,7 +1222,7 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement
                         this.m_markerTraceArray[emptyNum].Value = MarkerTrace.CHIMP;
                         break;
                     case ViewType.kViewTypeIQPolar:
-                        this.m_markerTraceArray[emptyNum].Value = MarkerTrace.Trace2;
+                        this.m_markerTraceArray[emptyNum].Value = MarkerTrace.Trace0;
                         break;
                     default:
                         break;
