@@ -395,5 +395,20 @@ namespace MeasPresentation.Tests {
             Assert.InRange(markers.GetMarkerAbsXPosition(0), (double)Value(session, "PVT_RampUpStop"), (double)Value(session, "PVT_RampDownStart"));
             Assert.Equal((double)Value(session, "PVT_PowerOnStopLevel"), markers.GetMarkerAbsYPosition(0), 6);
         }
+
+        // Issue 47: the MIMO stream results summary shows each stream's RMS EVM as measured (the error its traces show), not 0.
+        [Fact]
+        public void WlanEvmMimoStreamSummaryShowsEachStreamsMeasuredEvm() {
+            Session session = new Session("WLANEvmMimoViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Stream Results Summary"));
+            session.Container.Redraw();
+            System.Windows.Forms.Application.DoEvents();
+            var grid = Descendants(session.Container.CurrentView).OfType<Agilent.SA.Graph.EvmMaxAvgResultsMimo>().Single();
+            var rms = (IParameterArray)session.Measurement.DataDictionary["RmsEvmAvgArray"];
+
+            Assert.InRange((double)rms[0].Value, 0.01, 100);
+            Assert.Equal(rms[0].FormattedValue, grid[0, 0, false].Text);
+        }
 }
 }

@@ -146,11 +146,24 @@ namespace Agilent.SA.Measurements.WlanEvmMimo {
                 }
                 for (int k = 0; k < 8; k++) {
                     double[] byCarrier = new double[carriers], bySymbol = new double[symbols];
+                    double pilot = 0, pilots = 0;
                     for (int t = 0; t < symbols; t++)
                         for (int c = 0; c < carriers; c++) {
                             double ei = sigma * draw(), eq = sigma * draw();
                             byCarrier[c] += ei * ei + eq * eq; bySymbol[t] += ei * ei + eq * eq;
+                            if (c % 13 == 6) { pilot += ei * ei + eq * eq; pilots++; }
                         }
+                    // The stream's (and its channel's) summary EVMs (%), as its traces show them: all, peak symbol, pilot and data subcarriers.
+                    double all = bySymbol.Sum(), rms = 100 * Math.Sqrt(all / (symbols * carriers)), peakEvm = 100 * Math.Sqrt(bySymbol.Max() / carriers);
+                    double pilotEvm = 100 * Math.Sqrt(pilot / Math.Max(1, pilots)), dataEvm = 100 * Math.Sqrt((all - pilot) / Math.Max(1, symbols * carriers - pilots));
+                    foreach (string seg in new[] { "", "Seg2" })
+                        foreach (string kind in new[] { "Avg", "Max" })
+                            foreach (string ch in new[] { "", "Ch" }) {
+                                ((DoubleParameterArray)d["RmsEvm" + kind + ch + seg + "Array"])[k].Value = rms;
+                                ((DoubleParameterArray)d["PeakEvm" + kind + ch + seg + "Array"])[k].Value = peakEvm;
+                                ((DoubleParameterArray)d["PilotEvm" + kind + ch + seg + "Array"])[k].Value = pilotEvm;
+                                ((DoubleParameterArray)d["DataEvm" + kind + ch + seg + "Array"])[k].Value = dataEvm;
+                            }
                     Store(TRACE_VIEW_NAME_EVMCARRIER, k, byCarrier.Select(e => (float)(100 * Math.Sqrt(e / symbols))).ToArray());
                     float[] evm = bySymbol.Select(e => (float)(100 * Math.Sqrt(e / carriers))).ToArray();
                     Store(TRACE_VIEW_NAME_EVMSYMBOL, k, evm);
@@ -239,9 +252,9 @@ namespace Agilent.SA.Measurements.WlanEvmMimo {
             UpdateTraces();
         }
 
-        /// <summary>The summaries of the ideal signal: each stream's symbols are the format's states, so no EVM, pilot,
-        /// frequency, clock or IQ error; each channel's power is its matrix row's gains on the symbols' mean and
-        /// peak power, its cross power what it takes from the other streams.</summary>
+        /// <summary>The channels' summaries: no frequency, clock or IQ error; each channel's power is its matrix row's
+        /// gains on the symbols' mean and peak power, its cross power what it takes from the other streams (the EVMs
+        /// follow the analyzer's noise, see UpdateTraces).</summary>
         private void UpdateSummaries() {
             IDataDictionary d = DataDictionary;
             if (!d.Contains(NameStrings.ChanMatrixList) || !d.Contains(Agilent.SA.Measurements.WlanEvm.NameStrings.OFDM11nStreamsOut)) return;
@@ -260,9 +273,10 @@ namespace Agilent.SA.Measurements.WlanEvmMimo {
                             double g = h[(ch * n + st) * 2] * h[(ch * n + st) * 2] + h[(ch * n + st) * 2 + 1] * h[(ch * n + st) * 2 + 1];
                             if (st == ch) own += g; else cross += g;
                         }
-                        ((DoubleParameterArray)d["AvgPwr" + kind + "Ch" + seg + "Array"])[ch].Value = Db(own * mean);
-                        ((DoubleParameterArray)d["PkPwr" + kind + "Ch" + seg + "Array"])[ch].Value = Db(own * peak);
-                        ((DoubleParameterArray)d["CrossPwr" + kind + "Ch" + seg + "Array"])[ch].Value = Db(cross * mean);
+                        ((DoubleParameterArray)d["AvgPwr" + kind + "Ch" + seg + "Array"])[ch].Value = InputLevel + Db(own * mean);
+                        ((DoubleParameterArray)d["PkPwr" + kind + "Ch" + seg + "Array"])[ch].Value = InputLevel + Db(own * peak);
+                        // What the channel takes from the other streams, at least the analyzer's noise.
+                        ((DoubleParameterArray)d["CrossPwr" + kind + "Ch" + seg + "Array"])[ch].Value = Db((cross + 2 * NoiseSigma * NoiseSigma) * mean);
                         ((DoubleParameterArray)d["SyncCorr" + kind + "Ch" + seg + "Array"])[ch].Value = own > 0 ? 1 : 0;
                     }
         }
