@@ -230,7 +230,7 @@ namespace MeasPresentation.Tests {
 
             Assert.IsType<Agilent.SA.Measurements.Orfs.CarrierInfoMultiOffsetModSwView>(session.Container.CurrentView);
             // One carrier, the measured one, at the center frequency with its power present.
-            Assert.Contains(Find<OrfsCarrierInfoMultiOffsetModSwDisplay>(session.Container).Single().Lines, l => l.StartsWith("Mod Carrier 1: ") && l.Contains(" 0 Hz  Yes "));
+            Assert.Contains(Find<OrfsCarrierInfoMultiOffsetModSwDisplay>(session.Container).Single().Lines, l => l.StartsWith("Modulation Carrier 1: ") && l.Contains("Offset 0 Hz  Power Present Yes  Power "));
         }
 
         [Fact]

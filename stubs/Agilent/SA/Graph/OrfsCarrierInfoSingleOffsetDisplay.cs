@@ -5,15 +5,17 @@ namespace Agilent.SA.Graph {
         public void AddCarrierInfo(OrfsCarrierInfoTableMember[] rows) {
             foreach (OrfsCarrierInfoTableMember row in rows) SetLine(row.Name(""), row);
         }
-        public string MCBtsClassText { set { SetLine("MCBts Class Text", value); } }
+        public string MCBtsClassText { set { SetLine("MCBTS Class", value); } }
         public bool MCBtsClassVisible { get; set; }
         public double OffsetFrequencyKhz { set { SetLine("Offset Frequency Khz", value); } }
         public double PowerControlLevel { set { SetLine("Power Control Level", value); } }
-        public string PowerControlLevelStateText { set { SetLine("Power Control Level State Text", value); } }
+        public string PowerControlLevelStateText { set { SetLine("Power Control Level State", value); } }
         public bool PowerControlLevelVisible { get; set; }
-        public string RefCarrierPowerLabelText { set { SetLine("Ref Carrier Power Label Text", value); } }
-        public void SelectItemInResultsTable(int index) { SetLine("Selected Row", index); }
-        public string TitleLabelText { set { SetLine("Title Label Text", value); } }
+        public string RefCarrierPowerLabelText { set { SetLine("Ref Carrier", value); } }
+        /// <summary>The carrier row selected (kept, not a line of its own).</summary>
+        public int SelectedRow { get; private set; }
+        public void SelectItemInResultsTable(int index) { SelectedRow = index; }
+        public string TitleLabelText { set { SetLine("Title", value); } }
         public double TotalPower { set { SetLine("Total Power", value); } }
     }
 }
