@@ -1,5 +1,5 @@
 // Stand-in for the host's power calibration envelope graph: the RF envelope over time with the measured steps' time bars shaded
-// over it; draws as the draw engine graph does.
+// over it; draws as the draw engine graph does, its time axis in seconds.
 using System.Drawing;
 using Agilent.SA.Graph.DrawEngine;
 
@@ -7,6 +7,7 @@ namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public class IQEnvelopePCalGraph : Xsa.Presentation.DrawEngineBase.DrawEngineGraph {
         public IQEnvelopePCalGraph() : base(1) {
+            XUnit = "s";
         }
 
         /// <summary>The time bars, one a step; only the visible ones are drawn.</summary>

@@ -57,7 +57,19 @@ namespace Agilent.SA.Spectrum {
 
         public double[] StartStopFreq {
             get { return new[] { StartFreq, StopFreq }; }
-            set { SetStartStopFreq(value); }
+            set { _zeroSpan = value[0] == value[1]; SetStartStopFreq(value); ZeroSpanAxis(); }
+        }
+
+        private bool _zeroSpan;
+
+        public new double SweepTime { get { return base.SweepTime; } set { base.SweepTime = value; ZeroSpanAxis(); } }
+
+        // A zero span (start and stop the same frequency) is drawn against time: from 0 to the sweep time, in seconds.
+        private void ZeroSpanAxis() {
+            XUnit = _zeroSpan ? "s" : "Hz";
+            if (!_zeroSpan) return;
+            XStart = 0;
+            XStop = SweepTime > 0 ? SweepTime : 1;
         }
 
         protected override void OnDrawAfterData(DrawTraceEventArgs e) {
