@@ -51,14 +51,16 @@ namespace Agilent.SA.Measurements.GmskPfer {
             for (int i = 0; i < MarkerCount; i++) MarkerStateDataArray[i].Value = false;
         }
 
-        public void OnMarkerMax(int index) { MoveToExtreme(index, 1); }
+        /// <summary>Peak search: the marker (numbered from 1, as the selected marker) to its trace's highest point.</summary>
+        public void OnMarkerMax(int marker) { MoveToExtreme(marker - 1, 1); }
 
-        public void OnMarkerMin(int index) { MoveToExtreme(index, -1); }
+        /// <summary>The marker (numbered from 1) to its trace's lowest point.</summary>
+        public void OnMarkerMin(int marker) { MoveToExtreme(marker - 1, -1); }
 
         private void MoveToExtreme(int index, int sign) {
             MarkerTrace trace = TraceOf(index) == MarkerTrace.IqPolar ? MarkerTrace.Phase : TraceOf(index);
             double[] values = _results.Trace(trace);
-            if (values.Length == 0) return;
+            if (values.Length == 0 || index < 0 || index >= MarkerCount) return;
             int best = 0;
             for (int k = 1; k < values.Length; k++)
                 if (sign * values[k] > sign * values[best]) best = k;
