@@ -1,5 +1,5 @@
 // Stand-in for the host's power calibration envelope graph: the RF envelope over time with the measured steps' time bars shaded
-// over it; draws as the draw engine graph does.
+// over it; draws as the draw engine graph does, its time axis in seconds.
 using System.Drawing;
 using Agilent.SA.Graph.DrawEngine;
 
