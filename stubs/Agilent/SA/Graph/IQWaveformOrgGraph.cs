@@ -123,9 +123,21 @@ namespace Agilent.SA.Graph {
         }
 
         protected override void OnPaint(PaintEventArgs e) {
-            LowerLeftText = FormatX(XStart) + "   " + Annotation();
+            // The annotation follows the start label on the X labels' line; where the line would run into the stop label,
+            // it is written smaller, so that it fits between the two.
+            string start = FormatX(XStart), annotation = Annotation(), stop = LowerRightText ?? FormatX(XStop);
+            Rectangle area = Graticule.DrawArea;
+            float lead = e.Graphics.MeasureString(start, Font).Width + Font.Height;
+            float room = area.Width - lead - e.Graphics.MeasureString(stop, Font).Width - Font.Height;
+            float wide = e.Graphics.MeasureString(annotation, Font).Width;
+            bool fits = wide <= room;
+            LowerLeftText = fits ? start + "   " + annotation : start;
             base.OnPaint(e);
             Rectangle r = Graticule.DrawArea;
+            if (!fits && room > 0 && AnnotationOn && XLeftText != null && XLeftText.Visible)
+                using (Font small = new Font(Font.FontFamily, System.Math.Max(5f, Font.Size * room / wide)))
+                using (Brush ab = new SolidBrush(Color.White))
+                    e.Graphics.DrawString(annotation, small, ab, r.Left + lead, r.Bottom + 4 + (Font.Height - small.Height) / 2);
             using (Brush b = new SolidBrush(Color.White)) {
                 if (TrigLevelLine.Visible && YTop != YBottom) {
                     float y = (float)(r.Top + (YTop - TrigLevelLine.Value) / (YTop - YBottom) * r.Height);
