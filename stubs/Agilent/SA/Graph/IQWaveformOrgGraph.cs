@@ -126,11 +126,21 @@ namespace Agilent.SA.Graph {
 
         /// <summary>The selected marker's readout line: its number, x, then y.</summary>
         public string MarkerReadoutText {
-            get { return "Mkr" + SelectedMarker + " " + ReadoutText(MarkerReadOut.FirstLineText) + "  " + MarkerReadOut.SecondLineText.Text; }
+            get {
+                TextDisplay first = MarkerReadOut.FirstLineText, second = MarkerReadOut.SecondLineText;
+                return (Written(first) ? "" : "Mkr" + SelectedMarker + " ") + ReadoutText(first) + "  " + (Written(second) ? second.FormatedString : second.Text);
+            }
+        }
+
+        // A line the screen writes itself is shown as written, its marker number and unit in it.
+        private static bool Written(TextDisplay line) {
+            return line.UseExternalFormat && !string.IsNullOrEmpty(line.FormatedString);
         }
 
         // A time in the readout is written with its prefix (us, ms), as the axis writes it.
         private static string ReadoutText(TextDisplay line) {
+            if (Written(line))
+                return line.FormatedString;
             if (line.UseExternalFormat || line.Unit != "s" || double.IsNaN(line.Value))
                 return line.Text;
             return line.Name + Keysight.SA.Data.UnitFormat.Format(line.Value, "s");
