@@ -57,6 +57,9 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma {
             Bool(d, NameStrings.PrachPreambleSignatureAuto, true);
             Bool(d, NameStrings.TDpchAuto, true);
             Bool(d, NameStrings.SresCodeDomainComposite, true);
+            // The marker readout's names of the composite code domain setting and its symbol rate.
+            d[DisplayNameStrings.CodeDomainComposite] = d[NameStrings.SresCodeDomainComposite];
+            Int(d, DisplayNameStrings.CodeDomainCompositeSymbolRate, 7500, 7500, 960000);
             Bool(d, DisplayNameStrings.ChipPowerComposite, false);
             Choice("Symbol Boundary BTS", Agilent.SA.Measurements.TestModel.TestModelWcdmaBsType.Auto);
             Choice("Symbol Boundary MS", Agilent.SA.Measurements.TestModel.TestModelWcdmaMsType.eTestModelWcdmaMsRelease8);
@@ -83,6 +86,14 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma {
                 d[n] = new DoubleParameterArray(n, MarkerCount, 0, -1e9, 1e9);
             d[NameStrings.ContinuousPeakSearch] = new BooleanParameterArray(NameStrings.ContinuousPeakSearch, MarkerCount, false);
             d[NameStrings.FakeMarkerTrace] = new IntParameterArray(NameStrings.FakeMarkerTrace, MarkerCount, TracePlace[(int)MarkerTrace.CDP], 1, 14);
+            // Whether any marker is on, which the marker handler reads to move its markers and readout with new results.
+            IBooleanParameterArray states = (IBooleanParameterArray)d[NameStrings.MarkerState];
+            for (int m = 0; m < MarkerCount; m++)
+                ((IDataObject)states[m]).AfterValueChanged += (s, e) => {
+                    bool any = false;
+                    for (int k = 0; k < MarkerCount; k++) any |= states[k].Value;
+                    ((IBooleanParameter)d[NameStrings.IsAnyMarkerOn]).Value = any;
+                };
             Int(d, DisplayNameStrings.CodeSpan + DisplayNameStrings.StartCodeNumber, 0, 0, 511);
             Int(d, DisplayNameStrings.CodeSpan + DisplayNameStrings.StopCodeNumber, 511, 0, 511);
             foreach (string g in new[] { DisplayNameStrings.CodeDomainPower1, DisplayNameStrings.CodeDomainPower2, DisplayNameStrings.CodeDomainPower3, DisplayNameStrings.CodeDomainPower4,
@@ -247,6 +258,9 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma {
             if (index < 0) return;
             ((IDoubleParameterArray)DataDictionary[NameStrings.MarkerXIndex])[marker - 1].Value = index;
             ((IDoubleParameterArray)DataDictionary[NameStrings.MarkerAbsXPosition])[marker - 1].Value = index;
+            // The marker's value, which its readout shows: the point of its trace it now stands on.
+            double[] t = MarkerTraceValues(marker);
+            if (index < t.Length) ((IDoubleParameterArray)DataDictionary[NameStrings.MarkerYPosition])[marker - 1].Value = t[index];
         }
 
         /// <summary>The point of the trace that is best by the order, among those the filter lets through; -1 for none.</summary>
