@@ -96,8 +96,8 @@ namespace MeasPresentation.Tests {
 
             d.SafeGet<IParameter>("Mechanical Atten").Value = 30.0;
             Redraw(session);
-            // The analyzer's noise 20 dB up: ten times the error.
-            Assert.Equal(10 * evm, d.SafeGet<IDoubleParameter>("RmsEvmAvg").Value, 6);
+            // The analyzer's noise 20 dB up: the EVM 20 dB up (ten times the error).
+            Assert.Equal(evm + 20, d.SafeGet<IDoubleParameter>("RmsEvmAvg").Value, 6);
             Assert.Equal(d.SafeGet<IDoubleParameter>("RmsEvmAvg").FormattedValue, metrics.AVG_EVM.Text);
         }
 

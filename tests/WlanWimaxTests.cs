@@ -410,5 +410,26 @@ namespace MeasPresentation.Tests {
             Assert.InRange((double)rms[0].Value, 0.01, 100);
             Assert.Equal(rms[0].FormattedValue, grid[0, 0, false].Text);
         }
+
+        // Issue 51: on WLAN EVM, Marker > Normal then Peak Search puts marker 1 on the measured symbol farthest out on the
+        // constellation, drawn there and read out with its I and Q.
+        [Fact]
+        public void WlanEvmPeakSearchPutsTheMarkerOnTheHighestMeasuredSymbol() {
+            Session session = new Session("Agilent.SA.Measurements.WlanEvm.WlanEvmViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            session.Container.Redraw();
+            System.Windows.Forms.Application.DoEvents();
+            float[] i = (float[])((SAListParameter<float>)session.Measurement.DataDictionary["IPolarV"]).Value;
+            float[] q = (float[])((SAListParameter<float>)session.Measurement.DataDictionary["QPolarV"]).Value;
+            int peak = Enumerable.Range(0, i.Length).OrderByDescending(k => i[k] * i[k] + q[k] * q[k]).First();
+            var graph = ((Agilent.SA.Measurements.WlanEvm.WlanEvmViewContainer)session.Container).WlanPolarView.PolarGraphResultControl.PolarGraph;
+
+            Assert.NotEqual(Agilent.SA.Graph.MarkerMode.Off, graph.Markers[0].Mode);
+            Assert.Equal(i[peak], graph.Markers[0].X, 5);
+            Assert.Equal(q[peak], graph.Markers[0].Y, 5);
+            Assert.Equal("I: " + ((double)i[peak]).ToString("F5"), graph.MarkerReadOut.SecondLineText.FormatedString);
+        }
 }
 }

@@ -43,40 +43,63 @@ namespace Agilent.SA.Measurements.WlanEvm {
         public double GetMarkerXinTime(int index) { return MarkerXDataArray[index].Value; }
         public double GetMarkerTime(int index) { return MarkerXDataArray[index].Value; }
 
-        /// <summary>The marker's Y value: the trace's value at the marker's point (a symbol's I and Q on a constellation).</summary>
+        /// <summary>The marker's Y value: the trace's value at the marker's point (a symbol's I and Q on a constellation),
+        /// less its reference marker's for a delta marker.</summary>
         public ListValue GetMarkerYList(int index) {
+            double[] y = Values(index);
+            int reference = GetMarkerReference(index) - 1;
+            if (GetMarkerType(index) == MarkerDepInfos.MarkerType.DeltaMarker && reference != index && reference >= 0 && reference < MARKER_NUM) {
+                double[] r = Values(reference);
+                for (int k = 0; k < Math.Min(y.Length, r.Length); k++) y[k] -= r[k];
+            }
+            return new SAListValue<double>(y);
+        }
+
+        /// <summary>Where the marker stands: the trace's value at its point (a symbol's I and Q on a constellation).</summary>
+        public ListValue GetMarkerAbsYPosList(int index) {
+            return new SAListValue<double>(Values(index));
+        }
+
+        private double[] Values(int index) {
             float[] trace = Trace(index);
             int p = Point(index);
             if (IsIq(index))
-                return new SAListValue<double>(trace.Length < 2 ? new double[0] : new double[] { trace[2 * p], trace[2 * p + 1] });
-            return new SAListValue<double>(trace.Length == 0 ? new double[0] : new double[] { trace[p] });
-        }
-
-        public ListValue GetMarkerAbsYPosList(int index) {
-            return GetMarkerYList(index);
+                return trace.Length < 2 ? new double[0] : new double[] { trace[2 * p], trace[2 * p + 1] };
+            return trace.Length == 0 ? new double[0] : new double[] { trace[p] };
         }
 
         private void MoveTo(int index, int point) {
             MarkerXDataArray[index].Value = point;
         }
 
-        public void PeakSearchMax(int index) {
+        /// <summary>The height of each point of the marker's trace: its value, or a symbol's magnitude on a constellation.</summary>
+        private float[] Heights(int index) {
             float[] t = Trace(index);
-            int best = 0;
-            for (int i = 1; i < t.Length; i++) if (t[i] > t[best]) best = i;
-            MoveTo(index, best);
+            if (!IsIq(index)) return t;
+            float[] h = new float[t.Length / 2];
+            for (int k = 0; k < h.Length; k++) h[k] = (float)Math.Sqrt(t[2 * k] * t[2 * k] + t[2 * k + 1] * t[2 * k + 1]);
+            return h;
         }
 
-        public void PeakSearchMin(int index) {
-            float[] t = Trace(index);
+        // The peak searches take the marker's number (from 1), as the selected marker holds it.
+        public void PeakSearchMax(int marker) {
+            float[] t = Heights(marker - 1);
+            int best = 0;
+            for (int i = 1; i < t.Length; i++) if (t[i] > t[best]) best = i;
+            MoveTo(marker - 1, best);
+        }
+
+        public void PeakSearchMin(int marker) {
+            float[] t = Heights(marker - 1);
             int best = 0;
             for (int i = 1; i < t.Length; i++) if (t[i] < t[best]) best = i;
-            MoveTo(index, best);
+            MoveTo(marker - 1, best);
         }
 
         /// <summary>The next lower value than the marker's, wherever it lies.</summary>
-        public void PeakSearchNext(int index) {
-            float[] t = Trace(index);
+        public void PeakSearchNext(int marker) {
+            int index = marker - 1;
+            float[] t = Heights(index);
             if (t.Length == 0) return;
             int at = Point(index), best = -1;
             for (int i = 0; i < t.Length; i++)
@@ -84,19 +107,19 @@ namespace Agilent.SA.Measurements.WlanEvm {
             if (best >= 0) MoveTo(index, best);
         }
 
-        public void PeakSearchNextLeft(int index) { NextPeak(index, -1); }
-        public void PeakSearchNextRight(int index) { NextPeak(index, 1); }
+        public void PeakSearchNextLeft(int marker) { NextPeak(marker - 1, -1); }
+        public void PeakSearchNextRight(int marker) { NextPeak(marker - 1, 1); }
 
         /// <summary>The nearest local maximum in the given direction.</summary>
         private void NextPeak(int index, int step) {
-            float[] t = Trace(index);
+            float[] t = Heights(index);
             for (int i = Point(index) + step; i > 0 && i < t.Length - 1; i += step)
                 if (t[i] >= t[i - 1] && t[i] >= t[i + 1]) { MoveTo(index, i); return; }
         }
 
-        /// <summary>The marker to the maximum and its reference marker's delta to the minimum.</summary>
-        public void PeakSearchPkToPk(int index) {
-            PeakSearchMax(index);
+        /// <summary>The marker to the maximum.</summary>
+        public void PeakSearchPkToPk(int marker) {
+            PeakSearchMax(marker);
         }
     }
 }

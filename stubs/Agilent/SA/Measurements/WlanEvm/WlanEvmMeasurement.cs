@@ -136,8 +136,13 @@ namespace Agilent.SA.Measurements.WlanEvm {
             d["MarkerXPosition"] = new DoubleParameterArray("MarkerXPosition", markers, 0, 0, 1e6);
             d["MarkerYValue"] = Lists("MarkerYValue", markers);
             d["ReferenceTo"] = new IntParameterArray("ReferenceTo", markers, 2, 1, markers);
-            // A marker on the constellation reads the symbols shown (the ideal signal's states); the other traces hold no results yet.
-            _markers = new WlanEVMMarkerDataHandler(d, index => Equals(_markers.GetMarkerTrace(index), MarkerTrace.Constellation) ? Ofdm11nStatePos.ToArray() : new float[0]);
+            // A marker reads the measured trace it is on (see Measure): the constellation's points (I and Q interleaved),
+            // the EVM vs subcarrier and vs symbol traces, or the preamble's frequency error.
+            _markers = new WlanEVMMarkerDataHandler(d, index => MarkerTraceValues(_markers.GetMarkerTrace(index)));
+            for (int k = 0; k < markers; k++) {
+                int marker = k;
+                ((IParameterArray)d["MarkerTypeEnum"])[k].AfterValueChanged += (s, e) => OnMarkerTypeChanged(marker);
+            }
             // The polar view's settings and the demodulated results (see Measure).
             Bool(d, NameStrings.ViewFullVector, false);
             foreach (string list in new[] { "IQPolarV", NameStrings.IPolarV, NameStrings.QPolarV, NameStrings.IFullPolarV, NameStrings.QFullPolarV })
@@ -265,10 +270,13 @@ namespace Agilent.SA.Measurements.WlanEvm {
                     pfe[k] = (float)(sigma * (phase.NextDouble() - phase.NextDouble()) * Math.Sqrt(6) / (2 * Math.PI * 0.8e-6));
                     pfeSum += pfe[k]; pfePeak = Math.Max(pfePeak, Math.Abs(pfe[k]));
                 }
-                foreach (var result in new[] { Tuple.Create(NameStrings.RmsEvmAvg, rms), Tuple.Create(NameStrings.RmsEvmMax, rms),
-                    Tuple.Create(NameStrings.PeakEvmAvg, peakEvm), Tuple.Create(NameStrings.PeakEvmMax, peakEvm),
-                    Tuple.Create(NameStrings.PilotEvmAvg, pilotEvm), Tuple.Create(NameStrings.PilotEvmMax, pilotEvm),
-                    Tuple.Create(NameStrings.DataEvmAvg, dataEvm), Tuple.Create(NameStrings.DataEvmMax, dataEvm),
+                // The EVM results in dB for OFDM (the ByPercent results beside them in %); DSSS reads them in %.
+                bool dsss = Equals(radioStd.Value, WLANRadioStandard.Standard80211b) || Equals(radioStd.Value, WLANRadioStandard.DSSS);
+                Func<double, double> evm = p => dsss ? p : 20 * Math.Log10(Math.Max(p, 1e-12) / 100);
+                foreach (var result in new[] { Tuple.Create(NameStrings.RmsEvmAvg, evm(rms)), Tuple.Create(NameStrings.RmsEvmMax, evm(rms)),
+                    Tuple.Create(NameStrings.PeakEvmAvg, evm(peakEvm)), Tuple.Create(NameStrings.PeakEvmMax, evm(peakEvm)),
+                    Tuple.Create(NameStrings.PilotEvmAvg, evm(pilotEvm)), Tuple.Create(NameStrings.PilotEvmMax, evm(pilotEvm)),
+                    Tuple.Create(NameStrings.DataEvmAvg, evm(dataEvm)), Tuple.Create(NameStrings.DataEvmMax, evm(dataEvm)),
                     Tuple.Create(NameStrings.RmsEvmAvgByPercent, rms), Tuple.Create(NameStrings.RmsEvmMaxByPercent, rms),
                     Tuple.Create(NameStrings.PeakEvmAvgByPercent, peakEvm), Tuple.Create(NameStrings.PeakEvmMaxByPercent, peakEvm),
                     Tuple.Create(NameStrings.PilotEvmAvgByPercent, pilotEvm), Tuple.Create(NameStrings.PilotEvmMaxByPercent, pilotEvm),
@@ -341,6 +349,41 @@ namespace Agilent.SA.Measurements.WlanEvm {
         public bool IsResultsUpdated { get; set; }
 
         public WlanEVMMarkerDataHandler MarkerDataHandler { get { return _markers; } }
+
+        /// <summary>The marker panel's Normal and Delta are the graphs' normal and delta markers; a marker given a type is
+        /// on (Off turns it off); one made delta puts its reference marker (ReferenceTo), turned on, where it stands.</summary>
+        private void OnMarkerTypeChanged(int marker) {
+            IDataDictionary d = DataDictionary;
+            IParameterArray types = (IParameterArray)d["MarkerTypeEnum"];
+            if (Equals(types[marker].Value, MarkerDepInfos.MarkerType.Normal) || Equals(types[marker].Value, MarkerDepInfos.MarkerType.Delta)) {
+                types[marker].Value = Equals(types[marker].Value, MarkerDepInfos.MarkerType.Normal) ? MarkerDepInfos.MarkerType.NormalMarker : MarkerDepInfos.MarkerType.DeltaMarker;
+                return;
+            }
+            ((IBooleanParameterArray)d["MarkerState"])[marker].Value = !Equals(types[marker].Value, MarkerDepInfos.MarkerType.Off);
+            int reference = ((IIntParameterArray)d["ReferenceTo"])[marker].Value - 1;
+            if (Equals(types[marker].Value, MarkerDepInfos.MarkerType.DeltaMarker) && reference != marker) {
+                _markers.SetMarkerReference(marker, reference + 1);
+                ((IParameterArray)d["MarkerTraceEnum"])[reference].Value = ((IParameterArray)d["MarkerTraceEnum"])[marker].Value;
+                ((IDoubleParameterArray)d["MarkerXValue"])[reference].Value = ((IDoubleParameterArray)d["MarkerXValue"])[marker].Value;
+                types[reference].Value = MarkerDepInfos.MarkerType.NormalMarker;
+                ((IBooleanParameterArray)d["MarkerState"])[reference].Value = true;
+            }
+        }
+
+        private float[] MarkerTraceValues(object trace) {
+            IDataDictionary d = DataDictionary;
+            switch (trace is MarkerTrace ? (MarkerTrace)trace : MarkerTrace.Trace1) {
+                case MarkerTrace.Constellation:
+                    float[] i = (float[])((SAListParameter<float>)d[NameStrings.IPolarV]).Value, q = (float[])((SAListParameter<float>)d[NameStrings.QPolarV]).Value;
+                    float[] iq = new float[2 * Math.Min(i.Length, q.Length)];
+                    for (int k = 0; k < iq.Length / 2; k++) { iq[2 * k] = i[k]; iq[2 * k + 1] = q[k]; }
+                    return iq;
+                case MarkerTrace.ErrorVsSubCarr: return (float[])((SAListParameter<float>)d[NameStrings.EvmCarrierV]).Value;
+                case MarkerTrace.ErrorVsSymbol: return (float[])((SAListParameter<float>)d[NameStrings.SmoothedEvmSymbolV]).Value;
+                case MarkerTrace.FreqError: return (float[])((SAListParameter<float>)d[NameStrings.OFDMPreFreqErrV]).Value;
+                default: return new float[0];
+            }
+        }
 
         /// <summary>The 802.11n constellation's state positions, I and Q interleaved (those of the set modulation format).</summary>
         public List<float> Ofdm11nStatePos {
