@@ -192,6 +192,8 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma {
             SetTrace((int)CodeDomainDataTypes.CodePower, cdp);
             SetTrace((int)CodeDomainDataTypes.CodeError, cde);
             SetTrace(4, colour);
+            // Each code's symbol rate, which the marker readout names the code by.
+            SetTrace(3, Array.ConvertAll(width, sf => 3.84e6 / sf));
             ((SAListParameter<double>)D[NameStrings.TraceSymbolWidth]).Value = new SAListValue<double>(width);
 
             // The despread code: its symbols over the interval (symbol power, EVM, magnitude and phase error, I/Q pairs), chip power and bits.
@@ -218,7 +220,6 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma {
                 evmSum += evm[k] * evm[k]; magSum += mag[k] * mag[k]; phaseSum += phase[k] * phase[k]; evmPeak = Math.Max(evmPeak, evm[k]);
             }
             for (int k = 0; k < chipPower.Length; k++) chipPower[k] = total + (random.NextDouble() - 0.5) * noise * 10;
-            SetTrace(3, new double[] { 3.84e6 / (1 << level) });
             SetTrace(5, evm); SetTrace(6, mag); SetTrace(7, phase); SetTrace((int)ArrayTrace.ResultSymbolData, iq); SetTrace(9, symPower); SetTrace(10, chipPower);
             ((SAListParameter<float>)D[NameStrings.TraceDemodBits]).Value = new SAListValue<float>(bits);
             ((SAListParameter<double>)D[NameStrings.TraceSlotHArqCqi]).Value = new SAListValue<double>(new double[slots]);
@@ -256,11 +257,14 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma {
 
         private void MoveMarker(int marker, int index) {
             if (index < 0) return;
-            ((IDoubleParameterArray)DataDictionary[NameStrings.MarkerXIndex])[marker - 1].Value = index;
-            ((IDoubleParameterArray)DataDictionary[NameStrings.MarkerAbsXPosition])[marker - 1].Value = index;
             // The marker's value, which its readout shows: the point of its trace it now stands on.
             double[] t = MarkerTraceValues(marker);
             if (index < t.Length) ((IDoubleParameterArray)DataDictionary[NameStrings.MarkerYPosition])[marker - 1].Value = t[index];
+            ((IDoubleParameterArray)DataDictionary[NameStrings.MarkerXPosition])[marker - 1].Value = index;
+            ((IDoubleParameterArray)DataDictionary[NameStrings.MarkerXIndex])[marker - 1].Value = index;
+            ((IDoubleParameterArray)DataDictionary[NameStrings.MarkerAbsXPosition])[marker - 1].Value = index;
+            // The views draw the moved marker and its readout with their next results.
+            _updated = true;
         }
 
         /// <summary>The point of the trace that is best by the order, among those the filter lets through; -1 for none.</summary>

@@ -124,7 +124,7 @@ namespace Agilent.SA.Measurements.DemodMeasUtil {
         /// <summary>The code number of a code index counted at the base symbol rate, at the code's own symbol rate.</summary>
         public static int GetCodeNumber(int codeIndex, int symbolRate, int baseSymbolRate) {
             if (symbolRate <= 0 || baseSymbolRate <= 0) return codeIndex;
-            return codeIndex * symbolRate / baseSymbolRate;
+            return codeIndex * baseSymbolRate / symbolRate;
         }
 
         /// <summary>A code's label, as "C(spreading factor, code number)" with the I/Q branch of an uplink code.</summary>
