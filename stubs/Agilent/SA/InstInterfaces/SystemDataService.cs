@@ -9,7 +9,8 @@ namespace Agilent.SA.InstInterfaces {
         public SystemDataService() {
             _data.Add(new EnumParameter("Input Port", typeof(SignalInput), SignalInput.RF));
             _data.Add(new EnumParameter("BBIQ SignalInput", typeof(BbiqSignalInput), BbiqSignalInput.IQ));
-            _data.Add(new EnumParameter("Themes", typeof(Themes), Themes.Normal));
+            // The instrument's theme as it ships: 3D colour.
+            _data.Add(new EnumParameter("Themes", typeof(Themes), Themes.TdColor));
             _data.Add(new StringParameter("RemoteIPAddress", string.Empty));
             _data.Add(new StringParameter("RemoteScpiSocketPort", "5025"));
             // The amplitude correction the file panels save or recall (9 stands for the MPA adapter's correction, chosen by its own selection).
