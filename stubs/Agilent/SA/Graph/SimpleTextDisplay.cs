@@ -55,16 +55,21 @@ namespace Agilent.SA.Graph {
             DrawString(g, font, brush, annotationOn);
         }
 
-        /// <summary>As DrawStringBack.</summary>
+        /// <summary>As DrawStringBack; a text formatted outside is drawn as its caller formatted (and sized) it, without the name.</summary>
         public void DrawStringBackAccurate(Graphics g, Font font, Brush brush, bool annotationOn) {
+            TextDisplay external = this as TextDisplay;
+            string name = Name;
+            if (external != null && external.UseExternalFormat)
+                Name = null;
             DrawStringBack(g, font, brush, annotationOn);
+            Name = name;
         }
 
-        /// <summary>As DrawStringBack, the text starting at X whatever its alignment.</summary>
+        /// <summary>As DrawStringBackAccurate, the text starting at X whatever its alignment.</summary>
         public void DrawStringLeftBackAccurate(Graphics g, Font font, Brush brush, bool annotationOn) {
             StringAlignment align = TextAlign;
             TextAlign = StringAlignment.Near;
-            DrawStringBack(g, font, brush, annotationOn);
+            DrawStringBackAccurate(g, font, brush, annotationOn);
             TextAlign = align;
         }
 
