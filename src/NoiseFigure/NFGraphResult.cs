@@ -857,10 +857,10 @@ namespace Agilent.SA.Measurements.NoiseFigure
                 double yMax;
 
                 // The range always spans 10 divisions. For example, with a reference of 10 and 2
-                // per division, Bottom gives -10..10, Center gives 0..20, and Top gives 10..30.
+                // per division, Top gives -10..10, Center gives 0..20, and Bottom gives 10..30.
                 switch ((NFE.RefPosition)m_RefPosition.Value)
                 {
-                    case NFE.RefPosition.Bottom:
+                    case NFE.RefPosition.Top:
                         yMax = refValue;
                         yMin = yMax - (scalePerDiv * 10);
 
@@ -873,7 +873,7 @@ namespace Agilent.SA.Measurements.NoiseFigure
 
                         break;
 
-                    case NFE.RefPosition.Top:
+                    case NFE.RefPosition.Bottom:
                         yMax = refValue + (scalePerDiv * 10);
                         yMin = refValue;
 

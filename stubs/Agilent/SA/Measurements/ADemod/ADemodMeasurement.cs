@@ -153,7 +153,7 @@ namespace Agilent.SA.Measurements.ADemod {
             _d["Metrics"] = _results;
             foreach (string n in new[] { "Center Frequency", "Span", "Resolution Band Width", "ChannelBW", "RefDeviation",
                 "DemodTime", "AFStartFreq", "AFStopFreq", "AFResBW", "ReferenceLevel1", "RmsRatioReferenceValue",
-                "DetectorMetricState", "ModRateMetricState", "DistortionMetricState", "BLERBlockCount" })
+                "DetectorMetricState", "ModRateMetricState", "DistortionMetricState", "Distortion", "BLERBlockCount" })
                 ((IDataObject)_d[n]).AfterValueChanged += (s, e) => Acquire();
             foreach (string n in new[] { "MarkerMode", "MarkerTraceNum", "MarkerX", "MarkerRef" })
                 foreach (object p in (System.Collections.IEnumerable)_d[n])
@@ -305,18 +305,22 @@ namespace Agilent.SA.Measurements.ADemod {
                 m.RMSRef = Convert.ToDouble(((IDataObject)_d["RmsRatioReferenceValue"]).Value);
                 m.RMSRatio = m.RMSRatioMaxHold = rms / m.RMSRef;
                 m.SINAD = m.SNR = sinad;
-                m.THD = 0;
-                m.DistortionOverTotalPower = 100 * Math.Pow(10, -sinad / 20);
-                m.SetChannel("", dev, _results.RefDeviation.Value, ToneRate, sinad);
+                // THD: the noise in the AF resolution bandwidth at the tone's 2nd to 10th harmonics, against the tone; it
+                // and the distortion in the set unit.
+                bool inDb = _results.DistortionUnit == DistortionDisplay.dB;
+                double thd = Math.Pow(10, -sinad / 20) * Math.Sqrt(9 * afRbw / channel);
+                m.THD = ADemodResults.MetricsType.Ratio(thd, inDb);
+                m.DistortionOverTotalPower = ADemodResults.MetricsType.Ratio(Math.Pow(10, -sinad / 20), inDb);
+                m.SetChannel("", dev, _results.RefDeviation.Value, ToneRate, sinad, thd, inDb);
                 if (DemodType == DemodType.Stereo) {
                     double r = _results.RefDeviation.Value, cross = floor * Math.Sqrt(2);
-                    m.SetChannel("MPX", dev, r, ToneRate, sinad);
-                    m.SetChannel("Mono", 0.45 * dev, r, ToneRate, sinad);
-                    m.SetChannel("Stereo", 0.45 * dev, r, ToneRate, sinad);
-                    m.SetChannel("Left", 0.9 * dev, r, ToneRate, sinad);
-                    m.SetChannel("Right", cross, r, 0, 0);
-                    m.SetChannel("Pilot", 0.1 * dev, r, 19e3, sinad);
-                    m.SetChannel("RDS", RdsShare * dev, r, 0, sinad);
+                    m.SetChannel("MPX", dev, r, ToneRate, sinad, thd, inDb);
+                    m.SetChannel("Mono", 0.45 * dev, r, ToneRate, sinad, thd, inDb);
+                    m.SetChannel("Stereo", 0.45 * dev, r, ToneRate, sinad, thd, inDb);
+                    m.SetChannel("Left", 0.9 * dev, r, ToneRate, sinad, thd, inDb);
+                    m.SetChannel("Right", cross, r, 0, 0, thd, inDb);
+                    m.SetChannel("Pilot", 0.1 * dev, r, 19e3, sinad, thd, inDb);
+                    m.SetChannel("RDS", RdsShare * dev, r, 0, sinad, thd, inDb);
                     m.LeftToRightInDB = 20 * Math.Log10(0.9 * dev / cross);
                     m.MonoToStereoInDB = 0;
                     m.MPXSINAD = m.MonoSINAD = m.LeftSINAD = sinad;

@@ -48,13 +48,18 @@ namespace Agilent.SA.Measurements.ADemod {
             RDS_GroupType2_Text, RDS_GroupType4_LTO, RDS_GroupType4_MJD, RDS_GroupType4_UTCH, RDS_GroupType4_UTCM;
             /// <summary>Sets the figures of one channel (prefix "" for the plain demod, MPX, Mono, Stereo, Left, Right,
             /// Pilot, RDS) for a tone of peak deviation dev, against the reference deviation; fields the type lacks are skipped.</summary>
-            internal void SetChannel(string channel, double dev, double reference, double rate, double sinad) {
+            /// <summary>A distortion ratio (of amplitudes) in dB or in %.</summary>
+            internal static double Ratio(double ratio, bool inDb) {
+                return inDb ? 20 * Math.Log10(ratio) : 100 * ratio;
+            }
+
+            internal void SetChannel(string channel, double dev, double reference, double rate, double sinad, double thd, bool inDb) {
                 double rms = dev / Math.Sqrt(2);
                 Set(channel + "DevPosPk", dev); Set(channel + "DevNegPk", -dev); Set(channel + "DevMidPk", dev);
                 Set(channel + "DevRMS", rms); Set(channel + "DevRMSRef", reference);
                 Set(channel + "DevRMSRatio", rms / reference);
                 Set(channel + "ModFreq", rate); Set(channel + "SINAD", sinad);
-                Set(channel + "THD", 0); Set(channel + "Distortion", 100 * Math.Pow(10, -sinad / 20));
+                Set(channel + "THD", Ratio(thd, inDb)); Set(channel + "Distortion", Ratio(Math.Pow(10, -sinad / 20), inDb));
                 foreach (FieldInfo f in typeof(MetricsType).GetFields()) {
                     if (!f.Name.StartsWith(channel + "Dev") || f.FieldType != typeof(double)) continue;
                     string n = f.Name;

@@ -1,4 +1,4 @@
-// Stand-in for the noise figure engine's NFTraceDataType enum: the result a trace shows.
+// Stand-in for the noise figure engine's NFTraceDataType enum: the result a trace shows (each result's other spellings name the same value).
 namespace Agilent.SA.Measurements.NoiseFigure {
     public enum NFTraceDataType {
         NoiseFigure,
@@ -11,19 +11,19 @@ namespace Agilent.SA.Measurements.NoiseFigure {
         Factor,
         Factor_Linear,
         TEFF,
-        NFT_NOISE_FIGURE,
-        NFT_NOISE_FACTOR,
-        NFT_GAIN,
-        NFT_Y_FACTOR,
-        NFT_T_EFFECTIVE,
-        NFT_PHOT,
-        NFT_PCOLD,
-        noiseFigure,
-        noiseFactor,
-        gain,
-        yFactor,
-        tEffective,
-        pHot,
-        pCold,
+        NFT_NOISE_FIGURE = NoiseFigure,
+        NFT_NOISE_FACTOR = NoiseFactor,
+        NFT_GAIN = Gain,
+        NFT_Y_FACTOR = YFactor,
+        NFT_T_EFFECTIVE = TEffective,
+        NFT_PHOT = PHot,
+        NFT_PCOLD = PCold,
+        noiseFigure = NoiseFigure,
+        noiseFactor = NoiseFactor,
+        gain = Gain,
+        yFactor = YFactor,
+        tEffective = TEffective,
+        pHot = PHot,
+        pCold = PCold,
     }
 }

@@ -194,7 +194,8 @@ namespace Agilent.SA.Measurements.NoiseFigure {
             Bool(_d, NameStrings.UserTColdFromSNS, false);
             Enum(_d, NameStrings.gainRefPosition, RefPosition.Bottom);
             Rel(_d, NameStrings.gainYRefValue, 0, -100, 100);
-            Rel(_d, NameStrings.gainYScalePerDiv, 1, -100, 100);
+            // 5 dB a division: the DUT's gain (20 dB) within the gain scale.
+            Rel(_d, NameStrings.gainYScalePerDiv, 5, -100, 100);
             Rel(_d, NameStrings.meterViewYRefValue, 0, -100, 100);
             Rel(_d, NameStrings.meterViewYScalePerDiv, 1, -100, 100);
             Enum(_d, NameStrings.noiseFactorRefPosition, RefPosition.Bottom);
