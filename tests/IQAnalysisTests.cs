@@ -314,6 +314,47 @@ namespace MeasPresentation.Tests {
             Assert.Equal(graph.Markers[0].Y.ToString("0.000", System.Globalization.CultureInfo.InvariantCulture) + "%", graph.MarkerReadOut.SecondLineText.FormatedString);
         }
 
+        // Noise figure: View/Display > Overlaid Traces splits the screen in two graphs, each titled by its result and
+        // drawing that result (trace 1 noise figure, trace 2 gain) within its scale.
+        [Fact]
+        public void NoiseFigureOverlaidTracesDrawEachResultInItsOwnGraph() {
+            Session session = new Session("NoiseFigureViewContainer", true);
+            Assert.True(session.PressHardKey("ViewDisplay"));
+            Assert.True(session.PressSoftKey("Overlaid Traces"));
+            for (int i = 0; i < 5; i++) {
+                Application.DoEvents();
+                session.Container.Redraw();
+            }
+            Application.DoEvents();
+
+            var graphs = Descendants(session.Container).OfType<Agilent.SA.Measurements.NoiseFigure.NoiseFigureGraph>().Where(g => g.Visible).ToList();
+            var results = Get<SAListParameterArray<double>>(session, "ResultTraceArray");
+            Assert.Equal(new[] { "Noise Figure", "Gain" }, graphs.Select(g => g.ResultTypeLabel));
+            for (int t = 0; t < 2; t++) {
+                double[] drawn = graphs[t].Traces[0].Data;
+                Assert.Equal((double[])results[t].Value.ToArray(), drawn);
+                Assert.All(drawn, v => Assert.InRange(v, graphs[t].YBottom, graphs[t].YTop));
+            }
+        }
+
+        // Analog demod: the metrics beside the RF spectrum are drawn in the system theme's colours (light on black), and
+        // Distortion Thd Unit switches the distortion to dB, computed from the SINAD.
+        [Fact]
+        public void AnalogDemodMetricsReadLightOnBlackAndFollowTheDistortionUnit() {
+            Session session = new Session("ADemodViewContainer");
+            Assert.True(session.PressHardKey("ViewDisplay"));
+            Assert.True(session.PressSoftKey("Rf Spectrum Metrics"));
+            Assert.True(session.PressSoftKey("Distortion Thd Unit"));
+            Application.DoEvents();
+
+            var metrics = Descendants(session.Container).OfType<Agilent.SA.Measurements.ADemod.MetricsControl>().Single();
+            Assert.Equal(System.Drawing.Color.Black.ToArgb(), metrics.BackColor.ToArgb());
+            Assert.Equal(System.Drawing.Color.White.ToArgb(), metrics.ForeColor.ToArgb());
+            var m = ((Agilent.SA.Measurements.ADemod.ADemodResults)session.Measurement.DataDictionary["Metrics"]).Metrics;
+            Assert.Equal(-m.SINAD, m.DistortionOverTotalPower, 6);
+            Assert.True(m.THD < m.DistortionOverTotalPower);
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> Descendants(Control c) {
             yield return c;
             foreach (Control child in c.Controls)
