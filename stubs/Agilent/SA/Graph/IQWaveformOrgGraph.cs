@@ -126,11 +126,14 @@ namespace Agilent.SA.Graph {
 
         /// <summary>The selected marker's readout line: its number, x, then y.</summary>
         public string MarkerReadoutText {
-            get { return "Mkr" + SelectedMarker + " " + ReadoutText(MarkerReadOut.FirstLineText) + "  " + MarkerReadOut.SecondLineText.Text; }
+            get { return "Mkr" + SelectedMarker + " " + ReadoutText(MarkerReadOut.FirstLineText) + "  " + ReadoutText(MarkerReadOut.SecondLineText); }
         }
 
         // A time in the readout is written with its prefix (us, ms), as the axis writes it.
+        // A line formatted outside with its unit already written (a level "5.23dBm") is shown as its caller wrote it.
         private static string ReadoutText(TextDisplay line) {
+            if (line.UseExternalFormat && !string.IsNullOrEmpty(line.Unit) && (line.FormatedString ?? "").EndsWith(line.Unit))
+                return line.Name + line.FormatedString;
             if (line.UseExternalFormat || line.Unit != "s" || double.IsNaN(line.Value))
                 return line.Text;
             return line.Name + Keysight.SA.Data.UnitFormat.Format(line.Value, "s");
@@ -151,7 +154,9 @@ namespace Agilent.SA.Graph {
                     using (Pen p = new Pen(Color.LightGreen))
                         e.Graphics.DrawLine(p, r.Left, y, r.Right, y);
                 }
-                if (SelectedMarker > 0 && SelectedMarker <= Markers.Count && IsMarkerShown(Markers[SelectedMarker - 1]))
+                // The selected marker as the screen set it: through this graph's markers or through the display's.
+                int k = SelectedMarker - 1;
+                if (k >= 0 && ((k < Markers.Count && IsMarkerShown(Markers[k])) || (k < base.Markers.Count && IsMarkerShown(base.Markers[k]))))
                     e.Graphics.DrawString(MarkerReadoutText, Font, b, r.Right - 260, 2);
                 if (DirtyMarker != null && DirtyMarker.Visible)
                     e.Graphics.DrawString(DirtyMarker.Name, Font, b, r.Right - 10, 2);
