@@ -347,5 +347,28 @@ namespace MeasPresentation.Tests {
             Assert.Equal(0, data[peak], 3);
             Assert.Equal(0, trace.XStart + peak * trace.XStep, 9);
         }
+    
+        // The Bluetooth in-band spurious screen opens on its RF envelope: Marker > Normal, then Peak Search, puts marker 1
+        // on the envelope's highest point (the burst's first sample at its level), on the time axis the envelope is drawn on.
+        [Fact]
+        public void IbspMarkerPeakSearchPutsMarkerOneOnTheEnvelopePeak() {
+            Session session = new Session("Agilent.SA.Measurements.IbspMeasurement.IbspMeasViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            session.Container.Redraw();
+
+            var graph = ((Agilent.SA.Measurements.IbspMeasurement.IbspMeasViewContainer)session.Container).RfEnvelopeControl.Graph;
+            Agilent.SA.Graph.GraphMarker marker = ((Agilent.SA.Graph.DisplayBase)graph).Markers[0];
+            float[] trace = ((SAListParameter<float>)session.Measurement.DataDictionary["RfEnvelopeTrace"]).Value;
+            double interval = ((IDoubleParameter)session.Measurement.DataDictionary["SampleInterval"]).Value;
+            Assert.Equal(Agilent.SA.Graph.MarkerMode.Normal, marker.Mode);
+            Assert.Equal(trace.Max(), marker.Y, 3);
+            Assert.InRange(marker.X, graph.XStart, graph.XStop);
+            Assert.Equal(System.Array.IndexOf(trace, trace.Max()) * interval, marker.X, 9);
+            Assert.Equal(marker.X, graph.MarkerReadOut.FirstLineText.Value);
+            Assert.Equal("Mkr1 100 us  " + ((IDoubleParameterArray)session.Measurement.DataDictionary["MarkerYValue"])[0].FormattedValue + "dBm", graph.MarkerReadoutText);
+            Assert.Equal(trace.Max(), ((IDoubleParameterArray)session.Measurement.DataDictionary["MarkerYValue"])[0].Value, 3);
+        }
     }
 }

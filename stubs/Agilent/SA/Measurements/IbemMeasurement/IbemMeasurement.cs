@@ -122,10 +122,10 @@ namespace Agilent.SA.Measurements.IbemMeasurement {
             return ((SAListParameter<float>)DataDictionary[trace == (int)MarkerTrace.Envelope ? "RfEnvelopeTrace" : "SpectrumTrace"]).Value;
         }
 
-        /// <summary>The x range of a trace: the sweep time of the envelope, the span around the centre frequency of the spectrum.</summary>
+        /// <summary>The x range of a trace: the envelope's samples at the sample interval (as its graph draws them), the span around the centre frequency of the spectrum.</summary>
         protected Tuple<double, double> Range(int trace) {
             double center = Value("Center Frequency"), span = Value("Span");
-            return trace == (int)MarkerTrace.Envelope ? Tuple.Create(0.0, Value("Sweep Time")) : Tuple.Create(center - span / 2, center + span / 2);
+            return trace == (int)MarkerTrace.Envelope ? Tuple.Create(0.0, Value("SampleInterval") * Math.Max(0, (Trace(trace) ?? new float[0]).Length - 1)) : Tuple.Create(center - span / 2, center + span / 2);
         }
 
         protected double ValueAt(int trace, double x) {

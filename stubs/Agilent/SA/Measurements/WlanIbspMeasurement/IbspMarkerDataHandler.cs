@@ -21,6 +21,15 @@ namespace Agilent.SA.Measurements.WlanIbspMeasurement {
             _range = range;
         }
 
+        /// <summary>The marker's type, as the marker keys set it.</summary>
+        public new MarkerDepInfos.MarkerType GetMarkerType(int marker) {
+            IParameterArray a = _data.SafeGet<IParameterArray>("MarkerTypeEnum");
+            return a == null || marker < 0 || marker >= a.Size ? MarkerDepInfos.MarkerType.Normal : (MarkerDepInfos.MarkerType)a[marker].Value;
+        }
+
+        /// <summary>Whether a search writes the marker's level (MarkerYValue), for a measurement that does not read it itself.</summary>
+        public bool WritesMarkerLevel { get; set; }
+
         public override void SetMarkerAbsXPosition(int marker, double x) {
             IDoubleParameterArray a = _data.SafeGet<IDoubleParameterArray>("MarkerXValue");
             if (a != null && marker >= 0 && marker < a.Size) a[marker].Value = x;
@@ -74,7 +83,16 @@ namespace Agilent.SA.Measurements.WlanIbspMeasurement {
                 if (!allowed(trace, k) || (k == from && best >= 0)) continue;
                 if (best < 0 || better(k, best)) best = k;
             }
-            if (best >= 0) x[i].Value = X(trace, best);
+            if (best < 0) return;
+            x[i].Value = X(trace, best);
+            // The marker's level, a delta marker's against its reference marker's (where the measurement leaves it to the search).
+            IDoubleParameterArray y = _data.SafeGet<IDoubleParameterArray>("MarkerYValue");
+            if (!WritesMarkerLevel || y == null || i >= y.Size) return;
+            double level = Y(trace, best);
+            int reference = GetMarkerReference(i);
+            if (GetMarkerType(i) == MarkerDepInfos.MarkerType.Delta && reference >= 0 && reference < x.Size && reference != i)
+                level -= _valueAt(GetMarkerTrace(reference), GetMarkerAbsXPosition(reference));
+            y[i].Value = level;
         }
 
         public new void MarkerMax(int marker) {

@@ -91,7 +91,7 @@ namespace Agilent.SA.Measurements.WlanIbspMeasurement {
             d[IBSpuriousNames.MarkerFunctionType] = new EnumParameterArray(IBSpuriousNames.MarkerFunctionType, Markers, typeof(MarkerFunctionType), MarkerFunctionType.Off);
             foreach (string band in new[] { IBSpuriousNames.MarkerBandSpan, IBSpuriousNames.MarkerBandLeft, IBSpuriousNames.MarkerBandRight })
                 d[band] = new DoubleParameterArray(band, Markers, 0, 0, 1e12);
-            MarkerDataHandler = new IbspMarkerDataHandler(d, ValueAt, Range);
+            MarkerDataHandler = new IbspMarkerDataHandler(d, ValueAt, Range) { WritesMarkerLevel = true };
 
             GpsaParameters.RememberPresets(d);
             Measure();
@@ -115,9 +115,9 @@ namespace Agilent.SA.Measurements.WlanIbspMeasurement {
             return ((SAListParameter<float>)DataDictionary[trace == (int)MarkerTrace.RfEnvelope ? "RfEnvelopeTrace" : "SpectrumTrace"]).Value;
         }
 
-        /// <summary>The x range of a trace: the sweep time of the envelope, the start to stop frequency of the spectrum.</summary>
+        /// <summary>The x range of a trace: the envelope's samples at the sample interval (as its graph draws them), the start to stop frequency of the spectrum.</summary>
         private Tuple<double, double> Range(int trace) {
-            return trace == (int)MarkerTrace.RfEnvelope ? Tuple.Create(0.0, Value("Sweep Time")) : Tuple.Create(Value("StartFrequency"), Value("StopFrequency"));
+            return trace == (int)MarkerTrace.RfEnvelope ? Tuple.Create(0.0, Value("SampleInterval") * Math.Max(0, (Trace(trace) ?? new float[0]).Length - 1)) : Tuple.Create(Value("StartFrequency"), Value("StopFrequency"));
         }
 
         private double ValueAt(int trace, double x) {
