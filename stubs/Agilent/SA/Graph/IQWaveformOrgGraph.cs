@@ -173,7 +173,9 @@ namespace Agilent.SA.Graph {
                     using (Pen p = new Pen(Color.LightGreen))
                         e.Graphics.DrawLine(p, r.Left, y, r.Right, y);
                 }
-                if (SelectedMarker > 0 && SelectedMarker <= Markers.Count && IsMarkerShown(Markers[SelectedMarker - 1]))
+                // The selected marker as the screen set it: through this graph's markers or through the display's.
+                int k = SelectedMarker - 1;
+                if (k >= 0 && ((k < Markers.Count && IsMarkerShown(Markers[k])) || (k < base.Markers.Count && IsMarkerShown(base.Markers[k]))))
                     e.Graphics.DrawString(MarkerReadoutText, Font, b, r.Right - 260, 2);
                 if (DirtyMarker != null && DirtyMarker.Visible)
                     e.Graphics.DrawString(DirtyMarker.Name, Font, b, r.Right - 10, 2);
