@@ -14,6 +14,17 @@ namespace Agilent.SA.Measurements.FrequencyScan {
         }
 
         private readonly IDataDictionary _data;
+
+        /// <summary>The trace (0-based) a marker trace setting names: Trace1 (or TRACE_1, T1, ...) is 0.</summary>
+        public static int TraceIndex(object trace) {
+            int v = Convert.ToInt32(trace);
+            if (!Enum.IsDefined(typeof(MarkerTraceEnum), v)) return v;
+            string name = ((MarkerTraceEnum)v).ToString();
+            return char.IsDigit(name[name.Length - 1]) ? name[name.Length - 1] - '1' : 0;
+        }
+
+        /// <summary>The trace (0-based) the marker is on, the index of the scan graph's traces.</summary>
+        public new int GetMarkerTrace(int marker) { return TraceIndex(base.GetMarkerTrace(marker)); }
         private const int Points = 1000;
 
         private double XAt(int k) { return XStart + (XStop - XStart) * k / Points; }

@@ -211,6 +211,25 @@ namespace Agilent.SA.Measurements.FrequencyScan {
             Table(d, "MarkerXPosition", new DoubleParameterArray("MarkerXPosition", MARKER_NUM, 100e6, 0, 50e9));
             Table(d, "MarkerYValue", new DoubleParameterArray("MarkerYValue", MARKER_NUM, 0, -1000, 1000));
             Table(d, "MarkerTraceEnum", new EnumParameterArray("MarkerTraceEnum", MARKER_NUM, typeof(MarkerTraceEnum), MarkerTraceEnum.Trace1));
+            // The Marker panel's Normal, Delta and Off (the marker data handler's types too) and the
+            // markers' state follow each other; a marker's change has the view redraw the markers
+            // with its level on its trace.
+            EnumParameterArray types = Table(d, "MarkerTypeEnum", new EnumParameterArray("MarkerTypeEnum", MARKER_NUM, typeof(MarkerDepInfos.MarkerType), MarkerDepInfos.MarkerType.Off));
+            d["MarkerType"] = types;
+            IBooleanParameterArray states = d.SafeGet<IBooleanParameterArray>("MarkerState");
+            for (int i = 0; i < MARKER_NUM; i++) {
+                int m = i;
+                types[m].AfterValueChanged += (s, e) => states[m].Value = !MarkerDepInfos.MarkerType.Off.Equals(types[m].Value);
+                states[m].AfterValueChanged += (s, e) => {
+                    if (states[m].Value && MarkerDepInfos.MarkerType.Off.Equals(types[m].Value)) types[m].Value = MarkerDepInfos.MarkerType.Normal;
+                    if (!states[m].Value) types[m].Value = MarkerDepInfos.MarkerType.Off;
+                };
+                foreach (string name in new[] { "MarkerState", "MarkerXValue", "MarkerTraceEnum", "MarkerTypeEnum" })
+                    ((IParameterArray)d[name])[m].AfterValueChanged += (s, e) => {
+                        ((IDoubleParameterArray)d["MarkerYValue"])[m].Value = TraceValueAt(FreqScanMarkerDataHandler.TraceIndex(((IParameterArray)d["MarkerTraceEnum"])[m].Value), ((IDoubleParameterArray)d["MarkerXValue"])[m].Value);
+                        MarkerPending = true;
+                    };
+            }
             Int(d, "MarkerZoomNum", 0, 0, 10);
             Int(d, "SignalZoomNum", 0, 0, 10);
             Bool(d, "MarkerAtFullZoom", true);
@@ -473,6 +492,7 @@ namespace Agilent.SA.Measurements.FrequencyScan {
         /// range that holds the frequency, raised by that range's attenuation; the quasi-peak and average
         /// detectors (traces 2 and 3) read 3 and 6 dB lower.</summary>
         public double TraceValueAt(int trace, double frequency) {
+            if (trace >= TRACE_NUM) trace = FreqScanMarkerDataHandler.TraceIndex(trace);
             IRelativeAmplitudeParameterArray atten = DataDictionary.SafeGet<IRelativeAmplitudeParameterArray>(NameStrings.RangeAtten);
             for (int i = 0; i < RANGE_NUM; i++) {
                 if (_state[i].Value && frequency >= _start[i].Value && frequency <= _stop[i].Value)

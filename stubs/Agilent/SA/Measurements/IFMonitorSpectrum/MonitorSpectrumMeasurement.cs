@@ -66,8 +66,14 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum {
             d["MarkerState"] = states;
             EnumParameterArray types = new EnumParameterArray("MarkerTypeEnum", MARKER_NUM, typeof(MarkerDepInfos.MarkerType), MarkerDepInfos.MarkerType.Off);
             d["MarkerTypeEnum"] = types;
+            // The marker data handler's types ("MarkerType"), as the marker UI handler reads them:
+            // the Marker panel's Normal and Delta are its NormalMarker and DeltaMarker.
+            EnumParameterArray handlerTypes = new EnumParameterArray("MarkerType", MARKER_NUM, typeof(MarkerDepInfos.MarkerType), MarkerDepInfos.MarkerType.Off);
+            d["MarkerType"] = handlerTypes;
             for (int i = 0; i < MARKER_NUM; i++) {
                 int m = i;
+                types[m].AfterValueChanged += (s, e) => handlerTypes[m].Value = MarkerDepInfos.MarkerType.Normal.Equals(types[m].Value) ? MarkerDepInfos.MarkerType.NormalMarker
+                    : MarkerDepInfos.MarkerType.Delta.Equals(types[m].Value) ? MarkerDepInfos.MarkerType.DeltaMarker : types[m].Value;
                 types[m].AfterValueChanged += (s, e) => states[m].Value = !MarkerDepInfos.MarkerType.Off.Equals(types[m].Value);
                 states[m].AfterValueChanged += (s, e) => {
                     if (states[m].Value && MarkerDepInfos.MarkerType.Off.Equals(types[m].Value)) types[m].Value = MarkerDepInfos.MarkerType.Normal;
