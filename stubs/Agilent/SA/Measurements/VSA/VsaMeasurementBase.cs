@@ -93,7 +93,8 @@ namespace Agilent.SA.Measurements.VSA {
                 DrawEngineCtl d = _displays[i];
                 if (d == null) continue;
                 TraceViewBase t = (TraceViewBase)_traces[i];
-                d.SetData(t.Compute());
+                double[] values = t.Compute();
+                d.SetData(values);
                 d.DataXUnit = t.XUnit;
                 // X across the span around the center (time traces: the main time length); Y from the
                 // trace's reference level down ten divisions (the reference at the top, middle or bottom).
@@ -107,8 +108,19 @@ namespace Agilent.SA.Measurements.VSA {
                 d.SclYMin = d.SclYMax - 10 * perDiv;
                 d.GridText = new[] { (char)('A' + i) + ": " + t.DataName,
                     t.IsTime ? "Start 0 s   Stop " + Readout(d.SclXDataMax, "s") : "Center " + Readout(center, "Hz") + "   Span " + Readout(span, "Hz"),
-                    "Ref " + Readout(d.SclYMax, "dBm") + "   " + Readout(perDiv, "dB") + "/div" };
-                d.MkrVisible = false;
+                    "Ref " + Readout(d.SclYMax, "dBm") + "   " + Readout(perDiv, "dB") + "/div", "" };
+                // The markers on this trace, each at its X's point; the selected one's readout under the scale.
+                List<double> positions = new List<double>();
+                int count = values.Length;
+                for (int m = 0; m < NumMarkers; m++) {
+                    MarkerView mk = (MarkerView)_markers[m];
+                    if (!mk.IsVisible || mk.TraceNumValue != i + 1 || count < 2) continue;
+                    positions.Add((mk.X - d.SclXDataMin) / Math.Max(1e-12, d.SclXDataMax - d.SclXDataMin) * (count - 1));
+                    if (m + 1 == _markers.SelectedMarkerValue)
+                        d.GridText[3] = "Mkr" + (m + 1) + " " + Readout(mk.XRelative, t.XUnit) + "   " + mk.YRelative.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " " + mk.YRelativeUnit;
+                }
+                d.MkrPositions = positions.ToArray();
+                d.MkrVisible = positions.Count > 0;
             }
             CurrentAvgNum++;
             _engine.IsUpdating = false;
