@@ -117,7 +117,7 @@ namespace Agilent.SA.Measurements.VSA {
                     if (!mk.IsVisible || mk.TraceNumValue != i + 1 || count < 2) continue;
                     positions.Add((mk.X - d.SclXDataMin) / Math.Max(1e-12, d.SclXDataMax - d.SclXDataMin) * (count - 1));
                     if (m + 1 == _markers.SelectedMarkerValue)
-                        d.GridText[3] = "Mkr" + (m + 1) + " " + Readout(mk.XRelative, t.XUnit) + "   " + mk.YRelative.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " " + mk.YRelativeUnit;
+                        d.GridText[3] = "Mkr" + (m + 1) + " " + Readout(mk.IsRelative ? mk.X - ((MarkerView)_markers[mk.RefValue - 1]).X : mk.X, t.XUnit) + "   " + mk.YRelative.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " " + mk.YRelativeUnit;
                 }
                 d.MkrPositions = positions.ToArray();
                 d.MkrVisible = positions.Count > 0;
