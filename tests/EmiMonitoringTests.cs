@@ -489,5 +489,26 @@ namespace MeasPresentation.Tests {
             Assert.Equal(0.3, meas.DistListDataHandler.GetDistDuration(1), 6);
             Assert.Equal("FAIL", session.Container.MeasurementBar.CellAB);
         }
+
+        // IF monitor and frequency scan: Marker > Normal, then Peak Search, draws marker 1 on its trace's highest point,
+        // at the X the marker's setting holds and the level of the trace there.
+        [Theory]
+        [InlineData("MonitorSpectrumViewContainer")]
+        [InlineData("FreqScanViewContainer")]
+        public void EmiMarkerPeakSearchDrawsMarkerOneOnTheHighestPoint(string container) {
+            Session session = new Session(container);
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            session.Container.Redraw();
+
+            Agilent.SA.Graph.DisplayBase graph = session.Container is Agilent.SA.Measurements.IFMonitorSpectrum.MonitorSpectrumViewContainer monitor
+                ? (Agilent.SA.Graph.DisplayBase)monitor.IFSpecResultControl.SpectrumGraph
+                : ((Agilent.SA.Measurements.FrequencyScan.FreqScanViewContainer)session.Container).FSGraphView.FreqScanGraph;
+            Agilent.SA.Graph.GraphMarker marker = graph.Markers[0];
+            Assert.NotEqual(Agilent.SA.Graph.MarkerMode.Off, marker.Mode);
+            Assert.Equal(((IDoubleParameterArray)session.Measurement.DataDictionary["MarkerXValue"])[0].Value, marker.X);
+            Assert.Equal(marker.TraceData.Data.Where(v => !double.IsNaN(v)).Max(), marker.Y, 3);
+        }
     }
 }

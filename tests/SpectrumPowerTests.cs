@@ -575,6 +575,23 @@ namespace MeasPresentation.Tests {
             Assert.Equal(y.FormattedValue, graph.MarkerReadOut.SecondLineText.FormatedString);
         }
 
+        // iDEN power (a VSA screen): Marker > Normal, then Peak Search (the second press searches), draws marker 1 on the
+        // spectrum's highest point with its level in the window's readout.
+        [Fact]
+        public void IdenPowerMarkerPeakSearchDrawsMarkerOneOnTheHighestPoint() {
+            Session session = new Session("IdenPowerMeasViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            session.PressHardKey("PeakSearch");
+
+            var window = Descendants(session.Container).OfType<Agilent.SA.Graph.DrawEngine.DrawEngineCtl>().Single(d => d.MkrVisible);
+            int peak = System.Array.IndexOf(window.Data, window.Data.Max());
+            Assert.Equal(new double[] { peak }, window.MkrPositions.Select(p => System.Math.Round(p)));
+            Assert.StartsWith("Mkr1 ", window.GridText[3]);
+            Assert.EndsWith(" " + window.Data[peak].ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " dBm", window.GridText[3]);
+        }
+
         private static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control c) {
             yield return c;
             foreach (System.Windows.Forms.Control child in c.Controls)
