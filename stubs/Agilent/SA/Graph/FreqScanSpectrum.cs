@@ -25,6 +25,19 @@ namespace Agilent.SA.Graph {
         public int AmpcorTraceIndex { get { return 3 + 4 * LimitCount; } }
 
         public GraphAnnotation Annotation { get; } = new GraphAnnotation();
+
+        /// <summary>The line of the marker readout that the screen writes the selected marker's level into.</summary>
+        protected virtual TextDisplay MarkerLevelText { get { return MarkerResults.Result.UseExternalFormat || MarkerResults.IsDelta ? MarkerResults.Result : MarkerReadOut.SecondLineText; } }
+
+        /// <summary>The selected marker's readout at the top right while it is on: its frequency, then its level as the screen wrote it.</summary>
+        protected override void UpdateMarkerText(Graphics g) {
+            int selected = SelectedMarker;
+            if (!AnnotationOn || selected < 1 || selected > Markers.Count || Markers[selected - 1].Mode == MarkerMode.Off) return;
+            TextDisplay y = MarkerLevelText;
+            string text = "Mkr" + selected + " " + FormatX(Markers[selected - 1].X) + "  " + (y.UseExternalFormat ? y.FormatedString : y.Text);
+            using (Brush b = new SolidBrush(Color.White))
+                g.DrawString(text, Font, b, Graticule.DrawArea.Right - g.MeasureString(text, Font).Width - 8, 2);
+        }
         public MarkerResults MarkerResults { get; } = new MarkerResults();
         public HorizDisplayLine PkThreshLine { get; } = new HorizDisplayLine("Threshold");
         public HorizDisplayLine DisplayLine { get; } = new HorizDisplayLine("Display Line");

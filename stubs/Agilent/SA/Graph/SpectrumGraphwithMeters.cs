@@ -13,6 +13,7 @@ namespace Agilent.SA.Graph {
 
         public IDataDictionary Data { get; private set; }
         public MarkerReadOut MarkerReadOut { get; } = new MarkerReadOut();
+        protected override TextDisplay MarkerLevelText { get { return MarkerReadOut.SecondLineText; } }
 
         /// <summary>The meters drawn wide, and whether they show: the plot area leaves room for them at its right.</summary>
         public bool ExpandMeter { get { return _expandMeter; } set { _expandMeter = value; PlaceMeters(); } }
