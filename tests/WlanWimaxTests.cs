@@ -431,5 +431,25 @@ namespace MeasPresentation.Tests {
             Assert.Equal(q[peak], graph.Markers[0].Y, 5);
             Assert.Equal("I: " + ((double)i[peak]).ToString("F5"), graph.MarkerReadOut.SecondLineText.FormatedString);
         }
+
+        // Issue 51: on WiMAX OFDMA modulation analysis, Marker > Normal then Peak Search puts marker 1 on the measured
+        // symbol farthest out on the I/Q polar view, drawn there and read out with its symbol, I and Q.
+        [Fact]
+        public void WimaxOfdmaPeakSearchPutsTheMarkerOnTheHighestMeasuredSymbol() {
+            Session session = new Session("WimaxOfdmaModAnalysisViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            session.Container.Redraw();
+            System.Windows.Forms.Application.DoEvents();
+            float[] iq = (float[])((SAListParameter<float>)session.Measurement.DataDictionary["ResIqMeas"]).Value;
+            int peak = Enumerable.Range(0, iq.Length / 2).OrderByDescending(k => iq[2 * k] * iq[2 * k] + iq[2 * k + 1] * iq[2 * k + 1]).First();
+            var graph = ((Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement.WimaxOfdmaModAnalysisViewContainer)session.Container).IqMeasuredPolarView.PolarResultControl.PolarGraph;
+
+            Assert.NotEqual(Agilent.SA.Graph.MarkerMode.Off, graph.Markers[0].Mode);
+            Assert.Equal(iq[2 * peak], graph.Markers[0].X, 5);
+            Assert.Equal(iq[2 * peak + 1], graph.Markers[0].Y, 5);
+            Assert.Equal("Mkr1 " + peak.ToString("F5"), graph.MarkerReadOut.FirstLineText.FormatedString);
+        }
 }
 }

@@ -16,6 +16,13 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
             _traceOf = traceOf;
         }
 
+        /// <summary>The marker's type as this screen's graphs take it: the Marker panel's Normal is a Fixed marker, its Delta a Delta.</summary>
+        public new MarkerDepInfos.MarkerType GetMarkerType(int index) {
+            MarkerDepInfos.MarkerType type = base.GetMarkerType(index);
+            if (type == MarkerDepInfos.MarkerType.Normal || type == MarkerDepInfos.MarkerType.NormalMarker) return MarkerDepInfos.MarkerType.Fixed;
+            return type == MarkerDepInfos.MarkerType.DeltaMarker ? MarkerDepInfos.MarkerType.Delta : type;
+        }
+
         public object GetMarkerTrace(int index) {
             return (MarkerTrace)(int)m_data.SafeGet<IEnumParameterArray>("MarkerTraceEnum")[index].Value;
         }
@@ -79,14 +86,17 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
             return v;
         }
 
-        public void PeakSearchMax(int index) {
+        // The searches take the marker numbered from 1, as the screen's Peak Search keys hand it.
+        public void PeakSearchMax(int marker) {
+            int index = marker - 1;
             double[] t = Values(index);
             int best = 0;
             for (int i = 1; i < t.Length; i++) if (t[i] > t[best]) best = i;
             MoveTo(index, best);
         }
 
-        public void PeakSearchMin(int index) {
+        public void PeakSearchMin(int marker) {
+            int index = marker - 1;
             double[] t = Values(index);
             int best = 0;
             for (int i = 1; i < t.Length; i++) if (t[i] < t[best]) best = i;
@@ -94,7 +104,8 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
         }
 
         /// <summary>The next lower value than the marker's, wherever it lies.</summary>
-        public void PeakSearchNext(int index) {
+        public void PeakSearchNext(int marker) {
+            int index = marker - 1;
             double[] t = Values(index);
             if (t.Length == 0) return;
             int at = Point(index), best = -1;
@@ -103,8 +114,8 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
             if (best >= 0) MoveTo(index, best);
         }
 
-        public void PeakSearchNextLeft(int index) { NextPeak(index, -1); }
-        public void PeakSearchNextRight(int index) { NextPeak(index, 1); }
+        public void PeakSearchNextLeft(int marker) { NextPeak(marker - 1, -1); }
+        public void PeakSearchNextRight(int marker) { NextPeak(marker - 1, 1); }
 
         private void NextPeak(int index, int step) {
             double[] t = Values(index);
