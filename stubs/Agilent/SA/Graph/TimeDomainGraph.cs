@@ -1,5 +1,6 @@
 // Stand-in for the host's time-domain graph: a DisplayBase whose x axis is time; derived graphs
-// write their marker readout in UpdateMarkerText, called at each paint.
+// write their marker readout in UpdateMarkerText, called at each paint (a result display's first line in
+// seconds is given the selected marker's time first).
 namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public class TimeDomainGraph : Xsa.Presentation.DrawEngineBase.GTCDrawEngineAdapter {
@@ -35,8 +36,10 @@ namespace Agilent.SA.Graph {
 
         protected override void OnDrawAfterData(Agilent.SA.Graph.DrawEngine.DrawTraceEventArgs e) {
             base.OnDrawAfterData(e);
-            if (Markers.Count > 0 && SelectedMarker > 0 && SelectedMarker <= Markers.Count)
+            if (Markers.Count > 0 && SelectedMarker > 0 && SelectedMarker <= Markers.Count) {
+                Agilent.SA.Spectrum.ResultDisplay.ShowMarkerX(MarkerReadOut.FirstLineText, Markers[SelectedMarker - 1]);
                 UpdateMarkerText(e.Graphics);
+            }
         }
     }
 }

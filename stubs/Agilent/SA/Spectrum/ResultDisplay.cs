@@ -1,11 +1,19 @@
 // Stand-in for the host's marker result display: the result of the marker being shown and whether its
 // trace is in the frequency domain; its first line holds the marker's x, and Update writes both
-// lines' units (x unit, and the y unit of the conversion it is given).
+// lines' units (x unit, and the y unit of the conversion it is given). A first line in seconds
+// (XUnit Unit, the strip chart's) shows the selected marker's time, written by the time-domain graph
+// at each paint (ShowMarkerX); other first lines are left as their graph writes them.
 namespace Agilent.SA.Spectrum {
     public class ResultDisplay {
+        private readonly MarkerXLine _firstLine;
+
+        public ResultDisplay() {
+            _firstLine = new MarkerXLine(this);
+        }
+
         public bool IsFreqDomain { get; set; } = true;
         public MarkerResult Result { get; private set; } = new MarkerResult();
-        public Agilent.SA.Graph.TextDisplay FirstLine { get; } = new Agilent.SA.Graph.TextDisplay(string.Empty, string.Empty);
+        public Agilent.SA.Graph.TextDisplay FirstLine { get { return _firstLine; } }
         public Agilent.SA.Graph.YUnitConversion YUnitConvert { get; set; }
         public Agilent.SA.Graph.XUnitType XUnit { get; set; }
         public bool IsDelta { get; set; }
@@ -15,6 +23,21 @@ namespace Agilent.SA.Spectrum {
             FirstLine.Unit = XUnit == Agilent.SA.Graph.XUnitType.Unit ? "s" : string.Empty;
             if (YUnitConvert != null)
                 Result.Unit = IsDelta ? "dB" : YUnitConvert.CurrentUnit.ToString();
+        }
+
+        /// <summary>When line is the first line of a result display in seconds, not formatted outside, writes the
+        /// marker's time into it ("---" while the marker is off).</summary>
+        internal static void ShowMarkerX(Agilent.SA.Graph.TextDisplay line, Agilent.SA.Graph.GraphMarker marker) {
+            if (line is MarkerXLine x && x.Owner.XUnit == Agilent.SA.Graph.XUnitType.Unit && !x.UseExternalFormat)
+                x.Value = marker.Mode == Agilent.SA.Graph.MarkerMode.Off ? double.NaN : marker.X;
+        }
+
+        private sealed class MarkerXLine : Agilent.SA.Graph.TextDisplay {
+            internal readonly ResultDisplay Owner;
+
+            internal MarkerXLine(ResultDisplay owner) : base(string.Empty, string.Empty) {
+                Owner = owner;
+            }
         }
     }
 }
