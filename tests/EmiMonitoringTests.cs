@@ -510,5 +510,35 @@ namespace MeasPresentation.Tests {
             Assert.Equal(((IDoubleParameterArray)session.Measurement.DataDictionary["MarkerXValue"])[0].Value, marker.X);
             Assert.Equal(marker.TraceData.Data.Where(v => !double.IsNaN(v)).Max(), marker.Y, 3);
         }
+
+        // The strip chart: with points on the chart (the run the screen starts with, then Sweep > Stop), Marker > Normal,
+        // then Peak Search, puts marker 1 on the highest point of its trace, and the readout reads its time and level.
+        [Fact]
+        public void StripChartMarkerPeakSearchReadsTheHighestPointsTimeAndLevel() {
+            var session = new Session("StripChartViewContainer");
+            var meas = (StripChartMeasurement)session.Measurement;
+            for (int i = 0; i < 30; i++)
+                meas.Acquire();
+            session.PressHardKey("Sweep");
+            Assert.True(session.PressSoftKey("Stop"));
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            session.Container.Redraw();
+            Agilent.SA.Graph.StripChartGraph graph = ((StripChartViewContainer)session.Container).StripChartResultView.StripChartGraph;
+            using (var bitmap = new System.Drawing.Bitmap(graph.Width, graph.Height))
+                graph.DrawToBitmap(bitmap, new System.Drawing.Rectangle(0, 0, bitmap.Width, bitmap.Height));
+
+            float[] trace = ((SAListParameterArray<float>)session.Measurement.DataDictionary[Agilent.SA.Measurements.StripChart.NameStrings.DataTrace])[0].Value.ToArray();
+            double x = -(trace.Length - 1 - System.Array.IndexOf(trace, trace.Max())) * ((ITimeParameter)session.Measurement.DataDictionary[Agilent.SA.Names.MeasTime]).Value;
+            Agilent.SA.Graph.GraphMarker marker = graph.Markers[0];
+            Assert.NotEqual(Agilent.SA.Graph.MarkerMode.Off, marker.Mode);
+            Assert.Equal(x, marker.X, 6);
+            Assert.Equal(trace.Max(), marker.Y, 3);
+            Assert.Equal(x.ToString("F2", System.Globalization.CultureInfo.InvariantCulture) + " s", graph.MarkerReadOut.FirstLineText.Text);
+            string level = graph.MarkerReadOut.SecondLineText.FormatedString;
+            Assert.EndsWith("dBm", level);
+            Assert.Equal(trace.Max(), double.Parse(level.Split(' ')[0], System.Globalization.CultureInfo.InvariantCulture), 2);
+        }
     }
 }
