@@ -201,6 +201,12 @@ namespace Agilent.SA.Measurements.WlanEvm {
         /// <summary>The level of the measured signal at the analyzer's input (dBm).</summary>
         public const double InputLevel = -10;
 
+        /// <summary>Restore Meas Defaults: the settings back to their presets, then the results computed anew (the presets hold none).</summary>
+        public override void Preset() {
+            base.Preset();
+            Measure();
+        }
+
         /// <summary>
         /// Demodulates the set measurement interval of the burst: each symbol's subcarriers carry states of the set
         /// modulation format (every 13th a BPSK pilot), with the analyzer's noise added, which rises with the attenuation.
