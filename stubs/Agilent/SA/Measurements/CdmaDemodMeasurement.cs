@@ -31,6 +31,19 @@ namespace Agilent.SA.Measurements {
             GpsaParameters.Bool(d, "DirtyMarker", false);
         }
 
+        /// <summary>Has IsAnyMarkerOn follow the markers' states: whether any marker is on, which the views read to move
+        /// their markers and readouts with new results.</summary>
+        protected void FollowAnyMarkerOn() {
+            IDataDictionary d = DataDictionary;
+            IBooleanParameterArray states = (IBooleanParameterArray)d["MarkerState"];
+            for (int i = 0; i < MarkerCount; i++)
+                ((IDataObject)states[i]).AfterValueChanged += (s, e) => {
+                    bool any = false;
+                    for (int k = 0; k < MarkerCount; k++) any |= states[k].Value;
+                    ((IBooleanParameter)d["IsAnyMarkerOn"]).Value = any;
+                };
+        }
+
         /// <summary>The lock that a view holds while it reads the results.</summary>
         public object SyncRoot { get { return DisplaySyncRoot; } }
 

@@ -6,7 +6,6 @@
 // active set threshold), each code's level, the symbols of the set Walsh code in I/Q, the symbol
 // power, the power of each slot of the capture, its demodulated bits, and the symbol EVM, magnitude and phase error.
 using System;
-using System.Linq;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 
@@ -122,10 +121,8 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo {
             for (int i = 0; i < MarkerCount; i++) {
                 int marker = i;
                 ((IDataObject)found[i]).AfterValueChanged += (s, e) => MarkerFound(marker);
-                // Whether any marker is on, which the views read to move their markers with new results.
-                ((IDataObject)((IBooleanParameterArray)DataDictionary["MarkerState"])[i]).AfterValueChanged += (s, e) =>
-                    ((IBooleanParameter)DataDictionary["IsAnyMarkerOn"]).Value = Enumerable.Range(0, MarkerCount).Any(k => ((IBooleanParameterArray)DataDictionary["MarkerState"])[k].Value);
             }
+            FollowAnyMarkerOn();
         }
 
         /// <summary>

@@ -82,11 +82,9 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k {
             for (int i = 0; i < MarkerCount; i++) {
                 int marker = i;
                 ((IDataObject)found[i]).AfterValueChanged += (s, e) => MarkerFound(marker);
-                // Whether any marker is on, which the views read to move their markers with new results.
-                ((IDataObject)((IBooleanParameterArray)d["MarkerState"])[i]).AfterValueChanged += (s, e) =>
-                    ((IBooleanParameter)d["IsAnyMarkerOn"]).Value = Enumerable.Range(0, MarkerCount).Any(k => ((IBooleanParameterArray)d["MarkerState"])[k].Value);
                 ((IDataObject)((IEnumParameterArray)d["MarkerTraceEnum"])[i]).AfterValueChanged += (s, e) => MarkerFound(marker);
             }
+            FollowAnyMarkerOn();
         }
 
         /// <summary>

@@ -86,14 +86,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma {
                 d[n] = new DoubleParameterArray(n, MarkerCount, 0, -1e9, 1e9);
             d[NameStrings.ContinuousPeakSearch] = new BooleanParameterArray(NameStrings.ContinuousPeakSearch, MarkerCount, false);
             d[NameStrings.FakeMarkerTrace] = new IntParameterArray(NameStrings.FakeMarkerTrace, MarkerCount, TracePlace[(int)MarkerTrace.CDP], 1, 14);
-            // Whether any marker is on, which the marker handler reads to move its markers and readout with new results.
-            IBooleanParameterArray states = (IBooleanParameterArray)d[NameStrings.MarkerState];
-            for (int m = 0; m < MarkerCount; m++)
-                ((IDataObject)states[m]).AfterValueChanged += (s, e) => {
-                    bool any = false;
-                    for (int k = 0; k < MarkerCount; k++) any |= states[k].Value;
-                    ((IBooleanParameter)d[NameStrings.IsAnyMarkerOn]).Value = any;
-                };
+            FollowAnyMarkerOn();
             Int(d, DisplayNameStrings.CodeSpan + DisplayNameStrings.StartCodeNumber, 0, 0, 511);
             Int(d, DisplayNameStrings.CodeSpan + DisplayNameStrings.StopCodeNumber, 511, 0, 511);
             foreach (string g in new[] { DisplayNameStrings.CodeDomainPower1, DisplayNameStrings.CodeDomainPower2, DisplayNameStrings.CodeDomainPower3, DisplayNameStrings.CodeDomainPower4,
