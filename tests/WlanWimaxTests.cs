@@ -451,5 +451,33 @@ namespace MeasPresentation.Tests {
             Assert.Equal(iq[2 * peak + 1], graph.Markers[0].Y, 5);
             Assert.Equal("Mkr1 " + peak.ToString("F5"), graph.MarkerReadOut.FirstLineText.FormatedString);
         }
+
+        // The WLAN in-band spurious screen: Marker > Normal, then Peak Search, draws marker 1 on the spectrum's highest
+        // point; Marker Delta puts marker 2 there, and Next Peak moves marker 1 to the next lower peak, read against it.
+        [Fact]
+        public void WlanIbspPeakSearchDrawsMarkerOneOnTheSpectrumPeakAndDeltaReadsAgainstIt() {
+            Session session = new Session("Agilent.SA.Measurements.WlanIbspMeasurement.IbspMeasViewContainer", true);
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            session.Container.Redraw();
+            var graph = ((Agilent.SA.Measurements.WlanIbspMeasurement.IbspMeasViewContainer)session.Container).RfSpectrumControl.Graph;
+            using (var bitmap = new System.Drawing.Bitmap(graph.Width, graph.Height))
+                graph.DrawToBitmap(bitmap, new System.Drawing.Rectangle(0, 0, bitmap.Width, bitmap.Height));
+            float[] trace = ((SAListParameter<float>)session.Measurement.DataDictionary["SpectrumTrace"]).Value;
+            double start = (double)Value(session, "StartFrequency"), stop = (double)Value(session, "StopFrequency");
+            Agilent.SA.Graph.GraphMarker marker = graph.Markers[0];
+            Assert.Equal(Agilent.SA.Graph.MarkerMode.Normal, marker.Mode);
+            Assert.Equal(start + (stop - start) * System.Array.IndexOf(trace, trace.Max()) / (trace.Length - 1), marker.X, 0);
+            Assert.Equal(trace.Max(), marker.Y, 3);
+
+            Assert.True(session.PressSoftKey("Marker Delta"));
+            Assert.True(session.PressSoftKey("Next Peak"));
+            session.Container.Redraw();
+            var y = (IDoubleParameterArray)session.Measurement.DataDictionary["MarkerYValue"];
+            Assert.Equal(trace.Max(), graph.Markers[1].Y, 3);
+            Assert.InRange(graph.Markers[0].Y, trace.Min(), trace.Max() - 1e-4);
+            Assert.Equal(graph.Markers[0].Y - trace.Max(), y[0].Value, 3);
+        }
 }
 }

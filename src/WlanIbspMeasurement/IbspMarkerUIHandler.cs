@@ -443,11 +443,8 @@ namespace Agilent.SA.Measurements.WlanIbspMeasurement
                             this.m_spectralGraph.MarkerReadOut.SecondLineText.FormatedString = m_markerYArray[m_SelectedMarker.Value - 1].FormattedValue + Unit;
                             #endregion
                         }
-                        else
-                        {
-                            // Markers not on TRACE_2 are positioned by rounding their point index.
-                            display.Markers[i].XIndex = (int)Math.Round(m_dataHandler.GetMarkerXIndex(i));
-                        }
+                        // Every marker is positioned by rounding its point index.
+                        display.Markers[i].XIndex = (int)Math.Round(m_dataHandler.GetMarkerXIndex(i));
                         #endregion format the read outs
 
                         // now set the marker position

@@ -19,6 +19,48 @@ namespace Agilent.SA.Measurements.WlanIbspMeasurement {
             _data = data;
             _valueAt = valueAt;
             _range = range;
+            // The markers' levels follow their places, types and traces; a marker made delta puts its reference there.
+            IParameterArray types = data.SafeGet<IParameterArray>("MarkerTypeEnum"), xs = data.SafeGet<IParameterArray>("MarkerXValue");
+            IDoubleParameterArray ys = data.SafeGet<IDoubleParameterArray>("MarkerYValue");
+            for (int i = 0; types != null && xs != null && i < Math.Min(types.Size, xs.Size); i++) {
+                int marker = i;
+                // A level reads to a hundredth of a dB.
+                if (ys != null && i < ys.Size) ys[i].FormatString = "{0:F2}";
+                ((IDataObject)types[i]).AfterValueChanged += (s, e) => OnMarkerTypeChanged(marker);
+                ((IDataObject)xs[i]).AfterValueChanged += (s, e) => ReadMarkerLevels();
+            }
+            foreach (string trace in new[] { "SpectrumTrace", "RfEnvelopeTrace" }) {
+                IDataObject t = data.SafeGet<IDataObject>(trace);
+                if (t != null) t.AfterValueChanged += (s, e) => ReadMarkerLevels();
+            }
+        }
+
+        /// <summary>A marker made delta puts its reference marker, turned on, on its trace where it stands.</summary>
+        private void OnMarkerTypeChanged(int marker) {
+            int reference = GetMarkerReference(marker);
+            IParameterArray x = _data.SafeGet<IParameterArray>("MarkerXValue"), traces = _data.SafeGet<IParameterArray>("MarkerTraceEnum");
+            IParameterArray types = _data.SafeGet<IParameterArray>("MarkerTypeEnum"), states = _data.SafeGet<IParameterArray>("MarkerState");
+            if (GetMarkerType(marker) == MarkerDepInfos.MarkerType.Delta && reference != marker && reference >= 0 && reference < x.Size) {
+                traces[reference].Value = traces[marker].Value;
+                x[reference].Value = x[marker].Value;
+                types[reference].Value = MarkerDepInfos.MarkerType.Normal;
+                states[reference].Value = true;
+            }
+            ReadMarkerLevels();
+        }
+
+        /// <summary>Each marker's level (MarkerYValue) on its trace at its x, a delta marker's against its reference marker's
+        /// (where the measurement leaves it to the marker data).</summary>
+        private void ReadMarkerLevels() {
+            IDoubleParameterArray x = _data.SafeGet<IDoubleParameterArray>("MarkerXValue"), y = _data.SafeGet<IDoubleParameterArray>("MarkerYValue");
+            if (!WritesMarkerLevel || x == null || y == null) return;
+            for (int i = 0; i < Math.Min(x.Size, y.Size); i++) {
+                double level = GetMarkerAbsYPosition(i);
+                int reference = GetMarkerReference(i);
+                if (GetMarkerType(i) == MarkerDepInfos.MarkerType.Delta && reference >= 0 && reference < x.Size && reference != i)
+                    level -= GetMarkerAbsYPosition(reference);
+                y[i].Value = level;
+            }
         }
 
         /// <summary>The marker's type, as the marker keys set it.</summary>
@@ -35,9 +77,12 @@ namespace Agilent.SA.Measurements.WlanIbspMeasurement {
             if (a != null && marker >= 0 && marker < a.Size) a[marker].Value = x;
         }
 
+        // An array's element, or a single setting's value.
         private double Element(string name, int marker) {
             IParameterArray a = _data.SafeGet<IParameterArray>(name);
-            return a == null || marker < 0 || marker >= a.Size ? 0 : Convert.ToDouble(a[marker].Value);
+            if (a != null) return marker < 0 || marker >= a.Size ? 0 : Convert.ToDouble(a[marker].Value);
+            IDataObject p = _data.SafeGet<IDataObject>(name);
+            return p == null ? 0 : Convert.ToDouble(p.Value);
         }
 
         /// <summary>The marker's band function, as the marker function keys number it: 1 noise, 2 band power, 3 band density, else off.</summary>
@@ -52,11 +97,12 @@ namespace Agilent.SA.Measurements.WlanIbspMeasurement {
 
         public double GetBandSpan(int marker) { return Element(IBSpuriousNames.MarkerBandSpan, marker); }
 
-        /// <summary>The marker's point on its trace, from its x.</summary>
+        /// <summary>The marker's point on its trace (of the sweep's points), from its x.</summary>
         public double GetMarkerXIndex(int marker) {
             Tuple<double, double> r = _range(GetMarkerTrace(marker));
             double span = r.Item2 - r.Item1;
-            return span == 0 ? 0 : (GetMarkerAbsXPosition(marker) - r.Item1) / span * (SearchPoints - 1);
+            int points = Math.Max(2, (int)Element("Sweep Points", 0));
+            return span == 0 ? 0 : (GetMarkerAbsXPosition(marker) - r.Item1) / span * (points - 1);
         }
 
         private double X(int trace, int k) {
@@ -85,14 +131,7 @@ namespace Agilent.SA.Measurements.WlanIbspMeasurement {
             }
             if (best < 0) return;
             x[i].Value = X(trace, best);
-            // The marker's level, a delta marker's against its reference marker's (where the measurement leaves it to the search).
-            IDoubleParameterArray y = _data.SafeGet<IDoubleParameterArray>("MarkerYValue");
-            if (!WritesMarkerLevel || y == null || i >= y.Size) return;
-            double level = Y(trace, best);
-            int reference = GetMarkerReference(i);
-            if (GetMarkerType(i) == MarkerDepInfos.MarkerType.Delta && reference >= 0 && reference < x.Size && reference != i)
-                level -= _valueAt(GetMarkerTrace(reference), GetMarkerAbsXPosition(reference));
-            y[i].Value = level;
+            ReadMarkerLevels();
         }
 
         public new void MarkerMax(int marker) {

@@ -2,7 +2,7 @@
 // from channel 21 at 470 MHz): the swept settings of the analyzer (GPSAMeasurement) and the ones the
 // screen reads, and a result computed from them: a WLAN carrier of the information bandwidth at the
 // ACLR centre frequency, 10 dB below the RF reference level, over a noise floor; its spectrum across
-// the span, its envelope over the sweep time, the power of each channel in the span, the reference
+// the span (each point varying about its level as the detector reads it), its envelope over the sweep time, the power of each channel in the span, the reference
 // (carrier) channel's number and power, and the two channels on each side tested against their
 // limits relative to the carrier.
 using System;
@@ -19,6 +19,7 @@ namespace Agilent.SA.Measurements.WlanIbspMeasurement {
         private static readonly string[] Offsets = { "Neg2", "Neg1", "Pos1", "Pos2" };
         private const double GridStart = 470e6, ChannelWidth = 8e6;
         private const int GridFirstChannel = 21;
+        private readonly Random _noise = new Random(1);
 
         public IbspMeasurement() {
             IDataDictionary d = DataDictionary;
@@ -146,7 +147,8 @@ namespace Agilent.SA.Measurements.WlanIbspMeasurement {
             ((IFrequencyParameter)d["StopFrequency"]).Value = stop;
             double carrier = Value("ReferenceLevel_RF") - 10;
             float[] spectrum = new float[n];
-            for (int i = 0; i < n; i++) spectrum[i] = (float)Level(start + (stop - start) * i / (n - 1), carrier, center, bw);
+            // Each point varies about its level, from -1.25 to +1 dB, as the power in the RBW does from sweep to sweep.
+            for (int i = 0; i < n; i++) spectrum[i] = (float)(Level(start + (stop - start) * i / (n - 1), carrier, center, bw) + 10 * Math.Log10(0.75 + 0.5 * _noise.NextDouble()));
             ((SAListParameter<float>)d["SpectrumTrace"]).Value = spectrum;
 
             // The envelope: the carrier's power during the burst (the middle 80% of the sweep), the noise floor outside it.
