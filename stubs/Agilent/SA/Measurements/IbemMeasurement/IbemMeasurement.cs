@@ -152,6 +152,9 @@ namespace Agilent.SA.Measurements.IbemMeasurement {
             return 10 * Math.Log10(sum / steps * BandWidth / Value("Resolution Band Width"));
         }
 
+        /// <summary>The carrier's level in the RBW across its information bandwidth: 10 dB below the RF reference level.</summary>
+        protected virtual double CarrierLevel(double bw) { return Value("ReferenceLevel_RF") - 10; }
+
         /// <summary>Computes the traces, band powers and limit tests from the present settings.</summary>
         public void Measure() {
             IDataDictionary d = DataDictionary;
@@ -160,7 +163,7 @@ namespace Agilent.SA.Measurements.IbemMeasurement {
             double start = center - span / 2, stop = center + span / 2;
             ((IDoubleParameter)d["Start Freq"]).Value = start;
             ((IFrequencyParameter)d["DisplayCF"]).Value = center;
-            double carrier = Value("ReferenceLevel_RF") - 10;
+            double carrier = CarrierLevel(bw);
             float[] spectrum = new float[n];
             for (int i = 0; i < n; i++) spectrum[i] = (float)Level(start + (stop - start) * i / (n - 1), carrier, center, bw);
             ((SAListParameter<float>)d["SpectrumTrace"]).Value = spectrum;
