@@ -202,8 +202,10 @@ namespace Agilent.SA.Graph {
                 BeginInvoke((MethodInvoker)Invalidate);
         }
 
+        /// <summary>Whether a marker is drawn: every marker the graph was handed, but a marker of the engine's bank
+        /// (Markers[i] before the graph made its own) that is off and was never placed or was hidden.</summary>
         protected virtual bool IsMarkerShown(GraphMarker marker) {
-            return true;
+            return !GraphMarkerList.IsBankMarkerOff(marker);
         }
 
         protected virtual bool IsTraceShown(int index) {

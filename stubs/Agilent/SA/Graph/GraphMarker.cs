@@ -6,10 +6,13 @@ namespace Agilent.SA.Graph {
         public string Label;
         private double _x;
         private int _xIndex;
-        public double X { get { return _x; } set { _x = value; XIndexSet = false; } }
-        public double Y;
+        private double _y;
+        public double X { get { return _x; } set { _x = value; XIndexSet = false; Placed = true; } }
+        public double Y { get { return _y; } set { _y = value; Placed = true; } }
         /// <summary>The trace point it stands on (with TraceData).</summary>
-        public int XIndex { get { return _xIndex; } set { _xIndex = value; XIndexSet = true; } }
+        public int XIndex { get { return _xIndex; } set { _xIndex = value; XIndexSet = true; Placed = true; } }
+        /// <summary>Whether the marker was given a place (X, Y or XIndex).</summary>
+        internal bool Placed { get; private set; }
         /// <summary>Whether XIndex was set after X: the marker is placed by its trace point, else by X.</summary>
         public bool XIndexSet { get; set; }
         public GraphTrace TraceData;

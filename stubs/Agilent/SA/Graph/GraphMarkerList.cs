@@ -15,10 +15,20 @@ namespace Agilent.SA.Graph {
         public new GraphMarker this[int index] {
             get {
                 while (Count <= index && Count < BankSize)
-                    Add(new BasicMarker { Label = (Count + 1).ToString(), Mode = MarkerMode.Off });
+                    Add(new BankMarker { Label = (Count + 1).ToString(), Mode = MarkerMode.Off });
                 return base[index];
             }
             set { base[index] = value; }
+        }
+
+        /// <summary>A marker of the engine's bank, made Off.</summary>
+        private sealed class BankMarker : BasicMarker {
+        }
+
+        /// <summary>Whether the marker is one of the engine's bank that is off and that the graph's code left unplaced or
+        /// hid (such a marker is not drawn).</summary>
+        internal static bool IsBankMarkerOff(GraphMarker marker) {
+            return marker is BankMarker && marker.Mode == MarkerMode.Off && (!marker.Placed || !marker.Visible);
         }
 
         /// <summary>The graph's selected marker (from 1), as its owner gives it.</summary>
