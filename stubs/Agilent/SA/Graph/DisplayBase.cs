@@ -242,9 +242,11 @@ namespace Agilent.SA.Graph {
             Rectangle r = _graticule.DrawArea;
             if (r.Width < 1 || r.Height < 1)
                 r = new Rectangle(r.Location, new Size(System.Math.Max(1, r.Width), System.Math.Max(1, r.Height)));
+            float titleEnd = 0;
             if (TitleVisible && !string.IsNullOrEmpty(Title) && AnnotationOn) {
                 using (Brush b = new SolidBrush(_themes.TextColor))
                     g.DrawString(Title, Font, b, r.Left, 2);
+                titleEnd = r.Left + g.MeasureString(Title, Font).Width;
             }
             using (Pen grid = new Pen(_themes.GridColor)) {
                 for (int i = 0; i <= XDivisions; i++) {
@@ -296,7 +298,12 @@ namespace Agilent.SA.Graph {
                     g.DrawString(m.Label ?? string.Empty, Font, b, x + 4, y - 20);
                 }
                 bool annot = AnnotationOn && _graticule.ShowAnnot;
-                if (annot && YRef != null && YRef.Visible)
+                // A titled graph that placed its reference text above the grid (YRef.X, YRef.Y) has it there, on the
+                // title's line after the title, as the graph writes it; else the top of the Y axis is labelled.
+                if (annot && YRef != null && YRef.Visible && titleEnd > 0 && YRef.X > 0 && YRef.Y > 0 && YRef.Y < r.Top)
+                    g.DrawString(YRef.Name + " " + (YRef.UseExternalFormat ? YRef.FormatedString : double.IsNaN(YRef.Value) ? YTopText : FormatY(YRef.Value, YUnitShown)),
+                        Font, b, System.Math.Max(YRef.X, titleEnd + 8), 2);
+                else if (annot && YRef != null && YRef.Visible)
                     g.DrawString(YTopText, Font, b, 0, r.Top);
                 if (annot && YCenter != null && YCenter.Visible)
                     g.DrawString(FormatY((YTop + YBottom) / 2, null), Font, b, 0, r.Top + r.Height / 2);
