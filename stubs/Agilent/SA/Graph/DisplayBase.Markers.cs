@@ -3,8 +3,14 @@ namespace Agilent.SA.Graph {
     public partial class DisplayBase {
         public MarkerReadOut MarkerReadOut { get; set; } = new MarkerReadOut();
 
-        /// <summary>Lets a graph write its marker readout's text before the marks are drawn; called at each paint.</summary>
+        /// <summary>Lets a graph write its marker readout's text before the marks are drawn; called at each paint. A readout
+        /// whose lines are the graph's marker result display (Agilent.SA.Spectrum.ResultDisplay) is drawn here, at the top
+        /// right, while the selected marker is on.</summary>
         protected virtual void UpdateMarkerText(System.Drawing.Graphics g) {
+            GraphMarker selected = SelectedMarkerData;
+            if (MarkerReadOut.Visible && Agilent.SA.Spectrum.ResultDisplay.IsResultLine(MarkerReadOut.FirstLineText)
+                && selected.Mode != MarkerMode.Off && IsMarkerShown(selected))
+                MarkerReadOut.UpdateMarkerText(g, AnnotationOn, ClientSize.Width - 4, false);
         }
 
 

@@ -32,6 +32,11 @@ namespace Agilent.SA.Spectrum {
                 x.Value = marker.Mode == Agilent.SA.Graph.MarkerMode.Off ? double.NaN : marker.X;
         }
 
+        /// <summary>Whether line is the first line of a result display.</summary>
+        internal static bool IsResultLine(Agilent.SA.Graph.TextDisplay line) {
+            return line is MarkerXLine;
+        }
+
         private sealed class MarkerXLine : Agilent.SA.Graph.TextDisplay {
             internal readonly ResultDisplay Owner;
 
