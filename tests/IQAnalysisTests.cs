@@ -355,6 +355,39 @@ namespace MeasPresentation.Tests {
             Assert.True(m.THD < m.DistortionOverTotalPower);
         }
 
+        // Analog demod: Marker > Normal and Peak Search put marker 1 on the RF spectrum's highest point with its readout,
+        // and it is the only marker the demod graphs draw (each graph's other markers are off); Delta then Next Peak
+        // leave marker 2 there and move marker 1 to the next lower peak, read against marker 2.
+        [Fact]
+        public void ADemodPeakSearchDrawsOnlyMarkerOneOnTheSpectrumPeakAndDeltaReadsFromItsReference() {
+            Session session = new Session("ADemodViewContainer");
+            Assert.True(session.PressHardKey("Marker"));
+            Assert.True(session.PressSoftKey("Normal"));
+            Assert.True(session.PressHardKey("PeakSearch"));
+            Application.DoEvents();
+            var shown = typeof(Agilent.SA.Graph.DisplayBase).GetMethod("IsMarkerShown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            var graphs = Descendants(session.Container).OfType<Agilent.SA.Measurements.ADemod.ChpGraph>().ToList();
+            Func<Agilent.SA.Graph.GraphMarker[]> drawn = () => graphs.SelectMany(g => g.Markers.Where(m => (bool)shown.Invoke(g, new object[] { m }))).ToArray();
+            double[] x = Get<SAListParameter<double>>(session, "RFSpectrumX").Value;
+            float[] y = Get<SAListParameter<float>>(session, "RFSpectrumY").Value;
+            int peak = Array.IndexOf(y, y.Max());
+            Agilent.SA.Graph.GraphMarker marker = Assert.Single(drawn());
+            Assert.Equal(new[] { x[peak], y[peak] }, new[] { marker.X, marker.Y });
+            var rf = graphs.Single(g => g.Title == "RF Spectrum");
+            Assert.Equal(((double)y[peak]).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " dBm", rf.MarkerReadOut.SecondLineText.FormatedString);
+            Assert.True(session.PressHardKey("Marker"));
+            Assert.True(session.PressSoftKey("Delta"));
+            Assert.True(session.PressHardKey("PeakSearch"));
+            Assert.True(session.PressSoftKey("Next Peak"));
+            Application.DoEvents();
+            Assert.Equal(2, drawn().Length);
+            double markerX = Get<ITimeFreqParameterArray>(session, "MarkerX")[0].Value;
+            int next = Enumerable.Range(0, x.Length).OrderBy(i => Math.Abs(x[i] - x[peak] - markerX)).First();
+            Assert.True(next != peak && y[next] <= y[peak]);
+            Assert.Equal(y[next] - y[peak], Get<ISwitchableParameterArray>(session, "MarkerY")[0].Value, 4);
+            Assert.StartsWith("\u0394Mkr1 ", rf.MarkerReadOut.FirstLineText.FormatedString);
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> Descendants(Control c) {
             yield return c;
             foreach (Control child in c.Controls)

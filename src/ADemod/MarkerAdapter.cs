@@ -380,6 +380,7 @@ namespace Agilent.SA.Measurements.ADemod
 
             var selectedTr = (MarkerTrace)m_markerTrace[m_selectedMarker.Value - 1].Value;
             ActivateAnnotation(selectedTr);
+            AssignYUnits(index);
 
             // display the marker - this will sort out the
             // trace assignments and new mode
@@ -552,6 +553,7 @@ namespace Agilent.SA.Measurements.ADemod
                 RemoveAnnotation(prevTr);
             }
 
+            AssignYUnits(i);
             // Redraw, reposition and reannotate in this order so that the annotations see the
             // delta flags MarkerDisplay has just set.
             MarkerDisplay(i);

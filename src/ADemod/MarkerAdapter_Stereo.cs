@@ -211,6 +211,7 @@ namespace Agilent.SA.Measurements.ADemod
 
 
             ActivateAnnotation((MarkerTrace_Stereo)this.m_markerTrace[m_selectedMarker.Value - 1].Value);
+            AssignYUnits(i);
 
             MarkerDisplay(i);
             UpdateMarkerXDisplay(i);

@@ -53,6 +53,8 @@ namespace Agilent.SA.Measurements.ADemod {
             Bool(_d, "Resolution Bandwidth Auto", true);
             Freq(_d, "ActualInfoBandwidth", 100e3, 10, 8e6);
             Time(_d, "DemodTime", 5e-3, 1e-6, 10);
+            // The demod waveform's sweep time (its X axis) opens on the demod time.
+            ((ITimeParameter)_d["Sweep Time"]).Value = 5e-3;
             Bool(_d, "DemodTimeAuto", true);
             Time(_d, "ActualStartTime", 0, 0, 10);
             Time(_d, "PostDemodActualSampleInterval", 5e-6, 1e-12, 1);
@@ -102,7 +104,12 @@ namespace Agilent.SA.Measurements.ADemod {
                 Double(_d, "ReferenceLevel2", 0, -1000, 1000);
                 Double(_d, "YScalePerDiv2", demodScale, 1e-3, 1000);
             }
-            Double(_d, "ReferenceLevel3", 100, -200, 200);
+            // The AF spectrum's top (20 log of the reference): FM's deviation spectrum in dBHz needs a frequency well above
+            // the tone's rms deviation.
+            if (IsFm)
+                Freq(_d, "ReferenceLevel3", 100e3, 1, 1e9);
+            else
+                Double(_d, "ReferenceLevel3", 100, -200, 200);
             Rel(_d, "YScalePerDiv3", 10, 0.1, 20);
             Amp(_d, "ReferenceLevel4", 0, -170, 30);
             Rel(_d, "YScalePerDiv4", 10, 0.1, 20);
@@ -152,9 +159,11 @@ namespace Agilent.SA.Measurements.ADemod {
             _results = new ADemodResults(_d, reference);
             _d["Metrics"] = _results;
             foreach (string n in new[] { "Center Frequency", "Span", "Resolution Band Width", "ChannelBW", "RefDeviation",
-                "DemodTime", "AFStartFreq", "AFStopFreq", "AFResBW", "ReferenceLevel1", "RmsRatioReferenceValue",
+                "DemodTime", "Sweep Time", "AFStartFreq", "AFStopFreq", "AFResBW", "ReferenceLevel1", "RmsRatioReferenceValue",
                 "DetectorMetricState", "ModRateMetricState", "DistortionMetricState", "Distortion", "BLERBlockCount" })
                 ((IDataObject)_d[n]).AfterValueChanged += (s, e) => Acquire();
+            foreach (object p in (System.Collections.IEnumerable)_d["MarkerMode"])
+                ((IDataObject)p).AfterValueChanged += (s, e) => DeltaMarkerX((IEnumParameter)s);
             foreach (string n in new[] { "MarkerMode", "MarkerTraceNum", "MarkerX", "MarkerRef" })
                 foreach (object p in (System.Collections.IEnumerable)_d[n])
                     ((IDataObject)p).AfterValueChanged += (s, e) => ResolveMarkers();
@@ -182,8 +191,28 @@ namespace Agilent.SA.Measurements.ADemod {
             return false;
         }
 
-        /// <summary>Each marker that is on reads its trace at its X: MarkerXAbs is the X, MarkerY the trace's value there
-        /// (for a delta marker, less its reference's).</summary>
+        /// <summary>A marker turned Delta reads its X from its reference marker's, which an Off reference takes up where the
+        /// marker stands (fixed, on its trace); a marker that leaves Delta reads its X again.</summary>
+        private void DeltaMarkerX(IEnumParameter mode) {
+            IEnumParameterArray modes = (IEnumParameterArray)_d["MarkerMode"];
+            IDoubleParameterArray abs = (IDoubleParameterArray)_d["MarkerXAbs"];
+            int i = modes.FindIndex(mode), r = ((IIntParameter)((IIntParameterArray)_d["MarkerRef"])[i]).Value - 1;
+            bool delta = (MarkerMode)mode.Value == MarkerMode.Delta, wasDelta = mode.PreviousValue is MarkerMode m && m == MarkerMode.Delta;
+            if (delta == wasDelta || r < 0 || r >= MarkerCount || r == i)
+                return;
+            IDataObject x = (IDataObject)((ITimeFreqParameterArray)_d["MarkerX"])[i];
+            double at = ((IDoubleParameter)abs[i]).Value;
+            if (delta && (MarkerMode)((IDataObject)modes[r]).Value == MarkerMode.Off) {
+                IEnumParameterArray traces = (IEnumParameterArray)_d["MarkerTraceNum"];
+                ((IDataObject)traces[r]).Value = ((IDataObject)traces[i]).Value;
+                ((IDataObject)((ITimeFreqParameterArray)_d["MarkerX"])[r]).Value = at;
+                ((IDataObject)modes[r]).Value = MarkerMode.Fixed;
+            }
+            x.Value = delta ? at - ((IDoubleParameter)abs[r]).Value : at;
+        }
+
+        /// <summary>Each marker that is on reads its trace at its X: MarkerXAbs is the X (a delta marker's, its reference's
+        /// plus its own), MarkerY the trace's value there (for a delta marker, less its reference's).</summary>
         public void ResolveMarkers() {
             IEnumParameterArray modes = (IEnumParameterArray)_d["MarkerMode"];
             IEnumParameterArray traces = (IEnumParameterArray)_d["MarkerTraceNum"];
@@ -192,19 +221,33 @@ namespace Agilent.SA.Measurements.ADemod {
             ISwitchableParameterArray ys = (ISwitchableParameterArray)_d["MarkerY"];
             IIntParameterArray refs = (IIntParameterArray)_d["MarkerRef"];
             double[] values = new double[MarkerCount];
+            for (int i = 0; i < MarkerCount; i++)
+                if (!IsDelta(i))
+                    ((IDoubleParameter)abs[i]).Value = ((IDoubleParameter)xs[i]).Value;
+            for (int i = 0; i < MarkerCount; i++)
+                if (IsDelta(i))
+                    ((IDoubleParameter)abs[i]).Value = ((IDoubleParameter)abs[((IIntParameter)refs[i]).Value - 1]).Value + ((IDoubleParameter)xs[i]).Value;
             for (int i = 0; i < MarkerCount; i++) {
-                MarkerTrace trace = DemodType != DemodType.Stereo ? (MarkerTrace)((IDataObject)traces[i]).Value
-                    : new[] { MarkerTrace.RF, MarkerTrace.AmAlog, MarkerTrace.ShortVideo }[MarkerStereoUtil.Window((MarkerTrace_Stereo)((IDataObject)traces[i]).Value) - 1];
-                double x = ((IDoubleParameter)xs[i]).Value;
-                ((IDoubleParameter)abs[i]).Value = x;
+                MarkerTrace trace = ADemodResults.TraceOf(((IDataObject)traces[i]).Value);
+                double x = ((IDoubleParameter)abs[i]).Value;
+                // The X of a marker on a waveform (demod, RF envelope, raw demod) is a time, else a frequency.
+                ((ITimeFreqParameter)xs[i]).InternalUnit = trace == MarkerTrace.RF || trace == MarkerTrace.ShortVideo
+                    ? Agilent.SA.Types.TimeFrequencyUnit.Frequency : Agilent.SA.Types.TimeFrequencyUnit.Time;
+                // FM stereo's demod and AF spectrum values are deviations (its marker handler writes no unit for them).
+                if (DemodType == DemodType.Stereo)
+                    ys[i].FormattedValueSuffix = trace == MarkerTrace.ShortVideo && (ScaleType)((IDataObject)_d["AF Spectrum Y Scale Type"]).Value == ScaleType.Log ? "dBHz" : "Hz";
                 int point = (int)System.Math.Round(_results.SpectrumPoint(trace, x));
                 values[i] = (MarkerMode)((IDataObject)modes[i]).Value == MarkerMode.Off ? double.NaN : _results.FetchYFromTrace(trace, point);
             }
-            for (int i = 0; i < MarkerCount; i++) {
-                int r = ((IIntParameter)refs[i]).Value - 1;
-                bool delta = (MarkerMode)((IDataObject)modes[i]).Value == MarkerMode.Delta && r >= 0 && r < MarkerCount;
-                ys[i].Value = delta ? values[i] - values[r] : values[i];
-            }
+            for (int i = 0; i < MarkerCount; i++)
+                ys[i].Value = IsDelta(i) ? values[i] - values[((IIntParameter)refs[i]).Value - 1] : values[i];
+        }
+
+        /// <summary>Whether marker index (0-based) is a delta marker with another marker as its reference.</summary>
+        internal bool IsDelta(int index) {
+            int r = ((IIntParameter)((IIntParameterArray)_d["MarkerRef"])[index]).Value - 1;
+            return (MarkerMode)((IDataObject)((IEnumParameterArray)_d["MarkerMode"])[index]).Value == MarkerMode.Delta
+                && r >= 0 && r < MarkerCount && r != index;
         }
 
         public override void Preset() {
@@ -228,7 +271,6 @@ namespace Agilent.SA.Measurements.ADemod {
             double channel = ((IFrequencyParameter)_d["ChannelBW"]).Value;
             double dev = Convert.ToDouble(((IDataObject)_d["RefDeviation"]).Value);
             double power = ((IAmplitudeParameter)_d["ReferenceLevel1"]).Value - 10;
-            double demodTime = ((ITimeParameter)_d["DemodTime"]).Value;
 
             // Carrier and sidebands: AM has one pair at depth/2, FM and PM the Bessel lines of the modulation index.
             List<double> lineFreq = new List<double>(), linePower = new List<double>();
@@ -253,11 +295,12 @@ namespace Agilent.SA.Measurements.ADemod {
                 fy[i] = (float)(10 * Math.Log10(mw));
             }
 
-            // Demod waveform: the tone at the set deviation; PM also in degrees.
+            // Demod waveform: the tone at the set deviation across the waveform's sweep time; PM also in degrees.
+            double sweep = ((ITimeParameter)_d["Sweep Time"]).Value;
             double[] tx = new double[Points];
             float[] ty = new float[Points], tyDeg = new float[Points], env = new float[Points];
             for (int i = 0; i < Points; i++) {
-                tx[i] = demodTime * i / (Points - 1);
+                tx[i] = sweep * i / (Points - 1);
                 double y = dev * Math.Sin(2 * Math.PI * ToneRate * tx[i]);
                 ty[i] = (float)y;
                 tyDeg[i] = (float)(y * 180 / Math.PI);
@@ -289,7 +332,7 @@ namespace Agilent.SA.Measurements.ADemod {
                     Set(n, tyDeg);
                 Set("RfEnvelopeTrace", env);
                 Set("AFSpectrumX", ax); Set("AFSpectrumY", ay); Set("AFSpectrumYInDeg", ayDeg);
-                ((ITimeParameter)_d["PostDemodActualSampleInterval"]).Value = demodTime / (Points - 1);
+                ((ITimeParameter)_d["PostDemodActualSampleInterval"]).Value = sweep / (Points - 1);
 
                 ADemodResults.MetricsType m = _results.Metrics;
                 m.DetectorState = (DetectorMetricState)((IDataObject)_d["DetectorMetricState"]).Value;

@@ -100,6 +100,14 @@ namespace Agilent.SA.Measurements.ADemod {
             ResultsComplete?.Invoke(this, EventArgs.Empty);
         }
 
+        /// <summary>The trace a marker trace setting names: an FM stereo trace reads its window's (RF spectrum, demod
+        /// waveform or AF spectrum).</summary>
+        internal static MarkerTrace TraceOf(object setting) {
+            return setting is MarkerTrace_Stereo stereo
+                ? new[] { MarkerTrace.RF, MarkerTrace.AmAlog, MarkerTrace.ShortVideo }[MarkerStereoUtil.Window(stereo) - 1]
+                : (MarkerTrace)setting;
+        }
+
         /// <summary>The (fractional) index of the point at x on the trace's X axis.</summary>
         public double SpectrumPoint(MarkerTrace trace, double x) {
             double[] xs = XOf(trace);

@@ -22,15 +22,25 @@ namespace Agilent.SA.Measurements.ADemod {
             Place(number, x[best]);
         }
 
-        /// <summary>Moves the marker to the highest local peak lower than the point it is on.</summary>
+        /// <summary>Moves the marker to the highest local peak no higher than the point it is on, apart from the peak it is
+        /// on (a dip between them); of equal peaks, the nearest.</summary>
         public void ExecuteNextPeakSearch(int number) {
             double[] x; float[] y;
             if (!Trace(number, out x, out y)) return;
-            double here = y[Index(number, x)];
+            int at = Index(number, x);
             int best = -1;
-            for (int i = 1; i < y.Length - 1; i++)
-                if (y[i] >= y[i - 1] && y[i] >= y[i + 1] && y[i] < here && (best < 0 || y[i] > y[best])) best = i;
+            for (int i = 1; i < y.Length - 1; i++) {
+                if (y[i] < y[i - 1] || y[i] < y[i + 1] || y[i] > y[at] || !Dip(y, at, i)) continue;
+                if (best < 0 || y[i] > y[best] || (y[i] == y[best] && System.Math.Abs(i - at) < System.Math.Abs(best - at))) best = i;
+            }
             if (best >= 0) Place(number, x[best]);
+        }
+
+        /// <summary>Whether the trace falls below point i somewhere between points a and i.</summary>
+        private static bool Dip(float[] y, int a, int i) {
+            for (int k = System.Math.Min(a, i) + 1; k < System.Math.Max(a, i); k++)
+                if (y[k] < y[i]) return true;
+            return false;
         }
 
         /// <summary>The marker's reference marker goes to the lowest point and the marker to the highest, as a delta to it.</summary>
@@ -44,7 +54,7 @@ namespace Agilent.SA.Measurements.ADemod {
         }
 
         private bool Trace(int number, out double[] x, out float[] y) {
-            MarkerTrace trace = (MarkerTrace)((IDataObject)((IEnumParameterArray)_data["MarkerTraceNum"])[number - 1]).Value;
+            MarkerTrace trace = ADemodResults.TraceOf(((IDataObject)((IEnumParameterArray)_data["MarkerTraceNum"])[number - 1]).Value);
             x = ((SAListParameter<double>)_data[ADemodResults.XName(trace)]).Value;
             y = ((SAListParameter<float>)_data[ADemodResults.YName(trace)]).Value;
             return x.Length > 0 && x.Length == y.Length;
@@ -58,9 +68,13 @@ namespace Agilent.SA.Measurements.ADemod {
             return best;
         }
 
+        /// <summary>Puts the marker at x; a delta marker's X is written from its reference's.</summary>
         private void Place(int number, double x) {
             IDataObject mode = (IDataObject)((IEnumParameterArray)_data["MarkerMode"])[number - 1];
             if ((MarkerMode)mode.Value == MarkerMode.Off) mode.Value = MarkerMode.Normal;
+            int reference = ((IIntParameter)((IIntParameterArray)_data["MarkerRef"])[number - 1]).Value;
+            if ((MarkerMode)mode.Value == MarkerMode.Delta && reference != number)
+                x -= ((IDoubleParameter)((IDoubleParameterArray)_data["MarkerXAbs"])[reference - 1]).Value;
             ((IDataObject)((ITimeFreqParameterArray)_data["MarkerX"])[number - 1]).Value = x;
         }
     }
