@@ -110,6 +110,9 @@ namespace Agilent.SA.Graph {
                         mx = on.XData[m.XIndex];
                         my = on.Data[m.XIndex];
                     }
+                    // A marker given no point (a reference its handler turns on but never places) is not drawn at the centre.
+                    if (mx == 0 && my == 0)
+                        continue;
                     float x = r.Left + (float)((mx - YBottom) / span * r.Width), y = r.Bottom - (float)((my - YBottom) / span * r.Height);
                     e.Graphics.FillPolygon(b, new[] { new PointF(x, y), new PointF(x - 4, y - 8), new PointF(x + 4, y - 8) });
                     e.Graphics.DrawString(m.Label ?? string.Empty, Font, b, x + 4, y - 20);
