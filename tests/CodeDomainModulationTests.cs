@@ -112,6 +112,68 @@ namespace MeasPresentation.Tests {
             Assert.True(trace.NumValidPoints > 0);
         }
 
+        // Marker > Normal, Peak Search, Marker > Delta, then Peak Search > Next Peak on a screen.
+        private static void PeakDeltaNextPeak(Session session) {
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Delta"));
+            session.PressHardKey("PeakSearch");
+            Assert.True(session.PressSoftKey("Next Peak"));
+            Redraw(session);
+        }
+
+        // The chips of the polar points, largest magnitude first.
+        private static int[] ByMagnitude(double[] i, double[] q) {
+            return Enumerable.Range(0, i.Length).OrderByDescending(k => i[k] * i[k] + q[k] * q[k]).ToArray();
+        }
+
+        // QPSK EVM: Peak Search puts marker 1 on the polar point of the largest magnitude, Delta leaves marker 2 there and
+        // Next Peak moves marker 1 to the next lower point, its readout the chips, I and Q from marker 2.
+        [Fact]
+        public void QpskEvmDeltaAfterPeakSearchReadsTheNextPeakAgainstItsReference() {
+            Session session = new Session("QpskEvmViewContainer");
+            PeakDeltaNextPeak(session);
+
+            var handler = ((Agilent.SA.Measurements.QpskEvm.QpskEvmMeasurement)session.Measurement).MarkerDataHandler;
+            int[] chips = ByMagnitude(handler.PolarI, handler.PolarQ);
+            Assert.Equal(chips[0], handler.GetMarkerChipIndex(1));
+            Assert.Equal(chips[1], handler.GetMarkerChipIndex(0));
+            ConstellationGraph graph = All<ConstellationGraph>(session.Container).Single();
+            Assert.Equal("ΔMkr1 " + (chips[1] - chips[0]) + " chips", graph.MarkerReadOut.FirstLineText.FormatedString);
+            Assert.Equal("X: " + (handler.PolarI[chips[1]] - handler.PolarI[chips[0]]).ToString("F5"), graph.MarkerReadOut.SecondLineText.FormatedString);
+        }
+
+        // TD-SCDMA EVM: the delta marker's readout (chips, I and Q) after Next Peak is its point less its reference's.
+        [Fact]
+        public void TdEvmDeltaAfterPeakSearchReadsTheNextPeakAgainstItsReference() {
+            Session session = new Session("TdEvmViewContainer");
+            PeakDeltaNextPeak(session);
+
+            var handler = ((Agilent.SA.Measurements.TdEvm.TdEvmMeasurement)session.Measurement).MarkerDataHandler;
+            int[] chips = ByMagnitude(handler.PolarI, handler.PolarQ);
+            IDataDictionary d = session.Measurement.DataDictionary;
+            Assert.Equal(new double[] { chips[1], chips[0] }, new[] { handler.GetMarkerAbsXPosition(0), handler.GetMarkerAbsXPosition(1) });
+            Assert.Equal(handler.PolarI[chips[1]] - handler.PolarI[chips[0]], d.SafeGet<IDoubleParameterArray>("MarkerXValue")[0].Value, 9);
+            Assert.Equal(handler.PolarQ[chips[1]] - handler.PolarQ[chips[0]], d.SafeGet<IDoubleParameterArray>("MarkerYValue")[0].Value, 9);
+            Assert.Equal("ΔMkr1 " + (chips[1] - chips[0]) + " chips", All<ConstellationGraph>(session.Container).Single().MarkerReadOut.FirstLineText.FormatedString);
+        }
+
+        // WiMAX OFDMA: after Delta and Next Peak, marker 2 stays on the largest symbol and the readout of marker 1 reads
+        // the symbol and I from it.
+        [Fact]
+        public void WimaxOfdmaDeltaReadoutIsRelativeToItsReferenceMarker() {
+            Session session = new Session("WimaxOfdmaModAnalysisViewContainer");
+            PeakDeltaNextPeak(session);
+
+            IDoubleParameterArray x = session.Measurement.DataDictionary.SafeGet<IDoubleParameterArray>("MarkerXValue");
+            ConstellationGraph graph = All<ConstellationGraph>(session.Container).First(g => g.Markers[0].Mode != Agilent.SA.Graph.MarkerMode.Off);
+            Assert.NotEqual(x[1].Value, x[0].Value);
+            Assert.Equal("ΔMkr1 " + (x[0].Value - x[1].Value).ToString("F5"), graph.MarkerReadOut.FirstLineText.FormatedString);
+            Assert.Equal("I: " + (graph.Markers[0].X - graph.Markers[1].X).ToString("F5"), graph.MarkerReadOut.SecondLineText.FormatedString);
+        }
+
         private class Tolerance : IEqualityComparer<double> {
             private readonly double _tolerance;
             public Tolerance(double tolerance) { _tolerance = tolerance; }

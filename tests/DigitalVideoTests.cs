@@ -66,7 +66,7 @@ namespace MeasPresentation.Tests {
         }
 
         // The DTMB EVM screen opens with its measurement bar and the polar view; a marker turned on
-        // and sent to the minimum stands on the lowest point of the trace it reads (the measured I values).
+        // and sent to the minimum stands on the measured point of the smallest magnitude.
         [Fact]
         public void DtmbEvmScreenOpensAndMinSearchMovesTheMarker() {
             Session session = OpenDtmb();
@@ -82,7 +82,7 @@ namespace MeasPresentation.Tests {
             float[] iq = data.SafeGet<SAListParameter<float>>("ResIqMeas").Value;
             int lowest = 0;
             for (int n = 1; n < iq.Length / 2; n++)
-                if (iq[2 * n] < iq[2 * lowest]) lowest = n;
+                if (Magnitude(iq, n) < Magnitude(iq, lowest)) lowest = n;
             Assert.True(((IBooleanParameterArray)data["MarkerState"])[0].Value);
             Assert.Equal(lowest, ((IDoubleParameterArray)data["MarkerXValue"])[0].Value);
         }
@@ -369,6 +369,36 @@ namespace MeasPresentation.Tests {
             Assert.Equal(marker.X, graph.MarkerReadOut.FirstLineText.Value);
             Assert.Equal("Mkr1 100 us  " + ((IDoubleParameterArray)session.Measurement.DataDictionary["MarkerYValue"])[0].FormattedValue + "dBm", graph.MarkerReadoutText);
             Assert.Equal(trace.Max(), ((IDoubleParameterArray)session.Measurement.DataDictionary["MarkerYValue"])[0].Value, 3);
+        }
+
+        private static double Magnitude(float[] iq, int n) { return System.Math.Sqrt(iq[2 * n] * iq[2 * n] + iq[2 * n + 1] * iq[2 * n + 1]); }
+
+        // On the CMMB polar view (the DTMB marker data the digital video EVM screens share), Marker > Normal and Peak
+        // Search put marker 1 on the point of the largest magnitude; Delta leaves marker 2 there and reads no difference;
+        // Next Peak moves marker 1 to the next lower point, its readout the difference from marker 2.
+        [Fact]
+        public void CmmbEvmPeakSearchDeltaAndNextPeakReadAgainstTheReferenceMarker() {
+            Session session = new Session("CMMBEvmViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            IDataDictionary data = session.Measurement.DataDictionary;
+            float[] iq = data.SafeGet<SAListParameter<float>>("ResIqMeas").Value;
+            int[] byMagnitude = Enumerable.Range(0, iq.Length / 2).OrderByDescending(n => Magnitude(iq, n)).ToArray();
+            var x = (IDoubleParameterArray)data["MarkerXValue"];
+            Assert.Equal(byMagnitude[0], x[0].Value);
+
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Delta"));
+            session.PressHardKey("PeakSearch");
+            Assert.True(session.PressSoftKey("Next Peak"));
+            session.Container.Redraw();
+
+            Assert.Equal(byMagnitude[0], x[1].Value);
+            Assert.Equal(byMagnitude[1] - byMagnitude[0], x[0].Value);
+            var graph = ((Agilent.SA.Measurements.CMMBEvmMeasurement.CMMBEvmViewContainer)session.Container).IqPolarView.PolarGraphResultControl.PolarGraph;
+            Assert.Equal(new[] { iq[2 * byMagnitude[1]], iq[2 * byMagnitude[1] + 1] }, new[] { (float)graph.Markers[0].X, (float)graph.Markers[0].Y });
+            Assert.Equal("I: " + (iq[2 * byMagnitude[1]] - iq[2 * byMagnitude[0]]).ToString("F5"), graph.MarkerReadOut.SecondLineText.FormatedString);
         }
     }
 }

@@ -39,6 +39,18 @@ namespace Agilent.SA.Measurements {
                 if (xValue != null) xValue[index].Value = polar.PolarI[at];
                 if (yValue != null) yValue[index].Value = polar.PolarQ[at];
             } else if (yValue != null && at >= 0 && at < values.Length) yValue[index].Value = values[at];
+            // A delta marker reads its point less its reference's.
+            int reference = handler.GetMarkerReference(index) - 1;
+            if (handler.GetMarkerType(index) != MarkerType.Delta || reference == index || reference < 0 || xValue == null || yValue == null)
+                return;
+            int r = (int)data.SafeGet<IDoubleParameterArray>("MarkerAbsX")[reference].Value;
+            if (polar != null && trace == polar.PolarTrace && r >= 0 && r < polar.PolarI.Length && r < polar.PolarQ.Length) {
+                xValue[index].Value -= polar.PolarI[r];
+                yValue[index].Value -= polar.PolarQ[r];
+            } else {
+                xValue[index].Value -= r;
+                if (r >= 0 && r < values.Length) yValue[index].Value -= values[r];
+            }
         }
     }
 }

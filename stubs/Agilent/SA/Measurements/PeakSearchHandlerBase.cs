@@ -22,6 +22,9 @@ namespace Agilent.SA.Measurements {
         private double[] Trace(int index) {
             int trace = Convert.ToInt32(_markers.MarkerTraceDataArray[index].Value) - 1;
             var traces = _markers.ResultTraces;
+            // The polar trace (0) goes by its points' magnitude.
+            var polar = _markers as QpskEvm.MarkerDataHandlerQpskEvm;
+            if (trace == -1 && polar != null) return polar.PolarMagnitudes();
             return trace >= 0 && trace < traces.Length ? traces[trace].Value.ToDoubleArray() : new double[0];
         }
 
@@ -45,6 +48,11 @@ namespace Agilent.SA.Measurements {
             MoveTo(index, best);
         }
 
+        // On the polar trace the next lower (higher) point is the next by magnitude, wherever it lies.
+        private bool IsPolar(int index) {
+            return Convert.ToInt32(_markers.MarkerTraceDataArray[index].Value) == 0 && _markers is QpskEvm.MarkerDataHandlerQpskEvm;
+        }
+
         private static bool IsPeak(double[] v, int i) {
             return (i == 0 || v[i] >= v[i - 1]) && (i == v.Length - 1 || v[i] >= v[i + 1]);
         }
@@ -54,12 +62,14 @@ namespace Agilent.SA.Measurements {
         public void SearchNextLower(int marker) {
             int index = Index(marker); double[] v = Trace(index); int at = XIndex(index);
             double level = at >= 0 && at < v.Length ? v[at] : double.MaxValue;
-            Search(marker, (w, i, a) => IsPeak(w, i) && w[i] < level, true);
+            bool anyPoint = IsPolar(index);
+            Search(marker, (w, i, a) => (anyPoint || IsPeak(w, i)) && w[i] < level, true);
         }
         public void SearchNextHigher(int marker) {
             int index = Index(marker); double[] v = Trace(index); int at = XIndex(index);
             double level = at >= 0 && at < v.Length ? v[at] : double.MinValue;
-            Search(marker, (w, i, a) => IsPeak(w, i) && w[i] > level, false);
+            bool anyPoint = IsPolar(index);
+            Search(marker, (w, i, a) => (anyPoint || IsPeak(w, i)) && w[i] > level, false);
         }
         public void SearchNextLeft(int marker) {
             int index = Index(marker); double[] v = Trace(index);

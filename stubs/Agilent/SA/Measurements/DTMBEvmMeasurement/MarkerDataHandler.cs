@@ -12,10 +12,42 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
         public const int MARKER_NUM = 12;
 
         public MarkerDataHandler(IDataDictionary data) : base(MARKER_NUM, data) {
+            Latest.Remove(data);
+            Latest.Add(data, this);
             IIntParameterArray references = data.SafeGet<IIntParameterArray>("ReferenceTo");
+            IEnumParameterArray types = data.SafeGet<IEnumParameterArray>("MarkerTypeEnum");
             for (int i = 0; i < MARKER_NUM; i++) {
                 int m = i;
+                SetMarkerReference(m, references[m].Value);
                 references[m].AfterValueChanged += (s, e) => SetMarkerReference(m, references[m].Value);
+                _types[m] = GetMarkerType(m);
+                types[m].AfterValueChanged += (s, e) => OnTypeChanged(m);
+            }
+        }
+
+        // A measurement built on another's makes its own handler after its base's: the last one made moves the markers.
+        private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<IDataDictionary, MarkerDataHandler> Latest =
+            new System.Runtime.CompilerServices.ConditionalWeakTable<IDataDictionary, MarkerDataHandler>();
+
+        private readonly MarkerType[] _types = new MarkerType[MARKER_NUM];
+
+        // A marker turned Delta leaves its reference where it stood (on its trace, turned on) and holds its offset from it,
+        // none at first; a delta turned Normal keeps its place.
+        private void OnTypeChanged(int marker) {
+            MarkerDataHandler latest;
+            if (!Latest.TryGetValue(m_data, out latest) || latest != this) return;
+            MarkerType was = _types[marker], now = GetMarkerType(marker);
+            _types[marker] = now;
+            if (was == now) return;
+            int reference = GetMarkerReference(marker) - 1;
+            if (now == MarkerType.Delta && reference != marker) {
+                double x = was == MarkerType.Delta ? GetMarkerAbsXPosition(marker) : XData[marker].Value;
+                m_data.SafeGet<IEnumParameterArray>("MarkerTraceEnum")[reference].Value = m_data.SafeGet<IEnumParameterArray>("MarkerTraceEnum")[marker].Value;
+                if (GetMarkerType(reference) == MarkerType.Off) m_data.SafeGet<IEnumParameterArray>("MarkerTypeEnum")[reference].Value = MarkerType.Normal;
+                MoveTo(reference, x);
+                XData[marker].Value = 0;
+            } else if (was == MarkerType.Delta && now == MarkerType.Normal) {
+                XData[marker].Value += GetMarkerAbsXPosition(reference);
             }
         }
 
@@ -141,10 +173,14 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
                 if (GetMarkerType(i) != MarkerType.Off) updateMERXArrayFromXcaleType(i);
         }
 
+        // The height of each point of the marker's trace: its value, or a point's magnitude on the polar traces.
         private float[] Values(int marker) {
             int n = PointCount(marker);
             float[] v = new float[n];
-            for (int i = 0; i < n; i++) v[i] = ValuesAt(marker, XOfIndex(marker, i))[0];
+            for (int i = 0; i < n; i++) {
+                float[] p = ValuesAt(marker, XOfIndex(marker, i));
+                v[i] = p.Length == 2 ? (float)Math.Sqrt(p[0] * p[0] + p[1] * p[1]) : p[0];
+            }
             return v;
         }
 
@@ -168,12 +204,14 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
             Search(selected, (v, at) => { int best = 0; for (int i = 1; i < v.Length; i++) if (v[i] < v[best]) best = i; return best; });
         }
 
-        /// <summary>The next peak lower than the marker's point.</summary>
+        /// <summary>The next peak lower than the marker's point (on the polar traces, the next lower point wherever it lies).</summary>
         public void PeakSearchNext(int selected) {
+            bool pairs;
+            Trace(selected - 1, out pairs);
             Search(selected, (v, at) => {
                 int best = -1;
                 for (int i = 0; i < v.Length; i++)
-                    if (i != at && IsPeak(v, i) && v[i] <= v[at] && (best < 0 || v[i] > v[best])) best = i;
+                    if (i != at && (pairs || IsPeak(v, i)) && v[i] <= v[at] && (best < 0 || v[i] > v[best])) best = i;
                 return best;
             });
         }
@@ -193,8 +231,8 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
             if (reference == marker) return;
             m_data.SafeGet<IEnumParameterArray>("MarkerTraceEnum")[reference].Value = m_data.SafeGet<IEnumParameterArray>("MarkerTraceEnum")[marker].Value;
             m_data.SafeGet<IEnumParameterArray>("MarkerTypeEnum")[reference].Value = MarkerType.Normal;
-            PeakSearchMax(reference + 1);
             m_data.SafeGet<IEnumParameterArray>("MarkerTypeEnum")[marker].Value = MarkerType.Delta;
+            PeakSearchMax(reference + 1);
             PeakSearchMin(selected);
         }
     }

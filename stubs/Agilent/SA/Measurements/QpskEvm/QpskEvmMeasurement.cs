@@ -68,14 +68,18 @@ namespace Agilent.SA.Measurements.QpskEvm {
             d["MarkerState"] = new BooleanParameterArray("MarkerState", MarkerCount, false);
             d["MarkerTypeEnum"] = new EnumParameterArray("MarkerTypeEnum", MarkerCount, typeof(MarkerDepInfos.MarkerType), MarkerDepInfos.MarkerType.Normal);
             d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", MarkerCount, typeof(MarkerTrace), MarkerTrace.IQPolar);
+            // MarkerXValue also holds a readout's I, which may be negative (TD-SCDMA).
             foreach (string key in new[] { "MarkerChip", "MarkerAbsX", "MarkerXValue", "MarkerXPosition" })
-                d[key] = new DoubleParameterArray(key, MarkerCount, 0, 0, 20000);
+                d[key] = new DoubleParameterArray(key, MarkerCount, 0, key == "MarkerXValue" ? -20000 : 0, 20000);
             d["MarkerYValue"] = new AmplitudeParameterArray("MarkerYValue", MarkerCount, 0, -1000, 1000);
+            // Each marker is relative to marker 1, and marker 1 to marker 2 (a marker is never relative to itself).
             d["ReferenceTo"] = new IntParameterArray("ReferenceTo", MarkerCount, 1, 1, MarkerCount);
+            ((IIntParameterArray)d["ReferenceTo"])[0].Value = 2;
             MarkerDataHandler = new MarkerDataHandlerQpskEvm(MarkerCount, d);
             QpskEvmPeakSearchHandler = new PeakSearchHandlerBase(MarkerDataHandler, d);
             var results = (SAListParameterArray<double>)d["MEAS/READ/FETC Results"];
-            MarkerDataHandler.ResultTraces = new SAListParameter[] { results[0], results[1], results[2], results[3] };
+            // The error traces by their marker trace (from 1): magnitude, phase, EVM.
+            MarkerDataHandler.ResultTraces = new SAListParameter[] { results[1], results[2], results[3] };
             RememberPresets();
             Measure();
             foreach (string key in new[] { "MeasInterval", "ChipOffset", "Alpha", "IFGain", "QpskEvmResultIqOffsetFp", "IqChips" })

@@ -24,6 +24,12 @@ namespace Agilent.SA.Measurements.TdEvm {
             m_data.SafeGet<IDoubleParameterArray>("MarkerAbsX")[index].Value = x;
         }
 
+        // On its reference, a delta marker reads no difference.
+        protected override void DeltaPlaced(int marker) {
+            m_data.SafeGet<IDoubleParameterArray>("MarkerXValue")[marker].Value = 0;
+            m_data.SafeGet<IDoubleParameterArray>("MarkerYValue")[marker].Value = 0;
+        }
+
         /// <summary>The value of the polar points' marker trace, whose readout is a point's I and Q.</summary>
         public int PolarTrace { get; set; } = -1;
 

@@ -14,6 +14,36 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
         /// <param name="traceOf">The values of a trace (a constellation: I and Q interleaved).</param>
         public WimaxOfdmaModAnalysisMarkerDataHandler(IDataDictionary data, Func<MarkerTrace, float[]> traceOf) : base(MARKER_NUM, data) {
             _traceOf = traceOf;
+            IIntParameterArray references = data.SafeGet<IIntParameterArray>("ReferenceTo");
+            for (int i = 0; i < MARKER_NUM; i++) {
+                int m = i;
+                SetMarkerReference(m, references[m].Value);
+                references[m].AfterValueChanged += (s, e) => SetMarkerReference(m, references[m].Value);
+                _wasDelta[m] = IsDelta(m);
+                MarkerTypeDataArray[m].AfterValueChanged += (s, e) => OnTypeChanged(m);
+            }
+        }
+
+        private readonly bool[] _wasDelta = new bool[MARKER_NUM];
+
+        private bool IsDelta(int index) { return GetMarkerType(index) == MarkerDepInfos.MarkerType.Delta; }
+
+        // The reference of a delta marker (from 0), or -1 where it has none.
+        private int ReferenceOf(int index) {
+            int reference = GetMarkerReference(index) - 1;
+            return IsDelta(index) && reference != index && reference >= 0 && reference < MARKER_NUM ? reference : -1;
+        }
+
+        // A marker turned Delta leaves its reference on its trace where it stood, turned on.
+        private void OnTypeChanged(int index) {
+            bool was = _wasDelta[index];
+            _wasDelta[index] = IsDelta(index);
+            int reference = ReferenceOf(index);
+            if (was || reference < 0) return;
+            m_data.SafeGet<IEnumParameterArray>("MarkerTraceEnum")[reference].Value = m_data.SafeGet<IEnumParameterArray>("MarkerTraceEnum")[index].Value;
+            MarkerTypeDataArray[reference].Value = MarkerDepInfos.MarkerType.NormalMarker;
+            MarkerStateDataArray[reference].Value = true;
+            MoveTo(reference, Point(index));
         }
 
         /// <summary>The marker's type as this screen's graphs take it: the Marker panel's Normal is a Fixed marker, its Delta a Delta.</summary>
@@ -45,7 +75,8 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
 
         private static double Db(double v) { return 20 * Math.Log10(Math.Max(1e-12, Math.Abs(v) / 100.0)); }
 
-        public double GetMarkerScpiX(int index) { return Point(index); }
+        /// <summary>The point the readout shows: a delta marker's from its reference's.</summary>
+        public double GetMarkerScpiX(int index) { int r = ReferenceOf(index); return Point(index) - (r < 0 ? 0 : Point(r)); }
         public int GetMarkerXSubCarrier(int index) { return Point(index); }
         public int GetMarkerXSymbol(int index) { return Point(index); }
         public int GetMarkerSubCarr(int index) { return Point(index); }
@@ -57,23 +88,35 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
         /// I and Q on the constellation; the error in % and dB on an error trace; the value elsewhere.
         /// </summary>
         public ListValue GetMarkerYList(int index) {
+            double[] y = AbsY(index);
+            int r = ReferenceOf(index);
+            if (r >= 0) {
+                // A delta marker reads its values less its reference's.
+                double[] ry = AbsY(r);
+                for (int k = 0; k < y.Length && k < ry.Length; k++) y[k] -= ry[k];
+            }
+            return new SAListValue<double>(y);
+        }
+
+        private double[] AbsY(int index) {
             MarkerTrace t = TraceOf(index);
             float[] trace = Trace(index);
             int p = Point(index);
-            if (trace.Length == 0) return new SAListValue<double>(new double[0]);
+            if (trace.Length == 0) return new double[0];
             if (IsIq(t)) {
                 double i = trace[2 * p], q = trace[2 * p + 1];
-                if (t == MarkerTrace.Constellation) return new SAListValue<double>(new[] { i, q });
+                if (t == MarkerTrace.Constellation) return new[] { i, q };
                 float[] err = _traceOf(MarkerTrace.ErrorVsCarr) ?? new float[0];
                 double e = err.Length > p ? err[p] : 0;
-                return new SAListValue<double>(new[] { i, q, e, Db(e), 10 * Math.Log10(Math.Max(1e-12, i * i + q * q)) });
+                return new[] { i, q, e, Db(e), 10 * Math.Log10(Math.Max(1e-12, i * i + q * q)) };
             }
             if (t == MarkerTrace.ErrorVsCarr || t == MarkerTrace.ErrorVsCarrAve || t == MarkerTrace.ErrorVsSymb || t == MarkerTrace.ErrorVsSymbAve)
-                return new SAListValue<double>(new[] { (double)trace[p], Db(trace[p]) });
-            return new SAListValue<double>(new[] { (double)trace[p] });
+                return new[] { (double)trace[p], Db(trace[p]) };
+            return new[] { (double)trace[p] };
         }
 
-        public ListValue GetMarkerAbsYPosList(int index) { return GetMarkerYList(index); }
+        /// <summary>The values at the marker's point, where it is drawn.</summary>
+        public ListValue GetMarkerAbsYPosList(int index) { return new SAListValue<double>(AbsY(index)); }
 
         private void MoveTo(int index, int point) { MarkerXDataArray[index].Value = point; }
 
