@@ -400,5 +400,27 @@ namespace MeasPresentation.Tests {
             Assert.Equal(new[] { iq[2 * byMagnitude[1]], iq[2 * byMagnitude[1] + 1] }, new[] { (float)graph.Markers[0].X, (float)graph.Markers[0].Y });
             Assert.Equal("I: " + (iq[2 * byMagnitude[1]] - iq[2 * byMagnitude[0]]).ToString("F5"), graph.MarkerReadOut.SecondLineText.FormatedString);
         }
+
+        // The CMMB monitor spectrum: Peak Search reads marker 1's level once, with its unit; Marker > Delta leaves marker 2
+        // on the peak and reads 0 dB from it, marker 1 still drawn on the peak.
+        [Fact]
+        public void CmmbMonitorSpectrumDeltaReadsItsLevelFromTheReferenceMarker() {
+            Session session = new Session("CMMBMonitorSpecViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            session.Container.Redraw();
+            var graph = ((Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecViewContainer)session.Container).SpectrumResultControl.SpectralGraph;
+            float peak = ((SAListParameterArray<float>)session.Measurement.DataDictionary["ResultTraceArray"])[0].Value.Max();
+            Assert.Equal(peak.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " dBm", graph.MarkerReadOut.SecondLineText.FormatedString);
+
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Delta"));
+            session.Container.Redraw();
+            Assert.Equal("0.00 dB", graph.MarkerReadOut.SecondLineText.FormatedString);
+            Assert.Equal(graph.Markers[0].X, graph.Markers[1].X);
+            Assert.Equal(peak, graph.Markers[0].Y, 3);
+            Assert.Equal(peak, graph.Markers[1].Y, 3);
+        }
     }
 }

@@ -56,7 +56,10 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
             }
             d["MarkerXValue"] = new FrequencyParameterArray("MarkerXValue", markers, 1e9, -1e12, 1e12);
             d["MarkerXPosition"] = new DoubleParameterArray("MarkerXPosition", markers, 0, 0, 1e6);
-            d["MarkerYValue"] = new AmplitudeParameterArray("MarkerYValue", markers, -100, -1000, 1000);
+            // The marker panel writes a level's text with its unit after it (dBm, or dB for a delta): the text is the number alone.
+            AmplitudeParameterArray levels = new AmplitudeParameterArray("MarkerYValue", markers, -100, -1000, 1000);
+            for (int i = 0; i < markers; i++) levels[i].FormatString = "{0:0.00} ";
+            d["MarkerYValue"] = levels;
             d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", markers, typeof(MarkerTraceEnum), MarkerTraceEnum.TRACE_1);
             d[NameStrings.MarkerFunctionType] = new EnumParameterArray(NameStrings.MarkerFunctionType, markers, typeof(MarkerFunctionType), MarkerFunctionType.Off);
             d[NameStrings.MarkerBandSpan] = new FrequencyParameterArray(NameStrings.MarkerBandSpan, markers, 1e6, 0, 1e12);
@@ -67,6 +70,10 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
                 ResultTraceHolders[i] = new TraceHolder();
             ZeroSpanTraceHolder = new ZeroSpanTraceHolder();
             MarkerDataHandler = new MonitorSpectrumMarkerDataHandler(this);
+            for (int i = 0; i < markers; i++) {
+                int m = i;
+                types[m].AfterValueChanged += (s, e) => MarkerDataHandler.TypeChanged(m);
+            }
             foreach (string name in new List<string>(((DataDictionary)d).Names)) {
                 IParameter p = d[name] as IParameter;
                 if (p != null && !name.EndsWith("Array", StringComparison.Ordinal) && name != "NumValidBucket" && name != "DirtyMarker")

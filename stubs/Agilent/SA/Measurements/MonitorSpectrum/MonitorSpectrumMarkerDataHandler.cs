@@ -9,6 +9,18 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
 
         public MonitorSpectrumMarkerDataHandler(MonitorSpecMeasurement meas) : base(MarkerGroup.Count, meas.DataDictionary) {
             _meas = meas;
+            IIntParameterArray references = m_data.SafeGet<IIntParameterArray>("ReferenceTo");
+            for (int i = 0; i < MarkerCount; i++) {
+                int m = i;
+                SetMarkerReference(m, references[m].Value);
+                references[m].AfterValueChanged += (s, e) => SetMarkerReference(m, references[m].Value);
+            }
+        }
+
+        /// <summary>The level where the marker is drawn: a delta marker's over its reference's.</summary>
+        public override double GetMarkerAbsYPosition(int index) {
+            int reference = Reference(index);
+            return base.GetMarkerAbsYPosition(index) + (reference < 0 ? 0 : base.GetMarkerAbsYPosition(reference));
         }
 
         public MarkerFunctionType GetMarkerFunctionType(int index) {
@@ -40,7 +52,31 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
             double step = values.Length > 1 ? holder.Span / (values.Length - 1) : 0;
             MarkerStateDataArray[index].Value = true;
             MarkerXDataArray[index].Value = holder.StartFrequency + best * step;
-            MarkerYDataArray[index].Value = values[best];
+            int reference = Reference(index);
+            MarkerYDataArray[index].Value = values[best] - (reference < 0 ? 0 : GetMarkerAbsYPosition(reference));
+        }
+
+        private readonly bool[] _delta = new bool[MarkerGroup.Count];
+
+        // The reference (from 0) of a delta marker, or -1.
+        private int Reference(int index) {
+            int reference = GetMarkerReference(index) - 1;
+            return _delta[index] && reference != index && reference >= 0 && reference < MarkerCount ? reference : -1;
+        }
+
+        /// <summary>A marker turned Delta leaves its reference where it stood, on its trace and turned on, and reads its
+        /// level against it (none at first).</summary>
+        public void TypeChanged(int index) {
+            bool was = _delta[index];
+            _delta[index] = MarkerDepInfos.MarkerType.Delta.Equals(MarkerTypeDataArray[index].Value);
+            int reference = Reference(index);
+            if (was || reference < 0) return;
+            IEnumParameterArray traces = m_data.SafeGet<IEnumParameterArray>("MarkerTraceEnum");
+            traces[reference].Value = traces[index].Value;
+            MarkerTypeDataArray[reference].Value = MarkerDepInfos.MarkerType.Normal;
+            MarkerXDataArray[reference].Value = MarkerXDataArray[index].Value;
+            MarkerYDataArray[reference].Value = base.GetMarkerAbsYPosition(index);
+            MarkerYDataArray[index].Value = 0;
         }
     }
 }
