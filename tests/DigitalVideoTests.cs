@@ -422,5 +422,20 @@ namespace MeasPresentation.Tests {
             Assert.Equal(peak, graph.Markers[0].Y, 3);
             Assert.Equal(peak, graph.Markers[1].Y, 3);
         }
+
+        // The CMMB spectrum emission mask: Marker > Normal turns marker 1 on where it stands, its readout the level of the
+        // trace there (its Peak Search panel is blank).
+        [Fact]
+        public void CmmbSemMarkerReadsTheLevelOfTheTraceWhereItStands() {
+            Session session = new Session("CMMBSemViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.Container.Redraw();
+
+            var meas = (Agilent.SA.Measurements.Sem.SemMeasurement)session.Measurement;
+            IDoubleParameterArray level = meas.DataDictionary.SafeGet<IDoubleParameterArray>("MarkerYValue");
+            Assert.True(level[0].Value > -50);
+            Assert.Equal(meas.MarkerDataHandler.GetMarkerAbsYPosition(0), level[0].Value, 6);
+        }
     }
 }

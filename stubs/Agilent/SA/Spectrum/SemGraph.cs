@@ -41,5 +41,14 @@ namespace Agilent.SA.Spectrum {
         /// <summary>Takes in the annotation settings changed since the last draw.</summary>
         public void UpdateConfig() { RequestRedraw(); }
         public bool TitleTextVisible { get; set; }
+
+        // The readout its marker handler writes (the selected marker's frequency and level), at the top right of the grid
+        // while a marker is on.
+        protected override void UpdateMarkerText(System.Drawing.Graphics g) {
+            if (!Markers.Exists(m => m.Mode != MarkerMode.Off)) return;
+            string readout = "Mkr" + SelectedMarker + " " + Keysight.SA.Data.UnitFormat.Format(MarkerReadOut.FirstLineText.Value, "Hz") + " " + MarkerReadOut.SecondLineText.FormatedString;
+            using (System.Drawing.Brush b = new System.Drawing.SolidBrush(System.Drawing.Color.White))
+                g.DrawString(readout, Font, b, System.Math.Max(0, Graticule.DrawArea.Right - g.MeasureString(readout, Font).Width), 2);
+        }
     }
 }

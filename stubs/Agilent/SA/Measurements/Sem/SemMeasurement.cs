@@ -90,6 +90,15 @@ namespace Agilent.SA.Measurements.Sem {
             d["ZeroSpanSyncTrace"] = new SAListParameter<float>("ZeroSpanSyncTrace");
             MarkerDataHandler = new MarkerDataHandlerSpectrum(12, d, TraceValues,
                 () => ResultTraceHolder.StartFrequency, () => ResultTraceHolder.StartFrequency + ResultTraceHolder.Span);
+            // A marker's level, as its readout shows it, is its trace's value where it stands.
+            IDoubleParameterArray markerX = d.SafeGet<IDoubleParameterArray>("MarkerXValue"), markerY = d.SafeGet<IDoubleParameterArray>("MarkerYValue");
+            IBooleanParameterArray markerOn = d.SafeGet<IBooleanParameterArray>("MarkerState");
+            for (int i = 0; i < 12 && markerX != null && markerY != null && markerOn != null; i++) {
+                int m = i;
+                EventHandler level = (s, e) => markerY[m].Value = MarkerDataHandler.GetMarkerAbsYPosition(m);
+                markerX[m].AfterValueChanged += level;
+                markerOn[m].AfterValueChanged += level;
+            }
             Engine.Signal = Carrier;
             Start();
             // An edit in the offset table sweeps again.
@@ -157,7 +166,9 @@ namespace Agilent.SA.Measurements.Sem {
 
         protected override bool IsResult(string name) {
             return base.IsResult(name) || name.StartsWith("OffsetMin", StringComparison.Ordinal) || name.StartsWith("OffsetInteg", StringComparison.Ordinal) && !name.StartsWith("OffsetIntegBW", StringComparison.Ordinal)
-                || name.StartsWith("OffsetPSD", StringComparison.Ordinal) || name.EndsWith("Reference", StringComparison.Ordinal) || name == "PassFailTotal" || name == "PartialUpdateNeeded";
+                || name.StartsWith("OffsetPSD", StringComparison.Ordinal) || name.EndsWith("Reference", StringComparison.Ordinal) || name == "PassFailTotal" || name == "PartialUpdateNeeded"
+                // A marker setting reads the trace that is there and sweeps nothing again.
+                || name.StartsWith("Marker", StringComparison.Ordinal) || name == "SelectedMarker" || name == "ReferenceTo";
         }
 
         /// <summary>The carrier references, each offset side's results against its limits, and the limit trace.</summary>
