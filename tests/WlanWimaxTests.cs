@@ -479,5 +479,26 @@ namespace MeasPresentation.Tests {
             Assert.InRange(graph.Markers[0].Y, trace.Min(), trace.Max() - 1e-4);
             Assert.Equal(graph.Markers[0].Y - trace.Max(), y[0].Value, 3);
         }
-}
+
+        // Issue 51: on the MIMO EVM vs symbol view, Marker > Normal and Peak Search draw marker 1 (on Trace 1) on the
+        // first stream's graph at the highest symbol, with that symbol and value in its readout.
+        [Fact]
+        public void WlanEvmMimoPeakSearchDrawsMarkerOneOnTheStreamsHighestSymbol() {
+            Session session = new Session("WLANEvmMimoViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("EVM Vs Symbol"));
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            session.Container.Redraw();
+            System.Windows.Forms.Application.DoEvents();
+            float[] trace = ((SAListParameterArray<float>)session.Measurement.DataDictionary["TraceStrmChListArray_EvmSymbol"])[0].Value;
+            int peak = System.Array.IndexOf(trace, trace.Max());
+            var graph = ((Agilent.SA.Measurements.WlanEvmMimo.WLANEvmMimoViewContainer)session.Container).EvmVsSymbolGraphResult[0].TraceStrmXChXGraph;
+            Assert.NotEqual(Agilent.SA.Graph.MarkerMode.Off, graph.Markers[0].Mode);
+            Assert.Equal(peak, graph.Markers[0].X);
+            Assert.Equal(trace.Max(), graph.Markers[0].Y, 5);
+            Assert.Equal("Mkr1 " + peak + " Symb Strm1", graph.MarkerReadOut.FirstLineText.FormatedString);
+        }
+    }
 }

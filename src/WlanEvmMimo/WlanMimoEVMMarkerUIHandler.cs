@@ -7,6 +7,7 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.WlanEvm;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
+using Keysight.Ccl.Api.UI;
 using Agilent.SA.Types;
 
 namespace Agilent.SA.Measurements.WlanEvmMimo
@@ -344,6 +345,108 @@ namespace Agilent.SA.Measurements.WlanEvmMimo
                 _semSpectrumGraph[traceNum].Refresh((Xsa.Presentation.DrawEngineBase.RefreshType)refreshType);
                 _flatnessGraph[traceNum].Refresh((Xsa.Presentation.DrawEngineBase.RefreshType)refreshType);
             }
+        }
+
+        /// <summary>
+        /// Updates the marker text: the marker's trace (Trace1 to Trace4) is drawn on the graph of the
+        /// selected view that ConvertMarkerTraceToGraphIndex gives it.
+        /// </summary>
+        /// <param name="markerNum">marker index.</param>
+        protected override void UpdateMarkerText(int markerNum)
+        {
+            MarkerDepInfos.MarkerType markerType = m_markerDataHandler.GetMarkerType(markerNum);
+            int graphIndex = this.ConvertMarkerTraceToGraphIndex(markerNum);
+
+            // Readouts use one-based marker numbers, so index 0 shows as Mkr1.
+            int displayMarkerIndex = markerNum + 1;
+            string markerHeader;
+            if (markerType == MarkerDepInfos.MarkerType.NormalMarker)
+                markerHeader = "Mkr" + displayMarkerIndex.ToString() + " ";
+            else
+                markerHeader = "ΔMkr" + displayMarkerIndex.ToString() + " ";
+
+            ListValue listValue = m_markerDataHandler.GetMarkerYList(markerNum);
+            ListValue listValueForPoint = m_markerDataHandler.GetMarkerAbsYPosList(markerNum);
+            // A trace with no result yet has no point to put the marker on.
+            if (listValue.Length < 1 || listValueForPoint.Length < 1)
+                return;
+
+            IqErrorVsSymbolGraph graph;
+            // As on the single stream time graph, no triangle is drawn on the time graph.
+            bool polar = true;
+            string readout1;
+            string readout2;
+            switch ((ViewSelect)m_viewSelection.Value)
+            {
+                case ViewSelect.IqPolar:
+                    ConstellationGraph polarGraph = _iqPolarGraph[graphIndex];
+                    SetMarkerPointer(polarGraph, markerNum, markerType, true);
+                    SetRefNumber(polarGraph, markerNum);
+                    polarGraph.Markers[markerNum].X = (double)listValueForPoint[0];
+                    polarGraph.Markers[markerNum].Y = (double)listValueForPoint[1];
+                    polarGraph.MarkerReadOut.FirstLineText.FormatedString = markerHeader + m_markerDataHandler.GetMarkerScpiX(markerNum).ToString("F5");
+                    if (m_iqNormalize.Value)
+                    {
+                        polarGraph.MarkerReadOut.SecondLineText.FormatedString = "I: " + ((double)listValue[0]).ToString("F5");
+                        polarGraph.MarkerReadOut.ThirdLineText.FormatedString = "Q: " + ((double)listValue[1]).ToString("F5");
+                    }
+                    else
+                    {
+                        polarGraph.MarkerReadOut.SecondLineText.FormatedString = "I: " + ((double)listValue[0] / 1000.0).ToString("F5") + "mV";
+                        polarGraph.MarkerReadOut.ThirdLineText.FormatedString = "Q: " + ((double)listValue[1] / 1000.0).ToString("F5") + "mV";
+                    }
+                    return;
+                case ViewSelect.FreqResp:
+                    graph = _freqRespGraph[graphIndex];
+                    readout1 = markerHeader + m_markerDataHandler.GetMarkerSubCarr(markerNum).ToString() + " Carr";
+                    readout2 = ((double)listValue[0]).ToString("F5") + " dB";
+                    break;
+                case ViewSelect.EVMvsCarrier:
+                    graph = _evmVsCarrierGraph[graphIndex];
+                    readout1 = markerHeader + m_markerDataHandler.GetMarkerSubCarr(markerNum).ToString() + " Carr";
+                    readout2 = ((double)listValue[0]).ToString("F5") + " %";
+                    break;
+                case ViewSelect.SpectrumFlatness:
+                    graph = _flatnessGraph[graphIndex];
+                    readout1 = markerHeader + m_markerDataHandler.GetMarkerSubCarr(markerNum).ToString() + " Carr";
+                    readout2 = ((double)listValue[0]).ToString("F5") + " dB";
+                    break;
+                case ViewSelect.EVMvsSymbol:
+                    graph = _evmVsSymbolGraph[graphIndex];
+                    // The graph shows a stream's or a channel's EVM, the second page of 8x8 the
+                    // streams 5 to 8, as its title names them.
+                    int number = graphIndex + 1 + (m_pageNum.Value == 2 && (WlanMimoType)m_mimoType.Value == WlanMimoType.WLAN_MIMOTYPE_8X8 ? 4 : 0);
+                    string name = (EvmVsSymbolViewType)m_evsViewType.Value == EvmVsSymbolViewType.ByChannel ? " Chan" : " Strm";
+                    readout1 = markerHeader + m_markerDataHandler.GetMarkerSymbol(markerNum).ToString() + " Symb" + name + number.ToString();
+                    readout2 = ((double)listValue[0]).ToString("F5") + " %";
+                    break;
+                case ViewSelect.EqImpResp:
+                    graph = _eqImplGraph[graphIndex];
+                    polar = false;
+                    // Unit is chosen from the raw seconds before the value is scaled.
+                    double time = m_markerDataHandler.GetMarkerTime(markerNum);
+                    string timeUnit = ConvertTimeUnit(time);
+                    readout1 = markerHeader + ConvertTimeValue(time).ToString("F3") + timeUnit;
+                    readout2 = ((double)listValue[0]).ToString("F5") + " dB";
+                    break;
+                case ViewSelect.FFT_SEM:
+                    graph = _semSpectrumGraph[graphIndex];
+                    double freq = m_markerDataHandler.GetMarkerScpiX(markerNum);
+                    readout1 = markerHeader + ConvertFreqValue(freq).ToString("F5") + " " + ConvertFreqUnit(freq);
+                    readout2 = ((double)listValue[0]).ToString("F5") + " dBm";
+                    break;
+                // The summaries and the channel matrix have no graph to draw a marker on.
+                default:
+                    return;
+            }
+
+            graph.Markers[markerNum].TraceData = graph.Traces[0];
+            SetMarkerPointer(graph, markerNum, markerType, polar);
+            SetRefNumber(graph, markerNum);
+            graph.Markers[markerNum].X = m_markerDataHandler.GetMarkerXSymbol(markerNum);
+            graph.Markers[markerNum].Y = (double)listValueForPoint[0];
+            graph.MarkerReadOut.FirstLineText.FormatedString = readout1;
+            graph.MarkerReadOut.SecondLineText.FormatedString = readout2;
         }
 
         /// <summary>

@@ -31,8 +31,12 @@ namespace Agilent.SA.Measurements.WlanEvm {
         EqImpResp, EqualizerImpulseAndResponseAll = EqImpResp, EqImpulseResponseView = EqImpResp, EqImpulse = EqImpResp,
         SpectrumFlatness, SpectralFlatnessAll = SpectrumFlatness, FlatnessView = SpectrumFlatness, EvmVsSymbolStreams = SpectrumFlatness,
         FFT_SEM, SpectralEmissionMask = FFT_SEM, FFTSEMView = FFT_SEM, ConstellationIq = FFT_SEM,
-        AllCarriers, BasicEvmSummary, ChannelMatrix, ChannelSummary, ConstellationOnePlusQ, EVM, EVMFreq, Equalizer, EvmPerSymbol,
-        EvmVsSymbolChannels, Flatness, Frontend, FrontendFreq, Impulse, ImpulseResponse, PreCombiningEVM, RmsEvm, SpatialMap,
-        SpectralEmissionMaskZoomIn, SpectralFlatnessLeftEdge, SpectralFlatnessRightEdge, StreamSummary, TxVsFrequencyReceiver,
+        ChannelMatrix, ChannelSummary, ConstellationOnePlusQ, EVM, EVMFreq,
+        EvmVsSymbolChannels, Frontend, FrontendFreq, Impulse, PreCombiningEVM, RmsEvm, SpatialMap,
+        SpectralEmissionMaskZoomIn, SpectralFlatnessLeftEdge, SpectralFlatnessRightEdge, StreamSummary,
+        // The MIMO marker handler names those views its own way: the polar view with its EVM summary, the responses across
+        // the receiver's frequency, all carriers, the equalizer's impulse response, the EVM per symbol and the flatness.
+        BasicEvmSummary = IqPolar, TxVsFrequencyReceiver = FreqResp, AllCarriers = EVMvsCarrier, ImpulseResponse = EqImpResp,
+        Equalizer = EqImpResp, EvmPerSymbol = EVMvsSymbol, Flatness = SpectrumFlatness,
     }
 }

@@ -11,10 +11,17 @@ namespace Agilent.SA.Measurements.WlanEvm {
     public class WlanEVMMarkerDataHandler : MarkerDataHandlerBase {
         public const int MARKER_NUM = 12;
         private readonly Func<int, float[]> _traceOf;
+        private readonly Func<int, bool> _isIq;
+        private readonly Func<int, double[]> _axisOf;
 
         /// <param name="traceOf">The values of the trace that marker index's MarkerTrace names.</param>
-        public WlanEVMMarkerDataHandler(IDataDictionary data, Func<int, float[]> traceOf) : base(MARKER_NUM, data) {
+        /// <param name="isIq">Whether that trace holds I and Q interleaved (the constellation's, if not given).</param>
+        /// <param name="axisOf">Where that trace stands on its graph: the X of its first point, the step of a point and the
+        /// origin of the X readout (a time or a frequency); null for a trace counted from 0.</param>
+        public WlanEVMMarkerDataHandler(IDataDictionary data, Func<int, float[]> traceOf, Func<int, bool> isIq = null, Func<int, double[]> axisOf = null) : base(MARKER_NUM, data) {
             _traceOf = traceOf;
+            _isIq = isIq ?? (index => Equals(GetMarkerTrace(index), MarkerTrace.Constellation));
+            _axisOf = axisOf ?? (index => null);
         }
 
         public object GetMarkerTrace(int index) {
@@ -27,7 +34,7 @@ namespace Agilent.SA.Measurements.WlanEvm {
 
         // A constellation's trace holds I and Q interleaved: a marker's point is a symbol, its Y values the symbol's I and Q.
         private bool IsIq(int index) {
-            return Equals(GetMarkerTrace(index), MarkerTrace.Constellation);
+            return _isIq(index);
         }
 
         private int Point(int index) {
@@ -36,12 +43,24 @@ namespace Agilent.SA.Measurements.WlanEvm {
             return Math.Max(0, Math.Min(count - 1, (int)Math.Round(MarkerXDataArray[index].Value)));
         }
 
-        public double GetMarkerScpiX(int index) { return MarkerXDataArray[index].Value; }
-        public double GetMarkerSubCarr(int index) { return Point(index); }
-        public double GetMarkerSymbol(int index) { return Point(index); }
-        public double GetMarkerXSymbol(int index) { return Point(index); }
+        /// <summary>The marker's point where its graph draws it, counted from the X of the trace's first point.</summary>
+        private double GraphX(int index) {
+            double[] axis = _axisOf(index);
+            return axis == null ? Point(index) : axis[0] + Point(index);
+        }
+
+        /// <summary>The marker's X as a time or frequency on a trace that has one, else its X value.</summary>
+        private double ReadoutX(int index) {
+            double[] axis = _axisOf(index);
+            return axis == null ? MarkerXDataArray[index].Value : axis[2] + GraphX(index) * axis[1];
+        }
+
+        public double GetMarkerScpiX(int index) { return ReadoutX(index); }
+        public double GetMarkerSubCarr(int index) { return GraphX(index); }
+        public double GetMarkerSymbol(int index) { return GraphX(index); }
+        public double GetMarkerXSymbol(int index) { return GraphX(index); }
         public double GetMarkerXinTime(int index) { return MarkerXDataArray[index].Value; }
-        public double GetMarkerTime(int index) { return MarkerXDataArray[index].Value; }
+        public double GetMarkerTime(int index) { return ReadoutX(index); }
 
         /// <summary>The marker's Y value: the trace's value at the marker's point (a symbol's I and Q on a constellation),
         /// less its reference marker's for a delta marker.</summary>

@@ -138,7 +138,8 @@ namespace Agilent.SA.Measurements.WlanEvm {
             d["ReferenceTo"] = new IntParameterArray("ReferenceTo", markers, 2, 1, markers);
             // A marker reads the measured trace it is on (see Measure): the constellation's points (I and Q interleaved),
             // the EVM vs subcarrier and vs symbol traces, or the preamble's frequency error.
-            _markers = new WlanEVMMarkerDataHandler(d, index => MarkerTraceValues(_markers.GetMarkerTrace(index)));
+            _markers = new WlanEVMMarkerDataHandler(d, index => MarkerTraceValues(_markers.GetMarkerTrace(index)),
+                index => MarkerTraceIsIq(_markers.GetMarkerTrace(index)), index => MarkerTraceAxis(_markers.GetMarkerTrace(index)));
             for (int k = 0; k < markers; k++) {
                 int marker = k;
                 ((IParameterArray)d["MarkerTypeEnum"])[k].AfterValueChanged += (s, e) => OnMarkerTypeChanged(marker);
@@ -376,7 +377,17 @@ namespace Agilent.SA.Measurements.WlanEvm {
             }
         }
 
-        private float[] MarkerTraceValues(object trace) {
+        /// <summary>Whether a marker trace holds I and Q interleaved.</summary>
+        protected virtual bool MarkerTraceIsIq(object trace) {
+            return Equals(trace, MarkerTrace.Constellation);
+        }
+
+        /// <summary>Where a marker trace stands on its graph (see WlanEVMMarkerDataHandler); these traces count from 0.</summary>
+        protected virtual double[] MarkerTraceAxis(object trace) {
+            return null;
+        }
+
+        protected virtual float[] MarkerTraceValues(object trace) {
             IDataDictionary d = DataDictionary;
             switch (trace is MarkerTrace ? (MarkerTrace)trace : MarkerTrace.Trace1) {
                 case MarkerTrace.Constellation:

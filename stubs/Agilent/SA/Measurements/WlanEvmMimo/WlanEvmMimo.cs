@@ -34,11 +34,17 @@ namespace Agilent.SA.Measurements.WlanEvmMimo {
             Int(d, "WLAN_EVM_Mimo_CurrentSelectedTrace", 1, 1, 8);
             Int(d, "MimoViewPageNumber", 1, 1, 2);
             Enum(d, "MimoEvmVsSymbolViewType", EvmVsSymbolViewType.Streams);
-            // The window (trace) each marker is on.
-            d["WLAN_EVM_Mimo_CurrentMarkerTraceIndexArray"] = new IntParameterArray("WLAN_EVM_Mimo_CurrentMarkerTraceIndexArray", Agilent.SA.Measurements.WlanEvm.WlanEVMMarkerDataHandler.MARKER_NUM, 0, 0, 3);
             // The trace each marker reads: one of the MIMO Select Trace menu's four (not the single-stream constellation).
             d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", Agilent.SA.Measurements.WlanEvm.WlanEVMMarkerDataHandler.MARKER_NUM, typeof(Agilent.SA.Measurements.WlanEvm.MarkerTrace), Agilent.SA.Measurements.WlanEvm.MarkerTrace.Trace1);
             d["MarkerTrace"] = d["MarkerTraceEnum"];
+            // The trace (1 to 4) each marker is on, as its MarkerTraceEnum names it.
+            IntParameterArray markerTraceIndex = new IntParameterArray("WLAN_EVM_Mimo_CurrentMarkerTraceIndexArray", Agilent.SA.Measurements.WlanEvm.WlanEVMMarkerDataHandler.MARKER_NUM, 1, 1, 4);
+            d["WLAN_EVM_Mimo_CurrentMarkerTraceIndexArray"] = markerTraceIndex;
+            for (int k = 0; k < markerTraceIndex.Size; k++) {
+                IParameter trace = (IParameter)((IParameterArray)d["MarkerTraceEnum"])[k];
+                IIntParameter index = markerTraceIndex[k];
+                trace.AfterValueChanged += (s, e) => index.Value = TraceNumber(trace.Value);
+            }
             foreach (string n in new[] { "FreqRes", "EqImpulse", "CurrView" }) {
                 d["WLAN_EVM_Mimo_" + n + "StrmArray"] = new IntParameterArray("WLAN_EVM_Mimo_" + n + "StrmArray", 8, 1, 1, 8);
                 d["WLAN_EVM_Mimo_" + n + "ChanArray"] = new IntParameterArray("WLAN_EVM_Mimo_" + n + "ChanArray", 8, 1, 1, 8);
@@ -279,6 +285,85 @@ namespace Agilent.SA.Measurements.WlanEvmMimo {
                         ((DoubleParameterArray)d["CrossPwr" + kind + "Ch" + seg + "Array"])[ch].Value = Db((cross + 2 * NoiseSigma * NoiseSigma) * mean);
                         ((DoubleParameterArray)d["SyncCorr" + kind + "Ch" + seg + "Array"])[ch].Value = own > 0 ? 1 : 0;
                     }
+        }
+
+        /// <summary>A Select Trace choice's number (Trace1 is 1), 0 for another trace.</summary>
+        private static int TraceNumber(object trace) {
+            return trace is Agilent.SA.Measurements.WlanEvm.MarkerTrace && (int)trace >= (int)Agilent.SA.Measurements.WlanEvm.MarkerTrace.Trace1 ? (int)trace - (int)Agilent.SA.Measurements.WlanEvm.MarkerTrace.Trace1 + 1 : 0;
+        }
+
+        private Agilent.SA.Measurements.WlanEvm.ViewSelect View {
+            get { return (Agilent.SA.Measurements.WlanEvm.ViewSelect)((IEnumParameter)DataDictionary[Agilent.SA.Measurements.WlanEvm.NameStrings.ViewSelect]).Value; }
+        }
+
+        /// <summary>The window (from 0) the screen draws a trace (from 1) in, as the view and configuration lay the windows
+        /// out: numbered by columns (Trace 2 the lower left of a quad), the equalizer's traces two a window under the automatic
+        /// standards, the first window for a trace the layout has not.</summary>
+        private int MarkerWindow(int trace) {
+            IDataDictionary d = DataDictionary;
+            Agilent.SA.Measurements.WlanEvm.ViewSelect view = View;
+            int byColumns = trace == 2 ? 2 : trace == 3 ? 1 : trace - 1;
+            if (view == Agilent.SA.Measurements.WlanEvm.ViewSelect.EVMvsSymbol || view == Agilent.SA.Measurements.WlanEvm.ViewSelect.SpectrumFlatness) return byColumns;
+            bool polar = view == Agilent.SA.Measurements.WlanEvm.ViewSelect.IqPolar;
+            if (!polar && view != Agilent.SA.Measurements.WlanEvm.ViewSelect.FreqResp && view != Agilent.SA.Measurements.WlanEvm.ViewSelect.EVMvsCarrier && view != Agilent.SA.Measurements.WlanEvm.ViewSelect.EqImpResp) return 0;
+            WLANRadioStandard radio = (WLANRadioStandard)((IEnumParameter)d["WLANRadioStd"]).Value;
+            WlanMimoType mimo = (WlanMimoType)((IEnumParameter)d[NameStrings.MimoType]).Value;
+            if (radio == WLANRadioStandard.AutoWlan || radio == WLANRadioStandard.AutoWlanAny)
+                return view == Agilent.SA.Measurements.WlanEvm.ViewSelect.EqImpResp ? (trace - 1) / 2 : byColumns;
+            if (mimo == WlanMimoType.Mimo2x2) return polar ? (trace == 3 ? 1 : 0) : (trace < 3 ? trace - 1 : 0);
+            if (mimo == WlanMimoType.Mimo3x3) return trace == 4 ? 0 : polar ? byColumns : trace - 1;
+            return mimo == WlanMimoType.Mimo4x4 || mimo == WlanMimoType.Mimo8x8 || (polar && mimo == WlanMimoType.Mimo6x6) ? byColumns : 0;
+        }
+
+        /// <summary>A marker on a Select Trace choice reads what the window that trace is drawn in shows: a stream's
+        /// symbols (I and Q), a stream-to-channel path's response, a stream's or channel's EVM, flatness or spectrum (the
+        /// second page of 8x8 shows the streams from 5).</summary>
+        protected override float[] MarkerTraceValues(object trace) {
+            int number = TraceNumber(trace);
+            if (number == 0) return base.MarkerTraceValues(trace);
+            IDataDictionary d = DataDictionary;
+            int window = MarkerWindow(number);
+            bool secondPage = ((IIntParameter)d["MimoViewPageNumber"]).Value == 2 && (WlanMimoType)((IEnumParameter)d[NameStrings.MimoType]).Value == WlanMimoType.WLAN_MIMOTYPE_8X8;
+            int result = window + (secondPage ? 4 : 0);
+            string view;
+            switch (View) {
+                case Agilent.SA.Measurements.WlanEvm.ViewSelect.IqPolar:
+                    return (float[])((SAListParameterArray<float>)d[NameStrings.EvmMeasuredDataVStrmArray])[result].Value;
+                case Agilent.SA.Measurements.WlanEvm.ViewSelect.FreqResp:
+                case Agilent.SA.Measurements.WlanEvm.ViewSelect.EqImpResp:
+                    bool response = View == Agilent.SA.Measurements.WlanEvm.ViewSelect.FreqResp;
+                    string path = response ? "FreqRes" : "EqImpulse";
+                    int n = GetChannelStreamNumber((IEnumParameter)d[NameStrings.MimoType]);
+                    result = (((IIntParameterArray)d["WLAN_EVM_Mimo_" + path + "StrmArray"])[window].Value - 1) * n + ((IIntParameterArray)d["WLAN_EVM_Mimo_" + path + "ChanArray"])[window].Value - 1;
+                    view = TRACE_VIEW_NAMES[response ? TRACE_VIEW_NAME_FREQRESP : TRACE_VIEW_NAME_EQIMPL];
+                    break;
+                case Agilent.SA.Measurements.WlanEvm.ViewSelect.EVMvsCarrier: view = TRACE_VIEW_NAMES[TRACE_VIEW_NAME_EVMCARRIER]; break;
+                case Agilent.SA.Measurements.WlanEvm.ViewSelect.EVMvsSymbol:
+                    view = TRACE_VIEW_NAMES[Equals(((IEnumParameter)d["MimoEvmVsSymbolViewType"]).Value, EvmVsSymbolViewType.Channels) ? TRACE_VIEW_NAME_EVMSYMBOL_CHAN : TRACE_VIEW_NAME_EVMSYMBOL];
+                    break;
+                case Agilent.SA.Measurements.WlanEvm.ViewSelect.SpectrumFlatness: view = TRACE_VIEW_NAMES[TRACE_VIEW_NAME_SPECFLATNESS]; break;
+                case Agilent.SA.Measurements.WlanEvm.ViewSelect.FFT_SEM: view = TRACE_VIEW_NAMES[TRACE_VIEW_NAME_FFTSEMSPEC]; break;
+                default: return new float[0];
+            }
+            SAListParameterArray<float> lists = (SAListParameterArray<float>)d[NameStrings.TraceStrmChListArray_ + view];
+            return result >= 0 && result < lists.Count ? (float[])lists[result].Value : new float[0];
+        }
+
+        /// <summary>The polar view's traces hold I and Q interleaved.</summary>
+        protected override bool MarkerTraceIsIq(object trace) {
+            return TraceNumber(trace) == 0 ? base.MarkerTraceIsIq(trace) : View == Agilent.SA.Measurements.WlanEvm.ViewSelect.IqPolar;
+        }
+
+        /// <summary>The graphs centre the subcarriers, the equalizer's taps (50 ns apart) and the SEM's 100 kHz bins (about
+        /// the center frequency) on 0; the symbols count from 0.</summary>
+        protected override double[] MarkerTraceAxis(object trace) {
+            Agilent.SA.Measurements.WlanEvm.ViewSelect view = View;
+            if (TraceNumber(trace) == 0 || view == Agilent.SA.Measurements.WlanEvm.ViewSelect.IqPolar || view == Agilent.SA.Measurements.WlanEvm.ViewSelect.EVMvsSymbol)
+                return base.MarkerTraceAxis(trace);
+            double first = -(MarkerTraceValues(trace).Length / 2);
+            if (view == Agilent.SA.Measurements.WlanEvm.ViewSelect.EqImpResp) return new[] { first, 50e-9, 0 };
+            if (view == Agilent.SA.Measurements.WlanEvm.ViewSelect.FFT_SEM) return new[] { first, 100e3, Convert.ToDouble(((IParameter)DataDictionary["Center Frequency"]).Value) };
+            return new[] { first, 1, 0 };
         }
 
         /// <summary>A power ratio in dB, -200 dB for none.</summary>
