@@ -2,19 +2,20 @@
 namespace Agilent.SA.Measurements {
     public enum MarkerPeakSearchType {
         Peak,
-        NextPeakLeft,
-        NextPeakRight,
         LeftPeak,
         RightPeak,
         MinimumSearch,
         NextHigher,
         NextLower,
         PeakToPeak,
+        // The next peak lower or higher in value (the 1xEV-DO reverse link's Next Peak and Next Higher ask by these names).
+        NextPeakLeft = NextLower,
+        NextPeakRight = NextHigher,
         MinimumPeak = MinimumSearch,
-        NextLeft = NextPeakLeft,
-        NextRight = NextPeakRight,
-        Left = NextPeakLeft,
-        Right = NextPeakRight,
+        NextLeft = LeftPeak,
+        NextRight = RightPeak,
+        Left = LeftPeak,
+        Right = RightPeak,
         Max = Peak,
         Min = MinimumSearch,
         Lower = NextLower,
@@ -26,8 +27,8 @@ namespace Agilent.SA.Measurements {
         SearchMax = Peak,
         SearchMin = MinimumSearch,
         SearchNextHigher = NextHigher,
-        SearchNextLeft = NextPeakLeft,
+        SearchNextLeft = LeftPeak,
         SearchNextLower = NextLower,
-        SearchNextRight = NextPeakRight,
+        SearchNextRight = RightPeak,
     }
 }

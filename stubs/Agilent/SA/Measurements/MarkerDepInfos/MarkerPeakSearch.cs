@@ -28,9 +28,9 @@ namespace Agilent.SA.Measurements.MarkerDepInfos {
                     }
                     return found < 0 ? start : found;
                 }
-                case MarkerPeakSearchType.NextPeakLeft:
-                case MarkerPeakSearchType.NextPeakRight: {
-                    int step = type == MarkerPeakSearchType.NextPeakLeft ? -1 : 1;
+                case MarkerPeakSearchType.LeftPeak:
+                case MarkerPeakSearchType.RightPeak: {
+                    int step = type == MarkerPeakSearchType.LeftPeak ? -1 : 1;
                     for (int i = start + step; i > 0 && i < trace.Length - 1; i += step)
                         if (v(i) > v(i - 1) && v(i) >= v(i + 1)) return i;
                     return start;
@@ -60,12 +60,12 @@ namespace Agilent.SA.Measurements.MarkerDepInfos {
             for (int i = 0; i < trace.Length && !anyActive; i++) anyActive = active(i);
             if (!anyActive) return FindPeakIndex(trace, type, currentIndex);
             switch (type) {
-                case MarkerPeakSearchType.NextPeakLeft: {
+                case MarkerPeakSearchType.LeftPeak: {
                     for (int i = blockStart(start) - 1; i >= 0; i--)
                         if (active(i)) return blockStart(i);
                     return start;
                 }
-                case MarkerPeakSearchType.NextPeakRight: {
+                case MarkerPeakSearchType.RightPeak: {
                     int w = symbolWidth != null && start < symbolWidth.Length ? Math.Max(1, (int)symbolWidth[start]) : 1;
                     for (int i = blockStart(start) + w; i < trace.Length; i++)
                         if (active(i)) return i;

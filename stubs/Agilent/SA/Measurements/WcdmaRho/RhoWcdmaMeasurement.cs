@@ -332,8 +332,8 @@ namespace Agilent.SA.Measurements.WcdmaRho {
         public void MarkerMin(int marker) { Search(marker, MarkerPeakSearchType.MinimumSearch); }
         public void MarkerNextLower(int marker) { Search(marker, MarkerPeakSearchType.NextLower); }
         public void MarkerNextHigher(int marker) { Search(marker, MarkerPeakSearchType.NextHigher); }
-        public void MarkerNextLeft(int marker) { Search(marker, MarkerPeakSearchType.NextPeakLeft); }
-        public void MarkerNextRight(int marker) { Search(marker, MarkerPeakSearchType.NextPeakRight); }
+        public void MarkerNextLeft(int marker) { Search(marker, MarkerPeakSearchType.LeftPeak); }
+        public void MarkerNextRight(int marker) { Search(marker, MarkerPeakSearchType.RightPeak); }
         public void MarkerPkToPk(int marker) { Search(marker, MarkerPeakSearchType.PeakToPeak); }
 
         /// <summary>True once after new results have come in; the view's redraw consumes it.</summary>
