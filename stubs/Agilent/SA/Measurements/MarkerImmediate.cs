@@ -14,9 +14,6 @@ namespace Agilent.SA.Measurements {
                 marker = selected.Value;
             }
             int index = marker - 1;
-            SAListParameter[] traces = handler.ResultTraces;
-            int trace = System.Math.Max(0, System.Math.Min(traces.Length - 1, System.Convert.ToInt32(handler.MarkerTraceDataArray[index].Value) % System.Math.Max(1, traces.Length)));
-            double[] values = ((SAListParameter<double>)traces[trace]).Value.ToArray();
             IDoubleParameter x = data.SafeGet<IDoubleParameterArray>("MarkerAbsX")[index];
             MarkerPeakSearchType kind;
             switch (type) {
@@ -28,17 +25,39 @@ namespace Agilent.SA.Measurements {
                 default: kind = MarkerPeakSearchType.Peak; break;
             }
             handler.MarkerStateDataArray[index].Value = true;
-            x.Value = MarkerPeakSearch.FindPeakIndex(values, kind, (int)System.Math.Round(x.Value));
-            // The marker's position and value as its readout shows them.
+            x.Value = MarkerPeakSearch.FindPeakIndex(Values(index, handler), kind, (int)System.Math.Round(x.Value));
+            Write(index, data, handler);
+        }
+
+        /// <summary>The result list of a marker's trace (the measurement's result list at the trace's value).</summary>
+        private static double[] Values(int index, MarkerDataHandlerTimeDomain handler) {
+            SAListParameter[] traces = handler.ResultTraces;
+            int trace = System.Math.Max(0, System.Math.Min(traces.Length - 1, System.Convert.ToInt32(handler.MarkerTraceDataArray[index].Value) % System.Math.Max(1, traces.Length)));
+            return ((SAListParameter<double>)traces[trace]).Value.ToArray();
+        }
+
+        /// <summary>Writes a marker's (0-based) position and value as its readout shows them: the point of its trace at its x, a
+        /// delta marker's (ReferenceTo another marker) from its reference marker's.</summary>
+        internal static void Write(int index, IDataDictionary data, MarkerDataHandlerTimeDomain handler) {
+            double[] values = Values(index, handler);
+            IDoubleParameterArray absX = data.SafeGet<IDoubleParameterArray>("MarkerAbsX");
             IDoubleParameterArray xValue = data.SafeGet<IDoubleParameterArray>("MarkerXValue"), yValue = data.SafeGet<IDoubleParameterArray>("MarkerYValue");
-            if (xValue != null) xValue[index].Value = x.Value;
-            int at = (int)x.Value;
+            if (xValue != null) xValue[index].Value = absX[index].Value;
+            int at = (int)absX[index].Value;
             var polar = handler as TdEvm.TdscdmaEvmMarkerDataHandler;
-            if (polar != null && trace == polar.PolarTrace && at >= 0 && at < polar.PolarI.Length && at < polar.PolarQ.Length) {
+            if (polar != null && System.Convert.ToInt32(handler.MarkerTraceDataArray[index].Value) == polar.PolarTrace && at >= 0 && at < polar.PolarI.Length && at < polar.PolarQ.Length) {
                 // On the polar points the readout's X and Y are the point's I and Q.
                 if (xValue != null) xValue[index].Value = polar.PolarI[at];
                 if (yValue != null) yValue[index].Value = polar.PolarQ[at];
-            } else if (yValue != null && at >= 0 && at < values.Length) yValue[index].Value = values[at];
+                return;
+            }
+            if (yValue != null && at >= 0 && at < values.Length) yValue[index].Value = values[at];
+            int reference = handler.GetMarkerType(index) == MarkerType.Delta ? data.SafeGet<IIntParameterArray>("ReferenceTo")[index].Value - 1 : -1;
+            if (reference < 0 || reference == index || reference >= absX.Size) return;
+            double[] from = Values(reference, handler);
+            int fromAt = (int)absX[reference].Value;
+            if (xValue != null) xValue[index].Value = at - fromAt;
+            if (yValue != null && at >= 0 && at < values.Length && fromAt >= 0 && fromAt < from.Length) yValue[index].Value = values[at] - from[fromAt];
         }
     }
 }
