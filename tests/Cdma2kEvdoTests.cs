@@ -196,7 +196,8 @@ namespace MeasPresentation.Tests {
             Assert.True(session.Enter("32"));
 
             Assert.Equal(32, session.Measurement.DataDictionary.SafeGet<IIntParameter>("WalshCodeLength").Value);
-            Assert.Equal(32, session.Measurement.DataDictionary.SafeGet<SAListParameterArray<double>>("TraceArray")[0].Value.Length);
+            // While I and Q are apart, the code power trace holds each code's I and Q.
+            Assert.Equal(2 * 32, session.Measurement.DataDictionary.SafeGet<SAListParameterArray<double>>("TraceArray")[0].Value.Length);
         }
 
         [Fact]

@@ -170,5 +170,31 @@ namespace MeasPresentation.Tests {
             Assert.NotEqual(Agilent.SA.Graph.MarkerMode.Off, marker.Mode);
             Assert.Equal(new[] { i[chip], q[chip] }, new[] { marker.X, marker.Y });
         }
+
+        // Delta puts marker 2 where marker 1 stood (the peak); Next Peak moves marker 1 to the next weaker code, and its
+        // readout reads its code and power from marker 2's.
+        [Fact]
+        public void CdpWcdmaDeltaMarkerReadsItsDifferenceFromItsReference() {
+            Session session = new Session("CdpWcdmaViewContainer", true);
+            Assert.True(session.PressHardKey("Marker"));
+            Assert.True(session.PressSoftKey("Normal"));
+            Assert.True(session.PressHardKey("PeakSearch"));
+            Assert.True(session.PressSoftKey("Marker Delta"));
+            Assert.True(session.PressSoftKey("Next Peak"));
+            for (int k = 0; k < 5; k++) { System.Windows.Forms.Application.DoEvents(); session.Container.Redraw(); }
+            System.Windows.Forms.Application.DoEvents();
+
+            IDataDictionary d = session.Measurement.DataDictionary;
+            double[] power = d.SafeGet<SAListParameterArray<double>>("TraceArray")[2].Value;
+            int peak = System.Array.IndexOf(power, System.Linq.Enumerable.Max(power));
+            int next = (int)d.SafeGet<IDoubleParameterArray>("MarkerXIndex")[0].Value;
+            Assert.Equal(peak, d.SafeGet<IDoubleParameterArray>("MarkerXIndex")[1].Value);
+            Assert.True(power[next] < power[peak]);
+            Assert.Equal(next - peak, d.SafeGet<IDoubleParameterArray>("MarkerXPosition")[0].Value);
+            Assert.Equal(power[next] - power[peak], d.SafeGet<IDoubleParameterArray>("MarkerYPosition")[0].Value, 6);
+            var readout = ((Agilent.SA.Measurements.CodeDomainWcdma.CdpWcdmaViewContainer)session.Container).CdpGraph.CodeDomainOvsfGraph.MarkerReadOut;
+            Assert.Equal("ΔMkr1 " + (next - peak) + " code", readout.FirstLineText.FormatedString);
+            Assert.Equal((power[next] - power[peak]).ToString("F2") + "dB", readout.SecondLineText.FormatedString);
+        }
 }
 }

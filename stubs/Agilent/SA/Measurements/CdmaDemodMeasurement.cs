@@ -26,7 +26,7 @@ namespace Agilent.SA.Measurements {
             d["MarkerState"] = new BooleanParameterArray("MarkerState", MarkerCount, false);
             d["MarkerXValue"] = new DoubleParameterArray("MarkerXValue", MarkerCount, 0, -1e12, 1e12);
             d["MarkerYValue"] = new AmplitudeParameterArray("MarkerYValue", MarkerCount, 0, -1e12, 1e12);
-            d["ReferenceTo"] = new IntParameterArray("ReferenceTo", MarkerCount, 1, 1, MarkerCount);
+            d["ReferenceTo"] = NextMarkers("ReferenceTo");
             d["MarkerTypeEnum"] = new EnumParameterArray("MarkerTypeEnum", MarkerCount, typeof(MarkerDepInfos.MarkerType), MarkerDepInfos.MarkerType.Off);
             GpsaParameters.Bool(d, "DirtyMarker", false);
         }
@@ -42,6 +42,46 @@ namespace Agilent.SA.Measurements {
                     for (int k = 0; k < MarkerCount; k++) any |= states[k].Value;
                     ((IBooleanParameter)d["IsAnyMarkerOn"]).Value = any;
                 };
+        }
+
+        /// <summary>A marker array of references that each start at the next marker (the last at the first), as the views number them.</summary>
+        protected static IntParameterArray NextMarkers(string name) {
+            IntParameterArray references = new IntParameterArray(name, MarkerCount, 1, 1, MarkerCount);
+            for (int i = 0; i < MarkerCount; i++) references[i].Value = (i + 1) % MarkerCount + 1;
+            return references;
+        }
+
+        /// <summary>The reference marker (0-based, another marker) of a delta marker; -1 for a marker that reads its own value.</summary>
+        protected int DeltaReference(int marker, string typeName, string referenceName) {
+            IDataDictionary d = DataDictionary;
+            if ((MarkerDepInfos.MarkerType)((IEnumParameterArray)d[typeName])[marker].Value != MarkerDepInfos.MarkerType.Delta) return -1;
+            int reference = ((IIntParameterArray)d[referenceName])[marker].Value - 1;
+            return reference >= 0 && reference < MarkerCount && reference != marker ? reference : -1;
+        }
+
+        /// <summary>
+        /// Has a marker that turns Delta put its reference marker on, on its trace and at its point (the trace index in
+        /// indexName), so the delta reads 0 there until it moves; place(marker) then writes a marker's position and value
+        /// anew, a delta marker's as its difference from its reference. A marker that turns back reads its own value.
+        /// </summary>
+        protected void FollowDeltaMarkers(string typeName, string referenceName, string traceName, string indexName, Action<int> place) {
+            IDataDictionary d = DataDictionary;
+            IEnumParameterArray types = (IEnumParameterArray)d[typeName], traces = (IEnumParameterArray)d[traceName];
+            IDoubleParameterArray index = (IDoubleParameterArray)d[indexName];
+            for (int i = 0; i < MarkerCount; i++) {
+                int marker = i;
+                ((IDataObject)types[i]).AfterValueChanged += (s, e) => {
+                    int reference = DeltaReference(marker, typeName, referenceName);
+                    if (reference >= 0) {
+                        if (!Equals(traces[reference].Value, traces[marker].Value)) traces[reference].Value = traces[marker].Value;
+                        index[reference].Value = index[marker].Value;
+                        if ((MarkerDepInfos.MarkerType)types[reference].Value == MarkerDepInfos.MarkerType.Off) types[reference].Value = MarkerDepInfos.MarkerType.Normal;
+                        ((IBooleanParameterArray)d["MarkerState"])[reference].Value = true;
+                        place(reference);
+                    }
+                    place(marker);
+                };
+            }
         }
 
         /// <summary>The lock that a view holds while it reads the results.</summary>

@@ -46,7 +46,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo {
             d["TraceArray"] = new SAListParameterArray<double>("TraceArray", TraceCount);
             Add("D[]", "MarkerXPosition", "MarkerAbsXPosition", "MarkerXIndex", "MarkerYPosition", "MarkerInSymbol");
             FakeTraces("MarkerTrace", "FakeMarkerTrace");
-            d["MarkerRefTrace"] = new IntParameterArray("MarkerRefTrace", MarkerCount, 1, 1, MarkerCount);
+            d["MarkerRefTrace"] = NextMarkers("MarkerRefTrace");
             Add("B[]", "MarkerState", "ContinuousPeakSearch");
             Add("S", "IHexString", "QHexString");
             Choice("ActiveCodeChannel", RLActiveCodeChan.Auto);
@@ -123,20 +123,38 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo {
                 ((IDataObject)found[i]).AfterValueChanged += (s, e) => MarkerFound(marker);
             }
             FollowAnyMarkerOn();
+            FollowDeltaMarkers("MarkerType", "MarkerRefTrace", "MarkerTrace", "MarkerXIndex", MarkerFound);
         }
 
         /// <summary>
         /// A marker's search found the point at its trace index (MarkerXIndex, in the trace its marker trace names): the
-        /// marker's value is that point and its position that index (the polar marker keeps its own).
+        /// marker's value is that point and its position that index (a code: while I and Q are apart, the code traces hold
+        /// each code's I and Q in turn), a delta marker's both from those of its reference marker (the polar marker keeps
+        /// its own).
         /// </summary>
         private void MarkerFound(int marker) {
             IDataDictionary d = DataDictionary;
+            double x, y, fromX, fromY;
+            if (!Point(marker, out x, out y)) return;
+            int reference = DeltaReference(marker, "MarkerType", "MarkerRefTrace");
+            if (reference >= 0 && Point(reference, out fromX, out fromY)) { x -= fromX; y -= fromY; } else fromX = 0;
+            ((IDoubleParameterArray)d["MarkerYPosition"])[marker].Value = y;
+            ((IDoubleParameterArray)d["MarkerXPosition"])[marker].Value = x;
+            ((IDoubleParameterArray)d["MarkerAbsXPosition"])[marker].Value = x + fromX;
+        }
+
+        /// <summary>The position and value of the point of its trace a marker stands on; false for none (or a polar marker).</summary>
+        private bool Point(int marker, out double x, out double y) {
+            IDataDictionary d = DataDictionary;
+            x = y = 0;
             object trace = ((IEnumParameterArray)d["MarkerTrace"])[marker].Value;
             int index = (int)Math.Round(((IDoubleParameterArray)d["MarkerXIndex"])[marker].Value), t = Convert.ToInt32(trace);
             double[] values = ((SAListParameterArray<double>)d["TraceArray"])[t].Value;
-            if (trace.ToString().Contains("Polar") || values == null || index < 0 || index >= values.Length) return;
-            ((IDoubleParameterArray)d["MarkerYPosition"])[marker].Value = values[index];
-            ((IDoubleParameterArray)d["MarkerAbsXPosition"])[marker].Value = index;
+            if (trace.ToString().Contains("Polar") || values == null || index < 0 || index >= values.Length) return false;
+            bool apart = t <= 1 && !((IBooleanParameter)d["IQCombined"]).Value;
+            y = values[index];
+            x = apart ? index / 2.0 : index;
+            return true;
         }
 
         protected void Set(string name, object value) {
@@ -256,7 +274,8 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo {
                 // With I/Q not combined, the code traces hold each code's I and Q branch in turn, each branch at half the code's power.
                 if (!((IBooleanParameter)DataDictionary["IQCombined"]).Value) {
                     lists[1] = Branches(active, 0);
-                    lists[2] = Branches(cdp, -3.01);
+                    // The code power marker trace holds the points the I/Q graphs draw.
+                    lists[0] = lists[2] = Branches(cdp, -3.01);
                     lists[4] = Branches(level, 0);
                     lists[ErrorTraceIndex] = Branches(cde, -3.01);
                     width = Branches(width, 0);

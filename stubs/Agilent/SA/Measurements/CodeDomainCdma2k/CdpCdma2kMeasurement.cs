@@ -85,15 +85,31 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k {
                 ((IDataObject)((IEnumParameterArray)d["MarkerTraceEnum"])[i]).AfterValueChanged += (s, e) => MarkerFound(marker);
             }
             FollowAnyMarkerOn();
+            FollowDeltaMarkers("MarkerTypeEnum", "ReferenceTo", "MarkerTraceEnum", "MarkerXValue", MarkerFound);
         }
 
         /// <summary>
         /// A marker's search found the point at its trace index (MarkerXValue): the marker's value is that point of its
-        /// trace and its position the code (a mobile's code traces hold each code's I and Q in turn) or the symbol; the
-        /// views draw it at their next results. New results give each marker its value anew.
+        /// trace and its position the code (a mobile's code traces hold each code's I and Q in turn) or the symbol, a delta
+        /// marker's both from those of its reference marker; the views draw it at their next results. New results give
+        /// each marker its value anew.
         /// </summary>
         private void MarkerFound(int marker) {
             IDataDictionary d = DataDictionary;
+            double x, y, fromX, fromY;
+            if (!Point(marker, out x, out y)) return;
+            int reference = DeltaReference(marker, "MarkerTypeEnum", "ReferenceTo");
+            if (reference >= 0 && Point(reference, out fromX, out fromY)) { x -= fromX; y -= fromY; } else fromX = 0;
+            ((IDoubleParameterArray)d["MarkerYValue"])[marker].Value = y;
+            ((IDoubleParameterArray)d["MarkerXPosition"])[marker].Value = x;
+            ((IDoubleParameterArray)d[NameStrings.MarkerAbsXPosition])[marker].Value = x + fromX;
+            _updated = true;
+        }
+
+        /// <summary>The position (code or symbol) and value of the point of its trace a marker stands on; false for none (or a polar marker).</summary>
+        private bool Point(int marker, out double x, out double y) {
+            IDataDictionary d = DataDictionary;
+            x = y = 0;
             int index = (int)Math.Round(((IDoubleParameterArray)d["MarkerXValue"])[marker].Value);
             MarkerTrace trace = (MarkerTrace)((IEnumParameterArray)d["MarkerTraceEnum"])[marker].Value;
             int t;
@@ -102,18 +118,18 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k {
                 case MarkerTrace.Evm: t = 5; break;
                 case MarkerTrace.MagError: t = 6; break;
                 case MarkerTrace.PhaseError: t = 7; break;
-                case MarkerTrace.IqPolar: return;
+                case MarkerTrace.IqPolar: return false;
                 case MarkerTrace.SymbolPower: t = 9; break;
                 case MarkerTrace.SymbolPowerAverage: t = 10; break;
                 default: t = 2; break;
             }
             float[] values = _traces[t].Value;
-            if (values == null || index < 0 || index >= values.Length) return;
+            if (values == null || index < 0 || index >= values.Length) return false;
             bool code = trace == MarkerTrace.CodeDomainPower || trace == MarkerTrace.CodeDomainError;
             bool ms = ((IEnumParameter<Agilent.SA.Types.RadioDevice>)d["Radio Device"]).Value == Agilent.SA.Types.RadioDevice.MS;
-            ((IDoubleParameterArray)d["MarkerYValue"])[marker].Value = values[index];
-            ((IDoubleParameterArray)d[NameStrings.MarkerAbsXPosition])[marker].Value = code && ms ? index / 2.0 : index;
-            _updated = true;
+            y = values[index];
+            x = code && ms ? index / 2.0 : index;
+            return true;
         }
 
         public event MarkerStateFactory.PeakSearchDelegate OnMarkerMax, OnMarkerMin, OnMarkerNextHigher, OnMarkerNextLower,

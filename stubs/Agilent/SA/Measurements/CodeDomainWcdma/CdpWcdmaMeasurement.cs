@@ -87,6 +87,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma {
             d[NameStrings.ContinuousPeakSearch] = new BooleanParameterArray(NameStrings.ContinuousPeakSearch, MarkerCount, false);
             d[NameStrings.FakeMarkerTrace] = new IntParameterArray(NameStrings.FakeMarkerTrace, MarkerCount, TracePlace[(int)MarkerTrace.CDP], 1, 14);
             FollowAnyMarkerOn();
+            FollowDeltaMarkers(NameStrings.MarkerType, NameStrings.MarkerRefTrace, NameStrings.MarkerTrace, NameStrings.MarkerXIndex, m => MoveMarker(m + 1, MarkerIndex(m + 1)));
             Int(d, DisplayNameStrings.CodeSpan + DisplayNameStrings.StartCodeNumber, 0, 0, 511);
             Int(d, DisplayNameStrings.CodeSpan + DisplayNameStrings.StopCodeNumber, 511, 0, 511);
             foreach (string g in new[] { DisplayNameStrings.CodeDomainPower1, DisplayNameStrings.CodeDomainPower2, DisplayNameStrings.CodeDomainPower3, DisplayNameStrings.CodeDomainPower4,
@@ -250,10 +251,13 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma {
 
         private void MoveMarker(int marker, int index) {
             if (index < 0) return;
-            // The marker's value, which its readout shows: the point of its trace it now stands on.
+            // The marker's value, which its readout shows: the point of its trace it now stands on; a delta marker's, its
+            // code and value from those of its reference marker.
             double[] t = MarkerTraceValues(marker);
-            if (index < t.Length) ((IDoubleParameterArray)DataDictionary[NameStrings.MarkerYPosition])[marker - 1].Value = t[index];
-            ((IDoubleParameterArray)DataDictionary[NameStrings.MarkerXPosition])[marker - 1].Value = index;
+            int reference = DeltaReference(marker - 1, NameStrings.MarkerType, NameStrings.MarkerRefTrace), from = reference < 0 ? 0 : MarkerIndex(reference + 1);
+            double[] r = reference < 0 ? null : MarkerTraceValues(reference + 1);
+            if (index < t.Length) ((IDoubleParameterArray)DataDictionary[NameStrings.MarkerYPosition])[marker - 1].Value = t[index] - (r != null && from >= 0 && from < r.Length ? r[from] : 0);
+            ((IDoubleParameterArray)DataDictionary[NameStrings.MarkerXPosition])[marker - 1].Value = index - from;
             ((IDoubleParameterArray)DataDictionary[NameStrings.MarkerXIndex])[marker - 1].Value = index;
             ((IDoubleParameterArray)DataDictionary[NameStrings.MarkerAbsXPosition])[marker - 1].Value = index;
             // The views draw the moved marker and its readout with their next results.

@@ -51,10 +51,37 @@ namespace Agilent.SA.Measurements.TdCdp {
             }
             foreach (string key in new[] { "Display CDE Vector", "Symbol Power Display Vector", "Demod Bits Vector", "Midamble Shift Vector" })
                 d[key] = new SAListParameter<double>(key);
+            // A delta marker's code reads from its reference (either side); each marker's reference starts at the next marker.
+            d["MarkerXValue"] = new DoubleParameterArray("MarkerXValue", MarkerCount, 0, -20000, 20000);
+            var references = (IIntParameterArray)d["ReferenceTo"];
+            var types = (IEnumParameterArray)d["MarkerTypeEnum"];
+            for (int i = 0; i < MarkerCount; i++) {
+                int marker = i, next = (i + 1) % MarkerCount + 1;
+                references[i].Value = next;
+                MarkerDataHandler.SetMarkerReference(i, next);
+                ((IDataObject)types[i]).AfterValueChanged += (s, e) => DeltaChanged(marker);
+            }
             RememberPresets();
             MeasureCodes();
             foreach (string key in new[] { "Cdp Spread Code Len", "Cdp Code Channel", "MeasInterval", "ChipOffset", "Alpha", "IFGain", "Analysis TimeSlot" })
                 ((IDataObject)d[key]).AfterValueChanged += (s, e) => MeasureCodes();
+        }
+
+        /// <summary>A marker that turns Delta puts its reference marker on, on its trace and at its point, so it reads 0 there
+        /// until it moves; one that turns back reads its own value.</summary>
+        private void DeltaChanged(int marker) {
+            IDataDictionary d = DataDictionary;
+            int reference = ((IIntParameterArray)d["ReferenceTo"])[marker].Value - 1;
+            if (MarkerDataHandler.GetMarkerType(marker) == MarkerDepInfos.MarkerType.Delta && reference >= 0 && reference < MarkerCount && reference != marker) {
+                var traces = (IEnumParameterArray)d["MarkerTraceEnum"];
+                if (!Equals(traces[reference].Value, traces[marker].Value)) traces[reference].Value = traces[marker].Value;
+                var x = (IDoubleParameterArray)d["MarkerAbsX"];
+                x[reference].Value = x[marker].Value;
+                if (MarkerDataHandler.GetMarkerType(reference) == MarkerDepInfos.MarkerType.Off) MarkerDataHandler.MarkerTypeDataArray[reference].Value = MarkerDepInfos.MarkerType.Normal;
+                MarkerDataHandler.MarkerStateDataArray[reference].Value = true;
+                MarkerImmediate.Write(reference, d, MarkerDataHandler);
+            }
+            MarkerImmediate.Write(marker, d, MarkerDataHandler);
         }
 
         private static double[] Get(IDataDictionary d, string name) {
