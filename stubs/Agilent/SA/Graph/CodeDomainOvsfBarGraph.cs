@@ -49,27 +49,6 @@ namespace Agilent.SA.Graph {
             Name = "CodeDomainOvsfBarGraph";
             XUnit = YUnit = ""; // codes against relative power: no unit
             ((DisplayBase)this).MarkerReadOut = MarkerReadOut; // one readout, whichever type its handler writes it through
-            // A marker handler may move a marker (its X, Y or mode) without a redraw: the graph redraws once one has moved.
-            _markerWatch.Tick += delegate {
-                if (MarkersNow() != _markersDrawn) Invalidate();
-            };
-        }
-
-        private readonly Timer _markerWatch = new Timer { Interval = 200 };
-        private string _markersDrawn;
-
-        private string MarkersNow() {
-            return string.Join(";", Markers.ConvertAll(m => m.Mode + " " + m.X + " " + m.Y));
-        }
-
-        protected override void OnHandleCreated(System.EventArgs e) {
-            base.OnHandleCreated(e);
-            _markerWatch.Start();
-        }
-
-        protected override void Dispose(bool disposing) {
-            if (disposing) _markerWatch.Dispose();
-            base.Dispose(disposing);
         }
 
         /// <summary>The trace of the bars, one value a code.</summary>
@@ -89,7 +68,6 @@ namespace Agilent.SA.Graph {
         }
 
         protected override void OnPaint(PaintEventArgs e) {
-            _markersDrawn = MarkersNow();
             base.OnPaint(e);
             if (CData.Count > 0 && CData[0].DataAsSet != null) {
                 DrawDataSet(e.Graphics, CData[0]);
