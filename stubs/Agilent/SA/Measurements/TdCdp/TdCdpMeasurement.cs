@@ -53,13 +53,24 @@ namespace Agilent.SA.Measurements.TdCdp {
                 d[key] = new SAListParameter<double>(key);
             // A delta marker's code reads from its reference (either side); each marker's reference starts at the next marker.
             d["MarkerXValue"] = new DoubleParameterArray("MarkerXValue", MarkerCount, 0, -20000, 20000);
+            // A marker's type follows its state: an off marker is Off (the views draw the selected marker's reference unless
+            // it is Off), one turned on Normal.
             var references = (IIntParameterArray)d["ReferenceTo"];
             var types = (IEnumParameterArray)d["MarkerTypeEnum"];
+            var states = (IBooleanParameterArray)d["MarkerState"];
             for (int i = 0; i < MarkerCount; i++) {
                 int marker = i, next = (i + 1) % MarkerCount + 1;
                 references[i].Value = next;
                 MarkerDataHandler.SetMarkerReference(i, next);
-                ((IDataObject)types[i]).AfterValueChanged += (s, e) => DeltaChanged(marker);
+                types[i].Value = MarkerDepInfos.MarkerType.Off;
+                ((IDataObject)types[i]).AfterValueChanged += (s, e) => {
+                    if (MarkerDataHandler.GetMarkerType(marker) == MarkerDepInfos.MarkerType.Off) states[marker].Value = false;
+                    DeltaChanged(marker);
+                };
+                ((IDataObject)states[i]).AfterValueChanged += (s, e) => {
+                    if (states[marker].Value != (MarkerDataHandler.GetMarkerType(marker) != MarkerDepInfos.MarkerType.Off))
+                        types[marker].Value = states[marker].Value ? MarkerDepInfos.MarkerType.Normal : MarkerDepInfos.MarkerType.Off;
+                };
             }
             RememberPresets();
             MeasureCodes();
