@@ -277,5 +277,38 @@ namespace MeasPresentation.Tests {
             var graph = ((CodeDomain.CdpCdma2kViewContainer)session.Container).ViewCdpAndMetricsDownlink.CdpGraph.CodeDomainOvsfGraph;
             Assert.Equal(next + 0.5, graph.Markers[0].X);
         }
-    }
+    
+        // On the rho I/Q Error view, Peak Search puts marker 1 (on the EVM trace) at the chip of the largest EVM, with that EVM as
+        // its value; Next Peak at the next smaller.
+        [Fact]
+        public void RhoEvmPeakSearchThenNextPeakPutMarkerOneOnTheLargestEvms() {
+            Session session = new Session("RhoCdma2kViewContainer", true);
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("I/Q Error"));
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Properties"));
+            Assert.True(session.PressSoftKey("Marker Trace"));
+            Assert.True(session.PressSoftKey("EVM"));
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            Settle(session);
+
+            var d = session.Measurement.DataDictionary;
+            float[] evm = d.SafeGet<SAListParameter<float>>("EVM Vector").Value;
+            var x = d.SafeGet<IDoubleParameterArray>(CodeDomain.NameStrings.MarkerAbsXPosition)[0];
+            var y = d.SafeGet<IDoubleParameterArray>("MarkerYValue")[0];
+            int largest = Array.IndexOf(evm, evm.Max());
+            Assert.Equal(largest, x.Value);
+            Assert.Equal(evm[largest], y.Value, 3);
+            var graph = ((Cdma2kRho.RhoCdma2kViewContainer)session.Container).ViewIqError.EvmResultControl.EvmTimeDomainGraph;
+            Assert.Equal(largest, graph.Markers[0].X);
+
+            Assert.True(session.PressSoftKey("Next Peak"));
+            Settle(session);
+            int next = Enumerable.Range(0, evm.Length).Where(i => evm[i] < evm[largest]).OrderByDescending(i => evm[i]).First();
+            Assert.Equal(next, x.Value);
+            Assert.Equal(evm[next], y.Value, 3);
+        }
+}
 }

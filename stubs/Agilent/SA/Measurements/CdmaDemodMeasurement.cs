@@ -84,6 +84,36 @@ namespace Agilent.SA.Measurements {
             }
         }
 
+        /// <summary>
+        /// Has each marker's search (the point of its trace it writes into indexName) give the marker its value (yName) and
+        /// position (xName as its readout reads them, absName where its graph places it), read from the list points(marker)
+        /// gives (null for a trace whose handler places its marker itself, as the polar one), a delta marker's less those of
+        /// its reference marker; a marker that turns Delta puts its reference on at its point. The returned action places a
+        /// marker (0-based) anew, as new results call for.
+        /// </summary>
+        protected Action<int> FollowMarkerPoints(string indexName, string xName, string absName, string yName, Func<int, double[]> points) {
+            IDataDictionary d = DataDictionary;
+            IDoubleParameterArray index = (IDoubleParameterArray)d[indexName], xs = (IDoubleParameterArray)d[xName], abs = (IDoubleParameterArray)d[absName], ys = (IDoubleParameterArray)d[yName];
+            Action<int> place = m => {
+                double[] t = points(m);
+                int at = (int)Math.Round(index[m].Value), reference = DeltaReference(m, "MarkerTypeEnum", "ReferenceTo");
+                if (t == null || at < 0 || at >= t.Length) return;
+                double x = at, y = t[at];
+                double[] r = reference < 0 ? null : points(reference);
+                int from = reference < 0 ? -1 : (int)Math.Round(index[reference].Value);
+                if (r != null && from >= 0 && from < r.Length) { x -= from; y -= r[from]; }
+                ys[m].Value = y;
+                xs[m].Value = x;
+                abs[m].Value = at;
+            };
+            for (int i = 0; i < MarkerCount; i++) {
+                int marker = i;
+                ((IDataObject)index[i]).AfterValueChanged += (s, e) => place(marker);
+            }
+            FollowDeltaMarkers("MarkerTypeEnum", "ReferenceTo", "MarkerTraceEnum", indexName, place);
+            return place;
+        }
+
         /// <summary>The lock that a view holds while it reads the results.</summary>
         public object SyncRoot { get { return DisplaySyncRoot; } }
 

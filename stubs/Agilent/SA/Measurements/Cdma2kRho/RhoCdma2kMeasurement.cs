@@ -40,7 +40,7 @@ namespace Agilent.SA.Measurements.Cdma2kRho {
             GpsaParameters.Freq(d, "Chip Rate", 1.2288e6, 1e6, 1.5e6);
             Add("B[]", "ContinuousPeakSearch");
             Add("D[]", "MarkerChip", "MarkerXPosition", CodeDomainCdma2k.NameStrings.MarkerAbsXPosition);
-            d[CodeDomainCdma2k.NameStrings.FakeMarkerTrace] = new IntParameterArray(CodeDomainCdma2k.NameStrings.FakeMarkerTrace, MarkerCount, 1, 1, 8);
+            d[CodeDomainCdma2k.NameStrings.FakeMarkerTrace] = new IntParameterArray(CodeDomainCdma2k.NameStrings.FakeMarkerTrace, MarkerCount, Places[0] + 1, 1, Places.Length + 4);
             Choice("Average Mode", ExpRepeatParameter.ExpRepeat.Repeat);
             Choice("Radio Config", RadioConfig.CDMA2000);
             Choice("Spectrum Inversion", SpectrumType.Normal);
@@ -62,13 +62,35 @@ namespace Agilent.SA.Measurements.Cdma2kRho {
             _channels = Trace("Power Timing Phase Results Vector");
             foreach (string n in new[] { "I Polar Vector", "Q Polar Vector", "I Full Polar Vector", "Q Full Polar Vector" })
                 d[n] = new ListParameter(n, typeof(float), null);
-            _traces = new SAListParameterArray<float>("MEAS/READ/FETC Results", 8);
+            _traces = new SAListParameterArray<float>("MEAS/READ/FETC Results", 12);
             d["MEAS/READ/FETC Results"] = _traces;
             RememberPresets();
             foreach (string n in new[] { "ChipOffset", "IqChips", "PN Offset", "Alpha", "Multi Channel Estimator", "Center Frequency",
                 "RMS EVM Limit", "Peak EVM Limit", "Phase Error Limit", "Rho (Composite) Limit", "Timing Error Limit", "Peak CDE Limit", "Radio Device", "ViewSwitch" })
                 ((IDataObject)d[n]).AfterValueChanged += (s, e) => Compute();
             Compute();
+            // A marker's search gives it the point of its trace's list of results; its FakeMarkerTrace names that list (from 1).
+            IEnumParameterArray traces = (IEnumParameterArray)d["MarkerTraceEnum"];
+            IIntParameterArray fake = (IIntParameterArray)d[CodeDomainCdma2k.NameStrings.FakeMarkerTrace];
+            for (int i = 0; i < MarkerCount; i++) {
+                int marker = i;
+                ((IDataObject)traces[i]).AfterValueChanged += (s, e) => fake[marker].Value = Places[Convert.ToInt32(traces[marker].Value)] + 1;
+            }
+            _placeMarker = FollowMarkerPoints("MarkerXValue", "MarkerXPosition", CodeDomainCdma2k.NameStrings.MarkerAbsXPosition, "MarkerYValue", MarkerPoints);
+            FollowAnyMarkerOn();
+        }
+
+        /// <summary>The place in the list of results of each marker trace's points (by MarkerTrace): I/Q, magnitude, phase and EVM error,
+        /// code domain power, EVM and peak CDE by slot, frequency error.</summary>
+        private static readonly int[] Places = { 5, 3, 4, 2, 8, 9, 10, 11 };
+
+        private readonly Action<int> _placeMarker;
+
+        /// <summary>The results a marker's trace holds, none for the polar trace (its handler places that marker at a chip).</summary>
+        private double[] MarkerPoints(int marker) {
+            MarkerTrace trace = (MarkerTrace)((IEnumParameterArray)DataDictionary["MarkerTraceEnum"])[marker].Value;
+            float[] points = trace == MarkerTrace.IqTrace ? null : _traces[Places[(int)trace]].Value;
+            return points == null ? null : Array.ConvertAll(points, v => (double)v);
         }
 
         public event MarkerStateFactory.PeakSearchDelegate OnMarkerMax, OnMarkerMin, OnMarkerNextHigher, OnMarkerNextLower,
@@ -187,10 +209,13 @@ namespace Agilent.SA.Measurements.Cdma2kRho {
                 };
                 ((IDataObject)_passFailList).Value = verdicts;
                 Set("Pass/Fail", Array.IndexOf(verdicts, 1f) >= 0);
+                // The polar graph's points first, then each marker trace's at its place.
                 ((IDataObject)_traces[(int)MarkerTrace.IqTrace]).Value = iq;
-                ((IDataObject)_traces[(int)MarkerTrace.MagErrorTrace]).Value = mag;
-                ((IDataObject)_traces[(int)MarkerTrace.PhaseErrorTrace]).Value = phase;
-                ((IDataObject)_traces[(int)MarkerTrace.EvmTrace]).Value = evm;
+                ((IDataObject)_traces[Places[(int)MarkerTrace.IqTrace]]).Value = iq;
+                ((IDataObject)_traces[Places[(int)MarkerTrace.MagErrorTrace]]).Value = mag;
+                ((IDataObject)_traces[Places[(int)MarkerTrace.PhaseErrorTrace]]).Value = phase;
+                ((IDataObject)_traces[Places[(int)MarkerTrace.EvmTrace]]).Value = evm;
+                for (int m = 0; _placeMarker != null && m < MarkerCount; m++) _placeMarker(m);
                 _readyAt = DateTime.UtcNow + CaptureTime;
                 _updated = true;
             }

@@ -96,6 +96,17 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev {
                 ((IDataObject)d[n]).AfterValueChanged += (s, e) => Compute();
             ((IDataObject)d["RLRhoCdma1xev_Meas_Pilot/RRI Chan"]).Value = OnOffValue.On;
             Compute();
+            // A marker's search gives it the point of its trace's list of results (at its marker trace's place).
+            _placeMarker = FollowMarkerPoints("MarkerXPosition", "MarkerXValue", "MarkerAbsX", "MarkerYValue", MarkerPoints);
+            FollowAnyMarkerOn();
+        }
+
+        private readonly Action<int> _placeMarker;
+
+        /// <summary>The results a marker's trace holds, none for the polar trace (its handler places that marker at a symbol).</summary>
+        private double[] MarkerPoints(int marker) {
+            MarkerTrace trace = (MarkerTrace)((IEnumParameterArray)DataDictionary["MarkerTraceEnum"])[marker].Value;
+            return trace == MarkerTrace.PolrTrace ? null : (double[])((SAListParameterArray<double>)DataDictionary["MeasReadFetchResults"])[(int)trace].Value;
         }
 
         public event MarkerStateFactory.PeakSearchDelegate OnMarkerMax, OnMarkerMin, OnMarkerNextHigher, OnMarkerNextLower,
@@ -260,6 +271,8 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev {
                 ((IDataObject)traces[(int)MarkerTrace.MagErrTrace]).Value = Array.ConvertAll(mag, v => (double)v);
                 ((IDataObject)traces[(int)MarkerTrace.PhaseErrTrace]).Value = Array.ConvertAll(phase, v => (double)v);
                 ((IDataObject)traces[(int)MarkerTrace.CdpOvsfTrace]).Value = Array.ConvertAll(cdp, v => (double)v);
+                // New results give each marker its value anew.
+                for (int m = 0; _placeMarker != null && m < MarkerCount; m++) _placeMarker(m);
             }
         }
     }

@@ -100,6 +100,17 @@ namespace Agilent.SA.Measurements.RhoCdma1xev {
                 "RhoCdma1xev_Meas_Rho Overall", "RhoCdma1xev_Meas_MacPosition" })
                 ((IDataObject)d[n]).AfterValueChanged += (s, e) => Compute();
             Compute();
+            // A marker's search gives it the point of its trace's list of results (at its marker trace's place).
+            _placeMarker = FollowMarkerPoints("MarkerXPosition", "MarkerXValue", "MarkerAbsX", "MarkerYValue", MarkerPoints);
+            FollowAnyMarkerOn();
+        }
+
+        private readonly Action<int> _placeMarker;
+
+        /// <summary>The results a marker's trace holds, none for the polar trace (its handler places that marker at a symbol).</summary>
+        private double[] MarkerPoints(int marker) {
+            MarkerTrace trace = (MarkerTrace)((IEnumParameterArray)DataDictionary["MarkerTraceEnum"])[marker].Value;
+            return trace == MarkerTrace.IqMeasuredPolar ? null : (double[])((SAListParameterArray<double>)DataDictionary["MeasReadFetchResults"])[(int)trace].Value;
         }
 
         public event MarkerStateFactory.PeakSearchDelegate OnMarkerMax, OnMarkerMin, OnMarkerNextHigher, OnMarkerNextLower,
@@ -253,6 +264,8 @@ namespace Agilent.SA.Measurements.RhoCdma1xev {
                 ((IDataObject)traces[(int)MarkerTrace.CodeDomainPower]).Value = Array.ConvertAll(cdp, v => (double)v);
                 ((IDataObject)traces[(int)MarkerTrace.IQWaveform]).Value = Array.ConvertAll(iq, v => (double)v);
                 ((IDataObject)traces[(int)MarkerTrace.ChipPower]).Value = Array.ConvertAll(chipPower, v => (double)v);
+                // New results give each marker its value anew.
+                for (int m = 0; _placeMarker != null && m < MarkerCount; m++) _placeMarker(m);
             }
         }
     }
