@@ -27,6 +27,8 @@ namespace Agilent.SA.Spectrum {
             PkThreshLine = new HorizDisplayLine("Threshold") { LineColor = Color.Cyan };
             HDisplayLines.Add(TrigLevelLine);
             HDisplayLines.Add(PkThreshLine);
+            // A marker level its handler gives as a number reads in the graph's Y unit.
+            MarkerReadOut.SecondLineText.UnitOf = () => YUnit;
         }
 
         /// <summary>The video trigger level and the peak threshold, drawn across the graph when visible.</summary>
