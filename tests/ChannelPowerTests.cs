@@ -526,5 +526,29 @@ namespace MeasPresentation.Tests {
             Assert.Equal(((IParameter)((IDoubleParameterArray)session.Measurement.DataDictionary["MarkerXValue"])[0]).FormattedValue, graph.MarkerReadOut.FirstLineText.FormatedString);
             Assert.StartsWith(trace[peak].ToString("0.00", System.Globalization.CultureInfo.InvariantCulture), graph.MarkerReadOut.SecondLineText.FormatedString);
         }
+
+        // CMMB channel power: after Marker > Normal and Peak Search, Delta leaves its reference on the peak and reads from
+        // it; a delta entered moves marker 1 that far along the spectrum, its readout the distance and level difference.
+        [Fact]
+        public void CmmbChpDeltaMarkerReadsFromItsReferenceOnThePeak() {
+            Session session = new Session("CMMBChpViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Delta"));
+            Assert.True(session.Enter("1 MHz"));
+            session.Container.Redraw();
+
+            var graph = Descendants(session.Container).OfType<Agilent.SA.Graph.ChannelPower.ChpGraph>().First(g => g.Markers[0].Mode != Agilent.SA.Graph.MarkerMode.NoMarker);
+            float[] trace = ((SAListParameterArray<float>)session.Measurement.DataDictionary["ResultTraceArray"])[0].Value;
+            double step = (graph.XStop - graph.XStart) / (trace.Length - 1);
+            int peak = System.Array.IndexOf(trace, trace.Max()), moved = (int)System.Math.Round((graph.Markers[0].X - graph.XStart) / step);
+            Assert.Equal(graph.XStart + peak * step, graph.Markers[1].X, 0);
+            Assert.InRange(graph.Markers[0].X - graph.Markers[1].X, 1e6 - step, 1e6 + step);
+            Assert.Equal(trace[moved], graph.Markers[0].Y, 3);
+            Assert.Equal("\u0394Mkr1 1.000MHz", graph.MarkerReadOut.FirstLineText.FormatedString);
+            Assert.Equal(trace[moved] - trace[peak], ((IDoubleParameterArray)session.Measurement.DataDictionary["MarkerYValue"])[0].Value, 3);
+        }
     }
 }

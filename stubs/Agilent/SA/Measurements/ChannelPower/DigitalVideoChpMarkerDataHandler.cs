@@ -38,12 +38,23 @@ namespace Agilent.SA.Measurements.ChannelPower {
             return (int)Array("ReferenceTo")[marker].Value;
         }
 
+        /// <summary>The frequency the marker stands at: a delta marker's X value is its distance from its reference's.</summary>
         public double GetMarkerAbsXPosition(int marker) {
+            return GetMarkerXData(marker) + (IsDelta(marker) ? GetMarkerXData(Reference(marker)) : 0);
+        }
+
+        /// <summary>The marker's X value as its readout shows it (a delta marker's distance from its reference).</summary>
+        public double GetMarkerXData(int marker) {
             return (double)Array("MarkerXValue")[marker].Value;
         }
 
-        public double GetMarkerXData(int marker) {
-            return GetMarkerAbsXPosition(marker);
+        private int Reference(int marker) { return Math.Max(0, Math.Min(MARKER_NUM - 1, GetMarkerReference(marker) - 1)); }
+
+        private bool IsDelta(int marker) { return GetMarkerType(marker) == MarkerType.DeltaType && Reference(marker) != marker; }
+
+        // Puts the marker at frequency f: a delta marker's X value is taken from its reference's.
+        private void MoveTo(int marker, double f) {
+            Array("MarkerXValue")[marker].Value = f - (IsDelta(marker) ? GetMarkerXData(Reference(marker)) : 0);
         }
 
         /// <summary>The level of the marker's trace under the marker.</summary>
@@ -58,8 +69,8 @@ namespace Agilent.SA.Measurements.ChannelPower {
         /// <summary>The marker's reading: its level, or for a delta marker its level less its reference's.</summary>
         public double GetMarkerYList(int marker) {
             double y = GetMarkerAbsYValue(marker);
-            if (GetMarkerType(marker) == MarkerType.DeltaType)
-                y -= GetMarkerAbsYValue(Math.Max(0, Math.Min(MARKER_NUM - 1, GetMarkerReference(marker) - 1)));
+            if (IsDelta(marker))
+                y -= GetMarkerAbsYValue(Reference(marker));
             ((IAmplitudeParameterArray)Array("MarkerYValue"))[marker].Value = y;
             return y;
         }
@@ -68,7 +79,7 @@ namespace Agilent.SA.Measurements.ChannelPower {
         public void InitializeXArrayFromMarkerTrace(int marker) {
             double start, step;
             float[] trace = _meas.MarkerTrace(GetMarkerTrace(marker), out start, out step);
-            Array("MarkerXValue")[marker].Value = start + step * (trace.Length / 2);
+            MoveTo(marker, start + step * (trace.Length / 2));
         }
 
         /// <summary>Moves marker number (from 1) to the highest point of its trace.</summary>
@@ -80,7 +91,7 @@ namespace Agilent.SA.Measurements.ChannelPower {
             int peak = 0;
             for (int i = 1; i < trace.Length; i++) if (trace[i] > trace[peak]) peak = i;
             Array("MarkerState")[marker].Value = true;
-            Array("MarkerXValue")[marker].Value = start + step * peak;
+            MoveTo(marker, start + step * peak);
         }
     }
 }
