@@ -598,5 +598,129 @@ namespace MeasPresentation.Tests {
                 foreach (System.Windows.Forms.Control d in Descendants(child))
                     yield return d;
         }
+
+        // Spurious: Marker > Delta after a peak search leaves marker 2 on the peak as its reference; Next Peak then moves
+        // marker 1 to a lower peak, read in dB from the reference.
+        [Fact]
+        public void SpurMarkerDeltaThenNextPeakReadsFromTheReferenceOnThePeak() {
+            Session session = new Session("SpuriousEmissionViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Delta"));
+            session.PressHardKey("PeakSearch");
+            Assert.True(session.PressSoftKey("Next Peak"));
+            session.Container.Redraw();
+
+            Agilent.SA.Graph.SpuriousEmissionGraph graph = Descendants(session.Container).OfType<Agilent.SA.Measurements.SpuriousEmission.SpuriousEmissionGraphResultControl>().Single().m_spuriousEmissionGraph;
+            double peak = graph.Traces[0].Data.Max();
+            Assert.Equal(Agilent.SA.Graph.MarkerMode.Ref, graph.Markers[0].Mode);
+            Assert.Equal(peak, graph.Markers[1].Y, 3);
+            Assert.True(graph.Markers[0].Y < peak);
+            IAmplitudeParameter y = ((IAmplitudeParameterArray)session.Measurement.DataDictionary["MarkerYValue"])[0];
+            Assert.Equal(graph.Markers[0].Y - peak, y.Value, 3);
+            Assert.EndsWith(" dB", graph.MarkerReadOut.SecondLineText.FormatedString);
+        }
+
+        // SEM (no peak search in its menu): Marker > Normal puts marker 1 on the spectrum, and the readout gives its
+        // frequency and the level of the trace there.
+        [Fact]
+        public void SemMarkerReadoutGivesTheLevelWhereTheMarkerStands() {
+            Session session = new Session("SemMeasurementViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.Container.Redraw();
+
+            Agilent.SA.Spectrum.SemGraph graph = Descendants(session.Container).OfType<Agilent.SA.Spectrum.SemGraph>().Single();
+            Agilent.SA.Graph.GraphMarker marker = graph.Markers[0];
+            double[] trace = graph.Traces[0].Data;
+            int point = (int)System.Math.Round((marker.X - graph.XStart) / (graph.XStop - graph.XStart) * (trace.Length - 1));
+            Assert.Equal(trace[point], marker.Y, 3);
+            Assert.Equal(marker.X, graph.MarkerReadOut.FirstLineText.Value);
+            Assert.Equal(trace[point].ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " dBm", graph.MarkerReadOut.SecondLineText.FormatedString);
+        }
+
+        // CCDF: Marker > Normal, then Delta, leaves marker 2 where marker 1 stood; a delta entered moves marker 1 that
+        // far along the curve, its readout the distance and the probabilities' difference.
+        [Fact]
+        public void CcdfDeltaMarkerReadsFromItsReference() {
+            Session session = new Session("CcdfViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            Assert.True(session.Enter("2"));
+            Assert.True(session.PressSoftKey("Delta"));
+            Assert.True(session.Enter("3"));
+            session.Container.Redraw();
+
+            Agilent.SA.Graph.CcdfGraph graph = Descendants(session.Container).OfType<Agilent.SA.Graph.CcdfGraph>().Single();
+            Assert.Equal(2, graph.Markers[1].X, 3);
+            Assert.Equal(5, graph.Markers[0].X, 3);
+            Assert.Equal(3, graph.MarkerReadOut.FirstLineText.Value, 3);
+            double y = ((IDoubleParameterArray)session.Measurement.DataDictionary["MarkerYValue"])[0].Value;
+            Assert.Equal(graph.Markers[0].Y - graph.Markers[1].Y, y, 3);
+            Assert.True(y < 0);
+        }
+
+        // Transmit spurious: Marker > Normal, Peak Search, then Delta: marker 2 stays on the peak as the reference and a
+        // delta entered reads the distance and the level difference, in dB.
+        [Fact]
+        public void TxSpurDeltaMarkerReadsFromItsReferenceInDb() {
+            Session session = new Session("TxSpurViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Delta"));
+            Assert.True(session.Enter("-1 MHz"));
+            session.Container.Redraw();
+
+            Agilent.SA.Spectrum.SpectralGraph graph = Descendants(session.Container).OfType<Agilent.SA.Spectrum.SpectralGraph>().Single(g => g.Markers[0].Mode != Agilent.SA.Graph.MarkerMode.Off);
+            Assert.Equal(Agilent.SA.Graph.MarkerMode.Reference, graph.Markers[0].Mode);
+            double step = (graph.XStop - graph.XStart) / (Agilent.SA.Measurements.TxSpur.TxSpurMeasurement.Points - 1);
+            Assert.InRange(graph.Markers[0].X - graph.Markers[1].X, -1e6 - step, -1e6 + step);
+            Assert.Equal(graph.Markers[0].X - graph.Markers[1].X, graph.MarkerReadOut.FirstLineText.Value, 0);
+            double delta = graph.Markers[0].Y - graph.Markers[1].Y;
+            Assert.True(delta < 0);
+            string readout = graph.MarkerReadOut.SecondLineText.FormatedString;
+            Assert.EndsWith("dB", readout);
+            Assert.Equal(delta, double.Parse(readout.Substring(0, readout.Length - 2), System.Globalization.CultureInfo.InvariantCulture), 2);
+        }
+
+        // Spectral flatness: Delta after a peak search turns on marker 2 on the peak carrier as the reference, and reads 0.
+        [Fact]
+        public void SpectralFlatDeltaPutsItsReferenceWhereTheMarkerStands() {
+            Session session = new Session("SpectralFlatViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Delta"));
+            session.Container.Redraw();
+
+            var graph = Descendants(session.Container).OfType<Agilent.SA.Graph.IqErrorVsSymbolGraph>().Single(g => g.Markers[0].Mode == Agilent.SA.Graph.MarkerMode.Delta);
+            Assert.NotEqual(Agilent.SA.Graph.MarkerMode.Off, graph.Markers[1].Mode);
+            Assert.Equal(graph.Markers[0].X, graph.Markers[1].X);
+            Assert.Equal(graph.Markers[0].Y, graph.Markers[1].Y);
+            Assert.Equal("0.00000 dB", graph.MarkerReadOut.SecondLineText.FormatedString);
+        }
+
+        // APD: Marker > Normal, then Peak Search, puts marker 1 where the curve is highest; its readout gives the
+        // probability of exceeding the marker's level there.
+        [Fact]
+        public void ApdMarkerReadoutGivesTheProbabilityAtItsLevel() {
+            Session session = new Session("ApdViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            session.Container.Redraw();
+
+            Agilent.SA.Measurements.Apd.ApdMeasurement apd = (Agilent.SA.Measurements.Apd.ApdMeasurement)session.Measurement;
+            double x = ((IDoubleParameterArray)apd.DataDictionary["MarkerXValue"])[0].Value;
+            Agilent.SA.Measurements.Apd.ApdGraph graph = Descendants(session.Container).OfType<Agilent.SA.Measurements.Apd.ApdGraph>().Single();
+            Assert.Equal(apd.Exceeding(x), graph.Markers[0].Y, 6);
+            Assert.Equal(apd.Exceeding(x).ToString("0.00000000", System.Globalization.CultureInfo.InvariantCulture), graph.MarkerReadOut.SecondLineText.FormatedString);
+        }
+
     }
 }

@@ -83,12 +83,13 @@ namespace Agilent.SA.Graph {
             }
         }
 
-        // The selected marker's readout (its x, then the probability the screen formats), at the graph's top right while it is on.
+        // The selected marker's readout (its x, then the probability the screen formats; a delta marker's from its reference),
+        // at the graph's top right while it is on.
         protected override void UpdateMarkerText(Graphics g) {
             int selected = SelectedMarker is int ? (int)SelectedMarker : 1;
             if (!AnnotationOn || selected < 1 || selected > Markers.Count || Markers[selected - 1].Mode == MarkerMode.Off) return;
             TextDisplay y = MarkerReadOut.SecondLineText;
-            string text = "Mkr" + selected + " " + MarkerReadOut.FirstLineText.Text + "  " + (y.UseExternalFormat ? y.FormatedString : y.Text);
+            string text = (Markers[selected - 1].Mode == MarkerMode.Delta ? "\u0394Mkr" : "Mkr") + selected + " " + MarkerReadOut.FirstLineText.Text + "  " + (y.UseExternalFormat ? y.FormatedString : y.Text);
             using (Brush b = new SolidBrush(Color.White))
                 g.DrawString(text, Font, b, Graticule.DrawArea.Right - g.MeasureString(text, Font).Width, 2);
         }

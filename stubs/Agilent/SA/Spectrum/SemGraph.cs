@@ -41,5 +41,16 @@ namespace Agilent.SA.Spectrum {
         /// <summary>Takes in the annotation settings changed since the last draw.</summary>
         public void UpdateConfig() { RequestRedraw(); }
         public bool TitleTextVisible { get; set; }
+
+        // The selected marker's readout at the top right of the grid, while a marker is on: its frequency and the level
+        // its handler wrote.
+        protected override void OnDrawAfterData(Agilent.SA.Graph.DrawEngine.DrawTraceEventArgs e) {
+            base.OnDrawAfterData(e);
+            if (!AnnotationOn || !Markers.Exists(m => m.Mode != MarkerMode.Off)) return;
+            string readout = "Mkr" + SelectedMarker + " " + Keysight.SA.Data.UnitFormat.Format(MarkerReadOut.FirstLineText.Value, "Hz") + " " + MarkerReadOut.SecondLineText.FormatedString;
+            System.Drawing.Rectangle r = Graticule.DrawArea;
+            using (System.Drawing.Brush b = new System.Drawing.SolidBrush(System.Drawing.Color.White))
+                e.Graphics.DrawString(readout, Font, b, System.Math.Max(0, r.Right - e.Graphics.MeasureString(readout, Font).Width), 2);
+        }
     }
 }

@@ -109,6 +109,12 @@ namespace Agilent.SA.Measurements.Apd {
             GpsaParameters.Bool(d, "DirtyMarker", false);
             GpsaParameters.Bool(d, "CoupleMarkers", false);
             MarkerDataHandler = new MarkerDataHandler(d, (trace, x) => Exceeding(x));
+            // Each marker's value (MarkerYValue, which the readout shows) is the probability of exceeding its level.
+            for (int i = 0; i < MarkerCount; i++) {
+                int m = i;
+                ((IDoubleParameterArray)d["MarkerXValue"])[m].AfterValueChanged += (s, e) => MarkerValue(m);
+                ((IBooleanParameterArray)d["MarkerState"])[m].AfterValueChanged += (s, e) => MarkerValue(m);
+            }
             LimitHandler = new ApdLimitHandler();
             // The limit table editor shows while it is on: the view follows its state.
             ((IBooleanParameter)d["LimitsTableEditorState"]).AfterValueChanged += (s, e) =>
@@ -120,6 +126,10 @@ namespace Agilent.SA.Measurements.Apd {
             foreach (string n in new[] { "LimitDisplay", "APD Method", "Dist Level At Prblty", "Prblty At Dist Level" })
                 foreach (IDataObject p in (System.Collections.IEnumerable)d[n]) p.AfterValueChanged += (s, e) => Compute();
             Compute();
+        }
+
+        private void MarkerValue(int marker) {
+            ((IDoubleParameterArray)DataDictionary["MarkerYValue"])[marker].Value = MarkerDataHandler.GetMarkerAbsYPosition(marker);
         }
 
         public object SyncRoot { get { return _syncRoot; } }
@@ -175,6 +185,7 @@ namespace Agilent.SA.Measurements.Apd {
                 ((IAmplitudeParameter)d["Stop Frequency"]).Value = MarkerDataHandler.XStop = x[TRACE_SIZE - 1];
                 _traces[0].Value = y.ToArray();
                 _traces[1].Value = y.ToArray();
+                for (int i = 0; MarkerDataHandler != null && i < MarkerCount; i++) MarkerValue(i);
                 bool test = ((IBooleanParameter)d["LimitTest"]).Value;
                 IBooleanParameterArray on = (IBooleanParameterArray)d["LimitDisplay"];
                 IEnumParameterArray method = (IEnumParameterArray)d["APD Method"];

@@ -47,7 +47,8 @@ namespace Agilent.SA.Measurements.Ccdf {
                 GpsaParameters.Double(d, n, double.NaN, -1000, 1000);
             // Markers on the CCDF traces: x in dB above the average power, y the probability in percent.
             d["MarkerState"] = new BooleanParameterArray("MarkerState", MarkerCount, false);
-            d["MarkerXValue"] = new DoubleParameterArray("MarkerXValue", MarkerCount, 0, 0, 50);
+            // (a delta marker's from its reference marker's, either side)
+            d["MarkerXValue"] = new DoubleParameterArray("MarkerXValue", MarkerCount, 0, -50, 50);
             d["MarkerXPosition"] = new DoubleParameterArray("MarkerXPosition", MarkerCount, 0, 0, Points);
             d["MarkerYValue"] = new AmplitudeParameterArray("MarkerYValue", MarkerCount, 0, -1000, 1000);
             // a probability, written with no unit (the screen adds its percent sign).
@@ -56,7 +57,14 @@ namespace Agilent.SA.Measurements.Ccdf {
             d["MarkerTypeEnum"] = new EnumParameterArray("MarkerTypeEnum", MarkerCount, typeof(MarkerDepInfos.MarkerType), MarkerDepInfos.MarkerType.Off);
             d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", MarkerCount, typeof(MarkerTrace), MarkerTrace.Measured);
             GpsaParameters.Int(d, "SelectedMarker", 1, 1, MarkerCount);
-            MarkerDataHandler = new MarkerDataHandlerBase(MarkerCount, d);
+            MarkerDataHandler = new CcdfMarkerDataHandler(MarkerCount, d, (i, x) => {
+                double[] trace = _traces[(int)(MarkerTrace)((IEnumParameterArray)d["MarkerTraceEnum"])[i].Value - 1].Value.ToArray();
+                return trace.Length == 0 ? double.NaN : trace[Point(x, trace.Length)];
+            });
+            for (int i = 0; i < MarkerCount; i++) {
+                int m = i;
+                ((IDataObject)((IParameterArray)d["MarkerTypeEnum"])[m]).AfterValueChanged += (s, e) => OnMarkerTypeChanged(m);
+            }
             // A marker reads its trace at its x: whenever it is turned on, moved or put on another trace.
             foreach (string n in new[] { "MarkerState", "MarkerXValue", "MarkerTraceEnum" })
                 foreach (object p in (System.Collections.IEnumerable)d[n])
@@ -103,7 +111,30 @@ namespace Agilent.SA.Measurements.Ccdf {
         public object SyncRoot { get { return _syncRoot; } }
         /// <summary>Set when new results are there to draw; the view clears it.</summary>
         public bool ResultsUpdated { get; set; }
-        public MarkerDataHandlerBase MarkerDataHandler { get; private set; }
+        public CcdfMarkerDataHandler MarkerDataHandler { get; private set; }
+        private readonly bool[] _delta = new bool[MarkerCount];
+
+        private static int Point(double x, int length) { return (int)Math.Max(0, Math.Min(length - 1, Math.Round(x / 50.0 * Points))); }
+
+        // A marker made delta turns its reference on where it stands and reads 0 from it; made normal again, it keeps its place.
+        private void OnMarkerTypeChanged(int marker) {
+            bool delta = MarkerDataHandler.IsDelta(marker);
+            if (delta == _delta[marker]) return;
+            _delta[marker] = delta;
+            IDataDictionary d = DataDictionary;
+            IDoubleParameterArray xs = (IDoubleParameterArray)d["MarkerXValue"];
+            int r = MarkerDataHandler.GetMarkerReference(marker) - 1;
+            if (!delta) {
+                xs[marker].Value += xs[r].Value;
+                return;
+            }
+            if (MarkerDataHandler.GetMarkerType(r) != MarkerDepInfos.MarkerType.Normal) ((IEnumParameterArray)d["MarkerTypeEnum"])[r].Value = MarkerDepInfos.MarkerType.Normal;
+            ((IParameterArray)d["MarkerTraceEnum"])[r].Value = ((IParameterArray)d["MarkerTraceEnum"])[marker].Value;
+            xs[r].Value = xs[marker].Value;
+            ((IBooleanParameterArray)d["MarkerState"])[r].Value = true;
+            xs[marker].Value = 0;
+            ResolveMarkers();
+        }
 
         /// <summary>The Gaussian CCDF in percent at x dB above the average power.</summary>
         public static double Gaussian(double x) {
@@ -191,7 +222,8 @@ namespace Agilent.SA.Measurements.Ccdf {
             ResolveMarkers();
         }
 
-        /// <summary>Each marker that is on takes its trace's point nearest its x: the point's index and its probability in percent.</summary>
+        /// <summary>Each marker that is on takes its trace's point nearest its x: the point's index and its probability in percent
+        /// (a delta marker's less its reference's).</summary>
         public void ResolveMarkers() {
             IDataDictionary d = DataDictionary;
             IBooleanParameterArray states = (IBooleanParameterArray)d["MarkerState"];
@@ -203,9 +235,9 @@ namespace Agilent.SA.Measurements.Ccdf {
                     if (!states[i].Value) continue;
                     double[] trace = _traces[(int)(MarkerTrace)traces[i].Value - 1].Value.ToArray();
                     if (trace.Length == 0) continue;
-                    int k = (int)Math.Max(0, Math.Min(trace.Length - 1, Math.Round(xs[i].Value / 50.0 * Points)));
+                    int k = Point(MarkerDataHandler.GetMarkerAbsXPosition(i), trace.Length);
                     positions[i].Value = k;
-                    ys[i].Value = trace[k];
+                    ys[i].Value = trace[k] - (MarkerDataHandler.IsDelta(i) ? MarkerDataHandler.GetMarkerAbsYPosition(MarkerDataHandler.GetMarkerReference(i) - 1) : 0);
                 }
         }
 

@@ -90,6 +90,11 @@ namespace Agilent.SA.Measurements.Sem {
             d["ZeroSpanSyncTrace"] = new SAListParameter<float>("ZeroSpanSyncTrace");
             MarkerDataHandler = new MarkerDataHandlerSpectrum(12, d, TraceValues,
                 () => ResultTraceHolder.StartFrequency, () => ResultTraceHolder.StartFrequency + ResultTraceHolder.Span);
+            // Each marker's level (MarkerYValue, which the readout shows) follows its position and each sweep.
+            for (int i = 0; i < 12; i++) {
+                ((IDoubleParameterArray)d["MarkerXValue"])[i].AfterValueChanged += (s, e) => MarkerLevels();
+                ((IBooleanParameterArray)d["MarkerState"])[i].AfterValueChanged += (s, e) => MarkerLevels();
+            }
             Engine.Signal = Carrier;
             Start();
             // An edit in the offset table sweeps again.
@@ -150,6 +155,13 @@ namespace Agilent.SA.Measurements.Sem {
             return r;
         }
 
+        private void MarkerLevels() {
+            for (int i = 0; MarkerDataHandler != null && i < 12; i++) {
+                double y = MarkerDataHandler.GetMarkerAbsYPosition(i);
+                if (MarkerDataHandler.MarkerStateDataArray[i].Value && !double.IsNaN(y)) MarkerDataHandler.MarkerYDataArray[i].Value = y;
+            }
+        }
+
         /// <summary>None: the SEM screens' markers are held by their own marker data handler.</summary>
         protected override Agilent.SA.Measurements.ChannelPower.ChpMarkerDataHandler CreateMarkerHandler() {
             return null;
@@ -162,6 +174,7 @@ namespace Agilent.SA.Measurements.Sem {
 
         /// <summary>The carrier references, each offset side's results against its limits, and the limit trace.</summary>
         protected override void ComputeResults(double[] dbm, double start, double span) {
+            MarkerLevels();
             IDataDictionary d = DataDictionary;
             string dev = ((IIntParameter)d["RadioDeviceIndex"]).Value == 0 ? "BTS" : "MS";
             string table = TablePrefix;

@@ -8,6 +8,17 @@ using Keysight.SA.Data;
 namespace Agilent.SA.Measurements.SpectralFlatness {
     public class SpectralFlatnessMarkerDataHandler : MarkerDataHandlerBase {
         public SpectralFlatnessMarkerDataHandler(int markerCount, IDataDictionary data) : base(markerCount, data) {
+            // A marker made delta turns its reference marker on where it stands, so it reads 0 from there.
+            for (int i = 0; i < markerCount; i++) {
+                int index = i;
+                MarkerTypeDataArray[i].AfterValueChanged += (s, e) => {
+                    int r = Reference(index);
+                    if (!IsDelta(index) || r == index || r < 0 || r >= MarkerCount) return;
+                    if ((MarkerDepInfos.MarkerType)MarkerTypeDataArray[r].Value != MarkerDepInfos.MarkerType.Normal) MarkerTypeDataArray[r].Value = MarkerDepInfos.MarkerType.Normal;
+                    MarkerXDataArray[r].Value = MarkerXDataArray[index].Value;
+                    MarkerStateDataArray[r].Value = true;
+                };
+            }
         }
 
         private float[] Trace(int index) {
@@ -71,12 +82,12 @@ namespace Agilent.SA.Measurements.SpectralFlatness {
         public void PeakSearchMax(int marker) { Extreme(marker, 1); }
         public void PeakSearchMin(int marker) { Extreme(marker, -1); }
 
-        /// <summary>The next lower value than the marker's, wherever it lies.</summary>
+        /// <summary>The highest peak lower than the marker's value, wherever it lies.</summary>
         public void PeakSearchNext(int marker) {
             float[] t = Trace(marker - 1);
             int at = Point(marker - 1), best = -1;
             for (int i = 0; i < t.Length; i++)
-                if (t[i] < t[at] && (best < 0 || t[i] > t[best])) best = i;
+                if (t[i] < t[at] && (i == 0 || t[i] > t[i - 1]) && (i == t.Length - 1 || t[i] >= t[i + 1]) && (best < 0 || t[i] > t[best])) best = i;
             if (best >= 0) MoveTo(marker, best);
         }
 
@@ -92,9 +103,9 @@ namespace Agilent.SA.Measurements.SpectralFlatness {
 
         /// <summary>The reference marker to the minimum, the marker to the maximum as a delta from it.</summary>
         public void PeakSearchPkToPk(int marker) {
+            MarkerTypeDataArray[marker - 1].Value = MarkerDepInfos.MarkerType.Delta;
             Extreme(Reference(marker - 1) + 1, -1);
             Extreme(marker, 1);
-            MarkerTypeDataArray[marker - 1].Value = MarkerDepInfos.MarkerType.Delta;
         }
     }
 }

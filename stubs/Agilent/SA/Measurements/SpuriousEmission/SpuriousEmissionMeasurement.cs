@@ -96,7 +96,7 @@ namespace Agilent.SA.Measurements.SpuriousEmission {
             d["ReferenceTo"] = new IntParameterArray("ReferenceTo", 12, 1, 1, 12);
             GpsaParameters.Int(d, "SelectedMarker", 1, 1, 12);
             GpsaParameters.Bool(d, "CoupleMarkers", false);
-            MarkerDataHandler = new WlanIbspMeasurement.IbspMarkerDataHandler(d, ValueAt, t => Tuple.Create(SelectedRange(true), SelectedRange(false)));
+            MarkerDataHandler = new SpurMarkerDataHandler(d, ValueAt, t => Tuple.Create(SelectedRange(true), SelectedRange(false)));
             FollowMarkers(d);
             Start();
             // An edit in the range table measures again.
@@ -174,7 +174,7 @@ namespace Agilent.SA.Measurements.SpuriousEmission {
 
         public MeasMode MeasurementMode { get; set; }
         /// <summary>Markers on the selected range's traces, and the searches along them.</summary>
-        public WlanIbspMeasurement.IbspMarkerDataHandler MarkerDataHandler { get; private set; }
+        public SpurMarkerDataHandler MarkerDataHandler { get; private set; }
         public ZeroSpanTraceHolder ZeroSpanTrace { get { return ZeroSpanTraceHolder; } }
         public IBooleanParameterArray MarkerContinuousPeakSearch { get { return (IBooleanParameterArray)DataDictionary["MarkerContinuousPeakSearch"]; } }
         public IBooleanParameter LimitTestResult { get { return (IBooleanParameter)DataDictionary["LimitTestResult"]; } }

@@ -12,6 +12,12 @@ namespace Agilent.SA.Measurements.TxSpur {
             if (!data.SafeGet<IBooleanParameterArray>("MarkerState")[marker].Value) return;
             double x = data.SafeGet<IDoubleParameterArray>("MarkerXValue")[marker].Value;
             double y = data.SafeGet<IDoubleParameterArray>("MarkerYValue")[marker].Value;
+            // A delta marker's values are from its reference marker's: where it stands is the reference's place and level and its own.
+            int reference = data.SafeGet<IIntParameterArray>("ReferenceTo")[marker].Value - 1;
+            if ((MarkerDepInfos.MarkerType)data.SafeGet<IEnumParameterArray>("MarkerTypeEnum")[marker].Value == MarkerDepInfos.MarkerType.Delta && reference != marker) {
+                x += data.SafeGet<IDoubleParameterArray>("MarkerXValue")[reference].Value;
+                y += data.SafeGet<IDoubleParameterArray>("MarkerYValue")[reference].Value;
+            }
             double cf = ((IDoubleParameter)data["Center Frequency"]).Value;
             double limit = ((IDoubleParameter)data["SetupLimitValue"]).Value;
             if ((LimitValueType)((IEnumParameter)data["SetupLimitValueType"]).Value == LimitValueType.dBc) limit += TxSpurMeasurement.CarrierPower;

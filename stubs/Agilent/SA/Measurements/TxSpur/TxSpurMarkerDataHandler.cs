@@ -6,7 +6,60 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements.TxSpur {
     public class TxSpurMarkerDataHandler : MarkerDataHandlerBase {
+        private readonly bool[] _delta;
+
         public TxSpurMarkerDataHandler(int markerCount, IDataDictionary data) : base(markerCount, data) {
+            _delta = new bool[markerCount];
+            IIntParameterArray references = data.SafeGet<IIntParameterArray>("ReferenceTo");
+            for (int i = 0; i < markerCount; i++) {
+                int index = i;
+                // Each marker refers to the next (the last to the first).
+                SetMarkerReference(i, (i + 1) % markerCount + 1);
+                references[i].Value = GetMarkerReference(i);
+                MarkerTypeDataArray[i].AfterValueChanged += (s, e) => OnTypeChanged(index);
+                MarkerXDataArray[i].AfterValueChanged += (s, e) => Level(index);
+            }
+        }
+
+        /// <summary>The marker's kind as the screen draws it: the marker panel's Delta is its Reference (delta) marker.</summary>
+        public new MarkerDepInfos.MarkerType GetMarkerType(int index) {
+            MarkerDepInfos.MarkerType type = base.GetMarkerType(index);
+            return type == MarkerDepInfos.MarkerType.Delta ? MarkerDepInfos.MarkerType.Reference : type;
+        }
+
+        private int Ref(int index) { return GetMarkerReference(index) - 1; }
+
+        private bool IsDelta(int index) { return GetMarkerType(index) == MarkerDepInfos.MarkerType.Reference && Ref(index) != index; }
+
+        /// <summary>The offset the marker stands at: a delta marker's X value is its distance from its reference's.</summary>
+        public override double GetMarkerAbsXPosition(int index) {
+            return MarkerXDataArray[index].Value + (IsDelta(index) ? MarkerXDataArray[Ref(index)].Value : 0);
+        }
+
+        // A marker made delta turns its reference on where it stands and reads 0 from it; made normal again, it keeps its place.
+        private void OnTypeChanged(int index) {
+            bool delta = IsDelta(index);
+            if (delta == _delta[index]) return;
+            _delta[index] = delta;
+            int r = Ref(index);
+            if (!delta) {
+                MarkerXDataArray[index].Value += MarkerXDataArray[r].Value;
+                return;
+            }
+            if (base.GetMarkerType(r) != MarkerDepInfos.MarkerType.Normal) MarkerTypeDataArray[r].Value = MarkerDepInfos.MarkerType.Normal;
+            MarkerXDataArray[r].Value = MarkerXDataArray[index].Value;
+            MarkerStateDataArray[r].Value = true;
+            MarkerXDataArray[index].Value = 0;
+            Level(index);
+        }
+
+        // The marker's level, a delta marker's less its reference's.
+        private void Level(int index) {
+            if (Measurement == null) return;
+            double y = GetMarkerAbsYPosition(index);
+            // A delta marker's value is a level difference: a number, which the readout gives in dB.
+            ((AmplitudeParameter)MarkerYDataArray[index]).Unit = IsDelta(index) ? "" : "dBm";
+            MarkerYDataArray[index].Value = IsDelta(index) ? y - GetMarkerAbsYPosition(Ref(index)) : y;
         }
 
         private TxSpurMeasurement Measurement { get; set; }
@@ -28,12 +81,13 @@ namespace Agilent.SA.Measurements.TxSpur {
             return TraceOf(index)[PointOf(GetMarkerAbsXPosition(index))];
         }
 
-        /// <summary>Puts marker index at x (Hz) on its trace, and its y at the trace's value there.</summary>
+        /// <summary>Puts marker index at x (Hz) on its trace, and its y at the trace's value there (a delta marker's from its reference's).</summary>
         public override void SetMarkerAbsXPosition(int index, double x) {
             int i = PointOf(x);
-            MarkerXDataArray[index].Value = Measurement.ShownStart + (Measurement.ShownStop - Measurement.ShownStart) * i / (TxSpurMeasurement.Points - 1);
             m_data.SafeGet<IDoubleParameterArray>("MarkerXPosition")[index].Value = i;
-            MarkerYDataArray[index].Value = TraceOf(index)[i];
+            MarkerXDataArray[index].Value = Measurement.ShownStart + (Measurement.ShownStop - Measurement.ShownStart) * i / (TxSpurMeasurement.Points - 1)
+                - (IsDelta(index) ? MarkerXDataArray[Ref(index)].Value : 0);
+            Level(index);
         }
 
         /// <summary>Peak search: marker (from 1) to the highest point of its trace, turned on.</summary>
