@@ -211,20 +211,12 @@ namespace Agilent.SA.Measurements.AcpMeasurement {
         private void OnMarkerTypeChanged(int marker) {
             IDataDictionary d = DataDictionary;
             // The marker panel's Normal and Delta are the graphs' normal and delta markers (the readout's unit follows them).
-            var written = ((IParameterArray)d["MarkerTypeEnum"])[marker];
-            if (Equals(written.Value, MarkerDepInfos.MarkerType.Normal) || Equals(written.Value, MarkerDepInfos.MarkerType.Delta)) {
-                written.Value = Equals(written.Value, MarkerDepInfos.MarkerType.Normal) ? MarkerDepInfos.MarkerType.NormalMarker : MarkerDepInfos.MarkerType.DeltaMarker;
-                return;
-            }
+            if (!PanelMarkerType.Take(d, marker)) return;
             MarkerDepInfos.MarkerType type = MarkerDataHandler.GetMarkerType(marker);
             ((IBooleanParameterArray)d["MarkerState"])[marker].Value = !Equals(((IParameterArray)d["MarkerTypeEnum"])[marker].Value, MarkerDepInfos.MarkerType.Off);
             int reference = MarkerDataHandler.GetMarkerReference(marker);
-            if (type == MarkerDepInfos.MarkerType.DeltaMarker && reference != marker) {
-                ((IParameterArray)d["MarkerTraceEnum"])[reference].Value = ((IParameterArray)d["MarkerTraceEnum"])[marker].Value;
-                ((IDoubleParameterArray)d["MarkerXValue"])[reference].Value = ((IDoubleParameterArray)d["MarkerXValue"])[marker].Value;
-                ((IParameterArray)d["MarkerTypeEnum"])[reference].Value = MarkerDepInfos.MarkerType.NormalMarker;
-                ((IBooleanParameterArray)d["MarkerState"])[reference].Value = true;
-            }
+            if (type == MarkerDepInfos.MarkerType.DeltaMarker && reference != marker)
+                PanelMarkerType.PlaceReference(d, marker, reference);
             ReadMarkers();
         }
 

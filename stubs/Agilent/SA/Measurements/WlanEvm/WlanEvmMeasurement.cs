@@ -360,19 +360,13 @@ namespace Agilent.SA.Measurements.WlanEvm {
         /// on (Off turns it off); one made delta puts its reference marker (ReferenceTo), turned on, where it stands.</summary>
         private void OnMarkerTypeChanged(int marker) {
             IDataDictionary d = DataDictionary;
+            if (!PanelMarkerType.Take(d, marker)) return;
             IParameterArray types = (IParameterArray)d["MarkerTypeEnum"];
-            if (Equals(types[marker].Value, MarkerDepInfos.MarkerType.Normal) || Equals(types[marker].Value, MarkerDepInfos.MarkerType.Delta)) {
-                types[marker].Value = Equals(types[marker].Value, MarkerDepInfos.MarkerType.Normal) ? MarkerDepInfos.MarkerType.NormalMarker : MarkerDepInfos.MarkerType.DeltaMarker;
-                return;
-            }
             ((IBooleanParameterArray)d["MarkerState"])[marker].Value = !Equals(types[marker].Value, MarkerDepInfos.MarkerType.Off);
             int reference = ((IIntParameterArray)d["ReferenceTo"])[marker].Value - 1;
             if (Equals(types[marker].Value, MarkerDepInfos.MarkerType.DeltaMarker) && reference != marker) {
                 _markers.SetMarkerReference(marker, reference + 1);
-                ((IParameterArray)d["MarkerTraceEnum"])[reference].Value = ((IParameterArray)d["MarkerTraceEnum"])[marker].Value;
-                ((IDoubleParameterArray)d["MarkerXValue"])[reference].Value = ((IDoubleParameterArray)d["MarkerXValue"])[marker].Value;
-                types[reference].Value = MarkerDepInfos.MarkerType.NormalMarker;
-                ((IBooleanParameterArray)d["MarkerState"])[reference].Value = true;
+                PanelMarkerType.PlaceReference(d, marker, reference);
             }
         }
 
