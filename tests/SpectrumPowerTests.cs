@@ -706,7 +706,7 @@ namespace MeasPresentation.Tests {
         }
 
         // APD: Marker > Normal, then Peak Search, puts marker 1 where the curve is highest; its readout gives the
-        // probability of exceeding the marker's level there.
+        // probability of exceeding the marker's level there. Delta then leaves marker 2 there and reads from it.
         [Fact]
         public void ApdMarkerReadoutGivesTheProbabilityAtItsLevel() {
             Session session = new Session("ApdViewContainer");
@@ -720,6 +720,14 @@ namespace MeasPresentation.Tests {
             Agilent.SA.Measurements.Apd.ApdGraph graph = Descendants(session.Container).OfType<Agilent.SA.Measurements.Apd.ApdGraph>().Single();
             Assert.Equal(apd.Exceeding(x), graph.Markers[0].Y, 6);
             Assert.Equal(apd.Exceeding(x).ToString("0.00000000", System.Globalization.CultureInfo.InvariantCulture), graph.MarkerReadOut.SecondLineText.FormatedString);
+
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Delta"));
+            Assert.True(session.Enter("-100"));
+            session.Container.Redraw();
+            Assert.Equal(x, graph.Markers[1].X);
+            Assert.Equal(Agilent.SA.Graph.MarkerMode.Delta, graph.Markers[0].Mode);
+            Assert.Equal(apd.Exceeding(-100) - apd.Exceeding(x), ((IDoubleParameterArray)apd.DataDictionary["MarkerYValue"])[0].Value, 9);
         }
 
     }

@@ -108,10 +108,16 @@ namespace Agilent.SA.Measurements.Apd {
             GpsaParameters.Int(d, "SelectedMarker", 1, 1, MarkerCount);
             GpsaParameters.Bool(d, "DirtyMarker", false);
             GpsaParameters.Bool(d, "CoupleMarkers", false);
+            // The marker panel's type keys (Normal, Delta, Off) and the kind the handler reads: a delta marker is the screen's
+            // RefMrkDelta, drawn against its reference marker (the next one).
+            d["MarkerTypeEnum"] = new EnumParameterArray("MarkerTypeEnum", MarkerCount, typeof(MarkerDepInfos.MarkerType), MarkerDepInfos.MarkerType.Normal);
+            d["MarkerType"] = new EnumParameterArray("MarkerType", MarkerCount, typeof(MarkerDepInfos.MarkerType), MarkerDepInfos.MarkerType.Normal);
             MarkerDataHandler = new MarkerDataHandler(d, (trace, x) => Exceeding(x));
-            // Each marker's value (MarkerYValue, which the readout shows) is the probability of exceeding its level.
+            // Each marker's value (MarkerYValue, which the readout shows) is the probability of exceeding its level (a delta
+            // marker's less its reference's).
             for (int i = 0; i < MarkerCount; i++) {
                 int m = i;
+                ((IDataObject)((IParameterArray)d["MarkerTypeEnum"])[m]).AfterValueChanged += (s, e) => OnMarkerTypeChanged(m);
                 ((IDoubleParameterArray)d["MarkerXValue"])[m].AfterValueChanged += (s, e) => MarkerValue(m);
                 ((IBooleanParameterArray)d["MarkerState"])[m].AfterValueChanged += (s, e) => MarkerValue(m);
             }
@@ -129,7 +135,23 @@ namespace Agilent.SA.Measurements.Apd {
         }
 
         private void MarkerValue(int marker) {
-            ((IDoubleParameterArray)DataDictionary["MarkerYValue"])[marker].Value = MarkerDataHandler.GetMarkerAbsYPosition(marker);
+            bool delta = MarkerDataHandler.GetMarkerType(marker) == MarkerDepInfos.MarkerType.RefMrkDelta;
+            ((IDoubleParameterArray)DataDictionary["MarkerYValue"])[marker].Value = MarkerDataHandler.GetMarkerAbsYPosition(marker)
+                - (delta ? MarkerDataHandler.GetMarkerAbsYPosition(MarkerDataHandler.GetMarkerReference(marker)) : 0);
+        }
+
+        // A marker given a type is on (Off turns it off); one made delta turns its reference on where it stands.
+        private void OnMarkerTypeChanged(int marker) {
+            IDataDictionary d = DataDictionary;
+            MarkerDepInfos.MarkerType type = (MarkerDepInfos.MarkerType)((IEnumParameterArray)d["MarkerTypeEnum"])[marker].Value;
+            ((IEnumParameterArray)d["MarkerType"])[marker].Value = type == MarkerDepInfos.MarkerType.Delta ? MarkerDepInfos.MarkerType.RefMrkDelta : type;
+            int reference = MarkerDataHandler.GetMarkerReference(marker);
+            if (type == MarkerDepInfos.MarkerType.Delta && reference != marker) {
+                ((IDoubleParameterArray)d["MarkerXValue"])[reference].Value = ((IDoubleParameterArray)d["MarkerXValue"])[marker].Value;
+                ((IBooleanParameterArray)d["MarkerState"])[reference].Value = true;
+            }
+            ((IBooleanParameterArray)d["MarkerState"])[marker].Value = type != MarkerDepInfos.MarkerType.Off;
+            MarkerValue(marker);
         }
 
         public object SyncRoot { get { return _syncRoot; } }
