@@ -600,7 +600,7 @@ namespace MeasPresentation.Tests {
         }
 
         // Spurious: Marker > Delta after a peak search leaves marker 2 on the peak as its reference; Next Peak then moves
-        // marker 1 to a lower peak, read in dB from the reference.
+        // marker 1 to a lower peak, read from the reference (its distance, and its level in dB).
         [Fact]
         public void SpurMarkerDeltaThenNextPeakReadsFromTheReferenceOnThePeak() {
             Session session = new Session("SpuriousEmissionViewContainer");
@@ -621,6 +621,9 @@ namespace MeasPresentation.Tests {
             IAmplitudeParameter y = ((IAmplitudeParameterArray)session.Measurement.DataDictionary["MarkerYValue"])[0];
             Assert.Equal(graph.Markers[0].Y - peak, y.Value, 3);
             Assert.EndsWith(" dB", graph.MarkerReadOut.SecondLineText.FormatedString);
+            IParameter x = ((IDoubleParameterArray)session.Measurement.DataDictionary["MarkerXValue"])[0];
+            Assert.Equal(graph.Markers[0].X - graph.Markers[1].X, (double)x.Value, 0);
+            Assert.Equal(x.FormattedValue, graph.MarkerReadOut.FirstLineText.FormatedString);
         }
 
         // SEM (no peak search in its menu): Marker > Normal puts marker 1 on the spectrum, and the readout gives its

@@ -109,21 +109,30 @@ namespace Agilent.SA.Measurements.SpuriousEmission {
         }
 
         /// <summary>The markers' types and references as the handler reads them: each marker refers to the next (the last to the first),
-        /// a delta marker leaves its reference where it stood; each marker's value (a delta's the difference to its reference) follows
+        /// a delta marker leaves its reference where it stood and its X value is its distance from there; each marker's value (a delta's the difference to its reference) follows
         /// its position and the traces.</summary>
         private void FollowMarkers(IDataDictionary d) {
             d["MarkerType"] = d["MarkerTypeEnum"];
             d["MarkerReference"] = d["ReferenceTo"];
             IIntParameterArray reference = (IIntParameterArray)d["ReferenceTo"];
             IDoubleParameterArray x = (IDoubleParameterArray)d["MarkerXValue"];
+            bool[] delta = new bool[12];
             for (int i = 0; i < 12; i++) {
                 int m = i, r = (i + 1) % 12;
                 reference[m].Value = r + 1;
+                // A delta marker's distance from its reference may lie either side of it.
+                ((FrequencyParameter)x[m]).MinValue = -((FrequencyParameter)x[m]).MaxValue;
                 x[m].AfterValueChanged += (s, e) => MarkerValues();
                 ((IEnumParameterArray)d["MarkerTypeEnum"])[m].AfterValueChanged += (s, e) => {
-                    if (MarkerDataHandler.GetMarkerType(m) == MarkerDepInfos.MarkerType.Reference && MarkerDataHandler.GetMarkerState(m)) {
+                    bool now = MarkerDataHandler.IsDelta(m);
+                    if (now && !delta[m] && MarkerDataHandler.GetMarkerState(m)) {
                         x[reference[m].Value - 1].Value = x[m].Value;
                         ((IBooleanParameterArray)d["MarkerState"])[reference[m].Value - 1].Value = true;
+                        delta[m] = true;
+                        x[m].Value = 0;
+                    } else if (!now && delta[m]) {
+                        delta[m] = false;
+                        x[m].Value += x[reference[m].Value - 1].Value;
                     }
                     MarkerValues();
                 };
