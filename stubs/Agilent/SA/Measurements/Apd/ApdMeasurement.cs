@@ -108,7 +108,19 @@ namespace Agilent.SA.Measurements.Apd {
             GpsaParameters.Int(d, "SelectedMarker", 1, 1, MarkerCount);
             GpsaParameters.Bool(d, "DirtyMarker", false);
             GpsaParameters.Bool(d, "CoupleMarkers", false);
+            // The marker panel's type keys (Normal, Delta, Off) and the kind the handler reads: a delta marker is the screen's
+            // RefMrkDelta, drawn against its reference marker (the next one).
+            d["MarkerTypeEnum"] = new EnumParameterArray("MarkerTypeEnum", MarkerCount, typeof(MarkerDepInfos.MarkerType), MarkerDepInfos.MarkerType.Normal);
+            d["MarkerType"] = new EnumParameterArray("MarkerType", MarkerCount, typeof(MarkerDepInfos.MarkerType), MarkerDepInfos.MarkerType.Normal);
             MarkerDataHandler = new MarkerDataHandler(d, (trace, x) => Exceeding(x));
+            // Each marker's value (MarkerYValue, which the readout shows) is the probability of exceeding its level (a delta
+            // marker's less its reference's).
+            for (int i = 0; i < MarkerCount; i++) {
+                int m = i;
+                ((IDataObject)((IParameterArray)d["MarkerTypeEnum"])[m]).AfterValueChanged += (s, e) => OnMarkerTypeChanged(m);
+                ((IDoubleParameterArray)d["MarkerXValue"])[m].AfterValueChanged += (s, e) => MarkerValue(m);
+                ((IBooleanParameterArray)d["MarkerState"])[m].AfterValueChanged += (s, e) => MarkerValue(m);
+            }
             LimitHandler = new ApdLimitHandler();
             // The limit table editor shows while it is on: the view follows its state.
             ((IBooleanParameter)d["LimitsTableEditorState"]).AfterValueChanged += (s, e) =>
@@ -120,6 +132,26 @@ namespace Agilent.SA.Measurements.Apd {
             foreach (string n in new[] { "LimitDisplay", "APD Method", "Dist Level At Prblty", "Prblty At Dist Level" })
                 foreach (IDataObject p in (System.Collections.IEnumerable)d[n]) p.AfterValueChanged += (s, e) => Compute();
             Compute();
+        }
+
+        private void MarkerValue(int marker) {
+            bool delta = MarkerDataHandler.GetMarkerType(marker) == MarkerDepInfos.MarkerType.RefMrkDelta;
+            ((IDoubleParameterArray)DataDictionary["MarkerYValue"])[marker].Value = MarkerDataHandler.GetMarkerAbsYPosition(marker)
+                - (delta ? MarkerDataHandler.GetMarkerAbsYPosition(MarkerDataHandler.GetMarkerReference(marker)) : 0);
+        }
+
+        // A marker given a type is on (Off turns it off); one made delta turns its reference on where it stands.
+        private void OnMarkerTypeChanged(int marker) {
+            IDataDictionary d = DataDictionary;
+            MarkerDepInfos.MarkerType type = (MarkerDepInfos.MarkerType)((IEnumParameterArray)d["MarkerTypeEnum"])[marker].Value;
+            ((IEnumParameterArray)d["MarkerType"])[marker].Value = type == MarkerDepInfos.MarkerType.Delta ? MarkerDepInfos.MarkerType.RefMrkDelta : type;
+            int reference = MarkerDataHandler.GetMarkerReference(marker);
+            if (type == MarkerDepInfos.MarkerType.Delta && reference != marker) {
+                ((IDoubleParameterArray)d["MarkerXValue"])[reference].Value = ((IDoubleParameterArray)d["MarkerXValue"])[marker].Value;
+                ((IBooleanParameterArray)d["MarkerState"])[reference].Value = true;
+            }
+            ((IBooleanParameterArray)d["MarkerState"])[marker].Value = type != MarkerDepInfos.MarkerType.Off;
+            MarkerValue(marker);
         }
 
         public object SyncRoot { get { return _syncRoot; } }
@@ -175,6 +207,7 @@ namespace Agilent.SA.Measurements.Apd {
                 ((IAmplitudeParameter)d["Stop Frequency"]).Value = MarkerDataHandler.XStop = x[TRACE_SIZE - 1];
                 _traces[0].Value = y.ToArray();
                 _traces[1].Value = y.ToArray();
+                for (int i = 0; MarkerDataHandler != null && i < MarkerCount; i++) MarkerValue(i);
                 bool test = ((IBooleanParameter)d["LimitTest"]).Value;
                 IBooleanParameterArray on = (IBooleanParameterArray)d["LimitDisplay"];
                 IEnumParameterArray method = (IEnumParameterArray)d["APD Method"];
