@@ -45,6 +45,14 @@ namespace Agilent.SA.Graph {
 
         protected override void OnDrawAfterData(Agilent.SA.Graph.DrawEngine.DrawTraceEventArgs e) {
             base.OnDrawAfterData(e);
+            // A marker with DrawVLine (the noise figure graphs' while Marker Compatibility is Off) is a line across the plot at its X.
+            System.Drawing.Rectangle r = Graticule.DrawArea;
+            foreach (GraphMarker m in Markers)
+                if (m.DrawVLine && IsMarkerShown(m) && XStop != XStart && m.X >= Math.Min(XStart, XStop) && m.X <= Math.Max(XStart, XStop))
+                    using (System.Drawing.Pen pen = new System.Drawing.Pen(Themes.TextColor)) {
+                        float x = r.Left + (float)((m.X - XStart) / (XStop - XStart) * r.Width);
+                        e.Graphics.DrawLine(pen, x, r.Top, x, r.Bottom);
+                    }
             if (Markers.Count > 0 && SelectedMarker > 0 && SelectedMarker <= Markers.Count && IsMarkerShown(Markers[SelectedMarker - 1]))
                 UpdateMarkerText(e.Graphics);
         }
