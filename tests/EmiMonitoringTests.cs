@@ -540,5 +540,28 @@ namespace MeasPresentation.Tests {
             Assert.EndsWith("dBm", level);
             Assert.Equal(trace.Max(), double.Parse(level.Split(' ')[0], System.Globalization.CultureInfo.InvariantCulture), 2);
         }
+
+        // IF monitor: Peak Search puts marker 1 on the carrier at the centre frequency; Marker Delta, then Next Peak, moves it
+        // to a lower peak on its trace, and the readout reads its frequency and level from its reference left on the carrier.
+        [Fact]
+        public void IFMonitorNextPeakAfterDeltaReadsFromTheReferenceOnTheCarrier() {
+            Session session = new Session("MonitorSpectrumViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            Assert.Equal(100e6, ((IDoubleParameterArray)session.Measurement.DataDictionary["MarkerXValue"])[0].Value, 0);
+            Assert.True(session.PressSoftKey("Marker Delta"));
+            Assert.True(session.PressSoftKey("Next Peak"));
+            session.Container.Redraw();
+
+            var graph = ((Agilent.SA.Measurements.IFMonitorSpectrum.MonitorSpectrumViewContainer)session.Container).IFSpecResultControl.SpectrumGraph;
+            Agilent.SA.Graph.GraphMarker marker = graph.Markers[0], reference = graph.Markers[1];
+            Assert.Equal(100e6, reference.X, 0);
+            Assert.Equal(marker.TraceData.Data.Max(), reference.Y, 3);
+            Assert.NotEqual(reference.X, marker.X);
+            Assert.True(marker.Y < reference.Y);
+            Assert.EndsWith((marker.Y - reference.Y).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " dB", graph.MarkerReadoutText);
+            Assert.StartsWith("Mkr1 Δ2 ", graph.MarkerReadoutText);
+        }
     }
 }

@@ -115,5 +115,25 @@ namespace MeasPresentation.Tests {
             Assert.Equal(power[1].FormattedValue, grid[6, 1, false].Text);
             Assert.NotEqual("", grid[0, 0, true].Text);
         }
+
+        // The noise figure screen: Marker > Normal, then Peak Search, puts marker 1 at the frequency of the highest noise
+        // figure measured (which varies across the band), and the readout reads that frequency and noise figure.
+        [Fact]
+        public void NoiseFigurePeakSearchReadsTheHighestNoiseFigure() {
+            Session session = new Session("NoiseFigureViewContainer", true);
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            session.Container.Redraw();
+            Application.DoEvents();
+
+            var meas = (Agilent.SA.Measurements.NoiseFigure.NoiseFigureMeasurement)session.Measurement;
+            double[] nf = meas.TraceValues(1);
+            int top = System.Array.IndexOf(nf, nf.Max());
+            Assert.True(nf[top] > nf[0]);
+            var graph = AllControls(session.Container).OfType<Agilent.SA.Measurements.NoiseFigure.NoiseFigureCombineGraph>().Single();
+            Assert.Equal(meas.Frequencies[top], graph.MarkerReadOut.FirstLineText.Value);
+            Assert.Contains(nf[top].ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " dB", graph.MarkerReadOut.SecondLineText.FormatedString);
+        }
     }
 }

@@ -29,12 +29,25 @@ namespace Agilent.SA.Graph {
         /// <summary>The line of the marker readout that the screen writes the selected marker's level into.</summary>
         protected virtual TextDisplay MarkerLevelText { get { return MarkerResults.Result.UseExternalFormat || MarkerResults.IsDelta ? MarkerResults.Result : MarkerReadOut.SecondLineText; } }
 
-        /// <summary>The selected marker's readout at the top right while it is on: its frequency, then its level as the screen wrote it.</summary>
+        /// <summary>The selected marker's readout, drawn at the top right while it is on (else null): its frequency, then its
+        /// level as the screen wrote it; a delta marker's frequency and level less its reference marker's (RefNumber, from 1), in Hz and dB.</summary>
+        public string MarkerReadoutText {
+            get {
+                int selected = SelectedMarker;
+                if (!AnnotationOn || selected < 1 || selected > Markers.Count || Markers[selected - 1].Mode == MarkerMode.Off) return null;
+                TextDisplay y = MarkerLevelText;
+                GraphMarker m = Markers[selected - 1];
+                int r = m.RefNumber;
+                if ((m.Mode == MarkerMode.Delta || m.Mode == MarkerMode.DeltaMarker) && r >= 1 && r <= Markers.Count && r != selected)
+                    return "Mkr" + selected + " Δ" + r + " " + FormatX(m.X - Markers[r - 1].X) + "  "
+                        + (m.Y - Markers[r - 1].Y).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " dB";
+                return "Mkr" + selected + " " + FormatX(m.X) + "  " + (y.UseExternalFormat ? y.FormatedString : y.Text);
+            }
+        }
+
         protected override void UpdateMarkerText(Graphics g) {
-            int selected = SelectedMarker;
-            if (!AnnotationOn || selected < 1 || selected > Markers.Count || Markers[selected - 1].Mode == MarkerMode.Off) return;
-            TextDisplay y = MarkerLevelText;
-            string text = "Mkr" + selected + " " + FormatX(Markers[selected - 1].X) + "  " + (y.UseExternalFormat ? y.FormatedString : y.Text);
+            string text = MarkerReadoutText;
+            if (text == null) return;
             using (Brush b = new SolidBrush(Color.White))
                 g.DrawString(text, Font, b, Graticule.DrawArea.Right - g.MeasureString(text, Font).Width - 8, 2);
         }

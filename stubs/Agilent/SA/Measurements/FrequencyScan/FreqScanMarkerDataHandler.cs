@@ -25,6 +25,11 @@ namespace Agilent.SA.Measurements.FrequencyScan {
 
         /// <summary>The trace (0-based) the marker is on, the index of the scan graph's traces.</summary>
         public new int GetMarkerTrace(int marker) { return TraceIndex(base.GetMarkerTrace(marker)); }
+        /// <summary>The reference marker (from 1, as the screen draws it) of a marker (from 0): the Marker panel's Relative To.</summary>
+        public new int GetMarkerReference(int marker) {
+            return _data.SafeGet<IIntParameterArray>("ReferenceTo")[marker].Value;
+        }
+
         private const int Points = 1000;
 
         private double XAt(int k) { return XStart + (XStop - XStart) * k / Points; }
@@ -49,22 +54,29 @@ namespace Agilent.SA.Measurements.FrequencyScan {
             MoveTo(marker, (y, bestY, hereY) => y < bestY, xx => true);
         }
 
-        /// <summary>The highest point lower than the marker's level.</summary>
+        /// <summary>The highest peak lower than the marker's level.</summary>
         public void MarkerNextLower(int marker) {
             double hereY = _valueAt(GetMarkerTrace(marker - 1), GetMarkerAbsXPosition(marker - 1));
-            MoveTo(marker, (y, bestY, h) => y > bestY, xx => _valueAt(GetMarkerTrace(marker - 1), xx) < hereY);
+            MoveTo(marker, (y, bestY, h) => y > bestY, xx => _valueAt(GetMarkerTrace(marker - 1), xx) < hereY && IsPeak(marker, xx));
         }
 
-        /// <summary>The highest point right of the marker.</summary>
+        /// <summary>The highest peak right of the marker.</summary>
         public void MarkerNextRight(int marker) {
             double here = GetMarkerAbsXPosition(marker - 1);
-            MoveTo(marker, (y, bestY, h) => y > bestY, xx => xx > here);
+            MoveTo(marker, (y, bestY, h) => y > bestY, xx => xx > here && IsPeak(marker, xx));
         }
 
-        /// <summary>The highest point left of the marker.</summary>
+        /// <summary>The highest peak left of the marker.</summary>
         public void MarkerNextLeft(int marker) {
             double here = GetMarkerAbsXPosition(marker - 1);
-            MoveTo(marker, (y, bestY, h) => y > bestY, xx => xx < here);
+            MoveTo(marker, (y, bestY, h) => y > bestY, xx => xx < here && IsPeak(marker, xx));
+        }
+
+        // A point of the marker's (from 1) trace higher than the points either side of it.
+        private bool IsPeak(int marker, double x) {
+            int trace = GetMarkerTrace(marker - 1);
+            double step = (XStop - XStart) / Points, y = _valueAt(trace, x);
+            return !(_valueAt(trace, x - step) >= y) && !(_valueAt(trace, x + step) > y);
         }
     }
 }

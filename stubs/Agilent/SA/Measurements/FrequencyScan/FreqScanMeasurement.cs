@@ -224,6 +224,14 @@ namespace Agilent.SA.Measurements.FrequencyScan {
                     if (states[m].Value && MarkerDepInfos.MarkerType.Off.Equals(types[m].Value)) types[m].Value = MarkerDepInfos.MarkerType.Normal;
                     if (!states[m].Value) types[m].Value = MarkerDepInfos.MarkerType.Off;
                 };
+                // A marker turned Delta turns its reference marker (Relative To) on where it stands, on its trace.
+                types[m].AfterValueChanged += (s, e) => {
+                    int r = MarkerDataHandler.GetMarkerReference(m) - 1;
+                    if (!MarkerDepInfos.MarkerType.Delta.Equals(types[m].Value) || r == m || r < 0 || r >= MARKER_NUM) return;
+                    ((IParameterArray)d["MarkerTraceEnum"])[r].Value = ((IParameterArray)d["MarkerTraceEnum"])[m].Value;
+                    ((IDoubleParameterArray)d["MarkerXValue"])[r].Value = ((IDoubleParameterArray)d["MarkerXValue"])[m].Value;
+                    types[r].Value = MarkerDepInfos.MarkerType.Normal;
+                };
                 foreach (string name in new[] { "MarkerState", "MarkerXValue", "MarkerTraceEnum", "MarkerTypeEnum" })
                     ((IParameterArray)d[name])[m].AfterValueChanged += (s, e) => {
                         ((IDoubleParameterArray)d["MarkerYValue"])[m].Value = TraceValueAt(FreqScanMarkerDataHandler.TraceIndex(((IParameterArray)d["MarkerTraceEnum"])[m].Value), ((IDoubleParameterArray)d["MarkerXValue"])[m].Value);
@@ -437,6 +445,7 @@ namespace Agilent.SA.Measurements.FrequencyScan {
         /// over the scan points of each range in proportion, read from the receiver noise level.</summary>
         private void ComputeResults() {
             IDataDictionary d = DataDictionary;
+            _carrier = MetersFreq().Value;
             var x = new System.Collections.Generic.List<double>();
             FreqScanResultTraceHolder h = ResultTraceHolder;
             int total = Math.Max(1, h.TotalNumberOfPoints);
@@ -488,18 +497,24 @@ namespace Agilent.SA.Measurements.FrequencyScan {
                 _points[range].Value = (int)Math.Floor(Math.Abs(_stop[range].Value - _start[range].Value) / _step[range].Value) + 1;
         }
 
-        /// <summary>The level a trace (from 0) reads at a frequency: the receiver noise in the RBW of the
-        /// range that holds the frequency, raised by that range's attenuation; the quasi-peak and average
-        /// detectors (traces 2 and 3) read 3 and 6 dB lower.</summary>
+        /// <summary>The level a trace (from 0) reads at a frequency: the carrier at the frequency the meters were tuned to
+        /// when the scan began, over the receiver noise in the RBW of the range that holds the frequency, raised by that
+        /// range's attenuation (EmiSignal); on the quasi-peak and average detectors (traces 2 and 3) the noise reads 3
+        /// and 6 dB lower, the carrier the same.</summary>
         public double TraceValueAt(int trace, double frequency) {
             if (trace >= TRACE_NUM) trace = FreqScanMarkerDataHandler.TraceIndex(trace);
             IRelativeAmplitudeParameterArray atten = DataDictionary.SafeGet<IRelativeAmplitudeParameterArray>(NameStrings.RangeAtten);
             for (int i = 0; i < RANGE_NUM; i++) {
                 if (_state[i].Value && frequency >= _start[i].Value && frequency <= _stop[i].Value)
-                    return -174 + 30 + 10 * Math.Log10(_rbw[i].Value) + 10 + atten[i].Value - 3 * trace;
+                    return EmiSignal.Level(frequency, _carrier, DataDictionary.SafeGet<IAmplitudeParameter>("ReferenceLevel").Value - 10,
+                        -174 + 30 + 10 * Math.Log10(_rbw[i].Value) + 10 + atten[i].Value - 3 * trace,
+                        Math.Max(_rbw[i].Value, (_stop[i].Value - _start[i].Value) / (DisplayPoints - 1)));
             }
             return double.NaN;
         }
+
+        // The carrier's frequency: the meters' when the scan began.
+        private double _carrier = 100e6;
 
         private void CountRanges() {
             int on = 0;

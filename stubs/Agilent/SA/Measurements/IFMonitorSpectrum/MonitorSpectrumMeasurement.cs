@@ -83,6 +83,17 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum {
             d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", MARKER_NUM, typeof(MarkerTraceEnum), MarkerTraceEnum.Trace1);
             d["MarkerXValue"] = new FrequencyParameterArray("MarkerXValue", MARKER_NUM, 100e6, 0, 50e9);
             d["MarkerXPosition"] = new DoubleParameterArray("MarkerXPosition", MARKER_NUM, 100e6, 0, 50e9);
+            // A marker turned Delta turns its reference marker (Relative To) on where it stands, on its trace.
+            for (int i = 0; i < MARKER_NUM; i++) {
+                int m = i;
+                types[m].AfterValueChanged += (s, e) => {
+                    int r = MarkerDataHandler.GetMarkerReference(m) - 1;
+                    if (!MarkerDepInfos.MarkerType.Delta.Equals(types[m].Value) || r == m || r < 0 || r >= MARKER_NUM) return;
+                    ((IParameterArray)d["MarkerTraceEnum"])[r].Value = ((IParameterArray)d["MarkerTraceEnum"])[m].Value;
+                    ((IDoubleParameterArray)d["MarkerXValue"])[r].Value = ((IDoubleParameterArray)d["MarkerXValue"])[m].Value;
+                    types[r].Value = MarkerDepInfos.MarkerType.Normal;
+                };
+            }
             d[NameStrings.MarkerYScpi] = new AmplitudeParameterArray(NameStrings.MarkerYScpi, MARKER_NUM, 0, -1000, 1000);
             d[NameStrings.MeasAtCfToList] = new ImmediateAction(NameStrings.MeasAtCfToList, new Action(() => AddToList(Center)));
             // The meters stand at the centre: CF to List appends it, CF to Signal replaces the selected signal with it.
@@ -114,7 +125,7 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum {
             d[NameStrings.DataTrace] = new SAListParameterArray<float>(NameStrings.DataTrace, TRACE_NUM);
             d[NameStrings.FSTraceX] = new SAListParameter<double>(NameStrings.FSTraceX);
             d[NameStrings.FSSpectrumTraceArray] = new SAListParameterArray<float>(NameStrings.FSSpectrumTraceArray, TRACE_NUM);
-            foreach (string name in new[] { "Center Frequency UI", "Span", NameStrings.IFRBW, "Mechanical Atten", "Start Frequency", "Stop Frequency" })
+            foreach (string name in new[] { "Center Frequency UI", "Span", NameStrings.IFRBW, "Mechanical Atten", "Start Frequency", "Stop Frequency", "ReferenceLevel" })
                 ((IDataObject)d[name]).AfterValueChanged += (s, e) => UpdateMeters();
             UpdateMeters();
             RememberPresets(d);
@@ -158,13 +169,21 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum {
         private double Center { get { return DataDictionary.SafeGet<IFrequencyParameter>("Center Frequency UI").Value; } }
         private double Span { get { return DataDictionary.SafeGet<IFrequencyParameter>("Span").Value; } }
 
-        /// <summary>The level a trace (from 0) reads at a frequency inside the span: the receiver noise in
-        /// the RBW raised by the attenuation; the quasi-peak and average traces read 3 and 6 dB lower.</summary>
+        /// <summary>The level a trace (from 0) reads at a frequency inside the span: the carrier at the centre
+        /// over the receiver noise in the RBW raised by the attenuation (EmiSignal); on the quasi-peak and
+        /// average traces the noise reads 3 and 6 dB lower, the carrier the same.</summary>
         public double TraceValueAt(int trace, double frequency) {
             if (trace >= TRACE_NUM) trace = Index((MarkerTraceEnum)trace);
             if (Math.Abs(frequency - Center) > Span / 2) return double.NaN;
             if (_cleared[Math.Max(0, Math.Min(TRACE_NUM - 1, trace))]) return double.NaN;
-            return NoiseLevel(trace) + _offset[Math.Max(0, Math.Min(TRACE_NUM - 1, trace))];
+            return Level(trace, frequency, Span / (Points - 1)) + _offset[Math.Max(0, Math.Min(TRACE_NUM - 1, trace))];
+        }
+
+        // The input at a frequency, on a trace of points a spacing apart.
+        private double Level(int trace, double frequency, double spacing) {
+            double rbw = DataDictionary.SafeGet<IFrequencyParameter>(NameStrings.IFRBW).Value;
+            double reference = DataDictionary.SafeGet<IAmplitudeParameter>("ReferenceLevel").Value;
+            return EmiSignal.Level(frequency, Center, reference - 10, NoiseLevel(trace), Math.Max(rbw, spacing));
         }
 
         private double NoiseLevel(int trace) {
@@ -211,7 +230,7 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum {
             for (int p = 0; p < Points; p++) scanX[p] = start + (stop - start) * p / (Points - 1);
             ((SAListParameter<double>)d[NameStrings.FSTraceX]).Value = new SAListValue<double>(scanX);
             for (int t = 0; t < TRACE_NUM; t++)
-                ((SAListParameterArray<float>)d[NameStrings.FSSpectrumTraceArray])[t].Value = new SAListValue<float>(Array.ConvertAll(x, f => (float)NoiseLevel(t)));
+                ((SAListParameterArray<float>)d[NameStrings.FSSpectrumTraceArray])[t].Value = new SAListValue<float>(Array.ConvertAll(scanX, f => (float)Level(t, f, (stop - start) / (Points - 1))));
             string[] current = { Agilent.SA.Names.CurrDetectorPower, Agilent.SA.Names.CurrDetectorBarPower };
             string[] max = { Agilent.SA.Names.MaxDetectorPower, Agilent.SA.Names.MaxDetectorBarPower };
             for (int i = 0; i < TRACE_NUM; i++) {

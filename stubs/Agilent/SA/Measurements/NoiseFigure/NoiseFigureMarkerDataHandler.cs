@@ -52,16 +52,19 @@ namespace Agilent.SA.Measurements.NoiseFigure {
             m_data.SafeGet<IDoubleParameterArray>("MarkerYValue")[index].Value = GetMarkerAbsYPosition(index);
         }
 
-        /// <summary>Moves marker (from 1) to the highest point of its trace (for a minimum search the lowest, for a next lower search the highest below the marker).</summary>
+        /// <summary>Moves marker (from 1) to the highest point of its trace (for a minimum search the lowest, for a next lower search the highest peak below the marker).</summary>
         public void PeakSearch(int marker, MarkerPeakSearchType type) {
             int index = marker - 1;
             double[] values = Values(GetMarkerTrace(index) - 1);
             double[] freqs = m_Meas.Frequencies;
             if (values.Length == 0) return;
-            double below = type == MarkerPeakSearchType.NextLower ? GetMarkerAbsYPosition(index) : double.PositiveInfinity;
+            bool next = type == MarkerPeakSearchType.NextLower;
+            double below = next ? GetMarkerAbsYPosition(index) : double.PositiveInfinity;
             int best = -1;
             for (int i = 0; i < values.Length; i++) {
                 if (values[i] >= below) continue;
+                // The next peak: a point above the ones either side of it.
+                if (next && ((i > 0 && values[i] <= values[i - 1]) || (i < values.Length - 1 && values[i] < values[i + 1]))) continue;
                 if (best < 0 || (type == MarkerPeakSearchType.MinimumSearch ? values[i] < values[best] : values[i] > values[best])) best = i;
             }
             if (best < 0) return;

@@ -228,7 +228,23 @@ namespace Agilent.SA.Measurements.NoiseFigure {
             _d["MarkerTypeEnum"] = new EnumParameterArray("MarkerTypeEnum", MarkerCount, typeof(MarkerType), MarkerType.Normal);
             _d["MarkerXValue"] = new FrequencyParameterArray("MarkerXValue", MarkerCount, 1e9, 0, 1e12);
             _d["MarkerYValue"] = new DoubleParameterArray("MarkerYValue", MarkerCount, 0, -1e6, 1e6);
-            _d["ReferenceTo"] = new IntParameterArray("ReferenceTo", MarkerCount, 1, 1, MarkerCount);
+            // Each marker's reference is the next one (the last one's the first), as the graphs draw them; a marker turned
+            // Delta turns its reference marker, if off, on where it stands, on its trace (Peak To Peak places its own).
+            IntParameterArray references = new IntParameterArray("ReferenceTo", MarkerCount, 1, 1, MarkerCount);
+            _d["ReferenceTo"] = references;
+            EnumParameterArray markerTypes = (EnumParameterArray)_d["MarkerTypeEnum"];
+            for (int i = 0; i < MarkerCount; i++) {
+                int m = i;
+                references[m].Value = (m + 1) % MarkerCount + 1;
+                markerTypes[m].AfterValueChanged += (s, e) => {
+                    int r = references[m].Value - 1;
+                    if (!MarkerType.Delta.Equals(markerTypes[m].Value) || r == m || ((IBooleanParameterArray)_d["MarkerState"])[r].Value) return;
+                    ((IParameterArray)_d["MarkerTraceEnum"])[r].Value = ((IParameterArray)_d["MarkerTraceEnum"])[m].Value;
+                    markerTypes[r].Value = MarkerType.Normal;
+                    ((IBooleanParameterArray)_d["MarkerState"])[r].Value = true;
+                    MarkerDataHandler.SetMarkerAbsXPosition(r, MarkerDataHandler.GetMarkerAbsXPosition(m));
+                };
+            }
             _d[NameStrings.NoiseFigureExtLOAddressList] = new StringParameterArray(NameStrings.NoiseFigureExtLOAddressList, 8, string.Empty);
             _d[NameStrings.NoiseFigureExtLOManufactorList] = new StringParameterArray(NameStrings.NoiseFigureExtLOManufactorList, 8, string.Empty);
             _d[NameStrings.NoiseFigureExtLOModelList] = new StringParameterArray(NameStrings.NoiseFigureExtLOModelList, 8, string.Empty);
@@ -324,23 +340,27 @@ namespace Agilent.SA.Measurements.NoiseFigure {
 
         /// <summary>Measures once: the frequency list from the set start, stop and points, and at each
         /// frequency the noise figure (dB) and gain (dB) of the DUT in front of the analyzer
-        /// (Friis: F = F_dut + (F_inst - 1) / G_dut).</summary>
+        /// (Friis: F = F_dut + (F_inst - 1) / G_dut). The DUT amplifier has its set gain at the middle of
+        /// the measured band, 3 dB less at its edges (a band-pass seen across the band); the analyzer has its
+        /// set noise figure at 0 Hz, rising 1 dB a GHz.</summary>
         public void Measure() {
             double start = ((IFrequencyParameter)_d["RFFreqStart"]).Value;
             double stop = ((IFrequencyParameter)_d["RFFreqStop"]).Value;
             int points = ((IIntParameter)_d["Sweep Points"]).Value;
             double nfDut = Math.Pow(10, ((IDoubleParameter)_d[NameStrings.DUTNoiseFigure]).Value / 10);
             double gainDb = ((IDoubleParameter)_d[NameStrings.DUTGain]).Value;
-            double nfInst = Math.Pow(10, ((IDoubleParameter)_d[NameStrings.InstrNoiseFigure]).Value / 10);
+            double nfInstDb = ((IDoubleParameter)_d[NameStrings.InstrNoiseFigure]).Value;
             double enr = Math.Pow(10, ((IDoubleParameter)_d[NameStrings.SpotENR]).Value / 10);
             double[] freq = new double[points];
             double[] nf = new double[points], gain = new double[points], y = new double[points], teff = new double[points];
-            double g = Math.Pow(10, gainDb / 10);
+            double middle = (start + stop) / 2, half = Math.Max(1, Math.Abs(stop - start) / 2);
             for (int i = 0; i < points; i++) {
                 freq[i] = points > 1 ? start + (stop - start) * i / (points - 1) : start;
-                double f = nfDut + (nfInst - 1) / g;
+                double off = (freq[i] - middle) / half;
+                gain[i] = gainDb - 3 * off * off;
+                double nfInst = Math.Pow(10, (nfInstDb + freq[i] / 1e9) / 10);
+                double f = nfDut + (nfInst - 1) / Math.Pow(10, gain[i] / 10);
                 nf[i] = 10 * Math.Log10(f);
-                gain[i] = gainDb;
                 y[i] = 10 * Math.Log10((enr + f) / f);
                 teff[i] = T0 * (f - 1);
             }
