@@ -44,8 +44,8 @@ namespace Agilent.SA.Graph {
                 y[i] = values[total - count + i];
                 x[i] = xRef - (count - 1 - i) * step;
             }
-            X0 = count > 0 ? x[0] : xStart;
-            DX = step;
+            X0 = StartX = count > 0 ? x[0] : xStart;
+            DX = StepX = step;
             Update(x, y);
         }
 
@@ -62,8 +62,8 @@ namespace Agilent.SA.Graph {
                 y[i] = values[first + i];
                 x[i] = (first + i) * step;
             }
-            X0 = count > 0 ? x[0] : xStart;
-            DX = step;
+            X0 = StartX = count > 0 ? x[0] : xStart;
+            DX = StepX = step;
             XData = x;
             Update(x, y);
         }

@@ -13,6 +13,7 @@ namespace Agilent.SA.Graph {
         // Eight traces: the waveform and the limit lines a screen may draw on it.
         public IQWaveformOrgGraph() : base(8, false) {
             XUnit = "s";
+            PointsAtX = false;
             // The centre value starts at the centre of the first range.
             YCenter.Value = (YTop + YBottom) / 2;
             MarkerReadOut = new MarkerReadOut();

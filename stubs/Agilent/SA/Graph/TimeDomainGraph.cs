@@ -1,6 +1,7 @@
-// Stand-in for the host's time-domain graph: a DisplayBase whose x axis is time; derived graphs
+// Stand-in for the host's time-domain graph: a DisplayBase whose x axis is time, a trace given its points' times
+// (a strip from its end or a run from its beginning) drawn at them; derived graphs
 // write their marker readout in UpdateMarkerText, called at each paint (a result display's first line in
-// seconds is given the selected marker's time first).
+// seconds is given the selected marker's time first, a delta marker's from its reference).
 namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public class TimeDomainGraph : Xsa.Presentation.DrawEngineBase.GTCDrawEngineAdapter {
@@ -9,11 +10,13 @@ namespace Agilent.SA.Graph {
         public TimeDomainGraph() : base(6) {
             Name = "TimeDomainGraph";
             XUnit = "s";
+            PointsAtX = true;
         }
 
         /// <summary>A time-domain graph of the given traces, with or without the draw engine's twelve markers.</summary>
         protected TimeDomainGraph(int numTraces, bool markers) : base(numTraces, markers) {
             XUnit = "s";
+            PointsAtX = true;
         }
 
         /// <summary>Per trace: the trace (index) drawn as its upper limit, -1 for none.</summary>
@@ -37,7 +40,9 @@ namespace Agilent.SA.Graph {
         protected override void OnDrawAfterData(Agilent.SA.Graph.DrawEngine.DrawTraceEventArgs e) {
             base.OnDrawAfterData(e);
             if (Markers.Count > 0 && SelectedMarker > 0 && SelectedMarker <= Markers.Count) {
-                Agilent.SA.Spectrum.ResultDisplay.ShowMarkerX(MarkerReadOut.FirstLineText, Markers[SelectedMarker - 1]);
+                GraphMarker m = Markers[SelectedMarker - 1];
+                Agilent.SA.Spectrum.ResultDisplay.ShowMarkerX(MarkerReadOut.FirstLineText, m,
+                    m.RefNumber >= 1 && m.RefNumber <= Markers.Count && m.RefNumber != SelectedMarker ? Markers[m.RefNumber - 1] : null);
                 UpdateMarkerText(e.Graphics);
             }
         }

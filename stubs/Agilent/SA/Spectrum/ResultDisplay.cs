@@ -22,18 +22,22 @@ namespace Agilent.SA.Spectrum {
             FirstLine.Visible = Result.Visible = annotationOn;
             FirstLine.Unit = XUnit == Agilent.SA.Graph.XUnitType.Unit ? "s" : string.Empty;
             if (YUnitConvert != null)
-                Result.Unit = IsDelta ? "dB" : YUnitConvert.CurrentUnit.ToString();
+                Result.Unit = IsDelta || _firstLine.Delta ? "dB" : YUnitConvert.CurrentUnit.ToString();
         }
 
         /// <summary>When line is the first line of a result display in seconds, not formatted outside, writes the
-        /// marker's time into it ("---" while the marker is off).</summary>
-        internal static void ShowMarkerX(Agilent.SA.Graph.TextDisplay line, Agilent.SA.Graph.GraphMarker marker) {
-            if (line is MarkerXLine x && x.Owner.XUnit == Agilent.SA.Graph.XUnitType.Unit && !x.UseExternalFormat)
-                x.Value = marker.Mode == Agilent.SA.Graph.MarkerMode.Off ? double.NaN : marker.X;
+        /// marker's time into it ("---" while the marker is off); a delta marker's time from its reference marker
+        /// (reference, null for none), and the result then reads in dB.</summary>
+        internal static void ShowMarkerX(Agilent.SA.Graph.TextDisplay line, Agilent.SA.Graph.GraphMarker marker, Agilent.SA.Graph.GraphMarker reference) {
+            if (line is MarkerXLine x && x.Owner.XUnit == Agilent.SA.Graph.XUnitType.Unit && !x.UseExternalFormat) {
+                x.Delta = reference != null && (marker.Mode == Agilent.SA.Graph.MarkerMode.Delta || marker.Mode == Agilent.SA.Graph.MarkerMode.DeltaMarker);
+                x.Value = marker.Mode == Agilent.SA.Graph.MarkerMode.Off ? double.NaN : x.Delta ? marker.X - reference.X : marker.X;
+            }
         }
 
         private sealed class MarkerXLine : Agilent.SA.Graph.TextDisplay {
             internal readonly ResultDisplay Owner;
+            internal bool Delta;
 
             internal MarkerXLine(ResultDisplay owner) : base(string.Empty, string.Empty) {
                 Owner = owner;
