@@ -563,5 +563,58 @@ namespace MeasPresentation.Tests {
             Assert.EndsWith((marker.Y - reference.Y).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " dB", graph.MarkerReadoutText);
             Assert.StartsWith("Mkr1 Δ2 ", graph.MarkerReadoutText);
         }
+
+        // The strip chart: after Peak Search, Marker > Delta leaves marker 2 (its reference) on the peak, and Next Peak
+        // moves marker 1 to a lower peak of the chart; the readout reads its time and level from marker 2.
+        [Fact]
+        public void StripChartDeltaNextPeakReadsFromTheReference() {
+            var session = new Session("StripChartViewContainer");
+            var meas = (StripChartMeasurement)session.Measurement;
+            for (int i = 0; i < 30; i++)
+                meas.Acquire();
+            session.PressHardKey("Sweep");
+            Assert.True(session.PressSoftKey("Stop"));
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Delta"));
+            session.PressHardKey("PeakSearch");
+            Assert.True(session.PressSoftKey("Next Peak"));
+            session.Container.Redraw();
+            Agilent.SA.Graph.StripChartGraph graph = ((StripChartViewContainer)session.Container).StripChartResultView.StripChartGraph;
+            using (var bitmap = new System.Drawing.Bitmap(graph.Width, graph.Height))
+                graph.DrawToBitmap(bitmap, new System.Drawing.Rectangle(0, 0, bitmap.Width, bitmap.Height));
+
+            float[] trace = ((SAListParameterArray<float>)session.Measurement.DataDictionary[Agilent.SA.Measurements.StripChart.NameStrings.DataTrace])[0].Value.ToArray();
+            Agilent.SA.Graph.GraphMarker marker = graph.Markers[0], reference = graph.Markers[1];
+            Assert.Equal(trace.Max(), reference.Y, 3);
+            Assert.True(marker.Y < reference.Y);
+            var invariant = System.Globalization.CultureInfo.InvariantCulture;
+            Assert.Equal((marker.X - reference.X).ToString("F2", invariant) + " s", graph.MarkerReadOut.FirstLineText.Text);
+            Assert.Equal((marker.Y - reference.Y).ToString("F2", invariant) + " dB", graph.MarkerReadOut.SecondLineText.Text);
+        }
+
+        // The monitor spectrum: after Peak Search, Marker > Delta leaves marker 2 (its reference) on the peak, and a
+        // frequency entered for marker 1 is its offset from marker 2; the readout reads that offset and the level
+        // difference, each with its unit once.
+        [Fact]
+        public void MonitorSpectrumDeltaReadsItsOffsetFromTheReference() {
+            var session = new Session("MonitorSpecViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Delta"));
+            Assert.True(session.Enter("1 GHz"));
+            session.Container.Redraw();
+
+            var graph = ((MonitorSpecViewContainer)session.Container).SpectrumResultControl.SpectralGraph;
+            Agilent.SA.Graph.GraphMarker marker = graph.Markers[0], reference = graph.Markers[1];
+            Assert.Equal(graph.Traces[0].Data.Max(), reference.Y, 3);
+            Assert.Equal(1e9, marker.X - reference.X, 0);
+            Assert.Equal(1e9, graph.MarkerReadOut.FirstLineText.Value, 0);
+            Assert.Equal((marker.Y - reference.Y).ToString("F2", System.Globalization.CultureInfo.InvariantCulture) + " dB", graph.MarkerReadOut.SecondLineText.FormatedString);
+        }
     }
 }

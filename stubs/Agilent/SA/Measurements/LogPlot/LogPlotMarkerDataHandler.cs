@@ -21,9 +21,17 @@ namespace Agilent.SA.Measurements.LogPlot {
                 Array<IEnumParameterArray>(NameStrings.MarkerRmsNoiseType)[m].AfterValueChanged += (s, e) => UpdateMarkers();
                 Array<IEnumParameterArray>(NameStrings.DeltaMarkerScale)[m].AfterValueChanged += (s, e) => UpdateMarkers();
                 Array<IEnumParameterArray>("MarkerTraceEnum")[m].AfterValueChanged += (s, e) => UpdateMarkers();
+                // A marker turned Delta takes its reference marker, which, if off, turns on where the marker stands, on its trace.
                 MarkerTypeDataArray[m].AfterValueChanged += (s, e) => {
-                    if (MarkerDepInfos.MarkerType.Delta.Equals(MarkerTypeDataArray[m].Value))
-                        SetMarkerReference(m, m == 0 ? 2 : 1);
+                    if (MarkerDepInfos.MarkerType.Delta.Equals(MarkerTypeDataArray[m].Value)) {
+                        int r = m == 0 ? 1 : 0;
+                        SetMarkerReference(m, r + 1);
+                        if (!MarkerStateDataArray[r].Value) {
+                            _absX[r] = _absX[m];
+                            Array<IEnumParameterArray>("MarkerTraceEnum")[r].Value = Array<IEnumParameterArray>("MarkerTraceEnum")[m].Value;
+                            MarkerStateDataArray[r].Value = true;
+                        }
+                    }
                     UpdateMarkers();
                 };
                 Band(NameStrings.MarkerBandSpan)[m].AfterValueChanged += (s, e) => {

@@ -56,7 +56,10 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
             }
             d["MarkerXValue"] = new FrequencyParameterArray("MarkerXValue", markers, 1e9, -1e12, 1e12);
             d["MarkerXPosition"] = new DoubleParameterArray("MarkerXPosition", markers, 0, 0, 1e6);
-            d["MarkerYValue"] = new AmplitudeParameterArray("MarkerYValue", markers, -100, -1000, 1000);
+            // The marker's level as a number (the screen writes its unit after it).
+            AmplitudeParameterArray levels = new AmplitudeParameterArray("MarkerYValue", markers, -100, -1000, 1000);
+            d["MarkerYValue"] = levels;
+            for (int i = 0; i < markers; i++) levels[i].FormatString = "{0:F2} ";
             d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", markers, typeof(MarkerTraceEnum), MarkerTraceEnum.TRACE_1);
             d[NameStrings.MarkerFunctionType] = new EnumParameterArray(NameStrings.MarkerFunctionType, markers, typeof(MarkerFunctionType), MarkerFunctionType.Off);
             d[NameStrings.MarkerBandSpan] = new FrequencyParameterArray(NameStrings.MarkerBandSpan, markers, 1e6, 0, 1e12);
@@ -67,6 +70,21 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
                 ResultTraceHolders[i] = new TraceHolder();
             ZeroSpanTraceHolder = new ZeroSpanTraceHolder();
             MarkerDataHandler = new MonitorSpectrumMarkerDataHandler(this);
+            // A marker turned Delta turns its reference marker (Relative To) on where it stands, on its trace, and holds its
+            // offset from it (none at first); a marker's level follows its position, type and trace.
+            for (int i = 0; i < markers; i++) {
+                int m = i;
+                types[m].AfterValueChanged += (s, e) => {
+                    int r = MarkerDataHandler.GetMarkerReference(m) - 1;
+                    if (!MarkerDepInfos.MarkerType.Delta.Equals(types[m].Value) || r == m || r < 0 || r >= markers) return;
+                    ((IParameterArray)d["MarkerTraceEnum"])[r].Value = ((IParameterArray)d["MarkerTraceEnum"])[m].Value;
+                    ((IDoubleParameterArray)d["MarkerXValue"])[r].Value = ((IDoubleParameterArray)d["MarkerXValue"])[m].Value;
+                    types[r].Value = MarkerDepInfos.MarkerType.Normal;
+                    ((IDoubleParameterArray)d["MarkerXValue"])[m].Value = 0;
+                };
+                foreach (string name in new[] { "MarkerXValue", "MarkerTypeEnum", "MarkerTraceEnum" })
+                    ((IParameterArray)d[name])[m].AfterValueChanged += (s, e) => MarkerDataHandler.SyncMarkerY(m);
+            }
             foreach (string name in new List<string>(((DataDictionary)d).Names)) {
                 IParameter p = d[name] as IParameter;
                 if (p != null && !name.EndsWith("Array", StringComparison.Ordinal) && name != "NumValidBucket" && name != "DirtyMarker")
@@ -181,6 +199,7 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
                     ZeroSpanTraceHolder.DataAmount = GatePoints;
                     ZeroSpanTraceHolder.NumberOfValidPoints = GatePoints;
                     ZeroSpanTraceHolder.SweepTime = ((ITimeParameter)d["GateViewSweepTime"]).Value;
+                    for (int i = 0; i < MarkerDataHandler.MarkerCount; i++) MarkerDataHandler.SyncMarkerY(i);
                     ResultsUpdated = true;
                 }
             } finally {

@@ -1,4 +1,6 @@
-// Stand-in for the host's monitor spectrum marker data: the marker state of the monitor spectrum's result traces.
+// Stand-in for the host's monitor spectrum marker data: the marker state of the monitor spectrum's result traces; a
+// marker's level is read off its trace at its frequency; a delta marker's frequency and value are from its reference
+// marker (Relative To).
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.ChannelPower;
 using Keysight.SA.Data;
@@ -39,8 +41,50 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
             TraceHolder holder = _meas.ResultTraceHolders[System.Math.Max(0, trace)];
             double step = values.Length > 1 ? holder.Span / (values.Length - 1) : 0;
             MarkerStateDataArray[index].Value = true;
-            MarkerXDataArray[index].Value = holder.StartFrequency + best * step;
-            MarkerYDataArray[index].Value = values[best];
+            SetMarkerAbsXPosition(index, holder.StartFrequency + best * step);
+            SyncMarkerY(index);
+        }
+
+        private bool IsDelta(int index) {
+            return GetMarkerType(index) == MarkerDepInfos.MarkerType.Delta && GetMarkerReference(index) - 1 != index;
+        }
+
+        /// <summary>A marker's (from 0) frequency: a delta marker holds its offset from its reference marker.</summary>
+        public override double GetMarkerAbsXPosition(int index) {
+            double x = MarkerXDataArray[index].Value;
+            for (int i = index, hops = 0; IsDelta(i) && hops < MarkerCount; hops++) {
+                i = GetMarkerReference(i) - 1;
+                x += MarkerXDataArray[i].Value;
+            }
+            return x;
+        }
+
+        public override void SetMarkerAbsXPosition(int index, double x) {
+            MarkerXDataArray[index].Value = IsDelta(index) ? x - GetMarkerAbsXPosition(GetMarkerReference(index) - 1) : x;
+        }
+
+        /// <summary>The level of the marker's (from 0) trace at the point nearest its frequency.</summary>
+        public override double GetMarkerAbsYPosition(int index) {
+            IEnumParameterArray traces = m_data.SafeGet<IEnumParameterArray>("MarkerTraceEnum");
+            int trace = System.Math.Max(0, traces == null ? 0 : System.Convert.ToInt32(traces[index].Value) - 1);
+            float[] values = ((SAListParameterArray<float>)m_data["ResultTraceArray"])[trace].Value;
+            TraceHolder holder = _meas.ResultTraceHolders[trace];
+            if (values == null || values.Length == 0 || holder.Span <= 0) return MarkerYDataArray[index].Value;
+            int point = (int)System.Math.Round((GetMarkerAbsXPosition(index) - holder.StartFrequency) / holder.Span * (values.Length - 1));
+            return values[System.Math.Max(0, System.Math.Min(values.Length - 1, point))];
+        }
+
+        /// <summary>The reference marker (from 1) of a marker (from 0): the Marker panel's Relative To.</summary>
+        public new int GetMarkerReference(int index) {
+            return m_data.SafeGet<IIntParameterArray>("ReferenceTo")[index].Value;
+        }
+
+        /// <summary>Writes a marker's (from 0) level into its value: a delta marker's less its reference marker's.</summary>
+        public void SyncMarkerY(int index) {
+            double y = GetMarkerAbsYPosition(index);
+            if (GetMarkerType(index) == MarkerDepInfos.MarkerType.Delta)
+                y -= GetMarkerAbsYPosition(GetMarkerReference(index) - 1);
+            MarkerYDataArray[index].Value = y;
         }
     }
 }

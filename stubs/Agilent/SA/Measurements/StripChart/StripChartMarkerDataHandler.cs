@@ -1,5 +1,6 @@
 // Stand-in for the host's strip chart marker data: the markers' state, type, time, level, trace and
-// reference in the measurement's dictionary; a marker's level is read off its trace at its time.
+// reference in the measurement's dictionary; a marker's level is read off its trace at its time (a delta
+// marker's value is its level less its reference marker's).
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 
@@ -52,9 +53,16 @@ namespace Agilent.SA.Measurements.StripChart {
             return values[point];
         }
 
-        /// <summary>Writes the marker's level into its value and its SCPI value.</summary>
+        /// <summary>The reference marker (from 1) of a marker (from 0): the Marker panel's Relative To.</summary>
+        public new int GetMarkerReference(int index) {
+            return m_data.SafeGet<IIntParameterArray>("ReferenceTo")[index].Value;
+        }
+
+        /// <summary>Writes the marker's level (a delta marker's, less its reference marker's) into its value and its SCPI value.</summary>
         public void SyncYSCPIandValue(int index) {
             double y = GetMarkerAbsYPosition(index);
+            if (GetMarkerType(index) == MarkerDepInfos.MarkerType.Delta)
+                y -= GetMarkerAbsYPosition(GetMarkerReference(index) - 1);
             MarkerYDataArray[index].Value = y;
             m_data.SafeGet<IAmplitudeParameterArray>(NameStrings.MarkerYScpi)[index].Value = y;
         }

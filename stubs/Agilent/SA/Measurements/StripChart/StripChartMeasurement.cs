@@ -72,7 +72,21 @@ namespace Agilent.SA.Measurements.StripChart {
             d[NameStrings.MarkerYScpi] = new AmplitudeParameterArray(NameStrings.MarkerYScpi, MARKER_NUM, -200, -400, 400);
             d[DataNames.MarkerY] = new MarkerYParameterArray(DataNames.MarkerY, MARKER_NUM, -200, -400, 400);
             d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", MARKER_NUM, typeof(MarkerTraceEnum), MarkerTraceEnum.General);
-            d["ReferenceTo"] = new IntParameterArray("ReferenceTo", MARKER_NUM, 1, 1, MARKER_NUM);
+            // Each marker's reference is the next one (the last one's the first); a marker turned Delta turns its reference
+            // marker on at its time, on its trace.
+            IntParameterArray references = new IntParameterArray("ReferenceTo", MARKER_NUM, 1, 1, MARKER_NUM);
+            d["ReferenceTo"] = references;
+            for (int i = 0; i < MARKER_NUM; i++) {
+                int m = i;
+                references[m].Value = (m + 1) % MARKER_NUM + 1;
+                types[m].AfterValueChanged += (s, e) => {
+                    int r = references[m].Value - 1;
+                    if (!MarkerDepInfos.MarkerType.Delta.Equals(types[m].Value) || r == m) return;
+                    ((IParameterArray)d["MarkerTraceEnum"])[r].Value = ((IParameterArray)d["MarkerTraceEnum"])[m].Value;
+                    ((IDoubleParameterArray)d["MarkerXValue"])[r].Value = ((IDoubleParameterArray)d["MarkerXValue"])[m].Value;
+                    types[r].Value = MarkerDepInfos.MarkerType.Normal;
+                };
+            }
             Int(d, "SelectedMarker", 1, 1, MARKER_NUM);
             // The immediate actions of the strip chart's panels.
             d[NameStrings.StartStop] = new ImmediateAction(NameStrings.StartStop, new Action<bool>(stop => ((IBooleanParameter)d[NameStrings.IsStop]).Value = stop));
@@ -83,6 +97,9 @@ namespace Agilent.SA.Measurements.StripChart {
             d[NameStrings.MarkerZoomOff] = new ImmediateAction(NameStrings.MarkerZoomOff, new Action<object>(m => ZoomOff(Agilent.SA.Graph.MarkerNumber.Of(m))));
             MarkerDataHandler = new StripChartMarkerDataHandler(this);
             PeakSearchStateFactory = new StripChartPeakSearch(this);
+            // The Peak Search panel's Next Peak and Min Search, with the selected marker.
+            d["m_nextPeak"] = new ImmediateAction("m_nextPeak", new Action<object>(m => PeakSearchStateFactory.NextPeak(Agilent.SA.Graph.MarkerNumber.Of(m))));
+            d["m_minSearch"] = new ImmediateAction("m_minSearch", new Action<object>(m => PeakSearchStateFactory.MinSearch(Agilent.SA.Graph.MarkerNumber.Of(m))));
             MarkerToStateFactory = new StripChartMarkerTo(this);
             LimitHandler = new StripChartLimitHandler(d);
             GpsaParameters.RememberPresets(d);
