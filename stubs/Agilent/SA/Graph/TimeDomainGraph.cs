@@ -37,6 +37,11 @@ namespace Agilent.SA.Graph {
         protected virtual void UpdateMarkerText(System.Drawing.Graphics g) {
         }
 
+        /// <summary>An Inactive marker (the disturbance analyzer's marker that is off) is not drawn.</summary>
+        protected override bool IsMarkerShown(GraphMarker marker) {
+            return base.IsMarkerShown(marker) && marker.Mode != MarkerMode.Inactive;
+        }
+
         protected override void OnDrawAfterData(Agilent.SA.Graph.DrawEngine.DrawTraceEventArgs e) {
             base.OnDrawAfterData(e);
             if (Markers.Count > 0 && SelectedMarker > 0 && SelectedMarker <= Markers.Count) {

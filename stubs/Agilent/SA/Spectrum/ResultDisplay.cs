@@ -1,8 +1,8 @@
 // Stand-in for the host's marker result display: the result of the marker being shown and whether its
 // trace is in the frequency domain; its first line holds the marker's x, and Update writes both
-// lines' units (x unit, and the y unit of the conversion it is given). A first line in seconds
-// (XUnit Unit, the strip chart's) shows the selected marker's time, written by the time-domain graph
-// at each paint (ShowMarkerX); other first lines are left as their graph writes them.
+// lines' units (s, and the y unit of the conversion it is given). Its first line (the strip chart's and the
+// disturbance analyzer's) shows the selected marker's time, written by the time-domain graph at each paint
+// (ShowMarkerX).
 namespace Agilent.SA.Spectrum {
     public class ResultDisplay {
         private readonly MarkerXLine _firstLine;
@@ -20,16 +20,16 @@ namespace Agilent.SA.Spectrum {
 
         public void Update(bool annotationOn) {
             FirstLine.Visible = Result.Visible = annotationOn;
-            FirstLine.Unit = XUnit == Agilent.SA.Graph.XUnitType.Unit ? "s" : string.Empty;
+            FirstLine.Unit = "s";
             if (YUnitConvert != null)
                 Result.Unit = IsDelta || _firstLine.Delta ? "dB" : YUnitConvert.CurrentUnit.ToString();
         }
 
-        /// <summary>When line is the first line of a result display in seconds, not formatted outside, writes the
+        /// <summary>When line is the first line of a result display, not formatted outside, writes the
         /// marker's time into it ("---" while the marker is off); a delta marker's time from its reference marker
         /// (reference, null for none), and the result then reads in dB.</summary>
         internal static void ShowMarkerX(Agilent.SA.Graph.TextDisplay line, Agilent.SA.Graph.GraphMarker marker, Agilent.SA.Graph.GraphMarker reference) {
-            if (line is MarkerXLine x && x.Owner.XUnit == Agilent.SA.Graph.XUnitType.Unit && !x.UseExternalFormat) {
+            if (line is MarkerXLine x && !x.UseExternalFormat) {
                 x.Delta = reference != null && (marker.Mode == Agilent.SA.Graph.MarkerMode.Delta || marker.Mode == Agilent.SA.Graph.MarkerMode.DeltaMarker);
                 x.Value = marker.Mode == Agilent.SA.Graph.MarkerMode.Off ? double.NaN : x.Delta ? marker.X - reference.X : marker.X;
             }
