@@ -616,5 +616,35 @@ namespace MeasPresentation.Tests {
             Assert.Equal(1e9, graph.MarkerReadOut.FirstLineText.Value, 0);
             Assert.Equal((marker.Y - reference.Y).ToString("F2", System.Globalization.CultureInfo.InvariantCulture) + " dB", graph.MarkerReadOut.SecondLineText.FormatedString);
         }
+
+        // The disturbance analyzer: during a run, Peak Search puts marker 1 on the click and the readout reads its time;
+        // after Marker > Delta (marker 2 left on the click) a time entered for marker 1 reads from marker 2, in s and dB.
+        [Fact]
+        public void DisturbanceAnalyzerDeltaReadsFromTheReferenceOnTheClick() {
+            var session = new Session("DanViewContainer");
+            var meas = (Agilent.SA.Measurements.DisturbanceAnalyzer.DanMeasurement)session.Measurement;
+            session.PressHardKey("Sweep");
+            Assert.True(session.PressSoftKey("Start"));
+            for (int i = 0; i < 30; i++)
+                meas.Acquire();
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Delta"));
+            Assert.True(session.Enter("0.5 s"));
+            session.Container.Redraw();
+            Agilent.SA.Graph.DanGraph graph = ((Agilent.SA.Measurements.DisturbanceAnalyzer.DanViewContainer)session.Container).DanResultView.DanGraph;
+            using (var bitmap = new System.Drawing.Bitmap(graph.Width, graph.Height))
+                graph.DrawToBitmap(bitmap, new System.Drawing.Rectangle(0, 0, bitmap.Width, bitmap.Height));
+
+            float[] trace = ((SAListParameterArray<float>)meas.DataDictionary[Agilent.SA.Measurements.DisturbanceAnalyzer.NameStrings.DataTrace])[0].Value.ToArray();
+            Agilent.SA.Graph.GraphMarker marker = graph.Markers[0], reference = graph.Markers[1];
+            Assert.Equal(trace.Max(), reference.Y, 3);
+            Assert.Equal(0.5, marker.X, 6);
+            var invariant = System.Globalization.CultureInfo.InvariantCulture;
+            Assert.Equal((marker.X - reference.X).ToString("F2", invariant) + " s", graph.MarkerReadOut.FirstLineText.Text);
+            Assert.Equal((marker.Y - reference.Y).ToString("F2", invariant) + " dB", graph.MarkerReadOut.SecondLineText.Text);
+        }
     }
 }

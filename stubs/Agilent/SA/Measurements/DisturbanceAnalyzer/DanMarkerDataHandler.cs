@@ -35,9 +35,16 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer {
             return m_data.SafeGet<SAListParameterArray<float>>(NameStrings.DataTrace)[GetMarkerTrace(index)].Value[point];
         }
 
-        /// <summary>Writes the marker's level into its value, its readout and its SCPI value.</summary>
+        /// <summary>The reference marker (from 1) of a marker (from 0): the Marker panel's Relative To.</summary>
+        public new int GetMarkerReference(int index) {
+            return m_data.SafeGet<IIntParameterArray>("ReferenceTo")[index].Value;
+        }
+
+        /// <summary>Writes the marker's level (a delta marker's, less its reference marker's) into its value, its readout and its SCPI value.</summary>
         public void SyncYSCPIandValue(int index) {
             double y = GetMarkerAbsYPosition(index);
+            if (GetMarkerType(index) == MarkerDepInfos.MarkerType.Ref)
+                y -= GetMarkerAbsYPosition(GetMarkerReference(index) - 1);
             MarkerYDataArray[index].Value = y;
             m_data.SafeGet<IAmplitudeParameterArray>(NameStrings.MarkerYScpi)[index].Value = y;
             ((IParameter<double>)m_data.SafeGet<IMarkerYParameterArray>("MarkerY")[index]).Value = y;

@@ -144,7 +144,21 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer {
             d[NameStrings.MarkerYScpi] = new AmplitudeParameterArray(NameStrings.MarkerYScpi, MARKER_NUM, -200, -400, 400);
             d["MarkerY"] = new MarkerYParameterArray("MarkerY", MARKER_NUM, -200, -400, 400);
             d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", MARKER_NUM, typeof(MarkerTraceEnum), MarkerTraceEnum.Peak);
-            d["ReferenceTo"] = new IntParameterArray("ReferenceTo", MARKER_NUM, 1, 1, MARKER_NUM);
+            // Each marker's reference is marker 1 (marker 1's is marker 2); a marker turned Delta (Ref) turns its reference, if
+            // off, on where the marker stands, on its trace.
+            IntParameterArray references = new IntParameterArray("ReferenceTo", MARKER_NUM, 1, 1, MARKER_NUM);
+            references[0].Value = 2;
+            d["ReferenceTo"] = references;
+            for (int i = 0; i < MARKER_NUM; i++) {
+                int m = i;
+                types[m].AfterValueChanged += (s, e) => {
+                    int r = references[m].Value - 1;
+                    if (!MarkerDepInfos.MarkerType.Ref.Equals(types[m].Value) || r == m || states[r].Value) return;
+                    ((IParameterArray)d["MarkerTraceEnum"])[r].Value = ((IParameterArray)d["MarkerTraceEnum"])[m].Value;
+                    ((IDoubleParameterArray)d["MarkerXValue"])[r].Value = ((IDoubleParameterArray)d["MarkerXValue"])[m].Value;
+                    types[r].Value = MarkerDepInfos.MarkerType.normal;
+                };
+            }
             Int(d, "SelectedMarker", 1, 1, MARKER_NUM);
             d["Mkr\u2206\u2192Span"] = new ImmediateAction("Mkr\u2206\u2192Span", new Action<int>(DeltaToSpan));
             Bool(d, NameStrings.Stop, false);
