@@ -646,5 +646,28 @@ namespace MeasPresentation.Tests {
             Assert.Equal((marker.X - reference.X).ToString("F2", invariant) + " s", graph.MarkerReadOut.FirstLineText.Text);
             Assert.Equal((marker.Y - reference.Y).ToString("F2", invariant) + " dB", graph.MarkerReadOut.SecondLineText.Text);
         }
+
+        // The Bluetooth in-band emission screen: Peak Search reads the level of the spectrum's highest point; Marker Delta
+        // leaves marker 2 there and Next Peak moves marker 1 to a lower peak, its readout the level difference in dB.
+        [Fact]
+        public void InBandEmissionDeltaNextPeakReadsFromTheReference() {
+            var session = new Session("IbemMeasViewContainer");
+            IDataDictionary d = session.Measurement.DataDictionary;
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            var graph = ((Agilent.SA.Measurements.IbemMeasurement.IbemMeasViewContainer)session.Container).RfSpectrumControl.Graph;
+            session.Container.Redraw();
+            Assert.Equal(graph.Markers[0].Y, ((IDoubleParameterArray)d["MarkerYValue"])[0].Value, 3);
+            Assert.Equal(((SAListParameter<float>)d["SpectrumTrace"]).Value.ToArray().Max(), graph.Markers[0].Y, 3);
+
+            Assert.True(session.PressSoftKey("Marker Delta"));
+            Assert.True(session.PressSoftKey("Next Peak"));
+            session.Container.Redraw();
+            Agilent.SA.Graph.GraphMarker marker = graph.Markers[0], reference = graph.Markers[1];
+            Assert.True(marker.Y < reference.Y);
+            Assert.Equal(marker.Y - reference.Y, ((IDoubleParameterArray)d["MarkerYValue"])[0].Value, 3);
+            Assert.EndsWith("dB", graph.MarkerReadOut.SecondLineText.FormatedString);
+        }
     }
 }

@@ -95,7 +95,26 @@ namespace Agilent.SA.Measurements.IbemMeasurement {
             d[IbemNames.MarkerFunctionType] = new EnumParameterArray(IbemNames.MarkerFunctionType, Markers, typeof(EdbwMarkerFunction), EdbwMarkerFunction.FunctionOff);
             foreach (string band in new[] { IbemNames.MarkerBandSpan, IbemNames.MarkerBandLeft, IbemNames.MarkerBandRight })
                 d[band] = new DoubleParameterArray(band, Markers, 0, 0, 1e12);
-            MarkerDataHandler = new IbemMarkerDataHandler(d, ValueAt, Range);
+            MarkerDataHandler = new IbemMarkerDataHandler(d, ValueAt, Range) { WritesMarkerLevel = true };
+            // A marker turned Delta turns its reference marker, if off, on where it stands, on its trace; its level then
+            // reads from it.
+            IEnumParameterArray types = (IEnumParameterArray)d["MarkerTypeEnum"];
+            IBooleanParameterArray states = (IBooleanParameterArray)d["MarkerState"];
+            IDoubleParameterArray xs = (IDoubleParameterArray)d["MarkerXValue"], levels = (IDoubleParameterArray)d["MarkerYValue"];
+            for (int i = 0; i < Markers; i++) {
+                int m = i;
+                types[m].AfterValueChanged += (s, e) => {
+                    int r = MarkerDataHandler.GetMarkerReference(m);
+                    if (!MarkerDepInfos.MarkerType.Delta.Equals(types[m].Value) || r == m || r < 0 || r >= Markers) return;
+                    if (!states[r].Value) {
+                        ((IParameterArray)d["MarkerTraceEnum"])[r].Value = ((IParameterArray)d["MarkerTraceEnum"])[m].Value;
+                        xs[r].Value = xs[m].Value;
+                        types[r].Value = MarkerDepInfos.MarkerType.Normal;
+                        states[r].Value = true;
+                    }
+                    levels[m].Value = MarkerDataHandler.GetMarkerAbsYPosition(m) - MarkerDataHandler.GetMarkerAbsYPosition(r);
+                };
+            }
 
             ((IDataObject)d["ChannelNum"]).AfterValueChanged += (s, e) => {
                 ((IFrequencyParameter)d["Center Frequency"]).Value = FirstChannel + BandWidth * Value("ChannelNum");
