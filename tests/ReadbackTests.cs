@@ -135,5 +135,28 @@ namespace MeasPresentation.Tests {
             Assert.Equal(meas.Frequencies[top], graph.MarkerReadOut.FirstLineText.Value);
             Assert.Contains(nf[top].ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " dB", graph.MarkerReadOut.SecondLineText.FormatedString);
         }
+
+        // The noise figure screen: after Peak Search, Marker Delta leaves marker 2 on the highest noise figure and Next
+        // Peak moves marker 1 to the next peak; its readout reads frequency and noise figure from marker 2.
+        [Fact]
+        public void NoiseFigureDeltaNextPeakReadsFromTheReference() {
+            Session session = new Session("NoiseFigureViewContainer", true);
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            Assert.True(session.PressSoftKey("Marker Delta"));
+            Assert.True(session.PressSoftKey("Next Peak"));
+            session.Container.Redraw();
+            Application.DoEvents();
+
+            var meas = (Agilent.SA.Measurements.NoiseFigure.NoiseFigureMeasurement)session.Measurement;
+            double[] nf = meas.TraceValues(1);
+            int top = System.Array.IndexOf(nf, nf.Max());
+            Assert.Equal(meas.Frequencies[0], meas.MarkerDataHandler.GetMarkerAbsXPosition(0));
+            Assert.Equal(meas.Frequencies[top], meas.MarkerDataHandler.GetMarkerAbsXPosition(1));
+            var graph = AllControls(session.Container).OfType<Agilent.SA.Measurements.NoiseFigure.NoiseFigureCombineGraph>().Single();
+            Assert.Equal(meas.Frequencies[0] - meas.Frequencies[top], graph.MarkerReadOut.FirstLineText.Value);
+            Assert.Contains((nf[0] - nf[top]).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " dB", graph.MarkerReadOut.SecondLineText.FormatedString);
+        }
     }
 }

@@ -42,13 +42,24 @@ namespace Agilent.SA.Measurements.NoiseFigure {
             return ValueAt(GetMarkerTrace(index) - 1, GetMarkerAbsXPosition(index));
         }
 
+        // A delta marker with a reference other than itself, from 0.
+        private int DeltaReference(int index) {
+            int reference = m_data.SafeGet<IIntParameterArray>("ReferenceTo")[index].Value - 1;
+            return GetMarkerType(index) == MarkerDepInfos.MarkerType.Delta && reference != index ? reference : -1;
+        }
+
+        /// <summary>A marker's (from 0) frequency: a delta marker holds its offset from its reference marker.</summary>
         public override double GetMarkerAbsXPosition(int index) {
-            return m_data.SafeGet<IFrequencyParameterArray>("MarkerXValue")[index].Value;
+            double x = m_data.SafeGet<IFrequencyParameterArray>("MarkerXValue")[index].Value;
+            for (int i = DeltaReference(index), hops = 0; i >= 0 && hops < MarkerCount; i = DeltaReference(i), hops++)
+                x += m_data.SafeGet<IFrequencyParameterArray>("MarkerXValue")[i].Value;
+            return x;
         }
 
         /// <summary>Moves marker index (from 0) to x and writes its Y.</summary>
         public override void SetMarkerAbsXPosition(int index, double x) {
-            m_data.SafeGet<IFrequencyParameterArray>("MarkerXValue")[index].Value = x;
+            int reference = DeltaReference(index);
+            m_data.SafeGet<IFrequencyParameterArray>("MarkerXValue")[index].Value = reference < 0 ? x : x - GetMarkerAbsXPosition(reference);
             m_data.SafeGet<IDoubleParameterArray>("MarkerYValue")[index].Value = GetMarkerAbsYPosition(index);
         }
 

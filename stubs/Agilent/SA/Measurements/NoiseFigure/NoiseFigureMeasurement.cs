@@ -226,10 +226,11 @@ namespace Agilent.SA.Measurements.NoiseFigure {
             _d["MarkerState"] = new BooleanParameterArray("MarkerState", MarkerCount, false);
             _d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", MarkerCount, typeof(NoiseFigureEnums.MarkerTraceEnum), NoiseFigureEnums.MarkerTraceEnum.Trace1);
             _d["MarkerTypeEnum"] = new EnumParameterArray("MarkerTypeEnum", MarkerCount, typeof(MarkerType), MarkerType.Normal);
-            _d["MarkerXValue"] = new FrequencyParameterArray("MarkerXValue", MarkerCount, 1e9, 0, 1e12);
+            _d["MarkerXValue"] = new FrequencyParameterArray("MarkerXValue", MarkerCount, 1e9, -1e12, 1e12);
             _d["MarkerYValue"] = new DoubleParameterArray("MarkerYValue", MarkerCount, 0, -1e6, 1e6);
             // Each marker's reference is the next one (the last one's the first), as the graphs draw them; a marker turned
-            // Delta turns its reference marker, if off, on where it stands, on its trace (Peak To Peak places its own).
+            // Delta turns its reference marker, if off, on where it stands, on its trace (Peak To Peak places its own), and
+            // holds its offset from it.
             IntParameterArray references = new IntParameterArray("ReferenceTo", MarkerCount, 1, 1, MarkerCount);
             _d["ReferenceTo"] = references;
             EnumParameterArray markerTypes = (EnumParameterArray)_d["MarkerTypeEnum"];
@@ -238,11 +239,16 @@ namespace Agilent.SA.Measurements.NoiseFigure {
                 references[m].Value = (m + 1) % MarkerCount + 1;
                 markerTypes[m].AfterValueChanged += (s, e) => {
                     int r = references[m].Value - 1;
-                    if (!MarkerType.Delta.Equals(markerTypes[m].Value) || r == m || ((IBooleanParameterArray)_d["MarkerState"])[r].Value) return;
-                    ((IParameterArray)_d["MarkerTraceEnum"])[r].Value = ((IParameterArray)_d["MarkerTraceEnum"])[m].Value;
-                    markerTypes[r].Value = MarkerType.Normal;
-                    ((IBooleanParameterArray)_d["MarkerState"])[r].Value = true;
-                    MarkerDataHandler.SetMarkerAbsXPosition(r, MarkerDataHandler.GetMarkerAbsXPosition(m));
+                    if (!MarkerType.Delta.Equals(markerTypes[m].Value) || r == m) return;
+                    IFrequencyParameterArray x = (IFrequencyParameterArray)_d["MarkerXValue"];
+                    double at = x[m].Value;
+                    if (!((IBooleanParameterArray)_d["MarkerState"])[r].Value) {
+                        ((IParameterArray)_d["MarkerTraceEnum"])[r].Value = ((IParameterArray)_d["MarkerTraceEnum"])[m].Value;
+                        markerTypes[r].Value = MarkerType.Normal;
+                        ((IBooleanParameterArray)_d["MarkerState"])[r].Value = true;
+                        MarkerDataHandler.SetMarkerAbsXPosition(r, at);
+                    }
+                    MarkerDataHandler.SetMarkerAbsXPosition(m, at);
                 };
             }
             _d[NameStrings.NoiseFigureExtLOAddressList] = new StringParameterArray(NameStrings.NoiseFigureExtLOAddressList, 8, string.Empty);
