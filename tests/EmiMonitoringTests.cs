@@ -669,5 +669,27 @@ namespace MeasPresentation.Tests {
             Assert.Equal(marker.Y - reference.Y, ((IDoubleParameterArray)d["MarkerYValue"])[0].Value, 3);
             Assert.EndsWith("dB", graph.MarkerReadOut.SecondLineText.FormatedString);
         }
+
+        // The frequency scan: Peak Search puts marker 1 on the carrier at the meters' frequency; after Marker > Delta,
+        // Next Peak moves it to a lower peak of the scan, its readout from marker 2 left on the carrier.
+        [Fact]
+        public void FrequencyScanDeltaNextPeakReadsFromTheCarrier() {
+            var session = new Session("FreqScanViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            Assert.InRange(((IDoubleParameterArray)session.Measurement.DataDictionary["MarkerXValue"])[0].Value, 99e6, 101e6);
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Delta"));
+            session.PressHardKey("PeakSearch");
+            Assert.True(session.PressSoftKey("Next Peak"));
+            session.Container.Redraw();
+
+            var graph = ((Agilent.SA.Measurements.FrequencyScan.FreqScanViewContainer)session.Container).FSGraphView.FreqScanGraph;
+            Agilent.SA.Graph.GraphMarker marker = graph.Markers[0], reference = graph.Markers[1];
+            Assert.Equal(marker.TraceData.Data.Where(v => !double.IsNaN(v)).Max(), reference.Y, 3);
+            Assert.True(marker.Y < reference.Y - 20);
+            Assert.EndsWith((marker.Y - reference.Y).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " dB", graph.MarkerReadoutText);
+        }
     }
 }
