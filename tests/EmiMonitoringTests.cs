@@ -691,5 +691,26 @@ namespace MeasPresentation.Tests {
             Assert.True(marker.Y < reference.Y - 20);
             Assert.EndsWith((marker.Y - reference.Y).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " dB", graph.MarkerReadoutText);
         }
+
+        // The log plot: after Peak Search, Marker > Delta turns marker 2 on at the peak, and an offset entered for marker 1
+        // puts it that far from marker 2, its value the level difference from it.
+        [Fact]
+        public void LogPlotDeltaReadsFromTheReferenceAtThePeak() {
+            var session = new Session("LogPlotViewContainer");
+            var meas = (Agilent.SA.Measurements.LogPlot.LogPlotMeasurement)session.Measurement;
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            double peak = meas.MarkerDataHandler.GetMarkerAbsXPosition(0);
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Delta"));
+            Assert.True(session.Enter("1 kHz"));
+
+            Agilent.SA.Measurements.LogPlot.LogPlotMarkerDataHandler markers = meas.MarkerDataHandler;
+            Assert.True(markers.MarkerStateDataArray[1].Value);
+            Assert.Equal(peak, markers.GetMarkerAbsXPosition(1));
+            Assert.Equal(peak + 1e3, markers.GetMarkerAbsXPosition(0), 6);
+            Assert.Equal(markers.GetMarkerAbsYPosition(0) - markers.GetMarkerAbsYPosition(1), ((IDoubleParameterArray)meas.DataDictionary["MarkerYValue"])[0].Value, 6);
+        }
     }
 }
