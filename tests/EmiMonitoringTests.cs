@@ -540,5 +540,177 @@ namespace MeasPresentation.Tests {
             Assert.EndsWith("dBm", level);
             Assert.Equal(trace.Max(), double.Parse(level.Split(' ')[0], System.Globalization.CultureInfo.InvariantCulture), 2);
         }
+
+        // IF monitor: Peak Search puts marker 1 on the carrier at the centre frequency; Marker Delta, then Next Peak, moves it
+        // to a lower peak on its trace, and the readout reads its frequency and level from its reference left on the carrier.
+        [Fact]
+        public void IFMonitorNextPeakAfterDeltaReadsFromTheReferenceOnTheCarrier() {
+            Session session = new Session("MonitorSpectrumViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            Assert.Equal(100e6, ((IDoubleParameterArray)session.Measurement.DataDictionary["MarkerXValue"])[0].Value, 0);
+            Assert.True(session.PressSoftKey("Marker Delta"));
+            Assert.True(session.PressSoftKey("Next Peak"));
+            session.Container.Redraw();
+
+            var graph = ((Agilent.SA.Measurements.IFMonitorSpectrum.MonitorSpectrumViewContainer)session.Container).IFSpecResultControl.SpectrumGraph;
+            Agilent.SA.Graph.GraphMarker marker = graph.Markers[0], reference = graph.Markers[1];
+            Assert.Equal(100e6, reference.X, 0);
+            Assert.Equal(marker.TraceData.Data.Max(), reference.Y, 3);
+            Assert.NotEqual(reference.X, marker.X);
+            Assert.True(marker.Y < reference.Y);
+            Assert.EndsWith((marker.Y - reference.Y).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " dB", graph.MarkerReadoutText);
+            Assert.StartsWith("Mkr1 Δ2 ", graph.MarkerReadoutText);
+        }
+
+        // The strip chart: after Peak Search, Marker > Delta leaves marker 2 (its reference) on the peak, and Next Peak
+        // moves marker 1 to a lower peak of the chart; the readout reads its time and level from marker 2.
+        [Fact]
+        public void StripChartDeltaNextPeakReadsFromTheReference() {
+            var session = new Session("StripChartViewContainer");
+            var meas = (StripChartMeasurement)session.Measurement;
+            for (int i = 0; i < 30; i++)
+                meas.Acquire();
+            session.PressHardKey("Sweep");
+            Assert.True(session.PressSoftKey("Stop"));
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Delta"));
+            session.PressHardKey("PeakSearch");
+            Assert.True(session.PressSoftKey("Next Peak"));
+            session.Container.Redraw();
+            Agilent.SA.Graph.StripChartGraph graph = ((StripChartViewContainer)session.Container).StripChartResultView.StripChartGraph;
+            using (var bitmap = new System.Drawing.Bitmap(graph.Width, graph.Height))
+                graph.DrawToBitmap(bitmap, new System.Drawing.Rectangle(0, 0, bitmap.Width, bitmap.Height));
+
+            float[] trace = ((SAListParameterArray<float>)session.Measurement.DataDictionary[Agilent.SA.Measurements.StripChart.NameStrings.DataTrace])[0].Value.ToArray();
+            Agilent.SA.Graph.GraphMarker marker = graph.Markers[0], reference = graph.Markers[1];
+            Assert.Equal(trace.Max(), reference.Y, 3);
+            Assert.True(marker.Y < reference.Y);
+            var invariant = System.Globalization.CultureInfo.InvariantCulture;
+            Assert.Equal((marker.X - reference.X).ToString("F2", invariant) + " s", graph.MarkerReadOut.FirstLineText.Text);
+            Assert.Equal((marker.Y - reference.Y).ToString("F2", invariant) + " dB", graph.MarkerReadOut.SecondLineText.Text);
+        }
+
+        // The monitor spectrum: after Peak Search, Marker > Delta leaves marker 2 (its reference) on the peak, and a
+        // frequency entered for marker 1 is its offset from marker 2; the readout reads that offset and the level
+        // difference, each with its unit once.
+        [Fact]
+        public void MonitorSpectrumDeltaReadsItsOffsetFromTheReference() {
+            var session = new Session("MonitorSpecViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Delta"));
+            Assert.True(session.Enter("1 GHz"));
+            session.Container.Redraw();
+
+            var graph = ((MonitorSpecViewContainer)session.Container).SpectrumResultControl.SpectralGraph;
+            Agilent.SA.Graph.GraphMarker marker = graph.Markers[0], reference = graph.Markers[1];
+            Assert.Equal(graph.Traces[0].Data.Max(), reference.Y, 3);
+            Assert.Equal(1e9, marker.X - reference.X, 0);
+            Assert.Equal(1e9, graph.MarkerReadOut.FirstLineText.Value, 0);
+            Assert.Equal((marker.Y - reference.Y).ToString("F2", System.Globalization.CultureInfo.InvariantCulture) + " dB", graph.MarkerReadOut.SecondLineText.FormatedString);
+        }
+
+        // The disturbance analyzer: during a run, Peak Search puts marker 1 on the click and the readout reads its time;
+        // after Marker > Delta (marker 2 left on the click) a time entered for marker 1 reads from marker 2, in s and dB.
+        [Fact]
+        public void DisturbanceAnalyzerDeltaReadsFromTheReferenceOnTheClick() {
+            var session = new Session("DanViewContainer");
+            var meas = (Agilent.SA.Measurements.DisturbanceAnalyzer.DanMeasurement)session.Measurement;
+            session.PressHardKey("Sweep");
+            Assert.True(session.PressSoftKey("Start"));
+            for (int i = 0; i < 30; i++)
+                meas.Acquire();
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Delta"));
+            Assert.True(session.Enter("0.5 s"));
+            session.Container.Redraw();
+            Agilent.SA.Graph.DanGraph graph = ((Agilent.SA.Measurements.DisturbanceAnalyzer.DanViewContainer)session.Container).DanResultView.DanGraph;
+            using (var bitmap = new System.Drawing.Bitmap(graph.Width, graph.Height))
+                graph.DrawToBitmap(bitmap, new System.Drawing.Rectangle(0, 0, bitmap.Width, bitmap.Height));
+
+            float[] trace = ((SAListParameterArray<float>)meas.DataDictionary[Agilent.SA.Measurements.DisturbanceAnalyzer.NameStrings.DataTrace])[0].Value.ToArray();
+            Agilent.SA.Graph.GraphMarker marker = graph.Markers[0], reference = graph.Markers[1];
+            Assert.Equal(trace.Max(), reference.Y, 3);
+            Assert.Equal(0.5, marker.X, 6);
+            var invariant = System.Globalization.CultureInfo.InvariantCulture;
+            Assert.Equal((marker.X - reference.X).ToString("F2", invariant) + " s", graph.MarkerReadOut.FirstLineText.Text);
+            Assert.Equal((marker.Y - reference.Y).ToString("F2", invariant) + " dB", graph.MarkerReadOut.SecondLineText.Text);
+        }
+
+        // The Bluetooth in-band emission screen: Peak Search reads the level of the spectrum's highest point; Marker Delta
+        // leaves marker 2 there and Next Peak moves marker 1 to a lower peak, its readout the level difference in dB.
+        [Fact]
+        public void InBandEmissionDeltaNextPeakReadsFromTheReference() {
+            var session = new Session("IbemMeasViewContainer");
+            IDataDictionary d = session.Measurement.DataDictionary;
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            var graph = ((Agilent.SA.Measurements.IbemMeasurement.IbemMeasViewContainer)session.Container).RfSpectrumControl.Graph;
+            session.Container.Redraw();
+            Assert.Equal(graph.Markers[0].Y, ((IDoubleParameterArray)d["MarkerYValue"])[0].Value, 3);
+            Assert.Equal(((SAListParameter<float>)d["SpectrumTrace"]).Value.ToArray().Max(), graph.Markers[0].Y, 3);
+
+            Assert.True(session.PressSoftKey("Marker Delta"));
+            Assert.True(session.PressSoftKey("Next Peak"));
+            session.Container.Redraw();
+            Agilent.SA.Graph.GraphMarker marker = graph.Markers[0], reference = graph.Markers[1];
+            Assert.True(marker.Y < reference.Y);
+            Assert.Equal(marker.Y - reference.Y, ((IDoubleParameterArray)d["MarkerYValue"])[0].Value, 3);
+            Assert.EndsWith("dB", graph.MarkerReadOut.SecondLineText.FormatedString);
+        }
+
+        // The frequency scan: Peak Search puts marker 1 on the carrier at the meters' frequency; after Marker > Delta,
+        // Next Peak moves it to a lower peak of the scan, its readout from marker 2 left on the carrier.
+        [Fact]
+        public void FrequencyScanDeltaNextPeakReadsFromTheCarrier() {
+            var session = new Session("FreqScanViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            Assert.InRange(((IDoubleParameterArray)session.Measurement.DataDictionary["MarkerXValue"])[0].Value, 99e6, 101e6);
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Delta"));
+            session.PressHardKey("PeakSearch");
+            Assert.True(session.PressSoftKey("Next Peak"));
+            session.Container.Redraw();
+
+            var graph = ((Agilent.SA.Measurements.FrequencyScan.FreqScanViewContainer)session.Container).FSGraphView.FreqScanGraph;
+            Agilent.SA.Graph.GraphMarker marker = graph.Markers[0], reference = graph.Markers[1];
+            Assert.Equal(marker.TraceData.Data.Where(v => !double.IsNaN(v)).Max(), reference.Y, 3);
+            Assert.True(marker.Y < reference.Y - 20);
+            Assert.EndsWith((marker.Y - reference.Y).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " dB", graph.MarkerReadoutText);
+        }
+
+        // The log plot: after Peak Search, Marker > Delta turns marker 2 on at the peak, and an offset entered for marker 1
+        // puts it that far from marker 2, its value the level difference from it.
+        [Fact]
+        public void LogPlotDeltaReadsFromTheReferenceAtThePeak() {
+            var session = new Session("LogPlotViewContainer");
+            var meas = (Agilent.SA.Measurements.LogPlot.LogPlotMeasurement)session.Measurement;
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            double peak = meas.MarkerDataHandler.GetMarkerAbsXPosition(0);
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Delta"));
+            Assert.True(session.Enter("1 kHz"));
+
+            Agilent.SA.Measurements.LogPlot.LogPlotMarkerDataHandler markers = meas.MarkerDataHandler;
+            Assert.True(markers.MarkerStateDataArray[1].Value);
+            Assert.Equal(peak, markers.GetMarkerAbsXPosition(1));
+            Assert.Equal(peak + 1e3, markers.GetMarkerAbsXPosition(0), 6);
+            Assert.Equal(markers.GetMarkerAbsYPosition(0) - markers.GetMarkerAbsYPosition(1), ((IDoubleParameterArray)meas.DataDictionary["MarkerYValue"])[0].Value, 6);
+        }
     }
 }

@@ -42,26 +42,40 @@ namespace Agilent.SA.Measurements.NoiseFigure {
             return ValueAt(GetMarkerTrace(index) - 1, GetMarkerAbsXPosition(index));
         }
 
+        // A delta marker with a reference other than itself, from 0.
+        private int DeltaReference(int index) {
+            int reference = m_data.SafeGet<IIntParameterArray>("ReferenceTo")[index].Value - 1;
+            return GetMarkerType(index) == MarkerDepInfos.MarkerType.Delta && reference != index ? reference : -1;
+        }
+
+        /// <summary>A marker's (from 0) frequency: a delta marker holds its offset from its reference marker.</summary>
         public override double GetMarkerAbsXPosition(int index) {
-            return m_data.SafeGet<IFrequencyParameterArray>("MarkerXValue")[index].Value;
+            double x = m_data.SafeGet<IFrequencyParameterArray>("MarkerXValue")[index].Value;
+            for (int i = DeltaReference(index), hops = 0; i >= 0 && hops < MarkerCount; i = DeltaReference(i), hops++)
+                x += m_data.SafeGet<IFrequencyParameterArray>("MarkerXValue")[i].Value;
+            return x;
         }
 
         /// <summary>Moves marker index (from 0) to x and writes its Y.</summary>
         public override void SetMarkerAbsXPosition(int index, double x) {
-            m_data.SafeGet<IFrequencyParameterArray>("MarkerXValue")[index].Value = x;
+            int reference = DeltaReference(index);
+            m_data.SafeGet<IFrequencyParameterArray>("MarkerXValue")[index].Value = reference < 0 ? x : x - GetMarkerAbsXPosition(reference);
             m_data.SafeGet<IDoubleParameterArray>("MarkerYValue")[index].Value = GetMarkerAbsYPosition(index);
         }
 
-        /// <summary>Moves marker (from 1) to the highest point of its trace (for a minimum search the lowest, for a next lower search the highest below the marker).</summary>
+        /// <summary>Moves marker (from 1) to the highest point of its trace (for a minimum search the lowest, for a next lower search the highest peak below the marker).</summary>
         public void PeakSearch(int marker, MarkerPeakSearchType type) {
             int index = marker - 1;
             double[] values = Values(GetMarkerTrace(index) - 1);
             double[] freqs = m_Meas.Frequencies;
             if (values.Length == 0) return;
-            double below = type == MarkerPeakSearchType.NextLower ? GetMarkerAbsYPosition(index) : double.PositiveInfinity;
+            bool next = type == MarkerPeakSearchType.NextLower;
+            double below = next ? GetMarkerAbsYPosition(index) : double.PositiveInfinity;
             int best = -1;
             for (int i = 0; i < values.Length; i++) {
                 if (values[i] >= below) continue;
+                // The next peak: a point above the ones either side of it.
+                if (next && ((i > 0 && values[i] <= values[i - 1]) || (i < values.Length - 1 && values[i] < values[i + 1]))) continue;
                 if (best < 0 || (type == MarkerPeakSearchType.MinimumSearch ? values[i] < values[best] : values[i] > values[best])) best = i;
             }
             if (best < 0) return;
