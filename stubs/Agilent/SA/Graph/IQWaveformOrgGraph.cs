@@ -128,7 +128,12 @@ namespace Agilent.SA.Graph {
         public string MarkerReadoutText {
             get {
                 TextDisplay first = MarkerReadOut.FirstLineText, second = MarkerReadOut.SecondLineText;
-                return (Written(first) ? "" : "Mkr" + SelectedMarker + " ") + ReadoutText(first) + "  " + (Written(second) ? second.FormatedString : second.Text);
+                // A delta marker (drawn as its reference's Ref marker) reads its difference from the reference in dB.
+                int k = SelectedMarker - 1;
+                bool delta = k >= 0 && k < Markers.Count && Markers[k].Mode == MarkerMode.Ref;
+                string y = Written(second) ? second.FormatedString
+                    : delta && !second.UseExternalFormat && second.Unit == "dBm" ? (second.Name ?? "") + second.FormatValue() + " dB" : second.Text;
+                return (Written(first) ? "" : (delta ? "\u0394Mkr" : "Mkr") + SelectedMarker + " ") + ReadoutText(first) + "  " + y;
             }
         }
 
