@@ -96,5 +96,33 @@ namespace MeasPresentation.Tests {
             Assert.Equal(env.Max(), graph.Markers[0].Y, 4);
             Assert.Equal("Mkr1 " + UnitFormat.Format(time, "s") + "  " + env.Max().ToString("F2", System.Globalization.CultureInfo.InvariantCulture) + " dBm", graph.MarkerReadoutText);
         }
+
+        // Then Delta and Next Peak: marker 2 stays at the peak as the reference, marker 1 goes to the next lower point,
+        // and its readout gives the time and level from the reference.
+        [Fact]
+        public void WaveformDeltaThenNextPeakReadsTheNextLowerPointFromTheReference() {
+            Session session = new Session("WaveformViewContainer");
+            var data = session.Measurement.DataDictionary;
+            IQWaveformOrgGraph graph = ((RfEnvelopeTraceResult)session.Container.Controls.Find(ParameterNames.WAV_RfEnvelopeControl, true).Single()).RfEnvelopeTraceGraph;
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            Assert.True(session.PressHardKey("PeakSearch"));
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Delta"));
+            Assert.True(session.PressHardKey("PeakSearch"));
+            Assert.True(session.PressSoftKey("Next Peak"));
+            Application.DoEvents();
+            session.Container.Redraw();
+            Application.DoEvents();
+
+            float[] env = ((NativeSingleListParameter)data["WAV_RfEnvelopeTrace"]).Value;
+            double interval = ((ITimeParameter)data["WAV_SampleInterval"]).Value;
+            float[] sorted = env.OrderByDescending(v => v).ToArray();
+            double peak = System.Array.IndexOf(env, sorted[0]) * interval, next = System.Array.IndexOf(env, sorted.First(v => v < sorted[0])) * interval;
+            Assert.Equal(peak, graph.Markers[1].X, 12);
+            Assert.Equal(next, graph.Markers[0].X, 12);
+            Assert.Equal(MarkerMode.Ref, graph.Markers[0].Mode);
+            Assert.Equal("\u0394Mkr1 " + UnitFormat.Format(next - peak, "s") + "  " + (sorted.First(v => v < sorted[0]) - sorted[0]).ToString("F2", System.Globalization.CultureInfo.InvariantCulture) + " dB", graph.MarkerReadoutText);
+        }
     }
 }

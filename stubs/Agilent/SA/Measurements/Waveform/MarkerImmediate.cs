@@ -25,7 +25,10 @@ namespace Agilent.SA.Measurements.Waveform {
                 return;
             double interval = ((ITimeParameter)data["WAV_SampleInterval"]).Value;
             IParameter<double> x = (IParameter<double>)((IParameterArray)data[ParameterNames.WAV_MarkerXValue])[marker - 1];
-            int at = (int)System.Math.Max(0, System.Math.Min(env.Length - 1, System.Math.Round(x.Value / interval)));
+            // A delta marker's time is from its reference marker's place.
+            double abs = ((IParameter<double>)((IParameterArray)data["WAV_MarkerXValueAbs"])[marker - 1]).Value;
+            double from = abs - x.Value;
+            int at = (int)System.Math.Max(0, System.Math.Min(env.Length - 1, System.Math.Round(abs / interval)));
             float limit = env[at];
             int best = -1;
             for (int k = 0; k < env.Length; k++) {
@@ -37,7 +40,7 @@ namespace Agilent.SA.Measurements.Waveform {
             if (best < 0)
                 return;
             ((IParameter<bool>)((IParameterArray)data[ParameterNames.WAV_MarkerState])[marker - 1]).Value = true;
-            x.Value = best * interval;
+            x.Value = best * interval - from;
         }
     }
 }

@@ -126,6 +126,10 @@ namespace Agilent.SA.Measurements.Waveform {
             foreach (string n in new[] { "WAV_MarkerYValue", "WAV_MarkerYDisplayValue", "WAV_MarkerIValue", "WAV_MarkerQValue", "WAV_MarkerFunctionResult" })
                 Array(new DoubleParameterArray(n, MarkerCount, double.NaN, double.MinValue, double.MaxValue));
             Array(new IntParameterArray("WAV_RelativeTo", MarkerCount, 1, 1, MarkerCount));
+            // Each marker's reference is the next marker (the last one's the first), as the screen's marker table opens.
+            IIntParameterArray relativeTo = (IIntParameterArray)_d["WAV_RelativeTo"];
+            for (int i = 0; i < MarkerCount; i++)
+                relativeTo[i].Value = (i + 1) % MarkerCount + 1;
 
             // A marker turned on is a normal marker; one turned off is off.
             IBooleanParameterArray states = (IBooleanParameterArray)_d[ParameterNames.WAV_MarkerState];
@@ -141,6 +145,11 @@ namespace Agilent.SA.Measurements.Waveform {
                 int m = i;
                 ((IDataObject)left[i]).AfterValueChanged += (s, e) => width[m].Value = left[m].Value + right[m].Value;
                 ((IDataObject)right[i]).AfterValueChanged += (s, e) => width[m].Value = left[m].Value + right[m].Value;
+            }
+            _modes = new eMarkerMode[MarkerCount];
+            for (int i = 0; i < MarkerCount; i++) {
+                int m = i;
+                ((IDataObject)modes[i]).AfterValueChanged += (s, e) => OnModeChanged(m);
             }
             foreach (string n in new[] { ParameterNames.WAV_MarkerMode, ParameterNames.WAV_MarkerXValue, "WAV_MarkerTrace" })
                 foreach (object p in (IEnumerable)_d[n])
@@ -259,21 +268,55 @@ namespace Agilent.SA.Measurements.Waveform {
             ((IBooleanParameter)_d[ParameterNames.WAV_PendingUpdateUI]).Value = true;
         }
 
-        /// <summary>Each marker that is on reads the traces at its time: the envelope (dBm), I and Q (V).</summary>
+        private readonly eMarkerMode[] _modes;
+
+        /// <summary>A marker made a delta marker puts its reference marker on where it stands and reads 0 from it; one
+        /// made normal again keeps its place, its time read from the start again.</summary>
+        private void OnModeChanged(int m) {
+            eMarkerMode was = _modes[m], now = (eMarkerMode)((IDataObject)((IEnumParameterArray)_d[ParameterNames.WAV_MarkerMode])[m]).Value;
+            _modes[m] = now;
+            ITimeParameterArray xs = (ITimeParameterArray)_d[ParameterNames.WAV_MarkerXValue];
+            double abs = ((ITimeParameterArray)_d["WAV_MarkerXValueAbs"])[m].Value;
+            int r = ((IIntParameterArray)_d["WAV_RelativeTo"])[m].Value - 1;
+            if (now == eMarkerMode.Delta && was != eMarkerMode.Delta && r != m && r >= 0 && r < MarkerCount) {
+                xs[r].Value = was == eMarkerMode.Off ? xs[m].Value : abs;
+                ((IBooleanParameterArray)_d[ParameterNames.WAV_MarkerState])[r].Value = true;
+                xs[m].Value = 0;
+            } else if (was == eMarkerMode.Delta && now != eMarkerMode.Delta)
+                xs[m].Value = abs;
+        }
+
+        /// <summary>The time of the marker's place from the capture's start (a delta marker's time is from its reference's).</summary>
+        public double AbsoluteX(int m) {
+            double x = ((ITimeParameterArray)_d[ParameterNames.WAV_MarkerXValue])[m].Value;
+            int r = ReferenceOf(m);
+            return r < 0 ? x : x + ((ITimeParameterArray)_d[ParameterNames.WAV_MarkerXValue])[r].Value;
+        }
+
+        /// <summary>The marker (from 0) a delta marker reads from, or -1 for a marker that is not a delta marker.</summary>
+        public int ReferenceOf(int m) {
+            int r = ((IIntParameterArray)_d["WAV_RelativeTo"])[m].Value - 1;
+            bool delta = (eMarkerMode)((IDataObject)((IEnumParameterArray)_d[ParameterNames.WAV_MarkerMode])[m]).Value == eMarkerMode.Delta;
+            return delta && r != m && r >= 0 && r < MarkerCount ? r : -1;
+        }
+
+        /// <summary>Each marker that is on reads the traces at its time: the envelope (dBm), I and Q (V); a delta marker
+        /// reads its time and level from its reference marker's.</summary>
         public void ResolveMarkers() {
             IEnumParameterArray modes = (IEnumParameterArray)_d[ParameterNames.WAV_MarkerMode];
-            ITimeParameterArray xs = (ITimeParameterArray)_d[ParameterNames.WAV_MarkerXValue];
             double interval = ((ITimeParameter)_d["WAV_SampleInterval"]).Value;
             float[] env = ((NativeSingleListParameter)_d["WAV_RfEnvelopeTrace"]).Value;
             float[] i = ((NativeSingleListParameter)_d["WAV_ITrace"]).Value;
             float[] q = ((NativeSingleListParameter)_d["WAV_QTrace"]).Value;
             for (int m = 0; m < MarkerCount; m++) {
                 bool on = (eMarkerMode)((IDataObject)modes[m]).Value != eMarkerMode.Off;
-                double x = ((IParameter<double>)xs[m]).Value;
+                double x = AbsoluteX(m);
                 int k = env.Length == 0 ? -1 : (int)System.Math.Max(0, System.Math.Min(env.Length - 1, System.Math.Round(x / interval)));
+                int r = ReferenceOf(m);
+                int kr = r < 0 || k < 0 ? -1 : (int)System.Math.Max(0, System.Math.Min(env.Length - 1, System.Math.Round(AbsoluteX(r) / interval)));
                 SetAt("WAV_MarkerXValueAbs", m, x);
                 SetAt("WAV_MarkerXPositionAbs", m, x);
-                SetAt("WAV_MarkerYValue", m, on && k >= 0 ? env[k] : double.NaN);
+                SetAt("WAV_MarkerYValue", m, on && k >= 0 ? env[k] - (kr >= 0 ? env[kr] : 0) : double.NaN);
                 SetAt("WAV_MarkerYDisplayValue", m, on && k >= 0 ? env[k] : double.NaN);
                 SetAt("WAV_MarkerIValue", m, on && k >= 0 ? i[k] : double.NaN);
                 SetAt("WAV_MarkerQValue", m, on && k >= 0 ? q[k] : double.NaN);
