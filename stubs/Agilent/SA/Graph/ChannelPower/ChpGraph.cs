@@ -104,9 +104,13 @@ namespace Agilent.SA.Graph.ChannelPower {
                 }
                 // The readout at the right of the grid: as its handler wrote it, else the selected marker's frequency (the
                 // value its handler gives) and its Y readout.
+                // A screen that writes its readout through the marker results (the complex spectrum) gives its X there, and
+                // a delta there reads "ΔMkr" with its level difference in dB.
                 TextDisplay yLine = MarkerReadOut.SecondLineText;
+                bool results = MarkerResults.IsVisible, delta = results && MarkerResults.IsDelta;
+                string yText = yLine.UseExternalFormat ? yLine.FormatedString : results ? yLine.FormatValue() + " " + (delta ? "dB" : YUnit) : yLine.Text;
                 string readout = MarkerReadOut.FirstLineText.UseExternalFormat ? MarkerReadOut.FirstLineText.FormatedString + " " + yLine.FormatedString
-                    : Markers.Exists(m => m.Mode != Agilent.SA.Graph.MarkerMode.Off) ? "Mkr" + SelectedMarker + " " + Keysight.SA.Data.UnitFormat.Format(MarkerReadOut.FirstLineText.Value, "Hz") + " " + (yLine.UseExternalFormat ? yLine.FormatedString : yLine.Text)
+                    : Markers.Exists(m => m.Mode != Agilent.SA.Graph.MarkerMode.Off) ? (delta ? "\u0394Mkr" : "Mkr") + SelectedMarker + " " + Keysight.SA.Data.UnitFormat.Format(results ? MarkerResults.FirstLine.Value : MarkerReadOut.FirstLineText.Value, "Hz") + " " + yText
                     : null;
                 if (readout != null)
                     e.Graphics.DrawString(readout, Font, b, Math.Max(0, r.Right - e.Graphics.MeasureString(readout, Font).Width), 2);
