@@ -44,6 +44,15 @@ namespace Agilent.SA.Spectrum {
             set { base.SelectedMarker = (short)value; }
         }
 
+        /// <summary>A marker refresh redraws once the calls queued before it (the markers' values) have run; other refreshes
+        /// repaint at once.</summary>
+        public new void Refresh(Xsa.Presentation.DrawEngineBase.RefreshType type) {
+            if (type == Xsa.Presentation.DrawEngineBase.RefreshType.Markers)
+                RequestRedraw();
+            else
+                base.Refresh(type);
+        }
+
         /// <summary>The first trace, the one the gate view updates.</summary>
         public GraphTrace SelectedTraceData { get { return Traces[0]; } }
 
