@@ -231,11 +231,8 @@ namespace Agilent.SA.Measurements {
         IQ,
         DQPSK,
         WiMax,
-        RFEnvelope,
         PvTWimax,
-        PvTRise,
         PvTGprs,
-        PvTFall,
         GsmConnectedMeasurement,
         Spectral,
         PvTModR99,
@@ -324,6 +321,10 @@ namespace Agilent.SA.Measurements {
         Gsmedge = GSM,
         GsmEdgeEvo = EDGE,
         Wimax = WiMAX,
+        // The GSM power vs time marker handler's names of the screen's modes (their help ids are those of GSM, WiMAX and EDGE).
+        RFEnvelope = GSM,
+        PvTRise = WiMAX,
+        PvTFall = EDGE,
         TDSCDMA = TdScdma,
         DigitalVideoSEM = DigitalVideoSem,
     }
