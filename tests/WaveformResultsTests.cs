@@ -124,5 +124,37 @@ namespace MeasPresentation.Tests {
             Assert.Equal(MarkerMode.Ref, graph.Markers[0].Mode);
             Assert.Equal("\u0394Mkr1 " + UnitFormat.Format(next - peak, "s") + "  " + (sorted.First(v => v < sorted[0]) - sorted[0]).ToString("F2", System.Globalization.CultureInfo.InvariantCulture) + " dB", graph.MarkerReadoutText);
         }
+
+        // The complex spectrum: Normal, Peak Search, Delta, Next Peak; marker 2 stays at the spectrum's peak as the
+        // reference and marker 1 reads the next lower point's frequency and level from it.
+        [Fact]
+        public void ComplexSpectrumDeltaThenNextPeakReadsTheNextLowerPointFromTheReference() {
+            Session session = new Session("ComplexSpectrumViewContainer");
+            var data = session.Measurement.DataDictionary;
+            Agilent.SA.Spectrum.SpectralGraph graph = ((Agilent.SA.Measurements.ComplexSpectrum.SpectrumGraphResult)session.Container.Controls.Find("SpectrumControl", true).Single()).SpectrumGraph;
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            Assert.True(session.PressHardKey("PeakSearch"));
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Delta"));
+            Assert.True(session.PressHardKey("PeakSearch"));
+            Assert.True(session.PressSoftKey("Next Peak"));
+            for (int i = 0; i < 3; i++) {
+                Application.DoEvents();
+                session.Container.Redraw();
+            }
+            Application.DoEvents();
+
+            float[] trace = ((NativeSingleListParameter)data["SPEC_SpectrumTrace"]).Value;
+            double start = ((IFrequencyParameter)data["SPEC_StartFreq"]).Value, step = ((IFrequencyParameter)data["SPEC_Used_DeltaFreq"]).Value;
+            float top = trace.Max(), next = trace.Where(v => v < top).Max();
+            double peak = start + System.Array.IndexOf(trace, top) * step, lower = start + System.Array.IndexOf(trace, next) * step;
+            Assert.Equal(peak, graph.Markers[1].X, 3);
+            Assert.Equal(lower, graph.Markers[0].X, 3);
+            Assert.Equal(next, graph.Markers[0].Y, 3);
+            Assert.True(graph.MarkerResults.IsDelta);
+            Assert.Equal(lower - peak, graph.MarkerResults.FirstLine.Value, 3);
+            Assert.Equal(next - top, graph.MarkerReadOut.SecondLineText.Value, 3);
+        }
     }
 }

@@ -85,6 +85,10 @@ namespace Agilent.SA.Measurements.ComplexSpectrum {
             Array(new EnumParameterArray("SPEC_MarkerTrace", MarkerCount, typeof(MarkerTraceType), MarkerTraceType.Spectrum));
             Array(new EnumParameterArray("SPEC_MarkerFunctionType", MarkerCount, typeof(eBandFunctionType), eBandFunctionType.Off));
             Array(new IntParameterArray("SPEC_RelativeTo", MarkerCount, 2, 1, MarkerCount));
+            // Each marker's reference is the next marker (the last one's the first).
+            IIntParameterArray relativeTo = (IIntParameterArray)_d["SPEC_RelativeTo"];
+            for (int i = 0; i < MarkerCount; i++)
+                relativeTo[i].Value = (i + 1) % MarkerCount + 1;
             foreach (string n in new[] { "SPEC_MarkerXValue", "SPEC_MarkerXValueAbs", "SPEC_MarkerXValueDisplay",
                     "SPEC_MarkerFunctionBandLeft", "SPEC_MarkerFunctionBandLeftDisplay", "SPEC_MarkerFunctionBandRight",
                     "SPEC_MarkerFunctionBandRightDisplay" })
@@ -101,6 +105,11 @@ namespace Agilent.SA.Measurements.ComplexSpectrum {
                 int m = i;
                 ((IDataObject)states[i]).AfterValueChanged += (s, e) =>
                     ((IDataObject)modes[m]).Value = ((IBooleanParameter)states[m]).Value ? eMarkerMode.Normal : eMarkerMode.Off;
+            }
+            _modes = new eMarkerMode[MarkerCount];
+            for (int i = 0; i < MarkerCount; i++) {
+                int m = i;
+                ((IDataObject)modes[i]).AfterValueChanged += (s, e) => OnModeChanged(m);
             }
             foreach (string n in new[] { "SPEC_MarkerMode", "SPEC_MarkerXValue", "SPEC_MarkerTrace" })
                 foreach (object p in (IEnumerable)_d[n])
@@ -199,23 +208,58 @@ namespace Agilent.SA.Measurements.ComplexSpectrum {
             ((IBooleanParameter)_d["SPEC_PendingUpdateUI"]).Value = true;
         }
 
-        /// <summary>Each marker that is on reads the spectrum (or its average) at its frequency.</summary>
+        private readonly eMarkerMode[] _modes;
+
+        /// <summary>A marker made a delta marker puts its reference marker on where it stands and reads 0 from it; one
+        /// made normal again keeps its place, its frequency absolute again.</summary>
+        private void OnModeChanged(int m) {
+            eMarkerMode was = _modes[m], now = (eMarkerMode)((IDataObject)((IEnumParameterArray)_d["SPEC_MarkerMode"])[m]).Value;
+            _modes[m] = now;
+            IParameterArray xs = (IParameterArray)_d["SPEC_MarkerXValue"];
+            double x = ((IParameter<double>)xs[m]).Value, abs = ((IParameter<double>)((IParameterArray)_d["SPEC_MarkerXValueAbs"])[m]).Value;
+            int r = ((IIntParameterArray)_d["SPEC_RelativeTo"])[m].Value - 1;
+            if (now == eMarkerMode.Delta && was != eMarkerMode.Delta && r != m && r >= 0 && r < MarkerCount) {
+                ((IParameter<double>)xs[r]).Value = was == eMarkerMode.Off ? x : abs;
+                ((IBooleanParameterArray)_d["SPEC_MarkerState"])[r].Value = true;
+                ((IParameter<double>)xs[m]).Value = 0;
+            } else if (was == eMarkerMode.Delta && now != eMarkerMode.Delta)
+                ((IParameter<double>)xs[m]).Value = abs;
+        }
+
+        /// <summary>The marker (from 0) a delta marker reads from, or -1 for a marker that is not a delta marker.</summary>
+        private int ReferenceOf(int m) {
+            int r = ((IIntParameterArray)_d["SPEC_RelativeTo"])[m].Value - 1;
+            bool delta = (eMarkerMode)((IDataObject)((IEnumParameterArray)_d["SPEC_MarkerMode"])[m]).Value == eMarkerMode.Delta;
+            return delta && r != m && r >= 0 && r < MarkerCount ? r : -1;
+        }
+
+        /// <summary>The frequency of the marker's place (a delta marker's frequency is from its reference's).</summary>
+        private double AbsoluteX(int m) {
+            IParameterArray xs = (IParameterArray)_d["SPEC_MarkerXValue"];
+            int r = ReferenceOf(m);
+            return ((IParameter<double>)xs[m]).Value + (r < 0 ? 0 : ((IParameter<double>)xs[r]).Value);
+        }
+
+        /// <summary>Each marker that is on reads the spectrum (or its average) at its frequency; a delta marker reads its
+        /// frequency and level from its reference marker's.</summary>
         public void ResolveSpectrumMarkers() {
             if (ResultTraceHolders == null) return;
             IEnumParameterArray modes = (IEnumParameterArray)_d["SPEC_MarkerMode"];
             IEnumParameterArray traces = (IEnumParameterArray)_d["SPEC_MarkerTrace"];
-            IParameterArray xs = (IParameterArray)_d["SPEC_MarkerXValue"];
             for (int m = 0; m < MarkerCount; m++) {
                 bool on = (eMarkerMode)((IDataObject)modes[m]).Value != eMarkerMode.Off;
                 MarkerTraceType trace = (MarkerTraceType)((IDataObject)traces[m]).Value;
                 SpecDeltaTraceHolder h = ResultTraceHolders[trace == MarkerTraceType.AvgSpectrum ? 1 : 0];
-                double x = ((IParameter<double>)xs[m]).Value;
-                int k = h.NumberOfPoints < 2 ? -1 : (int)System.Math.Round((x - h.StartFrequency) / h.Span * (h.NumberOfPoints - 1));
+                double x = AbsoluteX(m);
+                System.Func<double, int> point = f => h.NumberOfPoints < 2 ? -1 : (int)System.Math.Round((f - h.StartFrequency) / h.Span * (h.NumberOfPoints - 1));
+                int k = point(x), r = ReferenceOf(m), kr = r < 0 ? -1 : point(AbsoluteX(r));
                 bool inside = on && k >= 0 && k < h.ResultTrace.Length;
+                double from = kr >= 0 && kr < h.ResultTrace.Length ? h.ResultTrace[kr] : 0;
                 SetAt("SPEC_MarkerXValueAbs", m, x);
-                SetAt("SPEC_MarkerXValueDisplay", m, x);
+                // The display copy is the X as entered (a delta marker's from its reference), which the screen writes back.
+                SetAt("SPEC_MarkerXValueDisplay", m, ((IParameter<double>)((IParameterArray)_d["SPEC_MarkerXValue"])[m]).Value);
                 SetAt("SPEC_MarkerXPositionAbs", m, k);
-                SetAt("SPEC_MarkerYValue", m, inside ? h.ResultTrace[k] : double.NaN);
+                SetAt("SPEC_MarkerYValue", m, inside ? h.ResultTrace[k] - from : double.NaN);
                 SetAt("SPEC_MarkerYDisplayValue", m, inside ? h.ResultTrace[k] : double.NaN);
             }
             MarkerParamGroup.ConfigResolvedDepInfo.Resolved(this);

@@ -34,15 +34,15 @@ namespace Agilent.SA.Measurements.ComplexSpectrum {
         /// <summary>Peak to peak: the marker's reference goes to the highest point, the marker (as a delta marker) to the lowest.</summary>
         public static void DoMarkerPkToPk(IDataDictionary data, int marker) {
             int reference = ((IIntParameterArray)data["SPEC_RelativeTo"])[marker - 1].Value;
+            ((IDataObject)((IParameterArray)data["SPEC_MarkerMode"])[marker - 1]).Value = eMarkerMode.Delta;
             DoMarkerMax(data, reference);
             DoMarkerMin(data, marker);
-            ((IDataObject)((IParameterArray)data["SPEC_MarkerMode"])[marker - 1]).Value = eMarkerMode.Delta;
         }
 
         /// <summary>Sets the center frequency to the marker's frequency.</summary>
         public static void DoCenterFreqToMarker(IDataDictionary data, int marker) {
             if (Index(data, marker) < 0) return;
-            ((IFrequencyParameter)data["Center Frequency"]).Value = X(data, marker).Value;
+            ((IFrequencyParameter)data["Center Frequency"]).Value = Abs(data, marker);
         }
 
         /// <summary>Sets the reference level to the marker's level.</summary>
@@ -66,8 +66,13 @@ namespace Agilent.SA.Measurements.ComplexSpectrum {
             if (trace.Length == 0 || marker < 1) return -1;
             double start = ((IParameter<double>)data["SPEC_StartFreq"]).Value;
             double step = ((IParameter<double>)data["SPEC_Used_DeltaFreq"]).Value;
-            double k = step > 0 ? System.Math.Round((X(data, marker).Value - start) / step) : 0;
+            double k = step > 0 ? System.Math.Round((Abs(data, marker) - start) / step) : 0;
             return (int)System.Math.Max(0, System.Math.Min(trace.Length - 1, k));
+        }
+
+        // The frequency of the marker's place (a delta marker's X is from its reference's).
+        private static double Abs(IDataDictionary data, int marker) {
+            return ((IParameter<double>)((IParameterArray)data["SPEC_MarkerXValueAbs"])[marker - 1]).Value;
         }
 
         private static int Find(IDataDictionary data, int marker, System.Func<float, float, bool> better, System.Func<int, bool> allowed) {
@@ -85,7 +90,7 @@ namespace Agilent.SA.Measurements.ComplexSpectrum {
             double start = ((IParameter<double>)data["SPEC_StartFreq"]).Value;
             double step = ((IParameter<double>)data["SPEC_Used_DeltaFreq"]).Value;
             ((IParameter<bool>)((IParameterArray)data["SPEC_MarkerState"])[marker - 1]).Value = true;
-            X(data, marker).Value = start + index * step;
+            X(data, marker).Value = start + index * step - (Abs(data, marker) - X(data, marker).Value);
         }
     }
 }
