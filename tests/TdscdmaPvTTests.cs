@@ -101,5 +101,26 @@ namespace MeasPresentation.Tests {
 
             Assert.Equal(cell, session.Container.MeasurementBar.CellAB);
         }
+
+        // Delta: marker 2 (the reference) stays where marker 1 stood; marker 1's time entered is from it, and its level
+        // reads the difference from the reference's.
+        [Fact]
+        public void DeltaMarkerReadsItsTimeAndLevelFromItsReference() {
+            Session session = Open();
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Delta"));
+            session.PressHardKey("Marker");
+            Assert.True(session.Enter("500 us"));
+            session.Container.Redraw();
+
+            PvTRFEnvelopeGraphTDSCDMA graph = Container(session).RfEnvelopeView.RfEnvelopeGraph;
+            Assert.NotEqual(Agilent.SA.Graph.MarkerMode.Off, graph.Markers[1].Mode);
+            Assert.Equal(600e-6, graph.Markers[1].X, 9);
+            Assert.Equal(1100e-6, graph.Markers[0].X, 9);
+            Assert.Equal(500e-6, graph.MarkerReadOut.FirstLineText.Value, 9);
+            double level = ((IAmplitudeParameterArray)Data(session)["MarkerYValue"])[0].Value;
+            Assert.Equal(graph.Markers[0].Y - graph.Markers[1].Y, level, 6);
+            Assert.True(level < -50);
+        }
     }
 }

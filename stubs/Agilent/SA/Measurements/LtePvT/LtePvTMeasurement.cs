@@ -68,6 +68,9 @@ namespace Agilent.SA.Measurements.LtePvT {
             ((IDataObject)d["LTEPowerMeasureInterval"]).AfterValueChanged += (s, e) => Measure();
         }
 
+        // The LTE screens read their markers through their own handler.
+        protected override bool DeltaMarkersFromReference { get { return false; } }
+
         // The LTE views read the envelope, hold and mask traces as float lists.
         protected override bool FloatTraces { get { return true; } }
 

@@ -92,6 +92,8 @@ namespace Agilent.SA.Measurements.TdPvT {
             d["MarkerYValue"] = new AmplitudeParameterArray("MarkerYValue", MarkerCount, 0, -1000, 1000);
 
             _markers = new MarkerDataHandlerTimeDomain(MarkerCount, d);
+            if (DeltaMarkersFromReference)
+                _markers.FollowDeltaMarkers();
             _markers.ResultTraces = new SAListParameter[] {
                 (SAListParameter)d["PVT_RfEnvelopeTrace"], (SAListParameter)d["PVT_MaxHoldTrace"], (SAListParameter)d["PVT_MinHoldTrace"],
                 (SAListParameter)d["PVT_UpperLimitMaskTrace"], (SAListParameter)d["PVT_LowerLimitMaskTrace"] };
@@ -104,6 +106,10 @@ namespace Agilent.SA.Measurements.TdPvT {
                                             "PVT_MaxHoldState", "PVT_MinHoldState", "PvT_MaskSelection" })
                 ((IDataObject)d[name]).AfterValueChanged += (s, e) => Measure();
         }
+
+        /// <summary>Whether a delta marker is placed from its reference marker through this measurement's time domain
+        /// marker handler (the LTE screens read their markers through a handler of their own).</summary>
+        protected virtual bool DeltaMarkersFromReference { get { return true; } }
 
         /// <summary>True where the presentation reads the envelope, hold and mask traces as float lists (LTE).</summary>
         protected virtual bool FloatTraces { get { return false; } }
