@@ -252,5 +252,14 @@ namespace MeasPresentation.Tests {
                 foreach (T found in Find<T>(child)) yield return found;
             }
         }
+
+        // The Marker key opens the screen's marker panel (the handler names the GSM mode RFEnvelope) and turns marker 1 on.
+        [Fact]
+        public void PvtMarkerKeyOpensTheMarkerPanelWithMarkerOneOn() {
+            Session session = new Session(PvT);
+            session.PressHardKey("Marker");
+            Assert.Equal("PvTMarkerPanelInfo", session.Panel.GetType().Name);
+            Assert.True(((IBooleanParameterArray)session.Measurement.DataDictionary["MarkerState"])[0].Value);
+        }
     }
 }
