@@ -1,6 +1,6 @@
 // Stand-in for the host's power step graphs' common part: a draw engine graph with its title and annotation items
 // (IF BW, filter, samples, time per sample, chip rate, RRC filter), each shown or hidden and drawn under the graph's title,
-// on as many lines as the graph's width needs.
+// on as many lines as the graph's width needs, and the selected marker's readout at the top right of the grid.
 using System.Drawing;
 using Agilent.SA.Graph.DrawEngine;
 
@@ -47,6 +47,14 @@ namespace Agilent.SA.Graph {
                 }
             int top = System.Math.Max(20, (int)(y + line + 2));
             if (Graticule.YMarginTop != top) { Graticule.YMarginTop = top; Invalidate(); }
+            // The selected marker's readout as the screen writes it (its time, then its value and the unit it gives), at
+            // the top right of the grid while that marker is on.
+            int k = (int)SelectedMarker - 1;
+            if (k < 0 || k >= Markers.Count || Markers[k].Mode == Agilent.SA.Graph.MarkerMode.Off) return;
+            string readout = "Mkr" + (k + 1) + " " + Keysight.SA.Data.UnitFormat.Format(MarkerReadOut.FirstLineText.Value, "s") + "  " + MarkerReadOut.SecondLineText.Text;
+            Rectangle r = Graticule.DrawArea;
+            using (Brush brush = new SolidBrush(Color.White))
+                e.Graphics.DrawString(readout, Font, brush, r.Right - e.Graphics.MeasureString(readout, Font).Width - 4, r.Top + 2);
         }
     }
 }
