@@ -253,13 +253,16 @@ namespace MeasPresentation.Tests {
             }
         }
 
-        // The Marker key opens the screen's marker panel (the handler names the GSM mode RFEnvelope) and turns marker 1 on.
+        // The Marker key opens the screen's marker panel (the handler names the GSM mode RFEnvelope) and turns marker 1 on;
+        // its Delta key makes marker 1 a delta marker.
         [Fact]
         public void PvtMarkerKeyOpensTheMarkerPanelWithMarkerOneOn() {
             Session session = new Session(PvT);
             session.PressHardKey("Marker");
             Assert.Equal("PvTMarkerPanelInfo", session.Panel.GetType().Name);
             Assert.True(((IBooleanParameterArray)session.Measurement.DataDictionary["MarkerState"])[0].Value);
+            Assert.True(session.PressSoftKey("Delta"));
+            Assert.Equal(Agilent.SA.Measurements.MarkerDepInfos.MarkerType.Delta, ((IEnumParameterArray)session.Measurement.DataDictionary["MarkerTypeEnum"])[0].Value);
         }
     }
 }

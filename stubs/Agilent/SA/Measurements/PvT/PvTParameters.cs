@@ -175,7 +175,8 @@ namespace Agilent.SA.Measurements.PvT {
             Add(d, new TimeParameter("PVT_XRefLevel_Fall", 530e-6, -1, 1));
             Add(d, new TimeParameter("PVT_XScalePerDiv_Fall", 10e-6, -1, 1));
             Add(d, new EnumParameter("PVT_XRefPosition_Fall", typeof(XRefPosition), XRefPosition.LEFT));
-            Add(d, new EnumParameterArray("MarkerTypeEnum", Markers, typeof(MarkerType), MarkerType.Normal));
+            // The marker panel's Normal, Delta and Off (in place of the swept SA's marker modes of that name).
+            d["MarkerTypeEnum"] = new EnumParameterArray("MarkerTypeEnum", Markers, typeof(MarkerType), MarkerType.Normal);
             Add(d, new AmplitudeParameter("PVT_YRefLevel_Rise", 10, -200, 100));
             Add(d, new RelativeAmplitudeParameter("PVT_YScalePerDiv_Rise", 10, -200, 200));
             Add(d, new TimeParameter("PVT_XRefLevel_Rise", -20e-6, -1, 1));
