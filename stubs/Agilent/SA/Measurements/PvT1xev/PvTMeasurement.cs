@@ -60,6 +60,14 @@ namespace Agilent.SA.Measurements.PvT1xev {
             _threshold = Trace("PVT_ThresholdTrace");
             ResultsGen = new PvTResults();
             MarkerDataHandler = new MarkerDataHandler(DataDictionary, _envelope);
+            // Each marker's level (the readout's) follows its time and state on its trace.
+            foreach (string name in new[] { "MarkerXValue", "MarkerState" })
+                if (DataDictionary.SafeGet<IParameterArray>(name) != null)
+                    DataDictionary.SafeGet<IParameterArray>(name).AfterValueChanged += (s, e) => {
+                    IAmplitudeParameterArray y = DataDictionary.SafeGet<IAmplitudeParameterArray>("MarkerYValue");
+                    for (int i = 0; y != null && i < y.Size; i++)
+                        y[i].Value = MarkerDataHandler.GetMarkerAbsYPosition(i);
+                };
             // The burst search threshold line may show while the sync searches for the burst (idle slot or burst search).
             IEnumParameter sync = (IEnumParameter)DataDictionary["PvT_BurstSync"];
             EventHandler allow = (s, e) => ((IBooleanParameter)DataDictionary["PVT_AllowToShowBurstSearchThresholdLine"]).Value =

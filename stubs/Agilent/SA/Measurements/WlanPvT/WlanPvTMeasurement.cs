@@ -80,13 +80,15 @@ namespace Agilent.SA.Measurements.WlanPvT {
             d["MarkerState"] = new BooleanParameterArray("MarkerState", MarkerCount, false);
             d["MarkerTypeEnum"] = new EnumParameterArray("MarkerTypeEnum", MarkerCount, typeof(MarkerDepInfos.MarkerType), MarkerDepInfos.MarkerType.Normal);
             d["MarkerXValue"] = new TimeParameterArray("MarkerXValue", MarkerCount, 100e-6, 0, 10e-3);
-            d["MarkerYValue"] = new AmplitudeParameterArray("MarkerYValue", MarkerCount, 0, -1000, 1000);
+            // Each marker's level, a plain number: the presentation writes its unit after it. It follows the marker's time.
+            d["MarkerYValue"] = new DoubleParameterArray("MarkerYValue", MarkerCount, 0, -1000, 1000);
             d["ReferenceTo"] = new IntParameterArray("ReferenceTo", MarkerCount, 0, 0, MarkerCount);
             // The trace each marker reads: the average envelope, or a hold trace.
             d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", MarkerCount, typeof(MarkerTraceType), MarkerTraceType.Average);
             // The marker type under the name the marker data handler reads too.
             d["MarkerType"] = d["MarkerTypeEnum"];
             _markers = new MarkerDataHandler(d, ValueAt);
+            ((IParameterArray)d["MarkerXValue"]).AfterValueChanged += (s, e) => MarkerLevels();
 
             RememberPresets();
             Measure();
@@ -105,6 +107,12 @@ namespace Agilent.SA.Measurements.WlanPvT {
         public double[] Envelope { get { return _envelope; } }
 
         private double T(string name) { return ((ITimeParameter)DataDictionary[name]).Value; }
+
+        private void MarkerLevels() {
+            if (_markers == null) return;
+            IDoubleParameterArray y = (IDoubleParameterArray)DataDictionary["MarkerYValue"];
+            for (int i = 0; i < y.Size; i++) y[i].Value = _markers.GetMarkerAbsYPosition(i);
+        }
 
         private double ValueAt(int trace, double x) {
             string hold = trace == (int)MarkerTraceType.MaxHold ? "PVT_MaxHoldTrace" : trace == (int)MarkerTraceType.MinHold ? "PVT_MinHoldTrace" : null;
@@ -182,6 +190,7 @@ namespace Agilent.SA.Measurements.WlanPvT {
                 AutoScaleX("Rise", upStart - 2 * T("PVT_XScalePerDiv_Rise"));
                 AutoScaleX("Fall", downStop - 8 * T("PVT_XScalePerDiv_Fall"));
                 ResultsUpdated = true;
+                MarkerLevels();
             }
         }
     }
