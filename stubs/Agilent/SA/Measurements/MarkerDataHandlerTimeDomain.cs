@@ -23,6 +23,7 @@ namespace Agilent.SA.Measurements {
         /// level from it.</summary>
         public void FollowDeltaMarkers() {
             IEnumParameterArray types = MarkerTypeDataArray;
+            _follow = true;
             for (int i = 0; types != null && i < MarkerCount; i++) {
                 int m = i;
                 _types[i] = GetMarkerType(i);
@@ -31,10 +32,11 @@ namespace Agilent.SA.Measurements {
         }
 
         private readonly MarkerDepInfos.MarkerType[] _types;
+        private bool _follow;
 
         private int DeltaReference(int index) {
             int r = GetMarkerReference(index) - 1;
-            return GetMarkerType(index) == MarkerDepInfos.MarkerType.Delta && r != index && r >= 0 && r < MarkerCount ? r : -1;
+            return _follow && GetMarkerType(index) == MarkerDepInfos.MarkerType.Delta && r != index && r >= 0 && r < MarkerCount ? r : -1;
         }
 
         private void OnTypeChanged(int m) {
