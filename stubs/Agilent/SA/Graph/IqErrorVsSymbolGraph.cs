@@ -5,8 +5,9 @@ namespace Agilent.SA.Graph {
         public IqErrorVsSymbolGraph() {
             XUnit = YUnit = ""; // an error against symbols or carriers: no unit
             ((DisplayBase)this).MarkerReadOut = MarkerReadOut;
+            // The twelve markers are one set, whether a screen reaches them through this graph or through its display.
             for (int i = 0; i < 12; i++)
-                ((DisplayBase)this).Markers.Add(new BasicMarker { Label = (i + 1).ToString(), Mode = MarkerMode.Off });
+                Markers[i].Mode = MarkerMode.Off;
         }
 
         // No capture settings under an error graph.

@@ -5,14 +5,6 @@ using Keysight.SA.Data;
 namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public class WlanIqSymbolBarGraph : IqErrorVsSymbolGraph {
-        /// <summary>A marker is one whether the screen reaches it through the graph's Markers (its place) or through the
-        /// display's (its mode): the display draws the graph's twelve.</summary>
-        public WlanIqSymbolBarGraph() {
-            ((DisplayBase)this).Markers.Clear();
-            for (int i = 0; i < 12; i++)
-                Markers[i].Mode = MarkerMode.Off;
-        }
-
         /// <summary>Whether the graph draws its traces as a plain graph rather than as bars.</summary>
         public bool NormalGraph { get; set; }
 
