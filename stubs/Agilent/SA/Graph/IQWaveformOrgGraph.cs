@@ -151,6 +151,22 @@ namespace Agilent.SA.Graph {
             RequestRedraw();
         }
 
+        // The readout stands 260 pixels left of the grid's right edge; on a small graph it starts after the title instead,
+        // and where it would then run past the graph's right edge it is written smaller, so that it fits.
+        private void DrawReadout(Graphics g, Brush b, Rectangle r) {
+            string text = MarkerReadoutText;
+            float x = r.Right - 260;
+            if (TitleVisible && !string.IsNullOrEmpty(Title) && AnnotationOn)
+                x = Math.Max(x, r.Left + g.MeasureString(Title, Font).Width + Font.Height);
+            float room = ClientSize.Width - x, wide = g.MeasureString(text, Font).Width;
+            if (wide <= room || room <= 0) {
+                g.DrawString(text, Font, b, x, 2);
+                return;
+            }
+            using (Font small = new Font(Font.FontFamily, Math.Max(5f, Font.Size * room / wide)))
+                g.DrawString(text, small, b, x, 2 + (Font.Height - small.Height) / 2);
+        }
+
         protected override void OnPaint(PaintEventArgs e) {
             // The annotation follows the start label on the X labels' line; where the line would run into the stop label,
             // it is written smaller, so that it fits between the two.
@@ -176,7 +192,7 @@ namespace Agilent.SA.Graph {
                 // The selected marker as the screen set it: through this graph's markers or through the display's.
                 int k = SelectedMarker - 1;
                 if (k >= 0 && ((k < Markers.Count && IsMarkerShown(Markers[k])) || (k < base.Markers.Count && IsMarkerShown(base.Markers[k]))))
-                    e.Graphics.DrawString(MarkerReadoutText, Font, b, r.Right - 260, 2);
+                    DrawReadout(e.Graphics, b, r);
                 if (DirtyMarker != null && DirtyMarker.Visible)
                     e.Graphics.DrawString(DirtyMarker.Name, Font, b, r.Right - 10, 2);
             }
