@@ -437,5 +437,61 @@ namespace MeasPresentation.Tests {
             Assert.True(level[0].Value > -50);
             Assert.Equal(meas.MarkerDataHandler.GetMarkerAbsYPosition(0), level[0].Value, 6);
         }
+
+        // Opens a digital video EVM screen's view, turns marker 1 on and sends it to the peak; the graph's marker 1
+        // (whichever list the screen reaches it through) then stands on the drawn trace's highest point, on the
+        // graph's own X axis, and the readout gives that X.
+        private static void AssertMarkerOnDrawnPeak(string container, string view, System.Func<Control, Agilent.SA.Graph.IqErrorVsSymbolGraph> graphOf) {
+            Session session = new Session(container);
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey(view));
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            session.Container.Redraw();
+            Agilent.SA.Graph.IqErrorVsSymbolGraph graph = graphOf(session.Container);
+            Agilent.SA.Graph.GraphTrace trace = graph.Traces[0];
+            double[] data = trace.Data;
+            int peak = System.Array.IndexOf(data, data.Max());
+            Agilent.SA.Graph.GraphMarker marker = ((Agilent.SA.Graph.DisplayBase)graph).Markers[0];
+            Assert.NotEqual(Agilent.SA.Graph.MarkerMode.Off, marker.Mode);
+            Assert.Same(marker, graph.Markers[0]);
+            Assert.Equal(trace.StartX + peak * trace.StepX, marker.X, 3);
+            Assert.InRange(marker.X, graph.XStart, graph.XStop);
+            Assert.Equal(data[peak], marker.Y, 4);
+            Assert.StartsWith("Mkr1 " + (int)marker.X + " subcarr", graph.MarkerReadoutText);
+        }
+
+        // DTMB > IQ Error: the MER graph numbers its subcarriers from the middle one (-1890 to 1889).
+        [Fact]
+        public void DtmbIqErrorPeakSearchPutsTheMerMarkerOnItsPeak() {
+            AssertMarkerOnDrawnPeak("DTMBEvmViewContainer", "IQ Error",
+                c => ((Agilent.SA.Measurements.DTMBEvmMeasurement.DTMBEvmViewContainer)c).IQErrorQuadView.SubcarrierMERControl.MERVsCarrierGraph);
+        }
+
+        // CMMB > I/Q Error: the marker goes on the MER trace of the view (not the polar view's), -1538 to 1538.
+        [Fact]
+        public void CmmbIqErrorPeakSearchPutsTheMerMarkerOnItsPeak() {
+            AssertMarkerOnDrawnPeak("CMMBEvmViewContainer", "I/Q Error",
+                c => ((Agilent.SA.Measurements.CMMBEvmMeasurement.CMMBEvmViewContainer)c).IQErrorQuadView.SubcarrierMERControl.MERVsCarrierGraph);
+        }
+
+        // Digital cable > Freq Resp: the marker stands on the 1024 points the amplitude graph draws, at their peak.
+        [Fact]
+        public void DigitalCatvFreqRespPeakSearchPutsTheMarkerOnTheDrawnPeak() {
+            Session session = new Session("DigitalCATVEvmViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Freq Resp"));
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            session.Container.Redraw();
+            var graph = ((Agilent.SA.Measurements.DigitalCATVEvmMeasurement.DigitalCATVEvmViewContainer)session.Container).ChannelFreqResponseView.AmpVsFreqControl.AmpVsFreqGraph;
+            double[] data = graph.Traces[0].Data;
+            int peak = System.Array.IndexOf(data, data.Max());
+            Assert.Equal(peak, graph.Markers[0].X, 3);
+            Assert.Equal(data[peak], graph.Markers[0].Y, 4);
+            Assert.NotEqual(Agilent.SA.Graph.MarkerMode.Off, ((Agilent.SA.Graph.DisplayBase)graph).Markers[0].Mode);
+        }
     }
 }

@@ -27,6 +27,12 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement {
             return trace == MarkerTrace.CHIMP || trace == MarkerTrace.AmpvsTime ? "ErrVsTime" : null;
         }
 
+        // The graphs by subcarrier number their subcarriers from the middle one (-1538 to 1538).
+        protected override double FirstX(int markerTrace, int n, out double step) {
+            step = 1;
+            return SpanOf(markerTrace) != null || (MarkerTrace)markerTrace == MarkerTrace.PolarTrace ? 0 : -((n - 1) / 2);
+        }
+
         /// <summary>The trace's values under the marker, where the marker is drawn.</summary>
         public ListValue GetMarkerAbsYPosList(int marker) {
             return GetMarkerAbsYList(marker);

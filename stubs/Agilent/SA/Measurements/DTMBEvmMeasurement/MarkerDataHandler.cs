@@ -108,7 +108,7 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
             int n = PointCount(marker);
             if (n == 0) return -1;
             string span = SpanOf(GetMarkerTrace(marker));
-            double i = x;
+            double step, i = (x - FirstX(GetMarkerTrace(marker), n, out step)) / step;
             if (span != null) {
                 double start = m_data.SafeGet<IDoubleParameter>("XRefValue" + span).Value;
                 double width = 10 * m_data.SafeGet<IDoubleParameter>("XScaleDiv" + span).Value;
@@ -117,9 +117,24 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
             return (int)Math.Max(0, Math.Min(n - 1, Math.Round(i)));
         }
 
+        /// <summary>The X of a trace shown by point: its first point's X on the graph's axis, and the step between points
+        /// (subcarriers numbered from the first, unless the trace's graph numbers them otherwise).</summary>
+        protected virtual double FirstX(int markerTrace, int n, out double step) {
+            step = 1;
+            // The DTMB MER graph centres its subcarriers on zero, or on the centre frequency 2 kHz apart (the
+            // measurements built on this one read their own traces).
+            if (GetType() != typeof(MarkerDataHandler) || (MarkerTrace)markerTrace != MarkerTrace.MERVsCarrTrace) return 0;
+            if ((XScaleType)m_data.SafeGet<IEnumParameter>("XScaleType").Value == XScaleType.Freq) {
+                step = 2000;
+                return m_data.SafeGet<IFrequencyParameter>("Center Frequency").Value - n / 2 * step;
+            }
+            return -(n / 2);
+        }
+
         private double XOfIndex(int marker, int index) {
             string span = SpanOf(GetMarkerTrace(marker));
-            if (span == null) return index;
+            double step;
+            if (span == null) return FirstX(GetMarkerTrace(marker), PointCount(marker), out step) + index * step;
             int n = Math.Max(2, PointCount(marker));
             return m_data.SafeGet<IDoubleParameter>("XRefValue" + span).Value + 10 * m_data.SafeGet<IDoubleParameter>("XScaleDiv" + span).Value * index / (n - 1);
         }

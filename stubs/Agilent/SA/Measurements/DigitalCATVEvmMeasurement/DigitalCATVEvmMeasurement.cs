@@ -132,8 +132,9 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement {
             d.SafeGet<SAListParameter<float>>("ResMagErrV").Value = mag;
             d.SafeGet<SAListParameter<float>>("ResPhaseErrV").Value = phase;
             d.SafeGet<SAListParameter<float>>("ResMerV").Value = mer;
-            d.SafeGet<SAListParameter<float>>("ResAmpVsFreqV").Value = d.SafeGet<SAListParameter<float>>("AmpvsCarrier").Value;
-            d.SafeGet<SAListParameter<float>>("ResPhaseVsFreqV").Value = d.SafeGet<SAListParameter<float>>("PhasevsCarrier").Value;
+            // The equalizer's 1024 frequency points, as the amplitude and phase graphs draw them.
+            d.SafeGet<SAListParameter<float>>("ResAmpVsFreqV").Value = First(d.SafeGet<SAListParameter<float>>("AmpvsCarrier").Value, 1024);
+            d.SafeGet<SAListParameter<float>>("ResPhaseVsFreqV").Value = First(d.SafeGet<SAListParameter<float>>("PhasevsCarrier").Value, 1024);
             d.SafeGet<SAListParameter<float>>("ResChannelResponseV").Value = d.SafeGet<SAListParameter<float>>("AmpvsTime").Value;
             // The group delay between the equalizer's 1024 frequency points (1023 values, as the channel response's first 1024 points).
             float[] delay = d.SafeGet<SAListParameter<float>>("GDvsCarrier").Value ?? new float[0];
@@ -181,6 +182,12 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement {
         }
 
         // The RMS of the values and the peak (the largest magnitude, or for the MER the lowest) with its symbol.
+        private static float[] First(float[] values, int count) {
+            float[] first = new float[Math.Min(count, values == null ? 0 : values.Length)];
+            if (first.Length > 0) Array.Copy(values, first, first.Length);
+            return first;
+        }
+
         private static void Summarize(IDataDictionary d, string name, float[] values, bool lowest) {
             double sum = 0;
             int peak = 0;

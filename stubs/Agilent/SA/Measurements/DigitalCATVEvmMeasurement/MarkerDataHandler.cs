@@ -29,6 +29,17 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement {
             return (MarkerTrace)markerTrace == MarkerTrace.AmptdVsTime ? "ErrVsTime" : null;
         }
 
+        // The channel response stands at frequencies: its points split the symbol rate about the centre frequency in 1023 steps.
+        protected override double FirstX(int markerTrace, int n, out double step) {
+            MarkerTrace trace = (MarkerTrace)markerTrace;
+            step = 1;
+            if (trace != MarkerTrace.AmptdVsFreq && trace != MarkerTrace.PhaseVsFreq && trace != MarkerTrace.GroupDelayVsFreq) return 0;
+            double rate = m_data.SafeGet<IFrequencyParameter>("Symbol Rate").Value;
+            if (rate <= 0) return 0;
+            step = rate / 1023;
+            return m_data.SafeGet<IFrequencyParameter>("Center Frequency").Value - rate / 2;
+        }
+
         /// <summary>The trace's values under the marker, where the marker is drawn.</summary>
         public ListValue GetMarkerAbsYPosList(int marker) {
             return GetMarkerAbsYList(marker);
