@@ -203,7 +203,7 @@ namespace Agilent.SA.Graph {
         }
 
         /// <summary>Whether a marker is drawn: every marker the graph was handed, but a marker of the engine's bank
-        /// (Markers[i] before the graph made its own) that is off and was never placed or was hidden.</summary>
+        /// (Markers[i] before the graph made its own) that is off and was not placed since it was made Off, or was hidden.</summary>
         protected virtual bool IsMarkerShown(GraphMarker marker) {
             return !GraphMarkerList.IsBankMarkerOff(marker);
         }

@@ -11,14 +11,16 @@ namespace Agilent.SA.Graph {
         public double Y { get { return _y; } set { _y = value; Placed = true; } }
         /// <summary>The trace point it stands on (with TraceData).</summary>
         public int XIndex { get { return _xIndex; } set { _xIndex = value; XIndexSet = true; Placed = true; } }
-        /// <summary>Whether the marker was given a place (X, Y or XIndex).</summary>
+        /// <summary>Whether the marker was given a place (X, Y or XIndex) since it was last turned Off.</summary>
         internal bool Placed { get; private set; }
         /// <summary>Whether XIndex was set after X: the marker is placed by its trace point, else by X.</summary>
         public bool XIndexSet { get; set; }
         public GraphTrace TraceData;
         /// <summary>The marker (from 1) a delta marker is taken from.</summary>
         public int RefNumber;
-        public MarkerMode Mode;
+        private MarkerMode _mode;
+        /// <summary>Its kind; turning it Off takes its place away until it is placed again.</summary>
+        public MarkerMode Mode { get { return _mode; } set { _mode = value; if (value == MarkerMode.Off) Placed = false; } }
         public bool WidthVisible;
         public bool Visible = true;
         public double Width;

@@ -25,7 +25,7 @@ namespace Agilent.SA.Graph {
         private sealed class BankMarker : BasicMarker {
         }
 
-        /// <summary>Whether the marker is one of the engine's bank that is off and that the graph's code left unplaced or
+        /// <summary>Whether the marker is one of the engine's bank that is off and that the graph's code left unplaced since it was made Off or
         /// hid (such a marker is not drawn).</summary>
         internal static bool IsBankMarkerOff(GraphMarker marker) {
             return marker is BankMarker && marker.Mode == MarkerMode.Off && (!marker.Placed || !marker.Visible);
