@@ -49,9 +49,54 @@ namespace Agilent.SA.Measurements {
             return v == null ? (marker + 1) % Math.Max(1, MarkerCount) : Convert.ToInt32(v) - 1;
         }
 
-        public double GetMarkerAbsXPosition(int marker) {
+        /// <summary>Whether a delta marker's MarkerXValue is its distance from its reference marker (its position and the
+        /// searches read and write it so); else every marker's MarkerXValue is its own x.</summary>
+        public bool DeltaXRelative { get; set; }
+
+        /// <summary>Whether the marker (0-based) is a delta marker (its kind as the measurement writes it).</summary>
+        protected virtual bool IsDeltaMarker(int marker) {
+            MarkerType type = GetMarkerType(marker);
+            return type == MarkerType.Delta || type == MarkerType.RefMrkDelta;
+        }
+
+        // The reference (0-based) a delta marker's X is taken from, or -1.
+        private int RelativeTo(int marker) {
+            int reference = GetMarkerReference(marker);
+            return DeltaXRelative && reference != marker && reference >= 0 && reference < MarkerCount && IsDeltaMarker(marker) ? reference : -1;
+        }
+
+        /// <summary>The X value that puts the marker (0-based) at x: x less its reference's where its X is relative.</summary>
+        public double XValueAt(int marker, double x) {
+            int reference = RelativeTo(marker);
+            return reference < 0 ? x : x - GetMarkerAbsXPosition(reference);
+        }
+
+        private bool[] _relative = new bool[0];
+
+        /// <summary>Whether the marker's (0-based) X value was last made its distance from its reference (FollowDeltaX).</summary>
+        protected bool IsXRelative(int marker) { return marker >= 0 && marker < _relative.Length && _relative[marker]; }
+
+        /// <summary>After the marker's (0-based) kind changed: its X value becomes its distance from its reference (made
+        /// delta) or its own x again (made normal), so that it stays where it stood.</summary>
+        public void FollowDeltaX(int marker) {
+            IDoubleParameterArray xs = _data.SafeGet<IDoubleParameterArray>("MarkerXValue");
+            if (xs == null || marker < 0 || marker >= xs.Size) return;
+            if (_relative.Length != xs.Size) _relative = new bool[xs.Size];
+            int reference = RelativeTo(marker);
+            if (_relative[marker] == reference >= 0) return;
+            int from = reference >= 0 ? reference : GetMarkerReference(marker);
+            double offset = from >= 0 && from < xs.Size ? GetMarkerAbsXPosition(from) : 0;
+            _relative[marker] = reference >= 0;
+            xs[marker].Value += reference >= 0 ? -offset : offset;
+        }
+
+        public double GetMarkerAbsXPosition(int marker) { return AbsX(marker, MarkerCount); }
+
+        // Its X, plus its reference's where it is relative (a chain of references followed at most depth deep).
+        private double AbsX(int marker, int depth) {
             object v = Element("MarkerXValue", marker);
-            return v == null ? 0 : Convert.ToDouble(v);
+            int reference = depth > 0 ? RelativeTo(marker) : -1;
+            return (v == null ? 0 : Convert.ToDouble(v)) + (reference < 0 ? 0 : AbsX(reference, depth - 1));
         }
 
         public double GetMarkerAbsYPosition(int marker) {
@@ -78,7 +123,7 @@ namespace Agilent.SA.Measurements {
                 double y = f(GetMarkerTrace(i), xx);
                 if (y > bestY) { bestY = y; best = xx; }
             }
-            x[i].Value = best;
+            MoveTo(i, best);
         }
 
         /// <summary>The x range a peak search covers.</summary>
@@ -110,7 +155,8 @@ namespace Agilent.SA.Measurements {
 
         private void MoveTo(int marker, double x) {
             IDoubleParameterArray xs = _data.SafeGet<IDoubleParameterArray>("MarkerXValue");
-            if (xs != null && marker >= 0 && marker < xs.Size) xs[marker].Value = x;
+            if (xs == null || marker < 0 || marker >= xs.Size) return;
+            xs[marker].Value = XValueAt(marker, x);
         }
 
         private static bool IsPeak(double[] y, int k) {

@@ -15,10 +15,11 @@ namespace Agilent.SA.Measurements {
             return false;
         }
 
-        /// <summary>Turns the reference marker (from 0) of a delta marker on, as a normal marker, on its trace where it stands.</summary>
-        public static void PlaceReference(IDataDictionary d, int marker, int reference) {
+        /// <summary>Turns the reference marker (from 0) of a delta marker on, as a normal marker, on its trace where it stands
+        /// (at x where the delta marker's X value is relative).</summary>
+        public static void PlaceReference(IDataDictionary d, int marker, int reference, double? x = null) {
             ((IParameterArray)d["MarkerTraceEnum"])[reference].Value = ((IParameterArray)d["MarkerTraceEnum"])[marker].Value;
-            ((IDoubleParameterArray)d["MarkerXValue"])[reference].Value = ((IDoubleParameterArray)d["MarkerXValue"])[marker].Value;
+            ((IDoubleParameterArray)d["MarkerXValue"])[reference].Value = x ?? ((IDoubleParameterArray)d["MarkerXValue"])[marker].Value;
             ((IParameterArray)d["MarkerTypeEnum"])[reference].Value = MarkerDepInfos.MarkerType.NormalMarker;
             ((IBooleanParameterArray)d["MarkerState"])[reference].Value = true;
         }
