@@ -550,5 +550,38 @@ namespace MeasPresentation.Tests {
             Assert.Equal("\u0394Mkr1 1.000MHz", graph.MarkerReadOut.FirstLineText.FormatedString);
             Assert.Equal(trace[moved] - trace[peak], ((IDoubleParameterArray)session.Measurement.DataDictionary["MarkerYValue"])[0].Value, 3);
         }
+
+        // Bluetooth ACP: after Marker > Normal and Peak Search, Peak Search > Marker Delta then Next Peak: the delta marker's
+        // X readout is its distance from its reference, which stayed on the peak.
+        [Fact]
+        public void BluetoothAcpDeltaMarkerXReadsItsDistanceFromItsReference() {
+            Session session = new Session("AcpMeasViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            Assert.True(session.PressSoftKey("Marker Delta"));
+            Assert.True(session.PressSoftKey("Next Peak"));
+            session.Container.Redraw();
+            var graph = Descendants(session.Container).OfType<Agilent.SA.Spectrum.SpectralGraph>().Single(g => g.Markers[0].Mode != Agilent.SA.Graph.MarkerMode.Off);
+            Assert.NotEqual(graph.Markers[1].X, graph.Markers[0].X);
+            Assert.Equal(graph.Markers[0].X - graph.Markers[1].X, graph.MarkerReadOut.FirstLineText.Value, 3);
+        }
+
+        // OBW: the readout of a delta marker (Marker > Delta after Normal and Peak Search) is named ΔMkr1, a normal one Mkr1.
+        [Fact]
+        public void ObwDeltaMarkerReadoutIsNamedDeltaMkr() {
+            Session session = new Session("Agilent.SA.Measurements.OccupiedBW.ObwViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            session.Container.Redraw();
+            var graph = Descendants(session.Container).OfType<Agilent.SA.Graph.ChannelPower.ChpGraph>().Single(g => g.ReadoutText != null);
+            Assert.StartsWith("Mkr1 ", graph.ReadoutText);
+
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Delta"));
+            session.Container.Redraw();
+            Assert.StartsWith("\u0394Mkr1 0 Hz", graph.ReadoutText);
+        }
     }
 }

@@ -726,11 +726,49 @@ namespace MeasPresentation.Tests {
 
             session.PressHardKey("Marker");
             Assert.True(session.PressSoftKey("Delta"));
-            Assert.True(session.Enter("-100"));
+            Assert.True(session.Enter("20"));
             session.Container.Redraw();
             Assert.Equal(x, graph.Markers[1].X);
             Assert.Equal(Agilent.SA.Graph.MarkerMode.Delta, graph.Markers[0].Mode);
-            Assert.Equal(apd.Exceeding(-100) - apd.Exceeding(x), ((IDoubleParameterArray)apd.DataDictionary["MarkerYValue"])[0].Value, 9);
+            Assert.Equal(apd.Exceeding(x + 20) - apd.Exceeding(x), ((IDoubleParameterArray)apd.DataDictionary["MarkerYValue"])[0].Value, 9);
+        }
+
+        // APD: a delta marker's X readout is its distance from its reference (the value entered for it), as its Y reads the
+        // difference; it stands that far from its reference.
+        [Fact]
+        public void ApdDeltaMarkerXReadsItsDistanceFromItsReference() {
+            Session session = new Session("ApdViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Delta"));
+            session.Container.Redraw();
+            Agilent.SA.Measurements.Apd.ApdGraph graph = Descendants(session.Container).OfType<Agilent.SA.Measurements.Apd.ApdGraph>().Single();
+            Assert.Equal(0, graph.MarkerReadOut.FirstLineText.Value);
+
+            Assert.True(session.Enter("30"));
+            session.Container.Redraw();
+            Assert.Equal(30, graph.MarkerReadOut.FirstLineText.Value);
+            Assert.Equal(graph.Markers[1].X + 30, graph.Markers[0].X, 9);
+        }
+
+        // APD: Marker > Off turns marker 1 off and the graph no longer draws it.
+        [Fact]
+        public void ApdMarkerOffUndrawsMarkerOne() {
+            Session session = new Session("ApdViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            session.Container.Redraw();
+            Agilent.SA.Measurements.Apd.ApdGraph graph = Descendants(session.Container).OfType<Agilent.SA.Measurements.Apd.ApdGraph>().Single();
+            var shown = typeof(Agilent.SA.Graph.DisplayBase).GetMethod("IsMarkerShown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            Assert.True((bool)shown.Invoke(graph, new object[] { graph.Markers[0] }));
+
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Off"));
+            session.Container.Redraw();
+            Assert.False((bool)shown.Invoke(graph, new object[] { graph.Markers[0] }));
         }
 
     }

@@ -102,14 +102,32 @@ namespace Agilent.SA.Graph.ChannelPower {
                     e.Graphics.DrawString(text, Font, b, r.Left, y);
                     y += Font.Height;
                 }
-                // The readout at the right of the grid: as its handler wrote it, else the selected marker's frequency (the
-                // value its handler gives) and its Y readout.
-                TextDisplay yLine = MarkerReadOut.SecondLineText;
-                string readout = MarkerReadOut.FirstLineText.UseExternalFormat ? MarkerReadOut.FirstLineText.FormatedString + " " + yLine.FormatedString
-                    : Markers.Exists(m => m.Mode != Agilent.SA.Graph.MarkerMode.Off) ? "Mkr" + SelectedMarker + " " + Keysight.SA.Data.UnitFormat.Format(MarkerReadOut.FirstLineText.Value, "Hz") + " " + (yLine.UseExternalFormat ? yLine.FormatedString : yLine.Text)
-                    : null;
+                string readout = ReadoutText;
                 if (readout != null)
                     e.Graphics.DrawString(readout, Font, b, Math.Max(0, r.Right - e.Graphics.MeasureString(readout, Font).Width), 2);
+            }
+        }
+
+        /// <summary>The readout drawn at the right above the grid: as its handler wrote it, else the selected marker's name,
+        /// frequency (the value its handler gives) and Y readout; null while no marker is on.</summary>
+        public string ReadoutText {
+            get {
+                TextDisplay yLine = MarkerReadOut.SecondLineText;
+                return MarkerReadOut.FirstLineText.UseExternalFormat ? MarkerReadOut.FirstLineText.FormatedString + " " + yLine.FormatedString
+                    : Markers.Exists(m => m.Mode != Agilent.SA.Graph.MarkerMode.Off) ? MarkerName + " " + Keysight.SA.Data.UnitFormat.Format(MarkerReadOut.FirstLineText.Value, "Hz") + " " + (yLine.UseExternalFormat ? yLine.FormatedString : yLine.Text)
+                    : null;
+            }
+        }
+
+        // The selected marker's name in the readout: ΔMkr for a delta marker, as the other screens' delta readouts read.
+        private string MarkerName {
+            get {
+                int i = SelectedMarker - 1;
+                Agilent.SA.Graph.MarkerMode mode = i >= 0 && i < Markers.Count ? Markers[i].Mode : Agilent.SA.Graph.MarkerMode.Off;
+                bool delta = mode == Agilent.SA.Graph.MarkerMode.Delta || mode == Agilent.SA.Graph.MarkerMode.DeltaMarker
+                    || mode == Agilent.SA.Graph.MarkerMode.DeltaV3 || mode == Agilent.SA.Graph.MarkerMode.PolarDeltaMarker
+                    || mode == Agilent.SA.Graph.MarkerMode.Reference; // the OBW screens' delta marker
+                return (delta ? "\u0394Mkr" : "Mkr") + SelectedMarker;
             }
         }
 

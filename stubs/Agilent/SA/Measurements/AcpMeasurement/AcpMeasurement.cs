@@ -96,7 +96,7 @@ namespace Agilent.SA.Measurements.AcpMeasurement {
             d[AcpNames.MarkerFunctionType] = new EnumParameterArray(AcpNames.MarkerFunctionType, Markers, typeof(InstInterfaces.MarkerFunctionType), InstInterfaces.MarkerFunctionType.MarkerFctOff);
             foreach (string band in new[] { AcpNames.MarkerBandSpan, AcpNames.MarkerBandLeft, AcpNames.MarkerBandRight })
                 d[band] = new DoubleParameterArray(band, Markers, 0, 0, 1e12);
-            MarkerDataHandler = new AcpMarkerDataHandler(d, ValueAt, Range);
+            MarkerDataHandler = new AcpMarkerDataHandler(d, ValueAt, Range) { DeltaXRelative = true };
             for (int i = 0; i < Markers; i++) {
                 int marker = i;
                 ((IDataObject)((IParameterArray)d["MarkerTypeEnum"])[i]).AfterValueChanged += (s, e) => OnMarkerTypeChanged(marker);
@@ -216,20 +216,20 @@ namespace Agilent.SA.Measurements.AcpMeasurement {
             ((IBooleanParameterArray)d["MarkerState"])[marker].Value = !Equals(((IParameterArray)d["MarkerTypeEnum"])[marker].Value, MarkerDepInfos.MarkerType.Off);
             int reference = MarkerDataHandler.GetMarkerReference(marker);
             if (type == MarkerDepInfos.MarkerType.DeltaMarker && reference != marker)
-                PanelMarkerType.PlaceReference(d, marker, reference);
+                PanelMarkerType.PlaceReference(d, marker, reference, MarkerDataHandler.GetMarkerAbsXPosition(marker));
             ReadMarkers();
         }
 
         /// <summary>Each marker's Y: its trace's level at its X, a delta marker's less its reference's level.</summary>
         private void ReadMarkers() {
             IDataDictionary d = DataDictionary;
-            IDoubleParameterArray ys = (IDoubleParameterArray)d["MarkerYValue"], xs = (IDoubleParameterArray)d["MarkerXValue"];
+            IDoubleParameterArray ys = (IDoubleParameterArray)d["MarkerYValue"];
             for (int i = 0; i < Markers; i++) {
                 double y = MarkerDataHandler.GetMarkerAbsYPosition(i);
                 if (MarkerDataHandler.GetMarkerType(i) == MarkerDepInfos.MarkerType.DeltaMarker)
                     y -= MarkerDataHandler.GetMarkerAbsYPosition(MarkerDataHandler.GetMarkerReference(i));
                 ys[i].Value = y;
-                ((IDoubleParameterArray)d["MarkerAbsX"])[i].Value = xs[i].Value;
+                ((IDoubleParameterArray)d["MarkerAbsX"])[i].Value = MarkerDataHandler.GetMarkerAbsXPosition(i);
             }
         }
     }

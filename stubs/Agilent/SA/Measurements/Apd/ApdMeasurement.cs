@@ -112,7 +112,7 @@ namespace Agilent.SA.Measurements.Apd {
             // RefMrkDelta, drawn against its reference marker (the next one).
             d["MarkerTypeEnum"] = new EnumParameterArray("MarkerTypeEnum", MarkerCount, typeof(MarkerDepInfos.MarkerType), MarkerDepInfos.MarkerType.Normal);
             d["MarkerType"] = new EnumParameterArray("MarkerType", MarkerCount, typeof(MarkerDepInfos.MarkerType), MarkerDepInfos.MarkerType.Normal);
-            MarkerDataHandler = new MarkerDataHandler(d, (trace, x) => Exceeding(x));
+            MarkerDataHandler = new MarkerDataHandler(d, (trace, x) => Exceeding(x)) { DeltaXRelative = true };
             // Each marker's value (MarkerYValue, which the readout shows) is the probability of exceeding its level (a delta
             // marker's less its reference's).
             for (int i = 0; i < MarkerCount; i++) {
@@ -140,16 +140,19 @@ namespace Agilent.SA.Measurements.Apd {
                 - (delta ? MarkerDataHandler.GetMarkerAbsYPosition(MarkerDataHandler.GetMarkerReference(marker)) : 0);
         }
 
-        // A marker given a type is on (Off turns it off); one made delta turns its reference on where it stands.
+        // A marker given a type is on (Off turns it off); one made delta turns its reference on where it stands, and its X
+        // (MarkerXValue, which the readout shows) is then its distance from its reference; it stays where it stood.
         private void OnMarkerTypeChanged(int marker) {
             IDataDictionary d = DataDictionary;
+            double x = MarkerDataHandler.GetMarkerAbsXPosition(marker);
             MarkerDepInfos.MarkerType type = (MarkerDepInfos.MarkerType)((IEnumParameterArray)d["MarkerTypeEnum"])[marker].Value;
             ((IEnumParameterArray)d["MarkerType"])[marker].Value = type == MarkerDepInfos.MarkerType.Delta ? MarkerDepInfos.MarkerType.RefMrkDelta : type;
             int reference = MarkerDataHandler.GetMarkerReference(marker);
             if (type == MarkerDepInfos.MarkerType.Delta && reference != marker) {
-                ((IDoubleParameterArray)d["MarkerXValue"])[reference].Value = ((IDoubleParameterArray)d["MarkerXValue"])[marker].Value;
+                ((IDoubleParameterArray)d["MarkerXValue"])[reference].Value = x;
                 ((IBooleanParameterArray)d["MarkerState"])[reference].Value = true;
             }
+            ((IDoubleParameterArray)d["MarkerXValue"])[marker].Value = type == MarkerDepInfos.MarkerType.Delta && reference != marker ? 0 : x;
             ((IBooleanParameterArray)d["MarkerState"])[marker].Value = type != MarkerDepInfos.MarkerType.Off;
             MarkerValue(marker);
         }

@@ -95,7 +95,7 @@ namespace Agilent.SA.Measurements.IbemMeasurement {
             d[IbemNames.MarkerFunctionType] = new EnumParameterArray(IbemNames.MarkerFunctionType, Markers, typeof(EdbwMarkerFunction), EdbwMarkerFunction.FunctionOff);
             foreach (string band in new[] { IbemNames.MarkerBandSpan, IbemNames.MarkerBandLeft, IbemNames.MarkerBandRight })
                 d[band] = new DoubleParameterArray(band, Markers, 0, 0, 1e12);
-            MarkerDataHandler = new IbemMarkerDataHandler(d, ValueAt, Range);
+            MarkerDataHandler = new IbemMarkerDataHandler(d, ValueAt, Range) { DeltaXRelative = true };
 
             ((IDataObject)d["ChannelNum"]).AfterValueChanged += (s, e) => {
                 ((IFrequencyParameter)d["Center Frequency"]).Value = FirstChannel + BandWidth * Value("ChannelNum");

@@ -38,7 +38,7 @@ namespace Agilent.SA.Measurements.SweptBT {
             Time(d, "TimeOffset", 0, -1, 1);
             Time(d, "MeasTime", 0, 0, 1);
             d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", Markers, typeof(MarkerTrace), MarkerTrace.Spectrum);
-            MarkerDataHandler = new IbspMarkerDataHandler(d, ValueAt, Range) { WritesMarkerLevel = true };
+            MarkerDataHandler = new IbspMarkerDataHandler(d, ValueAt, Range) { WritesMarkerLevel = true, DeltaXRelative = true };
             GpsaParameters.RememberPresets(d);
             Test();
             foreach (string name in new[] { "Center Frequency", "Span", "InfoBw", "ReferenceLevel_RF", "Sweep Points", "Sweep Time", "GateView", "BandPowersStartFreq", "BandPowersStopFreq", "NearLimit", "FarLimit", "RelativeLimit" })

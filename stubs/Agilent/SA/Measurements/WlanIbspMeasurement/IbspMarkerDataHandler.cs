@@ -35,18 +35,26 @@ namespace Agilent.SA.Measurements.WlanIbspMeasurement {
             }
         }
 
-        /// <summary>A marker made delta puts its reference marker, turned on, on its trace where it stands.</summary>
+        /// <summary>A marker made delta puts its reference marker, turned on, on its trace where it stands (its X then its
+        /// distance from there, where delta X values are relative).</summary>
         private void OnMarkerTypeChanged(int marker) {
             int reference = GetMarkerReference(marker);
             IParameterArray x = _data.SafeGet<IParameterArray>("MarkerXValue"), traces = _data.SafeGet<IParameterArray>("MarkerTraceEnum");
             IParameterArray types = _data.SafeGet<IParameterArray>("MarkerTypeEnum"), states = _data.SafeGet<IParameterArray>("MarkerState");
-            if (GetMarkerType(marker) == MarkerDepInfos.MarkerType.Delta && reference != marker && reference >= 0 && reference < x.Size) {
+            if (IsDeltaMarker(marker) && !IsXRelative(marker) && reference != marker && reference >= 0 && reference < x.Size) {
                 traces[reference].Value = traces[marker].Value;
                 x[reference].Value = x[marker].Value;
                 types[reference].Value = MarkerDepInfos.MarkerType.Normal;
                 states[reference].Value = true;
             }
+            FollowDeltaX(marker);
             ReadMarkerLevels();
+        }
+
+        /// <summary>A Delta marker (and a DeltaMarker, where delta X values are relative).</summary>
+        protected override bool IsDeltaMarker(int marker) {
+            MarkerDepInfos.MarkerType type = GetMarkerType(marker);
+            return type == MarkerDepInfos.MarkerType.Delta || (DeltaXRelative && type == MarkerDepInfos.MarkerType.DeltaMarker);
         }
 
         /// <summary>Each marker's level (MarkerYValue) on its trace at its x, a delta marker's against its reference marker's
@@ -74,7 +82,7 @@ namespace Agilent.SA.Measurements.WlanIbspMeasurement {
 
         public override void SetMarkerAbsXPosition(int marker, double x) {
             IDoubleParameterArray a = _data.SafeGet<IDoubleParameterArray>("MarkerXValue");
-            if (a != null && marker >= 0 && marker < a.Size) a[marker].Value = x;
+            if (a != null && marker >= 0 && marker < a.Size) a[marker].Value = XValueAt(marker, x);
         }
 
         // An array's element, or a single setting's value.
@@ -130,7 +138,7 @@ namespace Agilent.SA.Measurements.WlanIbspMeasurement {
                 if (best < 0 || better(k, best)) best = k;
             }
             if (best < 0) return;
-            x[i].Value = X(trace, best);
+            x[i].Value = XValueAt(i, X(trace, best));
             ReadMarkerLevels();
         }
 

@@ -92,7 +92,7 @@ namespace Agilent.SA.Measurements.WlanIbspMeasurement {
             d[IBSpuriousNames.MarkerFunctionType] = new EnumParameterArray(IBSpuriousNames.MarkerFunctionType, Markers, typeof(MarkerFunctionType), MarkerFunctionType.Off);
             foreach (string band in new[] { IBSpuriousNames.MarkerBandSpan, IBSpuriousNames.MarkerBandLeft, IBSpuriousNames.MarkerBandRight })
                 d[band] = new DoubleParameterArray(band, Markers, 0, 0, 1e12);
-            MarkerDataHandler = new IbspMarkerDataHandler(d, ValueAt, Range) { WritesMarkerLevel = true };
+            MarkerDataHandler = new IbspMarkerDataHandler(d, ValueAt, Range) { WritesMarkerLevel = true, DeltaXRelative = true };
 
             GpsaParameters.RememberPresets(d);
             Measure();
