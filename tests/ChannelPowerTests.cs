@@ -583,5 +583,25 @@ namespace MeasPresentation.Tests {
             session.Container.Redraw();
             Assert.StartsWith("\u0394Mkr1 0 Hz", graph.ReadoutText);
         }
+
+        // Monitor spectrum: a delta marker's X readout is its distance from its reference (0 where Delta leaves it, the
+        // value entered after), and it stands that far from its reference.
+        [Fact]
+        public void MonitorSpectrumDeltaMarkerXReadsItsDistanceFromItsReference() {
+            Session session = new Session("MonitorSpecViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Delta"));
+            session.Container.Redraw();
+            var graph = ((Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecViewContainer)session.Container).SpectrumResultControl.SpectralGraph;
+            Assert.Equal(0, graph.MarkerReadOut.FirstLineText.Value);
+
+            Assert.True(session.Enter("1 GHz"));
+            session.Container.Redraw();
+            Assert.Equal(1e9, graph.MarkerReadOut.FirstLineText.Value);
+            Assert.Equal(graph.Markers[1].X + 1e9, graph.Markers[0].X, 0);
+        }
     }
 }

@@ -23,6 +23,18 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
             return base.GetMarkerAbsYPosition(index) + (reference < 0 ? 0 : base.GetMarkerAbsYPosition(reference));
         }
 
+        /// <summary>Where the marker stands: a delta marker's X value is its distance from its reference's.</summary>
+        public override double GetMarkerAbsXPosition(int index) {
+            int reference = Reference(index);
+            return base.GetMarkerAbsXPosition(index) + (reference < 0 ? 0 : GetMarkerAbsXPosition(reference));
+        }
+
+        /// <summary>Moves the marker to x (a delta marker's X value then its distance from its reference).</summary>
+        public override void SetMarkerAbsXPosition(int index, double x) {
+            int reference = Reference(index);
+            base.SetMarkerAbsXPosition(index, x - (reference < 0 ? 0 : GetMarkerAbsXPosition(reference)));
+        }
+
         public MarkerFunctionType GetMarkerFunctionType(int index) {
             IEnumParameterArray types = m_data.SafeGet<IEnumParameterArray>(NameStrings.MarkerFunctionType);
             return types == null ? MarkerFunctionType.Off : (MarkerFunctionType)types[index].Value;
@@ -51,7 +63,7 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
             TraceHolder holder = _meas.ResultTraceHolders[System.Math.Max(0, trace)];
             double step = values.Length > 1 ? holder.Span / (values.Length - 1) : 0;
             MarkerStateDataArray[index].Value = true;
-            MarkerXDataArray[index].Value = holder.StartFrequency + best * step;
+            SetMarkerAbsXPosition(index, holder.StartFrequency + best * step);
             int reference = Reference(index);
             MarkerYDataArray[index].Value = values[best] - (reference < 0 ? 0 : GetMarkerAbsYPosition(reference));
         }
@@ -65,11 +77,13 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
         }
 
         /// <summary>A marker turned Delta leaves its reference where it stood, on its trace and turned on, and reads its
-        /// level against it (none at first).</summary>
+        /// level and X against it (none at first); turned back, its X is its own again.</summary>
         public void TypeChanged(int index) {
             bool was = _delta[index];
             _delta[index] = MarkerDepInfos.MarkerType.Delta.Equals(MarkerTypeDataArray[index].Value);
-            int reference = Reference(index);
+            int reference = Reference(index), from = GetMarkerReference(index) - 1;
+            if (was && !_delta[index] && from >= 0 && from < MarkerCount && from != index)
+                MarkerXDataArray[index].Value += GetMarkerAbsXPosition(from);
             if (was || reference < 0) return;
             IEnumParameterArray traces = m_data.SafeGet<IEnumParameterArray>("MarkerTraceEnum");
             traces[reference].Value = traces[index].Value;
@@ -77,6 +91,7 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
             MarkerXDataArray[reference].Value = MarkerXDataArray[index].Value;
             MarkerYDataArray[reference].Value = base.GetMarkerAbsYPosition(index);
             MarkerYDataArray[index].Value = 0;
+            MarkerXDataArray[index].Value = 0;
         }
     }
 }
