@@ -603,5 +603,26 @@ namespace MeasPresentation.Tests {
             Assert.Equal(1e9, graph.MarkerReadOut.FirstLineText.Value);
             Assert.Equal(graph.Markers[1].X + 1e9, graph.Markers[0].X, 0);
         }
+
+        // Bluetooth transmit analysis: after Marker > Normal and Peak Search marker 1 reads the RF envelope's level where it
+        // stands; Peak Search > Marker Delta then Next Peak reads its X and level from its reference left on the peak.
+        [Fact]
+        public void BluetoothTransmitAnalysisMarkerReadsItsLevelAndDeltaFromItsReference() {
+            Session session = new Session("TransmitAnalysisMeasViewContainer");
+            var meas = (Agilent.SA.Measurements.TransmitAnalysisMeasurement.TransmitAnalysisMeasurement)session.Measurement;
+            IDoubleParameterArray x = (IDoubleParameterArray)meas.DataDictionary["MarkerXValue"], y = (IDoubleParameterArray)meas.DataDictionary["MarkerYValue"];
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            double peak = meas.MarkerDataHandler.GetMarkerAbsYPosition(0), at = x[0].Value;
+            Assert.Equal(peak, y[0].Value, 6);
+            Assert.True(peak > -50);
+
+            Assert.True(session.PressSoftKey("Marker Delta"));
+            Assert.True(session.PressSoftKey("Next Peak"));
+            Assert.Equal(meas.MarkerDataHandler.GetMarkerAbsXPosition(0) - at, x[0].Value, 9);
+            Assert.Equal(meas.MarkerDataHandler.GetMarkerAbsYPosition(0) - peak, y[0].Value, 6);
+            Assert.True(y[0].Value < 0);
+        }
     }
 }

@@ -145,7 +145,7 @@ namespace Agilent.SA.Measurements.TransmitAnalysisMeasurement {
             d[CBluetoothNames.MarkerFunctionType] = new EnumParameterArray(CBluetoothNames.MarkerFunctionType, Markers, typeof(MarkerFunctionType), MarkerFunctionType.Off);
             foreach (string band in new[] { CBluetoothNames.MarkerBandSpan, CBluetoothNames.MarkerBandLeft, CBluetoothNames.MarkerBandRight })
                 d[band] = new DoubleParameterArray(band, Markers, 0, 0, 1e12);
-            MarkerDataHandler = new BluetoothMarkerDataHandler(d, ValueAt, Range);
+            MarkerDataHandler = new BluetoothMarkerDataHandler(d, ValueAt, Range) { WritesMarkerLevel = true, DeltaXRelative = true };
 
             ((IDataObject)d["ChannelNum"]).AfterValueChanged += (s, e) => {
                 ((IFrequencyParameter)d["Center Frequency"]).Value = FirstChannel + 1e6 * Value("ChannelNum");
