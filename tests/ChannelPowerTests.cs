@@ -550,5 +550,79 @@ namespace MeasPresentation.Tests {
             Assert.Equal("\u0394Mkr1 1.000MHz", graph.MarkerReadOut.FirstLineText.FormatedString);
             Assert.Equal(trace[moved] - trace[peak], ((IDoubleParameterArray)session.Measurement.DataDictionary["MarkerYValue"])[0].Value, 3);
         }
+
+        // Bluetooth ACP: after Marker > Normal and Peak Search, Peak Search > Marker Delta then Next Peak: the delta marker's
+        // X readout is its distance from its reference, which stayed on the peak.
+        [Fact]
+        public void BluetoothAcpDeltaMarkerXReadsItsDistanceFromItsReference() {
+            Session session = new Session("AcpMeasViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            Assert.True(session.PressSoftKey("Marker Delta"));
+            Assert.True(session.PressSoftKey("Next Peak"));
+            session.Container.Redraw();
+            var graph = Descendants(session.Container).OfType<Agilent.SA.Spectrum.SpectralGraph>().Single(g => g.Markers[0].Mode != Agilent.SA.Graph.MarkerMode.Off);
+            Assert.NotEqual(graph.Markers[1].X, graph.Markers[0].X);
+            Assert.Equal(graph.Markers[0].X - graph.Markers[1].X, graph.MarkerReadOut.FirstLineText.Value, 3);
+        }
+
+        // OBW: the readout of a delta marker (Marker > Delta after Normal and Peak Search) is named ΔMkr1, a normal one Mkr1.
+        [Fact]
+        public void ObwDeltaMarkerReadoutIsNamedDeltaMkr() {
+            Session session = new Session("Agilent.SA.Measurements.OccupiedBW.ObwViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            session.Container.Redraw();
+            var graph = Descendants(session.Container).OfType<Agilent.SA.Graph.ChannelPower.ChpGraph>().Single(g => g.ReadoutText != null);
+            Assert.StartsWith("Mkr1 ", graph.ReadoutText);
+
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Delta"));
+            session.Container.Redraw();
+            Assert.StartsWith("\u0394Mkr1 0 Hz", graph.ReadoutText);
+        }
+
+        // Monitor spectrum: a delta marker's X readout is its distance from its reference (0 where Delta leaves it, the
+        // value entered after), and it stands that far from its reference.
+        [Fact]
+        public void MonitorSpectrumDeltaMarkerXReadsItsDistanceFromItsReference() {
+            Session session = new Session("MonitorSpecViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Delta"));
+            session.Container.Redraw();
+            var graph = ((Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecViewContainer)session.Container).SpectrumResultControl.SpectralGraph;
+            Assert.Equal(0, graph.MarkerReadOut.FirstLineText.Value);
+
+            Assert.True(session.Enter("1 GHz"));
+            session.Container.Redraw();
+            Assert.Equal(1e9, graph.MarkerReadOut.FirstLineText.Value);
+            Assert.Equal(graph.Markers[1].X + 1e9, graph.Markers[0].X, 0);
+        }
+
+        // Bluetooth transmit analysis: after Marker > Normal and Peak Search marker 1 reads the RF envelope's level where it
+        // stands; Peak Search > Marker Delta then Next Peak reads its X and level from its reference left on the peak.
+        [Fact]
+        public void BluetoothTransmitAnalysisMarkerReadsItsLevelAndDeltaFromItsReference() {
+            Session session = new Session("TransmitAnalysisMeasViewContainer");
+            var meas = (Agilent.SA.Measurements.TransmitAnalysisMeasurement.TransmitAnalysisMeasurement)session.Measurement;
+            IDoubleParameterArray x = (IDoubleParameterArray)meas.DataDictionary["MarkerXValue"], y = (IDoubleParameterArray)meas.DataDictionary["MarkerYValue"];
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            double peak = meas.MarkerDataHandler.GetMarkerAbsYPosition(0), at = x[0].Value;
+            Assert.Equal(peak, y[0].Value, 6);
+            Assert.True(peak > -50);
+
+            Assert.True(session.PressSoftKey("Marker Delta"));
+            Assert.True(session.PressSoftKey("Next Peak"));
+            Assert.Equal(meas.MarkerDataHandler.GetMarkerAbsXPosition(0) - at, x[0].Value, 9);
+            Assert.Equal(meas.MarkerDataHandler.GetMarkerAbsYPosition(0) - peak, y[0].Value, 6);
+            Assert.True(y[0].Value < 0);
+        }
     }
 }

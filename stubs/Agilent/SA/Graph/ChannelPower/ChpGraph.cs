@@ -102,18 +102,36 @@ namespace Agilent.SA.Graph.ChannelPower {
                     e.Graphics.DrawString(text, Font, b, r.Left, y);
                     y += Font.Height;
                 }
-                // The readout at the right of the grid: as its handler wrote it, else the selected marker's frequency (the
-                // value its handler gives) and its Y readout.
+                string readout = ReadoutText;
+                if (readout != null)
+                    e.Graphics.DrawString(readout, Font, b, Math.Max(0, r.Right - e.Graphics.MeasureString(readout, Font).Width), 2);
+            }
+        }
+
+        /// <summary>The readout drawn at the right above the grid: as its handler wrote it, else the selected marker's name,
+        /// frequency (the value its handler gives) and Y readout; null while no marker is on.</summary>
+        public string ReadoutText {
+            get {
                 // A screen that writes its readout through the marker results (the complex spectrum) gives its X there, and
                 // a delta there reads "ΔMkr" with its level difference in dB.
                 TextDisplay yLine = MarkerReadOut.SecondLineText;
                 bool results = MarkerResults.IsVisible, delta = results && MarkerResults.IsDelta;
                 string yText = yLine.UseExternalFormat ? yLine.FormatedString : results ? yLine.FormatValue() + " " + (delta ? "dB" : YUnit) : yLine.Text;
-                string readout = MarkerReadOut.FirstLineText.UseExternalFormat ? MarkerReadOut.FirstLineText.FormatedString + " " + yLine.FormatedString
-                    : Markers.Exists(m => m.Mode != Agilent.SA.Graph.MarkerMode.Off) ? (delta ? "\u0394Mkr" : "Mkr") + SelectedMarker + " " + Keysight.SA.Data.UnitFormat.Format(results ? MarkerResults.FirstLine.Value : MarkerReadOut.FirstLineText.Value, "Hz") + " " + yText
+                return MarkerReadOut.FirstLineText.UseExternalFormat ? MarkerReadOut.FirstLineText.FormatedString + " " + yLine.FormatedString
+                    : Markers.Exists(m => m.Mode != Agilent.SA.Graph.MarkerMode.Off) ? (delta ? "\u0394Mkr" + SelectedMarker : MarkerName) + " " + Keysight.SA.Data.UnitFormat.Format(results ? MarkerResults.FirstLine.Value : MarkerReadOut.FirstLineText.Value, "Hz") + " " + yText
                     : null;
-                if (readout != null)
-                    e.Graphics.DrawString(readout, Font, b, Math.Max(0, r.Right - e.Graphics.MeasureString(readout, Font).Width), 2);
+            }
+        }
+
+        // The selected marker's name in the readout: ΔMkr for a delta marker, as the other screens' delta readouts read.
+        private string MarkerName {
+            get {
+                int i = SelectedMarker - 1;
+                Agilent.SA.Graph.MarkerMode mode = i >= 0 && i < Markers.Count ? Markers[i].Mode : Agilent.SA.Graph.MarkerMode.Off;
+                bool delta = mode == Agilent.SA.Graph.MarkerMode.Delta || mode == Agilent.SA.Graph.MarkerMode.DeltaMarker
+                    || mode == Agilent.SA.Graph.MarkerMode.DeltaV3 || mode == Agilent.SA.Graph.MarkerMode.PolarDeltaMarker
+                    || mode == Agilent.SA.Graph.MarkerMode.Reference; // the OBW screens' delta marker
+                return (delta ? "\u0394Mkr" : "Mkr") + SelectedMarker;
             }
         }
 
