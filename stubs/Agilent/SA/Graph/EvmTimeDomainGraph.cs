@@ -59,6 +59,29 @@ namespace Agilent.SA.Graph {
             return "";
         }
 
+        /// <summary>A customer marker's readout (its handler writes the lines, formatted outside) is drawn as written, right-aligned
+        /// at the top of the grid, while a marker is on; any other readout as the base graph draws it.</summary>
+        protected override void UpdateMarkerText(System.Drawing.Graphics g) {
+            MarkerReadOut readout = ((DisplayBase)this).MarkerReadOut;
+            bool on = false;
+            foreach (GraphMarker m in Markers)
+                on |= m.Mode != MarkerMode.Off;
+            if (!((DisplayBase)this).IsCustomerMarker || !readout.FirstLineText.UseExternalFormat) {
+                base.UpdateMarkerText(g);
+                return;
+            }
+            if (!on || !readout.Visible || !AnnotationOn)
+                return;
+            System.Drawing.Rectangle r = Graticule.DrawArea;
+            float y = r.Top + 2;
+            foreach (TextDisplay line in new[] { readout.FirstLineText, readout.SecondLineText, readout.ThirdLineText }) {
+                if (!line.UseExternalFormat || string.IsNullOrEmpty(line.FormatedString))
+                    continue;
+                g.DrawString(line.FormatedString, Font, System.Drawing.Brushes.White, r.Right - 4 - g.MeasureString(line.FormatedString, Font).Width, y);
+                y += Font.Height;
+            }
+        }
+
         protected override void OnPaint(System.Windows.Forms.PaintEventArgs e) {
             YUnit = UnitText(YRef.UnitType);
             string unit = string.IsNullOrEmpty(StartStopTimeUnit) ? "" : " " + StartStopTimeUnit;
