@@ -1018,7 +1018,7 @@ namespace Agilent.SA.Measurements.RhoCdma1xev
         /// </summary>
         private void OnNextLower_Button(object sender, EventArgs e)
         {
-            JumpMarkerToPeak(m_selectedMarker.Value, MarkerPeakSearchType.Normal);
+            JumpMarkerToPeak(m_selectedMarker.Value, MarkerPeakSearchType.Next);
             UpdateMarkers();
         }
 

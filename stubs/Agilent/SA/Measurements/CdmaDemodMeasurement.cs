@@ -88,7 +88,7 @@ namespace Agilent.SA.Measurements {
         /// Has each marker's search (the point of its trace it writes into indexName) give the marker its value (yName) and
         /// position (xName as its readout reads them, absName where its graph places it), read from the list points(marker)
         /// gives (null for a trace whose handler places its marker itself, as the polar one), a delta marker's less those of
-        /// its reference marker; a marker that turns Delta puts its reference on at its point. The returned action places a
+        /// its reference marker, anew when its trace changes; a marker that turns Delta puts its reference on at its point. The returned action places a
         /// marker (0-based) anew, as new results call for.
         /// </summary>
         protected Action<int> FollowMarkerPoints(string indexName, string xName, string absName, string yName, Func<int, double[]> points) {
@@ -106,12 +106,31 @@ namespace Agilent.SA.Measurements {
                 xs[m].Value = x;
                 abs[m].Value = at;
             };
+            IEnumParameterArray traces = (IEnumParameterArray)d["MarkerTraceEnum"];
             for (int i = 0; i < MarkerCount; i++) {
                 int marker = i;
                 ((IDataObject)index[i]).AfterValueChanged += (s, e) => place(marker);
+                ((IDataObject)traces[i]).AfterValueChanged += (s, e) => place(marker);
+                // The graph places a marker at its point: a handler's reset of that place (to 0 when the marker's trace changes, as
+                // a delta marker's reference does) is put back.
+                ((IDataObject)abs[i]).AfterValueChanged += (s, e) => { if (abs[marker].Value != Math.Round(index[marker].Value)) place(marker); };
             }
             FollowDeltaMarkers("MarkerTypeEnum", "ReferenceTo", "MarkerTraceEnum", indexName, place);
             return place;
+        }
+
+        /// <summary>Has redraw run whenever a marker of the named arrays is turned on, moved or retyped: the measurement runs on (free
+        /// run), so the results that come next show it.</summary>
+        protected void RedrawOnMarkerChange(Action redraw, params string[] names) {
+            foreach (string n in names)
+                foreach (IDataObject marker in (IEnumerable)DataDictionary[n])
+                    marker.AfterValueChanged += (s, e) => redraw();
+        }
+
+        /// <summary>Has each marker's value (yName) read as a plain number, to two decimals: its readout writes the unit (%, deg) after it.</summary>
+        protected void PlainMarkerValues(string yName) {
+            foreach (NumericParameter<double> y in (IEnumerable)DataDictionary[yName])
+                y.FormatString = "{0:F2}";
         }
 
         /// <summary>The lock that a view holds while it reads the results.</summary>

@@ -78,6 +78,8 @@ namespace Agilent.SA.Measurements.Cdma2kRho {
             }
             _placeMarker = FollowMarkerPoints("MarkerXValue", "MarkerXPosition", CodeDomainCdma2k.NameStrings.MarkerAbsXPosition, "MarkerYValue", MarkerPoints);
             FollowAnyMarkerOn();
+            RedrawOnMarkerChange(() => _updated = true, "MarkerState", "MarkerTypeEnum", "MarkerTraceEnum", "MarkerXValue", "MarkerChip");
+            PlainMarkerValues("MarkerYValue");
         }
 
         /// <summary>The place in the list of results of each marker trace's points (by MarkerTrace): I/Q, magnitude, phase and EVM error,

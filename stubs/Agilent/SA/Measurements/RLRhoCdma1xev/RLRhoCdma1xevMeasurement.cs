@@ -99,6 +99,7 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev {
             // A marker's search gives it the point of its trace's list of results (at its marker trace's place).
             _placeMarker = FollowMarkerPoints("MarkerXPosition", "MarkerXValue", "MarkerAbsX", "MarkerYValue", MarkerPoints);
             FollowAnyMarkerOn();
+            PlainMarkerValues("MarkerYValue");
         }
 
         private readonly Action<int> _placeMarker;

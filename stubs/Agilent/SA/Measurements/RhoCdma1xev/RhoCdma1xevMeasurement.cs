@@ -103,6 +103,7 @@ namespace Agilent.SA.Measurements.RhoCdma1xev {
             // A marker's search gives it the point of its trace's list of results (at its marker trace's place).
             _placeMarker = FollowMarkerPoints("MarkerXPosition", "MarkerXValue", "MarkerAbsX", "MarkerYValue", MarkerPoints);
             FollowAnyMarkerOn();
+            PlainMarkerValues("MarkerYValue");
         }
 
         private readonly Action<int> _placeMarker;

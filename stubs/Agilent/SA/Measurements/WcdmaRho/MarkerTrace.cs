@@ -1,21 +1,22 @@
-// Stand-in for the host's W-CDMA rho MarkerTrace choices.
+// Stand-in for the host's W-CDMA rho MarkerTrace choices. The Marker Trace panel and the marker handler name each
+// trace differently; the names of one trace are one value.
 namespace Agilent.SA.Measurements.WcdmaRho {
     public enum MarkerTrace {
-        Cdp,
         CodeDomainPower,
-        Evm,
         EvmTimeDomain,
-        FreqError,
+        MagTimeDomain,
+        PhaseTimeDomain,
+        SlotEvm,
         // The polar trace is the sixth (5), its place in the trace array (TraceArray) that the marker handler reads it from.
         RawPolarScatter,
-        MagError,
-        MagTimeDomain,
-        PeakCde,
-        PhaseError,
-        PhaseTimeDomain,
-        PolarError,
         SlotCde,
-        SlotEvm,
         SlotFerr,
+        Cdp = CodeDomainPower,
+        Evm = EvmTimeDomain,
+        MagError = MagTimeDomain,
+        PhaseError = PhaseTimeDomain,
+        PolarError = RawPolarScatter,
+        PeakCde = SlotCde,
+        FreqError = SlotFerr,
     }
 }

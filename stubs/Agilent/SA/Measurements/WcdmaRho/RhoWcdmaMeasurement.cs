@@ -143,7 +143,15 @@ namespace Agilent.SA.Measurements.WcdmaRho {
                                             "Active Set Threshold", "RMS EVM Limit", "Peak EVM Limit", "Rho (Composite) Limit", "Peak CDE Limit", "Frequency Error Limit", "Ref Value" })
                 if (d.Contains(key))
                     ((IDataObject)d[key]).AfterValueChanged += (o, e) => Measure();
+            _placeMarker = FollowMarkerPoints("MarkerXValue", "MarkerXPosition", "MarkerAbsXPosition", "MarkerYValue",
+                m => (MarkerTrace)((IParameterArray)d["MarkerTraceEnum"])[m].Value == MarkerTrace.RawPolarScatter ? null : MarkerTraceValues(m + 1));
+            FollowAnyMarkerOn();
+            RedrawOnMarkerChange(() => _updated = true, "MarkerState", "MarkerTypeEnum", "MarkerTraceEnum", "MarkerXValue", "MarkerInChip");
+            PlainMarkerValues("MarkerYValue");
         }
+
+        /// <summary>Places a marker (0-based) at its point anew: its value and position, a delta marker's less its reference's.</summary>
+        private readonly Action<int> _placeMarker;
 
         /// <summary>Restore Meas Defaults: the settings back to their presets, then the slots measured anew (the presets hold no results).</summary>
         public override void Preset() {
@@ -263,6 +271,7 @@ namespace Agilent.SA.Measurements.WcdmaRho {
                 IParameterArray traces = (IParameterArray)d["TraceArray"];
                 foreach (MarkerTrace t in System.Enum.GetValues(typeof(MarkerTrace)))
                     traces[(int)t].Value = t == MarkerTrace.RawPolarScatter ? iTrace.SelectMany((v, k) => new[] { v, qTrace[k] }).ToArray() : TraceValues(t);
+                for (int m = 0; _placeMarker != null && m < MarkerCount; m++) _placeMarker(m);
                 _updated = true;
             }
         }
@@ -284,12 +293,12 @@ namespace Agilent.SA.Measurements.WcdmaRho {
         private double[] TraceValues(MarkerTrace trace) {
             string name;
             switch (trace) {
-                case MarkerTrace.Cdp: case MarkerTrace.CodeDomainPower: name = "CDP Vector of Single Slot"; break;
-                case MarkerTrace.MagError: case MarkerTrace.MagTimeDomain: name = "Mag Error Vector"; break;
-                case MarkerTrace.PhaseError: case MarkerTrace.PhaseTimeDomain: name = "Phase Error Vector"; break;
+                case MarkerTrace.CodeDomainPower: name = "CDP Vector of Single Slot"; break;
+                case MarkerTrace.MagTimeDomain: name = "Mag Error Vector"; break;
+                case MarkerTrace.PhaseTimeDomain: name = "Phase Error Vector"; break;
                 case MarkerTrace.SlotEvm: name = "RMS EVM Vector per Slot"; break;
-                case MarkerTrace.SlotCde: case MarkerTrace.PeakCde: name = "Slot Peak CDE Value"; break;
-                case MarkerTrace.SlotFerr: case MarkerTrace.FreqError: name = "Frequency Error per Slot"; break;
+                case MarkerTrace.SlotCde: name = "Slot Peak CDE Value"; break;
+                case MarkerTrace.SlotFerr: name = "Frequency Error per Slot"; break;
                 default: name = "EVM Vector"; break;
             }
             return TraceOf(name);
@@ -308,15 +317,13 @@ namespace Agilent.SA.Measurements.WcdmaRho {
             if (marker < 1 || marker > MarkerCount)
                 return;
             if ((MarkerTrace)((IParameterArray)d["MarkerTraceEnum"])[marker - 1].Value == MarkerTrace.RawPolarScatter) {
-                // On the polar points the search runs over their magnitudes; the marker stands on the chip found, at its I and Q.
+                // On the polar points the search runs over their magnitudes; the marker stands on the chip found (its handler reads its I and Q there).
                 double[] i = TraceOf("I Polar Vector"), q = TraceOf("Q Polar Vector");
                 if (i.Length == 0 || q.Length < i.Length)
                     return;
                 IDoubleParameter chip = (IDoubleParameter)((IParameterArray)d["MarkerInChip"])[marker - 1];
                 int found = MarkerDepInfos.MarkerPeakSearch.FindPeakIndex(i.Select((v, k) => Math.Sqrt(v * v + q[k] * q[k])).ToArray(), type, (int)Math.Round(chip.Value));
                 chip.Value = found;
-                ((IDoubleParameter)((IParameterArray)d["MarkerXValue"])[marker - 1]).Value = i[found];
-                ((IDoubleParameter)((IParameterArray)d["MarkerYValue"])[marker - 1]).Value = q[found];
                 return;
             }
             double[] trace = MarkerTraceValues(marker);
@@ -325,7 +332,7 @@ namespace Agilent.SA.Measurements.WcdmaRho {
             IDoubleParameter x = (IDoubleParameter)((IParameterArray)d["MarkerXValue"])[marker - 1];
             int at = MarkerDepInfos.MarkerPeakSearch.FindPeakIndex(trace, type, (int)System.Math.Round(x.Value));
             x.Value = at;
-            ((IDoubleParameter)((IParameterArray)d["MarkerYValue"])[marker - 1]).Value = trace[at];
+            _placeMarker(marker - 1);
         }
 
         public void MarkerMax(int marker) { Search(marker, MarkerPeakSearchType.Peak); }
