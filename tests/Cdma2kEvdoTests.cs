@@ -310,5 +310,64 @@ namespace MeasPresentation.Tests {
             Assert.Equal(next, x.Value);
             Assert.Equal(evm[next], y.Value, 3);
         }
+
+        // 1xEV-DO forward link rho, I/Q Error view: Next Peak moves marker 1 from the largest EVM to the next smaller one.
+        [Fact]
+        public void EvdoRhoNextPeakMovesMarkerOneToTheNextLargestEvm() {
+            Session session = new Session("RhoCdma1xevViewContainer", true);
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("IQ Error"));
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            Assert.True(session.PressSoftKey("Properties"));
+            Assert.True(session.PressSoftKey("Marker Trace"));
+            Assert.True(session.PressSoftKey("EVM"));
+            session.PressHardKey("PeakSearch");
+            Settle(session);
+            Assert.True(session.PressSoftKey("Next Peak"));
+            Settle(session);
+
+            var d = session.Measurement.DataDictionary;
+            double[] evm = d.SafeGet<SAListParameterArray<double>>("MeasReadFetchResults")[(int)Agilent.SA.Measurements.RhoCdma1xev.MarkerTrace.EVM].Value;
+            int largest = Array.IndexOf(evm, evm.Max());
+            int next = Enumerable.Range(0, evm.Length).Where(i => evm[i] < evm[largest]).OrderByDescending(i => evm[i]).First();
+            Assert.Equal(next, d.SafeGet<IDoubleParameterArray>("MarkerXPosition")[0].Value);
+            Assert.Equal(evm[next], d.SafeGet<IDoubleParameterArray>("MarkerYValue")[0].Value, 6);
+        }
+
+        // cdma2000 rho, I/Q Error view: the EVM graph draws the readout its handler writes (the chip, the EVM in %) at the top right.
+        [Fact]
+        public void RhoEvmGraphDrawsItsMarkerReadout() {
+            Session session = new Session("RhoCdma2kViewContainer", true);
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("I/Q Error"));
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            Assert.True(session.PressSoftKey("Properties"));
+            Assert.True(session.PressSoftKey("Marker Trace"));
+            Assert.True(session.PressSoftKey("EVM"));
+            session.PressHardKey("PeakSearch");
+            System.Threading.Thread.Sleep(Cdma2kRho.RhoCdma2kMeasurement.CaptureTime);
+            Settle(session);
+
+            var d = session.Measurement.DataDictionary;
+            float[] evm = d.SafeGet<SAListParameter<float>>("EVM Vector").Value;
+            int largest = Array.IndexOf(evm, evm.Max());
+            var graph = ((Cdma2kRho.RhoCdma2kViewContainer)session.Container).ViewIqError.EvmResultControl.EvmTimeDomainGraph;
+            var readout = ((Agilent.SA.Graph.DisplayBase)graph).MarkerReadOut;
+            Assert.Equal("Mkr1 " + largest + " chip", readout.FirstLineText.FormatedString);
+            Assert.Equal(evm[largest].ToString("F2") + "%", readout.SecondLineText.FormatedString);
+            graph.Dock = System.Windows.Forms.DockStyle.None;
+            graph.Size = new System.Drawing.Size(600, 200);
+            using (var bitmap = new System.Drawing.Bitmap(graph.Width, graph.Height)) {
+                graph.DrawToBitmap(bitmap, new System.Drawing.Rectangle(0, 0, bitmap.Width, bitmap.Height));
+                var grid = graph.Graticule.DrawArea;
+                int white = 0;
+                for (int x = grid.Right - 60; x < grid.Right; x++)
+                    for (int y = grid.Top; y < grid.Top + 2 * graph.Font.Height; y++)
+                        if (bitmap.GetPixel(x, y).ToArgb() == System.Drawing.Color.White.ToArgb()) white++;
+                Assert.True(white > 20);
+            }
+        }
 }
 }

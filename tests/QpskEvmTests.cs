@@ -196,5 +196,63 @@ namespace MeasPresentation.Tests {
             Assert.Equal("ΔMkr1 " + (next - peak) + " code", readout.FirstLineText.FormatedString);
             Assert.Equal((power[next] - power[peak]).ToString("F2") + "dB", readout.SecondLineText.FormatedString);
         }
+
+        private static void Settle(Session session) {
+            for (int k = 0; k < 5; k++) { System.Windows.Forms.Application.DoEvents(); session.Container.Redraw(); }
+            System.Windows.Forms.Application.DoEvents();
+        }
+
+        // W-CDMA rho, I/Q Error view, marker 1 on the EVM trace: Peak Search draws it on the largest EVM; Delta leaves marker 2
+        // there, and Next Peak moves marker 1 to the next largest, its readout the chips and EVM from marker 2's.
+        [Fact]
+        public void RhoEvmMarkerPeakSearchThenDeltaNextPeakReadFromTheReference() {
+            Session session = new Session("RhoWcdmaViewContainer", true);
+            Assert.True(session.PressHardKey("ViewDisplay"));
+            Assert.True(session.PressSoftKey("I/Q Error"));
+            Assert.True(session.PressHardKey("Marker"));
+            Assert.True(session.PressSoftKey("Normal"));
+            Assert.True(session.PressSoftKey("Properties"));
+            Assert.True(session.PressSoftKey("Marker Trace"));
+            Assert.True(session.PressSoftKey("EVM"));
+            Assert.True(session.PressHardKey("PeakSearch"));
+            Settle(session);
+
+            IDataDictionary d = session.Measurement.DataDictionary;
+            double[] evm = d.SafeGet<SAListParameter<double>>("EVM Vector").Value;
+            int peak = System.Array.IndexOf(evm, System.Linq.Enumerable.Max(evm));
+            var graph = ((Agilent.SA.Measurements.WcdmaRho.RhoWcdmaViewContainer)session.Container).EvmResultControl.EvmTimeDomainGraph;
+            Assert.Equal(Agilent.SA.Graph.MarkerMode.Normal, graph.Markers[0].Mode);
+            Assert.Equal(new[] { peak, evm[peak] }, new[] { graph.Markers[0].X, graph.Markers[0].Y });
+
+            Assert.True(session.PressSoftKey("Marker Delta"));
+            Assert.True(session.PressSoftKey("Next Peak"));
+            Settle(session);
+            int next = System.Linq.Enumerable.First(System.Linq.Enumerable.OrderByDescending(
+                System.Linq.Enumerable.Where(System.Linq.Enumerable.Range(0, evm.Length), k => evm[k] < evm[peak]), k => evm[k]));
+            Assert.Equal(new double[] { peak, next }, new[] { graph.Markers[1].X, graph.Markers[0].X });
+            Assert.Equal(evm[next], graph.Markers[0].Y);
+            Assert.Equal("ΔMkr1 " + (next - peak) + " chip", ((Agilent.SA.Graph.DisplayBase)graph).MarkerReadOut.FirstLineText.FormatedString);
+            Assert.Equal(evm[next] - evm[peak], d.SafeGet<IDoubleParameterArray>("MarkerYValue")[0].Value, 6);
+        }
+
+        // W-CDMA rho polar graph: Next Peak after Peak Search puts marker 1 on the point of the next largest magnitude.
+        [Fact]
+        public void RhoPolarNextPeakPutsMarkerOneOnTheNextLargestPoint() {
+            Session session = new Session("RhoWcdmaViewContainer", true);
+            Assert.True(session.PressHardKey("Marker"));
+            Assert.True(session.PressSoftKey("Normal"));
+            Assert.True(session.PressHardKey("PeakSearch"));
+            Assert.True(session.PressSoftKey("Next Peak"));
+            Settle(session);
+
+            IDataDictionary d = session.Measurement.DataDictionary;
+            double[] i = d.SafeGet<SAListParameter<double>>("I Polar Vector").Value, q = d.SafeGet<SAListParameter<double>>("Q Polar Vector").Value;
+            double[] magnitude = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(i, (v, k) => System.Math.Sqrt(v * v + q[k] * q[k])));
+            int chip = (int)d.SafeGet<IDoubleParameterArray>("MarkerInChip")[0].Value;
+            Assert.Equal(1, System.Linq.Enumerable.Count(magnitude, m => m > magnitude[chip]));
+            var marker = ((Agilent.SA.Measurements.WcdmaRho.RhoWcdmaViewContainer)session.Container).PolarResultControl.PolarGraph.Markers[0];
+            Assert.Equal(i[chip], marker.X, 5);
+            Assert.Equal(q[chip], marker.Y, 5);
+        }
 }
 }
