@@ -32,7 +32,7 @@ namespace Agilent.SA.Measurements {
 
         public bool GetMarkerState(int marker) { return Element("MarkerState", marker) as bool? ?? false; }
 
-        public MarkerType GetMarkerType(int marker) {
+        public virtual MarkerType GetMarkerType(int marker) {
             object v = Element("MarkerType", marker);
             return v == null ? MarkerType.Normal : (MarkerType)Enum.ToObject(typeof(MarkerType), Convert.ToInt32(v));
         }
@@ -44,17 +44,17 @@ namespace Agilent.SA.Measurements {
         }
 
         /// <summary>The reference marker (0-based) of a delta marker.</summary>
-        public int GetMarkerReference(int marker) {
+        public virtual int GetMarkerReference(int marker) {
             object v = Element("MarkerReference", marker);
             return v == null ? (marker + 1) % Math.Max(1, MarkerCount) : Convert.ToInt32(v) - 1;
         }
 
-        public double GetMarkerAbsXPosition(int marker) {
+        public new virtual double GetMarkerAbsXPosition(int marker) {
             object v = Element("MarkerXValue", marker);
             return v == null ? 0 : Convert.ToDouble(v);
         }
 
-        public double GetMarkerAbsYPosition(int marker) {
+        public new virtual double GetMarkerAbsYPosition(int marker) {
             return _traceValueAt == null ? 0 : _traceValueAt(GetMarkerTrace(marker), GetMarkerAbsXPosition(marker));
         }
 
@@ -78,7 +78,7 @@ namespace Agilent.SA.Measurements {
                 double y = f(GetMarkerTrace(i), xx);
                 if (y > bestY) { bestY = y; best = xx; }
             }
-            x[i].Value = best;
+            SetMarkerAbsXPosition(i, best);
         }
 
         /// <summary>The x range a peak search covers.</summary>
@@ -110,7 +110,7 @@ namespace Agilent.SA.Measurements {
 
         private void MoveTo(int marker, double x) {
             IDoubleParameterArray xs = _data.SafeGet<IDoubleParameterArray>("MarkerXValue");
-            if (xs != null && marker >= 0 && marker < xs.Size) xs[marker].Value = x;
+            if (xs != null && marker >= 0 && marker < xs.Size) SetMarkerAbsXPosition(marker, x);
         }
 
         private static bool IsPeak(double[] y, int k) {
