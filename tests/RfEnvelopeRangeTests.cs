@@ -116,5 +116,30 @@ namespace MeasPresentation.Tests {
             Assert.Equal(reference, graph.YBottom, 6);
             Assert.Equal(reference + 10 * scale, graph.YTop, 6);
         }
+
+        // GSM power vs time: after a peak search, Delta leaves marker 2 (the reference) at the peak; the time entered
+        // then is marker 1's distance from it, and its level the difference from the reference's.
+        [Fact]
+        public void PvTDeltaMarkerReadsItsTimeAndLevelFromItsReference() {
+            Session session = _session = new Session("Agilent.SA.Measurements.PvT.PvTViewContainer", true);
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            double peak = ((IDoubleParameterArray)session.Measurement.DataDictionary["MarkerXValue"])[0].Value;
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Delta"));
+            session.PressHardKey("Marker");
+            Assert.True(session.Enter("800 us"));
+            session.Container.Redraw();
+
+            Agilent.SA.Graph.PvTRFEnvelopeGraph graph = All<Agilent.SA.Graph.PvTRFEnvelopeGraph>(session.Container).Single();
+            Assert.NotEqual(Agilent.SA.Graph.MarkerMode.None, graph.Markers[1].Mode);
+            Assert.Equal(peak, graph.Markers[1].X, 9);
+            Assert.Equal(peak + 800e-6, graph.Markers[0].X, 9);
+            Assert.Equal(800e-6, graph.MarkerReadOut.FirstLineText.Value, 9);
+            double level = ((IDoubleParameterArray)session.Measurement.DataDictionary["MarkerYValue"])[0].Value;
+            Assert.Equal(graph.Markers[0].Y - graph.Markers[1].Y, level, 6);
+            Assert.True(level < -50);
+        }
     }
 }

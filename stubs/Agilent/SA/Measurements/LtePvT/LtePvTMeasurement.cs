@@ -11,7 +11,7 @@ using static Agilent.SA.Measurements.GpsaParameters;
 
 namespace Agilent.SA.Measurements.LtePvT {
     public class LtePvTMeasurement : TdPvT.TdscdmaPvTMeasurement {
-        private readonly MarkerDataHandler _markerHandler;
+        private readonly DeltaMarkerDataHandler _markerHandler;
 
         public LtePvTMeasurement() : this("LtePvT", LteDuplexDivisionMode.Fdd) {
         }
@@ -59,8 +59,7 @@ namespace Agilent.SA.Measurements.LtePvT {
                 d[name] = new SAListParameter<double>(name);
             // Each marker's level, a plain number: the presentation writes its unit after it. It follows the marker's time.
             d["MarkerYValue"] = new DoubleParameterArray("MarkerYValue", MarkerCount, 0, -1000, 1000);
-            _markerHandler = new MarkerDataHandler(d, TraceValueAt);
-            ((IParameterArray)d["MarkerXValue"]).AfterValueChanged += (s, e) => MarkerLevels();
+            _markerHandler = new DeltaMarkerDataHandler(d, TraceValueAt);
             RememberPresets();
             Measure();
             foreach (string name in new[] { "PvT_UpStartLevel", "PvT_UpEndLevel", "PvT_DownStartLevel", "PvT_DownEndLevel" })
@@ -126,13 +125,8 @@ namespace Agilent.SA.Measurements.LtePvT {
                 // A peak search covers the whole envelope.
                 _markerHandler.XStart = ((ITimeParameter)d["Start Frequency"]).Value;
                 _markerHandler.XStop = stop;
-                MarkerLevels();
+                _markerHandler.WriteLevels();
             }
-        }
-
-        private void MarkerLevels() {
-            IDoubleParameterArray y = (IDoubleParameterArray)DataDictionary["MarkerYValue"];
-            for (int i = 0; i < y.Size; i++) y[i].Value = _markerHandler.GetMarkerAbsYPosition(i);
         }
     }
 }

@@ -4,7 +4,7 @@ using Keysight.SA.Data;
 
 namespace Agilent.SA.Measurements.PvT {
     public class PvTMeasurement : MeasurementBase {
-        private readonly MarkerDataHandler _markers;
+        private readonly DeltaMarkerDataHandler _markers;
 
         /// <summary>The radio standard measured: GSM, EDGE or WiMAX.</summary>
         public MeasMode m_MeasMode;
@@ -17,7 +17,7 @@ namespace Agilent.SA.Measurements.PvT {
             PvTParameters.Fill(this, DataDictionary);
             RememberPresets();
             ResultsGen = new PvTResultsGen(this);
-            _markers = new MarkerDataHandler(DataDictionary, ResultsGen.TraceValueAt);
+            _markers = new DeltaMarkerDataHandler(DataDictionary, ResultsGen.TraceValueAt);
             ResultsGen.Compute();
         }
 

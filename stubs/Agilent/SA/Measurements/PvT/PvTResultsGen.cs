@@ -220,6 +220,7 @@ namespace Agilent.SA.Measurements.PvT {
                 if (_meas.MarkerDataHandler != null) {
                     _meas.MarkerDataHandler.XStart = _start;
                     _meas.MarkerDataHandler.XStop = _start + (n - 1) * step;
+                    ((DeltaMarkerDataHandler)_meas.MarkerDataHandler).WriteLevels();
                 }
                 _meas.ResultsUpdated = true;
             }

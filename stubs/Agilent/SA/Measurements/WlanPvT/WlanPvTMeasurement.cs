@@ -13,7 +13,7 @@ namespace Agilent.SA.Measurements.WlanPvT {
         public const int MarkerCount = 12;
         private const double OffPower = -100;
         private readonly object _syncRoot = new object();
-        private readonly MarkerDataHandler _markers;
+        private readonly DeltaMarkerDataHandler _markers;
         private double[] _envelope = new double[0];
 
         public WlanPvTMeasurement() : base("WlanPvT") {
@@ -87,8 +87,7 @@ namespace Agilent.SA.Measurements.WlanPvT {
             d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", MarkerCount, typeof(MarkerTraceType), MarkerTraceType.Average);
             // The marker type under the name the marker data handler reads too.
             d["MarkerType"] = d["MarkerTypeEnum"];
-            _markers = new MarkerDataHandler(d, ValueAt);
-            ((IParameterArray)d["MarkerXValue"]).AfterValueChanged += (s, e) => MarkerLevels();
+            _markers = new DeltaMarkerDataHandler(d, ValueAt);
 
             RememberPresets();
             Measure();
@@ -107,12 +106,6 @@ namespace Agilent.SA.Measurements.WlanPvT {
         public double[] Envelope { get { return _envelope; } }
 
         private double T(string name) { return ((ITimeParameter)DataDictionary[name]).Value; }
-
-        private void MarkerLevels() {
-            if (_markers == null) return;
-            IDoubleParameterArray y = (IDoubleParameterArray)DataDictionary["MarkerYValue"];
-            for (int i = 0; i < y.Size; i++) y[i].Value = _markers.GetMarkerAbsYPosition(i);
-        }
 
         private double ValueAt(int trace, double x) {
             string hold = trace == (int)MarkerTraceType.MaxHold ? "PVT_MaxHoldTrace" : trace == (int)MarkerTraceType.MinHold ? "PVT_MinHoldTrace" : null;
@@ -190,7 +183,7 @@ namespace Agilent.SA.Measurements.WlanPvT {
                 AutoScaleX("Rise", upStart - 2 * T("PVT_XScalePerDiv_Rise"));
                 AutoScaleX("Fall", downStop - 8 * T("PVT_XScalePerDiv_Fall"));
                 ResultsUpdated = true;
-                MarkerLevels();
+                if (_markers != null) _markers.WriteLevels();
             }
         }
     }
