@@ -264,5 +264,28 @@ namespace MeasPresentation.Tests {
             Assert.True(session.PressSoftKey("Delta"));
             Assert.Equal(Agilent.SA.Measurements.MarkerDepInfos.MarkerType.Delta, ((IEnumParameterArray)session.Measurement.DataDictionary["MarkerTypeEnum"])[0].Value);
         }
+
+        // Power step Delta: marker 2 (RelativeTo) turns on where marker 1 stood; marker 1's time entered is from it, and
+        // the envelope draws it at its own level, which the readout shows.
+        [Fact]
+        public void PowerStepDeltaMarkerReadsItsTimeFromItsReference() {
+            Session session = new Session("PowerStepViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            Assert.True(session.Enter("2 ms"));
+            Assert.True(session.PressSoftKey("Delta"));
+            session.PressHardKey("Marker");
+            Assert.True(session.Enter("4 ms"));
+            session.Container.Redraw();
+            Application.DoEvents();
+
+            PconRfEnvelopeGraph graph = ((PowerStepViewContainer)session.Container).RFEnvelopeGraph;
+            Assert.Equal(2e-3, graph.Markers[1].X, 6);
+            Assert.Equal(6e-3, graph.Markers[0].X, 6);
+            Assert.Equal(4e-3, graph.MarkerReadOut.FirstLineText.Value, 6);
+            IDoubleParameterArray y = (IDoubleParameterArray)Data(session)["MarkerYValue"];
+            Assert.Equal(y[0].Value, graph.Markers[0].Y, 6);
+            Assert.True(y[0].Value < y[1].Value);
+        }
     }
 }
