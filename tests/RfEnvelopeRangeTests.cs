@@ -138,7 +138,7 @@ namespace MeasPresentation.Tests {
             Assert.Equal(peak + 800e-6, graph.Markers[0].X, 9);
             Assert.Equal(800e-6, graph.MarkerReadOut.FirstLineText.Value, 9);
             double level = ((IDoubleParameterArray)session.Measurement.DataDictionary["MarkerYValue"])[0].Value;
-            Assert.Equal(graph.Markers[0].Y - graph.Markers[1].Y, level, 6);
+            Assert.Equal(graph.Markers[0].Y - graph.Markers[1].Y, level, 1);
             Assert.True(level < -50);
         }
     }

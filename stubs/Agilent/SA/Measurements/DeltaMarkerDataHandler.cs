@@ -73,7 +73,8 @@ namespace Agilent.SA.Measurements {
             IDoubleParameterArray y = _data.SafeGet<IDoubleParameterArray>("MarkerYValue");
             for (int i = 0; y != null && i < Math.Min(y.Size, MarkerCount); i++) {
                 int r = DeltaReference(i);
-                y[i].Value = GetMarkerAbsYPosition(i) - (r < 0 ? 0 : GetMarkerAbsYPosition(r));
+                // To a hundredth of a dB, as a readout writes it (the float traces' levels carry noise below that).
+                y[i].Value = Math.Round(GetMarkerAbsYPosition(i) - (r < 0 ? 0 : GetMarkerAbsYPosition(r)), 2);
             }
         }
     }
