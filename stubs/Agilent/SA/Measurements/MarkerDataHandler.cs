@@ -32,7 +32,7 @@ namespace Agilent.SA.Measurements {
 
         public bool GetMarkerState(int marker) { return Element("MarkerState", marker) as bool? ?? false; }
 
-        public MarkerType GetMarkerType(int marker) {
+        public virtual MarkerType GetMarkerType(int marker) {
             object v = Element("MarkerType", marker);
             return v == null ? MarkerType.Normal : (MarkerType)Enum.ToObject(typeof(MarkerType), Convert.ToInt32(v));
         }
@@ -44,7 +44,7 @@ namespace Agilent.SA.Measurements {
         }
 
         /// <summary>The reference marker (0-based) of a delta marker.</summary>
-        public int GetMarkerReference(int marker) {
+        public virtual int GetMarkerReference(int marker) {
             object v = Element("MarkerReference", marker);
             return v == null ? (marker + 1) % Math.Max(1, MarkerCount) : Convert.ToInt32(v) - 1;
         }
@@ -90,7 +90,7 @@ namespace Agilent.SA.Measurements {
             xs[marker].Value += reference >= 0 ? -offset : offset;
         }
 
-        public double GetMarkerAbsXPosition(int marker) { return AbsX(marker, MarkerCount); }
+        public new virtual double GetMarkerAbsXPosition(int marker) { return AbsX(marker, MarkerCount); }
 
         // Its X, plus its reference's where it is relative (a chain of references followed at most depth deep).
         private double AbsX(int marker, int depth) {
@@ -99,7 +99,7 @@ namespace Agilent.SA.Measurements {
             return (v == null ? 0 : Convert.ToDouble(v)) + (reference < 0 ? 0 : AbsX(reference, depth - 1));
         }
 
-        public double GetMarkerAbsYPosition(int marker) {
+        public new virtual double GetMarkerAbsYPosition(int marker) {
             return _traceValueAt == null ? 0 : _traceValueAt(GetMarkerTrace(marker), GetMarkerAbsXPosition(marker));
         }
 
@@ -153,10 +153,15 @@ namespace Agilent.SA.Measurements {
             return y;
         }
 
+        /// <summary>Moves the marker (0-based) to x: its X value is x, less its reference's where its X is relative.</summary>
+        public override void SetMarkerAbsXPosition(int marker, double x) {
+            IDoubleParameterArray xs = _data.SafeGet<IDoubleParameterArray>("MarkerXValue");
+            if (xs != null && marker >= 0 && marker < xs.Size) xs[marker].Value = XValueAt(marker, x);
+        }
+
         private void MoveTo(int marker, double x) {
             IDoubleParameterArray xs = _data.SafeGet<IDoubleParameterArray>("MarkerXValue");
-            if (xs == null || marker < 0 || marker >= xs.Size) return;
-            xs[marker].Value = XValueAt(marker, x);
+            if (xs != null && marker >= 0 && marker < xs.Size) SetMarkerAbsXPosition(marker, x);
         }
 
         private static bool IsPeak(double[] y, int k) {
