@@ -15,12 +15,13 @@ namespace Agilent.SA.Measurements {
             return false;
         }
 
-        /// <summary>Turns the reference marker (from 0) of a delta marker on, as a normal marker, on its trace where it stands
-        /// (at x where the delta marker's X value is relative).</summary>
-        public static void PlaceReference(IDataDictionary d, int marker, int reference, double? x = null) {
+        /// <summary>Turns the reference marker (from 0) of a delta marker on, as a normal marker (of the given type), on its
+        /// trace where it stands (at x where the delta marker's X value is relative).</summary>
+        public static void PlaceReference(IDataDictionary d, int marker, int reference, double? x = null,
+            MarkerDepInfos.MarkerType type = MarkerDepInfos.MarkerType.NormalMarker) {
             ((IParameterArray)d["MarkerTraceEnum"])[reference].Value = ((IParameterArray)d["MarkerTraceEnum"])[marker].Value;
             ((IDoubleParameterArray)d["MarkerXValue"])[reference].Value = x ?? ((IDoubleParameterArray)d["MarkerXValue"])[marker].Value;
-            ((IParameterArray)d["MarkerTypeEnum"])[reference].Value = MarkerDepInfos.MarkerType.NormalMarker;
+            ((IParameterArray)d["MarkerTypeEnum"])[reference].Value = type;
             ((IBooleanParameterArray)d["MarkerState"])[reference].Value = true;
         }
     }

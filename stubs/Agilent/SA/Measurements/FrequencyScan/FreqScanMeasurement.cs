@@ -228,9 +228,7 @@ namespace Agilent.SA.Measurements.FrequencyScan {
                 types[m].AfterValueChanged += (s, e) => {
                     int r = MarkerDataHandler.GetMarkerReference(m) - 1;
                     if (!MarkerDepInfos.MarkerType.Delta.Equals(types[m].Value) || r == m || r < 0 || r >= MARKER_NUM) return;
-                    ((IParameterArray)d["MarkerTraceEnum"])[r].Value = ((IParameterArray)d["MarkerTraceEnum"])[m].Value;
-                    ((IDoubleParameterArray)d["MarkerXValue"])[r].Value = ((IDoubleParameterArray)d["MarkerXValue"])[m].Value;
-                    types[r].Value = MarkerDepInfos.MarkerType.Normal;
+                    PanelMarkerType.PlaceReference(d, m, r, null, MarkerDepInfos.MarkerType.Normal);
                 };
                 foreach (string name in new[] { "MarkerState", "MarkerXValue", "MarkerTraceEnum", "MarkerTypeEnum" })
                     ((IParameterArray)d[name])[m].AfterValueChanged += (s, e) => {

@@ -89,9 +89,7 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum {
                 types[m].AfterValueChanged += (s, e) => {
                     int r = MarkerDataHandler.GetMarkerReference(m) - 1;
                     if (!MarkerDepInfos.MarkerType.Delta.Equals(types[m].Value) || r == m || r < 0 || r >= MARKER_NUM) return;
-                    ((IParameterArray)d["MarkerTraceEnum"])[r].Value = ((IParameterArray)d["MarkerTraceEnum"])[m].Value;
-                    ((IDoubleParameterArray)d["MarkerXValue"])[r].Value = ((IDoubleParameterArray)d["MarkerXValue"])[m].Value;
-                    types[r].Value = MarkerDepInfos.MarkerType.Normal;
+                    PanelMarkerType.PlaceReference(d, m, r, null, MarkerDepInfos.MarkerType.Normal);
                 };
             }
             d[NameStrings.MarkerYScpi] = new AmplitudeParameterArray(NameStrings.MarkerYScpi, MARKER_NUM, 0, -1000, 1000);
