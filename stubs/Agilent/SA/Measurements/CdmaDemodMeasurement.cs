@@ -59,6 +59,24 @@ namespace Agilent.SA.Measurements {
             return reference >= 0 && reference < MarkerCount && reference != marker ? reference : -1;
         }
 
+        /// <summary>The position and value of the point of its trace a marker (0-based) stands on; false for none.</summary>
+        protected delegate bool MarkerPoint(int marker, out double x, out double y);
+
+        /// <summary>Writes the point a marker (0-based) stands on as its value (yName) and position (xName as its readout reads
+        /// it, absName where its graph places it), a delta marker's value and position less those of its reference marker;
+        /// false where it stands on no point.</summary>
+        protected bool WriteMarkerPoint(int marker, string typeName, string referenceName, string yName, string xName, string absName, MarkerPoint point) {
+            IDataDictionary d = DataDictionary;
+            double x, y, fromX, fromY;
+            if (!point(marker, out x, out y)) return false;
+            int reference = DeltaReference(marker, typeName, referenceName);
+            if (reference >= 0 && point(reference, out fromX, out fromY)) { x -= fromX; y -= fromY; } else fromX = 0;
+            ((IDoubleParameterArray)d[yName])[marker].Value = y;
+            ((IDoubleParameterArray)d[xName])[marker].Value = x;
+            ((IDoubleParameterArray)d[absName])[marker].Value = x + fromX;
+            return true;
+        }
+
         /// <summary>
         /// Has a marker that turns Delta put its reference marker on, on its trace and at its point (the trace index in
         /// indexName), so the delta reads 0 there until it moves; place(marker) then writes a marker's position and value

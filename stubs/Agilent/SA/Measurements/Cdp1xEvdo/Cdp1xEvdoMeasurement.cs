@@ -133,14 +133,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo {
         /// its own).
         /// </summary>
         private void MarkerFound(int marker) {
-            IDataDictionary d = DataDictionary;
-            double x, y, fromX, fromY;
-            if (!Point(marker, out x, out y)) return;
-            int reference = DeltaReference(marker, "MarkerType", "MarkerRefTrace");
-            if (reference >= 0 && Point(reference, out fromX, out fromY)) { x -= fromX; y -= fromY; } else fromX = 0;
-            ((IDoubleParameterArray)d["MarkerYPosition"])[marker].Value = y;
-            ((IDoubleParameterArray)d["MarkerXPosition"])[marker].Value = x;
-            ((IDoubleParameterArray)d["MarkerAbsXPosition"])[marker].Value = x + fromX;
+            WriteMarkerPoint(marker, "MarkerType", "MarkerRefTrace", "MarkerYPosition", "MarkerXPosition", "MarkerAbsXPosition", Point);
         }
 
         /// <summary>The position and value of the point of its trace a marker stands on; false for none (or a polar marker).</summary>

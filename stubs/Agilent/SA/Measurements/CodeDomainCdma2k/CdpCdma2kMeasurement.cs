@@ -95,15 +95,8 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k {
         /// each marker its value anew.
         /// </summary>
         private void MarkerFound(int marker) {
-            IDataDictionary d = DataDictionary;
-            double x, y, fromX, fromY;
-            if (!Point(marker, out x, out y)) return;
-            int reference = DeltaReference(marker, "MarkerTypeEnum", "ReferenceTo");
-            if (reference >= 0 && Point(reference, out fromX, out fromY)) { x -= fromX; y -= fromY; } else fromX = 0;
-            ((IDoubleParameterArray)d["MarkerYValue"])[marker].Value = y;
-            ((IDoubleParameterArray)d["MarkerXPosition"])[marker].Value = x;
-            ((IDoubleParameterArray)d[NameStrings.MarkerAbsXPosition])[marker].Value = x + fromX;
-            _updated = true;
+            if (WriteMarkerPoint(marker, "MarkerTypeEnum", "ReferenceTo", "MarkerYValue", "MarkerXPosition", NameStrings.MarkerAbsXPosition, Point))
+                _updated = true;
         }
 
         /// <summary>The position (code or symbol) and value of the point of its trace a marker stands on; false for none (or a polar marker).</summary>

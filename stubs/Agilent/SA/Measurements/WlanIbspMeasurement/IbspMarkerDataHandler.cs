@@ -80,11 +80,6 @@ namespace Agilent.SA.Measurements.WlanIbspMeasurement {
         /// <summary>Whether a search writes the marker's level (MarkerYValue), for a measurement that does not read it itself.</summary>
         public bool WritesMarkerLevel { get; set; }
 
-        public override void SetMarkerAbsXPosition(int marker, double x) {
-            IDoubleParameterArray a = _data.SafeGet<IDoubleParameterArray>("MarkerXValue");
-            if (a != null && marker >= 0 && marker < a.Size) a[marker].Value = XValueAt(marker, x);
-        }
-
         // An array's element, or a single setting's value.
         private double Element(string name, int marker) {
             IParameterArray a = _data.SafeGet<IParameterArray>(name);
