@@ -139,6 +139,12 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
         /// <summary>Subcarriers of a DTMB symbol.</summary>
         public const int Carriers = 3780;
 
+        /// <summary>Symbols a capture holds (the demodulated symbols set, unless a standard sets its own).</summary>
+        protected virtual int SymbolCount { get { return DataDictionary.SafeGet<IIntParameter>("NumDemodSymbols").Value; } }
+
+        /// <summary>The number the views give the first subcarrier (below 0 where they number from the middle one).</summary>
+        protected virtual int FirstCarrier { get { return 0; } }
+
         /// <summary>Subcarriers a symbol of the measured signal holds (the DTMB symbol's, unless a standard sets its own).</summary>
         protected virtual int CarrierCount { get { return Carriers; } }
 
@@ -161,9 +167,13 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
                 : type == DTMBModeParamStateFactory.enumModType.QAM16 ? 4 : 2;
         }
 
-        // The ideal points of the subcarriers' modulation, I and Q in turn, at unit mean power (32QAM: a 6 by 6 grid without its corners).
-        private float[] Constellation() {
-            int side = ConstellationSide();
+        /// <summary>The side of a subcarrier's modulation (where a standard modulates its subcarriers apart), else the measurement's.</summary>
+        protected virtual int ConstellationSide(int carrier) {
+            return ConstellationSide();
+        }
+
+        // The ideal points of a modulation, I and Q in turn, at unit mean power (32QAM: a 6 by 6 grid without its corners).
+        private static float[] Constellation(int side) {
             System.Collections.Generic.List<float> points = new System.Collections.Generic.List<float>();
             for (int q = 0; q < side; q++)
                 for (int i = 0; i < side; i++) {
@@ -187,9 +197,9 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
         /// </summary>
         public virtual void Measure() {
             IDataDictionary d = DataDictionary;
-            int symbols = d.SafeGet<IIntParameter>("NumDemodSymbols").Value, carriers = CarrierCount;
-            float[] reference = Constellation();
-            int count = reference.Length / 2;
+            int symbols = SymbolCount, carriers = CarrierCount;
+            float[] reference = Constellation(ConstellationSide());
+            float[][] bySide = new float[17][];
             Random data = new Random(1), noise = new Random(2);
             float[] iq = new float[symbols * carriers * 2], ideal = new float[iq.Length];
             IdealPoints = ideal;
@@ -198,8 +208,10 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
             double[] magErr = new double[carriers], phaseErr = new double[carriers];
             double[,] phaseSum = new double[2, 2], axes = new double[2, 7];
             for (int n = 0; n < symbols * carriers; n++) {
-                int k = data.Next(count), c = n % carriers;
-                double i0 = reference[2 * k], q0 = reference[2 * k + 1];
+                int c = n % carriers, side = ConstellationSide(c);
+                float[] points = bySide[side] ?? (bySide[side] = Constellation(side));
+                int k = data.Next(points.Length / 2);
+                double i0 = points[2 * k], q0 = points[2 * k + 1];
                 double ei = 0.01 * (noise.NextDouble() - 0.5) * Math.Sqrt(12), eq = 0.01 * (noise.NextDouble() - 0.5) * Math.Sqrt(12);
                 iq[2 * n] = (float)(i0 + ei);
                 iq[2 * n + 1] = (float)(q0 + eq);
@@ -281,8 +293,8 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
             }
             Result(d, "ResAmpvsFreqMaxSubCF", amp[high]);
             Result(d, "ResAmpvsFreqMinSubCF", amp[low]);
-            Position(d, "ResAmpvsFreqMaxPos", high);
-            Position(d, "ResAmpvsFreqMinPos", low);
+            Position(d, "ResAmpvsFreqMaxPos", high + FirstCarrier);
+            Position(d, "ResAmpvsFreqMinPos", low + FirstCarrier);
             if (((DataDictionary)d).Contains("dtmbMER")) {
                 Summarize("dtmb", "RmsFreqErr", "clkError");
                 NameImbalance("AI", "QE", null);
@@ -376,7 +388,7 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
                 string rms = prefix + names[k] + (k < 2 ? "" : "rms"), pk = prefix + names[k] + "pk";
                 Result(d, rms, Summary[k]);
                 Result(d, pk, SummaryPeaks[k, 0]);
-                Position(d, pk + "Pos", (int)SummaryPeaks[k, 1]);
+                Position(d, pk + "Pos", (int)SummaryPeaks[k, 1] + FirstCarrier);
             }
             string[] errors = { freqErr, clockErr };
             for (int k = 0; k < errors.Length; k++)
@@ -434,7 +446,7 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement {
 
         /// <summary>Sets the position (a subcarrier or symbol) name, made on first use.</summary>
         protected static void Position(IDataDictionary d, string name, int value) {
-            if (!d.Contains(name)) GpsaParameters.Int(d, name, 0, 0, int.MaxValue);
+            if (!d.Contains(name)) GpsaParameters.Int(d, name, 0, -int.MaxValue, int.MaxValue);
             d.SafeGet<IIntParameter>(name).Value = value;
         }
 
