@@ -243,10 +243,12 @@ namespace Agilent.SA.Graph {
             if (r.Width < 1 || r.Height < 1)
                 r = new Rectangle(r.Location, new Size(System.Math.Max(1, r.Width), System.Math.Max(1, r.Height)));
             float titleEnd = 0;
-            if (TitleVisible && !string.IsNullOrEmpty(Title) && AnnotationOn) {
+            // An untitled graph whose view named its Y reference (the quantity it plots) has that name for its title.
+            string title = string.IsNullOrEmpty(Title) && YRef is YDisplay ? YRef.Name : Title;
+            if (TitleVisible && !string.IsNullOrEmpty(title) && AnnotationOn) {
                 using (Brush b = new SolidBrush(_themes.TextColor))
-                    g.DrawString(Title, Font, b, r.Left, 2);
-                titleEnd = r.Left + g.MeasureString(Title, Font).Width;
+                    g.DrawString(title, Font, b, r.Left, 2);
+                titleEnd = r.Left + g.MeasureString(title, Font).Width;
             }
             using (Pen grid = new Pen(_themes.GridColor)) {
                 for (int i = 0; i <= XDivisions; i++) {
