@@ -493,5 +493,22 @@ namespace MeasPresentation.Tests {
             Assert.Equal(data[peak], graph.Markers[0].Y, 4);
             Assert.NotEqual(Agilent.SA.Graph.MarkerMode.Off, ((Agilent.SA.Graph.DisplayBase)graph).Markers[0].Mode);
         }
+
+        // The ISDB-T Numeric Results view: layer C, which no segment uses, reads no EVM or MER; the peak EVM stands at
+        // the carrier of the highest EVM of the mode's 13 x 432 + 1 carriers.
+        [Fact]
+        public void IsdbtNumericResultsAgreeWithTheLayersAndCarriers() {
+            Session session = new Session("ISDBTEvmViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Numeric Results"));
+            session.Container.Redraw();
+            var summary = ReadbackTests.AllControls(session.Container).OfType<Agilent.SA.Graph.ISDBTResultMetricsSummary>().Single();
+            Assert.Equal("---", summary.CEVMrms.Text);
+            Assert.Equal("---", summary.CMERrms.Text);
+            Assert.NotEqual("---", summary.BMERrms.Text);
+            float[] evm = ((SAListParameter<float>)session.Measurement.DataDictionary["EVMvsCarrier"]).Value;
+            Assert.Equal(13 * 432 + 1, evm.Length);
+            Assert.Equal("at carrier " + System.Array.IndexOf(evm, evm.Max()), summary.EVMpk_Position.Text);
+        }
     }
 }

@@ -77,8 +77,8 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement {
             foreach (string result in new[] { "EVM", "MER", "MERvsData", "MERvsPilot", "MERvsAC1", "MERvsTMCC", "EVMvsData", "EVMvsPilot",
                 "EVMvsAC1", "EVMvsTMCC", "EVMpk", "MERpk", "PkToPkAmptdVsFreq", "PkToPkPhaseVsFreq", "PkToPkGroupDelayVsFreq" })
                 GpsaParameters.Double(d, result, 0, -1e12, 1e12);
-            GpsaParameters.Int(d, "EVMpkPos", 0, 0, Carriers - 1);
-            GpsaParameters.Int(d, "MERpkPos", 0, 0, Carriers - 1);
+            GpsaParameters.Int(d, "EVMpkPos", 0, 0, int.MaxValue);
+            GpsaParameters.Int(d, "MERpkPos", 0, 0, int.MaxValue);
             GpsaParameters.Str(d, "InfoTypeBits", "");
             foreach (string trace in new[] { "IqMeas", "IqRef", "IqAllRef", "ResIqMeasData", "ChanelAmpResponse", "RefCFRTraceStore", "SegConfigV", "SegRefLen",
                 "MERvsLayer", "MERvsSegment", "MERvsSuperSegment", "PEvsLayer", "PEvsSegment", "PEvsSuperSegment", "PkMERvsLayer", "PkMERvsSegment",
@@ -115,13 +115,24 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement {
             return tsb ? Math.Max(1, counts[0] + counts[1] + counts[2]) : Segments;
         }
 
-        /// <summary>The carriers of a symbol: each segment's at the FFT size (108, 216 or 432), and the last continual pilot.</summary>
+        /// <summary>The carriers of a symbol: each segment's in the mode (108, 216 or 432), and the last continual pilot.</summary>
         protected override int CarrierCount {
             get {
                 if (!((DataDictionary)DataDictionary).Contains("Layer C Mod Type")) return Carriers;
                 int[] counts, mods;
-                return Layers(out counts, out mods) * (108 << (int)DataDictionary.SafeGet<IEnumParameter>("FFT Size").Value) + 1;
+                return Layers(out counts, out mods) * (108 << ((int)DataDictionary.SafeGet<IEnumParameter>("Mode").Value - 1)) + 1;
             }
+        }
+
+        // Each segment's modulation (its layer's) and carriers, while a measurement runs.
+        private int[] _segmentMods;
+        private int _segmentCarriers;
+
+        /// <summary>Each segment's carriers carry its layer's modulation (the last continual pilot the last segment's).</summary>
+        protected override int ConstellationSide(int carrier) {
+            if (_segmentMods == null) return base.ConstellationSide(carrier);
+            int mod = _segmentMods[Math.Min(_segmentMods.Length - 1, carrier / _segmentCarriers)];
+            return mod == (int)Std.enumModType.QAM64 ? 8 : mod == (int)Std.enumModType.QAM16 ? 4 : 2;
         }
 
         /// <summary>
@@ -130,8 +141,18 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement {
         /// from the layer settings (TMCC current and next, the segments' modulation and the super segments).
         /// </summary>
         public override void Measure() {
-            base.Measure();
             IDataDictionary d = DataDictionary;
+            if (((DataDictionary)d).Contains("IqMeas")) {
+                int[] layerCounts, layerMods;
+                _segmentMods = new int[Layers(out layerCounts, out layerMods)];
+                _segmentCarriers = Math.Max(1, CarrierCount / _segmentMods.Length);
+                for (int s = 0, layer = 0, used = 0; s < _segmentMods.Length; s++, used++) {
+                    while (layer < 2 && used >= layerCounts[layer]) { layer++; used = 0; }
+                    _segmentMods[s] = layerMods[layer];
+                }
+            }
+            base.Measure();
+            _segmentMods = null;
             if (!((DataDictionary)d).Contains("IqMeas"))
                 return;
             float[] mer = List("MERvsCarrier"), evms = List("EVMvsCarrier"), amp = List("AmpvsCarrier");
@@ -202,7 +223,8 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement {
                     layerMag[l] = Math.Max(layerMag[l], segMag[s]);
                     layerPhase[l] = Math.Max(layerPhase[l], segPhase[s]);
                 }
-                if (counts[l] == 0) layerPk[l] = 0;
+                // A layer with no segment has no result.
+                if (counts[l] == 0) layerMer[l] = layerPk[l] = layerMag[l] = layerPhase[l] = layerMagRms[l] = layerPhaseRms[l] = float.NaN;
             }
             SetList("MERvsSegment", segMer); SetList("PkMERvsSegment", segPk); SetList("PkMagEvsSegment", segMag); SetList("PkPEvsSegment", segPhase); SetList("PEvsSegment", segPhaseRms);
             SetList("MagEvsSegment", segMagRms); SetList("MagEvsLayer", layerMagRms);

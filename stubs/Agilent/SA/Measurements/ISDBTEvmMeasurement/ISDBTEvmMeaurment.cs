@@ -2,7 +2,7 @@
 namespace Agilent.SA.Measurements.ISDBTEvmMeasurement {
     public static class ISDBTEvmMeaurment {
         public enum Mode {
-            Mode1, Mode2, Mode3,
+            Mode1 = 1, Mode2, Mode3,
         }
     }
 }
