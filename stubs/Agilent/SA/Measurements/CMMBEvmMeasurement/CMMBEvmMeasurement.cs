@@ -60,8 +60,8 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement {
             d["PlatformDatabase"] = GpsaParameters.CreatePlatformDatabase();
             foreach (string result in new[] { "EVM", "MER", "EVMpk", "MERpk", "PkToPkAmptdVsFreq", "PkToPkPhaseVsFreq", "PkToPkGroupDelayVsFreq" })
                 GpsaParameters.Double(d, result, 0, -1e12, 1e12);
-            GpsaParameters.Int(d, "EVMpkPos", 0, 0, Carriers - 1);
-            GpsaParameters.Int(d, "MERpkPos", 0, 0, Carriers - 1);
+            GpsaParameters.Int(d, "EVMpkPos", 0, -Carriers, Carriers - 1);
+            GpsaParameters.Int(d, "MERpkPos", 0, -Carriers, Carriers - 1);
             foreach (string trace in new[] { "IqMeas", "IqRef", "ChanelAmpResponse", "MERvsSlot" })
                 d[trace] = new SAListParameter<float>(trace);
             d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", MarkerDataHandler.MARKER_NUM, typeof(MarkerTrace), MarkerTrace.PolarTrace);
@@ -89,6 +89,9 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement {
             get { IEnumParameter mode = DataDictionary.SafeGet<IEnumParameter>("Mode"); return mode != null && mode.Value is int ? ((int)mode.Value == 4096 ? 3077 : 629) : Carriers; }
         }
 
+        /// <summary>The CMMB views number the subcarriers from the middle one (-1538 to 1538 with the 4096 point FFT).</summary>
+        protected override int FirstCarrier { get { return -(CarrierCount / 2); } }
+
         public override void Measure() {
             base.Measure();
             IDataDictionary d = DataDictionary;
@@ -110,9 +113,9 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement {
                 if (mer[c] < mer[worstMer]) worstMer = c;
             }
             d.SafeGet<IDoubleParameter>("EVMpk").Value = evms.Length > 0 ? evms[worstEvm] : 0;
-            d.SafeGet<IIntParameter>("EVMpkPos").Value = worstEvm;
+            d.SafeGet<IIntParameter>("EVMpkPos").Value = worstEvm + FirstCarrier;
             d.SafeGet<IDoubleParameter>("MERpk").Value = mer.Length > 0 ? mer[worstMer] : 0;
-            d.SafeGet<IIntParameter>("MERpkPos").Value = worstMer;
+            d.SafeGet<IIntParameter>("MERpkPos").Value = worstMer + FirstCarrier;
             // The CMMB displays know an unused limit test as disabled.
             foreach (string test in new[] { "MERTest", "MaxFlatnessTest", "MinFlatnessTest" })
                 if (Types.LimitTestResult.Off.Equals(d.SafeGet<IEnumParameter>(test).Value))

@@ -1,6 +1,6 @@
-// Stand-in for the host's CMMB EVM mode (video).
+// Stand-in for the host's CMMB EVM mode (video): its value the FFT size, as the mode parameter holds it.
 namespace Agilent.SA.Measurements.CMMBEvmMeasurement {
     public enum enumVMode {
-        Video,
+        Video = 4096,
     }
 }
