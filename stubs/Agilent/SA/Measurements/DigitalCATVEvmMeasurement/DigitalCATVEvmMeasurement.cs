@@ -97,6 +97,21 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement {
             RememberPresets();
             MarkerDataHandler = new MarkerDataHandler(d);
             Measure();
+            foreach (string setting in new[] { "NumSymbols", "EqualizerLength" })
+                d.SafeGet<IIntParameter>(setting).AfterValueChanged += (s, e) => Measure();
+        }
+
+        /// <summary>The equalizer's 1024 frequency points (the carriers of the capture's blocks).</summary>
+        protected override int CarrierCount { get { return ((DataDictionary)DataDictionary).Contains("NumSymbols") ? 1024 : Carriers; } }
+
+        /// <summary>Blocks of 1024 symbols enough for the set number of symbols, of which the results take that number.</summary>
+        protected override int SymbolCount {
+            get { return ((DataDictionary)DataDictionary).Contains("NumSymbols") ? (DataDictionary.SafeGet<IIntParameter>("NumSymbols").Value + 1023) / 1024 : base.SymbolCount; }
+        }
+
+        /// <summary>Both demodulation types are 256QAM.</summary>
+        protected override int ConstellationSide() {
+            return 16;
         }
 
         /// <summary>
@@ -109,9 +124,8 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement {
             IDataDictionary d = DataDictionary;
             if (!((DataDictionary)d).Contains("ResIqMeasDataV"))
                 return;
-            float[] iq = d.SafeGet<SAListParameter<float>>("ResIqMeas").Value ?? new float[0];
-            float[] reference = IdealPoints;
-            int n = Math.Min(iq.Length, reference.Length) / 2;
+            int n = Math.Min(d.SafeGet<IIntParameter>("NumSymbols").Value, IdealPoints.Length / 2);
+            float[] iq = First(d.SafeGet<SAListParameter<float>>("ResIqMeas").Value, 2 * n), reference = First(IdealPoints, 2 * n);
             float[] evm = new float[n], mag = new float[n], phase = new float[n], mer = new float[n];
             double refPower = 0;
             for (int k = 0; k < n; k++)
@@ -135,7 +149,9 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement {
             // The equalizer's 1024 frequency points, as the amplitude and phase graphs draw them.
             d.SafeGet<SAListParameter<float>>("ResAmpVsFreqV").Value = First(d.SafeGet<SAListParameter<float>>("AmpvsCarrier").Value, 1024);
             d.SafeGet<SAListParameter<float>>("ResPhaseVsFreqV").Value = First(d.SafeGet<SAListParameter<float>>("PhasevsCarrier").Value, 1024);
-            d.SafeGet<SAListParameter<float>>("ResChannelResponseV").Value = d.SafeGet<SAListParameter<float>>("AmpvsTime").Value;
+            // The equalizer's impulse response, a tap a symbol over the view's axis (-(taps - 1) / 2 to (taps - 1) / 2 symbols).
+            int taps = d.SafeGet<IIntParameter>("EqualizerLength").Value;
+            d.SafeGet<SAListParameter<float>>("ResChannelResponseV").Value = ImpulseOnSamples((taps - 1) / 2 * 2 + 1);
             // The group delay between the equalizer's 1024 frequency points (1023 values, as the channel response's first 1024 points).
             float[] delay = d.SafeGet<SAListParameter<float>>("GDvsCarrier").Value ?? new float[0];
             Array.Resize(ref delay, Math.Min(delay.Length, 1023));
@@ -157,7 +173,7 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement {
         // The bit errors: a symbol whose hard decision misses its ideal point's is one bit wrong; the Reed-Solomon
         // code corrects up to 8 wrong bytes (symbols here) in each 188 byte packet, and a packet with more stays wrong.
         private void CountBitErrors(IDataDictionary d) {
-            float[] iq = d.SafeGet<SAListParameter<float>>("ResIqMeas").Value ?? new float[0], ideal = IdealPoints;
+            float[] iq = d.SafeGet<SAListParameter<float>>("ResIqMeasDataV").Value, ideal = d.SafeGet<SAListParameter<float>>("ResIqRefMeasDataV").Value;
             int symbols = Math.Min(iq.Length, ideal.Length) / 2;
             int bits = (int)Math.Round(Math.Log(Math.Max(2, (d.SafeGet<SAListParameter<float>>("ConstelRef").Value ?? new float[0]).Length / 2), 2));
             const int PacketBits = 188 * 8, Correctable = 8;
