@@ -1,5 +1,5 @@
 // Stand-in for the host's DVB-T2 PLP configuration display: the frame's fields the callers write, laid out by
-// FieldMetricsDisplay in named lines, and the PLPs' rows handed in, in a scrolling table.
+// FieldMetricsDisplay in named lines, and the PLPs' rows handed in, in a scrolling table that fits the display.
 using System.Windows.Forms;
 
 namespace Agilent.SA.Graph {
@@ -17,6 +17,21 @@ namespace Agilent.SA.Graph {
             Row("Carrier Mode:", CarrierMode);
             Row("PAPR:", PAPR);
             Row("L1-Post Mod:", Mod_Post);
+        }
+
+        /// <summary>The table fits the room under the fields that the display's result control shows, its columns
+        /// scrolling inside it rather than past the display's edge.</summary>
+        protected override void OnLayout(LayoutEventArgs e) {
+            base.OnLayout(e);
+            System.Drawing.Size shown = Parent == null ? ClientSize : new System.Drawing.Size(System.Math.Min(ClientSize.Width, Parent.ClientSize.Width - Left),
+                System.Math.Min(ClientSize.Height, Parent.ClientSize.Height - Top));
+            PLPTable.Size = new System.Drawing.Size(System.Math.Max(100, shown.Width - PLPTable.Margin.Horizontal - 2),
+                System.Math.Max(60, shown.Height - PLPTable.Top - PLPTable.Margin.Vertical - 2));
+        }
+
+        protected override void OnParentChanged(System.EventArgs e) {
+            base.OnParentChanged(e);
+            if (Parent != null) Parent.Resize += (s, a) => PerformLayout();
         }
 
         public void SetPLPTableValue(DVBT2PLPConfigTableMember[] rows) {

@@ -206,7 +206,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
             // Each point's kind: the first symbol is P2 (0), then scattered pilots (1) by the pattern's Dx and Dy,
             // continual pilots (3) every 48th carrier, edge pilots (2) and data (6).
             int[] dx = { 3, 6, 6, 12, 12, 24, 24, 6 }, dy = { 4, 2, 4, 2, 4, 2, 4, 16 };
-            int pattern = (int)d.SafeGet<IEnumParameter>("Pilot Pattern").Value;
+            int pattern = (int)d.SafeGet<IEnumParameter>("Pilot Pattern").Value - 1;
             float[] kinds = new float[iq.Length / 2];
             int dataPoints = 0;
             for (int n = 0; n < kinds.Length; n++) {
