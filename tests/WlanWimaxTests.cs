@@ -500,5 +500,28 @@ namespace MeasPresentation.Tests {
             Assert.Equal(trace.Max(), graph.Markers[0].Y, 5);
             Assert.Equal("Mkr1 " + peak + " Symb Strm1", graph.MarkerReadOut.FirstLineText.FormatedString);
         }
+
+        // Issue 55, item 2: on the MIMO EVM vs carrier view (2x2), a marker on Trace 2 is drawn on the second stream's graph,
+        // at that stream's highest subcarrier.
+        [Fact]
+        public void WlanEvmMimoMarkerOnTraceTwoIsDrawnOnTheSecondStreamsGraph() {
+            Session session = new Session("WLANEvmMimoViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Stream EVM Vs Carrier"));
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Properties"));
+            Assert.True(session.PressSoftKey("Marker Trace"));
+            Assert.True(session.PressSoftKey("Trace 2"));
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            session.Container.Redraw();
+            System.Windows.Forms.Application.DoEvents();
+            float[] trace = ((SAListParameterArray<float>)session.Measurement.DataDictionary["TraceStrmChListArray_EvmCarrier"])[1].Value;
+            var graphs = ((Agilent.SA.Measurements.WlanEvmMimo.WLANEvmMimoViewContainer)session.Container).EvmVsCarrierGraphResultStrm;
+            Assert.Equal(Agilent.SA.Graph.MarkerMode.Off, graphs[0].TraceStrmXChXGraph.Markers[0].Mode);
+            Assert.NotEqual(Agilent.SA.Graph.MarkerMode.Off, graphs[1].TraceStrmXChXGraph.Markers[0].Mode);
+            Assert.Equal(trace.Max(), graphs[1].TraceStrmXChXGraph.Markers[0].Y, 5);
+        }
     }
 }
