@@ -84,10 +84,15 @@ namespace Agilent.SA.Graph {
 
         protected override void OnPaint(System.Windows.Forms.PaintEventArgs e) {
             YUnit = UnitText(YRef.UnitType);
-            string unit = string.IsNullOrEmpty(StartStopTimeUnit) ? "" : " " + StartStopTimeUnit;
-            LowerLeftText = XStart.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) + unit;
-            LowerRightText = XStop.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) + unit;
+            LowerLeftText = XEndText(false);
+            LowerRightText = XEndText(true);
             base.OnPaint(e);
+        }
+
+        /// <summary>The text under the X axis' start or stop.</summary>
+        protected virtual string XEndText(bool stop) {
+            string unit = string.IsNullOrEmpty(StartStopTimeUnit) ? "" : " " + StartStopTimeUnit;
+            return (stop ? XStop : XStart).ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) + unit;
         }
     }
 }
