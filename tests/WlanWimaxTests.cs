@@ -523,5 +523,23 @@ namespace MeasPresentation.Tests {
             Assert.NotEqual(Agilent.SA.Graph.MarkerMode.Off, graphs[1].TraceStrmXChXGraph.Markers[0].Mode);
             Assert.Equal(trace.Max(), graphs[1].TraceStrmXChXGraph.Markers[0].Y, 5);
         }
+
+        // Issue 56, group 5: the MIMO burst info shows the burst's format, its EVM and power as the numeric results give them,
+        // and its L-SIG decoded (the format's data rate).
+        [Fact]
+        public void WlanEvmMimoBurstInfoShowsTheBurstsFormatEvmPowerAndLSig() {
+            Session session = new Session("WLANEvmMimoViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Burst Info & HT-Sig Info"));
+            session.Container.Redraw();
+            System.Windows.Forms.Application.DoEvents();
+            var container = (Agilent.SA.Measurements.WlanEvmMimo.WLANEvmMimoViewContainer)session.Container;
+            var info = container.BurstInfoResult.WlanBurstInfoGraph;
+            var row = info.DataBurstGridView.Rows[0].Cells;
+            Assert.Equal("Legacy", info.Format_Display.Text);
+            Assert.Equal(((double)Value(session, "RmsEvmAvg")).ToString("F2") + " dB", row["Agilent.SA.Graph.WlanBurstInfoGraph.Evm"].Value);
+            Assert.Equal(((double)Value(session, "AvgBurstPowerAvg")).ToString("F2") + " dBm", row["Agilent.SA.Graph.WlanBurstInfoGraph.Power"].Value);
+            Assert.Equal(Value(session, "ActuralDataRate").ToString(), container.HTLSigInfoResult.WlanHTLsigGraph.LDataRate_Display.Text);
+        }
     }
 }

@@ -4,6 +4,8 @@ namespace Agilent.SA.Measurements.WlanEvm {
         Complete,
         DecodedOK,
         Good,
-        k11nValid
+        k11nValid,
+        // No such field in the burst.
+        NotPresent
     }
 }

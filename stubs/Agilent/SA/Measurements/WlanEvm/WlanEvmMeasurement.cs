@@ -88,14 +88,17 @@ namespace Agilent.SA.Measurements.WlanEvm {
             // The burst info view's fields and the bursts found: five values a burst (type, modulation code, symbols, power, error).
             First(d, NameStrings.BurstInfoType, typeof(BurstInfoType));
             First(d, NameStrings.BurstInfoType11ah, typeof(BurstInfoType11ah));
-            Double(d, NameStrings.BurstInfoPower, 0, -1000, 1000);
-            Double(d, NameStrings.BurstInfoEvm, 0, -1000, 1000);
-            // The ideal burst's signal fields: its L-SIG decoded whole; no HT-SIG or VHT-SIG-A complete in it.
+            Amp(d, NameStrings.BurstInfoPower, 0, -1000, 1000);
+            Rel(d, NameStrings.BurstInfoEvm, 0, -1000, 1000);
+            // The burst's format (a legacy burst, see Measure) and signal fields: its L-SIG decoded whole, no HT-SIG or VHT-SIG-A in it.
+            Enum(d, NameStrings.OFDM11nStd, BurstInfoType.Legacy);
             Enum(d, NameStrings.OFDM11nLSIGStat, HdrState11nLSig.Complete);
-            Enum(d, NameStrings.OFDM11nHTSIGStat, HdrState11nHTSig.DecodedOK);
-            Enum(d, NameStrings.OFDM11acVHTSIGAStat, HdrState11nHTSig.DecodedOK);
-            d[NameStrings.OFDM11nBurstInfoV] = new SAListParameter<float>(NameStrings.OFDM11nBurstInfoV, Burst(modFormat.Value.ToString(), d));
-            modFormat.AfterValueChanged += (s, e) => ((SAListParameter<float>)d[NameStrings.OFDM11nBurstInfoV]).Value = new SAListValue<float>(Burst(modFormat.Value.ToString(), d));
+            Enum(d, NameStrings.OFDM11nHTSIGStat, HdrState11nHTSig.NotPresent);
+            Enum(d, NameStrings.OFDM11acVHTSIGAStat, HdrState11nHTSig.NotPresent);
+            d[NameStrings.OFDM11nBurstInfoV] = new SAListParameter<float>(NameStrings.OFDM11nBurstInfoV);
+            Double(d, NameStrings.LDataRate, 6, 0, 1000);
+            foreach (string field in new[] { NameStrings.LReserved, NameStrings.LDataLen, NameStrings.LParity, NameStrings.LSigTail })
+                Int(d, field, 0, 0, 4095);
             Int(d, NameStrings.TotalSubCarrierNum, 52, 1, 2048);
             // Which subcarriers the results take: all, the pilots, or the one numbered.
             Enum(d, NameStrings.SubCarrierSel, SubCarrier.All);
@@ -241,7 +244,7 @@ namespace Agilent.SA.Measurements.WlanEvm {
                     q[k] = (float)(q0 + eq);
                     double e2 = ei * ei + eq * eq, r2 = i0 * i0 + q0 * q0, m2 = i[k] * i[k] + q[k] * q[k];
                     err += e2; refPower += r2;
-                    if (e2 > peak) { peak = e2; peakAt = k % carriers - carriers / 2; }
+                    if (e2 > peak) { peak = e2; peakAt = k / carriers + ((IIntParameter)d[NameStrings.MeasOffset]).Value; }
                     carrierErr[k % carriers] += e2; symbolErr[k / carriers] += e2;
                     if (pilot) { pilotErr += e2; pilotRef += r2; }
                     else {
@@ -301,6 +304,16 @@ namespace Agilent.SA.Measurements.WlanEvm {
                     Tuple.Create(NameStrings.TimeOffset, 0.0) })
                     ((IDoubleParameter)d[result.Item1]).Value = result.Item2;
                 ((IIntParameter)d[NameStrings.MaxPeakEvmIndex]).Value = peakAt;
+                // The one burst (type legacy, the format's modulation code, the measured symbols, its mean power as a tenth of
+                // mW, which the view shows 10 dB up, and its RMS EVM in %) and its L-SIG: the rate, the octets its symbols carry
+                // past the 16 service and 6 tail bits, and even parity over the rate code and length.
+                int code = Array.IndexOf(new[] { "BPSK", "QPSK", "QAM16", "QAM64", "QAM256" }, format);
+                ((SAListParameter<float>)d[NameStrings.OFDM11nBurstInfoV]).Value = new SAListValue<float>(new float[] { 0, code < 0 ? 6 : code, symbols, (float)Math.Pow(10, (avgPower - 10) / 10), (float)rms });
+                int rate = (int)Math.Round(dataCarriers * bitsPerState * codeRate / 4), length = Math.Max(0, (int)(symbols * dataCarriers * bitsPerState * codeRate - 22) / 8);
+                int rateCode = 2 * Array.IndexOf(new[] { 48, 54, 12, 18, 24, 36, 6, 9 }, rate) + 1;
+                ((IDoubleParameter)d[NameStrings.LDataRate]).Value = rate;
+                ((IIntParameter)d[NameStrings.LDataLen]).Value = length;
+                ((IIntParameter)d[NameStrings.LParity]).Value = Convert.ToString(Math.Max(rateCode, 0) | length << 5, 2).Count(c => c == '1') % 2;
                 ((IIntParameter)d[NameStrings.ActuralCarriewNum]).Value = dataCarriers;
                 if (formatValue is WLAN11agnModFormat) ((IEnumParameter)d[NameStrings.OFDMActuralModeFormat]).Value = formatValue;
                 float[] carrierEvm = new float[carriers], symbolEvm = new float[symbols];
@@ -399,16 +412,6 @@ namespace Agilent.SA.Measurements.WlanEvm {
         /// <summary>The 802.11n constellation's state positions, I and Q interleaved (those of the set modulation format).</summary>
         public List<float> Ofdm11nStatePos {
             get { return new List<float>((float[])((SAListParameter<float>)DataDictionary[NameStrings.OFDMStatePositionV]).Value); }
-        }
-
-        /// <summary>The one burst of the ideal signal: its type, the format's modulation code, the measured symbols, its
-        /// mean power (a tenth of linear power, which the view shows 10 dB up) and no error.</summary>
-        private static float[] Burst(string format, IDataDictionary d) {
-            float[] states = States(format);
-            double power = 0;
-            for (int k = 0; k < states.Length; k++) power += states[k] * states[k] / (states.Length / 2);
-            int code = Array.IndexOf(new[] { "BPSK", "QPSK", "QAM16", "QAM64", "QAM256" }, format);
-            return new float[] { 0, code < 0 ? 6 : code, ((IIntParameter)d[NameStrings.MeasInterval]).Value, (float)(power / 10), 0 };
         }
 
         /// <summary>The states of a square QAM (or BPSK) with unit mean power, I and Q interleaved.</summary>
