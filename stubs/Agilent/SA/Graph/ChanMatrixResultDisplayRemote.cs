@@ -11,15 +11,15 @@ namespace Agilent.SA.Graph {
         public Label[] SegmentXLabel { get; }
 
         public ChanMatrixResultDisplayRemote(int streams, int channels, bool isWin2)
-            : base(Names("Stream ", streams), channels) {
+            : base(Names("Stream ", streams), channels, true) {
             StreamXLabel = ChanColLabel;
-            ChannelXLabel = new Label[channels];
+            // Each channel's heading stands over its column of cells.
+            ChannelXLabel = ColumnHeadings;
             for (int i = 0; i < channels; i++)
-                ChannelXLabel[i] = NewLabel("Channel " + (i + 1));
+                ChannelXLabel[i].Text = "Channel " + (i + 1);
             SegmentXLabel = new[] { NewLabel("Segment 1"), NewLabel("Segment 2") };
             FlowLayoutPanel header = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 20, BackColor = BackColor };
             header.Controls.AddRange(SegmentXLabel);
-            header.Controls.AddRange(ChannelXLabel);
             Controls.Add(header);
         }
 
