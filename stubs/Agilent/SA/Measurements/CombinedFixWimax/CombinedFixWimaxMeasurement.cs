@@ -78,12 +78,13 @@ namespace Agilent.SA.Measurements.CombinedFixWimax {
             _manager.Add(d, "Transmit Power", "Average Output Power", i => SAMManager.ResultText(Number("TXP_OutputPwr", 24), "dBm"), null);
             _manager.Add(d, "Transmit Power", "Maximum Output Power", i => SAMManager.ResultText(Number("TXP_OutputPwr", 26), "dBm"), null);
             _manager.Add(d, "Transmit Power", "Average Peak PSD", i => SAMManager.ResultText(Number("TXP_OutputPwr", 25), "dBm/MHz"), null);
-            // Each setting of the parameter list under the name it shows.
+            // Each setting of the parameter list under the name it shows and the command that sets it.
             string[] shown = { "Burst Count", "Tx Power Start Burst", "Tx Power Stop Burst", "Preset Profile", "Range" };
+            string[] commands = { ":SENSe:BURSt:COUNt", ":SENSe:TXPower:BURSt:STARt", ":SENSe:TXPower:BURSt:STOP", ":SENSe:RADio:PROFile", ":SENSe:POWer:RANGe" };
             int row = 0;
             foreach (string name in new[] { "BurstCount", "TxPowerStartBurst", "TxPowerStopBurst", "CFWiMAX_Mode_PresetProfile_double", "RangeInDbm" }) {
+                _manager.ScpiCommandTable.Add(commands[row], d[name]);
                 ((dynamic)d[name]).DisplayName = shown[row++];
-                _manager.ScpiCommandTable.Add(name, d[name]);
                 ((IParameter)d[name]).AfterValueChanged += (s, e) => Compute();
             }
             foreach (string name in new[] { "BurstAttenuationArray", "BurstPrefixArray", "BurstLengthArray", "BurstSuffixArray" })

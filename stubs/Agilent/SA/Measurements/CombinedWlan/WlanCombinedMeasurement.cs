@@ -88,12 +88,14 @@ namespace Agilent.SA.Measurements.CombinedWlan {
             _manager.Add(d, "Transmit Power", "Average Output Power", i => SAMManager.ResultText(Number("OutputPwr", 72), "dBm"), i => Number("OutputPwr", 72) <= Number("TxTotalPowerLimit"));
             _manager.Add(d, "Transmit Power", "Maximum Output Power", i => SAMManager.ResultText(Number("OutputPwr", 74), "dBm"), null);
             _manager.Add(d, "Transmit Power", "Average Peak PSD", i => SAMManager.ResultText(Number("OutputPwr", 73), "dBm/MHz"), i => Number("OutputPwr", 73) <= Number("TxPowerPSDLimit"));
-            // Each setting of the parameter list under the name it shows.
+            // Each setting of the parameter list under the name it shows and the command that sets it.
             string[] shown = { "Burst Count", "Tx Power Start Burst", "Tx Power Stop Burst", "Tx Total Power Limit", "Tx Power PSD Limit", "Tx Power Limit", "Range" };
+            string[] commands = { ":SENSe:BURSt:COUNt", ":SENSe:TXPower:BURSt:STARt", ":SENSe:TXPower:BURSt:STOP", ":CALCulate:TXPower:LIMit:TOTal",
+                ":CALCulate:TXPower:LIMit:PSD", ":CALCulate:TXPower:LIMit:STATe", ":SENSe:POWer:RANGe" };
             int row = 0;
             foreach (string name in new[] { "BurstCount", "TxPowerStartBurst", "TxPowerStopBurst", "TxTotalPowerLimit", "TxPowerPSDLimit", "TxPowerLimitState", "RangeInDbm" }) {
+                _manager.ScpiCommandTable.Add(commands[row], d[name]);
                 ((dynamic)d[name]).DisplayName = shown[row++];
-                _manager.ScpiCommandTable.Add(name, d[name]);
                 ((IParameter)d[name]).AfterValueChanged += (s, e) => Compute();
             }
             foreach (string name in new[] { "BurstAttenuationArray", "BurstPrefixArray", "BurstLengthArray", "BurstSuffixArray" })
