@@ -11,7 +11,7 @@ namespace Agilent.SA.Graph {
 
         public DataBurstGridDisplay() {
             DataBurstGridView.Columns.Add(new DataGridViewImageColumn { Name = Prefix + "BurstIDColor", HeaderText = "", Width = 20 });
-            string[] headings = { "Burst ID", "Burst Type", "Mod Type", "Subchannel Offset", "Subchannels", "Symbol Offset", "Symbols", "Boost (dB)", "Pilot Power (dBm)", "RCE (dB)", "EVM (%)", "Power (dBm)", "Pass/Fail" };
+            string[] headings = { "Burst ID", "Burst Type", "Mod Type", "Subch Offset", "Subchannels", "Symbol Offset", "Symbols", "Boost (dB)", "Pilot Power (dBm)", "RCE (dB)", "EVM (%)", "Power (dBm)", "Pass/Fail" };
             int k = 0;
             foreach (string c in new[] { "BurstID", "BurstType", "ModType", "ChannelOffset", "ChannelInterval", "SymbolOffset", "SymbolInterval", "Boost", "BurstPilotPower", "RceInDB", "EvmInPercent", "BurstPower", "PassFail" })
                 DataBurstGridView.Columns.Add(Prefix + c, headings[k++]);
