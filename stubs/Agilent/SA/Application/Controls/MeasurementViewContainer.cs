@@ -377,6 +377,11 @@ namespace Agilent.SA.Application.Controls {
                 BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.IgnoreCase, null, Type.EmptyTypes, null);
             if (m == null || !m.IsVirtual)
                 return false;
+            // The application's Peak Search key first moves the selected marker to the peak where the engine's spectrum
+            // marker handler holds the markers (the SEM screens, whose own key only opens their menu).
+            Agilent.SA.Measurements.Sem.SemMeasurement sem = _measurement as Agilent.SA.Measurements.Sem.SemMeasurement;
+            Agilent.SA.Measurements.MarkerDataHandlerSpectrum spectrum = keyName == "PeakSearch" && sem != null ? sem.MarkerDataHandler as Agilent.SA.Measurements.MarkerDataHandlerSpectrum : null;
+            spectrum?.MaxSearch(spectrum.GetSelectedMarker());
             try {
                 m.Invoke(this, null);
             } catch (TargetInvocationException e) {
