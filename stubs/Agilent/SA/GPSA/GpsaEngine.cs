@@ -342,6 +342,22 @@ namespace Agilent.SA.GPSA {
             return excursion <= 0;
         }
 
+        /// <summary>The selected marker's readout, "Mkr1 1 GHz -20.00 dBm" (a delta marker's "\u0394Mkr1" with its distance
+        /// and level from its reference), or null while it is off.</summary>
+        public string MarkerReadout() {
+            IIntParameter selected = _data["SelectedMarker"] as IIntParameter;
+            IIntParameterArray refs = _data["MarkerRef"] as IIntParameterArray;
+            IDoubleParameterArray xs = _data["MarkerXPos"] as IDoubleParameterArray;
+            int i = selected != null ? selected.Value - 1 : 0;
+            EngineMarker m = i >= 0 && i < _markers.Count ? _markers[i] : null;
+            if (m == null || !m.On || double.IsNaN(m.Y) || xs == null) return null;
+            bool delta = Equals((_data["MarkerMode"] as IEnumParameterArray)[i].Value, Agilent.SA.InstInterfaces.MarkerMode.Delta);
+            EngineMarker r = delta && refs != null ? _markers[refs[i].Value - 1] : null;
+            string unit = ((SpectrumTrace)m.Trace).IsFreqDomain ? "Hz" : "s";
+            return (delta ? "\u0394Mkr" : "Mkr") + m.Number + " " + Keysight.SA.Data.UnitFormat.Format(xs[i].Value, unit) + "  "
+                + (delta ? (m.Y - r.Y).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " dB" : m.Y.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " dBm");
+        }
+
         /// <summary>The markers that are on, for the display: number, position and level.</summary>
         public IEnumerable<GraphMarker> GetMarkers() {
             foreach (EngineMarker m in _markers)

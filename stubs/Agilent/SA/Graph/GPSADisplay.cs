@@ -33,8 +33,21 @@ namespace Agilent.SA.Graph {
                 Markers.Clear();
                 Markers.AddRange(source.GetMarkers());
             }
+            GPSA.GpsaEngine gpsa = engine as GPSA.GpsaEngine;
+            Readout = gpsa != null ? gpsa.MarkerReadout() : null;
             RefreshMarkers = false;
             RequestRedraw();
+        }
+
+        /// <summary>The selected marker's readout the engine gave, drawn at the top right of the grid; null draws none.</summary>
+        public string Readout { get; private set; }
+
+        protected override void OnDrawAfterData(DrawTraceEventArgs e) {
+            base.OnDrawAfterData(e);
+            if (!AnnotationOn || Readout == null) return;
+            Rectangle r = Graticule.DrawArea;
+            using (Brush b = new SolidBrush(Color.White))
+                e.Graphics.DrawString(Readout, Font, b, Math.Max(0, r.Right - e.Graphics.MeasureString(Readout, Font).Width), Math.Max(0, r.Top - Font.Height - 2));
         }
 
         /// <summary>The x axis annotation items the result shows.</summary>
