@@ -33,14 +33,22 @@ namespace Agilent.SA.Graph {
         public bool ShowFftAnnotation { get; set; }
 
         /// <summary>Writes the marker readout; called at each paint while the selected marker is on. This graph writes the
-        /// selected marker's two lines at the top right, as the screen formatted them; a derived graph writes its own.</summary>
+        /// selected marker's name and two lines at the top right, as the screen formatted them; a derived graph writes its own.</summary>
         protected virtual void UpdateMarkerText(System.Drawing.Graphics g) {
             if (GetType() != typeof(SpuriousEmissionGraph) || !AnnotationOn) return;
-            string text = "Mkr" + SelectedMarker;
+            // A delta marker (drawn as Ref, its readout read from its reference) is named "\u0394Mkr".
+            string text = (Markers[SelectedMarker - 1].Mode == MarkerMode.Ref ? "\u0394Mkr" : "Mkr") + SelectedMarker;
             foreach (Agilent.SA.Graph.TextDisplay line in new[] { MarkerReadOut.FirstLineText, MarkerReadOut.SecondLineText })
                 text += "  " + (line.UseExternalFormat ? line.FormatedString : line.Text);
             using (System.Drawing.Brush b = new System.Drawing.SolidBrush(System.Drawing.Color.White))
                 g.DrawString(text, Font, b, Width - 4 - g.MeasureString(text, Font).Width, 2);
+        }
+
+        // The reference level written left of the grid ("-130 dBm") widens this graph's margin to stand clear of the plot.
+        protected override void OnPaint(System.Windows.Forms.PaintEventArgs e) {
+            if (GetType() == typeof(SpuriousEmissionGraph))
+                Graticule.XMarginLeft = Math.Max(Graticule.XMarginLeft, System.Windows.Forms.TextRenderer.MeasureText(YTopText, Font).Width);
+            base.OnPaint(e);
         }
 
         protected override void OnDrawAfterData(Agilent.SA.Graph.DrawEngine.DrawTraceEventArgs e) {

@@ -14,6 +14,9 @@ namespace Agilent.SA.Measurements.SpuriousEmission {
             : base(data, valueAt, range) {
             _data = data;
             _valueAt = valueAt;
+            // A marker's level reads in dBm (the screen writes a delta's difference in dB itself).
+            IDoubleParameterArray ys = data.SafeGet<IDoubleParameterArray>("MarkerYValue");
+            for (int i = 0; ys != null && i < ys.Size; i++) ys[i].FormatString = "{0:F2} dBm";
         }
 
         private IDoubleParameterArray X { get { return _data.SafeGet<IDoubleParameterArray>("MarkerXValue"); } }

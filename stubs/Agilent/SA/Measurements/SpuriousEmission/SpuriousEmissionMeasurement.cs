@@ -234,6 +234,7 @@ namespace Agilent.SA.Measurements.SpuriousEmission {
             IDoubleParameterArray threshold = (IDoubleParameterArray)d[SpuriousEmissionNameStrings.RangePeakThresholdArray];
             IDoubleParameterArray excursion = (IDoubleParameterArray)d[SpuriousEmissionNameStrings.RangePeakExcursionArray];
             IEnumParameterArray detector2 = (IEnumParameterArray)d[SpuriousEmissionNameStrings.RangeDetector2Array];
+            IRelativeAmplitudeParameterArray atten = (IRelativeAmplitudeParameterArray)d[SpuriousEmissionNameStrings.RangeAttenuationArray];
             SAListParameterArray<float> trace1 = (SAListParameterArray<float>)d[SpuriousEmissionNameStrings.ResultTrace1Array];
             SAListParameterArray<float> trace2 = (SAListParameterArray<float>)d[SpuriousEmissionNameStrings.ResultTrace2Array];
             SAListParameterArray<float> limits = (SAListParameterArray<float>)d[SpuriousEmissionNameStrings.LimitLineArray];
@@ -253,9 +254,9 @@ namespace Agilent.SA.Measurements.SpuriousEmission {
                     Random noise = new Random(r + 1);
                     for (int p = 0; p < n; p++) {
                         double f = f0 + step * p;
-                        y[p] = (float)Level(f, step, carrier, rbw, (noise.NextDouble() + noise.NextDouble() - 1) * 2.5);
-                        if (merged || r == Selected) top = Math.Max(top, y[p]);
+                        y[p] = (float)Level(f, step, carrier, rbw, atten[r].Value, (noise.NextDouble() + noise.NextDouble() - 1) * 2.5);
                         limit[p] = (float)(startLimit[r].Value + (stopLimit[r].Value - startLimit[r].Value) * p / (n - 1) + (reference == null ? 0 : reference.Value));
+                        if (merged || r == Selected) top = Math.Max(top, Math.Max(y[p], limit[p]));
                     }
                     for (int p = 1; p < n - 1; p++) {
                         if (y[p] < y[p - 1] || y[p] < y[p + 1] || y[p] < threshold[r].Value) continue;
@@ -278,8 +279,8 @@ namespace Agilent.SA.Measurements.SpuriousEmission {
                 ((IFrequencyParameter)d[SpuriousEmissionNameStrings.MinStartFrequency]).Value = min;
                 ((IFrequencyParameter)d[SpuriousEmissionNameStrings.MaxStopFrequency]).Value = max;
             }
-            // Auto scaling puts the Y reference at the 10 dB step above the highest point shown: the selected range's,
-            // or every range's in the merged view.
+            // Auto scaling puts the Y reference at the 10 dB step above the highest point shown, trace or limit line: the
+            // selected range's, or every range's in the merged view.
             if (((IBooleanParameter)d[SpuriousEmissionNameStrings.AutoScaling]).Value && top > double.MinValue)
                 ((IAmplitudeParameter)d["YRefValue"]).Value = 10 * Math.Floor(top / 10) + 10;
             ResultRecords = records;
@@ -297,9 +298,10 @@ namespace Agilent.SA.Measurements.SpuriousEmission {
         }
 
         /// <summary>dBm of the point at f (its bucket step wide, peak detected): the carrier and its harmonics, each seen
-        /// through a Gaussian RBW filter, over the noise floor (scattered by scatter dB).</summary>
-        private static double Level(double f, double step, double carrier, double rbw, double scatter) {
-            double mw = Math.Pow(10, (-164 + 10 * Math.Log10(rbw) + scatter) / 10);
+        /// through a Gaussian RBW filter, over the noise floor (scattered by scatter dB), which rises with the range's
+        /// attenuation as the swept engine's does (-150 dBm/Hz at 10 dB).</summary>
+        private static double Level(double f, double step, double carrier, double rbw, double atten, double scatter) {
+            double mw = Math.Pow(10, (-160 + atten + 10 * Math.Log10(rbw) + scatter) / 10);
             for (int h = 1; h <= 5; h++) {
                 double dbc = h == 1 ? 0 : -50 - 10 * h, x = Math.Max(0, Math.Abs(f - h * carrier) - Math.Abs(step) / 2) / rbw;
                 mw += Math.Pow(10, (-10 + dbc) / 10) * Math.Exp(-2.77 * x * x);
