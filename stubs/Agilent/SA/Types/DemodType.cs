@@ -1,5 +1,6 @@
 // Stand-in for the host's DemodType enum: the choices the code names. AM, FM, PM, none and FM stereo come first,
-// in the order of the analog demod graph's unit table (%, Hz, rad, none, Hz).
+// in the order of the analog demod graph's unit table (%, Hz, rad, none, Hz). STHidden, the AF spectrum's name for FM
+// stereo, is Stereo.
 namespace Agilent.SA.Types {
     public enum DemodType {
         AM,
@@ -10,7 +11,7 @@ namespace Agilent.SA.Types {
         FMS,
         Peak,
         FPTrace,
-        STHidden,
+        STHidden = Stereo,
         AmDemod = AM,
         FmDemod = FM,
         PmDemod = PM,
