@@ -6,7 +6,7 @@
 // and metrics (carrier power, modulation rate, peak and rms deviation, SINAD from the noise in the channel).
 // Named FMSTereo (as the code spells it), it is the FM stereo measurement: the tone is on the left channel, at nine tenths of the deviation,
 // with the 19 kHz pilot at one tenth and the RDS subcarrier at three hundredths (RdsStream: its data received and decoded);
-// the metrics give each channel's share (MPX, mono, stereo, left, right, pilot, RDS).
+// the metrics, waveforms and AF spectra give each channel's share (MPX, mono, stereo, left, right, pilot, RDS).
 using System;
 using System.Collections.Generic;
 using Agilent.SA.InstInterfaces;
@@ -131,6 +131,10 @@ namespace Agilent.SA.Measurements.ADemod {
                 "DemodTraceYInDeg", "DemodAvgTraceYInDeg", "DemodMaxTraceYInDeg", "DemodMinTraceYInDeg",
                 "AFSpectrumY", "AFSpectrumYInDeg", "RfEnvelopeTrace", "DemodRawDataTrace" })
                 Put(_d, new SAListParameter<float>(n));
+            // FM stereo: each channel's demod waveform (current, average, max and min hold) and AF spectrum.
+            foreach (string c in DemodType == DemodType.Stereo ? StereoChannels : new string[0])
+                foreach (string n in new[] { "DemodTraceY", "DemodAvgTraceY", "DemodMaxTraceY", "DemodMinTraceY", "SpectrumY" })
+                    Put(_d, new SAListParameter<float>(c + n));
 
             Int(_d, "SelectedMarker", 1, 1, MarkerCount);
             _d["MarkerMode"] = new EnumParameterArray("MarkerMode", MarkerCount, typeof(MarkerMode), MarkerMode.Off);
@@ -172,6 +176,9 @@ namespace Agilent.SA.Measurements.ADemod {
         }
 
         public DemodType DemodType { get; private set; }
+
+        /// <summary>The FM stereo channels with traces of their own, as their names begin.</summary>
+        private static readonly string[] StereoChannels = { "Mono", "Stereo", "L", "R" };
 
         /// <summary>Whether the deviation is a frequency (FM and FM stereo).</summary>
         private bool IsFm { get { return DemodType == DemodType.FM || DemodType == DemodType.Stereo; } }
@@ -332,6 +339,21 @@ namespace Agilent.SA.Measurements.ADemod {
                     Set(n, tyDeg);
                 Set("RfEnvelopeTrace", env);
                 Set("AFSpectrumX", ax); Set("AFSpectrumY", ay); Set("AFSpectrumYInDeg", ayDeg);
+                // Each stereo channel's waveform and AF spectrum: the tone at the channel's share of the deviation (as its
+                // metrics); the right channel carries no tone, only the noise (rms the floor, peak its metrics' deviation).
+                Random scatter = new Random(1);
+                for (int c = 0; c < (DemodType == DemodType.Stereo ? StereoChannels.Length : 0); c++) {
+                    double share = new[] { 0.45, 0.45, 0.9, 0 }[c];
+                    float[] w = new float[Points], sy = new float[Points];
+                    for (int i = 0; i < Points; i++) {
+                        w[i] = (float)(c < 3 ? share * ty[i] : floor * Math.Sqrt(2) * Math.Sin(2 * Math.PI * scatter.NextDouble()));
+                        double u = (ax[i] - ToneRate) / afRbw;
+                        sy[i] = (float)(20 * Math.Log10(floor + share * rms * Math.Exp(-2 * Math.Log(2) * u * u)));
+                    }
+                    foreach (string n in new[] { "DemodTraceY", "DemodAvgTraceY", "DemodMaxTraceY", "DemodMinTraceY" })
+                        Set(StereoChannels[c] + n, w);
+                    Set(StereoChannels[c] + "SpectrumY", sy);
+                }
                 ((ITimeParameter)_d["PostDemodActualSampleInterval"]).Value = sweep / (Points - 1);
 
                 ADemodResults.MetricsType m = _results.Metrics;
