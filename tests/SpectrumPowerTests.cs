@@ -771,5 +771,36 @@ namespace MeasPresentation.Tests {
             Assert.False((bool)shown.Invoke(graph, new object[] { graph.Markers[0] }));
         }
 
+        // Issue 58: on SEM, Marker > Normal and the Peak Search key put marker 1 on the drawn trace's highest point, its
+        // readout that level.
+        [Fact]
+        public void SemPeakSearchPutsMarkerOneOnTheTracesHighestPoint() {
+            Session session = new Session("SemMeasurementViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            session.Container.Redraw();
+
+            Agilent.SA.Spectrum.SemGraph graph = Descendants(session.Container).OfType<Agilent.SA.Spectrum.SemGraph>().Single();
+            double peak = graph.Traces[0].Data.Max();
+            Assert.Equal(peak, graph.Markers[0].Y, 3);
+            Assert.Equal(peak.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " dBm", graph.MarkerReadOut.SecondLineText.FormatedString);
+        }
+
+        // Issue 56: the first range's graph, under the Range Table view, is scaled to hold its limit line and its noise
+        // below the top division.
+        [Fact]
+        public void SpurFirstRangeGraphHoldsItsLimitLineAndNoise() {
+            Session session = new Session("SpuriousEmissionViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Range Table"));
+            session.Container.Redraw();
+
+            Agilent.SA.Graph.SpuriousEmissionGraph graph = Descendants(session.Container).OfType<Agilent.SA.Measurements.SpuriousEmission.SpuriousEmissionGraphResultControl>().Single().m_spuriousEmissionGraph;
+            float[] limit = ((SAListParameterArray<float>)session.Measurement.DataDictionary[Agilent.SA.Measurements.SpuriousEmission.SpuriousEmissionNameStrings.LimitLineArray])[0].Value;
+            Assert.All(limit, v => Assert.InRange(v, graph.YBottom, graph.YTop));
+            double division = (graph.YTop - graph.YBottom) / 10;
+            Assert.All(graph.Traces[0].Data, v => Assert.InRange(v, graph.YBottom, graph.YTop - division));
+        }
     }
 }
