@@ -244,7 +244,7 @@ namespace Agilent.SA.Measurements.ADemod {
                 if (DemodType == DemodType.Stereo)
                     ys[i].FormattedValueSuffix = trace == MarkerTrace.ShortVideo && (ScaleType)((IDataObject)_d["AF Spectrum Y Scale Type"]).Value == ScaleType.Log ? "dBHz" : "Hz";
                 int point = (int)System.Math.Round(_results.SpectrumPoint(trace, x));
-                values[i] = (MarkerMode)((IDataObject)modes[i]).Value == MarkerMode.Off ? double.NaN : _results.FetchYFromTrace(trace, point);
+                values[i] = (MarkerMode)((IDataObject)modes[i]).Value == MarkerMode.Off ? double.NaN : _results.FetchY(ADemodResults.YName(((IDataObject)traces[i]).Value), point);
             }
             for (int i = 0; i < MarkerCount; i++)
                 ys[i].Value = IsDelta(i) ? values[i] - values[((IIntParameter)refs[i]).Value - 1] : values[i];

@@ -118,8 +118,23 @@ namespace Agilent.SA.Measurements.ADemod {
 
         /// <summary>The trace's Y value at point index, NaN outside the trace.</summary>
         public double FetchYFromTrace(MarkerTrace trace, int index) {
-            float[] ys = ((SAListParameter<float>)_data[YName(trace)]).Value;
+            return FetchY(YName(trace), index);
+        }
+
+        /// <summary>The value at point index of the Y trace named, NaN outside it.</summary>
+        internal double FetchY(string name, int index) {
+            float[] ys = ((SAListParameter<float>)_data[name]).Value;
             return index >= 0 && index < ys.Length ? ys[index] : double.NaN;
+        }
+
+        /// <summary>The Y trace a marker trace setting reads: an FM stereo one its channel's (MPX, mono, stereo, left or right)
+        /// waveform, hold trace or AF spectrum, as its view draws it; else its trace's.</summary>
+        internal static string YName(object setting) {
+            if (!(setting is MarkerTrace_Stereo stereo) || stereo == MarkerTrace_Stereo.MarkerTrace_MPX_RFSpectrum)
+                return YName(TraceOf(setting));
+            int i = (int)stereo - 1;
+            return (i < 5 ? (i == 4 ? "AF" : "") : new[] { "Mono", "Stereo", "L", "R" }[i / 5 - 1])
+                + new[] { "DemodTraceY", "DemodAvgTraceY", "DemodMaxTraceY", "DemodMinTraceY", "SpectrumY" }[i % 5];
         }
 
         private double[] XOf(MarkerTrace trace) {

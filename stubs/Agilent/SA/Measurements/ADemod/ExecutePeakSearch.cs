@@ -54,9 +54,9 @@ namespace Agilent.SA.Measurements.ADemod {
         }
 
         private bool Trace(int number, out double[] x, out float[] y) {
-            MarkerTrace trace = ADemodResults.TraceOf(((IDataObject)((IEnumParameterArray)_data["MarkerTraceNum"])[number - 1]).Value);
-            x = ((SAListParameter<double>)_data[ADemodResults.XName(trace)]).Value;
-            y = ((SAListParameter<float>)_data[ADemodResults.YName(trace)]).Value;
+            object setting = ((IDataObject)((IEnumParameterArray)_data["MarkerTraceNum"])[number - 1]).Value;
+            x = ((SAListParameter<double>)_data[ADemodResults.XName(ADemodResults.TraceOf(setting))]).Value;
+            y = ((SAListParameter<float>)_data[ADemodResults.YName(setting)]).Value;
             return x.Length > 0 && x.Length == y.Length;
         }
 
