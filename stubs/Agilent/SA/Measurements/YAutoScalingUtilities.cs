@@ -20,10 +20,16 @@ namespace Agilent.SA.Measurements {
             return values;
         }
 
-        /// <summary>Top, Center or Bottom: the reference position a setting or value names.</summary>
+        /// <summary>Top, Center or Bottom: the reference position a setting or value names (any of the names an enum gives
+        /// its value, as a value under several names prints as any one of them).</summary>
         private static string Position(object refPos) {
             IParameter p = refPos as IParameter;
-            string name = Convert.ToString(p != null ? p.Value : refPos).ToLowerInvariant();
+            object value = p != null ? p.Value : refPos;
+            string name = Convert.ToString(value);
+            if (value is Enum)
+                foreach (string n in Enum.GetNames(value.GetType()))
+                    if (Enum.Parse(value.GetType(), n).Equals(value)) name += " " + n;
+            name = name.ToLowerInvariant();
             return name.Contains("top") || name.Contains("upper") ? "Top" : name.Contains("bottom") || name.Contains("lower") ? "Bottom" : "Center";
         }
 

@@ -40,7 +40,7 @@ namespace Agilent.SA.Measurements {
         YRefBottom = Bottom,
         YRefCenter = Center,
         YRefTop = Top,
-        _0 = Bottom,
+        _0 = Top,
         _50 = Center,
         Maximum = Top,
         Minimum = Bottom,
