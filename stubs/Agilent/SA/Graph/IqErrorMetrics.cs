@@ -8,7 +8,7 @@ namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public class IqErrorMetrics : MetricsDisplayBase {
         public TextDisplay LabelTDpch { get; } = new TextDisplay("T Dpch", "") { Visible = true };
-        public TextDisplay LabelTHSDpcch { get; } = new TextDisplay("T HS-Dpcch", "") { Visible = true };
+        public TextDisplay LabelTHSDpcch { get; } = new TextDisplay("T HS-Dpcch", "") { Visible = false };
         public TextDisplay ValueTau { get; } = new TextDisplay("Tau", "") { Visible = true };
         public TextDisplay ValueSymbsAndSlot { get; } = new TextDisplay("Symbols/Slot", "") { Visible = true };
         public TextDisplay ValueCode { get; } = new TextDisplay("Code", "") { Visible = true };
