@@ -93,6 +93,9 @@ namespace Agilent.SA.Measurements {
                     if (reference >= 0) {
                         if (!Equals(traces[reference].Value, traces[marker].Value)) traces[reference].Value = traces[marker].Value;
                         index[reference].Value = index[marker].Value;
+                        // A polar marker stands at its chip: the reference at the same.
+                        foreach (string chip in new[] { "MarkerChip", "MarkerInChip" })
+                            if (d.Contains(chip)) ((IDoubleParameterArray)d[chip])[reference].Value = ((IDoubleParameterArray)d[chip])[marker].Value;
                         if ((MarkerDepInfos.MarkerType)types[reference].Value == MarkerDepInfos.MarkerType.Off) types[reference].Value = MarkerDepInfos.MarkerType.Normal;
                         ((IBooleanParameterArray)d["MarkerState"])[reference].Value = true;
                         place(reference);
