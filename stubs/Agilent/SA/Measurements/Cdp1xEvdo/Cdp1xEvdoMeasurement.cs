@@ -170,18 +170,23 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo {
             return p;
         }
 
-        /// <summary>The power of each slot of the capture (dB): the codes' powers together, each slot with its noise.</summary>
+        /// <summary>The power of each slot of the capture (dBm): the codes' powers together at the total power, each slot with its noise.</summary>
         private double[] SlotPower(double[] cdp, Random rnd) {
             double total = 0;
             foreach (double p in cdp) total += Math.Pow(10, p / 10);
             double[] slots = new double[(int)Number("CaptureInterval")];
             for (int k = 0; k < slots.Length; k++)
-                slots[k] = 10 * Math.Log10(total) + 0.5 * (rnd.NextDouble() - 0.5);
+                slots[k] = Number("ReferenceLevel") - 10 + 10 * Math.Log10(total) + 0.5 * (rnd.NextDouble() - 0.5);
             return slots;
         }
 
-        /// <summary>Lets a link put the symbols' results where its own graphs read them (the forward link's places are kept as given).</summary>
+        /// <summary>Lets a link put the symbols' results where its own graphs read them: the forward link's chip power graph reads
+        /// trace 6, the power of each chip of the capture's slots (2048 a slot), the total power with the chip noise.</summary>
         protected virtual void Place(double[][] lists, double[] polar, double[] symbolPower, double[] bits, ref double[] slotBits, double totalPower, int codes, Random rnd) {
+            double[] chips = new double[2048 * (int)Number("CaptureInterval")];
+            for (int c = 0; c < chips.Length; c++)
+                chips[c] = 10 * Math.Log10(totalPower) + 20 * Math.Log10(1 + 0.1 * (rnd.NextDouble() - 0.5));
+            lists[6] = chips;
         }
 
         /// <summary>The trace the I/Q graphs read each code's error from.</summary>
@@ -258,7 +263,11 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo {
                 lists[15] = new double[] { bits.Length };
                 lists[16] = new double[] { Number("PreambleLength") };
                 lists[17] = new double[] { code };
-                lists[18] = new double[] { Convert.ToInt32(((IParameter)DataDictionary["ChannelType"]).Value) };
+                // Each measured slot's channel, as the bits tables name it: a MAC code's an RPC or DRCLock channel (2), the
+                // data slots' the forward traffic channel (6).
+                lists[18] = new double[(int)Number("MeasInterval")];
+                for (int s = 0; s < lists[18].Length; s++)
+                    lists[18][s] = Convert.ToInt32(((IParameter)DataDictionary["ChannelType"]).Value) == (int)BurstType.MAC ? 2 : 6;
                 lists[19] = mag;
                 lists[20] = phase;
                 lists[21] = width;

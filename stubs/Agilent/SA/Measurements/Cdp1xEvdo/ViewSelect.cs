@@ -8,7 +8,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo {
         DemodMUX,
         CdpGraphMetrics = CdpAndMetric,
         CdpGraphCdeGraph = CdpAndCde,
-        CdeGraph = CdpAndCde,
+        CdeGraph = CodeDomain,
         DemodBits = ChanBits,
         MuxData = DemodMUX,
     }
