@@ -18,7 +18,8 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo {
             Choice("YScaleRefPosMagErrorInSymbol", YRefPosition.Middle);
             Choice("YScaleRefPosPhaseErrorInSymbol", YRefPosition.Middle);
             Choice("ViewSwitch", RLViewSelect.CdpAndMetricsView);
-            Choice("MeasType", RLMeasType.Cdp);
+            // The code powers are computed relative to the total.
+            Choice("MeasType", RLMeasType.PowerRelative);
             Choice("IQBranch", RLIQBranch.I);
             Choices("MarkerTrace", RLMarkerTrace.GraphCodeDomainPower);
             ((IDataObject)DataDictionary["PilotRRIChan"]).Value = true;
