@@ -369,5 +369,54 @@ namespace MeasPresentation.Tests {
                 Assert.True(white > 20);
             }
         }
+
+        // Issue 55 item 1: View/Display > Code Domain shows the quad view, its chip power graph drawing each chip of the
+        // capture within its Y range.
+        [Fact]
+        public void EvdoCodeDomainKeyShowsTheQuadViewWithItsChipPower() {
+            Session session = new Session("Cdp1xEvdoViewContainer", true);
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Code Domain"));
+            Settle(session);
+
+            var container = (Agilent.SA.Measurements.Cdp1xEvdo.Cdp1xEvdoViewContainer)session.Container;
+            Assert.Same(container.QuadViewIQCombineOff, container.CurrentView);
+            var graph = container.QuadViewIQCombineOff.ChipPowerGraph.ChipPower;
+            double[] chips = session.Measurement.DataDictionary.SafeGet<SAListParameterArray<double>>("TraceArray")[6].Value;
+            Assert.Equal(chips.Length, graph.Traces[0].Data.Length);
+            Assert.All(chips, v => Assert.InRange(v, graph.YBottom, graph.YTop));
+        }
+
+        // Issue 56 group 4: the reverse link rho channel metrics read each channel's power as the code domain holds it
+        // (ACK on code 4, DRC on 8, data on 2, relative to the total), apart from the peak code domain error.
+        [Fact]
+        public void EvdoReverseRhoChannelMetricsReadEachChannelsCodePower() {
+            Session session = new Session("RLRhoCdma1xevViewContainer", true);
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Channel Peak Avg Metrics"));
+            Settle(session);
+
+            var metrics = session.Container.Controls.Find("m_RhoCdma1xevResultDisplay", true).OfType<Agilent.SA.Measurements.RLRhoCdma1xev.RhoCdma1xevPeakAvgMetrics>().Single();
+            double[] cdp = session.Measurement.DataDictionary.SafeGet<SAListParameter<double>>("RLRHO_CODE_POWERS").Value;
+            Assert.Equal(cdp[4], metrics.AvgACKPower, 2);
+            Assert.Equal(cdp[8], metrics.AvgDRCPower, 2);
+            Assert.Equal(cdp[2], metrics.AvgDataPower, 2);
+            Assert.DoesNotContain(metrics.AvgPeakCDE, new[] { metrics.AvgACKPower, metrics.AvgDRCPower, metrics.AvgDataPower });
+        }
+
+        // Issue 58 group 3: Peak Search on the 1xEV-DO code domain reads the code's power relative to the total in dB.
+        [Fact]
+        public void EvdoCodeDomainMarkerReadsTheRelativeCodePowerInDb() {
+            Session session = new Session("Cdp1xEvdoViewContainer", true);
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            Settle(session);
+
+            var container = (Agilent.SA.Measurements.Cdp1xEvdo.Cdp1xEvdoViewContainer)session.Container;
+            var graph = container.CdpAndMetricsViewCombinedOff.CdpGraphIqPhase.CdpOvsfGraphIPhase;
+            double y = session.Measurement.DataDictionary.SafeGet<IDoubleParameterArray>("MarkerYPosition")[0].Value;
+            Assert.Equal(y.ToString("F2") + "dB", graph.MarkerReadOut.SecondLineText.FormatedString);
+        }
 }
 }

@@ -28,8 +28,8 @@ namespace Agilent.SA.Measurements.RhoCdma1xev
         /// <summary>The verdict of each limit of the last capture (0 a pass); Fail when any failed.</summary>
         public double[] PassFail { get; set; }
 
-        /// <summary>The location of the peak code domain error: its code, code length and I or Q axis.</summary>
-        public string PeakCDELocation { get; set; } = "---";
+        /// <summary>The location of the peak code domain error: its code, code length and I or Q axis (no line while a view sets none).</summary>
+        public string PeakCDELocation { get; set; }
 
         public void SetPeakCdePos(int index, int length, string axis)
         {

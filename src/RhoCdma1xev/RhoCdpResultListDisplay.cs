@@ -290,7 +290,7 @@ namespace Agilent.SA.Measurements.RhoCdma1xev
                 m_NumberOfActiveChannel.FormatType = "F0";
             m_timeSlot = new TextDisplay("", "", labelSlot.Location.X + labelSlot.Size.Width + x_offset, 8);
                 m_timeSlot.TextAlign = StringAlignment.Near;
-                m_timeSlot.FormatedString = "F0";
+                m_timeSlot.FormatType = "F0";
             m_cdpUnit = new TextDisplay("", "", labelPower.Location.X + labelPower.Size.Width, 50);
                 m_cdpUnit.TextAlign = StringAlignment.Near;
                 m_cdpUnit.FormatType = "";

@@ -92,7 +92,7 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev {
                 "RLRhoCdma1xev_Meas_Multi Channel Estimator", "RLRhoCdma1xev_Meas_Active Set Th", "RLRhoCdma1xev_Meas_Meas Offset",
                 "Center Frequency", "RLRhoCdma1xev_Meas_Pilot/RRI Chan", "RLRhoCdma1xev_Meas_DRC Chan", "RLRhoCdma1xev_Meas_ACK Chan",
                 "RLRhoCdma1xev_Meas_Data Chan", "RLRhoCdma1xev_Meas_Aux-Pilot Chan", "RLRhoCdma1xev_Meas_Rho ST0_1",
-                "RLRhoCdma1xev_Meas_RMS EVM ST0_1", "CDMA1XEVDO_Mode_Physical Layer SubType" })
+                "RLRhoCdma1xev_Meas_RMS EVM ST0_1", "CDMA1XEVDO_Mode_Physical Layer SubType", "RLRhoCdma1xev_Meas_Active Code Chan" })
                 ((IDataObject)d[n]).AfterValueChanged += (s, e) => Compute();
             ((IDataObject)d["RLRhoCdma1xev_Meas_Pilot/RRI Chan"]).Value = OnOffValue.On;
             Compute();
@@ -137,6 +137,12 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev {
             ((IDataObject)DataDictionary[name]).Value = Array.ConvertAll(values, v => (double)v);
         }
 
+        private static int BitCount(int v) {
+            int b = 0;
+            for (; v != 0; v &= v - 1) b++;
+            return b;
+        }
+
         private bool On(string name) {
             return ((IOnOffParameter)DataDictionary[name]).Value == OnOffValue.On;
         }
@@ -161,11 +167,14 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev {
                 double sigma = 0.02 * (1 + Number("RLRhoCdma1xev_Meas_Filter Alpha")) * (On("RLRhoCdma1xev_Meas_Multi Channel Estimator") ? 0.5 : 1);
                 Random rnd = new Random(offset * 7919 + (int)Number("RLRhoCdma1xev_Meas_Meas Offset"));
                 float[] i0 = new float[n], q0 = new float[n], mag = new float[n], phase = new float[n], evm = new float[n], iq = new float[2 * n];
+                double[] errI = new double[n], errQ = new double[n];
                 double sumEvm = 0, peakEvm = 0, sumMag = 0, sumPhase = 0;
                 for (int k = 0; k < n; k++) {
                     double ri = rnd.Next(2) == 0 ? -0.7071 : 0.7071, rq = rnd.Next(2) == 0 ? -0.7071 : 0.7071;
                     double ei = sigma * (rnd.NextDouble() * 2 - 1), eq = sigma * (rnd.NextDouble() * 2 - 1);
                     double mi = ri + ei, mq = rq + eq;
+                    errI[k] = ei;
+                    errQ[k] = eq;
                     iq[2 * k] = i0[k] = (float)mi;
                     iq[2 * k + 1] = q0[k] = (float)mq;
                     mag[k] = (float)((Math.Sqrt(mi * mi + mq * mq) - 1) * 100);
@@ -178,7 +187,8 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev {
                 }
                 double rmsEvm = Math.Sqrt(sumEvm / n), rho = 1 - rmsEvm * rmsEvm / 1e4;
                 double magErr = Math.Sqrt(sumMag / n), phaseErr = Math.Sqrt(sumPhase / n);
-                double freqErr = Number("Center Frequency") * 1e-8, timing = 5e-9 * (1 + offset % 3);
+                // The pilot (time) offset in µs.
+                double freqErr = Number("Center Frequency") * 1e-8, timing = 5e-3 * (1 + offset % 3);
                 List("RLRHO_EVM", evm);
                 List("RLRHO_MAG_ERR", mag);
                 List("RLRHO_PHASE_ERR", phase);
@@ -187,8 +197,10 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev {
                 List("RHRHO_I_FULL_POLAR", i0);
                 List("RHRHO_Q_FULL_POLAR", q0);
                 // Code domain power of the 16 Walsh codes: the channels that are on at their gains
-                // over the pilot, the others at the noise floor the chip error sets.
+                // over the pilot, the others at the noise floor the chip error sets. Under Auto detection the signal
+                // carries the pilot, RRI, DRC, ACK and data channels.
                 const int codes = 16;
+                bool auto = Convert.ToInt32(((IParameter)DataDictionary["RLRhoCdma1xev_Meas_Active Code Chan"]).Value) == 0;
                 bool[] on = { On("RLRhoCdma1xev_Meas_Pilot/RRI Chan"), On("RLRhoCdma1xev_Meas_RRI Chan"),
                     On("RLRhoCdma1xev_Meas_DRC Chan"), On("RLRhoCdma1xev_Meas_ACK Chan") || On("RLRhoCdma1xev_Meas_ACK/DSC Chan"),
                     On("RLRhoCdma1xev_Meas_Data Chan"), On("RLRhoCdma1xev_Meas_Aux-Pilot Chan"), On("RLRhoCdma1xev_Meas_ACK/DSC Chan") };
@@ -196,7 +208,7 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev {
                 float[] cdp = new float[codes], width = new float[codes], active = new float[codes], rate = new float[codes];
                 for (int c = 0; c < codes; c++) { cdp[c] = (float)floor; width[c] = 1; rate[c] = 76.8e3f; }
                 for (int ch = 0; ch < Channels.Length; ch++)
-                    if (on[ch]) {
+                    if (on[ch] |= auto && ch < 5) {
                         int code = (int)Channels[ch][1];
                         double p = (double)Channels[ch][2];
                         total += Math.Pow(10, p / 10);
@@ -215,9 +227,29 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev {
                 List("RLRHO_CODE_ACTIVE_STATES", active);
                 List("RLRHO_CODE_SYMBOL_RATE", rate);
                 List("RLRHO_ACTIVE_CHANNEL_DISP", active);
-                double pkCde = floor;
+                // Code domain error: the chip errors despread on each Walsh code, symbol by symbol, relative to the
+                // chips' power; the peak is that of the largest code.
+                int cdeIndex = 0;
+                double[] cde = new double[codes];
+                for (int c = 0; c < codes; c++) {
+                    for (int sym = 0; sym + codes <= n; sym += codes) {
+                        double si = 0, sq = 0;
+                        for (int k = 0; k < codes; k++) {
+                            int w = BitCount(c & k) % 2 == 0 ? 1 : -1;
+                            si += w * errI[sym + k];
+                            sq += w * errQ[sym + k];
+                        }
+                        cde[c] += (si * si + sq * sq) / codes / codes / (n / codes);
+                    }
+                    cde[c] = 10 * Math.Log10(cde[c]);
+                    if (cde[c] > cde[cdeIndex]) cdeIndex = c;
+                }
+                double pkCde = cde[cdeIndex];
                 Set("MEASOFFSET_NUM_OF_ACTIVE_CHANNELS", activeCount);
-                Set("MEASOFFSET_PEAK_CDE_CODE_INDEX", pkIndex);
+                Set("MEASOFFSET_PEAK_CDE_CODE_INDEX", cdeIndex);
+                // The codes' level: 2^4 = 16 chips a code.
+                Set("MEASOFFSET_PEAK_CDE_CODE_LEVEL", 4);
+                Set("PkHold_MAX_INACTIVE_CHANNEL_LEVEL", 4);
                 Set("PkHold_MAX_INACTIVE_CHANNEL_INDEX", pkIndex);
                 Set("PkHold_MAX_INACTIVE_CHANNEL_CDP", (double)cdp[pkIndex]);
                 Set("MEASOFFSET_TOTAL_POWER", Number("ReferenceLevel") - 10);
@@ -246,7 +278,7 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev {
                         if (ch > 0 && DataDictionary.Contains(p + Channels[ch][0] + "_REL_POWER"))
                             Set(p + Channels[ch][0] + "_REL_POWER", rel);
                     }
-                    Set(p + "RRIPILOT_POWER", -norm);
+                    Set(p + "RRIPILOT_POWER", (double)cdp[0]);
                 }
                 // Verdicts against the limits of the mode's subtype (1 a failure, as the metrics show
                 // an F for it): rho, RMS EVM, peak EVM, frequency error, pilot (time) offset in µs, peak CDE.
@@ -256,7 +288,7 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev {
                     rmsEvm <= Number("RLRhoCdma1xev_Meas_RMS EVM " + st) ? 0 : 1,
                     peakEvm <= Number("RLRhoCdma1xev_Meas_Peak Evm " + st) ? 0 : 1,
                     Math.Abs(freqErr) <= Number("RLRhoCdma1xev_Meas_Freq Error " + st) ? 0 : 1,
-                    Math.Abs(timing) * 1e6 <= Number("RLRhoCdma1xev_Meas_Pilot Offset " + st) ? 0 : 1,
+                    Math.Abs(timing) <= Number("RLRhoCdma1xev_Meas_Pilot Offset " + st) ? 0 : 1,
                     pkCde <= Number("RLRhoCdma1xev_Meas_Peak CDE " + st) ? 0 : 1,
                 };
                 // The average and peak hold verdicts: the six, the maximum inactive channel and the six channel powers after

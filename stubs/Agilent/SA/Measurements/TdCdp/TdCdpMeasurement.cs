@@ -74,7 +74,9 @@ namespace Agilent.SA.Measurements.TdCdp {
             }
             RememberPresets();
             MeasureCodes();
-            foreach (string key in new[] { "Cdp Spread Code Len", "Cdp Code Channel", "MeasInterval", "ChipOffset", "Alpha", "IFGain", "Analysis TimeSlot" })
+            // After each measurement of the slot (the settings that measure it anew), its codes.
+            foreach (string key in new[] { "Cdp Spread Code Len", "Cdp Code Channel", "MeasInterval", "ChipOffset", "Alpha", "IFGain", "Analysis TimeSlot",
+                "QpskEvmResultIqOffsetFp", "IqChips", "Center Frequency", "Radio Device", "Normalize" })
                 ((IDataObject)d[key]).AfterValueChanged += (s, e) => MeasureCodes();
         }
 
@@ -131,10 +133,11 @@ namespace Agilent.SA.Measurements.TdCdp {
         private void MeasureCodes() {
             IDataDictionary d = DataDictionary;
             lock (SyncRoot) {
-                double[] cdp = Get(d, "Display CDP Vector"), i = Get(d, "I Polar Trace"), q = Get(d, "Q Polar Trace");
+                double shift = CodePowerShift;
+                double[] cdp = Get(d, "Display CDP Vector").Select(v => v - shift).ToArray(), i = Get(d, "I Polar Trace"), q = Get(d, "Q Polar Trace");
                 double evmFloor = 20 * Math.Log10(Math.Max(1e-6, Get(d, "EVM Vector").DefaultIfEmpty(0).Average() / 100));
                 double[] cde = cdp.Select(v => Math.Min(v, evmFloor) - 10).ToArray();
-                Set(d, "Display CDE Vector", cde);
+                Set(d, "Display CDE Vector", cde.Select(v => v + shift).ToArray());
                 int sf = ((IIntParameter)d["Cdp Spread Code Len"]).Value, channel = Math.Min(((IIntParameter)d["Cdp Code Channel"]).Value, sf);
                 ((IIntParameter)d["Display Spread Code Length"]).Value = sf;
                 int symbols = i.Length / Math.Max(1, sf);
@@ -169,6 +172,8 @@ namespace Agilent.SA.Measurements.TdCdp {
                     activeCode < 0 ? double.NegativeInfinity : cde[activeCode], Codes, activeCode < 0 ? double.NegativeInfinity : activeCode,
                     cde[peakCode], Codes, peakCode, 8, ((IIntParameter)d["Mode Detection"]).Value };
                 Set(d, "Scalar Results", list);
+                // The channel table's error: that of each listed code.
+                Set(d, "Channel List Cde In Db Vector", Get(d, "Channel List Code Index Vector").Select(c => cde[(int)c]).ToArray());
                 FillMarkerTraces();
             }
         }

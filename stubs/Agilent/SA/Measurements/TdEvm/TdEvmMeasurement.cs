@@ -76,7 +76,7 @@ namespace Agilent.SA.Measurements.TdEvm {
             MarkerDataHandler.PolarTrace = Array.IndexOf(MarkerTraceLists, "Polar Magnitude Vector");
             RememberPresets();
             MeasureSlot();
-            foreach (string key in new[] { "MeasInterval", "ChipOffset", "Alpha", "IFGain", "QpskEvmResultIqOffsetFp", "IqChips", "Analysis TimeSlot", "Center Frequency", "Radio Device" })
+            foreach (string key in new[] { "MeasInterval", "ChipOffset", "Alpha", "IFGain", "QpskEvmResultIqOffsetFp", "IqChips", "Analysis TimeSlot", "Center Frequency", "Radio Device", "Normalize" })
                 ((IDataObject)d[key]).AfterValueChanged += (s, e) => MeasureSlot();
             foreach (string key in new[] { "EMS EVM", "Peak EVM", "Freq Error", "Peak CDE", "Rho" })
                 ((IParameterArray)d[key]).AfterValueChanged += (s, e) => MeasureSlot();
@@ -119,6 +119,12 @@ namespace Agilent.SA.Measurements.TdEvm {
             ((SAListParameter<double>)d[name]).Value = new SAListValue<double>(values);
         }
 
+        /// <summary>What the code domain graphs read above a code's power relative to the slot's: the slot's power (dBm) unless
+        /// Normalize is on.</summary>
+        protected double CodePowerShift {
+            get { return ((IBooleanParameter)DataDictionary["Normalize"]).Value ? 0 : -10 - 3 * Convert.ToInt32(((IEnumParameter)DataDictionary["Analysis TimeSlot"]).Value); }
+        }
+
         /// <summary>Restore Meas Defaults: the settings back to their presets, then the results computed anew (the presets hold none).</summary>
         public override void Preset() {
             base.Preset();
@@ -151,14 +157,13 @@ namespace Agilent.SA.Measurements.TdEvm {
                     width[c] = 1;
                     index[c] = c;
                 }
-                Set(d, "Display CDP Vector", cdp);
+                Set(d, "Display CDP Vector", cdp.Select(v => v + CodePowerShift).ToArray());
                 Set(d, "Display CD Active Flag Vector", flag);
                 Set(d, "Display CDP Bar Width Vector", width);
                 Set(d, "Channel List Code Index Vector", new double[] { active });
                 Set(d, "Channel List Code Level Vector", new double[] { Codes });
                 Set(d, "Channel List Cdp In Db Vector", new double[] { 0 });
                 Set(d, "Channel List Cdp In Dbm Vector", new double[] { refLevel });
-                Set(d, "Channel List Cde In Db Vector", new double[] { cdp.Where((v, c) => c != active).DefaultIfEmpty(-100).Max() });
                 Set(d, "PhaseShiftForChannel", new double[] { 0 });
                 Set(d, "Cdp Midamble Shift Vector", new double[] { 0 });
                 // The subframe: each slot at its own level (-10 dBm less 3 dB a place in the slot order), its chips those
@@ -208,6 +213,7 @@ namespace Agilent.SA.Measurements.TdEvm {
                 // The active channel's code domain error: the error power (the EVM's) spread evenly over the codes.
                 double actCde = 20 * Math.Log10(Math.Max(1e-10, rmsEvm / 100)) - 10 * Math.Log10(Codes);
                 pair(ScalarResultListEnum.PeakActCdeAvg, actCde);
+                Set(d, "Channel List Cde In Db Vector", new double[] { actCde });
                 pair(ScalarResultListEnum.IqOffsetAvg, scalar.Length > 10 ? scalar[10] : 0);
                 pair(ScalarResultListEnum.TimeOffsetAvg, slot * 675e-6);
                 list[(int)ScalarResultListEnum.NumActiveChannel] = 1;
