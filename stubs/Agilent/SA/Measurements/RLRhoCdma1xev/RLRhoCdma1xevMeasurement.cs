@@ -204,11 +204,12 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev {
                 bool[] on = { On("RLRhoCdma1xev_Meas_Pilot/RRI Chan"), On("RLRhoCdma1xev_Meas_RRI Chan"),
                     On("RLRhoCdma1xev_Meas_DRC Chan"), On("RLRhoCdma1xev_Meas_ACK Chan") || On("RLRhoCdma1xev_Meas_ACK/DSC Chan"),
                     On("RLRhoCdma1xev_Meas_Data Chan"), On("RLRhoCdma1xev_Meas_Aux-Pilot Chan"), On("RLRhoCdma1xev_Meas_ACK/DSC Chan") };
+                for (int ch = 0; ch < 5; ch++) on[ch] |= auto;
                 double floor = -40 + 20 * Math.Log10(1 + 10 * sigma), total = 0;
                 float[] cdp = new float[codes], width = new float[codes], active = new float[codes], rate = new float[codes];
                 for (int c = 0; c < codes; c++) { cdp[c] = (float)floor; width[c] = 1; rate[c] = 76.8e3f; }
                 for (int ch = 0; ch < Channels.Length; ch++)
-                    if (on[ch] |= auto && ch < 5) {
+                    if (on[ch]) {
                         int code = (int)Channels[ch][1];
                         double p = (double)Channels[ch][2];
                         total += Math.Pow(10, p / 10);
