@@ -255,7 +255,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
             Flatness(d, dev, sub, dc, chanRe, chanIm, symbols);
             Spectrum(d, random, used * df, bw, noiseDensity, frames);
             Waveform(d, random, isBase, frame, ratio, ts, fs, noiseDensity);
-            LimitTests(d, dev, Convert.ToInt32(((IDataObject)d[isBase ? "SetupUniformZoneModTypeBs" : "SetupUniformZoneModTypeMs"]).Value));
+            LimitTests(d, Convert.ToInt32(((IDataObject)d["Radio Device"]).Value), Convert.ToInt32(((IDataObject)d[isBase ? "SetupUniformZoneModTypeBs" : "SetupUniformZoneModTypeMs"]).Value));
         }
 
         // The preamble symbol: every third used subcarrier of the segment, boosted BPSK.
@@ -408,7 +408,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
             ((SAListParameterArray<float>)d["MeasReadFetch"])[20].Value = trace;
         }
 
-        // Each limit test against its limit for the radio device (BS first), when its limit is on; the overall pass.
+        // Each limit test against its limit for the radio device (the limit menus' element of the device's value), when its limit is on; the overall pass.
         private static void LimitTests(IDataDictionary d, int dev, int mod) {
             double cf = Math.Max(1, Num(d, "Center Frequency"));
             Test(d, "LimitTestFreqErr", "SetupFreqErrLimit", dev, Math.Abs(Num(d, "ResFreqErrorMax")) / cf * 1e6);
