@@ -541,5 +541,25 @@ namespace MeasPresentation.Tests {
             Assert.Equal(((double)Value(session, "AvgBurstPowerAvg")).ToString("F2") + " dBm", row["Agilent.SA.Graph.WlanBurstInfoGraph.Power"].Value);
             Assert.Equal(Value(session, "ActuralDataRate").ToString(), container.HTLSigInfoResult.WlanHTLsigGraph.LDataRate_Display.Text);
         }
+
+        // Issue 56: WiMAX OFDMA's Zone && Data Burst Info lists the base station's bursts, which the map draws: each
+        // burst's symbols lie within the detected downlink zone (the stand-in named the base station BS apart from
+        // Base, so the table listed the uplink zone's bursts past the zone's end).
+        [Fact]
+        public void WimaxOfdmaBurstTableListsTheBurstsOfTheMappedZone() {
+            Session session = new Session("WimaxOfdmaModAnalysisViewContainer");
+            var container = (Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement.WimaxOfdmaModAnalysisViewContainer)session.Container;
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Zone && Data Burst Info"));
+            container.Redraw();
+            int start = (int)Value(session, "SetupZoneOffset"), end = start + (int)Value(session, "SetupZoneInterval");
+            var rows = container.ZoneBurstMapView.DataBurstListControl.DataBurstGridDisplay.DataBurstGridView.Rows;
+            Assert.Equal(3, rows.Count);
+            foreach (System.Windows.Forms.DataGridViewRow row in rows) {
+                int offset = System.Convert.ToInt32(row.Cells["Agilent.SA.Graph.OfdmaGraph.DataBurstGridDisplay.SymbolOffset"].Value);
+                Assert.InRange(offset, start, end - 1);
+                Assert.InRange(offset + System.Convert.ToInt32(row.Cells["Agilent.SA.Graph.OfdmaGraph.DataBurstGridDisplay.SymbolInterval"].Value), start + 1, end);
+            }
+        }
     }
 }
