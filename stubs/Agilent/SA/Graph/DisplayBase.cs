@@ -270,7 +270,7 @@ namespace Agilent.SA.Graph {
                     continue;
                 PointF[] pts = new PointF[d.Length];
                 for (int i = 0; i < d.Length; i++)
-                    pts[i] = new PointF(TracePointX(_traces[t], i, d.Length, r), YToPixel(d[i], r));
+                    pts[i] = new PointF(TracePointX(_traces[t], i, d.Length, r), YToPixel(TraceY(d[i]), r));
                 if (CDraw.IsPoints(t)) {
                     using (Brush pb = new SolidBrush(_traces[t].CurrentColor))
                         foreach (PointF pt in pts)
@@ -338,6 +338,11 @@ namespace Agilent.SA.Graph {
                 k++;
             }
             return v.ToString("0.######", CultureInfo.InvariantCulture) + " " + pre[k] + XUnit;
+        }
+
+        /// <summary>A trace value in the graph's Y units (as given, unless a graph converts it).</summary>
+        protected virtual double TraceY(double v) {
+            return v;
         }
 
         private float YToPixel(double y, Rectangle r) {

@@ -10,6 +10,12 @@ namespace Agilent.SA.Graph {
                 Markers[i].Mode = MarkerMode.Off;
         }
 
+        // The error as its scale is set: times YScaleFactor (a ratio shown in %), or in dB on the log scale.
+        protected override double TraceY(double v) {
+            v *= CScale.YScaleFactor;
+            return Equals(CScale.YCoordinate, DrawEngine.YCoordType.DBm) ? 20 * System.Math.Log10(System.Math.Max(1e-12, System.Math.Abs(v))) : v;
+        }
+
         // No capture settings under an error graph.
         protected override string Annotation() {
             return string.Empty;

@@ -34,7 +34,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         LinY = 904,
         Log = 905,
         YGenericCoord = 906,
-        Logarithmic,
         Fraction,
         LinearCoord,
         LinearY,
@@ -50,7 +49,6 @@ namespace Agilent.SA.Graph.DrawEngine {
         Agilent_SA_Graph_DrawEngine_YCoordType_DB,
         ConstellationOneSide,
         yctLinear = 5000,
-        DB,
         Polar,
         dBmPerMHz,
         normal,
@@ -94,5 +92,8 @@ namespace Agilent.SA.Graph.DrawEngine {
         LogY,
         Numeric,
         Grid100,
+        // The log (dB) scale of an error graph under the names its control and its marker handler give it.
+        DB = DBm,
+        Logarithmic = DBm,
     }
 }
