@@ -73,7 +73,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
             return Math.Max(0, Math.Min(count - 1, (int)Math.Round(MarkerXDataArray[index].Value)));
         }
 
-        private static double Db(double v) { return 20 * Math.Log10(Math.Max(1e-12, Math.Abs(v) / 100.0)); }
+        private static double Db(double v) { return 20 * Math.Log10(Math.Max(1e-12, Math.Abs(v))); }
 
         /// <summary>The point the readout shows: a delta marker's from its reference's.</summary>
         public double GetMarkerScpiX(int index) { int r = ReferenceOf(index); return Point(index) - (r < 0 ? 0 : Point(r)); }
@@ -108,10 +108,10 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
                 if (t == MarkerTrace.Constellation) return new[] { i, q };
                 float[] err = _traceOf(MarkerTrace.ErrorVsCarr) ?? new float[0];
                 double e = err.Length > p ? err[p] : 0;
-                return new[] { i, q, e, Db(e), 10 * Math.Log10(Math.Max(1e-12, i * i + q * q)) };
+                return new[] { i, q, 100 * e, Db(e), 10 * Math.Log10(Math.Max(1e-12, i * i + q * q)) };
             }
             if (t == MarkerTrace.ErrorVsCarr || t == MarkerTrace.ErrorVsCarrAve || t == MarkerTrace.ErrorVsSymb || t == MarkerTrace.ErrorVsSymbAve)
-                return new[] { (double)trace[p], Db(trace[p]) };
+                return new[] { 100 * trace[p], Db(trace[p]) };
             return new[] { (double)trace[p] };
         }
 

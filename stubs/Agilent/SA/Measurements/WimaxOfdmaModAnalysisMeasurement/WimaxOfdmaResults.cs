@@ -183,7 +183,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
                         if (f == frames - 1) {
                             int p = s * sub + j;
                             iq[2 * p] = (float)yr; iq[2 * p + 1] = (float)yi;
-                            err[p] = (float)(100 * Math.Sqrt(e2));
+                            err[p] = (float)Math.Sqrt(e2);
                             pow[p] = (float)(InputPower - 10 * Math.Log10(used) + 10 * Math.Log10(Math.Max(1e-20, yr * yr + yi * yi)));
                             burst[p] = j == dc ? -1 : pilot ? PilotStatus : 1;
                             if (j != dc && x2 > 0) { chanRe[j] += (yr * xr + yi * xi) / x2; chanIm[j] += (yi * xr - yr * xi) / x2; }
