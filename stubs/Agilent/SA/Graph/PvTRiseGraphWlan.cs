@@ -1,4 +1,4 @@
-// Stand-in for the host's WLAN power vs time rising edge graph: the rise graph of power vs time with its ramp-up lines and marker moves.
+// Stand-in for the host's WLAN power vs time rising edge graph: the rise graph of power vs time with its ramp-up lines (drawn while visible) and marker moves.
 using System;
 using Agilent.SA.Graph.DrawEngine;
 
@@ -9,6 +9,12 @@ namespace Agilent.SA.Graph {
 
         public readonly VertDisplayLine RampUpStartLine = new VertDisplayLine();
         public readonly VertDisplayLine RampUpStopLine = new VertDisplayLine();
+
+        /// <summary>Draws each visible ramp line at its time, where that lies on the axis.</summary>
+        protected override void OnDrawAfterData(DrawTraceEventArgs e) {
+            foreach (VertDisplayLine line in new[] { RampUpStartLine, RampUpStopLine })
+                if (line.Visible && line.Value >= XStart && line.Value <= XStop) line.Draw(Coordinate, e.Graphics);
+        }
 
         /// <summary>Tells the listeners that the selected marker was moved on the graph.</summary>
         public void RaiseSelectMarkerXChanged() { SelectMarkerXChanged?.Invoke(this, EventArgs.Empty); }
