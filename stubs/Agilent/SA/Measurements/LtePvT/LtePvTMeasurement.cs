@@ -1,7 +1,7 @@
 // Stand-in for the host's LTE transmit power vs time measurement: the burst model of the TD-SCDMA
 // power vs time stand-in (envelope, hold and mask traces, burst powers and times computed from its
 // own settings) under the names the LTE power vs time presentation reads, with its rise and fall
-// windows, the off power results, the slot and subframe tables and the marker handler its marker
+// windows (auto scaled about the ramps), the off power results, the slot and subframe tables and the marker handler its marker
 // keys use.
 using System;
 using Agilent.SA.InstInterfaces;
@@ -18,6 +18,8 @@ namespace Agilent.SA.Measurements.LtePvT {
 
         protected LtePvTMeasurement(string measurementName, LteDuplexDivisionMode duplex) : base(measurementName) {
             IDataDictionary d = DataDictionary;
+            // The LTE views draw the envelope from 100 us before the frame's start.
+            Time(d, "Start Frequency", -100e-6, -10e-3, 10e-3);
             Enum(d, "DemodLTEDuplexMode", duplex);
             Enum(d, "PredefPRACHFormat", PRACHPreambleFormat.Off);
             Enum(d, "NbIotSubCarrierSpacing", NBIoTSubCarrierSpacingMode.SubCarrierSpacing15);
@@ -62,7 +64,7 @@ namespace Agilent.SA.Measurements.LtePvT {
             _markerHandler = new DeltaMarkerDataHandler(d, TraceValueAt);
             RememberPresets();
             Measure();
-            foreach (string name in new[] { "PvT_UpStartLevel", "PvT_UpEndLevel", "PvT_DownStartLevel", "PvT_DownEndLevel" })
+            foreach (string name in new[] { "PvT_UpStartLevel", "PvT_UpEndLevel", "PvT_DownStartLevel", "PvT_DownEndLevel", "PVT_XAutoScale_Rise", "PVT_XAutoScale_Fall" })
                 ((IDataObject)d[name]).AfterValueChanged += (s, e) => Measure();
             ((IDataObject)d["LTEPowerMeasureInterval"]).AfterValueChanged += (s, e) => Measure();
         }
@@ -111,8 +113,10 @@ namespace Agilent.SA.Measurements.LtePvT {
                 double[] power = new double[sum.Length], width = new double[sum.Length];
                 int[] count = new int[sum.Length];
                 double step = ((ITimeParameter)d["PVT_SampleInterval"]).Value;
+                double start = ((ITimeParameter)d["Start Frequency"]).Value;
                 for (int i = 0; i < env.Length; i++) {
-                    int k = (int)Math.Floor(i * step / 1e-3 + 1e-9);
+                    int k = (int)Math.Floor((start + i * step) / 1e-3 + 1e-9);
+                    if (k < 0) continue;
                     if (k >= sum.Length) break;
                     sum[k] += Math.Pow(10, env[i] / 10);
                     count[k]++;
@@ -121,6 +125,14 @@ namespace Agilent.SA.Measurements.LtePvT {
                 for (int k = 0; k < sum.Length; k++) power[k] = count[k] > 0 ? 10 * Math.Log10(sum[k] / count[k]) : off;
                 ((SAListParameter<double>)d["PVT_SubframeAvgPwrTrace"]).Value = new SAListValue<double>(power);
                 ((SAListParameter<double>)d["PVT_SubframeWidthTrace"]).Value = new SAListValue<double>(width);
+                // Auto scale centres the rise graph on the ramp up and the fall graph on the ramp down.
+                foreach (string edge in new[] { "Rise", "Fall" }) {
+                    if (!((IBooleanParameter)d["PVT_XAutoScale_" + edge]).Value) continue;
+                    string ramp = edge == "Rise" ? "PVT_RampUp" : "PVT_RampDown";
+                    double middle = (((ITimeParameter)d[ramp + "Start"]).Value + ((ITimeParameter)d[ramp + "Stop"]).Value) / 2;
+                    int divisions = 5 * (int)(XRefPosition)((IEnumParameter)d["PVT_XRefPosition_" + edge]).Value - 5;
+                    ((ITimeParameter)d["PVT_XRefLevel_" + edge]).Value = middle + divisions * ((ITimeParameter)d["PVT_XScalePerDiv_" + edge]).Value;
+                }
                 if (_markerHandler == null) return;
                 // A peak search covers the whole envelope.
                 _markerHandler.XStart = ((ITimeParameter)d["Start Frequency"]).Value;
