@@ -237,7 +237,8 @@ namespace Agilent.SA.Measurements.PvT {
             // A GSM burst measurement runs free: the swept SA's "Free" trigger reads FreeRun here.
             ((IDataObject)d["TriggerSource"]).Value = TriggerSource.FreeRun;
 
-            // The GSM mask: region A..L start and stop times (s) of a normal burst, useful part in C..E.
+            // The GSM mask: region A..L start and stop times (s) of a normal burst, useful part in D..F; the lower limit
+            // (30 dB under the burst) holds there only, elsewhere it lies 10 dB under the floor, as outside the regions.
             double[] edges = { -28e-6, -18e-6, -10e-6, 0, 10e-6, 532.8e-6, 542.8e-6, 552.8e-6, 562.8e-6, 572.8e-6, 582.8e-6, 592.8e-6, 602.8e-6 };
             foreach (string suffix in new[] { "_BS", "_MS" }) {
                 ITimeParameterArray start = (ITimeParameterArray)d["PvT_StartTimeArray" + suffix];
@@ -245,6 +246,9 @@ namespace Agilent.SA.Measurements.PvT {
                 for (int i = 0; i < Regions; i++) {
                     start[i].Value = edges[i];
                     stop[i].Value = edges[i + 1];
+                    if (i >= 3 && i <= 5) continue;
+                    foreach (string lower in new[] { "PvT_LowerRelStartArray", "PvT_LowerRelStopArray" })
+                        ((IDoubleParameterArray)d[lower + suffix])[i].Value = PvTResultsGen.Floor - 10 - PvTResultsGen.BurstLevel;
                 }
             }
         }
