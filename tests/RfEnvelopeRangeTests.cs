@@ -141,5 +141,56 @@ namespace MeasPresentation.Tests {
             Assert.Equal(graph.Markers[0].Y - graph.Markers[1].Y, level, 1);
             Assert.True(level < -50);
         }
+
+        // WLAN power vs time > Rise & Fall: the fall graph draws its ramp lines at the ramp down start and stop times,
+        // and Ramp Line Off takes them away from the next result.
+        [Fact]
+        public void WlanFallGraphDrawsRampLinesUntilRampLineOff() {
+            Session session = _session = new Session("Agilent.SA.Measurements.WlanPvT.PvTViewContainer", true);
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Rise && Fall"));
+            session.Container.Redraw();
+            Agilent.SA.Graph.PvTFallGraphWlan graph = All<Agilent.SA.Graph.PvTFallGraphWlan>(session.Container).Single();
+            graph.Dock = DockStyle.None;
+            graph.Size = new System.Drawing.Size(600, 300);
+            double[] ramp = { ((ITimeParameter)session.Measurement.DataDictionary["PVT_RampDownStart"]).Value, ((ITimeParameter)session.Measurement.DataDictionary["PVT_RampDownStop"]).Value };
+            System.Func<int> white = () => {
+                using (var bitmap = new System.Drawing.Bitmap(graph.Width, graph.Height)) {
+                    graph.DrawToBitmap(bitmap, new System.Drawing.Rectangle(0, 0, bitmap.Width, bitmap.Height));
+                    var grid = graph.Graticule.DrawArea;
+                    return ramp.Sum(t => Enumerable.Range(grid.Top, grid.Height).Count(y => bitmap.GetPixel(graph.Coordinate.XTransform(t), y).ToArgb() == System.Drawing.Color.White.ToArgb()));
+                }
+            };
+            Assert.True(white() > graph.Graticule.DrawArea.Height);
+
+            Assert.True(session.PressSoftKey("Ramp  Line"));
+            ((Agilent.SA.Measurements.WlanPvT.WlanPvTMeasurement)session.Measurement).Measure();
+            session.Container.Redraw();
+            Assert.Equal(0, white());
+        }
+
+        // Power vs time > Rise & Fall: LTE-A's rise graph spans its burst's ramp up and the fall graph its ramp down; GSM's own
+        // burst stays inside its mask (the lower limit holds only over the burst's useful part).
+        [Fact]
+        public void PvTRiseAndFallGraphsHoldTheBurstEdgesWithinTheMask() {
+            Session session = _session = new Session("LteAdvPvTViewContainer", true);
+            IDataDictionary d = session.Measurement.DataDictionary;
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Rise && Fall"));
+            Application.DoEvents();
+            var rise = All<Agilent.SA.Graph.PvTRiseGraphTDLTE>(session.Container).Single();
+            var fall = All<Agilent.SA.Graph.PvTFallGraphTDLTE>(session.Container).Single();
+            Assert.InRange(((ITimeParameter)d["PVT_RampUpStart"]).Value, rise.XStart, rise.XStop);
+            Assert.InRange(((ITimeParameter)d["PVT_RampUpStop"]).Value, rise.XStart, rise.XStop);
+            Assert.InRange(((ITimeParameter)d["PVT_RampDownStart"]).Value, fall.XStart, fall.XStop);
+            Assert.InRange(((ITimeParameter)d["PVT_RampDownStop"]).Value, fall.XStart, fall.XStop);
+            session.Container.Dispose();
+
+            session = _session = new Session("Agilent.SA.Measurements.PvT.PvTViewContainer", true);
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Rise & Fall"));
+            Application.DoEvents();
+            Assert.False(((IBooleanParameter)session.Measurement.DataDictionary["Calculate Climits Fail"]).Value);
+        }
     }
 }
