@@ -1,4 +1,4 @@
-// Stand-in for the host's IqErrorVsSymbolGraph: a trace graph of an error (EVM, magnitude, phase, MER, ...) against symbol, with the draw engine's designer settings kept.
+// Stand-in for the host's IqErrorVsSymbolGraph: a trace graph of an error (EVM, magnitude, phase, MER, ...) against symbol, with the draw engine's designer settings kept; its symbol dots drawn where the screen asks for lines and symbols.
 namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public class IqErrorVsSymbolGraph : IQWaveformOrgGraph {
@@ -13,6 +13,23 @@ namespace Agilent.SA.Graph {
         // No capture settings under an error graph.
         protected override string Annotation() {
             return string.Empty;
+        }
+
+        /// <summary>Lines and symbols: each shown trace's symbol points (every PointsPerSymbol-th point) dotted in the symbol colour.</summary>
+        protected override void OnDrawAfterData(DrawEngine.DrawTraceEventArgs e) {
+            base.OnDrawAfterData(e);
+            if (!Equals(CDraw.SymType, DrawEngine.SymbolDrawType.LineAndSymbols)) return;
+            System.Drawing.Rectangle r = Graticule.DrawArea;
+            CoordMap map = Coordinate;
+            e.Graphics.SetClip(r);
+            using (System.Drawing.Brush b = new System.Drawing.SolidBrush(CDraw.SymColor))
+                for (int t = 0; t < Traces.Count; t++) {
+                    double[] d = Traces[t].Data;
+                    if (d == null || d.Length < 2 || !IsTraceShown(t)) continue;
+                    for (int i = 0; i < d.Length; i += System.Math.Max(1, (int)CData.PointsPerSymbol))
+                        e.Graphics.FillRectangle(b, r.Left + (float)r.Width * i / (d.Length - 1) - 1.5f, map.YTransformFloat(d[i]) - 1.5f, 3, 3);
+                }
+            e.Graphics.ResetClip();
         }
 
         public DrawOrder CDraw { get; } = new DrawOrder();
