@@ -1,4 +1,4 @@
-// Stand-in for the host's EDGE EVM demodulated bits view: the metrics (averages and maxima), and the bits, one text box a line with its symbol location.
+// Stand-in for the host's EDGE EVM demodulated bits view: the metrics (averages and maxima), and the bits, one text box a line with its first symbol's number left of it.
 using System.Windows.Forms;
 
 namespace Agilent.SA.Graph {
@@ -29,12 +29,12 @@ namespace Agilent.SA.Graph {
             ValueT0OffsetSymb = Item("T0 Offset (symb)", "");
             ValueAmPmOffsetSec = Item("AM/PM Offset", "");
             ValueAmPmOffsetSymb = Item("AM/PM Offset (symb)", "");
-            ValueSymLoc1 = Item("Line 1", "");
-            ValueSymLoc2 = Item("Line 2", "");
-            ValueSymLoc3 = Item("Line 3", "");
-            ValueSymLoc4 = Item("Line 4", "");
-            ValueSymLoc5 = Item("Line 5", "");
-            ValueSymLoc6 = Item("Line 6", "");
+            ValueSymLoc1 = new TextDisplay("", "") { FormatType = "F0" };
+            ValueSymLoc2 = new TextDisplay("", "") { FormatType = "F0" };
+            ValueSymLoc3 = new TextDisplay("", "") { FormatType = "F0" };
+            ValueSymLoc4 = new TextDisplay("", "") { FormatType = "F0" };
+            ValueSymLoc5 = new TextDisplay("", "") { FormatType = "F0" };
+            ValueSymLoc6 = new TextDisplay("", "") { FormatType = "F0" };
             FailIndEvmRms = Fail();
             FailIndEvmPeak = Fail();
             FailIndEvm95Tile = Fail();
@@ -42,11 +42,23 @@ namespace Agilent.SA.Graph {
             FailIndIqOffset = Fail();
             FailIndPhaseErrRms = Fail();
             FailIndPhaseErrPeak = Fail();
+            // Each bits line stands right of its first symbol's number.
+            Padding = new Padding(48, 0, 0, 0);
             DemodBitsRichTextBox = new FlickerFreeRichTextBox[DemodBitsLines];
             for (int i = 0; i < DemodBitsLines; i++) {
                 DemodBitsRichTextBox[i] = new FlickerFreeRichTextBox { ReadOnly = true, BorderStyle = BorderStyle.None, Multiline = false, Dock = DockStyle.Bottom, Height = 18 };
                 Controls.Add(DemodBitsRichTextBox[i]);
             }
+        }
+
+        /// <summary>The metrics, then each shown bits line's first symbol number left of the line.</summary>
+        protected override void OnPaint(PaintEventArgs e) {
+            base.OnPaint(e);
+            TextDisplay[] first = { ValueSymLoc1, ValueSymLoc2, ValueSymLoc3, ValueSymLoc4, ValueSymLoc5, ValueSymLoc6 };
+            using (System.Drawing.Brush b = new System.Drawing.SolidBrush(MetricsTextColor))
+                for (int i = 0; i < DemodBitsLines; i++)
+                    if (first[i].Visible && DemodBitsRichTextBox[i].Visible)
+                        e.Graphics.DrawString(first[i].FormatValue(), Font, b, 4, DemodBitsRichTextBox[i].Top);
         }
 
         public TextDisplay ValueEvmRmsAvg { get; private set; }
