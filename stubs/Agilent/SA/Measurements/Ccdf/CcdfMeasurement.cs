@@ -104,6 +104,8 @@ namespace Agilent.SA.Measurements.Ccdf {
             Follow((s, e) => Compute(), NameStrings.TargetCounts, "ReferenceLevel");
             if (mode == MeasMode.TdLte || mode == MeasMode.TdScdma)
                 Follow((s, e) => Compute(), NameStrings.SlotViewDspMargin, NameStrings.SlotViewSampleTime);
+            if (mode == MeasMode.TdScdma)
+                Follow((s, e) => Compute(), "Analysis TimeSlot", NameStrings.SlotNum);
             Compute();
         }
 
@@ -241,11 +243,14 @@ namespace Agilent.SA.Measurements.Ccdf {
                 }
         }
 
-        /// <summary>The RF envelope in dBm across the frame (TD-SCDMA: two subframes) and its margins, one sample a sample time: the noise-like
+        /// <summary>The RF envelope in dBm across the frame (TD-SCDMA: the subframes the measured slots span) and its margins, one sample a sample time: the noise-like
         /// signal's power, exponentially distributed about its average (the Gaussian CCDF), clipped at the headroom.</summary>
         private float[] Envelope(double headroom) {
-            // A TD-SCDMA capture holds two 5 ms subframes, a TDD LTE one a 20 ms frame.
-            double frame = MeasurementMode == MeasMode.TdScdma ? 10e-3 : 20e-3;
+            // A TD-SCDMA capture holds two 5 ms subframes where the measured slots run past the subframe's nine (one
+            // subframe and 0.5 ms, which the slot view leaves out, where not), a TDD LTE one a 20 ms frame.
+            double frame = 20e-3;
+            if (MeasurementMode == MeasMode.TdScdma)
+                frame = Convert.ToInt32(((IDataObject)DataDictionary["Analysis TimeSlot"]).Value) + ((IIntParameter)DataDictionary[NameStrings.SlotNum]).Value > 9 ? 10e-3 : 5.5e-3;
             double span = frame + 2 * ((ITimeParameter)DataDictionary[NameStrings.SlotViewDspMargin]).Value;
             int n = Math.Max(1, (int)Math.Round(span / ((ITimeParameter)DataDictionary[NameStrings.SlotViewSampleTime]).Value));
             Random random = new Random(1);
