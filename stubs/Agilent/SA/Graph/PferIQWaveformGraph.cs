@@ -25,6 +25,11 @@ namespace Agilent.SA.Graph {
             YUnit = "dBm";
         }
 
+        // The PFER screen gives the graph no capture settings (IF BW, samples) to note under it.
+        protected override string Annotation() {
+            return string.Empty;
+        }
+
         protected override bool IsTraceShown(int index) {
             return index != 0 && base.IsTraceShown(index);
         }
