@@ -60,13 +60,13 @@ namespace Agilent.SA.Measurements.PvT1xev {
             _threshold = Trace("PVT_ThresholdTrace");
             ResultsGen = new PvTResults();
             MarkerDataHandler = new MarkerDataHandler(DataDictionary, _envelope);
-            // Each marker's level (the readout's) follows its time and state on its trace.
-            foreach (string name in new[] { "MarkerXValue", "MarkerState" })
+            // Each marker's level (the readout's, a delta's from its reference) follows its time, state and type on its trace.
+            foreach (string name in new[] { "MarkerXValue", "MarkerState", "MarkerTypeEnum" })
                 if (DataDictionary.SafeGet<IParameterArray>(name) != null)
                     DataDictionary.SafeGet<IParameterArray>(name).AfterValueChanged += (s, e) => {
                     IAmplitudeParameterArray y = DataDictionary.SafeGet<IAmplitudeParameterArray>("MarkerYValue");
                     for (int i = 0; y != null && i < y.Size; i++)
-                        y[i].Value = MarkerDataHandler.GetMarkerAbsYPosition(i);
+                        y[i].Value = MarkerDataHandler.GetMarkerLevel(i);
                 };
             // The burst search threshold line may show while the sync searches for the burst (idle slot or burst search).
             IEnumParameter sync = (IEnumParameter)DataDictionary["PvT_BurstSync"];
