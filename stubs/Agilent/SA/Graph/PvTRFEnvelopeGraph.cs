@@ -7,14 +7,15 @@ namespace Agilent.SA.Graph {
             PointsAtX = true;
         }
 
-        // The selected marker's readout as the screen writes it (its time, then its level with the unit the screen gives),
+        // The selected marker's readout as the screen writes it (ΔMkr for a delta marker, its time, then its level with the unit the screen gives),
         // at the top right of the grid while that marker is on.
         protected override void OnDrawAfterData(Agilent.SA.Graph.DrawEngine.DrawTraceEventArgs e) {
             base.OnDrawAfterData(e);
             int k = (int)SelectedMarker - 1;
             if (!AnnotationOn || k < 0 || k >= Markers.Count || Markers[k].Mode == MarkerMode.Off || double.IsNaN(MarkerReadOut.FirstLineText.Value)) return;
             TextDisplay y = MarkerReadOut.SecondLineText;
-            string readout = "Mkr" + (k + 1) + " " + Keysight.SA.Data.UnitFormat.Format(MarkerReadOut.FirstLineText.Value, "s") + "  "
+            bool delta = Markers[k].Mode == MarkerMode.Delta || Markers[k].Mode == MarkerMode.DeltaMarker;
+            string readout = (delta ? "\u0394Mkr" : "Mkr") + (k + 1) + " " + Keysight.SA.Data.UnitFormat.Format(MarkerReadOut.FirstLineText.Value, "s") + "  "
                 + (!string.IsNullOrEmpty(y.FormatedString) ? y.FormatedString : y.Text);
             System.Drawing.Rectangle r = Graticule.DrawArea;
             using (System.Drawing.Brush brush = new System.Drawing.SolidBrush(System.Drawing.Color.White))
