@@ -122,5 +122,29 @@ namespace MeasPresentation.Tests {
             Assert.Equal(graph.Markers[0].Y - graph.Markers[1].Y, level, 6);
             Assert.True(level < -50);
         }
+
+        // 1xEV-DO power vs time: after a peak search, Delta leaves marker 2 (the reference) drawn where marker 1 stood; the
+        // time entered then is marker 1's distance from it, and its level the difference from the reference's.
+        [Fact]
+        public void EvdoPvTDeltaMarkerReadsFromItsReference() {
+            Session session = new Session("Agilent.SA.Measurements.PvT1xev.PvTViewContainer", true);
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            double peak = ((IDoubleParameterArray)Data(session)["MarkerXValue"])[0].Value;
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Delta"));
+            session.PressHardKey("Marker");
+            Assert.True(session.Enter("100 us"));
+            session.Container.Redraw();
+
+            var container = (Agilent.SA.Measurements.PvT1xev.PvTViewContainer)session.Container;
+            PvTRFEnvelopeGraph graph = container.RfEnvelopeView.Windows.OfType<Agilent.SA.Application.Controls.ResultControl>().Select(w => w.DefaultGraph).OfType<PvTRFEnvelopeGraph>().Single();
+            Assert.NotEqual(Agilent.SA.Graph.MarkerMode.Off, graph.Markers[1].Mode);
+            Assert.Equal(peak, graph.Markers[1].X, 9);
+            Assert.Equal(peak + 100e-6, graph.Markers[0].X, 9);
+            Assert.Equal(100e-6, graph.MarkerReadOut.FirstLineText.Value, 9);
+            Assert.Equal(graph.Markers[0].Y - graph.Markers[1].Y, ((IDoubleParameterArray)Data(session)["MarkerYValue"])[0].Value, 6);
+        }
     }
 }
