@@ -11,10 +11,11 @@ namespace Agilent.SA.Measurements {
         Reference,
         Fixed,
         Absolute,
-        Relative,
-        Span,
-        // The upper-case spellings of a normal and a delta marker name the same types (the numbers of the others kept).
+        Span = Absolute + 2,
+        // The upper-case spellings of a normal and a delta marker name the same types, as a relative marker is a delta
+        // one (the numbers of the others kept).
         NORMAL = Normal,
+        Relative = Delta,
         REF = Span + 2,
         FIX,
         DELTA = Delta,
