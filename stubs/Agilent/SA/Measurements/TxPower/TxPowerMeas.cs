@@ -77,7 +77,7 @@ namespace Agilent.SA.Measurements.TxPower {
             GpsaParameters.Time(d, "TXP_BurstStartTime", 0, 0, 1);
             GpsaParameters.Time(d, "TXP_BurstStopTime", 0, 0, 1);
             d["MarkerState"] = new BooleanParameterArray("MarkerState", MarkerCount, false);
-            d["MarkerXValue"] = new DoubleParameterArray("MarkerXValue", MarkerCount, 0, 0, 1);
+            d["MarkerXValue"] = new DoubleParameterArray("MarkerXValue", MarkerCount, 0, -1, 1);
             d["MarkerXPosition"] = new DoubleParameterArray("MarkerXPosition", MarkerCount, 0, 0, Points);
             d["MarkerYValue"] = new AmplitudeParameterArray("MarkerYValue", MarkerCount, 0, -1000, 1000);
             d["MarkerTypeEnum"] = new EnumParameterArray("MarkerTypeEnum", MarkerCount, typeof(MarkerDepInfos.MarkerType), MarkerDepInfos.MarkerType.Normal);
