@@ -58,8 +58,8 @@ namespace MeasPresentation.Tests {
             Assert.Contains("Midamble Stop: 319.385 us", lines);
             Assert.Contains("Mean Transmit Power: 0.00 dBm", lines);
             Assert.Contains("Mask Ref Power: 0.00 dBm", lines);
-            // The trace holds the whole mask from region A (-28 us), whose -30 dB lower limit the floor before the rise is under.
-            Assert.Contains("First Error Point: -27.6 us", lines);
+            // The -30 dB lower limit holds over the useful part only, so the burst has no error point.
+            Assert.Contains("First Error Point: ---", lines);
         }
 
         [Fact]

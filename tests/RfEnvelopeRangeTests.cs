@@ -169,10 +169,9 @@ namespace MeasPresentation.Tests {
             Assert.Equal(0, white());
         }
 
-        // Power vs time > Rise & Fall: LTE-A's rise graph spans its burst's ramp up and the fall graph its ramp down; GSM's own
-        // burst stays inside its mask (the lower limit holds only over the burst's useful part).
+        // LTE-A power vs time > Rise & Fall: the rise graph spans the burst's ramp up and the fall graph its ramp down.
         [Fact]
-        public void PvTRiseAndFallGraphsHoldTheBurstEdgesWithinTheMask() {
+        public void LteAdvRiseAndFallGraphsHoldTheBurstsEdges() {
             Session session = _session = new Session("LteAdvPvTViewContainer", true);
             IDataDictionary d = session.Measurement.DataDictionary;
             session.PressHardKey("ViewDisplay");
@@ -184,13 +183,6 @@ namespace MeasPresentation.Tests {
             Assert.InRange(((ITimeParameter)d["PVT_RampUpStop"]).Value, rise.XStart, rise.XStop);
             Assert.InRange(((ITimeParameter)d["PVT_RampDownStart"]).Value, fall.XStart, fall.XStop);
             Assert.InRange(((ITimeParameter)d["PVT_RampDownStop"]).Value, fall.XStart, fall.XStop);
-            session.Container.Dispose();
-
-            session = _session = new Session("Agilent.SA.Measurements.PvT.PvTViewContainer", true);
-            session.PressHardKey("ViewDisplay");
-            Assert.True(session.PressSoftKey("Rise & Fall"));
-            Application.DoEvents();
-            Assert.False(((IBooleanParameter)session.Measurement.DataDictionary["Calculate Climits Fail"]).Value);
         }
     }
 }
