@@ -360,6 +360,7 @@ namespace Agilent.SA.Measurements.LtePvT
             this.OnIFBwValueChanged(this, null);
             this.OnIFFilterType_ValueChanged(this, null);
             this.OnNumOfSamples_ValueChanged(this, null);
+            this.OnSampleInterval_ValueChanged(this, null);
             this.OnXRefLevelValueChanged(this, null);
             this.OnYScaleValueChanged(this, null);
             // The seven trace slots are: 0 envelope, 1 max hold, 2 min hold, 3 upper limit, 4
