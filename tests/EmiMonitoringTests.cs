@@ -712,5 +712,18 @@ namespace MeasPresentation.Tests {
             Assert.Equal(peak + 1e3, markers.GetMarkerAbsXPosition(0), 6);
             Assert.Equal(markers.GetMarkerAbsYPosition(0) - markers.GetMarkerAbsYPosition(1), ((IDoubleParameterArray)meas.DataDictionary["MarkerYValue"])[0].Value, 6);
         }
+
+        // The multi-carrier monitor's sweep holds the carrier table's carriers: Peak Search puts marker 1 within them.
+        [Fact]
+        public void MultiCarrierMonitorPeakSearchFindsTheCarriers() {
+            var session = new Session("McMonitorSpecViewContainer");
+            var meas = (McMonitorSpectrum)session.Measurement;
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+
+            double x = meas.MarkerDataHandler.GetMarkerAbsXPosition(0), step = meas.ResultTraceHolders[0].Span / 1000;
+            Assert.InRange(x, meas.CarrierFreq(0) - meas.CarrierBW(0) / 2 - step, meas.CarrierFreq(1) + meas.CarrierBW(1) / 2 + step);
+        }
     }
 }

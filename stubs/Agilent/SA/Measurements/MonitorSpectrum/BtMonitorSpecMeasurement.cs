@@ -36,8 +36,11 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
             get { return IsWide ? 2e6 : 1e6; }
         }
 
+        /// <summary>The carrier is one channel wide.</summary>
+        protected override double ChannelBandwidth { get { return Spacing; } }
+
         private bool IsWide {
-            get { return RadioStd.WPAN_3_0.Equals(((IEnumParameter)DataDictionary["RadioMode"]).Value); }
+            get { IEnumParameter radio = DataDictionary["RadioMode"] as IEnumParameter; return radio != null && RadioStd.WPAN_3_0.Equals(radio.Value); }
         }
 
         /// <summary>The channel of a low/mid/high pick: 0, 39, 78 (0, 20, 39 for the wide standard).</summary>

@@ -34,7 +34,15 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
             d["CarrierBWArray"] = _bandwidths;
             d["CarrierSubblockArray"] = _subblocks;
             d["CommonParametersAdapterRef"] = this;
+            // The carriers are the input: a change of them sweeps again.
+            NumOfCarriers.AfterValueChanged += (s, e) => Compute();
+            CarrierRefFreq.AfterValueChanged += (s, e) => Compute();
+            for (int i = 0; i < MaxCarriers; i++) {
+                _offsets[i].AfterValueChanged += (s, e) => Compute();
+                _bandwidths[i].AfterValueChanged += (s, e) => Compute();
+            }
             GpsaParameters.RememberPresets(d);
+            Compute();
         }
 
         /// <summary>The TDD multi-carrier monitor: the analysis slot and each component carrier's
@@ -45,6 +53,15 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
             Enum(d, "AnalysisSlot", TddLteAnalysisSlotSelection.TS0);
             d["ModeUlDlAlloc"] = new EnumParameterArray("ModeUlDlAlloc", 5, typeof(LteUlDlAllocationType), LteUlDlAllocationType.Type0Config);
             RememberPresets(d);
+        }
+
+        /// <summary>The input: each carrier that is on, at its frequency across its bandwidth.</summary>
+        protected override double Carrier(double f) {
+            double sum = 0;
+            if (_bandwidths == null) return -200;
+            for (int i = 0; i < NumOfCarriers.Value; i++)
+                if (CarrierState(i)) sum += Math.Pow(10, CarrierLevel(f, CarrierFreq(i), CarrierBW(i)) / 10);
+            return sum > 0 ? 10 * Math.Log10(sum) : -200;
         }
 
         /// <summary>The span takes the carriers' RF bandwidth, around its centre.</summary>

@@ -1,5 +1,5 @@
 // Stand-in for the host's monitor spectrum measurement: a swept measurement of three result traces
-// across the set span. Each change of a setting sweeps again: the traces go to ResultTraceArray and
+// across the set span, its input a carrier at the channel (centre) frequency (Carrier). Each change of a setting sweeps again: the traces go to ResultTraceArray and
 // the trace holders, the zero span (gate view) trace is the level at the centre frequency over the
 // gate view sweep time, and ResultsUpdated tells the view to draw them.
 using System;
@@ -70,6 +70,7 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
                 ResultTraceHolders[i] = new TraceHolder();
             ZeroSpanTraceHolder = new ZeroSpanTraceHolder();
             MarkerDataHandler = new MonitorSpectrumMarkerDataHandler(this);
+            Engine.Signal = Carrier;
             // A marker turned Delta turns its reference marker (Relative To) on where it stands, on its trace, and holds its
             // offset from it (none at first); a marker's level follows its position, type and trace.
             for (int i = 0; i < markers; i++) {
@@ -117,6 +118,26 @@ namespace Agilent.SA.Measurements.MonitorSpectrum {
             Enum(d, "WimaxOfdmaRadioStd", ofdmaStandard);
             Enum(d, "WimaxOfdmaPredefY05", WimaxOfdmaPredefBW05.PredefBW05_10);
             Enum(d, "WimaxOfdmaPredefWiBro", WimaxOfdmaPredefWibro.Predef_20MHz);
+        }
+
+        /// <summary>The input's level (dBm in the RBW) at f: a carrier of ChannelBandwidth at the channel (centre) frequency.</summary>
+        protected virtual double Carrier(double f) {
+            return CarrierLevel(f, ((IFrequencyParameter)DataDictionary["Center Frequency"]).Value, ChannelBandwidth);
+        }
+
+        /// <summary>The bandwidth of the carrier the monitor sees.</summary>
+        protected virtual double ChannelBandwidth { get { return 5e6; } }
+
+        /// <summary>The level (dBm in the RBW) of a carrier 10 dB below the reference level, flat over bw around center and falling
+        /// 30 dB a tenth of bw outside it, at the point of f's sweep bucket nearest the carrier (a peak detector: a carrier narrower
+        /// than a bucket still shows).</summary>
+        protected double CarrierLevel(double f, double center, double bw) {
+            IDataDictionary d = DataDictionary;
+            double rbw = ((IFrequencyParameter)d["Resolution Band Width"]).Value;
+            double half = Math.Max(0, ((IFrequencyParameter)d["Stop Frequency"]).Value - ((IFrequencyParameter)d["Start Frequency"]).Value)
+                / Math.Max(1, ((IIntParameter)d["Sweep Points"]).Value - 1) / 2;
+            double outside = Math.Max(0, Math.Abs(Math.Max(f - half, Math.Min(f + half, center)) - center) - bw / 2);
+            return ((IDoubleParameter)d["ReferenceLevel"]).Value - 10 + 10 * Math.Log10(Math.Min(rbw, bw) / bw) - 300 * outside / bw;
         }
 
         public object SyncRoot { get { return _syncRoot; } }
