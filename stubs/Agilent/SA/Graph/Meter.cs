@@ -1,6 +1,6 @@
 // Stand-in for the host's EMI meter: a DisplayBase that draws one bar a detector (current power as
 // the bar, max power as a line, the limit as a red line) against the reference level and scale,
-// with the power and frequency texts the view hands it (each detector's name and power in its bar's column).
+// with the power and frequency texts the view hands it (each detector's name and power in its bar's column, on black).
 using System.Drawing;
 using Agilent.SA.Types;
 
@@ -83,8 +83,10 @@ namespace Agilent.SA.Graph {
                     float lim = Level(Limit[i], r);
                     e.Graphics.DrawLine(Pens.Red, left, lim, left + w / 2, lim);
                 }
-                // The detector's name over its value, within the bar's column at the top of the grid.
+                // The detector's name over its value, within the bar's column at the top of the grid, on black over a high bar.
                 string text = GetDetectorType(DetectorType[i]) + "\n" + (CurrPowerTxt[i] ?? string.Empty);
+                SizeF size = e.Graphics.MeasureString(text, Font);
+                e.Graphics.FillRectangle(Brushes.Black, r.Left + i * w + (w - size.Width) / 2, r.Top + 2, size.Width, size.Height);
                 using (StringFormat f = new StringFormat(StringFormatFlags.NoWrap) { Alignment = StringAlignment.Center })
                     e.Graphics.DrawString(text, Font, Brushes.White, new RectangleF(r.Left + i * w, r.Top + 2, w, 2 * Font.Height), f);
             }

@@ -126,6 +126,7 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum {
             foreach (string name in new[] { "Center Frequency UI", "Span", NameStrings.IFRBW, "Mechanical Atten", "Start Frequency", "Stop Frequency", "ReferenceLevel" })
                 ((IDataObject)d[name]).AfterValueChanged += (s, e) => UpdateMeters();
             UpdateMeters();
+            StartDwell();
             RememberPresets(d);
             // File > Export and Import: its traces (numbered from 0, 3 all; one line a trace) and its limit lines
             // ("frequency,level" lines; the export numbers them from 1, the import from 0).
@@ -213,7 +214,7 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum {
             }
         }
 
-        /// <summary>Each meter's current level is its trace at the centre; its max is the highest it read since.</summary>
+        /// <summary>The traces, and each meter's level: its trace at the centre.</summary>
         private void UpdateMeters() {
             IDataDictionary d = DataDictionary;
             // The traces: each trace's level at the display points across the span about the centre.
@@ -229,17 +230,38 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum {
             ((SAListParameter<double>)d[NameStrings.FSTraceX]).Value = new SAListValue<double>(scanX);
             for (int t = 0; t < TRACE_NUM; t++)
                 ((SAListParameterArray<float>)d[NameStrings.FSSpectrumTraceArray])[t].Value = new SAListValue<float>(Array.ConvertAll(scanX, f => (float)Level(t, f, (stop - start) / (Points - 1))));
+            ReadMeters(i => TraceValueAt(i, Center));
+            ResultsUpdated = true;
+        }
+
+        private readonly Random _noise = new Random(1);
+        private readonly System.Windows.Forms.Timer _dwell = new System.Windows.Forms.Timer();
+
+        /// <summary>Each dwell time the meters read the input at the centre again: the carrier over a new sample of the noise.</summary>
+        private void StartDwell() {
+            ITimeParameter dwell = DataDictionary.SafeGet<ITimeParameter>(Agilent.SA.Names.MeasTime);
+            _dwell.Interval = Math.Max(10, (int)(dwell.Value * 1000));
+            dwell.AfterValueChanged += (s, e) => _dwell.Interval = Math.Max(10, (int)(dwell.Value * 1000));
+            _dwell.Tick += (s, e) => {
+                double reference = DataDictionary.SafeGet<IAmplitudeParameter>("ReferenceLevel").Value - 10;
+                ReadMeters(i => 10 * Math.Log10(Math.Pow(10, reference / 10) + Math.Pow(10, (NoiseLevel(i) + (_noise.NextDouble() - 0.5) * 5) / 10)) + _offset[i]);
+            };
+            _dwell.Start();
+        }
+
+        /// <summary>Each meter's (one a trace, from 0) current level, and its max: the highest it read since.</summary>
+        private void ReadMeters(Func<int, double> read) {
+            IDataDictionary d = DataDictionary;
             string[] current = { Agilent.SA.Names.CurrDetectorPower, Agilent.SA.Names.CurrDetectorBarPower };
             string[] max = { Agilent.SA.Names.MaxDetectorPower, Agilent.SA.Names.MaxDetectorBarPower };
             for (int i = 0; i < TRACE_NUM; i++) {
-                double level = TraceValueAt(i, Center);
+                double level = read(i);
                 for (int k = 0; k < 2; k++) {
                     ((IAmplitudeParameterArray)d[current[k]])[i].Value = level;
                     IAmplitudeParameter m = ((IAmplitudeParameterArray)d[max[k]])[i];
                     if (!(m.Value >= level)) { m.Value = level; if (k == 0) ((IFrequencyParameterArray)d[Agilent.SA.Names.MaxDetectorPowerFreq])[i].Value = Center; }
                 }
             }
-            ResultsUpdated = true;
         }
 
         /// <summary>A signal at a frequency goes into the signal list with its level on trace 1.</summary>
