@@ -13,6 +13,14 @@ namespace Agilent.SA.Graph {
             PointsAtX = true;
         }
 
+        /// <summary>The time axis from start to stop: its end texts hold its ends, in its unit.</summary>
+        public override void SetUpXRange(double start, double stop) {
+            base.SetUpXRange(start, stop);
+            XLeftText.Value = start;
+            XRightText.Value = stop;
+            XLeftText.UnitOf = XRightText.UnitOf = () => XUnit;
+        }
+
         /// <summary>A time-domain graph of the given traces, with or without the draw engine's twelve markers.</summary>
         protected TimeDomainGraph(int numTraces, bool markers) : base(numTraces, markers) {
             XUnit = "s";
