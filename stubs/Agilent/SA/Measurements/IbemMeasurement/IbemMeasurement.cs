@@ -38,8 +38,9 @@ namespace Agilent.SA.Measurements.IbemMeasurement {
             ((IFrequencyParameter)d["Span"]).Value = 10e6;
             Freq(d, "InfoBw", 1e6, 1e3, 10e6);
             Freq(d, "DisplayCF", FirstChannel, 0, 6e9);
-            Freq(d, "BandPowersStartFreq", FirstChannel - 5e6, 0, 6e9);
-            Freq(d, "BandPowersStopFreq", FirstChannel + 5e6, 0, 6e9);
+            // The 1 MHz bands, each centred on a channel, from five channels below the first to five above it.
+            Freq(d, "BandPowersStartFreq", FirstChannel - 5.5e6, 0, 6e9);
+            Freq(d, "BandPowersStopFreq", FirstChannel + 5.5e6, 0, 6e9);
             Double(d, "Delta Freq", 0, -1e9, 1e9);
             Double(d, "Start Freq", FirstChannel - 5e6, 0, 6e9);
             Amp(d, "ReferenceLevel_RF", 0, -170, 30);
@@ -122,10 +123,11 @@ namespace Agilent.SA.Measurements.IbemMeasurement {
             return ((SAListParameter<float>)DataDictionary[trace == (int)MarkerTrace.Envelope ? "RfEnvelopeTrace" : "SpectrumTrace"]).Value;
         }
 
-        /// <summary>The x range of a trace: the envelope's samples at the sample interval (as its graph draws them), the span around the centre frequency of the spectrum.</summary>
+        /// <summary>The x range of a trace: the envelope's samples at the sample interval (as its graph draws them), the spectrum's
+        /// bin centres (from Start Freq, Delta Freq apart, as the RF spectrum draws them).</summary>
         protected Tuple<double, double> Range(int trace) {
-            double center = Value("Center Frequency"), span = Value("Span");
-            return trace == (int)MarkerTrace.Envelope ? Tuple.Create(0.0, Value("SampleInterval") * Math.Max(0, (Trace(trace) ?? new float[0]).Length - 1)) : Tuple.Create(center - span / 2, center + span / 2);
+            double start = Value("Start Freq"), delta = Value("Delta Freq");
+            return trace == (int)MarkerTrace.Envelope ? Tuple.Create(0.0, Value("SampleInterval") * Math.Max(0, (Trace(trace) ?? new float[0]).Length - 1)) : Tuple.Create(start + delta / 2, start + delta * (Value("FftPoints") - 0.5));
         }
 
         protected double ValueAt(int trace, double x) {
@@ -159,13 +161,17 @@ namespace Agilent.SA.Measurements.IbemMeasurement {
         public void Measure() {
             IDataDictionary d = DataDictionary;
             int n = Math.Max(2, (int)Value("Sweep Points"));
-            double center = Value("Center Frequency"), span = Value("Span"), bw = Value("InfoBw");
-            double start = center - span / 2, stop = center + span / 2;
-            ((IDoubleParameter)d["Start Freq"]).Value = start;
+            double center = Value("Center Frequency"), bw = Value("InfoBw");
             ((IFrequencyParameter)d["DisplayCF"]).Value = center;
             double carrier = CarrierLevel(bw);
-            float[] spectrum = new float[n];
-            for (int i = 0; i < n; i++) spectrum[i] = (float)Level(start + (stop - start) * i / (n - 1), carrier, center, bw);
+            // The spectrum: ten bins a band across the bands, each point at its bin's centre.
+            double bandStart = Value("BandPowersStartFreq");
+            int bands = Math.Max(1, (int)Math.Round((Value("BandPowersStopFreq") - bandStart) / BandWidth));
+            ((IDoubleParameter)d["Start Freq"]).Value = bandStart;
+            ((IDoubleParameter)d["Delta Freq"]).Value = BandWidth / 10;
+            ((IIntParameter)d["FftPoints"]).Value = 10 * bands;
+            float[] spectrum = new float[10 * bands];
+            for (int i = 0; i < spectrum.Length; i++) spectrum[i] = (float)Level(bandStart + (i + 0.5) * BandWidth / 10, carrier, center, bw);
             ((SAListParameter<float>)d["SpectrumTrace"]).Value = spectrum;
 
             // The envelope: the carrier's power during the burst (the middle 80% of the sweep), the noise floor outside it.
@@ -173,8 +179,6 @@ namespace Agilent.SA.Measurements.IbemMeasurement {
             ((SAListParameter<float>)d["RfEnvelopeTrace"]).Value = GateViewTraceHolder.HoldBurst(n, inBand, NoiseFloor, Value("GateViewSweepTime"));
 
             // The 1 MHz bands from the band start to the band stop frequency; the carrier's band is the reference.
-            double bandStart = Value("BandPowersStartFreq");
-            int bands = Math.Max(1, (int)Math.Round((Value("BandPowersStopFreq") - bandStart) / BandWidth));
             int reference = Math.Max(0, Math.Min(bands - 1, (int)Math.Floor((center - bandStart) / BandWidth)));
             double[] powers = new double[bands];
             float[] limits = new float[bands], tests = new float[bands];

@@ -60,10 +60,6 @@ namespace Agilent.SA.Measurements.SweptBT {
             IDataDictionary d = DataDictionary;
             ((IFrequencyParameter)d["DisplaySpan"]).Value = Value("Span");
             double[] powers = ((SAListParameter<double>)d["BandPowers"]).Value;
-            // The span in bins, ten a band (as the RF spectrum groups them into its band bars): its axis spans them.
-            int bins = Math.Max(64, 10 * powers.Length);
-            ((IIntParameter)d["FftPoints"]).Value = bins;
-            ((IDoubleParameter)d["Delta Freq"]).Value = Value("Span") / bins;
             int reference = (int)Value("TxRefIndex"), exceptions = 0;
             float[] limits = new float[powers.Length], tests = new float[powers.Length];
             for (int k = 0; k < powers.Length; k++) {
