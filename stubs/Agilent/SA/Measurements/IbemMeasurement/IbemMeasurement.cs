@@ -38,9 +38,8 @@ namespace Agilent.SA.Measurements.IbemMeasurement {
             ((IFrequencyParameter)d["Span"]).Value = 10e6;
             Freq(d, "InfoBw", 1e6, 1e3, 10e6);
             Freq(d, "DisplayCF", FirstChannel, 0, 6e9);
-            // The 1 MHz bands, each centred on a channel, from five channels below the first to five above it.
-            Freq(d, "BandPowersStartFreq", FirstChannel - 5.5e6, 0, 6e9);
-            Freq(d, "BandPowersStopFreq", FirstChannel + 5.5e6, 0, 6e9);
+            Freq(d, "BandPowersStartFreq", FirstChannel - 5e6, 0, 6e9);
+            Freq(d, "BandPowersStopFreq", FirstChannel + 5e6, 0, 6e9);
             Double(d, "Delta Freq", 0, -1e9, 1e9);
             Double(d, "Start Freq", FirstChannel - 5e6, 0, 6e9);
             Amp(d, "ReferenceLevel_RF", 0, -170, 30);
@@ -96,7 +95,7 @@ namespace Agilent.SA.Measurements.IbemMeasurement {
             d[IbemNames.MarkerFunctionType] = new EnumParameterArray(IbemNames.MarkerFunctionType, Markers, typeof(EdbwMarkerFunction), EdbwMarkerFunction.FunctionOff);
             foreach (string band in new[] { IbemNames.MarkerBandSpan, IbemNames.MarkerBandLeft, IbemNames.MarkerBandRight })
                 d[band] = new DoubleParameterArray(band, Markers, 0, 0, 1e12);
-            MarkerDataHandler = new IbemMarkerDataHandler(d, ValueAt, Range) { WritesMarkerLevel = true, DeltaXRelative = true };
+            MarkerData = CreateMarkerDataHandler(d);
 
             ((IDataObject)d["ChannelNum"]).AfterValueChanged += (s, e) => {
                 ((IFrequencyParameter)d["Center Frequency"]).Value = FirstChannel + BandWidth * Value("ChannelNum");
@@ -107,7 +106,14 @@ namespace Agilent.SA.Measurements.IbemMeasurement {
                 ((IDataObject)d[name]).AfterValueChanged += (s, e) => Measure();
         }
 
-        public IbemMarkerDataHandler MarkerDataHandler { get; private set; }
+        public IbemMarkerDataHandler MarkerDataHandler { get { return MarkerData as IbemMarkerDataHandler; } }
+
+        /// <summary>The markers' data: one handler (each follows the marker types it is made with).</summary>
+        protected WlanIbspMeasurement.IbspMarkerDataHandler MarkerData { get; private set; }
+
+        protected virtual WlanIbspMeasurement.IbspMarkerDataHandler CreateMarkerDataHandler(IDataDictionary d) {
+            return new IbemMarkerDataHandler(d, ValueAt, Range) { WritesMarkerLevel = true, DeltaXRelative = true };
+        }
 
         /// <summary>Set when a new result is there; the view clears it once drawn.</summary>
         public bool ResultsUpdated { get; set; }

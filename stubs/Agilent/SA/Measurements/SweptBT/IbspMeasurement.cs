@@ -38,7 +38,9 @@ namespace Agilent.SA.Measurements.SweptBT {
             Time(d, "TimeOffset", 0, -1, 1);
             Time(d, "MeasTime", 0, 0, 1);
             d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", Markers, typeof(MarkerTrace), MarkerTrace.Spectrum);
-            MarkerDataHandler = new IbspMarkerDataHandler(d, ValueAt, Range) { WritesMarkerLevel = true, DeltaXRelative = true };
+            // The 1 MHz bands, each centred on a channel, from five channels below the carrier's to five above it.
+            ((IFrequencyParameter)d["BandPowersStartFreq"]).Value = Value("Center Frequency") - 5.5e6;
+            ((IFrequencyParameter)d["BandPowersStopFreq"]).Value = Value("Center Frequency") + 5.5e6;
             GpsaParameters.RememberPresets(d);
             Test();
             foreach (string name in new[] { "Center Frequency", "Span", "InfoBw", "ReferenceLevel_RF", "Sweep Points", "Sweep Time", "GateView", "BandPowersStartFreq", "BandPowersStopFreq", "NearLimit", "FarLimit", "RelativeLimit" })
@@ -47,7 +49,12 @@ namespace Agilent.SA.Measurements.SweptBT {
             ((IDataObject)d["Resolution Band Width"]).AfterValueChanged += (s, e) => { Measure(); Test(); };
         }
 
-        public new IbspMarkerDataHandler MarkerDataHandler { get; private set; }
+        public new IbspMarkerDataHandler MarkerDataHandler { get { return (IbspMarkerDataHandler)MarkerData; } }
+
+        /// <summary>The in-band spurious markers, in place of the in-band emission's (a second handler would follow the same marker types again).</summary>
+        protected override WlanIbspMeasurement.IbspMarkerDataHandler CreateMarkerDataHandler(IDataDictionary d) {
+            return new IbspMarkerDataHandler(d, ValueAt, Range) { WritesMarkerLevel = true, DeltaXRelative = true };
+        }
 
         /// <summary>The carrier's whole power (its envelope) stands 10 dB below the RF reference level: in the RBW, its
         /// share of the information bandwidth.</summary>
