@@ -103,8 +103,12 @@ namespace Agilent.SA.Graph.ChannelPower {
                     y += Font.Height;
                 }
                 string readout = ReadoutText;
-                if (readout != null)
-                    e.Graphics.DrawString(readout, Font, b, Math.Max(0, r.Right - e.Graphics.MeasureString(readout, Font).Width), 2);
+                if (readout == null) return;
+                // Right of the title on its line: in a smaller font where the graph's would run over the title.
+                float left = TitleVisible && !string.IsNullOrEmpty(Title) ? r.Left + e.Graphics.MeasureString(Title, Font).Width + 8 : 0;
+                float width = e.Graphics.MeasureString(readout, Font).Width;
+                using (Font f = left > 0 && width > r.Right - left ? new Font(Font.FontFamily, Math.Max(6f, Font.Size * (r.Right - left) / width), Font.Style) : (Font)Font.Clone())
+                    e.Graphics.DrawString(readout, f, b, Math.Max(left, r.Right - e.Graphics.MeasureString(readout, f).Width), 2);
             }
         }
 
