@@ -38,19 +38,18 @@ namespace Agilent.SA.Graph {
             }
         }
 
-        /// <summary>Draws the shown lines right-aligned at the right edge (width) of the graph with textBrush (the plain readout draws a customer marker and a linear Y the same way, and takes no separate unit brush);
+        /// <summary>Draws the shown lines one after another on one line, right-aligned at the right edge (width) of the graph at its top,
+        /// with textBrush (the plain readout draws a customer marker and a linear Y the same way, and takes no separate unit brush);
         /// a line formatted outside is drawn as its caller wrote it, name and unit included.</summary>
         public void UpdateMarkerText(System.Drawing.Graphics g, bool annotationOn, int width, bool customerMarker, bool yTypeLog, System.Drawing.Brush textBrush, System.Drawing.Brush unitBrush) {
             if (g == null || !annotationOn)
                 return;
             using (System.Drawing.Font font = new System.Drawing.Font("Arial", 10f)) {
-                int y = 4;
-                foreach (TextDisplay line in new[] { FirstLineText, SecondLineText, FourthLineText }) {
-                    if (!line.Visible) continue;
-                    string text = line.UseExternalFormat ? line.FormatedString ?? string.Empty : line.Text;
-                    g.DrawString(text, font, textBrush, width - 4 - g.MeasureString(text, font).Width, y);
-                    y += font.Height;
-                }
+                System.Collections.Generic.List<string> texts = new System.Collections.Generic.List<string>();
+                foreach (TextDisplay line in new[] { FirstLineText, SecondLineText, FourthLineText })
+                    if (line.Visible) texts.Add(line.UseExternalFormat ? line.FormatedString ?? string.Empty : line.Text);
+                string text = string.Join("  ", texts);
+                g.DrawString(text, font, textBrush, width - 4 - g.MeasureString(text, font).Width, 4);
             }
         }
 
