@@ -232,7 +232,7 @@ namespace Agilent.SA.Application.Controls {
             bool stacked = type == LayoutType.Horizontal2 || type == LayoutType.TwoVertical || type == LayoutType.Pyramid
                 || type == LayoutType.Single || type == LayoutType.VerticalSplitter || type == LayoutType.Horizontal
                 || type == LayoutType.HorizontalSpectrumAndTable || type == LayoutType.HorizontalBargraphSpectrumAndTable || type == LayoutType.Panel
-                || type == LayoutType.ResultsWithSettings
+                || type == LayoutType.ResultsWithSettings || type == LayoutType.CombinedGraphSmallMarkerTable
                 // a dual layout whose windows each ask for the whole width stacks them too
                 || (type == LayoutType.Dual && _windows.TrueForAll(c => SizeOf(c, false) >= client.Width));
             int total = 0;
