@@ -119,10 +119,11 @@ namespace Agilent.SA.Graph {
         }
 
         protected virtual string Annotation() {
-            // Until the screen gives the sample interval, the spacing of the drawn samples.
+            // Until the screen gives the sample interval and count, the spacing and number of the drawn samples.
             double interval = SampleIntervalText != 0 ? SampleIntervalText : Traces[0].StepX;
+            string samples = string.IsNullOrEmpty(NumOfSamplesText) ? (Traces[0].Data ?? new double[0]).Length.ToString(CultureInfo.InvariantCulture) : NumOfSamplesText;
             return string.Format(CultureInfo.InvariantCulture, "IF BW {0} Hz  {1}  Samples {2}  {3}/pt",
-                IFBWText, IFFilterTypeText, NumOfSamplesText, Keysight.SA.Data.UnitFormat.Format(interval, "s"));
+                IFBWText, IFFilterTypeText, samples, Keysight.SA.Data.UnitFormat.Format(interval, "s"));
         }
 
         /// <summary>The selected marker's readout line: its number, x, then y.</summary>
