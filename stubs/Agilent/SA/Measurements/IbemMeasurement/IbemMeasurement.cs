@@ -102,7 +102,7 @@ namespace Agilent.SA.Measurements.IbemMeasurement {
             };
             GpsaParameters.RememberPresets(d);
             Measure();
-            foreach (string name in new[] { "Center Frequency", "Span", "InfoBw", "ReferenceLevel_RF", "Sweep Points", "Sweep Time", "GateView", "BandPowersStartFreq", "BandPowersStopFreq" })
+            foreach (string name in new[] { "Center Frequency", "Span", "InfoBw", "ReferenceLevel_RF", "Sweep Points", "Sweep Time", "GateView", "BandPowersStartFreq", "BandPowersStopFreq", "Resolution Band Width" })
                 ((IDataObject)d[name]).AfterValueChanged += (s, e) => Measure();
         }
 
@@ -160,8 +160,11 @@ namespace Agilent.SA.Measurements.IbemMeasurement {
             return 10 * Math.Log10(sum / steps * BandWidth / Value("Resolution Band Width"));
         }
 
-        /// <summary>The carrier's level in the RBW across its information bandwidth: 10 dB below the RF reference level.</summary>
-        protected virtual double CarrierLevel(double bw) { return Value("ReferenceLevel_RF") - 10; }
+        /// <summary>The carrier's whole power (its envelope) stands 10 dB below the RF reference level: in the RBW, its
+        /// share of the information bandwidth.</summary>
+        protected double CarrierLevel(double bw) {
+            return Value("ReferenceLevel_RF") - 10 - 10 * Math.Log10(Math.Max(1, bw / Value("Resolution Band Width")));
+        }
 
         /// <summary>Computes the traces, band powers and limit tests from the present settings.</summary>
         public void Measure() {

@@ -1,6 +1,6 @@
 // Stand-in for the host's Bluetooth in-band spurious measurement (in the namespace the screen imports; a class in its own namespace would hide that namespace from the files that name its types through it): its data dictionary holds every setting and result the presentation reads.
 // The signal and the 1 MHz band powers are the in-band emission stand-in's (a Bluetooth carrier on the chosen channel,
-// its whole power 10 dB below the RF reference level);
+// its whole power 10 dB below the RF reference level), the bands centred on the channels;
 // the in-band spurious rules are its own: each band two away from the carrier's against the near limit, further ones
 // against the far limit, and the two bands beside the carrier's against the relative limit (dB below the carrier's band).
 using System;
@@ -45,8 +45,7 @@ namespace Agilent.SA.Measurements.SweptBT {
             Test();
             foreach (string name in new[] { "Center Frequency", "Span", "InfoBw", "ReferenceLevel_RF", "Sweep Points", "Sweep Time", "GateView", "BandPowersStartFreq", "BandPowersStopFreq", "NearLimit", "FarLimit", "RelativeLimit" })
                 ((IDataObject)d[name]).AfterValueChanged += (s, e) => Test();
-            // The carrier's level in the RBW follows the RBW.
-            ((IDataObject)d["Resolution Band Width"]).AfterValueChanged += (s, e) => { Measure(); Test(); };
+            ((IDataObject)d["Resolution Band Width"]).AfterValueChanged += (s, e) => Test();
         }
 
         public new IbspMarkerDataHandler MarkerDataHandler { get { return (IbspMarkerDataHandler)MarkerData; } }
@@ -54,12 +53,6 @@ namespace Agilent.SA.Measurements.SweptBT {
         /// <summary>The in-band spurious markers, in place of the in-band emission's (a second handler would follow the same marker types again).</summary>
         protected override WlanIbspMeasurement.IbspMarkerDataHandler CreateMarkerDataHandler(IDataDictionary d) {
             return new IbspMarkerDataHandler(d, ValueAt, Range) { WritesMarkerLevel = true, DeltaXRelative = true };
-        }
-
-        /// <summary>The carrier's whole power (its envelope) stands 10 dB below the RF reference level: in the RBW, its
-        /// share of the information bandwidth.</summary>
-        protected override double CarrierLevel(double bw) {
-            return base.CarrierLevel(bw) - 10 * Math.Log10(Math.Max(1, bw / Value("Resolution Band Width")));
         }
 
         /// <summary>Tests the measured band powers against the in-band spurious limits, after each measurement.</summary>
