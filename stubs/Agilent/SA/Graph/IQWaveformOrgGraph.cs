@@ -191,6 +191,15 @@ namespace Agilent.SA.Graph {
                 using (Brush ab = new SolidBrush(Color.White))
                     e.Graphics.DrawString(annotation, small, ab, r.Left + lead, r.Bottom + 4 + (Font.Height - small.Height) / 2);
             using (Brush b = new SolidBrush(Color.White)) {
+                // A screen that hides the Y reference writes each division's value into the graticule's side annotation:
+                // right of the left edge, on the division's line, smaller where the margin is narrower than the text.
+                for (int i = 0; YRef != null && !YRef.Visible && AnnotationOn && i < Graticule.YDivision && i < Graticule.YSideAnnotation.Length; i++) {
+                    TextDisplay side = Graticule.YSideAnnotation[i];
+                    if (side == null || !side.UseExternalFormat || string.IsNullOrEmpty(side.FormatedString)) continue;
+                    float w = e.Graphics.MeasureString(side.FormatedString, Font).Width;
+                    using (Font f = new Font(Font.FontFamily, Math.Max(5f, Font.Size * Math.Min(1, (r.Left - 4) / Math.Max(1, w)))))
+                        e.Graphics.DrawString(side.FormatedString, f, b, 2, r.Top + r.Height * i / Graticule.YDivision - f.Height / 2);
+                }
                 if (TrigLevelLine.Visible && YTop != YBottom) {
                     float y = (float)(r.Top + (YTop - TrigLevelLine.Value) / (YTop - YBottom) * r.Height);
                     using (Pen p = new Pen(Color.LightGreen))
