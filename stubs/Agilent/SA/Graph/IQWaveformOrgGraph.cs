@@ -119,10 +119,11 @@ namespace Agilent.SA.Graph {
         }
 
         protected virtual string Annotation() {
-            // Until the screen gives the sample interval, the spacing of the drawn samples.
+            // Until the screen gives the sample interval and count, the spacing and number of the drawn samples.
             double interval = SampleIntervalText != 0 ? SampleIntervalText : Traces[0].StepX;
+            string samples = string.IsNullOrEmpty(NumOfSamplesText) ? (Traces[0].Data ?? new double[0]).Length.ToString(CultureInfo.InvariantCulture) : NumOfSamplesText;
             return string.Format(CultureInfo.InvariantCulture, "IF BW {0} Hz  {1}  Samples {2}  {3}/pt",
-                IFBWText, IFFilterTypeText, NumOfSamplesText, Keysight.SA.Data.UnitFormat.Format(interval, "s"));
+                IFBWText, IFFilterTypeText, samples, Keysight.SA.Data.UnitFormat.Format(interval, "s"));
         }
 
         /// <summary>The selected marker's readout line: its number, x, then y.</summary>
@@ -190,6 +191,15 @@ namespace Agilent.SA.Graph {
                 using (Brush ab = new SolidBrush(Color.White))
                     e.Graphics.DrawString(annotation, small, ab, r.Left + lead, r.Bottom + 4 + (Font.Height - small.Height) / 2);
             using (Brush b = new SolidBrush(Color.White)) {
+                // A screen that hides the Y reference writes each division's value into the graticule's side annotation:
+                // right of the left edge, on the division's line, smaller where the margin is narrower than the text.
+                for (int i = 0; YRef != null && !YRef.Visible && AnnotationOn && i < Graticule.YDivision && i < Graticule.YSideAnnotation.Length; i++) {
+                    TextDisplay side = Graticule.YSideAnnotation[i];
+                    if (side == null || !side.UseExternalFormat || string.IsNullOrEmpty(side.FormatedString)) continue;
+                    float w = e.Graphics.MeasureString(side.FormatedString, Font).Width;
+                    using (Font f = new Font(Font.FontFamily, Math.Max(5f, Font.Size * Math.Min(1, (r.Left - 4) / Math.Max(1, w)))))
+                        e.Graphics.DrawString(side.FormatedString, f, b, 2, r.Top + r.Height * i / Graticule.YDivision - f.Height / 2);
+                }
                 if (TrigLevelLine.Visible && YTop != YBottom) {
                     float y = (float)(r.Top + (YTop - TrigLevelLine.Value) / (YTop - YBottom) * r.Height);
                     using (Pen p = new Pen(Color.LightGreen))

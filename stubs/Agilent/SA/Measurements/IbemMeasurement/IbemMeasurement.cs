@@ -95,18 +95,25 @@ namespace Agilent.SA.Measurements.IbemMeasurement {
             d[IbemNames.MarkerFunctionType] = new EnumParameterArray(IbemNames.MarkerFunctionType, Markers, typeof(EdbwMarkerFunction), EdbwMarkerFunction.FunctionOff);
             foreach (string band in new[] { IbemNames.MarkerBandSpan, IbemNames.MarkerBandLeft, IbemNames.MarkerBandRight })
                 d[band] = new DoubleParameterArray(band, Markers, 0, 0, 1e12);
-            MarkerDataHandler = new IbemMarkerDataHandler(d, ValueAt, Range) { WritesMarkerLevel = true, DeltaXRelative = true };
+            MarkerData = CreateMarkerDataHandler(d);
 
             ((IDataObject)d["ChannelNum"]).AfterValueChanged += (s, e) => {
                 ((IFrequencyParameter)d["Center Frequency"]).Value = FirstChannel + BandWidth * Value("ChannelNum");
             };
             GpsaParameters.RememberPresets(d);
             Measure();
-            foreach (string name in new[] { "Center Frequency", "Span", "InfoBw", "ReferenceLevel_RF", "Sweep Points", "Sweep Time", "GateView", "BandPowersStartFreq", "BandPowersStopFreq" })
+            foreach (string name in new[] { "Center Frequency", "Span", "InfoBw", "ReferenceLevel_RF", "Sweep Points", "Sweep Time", "GateView", "BandPowersStartFreq", "BandPowersStopFreq", "Resolution Band Width" })
                 ((IDataObject)d[name]).AfterValueChanged += (s, e) => Measure();
         }
 
-        public IbemMarkerDataHandler MarkerDataHandler { get; private set; }
+        public IbemMarkerDataHandler MarkerDataHandler { get { return MarkerData as IbemMarkerDataHandler; } }
+
+        /// <summary>The markers' data: one handler (each follows the marker types it is made with).</summary>
+        protected WlanIbspMeasurement.IbspMarkerDataHandler MarkerData { get; private set; }
+
+        protected virtual WlanIbspMeasurement.IbspMarkerDataHandler CreateMarkerDataHandler(IDataDictionary d) {
+            return new IbemMarkerDataHandler(d, ValueAt, Range) { WritesMarkerLevel = true, DeltaXRelative = true };
+        }
 
         /// <summary>Set when a new result is there; the view clears it once drawn.</summary>
         public bool ResultsUpdated { get; set; }
@@ -122,10 +129,11 @@ namespace Agilent.SA.Measurements.IbemMeasurement {
             return ((SAListParameter<float>)DataDictionary[trace == (int)MarkerTrace.Envelope ? "RfEnvelopeTrace" : "SpectrumTrace"]).Value;
         }
 
-        /// <summary>The x range of a trace: the envelope's samples at the sample interval (as its graph draws them), the span around the centre frequency of the spectrum.</summary>
+        /// <summary>The x range of a trace: the envelope's samples at the sample interval (as its graph draws them), the spectrum's
+        /// bin centres (from Start Freq, Delta Freq apart, as the RF spectrum draws them).</summary>
         protected Tuple<double, double> Range(int trace) {
-            double center = Value("Center Frequency"), span = Value("Span");
-            return trace == (int)MarkerTrace.Envelope ? Tuple.Create(0.0, Value("SampleInterval") * Math.Max(0, (Trace(trace) ?? new float[0]).Length - 1)) : Tuple.Create(center - span / 2, center + span / 2);
+            double start = Value("Start Freq"), delta = Value("Delta Freq");
+            return trace == (int)MarkerTrace.Envelope ? Tuple.Create(0.0, Value("SampleInterval") * Math.Max(0, (Trace(trace) ?? new float[0]).Length - 1)) : Tuple.Create(start + delta / 2, start + delta * (Value("FftPoints") - 0.5));
         }
 
         protected double ValueAt(int trace, double x) {
@@ -152,20 +160,27 @@ namespace Agilent.SA.Measurements.IbemMeasurement {
             return 10 * Math.Log10(sum / steps * BandWidth / Value("Resolution Band Width"));
         }
 
-        /// <summary>The carrier's level in the RBW across its information bandwidth: 10 dB below the RF reference level.</summary>
-        protected virtual double CarrierLevel(double bw) { return Value("ReferenceLevel_RF") - 10; }
+        /// <summary>The carrier's whole power (its envelope) stands 10 dB below the RF reference level: in the RBW, its
+        /// share of the information bandwidth.</summary>
+        protected double CarrierLevel(double bw) {
+            return Value("ReferenceLevel_RF") - 10 - 10 * Math.Log10(Math.Max(1, bw / Value("Resolution Band Width")));
+        }
 
         /// <summary>Computes the traces, band powers and limit tests from the present settings.</summary>
         public void Measure() {
             IDataDictionary d = DataDictionary;
             int n = Math.Max(2, (int)Value("Sweep Points"));
-            double center = Value("Center Frequency"), span = Value("Span"), bw = Value("InfoBw");
-            double start = center - span / 2, stop = center + span / 2;
-            ((IDoubleParameter)d["Start Freq"]).Value = start;
+            double center = Value("Center Frequency"), bw = Value("InfoBw");
             ((IFrequencyParameter)d["DisplayCF"]).Value = center;
             double carrier = CarrierLevel(bw);
-            float[] spectrum = new float[n];
-            for (int i = 0; i < n; i++) spectrum[i] = (float)Level(start + (stop - start) * i / (n - 1), carrier, center, bw);
+            // The spectrum: ten bins a band across the bands, each point at its bin's centre.
+            double bandStart = Value("BandPowersStartFreq");
+            int bands = Math.Max(1, (int)Math.Round((Value("BandPowersStopFreq") - bandStart) / BandWidth));
+            ((IDoubleParameter)d["Start Freq"]).Value = bandStart;
+            ((IDoubleParameter)d["Delta Freq"]).Value = BandWidth / 10;
+            ((IIntParameter)d["FftPoints"]).Value = 10 * bands;
+            float[] spectrum = new float[10 * bands];
+            for (int i = 0; i < spectrum.Length; i++) spectrum[i] = (float)Level(bandStart + (i + 0.5) * BandWidth / 10, carrier, center, bw);
             ((SAListParameter<float>)d["SpectrumTrace"]).Value = spectrum;
 
             // The envelope: the carrier's power during the burst (the middle 80% of the sweep), the noise floor outside it.
@@ -173,8 +188,6 @@ namespace Agilent.SA.Measurements.IbemMeasurement {
             ((SAListParameter<float>)d["RfEnvelopeTrace"]).Value = GateViewTraceHolder.HoldBurst(n, inBand, NoiseFloor, Value("GateViewSweepTime"));
 
             // The 1 MHz bands from the band start to the band stop frequency; the carrier's band is the reference.
-            double bandStart = Value("BandPowersStartFreq");
-            int bands = Math.Max(1, (int)Math.Round((Value("BandPowersStopFreq") - bandStart) / BandWidth));
             int reference = Math.Max(0, Math.Min(bands - 1, (int)Math.Floor((center - bandStart) / BandWidth)));
             double[] powers = new double[bands];
             float[] limits = new float[bands], tests = new float[bands];

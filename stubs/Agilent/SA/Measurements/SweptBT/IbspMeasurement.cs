@@ -1,6 +1,6 @@
 // Stand-in for the host's Bluetooth in-band spurious measurement (in the namespace the screen imports; a class in its own namespace would hide that namespace from the files that name its types through it): its data dictionary holds every setting and result the presentation reads.
 // The signal and the 1 MHz band powers are the in-band emission stand-in's (a Bluetooth carrier on the chosen channel,
-// its whole power 10 dB below the RF reference level);
+// its whole power 10 dB below the RF reference level), the bands centred on the channels;
 // the in-band spurious rules are its own: each band two away from the carrier's against the near limit, further ones
 // against the far limit, and the two bands beside the carrier's against the relative limit (dB below the carrier's band).
 using System;
@@ -38,21 +38,21 @@ namespace Agilent.SA.Measurements.SweptBT {
             Time(d, "TimeOffset", 0, -1, 1);
             Time(d, "MeasTime", 0, 0, 1);
             d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", Markers, typeof(MarkerTrace), MarkerTrace.Spectrum);
-            MarkerDataHandler = new IbspMarkerDataHandler(d, ValueAt, Range) { WritesMarkerLevel = true, DeltaXRelative = true };
+            // The 1 MHz bands, each centred on a channel, from five channels below the carrier's to five above it.
+            ((IFrequencyParameter)d["BandPowersStartFreq"]).Value = Value("Center Frequency") - 5.5e6;
+            ((IFrequencyParameter)d["BandPowersStopFreq"]).Value = Value("Center Frequency") + 5.5e6;
             GpsaParameters.RememberPresets(d);
             Test();
             foreach (string name in new[] { "Center Frequency", "Span", "InfoBw", "ReferenceLevel_RF", "Sweep Points", "Sweep Time", "GateView", "BandPowersStartFreq", "BandPowersStopFreq", "NearLimit", "FarLimit", "RelativeLimit" })
                 ((IDataObject)d[name]).AfterValueChanged += (s, e) => Test();
-            // The carrier's level in the RBW follows the RBW.
-            ((IDataObject)d["Resolution Band Width"]).AfterValueChanged += (s, e) => { Measure(); Test(); };
+            ((IDataObject)d["Resolution Band Width"]).AfterValueChanged += (s, e) => Test();
         }
 
-        public new IbspMarkerDataHandler MarkerDataHandler { get; private set; }
+        public new IbspMarkerDataHandler MarkerDataHandler { get { return (IbspMarkerDataHandler)MarkerData; } }
 
-        /// <summary>The carrier's whole power (its envelope) stands 10 dB below the RF reference level: in the RBW, its
-        /// share of the information bandwidth.</summary>
-        protected override double CarrierLevel(double bw) {
-            return base.CarrierLevel(bw) - 10 * Math.Log10(Math.Max(1, bw / Value("Resolution Band Width")));
+        /// <summary>The in-band spurious markers, in place of the in-band emission's (a second handler would follow the same marker types again).</summary>
+        protected override WlanIbspMeasurement.IbspMarkerDataHandler CreateMarkerDataHandler(IDataDictionary d) {
+            return new IbspMarkerDataHandler(d, ValueAt, Range) { WritesMarkerLevel = true, DeltaXRelative = true };
         }
 
         /// <summary>Tests the measured band powers against the in-band spurious limits, after each measurement.</summary>
@@ -60,10 +60,6 @@ namespace Agilent.SA.Measurements.SweptBT {
             IDataDictionary d = DataDictionary;
             ((IFrequencyParameter)d["DisplaySpan"]).Value = Value("Span");
             double[] powers = ((SAListParameter<double>)d["BandPowers"]).Value;
-            // The span in bins, ten a band (as the RF spectrum groups them into its band bars): its axis spans them.
-            int bins = Math.Max(64, 10 * powers.Length);
-            ((IIntParameter)d["FftPoints"]).Value = bins;
-            ((IDoubleParameter)d["Delta Freq"]).Value = Value("Span") / bins;
             int reference = (int)Value("TxRefIndex"), exceptions = 0;
             float[] limits = new float[powers.Length], tests = new float[powers.Length];
             for (int k = 0; k < powers.Length; k++) {
