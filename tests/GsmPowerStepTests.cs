@@ -48,7 +48,7 @@ namespace MeasPresentation.Tests {
         }
 
         [Fact]
-        public void PvtResultsPlaceTheMidambleInsideTheBurstAndTheFirstErrorBeforeItsRise() {
+        public void PvtResultsPlaceTheMidambleInsideTheBurstAndFindNoErrorPoint() {
             Session session = new Session(PvT);
             session.Container.Redraw();
 
