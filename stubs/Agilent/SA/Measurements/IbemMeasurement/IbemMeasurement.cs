@@ -1,6 +1,6 @@
 // Stand-in for the host's Bluetooth in-band emission measurement: the swept settings of the analyzer
 // (GPSAMeasurement) and the ones the screen reads, and a result computed from them: a Bluetooth carrier
-// of the information bandwidth on the chosen channel (2402 MHz + 1 MHz a channel), 10 dB below the RF
+// (its 20 dB bandwidth the information bandwidth) on the chosen channel (2402 MHz + 1 MHz a channel), 10 dB below the RF
 // reference level, over a noise floor; its spectrum across the span, its burst envelope over the sweep
 // time, the power of each 1 MHz band from the band start to the band stop frequency, the carrier's band
 // and the bands 1 MHz beside it, and each band two or more away tested against its limit (-20 dBm two
@@ -145,10 +145,11 @@ namespace Agilent.SA.Measurements.IbemMeasurement {
             return t[Math.Max(0, Math.Min(t.Length - 1, i))];
         }
 
-        /// <summary>The carrier's level (dBm per RBW) at a frequency: flat across the information bandwidth, falling 30 dB a bandwidth outside it.</summary>
+        /// <summary>The carrier's level (dBm per RBW) at a frequency: a clean GFSK carrier's Gaussian spectrum, its 20 dB
+        /// bandwidth the information bandwidth (its sigma bw / 2 sqrt(2 ln 100)), so its power stays in its channel.</summary>
         private double Level(double f, double carrier, double center, double bw) {
-            double outside = Math.Max(0, Math.Abs(f - center) - bw / 2);
-            double level = carrier - 30 * outside / bw;
+            double sigma = bw / (2 * Math.Sqrt(2 * Math.Log(100))), x = (f - center) / sigma;
+            double level = carrier + 10 * Math.Log10(bw / (sigma * Math.Sqrt(2 * Math.PI))) - 10 * Math.Log10(Math.E) * x * x / 2;
             return 10 * Math.Log10(Math.Pow(10, level / 10) + Math.Pow(10, NoiseFloor / 10));
         }
 
