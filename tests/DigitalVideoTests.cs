@@ -165,6 +165,19 @@ namespace MeasPresentation.Tests {
             Assert.True(session.PressSoftKey("Span"));
         }
 
+        // The Bluetooth in-band spurious screen as opened: its clean carrier passes every band's limit, the two bands
+        // beside its channel (the relative limit) included, so no row of the channel table is marked "F".
+        [Fact]
+        public void IbspCleanCarrierPassesEveryBandLimit() {
+            Session session = new Session("Agilent.SA.Measurements.IbspMeasurement.IbspMeasViewContainer", true);
+            session.Container.Redraw();
+            Application.DoEvents();
+            var table = (ListView)session.Container.Controls.Find("m_ChannelPowerView", true).Single();
+            Assert.Equal(11, table.Items.Count);
+            Assert.All(table.Items.Cast<ListViewItem>(), row => Assert.Equal("", row.SubItems[2].Text.Trim()));
+            session.Container.Dispose();
+        }
+
         // The CMMB EVM screen opens from the start; Meas Setup's Meas Type key chooses the frame
         // measurement, after which the PLCH settings no longer apply and their key is disabled.
         [Fact]
