@@ -68,5 +68,9 @@ namespace Agilent.SA.Measurements {
         public virtual double GetMarkerAbsYPosition(int index) {
             return MarkerYDataArray[index].Value;
         }
+
+        /// <summary>Peak search: marker (from 1) to the highest point of its trace; a handler that holds no trace finds none.</summary>
+        public virtual void MaxSearch(int marker) {
+        }
     }
 }

@@ -34,7 +34,7 @@ namespace Agilent.SA.Measurements {
         }
 
         /// <summary>Peak search: marker (from 1) to the highest point of its trace, turned on.</summary>
-        public void MaxSearch(int marker) {
+        public override void MaxSearch(int marker) {
             double[] trace = TraceOf(marker - 1);
             if (trace.Length == 0) return;
             int peak = 0;

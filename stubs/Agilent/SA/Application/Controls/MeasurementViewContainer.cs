@@ -377,11 +377,11 @@ namespace Agilent.SA.Application.Controls {
                 BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.IgnoreCase, null, Type.EmptyTypes, null);
             if (m == null || !m.IsVirtual)
                 return false;
-            // The application's Peak Search key first moves the selected marker to the peak where the engine's spectrum
-            // marker handler holds the markers (the SEM screens, whose own key only opens their menu).
-            Agilent.SA.Measurements.Sem.SemMeasurement sem = _measurement as Agilent.SA.Measurements.Sem.SemMeasurement;
-            Agilent.SA.Measurements.MarkerDataHandlerSpectrum spectrum = keyName == "PeakSearch" && sem != null ? sem.MarkerDataHandler as Agilent.SA.Measurements.MarkerDataHandlerSpectrum : null;
-            spectrum?.MaxSearch(spectrum.GetSelectedMarker());
+            // The application's Peak Search key first moves the selected marker to the peak where the engine's marker
+            // handler holds the markers (the SEM screens, whose own key only opens their menu, and Tx Power, which has none).
+            Agilent.SA.Measurements.MarkerDataHandlerBase markers = keyName != "PeakSearch" ? null
+                : (_measurement as Agilent.SA.Measurements.Sem.SemMeasurement)?.MarkerDataHandler ?? (_measurement as Agilent.SA.Measurements.TxPower.TxPowerMeas)?.MarkerDataHandler;
+            markers?.MaxSearch(markers.GetSelectedMarker());
             try {
                 m.Invoke(this, null);
             } catch (TargetInvocationException e) {
