@@ -1,7 +1,7 @@
 // Stand-in for the engine's transmit power marker data: a marker's Y is the level of its trace (the envelope,
 // max or min hold) at the sample nearest its X (time), written back to the marker's Y value. Each marker refers
 // to the next (the last to the first); a marker made Delta turns its reference on where it stood, then holds its
-// time and level as their distance from the reference's.
+// time and level as their distance from the reference's. A peak search moves a marker to its trace's highest point.
 using System;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
@@ -55,6 +55,20 @@ namespace Agilent.SA.Measurements.TxPower {
             int r = DeltaReference(index);
             MarkerYDataArray[index].Value = r < 0 ? y : y - Level(r);
             return y;
+        }
+
+        /// <summary>Peak search: marker (from 1) on, at the highest point of its trace (a delta marker's time from its reference's).</summary>
+        public override void MaxSearch(int marker) {
+            int index = marker - 1, trace = (int)m_data.SafeGet<IEnumParameterArray>("MarkerTraceEnum")[index].Value - 1;
+            SAListValue<float> values = ((SAListParameter<float>)m_data[Traces[trace]]).Value;
+            if (values.Count == 0) return;
+            int peak = 0;
+            for (int i = 1; i < values.Count; i++)
+                if (values[i] > values[peak]) peak = i;
+            int r = DeltaReference(index);
+            MarkerStateDataArray[index].Value = true;
+            MarkerXDataArray[index].Value = peak * ((ITimeParameter)m_data["TXP_SampleInterval"]).Value - (r < 0 ? 0 : MarkerXDataArray[r].Value);
+            GetMarkerAbsYPosition(index);
         }
 
         private double Level(int index) {
