@@ -146,5 +146,20 @@ namespace MeasPresentation.Tests {
             Assert.Equal(100e-6, graph.MarkerReadOut.FirstLineText.Value, 9);
             Assert.Equal(graph.Markers[0].Y - graph.Markers[1].Y, ((IDoubleParameterArray)Data(session)["MarkerYValue"])[0].Value, 6);
         }
+
+        // TD-SCDMA transmit power: the Peak Search key puts the selected marker on the burst's top, with its readout.
+        [Fact]
+        public void TxPowerPeakSearchPutsMarkerOneOnTheBurst() {
+            Session session = new Session("TdscdmaTxPowerViewContainer", true);
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            session.Container.Redraw();
+
+            TxPowerGraph graph = ((Agilent.SA.Measurements.TxPower.TxPowerViewContainer)session.Container).RfEnvelopeGraph;
+            Assert.Equal(Agilent.SA.Measurements.TxPower.TxPowerMeas.BurstPower, graph.Markers[0].Y, 1);
+            Assert.Equal(graph.Markers[0].X, graph.MarkerReadOut.FirstLineText.Value, 9);
+            Assert.True(graph.Markers[0].X > 0);
+        }
     }
 }
