@@ -293,7 +293,7 @@ namespace Agilent.SA.Graph {
             }
             using (Brush b = new SolidBrush(_themes.TextColor)) {
                 foreach (GraphMarker m in _markers) {
-                    if (!IsMarkerShown(m))
+                    if (!IsMarkerShown(m) || double.IsNaN(m.Y))
                         continue;
                     float x = XToPixel(m.X, r), y = YToPixel(m.Y, r);
                     g.FillPolygon(b, new[] { new PointF(x, y), new PointF(x - 4, y - 8), new PointF(x + 4, y - 8) });
