@@ -1,5 +1,5 @@
 // Stand-in for the host's disturbance analyzer marker data: the markers' state, type, time, trace and
-// reference in the measurement's dictionary; a marker's level is read off its trace at its time.
+// reference in the measurement's dictionary; a marker's level is read off its trace at its time (none before a run).
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 
@@ -27,11 +27,11 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer {
             return System.Math.Max(0, System.Math.Min(values.Count - 1, (int)System.Math.Round(x / step)));
         }
 
-        /// <summary>The marker's level on its trace at its time.</summary>
+        /// <summary>The marker's level on its trace at its time; none (NaN) while the trace holds no point.</summary>
         public override double GetMarkerAbsYPosition(int index) {
             int point = PointAt(index, GetMarkerAbsXPosition(index));
             if (point < 0)
-                return MarkerYDataArray[index].Value;
+                return double.NaN;
             return m_data.SafeGet<SAListParameterArray<float>>(NameStrings.DataTrace)[GetMarkerTrace(index)].Value[point];
         }
 
