@@ -32,10 +32,11 @@ namespace Agilent.SA.Graph {
         /// <summary>Whether the FFT sweep annotation is shown (kept).</summary>
         public bool ShowFftAnnotation { get; set; }
 
-        /// <summary>Writes the marker readout; called at each paint while the selected marker is on. This graph writes the
-        /// selected marker's name and two lines at the top right, as the screen formatted them; a derived graph writes its own.</summary>
+        /// <summary>Writes the marker readout; called at each paint while the selected marker is on. This graph (and a derived
+        /// one that writes none of its own, as the noise figure split graphs) writes the selected marker's name and two lines
+        /// at the top right, as the screen formatted them.</summary>
         protected virtual void UpdateMarkerText(System.Drawing.Graphics g) {
-            if (GetType() != typeof(SpuriousEmissionGraph) || !AnnotationOn) return;
+            if (!AnnotationOn) return;
             // A delta marker (drawn as Ref, its readout read from its reference) is named "\u0394Mkr".
             string text = (Markers[SelectedMarker - 1].Mode == MarkerMode.Ref ? "\u0394Mkr" : "Mkr") + SelectedMarker;
             foreach (Agilent.SA.Graph.TextDisplay line in new[] { MarkerReadOut.FirstLineText, MarkerReadOut.SecondLineText })
