@@ -56,11 +56,11 @@ namespace Agilent.SA.Measurements.NoiseFigure {
             return x;
         }
 
-        /// <summary>Moves marker index (from 0) to x and writes its Y.</summary>
+        /// <summary>Moves marker index (from 0) to x and writes its Y (a delta marker's less its reference's).</summary>
         public override void SetMarkerAbsXPosition(int index, double x) {
             int reference = DeltaReference(index);
             m_data.SafeGet<IFrequencyParameterArray>("MarkerXValue")[index].Value = reference < 0 ? x : x - GetMarkerAbsXPosition(reference);
-            m_data.SafeGet<IDoubleParameterArray>("MarkerYValue")[index].Value = GetMarkerAbsYPosition(index);
+            m_data.SafeGet<IDoubleParameterArray>("MarkerYValue")[index].Value = GetSelectedTraceValue(index + 1);
         }
 
         /// <summary>Moves marker (from 1) to the highest point of its trace (for a minimum search the lowest, for a next lower search the highest peak below the marker).</summary>
