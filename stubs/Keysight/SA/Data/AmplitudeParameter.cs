@@ -15,7 +15,8 @@ namespace Keysight.SA.Data {
         public override string FormattedValue {
             get {
                 if (AmplitudeUnit == null) return base.FormattedValue;
-                string v = Accuracy != null ? Accuracy.Format(Value) : UnitFormat.Format(Value, "");
+                // NaN is "no value" (a marker with no reading): written as the views write an absent result.
+                string v = double.IsNaN(Value) ? "---" : Accuracy != null ? Accuracy.Format(Value) : UnitFormat.Format(Value, "");
                 return v + " " + AmplitudeUnit.FormattedValue;
             }
         }
