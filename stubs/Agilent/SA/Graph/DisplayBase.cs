@@ -271,7 +271,7 @@ namespace Agilent.SA.Graph {
                 PointF[] pts = new PointF[d.Length];
                 for (int i = 0; i < d.Length; i++)
                     pts[i] = new PointF(TracePointX(_traces[t], i, d.Length, r), YToPixel(TraceY(d[i]), r));
-                if (CDraw.IsPoints(t)) {
+                if (IsPointsTrace(t)) {
                     using (Brush pb = new SolidBrush(_traces[t].CurrentColor))
                         foreach (PointF pt in pts)
                             g.FillRectangle(pb, pt.X - 1, pt.Y - 1, 2, 2);
@@ -354,14 +354,19 @@ namespace Agilent.SA.Graph {
             return (float)(r.Top + f * r.Height);
         }
 
+        /// <summary>Whether a trace is drawn as points only (its draw order's graph type).</summary>
+        protected virtual bool IsPointsTrace(int t) {
+            return CDraw.IsPoints(t);
+        }
+
         /// <summary>Whether a trace's points stand at their x (the start and step the trace was given), not evenly across the grid.</summary>
         protected bool PointsAtX { get; set; }
 
-        private float TracePointX(GraphTrace trace, int i, int n, Rectangle r) {
+        protected virtual float TracePointX(GraphTrace trace, int i, int n, Rectangle r) {
             return PointsAtX && trace.StepX > 0 ? XToPixel(trace.StartX + i * trace.StepX, r) : r.Left + (float)r.Width * i / (n - 1);
         }
 
-        private float XToPixel(double x, Rectangle r) {
+        protected float XToPixel(double x, Rectangle r) {
             double span = XStop - XStart;
             if (span == 0)
                 span = 1;

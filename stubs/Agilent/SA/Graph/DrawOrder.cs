@@ -45,9 +45,9 @@ namespace Agilent.SA.Graph {
             _graphTypes = types == null ? new DrawEngine.GraphDrawType[0] : (DrawEngine.GraphDrawType[])types.Clone();
         }
 
-        /// <summary>Whether trace index is set to be drawn as points only.</summary>
+        /// <summary>Whether trace index is set to be drawn as points only (points, dots or segment points).</summary>
         public bool IsPoints(int index) {
-            return index < _graphTypes.Length && _graphTypes[index] == DrawEngine.GraphDrawType.Points;
+            return index < _graphTypes.Length && (_graphTypes[index] == DrawEngine.GraphDrawType.Points || _graphTypes[index] == DrawEngine.GraphDrawType.Dot || _graphTypes[index] == DrawEngine.GraphDrawType.Segpoint);
         }
         public float SymStateSize { get; set; }
         /// <summary>Whether the traces are drawn as their symbols alone, without lines.</summary>

@@ -16,6 +16,17 @@ namespace Agilent.SA.Graph {
             return Equals(CScale.YCoordinate, DrawEngine.YCoordType.DBm) ? 20 * System.Math.Log10(System.Math.Max(1e-12, System.Math.Abs(v))) : v;
         }
 
+        // A trace of several segments (each SegCount points long: a subcarrier's symbols, a symbol's subcarriers) has each
+        // segment's points at their x from the trace's start, one step apart, over the others.
+        protected override float TracePointX(GraphTrace trace, int i, int n, System.Drawing.Rectangle r) {
+            int seg = CData[Traces.IndexOf(trace)].SegCount;
+            return seg > 0 && seg < n && n % seg == 0 && trace.StepX > 0 ? XToPixel(trace.StartX + i % seg * trace.StepX, r) : base.TracePointX(trace, i, n, r);
+        }
+
+        protected override bool IsPointsTrace(int t) {
+            return CDraw.IsPoints(t);
+        }
+
         // No capture settings under an error graph.
         protected override string Annotation() {
             return string.Empty;
