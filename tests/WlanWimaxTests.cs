@@ -271,8 +271,8 @@ namespace MeasPresentation.Tests {
             Assert.Equal(3, container.ZoneBurstMapView.DataBurstListControl.DataBurstGridDisplay.DataBurstGridView.Rows.Count);
         }
 
-        // The WiMAX OFDMA modulation analysis screen opens as the start opens it, measuring the ideal signal; more
-        // attenuation raises the receiver noise: the RMS RCE rises and the differential flatness limit test fails,
+        // The WiMAX OFDMA modulation analysis screen opens as the start opens it, measuring a signal with a -40 dB
+        // modulation error; 60 dB attenuation raises the receiver noise over it (RCE about -25 dB): the RMS RCE rises and the differential flatness limit test fails,
         // which the bar shows.
         [Fact]
         public void WimaxOfdmaAttenuationRaisesTheRceAndFailsTheFlatnessLimit() {
@@ -287,7 +287,7 @@ namespace MeasPresentation.Tests {
             session.Enter("60");
             session.Container.Redraw();
 
-            Assert.True((double)Value(session, "ResRmsRceAvg") > quiet + 40);
+            Assert.True((double)Value(session, "ResRmsRceAvg") > quiet + 10);
             Assert.Equal(Agilent.SA.Types.LimitTestResult.Fail, Value(session, "LimitTestSpecFlatDiffMax"));
             Assert.Equal("FAIL", session.Container.MeasurementBar.CellAB);
         }
@@ -561,5 +561,19 @@ namespace MeasPresentation.Tests {
                 Assert.InRange(offset + System.Convert.ToInt32(row.Cells["Agilent.SA.Graph.OfdmaGraph.DataBurstGridDisplay.SymbolInterval"].Value), start + 1, end);
             }
         }
-    }
+    
+        // Issue 56: WiMAX OFDMA's burst table reads each burst's RCE as the screen's RMS RCE does, from the one signal
+        // (the stand-in's table held a fixed -50 dB under an ideal signal's -75 dB).
+        [Fact]
+        public void WimaxOfdmaBurstTableRceAgreesWithTheRmsRce() {
+            Session session = new Session("WimaxOfdmaModAnalysisViewContainer");
+            var container = (Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement.WimaxOfdmaModAnalysisViewContainer)session.Container;
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Zone && Data Burst Info"));
+            container.Redraw();
+            double rms = (double)Value(session, "ResRmsRceAvg");
+            foreach (System.Windows.Forms.DataGridViewRow row in container.ZoneBurstMapView.DataBurstListControl.DataBurstGridDisplay.DataBurstGridView.Rows)
+                Assert.InRange(System.Convert.ToDouble(row.Cells["Agilent.SA.Graph.OfdmaGraph.DataBurstGridDisplay.RceInDB"].Value), rms - 1, rms + 1);
+        }
+}
 }

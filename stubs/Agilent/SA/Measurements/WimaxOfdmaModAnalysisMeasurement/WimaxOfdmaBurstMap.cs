@@ -2,7 +2,7 @@
 // frame it analyses, worked out from its own settings (FFT size, radio device, preamble index or uplink
 // permbase, subchannel group bitmask, frame duration and downlink ratio), and the map results the zone
 // map, the zone list and the data burst list read (the cells of the zone analysed, the cell ID, segment
-// and PRBS seed, and each burst's power, pilot power, EVM and modulation from the set level).
+// and PRBS seed, and each burst's power, pilot power, EVM and modulation from the signal at the input).
 using System;
 using System.Collections.Generic;
 using Agilent.SA.Types;
@@ -13,16 +13,14 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
     internal static class WimaxOfdmaBurstMap {
         /// <summary>An OFDMA symbol with its 1/8 cyclic prefix at the profiles' sampling rate (28/25 of 10 MHz a 1024 points): 102.857 us at any FFT size.</summary>
         private const double SymbolTime = 1.125 * 1024 / (28.0 / 25 * 10e6);
-        /// <summary>The receiver's noise in one subcarrier (10.94 kHz, 10 dB noise figure), dBm.</summary>
+        /// <summary>The receiver's noise in one subcarrier (10.94 kHz, 10 dB noise figure), dBm, before the attenuator.</summary>
         private const double SubcarrierNoise = -174 + 40.4 + 10;
-        /// <summary>The analyzer's own residual error under a burst's noise, dB.</summary>
-        private const double ResidualRce = -50;
         private const int DataSubcarriersPerSubchannel = 24;
 
         // The settings the map is detected from and the analysis settings the map results follow.
         private static readonly string[] Settings = { "Radio Device", "WimaxOfdmaFFTSize", "SetupPreambleIndex", "SetupPermBase",
             "SetupSubChanGroupBitMask", "WimaxOfdmaFrameDuration", "WimaxOfdmaDownlinkRatio", "SetupZoneNumber", "SetupBurstAnalysisMethod",
-            "SetupBurstMapSelect", "SetupZoneOffset", "SetupZoneInterval", "ReferenceLevel",
+            "SetupBurstMapSelect", "SetupZoneOffset", "SetupZoneInterval", "Mechanical Atten", "Electrical Atten", "Electrical Atten State",
             "SetupSingleBurstSubChanOffsetBs", "SetupSingleBurstSubChanIntervalBs", "SetupSingleBurstSymbolOffsetBs", "SetupSingleBurstSymbolIntervalBs",
             "SetupSingleBurstSubChanOffsetMs", "SetupSingleBurstSubChanIntervalMs", "SetupSingleBurstSymbolOffsetMs", "SetupSingleBurstSymbolIntervalMs",
             "SetupSingleBurstModTypeBs", "SetupSingleBurstModTypeMs", "SetupUniformZoneModTypeBs", "SetupUniformZoneModTypeMs" };
@@ -129,7 +127,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
             List<int> sub = new List<int>(), sym = new List<int>(), index = new List<int>(), lengths = new List<int>(), active = new List<int>();
             List<double> power = new List<double>(), widths = new List<double>();
             List<QamModType> mods = new List<QamModType>();
-            double level = ((IDoubleParameter)d["ReferenceLevel"]).Value;
+            double level = WimaxOfdmaResults.InputPower;
             if (method.Equals(BurstAnalysisMethod.BurstMap)) {
                 int zone = Int(d, "SetupZoneNumber") - 1, first = 0;
                 ParameterList counts = List(d, p + "BurstCount");
@@ -178,14 +176,14 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
             ((IBooleanParameter)d["ResPrbsSeedDetected"]).Value = bs;
             // Each active burst's power as the squared volts into 50 ohms, its pilots' power (a third of the
             // uplink tile's cells, a seventh of the downlink cluster's, 2.5 dB up) and its EVM from its
-            // subcarriers' noise and the analyzer's residual error.
+            // subcarriers' noise and the transmitter's modulation error.
             int n = power.Count;
             float[] v2 = new float[n], pilots = new float[n], evm = new float[n], fmt = new float[n], indices = new float[n];
             for (int i = 0; i < n; i++) {
-                double snr = power[i] - 10 * Math.Log10(widths[i] * DataSubcarriersPerSubchannel) - SubcarrierNoise;
+                double snr = power[i] - 10 * Math.Log10(widths[i] * DataSubcarriersPerSubchannel) - SubcarrierNoise - WimaxOfdmaResults.Attenuation(d);
                 v2[i] = (float)(Math.Pow(10, (power[i] - 30) / 10) * 50);
                 pilots[i] = (float)(Math.Pow(10, (power[i] + 2.5 - 30 - 10 * Math.Log10(bs ? 7 : 3)) / 10) * 50);
-                evm[i] = (float)(100 * Math.Sqrt(Math.Pow(10, -snr / 10) + Math.Pow(10, ResidualRce / 10)));
+                evm[i] = (float)(100 * Math.Sqrt(Math.Pow(10, -snr / 10) + Math.Pow(10, WimaxOfdmaResults.TransmitterRce / 10)));
                 fmt[i] = (int)mods[i];
                 indices[i] = active[i];
             }

@@ -1,5 +1,5 @@
-// Stand-in for the host's WiMAX OFDMA demodulator and its results: the stand-in instrument sees an
-// ideal WiMAX OFDMA signal (PUSC subcarriers of the set FFT size, the set uniform zone modulation,
+// Stand-in for the host's WiMAX OFDMA demodulator and its results: the stand-in instrument sees a
+// WiMAX OFDMA signal with its transmitter's modulation error (PUSC subcarriers of the set FFT size, the set uniform zone modulation,
 // boosted BPSK pilots, a boosted preamble) at -10 dBm, with the receiver's noise (noise figure 10 dB
 // plus the set attenuation). From the demodulated points it computes the constellation, the error and
 // power of each subcarrier of each symbol, the RCE/EVM, frequency, timing, IQ and preamble metrics
@@ -14,7 +14,8 @@ using static Agilent.SA.Measurements.GpsaParameters;
 
 namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
     internal static class WimaxOfdmaResults {
-        private const double InputPower = -10;      // dBm, the signal at the input
+        internal const double InputPower = -10;     // dBm, the signal at the input
+        internal const double TransmitterRce = -40; // dB, the transmitter's modulation error on each subcarrier and the preamble
         private const double NoiseFigure = 10;      // dB, the receiver's, before the attenuator
         private const double PilotAmplitude = 4.0 / 3;
         private const double PreambleAmplitude = 2.8284271247461903;
@@ -122,7 +123,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
             int fft = Math.Max(128, (int)Num(d, "WimaxOfdmaFFTSize")), used = Used(fft), sub = used + 1, dc = used / 2;
             double bw = fft * 10e6 / 1024, fs = 28 * bw / 25, df = fs / fft, ts = 1.125 / df;     // a cyclic prefix of 1/8
             double frame = Num(d, "WimaxOfdmaFrameDuration"), ratio = Num(d, "WimaxOfdmaDownlinkRatio") / 100;
-            double atten = Num(d, "Mechanical Atten") + (Flag(d, "Electrical Atten State") ? Num(d, "Electrical Atten") : 0);
+            double atten = Attenuation(d), tx = Math.Sqrt(Math.Pow(10, TransmitterRce / 10) / 2);
             double noiseDensity = -174 + NoiseFigure + atten;
             // Noise to signal power on a subcarrier (a data subcarrier carries unit power).
             double nsr = Math.Pow(10, (noiseDensity + 10 * Math.Log10(df) - (InputPower - 10 * Math.Log10(used))) / 10);
@@ -162,7 +163,8 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
                             if (pilot) xr = random.Next(2) == 0 ? PilotAmplitude : -PilotAmplitude;
                             else { int k = random.Next(states.Length / 2); xr = states[2 * k]; xi = states[2 * k + 1]; }
                         }
-                        double yr = xr + sigma * Gauss(random), yi = xi + sigma * Gauss(random);
+                        double a = Math.Sqrt(xr * xr + xi * xi) * tx;
+                        double yr = xr + a * Gauss(random) + sigma * Gauss(random), yi = xi + a * Gauss(random) + sigma * Gauss(random);
                         double er = yr - xr, ei = yi - xi, e2 = er * er + ei * ei, x2 = xr * xr + xi * xi;
                         if (j == dc) dcPow += yr * yr + yi * yi;
                         else if (pilot) {
@@ -214,7 +216,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
                 add("Skew", quad / (Math.PI * bw));
                 add("SyncCorr", 100 * (corrRe * corrRe + corrIm * corrIm) / Math.Max(1e-30, yy * xx));
                 add("Power", InputPower + 10 * Math.Log10(Math.Max(1e-30, yy / Math.Max(1e-30, xx))));
-                Preamble(random, sigma, used, (int)Num(d, "SetupPreambleIndex"), add);
+                Preamble(random, sigma, tx, used, (int)Num(d, "SetupPreambleIndex"), add);
             }
 
             Set(d, "ResBebopZoneNumSubcarriers", sub);
@@ -259,14 +261,14 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
         }
 
         // The preamble symbol: every third used subcarrier of the segment, boosted BPSK.
-        private static void Preamble(Random random, double sigma, int used, int index, Action<string, double> add) {
+        private static void Preamble(Random random, double sigma, double tx, int used, int index, Action<string, double> add) {
             int segment = Math.Max(0, index) / 32 % 3, errors = 0;
             double err = 0, refp = 0, seg = 0, other = 0;
             int segCount = 0, otherCount = 0;
             for (int u = 0; u < used; u++) {
                 bool on = u % 3 == segment;
                 double x = on ? (random.Next(2) == 0 ? PreambleAmplitude : -PreambleAmplitude) : 0;
-                double yr = x + sigma * Gauss(random), yi = sigma * Gauss(random), p = yr * yr + yi * yi;
+                double yr = x + Math.Abs(x) * tx * Gauss(random) + sigma * Gauss(random), yi = Math.Abs(x) * tx * Gauss(random) + sigma * Gauss(random), p = yr * yr + yi * yi;
                 if (on) {
                     err += (yr - x) * (yr - x) + yi * yi; refp += x * x; seg += p; segCount++;
                     if (Math.Sign(yr) != Math.Sign(x)) errors++;
@@ -437,6 +439,11 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
         private static bool Element(IDataDictionary d, string name, int i) { return Convert.ToBoolean(((IDataObject)((IParameterArray)d[name])[i]).Value); }
 
         private static double ElementValue(IDataDictionary d, string name, int i) { return Convert.ToDouble(((IDataObject)((IParameterArray)d[name])[i]).Value); }
+
+        /// <summary>The input attenuation in use, dB.</summary>
+        internal static double Attenuation(IDataDictionary d) {
+            return Num(d, "Mechanical Atten") + (Flag(d, "Electrical Atten State") ? Num(d, "Electrical Atten") : 0);
+        }
 
         // Used subcarriers (DC aside) of the FFT size, as the PUSC permutation takes them.
         private static int Used(int fft) { return fft == 128 ? 84 : fft * 105 / 128; }
