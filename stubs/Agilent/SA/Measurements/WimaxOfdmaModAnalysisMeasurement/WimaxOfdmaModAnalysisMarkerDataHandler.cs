@@ -77,10 +77,19 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
 
         /// <summary>The point the readout shows: a delta marker's from its reference's.</summary>
         public double GetMarkerScpiX(int index) { int r = ReferenceOf(index); return Point(index) - (r < 0 ? 0 : Point(r)); }
-        public int GetMarkerXSubCarrier(int index) { return Point(index); }
-        public int GetMarkerXSymbol(int index) { return Point(index); }
-        public int GetMarkerSubCarr(int index) { return Point(index); }
-        public int GetMarkerSymbol(int index) { return Point(index); }
+        public int GetMarkerXSubCarrier(int index) { return Place(index, false); }
+        public int GetMarkerXSymbol(int index) { return Place(index, true); }
+        public int GetMarkerSubCarr(int index) { return Place(index, false); }
+        public int GetMarkerSymbol(int index) { return Place(index, true); }
+
+        // The subcarrier (from the DC one) or symbol (from the zone's first) of the marker's point, where its trace holds
+        // every subcarrier of every symbol analysed, one symbol after another; the point elsewhere.
+        private int Place(int index, bool symbol) {
+            int sub = m_data.SafeGet<IIntParameter>("ResBebopZoneNumSubcarriers").Value, p = Point(index);
+            if (sub <= 0 || Count(index) != sub * m_data.SafeGet<IIntParameter>("ParamRegionIntervalInSymbol").Value) return p;
+            int offset = m_data.SafeGet<IBooleanParameter>("SetupZoneOffsetAuto").Value ? 0 : m_data.SafeGet<IIntParameter>("SetupZoneOffset").Value;
+            return symbol ? p / sub + offset : p % sub - sub / 2;
+        }
         public override double GetMarkerAbsXPosition(int index) { return Point(index); }
 
         /// <summary>
