@@ -235,11 +235,12 @@ namespace Agilent.SA.Measurements.TransmitAnalysisMeasurement {
             double acq = Value("BTModeAcqTime"), burst = le ? 376e-6 : 625e-6 * Slots(packet) - 259e-6;
             double start = 0.1 * acq, stop = Math.Min(acq, start + burst);
 
-            // RF envelope: the carrier's power during the burst, the noise floor outside it.
-            const int n = 1001;
+            // RF envelope: the carrier's power during the burst, the noise floor outside it, a point each sample interval over the acquisition.
+            double dt = Value("SampleInterval");
+            int n = Math.Max(2, (int)Math.Round(acq / dt) + 1);
             float[] env = new float[n];
             for (int i = 0; i < n; i++) {
-                double t = acq * i / (n - 1);
+                double t = dt * i;
                 env[i] = (float)(t >= start && t <= stop ? carrier : NoiseFloor);
             }
             ((SAListParameter<float>)d["RfEnvelopeTrace"]).Value = env;
