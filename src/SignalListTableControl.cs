@@ -70,7 +70,7 @@ namespace Agilent.SA.Measurements
             m_grid.Rows.Clear();
             for (int i = 0; i < count; i++)
             {
-                m_grid.Rows.Add(i + 1, FormatFrequency(freq[i]), amptd[i].ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " dBm",
+                m_grid.Rows.Add(i + 1, NumericStringFormatter.DoubleToFrequencyString(freq[i], 9, false) + " " + NumericStringFormatter.FreqUnitString(freq[i]), amptd[i].ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " dBm",
                     i < comment.Count ? comment[i] : string.Empty,
                     m_handler != null && m_handler.IsSignalMarked(i) ? "*" : string.Empty);
                 m_annotation.Signals[i] = new PointD(freq[i], amptd[i]);
@@ -84,13 +84,6 @@ namespace Agilent.SA.Measurements
                 m_grid.Rows[selected].Selected = true;
                 m_grid.FirstDisplayedScrollingRowIndex = selected;
             }
-        }
-
-        /// <summary>A frequency in Hz, kHz, MHz or GHz, as "13.255 GHz".</summary>
-        private static string FormatFrequency(double hz)
-        {
-            int e = hz == 0 ? 0 : Math.Max(0, Math.Min(3, (int)Math.Floor(Math.Log10(Math.Abs(hz)) / 3)));
-            return (hz / Math.Pow(1000, e)).ToString("0.#########", System.Globalization.CultureInfo.InvariantCulture) + " " + new[] { "", "k", "M", "G" }[e] + "Hz";
         }
 
         /// <summary>Redraws the table; a theme change sets the colours again.</summary>

@@ -44,7 +44,7 @@ namespace Agilent.SA.Graph {
                     double[] d = Traces[t].Data;
                     if (d == null || d.Length < 2 || !IsTraceShown(t)) continue;
                     for (int i = 0; i < d.Length; i += System.Math.Max(1, (int)CData.PointsPerSymbol))
-                        e.Graphics.FillRectangle(b, r.Left + (float)r.Width * i / (d.Length - 1) - 1.5f, map.YTransformFloat(d[i]) - 1.5f, 3, 3);
+                        e.Graphics.FillRectangle(b, TracePointX(Traces[t], i, d.Length, r) - 1.5f, map.YTransformFloat(TraceY(d[i])) - 1.5f, 3, 3);
                 }
             e.Graphics.ResetClip();
         }

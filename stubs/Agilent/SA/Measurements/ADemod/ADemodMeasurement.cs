@@ -132,8 +132,8 @@ namespace Agilent.SA.Measurements.ADemod {
                 "AFSpectrumY", "AFSpectrumYInDeg", "RfEnvelopeTrace", "DemodRawDataTrace" })
                 Put(_d, new SAListParameter<float>(n));
             // FM stereo: each channel's demod waveform (current, average, max and min hold) and AF spectrum.
-            foreach (string c in DemodType == DemodType.Stereo ? StereoChannels : new string[0])
-                foreach (string n in new[] { "DemodTraceY", "DemodAvgTraceY", "DemodMaxTraceY", "DemodMinTraceY", "SpectrumY" })
+            foreach (string c in DemodType == DemodType.Stereo ? ADemodResults.StereoChannels : new string[0])
+                foreach (string n in ADemodResults.ChannelTraces)
                     Put(_d, new SAListParameter<float>(c + n));
 
             Int(_d, "SelectedMarker", 1, 1, MarkerCount);
@@ -176,9 +176,6 @@ namespace Agilent.SA.Measurements.ADemod {
         }
 
         public DemodType DemodType { get; private set; }
-
-        /// <summary>The FM stereo channels with traces of their own, as their names begin.</summary>
-        private static readonly string[] StereoChannels = { "Mono", "Stereo", "L", "R" };
 
         /// <summary>Whether the deviation is a frequency (FM and FM stereo).</summary>
         private bool IsFm { get { return DemodType == DemodType.FM || DemodType == DemodType.Stereo; } }
@@ -342,7 +339,7 @@ namespace Agilent.SA.Measurements.ADemod {
                 // Each stereo channel's waveform and AF spectrum: the tone at the channel's share of the deviation (as its
                 // metrics); the right channel carries no tone, only the noise (rms the floor, peak its metrics' deviation).
                 Random scatter = new Random(1);
-                for (int c = 0; c < (DemodType == DemodType.Stereo ? StereoChannels.Length : 0); c++) {
+                for (int c = 0; c < (DemodType == DemodType.Stereo ? ADemodResults.StereoChannels.Length : 0); c++) {
                     double share = new[] { 0.45, 0.45, 0.9, 0 }[c];
                     float[] w = new float[Points], sy = new float[Points];
                     for (int i = 0; i < Points; i++) {
@@ -350,9 +347,8 @@ namespace Agilent.SA.Measurements.ADemod {
                         double u = (ax[i] - ToneRate) / afRbw;
                         sy[i] = (float)(20 * Math.Log10(floor + share * rms * Math.Exp(-2 * Math.Log(2) * u * u)));
                     }
-                    foreach (string n in new[] { "DemodTraceY", "DemodAvgTraceY", "DemodMaxTraceY", "DemodMinTraceY" })
-                        Set(StereoChannels[c] + n, w);
-                    Set(StereoChannels[c] + "SpectrumY", sy);
+                    for (int k = 0; k < ADemodResults.ChannelTraces.Length; k++)
+                        Set(ADemodResults.StereoChannels[c] + ADemodResults.ChannelTraces[k], k < 4 ? w : sy);
                 }
                 ((ITimeParameter)_d["PostDemodActualSampleInterval"]).Value = sweep / (Points - 1);
 

@@ -133,9 +133,14 @@ namespace Agilent.SA.Measurements.ADemod {
             if (!(setting is MarkerTrace_Stereo stereo) || stereo == MarkerTrace_Stereo.MarkerTrace_MPX_RFSpectrum)
                 return YName(TraceOf(setting));
             int i = (int)stereo - 1;
-            return (i < 5 ? (i == 4 ? "AF" : "") : new[] { "Mono", "Stereo", "L", "R" }[i / 5 - 1])
-                + new[] { "DemodTraceY", "DemodAvgTraceY", "DemodMaxTraceY", "DemodMinTraceY", "SpectrumY" }[i % 5];
+            return (i < 5 ? (i == 4 ? "AF" : "") : StereoChannels[i / 5 - 1]) + ChannelTraces[i % 5];
         }
+
+        /// <summary>The FM stereo channels with traces of their own, as their names begin.</summary>
+        internal static readonly string[] StereoChannels = { "Mono", "Stereo", "L", "R" };
+
+        /// <summary>A stereo channel's traces, as their names end: its demod waveform (current, average, max and min hold), then its AF spectrum.</summary>
+        internal static readonly string[] ChannelTraces = { "DemodTraceY", "DemodAvgTraceY", "DemodMaxTraceY", "DemodMinTraceY", "SpectrumY" };
 
         private double[] XOf(MarkerTrace trace) {
             return ((SAListParameter<double>)_data[XName(trace)]).Value;

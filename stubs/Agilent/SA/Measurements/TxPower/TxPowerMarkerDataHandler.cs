@@ -59,8 +59,8 @@ namespace Agilent.SA.Measurements.TxPower {
 
         /// <summary>Peak search: marker (from 1) on, at the highest point of its trace (a delta marker's time from its reference's).</summary>
         public override void MaxSearch(int marker) {
-            int index = marker - 1, trace = (int)m_data.SafeGet<IEnumParameterArray>("MarkerTraceEnum")[index].Value - 1;
-            SAListValue<float> values = ((SAListParameter<float>)m_data[Traces[trace]]).Value;
+            int index = marker - 1;
+            SAListValue<float> values = Values(index);
             if (values.Count == 0) return;
             int peak = 0;
             for (int i = 1; i < values.Count; i++)
@@ -71,9 +71,14 @@ namespace Agilent.SA.Measurements.TxPower {
             GetMarkerAbsYPosition(index);
         }
 
-        private double Level(int index) {
+        // The trace the marker (from 0) stands on.
+        private SAListValue<float> Values(int index) {
             int trace = (int)m_data.SafeGet<IEnumParameterArray>("MarkerTraceEnum")[index].Value - 1;
-            SAListValue<float> values = ((SAListParameter<float>)m_data[Traces[trace]]).Value;
+            return ((SAListParameter<float>)m_data[Traces[trace]]).Value;
+        }
+
+        private double Level(int index) {
+            SAListValue<float> values = Values(index);
             double interval = ((ITimeParameter)m_data["TXP_SampleInterval"]).Value;
             if (values.Count == 0 || interval <= 0)
                 return double.NaN;
