@@ -324,10 +324,10 @@ namespace Agilent.SA.Measurements.ADemod
 		{
             // The leading '#' marks a manually set demodulation time, and no '#' means auto. This
             // uses m_demodTimeAuto, which may be null when DemodTime exists and DemodTimeAuto does
-            // not.
+            // not; then no '#' is shown.
             ControlsHelper.SafeBeginInvoke(this, delegate
                                                      {
-                                                         if (m_demodTimeAuto.Value)
+                                                         if (m_demodTimeAuto == null || m_demodTimeAuto.Value)
                                                          {
                                                              CellA2 = "DemodTime";
                                                              CellA3 = m_demodTime.FormattedValue;
