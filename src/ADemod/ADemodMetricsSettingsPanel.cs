@@ -134,9 +134,9 @@ namespace Agilent.SA.Measurements.ADemod
 
 
             m_sinadDistThd = (IRotarySoftKeyInfo)SoftKeyInfoFactory.CreateInstance(m_sinadDistThd);
-            // Uses the three-state exact style while still binding a single boolean parameter with
+            // Uses the two-state style, binding a single boolean parameter with
             // On/Off elements.
-            m_sinadDistThd.ButtonStyle = RotaryStyle.ThreeStateExact;
+            m_sinadDistThd.ButtonStyle = RotaryStyle.TwoState;
             m_sinadDistThd.SetMultilineLabels(SoftpanelResources.SinadDistThd);
             m_sinadDistThd.AddElement(SoftpanelResources.On, SoftpanelResources.Off);
             m_sinadDistThd.SelectedBooleanParameter = data["DistortionMetricState"] as IBooleanParameter;
