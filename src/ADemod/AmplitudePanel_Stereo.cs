@@ -156,7 +156,7 @@ namespace Agilent.SA.Measurements.ADemod
             {
                 UpdateRfPowerRangeKey();
             }
-            else
+            else if (m_totalAttenuation != null)
             {
                 OnTotalAttenValueChanged(sender, e);
             }
