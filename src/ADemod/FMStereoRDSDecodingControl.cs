@@ -46,6 +46,8 @@ namespace Agilent.SA.Measurements.ADemod
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+                m_results.ResultsComplete -= Results_ValueChanged;
             if (disposing && (components != null))
             {
                 components.Dispose();
@@ -112,6 +114,7 @@ namespace Agilent.SA.Measurements.ADemod
         /// </summary>
         public void DrawResults(Object o)
         {
+            if (IsDisposed) return;
             UpdateColors();
 
             m_RDSDecoding.RDSBits.Text = m_metrics.RDSMsgBits;

@@ -42,8 +42,8 @@ namespace Agilent.SA.Measurements.ADemod
             InitializeComponent();
 
             // The handler is attached before the first draw so no completed result is missed
-            // between setup and display. It is never detached in Dispose, so the results object
-            // keeps this control alive as long as the handler stays attached.
+            // between setup and display. It is detached in Dispose, so the results object does
+            // not keep this control alive after it is disposed.
             m_results.ResultsComplete += new EventHandler(Results_ValueChanged);
             // Draws once at construction so the panel shows the current metrics instead of blank
             // labels until the next measurement completes. This is posted rather than run inline.
@@ -58,10 +58,11 @@ namespace Agilent.SA.Measurements.ADemod
         /// </summary>
         protected override void Dispose(bool disposing)
         {
-            // Only the designer container is released here. The event subscriptions made in the
-            // constructor and in ControlActivate are left as they are.
+            // The designer container is released and the results handler attached in the
+            // constructor is detached here. The subscription made in ControlActivate is left as it is.
             if (disposing)
             {
+                m_results.ResultsComplete -= new EventHandler(Results_ValueChanged);
                 if (components != null)
                 {
                     components.Dispose();
@@ -140,6 +141,7 @@ namespace Agilent.SA.Measurements.ADemod
         /// </summary>
         public void DrawResults(object o)
         {
+            if (IsDisposed) return;
             // The borders show only when both screen annotation and system annotation are on.
             // Either one off hides them.
             if (!(m_data.SafeGet<IBooleanParameter>("ScreenAnnotState").Value && m_data.SafeGet<IBooleanParameter>("SystemAnnotations").Value))
