@@ -898,9 +898,9 @@ namespace Agilent.SA.Measurements.ADemod
             WindowState windowState = (WindowState)_windowState.Value;
             IEnumParameter viewEnumParam = m_data.SafeGet<IEnumParameter>("View");
             ADemodViews view = (ADemodViews)viewEnumParam.Value;
-            // When zoom returns the window to Normal, annotation is enlarged on all three graphs.
-            // Otherwise it is reduced only when the quad view is shown.
-            if (windowState == WindowState.Normal)
+            // A zoomed window enlarges the annotation on all three graphs. At normal size it is
+            // reduced only when the quad view is shown.
+            if (windowState != WindowState.Normal)
             {
                 rfSpectrumGraph.IncreaseMarkerAnnotation();
                 demodWaveformGraph.IncreaseMarkerAnnotation();

@@ -452,9 +452,9 @@ namespace Agilent.SA.Measurements.ADemod
             ChpGraph afGraph = ((AFSpectrumControl)m_afSpectrumControl).ADemodGraph;
             var windowState = (WindowState)_windowState.Value;
             var currentView = (ADemodViews)this.m_data.SafeGet<IEnumParameter>("View").Value;
-            // Restoring a zoomed window to normal size enlarges the annotation. When maximized,
-            // only the Quad layout has room for the smaller annotation.
-            if (windowState == WindowState.Normal)
+            // Maximizing a window enlarges the annotation. At normal size, only the Quad
+            // layout's small windows use the smaller annotation.
+            if (windowState != WindowState.Normal)
             {
                 rfGraph.IncreaseMarkerAnnotation();
                 dwGraph.IncreaseMarkerAnnotation();
@@ -462,7 +462,7 @@ namespace Agilent.SA.Measurements.ADemod
             }
             else
             {
-                // Only do the Quad view when maximized because it has enough room.
+                // Only reduce it for the Quad view at normal size because its windows are small.
                 if (currentView == ADemodViews.Quad)
                 {
                     rfGraph.DecreaseMarkerAnnotation();
