@@ -379,7 +379,8 @@ namespace Agilent.SA.Measurements.ADemod
             }
 
             var selectedTr = (MarkerTrace)m_markerTrace[m_selectedMarker.Value - 1].Value;
-            ActivateAnnotation(selectedTr);
+            if ((Agilent.SA.Types.MarkerMode)m_markerMode[m_selectedMarker.Value - 1].Value != Agilent.SA.Types.MarkerMode.Off)
+                ActivateAnnotation(selectedTr);
             AssignYUnits(index);
 
             // display the marker - this will sort out the
@@ -724,6 +725,8 @@ namespace Agilent.SA.Measurements.ADemod
         private void MarkerX_ValueChanged(object sender, EventArgs e)
         {
             int i = m_markerX.FindIndex(sender);
+            if (i < 0)
+                i = m_data.SafeGet<IBooleanParameterArray>("MarkerXFormatChanged").FindIndex(sender);
             // NaN in MarkerX skips the readout update and leaves the previous text in place.
             if (!(double.IsNaN(m_markerX[i].Value)))
                 MarkerXAnnotation(i);
@@ -939,9 +942,7 @@ namespace Agilent.SA.Measurements.ADemod
                     if (((Agilent.SA.Types.MarkerMode)m_markerMode[i].Value != Agilent.SA.Types.MarkerMode.Off)
                         && ((MarkerTrace)m_markerTrace[i].Value == MarkerTrace.ShortVideo))
                     {
-                        // On the AF and waveform graphs MarkerX is used even in Delta mode, unlike
-                        // the RF and envelope graphs.
-                        m_afSpectrum.ADemodGraph.Markers[i].X = m_markerX[i].Value;
+                        m_afSpectrum.ADemodGraph.Markers[i].X = ((Agilent.SA.Types.MarkerMode)m_markerMode[i].Value == Agilent.SA.Types.MarkerMode.Delta) ? m_markerXAbs[i].Value : m_markerX[i].Value;
                     }
                 }
                 m_afSpectrum.SpanChanged = false;
@@ -957,7 +958,7 @@ namespace Agilent.SA.Measurements.ADemod
                         if (temp == MarkerTrace.AmAlog || temp == MarkerTrace.PmAlog
                             || temp == MarkerTrace.RX_IRange || temp == MarkerTrace.RX_QRange)
                         {
-                            m_demodWaveform.ADemodGraph.Markers[i].X = m_markerX[i].Value;
+                            m_demodWaveform.ADemodGraph.Markers[i].X = ((Agilent.SA.Types.MarkerMode)m_markerMode[i].Value == Agilent.SA.Types.MarkerMode.Delta) ? m_markerXAbs[i].Value : m_markerX[i].Value;
                         }
                     }
                 }

@@ -204,13 +204,14 @@ namespace Agilent.SA.Measurements.ADemod
             int i = m_markerMode.FindIndex(sender);
 
             // The readout is hidden only when the selected marker is turned off. The call after it
-            // makes it visible again if the selected marker's window still holds a marker.
+            // shows it in the selected marker's window only while the selected marker is on.
             if ((i == m_selectedMarker.Value - 1) &&
                     (MarkerMode)this.m_markerMode[i].Value == Agilent.SA.Types.MarkerMode.Off)
                 RemoveAnnotation((MarkerTrace_Stereo)this.m_markerTrace[i].Value);
 
 
-            ActivateAnnotation((MarkerTrace_Stereo)this.m_markerTrace[m_selectedMarker.Value - 1].Value);
+            if ((MarkerMode)this.m_markerMode[m_selectedMarker.Value - 1].Value != Agilent.SA.Types.MarkerMode.Off)
+                ActivateAnnotation((MarkerTrace_Stereo)this.m_markerTrace[m_selectedMarker.Value - 1].Value);
             AssignYUnits(i);
 
             MarkerDisplay(i);
@@ -316,6 +317,8 @@ namespace Agilent.SA.Measurements.ADemod
         private void MarkerX_ValueChanged(object sender, EventArgs e)
         {
             int i = m_markerX.FindIndex(sender);          
+            if (i < 0)
+                i = m_data.SafeGet<IBooleanParameterArray>("MarkerXFormatChanged").FindIndex(sender);
             // A NaN X has no meaningful readout, so the text from the last valid value is kept.
             if (!double.IsNaN(m_markerX[i].Value))
                 MarkerXAnnotation(i);
@@ -422,7 +425,7 @@ namespace Agilent.SA.Measurements.ADemod
                             (MarkerTrace_Stereo)this.m_markerTrace[i].Value == MarkerTrace_Stereo.Am ||
                             (MarkerTrace_Stereo)this.m_markerTrace[i].Value == MarkerTrace_Stereo.Fm)
                         {
-                            m_afSpectrum.ADemodGraph.Markers[i].X = m_markerX[i].Value;
+                            m_afSpectrum.ADemodGraph.Markers[i].X = ((MarkerMode)this.m_markerMode[i].Value == Agilent.SA.Types.MarkerMode.Delta) ? m_markerXAbs[i].Value : m_markerX[i].Value;
                         }
                     }
                 m_afSpectrum.SpanChanged = false;
@@ -436,7 +439,7 @@ namespace Agilent.SA.Measurements.ADemod
                         switch ((MarkerTrace_Stereo)this.m_markerTrace[i].Value)
                         {
                             case MarkerTrace_Stereo.Demod: case MarkerTrace_Stereo.Demod1: case MarkerTrace_Stereo.Demod3: case MarkerTrace_Stereo.Demod2:
-                                m_demodWaveform.ADemodGraph.Markers[i].X = m_markerX[i].Value;
+                                m_demodWaveform.ADemodGraph.Markers[i].X = ((MarkerMode)this.m_markerMode[i].Value == Agilent.SA.Types.MarkerMode.Delta) ? m_markerXAbs[i].Value : m_markerX[i].Value;
                                 break;
 
                         }
