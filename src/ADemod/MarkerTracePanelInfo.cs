@@ -534,13 +534,13 @@ namespace Agilent.SA.Measurements.ADemod
         /// <summary>
         /// Takes the help IDs in a fixed order: ids[0] is the help for the marker trace page, and
         /// ids[1..31] go to the 31 keys in markerTraceSK, in the order that array lists them. The
-        /// guard only asks for 17 entries, but the loop reads ids[1] through ids[31], so the array
-        /// must hold at least 32 IDs. If the caller reorders the keys or the IDs, help moves to the
+        /// loop reads ids[1] through ids[31], so the guard asks for at least 32 IDs and a shorter
+        /// array is ignored. If the caller reorders the keys or the IDs, help moves to the
         /// wrong key.
         /// </summary>
         public virtual void BindHelpContext(int[] ids)
         {
-            if (ids != null && ids.Length >= 17)
+            if (ids != null && ids.Length >= 32)
             {
                 //create Soft Key array for easy binding with help ids
                 ISoftKeyInfo[] markerTraceSK = new ISoftKeyInfo[] {m_MPX, m_RfSpectrum, m_MPXDemod, m_MPXDemodAvg, m_MPXDemodMax, m_MPXDemodMin, m_MPXSpectrum,
