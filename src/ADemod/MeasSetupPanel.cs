@@ -54,7 +54,7 @@ namespace Agilent.SA.Measurements.ADemod
             // The factory call takes the still-null field only so it can pick the key type; the
             // returned instance replaces it.
             m_averHoldNumber = SoftKeyInfoFactory.CreateInstance(m_averHoldNumber);
-            m_averHoldNumber.ButtonStyle = ActiveFunctionStyle.Detector;
+            m_averHoldNumber.ButtonStyle = ActiveFunctionStyle.BinaryNumeric;
 
             m_averHoldNumber.SetMultilineLabels(SoftpanelResources.AverageHoldNumber);
             m_averHoldNumber.SelectedDataParameter = data["Average Number"] as INumericParameter;
