@@ -297,9 +297,9 @@ namespace Agilent.SA.Measurements.ADemod
             OneOfNInfoListCollection.Add(oneOfNInfoList);
 
             m_modRate = SoftKeyInfoFactory.CreateInstance(m_modRate);
-            // BinaryFalseFirst and, below, BinaryFalseLast set opposite element orders. Both keys
-            // add their elements as On, Off, so the two toggles do not follow the same order.
-            m_modRate.ButtonStyle = RotaryStyle.BinaryFalseFirst;
+            // Both this key and the one below use BinaryFalseLast and add their elements as On,
+            // Off, so the two toggles follow the same order.
+            m_modRate.ButtonStyle = RotaryStyle.BinaryFalseLast;
             m_modRate.SetMultilineLabels(SoftpanelResources.ModRate);
             m_modRate.AddElement(SoftpanelResources.On, SoftpanelResources.Off);
             // The key toggles "ModRateMetricState". If that entry is missing or is not boolean,
