@@ -520,6 +520,7 @@ namespace Agilent.SA.Measurements.ADemod
 			if (_microwavePathControl != null)
 			{
 				var enumParam = _dataDictionary.SafeGet<IEnumParameter>("Microwave Path Control");
+				if (enumParam == null) return;
 				// Enabled states are refreshed before enumParam.Enabled is read, so the key
 				// follows the current input port and not a stale state.
 				MicrowavePathStateUtility.SetPersistentEnabledStates(_dataDictionary, enumParam);
