@@ -225,7 +225,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
             IIntParameter measuredSubCarriers = m_data["ResBebopZoneNumSubcarriers"] as IIntParameter;
             // The region interval is the requested symbol count; it may be reduced below when less
             // data has arrived.
-            m_measuredSymbols = intPara.Value;
+            m_measuredSymbols = powerVec != null ? intPara.Value : 0;
 
             if (powerVec != null)
             {

@@ -173,7 +173,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
             IIntParameter zoneNumSubCarriersParam = m_data["ResBebopZoneNumSubcarriers"] as IIntParameter;
 
             // only plot the full frame symbols
-            m_measuredSymbols = regionIntervalParam.Value;
+            m_measuredSymbols = symbolPowerVec != null ? regionIntervalParam.Value : 0;
             if (symbolPowerVec != null)
             {
                 int availableSymbols;
