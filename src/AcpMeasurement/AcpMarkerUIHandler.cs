@@ -346,7 +346,7 @@ namespace Agilent.SA.Measurements.AcpMeasurement
                                 case MarkerFunctionType.BandPeakPower:
                                     m_spectralGraph.MarkerReadOut.SecondLineText.UseExternalFormat = true;
                                     m_spectralGraph.MarkerResults.SelectMarkerText.BFMode = Agilent.SA.Spectrum.BandFunctionType.BandPeakPower;
-                                    s = "dBm/Hz";
+                                    s = "dBm";
                                     break;
                                 default:
                                     m_spectralGraph.MarkerReadOut.SecondLineText.UseExternalFormat = true;
