@@ -457,7 +457,10 @@ namespace Agilent.SA.Measurements.AcpMeasurement
 
         protected virtual void UpdateRefLine()
         {
-            GateMethod gateMethod = (GateMethod)(m_data.SafeGet ("GateMethod") as IEnumParameter).Value;
+            IEnumParameter parmGateMethod = m_data.SafeGet ("GateMethod") as IEnumParameter;
+            if (parmGateMethod == null)
+                return;
+            GateMethod gateMethod = (GateMethod)parmGateMethod.Value;
             m_gateGraph.RefLine.Visible = gateMethod == GateMethod.PulseServo || gateMethod == GateMethod.Pulse;
             // When the gate method is neither Pulse nor PulseServo the line is hidden and its
             // value is left as it was, so the start and stop lines keep using that last reference
@@ -470,13 +473,17 @@ namespace Agilent.SA.Measurements.AcpMeasurement
                     m_gateGraph.RefLine.Value = parmGateRef.Value;
                     m_gateGraph.Invalidate ();
                     UpdateGateStartLine();
+                    UpdateMinFastLine();
                 }
             }
         }
 
         protected virtual void UpdateMinFastLine()
         {
-            GateMethod gateMethod = (GateMethod)(m_data.SafeGet("GateMethod") as IEnumParameter).Value;
+            IEnumParameter parmGateMethod = m_data.SafeGet("GateMethod") as IEnumParameter;
+            if (parmGateMethod == null)
+                return;
+            GateMethod gateMethod = (GateMethod)parmGateMethod.Value;
             m_gateGraph.Ref2Line.Visible = gateMethod == GateMethod.PulseServo;
             if (m_gateGraph.Ref2Line.Visible)
             {

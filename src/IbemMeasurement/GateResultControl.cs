@@ -515,6 +515,7 @@ namespace Agilent.SA.Measurements.IbemMeasurement
 					// The start line, and through it the stop line, are offsets from the
 					// reference, so they are redrawn whenever the reference moves.
 					UpdateGateStartLine();
+					UpdateMinFastLine();
 				}
 			}
 		}

@@ -541,9 +541,9 @@ namespace Agilent.SA.Measurements.IbspMeasurement
                     
                     // Moving the reference shifts start and stop, because both are offsets from
                     // it. The chain runs reference, then start, then stop. The min-fast line also
-                    // reads the reference value but is not refreshed here, so it updates only
-                    // through its own handler.
+                    // reads the reference value, so it is refreshed after them.
                     UpdateGateStartLine();
+                    UpdateMinFastLine();
                 }
             }
         }

@@ -450,6 +450,7 @@ namespace Agilent.SA.Measurements.WlanIbspMeasurement
                     // The start line is built on the reference just set, so it must be recomputed
                     // after it.
                     UpdateGateStartLine();
+                    UpdateMinFastLine();
                 }
             }
         }
