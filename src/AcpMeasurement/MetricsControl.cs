@@ -301,11 +301,11 @@ namespace Agilent.SA.Measurements.AcpMeasurement
 
                 numberOfChannels = (int)((m_BandPowersStopFreq.Value - m_BandPowersStartFreq.Value) / 1e6);
 
-                // Builds the table only when both the power list and the limit list hold at least
-                // one entry per channel. This stops index overruns in the loop. The pass/fail list
-                // is not length-checked here.
+                // Builds the table only when the power, limit and pass/fail lists each hold at
+                // least one entry per channel. This stops index overruns in the loop.
                 if (numberOfChannels > m_BandPower.Value.Length 
-                    || numberOfChannels > m_LimitBandPower.Value.Length )
+                    || numberOfChannels > m_LimitBandPower.Value.Length
+                    || numberOfChannels > m_BandPowerLimitTest.Value.Length )
                 {
                     return;
                 }

@@ -254,10 +254,11 @@ namespace Agilent.SA.Measurements.IbemMeasurement
                 // One row per whole MHz of span, truncated; for example 79.6e6 Hz gives 79 rows.
                 int RBWNum = (int)(m_Span.Value / 1e6);
 
-                // If either power list holds fewer entries than the row count, the table is left
-                // unchanged rather than indexing past the end of an array.
+                // If the power, limit or pass/fail list holds fewer entries than the row count, the
+                // table is left unchanged rather than indexing past the end of an array.
                 if (RBWNum > m_BandPower.Value.Length ||
-                      RBWNum > m_LimitBandPower.Value.Length)
+                      RBWNum > m_LimitBandPower.Value.Length ||
+                      RBWNum > m_BandPowerLimitTest.Value.Length)
                 {
                     return;
                 }
@@ -266,8 +267,6 @@ namespace Agilent.SA.Measurements.IbemMeasurement
                 limit = new string[RBWNum];
                 passFail = new string[RBWNum];
 
-                // The pass/fail list is read at the same index without a length check, so it must
-                // hold at least RBWNum entries.
                 for (int i = 0; i < RBWNum; i++)
                 {
                     // The scratch parameter is reused only to get the "{0:F2}dBm" formatting for

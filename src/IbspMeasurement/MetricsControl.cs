@@ -318,9 +318,9 @@ namespace Agilent.SA.Measurements.IbspMeasurement
                 // non-NaN.
                 numChans = (int)((m_BandPowersStopFreq.Value - m_BandPowersStartFreq.Value) / 1.0e6);
                 // This guards the index below against a range wider than the lists delivered so
-                // far. m_BandPowerLimitTest is not length-checked, so it must be at least as long
-                // as m_BandPower.
-                if (numChans > m_BandPower.Value.Length || numChans > m_LimitBandPower.Value.Length)
+                // far.
+                if (numChans > m_BandPower.Value.Length || numChans > m_LimitBandPower.Value.Length
+                    || numChans > m_BandPowerLimitTest.Value.Length)
                 {
                     return;
                 }
