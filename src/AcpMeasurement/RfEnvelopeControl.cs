@@ -128,7 +128,7 @@ namespace Agilent.SA.Measurements.AcpMeasurement
             this.AcquisitionTimeChanged(m_AcquisitionTime, EventArgs.Empty);
             this.SampleIntervalChanged(m_sampleInterval, EventArgs.Empty);
             this.RBWChanged(m_Rbw, EventArgs.Empty);
-            // RBWChanged has just written the Rbw into IFBWText, and this call overwrites it with
+            // RBWChanged writes the Rbw into IFBWText only for RawIQ, and this call sets it to
             // the Ifbw when the method is not RawIQ. Keep this call after RBWChanged.
             this.MeasMethodChanged(m_MeasMethod, EventArgs.Empty);
             // MeasMethodChanged runs a second time for the IFBW parameter. It reads both
@@ -302,7 +302,8 @@ namespace Agilent.SA.Measurements.AcpMeasurement
         {
             Agilent.SA.Utils.ControlsHelper.SafeBeginInvoke(this, delegate()
             {
-                m_RfEnvelopeGraph.IFBWText = ((IParameter<double>)m_Rbw).Value;
+                if ((BluetoothEnums.MeasureMethod)(object)((IDataObject)m_MeasMethod).Value == BluetoothEnums.MeasureMethod.RawIQ)
+                    m_RfEnvelopeGraph.IFBWText = ((IParameter<double>)m_Rbw).Value;
             });
         }
 
