@@ -227,7 +227,7 @@ namespace Agilent.SA.Measurements.AcpMeasurement
 
                 // Bars are only filled when both lists hold a value for every bar; otherwise the
                 // bar count is still set and UpdateBars receives all zeros.
-                if (m_LimitBandPower.Value.Length >= numFftPoints && m_BandPower.Value.Length >= numFftPoints)
+                if (m_LimitBandPower != null && m_LimitBandPower.Value.Length >= numFftPoints && m_BandPower.Value.Length >= numFftPoints)
                 {
                     for (int i = 0; i < numFftPoints; i++)
                     {

@@ -195,7 +195,7 @@ namespace Agilent.SA.Measurements.IbemMeasurement
                 // Bars are drawn only when both the limit list and the band power list hold at
                 // least fftPoints entries; otherwise every bar keeps its previous position and
                 // value and only UpdateBars runs, with all zeros.
-                if ((m_LimitBandPower.Value.Length >= fftPoints) && (m_BandPower.Value.Length >= fftPoints))
+                if ((m_LimitBandPower != null) && (m_LimitBandPower.Value.Length >= fftPoints) && (m_BandPower.Value.Length >= fftPoints))
                 {
                     for (int count = 0; count < fftPoints; count++)
                     {

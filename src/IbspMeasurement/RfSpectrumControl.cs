@@ -220,7 +220,7 @@ namespace Agilent.SA.Measurements.IbspMeasurement
                 // Bars are only filled when both the power and limit lists cover every bar;
                 // otherwise Count is still set and UpdateBars still runs with a zero-filled power
                 // array.
-                if (m_LimitBandPower.Value.Length >= numPoints && m_BandPower.Value.Length >= numPoints)
+                if (m_LimitBandPower != null && m_LimitBandPower.Value.Length >= numPoints && m_BandPower.Value.Length >= numPoints)
                 {
                     for (int i = 0; i < numPoints; i++)
                     {
