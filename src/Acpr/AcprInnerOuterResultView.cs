@@ -81,8 +81,8 @@ namespace Agilent.SA.Measurements.Acpr
 
         private void BindData()
         {
-            // SafeGet may give null here. CreateEventHandlers copes with that, but UpdateResults
-            // and OnGateViewChanged read _gateView.Value without a check.
+            // SafeGet may give null here. CreateEventHandlers and UpdateResults cope with that, and
+            // OnGateViewChanged, which reads _gateView.Value, is attached only when it is there.
             _gateView = _data.SafeGet<SAData.IBooleanParameter>("GateView");
             SAData.IAmplitudeParameter yAxisUnitParam = _data.SafeGet<SAData.IAmplitudeParameter>("UnitConversionForYAxisUnit");
             this.m_parameterForUnitConversion = new AmplitudeUnitConverter(yAxisUnitParam);
@@ -353,7 +353,7 @@ namespace Agilent.SA.Measurements.Acpr
 
                 // The gate graph is redrawn only while gate view is on, so its hidden window does
                 // no drawing work.
-                if (_gateView.Value)
+                if (_gateView != null && _gateView.Value)
                 {
                     _commonGateControl.m_gateGraph.Refresh(Agilent.SA.Graph.DrawEngine.RefreshType.AllWaveformUpdate);
                     _commonGateControl.m_gateGraph.Invalidate(false);
