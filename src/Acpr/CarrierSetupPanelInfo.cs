@@ -44,7 +44,7 @@ namespace Agilent.SA.Measurements.Acpr
             {
                 // The as cast yields null if the first argument is not an AcprMeasurement.
                 _theMeas = args[0] as AcprMeasurement;
-                _usePowerReferenceTypeEnum = _theMeas.UsePowerReferenceTypeEnum;
+                _usePowerReferenceTypeEnum = (_theMeas != null) && _theMeas.UsePowerReferenceTypeEnum;
             }
 
             InitializePanel();  // local setup
