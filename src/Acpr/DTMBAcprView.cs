@@ -97,7 +97,7 @@ namespace Agilent.SA.Measurements.Acpr
                             CarrierPower = m_parameterForUnitConversion.FormattedValue + "/";
 
                             m_parameterForUnitConversion.Value =
-                                m_acprMeasurement.AcpResults.TotalCarrierPower;
+                                m_acprMeasurement.AcpResults.PsdReference;
                             PSDRefValue = m_parameterForUnitConversion.FormattedValue;
                         }
 
@@ -148,7 +148,7 @@ namespace Agilent.SA.Measurements.Acpr
                             CarrierPower = m_parameterForUnitConversion.FormattedValue + "/";
 
                             m_parameterForUnitConversion.Value =
-                                m_acprMeasurement.AcpResults.TotalCarrierPower;
+                                m_acprMeasurement.AcpResults.PsdReference;
                             PSDRefValue = m_parameterForUnitConversion.FormattedValue;
                         }
 
