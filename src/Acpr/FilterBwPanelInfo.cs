@@ -60,7 +60,7 @@ namespace Agilent.SA.Measurements.Acpr
             _minus3dB.Visible = true;
         
             _minus6dB.ButtonData = FilterBW.SixDB;
-            _minus6dB.ButtonStyle = ImmediateActionStyle.Invisible;
+            _minus6dB.ButtonStyle = ImmediateActionStyle.WhiteOnBlack;
             _minus6dB.BranchContext = SoftPanelInfo.ReturnToPrevious;
             _minus6dB.Enabled = true;
             _minus6dB.HelpContext = 7013;
