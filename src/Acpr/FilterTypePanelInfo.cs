@@ -75,7 +75,7 @@ namespace Agilent.SA.Measurements.Acpr
             #endregion Gaussian
             #region Flat Top
             _flattop.ButtonData = FilterType.Flattop;
-            _flattop.ButtonStyle = ImmediateActionStyle.Normal;
+            _flattop.ButtonStyle = ImmediateActionStyle.OneOfN;
             _flattop.BranchContext = SoftPanelInfo.ReturnToPrevious;
             _flattop.Enabled = true;
             _flattop.HelpContext = 7012;
