@@ -20,6 +20,7 @@ namespace Agilent.SA.Measurements.Acpr {
         private IAutoSoftKeyInfo _auto;
         private IOneOfNSelectionSoftKeyInfo _cumulative;
         private IOneOfNSelectionSoftKeyInfo _normal;
+        private OneOfNInfoList _powerRefTypeSet;
 
         /// <summary>
         /// Constructor
@@ -66,10 +67,11 @@ namespace Agilent.SA.Measurements.Acpr {
             // This insures the correct state is displayed for Power Ref Type normal or cumulative
             OneOfNInfoList buttonSet_InactivePort = new OneOfNInfoList(new IOneOfNSelectionSoftKeyInfo[] { _normal, _cumulative });
             // The binding picks the array element for the device and offset selected at
-            // construction time, so a later change of offset or device is not followed by this
-            // binding.
+            // construction time; OnActiveContext rebinds it to follow a later change of offset or
+            // device.
             buttonSet_InactivePort.BindParameter = (IParameter)GetParameter(false);
             this.OneOfNInfoListCollection.Add(buttonSet_InactivePort);
+            _powerRefTypeSet = buttonSet_InactivePort;
             ActiveContext = OnActiveContext;
         }
 
@@ -164,6 +166,7 @@ namespace Agilent.SA.Measurements.Acpr {
         private void OnActiveContext(object sender, EventArgs e) {
             // Runs each time the panel becomes active, so the Auto key shows the auto flag for the
             // offset and device selected at that moment.
+            _powerRefTypeSet.BindParameter = (IParameter)GetParameter(false);
             IBooleanParameter param = (IBooleanParameter)GetParameter(true);
             if (param.Value == true) _auto.KeyState = SoftKeyStates.Latched | SoftKeyStates.Enabled;
             else _auto.KeyState = SoftKeyStates.Normal;
