@@ -509,6 +509,7 @@ namespace Agilent.SA.Measurements.Acpr
 
         protected override void OnVisibleChanged(EventArgs e)
         {
+            base.OnVisibleChanged(e);
             if (m_isDisposed) return;
             // While the view is hidden, the trace drawing resources are released.
             if (!Visible)

@@ -489,10 +489,11 @@ namespace Agilent.SA.Measurements.ChannelPower
         }
 
         /// <summary>
-        /// Only the hide transition is handled here, and base.OnVisibleChanged is not called.
+        /// Only the hide transition is handled here.
         /// </summary>
         protected override void OnVisibleChanged(EventArgs e)
         {
+            base.OnVisibleChanged(e);
             if(!Visible)
                 ReleaseResources();
         }

@@ -2257,6 +2257,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
 
         protected override void OnVisibleChanged(EventArgs e)
         {
+            base.OnVisibleChanged(e);
             // If we were made visible, prepare all the graphs.
             if (Visible)
             {

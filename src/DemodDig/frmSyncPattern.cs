@@ -261,6 +261,7 @@ namespace Agilent.SA.Measurements.DemodDig
 		/// </summary>
 		protected override void OnVisibleChanged( EventArgs e )
 		{
+			base.OnVisibleChanged(e);
 			if ( this.Visible )
 			{
 				// Cleared first so a stale selection can't hide a parameter value that no longer

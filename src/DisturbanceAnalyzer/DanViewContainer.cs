@@ -579,6 +579,7 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer
 
 		protected override void OnVisibleChanged(EventArgs e)
 		{
+            base.OnVisibleChanged(e);
             if (!Visible)
             {
                 // release all drawEngine

@@ -855,6 +855,7 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
         /// <param name="e"></param>
         protected override void OnVisibleChanged(EventArgs e)
         {
+            base.OnVisibleChanged(e);
             // Resources are released whenever the container is hidden. Only the five graph views
             // hold resources here.
             if (!Visible)

@@ -970,6 +970,7 @@ namespace Agilent.SA.Measurements.GmskPfer
 
         protected override void OnVisibleChanged(EventArgs e)
         {
+            base.OnVisibleChanged(e);
             // Graph resources are released whenever the view is hidden. Nothing is re-acquired
             // when it becomes visible again.
             if (Visible)

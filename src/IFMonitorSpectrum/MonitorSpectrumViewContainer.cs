@@ -486,6 +486,7 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum
 
         protected override void OnVisibleChanged(EventArgs e)
         {
+            base.OnVisibleChanged(e);
             // Graph resources are released whenever the container is hidden.
             if (!Visible)
             {

@@ -246,6 +246,7 @@ namespace Agilent.SA.Measurements.ListPowerStep
 
         protected override void OnVisibleChanged(EventArgs e)
         {
+            base.OnVisibleChanged(e);
             // Envelope view resources are held only while the container is visible and released
             // when it is hidden.
             if (Visible)

@@ -188,6 +188,7 @@ namespace Agilent.SA.Measurements.LogPlot
         /// </summary>
         protected override void OnVisibleChanged(EventArgs e)
         {
+            base.OnVisibleChanged(e);
             if (!Visible)
             {
                 ReleaseResources();

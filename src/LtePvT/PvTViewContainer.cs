@@ -498,6 +498,7 @@ namespace Agilent.SA.Measurements.LtePvT
 
         protected override void OnVisibleChanged(EventArgs e)
         {
+            base.OnVisibleChanged(e);
             if (Visible)
             {
                 UpdatePassFailOnMeasbar();

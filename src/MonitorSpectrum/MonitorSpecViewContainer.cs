@@ -269,6 +269,7 @@ namespace Agilent.SA.Measurements.MonitorSpectrum
         /// <param name="e"></param>
         protected override void OnVisibleChanged(System.EventArgs e)
         {
+            base.OnVisibleChanged(e);
             //Release specGraph resources when this pane is getting changing to invisible.
             if (!Visible)
             {

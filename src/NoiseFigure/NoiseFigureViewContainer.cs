@@ -2200,6 +2200,7 @@ namespace Agilent.SA.Measurements.NoiseFigure
         /// <param name="e">Not used.</param>
         protected override void OnVisibleChanged(EventArgs e)
         {
+            base.OnVisibleChanged(e);
             // Resources are released on hiding but nothing recreates them here. The graphs are
             // expected not to be shown again by this instance.
             if (!Visible)

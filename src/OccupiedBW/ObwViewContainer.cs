@@ -752,6 +752,7 @@ namespace Agilent.SA.Measurements.OccupiedBW
         /// </summary>
         protected override void OnVisibleChanged(EventArgs e)
         {
+            base.OnVisibleChanged(e);
             if (Visible == false)
             {
                 if (GraphControl != null)

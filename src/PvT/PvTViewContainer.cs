@@ -1018,6 +1018,7 @@ namespace Agilent.SA.Measurements.PvT
         /// </summary>
         protected override void OnVisibleChanged(EventArgs e)
         {
+            base.OnVisibleChanged(e);
             if (m_isDisposed)
                 return;
 

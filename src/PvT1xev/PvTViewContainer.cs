@@ -439,6 +439,7 @@ namespace Agilent.SA.Measurements.PvT1xev
         /// <param name="e"></param>
         protected override void OnVisibleChanged(EventArgs e)
         {
+            base.OnVisibleChanged(e);
             // Visibility can change during or after disposal, when the views and the meas bar have
             // already been released.
             if (m_isDisposed)

@@ -709,6 +709,7 @@ namespace Agilent.SA.Measurements.QpskEvm
         /// </summary>
         protected override void OnVisibleChanged(EventArgs e)
         {
+            base.OnVisibleChanged(e);
             if (!Visible)
             {
                 ReleaseResources();

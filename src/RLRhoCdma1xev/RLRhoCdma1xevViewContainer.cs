@@ -1091,6 +1091,7 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev
         /// <param name="e">event arg</param>
         protected override void OnVisibleChanged(EventArgs e)
         {
+            base.OnVisibleChanged(e);
             // Resources are released only when the measurement is hidden. The views stay allocated
             // and are used again when it is shown.
             if (!Visible)

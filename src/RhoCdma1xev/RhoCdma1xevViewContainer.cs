@@ -1043,8 +1043,9 @@ namespace Agilent.SA.Measurements.RhoCdma1xev
         /// <param name="e"></param>
         protected override void OnVisibleChanged(EventArgs e)
         {
+            base.OnVisibleChanged(e);
             // Resources are released only when the container is hidden. Showing it again relies on
-            // each view rebuilding what it needs. base.OnVisibleChanged is not called here.
+            // each view rebuilding what it needs.
             if (!this.Visible)
             {
                 ReleaseResources();

@@ -462,11 +462,11 @@ namespace Agilent.SA.Measurements.Sem
         #endregion
 
         /// <summary>
-        /// Trace resources are released when the view is hidden. base.OnVisibleChanged is not
-        /// called here, so VisibleChanged subscribers are not raised through it.
+        /// Trace resources are released when the view is hidden.
         /// </summary>
         protected override void OnVisibleChanged(EventArgs e)
         {
+            base.OnVisibleChanged(e);
             if (!Visible)
             {
                 ReleaseResources();

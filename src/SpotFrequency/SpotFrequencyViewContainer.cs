@@ -220,6 +220,7 @@ namespace Agilent.SA.Measurements.SpotFrequency
         /// </summary>
         protected override void OnVisibleChanged( EventArgs e )
         {
+            base.OnVisibleChanged(e);
             if ( !Visible )
             {
                 ReleaseResourcesForGraphicalView();

@@ -427,6 +427,7 @@ namespace Agilent.SA.Measurements.SpuriousEmission
         /// <param name="e"></param>
 		protected override void OnVisibleChanged(EventArgs e)
 		{
+			base.OnVisibleChanged(e);
 			// Only hiding releases the graph's resources, so another measurement can resize the
 			// window without this view's controls holding stale sizes.
 			if (!Visible)

@@ -517,6 +517,7 @@ namespace Agilent.SA.Measurements.StripChart
 
         protected override void OnVisibleChanged(EventArgs e)
         {
+            base.OnVisibleChanged(e);
             // The result view's resources are released whenever the container is hidden. The bar
             // graph is resized whether it is shown or hidden.
             if (this.Visible == false)

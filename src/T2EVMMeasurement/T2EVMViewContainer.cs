@@ -1092,6 +1092,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
 		/// </summary>
 		protected override void OnVisibleChanged(EventArgs e)
 		{
+			base.OnVisibleChanged(e);
 			if ( !Visible )
 				ReleaseResources();
 		}

@@ -1127,6 +1127,7 @@ namespace Agilent.SA.Measurements.TdCdp
         /// <param name="e"></param>
         protected override void OnVisibleChanged(EventArgs e)
         {
+            base.OnVisibleChanged(e);
             // Graph resources of every view that has been built are released when the container is
             // hidden.
             if (!Visible)

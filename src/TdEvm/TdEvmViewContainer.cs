@@ -806,6 +806,7 @@ namespace Agilent.SA.Measurements.TdEvm
 		/// </summary>
 		protected override void OnVisibleChanged(EventArgs e)
 		{
+			base.OnVisibleChanged(e);
 			if (!Visible)
 				ReleaseResources();
 		}

@@ -514,8 +514,8 @@ namespace Agilent.SA.Measurements.TdPvT
       /// <param name="e">The <see cref="EventArgs" /> instance containing the event data.</param>
       protected override void OnVisibleChanged(EventArgs e)
       {
+          base.OnVisibleChanged(e);
           // The pass/fail cell is refreshed on show. On hide, the graph's resources are released.
-          // The base OnVisibleChanged is not called.
           if (Visible)
           {
               UpdatePassFailOnMeasbar();

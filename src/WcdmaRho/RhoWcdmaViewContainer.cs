@@ -737,6 +737,7 @@ namespace Agilent.SA.Measurements.WcdmaRho
     /// </summary>
     protected override void OnVisibleChanged(EventArgs e)
     {
+      base.OnVisibleChanged(e);
       if (Visible)
       {
         PrepareResources();

@@ -149,6 +149,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
 
         protected override void OnVisibleChanged(EventArgs e)
         {
+            base.OnVisibleChanged(e);
             // Release Subscription Resources Manually When This Container 
             // becomes invisible (while switching measurements for example).
             // DisplayBit (see Display.cs) provide a descent event when

@@ -709,6 +709,7 @@ namespace Agilent.SA.Measurements.WlanEvm
 
 		protected override void OnVisibleChanged(EventArgs e)
 		{
+			base.OnVisibleChanged(e);
 			if (this.Visible)
 			{
 				this.PrepareResources();

@@ -400,6 +400,7 @@ namespace Agilent.SA.Measurements.WlanPvT
 
         protected override void OnVisibleChanged(EventArgs e)
         {
+            base.OnVisibleChanged(e);
             if (this.Visible)
             {
                 // The pass/fail cell is refreshed when the container is shown, because changes
