@@ -70,15 +70,15 @@ namespace Agilent.SA.Measurements.Acpr
                         // axis; without it nothing is drawn.
                         ITimeParameter _trigLevel = _acprMeas.DataDictionary.SafeGet("GateViewSweepTime") as ITimeParameter;
                         if (_trigLevel == null)
-                            return;
+                            goto RefreshTrace;
 
                         SAListParameter<float> zeroSpanData = _acprMeas.DataDictionary.SafeGet("ZeroSpanTrace") as SAListParameter<float>;
                         if (zeroSpanData == null)
-                            return;
+                            goto RefreshTrace;
                         // A length mismatch means the data and the trace settings belong to
                         // different sweeps, so the old trace is kept.
                         if (zeroSpanData.Value.Length != _acprMeas.ZeroSpanTrace.DataAmount)
-                            return;
+                            goto RefreshTrace;
 
                         _gateView.m_gateGraph.SweepTime = _acprMeas.ZeroSpanTrace.SweepTime;
                         // With one point the step is zero and the point is placed mid-sweep, e.g.
@@ -103,7 +103,7 @@ namespace Agilent.SA.Measurements.Acpr
                                 if (_acprMeas.ZeroSpanTrace.DataAmount == 1)
                                 { _gateView.m_gateGraph.Traces[1].Update(_trigLevel.Value / 2, 0, trace2.Value, _acprMeas.ZeroSpanTrace.DataAmount, _acprMeas.ZeroSpanTrace.DataAmount); }
                                 else
-                                { _gateView.m_gateGraph.Traces[1].Update(0, _trigLevel.Value / (_acprMeas.ZeroSpanTrace.DataAmount - 1), trace2.Value, _acprMeas.ZeroSpanTrace.DataAmount, _acprMeas.ZeroSpanTrace.DataAmount); }
+                                { _gateView.m_gateGraph.Traces[1].Update(_acprMeas.DataDictionary.SafeGet<ITimeParameter>("GateViewStartTime").Value, _trigLevel.Value / (_acprMeas.ZeroSpanTrace.DataAmount - 1), trace2.Value, _acprMeas.ZeroSpanTrace.DataAmount, _acprMeas.ZeroSpanTrace.DataAmount); }
                             }
                         }
                         else
@@ -121,6 +121,7 @@ namespace Agilent.SA.Measurements.Acpr
             }
 
             // refresh trace
+            RefreshTrace:
             if (_gateViewVisible.Value == true)
             {
                 _gateView.m_gateGraph.Refresh(Agilent.SA.Graph.DrawEngine.RefreshType.Traces);

@@ -424,19 +424,19 @@ namespace Agilent.SA.Measurements.Acpr
 						var gateViewSweepTime = m_acprMeasurement.DataDictionary.SafeGet("GateViewSweepTime") as ITimeParameter;
 						if (gateViewSweepTime == null)
 						{
-							return;
+							goto RefreshTrace;
 						}
 						var traceParam = m_acprMeasurement.DataDictionary.SafeGet("ZeroSpanTrace") as SAListParameter<float>;
 						if (traceParam == null)
 						{
-							return;
+							goto RefreshTrace;
 						}
 
 						// A trace whose length does not match DataAmount is skipped, so the graph
 						// is never given mismatched sizes.
 						if (traceParam.Value.Length != m_acprMeasurement.ZeroSpanTrace.DataAmount)
 						{
-							return;
+							goto RefreshTrace;
 						}
 
 						this.GateResultControl.m_gateGraph.SweepTime = m_acprMeasurement.ZeroSpanTrace.SweepTime;
@@ -471,8 +471,8 @@ namespace Agilent.SA.Measurements.Acpr
 								}
 								else
 								{
-                                    // For unseen trace we need to keep the timings the same, even about start time offset (0) is not exactly half
-                                    this.GateResultControl.m_gateGraph.Traces[1].Update(0.0, gateViewSweepTime.Value / (m_acprMeasurement.ZeroSpanTrace.DataAmount - 1), traceSyncParam.Value, m_acprMeasurement.ZeroSpanTrace.DataAmount, m_acprMeasurement.ZeroSpanTrace.DataAmount);
+                                    // For unseen trace we need to keep the timings the same, start time included
+                                    this.GateResultControl.m_gateGraph.Traces[1].Update(m_acprMeasurement.DataDictionary.SafeGet<ITimeParameter>("GateViewStartTime").Value, gateViewSweepTime.Value / (m_acprMeasurement.ZeroSpanTrace.DataAmount - 1), traceSyncParam.Value, m_acprMeasurement.ZeroSpanTrace.DataAmount, m_acprMeasurement.ZeroSpanTrace.DataAmount);
 								}
 							}
 						}
@@ -491,7 +491,8 @@ namespace Agilent.SA.Measurements.Acpr
 			}
 
 			// GateView is read again outside the try block so the gate graph is repaint-requested
-			// even when the update above returned early.
+			// even when the update above stopped early.
+			RefreshTrace:
 			if (GateView.Value)
 			{
 				this.GateResultControl.m_gateGraph.Refresh((Xsa.Presentation.DrawEngineBase.RefreshType)DrawEngine.RefreshType.ImmediateTrace);
