@@ -80,18 +80,18 @@ namespace Agilent.SA.Measurements.Acpr
                         ITimeParameter sweepTime = _acprMeas.DataDictionary.SafeGet("GateViewSweepTime") as ITimeParameter;
                         if(sweepTime == null)
                         {
-                            return;
+                            goto RefreshViews;
                         }
                         var dataParam = _acprMeas.DataDictionary.SafeGet("ZeroSpanTrace") as SAListParameter<float>;
                         if (dataParam == null)
                         {
-                            return;
+                            goto RefreshViews;
                         }
                         // A buffer whose length differs from DataAmount belongs to another sweep
                         // setup; skip the update rather than draw it against the wrong time axis.
                         if(dataParam.Value.Length != _acprMeas.ZeroSpanTrace.DataAmount)
                         {
-                            return;
+                            goto RefreshViews;
                         }
                         _gateView.m_gateGraph.SweepTime = _acprMeas.ZeroSpanTrace.SweepTime;
                         // A single point cannot be spread over the sweep, so it is placed at
@@ -151,6 +151,7 @@ namespace Agilent.SA.Measurements.Acpr
                 }
             }
 
+            RefreshViews:
             if (_gateViewVisible.Value)
             {
                 _gateView.m_gateGraph.Refresh(Agilent.SA.Graph.DrawEngine.RefreshType.REFRESH_INITIALIZE_DISPLAY);

@@ -597,18 +597,18 @@ namespace Agilent.SA.Measurements.Acpr
                         var sweepTime = m_acprMeasurement.DataDictionary.SafeGet("GateViewSweepTime") as ITimeParameter;
                         if (sweepTime == null)
                         {
-                            return;
+                            goto RefreshViews;
                         }
 
                         var ParamGateTrace = m_acprMeasurement.DataDictionary.SafeGet("ZeroSpanTrace") as SAListParameter<float>;
                         if (ParamGateTrace == null)
                         {
-                            return;
+                            goto RefreshViews;
                         }
 
                         if (ParamGateTrace.Value.Length != m_acprMeasurement.ZeroSpanTrace.DataAmount)
                         {
-                            return;    
+                            goto RefreshViews;
                         }
                         
                         GateResultControl.m_gateGraph.SweepTime = m_acprMeasurement.ZeroSpanTrace.SweepTime;
@@ -669,7 +669,8 @@ namespace Agilent.SA.Measurements.Acpr
                 }
             }
 
-            // The gate graph is redrawn even when the trace update above returned early or failed.
+            // The gate graph is redrawn even when the trace update above stopped early or failed.
+            RefreshViews:
             if (GateView.Value)
             {
                 GateResultControl.m_gateGraph.Refresh(Agilent.SA.Graph.DrawEngine.RefreshType.Partial);
