@@ -445,6 +445,7 @@ namespace Agilent.SA.Measurements.Acpr
                               
                         // This needs SelectedDataParameter to have been bound already; before any
                         // UpdateContext it is unset.
+                        if (_filterType.SelectedDataParameter == null) break;
                         FilterType filterType = (FilterType)_filterType.SelectedDataParameter.Value;                     
                         switch (filterType)
                         {
