@@ -428,17 +428,21 @@ namespace Agilent.SA.Measurements.Acpr
 
             // This runs after the four refresh calls above, but those calls only queue their work
             // with BeginInvoke. The queued sweep-type and meas-method updates run later and set
-            // SweepTimeKey.Enabled and SweepSetupKey.Visible/Enabled back to true. So in
-            // stepped-buckets mode these keys can show again unless this block also runs after the
-            // queued work.
-            if (InputOutputUtility.IsSteppedBucketsModeSupported(m_data))
+            // SweepTimeKey.Enabled and SweepSetupKey.Visible/Enabled back to true. So this block is
+            // queued as well, so that in stepped-buckets mode it runs after the queued work.
+            MethodInvoker hideSteppedBucketsKeys = delegate
             {
-                SweepTimeKey.Enabled = false;
-                SweepTimeKey.BinaryDataVisible = false;
+                if (InputOutputUtility.IsSteppedBucketsModeSupported(m_data))
+                {
+                    SweepTimeKey.Enabled = false;
+                    SweepTimeKey.BinaryDataVisible = false;
 
-                SweepSetupKey.Enabled = false;
-                SweepSetupKey.Visible = false;
-            }
+                    SweepSetupKey.Enabled = false;
+                    SweepSetupKey.Visible = false;
+                }
+            };
+
+            ControlsHelper.SafeBeginInvoke(this, hideSteppedBucketsKeys);
         }
 
 
