@@ -231,9 +231,9 @@ namespace Agilent.SA.Application
                 return; // Finish chain at VsaSoftPanelInfo
             }
 
-            // This compares the full type name, including its namespace. It therefore differs from
+            // This compares the simple type name, without its namespace. It therefore matches
             // the simple-name test in CreateKeys.
-            if (callingType.ToString() == "VsaPanelBase")
+            if (callingType.Name == "VsaPanelBase")
             {
                 return; // Finish chain at VsaPanelBase
             }
