@@ -278,8 +278,8 @@ namespace Agilent.SA.GPSA
       IAmplitudeUnitParameter yUnitBtn = _dataDictionary["Y Axis Unit"] as IAmplitudeUnitParameter;
       m_yAxisUnitsBtn.SelectedEnumParameter = yUnitBtn;
       
-      // Default readback until the first Y-axis unit change event updates it.
-      m_yAxisUnitsBtn.Readback1 = "dBm";
+      // Called once so the readback shows the current Y-axis unit on connect.
+      OnYAxisUnitChanged(this, EventArgs.Empty);
 
       if (m_microwavePathCtrl != null)
       {
