@@ -38,6 +38,19 @@ namespace Agilent.SA.GPSA
             AddKeys();
         }
 
+        protected override void ConnectEvents()
+        {
+            m_averTypeAuto.AfterValueChanged += new EventHandler(UpdateAverTypeAuto);
+            UpdateAverTypeAuto(this, EventArgs.Empty);
+            base.ConnectEvents();
+        }
+
+        protected override void DisconnectEvents()
+        {
+            m_averTypeAuto.AfterValueChanged -= new EventHandler(UpdateAverTypeAuto);
+            base.DisconnectEvents();
+        }
+
         /// <summary>
         /// Create softkeys and add them to the panel
         /// </summary>
@@ -126,8 +139,6 @@ namespace Agilent.SA.GPSA
         /// <param name="e">EventArgs</param>
         void UpdateAverTypeAuto(object sender, EventArgs e)
         {
-            // This handler is not subscribed anywhere in this class, so the auto indicator keeps
-            // its constructor value unless something else attaches it.
             m_auto.Auto = m_averTypeAuto.Value;
         }
     }
