@@ -227,7 +227,7 @@ namespace Agilent.SA.GPSA
 
         /// <summary>
         /// SelectedTrace is one-based and the arrays are zero-based, so trace 1 maps to index 0.
-        /// This binding is made once at construction and does not follow later trace changes.
+        /// This binding is made at construction and again whenever SelectedTrace changes.
         /// </summary>
         protected virtual void BindParameter()
         {
@@ -267,6 +267,8 @@ namespace Agilent.SA.GPSA
         {
             int waveIndex = _selectedTrace.Value - 1;
             _auto.SelectedBooleanParameter = _detectorAuto[waveIndex];
+            if (_keyList != null)
+                BindParameter();
         }
 	}
 }
