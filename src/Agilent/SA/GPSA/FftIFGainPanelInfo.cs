@@ -116,6 +116,7 @@ namespace Agilent.SA.GPSA
             // Called once after connecting so the High key reflects an enabled state that may have
             // changed while the panel was not connected.
             this.FftIfGainEnableChanged(this, EventArgs.Empty);
+            this.m_autoBtn.Auto = this.m_fftIFGainAuto.Value;
         }
 
         protected override void DisconnectEvents()
