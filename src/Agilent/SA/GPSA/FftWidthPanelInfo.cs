@@ -101,11 +101,16 @@ namespace Agilent.SA.GPSA
             double intermBw = fftWidths[lastIndex - 2];
 
             // The intermediate width and label are only set when that width is above 40 MHz;
-            // otherwise the previous values remain.
+            // otherwise they are cleared.
             if (intermBw > 4e7)
             {
                 _intermedBw = intermBw;
                 IntermedLabel = "≤" + _intermedBw / 1e6 + " MHz";
+            }
+            else
+            {
+                _intermedBw = -1;
+                IntermedLabel = null;
             }
         }
 
@@ -343,7 +348,7 @@ namespace Agilent.SA.GPSA
                 _40M.Visible = true;
                 Add(_40M);
             }
-            // Also depends on the static, which may still hold a value from an earlier platform.
+            // Also depends on the static, which is set from the current platform.
             if (_intermedBw > 40e6)
             {
                 _intermed.Visible = true;
