@@ -218,11 +218,11 @@ namespace Agilent.SA.GPSA
                         defaultTerm = "A";
                         break;
                     case AntennaAmplitudeUnit.DBpW:
-                        // The default term here is "dBm", which is not among the offered terms,
-                        // unlike every other case where the default is also the first entry.
+                        // The default term here is "dBpW", the first of the offered terms, as in
+                        // every other case where the default is also the first entry.
                         displayTerms = new string[] { "dBpW", "-dBpW" };
                         actualTerms = new string[] { "dBpW", "-dBpW" };
-                        defaultTerm = "dBm";
+                        defaultTerm = "dBpW";
                         break;
                     case AntennaAmplitudeUnit.DBuV_meter:
                         displayTerms = new string[] { "dBµV/m" };
