@@ -66,6 +66,13 @@ namespace Agilent.SA.GPSA
 
 		protected override void ConnectEvents()
 		{
+			// Rebind the Limit and Margin keys to the current selection, which may have changed
+			// while the panel was disconnected.
+			int idx = m_selectedLimit.Value - 1;
+			m_limit.SelectedBooleanParameter = _dataDictionary.SafeGet<IBooleanParameterArray>("LimitDisplay")[idx];
+			m_margin.SelectedBooleanParameter = _dataDictionary.SafeGet<IBooleanParameterArray>("LimitMarginState")[idx];
+			m_margin.SelectedDataParameter = _dataDictionary.SafeGet<IRelativeAmplitudeParameterArray>("LimitMarginVal")[idx];
+
 			m_selectedLimit.AfterValueChanged += new EventHandler(OnSelectedLimitChanged);
 			m_marginState.AfterValueChanged += new EventHandler(OnMarginStateChanged);
 
