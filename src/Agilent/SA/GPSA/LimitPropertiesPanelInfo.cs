@@ -37,9 +37,9 @@ namespace Agilent.SA.GPSA {
         #region Constructor
 
         /// <summary>
-        /// The interpolation and fixed/relative parameters are read once here for the limit
-        /// selected at construction time. The labels built from them follow those captured
-        /// instances.
+        /// The interpolation and fixed/relative parameters are read here for the limit
+        /// selected at construction time and rebound on connect and when the selected limit
+        /// changes. The labels built from them follow those instances.
         /// </summary>
         public LimitPropertiesPanelInfo(IDataDictionary data, MeasurementViewContainer theView) : base(data, data, theView) {
             m_measView = theView;
@@ -73,6 +73,7 @@ namespace Agilent.SA.GPSA {
         /// </summary>
         protected override void ConnectEvents() {
             _selectedLimit.AfterValueChanged += OnSelectedLimitValueChanged;
+            BindLimit(_selectedLimit.Value - 1);
             _controlInterpolate.AfterValueChanged += OnInterpolationChanged;
             _amplInterpolate.AfterValueChanged += OnInterpolationChanged;
             _relativeToCF.AfterValueChanged += OnFixedRelativeChanged;
@@ -131,8 +132,7 @@ namespace Agilent.SA.GPSA {
             m_testTrace.ButtonStyle = OneOfNBranchStyle.Nested;
             m_testTrace.SetMultilineLabels(SoftpanelResources.TestTrace);
             // The trace picker is bound to the current limit's entry of LimitTrace. It is rebound
-            // in OnSelectedLimitValueChanged only for the selected-value part, not this branch
-            // context.
+            // in BindLimit, both the selected-value part and this branch context.
             m_testTrace.BranchContext = new SoftPanelActivationInfo(typeof(OneOfNSelectPanelInfo), _dataDictionary, 6, SoftpanelResources.TestTraceTitle, SoftpanelResources.Trace, -1, _dataDictionary.SafeGet<IIntParameterArray>("LimitTrace")[theLimit]);
             m_testTrace.SelectedDataParameter = _dataDictionary.SafeGet<IIntParameterArray>("LimitTrace")[theLimit];
             Add(m_testTrace);
@@ -181,6 +181,19 @@ namespace Agilent.SA.GPSA {
             m_interpolation.SetMultilineSupplemental(string.Format(SoftpanelResources.LimitInterpolation, controlInterpolate, amplInterpolate));
         }
 
+        private void BindLimit(int summaryLimit) {
+            IIntParameter trace = _dataDictionary.SafeGet<IIntParameterArray>("LimitTrace")[summaryLimit];
+            m_testTrace.SelectedDataParameter = trace;
+            m_testTrace.BranchContext = new SoftPanelActivationInfo(typeof(OneOfNSelectPanelInfo), _dataDictionary, 6, SoftpanelResources.TestTraceTitle, SoftpanelResources.Trace, -1, trace);
+            _controlInterpolate = _dataDictionary.SafeGet<IEnumParameterArray>("LimitControlInterpolate")[summaryLimit];
+            _amplInterpolate = _dataDictionary.SafeGet<IEnumParameterArray>("LimitAmplitudeInterpolate")[summaryLimit];
+            _relativeToCF = _dataDictionary.SafeGet<IBooleanParameterArray>("LimitRelToCF")[summaryLimit];
+            _relativeToRL = _dataDictionary.SafeGet<IBooleanParameterArray>("LimitRelToRL")[summaryLimit];
+            m_type.SelectedEnumParameter = _dataDictionary.SafeGet<IEnumParameterArray>("LimitType")[summaryLimit];	// LimitType
+            m_description.BranchContext = new SoftPanelActivationInfo(typeof(AlphaEditorPanel), m_measView, _dataDictionary.SafeGet<IListParameter>("LimitDescription"), _dataDictionary.SafeGet<IIntParameter>("SelectedLimit").Value - 1, m_alphaEditorMaxChars);
+            m_comment.BranchContext = new SoftPanelActivationInfo(typeof(AlphaEditorPanel), m_measView, _dataDictionary.SafeGet<IListParameter>("LimitComment"), _dataDictionary.SafeGet<IIntParameter>("SelectedLimit").Value - 1, m_alphaEditorMaxChars);
+        }
+
         // Selected Limit changed, update the controlled values
         private void OnSelectedLimitValueChanged(object sender, EventArgs e) {
             // New and previous limit, both converted to 0-based indices.
@@ -193,11 +206,11 @@ namespace Agilent.SA.GPSA {
 
             // Rebind every per-limit key to the newly selected limit before refreshing the label
             // texts that read from it.
-            IIntParameter trace = _dataDictionary.SafeGet<IIntParameterArray>("LimitTrace")[summaryLimit];
-            m_testTrace.SelectedDataParameter = trace;
-            m_type.SelectedEnumParameter = _dataDictionary.SafeGet<IEnumParameterArray>("LimitType")[summaryLimit];	// LimitType
-            m_description.BranchContext = new SoftPanelActivationInfo(typeof(AlphaEditorPanel), m_measView, _dataDictionary.SafeGet<IListParameter>("LimitDescription"), _dataDictionary.SafeGet<IIntParameter>("SelectedLimit").Value - 1, m_alphaEditorMaxChars);
-            m_comment.BranchContext = new SoftPanelActivationInfo(typeof(AlphaEditorPanel), m_measView, _dataDictionary.SafeGet<IListParameter>("LimitComment"), _dataDictionary.SafeGet<IIntParameter>("SelectedLimit").Value - 1, m_alphaEditorMaxChars);
+            BindLimit(summaryLimit);
+            _controlInterpolate.AfterValueChanged += OnInterpolationChanged;
+            _amplInterpolate.AfterValueChanged += OnInterpolationChanged;
+            _relativeToCF.AfterValueChanged += OnFixedRelativeChanged;
+            _relativeToRL.AfterValueChanged += OnFixedRelativeChanged;
             UpdateDescription();
             UpdateComment();
             UpdateInterpolation();
