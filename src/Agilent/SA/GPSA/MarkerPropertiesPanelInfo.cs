@@ -36,6 +36,7 @@ namespace Agilent.SA.GPSA
         IBooleanParameter m_spectrogramOn;
 	    private IBooleanParameter m_normState;
         private IEnumParameterArray m_func;
+        private bool m_eventsConnected;
 
 		public MarkerPropertiesPanelInfo(IDataDictionary data, Hashtable theParamGroup) : base(data, new object[] {data, theParamGroup})
 		{
@@ -65,13 +66,14 @@ namespace Agilent.SA.GPSA
 
         protected override void ConnectEvents()
 		{
+			m_eventsConnected = true;
 			if (m_markerParam != null)
 			{
 				m_markerParam.SelectMarker.AfterValueChanged += new EventHandler(OnSelectMarkerValueChanged);
 			}
 
-			// Only the parameter bound at connect time is hooked. Selecting another marker later
-			// replaces the field without moving this subscription.
+			// The parameter bound at connect time is hooked. Selecting another marker later
+			// moves this subscription to the new marker's parameter.
 			if (m_markerXScaleTypeAuto != null)
 			{
                 m_markerXScaleTypeAuto.AfterValueChanged += OnMarkerXScaleTypeAutoValueChanged;
@@ -85,7 +87,7 @@ namespace Agilent.SA.GPSA
 			if (this.m_markerTraceNum != null)
 			{
 				// Hooks trace-number changes for indexes 0 to 11, so MarkerTraceNum must hold at
-				// least twelve entries. These handlers are not removed in DisconnectEvents.
+				// least twelve entries. These handlers are removed in DisconnectEvents.
 				for (int count = 0; count < 12; count++)
 				{
 					m_markerTraceNum[count].AfterValueChanged += OnMarkerTraceNumChanged; 
@@ -128,6 +130,7 @@ namespace Agilent.SA.GPSA
 
 		protected override void DisconnectEvents()
 		{
+			m_eventsConnected = false;
 			if (m_markerParam != null)
 			{
 				m_markerParam.SelectMarker.AfterValueChanged -= new EventHandler(OnSelectMarkerValueChanged);
@@ -140,6 +143,14 @@ namespace Agilent.SA.GPSA
 			if (m_spectrogramOn != null)
 			{
                 m_spectrogramOn.AfterValueChanged -= OnSpectrogramViewOnChanged;
+			}
+
+			if (this.m_markerTraceNum != null)
+			{
+				for (int count = 0; count < 12; count++)
+				{
+					m_markerTraceNum[count].AfterValueChanged -= OnMarkerTraceNumChanged;
+				}
 			}
 		
 			base.DisconnectEvents();
@@ -221,7 +232,15 @@ namespace Agilent.SA.GPSA
             // that marker's settings.
             m_refMarker.SelectedDataParameter = m_markerParam.RefMarker[index];
             m_xScaleTypeBtn.SelectedEnumParameter = m_markerParam.MarkerXReadOut[index];
+            if (m_markerXScaleTypeAuto != null)
+            {
+                m_markerXScaleTypeAuto.AfterValueChanged -= OnMarkerXScaleTypeAutoValueChanged;
+            }
             m_markerXScaleTypeAuto = m_markerParam.MarkerXScaleAutoMan[index];
+            if (m_eventsConnected && m_markerXScaleTypeAuto != null)
+            {
+                m_markerXScaleTypeAuto.AfterValueChanged += OnMarkerXScaleTypeAutoValueChanged;
+            }
             m_lines.SelectedBooleanParameter = m_markerParam.MarkerLines[index];
             this.UpdateMarkerTraceText(index);
             this.SetMarkerXActiveFunction();
