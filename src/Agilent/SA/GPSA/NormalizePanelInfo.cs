@@ -173,7 +173,7 @@ namespace Agilent.SA.GPSA
                 _openShortCal.DisabledClick = delegate
                                     {
                                         // Open/short calibration is allowed only with the source
-                                        // off; otherwise the key is disabled and this advisory
+                                        // on; otherwise the key is disabled and this advisory
                                         // tells why.
                                         PostMessage(SoftpanelResources.NoCalSourceNotTracking);
                                     };
@@ -185,8 +185,8 @@ namespace Agilent.SA.GPSA
         }
         void SourceStateChanged(object sender, EventArgs e)
         {
-            // Any source mode other than Off disables calibration.
-            if ((SourceMode)_sourceState.Value == SourceMode.Off)
+            // Any source mode other than Off enables calibration.
+            if ((SourceMode)_sourceState.Value != SourceMode.Off)
                 _openShortCal.Enabled = true;
             else
                 _openShortCal.Enabled = false;
