@@ -252,8 +252,8 @@ namespace Agilent.SA.GPSA
 
 		/// <summary>
 		/// IF view shows the key as Zoom Span, bound to the trace zoom span, and Zone view shows it
-		/// as Zone Span. Any other view hides and disables it. The IF branch does not set Enabled,
-		/// so it keeps whatever state it had before.
+		/// as Zone Span. Any other view hides and disables it. The IF and Zone branches both
+		/// enable it.
 		/// </summary>
 		private void OnViewType_AfterValueChanged(object sender, EventArgs e)
 		{
@@ -265,6 +265,7 @@ namespace Agilent.SA.GPSA
 
 				_zoomZoneSpan.SelectedDataParameter = _dataDictionary.SafeGet<IFrequencyParameter>("TraceZoomSpan");
 				_zoomZoneSpan.HelpContext = 3878;
+				_zoomZoneSpan.Enabled = true;
 				_zoomZoneSpan.Visible = true;
            
 			}
