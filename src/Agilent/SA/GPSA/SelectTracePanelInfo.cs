@@ -227,6 +227,8 @@ namespace Agilent.SA.GPSA
 
         protected virtual void OnSelectedTraceValueChanged(object sender, EventArgs e)
         {
+            if ( _traceParam == null )
+                return;
             int traceIndex = _traceParam.SelectedTrace.Value;
             OnSelectedTraceChanged(traceIndex);
         }
