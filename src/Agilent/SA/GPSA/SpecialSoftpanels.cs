@@ -166,6 +166,7 @@ namespace Agilent.SA.GPSA
                 // The handler closes the table editor as soon as a panel outside the limit-editing
                 // family is created.
                 spc.PanelInfoCreated += new SoftPanelContainer.CreatePanelInfoEventHandler(SoftPanelContainer_PanelInfoCreated); // Listening an event somewhere
+                (m_data["LimitsTableEditorState"] as IBooleanParameter).Value = true;
                 #endregion
             }
 
