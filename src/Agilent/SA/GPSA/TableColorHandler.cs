@@ -44,11 +44,20 @@ namespace Agilent.SA.GPSA
                 // the constructor.
                 m_themes = (IEnumParameter)systemDataService["Themes"];
                 m_themes.AfterValueChanged += new System.EventHandler(this.ThemeChanged);
+                if (m_dataGrid != null)
+                {
+                    m_dataGrid.Disposed += new System.EventHandler(this.TableDisposed);
+                }
                 // Runs the handler once now so the table starts in the current theme instead of
                 // waiting for the first change.
                 ThemeChanged(this,null);
                 SubscribeDisplayEnable();
             }
+        }
+
+        private void TableDisposed(object sender, EventArgs e)
+        {
+            m_themes.AfterValueChanged -= new System.EventHandler(this.ThemeChanged);
         }
 
         private void SubscribeDisplayEnable()
