@@ -107,9 +107,8 @@ using Keysight.Ccl.Api.UI.Scpi;
 
 			_sigId = _dataDictionary.SafeGet<IBooleanParameter>("SigID");
 			_sigIdMode = _dataDictionary.SafeGet<IEnumParameter>("SigIDMode");
-			// Captured once for the trace selected at construction. Later trace changes rebind the
-			// Detector key but not this parameter, so the Auto indicator keeps following this
-			// trace's detector-auto value.
+			// Bound to the trace selected at construction. Later trace changes rebind it to the
+			// selected trace's detector-auto value.
 			_detectorSelAuto = _detParam.DetectorAuto[SelectedTraceIndex];
 			_dataDictionary.SafeGet<IEnumParameterArray>("Trace Type");
 			m_dataInjector = _dataDictionary.SafeGet<GpsaDataInjector>("GpsaDataInjector");
@@ -157,6 +156,7 @@ using Keysight.Ccl.Api.UI.Scpi;
 			if (_detParam != null) {
 				// The null check is on _detParam, but _detectorSelAuto was already read from it in
 				// Init.
+				_detectorSelAuto = _detParam.DetectorAuto[SelectedTraceIndex];
 				_detectorSelAuto.AfterValueChanged += OnDetectorSelAutoValueChanged;
 			}
 			base.ConnectEvents();
@@ -501,6 +501,10 @@ using Keysight.Ccl.Api.UI.Scpi;
 		protected void OnSelectedTraceValueChanged(object sender, EventArgs e) {
 			// The detector is bound before the highlights are refreshed, so the Detector key
 			// reflects the new trace's detector.
+			_detectorSelAuto.AfterValueChanged -= OnDetectorSelAutoValueChanged;
+			_detectorSelAuto = _detParam.DetectorAuto[SelectedTraceIndex];
+			_detectorSelAuto.AfterValueChanged += OnDetectorSelAutoValueChanged;
+			OnDetectorSelAutoValueChanged(sender, e);
 			BindDetectorKeys();
 			UpdateTraceTypeHL();
 			UpdateViewBlankHighlight();
@@ -579,24 +583,24 @@ using Keysight.Ccl.Api.UI.Scpi;
 			_detPresets.Enabled = !sigIdOn;
 			_presetTraces.Enabled = !sigIdOn;
 			// _math, _copyExchange and _normalize are created only when there is more than one
-			// trace, so this handler expects page 3 to exist.
-			_math.Enabled = !sigIdOn;
-			_copyExchange.Enabled = !blockIt;
+			// trace, so they are updated only if page 3 exists.
+			if (_math != null) _math.Enabled = !sigIdOn;
+			if (_copyExchange != null) _copyExchange.Enabled = !blockIt;
 			// This can override the value set by OnNormalizeEnabledChanged. Whichever handler runs
 			// last wins.
-			_normalize.Enabled = !sigIdOn;
+			if (_normalize != null) _normalize.Enabled = !sigIdOn;
 			UpdateTraceTypeHL();
 			BindDetectorKeys();
 		}
 
 		private void OnNormalizeEnabledChanged(object sender, EventArgs e) {
 			// The key's enabled state mirrors the enabled state of the normalize parameter.
-			_normalize.Enabled = _traceParam.NormalizeState.Enabled;
+			if (_normalize != null) _normalize.Enabled = _traceParam.NormalizeState.Enabled;
 		}
 
 		private void OnNormalizeStateChange(object sender, EventArgs e) {
 			// The supplemental text shows the normalize state in brackets, for example "[On]".
-			_normalize.SupplementalText = _traceParam.NormalizeState.Value ? "[" + Resin.On + "]" : "[" + Resin.Off + "]";
+			if (_normalize != null) _normalize.SupplementalText = _traceParam.NormalizeState.Value ? "[" + Resin.On + "]" : "[" + Resin.Off + "]";
 		}
 
 		private void PostMessage(string mesg) {
@@ -609,11 +613,11 @@ using Keysight.Ccl.Api.UI.Scpi;
 
 		private void OnMathTypeEnabledChanged(object sender, EventArgs e) {
 			// The key's enabled state mirrors the enabled state of the math-type parameter.
-			_math.Enabled = _traceParam.MathType.Enabled;
+			if (_math != null) _math.Enabled = _traceParam.MathType.Enabled;
 		}
 
 		protected virtual void OnDetectorSelAutoValueChanged(object sender, EventArgs e) {
-			// Mirrors the detector-auto value captured in Init onto the Detector key's Auto
+			// Mirrors the selected trace's detector-auto value onto the Detector key's Auto
 			// indicator.
 			_detector.Auto = _detectorSelAuto.Value;
 		}
