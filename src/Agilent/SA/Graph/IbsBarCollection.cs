@@ -14,8 +14,8 @@ namespace Agilent.SA.Graph
 
         ArrayList m_barList = new ArrayList();// to store the bars.
         /// <summary>
-        /// Stays null until UpdateBars is called, so drawing before that throws a
-        /// NullReferenceException.
+        /// Stays null until UpdateBars is called; until then bars are drawn with their
+        /// current values.
         /// </summary>
         double[] m_barTrace;
         bool m_visible = true;
@@ -41,11 +41,14 @@ namespace Agilent.SA.Graph
         {
             if (this.m_visible)
             {
-                // Each bar takes its value from the trace at the same index before it is drawn, so
-                // the trace length must match the bar count.
+                // Each bar takes its value from the trace at the same index before it is drawn,
+                // when the trace has a value at that index.
                 for (int i = 0; i < m_barList.Count; i++)
                 {
-                    ((IbsPowerDensityBar)(m_barList[i])).Value = m_barTrace[i];
+                    if (m_barTrace != null && i < m_barTrace.Length)
+                    {
+                        ((IbsPowerDensityBar)(m_barList[i])).Value = m_barTrace[i];
+                    }
                     ((IbsPowerDensityBar)(m_barList[i])).Draw(g, map);
                 }
             }
