@@ -14,8 +14,7 @@ namespace Agilent.SA.Graph
 
         ArrayList m_barList = new ArrayList();// to store the bars.
         /// <summary>
-        /// Stays null until UpdateBars is called, so drawing before that throws a
-        /// NullReferenceException.
+        /// Stays null until UpdateBars is called, so no bars are drawn before that.
         /// </summary>
         double[] m_barTrace;
         bool m_visible = true;
@@ -39,11 +38,11 @@ namespace Agilent.SA.Graph
         /// </summary>
         public void DrawAllBars(Graphics g, CoordMap map)
         {
-            if (this.m_visible)
+            if (this.m_visible && m_barTrace != null)
             {
                 // Each bar takes its value from the trace at the same index. The bar count and the
                 // index are also passed to Draw.
-                for (int i = 0; i < m_barList.Count; i++)
+                for (int i = 0; i < m_barList.Count && i < m_barTrace.Length; i++)
                 {
                     ((IbspPowerDensityBar)(m_barList[i])).Value = m_barTrace[i];
                     ((IbspPowerDensityBar)(m_barList[i])).Draw(g, map, m_barList.Count, i);
