@@ -98,8 +98,8 @@ namespace Agilent.SA.Graph
             this.m_refOffset.Visible = false;
             this.YCenter = null;
 
-            // The X axis uses a logarithmic scale, while Y stays linear.
-            this.Coordinate.XScale = ScaleType.Log;
+            // The X axis uses a linear scale, like Y.
+            this.Coordinate.XScale = ScaleType.Linear;
 
             // strard point annot
             this.XLeftText.FormatedString = "{0:F2}s";
@@ -292,18 +292,16 @@ namespace Agilent.SA.Graph
                     // value not listed here keeps the previous brush.
                     switch (this.Themes.CurrentValue)
                     {
-                        case Agilent.SA.Types.Themes.Black:
-                        case Agilent.SA.Types.Themes.LightAndDark:
+                        case ColorThemes.Type.Black:
                             this.m_powerBrush[i] = PenBrushFontFactory.GetSolidBrush(traceFlat[i]);
                             break;
-                        case Agilent.SA.Types.Themes.Flat:
+                        case ColorThemes.Type.Flat:
                             this.m_powerBrush[i] = PenBrushFontFactory.GetSolidBrush(traceFlatM[i]);
                             break;
-                        case Agilent.SA.Types.Themes.Mono3D:
-                        case Agilent.SA.Types.Themes.Default:
+                        case ColorThemes.Type.Mono3D:
                             this.m_powerBrush[i] = PenBrushFontFactory.GetSolidBrush(trace3D[i]);
                             break;
-                        case Agilent.SA.Types.Themes.Mono:
+                        case ColorThemes.Type.Mono:
                             this.m_powerBrush[i] = PenBrushFontFactory.GetSolidBrush(trace3DM[i]);
                             break;
                     }
