@@ -51,7 +51,7 @@ namespace Agilent.SA.UI.VSA.Common
 
          if (ShowAlphaKey)
          {
-            _offsetAlpha.ButtonStyle = ActiveFunctionStyle.Inactive;
+            _offsetAlpha.ButtonStyle = ActiveFunctionStyle.NonActive;
             _offsetAlpha.HelpContext = 25822;
             Add(_offsetAlpha);
          }
