@@ -274,8 +274,8 @@ namespace Agilent.SA.UI.VSA.Common
         private IImmediateActionSoftKeyInfo _deltaToCF;
 
         /// <summary>
-        /// Set from args[1] when it is supplied. OnCounterToCfClick still writes
-        /// NameStringMeas.InputCenter directly.
+        /// Set from args[1] when it is supplied. OnCounterToCfClick writes the parameter
+        /// named by this key.
         /// </summary>
         private string _inputCenterKey = NameStringMeas.InputCenter;
 
@@ -385,7 +385,7 @@ namespace Agilent.SA.UI.VSA.Common
         }
         private void OnCounterToCfClick(object sender,EventArgs args)
         {
-            IFrequencyParameter p = _dataDictionary[NameStringMeas.InputCenter] as IFrequencyParameter;
+            IFrequencyParameter p = _dataDictionary[_inputCenterKey] as IFrequencyParameter;
             p.Value = Marker.CountResult;
         }
         #endregion
