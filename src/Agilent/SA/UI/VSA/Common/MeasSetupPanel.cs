@@ -151,12 +151,14 @@ namespace Agilent.SA.UI.VSA.Common
                 string wreadback = ResString(res, "PhNoiseOptHwParmType_WideOffset_Sup");
                 string freadback = ResString(res, "PhNoiseOptHwParmType_FastTuning_Sup");
                 // Without a platform database the resource default readbacks stay in use. When it
-                // exists, all three readbacks are replaced from the LO mapping.
+                // holds an LO mapping, all three readbacks are replaced from it.
                 var platformDatabase = _dataDictionary["PlatformDatabase"] as Hashtable;
                 if (platformDatabase != null)
                 {
                     // Build the supplemental text from the mappings.
                     ILoMapping loMapping = platformDatabase["LOMapping"] as ILoMapping;
+                    if (loMapping != null)
+                    {
                     nreadback = SoftPanelInfoUtils.GetNarrowReadBack(loMapping);
                     wreadback = SoftPanelInfoUtils.GetWideReadBack(loMapping);
                     freadback = SoftPanelInfoUtils.GetFastTuneReadBack(loMapping);
@@ -172,6 +174,7 @@ namespace Agilent.SA.UI.VSA.Common
                         // Inserts a literal backslash and n, which the soft key renderer is
                         // expected to read as a line break.
                         freadback = freadback.Substring(0, last) + "\\n" + freadback.Substring(last + 1);
+                    }
                     }
                 }
                 _phNoiseOpt.Add(PhNoiseOptHwParmType.CloseIn,
