@@ -168,8 +168,8 @@ namespace Agilent.SA.UI.VSA.Common
         {
             ITraceView trc = ActiveTrc;
 
-            // "Register ..."
-            AddDataNamesRegister(trc, data);
+            // "Channel"
+            AddDataNamesChannel(trc as TraceViewBase, data);
 
             // "Acp Summary"
             AddDataNamesACP(trc, data);
