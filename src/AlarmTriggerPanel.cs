@@ -170,7 +170,7 @@ namespace Agilent.SA.Measurements
 
             // Later pages always need More, because it is their only way back to page one. On page
             // one it appears only when the alarms do not fit.
-            if (elements.Length > 7 || (this != m_firstAlarmTriggerPanel))
+            if (elements.Length > 6 || (this != m_firstAlarmTriggerPanel))
             {
                 this.BuildMoreButton(elements.Length);
                 m_numButtons--;
