@@ -165,11 +165,15 @@ namespace Agilent.SA.Measurements
         }
 
         /// <summary>
-        /// Both m_ymd and m_hms are dereferenced without null checks, and the text is split across
+        /// The text is only updated once both m_ymd and m_hms are set, and is split across
         /// two supplemental lines.
         /// </summary>
         private void OnDateTimeChanged(object sender, EventArgs e)
         {
+            if (m_ymd == null || m_hms == null)
+            {
+                return;
+            }
             m_time.SupplementalText = "[" + m_ymd.FormattedString + ",";
             m_time.SupplementalText2 = m_hms.FormattedString + "]";
         }
