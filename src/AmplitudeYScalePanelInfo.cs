@@ -712,6 +712,10 @@ namespace Agilent.SA.Measurements
             {
                 Add(_internalPreamp);
             }
+            else
+            {
+                AddBlankKey();
+            }
                
             //Reference Position
             if (_refPosition != null)
@@ -782,10 +786,9 @@ namespace Agilent.SA.Measurements
                 _preselAdjust.Enabled = true;
                 _preselCenter.Enabled = true;
 
-                // There is no null check. When the "Microwave Path Control" parameter is missing
-                // and band zero is false, this throws.
+                // When the "Microwave Path Control" parameter is missing, both keys stay enabled.
                 IEnumParameter mwParam = _dataDictionary.SafeGet<IEnumParameter>("Microwave Path Control");
-                if (mwParam.Enabled)
+                if (mwParam != null && mwParam.Enabled)
                 {
                     // The MPB and Full microwave paths gray out both preselector keys, even
                     // outside band zero.
