@@ -33,6 +33,7 @@ namespace Agilent.SA.Measurements.Apd
         protected IImmediateActionSoftKeyInfo m_DeletePoint;
         private IBooleanParameter m_TableEditorState;
         private ScaleType m_savedScale;
+        private bool m_scaleSaved;
         private AdvancedTableEditorView m_TableEditorView;
         protected TableEditorControl TableEditorResult;
         private bool softkeyTwoAsSelectionBranch;
@@ -262,6 +263,7 @@ namespace Agilent.SA.Measurements.Apd
             {
                 IEnumParameter newValue = mstate.SafeGet<IEnumParameter>("Y Scale Type");
                 m_savedScale = (ScaleType)newValue.Value;
+                m_scaleSaved = true;
                 newValue.Value = ScaleType.Log;
             }
 
@@ -274,10 +276,11 @@ namespace Agilent.SA.Measurements.Apd
             if (mstate == null)
                 return;
 
-            if (mstate.Contains("Y Scale Type"))
+            if (m_scaleSaved && mstate.Contains("Y Scale Type"))
             {
                 IEnumParameter newValue = mstate.SafeGet<IEnumParameter>("Y Scale Type"); ;
                 newValue.Value = m_savedScale;
+                m_scaleSaved = false;
             }
         }
 
