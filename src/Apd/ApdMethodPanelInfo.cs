@@ -21,6 +21,7 @@ namespace Agilent.SA.Measurements.Apd
 		//Soft Keys
 		private IOneOfNSelectionBranchSoftKeyInfo m_distLevel;
 		private IOneOfNSelectionBranchSoftKeyInfo m_probability;
+		private OneOfNInfoList m_methodList;
 		
 		/// <summary>
 		/// The selected limit is one-based, so every lookup into the per-limit parameter arrays
@@ -52,6 +53,7 @@ namespace Agilent.SA.Measurements.Apd
 			// refreshed in UpdateContext when the selected limit changes.
 			list.BindParameter = _dataDictionary.SafeGet<Keysight.SA.Data.IEnumParameterArray>("APD Method")[((Keysight.SA.Data.IParameter<int>)operateOnLimit).Value - 1];
 			base.OneOfNInfoListCollection.Add(list);
+			m_methodList = list;
 
 			base.ActiveContext = new EventHandler(OnActiveContext);
 			// Any change to the selected limit, or to either per-limit value below, refreshes the
@@ -88,11 +90,9 @@ namespace Agilent.SA.Measurements.Apd
 			Keysight.SA.Data.IAmplitudeParameterArray probParam = _dataDictionary.SafeGet<Keysight.SA.Data.IAmplitudeParameterArray>("Prblty At Dist Level");
 
 			Keysight.SA.Data.IEnumParameterArray apdMethodParam = _dataDictionary.SafeGet<Keysight.SA.Data.IEnumParameterArray>("APD Method");
-			OneOfNInfoList list = new OneOfNInfoList(new IOneOfNSelectionInfo[] { m_distLevel, m_probability });
-			// Rebinds the method keys to the newly selected limit; a new list is added on each
-			// refresh rather than the old one being replaced.
-			list.BindParameter = apdMethodParam[((Keysight.SA.Data.IParameter<int>)operateOnLimit).Value - 1];
-			base.OneOfNInfoListCollection.Add(list);
+			// Rebinds the method keys to the newly selected limit; the existing list is
+			// reused on each refresh.
+			m_methodList.BindParameter = apdMethodParam[((Keysight.SA.Data.IParameter<int>)operateOnLimit).Value - 1];
 			
 			// Stays empty if the stored probability matches none of the seven cases, so the key
 			// then reads "[ρ=]".
