@@ -416,9 +416,8 @@ namespace Agilent.SA.Measurements.Apd
             {
                 float xPos = Graticule.XMarginLeft + 7;
                 float yPos = Graticule.YMarginTop + 10;
-                // TRACE_NUM - 1 entries are checked, so the last TracePassFail entry is never
-                // shown.
-                for (int i = 0; i < ApdMeasurement.TRACE_NUM - 1; i++)
+                // Every TracePassFail entry is checked, so each trace's result is shown.
+                for (int i = 0; i < ApdMeasurement.TRACE_NUM; i++)
                 {
                     if (m_tracePassFail[i] != 0)
                     {

@@ -324,9 +324,9 @@ namespace Agilent.SA.Measurements.Apd
                     }
                 }
             }
-            // Runs to TRACE_NUM - 1, so the last trace index never receives a pass/fail state
+            // Runs over every measured trace, so each trace index receives its pass/fail state
             // here.
-            for (int i = 0; i < ApdMeasurement.TRACE_NUM - 1; i++)
+            for (int i = 0; i < ApdMeasurement.TRACE_NUM; i++)
             {
                 m_apdGraph.TracePassFail[i] = m_apdMeas.LimitHandler.TracePass[i];
             }
