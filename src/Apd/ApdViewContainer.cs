@@ -277,7 +277,7 @@ namespace Agilent.SA.Measurements.Apd
             {
                 (PanelBase.CurrentContextInfo as ApdLimitTableEditPanelInfo).NextCell();
             }
-            else if (ActiveFunction.SelectedObject != null
+            else if (ActiveFunction != null && ActiveFunction.SelectedObject != null
                 && ActiveFunction.SelectedObject.Key == "Selected Signal")
             {
                 // Selected Signal is 1-based and 0 means none, hence the check for 0 and the

@@ -936,7 +936,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
             {
                 (this.PanelBase.CurrentContextInfo as LimitTableEditPanelInfo).NextCell();
             }
-            else if (this.ActiveFunction.SelectedObject != null && ((ISetting)this.ActiveFunction.SelectedObject).Key == "Selected Signal")
+            else if (this.ActiveFunction != null && this.ActiveFunction.SelectedObject != null && ((ISetting)this.ActiveFunction.SelectedObject).Key == "Selected Signal")
             {
                 IIntParameter measBarSelectedSig = m_data.SafeGet<IIntParameter>("Selected Signal");
                 m_freqScanMeas.SignalListDataHandler.ToggleSignalMarkingAtIndex(measBarSelectedSig.Value - 1);
