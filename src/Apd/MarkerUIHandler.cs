@@ -98,11 +98,11 @@ namespace Agilent.SA.Measurements.Apd
                 // updates.
                 if (m_apdViewContainer.ActiveFunction != null)
                 {
-                    // Continuous markers are edited through the X normal parameter and all other
-                    // marker types through the X value parameter. When the selected object belongs
+                    // Continuous and RefMrkDelta2Norm markers are edited through the X normal parameter
+                    // and all other marker types through the X value parameter. When the selected object belongs
                     // to either array, it is swapped for the matching entry of the selected
                     // marker.
-                    if (m_markerDataHandler.GetMarkerType(m_selectedMarker.Value - 1) == MarkerDepInfos.MarkerType.Continuous)
+                    if (m_markerDataHandler.GetMarkerType(m_selectedMarker.Value - 1) == MarkerDepInfos.MarkerType.Continuous || m_markerDataHandler.GetMarkerType(m_selectedMarker.Value - 1) == MarkerDepInfos.MarkerType.RefMrkDelta2Norm)
                     {
                         foreach (IParameter tempP in m_markerXArray)
                         {
