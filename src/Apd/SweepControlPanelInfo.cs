@@ -112,8 +112,9 @@ namespace Agilent.SA.Measurements.Apd
 
             // The method decides which list must be non-empty: CCDF vs distribution level needs Y
             // points, CCDF vs probability needs X points. The other list may be empty.
-            if ((method[limit.Value - 1].Value == APDMethod.StatsCcdfVsDist && ySize == 0) ||
-            (method[limit.Value - 1].Value == APDMethod.StatsCcdfVsPrblty && xSize == 0))
+            if (m_startMeas.LabelText1 == "Start Measure" &&
+            ((method[limit.Value - 1].Value == APDMethod.StatsCcdfVsDist && ySize == 0) ||
+            (method[limit.Value - 1].Value == APDMethod.StatsCcdfVsPrblty && xSize == 0)))
             {
                 string msg = ("Limit line required for this measurement. Please load or enter limit line.\n\nPress Enter or OK to return.");
                 DialogResult result2 = MessageBox.Show(msg, "Limit Line Required", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -122,7 +123,7 @@ namespace Agilent.SA.Measurements.Apd
 
             // Choosing OK turns the line on and goes on to start. Cancel returns with the display
             // flag unchanged.
-            if (!limitDisplayArray[limit.Value - 1].Value)
+            if (m_startMeas.LabelText1 == "Start Measure" && !limitDisplayArray[limit.Value - 1].Value)
             {
                 string msg = ("Limit line is turned OFF.\n\nPress Enter or OK to turn limit line ON and begin measurement, or Cancel (Esc) to cancel.");
                 DialogResult result2 = MessageBox.Show(msg, "Limit line is turned OFF", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning);
