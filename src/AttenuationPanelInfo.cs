@@ -288,7 +288,12 @@ namespace Agilent.SA.Measurements
             _preAdjustAtten.ButtonStyle = OneOfNBranchStyle.CloseSoftMenu;
             _preAdjustAtten.SetMultilineLabels(SoftpanelResources.PreAdjustForMinClip);
             _preAdjustAtten.Name = "_preAdjustAtten";
-            _preAdjustAtten.BranchContext = new SoftPanelActivationInfo(typeof(PreAdjustAttenPanelInfo), new object[] { PreAdjustAttenPanelCreated });
+            _preAdjustAtten.BranchContext = new SoftPanelActivationInfo(typeof(PreAdjustAttenPanelInfo), new object[] { new EventHandler((s, e) =>
+                {
+                    EventHandler handler = PreAdjustAttenPanelCreated;
+                    if (handler != null)
+                        handler(s, e);
+                }) });
             _preAdjustAtten.UserEnabled = true;
             // For a single attenuator the key is unbound from the enum; its On/Off readback is set
             // by preAdjustAtten_ValueChanged instead.
