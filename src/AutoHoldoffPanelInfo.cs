@@ -199,6 +199,7 @@ namespace Agilent.SA.Measurements
             // The handler is attached only while events are connected. DisconnectEvents removes it
             // before the base teardown, in the reverse order.
             m_inputPort.AfterValueChanged += OnInputPort_ValueChanged;
+            OnInputPort_ValueChanged(this, EventArgs.Empty);
         }
 
         protected override void DisconnectEvents()
