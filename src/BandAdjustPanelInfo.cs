@@ -100,8 +100,8 @@ namespace Agilent.SA.Measurements
             _bandSpanBtn.HelpContext = _bandAdjustHelpIDs[1];
 
             IDoubleParameterArray bandSpanArray = _dataDictionary.SafeGet<IDoubleParameterArray>(m_MarkerStrings["MarkerWidth"]);
-            // Marker 1 maps to index 0. Binding happens once, so a later change of the selected
-            // marker does not rebind the key.
+            // Marker 1 maps to index 0. The binding is refreshed when the selected marker
+            // changes.
             _bandSpanBtn.SelectedDataParameter = bandSpanArray[m_selectedMarker.Value-1];
         }
 
@@ -127,6 +127,17 @@ namespace Agilent.SA.Measurements
 
             IDoubleParameterArray bandRightArray = _dataDictionary.SafeGet<IDoubleParameterArray>(m_MarkerStrings["BandRight"]);
             _bandRightBtn.SelectedDataParameter = bandRightArray[m_selectedMarker.Value - 1];
+        }
+
+        private void OnSelectedMarker_AfterValueChanged(object sender, EventArgs e)
+        {
+            int index = m_selectedMarker.Value - 1;
+            if (_bandSpanBtn != null)
+                _bandSpanBtn.SelectedDataParameter = _dataDictionary.SafeGet<IDoubleParameterArray>(m_MarkerStrings["MarkerWidth"])[index];
+            if (_bandLeftBtn != null)
+                _bandLeftBtn.SelectedDataParameter = _dataDictionary.SafeGet<IDoubleParameterArray>(m_MarkerStrings["BandLeft"])[index];
+            if (_bandRightBtn != null)
+                _bandRightBtn.SelectedDataParameter = _dataDictionary.SafeGet<IDoubleParameterArray>(m_MarkerStrings["BandRight"])[index];
         }
 
 
@@ -160,6 +171,8 @@ namespace Agilent.SA.Measurements
             // A single delegate instance serves both subscribing and unsubscribing, so the -=
             // calls remove exactly what was added.
             EventHandler handler = OnMarkerFunc_AfterValueChanged;
+            OnSelectedMarker_AfterValueChanged(this, EventArgs.Empty);
+            m_selectedMarker.AfterValueChanged += OnSelectedMarker_AfterValueChanged;
             m_selectedMarker.AfterValueChanged += handler;
 
             foreach (IEnumParameter mrkrFuncParam in m_markerFuncArray)
@@ -173,6 +186,7 @@ namespace Agilent.SA.Measurements
             base.DisconnectEvents();
 
             EventHandler handler = OnMarkerFunc_AfterValueChanged;
+            m_selectedMarker.AfterValueChanged -= OnSelectedMarker_AfterValueChanged;
             m_selectedMarker.AfterValueChanged -= handler;
 
             foreach (IEnumParameter mrkrFuncParam in m_markerFuncArray)
