@@ -272,7 +272,7 @@ namespace Agilent.SA.Measurements
         {
             // While Q follows I, a range click leaves the panel open. Otherwise the panel returns
             // to its previous menu.
-            if ((ShowQSameAsI) && (m_qSameAsIParameter.Value == OnOffValue.On))
+            if ((ShowQSameAsI) && (m_qSameAsIParameter != null) && (m_qSameAsIParameter.Value == OnOffValue.On))
             {
                 return;
             }
@@ -378,7 +378,7 @@ namespace Agilent.SA.Measurements
         {
             bool enable = true;
 
-            if (ShowQSameAsI)
+            if (ShowQSameAsI && m_qSameAsIParameter != null)
             {
                 // The range keys are enabled only while Q Same As I is off.
                  enable = (m_qSameAsIParameter.Value == OnOffValue.Off);
