@@ -59,7 +59,7 @@ namespace Agilent.SA.Measurements
             _rangeAutoButton = SoftKeyInfoFactory.CreateInstance(_rangeAutoButton) as IRotarySoftKeyInfo;
             _rangeAutoButton.SetPropertiesFromResource("BbiqRange.RangeAuto.", res);
             _rangeAutoButton.ButtonStyle = RotaryStyle.Detent;
-            _rangeAutoButton.Enabled = _rangeAutoSupportedData.Value;
+            _rangeAutoButton.Enabled = (_rangeAutoSupportedData != null) && _rangeAutoSupportedData.Value;
             _rangeAutoButton.HelpContext = 29881; // <HelpID>29881</HelpID>
             _rangeAutoButton.KeyState = SoftKeyStates.None;
             _rangeAutoButton.Name = "_rangeAutoButton";
@@ -72,7 +72,7 @@ namespace Agilent.SA.Measurements
 
 		    // To allow the operator to control the offset value, one of the ranges need to be enabled, even
 		    // if the auto range is disabled (e.g. by MultiAnalyzer).
-		    bool isIqRangeControlSupported = _rangeAutoSupportedData.Value || (OnOffValue)_rangeAutoShadowData.DefaultValue != OnOffValue.On;
+		    bool isIqRangeControlSupported = _rangeAutoButton.Enabled || (_rangeAutoShadowData == null) || (OnOffValue)_rangeAutoShadowData.DefaultValue != OnOffValue.On;
             #endregion _rangeAutoButton
 
             #region _iRangeButton
@@ -214,7 +214,7 @@ namespace Agilent.SA.Measurements
         {
 		    // Range Auto button plays two roles.  First, it is the rotary button where more information is conveyed by its
 		    // gray condition, which must track the instrument's data-driven capability for Range Auto.
-		    if (_rangeAutoButton.Enabled != _rangeAutoSupportedData.Value)
+		    if (_rangeAutoSupportedData != null && _rangeAutoButton.Enabled != _rangeAutoSupportedData.Value)
 		    {
 			    // The rotary key's gray state follows the instrument's range-auto capability,
 			    // whatever it was set to before.
@@ -225,10 +225,10 @@ namespace Agilent.SA.Measurements
             // whether or not the operator is authorized to manually set I/Q range offset.  (When auto range is disabled, the
             // operator may use instrument commands to set offset.  In any case, the operator must have instrument panel control
             // of iqbb to change range.)
-		    if (_rangeAutoButton.SoftKey.Enabled != _rangeAutoButton.Enabled)
+		    if (!_rangeAutoButton.Enabled && _rangeAutoButton.SoftKey.Enabled)
 		    {
-			    // The softkey is then kept in step with the info object, so both report the same
-			    // gray state.
+			    // The softkey is grayed whenever the info object is, without undoing a gray
+			    // state it already has for other reasons.
 			    _rangeAutoButton.SoftKey.Enabled = _rangeAutoButton.Enabled;
 		    }
         }
