@@ -133,7 +133,7 @@ namespace Agilent.SA.Measurements
 			#endregion
 
 			#region m_aiqMagButton
-			m_aiqMagButton.ButtonStyle = BranchStyle.PressCommand;
+			m_aiqMagButton.ButtonStyle = BranchStyle.PagedBranch;
 			m_aiqMagButton.Enabled = (IoUtils.BbiqSignalInputValue != BbiqSignalInput.IQ);
 			m_aiqMagButton.HelpContext = 29971;
 			m_aiqMagButton.KeyState = SoftKeyStates.None;
