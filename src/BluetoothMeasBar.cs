@@ -106,6 +106,8 @@ namespace Agilent.SA.Measurements
         /// </summary>
         private void OnChannelNumChanged(object sender, EventArgs e)
         {
+            if (m_ChannelNum == null || m_CenterFreq == null)
+                return;
             int tempChannel = (int)m_ChannelNum.Value;
             if (m_ChannelNum.Value - tempChannel >= 0.5)
                 tempChannel += 1;
@@ -147,10 +149,13 @@ namespace Agilent.SA.Measurements
         /// </summary>
         private void OnRadioStdChanged(object sender, EventArgs e)
         {
+            if (m_RadioStd == null)
+                return;
             MethodInvoker MethodInformationRbw = new MethodInvoker(
                 delegate
                 {
-                    if ((BtModeStateFactory.RadioStd)m_RadioStd.Value != BtModeStateFactory.RadioStd.LE ||
+                    if (m_lePhy == null ||
+                        (BtModeStateFactory.RadioStd)m_RadioStd.Value != BtModeStateFactory.RadioStd.LE ||
                          !BluetoothUtilities.IsLicensed(LogicalLicenseInterfaces.BluetoothType.EDRGFSK))
                     {
                         CellE2 = NameStringMeasBar.RadioStandard + m_RadioStd.FormattedValue;
