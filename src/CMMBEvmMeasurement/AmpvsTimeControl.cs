@@ -1235,7 +1235,7 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement
 
 		/// <summary>
 		/// Fills the lists with the TotalPeakNum largest samples of the trace, at least interval
-		/// points apart. X is always written in seconds here.
+		/// points apart. X is seconds in Time mode and metres otherwise.
 		/// </summary>
 		public void SortPeakList(Agilent.Common.MemoryManager.SpannedArray<float> srcTrace, ref ITimeFreqParameterArray XList, 
 			ref IRelativeAmplitudeParameterArray YList)
@@ -1274,7 +1274,14 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement
 					}
 				}
 				
-				((IParameter<double>)XList[i]).Value = xOffset + tempIndex[i] * dxValue;
+				if (((IDataObject)m_data.SafeGet<IEnumParameter>("XScaleTypeForCirView")).Value.Equals(XScaleTypeForCIR.Time))
+				{
+					((IParameter<double>)XList[i]).Value = xOffset + tempIndex[i] * dxValue;
+				}
+				else
+				{
+					((IParameter<double>)XList[i]).Value = (xOffset + tempIndex[i] * dxValue) * SpeedOfLight;
+				}
 
 				// mark invalid for neighbor points
 				for (int k = 1; k <= interval; k++)
