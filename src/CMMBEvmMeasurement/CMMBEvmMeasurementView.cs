@@ -156,10 +156,10 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement
 			{
 					// The Y reference position is on the bottom side of the display.
 				case YRefPosition.YRefPositionBottom:
-					// YRefPositionBottom places yRef as the top of the range, 10 divisions above
-					// the lowest value.
-					Highest_Value = yRef;
-					Lowest_Value = yRef - 10 * yScaleDiv;
+					// YRefPositionBottom places yRef as the bottom of the range, 10 divisions below
+					// the highest value.
+					Highest_Value = yRef + 10 * yScaleDiv;
+					Lowest_Value = yRef;
 					break;
 					// The Y reference position is in the middle on the display.
 				case YRefPosition.YRefPositionCenter:
@@ -168,13 +168,13 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement
 					break;
 					// The Y reference position is on the top of the display.
 				case YRefPosition.YRefPositionTop:
-					// YRefPositionTop places yRef as the bottom of the range, 10 divisions below
-					// the highest value.
-					Highest_Value = yRef + 10 * yScaleDiv;
-					Lowest_Value = yRef;
+					// YRefPositionTop places yRef as the top of the range, 10 divisions above
+					// the lowest value.
+					Highest_Value = yRef;
+					Lowest_Value = yRef - 10 * yScaleDiv;
 					break;
 				// An unrecognised reference position falls back to the same range as
-				// YRefPositionBottom.
+				// YRefPositionTop.
 				default:
 					Highest_Value = yRef;
 					Lowest_Value = yRef - 10 * yScaleDiv;
@@ -302,13 +302,12 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement
 				else
 				{
 					// With accuracy 0 the centre is multiplied by growing powers of ten until its
-					// magnitude exceeds 1, then rounded to a multiple of 5. The multiplication
-					// compounds each pass, so a centre of 0.004 becomes 4 after three passes while
-					// m_unit is only 100.
+					// magnitude exceeds 1, then rounded to a multiple of 5. Each pass scales the
+					// centre by one more factor of ten, so it always matches m_unit.
 					for (int powerIndex = 0; powerIndex < 10; ++powerIndex)
 					{
 						m_unit = Math.Pow(10, powerIndex);
-						m_center *= m_unit;
+						m_center *= (powerIndex == 0 ? 1 : 10);
 						if (Math.Abs(m_center) > 1)
 						{
 							// Inside this branch the magnitude is already over 1, so the zero case
