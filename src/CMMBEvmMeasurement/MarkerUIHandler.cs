@@ -1251,6 +1251,7 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement
                 this.m_markerTypeArray[activeNum].Value = MarkerType.D;
                 int referenceMarker = this.m_markerDataHandler.GetMarkerReference(activeNum) - 1;
                 this.m_markerXArray[referenceMarker].Value = graphMarkerData;
+                this.m_markerXArray[activeNum].Value = 0;
 
                 this.m_markerXArray[activeNum].DisplayName = "Marker " + (activeNum + 1).ToString() + " Δ";
             }
@@ -1361,9 +1362,9 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement
                     break;
             }
 
-            // GetMarkerReference returns the 1-based reference number, which is passed to the
-            // initializer as is.
-            int refarNum = this.m_markerDataHandler.GetMarkerReference(activeNum);
+            // GetMarkerReference returns the 1-based reference number, which is converted to an
+            // index for the initializer.
+            int refarNum = this.m_markerDataHandler.GetMarkerReference(activeNum) - 1;
             this.m_markerDataHandler.initializeXArrayFromMarkerTrace(refarNum);
         }
 
