@@ -391,6 +391,12 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement
             {
                 m_peakTableResult.XColHeaderText = xColHeaderText;
                 m_peakTableResult.Invalidate(true);
+
+                // Update all rows in table.
+                for (int i = 0; i < m_peakXUpdate.Length; ++i)
+                {
+                    m_peakXUpdate[i] = true;
+                }
             }
 
             if (m_peakTableResult.YColHeaderText.CompareTo(yColHeaderText) != 0)

@@ -394,6 +394,8 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement
 			{
 				m_peakTableResult.XColHeaderText = newXText;
                 m_peakTableResult.Invalidate(true);
+				for ( int x = 0; x < m_peakXUpdate.Length; x++ )
+					m_peakXUpdate[x] = true;
 			}
 
 

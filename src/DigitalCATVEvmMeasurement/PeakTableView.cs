@@ -463,6 +463,10 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement
       {
         m_peakTableResult.XColHeaderText = xColHeaderText;
         m_peakTableResult.Invalidate(true);
+        for (int i = 0; i < m_peakXUpdate.Length; i++)
+        {
+          m_peakXUpdate[i] = true;
+        }
       }
 
       if (m_peakTableResult.YColHeaderText.CompareTo(yColHeaderText) != 0)

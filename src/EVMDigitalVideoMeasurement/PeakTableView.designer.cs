@@ -324,6 +324,8 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
             {
                 m_peakTableResult.XColHeaderText = xTitle;
                 m_peakTableResult.Invalidate(true);
+                for (int i = 0; i < m_peakXUpdate.Length; i++)
+                    m_peakXUpdate[i] = true;
             }
 
             if (m_peakTableResult.YColHeaderText.CompareTo(yTitle) != 0)

@@ -446,15 +446,18 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
             {
                 m_peakTableResult.XColHeaderText = xString;
                 m_peakTableResult.Invalidate(true);
+                for (int i = 0; i < m_peakXUpdate.Length; i++)
+                {
+                    m_peakXUpdate[i] = true;
+                }
             }
 
             if (m_peakTableResult.YColHeaderText.CompareTo(yString) != 0)
             {
                 m_peakTableResult.YColHeaderText = yString;
                 m_peakTableResult.Invalidate(true);
-                // A new Y header marks every Y cell for reformatting. A change in the X header
-                // does not reset the X flags, so X cells keep their old scaling until each value
-                // changes.
+                // A new Y header marks every Y cell for reformatting, as a new X header does the
+                // X cells.
                 for (int i = 0; i < m_peakYUpdate.Length; i++)
                 {
                     m_peakYUpdate[i] = true;

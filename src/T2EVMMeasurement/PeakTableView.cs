@@ -429,6 +429,10 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
 			{
 				m_peakTableResult.XColHeaderText = xHeaderString;
 				m_peakTableResult.Invalidate(true);
+				for (int i = 0; i < m_peakXUpdate.Length; i++)
+				{
+					m_peakXUpdate[i] = true;
+				}
 			}
 
 			// Update the PeakTable Y column header String if needed
