@@ -655,17 +655,17 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement
             }
             else if (m_data.SafeGet<IEnumParameter>("EVM Meas Type").Value.Equals(enumEVMMeasType.enumLCH))
             {
-                m_currTS.Text = "Current Timeslot# " + m_TSIndex.ToString();
+                m_currTS.Text = "Current Timeslot# " + m_TSIndex.Value.ToString();
             }
             else if (m_data.SafeGet<IEnumParameter>("EVM Meas Type").Value.Equals(enumEVMMeasType.enumSCH) == true)
             {
                 if (m_data.SafeGet<IEnumParameter>("PLCHType").Value.Equals(enumPLCHType.CLCH) == true)
                 {
-                    m_currTS.Text = "Current Timeslot# " + m_TSIndex.ToString() + " in CLCH";
+                    m_currTS.Text = "Current Timeslot# " + m_TSIndex.Value.ToString() + " in CLCH";
                 }
                 else
                 {
-                    m_currTS.Text = "Current Timeslot# " + m_TSIndex.ToString() + " in SLCH"
+                    m_currTS.Text = "Current Timeslot# " + m_TSIndex.Value.ToString() + " in SLCH"
                                     + m_data.SafeGet<IIntParameter>("SLCH Number").Value.ToString();
                 }
             }
