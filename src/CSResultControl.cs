@@ -214,7 +214,7 @@ namespace Agilent.SA.Measurements
             // is the category the same as the one being built
             if (String.Compare(categoryName, measInfo.CategoryName) == 0)
             {
-                if (measInfo.CategoryEnableData.Value && measInfo.MeasEnableData.Value)
+                if ((measInfo.CategoryEnableData == null || measInfo.CategoryEnableData.Value) && (measInfo.MeasEnableData == null || measInfo.MeasEnableData.Value))
                 {
                     this.AddMeasInfoToMeasList(measurementList, measInfo);
                 }
@@ -229,7 +229,7 @@ namespace Agilent.SA.Measurements
               categoryName = measInfo.CategoryName;
               measurementList = new MeasurementList(categoryName);
 
-              if (measInfo.CategoryEnableData.Value && measInfo.MeasEnableData.Value)
+              if ((measInfo.CategoryEnableData == null || measInfo.CategoryEnableData.Value) && (measInfo.MeasEnableData == null || measInfo.MeasEnableData.Value))
               {
                   this.AddMeasInfoToMeasList(measurementList, measInfo);
               }
