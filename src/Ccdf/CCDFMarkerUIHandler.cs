@@ -229,8 +229,8 @@ namespace Agilent.SA.Measurements.Ccdf
             {
                 if (m_markerStateArray[i].Value)
                 {
-                    // Only Delta and Reference change the mode here; any other type keeps the
-                    // graph marker's current mode.
+                    // Delta and Reference set their own mode; any other type is shown as a
+                    // normal marker.
                     if (m_dataHandler.GetMarkerType(i) == Agilent.SA.Measurements.MarkerDepInfos.MarkerType.Delta)
                     {
                         m_ccdfGraph.Markers[i].Mode = MarkerMode.Delta;
