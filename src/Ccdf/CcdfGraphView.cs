@@ -243,6 +243,7 @@ namespace Agilent.SA.Measurements.Ccdf
             // Replays the handlers once so the graph matches the current parameter values even if
             // none of them changed while the view was inactive.
             this.m_infoBw_ValueChanged(this, EventArgs.Empty);
+            this.m_xScalePerDiv_ValueChanged(this, EventArgs.Empty);
             this.m_gaussTraceVisible_ValueChanged(this, EventArgs.Empty);
             this.m_refTraceVisible_ValueChanged(this, EventArgs.Empty);
 
