@@ -431,8 +431,10 @@ namespace Agilent.SA.Measurements.Ccdf
                 // one, which is found modulo 9 so a span that wraps picks up the slot index from
                 // the start of the lists. For start slot 7 and three slots the last index is (7 +
                 // 3 - 1) % 9 = 0.
-                xValue = (double)m_slotStartTime.Value[m_startSlot] + 0.5 * ((double)m_slotStartTime.Value[(m_startSlot + m_slotNum.Value - 1) % 9] + (double)m_slotWidthTime.Value[(m_startSlot + m_slotNum.Value - 1) % 9] - (double)m_slotStartTime.Value[m_startSlot]);
-                dispWidth = ((double)m_slotStartTime.Value[(m_startSlot + m_slotNum.Value - 1) % 9] + (double)m_slotWidthTime.Value[(m_startSlot + m_slotNum.Value - 1) % 9] - (double)m_slotStartTime.Value[m_startSlot]);
+                // A wrapped last slot lies in the next frame, one 0.005 s frame later.
+                double frameOffset = (m_startSlot + m_slotNum.Value - 1) >= 9 ? 0.005 : 0.0;
+                xValue = (double)m_slotStartTime.Value[m_startSlot] + 0.5 * ((double)m_slotStartTime.Value[(m_startSlot + m_slotNum.Value - 1) % 9] + frameOffset + (double)m_slotWidthTime.Value[(m_startSlot + m_slotNum.Value - 1) % 9] - (double)m_slotStartTime.Value[m_startSlot]);
+                dispWidth = ((double)m_slotStartTime.Value[(m_startSlot + m_slotNum.Value - 1) % 9] + frameOffset + (double)m_slotWidthTime.Value[(m_startSlot + m_slotNum.Value - 1) % 9] - (double)m_slotStartTime.Value[m_startSlot]);
             }
             this.m_waveResult.CcdfWaveWindow.Bars.Count = (1);
             this.m_waveResult.CcdfWaveWindow.Bars[0].X = (xValue);
