@@ -446,6 +446,7 @@ namespace Agilent.SA.Measurements.Ccdf
         /// </summary>
         protected virtual void InitializeComponent()
 		{
+		    if (m_ccdfMeasurement != null)
 		    switch (m_ccdfMeasurement.MeasurementMode)
 		    {
 			    case MeasMode.BasicCcdf:
