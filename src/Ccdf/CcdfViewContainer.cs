@@ -508,6 +508,7 @@ namespace Agilent.SA.Measurements.Ccdf
 			{
 				ReleaseResources(); 
 			}
+			base.OnVisibleChanged(e);
 		}
 
         /// <summary>

@@ -250,6 +250,7 @@ namespace Agilent.SA.Measurements.Ccdf
             {
                 ReleaseResourcesForTddLteCcdf();
             }
+            base.OnVisibleChanged(e);
         }
 
         public void ReleaseResourcesForTddLteCcdf()
