@@ -191,8 +191,8 @@ namespace Agilent.SA.Measurements.Ccdf
         protected override void OnVisibleChanged(EventArgs e)
         {
             // Hiding the view drops the trace buffers and blanks the table so stale results are
-            // not shown when it reappears. Because the base handler is not called, the base
-            // class's visibility handling is skipped here.
+            // not shown when it reappears. The base class's visibility handling runs first.
+            base.OnVisibleChanged(e);
             if (!Visible)
                 this.ReleaseResourcesForTdsCdmaCcdf();
         }
