@@ -572,11 +572,9 @@ namespace Agilent.SA.Measurements.Cdma2kRho
               {
                   if ((MarkerType)m_markerTypeArray[markerIndex - 1].Value != MarkerType.Off)
                   {
-                      // The trace is taken from the selected marker, while startIndex and the
-                      // search kind come from markerIndex. For a marker that is not the selected
-                      // one, the search runs on the selected marker's trace.
-                      List<DisplayBase> graphArray = GetGraphSelected();
-                      MarkerTrace trace = GetTraceSelected();
+                      // The trace, startIndex and the search kind all come from markerIndex.
+                      List<DisplayBase> graphArray = GetGraphByIndex(markerIndex - 1);
+                      MarkerTrace trace = GetTraceByIndex(markerIndex - 1);
                       int startIndex;
                       bool isMobile = IsMobile();
                       bool isMobileCodePower = (MarkerTrace)m_markerTraceArray[markerIndex - 1].Value == MarkerTrace.CDPowerTrace & isMobile;
@@ -1037,9 +1035,8 @@ namespace Agilent.SA.Measurements.Cdma2kRho
                     {
                         if (trace == MarkerTrace.IqTrace)
                         {
-                            // Unlike the placement code, this reads the raw data length without a
-                            // null check.
-                            int bufSize = graphArray[j].Traces[0].RawData.Length;
+                            // As in the placement code, missing raw data counts as length 0.
+                            int bufSize = graphArray[j].Traces[0].RawData != null ? graphArray[j].Traces[0].RawData.Length : 0;
                             
                             graphArray[j].MarkerReadOut.ThirdLineText.UseExternalFormat = true;
                             double chip =m_markerInChip[index-1].Value;
@@ -1450,9 +1447,8 @@ namespace Agilent.SA.Measurements.Cdma2kRho
             {
                 // IQ trace is processed in chip unit. (The trace returned from measurement is also in chip unit.)
                 m_graphIqPolar[0].Markers[markerNum].XIndex = (int)chip;
-                // The bound check leaves out the chip offset, so a chip near the end plus a
-                // positive offset can index past the array.
-                if (chip >= 0 && chip < (m_iqPolerTrace.Length / 2))
+                // The bound check includes the chip offset, so the point read exists.
+                if (chip >= 0 && ((int)chip + m_chipOffset.Value) < (m_iqPolerTrace.Length / 2))
                 {
                     m_markerXArray[markerNum].Value = m_iqPolerTrace[2 * ((int)chip + m_chipOffset.Value)];
                     m_markerYArray[markerNum].Value = m_iqPolerTrace[2 * ((int)chip + m_chipOffset.Value) + 1];
@@ -1602,6 +1598,10 @@ namespace Agilent.SA.Measurements.Cdma2kRho
 
                   // Make the other marker the same trace.
                   m_markerTraceArray[nextMarker - 1].Value = trace;
+                  if ((MarkerType)m_markerTypeArray[nextMarker - 1].Value == MarkerType.Off)
+                  {
+                      m_markerTypeArray[nextMarker - 1].Value = MarkerType.Normal;
+                  }
                   JumpMarkerToPeak(nextMarker, MarkerPeakSearchType.Peak);
 
                   // Update Markers.
