@@ -68,8 +68,8 @@ namespace Agilent.SA.Measurements.Cdma2kRho
             // nothing because of their null check.
             this.ActiveContext = delegate(System.Object sender, System.EventArgs e)
             {
-                OnSyncTypeValueChanged(sender, e);
-                OnLongCodeMaskChanged(sender, e);
+                if (_syncType != null) OnSyncTypeValueChanged(sender, e);
+                if (_longCodeMask != null) OnLongCodeMaskChanged(sender, e);
             };
              
         }
