@@ -758,7 +758,8 @@ namespace Agilent.SA.Measurements.Cdma2kRho
                         break;
 
                     case ViewSelect.IqError:
-                        m_IqErrorView.DrawResults();
+                        if (m_IqErrorView != null)
+                            m_IqErrorView.DrawResults();
                         break;
 
                     // The timing/phase view exists only after the multi-channel estimator has been
@@ -776,7 +777,10 @@ namespace Agilent.SA.Measurements.Cdma2kRho
 
         private void RadioDevice_ValueChanged(object sender, System.EventArgs e)
         {
-            SwitchEnabledByRadioDevice();
+            ControlsHelper.SafeBeginInvoke(this, (MethodInvoker)delegate()
+            {
+                SwitchEnabledByRadioDevice();
+            });
         }
 
         /// <summary>
@@ -848,6 +852,7 @@ namespace Agilent.SA.Measurements.Cdma2kRho
         /// </summary>
         protected override void OnVisibleChanged(EventArgs e)
         {
+            base.OnVisibleChanged(e);
             if (this.Visible)
                 PrepareResources();
             else
