@@ -115,6 +115,7 @@ namespace Agilent.SA.Measurements.Cdma2kRho
             // arrives. Without this step, the first display would not match the settings.
             this.SwitchTimeOffsetLabel();
             this.SwitchActiveChannelLabel();
+            this.SwitchPeakCDELabel();
 
             // A radio device or radio config change can affect active channels, time offset and
             // peak CDE. A trigger change affects only the time offset.
