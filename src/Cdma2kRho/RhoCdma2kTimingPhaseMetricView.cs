@@ -82,7 +82,7 @@ namespace Agilent.SA.Measurements.Cdma2kRho
 			this.m_ResultMetricsControl.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.m_ResultMetricsControl.Location = new System.Drawing.Point(1, 21);
 			this.m_ResultMetricsControl.Name = "m_ResultMetricsControl";
-			this.m_ResultMetricsControl.ParentMeas = null;
+			this.m_ResultMetricsControl.ParentMeas = m_ParentMeas;
 			this.m_ResultMetricsControl.ResultName = "RhoCdma2kTimingPhaseResultMetricsControl";
 			this.m_ResultMetricsControl.Size = new System.Drawing.Size(148, 128);
 			this.m_ResultMetricsControl.TabIndex = 0;
