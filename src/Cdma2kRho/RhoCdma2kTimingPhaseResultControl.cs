@@ -119,7 +119,7 @@ namespace Agilent.SA.Measurements.Cdma2kRho
             maxCDE_index.XIndex = 6;
             double T1 = 0;
             double P1 = 0;
-            int pilotIndex = 0;
+            int pilotIndex = -1;
             // First pass: find the pilot row and fill it in. Its timing and phase never count as
             // failures. The loop stops at the first match, so a later duplicate pilot is handled
             // as an ordinary channel.
@@ -164,9 +164,8 @@ namespace Agilent.SA.Measurements.Cdma2kRho
                     }
                 }
             }
-            // If the pilot is row 0 or is not found, the default maximum row is 1; otherwise it is
-            // 0. A row 0 that is not the pilot is still treated as the pilot, because pilotIndex
-            // starts at 0.
+            // If the pilot is row 0, the default maximum row is 1; otherwise it is 0. If no pilot
+            // is found, pilotIndex stays -1 and every row is handled as an ordinary channel.
             if (pilotIndex == 0)
             {
                 maxTiming_index.YIndex = 1;
