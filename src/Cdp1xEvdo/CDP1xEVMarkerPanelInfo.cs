@@ -193,10 +193,10 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
         public RLMarkerTracePanelInfo(IDataDictionary data)
             : base(data)
         {
-            // The reverse-link panel uses the forward-link data names here, unlike
+            // The reverse-link panel uses the reverse-link data names here, like
             // RLCdp1xevMarkerPanelInfo, which uses RLNameStringMarker.
-            _markerTraceArray = data.SafeGet<IEnumParameterArray>(NameStringMarker.MarkerTrace);
-            _selectedMarker = data.SafeGet<IIntParameter>(NameStringMarker.SelectedMarker);
+            _markerTraceArray = data.SafeGet<IEnumParameterArray>(RLNameStringMarker.MarkerTrace);
+            _selectedMarker = data.SafeGet<IIntParameter>(RLNameStringMarker.SelectedMarker);
             AddKeys();
 
             if (_selectedMarker != null)
