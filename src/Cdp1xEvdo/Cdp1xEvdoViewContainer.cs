@@ -877,9 +877,8 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
         /// <summary>
         /// Help ids follow the same graph selection as GetAmplitudeParameters. Zero means no help
         /// id, and it is left in place for any key that the current graph does not offer. The
-        /// CdpAndCde branch compares the current window with graphs from both the off and on
-        /// layouts, so both of those layouts must already exist. Otherwise a null dereference
-        /// follows.
+        /// CdpAndCde branch compares the current window with graphs from whichever of the off and
+        /// on layouts have been created.
         /// </summary>
         public void GetAmplitudeYScalePanelHelpID(out int refValue, out int autoScaling, out int refPos, out int scalePerDiv)
         {
@@ -899,13 +898,13 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
                     scalePerDiv = 28189;
                     break;
                 case ViewSelect.CdpAndCde:
-                    if (resultControl == m_CdpAndCdeIQCombinedOff.CdpGraphIqPhase || resultControl == m_CdpAndCdeIQCombinedOn.CdpGraph)
+                    if ((m_CdpAndCdeIQCombinedOff != null && resultControl == m_CdpAndCdeIQCombinedOff.CdpGraphIqPhase) || (m_CdpAndCdeIQCombinedOn != null && resultControl == m_CdpAndCdeIQCombinedOn.CdpGraph))
                     {
                         autoScaling = 28204;
                         refValue = 28180;
                         scalePerDiv = 28190;
                     }
-                    else if (resultControl == m_CdpAndCdeIQCombinedOff.CdeGraphIqPhase || resultControl == m_CdpAndCdeIQCombinedOn.CdeGraph)
+                    else if ((m_CdpAndCdeIQCombinedOff != null && resultControl == m_CdpAndCdeIQCombinedOff.CdeGraphIqPhase) || (m_CdpAndCdeIQCombinedOn != null && resultControl == m_CdpAndCdeIQCombinedOn.CdeGraph))
                     {
                         autoScaling = 28205;
                         refValue = 28181;
