@@ -1421,6 +1421,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
             {
                 ReleaseResources();
             }
+            base.OnVisibleChanged(e);
         }
 
         /// <summary>
@@ -1458,6 +1459,16 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
                 m_RLCdpAndCdeIQCombinedOff.PrepareResources();
             if (m_RLCdpAndCdeIQCombinedOn != null)
                 m_RLCdpAndCdeIQCombinedOn.PrepareResources();
+            if (m_IqErrorView != null)
+                m_IqErrorView.PrepareResources();
+            if (m_RLQuadViewIQCombineOn != null)
+                m_RLQuadViewIQCombineOn.PrepareResources();
+            if (m_RLQuadViewIQCombineOff != null)
+                m_RLQuadViewIQCombineOff.PrepareResources();
+            if (m_RLChanBitsCombinedOn != null)
+                m_RLChanBitsCombinedOn.PrepareResources();
+            if (m_RLChanBitsCombinedOff != null)
+                m_RLChanBitsCombinedOff.PrepareResources();
         }
 
         /// <summary>
