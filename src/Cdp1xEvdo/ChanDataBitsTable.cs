@@ -42,7 +42,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
                 m_Bits.UseExternalFormat = true;
                 m_Bits.FormatedString = "";
 
-                // The label starts out numeric ("F0", right-aligned). The Index setter later
+                // The label starts out numeric ("F0", right-aligned). The Index setter then
                 // decides whether it shows a bit offset or an "I"/"Q" tag.
                 m_LineNo = new TextDisplay("",
                                              "",
@@ -52,6 +52,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
                                              0);
                 m_LineNo.TextAlign = StringAlignment.Far;
                 m_LineNo.FormatType = "F0";
+                Index = index;
             }
 
             /// <summary>
@@ -405,9 +406,9 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
                 {
                     for (int i = 0; i < m_TimeSlot.Length; i++)
                     {
-                        // Header items whose Y is above SLOT_TITLE_HEIGHT have scrolled off and
-                        // are skipped. The limit is the current header height, not BASIC_START_Y.
-                        if (m_TimeSlot[i].Y >= SLOT_TITLE_HEIGHT)
+                        // Header items whose Y is above BASIC_START_Y have scrolled off and
+                        // are skipped.
+                        if (m_TimeSlot[i].Y >= DemodBitsLine.BASIC_START_Y)
                         {
                             // Slot numbers wrap modulo 16, counting from FirstSlot. For example,
                             // FirstSlot = 14 with three slots shows 14, 15, 0.
@@ -423,7 +424,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
                 {
                     for (int i = 0; i < m_BurstType.Length; i++)
                     {
-                        if (m_BurstType[i].Y >= SLOT_TITLE_HEIGHT)
+                        if (m_BurstType[i].Y >= DemodBitsLine.BASIC_START_Y)
                         {
                             // Only the opening "(" is written here. The closing ")" comes from the
                             // channel type strings, whose texts all end in ")".
@@ -442,11 +443,10 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
                     {
                         for (int i = 0; i < m_ModuType.Length; i++)
                         {
-                            if (m_ModuType[i].Y >= SLOT_TITLE_HEIGHT)
+                            if (m_ModuType[i].Y >= DemodBitsLine.BASIC_START_Y)
                             {
-                                // The text is set through SafeBeginInvoke, which runs it later on
-                                // the UI thread, so the DrawString call that follows uses whatever
-                                // text was there before.
+                                // Paint runs on the UI thread, so the text is set at once and the
+                                // DrawString call that follows uses the new text.
                                 getModeType(m_ModutypeVal[i], m_ModuType[i]);
                                 m_ModuType[i].DrawString(e.Graphics, m_BigFont, WhiteBrush, AnnotationOn);
                             }
@@ -457,7 +457,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
                     {
                         for (int i = 0; i < m_ChanType.Length; i++)
                         {
-                            if (m_ChanType[i].Y >= SLOT_TITLE_HEIGHT)
+                            if (m_ChanType[i].Y >= DemodBitsLine.BASIC_START_Y)
                             {
                                 getDataChanType(m_ChanTypeVal[i], m_ChanType[i]);
                                 m_ChanType[i].DrawString(e.Graphics, m_BigFont, WhiteBrush, AnnotationOn);
@@ -471,7 +471,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
                     {
                         for (int i = 0; i < m_ChanType.Length; i++)
                         {
-                            if (m_ChanType[i].Y >= SLOT_TITLE_HEIGHT)
+                            if (m_ChanType[i].Y >= DemodBitsLine.BASIC_START_Y)
                             {
                                 getMACChanType(m_ChanTypeVal[i], m_ChanType[i]);
                                 m_ChanType[i].DrawString(e.Graphics, m_BigFont, WhiteBrush, AnnotationOn);
@@ -526,7 +526,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
                     {
                         for (int i = 0; i < m_MACIndex.Length; i++)
                         {
-                            if (m_MACIndex[i].Y >= SLOT_TITLE_HEIGHT)
+                            if (m_MACIndex[i].Y >= DemodBitsLine.BASIC_START_Y)
                             {
                                 // A MAC index of -1 is shown as "---". The label names a preamble
                                 // MAC index for data or preamble bursts, and a reverse link MAC
@@ -564,7 +564,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
                 {
                     for (int i = 0; i < m_SlotLine.Length; i++)
                     {
-                        if (m_SlotLine[i].Y >= SLOT_TITLE_HEIGHT)
+                        if (m_SlotLine[i] != null && m_SlotLine[i].Y >= SLOT_TITLE_HEIGHT)
                         {
 
                             // The separator is drawn with the small font on the slot's last header
@@ -750,8 +750,13 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
         /// <param name="d">string</param>
         private void SetTextDisplayString(TextDisplay t, string d)
         {
-            // The change is posted to the UI thread, so it can be called from any thread. The text
-            // changes only when the posted delegate runs.
+            // From another thread the change is posted to the UI thread and takes effect when the
+            // posted delegate runs. On the UI thread the text is set at once.
+            if (!this.InvokeRequired)
+            {
+                t.FormatedString = d;
+                return;
+            }
             this.SafeBeginInvoke((MethodInvoker)(delegate
             {
                     t.FormatedString = d;
