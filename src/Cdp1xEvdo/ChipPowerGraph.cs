@@ -128,7 +128,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
             // y-scale related events
             EventConnectionManager.Add(m_yScaleDiv, YScaleRangeValueChanged);
             EventConnectionManager.Add(m_yScaleRef, YScaleRangeValueChanged);
-            EventConnectionManager.Add(m_yScaleRefPos, YScaleAutoValueChanged);
+            EventConnectionManager.Add(m_yScaleRefPos, YScaleRefPositionValueChanged);
             EventConnectionManager.Add(m_yScaleAuto, YScaleAutoValueChanged);
 
             // x-scale related events
@@ -697,6 +697,12 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
 
                     RefreshGraphs();
                 }));
+        }
+
+        private void YScaleRefPositionValueChanged(object sender, EventArgs e)
+        {
+            YScaleRangeValueChanged(sender, e);
+            YScaleAutoValueChanged(sender, e);
         }
 
         private void XScaleRefPostionValueChanged(object sender, EventArgs e)

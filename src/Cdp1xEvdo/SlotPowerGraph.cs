@@ -263,7 +263,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
       // Y Axis
       EventConnectionManager.Add(m_yScaleDiv, YScaleRangeValueChanged);
       EventConnectionManager.Add(m_yScaleRef, YScaleRangeValueChanged);
-      EventConnectionManager.Add(m_yScaleRefPos, YScaleAutoValueChanged);
+      EventConnectionManager.Add(m_yScaleRefPos, YScaleRefPositionValueChanged);
       EventConnectionManager.Add(m_yScaleAuto, YScaleAutoValueChanged);
 
       // X Axis
@@ -947,6 +947,12 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
 
         RefreshGraphs();
       });
+    }
+
+    private void YScaleRefPositionValueChanged(object sender, EventArgs e)
+    {
+      YScaleRangeValueChanged(sender, e);
+      YScaleAutoValueChanged(sender, e);
     }
 
     /// <summary>
