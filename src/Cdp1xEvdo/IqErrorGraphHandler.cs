@@ -207,7 +207,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
             ListValue preFrameIQ = m_traceArray[m_traceIndex].Value;
            
             double leftVal = (double)0.0;
-            double rightVal = (double)preFrameIQ.Length;
+            double rightVal = (preFrameIQ == null) ? 0.0 : (double)preFrameIQ.Length;
 
             m_iqErrorVsSymbolGraph.SetUpXRange(leftVal, rightVal);
             m_iqErrorVsSymbolGraph.XLeftText.Value = leftVal;
@@ -493,6 +493,10 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
                     {
                         AdjustYRefValue();
                         SetAutoYScale();
+                    }
+                    else
+                    {
+                        SetManualYScale();
                     }
                     RefreshGraphs();
                 });   
