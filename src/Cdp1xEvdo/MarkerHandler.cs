@@ -1117,12 +1117,12 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
         #region MixedBase Graph
         private void CdpGraphIQCombinedOff_SelectMarkerNumChanged(object sender, EventArgs e)
         {
-            m_selectedMarker.Value = m_graphCdpIQCombinedOff[0].SelectedMarker;
+            m_selectedMarker.Value = (IsIQCombined() ? m_graphCdpIQCombinedOn : m_graphCdpIQCombinedOff)[0].SelectedMarker;
         }
 
         private void CdeGraphIQCombinedOff_SelectMarkerNumChanged(object sender, EventArgs e)
         {
-            m_selectedMarker.Value = m_graphCdeIQCombinedOff[0].SelectedMarker;
+            m_selectedMarker.Value = (IsIQCombined() ? m_graphCdeIQCombinedOn : m_graphCdeIQCombinedOff)[0].SelectedMarker;
         }
 
         private void SlotPowerGraph_SelectMarkerNumChanged(object sender, EventArgs e)
@@ -1555,9 +1555,9 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
                                 //Update IQPolar Graph
                                 int xIndex = (int)m_markerInSymbol[i].Value;
 
-                                // RawData.Length is read before the null check on the next line,
-                                // so a null RawData throws here rather than being skipped.
-                                int numValidPoints = graphArray[j].Traces[0].RawData.Length;
+                                // RawData is checked for null before its length is read, so a
+                                // null RawData is skipped.
+                                int numValidPoints = (graphArray[j].Traces[0].RawData != null) ? graphArray[j].Traces[0].RawData.Length : 0;
 
                                 if (graphArray[j].Traces[0].RawData != null && numValidPoints != 0)
                                 {
@@ -1599,7 +1599,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
                         {
                             string markerIndexString = (markerType == MarkerType.Normal) ? "Mkr" : "ΔMkr";
 
-                            int numValidPoints = graphArray[j].Traces[0].RawData.Length;
+                            int numValidPoints = (graphArray[j].Traces[0].RawData != null) ? graphArray[j].Traces[0].RawData.Length : 0;
                             graphArray[j].MarkerReadOut.ThirdLineText.UseExternalFormat = true;
                             double xIndex = m_markerInSymbol[showMarkerIndex - 1].Value;
 
