@@ -63,7 +63,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
             Add(m_RelLinear);
 
             m_AbsLog = SoftKeyInfoFactory.CreateInstance(m_AbsLog);
-            m_AbsLog.SetMultilineLabels(_res.GetString("AbsoluteLinear"));
+            m_AbsLog.SetMultilineLabels(_res.GetString("AbsoluteLog"));
             m_AbsLog.ButtonData = MeasResultsType.AbsoluteLog;
             m_AbsLog.Click = new EventHandler(AbsLog_Clicked);
             m_AbsLog.Position = 2;
@@ -71,7 +71,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
             Add(m_AbsLog);
 
             m_AbsLinear = SoftKeyInfoFactory.CreateInstance(m_AbsLinear);
-            m_AbsLinear.SetMultilineLabels(_res.GetString("AbsoluteLog"));
+            m_AbsLinear.SetMultilineLabels(_res.GetString("AbsoluteLinear"));
             m_AbsLinear.ButtonData = MeasResultsType.AbsoluteLinear;
             m_AbsLinear.Click = new EventHandler(AbsLinear_Clicked);
             m_AbsLinear.Position = 3;
