@@ -136,13 +136,6 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
                     int i = 0;
                     for (; i < length; i++)
                     {
-                        // The space check runs before the digit is written, so at i = 32, 64 and
-                        // so on the space comes ahead of the digit for the nibble that ended at
-                        // bit i - 1.
-                        if (i % HEX_SPACE_POS == 0 && i != 0)
-                        {
-                            tmp_str += " ";
-                        }
                         // Bit i = 0 never writes a digit, so with four bits per nibble the loop
                         // alone writes one digit fewer than there are nibbles.
                         if (i % HEX_BITS == 0 && i != 0)
@@ -159,6 +152,12 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
                             // ends here, it stays in 0..15 and HEX_CHAR_MAP can be indexed
                             // directly.
                             curnum = 0;
+                        }
+                        // The space check runs after the digit is written, so at i = 32, 64 and
+                        // so on the space follows the digit for the nibble that ended at bit i - 1.
+                        if (i % HEX_SPACE_POS == 0 && i != 0)
+                        {
+                            tmp_str += " ";
                         }
                         if (bits[start_pos + i])
                         {

@@ -54,6 +54,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
 
 				m_LineNo = new TextDisplay("", "", LINE_NUM_X, m_starty + LINE_HEIGHT * m_line_no, 0, 0);
 				m_LineNo.FormatType = "F0";	
+				m_LineNo.Value = BITS_PER_LINE * m_line_no;
 				m_LineNo.TextAlign = StringAlignment.Far;		
 			}
 
@@ -112,11 +113,6 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
                     int i = 0;
                     for (; i < length; i++)
                     {
-                        // In hex mode a space separates every 32 input bits (SPACE_POS *
-                        // HEX_BITS), which is 8 hex digits, so the grouping matches binary mode's
-                        // groups of 8 characters.
-                        if (i % HEX_SPACE_POS == 0 && i != 0)
-                            str += " ";
                         if (i % HEX_BITS == 0 && i != 0)
                         {
                             if (isActive)
@@ -125,6 +121,11 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
                                 str += "X";
                             _val = 0;
                         }
+                        // In hex mode a space separates every 32 input bits (SPACE_POS *
+                        // HEX_BITS), which is 8 hex digits, so the grouping matches binary mode's
+                        // groups of 8 characters.
+                        if (i % HEX_SPACE_POS == 0 && i != 0)
+                            str += " ";
                         if (bits[start_pos + i] == 1)
                             _val = (_val << 1) | 0x1;
                         else
@@ -474,8 +475,13 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
 
         private void SetTextDisplayString(TextDisplay t, string d)
         {
-            // The text is set through BeginInvoke, so the new label is applied on the UI thread
-            // after this paint has returned. The label drawn now is the one queued earlier.
+            // On the UI thread the text is set at once, so the label drawn now is current.
+            // From another thread it is applied on the UI thread through BeginInvoke.
+            if (!InvokeRequired)
+            {
+                t.FormatedString = d;
+                return;
+            }
             ControlsHelper.SafeBeginInvoke(this, new MethodInvoker(() =>
                     {
                         t.FormatedString = d;

@@ -119,13 +119,6 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
 					int i=0;
 					for (; i < length; i++)
 					{
-                        // A space goes every 40 input bits, which is every 10 hex digits. This
-                        // matches the spacing of the binary layout, where a space goes every 10
-                        // digits.
-                        if (i % RLChanDataBitsTable.DemodBitsLine.HEX_SPACE_POS == 0 && i != 0)
-						{
-							demod_string += " ";
-						}
 						// A hex digit is written only when the next nibble starts, so the last
 						// nibble is still pending when the loop ends and is written below.
 						if (i % RLChanDataBitsTable.DemodBitsLine.HEX_BITS == 0 && i != 0)
@@ -135,6 +128,13 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
 						    else
 						        demod_string += "X";
 						    number_count = 0;
+						}
+                        // A space goes every 40 input bits, which is every 10 hex digits. This
+                        // matches the spacing of the binary layout, where a space goes every 10
+                        // digits.
+                        if (i % RLChanDataBitsTable.DemodBitsLine.HEX_SPACE_POS == 0 && i != 0)
+						{
+							demod_string += " ";
 						}
 						if (bits[start_pos+i])
 						    number_count = (number_count << 1) + 1;
