@@ -688,12 +688,12 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
                 m_SlotLine = new TextDisplay[slotnum];
             }
 
-            if (m_ModutypeVal == null || (m_ModutypeVal.Length != slotnum))
+            if (m_ModutypeVal == null || (m_ModutypeVal.Length < slotnum))
             {
                 m_ModutypeVal = new int[slotnum];
             }
 
-            if (m_ChanTypeVal == null || (m_ChanTypeVal.Length != slotnum))
+            if (m_ChanTypeVal == null || (m_ChanTypeVal.Length < slotnum))
             {
                 m_ChanTypeVal = new int[slotnum];
             }
@@ -857,17 +857,18 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
                                      for (int j = 0; j < RLChanDataBitsTable.DemodBitsLine.BITS_PER_LINE; j++)
                                      {
                                          number_bits[i][j] =
-                                             bits[j*2 + (i%2) + i*RLChanDataBitsTable.DemodBitsLine.BITS_PER_LINE +
+                                             bits[j*2 + (i%2) + (i/2)*RLChanDataBitsTable.DemodBitsLine.BITS_PER_LINE*2 +
                                                   bit_offset];
                                      }
-                                     left_block_length -= RLChanDataBitsTable.DemodBitsLine.BITS_PER_LINE;
+                                     if (i % 2 == 1)
+                                         left_block_length -= RLChanDataBitsTable.DemodBitsLine.BITS_PER_LINE*2;
                                  }
                                  else
                                  {
                                      number_bits[i] = new bool[left_block_length/2];
                                      for (int j = 0; j < left_block_length/2; j++)
                                      {
-                                         number_bits[i][j] = bits[j*2 + (i%2) + bit_offset];
+                                         number_bits[i][j] = bits[j*2 + (i%2) + (i/2)*RLChanDataBitsTable.DemodBitsLine.BITS_PER_LINE*2 + bit_offset];
                                      }
                                  }
                              }
@@ -914,7 +915,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
                                                        RLChanDataBitsTable.DemodBitsLine.BASIC_START_Y - m_offset*SCROLL_HEIGHT +
                                                        RLChanDataBitsTable.DemodBitsLine.LINE_HEIGHT*totallineNum + SLOT_TITLE_HEIGHT * (slotindex + 1) +
                                                        RLChanDataBitsTable.DemodBitsLine.LINE_HEIGHT*((each_slot_line - 1)*block_line_num), false, false);
-                                     m_demodBitsResult[slotindex][block_line_num * (each_slot_line - 1) + i].Index = (i + 1) / 2;
+                                     m_demodBitsResult[slotindex][block_line_num * (each_slot_line - 1) + i].Index = i;
                                      m_demodBitsResult[slotindex][block_line_num*(each_slot_line - 1) + i].SetBits(number_bits[i], 0, number_bits[i].Length, true, isActive);
                                  }
 
@@ -925,7 +926,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
                                                        RLChanDataBitsTable.DemodBitsLine.BASIC_START_Y - m_offset*SCROLL_HEIGHT +
                                                        RLChanDataBitsTable.DemodBitsLine.LINE_HEIGHT*totallineNum + SLOT_TITLE_HEIGHT * (slotindex + 1) +
                                                        RLChanDataBitsTable.DemodBitsLine.LINE_HEIGHT*((each_slot_line - 1)*block_line_num), false, true);
-                                     m_demodBitsResult[slotindex][block_line_num * (each_slot_line - 1) + i].Index = i/2;
+                                     m_demodBitsResult[slotindex][block_line_num * (each_slot_line - 1) + i].Index = i;
                                      m_demodBitsResult[slotindex][block_line_num*(each_slot_line - 1) + i].SetBits(number_bits[i], 0, number_bits[i].Length, true, isActive);
                                  }
                              }
