@@ -1566,15 +1566,14 @@ public class RLMarkerHandler
     // called when m_selectedMarker is changed from external
     void CdpGraphDownlink_SelectMarkerNumChanged(object sender, EventArgs e)
     {
-        // Both code-domain handlers read from the first uplink CDP graph even when the combined
-        // (downlink) lists are the ones hooked. m_graphCdpUplink must hold at least one graph
-        // whenever this fires.
-        m_selectedMarker.Value = m_graphCdpUplink[0].SelectedMarker;
+        // Each code-domain handler reads from the first graph of its own list: the downlink list
+        // when combined and the uplink list otherwise.
+        m_selectedMarker.Value = (IsCombined() ? m_graphCdpDownlink : m_graphCdpUplink)[0].SelectedMarker;
     }
 
     void CdeGraphDownlink_SelectMarkerNumChanged(object sender, EventArgs e)
     {
-        m_selectedMarker.Value = m_graphCdpUplink[0].SelectedMarker;
+        m_selectedMarker.Value = (IsCombined() ? m_graphCdeDownlink : m_graphCdeUplink)[0].SelectedMarker;
     }
 
     void MagErrorGraph_SelectMarkerNumChanged(object sender, EventArgs e)
@@ -1594,12 +1593,12 @@ public class RLMarkerHandler
 
     void SymbolPowerGraphDownlink_SelectMarkerNumChanged(object sender, EventArgs e)
     {
-        m_selectedMarker.Value = m_graphSymbolPowerDownlink[0].SelectedMarker;
+        m_selectedMarker.Value = (IsCombined() ? m_graphSymbolPowerDownlink : m_graphSymbolPowerUplink)[0].SelectedMarker;
     }
 
     void IqPolarGraphDownlink_SelectMarkerNumChanged(object sender, EventArgs e)
     {
-        m_selectedMarker.Value = m_graphIqPolarDownlink[0].SelectedMarker;
+        m_selectedMarker.Value = (IsCombined() ? m_graphIqPolarDownlink : m_graphIqPolarUplink)[0].SelectedMarker;
     }
 
     void CodeDomain_SelectMarkerXChanged(object sender, EventArgs e)
@@ -1878,9 +1877,8 @@ public class RLMarkerHandler
                         {
                             // Have to care date error
                             Int32 symbolNum = (Int32)m_markerInSymbol[i].Value;
-                            // RawData.Length is read before the null test on the next line, so
-                            // RawData must not be null here.
-                            Int32 dataLength = graphArray[graphIndex].Traces[0].RawData.Length;
+                            // A null RawData is treated as a length of 0.
+                            Int32 dataLength = graphArray[graphIndex].Traces[0].RawData != null ? graphArray[graphIndex].Traces[0].RawData.Length : 0;
                             // The symbol number is clamped into the trace so an out-of-range value
                             // pins the marker to the first or last point instead of failing.
                             if ((graphArray[graphIndex].Traces[0].RawData != null) && (dataLength != 0))
@@ -1920,7 +1918,7 @@ public class RLMarkerHandler
                     {
 
                         // Have to care date error
-                        Int32 dataLength = graphArray[graphIndex].Traces[0].RawData.Length;
+                        Int32 dataLength = graphArray[graphIndex].Traces[0].RawData != null ? graphArray[graphIndex].Traces[0].RawData.Length : 0;
                         graphArray[graphIndex].MarkerReadOut.ThirdLineText.UseExternalFormat = true;
 
                         double markerSymbol = (double)m_markerInSymbol[mIndex - 1].Value;
