@@ -597,6 +597,10 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
                     AdjustYRefValue();
                     SetAutoYScale();
                 }
+                else
+                {
+                    SetManualYScale();
+                }
 
                 if (IsDeviceTypeOn() == false)
                 {
