@@ -368,6 +368,10 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
         private void SetAutoXScale()
         {
             ListValue traceResults = m_traceArray[INDEX_TRACE].Value;
+            if (traceResults == null)
+            {
+                return;
+            }
 
             double minX, maxX;
             minX = 0;
@@ -551,7 +555,13 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
         {
             // the start and end of the trace are always known as soon as the trace is returned
             // so there is no need to keep polling
-            int Buffersize = ((ListValue)m_traceArray[INDEX_TRACE].Value).Length;
+            ListValue traceResults = m_traceArray[INDEX_TRACE].Value;
+            if (traceResults == null)
+            {
+                return;
+            }
+
+            int Buffersize = traceResults.Length;
             int newRefValue = 0;
 
             if ((XRefPosition)m_xScaleRefPos.Value == XRefPosition._0)

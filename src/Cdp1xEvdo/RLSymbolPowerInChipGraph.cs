@@ -325,6 +325,11 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
         private void SetAutoXScale()
         {
             ListValue ampTrace = m_traceArray[m_traceIndex].Value;
+            if (ampTrace == null)
+            {
+                return;
+            }
+
             double xMin = 0;
             double xMax = ampTrace.Length;
             int numOfPelsPerSymb = m_sresCodeLevel.Value;
@@ -640,7 +645,13 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
 
         private void AdjustXRefValue()
         {
-            int offset = ((ListValue)m_traceArray[m_traceIndex].Value).Length;
+            ListValue ampTrace = m_traceArray[m_traceIndex].Value;
+            if (ampTrace == null)
+            {
+                return;
+            }
+
+            int offset = ampTrace.Length;
             double xVal = 0;
 
             if ((XRefPosition)m_xScaleRefPos.Value == XRefPosition.Left)

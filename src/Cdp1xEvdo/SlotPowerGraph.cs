@@ -519,6 +519,11 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
     private void SetAutoXScale()
     {
       ListValue symbolPowerResult = m_traceArray[7].Value;
+      if (symbolPowerResult == null)
+      {
+        return;
+      }
+
       double symbolNumberLeft = 0.0;
       double symbolNumberRight = symbolPowerResult.Length;
 
@@ -789,7 +794,13 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
     /// </summary>
     private void AdjustXRefValue()
     {
-      int xMaxIndex = m_traceArray[7].Value.Length;
+      ListValue xResult = m_traceArray[7].Value;
+      if (xResult == null)
+      {
+        return;
+      }
+
+      int xMaxIndex = xResult.Length;
       int xRefTemp = 0;
       if ((XRefPosition)this.m_xScaleRefPos.Value == XRefPosition.Left)
       {
