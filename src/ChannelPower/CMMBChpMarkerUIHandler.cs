@@ -124,7 +124,7 @@ namespace Agilent.SA.Measurements.ChannelPower
 			m_rightShoulderAttenGraph.SelectMarkerXChanged -= new System.EventHandler(SelectMarkerXChanged);
 			m_rightShoulderAttenGraph.SelectMarkerNumChanged -= new System.EventHandler(SelectMarkerNumChanged);
 
-			m_viewContainer.EventConnectionManager.Add(m_selectedMarker, SelectedMarker_ValueChanged);
+			m_viewContainer.EventConnectionManager.Remove(m_selectedMarker, SelectedMarker_ValueChanged);
 		}
 
 		public void MarkerHKeyPressed()
