@@ -52,12 +52,13 @@ namespace Agilent.SA.Measurements.ChannelPower
         }
 
         /// <summary>
-        /// m_data is not set here; Initialize must assign it before it reads any parameter, and a
-        /// graph passed in is kept instead of a new one being built.
+        /// m_data is set here from the measurement's dictionary before Initialize reads any
+        /// parameter, and a graph passed in is kept instead of a new one being built.
         /// </summary>
         protected ChpMeasurementViewBase(IMeasurement theMeas, EventConnectionManager manager, ChpGraphControl graph = null)
             : base(theMeas.DataDictionary, 70, 30)
         {
+            this.m_data = theMeas.DataDictionary;
             this.m_chpGraphControl = graph;
         }
 
