@@ -122,8 +122,7 @@ namespace Agilent.SA.Measurements.ChannelPower
             m_measBar.UseCellAB = false;
 
             // These four modes bind markers through the BindingMarkerForVideoApps override, so
-            // m_ChpMarkerUIHandler stays null for them; ProcessMarkerKey calls it without a null
-            // check.
+            // m_ChpMarkerUIHandler stays null for them; ProcessMarkerKey skips it in that case.
             if ((MeasMode)measMode.Value == MeasMode.CLeqBlocks
                 || (MeasMode)measMode.Value == MeasMode.UmtsPowerControl
                 || (MeasMode)measMode.Value == MeasMode.GsmPowerRamping
@@ -530,9 +529,10 @@ namespace Agilent.SA.Measurements.ChannelPower
                                             false
                             }
             ));
-            // Assumes the marker UI handler exists; the constructor leaves it null for the video
+            // The constructor leaves the marker UI handler null for the video
             // application modes.
-            m_ChpMarkerUIHandler.MarkerHKeyPressed();
+            if (m_ChpMarkerUIHandler != null)
+                m_ChpMarkerUIHandler.MarkerHKeyPressed();
         }
 
         protected override void ProcessViewDisplayKey()
@@ -823,7 +823,7 @@ namespace Agilent.SA.Measurements.ChannelPower
         {
 
 
-            if (!DirtyMarkerFlag.Value)
+            if (!DirtyMarkerFlag.Value && ChpResultControl != null)
             {
 
 
@@ -1076,8 +1076,11 @@ namespace Agilent.SA.Measurements.ChannelPower
             {
                 GraphControl.ChpSpectrumGraph.DirtyMarker.Visible = DirtyMarkerFlag.Value;
                 GraphControl.ChpSpectrumGraph.Invalidate(false);
-                ChpResultControl.ResultMetrics.DirtyMarker.Visible = DirtyMarkerFlag.Value;
-                ChpResultControl.ResultMetrics.Invalidate(false);
+                if (ChpResultControl != null)
+                {
+                    ChpResultControl.ResultMetrics.DirtyMarker.Visible = DirtyMarkerFlag.Value;
+                    ChpResultControl.ResultMetrics.Invalidate(false);
+                }
             });
         }
 
