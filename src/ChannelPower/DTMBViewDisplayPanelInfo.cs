@@ -167,8 +167,8 @@ namespace Agilent.SA.Measurements.ChannelPower
         /// </summary>
         private void UpdateKeyState()
         {
-            // Every key is first re-enabled, then only the key for the current view is grayed out,
-            // so exactly one key is grayed after each activation.
+            // Every key is first re-enabled, then the Shoulder Attenuation key is grayed out when it is
+            // the current view; branch keys stay enabled so their submenus can still be opened.
             if (_dataDictionary != null)
             {
                 IEnumParameter viewSelectionParameter = _dataDictionary.SafeGet<IEnumParameter>("View Selection");
@@ -182,13 +182,13 @@ namespace Agilent.SA.Measurements.ChannelPower
                     switch ((enumViewSelectDTMB)viewSelectionParameter.Value)
                     {
                         case enumViewSelectDTMB.NormalSpectrum:
-                            this.m_RfSpectrumBtn.KeyState = Agilent.SA.AppCommon.SoftKeyStates.Grayedout;
+                            this.m_RfSpectrumBtn.KeyState = Agilent.SA.AppCommon.SoftKeyStates.Enabled;
                             break;
                         case enumViewSelectDTMB.ShoulderAttenuation:
                             this.m_ShoulderAttenBtn.KeyState = Agilent.SA.AppCommon.SoftKeyStates.Grayedout;
                             break;
                         case enumViewSelectDTMB.SpectrumMask:
-                            this.m_SpectrumMaskBtn.KeyState = Agilent.SA.AppCommon.SoftKeyStates.Grayedout;
+                            this.m_SpectrumMaskBtn.KeyState = Agilent.SA.AppCommon.SoftKeyStates.Enabled;
                             break;
                     }
                 }
