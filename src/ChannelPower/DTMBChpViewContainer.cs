@@ -1888,7 +1888,10 @@ namespace Agilent.SA.Measurements.ChannelPower
                 {
                     this.DtmbChpMaskResultControl.DTMBSpecMaskResultMetrics.PsdUnit = "/Hz";
                 }
-                this.DtmbChpMaskResultControl.DTMBSpecMaskResultMetrics.FailedPointAbsPwr_LabelText = "Power Level (" + this.GetUnitString(AmplitudeUnit.Value) + ")";
+                if (AmplitudeUnit != null)
+                {
+                    this.DtmbChpMaskResultControl.DTMBSpecMaskResultMetrics.FailedPointAbsPwr_LabelText = "Power Level (" + this.GetUnitString(AmplitudeUnit.Value) + ")";
+                }
                 int num = this.NumOfFailedPoints.Value;
                 // The element array is reused while the failed-point count is unchanged and
                 // replaced when it changes. With zero points, the table is set to an empty array.
@@ -1955,7 +1958,7 @@ namespace Agilent.SA.Measurements.ChannelPower
         /// </summary>
         private string GetUnitTerminatedResult(double result)
         {
-            if (this.UnitConversionData == null)
+            if (this.UnitConversionData == null || AmplitudeUnit == null)
             {
                 return result.ToString("N2");
             }

@@ -2047,8 +2047,11 @@ namespace Agilent.SA.Measurements.ChannelPower
 
                 // The column label follows the Y axis unit, matching the unit that is stripped
                 // from each value.
-                this.ChpSpecMaskResultControl.SpecMaskResultMetrics.FailedPointAbsPwr_LabelText = "Power Level ("
-                    + GetUnitString(AmplitudeUnit.Value) + ")";
+                if (AmplitudeUnit != null)
+                {
+                    this.ChpSpecMaskResultControl.SpecMaskResultMetrics.FailedPointAbsPwr_LabelText = "Power Level ("
+                        + GetUnitString(AmplitudeUnit.Value) + ")";
+                }
 
                 // Table 
                 int numOfElements = NumOfFailedPoints.Value;
@@ -2151,7 +2154,7 @@ namespace Agilent.SA.Measurements.ChannelPower
         /// <returns>result with unit</returns>
         private string GetUnitTerminatedResult(double result)
         {
-            if (null == UnitConversionData)
+            if (null == UnitConversionData || null == AmplitudeUnit)
             {
                 return result.ToString("N2");
             }
