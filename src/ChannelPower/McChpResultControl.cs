@@ -45,7 +45,7 @@ namespace Agilent.SA.Measurements.ChannelPower
 
             InitializeComponent();
 
-            // Whether the per-carrier rows appear is fixed at construction, but UpdateMetrics
+            // Whether the per-carrier rows appear is set here first, and UpdateMetrics
             // reads the same flag again on every update.
             ResultMetrics.DisplayPowerPerCarrier = _paramsAdapter.PowerSummaryVisible;
             DefaultMetrics = ResultMetrics;
@@ -146,12 +146,16 @@ namespace Agilent.SA.Measurements.ChannelPower
                 }
 
                 //display per carrier
+                ResultMetrics.DisplayPowerPerCarrier = _paramsAdapter.PowerSummaryVisible;
                 if (_paramsAdapter.PowerSummaryVisible)
                 {
                     UpdateResultCarrierPowerTable();
                 }
                 else
+                {
+                    ResultMetrics.ChpFormat.Rows.Clear();
                     UpdateRadioFormatTable();
+                }
 
                 ResultMetrics.Invalidate(false);
             }
