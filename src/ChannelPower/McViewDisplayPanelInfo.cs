@@ -35,7 +35,7 @@ namespace Agilent.SA.Measurements.ChannelPower
             _PowerResultsButton = SoftKeyInfoFactory.CreateInstance(_PowerResultsButton);
             _PowerResultsButton.Position = 1;
             this._PowerResultsButton.ButtonData = McView.PowerResults;
-            this._PowerResultsButton.ButtonStyle = ImmediateActionStyle.PlainButton;
+            this._PowerResultsButton.ButtonStyle = ImmediateActionStyle.OneOfN;
             this._PowerResultsButton.SetMultilineLabels(LteAdvResources.PowerResults);
             this._PowerResultsButton.HelpContext = 6083;
 
