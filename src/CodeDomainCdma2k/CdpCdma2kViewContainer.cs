@@ -1415,27 +1415,27 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
                         return;
                     }
 
-                    // Each case assumes the view for the current device and selection already
-                    // exists. DoViewSwith creates it, and it runs from the value-changed handlers
-                    // before a draw picks up the new selection.
+                    // DoViewSwith creates the view for a new selection, but it runs as a queued
+                    // call from the value-changed handlers, so a draw can see the new selection
+                    // before its view exists. A view that does not exist yet is skipped.
                     if (IsBase())
                     {
                         switch (viewSwitch)
                         {
                             case (int)ViewSelect.CdpAndMetrics:
-                                m_cdpAndMetricsViewDownlink.UpdateResults();
+                                if (m_cdpAndMetricsViewDownlink != null) m_cdpAndMetricsViewDownlink.UpdateResults();
                                 break;
                             case (int)ViewSelect.CdpAndCde:
-                                m_cdpAndCdeViewDownlink.UpdateResults();
+                                if (m_cdpAndCdeViewDownlink != null) m_cdpAndCdeViewDownlink.UpdateResults();
                                 break;
                             case (int)ViewSelect.IqError:
-                                m_iqErrorView.UpdateResults();
+                                if (m_iqErrorView != null) m_iqErrorView.UpdateResults();
                                 break;
                             case (int)ViewSelect.IqSymPolor:
-                                m_iqSymbolPolarViewDownlink.UpdateResults();
+                                if (m_iqSymbolPolarViewDownlink != null) m_iqSymbolPolarViewDownlink.UpdateResults();
                                 break;
                             case (int)ViewSelect.DemodBits:
-                                m_demodBitsViewDownlink.UpdateResults();
+                                if (m_demodBitsViewDownlink != null) m_demodBitsViewDownlink.UpdateResults();
                                 break;
                         }
                     }
@@ -1444,19 +1444,19 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
                         switch (viewSwitch)
                         {
                             case (int)ViewSelect.CdpAndMetrics:
-                                m_cdpAndMetricsViewUplink.UpdateResults();
+                                if (m_cdpAndMetricsViewUplink != null) m_cdpAndMetricsViewUplink.UpdateResults();
                                 break;
                             case (int)ViewSelect.CdpAndCde:
-                                m_cdpAndCdeViewUplink.UpdateResults();
+                                if (m_cdpAndCdeViewUplink != null) m_cdpAndCdeViewUplink.UpdateResults();
                                 break;
                             case (int)ViewSelect.IqError:
-                                m_iqErrorView.UpdateResults();
+                                if (m_iqErrorView != null) m_iqErrorView.UpdateResults();
                                 break;
                             case (int)ViewSelect.IqSymPolor:
-                                m_iqSymbolPolarViewUplink.UpdateResults();
+                                if (m_iqSymbolPolarViewUplink != null) m_iqSymbolPolarViewUplink.UpdateResults();
                                 break;
                             case (int)ViewSelect.DemodBits:
-                                m_demodBitsViewUplink.UpdateResults();
+                                if (m_demodBitsViewUplink != null) m_demodBitsViewUplink.UpdateResults();
                                 break;
                         }
                     }
@@ -1497,6 +1497,7 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
 
         protected override void OnVisibleChanged(EventArgs e)
         {
+            base.OnVisibleChanged(e);
             // Rendering resources are held only while the container is visible. Only views that
             // already exist are prepared or released.
             if (Visible == true)
