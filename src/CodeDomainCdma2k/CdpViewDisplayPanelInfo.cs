@@ -130,13 +130,13 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
         {
             // Even when the radio device exists, the update also reads _walshCode, which must
             // exist too.
-            if (_radioDevice == null) { return; } // return because we do not know what base and mobile means
+            if (_radioDevice == null || _walshCode == null) { return; } // return because we do not know what base and mobile means
             UpdateViewButtenEnabeState();
         }
 
         private void OnWalshCodeChanged(object sender, EventArgs e)
         {
-            if (_walshCode == null) { return; }  // return because we do not know what 'off' and 'on' means
+            if (_walshCode == null || _radioDevice == null) { return; }  // return because we do not know what 'off' and 'on' means
             UpdateViewButtenEnabeState();
         }
 
