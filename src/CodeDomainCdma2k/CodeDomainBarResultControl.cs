@@ -621,7 +621,8 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
                 // rather than baseCodeLength.
                 int traceLength = chanTypeListValue.Length;
 
-                if (traceLength < baseCodeLength)
+                if (traceLength < baseCodeLength ||
+                    ((CodeOrderType)m_codeOrder.Value != CodeOrderType.Hadamard && symToInfoListValue.Length < traceLength))
                 {
                     return;
                 }
@@ -691,10 +692,10 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
                                 for (int i = 1; i < symToInfo; i++)
                                 {
                                     // In Hadamard order the sibling codes of a wider channel are
-                                    // spread out. They sit codeLevelForCodeNum apart, and the
+                                    // spread out. They sit base length / symToInfo apart, and the
                                     // index wraps at the base length. Example: base 32, xPos 4,
                                     // step 8, symToInfo 4 gives 12, 20 and 28.
-                                    int idx = (xPos + i * codeLevelForCodeNum) % m_baseCodeLength.Value;
+                                    int idx = (xPos + i * (m_baseCodeLength.Value / symToInfo)) % m_baseCodeLength.Value;
                                     m_barToColors[idx] = 3;
                                 }
                             }
