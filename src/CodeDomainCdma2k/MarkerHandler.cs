@@ -1051,7 +1051,7 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
     // Note that 'type' is short version comparing to CdmaOneView typeof(MarkerEnums.PeakSearchType), but content is same.
     public static int FindPeakIndexOvsfDomainHADMRD(double[] input, MarkerPeakSearchType type, int currentIndex, double[] activeState, double[] symbolWidth, bool isBase)
     {
-      int peakIndex = 0;
+      int peakIndex = currentIndex;
 
       if (null == input || input.Length == 0)
       {
@@ -1426,12 +1426,12 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
     {
       // The selection is read from the first graph in the list. The other graphs in the list
       // follow through SelectedMarker_ValueChanged.
-      m_selectedMarker.Value = m_graphCdpDownlink[0].SelectedMarker;
+      m_selectedMarker.Value = (IsBase() ? m_graphCdpDownlink : m_graphCdpUplink)[0].SelectedMarker;
     }
 
     private void CdeGraphDownlink_SelectMarkerNumChanged(object sender, EventArgs e)
     {
-      m_selectedMarker.Value = m_graphCdeDownlink[0].SelectedMarker;
+      m_selectedMarker.Value = (IsBase() ? m_graphCdeDownlink : m_graphCdeUplink)[0].SelectedMarker;
     }
 
     private void MagErrorGraph_SelectMarkerNumChanged(object sender, EventArgs e)
@@ -1451,12 +1451,12 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
 
     private void SymbolPowerGraphDownlink_SelectMarkerNumChanged(object sender, EventArgs e)
     {
-      m_selectedMarker.Value = m_graphSymbolPowerDownlink[0].SelectedMarker;
+      m_selectedMarker.Value = (IsBase() ? m_graphSymbolPowerDownlink : m_graphSymbolPowerUplink)[0].SelectedMarker;
     }
 
     private void IqPolarGraphDownlink_SelectMarkerNumChanged(object sender, EventArgs e)
     {
-      m_selectedMarker.Value = m_graphIqPolarDownlink[0].SelectedMarker;
+      m_selectedMarker.Value = (IsBase() ? m_graphIqPolarDownlink : m_graphIqPolarUplink)[0].SelectedMarker;
     }
 
     // Setup encoder to use
@@ -1898,8 +1898,8 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
             // add marker Readout in case mobile (because default is Off) 
             if ((MarkerTrace.IqPolar == trace))
             {
-              // RawData is read here without the null check used above.
-              int xSize = graphArray[i].Traces[0].RawData.Length;
+              // RawData is read here with the same null check used above.
+              int xSize = (null != graphArray[i].Traces[0].RawData) ? graphArray[i].Traces[0].RawData.Length : 0;
               graphArray[i].MarkerReadOut.ThirdLineText.UseExternalFormat = true;
               double xI = (double)m_markerInSymbol[selectedMarker - 1].Value;
 
