@@ -152,7 +152,7 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
 
 			m_keyRefPosition = SoftKeyInfoFactory.CreateInstance(m_keyRefPosition);
 			m_keyRefPosition.Name = "m_keyRefPosition";
-			m_keyRefPosition.ButtonStyle = RotaryStyle.OnOffButtonWithContext;
+			m_keyRefPosition.ButtonStyle = RotaryStyle.Rotary;
 			m_keyRefPosition.LabelText1 = "Ref Position";
 			m_keyRefPosition.AddElement("Left", XRefPosition.Left);
 			m_keyRefPosition.AddElement("Ctr", XRefPosition.Center);
@@ -161,7 +161,7 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
 
 			m_keyAutoScaling = SoftKeyInfoFactory.CreateInstance(m_keyAutoScaling);
 			m_keyAutoScaling.Name = "m_keyAutoScaling";
-			m_keyAutoScaling.ButtonStyle = RotaryStyle.Rotary;
+			m_keyAutoScaling.ButtonStyle = RotaryStyle.OnOffButtonWithContext;
 			m_keyAutoScaling.LabelText1 = "Auto Scaling";            
 			// Both states are added in one call, as On then Off.
 			m_keyAutoScaling.AddElement("On", "Off");
