@@ -2371,6 +2371,19 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
 
         private void PrepareResources()
         {
+            if (EvmVsSymbolGraph != null)
+            {
+                EvmVsSymbolGraph.PrepareResources();
+            }
+            if (MagErrorVsSymbolGraph != null)
+            {
+                MagErrorVsSymbolGraph.PrepareResources();
+            }
+            if (PhaseErrorVsSymbolGraph != null)
+            {
+                PhaseErrorVsSymbolGraph.PrepareResources();
+            }
+
             if (CdpGraph != null)
             {
                 CdpGraph.PrepareResources();
