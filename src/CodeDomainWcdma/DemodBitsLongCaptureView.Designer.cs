@@ -10,6 +10,8 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
         private CdpWcdmaMeasurement m_cdpWcdmaMeasurement; //!< The measurement passed to the view. Used in place of the view's base MeasurementBase field.
         private Agilent.SA.InstInterfaces.IDataDictionary m_data; //!< A measurement's DataDictionary.
         private CdpWcdmaViewContainer _viewContainer;
+        private SymbolPowerInChipGraph m_symbolPowerGraph; //!< Holds the graph when no view container is supplied.
+        private DemodBitsTable m_demodBitsTable; //!< Holds the table when no view container is supplied.
 
         /// <summary>
         /// Constructor.
@@ -109,11 +111,14 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
         {
             get
             {
-                return _viewContainer.SymbolPowerGraph;
+                return _viewContainer != null ? _viewContainer.SymbolPowerGraph : m_symbolPowerGraph;
             }
             set
             {
-                _viewContainer.SymbolPowerGraph = value;
+                if (_viewContainer != null)
+                    _viewContainer.SymbolPowerGraph = value;
+                else
+                    m_symbolPowerGraph = value;
             }
         }
 
@@ -121,11 +126,14 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
         {
             get
             {
-                return _viewContainer.DemodBitsTable;
+                return _viewContainer != null ? _viewContainer.DemodBitsTable : m_demodBitsTable;
             }
             set
             {
-                _viewContainer.DemodBitsTable = value;
+                if (_viewContainer != null)
+                    _viewContainer.DemodBitsTable = value;
+                else
+                    m_demodBitsTable = value;
             }
         }
 
