@@ -20,6 +20,9 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
     CdpWcdmaMeasurement m_cdpWcdmaMeasurement	= null;
     IDataDictionary		m_data = null;
     CdpWcdmaViewContainer _viewContainer;
+    CodeDomainBarGraphIqPhase _cdpGraphIqPhase;
+    DemodBitsTable _demodBitsTableUplink;
+    SymbolPowerInChipGraph _symbolPowerGraphUplink;
 
     #endregion   // Components
 
@@ -144,12 +147,12 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
     #region Public Property
 
     /// <summary>
-    /// These properties hold no state of their own, so the designer code stores the created graphs
-    /// in the shared view container.
+    /// When a view container is given, the designer code stores the created graphs in the shared
+    /// view container; otherwise they are kept in this view.
     /// </summary>
-    public CodeDomainBarGraphIqPhase CdpGraphIqPhase { get { return _viewContainer.CdpGraphIqPhase; } set{ _viewContainer.CdpGraphIqPhase=value; }}
-    public DemodBitsTable DemodBitsTableUplink { get { return _viewContainer.DemodBitsTableUplink; } set { _viewContainer.DemodBitsTableUplink=value; } }
-    public SymbolPowerInChipGraph SymbolPowerGraphUplink { get { return _viewContainer.SymbolPowerGraphUplink; } set { _viewContainer.SymbolPowerGraphUplink = value; }}
+    public CodeDomainBarGraphIqPhase CdpGraphIqPhase { get { return _viewContainer != null ? _viewContainer.CdpGraphIqPhase : _cdpGraphIqPhase; } set{ if (_viewContainer != null) _viewContainer.CdpGraphIqPhase=value; else _cdpGraphIqPhase=value; }}
+    public DemodBitsTable DemodBitsTableUplink { get { return _viewContainer != null ? _viewContainer.DemodBitsTableUplink : _demodBitsTableUplink; } set { if (_viewContainer != null) _viewContainer.DemodBitsTableUplink=value; else _demodBitsTableUplink=value; } }
+    public SymbolPowerInChipGraph SymbolPowerGraphUplink { get { return _viewContainer != null ? _viewContainer.SymbolPowerGraphUplink : _symbolPowerGraphUplink; } set { if (_viewContainer != null) _viewContainer.SymbolPowerGraphUplink = value; else _symbolPowerGraphUplink = value; }}
 
     #endregion
   }
