@@ -297,7 +297,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
                         HookMarkerNumChangedEvent(m_cdpWcdmaViewContainer.CdpGraphForIqSymbolViewUplink.CdpOvsfGraphIPhase, CdpGraphUplinkI_SelectMarkerNumChanged);
                         HookMarkerNumChangedEvent(m_cdpWcdmaViewContainer.CdpGraphForIqSymbolViewUplink.CdpOvsfGraphQPhase, CdpGraphUplinkQ_SelectMarkerNumChanged);
                         // Mobile symbol-power and polar graphs reuse the downlink selection
-                        // handlers. Those handlers read the downlink lists, not the uplink ones.
+                        // handlers. Those handlers read the list that matches the device.
                         HookMarkerNumChangedEvent(m_cdpWcdmaViewContainer.SymbolPowerGraph.SymbPowerGraph, symbolPowerDownlink);
                         HookMarkerNumChangedEvent(m_cdpWcdmaViewContainer.IqPolarGraph.IqPolarGraph, polarDownlink);
                         HookMarkerXChangedEvent(m_cdpWcdmaViewContainer.CdpGraphForIqSymbolViewUplink.CdpOvsfGraphIPhase, selectMarkerX);
@@ -524,12 +524,12 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
 
 		private void SymbolPowerGraphDownlink_SelectMarkerNumChanged(object sender, EventArgs e)
 		{
-			m_selectedMarker.Value = m_graphSymbolPowerDownlink[0].SelectedMarker;
+			m_selectedMarker.Value = (IsBase() ? m_graphSymbolPowerDownlink : m_graphSymbolPowerUplink)[0].SelectedMarker;
 		}
 
 		private void IqPolarGraphDownlink_SelectMarkerNumChanged(object sender, EventArgs e)
 		{
-			m_selectedMarker.Value = m_graphIqPolarDownlink[0].SelectedMarker;
+			m_selectedMarker.Value = (IsBase() ? m_graphIqPolarDownlink : m_graphIqPolarUplink)[0].SelectedMarker;
 		}
 
 		/// <summary>
@@ -793,7 +793,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
 									// With continuous peak search on, each refresh repeats the
 									// search for that marker. The measurement takes the one-based
 									// marker number.
-									m_cdpWcdmaMeasurement.MarkerPkToPk(i + 1);	// MARKER_NUM + 1 in SEM measurement = CONT PK
+									m_cdpWcdmaMeasurement.MarkerMax(i + 1);	// MARKER_NUM + 1 in SEM measurement = CONT PK
 								}
 
 								// In micvcal, this part redraw the markers for count that maybe more or less
@@ -844,9 +844,9 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
 								// index is clamped to the trace's points, so a negative value
 								// shows the first point and an oversized value shows the last.
 								int inSymbol = (int)m_markerInSymbol[i].Value;
-								int len1 = graphArray[j].Traces[0].RawData.Length;
-								if (graphArray[j].Traces[0].RawData != null && len1 != 0)
+								if (graphArray[j].Traces[0].RawData != null && graphArray[j].Traces[0].RawData.Length != 0)
 								{
+									int len1 = graphArray[j].Traces[0].RawData.Length;
 									if (inSymbol < 0)
 									{
 										inSymbol = 0;
@@ -882,7 +882,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
 					{
 						if (trace == MarkerTrace.IQPolar)
 						{
-							int pointNums = graphArray[j].Traces[0].RawData.Length;
+							int pointNums = (graphArray[j].Traces[0].RawData != null) ? graphArray[j].Traces[0].RawData.Length : 0;
 							graphArray[j].MarkerReadOut.ThirdLineText.UseExternalFormat = true;
 
 							double polarInSymbol = m_markerInSymbol[markerIndex - 1].Value;
