@@ -43,6 +43,8 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
 			this.AddEventInfo(_hspaPlusEnable, OnHspaPlusEnableChanged);
 			
 			this.AddEventInfo(_primaryScrambleCode, this.OnPrimaryScrambleCodeChanged);
+			this.AddEventInfo(_primaryScrambleCodeAuto, this.OnPrimaryScrambleCodeChanged);
+			this.AddEventInfo(_primaryScrambleCodeDetected, this.OnPrimaryScrambleCodeChanged);
 
 			// This replaces the base ActiveContext, so the capture interval readback is no longer
 			// refreshed on activation.
@@ -52,6 +54,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
 				OnSyncStartSlotEnableChanged(sender, e);
 				OnSymbolRateChanged(sender, e);
 				OnHspaPlusEnableChanged(sender, e);
+				OnPrimaryScrambleCodeChanged(sender, e);
 			};
 		}
 
@@ -145,7 +148,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
 				new EventHandler(this.OnPScrambleCodePanelCreated), 
 				NameStrings.PrimaryScrambleCode, NameStrings.PrimaryScrambleCodeAuto, NameStrings.SresDetectedPscrambleCode,
 				WCDMAType.WCDMA_BTS);
-			// Starts empty; it is filled in only when the primary scramble code changes.
+			// Starts empty; it is filled in on activation and when the scramble code parameters change.
 			m_keyPScrambleCode.Readback1 = "";
 			Add(m_keyPScrambleCode);
 
