@@ -134,9 +134,10 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
 		{
 			EventConnectionManager.Add(m_yScaleDiv, new EventHandler(this.YScaleRange_ValueChanged));
 			EventConnectionManager.Add(m_yScaleRef, new EventHandler(this.YScaleRange_ValueChanged));
-			// A change of the Y reference position is routed to the auto handler, so it only
-			// rescales while auto is on.
+			// A change of the Y reference position is routed to both the auto and the range
+			// handler, so it rescales in either mode.
 			EventConnectionManager.Add(m_yScaleRefPos, new EventHandler(this.YScaleAuto_ValueChanged));
+			EventConnectionManager.Add(m_yScaleRefPos, new EventHandler(this.YScaleRange_ValueChanged));
 			EventConnectionManager.Add(m_yScaleAuto, new EventHandler(this.YScaleAuto_ValueChanged));
 			EventConnectionManager.Add(m_xScaleDiv, new EventHandler(this.XScaleRange_ValueChanged));
 			EventConnectionManager.Add(m_xScaleRef, new EventHandler(this.XScaleRange_ValueChanged));
@@ -403,10 +404,10 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
 			{
 				//Update the graph title
 				UpdateGraphTitle((int)m_sresCodeLevel.Value, (int)m_sresCodeNumber.Value);
-				// Symbol power is read from trace slot 9 and chip power from slot 10. These fixed
-				// slots are used here instead of m_traceIndex1 and m_traceIndex2.
-				ListValue symPwr = m_traceArray[9].Value;
-				ListValue chipPwr = m_traceArray[10].Value;
+				// Symbol power is read from trace slot m_traceIndex1 and chip power from slot
+				// m_traceIndex2.
+				ListValue symPwr = m_traceArray[m_traceIndex1].Value;
+				ListValue chipPwr = m_traceArray[m_traceIndex2].Value;
 				if (symPwr == null || symPwr.Length == 0) { return; } //only need symbol power
 
 				int numOfSymbolsPerSlot = symPwr.Length;
