@@ -148,6 +148,11 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
 
         private void ToggleCompositeChip()
         {
+            if (this.m_keyComposite == null)
+            {
+                return;
+            }
+
             // Uses the same threshold of 3 as IsLongMode, so Composite is enabled only in short
             // captures.
             if (this._captureIntervalScpi.Value <= 3)
