@@ -104,6 +104,7 @@ namespace Agilent.SA.Measurements.CombinedFixWimax
     /// </summary>
     private void getBurstIntervalText()
     {
+      if (getBurstIndex() <= 0) return;
       double bandWidthValue = getBurstInterval();
       string units = "";
 
