@@ -580,10 +580,11 @@ namespace Agilent.SA.Measurements.CombinedFixWimax
 
         /// <summary>
         /// The RF envelope and power views take resources only while the container is visible and
-        /// release them when it is hidden. The base handler is not called.
+        /// release them when it is hidden. The base handler is called first.
         /// </summary>
         protected override void OnVisibleChanged(EventArgs e)
         {
+            base.OnVisibleChanged(e);
             if (Visible)
             {
                 this.PrepareResources();
