@@ -334,6 +334,7 @@ namespace Agilent.SA.Measurements.CombinedGsm
 			{
 				ReleaseResources();
 			}
+			base.OnVisibleChanged(e);
 		}
 
 		// Clean up event handlers.
