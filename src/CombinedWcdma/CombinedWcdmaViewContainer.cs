@@ -241,6 +241,7 @@ namespace Agilent.SA.Measurements.CombinedWcdma
 //$ EXTERNAL_CONTENT_BEGIN : NII_STD FOR (CombinedWcdmaViewContainer.cs) END (EventHandlers)
         protected override void OnVisibleChanged(EventArgs e)
         {
+            base.OnVisibleChanged(e);
             if (this.Visible)
             {
                 PrepareResources();
