@@ -101,6 +101,7 @@ namespace Agilent.SA.Measurements.CombinedWlan
 
 		private void getBurstIntervalText()
 		{
+			if (getBurstIndex() <= 0) return;
 			double burstInterval = getBurstInterval();
 			String unit = "";
 			// Thresholds pick the largest unit that keeps the number readable: 0.00012 s is above
