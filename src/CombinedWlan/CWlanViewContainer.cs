@@ -639,6 +639,7 @@ namespace Agilent.SA.Measurements.CombinedWlan
             else
                 ReleaseResources();
 
+            base.OnVisibleChanged(e);
         }
 
         /// <summary>
