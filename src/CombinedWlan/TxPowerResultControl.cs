@@ -99,7 +99,8 @@ namespace Agilent.SA.Measurements.CombinedWlan
 
         /// <summary>
         /// Holds one flag per compared result, 1 when the value exceeds its limit and 0 otherwise.
-        /// Index n here corresponds to index n of m_OutputPwr.
+        /// Indexes 0 to 23 correspond to the same indexes of m_OutputPwr, and 24 to 27 to the
+        /// summary values at 72 to 75.
         /// </summary>
         private double[] m_trace;
 
@@ -296,10 +297,12 @@ namespace Agilent.SA.Measurements.CombinedWlan
                 // value exactly equal to the limit passes.
                 for (int n = 0; n < m_trace.Length; n++)
                 {
+                    // The summary flags 24 to 27 read the values shown, at 72 to 75.
+                    int index = n < 24 ? n : n + 48;
                     // This relies on the power/PSD interleaving of m_OutputPwr described above.
                     if (n % 2 == 0) //output power
                     {
-                        if ((m_OutputPwr[n].Value) > m_powerLimit.Value)
+                        if ((m_OutputPwr[index].Value) > m_powerLimit.Value)
                         {
                             m_trace[n] = 1;
                         }
@@ -310,7 +313,7 @@ namespace Agilent.SA.Measurements.CombinedWlan
                     }
                     else //peak psd
                     {
-                        if ((m_OutputPwr[n].Value) > m_peakPSDLimit.Value)
+                        if ((m_OutputPwr[index].Value) > m_peakPSDLimit.Value)
                         {
                             m_trace[n] = 1;
                         }
