@@ -78,6 +78,8 @@ namespace Agilent.SA.Measurements {
             EventConnectionManager.Add(DataDictionary.SafeGet("CompensatedGateLength") as ITimeParameter, OnGateStopChanged);
             EventConnectionManager.Add(DataDictionary.SafeGet("GateControl") as IEnumParameter, OnGateControlChanged);
             EventConnectionManager.Add(DataDictionary.SafeGet("GateMinFast") as ITimeParameter, OnGateMinFastChanged);
+            EventConnectionManager.Add(DataDictionary.SafeGet("GateMethod") as IEnumParameter, OnGateRefChanged);
+            EventConnectionManager.Add(DataDictionary.SafeGet("GateMethod") as IEnumParameter, OnGateMinFastChanged);
 
             // Out-of-date marker follows the DirtyMarker flag and is drawn in yellow.
             EventConnectionManager.Add(DataDictionary.SafeGet("DirtyMarker") as IBooleanParameter, OnDirtyMarkerFlagValueChanged);
