@@ -80,6 +80,7 @@ namespace Agilent.SA.Measurements.ComplexSpectrum
             ActiveContext += OnADCDitherChanged;
             ActiveContext += OnIFGainChanged;
             ActiveContext += OnIfFilterShapeChanged;
+            ActiveContext += OnIfPathSelection_ValueChanged;
 
             // The initial readback and visibility are set directly during construction. Later
             // updates arrive through events and are posted to the panel's thread.

@@ -48,6 +48,7 @@ namespace Agilent.SA.Measurements.ComplexSpectrum
 
             this.CreateKeys(res_mgr);
             this.AddKeys();
+            this.ActiveContext += OnIfPathSelection_ValueChanged;
 
             // Runs once here so the keys start in the correct visible and enabled state before any
             // IF path change event arrives.

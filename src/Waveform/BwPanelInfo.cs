@@ -56,6 +56,7 @@ namespace Agilent.SA.Measurements.Waveform
             // Refreshes the filter-type label each time the panel becomes active, because
             // filter-shape changes are only heard while events are connected.
             ActiveContext += new EventHandler(OnIfFilterShapeChanged); 
+            ActiveContext += new EventHandler(OnIfPathSelection_ValueChanged);
 
             // Set ChannelFilterBw and FilterAlgpha visible and enabled states
             UpdateIFPathSelection();

@@ -40,6 +40,7 @@ namespace Agilent.SA.Measurements.Waveform
             CreateKeys(res);
 
             AddKeys();
+            ActiveContext += new EventHandler(OnIfPathSelection_ValueChanged);
 
             // Set ShortNyquist, RootShortNyquist, RaisedCosine, and RootRaisedCosine enabled/visible, as necessary
             UpdateIFPathSelection();
