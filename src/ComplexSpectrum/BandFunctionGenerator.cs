@@ -283,10 +283,10 @@ namespace Agilent.SA.Measurements.ComplexSpectrum
             double avg = 0;
 
             int icCorrection = 1;
-            // With the 1-based loop, lastPoint - icCorrection + 1 = right - left + 2 bins are
-            // summed. For example, left 10 and right 12 reads indices 10 through 13, and the last
+            // With the 1-based loop, lastPoint - icCorrection + 1 = right - left + 1 bins are
+            // summed. For example, left 10 and right 12 reads indices 10 through 12, and the last
             // index is clamped to the trace end.
-            int lastPoint = rightPos - leftPos + 1 + icCorrection;
+            int lastPoint = rightPos - leftPos + icCorrection;
             _PtsInBand = lastPoint - icCorrection + 1;
 
             if (_PtsInBand < 0)
@@ -301,8 +301,7 @@ namespace Agilent.SA.Measurements.ComplexSpectrum
 
                 xVal = (double)(tracePos + leftPos - 1);
                 
-                // The clamps keep the index inside the array when the loop runs one bin past
-                // rightPos.
+                // The clamps keep the index inside the array.
                 if (xVal < 0)
                 {
                     xVal = 0;
@@ -333,7 +332,7 @@ namespace Agilent.SA.Measurements.ComplexSpectrum
                 sum += wattsVal;
             }
 
-            // The divisor matches the number of loop iterations, so the mean includes the extra
+            // The divisor matches the number of loop iterations, so the mean covers every band
             // bin.
             int stf = lastPoint - icCorrection + 1;
 
@@ -416,7 +415,7 @@ namespace Agilent.SA.Measurements.ComplexSpectrum
             double avg = 0;
 
             int icCorrection = 1;
-            int lastPoint = rightPos - leftPos + 1 + icCorrection;
+            int lastPoint = rightPos - leftPos + icCorrection;
             _PtsInBand = lastPoint - icCorrection + 1;
 
 
