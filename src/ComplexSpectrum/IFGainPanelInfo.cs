@@ -70,8 +70,8 @@ namespace Agilent.SA.Measurements.ComplexSpectrum
             // Each key writes its ButtonData value into SPEC_IFGainState when chosen and shows as
             // selected when the parameter holds that value.
             _IFGainAutoRange_Button.ButtonData = AutoIfGainState.Enable;
-            _IFGainLowGain_Button.ButtonData = AutoIfGainState.HighGain;
-            _IFGainHighGain_Button.ButtonData = AutoIfGainState.LowGain;
+            _IFGainLowGain_Button.ButtonData = AutoIfGainState.LowGain;
+            _IFGainHighGain_Button.ButtonData = AutoIfGainState.HighGain;
 
             _Auto_Button.ButtonStyle = ImmediateActionStyle.LikeButton;
             _Auto_Button.KeyState = SoftKeyStates.SoftKeyIndicators;
