@@ -417,6 +417,8 @@ namespace Agilent.SA.Measurements.ComplexSpectrum
         {
             // Converts the 1-based selection into a MarkerInfo slot.
             int selectedIndex = m_MarkerSelected.Value - 1;
+            if (selectedIndex < 0)//For no marker selected
+                selectedIndex = 0;
 
             Hashtable arrayInfo = (Hashtable)MarkerInfo[selectedIndex];
             MarkerTraceType trace = (MarkerTraceType)arrayInfo["SPEC_DISP_Trace"];
