@@ -159,9 +159,9 @@ namespace Agilent.SA.Measurements.ComplexSpectrum
                 if (index == selectedIndex)
                 {
 
-                    if (!m_SpecGraph.MarkerResults.IsDelta)
+                    if (m_SpecGraph.MarkerResults.IsVisible)
                     {
-                        m_SpecGraph.MarkerResults.IsVisible = true;
+                        m_SpecGraph.MarkerResults.IsVisible = false;
                     }
 
 

@@ -9,6 +9,6 @@ namespace Agilent.SA.Measurements {
         MARKER_MODE_OFF = Off,
         eMarkerOff = Off,
         eMarkerDelta = Delta,
-        eMarkerFixed = Fixed
+        eMarkerFixed = Normal
     }
 }
