@@ -258,7 +258,7 @@ namespace Agilent.SA.Measurements.ComplexSpectrum
             {
                 IStateManager stateManager = InstrumentServiceProvider.GetService<IStateManager>();
                 if (stateManager != null)
-                    stateManager.Preset(PresetType.UserPreset);
+                    stateManager.Preset(PresetType.MeasPreset);
             }
         }
 

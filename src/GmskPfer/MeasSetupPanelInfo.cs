@@ -285,7 +285,7 @@ namespace Agilent.SA.Measurements.GmskPfer
 			{
 				IStateManager stateMgr = InstrumentServiceProvider.GetService<IStateManager>();
 				if (stateMgr != null)
-					stateMgr.Preset(PresetType.UserPreset);
+					stateMgr.Preset(PresetType.MeasPreset);
 			}
 		}
 
