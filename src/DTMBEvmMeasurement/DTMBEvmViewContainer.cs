@@ -631,6 +631,8 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement
         /// <param name="e">EventArgs of the event</param>
         private void PeakTableOnOffChanged(object sender, EventArgs e)
         {
+            if ((ViewType)m_ViewType.Value != ViewType.Grid)
+                return;
             IBooleanParameter isPeakTableOn = _dataDictionary.SafeGet<IBooleanParameter>("PeakTableOn");
             if (isPeakTableOn.Value)
             {
