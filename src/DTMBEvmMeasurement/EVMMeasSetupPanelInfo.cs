@@ -146,7 +146,7 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement
                 Agilent.SA.InstInterfaces.IStateManager stateManager =
                     Agilent.SA.InstInterfaces.InstrumentServiceProvider.GetService<Agilent.SA.InstInterfaces.IStateManager>();
                 if (stateManager != null)
-                    stateManager.Preset(PresetType.Instrument);
+                    stateManager.Preset(PresetType.Measurement);
             }
         }
         #endregion //EventHandler
