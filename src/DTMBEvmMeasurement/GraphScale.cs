@@ -181,10 +181,10 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement
                     for (int i = 0; i < 10; i++)
                     {
                         tempYdiv = Math.Pow(10, i);
-                        yCenter *= tempYdiv;
 
-                        if (Math.Abs(yCenter) > 1)
+                        if (Math.Abs(yCenter * tempYdiv) > 1)
                         {
+                            yCenter *= tempYdiv;
                             if (yCenter >= -1 && yCenter <= 1) // in range -1 to 1
                             {
                                 yCenter = 0;

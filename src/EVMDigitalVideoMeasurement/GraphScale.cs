@@ -182,15 +182,15 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
                 }
                 else
                 {
-                    // With no accuracy, scales by 1, 10, 100 and so on cumulatively until the
-                    // magnitude exceeds 1, then snaps as above.
+                    // With no accuracy, scales by 1, 10, 100 and so on until the magnitude
+                    // exceeds 1, then snaps as above.
                     for (int i = 0; i < 10; ++i)
                     {
                         n = Math.Pow(10, i);
-                        middle *= n;
 
-                        if (Math.Abs(middle) > 1)
+                        if (Math.Abs(middle * n) > 1)
                         {
+                            middle *= n;
                             // Inside this branch the magnitude is already above 1, so the zero
                             // case cannot occur here.
                             if (middle >= -1 && middle <= 1)

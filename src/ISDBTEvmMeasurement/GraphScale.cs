@@ -185,9 +185,9 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
 					{
                         base_num = Math.Pow(10, i);
 						
-						center *= base_num;
-						if (Math.Abs(center) > 1)
+						if (Math.Abs(center * base_num) > 1)
 						{
+							center *= base_num;
 							if (center >= -1 && center <= 1)
 							{
 								center = 0;

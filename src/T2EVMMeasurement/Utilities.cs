@@ -266,12 +266,12 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
                     for (int i = 0; i < 10; i++)
                     {
                         scale_x = Math.Pow(10, i);
-                        center_y *= scale_x;
                         // Because i starts at 0, any center with a magnitude above 1 is rounded on
                         // the first pass without scaling. Only centers with a magnitude up to 1
                         // get multiplied up by further powers of ten.
-                        if (Math.Abs(center_y) > 1)
+                        if (Math.Abs(center_y * scale_x) > 1)
                         {
+                            center_y *= scale_x;
                             // This branch cannot be reached here, because the outer test already
                             // requires a magnitude above 1.
                             if (center_y >= -1 && center_y <= 1)
