@@ -1036,7 +1036,7 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement
                 {
                     // GetMarkerReference returns a 1-based number, hence the - 1.
                     int relativeMarkerIndex = ((Measurements.MarkerDataHandlerBase)m_markerDataHandler).GetMarkerReference(selectP) - 1;
-                    m_markerXArray[selectP].Value = markerXValue - m_markerXArray[relativeMarkerIndex].Value;
+                    m_markerXArray[selectP].Value = markerXValue - m_markerDataHandler.GetMarkerAbsXPosition(relativeMarkerIndex);
                 }
             }
             
@@ -1151,7 +1151,7 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement
 
             // After the reference changes, the reference marker's X is initialised again on its
             // trace.
-            int resMarkerNum = m_markerDataHandler.GetMarkerReference(selectP);
+            int resMarkerNum = m_markerDataHandler.GetMarkerReference(selectP) - 1;
             m_markerDataHandler.initializeXArrayFromMarkerTrace(resMarkerNum);
         }
 

@@ -900,11 +900,9 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement
                 {
                     // Reference numbers are 1-based, so one is subtracted to index the X array.
                     // The delta X is the absolute graph position minus the reference marker's
-                    // stored X.
+                    // absolute X.
                     int relativeIndex = m_markerDataHandler.GetMarkerReference(currMarker) - 1;
-                    // This uses the reference's stored X value. It is correct only if that value
-                    // is absolute; if the reference is itself a delta, its value is relative.
-                    m_markerXArray[currMarker].Value = newY - m_markerXArray[relativeIndex].Value;
+                    m_markerXArray[currMarker].Value = newY - m_markerDataHandler.GetMarkerAbsXPosition(relativeIndex);
                 }
             }
         }
@@ -1011,8 +1009,7 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement
                     break;
             }
 
-            // The 1-based reference number is passed on to initializeXArrayFromMarkerTrace.
-            int markerNum = m_markerDataHandler.GetMarkerReference(scanMarker);
+            int markerNum = m_markerDataHandler.GetMarkerReference(scanMarker) - 1;
             m_markerDataHandler.initializeXArrayFromMarkerTrace(markerNum);
         }
 

@@ -1123,7 +1123,7 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
                 {
                     int normalMarkerIndex = m_markerDataHandler.GetMarkerReference(markerNumber) - 1;
                     // Example: a dragged X of 120 with a reference at 100 stores 20.
-                    m_markerXArray[markerNumber].Value = markerXVal - m_markerXArray[normalMarkerIndex].Value;
+                    m_markerXArray[markerNumber].Value = markerXVal - m_markerDataHandler.GetMarkerAbsXPosition(normalMarkerIndex);
                 }
             }
         }
@@ -1230,7 +1230,7 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
             }
 
             // refresh x
-            int markerNum = m_markerDataHandler.GetMarkerReference(markerNumber);
+            int markerNum = m_markerDataHandler.GetMarkerReference(markerNumber) - 1;
 
             m_markerDataHandler.initializeXArrayFromMarkerTrace(markerNum);
         }

@@ -1056,7 +1056,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
                     int refNum = m_markerDataHandler.GetMarkerReference(index) - 1;
                     // A delta marker stores its offset from the reference marker. For example,
                     // dragging to 120 with the reference at 100 stores 20.
-                    m_markerXArray[index].Value = pos - m_markerXArray[refNum].Value;
+                    m_markerXArray[index].Value = pos - m_markerDataHandler.GetMarkerAbsXPosition(refNum);
                 }
             }
         }
@@ -1157,7 +1157,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
                     break;
             }
 
-            int curMarkerIndex = m_markerDataHandler.GetMarkerReference(cruMarkerIndex);
+            int curMarkerIndex = m_markerDataHandler.GetMarkerReference(cruMarkerIndex) - 1;
             m_markerDataHandler.initializeXArrayFromMarkerTrace(curMarkerIndex);
         }
 

@@ -915,7 +915,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
 				{
 					// GetMarkerReference returns a 1-based number.
 					int referMarker = m_markerDataHandler.GetMarkerReference(index) - 1;
-					m_markerXArray[index].Value = selected_marker_data_x - m_markerXArray[referMarker].Value;
+					m_markerXArray[index].Value = selected_marker_data_x - m_markerDataHandler.GetMarkerAbsXPosition(referMarker);
 				}
 			}
 		}
