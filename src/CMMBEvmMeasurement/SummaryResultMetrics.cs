@@ -315,9 +315,9 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement
             {
                 this.m_ResultMetricsSummary.m_Border.Visible = true;
                 this.m_ResultMetricsSummary.m_Border1.Visible = true;
-                this.m_ResultMetricsSummary.MERTest.Visible = true;
-                this.m_ResultMetricsSummary.MaxFlatnessTest.Visible = true;
-                this.m_ResultMetricsSummary.MinFlatnessTest.Visible = true;
+                this.m_ResultMetricsSummary.MERTest.Visible = (LimitTestResult)m_data.SafeGet<IEnumParameter>("MERTest").Value != LimitTestResult.Disable;
+                this.m_ResultMetricsSummary.MaxFlatnessTest.Visible = (LimitTestResult)m_data.SafeGet<IEnumParameter>("MaxFlatnessTest").Value != LimitTestResult.Disable;
+                this.m_ResultMetricsSummary.MinFlatnessTest.Visible = (LimitTestResult)m_data.SafeGet<IEnumParameter>("MinFlatnessTest").Value != LimitTestResult.Disable;
             }
         }
 

@@ -174,7 +174,7 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement
             else
             {
                 m_PeakMetrics.m_Border.Visible = true;
-                m_PeakMetrics.MERTest.Visible = true;
+                m_PeakMetrics.MERTest.Visible = (LimitTestResult)limitTestState.Value != LimitTestResult.Off;
             }
         }
 

@@ -155,8 +155,8 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement
             // even when they are disabled.
             if (m_data.SafeGet<IBooleanParameter>("ScreenAnnotState").Value && m_data.SafeGet<IBooleanParameter>("SystemAnnotations").Value)
             {
-                m_SpecFlatnessMetrics.MaxFlatnessTest.Visible = true;
-                m_SpecFlatnessMetrics.MinFlatnessTest.Visible = true;
+                m_SpecFlatnessMetrics.MaxFlatnessTest.Visible = (LimitTestResult)m_data.SafeGet<IEnumParameter>("MaxFlatnessTest").Value != LimitTestResult.Off;
+                m_SpecFlatnessMetrics.MinFlatnessTest.Visible = (LimitTestResult)m_data.SafeGet<IEnumParameter>("MinFlatnessTest").Value != LimitTestResult.Off;
             }
             else
             {
