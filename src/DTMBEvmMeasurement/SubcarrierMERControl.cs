@@ -292,6 +292,13 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement
                 XPositionParam_IQVsSubcarr.AfterValueChanged += m_XScale_ChangedHandler;
                 XAutoScaleParam_IQVsSubcarr.AfterValueChanged += m_XAutoScale_ChangedHandler;
 
+                var xRefValueFreqParam = m_data.SafeGet<Keysight.SA.Data.IDoubleParameter>("XRefValueMERVsFreq");
+                var xScaleDivFreqParam = m_data.SafeGet<Keysight.SA.Data.IDoubleParameter>("XScaleDivMERVsFreq");
+                xRefValueFreqParam.AfterValueChanged -= m_XScale_ChangedHandler;
+                xScaleDivFreqParam.AfterValueChanged -= m_XScale_ChangedHandler;
+                xRefValueFreqParam.AfterValueChanged += m_XScale_ChangedHandler;
+                xScaleDivFreqParam.AfterValueChanged += m_XScale_ChangedHandler;
+
                 var YRefValueLogParam_MERVsSubcarr = m_data.SafeGet<Keysight.SA.Data.IDoubleParameter>("YRefValueLogMERVsSubcarr");
                 var YScaleDivLogParam_MERVsSubcarr = m_data.SafeGet<Keysight.SA.Data.IDoubleParameter>("YScaleDivLogMERVsSubcarr");
                 var YPositionParamLog_MERVsSubcarr = m_data.SafeGet<Keysight.SA.Data.IEnumParameter>("YRefPositionLogMERVsSubcarr");
@@ -334,6 +341,11 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement
                 XScaleDivParam_IQVsSubcarr.AfterValueChanged -= m_XScale_ChangedHandler;
                 XPositionParam_IQVsSubcarr.AfterValueChanged -= m_XScale_ChangedHandler;
                 XAutoScaleParam_IQVsSubcarr.AfterValueChanged -= m_XAutoScale_ChangedHandler;
+
+                var xRefValueFreqParam = m_data.SafeGet<Keysight.SA.Data.IDoubleParameter>("XRefValueMERVsFreq");
+                var xScaleDivFreqParam = m_data.SafeGet<Keysight.SA.Data.IDoubleParameter>("XScaleDivMERVsFreq");
+                xRefValueFreqParam.AfterValueChanged -= m_XScale_ChangedHandler;
+                xScaleDivFreqParam.AfterValueChanged -= m_XScale_ChangedHandler;
 
                 var YRefValueLogParam_MERVsSubcarr = m_data.SafeGet<Keysight.SA.Data.IDoubleParameter>("YRefValueLogMERVsSubcarr");
                 var YScaleDivLogParam_MERVsSubcarr = m_data.SafeGet<Keysight.SA.Data.IDoubleParameter>("YScaleDivLogMERVsSubcarr");
