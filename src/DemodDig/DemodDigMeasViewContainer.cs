@@ -49,6 +49,10 @@ namespace Agilent.SA.Measurements.DemodDig
         {
           components.Dispose();
         }
+
+        IEnumParameter presetView = base.DataDictionary[NameStringDemod.PresetView] as IEnumParameter;
+        presetView.DataTouched -= new EventHandler(OnViewPresetChanged);
+        presetView.AfterValueChanged -= new EventHandler(OnViewPresetChanged);
       }
 
       base.Dispose(disposing);
