@@ -177,6 +177,16 @@ namespace MeasPresentation.Tests {
         }
 
         [Fact]
+        public void EvdoCodeDomainAbsoluteLogKeySelectsAbsoluteLogResults() {
+            Session session = new Session("Cdp1xEvdoViewContainer");
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Meas Type"));
+            Assert.True(session.PressSoftKey("Absolute Log"));
+
+            Assert.Equal(Agilent.SA.Measurements.Cdp1xEvdo.MeasResultsType.AbsoluteLog, session.Measurement.DataDictionary.SafeGet<IEnumParameter>("MeasType").Value);
+        }
+
+        [Fact]
         public void EvdoCodeDomainChannelTypeMacPutsPowerOnTheMacCodes() {
             Session session = new Session("Cdp1xEvdoViewContainer");
             session.PressHardKey("MeasSetup");
@@ -278,6 +288,26 @@ namespace MeasPresentation.Tests {
             Assert.Equal(next + 0.5, graph.Markers[0].X);
         }
     
+        // In Hadamard order, Next Peak Right walks the marker along the active codes and, past the last one, leaves it there.
+        [Fact]
+        public void CodeDomainNextPeakRightStopsAtTheLastActiveCode() {
+            Session session = new Session("CdpCdma2kViewContainer", true);
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            session.PressHardKey("PeakSearch");
+            Settle(session);
+
+            var d = session.Measurement.DataDictionary;
+            float[] active = d.SafeGet<SAListParameterArray<float>>(CodeDomain.NameStrings.TraceArray)[4].Value;
+            var x = d.SafeGet<IDoubleParameterArray>(CodeDomain.NameStrings.MarkerAbsXPosition)[0];
+            int[] right = Enumerable.Range(0, active.Length).Where(i => active[i] > 0 && i > x.Value).ToArray();
+            foreach (int code in right.Concat(new[] { right.Last() })) {
+                Assert.True(session.PressSoftKey("Next Peak Right"));
+                Settle(session);
+                Assert.Equal(code, x.Value);
+            }
+        }
+
         // On the rho I/Q Error view, Peak Search puts marker 1 (on the EVM trace) at the chip of the largest EVM, with that EVM as
         // its value; Next Peak at the next smaller.
         [Fact]
@@ -309,6 +339,29 @@ namespace MeasPresentation.Tests {
             int next = Enumerable.Range(0, evm.Length).Where(i => evm[i] < evm[largest]).OrderByDescending(i => evm[i]).First();
             Assert.Equal(next, x.Value);
             Assert.Equal(evm[next], y.Value, 3);
+        }
+
+        // 1xEV-DO code domain quad view, chip power graph with Auto Scaling off: a new Reference Position moves its Y axis at once.
+        [Fact]
+        public void EvdoChipPowerReferencePositionMovesTheManualYAxis() {
+            Session session = new Session("Cdp1xEvdoViewContainer", true);
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Code Domain"));
+            Settle(session);
+            var quad = ((Agilent.SA.Measurements.Cdp1xEvdo.Cdp1xEvdoViewContainer)session.Container).QuadViewIQCombineOff;
+            for (int i = 0; i < 4 && quad.CurrentWindow != quad.ChipPowerGraph; i++)
+                session.PressHardKey("NextWindow");
+            session.PressHardKey("Amplitude");
+            Assert.True(session.PressSoftKey("Auto Scaling"));
+            Settle(session);
+            var graph = quad.ChipPowerGraph.ChipPower;
+            double top = graph.YTop, bottom = graph.YBottom;
+
+            Assert.True(session.PressSoftKey("Reference Position"));
+            System.Windows.Forms.Application.DoEvents();
+
+            Assert.NotEqual(top, graph.YTop);
+            Assert.Equal(top - bottom, graph.YTop - graph.YBottom, 6);
         }
 
         // 1xEV-DO forward link rho, I/Q Error view: Next Peak moves marker 1 from the largest EVM to the next smaller one.

@@ -201,6 +201,21 @@ namespace MeasPresentation.Tests {
             Assert.True(((IIntParameter)session.Measurement.DataDictionary["MaxNumOfExceptions"]).Value > 0);
         }
 
+        // Bluetooth ACP: in the RF Envelope view of the default method the bandwidth is labelled Digital IFBW and reads
+        // the info bandwidth, which BW > Res Bw leaves as it is.
+        [Fact]
+        public void BluetoothAcpResBwEntryLeavesTheEnvelopesDigitalIfbw() {
+            Session session = new Session("AcpMeasViewContainer");
+            var graph = ((Agilent.SA.Measurements.AcpMeasurement.AcpMeasViewContainer)session.Container).RfEnvelopeControl.Graph;
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("RF Envelope"));
+            session.PressHardKey("BW");
+            Assert.True(session.PressSoftKey("Res Bw"));
+            session.Enter("100 kHz");
+            Assert.Equal("Digital IFBW", graph.IFBWName);
+            Assert.Equal(Value(session, "InfoBw"), graph.IFBWText);
+        }
+
         // Bluetooth ACP: the carrier's spectrum is symmetric about its channel, so the adjacent channels read alike,
         // below the Tx channel, whose power its row of the channel table reads.
         [Fact]
@@ -380,6 +395,24 @@ namespace MeasPresentation.Tests {
             Assert.False(((IBooleanParameter)data["Sweep Time Auto"]).Value);
             // The panel's top key shows the setting it now holds.
             Assert.Equal("20 ms Man", Session.StateOf(session.OwnKeys().First()));
+        }
+
+        // ACP on an analyzer with stepped-bucket sweeps: the Sweep menu shows no Sweep Setup key and
+        // keeps Sweep Time off, also once the key updates it queues on opening have run.
+        [Fact]
+        public void AcpSweepMenuKeepsSweepTimeOffOnSteppedBuckets() {
+            Session session = new Session("AcprViewContainer", true);
+            session.Measurement.DataDictionary.SafeGet<System.Collections.Hashtable>("PlatformDatabase")["SteppedBucketsAvailable"] = true;
+            session.PressHardKey("Sweep");
+            // The menu on screen has its window, so opened again it queues its key updates.
+            Assert.NotEqual(System.IntPtr.Zero, session.View.PanelBase.CurrentContext.Handle);
+            session.PressHardKey("Frequency");
+            session.PressHardKey("Sweep");
+            System.Windows.Forms.Application.DoEvents();
+
+            Assert.DoesNotContain(session.OwnKeys(), k => Session.LabelOf(k) == "Sweep Setup");
+            Assert.Equal("Sweep Time", Session.LabelOf(session.OwnKeys().First()));
+            Assert.False(session.OwnKeys().First().Enabled);
         }
 
         // Multi-carrier channel power: the power results beside the graph get their share of the width (as the channel

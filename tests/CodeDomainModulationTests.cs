@@ -80,6 +80,21 @@ namespace MeasPresentation.Tests {
             Assert.Equal("", polar.YUnit);
         }
 
+        // W-CDMA code domain (base station): Meas Setup's P-Scramble Code key reads the detected code while it is found
+        // automatically, and the manual code once auto is off.
+        [Fact]
+        public void WcdmaCodeDomainScrambleCodeKeyReadsTheCodeInUse() {
+            Session session = new Session("CdpWcdmaViewContainer");
+            IDataDictionary d = session.Measurement.DataDictionary;
+            d.SafeGet<IIntParameter>("PrimaryScrambleCode").Value = 12;
+            session.PressHardKey("MeasSetup");
+            Func<string> readback = () => session.Panel.VisibleKeys.Single(k => k.Label == "P-Scramble Code").StateText;
+            Assert.Equal("[Autodetect: " + (int)d.SafeGet<IDoubleParameter>("SresDetectedPscrambleCode").Value + "]", readback());
+
+            d.SafeGet<IBooleanParameter>("PrimaryScrambleCodeAuto").Value = false;
+            Assert.Equal("[12]", readback());
+        }
+
         [Fact]
         public void WlanEvmPolarGraphAndMetricsShowTheDemodulatedSymbolsAndTheirErrorRisesWithTheAttenuation() {
             Session session = new Session("Agilent.SA.Measurements.WlanEvm.WlanEvmViewContainer");

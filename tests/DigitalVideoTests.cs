@@ -128,6 +128,14 @@ namespace MeasPresentation.Tests {
             Assert.Equal("Impulse Response", session.Container.CurrentView.ViewName);
         }
 
+        // On any other view the peak table setting leaves the shown view as it is.
+        [Fact]
+        public void DtmbPeakTableSettingLeavesThePolarViewShown() {
+            Session session = OpenDtmb();
+            ((IBooleanParameter)session.Measurement.DataDictionary["PeakTableOn"]).Value = true;
+            Assert.Equal("Polar View", session.Container.CurrentView.ViewName);
+        }
+
         // The Bluetooth in-band emission screen opens on its Frequency menu; a channel number
         // entered there moves the centre frequency 1 MHz a channel from 2402 MHz, and View/Display
         // RF Envelope turns the envelope view on.
@@ -412,6 +420,34 @@ namespace MeasPresentation.Tests {
             var graph = ((Agilent.SA.Measurements.CMMBEvmMeasurement.CMMBEvmViewContainer)session.Container).IqPolarView.PolarGraphResultControl.PolarGraph;
             Assert.Equal(new[] { iq[2 * byMagnitude[1]], iq[2 * byMagnitude[1] + 1] }, new[] { (float)graph.Markers[0].X, (float)graph.Markers[0].Y });
             Assert.Equal("I: " + (iq[2 * byMagnitude[1]] - iq[2 * byMagnitude[0]]).ToString("F5"), graph.MarkerReadOut.SecondLineText.FormatedString);
+        }
+
+        // CMMB: Marker > Properties > Relative To can take the last marker, 12, as marker 1's reference.
+        [Fact]
+        public void CmmbEvmMarkerTakesTheLastMarkerAsItsReference() {
+            Session session = new Session("CMMBEvmViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Normal"));
+            Assert.True(session.PressSoftKey("Properties"));
+            Assert.True(session.PressSoftKey("Relative To"));
+            Assert.True(session.PressSoftKey("Marker 12"));
+            Assert.Equal(12, ((IIntParameterArray)session.Measurement.DataDictionary["ReferenceTo"])[0].Value);
+        }
+
+        // CMMB > Channel Freq Response, Y auto scaling off: the group delay graph's Y reference, at the top, is the top
+        // of its ten divisions.
+        [Fact]
+        public void CmmbGroupDelayGraphStandsBelowItsTopReference() {
+            Session session = new Session("CMMBEvmViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Channel Freq Response"));
+            IDataDictionary data = session.Measurement.DataDictionary;
+            ((IBooleanParameter)data["YAutoScalingLinGDVsSubcarr"]).Value = false;
+            session.Container.Redraw();
+            var graph = ReadbackTests.AllControls(session.Container).OfType<Agilent.SA.Measurements.CMMBEvmMeasurement.GroupDelayvsFreqControl>().Single().GDVsCarrierGraph;
+            double yRef = ((IDoubleParameter)data["YRefValueLinGDVsSubcarr"]).Value;
+            Assert.Equal(yRef, graph.YTop, 6);
+            Assert.Equal(yRef - 10 * ((IDoubleParameter)data["YScaleDivLinGDVsSubcarr"]).Value, graph.YBottom, 6);
         }
 
         // The CMMB monitor spectrum: Peak Search reads marker 1's level once, with its unit; Marker > Delta leaves marker 2

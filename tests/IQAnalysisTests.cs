@@ -139,6 +139,32 @@ namespace MeasPresentation.Tests {
             Assert.Equal(trace.Max(), markerY, 3);
         }
 
+        // Meas Setup > Advanced > If Gain: each gain key sets the gain it names.
+        [Theory]
+        [InlineData("Low Gain", Agilent.SA.Measurements.AutoIfGainState.LowGain)]
+        [InlineData("High Gain", Agilent.SA.Measurements.AutoIfGainState.HighGain)]
+        public void ComplexSpectrumIfGainKeysSetTheGainTheyName(string key, Agilent.SA.Measurements.AutoIfGainState gain) {
+            Session session = new Session("ComplexSpectrumViewContainer");
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Advanced"));
+            Assert.True(session.PressSoftKey("If Gain"));
+            Assert.True(session.PressSoftKey(key));
+            Assert.Equal(gain, Get<IEnumParameter>(session, "SPEC_IFGainState").Value);
+        }
+
+        // Marker > Off takes the switched-off marker's readout off the spectrum.
+        [Fact]
+        public void ComplexSpectrumMarkerOffHidesItsReadout() {
+            Session session = new Session("ComplexSpectrumViewContainer");
+            session.PressHardKey("Marker");
+            session.Container.Redraw();
+            var graph = ReadbackTests.AllControls(session.Container).OfType<Agilent.SA.Spectrum.SpectralGraph>().Single();
+            Assert.True(graph.MarkerResults.IsVisible);
+            Assert.True(session.PressSoftKey("Off"));
+            session.Container.Redraw();
+            Assert.False(graph.MarkerResults.IsVisible);
+        }
+
         [Fact]
         public void VectorScreenOpensAndItsStatisticalPresetShowsCcdfAndMainTime() {
             Session session = new Session("VectorMeasViewContainer");
@@ -261,6 +287,18 @@ namespace MeasPresentation.Tests {
             Application.DoEvents();
             var rds = Descendants(session.Container).OfType<Agilent.SA.Graph.FMStereoRDSDecoding>().Single();
             Assert.Equal(new[] { "40", "0.00E+000", "FM1000.0" }, new[] { rds.RDSTotalBlockCount.Text, rds.RDSBLER.Text, rds.GroupType0_PS.Text });
+        }
+
+        // FM stereo: Marker > Off switches the selected marker 1 off, and the readout of its RF spectrum is hidden with it.
+        [Fact]
+        public void FmStereoMarkerOffHidesTheReadout() {
+            Session session = new Session("FMStereoViewContainer");
+            var rf = Descendants(session.Container).OfType<Agilent.SA.Measurements.ADemod.ChpGraph>().Single(g => g.Title == "RF Spectrum");
+            Assert.True(rf.MarkerReadOut.Visible);
+            Assert.True(session.PressHardKey("Marker"));
+            Assert.True(session.PressSoftKey("Off"));
+            Application.DoEvents();
+            Assert.False(rf.MarkerReadOut.Visible);
         }
 
         // Noise figure: Frequency > Freq Mode > Fixed sets the mode, and the Frequency menu then offers the fixed

@@ -513,6 +513,18 @@ namespace MeasPresentation.Tests {
         }
 
         [Fact]
+        public void ApdLimitTableEditLeavesTheChosenYScaleType() {
+            Session session = new Session("ApdViewContainer");
+            IEnumParameter yScale = (IEnumParameter)session.Measurement.DataDictionary["Y Scale Type"];
+            yScale.Value = Agilent.SA.Types.ScaleType.Lin;
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Limits"));
+            Assert.True(session.PressSoftKey("Edit"));
+            session.PressHardKey("MeasSetup");
+            Assert.Equal(Agilent.SA.Types.ScaleType.Lin, (Agilent.SA.Types.ScaleType)yScale.Value);
+        }
+
+        [Fact]
         public void SpectralFlatnessSectionOneUpperLimitDecidesThePassFail() {
             Session session = new Session("SpectralFlatViewContainer");
             Agilent.SA.InstInterfaces.IDataDictionary d = session.Measurement.DataDictionary;

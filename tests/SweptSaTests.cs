@@ -216,5 +216,44 @@ namespace MeasPresentation.Tests {
             container.Redraw();
             Assert.Equal("FAIL", container.GpsaMeasurementBar.CellAB);
         }
+
+        [Fact]
+        public void LimitKeyTurnsOnTheLimitChosenUnderSelectLimit() {
+            Session session = Open();
+            session.PressHardKey("MeasSetup");
+            session.PressSoftKey("Limits");
+            session.PressSoftKey("Select Limit");
+            session.PressSoftKey("Limit 2");
+            session.PressSoftKey("Limit");
+
+            IBooleanParameterArray display = session.Measurement.DataDictionary.SafeGet<IBooleanParameterArray>("LimitDisplay");
+            Assert.True(display[1].Value);
+            Assert.False(display[0].Value);
+        }
+
+        [Fact]
+        public void TestTracePickerSetsTheTraceOfTheLimitChosenUnderProperties() {
+            Session session = Open();
+            session.PressHardKey("MeasSetup");
+            session.PressSoftKey("Limits");
+            session.PressSoftKey("Properties");
+            session.PressSoftKey("Select Limit");
+            session.PressSoftKey("Limit 2");
+            session.PressSoftKey("Test Trace");
+            session.PressSoftKey("Trace 2");
+
+            IIntParameterArray traces = session.Measurement.DataDictionary.SafeGet<IIntParameterArray>("LimitTrace");
+            Assert.Equal(2, traces[1].Value);
+            Assert.Equal(1, traces[0].Value);
+        }
+
+        [Fact]
+        public void ZoomSpanKeyIsEnabledWhenTheViewTurnsToTheIfView() {
+            Session session = Open();
+            session.PressHardKey("Span");
+            session.Measurement.DataDictionary.SafeGet<IEnumParameter>("ViewType").Value = GpsaViewType.IF;
+
+            Assert.True(Key(session, "Zoom Span").Enabled);
+        }
     }
 }
