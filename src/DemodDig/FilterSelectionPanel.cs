@@ -125,7 +125,8 @@ namespace Agilent.SA.Measurements.DemodDig
 
             // Filling in every key at connect time shows the register states before any change
             // event arrives.
-            this.OnRegisterChange(-1);  // -1 means update all.
+            if (Measurement != null)
+                this.OnRegisterChange(-1);  // -1 means update all.
         }
 
         protected override void DisconnectEvents()
