@@ -433,7 +433,7 @@ namespace Agilent.SA.Measurements.DemodDig
 				file = new StreamReader( fileName );
 				// Only the first line of a file is the pattern; an unreadable file gives an empty
 				// pattern rather than failing the load.
-				rtnValue = file.ReadLine();
+				rtnValue = file.ReadLine() ?? "";
 			}
 			catch
 			{
