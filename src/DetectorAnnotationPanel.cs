@@ -293,6 +293,12 @@ namespace Agilent.SA.Measurements
                 // Removing the handler stops the parameter from keeping this control reachable and
                 // calling into it after disposal.
                 m_selectedTrace.AfterValueChanged -= OnSelectedTraceChanged;  
+                ConnectNew(null, m_traceMode);
+                ConnectNew(null, m_traceMathMode);
+                ConnectNew(null, m_traceUpdates);
+                ConnectNew(null, m_traceVisible);
+                ConnectNew(null, m_detector);
+                ConnectNew(null, m_autoDetector);
 
                 if (components != null)
                 {

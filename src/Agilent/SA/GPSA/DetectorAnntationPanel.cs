@@ -477,7 +477,15 @@ namespace Agilent.SA.GPSA
         {
             if (disposing)
             {
-                // This only drops the references to the dictionary and the measurement parameter.
+                // Unhooks the handlers so the parameters no longer keep this control reachable,
+                // then drops the references to the dictionary and the measurement parameter.
+                m_selectedTrace.AfterValueChanged -= OnSelectedTraceChanged;
+                ConnectNew(null, m_traceMode);
+                ConnectNew(null, m_traceMathMode);
+                ConnectNew(null, m_traceUpdates);
+                ConnectNew(null, m_traceVisible);
+                ConnectNew(null, m_detector);
+                ConnectNew(null, m_autoDetector);
                 _dataDictionary = null;
                 _selectedMeas = null;
 
