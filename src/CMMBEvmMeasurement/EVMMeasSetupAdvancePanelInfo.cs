@@ -62,6 +62,7 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement
             // Subscribed after InitializePanel2 has replaced ActiveContext with OnActiveContext,
             // so both handlers run on activation; reversing the order would drop this one.
             ActiveContext += UpdatePhaseReadback;
+            ActiveContext += UpdateIFGainReadback;
 
             Title = res.GetString("Title");
             this.Name = "EVMMeasSetupAdvancePanelInfo";
@@ -219,8 +220,7 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement
             m_IFGain.ButtonStyle = BranchStyle.FixedSizeCorner;
 
             m_IFGain.LabelText1 = res.GetString("IFGainLabelText1");
-            // Readback is computed once here from IFGainAuto and is not refreshed later by any
-            // handler in this class.
+            // Readback is computed here and refreshed whenever the IF gain setting changes.
             m_IFGain.Readback1 = GetReadbackText("IFGain");
 
             m_IFGain.Visible = true;
@@ -266,6 +266,7 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement
             // Keeps the phase-noise readback current while the panel is connected; the matching
             // removal is in DisconnectEvents.
             m_phNoiseOpt.AfterValueChanged += UpdatePhaseReadback;
+            _dataDictionary.SafeGet<IBooleanParameter>("IFGain").AfterValueChanged += UpdateIFGainReadback;
         }
 
 
@@ -273,6 +274,7 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement
         {
             base.DisconnectEvents();
             m_phNoiseOpt.AfterValueChanged -= UpdatePhaseReadback;
+            _dataDictionary.SafeGet<IBooleanParameter>("IFGain").AfterValueChanged -= UpdateIFGainReadback;
         }
 
         #region Event Handling
@@ -346,6 +348,11 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement
                 value = "Low Gain";
             }
             return value;
+        }
+
+        private void UpdateIFGainReadback(object sender, EventArgs args)
+        {
+            m_IFGain.Readback1 = GetReadbackText("IFGain");
         }
 
         private void UpdatePhaseReadback(object sender, EventArgs args)

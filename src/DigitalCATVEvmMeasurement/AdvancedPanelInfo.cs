@@ -55,6 +55,7 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement
 			// Subscribed after InitializeComponent because UpdatePhaseReadback writes to
 			// m_PhNoiseOptButton, which is created there.
 			ActiveContext += UpdatePhaseReadback;
+			ActiveContext += UpdateIFGainReadback;
 		}
 
 		private void InitializeComponent()
@@ -200,11 +201,13 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement
 			// Keeps the phase-noise readback current while the panel is connected; the
 			// ActiveContext subscription covers a change made while it was disconnected.
 			m_phNoiseOpt.AfterValueChanged += UpdatePhaseReadback;
+			_dataDictionary.SafeGet<IBooleanParameter>("IFGain").AfterValueChanged += UpdateIFGainReadback;
 		}
 		protected override void DisconnectEvents()
 		{
 			base.DisconnectEvents();
 			m_phNoiseOpt.AfterValueChanged -= UpdatePhaseReadback;
+			_dataDictionary.SafeGet<IBooleanParameter>("IFGain").AfterValueChanged -= UpdateIFGainReadback;
 		}
 		
 	
@@ -230,7 +233,7 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement
 
 		/// <summary>
 		/// Reads the named boolean parameter: true shows "High Gain", false "Low Gain". It is
-		/// evaluated once when the key is built, so later changes do not update it.
+		/// evaluated when the key is built and again whenever the IF gain setting changes.
 		/// </summary>
 		private string GetReadbackText(string IFGain)
 		{
@@ -242,6 +245,11 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement
 
 			return newValue;
 
+		}
+
+		private void UpdateIFGainReadback(object sender, EventArgs args)
+		{
+			this._IFGain.Readback1 = GetReadbackText("IFGain");
 		}
 
 		#endregion

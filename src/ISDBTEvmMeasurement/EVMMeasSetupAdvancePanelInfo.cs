@@ -53,6 +53,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
             // Refreshes the phase-noise readback each time the panel becomes the active context,
             // not only when the value changes.
             ActiveContext += new EventHandler(UpdatePhaseReadback);
+            ActiveContext += new EventHandler(UpdateIFGainReadback);
         }
 
         private void InitializeComponent()
@@ -182,11 +183,13 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
         protected override void ConnectEvents() {
             base.ConnectEvents();
             m_phNoiseOpt.AfterValueChanged += new EventHandler(UpdatePhaseReadback);
+            _dataDictionary.SafeGet<IBooleanParameter>("IFGain").AfterValueChanged += new EventHandler(UpdateIFGainReadback);
         }
 
         protected override void DisconnectEvents() {
             base.DisconnectEvents();
             m_phNoiseOpt.AfterValueChanged -= new EventHandler(UpdatePhaseReadback);
+            _dataDictionary.SafeGet<IBooleanParameter>("IFGain").AfterValueChanged -= new EventHandler(UpdateIFGainReadback);
         }
 
         private void OnIfGainPanel_Activated(object sender, EventArgs ea)
@@ -212,6 +215,11 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
             else
                 returnText = "Low Gain";
             return returnText;
+        }
+
+        private void UpdateIFGainReadback(object sender, EventArgs args)
+        {
+            m_IFGain.Readback1 = GetReadbackText("IFGain");
         }
 
         /// <summary>

@@ -66,6 +66,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
 			// end of InitializePanelInfo. Adding it before that would discard the phase readback
 			// handler.
 			ActiveContext += UpdatePhaseReadback;
+			ActiveContext += UpdateIFGainReadback;
 		}
         
 		#endregion LTE TM
@@ -192,8 +193,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
 			m_IFGain = SoftKeyInfoFactory.CreateInstance(m_IFGain);
 			m_IFGain.ButtonStyle = BranchStyle.Auto;
 			m_IFGain.LabelText1 = res.GetString("IFGainLabelText1");
-			// The readback is read once at build time and is not refreshed here when IFGainAuto
-			// later changes.
+			// The readback is read at build time and refreshed whenever the IF gain setting changes.
 			m_IFGain.Readback1 = GetReadbackText("IFGain");			
 			m_IFGain.Visible = true;
 			m_IFGain.Enabled = true;
@@ -255,12 +255,14 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
             // events are connected. DisconnectEvents removes the same handler to keep the pair
             // balanced.
             m_phNoiseOpt.AfterValueChanged += UpdatePhaseReadback;
+            _dataDictionary.SafeGet<IBooleanParameter>("IFGain").AfterValueChanged += UpdateIFGainReadback;
         }
 
         protected override void DisconnectEvents()
         {
             base.DisconnectEvents();
             m_phNoiseOpt.AfterValueChanged -= UpdatePhaseReadback;
+            _dataDictionary.SafeGet<IBooleanParameter>("IFGain").AfterValueChanged -= UpdateIFGainReadback;
         }
 
         /// <summary>
@@ -317,6 +319,11 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
 			else
 				returnStr = "Low Gain";
 			return returnStr;
+		}
+
+		private void UpdateIFGainReadback(object sender, EventArgs args)
+		{
+			m_IFGain.Readback1 = GetReadbackText("IFGain");
 		}
 
         private void UpdatePhaseReadback(object sender, System.EventArgs args)
