@@ -955,9 +955,14 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement
             // Time here is centred on the trace as length/2 samples at one symbol each, so no
             // minus-one is applied.
             double xStart = -ySearchStep * srcTrace.Length / 2;
-            // nSample is the ratio of the two steps truncated to int, and it is the half-width of
+            // nSample is one symbol expressed in samples, and it is the half-width of
             // the masked region around each peak.
-            int nSample = (int)(xStep / ySearchStep);
+            int nSample = (int)xStep;
+            // The masking below works on a local copy so the shared trace buffer stays intact.
+            SpannedArray<float> traceCopy = new SpannedArray<float>(srcTrace.Length);
+            for (int i = 0; i < srcTrace.Length; i++)
+                traceCopy[i] = srcTrace[i];
+            srcTrace = traceCopy;
             var peakIndexArray = new int[TotalPeakNum];
 
             double lowerBound;//yValue cannot go lower
