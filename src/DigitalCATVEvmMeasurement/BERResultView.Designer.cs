@@ -69,6 +69,7 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement
             this.Controls.Add(this.m_BERResultMetrics);
             this.Name = "EVMResultMetricsSummaryView";
             this.Size = new System.Drawing.Size(888, 688);
+            ((System.ComponentModel.ISupportInitialize)(this._dockingManager)).EndInit();
             this.ResumeLayout(false);
            
         }
