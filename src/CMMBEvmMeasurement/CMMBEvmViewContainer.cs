@@ -873,6 +873,8 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement
         /// </summary>
         private void PeakTableOnOffChanged(object sender, EventArgs e)
         {
+            if ((ViewType)m_ViewType.Value != ViewType.ChannelImpulseResp)
+                return;
             IBooleanParameter presentBooleanValue = _dataDictionary.SafeGet<IBooleanParameter>("PeakTableOn");
             if (presentBooleanValue.Value)
             {

@@ -375,10 +375,10 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement
         {
             IBooleanParameter isPeakTableOn = _dataDictionary.SafeGet<IBooleanParameter>("PeakTableOn");
 
-            // Turning the peak table on always brings it up, whatever view is selected; turning it
-            // off returns to the impulse-response trace only when that view is selected, otherwise
-            // the current view is kept.
-            if (isPeakTableOn.Value)
+            // Turning the peak table on brings it up only when the impulse-response view is
+            // selected; turning it off returns to the impulse-response trace only when that view
+            // is selected, otherwise the current view is kept.
+            if (isPeakTableOn.Value && ((ViewType)m_ViewType.Value) == ViewType.ChannelImpulseResponse)
             {
                 SwitchToViewHandler(m_PeakTableView);
                 ActiveView(m_PeakTableView);

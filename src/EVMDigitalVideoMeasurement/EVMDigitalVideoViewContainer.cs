@@ -703,6 +703,8 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
                 // Event handler for changes in PeakTableOn.
         private void PeakTableOnOffChanged(object sender, EventArgs e)
         {
+            if ((ViewType)m_ViewType.Value != ViewType.Impulse)
+                return;
             IBooleanParameter peakTableOnValue =  _dataDictionary.SafeGet<IBooleanParameter>("PeakTableOn");
             // Turning the peak table on attaches its data display through SwitchToViewHandler
             // before activating it. Turning it off shows the impulse response.

@@ -704,6 +704,8 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
         /// </summary>
         private void PeakTableOnOffChanged(object sender, EventArgs e)
         {
+            if ((ViewType)m_ViewType.Value != ViewType.ChannelImpulseResp)
+                return;
             IBooleanParameter m_PeakTableOn;
             m_PeakTableOn = _dataDictionary.SafeGet<IBooleanParameter>("PeakTableOn");
             if (m_PeakTableOn.Value)

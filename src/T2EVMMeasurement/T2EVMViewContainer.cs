@@ -912,6 +912,8 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
         /// </summary>
         private void PeakTableOnOffChanged(object sender, EventArgs e)
         {
+            if (!m_ViewType.Value.Equals(ViewType.ImpulseResponse))
+                return;
             IBooleanParameter peakTableOn = _dataDictionary.SafeGet<IBooleanParameter>("PeakTableOn");
             if (peakTableOn.Value)
             {
