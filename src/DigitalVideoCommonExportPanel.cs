@@ -48,6 +48,7 @@ namespace Agilent.SA.Measurements
             : base(data)
         {
             m_application = application;
+            BindParameterAndCreateEvents();
 
             // A null result here means the application cannot capture IQ data, so the
             // capture-buffer key is neither listed nor wired and stays hidden.
@@ -56,7 +57,7 @@ namespace Agilent.SA.Measurements
 
             // Initialize the buttons
             // The first button must be the AmplitudeCorretionBtn, since the click event assumes that it is.
-            bool ampcorEnableFlag = (bool)m_application.DataDictionary["AmpcorLLAllowed"];
+            bool ampcorEnableFlag = m_application != null && (bool)m_application.DataDictionary["AmpcorLLAllowed"];
             if (ampcorEnableFlag == true)
             {
                 m_ampcorSelectBranchBtn.Visible = true;
