@@ -188,11 +188,11 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer
             m_yAnnot.Impedance = m_imp;
             m_yAnnot.Key = "YAnnotation";
             m_yAnnot.FormatString = "{0:F1} dBm";
-            // The new instance is replaced on the next line, so unit ends up holding the Y-axis
-            // unit value read once at construction; later changes to m_yUnit do not update it.
+            // The new instance is replaced on the next line, so unit holds the Y-axis unit value
+            // read at construction until UpdateAnalisisResult reads m_yUnit again.
             unit = new AntennaAmplitudeUnit();
-            // LimitValue is converted with this stored unit, while its label text comes from
-            // m_yUnit at update time.
+            // LimitValue is converted with this unit, which is read again from m_yUnit at
+            // update time, like its label text.
             unit = m_yUnit.Value;
 
             m_resBW = m_data["Resolution Band Width"] as Keysight.SA.Data.IFrequencyParameter;
@@ -421,9 +421,9 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer
             m_danAnalysisResult.ClickMoreThanLqPercentageValue.Name = m_meas.DanClickAnalysis.GetAnalysisClickOverLqPercentage().ToString();
             m_danAnalysisResult.ContDistCountedValue.Name = m_meas.DanClickAnalysis.AnalysisContDistCounted.ToString();
             m_danAnalysisResult.ContDistTotalTimeValue.Name = m_meas.DanClickAnalysis.AnalysisDistTotalTime.ToString("F4") + " s";
-            // GetValue(unit) converts the limit into the unit captured at construction before
-            // formatting; for example a limit of 46.4 in that unit shows as "46" followed by the
-            // unit name.
+            // GetValue(unit) converts the limit into the current Y-axis unit before formatting;
+            // for example a limit of 46.4 in that unit shows as "46" followed by the unit name.
+            unit = m_yUnit.Value;
             m_danAnalysisResult.LimitValue.Name = m_limitAmplitude.GetValue(unit).ToString("F0") + " " + m_yUnit.ToString();
             m_danAnalysisResult.LqValue.Name = m_meas.DanClickAnalysis.GetAnalysisLq().ToString("F1") + " " + m_yUnit.ToString();
             m_danAnalysisResult.DurationValue.Name = m_meas.DanClickAnalysis.GetDurationTime();
