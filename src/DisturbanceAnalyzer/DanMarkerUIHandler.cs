@@ -91,11 +91,13 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer
 
             // For linear Y units other than the LogW type, the format switches to four significant
             // digits followed by the unit name.
+            string prevFormat = markerY[num].FormatString;
             if (m_viewContainer.DanResultView.DanGraph.IsYLinUnit() && EmiUtilities.GetYUnitType(spectrumAmplUnits) != YUnitType.LogW)
             {
                 markerY[num].FormatString = "{0:A4} " + spectrumAmplUnits;
             }
             string value = markerY[num].FormattedValue;
+            markerY[num].FormatString = prevFormat;
             return value;
         }
     }

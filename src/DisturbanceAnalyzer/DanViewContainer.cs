@@ -182,7 +182,7 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer
             //WPF Scan Part : don't display marker in DAN window.
 			if (m_danMeas.MarkerDataHandler.IsAnyMarkerOn && isAnnotOn.Value)
 			{
-				_markerUiHandler.GetMarkerAbsYValue();
+				string markerYText = _markerUiHandler.GetMarkerAbsYValue();
 				IMarkerYParameterArray temp = DataDictionary["MarkerY"] as IMarkerYParameterArray;
 				if (temp != null)
                 {		
@@ -198,7 +198,7 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer
 							m_danResultView.DanGraph.MarkerResults.Result.UseExternalFormat = true;
 							m_danResultView.DanGraph.MarkerResults.Result.FormatedString = "";
 			
-							m_danResultView.DanGraph.MarkerResults.Result.FormatedString += (temp[m_danResultView.DanGraph.SelectedMarker - 1] as IParameter).FormattedValue;
+							m_danResultView.DanGraph.MarkerResults.Result.FormatedString += markerYText;
 							break;
 						case MarkerDepInfos.MarkerType.deltaTrace:
 							m_danResultView.DanGraph.MarkerResults.Result.Value = temp[m_danResultView.DanGraph.SelectedMarker - 1].Value;

@@ -123,6 +123,7 @@ namespace Agilent.SA.Measurements.StripChart
 
             // For linear units other than watts, such as volts or amps, the format is replaced
             // with a four-digit amplitude format followed by the unit.
+            string prevFormat = markerYValue[index].FormatString;
             if (m_viewContainer.StripChartResultView.StripChartGraph.IsYLinUnit() &&
 				Measurements.EmiUtilities.GetYUnitType(yAxisUnit) != YUnitType.W)
 			{
@@ -131,6 +132,7 @@ namespace Agilent.SA.Measurements.StripChart
 			} 
 
             string strValue = markerYValue[index].FormattedValue;
+            markerYValue[index].FormatString = prevFormat;
             return strValue;
         }
 

@@ -218,9 +218,9 @@ namespace Agilent.SA.Measurements.StripChart
             if (m_schMeas.MarkerDataHandler.IsAnyMarkerOn
                 && (m_data.SafeGet<IBooleanParameter>(DataNames.ScreenAnnotState).Value))
             {
-                _markerUiHandler.GetMarkerAbsYValue();
+                string markerYText = _markerUiHandler.GetMarkerAbsYValue();
                 // GetMarkerAbsYValue is called first so the MarkerY array holds current values
-                // before its formatted or raw value is read below.
+                // before its raw value is read below; the formatted text is the one it returns.
                 IMarkerYParameterArray marker_yA = this.DataDictionary[DataNames.MarkerY] as IMarkerYParameterArray;
                 if (marker_yA != null)
                 {
@@ -239,7 +239,7 @@ namespace Agilent.SA.Measurements.StripChart
                             // The string is cleared before appending, so readouts from earlier
                             // refreshes do not pile up.
                             m_schResultView.StripChartGraph.MarkerResults.Result.FormatedString = "";
-                            m_schResultView.StripChartGraph.MarkerResults.Result.FormatedString += marker_yA[(m_schResultView.StripChartGraph as DisplayBase).SelectedMarker - 1].FormattedValue;
+                            m_schResultView.StripChartGraph.MarkerResults.Result.FormatedString += markerYText;
                             break;
 
                         case MarkerDepInfos.MarkerType.DELTA:
