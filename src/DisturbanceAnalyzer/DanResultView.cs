@@ -107,8 +107,6 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer
 			{
 				DanResultControl.UpdateResults();
 			}
-
-			DanResultControl.UpdateResults();		
 		}
 
 		public void ReleaseResources()
