@@ -53,6 +53,7 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer
 			AddEventInfo(_dataDictionary[NameStrings.DistAtFullZoom], OnFullZoomChanged, "AfterValueChanged", true);
 			AddEventInfo(_dataDictionary[NameStrings.DistZoomNum], OnDistZoomNumChanged, "AfterValueChanged", true);
 			AddEventInfo(_dataDictionary[NameStrings.UnsortedDistListComment], OnDistCommentChanged, "AfterValueChanged", true);
+			AddEventInfo(_dataDictionary[NameStrings.SelectedDist], OnSelectedDistChanged, "AfterValueChanged", true);
 		}
 
 		// Initialize the page
@@ -119,6 +120,16 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer
 			m_zoomOut.DisabledClick = new EventHandler(ZoomOut_DisabledClick);
 
 			ActiveFunction = m_selectDist;
+		}
+
+		// Keeps the comment editor's row in step with the current selection.
+		void OnSelectedDistChanged(object sender, EventArgs e)
+		{
+			int selectDist = (int)(_dataDictionary.SafeGet<IIntParameter>(NameStrings.SelectedDist)).Value-1<0?0:(int)(_dataDictionary.SafeGet<IIntParameter>(NameStrings.SelectedDist)).Value-1;
+			m_comment.BranchContext = new SoftPanelActivationInfo(typeof(AlphaEditorPanel),
+				new object[]{m_vc, 
+				(IListParameter)_dataDictionary.SafeGet<IListParameter>(NameStrings.UnsortedDistListComment),
+				selectDist});
 		}
 
 		void OnDistCommentChanged(object sender, EventArgs e)
