@@ -79,8 +79,8 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer
             m_yValue.Impedance = m_impedance;
             m_yValue.FormatString = "{0:A6} dBm";
             m_yValue.AmplitudeUnit = m_yUnit;
-            // The amplitude unit is read once, here. The L limit text is converted with this
-            // captured unit, while its unit label is read from the parameter on every refresh.
+            // The amplitude unit is read here and again on every refresh, so the L limit text is
+            // converted with the same unit whose label is read from the parameter.
             unit = default(AntennaAmplitudeUnit);
             unit = m_yUnit.Value;
             // InitializeComponent must run before ConnectEvents, because the focus, key and check
@@ -1415,8 +1415,9 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer
             // a count of 100 or more prints all of its digits.
             duration_txtBox.Text = m_hours.Value.ToString("D2") + ":" + m_minutes.Value.ToString("D2") + ":" + m_seconds.Value.ToString("D2");
 
-            // The limit is converted to the captured unit with two decimals, followed by the axis
+            // The limit is converted to the current axis unit with two decimals, followed by the axis
             // unit name. For example, a value of 40 shows as "40.00" and then the unit name.
+            unit = m_yUnit.Value;
             limit1_txtBox.Text = m_limit.GetValue(unit).ToString("F2") + " " + YAxisUnitsStateFactory.ConvertYAxisUnitToString(m_yUnit);
             // Lq is shown with one decimal, so 37.25 shows as "37.3", followed by the unit
             // parameter's string form.
