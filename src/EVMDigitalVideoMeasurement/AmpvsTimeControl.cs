@@ -1251,10 +1251,11 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
                         peaksIndx[i] = j;
                     }
                 }
-                // X is always written in seconds here, even when the view shows distance. Callers
-                // that plot in distance divide by the speed of light, which makes such peaks sit
-                // near zero.
+                // X is written in seconds for the time view and in metres for the distance view,
+                // as in GenPeakList.
                 XList[i].Value = xStart + (double)peaksIndx[i] * deltaX;
+                if (!m_data.SafeGet<IEnumParameter>("XScaleTypeForCirView").Value.Equals(XScaleTypeForCIR.TIME))
+                    XList[i].Value = XList[i].Value * Constants.speedOfLight;
 
                 //Now prune out IndecesToIgnore indeces to each side (also from the srcTrace
                 for (int k = 1; k <= numIndicesToIgnoreInEachDirection; k++)

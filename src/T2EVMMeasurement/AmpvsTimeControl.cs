@@ -1406,9 +1406,12 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
                         }
                     }
                 }
-                // The X value here is always in time. Distance conversion happens only in
-                // GenPeakList and UpdatePeakTableView.
+                // The X value here is in time, or in metres on the distance scale, as in
+                // GenPeakList.
                 XList[i].Value = start_TV + (index[i] * SymbolT);
+                if (!XScaleTypeForCIR.Time.Equals(m_data.SafeGet<IEnumParameter>("XScaleTypeForCirView").Value)) {
+                    XList[i].Value = XList[i].Value * 3e8;
+                }
                 // Remove the same symbol with a margin in the search list
                 for (int j = 1; j <= searchSymolchange; j++) {
                     int ind = index[i];
