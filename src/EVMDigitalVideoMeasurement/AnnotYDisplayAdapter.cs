@@ -67,6 +67,7 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
 		{
 			m_eventConnectionManager.Add(m_refLevelUI, OnRefLevelUIChanged);
 			m_eventConnectionManager.Add(m_scalePdiv, OnScalePDivChanged);
+			m_eventConnectionManager.Add(m_yUnit, OnYUnitChanged);
 
 			m_eventConnectionManager.Add(m_normReflvl, NormReflvlChanged);
 			m_eventConnectionManager.Add(m_normState, NormStateChanged);

@@ -65,6 +65,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
         {
             m_eventConnectionManager.Add(m_refLevelUI, OnRefLevelUIChanged);
             m_eventConnectionManager.Add(m_scalePdiv, OnScalePDivChanged);
+            m_eventConnectionManager.Add(m_yUnit, OnYUnitChanged);
             m_eventConnectionManager.Add(m_normReflvl, NormReflvlChanged);
             m_eventConnectionManager.Add(m_normState, NormStateChanged);
             m_eventConnectionManager.Add(m_normRefPos, NormRefPosChanged);
