@@ -20,6 +20,7 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
         /// </summary>
         private IDataDictionary m_data;
         private IIntParameter m_phNoiseOpt;
+        private IBooleanParameter m_ifGainParam;
 
         /// <summary>
         /// Rotary to pick EVM reference type 
@@ -72,11 +73,18 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
             // Fetched before any events are connected, so the parameter is already set when
             // ConnectEvents subscribes to it.
             m_phNoiseOpt = m_data.SafeGet<IIntParameter>("Phase Noise Opt");
+            m_ifGainParam = m_data.SafeGet<IBooleanParameter>("IFGain");
 
             InitializeComponent();
             // Refreshes the phase-noise readback on every activation, because value changes made
             // while events were disconnected are not seen by the AfterValueChanged handler.
             ActiveContext += UpdatePhaseReadback;
+            ActiveContext += UpdateIFGainReadback;
+        }
+
+        private void UpdateIFGainReadback(object sender, EventArgs args)
+        {
+            m_IFGain.Readback1 = GetReadbackText("IFGain");
         }
 
         private void InitializeComponent()
@@ -250,6 +258,7 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
             // Must be paired with the removal in DisconnectEvents; without it, each reconnect
             // would add another handler and update the readback repeatedly.
             m_phNoiseOpt.AfterValueChanged += UpdatePhaseReadback;
+            m_ifGainParam.AfterValueChanged += UpdateIFGainReadback;
         }
 
         protected override void DisconnectEvents()
@@ -257,6 +266,7 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
             base.DisconnectEvents();
 
             m_phNoiseOpt.AfterValueChanged -= UpdatePhaseReadback;
+            m_ifGainParam.AfterValueChanged -= UpdateIFGainReadback;
         }
 
         /// <summary>
