@@ -301,9 +301,9 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
             m_PhaseVsTimeGraph.CData.PointsPerSymbol = 1;
             m_PhaseVsTimeGraph.CData.XPointsPerSymbol = 1;
             // The valid-point count follows m_traceVec as OnTraceUpdated left it. After
-            // ControlInactivate or ReleaseResources the field is null, so a new trace must be read
-            // before this line runs.
-            m_PhaseVsTimeGraph.Traces[0].NumValidPoints = m_traceVec.Length;
+            // ControlInactivate or ReleaseResources the field stays null until a new trace is
+            // read, and no points are valid until then.
+            m_PhaseVsTimeGraph.Traces[0].NumValidPoints = m_traceVec == null ? 0 : m_traceVec.Length;
             m_PhaseVsTimeGraph.Traces[0].On = true;
             ScaleX();
             ScaleY();
