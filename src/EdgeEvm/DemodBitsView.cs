@@ -17,6 +17,7 @@ namespace Agilent.SA.Measurements.EdgeEvm
         private EdgeEvmMeasurement m_parentMeas;
         private IDataDictionary m_data;
         private EdgeEvmViewContainer _viewContainer;
+        private DemodBitsTableAndMetrics m_demodBitsTableAndMetrics;
 
         /// <summary>
         /// <para>The minimum constructor used only so the designer has something to call.
@@ -25,8 +26,7 @@ namespace Agilent.SA.Measurements.EdgeEvm
         /// </summary>
         public DemodBitsView()
         {
-            // Here _viewContainer is still null, so the DemodBitsTableAndMetrics assignment inside
-            // InitializeComponent throws NullReferenceException when it dereferences it.
+            // Here _viewContainer is still null, so DemodBitsTableAndMetrics is held in this view's own field.
             InitializeComponent();
         }
 
@@ -49,13 +49,13 @@ namespace Agilent.SA.Measurements.EdgeEvm
         }
 
         /// <summary>
-        /// The control is held by the shared EdgeEvmViewContainer rather than by this view, so
-        /// reading or writing it needs _viewContainer set.
+        /// The control is held by the shared EdgeEvmViewContainer rather than by this view, when
+        /// _viewContainer is set; otherwise it is held by this view.
         /// </summary>
         public DemodBitsTableAndMetrics DemodBitsTableAndMetrics
         {
-            get { return _viewContainer.DemodBitsTableAndMetrics; }
-            set { _viewContainer.DemodBitsTableAndMetrics = value; }
+            get { return _viewContainer != null ? _viewContainer.DemodBitsTableAndMetrics : m_demodBitsTableAndMetrics; }
+            set { if (_viewContainer != null) _viewContainer.DemodBitsTableAndMetrics = value; else m_demodBitsTableAndMetrics = value; }
         }
 
         /// <summary>

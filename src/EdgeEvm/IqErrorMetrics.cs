@@ -424,8 +424,7 @@ namespace Agilent.SA.Measurements.EdgeEvm
         /// </summary>
         public IqErrorView()
         {
-            // This constructor leaves _viewContainer null, so InitializeComponent assigning the
-            // graph properties fails through the forwarding setters.
+            // Here _viewContainer is still null, so the graphs are held in this view's own fields.
             InitializeComponent();
         }
 
@@ -570,31 +569,31 @@ namespace Agilent.SA.Measurements.EdgeEvm
         }
 
         /// <summary>
-        /// The graph windows live in the view container, not in this view; the setters write
-        /// straight into it, so the container and this view always share the same instances.
+        /// The graph windows live in the view container when _viewContainer is set, so the container
+        /// and this view share the same instances; otherwise they are held by this view.
         /// </summary>
         public MagErrorVsSymbolGraph MagErrorVsSymbolGraph
         {
-            get { return _viewContainer.MagErrorVsSymbolGraph; }
-            set { _viewContainer.MagErrorVsSymbolGraph = value; }
+            get { return _viewContainer != null ? _viewContainer.MagErrorVsSymbolGraph : m_magErrorVsSymbolGraph; }
+            set { if (_viewContainer != null) _viewContainer.MagErrorVsSymbolGraph = value; else m_magErrorVsSymbolGraph = value; }
         }
 
         public PhaseErrorVsSymbolGraph PhaseErrorVsSymbolGraph
         {
-            get { return _viewContainer.PhaseErrorVsSymbolGraph; }
-            set { _viewContainer.PhaseErrorVsSymbolGraph = value; }
+            get { return _viewContainer != null ? _viewContainer.PhaseErrorVsSymbolGraph : m_phaseErrorVsSymbolGraph; }
+            set { if (_viewContainer != null) _viewContainer.PhaseErrorVsSymbolGraph = value; else m_phaseErrorVsSymbolGraph = value; }
         }
 
         public EvmVsSymbolGraph EvmVsSymbolGraph
         {
-            get { return _viewContainer.EvmVsSymbolGraph; }
-            set { _viewContainer.EvmVsSymbolGraph = value; }
+            get { return _viewContainer != null ? _viewContainer.EvmVsSymbolGraph : m_evmVsSymbolGraph; }
+            set { if (_viewContainer != null) _viewContainer.EvmVsSymbolGraph = value; else m_evmVsSymbolGraph = value; }
         }
 
         public IqErrorMetrics IqErrorMetrics
         {
-            get { return _viewContainer.IqErrorMetrics; }
-            set { _viewContainer.IqErrorMetrics = value; }
+            get { return _viewContainer != null ? _viewContainer.IqErrorMetrics : m_iqErrorMetrics; }
+            set { if (_viewContainer != null) _viewContainer.IqErrorMetrics = value; else m_iqErrorMetrics = value; }
         }
 
         #endregion
@@ -661,6 +660,10 @@ namespace Agilent.SA.Measurements.EdgeEvm
 
         // The view container
         private EdgeEvmViewContainer _viewContainer;
+        private MagErrorVsSymbolGraph m_magErrorVsSymbolGraph;
+        private PhaseErrorVsSymbolGraph m_phaseErrorVsSymbolGraph;
+        private EvmVsSymbolGraph m_evmVsSymbolGraph;
+        private IqErrorMetrics m_iqErrorMetrics;
         #endregion
     }
     #endregion
