@@ -192,6 +192,8 @@ namespace Agilent.SA.Measurements.EdgeEvm
         {
             // This reads the main trace only, so the hold traces never widen the auto X range.
             ListValue traceArray = m_traceArray[ m_traceIndex ].Value;
+            if ( traceArray == null )
+                return;
 
             double minXScale    = 0;
             // The axis is in trace points, from 0 to Length - 1. For example, 1481 points give
