@@ -77,10 +77,13 @@ namespace Agilent.SA.Measurements.EdgeEvm
                 // The handlers are removed using the instances the properties return at dispose
                 // time. If a control was replaced after being subscribed, its handler stays
                 // attached.
-                TraceUpdateEvent -= new System.EventHandler(PolarGraph.OnTraceDataUpdate);
-                TraceUpdateEvent -= new System.EventHandler(PolarMetrics.OnTraceDataUpdate);
-                RefreshEvent -= new System.EventHandler(PolarGraph.OnRefresh);
-                RefreshEvent -= new System.EventHandler(PolarMetrics.OnRefresh);
+                if (_viewContainer != null)
+                {
+                    TraceUpdateEvent -= new System.EventHandler(PolarGraph.OnTraceDataUpdate);
+                    TraceUpdateEvent -= new System.EventHandler(PolarMetrics.OnTraceDataUpdate);
+                    RefreshEvent -= new System.EventHandler(PolarGraph.OnRefresh);
+                    RefreshEvent -= new System.EventHandler(PolarMetrics.OnRefresh);
+                }
 
                 if (components != null)
                 {
