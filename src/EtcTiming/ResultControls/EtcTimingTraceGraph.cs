@@ -36,6 +36,7 @@ namespace Agilent.SA.Measurements.EtcTiming.ResultControls
 		//----------------------------------------------------------------------
 		public EtcTimingTraceGraph()
 		{
+			InitializeComponent();
 		}
 		#endregion // Construction
 	}
