@@ -411,9 +411,10 @@ namespace Agilent.SA.Measurements
             buttons.Add(m_buttonAll);
 
             // Keys are numbered from 1, so key i is hidden when i exceeds traceNum. With traceNum
-            // 3, keys 4, 5, 6 and All are hidden; with 7 or more, none are. This only hides keys,
-            // so a key hidden by an earlier call stays hidden after a call with a larger count.
-            for (int i = 1; i <= buttons.Count; i++)
+            // 3, keys 4, 5 and 6 are hidden; with 6 or more, none are. The All key is never hidden.
+            // This only hides keys, so a key hidden by an earlier call stays hidden after a call
+            // with a larger count.
+            for (int i = 1; i < buttons.Count; i++)
             {
                 if (i > traceNum)
                 {
