@@ -161,12 +161,16 @@ namespace Agilent.SA.Measurements.FlexibleCaptureMeasurement
         protected void UpdateHighBandInstGainInfo(object sender, EventArgs e)
         {
             m_High.SupplementalText = GetHighInstGainLabel();
-            // Only the above-boundary case is handled here, so once Low is disabled a later drop
-            // in frequency does not re-enable it in this handler.
+            // Both sides of the boundary are handled here, matching the initial key setup.
             if (m_Frequency.Value > m_EAttenFreqBandBoundary)
             {
                 m_Low.UserEnabled = true;
                 m_Low.Enabled = false;
+            }
+            else
+            {
+                m_Low.UserEnabled = false;
+                m_Low.Enabled = true;
             }
         }//end UpdateHighBandInstGainInfo
 
