@@ -330,12 +330,13 @@ namespace Agilent.SA.Measurements.FlexibleCaptureMeasurement
 			bool status = ((listSeqCooperationType == ListSequencerCooperationType.None)||
 			               (listSeqCooperationType == ListSequencerCooperationType.Base));
 			
-			// This overrides the insert and delete states set by TotalAnalysisSteps_ValueChanged,
-			// so with cooperation None the two keys are re-enabled even at one step or the maximum
-			// until the total changes again.
+			// When the keys are unlocked, the insert and delete states are recomputed from the
+			// step counts by TotalAnalysisSteps_ValueChanged.
 			m_NumberOfAnalysisStepsKey.Enabled = status;
 			m_InsertAnalysisStep.Enabled = status;
 			m_DeleteAnalysisStep.Enabled = status;
+			if (status)
+				TotalAnalysisSteps_ValueChanged(m_TotalAnalysisSteps, null);
 			m_AnalysisStepOffsetKey.Enabled = status;
 			m_AnalysisStepIntervalKey.Enabled = status;
 			m_AnalysisStepMeasBitMapKey.Enabled= status;
