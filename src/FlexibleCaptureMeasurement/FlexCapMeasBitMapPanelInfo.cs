@@ -348,6 +348,8 @@ namespace Agilent.SA.Measurements.FlexibleCaptureMeasurement
          m_BtIbspSoftKey.Position = 5;
          m_BtIbspSoftKey.HelpContext = 37042;
          Add(m_BtIbspSoftKey);
+         /* Add Third Page Break*/
+         AddPageBreak();
 
          m_MimoEvmSoftkey = SoftKeyInfoFactory.CreateInstance(m_MimoEvmSoftkey);
          m_MimoEvmSoftkey.ButtonStyle = Agilent.SA.AppCommon.RotaryStyle.Independent;
