@@ -158,7 +158,7 @@ namespace Agilent.SA.Measurements.FlexibleCaptureMeasurement
 
 				foreach (IDoubleParameter markerX in m_markerXArray)
 				{
-					if (m_viewContainer.ActiveFunction.SelectedObject != null && m_viewContainer.ActiveFunction.SelectedObject.Equals(markerX))
+					if (activeFunction != null && m_viewContainer.ActiveFunction.SelectedObject != null && m_viewContainer.ActiveFunction.SelectedObject.Equals(markerX))
 					{
 						m_viewContainer.ActiveFunction.SelectedObject = m_markerXArray[m_selectedMarker.Value - 1];
 						break;
@@ -202,7 +202,7 @@ namespace Agilent.SA.Measurements.FlexibleCaptureMeasurement
 
 		    // Input is only ended when none is in progress, so a value the user is still typing is
 		    // not cut off by a periodic redraw.
-		    if (!m_viewContainer.ActiveFunction.InputInProgress())
+		    if (m_viewContainer.ActiveFunction != null && !m_viewContainer.ActiveFunction.InputInProgress())
 				m_viewContainer.ActiveFunction.EndInput();
 
 
