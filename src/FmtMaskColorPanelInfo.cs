@@ -164,7 +164,7 @@ namespace Agilent.SA.Measurements {
 		{
 			// The enum parameter's value is cast to the view-type enum so it can be compared with
 			// the density members.
-			var prevType = (Agilent.SA.Types.GpsaViewType)(m_viewType.PreviousValue);
+			var prevType = (Agilent.SA.Types.GpsaViewType)(m_viewType.Value);
 				
 			// DensityClear and DensityBlack are the only view types that select the density set;
 			// every other value falls to the spectral set.
