@@ -215,6 +215,8 @@ namespace Agilent.SA.Measurements
             // own name.
             string maskname = _dataDictionary.SafeGet<IStringParameterArray>("FmtMaskNames")[(int)m_maskTypeParam.Value].Value.ToString();
             m_name.SupplementalText = AbbrevString(maskname);
+            m_name.BranchContext = new SoftPanelActivationInfo(typeof(AlphaEditorPanel),
+                new object[] { m_measView, m_maskName[(int)m_maskTypeParam.Value], m_alphaEditorMaxChars });
         }
 
         private static string AbbrevString(string s)
