@@ -460,6 +460,7 @@ namespace Agilent.SA.Measurements
                 // Time Criteria Enum
                 // We could check the state of the FMT_TQT_Enabled parameter here, but instead we
                 // add the values and update the display when that parameter enabled state changes
+                TimeCriterias.Clear();
                 foreach (TimeQualifiedCriteria item in Enum.GetValues(typeof(TimeQualifiedCriteria)))
                 {
                     TimeCriterias.Add(EnumUtils.GetGuiName(item, null));
