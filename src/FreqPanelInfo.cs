@@ -371,8 +371,8 @@ namespace Agilent.SA.Measurements
         protected virtual void DoEventHandlers(object[] args)
         {
             // Handlers start at index 3 because indices 0 to 2 are the positional measurement and
-            // flags. A null args array throws here, unlike in ExtractArgs.
-            if (args.Length > 3)
+            // flags. A null args array is skipped, as in ExtractArgs.
+            if (args != null && args.Length > 3)
             {
                 for (int i = 3; i < args.Length; i++)
             {
