@@ -80,6 +80,7 @@ namespace Agilent.SA.Measurements
             m_selectedTrace = dataDict["SelectedTrace"] as IIntParameter;
             // This handler is removed again in Dispose.
             m_selectedTrace.AfterValueChanged += OnSelectedTraceChanged;
+            OnSelectedTraceChanged(this, EventArgs.Empty);
 
             m_detectorLetter = new Hashtable();
             // These letters are case-sensitive: "P" is Peak and "p" is PosPeak.

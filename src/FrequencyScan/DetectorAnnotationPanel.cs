@@ -85,6 +85,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
             // Throws here if the dictionary has no integer SelectedTrace parameter, because the
             // "as" cast yields null.
             m_selectedTrace.AfterValueChanged += new EventHandler(OnSelectedTraceChanged);
+            OnSelectedTraceChanged(this, EventArgs.Empty);
 
             // maps from Detector enum to a string letter found in Vsa1
             m_detectorLetter = new Hashtable();

@@ -97,9 +97,9 @@ namespace Agilent.SA.GPSA
             m_selectedTraceboxPen = new Pen(Color.LightGreen, 1);
             m_selectedTrace = dataDict["SelectedTrace"] as IIntParameter;
 
-            // The selected-trace box only moves when this event fires. Until then it stays at x =
-            // 0, which is the first column.
+            // The selected-trace box is placed now and moves each time this event fires.
             m_selectedTrace.AfterValueChanged += OnSelectedTraceChanged;
+            OnSelectedTraceChanged(this, EventArgs.Empty);
 
             // Initialize letters for the detectors.
             m_detectorLetter = new Hashtable();
