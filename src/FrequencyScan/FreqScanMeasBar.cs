@@ -428,11 +428,12 @@ namespace Agilent.SA.Measurements.FrequencyScan
         private delegate void UpdateAnnotDelegate();
 
         /// <summary>
-        /// Unlike the other handlers, this one updates the cells on the calling thread instead of
-        /// going through SafeBeginInvoke.
+        /// Like the other handlers, this one updates the cells through SafeBeginInvoke.
         /// </summary>
         private void OnScanCounter_ValueChanged(object sender, EventArgs e)
         {
+            ControlsHelper.SafeBeginInvoke(this, new MethodInvoker(() =>
+            {
             //We don't update annotation under view mode.
             if (_viewMode.Value == ViewMode.Post)
             {
@@ -443,6 +444,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
             m_latestScanCounter = m_scanCounter.Value;
             m_isCounterSupressed = m_parentMeas.IsCounterSurpassed;
             this.UpdateScanCounterNumber(m_latestScanCounter, m_isCounterSupressed);
+            }));
         }
         private void OnTriggerSource_ValueChanged(object sender, EventArgs e)
         {
