@@ -219,14 +219,17 @@ namespace Agilent.SA.Measurements.FrequencyScan
 			// is skipped in that case.
 			if ( oldValue != -1 )
 			{
-				// Handlers are removed from the old limit's elements but never added to the new
-				// limit's elements here, so later edits to the new limit do not trigger these
-				// refreshes.
+				// Handlers are removed from the old limit's elements and added to the new limit's
+				// elements below, so later edits to the new limit trigger these refreshes.
 				_dataDictionary.SafeGet<IBooleanParameterArray>("LimitRelToCF")[ oldValue ].AfterValueChanged -= new EventHandler( FixedRelative_ValueChanged );
 				_dataDictionary.SafeGet<IBooleanParameterArray>("LimitRelToRL")[ oldValue ].AfterValueChanged -= new EventHandler( FixedRelative_ValueChanged );
 				_dataDictionary.SafeGet<IEnumParameterArray>("LimitControlInterpolate")[ oldValue ].AfterValueChanged -= new EventHandler( Interpolation_ValueChanged );
 				_dataDictionary.SafeGet<IEnumParameterArray>("LimitAmplitudeInterpolate")[ oldValue ].AfterValueChanged -= new EventHandler( Interpolation_ValueChanged );
 			}
+			_dataDictionary.SafeGet<IBooleanParameterArray>("LimitRelToCF")[ newValue ].AfterValueChanged += new EventHandler( FixedRelative_ValueChanged );
+			_dataDictionary.SafeGet<IBooleanParameterArray>("LimitRelToRL")[ newValue ].AfterValueChanged += new EventHandler( FixedRelative_ValueChanged );
+			_dataDictionary.SafeGet<IEnumParameterArray>("LimitControlInterpolate")[ newValue ].AfterValueChanged += new EventHandler( Interpolation_ValueChanged );
+			_dataDictionary.SafeGet<IEnumParameterArray>("LimitAmplitudeInterpolate")[ newValue ].AfterValueChanged += new EventHandler( Interpolation_ValueChanged );
 		}
 
 		private void Comment_ValueChanged( object sender, EventArgs e )
