@@ -119,6 +119,8 @@ namespace Agilent.SA.Measurements.FrequencyScan
                     }
                 }
                 // stop editing if user navigates away from this panel
+                (ParentControl as SoftPanelContainer).PanelInfoCreated -=
+                     new SoftPanelContainer.CreatePanelInfoEventHandler(this.SoftPanelContainer_PanelInfoCreated);
                 (ParentControl as SoftPanelContainer).PanelInfoCreated +=
                      new SoftPanelContainer.CreatePanelInfoEventHandler(this.SoftPanelContainer_PanelInfoCreated);
             }
@@ -161,11 +163,13 @@ namespace Agilent.SA.Measurements.FrequencyScan
         {
             // if editing is currently not on, then...
             IBooleanParameter LimitsTableEditorState = _dataDictionary["LimitsTableEditorState"] as IBooleanParameter;
-            // The guard avoids subscribing to PanelInfoCreated twice; the same flag guards the
-            // unsubscribe in DisconnectTable, so the two stay paired.
+            // The guard keeps edit mode from being entered twice; DisconnectTable drops the
+            // PanelInfoCreated subscription whatever the flag.
             if (!LimitsTableEditorState.Value)
             {
                 // stop editing if user navigates away from this panel
+                (ParentControl as SoftPanelContainer).PanelInfoCreated -=
+                    new SoftPanelContainer.CreatePanelInfoEventHandler(this.SoftPanelContainer_PanelInfoCreated);
                 (ParentControl as SoftPanelContainer).PanelInfoCreated +=
                     new SoftPanelContainer.CreatePanelInfoEventHandler(this.SoftPanelContainer_PanelInfoCreated);
                 // go to edit mode
@@ -176,12 +180,12 @@ namespace Agilent.SA.Measurements.FrequencyScan
         internal void DisconnectTable()
         {
             IBooleanParameter LimitsTableEditorState = _dataDictionary["LimitsTableEditorState"] as IBooleanParameter;
+            // stop watching for navigation away from this panel
+            (ParentControl as SoftPanelContainer).PanelInfoCreated -=
+                new SoftPanelContainer.CreatePanelInfoEventHandler(this.SoftPanelContainer_PanelInfoCreated);
             // if editing is on, then...
             if (LimitsTableEditorState.Value)
             {
-                // stop watching for navigation away from this panel
-                (ParentControl as SoftPanelContainer).PanelInfoCreated -=
-                    new SoftPanelContainer.CreatePanelInfoEventHandler(this.SoftPanelContainer_PanelInfoCreated);
                 // stop editing after exiting
                 LimitsTableEditorState.Value = false;
                 // remove the cell cursor indicator
