@@ -429,9 +429,10 @@ namespace Agilent.SA.Measurements.FrequencyScan
             // plain scan on its own leaves the Autorange key enabled.
             bool isAutoRangingRunning = !isFMStopped.Value || !isRemeasStopped.Value;
 
-            // Scan sequence, scan type, tune-and-listen and LISN all take their enabled state
+            // Scan sequence, detectors, scan type, tune-and-listen and LISN all take their enabled state
             // directly from isMeasurementStopped.
             m_scanSeq.Enabled = !isMeasurementStopped;
+            m_detector.Enabled = !isMeasurementStopped;
             m_scanType.Enabled = !isMeasurementStopped;
             m_tuneListen.Enabled = !isMeasurementStopped;
             m_autoRange.Enabled = !isAutoRangingRunning;
