@@ -28,7 +28,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
 
         /// <summary>
         /// args[0], when given, must be the FreqScanViewContainer; with no args, m_vc stays null
-        /// and the SelectIntPreamp call below throws a NullReferenceException.
+        /// and the SelectIntPreamp call below is skipped.
         /// </summary>
         public RangeInternalPreampPanelInfo(IDataDictionary dic, object[] args)
             : base(dic, args)
@@ -92,11 +92,11 @@ namespace Agilent.SA.Measurements.FrequencyScan
 
             // Ranges below 6 live in the first scan table view and the rest in the second, so the
             // matching table row's preamp cell is selected.
-            if (_selectedRange.Value < 6)
+            if (m_vc != null && _selectedRange.Value < 6)
             {
                 m_vc.ScanTableSetupView.ScanTableSetupControl.SelectIntPreamp();
             }
-            else
+            else if (m_vc != null)
             {
                 m_vc.ScanTableSetupView2.ScanTableSetupControl.SelectIntPreamp();
             }

@@ -30,8 +30,8 @@ namespace Agilent.SA.Measurements.FrequencyScan
         { }
 
         /// <summary>
-        /// As in the preamp panel, args[0] must be the FreqScanViewContainer, or the SelectRFInput
-        /// call below throws.
+        /// As in the preamp panel, args[0] is the FreqScanViewContainer; without it the SelectRFInput
+        /// call below is skipped.
         /// </summary>
         public RangeRFInputPanelInfo(IDataDictionary dic, object[] args)
             : base(dic, args)
@@ -87,11 +87,11 @@ namespace Agilent.SA.Measurements.FrequencyScan
 
             // Ranges below 6 are in the first scan table view, and higher ranges are in the
             // second.
-            if (_selectedRange.Value < 6)
+            if (m_vc != null && _selectedRange.Value < 6)
             {
                 m_vc.ScanTableSetupView.ScanTableSetupControl.SelectRFInput();
             }
-            else
+            else if (m_vc != null)
             {
                 m_vc.ScanTableSetupView2.ScanTableSetupControl.SelectRFInput();
             }
