@@ -34,6 +34,11 @@ namespace Agilent.SA.Measurements.FrequencyScan
         ISAResourceManagerFactory factory;
         private FreqScanViewContainer m_vc;
 
+        /// <summary>
+        /// One-of-N list currently bound to the selected range's auto step mode.
+        /// </summary>
+        private OneOfNInfoList m_oneOfNList;
+
         #endregion
 
         #region Constructors
@@ -298,8 +303,8 @@ namespace Agilent.SA.Measurements.FrequencyScan
         /// </summary>
         private void UpdateContext()
         {
-            // Each range switch points both keys at the array elements for that range and adds a
-            // one-of-N list that binds the selection to that range's auto step mode element. For
+            // Each range switch points both keys at the array elements for that range and replaces the
+            // one-of-N list with one that binds the selection to that range's auto step mode element. For
             // example, range 4 uses element 3 of the RangePPRBW, RangeLogPercent and
             // RangeAutoStepMode arrays.
             IIntParameter selectedRange = _dataDictionary[NameStrings.SelectedRange] as IIntParameter;
@@ -315,10 +320,13 @@ namespace Agilent.SA.Measurements.FrequencyScan
                 IDoubleParameterArray logPercentParameterArray = _dataDictionary[NameStrings.RangeLogPercent] as IDoubleParameterArray;
                 m_logPercent.SelectedDataParameter = logPercentParameterArray[index];
 
+                if (m_oneOfNList != null)
+                    OneOfNInfoListCollection.Remove(m_oneOfNList);
                 OneOfNInfoList OneOfNList = new OneOfNInfoList(new IOneOfNSelectionInfo[] { m_pointsRBW, m_logPercent });
                 IEnumParameter rangeStepAutoMode = _dataDictionary.SafeGet<IEnumParameterArray>(NameStrings.RangeAutoStepMode)[index];
                 OneOfNList.BindParameter = rangeStepAutoMode;
                 OneOfNInfoListCollection.Add(OneOfNList);
+                m_oneOfNList = OneOfNList;
             }
         }
         #endregion
