@@ -296,7 +296,8 @@ namespace Agilent.SA.Measurements.FrequencyScan
             // These are the enable rules while the panel is unlocked. Step auto needs Time mode
             // and not Waveform. MeasTime auto needs Time mode and not LogP. MeasTime text needs
             // Time mode only. ScanPoints needs Stepcount mode and not Waveform. ScanTime auto
-            // needs Stepcount mode and not LogP. ScanTime text needs Stepcount mode only.
+            // needs Stepcount mode and neither LogP nor Waveform. ScanTime text needs Stepcount
+            // mode and not Waveform.
             if (enable)
             {
                 // Example: Time mode with a PPR scan gives Step auto and text on, MeasTime auto
@@ -309,8 +310,8 @@ namespace Agilent.SA.Measurements.FrequencyScan
 
                 rangeScanPointsAutoChkBoxState = ((StepTimeControl)m_stepTimeCtrl.Value == StepTimeControl.Stepcount) && ((ScanType)m_scanType.Value != ScanType.Waveform);
 
-                rangeScanTimeAutoChkBoxState = ((StepTimeControl)m_stepTimeCtrl.Value == StepTimeControl.Stepcount) && ((ScanType)m_scanType.Value != ScanType.LogP);
-                rangeScanTimeTxtBoxState = ((StepTimeControl)m_stepTimeCtrl.Value == StepTimeControl.Stepcount) ? true : false;
+                rangeScanTimeAutoChkBoxState = ((StepTimeControl)m_stepTimeCtrl.Value == StepTimeControl.Stepcount) && ((ScanType)m_scanType.Value != ScanType.LogP) && ((ScanType)m_scanType.Value != ScanType.Waveform);
+                rangeScanTimeTxtBoxState = ((StepTimeControl)m_stepTimeCtrl.Value == StepTimeControl.Stepcount) && ((ScanType)m_scanType.Value != ScanType.Waveform);
 
             }
             m_R1StepAutoChkBox.Enabled = rangeStepAutoChkBoxState; m_R2StepAutoChkBox.Enabled = rangeStepAutoChkBoxState; m_R3StepAutoChkBox.Enabled = rangeStepAutoChkBoxState;
