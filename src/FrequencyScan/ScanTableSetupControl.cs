@@ -334,13 +334,14 @@ namespace Agilent.SA.Measurements.FrequencyScan
         {
             // Draws on a Graphics object created from the group box itself instead of using
             // e.Graphics, so the output relies on the group box's own client area.
-            Graphics g1 = this.Range1_5Group.CreateGraphics();
-            Pen blackPen = new Pen(Color.Black);
-
-            blackPen.Width = 1;
-            g1.DrawLine(blackPen, 63, 236, 75, 236);
-            g1.DrawLine(blackPen, 63, 236, 63, 287);
-            g1.DrawLine(blackPen, 63, 287, 75, 287);
+            using (Graphics g1 = this.Range1_5Group.CreateGraphics())
+            using (Pen blackPen = new Pen(Color.Black))
+            {
+                blackPen.Width = 1;
+                g1.DrawLine(blackPen, 63, 236, 75, 236);
+                g1.DrawLine(blackPen, 63, 236, 63, 287);
+                g1.DrawLine(blackPen, 63, 287, 75, 287);
+            }
         }
 
         public void getFocus()
