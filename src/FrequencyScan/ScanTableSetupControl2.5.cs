@@ -449,10 +449,10 @@ namespace Agilent.SA.Measurements.FrequencyScan
                 // The scan points auto check box and text box share this flag. Both require Time
                 // mode and a scan type other than SAexternal.
                 enableScanPointAuto = (StepTimeControl)m_stepTimeCtrl.Value == StepTimeControl.Time && (ScanType)m_scanType.Value != ScanType.SAexternal;                
-                enableScanTimeValue = (StepTimeControl)m_stepTimeCtrl.Value == StepTimeControl.Time;
-                // The scan time text box follows the mode alone. Its auto check box is also
-                // excluded for PrePostSel, where it is hidden.
-                enableScanTimeAuto = (StepTimeControl)m_stepTimeCtrl.Value == StepTimeControl.Time && (ScanType)m_scanType.Value != ScanType.PrePostSel;
+                enableScanTimeValue = (StepTimeControl)m_stepTimeCtrl.Value == StepTimeControl.Time && (ScanType)m_scanType.Value != ScanType.SAexternal;
+                // The scan time text box requires Time mode and a scan type other than SAexternal.
+                // Its auto check box is also excluded for PrePostSel, where it is hidden.
+                enableScanTimeAuto = (StepTimeControl)m_stepTimeCtrl.Value == StepTimeControl.Time && (ScanType)m_scanType.Value != ScanType.PrePostSel && (ScanType)m_scanType.Value != ScanType.SAexternal;
             }
             // The step auto check box and step text box always share one state.
             m_R6StepAutoChkBox.Enabled = enableStepValue;
