@@ -99,6 +99,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
             groupDraw.DrawLine(drawPen, 63, 236, 75, 236);
             groupDraw.DrawLine(drawPen, 63, 236, 63, 287);
             groupDraw.DrawLine(drawPen, 63, 287, 75, 287);
+            groupDraw.Dispose();
         }
 
         public void getFocus()
