@@ -197,6 +197,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
             // run did not begin from Start.
             if (scanStopped.Value && searchStopped.Value && FMStopped.Value && remeasStopped.Value)
             {
+                m_clearAndStart.Enabled = true;
                 m_clearAndStart.KeyState = SoftKeyStates.Normal;
             }
             else
@@ -221,9 +222,9 @@ namespace Agilent.SA.Measurements.FrequencyScan
             IBooleanParameter FMStopped = _dataDictionary.SafeGet<IBooleanParameter>(NameStrings.IsFMStopped);
             IBooleanParameter remeasStopped = _dataDictionary.SafeGet<IBooleanParameter>(NameStrings.IsRemeasStopped);
 
-            // The search flag is not part of this test, so the Start/Stop label can read "Start"
+            // The search flag is part of this test, so the Start/Stop label reads "Stop"
             // while a search is still running.
-            if (scanStopped.Value && FMStopped.Value && remeasStopped.Value)
+            if (scanStopped.Value && searchStopped.Value && FMStopped.Value && remeasStopped.Value)
             {
                 m_startStop.ButtonStyle = ImmediateActionStyle.ToolBar;
                 m_startStop.LabelText1 = "Start";
