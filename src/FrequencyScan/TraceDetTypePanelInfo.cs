@@ -28,6 +28,8 @@ namespace Agilent.SA.Measurements.FrequencyScan
         /// </summary>
         IIntParameter selectedTrace;
 
+        OneOfNInfoList m_detList;
+
         ISAResourceManager m_resources;
         ISAResourceManagerFactory factory;
        /// <summary>
@@ -108,10 +110,10 @@ namespace Agilent.SA.Measurements.FrequencyScan
             // add one-of-n key that the menu itself is bound to; button data specified in menu key defintion
             OneOfNInfoList detList = new OneOfNInfoList(m_peak, m_quasiPeak, m_emiAvg, m_rmsAvg,
                 m_avg, m_negPeak);
+            m_detList = detList;
 
             // The list is bound to the detector of the trace selected at construction time. A
-            // later change of SelectedTrace only refreshes enable states and does not rebind the
-            // list.
+            // later change of SelectedTrace rebinds the list and refreshes enable states.
             IEnumParameterArray detector = _dataDictionary.SafeGet<IEnumParameterArray>("Detector");
             // SelectedTrace is one-based, so trace 1 maps to element 0. A value of 0 or above the
             // array length would fail here.
@@ -148,6 +150,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
         {
            
                 IEnumParameterArray detectorValue = _dataDictionary.SafeGet<IEnumParameterArray>("Detector");
+                m_detList.BindParameter = detectorValue[selectedTrace.Value - 1];
 
                 // A key for the currently selected detector is left in its existing state here.
                 // Only the GrayoutKey pass below can change it.
