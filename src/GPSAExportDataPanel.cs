@@ -774,6 +774,7 @@ namespace Agilent.SA.Measurements
 			// Removes the handler before anything else so repeated activations do not pile up
 			// subscriptions; OnInActiveContext removes it as well.
 			m_selectedTrace.AfterValueChanged -= new System.EventHandler(OnSelectedTraceChanged);
+			m_selectedTrace.AfterValueChanged += new System.EventHandler(OnSelectedTraceChanged);
             MethodInvoker invoker = delegate
             {
                 if (m_limitPanel == null)
