@@ -50,7 +50,7 @@ namespace Agilent.SA.Measurements
 
             // rbw settled selection
             m_rbwSettled.Name = "m_rbwSettled";
-            ((IImmediateActionSoftKeyInfo)m_rbwSettled).ButtonStyle = ImmediateActionStyle.Action; // background color of button
+            ((IImmediateActionSoftKeyInfo)m_rbwSettled).ButtonStyle = ImmediateActionStyle.Selectable; // background color of button
             m_rbwSettled.SetMultilineLabels(Application.ResourceCatalog.SoftpanelResources.DelayUntilRBWSettled);
             m_rbwSettled.Click = delegate(object sender, EventArgs e) { Previous(); }; // goes through base class
             // Add to the panel
@@ -59,7 +59,7 @@ namespace Agilent.SA.Measurements
 
             // rbw group delay selection
             m_rbwGroupDelay.Name = "m_rbwGroupDelay";
-            ((IImmediateActionSoftKeyInfo)m_rbwGroupDelay).ButtonStyle = ImmediateActionStyle.Confirm; // background color of button
+            ((IImmediateActionSoftKeyInfo)m_rbwGroupDelay).ButtonStyle = ImmediateActionStyle.Selectable; // background color of button
             m_rbwGroupDelay.SetMultilineLabels(Application.ResourceCatalog.SoftpanelResources.CompensateForRBWGroupDelay);
             m_rbwGroupDelay.Click = delegate(object sender, EventArgs e) { Previous(); }; // goes through base class
             // Add to the panel
