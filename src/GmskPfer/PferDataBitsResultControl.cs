@@ -297,9 +297,9 @@ namespace Agilent.SA.Measurements.GmskPfer
             if (lines == 1)//if the length sync word is within one line, only do the selecting/coloring in that line
             {
                 //transform from symbol index to block+space based index
-                int blockNumberTail = (endIndex - offsetIndex) / NUM_OF_SYMBOLS_PER_BLOCK; //get the end of symbol index in each block based
-                // Every 10-bit step within the word adds 4 spaces. Offset 63, length 26: endIndex
-                // 88, tail blocks 25/10 = 2, selection 26 + 8 = 34 characters.
+                int blockNumberTail = (endIndex % NUM_OF_SYMBOLS_PER_LINE) / NUM_OF_SYMBOLS_PER_BLOCK - blockNumberHead; //get the end of symbol index in each block based
+                // Every block boundary crossed within the word adds 4 spaces. Offset 63, length 26:
+                // endIndex 88, end block 38/10 = 3 minus start block 1 = 2, selection 26 + 8 = 34 characters.
                 int selectLength = length + blockNumberTail * NUM_OF_SPACES_PER_BLOCK;
 
                 m_resultMetricsDisplay.DemodBitsRichTextBox[offsetLine].Select(selectStartIndex, selectLength);
