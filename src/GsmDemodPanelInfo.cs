@@ -256,11 +256,12 @@ namespace Agilent.SA.Measurements
 
         private void OnBurstTypeParam_ValueChanged(object sender, EventArgs e)
         {
-            // Both updates depend on the burst type, and both run in the same UI-thread callback,
-            // so the label and the TSC enabled state change together.
+            // All these updates depend on the burst type, and all run in the same UI-thread callback,
+            // so the label, the modulation readback and the TSC enabled state change together.
             MethodInvoker mi = delegate()
             {
                 UpdateBurstTypeKeyState();
+                UpdateModSchemeReadBack();
                 UpdateTscKeyEnabledState();
             };
             ParentControl.SafeBeginInvoke(mi);
