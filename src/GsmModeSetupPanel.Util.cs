@@ -68,12 +68,13 @@ namespace Agilent.SA.Measurements
             // but the scheme check will then never run.
             try
             {
-                // Both the scheme and its Auto flag feed the same handler, since either change can
-                // leave an invalid scheme selected.
+                // The scheme, its Auto flag and the EDGE Evolution flag feed the same handler, since
+                // any of these changes can leave an invalid scheme selected.
                 m_eventConnectionManager.Add(m_modScheme, OnModScheme_ValueChanged);
-                // A change to the EDGE Evolution flag is not subscribed here, so turning it off
-                // does not by itself trigger the check.
                 m_eventConnectionManager.Add(m_modSchemeAuto, OnModScheme_ValueChanged);
+                // A change to the EDGE Evolution flag is subscribed as well, so turning it off
+                // triggers the check.
+                m_eventConnectionManager.Add(m_edgeEvoEnable, OnModScheme_ValueChanged);
             }
             catch (System.Exception ex)
             {
