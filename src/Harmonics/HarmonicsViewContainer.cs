@@ -88,7 +88,8 @@ namespace Agilent.SA.Measurements.Harmonics
             }
 
             // update the graph to show the current YUnit
-            UpdateYUnitInGraph();
+            if (null != m_yUnits)
+                UpdateYUnitInGraph();
 
             this.IsDynamic = true;
         }

@@ -85,7 +85,8 @@ namespace Agilent.SA.Measurements.Toi
             }
             // Interval and IsDynamic are set last, after every control and handler is in place.
             Interval = 35;
-            UpdateYUnitInGraph();
+            if (m_yUnits != null)
+                UpdateYUnitInGraph();
             IsDynamic = true;
         }
 
