@@ -56,7 +56,7 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum
                 // the panel is rebuilt.
                 if ((ConstructorArgs).Length > 4)
                 {
-                    if((int)(ConstructorArgs)[4] != value)
+                    if((ConstructorArgs)[4] == null || (int)(ConstructorArgs)[4] != value)
                          ConstructorArgs[4] = value;
                 }
             }
