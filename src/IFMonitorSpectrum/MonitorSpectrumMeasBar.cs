@@ -22,8 +22,8 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum
 		protected override void InitializeDataObject()
 		{
 			base.InitializeDataObject();
-			// Either parameter may be missing. Event hookup checks for null, but InitializeCells
-			// and the attenuation handlers do not.
+			// Either parameter may be missing. Event hookup and InitializeCells check for null,
+			// but the attenuation handlers do not.
 			m_emcStd = DataDictionary.SafeGet<IEnumParameter>(Names.EmcStandard);
 			m_atten = DataDictionary.SafeGet<IRelativeAmplitudeParameter>("Mechanical Atten");
 		}
@@ -45,7 +45,10 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum
 		{
 			base.InitializeCells();
 			CellA1Style = FontStyle.Bold;
-			CellA1 = m_emcStd.Value.ToString();
+			if (m_emcStd != null)
+			{
+				CellA1 = m_emcStd.Value.ToString();
+			}
 		}
 
 		protected override void OnIFGain_ValueChanged(object sender, EventArgs e)
