@@ -1315,8 +1315,15 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
                     }
                 }
 
-                // Always written in seconds; distance conversion is not applied here.
-                XList[j].Value = xMin + (yPtr[j] * xDeltaStep);
+                // Written in seconds, or in metres when the distance scale is selected.
+                if (m_data.SafeGet<IEnumParameter>("XScaleTypeForCirView").Value.Equals(XScaleTypeForCIR.Time))
+                {
+                    XList[j].Value = xMin + (yPtr[j] * xDeltaStep);
+                }
+                else
+                {
+                    XList[j].Value = (xMin * 300000000) + (yPtr[j] * xDeltaStep * 300000000);
+                }
 
                 for (int sLen = 1; sLen <= peakDelta; sLen++)
                 {
