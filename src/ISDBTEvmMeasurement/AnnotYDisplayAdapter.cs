@@ -82,6 +82,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
         private void InitializeEvents()
         {
             m_eventConnectionManager.Add(m_refLevelUI, new System.EventHandler(this.OnRefLevelUIChanged));
+            m_eventConnectionManager.Add(m_yUnit, new System.EventHandler(this.OnYUnitChanged));
             m_eventConnectionManager.Add(m_scalePdiv, new System.EventHandler(this.OnScalePDivChanged));
             m_eventConnectionManager.Add(m_normReflvl, new System.EventHandler(this.NormReflvlChanged));
             m_eventConnectionManager.Add(m_normState, new System.EventHandler(this.NormStateChanged));
