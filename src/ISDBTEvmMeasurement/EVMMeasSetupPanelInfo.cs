@@ -118,6 +118,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
             Add(m_AvgHoldNum);
             Add(m_AvgMode);
             Add(m_AutoDetect);
+            Add(m_TMCCDetector);
             Add(m_Advance);
             Add(m_MeasPreset);
 
@@ -199,7 +200,10 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
         protected void OnAutoDetectClick(object sender, EventArgs e)
         {
             m_data.SafeGet<IBooleanParameter>("AutoDetectFlag").Value = true;
-            m_theMeasurement.AbortAndRestart();
+            if (m_theMeasurement != null)
+            {
+                m_theMeasurement.AbortAndRestart();
+            }
         }
     }
 }
