@@ -347,6 +347,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
                 if ((ViewType)m_ViewType.PreviousValue == ViewType.TMCCDecoding || (ViewType)m_ViewType.PreviousValue == ViewType.ACDecoding)
                 {
                     TMCCState.Value = false;
+                    m_dataDecodingStateAutoStart.Value = false;
                 }
                 
             }
