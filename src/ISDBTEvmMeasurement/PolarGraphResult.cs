@@ -380,7 +380,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
 
                     // symbolCount can end below m_traceLength when fewer points fall inside the
                     // carrier range. The tail then keeps values from an earlier update, or zeros,
-                    // yet all m_traceLength points are still handed to the graph.
+                    // so only the first symbolCount points are handed to the graph.
                     int symbolCount = 0;
                     // Only put Symbol which is in the traceLength.
                     for (int i = 0; i < tempIqMeasOut.Value.Length / 2; i++)
@@ -413,6 +413,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
                             symbolCount++;
                         }
                     }
+                    m_traceLength = symbolCount;
                 }
                 else                // ISDBTSB case : certain carrier are measured but discard guard carrier unrelated to the TMCC calculation.
                 {
@@ -459,6 +460,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
                             symbolCount++;
                         }
                     }
+                    m_traceLength = symbolCount;
                 }
                 // NumValidPoints is set before the check, so a zero length leaves the graph with
                 // no valid points and the trace is hidden.
