@@ -257,6 +257,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
             // Cleared first so that any early return below leaves the trace switched off when
             // DrawResults applies it.
             m_IqTraceDisplay = false;
+            m_traceLength = 0;
 
             IEnumParameter LayerSegSelect = m_Data.SafeGet<IEnumParameter>("LayerSegSelect");
             int SuperSegIndex = m_Data.SafeGet<IIntParameter>("SuperSegIndex").Value;
@@ -620,8 +621,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
                     }
                 }
 
-                // Always set, even when no branch above matched, so a stale length from an earlier
-                // view can be drawn.
+                // Always set, even when no branch above matched, so such a view draws no points.
                 m_PolarGraph.Traces[0].NumValidPoints = m_traceLength;
 
                 //trace1 ON
@@ -924,7 +924,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
                                 }
                             }
                         }
-                        else if (SumSeg > 0 && LayerModOrder_Each.Value.Length > SumSeg + SuperSegCarriers.Value[SuperSegIndex] - 1)
+                        else if (SumSeg >= 0 && LayerModOrder_Each.Value.Length > SumSeg + SuperSegCarriers.Value[SuperSegIndex] - 1)
                         {
                             for (int i = SumSeg; i < SumSeg + SuperSegCarriers.Value[SuperSegIndex]; i++)
                             {
@@ -1208,7 +1208,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
                                 }
                             }
                         }
-                        else if (SumSeg > 0 && SegModOrder.Value.Length > SumSeg + SuperSegNumArray.Value[SuperSegIndex] - 1)
+                        else if (SumSeg >= 0 && SegModOrder.Value.Length > SumSeg + SuperSegNumArray.Value[SuperSegIndex] - 1)
                         {
                             for (int i = SumSeg; i < SumSeg + SuperSegNumArray.Value[SuperSegIndex]; i++)
                             {
