@@ -289,6 +289,17 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
                             m_PeakMetrics.PErms.Text = LayerPhaseErms.Value[(int)(LayerEnum)LayerIdx.Value - 1].ToString("F2");
                             m_PeakMetrics.PEpk.Text = LayerPhaseEpk.Value[(int)(LayerEnum)LayerIdx.Value - 1].ToString("F2");
                         }
+                        else
+                        {
+                            m_PeakMetrics.MERrms.Text = "---";
+                            m_PeakMetrics.MERpeak.Text = "---";
+                            m_PeakMetrics.EVMrms.Text = "---";
+                            m_PeakMetrics.EVMpeak.Text = "---";
+                            m_PeakMetrics.MErms.Text = "---";
+                            m_PeakMetrics.MEpk.Text = "---";
+                            m_PeakMetrics.PErms.Text = "---";
+                            m_PeakMetrics.PEpk.Text = "---";
+                        }
                     }
                     else
                     {
