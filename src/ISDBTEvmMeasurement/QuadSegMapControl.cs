@@ -42,6 +42,8 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
         private int m_eventCount = 0;
         private Label m_ModulationLabel;
         private Label m_Blank2Label; 
+        private IIntParameter m_LASegCountParam;
+        private IIntParameter m_LBSegCountParam;
         #endregion
         /// <summary>
         /// The display container is cast to MeasurementViewContainer, so any other
@@ -218,6 +220,8 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
                 }
                 ((IDataObject)LASegCountParam).AfterValueChanged += new EventHandler(LASegCount_Changed);
                 ((IDataObject)LBSegCountParam).AfterValueChanged += new EventHandler(LBSegCount_Changed);
+                m_LASegCountParam = LASegCountParam;
+                m_LBSegCountParam = LBSegCountParam;
             }
            
 
@@ -250,15 +254,15 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
                 ((IDataObject)SegIndexParam).AfterValueChanged -= new EventHandler(SegIndex_Changed);
                 IIntParameter LASegCountParam = this.m_Data.SafeGet<IIntParameter>("Layer A Segment Count");
                 IIntParameter LBSegCountParam = this.m_Data.SafeGet<IIntParameter>("Layer B Segment Count");
-                // The Tsb choice is made from the current Radio Std. The same objects as at
-                // activation are only detached when the standard has not changed in between.
+                // The handlers are detached from the same objects they were attached to at
+                // activation, whatever the current Radio Std.
                 if (this.m_Data.SafeGet<IEnumParameter>("Radio Std").Value.Equals(ISDBTModeParamStateFactory.enumRadioStd.TSB))
                 {
                     LASegCountParam = this.m_Data.SafeGet<IIntParameter>("Layer A Segment Count Tsb");
                     LBSegCountParam = this.m_Data.SafeGet<IIntParameter>("Layer B Segment Count Tsb");
                 }
-                ((IDataObject)LASegCountParam).AfterValueChanged -= new EventHandler(LASegCount_Changed);
-                ((IDataObject)LBSegCountParam).AfterValueChanged -= new EventHandler(LBSegCount_Changed);
+                ((IDataObject)m_LASegCountParam).AfterValueChanged -= new EventHandler(LASegCount_Changed);
+                ((IDataObject)m_LBSegCountParam).AfterValueChanged -= new EventHandler(LBSegCount_Changed);
             }
             
 
