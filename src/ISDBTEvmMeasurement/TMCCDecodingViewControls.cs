@@ -320,9 +320,9 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
                     m_TMCCDecodingResultsMetrics.LBSegs_CurrSet.Text = "Unused layer";
                 }
 
-                // Layer C reads "Layer C Mod Type" and "Layer C Segment Count" here in both radio
-                // standards, not the "Tsb" variants. Only the zero test uses lcNumOfSegs, which
-                // does come from the Tsb parameter under OneSegTransmission.
+                // Layer C reads "Layer C Mod Type" here in both radio standards, not a "Tsb"
+                // variant. The zero test and the shown count use lcNumOfSegs, which does come
+                // from the Tsb parameter under OneSegTransmission.
                 if (lcNumOfSegs != 0)
                 {
                     int LayerC_Mod_Type = (int)(object)(m_data.SafeGet<IEnumParameter>("Layer C Mod Type").Value);
@@ -341,9 +341,8 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
                             m_TMCCDecodingResultsMetrics.LCModScheme_CurrSet.Text = "64QAM";
                             break;
                     }
-                    // The shown count is read again from "Layer C Segment Count" rather than taken
-                    // from lcNumOfSegs.
-                    m_TMCCDecodingResultsMetrics.LCSegs_CurrSet.Text = m_data.SafeGet<IIntParameter>("Layer C Segment Count").Value.ToString()+ " Segment";
+                    // The shown count is taken from lcNumOfSegs, the same value just tested.
+                    m_TMCCDecodingResultsMetrics.LCSegs_CurrSet.Text = lcNumOfSegs.ToString()+ " Segment";
                 }
                 else
                 {
