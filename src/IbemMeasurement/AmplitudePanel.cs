@@ -102,6 +102,7 @@ namespace Agilent.SA.Measurements.IbemMeasurement
                 // The Fft window hides auto scaling but keeps the RF reference and scale
                 // parameters bound above.
                 case (int)Windows.Fft:
+                    RefPosition.SelectedEnumParameter = _dataDictionary["YRefPosition_RF"] as IEnumParameter;
                     AutoScaling.Visible = false;
                     break;
                 // Spectrogram uses the non-RF Y parameters and the FFT auto-scale flag.
