@@ -29,11 +29,11 @@ namespace Agilent.SA.Measurements.IbemMeasurement
             // Initialize bar collection
             m_bars = new IbemBarCollection();
             // Two separate collections draw before the trace data; m_bars is skipped when it holds
-            // exactly 1000 bars, while channel power bars always draw.
+            // more than 1000 bars, while channel power bars always draw.
             m_channelPowerBars = new IbemBarCollection();
-            // The dirty message is visible from construction, so OnDrawAfterData draws it until
-            // some other code hides it.
-            DirtyMarker.Visible = true;
+            // The dirty message is hidden from construction, so OnDrawAfterData draws it only once
+            // some other code shows it.
+            DirtyMarker.Visible = false;
             DirtyMarker.TextColor = Color.Yellow;
 
             // Maintain colors of bars across themes.
@@ -75,8 +75,8 @@ namespace Agilent.SA.Measurements.IbemMeasurement
         protected override void OnDrawBeforeData(DrawTraceEventArgs e)
         {
             base.OnDrawBeforeData(e);
-            // A count of exactly 1000 suppresses drawing of the main bar collection.
-            if (m_bars != null && m_bars.Count != 1000)
+            // More than 1000 bars suppresses drawing of the main bar collection.
+            if (m_bars != null && m_bars.Count <= 1000)
             {
                 m_bars.DrawAllBars(e.Graphics, this.Coordinate);
             }
