@@ -91,8 +91,8 @@ namespace Agilent.SA.Measurements.IbemMeasurement
             m_Graphs[0] = m_measView.RfEnvelopeControl.Graph;
             m_Graphs[1] = m_measView.RfSpectrumControl.Graph;
 
-            // These graph subscriptions are made here, not in ConnectEvents, yet DisconnectEvents
-            // removes them. After a disconnect, ConnectEvents alone does not restore them.
+            // These graph subscriptions are made here and renewed in ConnectEvents, and
+            // DisconnectEvents removes them. ConnectEvents restores them after a disconnect.
             m_Graphs[0].SelectMarkerNumChanged += RfEnvelopeGraph_SelectMarkerNumChanged;
             m_Graphs[1].SelectMarkerNumChanged += RfSpectrumGraph_SelectMarkerNumChanged;
 
@@ -113,7 +113,7 @@ namespace Agilent.SA.Measurements.IbemMeasurement
 
         /// <summary>
         /// One handler is attached to each marker's trace and state parameter, plus the view's
-        /// trace refresh. DisconnectEvents removes the same set.
+        /// trace refresh and each graph's marker selection. DisconnectEvents removes the same set.
         /// </summary>
         public void ConnectEvents()
         {
@@ -128,6 +128,11 @@ namespace Agilent.SA.Measurements.IbemMeasurement
             }
 
             m_measView.TraceRefreshed += new EventHandler(TraceRefreshed);
+
+            m_Graphs[0].SelectMarkerNumChanged -= RfEnvelopeGraph_SelectMarkerNumChanged;
+            m_Graphs[0].SelectMarkerNumChanged += RfEnvelopeGraph_SelectMarkerNumChanged;
+            m_Graphs[1].SelectMarkerNumChanged -= RfSpectrumGraph_SelectMarkerNumChanged;
+            m_Graphs[1].SelectMarkerNumChanged += RfSpectrumGraph_SelectMarkerNumChanged;
         }
 
         /// <summary>
