@@ -22,9 +22,9 @@ namespace Agilent.SA.Measurements.IbemMeasurement
             InitializeKeys();
 
             // Provisional choice; the WindowChanged call inside InitializeKeys has already set
-            // ActiveFunction for windows 1 and 3, and this line overrides it to the span key even
-            // when that key is hidden.
-            this.ActiveFunction = m_spanKey;
+            // ActiveFunction for windows 1 and 3, and this line picks whichever of the span and
+            // X reference keys is visible.
+            this.ActiveFunction = m_spanKey.Visible ? m_spanKey : m_XRefLevelKey;
 
             this.Name = "SpanPanel";
             this.Title = SoftpanelResources.XScale;
