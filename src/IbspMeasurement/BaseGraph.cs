@@ -74,9 +74,9 @@ namespace Agilent.SA.Measurements.IbspMeasurement
         {
             base.OnDrawBeforeData(e);
 
-            // The measured bars are skipped only when the collection holds exactly 1000 entries;
-            // any other count, including zero, is drawn.
-            if ((m_bars != null) && (m_bars.Count != 1000))// 1000 was added because drawing more than 1000 bar here was causing out of bounds exeption in DrawLineAA  
+            // The measured bars are skipped when the collection holds more than 1000 entries;
+            // any count up to 1000, including zero, is drawn.
+            if ((m_bars != null) && (m_bars.Count <= 1000))// 1000 was added because drawing more than 1000 bar here was causing out of bounds exeption in DrawLineAA  
             {
                 m_bars.DrawAllBars(e.Graphics, Coordinate);
             }
