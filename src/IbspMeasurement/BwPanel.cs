@@ -103,6 +103,7 @@ namespace Agilent.SA.Measurements.IbspMeasurement
             this.m_filterTypeButton.Add(FilterType.RaisedCosine, 42311);
 
             this.m_filterTypeButton.ApplyProperties();
+            this.Add(this.m_filterTypeButton);
         	
         }
 
