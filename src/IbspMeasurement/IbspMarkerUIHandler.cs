@@ -129,6 +129,10 @@ namespace Agilent.SA.Measurements.IbspMeasurement
 				m_markerStateArray[i].AfterValueChanged += new EventHandler(this.MarkerStateChanged);
 			}
 			m_measView.TraceRefreshed += new System.EventHandler(this.TraceRefreshed);
+			m_Graphs[0].SelectMarkerNumChanged -= new EventHandler(this.RfEnvelopeGraph_SelectMarkerNumChanged);
+			m_Graphs[0].SelectMarkerNumChanged += new EventHandler(this.RfEnvelopeGraph_SelectMarkerNumChanged);
+			m_Graphs[1].SelectMarkerNumChanged -= new EventHandler(this.RfSpectrumGraph_SelectMarkerNumChanged);
+			m_Graphs[1].SelectMarkerNumChanged += new EventHandler(this.RfSpectrumGraph_SelectMarkerNumChanged);
 		}
 
 		public void DisconnectEvents()
