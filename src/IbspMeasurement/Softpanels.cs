@@ -22,9 +22,10 @@ namespace Agilent.SA.Measurements.IbspMeasurement
             m_vc = (IbspMeasViewContainer)args[0];
             InitializeKeys();
 
-            // This assignment may be overridden because InitializeKeys already ran WindowChanged,
-            // which picks the active key for the current result window.
-            this.ActiveFunction = m_spanKey;
+            // InitializeKeys already ran WindowChanged, which picks the active key for the current
+            // result window, so the span key is made active only when it is the shown key.
+            if (m_vc.CurrentWindow == ResultWindow.SlotTime)
+                this.ActiveFunction = m_spanKey;
             this.Name = "SpanPanel";
             this.Title = SoftpanelResources.XScale;
             this.HelpContext = 42354;
