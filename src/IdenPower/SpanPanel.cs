@@ -37,7 +37,10 @@ namespace Agilent.SA.Measurements.IdenPower
                 IFrequencyParameter span = _dataDictionary.SafeGet<IFrequencyParameter>(NameStringMeas.InputSpan);
                 // The span default can change without any key press. This handler keeps the Full
                 // Span label current.
-                span.DefaultValueChanged += span_DefaultValueChanged;
+                if (span != null)
+                {
+                    span.DefaultValueChanged += span_DefaultValueChanged;
+                }
             }
         }
 
