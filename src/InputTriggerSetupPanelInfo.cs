@@ -66,8 +66,7 @@ internal class InputTriggerSetupPanelInfo : SoftPanelInfo
         m_TriggerHoldoffSoftKey = SoftKeyInfoFactory.CreateInstance(m_TriggerHoldoffSoftKey);
         m_TriggerHoldoffSoftKey.ButtonStyle = BranchStyle.Large;
         m_TriggerHoldoffSoftKey.LabelText1 = m_ResourceManager.GetString("TrigHoldoff");
-        // Holdoff text is set only here and is not refreshed by any handler, unlike the slope
-        // texts.
+        // Holdoff text is set here and refreshed by UpdateTrigHoldoff when type or state changes.
         m_TriggerHoldoffSoftKey.SupplementalText = GetTrigHoldoffTypeSupplementalText();
         m_TriggerHoldoffSoftKey.SupplementalText2 = GetTrigHoldoffStateSupplementalText();
         // Each branch opens its sub-panel with this panel's own constructor arguments, so the
@@ -281,8 +280,8 @@ internal class InputTriggerSetupPanelInfo : SoftPanelInfo
     }
 
     /// <summary>
-    /// Subscribes to the six slope parameters so the branch-key texts follow changes made on the
-    /// sub-panels or elsewhere.
+    /// Subscribes to the six slope parameters and the holdoff parameters so the branch-key texts
+    /// follow changes made on the sub-panels or elsewhere.
     /// </summary>
     protected override void ConnectEvents()
     {
@@ -294,6 +293,8 @@ internal class InputTriggerSetupPanelInfo : SoftPanelInfo
         m_Ext2TrigSlope.AfterValueChanged += new EventHandler(UpdateExt2TriggerSlope);
         m_Ext3TrigSlope.AfterValueChanged += new EventHandler(UpdateExt3TriggerSlope);
         m_Ext4TrigSlope.AfterValueChanged += new EventHandler(UpdateExt4TriggerSlope);
+        m_trigHoldoffType.AfterValueChanged += new EventHandler(UpdateTrigHoldoff);
+        m_trigHoldoffState.AfterValueChanged += new EventHandler(UpdateTrigHoldoff);
     }//*********************************************************************
 
 
@@ -311,6 +312,8 @@ internal class InputTriggerSetupPanelInfo : SoftPanelInfo
         m_Ext2TrigSlope.AfterValueChanged -= new EventHandler(UpdateExt2TriggerSlope);
         m_Ext3TrigSlope.AfterValueChanged -= new EventHandler(UpdateExt3TriggerSlope);
         m_Ext4TrigSlope.AfterValueChanged -= new EventHandler(UpdateExt4TriggerSlope);
+        m_trigHoldoffType.AfterValueChanged -= new EventHandler(UpdateTrigHoldoff);
+        m_trigHoldoffState.AfterValueChanged -= new EventHandler(UpdateTrigHoldoff);
     }//*********************************************************************
 
     /// <summary>
@@ -341,12 +344,23 @@ internal class InputTriggerSetupPanelInfo : SoftPanelInfo
     }//*********************************************************************
     private void UpdateExt3TriggerSlope(object sender, EventArgs e)
     {
-        // This key is created only when trigger 3 or 4 is available, yet the handler is always
-        // subscribed.
-        m_Ext3TriggerSoftKey.SupplementalText = GetExt3TriggerSupplementalText();
+        // This key is created only when trigger 3 or 4 is available, while the handler is always
+        // subscribed, so a missing key is skipped.
+        if (m_Ext3TriggerSoftKey != null)
+        {
+            m_Ext3TriggerSoftKey.SupplementalText = GetExt3TriggerSupplementalText();
+        }
     }
     private void UpdateExt4TriggerSlope(object sender, EventArgs e)
     {
-        m_Ext4TriggerSoftKey.SupplementalText = GetExt4TriggerSupplementalText();
+        if (m_Ext4TriggerSoftKey != null)
+        {
+            m_Ext4TriggerSoftKey.SupplementalText = GetExt4TriggerSupplementalText();
+        }
+    }
+    private void UpdateTrigHoldoff(object sender, EventArgs e)
+    {
+        m_TriggerHoldoffSoftKey.SupplementalText = GetTrigHoldoffTypeSupplementalText();
+        m_TriggerHoldoffSoftKey.SupplementalText2 = GetTrigHoldoffStateSupplementalText();
     }
 }
