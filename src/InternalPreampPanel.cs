@@ -380,7 +380,7 @@ namespace Agilent.SA.Measurements
                 }
                 if (preampBoolean != null)
                 {
-                    if (preampBoolean.Value == true)
+                    if (preampBoolean.Value == true && preampBandEnum != null)
                     {
                         if (preampBandEnum.Value.Equals((PreampBand)0))
                         {
