@@ -127,7 +127,7 @@ namespace Agilent.SA.Measurements
         #region Event Handlers
         /// <summary>
         /// Sets the select state of both keys and then writes val to the enabled parameter.
-        /// m_enabledParameter must be non-null here.
+        /// The write is skipped when no enabled parameter is bound.
         /// </summary>
         private void SelectedState(bool val)
         {
@@ -142,7 +142,8 @@ namespace Agilent.SA.Measurements
                 m_disabled.KeyState = SoftKeyStates.SelectSet;
             }
 
-            m_enabledParameter.Value = val;
+            if (m_enabledParameter != null)
+                m_enabledParameter.Value = val;
         }
 
         /// <summary>
