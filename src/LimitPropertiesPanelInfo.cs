@@ -97,7 +97,8 @@ namespace Agilent.SA.Measurements
                 m_testTrace.MenuTitle = SoftpanelResources.TestTraceTitle;
                 m_testTrace.SetMultilineLabels(SoftpanelResources.TestTrace);
                 m_testTrace.Name = "m_testTrace";
-                // Binds the trace choice (1 to 3) of the limit selected at construction.
+                // Binds the trace choice (1 to 3) of the selected limit. It is rebound each time
+                // the panel becomes the active context.
                 m_testTrace.Param = m_limitTrace[(int)m_selectedLimit.Value - 1];
                 m_testTrace.Add(1, string.Format(SoftpanelResources.TraceFormat, 1), null, "1");
                 m_testTrace.Add(2, string.Format(SoftpanelResources.TraceFormat, 2), null, "2");
@@ -148,6 +149,15 @@ namespace Agilent.SA.Measurements
 
         private void OnActiveContext(object sender, EventArgs e)
         {
+            int index = (int)m_selectedLimit.Value - 1;
+            if (m_limitTrace != null)
+            {
+                m_testTrace.Param = m_limitTrace[index];
+            }
+            m_description.BranchContext = new SoftPanelActivationInfo(typeof(AlphaEditorPanel), new Object[] { m_vc,
+               _dataDictionary.SafeGet<IListParameter>("LimitDescription"), index });
+            m_comment.BranchContext = new SoftPanelActivationInfo(typeof(AlphaEditorPanel), new Object[] { m_vc,
+                _dataDictionary.SafeGet<IListParameter>("LimitComment"), index });
             UpdateInterpSupText();
             UpdateFixedRelativeSupText();
             UpdateDescriptionSupText();
