@@ -162,7 +162,7 @@ namespace Agilent.SA.Measurements
                               }
                         }
                         // Need to reset the unit when the parent panel is disposed (rebuild this page)
-                        (ParentControl as SoftPanelContainer).PanelInfoCreated += SoftPanelContainer_PanelInfoCreated;
+                        ConnectTable();
                   }
 
                   base.ConnectEvents();
