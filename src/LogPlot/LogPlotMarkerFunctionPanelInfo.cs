@@ -112,7 +112,7 @@ namespace Agilent.SA.Measurements.LogPlot
             // no part in the one-of-N choice.
             _keyList = new OneOfNInfoList(new IOneOfNSelectionInfo[] {
                 _rmsNoiseButton, _residualFMButton, _averageButton, _offButton});
-            // The binding is fixed to the marker selected when the panel is built and is not
+            // The binding starts at the marker selected when the panel is built and is
             // rebound when the selected marker changes later.
             _keyList.BindParameter = _dataDictionary.SafeGet<IEnumParameterArray>(NameStrings.MarkerFunctionType)[bindMarkerIndex - 1];
             OneOfNInfoListCollection.Add(_keyList);
@@ -170,6 +170,7 @@ namespace Agilent.SA.Measurements.LogPlot
             _bandAdjustButton.Enabled = !_markerFuncType[_selectedMarker.Value - 1].Value.Equals(MarkerFunctionType.Off);
             _selectMarkerButton.Readback1 = _selectedMarker.Value.ToString();
             _rmsNoiseButton.SupplementalText = _rmsNoiseType[_selectedMarker.Value - 1].Value.ToString();
+            _keyList.BindParameter = _markerFuncType[_selectedMarker.Value - 1];
         }
     }
 }
