@@ -170,6 +170,7 @@ namespace Agilent.SA.Measurements.LogPlot
             {
                 deltaScale.AfterValueChanged += _deltaMarkerScaleChangedHandler;
             }
+            _dataDictionary.SafeGet<IIntParameter>(DataDictionaryConstants.SelectedMarker).AfterValueChanged += _deltaMarkerScaleChangedHandler;
 
             // Invoked directly to fill in the readback when the panel connects; the null sender is
             // never used.
@@ -186,6 +187,7 @@ namespace Agilent.SA.Measurements.LogPlot
             {
                 deltaScale.AfterValueChanged -= _deltaMarkerScaleChangedHandler;
             }
+            _dataDictionary.SafeGet<IIntParameter>(DataDictionaryConstants.SelectedMarker).AfterValueChanged -= _deltaMarkerScaleChangedHandler;
         }
     }
 }
