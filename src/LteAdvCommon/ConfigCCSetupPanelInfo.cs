@@ -180,9 +180,15 @@ namespace Agilent.SA.Measurements.LteAdvCommon
                 #endregion
             }
 
-            // Binds every key to the parameters of the carrier selected right now; nothing here
-            // reruns this when the selection changes later.
+            // Binds every key to the parameters of the carrier selected right now; it reruns
+            // when the selection changes later.
             SelectDataObjects();
+            AddEventInfo(m_selectedCC, OnSelectedCcChanged, "AfterValueChanged");
+            // Hooks the bandwidth change of all five carriers, not only the selected one, once.
+            for (int i = 0; i < 5; i++)
+            {
+                AddEventInfo(m_demodLteBwArray[i], OnBWKeyChanged, "AfterValueChanged");
+            }
 
             ActiveContext = OnActiveContext;
         }
@@ -245,13 +251,6 @@ namespace Agilent.SA.Measurements.LteAdvCommon
                 m_uldlAllocKey.Param = m_uldlAllocArray[ccIndex];
                 m_dwGPUpLenConfigKey.Param = m_dwGPUpLenConfigArray[ccIndex];                
             }
-
-            // Hooks the bandwidth change of all five carriers, not only the selected one, so each
-            // call adds one more handler per carrier.
-            for (int i = 0; i < 5; i++)
-            {
-                AddEventInfo(m_demodLteBwArray[i], OnBWKeyChanged, "AfterValueChanged");
-            }          
         }
 
         /// <summary>
