@@ -222,10 +222,9 @@ namespace Agilent.SA.Measurements.LteAdvEvm
 			this._deleteUser.Enabled = (!base.IsRbAuto && count > 0);
 			if (count > 0)
 			{
-				if (base.IsRbAuto)
+				if (base.IsRbAuto && uplinkUsers.SelectedIndex >= 0)
 				{
-					// In RB auto mode this reads the selected user without checking for an index
-					// below zero, unlike the branch that follows.
+					// In RB auto mode this reads the selected user, enabling by Active state alone.
 					_LteUplinkUser lteUplinkUser = uplinkUsers.Item(uplinkUsers.SelectedIndex);
 					this._pucchIncludeParam.Enabled = lteUplinkUser.PUCCH.Active;
 					this._puschIncludeParam.Enabled = lteUplinkUser.PUSCH.Active;
