@@ -428,8 +428,8 @@ namespace Agilent.SA.Measurements.LteAdvEvm
             {
                 DemodLTELinkType.AfterValueChanged -= new EventHandler(DemodLTELinkType_ValueChanged);
             }
-            // This looks up PhNoiseOpt in the current carrier dictionary, which after a carrier
-            // change may differ from the one subscribed in ConnectEvents.
+            // This looks up PhNoiseOpt in the current carrier dictionary, where a carrier change
+            // has moved the handler.
             IIntParameter p = _dataDictionaryCC.SafeGet("PhNoiseOpt") as IIntParameter;
             if (p != null)
             {
@@ -575,14 +575,15 @@ namespace Agilent.SA.Measurements.LteAdvEvm
         {
             int v = (int)((IEnumParameter)sender).Value;
 
+            this.SetCarrierHandlers(false);
             // Re-resolve the per-carrier dictionary before rebinding, because every accessor
             // property and UpdatePanelContextParams read _dataDictionaryCC; swapping these two
             // steps would bind the keys to the previous carrier.
             _dataDictionaryCC = _dataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[(int)_SelectedCC.Value]);
 
-            // Only the key bindings and readbacks are refreshed here; the event handlers attached
-            // in ConnectEvents stay on the previous carrier's parameters until the panel
-            // disconnects and reconnects.
+            // The per-carrier event handlers are moved to the new carrier's parameters, then the
+            // key bindings and readbacks are refreshed.
+            this.SetCarrierHandlers(true);
             this.UpdatePanelContextParams();
             // The title includes the carrier value, so the current page title must be rewritten
             // when the carrier changes.
@@ -671,6 +672,19 @@ namespace Agilent.SA.Measurements.LteAdvEvm
             {
                 this._storeEqChFreqResp.Visible = PlatformUtils.IsMEQHardwareCapabilityAvailable(hash);
             }
+        }
+
+        private void SetCarrierHandlers(bool attach)
+        {
+            IEnumParameter eq = EqTraining, symMode = SymbolTimingAdjustMode, winMode = EvmWindowLengthMode;
+            INumericParameter sym = SymbolTimingAdjust, win = EvmWindowLength;
+            IIntParameter p = PhaseNoiseOpt;
+            if (eq != null) { eq.AfterValueChanged -= new EventHandler(EqTraining_ValueChanged); if (attach) eq.AfterValueChanged += new EventHandler(EqTraining_ValueChanged); }
+            if (symMode != null) { symMode.AfterValueChanged -= new EventHandler(SymbolTimingAdjustMode_ValueChanged); if (attach) symMode.AfterValueChanged += new EventHandler(SymbolTimingAdjustMode_ValueChanged); }
+            if (sym != null) { sym.AfterValueChanged -= new EventHandler(SymbolTimingAdjustMode_ValueChanged); if (attach) sym.AfterValueChanged += new EventHandler(SymbolTimingAdjustMode_ValueChanged); }
+            if (winMode != null) { winMode.AfterValueChanged -= new EventHandler(EvmWindowLengthMode_ValueChanged); if (attach) winMode.AfterValueChanged += new EventHandler(EvmWindowLengthMode_ValueChanged); }
+            if (win != null) { win.AfterValueChanged -= new EventHandler(EvmWindowLengthMode_ValueChanged); if (attach) win.AfterValueChanged += new EventHandler(EvmWindowLengthMode_ValueChanged); }
+            if (p != null) { p.AfterValueChanged -= this.UpdatePhaseReadback; if (attach) p.AfterValueChanged += this.UpdatePhaseReadback; }
         }
 
         private void DisabledMessage()
