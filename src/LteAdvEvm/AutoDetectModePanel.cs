@@ -26,6 +26,7 @@ namespace Agilent.SA.Measurements.LteAdvEvm
         protected IOneOfNSelectionBranchSoftKeyInfo m_PDCCHDecoded;
         protected IEnumParameter _SelectedCC;
         protected IDataDictionary _dataDictionaryCC;
+        private OneOfNInfoList Group;
         public AutoDetectModePanel(IDataDictionary data)
             : base(data)
         {
@@ -54,8 +55,8 @@ namespace Agilent.SA.Measurements.LteAdvEvm
             Add(m_PDCCHDecoded);
 
             // Binding the group to the per-carrier detect-mode parameter makes the two keys behave
-            // as a one-of-N choice for the carrier chosen at construction.
-            OneOfNInfoList Group = new OneOfNInfoList();
+            // as a one-of-N choice for the selected carrier; a carrier change re-binds it.
+            Group = new OneOfNInfoList();
             Group.BindParameter = _dataDictionaryCC.SafeGet<IEnumParameter>(LteParams.DemodLTERbAutoDetectMode);
             Group.Add(m_PowerBased);
             Group.Add(m_PDCCHDecoded);
@@ -172,8 +173,9 @@ namespace Agilent.SA.Measurements.LteAdvEvm
             _dataDictionaryCC = _dataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[value]);
             SyncPanelToDataObjects();
             IEnumParameter detectMode = _dataDictionaryCC.SafeGet<IEnumParameter>(LteParams.DemodLTERbAutoDetectMode);
-            // The group binding still points at the first carrier's parameter, so the on and off
-            // branch states are set by hand from the new carrier's mode; an unlisted mode leaves
+            Group.BindParameter = detectMode;
+            // The group is re-bound to the new carrier's parameter, and the on and off branch
+            // states are set by hand from the new carrier's mode; an unlisted mode leaves
             // the keys as they are.
             switch ((LteRbAutoDetectMode)detectMode.Value)
             {
