@@ -215,13 +215,21 @@ namespace Agilent.SA.Measurements.LteAdvEvm
 
         /// <summary>
         /// Rebinds every key to the parameters of the newly selected carrier, then refreshes enable
-        /// states. _autoDetectModeParam and _autoDetectPowerLevelsParam are not rebound here.
+        /// states. _autoDetectModeParam and _autoDetectPowerLevelsParam are rebound here as well.
         /// </summary>
         protected override void UpdatePanelContextParams()
         {
             _rbAutoDetectKey.SelectedBooleanParameter = _dataDictionaryCC.SafeGet<IBooleanParameter>("DemodLTERbAutoDetectEnabled");
 
-            _autoDetectMode.SelectedEnumParameter = _dataDictionaryCC.SafeGet<IEnumParameter>("DemodLTERbAutoDetectMode");
+            EventHandler eh = new EventHandler(OnAutoDetectParam_ValueChanged);
+            if (_autoDetectModeParam != null) _autoDetectModeParam.AfterValueChanged -= eh;
+            if (_autoDetectPowerLevelsParam != null) _autoDetectPowerLevelsParam.AfterValueChanged -= eh;
+            _autoDetectModeParam = _dataDictionaryCC.SafeGet<IEnumParameter>("DemodLTERbAutoDetectMode");
+            _autoDetectPowerLevelsParam = _dataDictionaryCC.SafeGet<IBooleanParameter>("DemodLTEAutoDetectPowerLevels");
+            if (_autoDetectModeParam != null) _autoDetectModeParam.AfterValueChanged += eh;
+            if (_autoDetectPowerLevelsParam != null) _autoDetectPowerLevelsParam.AfterValueChanged += eh;
+
+            _autoDetectMode.SelectedEnumParameter = _autoDetectModeParam;
             _roundToStandardValue.SelectedBooleanParameter = _dataDictionaryCC.SafeGet<IBooleanParameter>("DemodLTERoundPowerToStd");
             _numOfExpectedDlUsers.SelectedDataParameter = _dataDictionaryCC.SafeGet<IIntParameter>("DemodLTE_Auto_Decode_DL_Count");
 
