@@ -95,15 +95,16 @@ namespace Agilent.SA.Measurements.LteAdvEvm
         protected override void ConnectEvents()
         {
             base.ConnectEvents();
-            // Only the carrier selection is watched. A change of antenna count alone does not
-            // refresh the enable state here.
+            // The carrier selection and the selected carrier's antenna count are both watched.
             _SelectedCC.AfterValueChanged += SelectedCC_ValueChanged;
+            _numTxAntenna.AfterValueChanged += NumTxAntenna_ValueChanged;
         }
 
         protected override void DisconnectEvents()
         {
             base.DisconnectEvents();
             _SelectedCC.AfterValueChanged -= SelectedCC_ValueChanged;
+            _numTxAntenna.AfterValueChanged -= NumTxAntenna_ValueChanged;
         }
 
         void SelectedCC_ValueChanged(object sender, System.EventArgs e)
@@ -113,11 +114,18 @@ namespace Agilent.SA.Measurements.LteAdvEvm
             UpdatePanelContextParams();
         }
 
+        private void NumTxAntenna_ValueChanged(object sender, System.EventArgs e)
+        {
+            UpdatePanel();
+        }
+
         private void UpdatePanelContextParams()
         {
             // The antenna parameter must be rebound before UpdatePanel runs, or the enable state
             // would come from the previous carrier.
+            _numTxAntenna.AfterValueChanged -= NumTxAntenna_ValueChanged;
             _numTxAntenna = _dataDictionaryCC.SafeGet<IEnumParameter>("DemodLTENumTxAntenna");
+            _numTxAntenna.AfterValueChanged += NumTxAntenna_ValueChanged;
             _pmiReport1Layer.SelectedDataParameter = _dataDictionaryCC.SafeGet<IIntParameter>("DemodLTEDciFmt2PuschPmiReport1Layer");
             _pmiReport2Layer.SelectedDataParameter = _dataDictionaryCC.SafeGet<IIntParameter>("DemodLTEDciFmt2PuschPmiReport2Layer");
             _pmiReport3Layer.SelectedDataParameter = _dataDictionaryCC.SafeGet<IIntParameter>("DemodLTEDciFmt2PuschPmiReport3Layer");
