@@ -262,7 +262,7 @@ namespace Agilent.SA.Measurements.LteAdvEvm
             _uplinkBandwidthSoftkey.Param = (IParameter)_dataDictionaryCC.SafeGet<IEnumParameter>("DemodLTEULBWForDciDecoding");
             // Rebinding the feedback key follows the current duplex mode, mirroring the
             // construction-time condition.
-            if ((LteDuplexMode)_duplexMode.Value == LteDuplexMode.TDD)
+            if (_ackNackFeedBack != null && (LteDuplexMode)_duplexMode.Value == LteDuplexMode.TDD)
             {
                 _ackNackFeedBack.Param = (IParameter)_dataDictionaryCC.SafeGet<IEnumParameter>("DemodLTEPUXCHTddAckNackFbackMode");
             }
