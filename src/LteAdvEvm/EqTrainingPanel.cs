@@ -68,6 +68,7 @@ namespace Agilent.SA.Measurements.LteAdvEvm
 			oneOfN.AddRange(new ISoftKeyInfo[] {_off,	_rs,_rs_data});
 			oneOfN.BindParameter = _eqTraining;
 			OneOfNInfoListCollection.Add(oneOfN);
+			_eqTrainingOneOfN = oneOfN;
 
             #endregion
 
@@ -123,7 +124,7 @@ namespace Agilent.SA.Measurements.LteAdvEvm
 			base.ConnectEvents();
 			EventHandler relatedParamChanged = OnRelatedParameter_ValueChanged;
 			// _eqTraining and the other carrier parameters are subscribed here. If they are
-			// reassigned while the panel is open, the handlers remain attached to the old
+			// reassigned while the panel is open, the handlers are moved to the new
 			// carrier's parameter objects.
 			_direction.AfterValueChanged += relatedParamChanged;
 			_eqTraining.AfterValueChanged += relatedParamChanged;
@@ -182,7 +183,17 @@ namespace Agilent.SA.Measurements.LteAdvEvm
         /// </summary>
         private void UpdatePanelContextParams()
         {
+            EventHandler relatedParamChanged = OnRelatedParameter_ValueChanged;
+            _eqTraining.AfterValueChanged -= relatedParamChanged;
+            _numTxAntenna.AfterValueChanged -= relatedParamChanged;
+            _ulSyncType.AfterValueChanged -= relatedParamChanged;
             _eqTraining = _dataDictionaryCC.SafeGet<IEnumParameter>("DemodLTEEqTraining");
+            _numTxAntenna = _dataDictionaryCC.SafeGet<IEnumParameter>("DemodLTENumTxAntenna");
+            _ulSyncType = _dataDictionaryCC.SafeGet<IEnumParameter>("ULSyncType");
+            _eqTraining.AfterValueChanged += relatedParamChanged;
+            _numTxAntenna.AfterValueChanged += relatedParamChanged;
+            _ulSyncType.AfterValueChanged += relatedParamChanged;
+            _eqTrainingOneOfN.BindParameter = _eqTraining;
 
             switch ((LteEqTraining)_eqTraining.Value)
             {
@@ -202,8 +213,7 @@ namespace Agilent.SA.Measurements.LteAdvEvm
                     _rs.KeyState = SoftKeyStates.NotSelected;
                     break;
             }
-            // The Tx antenna, UL sync and direction parameters are not refreshed here, so the
-            // enable logic still reads the earlier ones.
+            // The direction parameter is measurement-wide and is not refreshed here.
             _movingAvgFilter.SelectedBooleanParameter = _dataDictionaryCC["DemodLTEEqTrainingMovingAvg"] as IBooleanParameter;
             _mimoChanFreqNormalize.SelectedBooleanParameter = _dataDictionaryCC.SafeGet<IBooleanParameter>("DemodLTENormalizeEqChanFreqResp");
             _movingAvgFilter.SelectedDataParameter = _dataDictionaryCC["DemodLTEEqTrainingMovingAvgLength"] as INumericParameter;
@@ -227,6 +237,7 @@ namespace Agilent.SA.Measurements.LteAdvEvm
         private IEnumParameter _eqTraining;
         private IEnumParameter _numTxAntenna;
         private IEnumParameter _ulSyncType;
+        private OneOfNInfoList _eqTrainingOneOfN;
 
 
 		#endregion
