@@ -97,8 +97,7 @@ namespace Agilent.SA.Measurements.LteAdvEvm
                 (LteAdvEvmNameStrings.LteAdvParamSet[(int)_SelectedCC.Value]);
 
             // Taken from the carrier dictionary current at initialization; the carrier-change
-            // handler rebinds the keys but not this reference, so enabling keeps following the
-            // first carrier's setting.
+            // handler rebinds the keys and this reference to the newly selected carrier.
             _evmMinimization = _dataDictionaryCC.SafeGet<IEnumParameter>("DemodLTEEVMMinimization");
 
             _evmMinimizeTime.ButtonStyle = RotaryStyle.Standard;
@@ -151,16 +150,20 @@ namespace Agilent.SA.Measurements.LteAdvEvm
             { return new ResourceManager(@"Agilent.SA.MeasCore.VxaMeas.LteMeasurement.LteResources", typeof(LteResources).Assembly); }
         }
         /// <summary>
-        /// Looks up the new carrier's parameter set by index and rebinds the toggles; enable states
-        /// are left as they are until the next activation or a watched value changes.
+        /// Looks up the new carrier's parameter set by index and rebinds the toggles and the
+        /// minimization parameter, then refreshes the enable states.
         /// </summary>
         private void SelectedCC_ValueChanged(object sender, EventArgs e)
         {
             int selectedValue = (int)((IEnumParameter)sender).Value;
             _dataDictionaryCC = _dataDictionary.SafeGet<DataDictionary>
                 (LteAdvEvmNameStrings.LteAdvParamSet[selectedValue]);
+            _evmMinimization.AfterValueChanged -= EnabledDisable_ValueChanged;
+            _evmMinimization = _dataDictionaryCC.SafeGet<IEnumParameter>("DemodLTEEVMMinimization");
+            _evmMinimization.AfterValueChanged += EnabledDisable_ValueChanged;
             // Update the REFERENCED panel context parameters
             UpdatePanelContextParams();
+            EnabledDisable_ValueChanged(null, null);
         }
 
         /// <summary>
