@@ -53,6 +53,7 @@ namespace Agilent.SA.Measurements.LteAdvEvm
 			oneOfN.AddRange(new ISoftKeyInfo[] { _3gpp, _custom });
             oneOfN.BindParameter = _dataDictionaryCC["DemodLTEEvmWindowLengthMode"] as IParameter;
 			OneOfNInfoListCollection.Add(oneOfN);
+			_oneOfN = oneOfN;
 
 			HelpContext = 930804;
 		}
@@ -72,6 +73,9 @@ namespace Agilent.SA.Measurements.LteAdvEvm
 		{
 			// When opening in Custom mode, Custom becomes the active function so its sample count
 			// is editable. Otherwise the parent's active function is cleared.
+			_dataDictionaryCC = _dataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[(int)_SelectedCC.Value]);
+			_custom.SelectedDataParameter = _dataDictionaryCC.SafeGet<IIntParameter>("DemodLTEEvmWindowLengthSamp");
+			_oneOfN.BindParameter = _dataDictionaryCC["DemodLTEEvmWindowLengthMode"] as IParameter;
 			base.ConnectEvents();
 			IEnumParameter evmWindowLengthModeParam = _dataDictionaryCC["DemodLTEEvmWindowLengthMode"] as IEnumParameter;
 			if (evmWindowLengthModeParam != null)
@@ -87,8 +91,8 @@ namespace Agilent.SA.Measurements.LteAdvEvm
 						activeParent.ActiveFunction.SelectedObject = null;
 				}
 			}
-            // Subscribed after the mode check, so that check uses the carrier selected at
-            // initialization.
+            // Subscribed after the mode check, so that check uses the carrier selected when
+            // the panel opens.
             _SelectedCC.AfterValueChanged += SelectedCC_ValueChanged;
         }
 
@@ -103,13 +107,14 @@ namespace Agilent.SA.Measurements.LteAdvEvm
 
 
         /// <summary>
-        /// Switches to the newly selected carrier's dictionary; the one-of-N binding created at
-        /// initialization is not rebound.
+        /// Switches to the newly selected carrier's dictionary and rebinds the one-of-N group
+        /// to that carrier's mode.
         /// </summary>
         private void SelectedCC_ValueChanged(object sender, EventArgs e)
         {
             int ccIndex = (int)((IEnumParameter)sender).Value;
             _dataDictionaryCC = _dataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[ccIndex]);
+            _oneOfN.BindParameter = _dataDictionaryCC["DemodLTEEvmWindowLengthMode"] as IParameter;
 
             UpdatePanelContextParams();
         }
@@ -143,6 +148,7 @@ namespace Agilent.SA.Measurements.LteAdvEvm
 
         private IEnumParameter _SelectedCC;
         private IDataDictionary _dataDictionaryCC;
+        private OneOfNInfoList _oneOfN;
 
         #endregion
     }
