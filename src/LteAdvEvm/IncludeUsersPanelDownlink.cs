@@ -200,6 +200,7 @@ namespace Agilent.SA.Measurements.LteAdvEvm
 
             IIntParameter i_dlCountParam = _dataDictionaryCC.SafeGet<IIntParameter>("DemodLTE_DL_Count");
             IIntParameterArray i_dlPdschEnumParmArray = _dataDictionaryCC.SafeGet<IIntParameterArray>(NameStringLte.GetArrayKey("_Count", true));
+            _PDSCHUserSelection.SelectedDataParameter = (o_aAutoDetectEnabled.Value && (LteDLAutoDetectMode)o_aAutoDetectMode.Value == LteDLAutoDetectMode.DecodePDSCH) ? _dlDecodedUserIndex : _dlUserIndex;
             int i_pdschAllocations = 0;
             // Sums PDSCH allocations over all configured users; for example, counts 2, 0 and 3
             // give 5, and 0 disables user selection.
@@ -256,15 +257,18 @@ namespace Agilent.SA.Measurements.LteAdvEvm
         #region PrivateMethods
         /// <summary>
         /// On a carrier change every bound parameter is re-fetched from the new carrier's
-        /// dictionary. The handlers stay on the user-index parameters of the first carrier, because
-        /// those are not re-subscribed.
+        /// dictionary. The user-index handlers are moved to the new carrier's parameters.
         /// </summary>
         private void SelectedCC_ValueChanged(object sender, EventArgs e)
         {
             IEnumParameter o_aCCBiPar = (IEnumParameter)sender;
             int i_ccIndex = (int)o_aCCBiPar.Value;
+            _dlUserIndex.AfterValueChanged -= UserIndex_ValueChanged;
+            _dlDecodedUserIndex.AfterValueChanged -= UserIndex_ValueChanged;
             _dataDictionaryCC = _dataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[i_ccIndex]);
             UpdatePanelContextParams();
+            _dlUserIndex.AfterValueChanged += UserIndex_ValueChanged;
+            _dlDecodedUserIndex.AfterValueChanged += UserIndex_ValueChanged;
         }
 
         private void UpdatePanelContextParams()
