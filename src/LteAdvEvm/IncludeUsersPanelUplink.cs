@@ -39,7 +39,7 @@ namespace Agilent.SA.Measurements.LteAdvEvm
             // value used as an index into LteAdvParamSet.
             _dataDictionaryCC = _dataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[(int)_SelectedCC.Value]);
             // These parameters come from the carrier dictionary chosen at construction; later
-            // carrier changes swap only the dictionary field.
+            // carrier changes fetch them again from the new carrier dictionary.
             m_AutoDetect = _dataDictionaryCC.SafeGet<IBooleanParameter>(DemodLteNameStrings.DemodLTERbAutoDetectEnabled);
             m_userIndex = _dataDictionaryCC.SafeGet<IIntParameter>(DemodLteNameStrings.UplinkUserIndex);
             m_userCount = _dataDictionaryCC.SafeGet<IIntParameter>("DemodLTE_UL_Count");
@@ -187,6 +187,7 @@ namespace Agilent.SA.Measurements.LteAdvEvm
                 // since there is no user whose flags could apply.
                 if (m_userCount.Value > 0)
                 {
+                    m_userKey.Enabled = true;
                     // The user index is 1-based while the per-user arrays are 0-based, so user 1
                     // reads element 0 and user 3 reads element 2.
                     if (PuschUserCount[m_userIndex.Value - 1].Value > 0)
@@ -252,6 +253,12 @@ namespace Agilent.SA.Measurements.LteAdvEvm
             // The carrier dictionary is fetched again so that the refresh reads the newly selected
             // carrier's flags and include arrays.
             _dataDictionaryCC = _dataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[CC_index]);
+            m_userIndex.AfterValueChanged -= new EventHandler(UserIndex_ValueChanged);
+            m_AutoDetect = _dataDictionaryCC.SafeGet<IBooleanParameter>(DemodLteNameStrings.DemodLTERbAutoDetectEnabled);
+            m_userIndex = _dataDictionaryCC.SafeGet<IIntParameter>(DemodLteNameStrings.UplinkUserIndex);
+            m_userCount = _dataDictionaryCC.SafeGet<IIntParameter>("DemodLTE_UL_Count");
+            m_userIndex.AfterValueChanged += new EventHandler(UserIndex_ValueChanged);
+            m_userKey.SelectedDataParameter = m_userIndex;
             UpdatePanel();
         }
     }
