@@ -798,7 +798,9 @@ namespace Agilent.SA.Measurements.LteAdvEvm
                     // The RB editor closes only when the link type given matches its own
                     // direction; the check runs later on the UI thread, when the view may already
                     // have changed.
-                    if ((int)linkType == (int)((ILteEditor)_activeView).Description.Direction)
+                    ILteEditor editor = _activeView as ILteEditor;
+                    if ((editor is Lte.RbEditor) && (editor.Description != null) &&
+                        ((int)linkType == (int)editor.Description.Direction))
                     {
                         CloseEditor(true, false);
                     }
