@@ -48,9 +48,8 @@ namespace Agilent.SA.Measurements.LteAdvEvm
                         helpContext = (int)LteHelpTopics.PowerBoostDL;
                     coupleButton = (int)LteHelpTopics.PowerBoostCoupleDL;
                     powerLegendLabel = LteResources.PowerBoost;
-                    // args[2] is read only for downlink users; a downlink call therefore needs at
-                    // least three arguments, or this line throws.
-                    if ("CW1PowerBoost".Equals(args[2]) || "CW1PowerBoostCouple".Equals(args[2]))
+                    // args[2] is read only for downlink users, and only when it is supplied.
+                    if (args.Length > 2 && ("CW1PowerBoost".Equals(args[2]) || "CW1PowerBoostCouple".Equals(args[2])))
                     {
                         this._powerBoostPropertyName = "CW1PowerBoost";
                         this._powerBoostCouplePropertyName = "CW1PowerBoostCouple";
