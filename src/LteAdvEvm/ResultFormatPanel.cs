@@ -103,6 +103,7 @@ namespace Agilent.SA.Measurements.LteAdvEvm
             Direction_ValueChanged(_direction, null);
 
             _SelectedCC.AfterValueChanged += SelectedCC_ValueChanged;
+            SelectedCC_ValueChanged(_SelectedCC, null);
         }
 
         protected override void DisconnectEvents()
