@@ -285,7 +285,12 @@ namespace Agilent.SA.Measurements.LteAdvEvm
             _dataDictionaryCC = _dataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[selectedCC]);
             // Keys are rebound before the title is changed and ApplyProperties runs, so the
             // display shows the new carrier's values.
+            _SyncType.Param.AfterValueChanged -= new EventHandler(this.SyncTypeParam_ValueChanged);
+            _cellIdModeKey.Param.AfterValueChanged -= new EventHandler(this.CellIdModeParam_ValueChanged);
             UpdatePanelContextParams();
+            _SyncType.Param.AfterValueChanged += new EventHandler(this.SyncTypeParam_ValueChanged);
+            _cellIdModeKey.Param.AfterValueChanged += new EventHandler(this.CellIdModeParam_ValueChanged);
+            AdjustButtonsEnabled();
             SoftPanelInfo.PageInfo pageinfo = this.PageInfoList(this.CurrentPage);
             pageinfo.Title = _SelectedCC.Value.ToString() + " "  + LteResources.SyncFormat;
             ApplyProperties();
