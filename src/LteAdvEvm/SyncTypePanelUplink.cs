@@ -225,15 +225,17 @@ namespace Agilent.SA.Measurements.LteAdvEvm
                 // less leaves firstUsedUser at -1.
                 for (int i = 0; i < m_userCount.Value; ++i)
                 {
-                    // A user counts as "used" when any of its include settings is BySyncType; the
+                    // A user counts as "used" when it has an Active flag set and any of its include
+                    // settings is BySyncType; the
                     // Active flags alone are not enough, so this test must not be replaced by an
                     // Active check.
-                    if ((LteInclude)m_puschInclude[i].Value == LteInclude.BySyncType ||
+                    if ((m_puschActive[i].Value || m_pucchActive[i].Value || m_srsActive[i].Value || m_prachActive[i].Value) &&
+                        ((LteInclude)m_puschInclude[i].Value == LteInclude.BySyncType ||
                         (LteInclude)m_puschDmrsInclude[i].Value == LteInclude.BySyncType ||
                         (LteInclude)m_pucchInclude[i].Value == LteInclude.BySyncType ||
                         (LteInclude)m_pucchDmrsInclude[i].Value == LteInclude.BySyncType ||
                         (LteInclude)m_srsInclude[i].Value == LteInclude.BySyncType ||
-                        (LteInclude)m_prachInclude[i].Value == LteInclude.BySyncType)
+                        (LteInclude)m_prachInclude[i].Value == LteInclude.BySyncType))
                     {
                         firstUsedUser = i;
                         break;
