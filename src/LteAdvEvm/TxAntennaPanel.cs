@@ -120,8 +120,8 @@ namespace Agilent.SA.Measurements.LteAdvEvm
         protected override void DisconnectEvents()
         {
             base.DisconnectEvents();
-            // This must detach from the same parameter object that ConnectEvents attached to. If
-            // Param is rebound in between, the handler stays on the old carrier's parameter.
+            // This must detach from the same parameter object that the handler is attached to.
+            // When Param is rebound in between, UpdatePanelContextParams moves the handler along.
             _NumTXAntenna.Param.AfterValueChanged -= NumTXAntennaParam_ValueChanged;
             _SelectedCC.AfterValueChanged -= SelectedCC_ValueChanged;
         }
@@ -179,7 +179,9 @@ namespace Agilent.SA.Measurements.LteAdvEvm
         /// </summary>
         private void UpdatePanelContextParams()
         {
+            _NumTXAntenna.Param.AfterValueChanged -= NumTXAntennaParam_ValueChanged;
             _NumTXAntenna.Param = _dataDictionaryCC.SafeGet<IEnumParameter>("DemodLTENumTxAntenna");
+            _NumTXAntenna.Param.AfterValueChanged += NumTXAntennaParam_ValueChanged;
             _TXAntennaPort.SelectedBooleanParameter = _dataDictionaryCC.SafeGet<IBooleanParameter>("LTEAntennaAutoLocal");
             _AntDetectThreshold.SelectedDataParameter = _dataDictionaryCC.SafeGet<IRelativeAmplitudeParameter>("DemodLTEAntDetThresh");
             _SSAntennaPort.Param = _dataDictionaryCC.SafeGet<IEnumParameter>("DemodLTESyncSigAntennaPort");
