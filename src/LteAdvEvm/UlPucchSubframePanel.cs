@@ -180,7 +180,7 @@ namespace Agilent.SA.Measurements.LteAdvEvm
 
             Context = SelectedULAlloc as INotifyPropertyChanged;
             // When no allocation remains selected, focus is moved to the allocation list.
-            if (Context == null)
+            if (Context == null && SelectedULUser != null)
                 MeasViewContainer.SetFocus(SelectedULUser.PUCCH.Allocations, string.Empty);
             
             InitializeParameters();

@@ -170,7 +170,7 @@ namespace Agilent.SA.Measurements.LteAdvEvm
             Context = SelectedULAlloc as INotifyPropertyChanged;
             // With no allocation left, focus moves to the allocation list itself so it is not left
             // on a removed item.
-            if (Context == null)
+            if (Context == null && SelectedULUser != null)
                 MeasViewContainer.SetFocus(SelectedULUser.PUSCH.Allocations, string.Empty);
 
             InitializeParameters();
