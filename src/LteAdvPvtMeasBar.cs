@@ -38,9 +38,11 @@ namespace Agilent.SA.Measurements
 
         private void CarrierRefCF_ValueChanged(object sender, EventArgs e)
         {
-            // Unlike the other handlers, this one writes the cell directly without marshalling to
-            // the UI thread.
-            CellE0 = "Carrier Ref Freq: " + _refCF.FormattedValue;
+            // Like the other handlers, this one marshals the cell update to the UI thread.
+            ControlsHelper.SafeBeginInvoke(this, () =>
+            {
+                CellE0 = "Carrier Ref Freq: " + _refCF.FormattedValue;
+            });
         }
 
         private void CCInformation_ValueChanged(object sender, EventArgs e)
