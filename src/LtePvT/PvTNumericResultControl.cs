@@ -282,8 +282,12 @@ namespace Agilent.SA.Measurements.LtePvT
                     (iSlotNum == 0)) // Only PRACH
                     iSubframeNumForFddLte = 0;
 
-                // The subframe lists are read without a length check. They must hold at least
-                // iSubframeNumForFddLte entries.
+                // The subframe lists must hold at least iSubframeNumForFddLte entries. Otherwise
+                // the previous table and all scalar values stay on screen.
+                if (iSubframeNumForFddLte > 0 &&
+                    (m_subframeAvgPwrResult == null || m_subframeWidthResult == null ||
+                     m_subframeAvgPwrResult.Value.Length < iSubframeNumForFddLte || m_subframeWidthResult.Value.Length < iSubframeNumForFddLte))
+                    return;
                 if (m_resultTableElements == null || m_resultTableElements.Length != iSubframeNumForFddLte)
                     m_resultTableElements = new PvTNumericResultTableMemberTddLte[iSubframeNumForFddLte];
 
