@@ -113,9 +113,9 @@ namespace Agilent.SA.Measurements
             {
                m_triggerSource.AfterValueChanged += new EventHandler(OnTriggerSourceChanged);
             }
-            // The collection's own handlers are dropped here too, so only SourceChanged reacts to
-            // a new local selection.
-            m_oneOfNList.Disconnect();
+            // The collection is bound to the local selection again here (DisconnectEvents lets it
+            // go), so key presses change it and SourceChanged reacts to it.
+            m_oneOfNList.SelectedEnumParameter = m_lxiTriggerSource;
             m_lxiTriggerSource.AfterValueChanged += new EventHandler(SourceChanged);
             m_lanTrigger.BranchButtonActive += new EventHandler(InitLanTriggerSetup);
             m_alarmTrigger.BranchButtonActive += new EventHandler(InitAlarmTriggerSetup);
