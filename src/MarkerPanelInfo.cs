@@ -376,9 +376,9 @@ namespace Agilent.SA.Measurements
 		{
 			base.ConnectEvents();
 			
-			// This assumes _selectMarker exists. If its help ID was -1 the key was never created
-			// and this line throws.
-			_selectMarker.SelectedDataParameter = (IParameter)(_dataDictionary[m_MarkerStrings["SelectedMarker"]] as IIntParameter);
+			// _selectMarker is only created when its help ID is not -1.
+			if (_selectMarker != null)
+				_selectMarker.SelectedDataParameter = (IParameter)(_dataDictionary[m_MarkerStrings["SelectedMarker"]] as IIntParameter);
 
 			if(IsCouplingMarkersSupported)
 				_coupleMarkers.SelectedBooleanParameter = _dataDictionary[m_MarkerStrings["CoupleMarkers"]] as IBooleanParameter;
@@ -400,7 +400,8 @@ namespace Agilent.SA.Measurements
 			base.DisconnectEvents();
 
 			// These have to be cleared becausse they are bound to data parameters
-			_selectMarker.SelectedDataParameter = (IParameter) null;
+			if (_selectMarker != null)
+				_selectMarker.SelectedDataParameter = (IParameter) null;
 
 			if(IsCouplingMarkersSupported)
 				_coupleMarkers.SelectedBooleanParameter = null;
