@@ -248,9 +248,9 @@ namespace Agilent.SA.Measurements.ModAccuracyMeasurement
                     m_leftText.TextAlign = StringAlignment.Center;
                     m_leftText.UseExternalFormat = true;
                     m_leftText.FormatedString = m_barLeftText;
-                    // m_displayBase is only set when a display was passed in, so a bar built with
-                    // the parameterless constructor would fail here.
-                    m_leftText.DrawString(g, m_valueFont, PenBrushFontFactory.GetSolidBrush(Color.White), m_displayBase.AnnotationOn);
+                    // m_displayBase is only set when a display was passed in; a bar built with
+                    // the parameterless constructor draws its labels with annotation on.
+                    m_leftText.DrawString(g, m_valueFont, PenBrushFontFactory.GetSolidBrush(Color.White), m_displayBase == null || m_displayBase.AnnotationOn);
 
                     m_rightText.Width = 30;
                     m_rightText.Height = 40;
@@ -260,7 +260,7 @@ namespace Agilent.SA.Measurements.ModAccuracyMeasurement
                     m_rightText.TextAlign = StringAlignment.Center;
                     m_rightText.UseExternalFormat = true;
                     m_rightText.FormatedString = m_barRightText;
-                    m_rightText.DrawString(g, m_valueFont, PenBrushFontFactory.GetSolidBrush(Color.White), m_displayBase.AnnotationOn);
+                    m_rightText.DrawString(g, m_valueFont, PenBrushFontFactory.GetSolidBrush(Color.White), m_displayBase == null || m_displayBase.AnnotationOn);
                 }
 
             }
