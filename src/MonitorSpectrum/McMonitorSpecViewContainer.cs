@@ -351,9 +351,9 @@ namespace Agilent.SA.Measurements.MonitorSpectrum
                         carrierInfo[i].CarrierRefFreq = refFreqParam.Value;
                         carrierInfo[i].CarrierOffset = carrierFreqOffsetParamArray[i].Value;
                         carrierInfo[i].CarrierBW = _paramsAdapter.CarrierBW(i);
-                        // The update path sets the number annotation from CarrierName, while the
-                        // create path uses CarrierAttributeAnnotation.
-                        carrierInfo[i].CarrierNumAnnnot = _paramsAdapter.CarrierName(i);
+                        // The update path sets the number annotation from CarrierAttributeAnnotation,
+                        // as the create path does.
+                        carrierInfo[i].CarrierNumAnnnot = _paramsAdapter.CarrierAttributeAnnotation(i);
                         carrierInfo[i].CarrierNameAnnot = _paramsAdapter.CarrierRadioFormat(i);
                         carrierInfo[i].ParamSetAnnot = _paramsAdapter.CarrierParamSetName(i);
                     }
