@@ -105,8 +105,7 @@ namespace Agilent.SA.Measurements.MonitorSpectrum
 																			m_bandDensityButton,
 																			m_offButton);
 			// Binds the function keys to the entry of the selected marker (1-based index into a
-			// 0-based array). This binding is fixed when the panel is built and is not redone when
-			// the marker changes.
+			// 0-based array). OnMarkerFuncTypeChanged redoes this binding when the marker changes.
 			_keyList.BindParameter = _dataDictionary.SafeGet<IEnumParameterArray>(NameStrings.MarkerFunctionType)[curMarker - 1];
 			OneOfNInfoListCollection.Add(_keyList);
 		}
@@ -150,6 +149,7 @@ namespace Agilent.SA.Measurements.MonitorSpectrum
 			// Band adjust is enabled only while the selected marker has a function other than OFF.
 			m_bandAdjustButton.Enabled = !((MarkerFunctionType)m_markerFuncType[m_selectedMarker.Value - 1].Value).Equals(MarkerFunctionType.OFF);
 			m_selectMarkerButton.Readback1 = m_selectedMarker.Value.ToString();
+			_keyList.BindParameter = m_markerFuncType[m_selectedMarker.Value - 1];
 		}
 	}
 
