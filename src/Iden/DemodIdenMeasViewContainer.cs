@@ -599,7 +599,6 @@ namespace Agilent.SA.Measurements.Iden
         /// <summary>
         /// Layout and limit initialization is done on the first swap to this measurement after
         /// construction or a preset, and only when no preset view has been applied since.
-        /// _needsInit is not cleared here, so every later swap repeats it until PresetView runs.
         /// </summary>
         void OnMeasurementSwapped( object sender, EventArgs e )
         {
@@ -610,6 +609,7 @@ namespace Agilent.SA.Measurements.Iden
             {
                 UpdateLimitStatus();
                 ResetDefaultLayout();
+                _needsInit = false;
             }
         }
 

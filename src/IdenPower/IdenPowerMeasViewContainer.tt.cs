@@ -301,6 +301,7 @@ namespace   Agilent.SA.Measurements.IdenPower
             if (_needsInit && newMeas == Measurement)
             {
                 ResetDefaultLayout();
+                _needsInit = false;
             }
         }
 

@@ -263,6 +263,7 @@ namespace Agilent.SA.Measurements.MotoTalk {
       if (_needsInit && (currMeas == Measurement))
       {
         ResetDefaultLayout();
+        _needsInit = false;
       }
     }
     #endregion
