@@ -92,6 +92,9 @@ namespace Agilent.SA.Measurements.MsrCevm
 			EventConnectionManager.Add(_dataDictionary.SafeGet<IListParameter>("Cdma2kResultSelectionList"), parameterEventHandler);
 			EventConnectionManager.Add(_dataDictionary.SafeGet<IListParameter>("EvdoFwdResultSelectionList"), parameterEventHandler);
 			EventConnectionManager.Add(_dataDictionary.SafeGet<IListParameter>("EvdoRevResultSelectionList"), parameterEventHandler);
+			EventConnectionManager.Add(_dataDictionary.SafeGet<IListParameter>("TdscdmaResultSelectionList"), parameterEventHandler);
+			EventConnectionManager.Add(_dataDictionary.SafeGet<IListParameter>("LteTddDlResultSelectionList"), parameterEventHandler);
+			EventConnectionManager.Add(_dataDictionary.SafeGet<IListParameter>("LteTddUlResultSelectionList"), parameterEventHandler);
 			EventConnectionManager.Add(_dataDictionary.SafeGet<IListParameter>("GsmDisplayResultSelectionList"), parameterEventHandler);
 			EventConnectionManager.Add(_dataDictionary.SafeGet<IListParameter>("WcdmaDisplayResultSelectionList"), parameterEventHandler);
 			EventConnectionManager.Add(_dataDictionary.SafeGet<IListParameter>("WcdmaUlDisplayResultSelectionList"), parameterEventHandler);
