@@ -24,7 +24,7 @@ namespace Agilent.SA.Measurements
         /// </summary>
         /// <param name="dic">IDataDictionary</param>
         public MsrModeSetupPanelInfo(Agilent.SA.InstInterfaces.IDataDictionary dic)
-            : base(dic, null)
+            : this(dic, null)
         {
         }
 
