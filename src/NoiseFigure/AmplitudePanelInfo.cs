@@ -27,6 +27,7 @@ namespace Agilent.SA.Measurements.NoiseFigure
         private IActiveFunctionSoftKeyInfo m_Attenuation;
         private IBranchSoftKeyInfo m_Range;
         private IEnumParameter m_Layout;
+        private NoiseFigureEnums.Layout m_BuiltLayout;
         #endregion
 
         #region Construction and overrides
@@ -42,6 +43,7 @@ namespace Agilent.SA.Measurements.NoiseFigure
             // the life of this panel, so a layout change needs a new panel instance to take
             // effect.
             m_Layout = _dataDictionary.SafeGet<IEnumParameter>(NameStrings.Layout);
+            m_BuiltLayout = (NoiseFigureEnums.Layout)(m_Layout.Value as object);
 
             // Page 1 runs first because its keys must exist before BindDynamicKeys rebinds them,
             // and in meter view it also creates the preamp key that page 2 would otherwise supply.
@@ -77,7 +79,7 @@ namespace Agilent.SA.Measurements.NoiseFigure
         #region Helper Methods
         /// <summary>
         /// Points the reference value, scale per division, auto scaling and reference position keys
-        /// at the parameters for the current layout and, outside meter view, for the selected
+        /// at the parameters for the layout the panel was built with and, outside meter view, for the selected
         /// trace's data type. Only the bound parameters and help contexts change; the keys keep
         /// their positions.
         /// </summary>
@@ -91,7 +93,7 @@ namespace Agilent.SA.Measurements.NoiseFigure
             // Meter view uses its own Y-axis parameters whatever trace is selected, so the trace
             // selector is hidden. Reference position is not rebound here because that key is not
             // built in this layout.
-            if ((NoiseFigureEnums.Layout)(is_layout.Value as object) == NoiseFigureEnums.Layout.METER_VIEW)
+            if (m_BuiltLayout == NoiseFigureEnums.Layout.METER_VIEW)
             {
                 m_AutoScale.SelectedBooleanParameter = _dataDictionary.SafeGet<IBooleanParameter>(NameStrings.AutoScalingMeterView);
 
