@@ -43,7 +43,7 @@ namespace Agilent.SA.Measurements.NoiseFigure
             m_ResolutionBw = SoftKeyInfoFactory.CreateInstance(m_ResolutionBw);
 
             m_ResolutionBw.Enabled = true;
-            m_ResolutionBw.KeyState = SoftKeyStates.Disabled;
+            m_ResolutionBw.KeyState = SoftKeyStates.Enabled;
             m_ResolutionBw.ButtonStyle = ActiveFunctionStyle.FREQUENCY;
             m_ResolutionBw.SetMultilineLabels(SoftpanelResources.RBW);
             m_ResolutionBw.Name = "m_resolutionBW";
