@@ -659,7 +659,7 @@ namespace Agilent.SA.Measurements.NoiseFigure
 
         private void FrequencyDiagramPaint(object sender, PaintEventArgs e)
 		{
-			ControlsHelper.SafeBeginInvoke(this, () =>
+			this.Invoke((MethodInvoker)(() =>
 			{
 				Graphics graphics = e.Graphics;
 				DUTTypes type = (DUTTypes)m_DUT.Value;
@@ -675,7 +675,7 @@ namespace Agilent.SA.Measurements.NoiseFigure
 						m_FreqConverterDiagramPainter.Draw(graphics);
 						break;
 				}
-			});
+			}));
 		}
 		
 		private void UpdateFrequencyDiagram(object sender, EventArgs e)
