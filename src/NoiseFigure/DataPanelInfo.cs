@@ -81,7 +81,7 @@ namespace Agilent.SA.Measurements.NoiseFigure
             this.m_NoiseFigureKey.ButtonStyle = Agilent.SA.AppCommon.ImmediateActionStyle.Latched;
             this.m_NoiseFigureKey.Enabled = true;
             this.m_NoiseFigureKey.HelpContext = 27562;
-            this.m_NoiseFigureKey.KeyState = Agilent.SA.AppCommon.SoftKeyStates.Uncheckable;
+            this.m_NoiseFigureKey.KeyState = Agilent.SA.AppCommon.SoftKeyStates.Unchecked;
             this.m_NoiseFigureKey.SetMultilineLabels(SoftpanelResources.NoiseFigure);
             this.m_NoiseFigureKey.SetMultilineSupplemental(SoftpanelResources.Db);
             this.m_NoiseFigureKey.Name = "m_button1";
