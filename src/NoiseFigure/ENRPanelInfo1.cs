@@ -70,7 +70,9 @@ namespace Agilent.SA.Measurements.NoiseFigure
             IBooleanParameter sNSConnectedParam = _dataDictionary.SafeGet<IBooleanParameter>("SNS Attached");
             IEnumParameter noiseSourcePrefParam = _dataDictionary.SafeGet<IEnumParameter>(NameStrings.NoiseSourcePreference);
 
-            // One delegate is shared by all five sources, since a change in any of them can alter
+            IBooleanParameter sNSTColdModeParam = _dataDictionary.SafeGet<IBooleanParameter>(NameStrings.SNSTColdMode);
+
+            // One delegate is shared by all six sources, since a change in any of them can alter
             // the T cold readback.
             EventHandler onColdValueChanged = new EventHandler(ColdValueChanged);
             noiseSourcePrefParam.AfterValueChanged += onColdValueChanged;
@@ -78,6 +80,8 @@ namespace Agilent.SA.Measurements.NoiseFigure
             tColdModeEnumParam.AfterValueChanged += onColdValueChanged;
             TColdParam.AfterValueChanged += onColdValueChanged;
             TSNSColdParam.AfterValueChanged += onColdValueChanged;
+            sNSTColdModeParam.AfterValueChanged += onColdValueChanged;
+            sNSTColdModeParam.EnabledChanged += onColdValueChanged;
 
             spotENRModeEnumParam.AfterValueChanged += new EventHandler(SpotENRValueChanged);
             doubleParam.AfterValueChanged += new EventHandler(SpotENRValueChanged);
@@ -110,6 +114,9 @@ namespace Agilent.SA.Measurements.NoiseFigure
             tColdModeEnumParam.AfterValueChanged -= onColdValueChanged;
             TColdParam.AfterValueChanged -= onColdValueChanged;
             TSNSColdParam.AfterValueChanged -= onColdValueChanged;
+            IBooleanParameter sNSTColdModeParam = _dataDictionary.SafeGet<IBooleanParameter>(NameStrings.SNSTColdMode);
+            sNSTColdModeParam.AfterValueChanged -= onColdValueChanged;
+            sNSTColdModeParam.EnabledChanged -= onColdValueChanged;
 
             spotENRModeEnumParam.AfterValueChanged -= new EventHandler(SpotENRValueChanged);
             doubleParam.AfterValueChanged -= new EventHandler(SpotENRValueChanged);
