@@ -113,8 +113,11 @@ namespace Agilent.SA.Measurements.NoiseFigure
 			}
 			// Selecting the first row raises SelectedIndexChanged, which moves the pool's current
 			// device to row 0 and records its serial number as highlighted.
-			SourceListView.Items[0].Selected = true;
-			SourceListView.Items[0].Focused = true;
+			if (SourceListView.Items.Count > 0)
+			{
+				SourceListView.Items[0].Selected = true;
+				SourceListView.Items[0].Focused = true;
+			}
 			SourceListView.Focus();
 
 		}
