@@ -40,9 +40,9 @@ namespace Agilent.SA.Measurements.NoiseFigure
 			
 			// Each key's ButtonData is the enum value it stands for. Changing the order here
 			// changes which label maps to which mode.
-			m_Button1.ButtonData = NoiseFigureEnums.FreqMode.Swept;
-			m_Button2.ButtonData = NoiseFigureEnums.FreqMode.Fixed;
-			m_Button3.ButtonData = NoiseFigureEnums.FreqMode.List;
+			m_Button1.ButtonData = NoiseFigureEnums.FreqMode.SweptFrequency;
+			m_Button2.ButtonData = NoiseFigureEnums.FreqMode.FixedFrequency;
+			m_Button3.ButtonData = NoiseFigureEnums.FreqMode.ListFrequency;
 
 			Name = "FreqMode";
 			Title = SoftpanelResources.FreqModeTitle;
