@@ -18,12 +18,14 @@ namespace Agilent.SA.Measurements.NoiseFigure
         private IOneOfNSelectionSoftKeyInfo m_Button1;
         private IOneOfNSelectionSoftKeyInfo m_Button2;
         private SoftPanelContainer m_CurrentSoftPanelContainer;
+        private bool m_IsSystem;
 
         public LOFreqModePanelInfo(InstInterfaces.IDataDictionary dd, object[] parameters) : base(dd, parameters)
         {
             // parameters must hold at least one element and it must be a bool, or this cast
             // throws.
             bool isSystem = (bool) parameters[0];
+            this.m_IsSystem = isSystem;
             this.InitializeComponent();
             OneOfNInfoList list = new OneOfNInfoList(new IOneOfNSelectionInfo[] { this.m_Button1, this.m_Button2 });
             if (isSystem == true)
@@ -49,8 +51,8 @@ namespace Agilent.SA.Measurements.NoiseFigure
             base.ConnectEvents();
             this.m_CurrentSoftPanelContainer = base.ParentControl as SoftPanelContainer;
             ActiveFunctionControl activeFunction = this.m_CurrentSoftPanelContainer.ActiveFunction;
-            // Selects the plain mode parameter even when the keys were bound to the system one.
-            activeFunction.SelectedObject = _dataDictionary.SafeGet<IEnumParameter>("LOFreqMode");
+            // Selects the same mode parameter the keys were bound to.
+            activeFunction.SelectedObject = this.m_IsSystem ? _dataDictionary.SafeGet<IEnumParameter>(Agilent.SA.Names.NFSysLOFreqMode) : _dataDictionary.SafeGet<IEnumParameter>("LOFreqMode");
         }
 
         private void InitializeComponent()
