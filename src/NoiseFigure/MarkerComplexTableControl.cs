@@ -99,7 +99,8 @@ namespace Agilent.SA.Measurements.NoiseFigure
             for (int i = 0; i < MARKER_NUM; i++)
             {
                 // These per-marker subscriptions are made here, not through
-                // EventConnectionManager, so UnInitializeEvents does not remove them.
+                // EventConnectionManager. UnInitializeEvents removes them and InitializeEvents
+                // restores them.
                 m_markerXArray[i].AfterValueChanged += UpdateMarkerTable;
                 m_markerTypeArray[i].AfterValueChanged += UpdateMarkerTable;
                 m_markerTraceArray[i].AfterValueChanged += UpdateMarkerTable;
@@ -138,6 +139,19 @@ namespace Agilent.SA.Measurements.NoiseFigure
             EventConnectionManager.Add(m_selectedMarker, SelectedMarkerChanged);
             EventConnectionManager.Add(m_trace1DataType, TraceTypeValueChanged);
             EventConnectionManager.Add(m_trace2DataType, TraceTypeValueChanged);
+            for (int i = 0; i < MARKER_NUM; i++)
+            {
+                m_markerXArray[i].AfterValueChanged -= UpdateMarkerTable;
+                m_markerTypeArray[i].AfterValueChanged -= UpdateMarkerTable;
+                m_markerTraceArray[i].AfterValueChanged -= UpdateMarkerTable;
+                m_relativeToArray[i].AfterValueChanged -= UpdateMarkerTable;
+                m_markerStateArray[i].AfterValueChanged -= UpdateMarkerTable;
+                m_markerXArray[i].AfterValueChanged += UpdateMarkerTable;
+                m_markerTypeArray[i].AfterValueChanged += UpdateMarkerTable;
+                m_markerTraceArray[i].AfterValueChanged += UpdateMarkerTable;
+                m_relativeToArray[i].AfterValueChanged += UpdateMarkerTable;
+                m_markerStateArray[i].AfterValueChanged += UpdateMarkerTable;
+            }
             m_ColorManager.ColorThemeChanged += new EventHandler(ColorThemeChanged);
             m_ColorManager.ConnectEvents();
         }
@@ -158,6 +172,14 @@ namespace Agilent.SA.Measurements.NoiseFigure
             EventConnectionManager.Remove(m_selectedMarker);
             EventConnectionManager.Remove(m_trace1DataType);
             EventConnectionManager.Remove(m_trace2DataType);
+            for (int i = 0; i < MARKER_NUM; i++)
+            {
+                m_markerXArray[i].AfterValueChanged -= UpdateMarkerTable;
+                m_markerTypeArray[i].AfterValueChanged -= UpdateMarkerTable;
+                m_markerTraceArray[i].AfterValueChanged -= UpdateMarkerTable;
+                m_relativeToArray[i].AfterValueChanged -= UpdateMarkerTable;
+                m_markerStateArray[i].AfterValueChanged -= UpdateMarkerTable;
+            }
 
             m_ColorManager.ColorThemeChanged -= (ColorThemeChanged);
             m_ColorManager.DisconnectEvents();

@@ -72,8 +72,8 @@ namespace Agilent.SA.Measurements.NoiseFigure
             m_relativeToArray = base.DataDictionary.SafeGet<IIntParameterArray>("ReferenceTo");
             m_markerStateArray = base.DataDictionary.SafeGet<IBooleanParameterArray>("MarkerState");
 
-            // These per-marker subscriptions are made once here and are never removed in
-            // UnInitializeEvents.
+            // These per-marker subscriptions are made here. UnInitializeEvents removes them and
+            // InitializeEvents restores them.
             for (int i = 0; i < MARKER_NUM; i++)
             {
                 m_markerXArray[i].AfterValueChanged += UpdateMarkerTable;
@@ -100,6 +100,21 @@ namespace Agilent.SA.Measurements.NoiseFigure
             // The selection highlight follows the SelectedMarker parameter, not clicks in the
             // grid.
             EventConnectionManager.Add(m_selectedMarker, SelectedMarkerChanged);
+            for (int i = 0; i < MARKER_NUM; i++)
+            {
+                m_markerXArray[i].AfterValueChanged -= UpdateMarkerTable;
+                m_markerYArray[i].AfterValueChanged -= UpdateMarkerTable;
+                m_markerTypeArray[i].AfterValueChanged -= UpdateMarkerTable;
+                m_markerTraceArray[i].AfterValueChanged -= UpdateMarkerTable;
+                m_relativeToArray[i].AfterValueChanged -= UpdateMarkerTable;
+                m_markerStateArray[i].AfterValueChanged -= UpdateMarkerTable;
+                m_markerXArray[i].AfterValueChanged += UpdateMarkerTable;
+                m_markerYArray[i].AfterValueChanged += UpdateMarkerTable;
+                m_markerTypeArray[i].AfterValueChanged += UpdateMarkerTable;
+                m_markerTraceArray[i].AfterValueChanged += UpdateMarkerTable;
+                m_relativeToArray[i].AfterValueChanged += UpdateMarkerTable;
+                m_markerStateArray[i].AfterValueChanged += UpdateMarkerTable;
+            }
 
             m_ColorManager.ColorThemeChanged += ColorThemeChanged;
             m_ColorManager.ConnectEvents();
@@ -110,6 +125,15 @@ namespace Agilent.SA.Measurements.NoiseFigure
             base.UnInitializeEvents();
 
             EventConnectionManager.Remove(m_selectedMarker);
+            for (int i = 0; i < MARKER_NUM; i++)
+            {
+                m_markerXArray[i].AfterValueChanged -= UpdateMarkerTable;
+                m_markerYArray[i].AfterValueChanged -= UpdateMarkerTable;
+                m_markerTypeArray[i].AfterValueChanged -= UpdateMarkerTable;
+                m_markerTraceArray[i].AfterValueChanged -= UpdateMarkerTable;
+                m_relativeToArray[i].AfterValueChanged -= UpdateMarkerTable;
+                m_markerStateArray[i].AfterValueChanged -= UpdateMarkerTable;
+            }
 
             m_ColorManager.ColorThemeChanged -= ColorThemeChanged;
             m_ColorManager.DisconnectEvents();
