@@ -191,8 +191,8 @@ namespace Agilent.SA.Measurements.NoiseFigure
 			m_MeasPreset.SelectedKeyState = false;
 			m_MeasPreset.UserEnabled = false;
 			m_MeasPreset.Visible = true;
-			// Assigned rather than added with +=, so any handler already on Click is replaced.
-			m_MeasPreset.Click = new EventHandler(OnMeasPresetClick);
+			// Added with +=, as for the other keys' Click handlers.
+			m_MeasPreset.Click += new EventHandler(OnMeasPresetClick);
 			m_MeasPreset.HelpContext = 27500;
 			Add(m_MeasPreset);			
 		}
