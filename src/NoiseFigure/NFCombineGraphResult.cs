@@ -1081,10 +1081,14 @@ namespace Agilent.SA.Measurements.NoiseFigure
         {
             ControlsHelper.SafeBeginInvoke(this, () =>
             {
-                // The frequency parameters are swapped for the new context, but their events stay
-                // registered on the old objects. Only the graph values are refreshed here.
+                // The frequency parameters are swapped for the new context, and their events move
+                // with them. The graph values are then refreshed.
+                EventConnectionManager.Remove(m_StartFreq);
+                EventConnectionManager.Remove(m_StopFreq);
                 m_StartFreq = NoiseFigureFunctions.GetCurrentStartFrequency(DataDictionary);
                 m_StopFreq = NoiseFigureFunctions.GetCurrentStopFrequency(DataDictionary);
+                EventConnectionManager.Add(m_StartFreq, StartFreqValueChanged);
+                EventConnectionManager.Add(m_StopFreq, StopFreqValueChanged);
                 StartFreqValueChanged(sender, e);
                 StopFreqValueChanged(sender, e);
             });

@@ -891,10 +891,14 @@ namespace Agilent.SA.Measurements.NoiseFigure
         {
             ControlsHelper.SafeBeginInvoke(this, delegate
             {
-                // The start and stop parameters are fetched again for the new context. The
-                // handlers below then copy their values into the graph.
+                // The start and stop parameters are fetched again for the new context, and their
+                // events move with them. The handlers below then copy their values into the graph.
+                EventConnectionManager.Remove(m_StartFreq);
+                EventConnectionManager.Remove(m_StopFreq);
                 m_StartFreq = NoiseFigureFunctions.GetCurrentStartFrequency(this.DataDictionary);
                 m_StopFreq = NoiseFigureFunctions.GetCurrentStopFrequency(this.DataDictionary);
+                EventConnectionManager.Add(m_StartFreq, new EventHandler(StartFreqValueChanged));
+                EventConnectionManager.Add(m_StopFreq, new EventHandler(StopFreqValueChanged));
                 StartFreqValueChanged(sender, e);
                 StopFreqValueChanged(sender, e);
             });
