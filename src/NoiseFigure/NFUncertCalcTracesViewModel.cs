@@ -577,13 +577,18 @@ namespace Agilent.SA.Measurements.NoiseFigure
 
             if (!tracesShowing)
             {
-                // With nothing shown the range collapses to zero; the zero span below then makes
-                // plotheight 0, and the point math divides by it.
+                // With nothing shown the range collapses to zero; a zero span is widened below so
+                // plotheight never becomes 0.
                 low = high = 0; // If none showing, just show 0 for a valid y-axis.
             }
 
             // Rescale helper values, adding a tenth of the span as margin above and below
             float total = low - high;
+            if (total == 0)
+            {
+                // A flat range gets a unit span so the y axis keeps a nonzero height.
+                total = 1.0f;
+            }
             float top = low + total / 10.0f;
             float bottom = high - total / 10.0f;
             float plotheight = top - bottom;
