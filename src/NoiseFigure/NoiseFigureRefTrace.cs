@@ -217,7 +217,14 @@ namespace Agilent.SA.Measurements.NoiseFigure
             Font refLabelFont = m_RefTrace.LabelFont;
             //use refterace start freq label for measurement instead of booundary arrow label because arrow font are much larger
 
-            SizeF eachIntervalLabelSize = ControlsHelper.MeasureStringSize(g, m_RefTraceStartFreqLabel.FormatedString, refLabelFont);
+            string measureText = m_RefTraceStartFreqLabel.FormatedString;
+            if (string.IsNullOrEmpty(measureText))
+            {
+                double refStartX = m_RefTrace.RawData[0].X;
+                measureText = NumericStringFormatter.ToDigitsString(refStartX, 3, true) +
+                              NumericStringFormatter.FreqUnitString(refStartX);
+            }
+            SizeF eachIntervalLabelSize = ControlsHelper.MeasureStringSize(g, measureText, refLabelFont);
             // The left arrow only needs the width of its text, while the right arrow spans the
             // whole draw area, so DrawStringBack can push it to the right edge.
             arrowLabel.Width = isLeft ? (int)eachIntervalLabelSize.Width : width;
