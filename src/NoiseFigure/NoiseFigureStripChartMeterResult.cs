@@ -636,7 +636,7 @@ namespace Agilent.SA.Measurements.NoiseFigure
                     data1Value = traceData1[0];
                 }
 
-                if (m_TraceUpdateStateArray[0].Value)
+                if (m_TraceUpdateStateArray[1].Value)
                 {
                     if (frequencyPosition < traceData2.Length)
                     {
