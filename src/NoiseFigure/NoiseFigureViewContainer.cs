@@ -1278,10 +1278,10 @@ namespace Agilent.SA.Measurements.NoiseFigure
             }
             SynchronizeEvents(synchronizeControlsNextWindow);
             SetSize();
-            // These are cleared only at the end, after the new layout is active, synchronized and
-            // sized, so a draw cannot run against a half-built layout.
+            // The switching flag is cleared and a redraw requested only at the end, after the new
+            // layout is active, synchronized and sized, so a draw cannot run against a half-built layout.
             m_ChangingViews = false;
-            m_UpdateAfterLayoutChanged = false;
+            m_UpdateAfterLayoutChanged = true;
         }
 
         /// <summary>
@@ -2007,6 +2007,10 @@ namespace Agilent.SA.Measurements.NoiseFigure
         {
             // Rebinds the editor to the newly selected limit, choosing upper or lower values by
             // that limit's type.
+            if (m_FreqTableEditorState.Value || m_EnrTableEditorState.Value || m_LossTableEditorState.Value)
+            {
+                return;
+            }
             IListParameter limitArray;
             LimitUpperLower limitType =
                     (LimitUpperLower)DataDictionary.SafeGet<IEnumParameterArray>("LimitType")[m_SelectedLimit.Value].Value;
