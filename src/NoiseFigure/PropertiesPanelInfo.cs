@@ -34,6 +34,7 @@ namespace Agilent.SA.Measurements.NoiseFigure
         {
             base.ConnectEvents();
             this.m_SelectedLimit.AfterValueChanged += new EventHandler(this.SelectedLimitValueChanged);
+            this.SelectedLimitValueChanged(this, EventArgs.Empty);
         }
 
         protected override void DisconnectEvents()
@@ -61,9 +62,8 @@ namespace Agilent.SA.Measurements.NoiseFigure
             this.m_TestTraceKey.AutoReturn = 1;
             this.m_TestTraceKey.Name = "TestTraceKey";
             this.m_TestTraceKey.ButtonStyle = default(OneOfNBranchStyle);
-            // The test-trace key is bound to the selected limit's entry only once here;
-            // SelectedLimitValueChanged does not rebind it, so it keeps the entry chosen when the
-            // panel was built.
+            // The test-trace key is bound to the selected limit's entry and is rebound in
+            // SelectedLimitValueChanged, which ConnectEvents also runs.
             this.m_TestTraceKey.Param = this.m_LimitTrace[this.m_SelectedLimit.Value];
             this.m_TestTraceKey.Position = 1;
             this.m_TestTraceKey.SetMultilineLabels(new string[] { SoftpanelResources.TestTrace });
@@ -78,7 +78,7 @@ namespace Agilent.SA.Measurements.NoiseFigure
             this.m_TypeKey.Position = 2;
             this.m_TypeKey.SetMultilineLabels(new string[] { SoftpanelResources.Type });
             // The type key is bound to the selected limit's type entry and is rebound in
-            // SelectedLimitValueChanged.
+            // SelectedLimitValueChanged, which ConnectEvents also runs.
             this.m_TypeKey.SelectedEnumParameter = this.m_LimitType[this.m_SelectedLimit.Value];
             this.m_TypeKey.HelpContext = 0x6bd5;
             base.Add(this.m_TypeKey);
@@ -86,8 +86,8 @@ namespace Agilent.SA.Measurements.NoiseFigure
 
         private void SelectedLimitValueChanged(object sender, EventArgs e)
         {
-            // Only the type key follows the new selection; the test-trace key keeps its first
-            // binding.
+            // The test-trace and type keys follow the new selection.
+            this.m_TestTraceKey.Param = this.m_LimitTrace[this.m_SelectedLimit.Value];
             this.m_TypeKey.SelectedEnumParameter = this.m_LimitType[this.m_SelectedLimit.Value];
         }
     }
