@@ -33,7 +33,7 @@ namespace Agilent.SA.Measurements.NoiseFigure
             m_NoiseSourceState.Name = "m_noiseSourceState";
             m_NoiseSourceState.Position = 0;
             m_NoiseSourceState.UserEnabled = false;
-            m_NoiseSourceState.Visible = false;
+            m_NoiseSourceState.Visible = true;
 
             IOnOffParameter onOff = _dataDictionary["SourceState"] as IOnOffParameter;
             if (onOff != null)
