@@ -325,7 +325,7 @@ namespace Agilent.SA.Measurements.NoiseFigure
             ControlsHelper.SafeBeginInvoke(this, delegate
             {
                 //check in row is in range
-                if ((m_DisplayTablePosition.Value - 1) < dataGridView1.Rows.Count)
+                if (m_DisplayTablePosition.Value >= 1 && (m_DisplayTablePosition.Value - 1) < dataGridView1.Rows.Count)
                 {
                     dataGridView1.ClearSelection();
                     dataGridView1.Rows[m_DisplayTablePosition.Value - 1].Selected = true;
