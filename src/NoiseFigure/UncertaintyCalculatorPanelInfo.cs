@@ -101,13 +101,14 @@ namespace Agilent.SA.Measurements.NoiseFigure
         #region Event Handlers
 
         /// <summary>
-        /// The model can change while this panel is not shown, so the key text is set once at build
-        /// time and then kept current only while events are connected.
+        /// The model can change while this panel is not shown, so the key text is refreshed each
+        /// time events are connected and then kept current while they stay connected.
         /// </summary>
         protected override void ConnectEvents()
         {
             base.ConnectEvents();
             m_NoiseSourceModel.AfterValueChanged += new EventHandler(m_NoiseSourceModel_ValueChanged);
+            m_NoiseSourceModel_ValueChanged(this, EventArgs.Empty);
         }
 
         protected override void DisconnectEvents()
