@@ -881,7 +881,7 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement
         {
             var graph = (DisplayBase)sender;
             int currMarker = graph.SelectedMarker - 1;
-            // The marker's trace is read here but not used by this handler.
+            // The marker's trace decides whether the dragged position needs converting to hertz.
             IEnumParameter markerTrace = m_markerTraceArray[currMarker];
             //User controls X position point by point
             MarkerTrace memberBase = (MarkerTrace)markerTrace.Value;
@@ -891,6 +891,13 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement
                 // The graph reports the absolute X position of the dragged marker. It is taken
                 // from SelectedMarkerData even though the variable is named newY.
                 double newY = graph.SelectedMarkerData.X;
+                // The frequency graphs are plotted in screen points, so the position is turned
+                // back into hertz.
+                if (memberBase == MarkerTrace.AmptdVsFreq || memberBase == MarkerTrace.PhaseVsFreq || memberBase == MarkerTrace.GroupDelayVsFreq)
+                {
+                    double symbolRateValue = m_data.SafeGet<IFrequencyParameter>("Symbol Rate").Value;
+                    newY = m_data.SafeGet<IFrequencyParameter>("Center Frequency").Value - symbolRateValue / 2 + newY * (symbolRateValue / 1023);
+                }
 
                 if ((MarkerType)m_markerTypeArray[currMarker].Value == MarkerType.Normal)
                 {
