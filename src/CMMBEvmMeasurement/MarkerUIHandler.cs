@@ -308,9 +308,10 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement
                             {
                                 break;
                             }
-                            // The walk also stops at a marker that is off. The delta that points
-                            // to it is then converted by scaling alone, in the else branch below.
-                            if (!this.m_markerStateArray[nextRefNum].Value)
+                            // The walk also stops at a marker that is off or already in this
+                            // chain. The delta that points to it is then converted by scaling
+                            // alone, in the else branch below.
+                            if (!this.m_markerStateArray[nextRefNum].Value || nextRefNum == realIdx || Array.IndexOf(realIdx_array, nextRefNum) >= 0)
                             {
                                 break;
                             }
@@ -455,7 +456,7 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement
                             {
                                 break;
                             }
-                            if (!this.m_markerStateArray[nextRefNum].Value)
+                            if (!this.m_markerStateArray[nextRefNum].Value || nextRefNum == realIdx || Array.IndexOf(realIdx_array, nextRefNum) >= 0)
                             {
                                 break;
                             }

@@ -277,9 +277,11 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement
                                     NeedToUpdateDeltaRefFlag = false;
                                 }
                             }
-                            // An off reference or one that is already converted ends the chain.
-                            // tmpMarkerID then stays on the last marker still needing conversion.
-                            if (NeedToUpdateDeltaRefFlag && m_markerStateArray[refMarkerIndx].Value)
+                            // An off reference, one that is already converted or one already in
+                            // this chain ends it. tmpMarkerID then stays on the last marker still
+                            // needing conversion.
+                            if (NeedToUpdateDeltaRefFlag && m_markerStateArray[refMarkerIndx].Value &&
+                                refMarkerIndx != selectP && Array.IndexOf(depenMarkerIndexList, refMarkerIndx) < 0)
                             {
                                 depenMarkerIndexList[deltaMarkerIndexCount] = refMarkerIndx;
                                 depenMarkerRelList[deltaMarkerIndexCount] = tmpMarkerID;

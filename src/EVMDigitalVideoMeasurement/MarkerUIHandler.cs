@@ -228,8 +228,7 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
                 bool outLoopFalg = false;
                 // A chain holds at most 11 links because there are 12 markers. A reference loop
                 // among delta markers ends when it reaches a marker that has already been
-                // recorded, so it cannot loop forever unless it cycles among markers that have not
-                // been converted yet.
+                // converted or is already in this chain.
                 int[] referenceIndexArray = new int[11];
                 int[] arrayOfMarkerwithRefDetected = new int[11];
                 int auReferenceArrayID = 0;
@@ -255,9 +254,11 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
                             }
                         }
 
-                        // The walk stops when it reaches a marker that is already converted or one
-                        // that is off. In that case refIndex is still the last delta marker
-                        // reached, and it is converted as a delta below.
+                        // The walk stops when it reaches a marker that is already converted, one
+                        // that is off or one already in this chain. In that case refIndex is still
+                        // the last delta marker reached, and it is converted as a delta below.
+                        if (toBeReferenceMarkerNumber == markerNum || Array.IndexOf(referenceIndexArray, toBeReferenceMarkerNumber, 0, auReferenceArrayID) >= 0)
+                            outLoopFalg = false;
                         if (outLoopFalg == false || !m_markerStateArray[toBeReferenceMarkerNumber].Value)
                             break;
 
@@ -398,8 +399,10 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
                             }
                         }
 
-                        // The walk stops on a marker that is already converted or switched off.
-                        // That delta marker is then scaled as a delta below.
+                        // The walk stops on a marker that is already converted, switched off or
+                        // already in this chain. That delta marker is then scaled as a delta below.
+                        if (toBeReferenceMarkerNumber == markerNum || Array.IndexOf(referenceIndexArray, toBeReferenceMarkerNumber, 0, auReferenceArrayID) >= 0)
+                            outLoopFalg = false;
                         if(outLoopFalg == false || !m_markerStateArray[toBeReferenceMarkerNumber].Value)
                             break;
 

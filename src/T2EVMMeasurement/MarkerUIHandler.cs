@@ -280,8 +280,9 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
 						// This loop is to traverse marker 1~12 until it is a delta marker is referencing a normal marker.
 						int currMarker = currIndex;
 						// Walks the reference chain toward a normal marker. The walk stops early
-						// when the next reference is already converted or is off. In that case the
-						// marker where it stopped is treated as the chain head.
+						// when the next reference is already converted, is off or is already in
+						// this chain. In that case the marker where it stopped is treated as the
+						// chain head.
 						while (!m_markerTypeArray[currMarker].Value.Equals(MarkerDepInfos.MarkerType.Normal))
 						{
 							needUpdateMarker = true;
@@ -298,8 +299,9 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
 								}
 							}
 
-							// break the loop if marker not needs update or reference marker is NOT on.
-							if (needUpdateMarker == false || m_markerStateArray[refMarkerIndex].Value == false)
+							// break the loop if marker not needs update, reference marker is NOT on or already in this chain.
+							if (needUpdateMarker == false || m_markerStateArray[refMarkerIndex].Value == false ||
+								refMarkerIndex == currIndex || Array.IndexOf(updateRefMarkerIndex, refMarkerIndex) >= 0)
 							{
 								break;
 							}
@@ -738,8 +740,9 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
 								}
 							}
 
-							// break the loop if marker not needs update or reference marker is NOT on.
-							if (needUpdateMarker == false || m_markerStateArray[refMarkerIndex].Value == false)
+							// break the loop if marker not needs update, reference marker is NOT on or already in this chain.
+							if (needUpdateMarker == false || m_markerStateArray[refMarkerIndex].Value == false ||
+								refMarkerIndex == currIndex || Array.IndexOf(updateRefMarkerIndex, refMarkerIndex) >= 0)
 							{
 								break;
 							}
