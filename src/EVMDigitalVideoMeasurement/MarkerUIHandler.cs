@@ -444,9 +444,9 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
         {
             if (m_data.SafeGet<IEnumParameter>("XScaleTypeForCirView").Value.Equals(XScaleTypeForCIR.Samples))
             {
-                // Switching to samples divides by SpeedOfLight and truncates to an integer, so a
-                // delta of 1.5e9 becomes 5, and any delta below 1.5e8 rounds to 0.
-                m_markerXArray[index].Value = (int)Math.Round(deltaVal / SpeedOfLight);
+                // Switching to samples divides by SpeedOfLight and keeps the fraction, because
+                // the delta is read out in seconds: a delta of 30 becomes 1e-7.
+                m_markerXArray[index].Value = deltaVal / SpeedOfLight;
             }
             else
             {

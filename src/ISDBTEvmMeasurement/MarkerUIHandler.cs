@@ -256,10 +256,11 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
                                     break;
                                 }
                             }
-                            // The chain stops early at a reference that was already converted or
-                            // is switched off. In that case curIndex is still a delta, and it is
-                            // rescaled on its own below.
-                            if (!tempFlag || !m_markerStateArray[tempCurIndex].Value)
+                            // The chain stops early at a reference that was already converted, is
+                            // switched off or is already in this chain. In that case curIndex is
+                            // still a delta, and it is rescaled on its own below.
+                            if (!tempFlag || !m_markerStateArray[tempCurIndex].Value ||
+                                tempCurIndex == index || Array.IndexOf(firstIndexTemp, tempCurIndex) >= 0)
                             {
                                 break;
                             }
@@ -403,7 +404,8 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
                                     break;
                                 }
                             }
-                            if (!tempFlag || !m_markerStateArray[tempCurIndex].Value)
+                            if (!tempFlag || !m_markerStateArray[tempCurIndex].Value ||
+                                tempCurIndex == index || Array.IndexOf(firstIndexTemp, tempCurIndex) >= 0)
                             {
                                 break;
                             }
@@ -448,9 +450,9 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
         {
             if (m_XScaleTypeForCirView.Value.Equals(XScaleTypeForCIR.SubCarrier))
             {
-                // Rounded to a whole number in the SubCarrier scale, matching
-                // updateMERXRefArrayFromXcaleType.
-                m_markerXArray[index].Value = (int)Math.Round(deltaVal / 3e8);
+                // Kept as a fraction in the SubCarrier scale, because the delta is read out in
+                // seconds.
+                m_markerXArray[index].Value = deltaVal / 3e8;
             }
             else
             {

@@ -352,15 +352,14 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
 
 		/// <summary>
 		/// Rescales one stored delta x value to the current CIR axis unit. For example, 600 on the
-		/// distance axis becomes 600 / 3e8 = 2e-6 on the symbol axis, then Math.Round makes it 0.
-		/// In the other direction, 2e-6 becomes 600. Rounding to int in the symbol branch drops any
-		/// fractional offset.
+		/// distance axis becomes 600 / 3e8 = 2e-6 on the symbol axis, read out in seconds. In the
+		/// other direction, 2e-6 becomes 600.
 		/// </summary>
 		private void updateCirViewXRefArrayFromXcaleType(double deltaVal, int index)
 		{
 			if (m_data.SafeGet<IEnumParameter>("XScaleTypeForCirView").Value.Equals(XScaleTypeForCIR.Symbols))
 			{
-				m_markerXArray[index].Value = (int)Math.Round(deltaVal / c_SpeedOfLight);
+				m_markerXArray[index].Value = deltaVal / c_SpeedOfLight;
 			}
 			else
 			{
