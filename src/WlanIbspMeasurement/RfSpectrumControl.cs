@@ -242,7 +242,7 @@ namespace Agilent.SA.Measurements.WlanIbspMeasurement
 
                 // Bars are filled only when the limit list covers every bar. Otherwise the bar
                 // count is still set and zeros go to UpdateBars, so stale or empty bars may show.
-                if (m_LimitBandPower.Value.Length >= numberOfbars)
+                if (m_LimitBandPower != null && m_LimitBandPower.Value.Length >= numberOfbars)
                 {
                     for (int i = 0; i < numberOfbars; i++)
                     {
