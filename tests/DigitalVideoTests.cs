@@ -173,6 +173,25 @@ namespace MeasPresentation.Tests {
             Assert.True(session.PressSoftKey("Span"));
         }
 
+        // On the in-band emission's RF envelope the X Scale menu hides the span, so its active
+        // function is the shown X reference value, not the hidden span.
+        [Fact]
+        public void IbemEnvelopeXScaleMenuActivatesTheReferenceValue() {
+            Session session = new Session("IbemMeasViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("RF Envelope"));
+            session.PressHardKey("Span");
+            Assert.Equal("Ref Value", ((ISoftKeyInfo)session.Panel.ActiveFunction).Label);
+        }
+
+        // The in-band spurious BW menu offers the filter type beside the two bandwidths.
+        [Fact]
+        public void IbspBwMenuOffersTheFilterType() {
+            Session session = new Session("Agilent.SA.Measurements.IbspMeasurement.IbspMeasViewContainer");
+            session.PressHardKey("BW");
+            Assert.True(session.PressSoftKey("Filter Type"));
+        }
+
         // The Bluetooth in-band spurious screen as opened: its clean carrier passes every band's limit, the two bands
         // beside its channel (the relative limit) included, so no row of the channel table is marked "F".
         [Fact]
@@ -212,6 +231,27 @@ namespace MeasPresentation.Tests {
             Assert.True(session.PressSoftKey("Numeric Result"));
 
             Assert.Equal(Agilent.SA.Measurements.DigitalCATVEvmMeasurement.ViewType.NumericResults, ((IEnumParameter)data["ViewSwitch"]).Value);
+        }
+
+        // On the digital cable screen's polar view the peak table setting leaves the polar view shown;
+        // only the impulse response view swaps the peak table in, as only that view draws it.
+        [Fact]
+        public void DigitalCatvPeakTableSettingLeavesThePolarViewShown() {
+            Session session = new Session("DigitalCATVEvmViewContainer");
+            ((IBooleanParameter)session.Measurement.DataDictionary["PeakTableOn"]).Value = true;
+            Assert.Equal("Polar View", session.Container.CurrentView.ViewName);
+        }
+
+        // The digital cable Advanced menu's IF Gain key reads back the IF gain as it changes while the menu is shown.
+        [Fact]
+        public void DigitalCatvAdvancedIfGainKeyFollowsTheIfGain() {
+            Session session = new Session("DigitalCATVEvmViewContainer");
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Advanced"));
+            ((IBooleanParameter)session.Measurement.DataDictionary["IFGain"]).Value = true;
+            var shown = new System.IO.StringWriter();
+            session.Show(shown);
+            Assert.Contains("[IF Gain] High Gain", shown.ToString());
         }
 
         // The CMMB group delay, digital cable BER and ISDB-T I/Q error views draw from their measurement's settings
@@ -255,6 +295,36 @@ namespace MeasPresentation.Tests {
             ((IIntParameter)data["Layer B Segment Count Tsb"]).Value = 2;
             session.Container.Redraw();
             Assert.Equal(3, ((IIntParameter)data["Segment Num"]).Value);
+        }
+
+        // ISDB-T Meas Setup holds the TMCC Decoding key, which switches decoding on.
+        [Fact]
+        public void IsdbtMeasSetupTmccDecodingKeyTurnsDecodingOn() {
+            Session session = new Session("ISDBTEvmViewContainer");
+            IDataDictionary data = session.Measurement.DataDictionary;
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("TMCC Decoding"));
+            Assert.True(((IBooleanParameter)data["TMCCState"]).Value);
+        }
+
+        // ISDB-T: two delta markers on the MER vs carrier trace that refer to each other are both
+        // rescaled when the X scale changes, by the same factor.
+        [Fact]
+        public void IsdbtDeltaMarkersReferringToEachOtherFollowAnXScaleChange() {
+            Session session = new Session("ISDBTEvmViewContainer");
+            IDataDictionary data = session.Measurement.DataDictionary;
+            var x = (IDoubleParameterArray)data["MarkerXValue"];
+            for (int i = 0; i < 2; i++) {
+                ((IBooleanParameterArray)data["MarkerState"])[i].Value = true;
+                ((IEnumParameterArray)data["MarkerTraceEnum"])[i].Value = Agilent.SA.Measurements.ISDBTEvmMeasurement.MarkerTrace.MERvsCarr;
+                ((IIntParameterArray)data["ReferenceTo"])[i].Value = 2 - i;
+                ((IEnumParameterArray)data["MarkerTypeEnum"])[i].Value = Agilent.SA.Measurements.MarkerDepInfos.MarkerType.Delta;
+                x[i].Value = 2 + i;
+            }
+            double x0 = x[0].Value, x1 = x[1].Value;
+            ((IEnumParameter)data["XScaleType"]).Value = Agilent.SA.Measurements.ISDBTEvmMeasurement.XScaleType.Freq;
+            Assert.NotEqual(x0, x[0].Value);
+            Assert.Equal(x[0].Value / x0, x[1].Value / x1, 6);
         }
 
         // The DVB-T/H EVM screen opens from the start; View/Display MER vs Time shows the MER monitor's view

@@ -119,6 +119,20 @@ namespace MeasPresentation.Tests {
             Assert.Equal(((IFrequencyParameterArray)session.Measurement.DataDictionary[Agilent.SA.Measurements.MonitorSpectrum.NameStrings.MarkerBandSpan])[0].Value, marker.Width);
         }
 
+        // The function keys follow the marker chosen on the open panel, not the one selected when it was built.
+        [Fact]
+        public void MonitorSpectrumMarkerFunctionKeySetsTheNewlySelectedMarker() {
+            var session = new Session("MonitorSpecViewContainer");
+            session.PressHardKey("MarkerFunction");
+            Assert.True(session.PressSoftKey("Select Marker"));
+            Assert.True(session.PressSoftKey("Marker 2"));
+            Assert.True(session.PressSoftKey("Band Interval Power"));
+
+            var functions = (IEnumParameterArray)session.Measurement.DataDictionary[Agilent.SA.Measurements.MonitorSpectrum.NameStrings.MarkerFunctionType];
+            Assert.Equal(MarkerFunctionType.BandPower, functions[1].Value);
+            Assert.Equal(MarkerFunctionType.Off, functions[0].Value);
+        }
+
         // The strip chart: the X scale panel sets the time axis; a span past the maximum duration
         // is held at the oldest point and the reference moves to its end.
         [Theory]
@@ -690,6 +704,48 @@ namespace MeasPresentation.Tests {
             Assert.Equal(marker.TraceData.Data.Where(v => !double.IsNaN(v)).Max(), reference.Y, 3);
             Assert.True(marker.Y < reference.Y - 20);
             Assert.EndsWith((marker.Y - reference.Y).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " dB", graph.MarkerReadoutText);
+        }
+
+        // The frequency scan's Meas Setup: the Detectors key, disabled while a scan runs, opens again once it stops.
+        [Fact]
+        public void FrequencyScanDetectorsKeyOpensOnceTheScanStops() {
+            var session = new Session("FreqScanViewContainer");
+            var scanStopped = (IBooleanParameter)session.Measurement.DataDictionary["IsScanStopped"];
+            session.PressHardKey("MeasSetup");
+            scanStopped.Value = false;
+            Assert.False(session.Panel.VisibleKeys.Single(k => k.Label == "Detectors").Enabled);
+
+            scanStopped.Value = true;
+
+            Assert.True(session.Panel.VisibleKeys.Single(k => k.Label == "Detectors").Enabled);
+        }
+
+        // The frequency scan's Sweep Control: while the search part of the sequence still runs, the key reads Stop.
+        [Fact]
+        public void FrequencyScanStartStopReadsStopWhileTheSearchRuns() {
+            var session = new Session("FreqScanViewContainer");
+            session.PressHardKey("Sweep");
+
+            ((IBooleanParameter)session.Measurement.DataDictionary["IsSearchStopped"]).Value = false;
+
+            Assert.Contains(session.Panel.VisibleKeys, k => k.Label == "Stop");
+        }
+
+        // The frequency scan's trace detector menu: a detector chosen after another trace is selected goes to that trace.
+        [Fact]
+        public void FrequencyScanDetectorGoesToTheTraceSelectedSinceTheMenuOpened() {
+            var session = new Session("FreqScanViewContainer");
+            IDataDictionary d = session.Measurement.DataDictionary;
+            var detector = (IEnumParameterArray)d["Detector"];
+            object first = detector[0].Value;
+            session.PressHardKey("Trace");
+            Assert.True(session.PressSoftKey("Detector"));
+
+            ((IIntParameter)d["SelectedTrace"]).Value = 2;
+            Assert.True(session.PressSoftKey("Quasi Peak"));
+
+            Assert.Equal(Agilent.SA.Types.Detector.QuasiPeak, detector[1].Value);
+            Assert.Equal(first, detector[0].Value);
         }
 
         // The log plot: after Peak Search, Marker > Delta turns marker 2 on at the peak, and an offset entered for marker 1

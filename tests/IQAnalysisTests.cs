@@ -331,6 +331,35 @@ namespace MeasPresentation.Tests {
             }
         }
 
+        // Noise figure: Meas Setup > Limits > Properties, Select Limit 2, then Test Trace > Trace 2 sets limit 2's test
+        // trace (limit 1 keeps trace 1), and choosing Limit 1 again shows limit 1's trace.
+        [Fact]
+        public void NoiseFigureLimitTestTraceFollowsTheSelectedLimit() {
+            Session session = new Session("NoiseFigureViewContainer");
+            Assert.True(session.PressHardKey("MeasSetup"));
+            Assert.True(session.PressSoftKey("Limits"));
+            Assert.True(session.PressSoftKey("Properties"));
+            Assert.True(session.PressSoftKey("Select Limit"));
+            Assert.True(session.PressSoftKey("Limit 2"));
+            Assert.True(session.PressSoftKey("Test Trace"));
+            Assert.True(session.PressSoftKey("Trace 2"));
+            IIntParameterArray limitTrace = Get<IIntParameterArray>(session, "LimitTrace");
+            Assert.Equal(2, limitTrace[1].Value);
+            Assert.Equal(1, limitTrace[0].Value);
+            Assert.True(session.PressSoftKey("Select Limit"));
+            Assert.True(session.PressSoftKey("Limit 1"));
+            Assert.Equal("Trace 1", session.Panel.VisibleKeys.Single(k => k.Label == "Test Trace").StateText);
+        }
+
+        // Noise figure: the Source key opens a panel whose Noise Source key is shown and turns the source on.
+        [Fact]
+        public void NoiseFigureSourceKeyTurnsTheNoiseSourceOn() {
+            Session session = new Session("NoiseFigureViewContainer");
+            Assert.True(session.PressHardKey("Source"));
+            Assert.True(session.PressSoftKey("Noise Source"));
+            Assert.Equal(Agilent.SA.InstInterfaces.OnOffValue.On, Get<Agilent.SA.InstInterfaces.IOnOffParameter>(session, "SourceState").Value);
+        }
+
         // CCDF: Marker > Normal puts marker 1 on the measured CCDF at the x entered (its Peak Search panel is blank), at the
         // probability the curve has there, and the readout gives both.
         [Theory]

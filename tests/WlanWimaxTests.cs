@@ -238,6 +238,34 @@ namespace MeasPresentation.Tests {
             Assert.True(((IBooleanParameterArray)session.Measurement.DataDictionary["MarkerState"])[0].Value);
         }
 
+        // With the sequencer's cooperation at None the analysis step keys unlock, but a single step can't be deleted.
+        [Fact]
+        public void FlexCapAnalysisStepSetupKeepsTheLastStepUndeletable() {
+            Session session = new Session("FlexibleCaptureMeasViewContainer");
+            ((IEnumParameter)session.Measurement.DataDictionary["List Seq Active Cooperation type"]).Value = Agilent.SA.Types.ListSequencerCooperationType.None;
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Acquisition Setup"));
+            Assert.True(session.PressSoftKey("Analysis Step Setup"));
+
+            Assert.True(session.Panel.VisibleKeys.Single(k => k.Label == "Insert Before Analysis Step").Enabled);
+            Assert.False(session.Panel.VisibleKeys.Single(k => k.Label == "Delete Analysis Step").Enabled);
+        }
+
+        // The analysis step's Measurement Bit Map menu: MIMO EVM opens a page of its own, after the page of QPSK EVM.
+        [Fact]
+        public void FlexCapMeasurementBitMapPutsMimoEvmOnItsOwnPage() {
+            Session session = new Session("FlexibleCaptureMeasViewContainer");
+            ((IEnumParameter)session.Measurement.DataDictionary["List Seq Active Cooperation type"]).Value = Agilent.SA.Types.ListSequencerCooperationType.None;
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Acquisition Setup"));
+            Assert.True(session.PressSoftKey("Analysis Step Setup"));
+            Assert.True(session.PressSoftKey("Measurement Bit Map"));
+
+            Assert.Contains(session.Panel.PageInfoList(3).Keys, k => k.Label == "Qpsk Evm");
+            Assert.DoesNotContain(session.Panel.PageInfoList(3).Keys, k => k.Label == "Mimo Evm");
+            Assert.Contains(session.Panel.PageInfoList(4).Keys, k => k.Label == "Mimo Evm");
+        }
+
         // The in-band spurious screen opens as the start opens it (the application's view on screen), its bar made
         // before the gate cell it writes; the Sweep menu's Gate key turns the gate on and the bar shows it.
         [Fact]
