@@ -100,10 +100,7 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer
 			// The editor gets the unsorted comment list and the zero-based row of the selected
 			// disturbance. SelectedDist is one-based, and 0 or less clamps to row 0, so a
 			// selection of 3 edits row 2.
-			m_comment.BranchContext = new SoftPanelActivationInfo(typeof(AlphaEditorPanel),
-				new object[]{m_vc, 
-				(IListParameter)_dataDictionary.SafeGet<IListParameter>(NameStrings.UnsortedDistListComment),
-				((int)(_dataDictionary.SafeGet<IIntParameter>(NameStrings.SelectedDist)).Value-1)<0?0:((int)(_dataDictionary.SafeGet<IIntParameter>(NameStrings.SelectedDist)).Value-1)});
+			OnSelectedDistChanged(this, EventArgs.Empty);
 			m_comment.HelpContext = 47043;
 
 

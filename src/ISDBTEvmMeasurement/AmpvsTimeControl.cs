@@ -1316,13 +1316,10 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
                 }
 
                 // Written in seconds, or in metres when the distance scale is selected.
-                if (m_data.SafeGet<IEnumParameter>("XScaleTypeForCirView").Value.Equals(XScaleTypeForCIR.Time))
+                XList[j].Value = xMin + (yPtr[j] * xDeltaStep);
+                if (!m_data.SafeGet<IEnumParameter>("XScaleTypeForCirView").Value.Equals(XScaleTypeForCIR.Time))
                 {
-                    XList[j].Value = xMin + (yPtr[j] * xDeltaStep);
-                }
-                else
-                {
-                    XList[j].Value = (xMin * 300000000) + (yPtr[j] * xDeltaStep * 300000000);
+                    XList[j].Value = XList[j].Value * 300000000;
                 }
 
                 for (int sLen = 1; sLen <= peakDelta; sLen++)
