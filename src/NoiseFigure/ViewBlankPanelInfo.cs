@@ -36,6 +36,7 @@ namespace Agilent.SA.Measurements.NoiseFigure
         /// must be refreshed whenever the selected trace changes.
         /// </summary>
         IEnumParameter m_ViewBlankSelection;
+        OneOfNInfoList m_ViewBlankList;
         #endregion
 
 		#region Constructor
@@ -59,6 +60,7 @@ namespace Agilent.SA.Measurements.NoiseFigure
             OneOfNInfoList viewBlankList = new OneOfNInfoList(new IOneOfNSelectionInfo[] { m_TraceOnKey, m_ViewKey, m_BlankKey, m_BackgroundKey });
             viewBlankList.BindParameter = m_ViewBlankSelection;
             this.OneOfNInfoListCollection.Add(viewBlankList);
+            m_ViewBlankList = viewBlankList;
             
             // ButtonData values must match the enum values written in the click handlers, or the
             // highlighted key would not follow the selection.
@@ -147,8 +149,8 @@ namespace Agilent.SA.Measurements.NoiseFigure
 		}
 
         /// <summary>
-        /// Rebinds m_ViewBlankSelection to the selected trace's element. The one-of-N list keeps
-        /// the parameter given at construction, so only this field follows later trace changes.
+        /// Rebinds m_ViewBlankSelection to the selected trace's element. The one-of-N list is
+        /// rebound to it when the selected trace changes.
         /// </summary>
         private void GetCurrentViewBlankSelection()
         {
@@ -162,6 +164,7 @@ namespace Agilent.SA.Measurements.NoiseFigure
         void SelectedTraceValueChanged(object sender, EventArgs e)
         {
             GetCurrentViewBlankSelection();
+            m_ViewBlankList.BindParameter = m_ViewBlankSelection;
         }
         #endregion
 
