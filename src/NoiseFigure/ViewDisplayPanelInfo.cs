@@ -170,10 +170,8 @@ namespace Agilent.SA.Measurements.NoiseFigure
         void ChangeLayout(NoiseFigureEnums.Layout val)
         {
             m_LayoutSelection.Readback1 = val.ToString();
-            // Only disables the table-position key and never enables it again, so once a non-table
-            // layout is shown the key stays disabled even after switching back to NoiseTable.
-            if(val != NoiseFigureEnums.Layout.NoiseTable)
-                this.m_TablePosition.Enabled = false; 
+            // The table-position key is enabled only while the Table layout is shown.
+            this.m_TablePosition.Enabled = (val == NoiseFigureEnums.Layout.Table);
         }
 
         void InitOverlayedTraces()
