@@ -172,12 +172,18 @@ namespace Agilent.SA.Measurements.NoiseFigure
 
         private void OnDeleteLimitClick(object sender, EventArgs e)
         {
-            this.m_Meas.DoDeleteLimit();
+            if (this.m_Meas != null)
+            {
+                this.m_Meas.DoDeleteLimit();
+            }
         }
 
         private void OnDeleteAllLimitsClick(object sender, EventArgs e)
         {
-            this.m_Meas.DoDeleteAllLimits();
+            if (this.m_Meas != null)
+            {
+                this.m_Meas.DoDeleteAllLimits();
+            }
         }
     }
 }
