@@ -86,9 +86,9 @@ namespace Agilent.SA.Measurements
             if (_licenseHandler.GetLicenseInfo("PhaseNoiseCompensation").State
                 && _pnCompensationInfo.SoftKey != null)
             {
-                // PN compensation follows the key's EnabledChanged, and the handler is then called
+                // PN compensation follows the parameter's EnabledChanged, and the handler is then called
                 // once so that the key matches the parameter before any change arrives.
-                _pnCompensationInfo.SoftKey.EnabledChanged += OnPhaseNoiseOnOffChanged;
+                _pnCompensation.EnabledChanged += OnPhaseNoiseOnOffChanged;
                 OnPhaseNoiseOnOffChanged( this, EventArgs.Empty );
             }
         }
@@ -112,7 +112,7 @@ namespace Agilent.SA.Measurements
             if (_licenseHandler.GetLicenseInfo("PhaseNoiseCompensation").State
                 && _pnCompensationInfo.SoftKey != null)
             {
-                _pnCompensationInfo.SoftKey.EnabledChanged -= OnPhaseNoiseOnOffChanged;
+                _pnCompensation.EnabledChanged -= OnPhaseNoiseOnOffChanged;
             }
 
             base.DisconnectEvents();
