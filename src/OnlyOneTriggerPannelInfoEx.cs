@@ -1,3 +1,4 @@
+using System;
 using Agilent.SA.AppCommon;
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
@@ -22,7 +23,17 @@ namespace Agilent.SA.Measurements
         /// first external key.
         /// </summary>
         TriggerSource _trgSrc = TriggerSource.Ext1;
-        public OnlyOneTriggerPannelInfoEx(IDataDictionary data,TriggerSource trgSrc) : base(data, false, false, false, null)
+
+        [ThreadStatic]
+        private static TriggerSource? s_pendingTrgSrc;
+
+        private static IDataDictionary WithPendingSource(IDataDictionary data, TriggerSource trgSrc)
+        {
+            s_pendingTrgSrc = trgSrc;
+            return data;
+        }
+
+        public OnlyOneTriggerPannelInfoEx(IDataDictionary data,TriggerSource trgSrc) : base(WithPendingSource(data, trgSrc), false, false, false, null)
         {
             _trgSrc = trgSrc;
         }
@@ -42,8 +53,9 @@ namespace Agilent.SA.Measurements
         protected override void AddKeys()
         {
 
-            // _trgSrc is still its default here, because the base constructor calls AddKeys before
-            // this constructor's body assigns it.
+            // The base constructor calls AddKeys before this constructor's body assigns _trgSrc,
+            // so the source passed to the constructor is taken from the pending slot.
+            if (s_pendingTrgSrc.HasValue) { _trgSrc = s_pendingTrgSrc.Value; s_pendingTrgSrc = null; }
             if (_trgSrc == TriggerSource.FreeRun) AddFreeRunKey();else AddBlankKey();
 
             if (_trgSrc == TriggerSource.Video) AddVideoKey();else AddBlankKey();
