@@ -535,8 +535,8 @@ namespace Agilent.SA.Measurements.Orfs
             this.m_rfEnvelopeGraphControl.m_rfEnvelopeGraphWindow.XMin = start;
             this.m_rfEnvelopeGraphControl.m_rfEnvelopeGraphWindow.XRange = range;
             this.m_rfEnvelopeGraphControl.m_rfEnvelopeGraphWindow.StartX = start;
-            // StopX is given the span width, not start plus span, which matches XRange.
-            this.m_rfEnvelopeGraphControl.m_rfEnvelopeGraphWindow.StopX = range;
+            // StopX is start plus the span width, so the axis ends one span after StartX.
+            this.m_rfEnvelopeGraphControl.m_rfEnvelopeGraphWindow.StopX = start + range;
         }
 
         private void SetYRange()
@@ -546,8 +546,8 @@ namespace Agilent.SA.Measurements.Orfs
             double stop;
             double start = m_yRef.Value;
 
-            // "start" is the top of the Y axis. Top puts ref at the top grid line after adding ten
-            // divisions, Center adds five, and Bottom or unknown uses ref itself. For example, ref
+            // "start" is the top of the Y axis. Top or unknown puts ref at the top grid line using ref
+            // itself, Center adds five divisions, and Bottom adds ten. For example, ref
             // -10 dBm at 10 dB/div with Center gives a top of 40 and a bottom of -60.
             switch (m_yRefPos.Value)
             {
@@ -555,10 +555,10 @@ namespace Agilent.SA.Measurements.Orfs
                     start = m_yRef.Value + m_yScalePerDiv.Value * divisions / 2.0;
                     break;
                 case (int)YRefPosition.Top:
-                    start = m_yRef.Value + m_yScalePerDiv.Value * divisions;
+                    start = m_yRef.Value;
                     break;
                 case (int)YRefPosition.Bottom:
-                    start = m_yRef.Value;
+                    start = m_yRef.Value + m_yScalePerDiv.Value * divisions;
                     break;
                 default:
                     start = m_yRef.Value;
