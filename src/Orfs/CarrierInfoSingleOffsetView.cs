@@ -311,14 +311,14 @@ namespace Agilent.SA.Measurements.Orfs
                         }
                     }
 
-                    // The switching trace has its own length test, but it is drawn with the time
-                    // step and length taken from the modulation envelope above.
+                    // The switching trace has its own length test, and it is drawn with the time
+                    // step and length of its own envelope.
                     if (m_transEnvelope.Length > 1000)
                     {
                         rfEnvelopeGraphWindow.Traces[1].On = true;
                         rfEnvelopeGraphWindow.Traces[1].Label.Name = SoftpanelResources.Switching;
                         rfEnvelopeGraphWindow.Traces[1].Label.Visible = true;
-                        rfEnvelopeGraphWindow.Traces[1].Update(timeBinLeftEdgeOffset, dt, m_transEnvelope, waveformLength, waveformLength);
+                        rfEnvelopeGraphWindow.Traces[1].Update(timeBinLeftEdgeOffset, sweepTime / (m_transEnvelope.Length - 1), m_transEnvelope, m_transEnvelope.Length, m_transEnvelope.Length);
                     }
                     else
                     {
@@ -591,7 +591,7 @@ namespace Agilent.SA.Measurements.Orfs
             m_rfEnvelopeGraphControl.m_rfEnvelopeGraphWindow.XMin = min;
             m_rfEnvelopeGraphControl.m_rfEnvelopeGraphWindow.XRange = range;
             m_rfEnvelopeGraphControl.m_rfEnvelopeGraphWindow.StartX = min;
-            m_rfEnvelopeGraphControl.m_rfEnvelopeGraphWindow.StopX = range;
+            m_rfEnvelopeGraphControl.m_rfEnvelopeGraphWindow.StopX = min + range;
         }
 
         private void SetYRange()

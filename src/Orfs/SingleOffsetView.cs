@@ -326,10 +326,8 @@ namespace Agilent.SA.Measurements.Orfs
                         rfEnvelopeGraphWindow.Traces[1].On = true;
                         rfEnvelopeGraphWindow.Traces[1].Label.Name = SoftpanelResources.Switching;
                         rfEnvelopeGraphWindow.Traces[1].Label.Visible = true;
-                        // The switching trace reuses the modulation trace's x step and size, so
-                        // both traces are assumed to hold the same number of points. If the
-                        // switching array is shorter than size, the update reads past its end.
-                        rfEnvelopeGraphWindow.Traces[1].Update(xRefValue, xScalePerDiv, m_transEnvelope, size, size);
+                        // The switching trace is drawn with the x step and size of its own envelope.
+                        rfEnvelopeGraphWindow.Traces[1].Update(xRefValue, sweepTime/(m_transEnvelope.Length - 1), m_transEnvelope, m_transEnvelope.Length, m_transEnvelope.Length);
                     }
                     else
                     {
