@@ -313,6 +313,7 @@ namespace Agilent.SA.Measurements.Orfs
 			var supplementaryText = (char)('A' + m_selectedIndex.Value);
 			m_offsetButton.SupplementalText = supplementaryText.ToString();
 
+            UpdateLocalArrays();
             UpdateLocalDataObjects();
 
             // Offset A (index 0) is the only one where just the RBW can be edited. Its frequency,
@@ -572,15 +573,16 @@ namespace Agilent.SA.Measurements.Orfs
             if (m_selectedIndex.Value < m_offsetFreqArray.Length)
             {
                 m_offsetFreq.Value = m_offsetFreqArray[m_selectedIndex.Value];
-                m_resBw.Value = m_resBwArray[m_selectedIndex.Value];
+                m_resBw.Value = m_selectedIndex.Value < m_resBwArray.Length
+                    ? m_resBwArray[m_selectedIndex.Value]
+                    : (double)m_resBwList.DefaultValue[m_selectedIndex.Value];
             }
             else
             {
                 m_offsetFreq.Value = 0;
 				// When the offset has no stored frequency, the RBW comes from the list's default
-				// value at the same index. The RBW is read from the RBW array only when the
-				// frequency array is long enough, so both arrays are expected to be the same
-				// length.
+				// value at the same index. The RBW is read from the RBW array only when that
+				// array is long enough.
 				m_resBw.Value = (double)m_resBwList.DefaultValue[m_selectedIndex.Value];
             }
             if (m_selectedIndex.Value < m_relLimitOffsetArray.Length)
@@ -591,9 +593,11 @@ namespace Agilent.SA.Measurements.Orfs
                 m_absLimitOffset.Value = m_absLimitOffsetArray[m_selectedIndex.Value];
             else
                 m_absLimitOffset.Value = 0;
-            // Unlike the other fields, this read has no length guard, so the apply-level-offset
-            // list must have an entry at the selected index or the read throws.
-            m_applyLevelOffset.Value = m_applyLevelOffsetArray[m_selectedIndex.Value];
+            // When the apply-level-offset list has no entry at the selected index, Auto is shown.
+            if (m_selectedIndex.Value < m_applyLevelOffsetArray.Length)
+                m_applyLevelOffset.Value = m_applyLevelOffsetArray[m_selectedIndex.Value];
+            else
+                m_applyLevelOffset.Value = OrfsMeasurement.ApplyLevelOffset.Auto;
             m_valueChangedEventSuppressed = false;
         }
 
