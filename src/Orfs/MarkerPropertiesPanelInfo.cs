@@ -81,21 +81,6 @@ namespace Agilent.SA.Measurements.Orfs
                         false, // GenerateParameterFunctionBranchContext
                         false // GenerateDataObjectSetBranchContext
                         ) });
-            // The relative-to selector writes the ReferenceTo array at index SelectedMarker - 1.
-            // That index is taken once here, when the panel is built, not each time the panel is
-            // activated.
-            m_relativeToButton.BranchContext = new SoftPanelActivationInfo(
-                typeof(IndexSelectionPanelInfo), new object[]{
-                    new IndexSelectionPanelInfoArg(
-                        "Select Marker", // Title
-                        m_relativeToButton.HelpContext, // HelpContext
-                        "ReferenceTo", // Parameter
-                        m_selectedMarkerIndex.Value - 1, // IndexValue
-                        12, // NumElements
-                        "Marker ", // PrefixForElementName
-                        false, // GenerateParameterFunctionBranchContext
-                        false // GenerateDataObjectSetBranchContext
-                        ) });
             Name = "MarkerPropertiesPanel";
             Title = Agilent.SA.Application.ResourceCatalog.SoftpanelResources.PropertiesTitle;
 
@@ -169,6 +154,20 @@ namespace Agilent.SA.Measurements.Orfs
             m_selectMarkerButton.SupplementalText = m_selectedMarkerIndex.Value.ToString();
             // ReferenceTo values are shown as stored, with no 1-based adjustment applied here.
             m_relativeToButton.SupplementalText = m_markerRefArray[m_selectedMarkerIndex.Value - 1].Value.ToString();
+            // The relative-to selector writes the ReferenceTo array at index SelectedMarker - 1,
+            // the marker selected when the panel is shown.
+            m_relativeToButton.BranchContext = new SoftPanelActivationInfo(
+                typeof(IndexSelectionPanelInfo), new object[]{
+                    new IndexSelectionPanelInfoArg(
+                        "Select Marker", // Title
+                        m_relativeToButton.HelpContext, // HelpContext
+                        "ReferenceTo", // Parameter
+                        m_selectedMarkerIndex.Value - 1, // IndexValue
+                        12, // NumElements
+                        "Marker ", // PrefixForElementName
+                        false, // GenerateParameterFunctionBranchContext
+                        false // GenerateDataObjectSetBranchContext
+                        ) });
             if ((MarkerType)m_markerTypeArray[m_selectedMarkerIndex.Value - 1].Value != MarkerType.Off)
             {
                 m_viewContainer.ActiveFunction.SelectedObject = m_markerXArrayTimeFreq[m_selectedMarkerIndex.Value - 1];
