@@ -69,23 +69,28 @@ namespace Agilent.SA.Measurements.Orfs
 					var helpIds = (int[])args[1];
 					if (helpIds != null)
 					{
-						// Five help IDs need the far2 button. If the far2 data key is null, or
-						// InitializePanel returned early, the buttons are still null here and
-						// assigning to them fails.
+						// Five help IDs need the far2 button, so the far2 data key must be given.
+						// If InitializePanel returned early, the buttons are null and keep no help.
 						if (helpIds.Length > 4)
 						{
 							HelpContext = helpIds[0];
-							m_carrierRbwButton.HelpContext = helpIds[1];
-							m_closeOffsetRbwButton.HelpContext = helpIds[2];
-							m_farOffsetRbwButton.HelpContext = helpIds[3];
-							m_far2OffsetRbwButton.HelpContext = helpIds[4];
+							if (m_carrierRbwButton != null)
+							{
+								m_carrierRbwButton.HelpContext = helpIds[1];
+								m_closeOffsetRbwButton.HelpContext = helpIds[2];
+								m_farOffsetRbwButton.HelpContext = helpIds[3];
+								m_far2OffsetRbwButton.HelpContext = helpIds[4];
+							}
 						}
 						else if (helpIds.Length > 3)
 						{
 							HelpContext = helpIds[0];
-							m_carrierRbwButton.HelpContext = helpIds[1];
-							m_closeOffsetRbwButton.HelpContext = helpIds[2];
-							m_farOffsetRbwButton.HelpContext = helpIds[3];
+							if (m_carrierRbwButton != null)
+							{
+								m_carrierRbwButton.HelpContext = helpIds[1];
+								m_closeOffsetRbwButton.HelpContext = helpIds[2];
+								m_farOffsetRbwButton.HelpContext = helpIds[3];
+							}
 						}
 					}
 				}
