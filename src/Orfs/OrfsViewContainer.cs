@@ -633,7 +633,7 @@ namespace Agilent.SA.Measurements.Orfs
 
             if (selectedMarker != null)
             {
-                m_orfsMeas.MarkerDataHandler.SearchMaxPeak(selectedMarker.Value);
+                m_orfsMeas.MarkerDataHandler.SearchMaxPeak(selectedMarker.Value - 1);
             }
 
             if (m_orfsMeas.m_measMode == MeasMode.DigitalDetailed)

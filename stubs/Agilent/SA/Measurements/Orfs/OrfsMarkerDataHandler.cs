@@ -39,9 +39,8 @@ namespace Agilent.SA.Measurements.Orfs {
             for (int i = 0; i < MarkerCount; i++) MarkerStateDataArray[i].Value = false;
         }
 
-        /// <summary>Moves the marker (1-based, as the Peak Search key gives it) to the highest point of its trace.</summary>
-        public void SearchMaxPeak(int marker) {
-            int index = marker - 1;
+        /// <summary>Moves the marker (0-based, as the other marker members take it) to the highest point of its trace.</summary>
+        public void SearchMaxPeak(int index) {
             double[] trace = _traceOfMarker(index);
             if (trace.Length == 0) return;
             int best = 0;
