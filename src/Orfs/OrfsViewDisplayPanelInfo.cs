@@ -65,7 +65,7 @@ namespace Agilent.SA.Measurements.Orfs
             _resultSummary.Visible = true;
 
             _carrierInfo.ButtonData = OrfsMeasurement.ViewSelection.CarrierInfo;
-            _carrierInfo.ButtonStyle = ImmediateActionStyle.Normal;
+            _carrierInfo.ButtonStyle = ImmediateActionStyle.Switched;
             _carrierInfo.Enabled = true;        
             _carrierInfo.KeyState = SoftKeyStates.Normal;
             _carrierInfo.LabelText1 = ResourceCatalog.SoftpanelResources.CarrierInfo;
