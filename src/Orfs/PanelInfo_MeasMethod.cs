@@ -184,8 +184,11 @@ namespace Agilent.SA.Measurements.Orfs
                     m_sweptButton.Enabled = false;
                     break;
                 case MeasType.BothOffset:
-                case MeasType.Swept:
                     m_singleOffsetButton.Enabled = true;
+                    m_sweptButton.Enabled = true;
+                    break;
+                case MeasType.Swept:
+                    m_singleOffsetButton.Enabled = false;
                     m_sweptButton.Enabled = true;
                     break;
                 case MeasType.OffsetList:
