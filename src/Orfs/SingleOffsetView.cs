@@ -625,9 +625,8 @@ namespace Agilent.SA.Measurements.Orfs
             m_rfEnvelopeGraphControl.m_rfEnvelopeGraphWindow.XMin = xMin;
             m_rfEnvelopeGraphControl.m_rfEnvelopeGraphWindow.XRange = xRange;
             m_rfEnvelopeGraphControl.m_rfEnvelopeGraphWindow.StartX = xMin;
-            // StopX is given the span rather than an end point, so it only matches the right edge
-            // when xMin is 0.
-            m_rfEnvelopeGraphControl.m_rfEnvelopeGraphWindow.StopX = xRange;
+            // StopX is given the end point, which is the start plus the span.
+            m_rfEnvelopeGraphControl.m_rfEnvelopeGraphWindow.StopX = xMin + xRange;
         }
 
         private void SetYRange()
