@@ -219,9 +219,10 @@ namespace Agilent.SA.Measurements.Orfs
             IEnumParameter detectorsParameter = _dataDictionary.SafeGet("Detector") as IEnumParameter;
             if (detectorsParameter != null)
             {
-                // The handler is added each time events are connected and is not removed in
-                // DisconnectEvents, so repeated connects add further handlers.
+                // The handler is added each time events are connected and is removed again in
+                // DisconnectEvents, so the readback is refreshed here for changes made meanwhile.
                 detectorsParameter.AfterValueChanged += new EventHandler(OnDetectorChanged);
+                SetReadbackForDetector();
             }
 
         }
@@ -230,6 +231,11 @@ namespace Agilent.SA.Measurements.Orfs
         {
             base.DisconnectEvents();
             _detector.SelectedBooleanParameter = null;
+            IEnumParameter detectorsParameter = _dataDictionary.SafeGet("Detector") as IEnumParameter;
+            if (detectorsParameter != null)
+            {
+                detectorsParameter.AfterValueChanged -= new EventHandler(OnDetectorChanged);
+            }
         }
 
         private void OnDetectorChanged(object sender, EventArgs e)
