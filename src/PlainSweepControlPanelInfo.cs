@@ -40,7 +40,7 @@ namespace Agilent.SA.Measurements
         
         protected void OnPauseValueChanged(object sender, EventArgs e)
         {
-            if (_pauseParam != null)
+            if (_pauseParam != null && m_pauseBtn != null)
             {
                 if (_pauseParam.Value)
                 {
