@@ -40,6 +40,11 @@ namespace Agilent.SA.Measurements.PowerStep
 
 		private void OnIfFilterShapeChanged(object sender, EventArgs e)
 		{
+			if (_ifFilterShape == null)
+			{
+				return;
+			}
+
 			// Any value other than Gaussian is shown as Flattop.
 			if (((RBWType)_ifFilterShape.Value) == RBWType.Gaussian)
 			{
