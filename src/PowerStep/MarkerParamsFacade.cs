@@ -608,10 +608,10 @@ namespace Agilent.SA.Measurements.PowerStep
         {
             ControlsHelper.SafeBeginInvoke(m_viewContainer, new MethodInvoker(() =>
             {
-                // The marker rebound here is the currently selected one. The only thing read from
-                // the sender is its new trace value.
-                int index = m_selectedMarker.Value - 1;
+                // The marker rebound here is the one whose trace setting changed. Its index comes
+                // from the sender's Key, as in MarkerTypeArray_ValueChanged.
                 IEnumParameter param = (IEnumParameter)sender;
+                int index = int.Parse(param.Key);
                 switch ((EnumMarkerTraceType)param.Value)
                 {
                     case EnumMarkerTraceType.RFEnvelope:
