@@ -76,14 +76,15 @@ namespace Agilent.SA.Measurements.PvT
 
 
         /// <summary>
-        /// Only the radio device subscription is detached here. The handlers registered through
-        /// AddEventInfo are left to the base class.
+        /// The radio device subscription and the reference handlers hooked on a device change are
+        /// detached here. The handlers registered through AddEventInfo are left to the base class.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
             if (disposing)
             {
                 BindParams(false);
+                HookRefParams(false);
             }
             base.Dispose(disposing);
         }
@@ -420,10 +421,30 @@ namespace Agilent.SA.Measurements.PvT
             // Unbind first so the handler is not attached twice by the rebind.
             BindParams(false);
             BindParams(true);
+            HookRefParams(false);
+            IEnumParameterArray powerRefArray = DicUtil.SafeBind(_dataDictionary, "PvT_PowerRefArray", typeof(IEnumParameterArray)) as IEnumParameterArray;
+            m_PowerRef = powerRefArray[(int)m_RadioDevice.Value];
+            IEnumParameterArray timeRefArray = DicUtil.SafeBind(_dataDictionary, "PvT_TimeRefArray", typeof(IEnumParameterArray)) as IEnumParameterArray;
+            m_TimeRef = timeRefArray[(int)m_RadioDevice.Value];
+            HookRefParams(true);
             // Only the power and time readbacks depend on the radio device, so only they are
             // refreshed. Passing null for EventArgs is fine because neither handler reads it.
             OnPowerRefValueChanged(this, null);
             OnTimeRefValueChanged(this, null);
+        }
+
+        private void HookRefParams(bool hook)
+        {
+            if (m_PowerRef != null)
+            {
+                if (hook) m_PowerRef.AfterValueChanged += OnPowerRefValueChanged;
+                else m_PowerRef.AfterValueChanged -= OnPowerRefValueChanged;
+            }
+            if (m_TimeRef != null)
+            {
+                if (hook) m_TimeRef.AfterValueChanged += OnTimeRefValueChanged;
+                else m_TimeRef.AfterValueChanged -= OnTimeRefValueChanged;
+            }
         }
     }
 }
