@@ -43,11 +43,7 @@ namespace Agilent.SA.Measurements.PvT
             SetupOneOfN();
 
             // A subclass whose AddKeys skips the training key leaves _trainingSeq null, so
-            // _selections is rebuilt here with only the two remaining keys.
-            if (_trainingSeq == null)
-            {
-                _selections = new OneOfNInfoList(new IOneOfNSelectionInfo[] { _rfAmptd, _none });
-            }
+            // SetupOneOfN builds _selections with only the two remaining keys.
 
             // args must hold at least one element, or this index throws. When args[0] is not a
             // PvTMeasurement, the help topics below are skipped and keep their defaults.
@@ -60,13 +56,15 @@ namespace Agilent.SA.Measurements.PvT
                 {
                     case MeasMode.PvtMobileW:
                         this.HelpContext = 15024;
-                        _trainingSeq.HelpContext = 15024;
+                        if (_trainingSeq != null)
+                            _trainingSeq.HelpContext = 15024;
                         _rfAmptd.HelpContext = 15024;
                         _none.HelpContext = 15024;
                         break;
                     case MeasMode.DQPSK:
                         this.HelpContext = 11524;
-                        _trainingSeq.HelpContext = 11524;
+                        if (_trainingSeq != null)
+                            _trainingSeq.HelpContext = 11524;
                         _rfAmptd.HelpContext = 11524;
                         _none.HelpContext = 11524;
                         break;
@@ -188,7 +186,9 @@ namespace Agilent.SA.Measurements.PvT
         {
             // The list order follows the key order. The indexer result is cast with "as", so a
             // "Burst Sync" entry that is not an IParameter binds null.
-            _selections = new OneOfNInfoList(new IOneOfNSelectionInfo[] { _trainingSeq, _rfAmptd, _none });
+            _selections = _trainingSeq == null
+                ? new OneOfNInfoList(new IOneOfNSelectionInfo[] { _rfAmptd, _none })
+                : new OneOfNInfoList(new IOneOfNSelectionInfo[] { _trainingSeq, _rfAmptd, _none });
             _selections.BindParameter = _dataDictionary["Burst Sync"] as IParameter;
             this.OneOfNInfoListCollection.Add(_selections);
         }
