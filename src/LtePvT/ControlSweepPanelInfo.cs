@@ -14,8 +14,8 @@ namespace Agilent.SA.Measurements.LtePvT
     public class ControlSweepPanelInfo : SoftPanelInfo
     {
         /// <summary>
-        /// May be null when the dictionary has no m_isPausing entry; the event hookups check for
-        /// this, but the click handler does not.
+        /// May be null when the dictionary has no m_isPausing entry; the event hookups and the
+        /// click handler check for this.
         /// </summary>
         IBooleanParameter m_IsPausing;
         /// <summary>
@@ -82,6 +82,10 @@ namespace Agilent.SA.Measurements.LtePvT
             {
                 // The label is the pause state shown to the user: Resume means the flag is
                 // currently set, so a click clears it.
+                if (m_IsPausing == null)
+                {
+                    return;
+                }
                 if (m_Pause_Btn.LabelText1 == "Resume")
                 {
                     m_IsPausing.Value = false;

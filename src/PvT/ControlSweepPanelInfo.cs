@@ -93,6 +93,10 @@ namespace Agilent.SA.Measurements.PvT
             {
                 // The label is the state the click reads: "Resume" means paused, so the click
                 // clears pausing; any other label sets it.
+                if (m_IsPausing == null)
+                {
+                    return;
+                }
                 if (m_Pause_Btn.LabelText1 == "Resume")
                 {
                     m_IsPausing.Value = false;
