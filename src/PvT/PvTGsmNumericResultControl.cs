@@ -229,15 +229,16 @@ namespace Agilent.SA.Measurements.PvT {
             }
 
             // The two reference modes set different flags but share the EstimatedCarrierPower
-            // field. Neither branch clears the other flag, so after a switch between these two
-            // modes both flags can be on at once.
+            // field. Each branch clears the other flag, so only one of them is on at a time.
             if ( ((GsmMaskRefPowerType)(m_MaskRefPwr as IDataObject).Value) == GsmMaskRefPowerType.EstimatedCarrierPowerNSymbols )
             {
+                m_PvTGsmNumericResultWindow.TailbitsPowerOn = false;
                 m_PvTGsmNumericResultWindow.EstimatedCarrierPowerOn = true;
                 m_PvTGsmNumericResultWindow.EstimatedCarrierPower = m_EstimatedCarrierPwr.Value;
             }
             else if ( ((GsmMaskRefPowerType)(m_MaskRefPwr as IDataObject).Value) == GsmMaskRefPowerType.TailbitsPower )
             {
+                m_PvTGsmNumericResultWindow.EstimatedCarrierPowerOn = false;
                 m_PvTGsmNumericResultWindow.TailbitsPowerOn = true;
                 m_PvTGsmNumericResultWindow.EstimatedCarrierPower = m_MaskRefPwrTailbits.Value;
             }
