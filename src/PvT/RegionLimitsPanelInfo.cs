@@ -120,6 +120,10 @@ namespace Agilent.SA.Measurements.PvT
       /// </summary>
       private void OnActiveContext(object sender, EventArgs e)
       {
+         DisconnectEvents();
+         InitParams();
+         ConnectEvents();
+
          DoUpdateRegionSelection();
          // The Start Time key carries both the region on/off state and the start time, so its
          // boolean half shows whether the region is enabled.
