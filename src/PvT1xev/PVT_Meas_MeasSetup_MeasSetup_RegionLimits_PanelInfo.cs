@@ -152,8 +152,7 @@ namespace Agilent.SA.Measurements.PvT1xev
 			_UpperMaskRelativeAmplitudeLevelsButton.ButtonStyle = ActiveFunctionStyle.BinaryOnOff;
 			_UpperMaskRelativeAmplitudeLevelsButton.BinaryLeftText = SoftpanelResources.On;
 			_UpperMaskRelativeAmplitudeLevelsButton.BinaryRightText = SoftpanelResources.Off;
-			// The upper mask starts with BinaryToggle set to true, while the lower mask uses
-			// false.
+			// Both the upper mask and the lower mask start with BinaryToggle set to true.
 			_UpperMaskRelativeAmplitudeLevelsButton.BinaryToggle = true;
 			_UpperMaskRelativeAmplitudeLevelsButton.SelectedDataParameter = _upperRelStartArray[(int)_Region.Value];
 			// The upper mask key edits the level and its on/off state for the selected region.
@@ -167,7 +166,7 @@ namespace Agilent.SA.Measurements.PvT1xev
 			_LowerMaskRelativeAmplitudeLevelsButton.ButtonStyle = ActiveFunctionStyle.BinaryOnOff;
 			_LowerMaskRelativeAmplitudeLevelsButton.BinaryLeftText = SoftpanelResources.On;
 			_LowerMaskRelativeAmplitudeLevelsButton.BinaryRightText = SoftpanelResources.Off;
-			_LowerMaskRelativeAmplitudeLevelsButton.BinaryToggle = false;
+			_LowerMaskRelativeAmplitudeLevelsButton.BinaryToggle = true;
 			_LowerMaskRelativeAmplitudeLevelsButton.SelectedDataParameter = _lowerRelStartArray[(int)_Region.Value];
 			_LowerMaskRelativeAmplitudeLevelsButton.SelectedBooleanParameter = _lowerStateArray[(int)_Region.Value];
 			_LowerMaskRelativeAmplitudeLevelsButton.HelpContext = 28748;
