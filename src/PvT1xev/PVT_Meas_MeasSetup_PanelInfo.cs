@@ -393,7 +393,8 @@ namespace Agilent.SA.Measurements.PvT1xev
 
         private void On_MeasPresetButton_Clicked(object sender, EventArgs e)
         {
-            _theMeas.Preset();
+            if (_theMeas != null)
+                _theMeas.Preset();
         }
 
         /// <summary>
