@@ -28,7 +28,7 @@ namespace Agilent.SA.Measurements.QpskEvm {
         public AmplitudeYScalePanels(IDataDictionary dic, object[] args)
             : base(dic, args) {
             // With no args the view container stays null, so the view and window events are never
-            // hooked. UpdateContextProc then dereferences it in Graph view.
+            // hooked. UpdateContextProc then hides the keys in Graph view.
             if (args == null || args.Length == 0) {
                 return;
             }
@@ -141,7 +141,10 @@ namespace Agilent.SA.Measurements.QpskEvm {
                     case ViewSelect.Graph:
                         // Parameter keys and help contexts are picked by the type of the window
                         // that currently has focus. Any other window type hides the keys.
-                        if (_viewContainer.CurrentView.CurrentWindow is MagErrorResultControl) {
+                        if (_viewContainer == null) {
+                            KeyVisible(false);
+                        }
+                        else if (_viewContainer.CurrentView.CurrentWindow is MagErrorResultControl) {
                             SetSelectedParameters("YScaleRefMag", "YScaleDivMag", "YScaleRefPosMag", "YScaleAutoMag");
                             _refValue.HelpContext = 17512;
                             _scalePerDiv.HelpContext = 17515;
