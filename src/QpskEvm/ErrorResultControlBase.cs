@@ -253,7 +253,10 @@ namespace Agilent.SA.Measurements.QpskEvm
         public virtual void ReleaseResources()
         {
             m_traceArray = null;
-            this.EvmTimeDomainGraph.Traces.ReleaseResources();
+            if (this.EvmTimeDomainGraph != null)
+            {
+                this.EvmTimeDomainGraph.Traces.ReleaseResources();
+            }
         }
 
 	#endregion
