@@ -407,7 +407,8 @@ namespace Agilent.SA.Measurements.QpskEvm
 			}
 			else
 			{
-				m_QpskEvmPolarGraph.Traces[1].On = false;
+				if ( trace != null )
+					trace.On = false;
 			}
 
 			m_QpskEvmPolarGraph.Refresh( RefreshType.SpegramData );
