@@ -183,7 +183,7 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev
                 m_graphCdpSeperated.Add(m_rhoCdma1xevViewContainer.CdpIqSeparatedView.CdpGraph.CdpOvsfGraphQPhase as DisplayBase);
                 markerUpdatingGraphs.AddRange(m_graphCdpSeperated);
 
-                HookMarkerNumChangedEvent(m_graphCdpSeperated, CdpCombinedGraph_SelectMarkerNumChanged);
+                HookMarkerNumChangedEvent(m_graphCdpSeperated, CdpSeparatedGraph_SelectMarkerNumChanged);
                 HookMarkerXChangedEvent(m_graphCdpSeperated, CodeDomain_SelectMarkerXChanged);
                 //Show marker readout text in the graph
                 for (int j = 0; j < m_graphCdpSeperated.Count; j++)
@@ -690,8 +690,8 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev
                     // Do not do peak search for the marker with disabled trace
                     if ((MarkerType)m_markerTypeArray[markerIndex - 1].Value != MarkerType.Off)
                     {
-                        List<DisplayBase> graphArray = GetGraphSelected();
-                        MarkerTrace trace = GetTraceSelected();
+                        List<DisplayBase> graphArray = GetGraphByIndex(markerIndex - 1);
+                        MarkerTrace trace = GetTraceByIndex(markerIndex - 1);
 
                         int xPos;
          
@@ -956,6 +956,12 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev
         private void CdpCombinedGraph_SelectMarkerNumChanged(object sender, EventArgs e)
         {
             m_selectedMarker.Value = m_graphCdpCombined[0].SelectedMarker;
+        }
+
+        private void CdpSeparatedGraph_SelectMarkerNumChanged(object sender, EventArgs e)
+        {
+            DisplayBase graph = sender as DisplayBase ?? m_graphCdpSeperated[0];
+            m_selectedMarker.Value = graph.SelectedMarker;
         }
         
         private void MagErrorGraph_SelectMarkerNumChanged(object sender, EventArgs e)
@@ -1375,7 +1381,7 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev
                                 // The same chip-to-point conversion as UpdatePolarXY. It only
                                 // moves the marker when the point exists in the drawn raw data.
                                 int tempIndex = (int)(m_markerInChip[i].Value / m_xDelta.Value);
-                                int length = graphArray[j].Traces[0].RawData.Length;
+                                int length = graphArray[j].Traces[0].RawData != null ? graphArray[j].Traces[0].RawData.Length : 0;
                                 if (graphArray[j].Traces[0].RawData != null && length != 0 && length > tempIndex)
                                 {
                                     if (tempIndex < 0)
@@ -2129,7 +2135,7 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev
 
             // Remove marker num and x changed event
             UnHookMarkerNumChangedEvent(m_graphCdpCombined, CdpCombinedGraph_SelectMarkerNumChanged);
-            UnHookMarkerNumChangedEvent(m_graphCdpSeperated, CdpCombinedGraph_SelectMarkerNumChanged);
+            UnHookMarkerNumChangedEvent(m_graphCdpSeperated, CdpSeparatedGraph_SelectMarkerNumChanged);
             UnHookMarkerNumChangedEvent(m_graphHsdpaMagError, MagErrorGraph_SelectMarkerNumChanged);
             UnHookMarkerNumChangedEvent(m_graphHsdpaPhaseError, PhaseErrorGraph_SelectMarkerNumChanged);
             UnHookMarkerNumChangedEvent(m_graphHsdpaEvm, EvmGraph_SelectMarkerNumChanged);

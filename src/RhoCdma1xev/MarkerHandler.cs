@@ -189,7 +189,7 @@ namespace Agilent.SA.Measurements.RhoCdma1xev
             SetRefNumber(m_graphIQWaveform);
             SetRefNumber(m_graphChipPower);
             HookMarkerNumChangedEvent(m_graphCdpCombined, CdpCombinedGraph_SelectMarkerNumChanged);
-            HookMarkerNumChangedEvent(m_graphCdpSeperated, CdpCombinedGraph_SelectMarkerNumChanged);
+            HookMarkerNumChangedEvent(m_graphCdpSeperated, CdpSeparatedGraph_SelectMarkerNumChanged);
             HookMarkerNumChangedEvent(m_graphMagError, MagErrorGraph_SelectMarkerNumChanged);
             HookMarkerNumChangedEvent(m_graphPhaseError, PhaseErrorGraph_SelectMarkerNumChanged);
             HookMarkerNumChangedEvent(m_graphEvm, EvmGraph_SelectMarkerNumChanged);
@@ -217,7 +217,7 @@ namespace Agilent.SA.Measurements.RhoCdma1xev
             UnInitializeEvents();
 
             UnHookMarkerNumChangedEvent(m_graphCdpCombined, CdpCombinedGraph_SelectMarkerNumChanged);
-            UnHookMarkerNumChangedEvent(m_graphCdpSeperated, CdpCombinedGraph_SelectMarkerNumChanged);
+            UnHookMarkerNumChangedEvent(m_graphCdpSeperated, CdpSeparatedGraph_SelectMarkerNumChanged);
             UnHookMarkerNumChangedEvent(m_graphMagError, MagErrorGraph_SelectMarkerNumChanged);
             UnHookMarkerNumChangedEvent(m_graphPhaseError, PhaseErrorGraph_SelectMarkerNumChanged);
             UnHookMarkerNumChangedEvent(m_graphEvm, EvmGraph_SelectMarkerNumChanged);
@@ -760,10 +760,8 @@ namespace Agilent.SA.Measurements.RhoCdma1xev
                 // Off is left where it is.
                 if ((MarkerType)m_markerTypeArray[markerIndex - 1].Value != MarkerType.Off)
                 {
-                    // The source trace comes from the selected marker, while the branches below
-                    // test the trace of markerIndex. These can differ when markerIndex is not the
-                    // selected marker.
-                    MarkerTrace trace = GetTraceSelected();
+                    // The source trace comes from markerIndex, the marker being searched.
+                    MarkerTrace trace = GetTraceByIndex(markerIndex - 1);
 
                     // True when the combined bar is off. The name is inverted.
                     bool isCombined = !IsCombined();
@@ -1071,9 +1069,13 @@ namespace Agilent.SA.Measurements.RhoCdma1xev
         /// </summary>
         private void CdpCombinedGraph_SelectMarkerNumChanged(object sender, EventArgs e)
         {
-            // The separated CDP graphs share this handler, but it always reads the combined
-            // graph's selection.
             m_selectedMarker.Value = m_graphCdpCombined[0].SelectedMarker;
+        }
+
+        private void CdpSeparatedGraph_SelectMarkerNumChanged(object sender, EventArgs e)
+        {
+            Agilent.SA.Graph.DisplayBase graph = sender as Agilent.SA.Graph.DisplayBase ?? m_graphCdpSeperated[0];
+            m_selectedMarker.Value = graph.SelectedMarker;
         }
 
         /// <summary>
