@@ -86,6 +86,10 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev
 
 		private void OnSelectedMarkerChanged(object sender, EventArgs e)
 		{
+			if (this._selectedMarker == null)
+			{
+				return;
+			}
 			// Marker numbers are 1-based; marker 1 binds array index 0.
 			base.OneOfNInfoListCollection[0].BindParameter = this._markerTraceArray[this._selectedMarker.Value - 1];
 		}
