@@ -28,7 +28,7 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev
 
 		/// <summary>
 		/// This constructor leaves the display container null, so the power bar check in
-		/// InitializeSoftPanelInfo dereferences a null container here.
+		/// InitializeSoftPanelInfo keeps the default code domain branch here.
 		/// </summary>
 		public RhoCdma1xev_Meas___ViewDisplay_PanelInfo(IDataDictionary data)
 			: base(data, new object[] { })
@@ -98,7 +98,7 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev
 			{
 				// The null check covers a view that has not been created yet; the default branch
 				// is then kept.
-				if (_theDisp.CdpIqSeparatedView != null && _theDisp.CdpIqSeparatedView.CurrentWindow is CdpResultMetricsControl)
+				if (_theDisp != null && _theDisp.CdpIqSeparatedView != null && _theDisp.CdpIqSeparatedView.CurrentWindow is CdpResultMetricsControl)
 				{
 					_CodeDomainPowerButton.BranchContext = new SoftPanelActivationInfo(
 						typeof(RhoCdma1xev_Meas___ViewSettings_PanelInfo), _theMeas, _theDisp);
@@ -106,7 +106,7 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev
 			}
 			else
 			{
-				if (_theDisp.CdpIqCombinedView != null && _theDisp.CdpIqCombinedView.CurrentWindow is CdpResultMetricsControl)
+				if (_theDisp != null && _theDisp.CdpIqCombinedView != null && _theDisp.CdpIqCombinedView.CurrentWindow is CdpResultMetricsControl)
 				{
 					_CodeDomainPowerButton.BranchContext = new SoftPanelActivationInfo(
 						typeof(RhoCdma1xev_Meas___ViewSettings_PanelInfo), _theMeas, _theDisp);
