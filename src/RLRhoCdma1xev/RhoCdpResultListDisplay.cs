@@ -767,6 +767,8 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev
                 set
                 {
                     m_starty = value;
+                    m_TimingRef.Y = m_starty + LINE_HEIGHT * m_index;
+                    m_PhaseRef.Y = m_starty + LINE_HEIGHT * m_index;
                     m_ChanTitle.Y = m_starty + LINE_HEIGHT * m_index;
                     m_CodeIQ.Y = m_starty + LINE_HEIGHT * m_index;
                     m_Power.Y = m_starty + LINE_HEIGHT * m_index;
