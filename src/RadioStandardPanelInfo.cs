@@ -368,12 +368,12 @@ namespace Agilent.SA.Measurements
             // This submenu is bound to the RadioStandard parameter itself, so each entry's value
             // is written directly as the selected standard and OnRadioStandardChanged then records
             // it as the DVB-T choice.
-            var L_item = oneOfNMenu.Add(RadioStandard.DvbTvSystemI, "L/SECAM/", null, null, 4002, null);
+            var L_item = oneOfNMenu.Add(RadioStandard.DvbTvSystemL, "L/SECAM/", null, null, 4002, null);
             L_item.ButtonStyle = ImmediateActionStyle.TwoLines;
             L_item.LabelText2 = "NICAM";
 
             oneOfNMenu.Add(RadioStandard.DvbTvSystemG, "G/PAL/NICAM", null, null, 4002, null);
-            oneOfNMenu.Add(RadioStandard.DvbTvSystemL, "I/PAL/NICAM", null, null, 4002, null);
+            oneOfNMenu.Add(RadioStandard.DvbTvSystemI, "I/PAL/NICAM", null, null, 4002, null);
             oneOfNMenu.StateObject = _dataDictionary[Names.RadioStandard] as IEnumParameter;
 
             _dvbTButton.OneOfNMenuInfo = oneOfNMenu;
