@@ -700,7 +700,7 @@ namespace Agilent.SA.Measurements.RhoCdma1xev
 						SetupYScale();
 						IListParameter traceListValue = GetCdxListValue();
 						// An empty trace keeps the old bars and also skips the refresh.
-						if (traceListValue.Value.Length == 0)
+						if (traceListValue.Value == null || traceListValue.Value.Length == 0)
 						{
 							return;
 						}
@@ -724,6 +724,8 @@ namespace Agilent.SA.Measurements.RhoCdma1xev
 						// Unlike the range handler, there is no empty-length check here. An empty
 						// trace yields a zero-length data set.
 						IListParameter traceListValue = GetCdxListValue();
+						if (traceListValue.Value == null)
+							return;
 
 						TraceToDrawdata(traceListValue, ref this.m_drawData, NUM_OF_DIVS, m_yScaleDiv.Value, m_yScaleRef.Value);
 						this.m_codeDomainOvsfBarGraph.CData[0].DataSet(m_drawData, false, false, m_drawData.Length, 0);

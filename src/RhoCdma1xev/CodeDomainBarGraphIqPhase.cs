@@ -117,7 +117,7 @@ namespace Agilent.SA.Measurements.RhoCdma1xev {
             this.m_measType = this._data.SafeGet<IEnumParameter>("RhoCdma1xev_Meas_Meas Type");
             this.m_CodeOrder = this._data.SafeGet<IEnumParameter>("RhoCdma1xev_Disp_Code Order");
             this.m_dirtyFlag = this._data.SafeGet<IBooleanParameter>("DirtyMarker");
-            this.m_traceSymbolWidth = this._data.SafeGet<IListParameter>(" SlotCdpActive_disp ");
+            this.m_traceSymbolWidth = this._data.SafeGet<IListParameter>(" SlotCdpBarWidth_disp ");
         }
 
         /// <summary>
@@ -689,8 +689,7 @@ namespace Agilent.SA.Measurements.RhoCdma1xev {
             this.SetupXScale();
 
             // The bar-width list is read again from the data dictionary when it has not been
-            // resolved or holds no value yet. This replaces the value that InitializeParameters
-            // stored under a different key.
+            // resolved or holds no value yet.
             if (this.m_traceSymbolWidth == null || this.m_traceSymbolWidth.Value == null)
                 this.m_traceSymbolWidth = this._data.SafeGet<IListParameter>(" SlotCdpBarWidth_disp ");
 
@@ -842,6 +841,9 @@ namespace Agilent.SA.Measurements.RhoCdma1xev {
                 this.SafeBeginInvoke(() => {
                     this.UpdataYScale();
                     IListParameter cdxListValue = this.GetCdxListValue();
+                    if (cdxListValue.Value == null) {
+                        return;
+                    }
                     this.TraceToDrawdata(cdxListValue, ref this.m_drawDataI, NUM_OF_DIVS, this.m_yScaleDiv.Value, this.m_yScaleRef.Value, true);
                     this.TraceToDrawdata(cdxListValue, ref this.m_drawDataQ, NUM_OF_DIVS, this.m_yScaleDiv.Value, this.m_yScaleRef.Value, false);
 
@@ -862,7 +864,7 @@ namespace Agilent.SA.Measurements.RhoCdma1xev {
                     IListParameter cdxListValue = this.GetCdxListValue();
                     // An empty result list means nothing to redraw. Returning here leaves the
                     // previous bars in place.
-                    if (cdxListValue.Value.Length == 0) {
+                    if (cdxListValue.Value == null || cdxListValue.Value.Length == 0) {
                         return;
                     }
                     this.TraceToDrawdata(cdxListValue, ref this.m_drawDataI, NUM_OF_DIVS, this.m_yScaleDiv.Value, this.m_yScaleRef.Value, true);
