@@ -106,7 +106,7 @@ namespace Agilent.SA.Measurements.RhoCdma1xev
             m_IPolarVector = _data.SafeGet<IListParameter>(" IPolarVector ");
             m_QPolarVector = _data.SafeGet<IListParameter>(" QPolarVector ");
             m_IFullPolarVector = _data.SafeGet<IListParameter>(" I Full Polar Vector ");
-            m_QFullPolarVector = _data.SafeGet<IListParameter>(" Q Polar Vector ");
+            m_QFullPolarVector = _data.SafeGet<IListParameter>(" Q Full Polar Vector ");
             m_dirtyMarkerFlag = _data.SafeGet<IBooleanParameter>("DirtyMarker");
             
             InitializePolarGraph();

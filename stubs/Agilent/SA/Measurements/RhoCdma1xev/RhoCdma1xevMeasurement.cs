@@ -89,7 +89,7 @@ namespace Agilent.SA.Measurements.RhoCdma1xev {
             Choice("Average Mode", ExpRepeatParameter.ExpRepeat.Repeat);
             Choice("RhoCdma1xev_Meas_Meas Slot Type", MeasSlotType.Active);
             Choice("RhoCdma1xev_Meas_Spectrum", Cdma2kRho.SpectrumType.Normal);
-            foreach (string n in new[] { "ActCh_disp", " ChipPowerTrace ", " SlotCDP_disp ", " Evm_disp ", " IqWaveformTrace ", " MagErr_disp ", " PhaseErr_disp ", " PassFailTraceForDisplay ", " IPolarVector ", " QPolarVector ", " I Full Polar Vector ", " Q Polar Vector " })
+            foreach (string n in new[] { "ActCh_disp", " ChipPowerTrace ", " SlotCDP_disp ", " Evm_disp ", " IqWaveformTrace ", " MagErr_disp ", " PhaseErr_disp ", " PassFailTraceForDisplay ", " IPolarVector ", " QPolarVector ", " I Full Polar Vector ", " Q Full Polar Vector " })
                 d[n] = new SAListParameter<double>(n);
             foreach (string n in new[] { " SlotCdpBarWidth_disp ", " SlotCdpActive_disp ", " SlotCdpCodeRate_disp " })
                 d[n] = new SAListParameter<double>(n);
@@ -185,7 +185,7 @@ namespace Agilent.SA.Measurements.RhoCdma1xev {
                 for (int k = 0; k < n; k++) meanPower += (i0[k] * i0[k] + q0[k] * q0[k]) / (double)n;
                 Set(" MeanPower ", 10 * Math.Log10(meanPower) + Number("ReferenceLevel") - 10);
                 foreach (string v in new[] { " IPolarVector ", " I Full Polar Vector " }) List(v, i0);
-                foreach (string v in new[] { " QPolarVector ", " Q Polar Vector " }) List(v, q0);
+                foreach (string v in new[] { " QPolarVector ", " Q Full Polar Vector " }) List(v, q0);
                 // The 16 MAC codes of the slot (64-ary Walsh, shown at 16): pilot power on code 0,
                 // the MAC channels falling by 3 dB a code; active above the active set threshold.
                 const int codes = 16;
