@@ -286,9 +286,9 @@ namespace Agilent.SA.Measurements.RhoCdma1xev
             m_RhoCdma1xevResultDisplay.PeakMinDataActChLocation = SetCodeChannelPos(peakLen, peakCode, peakAxis);
 
 
-            // With fewer than 10 entries, every display slot is set to 1, so all ten show as
+            // With fewer than 15 entries, every display slot is set to 1, so all ten show as
             // passing.
-            if (m_PassFail.Value.Length < 10)
+            if (m_PassFail.Value.Length < 15)
             {
                 for (int i = 0; i < 10; i++)
                 {
