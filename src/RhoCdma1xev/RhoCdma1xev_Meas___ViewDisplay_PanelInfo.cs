@@ -187,8 +187,9 @@ namespace Agilent.SA.Measurements.RhoCdma1xev
 
 			// The code-domain branch target follows the current layout: I/Q separated or combined
 			// view, and bar graph or metrics window. The choice is made once, at construction, so
-			// it can go stale if the window changes while the menu is alive. If neither window
-			// type matches, BranchContext stays unset.
+			// it can go stale if the window changes while the menu is alive. If there is no view
+			// container or neither window type matches, BranchContext stays unset.
+			if (_theDisp != null)
 			if (m_IQCombinedPowerBar.Value == OnOffValue.ON)
 			{
 				// A bar graph opens the view-settings menu. A metrics window opens the general
