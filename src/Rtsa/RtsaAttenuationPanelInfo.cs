@@ -33,11 +33,13 @@ namespace Agilent.SA.Measurements.Rtsa
         protected override void ConnectEvents()
         {
             base.ConnectEvents();
+            m_activeWindowName.AfterValueChanged += OnActiveWindowName_AfterValueChanged;
         }
 
         protected override void DisconnectEvents()
         {
             base.DisconnectEvents();
+            m_activeWindowName.AfterValueChanged -= OnActiveWindowName_AfterValueChanged;
         }
 
         private void OnActiveWindowName_AfterValueChanged(object sender, EventArgs e)
