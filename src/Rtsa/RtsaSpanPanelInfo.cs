@@ -130,6 +130,7 @@ namespace Agilent.SA.Measurements.Rtsa
 			if (rtsaVirtualMeas.Value.Equals(RtsaVirtualMeas.On))
 			{
 				SwitchToSpectrumPanel();
+				MoreSkeyInfo.Visible = true;
 			}
 
 			// Runs once on connect so the More key matches whichever window is active now.
