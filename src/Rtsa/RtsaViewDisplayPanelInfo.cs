@@ -248,7 +248,7 @@ namespace Agilent.SA.Measurements.Rtsa
         {
             MethodInvoker mi = delegate()
             {
-                UpdateTraceSelection();
+                DoButtonSwitch();
             };
             ControlsHelper.SafeBeginInvoke(ParentControl, mi);
         }
