@@ -578,7 +578,7 @@ namespace Agilent.SA.Measurements
                     SetKeyNames(t, (IOneOfNMenuSoftKeyInfo)keyInfo);
                     tmpParam = enumTmpParameter;
                 }
-                else if (t.IsSubclassOf(typeof(bool)))
+                else if (t == typeof(bool))
                 {
                     IBooleanParameter boolTmpParameter = (IBooleanParameter)GetSharedParam(typeof(IBooleanParameter));
                     boolTmpParameter.Value = (bool)tdsc.CurrentValue;
