@@ -433,6 +433,16 @@ namespace Agilent.SA.Measurements
 					samParameterGraph1.Grid.Invalidate();
 				}
 
+				if(m_passFailValuesTable.Count != 0)
+				{
+					foreach(DictionaryEntry de in m_passFailValuesTable)
+					{
+						TogglePassFailEnable((int)de.Key, (bool)de.Value);
+					}
+					m_passFailValuesTable.Clear();
+					samParameterGraph1.Grid.Invalidate();
+				}
+
 
 				if(m_needUpdates == true)
 				{
