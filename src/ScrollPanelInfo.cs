@@ -176,8 +176,7 @@ namespace Agilent.SA.Measurements
         }
 
         /// <summary>
-        /// Clears the handler after detaching it. A later ConnectEvents therefore attaches nothing
-        /// unless ClickHandler is assigned again.
+        /// Detaches the handler and keeps it, so a later ConnectEvents attaches it again.
         /// </summary>
         protected override void DisconnectEvents()
         {
@@ -192,7 +191,6 @@ namespace Agilent.SA.Measurements
                 ScrollDown_Btn.Click -= _clickEventHandler;
                 FirstPage_Btn.Click -= _clickEventHandler;
                 LastPage_Btn.Click -= _clickEventHandler;
-                _clickEventHandler = null;
             }
         }
 
