@@ -439,16 +439,19 @@ namespace Agilent.SA.Measurements.Sem
 
             IEnumParameter<RadioDevice> radioDevice = null;            
 
-            // These modes never look at the radio device and always show the base-station set. A
-            // mode added to the enum falls into the default branch and also gets the base-station
-            // set unless it is listed below.
+            // These modes never look at the radio device; MS shows the mobile set and the others
+            // the base-station set. A mode added to the enum falls into the default branch and
+            // also gets the base-station set unless it is listed below.
             switch (_semMeas.MeasurementMode)
             {
+                case MeasMode.MS:
+                    UpdateContextWithMS();
+                    break;
+
                 case MeasMode.SpecLine:
                 case MeasMode.Summary:
                 case MeasMode.Alleyway:
                 case MeasMode.BS:
-                case MeasMode.MS:
                 case MeasMode.SAw:
                 case MeasMode.Handset:
                     UpdateContextWithBS();
