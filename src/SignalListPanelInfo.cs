@@ -84,8 +84,8 @@ namespace Agilent.SA.Measurements
 
             m_comment = AddBranchKey(BranchStyle.normal | BranchStyle.multiline, SoftpanelResources.Comment);
             m_comment.Position = 2;
-            // The index is computed once, when the panel is built, so the editor is tied to the
-            // signal that was selected then. For example, if Selected Signal is 3, the index is 2;
+            // The index is computed here and again whenever the readback is refreshed, so the
+            // editor follows the current selection. For example, if Selected Signal is 3, the index is 2;
             // if it is 0, the index is clamped to 0.
             m_comment.BranchContext = new SoftPanelActivationInfo(typeof(AlphaEditorPanel), m_vc,
                                                                      _dataDictionary.SafeGet<SAListParameter<string>>("Signal List Unsorted Comment"),
@@ -116,6 +116,9 @@ namespace Agilent.SA.Measurements
            int index = (_dataDictionary.SafeGet<IIntParameter>("Selected Signal")).Value - 1 < 0 ? 0 : (_dataDictionary.SafeGet<IIntParameter>("Selected Signal")).Value - 1;
             string comment = _dataDictionary.SafeGet<IListParameter>("Signal List Comment").Value[index].ToString(); 
             m_comment.SetMultilineSupplemental(AbbrevString(comment));
+            m_comment.BranchContext = new SoftPanelActivationInfo(typeof(AlphaEditorPanel), m_vc,
+                                                                     _dataDictionary.SafeGet<SAListParameter<string>>("Signal List Unsorted Comment"),
+                                                                     index);
         }
 
         // As a result of OK button click on Editor, if a new signal comment is entered, 
@@ -125,12 +128,12 @@ namespace Agilent.SA.Measurements
            // List Comment", keeping both lists in step.
            int index = (_dataDictionary.SafeGet<IIntParameter>("Selected Signal")).Value - 1 < 0 ? 0 : (_dataDictionary.SafeGet<IIntParameter>("Selected Signal")).Value - 1;
            string comment = _dataDictionary.SafeGet<SAListParameter<string>>("Signal List Unsorted Comment").Value[index].ToString();
-           // UpdateCommentReadback reads "Signal List Comment", which is only written further
-           // down, so the key can show the old text.
-           UpdateCommentReadback();
+           // UpdateCommentReadback reads "Signal List Comment", so it is called once that list
+           // has been written.
            SAListParameter<string> _signalListComment = _dataDictionary.SafeGet<SAListParameter<string>>("Signal List Comment");
 
            _signalListComment.Value[index] = comment;
+           UpdateCommentReadback();
            // The change is saved for power-on straight away; m_app must be set, or this line
            // throws.
            m_app.SavePowerOnPersistents();

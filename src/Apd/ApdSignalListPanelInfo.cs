@@ -25,8 +25,8 @@ namespace Agilent.SA.Measurements.Apd
         {
             // Rebinds Select Signal to the APD "Selected Signal" parameter.
             this.m_selectSignal.SelectedDataParameter = (IParameter)_dataDictionary.SafeGet<IIntParameter>("Selected Signal");
-            // The comment editor gets a 0-based index clamped to at least 0, taken once when the
-            // panel is built; a signal number of 0 edits entry 0.
+            // The comment editor gets a 0-based index clamped to at least 0, taken here and again
+            // whenever the readback is refreshed; a signal number of 0 edits entry 0.
             this.m_comment.BranchContext = new SoftPanelActivationInfo(typeof(AlphaEditorPanel), new object[] { m_vc, _dataDictionary.SafeGet<SAListParameter<string>>("APD Signal List Unsorted Comment") ,
 			      (_dataDictionary.SafeGet<IIntParameter>("Selected Signal").Value - 1) < 0 ? 0 : (_dataDictionary.SafeGet<IIntParameter>("Selected Signal").Value - 1)});
             // Each sub-panel gets the shared signal-list control plus a false flag.
@@ -82,6 +82,7 @@ namespace Agilent.SA.Measurements.Apd
             int index = (_dataDictionary.SafeGet<IIntParameter>("Selected Signal").Value - 1) < 0 ? 0: (_dataDictionary.SafeGet<IIntParameter>("Selected Signal").Value - 1);
             string commentValue = _dataDictionary.SafeGet<SAListParameter<string>>("APD Signal List Comment").Value[index].ToString();
             this.m_comment.SetMultilineSupplemental(AbbrevString(commentValue));
+            this.m_comment.BranchContext = new SoftPanelActivationInfo(typeof(AlphaEditorPanel), new object[] { m_vc, _dataDictionary.SafeGet<SAListParameter<string>>("APD Signal List Unsorted Comment"), index });
         }
 
         #endregion
@@ -97,10 +98,10 @@ namespace Agilent.SA.Measurements.Apd
             // Comment" at the same index.
             int index = (_dataDictionary.SafeGet<IIntParameter>("Selected Signal").Value - 1) < 0 ? 0 : (_dataDictionary.SafeGet<IIntParameter>("Selected Signal").Value - 1); 
             string userCommentValue = _dataDictionary.SafeGet<SAListParameter<string>>("APD Signal List Unsorted Comment").Value[index].ToString();            
-            UpdateCommentReadback();
             //set signal comment to userCommentValue
             SAListParameter<string>  saListParam= _dataDictionary.SafeGet<SAListParameter<string>>("APD Signal List Comment");
             saListParam.Value[index] = userCommentValue;
+            UpdateCommentReadback();
             // Saves power-on persistents after each comment change so the comment survives a power
             // cycle.
             this.m_app.SavePowerOnPersistents();
