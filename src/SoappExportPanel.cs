@@ -371,8 +371,8 @@ namespace Agilent.SA.Measurements
 		private delegate void CaptureBufferValidDelegate(bool isCaptureBuffValid);
 
 		/// <summary>
-		/// When the buffer becomes invalid the file type falls back to measurement results, so Save
-		/// As cannot export a capture that does not exist.
+		/// When the buffer becomes invalid a capture buffer selection falls back to measurement results,
+		/// so Save As cannot export a capture that does not exist.
 		/// </summary>
 		protected virtual void UpdateDataSourceSelection(bool isCaptureBuffValid)
 		{
@@ -386,7 +386,10 @@ namespace Agilent.SA.Measurements
 				m_captureBufferBtn.Enabled = false;
 
 				// Capture Buffer may be already selected but captured is not available. Revert to Measurement Result selection.
-				m_dataFileType = Types.DataFileType.StateAmplitudeCorrections;
+				if (m_dataFileType == Types.DataFileType.IQCaptureBufferCorrections)
+				{
+					MeasResultBtn_Click(m_measResultBtn, EventArgs.Empty);
+				}
 				UpdateDataFileTypeSelectKey();
 			}
 		}
