@@ -81,7 +81,7 @@ namespace Agilent.SA.Measurements
                         // Entries that are not button collections are skipped.
                         OneOfNButtonCollection groupButtons =
                             panel.OneOfNButtonList[j] as OneOfNButtonCollection;
-                        if (groupButtons != null)
+                        if (groupButtons != null && GroupContains(groupButtons, button))
                         {
                             // iterate through each group and set the lit state for only
                             // the selected button in the oneOfN group.
@@ -91,9 +91,8 @@ namespace Agilent.SA.Measurements
                                 if (groupBtn != null)
                                 {
                                     // The sender is lit in whichever group holds it, and every
-                                    // other key in every group on the panel is unlit. A panel with
-                                    // several groups is therefore cleared outside the sender's
-                                    // group too.
+                                    // other key in that group is unlit. Groups that do not hold
+                                    // the sender are left as they are.
                                     if (groupBtn.Equals(button))
                                     {
                                         groupBtn.KeyState = SoftKeyStates.Enabled_Lit;
@@ -110,6 +109,16 @@ namespace Agilent.SA.Measurements
                     }
                 }
             }
+        }
+
+        private static bool GroupContains(OneOfNButtonCollection group, SoftKey button)
+        {
+            for (int i = 0; i < group.Count; i++)
+            {
+                if (button.Equals(group[i] as SoftKey))
+                    return true;
+            }
+            return false;
         }
     }
 }
