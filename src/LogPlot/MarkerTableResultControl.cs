@@ -34,6 +34,7 @@ namespace Agilent.SA.Measurements.LogPlot
             // Theme tracking only runs while the control is active; InActivate removes the same
             // handler.
             m_theme.AfterValueChanged += new EventHandler(m_theme_ValueChanged);
+            m_theme_ValueChanged(this, EventArgs.Empty);
         }
         protected override void InActivate()
         {

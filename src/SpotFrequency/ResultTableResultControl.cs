@@ -32,6 +32,7 @@ namespace Agilent.SA.Measurements.SpotFrequency
             // Attached on activation and detached on inactivation, so an inactive table does not
             // react to theme changes until it next becomes active.
             m_theme.AfterValueChanged += new EventHandler(m_theme_ValueChanged);
+            m_theme_ValueChanged(this, EventArgs.Empty);
         }
 
         protected override void InActivate()
