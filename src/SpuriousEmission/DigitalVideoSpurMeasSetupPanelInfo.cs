@@ -159,7 +159,7 @@ namespace Agilent.SA.Measurements.SpuriousEmission
 			_reportMode.SetPropertiesFromResource("ReportMode_",resources);
 			_reportMode.AddElement("All", ReportMode.All);
 			_reportMode.AddElement("Limit Test", ReportMode.LimitTest);
-			_reportMode.ButtonStyle = RotaryStyle.Toggle4;
+			_reportMode.ButtonStyle = RotaryStyle.Toggle2;
 			_reportMode.Enabled = true;
 			_reportMode.KeyState = SoftKeyStates.Normal;
 			_reportMode.Name = "_reportMode";
