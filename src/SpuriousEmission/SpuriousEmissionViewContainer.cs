@@ -700,7 +700,7 @@ namespace Agilent.SA.Measurements.SpuriousEmission
 		{
 			if (m_isDisposed) throw new ObjectDisposedException("SpuriousEmissionViewContainer");
 			IIntParameter selectedMarker = DataDictionary.SafeGet<IIntParameter>("SelectedMarker");
-			double x = GraphResultWindow.m_spuriousEmissionGraph.Markers[selectedMarker.Value - 1].X;
+			double x = GraphResultWindow.m_spuriousEmissionGraph.Markers[selectedMarker.Value - 1].X + GetFrequencyOffset();
 
 			((SpuriousEmissionMeasurement)_measurement).MarkerDataHandler.SetMarkerAbsXPosition(selectedMarker.Value - 1, x);
 		}
