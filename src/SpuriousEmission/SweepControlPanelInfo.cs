@@ -20,8 +20,8 @@ namespace Agilent.SA.Measurements.SpuriousEmission
         public SweepControlPanelInfo(IDataDictionary data, MeasMode measMode)
             : base(data, new object[] { data, measMode })
         {
-            // The parameter may be absent; the null checks below guard the event hookup, but the
-            // pause key's click handler dereferences it unconditionally.
+            // The parameter may be absent; null checks guard both the event hookup below and the
+            // pause key's click handler.
             _isPausing = data.SafeGet("m_isPausing") as IBooleanParameter;
 
             m_measMode = measMode;
@@ -78,7 +78,10 @@ namespace Agilent.SA.Measurements.SpuriousEmission
             // not here.
             m_keyPauseResume.Click = delegate
             {
-                _isPausing.Value = !_isPausing.Value;
+                if (_isPausing != null)
+                {
+                    _isPausing.Value = !_isPausing.Value;
+                }
             };
             Add(m_keyPauseResume);
 
