@@ -60,9 +60,10 @@ namespace Agilent.SA.Measurements.StripChart
         protected override void PreselCenterButtonClick(object sender, System.EventArgs e)
         { 
             base.PreselCenterButtonClick(sender, e);
-            // The traces are cleared after the base preselector action. This throws if no
+            // The traces are cleared after the base preselector action. This is skipped if no
             // measurement was passed in the constructor arguments.
-            m_meas.ClearTraces();
+            if (m_meas != null)
+                m_meas.ClearTraces();
         }
     }
 }
