@@ -46,6 +46,7 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer
 
         private ISAResourceManager m_resources;
         ISAResourceManagerFactory factory;
+        private int m_lastMarkerZoomNum;
         #endregion
 
         #region constructor
@@ -121,8 +122,10 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer
             ImmediateAction prevZoomAction = _dataDictionary[NameStrings.PrevMarkerZoom] as ImmediateAction;
             ImmediateAction zoomOffAction = _dataDictionary[NameStrings.MarkerZoomOff] as ImmediateAction;
             ImmediateAction zoomAction = _dataDictionary[NameStrings.MarkerZoom] as ImmediateAction;
+            bool zoomedOut = markerZoomNum.Value < m_lastMarkerZoomNum;
+            m_lastMarkerZoomNum = markerZoomNum.Value;
             // When the count is not zero, Zoom keeps the state set by the last zoom click, since
-            // it may have been disabled at the resolution limit.
+            // it may have been disabled at the resolution limit, until the count drops again.
             if (markerZoomNum.Value == 0)
             {
                 m_markerPreviousZoom.Enabled = false;
@@ -138,6 +141,11 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer
                 m_markerZoomOff.Enabled = true;
                 prevZoomAction.Enabled = true;
                 zoomOffAction.Enabled = true;
+                if (zoomedOut)
+                {
+                    m_markerZoom.Enabled = true;
+                    zoomAction.Enabled = true;
+                }
             }
         }
 

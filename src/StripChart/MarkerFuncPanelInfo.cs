@@ -27,6 +27,7 @@ namespace Agilent.SA.Measurements.StripChart
         private IBooleanParameter m_isStop;
         private ISAResourceManager m_resources;
         private ISAResourceManagerFactory factory;
+        private int m_lastMarkerZoomNum;
 
         public MarkerFuncPanelInfo(IDataDictionary data, object[] args)
             : base(data, args)
@@ -81,6 +82,8 @@ namespace Agilent.SA.Measurements.StripChart
             ImmediateAction PrevMarkerZoom = _dataDictionary[NameStrings.PrevMarkerZoom] as ImmediateAction;
             ImmediateAction MarkerZoomOff = _dataDictionary[NameStrings.MarkerZoomOff] as ImmediateAction;
             ImmediateAction MarkerZoom1 = _dataDictionary[NameStrings.MarkerZoom] as ImmediateAction;
+            bool zoomedOut = NMarkerZoom.Value < m_lastMarkerZoomNum;
+            m_lastMarkerZoomNum = NMarkerZoom.Value;
            
             // A count of zero means the full view is showing, so only zoom-in is offered. The
             // panel keys and the matching dictionary actions are kept in step, so both the remote
@@ -91,8 +94,8 @@ namespace Agilent.SA.Measurements.StripChart
                 m_markerZoomOff.Enabled = false;
                 PrevMarkerZoom.Enabled = false;
                 MarkerZoomOff.Enabled = false;
-                // Zoom-in is enabled again only when the count returns to zero. Nowhere else turns
-                // it back on after the limit check in OnMarkerZoomClick.
+                // Zoom-in is enabled again when the count returns to zero or drops to a coarser
+                // level, after the limit check in OnMarkerZoomClick.
                 m_markerZoom.Enabled = true;
                 MarkerZoom1.Enabled = true;
             }
@@ -102,6 +105,11 @@ namespace Agilent.SA.Measurements.StripChart
                 m_markerZoomOff.Enabled = true;
                 PrevMarkerZoom.Enabled = true;
                 MarkerZoomOff.Enabled = true;
+                if (zoomedOut)
+                {
+                    m_markerZoom.Enabled = true;
+                    MarkerZoom1.Enabled = true;
+                }
             }
         }
 
