@@ -967,9 +967,11 @@ namespace Agilent.SA.Measurements.StripChart {
         /// </summary>
         private void OnPerMHzStateChanged(object sender, EventArgs e)
         {
-            _yRefValueFormattedString = m_yRefValue.FormattedValue;
-            m_schGraph.YRef.FormatedString = _yRefValueFormattedString;
-            m_schGraph.Refresh(DrawEngine.RefreshType.Graticule);
+            this.SafeBeginInvoke((MethodInvoker)(() => {
+                _yRefValueFormattedString = m_yRefValue.FormattedValue;
+                m_schGraph.YRef.FormatedString = _yRefValueFormattedString;
+                m_schGraph.Refresh(DrawEngine.RefreshType.Graticule);
+            }));
         }
 
         void UpdateCurrAndMaxPwr() {
