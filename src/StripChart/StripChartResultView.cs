@@ -88,10 +88,9 @@ namespace Agilent.SA.Measurements.StripChart
             // SyncRoot can change it.
             lock (m_schMeas.SyncRoot)
             {
+                //update the plot window
                 StripChartResultControl.UpdateResults();
             }
-            //update the plot window
-            StripChartResultControl.UpdateResults();
         }
 
         public void ReleaseResources()
