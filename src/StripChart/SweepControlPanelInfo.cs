@@ -90,9 +90,9 @@ namespace Agilent.SA.Measurements.StripChart
         {
             bool toBeStopped;
 
-            // Compares against the literal "Stop" while labels are set from SoftpanelResources; if
-            // the resource text differs, every press is treated as a start.
-            if (m_startStop.LabelText1 == "Stop")
+            // Compares against the Stop text from SoftpanelResources, which is also used to set the
+            // labels, to decide whether this press stops or starts.
+            if (m_startStop.LabelText1 == SoftpanelResources.Stop)
             {
                 m_startStop.SetMultilineLabels(SoftpanelResources.Start);
                 toBeStopped = true;
