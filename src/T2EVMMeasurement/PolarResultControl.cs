@@ -688,7 +688,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
                         }
 
                         //for L1Pre
-                        for (int i = 0; i < 20; i++)
+                        for (int i = 0; (i < 20) && (i * 2 + 1 < measL1DataPara.Value.Length); i++)
                         {
                             if (dataPt >= m_iTrace.Length)
                                 break;
