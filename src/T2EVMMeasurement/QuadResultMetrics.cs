@@ -274,7 +274,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
             // The PLP label follows the display's background and switches to white text on black,
             // otherwise to black text, so it stays readable.
             m_currPLP.BackColor = DefaultMetrics.BackColor;
-            if (m_currPLP.BackColor == System.Drawing.Color.Black)
+            if (m_currPLP.BackColor.ToArgb() == System.Drawing.Color.Black.ToArgb())
             {
                 m_currPLP.ForeColor = System.Drawing.Color.White;
             }
