@@ -149,6 +149,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
                 m_ResultMetricsSummary.MERContPilot.Text = "---";
                 m_ResultMetricsSummary.MERScatPilot.Text = "---";
                 m_ResultMetricsSummary.channelPower.Text = "---"; 
+                m_ResultMetricsSummary.ClkErr.Text = "---";
                 m_ResultMetricsSummary.EVMP2Pilot.Text = "---";
                 m_ResultMetricsSummary.MERP2Pilot.Text = "---";
                 m_ResultMetricsSummary.EVMFCPilot.Text = "---";
@@ -185,8 +186,8 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
                 m_ResultMetricsSummary.MERContPilot.Text = "---";
                 m_ResultMetricsSummary.MERScatPilot.Text = "---";
                 m_ResultMetricsSummary.channelPower.Text = Utilities.GetFormattedValue(m_data, "ChannelPower");
-                // ClkErr is set here and in the full-results branch but left untouched in the
-                // decode-error branch, so it keeps its last text there.
+                // ClkErr is set here and in the full-results branch and dashed in the
+                // decode-error branch.
                 m_ResultMetricsSummary.ClkErr.Text = Utilities.GetFormattedValue(m_data, "ClockErr");
                 m_ResultMetricsSummary.EVMP2Pilot.Text = "---";
                 m_ResultMetricsSummary.MERP2Pilot.Text = "---";
