@@ -360,7 +360,10 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
             {
                 if (((ViewType)m_ViewType.PreviousValue == ViewType.BERResults) && ((ViewType)m_ViewType.Value != ViewType.TPSDecoding) ||
                     ((ViewType)m_ViewType.PreviousValue == ViewType.TPSDecoding) && ((ViewType)m_ViewType.Value != ViewType.BERResults))
+                {
                     tpsAutoDetectorState.Value = false;
+                    decodingStateAutoStart.Value = false;
+                }
             }
 
             // The MER monitor is stopped on leaving MER vs Time only when it was auto-started, so
@@ -368,7 +371,10 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
             if (merMonitorAutoStart.Value == true)
             {
                 if ((ViewType)m_ViewType.PreviousValue == ViewType.MERvsTime)
+                {
                     merVsTimeState.Value = false;
+                    merMonitorAutoStart.Value = false;
+                }
             }
 
             switch ((ViewType)m_ViewType.Value)

@@ -414,10 +414,12 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
             if (merMonitorAutoStart.Value && m_ViewType.PreviousValue.Equals(ViewType.MERvsTime))
             {
                 merVsTimeState.Value = false;
+                merMonitorAutoStart.Value = false;
             }
             if (decodingAutoStart.Value && m_ViewType.PreviousValue.Equals(ViewType.BER_Measurement))
             {
                 decodingState.Value = false;
+                decodingAutoStart.Value = false;
             }
 
             switch (m_ViewType.Value)
@@ -907,23 +909,27 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
 
         #region Peak Table related
         /// <summary>
-        /// Runs on the raising thread. ActiveView is called at once, while SwitchToView is queued
-        /// to the UI thread and so runs after it.
+        /// Queued onto the UI thread and acts only while the impulse-response view is selected.
+        /// ActiveView is called at once there, while SwitchToView is queued again and so runs after it.
         /// </summary>
         private void PeakTableOnOffChanged(object sender, EventArgs e)
         {
             if (!m_ViewType.Value.Equals(ViewType.ImpulseResponse))
                 return;
-            IBooleanParameter peakTableOn = _dataDictionary.SafeGet<IBooleanParameter>("PeakTableOn");
-            if (peakTableOn.Value)
+            this.SafeBeginInvoke(delegate
             {
-                SwitchToViewHandler(m_PeakTableView);
-                ActiveView(m_PeakTableView);
-            }
-            else
-            {
-                ActiveView(m_ImpulseRespView);
-            }
+                IBooleanParameter peakTableOn = _dataDictionary.SafeGet<IBooleanParameter>("PeakTableOn");
+                if (peakTableOn.Value)
+                {
+                    SwitchToViewHandler(m_PeakTableView);
+                    ActiveView(m_PeakTableView);
+                }
+                else
+                {
+                    ActiveView(m_ImpulseRespView);
+                }
+                return;
+            });
         }
         protected delegate void SwitchViewDelegate(PeakTableView candidateView);
 
