@@ -189,10 +189,12 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
             m_CR2of5.Visible = m_isT2LiteEnabled;
             if (m_isT2LiteEnabled)
             {
-                // Under the lite profile, 4/5 and 5/6 are enabled and 1/3 and 2/5 are disabled;
+                // Under the lite profile, 1/3 and 2/5 are enabled and 4/5 and 5/6 are disabled;
                 // the other profile does the reverse.
-                if (((enumProfile)_dataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("T2Profile").Value).Equals(enumProfile.Lite))
+                if (!((enumProfile)_dataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("T2Profile").Value).Equals(enumProfile.Lite))
                 {
+                    m_CR2of3.Enabled = true;
+                    m_CR3of4.Enabled = true;
                     m_CR4of5.Enabled = true;
                     m_CR5of6.Enabled = true;
                     m_CR1of3.Enabled = false;
@@ -205,7 +207,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
                     m_CR1of3.Enabled = true;
                     m_CR2of5.Enabled = true;
 
-                    // Under the non-lite profile, QAM256 also disables 2/3 and 3/4, leaving 1/2,
+                    // Under the lite profile, QAM256 also disables 2/3 and 3/4, leaving 1/2,
                     // 3/5, 1/3 and 2/5.
                     if (((enumPLPMod)_dataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("PLP Mod").Value).Equals(enumPLPMod.QAM256))
                     {
