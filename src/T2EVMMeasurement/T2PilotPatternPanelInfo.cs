@@ -612,7 +612,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
                         case enumGaurdInterval.TS2048:
                             {
                                 m_PP1.Enabled = false;
-                                m_PP2.Enabled = false;
+                                m_PP2.Enabled = (int)_dataDictionary.SafeGet<IEnumParameter>("FFTSize").Value == 16384;
                                 m_PP3.Enabled = false;
                                 m_PP4.Enabled = true;
                                 m_PP5.Enabled = true;
