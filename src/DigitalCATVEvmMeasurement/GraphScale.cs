@@ -120,7 +120,7 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement
                      delta = 0.5 * divisor;
                      break;
                   }
-                  else if (delta < divisor)
+                  else if (delta <= divisor)
                   {
                      delta = divisor;
                      break;

@@ -143,7 +143,7 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
                             yRange = 0.5 * n;
                             break;
                         }
-                        else if (yRange < n)
+                        else if (yRange <= n)
                         {
                             yRange = n;
                             break;

@@ -141,7 +141,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
 								width = 0.5*base_num;
 								break;
 							}
-							else if (width < base_num)
+							else if (width <= base_num)
 							{
 								width = base_num;
 								break;

@@ -219,7 +219,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
                                 scale_y = 0.5 * scale_x;
                                 break;
                             }
-                            else if (scale_y < scale_x)
+                            else if (scale_y <= scale_x)
                             {
                                 scale_y = scale_x;
                                 break;
