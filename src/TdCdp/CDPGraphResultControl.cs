@@ -470,7 +470,7 @@ namespace Agilent.SA.Measurements.TdCdp
             }
 
             this.m_codeDomainOvsfBarGraph.SlotNumberText.UseExternalFormat = true;
-            this.m_codeDomainOvsfBarGraph.SlotNumberText.FormatedString = this.m_timeSlot.ToString();
+            this.m_codeDomainOvsfBarGraph.SlotNumberText.FormatedString = this.m_timeSlot.Value.ToString();
 
             this.m_codeDomainOvsfBarGraph.ScrambleCodePri.UseExternalFormat = true;
             this.m_codeDomainOvsfBarGraph.ScrambleCodePri.FormatedString = "Scramble Code " + m_scrambleCode.Value.ToString();

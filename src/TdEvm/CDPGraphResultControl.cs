@@ -386,7 +386,7 @@ namespace Agilent.SA.Measurements.TdEvm
             }
 
             m_codeDomainOvsfBarGraph.SlotNumberText.UseExternalFormat = true;
-            m_codeDomainOvsfBarGraph.SlotNumberText.FormatedString = m_timeSlot.ToString();
+            m_codeDomainOvsfBarGraph.SlotNumberText.FormatedString = m_timeSlot.Value.ToString();
             m_codeDomainOvsfBarGraph.ScrambleCodePri.UseExternalFormat = true;
             m_codeDomainOvsfBarGraph.ScrambleCodePri.FormatedString = "Scramble Code " + m_scrambleCode.Value;
             m_codeDomainOvsfBarGraph.ScrambleCodeOfs.UseExternalFormat = true;
