@@ -815,6 +815,7 @@ namespace Agilent.SA.Measurements.TdCdp
             m_label13.Top = (int)LABEL_ORG_Y.LABLE13_ORG_Y - m_offset * SCROLL_HEIGHT;
             m_label14.Top = (int)LABEL_ORG_Y.LABLE14_ORG_Y - m_offset * SCROLL_HEIGHT;
             m_label15.Top = (int)LABEL_ORG_Y.LABLE15_ORG_Y - m_offset * SCROLL_HEIGHT;
+            m_label16.Top = (int)LABEL_ORG_Y.LABLE12_ORG_Y - m_offset * SCROLL_HEIGHT;
             if (m_channelListResult != null)
             {
                 channelListLength = m_channelListResult.Length;
