@@ -105,7 +105,7 @@ namespace Agilent.SA.Measurements.QpskEvm
 			m_IPolarVector = m_data.SafeGet< SAListParameter<double> >( "I Polar Trace" );
 			m_QPolarVector = m_data.SafeGet< SAListParameter<double> >( "Q Polar Trace" );
             m_IFullPolarVector = m_data.SafeGet<SAListParameter<double>>("I Full Polar Vector");
-            m_QFullPolarVector = m_data.SafeGet<SAListParameter<double>>("Q Polar Vector");
+            m_QFullPolarVector = m_data.SafeGet<SAListParameter<double>>("Q Full Polar Vector");
             m_dirtyMarkerFlag = m_data.SafeGet<IBooleanParameter>("DirtyMarker");
             EventConnectionManager.Add(m_dirtyMarkerFlag, OnDirtyMarkerFlag_ValueChanged);
 			

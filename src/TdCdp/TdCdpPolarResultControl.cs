@@ -65,7 +65,7 @@ namespace Agilent.SA.Measurements.TdCdp {
       m_iPolarVector    = m_data.SafeGet<SAListParameter<double>>("I Polar Trace");
       m_qPolarVector    = m_data.SafeGet<SAListParameter<double>>("Q Polar Trace");
       m_iFullPolarVector= m_data.SafeGet<SAListParameter<double>>("I Full Polar Vector");
-      m_qFullPolarVector= m_data.SafeGet<SAListParameter<double>>("Q Polar Vector");
+      m_qFullPolarVector= m_data.SafeGet<SAListParameter<double>>("Q Full Polar Vector");
 
       // Each handler subscribed here must be removed in Dispose with the same parameter and
       // method, or the display keeps this control reachable after it is closed.

@@ -57,7 +57,7 @@ namespace Agilent.SA.Measurements.QpskEvm {
 
             // Results.
             foreach (string key in new[] { "QPSK EVM EVM Vector", "QPSK EVM Mag Error Vector", "QPSK EVM Phase Error Vector", "QPSK EVM IQ Trace Vector",
-                                            "QPSK EVM IQ Compensated Vector", "I Polar Trace", "Q Polar Trace", "I Full Polar Vector", "Q Polar Vector" })
+                                            "QPSK EVM IQ Compensated Vector", "I Polar Trace", "Q Polar Trace", "I Full Polar Vector", "Q Full Polar Vector" })
                 d[key] = new SAListParameter<double>(key);
             d["QPSK EVM Scalar Results"] = new ScalarResultsParameter("QPSK EVM Scalar Results");
             Bool(d, "QPSK EVM Pass/Fail Result", true);
