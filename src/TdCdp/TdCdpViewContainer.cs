@@ -788,11 +788,13 @@ namespace Agilent.SA.Measurements.TdCdp
                 }
                 else if (viewValue.Value.Equals(ViewSelect.CdpView))
                 {
-                    if (m_cdpView.CurrentWindow is TdCdpResultMetrics5
-                        && !(contextInfo is TdscdmaSummaryViewSettingsPanelInfo))
+                    if (m_cdpView.CurrentWindow is TdCdpResultMetrics5)
                     {
-                        PanelBase.SetContext(
-                            new SoftPanelActivationInfo(typeof(TdscdmaSummaryViewSettingsPanelInfo), this));
+                        if (!(contextInfo is TdscdmaSummaryViewSettingsPanelInfo))
+                        {
+                            PanelBase.SetContext(
+                                new SoftPanelActivationInfo(typeof(TdscdmaSummaryViewSettingsPanelInfo), this));
+                        }
                     }
                     else if (!(contextInfo is CdpCdeViewSettingsPanelInfo))
                     {
@@ -801,11 +803,13 @@ namespace Agilent.SA.Measurements.TdCdp
                 }
                 else if (viewValue.Value.Equals(ViewSelect.CdeView))
                 {
-                    if (m_cdeView.CurrentWindow is TdCdpResultMetrics5
-                        && !(contextInfo is TdscdmaSummaryViewSettingsPanelInfo))
+                    if (m_cdeView.CurrentWindow is TdCdpResultMetrics5)
                     {
-                        PanelBase.SetContext(
-                            new SoftPanelActivationInfo(typeof(TdscdmaSummaryViewSettingsPanelInfo), this));
+                        if (!(contextInfo is TdscdmaSummaryViewSettingsPanelInfo))
+                        {
+                            PanelBase.SetContext(
+                                new SoftPanelActivationInfo(typeof(TdscdmaSummaryViewSettingsPanelInfo), this));
+                        }
                     }
                     else if (!(contextInfo is CdpCdeViewSettingsPanelInfo))
                     {
@@ -1100,19 +1104,24 @@ namespace Agilent.SA.Measurements.TdCdp
                         m_cdpView.DrawResults();
                         break;
                     case ViewSelect.CdeView:
-                        m_cdeView.DrawResults();
+                        if (m_cdeView != null)
+                            m_cdeView.DrawResults();
                         break;
                     case ViewSelect.Quad:
-                        m_quadView.DrawResults();
+                        if (m_quadView != null)
+                            m_quadView.DrawResults();
                         break;
                     case ViewSelect.CdQuadView:
-                        m_cdQuadView.DrawResults();
+                        if (m_cdQuadView != null)
+                            m_cdQuadView.DrawResults();
                         break;
                     case ViewSelect.CodeDomainPowerView:
-                        m_demodBitsView.DrawResults();
+                        if (m_demodBitsView != null)
+                            m_demodBitsView.DrawResults();
                         break;
                     case ViewSelect.SlotConstellationView:
-                        m_resultMetricsView.DrawResults();
+                        if (m_resultMetricsView != null)
+                            m_resultMetricsView.DrawResults();
                         break;
                 }
                 m_markerUIHandler.UpdateMarkers();

@@ -784,16 +784,20 @@ namespace Agilent.SA.Measurements.TdEvm
 						m_polarView.DrawResults();
 						break;
 					case ViewSelect.Quad:
-						m_quadView.DrawResults();
+						if (m_quadView != null)
+							m_quadView.DrawResults();
 						break;
 					case ViewSelect.Capdata:
-						m_numericResultView.DrawResults();
+						if (m_numericResultView != null)
+							m_numericResultView.DrawResults();
 						break;
 					case ViewSelect.Analysis:
-						m_cdpView.DrawResults();
+						if (m_cdpView != null)
+							m_cdpView.DrawResults();
 						break;
 					case ViewSelect.Summary:
-						m_capTimeSumView.DrawResults();
+						if (m_capTimeSumView != null)
+							m_capTimeSumView.DrawResults();
 						break;
 				}
 				m_evmMarkerUiHandler.UpdateMarkers();
