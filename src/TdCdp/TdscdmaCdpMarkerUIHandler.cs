@@ -529,9 +529,9 @@ namespace Agilent.SA.Measurements.TdCdp
                     {
                         display.Markers[index].Mode = MarkerMode.NoMarker;
                         display.Invalidate(false);
-                        // This returns from the whole method, not just this loop pass, so once the
-                        // marker is Off no further display in this trace's list is visited.
-                        return;
+                        // This ends only the current loop pass, so every display in this trace's
+                        // list hides the Off marker.
+                        continue;
                     }
 
                     if (display as ConstellationGraph != null)
