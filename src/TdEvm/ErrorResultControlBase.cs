@@ -471,7 +471,7 @@ namespace Agilent.SA.Measurements.TdEvm
                     break;
                 case VecConstlnEnum.Dot:
                     // State symbols on, lines off
-                    graph.CDraw.IsOnlySymbols = false;
+                    graph.CDraw.IsOnlySymbols = true;
                     graph.CDraw.SymType = SymbolDrawType.DOT;
                     break;
                 case VecConstlnEnum.Symbol:
