@@ -39,7 +39,7 @@ namespace Agilent.SA.Measurements.TdEvm
 
 			// These lookups use "as", so a missing or differently typed entry leaves the field
 			// null and the failure only appears later in RebindData.
-			this._rmsEvmArray = this._dataDictionary["EMS EVM"] as IDoubleParameterArray;
+			this._rmsEvmArray = this._dataDictionary["RMS EVM"] as IDoubleParameterArray;
 			this._peakEvmArray = this._dataDictionary["Peak EVM"] as IDoubleParameterArray;
 			this._rhoArray = this._dataDictionary["Rho"] as IDoubleParameterArray;
 			this._peakCdeArray = this._dataDictionary["Peak CDE"] as IRelativeAmplitudeParameterArray;

@@ -61,7 +61,7 @@ namespace Agilent.SA.Measurements.TdEvm {
                                             "Data Power1 Vector", "Data Power2 Vector", "Midamble Power Vector", "Total Power Vector", "Time Offset Vector" })
                 d[key] = new SAListParameter<double>(key);
             // The Limits panel's limits, by radio device (MS, then BTS): RMS and peak EVM in %, rho, peak CDE in dB, frequency error in ppm.
-            d["EMS EVM"] = new DoubleParameterArray("EMS EVM", 2, 17.5, 0, 100);
+            d["RMS EVM"] = new DoubleParameterArray("RMS EVM", 2, 17.5, 0, 100);
             d["Peak EVM"] = new DoubleParameterArray("Peak EVM", 2, 50, 0, 100);
             d["Rho"] = new DoubleParameterArray("Rho", 2, 0.9, 0, 1);
             d["Peak CDE"] = new RelativeAmplitudeParameterArray("Peak CDE", 2, -20, -100, 0);
@@ -78,7 +78,7 @@ namespace Agilent.SA.Measurements.TdEvm {
             MeasureSlot();
             foreach (string key in new[] { "MeasInterval", "ChipOffset", "Alpha", "IFGain", "QpskEvmResultIqOffsetFp", "IqChips", "Analysis TimeSlot", "Center Frequency", "Radio Device", "Normalize" })
                 ((IDataObject)d[key]).AfterValueChanged += (s, e) => MeasureSlot();
-            foreach (string key in new[] { "EMS EVM", "Peak EVM", "Freq Error", "Peak CDE", "Rho" })
+            foreach (string key in new[] { "RMS EVM", "Peak EVM", "Freq Error", "Peak CDE", "Rho" })
                 ((IParameterArray)d[key]).AfterValueChanged += (s, e) => MeasureSlot();
         }
 
@@ -229,7 +229,7 @@ namespace Agilent.SA.Measurements.TdEvm {
                 int dev = Math.Min(1, Convert.ToInt32(((IParameter)d["Radio Device"]).Value));
                 Func<string, double> limit = name => ((IDoubleParameterArray)d[name])[dev].Value;
                 // Each limit's verdict, a failure 1 (as the metrics mark it F): RMS EVM, peak EVM, rho, peak CDE.
-                double[] failed = { rmsEvm <= limit("EMS EVM") ? 0 : 1, evm.DefaultIfEmpty(0).Max() <= limit("Peak EVM") ? 0 : 1,
+                double[] failed = { rmsEvm <= limit("RMS EVM") ? 0 : 1, evm.DefaultIfEmpty(0).Max() <= limit("Peak EVM") ? 0 : 1,
                     1 / (1 + rmsEvm * rmsEvm / 1e4) >= limit("Rho") ? 0 : 1, peakCde <= limit("Peak CDE") ? 0 : 1 };
                 bool pass = failed.All(f => f == 0);
                 Set(d, "Pass/Fail Vector", failed);
