@@ -63,7 +63,7 @@ namespace Agilent.SA.Measurements.TdEvm
             m_iPolarVector = m_data.SafeGet<SAListParameter<double>>("I Polar Trace");
             m_qPolarVector = m_data.SafeGet<SAListParameter<double>>("Q Polar Trace");
             m_iFullPolarVector = m_data.SafeGet<SAListParameter<double>>("I Full Polar Vector");
-            m_qFullPolarVector = m_data.SafeGet<SAListParameter<double>>("Q Polar Vector");
+            m_qFullPolarVector = m_data.SafeGet<SAListParameter<double>>("Q Full Polar Vector");
             m_scalarResult = m_data.SafeGet<SAListParameter<double>>("Scalar Results");
             m_timeSlot = m_data.SafeGet<IEnumParameter>("Analysis TimeSlot");
             m_dirtyMarkerFlag = m_data.SafeGet<IBooleanParameter>("DirtyMarker");
