@@ -392,21 +392,25 @@ namespace Agilent.SA.Measurements.TdEvm
         private void FreqErrorDraw( TextDisplay freqError, Graphics g)
         {
 
-            // Rescales the stored value and the unit together, so the figure and its unit always
-            // stay matched. Example: 0.0005 Hz becomes 500 µHz, and 0.25 Hz becomes 250 mHz.
+            // Rescales the value for drawing and sets the unit together, then restores the stored
+            // value, so the figure and its unit always stay matched. Example: 0.0005 Hz becomes
+            // 500 µHz, and 0.25 Hz becomes 250 mHz.
             // Magnitudes below 1e-8, including zero, and magnitudes of 1 or more fall through to
             // plain Hz.
+            double storedValue = freqError.Value;
             if (Math.Abs(freqError.Value) < 0.001 && Math.Abs(freqError.Value) >= 0.00000001)
             {
                 freqError.Value = freqError.Value * 1000000;
                 freqError.Unit = "µHz";
                 freqError.DrawString(g, m_annotFont, this.WhiteBrush, AnnotationOn);
+                freqError.Value = storedValue;
             }
             else if (Math.Abs(freqError.Value) < 1 && Math.Abs(freqError.Value) >= 0.001)
             {
                 freqError.Value = freqError.Value * 1000;
                 freqError.Unit = "mHz";
                 freqError.DrawString(g, m_annotFont, this.WhiteBrush, AnnotationOn);
+                freqError.Value = storedValue;
             }
             else
             {
@@ -423,17 +427,20 @@ namespace Agilent.SA.Measurements.TdEvm
 
             // Same scaling as FreqErrorDraw, but the lower bound here is 1e-9 rather than 1e-8.
             // Example: 0.0004 chips becomes 400 µchips.
+            double storedValue = timeOffset.Value;
             if (Math.Abs(timeOffset.Value) < 0.001 && Math.Abs(timeOffset.Value) >= 0.000000001)
             {
                 timeOffset.Value = timeOffset.Value * 1000000;
                 timeOffset.Unit = "µchips";
                 timeOffset.DrawString(g, m_annotFont, this.WhiteBrush, AnnotationOn);
+                timeOffset.Value = storedValue;
             }
             else if (Math.Abs(timeOffset.Value) < 1 && Math.Abs(timeOffset.Value) >= 0.001)
             {
                 timeOffset.Value = timeOffset.Value * 1000;
                 timeOffset.Unit = "mchips";
                 timeOffset.DrawString(g, m_annotFont, this.WhiteBrush, AnnotationOn);
+                timeOffset.Value = storedValue;
             }
             else
             {
