@@ -420,12 +420,14 @@ namespace Agilent.SA.Measurements.TdEvm
         {
             // Magnitudes in [1e-9, 1e-3) are shown in µ, e.g. 2.5e-4 shows as 250 µ. Values in
             // [1e-3, 1) are shown in m, e.g. 0.02 shows as 20 m.
+            double rawValue = timeOffset.Value;
             if (Math.Abs(timeOffset.Value) < 1000.0e-6 && Math.Abs(timeOffset.Value) >= 1e-9)
             {
                 // Use "µ" unit to scale value 
                 timeOffset.Value *= 1e6;
                 timeOffset.Unit = "µ";
                 timeOffset.DrawString(g, m_annotFont, theBrush, AnnotationOn);
+                timeOffset.Value = rawValue;
             }
             else if (Math.Abs(timeOffset.Value) < 1 && Math.Abs(timeOffset.Value) >= 1e-3)
             {
@@ -433,6 +435,7 @@ namespace Agilent.SA.Measurements.TdEvm
                 timeOffset.Value *= 1e03;
                 timeOffset.Unit = "m";
                 timeOffset.DrawString(g, m_annotFont, theBrush, AnnotationOn);
+                timeOffset.Value = rawValue;
             }                        
             else
             {
