@@ -574,17 +574,20 @@ namespace Agilent.SA.Measurements.TdEvm
         {
             // The comparisons use the absolute value, so negative offsets get the same unit as
             // positive ones.
+            double rawValue = timeOffset.Value;
             if (Math.Abs(timeOffset.Value) < 1e-3 && Math.Abs(timeOffset.Value) >= 1e-9)
             {
                 timeOffset.Value *= 1e6;
                 timeOffset.Unit = "µchips";
                 ((SimpleTextDisplay)timeOffset).DrawString(g, m_annotFont, WhiteBrush, AnnotationOn);
+                timeOffset.Value = rawValue;
             }
             else if (Math.Abs(timeOffset.Value) < 1 && Math.Abs(timeOffset.Value) >= 1e-3)
             {
                 timeOffset.Value *= 1000;
                 timeOffset.Unit = "mchips";
                 ((SimpleTextDisplay)timeOffset).DrawString(g, m_annotFont, WhiteBrush, AnnotationOn);
+                timeOffset.Value = rawValue;
             }
             else
             {
