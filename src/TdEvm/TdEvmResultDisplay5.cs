@@ -864,6 +864,7 @@ namespace Agilent.SA.Measurements.TdEvm
             m_label13.Top = (int)LABEL_ORG_Y.LABLE13_ORG_Y - (m_offset * SCROLL_HEIGHT);
             m_label14.Top = (int)LABEL_ORG_Y.LABLE14_ORG_Y - (m_offset * SCROLL_HEIGHT);
             m_label15.Top = (int)LABEL_ORG_Y.LABLE15_ORG_Y - (m_offset * SCROLL_HEIGHT);
+            m_label16.Top = m_label12.Top;
 
             if (m_channelListResult != null)
             {
