@@ -637,9 +637,9 @@ namespace Agilent.SA.Measurements.TdEvm
 					{
 						display.Markers[index].Mode = MarkerMode.Off;
 						display.Invalidate(false);
-						// An off marker ends the whole method, not just this display, so later
-						// displays in the list are not updated.
-						return; 
+						// An off marker skips only the rest of this display, so later displays
+						// in the list are still updated.
+						continue; 
 					}
 					if (display is ConstellationGraph)
 					{
