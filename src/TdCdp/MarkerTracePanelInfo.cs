@@ -101,6 +101,8 @@ namespace Agilent.SA.Measurements.TdCdp
             // If SelectedMarker is missing, or its value is zero or beyond the array, this line
             // throws while the panel is being built.
             list.BindParameter = _dataDictionary.SafeGet<Keysight.SA.Data.IEnumParameterArray>("MarkerTraceEnum")[intParameter.Value - 1];
+            // A marker selected later rebinds the list to that marker's element.
+            AddEventInfo(intParameter, delegate { list.BindParameter = _dataDictionary.SafeGet<Keysight.SA.Data.IEnumParameterArray>("MarkerTraceEnum")[intParameter.Value - 1]; }, "AfterValueChanged", true);
             OneOfNInfoListCollection.Add(list);
             HelpContext = 26714;
         }

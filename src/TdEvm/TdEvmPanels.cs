@@ -279,10 +279,10 @@ namespace Agilent.SA.Measurements.TdEvm
 			IIntParameter mkr = this._dataDictionary.SafeGet("SelectedMarker") as IIntParameter;
 			IEnumParameterArray markerList = this._dataDictionary.SafeGet<IEnumParameterArray>("MarkerTraceEnum");
 
-			// Markers are numbered from 1 and the array from 0, so marker 1 uses element 0. The
-			// marker is read only once, here, so a marker selected later does not rebind this
-			// panel.
+			// Markers are numbered from 1 and the array from 0, so marker 1 uses element 0. A
+			// marker selected later rebinds the list to that marker's element.
 			list.BindParameter = markerList[mkr.Value - 1];
+			AddEventInfo(mkr, delegate { list.BindParameter = markerList[mkr.Value - 1]; }, "AfterValueChanged", true);
 			this.OneOfNInfoListCollection.Add(list);
 
 			this.HelpContext = 26910;

@@ -26,6 +26,8 @@ namespace Agilent.SA.Measurements.TdPvT
         private IBooleanParameter m_maxHoldState;
         private IBooleanParameter m_minHoldState;
         private IBooleanParameter m_limitMaskState;
+        private IIntParameter m_selectedMarker;
+        private OneOfNInfoList m_markerTraceList;
 
         public MarkerTracePanelInfo(IDataDictionary dict) : base(dict)
         {
@@ -98,6 +100,8 @@ namespace Agilent.SA.Measurements.TdPvT
             // All five keys form one selection group, so choosing one deselects the others.
             OneOfNInfoList mList = new OneOfNInfoList(new IOneOfNSelectionInfo[] { m_rfEnv, m_upperMask, m_lowerMask, m_maxHold, m_minHold });
             IIntParameter sm = _dataDictionary.SafeGet("SelectedMarker") as IIntParameter;
+            m_selectedMarker = sm;
+            m_markerTraceList = mList;
             var mListArr = _dataDictionary.SafeGet<IEnumParameterArray>("MarkerTraceEnum");
             // SelectedMarker is 1-based while the array is 0-based; for example marker 1 binds
             // element 0. A value of 0 or less would index outside the array.
@@ -115,6 +119,8 @@ namespace Agilent.SA.Measurements.TdPvT
             m_maxHoldState.AfterValueChanged += OnParameterChanged;
             m_minHoldState.AfterValueChanged += OnParameterChanged;
             m_limitMaskState.AfterValueChanged += OnParameterChanged;
+            m_selectedMarker.AfterValueChanged += OnSelectedMarkerChanged;
+            BindSelectedMarker();
             // The base class is connected after the panel's own handlers.
             base.ConnectEvents();
 
@@ -129,6 +135,7 @@ namespace Agilent.SA.Measurements.TdPvT
             m_maxHoldState.AfterValueChanged -= OnParameterChanged;
             m_minHoldState.AfterValueChanged -= OnParameterChanged;
             m_limitMaskState.AfterValueChanged -= OnParameterChanged;
+            m_selectedMarker.AfterValueChanged -= OnSelectedMarkerChanged;
 
             base.DisconnectEvents();
         }
@@ -143,6 +150,18 @@ namespace Agilent.SA.Measurements.TdPvT
         {
             MethodInvoker method = new MethodInvoker(UpdateKeyState);
             ControlsHelper.SafeBeginInvoke(this.ParentControl, method);
+        }
+
+        private void OnSelectedMarkerChanged(object sender, System.EventArgs args)
+        {
+            MethodInvoker method = new MethodInvoker(BindSelectedMarker);
+            ControlsHelper.SafeBeginInvoke(this.ParentControl, method);
+        }
+
+        private void BindSelectedMarker()
+        {
+            var mListArr = _dataDictionary.SafeGet<IEnumParameterArray>("MarkerTraceEnum");
+            m_markerTraceList.BindParameter = mListArr[m_selectedMarker.Value - 1];
         }
 
         /// <summary>
