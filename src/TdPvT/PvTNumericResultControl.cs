@@ -148,6 +148,12 @@ namespace Agilent.SA.Measurements.TdPvT
 
         public void UpdateResults()
         {
+            if (m_numOfSlotsInTrace == null)
+            {
+                // the measurement has been deleted and the parameters are all null
+                return;
+            }
+
             int numSlots = m_numOfSlotsInTrace.Value;
 
             // The table is reallocated only when the slot count changes, so a steady slot count
