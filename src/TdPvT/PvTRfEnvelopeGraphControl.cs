@@ -498,7 +498,7 @@ namespace Agilent.SA.Measurements.TdPvT
             // Only the predefined PA mask turns on the lower limit trace and both mask labels.
             // Nothing here turns them back off when the selection changes, except
             // UpdateLimitMaskState, which clears trace 4.
-            if (m_maskSelection.Value.Equals(MaskSelection.PredefinedPA))
+            if (m_maskSelection.Value.Equals(MaskSelection.PredefinedPA) && m_limitMaskState.Value && m_allowToShowLimitMask.Value)
             {
                 m_rfEnvelopeTraceGraph.Traces[3].Label.Visible = true;
                 m_rfEnvelopeTraceGraph.Traces[4].Label.Visible = true;
