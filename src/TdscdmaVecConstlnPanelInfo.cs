@@ -46,7 +46,7 @@ namespace Agilent.SA.Measurements
         {
             _vectorAndConstellation = SoftKeyInfoFactory.CreateInstance(_vectorAndConstellation);
             _vectorAndConstellation.ButtonData = VecConstlnEnum.vectorAndConstellation;
-            _vectorAndConstellation.ButtonStyle = ImmediateActionStyle.PersistentLatching;
+            _vectorAndConstellation.ButtonStyle = ImmediateActionStyle.OnePress;
             // After a selection the menu returns to the previous panel.
             _vectorAndConstellation.BranchContext = ReturnToPrevious;
             _vectorAndConstellation.Enabled = true;
