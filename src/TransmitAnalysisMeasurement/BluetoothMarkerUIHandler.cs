@@ -147,6 +147,13 @@ namespace Agilent.SA.Measurements.TransmitAnalysisMeasurement
                 m_markerStateArray[i].AfterValueChanged += new EventHandler(MarkerStateChanged);
             }
             m_measView.TraceRefreshed += new EventHandler(TraceRefreshed);
+
+            m_Graphs[1].SelectMarkerNumChanged -= new EventHandler(DemodGraph_SelectMarkerNumChanged);
+            m_Graphs[0].SelectMarkerNumChanged -= new EventHandler(RfEnvelopeGraph_SelectMarkerNumChanged);
+            m_Graphs[2].SelectMarkerNumChanged -= new EventHandler(RfSpectrumGraph_SelectMarkerNumChanged);
+            m_Graphs[1].SelectMarkerNumChanged += new EventHandler(DemodGraph_SelectMarkerNumChanged);
+            m_Graphs[0].SelectMarkerNumChanged += new EventHandler(RfEnvelopeGraph_SelectMarkerNumChanged);
+            m_Graphs[2].SelectMarkerNumChanged += new EventHandler(RfSpectrumGraph_SelectMarkerNumChanged);
         }
 
         public void DisconnectEvents()
@@ -165,8 +172,8 @@ namespace Agilent.SA.Measurements.TransmitAnalysisMeasurement
             }
             m_measView.TraceRefreshed -= new EventHandler(TraceRefreshed);
 
-            // The graph selection handlers are added in Initialize but only removed here, so after
-            // DisconnectEvents a later ConnectEvents does not restore them.
+            // The graph selection handlers are added in Initialize and again by ConnectEvents, which
+            // restores them after they are removed here.
             m_Graphs[1].SelectMarkerNumChanged -= new EventHandler(DemodGraph_SelectMarkerNumChanged);
             m_Graphs[0].SelectMarkerNumChanged -= new EventHandler(RfEnvelopeGraph_SelectMarkerNumChanged);
             m_Graphs[2].SelectMarkerNumChanged -= new EventHandler(RfSpectrumGraph_SelectMarkerNumChanged);
