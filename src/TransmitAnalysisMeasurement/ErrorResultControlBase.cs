@@ -364,8 +364,12 @@ namespace Agilent.SA.Measurements.TransmitAnalysisMeasurement
            
             // The copy goes into the reused m_traceArray buffer. m_trace must already have been
             // set through the ParentMeas setter, or this call fails.
-            ListValueUtil.Copy(m_trace.Value, ref m_traceArray);
-            DoUpdateTrace (m_traceArray);
+            ControlsHelper.SafeBeginInvoke(this,
+                delegate
+                {
+                    ListValueUtil.Copy(m_trace.Value, ref m_traceArray);
+                    DoUpdateTrace (m_traceArray);
+                });
             
         }
 
