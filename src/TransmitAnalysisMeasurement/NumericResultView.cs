@@ -106,9 +106,10 @@ namespace Agilent.SA.Measurements.TransmitAnalysisMeasurement
                     _View.Clear();
                     _Result.Dock = DockStyle.Fill;
                     _View.Controls.Add(_Result);
-                    // This cast throws if the value is not a ResultControl, even though the check
-                    // below allows for that case.
-                    _View.ResultName = ((ResultControl)_Result).ResultName;
+                    // The name is copied only when the value is a ResultControl, as the check
+                    // below also allows for other controls.
+                    if (_Result is ResultControl)
+                        _View.ResultName = ((ResultControl)_Result).ResultName;
 
                     ResumeLayout();
 
