@@ -603,7 +603,7 @@ namespace Agilent.SA.Measurements.TransmitAnalysisMeasurement
             #region Metrics Draw EDR Payload
 
             // A negative payload value means no result for this burst and shows the null text.
-            if (m_Payload[m_CurrentBurst.Value].Value < 0)
+            if (m_Payload[index].Value < 0)
             {
                 edrMetric.value_Payload.Text = nullResult;
             }
@@ -859,7 +859,7 @@ namespace Agilent.SA.Measurements.TransmitAnalysisMeasurement
             #region Metrics Draw Basic Payload
 
             // A negative payload value means no result for this burst and shows the null text.
-            if (m_Payload[m_CurrentBurst.Value].Value < 0)
+            if (m_Payload[index].Value < 0)
             {
                 basicMetric.value_Payload.Text = nullResult;
             }
