@@ -135,7 +135,9 @@ namespace Agilent.SA.Measurements {
             this.m_periodicTimer.DisabledClick += new System.EventHandler(this.OnPeriodDisabledClick);
             // InitializePanelInfoFields has to run before this line, because it creates the
             // m_basebandIQ instance this handler is attached to.
-            this.m_basebandIQ.DisabledClick += new EventHandler(this.OnBasebandIqDisabledClick);
+            if (this.m_basebandIQ != null) {
+                this.m_basebandIQ.DisabledClick += new EventHandler(this.OnBasebandIqDisabledClick);
+            }
             ActiveContext += this.OnActiveContext;
             ActivePreviousContext += this.OnActiveContext;
             InActiveContext += this.OnInactiveContext;
@@ -514,8 +516,9 @@ namespace Agilent.SA.Measurements {
         }
 
         private void UpdateFanOutButtons() {
-            // This reads m_triggerSource without a null check, so callers must only call it once a
-            // source is bound.
+            // The fan-out text is only updated when a source is bound; the baseband visibility
+            // below is refreshed either way.
+            if (m_triggerSource != null)
             switch ((TriggerSource)m_triggerSource.Value) {
                 case TriggerSource.LxiAlarm:
                     if (m_lxi != null) {
