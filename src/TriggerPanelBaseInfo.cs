@@ -1031,7 +1031,8 @@ namespace Agilent.SA.Measurements
         {
             // update softkey enabled state when member enabled state changes
             var memberInfo = m_triggerSource.GetEnumMemberInfo(TriggerSource.Tv);
-            Tv.Enabled = memberInfo.Enabled;
+            if (Tv != null)
+                Tv.Enabled = memberInfo.Enabled;
         }
         private void OnLineDisabledClick(object sender, EventArgs e)
         {
@@ -1169,9 +1170,9 @@ namespace Agilent.SA.Measurements
             // platform port switching
             var platformData = _dataDictionary.SafeGet<Hashtable>("PlatformDatabase");
 
-		    // This casts without a fallback, so the platform database must contain this key here.
-		    // The constructor, by contrast, reads it with a default of false.
-		    var secondSourceAvail = (bool) platformData["External2 Trigger Available"];
+		    // A missing entry counts as not installed, the same as in the constructor, which
+		    // reads it with a default of false.
+		    var secondSourceAvail = platformData.SafeGet("External2 Trigger Available", false);
 
             //Periodic Timer
             var measSupportLevel = TriggerUtils.MeasurementSupportsTriggerSource(_dataDictionary, TriggerSource.Periodic);

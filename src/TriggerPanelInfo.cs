@@ -590,10 +590,9 @@ namespace Agilent.SA.Measurements
             if (m_ext2 != null)
             {
                 // Runs after SetTrigSourceKeyState so that platform availability can only turn
-                // External 2 off, never back on; a missing database entry throws here instead of
-                // defaulting.
+                // External 2 off, never back on; a missing database entry counts as not installed.
                 var pfDb = _dataDictionary.SafeGet<Hashtable>("PlatformDatabase");
-                var extAvailable = (bool)pfDb["External2 Trigger Available"];
+                var extAvailable = pfDb.SafeGet("External2 Trigger Available", false);
                 m_ext2.Enabled &= extAvailable;
             }
         }
