@@ -136,7 +136,14 @@ namespace Agilent.SA.Measurements
             // holdoff keys at fixed positions.
             AddPageBreak();
 
-            AddPeriodicTimerKey();
+            if (PeriodicTimerAvail)
+            {
+                AddPeriodicTimerKey();
+            }
+            else
+            {
+                AddBlankKey();
+            }
 
             AddBlankKey();
 
