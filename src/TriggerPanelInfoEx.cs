@@ -185,7 +185,7 @@ namespace Agilent.SA.Measurements
                 // left.
                 SoftPanelActivationInfo exitInfo = new SoftPanelActivationInfo(typeof(TriggerPanelInfoEx), new object[] 
                     {
-                        _dataDictionary, m_isRfBurstRelAvailable, m_measView
+                        _dataDictionary, m_isRfBurstRelAvailable, m_measViewContainer
                     }
                     );
                 _dataDictionary["FmtExitSoftPanel"] = exitInfo;
