@@ -118,9 +118,10 @@ namespace Agilent.SA.Measurements
             m_oneOfNList.Add(m_external1);
             m_oneOfNList.Add(m_external2);
             m_oneOfNList.Add(m_rfBurst);
-            // m_syncSource has not been assigned by any code in this class when this line runs, so
-            // the collection is handed whatever the field holds at construction; the live
-            // parameter is fetched only in OnActiveContext.
+            // The live parameter is fetched here so the collection is bound to it; OnActiveContext
+            // fetches it again when the panel becomes active.
+            if (m_data.Contains("Periodic Timer Sync Source"))
+                m_syncSource = m_state.SafeGet<IEnumParameter>("Periodic Timer Sync Source");
             m_oneOfNList.SelectedEnumParameter = m_syncSource;
 
             //next is necessary only if UpdateSelection() does NOT call SourceChanged.  CR 280.
@@ -131,9 +132,8 @@ namespace Agilent.SA.Measurements
 
             this.OneOfNButtonList = m_oneOfNList;
 
-            // Runs the initial sync of the highlighted key; with m_syncSource not yet assigned
-            // here, SourceChanged takes its null branch and leaves every key in its designer
-            // state.
+            // Runs the initial sync of the highlighted key from the parameter's current value;
+            // if the parameter is absent, every key stays in its designer state.
             this.SourceChanged(this, null);
         }
 
