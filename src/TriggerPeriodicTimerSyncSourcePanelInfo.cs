@@ -90,6 +90,8 @@ namespace Agilent.SA.Measurements
 
         private void OnPxiTriggerLineValueChanged(object sender, EventArgs e)
         {
+            if (_pxi == null)
+                return;
             // Shows the selected backplane line as supplemental text, such as "[" + formatted line
             // + "]".
             _pxi.SetMultilineSupplemental("[" + string.Format(ResourceCatalog.SoftpanelResources.PXiTriggerValue, _dataDictionary.SafeGet<IIntParameter>("Pxi Backplane Trigger Line").Value.ToString()) + "]");
