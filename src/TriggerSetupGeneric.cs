@@ -148,7 +148,7 @@ namespace Agilent.SA.Measurements
         public void PanelOnTop(object sender, EventArgs args)
         {
             // When the panel comes to the top, Level becomes the active function if it is enabled.
-            // Otherwise an enabled Delay clears the active function, and if neither is enabled the
+            // Otherwise an enabled Delay becomes the active function, and if neither is enabled the
             // previous active function is left unchanged.
             if (m_level.Enabled == true)
             {
@@ -156,7 +156,7 @@ namespace Agilent.SA.Measurements
             }
             else if (m_delay.Enabled)
             {
-                CurrentActiveFunction = null;
+                CurrentActiveFunction = m_delay;
             }
         }
 
