@@ -146,10 +146,10 @@ namespace Agilent.SA.Measurements
     {
       Hashtable pd = _dataDictionary.SafeGet<Hashtable>("PlatformDatabase");
       m_External1TriggerPulseSet = pd.SafeGet("External1 Trigger Pulse Set", false, true);
-      // Reading this flag before the fields are stored means that when it is false, the level,
-      // slope and zero-span compensation keys are always hidden and disabled, whatever the caller
-      // passed. Delay is not affected.
-      if (m_External1TriggerPulseSet==false)
+      // Reading this flag before the fields are stored means that when it is set for the External1
+      // trigger, the level, slope and zero-span compensation keys are hidden and disabled, whatever
+      // the caller passed. Delay is not affected.
+      if (m_External1TriggerPulseSet && levelName.StartsWith("External1 Trigger "))
       {
         levelEnabled = false;
         levelVisible = false;

@@ -26,7 +26,7 @@ namespace Agilent.SA.Measurements {
                 "External1 Trigger Available", "External2 Trigger Available", "Line Trigger Available",
                 "Periodic Timer Available", "RFBurst Trigger Available", "Video Trigger Available",
                 "Trig Auto-Holdoff Available", "GateSourceVideoAvail", "LOCanSweep", "SweepSetupAvailable",
-                "SingleAttenuator", "Electrical Atten", "PrefilterAvail", "External1 Trigger Pulse Set" })
+                "SingleAttenuator", "Electrical Atten", "PrefilterAvail" })
                 p[key] = true;
             foreach (string key in new[] {
                 "External3 Trigger Available", "External4 Trigger Available", "Pxi Backplane Trigger Available",
@@ -34,7 +34,7 @@ namespace Agilent.SA.Measurements {
                 "SteppedBucketsAvailable", "ADCDitherHighAvail", "WideZerospanAvailable", "SupportPeakToMeanRatioSet",
                 "FmtTqtAvailable", "Internal Trigger Available", "Protocol Event Available",
                 "Protocol ChanDetection Event Available", "Protocol FrameAligned Event Available", "RFInputPowerRangingExists",
-                "HighPowerRFIOAvailable" })
+                "HighPowerRFIOAvailable", "External1 Trigger Pulse Set" })
                 p[key] = false;
             p["PreampMaxFreq"] = 3.6e9;
             p["PreampLowBandMaxFreq"] = 3.6e9;
