@@ -477,6 +477,8 @@ namespace Agilent.SA.Measurements.TxPower
 						// cleared so the user cannot keep entering a value for a key that is
 						// greyed out.
 						if ( widthParam != null
+							&& _viewContainer != null
+							&& _viewContainer.ActiveFunction != null
 							&& _viewContainer.ActiveFunction.SelectedObject == widthParam )
 							_viewContainer.ActiveFunction.SelectedObject = null;
 						break;

@@ -101,7 +101,7 @@ namespace Agilent.SA.Measurements.TxPower
                             // Burst width is disabled for this method. If it is the active
                             // function, it is deselected so that the active function does not stay
                             // on a disabled key.
-                            if (bw != null && _viewContainer.ActiveFunction.SelectedObject == bw)
+                            if (bw != null && _viewContainer.ActiveFunction != null && _viewContainer.ActiveFunction.SelectedObject == bw)
                             {
                                 _viewContainer.ActiveFunction.SelectedObject = null;
                             }
@@ -128,7 +128,7 @@ namespace Agilent.SA.Measurements.TxPower
 
                             _burstWidth.Enabled = false;
 
-                            if (bw != null && _viewContainer.ActiveFunction.SelectedObject == bw)
+                            if (bw != null && _viewContainer.ActiveFunction != null && _viewContainer.ActiveFunction.SelectedObject == bw)
                             {
                                 _viewContainer.ActiveFunction.SelectedObject = null;
                             }
