@@ -260,10 +260,15 @@ namespace Agilent.SA.Measurements.TxPower
             m_RfEnvelopeTextGraph.RelAmpThreshold = m_RelAmpThreshold.Value;        
 
             // Threshold pts
-            if ((MeasMethod)m_MeasMethod.Value != MeasMethod.ABOVE_TESH)
+            if ((MeasMethod)m_MeasMethod.Value == MeasMethod.MEAS_BURST)
             {
-                // Burst width method, which includes Single Time Slot
+                // Measured burst width method
                 m_RfEnvelopeTextGraph.ThreshPts = m_MeasuredBurstPts.Value;
+            }
+            else if ((MeasMethod)m_MeasMethod.Value != MeasMethod.ABOVE_TESH)
+            {
+                // Single Time Slot method
+                m_RfEnvelopeTextGraph.ThreshPts = m_SingleTimeSlotPts.Value;
             }
             else
             {
