@@ -169,6 +169,7 @@ namespace Agilent.SA.Measurements.TxSpur
             this.m_measTypeButton.Visible = true;
             
 
+            this.m_measTypeButton.AddElement(this._dataDictionary["SetupMeasType"] as IEnumParameter);
             this.m_measTypeButton.SelectedEnumParameter = this._dataDictionary["SetupMeasType"] as IEnumParameter;
             this.m_measTypeButton.HelpContext = format == MeasFormat.Gsm ? 15513 : 12013;
 
