@@ -200,7 +200,7 @@ namespace Agilent.SA.Measurements.TxSpur
                     m_spectralGraph.Traces[0].Label.Name = "Log-Pwr Avg";
                     break;
                 case AverageType.LIN_AVG:
-                    m_spectralGraph.Traces[0].Label.Name = "Max Hold";
+                    m_spectralGraph.Traces[0].Label.Name = "Lin Avg";
                     break;
                 case AverageType.WEIGHTED_POWER:
                     m_spectralGraph.Traces[0].Label.Name = "Pwr Avg";
