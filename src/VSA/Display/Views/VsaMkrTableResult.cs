@@ -673,6 +673,12 @@ namespace Agilent.SA.Measurements.VSA.Display.Views
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                ((_data[NameStringMarker.SelectedMarker] as Keysight.SA.Data.IParameter) as Keysight.SA.Data.IDataObject).AfterValueChanged -= new EventHandler(SelectedMarker_ValueChanged);
+                (_data[NameStringMarker.AllOffMarker] as VsaImmediateAction).OnAction -= new VsaImmediateAction.ActionEventHandler(AllOffMarkers_OnAction);
+                DisconnectMarkerViewEvents();
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
