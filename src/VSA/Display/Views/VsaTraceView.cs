@@ -185,7 +185,7 @@ namespace Agilent.SA.Measurements.VSA.Display.Views
 
 			// Space left for the traces and the table after the splitter between those two
 			// controls.
-			int nHeightBottom = this.ClientSize.Height - PixelExtra(2);
+			int nHeightBottom = this.ClientSize.Width - PixelExtra(2);
 			int nHeightTable = tableDockControl.TblDockSize;
 			// The table is capped so that the traces never get a negative width.
 			if (nHeightTable > nHeightBottom)
