@@ -1525,6 +1525,14 @@ namespace Agilent.SA.Measurements.LteAdvEvm
                 {
                     components.Dispose();
                 }
+
+                IEnumParameter viewPresetPara = _dataDictionary["DemodLTEPresetView"] as IEnumParameter;
+                viewPresetPara.DataTouched -= OnViewPresetChanged;
+                viewPresetPara.AfterValueChanged -= OnViewPresetChanged;
+
+                IEnumParameter ccForTraceSetting = _dataDictionary["CcForAllTraces"] as IEnumParameter;
+                ccForTraceSetting.DataTouched -= OnCcForAllTracesChanged;
+                ccForTraceSetting.AfterValueChanged -= OnCcForAllTracesChanged;
             }
             base.Dispose(disposing);
         }

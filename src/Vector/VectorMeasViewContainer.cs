@@ -49,6 +49,9 @@ namespace   Agilent.SA.Measurements.Vector
 			{
 				if(components != null)
 					components.Dispose();
+				Keysight.SA.Data.IEnumParameter enumParm = DataDictionary[NameStringVector.PresetView] as Keysight.SA.Data.IEnumParameter;
+				enumParm.DataTouched -= OnViewPresetChanged;
+				enumParm.AfterValueChanged -= OnViewPresetChanged;
 			}
 			base.Dispose( disposing );
 		}

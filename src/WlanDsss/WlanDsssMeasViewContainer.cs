@@ -185,6 +185,13 @@ namespace Agilent.SA.Measurements.WlanDsss
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                IEnumParameter viewPreset =
+                    base.DataDictionary[NameStringWlanDsss.PresetView] as IEnumParameter;
+                viewPreset.DataTouched -= OnViewPresetChanged;
+                viewPreset.AfterValueChanged -= OnViewPresetChanged;
+            }
             base.Dispose(disposing);
         }
 

@@ -143,6 +143,12 @@ namespace Agilent.SA.Measurements.WlanOfdm
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                var presetViewSetting = DataDictionary[NameStringWlanOfdm.PresetView] as IEnumParameter;
+                presetViewSetting.DataTouched -= OnViewPresetChanged;
+                presetViewSetting.AfterValueChanged -= OnViewPresetChanged;
+            }
             base.Dispose(disposing);
         }
 
