@@ -100,7 +100,7 @@ namespace Agilent.SA.Measurements.Waveform
 
             // The mixing-mode key is created only when more than one mode is available; otherwise
             // the field stays null, and later code checks for that.
-            if ( _mixingModesAvailable.Length > 1 )
+            if ( _mixingModesAvailable != null && _mixingModesAvailable.Length > 1 )
             {
                 _MixingMode = SoftKeyInfoFactory.CreateInstance(_MixingMode);
                 _MixingMode.ButtonStyle = RotaryStyle.Default;
