@@ -83,9 +83,8 @@ namespace Agilent.SA.Measurements.Waveform
             _LogPwrAvgBtn.BranchContext = ReturnToPrevious;
             m_selections.Add(_LogPwrAvgBtn);
             _VoltageAvgBtn = SoftKeyInfoFactory.CreateInstance(_VoltageAvgBtn);
-            // Unlike the other two choices, this key uses the Default style rather than
-            // ToggleSelectable.
-            _VoltageAvgBtn.ButtonStyle = ImmediateActionStyle.Default;
+            // Like the other two choices, this key uses the ToggleSelectable style.
+            _VoltageAvgBtn.ButtonStyle = ImmediateActionStyle.ToggleSelectable;
             _VoltageAvgBtn.SetMultilineLabels(SoftpanelResources.VoltAvg);
             _VoltageAvgBtn.Position = 3;
             _VoltageAvgBtn.HelpContext = 9524;
