@@ -342,9 +342,13 @@ namespace Agilent.SA.Measurements.Waveform
 		}
 		private void DoSelectedMarker()
 		{
-			// Unlike OnMarkerResolved, there is no clamp here, so a selected value of 0 or less
-			// gives a key with no per-marker table and the cast yields null before Trace is read.
+			// As in OnMarkerResolved, a selected value of 0 or less falls back to marker 1 for the
+			// trace lookup.
 			int index = (m_MarkerSelected.Value - 1);
+			if (index < 0)
+			{
+				index = 0;
+			}
 			Hashtable markerInfo = (Hashtable)MarkerInfo[index];
 
 			MarkerTraceType traceType = (MarkerTraceType)markerInfo[NS_MarkerDisplay.Trace];
