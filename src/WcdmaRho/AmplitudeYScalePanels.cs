@@ -119,6 +119,9 @@ namespace Agilent.SA.Measurements.WcdmaRho {
             // _viewContainer is null when the panel was built with no args, so this runs only for
             // panels created with a view container; the CurrentView and CurrentWindow chain is not
             // null-checked.
+            if( _viewContainer == null ) {
+                return;
+            }
             IResultControl control = _viewContainer.CurrentView.CurrentWindow;
             if( control is CodeDomainBarGraph || control is CodeDomainBarGraphIqPhase ) {
                 // Bar-graph traces have no reference position or auto-scale settings, so those
