@@ -17,15 +17,18 @@ namespace Agilent.SA.Measurements.WcdmaRho
     public class CdpViewDownlink : ResultsView, IRhoCdpView
     {
         /// <summary>
-        /// Both child windows are stored on this container, not on the view, so it must be set
-        /// before either property is used.
+        /// Both child windows are stored on this container once it is set; until then they are
+        /// held on the view itself.
         /// </summary>
         private RhoWcdmaViewContainer m_ParentDisplay;
 
+        private CodeDomainBarGraph m_CodeDomainBarGraph;
+        private ActiveChannelResultControlDL m_ActiveChannelResultControl;
+
         /// <summary>
-        /// The parameterless constructor reads the child windows through m_ParentDisplay, which is
-        /// still null at this point, so it only works once the container is known; the two-argument
-        /// constructor sets it only after this body has run.
+        /// The parameterless constructor holds the child windows on the view, as m_ParentDisplay is
+        /// still null at this point; the two-argument constructor sets it after this body has run
+        /// and then stores the child windows on the container.
         /// </summary>
         public CdpViewDownlink()
         {
@@ -46,6 +49,8 @@ namespace Agilent.SA.Measurements.WcdmaRho
             : this()
         {
             m_ParentDisplay = theView;
+            CodeDomainBarGraph = m_CodeDomainBarGraph;
+            ActiveChannelResultControl = m_ActiveChannelResultControl;
         }
 
         #region Windows.Forms Class Composition Designer Generated Code
@@ -128,29 +133,31 @@ namespace Agilent.SA.Measurements.WcdmaRho
         {
             get
             {
-                return m_ParentDisplay.CodeDomainBarGraph;
+                return m_ParentDisplay != null ? m_ParentDisplay.CodeDomainBarGraph : m_CodeDomainBarGraph;
             }
             set
             {
-                m_ParentDisplay.CodeDomainBarGraph = value;
+                m_CodeDomainBarGraph = value;
+                if (m_ParentDisplay != null) m_ParentDisplay.CodeDomainBarGraph = value;
             }
         }
         public ActiveChannelResultControlDL ActiveChannelResultControl
         {
             get
             {
-                return m_ParentDisplay.ActiveChannelResultControl;
+                return m_ParentDisplay != null ? m_ParentDisplay.ActiveChannelResultControl : m_ActiveChannelResultControl;
             }
             set
             {
-                m_ParentDisplay.ActiveChannelResultControl = value;
+                m_ActiveChannelResultControl = value;
+                if (m_ParentDisplay != null) m_ParentDisplay.ActiveChannelResultControl = value;
             }
         }
         public IActiveChannelResultControl IActiveChResultControl
         {
             get
             {
-                return m_ParentDisplay.ActiveChannelResultControl;
+                return ActiveChannelResultControl;
             }
         }
 
