@@ -13,6 +13,8 @@ namespace Agilent.SA.Measurements.WcdmaRho
     {
         private RhoWcdmaMeasurement m_ParentMeas;
         private RhoWcdmaViewContainer m_ParentDisplay;
+        private CodeDomainBarGraphIqPhase m_CdpBarGraphUplink;
+        private ActiveChannelResultControlUL m_ActiveChannelResultControlUplink;
         private IContainer components;
 
         public CdpViewUplink()
@@ -34,6 +36,8 @@ namespace Agilent.SA.Measurements.WcdmaRho
         {
             m_ParentMeas = theMeas;
             m_ParentDisplay = theView;
+            m_ParentDisplay.CdpBarGraphUplink = m_CdpBarGraphUplink;
+            m_ParentDisplay.ActiveChannelResultControlUplink = m_ActiveChannelResultControlUplink;
 
         }
 
@@ -117,16 +121,16 @@ namespace Agilent.SA.Measurements.WcdmaRho
         #region public properties
         public CodeDomainBarGraphIqPhase CdpBarGraphUplink
         {
-            // The view keeps no controls of its own. Reads and writes go to the parent display, so
-            // the parent owns the bar graph, and a set replaces the parent's instance.
-            get { return m_ParentDisplay.CdpBarGraphUplink; }
-            set { m_ParentDisplay.CdpBarGraphUplink = value;}
+            // The view keeps its own bar graph and shares it with the parent display once the
+            // parent is known; a set then also replaces the parent's instance.
+            get { return m_CdpBarGraphUplink; }
+            set { m_CdpBarGraphUplink = value; if (m_ParentDisplay != null) m_ParentDisplay.CdpBarGraphUplink = value; }
         }
         public ActiveChannelResultControlUL ActiveChannelResultControlUplink
         {
-            // The results table is stored on the parent display in the same way as the bar graph.
-            get { return m_ParentDisplay.ActiveChannelResultControlUplink; }
-            set { m_ParentDisplay.ActiveChannelResultControlUplink = value; }
+            // The results table is kept and shared with the parent display in the same way as the bar graph.
+            get { return m_ActiveChannelResultControlUplink; }
+            set { m_ActiveChannelResultControlUplink = value; if (m_ParentDisplay != null) m_ParentDisplay.ActiveChannelResultControlUplink = value; }
         }
 
         /// <summary>
