@@ -44,6 +44,7 @@ namespace Agilent.SA.Measurements.WcdmaRho
             InitializeComponent();
             InitializeParameters();
             this.m_trace = this.m_data.SafeGet<SAListParameter<double>>("EVM Vector");
+            this.m_TraceSlot = this.m_data.SafeGet<SAListParameter<double>>("RMS EVM Vector per Slot");
 		}
 
         #region generated code
