@@ -42,7 +42,13 @@ namespace Agilent.SA.Measurements.WcdmaRho
         /// constructor
         /// </summary>
         public IQErrorView()
+            : this((RhoWcdmaViewContainer)null)
         {
+        }
+
+        private IQErrorView(RhoWcdmaViewContainer viewContainer)
+        {
+            _viewContainer = viewContainer;
             InitializeComponent();
 
             this.EvmResultControl.NextWindowOrder = 1;
@@ -60,7 +66,7 @@ namespace Agilent.SA.Measurements.WcdmaRho
         /// constructor with parameters
         /// </summary>
         public IQErrorView(IEvmMeasurement theMeasIqErrorView, IEvmViewContainer theView,RhoWcdmaViewContainer viewContainer)
-            : this()
+            : this(viewContainer)
         {
             _viewContainer = viewContainer;
             this.ParentMeasIqErrorView = theMeasIqErrorView;
