@@ -48,6 +48,7 @@ namespace Agilent.SA.Measurements.WcdmaRho
             InitializeComponent();
             InitializeParameters();
             this.m_trace = this.m_data.SafeGet<SAListParameter<double>>("Mag Error Vector");
+            this.m_TraceSlot = this.m_data.SafeGet<IListParameter>("RMS Magnitude Error per Slot");
         }
 
         #region generated code
