@@ -823,12 +823,12 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
 									{
 										graphArray[j].Markers[i].Update();
 									}
-									else
+									else if (m_traceArray[m_fakeMarkerTraceArray[i].Value - 1].Value.Length > (int)Math.Round(m_markerXIndexArray[i].Value))
 									{
 										// A delta marker's Y is read from the trace its fake trace
 										// parameter points at (one-based), at the rounded X index.
 										// It is only read when neither this marker nor its
-										// reference marker has a NaN Y.
+										// reference marker has a NaN Y, and the index is inside the trace.
 										graphArray[j].Markers[i].Y = m_traceArray[m_fakeMarkerTraceArray[i].Value - 1].Value[(int)Math.Round(m_markerXIndexArray[i].Value)];
 									}
 								}

@@ -1415,7 +1415,7 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev
                         if (trace == MarkerTrace.PolrTrace)
                         {
                             string markerIndicator = (markerType == MarkerType.Normal) ? "Mkr" : "ΔMkr";
-                            int yLength = graphArray[j].Traces[0].RawData.Length;
+                            int yLength = graphArray[j].Traces[0].RawData != null ? graphArray[j].Traces[0].RawData.Length : 0;
                             graphArray[j].MarkerReadOut.ThirdLineText.UseExternalFormat = true;
                             double chipAbsMarker = (double)m_markerInChip[selectedMarker - 1].Value;
                             graphArray[j].MarkerReadOut.FirstLineText.FormatedString = markerIndicator + selectedMarker.ToString() + " " + GetXValueString(trace, markerType, chipAbsMarker);

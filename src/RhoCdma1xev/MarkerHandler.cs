@@ -1617,7 +1617,7 @@ namespace Agilent.SA.Measurements.RhoCdma1xev
                         {
                             string firstLine = (selectedMarkerType == MarkerType.Normal ? "Mkr" : "ΔMkr");
 
-                            int dataLength = graphArray[i].Traces[0].RawData.Length;
+                            int dataLength = graphArray[i].Traces[0].RawData != null ? graphArray[i].Traces[0].RawData.Length : 0;
 
                             graphArray[i].MarkerReadOut.ThirdLineText.UseExternalFormat = true;
 

@@ -1300,7 +1300,8 @@ namespace Agilent.SA.Measurements.WcdmaRho
                                     {
                                         graphArray[i].Markers[j].Update();                                        
                                     }
-                                    else
+                                    else if (this._traceArray[this._fakeMarkerTraceArray[j].Value - 1].Value.Length >
+                                                (int)Math.Round(this._markerXIndexArray[j].Value))
                                     {
                                         graphArray[i].Markers[j].Y = (double)this._traceArray[this._fakeMarkerTraceArray[j].Value - 1].Value[(int)Math.Round(this._markerXIndexArray[j].Value)];  
                                     }
@@ -1319,7 +1320,7 @@ namespace Agilent.SA.Measurements.WcdmaRho
                                 // the marker where it was.
                                 var markerInChip = (int)this._markerInChip[j].Value;
 
-                                int graphDataSize = graphArray[i].Traces[0].RawData.Length;
+                                int graphDataSize = graphArray[i].Traces[0].RawData != null ? graphArray[i].Traces[0].RawData.Length : 0;
                                 if ((graphArray[i].Traces[0].RawData != null)
                                     && (graphDataSize != 0)
                                     && (graphDataSize > markerInChip))
@@ -1356,7 +1357,7 @@ namespace Agilent.SA.Measurements.WcdmaRho
                     {
                         if (trace == MarkerTrace.RawPolarScatter)
                         {
-                            int graphDataSize = graphArray[i].Traces[0].RawData.Length;
+                            int graphDataSize = graphArray[i].Traces[0].RawData != null ? graphArray[i].Traces[0].RawData.Length : 0;
                             graphArray[i].MarkerReadOut.ThirdLineText.UseExternalFormat = true;
 
                             double markerInChip = this._markerInChip[markerIndex - 1].Value;
