@@ -46,6 +46,7 @@ namespace Agilent.SA.Measurements.WcdmaRho
             InitializeComponent();
             InitializeParameters();
             this.m_trace = this.m_data.SafeGet<SAListParameter<double>>(RangeNames.QpskPhaseErrorVector);
+            this.m_TraceSlot = this.m_data.SafeGet<IListParameter>("RMS Phase Error per slot");
         }
 
         #region generated code
