@@ -382,6 +382,7 @@ namespace Agilent.SA.Measurements.WcdmaRho
 		/// <param name = "results">The set of results to display</param>
 		public delegate void UpdateResultsDel( ResultMetricsSet results);
 		private static object m_lock = new object();
+		private double m_RawTimeOffset = 0;		//	Raw time offset last shown
        
         /// <summary>
         /// Skips the whole update, including the numbers, when the pass/fail list is null or has
@@ -425,6 +426,7 @@ namespace Agilent.SA.Measurements.WcdmaRho
 			// The raw time offset is converted by DisplayUtilities using the chip rate and the
 			// selected unit.
 			m_RhoWcdmaResultMetricsPolar.TimeOffset = DisplayUtilities.UnitControlTimeOffset(results.TimeOffset, chipRateRho.Value, (TimeOffsetUnit)timeOffsetUnitParam.Value, true);
+			m_RawTimeOffset = results.TimeOffset;
 			m_RhoWcdmaResultMetricsPolar.PreambleSignature = results.PreambleSignature;
 			// Annotation displayed if Annotation IsEnabled and 
 			// at least 1 limit exceeded.
@@ -443,8 +445,8 @@ namespace Agilent.SA.Measurements.WcdmaRho
 		#endregion //CCL Measurement Events Handling
 		#region CCL Data Object Events Handling
 		/// <summary>
-		/// Reconverts the value already on display rather than the raw result, since no raw value
-		/// is kept after an update.
+		/// Reconverts the raw time offset kept from the last displayed update into the newly
+		/// selected unit.
 		/// </summary>
 		private void TimeOffsetUnit_ValueChanged(object sender, EventArgs e)
 		{
@@ -454,7 +456,7 @@ namespace Agilent.SA.Measurements.WcdmaRho
 				IFrequencyParameter chipRateRho = m_Data.SafeGet<IFrequencyParameter>("Chip Rate");
 
 				m_RhoWcdmaResultMetricsPolar.IsTimeUnitSecond = ((TimeOffsetUnit)timeOffsetUnitParam.Value == TimeOffsetUnit.sec);
-				m_RhoWcdmaResultMetricsPolar.TimeOffset = DisplayUtilities.UnitControlTimeOffset(m_RhoWcdmaResultMetricsPolar.TimeOffset, chipRateRho.Value, (TimeOffsetUnit)timeOffsetUnitParam.Value, true);
+				m_RhoWcdmaResultMetricsPolar.TimeOffset = DisplayUtilities.UnitControlTimeOffset(m_RawTimeOffset, chipRateRho.Value, (TimeOffsetUnit)timeOffsetUnitParam.Value, true);
 			});
 		}
 
