@@ -530,6 +530,13 @@ namespace Agilent.SA.Measurements.WcdmaRho
             resultStringArray.Add("");
             resultStringArray.Add("");
 
+            // Blank marks for the four rows before time offset: frequency error, I/Q offset,
+            // gain imbalance and quadrature error.
+            resultStringArray.Add("");
+            resultStringArray.Add("");
+            resultStringArray.Add("");
+            resultStringArray.Add("");
+
             //TimeOffsetAvg
 				resultCount = (double)paramList.Value[(int)PassFailList.TimeOffsetAve];
             if (resultCount == 0.0)
@@ -537,9 +544,8 @@ namespace Agilent.SA.Measurements.WcdmaRho
             else
                 resultStringArray.Add("F");
 
-            // Blank marks for the four rows between time offset and the R-CDE entry: frequency
-            // error, I/Q offset, gain imbalance and quadrature error.
-            resultStringArray.Add("");
+            // Blank marks for the CPICH power, total power and 64QAM R-CDE rows between time
+            // offset and the R-CDE entry.
             resultStringArray.Add("");
             resultStringArray.Add("");
             resultStringArray.Add("");
@@ -550,11 +556,6 @@ namespace Agilent.SA.Measurements.WcdmaRho
                 resultStringArray.Add("");
             else
                 resultStringArray.Add("F");
-
-            // Blank marks for the CPICH power, total power and 64QAM R-CDE rows that follow.
-            resultStringArray.Add("");
-            resultStringArray.Add("");
-            resultStringArray.Add("");
 
             return (string[])resultStringArray.ToArray(typeof(string));
         }
@@ -617,6 +618,7 @@ namespace Agilent.SA.Measurements.WcdmaRho
     {
         private IContainer components;
         private RhoWcdmaViewContainer _viewContainer;
+        private ResultMetricsControl _resultMetricsControl;
 
         public ResultMetricsView()
         {
@@ -628,6 +630,7 @@ namespace Agilent.SA.Measurements.WcdmaRho
         public ResultMetricsView(IEvmMeasurement theMeas, RhoWcdmaViewContainer viewContainer) : this()
         {
             _viewContainer = viewContainer;
+            _viewContainer.ResultMetricsControl = _resultMetricsControl;
             // Assigning ParentMeas hooks the control to the measurement's data. The
             // ResultMetricsControl property reads through _viewContainer, which the parameterless
             // constructor leaves unset.
@@ -681,13 +684,17 @@ namespace Agilent.SA.Measurements.WcdmaRho
         #endregion // View Designer Code
 
         /// <summary>
-        /// Stored in the view container rather than in this view, so the view and the container
+        /// Stored in the view container once one is set, so the view and the container
         /// share one control instance.
         /// </summary>
         public ResultMetricsControl ResultMetricsControl
         {
-            get { return _viewContainer.ResultMetricsControl; }
-            set { _viewContainer.ResultMetricsControl = value; }
+            get { return _viewContainer != null ? _viewContainer.ResultMetricsControl : _resultMetricsControl; }
+            set
+            {
+                _resultMetricsControl = value;
+                if (_viewContainer != null) _viewContainer.ResultMetricsControl = value;
+            }
         }
     }
 }
