@@ -23,10 +23,10 @@ namespace Agilent.SA.Measurements.WcdmaRho
 		public RhoWcdmaPolarView(IEvmMeasurement parent, IEvmViewContainer display, RhoWcdmaViewContainer viewContainer)
 		{
 			// The properties set here store into _viewContainer, so _viewContainer must be
-			// assigned before any of them; moving this after line 31 would dereference null.
+			// assigned before any of them.
+			_viewContainer = viewContainer;
 			ParentMeas = parent;
 			ParentDisplay = display;
-			_viewContainer = viewContainer;
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
 		

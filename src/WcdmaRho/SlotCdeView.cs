@@ -29,8 +29,13 @@ namespace Agilent.SA.Measurements.WcdmaRho
 		private System.ComponentModel.IContainer components;
 		private RhoWcdmaViewContainer _viewContainer;
 
-		public SlotCdeView() : base()
+		public SlotCdeView() : this(null)
 		{
+		}
+
+		private SlotCdeView(RhoWcdmaViewContainer viewContainer) : base()
+		{
+			_viewContainer = viewContainer;
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
             // Order of registration sets the window order; EVM is shown first.
@@ -41,12 +46,12 @@ namespace Agilent.SA.Measurements.WcdmaRho
 		}
 
 	    /// <summary>
-	    /// Chains to the parameterless constructor, so InitializeComponent runs before
-	    /// _viewContainer is set, and the result control properties it touches read through a null
+	    /// Chains to the container constructor, so _viewContainer is set before InitializeComponent
+	    /// runs, and the result control properties it touches read through the given
 	    /// container.
 	    /// </summary>
 	    public SlotCdeView(IEvmMeasurement theMeasSlotCdeView, IEvmViewContainer theView, RhoWcdmaViewContainer viewContainer)
-            : this()
+            : this(viewContainer)
 	    {
 	        _viewContainer = viewContainer;
 	        this.ParentMeasSlotCdeView = theMeasSlotCdeView;
