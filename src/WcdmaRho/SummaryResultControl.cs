@@ -350,22 +350,22 @@ namespace Agilent.SA.Measurements.WcdmaRho
 		{
 			Hashtable maxIndexes = new Hashtable();
 			
-			int idxEvm = CalcMaxIndex(m_SlotRmsEvm.Value, false);
+			int idxEvm = m_SlotRmsEvm == null ? -1 : CalcMaxIndex(m_SlotRmsEvm.Value, false);
 			maxIndexes.Add("EVM (%)", idxEvm);
 
-			int idxPkCde = CalcMaxIndex(m_SlotPeakCdeValue.Value, false);
+			int idxPkCde = m_SlotPeakCdeValue == null ? -1 : CalcMaxIndex(m_SlotPeakCdeValue.Value, false);
 			maxIndexes.Add("Pk CDE (dB)", idxPkCde);
 			maxIndexes.Add("at", idxPkCde);
 
 			// Frequency error is ranked by the extreme value either side of zero, as a negative
 			// error can be the worst.
-			int idxFreqError = CalcMaxIndex(m_SlotFreqError.Value, true);
+			int idxFreqError = m_SlotFreqError == null ? -1 : CalcMaxIndex(m_SlotFreqError.Value, true);
 			maxIndexes.Add("Freq Err (Hz)", idxFreqError);
 
-			int idxCpich = CalcMaxIndex(m_SlotCpichPower.Value, false);
+			int idxCpich = m_SlotCpichPower == null ? -1 : CalcMaxIndex(m_SlotCpichPower.Value, false);
 			maxIndexes.Add("CPICH (dB)", idxCpich);
 
-			int idxTotPwr = CalcMaxIndex(m_SlotTotalPower.Value, false);
+			int idxTotPwr = m_SlotTotalPower == null ? -1 : CalcMaxIndex(m_SlotTotalPower.Value, false);
 			maxIndexes.Add("Total Pwr (dBm)", idxTotPwr);
                 
 			return maxIndexes;
