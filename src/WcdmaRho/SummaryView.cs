@@ -23,11 +23,12 @@ namespace Agilent.SA.Measurements.WcdmaRho
 
         private RhoWcdmaMeasurement m_ParentMeas = null;
         private RhoWcdmaViewContainer _viewContainer;
+        private SummaryResultControl m_SummaryResultControl;
 
         #region Constructor
         /// <summary>
-        /// The control lives in the view container, which is still unset here, so this constructor
-        /// reaches the SummaryResultControl property while _viewContainer is null.
+        /// The view container is still unset here, so the control is held by the view and
+        /// handed to the container once the container is known.
         /// </summary>
         public SummaryView()
         {
@@ -40,6 +41,7 @@ namespace Agilent.SA.Measurements.WcdmaRho
         public SummaryView( RhoWcdmaMeasurement theMeas, RhoWcdmaViewContainer viewContainer) : this() 
         {
             _viewContainer = viewContainer;
+            this.SummaryResultControl = m_SummaryResultControl;
             m_ParentMeas = theMeas;
             // Binding the measurement here also sets up the slot data and handlers inside the
             // control.
@@ -88,12 +90,17 @@ namespace Agilent.SA.Measurements.WcdmaRho
 		#endregion
         #region Public Properties
 		/// <summary>
-		/// Storage is in the view container, so the view and the container share one instance.
+		/// The view keeps the control and passes it to the view container, so the view and the container share one instance.
 		/// </summary>
 		public SummaryResultControl SummaryResultControl
 		{
-			get { return _viewContainer.SummaryResultControl; }
-			set { _viewContainer.SummaryResultControl = value; }
+			get { return m_SummaryResultControl; }
+			set
+			{
+				m_SummaryResultControl = value;
+				if (_viewContainer != null)
+					_viewContainer.SummaryResultControl = value;
+			}
 		}
 		#endregion
     }
