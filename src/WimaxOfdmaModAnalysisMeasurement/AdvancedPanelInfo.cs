@@ -157,9 +157,10 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
 			_dataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter<Agilent.SA.Types.RadioDevice>>("Radio Device").AfterValueChanged += OnRadioDeviceChanged;
             _dataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("SetupEqualizerTraining").AfterValueChanged += OnRadioDeviceChanged;
             _dataDictionary.SafeGet<Keysight.SA.Data.IIntParameter>("Phase Noise Opt").AfterValueChanged += UpdatePhaseReadback;
-            // Refreshes the readback on reconnect, since changes made while disconnected raised no
+            // Refreshes the readbacks on reconnect, since changes made while disconnected raised no
             // event here.
             SwitchLabelOnRadioDevice();
+            UpdatePhaseReadback(this, EventArgs.Empty);
         }
 
 		protected override void DisconnectEvents()
