@@ -176,7 +176,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
                     // SetupZoneNumber is treated as 1-based. The burst counts of all earlier zones
                     // are summed to find where the selected zone starts in the flat map lists. For
                     // example, counts [3, 2, 4] with zone 3 give an offset of 3 + 2 = 5.
-                    for (int ii = 0; ii < numOfZonesParam - 1; ii++)
+                    for (int ii = 0; ii < numOfZonesParam - 1 && ii < Utilities.GetListValueFromMapParameters(burstCountParam, isManual).Length; ii++)
                     {
                         zoneOffset_temp += (int)Utilities.GetListValueFromMapParameters(burstCountParam, isManual)[ii];
                     }
