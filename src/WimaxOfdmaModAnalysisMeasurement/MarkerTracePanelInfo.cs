@@ -155,8 +155,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
             _selectedMarker = _dataDictionary.SafeGet<IIntParameter>("SelectedMarker");
             _markerTraceArray = _dataDictionary.SafeGet<IEnumParameterArray>("MarkerTraceEnum");
 
-            // Every key is in the one-of-N group, but _powerVsSymKey and _rmsPowerVsSymKey are not
-            // added to the panel below, so they can be the group's selection without being shown.
+            // Every key is in the one-of-N group and is also added to the panel below.
             OneOfNInfoList markerTracesInfoList = new OneOfNInfoList(new IOneOfNSelectionInfo[] {_symbolKey, _polarKey,
                                                                                                         _errVsCarrKey,_rmsErrVsCarrKey,
                                                                                                         _errVsSymKey,_rmsErrVsSymKey, 
@@ -183,6 +182,8 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
             this.Add(_rmsErrVsSymKey);
             this.Add(_powerVsCarrKey);
             this.Add(_rmsPowerVsCarrKey);
+            this.Add(_powerVsSymKey);
+            this.Add(_rmsPowerVsSymKey);
             this.Add(_absFlatnessKey);
             this.Add(_diffFlatnessKey);
             this.Add(_pvtKey);
