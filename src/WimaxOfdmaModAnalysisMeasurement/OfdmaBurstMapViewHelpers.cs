@@ -175,8 +175,8 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
         }
 
         /// <summary>
-        /// Unspecified maps to its own display value, while every other unlisted format, such as
-        /// higher-order QAM, becomes None.
+        /// Unspecified maps to its own display value, while every other unlisted format becomes
+        /// None.
         /// </summary>
         public static DataModFmt PutDataModFmt(VsaOFDMADataToneModFmt src)
         {
@@ -188,6 +188,8 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
                     return DataModFmt.Unspecified;
                 case VsaOFDMADataToneModFmt.Qam16:
                     return DataModFmt.Qam16;
+                case VsaOFDMADataToneModFmt.Qam64:
+                    return DataModFmt.Qam64;
                 default:
                     return DataModFmt.None;
             }
