@@ -227,7 +227,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
 			if (dirtyMarker != null) dirtyMarker.AfterValueChanged += OnDirtyMarkerFlag_ValueChanged;
 			// The range and stale-marker state are applied once at activation, so the display
 			// matches the current settings before any change event arrives.
-			YScale_ValueChanged(this, EventArgs.Empty);
+			this.SafeBeginInvoke(new MethodInvoker(() => AdjustYRange(scaleRefPos, YRef, ScaleDiv, m_OfdmaSpectrumGraph)));
 			OnDirtyMarkerFlag_ValueChanged(this, EventArgs.Empty);
 
 		}
