@@ -505,10 +505,11 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
 
                     diffSpecFlatnessrow1["LowerOffsetPowerIndBc"] = DBNull.Value;
 
-                    // Unlike the absolute table, the disabled branch here leaves the PassFail
-                    // cells as they were. A range that is switched off after a run keeps its old
-                    // "P"/"F" text.
+                    // As in the absolute table, the disabled branch here also clears the PassFail
+                    // cells. A range that is switched off after a run shows no "P"/"F" text.
                     diffSpecFlatnessrow1["LowerOffsetPowerToLimit"] = DBNull.Value;
+
+                    diffSpecFlatnessrow1["LowerOffsetPowerPassFail"] = DBNull.Value;
 
                     diffSpecFlatnessrow1["LowerOffsetPowerIndex"] = DBNull.Value;
 
@@ -517,6 +518,8 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
                     diffSpecFlatnessrow1["UpperOffsetPowerIndBc"] = DBNull.Value;
 
                     diffSpecFlatnessrow1["UpperOffsetPowerToLimit"] = DBNull.Value;
+
+                    diffSpecFlatnessrow1["UpperOffsetPowerPassFail"] = DBNull.Value;
 
                     diffSpecFlatnessrow1["UpperOffsetPowerIndex"] = DBNull.Value;
 
@@ -528,6 +531,8 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
 
                     diffSpecFlatnessrow2["LowerOffsetPowerToLimit"] = DBNull.Value;
 
+                    diffSpecFlatnessrow2["LowerOffsetPowerPassFail"] = DBNull.Value;
+
                     diffSpecFlatnessrow2["LowerOffsetPowerIndex"] = DBNull.Value;
 
                     diffSpecFlatnessrow2["UpperOffsetPowerIndBm"] = DBNull.Value;
@@ -535,6 +540,8 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
                     diffSpecFlatnessrow2["UpperOffsetPowerIndBc"] = DBNull.Value;
 
                     diffSpecFlatnessrow2["UpperOffsetPowerToLimit"] = DBNull.Value;
+
+                    diffSpecFlatnessrow2["UpperOffsetPowerPassFail"] = DBNull.Value;
 
                     diffSpecFlatnessrow2["UpperOffsetPowerIndex"] = DBNull.Value;
                 }
