@@ -194,8 +194,8 @@ namespace Agilent.SA.Measurements.QpskEvm
             ResultViewsMenu = new ResultViewsMenuEntry();
 
             ((ResultViewsMenuEntry)ResultViewsMenu).ViewParameter = m_ViewSwitch;
-            ((ResultViewsMenuEntry)ResultViewsMenu).Items.Add("I/Q Measured Polar Graph", ViewSelect.QPSK_EVM_IQ_ERROR_GRAPH_VIEW);
-            ((ResultViewsMenuEntry)ResultViewsMenu).Items.Add("I/Q Error", ViewSelect.QPSK_EVM_IQ_POLORGRAM_GRAPH_VIEW);
+            ((ResultViewsMenuEntry)ResultViewsMenu).Items.Add("I/Q Measured Polar Graph", ViewSelect.QPSK_EVM_IQ_POLORGRAM_GRAPH_VIEW);
+            ((ResultViewsMenuEntry)ResultViewsMenu).Items.Add("I/Q Error", ViewSelect.QPSK_EVM_IQ_ERROR_GRAPH_VIEW);
         }
 
         private void CreateSoftPanels()
