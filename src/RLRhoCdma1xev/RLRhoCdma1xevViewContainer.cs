@@ -1057,24 +1057,29 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev
                 switch (viewDisplay)
                 {
                     case Enum_RhoCdma1xev_Disp_ViewDisplay.PolarView:
-                        m_PolarView.DrawResults();
+                        if (m_PolarView != null)
+                            m_PolarView.DrawResults();
                         break;
                     case Enum_RhoCdma1xev_Disp_ViewDisplay.QuadView:
-                        m_QuadView.DrawResults();
+                        if (m_QuadView != null)
+                            m_QuadView.DrawResults();
                         break;
                     case Enum_RhoCdma1xev_Disp_ViewDisplay.ChannelMetricsView:
-                        m_ChannelMetricsView.DrawResults();
+                        if (m_ChannelMetricsView != null)
+                            m_ChannelMetricsView.DrawResults();
                         break;
                     // The power-bar setting decides which CDP view draws, and it must match the
                     // view that SwitchView made active.
                     case Enum_RhoCdma1xev_Disp_ViewDisplay.CdpVersus64Ksps:
                         if (m_IQCombinedPowerBar.Value == OnOffValue.On)
                         {
-                            m_CdpIqSeparatedView.DrawResults();
+                            if (m_CdpIqSeparatedView != null)
+                                m_CdpIqSeparatedView.DrawResults();
                         }
                         else
                         {
-                            m_CdpIqCombinedView.DrawResults();
+                            if (m_CdpIqCombinedView != null)
+                                m_CdpIqCombinedView.DrawResults();
                         }
                         break;
                 }
