@@ -1342,7 +1342,12 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
             // symbolTime is 131.4 ns, so 1 sample is blanked on each side.
             double symbolTime = 1.0 / currSampleRate;
 
-            double start_TV = -1 * (SymbolT * srcTrace.Length / 2);
+            double start_TV;
+            if (srcTrace.Length == ((m_traceLength) * 2)) {
+                start_TV = -1 * (SymbolT * srcTrace.Length / 2) / 2;
+            } else {
+                start_TV = -1 * (SymbolT * srcTrace.Length / 2);
+            }
 
             // The blanking width below assumes at least one sample on each side. A ratio under 1
             // would truncate to 0 and blank nothing.
