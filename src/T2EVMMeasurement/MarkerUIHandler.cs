@@ -260,7 +260,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
 					}
 				}
 
-				if (backtrackFlag == true && m_markerStateArray[currIndex].Value == true && m_markerTraceArray[currIndex].Value.Equals(MarkerTrace.ChannelImpulseResponse))
+				if (backtrackFlag == true && m_markerStateArray[currIndex].Value == true && (m_markerTraceArray[currIndex].Value.Equals(MarkerTrace.ChannelImpulseResponse) || m_markerTraceArray[currIndex].Value.Equals(MarkerTrace.ChannelImpulseRespDif)))
 				{
 					bool needUpdateMarker = false;
 
@@ -1088,11 +1088,12 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
 					m_markerDataHandler.initializeXArrayFromMarkerTrace(selectedMarkerIndex);
 				}
 				// The marker's current position is copied into its reference marker, so the new
-				// delta starts at an offset equal to the reference's stored value.
+				// delta starts at zero offset.
 				double MarkerValue = m_markerXArray[selectedMarkerIndex].Value;
 				m_markerTypeArray[selectedMarkerIndex].Value = MarkerDepInfos.MarkerType.Delta;
 				int refMarkerIndex = m_markerDataHandler.GetMarkerReference(selectedMarkerIndex) - 1;
 				m_markerXArray[refMarkerIndex].Value = MarkerValue;
+				m_markerXArray[selectedMarkerIndex].Value = 0;
 				m_markerXArray[selectedMarkerIndex].DisplayName = "Marker " + (selectedMarkerIndex + 1) + " \u0394";
 			}
 			else if ((int)buttonPressed.ButtonData == 4)
