@@ -657,5 +657,21 @@ namespace MeasPresentation.Tests {
             Assert.Equal(meas.MarkerDataHandler.GetMarkerAbsYPosition(0) - peak, y[0].Value, 6);
             Assert.True(y[0].Value < 0);
         }
+
+        // Mode Setup > Radio Std > DVB-T: the L/SECAM key selects System L, the I/PAL key System I.
+        [Fact]
+        public void DvbtStdSetupKeysSelectTheSystemsTheyName() {
+            Session session = new Session("ChpViewContainer");
+            IEnumParameter radioStd = (IEnumParameter)session.Measurement.DataDictionary[Agilent.SA.Names.RadioStandard];
+            session.PressHardKey("ModeSetup");
+            Assert.True(session.PressSoftKey("Radio Std"));
+            Assert.True(session.PressSoftKey("DVB-T"));
+            Assert.True(session.PressSoftKey("L/SECAM/ NICAM"));
+            Assert.Equal(Agilent.SA.Types.RadioStandard.DvbTvSystemL, radioStd.Value);
+
+            Assert.True(session.PressSoftKey("DVB-T"));
+            Assert.True(session.PressSoftKey("I/PAL/NICAM"));
+            Assert.Equal(Agilent.SA.Types.RadioStandard.DvbTvSystemI, radioStd.Value);
+        }
     }
 }

@@ -358,6 +358,31 @@ namespace MeasPresentation.Tests {
             Assert.False(((IBooleanParameter)data["DecodingState"]).Value);
         }
 
+        // Decoding the user turned on before entering the BER view stays on when the view is left,
+        // though an earlier visit had started it.
+        [Fact]
+        public void T2BerViewLeavesDecodingTheUserStartedOn() {
+            Session session = new Session("T2EVMViewContainer");
+            IBooleanParameter decoding = (IBooleanParameter)session.Measurement.DataDictionary["DecodingState"];
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("BER Results"));
+            Assert.True(session.PressSoftKey("MER vs PLP"));
+            decoding.Value = true;
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("BER Results"));
+            Assert.True(session.PressSoftKey("MER vs PLP"));
+            Assert.True(decoding.Value);
+        }
+
+        // The T2 graphs' Y autoscale keeps a span of exactly 100 as 100.
+        [Fact]
+        public void T2YAutoscaleKeepsASpanOfOneHundred() {
+            double yMax = 50, yMin = -50;
+            Agilent.SA.Measurements.T2EVMMeasurement.GraphScale.AdjustYMaxMin(ref yMax, ref yMin, 2);
+            Assert.Equal(50, yMax, 6);
+            Assert.Equal(-50, yMin, 6);
+        }
+
         // The DVB-T/H screen's TPS Decoding view names each decoded TPS field by the caption the measurement gives it,
         // on the line of its value.
         [Fact]

@@ -152,6 +152,22 @@ namespace MeasPresentation.Tests {
             Assert.Equal(newReference, ((ITimeParameter)session.Measurement.DataDictionary[Agilent.SA.Measurements.StripChart.NameStrings.XRefLevel]).Value, 6);
         }
 
+        // The strip chart's Marker Zoom turns itself off at the finest scale; Zoom Out back to a
+        // coarser scale offers it again.
+        [Fact]
+        public void StripChartZoomOutFromTheFinestScaleOffersMarkerZoomAgain() {
+            var session = new Session("StripChartViewContainer");
+            ((ITimeParameter)session.Measurement.DataDictionary[Agilent.SA.Measurements.StripChart.NameStrings.XScalePerDiv]).Value = 10;
+            session.PressHardKey("MarkerFunction");
+            Assert.True(session.PressSoftKey("Marker Zoom"));
+            Assert.True(session.PressSoftKey("Marker Zoom"));
+            ISoftKeyInfo zoom = session.Panel.VisibleKeys.Single(k => k.Label == "Marker Zoom");
+            Assert.False(zoom.Enabled);
+
+            Assert.True(session.PressSoftKey("Zoom Out"));
+            Assert.True(zoom.Enabled);
+        }
+
         // The digital video monitor screens: their DVB frequency panel tunes the monitor.
         [Theory]
         [InlineData("CMMBMonitorSpecViewContainer")]

@@ -233,6 +233,24 @@ namespace MeasPresentation.Tests {
             Assert.Contains(Find<OrfsCarrierInfoMultiOffsetModSwDisplay>(session.Container).Single().Lines, l => l.StartsWith("Modulation Carrier 1: ") && l.Contains("Offset 0 Hz  Power Present Yes  Power "));
         }
 
+        // ORFS: Marker > Properties, Select Marker 3, then Relative To > Marker 1 sets marker 3's reference; marker 1
+        // keeps its own.
+        [Fact]
+        public void OrfsRelativeToSetsTheReferenceOfTheMarkerSelected() {
+            Session session = new Session("OrfsViewContainer");
+            IIntParameterArray reference = (IIntParameterArray)Data(session)["ReferenceTo"];
+            int first = reference[0].Value;
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Properties"));
+            Assert.True(session.PressSoftKey("Select Marker"));
+            Assert.True(session.PressSoftKey("Marker 3"));
+            Assert.True(session.PressSoftKey("Relative To"));
+            Assert.True(session.PressSoftKey("Marker 1"));
+
+            Assert.Equal(1, reference[2].Value);
+            Assert.Equal(first, reference[0].Value);
+        }
+
         [Fact]
         public void ListPowerStepParameterListNamesEachSettingBesideItsValue() {
             Session session = new Session("GsmLPSViewContainer");
@@ -244,6 +262,25 @@ namespace MeasPresentation.Tests {
             var rows = Enumerable.Range(1, grid.RowsCount - 1).ToDictionary(r => (string)grid[r, 0].Value, r => (string)grid[r, 2].Value);
             Assert.Equal("800 us", rows["Bar Width"]);
             Assert.Equal("5", rows["Number of Steps"]);
+        }
+
+        // Switching the mask reference between the estimated carrier power and the tailbits power
+        // leaves only the chosen one on in the numeric results.
+        [Fact]
+        public void PvtNumericResultsShowOnlyTheMaskReferenceChosenLast() {
+            Session session = new Session(PvT);
+            PvTMeasurement meas = (PvTMeasurement)session.Measurement;
+            IEnumParameter maskRef = (IEnumParameter)Data(session)["PvT_MaskRefPowerType"];
+            maskRef.Value = Agilent.SA.Types.GsmMaskRefPowerType.EstimatedCarrierPowerNSymbols;
+            meas.ResultsUpdated = true;
+            session.Container.Redraw();
+            maskRef.Value = Agilent.SA.Types.GsmMaskRefPowerType.TailbitsPower;
+            meas.ResultsUpdated = true;
+            session.Container.Redraw();
+
+            PvTGsmNumericResultDisplay display = Find<PvTGsmNumericResultDisplay>(session.Container).Single();
+            Assert.True(display.TailbitsPowerOn);
+            Assert.False(display.EstimatedCarrierPowerOn);
         }
 
         private static IEnumerable<T> Find<T>(Control parent) where T : Control {

@@ -316,6 +316,19 @@ namespace MeasPresentation.Tests {
             Assert.False(session.Panel.VisibleKeys.Single(k => k.Label == "Start Freq").Enabled);
         }
 
+        // Noise figure: with View/Display shown, the layout leaving the table and coming back to it enables the
+        // Table Position key again.
+        [Fact]
+        public void NoiseFigureTablePositionKeyFollowsTheLayoutBackToTheTable() {
+            Session session = new Session("NoiseFigureViewContainer");
+            IEnumParameter layout = Get<IEnumParameter>(session, "Layout");
+            Assert.True(session.PressHardKey("ViewDisplay"));
+            layout.Value = Agilent.SA.Measurements.NoiseFigure.NoiseFigureEnums.Layout.Graph;
+            Assert.False(session.Panel.VisibleKeys.Single(k => k.Label == "Table Position").Enabled);
+            layout.Value = Agilent.SA.Measurements.NoiseFigure.NoiseFigureEnums.Layout.Table;
+            Assert.True(session.Panel.VisibleKeys.Single(k => k.Label == "Table Position").Enabled);
+        }
+
         // Noise figure: Trace > Select Trace steps the trace 2, 1 (the graphs' names of a trace are that trace), the Trace
         // menu opens after each step, and View Blank shows the selected trace's state.
         [Fact]

@@ -246,6 +246,17 @@ namespace MeasPresentation.Tests {
             Assert.True(name.Right <= value.Left);
         }
 
+        [Fact]
+        public void TransmitAnalysisNumericResultsReadThePayloadOfTheCurrentBurstFromItsOwnSlot() {
+            Session session = new Session("TransmitAnalysisMeasViewContainer");
+            ((IIntParameter)Data(session)["CurrentBurst"]).Value = 1;
+            ((IIntParameterArray)Data(session)["Payload"])[1].Value = -1; // burst 0's block, not burst 1's
+            session.Container.Redraw();
+
+            Control numeric = FindAll(session.Container).First(c => c.GetType() == typeof(Agilent.SA.Graph.BlueTQuadViewNumericResultsBasic));
+            Assert.Equal("PRBS9", numeric.Controls.Find("value_Payload", true).Single().Text);
+        }
+
         private static void Press(Agilent.SA.Application.Controls.ApplicationView view, string label) {
             view.PanelBase.CurrentContextInfo.VisibleKeys.First(k => k.Label == label).Press();
         }

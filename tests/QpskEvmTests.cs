@@ -134,6 +134,23 @@ namespace MeasPresentation.Tests {
             Assert.All(slots, v => Assert.InRange(v, evm.YBottom, evm.YTop));
         }
 
+        // A small frequency error and time offset are drawn in µHz and µchips; a second paint keeps the values as given.
+        [Fact]
+        public void TdEvmMetricsKeepASmallFreqErrorAndTimeOffsetOverRepaints() {
+            Session session = new Session("TdEvmViewContainer", true);
+            session.Container.Redraw();
+            System.Windows.Forms.Application.DoEvents();
+            var display = System.Linq.Enumerable.First(Shown<Agilent.SA.Measurements.TdEvm.TdEvmResultDisplay>(session.Container));
+            display.FreqError = 0.0005;
+            display.TimeOffset = 0.0004;
+            System.Windows.Forms.Application.DoEvents();
+
+            Paint(display);
+            Paint(display);
+            Assert.Equal(0.0005, display.FreqError, 9);
+            Assert.Equal(0.0004, display.TimeOffset, 9);
+        }
+
         [Fact]
         public void TdEvmErrorGraphsReadTheirUnitOverTheSlotsChips() {
             Session session = new Session("TdEvmViewContainer");
@@ -253,6 +270,57 @@ namespace MeasPresentation.Tests {
             var marker = ((Agilent.SA.Measurements.WcdmaRho.RhoWcdmaViewContainer)session.Container).PolarResultControl.PolarGraph.Markers[0];
             Assert.Equal(i[chip], marker.X, 5);
             Assert.Equal(q[chip], marker.Y, 5);
+        }
+
+        // The result views menu: each entry shows the layout it names.
+        [Fact]
+        public void ResultViewsMenuEntriesShowTheLayoutsTheyName() {
+            Session session = new Session("QpskEvmViewContainer");
+            session.Container.ResultViewsMenu.Select("I/Q Error");
+            System.Windows.Forms.Application.DoEvents();
+            Assert.Equal("QpskEvmQuadView", session.Container.ActiveLayoutName);
+
+            session.Container.ResultViewsMenu.Select("I/Q Measured Polar Graph");
+            System.Windows.Forms.Application.DoEvents();
+            Assert.Equal("QpskEvmIqPolar", session.Container.ActiveLayoutName);
+        }
+
+        // W-CDMA rho Peak/Avg Metrics: a failed time offset limit and a failed peak R-CDE limit mark their own rows.
+        [Fact]
+        public void RhoResultMetricsMarkTheFailedTimeOffsetAndPeakRcdeOnTheirRows() {
+            Session session = new Session("RhoWcdmaViewContainer");
+            Assert.True(session.PressHardKey("ViewDisplay"));
+            Assert.True(session.PressSoftKey("Peak/Avg Metrics"));
+            IDataDictionary d = session.Measurement.DataDictionary;
+            d.SafeGet<SAListParameter<double>>("Pass/Fail List Average").Value = new SAListValue<double>(new double[] { 0, 0, 0, 0, 1, 1 });
+            ((Agilent.SA.Measurements.WcdmaRho.RhoWcdmaViewContainer)session.Container).DrawResults_ResultMetricsView();
+            System.Windows.Forms.Application.DoEvents();
+
+            var table = System.Linq.Enumerable.Single(System.Linq.Enumerable.OfType<Agilent.SA.Measurements.WcdmaRho.RhoWcdmaResultMetricsAll>(
+                session.Container.Controls.Find("m_RhoWcdmaResultMetricsAll", true))).ResultTable;
+            var failed = System.Linq.Enumerable.Where(System.Linq.Enumerable.Range(0, table.Rows.Count), k => "F".Equals(table.Rows[k]["FailIndicator1"]));
+            Assert.Equal(new[] { Agilent.SA.Measurements.WcdmaRho.RhoResultMetricsField.TimeOffest, Agilent.SA.Measurements.WcdmaRho.RhoResultMetricsField.PeakRCde }, failed);
+        }
+
+        // W-CDMA rho polar metrics: after the time offset unit changes, the time offset shows what a new result shows in that unit.
+        [Fact]
+        public void RhoPolarTimeOffsetFollowsAChangeOfItsUnit() {
+            Session session = new Session("RhoWcdmaViewContainer");
+            IDataDictionary d = session.Measurement.DataDictionary;
+            d.SafeGet<IDoubleParameter>("Time Offset Meas Offset").Value = 384;
+            var digest = ((Agilent.SA.Measurements.WcdmaRho.RhoWcdmaViewContainer)session.Container).PolarResultMetrics;
+            var polar = System.Linq.Enumerable.Single(System.Linq.Enumerable.OfType<Agilent.SA.Measurements.WcdmaRho.RhoWcdmaResultMetricsPolar>(
+                digest.Controls.Find("m_RhoWcdmaResultMetricsPolar", true)));
+            digest.OnResultsUpdated();
+            System.Windows.Forms.Application.DoEvents();
+
+            d.SafeGet<IEnumParameter>("Time Offset Unit").Value = Agilent.SA.Measurements.WcdmaRho.TimeOffsetUnit.Second;
+            System.Windows.Forms.Application.DoEvents();
+            System.Windows.Forms.Application.DoEvents();
+            double shown = polar.TimeOffset;
+            digest.OnResultsUpdated();
+            System.Windows.Forms.Application.DoEvents();
+            Assert.Equal(polar.TimeOffset, shown);
         }
 }
 }

@@ -46,6 +46,24 @@ namespace MeasPresentation.Tests {
             Assert.Equal(5 * scale, graph.XStop, 9);
         }
 
+        // ORFS single offset: the RF envelope's time axis, ten divisions long, centres on the reference at Center.
+        [Fact]
+        public void OrfsSingleOffsetEnvelopeTimeAxisCentresOnTheReference() {
+            Session session = _session = new Session("OrfsViewContainer", true);
+            IDataDictionary d = session.Measurement.DataDictionary;
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Meas Method"));
+            Assert.True(session.PressSoftKey("Single Offset Examine"));
+            Application.DoEvents();
+            ((IEnumParameter)d["XRefPosRfEnv"]).Value = XRefPositionIQ.Center;
+            Application.DoEvents();
+
+            Agilent.SA.Graph.OrfsRfEnvelopeGraph graph = All<Agilent.SA.Graph.OrfsRfEnvelopeGraph>((Control)session.Container.CurrentView).Single();
+            double scale = ((ITimeParameter)d["XScalePerDivRfEnv"]).Value;
+            Assert.Equal(-5 * scale, graph.XStart, 9);
+            Assert.Equal(5 * scale, graph.XStop, 9);
+        }
+
         // Power steps: the chip power graph hangs from the Ref Value entered (Top) and starts at the capture's start (Left).
         [Fact]
         public void PowerStepEnvelopeHangsFromTheRefValueEntered() {

@@ -53,6 +53,16 @@ namespace MeasPresentation.Tests {
         }
 
         [Fact]
+        public void External1SetupOffersTheTriggerLevelThatSetsIt() {
+            Session session = OpenTrigger();
+            Assert.True(session.PressSoftKey("External 1"));
+            Assert.True(session.PressSoftKey("Trigger Level"));
+
+            Assert.True(session.Enter("2 V"));
+            Assert.Equal(2, (double)Value(session, "External1 Trigger Level"), 6);
+        }
+
+        [Fact]
         public void LteAdvCcdfFrequencyKeyOpensTheLteAdvFrequencyPanelThatTunesTheCenter() {
             Session session = new Session("LteAdvCcdfViewContainer");
             Assert.True(session.PressHardKey("Frequency"));

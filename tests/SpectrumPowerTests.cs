@@ -316,6 +316,19 @@ namespace MeasPresentation.Tests {
         }
 
         [Fact]
+        public void SemOffsetEditInMobileStationModeChangesTheMobileOffset() {
+            Session session = new Session("SemMeasurementViewContainer");
+            ((Agilent.SA.Measurements.Sem.SemMeasurement)session.Measurement).MeasurementMode = Agilent.SA.Measurements.MeasMode.MS;
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Offset/Limits"));
+            Assert.True(session.PressSoftKey("Start Freq"));
+            session.Enter("3 MHz");
+
+            Assert.Equal(3e6, ((IFrequencyParameterArray)session.Measurement.DataDictionary["OffsetStartFrequencyMS"])[0].Value);
+            Assert.Equal(2.515e6, ((IFrequencyParameterArray)session.Measurement.DataDictionary["OffsetStartFrequencyBTS"])[0].Value);
+        }
+
+        [Fact]
         public void SemOffsetSweepTypeFftTurnsAutoOffAndRelabelsTheSweepTime() {
             Session session = new Session("SemMeasurementViewContainer");
             session.PressHardKey("MeasSetup");

@@ -147,6 +147,18 @@ namespace MeasPresentation.Tests {
             Assert.Equal(graph.Markers[0].Y - graph.Markers[1].Y, ((IDoubleParameterArray)Data(session)["MarkerYValue"])[0].Value, 6);
         }
 
+        // The predefined PA mask with the limit mask display off: a new result leaves the lower mask off as well.
+        [Fact]
+        public void LowerMaskStaysOffWithTheLimitMaskOffAfterANewResult() {
+            Session session = Open();
+            Data(session).SafeGet<IEnumParameter>("PvT_MaskSelection").Value = MaskSelection.PredefinedPA;
+            Data(session).SafeGet<IBooleanParameter>("PVT_LimitMaskState").Value = false;
+            ((TdscdmaPvTMeasurement)session.Measurement).ResultsUpdated = true;
+            session.Container.Redraw();
+
+            Assert.False(Container(session).RfEnvelopeView.RfEnvelopeGraph.Traces[4].On);
+        }
+
         // TD-SCDMA transmit power: the Peak Search key puts the selected marker on the burst's top, with its readout.
         [Fact]
         public void TxPowerPeakSearchPutsMarkerOneOnTheBurst() {

@@ -480,6 +480,27 @@ namespace MeasPresentation.Tests {
             Assert.Equal("Mkr1 " + peak.ToString("F5"), graph.MarkerReadOut.FirstLineText.FormatedString);
         }
 
+        // The WiMAX OFDMA Marker Trace menu shows every trace of its group: Symbol Power Vector Symbol puts marker 1
+        // on the symbol power trace.
+        [Fact]
+        public void WimaxOfdmaMarkerTraceMenuPutsTheMarkerOnTheSymbolPowerTrace() {
+            Session session = new Session("WimaxOfdmaModAnalysisViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Properties"));
+            Assert.True(session.PressSoftKey("Marker Trace"));
+            Assert.True(session.PressSoftKey("Symbol Power Vector Symbol"));
+
+            Assert.Equal(Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement.MarkerTrace.PowerVsSymbol,
+                ((IEnumParameterArray)session.Measurement.DataDictionary["MarkerTraceEnum"])[0].Value);
+        }
+
+        // A 64-QAM burst of the WiMAX OFDMA map is drawn on the burst map as 64-QAM.
+        [Fact]
+        public void WimaxOfdmaBurstMapShowsA64QamBurstAs64Qam() {
+            Assert.Equal(Agilent.SA.Graph.WiMaxOfdmaEnums.DataModFmt.Qam64,
+                Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement.OfdmaBurstMapViewHelpers.PutDataModFmt(Agilent.SA.Measurements.VsaOFDMADataToneModFmt.Qam64));
+        }
+
         // The WLAN in-band spurious screen: Marker > Normal, then Peak Search, draws marker 1 on the spectrum's highest
         // point; Marker Delta puts marker 2 there, and Next Peak moves marker 1 to the next lower peak, read against it.
         [Fact]
