@@ -1,4 +1,3 @@
-using System;
 using Agilent.SA.AppCommon;
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
@@ -24,16 +23,9 @@ namespace Agilent.SA.Measurements
         /// </summary>
         TriggerSource _trgSrc = TriggerSource.Ext1;
 
-        [ThreadStatic]
-        private static TriggerSource? s_pendingTrgSrc;
-
-        private static IDataDictionary WithPendingSource(IDataDictionary data, TriggerSource trgSrc)
-        {
-            s_pendingTrgSrc = trgSrc;
-            return data;
-        }
-
-        public OnlyOneTriggerPannelInfoEx(IDataDictionary data,TriggerSource trgSrc) : base(WithPendingSource(data, trgSrc), false, false, false, null)
+        // The chosen source is passed as constructor argument 6, after the entries that the base
+        // classes read.
+        public OnlyOneTriggerPannelInfoEx(IDataDictionary data,TriggerSource trgSrc) : base(data, new object[] { false, false, false, null, null, null, trgSrc })
         {
             _trgSrc = trgSrc;
         }
@@ -54,8 +46,8 @@ namespace Agilent.SA.Measurements
         {
 
             // The base constructor calls AddKeys before this constructor's body assigns _trgSrc,
-            // so the source passed to the constructor is taken from the pending slot.
-            if (s_pendingTrgSrc.HasValue) { _trgSrc = s_pendingTrgSrc.Value; s_pendingTrgSrc = null; }
+            // so the source passed to the constructor is read from the constructor arguments.
+            if (ConstructorArgs.Length > 6 && ConstructorArgs[6] is TriggerSource) _trgSrc = (TriggerSource)ConstructorArgs[6];
             if (_trgSrc == TriggerSource.FreeRun) AddFreeRunKey();else AddBlankKey();
 
             if (_trgSrc == TriggerSource.Video) AddVideoKey();else AddBlankKey();

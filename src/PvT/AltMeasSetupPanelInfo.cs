@@ -144,10 +144,7 @@ namespace Agilent.SA.Measurements.PvT
             // The power and time reference parameters are picked per radio device by using its
             // enum value as the array index. m_RadioDevice must therefore already be bound, which
             // is why BindParams(true) runs first.
-            IEnumParameterArray powerRefArray = DicUtil.SafeBind(_dataDictionary, "PvT_PowerRefArray", typeof(IEnumParameterArray)) as IEnumParameterArray;
-            m_PowerRef = powerRefArray[(int)m_RadioDevice.Value];
-            IEnumParameterArray timeRefArray = DicUtil.SafeBind(_dataDictionary, "PvT_TimeRefArray", typeof(IEnumParameterArray)) as IEnumParameterArray;
-            m_TimeRef = timeRefArray[(int)m_RadioDevice.Value];
+            BindRefParams();
 
             // Change handlers are hooked only for parameters that bound. The handlers themselves
             // dereference these fields without checks.
@@ -422,15 +419,20 @@ namespace Agilent.SA.Measurements.PvT
             BindParams(false);
             BindParams(true);
             HookRefParams(false);
-            IEnumParameterArray powerRefArray = DicUtil.SafeBind(_dataDictionary, "PvT_PowerRefArray", typeof(IEnumParameterArray)) as IEnumParameterArray;
-            m_PowerRef = powerRefArray[(int)m_RadioDevice.Value];
-            IEnumParameterArray timeRefArray = DicUtil.SafeBind(_dataDictionary, "PvT_TimeRefArray", typeof(IEnumParameterArray)) as IEnumParameterArray;
-            m_TimeRef = timeRefArray[(int)m_RadioDevice.Value];
+            BindRefParams();
             HookRefParams(true);
             // Only the power and time readbacks depend on the radio device, so only they are
             // refreshed. Passing null for EventArgs is fine because neither handler reads it.
             OnPowerRefValueChanged(this, null);
             OnTimeRefValueChanged(this, null);
+        }
+
+        private void BindRefParams()
+        {
+            IEnumParameterArray powerRefArray = DicUtil.SafeBind(_dataDictionary, "PvT_PowerRefArray", typeof(IEnumParameterArray)) as IEnumParameterArray;
+            m_PowerRef = powerRefArray[(int)m_RadioDevice.Value];
+            IEnumParameterArray timeRefArray = DicUtil.SafeBind(_dataDictionary, "PvT_TimeRefArray", typeof(IEnumParameterArray)) as IEnumParameterArray;
+            m_TimeRef = timeRefArray[(int)m_RadioDevice.Value];
         }
 
         private void HookRefParams(bool hook)

@@ -928,7 +928,6 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
                 {
                     ActiveView(m_ImpulseRespView);
                 }
-                return;
             });
         }
         protected delegate void SwitchViewDelegate(PeakTableView candidateView);

@@ -176,9 +176,10 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
                     // SetupZoneNumber is treated as 1-based. The burst counts of all earlier zones
                     // are summed to find where the selected zone starts in the flat map lists. For
                     // example, counts [3, 2, 4] with zone 3 give an offset of 3 + 2 = 5.
-                    for (int ii = 0; ii < numOfZonesParam - 1 && ii < Utilities.GetListValueFromMapParameters(burstCountParam, isManual).Length; ii++)
+                    ParameterList burstCounts = Utilities.GetListValueFromMapParameters(burstCountParam, isManual);
+                    for (int ii = 0; ii < numOfZonesParam - 1 && ii < burstCounts.Length; ii++)
                     {
-                        zoneOffset_temp += (int)Utilities.GetListValueFromMapParameters(burstCountParam, isManual)[ii];
+                        zoneOffset_temp += (int)burstCounts[ii];
                     }
 
                     //only draw the burst count in map if burst counts are updated, burst count in map is available and the BurstCounts has not been updated
