@@ -22,6 +22,8 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
 
         private WimaxOfdmaModAnalysisViewContainer _measViewContainer;
         private IActiveFunctionSoftKeyInfo _spanKeyInfo;
+        private ResultsView _resultsView;
+        private bool _eventsConnected;
         #endregion
 
         public XScalePanelInfo(IDataDictionary dic, object[] args)
@@ -84,16 +86,14 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
             var dispViewType = _dataDictionary.SafeGet<IEnumParameter>("DispViewType");
             // Changing the view type rebinds the panel, so the keys follow the new view.
             dispViewType.AfterValueChanged += BindScalePanel;
+            // Subscribes to the current view if it is a ResultsView; each rebind moves the
+            // subscription to whichever view is current then.
+            _eventsConnected = true;
+            HookResultsView();
+            // The container shows the new view only after a view type change reaches this panel,
+            // so each view it shows rebinds the keys and moves the subscription.
             if (_measViewContainer != null)
-            {
-                // Subscribes only to the view that is current at this moment, and only if it is a
-                // ResultsView.
-                var resultsView = _measViewContainer.CurrentView as ResultsView;
-                if (resultsView != null)
-                {
-                    resultsView.ActiveResultWindowChanged += BindScalePanel;
-                }
-            }
+                _measViewContainer.ActiveViewDisplayed += BindScalePanel;
 
         }
 
@@ -102,21 +102,31 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
             base.DisconnectEvents();
             var dispViewType = _dataDictionary.SafeGet<IEnumParameter>("DispViewType");
             dispViewType.AfterValueChanged -= BindScalePanel;
+            // Removal uses the view that was last subscribed.
+            _eventsConnected = false;
+            HookResultsView();
             if (_measViewContainer != null)
-            {
-                // Removal uses whatever view is current now, so it only matches the subscription
-                // if the same view is still current as when ConnectEvents ran.
-                var resultsView = _measViewContainer.CurrentView as ResultsView;
-                if (resultsView != null)
-                {
-                    resultsView.ActiveResultWindowChanged -= BindScalePanel;
-                }
-            }
+                _measViewContainer.ActiveViewDisplayed -= BindScalePanel;
 
         }
         
+        private void HookResultsView()
+        {
+            var view = _eventsConnected && _measViewContainer != null
+                ? _measViewContainer.CurrentView as ResultsView
+                : null;
+            if (ReferenceEquals(view, _resultsView))
+                return;
+            if (_resultsView != null)
+                _resultsView.ActiveResultWindowChanged -= BindScalePanel;
+            _resultsView = view;
+            if (_resultsView != null)
+                _resultsView.ActiveResultWindowChanged += BindScalePanel;
+        }
+
         private void BindScalePanel(object sender, EventArgs e)
         {
+            HookResultsView();
             var dispViewType = _dataDictionary.SafeGet<IEnumParameter >("DispViewType");
             // The enum parameter's value is cast straight to ViewType; values with no case below
             // leave the keys exactly as they were.
