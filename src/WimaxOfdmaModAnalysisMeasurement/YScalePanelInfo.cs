@@ -20,6 +20,8 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
 
         private IRotarySoftKeyInfo _YScaleTypeButton;
         private WimaxOfdmaModAnalysisViewContainer _measViewContainer;
+        private ResultsView _boundResultsView;
+        private bool _eventsConnected;
         #endregion Data members
 
         #region Constructor
@@ -123,18 +125,23 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
             // the keys to a different parameter set.
             IEnumParameter dispViewTypeParam = _dataDictionary.SafeGet<IEnumParameter>("DispViewType");
             dispViewTypeParam.AfterValueChanged += BindScalePanel;
+            _eventsConnected = true;
 
             //the event ActiveResultWindowChanged will be fired after finish navigating by mouse or key on the current view
             if (_measViewContainer != null)
             {
-                // Only the view that is current when the events connect is subscribed.
-                // DisconnectEvents unsubscribes whatever view is current at that later moment, so
-                // the two must be the same view for the handler to be removed.
+                // The view that is current when the events connect is subscribed and remembered.
+                // BindScalePanel moves the subscription when the current view changes, and
+                // DisconnectEvents unsubscribes the remembered view.
                 ResultsView currentResultsView = _measViewContainer.CurrentView as ResultsView;
 
                 if (currentResultsView != null)
                     currentResultsView.ActiveResultWindowChanged +=
                             new EventHandler(this.BindScalePanel);//Clicking on a signle window on a MultiWindowResultsView View will cause Y scale panel to switch to the new window
+                _boundResultsView = currentResultsView;
+                // The container shows the new view only after a view type change reaches this
+                // panel, so each view it shows rebinds the keys and moves the subscription.
+                _measViewContainer.ActiveViewDisplayed += BindScalePanel;
             }
         }
 
@@ -151,13 +158,16 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
 
             IEnumParameter dispViewTypeParam = _dataDictionary.SafeGet<IEnumParameter>("DispViewType");
             dispViewTypeParam.AfterValueChanged -= BindScalePanel;
+            _eventsConnected = false;
 
             if (_measViewContainer != null)
             {
-                ResultsView currentResultsView = _measViewContainer.CurrentView as ResultsView;
+                ResultsView currentResultsView = _boundResultsView;
 
                 if (currentResultsView != null)
                     currentResultsView.ActiveResultWindowChanged -= BindScalePanel;//Clicking on a signle window on a MultiWindowResultsView View will cause Y scale panel to switch to the new window
+                _boundResultsView = null;
+                _measViewContainer.ActiveViewDisplayed -= BindScalePanel;
             }
         }
         #endregion Overrides
@@ -216,6 +226,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
         /// </summary>
         private void BindScalePanel(object sender, System.EventArgs e)
         {
+            RebindResultsView();
             IEnumParameter viewType = _dataDictionary.SafeGet<IEnumParameter>("DispViewType");
             switch ((ViewType)viewType.Value)
             {
@@ -236,6 +247,19 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
                 default:
                     break;
             }
+        }
+
+        private void RebindResultsView()
+        {
+            ResultsView currentResultsView = (_eventsConnected && _measViewContainer != null)
+                ? _measViewContainer.CurrentView as ResultsView : null;
+            if (currentResultsView == _boundResultsView)
+                return;
+            if (_boundResultsView != null)
+                _boundResultsView.ActiveResultWindowChanged -= BindScalePanel;
+            if (currentResultsView != null)
+                currentResultsView.ActiveResultWindowChanged += BindScalePanel;
+            _boundResultsView = currentResultsView;
         }
 
         private void BindScalePanelOnPolarView()
