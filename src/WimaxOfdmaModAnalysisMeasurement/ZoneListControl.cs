@@ -398,8 +398,9 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
             VsaOFDMADownlinkZoneStcType stcType;
             if (stcTypeList != null)
             {
-                // The index must be within the STC list, or reading Value[index] throws.
-                stcType = (VsaOFDMADownlinkZoneStcType)Convert.ChangeType(stcTypeList.Value[index], typeof(VsaOFDMADownlinkZoneStcType));
+                // Values come from the selected frame; an index past the STC list gives None.
+                var stcTypes = Utilities.GetListValueFromMapParameters(stcTypeList, m_data.SafeGet<IEnumParameter>("SetupBurstMapSelect").Value.Equals(BurstMapSelection.NextFrame));
+                stcType = index < stcTypes.Length ? (VsaOFDMADownlinkZoneStcType)Convert.ChangeType(stcTypes[index], typeof(VsaOFDMADownlinkZoneStcType)) : VsaOFDMADownlinkZoneStcType.None;
             }
             else
             {
@@ -409,7 +410,8 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
             VsaOFDMADownlinkZoneStcMatrix stcMatrix;
             if (stcMatrixList != null)
             {
-                stcMatrix = (VsaOFDMADownlinkZoneStcMatrix)Convert.ChangeType(stcMatrixList.Value[index], typeof(VsaOFDMADownlinkZoneStcMatrix));
+                var stcMatrices = Utilities.GetListValueFromMapParameters(stcMatrixList, m_data.SafeGet<IEnumParameter>("SetupBurstMapSelect").Value.Equals(BurstMapSelection.NextFrame));
+                stcMatrix = index < stcMatrices.Length ? (VsaOFDMADownlinkZoneStcMatrix)Convert.ChangeType(stcMatrices[index], typeof(VsaOFDMADownlinkZoneStcMatrix)) : VsaOFDMADownlinkZoneStcMatrix.MatrixA;
             }
             else
             {
