@@ -252,6 +252,10 @@ namespace Agilent.SA.Measurements.WlanEvm
 
         protected void OnDescrambleChanged(object sender, System.EventArgs e)
         {
+            if (m_Descramble == null)
+            {
+                return;
+            }
             // Every descramble value, including ones not listed, yields some text. Unknown values
             // fall back to "All", the same text as DescrType.All.
             switch ((DescrType)m_Descramble.Value)
@@ -289,6 +293,10 @@ namespace Agilent.SA.Measurements.WlanEvm
         {
             IBooleanParameter ifGainAuto = _dataDictionary.SafeGet<IBooleanParameter>("IFGainAuto");
             IEnumParameter ifGainLevel = _dataDictionary.SafeGet<IEnumParameter>(NameStrings.IfGainLevel);
+            if (ifGainAuto == null || ifGainLevel == null)
+            {
+                return;
+            }
             bool isAuto = ifGainAuto.Value;
             // The readback is chosen from the gain level only. In Auto it shows the formatted gain
             // value. A level other than Auto, HighGain or LowGain leaves the previous readback in
