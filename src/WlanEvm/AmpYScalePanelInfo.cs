@@ -19,6 +19,8 @@ namespace Agilent.SA.Measurements.WlanEvm
         /// the keys.
         /// </summary>
         private WlanEvmViewContainer _measViewContainer;
+        private ResultsView _subscribedView;
+        private bool _eventsConnected;
         //
         // Constructor(s)
         //
@@ -316,22 +318,25 @@ namespace Agilent.SA.Measurements.WlanEvm
 
             IEnumParameter viewSelect = this._dataDictionary.SafeGet(NameStrings.ViewSelect);
             viewSelect.AfterValueChanged += BindScalePanel;
+            _eventsConnected = true;
 
             // Without a view container only the view-select event can be wired.
             if (_measViewContainer == null)
                 return;
 
-            // The window-focus event is attached only to the view that is current right now. If
-            // the container later shows another view, that view's focus changes are not heard
-            // until the events are connected again.
+            // The window-focus event is attached to the view that is current right now. The
+            // container shows a newly selected view after the view selection reaches this panel,
+            // so each view it shows rebinds the keys and moves the window-focus event.
             ResultsView currentView = _measViewContainer.CurrentView as ResultsView;
 			if (currentView != null)
                 currentView.ActiveResultWindowChanged += BindScalePanel;
+            _subscribedView = currentView;
+            _measViewContainer.ActiveViewDisplayed += BindScalePanel;
         }
 
         /// <summary>
-        /// Must mirror ConnectEvents. If CurrentView has changed since connecting, the handler on
-        /// the earlier view is not removed here.
+        /// Must mirror ConnectEvents. The window-focus handler is removed from the view it was last
+        /// attached to.
         /// </summary>
         protected override void DisconnectEvents()
         {
@@ -339,13 +344,15 @@ namespace Agilent.SA.Measurements.WlanEvm
 
             IEnumParameter viewSelect = this._dataDictionary.SafeGet(NameStrings.ViewSelect);
             viewSelect.AfterValueChanged -= BindScalePanel;
+            _eventsConnected = false;
 
             if (_measViewContainer == null)
                 return;
 
-            ResultsView currentView = _measViewContainer.CurrentView as ResultsView;
-			if (currentView != null)
-                currentView.ActiveResultWindowChanged -= BindScalePanel;
+            _measViewContainer.ActiveViewDisplayed -= BindScalePanel;
+            if (_subscribedView != null)
+                _subscribedView.ActiveResultWindowChanged -= BindScalePanel;
+            _subscribedView = null;
         }
 
 
@@ -355,6 +362,15 @@ namespace Agilent.SA.Measurements.WlanEvm
         /// </summary>
         private void BindScalePanel(object sender, EventArgs e)
         {
+            ResultsView current = _measViewContainer != null ? _measViewContainer.CurrentView as ResultsView : null;
+            if (_eventsConnected && current != _subscribedView)
+            {
+                if (_subscribedView != null)
+                    _subscribedView.ActiveResultWindowChanged -= BindScalePanel;
+                _subscribedView = current;
+                if (current != null)
+                    current.ActiveResultWindowChanged += BindScalePanel;
+            }
             IEnumParameter viewSelect = this._dataDictionary.SafeGet(NameStrings.ViewSelect);
             // Assumes the ViewSelect parameter value always casts to the ViewSelect enum.
             ViewSelect vintage = (ViewSelect)viewSelect.Value;

@@ -301,15 +301,20 @@ namespace Agilent.SA.Measurements.WlanEvm
          // BindScalePanel would run more than once per change.
          IEnumParameter viewType = _dataDictionary.SafeGet<IEnumParameter>(NameStrings.ViewSelect);
          viewType.AfterValueChanged += new EventHandler(BindScalePanel);
+         _eventsConnected = true;
          if (_measViewContainer != null)
          {
-            // Only the view that is current when events are connected is subscribed. Focus changes
-            // in a view shown later do not rebind the panel through this path.
+            // The view that is current when events are connected is subscribed here. BindScalePanel
+            // moves the subscription to a view shown later.
             ResultsView results = _measViewContainer.CurrentView as ResultsView;
             if (results != null)
             {
                results.ActiveResultWindowChanged += new EventHandler(BindScalePanel);
+               _subscribedView = results;
             }
+            // The container shows a newly selected view after the view selection reaches this
+            // panel, so each view it shows rebinds the keys and moves the subscription.
+            _measViewContainer.ActiveViewDisplayed += new EventHandler(BindScalePanel);
          }
       }
       protected override void DisconnectEvents()
@@ -319,14 +324,17 @@ namespace Agilent.SA.Measurements.WlanEvm
          // A new delegate instance still removes the earlier one, because delegates compare equal
          // when their target and method match.
          viewType.AfterValueChanged -= new EventHandler(BindScalePanel);
+         _eventsConnected = false;
          if (_measViewContainer != null)
          {
-            // Unsubscribing reaches only the view that is current now. If this differs from the
-            // view subscribed in ConnectEvents, the earlier subscription is left in place.
-            ResultsView results = _measViewContainer.CurrentView as ResultsView;
+            _measViewContainer.ActiveViewDisplayed -= new EventHandler(BindScalePanel);
+            // Unsubscribing reaches the view that was last subscribed, even if another view is
+            // current now.
+            ResultsView results = _subscribedView;
             if (results != null)
             {
                results.ActiveResultWindowChanged -= new EventHandler(BindScalePanel);
+               _subscribedView = null;
             }
          }
       }
@@ -349,6 +357,19 @@ namespace Agilent.SA.Measurements.WlanEvm
       /// </summary>
       private void BindScalePanel(object sender, EventArgs e)
       {
+         ResultsView current = _measViewContainer != null ? _measViewContainer.CurrentView as ResultsView : null;
+         if (_eventsConnected && current != _subscribedView)
+         {
+            if (_subscribedView != null)
+            {
+               _subscribedView.ActiveResultWindowChanged -= new EventHandler(BindScalePanel);
+            }
+            _subscribedView = current;
+            if (current != null)
+            {
+               current.ActiveResultWindowChanged += new EventHandler(BindScalePanel);
+            }
+         }
          IEnumParameter viewType = _dataDictionary.SafeGet<IEnumParameter>(NameStrings.ViewSelect);
          // The raw enum value is cast to ViewSelect, so both enumerations must keep matching
          // values.
@@ -498,6 +519,10 @@ private void BindScalePanelOnIQImpairView()
       /// The value is set only by the constructor, and every use checks it for null first.
       /// </summary>
       private WlanEvmViewContainer _measViewContainer = null;
+
+      private ResultsView _subscribedView = null;
+
+      private bool _eventsConnected = false;
 
    }
 }
