@@ -68,7 +68,7 @@ namespace Agilent.SA.Measurements.WlanEvm
 			 m_IqCompensationQuadratureBtn.Visible = true;
 
 			 // Timing skew compensation button
-			 m_IqCompensationTimingSkewBtn.ButtonStyle = AppCommon.RotaryStyle.SingleAction;
+			 m_IqCompensationTimingSkewBtn.ButtonStyle = AppCommon.RotaryStyle.TwoState;
 			 m_IqCompensationTimingSkewBtn.Enabled = true;
 			 m_IqCompensationTimingSkewBtn.HelpContext = 46362;
 			 m_IqCompensationTimingSkewBtn.LabelText1 = "Timing Skew";
