@@ -81,7 +81,7 @@ namespace Agilent.SA.Measurements.WlanEvm
             _PreambleOnly.LabelText1 = "Preamble Only";
             _PreambleOnly.Position = 2;
             _PreambleOnly.HelpContext = -1;
-            _PreambleOnly.ButtonStyle = ImmediateActionStyle.Default;
+            _PreambleOnly.ButtonStyle = ImmediateActionStyle.Radio;
             _PreambleOnly.ButtonData = AcFreqSync.PreambleOnly;
             _PreambleOnly.BranchContext = ReturnToPrevious;
 
