@@ -228,11 +228,14 @@ namespace Agilent.SA.Measurements.WlanEvm
         public void DrawResults()
         {
             this.OnTraceUpdated();
-            // This check runs after OnTraceUpdated, so a trace that was on stays hidden once the
-            // symbol count falls below one.
+            // The trace is hidden while the symbol count is below one, and shown again otherwise.
             if (m_measuredSymbols.Value < 1)
             {
                 m_CurrentGraph.Traces[0].On = false;
+            }
+            else
+            {
+                m_CurrentGraph.Traces[0].On = true;
             }
             m_CurrentGraph.Refresh(RefreshType.DrawData);
         }

@@ -283,9 +283,11 @@ namespace Agilent.SA.Measurements.WlanEvm
         {
             OnTraceUpdated();
 
-            // The trace is only ever switched off here and never back on in this class.
+            // The trace is switched off here when there are no subcarriers, and back on otherwise.
             if (m_TotalSubCarrierNum.Value < 1)
                 m_CurrentGraph.Traces[0].On = false;
+            else
+                m_CurrentGraph.Traces[0].On = true;
 
             m_CurrentGraph.Refresh(Xsa.Presentation.DrawEngineBase.RefreshType.Full);
         }
