@@ -415,12 +415,17 @@ namespace Agilent.SA.Measurements.WlanEvm
             // The standard is re-read from the parameter each time rather than taken from sender,
             // so the same handler serves both ActiveContext and AfterValueChanged.
             WLANRadioStandard radioSelect = (WLANRadioStandard)m_radioStd.Value;
+            this.Remove(m_11axSpecificSetupBranchBtn);
 
             // DSSS swaps to the filter key and to the DSSS-specific Advanced and 11b limit panels.
             // Subcarrier, Optimize EVM and carrier I/Q keys do not apply, so they are hidden.
             if (radioSelect.Equals(WLANRadioStandard.DSSS1ChipHalfBPSK))
             {
                 m_subCarrierBtn.Visible = false;
+                // An 11ax standard takes the filter key out of the panel, so it is put back here.
+                this.Remove(m_filterBranchBtn);
+                m_filterBranchBtn.Position = 1;
+                this.Add(m_filterBranchBtn);
                 m_filterBranchBtn.Visible = true;
                 m_bestEVM.Visible = false;
                 m_carrIQBtn.Visible = false;
