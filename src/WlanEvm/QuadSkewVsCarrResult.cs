@@ -364,6 +364,10 @@ namespace Agilent.SA.Measurements.WlanEvm
             {
                 m_CurrentGraph.Traces[0].On = false;
             }
+            else
+            {
+                m_CurrentGraph.Traces[0].On = true;
+            }
             // A data-only refresh follows the trace update; axis changes use a full refresh in the
             // scale handlers.
             m_CurrentGraph.Refresh((Xsa.Presentation.DrawEngineBase.RefreshType)RefreshType.Data);
