@@ -401,10 +401,10 @@ namespace Agilent.SA.Measurements.WlanEvm
             const int ruEnd = 9;
 
             
-            // Bars are drawn only when there is more than one error value and at least one full
-            // 20-float user info record. Otherwise the previous bars are left as they were.
+            // Bars are drawn only when there is more than one error value and one full 20-float
+            // user info record per error value. Otherwise the previous bars are left as they were.
             if (_unusedToneErrorVsRuV != null && _unusedToneErrorVsRuV.Value.Length > 1 && _UserInfoV != null &&
-                _UserInfoV.Value.Length >= ruNum)
+                _UserInfoV.Value.Length >= ruNum * _unusedToneErrorVsRuV.Value.Length)
             {
                 // The bar count follows the number of error results, so bars from an earlier,
                 // larger result set are dropped.

@@ -182,13 +182,13 @@ namespace Agilent.SA.Measurements.WlanEvm
 
             int i = 0;
 
-            // The table only fills when there are at least two RU entries and at least one
-            // 20-float user-info block; otherwise every cell and summary label keeps its previous
+            // The table only fills when there are at least two RU entries and one 20-float
+            // user-info block per RU entry; otherwise every cell and summary label keeps its previous
             // text.
             if (_unusedToneErrorVsRuV!=null&&
                 _unusedToneErrorVsRuV.Value.Length > 1 &&
                 _userInfoV!=null &&
-                _userInfoV.Value.Length >= 20)
+                _userInfoV.Value.Length >= 20 * _unusedToneErrorVsRuV.Value.Length)
             {
                 // The distance, fail, limit and margin lists are indexed by the same row number,
                 // so each must be at least as long as the error list.
