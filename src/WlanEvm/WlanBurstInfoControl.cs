@@ -152,11 +152,16 @@ namespace Agilent.SA.Measurements.WlanEvm
 
                 m_WlanBurstInfoGraph.Stream_Display.Text = String.Format("{0:S}", Utilities.GetFormattedValue(this.m_data, NameStrings.OFDM11nStreamsOut));
 
-                // Stream count is hidden for 11ax. Nothing in this method sets it visible again.
+                // Stream count is hidden for 11ax and shown again for the other standards.
                 if (Utilities.Is11ax(m_radio))
                 {
                     m_WlanBurstInfoGraph.Stream_Display.Visible = false;
                     m_WlanBurstInfoGraph.Stream_Label.Visible = false;
+                }
+                else
+                {
+                    m_WlanBurstInfoGraph.Stream_Display.Visible = true;
+                    m_WlanBurstInfoGraph.Stream_Label.Visible = true;
                 }
                 m_WlanBurstInfoGraph.HTSigStat_Display.Text =
                     String.Format("{0:S}", Utilities.GetFormattedValue(this.m_data, NameStrings.OFDM11nHTSIGStat));
@@ -180,6 +185,8 @@ namespace Agilent.SA.Measurements.WlanEvm
             {
                 m_WlanBurstInfoGraph.Stream_Display.Text = String.Format("{0:S}", Utilities.GetFormattedValue(this.m_data, NameStrings.OFDM11nStreamsOut));
                 m_WlanBurstInfoGraph.Format_Display.Text = String.Format("{0:S}", Utilities.GetFormattedValue(this.m_data, NameStrings.OFDM11ahStd));
+                m_WlanBurstInfoGraph.Stream_Display.Visible = true;
+                m_WlanBurstInfoGraph.Stream_Label.Visible = true;
                 m_WlanBurstInfoGraph.HTSigStat_Display.Text =
                     String.Format("{0:S}", Utilities.GetFormattedValue(this.m_data, NameStrings.OFDM11ahSIGStat));
                 m_WlanBurstInfoGraph.LSigStat_Display.Text =
