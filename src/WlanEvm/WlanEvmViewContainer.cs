@@ -467,7 +467,8 @@ namespace Agilent.SA.Measurements.WlanEvm
             // If either segment frequency parameter is absent, nothing here changes, including the
             // view.
             if (segment1Freq == null || segment2Freq == null) return;
-            if (this.ActiveFunction == null) return;
+            if (this.ActiveFunction != null)
+            {
 
 
             // A Two80 standard uses two segment carrier frequencies, so an active center-frequency
@@ -483,6 +484,7 @@ namespace Agilent.SA.Measurements.WlanEvm
             {
                 if (!(Utilities.IsTwo80(m_radioStd)))
                     ActiveFunction.SelectedObject = centerFrequency;
+            }
             }
             
 
