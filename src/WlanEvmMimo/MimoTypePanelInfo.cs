@@ -76,8 +76,7 @@ namespace Agilent.SA.Measurements.WlanEvmMimo
          m_selections.Add(m_mimo2x2);
          #endregion
          #region m_mimo3x3 softkey initialization
-         // The 3x3 enable state is set only here, at construction. OnRadioStdChanged does not
-         // update it.
+         // The 3x3 enable state is set here at construction and updated by OnRadioStdChanged.
          if (trueMimoDutOutputs >= 3)
          {
             m_mimo3x3 = SoftKeyInfoFactory.CreateInstance(m_mimo3x3);
@@ -218,8 +217,8 @@ namespace Agilent.SA.Measurements.WlanEvmMimo
       }
 
       /// <summary>
-      /// Only the two-segment key is toggled here. It is enabled exactly when the radio standard is
-      /// 80 or 80+80.
+      /// The two-segment key is enabled exactly when the radio standard is 80 or 80+80; the 3x3 key,
+      /// when created, is enabled otherwise.
       /// </summary>
       protected void OnRadioStdChanged(object sender, EventArgs e)
       {
@@ -227,6 +226,8 @@ namespace Agilent.SA.Measurements.WlanEvmMimo
             m_siso80plus80.Enabled = true;
          else
             m_siso80plus80.Enabled = false;
+         if(m_mimo3x3 != null)
+            m_mimo3x3.Enabled = !Utilities.IsTwo80(m_radioStd);
       }
       #endregion
    }
