@@ -209,14 +209,21 @@ namespace Agilent.SA.Measurements.WlanEvmMimo
         {
 
             // This repeats the visibility rules from InitializeSoftKeys, because the view or MIMO
-            // mode may have changed since the panel was built. The page key's rule is not
-            // re-evaluated here.
+            // mode may have changed since the panel was built. The page key's rule is
+            // re-evaluated here as well.
             Boolean isMultiChanViewSelected = (((Measurements.WlanEvm.ViewSelect)_viewSelect.Value == Measurements.WlanEvm.ViewSelect.EVM ||
                 (Measurements.WlanEvm.ViewSelect)_viewSelect.Value == Measurements.WlanEvm.ViewSelect.EVMFreq)
                 && ((WlanMimoType)_mimoType.Value != WlanMimoType.DirectMap));
             Boolean isMultiSegViewSelected = (((WlanMimoType)_mimoType.Value == WlanMimoType.Split ||
                 (WlanMimoType)_mimoType.Value == WlanMimoType.Combo) && Agilent.SA.Measurements.WlanEvm.Utilities.IsTwo80(_radioStd)) && (isMultiChanViewSelected);
+            Boolean isMultiViewSelected = ((WlanMimoType)_mimoType.Value == WlanMimoType.MRC ||
+                ((WlanMimoType)_mimoType.Value == WlanMimoType.Combo) && Agilent.SA.Measurements.WlanEvm.Utilities.IsTwo80(_radioStd)) &&
+                ((Measurements.WlanEvm.ViewSelect)_viewSelect.Value == Measurements.WlanEvm.ViewSelect.Frontend || (Measurements.WlanEvm.ViewSelect)_viewSelect.Value == Measurements.WlanEvm.ViewSelect.FrontendFreq
+                || (Measurements.WlanEvm.ViewSelect)_viewSelect.Value == Measurements.WlanEvm.ViewSelect.Impulse || (Measurements.WlanEvm.ViewSelect)_viewSelect.Value == Measurements.WlanEvm.ViewSelect.SpatialMap) ||
+                ((WlanMimoType)_mimoType.Value == WlanMimoType.MRC) && ((Measurements.WlanEvm.ViewSelect)_viewSelect.Value == Measurements.WlanEvm.ViewSelect.PreCombiningEVM);
             int index = _selectedTrace.Value - 1;
+
+            m_pageIndexKey.Visible = isMultiViewSelected;
 
             m_selectTraceKey.SelectedDataParameter = _selectedTrace;
             m_selectTraceKey.Visible = isMultiChanViewSelected;
@@ -233,7 +240,7 @@ namespace Agilent.SA.Measurements.WlanEvmMimo
             // Skip the push back to the view when this call came from SelectedWindowChanged. That
             // handler has already set the window, and writing it again from here would only echo
             // the same change.
-            if (!selectedWindowChanged)
+            if (!selectedWindowChanged && _measViewContainer != null)
             {
                 // Detach from the window event while setting SelectedWindow, so that this change
                 // does not fire SelectedWindowChanged and write the trace back again. The handler
