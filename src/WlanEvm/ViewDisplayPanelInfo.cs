@@ -270,8 +270,8 @@ namespace Agilent.SA.Measurements.WlanEvm
 
       private void InitDataObjects()
       {
-         // This may return null; ConnectEvents and DisconnectEvents guard against that, but
-         // OnRadioStdChanged does not.
+         // This may return null; ConnectEvents, DisconnectEvents and OnRadioStdChanged guard
+         // against that.
          m_RadioStd = _dataDictionary.SafeGet<IEnumParameter>("WLANRadioStd");
       }
 
@@ -397,13 +397,17 @@ namespace Agilent.SA.Measurements.WlanEvm
       }
 
       /// <summary>
-      /// Reads m_RadioStd.Value without a null check, so this handler assumes "WLANRadioStd" exists
-      /// in the dictionary, even though ConnectEvents guards the subscription. It also runs on
+      /// Does nothing when "WLANRadioStd" is absent from the dictionary. It also runs on
       /// ActiveContext, so the key states are refreshed each time the menu becomes active, not only
       /// on a standard change.
       /// </summary>
       protected void OnRadioStdChanged(Object sender, EventArgs e)
       {
+         if (m_RadioStd == null)
+         {
+            return;
+         }
+
          // Only one standard is DSSS here; every other standard is handled as OFDM, so I/Q Error
          // and OFDM EVM are always in opposite states.
          if((WLANRadioStandard)m_RadioStd.Value == WLANRadioStandard.Dsss0_22)

@@ -414,6 +414,11 @@ namespace Agilent.SA.Measurements.WlanEvmMimo
         /// </summary>
         protected void OnRadioStdChanged(object sender, EventArgs e)
         {
+            if (m_RadioStd == null)
+            {
+                return;
+            }
+
             // Only the listed 802.11ah standards and the 20 MHz 802.11ax standards enable the User
             // Info key; any other standard disables it.
             if (((WLANRadioStandard)m_RadioStd.Value == WLANRadioStandard.WLANRadioStandard80211ahTx1Rx1) ||
