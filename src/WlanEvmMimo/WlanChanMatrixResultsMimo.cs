@@ -342,9 +342,9 @@ namespace Agilent.SA.Measurements.WlanEvmMimo
 
             // Every cell first gets the placeholder, so cells not written below never show values
             // from an earlier setup.
-            for (int j = 0; j < 8; j++)
+            for (int j = 0; j < _maxChan; j++)
             {
-                for (int k = 0; k < 8; k++)
+                for (int k = 0; k < _maxChan; k++)
                 {
                     _channelMatrixMimoGraph[j, k].Text = "-999-j999";
                 }
@@ -424,12 +424,19 @@ namespace Agilent.SA.Measurements.WlanEvmMimo
                     {
                         _channelMatrixMimoGraph[0, 0].Text = "-999-j999";
                     }
-
+                    else if (dataValue.Length < 2)
+                    {
+                        _channelMatrixMimoGraph[0, 0].Text = "-999-j999";
+                    }
                     else
                     {
                         _channelMatrixMimoGraph[0, 0].Text = ConvertFloatTo2Numbers(dataValue[0], dataValue[1]);
                     }
                     if (dataValue2 == null)
+                    {
+                        _channelMatrixMimoGraph[0, 2].Text = "-999-j999";
+                    }
+                    else if (dataValue2.Length < 2)
                     {
                         _channelMatrixMimoGraph[0, 2].Text = "-999-j999";
                     }
