@@ -598,7 +598,7 @@ namespace Agilent.SA.Measurements.WlanEvmMimo
                                 // back to graph 0.
                                 if (traceIndex >= 4) return 0;
                             }
-                            else if (mimotype == WlanMimoType.Mimo4x4 || mimotype == WlanMimoType.Mimo8x8)
+                            else if (mimotype == WlanMimoType.Mimo4x4 || mimotype == WlanMimoType.Mimo6x6 || mimotype == WlanMimoType.Mimo8x8)
                             {
                                 if (traceIndex == 1 || traceIndex == 4)
                                 {
