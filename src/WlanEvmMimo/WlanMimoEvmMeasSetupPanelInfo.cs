@@ -458,6 +458,7 @@ namespace Agilent.SA.Measurements.WlanEvmMimo
                 if (Utilities.Is11ax(m_radioStd))
                 {
                     this.Remove(m_filterBranchBtn);
+                    this.Remove(m_11axSpecificSetupBranchBtn);
                     this.Insert(2, m_11axSpecificSetupBranchBtn);
                 }
             }
