@@ -530,9 +530,9 @@ namespace Agilent.SA.Measurements.WlanIbspMeasurement
                 // first of all, update the marker selection on the new graph - yep - this is how it needs to be done
                 this.m_Graphs[(int)MarkerTrace.TRACE_2].SelectedMarker = m_SelectedMarker.Value;
 
-                // Span divided by RBW. For example, a 100 MHz span with a 1 MHz RBW gives 100,
-                // which is then scaled by the stored absolute X.
-                double rfResolutionBW = (m_stopFrequency.Value - m_startFrequency.Value) / m_rbw.Value;
+                // Frequency step per trace point is span divided by point count, which is then
+                // scaled by the stored absolute X.
+                double rfResolutionBW = (m_stopFrequency.Value - m_startFrequency.Value) / m_rfSpectrumTrace.Value.Length;
                 m_markerXArray[selectedMarker].StepProvider = m_RfSpectrumStepProvider;
                 m_markerXArray[selectedMarker].RpgProvider = m_RfSpectrumRpgProvider;
                 // The marker X is rebuilt from the start frequency so it follows the current span
