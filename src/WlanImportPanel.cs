@@ -231,10 +231,12 @@ namespace Agilent.SA.Measurements
                 m_MaskImportBtn.Enabled = true;
                 m_CaptureBufferImportBtn.Enabled = false;
                 m_Wlan11axConfigBtn.Enabled = false;
-                // Only the capture key is checked here, so a selected 11ax config key stays
-                // selected in SEM even though it is disabled.
-                if (m_selectedButton == m_CaptureBufferImportBtn)
+                // The capture key and the 11ax config key are both moved off here, since neither
+                // is available in SEM.
+                if (m_selectedButton == m_CaptureBufferImportBtn || m_selectedButton == m_Wlan11axConfigBtn)
                 {
+                    m_CaptureBufferImportBtn.KeyState = SoftKeyStates.SelectedOff;
+                    m_Wlan11axConfigBtn.KeyState = SoftKeyStates.SelectedOff;
                     m_MaskImportBtn.KeyState = SoftKeyStates.SelectedOn;
                     m_selectedButton = m_MaskImportBtn;
                     m_selectedButtonText = m_MaskImportBtn.LabelText1;
@@ -263,8 +265,9 @@ namespace Agilent.SA.Measurements
 
                     // The 11ax label constant is used instead of LabelText1, because the key's
                     // first line reads only "Wlan 11ax".
-                    if (m_selectedButton == m_MaskImportBtn)
+                    if (m_selectedButton == m_MaskImportBtn && m_Wlan11axConfigBtn.Enabled)
                     {
+                        m_MaskImportBtn.KeyState = SoftKeyStates.SelectedOff;
                         m_Wlan11axConfigBtn.KeyState = SoftKeyStates.SelectedOn;
                         m_selectedButton = m_Wlan11axConfigBtn;
                         m_selectedButtonText = Wlan11axConfigLabelText;
@@ -275,8 +278,10 @@ namespace Agilent.SA.Measurements
                     m_MaskImportBtn.Enabled = false;
                     m_CaptureBufferImportBtn.Enabled = true;
                     m_Wlan11axConfigBtn.Enabled = false;
-                    if (m_selectedButton == m_MaskImportBtn)
+                    if (m_selectedButton == m_MaskImportBtn || m_selectedButton == m_Wlan11axConfigBtn)
                     {
+                        m_MaskImportBtn.KeyState = SoftKeyStates.SelectedOff;
+                        m_Wlan11axConfigBtn.KeyState = SoftKeyStates.SelectedOff;
                         m_CaptureBufferImportBtn.KeyState = SoftKeyStates.SelectedOn;
                         m_selectedButton = m_CaptureBufferImportBtn;
                         m_selectedButtonText = m_CaptureBufferImportBtn.LabelText1;
