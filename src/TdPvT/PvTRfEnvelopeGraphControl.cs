@@ -384,6 +384,7 @@ namespace Agilent.SA.Measurements.TdPvT
             OnIFFilterType_ValueChanged(this, null);
 
             OnNumOfSamples_ValueChanged(this, null);
+            OnSampleInterval_ValueChanged(this, null);
             OnXRefLevelValueChanged(this, null);
             OnYScaleValueChanged(this, null);
 

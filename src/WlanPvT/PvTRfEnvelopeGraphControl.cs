@@ -409,6 +409,7 @@ namespace Agilent.SA.Measurements.WlanPvT
             OnIFBwValueChanged(this, null);
             OnIFFilterType_ValueChanged(this, null);
             OnNumOfSamples_ValueChanged(this, null);
+            OnSampleInterval_ValueChanged(this, null);
 
             OnXRefLevelValueChanged(this, null);
             OnYScaleValueChanged(this, null);
