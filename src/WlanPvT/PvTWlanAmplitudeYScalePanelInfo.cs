@@ -17,19 +17,19 @@ namespace Agilent.SA.Measurements.WlanPvT
     public class PvTWlanAmplitudeYScalePanelInfo : AmplitudeYScalePanelInfo
     {
         private PvTViewContainer _viewContainer;
+        private ResultsView _subscribedView;
+        private bool _eventsConnected;
              
         public PvTWlanAmplitudeYScalePanelInfo(IDataDictionary dic, object[] args)
                 : base(dic, args)
         {
-            // Only a single PvTViewContainer argument is accepted. With any other count the keys
-            // keep no parameters until an event calls UpdateContext.
+            // Only a single PvTViewContainer argument is accepted. With any other argument the keys
+            // keep no parameters, and UpdateContext does nothing.
             if (args.Length != 1)
             {
                 return;
             }
             this._viewContainer = args[0] as PvTViewContainer;
-            // UpdateContext dereferences _viewContainer, so it must not run while the container is
-            // null.
             if (this._viewContainer == null)
             {
                 return;
@@ -88,22 +88,24 @@ namespace Agilent.SA.Measurements.WlanPvT
             {
                 viewSwitch.AfterValueChanged += this.UpdateContext;
             }
+            this._eventsConnected = true;
 
             if (this._viewContainer != null)
             {
-                // Only the view current at connect time is subscribed. A window change in any
-                // other view does not reach UpdateContext through this handler.
+                // The view current at connect time is subscribed. The container shows a newly
+                // switched view later, so each view it shows rebinds the keys and moves the handler.
                 ResultsView resultsView = this._viewContainer.CurrentView as ResultsView;
                 if (resultsView != null)
                 {
                     resultsView.ActiveResultWindowChanged += this.UpdateContext;
                 }
+                this._subscribedView = resultsView;
+                this._viewContainer.ActiveViewDisplayed += this.UpdateContext;
             }
         }
 
         /// <summary>
-        /// Mirrors ConnectEvents. If CurrentView has changed since connecting, the handler added to
-        /// the earlier view is not removed here.
+        /// Mirrors ConnectEvents. The window handler is removed from the view it was last moved to.
         /// </summary>
         protected override void DisconnectEvents()
         {
@@ -114,10 +116,13 @@ namespace Agilent.SA.Measurements.WlanPvT
             {
                 viewSwitch.AfterValueChanged -= this.UpdateContext;
             }
+            this._eventsConnected = false;
 
             if (this._viewContainer != null)
             {
-                ResultsView resultsView = this._viewContainer.CurrentView as ResultsView;
+                this._viewContainer.ActiveViewDisplayed -= this.UpdateContext;
+                ResultsView resultsView = this._subscribedView;
+                this._subscribedView = null;
                 if (resultsView != null)
                 {
                     resultsView.ActiveResultWindowChanged -= this.UpdateContext;
@@ -165,6 +170,16 @@ namespace Agilent.SA.Measurements.WlanPvT
         /// </summary>
         private void UpdateContext(object sender, EventArgs e)
         {
+            if (this._viewContainer == null) { return; }
+            ResultsView current = this._viewContainer.CurrentView as ResultsView;
+            if (this._eventsConnected && current != this._subscribedView)
+            {
+                if (this._subscribedView != null)
+                    this._subscribedView.ActiveResultWindowChanged -= this.UpdateContext;
+                this._subscribedView = current;
+                if (current != null)
+                    current.ActiveResultWindowChanged += this.UpdateContext;
+            }
             this._viewContainer.SafeBeginInvoke(() =>
             {
                 var viewSelect = this._dataDictionary.SafeGet<IEnumParameter>("ViewSwitch");

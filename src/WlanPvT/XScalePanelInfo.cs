@@ -26,6 +26,8 @@ namespace Agilent.SA.Measurements.WlanPvT
         private IRotarySoftKeyInfo m_refPosition=null;
         private IRotarySoftKeyInfo m_autoScaling = null;
         private PvTViewContainer _viewContainer = null;
+        private ResultsView _subscribedView = null;
+        private bool _eventsConnected = false;
 
         #endregion // #region Member Variables
 
@@ -105,18 +107,21 @@ namespace Agilent.SA.Measurements.WlanPvT
                 // graph's parameters.
                 viewSwitch.AfterValueChanged += UpdateContextWlan;
             } 
+            _eventsConnected = true;
 
             //it's not loaded yet, but when it is, add our context handler
             if(_viewContainer != null)
             {
-                // Only the view that is current when events connect gets the handler, and
-                // DisconnectEvents removes it from whatever view is current then. If the view
-                // changed in between, the handler stays attached to the earlier view.
+                // The view that is current when events connect gets the handler. The container
+                // shows a newly switched view later, so each view it shows rebinds the keys and
+                // moves the handler; DisconnectEvents removes it from the view it was moved to.
                 ResultsView rereView = _viewContainer.CurrentView as ResultsView;
                 if (rereView != null)
                 {
                     rereView.ActiveResultWindowChanged += UpdateContextWlan;
                 }
+                _subscribedView = rereView;
+                _viewContainer.ActiveViewDisplayed += UpdateContextWlan;
             }
         }
 
@@ -128,10 +133,13 @@ namespace Agilent.SA.Measurements.WlanPvT
             {
                 viewSwitch.AfterValueChanged -= UpdateContextWlan;
             } 
+            _eventsConnected = false;
             //remove our active context handler
             if (_viewContainer != null)
             {
-                ResultsView rereView = _viewContainer.CurrentView as ResultsView;
+                _viewContainer.ActiveViewDisplayed -= UpdateContextWlan;
+                ResultsView rereView = _subscribedView;
+                _subscribedView = null;
                 if (rereView != null)
                 {
                     rereView.ActiveResultWindowChanged -= UpdateContextWlan;
@@ -141,6 +149,15 @@ namespace Agilent.SA.Measurements.WlanPvT
 
         private void UpdateContextWlan(object sender, EventArgs e)
         {
+            ResultsView current = _viewContainer != null ? _viewContainer.CurrentView as ResultsView : null;
+            if (_eventsConnected && current != _subscribedView)
+            {
+                if (_subscribedView != null)
+                    _subscribedView.ActiveResultWindowChanged -= UpdateContextWlan;
+                _subscribedView = current;
+                if (current != null)
+                    current.ActiveResultWindowChanged += UpdateContextWlan;
+            }
             // Event sources may fire off the UI thread; marshalling onto the view container keeps
             // the soft key updates on its thread.
             ControlsHelper.SafeBeginInvoke( _viewContainer, new MethodInvoker(delegate
