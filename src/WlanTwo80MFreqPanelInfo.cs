@@ -22,8 +22,8 @@ namespace Agilent.SA.Measurements
 		public WlanTwo80MFreqPanelInfo(InstInterfaces.IDataDictionary data, object[] args)
 			: base(data, args)
 		{
-            // Stays null when the dictionary holds no enum "WLANRadioStd"; event wiring checks for
-            // that, but OnActiveContext reads it unguarded.
+            // Stays null when the dictionary holds no enum "WLANRadioStd"; event wiring and
+            // OnActiveContext check for that.
             m_radioStd = data.SafeGet("WLANRadioStd") as IEnumParameter;
 			Name = "WlanTwo80MFreqPanelInfo";
 		}
@@ -106,7 +106,7 @@ namespace Agilent.SA.Measurements
             {
                 // Picks the key that will be visible after the refresh below, so focus never lands
                 // on a hidden key.
-                if ((WLANRadioStandard)m_radioStd.Value == WLANRadioStandard.Dot11accac || (WLANRadioStandard)m_radioStd.Value == WLANRadioStandard.Dot11acac)
+                if (m_radioStd != null && ((WLANRadioStandard)m_radioStd.Value == WLANRadioStandard.Dot11accac || (WLANRadioStandard)m_radioStd.Value == WLANRadioStandard.Dot11acac))
                 {                
                    ActiveFunction = CenterFrequencySegment1Key;
                 }
@@ -118,7 +118,8 @@ namespace Agilent.SA.Measurements
 
             // Runs on every context change, including when IsPrevious is true, so visibility
             // matches the standard even if it changed while the panel was inactive.
-            OnRadioChanged(null, null);
+            if (m_radioStd != null)
+                OnRadioChanged(null, null);
         }
 
 
