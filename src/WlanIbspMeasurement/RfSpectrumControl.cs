@@ -240,9 +240,12 @@ namespace Agilent.SA.Measurements.WlanIbspMeasurement
                 m_RfSpectrumGraph.Bars.Count = numberOfbars;
                 double[] Y_value = new double[(numberOfbars)];
 
-                // Bars are filled only when the limit list covers every bar. Otherwise the bar
-                // count is still set and zeros go to UpdateBars, so stale or empty bars may show.
-                if (m_LimitBandPower != null && m_LimitBandPower.Value.Length >= numberOfbars)
+                // Bars are filled only when the limit, band power and limit-test lists cover every
+                // bar. Otherwise the bar count is still set and zeros go to UpdateBars, so stale or
+                // empty bars may show.
+                if (m_LimitBandPower != null && m_LimitBandPower.Value.Length >= numberOfbars
+                    && m_BandPower.Value.Length >= numberOfbars
+                    && m_BandPowerLimitTest.Value.Length >= numberOfbars)
                 {
                     for (int i = 0; i < numberOfbars; i++)
                     {
