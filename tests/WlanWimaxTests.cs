@@ -365,6 +365,37 @@ namespace MeasPresentation.Tests {
             Assert.Equal((int)Value(session, "TotalSubCarrierNum"), quad.CarrierEVMGraph.ErrorVsCarrGraph.Traces[0].Data.Length);
         }
 
+        // Issue 67: a view chosen while the WLAN EVM X or Y scale menu is shown (the screen switches views in a queued
+        // call) binds the menu to that view's focused window, and its later focus changes rebind it (metric: no keys).
+        [Theory]
+        [InlineData("Span")]
+        [InlineData("Amplitude")]
+        public void WlanEvmScaleMenuFollowsTheFocusedWindowOfANewlyChosenView(string hardKey) {
+            Session session = new Session("Agilent.SA.Measurements.WlanEvm.WlanEvmViewContainer", true);
+            session.PressHardKey(hardKey);
+            ((IEnumParameter)session.Measurement.DataDictionary[Agilent.SA.Measurements.WlanEvm.NameStrings.ViewSelect]).Value = Agilent.SA.Measurements.WlanEvm.ViewSelect.UnusedTone;
+            System.Windows.Forms.Application.DoEvents();
+            Assert.Contains(session.Panel.VisibleKeys, k => k.Label == "Ref Value");
+
+            session.Container.CurrentView.SelectedWindow = 2;
+            Assert.DoesNotContain(session.Panel.VisibleKeys, k => k.Label == "Ref Value");
+        }
+
+        // Issue 67: the WLAN EVM Meas Setup menu holds one 11ax Specific Setup key in 11ax; leaving 11ax for DSSS takes
+        // it out and gives the Filter key back.
+        [Fact]
+        public void WlanEvmMeasSetupShowsThe11axKeyOnlyIn11ax() {
+            Session session = new Session("Agilent.SA.Measurements.WlanEvm.WlanEvmViewContainer");
+            IEnumParameter standard = (IEnumParameter)session.Measurement.DataDictionary["WLANRadioStd"];
+            standard.Value = Agilent.SA.Types.WLANRadioStandard.A11ax_HE20MHz;
+            session.PressHardKey("MeasSetup");
+            Assert.Single(session.Panel.VisibleKeys, k => k.Label == "11ax Specific Setup");
+
+            standard.Value = Agilent.SA.Types.WLANRadioStandard.DSSS1ChipHalfBPSK;
+            Assert.DoesNotContain(session.Panel.VisibleKeys, k => k.Label == "11ax Specific Setup");
+            Assert.Contains(session.Panel.VisibleKeys, k => k.Label == "Filter");
+        }
+
         // Issue 43, item 2: each trace view key of the WLAN MIMO screen (SEM Summary once FFT SEM is on) shows its
         // layout, each window drawing its stream's or channel's trace.
         [Fact]
@@ -422,6 +453,34 @@ namespace MeasPresentation.Tests {
 
             Assert.InRange(markers.GetMarkerAbsXPosition(0), (double)Value(session, "PVT_RampUpStop"), (double)Value(session, "PVT_RampDownStart"));
             Assert.Equal((double)Value(session, "PVT_PowerOnStopLevel"), markers.GetMarkerAbsYPosition(0), 6);
+        }
+
+        // Issue 67: the burst view draws the envelope at the acquisition's sample interval from the start, not with a
+        // zero time step until the interval changes.
+        [Fact]
+        public void WlanPvTEnvelopeIsDrawnAtTheSampleIntervalFromTheStart() {
+            Session session = new Session("Agilent.SA.Measurements.WlanPvT.PvTViewContainer", true);
+            System.Windows.Forms.Application.DoEvents();
+            session.Container.Redraw();
+            var trace = ((Agilent.SA.Measurements.WlanPvT.PvTViewContainer)session.Container).RfEnvelopeView.RfEnvelopeGraph.Traces[0];
+
+            Assert.Equal((double)Value(session, "PVT_ActualSampleInterval"), trace.StepX, 12);
+            session.Container.Dispose();
+        }
+
+        // Issue 67: a WLAN in-band spurious marker moved onto the spectrum stands at its stored point's frequency, a
+        // span per trace point from the start (not a span per RBW).
+        [Fact]
+        public void WlanIbspMarkerMovedToTheSpectrumStandsAtItsPoint() {
+            Session session = new Session("Agilent.SA.Measurements.WlanIbspMeasurement.IbspMeasViewContainer", true);
+            IDataDictionary d = session.Measurement.DataDictionary;
+            ((IDoubleParameterArray)d["MarkerAbsX"])[0].Value = 500;
+            var traces = (IEnumParameterArray)d["MarkerTraceEnum"];
+            traces[0].Value = Agilent.SA.Measurements.WlanIbspMeasurement.MarkerTrace.RfEnvelope;
+            traces[0].Value = Agilent.SA.Measurements.WlanIbspMeasurement.MarkerTrace.RfSpectrum;
+            double start = (double)Value(session, "StartFrequency"), span = (double)Value(session, "StopFrequency") - start;
+
+            Assert.Equal(start + span / ((SAListParameter<float>)d["SpectrumTrace"]).Value.Length * 500, ((IDoubleParameterArray)d["MarkerXValue"])[0].Value, 0);
         }
 
         // Issue 47: the MIMO stream results summary shows each stream's RMS EVM as measured (the error its traces show), not 0.
@@ -573,6 +632,47 @@ namespace MeasPresentation.Tests {
             Assert.Equal(trace.Max(), graphs[1].TraceStrmXChXGraph.Markers[0].Y, 5);
         }
 
+        // Issue 67, group 4: the MIMO channel matrix of an 80+80 4x4 signal shows segment 2 in its second window, a 4x4
+        // grid (its placeholder pass ran over 8x8 cells and threw).
+        [Fact]
+        public void WlanEvmMimo80Plus80ChannelMatrixShowsTheSecondSegmentsMatrix() {
+            Session session = new Session("WLANEvmMimoViewContainer");
+            IDataDictionary d = session.Measurement.DataDictionary;
+            ((IEnumParameter)d["WLANRadioStd"]).Value = Agilent.SA.Types.WLANRadioStandard.Ofdm11ac80_80MHz;
+            ((IEnumParameter)d[Agilent.SA.Measurements.WlanEvmMimo.NameStrings.MimoType]).Value = Agilent.SA.Types.WlanMimoType.Mimo4x4;
+            d["ChanMatrixSeg2List"] = new SAListParameter<float>("ChanMatrixSeg2List") { Value = ((SAListParameter<float>)d["ChanMatrixList"]).Value };
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Channel Matrix"));
+            session.Container.Redraw();
+            var grid = (Agilent.SA.Graph.ChanMatrixResultDisplayRemote)((Agilent.SA.Measurements.WlanEvmMimo.WLANEvmMimoViewContainer)session.Container).ChannelMatrixMimoTextResultWin2.DefaultMetrics;
+            Assert.Equal("1.00+j0.00", grid[3, 3].Text);
+        }
+
+        // Issue 67, group 4: the MIMO Meas Setup of an 11ax standard holds one 11ax Specific Setup key however often it
+        // is shown or the standard changes (each time added one more).
+        [Fact]
+        public void WlanEvmMimoMeasSetupHoldsOne11axSetupKey() {
+            Session session = new Session("WLANEvmMimoViewContainer");
+            var standard = (IEnumParameter)session.Measurement.DataDictionary["WLANRadioStd"];
+            standard.Value = Agilent.SA.Types.WLANRadioStandard.WLAN80211ax20;
+            session.View.PanelBase.SetContext(new Agilent.SA.Application.SoftPanelActivationInfo(typeof(Agilent.SA.Measurements.WlanEvmMimo.WLANEvmMimoViewContainer).Assembly.GetType("Agilent.SA.Measurements.WlanEvmMimo.WlanMimoEvmMeasSetupPanelInfo"), session.Container));
+            standard.Value = Agilent.SA.Types.WLANRadioStandard.WLAN80211ax40;
+            Assert.Single(session.Panel.Keys, k => k.Label.StartsWith("11ax"));
+        }
+
+        // Issue 67, group 4: on a 4-output analyzer the MIMO Type menu's 3x3 key turns off once the standard becomes 80+80
+        // (it kept the state it was built with).
+        [Fact]
+        public void WlanEvmMimo3x3KeyTurnsOffFor80Plus80() {
+            Session session = new Session("WLANEvmMimoViewContainer");
+            IDataDictionary d = session.Measurement.DataDictionary;
+            d["PlatformDatabase"] = new System.Collections.Hashtable((System.Collections.Hashtable)d["PlatformDatabase"]) { ["True Mimo DUT Outputs"] = 4 };
+            session.View.PanelBase.SetContext(new Agilent.SA.Application.SoftPanelActivationInfo(typeof(Agilent.SA.Measurements.WlanEvmMimo.WLANEvmMimoViewContainer).Assembly.GetType("Agilent.SA.Measurements.WlanEvmMimo.MimoTypePanelInfo")));
+            Assert.True(session.Panel.Keys.Single(k => k.Label == "3x3").Enabled);
+            ((IEnumParameter)d["WLANRadioStd"]).Value = Agilent.SA.Types.WLANRadioStandard.Ofdm11ac80_80MHz;
+            Assert.False(session.Panel.Keys.Single(k => k.Label == "3x3").Enabled);
+        }
+
         // Issue 56, group 5: the MIMO burst info shows the burst's format, its EVM and power as the numeric results give them,
         // and its L-SIG decoded (the format's data rate).
         [Fact]
@@ -623,6 +723,69 @@ namespace MeasPresentation.Tests {
             double rms = (double)Value(session, "ResRmsRceAvg");
             foreach (System.Windows.Forms.DataGridViewRow row in container.ZoneBurstMapView.DataBurstListControl.DataBurstGridDisplay.DataBurstGridView.Rows)
                 Assert.InRange(System.Convert.ToDouble(row.Cells["Agilent.SA.Graph.OfdmaGraph.DataBurstGridDisplay.RceInDB"].Value), rms - 1, rms + 1);
+        }
+
+        // Issue 67: with the screen's window up (the view switch then waits on its queue), a view chosen while the Amplitude
+        // menu is shown binds its keys, and a window focused in it rebinds them: Scale Per Div on the differential flatness
+        // window sets that graph's scale.
+        [Fact]
+        public void WimaxOfdmaAmplitudeKeysFollowTheWindowFocusedInANewView() {
+            Session session = new Session("WimaxOfdmaModAnalysisViewContainer", true);
+            session.PressHardKey("Amplitude");
+            ((IEnumParameter)session.Measurement.DataDictionary["DispViewType"]).Value = Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement.ViewType.SpectralFlatness;
+            System.Windows.Forms.Application.DoEvents();
+            session.Container.CurrentView.SelectedWindow = 2;
+            Assert.True(session.PressSoftKey("Scale Per Div"));
+            session.Enter("3");
+
+            Assert.Equal(3.0, (double)Value(session, "YScaleDivDifferentialFlatness"), 6);
+            session.Container.Dispose();
+        }
+
+        // Issue 67: a downlink zone that the map's STC list does not reach (a list shorter than the zone list) is listed
+        // with no STC.
+        [Fact]
+        public void WimaxOfdmaZoneListShowsNoStcForAZonePastTheStcList() {
+            Session session = new Session("WimaxOfdmaModAnalysisViewContainer");
+            var container = (Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement.WimaxOfdmaModAnalysisViewContainer)session.Container;
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Zone && Data Burst Info"));
+            ((IDataObject)session.Measurement.DataDictionary["DemodOfdmaMap_DL_StcType"]).Value = new Agilent.SA.Measurements.VsaOFDMADownlinkZoneStcType[0];
+            container.ZoneBurstMapView.DrawResults();
+
+            var row = container.ZoneBurstMapView.ZoneListControl.DownlinkZoneListDisplay.ZoneListView.Items[0];
+            Assert.Equal("#1", row.SubItems[0].Text);
+            Assert.Equal("", row.SubItems[4].Text);
+        }
+
+        // Issue 67: the burst info hides its stream count under an 11ax standard and shows it again under 11n.
+        [Fact]
+        public void WlanEvmMimoBurstInfoShowsTheStreamCountAgainAfterAn11axStandard() {
+            Session session = new Session("WLANEvmMimoViewContainer", true);
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Burst Info & HT-Sig Info"));
+            var radio = (IEnumParameter)session.Measurement.DataDictionary["WLANRadioStd"];
+            var container = (Agilent.SA.Measurements.WlanEvmMimo.WLANEvmMimoViewContainer)session.Container;
+            foreach (var std in new[] { Agilent.SA.Types.WLANRadioStandard.Ofdm11ax20MHz, Agilent.SA.Types.WLANRadioStandard.Ofdm11n20MHz }) {
+                radio.Value = std;
+                System.Windows.Forms.Application.DoEvents();
+                container.BurstInfoResult.DrawResults();
+                Assert.Equal(std == Agilent.SA.Types.WLANRadioStandard.Ofdm11n20MHz, container.BurstInfoResult.WlanBurstInfoGraph.Stream_Label.Visible);
+            }
+        }
+
+        // Issue 67: on SEM the WLAN Import Data panel moves the choice from Capture Buffer to Mask, and only Mask stays lit
+        // (Open took the still lit capture buffer first).
+        [Fact]
+        public void WlanImportDataOnSemLightsOnlyTheMaskKey() {
+            Session session = new Session("WlanSemMeasurementViewContainer");
+            ((Agilent.SA.Application.ModeApplication)session.Measurement.ParentApplication).CurrentMeasurement = new Agilent.SA.Measurements.MeasurementBase("SEM");
+            session.PressHardKey("File");
+            Assert.True(session.PressSoftKey("Import Data"));
+
+            var keys = session.OwnKeys().ToDictionary(Session.LabelOf);
+            Assert.Equal(Agilent.SA.AppCommon.SoftKeyStates.SelectedOn, keys["Mask"].KeyState);
+            Assert.Equal(Agilent.SA.AppCommon.SoftKeyStates.SelectedOff, keys["Capture Buffer"].KeyState);
         }
 }
 }
