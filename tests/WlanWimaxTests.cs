@@ -649,7 +649,8 @@ namespace MeasPresentation.Tests {
         }
 
         // Issue 67, group 4: the MIMO Meas Setup of an 11ax standard holds one 11ax Specific Setup key however often it
-        // is shown or the standard changes (each time added one more).
+        // is shown or the standard changes (each time added one more); leaving 11ax for 802.11b takes it out and gives
+        // the Filter key back.
         [Fact]
         public void WlanEvmMimoMeasSetupHoldsOne11axSetupKey() {
             Session session = new Session("WLANEvmMimoViewContainer");
@@ -658,6 +659,10 @@ namespace MeasPresentation.Tests {
             session.View.PanelBase.SetContext(new Agilent.SA.Application.SoftPanelActivationInfo(typeof(Agilent.SA.Measurements.WlanEvmMimo.WLANEvmMimoViewContainer).Assembly.GetType("Agilent.SA.Measurements.WlanEvmMimo.WlanMimoEvmMeasSetupPanelInfo"), session.Container));
             standard.Value = Agilent.SA.Types.WLANRadioStandard.WLAN80211ax40;
             Assert.Single(session.Panel.Keys, k => k.Label.StartsWith("11ax"));
+
+            standard.Value = Agilent.SA.Types.WLANRadioStandard.WLAN80211b;
+            Assert.DoesNotContain(session.Panel.VisibleKeys, k => k.Label.StartsWith("11ax"));
+            Assert.Contains(session.Panel.VisibleKeys, k => k.Label == "Filter");
         }
 
         // Issue 67, group 4: on a 4-output analyzer the MIMO Type menu's 3x3 key turns off once the standard becomes 80+80

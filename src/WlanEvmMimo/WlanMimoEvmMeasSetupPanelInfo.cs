@@ -388,10 +388,15 @@ namespace Agilent.SA.Measurements.WlanEvmMimo
 		{
             // 802.11b takes the DSSS path: the filter key is shown, the OFDM-only keys are hidden,
             // and the branches are switched to the DSSS advanced panel and the 11b limits panel.
+            this.Remove(m_11axSpecificSetupBranchBtn);
             if ((WLANRadioStandard)m_radioStd.Value == WLANRadioStandard.WLAN80211b)
             {
                 // For 802.11b
                 m_subCarrierBtn.Visible = false;
+                // An 11ax standard takes the filter key out of the panel, so it is put back here.
+                this.Remove(m_filterBranchBtn);
+                m_filterBranchBtn.Position = 1;
+                this.Add(m_filterBranchBtn);
                 m_filterBranchBtn.Visible = true;
                 m_bestEVM.Visible = false;
                 m_carrIQBtn.Visible = false;
@@ -453,12 +458,11 @@ namespace Agilent.SA.Measurements.WlanEvmMimo
                     m_limitBranchBtn.BranchContext = new SoftPanelActivationInfo(typeof(LimitsOfdmPanelInfo), new object[] { true, true });
                 }
                 // For 11ax, the filter key is removed and 11ax Specific Setup is inserted at index
-                // 2 of the panel's key list. This runs on every activation and every standard
-                // change while 11ax is selected.
+                // 2 of the panel's key list. The key was taken out at the top of this handler, so
+                // it is held once however often this runs.
                 if (Utilities.Is11ax(m_radioStd))
                 {
                     this.Remove(m_filterBranchBtn);
-                    this.Remove(m_11axSpecificSetupBranchBtn);
                     this.Insert(2, m_11axSpecificSetupBranchBtn);
                 }
             }
