@@ -128,17 +128,9 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
             _eventsConnected = true;
 
             //the event ActiveResultWindowChanged will be fired after finish navigating by mouse or key on the current view
+            HookResultsView();//Clicking on a signle window on a MultiWindowResultsView View will cause Y scale panel to switch to the new window
             if (_measViewContainer != null)
             {
-                // The view that is current when the events connect is subscribed and remembered.
-                // BindScalePanel moves the subscription when the current view changes, and
-                // DisconnectEvents unsubscribes the remembered view.
-                ResultsView currentResultsView = _measViewContainer.CurrentView as ResultsView;
-
-                if (currentResultsView != null)
-                    currentResultsView.ActiveResultWindowChanged +=
-                            new EventHandler(this.BindScalePanel);//Clicking on a signle window on a MultiWindowResultsView View will cause Y scale panel to switch to the new window
-                _boundResultsView = currentResultsView;
                 // The container shows the new view only after a view type change reaches this
                 // panel, so each view it shows rebinds the keys and moves the subscription.
                 _measViewContainer.ActiveViewDisplayed += BindScalePanel;
@@ -160,13 +152,9 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
             dispViewTypeParam.AfterValueChanged -= BindScalePanel;
             _eventsConnected = false;
 
+            HookResultsView();
             if (_measViewContainer != null)
             {
-                ResultsView currentResultsView = _boundResultsView;
-
-                if (currentResultsView != null)
-                    currentResultsView.ActiveResultWindowChanged -= BindScalePanel;//Clicking on a signle window on a MultiWindowResultsView View will cause Y scale panel to switch to the new window
-                _boundResultsView = null;
                 _measViewContainer.ActiveViewDisplayed -= BindScalePanel;
             }
         }
@@ -226,7 +214,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
         /// </summary>
         private void BindScalePanel(object sender, System.EventArgs e)
         {
-            RebindResultsView();
+            HookResultsView();
             IEnumParameter viewType = _dataDictionary.SafeGet<IEnumParameter>("DispViewType");
             switch ((ViewType)viewType.Value)
             {
@@ -249,7 +237,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
             }
         }
 
-        private void RebindResultsView()
+        private void HookResultsView()
         {
             ResultsView currentResultsView = (_eventsConnected && _measViewContainer != null)
                 ? _measViewContainer.CurrentView as ResultsView : null;

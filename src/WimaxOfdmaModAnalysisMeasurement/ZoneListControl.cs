@@ -262,7 +262,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
                             {
                                 // SetupZoneNumber is 1-based. For example, a value of 2 highlights
                                 // row index 1, shown as "#2".
-                                AddDownlinkZoneInfo(i, Utilities.GetListValueFromMapParameters(zoneTypeList, isNextFrame)[i].ToString(), (int)Utilities.GetListValueFromMapParameters(symOffsetList, isNextFrame)[i], (int)Utilities.GetListValueFromMapParameters(lengthList, isNextFrame)[i], SetDownlinkStcInfo(stcTypeList, stcMatrixList, i), (zoneParam == (i + 1)));
+                                AddDownlinkZoneInfo(i, Utilities.GetListValueFromMapParameters(zoneTypeList, isNextFrame)[i].ToString(), (int)Utilities.GetListValueFromMapParameters(symOffsetList, isNextFrame)[i], (int)Utilities.GetListValueFromMapParameters(lengthList, isNextFrame)[i], SetDownlinkStcInfo(stcTypeList, stcMatrixList, i, isNextFrame), (zoneParam == (i + 1)));
                             }
                         }
                         else
@@ -287,7 +287,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
                     // In threshold modes the only row is built from the zone offset and interval
                     // settings, and it is always highlighted. The STC lists are null here, so the
                     // STC cell is empty.
-                    AddDownlinkZoneInfo(0, VsaOFDMADownlinkZoneType.DL_PUSC1.ToString(), m_data.SafeGet<IIntParameter>("SetupZoneOffset").Value, m_data.SafeGet<IIntParameter>("SetupZoneInterval").Value, SetDownlinkStcInfo(stcTypeList, stcMatrixList, 0), true);
+                    AddDownlinkZoneInfo(0, VsaOFDMADownlinkZoneType.DL_PUSC1.ToString(), m_data.SafeGet<IIntParameter>("SetupZoneOffset").Value, m_data.SafeGet<IIntParameter>("SetupZoneInterval").Value, SetDownlinkStcInfo(stcTypeList, stcMatrixList, 0, false), true);
                 }
                 else
                 {
@@ -391,7 +391,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
         /// Gives, for example, "2-Ant Mat.B". A null type list or None gives an empty string. A
         /// null matrix list falls back to Matrix A.
         /// </summary>
-        private string SetDownlinkStcInfo(IListParameter stcTypeList, IListParameter stcMatrixList, int index)
+        private string SetDownlinkStcInfo(IListParameter stcTypeList, IListParameter stcMatrixList, int index, bool isNextFrame)
         {
             string stc = string.Empty;
 
@@ -399,7 +399,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
             if (stcTypeList != null)
             {
                 // Values come from the selected frame; an index past the STC list gives None.
-                var stcTypes = Utilities.GetListValueFromMapParameters(stcTypeList, m_data.SafeGet<IEnumParameter>("SetupBurstMapSelect").Value.Equals(BurstMapSelection.NextFrame));
+                var stcTypes = Utilities.GetListValueFromMapParameters(stcTypeList, isNextFrame);
                 stcType = index < stcTypes.Length ? (VsaOFDMADownlinkZoneStcType)Convert.ChangeType(stcTypes[index], typeof(VsaOFDMADownlinkZoneStcType)) : VsaOFDMADownlinkZoneStcType.None;
             }
             else
@@ -410,7 +410,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
             VsaOFDMADownlinkZoneStcMatrix stcMatrix;
             if (stcMatrixList != null)
             {
-                var stcMatrices = Utilities.GetListValueFromMapParameters(stcMatrixList, m_data.SafeGet<IEnumParameter>("SetupBurstMapSelect").Value.Equals(BurstMapSelection.NextFrame));
+                var stcMatrices = Utilities.GetListValueFromMapParameters(stcMatrixList, isNextFrame);
                 stcMatrix = index < stcMatrices.Length ? (VsaOFDMADownlinkZoneStcMatrix)Convert.ChangeType(stcMatrices[index], typeof(VsaOFDMADownlinkZoneStcMatrix)) : VsaOFDMADownlinkZoneStcMatrix.MatrixA;
             }
             else

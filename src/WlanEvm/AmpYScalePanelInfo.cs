@@ -327,10 +327,7 @@ namespace Agilent.SA.Measurements.WlanEvm
             // The window-focus event is attached to the view that is current right now. The
             // container shows a newly selected view after the view selection reaches this panel,
             // so each view it shows rebinds the keys and moves the window-focus event.
-            ResultsView currentView = _measViewContainer.CurrentView as ResultsView;
-			if (currentView != null)
-                currentView.ActiveResultWindowChanged += BindScalePanel;
-            _subscribedView = currentView;
+            HookResultsView();
             _measViewContainer.ActiveViewDisplayed += BindScalePanel;
         }
 
@@ -350,9 +347,23 @@ namespace Agilent.SA.Measurements.WlanEvm
                 return;
 
             _measViewContainer.ActiveViewDisplayed -= BindScalePanel;
+            HookResultsView();
+        }
+
+        /// <summary>
+        /// Keeps the window-focus handler on the view that is current while the events are
+        /// connected, and on no view otherwise.
+        /// </summary>
+        private void HookResultsView()
+        {
+            ResultsView current = _eventsConnected && _measViewContainer != null ? _measViewContainer.CurrentView as ResultsView : null;
+            if (current == _subscribedView)
+                return;
             if (_subscribedView != null)
                 _subscribedView.ActiveResultWindowChanged -= BindScalePanel;
-            _subscribedView = null;
+            _subscribedView = current;
+            if (current != null)
+                current.ActiveResultWindowChanged += BindScalePanel;
         }
 
 
@@ -362,15 +373,7 @@ namespace Agilent.SA.Measurements.WlanEvm
         /// </summary>
         private void BindScalePanel(object sender, EventArgs e)
         {
-            ResultsView current = _measViewContainer != null ? _measViewContainer.CurrentView as ResultsView : null;
-            if (_eventsConnected && current != _subscribedView)
-            {
-                if (_subscribedView != null)
-                    _subscribedView.ActiveResultWindowChanged -= BindScalePanel;
-                _subscribedView = current;
-                if (current != null)
-                    current.ActiveResultWindowChanged += BindScalePanel;
-            }
+            HookResultsView();
             IEnumParameter viewSelect = this._dataDictionary.SafeGet(NameStrings.ViewSelect);
             // Assumes the ViewSelect parameter value always casts to the ViewSelect enum.
             ViewSelect vintage = (ViewSelect)viewSelect.Value;

@@ -302,16 +302,11 @@ namespace Agilent.SA.Measurements.WlanEvm
          IEnumParameter viewType = _dataDictionary.SafeGet<IEnumParameter>(NameStrings.ViewSelect);
          viewType.AfterValueChanged += new EventHandler(BindScalePanel);
          _eventsConnected = true;
+         // The view that is current when events are connected is subscribed here. BindScalePanel
+         // moves the subscription to a view shown later.
+         HookResultsView();
          if (_measViewContainer != null)
          {
-            // The view that is current when events are connected is subscribed here. BindScalePanel
-            // moves the subscription to a view shown later.
-            ResultsView results = _measViewContainer.CurrentView as ResultsView;
-            if (results != null)
-            {
-               results.ActiveResultWindowChanged += new EventHandler(BindScalePanel);
-               _subscribedView = results;
-            }
             // The container shows a newly selected view after the view selection reaches this
             // panel, so each view it shows rebinds the keys and moves the subscription.
             _measViewContainer.ActiveViewDisplayed += new EventHandler(BindScalePanel);
@@ -325,17 +320,34 @@ namespace Agilent.SA.Measurements.WlanEvm
          // when their target and method match.
          viewType.AfterValueChanged -= new EventHandler(BindScalePanel);
          _eventsConnected = false;
+         // Unsubscribing reaches the view that was last subscribed, even if another view is
+         // current now.
+         HookResultsView();
          if (_measViewContainer != null)
          {
             _measViewContainer.ActiveViewDisplayed -= new EventHandler(BindScalePanel);
-            // Unsubscribing reaches the view that was last subscribed, even if another view is
-            // current now.
-            ResultsView results = _subscribedView;
-            if (results != null)
-            {
-               results.ActiveResultWindowChanged -= new EventHandler(BindScalePanel);
-               _subscribedView = null;
-            }
+         }
+      }
+
+      /// <summary>
+      /// Keeps the window-focus handler on the view that is current while the events are
+      /// connected, and on no view otherwise.
+      /// </summary>
+      private void HookResultsView()
+      {
+         ResultsView current = _eventsConnected && _measViewContainer != null ? _measViewContainer.CurrentView as ResultsView : null;
+         if (current == _subscribedView)
+         {
+            return;
+         }
+         if (_subscribedView != null)
+         {
+            _subscribedView.ActiveResultWindowChanged -= new EventHandler(BindScalePanel);
+         }
+         _subscribedView = current;
+         if (current != null)
+         {
+            current.ActiveResultWindowChanged += new EventHandler(BindScalePanel);
          }
       }
 
@@ -357,19 +369,7 @@ namespace Agilent.SA.Measurements.WlanEvm
       /// </summary>
       private void BindScalePanel(object sender, EventArgs e)
       {
-         ResultsView current = _measViewContainer != null ? _measViewContainer.CurrentView as ResultsView : null;
-         if (_eventsConnected && current != _subscribedView)
-         {
-            if (_subscribedView != null)
-            {
-               _subscribedView.ActiveResultWindowChanged -= new EventHandler(BindScalePanel);
-            }
-            _subscribedView = current;
-            if (current != null)
-            {
-               current.ActiveResultWindowChanged += new EventHandler(BindScalePanel);
-            }
-         }
+         HookResultsView();
          IEnumParameter viewType = _dataDictionary.SafeGet<IEnumParameter>(NameStrings.ViewSelect);
          // The raw enum value is cast to ViewSelect, so both enumerations must keep matching
          // values.

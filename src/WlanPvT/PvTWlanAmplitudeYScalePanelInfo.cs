@@ -94,12 +94,7 @@ namespace Agilent.SA.Measurements.WlanPvT
             {
                 // The view current at connect time is subscribed. The container shows a newly
                 // switched view later, so each view it shows rebinds the keys and moves the handler.
-                ResultsView resultsView = this._viewContainer.CurrentView as ResultsView;
-                if (resultsView != null)
-                {
-                    resultsView.ActiveResultWindowChanged += this.UpdateContext;
-                }
-                this._subscribedView = resultsView;
+                this.HookResultsView();
                 this._viewContainer.ActiveViewDisplayed += this.UpdateContext;
             }
         }
@@ -121,13 +116,24 @@ namespace Agilent.SA.Measurements.WlanPvT
             if (this._viewContainer != null)
             {
                 this._viewContainer.ActiveViewDisplayed -= this.UpdateContext;
-                ResultsView resultsView = this._subscribedView;
-                this._subscribedView = null;
-                if (resultsView != null)
-                {
-                    resultsView.ActiveResultWindowChanged -= this.UpdateContext;
-                }
+                this.HookResultsView();
             }
+        }
+
+        /// <summary>
+        /// Keeps the window handler on the view that is current while the events are connected,
+        /// and on no view otherwise.
+        /// </summary>
+        private void HookResultsView()
+        {
+            ResultsView current = this._eventsConnected && this._viewContainer != null ? this._viewContainer.CurrentView as ResultsView : null;
+            if (current == this._subscribedView)
+                return;
+            if (this._subscribedView != null)
+                this._subscribedView.ActiveResultWindowChanged -= this.UpdateContext;
+            this._subscribedView = current;
+            if (current != null)
+                current.ActiveResultWindowChanged += this.UpdateContext;
         }
 
         /// <summary>
@@ -171,15 +177,7 @@ namespace Agilent.SA.Measurements.WlanPvT
         private void UpdateContext(object sender, EventArgs e)
         {
             if (this._viewContainer == null) { return; }
-            ResultsView current = this._viewContainer.CurrentView as ResultsView;
-            if (this._eventsConnected && current != this._subscribedView)
-            {
-                if (this._subscribedView != null)
-                    this._subscribedView.ActiveResultWindowChanged -= this.UpdateContext;
-                this._subscribedView = current;
-                if (current != null)
-                    current.ActiveResultWindowChanged += this.UpdateContext;
-            }
+            this.HookResultsView();
             this._viewContainer.SafeBeginInvoke(() =>
             {
                 var viewSelect = this._dataDictionary.SafeGet<IEnumParameter>("ViewSwitch");

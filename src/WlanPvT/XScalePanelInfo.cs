@@ -115,12 +115,7 @@ namespace Agilent.SA.Measurements.WlanPvT
                 // The view that is current when events connect gets the handler. The container
                 // shows a newly switched view later, so each view it shows rebinds the keys and
                 // moves the handler; DisconnectEvents removes it from the view it was moved to.
-                ResultsView rereView = _viewContainer.CurrentView as ResultsView;
-                if (rereView != null)
-                {
-                    rereView.ActiveResultWindowChanged += UpdateContextWlan;
-                }
-                _subscribedView = rereView;
+                HookResultsView();
                 _viewContainer.ActiveViewDisplayed += UpdateContextWlan;
             }
         }
@@ -138,26 +133,29 @@ namespace Agilent.SA.Measurements.WlanPvT
             if (_viewContainer != null)
             {
                 _viewContainer.ActiveViewDisplayed -= UpdateContextWlan;
-                ResultsView rereView = _subscribedView;
-                _subscribedView = null;
-                if (rereView != null)
-                {
-                    rereView.ActiveResultWindowChanged -= UpdateContextWlan;
-                }
+                HookResultsView();
             }
+        }
+
+        /// <summary>
+        /// Keeps the window handler on the view that is current while the events are connected,
+        /// and on no view otherwise.
+        /// </summary>
+        private void HookResultsView()
+        {
+            ResultsView current = _eventsConnected && _viewContainer != null ? _viewContainer.CurrentView as ResultsView : null;
+            if (current == _subscribedView)
+                return;
+            if (_subscribedView != null)
+                _subscribedView.ActiveResultWindowChanged -= UpdateContextWlan;
+            _subscribedView = current;
+            if (current != null)
+                current.ActiveResultWindowChanged += UpdateContextWlan;
         }
 
         private void UpdateContextWlan(object sender, EventArgs e)
         {
-            ResultsView current = _viewContainer != null ? _viewContainer.CurrentView as ResultsView : null;
-            if (_eventsConnected && current != _subscribedView)
-            {
-                if (_subscribedView != null)
-                    _subscribedView.ActiveResultWindowChanged -= UpdateContextWlan;
-                _subscribedView = current;
-                if (current != null)
-                    current.ActiveResultWindowChanged += UpdateContextWlan;
-            }
+            HookResultsView();
             // Event sources may fire off the UI thread; marshalling onto the view container keeps
             // the soft key updates on its thread.
             ControlsHelper.SafeBeginInvoke( _viewContainer, new MethodInvoker(delegate
