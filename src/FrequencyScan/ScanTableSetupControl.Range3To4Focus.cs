@@ -241,9 +241,8 @@ namespace Agilent.SA.Measurements.FrequencyScan
             // The auto-step mode changes on focus alone, before any value is typed. Tabbing into
             // the field is enough to change range 3's rule.
             this.m_rangeAutoStepRules[this.m_selectedRange.Value - 1].Value = RangeAutoStepMode.PeakPointRBW;
-            // This check uses the context's Control name, not its title. A context that is not a
-            // Control yields null from the cast, and reading Name then throws.
-            if ((this.parentView.PanelBase.CurrentContext as Control).Name == "RangeStepAutoRulesPanelInfo")
+            // This check uses the context's name, not its title.
+            if (this.parentView.PanelBase.CurrentContext.Name == "RangeStepAutoRulesPanelInfo")
             {
                 if (parentView.ActiveFunction.SelectedObject != this.m_rangePPRBW[m_selectedRange.Value - 1])
                 {
@@ -275,7 +274,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
             FocusChanged(sender, e);
             m_selectedRange.Value = 3;
             this.m_rangeAutoStepRules[m_selectedRange.Value - 1].Value = RangeAutoStepMode.LogP;
-            if ((this.parentView.PanelBase.CurrentContext as Control).Name == "RangeStepAutoRulesPanelInfo")
+            if (this.parentView.PanelBase.CurrentContext.Name == "RangeStepAutoRulesPanelInfo")
             {
                 // On the auto-rules panel, LogP binds to entry 1 of InfoList and PPRBW binds to
                 // entry 0.
@@ -307,7 +306,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
 
             // The context is replaced only when the preamp panel is not already showing, so
             // repeated focus does not rebuild it. No page argument is given here.
-            if ((this.parentView.PanelBase.CurrentContext as Control).Name != "RangeInternalPreampPanelInfo")
+            if (this.parentView.PanelBase.CurrentContext.Name != "RangeInternalPreampPanelInfo")
             {
                 this.parentView.PanelBase.SetContext(new SoftPanelActivationInfo(typeof(RangeInternalPreampPanelInfo), new object[] { this.parentView }));
             }
@@ -596,9 +595,8 @@ namespace Agilent.SA.Measurements.FrequencyScan
             this.m_selectedRange.Value = 4;
             // The rule is written before the menu is checked, so it changes whichever branch runs.
             m_rangeAutoStepRules[m_selectedRange.Value - 1].Value = RangeAutoStepMode.PeakPointRBW;
-            // This is the same Control-name check as the range 3 handler. A non-Control context
-            // makes the cast null.
-            if ((this.parentView.PanelBase.CurrentContext as Control).Name == "RangeStepAutoRulesPanelInfo")
+            // This is the same name check as the range 3 handler.
+            if (this.parentView.PanelBase.CurrentContext.Name == "RangeStepAutoRulesPanelInfo")
             {
               if (parentView.ActiveFunction.SelectedObject != this.m_rangePPRBW[m_selectedRange.Value - 1])
                 {
