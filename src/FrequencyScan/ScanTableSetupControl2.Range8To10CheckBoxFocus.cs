@@ -25,7 +25,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
             // focus while the old range is still selected.
             FocusChanged(sender, e);
 
-            ((IParameter<int>)m_selectedRange).Value = 8;
+            m_selectedRange.Value = 8;
 
             // The title string must equal the title of the scan table context. If it differs,
             // every focus change rebuilds the context through SetContext instead of paging the
@@ -56,7 +56,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
         {
             FocusChanged(sender, e);
 
-            ((IParameter<int>)m_selectedRange).Value = 8;
+            m_selectedRange.Value = 8;
 
             if (parentView.PanelBase.CurrentContext.Title == "Scan Table")
             {
@@ -80,7 +80,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
         {
             FocusChanged(sender, e);
 
-            ((IParameter<int>)m_selectedRange).Value = 9;
+            m_selectedRange.Value = 9;
 
             if (parentView.PanelBase.CurrentContext.Title == "Scan Table")
             {
@@ -91,11 +91,11 @@ namespace Agilent.SA.Measurements.FrequencyScan
                 // Ranges are numbered from 1 but the per-range parameter arrays are indexed from
                 // 0, so range 9 reads m_rangeStart[8]. The same offset applies in every focus
                 // handler that indexes an array.
-                if (parentView.ActiveFunction.SelectedObject != m_rangeStart[((IParameter<int>)m_selectedRange).Value - 1])
+                if (parentView.ActiveFunction.SelectedObject != m_rangeStart[m_selectedRange.Value - 1])
                 {
                     // The selected object is set before the active function. The InfoList entry
                     // made active next then works on this range's start parameter.
-                    parentView.ActiveFunction.SelectedObject = m_rangeStart[((IParameter<int>)m_selectedRange).Value - 1];
+                    parentView.ActiveFunction.SelectedObject = m_rangeStart[m_selectedRange.Value - 1];
                     // InfoList[3] is the soft key for range start. The index must match the order
                     // in which ScanTablePanelInfo builds its list.
                     parentView.PanelBase.CurrentContextInfo.ActiveFunction = (IActiveFunctionSoftKeyInfo)parentView.PanelBase.CurrentContextInfo.InfoList[3];
@@ -111,9 +111,9 @@ namespace Agilent.SA.Measurements.FrequencyScan
 
                 // SetContext has just replaced the context, so CurrentContextInfo below refers to
                 // the newly opened scan table panel.
-                if (parentView.ActiveFunction.SelectedObject != m_rangeStart[((IParameter<int>)m_selectedRange).Value - 1])
+                if (parentView.ActiveFunction.SelectedObject != m_rangeStart[m_selectedRange.Value - 1])
                 {
-                    parentView.ActiveFunction.SelectedObject = m_rangeStart[((IParameter<int>)m_selectedRange).Value - 1];
+                    parentView.ActiveFunction.SelectedObject = m_rangeStart[m_selectedRange.Value - 1];
                     parentView.PanelBase.CurrentContextInfo.ActiveFunction = (IActiveFunctionSoftKeyInfo)parentView.PanelBase.CurrentContextInfo.InfoList[3];
                 }
             }
@@ -123,7 +123,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
         {
             FocusChanged(sender, e);
 
-            ((IParameter<int>)m_selectedRange).Value = 9;
+            m_selectedRange.Value = 9;
 
             if (parentView.PanelBase.CurrentContext.Title == "Scan Table")
             {
@@ -133,9 +133,9 @@ namespace Agilent.SA.Measurements.FrequencyScan
                 }
                 // RBW for the selected range uses InfoList[5] on page 1, the same page as range
                 // start.
-                if (parentView.ActiveFunction.SelectedObject != m_rangeRBW[((IParameter<int>)m_selectedRange).Value - 1])
+                if (parentView.ActiveFunction.SelectedObject != m_rangeRBW[m_selectedRange.Value - 1])
                 {
-                    parentView.ActiveFunction.SelectedObject = m_rangeRBW[((IParameter<int>)m_selectedRange).Value - 1];
+                    parentView.ActiveFunction.SelectedObject = m_rangeRBW[m_selectedRange.Value - 1];
                     // InfoList[5] must stay the RBW entry of the page-1 soft keys. A reordered
                     // list would put a different parameter into the active function.
                     parentView.PanelBase.CurrentContextInfo.ActiveFunction = (IActiveFunctionSoftKeyInfo)parentView.PanelBase.CurrentContextInfo.InfoList[5];
@@ -145,9 +145,9 @@ namespace Agilent.SA.Measurements.FrequencyScan
             {
                 SoftPanelActivationInfo info = new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 1);
                 parentView.PanelBase.SetContext(info);
-                if (parentView.ActiveFunction.SelectedObject != m_rangeRBW[((IParameter<int>)m_selectedRange).Value - 1])
+                if (parentView.ActiveFunction.SelectedObject != m_rangeRBW[m_selectedRange.Value - 1])
                 {
-                    parentView.ActiveFunction.SelectedObject = m_rangeRBW[((IParameter<int>)m_selectedRange).Value - 1];
+                    parentView.ActiveFunction.SelectedObject = m_rangeRBW[m_selectedRange.Value - 1];
                     parentView.PanelBase.CurrentContextInfo.ActiveFunction = (IActiveFunctionSoftKeyInfo)parentView.PanelBase.CurrentContextInfo.InfoList[5];
                 }
             }
@@ -157,7 +157,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
         {
             FocusChanged(sender, e);
 
-            ((IParameter<int>)m_selectedRange).Value = 9;
+            m_selectedRange.Value = 9;
 
             if (parentView.PanelBase.CurrentContext.Title == "Scan Table")
             {
@@ -167,9 +167,9 @@ namespace Agilent.SA.Measurements.FrequencyScan
                 {
                     parentView.PanelBase.CurrentContextInfo.NextPage();
                 }
-                if (parentView.ActiveFunction.SelectedObject != m_rangeStep[((IParameter<int>)m_selectedRange).Value - 1])
+                if (parentView.ActiveFunction.SelectedObject != m_rangeStep[m_selectedRange.Value - 1])
                 {
-                    parentView.ActiveFunction.SelectedObject = m_rangeStep[((IParameter<int>)m_selectedRange).Value - 1];
+                    parentView.ActiveFunction.SelectedObject = m_rangeStep[m_selectedRange.Value - 1];
                     // InfoList[10] becomes the active function for step.
                     parentView.PanelBase.CurrentContextInfo.ActiveFunction = (IActiveFunctionSoftKeyInfo)parentView.PanelBase.CurrentContextInfo.InfoList[10];
                 }
@@ -178,9 +178,9 @@ namespace Agilent.SA.Measurements.FrequencyScan
             {
                 SoftPanelActivationInfo info = new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 2);
                 parentView.PanelBase.SetContext(info);
-                if (parentView.ActiveFunction.SelectedObject != m_rangeStep[((IParameter<int>)m_selectedRange).Value - 1])
+                if (parentView.ActiveFunction.SelectedObject != m_rangeStep[m_selectedRange.Value - 1])
                 {
-                    parentView.ActiveFunction.SelectedObject = m_rangeStep[((IParameter<int>)m_selectedRange).Value - 1];
+                    parentView.ActiveFunction.SelectedObject = m_rangeStep[m_selectedRange.Value - 1];
                     parentView.PanelBase.CurrentContextInfo.ActiveFunction = (IActiveFunctionSoftKeyInfo)parentView.PanelBase.CurrentContextInfo.InfoList[10];
                 }
             }
@@ -190,7 +190,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
         {
             FocusChanged(sender, e);
 
-            ((IParameter<int>)m_selectedRange).Value = 9;
+            m_selectedRange.Value = 9;
 
             if (parentView.PanelBase.CurrentContext.Title == "Scan Table")
             {
@@ -200,9 +200,9 @@ namespace Agilent.SA.Measurements.FrequencyScan
                 }
                 // Measurement time for the selected range takes InfoList[9] as its active
                 // function.
-                if (parentView.ActiveFunction.SelectedObject != m_rangeMeasTime[((IParameter<int>)m_selectedRange).Value - 1])
+                if (parentView.ActiveFunction.SelectedObject != m_rangeMeasTime[m_selectedRange.Value - 1])
                 {
-                    parentView.ActiveFunction.SelectedObject = m_rangeMeasTime[((IParameter<int>)m_selectedRange).Value - 1];
+                    parentView.ActiveFunction.SelectedObject = m_rangeMeasTime[m_selectedRange.Value - 1];
                     parentView.PanelBase.CurrentContextInfo.ActiveFunction = (IActiveFunctionSoftKeyInfo)parentView.PanelBase.CurrentContextInfo.InfoList[9];
                 }
             }
@@ -210,9 +210,9 @@ namespace Agilent.SA.Measurements.FrequencyScan
             {
                 SoftPanelActivationInfo info = new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 2);
                 parentView.PanelBase.SetContext(info);
-                if (parentView.ActiveFunction.SelectedObject != m_rangeMeasTime[((IParameter<int>)m_selectedRange).Value - 1])
+                if (parentView.ActiveFunction.SelectedObject != m_rangeMeasTime[m_selectedRange.Value - 1])
                 {
-                    parentView.ActiveFunction.SelectedObject = m_rangeMeasTime[((IParameter<int>)m_selectedRange).Value - 1];
+                    parentView.ActiveFunction.SelectedObject = m_rangeMeasTime[m_selectedRange.Value - 1];
                     parentView.PanelBase.CurrentContextInfo.ActiveFunction = (IActiveFunctionSoftKeyInfo)parentView.PanelBase.CurrentContextInfo.InfoList[9];
                 }
             }
@@ -222,7 +222,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
         {
             FocusChanged(sender, e);
 
-            ((IParameter<int>)m_selectedRange).Value = 9;
+            m_selectedRange.Value = 9;
 
             if (parentView.PanelBase.CurrentContext.Title == "Scan Table")
             {
@@ -233,9 +233,9 @@ namespace Agilent.SA.Measurements.FrequencyScan
                 // Scan points take InfoList[10] as their active function. The scan points
                 // parameter is still the selected object, so the object and the soft key are set
                 // separately.
-                if (parentView.ActiveFunction.SelectedObject != m_rangeScanPoints[((IParameter<int>)m_selectedRange).Value - 1])
+                if (parentView.ActiveFunction.SelectedObject != m_rangeScanPoints[m_selectedRange.Value - 1])
                 {
-                    parentView.ActiveFunction.SelectedObject = m_rangeScanPoints[((IParameter<int>)m_selectedRange).Value - 1];
+                    parentView.ActiveFunction.SelectedObject = m_rangeScanPoints[m_selectedRange.Value - 1];
                     parentView.PanelBase.CurrentContextInfo.ActiveFunction = (IActiveFunctionSoftKeyInfo)parentView.PanelBase.CurrentContextInfo.InfoList[10];
                 }
             }
@@ -243,9 +243,9 @@ namespace Agilent.SA.Measurements.FrequencyScan
             {
                 SoftPanelActivationInfo info = new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 2);
                 parentView.PanelBase.SetContext(info);
-                if (parentView.ActiveFunction.SelectedObject != m_rangeScanPoints[((IParameter<int>)m_selectedRange).Value - 1])
+                if (parentView.ActiveFunction.SelectedObject != m_rangeScanPoints[m_selectedRange.Value - 1])
                 {
-                    parentView.ActiveFunction.SelectedObject = m_rangeScanPoints[((IParameter<int>)m_selectedRange).Value - 1];
+                    parentView.ActiveFunction.SelectedObject = m_rangeScanPoints[m_selectedRange.Value - 1];
                     parentView.PanelBase.CurrentContextInfo.ActiveFunction = (IActiveFunctionSoftKeyInfo)parentView.PanelBase.CurrentContextInfo.InfoList[10];
                 }
             }
@@ -255,7 +255,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
         {
             FocusChanged(sender, e);
 
-            ((IParameter<int>)m_selectedRange).Value = 9;
+            m_selectedRange.Value = 9;
 
             if (parentView.PanelBase.CurrentContext.Title == "Scan Table")
             {
@@ -265,9 +265,9 @@ namespace Agilent.SA.Measurements.FrequencyScan
                 }
                 // Scan time takes InfoList[9] as its active function, with m_rangeScanTime as the
                 // selected object.
-                if (parentView.ActiveFunction.SelectedObject != m_rangeScanTime[((IParameter<int>)m_selectedRange).Value - 1])
+                if (parentView.ActiveFunction.SelectedObject != m_rangeScanTime[m_selectedRange.Value - 1])
                 {
-                    parentView.ActiveFunction.SelectedObject = m_rangeScanTime[((IParameter<int>)m_selectedRange).Value - 1];
+                    parentView.ActiveFunction.SelectedObject = m_rangeScanTime[m_selectedRange.Value - 1];
                     parentView.PanelBase.CurrentContextInfo.ActiveFunction = (IActiveFunctionSoftKeyInfo)parentView.PanelBase.CurrentContextInfo.InfoList[9];
                 }
             }
@@ -275,9 +275,9 @@ namespace Agilent.SA.Measurements.FrequencyScan
             {
                 SoftPanelActivationInfo info = new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 2);
                 parentView.PanelBase.SetContext(info);
-                if (parentView.ActiveFunction.SelectedObject != m_rangeScanTime[((IParameter<int>)m_selectedRange).Value - 1])
+                if (parentView.ActiveFunction.SelectedObject != m_rangeScanTime[m_selectedRange.Value - 1])
                 {
-                    parentView.ActiveFunction.SelectedObject = m_rangeScanTime[((IParameter<int>)m_selectedRange).Value - 1];
+                    parentView.ActiveFunction.SelectedObject = m_rangeScanTime[m_selectedRange.Value - 1];
                     parentView.PanelBase.CurrentContextInfo.ActiveFunction = (IActiveFunctionSoftKeyInfo)parentView.PanelBase.CurrentContextInfo.InfoList[9];
                 }
             }
@@ -290,7 +290,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
         {
             FocusChanged(sender, e);
 
-            ((IParameter<int>)m_selectedRange).Value = 9;
+            m_selectedRange.Value = 9;
 
             if (parentView.PanelBase.CurrentContext.Title == "Scan Table")
             {
@@ -313,7 +313,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
         {
             FocusChanged(sender, e);
 
-            ((IParameter<int>)m_selectedRange).Value = 9;
+            m_selectedRange.Value = 9;
 
             if (parentView.PanelBase.CurrentContext.Title == "Scan Table")
             {
@@ -337,7 +337,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
         {
             FocusChanged(sender, e);
 
-            ((IParameter<int>)m_selectedRange).Value = 10;
+            m_selectedRange.Value = 10;
 
             if (parentView.PanelBase.CurrentContext.Title == "Scan Table")
             {
@@ -345,9 +345,9 @@ namespace Agilent.SA.Measurements.FrequencyScan
                 {
                     parentView.PanelBase.CurrentContextInfo.NextPage();
                 }
-                if (parentView.ActiveFunction.SelectedObject != m_rangeStart[((IParameter<int>)m_selectedRange).Value - 1])
+                if (parentView.ActiveFunction.SelectedObject != m_rangeStart[m_selectedRange.Value - 1])
                 {
-                    parentView.ActiveFunction.SelectedObject = m_rangeStart[((IParameter<int>)m_selectedRange).Value - 1];
+                    parentView.ActiveFunction.SelectedObject = m_rangeStart[m_selectedRange.Value - 1];
                     parentView.PanelBase.CurrentContextInfo.ActiveFunction = (IActiveFunctionSoftKeyInfo)parentView.PanelBase.CurrentContextInfo.InfoList[3];
                 }
             }
@@ -355,9 +355,9 @@ namespace Agilent.SA.Measurements.FrequencyScan
             {
                 SoftPanelActivationInfo info = new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 1);
                 parentView.PanelBase.SetContext(info);
-                if (parentView.ActiveFunction.SelectedObject != m_rangeStart[((IParameter<int>)m_selectedRange).Value - 1])
+                if (parentView.ActiveFunction.SelectedObject != m_rangeStart[m_selectedRange.Value - 1])
                 {
-                    parentView.ActiveFunction.SelectedObject = m_rangeStart[((IParameter<int>)m_selectedRange).Value - 1];
+                    parentView.ActiveFunction.SelectedObject = m_rangeStart[m_selectedRange.Value - 1];
                     parentView.PanelBase.CurrentContextInfo.ActiveFunction = (IActiveFunctionSoftKeyInfo)parentView.PanelBase.CurrentContextInfo.InfoList[3];
                 }
             }
@@ -367,7 +367,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
         {
             FocusChanged(sender, e);
 
-            ((IParameter<int>)m_selectedRange).Value = 10;
+            m_selectedRange.Value = 10;
 
             if (parentView.PanelBase.CurrentContext.Title == "Scan Table")
             {
@@ -375,9 +375,9 @@ namespace Agilent.SA.Measurements.FrequencyScan
                 {
                     parentView.PanelBase.CurrentContextInfo.NextPage();
                 }
-                if (parentView.ActiveFunction.SelectedObject != m_rangeRBW[((IParameter<int>)m_selectedRange).Value - 1])
+                if (parentView.ActiveFunction.SelectedObject != m_rangeRBW[m_selectedRange.Value - 1])
                 {
-                    parentView.ActiveFunction.SelectedObject = m_rangeRBW[((IParameter<int>)m_selectedRange).Value - 1];
+                    parentView.ActiveFunction.SelectedObject = m_rangeRBW[m_selectedRange.Value - 1];
                     parentView.PanelBase.CurrentContextInfo.ActiveFunction = (IActiveFunctionSoftKeyInfo)parentView.PanelBase.CurrentContextInfo.InfoList[5];
                 }
             }
@@ -385,9 +385,9 @@ namespace Agilent.SA.Measurements.FrequencyScan
             {
                 SoftPanelActivationInfo info = new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 1);
                 parentView.PanelBase.SetContext(info);
-                if (parentView.ActiveFunction.SelectedObject != m_rangeRBW[((IParameter<int>)m_selectedRange).Value - 1])
+                if (parentView.ActiveFunction.SelectedObject != m_rangeRBW[m_selectedRange.Value - 1])
                 {
-                    parentView.ActiveFunction.SelectedObject = m_rangeRBW[((IParameter<int>)m_selectedRange).Value - 1];
+                    parentView.ActiveFunction.SelectedObject = m_rangeRBW[m_selectedRange.Value - 1];
                     parentView.PanelBase.CurrentContextInfo.ActiveFunction = (IActiveFunctionSoftKeyInfo)parentView.PanelBase.CurrentContextInfo.InfoList[5];
                 }
             }
@@ -397,7 +397,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
         {
             FocusChanged(sender, e);
 
-            ((IParameter<int>)m_selectedRange).Value = 10;
+            m_selectedRange.Value = 10;
 
             if (parentView.PanelBase.CurrentContext.Title == "Scan Table")
             {
@@ -405,9 +405,9 @@ namespace Agilent.SA.Measurements.FrequencyScan
                 {
                     parentView.PanelBase.CurrentContextInfo.NextPage();
                 }
-                if (parentView.ActiveFunction.SelectedObject != m_rangeStep[((IParameter<int>)m_selectedRange).Value - 1])
+                if (parentView.ActiveFunction.SelectedObject != m_rangeStep[m_selectedRange.Value - 1])
                 {
-                    parentView.ActiveFunction.SelectedObject = m_rangeStep[((IParameter<int>)m_selectedRange).Value - 1];
+                    parentView.ActiveFunction.SelectedObject = m_rangeStep[m_selectedRange.Value - 1];
                     parentView.PanelBase.CurrentContextInfo.ActiveFunction = (IActiveFunctionSoftKeyInfo)parentView.PanelBase.CurrentContextInfo.InfoList[10];
                 }
             }
@@ -415,9 +415,9 @@ namespace Agilent.SA.Measurements.FrequencyScan
             {
                 SoftPanelActivationInfo info = new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 2);
                 parentView.PanelBase.SetContext(info);
-                if (parentView.ActiveFunction.SelectedObject != m_rangeStep[((IParameter<int>)m_selectedRange).Value - 1])
+                if (parentView.ActiveFunction.SelectedObject != m_rangeStep[m_selectedRange.Value - 1])
                 {
-                    parentView.ActiveFunction.SelectedObject = m_rangeStep[((IParameter<int>)m_selectedRange).Value - 1];
+                    parentView.ActiveFunction.SelectedObject = m_rangeStep[m_selectedRange.Value - 1];
                     parentView.PanelBase.CurrentContextInfo.ActiveFunction = (IActiveFunctionSoftKeyInfo)parentView.PanelBase.CurrentContextInfo.InfoList[10];
                 }
             }
@@ -427,7 +427,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
         {
             FocusChanged(sender, e);
 
-            ((IParameter<int>)m_selectedRange).Value = 10;
+            m_selectedRange.Value = 10;
 
             if (parentView.PanelBase.CurrentContext.Title == "Scan Table")
             {
@@ -435,9 +435,9 @@ namespace Agilent.SA.Measurements.FrequencyScan
                 {
                     parentView.PanelBase.CurrentContextInfo.NextPage();
                 }
-                if (parentView.ActiveFunction.SelectedObject != m_rangeMeasTime[((IParameter<int>)m_selectedRange).Value - 1])
+                if (parentView.ActiveFunction.SelectedObject != m_rangeMeasTime[m_selectedRange.Value - 1])
                 {
-                    parentView.ActiveFunction.SelectedObject = m_rangeMeasTime[((IParameter<int>)m_selectedRange).Value - 1];
+                    parentView.ActiveFunction.SelectedObject = m_rangeMeasTime[m_selectedRange.Value - 1];
                     parentView.PanelBase.CurrentContextInfo.ActiveFunction = (IActiveFunctionSoftKeyInfo)parentView.PanelBase.CurrentContextInfo.InfoList[9];
                 }
             }
@@ -445,9 +445,9 @@ namespace Agilent.SA.Measurements.FrequencyScan
             {
                 SoftPanelActivationInfo info = new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 2);
                 parentView.PanelBase.SetContext(info);
-                if (parentView.ActiveFunction.SelectedObject != m_rangeMeasTime[((IParameter<int>)m_selectedRange).Value - 1])
+                if (parentView.ActiveFunction.SelectedObject != m_rangeMeasTime[m_selectedRange.Value - 1])
                 {
-                    parentView.ActiveFunction.SelectedObject = m_rangeMeasTime[((IParameter<int>)m_selectedRange).Value - 1];
+                    parentView.ActiveFunction.SelectedObject = m_rangeMeasTime[m_selectedRange.Value - 1];
                     parentView.PanelBase.CurrentContextInfo.ActiveFunction = (IActiveFunctionSoftKeyInfo)parentView.PanelBase.CurrentContextInfo.InfoList[9];
                 }
             }
@@ -457,7 +457,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
         {
             FocusChanged(sender, e);
 
-            ((IParameter<int>)m_selectedRange).Value = 10;
+            m_selectedRange.Value = 10;
 
             if (parentView.PanelBase.CurrentContext.Title == "Scan Table")
             {
@@ -465,9 +465,9 @@ namespace Agilent.SA.Measurements.FrequencyScan
                 {
                     parentView.PanelBase.CurrentContextInfo.NextPage();
                 }
-                if (parentView.ActiveFunction.SelectedObject != m_rangeScanPoints[((IParameter<int>)m_selectedRange).Value - 1])
+                if (parentView.ActiveFunction.SelectedObject != m_rangeScanPoints[m_selectedRange.Value - 1])
                 {
-                    parentView.ActiveFunction.SelectedObject = m_rangeScanPoints[((IParameter<int>)m_selectedRange).Value - 1];
+                    parentView.ActiveFunction.SelectedObject = m_rangeScanPoints[m_selectedRange.Value - 1];
                     parentView.PanelBase.CurrentContextInfo.ActiveFunction = (IActiveFunctionSoftKeyInfo)parentView.PanelBase.CurrentContextInfo.InfoList[10];
                 }
             }
@@ -475,9 +475,9 @@ namespace Agilent.SA.Measurements.FrequencyScan
             {
                 SoftPanelActivationInfo info = new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 2);
                 parentView.PanelBase.SetContext(info);
-                if (parentView.ActiveFunction.SelectedObject != m_rangeScanPoints[((IParameter<int>)m_selectedRange).Value - 1])
+                if (parentView.ActiveFunction.SelectedObject != m_rangeScanPoints[m_selectedRange.Value - 1])
                 {
-                    parentView.ActiveFunction.SelectedObject = m_rangeScanPoints[((IParameter<int>)m_selectedRange).Value - 1];
+                    parentView.ActiveFunction.SelectedObject = m_rangeScanPoints[m_selectedRange.Value - 1];
                     parentView.PanelBase.CurrentContextInfo.ActiveFunction = (IActiveFunctionSoftKeyInfo)parentView.PanelBase.CurrentContextInfo.InfoList[10];
                 }
             }
@@ -487,7 +487,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
         {
             FocusChanged(sender, e);
 
-            ((IParameter<int>)m_selectedRange).Value = 10;
+            m_selectedRange.Value = 10;
 
             if (parentView.PanelBase.CurrentContext.Title == "Scan Table")
             {
@@ -495,9 +495,9 @@ namespace Agilent.SA.Measurements.FrequencyScan
                 {
                     parentView.PanelBase.CurrentContextInfo.NextPage();
                 }
-                if (parentView.ActiveFunction.SelectedObject != m_rangeScanTime[((IParameter<int>)m_selectedRange).Value - 1])
+                if (parentView.ActiveFunction.SelectedObject != m_rangeScanTime[m_selectedRange.Value - 1])
                 {
-                    parentView.ActiveFunction.SelectedObject = m_rangeScanTime[((IParameter<int>)m_selectedRange).Value - 1];
+                    parentView.ActiveFunction.SelectedObject = m_rangeScanTime[m_selectedRange.Value - 1];
                     parentView.PanelBase.CurrentContextInfo.ActiveFunction = (IActiveFunctionSoftKeyInfo)parentView.PanelBase.CurrentContextInfo.InfoList[9];
                 }
             }
@@ -505,9 +505,9 @@ namespace Agilent.SA.Measurements.FrequencyScan
             {
                 SoftPanelActivationInfo info = new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 2);
                 parentView.PanelBase.SetContext(info);
-                if (parentView.ActiveFunction.SelectedObject != m_rangeScanTime[((IParameter<int>)m_selectedRange).Value - 1])
+                if (parentView.ActiveFunction.SelectedObject != m_rangeScanTime[m_selectedRange.Value - 1])
                 {
-                    parentView.ActiveFunction.SelectedObject = m_rangeScanTime[((IParameter<int>)m_selectedRange).Value - 1];
+                    parentView.ActiveFunction.SelectedObject = m_rangeScanTime[m_selectedRange.Value - 1];
                     parentView.PanelBase.CurrentContextInfo.ActiveFunction = (IActiveFunctionSoftKeyInfo)parentView.PanelBase.CurrentContextInfo.InfoList[9];
                 }
             }
@@ -520,7 +520,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
         {
             FocusChanged(sender, e);
 
-            ((IParameter<int>)m_selectedRange).Value = 10;
+            m_selectedRange.Value = 10;
 
             if (parentView.PanelBase.CurrentContext.Title == "Scan Table")
             {
@@ -543,7 +543,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
         {
             FocusChanged(sender, e);
 
-            ((IParameter<int>)m_selectedRange).Value = 10;
+            m_selectedRange.Value = 10;
 
             if (parentView.PanelBase.CurrentContext.Title == "Scan Table")
             {
@@ -565,22 +565,22 @@ namespace Agilent.SA.Measurements.FrequencyScan
         /// </summary>
         private void Range6ChkBox_CheckedChanged(object sender, System.EventArgs e)
         {
-            ((IParameter<bool>)m_rangeState[5]).Value = m_Range6ChkBox.Checked;
+            m_rangeState[5].Value = m_Range6ChkBox.Checked;
         }
 
         private void Range7ChkBox_CheckedChanged(object sender, System.EventArgs e)
         {
-            ((IParameter<bool>)m_rangeState[6]).Value = m_Range7ChkBox.Checked;
+            m_rangeState[6].Value = m_Range7ChkBox.Checked;
         }
 
         private void Range8ChkBox_CheckedChanged(object sender, System.EventArgs e)
         {
-            ((IParameter<bool>)m_rangeState[7]).Value = m_Range8ChkBox.Checked;
+            m_rangeState[7].Value = m_Range8ChkBox.Checked;
         }
 
         private void Range9ChkBox_CheckedChanged(object sender, System.EventArgs e)
         {
-            ((IParameter<bool>)m_rangeState[8]).Value = m_Range9ChkBox.Checked;
+            m_rangeState[8].Value = m_Range9ChkBox.Checked;
         }
 
         /// <summary>
@@ -588,7 +588,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
         /// </summary>
         private void Range10ChkBox_CheckedChanged(object sender, System.EventArgs e)
         {
-            ((IParameter<bool>)m_rangeState[9]).Value = m_Range10ChkBox.Checked;
+            m_rangeState[9].Value = m_Range10ChkBox.Checked;
         }
 
         /// <summary>
@@ -597,27 +597,27 @@ namespace Agilent.SA.Measurements.FrequencyScan
         /// </summary>
         private void R6RBWAutoChkBox_CheckedChanged(object sender, System.EventArgs e)
         {
-            ((IParameter<bool>)m_rangeRBWMode[5]).Value = m_R6RBWAutoChkBox.Checked;
+            m_rangeRBWMode[5].Value = m_R6RBWAutoChkBox.Checked;
         }
 
         private void R7RBWAutoChkBox_CheckedChanged(object sender, System.EventArgs e)
         {
-            ((IParameter<bool>)m_rangeRBWMode[6]).Value = m_R7RBWAutoChkBox.Checked;
+            m_rangeRBWMode[6].Value = m_R7RBWAutoChkBox.Checked;
         }
 
         private void R8RBWAutoChkBox_CheckedChanged(object sender, System.EventArgs e)
         {
-            ((IParameter<bool>)m_rangeRBWMode[7]).Value = m_R8RBWAutoChkBox.Checked;
+            m_rangeRBWMode[7].Value = m_R8RBWAutoChkBox.Checked;
         }
 
         private void R9RBWAutoChkBox_CheckedChanged(object sender, System.EventArgs e)
         {
-            ((IParameter<bool>)m_rangeRBWMode[8]).Value = m_R9RBWAutoChkBox.Checked;
+            m_rangeRBWMode[8].Value = m_R9RBWAutoChkBox.Checked;
         }
 
         private void R10RBWAutoChkBox_CheckedChanged(object sender, System.EventArgs e)
         {
-            ((IParameter<bool>)m_rangeRBWMode[9]).Value = m_R10RBWAutoChkBox.Checked;
+            m_rangeRBWMode[9].Value = m_R10RBWAutoChkBox.Checked;
         }
 
         /// <summary>
@@ -625,27 +625,27 @@ namespace Agilent.SA.Measurements.FrequencyScan
         /// </summary>
         private void R6StepAutoChkBox_CheckedChanged(object sender, System.EventArgs e)
         {
-            ((IParameter<bool>)m_rangeStepMode[5]).Value = m_R6StepAutoChkBox.Checked;
+            m_rangeStepMode[5].Value = m_R6StepAutoChkBox.Checked;
         }
 
         private void R7StepAutoChkBox_CheckedChanged(object sender, System.EventArgs e)
         {
-            ((IParameter<bool>)m_rangeStepMode[6]).Value = m_R7StepAutoChkBox.Checked;
+            m_rangeStepMode[6].Value = m_R7StepAutoChkBox.Checked;
         }
 
         private void R8StepAutoChkBox_CheckedChanged(object sender, System.EventArgs e)
         {
-            ((IParameter<bool>)m_rangeStepMode[7]).Value = m_R8StepAutoChkBox.Checked;
+            m_rangeStepMode[7].Value = m_R8StepAutoChkBox.Checked;
         }
 
         private void R9StepAutoChkBox_CheckedChanged(object sender, System.EventArgs e)
         {
-            ((IParameter<bool>)m_rangeStepMode[8]).Value = m_R9StepAutoChkBox.Checked;
+            m_rangeStepMode[8].Value = m_R9StepAutoChkBox.Checked;
         }
 
         private void R10StepAutoChkBox_CheckedChanged(object sender, System.EventArgs e)
         {
-            ((IParameter<bool>)m_rangeStepMode[9]).Value = m_R10StepAutoChkBox.Checked;
+            m_rangeStepMode[9].Value = m_R10StepAutoChkBox.Checked;
         }
 
         /// <summary>
@@ -653,17 +653,17 @@ namespace Agilent.SA.Measurements.FrequencyScan
         /// </summary>
         private void R6MeasTimeAutoChkBox_CheckedChanged(object sender, System.EventArgs e)
         {
-            ((IParameter<bool>)m_rangeMeasTimeMode[5]).Value = m_R6MeasTimeAutoChkBox.Checked;
+            m_rangeMeasTimeMode[5].Value = m_R6MeasTimeAutoChkBox.Checked;
         }
 
         private void R7MeasTimeAutoChkBox_CheckedChanged(object sender, System.EventArgs e)
         {
-            ((IParameter<bool>)m_rangeMeasTimeMode[6]).Value = m_R7MeasTimeAutoChkBox.Checked;
+            m_rangeMeasTimeMode[6].Value = m_R7MeasTimeAutoChkBox.Checked;
         }
 
         private void R8MeasTimeAutoChkBox_CheckedChanged(object sender, System.EventArgs e)
         {
-            ((IParameter<bool>)m_rangeMeasTimeMode[7]).Value = m_R8MeasTimeAutoChkBox.Checked;
+            m_rangeMeasTimeMode[7].Value = m_R8MeasTimeAutoChkBox.Checked;
         }
 
         /// <summary>
@@ -671,7 +671,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
         /// </summary>
         private void R9MeasTimeAutoChkBox_CheckedChanged(object sender, System.EventArgs e)
         {
-            ((IParameter<bool>)m_rangeMeasTimeMode[8]).Value = m_R9MeasTimeAutoChkBox.Checked;
+            m_rangeMeasTimeMode[8].Value = m_R9MeasTimeAutoChkBox.Checked;
         }        
 
         #endregion
