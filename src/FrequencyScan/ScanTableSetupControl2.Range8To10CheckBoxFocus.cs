@@ -43,8 +43,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
             {
                 // The last argument is the page to open, 3 here, matching the page the loop in the
                 // other branch pages to.
-                SoftPanelActivationInfo info = new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 3);
-                parentView.PanelBase.SetContext(info);
+                parentView.PanelBase.SetContext(new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 3));
             }
         }
 
@@ -67,8 +66,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
             }
             else
             {
-                SoftPanelActivationInfo info = new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 3);
-                parentView.PanelBase.SetContext(info);
+                parentView.PanelBase.SetContext(new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 3));
             }
         }
 
@@ -106,8 +104,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
                 // When another context is showing, the scan table panel is opened directly on page
                 // 1 instead of paging to it. The active function is then set the same way as in
                 // the first branch.
-                SoftPanelActivationInfo info = new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 1);
-                parentView.PanelBase.SetContext(info);
+                parentView.PanelBase.SetContext(new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 1));
 
                 // SetContext has just replaced the context, so CurrentContextInfo below refers to
                 // the newly opened scan table panel.
@@ -143,8 +140,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
             }
             else
             {
-                SoftPanelActivationInfo info = new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 1);
-                parentView.PanelBase.SetContext(info);
+                parentView.PanelBase.SetContext(new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 1));
                 if (parentView.ActiveFunction.SelectedObject != m_rangeRBW[m_selectedRange.Value - 1])
                 {
                     parentView.ActiveFunction.SelectedObject = m_rangeRBW[m_selectedRange.Value - 1];
@@ -176,8 +172,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
             }
             else
             {
-                SoftPanelActivationInfo info = new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 2);
-                parentView.PanelBase.SetContext(info);
+                parentView.PanelBase.SetContext(new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 2));
                 if (parentView.ActiveFunction.SelectedObject != m_rangeStep[m_selectedRange.Value - 1])
                 {
                     parentView.ActiveFunction.SelectedObject = m_rangeStep[m_selectedRange.Value - 1];
@@ -208,8 +203,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
             }
             else
             {
-                SoftPanelActivationInfo info = new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 2);
-                parentView.PanelBase.SetContext(info);
+                parentView.PanelBase.SetContext(new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 2));
                 if (parentView.ActiveFunction.SelectedObject != m_rangeMeasTime[m_selectedRange.Value - 1])
                 {
                     parentView.ActiveFunction.SelectedObject = m_rangeMeasTime[m_selectedRange.Value - 1];
@@ -241,8 +235,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
             }
             else
             {
-                SoftPanelActivationInfo info = new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 2);
-                parentView.PanelBase.SetContext(info);
+                parentView.PanelBase.SetContext(new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 2));
                 if (parentView.ActiveFunction.SelectedObject != m_rangeScanPoints[m_selectedRange.Value - 1])
                 {
                     parentView.ActiveFunction.SelectedObject = m_rangeScanPoints[m_selectedRange.Value - 1];
@@ -273,8 +266,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
             }
             else
             {
-                SoftPanelActivationInfo info = new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 2);
-                parentView.PanelBase.SetContext(info);
+                parentView.PanelBase.SetContext(new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 2));
                 if (parentView.ActiveFunction.SelectedObject != m_rangeScanTime[m_selectedRange.Value - 1])
                 {
                     parentView.ActiveFunction.SelectedObject = m_rangeScanTime[m_selectedRange.Value - 1];
@@ -301,8 +293,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
             }
             else
             {
-                SoftPanelActivationInfo info = new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 3);
-                parentView.PanelBase.SetContext(info);
+                parentView.PanelBase.SetContext(new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 3));
             }
         }
 
@@ -324,8 +315,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
             }
             else
             {
-                SoftPanelActivationInfo info = new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 3);
-                parentView.PanelBase.SetContext(info);
+                parentView.PanelBase.SetContext(new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 3));
             }
         }
 
@@ -353,8 +343,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
             }
             else
             {
-                SoftPanelActivationInfo info = new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 1);
-                parentView.PanelBase.SetContext(info);
+                parentView.PanelBase.SetContext(new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 1));
                 if (parentView.ActiveFunction.SelectedObject != m_rangeStart[m_selectedRange.Value - 1])
                 {
                     parentView.ActiveFunction.SelectedObject = m_rangeStart[m_selectedRange.Value - 1];
@@ -383,8 +372,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
             }
             else
             {
-                SoftPanelActivationInfo info = new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 1);
-                parentView.PanelBase.SetContext(info);
+                parentView.PanelBase.SetContext(new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 1));
                 if (parentView.ActiveFunction.SelectedObject != m_rangeRBW[m_selectedRange.Value - 1])
                 {
                     parentView.ActiveFunction.SelectedObject = m_rangeRBW[m_selectedRange.Value - 1];
@@ -413,8 +401,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
             }
             else
             {
-                SoftPanelActivationInfo info = new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 2);
-                parentView.PanelBase.SetContext(info);
+                parentView.PanelBase.SetContext(new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 2));
                 if (parentView.ActiveFunction.SelectedObject != m_rangeStep[m_selectedRange.Value - 1])
                 {
                     parentView.ActiveFunction.SelectedObject = m_rangeStep[m_selectedRange.Value - 1];
@@ -443,8 +430,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
             }
             else
             {
-                SoftPanelActivationInfo info = new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 2);
-                parentView.PanelBase.SetContext(info);
+                parentView.PanelBase.SetContext(new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 2));
                 if (parentView.ActiveFunction.SelectedObject != m_rangeMeasTime[m_selectedRange.Value - 1])
                 {
                     parentView.ActiveFunction.SelectedObject = m_rangeMeasTime[m_selectedRange.Value - 1];
@@ -473,8 +459,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
             }
             else
             {
-                SoftPanelActivationInfo info = new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 2);
-                parentView.PanelBase.SetContext(info);
+                parentView.PanelBase.SetContext(new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 2));
                 if (parentView.ActiveFunction.SelectedObject != m_rangeScanPoints[m_selectedRange.Value - 1])
                 {
                     parentView.ActiveFunction.SelectedObject = m_rangeScanPoints[m_selectedRange.Value - 1];
@@ -503,8 +488,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
             }
             else
             {
-                SoftPanelActivationInfo info = new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 2);
-                parentView.PanelBase.SetContext(info);
+                parentView.PanelBase.SetContext(new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 2));
                 if (parentView.ActiveFunction.SelectedObject != m_rangeScanTime[m_selectedRange.Value - 1])
                 {
                     parentView.ActiveFunction.SelectedObject = m_rangeScanTime[m_selectedRange.Value - 1];
@@ -531,8 +515,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
             }
             else
             {
-                SoftPanelActivationInfo info = new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 3);
-                parentView.PanelBase.SetContext(info);
+                parentView.PanelBase.SetContext(new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 3));
             }
         }
 
@@ -554,8 +537,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
             }
             else
             {
-                SoftPanelActivationInfo info = new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 3);
-                parentView.PanelBase.SetContext(info);
+                parentView.PanelBase.SetContext(new SoftPanelActivationInfo(typeof(ScanTablePanelInfo), new object[] { parentView }, 3));
             }
         }
 
