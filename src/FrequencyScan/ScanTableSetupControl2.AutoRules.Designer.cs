@@ -624,7 +624,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
 
         private void IgnoreKeyStrokes(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
-            if (e.KeyChar != (char)(int)Keys.Tab)
+            if (e.KeyChar != (char)Keys.Tab)
                 e.Handled = true;
         }
 
