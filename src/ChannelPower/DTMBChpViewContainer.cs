@@ -625,8 +625,8 @@ namespace Agilent.SA.Measurements.ChannelPower
             // useful-signal edge. The right graph mirrors it above the centre. The same ranges are
             // recomputed in CalculateSpectrumXRange_ShoulderAttenView.
             this.LeftGraphResult.ChpShoulderGraph.StartFreq = this.CenterFrequency.Value - this.Span.Value / 2.0;
-            this.LeftGraphResult.ChpShoulderGraph.StopFreq = this.CenterFrequency.Value - (double)(UsefulSignalBw.Value / 2.0 - REDUNDANCY);
-            this.RightGraphResult.ChpShoulderGraph.StartFreq = this.CenterFrequency.Value + (double)(UsefulSignalBw.Value / 2.0 - REDUNDANCY);
+            this.LeftGraphResult.ChpShoulderGraph.StopFreq = this.CenterFrequency.Value - (UsefulSignalBw.Value / 2.0 - REDUNDANCY);
+            this.RightGraphResult.ChpShoulderGraph.StartFreq = this.CenterFrequency.Value + (UsefulSignalBw.Value / 2.0 - REDUNDANCY);
             this.RightGraphResult.ChpShoulderGraph.StopFreq = this.CenterFrequency.Value + this.Span.Value / 2.0;
 
             this.LeftGraphResult.ChpShoulderGraph.YRef.UseExternalFormat = true;
@@ -709,12 +709,12 @@ namespace Agilent.SA.Measurements.ChannelPower
         {
             double[] array = new double[2];
             array[0] = this.CenterFrequency.Value - this.Span.Value / 2.0;
-            array[1] = this.CenterFrequency.Value - (double)(UsefulSignalBw.Value / 2.0 - REDUNDANCY);
+            array[1] = this.CenterFrequency.Value - (UsefulSignalBw.Value / 2.0 - REDUNDANCY);
             this.LeftGraphResult.ChpShoulderGraph.StartFreq = array[0];
             this.LeftGraphResult.ChpShoulderGraph.StopFreq = array[1];
 
             double[] array2 = new double[2];
-            array2[0] = this.CenterFrequency.Value + (double)(UsefulSignalBw.Value / 2.0 - REDUNDANCY);
+            array2[0] = this.CenterFrequency.Value + (UsefulSignalBw.Value / 2.0 - REDUNDANCY);
             array2[1] = this.CenterFrequency.Value + this.Span.Value / 2.0;
             this.RightGraphResult.ChpShoulderGraph.StartFreq = array2[0];
             this.RightGraphResult.ChpShoulderGraph.StopFreq = array2[1];
@@ -739,7 +739,7 @@ namespace Agilent.SA.Measurements.ChannelPower
                     num = 10;
                     break;
             }
-            double num2 = this.YRefValue.Value + this.YScalePerDiv.Value * (double)num;
+            double num2 = this.YRefValue.Value + this.YScalePerDiv.Value * num;
             double ymin = num2 - this.YScalePerDiv.Value * 10.0;
             this.LeftGraphResult.ChpShoulderGraph.SetUpYRange(ymin, num2);
             this.RightGraphResult.ChpShoulderGraph.SetUpYRange(ymin, num2);
@@ -1063,7 +1063,7 @@ namespace Agilent.SA.Measurements.ChannelPower
                     num = 10;
                     break;
             }
-            double num2 = this.YRefValue.Value + this.YScalePerDiv.Value * (double)num;
+            double num2 = this.YRefValue.Value + this.YScalePerDiv.Value * num;
             double ymin = num2 - this.YScalePerDiv.Value * 10.0;
             this.SpecMaskGraphControl.ChpSpectrumGraph.SetUpYRange(ymin, num2);
         }
@@ -2029,15 +2029,15 @@ namespace Agilent.SA.Measurements.ChannelPower
             }
             int clientSizeHeight = flickerFreeListView.ClientSize.Height;
 
-            double realTextSize = (double)flickerFreeListView.Font.Height;
+            double realTextSize = flickerFreeListView.Font.Height;
 
             // Visible rows = client height / font height, rounded down. Example: 100 px at a 13 px
             // font gives 7 rows.
-            int num = (int)Math.Floor((double)clientSizeHeight / realTextSize);
+            int num = (int)Math.Floor(clientSizeHeight / realTextSize);
             int topItem = flickerFreeListView.TopItem.Index;
             int newTopItemIndex;
             int newBottomItemIndex;
-            bool flag = this.CalcItemsToShowAfterScroll((IEnumParameter)this.m_ScrollPageType, count, num, topItem, out newTopItemIndex, out newBottomItemIndex);
+            bool flag = this.CalcItemsToShowAfterScroll(this.m_ScrollPageType, count, num, topItem, out newTopItemIndex, out newBottomItemIndex);
             if (flag)
             {
                 // Bringing the top item into view and then the bottom item leaves the target
