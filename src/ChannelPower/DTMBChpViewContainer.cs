@@ -707,17 +707,17 @@ namespace Agilent.SA.Measurements.ChannelPower
         /// </summary>
         public void CalculateSpectrumXRange_ShoulderAttenView()
         {
-            double[] array = new double[2];
-            array[0] = this.CenterFrequency.Value - this.Span.Value / 2.0;
-            array[1] = this.CenterFrequency.Value - (UsefulSignalBw.Value / 2.0 - REDUNDANCY);
-            this.LeftGraphResult.ChpShoulderGraph.StartFreq = array[0];
-            this.LeftGraphResult.ChpShoulderGraph.StopFreq = array[1];
+            double[] leftRange = new double[2];
+            leftRange[0] = this.CenterFrequency.Value - this.Span.Value / 2.0;
+            leftRange[1] = this.CenterFrequency.Value - (UsefulSignalBw.Value / 2.0 - REDUNDANCY);
+            this.LeftGraphResult.ChpShoulderGraph.StartFreq = leftRange[0];
+            this.LeftGraphResult.ChpShoulderGraph.StopFreq = leftRange[1];
 
-            double[] array2 = new double[2];
-            array2[0] = this.CenterFrequency.Value + (UsefulSignalBw.Value / 2.0 - REDUNDANCY);
-            array2[1] = this.CenterFrequency.Value + this.Span.Value / 2.0;
-            this.RightGraphResult.ChpShoulderGraph.StartFreq = array2[0];
-            this.RightGraphResult.ChpShoulderGraph.StopFreq = array2[1];
+            double[] rightRange = new double[2];
+            rightRange[0] = this.CenterFrequency.Value + (UsefulSignalBw.Value / 2.0 - REDUNDANCY);
+            rightRange[1] = this.CenterFrequency.Value + this.Span.Value / 2.0;
+            this.RightGraphResult.ChpShoulderGraph.StartFreq = rightRange[0];
+            this.RightGraphResult.ChpShoulderGraph.StopFreq = rightRange[1];
         }
         /// <summary>
         /// Top of screen = ref + scale * divisions above the reference line (Top 0, Center 5,
@@ -728,21 +728,21 @@ namespace Agilent.SA.Measurements.ChannelPower
         {
             // Any position other than Center and Bottom, such as Top, leaves 0, so the reference
             // sits on the top line.
-            int num = 0;
+            int divisions = 0;
             Agilent.SA.Types.YRefPosition yRefPosition;
             switch (yRefPosition = (Agilent.SA.Types.YRefPosition)(object)this.YRefPosition.Value)
             {
                 case Agilent.SA.Types.YRefPosition.Center:
-                    num = 5;
+                    divisions = 5;
                     break;
                 case Agilent.SA.Types.YRefPosition.Bottom:
-                    num = 10;
+                    divisions = 10;
                     break;
             }
-            double num2 = this.YRefValue.Value + this.YScalePerDiv.Value * num;
-            double ymin = num2 - this.YScalePerDiv.Value * 10.0;
-            this.LeftGraphResult.ChpShoulderGraph.SetUpYRange(ymin, num2);
-            this.RightGraphResult.ChpShoulderGraph.SetUpYRange(ymin, num2);
+            double ymax = this.YRefValue.Value + this.YScalePerDiv.Value * divisions;
+            double ymin = ymax - this.YScalePerDiv.Value * 10.0;
+            this.LeftGraphResult.ChpShoulderGraph.SetUpYRange(ymin, ymax);
+            this.RightGraphResult.ChpShoulderGraph.SetUpYRange(ymin, ymax);
         }
         private void OnCenterFrequencyValueChanged_ShoulderAttenView(object sender, EventArgs e)
         {
@@ -1041,10 +1041,10 @@ namespace Agilent.SA.Measurements.ChannelPower
         /// </summary>
         private void CalculateSpectrumXRange_SpecWithMaskView()
         {
-            double[] array = new double[2];
-            array[0] = this.CenterFrequency.Value - this.Span.Value / 2.0;
-            array[1] = this.CenterFrequency.Value + this.Span.Value / 2.0;
-            this.SpecMaskGraphControl.ChpSpectrumGraph.SetStartStopFreq(array);
+            double[] startStopFreq = new double[2];
+            startStopFreq[0] = this.CenterFrequency.Value - this.Span.Value / 2.0;
+            startStopFreq[1] = this.CenterFrequency.Value + this.Span.Value / 2.0;
+            this.SpecMaskGraphControl.ChpSpectrumGraph.SetStartStopFreq(startStopFreq);
         }
         /// <summary>
         /// Same y-range rule as the shoulder view: Top 0, Center 5 and Bottom 10 divisions above
@@ -1052,20 +1052,20 @@ namespace Agilent.SA.Measurements.ChannelPower
         /// </summary>
         private void CalculateSpectrumYRange_SpecWithMaskView()
         {
-            int num = 0;
+            int divisions = 0;
             Agilent.SA.Types.YRefPosition yRefPosition;
             switch (yRefPosition = (Agilent.SA.Types.YRefPosition)(object)this.YRefPosition.Value)
             {
                 case Agilent.SA.Types.YRefPosition.Center:
-                    num = 5;
+                    divisions = 5;
                     break;
                 case Agilent.SA.Types.YRefPosition.Bottom:
-                    num = 10;
+                    divisions = 10;
                     break;
             }
-            double num2 = this.YRefValue.Value + this.YScalePerDiv.Value * num;
-            double ymin = num2 - this.YScalePerDiv.Value * 10.0;
-            this.SpecMaskGraphControl.ChpSpectrumGraph.SetUpYRange(ymin, num2);
+            double ymax = this.YRefValue.Value + this.YScalePerDiv.Value * divisions;
+            double ymin = ymax - this.YScalePerDiv.Value * 10.0;
+            this.SpecMaskGraphControl.ChpSpectrumGraph.SetUpYRange(ymin, ymax);
         }
         private void OnCenterFrequencyValueChanged_SpecWithMaskView(object sender, EventArgs e)
         {
@@ -1420,7 +1420,7 @@ namespace Agilent.SA.Measurements.ChannelPower
         /// </summary>
         protected override void UpdateLayout()
         {
-            List<Control> list = new List<Control>();
+            List<Control> layoutControls = new List<Control>();
 
             // The parameter is re-fetched so that the switch reads the current view value.
             m_DTMBViewSwitch = m_data.SafeGet<IEnumParameter>("View Selection");
@@ -1442,10 +1442,10 @@ namespace Agilent.SA.Measurements.ChannelPower
                         string name = "DTMBChpShoulderAttenNoGateLayout";
                         if (!this.FindLayout(name))
                         {
-                            list.Add(this.m_LeftGraphResult);
-                            list.Add(this.m_RightGraphResult);
-                            list.Add(this.m_chpShoulderResultControl);
-                            this.AddLayout(name, LayoutType.TripletStub, list);
+                            layoutControls.Add(this.m_LeftGraphResult);
+                            layoutControls.Add(this.m_RightGraphResult);
+                            layoutControls.Add(this.m_chpShoulderResultControl);
+                            this.AddLayout(name, LayoutType.TripletStub, layoutControls);
                         }
                         this.ActiveLayout(name);
                         this.SetSize();
@@ -1456,9 +1456,9 @@ namespace Agilent.SA.Measurements.ChannelPower
                         string name = "DTMBChpSpecWithMaskNoGateLayout";
                         if (!this.FindLayout(name))
                         {
-                            list.Add(this.m_DTMBChpMaskGraphControl);
-                            list.Add(this.m_DTMBChpMaskResultControl);
-                            this.AddLayout(name, LayoutType.BiStub, list);
+                            layoutControls.Add(this.m_DTMBChpMaskGraphControl);
+                            layoutControls.Add(this.m_DTMBChpMaskResultControl);
+                            this.AddLayout(name, LayoutType.BiStub, layoutControls);
                         }
                         this.ActiveLayout(name);
                         this.SetSize();
@@ -1735,27 +1735,27 @@ namespace Agilent.SA.Measurements.ChannelPower
                 }
                 // The offset is signed and relative to the centre, and its magnitude chooses the
                 // unit. Example: shoulder at 596.5 MHz with centre 600 MHz gives -3.5 MHz.
-                double num = this.LowerMaxShouFreqResult.Value - this.CenterFrequency.Value;
-                double num2 = Math.Abs(num);
-                if (num2 >= 1000.0 && num2 < 1000000.0)
+                double leftOffsetFreq = this.LowerMaxShouFreqResult.Value - this.CenterFrequency.Value;
+                double absLeftOffsetFreq = Math.Abs(leftOffsetFreq);
+                if (absLeftOffsetFreq >= 1000.0 && absLeftOffsetFreq < 1000000.0)
                 {
                     this.ChpShoulderResultControl.ResultMetrics.LeftOffsetFreqUnit = "kHz";
-                    this.ChpShoulderResultControl.ResultMetrics.LeftMaxShouOffsetFreq = num * 0.001;
+                    this.ChpShoulderResultControl.ResultMetrics.LeftMaxShouOffsetFreq = leftOffsetFreq * 0.001;
                 }
-                else if (num2 >= 1000000.0 && num2 < 1E+09)
+                else if (absLeftOffsetFreq >= 1000000.0 && absLeftOffsetFreq < 1E+09)
                 {
                     this.ChpShoulderResultControl.ResultMetrics.LeftOffsetFreqUnit = "MHz";
-                    this.ChpShoulderResultControl.ResultMetrics.LeftMaxShouOffsetFreq = num * 1E-06;
+                    this.ChpShoulderResultControl.ResultMetrics.LeftMaxShouOffsetFreq = leftOffsetFreq * 1E-06;
                 }
-                else if (num2 >= 1E+09 && num2 < 1E+12)
+                else if (absLeftOffsetFreq >= 1E+09 && absLeftOffsetFreq < 1E+12)
                 {
                     this.ChpShoulderResultControl.ResultMetrics.LeftOffsetFreqUnit = "GHz";
-                    this.ChpShoulderResultControl.ResultMetrics.LeftMaxShouOffsetFreq = num * 1E-09;
+                    this.ChpShoulderResultControl.ResultMetrics.LeftMaxShouOffsetFreq = leftOffsetFreq * 1E-09;
                 }
                 else
                 {
                     this.ChpShoulderResultControl.ResultMetrics.LeftOffsetFreqUnit = "Hz";
-                    this.ChpShoulderResultControl.ResultMetrics.LeftMaxShouOffsetFreq = num;
+                    this.ChpShoulderResultControl.ResultMetrics.LeftMaxShouOffsetFreq = leftOffsetFreq;
                 }
                 if (this.UpperMaxShouFreqResult.Value >= 1000.0 && this.UpperMaxShouFreqResult.Value < 1000000.0)
                 {
@@ -1777,27 +1777,27 @@ namespace Agilent.SA.Measurements.ChannelPower
                     this.ChpShoulderResultControl.ResultMetrics.RightFreqUnit = "Hz";
                     this.ChpShoulderResultControl.ResultMetrics.RightMaxShouFreq = this.UpperMaxShouFreqResult.Value;
                 }
-                double num3 = this.UpperMaxShouFreqResult.Value - this.CenterFrequency.Value;
-                double num4 = Math.Abs(num3);
-                if (num4 >= 1000.0 && num4 < 1000000.0)
+                double rightOffsetFreq = this.UpperMaxShouFreqResult.Value - this.CenterFrequency.Value;
+                double absRightOffsetFreq = Math.Abs(rightOffsetFreq);
+                if (absRightOffsetFreq >= 1000.0 && absRightOffsetFreq < 1000000.0)
                 {
                     this.ChpShoulderResultControl.ResultMetrics.RightOffsetFreqUnit = "kHz";
-                    this.ChpShoulderResultControl.ResultMetrics.RightMaxShouOffsetFreq = num3 * 0.001;
+                    this.ChpShoulderResultControl.ResultMetrics.RightMaxShouOffsetFreq = rightOffsetFreq * 0.001;
                 }
-                else if (num4 >= 1000000.0 && num4 < 1E+09)
+                else if (absRightOffsetFreq >= 1000000.0 && absRightOffsetFreq < 1E+09)
                 {
                     this.ChpShoulderResultControl.ResultMetrics.RightOffsetFreqUnit = "MHz";
-                    this.ChpShoulderResultControl.ResultMetrics.RightMaxShouOffsetFreq = num3 * 1E-06;
+                    this.ChpShoulderResultControl.ResultMetrics.RightMaxShouOffsetFreq = rightOffsetFreq * 1E-06;
                 }
-                else if (num4 >= 1E+09 && num4 < 1E+12)
+                else if (absRightOffsetFreq >= 1E+09 && absRightOffsetFreq < 1E+12)
                 {
                     this.ChpShoulderResultControl.ResultMetrics.RightOffsetFreqUnit = "GHz";
-                    this.ChpShoulderResultControl.ResultMetrics.RightMaxShouOffsetFreq = num3 * 1E-09;
+                    this.ChpShoulderResultControl.ResultMetrics.RightMaxShouOffsetFreq = rightOffsetFreq * 1E-09;
                 }
                 else
                 {
                     this.ChpShoulderResultControl.ResultMetrics.RightOffsetFreqUnit = "Hz";
-                    this.ChpShoulderResultControl.ResultMetrics.RightMaxShouOffsetFreq = num3;
+                    this.ChpShoulderResultControl.ResultMetrics.RightMaxShouOffsetFreq = rightOffsetFreq;
                 }
                 this.ChpShoulderResultControl.ResultMetrics.OverallShoulderAtten = this.OverallShouAttenResult.Value;
                 this.ChpShoulderResultControl.ResultMetrics.LeftShoulderAtten = this.LowerShouAttenResult.Value;
@@ -1892,12 +1892,12 @@ namespace Agilent.SA.Measurements.ChannelPower
                 {
                     this.DtmbChpMaskResultControl.DTMBSpecMaskResultMetrics.FailedPointAbsPwr_LabelText = "Power Level (" + this.GetUnitString(AmplitudeUnit.Value) + ")";
                 }
-                int num = this.NumOfFailedPoints.Value;
+                int failedPointCount = this.NumOfFailedPoints.Value;
                 // The element array is reused while the failed-point count is unchanged and
                 // replaced when it changes. With zero points, the table is set to an empty array.
-                if (this.m_ResultTableElements == null || this.m_ResultTableElements.Length != num)
+                if (this.m_ResultTableElements == null || this.m_ResultTableElements.Length != failedPointCount)
                 {
-                    this.m_ResultTableElements = new FailedPointResultTableMember[num];
+                    this.m_ResultTableElements = new FailedPointResultTableMember[failedPointCount];
                 }
                 // The failed-point list holds three parallel columns: frequency at 0, absolute
                 // power at 1 and power relative to the mask at 2.
@@ -1910,11 +1910,11 @@ namespace Agilent.SA.Measurements.ChannelPower
                 }
                 // If any column is shorter than the reported count, this pass leaves the table and
                 // metrics untouched.
-                if (this.FailedPointsFreq.Value.Length < num || this.FailedPointsPwr.Value.Length < num || this.FailedPointsRelPwr.Value.Length < num)
+                if (this.FailedPointsFreq.Value.Length < failedPointCount || this.FailedPointsPwr.Value.Length < failedPointCount || this.FailedPointsRelPwr.Value.Length < failedPointCount)
                 {
                     return;
                 }
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < failedPointCount; i++)
                 {
                     this.UpdateTableElement(ref this.m_ResultTableElements, i);
                 }
@@ -1936,14 +1936,14 @@ namespace Agilent.SA.Measurements.ChannelPower
         /// </summary>
         private void UpdateTableElement(ref FailedPointResultTableMember[] tableElements, int index)
         {
-            double num = (double)this.FailedPointsFreq.Value[index] * 1E-06;
+            double freqMHz = (double)this.FailedPointsFreq.Value[index] * 1E-06;
             double result = (double)this.FailedPointsPwr.Value[index];
-            double num2 = (double)this.FailedPointsRelPwr.Value[index];
+            double relToMask = (double)this.FailedPointsRelPwr.Value[index];
             if (this.ResultIsAvailable.Value)
             {
-                tableElements[index].FailedPointFreq = num.ToString("F2");
+                tableElements[index].FailedPointFreq = freqMHz.ToString("F2");
                 tableElements[index].FailedPointPwr = this.GetUnitTerminatedResult(result);
-                tableElements[index].FailedPointRelToMask = num2.ToString("F2");
+                tableElements[index].FailedPointRelToMask = relToMask.ToString("F2");
                 return;
             }
             tableElements[index].FailedPointFreq = "---";
@@ -1966,10 +1966,10 @@ namespace Agilent.SA.Measurements.ChannelPower
             // formatted text.
             this.UnitConversionData.Value = result;
             string formattedValue = this.UnitConversionData.FormattedValue;
-            int num = formattedValue.IndexOf(this.GetUnitString(AmplitudeUnit.Value));
-            if (num != -1)
+            int unitIndex = formattedValue.IndexOf(this.GetUnitString(AmplitudeUnit.Value));
+            if (unitIndex != -1)
             {
-                return formattedValue.Remove(num);
+                return formattedValue.Remove(unitIndex);
             }
             return result.ToString("N2");
         }
@@ -2033,11 +2033,11 @@ namespace Agilent.SA.Measurements.ChannelPower
 
             // Visible rows = client height / font height, rounded down. Example: 100 px at a 13 px
             // font gives 7 rows.
-            int num = (int)Math.Floor(clientSizeHeight / realTextSize);
+            int visibleLines = (int)Math.Floor(clientSizeHeight / realTextSize);
             int topItem = flickerFreeListView.TopItem.Index;
             int newTopItemIndex;
             int newBottomItemIndex;
-            bool flag = this.CalcItemsToShowAfterScroll(this.m_ScrollPageType, count, num, topItem, out newTopItemIndex, out newBottomItemIndex);
+            bool flag = this.CalcItemsToShowAfterScroll(this.m_ScrollPageType, count, visibleLines, topItem, out newTopItemIndex, out newBottomItemIndex);
             if (flag)
             {
                 // Bringing the top item into view and then the bottom item leaves the target
@@ -2065,7 +2065,7 @@ namespace Agilent.SA.Measurements.ChannelPower
             {
                 return false;
             }
-            int num = numOfItemsInTable - 1;
+            int lastItemIndex = numOfItemsInTable - 1;
             if ((enumPagingType)(object)currentPageType.Value == enumPagingType.PageUp)
             {
                 newTopItemIndex = oldTopItemIndex - numOfLinesVisible;
@@ -2088,16 +2088,16 @@ namespace Agilent.SA.Measurements.ChannelPower
             }
             else if ((enumPagingType)(object)currentPageType.Value == enumPagingType.End)
             {
-                newTopItemIndex = num - numOfLinesVisible + 1;
+                newTopItemIndex = lastItemIndex - numOfLinesVisible + 1;
             }
             else
             {
                 // An unrecognised page type keeps the current top row.
                 newTopItemIndex = oldTopItemIndex;
             }
-            newTopItemIndex = Math.Min(Math.Max(0, newTopItemIndex), num);
+            newTopItemIndex = Math.Min(Math.Max(0, newTopItemIndex), lastItemIndex);
             newBottomItemIndex = newTopItemIndex + numOfLinesVisible - 1;
-            newBottomItemIndex = Math.Min(newBottomItemIndex, num);
+            newBottomItemIndex = Math.Min(newBottomItemIndex, lastItemIndex);
             return true;
         }
 
