@@ -729,8 +729,7 @@ namespace Agilent.SA.Measurements.ChannelPower
             // Any position other than Center and Bottom, such as Top, leaves 0, so the reference
             // sits on the top line.
             int divisions = 0;
-            Agilent.SA.Types.YRefPosition yRefPosition;
-            switch (yRefPosition = (Agilent.SA.Types.YRefPosition)(object)this.YRefPosition.Value)
+            switch ((Agilent.SA.Types.YRefPosition)(object)this.YRefPosition.Value)
             {
                 case Agilent.SA.Types.YRefPosition.Center:
                     divisions = 5;
@@ -1053,8 +1052,7 @@ namespace Agilent.SA.Measurements.ChannelPower
         private void CalculateSpectrumYRange_SpecWithMaskView()
         {
             int divisions = 0;
-            Agilent.SA.Types.YRefPosition yRefPosition;
-            switch (yRefPosition = (Agilent.SA.Types.YRefPosition)(object)this.YRefPosition.Value)
+            switch ((Agilent.SA.Types.YRefPosition)(object)this.YRefPosition.Value)
             {
                 case Agilent.SA.Types.YRefPosition.Center:
                     divisions = 5;
@@ -2037,8 +2035,7 @@ namespace Agilent.SA.Measurements.ChannelPower
             int topItem = flickerFreeListView.TopItem.Index;
             int newTopItemIndex;
             int newBottomItemIndex;
-            bool flag = this.CalcItemsToShowAfterScroll(this.m_ScrollPageType, count, visibleLines, topItem, out newTopItemIndex, out newBottomItemIndex);
-            if (flag)
+            if (this.CalcItemsToShowAfterScroll(this.m_ScrollPageType, count, visibleLines, topItem, out newTopItemIndex, out newBottomItemIndex))
             {
                 // Bringing the top item into view and then the bottom item leaves the target
                 // window on screen.
