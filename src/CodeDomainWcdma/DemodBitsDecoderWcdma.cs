@@ -57,8 +57,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
             string codeInfo = "C" + codeLevelStr + "(" + codeIndex + ")";
             string channelInfo = " Down Link CPICH ";
 
-            string text = channelInfo + codeInfo + "\n";
-            headerTextBox.Text = text;
+            headerTextBox.Text = channelInfo + codeInfo + "\n";
 
             // Colouring needs only textColors[0]. With a null or empty array the heading stays
             // uncoloured, but the text is still written.
@@ -88,8 +87,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
                 -1
                 );
 
-            string text2 = tableHeader + "\n" + bitsString;
-            bitsTextBox.Text = text2;
+            bitsTextBox.Text = tableHeader + "\n" + bitsString;
             }
 
         /// <summary>
@@ -121,8 +119,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
             string codeInfo = "C" + codeLevelStr + "(" + codeIndex + ")";
             string channelInfo = " Down Link P-CCPCH ";
 
-            string text = channelInfo + codeInfo + "\n";
-            headerTextBox.Text = text;
+            headerTextBox.Text = channelInfo + codeInfo + "\n";
 
             if ( textColors != null && textColors.Length > 0 )
                 {
@@ -143,8 +140,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
                 +1
                 );
 
-            string text2 = tableHeader + "\n" + bitsString;
-            bitsTextBox.Text = text2;
+            bitsTextBox.Text = tableHeader + "\n" + bitsString;
             }
 
         /// <summary>
@@ -278,8 +274,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
                 bitsPerLine = ( bitsString.Length / slotLength );
                 }
 
-            string text = tableHeader + "\n" + bitsString;
-            bitsTextBox.Text = text;
+            bitsTextBox.Text = tableHeader + "\n" + bitsString;
 
             // Bit offsets within a slot, in the order data1, TPC, TFCI and so on. preRoom is where
             // TPC starts, postRoom is where TFCI starts, and remainder is where the pilot starts,
@@ -448,9 +443,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
             string infoSplitter = " : ";
 
             string tDpchString = ( tDpch == -999 ) ? "---" : tDpch.ToString();
-            string text = channelInfo + codeInfo + modulationInfo + infoSplitter + "tHS-PDSCH(" + tDpchString + ")" + "\n";
-
-            headerTextBox.Text = text;
+            headerTextBox.Text = channelInfo + codeInfo + modulationInfo + infoSplitter + "tHS-PDSCH(" + tDpchString + ")" + "\n";
 
             if ( textColors != null && textColors.Length > 0 )
                 {
@@ -484,8 +477,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
                     );
                 }
 
-            string text2 = tableHeader + "\n" + bitsString;
-            bitsTextBox.Text = text2;
+            bitsTextBox.Text = tableHeader + "\n" + bitsString;
             }
 
         /// <summary>
@@ -521,9 +513,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
             string infoSplitter = " : ";
 
             string tDpchString = ( tDpch == -999 ) ? "---" : tDpch.ToString();
-            string text = channelInfo + codeInfo + modulationInfo + infoSplitter + "tHS-PDSCH(" + tDpchString + ")" + "\n";
-
-            headerTextBox.Text = text;
+            headerTextBox.Text = channelInfo + codeInfo + modulationInfo + infoSplitter + "tHS-PDSCH(" + tDpchString + ")" + "\n";
 
             if ( textColors != null && textColors.Length > 0 )
                 {
@@ -557,8 +547,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
                     );
                 }
 
-            string text2 = tableHeader + "\n" + bitsString;
-            bitsTextBox.Text = text2;
+            bitsTextBox.Text = tableHeader + "\n" + bitsString;
             }
 
         /// <summary>
@@ -593,9 +582,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
             string infoSplitter = " : ";
 
             string tDpchString = ( tDpch == -999 ) ? "---" : tDpch.ToString();
-            string text = channelInfo + codeInfo + modulationInfo + infoSplitter + "tHS-PDSCH(" + tDpchString + ")" + "\n";
-
-            headerTextBox.Text = text;
+            headerTextBox.Text = channelInfo + codeInfo + modulationInfo + infoSplitter + "tHS-PDSCH(" + tDpchString + ")" + "\n";
 
             if ( textColors != null && textColors.Length > 0 )
                 {
@@ -616,8 +603,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
                 -1
                 );
 
-            string text2 = tableHeader + "\n" + bitsString;
-            bitsTextBox.Text = text2;
+            bitsTextBox.Text = tableHeader + "\n" + bitsString;
             }
 
         /// <summary>
@@ -652,9 +638,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
             string infoSplitter = " : ";
 
             string tDpchString = ( tDpch == -999 ) ? "---" : tDpch.ToString();
-            string text = channelInfo + codeInfo + modulationInfo + infoSplitter + "tHS-PDSCH(" + tDpchString + ")" + "\n";
-
-            headerTextBox.Text = text;
+            headerTextBox.Text = channelInfo + codeInfo + modulationInfo + infoSplitter + "tHS-PDSCH(" + tDpchString + ")" + "\n";
 
             if ( textColors != null && textColors.Length > 0 )
                 {
@@ -675,8 +659,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
                 -1
                 );
 
-            string text2 = tableHeader + "\n" + bitsString;
-            bitsTextBox.Text = text2;
+            bitsTextBox.Text = tableHeader + "\n" + bitsString;
             }
 
         /// <summary>
@@ -711,9 +694,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
             string infoSplitter = " : ";
 
             string tDpchString = ( tDpch == -999 ) ? "---" : tDpch.ToString();
-            string text = channelInfo + codeInfo + modulationInfo + infoSplitter + "tDPCH(" + tDpchString + ")" + "\n";
-
-            headerTextBox.Text = text;
+            headerTextBox.Text = channelInfo + codeInfo + modulationInfo + infoSplitter + "tDPCH(" + tDpchString + ")" + "\n";
 
             if ( textColors != null && textColors.Length > 0 )
                 {
@@ -739,8 +720,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
                 -1
                 );
 
-            string text2 = tableHeader + "\n" + bitsString;
-            bitsTextBox.Text = text2;
+            bitsTextBox.Text = tableHeader + "\n" + bitsString;
             }
 
         /// <summary>
@@ -788,9 +768,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
             string infoFbi = ( bitPositionTable.fbiBits != 0 ) ? " FBI " : "";
             string infoTpc = " TPC ";
 
-            string text = channelInfo + codeInfo + infoSplitter + infoPilot + infoTFci + infoFbi + infoTpc + "\n";
-
-            headerTextBox.Text = text;
+            headerTextBox.Text = channelInfo + codeInfo + infoSplitter + infoPilot + infoTFci + infoFbi + infoTpc + "\n";
 
             // Indexes 0 to 3 are used, so at least four colours are needed.
             if ( textColors != null && textColors.Length > 3 )
@@ -849,8 +827,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
                 bitsPerLine = ( bitsString.Length / slotLength );
                 }
 
-            string text2 = tableHeader + "\n" + bitsString;
-            bitsTextBox.Text = text2;
+            bitsTextBox.Text = tableHeader + "\n" + bitsString;
 
             // branchNr is computed but not read in this method.
             int branchNr = iqPart == DemodIqBranchType.DemodIBranch ? 1 : 2;
@@ -939,9 +916,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
             string channelInfo = " Up Link HS-DPCCH ";
             string modulationInfo = " tHS-DPCCH(" + tHsDpcch.ToString() + ")";
 
-            string text = channelInfo + codeInfo + modulationInfo + "\n";
-
-            headerTextBox.Text = text;
+            headerTextBox.Text = channelInfo + codeInfo + modulationInfo + "\n";
 
             if ( textColors != null && textColors.Length > 0 )
                 {
@@ -968,8 +943,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
                 hArqCqiTrace
                 );
 
-            string text2 = tableHeader + "\n" + bitsString;
-            bitsTextBox.Text = text2;
+            bitsTextBox.Text = tableHeader + "\n" + bitsString;
             }
 
         /// <summary>
@@ -999,8 +973,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
             string codeInfo = "C" + codeLevelStr + "(" + codeIndex + ")";
             string channelInfo = " Up Link E-DPCCH ";
 
-            string text = channelInfo + codeInfo + "\n";
-            headerTextBox.Text = text;
+            headerTextBox.Text = channelInfo + codeInfo + "\n";
 
             if ( textColors != null && textColors.Length > 0 )
                 {
@@ -1026,8 +999,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
                 -1
                 );
 
-            string text2 = tableHeader + "\n" + bitsString;
-            bitsTextBox.Text = text2;
+            bitsTextBox.Text = tableHeader + "\n" + bitsString;
             }
 
         /// <summary>
@@ -1058,8 +1030,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
             string codeInfo = "C" + codeLevelStr + "(" + codeIndex + ")";
             string channelInfo = " Up Link DPDCH or or E-DPDCH or UNKNOWN ";
 
-            string text = channelInfo + codeInfo + "\n";
-            headerTextBox.Text = text;
+            headerTextBox.Text = channelInfo + codeInfo + "\n";
 
             if ( textColors != null && textColors.Length > 0 )
                 {
@@ -1086,8 +1057,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
                 -1
                 );
 
-            string text2 = tableHeader + "\n" + bitsString;
-            bitsTextBox.Text = text2;
+            bitsTextBox.Text = tableHeader + "\n" + bitsString;
             }
 
         /// <summary>
@@ -1118,8 +1088,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
             string codeInfo = "C" + codeLevelStr + "(" + codeIndex + ")";
             string channelInfo = " Up Link E-DPDCH or UNKNOWN ";
 
-            string text = channelInfo + codeInfo + "\n";
-            headerTextBox.Text = text;
+            headerTextBox.Text = channelInfo + codeInfo + "\n";
 
             if ( textColors != null && textColors.Length > 0 )
                 {
@@ -1146,8 +1115,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
                 -1
                 );
 
-            string text2 = tableHeader + "\n" + bitsString;
-            bitsTextBox.Text = text2;
+            bitsTextBox.Text = tableHeader + "\n" + bitsString;
             }
 
         /// <summary>
@@ -1182,8 +1150,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
             string codeInfo = "C" + codeLevelStr + "(" + codeIndex + ")";
             string channelInfo = " Up Link DPDCH or UNKNOWN ";
 
-            string text = channelInfo + codeInfo + "\n";
-            headerTextBox.Text = text;
+            headerTextBox.Text = channelInfo + codeInfo + "\n";
 
             if ( textColors != null && textColors.Length > 0 )
                 {
@@ -1209,8 +1176,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
                 -1
                 );
 
-            string text2 = tableHeader + "\n" + bitsString;
-            bitsTextBox.Text = text2;
+            bitsTextBox.Text = tableHeader + "\n" + bitsString;
             }
 
         /// <summary>
