@@ -467,53 +467,53 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
             // it left by one eighth of the guard interval.
             double x = BW / 2;
 
-            String str1 = String.Empty;
-            String str2 = String.Empty;
+            String barLeftText = String.Empty;
+            String barRightText = String.Empty;
             switch ((FFTStartPosEnum)m_data.SafeGet<IEnumParameter>("FFTStartPos").Value) {
                 case FFTStartPosEnum.BW_0_DIV_8:
                     x = x - 0 * BW / 8;
-                    str1 = "0";
-                    str2 = "GI";
+                    barLeftText = "0";
+                    barRightText = "GI";
                     break;
                 case FFTStartPosEnum.BW_1_DIV_8:
                     x = x - 1 * BW / 8;
-                    str1 = "-1/8 GI";
-                    str2 = "+7/8 GI";
+                    barLeftText = "-1/8 GI";
+                    barRightText = "+7/8 GI";
                     break;
                 case FFTStartPosEnum.BW_2_DIV_8:
                     x = x - 2 * BW / 8;
-                    str1 = "-2/8 GI";
-                    str2 = "+6/8 GI";
+                    barLeftText = "-2/8 GI";
+                    barRightText = "+6/8 GI";
                     break;
                 case FFTStartPosEnum.BW_3_DIV_8:
                     x = x - 3 * BW / 8;
-                    str1 = "-3/8 GI";
-                    str2 = "+5/8 GI";
+                    barLeftText = "-3/8 GI";
+                    barRightText = "+5/8 GI";
                     break;
                 case FFTStartPosEnum.BW_4_DIV_8:
                     x = x - 4 * BW / 8;
-                    str1 = "-4/8 GI";
-                    str2 = "+4/8 GI";
+                    barLeftText = "-4/8 GI";
+                    barRightText = "+4/8 GI";
                     break;
                 case FFTStartPosEnum.BW_5_DIV_8:
                     x = x - 5 * BW / 8;
-                    str1 = "-5/8 GI";
-                    str2 = "+3/8 GI";
+                    barLeftText = "-5/8 GI";
+                    barRightText = "+3/8 GI";
                     break;
                 case FFTStartPosEnum.BW_6_DIV_8:
                     x = x - 6 * BW / 8;
-                    str1 = "-6/8 GI";
-                    str2 = "+2/8 GI";
+                    barLeftText = "-6/8 GI";
+                    barRightText = "+2/8 GI";
                     break;
                 case FFTStartPosEnum.BW_7_DIV_8:
                     x = x - 7 * BW / 8;
-                    str1 = "-7/8 GI";
-                    str2 = "+1/8 GI";
+                    barLeftText = "-7/8 GI";
+                    barRightText = "+1/8 GI";
                     break;
                 case FFTStartPosEnum.BW_8_DIV_8:
                     x = x - 8 * BW / 8;
-                    str1 = "-GI";
-                    str2 = "0";
+                    barLeftText = "-GI";
+                    barRightText = "0";
                     break;
                 default:
                     break;
@@ -521,8 +521,8 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
 
             this.m_AmpVsTimeGraph.DrawBarGraphEVM.DispBW = BW;
             this.m_AmpVsTimeGraph.DrawBarGraphEVM.X = x;
-            this.m_AmpVsTimeGraph.DrawBarGraphEVM.BarLeftText = str1;
-            this.m_AmpVsTimeGraph.DrawBarGraphEVM.BarRightText = str2;
+            this.m_AmpVsTimeGraph.DrawBarGraphEVM.BarLeftText = barLeftText;
+            this.m_AmpVsTimeGraph.DrawBarGraphEVM.BarRightText = barRightText;
 
             this.m_AmpVsTimeGraph.DisplayLine.Visible =
                ((IBooleanParameter)m_PeakLimitState).Value;
