@@ -398,20 +398,19 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
             }
 
             // Auto tune enabled and L1 decoding failed
-            if((bool)
+            if(
                 ( m_data.SafeGet<IBooleanParameter>("DVB-T2 Auto Tune Flag")).Value &&
-                (bool)
                 ( m_data.SafeGet<IBooleanParameter>("L1DecodeErrFlag")).Value
                 ) {
                 m_AmpVsTimeGraph.Traces[0].On = false;
                 m_AmpVsTimeGraph.Traces[1].On = false;
 
-            } else if (((IEnumParameter)m_data.SafeGet<IEnumParameter>("Transmission Mode")).Value.Equals(enumT2TransMode.MISO) &&
-                ((IEnumParameter)m_data.SafeGet<IEnumParameter>("MISOMode")).Value.Equals(MISOModeEnum.ALAMOUTI)) {
-                if (((IEnumParameter)m_data.SafeGet<IEnumParameter>("MISODispType")).Value.Equals(MISOModeEnum.MODE_TX1)) {
+            } else if (m_data.SafeGet<IEnumParameter>("Transmission Mode").Value.Equals(enumT2TransMode.MISO) &&
+                m_data.SafeGet<IEnumParameter>("MISOMode").Value.Equals(MISOModeEnum.ALAMOUTI)) {
+                if (m_data.SafeGet<IEnumParameter>("MISODispType").Value.Equals(MISOModeEnum.MODE_TX1)) {
                     m_AmpVsTimeGraph.Traces[0].On = true;
                     m_AmpVsTimeGraph.Traces[1].On = false;
-                } else if (((IEnumParameter)m_data.SafeGet<IEnumParameter>("MISODispType")).Value.Equals(MISOModeEnum.MODE_TX2)) {
+                } else if (m_data.SafeGet<IEnumParameter>("MISODispType").Value.Equals(MISOModeEnum.MODE_TX2)) {
                     m_AmpVsTimeGraph.Traces[0].On = false;
                     m_AmpVsTimeGraph.Traces[1].On = true;
                 } else {
@@ -426,7 +425,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
             ScaleY();
             // The peak table is built only when trace data is present. A null or empty trace would
             // make the peak searches index into nothing.
-            if (m_traceVec != null && m_traceVec.Length != 0 && ((IBooleanParameter)m_data.SafeGet<IBooleanParameter>("PeakTableOn")).Value) {
+            if (m_traceVec != null && m_traceVec.Length != 0 && m_data.SafeGet<IBooleanParameter>("PeakTableOn").Value) {
                 UpdatePeakTableView();
             } else {
                 ClearPeakTableView();
@@ -434,9 +433,9 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
 
             this.m_AmpVsTimeGraph.DrawBarGraphEVM.ArrowMarginPercent = 1;
             this.m_AmpVsTimeGraph.DrawBarGraphEVM.BarVisible =
-                ((IBooleanParameter)m_data.SafeGet<IBooleanParameter>("Bar Graph On")).Value;
+                m_data.SafeGet<IBooleanParameter>("Bar Graph On").Value;
             this.m_AmpVsTimeGraph.DrawBarGraphEVM.Visible =
-                ((IBooleanParameter)m_data.SafeGet<IBooleanParameter>("Bar Graph On")).Value;
+                m_data.SafeGet<IBooleanParameter>("Bar Graph On").Value;
             this.m_AmpVsTimeGraph.DrawBarGraphEVM.ArrowVisible = false;
 
             double Ts;
@@ -525,18 +524,18 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
             this.m_AmpVsTimeGraph.DrawBarGraphEVM.BarRightText = barRightText;
 
             this.m_AmpVsTimeGraph.DisplayLine.Visible =
-               ((IBooleanParameter)m_PeakLimitState).Value;
+               m_PeakLimitState.Value;
             this.m_AmpVsTimeGraph.DisplayLine.Value =
-               ((IDoubleParameter)m_PeakLimit).Value;
+               m_PeakLimit.Value;
             this.m_AmpVsTimeGraph.DisplayLine.Label.FormatedString = ((IParameter)m_PeakLimit).FormattedValue;
 
             this.m_AmpVsTimeGraph.PkThreshLine.Visible =
-                ((IBooleanParameter)m_data.SafeGet<IBooleanParameter>("PeakThreshLineState")).Value;
+                m_data.SafeGet<IBooleanParameter>("PeakThreshLineState").Value;
             if (!this.m_AmpVsTimeGraph.PkThreshLine.Visible) {
                 this.m_AmpVsTimeGraph.PeakExcDisplay.Visible = false;
             } else {
                 this.m_AmpVsTimeGraph.PeakExcDisplay.Visible =
-                    ((IBooleanParameter)m_data.SafeGet<IBooleanParameter>("PeakExcursionOn")).Value;
+                    m_data.SafeGet<IBooleanParameter>("PeakExcursionOn").Value;
                 // This pushes the current threshold and excursion into the graph, because those
                 // values are not connected to change events here.
                 PkThresholdChanged(this, null);
@@ -544,7 +543,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
 
             this.m_AmpVsTimeGraph.RefreshAnnotation = true;
 
-            if (((IBooleanParameter)m_data.SafeGet<IBooleanParameter>("L1DecodeErrFlag")).Value) {
+            if (m_data.SafeGet<IBooleanParameter>("L1DecodeErrFlag").Value) {
                 m_AmpVsTimeGraph.CellIdentifierLabel.Visible = false;
                 m_AmpVsTimeGraph.CellIDHex.Visible = false;
                 m_AmpVsTimeGraph.CellIDDec.Visible = false;
@@ -557,9 +556,9 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
             }
 
             // Only show CellID data when decoding succeeded
-            if (!((IBooleanParameter)m_data.SafeGet<IBooleanParameter>("L1DecodeErrFlag")).Value &&
+            if (!m_data.SafeGet<IBooleanParameter>("L1DecodeErrFlag").Value &&
                 m_data.SafeGet<IIntParameter>("CellID") != null) {
-                    int cellID = (int)(m_data.SafeGet<IIntParameter>("CellID").Value);
+                    int cellID = m_data.SafeGet<IIntParameter>("CellID").Value;
                     m_AmpVsTimeGraph.CellIDHex.Text = HexDecimalUtility.DecimalToHex(cellID, true);
                     m_AmpVsTimeGraph.CellIDDec.Text = Utilities.GetFormattedValue(m_data, "CellID");
             }    else {
@@ -568,8 +567,8 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
             }
 
             // Modulation Error Ratio (MER) text
-            if (!((IBooleanParameter)m_data.SafeGet<IBooleanParameter>("ScreenAnnotState")).Value ||
-                !((IBooleanParameter)m_data.SafeGet<IBooleanParameter>("SystemAnnotations")).Value) {
+            if (!m_data.SafeGet<IBooleanParameter>("ScreenAnnotState").Value ||
+                !m_data.SafeGet<IBooleanParameter>("SystemAnnotations").Value) {
                 m_AmpVsTimeGraph.MerLabel.Visible = false;
                 m_AmpVsTimeGraph.MerValue.Visible = false;
                 m_AmpVsTimeGraph.MerUnit.Visible = false;
@@ -609,7 +608,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
             // duration. For example, 8192 samples × 109.4 ns gives −448 µs.
             double start_TV = -1 * (HorzScale * m_traceLength / 2);
 
-            if (((IEnumParameter)m_data.SafeGet<IEnumParameter>("Transmission Mode")).Value.Equals(enumT2TransMode.SISO)) {
+            if (m_data.SafeGet<IEnumParameter>("Transmission Mode").Value.Equals(enumT2TransMode.SISO)) {
                 // The source list must hold at least m_traceLength samples. A shorter list clears
                 // m_traceVec, which then suppresses Y autoscale and the peak table.
                 if (srcVectorOFDM1 != null && ((ListValue)srcVectorOFDM1.Value).Length >= m_traceLength) {
@@ -624,8 +623,8 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
                     m_traceVec = null;
                 }
             } else {
-                if (((IEnumParameter)m_data.SafeGet<IEnumParameter>("MISOMode")).Value.Equals(MISOModeEnum.ALAMOUTI)) {
-                    if (((IEnumParameter)m_data.SafeGet<IEnumParameter>("MISODispType")).Value.Equals(MISOModeEnum.MODE_TX1)) {
+                if (m_data.SafeGet<IEnumParameter>("MISOMode").Value.Equals(MISOModeEnum.ALAMOUTI)) {
+                    if (m_data.SafeGet<IEnumParameter>("MISODispType").Value.Equals(MISOModeEnum.MODE_TX1)) {
                         if (srcVectorOFDM1 != null && ((ListValue)srcVectorOFDM1.Value).Length >= m_traceLength) {
                             m_AmpVsTimeGraph.Traces[0].Update(start_TV, HorzScale, srcVectorOFDM1.Value, m_traceLength, m_traceLength);
                             if (m_traceVec == null || m_traceVec.Length != m_traceLength) {
@@ -637,7 +636,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
                         } else {
                             m_traceVec = null;
                         }
-                    } else if (((IEnumParameter)m_data.SafeGet<IEnumParameter>("MISODispType")).Value.Equals(MISOModeEnum.MODE_TX2)) {
+                    } else if (m_data.SafeGet<IEnumParameter>("MISODispType").Value.Equals(MISOModeEnum.MODE_TX2)) {
                         if (srcVectorOFDM2 != null && ((ListValue)srcVectorOFDM2.Value).Length >= m_traceLength) {
                             m_AmpVsTimeGraph.Traces[1].Update(start_TV, HorzScale, srcVectorOFDM2.Value, m_traceLength, m_traceLength);
                             if (m_traceVec == null || m_traceVec.Length != m_traceLength) {
@@ -697,12 +696,12 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
         }
 
         void DisplayLineStateChanged(Object sender, EventArgs e) {
-            this.m_AmpVsTimeGraph.DisplayLine.Visible = ((IBooleanParameter)m_PeakLimitState).Value;
+            this.m_AmpVsTimeGraph.DisplayLine.Visible = m_PeakLimitState.Value;
             this.m_AmpVsTimeGraph.RefreshAnnotation = true;
         }
 
         void DisplayLineValueChanged(Object sender, EventArgs e) {
-            this.m_AmpVsTimeGraph.DisplayLine.Value = ((IDoubleParameter)m_PeakLimit).Value;
+            this.m_AmpVsTimeGraph.DisplayLine.Value = m_PeakLimit.Value;
             this.m_AmpVsTimeGraph.DisplayLine.Label.FormatedString = ((IParameter)m_PeakLimit).FormattedValue;            
             if(this.m_AmpVsTimeGraph.DisplayLine.Visible) {
                 this.m_AmpVsTimeGraph.RefreshAnnotation = true;
@@ -713,7 +712,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
             if (!this.m_AmpVsTimeGraph.PkThreshLine.Visible) {
                 return;
             }
-            this.m_AmpVsTimeGraph.PkThreshLine.Value = ((IRelativeAmplitudeParameter)m_data.SafeGet<IRelativeAmplitudeParameter>("PeakThreshold")).Value;
+            this.m_AmpVsTimeGraph.PkThreshLine.Value = m_data.SafeGet<IRelativeAmplitudeParameter>("PeakThreshold").Value;
             this.m_AmpVsTimeGraph.PkThreshLine.Label.FormatedString = ((IParameter)m_data.SafeGet<IRelativeAmplitudeParameter>("PeakThreshold")).FormattedValue;
             PkExcursionChanged(sender, e);
             if(this.m_AmpVsTimeGraph.PkThreshLine.Visible) {
@@ -726,11 +725,11 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
                 return;
             }
             this.m_AmpVsTimeGraph.PeakExcDisplay.TopY =
-                ((IRelativeAmplitudeParameter)m_data.SafeGet<IRelativeAmplitudeParameter>("PeakThreshold")).Value +
-                ((IRelativeAmplitudeParameter)m_data.SafeGet<IRelativeAmplitudeParameter>("PeakExcursion")).Value;
+                m_data.SafeGet<IRelativeAmplitudeParameter>("PeakThreshold").Value +
+                m_data.SafeGet<IRelativeAmplitudeParameter>("PeakExcursion").Value;
             this.m_AmpVsTimeGraph.PeakExcDisplay.BottomwY =
-                ((IRelativeAmplitudeParameter)m_data.SafeGet<IRelativeAmplitudeParameter>("PeakThreshold")).Value;
-            this.m_AmpVsTimeGraph.PeakExcDisplay.Label.FormatedString = ((IRelativeAmplitudeParameter)m_data.SafeGet<IRelativeAmplitudeParameter>("PeakExcursion")).FormattedValue;
+                m_data.SafeGet<IRelativeAmplitudeParameter>("PeakThreshold").Value;
+            this.m_AmpVsTimeGraph.PeakExcDisplay.Label.FormatedString = m_data.SafeGet<IRelativeAmplitudeParameter>("PeakExcursion").FormattedValue;
             if(this.m_AmpVsTimeGraph.PeakExcDisplay.Visible) {
                 this.m_AmpVsTimeGraph.RefreshAnnotation = true;
             }
@@ -1071,7 +1070,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
         /// <param name="e"></param>
         public void OnGraticuleUpdated(object sender, EventArgs e) {
             ControlsHelper.SafeBeginInvoke(this, () => {
-                this.m_AmpVsTimeGraph.GraticuleOn = ((IBooleanParameter)m_GraticuleOn).Value;
+                this.m_AmpVsTimeGraph.GraticuleOn = m_GraticuleOn.Value;
             });
         }
         #endregion
@@ -1106,11 +1105,11 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
 
         #region PeakTable View
         void UpdatePeakTableView() {
-            if (((IBooleanParameter)m_data.SafeGet<IBooleanParameter>("PeakExcursionOn")).Value) {
-                var peakExcur = ((IRelativeAmplitudeParameter)m_data.SafeGet<IRelativeAmplitudeParameter>("PeakExcursion")).Value;
+            if (m_data.SafeGet<IBooleanParameter>("PeakExcursionOn").Value) {
+                var peakExcur = m_data.SafeGet<IRelativeAmplitudeParameter>("PeakExcursion").Value;
                 double peakThresh;
-                if (((IBooleanParameter)m_data.SafeGet<IBooleanParameter>("PeakThresholdOn")).Value) {
-                    peakThresh = ((IRelativeAmplitudeParameter)m_data.SafeGet<IRelativeAmplitudeParameter>("PeakThreshold")).Value;
+                if (m_data.SafeGet<IBooleanParameter>("PeakThresholdOn").Value) {
+                    peakThresh = m_data.SafeGet<IRelativeAmplitudeParameter>("PeakThreshold").Value;
                 } else {
                     peakThresh = Double.MinValue;
                 }
@@ -1122,16 +1121,16 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
 
             } else {
                 SortPeakList(m_traceVec, ref m_peakListX, ref m_peakListY, ref m_peakListT);
-                if (((IBooleanParameter)m_data.SafeGet<IBooleanParameter>("PeakThresholdOn")).Value) {
+                if (m_data.SafeGet<IBooleanParameter>("PeakThresholdOn").Value) {
                     PrunePeakList(ref m_peakListX, ref m_peakListY, ref m_peakListT,
-                        ((IRelativeAmplitudeParameter)m_data.SafeGet<IRelativeAmplitudeParameter>("PeakThreshold")).Value);
+                        m_data.SafeGet<IRelativeAmplitudeParameter>("PeakThreshold").Value);
                 }
             }
             // The display line acts as a second threshold: peaks below it are dropped from the
             // table.
-            if (((IBooleanParameter)m_data.SafeGet<IBooleanParameter>("DisplayLineState")).Value) {
+            if (m_data.SafeGet<IBooleanParameter>("DisplayLineState").Value) {
                 PrunePeakList(ref m_peakListX, ref m_peakListY, ref m_peakListT,
-                    ((IRelativeAmplitudeParameter)m_data.SafeGet<IRelativeAmplitudeParameter>("DisplayLineValue")).Value);
+                    m_data.SafeGet<IRelativeAmplitudeParameter>("DisplayLineValue").Value);
             }
 
             // The peaks are re-sorted by distance from zero on the X axis. Without this step they
@@ -1141,7 +1140,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
             }
             int peaks = 0;
             for (int i = 0; i < m_peakListX.Size; ++i) {
-                if (!Double.IsNaN((double)m_peakListX[i].Value)) {
+                if (!Double.IsNaN(m_peakListX[i].Value)) {
                     if (XScaleTypeForCIR.Time.Equals(
                        m_data.SafeGet<IEnumParameter>("XScaleTypeForCirView").Value)) {
                         this.m_AmpVsTimeGraph.PeakAnnot.Peaks[i].X = m_peakListX[i].Value;
@@ -1150,7 +1149,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
                         // The graph's X axis is always in seconds, so they are divided back here.
                         this.m_AmpVsTimeGraph.PeakAnnot.Peaks[i].X = m_peakListX[i].Value / 3e8;
                     }
-                    this.m_AmpVsTimeGraph.PeakAnnot.Peaks[i].Y = (double)m_peakListY[i].Value;
+                    this.m_AmpVsTimeGraph.PeakAnnot.Peaks[i].Y = m_peakListY[i].Value;
                     ++peaks;
                 } else {
                     // The list is packed so that all valid peaks come before the first NaN. The
@@ -1161,7 +1160,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
             }
             this.m_AmpVsTimeGraph.PeakAnnot.NumPeaks = peaks;
             this.m_AmpVsTimeGraph.PeakAnnot.State =
-                  ((IBooleanParameter)m_data.SafeGet<IBooleanParameter>("PeakTableOn")).Value;
+                  m_data.SafeGet<IBooleanParameter>("PeakTableOn").Value;
         }
 
         public void GenPeakList(SpannedArray<float> srcTrace, ref ITimeFreqParameterArray XList, ref IRelativeAmplitudeParameterArray YList, ref IStringParameterArray TList) {
@@ -1210,16 +1209,16 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
                             }
                             prePeak = YList[i].Value;
 
-                            if (((IEnumParameter)this.m_data.SafeGet<IEnumParameter>("Transmission Mode")).Value.Equals(enumT2TransMode.SISO)) {
+                            if (this.m_data.SafeGet<IEnumParameter>("Transmission Mode").Value.Equals(enumT2TransMode.SISO)) {
                                 TList[i].Value = "Tx1";
                             } else {
-                                if (((IEnumParameter)m_data.SafeGet<IEnumParameter>("MISOMode")).Value.Equals(MISOModeEnum.MODE_TX1)) {
+                                if (m_data.SafeGet<IEnumParameter>("MISOMode").Value.Equals(MISOModeEnum.MODE_TX1)) {
                                     TList[i].Value = "Tx1";
-                                } else if (((IEnumParameter)m_data.SafeGet<IEnumParameter>("MISOMode")).Value.Equals(MISOModeEnum.MODE_TX2)) {
+                                } else if (m_data.SafeGet<IEnumParameter>("MISOMode").Value.Equals(MISOModeEnum.MODE_TX2)) {
                                     TList[i].Value = "Tx2";
-                                } else if (((IEnumParameter)m_data.SafeGet<IEnumParameter>("MISODispType")).Value.Equals(MISOModeEnum.MODE_TX1)) {
+                                } else if (m_data.SafeGet<IEnumParameter>("MISODispType").Value.Equals(MISOModeEnum.MODE_TX1)) {
                                     TList[i].Value = "Tx1";
-                                } else if (((IEnumParameter)m_data.SafeGet<IEnumParameter>("MISODispType")).Value.Equals(MISOModeEnum.MODE_TX2)) {
+                                } else if (m_data.SafeGet<IEnumParameter>("MISODispType").Value.Equals(MISOModeEnum.MODE_TX2)) {
                                     TList[i].Value = "Tx2";
                                 } else {
                                     if (inx < m_traceLength) {
@@ -1234,7 +1233,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
                     // If no candidate passed the test in this pass, index[i] keeps its default of
                     // 0. In that case X becomes start_TV and Y keeps whatever value it held
                     // before.
-                    if (((IEnumParameter)m_data.SafeGet<IEnumParameter>("XScaleTypeForCirView")).Value.Equals(XScaleTypeForCIR.Time)) {
+                    if (m_data.SafeGet<IEnumParameter>("XScaleTypeForCirView").Value.Equals(XScaleTypeForCIR.Time)) {
                         XList[i].Value = start_TV + (index[i] * HorzScale);
                     } else {
                         XList[i].Value = (start_TV + (index[i] * HorzScale)) * 3e8;
@@ -1269,7 +1268,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
 
             switch (RadioBW) {
                 case 1700000:
-                    if (((IEnumParameter)m_data.SafeGet<IEnumParameter>("Carrier Mode")).Value.Equals(enumCarrierMode.MODE_EXTENDED)) {
+                    if (m_data.SafeGet<IEnumParameter>("Carrier Mode").Value.Equals(enumCarrierMode.MODE_EXTENDED)) {
                         if (FFTSize == 8192) {
                             currSampleRate = 1.56e+6;
                         } else {
@@ -1280,7 +1279,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
                     }
                     break;
 	            case 5000000:
-                    if (((IEnumParameter)m_data.SafeGet<IEnumParameter>("Carrier Mode")).Value.Equals(enumCarrierMode.MODE_EXTENDED)) {
+                    if (m_data.SafeGet<IEnumParameter>("Carrier Mode").Value.Equals(enumCarrierMode.MODE_EXTENDED)) {
                         if (FFTSize == 8192) {
                             currSampleRate = 4.82e+6;
                         } else {
@@ -1291,7 +1290,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
                     }
                     break;
 	            case 6000000:
-                    if (((IEnumParameter)m_data.SafeGet<IEnumParameter>("Carrier Mode")).Value.Equals(enumCarrierMode.MODE_EXTENDED)) {
+                    if (m_data.SafeGet<IEnumParameter>("Carrier Mode").Value.Equals(enumCarrierMode.MODE_EXTENDED)) {
                         if (FFTSize == 8192) {
                             currSampleRate = 5.79e+6;
                         } else {
@@ -1302,7 +1301,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
                     }
                     break;
 	            case 7000000:
-                    if (((IEnumParameter)m_data.SafeGet<IEnumParameter>("Carrier Mode")).Value.Equals(enumCarrierMode.MODE_EXTENDED)) {
+                    if (m_data.SafeGet<IEnumParameter>("Carrier Mode").Value.Equals(enumCarrierMode.MODE_EXTENDED)) {
                         if (FFTSize == 8192) {
                             currSampleRate = 6.75e+6;
                         } else {
@@ -1313,7 +1312,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
                     }
                     break;
 	            case 8000000:
-                    if (((IEnumParameter)m_data.SafeGet<IEnumParameter>("Carrier Mode")).Value.Equals(enumCarrierMode.MODE_EXTENDED)) {
+                    if (m_data.SafeGet<IEnumParameter>("Carrier Mode").Value.Equals(enumCarrierMode.MODE_EXTENDED)) {
                         if (FFTSize == 8192) {
                             currSampleRate = 7.71e+6;
                         } else {
@@ -1324,7 +1323,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
                     }
                     break;
 	            case 10000000:
-                    if (((IEnumParameter)m_data.SafeGet<IEnumParameter>("Carrier Mode")).Value.Equals(enumCarrierMode.MODE_EXTENDED)) {
+                    if (m_data.SafeGet<IEnumParameter>("Carrier Mode").Value.Equals(enumCarrierMode.MODE_EXTENDED)) {
                         if (FFTSize == 8192) {
                             currSampleRate = 9.64e+6;
                         } else {
@@ -1362,10 +1361,10 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
                 // later sample qualifies, index[i] stays 0.
                 YList[i].Value = srcTrace[0];
 
-                if (((IEnumParameter)m_data.SafeGet<IEnumParameter>("Transmission Mode")).Value.Equals(enumT2TransMode.MISO)) {
-                    if ((((IEnumParameter)m_data.SafeGet<IEnumParameter>("MISOMode")).Value.Equals(MISOModeEnum.ALAMOUTI) &&
-                         ((IEnumParameter)m_data.SafeGet<IEnumParameter>("MISODispType")).Value.Equals(MISOModeEnum.MODE_TX2)) ||
-                        ((IEnumParameter)m_data.SafeGet<IEnumParameter>("MISOMode")).Value.Equals(MISOModeEnum.MODE_TX2)) {
+                if (m_data.SafeGet<IEnumParameter>("Transmission Mode").Value.Equals(enumT2TransMode.MISO)) {
+                    if ((m_data.SafeGet<IEnumParameter>("MISOMode").Value.Equals(MISOModeEnum.ALAMOUTI) &&
+                         m_data.SafeGet<IEnumParameter>("MISODispType").Value.Equals(MISOModeEnum.MODE_TX2)) ||
+                        m_data.SafeGet<IEnumParameter>("MISOMode").Value.Equals(MISOModeEnum.MODE_TX2)) {
                         TList[i].Value = "Tx2";
                     } else {
                         TList[i].Value = "Tx1";
@@ -1390,16 +1389,16 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
                             index[i] = j - m_traceLength;
                         }
 
-                        if (((IEnumParameter)this.m_data.SafeGet<IEnumParameter>("Transmission Mode")).Value.Equals(enumT2TransMode.SISO)) {
+                        if (this.m_data.SafeGet<IEnumParameter>("Transmission Mode").Value.Equals(enumT2TransMode.SISO)) {
                             TList[i].Value = "Tx1";
                         } else {
-                            if (((IEnumParameter)m_data.SafeGet<IEnumParameter>("MISOMode")).Value.Equals(MISOModeEnum.MODE_TX1)) {
+                            if (m_data.SafeGet<IEnumParameter>("MISOMode").Value.Equals(MISOModeEnum.MODE_TX1)) {
                                 TList[i].Value = "Tx1";
-                            } else if (((IEnumParameter)m_data.SafeGet<IEnumParameter>("MISOMode")).Value.Equals(MISOModeEnum.MODE_TX2)) {
+                            } else if (m_data.SafeGet<IEnumParameter>("MISOMode").Value.Equals(MISOModeEnum.MODE_TX2)) {
                                 TList[i].Value = "Tx2";
-                            } else if (((IEnumParameter)m_data.SafeGet<IEnumParameter>("MISODispType")).Value.Equals(MISOModeEnum.MODE_TX1)) {
+                            } else if (m_data.SafeGet<IEnumParameter>("MISODispType").Value.Equals(MISOModeEnum.MODE_TX1)) {
                                 TList[i].Value = "Tx1";
-                            } else if (((IEnumParameter)m_data.SafeGet<IEnumParameter>("MISODispType")).Value.Equals(MISOModeEnum.MODE_TX2)) {
+                            } else if (m_data.SafeGet<IEnumParameter>("MISODispType").Value.Equals(MISOModeEnum.MODE_TX2)) {
                                 TList[i].Value = "Tx2";
                             } else {
                                 if (j < m_traceLength) {
