@@ -219,10 +219,10 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
             {
                 this.m_PhaseTrace2 = this.m_data.SafeGet<Keysight.SA.Data.SAListParameter<float>>("PhasevsCarrier2");
             }
-            int num = (int) this.m_data.SafeGet<IEnumParameter>("FFTSize").Value;
+            int fftSize = (int) this.m_data.SafeGet<IEnumParameter>("FFTSize").Value;
             if (this.m_data.SafeGet<IEnumParameter>("Carrier Mode").Value.Equals(enumCarrierMode.Extended))
             {
-                switch (num)
+                switch (fftSize)
                 {
                     // These literals equal c_FftSizeType8192, 16384 and 32768 and the matching
                     // extended-mode length constants used in ScaleX. Both switches must agree, or
@@ -252,7 +252,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
                 // integer arithmetic. For example, 8192 gives 8192 * 213 = 1744896, divided by 256
                 // is 6816, plus 1 is 6817 points. This must stay identical to the formula in
                 // ScaleX, or the autoscaled X range will not match the plotted length.
-                this.m_traceLength = ((num * 0xd5) / 0x100) + 1;
+                this.m_traceLength = ((fftSize * 0xd5) / 0x100) + 1;
             }
             // The traces must be updated after m_traceLength is computed. OnTraceUpdated skips any
             // trace that holds fewer values than that length.
@@ -450,8 +450,8 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
             }
             if ((this.m_PhaseTrace2 != null) && (this.m_PhaseTrace2.Value.Length >= this.m_traceLength))
             {
-                int num2 = 0;
-                ((DisplayBase) this.m_PhaseVsCarrierGraph).Traces[1].Update((double) num2, 1.0, this.m_PhaseTrace2.Value, this.m_traceLength, this.m_traceLength);
+                int startX = 0;
+                ((DisplayBase) this.m_PhaseVsCarrierGraph).Traces[1].Update((double) startX, 1.0, this.m_PhaseTrace2.Value, this.m_traceLength, this.m_traceLength);
             }
         }
 
@@ -520,26 +520,26 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
             IBooleanParameter parameter = this.m_data.SafeGet<IBooleanParameter>("XAutoScalingPhaseVsSubcarr");
             if (parameter.Value)
             {
-                int num;
-                int num2 = (int) this.m_data.SafeGet<IEnumParameter>("FFTSize").Value;
+                int traceLength;
+                int fftSize = (int) this.m_data.SafeGet<IEnumParameter>("FFTSize").Value;
                 if (this.m_data.SafeGet<IEnumParameter>("Carrier Mode").Value.Equals(enumCarrierMode.Extended))
                 {
-                    switch (num2)
+                    switch (fftSize)
                     {
                         case c_FftSizeType8192:
-                            num = c_traceLength_for_FFT_Size8k_CarMode_Ext;
+                            traceLength = c_traceLength_for_FFT_Size8k_CarMode_Ext;
                             break;
 
                         case c_FftSizeType16384:
-                            num = c_traceLength_for_FFT_Size16k_CarMode_Ext;
+                            traceLength = c_traceLength_for_FFT_Size16k_CarMode_Ext;
                             break;
 
                         case c_FftSizeType32768:
-                            num = c_traceLength_for_FFT_Size32k_CarMode_Ext;
+                            traceLength = c_traceLength_for_FFT_Size32k_CarMode_Ext;
                             break;
 
                         default:
-                            num = c_traceLength_for_FFT_Size8k_CarMode_Ext;
+                            traceLength = c_traceLength_for_FFT_Size8k_CarMode_Ext;
                             break;
                     }
                 }
@@ -548,17 +548,17 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
                     // Same derivation as in DrawResults, so the auto X range spans exactly the
                     // plotted points. For 32768 that is 32768 * 213 / 256 + 1 = 27265 points,
                     // shown as 0 to 27264.
-                    num = ((num2 * 0xd5) / 0x100) + 1;
+                    traceLength = ((fftSize * 0xd5) / 0x100) + 1;
                 }
-                double num4 = 0.0;
-                double num5 = num - 1.0;
-                ((DisplayBase) this.m_PhaseVsCarrierGraph).SetUpXRange(num4, num5);
-                ((DisplayBase) this.m_PhaseVsCarrierGraph).XLeftText.Value = num4;
-                ((DisplayBase) this.m_PhaseVsCarrierGraph).XRightText.Value = num5;
+                double xLeft = 0.0;
+                double xRight = traceLength - 1.0;
+                ((DisplayBase) this.m_PhaseVsCarrierGraph).SetUpXRange(xLeft, xRight);
+                ((DisplayBase) this.m_PhaseVsCarrierGraph).XLeftText.Value = xLeft;
+                ((DisplayBase) this.m_PhaseVsCarrierGraph).XRightText.Value = xRight;
                 IDoubleParameter parameter2 = this.m_data.SafeGet<IDoubleParameter>("XRefValuePhaseVsSubcarr");
                 IDoubleParameter parameter3 = this.m_data.SafeGet<IDoubleParameter>("XScaleDivPhaseVsSubcarr");
                 IEnumParameter parameter4 = this.m_data.SafeGet<IEnumParameter>("XRefPositionPhaseVsSubcarr");
-                int num6 = (int) parameter4.Value;
+                int refPosition = (int) parameter4.Value;
                 // The X scale handlers are detached while the derived per-division and reference
                 // values are written back. Otherwise each write would fire XScale_Changed, which
                 // clears auto scaling and reapplies a manual scale. For example, with 6817 points
@@ -568,8 +568,8 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
                 parameter3.AfterValueChanged -= this.m_XScale_ChangedHandler;
                 // The division width must be set before the reference value, because the reference
                 // is computed from the newly stored division width.
-                parameter3.Value = (num5 - num4) / 10.0;
-                parameter2.Value = num4 + (parameter3.Value * num6);
+                parameter3.Value = (xRight - xLeft) / 10.0;
+                parameter2.Value = xLeft + (parameter3.Value * refPosition);
                 parameter2.AfterValueChanged += this.m_XScale_ChangedHandler;
                 parameter3.AfterValueChanged += this.m_XScale_ChangedHandler;
                 ((DisplayBase) this.m_PhaseVsCarrierGraph).Refresh(RefreshType.DrawOnly);
@@ -616,23 +616,23 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
                 }
                 if (trace != null)
                 {
-                    int num = (int) parameter4.Value;
+                    int refPosition = (int) parameter4.Value;
                     // The current manual window is built as a starting guess: the reference sits
-                    // num divisions above the bottom of a 10-division grid. For example, ref 2,
+                    // refPosition divisions above the bottom of a 10-division grid. For example, ref 2,
                     // div 0.5 and position 10 give max 7 and min 2. CalcYMaxMin then refines max
                     // and min from the trace.
-                    double max = parameter2.Value + (parameter3.Value * num);
-                    double min = parameter2.Value - (parameter3.Value * (10 - num));
+                    double max = parameter2.Value + (parameter3.Value * refPosition);
+                    double min = parameter2.Value - (parameter3.Value * (10 - refPosition));
                     GraphScale.CalcYMaxMin(trace, ref max, ref min, 3);
                     // The Y handlers are detached while the derived values are written back, so
                     // YScale_Changed does not fire and turn auto scaling off.
                     parameter2.AfterValueChanged -= this.m_YScale_ChangedHandler;
                     parameter3.AfterValueChanged -= this.m_YScale_ChangedHandler;
                     parameter3.Value = (max - min) / 10.0;
-                    // This is the inverse of the window above: the reference is placed num
+                    // This is the inverse of the window above: the reference is placed refPosition
                     // divisions below max. With max 7, min 2 and position 10, each division is 0.5
                     // and the reference is 2.
-                    parameter2.Value = max - (parameter3.Value * num);
+                    parameter2.Value = max - (parameter3.Value * refPosition);
                     parameter2.AfterValueChanged += this.m_YScale_ChangedHandler;
                     parameter3.AfterValueChanged += this.m_YScale_ChangedHandler;
                     ((DisplayBase) this.m_PhaseVsCarrierGraph).SetUpYRange(min, max);
