@@ -224,25 +224,24 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
             {
                 switch (fftSize)
                 {
-                    // These literals equal c_FftSizeType8192, 16384 and 32768 and the matching
-                    // extended-mode length constants used in ScaleX. Both switches must agree, or
+                    // The same constants as the switch in ScaleX. Both switches must agree, or
                     // the trace length and the auto X range drift apart.
-                    case 0x2000:
-                        this.m_traceLength = 0x1b01;
+                    case c_FftSizeType8192:
+                        this.m_traceLength = c_traceLength_for_FFT_Size8k_CarMode_Ext;
                         break;
 
-                    case 0x4000:
-                        this.m_traceLength = 0x3661;
+                    case c_FftSizeType16384:
+                        this.m_traceLength = c_traceLength_for_FFT_Size16k_CarMode_Ext;
                         break;
 
-                    case 0x8000:
-                        this.m_traceLength = 0x6cc1;
+                    case c_FftSizeType32768:
+                        this.m_traceLength = c_traceLength_for_FFT_Size32k_CarMode_Ext;
                         break;
 
                     // An unrecognised FFT size in extended mode falls back to the 8k extended
                     // length, the same fallback ScaleX uses.
                     default:
-                        this.m_traceLength = 0x1b01;
+                        this.m_traceLength = c_traceLength_for_FFT_Size8k_CarMode_Ext;
                         break;
                 }
             }
