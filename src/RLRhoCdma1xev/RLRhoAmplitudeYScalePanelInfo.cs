@@ -59,45 +59,45 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev
 
 		public override void BindPanel(CommonSoftPanel sp, int page)
 		{
-			IDoubleParameter doubleParameter = null;
-			IDoubleParameter doubleParameter1 = null;
-			IEnumParameter enumParameter = null;
-			IBooleanParameter booleanParameter = null;
-			int num = 0;
-			int num1 = 0;
-			int num2 = 0;
-			int num3 = 0;
+			IDoubleParameter refValue = null;
+			IDoubleParameter scalePerDiv = null;
+			IEnumParameter refPos = null;
+			IBooleanParameter autoScale = null;
+			int scalePerDivHelpID = 0;
+			int refValueHelpID = 0;
+			int refPosHelpID = 0;
+			int autoScaleHelpID = 0;
 			if (this.m_ParentView != null)
 			{
 				// The out parameters are filled by the view; any left null hides and disables its
 				// key below.
-				this.m_ParentView.GetAmplitudeParameters(out doubleParameter, out doubleParameter1, out enumParameter, out booleanParameter);
+				this.m_ParentView.GetAmplitudeParameters(out refValue, out scalePerDiv, out refPos, out autoScale);
 				// A help ID of zero keeps the key's current help context, as the checks below
 				// show.
-				this.m_ParentView.GetAmplitudeYScalePanelHelpID(out num1, out num3, out num2, out num);
+				this.m_ParentView.GetAmplitudeYScalePanelHelpID(out refValueHelpID, out autoScaleHelpID, out refPosHelpID, out scalePerDivHelpID);
 			}
-			this._refValue.SelectedDataParameter = doubleParameter;
-			this._scalePerDiv.SelectedDataParameter = doubleParameter1;
-			this._refPosition.SelectedEnumParameter = enumParameter;
-			this._autoScaling.SelectedBooleanParameter = booleanParameter;
+			this._refValue.SelectedDataParameter = refValue;
+			this._scalePerDiv.SelectedDataParameter = scalePerDiv;
+			this._refPosition.SelectedEnumParameter = refPos;
+			this._autoScaling.SelectedBooleanParameter = autoScale;
 			// Each key is shown only when the view supplies a parameter for it, and Enabled always
 			// follows Visible.
-			this._refValue.Visible = doubleParameter != null;
+			this._refValue.Visible = refValue != null;
 			this._refValue.Enabled = this._refValue.Visible;
-			this._scalePerDiv.Visible = doubleParameter1 != null;
+			this._scalePerDiv.Visible = scalePerDiv != null;
 			this._scalePerDiv.Enabled = this._scalePerDiv.Visible;
-			this._refPosition.Visible = enumParameter != null;
+			this._refPosition.Visible = refPos != null;
 			this._refPosition.Enabled = this._refPosition.Visible;
-			this._autoScaling.Visible = booleanParameter != null;
+			this._autoScaling.Visible = autoScale != null;
 			this._autoScaling.Enabled = this._autoScaling.Visible;
-			IFrequencyParameter frequencyParameter = this._dataDictionary.SafeGet<IFrequencyParameter>("Preselector Adjust");
-			Hashtable hashtables = this._dataDictionary.SafeGet<Hashtable>("PlatformDatabase");
+			IFrequencyParameter preselAdjust = this._dataDictionary.SafeGet<IFrequencyParameter>("Preselector Adjust");
+			Hashtable platformDatabase = this._dataDictionary.SafeGet<Hashtable>("PlatformDatabase");
 			// The cast throws if PlatformDatabase is missing, or if PreselHwExists is missing or
 			// not a bool.
-			bool item = (bool)hashtables["PreselHwExists"];
-			if (item)
+			bool preselHwExists = (bool)platformDatabase["PreselHwExists"];
+			if (preselHwExists)
 			{
-				this.PreselAdjust.SelectedDataParameter = frequencyParameter;
+				this.PreselAdjust.SelectedDataParameter = preselAdjust;
 			}
 			else
 			{
@@ -106,21 +106,21 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev
 				this.PreselAdjust.Visible = false;
 				this.PreselAdjust.Visible = false;
 			}
-			if (num != 0)
+			if (scalePerDivHelpID != 0)
 			{
-				this._scalePerDiv.HelpContext = num;
+				this._scalePerDiv.HelpContext = scalePerDivHelpID;
 			}
-			if (num2 != 0)
+			if (refPosHelpID != 0)
 			{
-				this._refPosition.HelpContext = num2;
+				this._refPosition.HelpContext = refPosHelpID;
 			}
-			if (num1 != 0)
+			if (refValueHelpID != 0)
 			{
-				this._refValue.HelpContext = num1;
+				this._refValue.HelpContext = refValueHelpID;
 			}
-			if (num3 != 0)
+			if (autoScaleHelpID != 0)
 			{
-				this._autoScaling.HelpContext = num3;
+				this._autoScaling.HelpContext = autoScaleHelpID;
 			}
 			// Binding runs after all keys are set, so the panel is drawn with the final parameters
 			// and visibility.
