@@ -833,8 +833,8 @@ namespace Agilent.SA.Measurements.WlanEvmMimo
         {
             // A single -999 value marks an empty result. ScaleX and ScaleY recognise it and skip
             // scaling.
-            float[] array0 = { -999 };
-            SAListValue<float> arrayBak = new SAListValue<float>(array0);
+            float[] placeholderValues = { -999 };
+            SAListValue<float> arrayBak = new SAListValue<float>(placeholderValues);
 
             SAListParameterArray<float> _array = _data.SafeGet<SAListParameterArray<float>>(_resultArrayName);
             // An empty result is replaced in the shared data dictionary with the placeholder, so
@@ -1023,18 +1023,18 @@ namespace Agilent.SA.Measurements.WlanEvmMimo
                 case ViewType.SpectralFlatness:
                     if (Utilities.IsTwo80(_radioStandard) == false)
                     {
-                        IBooleanParameterArray array1 = _data.SafeGet<IBooleanParameterArray>("WLAN_EVM_Mimo_FlatnessPassFailArray");
-                        string pass = (array1[stream - 1] as IParameter<bool>).Value ? "Pass" : "Fail";
+                        IBooleanParameterArray passFailArray = _data.SafeGet<IBooleanParameterArray>("WLAN_EVM_Mimo_FlatnessPassFailArray");
+                        string pass = (passFailArray[stream - 1] as IParameter<bool>).Value ? "Pass" : "Fail";
                         _traceStrmXChXGraph.Title = "Spec Flatness: Stream " + stream.ToString() + ", Channel " + chan.ToString() + "  " + pass;
                     }
                     else
                     {
                         // In the two-segment case, the pass/fail array is chosen by segment. Both
                         // arrays are indexed by stream - 1.
-                        IBooleanParameterArray array1 = seg == 1 ?
+                        IBooleanParameterArray passFailArray = seg == 1 ?
                                                         _data.SafeGet<IBooleanParameterArray>("WLAN_EVM_Mimo_FlatnessPassFailArray") :
                                                         _data.SafeGet<IBooleanParameterArray>("WLAN_EVM_Mimo_FlatnessPassFailSeg2Array");
-                        string pass = (array1[stream - 1] as IParameter<bool>).Value ? "Pass" : "Fail";
+                        string pass = (passFailArray[stream - 1] as IParameter<bool>).Value ? "Pass" : "Fail";
                         _traceStrmXChXGraph.Title = "Spec Flatness: Segment " + seg.ToString() + ", Stream " + stream.ToString() + ", Channel " + chan.ToString() + "  " + pass;
                     }
 
