@@ -1468,7 +1468,7 @@ namespace Agilent.SA.Measurements.WlanEvmMimo
             double VHTSegmentOffsetFreq = 0;
 
             // The wide-span option adds a fixed offset: 4e6 for 11af and 4e7 otherwise.
-            if (((IBooleanParameter)_fftSemWideSpanNonT80).Value == true)
+            if (_fftSemWideSpanNonT80.Value == true)
             {
                 if (Utilities.Is11af(_radioStandard)) 
                 {
