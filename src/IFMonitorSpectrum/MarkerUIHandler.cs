@@ -210,19 +210,19 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum
 		private void SelectMarkerXChanged(object sender, EventArgs e)
 		{
 			DisplayBase displayBase = (DisplayBase)sender;
-			int num = displayBase.SelectedMarker - 1;
-			if ((MarkerDepInfos.MarkerType)m_markerTypeArray[num].Value == MarkerDepInfos.MarkerType.FixedMarker)
+			int markerIndex = displayBase.SelectedMarker - 1;
+			if ((MarkerDepInfos.MarkerType)m_markerTypeArray[markerIndex].Value == MarkerDepInfos.MarkerType.FixedMarker)
 			{
 				return;
 			}
 			double x = displayBase.SelectedMarkerData.X;
-			if ((MarkerDepInfos.MarkerType)m_markerTypeArray[num].Value == MarkerDepInfos.MarkerType.NormalMarker)
+			if ((MarkerDepInfos.MarkerType)m_markerTypeArray[markerIndex].Value == MarkerDepInfos.MarkerType.NormalMarker)
 			{
-				m_markerXArray[num].Value = x;
+				m_markerXArray[markerIndex].Value = x;
 				return;
 			}
-			int num2 = m_markerDataHandler.GetMarkerReference(num) - 1;
-			m_markerXArray[num].Value = x - m_markerXArray[num2].Value;
+			int refMarkerIndex = m_markerDataHandler.GetMarkerReference(markerIndex) - 1;
+			m_markerXArray[markerIndex].Value = x - m_markerXArray[refMarkerIndex].Value;
 		}
 
 		/// <summary>
@@ -232,10 +232,10 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum
 		{
 			DisplayBase displayBase = (DisplayBase)sender;
 			m_selectedMarker.Value = displayBase.SelectedMarker;
-			int num = displayBase.SelectedMarker - 1;
-			if (m_markerStateArray[num].Value)
+			int markerIndex = displayBase.SelectedMarker - 1;
+			if (m_markerStateArray[markerIndex].Value)
 			{
-				m_viewContainer.ActiveFunction.SelectedObject = m_markerXArray[num];
+				m_viewContainer.ActiveFunction.SelectedObject = m_markerXArray[markerIndex];
 			}
 			else
 			{
@@ -249,17 +249,17 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum
 		/// </summary>
 		private void SelectedMarkerValueChanged(object sender, EventArgs e)
 		{
-			int num = m_selectedMarker.Value - 1;
-			m_viewContainer.ActiveFunction.SelectedObject = m_markerXArray[num];
+			int markerIndex = m_selectedMarker.Value - 1;
+			m_viewContainer.ActiveFunction.SelectedObject = m_markerXArray[markerIndex];
 			if (m_markerStateArray[m_selectedMarker.Value - 1].Value)
 			{
-				if ((MarkerDepInfos.MarkerType)m_markerTypeArray[num].Value == MarkerDepInfos.MarkerType.NormalMarker)
+				if ((MarkerDepInfos.MarkerType)m_markerTypeArray[markerIndex].Value == MarkerDepInfos.MarkerType.NormalMarker)
 				{
-					m_markerXArray[num].DisplayName = "Marker " + (num + 1);
+					m_markerXArray[markerIndex].DisplayName = "Marker " + (markerIndex + 1);
 				}
-				else if ((MarkerDepInfos.MarkerType)m_markerTypeArray[num].Value == MarkerDepInfos.MarkerType.DeltaMarker)
+				else if ((MarkerDepInfos.MarkerType)m_markerTypeArray[markerIndex].Value == MarkerDepInfos.MarkerType.DeltaMarker)
 				{
-					m_markerXArray[num].DisplayName = "Marker " + (num + 1) + " Δ";
+					m_markerXArray[markerIndex].DisplayName = "Marker " + (markerIndex + 1) + " Δ";
 				}
 			}
 			else
@@ -270,8 +270,8 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum
 
 		private void OnMarkerTypeValueChanged(object sender, EventArgs args)
 		{
-			int num = m_markerTypeArray.FindIndex(sender);
-			m_viewContainer.ActiveFunction.SelectedObject = m_markerXArray[num];
+			int markerIndex = m_markerTypeArray.FindIndex(sender);
+			m_viewContainer.ActiveFunction.SelectedObject = m_markerXArray[markerIndex];
 		}
 
 		/// <summary>
@@ -304,12 +304,12 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum
 		{
 			lock (DataObject.SyncRoot)
 			{
-				int num = m_selectedMarker.Value - 1;
+				int markerIndex = m_selectedMarker.Value - 1;
 				for (int i = 0; i < MARKER_NUM; i++)
 				{
 					if (m_markerStateArray[i].Value)
 					{
-						if (i != num)
+						if (i != markerIndex)
 						{
 							UpdateMarkerText(i);
 						}
@@ -317,10 +317,10 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum
 					}
 					ClearMarker(i);
 				}
-				if (m_markerStateArray[num].Value)
+				if (m_markerStateArray[markerIndex].Value)
 				{
-					ClearMarker(num);
-					UpdateMarkerText(num);
+					ClearMarker(markerIndex);
+					UpdateMarkerText(markerIndex);
 				}
 				if (!m_viewContainer.ActiveFunction.InputInProgress())
 				{
@@ -351,15 +351,15 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum
 			IImpedanceParameter impedanceParameter = m_data.SafeGet<IImpedanceParameter>("Impedance");
 			IAmplitudeUnitParameter amplitudeUnitParameter = m_data.SafeGet<IAmplitudeUnitParameter>("Y Axis Unit");
 			IAmplitudeParameterArray amplitudeParameterArray = m_data.SafeGet<IAmplitudeParameterArray>(NameStrings.MarkerYScpi);
-			int num = m_markerDataHandler.GetSelectedMarker() - 1;
-			markerYParameterArray[num].AmplitudeUnit = amplitudeUnitParameter;
-			markerYParameterArray[num].Impedance = impedanceParameter;
-			markerYParameterArray[num].Value = (float)yList[0];
+			int markerIndex = m_markerDataHandler.GetSelectedMarker() - 1;
+			markerYParameterArray[markerIndex].AmplitudeUnit = amplitudeUnitParameter;
+			markerYParameterArray[markerIndex].Impedance = impedanceParameter;
+			markerYParameterArray[markerIndex].Value = (float)yList[0];
 			// Normal markers on a linear, non-decibel Y scale get a fixed A4 format with the unit
 			// name appended.
-			if (m_markerDataHandler.GetMarkerType(num) == MarkerDepInfos.MarkerType.NormalMarker && m_viewContainer.IFSpecResultControl.SpectrumGraph.IsYLinUnit() && EmiUtilities.GetYUnitType(amplitudeUnitParameter) != YUnitType.Decibels)
+			if (m_markerDataHandler.GetMarkerType(markerIndex) == MarkerDepInfos.MarkerType.NormalMarker && m_viewContainer.IFSpecResultControl.SpectrumGraph.IsYLinUnit() && EmiUtilities.GetYUnitType(amplitudeUnitParameter) != YUnitType.Decibels)
 			{
-				markerYParameterArray[num].FormatString = "{0:A4} " + amplitudeUnitParameter;
+				markerYParameterArray[markerIndex].FormatString = "{0:A4} " + amplitudeUnitParameter;
 			}
 		}
 
