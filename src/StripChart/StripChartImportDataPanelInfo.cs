@@ -121,13 +121,13 @@ namespace Agilent.SA.Measurements.StripChart
             }
 
             IEnumParameter amptdDir = _dataDictionary.SafeGet<IEnumParameter>("Emi Import Amptd Corr Def Directory");
-            string str1 = amptdDir.Value.ToString();
+            string amptdDirName = amptdDir.Value.ToString();
 
             IEnumParameter selectedCorr = _dataDictionary.SafeGet<IEnumParameter>(NameStrings.SCHImportSelectedAmptdCorr);
-            int str2 = (int)selectedCorr.Value;
+            int selectedCorrNumber = (int)selectedCorr.Value;
 
             // With directory User and correction slot 3, for example, this shows "[User,3]".
-            m_amptdCorr.SupplementalText = "[" + str1 + "," + str2.ToString() + "]";
+            m_amptdCorr.SupplementalText = "[" + amptdDirName + "," + selectedCorrNumber.ToString() + "]";
         }
 
         /// <summary>
