@@ -61,9 +61,9 @@ namespace Agilent.SA.Measurements.Apd
             // The four keys form one exclusive group bound to "Sort Signal By". Choosing a key
             // writes its ButtonData value, so each ButtonData must be a distinct SortSignalBy
             // member.
-            OneOfNInfoList list1 = new OneOfNInfoList(new IOneOfNSelectionInfo[] { m_byFreq, m_byDistLevel, m_byProb, m_byTime });
-            list1.BindParameter = _dataDictionary.SafeGet<IEnumParameter>("Sort Signal By");
-            OneOfNInfoListCollection.Add(list1);
+            OneOfNInfoList list = new OneOfNInfoList(new IOneOfNSelectionInfo[] { m_byFreq, m_byDistLevel, m_byProb, m_byTime });
+            list.BindParameter = _dataDictionary.SafeGet<IEnumParameter>("Sort Signal By");
+            OneOfNInfoListCollection.Add(list);
         }
 
         /// <summary>
