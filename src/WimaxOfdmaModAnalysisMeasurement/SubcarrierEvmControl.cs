@@ -375,15 +375,15 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
                 {
                     this.m_traceVec[i] = Convert.ToSingle(param1.Value[i]);
                 }
-                int num = param3.Value;
+                int subcarrierCount = param3.Value;
                 // The trace's first X value is the same left edge that ScaleX uses, so points line
                 // up with the subcarrier axis.
-                int num2 = -num / 2;
+                int startX = -subcarrierCount / 2;
 
                 // Colours must be built for the same traceLength before the trace update.
                 // DrawResults hands this array to the graph as segment data.
                 SymbolColorMapUpdate(m_measuredSymbols);
-                m_ErrorVsSubcarrierGraph.Traces[0].Update(num2, 1, this.m_traceVec, traceLength, traceLength);
+                m_ErrorVsSubcarrierGraph.Traces[0].Update(startX, 1, this.m_traceVec, traceLength, traceLength);
             }
         }
 
