@@ -306,7 +306,7 @@ namespace Agilent.SA.Measurements
 				IEnumParameter enumSubTableDataPalI = _dataDictionary.SafeGet<IEnumParameter>("DVB Pal-I Table");
 				IEnumParameter enumSubTableDataPalBG = _dataDictionary.SafeGet<IEnumParameter>("DVB Pal-B/G Table");
 				IEnumParameter enumSubTableDataPalDK = _dataDictionary.SafeGet<IEnumParameter>("DVB Pal-D/K Table");
-				IEnumParameter inputPort = (IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("Input Port");
+				IEnumParameter inputPort = _dataDictionary.SafeGet<IEnumParameter>("Input Port");
 
 				#region/* Current chan detect*/
 				// A missing input port parameter is treated the same as a non-RF input, which

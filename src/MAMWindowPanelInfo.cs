@@ -31,7 +31,7 @@ namespace Agilent.SA.Measurements
 
             // All four position keys and their click handlers write through this parameter, so it
             // must be fetched before the keys are built.
-            _mamWindowPosition = (IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("MAMPosition");
+            _mamWindowPosition = _dataDictionary.SafeGet<IEnumParameter>("MAMPosition");
 
 			_window = AddRotaryKey(AppCommon.RotaryStyle.None, SoftpanelResources.Window);
 			_window.Position = 0;

@@ -77,7 +77,7 @@ namespace Agilent.SA.Measurements.AcpMeasurement
             // Bind the new parameters to the Ampl All softkey panel.
             IFrequencyParameter freqAdjust1 = _dataDictionary.SafeGet<IFrequencyParameter>("Preselector Adjust");
 
-            Hashtable hash = (Hashtable)_dataDictionary.SafeGet<Hashtable>("PlatformDatabase");
+            Hashtable hash = _dataDictionary.SafeGet<Hashtable>("PlatformDatabase");
             // This cast throws if "PreselHwExists" is missing from the platform database table,
             // because unboxing null to bool fails.
             bool preselHwExists = (bool)hash["PreselHwExists"];

@@ -157,7 +157,7 @@ namespace Agilent.SA.Measurements.Acpr
                         {
                             // The value may be either a MeasMode or a RadioStandard, so the checks
                             // below compare against both enums.
-                            radioStandardVal = ((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>(Agilent.SA.Names.RadioStandard)).Value;
+                            radioStandardVal = _dataDictionary.SafeGet<IEnumParameter>(Agilent.SA.Names.RadioStandard).Value;
                         }
 
                         if (radioStandardVal.Equals(MeasMode.WCDMA)

@@ -489,7 +489,7 @@ namespace Agilent.SA.Measurements.Acpr
         {
             int device = (int) _data.SafeGet<IEnumParameter<RadioDevice>>("Radio Device").Value;
             IEnumParameter<PowerRefType> powRefType = _data.SafeGet<IEnumParameterArray<PowerRefType>>("PowerReferenceType")[device];
-            Enum measurementType = ((IEnumParameter)_data.SafeGet<IEnumParameter>("AcpMeasurementType")).Value;
+            Enum measurementType = _data.SafeGet<IEnumParameter>("AcpMeasurementType").Value;
             // Any measurement type other than PSD hides all PSD fields.
             switch ((MeasurementType) measurementType)
             {

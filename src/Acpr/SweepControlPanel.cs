@@ -618,7 +618,7 @@ namespace Agilent.SA.Measurements.Acpr
                             object radioStandardIntValue = m_acprMeasurement.MeasurementMode; 
                             if (m_acprMeasurement.MeasurementMode == MeasMode.Normal)
                             {
-                                radioStandardIntValue = ((IEnumParameter)m_data.SafeGet<IEnumParameter>(Names.RadioStandard)).Value;
+                                radioStandardIntValue = m_data.SafeGet<IEnumParameter>(Names.RadioStandard).Value;
                             }
                             if (radioStandardIntValue.Equals(MeasMode.WCdma) || radioStandardIntValue.Equals(RadioStandard.CdmaWcdma))
                             {

@@ -594,9 +594,9 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement
 				return;
 			// Threshold line and excursion band are kept together, the band sitting above the
 			// threshold.
-			m_AmpVsTimeGraph.PkThreshLine.Value = ((IRelativeAmplitudeParameter)m_data.SafeGet<IRelativeAmplitudeParameter>("PeakThreshold")).Value;
+			m_AmpVsTimeGraph.PkThreshLine.Value = m_data.SafeGet<IRelativeAmplitudeParameter>("PeakThreshold").Value;
 			m_AmpVsTimeGraph.PkThreshLine.Label.FormatedString =
-				((IRelativeAmplitudeParameter)m_data.SafeGet<IRelativeAmplitudeParameter>("PeakThreshold")).FormattedValue;
+				m_data.SafeGet<IRelativeAmplitudeParameter>("PeakThreshold").FormattedValue;
 			PkExcursionChanged(sender, e);
 			//If the threshold line is on then refresh it.
 			if (m_AmpVsTimeGraph.PkThreshLine.Visible)

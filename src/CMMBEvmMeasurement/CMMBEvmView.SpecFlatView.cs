@@ -267,7 +267,7 @@ namespace Agilent.SA.Measurements.CMMBEvmMeasurement
         {
             //Update Max / Min metric data
             if ((bool)m_data.SafeGet<IBooleanParameter>("InvalidLCH").Value ||
-                    ((IEnumParameter)m_data.SafeGet<IEnumParameter>("EVM Meas Type")).Value.Equals(enumEVMMeasType.BCC) &&
+                    m_data.SafeGet<IEnumParameter>("EVM Meas Type").Value.Equals(enumEVMMeasType.BCC) &&
                                             (!(bool)m_data.SafeGet<IBooleanParameter>("IsFrameSync").Value))
             {
                 //We have an invalid spec mask, blank the metrics

@@ -175,15 +175,15 @@ namespace Agilent.SA.Measurements.Cdma2kRho
             m_PreviousView = new EnumParameter<ViewSelect>();
             m_PreviousView.Value = ViewSelect.Polar;
 
-            m_yScaleRefPosMag = (IEnumParameter)m_data.SafeGet<IEnumParameter>("YScaleRefPosMag");
-            m_yScaleRefPosPhase = (IEnumParameter)m_data.SafeGet<IEnumParameter>("YScaleRefPosPhase");
-            m_yScaleRefPosEvm = (IEnumParameter)m_data.SafeGet<IEnumParameter>("YScaleRefPosEvm");
-            m_yScaleAutoMag = (IBooleanParameter)m_data.SafeGet<IBooleanParameter>("YScaleAutoMag");
-            m_yScaleAutoPhase = (IBooleanParameter)m_data.SafeGet<IBooleanParameter>("YScaleAutoPhase");
-            m_yScaleAutoEvm = (IBooleanParameter)m_data.SafeGet<IBooleanParameter>("YScaleAutoEvm");
-            m_IfGain = (IBooleanParameter)m_data.SafeGet<IBooleanParameter>("IFGain");
+            m_yScaleRefPosMag = m_data.SafeGet<IEnumParameter>("YScaleRefPosMag");
+            m_yScaleRefPosPhase = m_data.SafeGet<IEnumParameter>("YScaleRefPosPhase");
+            m_yScaleRefPosEvm = m_data.SafeGet<IEnumParameter>("YScaleRefPosEvm");
+            m_yScaleAutoMag = m_data.SafeGet<IBooleanParameter>("YScaleAutoMag");
+            m_yScaleAutoPhase = m_data.SafeGet<IBooleanParameter>("YScaleAutoPhase");
+            m_yScaleAutoEvm = m_data.SafeGet<IBooleanParameter>("YScaleAutoEvm");
+            m_IfGain = m_data.SafeGet<IBooleanParameter>("IFGain");
             m_RadioDevice = m_data.SafeGet<IEnumParameter<RadioDevice>>("Radio Device");
-            m_isPausing = (IBooleanParameter)m_data.SafeGet<IBooleanParameter>("m_isPausing");
+            m_isPausing = m_data.SafeGet<IBooleanParameter>("m_isPausing");
             m_passFail = m_data.SafeGet<IBooleanParameter>("Pass/Fail");
             m_dirtyMarkerFlag = m_data.SafeGet<IBooleanParameter>("DirtyMarker");
             m_TotalAtten = m_data.SafeGet<IRelativeAmplitudeParameter>("TotalAtten");

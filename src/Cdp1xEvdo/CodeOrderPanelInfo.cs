@@ -25,7 +25,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
         public CodeOrderPanelInfo(IDataDictionary dict) : base(dict)
         {
             _res = new System.Resources.ResourceManager("Agilent.SA.MeasPresentation.Common.SoftPanelInfos.Resources.Cdma1xev_PanelInfo", Assembly.GetExecutingAssembly());
-            m_CodeOrderValue = (IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("CodeOrder");
+            m_CodeOrderValue = _dataDictionary.SafeGet<IEnumParameter>("CodeOrder");
             this.Name = _res.GetString("CodeOrder");
             this.Title = _res.GetString("CodeOrder");
             // Replaced with 28439 at the end of the constructor, so this value never remains in

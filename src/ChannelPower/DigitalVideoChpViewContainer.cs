@@ -733,7 +733,7 @@ namespace Agilent.SA.Measurements.ChannelPower
 
                          // The reference text is formatted again because its string carries the
                          // unit.
-                         IAmplitudeParameter refValue = (IAmplitudeParameter)m_data.SafeGet<IAmplitudeParameter>("YRefValue");
+                         IAmplitudeParameter refValue = m_data.SafeGet<IAmplitudeParameter>("YRefValue");
 
                          this.LeftGraphControl.ChpShoulderGraph.YRef.FormatedString = refValue.FormattedValue;
                          this.LeftGraphControl.ChpShoulderGraph.RefreshDisplay(RefreshType.RefreshAll);
@@ -1338,7 +1338,7 @@ namespace Agilent.SA.Measurements.ChannelPower
                      {
                          IAmplitudeUnitParameter param = m_data.SafeGet<IAmplitudeUnitParameter>("Y Axis Unit");
                          this.SpecMaskGraphControl.ChpSpectrumGraph.YUnitConversion.CurrentUnit = this.SpecMaskGraphControl.ChpSpectrumGraph.YUnitConversion.ConvertToYUnitType(param.Value);
-                         IAmplitudeParameter refValue = (IAmplitudeParameter)m_data.SafeGet<IAmplitudeParameter>("YRefValue");
+                         IAmplitudeParameter refValue = m_data.SafeGet<IAmplitudeParameter>("YRefValue");
                          this.SpecMaskGraphControl.ChpSpectrumGraph.YRef.FormatedString = refValue.FormattedValue;
                          this.SpecMaskGraphControl.ChpSpectrumGraph.RefreshDisplay(RefreshType.RefreshAll);
                      }

@@ -369,13 +369,13 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement
                             // parameters.
                             if (((ScaleType)(m_data.SafeGet<IEnumParameter>("YScaleType").Value)).Equals(ScaleType.Log))
                             {
-                                panel.YScaleRefValueButton.SelectedDataParameter = (IDoubleParameter)m_data.SafeGet<IDoubleParameter>("YRefValueLogMERVsSubcarr");
-                                panel.YScaleDivButton.SelectedDataParameter = (IDoubleParameter)m_data.SafeGet<IDoubleParameter>("YScaleDivLogMERVsSubcarr");
+                                panel.YScaleRefValueButton.SelectedDataParameter = m_data.SafeGet<IDoubleParameter>("YRefValueLogMERVsSubcarr");
+                                panel.YScaleDivButton.SelectedDataParameter = m_data.SafeGet<IDoubleParameter>("YScaleDivLogMERVsSubcarr");
                             }
                             else
                             {
-                                panel.YScaleRefValueButton.SelectedDataParameter = (IDoubleParameter)m_data.SafeGet<IDoubleParameter>("YRefValueLinEVMVsSubcarr");
-                                panel.YScaleDivButton.SelectedDataParameter = (IDoubleParameter)m_data.SafeGet<IDoubleParameter>("YScaleDivLinEVMVsSubcarr");
+                                panel.YScaleRefValueButton.SelectedDataParameter = m_data.SafeGet<IDoubleParameter>("YRefValueLinEVMVsSubcarr");
+                                panel.YScaleDivButton.SelectedDataParameter = m_data.SafeGet<IDoubleParameter>("YScaleDivLinEVMVsSubcarr");
                             }
                             panel.YScaleRefPosButton.SelectedEnumParameter = m_data.SafeGet<IEnumParameter>("YRefPositionLogMERVsSubcarr");
                             panel.AutoScalingButton.SelectedBooleanParameter = m_data.SafeGet<IBooleanParameter>("YAutoScalingLogMERVsSubcarr");
@@ -387,8 +387,8 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement
                         }
                         else if (m_IQErrorQuadView.WindowFocus == IqErrorQuadWindowTypeEnum.NE)
                         {
-                            panel.YScaleRefValueButton.SelectedDataParameter = (IDoubleParameter)m_data.SafeGet<IDoubleParameter>("YRefValueLogSpectrum");
-                            panel.YScaleDivButton.SelectedDataParameter = (IDoubleParameter)m_data.SafeGet<IDoubleParameter>("YScaleDivLogSpectrum");
+                            panel.YScaleRefValueButton.SelectedDataParameter = m_data.SafeGet<IDoubleParameter>("YRefValueLogSpectrum");
+                            panel.YScaleDivButton.SelectedDataParameter = m_data.SafeGet<IDoubleParameter>("YScaleDivLogSpectrum");
                             panel.YScaleRefPosButton.SelectedEnumParameter = m_data.SafeGet<IEnumParameter>("YRefPositionLogSpectrum");
                             panel.AutoScalingButton.SelectedBooleanParameter = m_data.SafeGet<IBooleanParameter>("YAutoScalingLogSpectrum");
 
@@ -507,13 +507,13 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement
                             // auto-scaling always come from the subcarrier set.
                             if (((XScaleType)(m_data.SafeGet<IEnumParameter>("XScaleType").Value)).Equals(XScaleType.SCtr))
                             {
-                                panel.XScaleRefValueButton.SelectedDataParameter = (IDoubleParameter)m_data.SafeGet<IDoubleParameter>("XRefValueMERVsSubcarr");
-                                panel.XScaleDivButton.SelectedDataParameter = (IDoubleParameter)m_data.SafeGet<IDoubleParameter>("XScaleDivMERVsSubcarr");
+                                panel.XScaleRefValueButton.SelectedDataParameter = m_data.SafeGet<IDoubleParameter>("XRefValueMERVsSubcarr");
+                                panel.XScaleDivButton.SelectedDataParameter = m_data.SafeGet<IDoubleParameter>("XScaleDivMERVsSubcarr");
                             }
                             else
                             {
-                                panel.XScaleRefValueButton.SelectedDataParameter = (IFrequencyParameter)m_data.SafeGet<IFrequencyParameter>("XRefValueMERVsFreq");
-                                panel.XScaleDivButton.SelectedDataParameter = (IFrequencyParameter)m_data.SafeGet<IFrequencyParameter>("XScaleDivMERVsFreq");
+                                panel.XScaleRefValueButton.SelectedDataParameter = m_data.SafeGet<IFrequencyParameter>("XRefValueMERVsFreq");
+                                panel.XScaleDivButton.SelectedDataParameter = m_data.SafeGet<IFrequencyParameter>("XScaleDivMERVsFreq");
                             }
                             panel.XScaleRefPosButton.SelectedEnumParameter = m_data.SafeGet<IEnumParameter>("XRefPositionMERVsSubcarr");
                             panel.AutoScalingButton.SelectedBooleanParameter = m_data.SafeGet<IBooleanParameter>("XAutoScalingMERVsSubcarr");
@@ -525,8 +525,8 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement
                         }
                         else if (m_IQErrorQuadView.WindowFocus == IqErrorQuadWindowTypeEnum.NE)
                         {
-                            panel.XScaleRefValueButton.SelectedDataParameter = (IFrequencyParameter)m_data.SafeGet<IFrequencyParameter>("XRefValueSpectrum");
-                            panel.XScaleDivButton.SelectedDataParameter = (IFrequencyParameter)m_data.SafeGet<IFrequencyParameter>("XScaleDivSpectrum");
+                            panel.XScaleRefValueButton.SelectedDataParameter = m_data.SafeGet<IFrequencyParameter>("XRefValueSpectrum");
+                            panel.XScaleDivButton.SelectedDataParameter = m_data.SafeGet<IFrequencyParameter>("XScaleDivSpectrum");
                             panel.XScaleRefPosButton.SelectedEnumParameter = m_data.SafeGet<IEnumParameter>("XRefPositionSpectrum");
                             panel.AutoScalingButton.SelectedBooleanParameter = m_data.SafeGet<IBooleanParameter>("XAutoScalingSpectrum");
 

@@ -174,7 +174,7 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement
 			// The flag is read directly here because this constructor assigns the measurement
 			// field without going through the ParentMeas setter. InitParam, SetEvent and GetTrace
 			// therefore do not run in this constructor.
-			m_dirtyMarkerFlag = (IBooleanParameter)m_data.SafeGet<IBooleanParameter>("DirtyMarker");
+			m_dirtyMarkerFlag = m_data.SafeGet<IBooleanParameter>("DirtyMarker");
 			DefaultGraph = m_EvmTimeDomainGraph;
 		}
 

@@ -110,7 +110,7 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement
         public void DrawResults()
         {
             // The border shows only when screen annotation and system annotations are both on.
-            if (((IBooleanParameter)m_data.SafeGet<IBooleanParameter>("ScreenAnnotState")).Value && ((IBooleanParameter)m_data.SafeGet<IBooleanParameter>("SystemAnnotations")).Value)
+            if (m_data.SafeGet<IBooleanParameter>("ScreenAnnotState").Value && m_data.SafeGet<IBooleanParameter>("SystemAnnotations").Value)
             {
                 //Screen Annotations are ON              
                 this.m_ResultMetricsSummary.m_Border1.Visible = true;

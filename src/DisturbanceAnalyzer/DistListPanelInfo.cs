@@ -125,7 +125,7 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer
 			int selectDist = (int)(_dataDictionary.SafeGet<IIntParameter>(NameStrings.SelectedDist)).Value-1<0?0:(int)(_dataDictionary.SafeGet<IIntParameter>(NameStrings.SelectedDist)).Value-1;
 			m_comment.BranchContext = new SoftPanelActivationInfo(typeof(AlphaEditorPanel),
 				new object[]{m_vc, 
-				(IListParameter)_dataDictionary.SafeGet<IListParameter>(NameStrings.UnsortedDistListComment),
+				_dataDictionary.SafeGet<IListParameter>(NameStrings.UnsortedDistListComment),
 				selectDist});
 		}
 

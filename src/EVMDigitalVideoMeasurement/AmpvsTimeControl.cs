@@ -428,15 +428,15 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
 
             // The peak table is only rebuilt when there is trace data. With the excursion off,
             // rebuilding writes NaN into m_traceVec.
-            if (this.m_traceVec != null && m_traceVec.Length!= 0 && ((IBooleanParameter)m_data.SafeGet<IBooleanParameter>("PeakTableOn")).Value)
+            if (this.m_traceVec != null && m_traceVec.Length!= 0 && m_data.SafeGet<IBooleanParameter>("PeakTableOn").Value)
             {
                 UpdatePeakTableView();
             }
 
             m_AmpVsTimeGraph.DrawBarGraphEVM.ArrowMarginPercent = 1;
             m_AmpVsTimeGraph.DrawBarGraphEVM.BarVisible =
-            ((IBooleanParameter)m_data.SafeGet<IBooleanParameter>("Bar Graph On")).Value;
-            m_AmpVsTimeGraph.DrawBarGraphEVM.Visible = ((IBooleanParameter)m_data.SafeGet<IBooleanParameter>("Bar Graph On")).Value;
+            m_data.SafeGet<IBooleanParameter>("Bar Graph On").Value;
+            m_AmpVsTimeGraph.DrawBarGraphEVM.Visible = m_data.SafeGet<IBooleanParameter>("Bar Graph On").Value;
             m_AmpVsTimeGraph.DrawBarGraphEVM.ArrowVisible = false; // we need to disable ArrowVisible here as we want to keep the barVisibility from above as is
             RadioBW bandWidth = (RadioBW)m_data.SafeGet<IEnumParameter>("Radio BW").Value;
             // The guard-interval bar width is 224 µs scaled by FFT size / 2048 and by 8 MHz /
@@ -471,14 +471,14 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
 
 
 
-            m_AmpVsTimeGraph.PkThreshLine.Visible = ((IBooleanParameter)m_data.SafeGet<IBooleanParameter>("PeakThreshLineState")).Value;
+            m_AmpVsTimeGraph.PkThreshLine.Visible = m_data.SafeGet<IBooleanParameter>("PeakThreshLineState").Value;
             if (!m_AmpVsTimeGraph.PkThreshLine.Visible)
             {
                 m_AmpVsTimeGraph.PeakExcDisplay.Visible = false;
             }
             else
             {
-                m_AmpVsTimeGraph.PeakExcDisplay.Visible = ((IBooleanParameter)m_data.SafeGet<IBooleanParameter>("PeakExcursionOn")).Value;
+                m_AmpVsTimeGraph.PeakExcDisplay.Visible = m_data.SafeGet<IBooleanParameter>("PeakExcursionOn").Value;
                 // This refreshes the threshold and excursion values only when the line is visible.
                 // PkThresholdChanged returns early otherwise.
                 PkThresholdChanged(this, null);
@@ -487,9 +487,9 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
             m_AmpVsTimeGraph.RefreshAnnotation = true;
 
             //Update MER and CellID
-            if (!((IBooleanParameter)m_data.SafeGet<IBooleanParameter>("ScreenAnnotState")).Value ||
-                !((IBooleanParameter)m_data.SafeGet<IBooleanParameter>("SystemAnnotations")).Value ||
-                !((IBooleanParameter)m_data.SafeGet<IBooleanParameter>("TPSAutoDetectorState")).Value)
+            if (!m_data.SafeGet<IBooleanParameter>("ScreenAnnotState").Value ||
+                !m_data.SafeGet<IBooleanParameter>("SystemAnnotations").Value ||
+                !m_data.SafeGet<IBooleanParameter>("TPSAutoDetectorState").Value)
             {
                 m_AmpVsTimeGraph.CellIdentifierLabel.Visible = false;
                 m_AmpVsTimeGraph.CellIDHex.Visible = false;
@@ -504,13 +504,13 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
                 m_AmpVsTimeGraph.CellIDSlash.Visible = true;
             }
 
-            if (((IBooleanParameter)m_data.SafeGet<IBooleanParameter>("TPSAutoDetectorState")).Value ||
-                ((IBooleanParameter)m_data.SafeGet<IBooleanParameter>("AutoTuneFlag")).Value)
+            if (m_data.SafeGet<IBooleanParameter>("TPSAutoDetectorState").Value ||
+                m_data.SafeGet<IBooleanParameter>("AutoTuneFlag").Value)
             {
                 // A TPSCellID of -1 means no cell ID is available, and the readout shows dashes.
-                if (((IIntParameter)m_data.SafeGet<IIntParameter>("TPSCellID")).Value != -1)
+                if (m_data.SafeGet<IIntParameter>("TPSCellID").Value != -1)
                 {
-                    int cellID = ((IIntParameter)m_data.SafeGet<IIntParameter>("TPSCellID")).Value;
+                    int cellID = m_data.SafeGet<IIntParameter>("TPSCellID").Value;
                     m_AmpVsTimeGraph.CellIDHex.Text = (HexDecimalUtility.DecimalToHex(cellID, true));
                     m_AmpVsTimeGraph.CellIDDec.Text = (Utilities.GetFormattedValue(m_data, "TPSCellID"));
                 }
@@ -527,8 +527,8 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
             }
 
 
-            if (!((IBooleanParameter)m_data.SafeGet<IBooleanParameter>("ScreenAnnotState")).Value ||
-                !((IBooleanParameter)m_data.SafeGet<IBooleanParameter>("SystemAnnotations")).Value)
+            if (!m_data.SafeGet<IBooleanParameter>("ScreenAnnotState").Value ||
+                !m_data.SafeGet<IBooleanParameter>("SystemAnnotations").Value)
             {
                 m_AmpVsTimeGraph.MerLabel.Visible = false;
                 m_AmpVsTimeGraph.MerValue.Visible = false;

@@ -491,7 +491,7 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
         /// <param name="e"></param>
         private void VecAndConstln_Clicked(object sender, EventArgs e)
         {
-            ((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("VecAndConstln")).Value = VecConstlnEnum.VecAndConstln;
+            _dataDictionary.SafeGet<IEnumParameter>("VecAndConstln").Value = VecConstlnEnum.VecAndConstln;
             // The click handler also sets the key states directly, so exactly one of the three
             // keys shows BranchSelected.
             m_VecAndConstln.KeyState = SoftKeyStates.BranchSelected;
@@ -508,7 +508,7 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
         /// </summary>
         private void Vector_Clicked(object sender, EventArgs e)
         {
-            ((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("VecAndConstln")).Value = VecConstlnEnum.Vector;
+            _dataDictionary.SafeGet<IEnumParameter>("VecAndConstln").Value = VecConstlnEnum.Vector;
             // Only m_Vector is marked BranchSelected, and the other two keys are cleared.
             m_VecAndConstln.KeyState = SoftKeyStates.Off;
             m_Vector.KeyState = SoftKeyStates.BranchSelected;
@@ -521,7 +521,7 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
         /// </summary>
         private void Constln_Clicked(object sender, EventArgs e)
         {
-            ((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("VecAndConstln")).Value = VecConstlnEnum.Constln;
+            _dataDictionary.SafeGet<IEnumParameter>("VecAndConstln").Value = VecConstlnEnum.Constln;
             // Only m_Constln is marked BranchSelected, and the other two keys are cleared.
             m_VecAndConstln.KeyState = SoftKeyStates.Off;
             m_Vector.KeyState = SoftKeyStates.Off;

@@ -387,7 +387,7 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
             m_BarGraph.LabelText1 = resources.GetString("BarGraphLabelText1");
             m_BarGraph.AddElement("On", true);
             m_BarGraph.AddElement("Off", false);
-            m_BarGraph.SelectedBooleanParameter = (IBooleanParameter)this._dataDictionary.SafeGet<IBooleanParameter>("Bar Graph On");
+            m_BarGraph.SelectedBooleanParameter = this._dataDictionary.SafeGet<IBooleanParameter>("Bar Graph On");
             m_BarGraph.Position = 2;
             m_BarGraph.HelpContext = 31243;
             // 

@@ -71,7 +71,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
             // The order here is the order of the list. Each key's ButtonData writes the
             // FreqScanImportDataType value that OnClickOpen switches on.
             OneOfNInfoList oneOfNInfoList = new OneOfNInfoList(m_amptdCorr, m_trace,m_limitLines,m_signalList,m_scanTable, m_ampcorrGroup);
-            oneOfNInfoList.BindParameter = (IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>(NameStrings.FreqScanImportDataType);
+            oneOfNInfoList.BindParameter = _dataDictionary.SafeGet<IEnumParameter>(NameStrings.FreqScanImportDataType);
             OneOfNInfoListCollection.Add(oneOfNInfoList);
 
             m_open = AddImmediateActionKey(Agilent.SA.AppCommon.ImmediateActionStyle.ValueChange, Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Open);
@@ -129,7 +129,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
                     IEnumParameter importSelectedTrace = _dataDictionary.SafeGet<IEnumParameter>(NameStrings.FreqScanImportSelectedTrace);
                     IEnumParameter importSelectedAmptdCorr = _dataDictionary.SafeGet<IEnumParameter>(NameStrings.FreqScanImportSelectedAmptdCorr);
                     IEnumParameter importSelectedLimit = _dataDictionary.SafeGet<IEnumParameter>(NameStrings.FreqScanImportSelectedLimit);
-                    IIntParameter parSignalListNumberOfSignal = (IIntParameter)_dataDictionary.SafeGet<IIntParameter>("Signal List Number Of Signal");
+                    IIntParameter parSignalListNumberOfSignal = _dataDictionary.SafeGet<IIntParameter>("Signal List Number Of Signal");
                     // Shown only when signals already exist, because importing a signal list
                     // replaces them all.
                     string cancel = "This will delete all signals. Are you sure you want to do this?\n\nPlease press Enter or OK to proceed. Press ESC or Cancel to close this dialog.";

@@ -42,7 +42,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
             // Binding sets FreqScanImportSelectedTrace from the pressed key's ButtonData, and that
             // is the value the import panel later casts to the trace index.
             OneOfNInfoList oneOfNInfoList = new OneOfNInfoList(m_trace1, m_trace2, m_trace3);
-            oneOfNInfoList.BindParameter = ((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>(NameStrings.FreqScanImportSelectedTrace));
+            oneOfNInfoList.BindParameter = _dataDictionary.SafeGet<IEnumParameter>(NameStrings.FreqScanImportSelectedTrace);
             OneOfNInfoListCollection.Add(oneOfNInfoList);
         }
 

@@ -146,7 +146,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
             this.m_preselCenter.Position = 4;
             this.m_preselCenter.HelpContext = 32242;
             
-            m_preselCenter.SelectedBooleanParameter = (IBooleanParameter)_dataDictionary.SafeGet<IBooleanParameter>("MAMCenterPresel");
+            m_preselCenter.SelectedBooleanParameter = _dataDictionary.SafeGet<IBooleanParameter>("MAMCenterPresel");
             m_preselCenter.Visible = (bool)pdb["PreselHwExists"];
 
             this.m_markerZoom = (IImmediateActionSoftKeyInfo)this.AddImmediateActionKey(

@@ -320,7 +320,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
             // Pk-Pk group delay
             m_GDVsCarrierGraph.MerLabel.Text = "Pk-Pk: ";
             // The peak-to-peak group delay is shown in nanoseconds with two decimals.
-            double pkpkGD = ((IDoubleParameter)m_data.SafeGet<IDoubleParameter>("PkToPkGroupDelayVsFreq")).Value;
+            double pkpkGD = m_data.SafeGet<IDoubleParameter>("PkToPkGroupDelayVsFreq").Value;
             m_GDVsCarrierGraph.MerValue.Text = pkpkGD.ToString("F2");
             m_GDVsCarrierGraph.MerUnit.Text = " ns";
 

@@ -528,7 +528,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
                 }
                 else
                 {
-                    var measView = (IEnumParameter)m_data.SafeGet<IEnumParameter>("LayerSegSelect");
+                    var measView = m_data.SafeGet<IEnumParameter>("LayerSegSelect");
                     var superSeg = m_data.SafeGet<IIntParameter>("SuperSegIndex").Value;
                     var seg = m_data.SafeGet<IIntParameter>("SegIndex").Value;
                     var layerType = (int)m_data.SafeGet<IEnumParameter>("LayerIndex").Value;
@@ -637,7 +637,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
 
         public void XScale_Changed(object sender, EventArgs e)
         {
-            IBooleanParameter dataObject1 = (IBooleanParameter)m_data.SafeGet<IBooleanParameter>("XAutoScalingMERVsSubcarr");
+            IBooleanParameter dataObject1 = m_data.SafeGet<IBooleanParameter>("XAutoScalingMERVsSubcarr");
 
             // A manual edit of the subcarrier X settings, or of the frequency settings while the
             // IQ window has focus, switches X auto scaling off. The check goes by the sender's
@@ -670,7 +670,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
 
         public void YScale_Changed(object sender, EventArgs e)
         {
-            IBooleanParameter dataObject1 = (IBooleanParameter)m_data.SafeGet<IBooleanParameter>("YAutoScalingLogMERVsSubcarr");
+            IBooleanParameter dataObject1 = m_data.SafeGet<IBooleanParameter>("YAutoScalingLogMERVsSubcarr");
 
             // A manual edit of a Y setting whose text carries "dB" or "%" switches Y auto scaling
             // off, with the auto handler detached for the same reason as on X.
@@ -699,7 +699,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
 
         private void ScaleX()
         {
-            IBooleanParameter xAutoScalingParam = (IBooleanParameter)m_data.SafeGet<IBooleanParameter>("XAutoScalingMERVsSubcarr");
+            IBooleanParameter xAutoScalingParam = m_data.SafeGet<IBooleanParameter>("XAutoScalingMERVsSubcarr");
 
             if (xAutoScalingParam.Value)
             {
@@ -726,7 +726,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
                 double maximum = 0;
                 IDoubleParameter refValueParam;
                 IDoubleParameter scaleParam;
-                IEnumParameter refPosParam = (IEnumParameter)m_data.SafeGet<IEnumParameter>("XRefPositionMERVsSubcarr");
+                IEnumParameter refPosParam = m_data.SafeGet<IEnumParameter>("XRefPositionMERVsSubcarr");
                 int refPosition = (int)refPosParam.Value;
                 if (!m_data.SafeGet<IEnumParameter>("Radio Std").Value.Equals(ISDBTModeParamStateFactory.enumRadioStd.ISDBTMM))
                 {
@@ -736,8 +736,8 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
                         minimum = 0;
                         maximum = minimum + m_traceLength - 1;
 
-                        refValueParam = (IDoubleParameter)m_data.SafeGet<IDoubleParameter>("XRefValueMERVsSubcarr");
-                        scaleParam = (IDoubleParameter)m_data.SafeGet<IDoubleParameter>("XScaleDivMERVsSubcarr");
+                        refValueParam = m_data.SafeGet<IDoubleParameter>("XRefValueMERVsSubcarr");
+                        scaleParam = m_data.SafeGet<IDoubleParameter>("XScaleDivMERVsSubcarr");
                         // Handlers are detached while the reference and scale/div are written
                         // back, so these writes do not come back in as manual edits that would
                         // switch auto scaling off.
@@ -797,8 +797,8 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
                         m_MERVsCarrierGraph.XLeftText.Unit = minimumUnit;
                         m_MERVsCarrierGraph.XRightText.Unit = maximumUnit;
 
-                        refValueParam = (IDoubleParameter)m_data.SafeGet<IDoubleParameter>("XRefValueMERVsFreq");
-                        scaleParam = (IDoubleParameter)m_data.SafeGet<IDoubleParameter>("XScaleDivMERVsFreq");
+                        refValueParam = m_data.SafeGet<IDoubleParameter>("XRefValueMERVsFreq");
+                        scaleParam = m_data.SafeGet<IDoubleParameter>("XScaleDivMERVsFreq");
                         refValueParam.AfterValueChanged -= this.m_XScale_ChangedHandler;
                         scaleParam.AfterValueChanged -= this.m_XScale_ChangedHandler;
                         scaleParam.Value = ((maximum - minimum) / 10.0);
@@ -826,8 +826,8 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
                         minimum = m_traceStart;
                         maximum = minimum + m_traceLength - 1;
 
-                        refValueParam = (IDoubleParameter)m_data.SafeGet<IDoubleParameter>("XRefValueMERVsSubcarr");
-                        scaleParam = (IDoubleParameter)m_data.SafeGet<IDoubleParameter>("XScaleDivMERVsSubcarr");
+                        refValueParam = m_data.SafeGet<IDoubleParameter>("XRefValueMERVsSubcarr");
+                        scaleParam = m_data.SafeGet<IDoubleParameter>("XScaleDivMERVsSubcarr");
                         refValueParam.AfterValueChanged -= this.m_XScale_ChangedHandler;
                         scaleParam.AfterValueChanged -= this.m_XScale_ChangedHandler;
                         scaleParam.Value = ((maximum - minimum) / 10.0);
@@ -878,8 +878,8 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
                         m_MERVsCarrierGraph.XLeftText.Unit = minimumUnit;
                         m_MERVsCarrierGraph.XRightText.Unit = maximumUnit;
 
-                        refValueParam = (IDoubleParameter)m_data.SafeGet<IDoubleParameter>("XRefValueMERVsFreq");
-                        scaleParam = (IDoubleParameter)m_data.SafeGet<IDoubleParameter>("XScaleDivMERVsFreq");
+                        refValueParam = m_data.SafeGet<IDoubleParameter>("XRefValueMERVsFreq");
+                        scaleParam = m_data.SafeGet<IDoubleParameter>("XScaleDivMERVsFreq");
                         refValueParam.AfterValueChanged -= this.m_XScale_ChangedHandler;
                         scaleParam.AfterValueChanged -= this.m_XScale_ChangedHandler;
                         scaleParam.Value = ((maximum - minimum) / 10.0);
@@ -910,7 +910,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
 
         private void ScaleY()
         {
-            IBooleanParameter yAutoScalingParam = (IBooleanParameter)m_data.SafeGet<IBooleanParameter>("YAutoScalingLogMERVsSubcarr");
+            IBooleanParameter yAutoScalingParam = m_data.SafeGet<IBooleanParameter>("YAutoScalingLogMERVsSubcarr");
 
             // Y is always drawn linear; the MER/EVM choice only selects which parameters and units
             // are used.
@@ -920,16 +920,16 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
             {
                 IDoubleParameter refValueParam;
                 IDoubleParameter scaleParam;
-                IEnumParameter refPosParam = (IEnumParameter)m_data.SafeGet<IEnumParameter>("YRefPositionLogMERVsSubcarr");
+                IEnumParameter refPosParam = m_data.SafeGet<IEnumParameter>("YRefPositionLogMERVsSubcarr");
                 if (m_data.SafeGet<IEnumParameter>("YScaleType").Value.Equals(ScaleType.Log))
                 {
-                    refValueParam = (IDoubleParameter)m_data.SafeGet<IDoubleParameter>("YRefValueLogMERVsSubcarr");
-                    scaleParam = (IDoubleParameter)m_data.SafeGet<IDoubleParameter>("YScaleDivLogMERVsSubcarr");
+                    refValueParam = m_data.SafeGet<IDoubleParameter>("YRefValueLogMERVsSubcarr");
+                    scaleParam = m_data.SafeGet<IDoubleParameter>("YScaleDivLogMERVsSubcarr");
                 }
                 else
                 {
-                    refValueParam = (IDoubleParameter)m_data.SafeGet<IDoubleParameter>("YRefValueLinEVMVsSubcarr");
-                    scaleParam = (IDoubleParameter)m_data.SafeGet<IDoubleParameter>("YScaleDivLinEVMVsSubcarr");
+                    refValueParam = m_data.SafeGet<IDoubleParameter>("YRefValueLinEVMVsSubcarr");
+                    scaleParam = m_data.SafeGet<IDoubleParameter>("YScaleDivLinEVMVsSubcarr");
                 }
 
 
@@ -970,11 +970,11 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
         {
             IDoubleParameter refValueParam;
             IDoubleParameter scaleParam;
-            IEnumParameter refPosParam = (IEnumParameter)m_data.SafeGet<IEnumParameter>("XRefPositionMERVsSubcarr");
+            IEnumParameter refPosParam = m_data.SafeGet<IEnumParameter>("XRefPositionMERVsSubcarr");
             if (m_data.SafeGet<IEnumParameter>("XScaleType").Value.Equals(XScaleType.Sub_Carrier))
             {
-                refValueParam = (IDoubleParameter)m_data.SafeGet<IDoubleParameter>("XRefValueMERVsSubcarr");
-                scaleParam = (IDoubleParameter)m_data.SafeGet<IDoubleParameter>("XScaleDivMERVsSubcarr");
+                refValueParam = m_data.SafeGet<IDoubleParameter>("XRefValueMERVsSubcarr");
+                scaleParam = m_data.SafeGet<IDoubleParameter>("XScaleDivMERVsSubcarr");
                 // The subcarrier axis is left to GraphScale; the frequency axis below is built
                 // here so its labels can carry Hz units.
                 GraphScale.AdjustXScale(m_MERVsCarrierGraph, refValueParam.Value, scaleParam.Value, (XRefPosition)refPosParam.Value);
@@ -983,8 +983,8 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
             }
             else
             {
-                refValueParam = (IDoubleParameter)m_data.SafeGet<IDoubleParameter>("XRefValueMERVsFreq");
-                scaleParam = (IDoubleParameter)m_data.SafeGet<IDoubleParameter>("XScaleDivMERVsFreq");
+                refValueParam = m_data.SafeGet<IDoubleParameter>("XRefValueMERVsFreq");
+                scaleParam = m_data.SafeGet<IDoubleParameter>("XScaleDivMERVsFreq");
                 double minXValue = 0.0d;
                 double maxXValue = 0.0d;
                 switch ((XRefPosition)refPosParam.Value)
@@ -1034,12 +1034,12 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
             IDoubleParameter refValueParam;
             if (m_data.SafeGet<IEnumParameter>("YScaleType").Value.Equals(ScaleType.Log))
             {
-                refValueParam = (IDoubleParameter)m_data.SafeGet<IDoubleParameter>("YRefValueLogMERVsSubcarr");
+                refValueParam = m_data.SafeGet<IDoubleParameter>("YRefValueLogMERVsSubcarr");
                 m_MERVsCarrierGraph.YRef.UnitType = YUnitType.Unitless;
             }
             else
             {
-                refValueParam = (IDoubleParameter)m_data.SafeGet<IDoubleParameter>("YRefValueLinEVMVsSubcarr");
+                refValueParam = m_data.SafeGet<IDoubleParameter>("YRefValueLinEVMVsSubcarr");
                 m_MERVsCarrierGraph.YRef.UnitType = YUnitType.Percent;
             }
 
@@ -1050,16 +1050,16 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
         {
             IDoubleParameter refValueParam;
             IDoubleParameter scaleParam;
-            IEnumParameter refPosParam = (IEnumParameter)m_data.SafeGet<IEnumParameter>("YRefPositionLogMERVsSubcarr");
+            IEnumParameter refPosParam = m_data.SafeGet<IEnumParameter>("YRefPositionLogMERVsSubcarr");
             if (m_data.SafeGet<IEnumParameter>("YScaleType").Value.Equals(ScaleType.Log))
             {
-                refValueParam = (IDoubleParameter)m_data.SafeGet<IDoubleParameter>("YRefValueLogMERVsSubcarr");
-                scaleParam = (IDoubleParameter)m_data.SafeGet<IDoubleParameter>("YScaleDivLogMERVsSubcarr");
+                refValueParam = m_data.SafeGet<IDoubleParameter>("YRefValueLogMERVsSubcarr");
+                scaleParam = m_data.SafeGet<IDoubleParameter>("YScaleDivLogMERVsSubcarr");
             }
             else
             {
-                refValueParam = (IDoubleParameter)m_data.SafeGet<IDoubleParameter>("YRefValueLinEVMVsSubcarr");
-                scaleParam = (IDoubleParameter)m_data.SafeGet<IDoubleParameter>("YScaleDivLinEVMVsSubcarr");
+                refValueParam = m_data.SafeGet<IDoubleParameter>("YRefValueLinEVMVsSubcarr");
+                scaleParam = m_data.SafeGet<IDoubleParameter>("YScaleDivLinEVMVsSubcarr");
             }
             m_MERVsCarrierGraph.CScale.YCoordinate = YCoordType.Linear;
             GraphScale.AdjustYScale(m_MERVsCarrierGraph, refValueParam.Value, scaleParam.Value, (YRefPosition)refPosParam.Value);
@@ -1073,7 +1073,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
         {
             ControlsHelper.SafeBeginInvoke(this, () =>
             {
-                IBooleanParameter dirtyParam = (IBooleanParameter)m_data.SafeGet<IBooleanParameter>("DirtyMarker");
+                IBooleanParameter dirtyParam = m_data.SafeGet<IBooleanParameter>("DirtyMarker");
                 m_MERVsCarrierGraph.DirtyMarker.Visible = dirtyParam.Value;
                 this.m_MERVsCarrierGraph.Invalidate(false);
             });

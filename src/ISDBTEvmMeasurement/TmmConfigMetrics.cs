@@ -442,7 +442,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
                         m_TmmConfig.PartialReception.Text = "false";
                     }
                     // Center Frequency
-                    double currCF = ((IFrequencyParameter)m_data.SafeGet<IFrequencyParameter>("Center Frequency")).Value * 1e-6;
+                    double currCF = m_data.SafeGet<IFrequencyParameter>("Center Frequency").Value * 1e-6;
                     // The difference list has one entry per Type A super segment and one per Type
                     // B segment. Centre frequency is in MHz plus 3/7 MHz per unit of difference,
                     // so a difference of 7 adds 3 MHz.
@@ -556,7 +556,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
                     for (int index = offset2_TypeA + offset3_TypeA / 3; index < offset2_TypeA + offset3_TypeA / 3 + vectorSegNumPerSuperSeg.Value[currSuperSegIndex]; index++)
                     {
                         sPartialRecpMode[index - (offset2_TypeA + offset3_TypeA / 3)] = difPara.Value[index].ToString("F0");
-                        double currCF = ((IFrequencyParameter)m_data.SafeGet<IFrequencyParameter>("Center Frequency")).Value * 1e-6;
+                        double currCF = m_data.SafeGet<IFrequencyParameter>("Center Frequency").Value * 1e-6;
                         sCentreFreq[index - offset2_TypeA - offset3_TypeA / 3] = (currCF + difPara.Value[index] * 3f / 7f).ToString("F6");
                     }
                     int numSegNum = vectorSegNumPerSuperSeg.Value[currSuperSegIndex];

@@ -407,7 +407,7 @@ namespace Agilent.SA.Measurements.LteAdvCevm
 
         public void ParamaterSetViewSelect()
         {
-            IEnumParameter ccParameter = (IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("CevmSelectedComponentCarrier");
+            IEnumParameter ccParameter = _dataDictionary.SafeGet<IEnumParameter>("CevmSelectedComponentCarrier");
             // Points the SAM manager at the selected carrier's parameter set before the table
             // rebuilds its rows.
             _samManager.CurrentSet = (LteAdvComponentCarrier)ccParameter.Value;

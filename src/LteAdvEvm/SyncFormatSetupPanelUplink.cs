@@ -110,7 +110,7 @@ namespace Agilent.SA.Measurements.LteAdvEvm
             int carrier = (int)param.Value;
             // Switch to the new carrier's dictionary before rebinding, because
             // UpdatePanelContextParams reads from _dataDictionaryCC.
-            _dataDictionaryCC = (DataDictionary)_dataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[carrier]);
+            _dataDictionaryCC = _dataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[carrier]);
             UpdatePanelContextParams();
             // The page title is changed directly, and ApplyProperties then pushes the new title
             // and the rebound keys to the display; setting this.Title alone is not applied here.

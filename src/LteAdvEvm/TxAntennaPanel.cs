@@ -169,7 +169,7 @@ namespace Agilent.SA.Measurements.LteAdvEvm
             // parameter this handler is attached to.
             IEnumParameter param = sender as IEnumParameter;
             int carrier = (int)param.Value;
-            _dataDictionaryCC = (DataDictionary)_dataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[carrier]);
+            _dataDictionaryCC = _dataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[carrier]);
             UpdatePanelContextParams();
         }
 

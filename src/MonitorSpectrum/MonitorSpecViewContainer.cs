@@ -331,7 +331,7 @@ namespace Agilent.SA.Measurements.MonitorSpectrum
 		{
 			// The trigger panel gets a flag that is true only when the default trigger source is
 			// Pulse.
-			object defaultValue = ((IEnumParameter)m_data.SafeGet<IEnumParameter>("TriggerSource")).DefaultValue;
+			object defaultValue = m_data.SafeGet<IEnumParameter>("TriggerSource").DefaultValue;
 			PanelBase.SetContext(new SoftPanelActivationInfo(typeof(TriggerPanelInfoEx), true, defaultValue.Equals(TriggerSource.Pulse)));
 		}
 

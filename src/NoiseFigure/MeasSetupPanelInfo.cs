@@ -71,7 +71,7 @@ namespace Agilent.SA.Measurements.NoiseFigure
 			m_AverageNum.BinaryVisible = true;
 			m_AverageNum.KeyState = SoftKeyStates.Deselected;
 			m_AverageNum.SelectedDataParameter = (IParameter)_dataDictionary.SafeGet<IIntParameter>("Sweep Average Number");
-			m_AverageNum.SelectedBooleanParameter = (IBooleanParameter)_dataDictionary.SafeGet<IBooleanParameter>("Sweep Average State");
+			m_AverageNum.SelectedBooleanParameter = _dataDictionary.SafeGet<IBooleanParameter>("Sweep Average State");
 			m_AverageNum.BinaryLeftText = SoftpanelResources.On;
 			m_AverageNum.BinaryRightText = SoftpanelResources.Off;
 			m_AverageNum.HelpContext = 27422;

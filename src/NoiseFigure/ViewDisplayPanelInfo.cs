@@ -52,11 +52,11 @@ namespace Agilent.SA.Measurements.NoiseFigure
             // NoiseFigureMeasurement; only the Trace To Memory click relies on it.
             m_Meas = m_MeasViewContainer.Measurement as NoiseFigureMeasurement;
 
-            m_Layout = (IEnumParameter)dd.SafeGet<IEnumParameter>(NameStrings.Layout);
-            m_OverlayedTracesParam = (IOnOffParameter)dd.SafeGet<IOnOffParameter>(NameStrings.OverlayedTraces);
+            m_Layout = dd.SafeGet<IEnumParameter>(NameStrings.Layout);
+            m_OverlayedTracesParam = dd.SafeGet<IOnOffParameter>(NameStrings.OverlayedTraces);
 
-            m_ResultsReady = (IBooleanParameter)dd.SafeGet<IBooleanParameter>(NameStrings.ResultsReady);
-            m_DataDisplayParam = (IEnumParameter)dd.SafeGet<IEnumParameter>(NameStrings.DataDisplay);
+            m_ResultsReady = dd.SafeGet<IBooleanParameter>(NameStrings.ResultsReady);
+            m_DataDisplayParam = dd.SafeGet<IEnumParameter>(NameStrings.DataDisplay);
             m_2FPLicense = dd.SafeGet<IBooleanParameter>(NameStrings.NF2FPLicense);
 
             // Order matters: ChangeLayout below uses m_LayoutSelection and m_TablePosition, and

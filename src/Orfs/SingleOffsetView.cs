@@ -259,10 +259,10 @@ namespace Agilent.SA.Measurements.Orfs
             double xRefValue;
             double sweepTime;
             OrfsRfEnvelopeGraph rfEnvelopeGraphWindow = (OrfsRfEnvelopeGraph) m_rfEnvelopeGraphControl.m_rfEnvelopeGraphWindow;
-            sweepTime = ((ITimeParameter) m_data.SafeGet<ITimeParameter>("ActualSweepTime")).Value;
+            sweepTime = m_data.SafeGet<ITimeParameter>("ActualSweepTime").Value;
             // MeasType is read from the dictionary again here rather than from m_measType; any
             // value outside the three cases leaves the graph unchanged.
-            switch ((MeasType) ((IEnumParameter) m_data.SafeGet<IEnumParameter>("MeasType")).Value)
+            switch ((MeasType) m_data.SafeGet<IEnumParameter>("MeasType").Value)
             {
                 case MeasType.Mod:
                     // The cached array is only reallocated when its length changes; otherwise it
@@ -354,7 +354,7 @@ namespace Agilent.SA.Measurements.Orfs
                     // The former section lines, from element 0 of the section array, are only
                     // shown when fast averaging is on; otherwise only the latter section is
                     // marked.
-                    if (((IBooleanParameter) m_data.SafeGet<IBooleanParameter>("FastAverage")).Value)
+                    if (m_data.SafeGet<IBooleanParameter>("FastAverage").Value)
                     {
                         rfEnvelopeGraphWindow.FormerSectionStartLine.Visible = true;
                         rfEnvelopeGraphWindow.FormerSectionStartLine.Value = m_modulationSection[0].Value;

@@ -256,7 +256,7 @@ namespace Agilent.SA.Measurements.PowerStep
             m_RRCFilterBtn.HelpContext = 16037;
             // The auto/manual state of the key comes from "RRC Filter Auto", and the On/Off
             // readback is set in OnMeasMethodChanged.
-            m_RRCFilterBtn.SelectedBooleanParameter = (IBooleanParameter)_dataDictionary.SafeGet<IBooleanParameter>("RRC Filter Auto");
+            m_RRCFilterBtn.SelectedBooleanParameter = _dataDictionary.SafeGet<IBooleanParameter>("RRC Filter Auto");
             m_RRCFilterBtn.BranchContext = new SoftPanelActivationInfo(typeof(RrcFilterPanelInfo));
             m_RRCFilterBtn.UserEnabled = true;
             Add(m_RRCFilterBtn);
@@ -308,7 +308,7 @@ namespace Agilent.SA.Measurements.PowerStep
             m_IFGainBtn.HelpContext = 16078;
             // The auto/manual state comes from "IFGainAuto"; OnIfGainChanged fills in the High/Low
             // readback.
-            m_IFGainBtn.SelectedBooleanParameter = (IBooleanParameter)_dataDictionary.SafeGet<IBooleanParameter>("IFGainAuto");
+            m_IFGainBtn.SelectedBooleanParameter = _dataDictionary.SafeGet<IBooleanParameter>("IFGainAuto");
             m_IFGainBtn.BranchContext = new SoftPanelActivationInfo(typeof(PsIFGainPanelInfo));
             // The key is hidden when the hardware reports no IF gain support, but it still takes
             // its slot.

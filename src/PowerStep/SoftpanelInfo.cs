@@ -134,7 +134,7 @@ namespace Agilent.SA.Measurements.PowerStep
             m_SlotNumberBtn.LabelText1 = "Slot Number";
             m_SlotNumberBtn.HelpContext = 16013;
             m_SlotNumberBtn.SelectedEnumParameter =
-                (IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("Slot Number");
+                _dataDictionary.SafeGet<IEnumParameter>("Slot Number");
             m_SlotNumberBtn.AddElement("Rel", AbsRelEnum.Rel);
             m_SlotNumberBtn.AddElement("Abs", AbsRelEnum.Abs);
             this.Add(m_SlotNumberBtn);
@@ -147,7 +147,7 @@ namespace Agilent.SA.Measurements.PowerStep
             m_ChipPhaseTraceBtn.AddElement("On", "Off");
             m_ChipPhaseTraceBtn.HelpContext = 16014;
             m_ChipPhaseTraceBtn.SelectedBooleanParameter =
-                (IBooleanParameter)_dataDictionary.SafeGet<IBooleanParameter>("Chip Phase Trace State");
+                _dataDictionary.SafeGet<IBooleanParameter>("Chip Phase Trace State");
             this.Add(m_ChipPhaseTraceBtn);
 
             m_ScrollBtn = SoftKeyInfoFactory.CreateInstance(m_ScrollBtn);

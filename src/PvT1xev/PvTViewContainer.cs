@@ -206,7 +206,7 @@ namespace Agilent.SA.Measurements.PvT1xev
         private void InitializeSoftkeyButtonEvents()
         {
             // Every change of this parameter rebuilds the active view through OnViewSelectChanged.
-            IEnumParameter viewDataObj = (IEnumParameter)this.DataDictionary.SafeGet<IEnumParameter>("ViewSwitch");
+            IEnumParameter viewDataObj = this.DataDictionary.SafeGet<IEnumParameter>("ViewSwitch");
             EventConnectionManager.Add(viewDataObj, OnViewSelectChanged);
         }
 

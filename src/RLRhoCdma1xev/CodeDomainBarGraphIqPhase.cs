@@ -755,7 +755,7 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev
 
       private IListParameter GetCdxListValue()
       {
-         IListParameter CdxListValue = (IListParameter)_data.SafeGet<IListParameter>("RLRHO_CODE_POWERS");
+         IListParameter CdxListValue = _data.SafeGet<IListParameter>("RLRHO_CODE_POWERS");
          return CdxListValue;
       }
 
@@ -863,7 +863,7 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev
                   // highlight.
                   if (curCodeLevel > 1)
                   {
-                     IListParameter symbolRates = (IListParameter)_data.SafeGet<IListParameter>("RLRHO_CODE_SYMBOL_RATE");
+                     IListParameter symbolRates = _data.SafeGet<IListParameter>("RLRHO_CODE_SYMBOL_RATE");
 
                      int symbolSampleRate = Convert.ToInt32(symbolRates.Value[offsetCode]);
                      int codeLevel = SymbolRateToCodeLevel(symbolSampleRate);

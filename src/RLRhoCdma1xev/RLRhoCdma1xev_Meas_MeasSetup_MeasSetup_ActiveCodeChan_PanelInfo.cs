@@ -85,7 +85,7 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev
 			// The branch target depends on the physical layer subtype read at construction. A
 			// value below 1 opens the standard predefined-channel panel, and any other value opens
 			// the SUB2 panel. A later subtype change does not rebuild this branch.
-			if((int)((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("CDMA1XEVDO_Mode_Physical Layer SubType")).Value < 1)
+			if((int)_dataDictionary.SafeGet<IEnumParameter>("CDMA1XEVDO_Mode_Physical Layer SubType").Value < 1)
 				_PredefinedActiveChanButton.BranchContext = new SoftPanelActivationInfo(typeof (RLRhoCdma1xev_Meas_MeasSetup_MeasSetup_ActiveCodeChan_PredefActiveCh_PanelInfo), new object [] {_theMeas});
 			else
 				_PredefinedActiveChanButton.BranchContext = new SoftPanelActivationInfo(typeof (RLRhoCdma1xev_Meas_PredefActChSUB2_PanelInfo), new object [] {_theMeas});

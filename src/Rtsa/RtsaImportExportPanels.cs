@@ -41,7 +41,7 @@ namespace Agilent.SA.Measurements.Rtsa
         protected virtual void InitializeEvents()
         {
             _numOfTraces = (int)m_data["NUM_TRACES"];
-            _traceSave = (IIntParameter)m_data.SafeGet<IIntParameter>("RtsaSaveTrace");
+            _traceSave = m_data.SafeGet<IIntParameter>("RtsaSaveTrace");
             EventConnector.Add(_traceSave, TraceSaveChanged);
         }
 
@@ -196,7 +196,7 @@ namespace Agilent.SA.Measurements.Rtsa
 
             // The trace value must be read before UpdateTraceKeyText runs, because SelectedTrace
             // dereferences it.
-            _traceRecall = (IIntParameter)data.SafeGet<IIntParameter>("RtsaRecallTrace");
+            _traceRecall = data.SafeGet<IIntParameter>("RtsaRecallTrace");
             _numOfTraces = (int)data["NUM_TRACES"];
             EventConnector = new EventConnectionManager();
             InitializeEvents();

@@ -176,7 +176,7 @@ namespace Agilent.SA.Measurements.Rtsa
 		private void OnActiveWindowChanged(object sender, EventArgs args)
 		{
 			// Any mode other than Off returns at once, so the More key is left as it is.
-			if (!((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("RtsaVirtualMeas")).Value.Equals(RtsaVirtualMeas.Off))
+			if (!_dataDictionary.SafeGet<IEnumParameter>("RtsaVirtualMeas").Value.Equals(RtsaVirtualMeas.Off))
 			{
 				//always want the x scale panel to show up in this mode
 				return;

@@ -334,7 +334,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
                         break;
                 }
 
-                if (((IBooleanParameter)m_data.SafeGet<IBooleanParameter>("S2_Mixed_B")).Value)
+                if (m_data.SafeGet<IBooleanParameter>("S2_Mixed_B").Value)
                 {
                     this.m_L1Signalling.S2_Preambles.Text = "Mixed";
                 }

@@ -456,14 +456,14 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
         {
             // The Y scale type picks both the title and, further down, the list plotted: Log shows
             // MER, and any other value shows EVM.
-            if (((IEnumParameter)m_data.SafeGet<IEnumParameter>("YScaleType")).Value.Equals(ScaleType.Log))
+            if (m_data.SafeGet<IEnumParameter>("YScaleType").Value.Equals(ScaleType.Log))
             {
                 m_MERVsCarrierGraph.Title = "MER";
             }
             else {
                 m_MERVsCarrierGraph.Title = "EVM";
             }
-            if (((IEnumParameter)m_data.SafeGet<IEnumParameter>("XScaleType")).Value.Equals(XScaleType.Subcarrier))
+            if (m_data.SafeGet<IEnumParameter>("XScaleType").Value.Equals(XScaleType.Subcarrier))
             {
                 m_MERVsCarrierGraph.XAxisTitle.Text = "Subcarrier";
                 m_MERVsCarrierGraph.XLeftText.FormatType = "F0";
@@ -480,7 +480,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
             // read whenever the scale is not Log.
             if (m_data.Contains("MERvsCarrier"))
             {
-                if (((IEnumParameter)m_data.SafeGet<IEnumParameter>("YScaleType")).Value.Equals(ScaleType.Log))
+                if (m_data.SafeGet<IEnumParameter>("YScaleType").Value.Equals(ScaleType.Log))
                 {
                     m_MERvsCarrier = m_data.SafeGet<SAListParameter<float>>("MERvsCarrier");
                 }
@@ -493,9 +493,9 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
             }
 
             // User defined FFT Size, 04/10/2013
-            int FFTSize = (int)((IEnumParameter)m_data.SafeGet<IEnumParameter>("FFTSize")).Value;
+            int FFTSize = (int)m_data.SafeGet<IEnumParameter>("FFTSize").Value;
 
-            if (((IEnumParameter)m_data.SafeGet<IEnumParameter>("Carrier Mode")).Value.Equals(enumCarrierMode.eExtendedCarrierMode))
+            if (m_data.SafeGet<IEnumParameter>("Carrier Mode").Value.Equals(enumCarrierMode.eExtendedCarrierMode))
             {
                 // In extended carrier mode the subcarrier count comes from a fixed table keyed by
                 // FFT size. Any unlisted size falls back to the 8192 count, and the table must
@@ -544,7 +544,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
             }
 
             // Boolean not showing graph
-            if (((IBooleanParameter)m_data.SafeGet<IBooleanParameter>("DVB-T2 Auto Tune Flag")).Value && ((IBooleanParameter)m_data.SafeGet<IBooleanParameter>("L1DecodeErrFlag")).Value)
+            if (m_data.SafeGet<IBooleanParameter>("DVB-T2 Auto Tune Flag").Value && m_data.SafeGet<IBooleanParameter>("L1DecodeErrFlag").Value)
             {
                 this.m_MERVsCarrierGraph.Traces[0].On = false;
             }
@@ -552,9 +552,9 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
             {
                 // In T2-Lite mode the trace is shown only when the MISO mode is something other
                 // than not-checked.
-                if (((IEnumParameter)m_data.SafeGet<IEnumParameter>("Transmission Mode")).Value.Equals(FmtVariables.enumT2TransMode.eT2LiteMode))
+                if (m_data.SafeGet<IEnumParameter>("Transmission Mode").Value.Equals(FmtVariables.enumT2TransMode.eT2LiteMode))
                 {
-                    if (((IEnumParameter)m_data.SafeGet<IEnumParameter>("MISOMode")).Value.Equals(MISOModeEnum.emNotChecked))
+                    if (m_data.SafeGet<IEnumParameter>("MISOMode").Value.Equals(MISOModeEnum.emNotChecked))
                     {
                         this.m_MERVsCarrierGraph.Traces[0].On = false;
                     }
@@ -584,15 +584,15 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
             {
                 double xStart, xIncrement;
 
-                if (((IEnumParameter)m_data.SafeGet<IEnumParameter>("XScaleType")).Value.Equals(XScaleType.Subcarrier))
+                if (m_data.SafeGet<IEnumParameter>("XScaleType").Value.Equals(XScaleType.Subcarrier))
                 {
                     xStart = 0.0;
                     xIncrement = 1.0;
                 }
                 else
                 {
-                    int FFTSize = (int)((IEnumParameter)m_data.SafeGet<IEnumParameter>("FFTSize")).Value;
-                    int RadioBW = (int)((IEnumParameter)m_data.SafeGet<IEnumParameter>("Radio BW")).Value;
+                    int FFTSize = (int)m_data.SafeGet<IEnumParameter>("FFTSize").Value;
+                    int RadioBW = (int)m_data.SafeGet<IEnumParameter>("Radio BW").Value;
                     double fc = ((IParameter<double>)m_data.SafeGet<IFrequencyParameter>("Center Frequency")).Value;
 
                     // Subcarrier spacing in Hz is 2.048e9 * RadioBW / (224 * FFTSize) / 8e6. With
@@ -639,7 +639,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
             // while this graph has window focus, counts as a manual edit. A manual edit switches
             // auto-scaling off.
             if (sender.ToString().Contains("subcarr") || (sender.ToString().Contains("Hz") 
-                && ((IEnumParameter)m_data.SafeGet<IEnumParameter>("WindowFocus_IQ")).Value.Equals(QuadWindowTypeEnum.emIqErrVsCarrierGraph)))
+                && m_data.SafeGet<IEnumParameter>("WindowFocus_IQ").Value.Equals(QuadWindowTypeEnum.emIqErrVsCarrierGraph)))
             {
                 if (XAutoScalingMERVsSubcarr.Value) // should turn off autoscaling
                 {                    
@@ -719,9 +719,9 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
             IBooleanParameter XAutoScalingMERVsSubcarr = m_data.SafeGet<IBooleanParameter>("XAutoScalingMERVsSubcarr");
             if (XAutoScalingMERVsSubcarr.Value)
             {
-                int FFTSize = (int)((IEnumParameter)m_data.SafeGet<IEnumParameter>("FFTSize")).Value;
+                int FFTSize = (int)m_data.SafeGet<IEnumParameter>("FFTSize").Value;
                 int FFTNumber;
-                if (((IEnumParameter)m_data.SafeGet<IEnumParameter>("Carrier Mode")).Value.Equals(enumCarrierMode.eExtendedCarrierMode))
+                if (m_data.SafeGet<IEnumParameter>("Carrier Mode").Value.Equals(enumCarrierMode.eExtendedCarrierMode))
                 {
                     switch (FFTSize)
                     {
@@ -755,7 +755,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
                 IEnumParameter xRefPosition = m_data.SafeGet<IEnumParameter>("XRefPositionMERVsSubcarr");           
                 int XRefPos = (int)((IEnumParameter)(xRefPosition)).Value;     
  
-                if (((IEnumParameter)m_data.SafeGet<IEnumParameter>("XScaleType")).Value.Equals(XScaleType.Subcarrier))
+                if (m_data.SafeGet<IEnumParameter>("XScaleType").Value.Equals(XScaleType.Subcarrier))
                 {
                     xMin = 0;
                     xMax = (FFTNumber - 1);                    
@@ -784,7 +784,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
                 }
                 else
                 {
-                    int RadioBW = (int)((IEnumParameter)m_data.SafeGet<IEnumParameter>("Radio BW")).Value;
+                    int RadioBW = (int)m_data.SafeGet<IEnumParameter>("Radio BW").Value;
 
                     // 224 * FFTSize is integer arithmetic, unlike the 224.0 used in
                     // OnTraceUpdated. It does not overflow for the sizes listed here, but the two
@@ -856,7 +856,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
             {
                 IDoubleParameter YRefValueMERVsSubcarr, YScaleDivMERVsSubcarr;
                 
-                if (((IEnumParameter)m_data.SafeGet<IEnumParameter>("YScaleType")).Value.Equals(ScaleType.Log))
+                if (m_data.SafeGet<IEnumParameter>("YScaleType").Value.Equals(ScaleType.Log))
                 {
                     YRefValueMERVsSubcarr = m_data.SafeGet<IDoubleParameter>("YRefValueLogMERVsSubcarr");
                     YScaleDivMERVsSubcarr = m_data.SafeGet<IDoubleParameter>("YScaleDivLogMERVsSubcarr");
@@ -918,7 +918,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
         /// </summary>
         private void AdjustXScale()
         {          
-            if (((IEnumParameter)m_data.SafeGet<IEnumParameter>("XScaleType")).Value.Equals(XScaleType.Subcarrier))
+            if (m_data.SafeGet<IEnumParameter>("XScaleType").Value.Equals(XScaleType.Subcarrier))
             {
                 IDoubleParameter XRefValueMERVsSubcarr = m_data.SafeGet<IDoubleParameter>("XRefValueMERVsSubcarr");
                 IDoubleParameter XScaleDivMERVsSubcarr = m_data.SafeGet<IDoubleParameter>("XScaleDivMERVsSubcarr");
@@ -984,7 +984,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
         private void AdjustYScale()
         {
             IDoubleParameter YRefValueMERVsSubcarr, YScaleDivMERVsSubcarr;
-            if (((IEnumParameter)m_data.SafeGet<IEnumParameter>("YScaleType")).Value.Equals(ScaleType.Log))
+            if (m_data.SafeGet<IEnumParameter>("YScaleType").Value.Equals(ScaleType.Log))
             {
                 YRefValueMERVsSubcarr = m_data.SafeGet<IDoubleParameter>("YRefValueLogMERVsSubcarr");
                 YScaleDivMERVsSubcarr = m_data.SafeGet<IDoubleParameter>("YScaleDivLogMERVsSubcarr");
@@ -1014,7 +1014,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
         private void UpdateYrefAnnot()
         {            
             IDoubleParameter YRefValueMERVsSubcarr;
-            if (((IEnumParameter)m_data.SafeGet<IEnumParameter>("YScaleType")).Value.Equals(ScaleType.Log))
+            if (m_data.SafeGet<IEnumParameter>("YScaleType").Value.Equals(ScaleType.Log))
             {
                 YRefValueMERVsSubcarr = m_data.SafeGet<IDoubleParameter>("YRefValueLogMERVsSubcarr");
                 m_MERVsCarrierGraph.YRef.UnitType = YUnitType.dB;

@@ -291,13 +291,13 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
         {
             // Rebinding happens only for the constellation window of the IQ view, the only case
             // where the scale-type key is shown.
-            if(((IEnumParameter)m_data.SafeGet<IEnumParameter>("DispViewType")).Value.Equals(ViewType.IQMeas))
+            if(m_data.SafeGet<IEnumParameter>("DispViewType").Value.Equals(ViewType.IQMeas))
             {
-                if(((IEnumParameter)m_data.SafeGet<IEnumParameter>("WindowFocus_IQ")).Value.Equals(SA.Measurements.T2EVMMeasurement.QuadWindowTypeEnum.ConstellationDiagramWindow))
+                if(m_data.SafeGet<IEnumParameter>("WindowFocus_IQ").Value.Equals(SA.Measurements.T2EVMMeasurement.QuadWindowTypeEnum.ConstellationDiagramWindow))
                 {
                     // A stored value of Freq binds the subcarrier parameters here, the reverse of
                     // the mapping used at construction.
-                    if (((IEnumParameter)m_data.SafeGet<IEnumParameter>("XScaleType")).Value.Equals(SA.Measurements.T2EVMMeasurement.XScaleType.Freq))
+                    if (m_data.SafeGet<IEnumParameter>("XScaleType").Value.Equals(SA.Measurements.T2EVMMeasurement.XScaleType.Freq))
                     {
                         m_XScaleRefValue.SelectedDataParameter = m_data.SafeGet<IDoubleParameter>("XRefValueMERVsSubcarr");
                         m_XScaleDiv.SelectedDataParameter = m_data.SafeGet<IDoubleParameter>("XScaleDivMERVsSubcarr");
@@ -321,10 +321,10 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
         {
             // As above, a stored value of Time binds the distance parameters, the reverse of the
             // construction-time mapping.
-            if (((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("DispViewType")).Value.Equals(ViewType.CIRMeas))
+            if (_dataDictionary.SafeGet<IEnumParameter>("DispViewType").Value.Equals(ViewType.CIRMeas))
             {
                 // if the type is amp versus time, use the distance parameters
-                if (((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("XScaleTypeForCirView")).Value.Equals(XScaleTypeForCIR.Time))
+                if (_dataDictionary.SafeGet<IEnumParameter>("XScaleTypeForCirView").Value.Equals(XScaleTypeForCIR.Time))
                 {
                     m_XScaleRefValue.SelectedDataParameter = (IParameter)_dataDictionary.SafeGet<IDoubleParameter>("XRefValueAmpVsDistance");
                     m_XScaleDiv.SelectedDataParameter = (IParameter)_dataDictionary.SafeGet<IDoubleParameter>("XScaleDivAmpVsDistance");

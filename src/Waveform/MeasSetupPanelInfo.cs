@@ -114,7 +114,7 @@ namespace Agilent.SA.Measurements.Waveform
             // Avg Number
             _AvgNumber = (IActiveFunctionSoftKeyInfo)SoftKeyInfoFactory.CreateInstance(_AvgNumber);
             _AvgNumber.Position = 0;
-            _AvgNumber.SelectedDataParameter = (INumericParameter)_dataDictionary.SafeGet<INumericParameter>("Average Number");
+            _AvgNumber.SelectedDataParameter = _dataDictionary.SafeGet<INumericParameter>("Average Number");
             _AvgNumber.SelectedBooleanParameter = _dataDictionary.SafeGet<IBooleanParameter>("Average State");
             _AvgNumber.BinaryLeftText = Agilent.SA.Application.ResourceCatalog.SoftpanelResources.On;
             _AvgNumber.BinaryRightText = Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Off;
@@ -145,7 +145,7 @@ namespace Agilent.SA.Measurements.Waveform
             // Time Avg Number
             _TimeAvgNumber = (IActiveFunctionSoftKeyInfo)SoftKeyInfoFactory.CreateInstance(_TimeAvgNumber);
             _TimeAvgNumber.Position = 3;
-            _TimeAvgNumber.SelectedDataParameter = (INumericParameter)_dataDictionary.SafeGet<INumericParameter>("HwAveraging");
+            _TimeAvgNumber.SelectedDataParameter = _dataDictionary.SafeGet<INumericParameter>("HwAveraging");
             _TimeAvgNumber.SelectedBooleanParameter = _dataDictionary.SafeGet<IBooleanParameter>("HwAveragingAuto");
             _TimeAvgNumber.ButtonStyle = ActiveFunctionStyle.HoldNumberAutoRight;
             _TimeAvgNumber.SetMultilineLabels(SoftpanelResources.TimeAvgNum);

@@ -34,7 +34,7 @@ namespace Agilent.SA.Measurements.WcdmaRho
         {
             // This must be read before AddKeys runs, because VecConstlnPanelInfo keys and the
             // readback handler both depend on this parameter.
-            _vectConstln = (IEnumParameter)data.SafeGet<IEnumParameter>("VecAndConstln");
+            _vectConstln = data.SafeGet<IEnumParameter>("VecAndConstln");
             AddKeys();
             if (_vectConstln != null)
             {
@@ -188,7 +188,7 @@ namespace Agilent.SA.Measurements.WcdmaRho
         public VecConstlnPanelInfo(IDataDictionary data)
             : base(data)
         {
-            _vectConstln = (IEnumParameter)data.SafeGet<IEnumParameter>("VecAndConstln");
+            _vectConstln = data.SafeGet<IEnumParameter>("VecAndConstln");
             AddKeys();
         }
         private void AddKeys()

@@ -39,7 +39,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
             list.Add(m_chanEstSeqButton);
             list.Add(m_chanEstSeqDataButton);
             list.Add(m_chanEstSeqPilotButton);
-            list.BindParameter = (IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("SetupEqualizerTraining");
+            list.BindParameter = _dataDictionary.SafeGet<IEnumParameter>("SetupEqualizerTraining");
             OneOfNInfoListCollection.Add(list);
 
             // Each key's ButtonData is the enum value written to "SetupEqualizerTraining" when it

@@ -96,7 +96,7 @@ namespace Agilent.SA.Measurements.WlanEvm
             m_stdMode = m_data.SafeGet<IEnumParameter>("ofdm11acStdMode");
             m_axSigABitV = m_data.SafeGet<SAListParameter<float>>(NameStrings.OFDM11axSigABitV);
             // Stored in seconds; UpdateNumericResults scales it to whole microseconds for display.
-            m_PEDuration = (IDoubleParameter)m_data.SafeGet<IDoubleParameter>("PacketExtentionDuration");
+            m_PEDuration = m_data.SafeGet<IDoubleParameter>("PacketExtentionDuration");
 
         }
 

@@ -376,7 +376,7 @@ namespace Agilent.SA.Measurements.WlanEvm
         {
             Agilent.SA.Utils.ControlsHelper.SafeBeginInvoke(this, delegate
             {
-                IBooleanParameter dirtyMarker = (IBooleanParameter)m_data.SafeGet<IBooleanParameter>("DirtyMarker");
+                IBooleanParameter dirtyMarker = m_data.SafeGet<IBooleanParameter>("DirtyMarker");
                 m_iqErrorMetrics.DirtyMarker.Visible = dirtyMarker.Value;
                 m_iqErrorMetrics.Invalidate(false);
             });

@@ -309,14 +309,14 @@ namespace Agilent.SA.Measurements.WlanEvm
             else
                 return;
 
-            IRelativeAmplitudeParameterArray rmsEVM = (IRelativeAmplitudeParameterArray)_dataDictionary.SafeGet<IRelativeAmplitudeParameterArray>(NameStrings.LimitAxCommonRmsEvmArray);
-            IRelativeAmplitudeParameterArray dcmrmsEVM = (IRelativeAmplitudeParameterArray)_dataDictionary.SafeGet<IRelativeAmplitudeParameterArray>(NameStrings.LimitAxCommonDcmRmsEvmArray);
+            IRelativeAmplitudeParameterArray rmsEVM = _dataDictionary.SafeGet<IRelativeAmplitudeParameterArray>(NameStrings.LimitAxCommonRmsEvmArray);
+            IRelativeAmplitudeParameterArray dcmrmsEVM = _dataDictionary.SafeGet<IRelativeAmplitudeParameterArray>(NameStrings.LimitAxCommonDcmRmsEvmArray);
 
-            IRelativeAmplitudeParameterArray TBART = (IRelativeAmplitudeParameterArray)_dataDictionary.SafeGet<IRelativeAmplitudeParameterArray>(NameStrings.LimitAxTriggerBasedRmsEvmArray);
-            IRelativeAmplitudeParameterArray TBARTdcm = (IRelativeAmplitudeParameterArray)_dataDictionary.SafeGet<IRelativeAmplitudeParameterArray>(NameStrings.LimitAxTriggerBasedDcmRmsEvmArray);
+            IRelativeAmplitudeParameterArray TBART = _dataDictionary.SafeGet<IRelativeAmplitudeParameterArray>(NameStrings.LimitAxTriggerBasedRmsEvmArray);
+            IRelativeAmplitudeParameterArray TBARTdcm = _dataDictionary.SafeGet<IRelativeAmplitudeParameterArray>(NameStrings.LimitAxTriggerBasedDcmRmsEvmArray);
 
-            IRelativeAmplitudeParameterArray TBARTMCS7 = (IRelativeAmplitudeParameterArray)_dataDictionary.SafeGet<IRelativeAmplitudeParameterArray>(NameStrings.LimitAxTriggerBasedMcs7RmsEvmArray);
-            IRelativeAmplitudeParameterArray TBARTMCS7dcm = (IRelativeAmplitudeParameterArray)_dataDictionary.SafeGet<IRelativeAmplitudeParameterArray>(NameStrings.LimitAxTriggerBasedMcs7RmsEvmArray);
+            IRelativeAmplitudeParameterArray TBARTMCS7 = _dataDictionary.SafeGet<IRelativeAmplitudeParameterArray>(NameStrings.LimitAxTriggerBasedMcs7RmsEvmArray);
+            IRelativeAmplitudeParameterArray TBARTMCS7dcm = _dataDictionary.SafeGet<IRelativeAmplitudeParameterArray>(NameStrings.LimitAxTriggerBasedMcs7RmsEvmArray);
 
             // The boundary 11 divides the two array groups; a modulation beyond the DCM arrays'
             // length would index out of range.

@@ -148,7 +148,7 @@ namespace Agilent.SA.GPSA {
 			m_data = currMeas.DataDictionary;
 
 			Hashtable platformDatabase =
-                (Hashtable)m_data.SafeGet<Hashtable>(SADataDictionary.PLATFORM_DATABASE);
+                m_data.SafeGet<Hashtable>(SADataDictionary.PLATFORM_DATABASE);
             // The platform database must hold both keys as booleans. The unboxing cast throws if a
             // key is missing.
             m_singleAtten = (bool)platformDatabase[SADataDictionary.SINGLE_ATTENUATOR];
