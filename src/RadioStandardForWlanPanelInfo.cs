@@ -253,30 +253,30 @@ namespace Agilent.SA.Measurements
                 switch(newValue)
                 {
                     case RadioStandard.Wlan802_11n_B20M:
-                        ((IOneOfNSelectionBranchSoftKeyInfo)this._wl802_11nSoftKeyInfo).SupplementalText = SoftpanelResources.Wlan_802_11_B20M;
+                        this._wl802_11nSoftKeyInfo.SupplementalText = SoftpanelResources.Wlan_802_11_B20M;
                         // ButtonData has to follow the chosen bandwidth so that this key matches
                         // the one-of-N value and shows as selected. If it stayed at B20M, choosing
                         // B40M would leave no key highlighted.
                         this._wl802_11nSoftKeyInfo.ButtonData = newValue;
                         break;
 					 case RadioStandard.Wlan802_11n_B40M:
-                        ((IOneOfNSelectionBranchSoftKeyInfo)this._wl802_11nSoftKeyInfo).SupplementalText = SoftpanelResources.Wlan_802_11_B40M;
+                        this._wl802_11nSoftKeyInfo.SupplementalText = SoftpanelResources.Wlan_802_11_B40M;
                         this._wl802_11nSoftKeyInfo.ButtonData = newValue;
                         break;
                     case RadioStandard.Wlan802_11ac_B20M:
-                        ((IOneOfNSelectionBranchSoftKeyInfo)this._wl802_11acSoftKeyInfo).SupplementalText = SoftpanelResources.Wlan_802_11_B20M;
+                        this._wl802_11acSoftKeyInfo.SupplementalText = SoftpanelResources.Wlan_802_11_B20M;
                         this._wl802_11acSoftKeyInfo.ButtonData = newValue;
                         break;
                     case RadioStandard.Wlan802_11ac_B40M:
-                        ((IOneOfNSelectionBranchSoftKeyInfo)this._wl802_11acSoftKeyInfo).SupplementalText = SoftpanelResources.Wlan_802_11_B40M;
+                        this._wl802_11acSoftKeyInfo.SupplementalText = SoftpanelResources.Wlan_802_11_B40M;
                         this._wl802_11acSoftKeyInfo.ButtonData = newValue;
                         break;
                     case RadioStandard.Wlan802_11ac_B80M:
-                        ((IOneOfNSelectionBranchSoftKeyInfo)this._wl802_11acSoftKeyInfo).SupplementalText = SoftpanelResources.Wlan_802_11_B80M;
+                        this._wl802_11acSoftKeyInfo.SupplementalText = SoftpanelResources.Wlan_802_11_B80M;
                         this._wl802_11acSoftKeyInfo.ButtonData = newValue;
                         break;
                     case RadioStandard.Wlan802_11ac_B160M:
-                        ((IOneOfNSelectionBranchSoftKeyInfo)this._wl802_11acSoftKeyInfo).SupplementalText = SoftpanelResources.Wlan_802_11_B160M;
+                        this._wl802_11acSoftKeyInfo.SupplementalText = SoftpanelResources.Wlan_802_11_B160M;
                         this._wl802_11acSoftKeyInfo.ButtonData = newValue;
                         break;
                 }

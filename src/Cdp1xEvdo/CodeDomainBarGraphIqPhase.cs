@@ -535,10 +535,10 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
 		private void SetupYScale()
 		{
 			// Calc the scale, set it up
-			double scaledivsettingTotal = NUM_OF_DIVS * ((IDoubleParameter)this.m_yScaleDiv).Value;
+			double scaledivsettingTotal = NUM_OF_DIVS * this.m_yScaleDiv.Value;
 
 			// top and bottom of the display total range.
-			double topValue = ((IDoubleParameter)this.m_yScaleRef).Value;
+			double topValue = this.m_yScaleRef.Value;
 			// The upper (I) graph runs from ref - 10 divs up to ref, and the lower (Q) graph gets
 			// the same range inverted, so the two graphs mirror each other at the split.
 			this.m_codeDomainOvsfBarGraphIPhase.SetUpYRange(topValue - scaledivsettingTotal, topValue);
@@ -568,8 +568,8 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
 		private void SetupXScale()
 		{
 			// Get values from parameter
-			double maxScaleValue = ((IIntParameter)this.m_codeSpanStopCodeNumber).Value;
-			double minScaleValue = ((IIntParameter)this.m_codeSpanStartCodeNumber).Value;
+			double maxScaleValue = this.m_codeSpanStopCodeNumber.Value;
+			double minScaleValue = this.m_codeSpanStartCodeNumber.Value;
 
 			double diffScaleValue = 0;
 			double barCount = 1;
@@ -613,8 +613,8 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
 		private void SetupYDivScale()
 		{
 			// Scale Setup
-			double refdata = ((IDoubleParameter)this.m_yScaleRef).Value;
-			double yDivData = ((IDoubleParameter)this.m_yScaleDiv).Value;
+			double refdata = this.m_yScaleRef.Value;
+			double yDivData = this.m_yScaleDiv.Value;
 
 			this.m_codeDomainOvsfBarGraphIPhase.Graticule.AnnotUnit = "";
 
@@ -704,9 +704,9 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
 		/// </summary>
 		public void DrawResults()
 		{
-			if (this.m_traceSymbolWidth == null || ((IListParameter)this.m_traceSymbolWidth).Value == null) return;
+			if (this.m_traceSymbolWidth == null || this.m_traceSymbolWidth.Value == null) return;
 			Keysight.Ccl.Api.UI.ListValue codeLevelListValue = this.m_traceArray[4].Value;
-			Keysight.Ccl.Api.UI.ListValue cdtListValue = ((IListParameter)this.m_traceSymbolWidth).Value;
+			Keysight.Ccl.Api.UI.ListValue cdtListValue = this.m_traceSymbolWidth.Value;
 			Keysight.Ccl.Api.UI.ListValue cdxListValue = GetCdxListValue();
 
 			int numOfCodes = codeLevelListValue.Length / 2;

@@ -70,7 +70,7 @@ namespace Agilent.SA.Measurements.LteAdvEvm
       private void Direction_ValueChanged(object sender, EventArgs e)
       {
          // Enabled is recomputed from the current direction value each time it changes.
-         this._spectralFlatnessMask.Enabled = (LteLinkType)((IEnumParameter)this._direction).Value == LteLinkType.Uplink;   
+         this._spectralFlatnessMask.Enabled = (LteLinkType)this._direction.Value == LteLinkType.Uplink;   
       }
       #endregion
       /// <summary>

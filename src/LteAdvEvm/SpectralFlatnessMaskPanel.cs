@@ -107,10 +107,10 @@ namespace Agilent.SA.Measurements.LteAdvEvm
       /// </summary>
       private void Direction_ValueChanged(object sender, EventArgs e)
       {
-         this._channelCondition.Enabled = (LteLinkType)((IEnumParameter)this._direction).Value == LteLinkType.Uplink;
-         this._freqUlCenter.Enabled = (LteLinkType)((IEnumParameter)this._direction).Value == LteLinkType.Uplink;
-         this._freqUlLow.Enabled = (LteLinkType)((IEnumParameter)this._direction).Value == LteLinkType.Uplink;
-         this._freqUlHigh.Enabled = (LteLinkType)((IEnumParameter)this._direction).Value == LteLinkType.Uplink;  
+         this._channelCondition.Enabled = (LteLinkType)this._direction.Value == LteLinkType.Uplink;
+         this._freqUlCenter.Enabled = (LteLinkType)this._direction.Value == LteLinkType.Uplink;
+         this._freqUlLow.Enabled = (LteLinkType)this._direction.Value == LteLinkType.Uplink;
+         this._freqUlHigh.Enabled = (LteLinkType)this._direction.Value == LteLinkType.Uplink;  
       }
       #endregion
       /// <summary>

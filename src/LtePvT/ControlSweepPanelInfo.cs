@@ -74,7 +74,7 @@ namespace Agilent.SA.Measurements.LtePvT
         {
             this.Title = "Sweep/Control";
 
-            m_Pause_Btn = SoftKeyInfoFactory.CreateInstance(((IImmediateActionSoftKeyInfo)m_Pause_Btn));
+            m_Pause_Btn = SoftKeyInfoFactory.CreateInstance(m_Pause_Btn);
             ((ISoftKeyInfo)m_Pause_Btn).Name = "m_Pause_Btn";
             m_Pause_Btn.ButtonStyle = ImmediateActionStyle.Action;
             m_Pause_Btn.LabelText1 = "Pause";
