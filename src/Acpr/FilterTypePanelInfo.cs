@@ -152,7 +152,7 @@ namespace Agilent.SA.Measurements.Acpr
                     case AclrEnum.MeasurementMethod.MeasureFilter:
                         // A panel built for a specific mode uses that mode as the radio standard;
                         // only Unspecified falls back to the dictionary value.
-                        object radioStandardVal = (object)(m_measurementMode);
+                        object radioStandardVal = m_measurementMode;
                         if (m_measurementMode == MeasMode.Unspecified)
                         {
                             // The value may be either a MeasMode or a RadioStandard, so the checks

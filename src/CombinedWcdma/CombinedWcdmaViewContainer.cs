@@ -135,7 +135,7 @@ namespace Agilent.SA.Measurements.CombinedWcdma
             this.SetSoftPanelAutoControl(true);
             // With automatic soft panel control on, the frequency panel is the default, and it
             // receives this container as its argument.
-            base.DefaultPanel = (object)new SoftPanelActivationInfo(typeof(FreqPanelInfo), new object[] { this });
+            base.DefaultPanel = new SoftPanelActivationInfo(typeof(FreqPanelInfo), new object[] { this });
         }
 
         /// <summary>

@@ -179,7 +179,7 @@ namespace Agilent.SA.Measurements.WlanEvmMimo
 			case ViewSelect.FFTSEMView:
 				// With FFT SEM disabled nothing is rebound, so the keys stay bound to whatever the
 				// previous view left on them.
-				if (((IParameter<bool>)(object)this._fftSemEnabled).Value)
+				if (((IParameter<bool>)this._fftSemEnabled).Value)
 				{
 					this.BindFFTSEMYScalePanel();
 				}
@@ -201,9 +201,9 @@ namespace Agilent.SA.Measurements.WlanEvmMimo
 			IIntParameterArray streamArray = base._dataDictionary.SafeGet<IIntParameterArray>("WLAN_EVM_Mimo_FreqResStrmArray");
 			IIntParameterArray channelArray = base._dataDictionary.SafeGet<IIntParameterArray>("WLAN_EVM_Mimo_FreqResChanArray");
 			IIntParameterArray segmentArray = base._dataDictionary.SafeGet<IIntParameterArray>("WLAN_EVM_Mimo_FreqResSegArray");
-			int stream = ((IParameter<int>)(object)streamArray[index]).Value;
-			int channel = ((IParameter<int>)(object)channelArray[index]).Value;
-			int segment = ((IParameter<int>)(object)segmentArray[index]).Value;
+			int stream = ((IParameter<int>)streamArray[index]).Value;
+			int channel = ((IParameter<int>)channelArray[index]).Value;
+			int segment = ((IParameter<int>)segmentArray[index]).Value;
 			// Flattens stream and channel into one slot. For example, stream 2, channel 3 with 4
 			// per row gives (2-1)*4+3-1 = 6.
 			int paramIndex = (stream - 1) * channelStreamNumber + channel - 1;
@@ -242,9 +242,9 @@ namespace Agilent.SA.Measurements.WlanEvmMimo
 			IIntParameterArray streamArray = base._dataDictionary.SafeGet<IIntParameterArray>("WLAN_EVM_Mimo_EqImpulseStrmArray");
 			IIntParameterArray channelArray = base._dataDictionary.SafeGet<IIntParameterArray>("WLAN_EVM_Mimo_EqImpulseChanArray");
 			IIntParameterArray segmentArray = base._dataDictionary.SafeGet<IIntParameterArray>("WLAN_EVM_Mimo_EqImpulseSegArray");
-			int stream = ((IParameter<int>)(object)streamArray[index]).Value;
-			int channel = ((IParameter<int>)(object)channelArray[index]).Value;
-			int segment = ((IParameter<int>)(object)segmentArray[index]).Value;
+			int stream = ((IParameter<int>)streamArray[index]).Value;
+			int channel = ((IParameter<int>)channelArray[index]).Value;
+			int segment = ((IParameter<int>)segmentArray[index]).Value;
 			int paramIndex = (stream - 1) * channelStreamNumber + channel - 1;
 			this._refValue.Visible = true;
 			this._scalePerDiv.Visible = true;

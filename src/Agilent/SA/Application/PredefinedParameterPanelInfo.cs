@@ -161,7 +161,7 @@ namespace Agilent.SA.Application
             this._analysisSlotKeyInfo.LabelText1 = this._analysisSlotKeyInfo.MenuTitle;
             this._analysisSlotKeyInfo.BranchContext = new SoftPanelActivationInfo(typeof(OneOfNMenuPanelInfo), new object[1]
             {
-        (object) this._analysisSlotKeyInfo
+        this._analysisSlotKeyInfo
             });
             // The duplex mode is re-read here because this method fills the same field the
             // constructor read it into.
@@ -319,7 +319,7 @@ namespace Agilent.SA.Application
             this._cpLengthKeyInfo.LabelText1 = this._cpLengthKeyInfo.MenuTitle;
             this._cpLengthKeyInfo.BranchContext = new SoftPanelActivationInfo(typeof(OneOfNMenuPanelInfo), new object[1]
             {
-        (object) this._cpLengthKeyInfo
+        this._cpLengthKeyInfo
             });
             // A zero-filled value array is passed here, unlike the explicit 127-based lists. How
             // AddOneOfNMembers treats it is decided there.
@@ -356,7 +356,7 @@ namespace Agilent.SA.Application
             this._predefPrachFormatKeyInfo.Param = _dataDictionary.SafeGet<IEnumParameter>("PredefPRACHFormat");
             this._predefPrachFormatKeyInfo.BranchContext = new SoftPanelActivationInfo(typeof(OneOfNMenuPanelInfo), new object[1]
             {
-        (object) this._predefPrachFormatKeyInfo
+        this._predefPrachFormatKeyInfo
             });
             if (_isLteA)
             {
