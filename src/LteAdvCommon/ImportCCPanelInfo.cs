@@ -63,7 +63,7 @@ namespace Agilent.SA.Measurements.LteAdvCommon
 			((ISoftKeyInfo)m_allKey).UserEnabled = true;
 			IOneOfNSelectionSoftKeyInfo allKey = m_allKey;
 			((ISoftKeyInfo)allKey).Click = (EventHandler)Delegate.Combine(((ISoftKeyInfo)allKey).Click, handler);
-			Add((ISoftKeyInfo)(object)m_allKey);
+			Add((ISoftKeyInfo)m_allKey);
 			m_cc0Key = SoftKeyInfoFactory.CreateInstance(m_cc0Key);
 			((IOneOfNSelectionInfo)m_cc0Key).ButtonData = 0;
 			((IImmediateActionSoftKeyInfo)m_cc0Key).ButtonStyle = ImmediateActionStyle.Spacer;
@@ -72,7 +72,7 @@ namespace Agilent.SA.Measurements.LteAdvCommon
 			((ISoftKeyInfo)m_cc0Key).UserEnabled = true;
 			IOneOfNSelectionSoftKeyInfo cc0Key = m_cc0Key;
 			((ISoftKeyInfo)cc0Key).Click = (EventHandler)Delegate.Combine(((ISoftKeyInfo)cc0Key).Click, handler);
-			Add((ISoftKeyInfo)(object)m_cc0Key);
+			Add((ISoftKeyInfo)m_cc0Key);
 			m_cc1Key = SoftKeyInfoFactory.CreateInstance(m_cc1Key);
 			((IOneOfNSelectionInfo)m_cc1Key).ButtonData = 1;
 			((IImmediateActionSoftKeyInfo)m_cc1Key).ButtonStyle = ImmediateActionStyle.Spacer;
@@ -81,7 +81,7 @@ namespace Agilent.SA.Measurements.LteAdvCommon
 			((ISoftKeyInfo)m_cc1Key).UserEnabled = true;
 			IOneOfNSelectionSoftKeyInfo cc1Key = m_cc1Key;
 			((ISoftKeyInfo)cc1Key).Click = (EventHandler)Delegate.Combine(((ISoftKeyInfo)cc1Key).Click, handler);
-			Add((ISoftKeyInfo)(object)m_cc1Key);
+			Add((ISoftKeyInfo)m_cc1Key);
 			m_cc2Key = SoftKeyInfoFactory.CreateInstance(m_cc2Key);
 			((IOneOfNSelectionInfo)m_cc2Key).ButtonData = 2;
 			((IImmediateActionSoftKeyInfo)m_cc2Key).ButtonStyle = ImmediateActionStyle.Spacer;
@@ -90,7 +90,7 @@ namespace Agilent.SA.Measurements.LteAdvCommon
 			((ISoftKeyInfo)m_cc2Key).UserEnabled = true;
 			IOneOfNSelectionSoftKeyInfo cc2Key = m_cc2Key;
 			((ISoftKeyInfo)cc2Key).Click = (EventHandler)Delegate.Combine(((ISoftKeyInfo)cc2Key).Click, handler);
-			Add((ISoftKeyInfo)(object)m_cc2Key);
+			Add((ISoftKeyInfo)m_cc2Key);
 			m_cc3Key = SoftKeyInfoFactory.CreateInstance(m_cc3Key);
 			((IOneOfNSelectionInfo)m_cc3Key).ButtonData = 3;
 			((IImmediateActionSoftKeyInfo)m_cc3Key).ButtonStyle = ImmediateActionStyle.Spacer;
@@ -99,7 +99,7 @@ namespace Agilent.SA.Measurements.LteAdvCommon
 			((ISoftKeyInfo)m_cc3Key).UserEnabled = true;
 			IOneOfNSelectionSoftKeyInfo cc3Key = m_cc3Key;
 			((ISoftKeyInfo)cc3Key).Click = (EventHandler)Delegate.Combine(((ISoftKeyInfo)cc3Key).Click, handler);
-			Add((ISoftKeyInfo)(object)m_cc3Key);
+			Add((ISoftKeyInfo)m_cc3Key);
 			m_cc4Key = SoftKeyInfoFactory.CreateInstance(m_cc4Key);
 			((IOneOfNSelectionInfo)m_cc4Key).ButtonData = 4;
 			((IImmediateActionSoftKeyInfo)m_cc4Key).ButtonStyle = ImmediateActionStyle.Spacer;
@@ -108,15 +108,15 @@ namespace Agilent.SA.Measurements.LteAdvCommon
 			((ISoftKeyInfo)m_cc4Key).UserEnabled = true;
 			IOneOfNSelectionSoftKeyInfo cc4Key = m_cc4Key;
 			((ISoftKeyInfo)cc4Key).Click = (EventHandler)Delegate.Combine(((ISoftKeyInfo)cc4Key).Click, handler);
-			Add((ISoftKeyInfo)(object)m_cc4Key);
+			Add((ISoftKeyInfo)m_cc4Key);
 			OneOfNInfoList oneOfNInfoList = new OneOfNInfoList();
-			oneOfNInfoList.Add((IOneOfNSelectionInfo)(object)m_allKey);
-			oneOfNInfoList.Add((IOneOfNSelectionInfo)(object)m_cc0Key);
-			oneOfNInfoList.Add((IOneOfNSelectionInfo)(object)m_cc1Key);
-			oneOfNInfoList.Add((IOneOfNSelectionInfo)(object)m_cc2Key);
-			oneOfNInfoList.Add((IOneOfNSelectionInfo)(object)m_cc3Key);
-			oneOfNInfoList.Add((IOneOfNSelectionInfo)(object)m_cc4Key);
-			oneOfNInfoList.BindParameter = (IParameter)(object)m_ImportCCInt;
+			oneOfNInfoList.Add((IOneOfNSelectionInfo)m_allKey);
+			oneOfNInfoList.Add((IOneOfNSelectionInfo)m_cc0Key);
+			oneOfNInfoList.Add((IOneOfNSelectionInfo)m_cc1Key);
+			oneOfNInfoList.Add((IOneOfNSelectionInfo)m_cc2Key);
+			oneOfNInfoList.Add((IOneOfNSelectionInfo)m_cc3Key);
+			oneOfNInfoList.Add((IOneOfNSelectionInfo)m_cc4Key);
+			oneOfNInfoList.BindParameter = (IParameter)m_ImportCCInt;
 			base.OneOfNInfoListCollection.Add(oneOfNInfoList);
 		}
 

@@ -87,7 +87,7 @@ namespace Agilent.SA.Measurements.LteAdvCommon
 			((IBranchSoftKeyInfo)m_importCCKey).SupplementalText = ((IParameter)m_ImportComponentCarrier).FormattedValue;
 			((ISoftKeyInfo)m_importCCKey).HelpContext = 53001;
 			((IOneOfNSelectionInfo)m_importCCKey).ButtonData = 1;
-			Add((ISoftKeyInfo)(object)m_importCCKey);
+			Add((ISoftKeyInfo)m_importCCKey);
 			m_trace = SoftKeyInfoFactory.CreateInstance(m_trace);
 			((IBranchInfo)m_trace).BranchContext = new SoftPanelActivationInfo(typeof(ImportRegPanel));
 			((IOneOfNSelectionInfo)m_trace).ButtonData = 0;
@@ -96,7 +96,7 @@ namespace Agilent.SA.Measurements.LteAdvCommon
 			((IBranchSoftKeyInfo)m_trace).LabelText1 = SoftpanelResources.Trace;
 			((IBranchSoftKeyInfo)m_trace).LabelText2 = "(to)";
 			((ISoftKeyInfo)m_trace).UserEnabled = true;
-			Add((ISoftKeyInfo)(object)m_trace);
+			Add((ISoftKeyInfo)m_trace);
 			AddBlankKey();
 			AddBlankKey();
 			// The mask key is first given ButtonData 4 and then 2 after Add. The value it ends
@@ -107,7 +107,7 @@ namespace Agilent.SA.Measurements.LteAdvCommon
 			((ISoftKeyInfo)m_maskKey).HelpContext = 53002;
 			((IImmediateActionSoftKeyInfo)m_maskKey).LabelText1 = LteAdvResources.Masks;
 			((ISoftKeyInfo)m_maskKey).UserEnabled = true;
-			Add((ISoftKeyInfo)(object)m_maskKey);
+			Add((ISoftKeyInfo)m_maskKey);
 			((IOneOfNSelectionInfo)m_maskKey).ButtonData = 2;
 			AddBlankKey();
 			// Holds the ButtonData of the selected key (carrier setup 1, trace 0, masks 2) and
@@ -117,10 +117,10 @@ namespace Agilent.SA.Measurements.LteAdvCommon
 			((INumericParameter<int>)m_selectedDataType).MinValue = 0;
 			((IParameter<int>)m_selectedDataType).Value = 0;
 			OneOfNInfoList oneOfNInfoList = new OneOfNInfoList();
-			oneOfNInfoList.Add((IOneOfNSelectionInfo)(object)m_importCCKey);
-			oneOfNInfoList.Add((IOneOfNSelectionInfo)(object)m_trace);
-			oneOfNInfoList.Add((IOneOfNSelectionInfo)(object)m_maskKey);
-			oneOfNInfoList.BindParameter = (IParameter)(object)m_selectedDataType;
+			oneOfNInfoList.Add((IOneOfNSelectionInfo)m_importCCKey);
+			oneOfNInfoList.Add((IOneOfNSelectionInfo)m_trace);
+			oneOfNInfoList.Add((IOneOfNSelectionInfo)m_maskKey);
+			oneOfNInfoList.BindParameter = (IParameter)m_selectedDataType;
 			base.OneOfNInfoListCollection.Add(oneOfNInfoList);
 			m_openKey = AddImmediateActionKey(ImmediateActionStyle.Spacer, SoftpanelResources.OpenDots);
 			((ISoftKeyInfo)m_openKey).HelpContext = 2654;

@@ -215,15 +215,15 @@ namespace Agilent.SA.Measurements.WlanEvmMimo
 			// base MIMO_ family.
 			if (segment == 2)
 			{
-				this._refValue.SelectedDataParameter = (IParameter)(object)base._dataDictionary.SafeGet<IDoubleParameterArray>("MIMOSeg2_YRefLevel_" + WlanEvmMimo.TRACE_VIEW_NAMES[0])[paramIndex];
-				this._scalePerDiv.SelectedDataParameter = (IParameter)(object)base._dataDictionary.SafeGet<IDoubleParameterArray>("MIMOSeg2_YScalePerDiv_" + WlanEvmMimo.TRACE_VIEW_NAMES[0])[paramIndex];
+				this._refValue.SelectedDataParameter = (IParameter)base._dataDictionary.SafeGet<IDoubleParameterArray>("MIMOSeg2_YRefLevel_" + WlanEvmMimo.TRACE_VIEW_NAMES[0])[paramIndex];
+				this._scalePerDiv.SelectedDataParameter = (IParameter)base._dataDictionary.SafeGet<IDoubleParameterArray>("MIMOSeg2_YScalePerDiv_" + WlanEvmMimo.TRACE_VIEW_NAMES[0])[paramIndex];
 				this._refPosition.SelectedEnumParameter = base._dataDictionary.SafeGet<IEnumParameterArray>("MIMOSeg2_YRefPosition_" + WlanEvmMimo.TRACE_VIEW_NAMES[0])[paramIndex];
 				this._autoScaling.SelectedBooleanParameter = base._dataDictionary.SafeGet<IBooleanParameterArray>("MIMOSeg2_YAutoScale_" + WlanEvmMimo.TRACE_VIEW_NAMES[0])[paramIndex];
 			}
 			else
 			{
-				this._refValue.SelectedDataParameter = (IParameter)(object)base._dataDictionary.SafeGet<IDoubleParameterArray>("MIMO_YRefLevel_" + WlanEvmMimo.TRACE_VIEW_NAMES[0])[paramIndex];
-				this._scalePerDiv.SelectedDataParameter = (IParameter)(object)base._dataDictionary.SafeGet<IDoubleParameterArray>("MIMO_YScalePerDiv_" + WlanEvmMimo.TRACE_VIEW_NAMES[0])[paramIndex];
+				this._refValue.SelectedDataParameter = (IParameter)base._dataDictionary.SafeGet<IDoubleParameterArray>("MIMO_YRefLevel_" + WlanEvmMimo.TRACE_VIEW_NAMES[0])[paramIndex];
+				this._scalePerDiv.SelectedDataParameter = (IParameter)base._dataDictionary.SafeGet<IDoubleParameterArray>("MIMO_YScalePerDiv_" + WlanEvmMimo.TRACE_VIEW_NAMES[0])[paramIndex];
 				this._refPosition.SelectedEnumParameter = base._dataDictionary.SafeGet<IEnumParameterArray>("MIMO_YRefPosition_" + WlanEvmMimo.TRACE_VIEW_NAMES[0])[paramIndex];
 				this._autoScaling.SelectedBooleanParameter = base._dataDictionary.SafeGet<IBooleanParameterArray>("MIMO_YAutoScale_" + WlanEvmMimo.TRACE_VIEW_NAMES[0])[paramIndex];
 			}
@@ -252,15 +252,15 @@ namespace Agilent.SA.Measurements.WlanEvmMimo
 			this._autoScaling.Visible = true;
 			if (segment == 2)
 			{
-				this._refValue.SelectedDataParameter = (IParameter)(object)base._dataDictionary.SafeGet<IDoubleParameterArray>("MIMOSeg2_YRefLevel_" + WlanEvmMimo.TRACE_VIEW_NAMES[3])[paramIndex];
-				this._scalePerDiv.SelectedDataParameter = (IParameter)(object)base._dataDictionary.SafeGet<IDoubleParameterArray>("MIMOSeg2_YScalePerDiv_" + WlanEvmMimo.TRACE_VIEW_NAMES[3])[paramIndex];
+				this._refValue.SelectedDataParameter = (IParameter)base._dataDictionary.SafeGet<IDoubleParameterArray>("MIMOSeg2_YRefLevel_" + WlanEvmMimo.TRACE_VIEW_NAMES[3])[paramIndex];
+				this._scalePerDiv.SelectedDataParameter = (IParameter)base._dataDictionary.SafeGet<IDoubleParameterArray>("MIMOSeg2_YScalePerDiv_" + WlanEvmMimo.TRACE_VIEW_NAMES[3])[paramIndex];
 				this._refPosition.SelectedEnumParameter = base._dataDictionary.SafeGet<IEnumParameterArray>("MIMOSeg2_YRefPosition_" + WlanEvmMimo.TRACE_VIEW_NAMES[3])[paramIndex];
 				this._autoScaling.SelectedBooleanParameter = base._dataDictionary.SafeGet<IBooleanParameterArray>("MIMOSeg2_YAutoScale_" + WlanEvmMimo.TRACE_VIEW_NAMES[3])[paramIndex];
 			}
 			else
 			{
-				this._refValue.SelectedDataParameter = (IParameter)(object)base._dataDictionary.SafeGet<IDoubleParameterArray>("MIMO_YRefLevel_" + WlanEvmMimo.TRACE_VIEW_NAMES[3])[paramIndex];
-				this._scalePerDiv.SelectedDataParameter = (IParameter)(object)base._dataDictionary.SafeGet<IDoubleParameterArray>("MIMO_YScalePerDiv_" + WlanEvmMimo.TRACE_VIEW_NAMES[3])[paramIndex];
+				this._refValue.SelectedDataParameter = (IParameter)base._dataDictionary.SafeGet<IDoubleParameterArray>("MIMO_YRefLevel_" + WlanEvmMimo.TRACE_VIEW_NAMES[3])[paramIndex];
+				this._scalePerDiv.SelectedDataParameter = (IParameter)base._dataDictionary.SafeGet<IDoubleParameterArray>("MIMO_YScalePerDiv_" + WlanEvmMimo.TRACE_VIEW_NAMES[3])[paramIndex];
 				this._refPosition.SelectedEnumParameter = base._dataDictionary.SafeGet<IEnumParameterArray>("MIMO_YRefPosition_" + WlanEvmMimo.TRACE_VIEW_NAMES[3])[paramIndex];
 				this._autoScaling.SelectedBooleanParameter = base._dataDictionary.SafeGet<IBooleanParameterArray>("MIMO_YAutoScale_" + WlanEvmMimo.TRACE_VIEW_NAMES[3])[paramIndex];
 			}
@@ -278,15 +278,15 @@ namespace Agilent.SA.Measurements.WlanEvmMimo
 			// selectedWindow 3, which becomes Seg2 index 1.
 			if (Utilities.IsTwo80(this._radioStd) && (WlanMimoType)(object)this._mimoType.Value == WlanMimoType.WlanMimoType160 && selectedWindow >= 2)
 			{
-				this._refValue.SelectedDataParameter = (IParameter)(object)base._dataDictionary.SafeGet<IDoubleParameterArray>("MIMOSeg2_YRefLevel_" + WlanEvmMimo.TRACE_VIEW_NAMES[this.CalculateParameterIndex()])[selectedWindow - 2];
-				this._scalePerDiv.SelectedDataParameter = (IParameter)(object)base._dataDictionary.SafeGet<IDoubleParameterArray>("MIMOSeg2_YScalePerDiv_" + WlanEvmMimo.TRACE_VIEW_NAMES[this.CalculateParameterIndex()])[selectedWindow - 2];
+				this._refValue.SelectedDataParameter = (IParameter)base._dataDictionary.SafeGet<IDoubleParameterArray>("MIMOSeg2_YRefLevel_" + WlanEvmMimo.TRACE_VIEW_NAMES[this.CalculateParameterIndex()])[selectedWindow - 2];
+				this._scalePerDiv.SelectedDataParameter = (IParameter)base._dataDictionary.SafeGet<IDoubleParameterArray>("MIMOSeg2_YScalePerDiv_" + WlanEvmMimo.TRACE_VIEW_NAMES[this.CalculateParameterIndex()])[selectedWindow - 2];
 				this._refPosition.SelectedEnumParameter = base._dataDictionary.SafeGet<IEnumParameterArray>("MIMOSeg2_YRefPosition_" + WlanEvmMimo.TRACE_VIEW_NAMES[this.CalculateParameterIndex()])[selectedWindow - 2];
 				this._autoScaling.SelectedBooleanParameter = base._dataDictionary.SafeGet<IBooleanParameterArray>("MIMOSeg2_YAutoScale_" + WlanEvmMimo.TRACE_VIEW_NAMES[this.CalculateParameterIndex()])[selectedWindow - 2];
 			}
 			else
 			{
-				this._refValue.SelectedDataParameter = (IParameter)(object)base._dataDictionary.SafeGet<IDoubleParameterArray>("MIMO_YRefLevel_" + WlanEvmMimo.TRACE_VIEW_NAMES[this.CalculateParameterIndex()])[selectedWindow];
-				this._scalePerDiv.SelectedDataParameter = (IParameter)(object)base._dataDictionary.SafeGet<IDoubleParameterArray>("MIMO_YScalePerDiv_" + WlanEvmMimo.TRACE_VIEW_NAMES[this.CalculateParameterIndex()])[selectedWindow];
+				this._refValue.SelectedDataParameter = (IParameter)base._dataDictionary.SafeGet<IDoubleParameterArray>("MIMO_YRefLevel_" + WlanEvmMimo.TRACE_VIEW_NAMES[this.CalculateParameterIndex()])[selectedWindow];
+				this._scalePerDiv.SelectedDataParameter = (IParameter)base._dataDictionary.SafeGet<IDoubleParameterArray>("MIMO_YScalePerDiv_" + WlanEvmMimo.TRACE_VIEW_NAMES[this.CalculateParameterIndex()])[selectedWindow];
 				this._refPosition.SelectedEnumParameter = base._dataDictionary.SafeGet<IEnumParameterArray>("MIMO_YRefPosition_" + WlanEvmMimo.TRACE_VIEW_NAMES[this.CalculateParameterIndex()])[selectedWindow];
 				this._autoScaling.SelectedBooleanParameter = base._dataDictionary.SafeGet<IBooleanParameterArray>("MIMO_YAutoScale_" + WlanEvmMimo.TRACE_VIEW_NAMES[this.CalculateParameterIndex()])[selectedWindow];
 			}
@@ -303,8 +303,8 @@ namespace Agilent.SA.Measurements.WlanEvmMimo
 			this._scalePerDiv.Visible = true;
 			this._refPosition.Visible = true;
 			this._autoScaling.Visible = true;
-			this._refValue.SelectedDataParameter = (IParameter)(object)base._dataDictionary.SafeGet<IDoubleParameterArray>("MIMO_YRefLevel_" + WlanEvmMimo.TRACE_VIEW_NAMES[5])[selectedWindow];
-			this._scalePerDiv.SelectedDataParameter = (IParameter)(object)base._dataDictionary.SafeGet<IDoubleParameterArray>("MIMO_YScalePerDiv_" + WlanEvmMimo.TRACE_VIEW_NAMES[5])[selectedWindow];
+			this._refValue.SelectedDataParameter = (IParameter)base._dataDictionary.SafeGet<IDoubleParameterArray>("MIMO_YRefLevel_" + WlanEvmMimo.TRACE_VIEW_NAMES[5])[selectedWindow];
+			this._scalePerDiv.SelectedDataParameter = (IParameter)base._dataDictionary.SafeGet<IDoubleParameterArray>("MIMO_YScalePerDiv_" + WlanEvmMimo.TRACE_VIEW_NAMES[5])[selectedWindow];
 			this._refPosition.SelectedEnumParameter = base._dataDictionary.SafeGet<IEnumParameterArray>("MIMO_YRefPosition_" + WlanEvmMimo.TRACE_VIEW_NAMES[5])[selectedWindow];
 			this._autoScaling.SelectedBooleanParameter = base._dataDictionary.SafeGet<IBooleanParameterArray>("MIMO_YAutoScale_" + WlanEvmMimo.TRACE_VIEW_NAMES[5])[selectedWindow];
 			base.ActiveFunction = this._refValue;
@@ -316,8 +316,8 @@ namespace Agilent.SA.Measurements.WlanEvmMimo
 			this._scalePerDiv.Visible = true;
 			this._refPosition.Visible = true;
 			this._autoScaling.Visible = true;
-			this._refValue.SelectedDataParameter = (IParameter)(object)base._dataDictionary.SafeGet<IDoubleParameterArray>("MIMO_YRefLevel_" + WlanEvmMimo.TRACE_VIEW_NAMES[4])[selectedWindow];
-			this._scalePerDiv.SelectedDataParameter = (IParameter)(object)base._dataDictionary.SafeGet<IDoubleParameterArray>("MIMO_YScalePerDiv_" + WlanEvmMimo.TRACE_VIEW_NAMES[4])[selectedWindow];
+			this._refValue.SelectedDataParameter = (IParameter)base._dataDictionary.SafeGet<IDoubleParameterArray>("MIMO_YRefLevel_" + WlanEvmMimo.TRACE_VIEW_NAMES[4])[selectedWindow];
+			this._scalePerDiv.SelectedDataParameter = (IParameter)base._dataDictionary.SafeGet<IDoubleParameterArray>("MIMO_YScalePerDiv_" + WlanEvmMimo.TRACE_VIEW_NAMES[4])[selectedWindow];
 			this._refPosition.SelectedEnumParameter = base._dataDictionary.SafeGet<IEnumParameterArray>("MIMO_YRefPosition_" + WlanEvmMimo.TRACE_VIEW_NAMES[4])[selectedWindow];
 			this._autoScaling.SelectedBooleanParameter = base._dataDictionary.SafeGet<IBooleanParameterArray>("MIMO_YAutoScale_" + WlanEvmMimo.TRACE_VIEW_NAMES[4])[selectedWindow];
 			base.ActiveFunction = this._refValue;

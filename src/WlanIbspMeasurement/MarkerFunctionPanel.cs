@@ -57,7 +57,7 @@ namespace Agilent.SA.Measurements.WlanIbspMeasurement
 			// SelectedMarker is 1-based while the per-marker function array is 0-based, so the
 			// value is reduced by one before indexing.
 			IEnumParameter enumParameter = m_markerFunction[((IParameter<int>)m_selectedMarker).Value - 1];
-			_selections.BindParameter = (IParameter)(object)enumParameter;
+			_selections.BindParameter = (IParameter)enumParameter;
 			int markerFunction = (int)((IDataObject)enumParameter).Value;
 			// Band adjust is enabled only for the noise, band power and band density functions (1,
 			// 2 and 3); any other value, including 4, disables it.

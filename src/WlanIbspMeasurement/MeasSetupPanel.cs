@@ -72,7 +72,7 @@ namespace Agilent.SA.Measurements.WlanIbspMeasurement
 			((ISoftKeyInfo)m_limitBranchKey).Name = "m_limitBranchKey";
 			((ISoftKeyInfo)m_limitBranchKey).Position = 3;
 			((IBranchInfo)m_limitBranchKey).BranchContext = new SoftPanelActivationInfo(typeof(LimitsPanelInfo));
-			Add((ISoftKeyInfo)(object)m_limitBranchKey);
+			Add((ISoftKeyInfo)m_limitBranchKey);
 		}
 
 		protected override void ConnectEvents()

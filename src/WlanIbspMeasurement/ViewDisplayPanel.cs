@@ -82,9 +82,9 @@ namespace Agilent.SA.Measurements.WlanIbspMeasurement
 			((IImmediateActionSoftKeyInfo)m_RfSpectrum).LabelText1 = IbspResources.RfSpectrum;
 			((ISoftKeyInfo)m_RfSpectrum).Name = "m_RfSpectrum";
 			((ISoftKeyInfo)m_RfSpectrum).HelpContext = 59045;
-			Add((ISoftKeyInfo)(object)m_Display);
-			Add((ISoftKeyInfo)(object)m_RFEnvelope);
-			Add((ISoftKeyInfo)(object)m_RfSpectrum);
+			Add((ISoftKeyInfo)m_Display);
+			Add((ISoftKeyInfo)m_RFEnvelope);
+			Add((ISoftKeyInfo)m_RfSpectrum);
 		}
 
 		protected override void ConnectEvents()
