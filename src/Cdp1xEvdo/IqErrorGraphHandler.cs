@@ -206,7 +206,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
             // trace 6. The two match only when they have the same length.
             ListValue preFrameIQ = m_traceArray[m_traceIndex].Value;
            
-            double leftVal = (double)0.0;
+            double leftVal = 0.0;
             double rightVal = (preFrameIQ == null) ? 0.0 : (double)preFrameIQ.Length;
 
             m_iqErrorVsSymbolGraph.SetUpXRange(leftVal, rightVal);
@@ -356,7 +356,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
                 // Check X scale
                 {
                     // leftVal = 0.0 by default
-                    leftVal = (double)0.0;
+                    leftVal = 0.0;
 
                     // rightVal = prefFrameIQ.Length
                     rightVal = (double)preFrameIQLength;

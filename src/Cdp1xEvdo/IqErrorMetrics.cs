@@ -217,7 +217,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
             
             // A symbol rate of 7500 is written as 7.5 explicitly. Other rates use default double
             // formatting, so 19200 shows as 19.2.
-            double symbolRateInKhz = (double)symolRate / (double)1000.0;
+            double symbolRateInKhz = (double)symolRate / 1000.0;
             
             string symbolRateText = (symolRate == 7500) ? "7.5" : symbolRateInKhz.ToString();
                         

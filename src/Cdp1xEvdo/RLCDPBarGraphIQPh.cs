@@ -524,7 +524,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
 
             // The X axis always spans the whole base code length for the subtype. The code span
             // start and stop settings are read here but are not applied.
-            int codeSpanStart = (int)0;
+            int codeSpanStart = 0;
             int codeSpanStop = (int)(baseCodeLength - 1);
 
             double startCodeNum = codeSpanStart;

@@ -115,7 +115,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
             //                                       Bits
             m_DemodBitsButton.SetMultilineLabels(_res.GetString("DemodBits"));
             m_DemodBitsButton.ButtonData = RLViewSelect.DemodBitsView_5;
-            m_DemodBitsButton.HelpContext = (int)28580;
+            m_DemodBitsButton.HelpContext = 28580;
             m_DemodBitsButton.BranchContext = new SoftPanelActivationInfo(typeof(RLPowerAndMetricsPanelInfo));
 
             // The demod bits key picks its branch from the current window: bar graph gives power

@@ -337,16 +337,16 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
                             {
                                 if (SegNum.Value == 3)
                                 {
-                                    _ary2_[0] = (int)2;
+                                    _ary2_[0] = 2;
                                 }
                                 else if (SegNum.Value == 1)
                                 {
-                                    _ary2_[0] = (int)1;
+                                    _ary2_[0] = 1;
                                 }
                             }
                             else
                             {
-                                _ary2_[0] = (int)0;
+                                _ary2_[0] = 0;
                             }
                             SuperSegTypeArray.Value = new SAListValue<int>(_ary2_);
 

@@ -80,7 +80,7 @@ namespace Agilent.SA.Measurements.Waveform
                 infoTable.Add(NS_MarkerDisplay.BandType, eBandFunctionType.OFF);
                 infoTable.Add(NS_MarkerDisplay.Trace, MarkerTraceType.RFEnvelope);
                 infoTable.Add(NS_MarkerDisplay.Mode, eMarkerMode.Off);
-                infoTable.Add(NS_MarkerDisplay.RelativeTo, (int)2);
+                infoTable.Add(NS_MarkerDisplay.RelativeTo, 2);
                 infoTable.Add(NS_MarkerDisplay.Xvalue, Double.NaN);
                 infoTable.Add(NS_MarkerDisplay.XvalueAbs, Double.NaN);
                 infoTable.Add(NS_MarkerDisplay.XposAbs, 0);
@@ -288,7 +288,7 @@ namespace Agilent.SA.Measurements.Waveform
 				info[NS_MarkerDisplay.BandType] = eBandFunctionType.OFF;
 				info[NS_MarkerDisplay.Trace] = MarkerTraceType.RFEnvelope;
 				info[NS_MarkerDisplay.Mode] = eMarkerMode.Off;
-				info[NS_MarkerDisplay.RelativeTo] = (int)2;
+				info[NS_MarkerDisplay.RelativeTo] = 2;
 				info[NS_MarkerDisplay.Xvalue] = Double.NaN;
 				info[NS_MarkerDisplay.XvalueAbs] = Double.NaN;
 				info[NS_MarkerDisplay.XposAbs] = 0;

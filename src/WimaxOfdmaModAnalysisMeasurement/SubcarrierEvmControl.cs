@@ -68,7 +68,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
             // Starts with room for 256 points. OnTraceUpdated replaces the buffer whenever the
             // needed trace length differs, so this size only matters until the first result
             // arrives.
-            m_traceVec = new SpannedArray<float>((int)16*16);
+            m_traceVec = new SpannedArray<float>(16*16);
             this.m_measuredSymbols = 0;
 
             // The handlers are kept in fields so that ControlActivate, ControlInactivate and the

@@ -70,7 +70,7 @@ namespace Agilent.SA.GPSA
             maxFreqParam.FormatString = "{0:A4}Hz";
             maxFreqParam.Value = (double)platformDatabase["PreampMaxFreq"];
             ISystemApplication _instApp = InstrumentServiceProvider.GetService<ISystemApplication>();
-            if (_instApp.Model == "N9010A" && maxFreqParam.Value == (double)7.5e9)
+            if (_instApp.Model == "N9010A" && maxFreqParam.Value == 7.5e9)
             {
                 m_fullRangeBtn.SupplementalText = "[7.0 GHz]";
             }
