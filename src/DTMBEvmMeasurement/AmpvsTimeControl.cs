@@ -840,8 +840,8 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement
             double lower = Double.MinValue;
             double upper = Double.MaxValue;
             // At most TotalPeakNum peaks are listed, even when the search found more.
-            int num = (m_paramPeakSearch.PeakLength > TotalPeakNum) ? TotalPeakNum : m_paramPeakSearch.PeakLength;
-            for (int i = 0; i < num; ++i)
+            int peakCount = (m_paramPeakSearch.PeakLength > TotalPeakNum) ? TotalPeakNum : m_paramPeakSearch.PeakLength;
+            for (int i = 0; i < peakCount; ++i)
             {
                 // Each pass picks the largest candidate strictly below the previous pick. Equal
                 // amplitudes therefore appear only once, and the remaining rows are left as found.
@@ -868,7 +868,7 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement
             }
 
             //Dump the rest in peak list
-            for (int i = num; i < TotalPeakNum; ++i)
+            for (int i = peakCount; i < TotalPeakNum; ++i)
             {
                 YList[i].Value = double.NaN;
                 XList[i].Value = double.NaN;
