@@ -53,10 +53,10 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer
         {
             // SelectedMarker is 1-based while the marker arrays are 0-based, so marker 1 maps to
             // index 0.
-            int num = m_selectedMarker.Value - 1;
+            int markerIndex = m_selectedMarker.Value - 1;
             // Copies the graph marker's XIndex into the stored position of that same marker only;
             // other markers keep their stored values.
-            m_markerXIndexArray[num].Value = m_danGraph.Markers[num].XIndex;
+            m_markerXIndexArray[markerIndex].Value = m_danGraph.Markers[markerIndex].XIndex;
         }
 
         private void SelectMarkerNumChanged(object sender, EventArgs e)
@@ -79,25 +79,25 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer
             IIntParameter selectedMarker = (IIntParameter)m_dataDict["SelectedMarker"];
 
             // Same 1-based to 0-based mapping as above; a SelectedMarker of 0 would give index -1.
-            int num = selectedMarker.Value - 1;
+            int markerIndex = selectedMarker.Value - 1;
             // Unit and impedance are set before the value so the formatted text uses the current
             // settings.
-            markerY[num].AmplitudeUnit = spectrumAmplUnits;
-            markerY[num].Impedance = impedance;
+            markerY[markerIndex].AmplitudeUnit = spectrumAmplUnits;
+            markerY[markerIndex].Impedance = impedance;
             
-            markerY[num].Value = yValue[num].Value;
+            markerY[markerIndex].Value = yValue[markerIndex].Value;
             // The SCPI copy is kept equal to the displayed marker value.
-            markerYScpi[num].Value = yValue[num].Value;
+            markerYScpi[markerIndex].Value = yValue[markerIndex].Value;
 
             // For linear Y units other than the LogW type, the format switches to four significant
             // digits followed by the unit name.
-            string prevFormat = markerY[num].FormatString;
+            string prevFormat = markerY[markerIndex].FormatString;
             if (m_viewContainer.DanResultView.DanGraph.IsYLinUnit() && EmiUtilities.GetYUnitType(spectrumAmplUnits) != YUnitType.LogW)
             {
-                markerY[num].FormatString = "{0:A4} " + spectrumAmplUnits;
+                markerY[markerIndex].FormatString = "{0:A4} " + spectrumAmplUnits;
             }
-            string value = markerY[num].FormattedValue;
-            markerY[num].FormatString = prevFormat;
+            string value = markerY[markerIndex].FormattedValue;
+            markerY[markerIndex].FormatString = prevFormat;
             return value;
         }
     }
