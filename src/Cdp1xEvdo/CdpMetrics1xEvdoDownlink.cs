@@ -70,11 +70,11 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
             this.SetStyle(ControlStyles.DoubleBuffer | ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint, true);
             // Extra gap between a label and its value, in pixels; zero puts each value right
             // against the end of the widest label.
-            int num = 0;
+            int labelValueGap = 0;
             // Every value in the left column starts at the same x: the label column's x plus the
             // width of the widest left label (Preamble Mac Index). With the designer values that
             // is 32 + 195 = 227, so all values line up just right of the longest label.
-            int x = this.m_labelTotalPower.Location.X + this.m_labelMacIndex.Size.Width + num;
+            int x = this.m_labelTotalPower.Location.X + this.m_labelMacIndex.Size.Width + labelValueGap;
             // Each value takes the y of its own label, so moving a label in InitializeComponent
             // also moves its value. The unit string is drawn after the number.
             this.m_valueTotalPower = new TextDisplay("", "dBm", x, this.m_labelTotalPower.Location.Y, 0, 0);
@@ -86,7 +86,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
             // The right column works the same way, using the width of the Q Max Inactive Ch label:
             // 402 + 154 = 556. Widening any right-hand label past 154 would let it run into its
             // value.
-            x = this.m_labelIAvgActiveCh.Location.X + this.m_labelQMaxInActiveCh.Size.Width + num;
+            x = this.m_labelIAvgActiveCh.Location.X + this.m_labelQMaxInActiveCh.Size.Width + labelValueGap;
             this.m_valueMaxInactiveCh = new TextDisplay("", "dBm", x, this.m_labelMaxInactiveCh.Location.Y, 0, 0);
             this.m_valueAvgInactiveCh = new TextDisplay("", "dBm", x, this.m_labelAvgInactiveCh.Location.Y, 0, 0);
             this.m_valueMaxactiveCh = new TextDisplay("", "dBm", x, this.m_labelMaxActiveCh.Location.Y, 0, 0);
