@@ -547,7 +547,7 @@ namespace Agilent.SA.Measurements.VSA.Display.Views
                 }
                 int row = Rows(layout);
                 int col = Columns(layout);
-                int num = row * col;
+                int paneCount = row * col;
 
                 // Start counting traces from this one
                 int trace1 = VectorWindowIndex(selectedWindow - 1) - 1;
@@ -559,12 +559,12 @@ namespace Agilent.SA.Measurements.VSA.Display.Views
                 }
 
                 // Calc 1st to visible based on trace1 position
-                int inxStart = trace1 / num * num;
+                int inxStart = trace1 / paneCount * paneCount;
 
                 // Limit first visible control to a row boundary
-                if (inxStart > _numTraces - num)
+                if (inxStart > _numTraces - paneCount)
                 {
-                    inxStart = _numTraces - num;
+                    inxStart = _numTraces - paneCount;
                 }
                 // When fewer traces than panes exist, the page is pinned to the first trace.
                 if (inxStart < 0)
