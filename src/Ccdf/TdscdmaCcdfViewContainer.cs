@@ -370,16 +370,16 @@ namespace Agilent.SA.Measurements.Ccdf
                 }
             }
 
-            int num;
+            int pointCount;
             // When the analysed slots run past slot index 9, the envelope shows the full record
             // over 0.01 s plus a margin on each side; otherwise only 0.005 s plus margins is
             // shown.
             if (StartSlot + SlotNum.Value > 9)
             {
-                num = RfEnvelopeTrace.Value.Length;
+                pointCount = RfEnvelopeTrace.Value.Length;
                 WaveResult.CcdfWaveWindow.SetUpXRange(0, 0.01 + 2 * SlotViewDspMargin.Value);
                 WaveResult.CcdfWaveWindow.SetUpYRange(pk, pl);
-                WaveResult.CcdfWaveWindow.Traces[0].Update(0, SlotViewSampleTime.Value, RfEnvelopeTrace.Value, num, num);
+                WaveResult.CcdfWaveWindow.Traces[0].Update(0, SlotViewSampleTime.Value, RfEnvelopeTrace.Value, pointCount, pointCount);
             }
             else
             {
@@ -388,15 +388,15 @@ namespace Agilent.SA.Measurements.Ccdf
                     // The last 0.0005 s of samples are dropped from the plotted count. Example:
                     // with a 1e-6 s sample time, 500 samples are cut. The guard keeps a zero or
                     // negative sample time from being used as a divisor.
-                    num = RfEnvelopeTrace.Value.Length - Convert.ToInt32(0.0005 / SlotViewSampleTime.Value);
+                    pointCount = RfEnvelopeTrace.Value.Length - Convert.ToInt32(0.0005 / SlotViewSampleTime.Value);
                 }
                 else
                 {
-                    num = RfEnvelopeTrace.Value.Length;
+                    pointCount = RfEnvelopeTrace.Value.Length;
                 }
                 WaveResult.CcdfWaveWindow.SetUpXRange(0, 0.005 + 2 * SlotViewDspMargin.Value);
                 WaveResult.CcdfWaveWindow.SetUpYRange(pk, pl);
-                WaveResult.CcdfWaveWindow.Traces[0].Update(0, SlotViewSampleTime.Value, RfEnvelopeTrace.Value, num, num);
+                WaveResult.CcdfWaveWindow.Traces[0].Update(0, SlotViewSampleTime.Value, RfEnvelopeTrace.Value, pointCount, pointCount);
             }
 
             //Display the bar chart by slot numbers
