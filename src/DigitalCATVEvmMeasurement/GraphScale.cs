@@ -191,8 +191,8 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement
       {
          double tmp_yMax = double.MinValue;
          double tmp_yMin = double.MaxValue;
-         int num = trace.Length;
-         for (int ii = 0; ii < num; ii++)
+         int pointCount = trace.Length;
+         for (int ii = 0; ii < pointCount; ii++)
          {
             tmp_yMax = Math.Max(tmp_yMax, Convert.ToDouble(trace[ii]));
             tmp_yMin = Math.Min(tmp_yMin, Convert.ToDouble(trace[ii]));
