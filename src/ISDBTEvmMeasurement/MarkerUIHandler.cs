@@ -195,7 +195,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
             // marker index.
             int[] isAlreadyChanged = new int[12];
             int changeNum = 0;
-            bool flag = true;
+            bool notConvertedYet = true;
            
             for (int i = 0; i < 12; i++)
             {
@@ -211,18 +211,18 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
             for (int j = 0; j < 12; j++)
             {
                 index = j;
-                flag = true;
+                notConvertedYet = true;
                 for (int m = 0; m < changeNum; ++m)
                 {
                     if (index == isAlreadyChanged[m])
                     {
-                        flag = false;
+                        notConvertedYet = false;
                         break;
                     }
                 }
                 // Only enabled markers placed on the MER-vs-carrier trace are converted. Markers
                 // on other traces keep their values.
-                if (flag && m_markerStateArray[index].Value && m_markerTraceArray[index].Value.Equals(MarkerTrace.MERvsCarr))
+                if (notConvertedYet && m_markerStateArray[index].Value && m_markerTraceArray[index].Value.Equals(MarkerTrace.MERvsCarr))
                 {
                     bool tempFlag = false;
                     // A chain through 12 markers has at most 11 links, so 11 slots are enough.
@@ -355,7 +355,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
             double[] deltaVal = new double[12];
             int[] isAlreadyChanged = new int[12];
             int changeNum = 0;
-            bool flag = true;
+            bool notConvertedYet = true;
 
             for (int i = 0; i < 12; i++)
             {
@@ -366,16 +366,16 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
             for (int j = 0; j < 12; j++)
                 {
                 index = j;
-                flag = true;
+                notConvertedYet = true;
                 for (int m = 0; m < changeNum; ++m)
                 {
                     if (index == isAlreadyChanged[m])
                     {
-                        flag = false;
+                        notConvertedYet = false;
                         break;
                     }
                 }
-                if (flag && m_markerStateArray[index].Value && m_markerTraceArray[index].Value.Equals(MarkerTrace.ChannelImpulseResp))
+                if (notConvertedYet && m_markerStateArray[index].Value && m_markerTraceArray[index].Value.Equals(MarkerTrace.ChannelImpulseResp))
                 {
                     bool tempFlag = false;
                     int[] firstIndexTemp = new int[11];
