@@ -534,8 +534,7 @@ namespace Agilent.SA.Measurements.RhoCdma1xev
         {
             get
             {
-                int num = (int)m_NumChPilot.Value;
-                return (num);
+                return (int)m_NumChPilot.Value;
             }
             set
             {
@@ -549,8 +548,7 @@ namespace Agilent.SA.Measurements.RhoCdma1xev
         {
             get
             {
-                int num = (int)m_NumChMac.Value;
-                return (num);
+                return (int)m_NumChMac.Value;
             }
             set
             {
@@ -563,8 +561,7 @@ namespace Agilent.SA.Measurements.RhoCdma1xev
         {
             get
             {
-                int num = (int)m_NumChData.Value;
-                return (num);
+                return (int)m_NumChData.Value;
             }
             set
             {
