@@ -261,8 +261,7 @@ namespace Agilent.SA.Measurements.RhoCdma1xev
             }
             // Wraps the slot into 0..15. For example, first slot 14 with offset 5 gives 19, which
             // shows as 3. A negative sum yields int.MinValue instead.
-            int num = Module(m_TimeSlot.Value + m_MeasOffset.Value, 16);
-            m_RhoCdma1xevResultDisplay.TimeSlot = num;
+            m_RhoCdma1xevResultDisplay.TimeSlot = Module(m_TimeSlot.Value + m_MeasOffset.Value, 16);
             m_RhoCdma1xevResultDisplay.PilotOffset = m_PilotOffset.Value;
             m_RhoCdma1xevResultDisplay.Rho = m_Rho.Value;
             m_RhoCdma1xevResultDisplay.RmsEVM = m_RmsEVM.Value;
