@@ -74,7 +74,7 @@ namespace Agilent.SA.Measurements
             m_CisprAButton = SoftKeyInfoFactory.CreateInstance<IImmediateActionSoftKeyInfo>(m_CisprAButton);
 
             m_CisprAButton.Position = 0;
-            ((IImmediateActionSoftKeyInfo)m_CisprAButton).ButtonStyle = ImmediateActionStyle.Advanced;
+            m_CisprAButton.ButtonStyle = ImmediateActionStyle.Advanced;
             ((IOneOfNSelectionInfo)m_CisprAButton).ButtonData = CisprPresets.A;
             ((ISoftKeyInfo)m_CisprAButton).SetMultilineLabels(
                 string.Format(SoftpanelResources.CisprFormat, "A"));
@@ -85,7 +85,7 @@ namespace Agilent.SA.Measurements
             m_CisprBButton = SoftKeyInfoFactory.CreateInstance<IImmediateActionSoftKeyInfo>(m_CisprBButton);
 
             m_CisprBButton.Position = 1;
-            ((IImmediateActionSoftKeyInfo)m_CisprBButton).ButtonStyle = ImmediateActionStyle.Advanced;
+            m_CisprBButton.ButtonStyle = ImmediateActionStyle.Advanced;
             ((IOneOfNSelectionInfo)m_CisprBButton).ButtonData = CisprPresets.B;
             ((ISoftKeyInfo)m_CisprBButton).SetMultilineLabels(
                 string.Format(SoftpanelResources.CisprFormat, "B"));
@@ -97,7 +97,7 @@ namespace Agilent.SA.Measurements
            
             m_CisprCButton.Position = 2;
             
-            ((IImmediateActionSoftKeyInfo)m_CisprCButton).ButtonStyle = ImmediateActionStyle.Advanced;
+            m_CisprCButton.ButtonStyle = ImmediateActionStyle.Advanced;
             ((IOneOfNSelectionInfo)m_CisprCButton).ButtonData = CisprPresets.C;
             ((ISoftKeyInfo)m_CisprCButton).SetMultilineLabels(
                 string.Format(SoftpanelResources.CisprFormat, "C"));
@@ -109,7 +109,7 @@ namespace Agilent.SA.Measurements
             
             m_CisprDButton.Position = 3;
            
-            ((IImmediateActionSoftKeyInfo)m_CisprDButton).ButtonStyle = ImmediateActionStyle.Advanced;
+            m_CisprDButton.ButtonStyle = ImmediateActionStyle.Advanced;
             ((IOneOfNSelectionInfo)m_CisprDButton).ButtonData = CisprPresets.D;
             ((ISoftKeyInfo)m_CisprDButton).SetMultilineLabels(
                 string.Format(SoftpanelResources.CisprFormat, "D"));
@@ -121,7 +121,7 @@ namespace Agilent.SA.Measurements
             
             m_CisprCDButton.Position = 4;
 
-            ((IImmediateActionSoftKeyInfo)m_CisprCDButton).ButtonStyle = ImmediateActionStyle.Advanced;
+            m_CisprCDButton.ButtonStyle = ImmediateActionStyle.Advanced;
             ((IOneOfNSelectionInfo)m_CisprCDButton).ButtonData = CisprPresets.CD;
             ((ISoftKeyInfo)m_CisprCDButton).SetMultilineLabels(
                 string.Format(SoftpanelResources.CisprFormat, "C/D"));
@@ -133,7 +133,7 @@ namespace Agilent.SA.Measurements
 
             m_CisprEButton.Position = 5;
            
-            ((IImmediateActionSoftKeyInfo)m_CisprEButton).ButtonStyle = ImmediateActionStyle.Advanced;
+            m_CisprEButton.ButtonStyle = ImmediateActionStyle.Advanced;
             ((IOneOfNSelectionInfo)m_CisprEButton).ButtonData = CisprPresets.E;
             ((ISoftKeyInfo)m_CisprEButton).SetMultilineLabels(
                 string.Format(SoftpanelResources.CisprFormat, "E"));

@@ -338,11 +338,11 @@ namespace Agilent.SA.Measurements
                 {
                     if (rpgCount < 0)
                     {
-                        m_summaryView.ResultControl.ScrollLine((int)rpgCount);
+                        m_summaryView.ResultControl.ScrollLine(rpgCount);
                     }
                     else
                     {
-                        m_summaryView.ResultControl.ScrollLine((int)rpgCount);
+                        m_summaryView.ResultControl.ScrollLine(rpgCount);
                     }
                 }
                 else if (CurrentView == m_resultView)

@@ -555,9 +555,9 @@ namespace Agilent.SA.Measurements.Cdma2kRho
                 CommonSoftPanel panel = PanelBase.CurrentContext as CommonSoftPanel;
                 RhoAmplitudeYScalePanelInfo resPosInfo = panel.CurrentSoftPanelInfo as RhoAmplitudeYScalePanelInfo;
                 resPosInfo.BindPanel(panel, resPosInfo.CurrentPage);
-                if (resPosInfo.RefValue.Name == ((CommonSoftPanel)panel).CurrentActiveFunction.Name)
+                if (resPosInfo.RefValue.Name == panel.CurrentActiveFunction.Name)
                     resPosInfo.ActiveFunction = resPosInfo.RefValue;
-                if (resPosInfo.ScalePerDiv.Name == ((CommonSoftPanel)panel).CurrentActiveFunction.Name)
+                if (resPosInfo.ScalePerDiv.Name == panel.CurrentActiveFunction.Name)
                     resPosInfo.ActiveFunction = resPosInfo.ScalePerDiv;
             }
         }

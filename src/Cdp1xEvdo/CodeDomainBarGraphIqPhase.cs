@@ -577,8 +577,8 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
 			double xRightTextValue = maxScaleValue;
 
 			// scale setup
-			this.m_codeDomainOvsfBarGraphIPhase.SetUpXRange((double)minScaleValue, maxScaleValue + 1);
-			this.m_codeDomainOvsfBarGraphQPhase.SetUpXRange((double)minScaleValue, maxScaleValue + 1);
+			this.m_codeDomainOvsfBarGraphIPhase.SetUpXRange(minScaleValue, maxScaleValue + 1);
+			this.m_codeDomainOvsfBarGraphQPhase.SetUpXRange(minScaleValue, maxScaleValue + 1);
 
 			this.m_codeDomainOvsfBarGraphIPhase.CScale.XStyle = Agilent.SA.Graph.DrawEngine.XAxisType.LinearType;
 			this.m_codeDomainOvsfBarGraphIPhase.CScale.LimitData = Agilent.SA.Graph.DrawEngine.ScaleLimitType.NoLimit;

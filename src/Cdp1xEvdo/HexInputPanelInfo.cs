@@ -210,7 +210,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
 		/// </summary>
 		public void NumericKeyHandling(Keys keyData)
 		{
-			string num = HexDecimalUtility.NumericKeyCodeToString((Keys)keyData);
+			string num = HexDecimalUtility.NumericKeyCodeToString(keyData);
 			m_HexString.Value = m_HexString.Value.Remove(0,1);
 			m_HexString.Value = m_HexString.Value+num;
 			m_theViewContainer.ActiveFunction.EndInput();

@@ -500,7 +500,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
 
 
             //IPhase
-            m_codeDomainOvsfBarGraphIPhase.CScale.YMax = (double)division;
+            m_codeDomainOvsfBarGraphIPhase.CScale.YMax = division;
             m_codeDomainOvsfBarGraphIPhase.CScale.YMin = (double)0;
             m_codeDomainOvsfBarGraphIPhase.CScale.YStyle = YAxisType.Default;
 

@@ -365,7 +365,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
             // boundary; e.g. offset 0.5 gives 0.5 * 2048 - 1 = 1023, while offset 0 stays at chip
             // 0 and does not go to -1.
             int xOffset = (int)((measOffset == 0) ? 0 : ((measOffset * NUM_OF_CHIPS_PER_SLOT) - 1));
-            int xInterval = (int)xOffset;
+            int xInterval = xOffset;
             m_symbolPowerGraph.SlotLineOffset.X = xOffset;
             m_symbolPowerGraph.SlotLineOffset.Width = 1024;
             m_symbolPowerGraph.SlotLineInterval.X = xInterval;

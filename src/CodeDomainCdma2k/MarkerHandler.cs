@@ -1929,7 +1929,7 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
                     graphArray[i].MarkerReadOut.Visible = true;
                 }
               }
-              string firstLineStringx = (((MarkerDepInfos.MarkerType)selectedMarkerType).Equals(MarkerDepInfos.MarkerType.Normal)) ? "Mkr" : "ΔMkr";
+              string firstLineStringx = (selectedMarkerType.Equals(MarkerDepInfos.MarkerType.Normal)) ? "Mkr" : "ΔMkr";
               
               string YUnit = GetYUnitString(trace, (MarkerDepInfos.MarkerType)m_markerTypeArray[selectedMarker - 1].Value, (MeasResultsType)m_measType.Value);
 

@@ -327,8 +327,8 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
             this.m_codeDomainOvsfBarGraph.SetUpXRange(xMin, xMax + 1);
             this.m_codeDomainOvsfBarGraph.CScale.XStyle = XAxisType.Lin;
             this.m_codeDomainOvsfBarGraph.CScale.LimitData = ScaleLimitType.RangeData;
-            this.m_codeDomainOvsfBarGraph.CScale.XDataMax = (double)xMax;
-            this.m_codeDomainOvsfBarGraph.CScale.XDataMin = (double)xMin;
+            this.m_codeDomainOvsfBarGraph.CScale.XDataMax = xMax;
+            this.m_codeDomainOvsfBarGraph.CScale.XDataMin = xMin;
             this.m_codeDomainOvsfBarGraph.CData[0].XFirst = xFirst;
             this.m_codeDomainOvsfBarGraph.CData[0].XDelta = xDelta;
 

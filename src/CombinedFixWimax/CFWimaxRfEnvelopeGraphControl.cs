@@ -246,7 +246,7 @@ namespace Agilent.SA.Measurements.CombinedFixWimax
             double xMax;
             // Ten divisions across. E.g. ref 0, 1e-4 s/div, center gives -5e-4 to 5e-4; left gives
             // 0 to 1e-3.
-            switch ((int)xRefPos)
+            switch (xRefPos)
             {
                 case (int)RefPosition_ViewTimeTraces.RefLevelPosLeft:
                     xMin = refLevel;
@@ -283,7 +283,7 @@ namespace Agilent.SA.Measurements.CombinedFixWimax
             double yMax, yMin;
             // Ten vertical divisions. E.g. ref 0 dBm, 10 dB/div, top gives -100 to 0; bottom gives
             // 0 to 100.
-            switch ((int)yRefPos)
+            switch (yRefPos)
             {
                 case (int)RefPosition.RefLevelPosTop:
                     yMax = refLevel;

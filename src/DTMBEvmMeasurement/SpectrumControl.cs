@@ -525,7 +525,7 @@ namespace Agilent.SA.Measurements.DTMBEvmMeasurement
 
                 // Ten divisions cover the span. For example, 5415 * 1845.703125 / 10 =
                 // 999448.2421875 Hz per division.
-                XScaleDivParam.Value = ((double)plotEnd - (double)plotStart) / 10.0;
+                XScaleDivParam.Value = (plotEnd - (double)plotStart) / 10.0;
                 // In position 5, plotStart plus 2708 spacings lands exactly on the centre
                 // frequency, so the reference equals the centre. Other positions are counted in
                 // whole divisions from the left edge.

@@ -583,7 +583,7 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement
 
 				//Set reference value.
 				EvmTimeDomainGraph.YRef.UnitType = yUnit;
-				EvmTimeDomainGraph.YRef.Value = (double)yRef;
+				EvmTimeDomainGraph.YRef.Value = yRef;
 
 				//Set trace draw mode.
 				EvmTimeDomainGraph.Traces[0].DrawMode = TraceDrawMode.Clear;

@@ -181,7 +181,7 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement
 
             if (m_XScaleRefValue != null)
             {
-                this.ActiveFunction = (IActiveFunctionSoftKeyInfo)m_XScaleRefValue;
+                this.ActiveFunction = m_XScaleRefValue;
             }
         }
 

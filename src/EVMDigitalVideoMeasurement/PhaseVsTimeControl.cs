@@ -322,7 +322,7 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
                 int fftsize = (int)((IDataObject)m_data.SafeGet<IEnumParameter>("FFT Size")).Value;
                 int Radio_BW = (int)((IDataObject)m_data.SafeGet<IEnumParameter>("Radio BW")).Value;
 
-                int Num_Symbol = (int)fftsize;
+                int Num_Symbol = fftsize;
 
                 // Radio BW is used as a divisor here, so its value must not be zero.
                 double MatlabValue = 875000.0/Radio_BW;
@@ -390,7 +390,7 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
                 int fftsize = (int)((IDataObject)m_data.SafeGet<IEnumParameter>("FFT Size")).Value;
                 int Radio_BW = (int)((IDataObject)m_data.SafeGet<IEnumParameter>("Radio BW")).Value;
 
-                int Num_Symbol = (int)fftsize;
+                int Num_Symbol = fftsize;
                 double MatlabValue = 875000.0/Radio_BW;
     
                 double min = 0;

@@ -59,7 +59,7 @@ namespace Agilent.SA.Measurements.Harmonics
         private void OnFundamentalChanged(object sender, EventArgs e)
         {
             // Uses the NameStringMeasBar::Fundamental string directly in front of the formatted fundamental.
-            CellE0 = NameStringMeasBar.Fundamental + ((Keysight.SA.Data.IFrequencyParameter)m_fundamental).FormattedValue;
+            CellE0 = NameStringMeasBar.Fundamental + m_fundamental.FormattedValue;
         }
     }
 }

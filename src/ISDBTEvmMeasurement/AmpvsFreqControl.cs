@@ -514,10 +514,10 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
             if (XAutoScaling.Value)
             {
                 //calculates X_Max using Trace length and adjust the scale                    
-                int minX = (int)m_traceStart;
+                int minX = m_traceStart;
                 // The X range runs over point indices from m_traceStart to the last valid point,
                 // inclusive.
-                int maxX = (int)m_traceStart + m_traceLength - 1;              
+                int maxX = m_traceStart + m_traceLength - 1;              
 
                 AmpVsCarrierGraph.SetUpXRange(minX, maxX);
                 AmpVsCarrierGraph.XLeftText.Value = minX;

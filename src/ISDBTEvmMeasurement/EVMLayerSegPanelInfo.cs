@@ -89,12 +89,12 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
             if (m_data.SafeGet<IEnumParameter>("LayerSegSelect").Value.Equals(LayerSegEnum.SuperSeg)
                 && this._superSegIndex != null)
             {
-                this.ActiveFunction = (IActiveFunctionSoftKeyInfo)_superSegIndex;
+                this.ActiveFunction = _superSegIndex;
             }
             else if (m_data.SafeGet<IEnumParameter>("LayerSegSelect").Value.Equals(LayerSegEnum.Seg)
                 && this._SegIndex != null)
             {
-                this.ActiveFunction = (IActiveFunctionSoftKeyInfo)_SegIndex;
+                this.ActiveFunction = _SegIndex;
             }
 		}
 

@@ -574,7 +574,7 @@ namespace Agilent.SA.Measurements.ISDBTEvmMeasurement
                     for (int index = 0; index < numSegNum; index++)
                     {
                         // Rows are written from index 1 because row 0 holds the headers.
-                        UpdateTableElement(ref m_TypeBTableElements, index, (int)segOffset, (string)sCentreSubChannel[index], (string)sPartialRecpMode[index], (string)sCentreFreq[index], (string)sModulation[index]);
+                        UpdateTableElement(ref m_TypeBTableElements, index, segOffset, (string)sCentreSubChannel[index], (string)sPartialRecpMode[index], (string)sCentreFreq[index], (string)sModulation[index]);
                     }
                 }
             }

@@ -458,14 +458,14 @@ namespace Agilent.SA.Measurements.LtePvT {
                 }
                 IDoubleParameterArray topXValue = m_data.SafeGet<IDoubleParameterArray>("MarkerXValue");
                 if (topXValue != null) {
-                    m_PvTRiseGraphTDDLTE.MarkerReadOut.FirstLineText.Value = topXValue[(int)topMkrID].Value;
+                    m_PvTRiseGraphTDDLTE.MarkerReadOut.FirstLineText.Value = topXValue[topMkrID].Value;
                 }
                 IDoubleParameterArray topYValue = m_data.SafeGet<IDoubleParameterArray>("MarkerYValue");
                 if (topYValue != null) {
                     m_PvTRiseGraphTDDLTE.MarkerReadOut.SecondLineText.UseExternalFormat = true;
                     // The Y readout is formatted by the parameter itself and the unit is appended,
                     // so the graph's own number formatting is turned off first.
-                    m_PvTRiseGraphTDDLTE.MarkerReadOut.SecondLineText.FormatedString = ((IParameter)topYValue[(int)topMkrID]).FormattedValue + units;
+                    m_PvTRiseGraphTDDLTE.MarkerReadOut.SecondLineText.FormatedString = ((IParameter)topYValue[topMkrID]).FormattedValue + units;
                 }
             }
             m_PvTRiseGraphTDDLTE.Invalidate(false);

@@ -357,7 +357,7 @@ namespace Agilent.SA.Measurements.LtePvT
                 if (m_RampDownStartTime.Value != -999)
                 {
                     m_PvTFallGraphTDDLTE.RampDownStartLine.Visible = true;
-                    m_PvTFallGraphTDDLTE.RampDownStartLine.Value = (double)timeValueRampDownStart;
+                    m_PvTFallGraphTDDLTE.RampDownStartLine.Value = timeValueRampDownStart;
                 }
                 else
                     m_PvTFallGraphTDDLTE.RampDownStartLine.Visible = false;
@@ -367,7 +367,7 @@ namespace Agilent.SA.Measurements.LtePvT
                 if (m_RampDownStopTime.Value != -999)
                 {
                     m_PvTFallGraphTDDLTE.RampDownStopLine.Visible = true;
-                    m_PvTFallGraphTDDLTE.RampDownStopLine.Value = (double)timeValueRampDownStop;
+                    m_PvTFallGraphTDDLTE.RampDownStopLine.Value = timeValueRampDownStop;
                 }
                 else
                     m_PvTFallGraphTDDLTE.RampDownStopLine.Visible = false;

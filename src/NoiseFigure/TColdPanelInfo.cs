@@ -111,7 +111,7 @@ namespace Agilent.SA.Measurements.NoiseFigure
             m_SNSTColdModeButton = SoftKeyInfoFactory.CreateInstance(m_SNSTColdModeButton);
             m_UserTColdFromSNSButton = SoftKeyInfoFactory.CreateInstance(m_UserTColdFromSNSButton);
 
-            ((IActiveOneOfNSelectionSoftKeyInfo)m_UserButton).ButtonStyle = Agilent.SA.AppCommon.ActiveOneOfNSelectionStyle.Active;
+            m_UserButton.ButtonStyle = Agilent.SA.AppCommon.ActiveOneOfNSelectionStyle.Active;
             m_UserButton.Enabled = true;
             m_UserButton.HelpContext = 27460;
             ((IActiveOneOfNSelectionSoftKeyInfo) m_UserButton).SelectedDataParameter = _dataDictionary.SafeGet<ITemperatureParameter>(NameStrings.TCold);

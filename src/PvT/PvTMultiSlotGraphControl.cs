@@ -81,8 +81,8 @@ namespace Agilent.SA.Measurements.PvT
       for (int markerNum = 0; markerNum < 12; markerNum++)
       {
         // set the trace for the specified marker
-        m_RfEnvelopeTraceGraph.Markers[markerNum].TraceData = m_RfEnvelopeTraceGraph.Traces[(int)MarkerTypes[(int)markerNum].Value];
-        m_RfEnvelopeTraceGraph.Markers[markerNum].RefNumber = markerRefArray[(int)markerNum].Value;
+        m_RfEnvelopeTraceGraph.Markers[markerNum].TraceData = m_RfEnvelopeTraceGraph.Traces[(int)MarkerTypes[markerNum].Value];
+        m_RfEnvelopeTraceGraph.Markers[markerNum].RefNumber = markerRefArray[markerNum].Value;
       }
     }
 

@@ -41,7 +41,7 @@ namespace Agilent.SA.Measurements.QpskEvm
 			InitializeComponent();
 
 			// Attach to measurement object and get a pointer to its data dictionary
-			m_ParentMeas = (IEvmMeasurement)parent;
+			m_ParentMeas = parent;
             m_ParentDisplay = display;
 			m_Data = ((IDataContainer)m_ParentMeas).DataDictionary;
             // Both parameters are looked up by name in the measurement's data dictionary; these

@@ -356,12 +356,12 @@ namespace Agilent.SA.Measurements.SpectralFlatness
             carrier = (double)m_dataHandler.GetMarkerXIndex(markerNum);
 
             m_Graph.Markers[markerNum].Visible = true;
-            m_Graph.Markers[markerNum].X = (double)adjustedX;
-            m_Graph.Markers[markerNum].Y = (double)yPosition;
+            m_Graph.Markers[markerNum].X = adjustedX;
+            m_Graph.Markers[markerNum].Y = yPosition;
             string strMarkerTitle = markerTypeString + carrier.ToString() + " Carr";
 
             // For example, an amplitude of -0.123456 is shown as "-0.12346 dB".
-            string strResult = ((double)amplitude).ToString("F5") + " dB";
+            string strResult = amplitude.ToString("F5") + " dB";
 
             m_Graph.MarkerReadOut.FirstLineText.FormatedString = strMarkerTitle;
             m_Graph.MarkerReadOut.SecondLineText.FormatedString = strResult;

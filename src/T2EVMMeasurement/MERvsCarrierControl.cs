@@ -540,7 +540,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
             {
                 // NumValidPoints is set only when a list was found. Without one, the count from
                 // the last valid draw stays in place.
-                this.m_MERVsCarrierGraph.Traces[0].NumValidPoints = (int)m_traceLength;
+                this.m_MERVsCarrierGraph.Traces[0].NumValidPoints = m_traceLength;
             }
 
             // Boolean not showing graph

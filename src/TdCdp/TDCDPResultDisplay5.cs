@@ -1064,7 +1064,7 @@ namespace Agilent.SA.Measurements.TdCdp
             /// </summary>
             private int CalculateX()
             {
-                int seat = m_index % (int)COLUMN_NUM;
+                int seat = m_index % COLUMN_NUM;
                 int x = START_X + seat * SPAN_WIDTH;
                 return x;
             }
@@ -1074,7 +1074,7 @@ namespace Agilent.SA.Measurements.TdCdp
             /// </summary>
             private int CalculateY()
             {
-                int level = m_index / (int)COLUMN_NUM;
+                int level = m_index / COLUMN_NUM;
                 int y = m_startY + level * LINE_HEIGHT;
                 return y;
             }

@@ -321,14 +321,14 @@ namespace Agilent.SA.Measurements.TdCdp
         private void OnMarkerMaxCalled(int index)
         {
             //  V2.1.0
-            MarkerImmediate.MoveMarkerTo((int)index, TypeOfPeak.MaximumPeak, m_parentMeas.DataDictionary, this.m_parentMeas.MarkerDataHandler);
+            MarkerImmediate.MoveMarkerTo(index, TypeOfPeak.MaximumPeak, m_parentMeas.DataDictionary, this.m_parentMeas.MarkerDataHandler);
             RefreshMarkerForGraphs();
         }
 
         private void OnMarkerMinCalled(int index)
         {
             //  V2.1.0
-            MarkerImmediate.MoveMarkerTo((int)index, TypeOfPeak.MinimumPeak, m_parentMeas.DataDictionary, this.m_parentMeas.MarkerDataHandler);
+            MarkerImmediate.MoveMarkerTo(index, TypeOfPeak.MinimumPeak, m_parentMeas.DataDictionary, this.m_parentMeas.MarkerDataHandler);
             RefreshMarkerForGraphs();
         }
 
@@ -349,14 +349,14 @@ namespace Agilent.SA.Measurements.TdCdp
         private void OnNextLeftSearch(int index)
         {
             //  V2.1.0
-            MarkerImmediate.MoveMarkerTo((int)index, TypeOfPeak.NextMarkerPosLeft, m_parentMeas.DataDictionary, this.m_parentMeas.MarkerDataHandler);
+            MarkerImmediate.MoveMarkerTo(index, TypeOfPeak.NextMarkerPosLeft, m_parentMeas.DataDictionary, this.m_parentMeas.MarkerDataHandler);
             RefreshMarkerForGraphs();    
         }
 
         private void OnNextRightSearch(int index)
         {
             //  V2.1.0
-            MarkerImmediate.MoveMarkerTo((int)index, TypeOfPeak.NextMarkerPosRight, m_parentMeas.DataDictionary, this.m_parentMeas.MarkerDataHandler);
+            MarkerImmediate.MoveMarkerTo(index, TypeOfPeak.NextMarkerPosRight, m_parentMeas.DataDictionary, this.m_parentMeas.MarkerDataHandler);
             RefreshMarkerForGraphs();    
         }
 
@@ -775,7 +775,7 @@ namespace Agilent.SA.Measurements.TdCdp
 			double[] data = ((GTCDrawEngineAdapter)cdpGraph).CData[0].DataAsSet;
 			if (data != null && data.Length != 0)
 			{
-				((BarGraphTrace)bgt).BarValues = data;
+				bgt.BarValues = data;
 			}
 			((DisplayBase)cdpGraph).IsCustomerMarker = true;
 			for (int markerIndex = 0; markerIndex < MARKER_NUM; markerIndex++)

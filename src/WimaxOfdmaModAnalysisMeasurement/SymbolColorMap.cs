@@ -48,7 +48,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
                     {
                         // The list value is narrowed to short, so an entry above 32767 would not
                         // keep its value.
-                        retVal = (short)(int)colorIndex.Value[(int)status - 1];
+                        retVal = (short)(int)colorIndex.Value[status - 1];
                     }
                     else
                     {

@@ -220,12 +220,12 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
             m_SpectralFlatnessView.Dock = DockStyle.Fill;
             AddView(m_SpectralFlatnessView);
 
-            m_SymbolErrorQuadView = new SymbolErrorQuadView((IMeasurement)m_ParentMeas, this);
+            m_SymbolErrorQuadView = new SymbolErrorQuadView(m_ParentMeas, this);
             m_SymbolErrorQuadView.ViewName = SymbolErrorQuadViewName;
             m_SymbolErrorQuadView.Dock = DockStyle.Fill;
             AddView(m_SymbolErrorQuadView);
 
-            m_SymbolPowerQuadView = new SymbolPowerQuadView((IMeasurement)m_ParentMeas, this);
+            m_SymbolPowerQuadView = new SymbolPowerQuadView(m_ParentMeas, this);
             m_SymbolPowerQuadView.ViewName = SymbolPowerQuadViewName;
             m_SymbolPowerQuadView.Dock = DockStyle.Fill;
             AddView(m_SymbolPowerQuadView);

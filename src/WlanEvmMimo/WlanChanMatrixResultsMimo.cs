@@ -295,7 +295,7 @@ namespace Agilent.SA.Measurements.WlanEvmMimo
         /// </summary>
         private string ConvertFloatTo2Numbers(float fValue1, float fValue2)
         {
-            float fTmp = (float)fValue1;
+            float fTmp = fValue1;
             // Convert.ToInt64 rounds to the nearest hundredth, with halves going to the even
             // number. lTmp == 0 means the value rounds to zero, which prints as "0.00".
             long lTmp = Convert.ToInt64(fTmp * 100.0);
@@ -305,7 +305,7 @@ namespace Agilent.SA.Measurements.WlanEvmMimo
                 sValue1
                              = Math.Abs(fTmp).ToString("0.00");
 
-            fTmp = (float)fValue2;
+            fTmp = fValue2;
             lTmp = Convert.ToInt64(fTmp * 100.0);
             fTmp = (float)((double)lTmp / 100.0);
             string sValue2 = "0.00";

@@ -360,7 +360,7 @@ namespace Agilent.SA.GPSA {
         // written by the forms designer
         private void InitializeComponent() {
             SuspendLayout();
-            this.Controls.Add((GpsaMeasBar)m_gpsaMeasBar);
+            this.Controls.Add(m_gpsaMeasBar);
 
             Name = "GpsaMeasViewContainer";
             Size = new System.Drawing.Size(856, 528);

@@ -207,7 +207,7 @@ namespace Agilent.SA.GPSA
 				IIntParameter selectedLimit = _dataDictionary["SelectedLimit"] as IIntParameter;
 				// The title ends with the one-based limit number, for example the edit title
 				// followed by "2" when limit 2 is selected.
-				string title = SoftpanelResources.EditLimitTitle + ((IIntParameter)selectedLimit).Value.ToString();
+				string title = SoftpanelResources.EditLimitTitle + selectedLimit.Value.ToString();
 				SoftPanelContainer panel = ParentControl as SoftPanelContainer;
                 // The panel switches only when it is hosted in a SoftPanelContainer; otherwise the
                 // click has no effect.

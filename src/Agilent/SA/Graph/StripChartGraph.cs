@@ -317,7 +317,7 @@ namespace Agilent.SA.Graph
                 this.m_resBW.Y = Graticule.Yorig + Graticule.Height + 4 * 6 + 1;  // 6 is the font Y size 
                 this.m_resBW.DrawString(e.Graphics, annotFont12, annotBrush, this.AnnotationOn);
                 //
-                this.m_stopX.X = this.Graticule.DrawArea.Width + (int)X_MARGIN_LEFT;
+                this.m_stopX.X = this.Graticule.DrawArea.Width + X_MARGIN_LEFT;
                 this.m_stopX.Y = Graticule.Yorig + Graticule.Height + 2;    // 2 + graticule bottom match y-axis label
                 this.m_stopX.DrawString(e.Graphics, annotFont, annotBrush, this.AnnotationOn);
                 //
@@ -366,13 +366,13 @@ namespace Agilent.SA.Graph
                 }
                 else
                 {
-                    this.m_refOffset.X = Graticule.Xorig - (int)Y_MARGIN_BOTTOM;
+                    this.m_refOffset.X = Graticule.Xorig - Y_MARGIN_BOTTOM;
                     this.m_refOffset.Y = Graticule.Yorig - 208 + 80;
-                    this.YRef.X = Graticule.Xorig - (int)Y_MARGIN_BOTTOM;
-                    this.YRef.Y = Graticule.Yorig - (int)X_MARGIN_LEFT;
+                    this.YRef.X = Graticule.Xorig - Y_MARGIN_BOTTOM;
+                    this.YRef.Y = Graticule.Yorig - X_MARGIN_LEFT;
                     //
                     this.m_centFreqExpanded.X = this.Graticule.DrawArea.Width + 120;
-                    this.m_centFreqExpanded.Y = Graticule.Yorig - (int)Y_MARGIN_BOTTOM;
+                    this.m_centFreqExpanded.Y = Graticule.Yorig - Y_MARGIN_BOTTOM;
                     this.m_centFreqExpanded.DrawString(e.Graphics, fontLargeBold, annotBrush, this.AnnotationOn);
                     //
                     float xx = e.Graphics.MeasureString(m_currPowerUnit.Name, fontLargeBold).Width;
