@@ -2006,7 +2006,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
 
         private void UpdatePolarXYAll()
         {
-            for (int i = 0; i < 12; i++)
+            for (int i = 0; i < MARKER_NUM; i++)
             {
                 MarkerTrace traceSelected = (MarkerTrace)m_markerTraceArray[i].Value;
                 if (traceSelected == MarkerTrace.IQPolar)
