@@ -257,7 +257,7 @@ namespace Agilent.SA.Measurements.GmskPfer
 			for (i = 0, line = 0; (line < itemCount) && (i < totalBitsLength); line++)
 			{
 				StringBuilder builder = new StringBuilder();
-				for (int blkLine = 0; blkLine < 5 && i < totalBitsLength; blkLine++)
+				for (int blkLine = 0; blkLine < NUM_OF_BLOCKS_PER_LINE && i < totalBitsLength; blkLine++)
 				{
 					for (int j = 0; j < NUM_OF_SYMBOLS_PER_BLOCK && i<totalBitsLength; ++i, j++)
 					{
