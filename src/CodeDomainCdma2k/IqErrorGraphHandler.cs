@@ -143,16 +143,16 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
             if ((YRefPosition)m_yScaleRefPos.Value == YRefPosition.top)
             {
                 topValue = refLevel;
-                bottomValue = refLevel - div * 10;
+                bottomValue = refLevel - div * NUM_OF_DIVS;
             }
             else if ((YRefPosition)m_yScaleRefPos.Value == YRefPosition.center)
             {
-                topValue = refLevel + div * 10 / 2;
-                bottomValue = refLevel - div * 10 / 2;
+                topValue = refLevel + div * NUM_OF_DIVS / 2;
+                bottomValue = refLevel - div * NUM_OF_DIVS / 2;
             }
             else //bottom
             {
-                topValue = refLevel + div * 10;
+                topValue = refLevel + div * NUM_OF_DIVS;
                 bottomValue = refLevel;
             }
 
