@@ -408,9 +408,9 @@ namespace Agilent.SA.Measurements.WcdmaRho
         /// </summary>
         private void SetupYScale()
         {
-            // The factor 10 must stay equal to NUM_OF_DIVS used in TraceToDrawdata. Otherwise the
-            // axis range and the bar heights no longer line up.
-            double yAxisRange = 10 * m_yScaleDiv.Value;
+            // NUM_OF_DIVS is the factor TraceToDrawdata uses, so the axis range and the bar
+            // heights line up.
+            double yAxisRange = NUM_OF_DIVS * m_yScaleDiv.Value;
             double yAxisRef = m_yScaleRef.Value;
 
             // The visible axis spans user units from ref - range up to ref. The internal scale
