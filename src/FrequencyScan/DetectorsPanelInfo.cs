@@ -108,12 +108,12 @@ namespace Agilent.SA.Measurements.FrequencyScan
         /// </summary>
         private void UpdateContext(object sender, EventArgs e)
         {
-            IIntParameter sbribeViotor = _dataDictionary[NameStrings.SelectedDetector] as IIntParameter;
-            if (sbribeViotor != null)
+            IIntParameter selDetector = _dataDictionary[NameStrings.SelectedDetector] as IIntParameter;
+            if (selDetector != null)
             {
                 // The selector values run 1 to 3 while the parameter arrays are indexed from 0, so
                 // selecting detector 2 reads element 1 of each array.
-                int det = (int)sbribeViotor.Value - 1; // zero based
+                int det = (int)selDetector.Value - 1; // zero based
                 ITimeParameterArray detectorDwell = _dataDictionary["MAMDetDwell"] as ITimeParameterArray;
                 if (detectorDwell != null)
                 {

@@ -25,7 +25,7 @@ namespace Agilent.SA.Measurements.Sem
         /// unsubscribing a newly made delegate from the method group also works in C#, but holding
         /// one keeps it plain.
         /// </summary>
-        private EventHandler m_SyncWithChannbribeViotorEventHandler;
+        private EventHandler m_SyncWithChannelDetectorEventHandler;
         private EventHandler m_SyncWithOffsetDetectorEventHandler;
 
         /// <summary>
@@ -42,10 +42,10 @@ namespace Agilent.SA.Measurements.Sem
 
         private void BindData()
         {
-            IBooleanParameter channbribeViotorState = _dataDictionary.SafeGet<IBooleanParameter>("ChannbribeViotorState");
+            IBooleanParameter channelDetectorState = _dataDictionary.SafeGet<IBooleanParameter>("ChannelDetectorState");
             IBooleanParameter offsetDetectorState = _dataDictionary.SafeGet<IBooleanParameter>("OffsetDetectorState");
 
-            m_CarrierDetectorButton.SelectedBooleanParameter = channbribeViotorState;
+            m_CarrierDetectorButton.SelectedBooleanParameter = channelDetectorState;
             m_CarrierDetectorButton.BranchContext = new SoftPanelActivationInfo(typeof(DetectorPanelInfo),
                 new EventHandler(OnChanDetectorPanelActive));
 
@@ -58,15 +58,15 @@ namespace Agilent.SA.Measurements.Sem
         {
             base.ConnectEvents();
 
-            IEnumParameter chanDet = _dataDictionary.SafeGet<IEnumParameter>("ChannbribeViotor");
+            IEnumParameter chanDet = _dataDictionary.SafeGet<IEnumParameter>("ChannelDetector");
             IEnumParameter offsetDet = _dataDictionary.SafeGet<IEnumParameter>("OffsetDetector");
 
             // Readbacks track detector changes made elsewhere only while the panel is connected.
-            chanDet.AfterValueChanged += m_SyncWithChannbribeViotorEventHandler;
+            chanDet.AfterValueChanged += m_SyncWithChannelDetectorEventHandler;
             offsetDet.AfterValueChanged += m_SyncWithOffsetDetectorEventHandler;
 
             //Now call the updates
-            SyncWithChannbribeViotor(this, EventArgs.Empty);
+            SyncWithChannelDetector(this, EventArgs.Empty);
             // Refreshes the readbacks once on connect, since changes made while disconnected
             // raised no update here.
             SyncWithOffsetDetector(this, EventArgs.Empty);
@@ -76,18 +76,18 @@ namespace Agilent.SA.Measurements.Sem
         {
             base.DisconnectEvents();
 
-            IEnumParameter chanDet = _dataDictionary.SafeGet<IEnumParameter>("ChannbribeViotor");
+            IEnumParameter chanDet = _dataDictionary.SafeGet<IEnumParameter>("ChannelDetector");
             IEnumParameter offsetDet = _dataDictionary.SafeGet<IEnumParameter>("OffsetDetector");
 
             // Removes the same delegate instances added in ConnectEvents; the parameters must
             // still be in the dictionary, or SafeGet's result is used unchecked.
-            chanDet.AfterValueChanged -= m_SyncWithChannbribeViotorEventHandler;
+            chanDet.AfterValueChanged -= m_SyncWithChannelDetectorEventHandler;
             offsetDet.AfterValueChanged -= m_SyncWithOffsetDetectorEventHandler;
         }
 
         private void SubscribeEvents()
         {
-            m_SyncWithChannbribeViotorEventHandler = SyncWithChannbribeViotor;
+            m_SyncWithChannelDetectorEventHandler = SyncWithChannelDetector;
             m_SyncWithOffsetDetectorEventHandler =  SyncWithOffsetDetector;
         }
 
@@ -140,7 +140,7 @@ namespace Agilent.SA.Measurements.Sem
         #region Event Handlers
 
         /// <summary>
-        /// Handle the channbribeViotorpanel activation event
+        /// Handle the channel detector panel activation event
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="ea"></param>
@@ -152,7 +152,7 @@ namespace Agilent.SA.Measurements.Sem
             if (appSoftPanel != null)
             {
                 //set the name for this panel
-                appSoftPanel.Name = "MenuChannbribeViotor";
+                appSoftPanel.Name = "MenuChannelDetector";
                 appSoftPanel.Title = ResourceCatalog.SoftpanelResources.ChanDetectorTitle;
 
                 //Reset the ButtonData (in case it is reused for another panel)
@@ -163,7 +163,7 @@ namespace Agilent.SA.Measurements.Sem
                 appSoftPanel.NegPeakKeyInfo.ButtonData = DetectorMode.NegPeak;
 
                 //Set the keys to contain the parameters of this measurement
-                appSoftPanel.BindParameter("ChannbribeViotor", "ChannbribeViotorState");
+                appSoftPanel.BindParameter("ChannelDetector", "ChannelDetectorState");
                 appSoftPanel.BindHelpContext(9008,
                                                 9076);
                 appSoftPanel.HelpContext = 9042;
@@ -200,9 +200,9 @@ namespace Agilent.SA.Measurements.Sem
         /// <summary>
         /// Values outside the five handled modes leave the readback unchanged.
         /// </summary>
-        private void SyncWithChannbribeViotor(object sender, EventArgs e)
+        private void SyncWithChannelDetector(object sender, EventArgs e)
         {
-            IEnumParameter chanDetParam = _dataDictionary.SafeGet<IEnumParameter>("ChannbribeViotor");
+            IEnumParameter chanDetParam = _dataDictionary.SafeGet<IEnumParameter>("ChannelDetector");
             switch ((DetectorMode) chanDetParam.Value)
             {
                 case DetectorMode.NormalSubSweep:

@@ -64,8 +64,8 @@ namespace Agilent.SA.Measurements.Sem {
             GpsaParameters.Enum(d, "OffsetSelection", SemOffset.A);
             GpsaParameters.Enum(d, "LimitState", LimitState.STD);
             // The detectors of the carrier and of the offsets, each with its auto state.
-            GpsaParameters.Enum(d, "ChannbribeViotor", Agilent.SA.MAC.PhysicsEnums.DetectorMode.NormalSubSweep);
-            GpsaParameters.Bool(d, "ChannbribeViotorState", true);
+            GpsaParameters.Enum(d, "ChannelDetector", Agilent.SA.MAC.PhysicsEnums.DetectorMode.NormalSubSweep);
+            GpsaParameters.Bool(d, "ChannelDetectorState", true);
             GpsaParameters.Enum(d, "OffsetDetector", Agilent.SA.MAC.PhysicsEnums.DetectorMode.PosPeak);
             GpsaParameters.Bool(d, "OffsetDetectorState", true);
             // What the offset frequencies are measured from, by the index of the radio device.
