@@ -659,8 +659,8 @@ namespace Agilent.SA.Measurements.ChannelPower
                     // In delta mode the stored X is an offset from the reference marker. The
                     // reference number is 1-based, so one is subtracted to get the array index.
                     // For example, a graph X of 600e6 with the reference at 590e6 stores 10e6.
-                    int tided = m_markerDataHandler.GetMarkerReference(i) - 1;
-                    m_markerXDataArray[i].Value = value - m_markerXDataArray[tided].Value;
+                    int refIndex = m_markerDataHandler.GetMarkerReference(i) - 1;
+                    m_markerXDataArray[i].Value = value - m_markerXDataArray[refIndex].Value;
                 }
             }
         }

@@ -230,7 +230,7 @@ namespace Agilent.SA.Measurements.LteAdvCommon
 
 			IVsaMeasurementBase vsa = _appDisp.Application.CurrentMeasurement as IVsaMeasurementBase;
 
-			bool svation = (vsa!= null);
+			bool isVsa = (vsa!= null);
 
 			// The file type is always reset to AllTracesBinary, so the switch below only ever
 			// takes this case.
@@ -244,7 +244,7 @@ namespace Agilent.SA.Measurements.LteAdvCommon
 					case DataFileType.AllTracesBinary:
 						// A VSA measurement exports the trace chosen by ExportTraceNum; any other
 						// measurement exports LteNr data with index 0.
-						if (svation)
+						if (isVsa)
 						{
 							IIntParameter exptrace = (IIntParameter)_appDisp.DataDictionary[NameStringApp.ExportTraceNum];
 							int exptracenum = exptrace.Value;
@@ -298,18 +298,18 @@ namespace Agilent.SA.Measurements.LteAdvCommon
 			// to measurement results.
 			IVsaMeasurementBase vsa = _appDisp.Application.CurrentMeasurement as IVsaMeasurementBase;
 
-			bool svation = (vsa != null);
+			bool isVsa = (vsa != null);
 
-			btnTrcData.Enabled = svation;
+			btnTrcData.Enabled = isVsa;
 
-			m_saveAs.Enabled = svation;
+			m_saveAs.Enabled = isVsa;
 
 			IIntParameter exptrace = (IIntParameter)_appDisp.DataDictionary[NameStringApp.ExportTraceNum];
 			// Assumes CurrentMeasurement is not null; the cast returns null when the entry is
 			// missing or not an IIntParameter.
 			IIntParameter active = (IIntParameter)_appDisp.Application.CurrentMeasurement.DataDictionary[NameStringTraces.ActiveTrace];
 
-			if (svation)
+			if (isVsa)
 			{
 				// This early return skips the button enable and visibility updates below.
 				if (active == null || exptrace == null)
@@ -322,7 +322,7 @@ namespace Agilent.SA.Measurements.LteAdvCommon
 				m_selectedButton = m_measResultBtn;
 			}
 
-			m_measResultBtn.Enabled = !svation;
+			m_measResultBtn.Enabled = !isVsa;
 			if (this._appDisp.Application.Name == "LTEADVTDD" || this._appDisp.Application.Name == "LTEADVFDD")
 			{
 				m_measResultBtn.Visible = true;

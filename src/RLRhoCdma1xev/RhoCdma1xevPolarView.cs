@@ -185,7 +185,7 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev
             this.DefaultMetrics  =  m_RhoCdma1xevResultDisplay;
         }
 
-        #region Initializexxx
+        #region Initialize
 
         protected override void InitializeEvents()
         {

@@ -249,10 +249,10 @@ namespace Agilent.SA.Measurements.WlanEvm
             prevBtn.Click += _clickEventHandler;
             IImmediateActionSoftKeyInfo nextBtn = commonPanel.NextPage_Btn;
             nextBtn.Click += _clickEventHandler;
-            IImmediateActionSoftKeyInfo saceUpBtn = commonPanel.ScrollUp_Btn;
-            saceUpBtn.Click += _clickEventHandler;
-            IImmediateActionSoftKeyInfo scaldownBtn = commonPanel.ScrollDown_Btn;
-            scaldownBtn.Click += _clickEventHandler;
+            IImmediateActionSoftKeyInfo scrollUpBtn = commonPanel.ScrollUp_Btn;
+            scrollUpBtn.Click += _clickEventHandler;
+            IImmediateActionSoftKeyInfo scrollDownBtn = commonPanel.ScrollDown_Btn;
+            scrollDownBtn.Click += _clickEventHandler;
             IImmediateActionSoftKeyInfo firstpageBtn = commonPanel.FirstPage_Btn;
             firstpageBtn.Click += _clickEventHandler;
             IImmediateActionSoftKeyInfo lastpageBtn = commonPanel.LastPage_Btn;
