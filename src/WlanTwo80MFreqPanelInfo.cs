@@ -128,15 +128,15 @@ namespace Agilent.SA.Measurements
 			base.BindData();
             // When a parameter is missing, that segment key stays unbound; the two bindings do not
             // depend on each other.
-            var customArbRpt = _dataDictionary.SafeGet("CarrierFreqSegment2") as IFrequencyParameter;
-            if (customArbRpt != null)
+            var segment2CenterFreq = _dataDictionary.SafeGet("CarrierFreqSegment2") as IFrequencyParameter;
+            if (segment2CenterFreq != null)
             {
-                CenterFrequencySegment2Key.SelectedDataParameter = customArbRpt;
+                CenterFrequencySegment2Key.SelectedDataParameter = segment2CenterFreq;
             }
 
-            var customArbFile = _dataDictionary.SafeGet("CarrierFreqSegment1") as IFrequencyParameter;
-            if (customArbFile != null)
-                CenterFrequencySegment1Key.SelectedDataParameter = customArbFile;
+            var segment1CenterFreq = _dataDictionary.SafeGet("CarrierFreqSegment1") as IFrequencyParameter;
+            if (segment1CenterFreq != null)
+                CenterFrequencySegment1Key.SelectedDataParameter = segment1CenterFreq;
 		}
 		#endregion
 

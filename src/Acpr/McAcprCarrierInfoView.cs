@@ -68,8 +68,8 @@ namespace Agilent.SA.Measurements.Acpr
                     {
                         // The gate sweep time parameter, despite the variable name, sets the time
                         // axis; without it nothing is drawn.
-                        ITimeParameter _trigLevel = _acprMeas.DataDictionary.SafeGet("GateViewSweepTime") as ITimeParameter;
-                        if (_trigLevel == null)
+                        ITimeParameter _gateViewSweepTime = _acprMeas.DataDictionary.SafeGet("GateViewSweepTime") as ITimeParameter;
+                        if (_gateViewSweepTime == null)
                             goto RefreshTrace;
 
                         SAListParameter<float> zeroSpanData = _acprMeas.DataDictionary.SafeGet("ZeroSpanTrace") as SAListParameter<float>;
@@ -84,9 +84,9 @@ namespace Agilent.SA.Measurements.Acpr
                         // With one point the step is zero and the point is placed mid-sweep, e.g.
                         // 10 ms sweep puts it at 5 ms.
                         if (_acprMeas.ZeroSpanTrace.DataAmount == 1)
-                        { _gateView.m_gateGraph.SelectedTraceData.Update(_trigLevel.Value / 2, 0, zeroSpanData.Value, _acprMeas.ZeroSpanTrace.DataAmount, _acprMeas.ZeroSpanTrace.NumberOfValidPoints); }
+                        { _gateView.m_gateGraph.SelectedTraceData.Update(_gateViewSweepTime.Value / 2, 0, zeroSpanData.Value, _acprMeas.ZeroSpanTrace.DataAmount, _acprMeas.ZeroSpanTrace.NumberOfValidPoints); }
                         else
-                        { _gateView.m_gateGraph.SelectedTraceData.Update(_acprMeas.DataDictionary.SafeGet<ITimeParameter>("GateViewStartTime").Value, _trigLevel.Value / (_acprMeas.ZeroSpanTrace.DataAmount - 1), zeroSpanData.Value, _acprMeas.ZeroSpanTrace.DataAmount, _acprMeas.ZeroSpanTrace.NumberOfValidPoints); }
+                        { _gateView.m_gateGraph.SelectedTraceData.Update(_acprMeas.DataDictionary.SafeGet<ITimeParameter>("GateViewStartTime").Value, _gateViewSweepTime.Value / (_acprMeas.ZeroSpanTrace.DataAmount - 1), zeroSpanData.Value, _acprMeas.ZeroSpanTrace.DataAmount, _acprMeas.ZeroSpanTrace.NumberOfValidPoints); }
 
                         // Trace 1 shows the sync trace only when enabled and present; otherwise it
                         // is switched off so stale data is not shown.
@@ -101,9 +101,9 @@ namespace Agilent.SA.Measurements.Acpr
                             {
                                 _gateView.m_gateGraph.Traces[1].On = true;
                                 if (_acprMeas.ZeroSpanTrace.DataAmount == 1)
-                                { _gateView.m_gateGraph.Traces[1].Update(_trigLevel.Value / 2, 0, trace2.Value, _acprMeas.ZeroSpanTrace.DataAmount, _acprMeas.ZeroSpanTrace.DataAmount); }
+                                { _gateView.m_gateGraph.Traces[1].Update(_gateViewSweepTime.Value / 2, 0, trace2.Value, _acprMeas.ZeroSpanTrace.DataAmount, _acprMeas.ZeroSpanTrace.DataAmount); }
                                 else
-                                { _gateView.m_gateGraph.Traces[1].Update(_acprMeas.DataDictionary.SafeGet<ITimeParameter>("GateViewStartTime").Value, _trigLevel.Value / (_acprMeas.ZeroSpanTrace.DataAmount - 1), trace2.Value, _acprMeas.ZeroSpanTrace.DataAmount, _acprMeas.ZeroSpanTrace.DataAmount); }
+                                { _gateView.m_gateGraph.Traces[1].Update(_acprMeas.DataDictionary.SafeGet<ITimeParameter>("GateViewStartTime").Value, _gateViewSweepTime.Value / (_acprMeas.ZeroSpanTrace.DataAmount - 1), trace2.Value, _acprMeas.ZeroSpanTrace.DataAmount, _acprMeas.ZeroSpanTrace.DataAmount); }
                             }
                         }
                         else

@@ -37,10 +37,10 @@ namespace Agilent.SA.Measurements.Acpr
         {
             base.SubscribeEvents();
 
-            IFrequencyParameter numSegmets = m_data.SafeGet("McAcpCenterFrequency") as IFrequencyParameter;
+            IFrequencyParameter centerFrequency = m_data.SafeGet("McAcpCenterFrequency") as IFrequencyParameter;
           
-            if (numSegmets != null)
-                this.EventConnectionManager.Add(numSegmets, this.RFBWCenterFrequencyChanged);
+            if (centerFrequency != null)
+                this.EventConnectionManager.Add(centerFrequency, this.RFBWCenterFrequencyChanged);
            
         }
 

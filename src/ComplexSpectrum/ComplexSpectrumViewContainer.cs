@@ -140,9 +140,9 @@ namespace Agilent.SA.Measurements.ComplexSpectrum
         {
             // The IF gain state and its auto flag go together into the bar, so both controls
             // follow the same parameters.
-            IEnumParameter stateAttn = m_data.SafeGet<IEnumParameter>("SPEC_IFGainState");
+            IEnumParameter ifGainState = m_data.SafeGet<IEnumParameter>("SPEC_IFGainState");
             IBooleanParameter stateAuto = m_data.SafeGet<IBooleanParameter>("IFGainAuto");
-            m_measBar.AddIFGainState(stateAttn, stateAuto, EventConnectionManager);
+            m_measBar.AddIFGainState(ifGainState, stateAuto, EventConnectionManager);
             m_measBar.AddPhaseNoiseOpt(EventConnectionManager);
             m_measBar.InitializeValueChangedEvents(EventConnectionManager);
         }

@@ -295,13 +295,13 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement
             double yStart = 0;
             double yStop = 0;
 
-            IIntParameter XRefValue = m_data.SafeGet<IIntParameter>("XScaleDivEvm");
+            IIntParameter XScaleDiv = m_data.SafeGet<IIntParameter>("XScaleDivEvm");
             IIntParameter XScaleRef = m_data.SafeGet<IIntParameter>("XScaleRefEvm");
             IEnumParameter XScaleRefPos = m_data.SafeGet<IEnumParameter>("XScaleRefPosEvm");
             XRefPosition xrefPos = (XRefPosition)XScaleRefPos.Value;
 
             double xRef = XScaleRef.Value;
-            double DivValue = XRefValue.Value;
+            double DivValue = XScaleDiv.Value;
 
             // Positions 0, 5 and 10 put the reference at the left edge, the centre or the right
             // edge. Example: ref 100, div 50 at L5Div gives -150..350. A position outside these
@@ -324,17 +324,17 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement
 
             // Set up Y-axis.           
             IEnumParameter YScaleType = m_data.SafeGet<IEnumParameter>("YScaleType");
-            IDoubleParameter YRefValue;
+            IDoubleParameter YScaleDiv;
             IDoubleParameter yRef;           
             // Any type other than LinearPercent is treated as MER.
             if (YScaleType.Value.Equals(Agilent.SA.Measurements.DigitalCATVEvmMeasurement.YScaleType.LinearPercent)) // EVM Graph
             {
-                YRefValue = m_data.SafeGet<IDoubleParameter>("YScaleDivEvm");
+                YScaleDiv = m_data.SafeGet<IDoubleParameter>("YScaleDivEvm");
                 yRef = m_data.SafeGet<IDoubleParameter>("YScaleRefEvm");
             }
             else // MER Graph
             {
-                YRefValue = m_data.SafeGet<IDoubleParameter>("YScaleDivMer");
+                YScaleDiv = m_data.SafeGet<IDoubleParameter>("YScaleDivMer");
                 yRef = m_data.SafeGet<IDoubleParameter>("YScaleRefMer");
             }
 
@@ -342,7 +342,7 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement
             YRefPosition yrefPos = (YRefPosition)YScaleRefPos.Value;
 
             double YRef = yRef.Value;
-            double YDivValue = YRefValue.Value;
+            double YDivValue = YScaleDiv.Value;
             // On this axis L0Div puts the reference at the top and L10Div at the bottom. Example:
             // ref 0, div 10 at L0Div gives -100..0.
             switch (yrefPos)

@@ -249,10 +249,10 @@ namespace Agilent.SA.Measurements.GmskPfer
 			bool val = DDUtil.ExtractBoolVal(m_data, "Limit Test");
 			if (val)
 			{
-				var evm = (IEnumParameter)m_data.SafeGet("Average Type");
+				var averageType = (IEnumParameter)m_data.SafeGet("Average Type");
 				
 				// The fail marking moves to the maximum results only when averaging is off.
-				if ((AverageType)evm.Value == AverageType.OFF)
+				if ((AverageType)averageType.Value == AverageType.OFF)
 				{
 					m_resultMetricsDisplay.ShowFailAtMaxResult = true;
 				}

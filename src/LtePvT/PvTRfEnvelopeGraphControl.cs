@@ -825,10 +825,10 @@ namespace Agilent.SA.Measurements.LtePvT
         {
             ControlsHelper.SafeBeginInvoke(this, delegate
             {
-                IBooleanParameter Enablemaxhold = m_data["PVT_MinHoldState"] as IBooleanParameter;
-                if (Enablemaxhold != null)
+                IBooleanParameter Enableminhold = m_data["PVT_MinHoldState"] as IBooleanParameter;
+                if (Enableminhold != null)
                 {
-                    if (Enablemaxhold.Value == true)
+                    if (Enableminhold.Value == true)
                     {
                         m_RfEnvelopeTraceGraph.Traces[2].On = true;
                     }
@@ -872,10 +872,10 @@ namespace Agilent.SA.Measurements.LtePvT
         {
             ControlsHelper.SafeBeginInvoke(this, delegate
             {
-                IBooleanParameter Enablemaxhold = m_data["PVT_BurstTraceState"] as IBooleanParameter;
-                if (Enablemaxhold != null)
+                IBooleanParameter EnableburstTrace = m_data["PVT_BurstTraceState"] as IBooleanParameter;
+                if (EnableburstTrace != null)
                 {
-                    if (Enablemaxhold.Value == true)
+                    if (EnableburstTrace.Value == true)
                     {
                         m_RfEnvelopeTraceGraph.Traces[0].On = true;
                     }

@@ -615,10 +615,10 @@ namespace Agilent.SA.Measurements.WlanPvT
             // through SafeBeginInvoke before touching the graph.
             this.SafeBeginInvoke(delegate 
                 {
-                    var frequencyParameter = this.m_data.SafeGet<IBooleanParameter>("DirtyMarker");
-                    if(frequencyParameter != null)
+                    var dirtyMarker = this.m_data.SafeGet<IBooleanParameter>("DirtyMarker");
+                    if(dirtyMarker != null)
                     {
-                        this.PvTFallGraphWlan.DirtyMarker.Visible = frequencyParameter.Value;
+                        this.PvTFallGraphWlan.DirtyMarker.Visible = dirtyMarker.Value;
                         this.PvTFallGraphWlan.Invalidate(false);
                     }
                 });

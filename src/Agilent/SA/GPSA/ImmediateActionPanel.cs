@@ -22,8 +22,8 @@ namespace Agilent.SA.GPSA
             _data = data;
             this.Name = "ImmediateActionPanel";
 
-            // Find out which trace we're using
-            int cur_trace = ((IIntParameter)(_data["SelectedLimit"] as IIntParameter)).Value - 1;
+            // Find out which limit we're using
+            int cur_limit = ((IIntParameter)(_data["SelectedLimit"] as IIntParameter)).Value - 1;
             // The title is in the first position of the arg list
             this.Title = args[0] as string;
             // some strings are in the second position of the arg list

@@ -35,11 +35,11 @@ namespace Agilent.SA.GPSA
             m_data = data;
             this.Name = "LimitOffsetPanel";
 
-            // find out which trace we're using
-            int cur_trace = ((IIntParameter)(m_data["SelectedLimit"] as IIntParameter)).Value - 1;
+            // find out which limit we're using
+            int cur_limit = ((IIntParameter)(m_data["SelectedLimit"] as IIntParameter)).Value - 1;
             
             // set up the SoftPanel title
-            this.Title = SoftpanelResources.OffsetLimitTitle + " " + (cur_trace+1);
+            this.Title = SoftpanelResources.OffsetLimitTitle + " " + (cur_limit+1);
 
             this.HelpContext = 3870;
 
@@ -48,14 +48,14 @@ namespace Agilent.SA.GPSA
             m_xOffset.SetMultilineLabels(SoftpanelResources.XOffset);
             // The SelectedLimit parameter counts from one and the arrays from zero; limit 2 reads
             // element 1.
-            m_xOffset.SelectedDataParameter = (m_data["LimitXOffset"] as ITimeFreqParameterArray)[cur_trace];
+            m_xOffset.SelectedDataParameter = (m_data["LimitXOffset"] as ITimeFreqParameterArray)[cur_limit];
             m_xOffset.HelpContext = 3871;
             this.Add(m_xOffset);
 
             m_yOffset = SoftKeyInfoFactory.CreateInstance(m_yOffset);
             m_yOffset.ButtonStyle = ActiveFunctionStyle.Normal;
             m_yOffset.SetMultilineLabels(SoftpanelResources.YOffset);
-            m_yOffset.SelectedDataParameter = (m_data["LimitYOffset"] as IRelativeAmplitudeParameterArray)[cur_trace];
+            m_yOffset.SelectedDataParameter = (m_data["LimitYOffset"] as IRelativeAmplitudeParameterArray)[cur_limit];
             m_yOffset.HelpContext = 3872;
             this.Add(m_yOffset);
 
@@ -70,8 +70,8 @@ namespace Agilent.SA.GPSA
         private void ApplyOffsets(object sender, EventArgs e)
         {
             // Here SelectedLimit is passed as is, without the minus one used in the constructor.
-            int cur_trace = ((IIntParameter)(m_data["SelectedLimit"] as IIntParameter)).Value;
-            LimitUiFunctionality.UpdateOffset(m_data, cur_trace);
+            int cur_limit = ((IIntParameter)(m_data["SelectedLimit"] as IIntParameter)).Value;
+            LimitUiFunctionality.UpdateOffset(m_data, cur_limit);
             this.Previous();
         }
 
