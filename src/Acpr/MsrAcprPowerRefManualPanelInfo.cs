@@ -58,10 +58,10 @@ namespace Agilent.SA.Measurements.Acpr
                 _psd.SelectedDataParameter = psdArray[activeRadio];
             }
 
-            var meashChar = (MeasurementType)_dataDictionary.SafeGet<IEnumParameter>("AcpMeasurementType").Value;
+            var measType = (MeasurementType)_dataDictionary.SafeGet<IEnumParameter>("AcpMeasurementType").Value;
             // Only the key matching the measurement type stays enabled: Power enables Total Power,
             // any other type enables PSD.
-            if (meashChar == MeasurementType.Power)
+            if (measType == MeasurementType.Power)
             {
                 _psd.Enabled = false;
             }

@@ -16,7 +16,7 @@ namespace Agilent.SA.Measurements.CombinedWlan
         public Agilent.SA.Graph.CWlanTxOutputSpecResultMetric m_MetricsWindow;
         private IDataDictionary m_data;
         private CWLanSemOffsetTableMember[] dataList;
-        private IDoubleParameterArray m_semRowerTrace;
+        private IDoubleParameterArray m_semPowerTrace;
         private bool m_semState;
         private System.ComponentModel.Container components;
 
@@ -141,7 +141,7 @@ namespace Agilent.SA.Measurements.CombinedWlan
                 {
                     freqArray = freqOffset40MHz;
                 }
-                m_semRowerTrace = (IDoubleParameterArray)m_data.SafeGet("OutputSemPwr");
+                m_semPowerTrace = (IDoubleParameterArray)m_data.SafeGet("OutputSemPwr");
                 // Burst numbers from the dictionary are 1-based; the loops below work 0-based.
                 int StartBurst = DDUtil.ExtractIntVal(m_data, "TxOutputStartBurst") - 1;
                 int StopBurst = DDUtil.ExtractIntVal(m_data, "TxOutputToBurst") - 1;
@@ -213,10 +213,10 @@ namespace Agilent.SA.Measurements.CombinedWlan
                         dataList[dataIndex+k].RefBurstNo = (j+1).ToString();
                         // total power
                         dataList[dataIndex+k].RefTotalPower = 
-                            (m_semRowerTrace[traceIndexBase]).Value.ToString("F2") + " dBm";
+                            (m_semPowerTrace[traceIndexBase]).Value.ToString("F2") + " dBm";
                         // peak psd
                         dataList[dataIndex+k].RefPeakPSD = 
-                            (m_semRowerTrace[traceIndexBase+1]).Value.ToString("F2") + " dBm/100kHz";
+                            (m_semPowerTrace[traceIndexBase+1]).Value.ToString("F2") + " dBm/100kHz";
                         // offset
                         dataList[dataIndex+k].StartFreq = 
                             freqArray[2*(k+1)].ToString() + "MHz";
@@ -234,17 +234,17 @@ namespace Agilent.SA.Measurements.CombinedWlan
                             semLimitTrace[2*(k+1)+1].ToString() + "dB";
                         // data
                         dataList[dataIndex+k].Column4 = 
-                            (m_semRowerTrace[traceIndexBase+4+8*k]).Value.ToString("F2");
+                            (m_semPowerTrace[traceIndexBase+4+8*k]).Value.ToString("F2");
                         dataList[dataIndex+k].Column4_Margin =
-                            (m_semRowerTrace[traceIndexBase+4+8*k+1]).Value.ToString("F2");
+                            (m_semPowerTrace[traceIndexBase+4+8*k+1]).Value.ToString("F2");
                         dataList[dataIndex+k].Column5 =
-                            (m_semRowerTrace[traceIndexBase+4+8*k+2]).Value.ToString("F2");
+                            (m_semPowerTrace[traceIndexBase+4+8*k+2]).Value.ToString("F2");
                         dataList[dataIndex+k].Column6 =
-                            (m_semRowerTrace[traceIndexBase+4+8*k+4]).Value.ToString("F2");
+                            (m_semPowerTrace[traceIndexBase+4+8*k+4]).Value.ToString("F2");
                         dataList[dataIndex+k].Column6_Margin =
-                            (m_semRowerTrace[traceIndexBase+4+8*k+5]).Value.ToString("F2");
+                            (m_semPowerTrace[traceIndexBase+4+8*k+5]).Value.ToString("F2");
                         dataList[dataIndex+k].Column7 =
-                            (m_semRowerTrace[traceIndexBase+4+8*k+6]).Value.ToString("F2");
+                            (m_semPowerTrace[traceIndexBase+4+8*k+6]).Value.ToString("F2");
                     }
                     j = j + NumOfOffset;
                 }

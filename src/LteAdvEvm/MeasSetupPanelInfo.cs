@@ -285,10 +285,10 @@ namespace Agilent.SA.Measurements.LteAdvEvm
             }
 
             // If no state manager service is registered, the click does nothing.
-            IStateManager iOperNextService = InstrumentServiceProvider.GetService<IStateManager>();
-            if(iOperNextService != null)
+            IStateManager stateManager = InstrumentServiceProvider.GetService<IStateManager>();
+            if(stateManager != null)
             {
-                iOperNextService.Preset(PresetType.MeasurementPreset);
+                stateManager.Preset(PresetType.MeasurementPreset);
             }
         }
 

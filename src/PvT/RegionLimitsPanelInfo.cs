@@ -582,8 +582,8 @@ namespace Agilent.SA.Measurements.PvT
       {
 
          //Time
-         IBooleanParameter blah = m_StartTime_Btn.SelectedBooleanParameter;
-         if (m_StartTime_Btn.KeyState == SoftKeyStates.On && blah.Value)
+         IBooleanParameter startTimeOn = m_StartTime_Btn.SelectedBooleanParameter;
+         if (m_StartTime_Btn.KeyState == SoftKeyStates.On && startTimeOn.Value)
          {
             ActiveFunction = m_StartTime_Btn;
          }
