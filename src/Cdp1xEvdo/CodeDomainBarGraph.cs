@@ -62,7 +62,6 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
         protected IDoubleParameter m_yScaleDiv;
         protected IDoubleParameter m_yScaleRef;
 
-        // Added for step-106 outputs
         private IIntParameter m_codeSpanStartCodeNumber;
         private IIntParameter m_codeSpanStopCodeNumber;
         private IEnumParameter m_measType;
@@ -146,7 +145,6 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
             m_yScaleRef = _data.SafeGet<IDoubleParameter>(NameStringDisplay.YScaleRef + name);
 
 
-            // Members for step-106
             m_codeSpanStartCodeNumber = _data.SafeGet<IIntParameter>(NameStringDisplay.CodeSpan + NameStringDisplay.StartCodeNumber);
             m_codeSpanStopCodeNumber = _data.SafeGet<IIntParameter>(NameStringDisplay.CodeSpan + NameStringDisplay.StopCodeNumber);
 
@@ -667,7 +665,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
             return;
         }
 
-        //free as many resources (large data blocks) in Step-20 as possible at end of each step
+        //free as many resources (large data blocks) as possible at end of each step
         public void ReleaseResources()
         {
             // Large buffers are dropped so they can be collected between steps. DrawResults and
