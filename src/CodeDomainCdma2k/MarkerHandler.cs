@@ -482,7 +482,7 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
         ((BasicMarker)graph.Markers[j]).TraceData = graph.Traces[0];
 
         if(j !=(MARKER_NUM-1))
-          graph.Markers[j].RefNumber = j + 2; // M1City 13648, HADM-RD scale #3
+          graph.Markers[j].RefNumber = j + 2; // HADM-RD scale #3
         else
           graph.Markers[j].RefNumber = 1;
       }
@@ -677,7 +677,7 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
       {
         graphArray[i].Markers[markerIndex].Mode = markerType;
 
-        // Since in 2k composite, chip power is displayed in symbol trace, this is necessary. M1 #10240
+        // Since in 2k composite, chip power is displayed in symbol trace, this is necessary.
         MarkerTrace trace = GetTraceSelected();
 
         if (MarkerTrace.CodePower == trace ||
@@ -711,7 +711,7 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
       {
         graphArray[i].Markers[markerIndex].Mode = markerType;
 
-        // Since in 2k composite, chip power is displayed in symbol trace, this is necessary. M1 #10240
+        // Since in 2k composite, chip power is displayed in symbol trace, this is necessary.
         if (MarkerTrace.CodePower == theTrace ||
             MarkerTrace.CodeError == theTrace)
         {
@@ -765,7 +765,7 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
       int graphIdx = 0;
 
       // Put symbol number into M X value also because marker might be partially off 
-      // screen in zoom mode. M1 #15065
+      // screen in zoom mode.
       Boolean isMobile = IsMobile();
       if ((MarkerTrace.CodePower == m_markerTraceArray[m_selectedMarker.Value - 1].Value ||
           MarkerTrace.CodeError == m_markerTraceArray[m_selectedMarker.Value - 1].Value) && (isMobile))
@@ -1171,7 +1171,7 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
             Cdma2kCommonUtil.AllocateArray(ref m_peakSearchTrace, m_traceArray[indexOfCurrentTrace].Value.Length);
             Cdma2kCommonUtil.CopyToArrayNoAllocate(m_traceArray[indexOfCurrentTrace].Value, m_peakSearchTrace);
 
-            // use peak search power && phase enum type,if not! Code Error is too special trace to correspond to simple striped algorithm. #8226.         
+            // use peak search power && phase enum type,if not! Code Error is too special trace to correspond to simple striped algorithm.
             if (MarkerTrace.MagnitudeError == m_markerTraceArray[markerIndex - 1].Value ||
                 MarkerTrace.PhaseError == m_markerTraceArray[markerIndex - 1].Value)       
             {
@@ -1192,12 +1192,12 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
     // Method to return channel config using codeIndex
     private void GetChannelConfig(int codeIndex, out int symbolRate, out int codeNumber, out DemodIqBranchType iqPhase)
     {
-      // Remove repeated allocation/deallocation of array. #7606.
+      // Remove repeated allocation/deallocation of array.
       Cdma2kCommonUtil.AllocateArray(ref m_symbolRateTrace, m_traceArray[3].Value.Length);
       Cdma2kCommonUtil.CopyToArrayNoAllocate(m_traceArray[3].Value, m_symbolRateTrace);
      
       // Safeguard in case of invalid length for Symbol width(base station zoomed case only) and 
-      // channel bit rate (zero),return as invalid symbolRate and codeNumber. M1 13806.
+      // channel bit rate (zero),return as invalid symbolRate and codeNumber.
       // Also index of code should be greater than 0.
       if ((0 == m_traceSymbolWidth.Value.Length) || (codeIndex > (m_traceSymbolWidth.Value.Length - 1)) ||
       (0 == m_symbolRateTrace.Length) || (codeIndex > (m_symbolRateTrace.Length - 1)) || (codeIndex < 0))
@@ -1219,7 +1219,7 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
         {
           // When the symbol width at the index is above 1, the code number wraps by code level.
           // With code level 64, index 70 gives code 6.
-          if (Convert.ToInt32(m_traceSymbolWidth.Value[codeIndex]) > 1)  // M1 ID:11790, in HADM-RD, only 511 scale reflects symbol aggregation
+          if (Convert.ToInt32(m_traceSymbolWidth.Value[codeIndex]) > 1)  // in HADM-RD, only 511 scale reflects symbol aggregation
           {
             codeNumber = codeIndex % codeLevel;
           }
@@ -1256,7 +1256,7 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
         else  // HADM-RD: Hierarchical order - Q follows I because we have modified code order
         {
           int workingIndex = codeIndex / 2; // remove IQ effect
-          workingIndex = workingIndex / Convert.ToInt32(m_traceSymbolWidth.Value[codeIndex]);   // HADM-RD: M1 ID 11789
+          workingIndex = workingIndex / Convert.ToInt32(m_traceSymbolWidth.Value[codeIndex]);   // HADM-RD
           codeNumber = CalculateUtil.ReverseOrder((int)Math.Log(codeLevel, 2), workingIndex);
         }
       }
@@ -1575,7 +1575,7 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
               // if it is not converted from code to slot or symbol, we can't calcualte delta value!!
               if ((refTrace == MarkerTrace.CodePower || refTrace == MarkerTrace.CodeError))
               {
-                xValue = xIndex.ToString() + " code"; // HADM-RD: M1#9297 to remove '+' sign
+                xValue = xIndex.ToString() + " code"; // HADM-RD: to remove '+' sign
               }
               else
               {
@@ -1591,7 +1591,7 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
           {
             if (markerType == MarkerDepInfos.MarkerType.Normal)
             {
-              xValue = xIndex.ToString() + " symb";  // M1 #10125
+              xValue = xIndex.ToString() + " symb";
             }
             else
             {
@@ -1607,7 +1607,7 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
               }
               else
               {
-                xValue = xIndex.ToString() + " symb";  // M1 #10125
+                xValue = xIndex.ToString() + " symb";
               }
             }
             break;
@@ -1645,7 +1645,7 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
           {
             if (markerType == MarkerDepInfos.MarkerType.Normal)
             {
-              xValue = xIndex.ToString() + " symb";  // M1 #10125
+              xValue = xIndex.ToString() + " symb";
             }
             else
             {
@@ -1660,7 +1660,7 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
               }
               else
               {
-                xValue = xIndex.ToString() + " symb";  // M1 #10125
+                xValue = xIndex.ToString() + " symb";
               }
             }
             break;
@@ -1683,7 +1683,7 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
         case MarkerTrace.CodeError:
           // Chip power is absolute (dBm) unless the marker is a delta, in which case it becomes a
           // ratio (dB). Other code results are always in dB.
-          if ((measType == MeasResultsType.ChipPower) && (markerType != MarkerDepInfos.MarkerType.DeltaFromFixed))       // M1 13912
+          if ((measType == MeasResultsType.ChipPower) && (markerType != MarkerDepInfos.MarkerType.DeltaFromFixed))
           {
             YUnit = "dBm";
           }
@@ -1723,7 +1723,7 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
 
     // Method to convert yvalue for delta value in case of HADM-RD scale
     // independant y value per symbol should be calculated and added for summation, finally converted to log value again
-    // M1 13544 : HADM- RD for HPSK
+    // HADM- RD for HPSK
     private double GetYValueHADMRD(int markerIndex, double xIndex, MarkerTrace trace, string YUnit)
     {
       double yValue;
@@ -1739,7 +1739,7 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
       long totalNumberTraceData = m_peakSearchTrace.Length;
       // The symbol width at xIndex must be non-zero; the caller only reaches here when it is above
       // 1.
-      long numberOfSlots = totalNumberTraceData / Convert.ToInt32(m_traceSymbolWidth.Value[(int)xIndex]);  // M1 13544: Fix Symbol average display for HADM RD
+      long numberOfSlots = totalNumberTraceData / Convert.ToInt32(m_traceSymbolWidth.Value[(int)xIndex]);  // Fix Symbol average display for HADM RD
       long xIndexMod = (int)xIndex % numberOfSlots;
       double pwrSum = 0.0;
 
@@ -1808,7 +1808,7 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
                 graphArray[i].Markers[markerIndex].Mode = markerMode;
               }
 
-              if (trace != MarkerTrace.IqPolar)         // M1 13565
+              if (trace != MarkerTrace.IqPolar)
               {
                 // In continuous peak search, the marker is re-searched on each refresh. The search
                 // itself is queued on the UI thread.
@@ -1944,7 +1944,7 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
                 // never takes this path.
                 if (xPosition > 0 && xPosition < m_traceSymbolWidth.Value.Length &&
                     (Convert.ToInt32(m_traceSymbolWidth.Value[(int)xPosition])) > 1 &&         // HADM-RD consolidated display
-                    (CodeOrderType)m_codeOrder.Value == CodeOrderType.HADM && m_consolidatedMarker.Value)    // HADM-RD: M1 13544: Add support for delta x different symbol number
+                    (CodeOrderType)m_codeOrder.Value == CodeOrderType.HADM && m_consolidatedMarker.Value)    // HADM-RD: Add support for delta x different symbol number
                 {
                   graphArray[i].MarkerReadOut.SecondLineText.FormatedString =
                     GetYValueHADMRD(selectedMarker - 1, xPosition, trace, YUnit).ToString("F2") + YUnit;
@@ -2011,7 +2011,7 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
 
       // if trace is DownlinkEvm, you must update code domain graph, too
       // because they merged and DualMarkerReadout can not support merged marker
-      // JS View, Zoom M1 16498
+      // JS View, Zoom
       this.UpdateTraceOnAllGraphs();
       this.UpdateTraceOnGraph(graphListForTrace, trace);
     }
@@ -2073,7 +2073,7 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
         // m_selectedMarker.Value is 1~12 and array index is 0~11
         this.SetSelectedMarker(graphArray, m_selectedMarker.Value);
 
-        // M1 16667. force refersh of code domain gridline changes...
+        // force refersh of code domain gridline changes...
         MarkerTrace trace = GetTraceSelected();
         if ((trace == MarkerTrace.CodePower) || (trace == MarkerTrace.CodeError))
         {
