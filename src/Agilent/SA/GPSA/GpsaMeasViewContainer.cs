@@ -194,7 +194,7 @@ namespace Agilent.SA.GPSA {
         protected override void ProcessApplicationViewActive() {
             base.ProcessApplicationViewActive();
             GpsaViewType oldViewType = (GpsaViewType)m_viewType.Value;
-            //JIRA 3117: Adding MPAdapterView as a fullscreen type view
+            //Adding MPAdapterView as a fullscreen type view
             // need to change to default/swept view
             if (oldViewType == GpsaViewType.LimitTableEdit ||
                 oldViewType == GpsaViewType.AmpcorTableEdit ||
@@ -216,7 +216,6 @@ namespace Agilent.SA.GPSA {
             freqLimits.MinValueChanged += extMixFreqLimitChanged;
             freqLimits.MaxValueChanged += extMixFreqLimitChanged;
 
-            // JIRA 16548
             IEnumParameter inputPortParam = m_state.SafeGet<IEnumParameter>("Input Port");
             inputPortParam.AfterValueChanged += extMixFreqLimitChanged;
 
@@ -665,7 +664,6 @@ namespace Agilent.SA.GPSA {
         protected void CreateViewLayout(string layoutName, LayoutType layoutType, List<Control> results, List<Control> newResults, int activeWindow) {
             if (!_resultsView.FindLayout(layoutName))
                 AddLayout(layoutName, layoutType, results);
-            //JIRA 17017
             if (_resultsView.ActiveLayoutName == "ZoneSpanResultViewLayout") {
                 // call preset to rebind sliders
                 _resultsView.Preset();
@@ -822,11 +820,10 @@ namespace Agilent.SA.GPSA {
             SizeLayout();
         }
 
-        //JIRA 15123
         public override void DoAmpcorState(bool state) {
         }
 
-        //JIRA 17094 Support MP Adapter Ampcors
+        //Support MP Adapter Ampcors
         public override void DoMPAdapterAmpcorState(bool state) {
         }
 
@@ -877,11 +874,11 @@ namespace Agilent.SA.GPSA {
         /// </summary>
         private void OnPanelContextAdded(object sender, EventArgs e) {
             if (_activeView is EscOSCalcView || _activeView is EscSelectSourcesView) {
-                //JIRA 17023: System lock up when accepting Cal Port Transmission freq. Just like when Esc Select Source
+                //System lock up when accepting Cal Port Transmission freq. Just like when Esc Select Source
                 // data was shown along with softkey reference (resource id 43), the calcluation resting in the background must be
                 // cancelled. Need pass the new panel to return back, if it's not returning back to soft key reference
                 // turn off this view as well.
-                //JIRA 18410, screen flashes when bring up connector name alpha editor
+                //screen flashes when bring up connector name alpha editor
                 if (!(PanelBase.CurrentContext is CommonSoftPanel
                     || PanelBase.CurrentContextInfo is TermPanelInfo
                     || PanelBase.CurrentContext is CommonSoftPanel
@@ -915,7 +912,7 @@ namespace Agilent.SA.GPSA {
         protected virtual void OnExtMixFreqLimits_MinMaxValueChanged(object sender, EventArgs e) {
             IEnumParameter inputPortParam = m_state.SafeGet<IEnumParameter>("Input Port");
             if ((SignalInput)inputPortParam.Value == SignalInput.ExtMixer) {
-                // JIRA 2250 - External mixer and full screen display. Auto change display
+                // External mixer and full screen display. Auto change display
                 // back to SweptMeas to display graticule.
                 GpsaViewType gpsaViewType = (GpsaViewType)m_viewType.Value;
                 switch (gpsaViewType) {
@@ -932,7 +929,7 @@ namespace Agilent.SA.GPSA {
                         break;
                 }
             } else {
-                // JIRA 2634 Ext Mixer Menu results quit working
+                // Ext Mixer Menu results quit working
                 IEnumParameter param = sender as IEnumParameter;
                 if (param != null && (param.Key == "Input Port")) {
                     m_viewType.Value = m_viewType.DefaultValue;
@@ -1177,7 +1174,7 @@ namespace Agilent.SA.GPSA {
         private GpsaTerminationProvider m_yUnitTermProvider;
         protected IEnumParameter m_viewType;
 
-        // JIRA 2250 - When needing to auto change back to normal view due to ext mix full screen
+        // When needing to auto change back to normal view due to ext mix full screen
         // exit, need to remember the previous view in case it's measurement required. Cannot go
         // back to previous setting because it will lock up
         protected GpsaViewType m_previousViewForExtMixView;

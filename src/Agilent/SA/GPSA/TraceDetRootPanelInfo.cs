@@ -205,7 +205,7 @@ using Keysight.Ccl.Api.UI.Scpi;
 			// Add Page 2 keys
 			AddPage2();
 
-			//MMA-570, don't add Page 3 unless more than one trace, copyExchange		
+			//don't add Page 3 unless more than one trace, copyExchange		
 			if (_numTraces > 1) {
 				// With a single trace there is nothing to copy or exchange, so the third page is
 				// left out.
