@@ -128,7 +128,7 @@ namespace Agilent.SA.Measurements
                 m_scalePerDiv.Position = 2;
             }
 
-            // B1630:I2: Label: Change Pre-Select Center to MW Music Selector for MXA, EXA MW.
+            // Label: Change Pre-Select Center to MW Music Selector for MXA, EXA MW.
             if ( LicenseUtil.InstrumentProductFamily == ProductFamilyEnum.MW )
                 m_preselCenter = AddImmediateActionKey( ImmediateActionStyle.Menu, SoftpanelResources.MWPreselCenter );
             else
@@ -139,7 +139,7 @@ namespace Agilent.SA.Measurements
 
             // This instance is replaced right away by one of the AddActiveFunctionKey calls below.
             m_preselAdjust = SoftKeyInfoFactory.CreateInstance<IActiveFunctionSoftKeyInfo>( m_preselAdjust );
-            // B1630:I2: Label: Change Pre-Select Adjust to MW Music Tuning for MXA, EXA MW.
+            // Label: Change Pre-Select Adjust to MW Music Tuning for MXA, EXA MW.
             if ( LicenseUtil.InstrumentProductFamily == ProductFamilyEnum.MW )
                 m_preselAdjust = AddActiveFunctionKey( ActiveFunctionStyle.NumericMenu, SoftpanelResources.MWPreselAdjust);
             else
@@ -254,7 +254,7 @@ namespace Agilent.SA.Measurements
         }
 
         /// <summary>
-        /// Event Handler for when RF Input Center Preselector button is clicked while it is disabled. B1630:J3
+        /// Event Handler for when RF Input Center Preselector button is clicked while it is disabled.
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
@@ -274,7 +274,7 @@ namespace Agilent.SA.Measurements
         }
 
         /// <summary>
-        /// Event Handler for when RF Input Preselector Adjust rotary button is clicked while it is disabled. B1630:J3
+        /// Event Handler for when RF Input Preselector Adjust rotary button is clicked while it is disabled.
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
@@ -294,7 +294,7 @@ namespace Agilent.SA.Measurements
         }
 
         /// <summary>
-        /// Event Handler for when RF Input Per MHz rotary button is clicked while it is disabled. MXA B1630:J1 
+        /// Event Handler for when RF Input Per MHz rotary button is clicked while it is disabled.
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>

@@ -44,7 +44,7 @@ namespace Agilent.SA.Measurements
         {
         }
 
-        // SCR 944574 add ifGainAuto and ifGainState
+        // add ifGainAuto and ifGainState
         public CommonMeasBar(IMeasurement parentMeas, bool enableRadioStandard, bool useExtGainBtsMs, bool chFreq, bool enableRadioDevice, IEnumParameter ifGainState, IBooleanParameter ifGainAuto)
           : this(parentMeas, enableRadioStandard, useExtGainBtsMs, chFreq, enableRadioDevice, false)
         {
@@ -202,11 +202,11 @@ namespace Agilent.SA.Measurements
                 // frequency as the user entered it.
                 if (m_frequencyOffsetSupport)
                 {
-                    m_centerFrequency = DataDictionary.SafeGet("Center Frequency UI") as IFrequencyParameter;    // SCR 639812
+                    m_centerFrequency = DataDictionary.SafeGet("Center Frequency UI") as IFrequencyParameter;
                 }
                 else
                 {
-                    m_centerFrequency = DataDictionary.SafeGet("Center Frequency") as IFrequencyParameter;    // SCR 639812
+                    m_centerFrequency = DataDictionary.SafeGet("Center Frequency") as IFrequencyParameter;
                 }
                 m_span = DataDictionary["Span"] as IFrequencyParameter;
                 m_ifGain = DataDictionary["IFGain"] as IBooleanParameter;
@@ -219,7 +219,7 @@ namespace Agilent.SA.Measurements
                 // With separate BTS and MS gains, UpdateG1 picks one by Radio Device. Otherwise
                 // the preamp gain goes into m_extGainBts, and m_extGainMs stays null, so UpdateG1
                 // must not read it on this path.
-                if (m_useExtGainBtsMs)  //SCR 642383
+                if (m_useExtGainBtsMs)
                 {
                     m_extGainBts = DataDictionary["ExtGainBtsDb"] as IRelativeAmplitudeParameter;
                     m_extGainMs = DataDictionary["ExtGainMsDb"] as IRelativeAmplitudeParameter;
@@ -502,7 +502,7 @@ namespace Agilent.SA.Measurements
             this.CellABStyle = FontStyle.Bold;
 
             // Hidden until set up; layout and visibility come from MeasurementBar.
-            this.CellVisible = false;	// SCR 638782
+            this.CellVisible = false;
 
             this.CellA0 = "";
             this.CellA1 = "";
@@ -609,7 +609,7 @@ namespace Agilent.SA.Measurements
             // below read it.
             base.InputChanged(sender, e);
 
-            // SCR 944574 modify the flow for showing "IFGain Low" and "IFGainHigh"
+            // modify the flow for showing "IFGain Low" and "IFGainHigh"
             if (m_ifGainState != null)
             {
                 OnIFGainWithAutoRange_ValueChanged(m_ifGainState, EventArgs.Empty);
@@ -741,7 +741,7 @@ namespace Agilent.SA.Measurements
                     }
                     else
                     {
-                        CellB3 = "";    // "IFGain" has no meaning with E5080x. Subsequent Atten range annotation will be displayed. SCR 500552-1
+                        CellB3 = "";    // "IFGain" has no meaning with E5080x. Subsequent Atten range annotation will be displayed.
                     }
                 }
             };
@@ -822,7 +822,7 @@ namespace Agilent.SA.Measurements
                 // equipment as a 1-port device
                 switch (InputPort)
                 {
-                    // SCR 500557. If current input is BBIQ, do not show both Microwave Path bypass
+                    // If current input is BBIQ, do not show both Microwave Path bypass
                     // nor internal preamplifier state annotation.
                     case SignalInput.BbiqPort:
                     case SignalInput.Aux:
@@ -997,7 +997,6 @@ namespace Agilent.SA.Measurements
         {
             MethodInvoker mi = delegate
             {
-                // SCR 500556-2
                 switch (InputPort)
                 {
                     case SignalInput.BbiqPort:
@@ -1048,7 +1047,7 @@ namespace Agilent.SA.Measurements
         /// </summary>
         protected virtual void UpdateG1()
         {
-            if (m_useExtGainBtsMs && m_radioDevice != null)    //SCR 642383
+            if (m_useExtGainBtsMs && m_radioDevice != null)
             {
                 // set G1 annotation
                 if ((m_radioDevice.Value == RadioDevice.Ms) && (m_extGainMs.Value != 0))
@@ -1064,7 +1063,7 @@ namespace Agilent.SA.Measurements
                     this.CellG1 = "";
                 }
             }
-            else	// SCR 642383
+            else
             {
                 // This reads m_extGainBts with no null check. When Radio Device is missing, this
                 // branch runs even when separate BTS/MS gains were asked for.
@@ -1104,7 +1103,6 @@ namespace Agilent.SA.Measurements
             }
         }
 
-        //SCR 500556-2
         protected virtual string GetIQRangeStringForMeasBar()
         {
             if (m_bbiqInput == null
@@ -1334,7 +1332,6 @@ namespace Agilent.SA.Measurements
             this.SafeBeginInvoke(mi);
         }
 
-        //SCR 500556-2
         protected virtual string GetIQExtGainStringForMeasBar(IRelativeAmplitudeParameter iGain, IRelativeAmplitudeParameter qGain)
         {
             double iGainValue = (iGain == null) ? 0 : iGain.Value;

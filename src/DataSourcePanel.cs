@@ -72,9 +72,9 @@ namespace Agilent.SA.Measurements
             // The same handlers serve the current and the previous context. Each activation
             // subscribes once and each deactivation unsubscribes once, so the pairs must stay
             // matched or the change handlers would run more than once per change.
-            ActiveContext += this.OnActiveContext; // SAP-11181 to reactive DataSourcePanel when back from the previous context
+            ActiveContext += this.OnActiveContext; // to reactive DataSourcePanel when back from the previous context
             InActiveContext += this.OnInactiveContext;
-            ActivePreviousContext += this.OnActiveContext; // SAP-11181 to reactive DataSourcePanel when back from the previous context
+            ActivePreviousContext += this.OnActiveContext; // to reactive DataSourcePanel when back from the previous context
             InActivePreviousContext += this.OnInactiveContext;
 
             m_currentMeasToCaptureBufferButton.Click += this.CurrentMeasToCaptureBufferButton_Click;

@@ -556,7 +556,7 @@ namespace Agilent.SA.Measurements
 			// returns without drawing.
 			if (this.InvokeRequired)
 			{
-				// Fix for PR:226056-Application crashing because of the exception
+				// Fix for the application crashing because of the exception
                 ControlsHelper.SafeBeginInvoke(this, () => DrawCellE0(g));
 
 				return;
@@ -596,7 +596,7 @@ namespace Agilent.SA.Measurements
 		{
 			if (this.InvokeRequired)
 			{
-				// Fix for PR:226056-Application crashing because of the exception
+				// Fix for the application crashing because of the exception
                 ControlsHelper.SafeBeginInvoke(this, () => DrawCellE1(g));
 
 				return;
@@ -630,7 +630,7 @@ namespace Agilent.SA.Measurements
 		{
 			if (this.InvokeRequired)
 			{
-				// Fix for PR:226056-Application crashing because of the exception
+				// Fix for the application crashing because of the exception
                 ControlsHelper.SafeBeginInvoke(this, () => DrawCellF0(g));
 
 				return;
@@ -664,7 +664,7 @@ namespace Agilent.SA.Measurements
 		{
 			if (this.InvokeRequired)
 			{
-				// Fix for PR:226056-Application crashing because of the exception
+				// Fix for the application crashing because of the exception
                 ControlsHelper.SafeBeginInvoke(this, () => DrawCellF1(g));
 				return;
 			}
@@ -697,7 +697,7 @@ namespace Agilent.SA.Measurements
 		{
 			if (this.InvokeRequired)
 			{
-				// Fix for PR:226056-Application crashing because of the exception
+				// Fix for the application crashing because of the exception
                 ControlsHelper.SafeBeginInvoke(this, () => DrawCellG0(g));
 
 			    return;
@@ -731,7 +731,7 @@ namespace Agilent.SA.Measurements
 		{
 			if (this.InvokeRequired)
 			{
-				// Fix for PR:226056-Application crashing because of the exception
+				// Fix for the application crashing because of the exception
                 ControlsHelper.SafeBeginInvoke(this, () => DrawCellG1(g));
 
 				return;

@@ -124,7 +124,7 @@ namespace Agilent.SA.Measurements
                 m_syncSource = m_state.SafeGet<IEnumParameter>("Periodic Timer Sync Source");
             m_oneOfNList.SelectedEnumParameter = m_syncSource;
 
-            //next is necessary only if UpdateSelection() does NOT call SourceChanged.  CR 280.
+            //next is necessary only if UpdateSelection() does NOT call SourceChanged.
             m_oneOfNList.SetOrder(new ValueType[] {    PeriodTrigSyncSource.SyncOff,
                                                        PeriodTrigSyncSource.External1,
                                                        PeriodTrigSyncSource.External2,
