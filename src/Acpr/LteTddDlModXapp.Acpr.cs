@@ -944,7 +944,7 @@ namespace Agilent.SA.Measurements.Acpr
                     if (zeroSpanData.Value.Length != this.AcprMeasurement.ZeroSpanTrace.DataAmount)
                         return;
                     GateResultControl.m_gateGraph.SweepTime = this.AcprMeasurement.ZeroSpanTrace.SweepTime;
-                    // repair defect#285504 - ACLR: Crash when transitioning from spectrum to gating mode and vice versa.
+                    // repair the ACLR crash when transitioning from spectrum to gating mode and vice versa.
                     if (this.AcprMeasurement.ZeroSpanTrace.DataAmount == 1)
                         GateResultControl.m_gateGraph.SelectedTraceData.Update(gateViewTime.Value / 2, 0.0, zeroSpanData.Value,
                             this.AcprMeasurement.ZeroSpanTrace.DataAmount, this.AcprMeasurement.ZeroSpanTrace.NumberOfValidPoints);
@@ -963,7 +963,7 @@ namespace Agilent.SA.Measurements.Acpr
                         else
                         {
                             GateResultControl.m_gateGraph.Traces[1].On = true;
-                            // repair defect#285504 - ACLR: Crash when transitioning from spectrum to gating mode and vice versa.
+                            // repair the ACLR crash when transitioning from spectrum to gating mode and vice versa.
                             if (this.AcprMeasurement.ZeroSpanTrace.DataAmount == 1)
                                 GateResultControl.m_gateGraph.Traces[1].Update(gateViewTime.Value / 2, 0.0, zeroSpanSyncData.Value,
                                     this.AcprMeasurement.ZeroSpanTrace.DataAmount, this.AcprMeasurement.ZeroSpanTrace.DataAmount);

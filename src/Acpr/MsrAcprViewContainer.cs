@@ -365,11 +365,11 @@ namespace Agilent.SA.Measurements.Acpr
                     if (m_data.Contains("Y Axis Unit"))
                     {
                         ParameterForUnitConversion.Value = results.TotalCarrierPower;
-                        // Value is dBm so units shouldn't be appended (see MAACONSW-169)
+                        // Value is dBm so units shouldn't be appended
                         totalCarrierPowerText = ParameterForUnitConversion.FormattedValue + "/"; // FormattedValue includes "dBm"
                         
                         ParameterForUnitConversion.Value = results.PsdReference;
-                        // Don't actually apply unit for psd references (see MAACONSW-166, 168)
+                        // Don't actually apply unit for psd references
                         psdReferenceText = ParameterForUnitConversion.FormattedValue; // FormattedValue includes "dBm"
                     }
                     else  // No unit conversion for table.

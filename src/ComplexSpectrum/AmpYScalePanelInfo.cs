@@ -80,7 +80,7 @@ namespace Agilent.SA.Measurements.ComplexSpectrum
             // unset field.
             CreateAndInitdBFs();
 			
-			// SPA-38221 : Help Content Mappings
+			// Help Content Mappings
 			HelpContext = 10051;
 			_refValue.HelpContext     = 10006;
 			_scalePerDiv.HelpContext  = 10008;

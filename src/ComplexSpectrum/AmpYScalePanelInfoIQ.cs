@@ -54,7 +54,7 @@ namespace Agilent.SA.Measurements.ComplexSpectrum
 				YRefPositionEnum.Bottom);
 			CreateAndInitAutoScaling();
 			
-			// SPA-38221 : Help Content Mappings
+			// Help Content Mappings
 			HelpContext = 10051;
 			// Help topics for reference, scale and position differ from the non-IQ panel. Auto
 			// scaling shares topic 10012.

@@ -43,7 +43,7 @@ namespace Agilent.SA.Measurements.ComplexSpectrum
 		{
 			Name  = "AvgType";
 			Title = SoftpanelResources.AvgTypeTitle;
-            // SPA-25687 : Help Mappings
+            // Help Mappings
 			HelpContext = 10016;
 			// Keys must exist before AddKeys, because AddKeys only adds the non-null ones.
 			CreateKeys( args );

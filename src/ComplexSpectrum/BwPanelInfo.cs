@@ -39,7 +39,7 @@ namespace Agilent.SA.Measurements.ComplexSpectrum
 
 			Name  = "BwPanel";
 			Title = SoftpanelResources.BWTitle;
-			// SPA-38337 : Help Mapping 
+			// Help Mapping 
 			HelpContext = 10052;
 
 			CreateKeys( args );

@@ -749,7 +749,7 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
                 int index;
                 for (index = 0; index < MarkerDataHandler.MARKER_NUM; ++index)
                 {
-                    // update marker text only when marker is on(fix issue SASW00005028)
+                    // update marker text only when marker is on
                     if (m_markerStateArray[index].Value)
                     {
                         if (index != m_selectedMarkerVal)
@@ -1099,7 +1099,7 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
         }
 
         /// <summary>
-        /// For cross select from marker number to fix SASW00005028
+        /// For cross select from marker number
         /// </summary>
         private void SelectMarkerXChanged(object sender, EventArgs e)
         {

@@ -203,7 +203,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
             {
                 if (messageService != null)
                 {
-                    //IEM-709: New variables are added to account for Range 1 PPRBW editability in ranged scanning when scan sequence soft key is set to "ALL".
+                    //New variables are added to account for Range 1 PPRBW editability in ranged scanning when scan sequence soft key is set to "ALL".
                     IEnumParameter scanType = _dataDictionary.SafeGet<IEnumParameter>(NameStrings.ScanType);
                     IBooleanParameter scanStopped = _dataDictionary.SafeGet<IBooleanParameter>(NameStrings.IsScanStopped);
                     IBooleanParameter FMStopped = _dataDictionary.SafeGet<IBooleanParameter>(NameStrings.IsFMStopped);
@@ -235,7 +235,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
             IMessageService messageService = InstrumentServiceProvider.GetService<IMessageService>();
             if (messageService != null)
             {
-                //IEM-709: New variables are added to account for Range 1 PPRBW editability in ranged scanning when scan sequence soft key is set to "ALL".
+                //New variables are added to account for Range 1 PPRBW editability in ranged scanning when scan sequence soft key is set to "ALL".
                 IEnumParameter scanType = _dataDictionary.SafeGet<IEnumParameter>(NameStrings.ScanType);
                 IBooleanParameter scanStopped = _dataDictionary.SafeGet<IBooleanParameter>(NameStrings.IsScanStopped);
                 IBooleanParameter FMStopped = _dataDictionary.SafeGet<IBooleanParameter>(NameStrings.IsFMStopped);

@@ -323,7 +323,7 @@ namespace Agilent.SA.Measurements.LtePvT
 
             ITimeParameter actualSampleInterval = m_data["PVT_ActualSampleInterval"] as ITimeParameter;
 
-            // Update the 70us RMS trace if State is on. WLTE-13550
+            // Update the 70us RMS trace if State is on.
             if (_power70usRMSTraceState.Value && (LteLinkType)_linkType.Value == LteLinkType.Uplink)
             {
                 // Trace 1 exists only because InitializeGraph sets NumOfTraces to 2 for

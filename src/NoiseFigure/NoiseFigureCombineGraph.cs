@@ -143,7 +143,7 @@ namespace Agilent.SA.Measurements.NoiseFigure
             m_SelectedTrace = 1; // default to primary trace
             m_TablePosition = 0;
 
-            // Initialize Component must occur before most of the following line. (bug SA-11400)
+            // Initialize Component must occur before most of the following line.
             InitializeComponent();
 
             m_ResultTypeLabelFont = new Font("Microsoft Sans Serif", 14.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((0)));
@@ -157,7 +157,7 @@ namespace Agilent.SA.Measurements.NoiseFigure
             AnnIsLinesTopAuto = true;
             Graticule.YSideAnnotationFormatType = ("F1");
 
-            //don't show the name "TRACE", just the value.  (PIR 863)
+            //don't show the name "TRACE", just the value.
             MarkerReadOut.FirstLineText.Name = "";
 
             //initialize the labeldisplays, etc

@@ -81,7 +81,6 @@ namespace Agilent.SA.Measurements.OccupiedBW
         private IEnumParameter m_viewSelection;
         private IEnumParameter m_boundaryFrequencyType;
 
-        // MRU-4990         
         protected int MarkerToHelpContext = 6060;
         protected int MarkerFunctionHelpContext = 6032;
         private volatile bool _MultiCarrierEnabled;
@@ -169,7 +168,7 @@ namespace Agilent.SA.Measurements.OccupiedBW
             DefaultPanel = new SoftPanelActivationInfo(typeof(FreqPanelInfo), Measurement, measMode.Value.Equals(MeasMode.WimaxBurstPower) == false,                 
                 measMode.Value.Equals(MeasMode.NormalSweeping));
 
-            IsDynamic = true; // Set to true, as some display data is derived from the instrument. (MRU 9970)
+            IsDynamic = true; // Set to true, as some display data is derived from the instrument.
             // This runs last, because SetActiveView reads ViewSelection and _showGateLayout, which
             // are only set by InitializeDataObject.
             UpdateLayout();

@@ -21,7 +21,7 @@ namespace Agilent.SA.Measurements.Orfs
 
         public PanelInfoMeasMethod(IDataDictionary dic, object[] args) : base(dic, args)
         {
-            //Bug 12749.  In cdma2k mode, we use the same orfs code, but don't want to display the orfs.
+            //In cdma2k mode, we use the same orfs code, but don't want to display the orfs.
             //Initialize this class to have SA Mode context.
             if ((args != null) && (args[0] != null))
             {
@@ -54,7 +54,7 @@ namespace Agilent.SA.Measurements.Orfs
             // set.
             if (m_measMode == MeasMode.OrfsCdma)
             {
-                //Bug 12749.  CDMA2k Help contexts.
+                //CDMA2k Help contexts.
                 HelpContext = 14024;
                 m_multiOffsetButton.HelpContext = 14073;
                 m_singleOffsetButton.HelpContext = 14074;
@@ -62,7 +62,7 @@ namespace Agilent.SA.Measurements.Orfs
             }
             else if (m_measMode == MeasMode.Orfs)
             {
-                //Bug 12749.  SA Mode Help contexts.
+                //SA Mode Help contexts.
                 HelpContext = 11024;
                 m_multiOffsetButton.HelpContext = 11073;
                 m_singleOffsetButton.HelpContext = 11074;
@@ -144,7 +144,7 @@ namespace Agilent.SA.Measurements.Orfs
             m_sweptButton.LabelText1 = ApplicationResourceHelper.GetMessage(ApplicationResourceHelper.SoftpanelKeys.Swept);
             m_sweptButton.Name = m_sweptButton.ToString();
             m_sweptButton.UserEnabled = false;
-            //Bug 12749.  Need to pass in measMode so MeasMethodSwept knows to get the right context.
+            //Need to pass in measMode so MeasMethodSwept knows to get the right context.
             m_sweptButton.BranchContext = new SoftPanelActivationInfo(typeof(MeasMethodSwept), new object[] { m_measMode });
 
             // add all the soft keys
@@ -269,19 +269,19 @@ namespace Agilent.SA.Measurements.Orfs
         {
             InitializeMeasSetupPanel();
             ActiveContext = OnActiveContext;
-            //Bug 12749.  In GSM, CDMA2k, and SA modes, we use the same orfs code, but need to do different things.
+            //In GSM, CDMA2k, and SA modes, we use the same orfs code, but need to do different things.
             if (args != null && args[0] != null)
             {
                 // If args[0] is not a MeasMode, this cast throws. Modes not listed here keep the
                 // base help contexts.
                 switch ((MeasMode)args[0])
                 {
-                    //Bug 12749.  CDMA2k Help contexts.
+                    //CDMA2k Help contexts.
                     case MeasMode.OrfsCdma:
                         HelpContext = 14075;
                         m_widebandNoiseButton.HelpContext = 14027;
                         break;
-                    //Bug 12749.  SA Mode Help contexts.
+                    //SA Mode Help contexts.
                     case MeasMode.Orfs:
                         HelpContext = 11075;
                         m_widebandNoiseButton.HelpContext = 11027;

@@ -39,7 +39,7 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev
             m_cdpMetrics.InitializeParameters();
 
             // Set the name of the draw engine. This will be used when printing externally generated S SSimplified results.
-            //ATLAS 1331 - Use the Mode specific names for Markers and Traces
+            //Use the Mode specific names for Markers and Traces
             m_cdpGraph.CodeDomainOvsfGraph.Name = NameStringMarker.GraphCodeDomainPower;
         }
 
@@ -81,7 +81,7 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev
 			get
 			{
 				ArrayList retList = new ArrayList();
-                //ATLAS 1331 - Use the Mode specific names for Markers and Traces
+                //Use the Mode specific names for Markers and Traces
                 m_cdpGraph.CodeDomainOvsfGraph.Name = MarkerTrace.TRACE_CODE_DOMAIN_POWER_LIST.ToString();
 				retList.Add(m_cdpGraph.CodeDomainOvsfGraph);
 				return retList;

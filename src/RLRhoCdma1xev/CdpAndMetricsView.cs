@@ -38,7 +38,7 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev
             m_cdpMetrics.InitializeParameters();
 
             // Set the name of the draw engine. This will be used when printing externally generated S SSimplified results.
-            //ATLAS 1331 - Use the Mode specific names for Markers and Traces
+            //Use the Mode specific names for Markers and Traces
             m_cdpGraph.CdpOvsfGraphIPhase.Name = NameStringMarker.GraphCodeDomainPower;
         }
 
@@ -80,7 +80,7 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev
 			get
 			{
 				ArrayList retList = new ArrayList();
-                //ATLAS 1331 - Use the Mode specific names for Markers and Traces
+                //Use the Mode specific names for Markers and Traces
                 m_cdpGraph.CdpOvsfGraphIPhase.Name = MarkerTrace.TRACE_CODE_DOMAIN_POWER_LIST.ToString();
                 m_cdpGraph.CdpOvsfGraphQPhase.Name = MarkerTrace.TRACE_CODE_DOMAIN_POWER_LIST.ToString();
 				// The I-phase graph comes first in the list and the Q-phase graph second.

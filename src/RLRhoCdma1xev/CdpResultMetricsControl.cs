@@ -89,7 +89,7 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev
             // as the control becomes active, rather than waiting for the next value change.
             base.Activate();
 
-            // MSMT-7321 When switching modes dirty marker has no visibility until new measurement results return.
+            // When switching modes dirty marker has no visibility until new measurement results return.
             OnDirtyMarkerFlag_ValueChanged( null, EventArgs.Empty );
         }
 

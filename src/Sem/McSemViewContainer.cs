@@ -239,7 +239,7 @@ namespace Agilent.SA.Measurements.Sem
             // selected view.
             SetSize();
 
-            // Fix B28524 - Initial display of instrument in BTS ACP without signal sometimes causes instrument lockup
+            // Fix: initial display of instrument in BTS ACP without signal sometimes causes instrument lockup
             // if no signal is connected when sem is launched the MeasResultsReady flag is set to true
             // and markerUIHandler.SpectrumGraphView_TraceRefreshed() never executed
             IBooleanParameter measResultsReady = _dataDictionary.SafeGet<IBooleanParameter>(DataNames.MeasResultsReady);
@@ -688,7 +688,7 @@ namespace Agilent.SA.Measurements.Sem
                 m_OffsetStartFrequencyArray = _dataDictionary.SafeGet<IFrequencyParameterArray>(regionTag + DataNames.OffsetStartFrequencyBTS);
                 m_OffsetStopFrequencyArray = _dataDictionary.SafeGet<IFrequencyParameterArray>(regionTag + DataNames.OffsetStopFrequencyBTS);
                 //Read the offset integ BW as its depends on the carrier bw 
-                // Fix for B28653 - Segmented display error when stepping radio configurations in MC ACP
+                // Fix for the segmented display error when stepping radio configurations in MC ACP
                 m_OffsetIntegBW = _dataDictionary.SafeGet<IFrequencyParameterArray>(DataNames.OffsetIntegBWBTS);                
                 m_OffsetState = _dataDictionary.SafeGet<IBooleanParameterArray>(regionTag + DataNames.OffsetStateBTS);
             }
@@ -696,7 +696,7 @@ namespace Agilent.SA.Measurements.Sem
             {
                 m_OffsetStartFrequencyArray = _dataDictionary.SafeGet<IFrequencyParameterArray>(regionTag + DataNames.OffsetStartFrequencyMS);
                 m_OffsetStopFrequencyArray = _dataDictionary.SafeGet<IFrequencyParameterArray>(regionTag + DataNames.OffsetStopFrequencyMS);
-                m_OffsetIntegBW = _dataDictionary.SafeGet<IFrequencyParameterArray>(DataNames.OffsetIntegBWMS);      // Bug Fix B28653
+                m_OffsetIntegBW = _dataDictionary.SafeGet<IFrequencyParameterArray>(DataNames.OffsetIntegBWMS);
                 m_OffsetState = _dataDictionary.SafeGet<IBooleanParameterArray>(regionTag + DataNames.OffsetStateMS);
             }
         }

@@ -46,7 +46,7 @@ namespace Agilent.SA.Measurements.SpectralFlatness
 
         private IIntParameterArray m_relativeToArray;
         private IBooleanParameterArray m_markerStateArray;
-        private IBooleanParameter m_markerCoupling; // bug 33246 PNA/SA compatibility
+        private IBooleanParameter m_markerCoupling; // PNA/SA compatibility
 
         public static readonly int MARKER_NUM = 12;
 
@@ -89,7 +89,7 @@ namespace Agilent.SA.Measurements.SpectralFlatness
             m_markerTypeArray = m_data.SafeGet<IEnumParameterArray>(NameStrings.MarkerType);
             m_relativeToArray = m_data.SafeGet<IIntParameterArray>(NameStrings.MarkerRelativeTo);
             m_markerStateArray = m_data.SafeGet<IBooleanParameterArray>(NameStrings.MarkerState);
-            m_markerCoupling = m_data.SafeGet<IBooleanParameter>(NameStrings.MarkerCouple); // bug 33246 PNA/SA compatibility
+            m_markerCoupling = m_data.SafeGet<IBooleanParameter>(NameStrings.MarkerCouple); // PNA/SA compatibility
             m_markerTraceArray = m_data.SafeGet<IEnumParameterArray>("MarkerTraceEnum");
         }
 
@@ -202,7 +202,7 @@ namespace Agilent.SA.Measurements.SpectralFlatness
                                                                            , null
                                                                            , new EventHandler(PkToPkSearchButton_Click)
                                                                            , new EventHandler(MinSearchButton_Click)
-                                                                           , true }); // bug 33246 PNA/SA compatibility
+                                                                           , true }); // PNA/SA compatibility
 
             m_spectralFlatViewContainer.PanelBase.SetContext(peakSearchPanel);
 

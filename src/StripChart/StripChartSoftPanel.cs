@@ -199,7 +199,7 @@ namespace Agilent.SA.Measurements.StripChart
 		{
 			base.OnIFGain_ValueChanged(sender, e);
 			// Always blanks cell B3 after the base class has filled it.
-			CellB3 = "";    // SPECAN-7212
+			CellB3 = "";
 		}
 		protected override void AttenChanged(object sender, EventArgs e)
 		{

@@ -589,7 +589,6 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
                 XAutoState.AfterValueChanged += this.m_XAutoScale_ChangedHandler;
             }
 
-            // jira num: ICS-7625
             MethodInvoker AdjustScaleMethod = delegate()
             {
                 // Call AdjustXScale using the Windows Forms Thread.

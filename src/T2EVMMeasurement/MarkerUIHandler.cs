@@ -210,7 +210,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
 			m_MISODispType = m_data.SafeGet<IEnumParameter>("MISODispType");
 			m_MISODispType.AfterValueChanged += OnMISOStateDispTypeValueChanged;
 
-			// CR EVMMod-1138 - handler for subcarrier values
+			// handler for subcarrier values
 			m_FFTSize = m_data.SafeGet<IEnumParameter>("FFTSize");
 			m_FFTSize.AfterValueChanged += m_markerDataHandler.SubCarrierArrayRelated_ValueChanged;
 			m_centerFreq = m_data.SafeGet<IFrequencyParameter>("Center Frequency");

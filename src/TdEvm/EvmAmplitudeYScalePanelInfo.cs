@@ -53,7 +53,7 @@ namespace Agilent.SA.Measurements.TdEvm
 		}
 
 		/// <summary>
-		/// HP89600-201-073 Ref Position 
+		/// Ref Position 
 		/// display the proper labels for the ref pos SelectionGroup
 		/// </summary>
 		protected override void CreateAndInitRefPos()

@@ -155,7 +155,7 @@ namespace Agilent.SA.Measurements.WcdmaRho
     }
     #endregion
 
-    //Fix for SAMD00004595 Reset to next window when 'preset' key is clicked
+    //Reset to next window when 'preset' key is clicked
     public void OnPresetted(object sender, EventArgs e)
     {      
       SelectedWindow = 2;

@@ -185,7 +185,7 @@ namespace Agilent.SA.Measurements.WcdmaRho
     /// </summary>
     public override void ProcessKeys(Keys e)    // e - key data
     {
-      // quick fix for MSMD00003591
+      // quick fix
       if (e == Keys.Down || e == Keys.Up)
       {
         if (ActiveFunction != null && ActiveFunction.SelectedObject != null)
@@ -660,7 +660,7 @@ namespace Agilent.SA.Measurements.WcdmaRho
     /// </summary>
     private void measOffset_ValueChanged(object sender, EventArgs e)
     {
-      // don't change pos, if handle is not yet realized (see #61163)
+      // don't change pos, if handle is not yet realized
       if (IsHandleCreated)
       {
         ControlsHelper.SafeBeginInvoke(this, () => UpdateLine((sender as IIntParameter).Value));
@@ -685,7 +685,7 @@ namespace Agilent.SA.Measurements.WcdmaRho
 
     private void measOffset_ValueChangedForSlotCdeView(object sender, EventArgs e)
     {
-      // don't change pos, if handle is not yet realized (see #61163)
+      // don't change pos, if handle is not yet realized
       if (IsHandleCreated)
       {
         ControlsHelper.SafeBeginInvoke(this, () => UpdateLine_SlotCdeView((sender as IIntParameter).Value));

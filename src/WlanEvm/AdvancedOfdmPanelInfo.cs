@@ -211,7 +211,7 @@ namespace Agilent.SA.Measurements.WlanEvm
             m_IFGainBtn.BranchContext = new SoftPanelActivationInfo(typeof(IFGainPanelInfo));
             m_IFGainBtn.HelpContext = 46366;
 
-            // SLDAY-1558, Only do the MIMO and FFT SEM features for regular WLAN. Not WLAN EVM (spinoff option with no radio control)
+            // Only do the MIMO and FFT SEM features for regular WLAN. Not WLAN EVM (spinoff option with no radio control)
             if (m_viewContainer.Name != "WlanEvmViewContainer")
             {
                 _mimoMatrixTypeBtn = SoftKeyInfoFactory.CreateInstance(_mimoMatrixTypeBtn);
@@ -304,7 +304,6 @@ namespace Agilent.SA.Measurements.WlanEvm
             _useMcFilterBtn.UserEnabled = false;
             _useMcFilterBtn.Visible = true;
 
-            //SLDAY-1484
             m_EqSmoothingWindowBtn = SoftKeyInfoFactory.CreateInstance(m_EqSmoothingWindowBtn);
             m_EqSmoothingWindowBtn.ButtonStyle = ActiveFunctionStyle.LabeledValue;
             m_EqSmoothingWindowBtn.SetMultilineLabels(SoftpanelResources.EqSmoothingWindow);
@@ -381,7 +380,6 @@ namespace Agilent.SA.Measurements.WlanEvm
             }
 
             Add(m_FreqSyncBtn);
-            //SLDAY-1484
             Add(m_EqSmoothingWindowBtn);
             Add(m_SymbolClockErrorCompensationBtn);
             Add(m_EqTrainingUsingLegacyLTFBtn);

@@ -248,7 +248,7 @@ namespace Agilent.SA.Measurements.WlanEvm
             }
             else
             {
-                //VSAGEN-772, keep the original default drawshape size
+                //keep the original default drawshape size
                 m_CurrentGraph.CDraw.ShapeSize = 80; 
             }
 
