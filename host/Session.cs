@@ -29,7 +29,7 @@ namespace MeasHost {
                 { "GpsaMeasViewContainer", () => new GPSAMeasurement() },
                 { "ListSweepViewContainer", () => new GPSAMeasurement() },
 
-                // P1 channel power family
+                // Channel power family
                 { "ChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.ChpMeasurement() },
                 { "Cdma2kChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.ChpMeasurement(MeasMode.Cdma2k) },
                 { "Cdma1xevChpViewContainer", () => new Agilent.SA.Measurements.ChannelPower.ChpMeasurement(MeasMode.Cdma1xEVDO) },
@@ -65,7 +65,7 @@ namespace MeasHost {
                 { "LteAdvTDDAcprViewContainer", () => new Agilent.SA.Measurements.Acpr.McAcprMeasurement(true) },
                 { "MsrAcprViewContainer", () => new Agilent.SA.Measurements.Acpr.MsrAcprMeasurement() },
 
-                // P2 spectrum power measurements
+                // Spectrum power measurements
                 { "ToiViewContainer", () => new Agilent.SA.Measurements.Toi.ToiMeasurement() },
                 { "HarmonicsViewContainer", () => new Agilent.SA.Measurements.Harmonics.HarmonicsMeasurement() },
                 { "SpotFrequencyViewContainer", () => new Agilent.SA.Measurements.SpotFrequency.SpotFrequencyMeasurement() },
@@ -101,7 +101,7 @@ namespace MeasHost {
                 { "MsrSpurViewContainer", () => new Agilent.SA.Measurements.SpuriousEmission.SpuriousEmissionMeasurement(MeasMode.X6) },
                 { "DigitalVideoSpuriousEmissionViewContainer", () => new Agilent.SA.Measurements.SpuriousEmission.SpuriousEmissionMeasurement(MeasMode.Dvbt, "DigitalVideo") },
 
-                // P3 EMI and monitoring
+                // EMI and monitoring
                 { "RtsaMeasViewContainer", () => new Agilent.SA.Measurements.Rtsa.RtsaMeasurement() },
                 { "MonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.MonitorSpecMeasurement() },
                 { "GsmMonitorSpecViewContainer", () => new Agilent.SA.Measurements.MonitorSpectrum.GsmMonitorSpecMeasurement() },
@@ -127,7 +127,7 @@ namespace MeasHost {
                 { "DanViewContainer", () => new Agilent.SA.Measurements.DisturbanceAnalyzer.DanMeasurement() },
                 { "MonitorSpectrumViewContainer", () => new Agilent.SA.Measurements.IFMonitorSpectrum.MonitorSpectrumMeasurement() },
 
-                // P4 noise figure, analog demod and IQ
+                // Noise figure, analog demod and IQ
                 { "WaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
                 { "IQAnalyzerWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
                 { "PhaseNoiseWaveformViewContainer", () => new Agilent.SA.Measurements.Waveform.WaveformMeas() },
@@ -153,7 +153,7 @@ namespace MeasHost {
                 { "FMStereoViewContainer", () => new Agilent.SA.Measurements.ADemod.ADemodMeasurement("FMSTereo") },
                 { "NoiseFigureViewContainer", () => new Agilent.SA.Measurements.NoiseFigure.NoiseFigureMeasurement() },
 
-                // P5 cdma2000 and 1xEV-DO
+                // cdma2000 and 1xEV-DO
                 { "Agilent.SA.Measurements.PvT1xev.PvTViewContainer", () => new Agilent.SA.Measurements.PvT1xev.PvTMeasurement() },
                 { "RhoCdma2kViewContainer", () => new Agilent.SA.Measurements.Cdma2kRho.RhoCdma2kMeasurement() },
                 { "CdpCdma2kViewContainer", () => new Agilent.SA.Measurements.CodeDomainCdma2k.CdpCdma2kMeasurement() },
@@ -162,7 +162,7 @@ namespace MeasHost {
                 { "RhoCdma1xevViewContainer", () => new Agilent.SA.Measurements.RhoCdma1xev.RhoCdma1xevMeasurement() },
                 { "RLRhoCdma1xevViewContainer", () => new Agilent.SA.Measurements.RLRhoCdma1xev.RLRhoCdma1xevMeasurement() },
 
-                // P6 W-CDMA and TD-SCDMA
+                // W-CDMA and TD-SCDMA
                 { "TdscdmaPvTViewContainer", () => new Agilent.SA.Measurements.TdPvT.TdscdmaPvTMeasurement() },
                 { "QpskEvmViewContainer", () => new Agilent.SA.Measurements.QpskEvm.QpskEvmMeasurement() },
                 { "WcdmaQpskEvmViewContainer", () => new Agilent.SA.Measurements.QpskEvm.QpskEvmMeasurement() },
@@ -172,7 +172,7 @@ namespace MeasHost {
                 { "TdCdpViewContainer", () => new Agilent.SA.Measurements.TdCdp.TdCdpMeasurement() },
                 { "CombinedWcdmaViewContainer", () => new Agilent.SA.Measurements.CombinedWcdma.CombinedWcdmaMeasurement() },
 
-                // P7 GSM, EDGE and power steps
+                // GSM, EDGE and power steps
                 { "Agilent.SA.Measurements.PvT.PvTViewContainer", () => new Agilent.SA.Measurements.PvT.PvTMeasurement() },
                 { "PferViewContainer", () => new Agilent.SA.Measurements.GmskPfer.PferMeas() },
                 { "EdgeEvmViewContainer", () => new Agilent.SA.Measurements.EdgeEvm.EdgeEvmMeasurement() },
@@ -186,7 +186,7 @@ namespace MeasHost {
                     return meas;
                 } },
 
-                // P8 LTE, MSR and VSA
+                // LTE, MSR and VSA
                 { "VsaMeasViewContainer", () => new Agilent.SA.Measurements.VSA.VsaMeasurementBase() },
                 { "VsaMeasViewContainerEx", () => new Agilent.SA.Measurements.VSA.VsaMeasurementBaseEx() },
                 { "EtcTimingViewContainer", () => new Agilent.SA.Measurements.EtcTiming.EtcTimingMeas() },
@@ -196,7 +196,7 @@ namespace MeasHost {
                 { "TransmitAnalysisMeasViewContainer", () => new Agilent.SA.Measurements.TransmitAnalysisMeasurement.TransmitAnalysisMeasurement() },
                 { "LteAdvCevmViewContainer", () => new Agilent.SA.Measurements.LteAdvCevm.LteAdvCevmMeasurement() },
 
-                // P9 WLAN and WiMAX
+                // WLAN and WiMAX
                 { "Agilent.SA.Measurements.WlanPvT.PvTViewContainer", () => new Agilent.SA.Measurements.WlanPvT.WlanPvTMeasurement() },
                 { "WlanOfdmMeasViewContainer", () => new Agilent.SA.Measurements.WlanOfdm.WlanOfdmMeasurement() },
                 { "WlanDsssMeasViewContainer", () => new Agilent.SA.Measurements.WlanDsss.WlanDsssMeasurement() },
@@ -210,7 +210,7 @@ namespace MeasHost {
                 { "Agilent.SA.Measurements.WlanIbspMeasurement.IbspMeasViewContainer", () => new Agilent.SA.Measurements.WlanIbspMeasurement.IbspMeasurement() },
                 { "WimaxOfdmaModAnalysisViewContainer", () => new Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement.WimaxOfdmaModAnalysisMeasurement() },
 
-                // P10 digital video
+                // Digital video
                 { "CMMBEvmViewContainer", () => new Agilent.SA.Measurements.CMMBEvmMeasurement.CMMBEvmMeasurement() },
                 { "DTMBEvmViewContainer", () => new Agilent.SA.Measurements.DTMBEvmMeasurement.DTMBEvmMeasurement() },
                 { "DigitalCATVEvmViewContainer", () => new Agilent.SA.Measurements.DigitalCATVEvmMeasurement.DigitalCATVEvmMeasurement() },
@@ -692,46 +692,46 @@ namespace MeasHost {
 
         private static readonly Dictionary<string, object[]> ContainerArgs =
             new Dictionary<string, object[]> {
-                // P7 GSM, EDGE and power steps
+                // GSM, EDGE and power steps
                 { "Agilent.SA.Measurements.PvT.PvTViewContainer", new object[] { MeasMode.GSM } },
                 { "OrfsViewContainer", new object[] { MeasMode.GSM } },
                 { "CGsmViewContainer", new object[] { null } },
                 { "GsmLPSViewContainer", new object[] { null } },
                 { "EdgeEvmViewContainer", new object[] { null } },
-                // P2 spectrum power measurements: the spectrum emission mask screen takes its mode.
+                // Spectrum power measurements: the spectrum emission mask screen takes its mode.
                 { "SemMeasurementViewContainer", new object[] { MeasMode.Sem } },
                 { "DTMBSemViewContainer", new object[] { MeasMode.Dtmb } },
                 { "DigitalCATVSemViewContainer", new object[] { MeasMode.Dvbt } },
                 { "CMMBSemViewContainer", new object[] { MeasMode.Cmmb } },
                 { "DigitalVideoSemViewContainer", new object[] { MeasMode.DigitalVideoSem } },
                 { "ISDBTSemViewContainer", new object[] { MeasMode.DigitalVideoSem } },
-                // P1: the multi-carrier channel power screens take their frequency panel (made for the measurement).
+                // The multi-carrier channel power screens take their frequency panel (made for the measurement).
                 { "McChpViewContainer", new object[] { FreqPanel } },
                 { "LteAdvChpViewContainer", new object[] { FreqPanel } },
                 { "McAcprViewContainer", new object[] { FreqPanel } },
                 { "LteAdvFDDAcprViewContainer", new object[] { FreqPanel } },
                 { "LteAdvTDDAcprViewContainer", new object[] { FreqPanel } },
-                // P2: the multi-carrier spurious emission screen takes its frequency panel (made for the measurement).
+                // The multi-carrier spurious emission screen takes its frequency panel (made for the measurement).
                 { "McSpurViewContainer", new object[] { FreqPanel } },
                 { "LteAdvSemViewContainer", new object[] { MeasMode.FddLteAdvSem, FreqPanel } },
                 { "MsrSemViewContainer", new object[] { MeasMode.Msr } },
-                // P3 EMI and monitoring: the GSM monitor takes its mode's default panel (none here).
+                // EMI and monitoring: the GSM monitor takes its mode's default panel (none here).
                 { "GsmMonitorSpecViewContainer", new object[] { null } },
-                // P3: the multi-carrier monitors take their frequency panel (made for the measurement).
+                // The multi-carrier monitors take their frequency panel (made for the measurement).
                 { "LteAdvMonitorSpecViewContainer", new object[] { FreqPanel } },
                 { "TddLteAdvMonitorSpecViewContainer", new object[] { FreqPanel } },
                 { "McMonitorSpecViewContainer", new object[] { FreqPanel } },
-                // P4: the GSM waveform screen takes its mode's default panel (none here).
+                // The GSM waveform screen takes its mode's default panel (none here).
                 { "GsmWaveformViewContainer", new object[] { null } },
-                // P8 LTE, MSR and VSA: the LTE-Advanced power vs time screen takes its frequency panel (made for the measurement).
+                // LTE, MSR and VSA: the LTE-Advanced power vs time screen takes its frequency panel (made for the measurement).
                 { "LteAdvPvTViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m,
                     m.DataDictionary.Contains("Center Frequency Step"), m.DataDictionary.Contains("Frequency Offset"))) } },
-                // P8: the LTE-Advanced modulation analysis screen takes the LTE-Advanced (FDD) frequency panel.
+                // The LTE-Advanced modulation analysis screen takes the LTE-Advanced (FDD) frequency panel.
                 { "LteAdvEvmViewContainer", new object[] { new SoftPanelActivationInfo(typeof(Agilent.SA.Measurements.LteAdvCommon.LteAdvFreqPanelInfo), true, false) } },
                 { "LteAdvCevmViewContainer", new object[] { new SoftPanelActivationInfo(typeof(Agilent.SA.Measurements.LteAdvCommon.LteAdvFreqPanelInfo), true, false) } },
-                // P8: the MSR composite EVM screen takes the frequency panel (the MSR one waits for the MSR carrier setup panels).
+                // The MSR composite EVM screen takes the frequency panel (the MSR one waits for the MSR carrier setup panels).
                 { "MsrCevmViewContainer", new object[] { (Func<IMeasurement, object>)(m => new SoftPanelActivationInfo(typeof(FreqPanelInfo), m, false, true)) } },
-                // P9 WLAN and WiMAX
+                // WLAN and WiMAX
                 { "Agilent.SA.Measurements.WlanPvT.PvTViewContainer", new object[] { MeasMode.Wlan } },
             };
 
