@@ -12,7 +12,7 @@ using Xunit;
 
 namespace MeasPresentation.Tests {
     /// <summary>
-    /// Part P5: the cdma2000 and 1xEV-DO menus, opened the way the application opens a panel
+    /// The cdma2000 and 1xEV-DO menus, opened the way the application opens a panel
     /// (the panel manager makes it for the measurement's dictionary) and driven by their keys.
     /// </summary>
     public class Cdma2kEvdoTests {
@@ -423,7 +423,7 @@ namespace MeasPresentation.Tests {
             }
         }
 
-        // Issue 55 item 1: View/Display > Code Domain shows the quad view, its chip power graph drawing each chip of the
+        // View/Display > Code Domain shows the quad view, its chip power graph drawing each chip of the
         // capture within its Y range.
         [Fact]
         public void EvdoCodeDomainKeyShowsTheQuadViewWithItsChipPower() {
@@ -440,7 +440,7 @@ namespace MeasPresentation.Tests {
             Assert.All(chips, v => Assert.InRange(v, graph.YBottom, graph.YTop));
         }
 
-        // Issue 56 group 4: the reverse link rho channel metrics read each channel's power as the code domain holds it
+        // The reverse link rho channel metrics read each channel's power as the code domain holds it
         // (ACK on code 4, DRC on 8, data on 2, relative to the total), apart from the peak code domain error.
         [Fact]
         public void EvdoReverseRhoChannelMetricsReadEachChannelsCodePower() {
@@ -457,7 +457,7 @@ namespace MeasPresentation.Tests {
             Assert.DoesNotContain(metrics.AvgPeakCDE, new[] { metrics.AvgACKPower, metrics.AvgDRCPower, metrics.AvgDataPower });
         }
 
-        // Issue 58 group 3: Peak Search on the 1xEV-DO code domain reads the code's power relative to the total in dB.
+        // Peak Search on the 1xEV-DO code domain reads the code's power relative to the total in dB.
         [Fact]
         public void EvdoCodeDomainMarkerReadsTheRelativeCodePowerInDb() {
             Session session = new Session("Cdp1xEvdoViewContainer", true);

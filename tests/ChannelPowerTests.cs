@@ -5,7 +5,7 @@ using Xunit;
 
 namespace MeasPresentation.Tests {
     /// <summary>
-    /// Part P1: the channel power family's screens and menus, opened and driven the way the start
+    /// The channel power family's screens and menus, opened and driven the way the start
     /// (host/) opens and drives them.
     /// </summary>
     public class ChannelPowerTests {

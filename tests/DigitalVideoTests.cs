@@ -10,7 +10,7 @@ using Xunit;
 
 namespace MeasPresentation.Tests {
     /// <summary>
-    /// Part P10: the digital video Frequency menu and its analog channel tables, opened on the
+    /// The digital video Frequency menu and its analog channel tables, opened on the
     /// DVB-T/H measurement's dictionary through the application's panel manager.
     /// </summary>
     public class DigitalVideoTests {

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace MeasPresentation.Tests {
     /// <summary>
-    /// Part P3: the real-time analyzer's trace save and recall menus, opened on the RTSA
+    /// The real-time analyzer's trace save and recall menus, opened on the RTSA
     /// measurement's dictionary through the application's panel manager, as the RTSA screen opens
     /// them (the screen itself holds a WPF editor, which does not load under Mono).
     /// </summary>

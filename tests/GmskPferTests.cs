@@ -6,7 +6,7 @@ using Xunit;
 
 namespace MeasPresentation.Tests {
     /// <summary>
-    /// Part P7: the GMSK phase and frequency error screen and menus, opened and driven the way
+    /// The GMSK phase and frequency error screen and menus, opened and driven the way
     /// the start (host/) opens and drives them.
     /// </summary>
     public class GmskPferTests {

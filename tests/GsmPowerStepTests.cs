@@ -13,7 +13,7 @@ using Xunit;
 
 namespace MeasPresentation.Tests {
     /// <summary>
-    /// Part P7: the GSM/EDGE power vs time screen and menus, opened and driven the way the start
+    /// The GSM/EDGE power vs time screen and menus, opened and driven the way the start
     /// (host/) opens and drives them.
     /// </summary>
     public class GsmPowerStepTests {

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace MeasPresentation.Tests {
     /// <summary>
-    /// Part P4: the I/Q analysis screens (waveform), opened and driven the way the start (host/)
+    /// The I/Q analysis screens (waveform), opened and driven the way the start (host/)
     /// opens and drives them.
     /// </summary>
     public class IQAnalysisTests {

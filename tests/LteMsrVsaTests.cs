@@ -11,7 +11,7 @@ using Xunit;
 
 namespace MeasPresentation.Tests {
     /// <summary>
-    /// Part P8: the vector signal analysis screen and its menus, opened and driven the way the
+    /// The vector signal analysis screen and its menus, opened and driven the way the
     /// start (host/) opens and drives them.
     /// </summary>
     public class LteMsrVsaTests {

@@ -5,7 +5,7 @@ using MeasHost;
 using Xunit;
 
 namespace MeasPresentation.Tests {
-    /// <summary>Part P6: the QPSK EVM screen, opened and driven the way the start (host/) does.</summary>
+    /// <summary>The QPSK EVM screen, opened and driven the way the start (host/) does.</summary>
     public class QpskEvmTests {
         [Fact]
         public void MeasIntervalEnteredInMeasSetupSetsTheChipsMeasured() {

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace MeasPresentation.Tests {
     /// <summary>
-    /// Part P2: the spectrum power measurements' screens and menus, opened and driven the way the
+    /// The spectrum power measurements' screens and menus, opened and driven the way the
     /// start (host/) opens and drives them.
     /// </summary>
     public class SpectrumPowerTests {
@@ -569,7 +569,7 @@ namespace MeasPresentation.Tests {
             Assert.EndsWith(" dBm", row.SubItems[4].Text);
         }
 
-        // Issue 48: the graph of the range shown (the first, 9 kHz to 150 kHz) draws its trace within its Y axis.
+        // The graph of the range shown (the first, 9 kHz to 150 kHz) draws its trace within its Y axis.
         [Fact]
         public void SpurGraphDrawsTheFirstRangesTraceWithinItsAxis() {
             Session session = new Session("SpuriousEmissionViewContainer");
@@ -581,7 +581,7 @@ namespace MeasPresentation.Tests {
             Assert.All(graph.Traces[0].Data, v => Assert.InRange(v, graph.YBottom, graph.YTop));
         }
 
-        // Issue 51: Marker > Normal and Peak Search put marker 1 on the drawn trace's highest point, its readout its value.
+        // Marker > Normal and Peak Search put marker 1 on the drawn trace's highest point, its readout its value.
         [Fact]
         public void SpurPeakSearchPutsMarkerOneOnTheTracesHighestPoint() {
             Session session = new Session("SpuriousEmissionViewContainer");
@@ -796,7 +796,7 @@ namespace MeasPresentation.Tests {
             Assert.False((bool)shown.Invoke(graph, new object[] { graph.Markers[0] }));
         }
 
-        // Issue 58: on SEM, Marker > Normal and the Peak Search key put marker 1 on the drawn trace's highest point, its
+        // On SEM, Marker > Normal and the Peak Search key put marker 1 on the drawn trace's highest point, its
         // readout that level.
         [Fact]
         public void SemPeakSearchPutsMarkerOneOnTheTracesHighestPoint() {
@@ -812,7 +812,7 @@ namespace MeasPresentation.Tests {
             Assert.Equal(peak.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " dBm", graph.MarkerReadOut.SecondLineText.FormatedString);
         }
 
-        // Issue 56: the first range's graph, under the Range Table view, is scaled to hold its limit line and its noise
+        // The first range's graph, under the Range Table view, is scaled to hold its limit line and its noise
         // below the top division.
         [Fact]
         public void SpurFirstRangeGraphHoldsItsLimitLineAndNoise() {

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace MeasPresentation.Tests {
     /// <summary>
-    /// Part P0: the swept spectrum analyzer's screen and menus, opened and driven the way the
+    /// The swept spectrum analyzer's screen and menus, opened and driven the way the
     /// start (host/) opens and drives them.
     /// </summary>
     public class SweptSaTests {

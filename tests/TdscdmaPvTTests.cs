@@ -11,7 +11,7 @@ using Xunit;
 
 namespace MeasPresentation.Tests {
     /// <summary>
-    /// Part P6: the TD-SCDMA transmit power vs time screen and its menus, opened and driven the
+    /// The TD-SCDMA transmit power vs time screen and its menus, opened and driven the
     /// way the start (host/) opens and drives them.
     /// </summary>
     public class TdscdmaPvTTests {

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace MeasPresentation.Tests {
     /// <summary>
-    /// Part P9: the WLAN OFDM, WLAN DSSS and WiMAX demodulation screens and their menus, opened and
+    /// The WLAN OFDM, WLAN DSSS and WiMAX demodulation screens and their menus, opened and
     /// driven the way the start (host/) opens and drives them.
     /// </summary>
     public class WlanWimaxTests {
@@ -346,7 +346,7 @@ namespace MeasPresentation.Tests {
             }
         }
 
-        // Issue 43, item 1: each View/Display key of the WLAN EVM screen shows its container's view, drawn from the
+        // Each View/Display key of the WLAN EVM screen shows its container's view, drawn from the
         // measurement (OFDM EVM: EVM by subcarrier, one point a subcarrier).
         [Fact]
         public void WlanEvmViewKeysShowTheirViews() {
@@ -365,7 +365,7 @@ namespace MeasPresentation.Tests {
             Assert.Equal((int)Value(session, "TotalSubCarrierNum"), quad.CarrierEVMGraph.ErrorVsCarrGraph.Traces[0].Data.Length);
         }
 
-        // Issue 67: a view chosen while the WLAN EVM X or Y scale menu is shown (the screen switches views in a queued
+        // A view chosen while the WLAN EVM X or Y scale menu is shown (the screen switches views in a queued
         // call) binds the menu to that view's focused window, and its later focus changes rebind it (metric: no keys).
         [Theory]
         [InlineData("Span")]
@@ -381,7 +381,7 @@ namespace MeasPresentation.Tests {
             Assert.DoesNotContain(session.Panel.VisibleKeys, k => k.Label == "Ref Value");
         }
 
-        // Issue 67: the WLAN EVM Meas Setup menu holds one 11ax Specific Setup key in 11ax; leaving 11ax for DSSS takes
+        // The WLAN EVM Meas Setup menu holds one 11ax Specific Setup key in 11ax; leaving 11ax for DSSS takes
         // it out and gives the Filter key back.
         [Fact]
         public void WlanEvmMeasSetupShowsThe11axKeyOnlyIn11ax() {
@@ -396,7 +396,7 @@ namespace MeasPresentation.Tests {
             Assert.Contains(session.Panel.VisibleKeys, k => k.Label == "Filter");
         }
 
-        // Issue 43, item 2: each trace view key of the WLAN MIMO screen (SEM Summary once FFT SEM is on) shows its
+        // Each trace view key of the WLAN MIMO screen (SEM Summary once FFT SEM is on) shows its
         // layout, each window drawing its stream's or channel's trace.
         [Fact]
         public void WlanEvmMimoTraceViewKeysShowTheirLayouts() {
@@ -420,7 +420,7 @@ namespace MeasPresentation.Tests {
             }
         }
 
-        // Issue 48: Rise && Fall draws the burst's ramp up and ramp down within each graph's axes, from the
+        // Rise && Fall draws the burst's ramp up and ramp down within each graph's axes, from the
         // floor to the burst's power.
         [Fact]
         public void WlanPvTRiseAndFallGraphsDrawTheRampsWithinTheirAxes() {
@@ -442,7 +442,7 @@ namespace MeasPresentation.Tests {
             session.Container.Dispose();
         }
 
-        // Issue 51: on WLAN power vs time, Marker > Normal then Peak Search puts marker 1 on the burst's top.
+        // On WLAN power vs time, Marker > Normal then Peak Search puts marker 1 on the burst's top.
         [Fact]
         public void WlanPvTPeakSearchPutsTheMarkerOnTheBurst() {
             Session session = new Session("Agilent.SA.Measurements.WlanPvT.PvTViewContainer");
@@ -455,7 +455,7 @@ namespace MeasPresentation.Tests {
             Assert.Equal((double)Value(session, "PVT_PowerOnStopLevel"), markers.GetMarkerAbsYPosition(0), 6);
         }
 
-        // Issue 67: the burst view draws the envelope at the acquisition's sample interval from the start, not with a
+        // The burst view draws the envelope at the acquisition's sample interval from the start, not with a
         // zero time step until the interval changes.
         [Fact]
         public void WlanPvTEnvelopeIsDrawnAtTheSampleIntervalFromTheStart() {
@@ -468,7 +468,7 @@ namespace MeasPresentation.Tests {
             session.Container.Dispose();
         }
 
-        // Issue 67: a WLAN in-band spurious marker moved onto the spectrum stands at its stored point's frequency, a
+        // A WLAN in-band spurious marker moved onto the spectrum stands at its stored point's frequency, a
         // span per trace point from the start (not a span per RBW).
         [Fact]
         public void WlanIbspMarkerMovedToTheSpectrumStandsAtItsPoint() {
@@ -483,7 +483,7 @@ namespace MeasPresentation.Tests {
             Assert.Equal(start + span / ((SAListParameter<float>)d["SpectrumTrace"]).Value.Length * 500, ((IDoubleParameterArray)d["MarkerXValue"])[0].Value, 0);
         }
 
-        // Issue 47: the MIMO stream results summary shows each stream's RMS EVM as measured (the error its traces show), not 0.
+        // The MIMO stream results summary shows each stream's RMS EVM as measured (the error its traces show), not 0.
         [Fact]
         public void WlanEvmMimoStreamSummaryShowsEachStreamsMeasuredEvm() {
             Session session = new Session("WLANEvmMimoViewContainer");
@@ -498,7 +498,7 @@ namespace MeasPresentation.Tests {
             Assert.Equal(rms[0].FormattedValue, grid[0, 0, false].Text);
         }
 
-        // Issue 51: on WLAN EVM, Marker > Normal then Peak Search puts marker 1 on the measured symbol farthest out on the
+        // On WLAN EVM, Marker > Normal then Peak Search puts marker 1 on the measured symbol farthest out on the
         // constellation, drawn there and read out with its I and Q.
         [Fact]
         public void WlanEvmPeakSearchPutsTheMarkerOnTheHighestMeasuredSymbol() {
@@ -519,7 +519,7 @@ namespace MeasPresentation.Tests {
             Assert.Equal("I: " + ((double)i[peak]).ToString("F5"), graph.MarkerReadOut.SecondLineText.FormatedString);
         }
 
-        // Issue 51: on WiMAX OFDMA modulation analysis, Marker > Normal then Peak Search puts marker 1 on the measured
+        // On WiMAX OFDMA modulation analysis, Marker > Normal then Peak Search puts marker 1 on the measured
         // symbol farthest out on the I/Q polar view, drawn there and read out with its symbol, I and Q.
         [Fact]
         public void WimaxOfdmaPeakSearchPutsTheMarkerOnTheHighestMeasuredSymbol() {
@@ -588,7 +588,7 @@ namespace MeasPresentation.Tests {
             Assert.Equal(graph.Markers[0].Y - trace.Max(), y[0].Value, 3);
         }
 
-        // Issue 51: on the MIMO EVM vs symbol view, Marker > Normal and Peak Search draw marker 1 (on Trace 1) on the
+        // On the MIMO EVM vs symbol view, Marker > Normal and Peak Search draw marker 1 (on Trace 1) on the
         // first stream's graph at the highest symbol, with that symbol and value in its readout.
         [Fact]
         public void WlanEvmMimoPeakSearchDrawsMarkerOneOnTheStreamsHighestSymbol() {
@@ -609,7 +609,7 @@ namespace MeasPresentation.Tests {
             Assert.Equal("Mkr1 " + peak + " Symb Strm1", graph.MarkerReadOut.FirstLineText.FormatedString);
         }
 
-        // Issue 55, item 2: on the MIMO EVM vs carrier view (2x2), a marker on Trace 2 is drawn on the second stream's graph,
+        // On the MIMO EVM vs carrier view (2x2), a marker on Trace 2 is drawn on the second stream's graph,
         // at that stream's highest subcarrier.
         [Fact]
         public void WlanEvmMimoMarkerOnTraceTwoIsDrawnOnTheSecondStreamsGraph() {
@@ -632,7 +632,7 @@ namespace MeasPresentation.Tests {
             Assert.Equal(trace.Max(), graphs[1].TraceStrmXChXGraph.Markers[0].Y, 5);
         }
 
-        // Issue 67, group 4: the MIMO channel matrix of an 80+80 4x4 signal shows segment 2 in its second window, a 4x4
+        // The MIMO channel matrix of an 80+80 4x4 signal shows segment 2 in its second window, a 4x4
         // grid (its placeholder pass ran over 8x8 cells and threw).
         [Fact]
         public void WlanEvmMimo80Plus80ChannelMatrixShowsTheSecondSegmentsMatrix() {
@@ -648,7 +648,7 @@ namespace MeasPresentation.Tests {
             Assert.Equal("1.00+j0.00", grid[3, 3].Text);
         }
 
-        // Issue 67, group 4: the MIMO Meas Setup of an 11ax standard holds one 11ax Specific Setup key however often it
+        // The MIMO Meas Setup of an 11ax standard holds one 11ax Specific Setup key however often it
         // is shown or the standard changes (each time added one more); leaving 11ax for 802.11b takes it out and gives
         // the Filter key back.
         [Fact]
@@ -665,7 +665,7 @@ namespace MeasPresentation.Tests {
             Assert.Contains(session.Panel.VisibleKeys, k => k.Label == "Filter");
         }
 
-        // Issue 67, group 4: on a 4-output analyzer the MIMO Type menu's 3x3 key turns off once the standard becomes 80+80
+        // On a 4-output analyzer the MIMO Type menu's 3x3 key turns off once the standard becomes 80+80
         // (it kept the state it was built with).
         [Fact]
         public void WlanEvmMimo3x3KeyTurnsOffFor80Plus80() {
@@ -678,7 +678,7 @@ namespace MeasPresentation.Tests {
             Assert.False(session.Panel.Keys.Single(k => k.Label == "3x3").Enabled);
         }
 
-        // Issue 56, group 5: the MIMO burst info shows the burst's format, its EVM and power as the numeric results give them,
+        // The MIMO burst info shows the burst's format, its EVM and power as the numeric results give them,
         // and its L-SIG decoded (the format's data rate).
         [Fact]
         public void WlanEvmMimoBurstInfoShowsTheBurstsFormatEvmPowerAndLSig() {
@@ -696,7 +696,7 @@ namespace MeasPresentation.Tests {
             Assert.Equal(Value(session, "ActuralDataRate").ToString(), container.HTLSigInfoResult.WlanHTLsigGraph.LDataRate_Display.Text);
         }
 
-        // Issue 56: WiMAX OFDMA's Zone && Data Burst Info lists the base station's bursts, which the map draws: each
+        // WiMAX OFDMA's Zone && Data Burst Info lists the base station's bursts, which the map draws: each
         // burst's symbols lie within the detected downlink zone (the stand-in named the base station BS apart from
         // Base, so the table listed the uplink zone's bursts past the zone's end).
         [Fact]
@@ -716,7 +716,7 @@ namespace MeasPresentation.Tests {
             }
         }
     
-        // Issue 56: WiMAX OFDMA's burst table reads each burst's RCE as the screen's RMS RCE does, from the one signal
+        // WiMAX OFDMA's burst table reads each burst's RCE as the screen's RMS RCE does, from the one signal
         // (the stand-in's table held a fixed -50 dB under an ideal signal's -75 dB).
         [Fact]
         public void WimaxOfdmaBurstTableRceAgreesWithTheRmsRce() {
@@ -730,7 +730,7 @@ namespace MeasPresentation.Tests {
                 Assert.InRange(System.Convert.ToDouble(row.Cells["Agilent.SA.Graph.OfdmaGraph.DataBurstGridDisplay.RceInDB"].Value), rms - 1, rms + 1);
         }
 
-        // Issue 67: with the screen's window up (the view switch then waits on its queue), a view chosen while the Amplitude
+        // With the screen's window up (the view switch then waits on its queue), a view chosen while the Amplitude
         // menu is shown binds its keys, and a window focused in it rebinds them: Scale Per Div on the differential flatness
         // window sets that graph's scale.
         [Fact]
@@ -747,7 +747,7 @@ namespace MeasPresentation.Tests {
             session.Container.Dispose();
         }
 
-        // Issue 67: a downlink zone that the map's STC list does not reach (a list shorter than the zone list) is listed
+        // A downlink zone that the map's STC list does not reach (a list shorter than the zone list) is listed
         // with no STC.
         [Fact]
         public void WimaxOfdmaZoneListShowsNoStcForAZonePastTheStcList() {
@@ -763,7 +763,7 @@ namespace MeasPresentation.Tests {
             Assert.Equal("", row.SubItems[4].Text);
         }
 
-        // Issue 67: the burst info hides its stream count under an 11ax standard and shows it again under 11n.
+        // The burst info hides its stream count under an 11ax standard and shows it again under 11n.
         [Fact]
         public void WlanEvmMimoBurstInfoShowsTheStreamCountAgainAfterAn11axStandard() {
             Session session = new Session("WLANEvmMimoViewContainer", true);
@@ -779,7 +779,7 @@ namespace MeasPresentation.Tests {
             }
         }
 
-        // Issue 67: on SEM the WLAN Import Data panel moves the choice from Capture Buffer to Mask, and only Mask stays lit
+        // On SEM the WLAN Import Data panel moves the choice from Capture Buffer to Mask, and only Mask stays lit
         // (Open took the still lit capture buffer first).
         [Fact]
         public void WlanImportDataOnSemLightsOnlyTheMaskKey() {
