@@ -544,7 +544,7 @@ namespace MeasHost {
                 return;
             key.UserEnabled = true;
             key.BranchContext = panel == typeof(TdscdmaFixedReferenceChannelPanelInfo)
-                ? new SoftPanelActivationInfo(panel, (object)0)
+                ? new SoftPanelActivationInfo(panel, 0)
                 : new SoftPanelActivationInfo(panel);
         }
 
@@ -634,7 +634,7 @@ namespace MeasHost {
 
         /// <summary>Enters a value into the active function of the current panel.</summary>
         public bool Enter(string text) {
-            IActiveFunctionSoftKeyInfo active = Panel?.ActiveFunction as IActiveFunctionSoftKeyInfo;
+            IActiveFunctionSoftKeyInfo active = Panel?.ActiveFunction;
             if (active != null) {
                 active.EnterValue(text);
                 return true;
@@ -675,7 +675,7 @@ namespace MeasHost {
                 string state = key.StateText;
                 output.WriteLine("  [" + key.Label + "]" + (string.IsNullOrEmpty(state) ? "" : " " + state) + (key.Enabled ? "" : " (disabled)"));
             }
-            ISoftKeyInfo active = panel.ActiveFunction as ISoftKeyInfo;
+            ISoftKeyInfo active = panel.ActiveFunction;
             if (active != null)
                 output.WriteLine("active: " + active.Label + " = " + active.StateText);
         }

@@ -286,7 +286,7 @@ namespace MeasPresentation.Tests {
             session.Enter("2");
             Assert.True(session.PressSoftKey("Measure Carrier"));
 
-            Assert.False((bool)((IBooleanParameterArray)session.Measurement.DataDictionary["MeasureCarrier"])[1].Value);
+            Assert.False(((IBooleanParameterArray)session.Measurement.DataDictionary["MeasureCarrier"])[1].Value);
             // Only the first carrier's power is left in the total.
             Assert.True(Value(session, "ChannelPowerResult") < both);
         }
@@ -556,7 +556,7 @@ namespace MeasPresentation.Tests {
             Assert.Equal(Agilent.SA.Graph.MarkerMode.Normal, marker.Mode);
             Assert.Equal(peak, marker.XIndex);
             Assert.Equal(trace[peak], marker.Y, 3);
-            Assert.Equal(((IParameter)((IDoubleParameterArray)session.Measurement.DataDictionary["MarkerXValue"])[0]).FormattedValue, graph.MarkerReadOut.FirstLineText.FormatedString);
+            Assert.Equal(((IDoubleParameterArray)session.Measurement.DataDictionary["MarkerXValue"])[0].FormattedValue, graph.MarkerReadOut.FirstLineText.FormatedString);
             Assert.StartsWith(trace[peak].ToString("0.00", System.Globalization.CultureInfo.InvariantCulture), graph.MarkerReadOut.SecondLineText.FormatedString);
         }
 

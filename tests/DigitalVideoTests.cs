@@ -181,7 +181,7 @@ namespace MeasPresentation.Tests {
             session.PressHardKey("ViewDisplay");
             Assert.True(session.PressSoftKey("RF Envelope"));
             session.PressHardKey("Span");
-            Assert.Equal("Ref Value", ((ISoftKeyInfo)session.Panel.ActiveFunction).Label);
+            Assert.Equal("Ref Value", session.Panel.ActiveFunction.Label);
         }
 
         // The in-band spurious BW menu offers the filter type beside the two bandwidths.

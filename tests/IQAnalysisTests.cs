@@ -117,7 +117,7 @@ namespace MeasPresentation.Tests {
             IEnumParameterArray modes = Get<IEnumParameterArray>(session, ParameterNames.WAV_MarkerMode);
             Assert.Equal(eMarkerMode.Normal, ((Keysight.SA.Data.IDataObject)modes[0]).Value);
             double peak = Get<IAmplitudeParameter>(session, "WAV_MaxCurPwr").Value;
-            double markerY = ((IParameter<double>)Get<IDoubleParameterArray>(session, "WAV_MarkerYValue")[0]).Value;
+            double markerY = Get<IDoubleParameterArray>(session, "WAV_MarkerYValue")[0].Value;
             Assert.Equal(peak, markerY, 3);
         }
     
@@ -135,7 +135,7 @@ namespace MeasPresentation.Tests {
 
             Assert.True(session.PressHardKey("PeakSearch"));
             float[] trace = meas.ResultTraceHolders[0].ResultTrace;
-            double markerY = ((IParameter<double>)Get<IDoubleParameterArray>(session, "SPEC_MarkerYValue")[0]).Value;
+            double markerY = Get<IDoubleParameterArray>(session, "SPEC_MarkerYValue")[0].Value;
             Assert.Equal(trace.Max(), markerY, 3);
         }
 
@@ -256,7 +256,7 @@ namespace MeasPresentation.Tests {
             Get<IFrequencyParameter>(session, "Center Frequency").Value = 2e9;
             Get<IFrequencyParameter>(session, "RefDeviation").Value = 500;
             Assert.True(session.PressHardKey("PeakSearch"));
-            Assert.Equal(2e9, ((IDoubleParameter)Get<IDoubleParameterArray>(session, "MarkerXAbs")[0]).Value, 0);
+            Assert.Equal(2e9, Get<IDoubleParameterArray>(session, "MarkerXAbs")[0].Value, 0);
         }
 
         // FM stereo: the Result Metrics view shows each channel's deviation from the set reference deviation
@@ -412,7 +412,7 @@ namespace MeasPresentation.Tests {
             Assert.Equal(new[] { "Noise Figure", "Gain" }, graphs.Select(g => g.ResultTypeLabel));
             for (int t = 0; t < 2; t++) {
                 double[] drawn = graphs[t].Traces[0].Data;
-                Assert.Equal((double[])results[t].Value.ToArray(), drawn);
+                Assert.Equal(results[t].Value.ToArray(), drawn);
                 Assert.All(drawn, v => Assert.InRange(v, graphs[t].YBottom, graphs[t].YTop));
             }
         }

@@ -58,7 +58,7 @@ namespace MeasPresentation.Tests {
             ((IEnumParameter)d["XRefPosRfEnv"]).Value = XRefPositionIQ.Center;
             Application.DoEvents();
 
-            Agilent.SA.Graph.OrfsRfEnvelopeGraph graph = All<Agilent.SA.Graph.OrfsRfEnvelopeGraph>((Control)session.Container.CurrentView).Single();
+            Agilent.SA.Graph.OrfsRfEnvelopeGraph graph = All<Agilent.SA.Graph.OrfsRfEnvelopeGraph>(session.Container.CurrentView).Single();
             double scale = ((ITimeParameter)d["XScalePerDivRfEnv"]).Value;
             Assert.Equal(-5 * scale, graph.XStart, 9);
             Assert.Equal(5 * scale, graph.XStop, 9);

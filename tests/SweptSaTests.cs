@@ -159,7 +159,7 @@ namespace MeasPresentation.Tests {
             session.PressHardKey("Frequency");
             session.PressSoftKey("Scale Type");
 
-            Assert.Equal("Start Freq", ((ISoftKeyInfo)session.Panel.ActiveFunction).Label);
+            Assert.Equal("Start Freq", session.Panel.ActiveFunction.Label);
         }
 
         [Fact]

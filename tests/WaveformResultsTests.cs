@@ -31,7 +31,7 @@ namespace MeasPresentation.Tests {
 
             // 2 ms sampled at 1.25 times the information bandwidth.
             Assert.Equal(10000, graph.Traces[0].Data.Length);
-            Assert.Equal(1 / 5e6, ((GraphTrace)graph.Traces[0]).XStep, 12);
+            Assert.Equal(1 / 5e6, graph.Traces[0].XStep, 12);
             Assert.Equal(4e6, graph.IFBWText);
             Assert.Equal(((IAmplitudeParameter)data["WAV_MeanPwr"]).Value, text.MeanPower);
         }
@@ -46,15 +46,15 @@ namespace MeasPresentation.Tests {
             session.Container.Redraw();
             Assert.Equal(((NativeSingleListParameter)data["SPEC_SpectrumTrace"]).Value.Select(v => (double)v), spectrum.Traces[0].Data);
             Assert.Equal(((NativeSingleListParameter)data["WAV_ITrace"]).Value.Select(v => (double)v), iq.Traces[0].Data);
-            Assert.Equal(((ITimeParameter)data["WAV_SampleInterval"]).Value, ((GraphTrace)iq.Traces[0]).XStep);
+            Assert.Equal(((ITimeParameter)data["WAV_SampleInterval"]).Value, iq.Traces[0].XStep);
 
             session.PressHardKey("Span");
             Assert.True(session.Enter("100 kHz"));
             session.Container.Redraw();
 
             double center = ((IFrequencyParameter)data["Center Frequency"]).Value;
-            Assert.Equal(center - 50e3, ((GraphTrace)spectrum.Traces[0]).XStart, 3);
-            Assert.Equal(100e3 / 800, ((GraphTrace)spectrum.Traces[0]).XStep, 6);
+            Assert.Equal(center - 50e3, spectrum.Traces[0].XStart, 3);
+            Assert.Equal(100e3 / 800, spectrum.Traces[0].XStep, 6);
             Assert.Equal(((NativeSingleListParameter)data["SPEC_SpectrumTrace"]).Value.Select(v => (double)v), spectrum.Traces[0].Data);
         }
 

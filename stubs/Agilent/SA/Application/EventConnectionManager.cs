@@ -131,7 +131,7 @@ namespace Agilent.SA.Application {
             if (lists == null)
                 return;
             foreach (Keysight.SA.Data.SAListParameter<T> list in lists)
-                Add(list as IDataObject, handler);
+                Add(list, handler);
         }
     }
 }

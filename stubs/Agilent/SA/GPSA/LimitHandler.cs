@@ -69,7 +69,7 @@ namespace Agilent.SA.GPSA {
 
         private static List<double> Points(IListParameterArray lists, int index) {
             List<double> points = new List<double>();
-            IParameterArray array = lists as IParameterArray;
+            IParameterArray array = lists;
             IEnumerable values = array != null && index >= 0 && index < array.Size ? array[index].Value as IEnumerable : null;
             if (values != null)
                 foreach (object v in values) points.Add(Convert.ToDouble(v));

@@ -8,7 +8,7 @@ namespace Agilent.SA.Graph {
             // Before a theme is set: the base theme type (its default), so a typed read gets a value.
             get { return _currentValue ?? base.CurrentValue; }
             set {
-                _currentValue = (object)value;
+                _currentValue = value;
                 ThemeChanged?.Invoke(this, System.EventArgs.Empty);
             }
         }

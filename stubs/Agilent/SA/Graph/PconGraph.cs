@@ -49,7 +49,7 @@ namespace Agilent.SA.Graph {
             if (Graticule.YMarginTop != top) { Graticule.YMarginTop = top; Invalidate(); }
             // The selected marker's readout as the screen writes it (its time, then its value and the unit it gives), at
             // the top right of the grid while that marker is on.
-            int k = (int)SelectedMarker - 1;
+            int k = SelectedMarker - 1;
             if (k < 0 || k >= Markers.Count || Markers[k].Mode == Agilent.SA.Graph.MarkerMode.Off) return;
             string readout = "Mkr" + (k + 1) + " " + Keysight.SA.Data.UnitFormat.Format(MarkerReadOut.FirstLineText.Value, "s") + "  " + MarkerReadOut.SecondLineText.Text;
             Rectangle r = Graticule.DrawArea;

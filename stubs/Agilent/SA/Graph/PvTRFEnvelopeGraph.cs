@@ -11,7 +11,7 @@ namespace Agilent.SA.Graph {
         // at the top right of the grid while that marker is on.
         protected override void OnDrawAfterData(Agilent.SA.Graph.DrawEngine.DrawTraceEventArgs e) {
             base.OnDrawAfterData(e);
-            int k = (int)SelectedMarker - 1;
+            int k = SelectedMarker - 1;
             if (!AnnotationOn || k < 0 || k >= Markers.Count || Markers[k].Mode == MarkerMode.Off || double.IsNaN(MarkerReadOut.FirstLineText.Value)) return;
             TextDisplay y = MarkerReadOut.SecondLineText;
             bool delta = Markers[k].Mode == MarkerMode.Delta || Markers[k].Mode == MarkerMode.DeltaMarker;

@@ -37,7 +37,7 @@ namespace Agilent.SA.Measurements {
             IDataDictionary d = DataDictionary;
             IBooleanParameterArray states = (IBooleanParameterArray)d["MarkerState"];
             for (int i = 0; i < MarkerCount; i++)
-                ((IDataObject)states[i]).AfterValueChanged += (s, e) => {
+                states[i].AfterValueChanged += (s, e) => {
                     bool any = false;
                     for (int k = 0; k < MarkerCount; k++) any |= states[k].Value;
                     ((IBooleanParameter)d["IsAnyMarkerOn"]).Value = any;
@@ -88,7 +88,7 @@ namespace Agilent.SA.Measurements {
             IDoubleParameterArray index = (IDoubleParameterArray)d[indexName];
             for (int i = 0; i < MarkerCount; i++) {
                 int marker = i;
-                ((IDataObject)types[i]).AfterValueChanged += (s, e) => {
+                types[i].AfterValueChanged += (s, e) => {
                     int reference = DeltaReference(marker, typeName, referenceName);
                     if (reference >= 0) {
                         if (!Equals(traces[reference].Value, traces[marker].Value)) traces[reference].Value = traces[marker].Value;
@@ -130,11 +130,11 @@ namespace Agilent.SA.Measurements {
             IEnumParameterArray traces = (IEnumParameterArray)d["MarkerTraceEnum"];
             for (int i = 0; i < MarkerCount; i++) {
                 int marker = i;
-                ((IDataObject)index[i]).AfterValueChanged += (s, e) => place(marker);
-                ((IDataObject)traces[i]).AfterValueChanged += (s, e) => place(marker);
+                index[i].AfterValueChanged += (s, e) => place(marker);
+                traces[i].AfterValueChanged += (s, e) => place(marker);
                 // The graph places a marker at its point: a handler's reset of that place (to 0 when the marker's trace changes, as
                 // a delta marker's reference does) is put back.
-                ((IDataObject)abs[i]).AfterValueChanged += (s, e) => { if (abs[marker].Value != Math.Round(index[marker].Value)) place(marker); };
+                abs[i].AfterValueChanged += (s, e) => { if (abs[marker].Value != Math.Round(index[marker].Value)) place(marker); };
             }
             FollowDeltaMarkers("MarkerTypeEnum", "ReferenceTo", "MarkerTraceEnum", indexName, place);
             return place;

@@ -19,9 +19,9 @@ namespace Agilent.SA.Measurements {
             for (int i = 0; i < _types.Length; i++) {
                 int m = i;
                 _types[i] = GetMarkerType(i);
-                ((IDataObject)MarkerTypeDataArray[i]).AfterValueChanged += (s, e) => OnTypeChanged(m);
+                MarkerTypeDataArray[i].AfterValueChanged += (s, e) => OnTypeChanged(m);
             }
-            ((IParameterArray)MarkerXDataArray).AfterValueChanged += (s, e) => WriteLevels();
+            MarkerXDataArray.AfterValueChanged += (s, e) => WriteLevels();
         }
 
         public override MarkerType GetMarkerType(int marker) {

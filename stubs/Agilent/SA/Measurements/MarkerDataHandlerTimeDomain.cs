@@ -27,7 +27,7 @@ namespace Agilent.SA.Measurements {
             for (int i = 0; types != null && i < MarkerCount; i++) {
                 int m = i;
                 _types[i] = GetMarkerType(i);
-                ((IDataObject)types[i]).AfterValueChanged += (s, e) => OnTypeChanged(m);
+                types[i].AfterValueChanged += (s, e) => OnTypeChanged(m);
             }
         }
 

@@ -61,7 +61,7 @@ namespace Agilent.SA.Spectrum {
         /// <summary>The selected marker (SelectedMarker counts from 1), or a new one while the graph holds none.</summary>
         public GraphMarker SelectedMarkerData {
             get {
-                int i = (int)SelectedMarker - 1;
+                int i = SelectedMarker - 1;
                 return i >= 0 && i < Markers.Count ? Markers[i] : new GraphMarker();
             }
         }

@@ -35,7 +35,7 @@ namespace Keysight.SA.Data {
         }
 
         public EnumMemberInfo GetEnumMemberInfo(object member) {
-            return _members == null ? null : _members[ToMember(EnumType, member)] as EnumMemberInfo;
+            return _members == null ? null : _members[ToMember(EnumType, member)];
         }
 
         public override string FormattedValue {

@@ -4,7 +4,7 @@ namespace Keysight.SA.Data {
         /// <summary>A parameter of the same enum at the same value; the flags are kept for the host's form.</summary>
         public static EnumParameter CreateSimilarEnumParameter(this IEnumParameter parameter, bool shared, bool register) {
             object value = ((IDataObject)parameter).Value;
-            return new EnumParameter(((IDataObject)parameter).Name, value.GetType(), value);
+            return new EnumParameter(parameter.Name, value.GetType(), value);
         }
     }
 }

@@ -208,7 +208,7 @@ namespace Agilent.SA.Application.Controls {
             _grid.Columns.Clear();
             List<List<string>> cols = new List<List<string>>();
             foreach (IListParameter l in _columns) {
-                Keysight.SA.Data.IDataObject d = l as Keysight.SA.Data.IDataObject;
+                Keysight.SA.Data.IDataObject d = l;
                 _grid.Columns.Add("c" + cols.Count, d != null ? d.Name : "Column " + (cols.Count + 1));
                 List<string> cells = new List<string>();
                 IEnumerable values = (d != null ? d.Value : l) as IEnumerable;

@@ -37,7 +37,7 @@ namespace Agilent.SA.Graph.DrawEngine {
             if (!On || NumValidPoints < 2) return;
             using (Pen p = new Pen(CurrentColor))
                 for (int i = 0; i < NumValidPoints - 1; i++)
-                    g.DrawLine(p, (PointF)m.TransformStr(RawData[i]), (PointF)m.TransformStr(RawData[i + 1]));
+                    g.DrawLine(p, m.TransformStr(RawData[i]), m.TransformStr(RawData[i + 1]));
         }
 
         public Agilent.SA.Graph.TraceDrawMode DrawMode { get; set; }

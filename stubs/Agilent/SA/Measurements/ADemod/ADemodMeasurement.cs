@@ -187,7 +187,7 @@ namespace Agilent.SA.Measurements.ADemod {
             IEnumParameterArray modes = (IEnumParameterArray)_d["MarkerMode"];
             IIntParameterArray refs = (IIntParameterArray)_d["MarkerRef"];
             for (int i = 0; i < MarkerCount; i++)
-                if (i != index && (MarkerMode)((IDataObject)modes[i]).Value == MarkerMode.Delta && ((IIntParameter)refs[i]).Value - 1 == index) {
+                if (i != index && (MarkerMode)((IDataObject)modes[i]).Value == MarkerMode.Delta && refs[i].Value - 1 == index) {
                     anchor = i;
                     return true;
                 }
@@ -200,19 +200,19 @@ namespace Agilent.SA.Measurements.ADemod {
         private void DeltaMarkerX(IEnumParameter mode) {
             IEnumParameterArray modes = (IEnumParameterArray)_d["MarkerMode"];
             IDoubleParameterArray abs = (IDoubleParameterArray)_d["MarkerXAbs"];
-            int i = modes.FindIndex(mode), r = ((IIntParameter)((IIntParameterArray)_d["MarkerRef"])[i]).Value - 1;
+            int i = modes.FindIndex(mode), r = ((IIntParameterArray)_d["MarkerRef"])[i].Value - 1;
             bool delta = (MarkerMode)mode.Value == MarkerMode.Delta, wasDelta = mode.PreviousValue is MarkerMode m && m == MarkerMode.Delta;
             if (delta == wasDelta || r < 0 || r >= MarkerCount || r == i)
                 return;
-            IDataObject x = (IDataObject)((ITimeFreqParameterArray)_d["MarkerX"])[i];
-            double at = ((IDoubleParameter)abs[i]).Value;
+            IDataObject x = ((ITimeFreqParameterArray)_d["MarkerX"])[i];
+            double at = abs[i].Value;
             if (delta && (MarkerMode)((IDataObject)modes[r]).Value == MarkerMode.Off) {
                 IEnumParameterArray traces = (IEnumParameterArray)_d["MarkerTraceNum"];
                 ((IDataObject)traces[r]).Value = ((IDataObject)traces[i]).Value;
                 ((IDataObject)((ITimeFreqParameterArray)_d["MarkerX"])[r]).Value = at;
                 ((IDataObject)modes[r]).Value = MarkerMode.Fixed;
             }
-            x.Value = delta ? at - ((IDoubleParameter)abs[r]).Value : at;
+            x.Value = delta ? at - abs[r].Value : at;
         }
 
         /// <summary>Each marker that is on reads its trace at its X: MarkerXAbs is the X (a delta marker's, its reference's
@@ -227,15 +227,15 @@ namespace Agilent.SA.Measurements.ADemod {
             double[] values = new double[MarkerCount];
             for (int i = 0; i < MarkerCount; i++)
                 if (!IsDelta(i))
-                    ((IDoubleParameter)abs[i]).Value = ((IDoubleParameter)xs[i]).Value;
+                    abs[i].Value = xs[i].Value;
             for (int i = 0; i < MarkerCount; i++)
                 if (IsDelta(i))
-                    ((IDoubleParameter)abs[i]).Value = ((IDoubleParameter)abs[((IIntParameter)refs[i]).Value - 1]).Value + ((IDoubleParameter)xs[i]).Value;
+                    abs[i].Value = abs[refs[i].Value - 1].Value + xs[i].Value;
             for (int i = 0; i < MarkerCount; i++) {
                 MarkerTrace trace = ADemodResults.TraceOf(((IDataObject)traces[i]).Value);
-                double x = ((IDoubleParameter)abs[i]).Value;
+                double x = abs[i].Value;
                 // The X of a marker on a waveform (demod, RF envelope, raw demod) is a time, else a frequency.
-                ((ITimeFreqParameter)xs[i]).InternalUnit = trace == MarkerTrace.RF || trace == MarkerTrace.ShortVideo
+                xs[i].InternalUnit = trace == MarkerTrace.RF || trace == MarkerTrace.ShortVideo
                     ? Agilent.SA.Types.TimeFrequencyUnit.Frequency : Agilent.SA.Types.TimeFrequencyUnit.Time;
                 // FM stereo's demod and AF spectrum values are deviations (its marker handler writes no unit for them).
                 if (DemodType == DemodType.Stereo)
@@ -244,12 +244,12 @@ namespace Agilent.SA.Measurements.ADemod {
                 values[i] = (MarkerMode)((IDataObject)modes[i]).Value == MarkerMode.Off ? double.NaN : _results.FetchY(ADemodResults.YName(((IDataObject)traces[i]).Value), point);
             }
             for (int i = 0; i < MarkerCount; i++)
-                ys[i].Value = IsDelta(i) ? values[i] - values[((IIntParameter)refs[i]).Value - 1] : values[i];
+                ys[i].Value = IsDelta(i) ? values[i] - values[refs[i].Value - 1] : values[i];
         }
 
         /// <summary>Whether marker index (0-based) is a delta marker with another marker as its reference.</summary>
         internal bool IsDelta(int index) {
-            int r = ((IIntParameter)((IIntParameterArray)_d["MarkerRef"])[index]).Value - 1;
+            int r = ((IIntParameterArray)_d["MarkerRef"])[index].Value - 1;
             return (MarkerMode)((IDataObject)((IEnumParameterArray)_d["MarkerMode"])[index]).Value == MarkerMode.Delta
                 && r >= 0 && r < MarkerCount && r != index;
         }

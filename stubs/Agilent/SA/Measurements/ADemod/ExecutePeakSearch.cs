@@ -45,7 +45,7 @@ namespace Agilent.SA.Measurements.ADemod {
 
         /// <summary>The marker's reference marker goes to the lowest point and the marker to the highest, as a delta to it.</summary>
         public void ExecutePeakToPeakSearch(int number) {
-            int reference = ((IIntParameter)((IIntParameterArray)_data["MarkerRef"])[number - 1]).Value;
+            int reference = ((IIntParameterArray)_data["MarkerRef"])[number - 1].Value;
             ((IDataObject)((IEnumParameterArray)_data["MarkerTraceNum"])[reference - 1]).Value =
                 ((IDataObject)((IEnumParameterArray)_data["MarkerTraceNum"])[number - 1]).Value;
             ExecuteMaxMinSearchFixed(reference, false, false);
@@ -61,7 +61,7 @@ namespace Agilent.SA.Measurements.ADemod {
         }
 
         private int Index(int number, double[] x) {
-            double at = ((IDoubleParameter)((IDoubleParameterArray)_data["MarkerXAbs"])[number - 1]).Value;
+            double at = ((IDoubleParameterArray)_data["MarkerXAbs"])[number - 1].Value;
             int best = 0;
             for (int i = 1; i < x.Length; i++)
                 if (System.Math.Abs(x[i] - at) < System.Math.Abs(x[best] - at)) best = i;
@@ -70,11 +70,11 @@ namespace Agilent.SA.Measurements.ADemod {
 
         /// <summary>Puts the marker at x; a delta marker's X is written from its reference's.</summary>
         private void Place(int number, double x) {
-            IDataObject mode = (IDataObject)((IEnumParameterArray)_data["MarkerMode"])[number - 1];
+            IDataObject mode = ((IEnumParameterArray)_data["MarkerMode"])[number - 1];
             if ((MarkerMode)mode.Value == MarkerMode.Off) mode.Value = MarkerMode.Normal;
-            int reference = ((IIntParameter)((IIntParameterArray)_data["MarkerRef"])[number - 1]).Value;
+            int reference = ((IIntParameterArray)_data["MarkerRef"])[number - 1].Value;
             if ((MarkerMode)mode.Value == MarkerMode.Delta && reference != number)
-                x -= ((IDoubleParameter)((IDoubleParameterArray)_data["MarkerXAbs"])[reference - 1]).Value;
+                x -= ((IDoubleParameterArray)_data["MarkerXAbs"])[reference - 1].Value;
             ((IDataObject)((ITimeFreqParameterArray)_data["MarkerX"])[number - 1]).Value = x;
         }
     }

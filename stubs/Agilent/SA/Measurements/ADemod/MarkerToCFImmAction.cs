@@ -13,7 +13,7 @@ namespace Agilent.SA.Measurements.ADemod {
         /// <summary>Moves the center to marker number's (1-based) absolute X.</summary>
         public void Execute(int number) {
             IDoubleParameterArray xs = (IDoubleParameterArray)_data["MarkerXAbs"];
-            ((IFrequencyParameter)_data["Center Frequency"]).Value = ((IDoubleParameter)xs[number - 1]).Value;
+            ((IFrequencyParameter)_data["Center Frequency"]).Value = xs[number - 1].Value;
         }
     }
 }

@@ -99,9 +99,9 @@ namespace Agilent.SA.Measurements.AcpMeasurement {
             MarkerDataHandler = new AcpMarkerDataHandler(d, ValueAt, Range) { DeltaXRelative = true };
             for (int i = 0; i < Markers; i++) {
                 int marker = i;
-                ((IDataObject)((IParameterArray)d["MarkerTypeEnum"])[i]).AfterValueChanged += (s, e) => OnMarkerTypeChanged(marker);
-                ((IDataObject)((IParameterArray)d["MarkerXValue"])[i]).AfterValueChanged += (s, e) => ReadMarkers();
-                ((IDataObject)((IParameterArray)d["MarkerState"])[i]).AfterValueChanged += (s, e) => ReadMarkers();
+                ((IParameterArray)d["MarkerTypeEnum"])[i].AfterValueChanged += (s, e) => OnMarkerTypeChanged(marker);
+                ((IParameterArray)d["MarkerXValue"])[i].AfterValueChanged += (s, e) => ReadMarkers();
+                ((IParameterArray)d["MarkerState"])[i].AfterValueChanged += (s, e) => ReadMarkers();
             }
 
             ((IDataObject)d["ChannelNum"]).AfterValueChanged += (s, e) => {

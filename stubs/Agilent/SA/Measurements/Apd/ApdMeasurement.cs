@@ -117,7 +117,7 @@ namespace Agilent.SA.Measurements.Apd {
             // marker's less its reference's).
             for (int i = 0; i < MarkerCount; i++) {
                 int m = i;
-                ((IDataObject)((IParameterArray)d["MarkerTypeEnum"])[m]).AfterValueChanged += (s, e) => OnMarkerTypeChanged(m);
+                ((IParameterArray)d["MarkerTypeEnum"])[m].AfterValueChanged += (s, e) => OnMarkerTypeChanged(m);
                 ((IDoubleParameterArray)d["MarkerXValue"])[m].AfterValueChanged += (s, e) => MarkerValue(m);
                 ((IBooleanParameterArray)d["MarkerState"])[m].AfterValueChanged += (s, e) => MarkerValue(m);
             }

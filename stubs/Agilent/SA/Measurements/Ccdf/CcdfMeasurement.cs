@@ -63,7 +63,7 @@ namespace Agilent.SA.Measurements.Ccdf {
             });
             for (int i = 0; i < MarkerCount; i++) {
                 int m = i;
-                ((IDataObject)((IParameterArray)d["MarkerTypeEnum"])[m]).AfterValueChanged += (s, e) => OnMarkerTypeChanged(m);
+                ((IParameterArray)d["MarkerTypeEnum"])[m].AfterValueChanged += (s, e) => OnMarkerTypeChanged(m);
             }
             // A marker reads its trace at its x: whenever it is turned on, moved or put on another trace.
             foreach (string n in new[] { "MarkerState", "MarkerXValue", "MarkerTraceEnum" })

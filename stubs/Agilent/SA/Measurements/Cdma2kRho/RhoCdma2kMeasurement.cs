@@ -74,7 +74,7 @@ namespace Agilent.SA.Measurements.Cdma2kRho {
             IIntParameterArray fake = (IIntParameterArray)d[CodeDomainCdma2k.NameStrings.FakeMarkerTrace];
             for (int i = 0; i < MarkerCount; i++) {
                 int marker = i;
-                ((IDataObject)traces[i]).AfterValueChanged += (s, e) => fake[marker].Value = Places[Convert.ToInt32(traces[marker].Value)] + 1;
+                traces[i].AfterValueChanged += (s, e) => fake[marker].Value = Places[Convert.ToInt32(traces[marker].Value)] + 1;
             }
             _placeMarker = FollowMarkerPoints("MarkerXValue", "MarkerXPosition", CodeDomainCdma2k.NameStrings.MarkerAbsXPosition, "MarkerYValue", MarkerPoints);
             FollowAnyMarkerOn();

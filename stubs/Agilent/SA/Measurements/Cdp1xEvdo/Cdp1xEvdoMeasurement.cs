@@ -120,7 +120,7 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo {
             IDoubleParameterArray found = (IDoubleParameterArray)DataDictionary["MarkerXIndex"];
             for (int i = 0; i < MarkerCount; i++) {
                 int marker = i;
-                ((IDataObject)found[i]).AfterValueChanged += (s, e) => MarkerFound(marker);
+                found[i].AfterValueChanged += (s, e) => MarkerFound(marker);
             }
             FollowAnyMarkerOn();
             FollowDeltaMarkers("MarkerType", "MarkerRefTrace", "MarkerTrace", "MarkerXIndex", MarkerFound);

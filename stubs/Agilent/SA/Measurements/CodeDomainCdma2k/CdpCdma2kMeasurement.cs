@@ -81,8 +81,8 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k {
             IDoubleParameterArray found = (IDoubleParameterArray)d["MarkerXValue"];
             for (int i = 0; i < MarkerCount; i++) {
                 int marker = i;
-                ((IDataObject)found[i]).AfterValueChanged += (s, e) => MarkerFound(marker);
-                ((IDataObject)((IEnumParameterArray)d["MarkerTraceEnum"])[i]).AfterValueChanged += (s, e) => MarkerFound(marker);
+                found[i].AfterValueChanged += (s, e) => MarkerFound(marker);
+                ((IEnumParameterArray)d["MarkerTraceEnum"])[i].AfterValueChanged += (s, e) => MarkerFound(marker);
             }
             FollowAnyMarkerOn();
             FollowDeltaMarkers("MarkerTypeEnum", "ReferenceTo", "MarkerTraceEnum", "MarkerXValue", MarkerFound);

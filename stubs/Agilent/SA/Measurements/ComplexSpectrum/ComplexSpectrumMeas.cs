@@ -103,13 +103,13 @@ namespace Agilent.SA.Measurements.ComplexSpectrum {
             IEnumParameterArray modes = (IEnumParameterArray)_d["SPEC_MarkerMode"];
             for (int i = 0; i < MarkerCount; i++) {
                 int m = i;
-                ((IDataObject)states[i]).AfterValueChanged += (s, e) =>
-                    ((IDataObject)modes[m]).Value = ((IBooleanParameter)states[m]).Value ? eMarkerMode.Normal : eMarkerMode.Off;
+                states[i].AfterValueChanged += (s, e) =>
+                    ((IDataObject)modes[m]).Value = states[m].Value ? eMarkerMode.Normal : eMarkerMode.Off;
             }
             _modes = new eMarkerMode[MarkerCount];
             for (int i = 0; i < MarkerCount; i++) {
                 int m = i;
-                ((IDataObject)modes[i]).AfterValueChanged += (s, e) => OnModeChanged(m);
+                modes[i].AfterValueChanged += (s, e) => OnModeChanged(m);
             }
             foreach (string n in new[] { "SPEC_MarkerMode", "SPEC_MarkerXValue", "SPEC_MarkerTrace" })
                 foreach (object p in (IEnumerable)_d[n])

@@ -34,7 +34,7 @@ namespace Agilent.SA.Measurements.ComplexSpectrum {
         /// <summary>Peak to peak: the marker's reference goes to the highest point, the marker (as a delta marker) to the lowest.</summary>
         public static void DoMarkerPkToPk(IDataDictionary data, int marker) {
             int reference = ((IIntParameterArray)data["SPEC_RelativeTo"])[marker - 1].Value;
-            ((IDataObject)((IParameterArray)data["SPEC_MarkerMode"])[marker - 1]).Value = eMarkerMode.Delta;
+            ((IParameterArray)data["SPEC_MarkerMode"])[marker - 1].Value = eMarkerMode.Delta;
             DoMarkerMax(data, reference);
             DoMarkerMin(data, marker);
         }

@@ -47,7 +47,7 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer {
                 y -= GetMarkerAbsYPosition(GetMarkerReference(index) - 1);
             MarkerYDataArray[index].Value = y;
             m_data.SafeGet<IAmplitudeParameterArray>(NameStrings.MarkerYScpi)[index].Value = y;
-            ((IParameter<double>)m_data.SafeGet<IMarkerYParameterArray>("MarkerY")[index]).Value = y;
+            m_data.SafeGet<IMarkerYParameterArray>("MarkerY")[index].Value = y;
         }
     }
 }

@@ -21,7 +21,7 @@ namespace Agilent.SA.Measurements.PvT1xev {
             for (int i = 0; i < _types.Length; i++) {
                 int m = i;
                 _types[i] = GetMarkerType(i);
-                ((IDataObject)types[i]).AfterValueChanged += (s, e) => OnTypeChanged(m);
+                types[i].AfterValueChanged += (s, e) => OnTypeChanged(m);
             }
         }
 

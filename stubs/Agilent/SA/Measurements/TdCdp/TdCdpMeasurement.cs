@@ -63,11 +63,11 @@ namespace Agilent.SA.Measurements.TdCdp {
                 references[i].Value = next;
                 MarkerDataHandler.SetMarkerReference(i, next);
                 types[i].Value = MarkerDepInfos.MarkerType.Off;
-                ((IDataObject)types[i]).AfterValueChanged += (s, e) => {
+                types[i].AfterValueChanged += (s, e) => {
                     if (MarkerDataHandler.GetMarkerType(marker) == MarkerDepInfos.MarkerType.Off) states[marker].Value = false;
                     DeltaChanged(marker);
                 };
-                ((IDataObject)states[i]).AfterValueChanged += (s, e) => {
+                states[i].AfterValueChanged += (s, e) => {
                     if (states[marker].Value != (MarkerDataHandler.GetMarkerType(marker) != MarkerDepInfos.MarkerType.Off))
                         types[marker].Value = states[marker].Value ? MarkerDepInfos.MarkerType.Normal : MarkerDepInfos.MarkerType.Off;
                 };

@@ -18,7 +18,7 @@ namespace Agilent.SA.Measurements.TxPower {
                 int m = i;
                 SetMarkerReference(i, (i + 1) % markerCount + 1);
                 _types[i] = GetMarkerType(i);
-                ((IDataObject)MarkerTypeDataArray[i]).AfterValueChanged += (s, e) => OnTypeChanged(m);
+                MarkerTypeDataArray[i].AfterValueChanged += (s, e) => OnTypeChanged(m);
             }
         }
 

@@ -136,20 +136,20 @@ namespace Agilent.SA.Measurements.Waveform {
             IEnumParameterArray modes = (IEnumParameterArray)_d[ParameterNames.WAV_MarkerMode];
             for (int i = 0; i < MarkerCount; i++) {
                 int m = i;
-                ((IDataObject)states[i]).AfterValueChanged += (s, e) =>
-                    ((IDataObject)modes[m]).Value = ((IBooleanParameter)states[m]).Value ? eMarkerMode.Normal : eMarkerMode.Off;
+                states[i].AfterValueChanged += (s, e) =>
+                    ((IDataObject)modes[m]).Value = states[m].Value ? eMarkerMode.Normal : eMarkerMode.Off;
             }
             ITimeParameterArray width = (ITimeParameterArray)_d["WAV_MarkerFunctionBandWidth"];
             ITimeParameterArray left = (ITimeParameterArray)_d["WAV_MarkerFunctionBandLeft"], right = (ITimeParameterArray)_d["WAV_MarkerFunctionBandRight"];
             for (int i = 0; i < MarkerCount; i++) {
                 int m = i;
-                ((IDataObject)left[i]).AfterValueChanged += (s, e) => width[m].Value = left[m].Value + right[m].Value;
-                ((IDataObject)right[i]).AfterValueChanged += (s, e) => width[m].Value = left[m].Value + right[m].Value;
+                left[i].AfterValueChanged += (s, e) => width[m].Value = left[m].Value + right[m].Value;
+                right[i].AfterValueChanged += (s, e) => width[m].Value = left[m].Value + right[m].Value;
             }
             _modes = new eMarkerMode[MarkerCount];
             for (int i = 0; i < MarkerCount; i++) {
                 int m = i;
-                ((IDataObject)modes[i]).AfterValueChanged += (s, e) => OnModeChanged(m);
+                modes[i].AfterValueChanged += (s, e) => OnModeChanged(m);
             }
             foreach (string n in new[] { ParameterNames.WAV_MarkerMode, ParameterNames.WAV_MarkerXValue, "WAV_MarkerTrace" })
                 foreach (object p in (IEnumerable)_d[n])

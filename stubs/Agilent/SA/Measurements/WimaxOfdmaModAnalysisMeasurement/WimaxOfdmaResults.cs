@@ -436,9 +436,9 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement {
             Set(d, result, r);
         }
 
-        private static bool Element(IDataDictionary d, string name, int i) { return Convert.ToBoolean(((IDataObject)((IParameterArray)d[name])[i]).Value); }
+        private static bool Element(IDataDictionary d, string name, int i) { return Convert.ToBoolean(((IParameterArray)d[name])[i].Value); }
 
-        private static double ElementValue(IDataDictionary d, string name, int i) { return Convert.ToDouble(((IDataObject)((IParameterArray)d[name])[i]).Value); }
+        private static double ElementValue(IDataDictionary d, string name, int i) { return Convert.ToDouble(((IParameterArray)d[name])[i].Value); }
 
         /// <summary>The input attenuation in use, dB.</summary>
         internal static double Attenuation(IDataDictionary d) {

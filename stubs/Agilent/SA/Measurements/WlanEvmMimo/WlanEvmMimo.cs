@@ -41,7 +41,7 @@ namespace Agilent.SA.Measurements.WlanEvmMimo {
             IntParameterArray markerTraceIndex = new IntParameterArray("WLAN_EVM_Mimo_CurrentMarkerTraceIndexArray", Agilent.SA.Measurements.WlanEvm.WlanEVMMarkerDataHandler.MARKER_NUM, 1, 1, 4);
             d["WLAN_EVM_Mimo_CurrentMarkerTraceIndexArray"] = markerTraceIndex;
             for (int k = 0; k < markerTraceIndex.Size; k++) {
-                IParameter trace = (IParameter)((IParameterArray)d["MarkerTraceEnum"])[k];
+                IParameter trace = ((IParameterArray)d["MarkerTraceEnum"])[k];
                 IIntParameter index = markerTraceIndex[k];
                 trace.AfterValueChanged += (s, e) => index.Value = TraceNumber(trace.Value);
             }

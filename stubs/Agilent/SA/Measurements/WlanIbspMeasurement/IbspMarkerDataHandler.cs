@@ -26,8 +26,8 @@ namespace Agilent.SA.Measurements.WlanIbspMeasurement {
                 int marker = i;
                 // A level reads to a hundredth of a dB.
                 if (ys != null && i < ys.Size) ys[i].FormatString = "{0:F2}";
-                ((IDataObject)types[i]).AfterValueChanged += (s, e) => OnMarkerTypeChanged(marker);
-                ((IDataObject)xs[i]).AfterValueChanged += (s, e) => ReadMarkerLevels();
+                types[i].AfterValueChanged += (s, e) => OnMarkerTypeChanged(marker);
+                xs[i].AfterValueChanged += (s, e) => ReadMarkerLevels();
             }
             foreach (string trace in new[] { "SpectrumTrace", "RfEnvelopeTrace" }) {
                 IDataObject t = data.SafeGet<IDataObject>(trace);

@@ -182,7 +182,7 @@ namespace Agilent.SA.Measurements.WlanIbspMeasurement {
             ((SAListParameter<double>)d["BandPowers"]).Value = powers;
             ((SAListParameter<float>)d["BandPowersLimitTest"]).Value = tests;
             ((SAListParameter<float>)d["LimitBandPowers"]).Value = bandLimits;
-            ((IIntParameter)d["NumOfExceptions"]).Value = (int)Array.FindAll(tests, t => t > 0).Length;
+            ((IIntParameter)d["NumOfExceptions"]).Value = Array.FindAll(tests, t => t > 0).Length;
             ((IBooleanParameter)d["Calculate Climits Fail"]).Value = fail;
             ResultsUpdated = true;
         }
