@@ -22,8 +22,7 @@ namespace MeasHost {
             ClientSize = new Size(1100, 700);
 
             var hardKeys = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink };
-            foreach (string key in Session.HardKeys.Concat(new[] { "File", "Save", "Recall" })) {
-                string name = key;
+            foreach (string name in Session.HardKeys.Concat(new[] { "File", "Save", "Recall" })) {
                 var button = new Button { Text = name, AutoSize = true };
                 button.Click += (s, e) => { _session.PressHardKey(name); RefreshPanel(); };
                 hardKeys.Controls.Add(button);
@@ -71,12 +70,11 @@ namespace MeasHost {
             if (panel == null)
                 return;
             foreach (ISoftKeyInfo key in panel.VisibleKeys) {
-                ISoftKeyInfo softKey = key;
                 var button = new Button {
                     Text = key.Label + (string.IsNullOrEmpty(key.StateText) ? "" : "\n" + key.StateText),
                     Width = 160, Height = 44, Enabled = key.Enabled,
                 };
-                button.Click += (s, e) => { softKey.Press(); RefreshPanel(); };
+                button.Click += (s, e) => { key.Press(); RefreshPanel(); };
                 _softKeys.Controls.Add(button);
             }
         }

@@ -10,8 +10,7 @@ namespace MeasHost {
         public MeasurePanelInfo(Session session) {
             Name = "MeasurePanel";
             Title = "Meas";
-            foreach (string name in Session.ContainerNames()) {
-                string container = name;
+            foreach (string container in Session.ContainerNames()) {
                 IImmediateActionSoftKeyInfo key = AddImmediateActionKey(ImmediateActionStyle.Default, container);
                 key.Click += (s, e) => session.Open(container);
             }

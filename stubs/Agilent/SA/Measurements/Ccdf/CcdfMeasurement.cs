@@ -229,7 +229,7 @@ namespace Agilent.SA.Measurements.Ccdf {
         public void ResolveMarkers() {
             IDataDictionary d = DataDictionary;
             IBooleanParameterArray states = (IBooleanParameterArray)d["MarkerState"];
-            IDoubleParameterArray xs = (IDoubleParameterArray)d["MarkerXValue"], positions = (IDoubleParameterArray)d["MarkerXPosition"];
+            IDoubleParameterArray positions = (IDoubleParameterArray)d["MarkerXPosition"];
             IEnumParameterArray traces = (IEnumParameterArray)d["MarkerTraceEnum"];
             IAmplitudeParameterArray ys = (IAmplitudeParameterArray)d["MarkerYValue"];
             lock (_syncRoot)
