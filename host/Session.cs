@@ -268,13 +268,13 @@ namespace MeasHost {
             // The application the measurement belongs to, as the panels ask the application container for it.
             ApplicationContainer apps = InstrumentServiceProvider.GetService<IApplicationContainer>() as ApplicationContainer;
             string lteAdv = LteAdvModeName(containerName);
-            Agilent.SA.Measurements.MeasurementBase based = Measurement as Agilent.SA.Measurements.MeasurementBase;
-            if (lteAdv != null && based != null && based.ParentApplication.Name != lteAdv)
-                based.ParentApplication = new ModeApplication(Measurement, lteAdv);
+            Agilent.SA.Measurements.MeasurementBase measurementBase = Measurement as Agilent.SA.Measurements.MeasurementBase;
+            if (lteAdv != null && measurementBase != null && measurementBase.ParentApplication.Name != lteAdv)
+                measurementBase.ParentApplication = new ModeApplication(Measurement, lteAdv);
             // The IQ analyzer screens run in the IQ analyzer mode, the application with the IQ capture buffer.
-            if (IqScreens.Contains(containerName) && based != null)
-                based.ParentApplication = new IQCaptureApplication(Measurement, based.ApplicationName);
-            _mode = Measurement.ParentApplication ?? new ModeApplication(Measurement, lteAdv ?? based?.ApplicationName ?? "SA");
+            if (IqScreens.Contains(containerName) && measurementBase != null)
+                measurementBase.ParentApplication = new IQCaptureApplication(Measurement, measurementBase.ApplicationName);
+            _mode = Measurement.ParentApplication ?? new ModeApplication(Measurement, lteAdv ?? measurementBase?.ApplicationName ?? "SA");
             if (apps != null)
                 apps.CurrentApplication = _mode;
             // The panels a container opens while it is made read the selected measurement's settings.

@@ -9,18 +9,18 @@ using System.Windows.Forms;
 namespace Agilent.SA.Graph {
     [System.ComponentModel.DesignerCategory("")]
     public class LogPlotMarkerTable : DataGridView {
-        public const int Rows12 = 12;
+        public const int MarkerRows = 12;
 
         public class TextColumn {
-            private readonly string[] _text = new string[Rows12];
-            public bool[] ShowPrefix { get; } = new bool[Rows12];
+            private readonly string[] _text = new string[MarkerRows];
+            public bool[] ShowPrefix { get; } = new bool[MarkerRows];
             public void SetText(string text, int row) { _text[row] = text; }
             public string GetText(int row) { return (ShowPrefix[row] ? "\u0394" : "") + _text[row]; }
         }
 
         public class TraceColumn {
-            public int[] TraceNum { get; } = new int[Rows12];
-            public Color[] TextColors { get; } = new Color[Rows12];
+            public int[] TraceNum { get; } = new int[MarkerRows];
+            public Color[] TextColors { get; } = new Color[MarkerRows];
         }
 
         public class NumColumn {
@@ -47,7 +47,7 @@ namespace Agilent.SA.Graph {
         public LogPlotMarkerTable() {
             foreach (string c in new[] { "Mkr", "Type", "Trace", "X", "Y", "Function", "Width", "Result" })
                 Data.MarkerTable.Columns.Add(c, typeof(object));
-            for (int i = 0; i < Rows12; i++)
+            for (int i = 0; i < MarkerRows; i++)
                 Data.MarkerTable.Rows.Add(i + 1);
             _textColumns = new[] { null, null, null, MrkXCol, MrkYCol, MrkFuncCol, MrkWidthCol, MrkResCol };
             ColorHandler = new ThemeHandler(this);
@@ -71,7 +71,7 @@ namespace Agilent.SA.Graph {
 
         protected override void OnCellFormatting(DataGridViewCellFormattingEventArgs e) {
             int row = e.RowIndex, col = e.ColumnIndex;
-            if (row >= 0 && row < Rows12 && col >= 0 && col < _textColumns.Length) {
+            if (row >= 0 && row < MarkerRows && col >= 0 && col < _textColumns.Length) {
                 if (_textColumns[col] != null) {
                     e.Value = _textColumns[col].GetText(row);
                     e.FormattingApplied = true;
