@@ -30,7 +30,7 @@ namespace Agilent.SA.Measurements.Acpr {
             GpsaParameters.Bool(d, "AcpLimitTestResult", true);
             GpsaParameters.Bool(d, "AcpBarGraph", true);
             GpsaParameters.Bool(d, "AcpNoiseCorrection", false);
-            GpsaParameters.Int(d, "AcpCarrierResult", 1, 1, 12);
+            GpsaParameters.Int(d, "AcpCarrierResult", 1, 1, CARRIER_NUM);
             GpsaParameters.Enum(d, "AcpOffsetType", AcprMiscParamStateFactory.OffsetType.Center);
             GpsaParameters.Int(d, "AcpSelectedTrace", 1, 1, TRACE_NUM);
             GpsaParameters.Enum(d, "AcpSelectedOffset", Offset.OffsetA);
