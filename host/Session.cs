@@ -680,11 +680,6 @@ namespace MeasHost {
                 output.WriteLine("active: " + active.Label + " = " + active.StateText);
         }
 
-        // A container is named by its class name, or by its full name where parts share a class name (PvTViewContainer).
-        private static string Key(Type t) {
-            return Measurements.ContainsKey(t.FullName) ? t.FullName : t.Name;
-        }
-
         // Arguments a container's constructor takes after the measurement and the application view,
         // as the application gives them (the radio standard of a GSM/EDGE screen, ...).
         // The frequency panel, made for the measurement, that several containers take as their default panel.
