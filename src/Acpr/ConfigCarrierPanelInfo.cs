@@ -155,14 +155,14 @@ namespace Agilent.SA.Measurements.Acpr
                 arr[1].AfterValueChanged += new EventHandler(UpdatePanel);
             }
 
-            IIntParameter param1 = _dataDictionary.SafeGet("AcpSelectedCarrier") as IIntParameter;
-            if (null != param1)
+            IIntParameter selectedCarrier = _dataDictionary.SafeGet("AcpSelectedCarrier") as IIntParameter;
+            if (null != selectedCarrier)
             {
-                param1.AfterValueChanged += new EventHandler(UpdatePanel);
+                selectedCarrier.AfterValueChanged += new EventHandler(UpdatePanel);
 
                 // The carrier key's value is the selected carrier number, while its binary toggle
                 // is bound later to the per-carrier coupling flag.
-                _carrier.SelectedDataParameter = param1;
+                _carrier.SelectedDataParameter = selectedCarrier;
             }
 
             // Run both handlers once so the key states match current values without waiting for a
@@ -197,10 +197,10 @@ namespace Agilent.SA.Measurements.Acpr
                 arr[1].AfterValueChanged -= new EventHandler(UpdatePanel);
             }
 
-            IIntParameter param1 = _dataDictionary.SafeGet("AcpSelectedCarrier") as IIntParameter;
-            if (null != param1)
+            IIntParameter selectedCarrier = _dataDictionary.SafeGet("AcpSelectedCarrier") as IIntParameter;
+            if (null != selectedCarrier)
             {
-                param1.AfterValueChanged -= new EventHandler(UpdatePanel);
+                selectedCarrier.AfterValueChanged -= new EventHandler(UpdatePanel);
             }
 
             // Unbinding every key keeps a hidden panel from writing to, or reflecting, the carrier
