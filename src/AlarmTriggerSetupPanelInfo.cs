@@ -40,19 +40,19 @@ namespace Agilent.SA.Measurements
 
             // The year entry is kept under a KeyedIntParameter whose per-event item is cast to
             // DateParameter; if the cast fails, m_ymd stays null.
-            KeyedIntParameter param = _dataDictionary[LxiNames.alarmYearKey] as KeyedIntParameter;
-            if (param != null)
+            KeyedIntParameter year = _dataDictionary[LxiNames.alarmYearKey] as KeyedIntParameter;
+            if (year != null)
             {
-                m_ymd = param.GetKeyedParameter(m_eventString) as DateParameter;
+                m_ymd = year.GetKeyedParameter(m_eventString) as DateParameter;
                 // Only the date handler fires on registration (true), so the supplemental text is
                 // filled once it is registered.
                 AddEventInfo(m_ymd, OnDateTimeChanged, "AfterValueChanged",true);
 
             }
-            KeyedDateTimeParameter param2 = _dataDictionary[LxiNames.alarmDateTimeKey] as KeyedDateTimeParameter;
-            if (param2 != null)
+            KeyedDateTimeParameter dateTime = _dataDictionary[LxiNames.alarmDateTimeKey] as KeyedDateTimeParameter;
+            if (dateTime != null)
             {
-                m_hms = param2.GetKeyedParameter(m_eventString) as ITimeOfDayParameter;
+                m_hms = dateTime.GetKeyedParameter(m_eventString) as ITimeOfDayParameter;
                  // Registered with false so it does not fire now, probably because m_ymd is used
                  // for the initial refresh.
                  AddEventInfo(m_hms, OnDateTimeChanged, "AfterValueChanged", false);
