@@ -95,10 +95,10 @@ namespace Agilent.SA.Measurements
                     dt.AfterValueChanged += testSynched;
                 }
             }
-            KeyedIntParameter param2 = _dataDictionary[LxiNames.alarmYearKey] as KeyedIntParameter;
-            if (param2 != null)
+            KeyedIntParameter year = _dataDictionary[LxiNames.alarmYearKey] as KeyedIntParameter;
+            if (year != null)
             {
-                IParameter p = param2.GetKeyedParameter(m_eventString);
+                IParameter p = year.GetKeyedParameter(m_eventString);
                 IIntParameter param = p as IIntParameter;
                 if (param != null)
                 {
@@ -128,10 +128,10 @@ namespace Agilent.SA.Measurements
                     dt.AfterValueChanged -= testSynched;
                 }
             }
-            KeyedIntParameter param2 = _dataDictionary[LxiNames.alarmYearKey] as KeyedIntParameter;
-            if (param2 != null)
+            KeyedIntParameter year = _dataDictionary[LxiNames.alarmYearKey] as KeyedIntParameter;
+            if (year != null)
             {
-                IParameter p = param2.GetKeyedParameter(m_eventString);
+                IParameter p = year.GetKeyedParameter(m_eventString);
                 IIntParameter param = p as IIntParameter;
                 if (param != null)
                 {
