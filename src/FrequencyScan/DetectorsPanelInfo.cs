@@ -148,11 +148,11 @@ namespace Agilent.SA.Measurements.FrequencyScan
         /// </summary>
         private void OnScanSequenceStateChanged(object sender, EventArgs e)
         {
-            IBooleanParameter param = _dataDictionary[NameStrings.IsFMStopped] as IBooleanParameter;
-            IBooleanParameter param1 = _dataDictionary[NameStrings.IsRemeasStopped] as IBooleanParameter;
+            IBooleanParameter fmStopped = _dataDictionary[NameStrings.IsFMStopped] as IBooleanParameter;
+            IBooleanParameter remeasStopped = _dataDictionary[NameStrings.IsRemeasStopped] as IBooleanParameter;
 
-            m_limitForDelta.Enabled = param.Value && param1.Value;
-            m_detector.Enabled = param.Value && param1.Value;
+            m_limitForDelta.Enabled = fmStopped.Value && remeasStopped.Value;
+            m_detector.Enabled = fmStopped.Value && remeasStopped.Value;
         }
     }
 }
