@@ -165,12 +165,12 @@ namespace Agilent.SA.Measurements.IbemMeasurement
 			base.ConnectEvents (); 
 			// Either parameter changing can alter the readback, so both are watched. A missing
 			// parameter is skipped.
-			IBooleanParameter param = _dataDictionary["IFGainAuto"] as IBooleanParameter;
-			if(param != null)
-				param.AfterValueChanged += new EventHandler(OnIfGainValueChanged);
-			IBooleanParameter param2 = _dataDictionary["IFGain"] as IBooleanParameter;
-			if(param2 != null)
-				param2.AfterValueChanged += new EventHandler(OnIfGainValueChanged);
+			IBooleanParameter ifGainAuto = _dataDictionary["IFGainAuto"] as IBooleanParameter;
+			if(ifGainAuto != null)
+				ifGainAuto.AfterValueChanged += new EventHandler(OnIfGainValueChanged);
+			IBooleanParameter ifGain = _dataDictionary["IFGain"] as IBooleanParameter;
+			if(ifGain != null)
+				ifGain.AfterValueChanged += new EventHandler(OnIfGainValueChanged);
         }
 
 		protected override void DisconnectEvents()
@@ -178,12 +178,12 @@ namespace Agilent.SA.Measurements.IbemMeasurement
 			base.DisconnectEvents ();
 			// This must unhook the same two handlers that ConnectEvents hooked, so the removals
 			// mirror the additions.
-			IBooleanParameter param = _dataDictionary["IFGainAuto"] as IBooleanParameter;
-			if(param != null)
-				param.AfterValueChanged -= new EventHandler(OnIfGainValueChanged);
-			IBooleanParameter param2 = _dataDictionary["IFGain"] as IBooleanParameter;
-			if(param2 != null)
-				param2.AfterValueChanged -= new EventHandler(OnIfGainValueChanged);
+			IBooleanParameter ifGainAuto = _dataDictionary["IFGainAuto"] as IBooleanParameter;
+			if(ifGainAuto != null)
+				ifGainAuto.AfterValueChanged -= new EventHandler(OnIfGainValueChanged);
+			IBooleanParameter ifGain = _dataDictionary["IFGain"] as IBooleanParameter;
+			if(ifGain != null)
+				ifGain.AfterValueChanged -= new EventHandler(OnIfGainValueChanged);
 		}
 
 		private void OnIfGainValueChanged(object sender, EventArgs e)
