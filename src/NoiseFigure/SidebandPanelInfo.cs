@@ -27,11 +27,11 @@ namespace Agilent.SA.Measurements.NoiseFigure
         public SidebandPanelInfo(InstInterfaces.IDataDictionary dd, object[] parameters) : base(dd, parameters)
         {
             IEnumParameter enumParameter = dd.SafeGet<IEnumParameter>("DUT");
-            IBooleanParameter parameter2 = dd.SafeGet<IBooleanParameter>("SysDownConv");
+            IBooleanParameter sysDownConv = dd.SafeGet<IBooleanParameter>("SysDownConv");
             m_IsSysDownconv = (bool) parameters[0];
             // Outside the system-downconverter case, double sideband is allowed for a frequency
             // converter, or for a small-signal amplifier with system downconversion on.
-            if (((DUTTypes) enumParameter.Value == DUTTypes.FrequencyConverter) || (((DUTTypes) enumParameter.Value == DUTTypes.SMALLSIGNALAMP) && (parameter2.Value == true)))
+            if (((DUTTypes) enumParameter.Value == DUTTypes.FrequencyConverter) || (((DUTTypes) enumParameter.Value == DUTTypes.SMALLSIGNALAMP) && (sysDownConv.Value == true)))
             {
                 if (m_IsSysDownconv == false)
                 {
@@ -57,12 +57,12 @@ namespace Agilent.SA.Measurements.NoiseFigure
         protected override void ConnectEvents()
         {
             IEnumParameter enumParameter = _dataDictionary.SafeGet<IEnumParameter>("DUT");
-            IBooleanParameter parameter2 = _dataDictionary.SafeGet<IBooleanParameter>("SysDownConv");
+            IBooleanParameter sysDownConv = _dataDictionary.SafeGet<IBooleanParameter>("SysDownConv");
             // Both handlers are added here and removed in DisconnectEvents, so each connect must
             // be paired with a disconnect or the handler would run more than once.
             base.ConnectEvents();
             enumParameter.AfterValueChanged += new EventHandler(this.FrequencyConverterTypeChanged);
-            parameter2.AfterValueChanged += new EventHandler(this.FrequencyConverterTypeChanged);
+            sysDownConv.AfterValueChanged += new EventHandler(this.FrequencyConverterTypeChanged);
             // Stored so that BindDynamicKeys, when triggered by an event, can update the active
             // function; before ConnectEvents runs it stays null and that update is skipped.
             this.m_CurrentSoftPanelContainer = base.ParentControl as SoftPanelContainer;
@@ -73,10 +73,10 @@ namespace Agilent.SA.Measurements.NoiseFigure
         protected override void DisconnectEvents()
         {
             IEnumParameter enumParameter = _dataDictionary.SafeGet<IEnumParameter>("DUT");
-            IBooleanParameter parameter2 = _dataDictionary.SafeGet<IBooleanParameter>("SysDownConv");
+            IBooleanParameter sysDownConv = _dataDictionary.SafeGet<IBooleanParameter>("SysDownConv");
             base.DisconnectEvents();
             enumParameter.AfterValueChanged -= new EventHandler(this.FrequencyConverterTypeChanged);
-            parameter2.AfterValueChanged -= new EventHandler(this.FrequencyConverterTypeChanged);
+            sysDownConv.AfterValueChanged -= new EventHandler(this.FrequencyConverterTypeChanged);
         }
 
         private void InitializeComponent()
