@@ -157,12 +157,12 @@ namespace Agilent.SA.Measurements
                     }
                     else if( param is IListParameter )
                     {
-                        IListParameter param1 = (IListParameter)param;
+                        IListParameter listParam = (IListParameter)param;
                         // Without an element type or a value the formatted value is shown instead
                         // of the list summary.
-                        if( param1.ElementType != null && param1.Value != null )
+                        if( listParam.ElementType != null && listParam.Value != null )
                         {
-                            display = "List:" + GetParamterTypeName(param1.ElementType) + "[" + param1.Value.Length.ToString() + "]";
+                            display = "List:" + GetParamterTypeName(listParam.ElementType) + "[" + listParam.Value.Length.ToString() + "]";
                         }
                     }
 
@@ -339,10 +339,10 @@ namespace Agilent.SA.Measurements
                     }
                     else if (param is IListParameter)
                     {
-                        IListParameter param1 = (IListParameter)param;
-                        if (param1.ElementType != null && param1.Value != null)
+                        IListParameter listParam = (IListParameter)param;
+                        if (listParam.ElementType != null && listParam.Value != null)
                         {
-                            display = "List:" + GetParamterTypeName(param1.ElementType) + "[" + param1.Value.Length.ToString() + "]";
+                            display = "List:" + GetParamterTypeName(listParam.ElementType) + "[" + listParam.Value.Length.ToString() + "]";
                         }
                     }
 
