@@ -459,28 +459,28 @@ namespace Agilent.SA.Measurements.SpuriousEmission
             array = _dataDictionary.SafeGet<IBooleanParameterArray>(SpuriousEmissionNameStrings.RangeAttenuationModeArray);
             // One handler is subscribed to each element of the array, and the handler works out
             // which range fired by looking up the sender.
-            foreach (IBooleanParameter param1 in array)
+            foreach (IBooleanParameter attenuationMode in array)
             {
-                param1.AfterValueChanged += new System.EventHandler(OnAttenuationModeChanged);
+                attenuationMode.AfterValueChanged += new System.EventHandler(OnAttenuationModeChanged);
             }
 
             array = _dataDictionary.SafeGet<IBooleanParameterArray>(SpuriousEmissionNameStrings.RangeRfPowerRangeModeArray);
-            foreach (IBooleanParameter param1 in array)
+            foreach (IBooleanParameter rfPowerRangeMode in array)
             {
-                param1.AfterValueChanged += new System.EventHandler(OnRfPowerRangeModeChanged);
+                rfPowerRangeMode.AfterValueChanged += new System.EventHandler(OnRfPowerRangeModeChanged);
             }
 
             // Next Page3
             array = _dataDictionary.SafeGet<IBooleanParameterArray>(SpuriousEmissionNameStrings.RangeIfGainStateArray);
-            foreach (IBooleanParameter param1 in array)
+            foreach (IBooleanParameter ifGainState in array)
             {
-                param1.AfterValueChanged += new System.EventHandler(OnIfGainStateChanged);
+                ifGainState.AfterValueChanged += new System.EventHandler(OnIfGainStateChanged);
             }
 
             IEnumParameterArray enumArray = _dataDictionary.SafeGet<IEnumParameterArray>(SpuriousEmissionNameStrings.SweepTypeArray);
-            foreach (IEnumParameter param1 in enumArray)
+            foreach (IEnumParameter sweepType in enumArray)
             {
-                param1.AfterValueChanged += new System.EventHandler(OnSweepTypeChanged);
+                sweepType.AfterValueChanged += new System.EventHandler(OnSweepTypeChanged);
             }
 
             // Runs after all subscriptions so the keys are bound to the current range before any
@@ -509,28 +509,28 @@ namespace Agilent.SA.Measurements.SpuriousEmission
             IBooleanParameterArray array;
 
             array = _dataDictionary.SafeGet<IBooleanParameterArray>(SpuriousEmissionNameStrings.RangeAttenuationModeArray);
-            foreach (IBooleanParameter param1 in array)
+            foreach (IBooleanParameter attenuationMode in array)
             {
-                param1.AfterValueChanged -= new System.EventHandler(OnAttenuationModeChanged);
+                attenuationMode.AfterValueChanged -= new System.EventHandler(OnAttenuationModeChanged);
             }
 
             array = _dataDictionary.SafeGet<IBooleanParameterArray>(SpuriousEmissionNameStrings.RangeRfPowerRangeModeArray);
-            foreach (IBooleanParameter param1 in array)
+            foreach (IBooleanParameter rfPowerRangeMode in array)
             {
-                param1.AfterValueChanged -= new System.EventHandler(OnRfPowerRangeModeChanged);
+                rfPowerRangeMode.AfterValueChanged -= new System.EventHandler(OnRfPowerRangeModeChanged);
             }
 
             // Next page3
             array = _dataDictionary.SafeGet<IBooleanParameterArray>(SpuriousEmissionNameStrings.RangeIfGainStateArray);
-            foreach (IBooleanParameter param1 in array)
+            foreach (IBooleanParameter ifGainState in array)
             {
-                param1.AfterValueChanged -= new System.EventHandler(OnIfGainStateChanged);
+                ifGainState.AfterValueChanged -= new System.EventHandler(OnIfGainStateChanged);
             }
 
             IEnumParameterArray enumArray = _dataDictionary.SafeGet<IEnumParameterArray>(SpuriousEmissionNameStrings.SweepTypeArray);
-            foreach (IEnumParameter param1 in enumArray)
+            foreach (IEnumParameter sweepType in enumArray)
             {
-                param1.AfterValueChanged -= new System.EventHandler(OnSweepTypeChanged);
+                sweepType.AfterValueChanged -= new System.EventHandler(OnSweepTypeChanged);
             }
 
             // First disconnect soft keys to make sure the rules become invalid
