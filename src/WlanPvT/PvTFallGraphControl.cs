@@ -135,47 +135,47 @@ namespace Agilent.SA.Measurements.WlanPvT
             
             
             // Marker change on data update.
-            var parameter = this.m_data.SafeGet<IBooleanParameter>("DirtyMarker");
-            if (parameter != null)
+            var dirtyMarker = this.m_data.SafeGet<IBooleanParameter>("DirtyMarker");
+            if (dirtyMarker != null)
             {
                 // Each subscription goes through EventConnectionManager, so its handlers are
                 // attached and detached together with this control rather than by hand.
-                this.EventConnectionManager.Add(parameter, OnDirtyMarkerFlag_ValueChanged);
+                this.EventConnectionManager.Add(dirtyMarker, OnDirtyMarkerFlag_ValueChanged);
             }
             
             EventHandler yAxisChanged = OnYAxisValueChanged;
-            var amplitudeParameter1 = this.m_data.SafeGet<IAmplitudeParameter>("PVT_YRefLevel_Fall");
-            if (amplitudeParameter1 != null)
+            var yRefLevel = this.m_data.SafeGet<IAmplitudeParameter>("PVT_YRefLevel_Fall");
+            if (yRefLevel != null)
             {
-                this.EventConnectionManager.Add(amplitudeParameter1, yAxisChanged);
+                this.EventConnectionManager.Add(yRefLevel, yAxisChanged);
             }
             var relativeAmplitudeParameter = this.m_data.SafeGet<IRelativeAmplitudeParameter>("PVT_YScalePerDiv_Fall");
             if (relativeAmplitudeParameter != null)
             {
                 this.EventConnectionManager.Add(relativeAmplitudeParameter, yAxisChanged);
             }
-            var enumParameter1 = this.m_data.SafeGet<IEnumParameter>("PVT_YRefPosition_Fall");
-            if (enumParameter1 != null)
+            var yRefPosition = this.m_data.SafeGet<IEnumParameter>("PVT_YRefPosition_Fall");
+            if (yRefPosition != null)
             {
-                this.EventConnectionManager.Add(enumParameter1, yAxisChanged);
+                this.EventConnectionManager.Add(yRefPosition, yAxisChanged);
             }
             
             // X axis
             EventHandler xAxisChanged = OnXAxisValueChanged;
-            var timeParameter1 = this.m_data.SafeGet<ITimeParameter>("PVT_XRefLevel_Fall");
-            if (timeParameter1 != null)
+            var xRefLevel = this.m_data.SafeGet<ITimeParameter>("PVT_XRefLevel_Fall");
+            if (xRefLevel != null)
             {
-                this.EventConnectionManager.Add(timeParameter1, xAxisChanged);
+                this.EventConnectionManager.Add(xRefLevel, xAxisChanged);
             }
-            var timeParameter2 = this.m_data.SafeGet<ITimeParameter>("PVT_XScalePerDiv_Fall");
-            if (timeParameter2 != null)
+            var xScalePerDiv = this.m_data.SafeGet<ITimeParameter>("PVT_XScalePerDiv_Fall");
+            if (xScalePerDiv != null)
             {
-                this.EventConnectionManager.Add(timeParameter2, xAxisChanged);
+                this.EventConnectionManager.Add(xScalePerDiv, xAxisChanged);
             }
-            var enumParameter2 = this.m_data.SafeGet<IEnumParameter>("PVT_XRefPosition_Fall");
-            if (enumParameter2 != null)
+            var xRefPosition = this.m_data.SafeGet<IEnumParameter>("PVT_XRefPosition_Fall");
+            if (xRefPosition != null)
             {
-                this.EventConnectionManager.Add(enumParameter2, xAxisChanged);
+                this.EventConnectionManager.Add(xRefPosition, xAxisChanged);
             }
 
             var frequencyParameter = this.m_data.SafeGet<IFrequencyParameter>("PVT_InfoBwResult");
@@ -183,15 +183,15 @@ namespace Agilent.SA.Measurements.WlanPvT
             {
                 this.EventConnectionManager.Add(frequencyParameter, OnIfBwChanged);
             }
-            var parameter1 = this.m_data.SafeGet<IBooleanParameter>("PVT_MaxHoldState");
-            if (parameter1 != null)
+            var maxHoldState = this.m_data.SafeGet<IBooleanParameter>("PVT_MaxHoldState");
+            if (maxHoldState != null)
             {
-                this.EventConnectionManager.Add(parameter1, OnMaxHoldStateChanged);
+                this.EventConnectionManager.Add(maxHoldState, OnMaxHoldStateChanged);
             }
-            var parameter2 = this.m_data.SafeGet<IBooleanParameter>("PVT_MinHoldState");
-            if (parameter2 != null)
+            var minHoldState = this.m_data.SafeGet<IBooleanParameter>("PVT_MinHoldState");
+            if (minHoldState != null)
             {
-                this.EventConnectionManager.Add(parameter2, OnMinHoldStateChanged);
+                this.EventConnectionManager.Add(minHoldState, OnMinHoldStateChanged);
             }
             
             // Added without a null check: the constructor requires PVT_RampLineState to exist, and
