@@ -110,23 +110,23 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
 
         private void AdjustXScale()
         {
-            IDoubleParameter parameter = this.m_data.SafeGet<IDoubleParameter>("XRefValuePhaseVsSubcarr");
-            IDoubleParameter parameter2 = this.m_data.SafeGet<IDoubleParameter>("XScaleDivPhaseVsSubcarr");
-            IEnumParameter parameter3 = this.m_data.SafeGet<IEnumParameter>("XRefPositionPhaseVsSubcarr");
-            GraphScale.AdjustXScale(this.m_PhaseVsCarrierGraph, parameter.Value, parameter2.Value, (XRefPosition) parameter3.Value);
+            IDoubleParameter xRefValue = this.m_data.SafeGet<IDoubleParameter>("XRefValuePhaseVsSubcarr");
+            IDoubleParameter xScaleDiv = this.m_data.SafeGet<IDoubleParameter>("XScaleDivPhaseVsSubcarr");
+            IEnumParameter xRefPosition = this.m_data.SafeGet<IEnumParameter>("XRefPositionPhaseVsSubcarr");
+            GraphScale.AdjustXScale(this.m_PhaseVsCarrierGraph, xRefValue.Value, xScaleDiv.Value, (XRefPosition) xRefPosition.Value);
             ((DisplayBase) this.m_PhaseVsCarrierGraph).Refresh(RefreshType.DrawOnly);
             ((DisplayBase) this.m_PhaseVsCarrierGraph).Refresh(RefreshType.Display);
         }
 
         private void AdjustYScale()
         {
-            IDoubleParameter parameter = this.m_data.SafeGet<IDoubleParameter>("YRefValueLinPhaseVsSubcarr");
-            IDoubleParameter parameter2 = this.m_data.SafeGet<IDoubleParameter>("YScaleDivLinPhaseVsSubcarr");
-            IEnumParameter parameter3 = this.m_data.SafeGet<IEnumParameter>("YRefPositionLinPhaseVsSubcarr");
+            IDoubleParameter yRefValue = this.m_data.SafeGet<IDoubleParameter>("YRefValueLinPhaseVsSubcarr");
+            IDoubleParameter yScaleDiv = this.m_data.SafeGet<IDoubleParameter>("YScaleDivLinPhaseVsSubcarr");
+            IEnumParameter yRefPosition = this.m_data.SafeGet<IEnumParameter>("YRefPositionLinPhaseVsSubcarr");
             // The Y axis is forced to linear before applying the manual scale, because the
             // parameters used are the linear-scale set.
             this.m_PhaseVsCarrierGraph.CScale.YCoordinate = YCoordType.Linear;
-            GraphScale.AdjustYScale(this.m_PhaseVsCarrierGraph, parameter.Value, parameter2.Value, (YRefPosition) parameter3.Value);
+            GraphScale.AdjustYScale(this.m_PhaseVsCarrierGraph, yRefValue.Value, yScaleDiv.Value, (YRefPosition) yRefPosition.Value);
             this.UpdateYrefAnnot();
             ((DisplayBase) this.m_PhaseVsCarrierGraph).Refresh(RefreshType.DrawOnly);
             ((DisplayBase) this.m_PhaseVsCarrierGraph).Refresh(RefreshType.Display);
@@ -134,11 +134,11 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
 
         public void ControlActivate()
         {
-            IBooleanParameter parameter = this.m_data.SafeGet<IBooleanParameter>("DirtyMarker");
+            IBooleanParameter dirtyMarker = this.m_data.SafeGet<IBooleanParameter>("DirtyMarker");
             // The dirty-marker handler is attached on every activation with no guard. It relies on
             // ControlInactivate detaching it between activations to avoid running twice per
             // change.
-            parameter.AfterValueChanged += this.m_dirtyMarkerHandler;
+            dirtyMarker.AfterValueChanged += this.m_dirtyMarkerHandler;
             // This call syncs the marker to the current value straight away instead of waiting for
             // the next change.
             this.dirtyMarker_ValueChanged(this, EventArgs.Empty);
@@ -147,29 +147,29 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
             if (this.m_eventCount == 0)
             {
                 this.m_eventCount++;
-                IDoubleParameter parameter2 = this.m_data.SafeGet<IDoubleParameter>("XRefValuePhaseVsSubcarr");
-                IDoubleParameter parameter3 = this.m_data.SafeGet<IDoubleParameter>("XScaleDivPhaseVsSubcarr");
-                IEnumParameter parameter4 = this.m_data.SafeGet<IEnumParameter>("XRefPositionPhaseVsSubcarr");
-                IBooleanParameter parameter5 = this.m_data.SafeGet<IBooleanParameter>("XAutoScalingPhaseVsSubcarr");
-                parameter2.AfterValueChanged += this.m_XScale_ChangedHandler;
-                parameter3.AfterValueChanged += this.m_XScale_ChangedHandler;
-                parameter4.AfterValueChanged += this.m_XScale_ChangedHandler;
-                parameter5.AfterValueChanged += this.m_XAutoScale_ChangedHandler;
-                IDoubleParameter parameter6 = this.m_data.SafeGet<IDoubleParameter>("YRefValueLinPhaseVsSubcarr");
-                IDoubleParameter parameter7 = this.m_data.SafeGet<IDoubleParameter>("YScaleDivLinPhaseVsSubcarr");
-                IEnumParameter parameter8 = this.m_data.SafeGet<IEnumParameter>("YRefPositionLinPhaseVsSubcarr");
-                IBooleanParameter parameter9 = this.m_data.SafeGet<IBooleanParameter>("YAutoScalingLinPhaseVsSubcarr");
-                parameter6.AfterValueChanged += this.m_YScale_ChangedHandler;
-                parameter7.AfterValueChanged += this.m_YScale_ChangedHandler;
-                parameter8.AfterValueChanged += this.m_YScale_ChangedHandler;
-                parameter9.AfterValueChanged += this.m_YAutoScale_ChangedHandler;
+                IDoubleParameter xRefValue = this.m_data.SafeGet<IDoubleParameter>("XRefValuePhaseVsSubcarr");
+                IDoubleParameter xScaleDiv = this.m_data.SafeGet<IDoubleParameter>("XScaleDivPhaseVsSubcarr");
+                IEnumParameter xRefPosition = this.m_data.SafeGet<IEnumParameter>("XRefPositionPhaseVsSubcarr");
+                IBooleanParameter xAutoScaling = this.m_data.SafeGet<IBooleanParameter>("XAutoScalingPhaseVsSubcarr");
+                xRefValue.AfterValueChanged += this.m_XScale_ChangedHandler;
+                xScaleDiv.AfterValueChanged += this.m_XScale_ChangedHandler;
+                xRefPosition.AfterValueChanged += this.m_XScale_ChangedHandler;
+                xAutoScaling.AfterValueChanged += this.m_XAutoScale_ChangedHandler;
+                IDoubleParameter yRefValue = this.m_data.SafeGet<IDoubleParameter>("YRefValueLinPhaseVsSubcarr");
+                IDoubleParameter yScaleDiv = this.m_data.SafeGet<IDoubleParameter>("YScaleDivLinPhaseVsSubcarr");
+                IEnumParameter yRefPosition = this.m_data.SafeGet<IEnumParameter>("YRefPositionLinPhaseVsSubcarr");
+                IBooleanParameter yAutoScaling = this.m_data.SafeGet<IBooleanParameter>("YAutoScalingLinPhaseVsSubcarr");
+                yRefValue.AfterValueChanged += this.m_YScale_ChangedHandler;
+                yScaleDiv.AfterValueChanged += this.m_YScale_ChangedHandler;
+                yRefPosition.AfterValueChanged += this.m_YScale_ChangedHandler;
+                yAutoScaling.AfterValueChanged += this.m_YAutoScale_ChangedHandler;
             }
         }
 
         public void ControlInactivate()
         {
-            IBooleanParameter parameter = this.m_data.SafeGet<IBooleanParameter>("DirtyMarker");
-            parameter.AfterValueChanged -= this.m_dirtyMarkerHandler;
+            IBooleanParameter dirtyMarker = this.m_data.SafeGet<IBooleanParameter>("DirtyMarker");
+            dirtyMarker.AfterValueChanged -= this.m_dirtyMarkerHandler;
             // The cached trace references are dropped, so the next DrawResults reads them again
             // from the data dictionary.
             this.m_PhaseTrace = null;
@@ -177,22 +177,22 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
             if (this.m_eventCount != 0)
             {
                 this.m_eventCount--;
-                IDoubleParameter parameter2 = this.m_data.SafeGet<IDoubleParameter>("XRefValuePhaseVsSubcarr");
-                IDoubleParameter parameter3 = this.m_data.SafeGet<IDoubleParameter>("XScaleDivPhaseVsSubcarr");
-                IEnumParameter parameter4 = this.m_data.SafeGet<IEnumParameter>("XRefPositionPhaseVsSubcarr");
-                IBooleanParameter parameter5 = this.m_data.SafeGet<IBooleanParameter>("XAutoScalingPhaseVsSubcarr");
-                parameter2.AfterValueChanged -= this.m_XScale_ChangedHandler;
-                parameter3.AfterValueChanged -= this.m_XScale_ChangedHandler;
-                parameter4.AfterValueChanged -= this.m_XScale_ChangedHandler;
-                parameter5.AfterValueChanged -= this.m_XAutoScale_ChangedHandler;
-                IDoubleParameter parameter6 = this.m_data.SafeGet<IDoubleParameter>("YRefValueLinPhaseVsSubcarr");
-                IDoubleParameter parameter7 = this.m_data.SafeGet<IDoubleParameter>("YScaleDivLinPhaseVsSubcarr");
-                IEnumParameter parameter8 = this.m_data.SafeGet<IEnumParameter>("YRefPositionLinPhaseVsSubcarr");
-                IBooleanParameter parameter9 = this.m_data.SafeGet<IBooleanParameter>("YAutoScalingLinPhaseVsSubcarr");
-                parameter6.AfterValueChanged -= this.m_YScale_ChangedHandler;
-                parameter7.AfterValueChanged -= this.m_YScale_ChangedHandler;
-                parameter8.AfterValueChanged -= this.m_YScale_ChangedHandler;
-                parameter9.AfterValueChanged -= this.m_YAutoScale_ChangedHandler;
+                IDoubleParameter xRefValue = this.m_data.SafeGet<IDoubleParameter>("XRefValuePhaseVsSubcarr");
+                IDoubleParameter xScaleDiv = this.m_data.SafeGet<IDoubleParameter>("XScaleDivPhaseVsSubcarr");
+                IEnumParameter xRefPosition = this.m_data.SafeGet<IEnumParameter>("XRefPositionPhaseVsSubcarr");
+                IBooleanParameter xAutoScaling = this.m_data.SafeGet<IBooleanParameter>("XAutoScalingPhaseVsSubcarr");
+                xRefValue.AfterValueChanged -= this.m_XScale_ChangedHandler;
+                xScaleDiv.AfterValueChanged -= this.m_XScale_ChangedHandler;
+                xRefPosition.AfterValueChanged -= this.m_XScale_ChangedHandler;
+                xAutoScaling.AfterValueChanged -= this.m_XAutoScale_ChangedHandler;
+                IDoubleParameter yRefValue = this.m_data.SafeGet<IDoubleParameter>("YRefValueLinPhaseVsSubcarr");
+                IDoubleParameter yScaleDiv = this.m_data.SafeGet<IDoubleParameter>("YScaleDivLinPhaseVsSubcarr");
+                IEnumParameter yRefPosition = this.m_data.SafeGet<IEnumParameter>("YRefPositionLinPhaseVsSubcarr");
+                IBooleanParameter yAutoScaling = this.m_data.SafeGet<IBooleanParameter>("YAutoScalingLinPhaseVsSubcarr");
+                yRefValue.AfterValueChanged -= this.m_YScale_ChangedHandler;
+                yScaleDiv.AfterValueChanged -= this.m_YScale_ChangedHandler;
+                yRefPosition.AfterValueChanged -= this.m_YScale_ChangedHandler;
+                yAutoScaling.AfterValueChanged -= this.m_YAutoScale_ChangedHandler;
             }
         }
 
@@ -516,8 +516,8 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
 
         private void ScaleX()
         {
-            IBooleanParameter parameter = this.m_data.SafeGet<IBooleanParameter>("XAutoScalingPhaseVsSubcarr");
-            if (parameter.Value)
+            IBooleanParameter xAutoScaling = this.m_data.SafeGet<IBooleanParameter>("XAutoScalingPhaseVsSubcarr");
+            if (xAutoScaling.Value)
             {
                 int traceLength;
                 int fftSize = (int) this.m_data.SafeGet<IEnumParameter>("FFTSize").Value;
@@ -554,23 +554,23 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
                 ((DisplayBase) this.m_PhaseVsCarrierGraph).SetUpXRange(xLeft, xRight);
                 ((DisplayBase) this.m_PhaseVsCarrierGraph).XLeftText.Value = xLeft;
                 ((DisplayBase) this.m_PhaseVsCarrierGraph).XRightText.Value = xRight;
-                IDoubleParameter parameter2 = this.m_data.SafeGet<IDoubleParameter>("XRefValuePhaseVsSubcarr");
-                IDoubleParameter parameter3 = this.m_data.SafeGet<IDoubleParameter>("XScaleDivPhaseVsSubcarr");
-                IEnumParameter parameter4 = this.m_data.SafeGet<IEnumParameter>("XRefPositionPhaseVsSubcarr");
-                int refPosition = (int) parameter4.Value;
+                IDoubleParameter xRefValue = this.m_data.SafeGet<IDoubleParameter>("XRefValuePhaseVsSubcarr");
+                IDoubleParameter xScaleDiv = this.m_data.SafeGet<IDoubleParameter>("XScaleDivPhaseVsSubcarr");
+                IEnumParameter xRefPosition = this.m_data.SafeGet<IEnumParameter>("XRefPositionPhaseVsSubcarr");
+                int refPosition = (int) xRefPosition.Value;
                 // The X scale handlers are detached while the derived per-division and reference
                 // values are written back. Otherwise each write would fire XScale_Changed, which
                 // clears auto scaling and reapplies a manual scale. For example, with 6817 points
                 // the range is 0 to 6816, so each division is 681.6, and a reference position of
                 // 10 gives a reference of 6816.
-                parameter2.AfterValueChanged -= this.m_XScale_ChangedHandler;
-                parameter3.AfterValueChanged -= this.m_XScale_ChangedHandler;
+                xRefValue.AfterValueChanged -= this.m_XScale_ChangedHandler;
+                xScaleDiv.AfterValueChanged -= this.m_XScale_ChangedHandler;
                 // The division width must be set before the reference value, because the reference
                 // is computed from the newly stored division width.
-                parameter3.Value = (xRight - xLeft) / 10.0;
-                parameter2.Value = xLeft + (parameter3.Value * refPosition);
-                parameter2.AfterValueChanged += this.m_XScale_ChangedHandler;
-                parameter3.AfterValueChanged += this.m_XScale_ChangedHandler;
+                xScaleDiv.Value = (xRight - xLeft) / 10.0;
+                xRefValue.Value = xLeft + (xScaleDiv.Value * refPosition);
+                xRefValue.AfterValueChanged += this.m_XScale_ChangedHandler;
+                xScaleDiv.AfterValueChanged += this.m_XScale_ChangedHandler;
                 ((DisplayBase) this.m_PhaseVsCarrierGraph).Refresh(RefreshType.DrawOnly);
                 ((DisplayBase) this.m_PhaseVsCarrierGraph).Refresh(RefreshType.Display);
             }
@@ -582,13 +582,13 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
 
         private void ScaleY()
         {
-            IBooleanParameter parameter = this.m_data.SafeGet<IBooleanParameter>("YAutoScalingLinPhaseVsSubcarr");
+            IBooleanParameter yAutoScaling = this.m_data.SafeGet<IBooleanParameter>("YAutoScalingLinPhaseVsSubcarr");
             this.m_PhaseVsCarrierGraph.CScale.YCoordinate = YCoordType.Linear;
-            if (parameter.Value)
+            if (yAutoScaling.Value)
             {
-                IDoubleParameter parameter2 = this.m_data.SafeGet<IDoubleParameter>("YRefValueLinPhaseVsSubcarr");
-                IDoubleParameter parameter3 = this.m_data.SafeGet<IDoubleParameter>("YScaleDivLinPhaseVsSubcarr");
-                IEnumParameter parameter4 = this.m_data.SafeGet<IEnumParameter>("YRefPositionLinPhaseVsSubcarr");
+                IDoubleParameter yRefValue = this.m_data.SafeGet<IDoubleParameter>("YRefValueLinPhaseVsSubcarr");
+                IDoubleParameter yScaleDiv = this.m_data.SafeGet<IDoubleParameter>("YScaleDivLinPhaseVsSubcarr");
+                IEnumParameter yRefPosition = this.m_data.SafeGet<IEnumParameter>("YRefPositionLinPhaseVsSubcarr");
                 ((DisplayBase) this.m_PhaseVsCarrierGraph).Refresh(RefreshType.DrawOnly);
                 ((DisplayBase) this.m_PhaseVsCarrierGraph).Refresh(RefreshType.Display);
                 // Only one trace drives Y autoscaling: trace 2 in PARALLEL display, trace 1
@@ -615,25 +615,25 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement
                 }
                 if (trace != null)
                 {
-                    int refPosition = (int) parameter4.Value;
+                    int refPosition = (int) yRefPosition.Value;
                     // The current manual window is built as a starting guess: the reference sits
                     // refPosition divisions above the bottom of a 10-division grid. For example, ref 2,
                     // div 0.5 and position 10 give max 7 and min 2. CalcYMaxMin then refines max
                     // and min from the trace.
-                    double max = parameter2.Value + (parameter3.Value * refPosition);
-                    double min = parameter2.Value - (parameter3.Value * (10 - refPosition));
+                    double max = yRefValue.Value + (yScaleDiv.Value * refPosition);
+                    double min = yRefValue.Value - (yScaleDiv.Value * (10 - refPosition));
                     GraphScale.CalcYMaxMin(trace, ref max, ref min, 3);
                     // The Y handlers are detached while the derived values are written back, so
                     // YScale_Changed does not fire and turn auto scaling off.
-                    parameter2.AfterValueChanged -= this.m_YScale_ChangedHandler;
-                    parameter3.AfterValueChanged -= this.m_YScale_ChangedHandler;
-                    parameter3.Value = (max - min) / 10.0;
+                    yRefValue.AfterValueChanged -= this.m_YScale_ChangedHandler;
+                    yScaleDiv.AfterValueChanged -= this.m_YScale_ChangedHandler;
+                    yScaleDiv.Value = (max - min) / 10.0;
                     // This is the inverse of the window above: the reference is placed refPosition
                     // divisions below max. With max 7, min 2 and position 10, each division is 0.5
                     // and the reference is 2.
-                    parameter2.Value = max - (parameter3.Value * refPosition);
-                    parameter2.AfterValueChanged += this.m_YScale_ChangedHandler;
-                    parameter3.AfterValueChanged += this.m_YScale_ChangedHandler;
+                    yRefValue.Value = max - (yScaleDiv.Value * refPosition);
+                    yRefValue.AfterValueChanged += this.m_YScale_ChangedHandler;
+                    yScaleDiv.AfterValueChanged += this.m_YScale_ChangedHandler;
                     ((DisplayBase) this.m_PhaseVsCarrierGraph).SetUpYRange(min, max);
                     this.UpdateYrefAnnot();
                     ((DisplayBase) this.m_PhaseVsCarrierGraph).Refresh(RefreshType.DrawOnly);
