@@ -286,8 +286,8 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
         }
 
         public void ControlActivate() {
-            IBooleanParameter param = m_data.SafeGet<IBooleanParameter>("DirtyMarker");
-            param.AfterValueChanged += m_dirtyMarkerHandler;
+            IBooleanParameter dirtyMarker = m_data.SafeGet<IBooleanParameter>("DirtyMarker");
+            dirtyMarker.AfterValueChanged += m_dirtyMarkerHandler;
             // The handler is called once here so the dirty marker matches the current value as
             // soon as the control is activated.
             dirtyMarker_ValueChanged(this, EventArgs.Empty);
@@ -296,32 +296,32 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
             // repeated. ControlInactivate undoes this only when the counter is nonzero.
             if (m_eventCount == 0) {
                 m_eventCount++;
-                IDoubleParameter param1 = m_data.SafeGet<IDoubleParameter>("XRefValueAmpVsTime");
-                IDoubleParameter param2 = m_data.SafeGet<IDoubleParameter>("XScaleDivAmpVsTime");
-                IEnumParameter param3 = m_data.SafeGet<IEnumParameter>("XRefPositionAmpVsTime");
-                IBooleanParameter param4 = m_data.SafeGet<IBooleanParameter>("XAutoScalingAmpVsTime");
-                param1.AfterValueChanged += m_XScale_ChangedHandler;
-                param2.AfterValueChanged += m_XScale_ChangedHandler;
-                param3.AfterValueChanged += m_XScale_ChangedHandler;
-                param4.AfterValueChanged += m_XAutoScale_ChangedHandler;
+                IDoubleParameter xRefValueTime = m_data.SafeGet<IDoubleParameter>("XRefValueAmpVsTime");
+                IDoubleParameter xScaleDivTime = m_data.SafeGet<IDoubleParameter>("XScaleDivAmpVsTime");
+                IEnumParameter xRefPosition = m_data.SafeGet<IEnumParameter>("XRefPositionAmpVsTime");
+                IBooleanParameter xAutoScaling = m_data.SafeGet<IBooleanParameter>("XAutoScalingAmpVsTime");
+                xRefValueTime.AfterValueChanged += m_XScale_ChangedHandler;
+                xScaleDivTime.AfterValueChanged += m_XScale_ChangedHandler;
+                xRefPosition.AfterValueChanged += m_XScale_ChangedHandler;
+                xAutoScaling.AfterValueChanged += m_XAutoScale_ChangedHandler;
 
-                IDoubleParameter param5 = m_data.SafeGet<IDoubleParameter>("XRefValueAmpVsDistance");
-                IDoubleParameter param6 = m_data.SafeGet<IDoubleParameter>("XScaleDivAmpVsDistance");
-                param5.AfterValueChanged += m_XScale_ChangedHandler;
-                param6.AfterValueChanged += m_XScale_ChangedHandler;
+                IDoubleParameter xRefValueDistance = m_data.SafeGet<IDoubleParameter>("XRefValueAmpVsDistance");
+                IDoubleParameter xScaleDivDistance = m_data.SafeGet<IDoubleParameter>("XScaleDivAmpVsDistance");
+                xRefValueDistance.AfterValueChanged += m_XScale_ChangedHandler;
+                xScaleDivDistance.AfterValueChanged += m_XScale_ChangedHandler;
 
                 IEnumParameter  scaleType = m_data.SafeGet<IEnumParameter>("XScaleTypeForCirView");
                 scaleType.AfterValueChanged += m_ScaleTypeValueChanged;
 
 
-                IDoubleParameter param7 = m_data.SafeGet<IDoubleParameter>("YRefValueLogAMPVsTime");
-                IDoubleParameter param8 = m_data.SafeGet<IDoubleParameter>("YScaleDivLogAMPVsTime");
-                IEnumParameter param9 = m_data.SafeGet<IEnumParameter>("YRefPositionLogAMPVsTime");
-                IBooleanParameter param10 = m_data.SafeGet<IBooleanParameter>("YAutoScalingLogAMPVsTime");
-                param7.AfterValueChanged += m_YScale_ChangedHandler;
-                param8.AfterValueChanged += m_YScale_ChangedHandler;
-                param9.AfterValueChanged += m_YScale_ChangedHandler;
-                param10.AfterValueChanged += m_YAutoScale_ChangedHandler;
+                IDoubleParameter yRefValue = m_data.SafeGet<IDoubleParameter>("YRefValueLogAMPVsTime");
+                IDoubleParameter yScaleDiv = m_data.SafeGet<IDoubleParameter>("YScaleDivLogAMPVsTime");
+                IEnumParameter yRefPosition = m_data.SafeGet<IEnumParameter>("YRefPositionLogAMPVsTime");
+                IBooleanParameter yAutoScaling = m_data.SafeGet<IBooleanParameter>("YAutoScalingLogAMPVsTime");
+                yRefValue.AfterValueChanged += m_YScale_ChangedHandler;
+                yScaleDiv.AfterValueChanged += m_YScale_ChangedHandler;
+                yRefPosition.AfterValueChanged += m_YScale_ChangedHandler;
+                yAutoScaling.AfterValueChanged += m_YAutoScale_ChangedHandler;
 
                 this.m_PeakLimit.AfterValueChanged += new EventHandler(this.DisplayLineValueChanged);
                 this.m_PeakLimitState.AfterValueChanged += new EventHandler(this.DisplayLineStateChanged);
@@ -329,41 +329,41 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
         }
 
         public void ControlInactivate() {
-            IBooleanParameter param = m_data.SafeGet<IBooleanParameter>("DirtyMarker");
-            param.AfterValueChanged -= m_dirtyMarkerHandler;
+            IBooleanParameter dirtyMarker = m_data.SafeGet<IBooleanParameter>("DirtyMarker");
+            dirtyMarker.AfterValueChanged -= m_dirtyMarkerHandler;
 
             // Dropping the buffer means the next DrawResults reallocates it.
             m_traceVec = null;
 
             if (m_eventCount != 0) {
                 m_eventCount--;
-                IDoubleParameter param1 = m_data.SafeGet<IDoubleParameter>("XRefValueAmpVsTime");
-                IDoubleParameter param2 = m_data.SafeGet<IDoubleParameter>("XScaleDivAmpVsTime");
-                IEnumParameter param3 = m_data.SafeGet<IEnumParameter>("XRefPositionAmpVsTime");
-                IBooleanParameter param4 = m_data.SafeGet<IBooleanParameter>("XAutoScalingAmpVsTime");
-                param1.AfterValueChanged -= m_XScale_ChangedHandler;
-                param2.AfterValueChanged -= m_XScale_ChangedHandler;
-                param3.AfterValueChanged -= m_XScale_ChangedHandler;
-                param4.AfterValueChanged -= m_XAutoScale_ChangedHandler;
+                IDoubleParameter xRefValueTime = m_data.SafeGet<IDoubleParameter>("XRefValueAmpVsTime");
+                IDoubleParameter xScaleDivTime = m_data.SafeGet<IDoubleParameter>("XScaleDivAmpVsTime");
+                IEnumParameter xRefPosition = m_data.SafeGet<IEnumParameter>("XRefPositionAmpVsTime");
+                IBooleanParameter xAutoScaling = m_data.SafeGet<IBooleanParameter>("XAutoScalingAmpVsTime");
+                xRefValueTime.AfterValueChanged -= m_XScale_ChangedHandler;
+                xScaleDivTime.AfterValueChanged -= m_XScale_ChangedHandler;
+                xRefPosition.AfterValueChanged -= m_XScale_ChangedHandler;
+                xAutoScaling.AfterValueChanged -= m_XAutoScale_ChangedHandler;
 
-                IDoubleParameter param5 = m_data.SafeGet<IDoubleParameter>("XRefValueAmpVsDistance");
-                IDoubleParameter param6 = m_data.SafeGet<IDoubleParameter>("XScaleDivAmpVsDistance");
-                param5.AfterValueChanged -= m_XScale_ChangedHandler;
-                param6.AfterValueChanged -= m_XScale_ChangedHandler;
+                IDoubleParameter xRefValueDistance = m_data.SafeGet<IDoubleParameter>("XRefValueAmpVsDistance");
+                IDoubleParameter xScaleDivDistance = m_data.SafeGet<IDoubleParameter>("XScaleDivAmpVsDistance");
+                xRefValueDistance.AfterValueChanged -= m_XScale_ChangedHandler;
+                xScaleDivDistance.AfterValueChanged -= m_XScale_ChangedHandler;
 
 
                 IEnumParameter scaleType = m_data.SafeGet<IEnumParameter>("XScaleTypeForCirView");
                 scaleType.AfterValueChanged -= m_ScaleTypeValueChanged;
 
 
-                IDoubleParameter param7 = m_data.SafeGet<IDoubleParameter>("YRefValueLogAMPVsTime");
-                IDoubleParameter param8 = m_data.SafeGet<IDoubleParameter>("YScaleDivLogAMPVsTime");
-                IEnumParameter param9 = m_data.SafeGet<IEnumParameter>("YRefPositionLogAMPVsTime");
-                IBooleanParameter param10 = m_data.SafeGet<IBooleanParameter>("YAutoScalingLogAMPVsTime");
-                param7.AfterValueChanged -= m_YScale_ChangedHandler;
-                param8.AfterValueChanged -= m_YScale_ChangedHandler;
-                param9.AfterValueChanged -= m_YScale_ChangedHandler;
-                param10.AfterValueChanged -= m_YAutoScale_ChangedHandler;
+                IDoubleParameter yRefValue = m_data.SafeGet<IDoubleParameter>("YRefValueLogAMPVsTime");
+                IDoubleParameter yScaleDiv = m_data.SafeGet<IDoubleParameter>("YScaleDivLogAMPVsTime");
+                IEnumParameter yRefPosition = m_data.SafeGet<IEnumParameter>("YRefPositionLogAMPVsTime");
+                IBooleanParameter yAutoScaling = m_data.SafeGet<IBooleanParameter>("YAutoScalingLogAMPVsTime");
+                yRefValue.AfterValueChanged -= m_YScale_ChangedHandler;
+                yScaleDiv.AfterValueChanged -= m_YScale_ChangedHandler;
+                yRefPosition.AfterValueChanged -= m_YScale_ChangedHandler;
+                yAutoScaling.AfterValueChanged -= m_YAutoScale_ChangedHandler;
 
                 this.m_PeakLimit.AfterValueChanged -= new EventHandler(this.DisplayLineValueChanged);
                 this.m_PeakLimitState.AfterValueChanged -= new EventHandler(this.DisplayLineStateChanged);
@@ -755,16 +755,16 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
         }
 
         public void XScale_Changed(object sender, EventArgs e) {
-            IBooleanParameter param4 = m_data.SafeGet<IBooleanParameter>("XAutoScalingAmpVsTime");
+            IBooleanParameter xAutoScaling = m_data.SafeGet<IBooleanParameter>("XAutoScalingAmpVsTime");
             // The parameter's text carries a unit suffix ("s" for time, "m" for distance). This
             // block treats any such manual edit as a switch to manual scaling.
             if (sender.ToString().Contains("s") || sender.ToString().Contains("m")) {
-                if (param4.Value) {
+                if (xAutoScaling.Value) {
                     // Detaching the handler stops turning auto scaling off from re-entering
                     // ScaleX.
-                    param4.AfterValueChanged -= m_XAutoScale_ChangedHandler;
-                    param4.Value = false;
-                    param4.AfterValueChanged += m_XAutoScale_ChangedHandler;
+                    xAutoScaling.AfterValueChanged -= m_XAutoScale_ChangedHandler;
+                    xAutoScaling.Value = false;
+                    xAutoScaling.AfterValueChanged += m_XAutoScale_ChangedHandler;
                 }
             }
             ControlsHelper.SafeBeginInvoke(this, () => {
@@ -813,17 +813,17 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
                     Ts = 7.0 / 8.0 / RadioBW;
                 }
 
-                IDoubleParameter param1;
-                IDoubleParameter param2;
-                IEnumParameter param3 = m_data.SafeGet<IEnumParameter>("XRefPositionAmpVsTime");
+                IDoubleParameter xRefValue;
+                IDoubleParameter xScaleDiv;
+                IEnumParameter xRefPosition = m_data.SafeGet<IEnumParameter>("XRefPositionAmpVsTime");
                 double start, end;
 
                 if (XScaleTypeForCIR.Time.Equals(
                     m_data.SafeGet<IEnumParameter>("XScaleTypeForCirView").Value)) {
 
-                    param1 = m_data.SafeGet<IDoubleParameter>("XRefValueAmpVsTime");
-                    param2 = m_data.SafeGet<IDoubleParameter>("XScaleDivAmpVsTime");
-                    IDoubleParameter time = param2;
+                    xRefValue = m_data.SafeGet<IDoubleParameter>("XRefValueAmpVsTime");
+                    xScaleDiv = m_data.SafeGet<IDoubleParameter>("XScaleDivAmpVsTime");
+                    IDoubleParameter time = xScaleDiv;
 
 
                     // Integer division: for an even FFT size the range is from −N/2 to N/2−1
@@ -845,28 +845,28 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
                     this.m_AmpVsTimeGraph.XLeftText.Unit = lu;
                     this.m_AmpVsTimeGraph.XRightText.Unit = ru;
 
-                    int XPos = (int)(XRefPosition)param3.Value;
+                    int XPos = (int)(XRefPosition)xRefPosition.Value;
 
                     // Handlers are detached while the computed division and reference values are
                     // written. Otherwise these writes would fire XScale_Changed and turn auto
                     // scaling off.
-                    param1.AfterValueChanged -= m_XScale_ChangedHandler;
-                    param2.AfterValueChanged -= m_XScale_ChangedHandler;
+                    xRefValue.AfterValueChanged -= m_XScale_ChangedHandler;
+                    xScaleDiv.AfterValueChanged -= m_XScale_ChangedHandler;
 
                     // There are ten divisions across the full span.
-                    param2.Value = (end - start) / 10;
+                    xScaleDiv.Value = (end - start) / 10;
                     if (XPos == (int)XRefPosition.Centre)
-                        param1.Value = start + traceLen / 2 * Ts;
+                        xRefValue.Value = start + traceLen / 2 * Ts;
                     else
-                        param1.Value = start + time.Value * XPos;
+                        xRefValue.Value = start + time.Value * XPos;
 
-                    param1.AfterValueChanged += m_XScale_ChangedHandler;
-                    param2.AfterValueChanged += m_XScale_ChangedHandler;
+                    xRefValue.AfterValueChanged += m_XScale_ChangedHandler;
+                    xScaleDiv.AfterValueChanged += m_XScale_ChangedHandler;
 
                 } else {
-                    param1 = m_data.SafeGet<IDoubleParameter>("XRefValueAmpVsDistance");
-                    param2 = m_data.SafeGet<IDoubleParameter>("XScaleDivAmpVsDistance");
-                    IDoubleParameter Distance = param2;
+                    xRefValue = m_data.SafeGet<IDoubleParameter>("XRefValueAmpVsDistance");
+                    xScaleDiv = m_data.SafeGet<IDoubleParameter>("XScaleDivAmpVsDistance");
+                    IDoubleParameter Distance = xScaleDiv;
 
                     start = -1 * (traceLen / 2) * Ts;
                     end = ((traceLen / 2) - 1) * Ts;
@@ -886,19 +886,19 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
                     this.m_AmpVsTimeGraph.XLeftText.Unit = lu;
                     this.m_AmpVsTimeGraph.XRightText.Unit = ru;
 
-                    int XPos = (int)(XRefPosition)param3.Value;
+                    int XPos = (int)(XRefPosition)xRefPosition.Value;
 
-                    param1.AfterValueChanged -= m_XScale_ChangedHandler;
-                    param2.AfterValueChanged -= m_XScale_ChangedHandler;
+                    xRefValue.AfterValueChanged -= m_XScale_ChangedHandler;
+                    xScaleDiv.AfterValueChanged -= m_XScale_ChangedHandler;
 
-                    param2.Value = ((end - start) * 3e8) / 10;
+                    xScaleDiv.Value = ((end - start) * 3e8) / 10;
                     if (XPos == (int)XRefPosition.Centre)
-                        param1.Value = start * 3e8 + traceLen / 2 * Ts * 3e8;
+                        xRefValue.Value = start * 3e8 + traceLen / 2 * Ts * 3e8;
                     else
-                        param1.Value = start * 3e8 + Distance.Value * XPos;
+                        xRefValue.Value = start * 3e8 + Distance.Value * XPos;
 
-                    param1.AfterValueChanged += m_XScale_ChangedHandler;
-                    param2.AfterValueChanged += m_XScale_ChangedHandler;
+                    xRefValue.AfterValueChanged += m_XScale_ChangedHandler;
+                    xScaleDiv.AfterValueChanged += m_XScale_ChangedHandler;
                 }
                 this.m_AmpVsTimeGraph.Refresh((RefreshType)RefreshType.General);
                 this.m_AmpVsTimeGraph.Refresh((RefreshType)RefreshType.Measurement);
@@ -908,13 +908,13 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
         }
 
         void ScaleY() {
-            IBooleanParameter param = m_data.SafeGet<IBooleanParameter>("YAutoScalingLogAMPVsTime");
+            IBooleanParameter yAutoScaling = m_data.SafeGet<IBooleanParameter>("YAutoScalingLogAMPVsTime");
             m_AmpVsTimeGraph.CScale.YCoordinate = YCoordType.LogY;
 
-            if (param.Value) {
-                IDoubleParameter param1 = m_data.SafeGet<IDoubleParameter>("YRefValueLogAMPVsTime");
-                IDoubleParameter param2 = m_data.SafeGet<IDoubleParameter>("YScaleDivLogAMPVsTime");
-                IEnumParameter param3 = m_data.SafeGet<IEnumParameter>("YRefPositionLogAMPVsTime");
+            if (yAutoScaling.Value) {
+                IDoubleParameter yRefValue = m_data.SafeGet<IDoubleParameter>("YRefValueLogAMPVsTime");
+                IDoubleParameter yScaleDiv = m_data.SafeGet<IDoubleParameter>("YScaleDivLogAMPVsTime");
+                IEnumParameter yRefPosition = m_data.SafeGet<IEnumParameter>("YRefPositionLogAMPVsTime");
 
                 double end, start;
 
@@ -922,7 +922,7 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
                 if (m_traceVec == null) {
                     return;
                 }
-                int YPos = (int)(YRefPosition)param3.Value;
+                int YPos = (int)(YRefPosition)yRefPosition.Value;
 
                 // The autoscaled Y range runs from 10 dB below the display line value up to +5.
                 end = 5.0;
@@ -930,14 +930,14 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
 
                 // The handlers are detached for the same reason as in ScaleX: these writes must
                 // not switch Y autoscale off.
-                param1.AfterValueChanged -= m_YScale_ChangedHandler;
-                param2.AfterValueChanged -= m_YScale_ChangedHandler;
+                yRefValue.AfterValueChanged -= m_YScale_ChangedHandler;
+                yScaleDiv.AfterValueChanged -= m_YScale_ChangedHandler;
 
-                param2.Value = (end - start) / 10;
-                param1.Value = end - param2.Value * YPos;
+                yScaleDiv.Value = (end - start) / 10;
+                yRefValue.Value = end - yScaleDiv.Value * YPos;
 
-                param1.AfterValueChanged += m_YScale_ChangedHandler;
-                param2.AfterValueChanged += m_YScale_ChangedHandler;
+                yRefValue.AfterValueChanged += m_YScale_ChangedHandler;
+                yScaleDiv.AfterValueChanged += m_YScale_ChangedHandler;
                 this.m_AmpVsTimeGraph.SetUpYRange(start, end);
 
                 UpdateYrefAnnot();
@@ -951,30 +951,30 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
         }
 
         void AdjustXScale() {
-            IEnumParameter param3 = m_data.SafeGet<IEnumParameter>("XRefPositionAmpVsTime");
-            IDoubleParameter param1;
-            IDoubleParameter param2;
+            IEnumParameter xRefPosition = m_data.SafeGet<IEnumParameter>("XRefPositionAmpVsTime");
+            IDoubleParameter xRefValue;
+            IDoubleParameter xScaleDiv;
             double end, start;
 
             if (XScaleTypeForCIR.Time.Equals(
                         m_data.SafeGet<IEnumParameter>("XScaleTypeForCirView").Value)) {
-                param1 = m_data.SafeGet<IDoubleParameter>("XRefValueAmpVsTime");
-                param2 = m_data.SafeGet<IDoubleParameter>("XScaleDivAmpVsTime");
+                xRefValue = m_data.SafeGet<IDoubleParameter>("XRefValueAmpVsTime");
+                xScaleDiv = m_data.SafeGet<IDoubleParameter>("XScaleDivAmpVsTime");
 
                 // The reference is the left edge, the centre or the right edge of ten divisions.
                 // Any other position falls back to a fixed ±420 span.
-                switch ((XRefPosition)param3.Value) {
+                switch ((XRefPosition)xRefPosition.Value) {
                     case XRefPosition.RefLevel:
-                        start = param1.Value;
-                        end = start + 10 * (param2.Value);
+                        start = xRefValue.Value;
+                        end = start + 10 * (xScaleDiv.Value);
                         break;
                     case XRefPosition.Centre:
-                        start = param1.Value - 5 * (param2.Value);
-                        end = start + 10 * (param2.Value);
+                        start = xRefValue.Value - 5 * (xScaleDiv.Value);
+                        end = start + 10 * (xScaleDiv.Value);
                         break;
                     case XRefPosition.BottomLevel:
-                        start = param1.Value - 10 * (param2.Value);
-                        end = param1.Value;
+                        start = xRefValue.Value - 10 * (xScaleDiv.Value);
+                        end = xRefValue.Value;
                         break;
                     default:
                         start = -420;
@@ -995,21 +995,21 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
                 this.m_AmpVsTimeGraph.XLeftText.Unit = lu;
                 this.m_AmpVsTimeGraph.XRightText.Unit = ru;
             } else {
-                param1 = m_data.SafeGet<IDoubleParameter>("XRefValueAmpVsDistance");
-                param2 = m_data.SafeGet<IDoubleParameter>("XScaleDivAmpVsDistance");
+                xRefValue = m_data.SafeGet<IDoubleParameter>("XRefValueAmpVsDistance");
+                xScaleDiv = m_data.SafeGet<IDoubleParameter>("XScaleDivAmpVsDistance");
 
-                switch ((XRefPosition)param3.Value) {
+                switch ((XRefPosition)xRefPosition.Value) {
                     case XRefPosition.RefLevel:
-                        start = param1.Value;
-                        end = start + 10 * (param2.Value);
+                        start = xRefValue.Value;
+                        end = start + 10 * (xScaleDiv.Value);
                         break;
                     case XRefPosition.Centre:
-                        start = param1.Value - 5 * (param2.Value);
-                        end = start + 10 * (param2.Value);
+                        start = xRefValue.Value - 5 * (xScaleDiv.Value);
+                        end = start + 10 * (xScaleDiv.Value);
                         break;
                     case XRefPosition.BottomLevel:
-                        start = param1.Value - 10 * (param2.Value);
-                        end = param1.Value;
+                        start = xRefValue.Value - 10 * (xScaleDiv.Value);
+                        end = xRefValue.Value;
                         break;
                     default:
                         start = -420;
@@ -1037,21 +1037,21 @@ namespace Agilent.SA.Measurements.T2EVMMeasurement {
         }
 
         void AdjustYScale() {
-            IDoubleParameter param1 = m_data.SafeGet<IDoubleParameter>("YRefValueLogAMPVsTime");
-            IDoubleParameter param2 = m_data.SafeGet<IDoubleParameter>("YScaleDivLogAMPVsTime");
-            IEnumParameter param3 = m_data.SafeGet<IEnumParameter>("YRefPositionLogAMPVsTime");
+            IDoubleParameter yRefValue = m_data.SafeGet<IDoubleParameter>("YRefValueLogAMPVsTime");
+            IDoubleParameter yScaleDiv = m_data.SafeGet<IDoubleParameter>("YScaleDivLogAMPVsTime");
+            IEnumParameter yRefPosition = m_data.SafeGet<IEnumParameter>("YRefPositionLogAMPVsTime");
 
             m_AmpVsTimeGraph.CScale.YCoordinate = YCoordType.LogY;
-            GraphScale.AdjustYScale(m_AmpVsTimeGraph, param1.Value, param2.Value, (YRefPosition)param3.Value);
+            GraphScale.AdjustYScale(m_AmpVsTimeGraph, yRefValue.Value, yScaleDiv.Value, (YRefPosition)yRefPosition.Value);
             UpdateYrefAnnot();
             this.m_AmpVsTimeGraph.Refresh((RefreshType)RefreshType.General);
             this.m_AmpVsTimeGraph.Refresh((RefreshType)RefreshType.Measurement);
         }
 
         private void UpdateYrefAnnot() {
-            IDoubleParameter param1 = m_data.SafeGet<IDoubleParameter>("YRefValueLogAMPVsTime");
+            IDoubleParameter yRefValue = m_data.SafeGet<IDoubleParameter>("YRefValueLogAMPVsTime");
             m_AmpVsTimeGraph.YRef.UnitType = YUnitType.dbm;
-            m_AmpVsTimeGraph.YRef.Value = param1.Value;
+            m_AmpVsTimeGraph.YRef.Value = yRefValue.Value;
         }
 
         private void dirtyMarker_ValueChanged(object sender, EventArgs e) {    
