@@ -109,41 +109,41 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
         /// </summary>
         public void ControlActivate()
         {
-            IBooleanParameter param = m_data.SafeGet<IBooleanParameter>("DirtyMarker");
-            param.AfterValueChanged += m_dirtyMarkerHandler;
+            IBooleanParameter dirtyMarker = m_data.SafeGet<IBooleanParameter>("DirtyMarker");
+            dirtyMarker.AfterValueChanged += m_dirtyMarkerHandler;
             // Syncs the stale-data mark with the current parameter value at once, rather than
             // waiting for the next change.
             this.dirtyMarker_ValueChanged(this, EventArgs.Empty);
 
-            IDoubleParameter param1 = (IDoubleParameter)m_data["XRefValueErrVsSubcarr"];
-            IDoubleParameter param2 = (IDoubleParameter)m_data["XScaleDivErrVsSubcarr"];
-            IEnumParameter param4 = (IEnumParameter)m_data["XRefPositionErrVsSubcarr"];
-            IBooleanParameter param5 = (IBooleanParameter)m_data["XAutoScalingErrVsSubcarr"];
+            IDoubleParameter xRefValue = (IDoubleParameter)m_data["XRefValueErrVsSubcarr"];
+            IDoubleParameter xScaleDiv = (IDoubleParameter)m_data["XScaleDivErrVsSubcarr"];
+            IEnumParameter xRefPosition = (IEnumParameter)m_data["XRefPositionErrVsSubcarr"];
+            IBooleanParameter xAutoScaling = (IBooleanParameter)m_data["XAutoScalingErrVsSubcarr"];
 
-            param1.AfterValueChanged += m_XScale_ChangedHandler;
-            param2.AfterValueChanged += m_XScale_ChangedHandler;
-            param4.AfterValueChanged += m_XScale_ChangedHandler;
-            param5.AfterValueChanged += m_XAutoScale_ChangedHandler;
+            xRefValue.AfterValueChanged += m_XScale_ChangedHandler;
+            xScaleDiv.AfterValueChanged += m_XScale_ChangedHandler;
+            xRefPosition.AfterValueChanged += m_XScale_ChangedHandler;
+            xAutoScaling.AfterValueChanged += m_XAutoScale_ChangedHandler;
 
-            IDoubleParameter paramY1 = (IDoubleParameter)m_data["YRefValueLinErrVsSubcarr"];
-            IDoubleParameter paramY2 = (IDoubleParameter)m_data["YScaleDivLinErrVsSubcarr"];
-            IEnumParameter paramY4 = (IEnumParameter)m_data["YRefPositionLinErrVsSubcarr"];
-            IBooleanParameter paramY5 = (IBooleanParameter)m_data["YAutoScalingLinErrVsSubcarr"];
-            IEnumParameter paramY7 = (IEnumParameter)m_data["YScaleTypeErrVsSubcarrier"];
-            IDoubleParameter paramLogY1 = (IDoubleParameter)m_data["YRefValueLogErrVsSubcarr"];
-            IDoubleParameter paramLogY2 = (IDoubleParameter)m_data["YScaleDivLogErrVsSubcarr"];
-            IEnumParameter paramLogY4 = (IEnumParameter)m_data["YRefPositionLogErrVsSubcarr"];
-            IBooleanParameter paramLogY5 = (IBooleanParameter)m_data["YAutoScalingLogErrVsSubcarr"];
+            IDoubleParameter yRefValueLin = (IDoubleParameter)m_data["YRefValueLinErrVsSubcarr"];
+            IDoubleParameter yScaleDivLin = (IDoubleParameter)m_data["YScaleDivLinErrVsSubcarr"];
+            IEnumParameter yRefPositionLin = (IEnumParameter)m_data["YRefPositionLinErrVsSubcarr"];
+            IBooleanParameter yAutoScalingLin = (IBooleanParameter)m_data["YAutoScalingLinErrVsSubcarr"];
+            IEnumParameter yScaleType = (IEnumParameter)m_data["YScaleTypeErrVsSubcarrier"];
+            IDoubleParameter yRefValueLog = (IDoubleParameter)m_data["YRefValueLogErrVsSubcarr"];
+            IDoubleParameter yScaleDivLog = (IDoubleParameter)m_data["YScaleDivLogErrVsSubcarr"];
+            IEnumParameter yRefPositionLog = (IEnumParameter)m_data["YRefPositionLogErrVsSubcarr"];
+            IBooleanParameter yAutoScalingLog = (IBooleanParameter)m_data["YAutoScalingLogErrVsSubcarr"];
 
-            paramY1.AfterValueChanged += m_YScale_ChangedHandler;
-            paramY2.AfterValueChanged += m_YScale_ChangedHandler;
-            paramY4.AfterValueChanged += m_YScale_ChangedHandler;
-            paramY5.AfterValueChanged += m_YAutoScale_ChangedHandler;
-            paramY7.AfterValueChanged += m_YScale_ChangedHandler;
-            paramLogY1.AfterValueChanged += m_YScale_ChangedHandler;
-            paramLogY2.AfterValueChanged += m_YScale_ChangedHandler;
-            paramLogY4.AfterValueChanged += m_YScale_ChangedHandler;
-            paramLogY5.AfterValueChanged += m_YAutoScale_ChangedHandler;
+            yRefValueLin.AfterValueChanged += m_YScale_ChangedHandler;
+            yScaleDivLin.AfterValueChanged += m_YScale_ChangedHandler;
+            yRefPositionLin.AfterValueChanged += m_YScale_ChangedHandler;
+            yAutoScalingLin.AfterValueChanged += m_YAutoScale_ChangedHandler;
+            yScaleType.AfterValueChanged += m_YScale_ChangedHandler;
+            yRefValueLog.AfterValueChanged += m_YScale_ChangedHandler;
+            yScaleDivLog.AfterValueChanged += m_YScale_ChangedHandler;
+            yRefPositionLog.AfterValueChanged += m_YScale_ChangedHandler;
+            yAutoScalingLog.AfterValueChanged += m_YAutoScale_ChangedHandler;
         }
 
         /// <summary>
@@ -152,40 +152,40 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
         /// </summary>
         public void ControlInactivate()
         {
-            IBooleanParameter param = m_data.SafeGet<IBooleanParameter>("DirtyMarker");
-            param.AfterValueChanged -= m_dirtyMarkerHandler;
+            IBooleanParameter dirtyMarker = m_data.SafeGet<IBooleanParameter>("DirtyMarker");
+            dirtyMarker.AfterValueChanged -= m_dirtyMarkerHandler;
 
-            IDoubleParameter param1 = (IDoubleParameter)m_data["XRefValueErrVsSubcarr"];
-            IDoubleParameter param2 = (IDoubleParameter)m_data["XScaleDivErrVsSubcarr"];
-            IEnumParameter param4 = (IEnumParameter)m_data["XRefPositionErrVsSubcarr"];
-            IBooleanParameter param5 = (IBooleanParameter)m_data["XAutoScalingErrVsSubcarr"];
-
-            // Unsubscribe from parameter changed events
-            param1.AfterValueChanged -= m_XScale_ChangedHandler;
-            param2.AfterValueChanged -= m_XScale_ChangedHandler;
-            param4.AfterValueChanged -= m_XScale_ChangedHandler;
-            param5.AfterValueChanged -= m_XAutoScale_ChangedHandler;
-
-            IDoubleParameter paramY1 = (IDoubleParameter)m_data["YRefValueLinErrVsSubcarr"];
-            IDoubleParameter paramY2 = (IDoubleParameter)m_data["YScaleDivLinErrVsSubcarr"];
-            IEnumParameter paramY4 = (IEnumParameter)m_data["YRefPositionLinErrVsSubcarr"];
-            IBooleanParameter paramY5 = (IBooleanParameter)m_data["YAutoScalingLinErrVsSubcarr"];
-            IEnumParameter paramY7 = (IEnumParameter)m_data["YScaleTypeErrVsSubcarrier"];
-            IDoubleParameter paramLogY1 = (IDoubleParameter)m_data["YRefValueLogErrVsSubcarr"];
-            IDoubleParameter paramLogY2 = (IDoubleParameter)m_data["YScaleDivLogErrVsSubcarr"];
-            IEnumParameter paramLogY4 = (IEnumParameter)m_data["YRefPositionLogErrVsSubcarr"];
-            IBooleanParameter paramLogY5 = (IBooleanParameter)m_data["YAutoScalingLogErrVsSubcarr"];
+            IDoubleParameter xRefValue = (IDoubleParameter)m_data["XRefValueErrVsSubcarr"];
+            IDoubleParameter xScaleDiv = (IDoubleParameter)m_data["XScaleDivErrVsSubcarr"];
+            IEnumParameter xRefPosition = (IEnumParameter)m_data["XRefPositionErrVsSubcarr"];
+            IBooleanParameter xAutoScaling = (IBooleanParameter)m_data["XAutoScalingErrVsSubcarr"];
 
             // Unsubscribe from parameter changed events
-            paramY1.AfterValueChanged -= m_YScale_ChangedHandler;
-            paramY2.AfterValueChanged -= m_YScale_ChangedHandler;
-            paramY4.AfterValueChanged -= m_YScale_ChangedHandler;
-            paramY5.AfterValueChanged -= m_YAutoScale_ChangedHandler;
-            paramY7.AfterValueChanged -= m_YScale_ChangedHandler;
-            paramLogY1.AfterValueChanged -= m_YScale_ChangedHandler;
-            paramLogY2.AfterValueChanged -= m_YScale_ChangedHandler;
-            paramLogY4.AfterValueChanged -= m_YScale_ChangedHandler;
-            paramLogY5.AfterValueChanged -= m_YAutoScale_ChangedHandler;
+            xRefValue.AfterValueChanged -= m_XScale_ChangedHandler;
+            xScaleDiv.AfterValueChanged -= m_XScale_ChangedHandler;
+            xRefPosition.AfterValueChanged -= m_XScale_ChangedHandler;
+            xAutoScaling.AfterValueChanged -= m_XAutoScale_ChangedHandler;
+
+            IDoubleParameter yRefValueLin = (IDoubleParameter)m_data["YRefValueLinErrVsSubcarr"];
+            IDoubleParameter yScaleDivLin = (IDoubleParameter)m_data["YScaleDivLinErrVsSubcarr"];
+            IEnumParameter yRefPositionLin = (IEnumParameter)m_data["YRefPositionLinErrVsSubcarr"];
+            IBooleanParameter yAutoScalingLin = (IBooleanParameter)m_data["YAutoScalingLinErrVsSubcarr"];
+            IEnumParameter yScaleType = (IEnumParameter)m_data["YScaleTypeErrVsSubcarrier"];
+            IDoubleParameter yRefValueLog = (IDoubleParameter)m_data["YRefValueLogErrVsSubcarr"];
+            IDoubleParameter yScaleDivLog = (IDoubleParameter)m_data["YScaleDivLogErrVsSubcarr"];
+            IEnumParameter yRefPositionLog = (IEnumParameter)m_data["YRefPositionLogErrVsSubcarr"];
+            IBooleanParameter yAutoScalingLog = (IBooleanParameter)m_data["YAutoScalingLogErrVsSubcarr"];
+
+            // Unsubscribe from parameter changed events
+            yRefValueLin.AfterValueChanged -= m_YScale_ChangedHandler;
+            yScaleDivLin.AfterValueChanged -= m_YScale_ChangedHandler;
+            yRefPositionLin.AfterValueChanged -= m_YScale_ChangedHandler;
+            yAutoScalingLin.AfterValueChanged -= m_YAutoScale_ChangedHandler;
+            yScaleType.AfterValueChanged -= m_YScale_ChangedHandler;
+            yRefValueLog.AfterValueChanged -= m_YScale_ChangedHandler;
+            yScaleDivLog.AfterValueChanged -= m_YScale_ChangedHandler;
+            yRefPositionLog.AfterValueChanged -= m_YScale_ChangedHandler;
+            yAutoScalingLog.AfterValueChanged -= m_YAutoScale_ChangedHandler;
         }
 
         /// <summary>
@@ -224,9 +224,9 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
             IBooleanParameter autoParam = (IBooleanParameter)m_data["XAutoScalingErrVsSubcarr"];
             if (autoParam.Value)
             {
-                IIntParameter param = m_data.SafeGet<IIntParameter>("ResBebopZoneNumSubcarriers");
-                int start = -param.Value / 2; ;
-                int stop = param.Value + start - 1;
+                IIntParameter numSubcarriers = m_data.SafeGet<IIntParameter>("ResBebopZoneNumSubcarriers");
+                int start = -numSubcarriers.Value / 2; ;
+                int stop = numSubcarriers.Value + start - 1;
               
                 m_ErrorVsSubcarrierGraph.SetUpXRange(start, stop);
                 m_ErrorVsSubcarrierGraph.XLeftText.Value = (double)start;
@@ -234,23 +234,23 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
 
                 // The computed scale is written back so the user's settings show what auto scaling
                 // chose.
-                IDoubleParameter param1 = (IDoubleParameter)m_data["XRefValueErrVsSubcarr"];
-                IDoubleParameter param2 = (IDoubleParameter)m_data["XScaleDivErrVsSubcarr"];
-                IEnumParameter param3 = (IEnumParameter)m_data["XRefPositionErrVsSubcarr"];
-                int refPosition = (int)param3.Value;
+                IDoubleParameter xRefValue = (IDoubleParameter)m_data["XRefValueErrVsSubcarr"];
+                IDoubleParameter xScaleDiv = (IDoubleParameter)m_data["XScaleDivErrVsSubcarr"];
+                IEnumParameter xRefPosition = (IEnumParameter)m_data["XRefPositionErrVsSubcarr"];
+                int refPosition = (int)xRefPosition.Value;
 
                 // Unsubscribe from parameter changed events
-                param1.AfterValueChanged -= m_XScale_ChangedHandler;
-                param2.AfterValueChanged -= m_XScale_ChangedHandler;
+                xRefValue.AfterValueChanged -= m_XScale_ChangedHandler;
+                xScaleDiv.AfterValueChanged -= m_XScale_ChangedHandler;
 
                 // Uses ten divisions. For 512 subcarriers the division is 511 / 10 = 51.1, and the
                 // reference value is -256 + 51.1 * refPosition.
-                param2.Value = (stop - (double)start) / 10;
-                param1.Value = start + param2.Value * refPosition;
+                xScaleDiv.Value = (stop - (double)start) / 10;
+                xRefValue.Value = start + xScaleDiv.Value * refPosition;
 
                 // re-subscribe to parameter changed events
-                param1.AfterValueChanged += m_XScale_ChangedHandler;
-                param2.AfterValueChanged += m_XScale_ChangedHandler;
+                xRefValue.AfterValueChanged += m_XScale_ChangedHandler;
+                xScaleDiv.AfterValueChanged += m_XScale_ChangedHandler;
             }
             else
             {
@@ -283,19 +283,19 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
 
             if (autoParam.Value)
             {
-                IDoubleParameter param1, param2;
-                IEnumParameter param3;
+                IDoubleParameter yRefValue, yScaleDiv;
+                IEnumParameter yRefPosition;
                 if ((ScaleType)yScaleType.Value == ScaleType.Linear)
                 {
-                    param1 = (IDoubleParameter)m_data["YRefValueLinErrVsSubcarr"];
-                    param2 = (IDoubleParameter)m_data["YScaleDivLinErrVsSubcarr"];
-                    param3 = (IEnumParameter)m_data["YRefPositionLinErrVsSubcarr"];
+                    yRefValue = (IDoubleParameter)m_data["YRefValueLinErrVsSubcarr"];
+                    yScaleDiv = (IDoubleParameter)m_data["YScaleDivLinErrVsSubcarr"];
+                    yRefPosition = (IEnumParameter)m_data["YRefPositionLinErrVsSubcarr"];
                 }
                 else
                 {
-                    param1 = (IDoubleParameter)m_data["YRefValueLogErrVsSubcarr"];
-                    param2 = (IDoubleParameter)m_data["YScaleDivLogErrVsSubcarr"];
-                    param3 = (IEnumParameter)m_data["YRefPositionLogErrVsSubcarr"];
+                    yRefValue = (IDoubleParameter)m_data["YRefValueLogErrVsSubcarr"];
+                    yScaleDiv = (IDoubleParameter)m_data["YScaleDivLogErrVsSubcarr"];
+                    yRefPosition = (IEnumParameter)m_data["YRefPositionLogErrVsSubcarr"];
                 }
 
                 // setup the trace range to a fixed range
@@ -303,21 +303,21 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
                 double YMax = m_ErrorVsSubcarrierGraph.CScale.YMax;
                 double YMin = m_ErrorVsSubcarrierGraph.CScale.YMin;
                 m_ErrorVsSubcarrierGraph.SetUpYRange(YMin, YMax);
-                int refPosition = (int)param3.Value;
+                int refPosition = (int)yRefPosition.Value;
 
                 // Unsubscribe from parameter changed events
-                param1.AfterValueChanged -= m_YScale_ChangedHandler;
-                param2.AfterValueChanged -= m_YScale_ChangedHandler;
+                yRefValue.AfterValueChanged -= m_YScale_ChangedHandler;
+                yScaleDiv.AfterValueChanged -= m_YScale_ChangedHandler;
 
                 // Uses ten divisions, with the reference measured down from the top. For example,
                 // YMax 5 and YMin 0 give a division of 0.5. A refPosition of 0 gives a reference
                 // of 5, and 2 gives 4.
-                param2.Value = ((YMax - YMin) / 10);
-                param1.Value = YMax - param2.Value * refPosition;
+                yScaleDiv.Value = ((YMax - YMin) / 10);
+                yRefValue.Value = YMax - yScaleDiv.Value * refPosition;
 
                 // re-subscribe to parameter changed events
-                param1.AfterValueChanged += m_YScale_ChangedHandler;
-                param2.AfterValueChanged += m_YScale_ChangedHandler;
+                yRefValue.AfterValueChanged += m_YScale_ChangedHandler;
+                yScaleDiv.AfterValueChanged += m_YScale_ChangedHandler;
 
                 this.UpdateYrefAnnot();
             }
@@ -337,20 +337,20 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
         private void OnTraceUpdated()
         {
             // This is called when data is updated.
-            SAListParameter<float> param1 = m_data.SafeGet<SAListParameter<float>>("ResSymbolErrorVec");
-            IIntParameter param2 = m_data["ParamRegionIntervalInSymbol"] as IIntParameter;
-            IIntParameter param3 = m_data["ResBebopZoneNumSubcarriers"] as IIntParameter;
-            m_measuredSymbols = param2.Value;
+            SAListParameter<float> symbolErrorVec = m_data.SafeGet<SAListParameter<float>>("ResSymbolErrorVec");
+            IIntParameter regionIntervalInSymbol = m_data["ParamRegionIntervalInSymbol"] as IIntParameter;
+            IIntParameter numSubcarriers = m_data["ResBebopZoneNumSubcarriers"] as IIntParameter;
+            m_measuredSymbols = regionIntervalInSymbol.Value;
 
-            if (param1 != null)
+            if (symbolErrorVec != null)
             {
                 int n;
                 // The measured symbol count is capped by how many whole symbols the error vector
                 // holds. For example, 1000 values at 256 subcarriers give 3 symbols, so 768 points
                 // are drawn. A subcarrier count of zero or less counts as no symbols.
-                if (param3.Value > 0)
+                if (numSubcarriers.Value > 0)
                 {
-                    n = param1.Value.Length / param3.Value;
+                    n = symbolErrorVec.Value.Length / numSubcarriers.Value;
                 }
                 else
                 {
@@ -364,18 +364,18 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
 
             // When there is no error vector, the stored symbol count comes straight from
             // ParamRegionIntervalInSymbol and is not capped.
-            if (param1 != null && m_measuredSymbols > 0)
+            if (symbolErrorVec != null && m_measuredSymbols > 0)
             {
-                int traceLength = m_measuredSymbols * param3.Value;
+                int traceLength = m_measuredSymbols * numSubcarriers.Value;
                 if (m_traceVec.Length != traceLength)
                 {
                     this.m_traceVec = new SpannedArray<float>(traceLength);
                 }
                 for (int i = 0; i < traceLength; i++)
                 {
-                    this.m_traceVec[i] = Convert.ToSingle(param1.Value[i]);
+                    this.m_traceVec[i] = Convert.ToSingle(symbolErrorVec.Value[i]);
                 }
-                int subcarrierCount = param3.Value;
+                int subcarrierCount = numSubcarriers.Value;
                 // The trace's first X value is the same left edge that ScaleX uses, so points line
                 // up with the subcarrier axis.
                 int startX = -subcarrierCount / 2;
@@ -390,53 +390,53 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
         // For setting the Xscale parameters in the Graph
         private void AdjustXScale()
         {
-            IDoubleParameter param1 = (IDoubleParameter)m_data["XRefValueErrVsSubcarr"];
-            IDoubleParameter param2 = (IDoubleParameter)m_data["XScaleDivErrVsSubcarr"];
-            IEnumParameter param3 = (IEnumParameter)m_data["XRefPositionErrVsSubcarr"];
-            IBooleanParameter param4 = (IBooleanParameter)m_data["XAutoScalingErrVsSubcarr"];
+            IDoubleParameter xRefValue = (IDoubleParameter)m_data["XRefValueErrVsSubcarr"];
+            IDoubleParameter xScaleDiv = (IDoubleParameter)m_data["XScaleDivErrVsSubcarr"];
+            IEnumParameter xRefPosition = (IEnumParameter)m_data["XRefPositionErrVsSubcarr"];
+            IBooleanParameter xAutoScaling = (IBooleanParameter)m_data["XAutoScalingErrVsSubcarr"];
 
             // Applies the user's reference, division and position to the X axis.
-            GraphScale.AdjustXScale(this.m_ErrorVsSubcarrierGraph, param1.Value, param2.Value, (XRefPositionIQ)param3.Value);
+            GraphScale.AdjustXScale(this.m_ErrorVsSubcarrierGraph, xRefValue.Value, xScaleDiv.Value, (XRefPositionIQ)xRefPosition.Value);
             // Subscribe AutoScale changed handlre to the none auto scale signal
             // We want to make this not automatic if the ref param change
             // may be out of range for the new scale settings.
-            if (param4.Value)
+            if (xAutoScaling.Value)
             {
-                param4.AfterValueChanged -= m_XAutoScale_ChangedHandler;
-                param4.Value = false;
-                param4.AfterValueChanged += m_XAutoScale_ChangedHandler;
+                xAutoScaling.AfterValueChanged -= m_XAutoScale_ChangedHandler;
+                xAutoScaling.Value = false;
+                xAutoScaling.AfterValueChanged += m_XAutoScale_ChangedHandler;
             }
         }
 
         // For setting the Yscale parameters in the Graph
         private void AdjustYScale()
         {
-            IDoubleParameter param1, param2;
-            IEnumParameter param3;
-            IBooleanParameter param4;
+            IDoubleParameter yRefValue, yScaleDiv;
+            IEnumParameter yRefPosition;
+            IBooleanParameter yAutoScaling;
             IEnumParameter yScaleType = (IEnumParameter)m_data["YScaleTypeErrVsSubcarrier"];
 
             if ((ScaleType)yScaleType.Value == ScaleType.Linear)
             {
-                param1 = (IDoubleParameter)m_data["YRefValueLinErrVsSubcarr"];
-                param2 = (IDoubleParameter)m_data["YScaleDivLinErrVsSubcarr"];
-                param3 = (IEnumParameter)m_data["YRefPositionLinErrVsSubcarr"];
-                param4 = (IBooleanParameter)m_data["YAutoScalingLinErrVsSubcarr"];
+                yRefValue = (IDoubleParameter)m_data["YRefValueLinErrVsSubcarr"];
+                yScaleDiv = (IDoubleParameter)m_data["YScaleDivLinErrVsSubcarr"];
+                yRefPosition = (IEnumParameter)m_data["YRefPositionLinErrVsSubcarr"];
+                yAutoScaling = (IBooleanParameter)m_data["YAutoScalingLinErrVsSubcarr"];
                 m_ErrorVsSubcarrierGraph.CScale.YCoordinate = YCoordType.Linear;
                 m_ErrorVsSubcarrierGraph.CScale.YScaleFactor = 100;
             }
             else
             {
-                param1 = (IDoubleParameter)m_data["YRefValueLogErrVsSubcarr"];
-                param2 = (IDoubleParameter)m_data["YScaleDivLogErrVsSubcarr"];
-                param3 = (IEnumParameter)m_data["YRefPositionLogErrVsSubcarr"];
-                param4 = (IBooleanParameter)m_data["YAutoScalingLogErrVsSubcarr"];
+                yRefValue = (IDoubleParameter)m_data["YRefValueLogErrVsSubcarr"];
+                yScaleDiv = (IDoubleParameter)m_data["YScaleDivLogErrVsSubcarr"];
+                yRefPosition = (IEnumParameter)m_data["YRefPositionLogErrVsSubcarr"];
+                yAutoScaling = (IBooleanParameter)m_data["YAutoScalingLogErrVsSubcarr"];
 
                 m_ErrorVsSubcarrierGraph.CScale.YCoordinate = YCoordType.Logarithmic;
                 m_ErrorVsSubcarrierGraph.CScale.YScaleFactor = 1;
             }
 
-            GraphScale.AdjustYScale(this.m_ErrorVsSubcarrierGraph, param1.Value, param2.Value, (YRefPosition)param3.Value);
+            GraphScale.AdjustYScale(this.m_ErrorVsSubcarrierGraph, yRefValue.Value, yScaleDiv.Value, (YRefPosition)yRefPosition.Value);
 
 			// Keeps the on-screen reference annotation in step with the scale that was just
 			// applied.
@@ -444,11 +444,11 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
             // Subscribe AutoScale changed handlre to the none auto scale signal
             // We want to make this not automatic if the ref param change
             // may be out of range for the new scale settings.
-            if (param4.Value)
+            if (yAutoScaling.Value)
             {
-                param4.AfterValueChanged -= m_YAutoScale_ChangedHandler;
-                param4.Value = false;
-                param4.AfterValueChanged += m_YAutoScale_ChangedHandler;
+                yAutoScaling.AfterValueChanged -= m_YAutoScale_ChangedHandler;
+                yAutoScaling.Value = false;
+                yAutoScaling.AfterValueChanged += m_YAutoScale_ChangedHandler;
             }
 
         }
@@ -458,21 +458,21 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
 		/// </summary>
 		private void UpdateYrefAnnot()
 		{
-            IDoubleParameter param1;
+            IDoubleParameter yRefValue;
             IEnumParameter yScaleType = (IEnumParameter)m_data["YScaleTypeErrVsSubcarrier"];
 
             if ((ScaleType)yScaleType.Value == ScaleType.Linear)
             {
-                param1 = (IDoubleParameter)m_data["YRefValueLinErrVsSubcarr"];
+                yRefValue = (IDoubleParameter)m_data["YRefValueLinErrVsSubcarr"];
                 m_ErrorVsSubcarrierGraph.YRef.UnitType = YUnitType.percent;
             }
             else
             {
-                param1 = (IDoubleParameter)m_data["YRefValueLogErrVsSubcarr"];
+                yRefValue = (IDoubleParameter)m_data["YRefValueLogErrVsSubcarr"];
                 m_ErrorVsSubcarrierGraph.YRef.UnitType = YUnitType.dB;
             }
 
-            m_ErrorVsSubcarrierGraph.YRef.Value = param1.Value;
+            m_ErrorVsSubcarrierGraph.YRef.Value = yRefValue.Value;
 		}
 
         /// <summary>
