@@ -79,10 +79,10 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
 
             m_Data = dic;
 
-            IEnumParameter<RadioDevice> param1 = m_Data["Radio Device"] as IEnumParameter<RadioDevice>;
+            IEnumParameter<RadioDevice> radioDeviceParam = m_Data["Radio Device"] as IEnumParameter<RadioDevice>;
             // Only the BS radio device means downlink; any other value selects the uplink map and
             // lists.
-            m_IsDownlink = param1.Value.Equals(RadioDevice.BS);
+            m_IsDownlink = radioDeviceParam.Value.Equals(RadioDevice.BS);
 
             // Text and background colours for the labels and both maps are taken from the downlink
             // map's metrics.
@@ -204,15 +204,15 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
             m_ParentMeas.OfdmaMapUpdated += respHandler;
 
             // Resubscribe to update zone number.
-            IIntParameter param1 = m_Data["MapZoneNumSubchannel"] as IIntParameter;
-            param1.AfterValueChanged += respHandler;
+            IIntParameter zoneNumSubchParam = m_Data["MapZoneNumSubchannel"] as IIntParameter;
+            zoneNumSubchParam.AfterValueChanged += respHandler;
 
             // update DL/UL
-            IEnumParameter<RadioDevice> param2 = m_Data["Radio Device"] as IEnumParameter<RadioDevice>;
-            param2.AfterValueChanged += new EventHandler(LinkChanged);
+            IEnumParameter<RadioDevice> radioDeviceParam = m_Data["Radio Device"] as IEnumParameter<RadioDevice>;
+            radioDeviceParam.AfterValueChanged += new EventHandler(LinkChanged);
 
-            IBooleanParameter param3 = m_Data.SafeGet<IBooleanParameter>("DirtyMarker");
-            param3.AfterValueChanged += new EventHandler(dirtyMarker_ValueChanged);
+            IBooleanParameter dirtyMarkerParam = m_Data.SafeGet<IBooleanParameter>("DirtyMarker");
+            dirtyMarkerParam.AfterValueChanged += new EventHandler(dirtyMarker_ValueChanged);
             // The current dirty-marker, link and map state are applied at once instead of waiting
             // for the first change events.
             dirtyMarker_ValueChanged(this, EventArgs.Empty);
@@ -233,15 +233,15 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
             m_ParentMeas.OfdmaMapUpdated -= respHandler;
 
             // unsubscribe to update zone number.
-            IIntParameter param1 = m_Data["MapZoneNumSubchannel"] as IIntParameter;
-            param1.AfterValueChanged -= respHandler;
+            IIntParameter zoneNumSubchParam = m_Data["MapZoneNumSubchannel"] as IIntParameter;
+            zoneNumSubchParam.AfterValueChanged -= respHandler;
 
             // update DL/UL
-            IEnumParameter<RadioDevice> param2 = m_Data["Radio Device"] as IEnumParameter<RadioDevice>;
-            param2.AfterValueChanged -= new EventHandler(LinkChanged);
+            IEnumParameter<RadioDevice> radioDeviceParam = m_Data["Radio Device"] as IEnumParameter<RadioDevice>;
+            radioDeviceParam.AfterValueChanged -= new EventHandler(LinkChanged);
 
-            IBooleanParameter param3 = m_Data.SafeGet<IBooleanParameter>("DirtyMarker");
-            param3.AfterValueChanged -= new EventHandler(dirtyMarker_ValueChanged);
+            IBooleanParameter dirtyMarkerParam = m_Data.SafeGet<IBooleanParameter>("DirtyMarker");
+            dirtyMarkerParam.AfterValueChanged -= new EventHandler(dirtyMarker_ValueChanged);
         }
 
         private void ConfigureBurstMap()
@@ -1348,8 +1348,8 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
                 this,
                 new MethodInvoker(delegate
                 {
-                    IEnumParameter<RadioDevice> param1 = m_Data["Radio Device"] as IEnumParameter<RadioDevice>;
-                    m_IsDownlink = param1.Value.Equals(RadioDevice.BS);
+                    IEnumParameter<RadioDevice> radioDeviceParam = m_Data["Radio Device"] as IEnumParameter<RadioDevice>;
+                    m_IsDownlink = radioDeviceParam.Value.Equals(RadioDevice.BS);
 
                     // Both maps fill the same area; the one in front is the one shown.
                     if (m_IsDownlink)
@@ -1375,15 +1375,15 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
             // time it runs.
             ControlsHelper.SafeBeginInvoke(this, new MethodInvoker(delegate
             {
-                IIntParameter param1 = m_Data.SafeGet<IIntParameter>("ResPrbsSeed");
-                IBooleanParameter param2 = m_Data.SafeGet<IBooleanParameter>("ResPrbsSeedDetected");
+                IIntParameter prbsSeedParam = m_Data.SafeGet<IIntParameter>("ResPrbsSeed");
+                IBooleanParameter prbsSeedDetectedParam = m_Data.SafeGet<IBooleanParameter>("ResPrbsSeedDetected");
 
                 StringBuilder text = new StringBuilder("Status: PRBS=");
 
-                if (param2.Value)
+                if (prbsSeedDetectedParam.Value)
                 {
                     text.Append("0b");
-                    text.Append(this.DecToBin(param1.Value));
+                    text.Append(this.DecToBin(prbsSeedParam.Value));
                 }
                 else
                 {
@@ -1391,21 +1391,21 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
                 }
 
                 text.Append(", ID Cell=");
-                IIntParameter param3 = m_Data.SafeGet<IIntParameter>("ResCellId");
-                text.AppendFormat("{0:D}", param3.Value);
+                IIntParameter cellIdParam = m_Data.SafeGet<IIntParameter>("ResCellId");
+                text.AppendFormat("{0:D}", cellIdParam.Value);
                 // Segment is only displayed for downlink.
                 if (m_IsDownlink)
                 {
                     text.Append(", Seg=");
-                    IIntParameter param4 = m_Data.SafeGet<IIntParameter>("ResSegment");
-                    text.AppendFormat("{0:D}", param4.Value);
+                    IIntParameter segmentParam = m_Data.SafeGet<IIntParameter>("ResSegment");
+                    text.AppendFormat("{0:D}", segmentParam.Value);
                     // The antenna index is shown only when the last downlink map update found an
                     // STC type.
                     if (m_DlStcType != WiMaxOfdmaEnums.DownlinkStcType.None)
                     {
-                        IIntParameter param = m_Data.SafeGet<IIntParameter>("AntennaIndex");
+                        IIntParameter antennaIndexParam = m_Data.SafeGet<IIntParameter>("AntennaIndex");
                         text.Append(", Tx Ant=");
-                        text.AppendFormat("{0:D}", param.Value);
+                        text.AppendFormat("{0:D}", antennaIndexParam.Value);
                     }
                 }
 
@@ -1470,9 +1470,9 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
         private string CreateZoneDefinitionLabel()
         {
             StringBuilder text = new StringBuilder("Data Burst Map: Zone #");
-            IIntParameter param0 = m_Data.SafeGet<IIntParameter>("SetupZoneNumber");
+            IIntParameter zoneNumberParam = m_Data.SafeGet<IIntParameter>("SetupZoneNumber");
             // The parameter object itself is formatted here, not its Value.
-            text.AppendFormat("{0:D} ", param0);
+            text.AppendFormat("{0:D} ", zoneNumberParam);
 
             if (m_IsDownlink)
             {
