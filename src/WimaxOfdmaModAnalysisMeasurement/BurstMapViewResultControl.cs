@@ -246,17 +246,17 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
 
         private void ConfigureBurstMap()
         {
-            IEnumParameter param1 = m_Data.SafeGet<IEnumParameter>("SetupBurstAnalysisMethod");
-            IEnumParameter param5 = m_Data.SafeGet<IEnumParameter>("SetupBurstMapSelect");
+            IEnumParameter analysisMethodParam = m_Data.SafeGet<IEnumParameter>("SetupBurstAnalysisMethod");
+            IEnumParameter burstMapSelectParam = m_Data.SafeGet<IEnumParameter>("SetupBurstMapSelect");
 
-            IListParameter collidedsParam1 = m_Data.SafeGet<IListParameter>("MapBurstCollidedSymbolList");
-            IListParameter collidedsParam2 = m_Data.SafeGet<IListParameter>("MapBurstCollidedSubchList");
+            IListParameter collidedSymbolsParam = m_Data.SafeGet<IListParameter>("MapBurstCollidedSymbolList");
+            IListParameter collidedSubchannelsParam = m_Data.SafeGet<IListParameter>("MapBurstCollidedSubchList");
 
             // An analysis method other than the three handled leaves the current zone unchanged,
             // and the collided cells below are applied to it.
-            if (param1.Value.Equals(BurstAnalysisMethod.Map))
+            if (analysisMethodParam.Value.Equals(BurstAnalysisMethod.Map))
             {
-                if (param5.Value.Equals(BurstMapSelection.FchDcdBursts))
+                if (burstMapSelectParam.Value.Equals(BurstMapSelection.FchDcdBursts))
                 {
                     this.ApplyFchMapParameters();
                 }
@@ -265,11 +265,11 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
                     this.ApplyMapParameters();
                 }
             }
-            else if (param1.Value.Equals(BurstAnalysisMethod.SingleBurst))
+            else if (analysisMethodParam.Value.Equals(BurstAnalysisMethod.SingleBurst))
             {
                 this.ApplySingleBurstParameters();
             }
-            else if (param1.Value.Equals(BurstAnalysisMethod.Uniform))
+            else if (analysisMethodParam.Value.Equals(BurstAnalysisMethod.Uniform))
             {
                 this.ApplyUniformZoneParameters();
             }
@@ -277,24 +277,24 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
             // collided display
             if (m_IsDownlink)
             {
-                if (collidedsParam1.Value != null)
+                if (collidedSymbolsParam.Value != null)
                 {
-                    m_DlZoneMap.DownlinkZone.CollidedSymbols = (int[])collidedsParam1.Value.ToArray();
+                    m_DlZoneMap.DownlinkZone.CollidedSymbols = (int[])collidedSymbolsParam.Value.ToArray();
                 }
-                if (collidedsParam2.Value != null)
+                if (collidedSubchannelsParam.Value != null)
                 {
-                    m_DlZoneMap.DownlinkZone.CollidedSubchannels = (int[])collidedsParam2.Value.ToArray();
+                    m_DlZoneMap.DownlinkZone.CollidedSubchannels = (int[])collidedSubchannelsParam.Value.ToArray();
                 }
             }
             else
             {
-                if (collidedsParam2.Value != null)
+                if (collidedSubchannelsParam.Value != null)
                 {
-                    m_UlZoneMap.UplinkZone.CollidedSubchannels = (int[])collidedsParam2.Value.ToArray();
+                    m_UlZoneMap.UplinkZone.CollidedSubchannels = (int[])collidedSubchannelsParam.Value.ToArray();
                 }
-                if (collidedsParam1.Value != null)
+                if (collidedSymbolsParam.Value != null)
                 {
-                    m_UlZoneMap.UplinkZone.CollidedSymbols = (int[])collidedsParam1.Value.ToArray();
+                    m_UlZoneMap.UplinkZone.CollidedSymbols = (int[])collidedSymbolsParam.Value.ToArray();
                 }
             }
         }
