@@ -302,9 +302,9 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
         private void ApplyMapParameters()
         {
             string prefix = Utilities.GetAutoManPrefix(m_Data);
-            IIntParameter param1 = m_Data.SafeGet<IIntParameter>(prefix + "DemodOfdmaMap_Count");
-            IStringParameter param2 = m_Data.SafeGet<IStringParameter>(prefix + "DemodOfdmaMap_Name");
-            IIntParameter param3 = m_Data.SafeGet<IIntParameter>("SetupZoneNumber");
+            IIntParameter mapCountParam = m_Data.SafeGet<IIntParameter>(prefix + "DemodOfdmaMap_Count");
+            IStringParameter mapNameParam = m_Data.SafeGet<IStringParameter>(prefix + "DemodOfdmaMap_Name");
+            IIntParameter zoneIndexParam = m_Data.SafeGet<IIntParameter>("SetupZoneNumber");
             IIntParameter zoneNumSubchParam = m_Data.SafeGet<IIntParameter>("MapZoneNumSubchannel");
 
             IListParameter burstActualLenParam = m_Data.SafeGet<IListParameter>("MapBurstActualLengthList");
@@ -314,8 +314,8 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
 
             // SetupZoneNumber is 1-based and zone indices are 0-based, so zone 1 matches zone
             // index 0.
-            int zoneIndex = param3.Value - 1;
-            int mapCount = param1.Value;
+            int zoneIndex = zoneIndexParam.Value - 1;
+            int mapCount = mapCountParam.Value;
             // Always 0, so only bursts from the first map are drawn.
             int burstCountDecisionListIndex = 0;
 
@@ -325,34 +325,34 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
             {
                 if (m_IsDownlink)
                 {
-                    IListParameter param4 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_ZoneCount");
-                    IListParameter param5 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_BurstCount");
-                    IListParameter param6 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_ZoneActive");
-                    IListParameter param7 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_AmcType");
-                    IListParameter param8 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_IDCell");
-                    IListParameter param9 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_IDCellCouple");
-                    IListParameter param10 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_Len");
-                    IListParameter param11 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_Locked");
-                    IListParameter param12 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_ZoneName");
-                    IListParameter param13 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_PrbsID");
-                    IListParameter param14 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_SymOffset");
-                    IListParameter param15 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_UseAllSC");
-                    IListParameter param16 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_WrapType");
-                    IListParameter param17 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_ZoneType");
-                    IListParameter param18 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_StcType");
-                    IListParameter param19 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_StcMatrix");
-                    IListParameter param20 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_BurstActive");
-                    IListParameter param21 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_AllocType");
-                    IListParameter param22 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_Boost");
-                    IListParameter param23 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_BurstType");
-                    IListParameter param24 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_ColorIndex");
-                    IListParameter param25 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_ModType");
-                    IListParameter param26 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_ModTypeWithRate");
-                    IListParameter param27 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_BurstName");
-                    IListParameter param28 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_SubchannelOffset");
-                    IListParameter param29 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_SubchannelInterval");
-                    IListParameter param30 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_SymbolOffset");
-                    IListParameter param31 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_SymbolInterval");
+                    IListParameter zoneCountParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_ZoneCount");
+                    IListParameter burstCountParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_BurstCount");
+                    IListParameter zoneActiveParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_ZoneActive");
+                    IListParameter amcTypeParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_AmcType");
+                    IListParameter idCellParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_IDCell");
+                    IListParameter idCellCoupleParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_IDCellCouple");
+                    IListParameter lengthParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_Len");
+                    IListParameter lockedParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_Locked");
+                    IListParameter zoneNameParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_ZoneName");
+                    IListParameter prbsIdParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_PrbsID");
+                    IListParameter zoneSymOffsetParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_SymOffset");
+                    IListParameter useAllScParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_UseAllSC");
+                    IListParameter wrapTypeParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_WrapType");
+                    IListParameter zoneTypeParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_ZoneType");
+                    IListParameter stcTypeParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_StcType");
+                    IListParameter stcMatrixParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_StcMatrix");
+                    IListParameter burstActiveParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_BurstActive");
+                    IListParameter allocTypeParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_AllocType");
+                    IListParameter boostParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_Boost");
+                    IListParameter burstTypeParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_BurstType");
+                    IListParameter colorIndexParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_ColorIndex");
+                    IListParameter modTypeParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_ModType");
+                    IListParameter modTypeWithRateParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_ModTypeWithRate");
+                    IListParameter burstNameParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_BurstName");
+                    IListParameter burstSubchOffsetParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_SubchannelOffset");
+                    IListParameter burstSubchIntervalParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_SubchannelInterval");
+                    IListParameter burstSymOffsetParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_SymbolOffset");
+                    IListParameter burstSymIntervalParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_DL_SymbolInterval");
 
 
                     int zoneOffset = 0;
@@ -369,10 +369,10 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
                     {
                         // With no zone-count list, no zone is matched and the displayed zone keeps
                         // whatever it held from the last update.
-                        if ((param4.Value != null) && (param4.Value.Length > 0))
+                        if ((zoneCountParam.Value != null) && (zoneCountParam.Value.Length > 0))
                         {
                             // How many zones in the current map.
-                            int zoneCount = Convert.ToInt32(param4.Value[zoneCountIndex]);
+                            int zoneCount = Convert.ToInt32(zoneCountParam.Value[zoneCountIndex]);
                             // The per-zone lists hold the zones of every map one after another;
                             // zoneOffset is the start of the current map's zones. Example: zone
                             // counts {2,3} put the second map's zones at list positions 2..4.
@@ -380,7 +380,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
                             {
                                 int zoneIndex_toCurrentSetup = zoneIndexIter - zoneOffset;
                                 // How many bursts in current zone
-                                int burstCount = Convert.ToInt32(param5.Value[zoneIndexIter]);
+                                int burstCount = Convert.ToInt32(burstCountParam.Value[zoneIndexIter]);
 
                                 // Only the first map (index 0) and the zone chosen by
                                 // SetupZoneNumber are copied into the displayed zone; every other
@@ -388,13 +388,13 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
                                 // actualBurstCount so that per-burst list indices stay aligned.
                                 if ((zoneCountIndex == burstCountDecisionListIndex) && (zoneIndex_toCurrentSetup == zoneIndex))
                                 {
-                                    m_MapDLZone.AmcType = OfdmaBurstMapViewHelpers.PutAmcType((VsaOFDMAZoneAMCType)Convert.ChangeType(param7.Value[zoneIndexIter], typeof(VsaOFDMAZoneAMCType)));
-                                    m_MapDLZone.PermBase = Convert.ToInt32(param8.Value[zoneIndexIter]);
+                                    m_MapDLZone.AmcType = OfdmaBurstMapViewHelpers.PutAmcType((VsaOFDMAZoneAMCType)Convert.ChangeType(amcTypeParam.Value[zoneIndexIter], typeof(VsaOFDMAZoneAMCType)));
+                                    m_MapDLZone.PermBase = Convert.ToInt32(idCellParam.Value[zoneIndexIter]);
                                     m_MapDLZone.Index = zoneIndexIter - zoneOffset;
-                                    m_MapDLZone.Name = Convert.ToString(param12.Value[zoneIndexIter]);
-                                    m_MapDLZone.SymbolLength = Convert.ToInt32(param10.Value[zoneIndexIter]);
-                                    m_MapDLZone.SymbolOffset = Convert.ToInt32(param14.Value[zoneIndexIter]);
-                                    m_MapDLZone.ZoneType = OfdmaBurstMapViewHelpers.PutDownlinkZoneType((VsaOFDMADownlinkZoneType)Convert.ChangeType(param17.Value[zoneIndexIter], typeof(VsaOFDMADownlinkZoneType)));
+                                    m_MapDLZone.Name = Convert.ToString(zoneNameParam.Value[zoneIndexIter]);
+                                    m_MapDLZone.SymbolLength = Convert.ToInt32(lengthParam.Value[zoneIndexIter]);
+                                    m_MapDLZone.SymbolOffset = Convert.ToInt32(zoneSymOffsetParam.Value[zoneIndexIter]);
+                                    m_MapDLZone.ZoneType = OfdmaBurstMapViewHelpers.PutDownlinkZoneType((VsaOFDMADownlinkZoneType)Convert.ChangeType(zoneTypeParam.Value[zoneIndexIter], typeof(VsaOFDMADownlinkZoneType)));
                                     m_MapDLZone.NumSubchannels = zoneNumSubchParam.Value;
                                     m_MapDLZone.MaxOccupiedSubch = m_MapDLZone.NumSubchannels;
                                     m_MapDLZone.LastSymInFrame = merged_last;
@@ -405,18 +405,18 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
                                     // The STC lists can be shorter than the zone lists; a missing
                                     // entry means no STC, which also hides the antenna field in
                                     // the status line and the STC suffix in the zone label.
-                                    if (zoneIndexIter < param18.Value.Length)
+                                    if (zoneIndexIter < stcTypeParam.Value.Length)
                                     {
-                                        m_DlStcType = OfdmaBurstMapViewHelpers.PutDownlinkStcType((VsaOFDMADownlinkZoneStcType)Convert.ChangeType(param18.Value[zoneIndexIter], typeof(VsaOFDMADownlinkZoneStcType)));
+                                        m_DlStcType = OfdmaBurstMapViewHelpers.PutDownlinkStcType((VsaOFDMADownlinkZoneStcType)Convert.ChangeType(stcTypeParam.Value[zoneIndexIter], typeof(VsaOFDMADownlinkZoneStcType)));
                                     }
                                     else
                                     {
                                         m_DlStcType = WiMaxOfdmaEnums.DownlinkStcType.None;
                                     }
 
-                                    if (zoneIndexIter < param19.Value.Length)
+                                    if (zoneIndexIter < stcMatrixParam.Value.Length)
                                     {
-                                        m_DlStcMatrix = OfdmaBurstMapViewHelpers.PutDownlinkStcMatrix((VsaOFDMADownlinkZoneStcMatrix)Convert.ChangeType(param19.Value[zoneIndexIter], typeof(VsaOFDMADownlinkZoneStcMatrix)));
+                                        m_DlStcMatrix = OfdmaBurstMapViewHelpers.PutDownlinkStcMatrix((VsaOFDMADownlinkZoneStcMatrix)Convert.ChangeType(stcMatrixParam.Value[zoneIndexIter], typeof(VsaOFDMADownlinkZoneStcMatrix)));
                                     }
                                     else
                                     {
@@ -445,17 +445,17 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
 
                                         if (burst != null)
                                         {
-                                            burst.Active = Convert.ToBoolean(param20.Value[indexIter]);
-                                            burst.AllocType = OfdmaBurstMapViewHelpers.PutBurstAllocType((VsaOFDMABurstAllocType)Convert.ChangeType(param21.Value[indexIter], typeof(VsaOFDMABurstAllocType)));
-                                            burst.BurstType = OfdmaBurstMapViewHelpers.PutDownlinkBurstType((VsaOFDMADownlinkBurstType)Convert.ChangeType(param23.Value[indexIter], typeof(VsaOFDMADownlinkBurstType)));
-                                            burst.ColorIndex = Convert.ToInt32(param24.Value[indexIter]);
-                                            burst.DataModFmt = OfdmaBurstMapViewHelpers.PutDataModFmt((VsaOFDMADataToneModFmt)Convert.ChangeType(param25.Value[indexIter], typeof(VsaOFDMADataToneModFmt)));
+                                            burst.Active = Convert.ToBoolean(burstActiveParam.Value[indexIter]);
+                                            burst.AllocType = OfdmaBurstMapViewHelpers.PutBurstAllocType((VsaOFDMABurstAllocType)Convert.ChangeType(allocTypeParam.Value[indexIter], typeof(VsaOFDMABurstAllocType)));
+                                            burst.BurstType = OfdmaBurstMapViewHelpers.PutDownlinkBurstType((VsaOFDMADownlinkBurstType)Convert.ChangeType(burstTypeParam.Value[indexIter], typeof(VsaOFDMADownlinkBurstType)));
+                                            burst.ColorIndex = Convert.ToInt32(colorIndexParam.Value[indexIter]);
+                                            burst.DataModFmt = OfdmaBurstMapViewHelpers.PutDataModFmt((VsaOFDMADataToneModFmt)Convert.ChangeType(modTypeParam.Value[indexIter], typeof(VsaOFDMADataToneModFmt)));
                                             // Only a Partial zone takes its wrap type from the
                                             // map; any other zone type draws its bursts with
                                             // WrapType None.
                                             if (m_MapDLZone.ZoneType == WiMaxOfdmaEnums.DownlinkZoneType.Partial)
                                             {
-                                                burst.WrapType = OfdmaBurstMapViewHelpers.PutWrapType((VsaOFDMAWrapType)Convert.ChangeType(param16.Value[zoneIndexIter], typeof(VsaOFDMAWrapType)));
+                                                burst.WrapType = OfdmaBurstMapViewHelpers.PutWrapType((VsaOFDMAWrapType)Convert.ChangeType(wrapTypeParam.Value[zoneIndexIter], typeof(VsaOFDMAWrapType)));
                                             }
                                             else
                                             {
@@ -514,32 +514,32 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
                 else
                 {
                     // UplinkZone
-                    IListParameter param4 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_ZoneCount");
-                    IListParameter param5 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_BurstCount");
-                    IListParameter param6 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_ZoneActive");
-                    IListParameter param7 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_AmcType");
-                    IListParameter param8 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_IDCell");
-                    IListParameter param9 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_Gap");
-                    IListParameter param10 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_Len");
-                    IListParameter param11 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_Locked");
-                    IListParameter param12 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_ZoneName");
-                    IListParameter param13 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_SymOffset");
-                    IListParameter param14 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_WrapType");
-                    IListParameter param15 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_ZoneType");
-                    IListParameter param16 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_BurstActive");
-                    IListParameter param17 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_AllocType");
-                    IListParameter param18 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_Boost");
-                    IListParameter param19 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_BurstType");
-                    IListParameter param20 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_ColorIndex");
-                    IListParameter param21 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_ModType");
-                    IListParameter param22 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_ModTypeWithRate");
-                    IListParameter param23 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_BurstName");
-                    IListParameter param24 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_SubchannelOffset");
-                    IListParameter param25 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_SubchannelInterval");
-                    IListParameter param26 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_SymbolOffset");
-                    IListParameter param27 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_SymbolInterval");
-                    IListParameter param28 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_StcMode");
-                    IListParameter param29 = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_PilotPattern");
+                    IListParameter zoneCountParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_ZoneCount");
+                    IListParameter burstCountParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_BurstCount");
+                    IListParameter zoneActiveParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_ZoneActive");
+                    IListParameter amcTypeParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_AmcType");
+                    IListParameter idCellParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_IDCell");
+                    IListParameter gapParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_Gap");
+                    IListParameter lengthParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_Len");
+                    IListParameter lockedParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_Locked");
+                    IListParameter zoneNameParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_ZoneName");
+                    IListParameter zoneSymOffsetParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_SymOffset");
+                    IListParameter wrapTypeParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_WrapType");
+                    IListParameter zoneTypeParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_ZoneType");
+                    IListParameter burstActiveParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_BurstActive");
+                    IListParameter allocTypeParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_AllocType");
+                    IListParameter boostParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_Boost");
+                    IListParameter burstTypeParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_BurstType");
+                    IListParameter colorIndexParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_ColorIndex");
+                    IListParameter modTypeParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_ModType");
+                    IListParameter modTypeWithRateParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_ModTypeWithRate");
+                    IListParameter burstNameParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_BurstName");
+                    IListParameter burstSubchOffsetParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_SubchannelOffset");
+                    IListParameter burstSubchIntervalParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_SubchannelInterval");
+                    IListParameter burstSymOffsetParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_SymbolOffset");
+                    IListParameter burstSymIntervalParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_SymbolInterval");
+                    IListParameter stcModeParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_StcMode");
+                    IListParameter pilotPatternParam = m_Data.SafeGet<IListParameter>(prefix + "DemodOfdmaMap_UL_PilotPattern");
 
                     int merged_last = Utilities.GetLastSymInFrame(m_Data);
 
@@ -552,26 +552,26 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
                     // current map's zones in the flat zone lists.
                     for (int zoneIndexIter = 0; zoneIndexIter < mapCount; zoneIndexIter++)
                     {
-                        if ((param4.Value != null) && (param4.Value.Length > 0))
+                        if ((zoneCountParam.Value != null) && (zoneCountParam.Value.Length > 0))
                         {
                             // How many zones in the current map.
-                            int zoneCount = Convert.ToInt32(param4.Value[zoneIndexIter]);
+                            int zoneCount = Convert.ToInt32(zoneCountParam.Value[zoneIndexIter]);
                             for (int zoneIndex_burstsin_Iter = zoneIndex_burstsin; zoneIndex_burstsin_Iter < zoneIndex_burstsin + zoneCount; zoneIndex_burstsin_Iter++)
                             {
                                 int zoneIndex_burstsin_Iter_toSetup = zoneIndex_burstsin_Iter - zoneIndex_burstsin;
 
                                 // How many bursts in current zone
-                                int burstCount = Convert.ToInt32(param5.Value[zoneIndex_burstsin_Iter]);
+                                int burstCount = Convert.ToInt32(burstCountParam.Value[zoneIndex_burstsin_Iter]);
 
                                 if ((zoneIndexIter == burstCountDecisionListIndex) && (zoneIndex_burstsin_Iter_toSetup == zoneIndex))
                                 {
-                                    m_MapULZone.Active = Convert.ToBoolean(param6.Value[zoneIndex_burstsin_Iter]);
-                                    m_MapULZone.AmcType = OfdmaBurstMapViewHelpers.PutAmcType((VsaOFDMAZoneAMCType)Convert.ChangeType(param7.Value[zoneIndex_burstsin_Iter], typeof(VsaOFDMAZoneAMCType)));
-                                    m_MapULZone.PermBase = Convert.ToInt32(param8.Value[zoneIndex_burstsin_Iter]);
+                                    m_MapULZone.Active = Convert.ToBoolean(zoneActiveParam.Value[zoneIndex_burstsin_Iter]);
+                                    m_MapULZone.AmcType = OfdmaBurstMapViewHelpers.PutAmcType((VsaOFDMAZoneAMCType)Convert.ChangeType(amcTypeParam.Value[zoneIndex_burstsin_Iter], typeof(VsaOFDMAZoneAMCType)));
+                                    m_MapULZone.PermBase = Convert.ToInt32(idCellParam.Value[zoneIndex_burstsin_Iter]);
                                     m_MapULZone.Index = zoneIndex_burstsin_Iter - zoneIndex_burstsin;
-                                    m_MapULZone.SymbolLength = Convert.ToInt32(param10.Value[zoneIndex_burstsin_Iter]);
-                                    m_MapULZone.SymbolOffset = Convert.ToInt32(param13.Value[zoneIndex_burstsin_Iter]);
-                                    m_MapULZone.ZoneType = OfdmaBurstMapViewHelpers.PutUplinkZoneType((VsaOFDMAUplinkZoneType)Convert.ChangeType(param15.Value[zoneIndex_burstsin_Iter], typeof(VsaOFDMAUplinkZoneType)));
+                                    m_MapULZone.SymbolLength = Convert.ToInt32(lengthParam.Value[zoneIndex_burstsin_Iter]);
+                                    m_MapULZone.SymbolOffset = Convert.ToInt32(zoneSymOffsetParam.Value[zoneIndex_burstsin_Iter]);
+                                    m_MapULZone.ZoneType = OfdmaBurstMapViewHelpers.PutUplinkZoneType((VsaOFDMAUplinkZoneType)Convert.ChangeType(zoneTypeParam.Value[zoneIndex_burstsin_Iter], typeof(VsaOFDMAUplinkZoneType)));
                                     m_MapULZone.NumSubchannels = zoneNumSubchParam.Value;
                                     m_MapULZone.MaxOccupiedSubch = m_MapULZone.NumSubchannels;
                                     m_MapULZone.LastSymInFrame = merged_last;
@@ -601,28 +601,28 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
                                         // activity are also left as before.
                                         if (burst != null && burstActualLenParam.Value.Length > indexIter_cur)
                                         {
-                                            burst.Active = Convert.ToBoolean(param16.Value[indexIter]);
-                                            burst.AllocType = OfdmaBurstMapViewHelpers.PutBurstAllocType((VsaOFDMABurstAllocType)Convert.ChangeType(param17.Value[indexIter], typeof(VsaOFDMABurstAllocType)));
+                                            burst.Active = Convert.ToBoolean(burstActiveParam.Value[indexIter]);
+                                            burst.AllocType = OfdmaBurstMapViewHelpers.PutBurstAllocType((VsaOFDMABurstAllocType)Convert.ChangeType(allocTypeParam.Value[indexIter], typeof(VsaOFDMABurstAllocType)));
 
                                             VsaOFDMAUplinkBurstStcMode burstStcMode;
                                             // The STC-mode list can be shorter than the burst
                                             // lists; a missing entry is treated as None when the
                                             // burst type is chosen.
-                                            if (indexIter < param28.Value.Length)
+                                            if (indexIter < stcModeParam.Value.Length)
                                             {
-                                                burstStcMode = (VsaOFDMAUplinkBurstStcMode)Convert.ChangeType(param28.Value[indexIter], typeof(VsaOFDMAUplinkBurstStcMode));
+                                                burstStcMode = (VsaOFDMAUplinkBurstStcMode)Convert.ChangeType(stcModeParam.Value[indexIter], typeof(VsaOFDMAUplinkBurstStcMode));
                                             }
                                             else
                                             {
                                                 burstStcMode = VsaOFDMAUplinkBurstStcMode.None;
                                             }
 
-                                            burst.BurstType = OfdmaBurstMapViewHelpers.PutUplinkBurstType((VsaOFDMAUplinkBurstType)Convert.ChangeType(param19.Value[indexIter], typeof(VsaOFDMAUplinkBurstType)), burstStcMode);
-                                            burst.ColorIndex = Convert.ToInt32(param20.Value[indexIter]);
-                                            burst.DataModFmt = OfdmaBurstMapViewHelpers.PutDataModFmt((VsaOFDMADataToneModFmt)Convert.ChangeType(param21.Value[indexIter], typeof(VsaOFDMADataToneModFmt)));
+                                            burst.BurstType = OfdmaBurstMapViewHelpers.PutUplinkBurstType((VsaOFDMAUplinkBurstType)Convert.ChangeType(burstTypeParam.Value[indexIter], typeof(VsaOFDMAUplinkBurstType)), burstStcMode);
+                                            burst.ColorIndex = Convert.ToInt32(colorIndexParam.Value[indexIter]);
+                                            burst.DataModFmt = OfdmaBurstMapViewHelpers.PutDataModFmt((VsaOFDMADataToneModFmt)Convert.ChangeType(modTypeParam.Value[indexIter], typeof(VsaOFDMADataToneModFmt)));
                                             if (m_MapULZone.ZoneType == WiMaxOfdmaEnums.UplinkZoneType.Partial)
                                             {
-                                                burst.WrapType = OfdmaBurstMapViewHelpers.PutWrapType((VsaOFDMAWrapType)Convert.ChangeType(param14.Value[zoneIndex_burstsin_Iter], typeof(VsaOFDMAWrapType)));
+                                                burst.WrapType = OfdmaBurstMapViewHelpers.PutWrapType((VsaOFDMAWrapType)Convert.ChangeType(wrapTypeParam.Value[zoneIndex_burstsin_Iter], typeof(VsaOFDMAWrapType)));
                                             }
                                             else
                                             {
