@@ -676,8 +676,8 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
 
         private void ApplyFchMapParameters()
         {
-            IIntParameter param1 = m_Data.SafeGet<IIntParameter>("ManualDemodOfdmaMap_Count");
-            IStringParameter param2 = m_Data.SafeGet<IStringParameter>("ManualDemodOfdmaMap_Name");
+            IIntParameter mapCountParam = m_Data.SafeGet<IIntParameter>("ManualDemodOfdmaMap_Count");
+            IStringParameter mapNameParam = m_Data.SafeGet<IStringParameter>("ManualDemodOfdmaMap_Name");
             IIntParameter zoneIndexParam = m_Data.SafeGet<IIntParameter>("SetupZoneNumber");
             IIntParameter zoneNumSubchParam = m_Data.SafeGet<IIntParameter>("MapZoneNumSubchannel");
 
@@ -689,7 +689,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
             int zoneIndex = zoneIndexParam.Value - 1;
             // The FCH/DCD map comes from the Manual parameters' default values, not their current
             // values, so the drawn layout does not follow user edits to the manual map.
-            int mapCount = param1.DefaultValue;
+            int mapCount = mapCountParam.DefaultValue;
 
             // The last symbol in the frame is read once, before the lock, and applied to the
             // selected zone.
@@ -701,32 +701,32 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
             {
                 if (m_IsDownlink)
                 {
-                    IListParameter param3 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_ZoneCount");
-                    IListParameter param4 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_BurstCount");
-                    IListParameter param5 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_ZoneActive");
-                    IListParameter param6 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_AmcType");
-                    IListParameter param7 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_IDCell");
-                    IListParameter param8 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_IDCellCouple");
-                    IListParameter param9 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_Len");
-                    IListParameter param10 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_Locked");
-                    IListParameter param11 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_ZoneName");
-                    IListParameter param12 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_PrbsID");
-                    IListParameter param13 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_SymOffset");
-                    IListParameter param14 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_UseAllSC");
-                    IListParameter param15 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_WrapType");
-                    IListParameter param16 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_ZoneType");
-                    IListParameter param17 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_BurstActive");
-                    IListParameter param18 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_AllocType");
-                    IListParameter param19 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_Boost");
-                    IListParameter param20 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_BurstType");
-                    IListParameter param21 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_ColorIndex");
-                    IListParameter param22 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_ModType");
-                    IListParameter param23 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_ModTypeWithRate");
-                    IListParameter param24 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_BurstName");
-                    IListParameter param25 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_SubchannelOffset");
-                    IListParameter param26 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_SubchannelInterval");
-                    IListParameter param27 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_SymbolOffset");
-                    IListParameter param28 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_SymbolInterval");
+                    IListParameter zoneCountParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_ZoneCount");
+                    IListParameter burstCountParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_BurstCount");
+                    IListParameter zoneActiveParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_ZoneActive");
+                    IListParameter amcTypeParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_AmcType");
+                    IListParameter idCellParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_IDCell");
+                    IListParameter idCellCoupleParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_IDCellCouple");
+                    IListParameter lengthParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_Len");
+                    IListParameter lockedParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_Locked");
+                    IListParameter zoneNameParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_ZoneName");
+                    IListParameter prbsIdParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_PrbsID");
+                    IListParameter zoneSymOffsetParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_SymOffset");
+                    IListParameter useAllScParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_UseAllSC");
+                    IListParameter wrapTypeParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_WrapType");
+                    IListParameter zoneTypeParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_ZoneType");
+                    IListParameter burstActiveParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_BurstActive");
+                    IListParameter allocTypeParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_AllocType");
+                    IListParameter boostParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_Boost");
+                    IListParameter burstTypeParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_BurstType");
+                    IListParameter colorIndexParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_ColorIndex");
+                    IListParameter modTypeParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_ModType");
+                    IListParameter modTypeWithRateParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_ModTypeWithRate");
+                    IListParameter burstNameParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_BurstName");
+                    IListParameter burstSubchOffsetParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_SubchannelOffset");
+                    IListParameter burstSubchIntervalParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_SubchannelInterval");
+                    IListParameter burstSymOffsetParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_SymbolOffset");
+                    IListParameter burstSymIntervalParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_DL_SymbolInterval");
 
                     int zoneCount = 0;
                     int zoneIndex_toFch = 0;
@@ -737,25 +737,25 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
                     // Skip the zones until the one which needs to be displayed.
                     for (int zoneIndexIter = 0; zoneIndexIter < mapCount; zoneIndexIter++)
                     {
-                        if ((param3.DefaultValue != null) && (param3.DefaultValue.Length > 0))
+                        if ((zoneCountParam.DefaultValue != null) && (zoneCountParam.DefaultValue.Length > 0))
                         {
-                            zoneCount = Convert.ToInt32(param3.DefaultValue[zoneIndexIter]);
+                            zoneCount = Convert.ToInt32(zoneCountParam.DefaultValue[zoneIndexIter]);
 
                             for (int zoneIndex_toFch_Iter = zoneIndex_toFch; zoneIndex_toFch_Iter < zoneIndex_toFch + zoneCount; zoneIndex_toFch_Iter++)
                             {
                                 int zoneIndex_burstsIn_Iter_toFch = zoneIndex_toFch_Iter - zoneIndex_toFch;
                                 // Can process only the first zone.
-                                int burstCount = Convert.ToInt32(param4.DefaultValue[zoneIndex_toFch_Iter]);
+                                int burstCount = Convert.ToInt32(burstCountParam.DefaultValue[zoneIndex_toFch_Iter]);
 
                                 if ((zoneIndexIter == burstCountDecisionListIndex) && (zoneIndex_burstsIn_Iter_toFch == zoneIndex))
                                 {
-                                    m_MapDLZone.AmcType = OfdmaBurstMapViewHelpers.PutAmcType((VsaOFDMAZoneAMCType)Convert.ChangeType(param6.DefaultValue[zoneIndex_toFch_Iter], typeof(VsaOFDMAZoneAMCType)));
-                                    m_MapDLZone.PermBase = Convert.ToInt32(param7.DefaultValue[zoneIndex_toFch_Iter]);
+                                    m_MapDLZone.AmcType = OfdmaBurstMapViewHelpers.PutAmcType((VsaOFDMAZoneAMCType)Convert.ChangeType(amcTypeParam.DefaultValue[zoneIndex_toFch_Iter], typeof(VsaOFDMAZoneAMCType)));
+                                    m_MapDLZone.PermBase = Convert.ToInt32(idCellParam.DefaultValue[zoneIndex_toFch_Iter]);
                                     m_MapDLZone.Index = zoneIndex_toFch_Iter - zoneIndex_toFch;
-                                    m_MapDLZone.Name = Convert.ToString(param11.DefaultValue[zoneIndex_toFch_Iter]);
-                                    m_MapDLZone.SymbolLength = Convert.ToInt32(param9.DefaultValue[zoneIndex_toFch_Iter]);
-                                    m_MapDLZone.SymbolOffset = Convert.ToInt32(param13.DefaultValue[zoneIndex_toFch_Iter]);
-                                    m_MapDLZone.ZoneType = OfdmaBurstMapViewHelpers.PutDownlinkZoneType((VsaOFDMADownlinkZoneType)Convert.ChangeType(param16.DefaultValue[zoneIndex_toFch_Iter], typeof(VsaOFDMADownlinkZoneType)));
+                                    m_MapDLZone.Name = Convert.ToString(zoneNameParam.DefaultValue[zoneIndex_toFch_Iter]);
+                                    m_MapDLZone.SymbolLength = Convert.ToInt32(lengthParam.DefaultValue[zoneIndex_toFch_Iter]);
+                                    m_MapDLZone.SymbolOffset = Convert.ToInt32(zoneSymOffsetParam.DefaultValue[zoneIndex_toFch_Iter]);
+                                    m_MapDLZone.ZoneType = OfdmaBurstMapViewHelpers.PutDownlinkZoneType((VsaOFDMADownlinkZoneType)Convert.ChangeType(zoneTypeParam.DefaultValue[zoneIndex_toFch_Iter], typeof(VsaOFDMADownlinkZoneType)));
                                     m_MapDLZone.NumSubchannels = zoneNumSubchParam.Value;
                                     m_MapDLZone.MaxOccupiedSubch = m_MapDLZone.NumSubchannels;
                                     m_MapDLZone.LastSymInFrame = merged_size;
@@ -785,12 +785,12 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
 
                                         if (burst != null)
                                         {
-                                            burst.Active = Convert.ToBoolean(param17.DefaultValue[indexIter]);
-                                            burst.AllocType = OfdmaBurstMapViewHelpers.PutBurstAllocType((VsaOFDMABurstAllocType)Convert.ChangeType(param18.DefaultValue[indexIter], typeof(VsaOFDMABurstAllocType)));
-                                            burst.BurstType = OfdmaBurstMapViewHelpers.PutDownlinkBurstType((VsaOFDMADownlinkBurstType)Convert.ChangeType(param20.DefaultValue[indexIter], typeof(VsaOFDMADownlinkBurstType)));
-                                            burst.ColorIndex = Convert.ToInt32(param21.DefaultValue[indexIter]);
-                                            burst.DataModFmt = OfdmaBurstMapViewHelpers.PutDataModFmt((VsaOFDMADataToneModFmt)Convert.ChangeType(param22.DefaultValue[indexIter], typeof(VsaOFDMADataToneModFmt)));
-                                            burst.WrapType = OfdmaBurstMapViewHelpers.PutWrapType((VsaOFDMAWrapType)Convert.ChangeType(param15.DefaultValue[zoneIndex_toFch_Iter], typeof(VsaOFDMAWrapType)));
+                                            burst.Active = Convert.ToBoolean(burstActiveParam.DefaultValue[indexIter]);
+                                            burst.AllocType = OfdmaBurstMapViewHelpers.PutBurstAllocType((VsaOFDMABurstAllocType)Convert.ChangeType(allocTypeParam.DefaultValue[indexIter], typeof(VsaOFDMABurstAllocType)));
+                                            burst.BurstType = OfdmaBurstMapViewHelpers.PutDownlinkBurstType((VsaOFDMADownlinkBurstType)Convert.ChangeType(burstTypeParam.DefaultValue[indexIter], typeof(VsaOFDMADownlinkBurstType)));
+                                            burst.ColorIndex = Convert.ToInt32(colorIndexParam.DefaultValue[indexIter]);
+                                            burst.DataModFmt = OfdmaBurstMapViewHelpers.PutDataModFmt((VsaOFDMADataToneModFmt)Convert.ChangeType(modTypeParam.DefaultValue[indexIter], typeof(VsaOFDMADataToneModFmt)));
+                                            burst.WrapType = OfdmaBurstMapViewHelpers.PutWrapType((VsaOFDMAWrapType)Convert.ChangeType(wrapTypeParam.DefaultValue[zoneIndex_toFch_Iter], typeof(VsaOFDMAWrapType)));
                                             if (burstActualLenParam.Value.Length > indexIter_toFch)
                                             {
                                                 count_subch = (int)(burstActualLenParam.Value)[indexIter_toFch];
@@ -841,31 +841,31 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
                 }
                 else
                 {
-                    IListParameter param3 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_ZoneCount");
-                    IListParameter param4 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_BurstCount");
-                    IListParameter param5 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_ZoneActive");
-                    IListParameter param6 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_AmcType");
-                    IListParameter param7 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_IDCell");
-                    IListParameter param8 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_Gap");
-                    IListParameter param9 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_Len");
-                    IListParameter param10 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_Locked");
-                    IListParameter param12 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_SymOffset");
-                    IListParameter param13 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_WrapType");
-                    IListParameter param14 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_ZoneType");
-                    IListParameter param15 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_BurstActive");
-                    IListParameter param16 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_AllocType");
-                    IListParameter param17 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_Boost");
-                    IListParameter param18 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_BurstType");
-                    IListParameter param19 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_ColorIndex");
-                    IListParameter param20 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_ModType");
-                    IListParameter param21 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_ModTypeWithRate");
-                    IListParameter param22 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_BurstName");
-                    IListParameter param23 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_SubchannelOffset");
-                    IListParameter param24 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_SubchannelInterval");
-                    IListParameter param25 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_SymbolOffset");
-                    IListParameter param26 = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_SymbolInterval");
-                    IListParameter param27 = m_Data.SafeGet<IListParameter>("DemodOfdmaMap_UL_StcMode");
-                    IListParameter param28 = m_Data.SafeGet<IListParameter>("DemodOfdmaMap_UL_PilotPattern");
+                    IListParameter zoneCountParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_ZoneCount");
+                    IListParameter burstCountParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_BurstCount");
+                    IListParameter zoneActiveParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_ZoneActive");
+                    IListParameter amcTypeParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_AmcType");
+                    IListParameter idCellParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_IDCell");
+                    IListParameter gapParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_Gap");
+                    IListParameter lengthParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_Len");
+                    IListParameter lockedParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_Locked");
+                    IListParameter zoneSymOffsetParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_SymOffset");
+                    IListParameter wrapTypeParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_WrapType");
+                    IListParameter zoneTypeParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_ZoneType");
+                    IListParameter burstActiveParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_BurstActive");
+                    IListParameter allocTypeParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_AllocType");
+                    IListParameter boostParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_Boost");
+                    IListParameter burstTypeParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_BurstType");
+                    IListParameter colorIndexParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_ColorIndex");
+                    IListParameter modTypeParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_ModType");
+                    IListParameter modTypeWithRateParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_ModTypeWithRate");
+                    IListParameter burstNameParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_BurstName");
+                    IListParameter burstSubchOffsetParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_SubchannelOffset");
+                    IListParameter burstSubchIntervalParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_SubchannelInterval");
+                    IListParameter burstSymOffsetParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_SymbolOffset");
+                    IListParameter burstSymIntervalParam = m_Data.SafeGet<IListParameter>("ManualDemodOfdmaMap_UL_SymbolInterval");
+                    IListParameter stcModeParam = m_Data.SafeGet<IListParameter>("DemodOfdmaMap_UL_StcMode");
+                    IListParameter pilotPatternParam = m_Data.SafeGet<IListParameter>("DemodOfdmaMap_UL_PilotPattern");
 
                     int zoneCount = 0;
                     int zoneIndex_burstsIn_toFch = 0;
@@ -876,23 +876,23 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
                     // Skip the zones until the one which needs to be displayed.
                     for (int zoneIndexIter = 0; zoneIndexIter < mapCount; zoneIndexIter++)
                     {
-                        if ((param3.DefaultValue != null) && (param3.DefaultValue.Length > 0))
+                        if ((zoneCountParam.DefaultValue != null) && (zoneCountParam.DefaultValue.Length > 0))
                         {
-                            zoneCount = Convert.ToInt32(param3.DefaultValue[zoneIndexIter]);
+                            zoneCount = Convert.ToInt32(zoneCountParam.DefaultValue[zoneIndexIter]);
                             for (int zoneIndex_burstsIn_Iter_toFch = zoneIndex_burstsIn_toFch; zoneIndex_burstsIn_Iter_toFch < zoneIndex_burstsIn_toFch + zoneCount; zoneIndex_burstsIn_Iter_toFch++)
                             {
                                 int zoneIndex_burstsIn_toFch_Iter = zoneIndex_burstsIn_Iter_toFch - zoneIndex_burstsIn_toFch;
-                                int burstCount = Convert.ToInt32(param4.DefaultValue[zoneIndex_burstsIn_Iter_toFch]);
+                                int burstCount = Convert.ToInt32(burstCountParam.DefaultValue[zoneIndex_burstsIn_Iter_toFch]);
 
                                 if ((zoneIndexIter == burstCountDecisionListIndex) && (zoneIndex_burstsIn_toFch_Iter == zoneIndex))
                                 {
-                                    m_MapULZone.Active = Convert.ToBoolean(param5.DefaultValue[zoneIndex_burstsIn_Iter_toFch]);
-                                    m_MapULZone.AmcType = OfdmaBurstMapViewHelpers.PutAmcType((VsaOFDMAZoneAMCType)Convert.ChangeType(param6.DefaultValue[zoneIndex_burstsIn_Iter_toFch], typeof(VsaOFDMAZoneAMCType)));
-                                    m_MapULZone.PermBase = Convert.ToInt32(param7.DefaultValue[zoneIndex_burstsIn_Iter_toFch]);
+                                    m_MapULZone.Active = Convert.ToBoolean(zoneActiveParam.DefaultValue[zoneIndex_burstsIn_Iter_toFch]);
+                                    m_MapULZone.AmcType = OfdmaBurstMapViewHelpers.PutAmcType((VsaOFDMAZoneAMCType)Convert.ChangeType(amcTypeParam.DefaultValue[zoneIndex_burstsIn_Iter_toFch], typeof(VsaOFDMAZoneAMCType)));
+                                    m_MapULZone.PermBase = Convert.ToInt32(idCellParam.DefaultValue[zoneIndex_burstsIn_Iter_toFch]);
                                     m_MapULZone.Index = zoneIndex_burstsIn_Iter_toFch - zoneIndex_burstsIn_toFch;
-                                    m_MapULZone.SymbolLength = Convert.ToInt32(param9.DefaultValue[zoneIndex_burstsIn_Iter_toFch]);
-                                    m_MapULZone.SymbolOffset = Convert.ToInt32(param12.DefaultValue[zoneIndex_burstsIn_Iter_toFch]);
-                                    m_MapULZone.ZoneType = OfdmaBurstMapViewHelpers.PutUplinkZoneType((VsaOFDMAUplinkZoneType)Convert.ChangeType(param14.DefaultValue[zoneIndex_burstsIn_Iter_toFch], typeof(VsaOFDMAUplinkZoneType)));
+                                    m_MapULZone.SymbolLength = Convert.ToInt32(lengthParam.DefaultValue[zoneIndex_burstsIn_Iter_toFch]);
+                                    m_MapULZone.SymbolOffset = Convert.ToInt32(zoneSymOffsetParam.DefaultValue[zoneIndex_burstsIn_Iter_toFch]);
+                                    m_MapULZone.ZoneType = OfdmaBurstMapViewHelpers.PutUplinkZoneType((VsaOFDMAUplinkZoneType)Convert.ChangeType(zoneTypeParam.DefaultValue[zoneIndex_burstsIn_Iter_toFch], typeof(VsaOFDMAUplinkZoneType)));
                                     m_MapULZone.NumSubchannels = zoneNumSubchParam.Value;
                                     m_MapULZone.MaxOccupiedSubch = m_MapULZone.NumSubchannels;
                                     m_MapULZone.LastSymInFrame = merged_size;
@@ -921,16 +921,16 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
 
                                         if (burst != null)
                                         {
-                                            burst.Active = Convert.ToBoolean(param15.DefaultValue[indexIter]);
-                                            burst.AllocType = OfdmaBurstMapViewHelpers.PutBurstAllocType((VsaOFDMABurstAllocType)Convert.ChangeType(param16.DefaultValue[indexIter], typeof(VsaOFDMABurstAllocType)));
+                                            burst.Active = Convert.ToBoolean(burstActiveParam.DefaultValue[indexIter]);
+                                            burst.AllocType = OfdmaBurstMapViewHelpers.PutBurstAllocType((VsaOFDMABurstAllocType)Convert.ChangeType(allocTypeParam.DefaultValue[indexIter], typeof(VsaOFDMABurstAllocType)));
 
                                             // The STC mode here is read by index with no length
                                             // check, unlike the map path, so the list needs an
                                             // entry for each burst.
-                                            burst.BurstType = OfdmaBurstMapViewHelpers.PutUplinkBurstType((VsaOFDMAUplinkBurstType)Convert.ChangeType(param18.DefaultValue[indexIter], typeof(VsaOFDMAUplinkBurstType)), (VsaOFDMAUplinkBurstStcMode)Convert.ChangeType(param27.DefaultValue[indexIter], typeof(VsaOFDMAUplinkBurstStcMode)));
-                                            burst.ColorIndex = Convert.ToInt32(param19.DefaultValue[indexIter]);
-                                            burst.DataModFmt = OfdmaBurstMapViewHelpers.PutDataModFmt((VsaOFDMADataToneModFmt)Convert.ChangeType(param20.DefaultValue[indexIter], typeof(VsaOFDMADataToneModFmt)));
-                                            burst.WrapType = OfdmaBurstMapViewHelpers.PutWrapType((VsaOFDMAWrapType)Convert.ChangeType(param13.DefaultValue[zoneIndex_burstsIn_Iter_toFch], typeof(VsaOFDMAWrapType)));
+                                            burst.BurstType = OfdmaBurstMapViewHelpers.PutUplinkBurstType((VsaOFDMAUplinkBurstType)Convert.ChangeType(burstTypeParam.DefaultValue[indexIter], typeof(VsaOFDMAUplinkBurstType)), (VsaOFDMAUplinkBurstStcMode)Convert.ChangeType(stcModeParam.DefaultValue[indexIter], typeof(VsaOFDMAUplinkBurstStcMode)));
+                                            burst.ColorIndex = Convert.ToInt32(colorIndexParam.DefaultValue[indexIter]);
+                                            burst.DataModFmt = OfdmaBurstMapViewHelpers.PutDataModFmt((VsaOFDMADataToneModFmt)Convert.ChangeType(modTypeParam.DefaultValue[indexIter], typeof(VsaOFDMADataToneModFmt)));
+                                            burst.WrapType = OfdmaBurstMapViewHelpers.PutWrapType((VsaOFDMAWrapType)Convert.ChangeType(wrapTypeParam.DefaultValue[zoneIndex_burstsIn_Iter_toFch], typeof(VsaOFDMAWrapType)));
 
                                             // This reads the default value of the actual-length
                                             // list, while the downlink FCH branch reads its
