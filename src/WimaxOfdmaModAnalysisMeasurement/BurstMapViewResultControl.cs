@@ -986,7 +986,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
         /// </summary>
         private void ApplySingleBurstParameters()
         {
-            IEnumParameter param0 = m_Data.SafeGet<IEnumParameter>("SetupBurstAnalysisMethod");
+            IEnumParameter analysisMethodParam = m_Data.SafeGet<IEnumParameter>("SetupBurstAnalysisMethod");
             IIntParameter zoneIndexParam = m_Data.SafeGet<IIntParameter>("SetupZoneNumber");
             IIntParameter zoneOffsetParam = m_Data.SafeGet<IIntParameter>("SetupZoneOffset");
             IIntParameter zoneIntervalParam = m_Data.SafeGet<IIntParameter>("SetupZoneInterval");
@@ -1147,7 +1147,7 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
         /// </summary>
         private void ApplyUniformZoneParameters()
         {
-            IEnumParameter param0 = m_Data.SafeGet<IEnumParameter>("SetupBurstAnalysisMethod");
+            IEnumParameter analysisMethodParam = m_Data.SafeGet<IEnumParameter>("SetupBurstAnalysisMethod");
             IIntParameter zoneIndexParam = m_Data.SafeGet<IIntParameter>("SetupZoneNumber");
             IIntParameter zoneOffsetParam = m_Data.SafeGet<IIntParameter>("SetupZoneOffset");
             IIntParameter zoneIntervalParam = m_Data.SafeGet<IIntParameter>("SetupZoneInterval");
