@@ -16,46 +16,46 @@ namespace Agilent.SA.Measurements.LteAdvEvm
 		public UlPucchChannelPanel(IDataDictionary data, object[] args)
 			: base(data, args)
 		{
-			IBooleanParameter booleanParameter = this.CreateParameter<BooleanParameter>("Active", Agilent.SA.Measurements.Lte.LteResources.PucchActive);
-			IBooleanParameter booleanParameter2 = this.CreateParameter<BooleanParameter>("UseChannelParams", Agilent.SA.Measurements.Lte.LteResources.DmrsParams);
-			IIntParameter intParameter = this.CreateIntParameter("N_RB2", Agilent.SA.Measurements.Lte.LteResources.NRb2);
-			IIntParameter intParameter2 = this.CreateIntParameter("N_CS1", Agilent.SA.Measurements.Lte.LteResources.NCs1);
-			IIntParameter intParameter3 = this.CreateIntParameter("N2", Agilent.SA.Measurements.Lte.LteResources.N2Pucch);
-			IIntParameter intParameter4 = this.CreateIntParameter("Delta_shift_PUCCH", Agilent.SA.Measurements.Lte.LteResources.DeltaShiftPucch);
-			IIntParameter intParameter5 = this.CreateIntParameter("SyncSlot", Agilent.SA.Measurements.Lte.LteResources.SyncSlot);
-			IBooleanParameter booleanParameter3 = this.CreateParameter<BooleanParameter>("AutoSync", Agilent.SA.Measurements.Lte.LteResources.SyncSlot);
-			IBooleanParameter booleanParameter4 = this.CreateParameter<BooleanParameter>("AutoDetectPUCCHParams", Agilent.SA.Measurements.Lte.LteResources.FormatNPucch1);
+			IBooleanParameter active = this.CreateParameter<BooleanParameter>("Active", Agilent.SA.Measurements.Lte.LteResources.PucchActive);
+			IBooleanParameter useChannelParams = this.CreateParameter<BooleanParameter>("UseChannelParams", Agilent.SA.Measurements.Lte.LteResources.DmrsParams);
+			IIntParameter nRb2 = this.CreateIntParameter("N_RB2", Agilent.SA.Measurements.Lte.LteResources.NRb2);
+			IIntParameter nCs1 = this.CreateIntParameter("N_CS1", Agilent.SA.Measurements.Lte.LteResources.NCs1);
+			IIntParameter n2 = this.CreateIntParameter("N2", Agilent.SA.Measurements.Lte.LteResources.N2Pucch);
+			IIntParameter deltaShiftPucch = this.CreateIntParameter("Delta_shift_PUCCH", Agilent.SA.Measurements.Lte.LteResources.DeltaShiftPucch);
+			IIntParameter syncSlot = this.CreateIntParameter("SyncSlot", Agilent.SA.Measurements.Lte.LteResources.SyncSlot);
+			IBooleanParameter autoSync = this.CreateParameter<BooleanParameter>("AutoSync", Agilent.SA.Measurements.Lte.LteResources.SyncSlot);
+			IBooleanParameter autoDetectPucchParams = this.CreateParameter<BooleanParameter>("AutoDetectPUCCHParams", Agilent.SA.Measurements.Lte.LteResources.FormatNPucch1);
 			// Active gates everything on the panel; UseChannelParams additionally gates the four
 			// numeric DMRS parameters.
-			this.SetCoupling(booleanParameter, new IParameter[]
+			this.SetCoupling(active, new IParameter[]
 			{
-				booleanParameter2,
-				intParameter,
-				intParameter2,
-				intParameter3,
-				intParameter4,
-				intParameter5,
-				booleanParameter3,
-				booleanParameter4
+				useChannelParams,
+				nRb2,
+				nCs1,
+				n2,
+				deltaShiftPucch,
+				syncSlot,
+				autoSync,
+				autoDetectPucchParams
 			});
-			this.SetCoupling(booleanParameter2, new IParameter[]
+			this.SetCoupling(useChannelParams, new IParameter[]
 			{
-				intParameter,
-				intParameter2,
-				intParameter3,
-				intParameter4
+				nRb2,
+				nCs1,
+				n2,
+				deltaShiftPucch
 			});
-			this.AddOnOffSoftKey(Agilent.SA.Measurements.Lte.LteResources.PucchActive, booleanParameter, 0xE5B16);
-			this.AddOnOffSoftKey(Agilent.SA.Measurements.Lte.LteResources.DmrsParams, booleanParameter2, 0xE5B10);
-			this.AddActiveFunctionSoftKey(Agilent.SA.Measurements.Lte.LteResources.NRb2, intParameter, 0xE5B11);
-			this.AddActiveFunctionSoftKey(Agilent.SA.Measurements.Lte.LteResources.NCs1, intParameter2, 0xE5B12);
-			this.AddActiveFunctionSoftKey(Agilent.SA.Measurements.Lte.LteResources.N2Pucch, intParameter3, 0xE5B14);
-			this.AddActiveFunctionSoftKey(Agilent.SA.Measurements.Lte.LteResources.DeltaShiftPucch, intParameter4, 0xE5B15);
+			this.AddOnOffSoftKey(Agilent.SA.Measurements.Lte.LteResources.PucchActive, active, 0xE5B16);
+			this.AddOnOffSoftKey(Agilent.SA.Measurements.Lte.LteResources.DmrsParams, useChannelParams, 0xE5B10);
+			this.AddActiveFunctionSoftKey(Agilent.SA.Measurements.Lte.LteResources.NRb2, nRb2, 0xE5B11);
+			this.AddActiveFunctionSoftKey(Agilent.SA.Measurements.Lte.LteResources.NCs1, nCs1, 0xE5B12);
+			this.AddActiveFunctionSoftKey(Agilent.SA.Measurements.Lte.LteResources.N2Pucch, n2, 0xE5B14);
+			this.AddActiveFunctionSoftKey(Agilent.SA.Measurements.Lte.LteResources.DeltaShiftPucch, deltaShiftPucch, 0xE5B15);
 			this.AddPageBreak();
-			this.AddActiveFunctionAutoManSoftKey(Agilent.SA.Measurements.Lte.LteResources.SyncSlot, intParameter5, booleanParameter3, 0xE33DD);
+			this.AddActiveFunctionAutoManSoftKey(Agilent.SA.Measurements.Lte.LteResources.SyncSlot, syncSlot, autoSync, 0xE33DD);
 			// Whether the auto-detect key is enabled depends on IsRbAuto as it stands when the
 			// panel is built; the key does not follow later changes.
-			this.AddAutoDetManSoftKey(Agilent.SA.Measurements.Lte.LteResources.FormatNPucch1, booleanParameter4, base.IsRbAuto, 0xE5AE3);
+			this.AddAutoDetManSoftKey(Agilent.SA.Measurements.Lte.LteResources.FormatNPucch1, autoDetectPucchParams, base.IsRbAuto, 0xE5AE3);
 			base.HelpContext = 0xE2DC0;
 			base.Title = Agilent.SA.Measurements.Lte.LteResources.PucchParams;
 		}

@@ -22,52 +22,52 @@ namespace Agilent.SA.Measurements.LteAdvEvm
 		public UlPuschChannelPanel(IDataDictionary data, object[] args)
 			: base(data, args)
 		{
-			IBooleanParameter booleanParameter = this.CreateParameter<BooleanParameter>("Active", Agilent.SA.Measurements.Lte.LteResources.PuschActive);
-			IBooleanParameter booleanParameter2 = this.CreateParameter<BooleanParameter>("UseChannelParams", Agilent.SA.Measurements.Lte.LteResources.DmrsParams);
-			IIntParameter intParameter = this.CreateIntParameter("n_dmrs1", Agilent.SA.Measurements.Lte.LteResources.NDmrs1);
-			IIntParameter intParameter2 = this.CreateIntParameter("DeltaSS", Agilent.SA.Measurements.Lte.LteResources.DeltaSs);
-			IBooleanParameter booleanParameter3 = this.CreateParameter<BooleanParameter>("UseCSFromDCI", Agilent.SA.Measurements.Lte.LteResources.CSFromDci);
-			IIntParameter intParameter3 = this.CreateIntParameter("CSFieldFromDCI", Agilent.SA.Measurements.Lte.LteResources.CSField);
-			IIntParameter intParameter4 = this.CreateIntParameter("LayerIdx", Agilent.SA.Measurements.Lte.LteResources.LayerIndex);
-			IIntParameter intParameter5 = this.CreateIntParameter("n_dmrs2", Agilent.SA.Measurements.Lte.LteResources.NDmrs2);
-			IEnumParameter enumParameter = this.CreateEnumParameter("OCC", Agilent.SA.Measurements.Lte.LteResources.OCC, typeof(LteOCC));
-			IEnumParameter enumParameter2 = this.CreateEnumParameter("FreqHoppingPattern", Agilent.SA.Measurements.Lte.LteResources.FrequencyHoppingKeyLabel, typeof(LteFreqHoppingPattern));
-			IEnumParameter enumParameter3 = this.CreateEnumParameter("FreqHoppingMode", Agilent.SA.Measurements.Lte.LteResources.FrequencyHoppingKeyLabel, typeof(LteFreqHoppingMode));
-			IIntParameter intParameter6 = this.CreateIntParameter("FreqHoppingOffset", Agilent.SA.Measurements.Lte.LteResources.HoppingOffset);
-			IIntParameter intParameter7 = this.CreateIntParameter("n_sb", Agilent.SA.Measurements.Lte.LteResources.NumSubbandKeyLabel);
-			IIntParameter intParameter8 = this.CreateIntParameter("SyncSlot", Agilent.SA.Measurements.Lte.LteResources.SyncSlot);
-			IBooleanParameter booleanParameter4 = this.CreateParameter<BooleanParameter>("AutoSync", Agilent.SA.Measurements.Lte.LteResources.SyncSlot);
+			IBooleanParameter active = this.CreateParameter<BooleanParameter>("Active", Agilent.SA.Measurements.Lte.LteResources.PuschActive);
+			IBooleanParameter useChannelParams = this.CreateParameter<BooleanParameter>("UseChannelParams", Agilent.SA.Measurements.Lte.LteResources.DmrsParams);
+			IIntParameter nDmrs1 = this.CreateIntParameter("n_dmrs1", Agilent.SA.Measurements.Lte.LteResources.NDmrs1);
+			IIntParameter deltaSs = this.CreateIntParameter("DeltaSS", Agilent.SA.Measurements.Lte.LteResources.DeltaSs);
+			IBooleanParameter useCsFromDci = this.CreateParameter<BooleanParameter>("UseCSFromDCI", Agilent.SA.Measurements.Lte.LteResources.CSFromDci);
+			IIntParameter csFieldFromDci = this.CreateIntParameter("CSFieldFromDCI", Agilent.SA.Measurements.Lte.LteResources.CSField);
+			IIntParameter layerIdx = this.CreateIntParameter("LayerIdx", Agilent.SA.Measurements.Lte.LteResources.LayerIndex);
+			IIntParameter nDmrs2 = this.CreateIntParameter("n_dmrs2", Agilent.SA.Measurements.Lte.LteResources.NDmrs2);
+			IEnumParameter occ = this.CreateEnumParameter("OCC", Agilent.SA.Measurements.Lte.LteResources.OCC, typeof(LteOCC));
+			IEnumParameter freqHoppingPattern = this.CreateEnumParameter("FreqHoppingPattern", Agilent.SA.Measurements.Lte.LteResources.FrequencyHoppingKeyLabel, typeof(LteFreqHoppingPattern));
+			IEnumParameter freqHoppingMode = this.CreateEnumParameter("FreqHoppingMode", Agilent.SA.Measurements.Lte.LteResources.FrequencyHoppingKeyLabel, typeof(LteFreqHoppingMode));
+			IIntParameter freqHoppingOffset = this.CreateIntParameter("FreqHoppingOffset", Agilent.SA.Measurements.Lte.LteResources.HoppingOffset);
+			IIntParameter nSb = this.CreateIntParameter("n_sb", Agilent.SA.Measurements.Lte.LteResources.NumSubbandKeyLabel);
+			IIntParameter syncSlot = this.CreateIntParameter("SyncSlot", Agilent.SA.Measurements.Lte.LteResources.SyncSlot);
+			IBooleanParameter autoSync = this.CreateParameter<BooleanParameter>("AutoSync", Agilent.SA.Measurements.Lte.LteResources.SyncSlot);
 			// Only the parameters read later in AdjustKeyState are kept in fields; the rest live
 			// only in the couplings and keys.
-			this._puschActive = booleanParameter;
-			this._freqHopping = enumParameter2;
-			this._freqHoppingMode = enumParameter3;
-			this._freqHoppingOffset = intParameter6;
-			this._numSubband = intParameter7;
+			this._puschActive = active;
+			this._freqHopping = freqHoppingPattern;
+			this._freqHoppingMode = freqHoppingMode;
+			this._freqHoppingOffset = freqHoppingOffset;
+			this._numSubband = nSb;
 			// Active gates every parameter on the panel except the three cyclic-shift, layer and
 			// OCC settings, which are gated only by UseChannelParams below.
-			this.SetCoupling(booleanParameter, new IParameter[]
+			this.SetCoupling(active, new IParameter[]
 			{
-				booleanParameter2,
-				intParameter,
-				intParameter5,
-				intParameter2,
-				enumParameter2,
-				enumParameter3,
-				intParameter6,
-				intParameter7,
-				intParameter8,
-				booleanParameter4
+				useChannelParams,
+				nDmrs1,
+				nDmrs2,
+				deltaSs,
+				freqHoppingPattern,
+				freqHoppingMode,
+				freqHoppingOffset,
+				nSb,
+				syncSlot,
+				autoSync
 			});
-			this.SetCoupling(booleanParameter2, new IParameter[]
+			this.SetCoupling(useChannelParams, new IParameter[]
 			{
-				intParameter,
-				intParameter5,
-				intParameter2,
-				booleanParameter3,
-				intParameter3,
-				intParameter4,
-				enumParameter
+				nDmrs1,
+				nDmrs2,
+				deltaSs,
+				useCsFromDci,
+				csFieldFromDci,
+				layerIdx,
+				occ
 			});
 			// Menu order must follow the LteFreqHoppingPattern members, with Off first; each
 			// choice needs a matching entry in keyHelpContext.
@@ -98,15 +98,15 @@ namespace Agilent.SA.Measurements.LteAdvEvm
 				0xE5B07,
 				0xE5B07
 			};
-			this.AddOnOffSoftKey(Agilent.SA.Measurements.Lte.LteResources.PuschActive, booleanParameter, 0xE5B03);
-			this.AddOnOffSoftKey(Agilent.SA.Measurements.Lte.LteResources.DmrsParams, booleanParameter2, 0xE33D4);
-			this.AddActiveFunctionSoftKey(Agilent.SA.Measurements.Lte.LteResources.NDmrs1, intParameter, 0xE2DC8);
-			this.AddActiveFunctionSoftKey(Agilent.SA.Measurements.Lte.LteResources.DeltaSs, intParameter2, 0xE33D6);
+			this.AddOnOffSoftKey(Agilent.SA.Measurements.Lte.LteResources.PuschActive, active, 0xE5B03);
+			this.AddOnOffSoftKey(Agilent.SA.Measurements.Lte.LteResources.DmrsParams, useChannelParams, 0xE33D4);
+			this.AddActiveFunctionSoftKey(Agilent.SA.Measurements.Lte.LteResources.NDmrs1, nDmrs1, 0xE2DC8);
+			this.AddActiveFunctionSoftKey(Agilent.SA.Measurements.Lte.LteResources.DeltaSs, deltaSs, 0xE33D6);
 			this.AddPageBreak();
-			this.AddOnOffSoftKey(Agilent.SA.Measurements.Lte.LteResources.CSFromDci, booleanParameter3, 0xD700);
-			this.AddActiveFunctionSoftKey(Agilent.SA.Measurements.Lte.LteResources.CSField, intParameter3, 0xD701);
-			this.AddActiveFunctionSoftKey(Agilent.SA.Measurements.Lte.LteResources.LayerIndex, intParameter4, 0xD702);
-			this.AddActiveFunctionSoftKey(Agilent.SA.Measurements.Lte.LteResources.NDmrs2, intParameter5, 0xD703);
+			this.AddOnOffSoftKey(Agilent.SA.Measurements.Lte.LteResources.CSFromDci, useCsFromDci, 0xD700);
+			this.AddActiveFunctionSoftKey(Agilent.SA.Measurements.Lte.LteResources.CSField, csFieldFromDci, 0xD701);
+			this.AddActiveFunctionSoftKey(Agilent.SA.Measurements.Lte.LteResources.LayerIndex, layerIdx, 0xD702);
+			this.AddActiveFunctionSoftKey(Agilent.SA.Measurements.Lte.LteResources.NDmrs2, nDmrs2, 0xD703);
 			string[] menuChoices3 = new string[]
 			{
 				Agilent.SA.Measurements.Lte.LteResources.PlusOnePlusOne,
@@ -118,13 +118,13 @@ namespace Agilent.SA.Measurements.LteAdvEvm
 				0xD703
 			};
 			// OCC reuses help context 0xD703, the same one as the n_dmrs2 key.
-			this.AddOneOfNMenuSoftKey(Agilent.SA.Measurements.Lte.LteResources.OCC, enumParameter, 0xD703, menuChoices3, null, menuChoices3, keyHelpContext3);
+			this.AddOneOfNMenuSoftKey(Agilent.SA.Measurements.Lte.LteResources.OCC, occ, 0xD703, menuChoices3, null, menuChoices3, keyHelpContext3);
 			this.AddPageBreak();
-			this.AddOneOfNMenuSoftKey(Agilent.SA.Measurements.Lte.LteResources.FrequencyHoppingKeyLabel, enumParameter2, 0xE5B07, menuChoices, null, menuChoices, keyHelpContext);
-			this.AddOneOfNMenuSoftKey(Agilent.SA.Measurements.Lte.LteResources.FreqHoppingModeKeyLabel, enumParameter3, 0xE5B07, menuChoices2, null, menuChoices2, keyHelpContext2);
-			this.AddActiveFunctionSoftKey(Agilent.SA.Measurements.Lte.LteResources.HoppingOffset, intParameter6, 0xE5B0E);
-			this.AddActiveFunctionSoftKey(Agilent.SA.Measurements.Lte.LteResources.NumSubbandKeyLabel, intParameter7, 0xE5B0F);
-			this.AddActiveFunctionAutoManSoftKey(Agilent.SA.Measurements.Lte.LteResources.SyncSlot, intParameter8, booleanParameter4, 0x8F4AB3);
+			this.AddOneOfNMenuSoftKey(Agilent.SA.Measurements.Lte.LteResources.FrequencyHoppingKeyLabel, freqHoppingPattern, 0xE5B07, menuChoices, null, menuChoices, keyHelpContext);
+			this.AddOneOfNMenuSoftKey(Agilent.SA.Measurements.Lte.LteResources.FreqHoppingModeKeyLabel, freqHoppingMode, 0xE5B07, menuChoices2, null, menuChoices2, keyHelpContext2);
+			this.AddActiveFunctionSoftKey(Agilent.SA.Measurements.Lte.LteResources.HoppingOffset, freqHoppingOffset, 0xE5B0E);
+			this.AddActiveFunctionSoftKey(Agilent.SA.Measurements.Lte.LteResources.NumSubbandKeyLabel, nSb, 0xE5B0F);
+			this.AddActiveFunctionAutoManSoftKey(Agilent.SA.Measurements.Lte.LteResources.SyncSlot, syncSlot, autoSync, 0x8F4AB3);
 			base.HelpContext = 0xE2DC0;
 			base.Title = Agilent.SA.Measurements.Lte.LteResources.PuschParams;
 			// The two Symmetric2x2 hopping patterns are offered only at 50, 75 or 100 resource
@@ -138,14 +138,14 @@ namespace Agilent.SA.Measurements.LteAdvEvm
 				case LteBandwidthType.Nrb_6:
 				case LteBandwidthType.Nrb_15:
 				case LteBandwidthType.Nrb_25:
-					enumParameter2.Members[LteFreqHoppingPattern.Symmetric2x2P0250].Enabled = false;
-					enumParameter2.Members[LteFreqHoppingPattern.Symmetric2x2N0250].Enabled = false;
+					freqHoppingPattern.Members[LteFreqHoppingPattern.Symmetric2x2P0250].Enabled = false;
+					freqHoppingPattern.Members[LteFreqHoppingPattern.Symmetric2x2N0250].Enabled = false;
 					return;
 				case LteBandwidthType.Nrb_50:
 				case LteBandwidthType.Nrb_75:
 				case LteBandwidthType.Nrb_100:
-					enumParameter2.Members[LteFreqHoppingPattern.Symmetric2x2P0250].Enabled = true;
-					enumParameter2.Members[LteFreqHoppingPattern.Symmetric2x2N0250].Enabled = true;
+					freqHoppingPattern.Members[LteFreqHoppingPattern.Symmetric2x2P0250].Enabled = true;
+					freqHoppingPattern.Members[LteFreqHoppingPattern.Symmetric2x2N0250].Enabled = true;
 					return;
 				default:
 					return;
