@@ -171,6 +171,22 @@ namespace MeasPresentation.Tests {
             Assert.Equal(Value(session, "LowerEdgeFreqResult") - 1e6, Value(session, "LowerParallelLineEndFreq"), 3);
         }
 
+        // ISDB-T shoulder attenuation view: Ref Position Top hangs both shoulder graphs from the reference level.
+        [Fact]
+        public void IsdbtShoulderGraphsHangFromTheReferenceLevelAtTop() {
+            Session session = new Session("ISDBTChpViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Shoulder Attenuation"));
+            ((IEnumParameter)session.Measurement.DataDictionary["YRefPosition"]).Value = "Top";
+            System.Windows.Forms.Application.DoEvents();
+
+            var view = (Agilent.SA.Measurements.ChannelPower.ISDBTChpViewContainer)session.Container;
+            foreach (var graph in new[] { view.LeftGraphResult.ChpShoulderGraph, view.RightGraphResult.ChpShoulderGraph }) {
+                Assert.Equal(Value(session, "YRefValue"), graph.YTop, 6);
+                Assert.Equal(Value(session, "YRefValue") - 10 * Value(session, "YScalePerDiv"), graph.YBottom, 6);
+            }
+        }
+
         [Fact]
         public void DigitalVideoChpMaskViewTablesEachPointAboveTheMask() {
             Session session = new Session("DigitalVideoChpViewContainer");

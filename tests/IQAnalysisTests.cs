@@ -289,10 +289,13 @@ namespace MeasPresentation.Tests {
             Assert.Equal(new[] { "40", "0.00E+000", "FM1000.0" }, new[] { rds.RDSTotalBlockCount.Text, rds.RDSBLER.Text, rds.GroupType0_PS.Text });
         }
 
-        // FM stereo: Marker > Off switches the selected marker 1 off, and the readout of its RF spectrum is hidden with it.
-        [Fact]
-        public void FmStereoMarkerOffHidesTheReadout() {
-            Session session = new Session("FMStereoViewContainer");
+        // Analog demod and FM stereo: Marker > Off switches the selected marker 1 off, and the readout of its RF spectrum
+        // is hidden with it.
+        [Theory]
+        [InlineData("FMStereoViewContainer")]
+        [InlineData("ADemodViewContainer")]
+        public void AnalogDemodMarkerOffHidesTheReadout(string container) {
+            Session session = new Session(container);
             var rf = Descendants(session.Container).OfType<Agilent.SA.Measurements.ADemod.ChpGraph>().Single(g => g.Title == "RF Spectrum");
             Assert.True(rf.MarkerReadOut.Visible);
             Assert.True(session.PressHardKey("Marker"));

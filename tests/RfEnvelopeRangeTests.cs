@@ -80,12 +80,13 @@ namespace MeasPresentation.Tests {
         }
 
         // Ref Position Top puts the reference level on the graph's top line: the analog demod RF spectrum and demod
-        // waveform, the harmonics graph and the phase noise log plot.
+        // waveform, the harmonics graph, the phase noise log plot and the ACP graph.
         [Theory]
         [InlineData("ADemodViewContainer", typeof(Agilent.SA.Measurements.ADemod.RFSpectrumControl), "YReferencePosition1", "ReferenceLevel1", "YScalePerDiv1")]
         [InlineData("ADemodViewContainer", typeof(Agilent.SA.Measurements.ADemod.DemodWaveformControl), "YReferencePosition2", "ReferenceLevel2", "YScalePerDiv2")]
         [InlineData("HarmonicsViewContainer", typeof(Agilent.SA.Measurements.Harmonics.GraphControl), "YReferencePosition", "YRefValue", "YScalePerDiv")]
         [InlineData("LogPlotViewContainer", typeof(Agilent.SA.Measurements.LogPlot.LogPlotResultControl), "YRefPosition", "YRefValue", "YScalePerDiv")]
+        [InlineData("AcprViewContainer", typeof(Agilent.SA.Graph.AcprGraph), "YRefPosition", "YRefValue", "YScalePerDiv")]
         public void RefPositionTopHangsTheGraphFromTheReferenceLevel(string container, System.Type control, string position, string level, string scale) {
             Session session = _session = new Session(container, true);
             IDataDictionary d = session.Measurement.DataDictionary;
@@ -94,7 +95,7 @@ namespace MeasPresentation.Tests {
             Application.DoEvents();
 
             Control result = All<Control>(session.Container).First(c => c.GetType() == control);
-            var graph = (Agilent.SA.Graph.DisplayBase)control.GetProperties().First(p => typeof(Agilent.SA.Graph.DisplayBase).IsAssignableFrom(p.PropertyType)).GetValue(result);
+            var graph = result as Agilent.SA.Graph.DisplayBase ?? (Agilent.SA.Graph.DisplayBase)control.GetProperties().First(p => typeof(Agilent.SA.Graph.DisplayBase).IsAssignableFrom(p.PropertyType)).GetValue(result);
             Assert.Equal(-20, graph.YTop, 6);
             Assert.Equal(-20 - 10 * System.Convert.ToDouble(((Keysight.SA.Data.IDataObject)d[scale]).Value), graph.YBottom, 6);
         }
