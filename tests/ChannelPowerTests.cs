@@ -232,6 +232,17 @@ namespace MeasPresentation.Tests {
             Assert.Equal(Value(session, "InfoBw"), graph.IFBWText);
         }
 
+        // Bluetooth ACP: in the RF Envelope view, Span opens X Scale with the shown Ref Value key as the active function,
+        // not the span key hidden there.
+        [Fact]
+        public void BluetoothAcpEnvelopeXScaleActivatesTheRefValue() {
+            Session session = new Session("AcpMeasViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("RF Envelope"));
+            session.PressHardKey("Span");
+            Assert.Equal("Ref Value", session.Panel.ActiveFunction.Label);
+        }
+
         // Bluetooth ACP: the carrier's spectrum is symmetric about its channel, so the adjacent channels read alike,
         // below the Tx channel, whose power its row of the channel table reads.
         [Fact]

@@ -38,9 +38,10 @@ namespace Agilent.SA.Measurements.AcpMeasurement
         {
             m_vc = (AcpMeasViewContainer)args[0];
             InitializeKeys();
-            // This is only the starting choice; the WindowChanged call at the end of
-            // InitializeKeys may replace it.
-            ActiveFunction = m_spanKey;
+            // The WindowChanged call at the end of InitializeKeys has chosen the active key; the
+            // span key is kept only where that call showed it.
+            if (m_spanKey.Visible)
+                ActiveFunction = m_spanKey;
             Name = "SpanPanel";
             Title = Application.ResourceCatalog.SoftpanelResources.XScale;
             HelpContext = 42150;
