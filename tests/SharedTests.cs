@@ -81,6 +81,18 @@ namespace MeasPresentation.Tests {
             Assert.Equal("Num CC(s): 3", session.Container.MeasurementBar.CellG2);
         }
 
+        // The common measurement bar: Pre-Adjust Atten at Min Loss uses the mechanical attenuator alone, so the Atten
+        // cell is marked "#" and leaves out the electronic attenuation, though it is switched on.
+        [Fact]
+        public void MeasBarAttenCellLeavesOutTheElecValueWhenTheMechanicalAttenuatorIsUsedAlone() {
+            Session session = new Session("WaveformViewContainer");
+            ((IEnumParameter)session.Measurement.DataDictionary["Pre-Adjust Atten"]).Value = PreAdjustAttenMethod.MinLoss;
+            ((IBooleanParameter)session.Measurement.DataDictionary["Electrical Atten State"]).Value = true;
+            System.Windows.Forms.Application.DoEvents();
+
+            Assert.Equal("#Atten: 10 dB", session.Container.MeasurementBar.CellG0);
+        }
+
         [Theory]
         [InlineData("WcdmaCcdfViewContainer")]
         [InlineData("McCcdfViewContainer")]

@@ -44,9 +44,9 @@ namespace Agilent.SA.MeasPresentation.Common.MeasBar
                 sb.Append("#");
             sb.Append(meas_attenString);
             sb.Append(totalAtten);
-            // The electronic value is appended whenever it is on, even when the "#" prefix is
+            // The electronic value is appended only when it is on and the "#" prefix is not
             // shown.
-            if (elecAttenOn)
+            if (elecAttenOn && !useMechAttenOnly)
             {
                 sb.Append(dual_attenString);
                 sb.Append(elecAtten);
