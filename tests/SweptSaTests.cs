@@ -174,6 +174,20 @@ namespace MeasPresentation.Tests {
             Assert.Contains(windows, w => w.Name == "SweptMeasResultControl");
         }
         [Fact]
+        public void PeakCriteriaChangeWritesTheReadbackOnTheShownKey() {
+            Session session = Open();
+            session.PressHardKey("PeakSearch");
+            session.PressSoftKey("Peak Criteria");
+            var key = (IOneOfNBranchSoftKeyInfo)Key(session, "Peak Search Criteria");
+            key.CreateSoftKey();
+
+            var peakSearch = (PeakSearchGroup)((GPSAMeasurement)session.Measurement).ParamGroups["PeakSearchGroup"];
+            peakSearch.PeakSearchCriteria.Value = PeakCriteriaType.Next;
+
+            Assert.NotNull(key.Readback1);
+            Assert.Equal(key.Readback1, ((Agilent.SA.AppCommon.OneOfNBranchButton)key.SoftKey).Readback1);
+        }
+        [Fact]
         public void ReturningToTheScreenLeavesAFullScreenEditorButKeepsOtherViews() {
             Session session = Open();
             IEnumParameter viewType = session.Measurement.DataDictionary.SafeGet<IEnumParameter>("ViewType");

@@ -113,7 +113,7 @@ namespace Agilent.SA.GPSA
                 Agilent.SA.Utils.ControlsHelper.SafeBeginInvoke((Control)_pkSrchCriteriaBranchBtn.SoftKey,
                                       (MethodInvoker)delegate
                                       {
-                                          IOneOfNBranchSoftKeyInfo one = _pkSrchCriteriaBranchBtn.SoftKey as IOneOfNBranchSoftKeyInfo;
+                                          OneOfNBranchButton one = _pkSrchCriteriaBranchBtn.SoftKey as OneOfNBranchButton;
                                           if (one != null)
                                           {
                                               one.Readback1 = _pkSrchCriteriaBranchBtn.Readback1;

@@ -33,7 +33,7 @@ namespace Agilent.SA.Application {
         }
 
         public void CreateSoftKey() {
-            if (SoftKey == null) SoftKey = new SoftKey();
+            if (SoftKey == null) SoftKey = new OneOfNBranchButton();
         }
 
         public override string StateText {
