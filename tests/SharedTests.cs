@@ -152,5 +152,26 @@ namespace MeasPresentation.Tests {
             Assert.True(session.PressSoftKey("Limit"));
             Assert.StartsWith("Limit", panel.SelectedButtonText);
         }
+
+        // The in-band emission and ACP bar graphs: a bar trace shorter than the bars is refused and the last one is
+        // kept, so the next draw still finds a value for each bar.
+        [Fact]
+        public void BarGraphsKeepTheLastTraceWhenAShorterOneIsRefused() {
+            var ibem = new Agilent.SA.Graph.IbemBarCollection { Count = 2 };
+            var acp = new Agilent.SA.Graph.AcpBarCollection { Count = 2 };
+            ibem.UpdateBars(new[] { -10.0, -20.0 });
+            acp.UpdateBars(new[] { -10.0, -20.0 });
+            Assert.ThrowsAny<System.Exception>(() => ibem.UpdateBars(new[] { -30.0 }));
+            Assert.ThrowsAny<System.Exception>(() => acp.UpdateBars(new[] { -30.0 }));
+
+            var map = new Agilent.SA.Graph.CoordMap(new System.Drawing.Rectangle(0, 0, 100, 100), 0, 10, -100, 0);
+            using (var bitmap = new System.Drawing.Bitmap(100, 100))
+            using (var g = System.Drawing.Graphics.FromImage(bitmap)) {
+                ibem.DrawAllBars(g, map);
+                acp.DrawAllBars(g, map);
+            }
+            Assert.Equal(new[] { -10.0, -20.0 }, ibem.BarTrace);
+            Assert.Equal(new[] { -10.0, -20.0 }, acp.BarTrace);
+        }
     }
 }

@@ -40,13 +40,12 @@ namespace Agilent.SA.Graph
 
 		public void UpdateBars(double[] barTrace)
 		{
-			// The trace is stored before the length check, so a mismatched trace is kept even
-			// though an exception is thrown.
-			m_barTrace = barTrace;
+			// A mismatched trace is rejected, and the previous trace is kept.
 			if(barTrace.Length != m_barList.Count)
 			{
 				throw new Exception("AcpBarCollection.DrawAllBars(***): length of bars and input trace is deference!");
 			}
+			m_barTrace = barTrace;
 		}
 
 		public void ChangeColorTheme(ColorThemes theme)

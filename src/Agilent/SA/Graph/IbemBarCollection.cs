@@ -56,13 +56,12 @@ namespace Agilent.SA.Graph
 
         public void UpdateBars(double[] barTrace)
         {
-            // The array is stored before the length check, so it stays in place even when the
-            // check throws.
-            this.m_barTrace = barTrace;
+            // A mismatched trace is rejected, and the previous trace is kept.
             if (barTrace.Length != this.m_barList.Count)
             {
                 throw new Exception("IbemBarCollection.DrawAllBars(***): length of bars and input trace is deference!");
             }
+            this.m_barTrace = barTrace;
         }
 
         //***********************************************************************
