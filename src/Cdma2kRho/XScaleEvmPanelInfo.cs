@@ -25,10 +25,11 @@ namespace Agilent.SA.Measurements.Cdma2kRho
             _scalePerDiv.SelectedDataParameter = _dataDictionary.SafeGet<IDoubleParameter>("XScaleDivEvm");
             _refValue.SelectedDataParameter = _dataDictionary.SafeGet<IDoubleParameter>("XScaleRefEvm");
             _refPosition.SelectedEnumParameter = _dataDictionary.SafeGet<IEnumParameter>("XScaleRefPosEvm");
-            //Use this so can change displayed values but keep enumlist IndexOf stuff working properly
-            _refPosition.UpdateElementText(Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Left, XRefPosition.Left);
-            _refPosition.UpdateElementText(Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Center, XRefPosition.Center);
-            _refPosition.UpdateElementText(Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Right, XRefPosition.Right);
+            // Elements are added after binding the enum; their order Left, Center, Right gives the
+            // rotary order.
+            _refPosition.AddElement(Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Left, XRefPosition.Left);
+            _refPosition.AddElement(Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Center, XRefPosition.Center);
+            _refPosition.AddElement(Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Right, XRefPosition.Right);
             _autoScaling.SelectedBooleanParameter = _dataDictionary.SafeGet<IBooleanParameter>("XScaleAutoEvm");
         }
 
