@@ -471,5 +471,24 @@ namespace MeasPresentation.Tests {
             double y = session.Measurement.DataDictionary.SafeGet<IDoubleParameterArray>("MarkerYPosition")[0].Value;
             Assert.Equal(y.ToString("F2") + "dB", graph.MarkerReadOut.SecondLineText.FormatedString);
         }
+
+        // The 1xEV-DO code domain power graph of a base station with Y Auto Scaling on: the draw that rescales the axis
+        // stands each bar at its code's power on the new axis.
+        [Fact]
+        public void EvdoCodeDomainAutoScaleDrawsTheBarsOnTheNewAxis() {
+            Session session = new Session("Cdp1xEvdoViewContainer", true);
+            var data = session.Measurement.DataDictionary;
+            data.SafeGet<IBooleanParameter>("YScaleAutoCodeDomainPower1").Value = true;
+            data.SafeGet<IDoubleParameter>("YScaleDivCodeDomainPower1").Value = 1;
+            session.Container.Redraw();
+
+            var graph = ((Agilent.SA.Measurements.Cdp1xEvdo.Cdp1xEvdoViewContainer)session.Container).CdpAndMetricsViewCombinedOff.CdpGraphIqPhase.CdpOvsfGraphIPhase;
+            Assert.NotEqual(1, data.SafeGet<IDoubleParameter>("YScaleDivCodeDomainPower1").Value);
+            double[] cdp = data.SafeGet<SAListParameterArray<double>>("TraceArray")[2].Value;
+            double[] bars = graph.CData[0].DataAsSet;
+            for (int i = 0; i < bars.Length; i++)
+                if (cdp[2 * i] > graph.YBottom && cdp[2 * i] < graph.YTop)
+                    Assert.Equal(cdp[2 * i], graph.YBottom + bars[i], 6);
+        }
 }
 }

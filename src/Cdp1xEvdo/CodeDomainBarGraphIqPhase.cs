@@ -732,14 +732,14 @@ namespace Agilent.SA.Measurements.Cdp1xEvdo
 				this.m_barToColorsQ[j] = Convert.ToInt32(codeLevelListValue[2 * j + 1]);
 			}
 
+			// Auto-scaling may change the scale/div and ref parameters, so it has to run before
+			// the draw data is converted and before SetupYScale.
+			this.UpdateXyScale();
+
 			// Convert trace data as draw data.
 			this.TraceToDrawdata(cdxListValue, ref this.m_drawDataI, CodeDomainBarGraphIqPhase.NUM_OF_DIVS, this.m_yScaleDiv.Value, this.m_yScaleRef.Value, true);
 			this.TraceToDrawdata(cdxListValue, ref this.m_drawDataQ, CodeDomainBarGraphIqPhase.NUM_OF_DIVS, this.m_yScaleDiv.Value, this.m_yScaleRef.Value, false);
 
-			// Auto-scaling may change the scale/div and ref parameters, so it has to run before
-			// SetupYScale. The draw data above was already converted with the old values, and
-			// YScaleRangeValueChanged redraws it only for a mobile device.
-			this.UpdateXyScale();
 			this.SetupYScale();
 			// The stop code is forced to the last code index before SetupXScale reads it, so the X
 			// range always spans every code returned. For example, 64 codes give a stop code of
