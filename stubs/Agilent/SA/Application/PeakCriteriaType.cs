@@ -3,8 +3,10 @@ namespace Agilent.SA.Application {
     public enum PeakCriteriaType {
         Amplitude,
         Next,
-        HighestPeak,
-        Excursion,
+        // Highest Peak is the amplitude criterion and Same As Next Peak the next peak one: the
+        // criteria panel names them by its keys, the readback by the criteria.
+        HighestPeak = Amplitude,
+        Excursion = Next,
         UserSettings,
     }
 }
