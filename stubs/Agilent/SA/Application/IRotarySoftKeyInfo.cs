@@ -12,8 +12,6 @@ namespace Agilent.SA.Application {
         void AddElement(IEnumParameter param);
         void AddElement(params System.Enum[] values);
         void CreateSoftKey();
-        /// <summary>Gives the element of the value (added if there is none) the label.</summary>
-        void UpdateElementText(string label, object value);
         /// <summary>The labels of the elements, in order (elements with no value yet are added).</summary>
         System.Collections.Generic.List<string> RotaryTexts { get; set; }
     }

@@ -17,12 +17,6 @@ namespace Agilent.SA.Application {
             _elements.Add(new KeyValuePair<string, object>(label, value));
         }
 
-        public void UpdateElementText(string label, object value) {
-            int i = _elements.FindIndex(e => Equals(e.Value, value));
-            if (i < 0) AddElement(label, value);
-            else _elements[i] = new KeyValuePair<string, object>(label, value);
-        }
-
         /// <summary>The choices, each labelled with the member's name.</summary>
         public void AddElement(params Enum[] values) {
             foreach (Enum value in values) AddElement(value.ToString(), value);
