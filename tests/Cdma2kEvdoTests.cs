@@ -133,6 +133,33 @@ namespace MeasPresentation.Tests {
         }
 
         [Fact]
+        public void CodeDomainAndRhoPagingKeysMoveTheirTablesAsNamed() {
+            Session session = new Session("CdpCdma2kViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Demod Bits"));
+            var codeDomain = (CodeDomain.CdpCdma2kViewContainer)session.Container;
+            var bits = codeDomain.ViewDemodBitsDownlink.DemodBitsTable;
+            codeDomain.CurrentView.CurrentWindow = bits;
+            var box = bits.DemodBitsTableWcdma.RichTextBoxData;
+            box.Text = string.Join("\n", Enumerable.Repeat("0101 1100", 40));
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Demod Bits"));
+            Assert.True(session.PressSoftKey("Last Page"));
+            Assert.Equal(box.Text.Length, box.SelectionStart);
+
+            session = new Session("RhoCdma2kViewContainer");
+            session.Measurement.DataDictionary.SafeGet<IBooleanParameter>("Multi Channel Estimator").Value = true;
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Power Timing && Phase"));
+            var timing = ((Cdma2kRho.RhoCdma2kViewContainer)session.Container).TimingPhaseView.TimingPhaseResultControl;
+            timing.UpdateResults();
+            var table = timing.TimingPhaseTable.ResultTable;
+            Assert.True(table.Items.Count > 1);
+            Assert.True(session.PressSoftKey("Last Page"));
+            Assert.Equal(table.Items.Count - 1, table.FirstRow);
+        }
+
+        [Fact]
         public void CodeDomainPeakSearchPutsTheMarkerOnTheStrongestActiveCode() {
             Session session = new Session("CdpCdma2kViewContainer");
             session.PressHardKey("Marker");

@@ -4,7 +4,8 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
 {
     /// <summary>
     /// Carries one paging request for a cdma2000 table: the page, scroll and line moves that the
-    /// view settings keys send.
+    /// view settings keys send. The names each table reads stand for the keys' moves (Prev Page
+    /// pages up, Scroll Up moves a line, First Page goes to the top).
     /// </summary>
     public class PagingEventArgs : EventArgs
     {
@@ -16,18 +17,18 @@ namespace Agilent.SA.Measurements.CodeDomainCdma2k
             ScrollDown,
             FirstPage,
             LastPage,
-            InitialPage,
-            EndPage,
-            LargeUp,
-            LargeDown,
-            SmallUp,
-            SmallDown,
-            LineUp,
-            LineDown,
-            PageUp,
-            PageDown,
-            Top,
-            Bottom
+            InitialPage = FirstPage,
+            EndPage = LastPage,
+            LargeUp = PrevPage,
+            LargeDown = NextPage,
+            SmallUp = ScrollUp,
+            SmallDown = ScrollDown,
+            LineUp = PrevPage,
+            LineDown = NextPage,
+            PageUp = ScrollUp,
+            PageDown = ScrollDown,
+            Top = FirstPage,
+            Bottom = LastPage
         }
 
         private PagingType m_pagingType;
