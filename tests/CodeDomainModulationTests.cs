@@ -83,6 +83,18 @@ namespace MeasPresentation.Tests {
         // W-CDMA code domain (base station): Meas Setup's P-Scramble Code key reads the detected code while it is found
         // automatically, and the manual code once auto is off.
         [Fact]
+        public void WcdmaPowerAndMetricsViewKeepsItsCodeDomainPowerGraphOutOfTheErrorGraphsPlace() {
+            // A screen that is not shown: the view's new graphs take the place of the screen's own.
+            var meas = new Agilent.SA.Measurements.CodeDomainWcdma.CdpWcdmaMeasurement();
+            var screen = new Agilent.SA.Measurements.CodeDomainWcdma.CdpWcdmaViewContainer(meas, new Agilent.SA.Application.Controls.ApplicationView());
+            var cde = screen.CdeGraph;
+
+            var view = new Agilent.SA.Measurements.CodeDomainWcdma.CdpAndMetricsViewDownlink(meas, screen);
+            Assert.Same(cde, screen.CdeGraph);
+            Assert.Same(view.CdpGraph, screen.CdpGraph);
+        }
+
+        [Fact]
         public void WcdmaCodeDomainScrambleCodeKeyReadsTheCodeInUse() {
             Session session = new Session("CdpWcdmaViewContainer");
             IDataDictionary d = session.Measurement.DataDictionary;

@@ -128,13 +128,13 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
         }
 
         /// <summary>
-        /// This getter and setter go through the container's CdeGraph slot, so the control is
-        /// shared with whichever view uses CdeGraph.
+        /// This getter and setter go through the container's CdpGraph slot, so the control is
+        /// shared with whichever view uses CdpGraph.
         /// </summary>
         public CodeDomainBarGraph CdpGraph
         {
-            get { return _viewContainer.CdeGraph; }
-            set { _viewContainer.CdeGraph = value; }
+            get { return _viewContainer.CdpGraph; }
+            set { _viewContainer.CdpGraph = value; }
         }
     }
 
