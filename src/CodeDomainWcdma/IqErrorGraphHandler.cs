@@ -177,11 +177,16 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
 
         /// <summary>
         /// Auto X spans the symbol indices of the current trace, 0 to Length - 1; a 256-point trace
-        /// gives 0 to 255. A null trace throws here, and an empty one gives an upper bound of -1.
+        /// gives 0 to 255. A null trace leaves the range as it was, and an empty one gives an upper
+        /// bound of -1.
         /// </summary>
         private void SetAutoXScale()
         {
             ListValue trace = m_traceArray[m_traceIndex].Value;
+            if (trace == null)
+            {
+                return;
+            }
 
             double lX = 0;
             double uX = (double)(trace.Length - 1);
@@ -232,7 +237,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
         {
             // Scales are recomputed before the empty-data check, so axis limits follow settings
             // even when there is no trace to draw. Auto X reads the trace itself, so it sees the
-            // same data as the copy below.
+            // same data as the copy below, and keeps its range while there is no trace.
             ControlsHelper.SafeBeginInvoke(m_iqErrorResultControl, delegate
             {
                 if (m_yScaleAuto.Value)
