@@ -95,6 +95,15 @@ namespace MeasPresentation.Tests {
         }
 
         [Fact]
+        public void WcdmaViewsMadeWithoutAContainerHoldTheirOwnWindows() {
+            var polar = new Agilent.SA.Measurements.CodeDomainWcdma.IqSymbolPolarViewDownlink();
+            Assert.NotNull(polar.IqPolarGraph);
+            Assert.NotNull(polar.CdpGraph);
+            var metrics = new Agilent.SA.Measurements.CodeDomainWcdma.CdpAndMetricsViewDownlink();
+            Assert.NotNull(metrics.CdpGraph);
+        }
+
+        [Fact]
         public void WcdmaCodeDomainScrambleCodeKeyReadsTheCodeInUse() {
             Session session = new Session("CdpWcdmaViewContainer");
             IDataDictionary d = session.Measurement.DataDictionary;

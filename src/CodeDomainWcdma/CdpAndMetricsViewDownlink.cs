@@ -22,6 +22,8 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
         private IDataDictionary m_data = null;
 
         private CdpWcdmaViewContainer _viewContainer;
+        private CdpMetricsDownlink m_cdpMetricsDownlink;
+        private CodeDomainBarGraph m_cdpGraph;
 
         public CdpAndMetricsViewDownlink()
         {
@@ -118,23 +120,23 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
         #endregion
 
         /// <summary>
-        /// Each construction of this view assigns a new CdpMetricsDownlink into the container,
+        /// Each construction of this view on a container assigns a new CdpMetricsDownlink into it,
         /// replacing any earlier instance.
         /// </summary>
         public CdpMetricsDownlink CdpMetricsDownlink
         {
-            get { return _viewContainer.CdpMetricsDownlink; }
-            set { _viewContainer.CdpMetricsDownlink = value; }
+            get { return _viewContainer != null ? _viewContainer.CdpMetricsDownlink : m_cdpMetricsDownlink; }
+            set { if (_viewContainer != null) _viewContainer.CdpMetricsDownlink = value; else m_cdpMetricsDownlink = value; }
         }
 
         /// <summary>
         /// This getter and setter go through the container's CdpGraph slot, so the control is
-        /// shared with whichever view uses CdpGraph.
+        /// shared with whichever view uses CdpGraph; made without a container, the view keeps it.
         /// </summary>
         public CodeDomainBarGraph CdpGraph
         {
-            get { return _viewContainer.CdpGraph; }
-            set { _viewContainer.CdpGraph = value; }
+            get { return _viewContainer != null ? _viewContainer.CdpGraph : m_cdpGraph; }
+            set { if (_viewContainer != null) _viewContainer.CdpGraph = value; else m_cdpGraph = value; }
         }
     }
 

@@ -12,8 +12,9 @@ using Agilent.SA.Graph.DrawEngine;
 namespace Agilent.SA.Measurements.CodeDomainWcdma
 {
     /// <summary>
-    /// The views keep no graph instances of their own. Every window property reads and writes the
-    /// shared CdpWcdmaViewContainer, so screens that use the same property show the same control.
+    /// Given a CdpWcdmaViewContainer, the view keeps no graph instances of its own: every window
+    /// property reads and writes the shared container, so screens that use the same property show
+    /// the same control. Made without one, the view keeps its windows itself.
     /// </summary>
     [System.ComponentModel.DesignerCategory("")]
     public class IqSymbolPolarViewDownlink : ResultsView
@@ -27,6 +28,10 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
         private IDataDictionary m_data = null;
 
         private CdpWcdmaViewContainer _viewContainer;
+        private IqSymbolPolarVectorGraph m_iqPolarGraph;
+        private IqErrorMetrics m_iqErrorMetrics;
+        private CodeDomainBarGraph m_cdpGraph;
+        private SymbolPowerInChipGraph m_symbolPowerGraph;
 
         public IqSymbolPolarViewDownlink()
         {
@@ -37,8 +42,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
         public IqSymbolPolarViewDownlink(IMeasurement theMeas,CdpWcdmaViewContainer viewContainer)
         {
             // This must be set before InitializeComponent. The designer code assigns each new
-            // graph through a property setter that writes into _viewContainer, so a null container
-            // would throw there.
+            // graph through a property setter that writes into _viewContainer.
             _viewContainer = viewContainer;
 
             // This call is required by the Windows.Forms Designer.
@@ -195,26 +199,26 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
         /// </summary>
         public IqSymbolPolarVectorGraph IqPolarGraph
         {
-            get { return _viewContainer.IqPolarGraph; }
-            set { _viewContainer.IqPolarGraph = value; }
+            get { return _viewContainer != null ? _viewContainer.IqPolarGraph : m_iqPolarGraph; }
+            set { if (_viewContainer != null) _viewContainer.IqPolarGraph = value; else m_iqPolarGraph = value; }
         }
 
         public IqErrorMetrics IqErrorMetrics
         {
-            get { return _viewContainer.IqErrorMetrics; }
-            set { _viewContainer.IqErrorMetrics = value; }
+            get { return _viewContainer != null ? _viewContainer.IqErrorMetrics : m_iqErrorMetrics; }
+            set { if (_viewContainer != null) _viewContainer.IqErrorMetrics = value; else m_iqErrorMetrics = value; }
         }
 
         public CodeDomainBarGraph CdpGraph
         {
-            get { return _viewContainer.CdpGraph; }
-            set { _viewContainer.CdpGraph = value; }
+            get { return _viewContainer != null ? _viewContainer.CdpGraph : m_cdpGraph; }
+            set { if (_viewContainer != null) _viewContainer.CdpGraph = value; else m_cdpGraph = value; }
         }
 
         public SymbolPowerInChipGraph SymbolPowerGraph
         {
-            get { return _viewContainer.SymbolPowerGraph; }
-            set { _viewContainer.SymbolPowerGraph = value; }
+            get { return _viewContainer != null ? _viewContainer.SymbolPowerGraph : m_symbolPowerGraph; }
+            set { if (_viewContainer != null) _viewContainer.SymbolPowerGraph = value; else m_symbolPowerGraph = value; }
         }
     }
 
