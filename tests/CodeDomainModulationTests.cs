@@ -101,6 +101,11 @@ namespace MeasPresentation.Tests {
             Assert.NotNull(polar.CdpGraph);
             var metrics = new Agilent.SA.Measurements.CodeDomainWcdma.CdpAndMetricsViewDownlink();
             Assert.NotNull(metrics.CdpGraph);
+            Assert.NotNull(new Agilent.SA.Measurements.CodeDomainWcdma.CdpAndCdeViewDownlink().CdeGraph);
+            Assert.NotNull(new Agilent.SA.Measurements.CodeDomainWcdma.CdpAndCdeViewUplink().CdpGraphIqPhase);
+            Assert.NotNull(new Agilent.SA.Measurements.CodeDomainWcdma.DemodBitsViewDownlink().DemodBitsTableDownlink);
+            Assert.NotNull(new Agilent.SA.Measurements.CodeDomainWcdma.IqErrorView().IqErrorMetrics);
+            Assert.NotNull(new Agilent.SA.Measurements.CodeDomainWcdma.IqSymbolPolarViewUplink().IqPolarGraph);
         }
 
         [Fact]

@@ -22,6 +22,8 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
         private IDataDictionary m_data = null;
 
         private CdpWcdmaViewContainer _viewContainer;
+        private CodeDomainBarGraph m_cdpGraph;
+        private CodeDomainBarGraph m_cdeGraph;
 
         public CdpAndCdeViewDownlink()
         {
@@ -118,16 +120,16 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
 
         public CodeDomainBarGraph CdpGraph
         {
-            get { return _viewContainer.CdpGraph; }
-            set { _viewContainer.CdpGraph = value; }
+            get { return _viewContainer != null ? _viewContainer.CdpGraph : m_cdpGraph; }
+            set { if (_viewContainer != null) _viewContainer.CdpGraph = value; else m_cdpGraph = value; }
         }
 
         public CodeDomainBarGraph CdeGraph
         {
             // CdeGraph has the same type and dock label as CdpGraph, but it is a separate
             // container slot, so the two windows hold distinct instances.
-            get { return _viewContainer.CdeGraph; }
-            set { _viewContainer.CdeGraph = value; }
+            get { return _viewContainer != null ? _viewContainer.CdeGraph : m_cdeGraph; }
+            set { if (_viewContainer != null) _viewContainer.CdeGraph = value; else m_cdeGraph = value; }
         }
     }
 

@@ -22,6 +22,8 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
         private IDataDictionary m_data = null;
 
         private CdpWcdmaViewContainer _viewContainer;
+        private CodeDomainBarGraphIqPhase m_cdpGraphIqPhase;
+        private CodeDomainBarGraphIqPhase m_cdeGraphIqPhase;
 
         public CdpAndCdeViewUplink()
         {
@@ -73,14 +75,14 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
             // This uses the container's CdpGraphForCdpCdeViewUplink slot, not CdpGraphIqPhase, so
             // this screen's CDP graph is a separate instance from the one in
             // IqSymbolPolarViewUplink.
-            get { return _viewContainer.CdpGraphForCdpCdeViewUplink; }
-            set { _viewContainer.CdpGraphForCdpCdeViewUplink = value; }
+            get { return _viewContainer != null ? _viewContainer.CdpGraphForCdpCdeViewUplink : m_cdpGraphIqPhase; }
+            set { if (_viewContainer != null) _viewContainer.CdpGraphForCdpCdeViewUplink = value; else m_cdpGraphIqPhase = value; }
         }
 
         public CodeDomainBarGraphIqPhase CdeGraphIqPhase
         {
-            get { return _viewContainer.CdeGraphIqPhase; }
-            set { _viewContainer.CdeGraphIqPhase = value; }
+            get { return _viewContainer != null ? _viewContainer.CdeGraphIqPhase : m_cdeGraphIqPhase; }
+            set { if (_viewContainer != null) _viewContainer.CdeGraphIqPhase = value; else m_cdeGraphIqPhase = value; }
         }
 
 

@@ -17,12 +17,15 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
     {
         /// <summary>
         /// Docks the code power graph, the symbol power graph and the bits table together. The
-        /// controls themselves are held by the view container.
+        /// controls themselves are held by the view container, or by the view made without one.
         /// </summary>
         private System.ComponentModel.IContainer components;
         private CdpWcdmaMeasurement m_cdpWcdmaMeasurement;
         private IDataDictionary m_data;
         CdpWcdmaViewContainer _viewContainer;
+        private CodeDomainBarGraph m_cdpGraphDownlink;
+        private SymbolPowerInChipGraph m_symbolPowerGraphDownlink;
+        private DemodBitsTable m_demodBitsTableDownlink;
 
         /// <summary>
         /// Parameterless constructor for the designer
@@ -138,35 +141,35 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
         }
         #endregion
         /// <summary>
-        /// These properties delegate to the container, so the created controls are stored there and
-        /// shared with it rather than kept in this view.
+        /// Given a container, these properties delegate to it, so the created controls are stored
+        /// there and shared with it rather than kept in this view; made without one, the view keeps them.
         /// </summary>
         public CodeDomainBarGraph CdpGraphDownlink
         {
             get
             {
-                return _viewContainer.CdpGraphDownlink;
+                return _viewContainer != null ? _viewContainer.CdpGraphDownlink : m_cdpGraphDownlink;
             }
             set 
             {
-                _viewContainer.CdpGraphDownlink = value;
+                if (_viewContainer != null) _viewContainer.CdpGraphDownlink = value; else m_cdpGraphDownlink = value;
             }
         }
         public SymbolPowerInChipGraph SymbolPowerGraphDownlink
         {
             get
             {
-                return _viewContainer.SymbolPowerGraphDownlink;
+                return _viewContainer != null ? _viewContainer.SymbolPowerGraphDownlink : m_symbolPowerGraphDownlink;
             }
             set 
             {
-                _viewContainer.SymbolPowerGraphDownlink = value;
+                if (_viewContainer != null) _viewContainer.SymbolPowerGraphDownlink = value; else m_symbolPowerGraphDownlink = value;
             }
         }
         public DemodBitsTable DemodBitsTableDownlink
         {
-            get { return _viewContainer.DemodBitsTableDownlink; }
-            set { _viewContainer.DemodBitsTableDownlink = value; }
+            get { return _viewContainer != null ? _viewContainer.DemodBitsTableDownlink : m_demodBitsTableDownlink; }
+            set { if (_viewContainer != null) _viewContainer.DemodBitsTableDownlink = value; else m_demodBitsTableDownlink = value; }
         } 
       }
 }

@@ -18,6 +18,10 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
 		private IDataDictionary m_data;
 
 		private CdpWcdmaViewContainer _viewContainer;
+		private MagErrorVsSymbolGraph m_magErrorVsSymbolGraph;
+		private PhaseErrorVsSymbolGraph m_phaseErrorVsSymbolGraph;
+		private EvmVsSymbolGraph m_evmVsSymbolGraph;
+		private IqErrorMetrics m_iqErrorMetrics;
 
 		/// <summary>
 		/// Result view constructor to be used at Design-Time.
@@ -39,8 +43,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
 		public IqErrorView(IMeasurement theMeas, CdpWcdmaViewContainer viewContainer)
 		{
 			// The container must be stored before InitializeComponent runs, because the graph
-			// properties it assigns read and write through the container; a null container there
-			// would throw.
+			// properties it assigns read and write through the container.
 			_viewContainer = viewContainer;
 			//
 			// Required for Windows Form Designer support
@@ -86,31 +89,31 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
 		#region Properties
 
 		/// <summary>
-		/// These properties hold no state of their own, so every view sharing the same container
-		/// sees the same graph instances.
+		/// Given a container, these properties hold no state of their own, so every view sharing the
+		/// same container sees the same graph instances; made without one, the view keeps them.
 		/// </summary>
 		public MagErrorVsSymbolGraph MagErrorVsSymbolGraph
 		{
-			get { return _viewContainer.MagErrorVsSymbolGraph; }
-			set { _viewContainer.MagErrorVsSymbolGraph = value; }
+			get { return _viewContainer != null ? _viewContainer.MagErrorVsSymbolGraph : m_magErrorVsSymbolGraph; }
+			set { if (_viewContainer != null) _viewContainer.MagErrorVsSymbolGraph = value; else m_magErrorVsSymbolGraph = value; }
 		}
 
 		public PhaseErrorVsSymbolGraph PhaseErrorVsSymbolGraph
 		{
-			get { return _viewContainer.PhaseErrorVsSymbolGraph; }
-			set { _viewContainer.PhaseErrorVsSymbolGraph = value; }
+			get { return _viewContainer != null ? _viewContainer.PhaseErrorVsSymbolGraph : m_phaseErrorVsSymbolGraph; }
+			set { if (_viewContainer != null) _viewContainer.PhaseErrorVsSymbolGraph = value; else m_phaseErrorVsSymbolGraph = value; }
 		}
 
 		public EvmVsSymbolGraph EvmVsSymbolGraph
 		{
-			get { return _viewContainer.EvmVsSymbolGraph; }
-			set { _viewContainer.EvmVsSymbolGraph = value; }
+			get { return _viewContainer != null ? _viewContainer.EvmVsSymbolGraph : m_evmVsSymbolGraph; }
+			set { if (_viewContainer != null) _viewContainer.EvmVsSymbolGraph = value; else m_evmVsSymbolGraph = value; }
 		}
 
 		public IqErrorMetrics IqErrorMetrics
 		{
-			get { return _viewContainer.IqErrorMetrics; }
-			set { _viewContainer.IqErrorMetrics = value; }
+			get { return _viewContainer != null ? _viewContainer.IqErrorMetrics : m_iqErrorMetrics; }
+			set { if (_viewContainer != null) _viewContainer.IqErrorMetrics = value; else m_iqErrorMetrics = value; }
 		}
 
 

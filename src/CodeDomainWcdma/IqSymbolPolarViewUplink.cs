@@ -22,6 +22,10 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
         private IDataDictionary m_data = null;
 
         private CdpWcdmaViewContainer _viewContainer;
+        private IqErrorMetrics m_iqErrorMetrics;
+        private SymbolPowerInChipGraph m_symbolPowerGraph;
+        private CodeDomainBarGraphIqPhase m_cdpGraphIqPhase;
+        private IqSymbolPolarVectorGraph m_iqPolarGraph;
 
         public IqSymbolPolarViewUplink()
         {
@@ -168,31 +172,31 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
 
         public IqErrorMetrics IqErrorMetrics
         {
-            get { return _viewContainer.IqErrorMetrics; }
-            set { _viewContainer.IqErrorMetrics = value; }
+            get { return _viewContainer != null ? _viewContainer.IqErrorMetrics : m_iqErrorMetrics; }
+            set { if (_viewContainer != null) _viewContainer.IqErrorMetrics = value; else m_iqErrorMetrics = value; }
         }
 
         public SymbolPowerInChipGraph SymbolPowerGraph
         {
-            get { return _viewContainer.SymbolPowerGraph; }
-            set { _viewContainer.SymbolPowerGraph = value; }
+            get { return _viewContainer != null ? _viewContainer.SymbolPowerGraph : m_symbolPowerGraph; }
+            set { if (_viewContainer != null) _viewContainer.SymbolPowerGraph = value; else m_symbolPowerGraph = value; }
         }
 
         /// <summary>
         /// The uplink screens use the IQ-phase bar graph type in place of CodeDomainBarGraph. This
         /// property is the container's CdpGraphIqPhase, a different slot from the one used by
-        /// CdpAndCdeViewUplink.
+        /// CdpAndCdeViewUplink; made without a container, the view keeps it.
         /// </summary>
         public CodeDomainBarGraphIqPhase CdpGraphIqPhase
         {
-            get { return _viewContainer.CdpGraphIqPhase; }
-            set { _viewContainer.CdpGraphIqPhase = value; }
+            get { return _viewContainer != null ? _viewContainer.CdpGraphIqPhase : m_cdpGraphIqPhase; }
+            set { if (_viewContainer != null) _viewContainer.CdpGraphIqPhase = value; else m_cdpGraphIqPhase = value; }
         }
 
         public IqSymbolPolarVectorGraph IqPolarGraph
         {
-            get { return _viewContainer.IqPolarGraph; }
-            set { _viewContainer.IqPolarGraph = value; }
+            get { return _viewContainer != null ? _viewContainer.IqPolarGraph : m_iqPolarGraph; }
+            set { if (_viewContainer != null) _viewContainer.IqPolarGraph = value; else m_iqPolarGraph = value; }
         }
     }
 
