@@ -40,7 +40,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma
     public DemodBitsViewUplink(IMeasurement theMeas, CdpWcdmaViewContainer viewContainer)
     {
 		// The container must be set before InitializeComponent, because the three graph properties
-		// read and write through it; a null container throws there.
+		// read and write through it.
 		_viewContainer = viewContainer;
 
       // This call is required by the Windows.Forms Designer.
