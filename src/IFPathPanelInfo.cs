@@ -148,8 +148,7 @@ namespace Agilent.SA.Measurements
 
       _B1G_Button.ButtonStyle = ImmediateActionStyle.CommandButton;
       _B1G_Button.KeyState = SoftKeyStates.Off;
-      // This key reuses the 510 MHz label resource.
-      _B1G_Button.SetMultilineLabels(SoftpanelResources.n510MHz);
+      _B1G_Button.SetMultilineLabels(SoftpanelResources.n1GHz);
       _B1G_Button.Name = "m_B1G_Button";
       _B1G_Button.BranchContext = ReturnToPrevious;
       _B1G_Button.HelpContext = -1;

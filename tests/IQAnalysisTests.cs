@@ -477,5 +477,18 @@ namespace MeasPresentation.Tests {
                 foreach (Control d in Descendants(child))
                     yield return d;
         }
+
+        // Mode Setup > IF Path with the 510 MHz wideband IF and the auxiliary wideband IF: the 1 GHz key reads apart from the 510 MHz key.
+        [Fact]
+        public void IfPathMenuLabelsTheOneGHzKeyApartFromThe510MHzKey() {
+            Session session = new Session("WaveformViewContainer");
+            System.Collections.Hashtable platform = Get<System.Collections.Hashtable>(session, "PlatformDatabase");
+            foreach (string key in new[] { "IfPathSelectable", "WBDIFAvailable", "WBDIF510MHz", "AuxWBDIFAvailable" })
+                platform[key] = true;
+            session.PressHardKey("ModeSetup");
+            Assert.True(session.PressSoftKey("IFPath"));
+            string[] labels = Assert.IsType<IFPathPanelInfo>(session.Panel).VisibleKeys.Select(k => k.Label).ToArray();
+            Assert.Equal(labels.Distinct(), labels);
+        }
     }
 }

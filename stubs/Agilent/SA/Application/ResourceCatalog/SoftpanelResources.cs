@@ -1492,6 +1492,7 @@ namespace Agilent.SA.Application.ResourceCatalog {
         public static string n125MHz { get { return ResourceManager.GetString("n125MHz", Culture); } }
         public static string n140MHz { get { return ResourceManager.GetString("n140MHz", Culture); } }
         public static string n160MHz { get { return ResourceManager.GetString("n160MHz", Culture); } }
+        public static string n1GHz { get { return ResourceManager.GetString("n1GHz", Culture); } }
         public static string n255MHz { get { return ResourceManager.GetString("n255MHz", Culture); } }
         public static string n25MHz { get { return ResourceManager.GetString("n25MHz", Culture); } }
         public static string n40MHz { get { return ResourceManager.GetString("n40MHz", Culture); } }
