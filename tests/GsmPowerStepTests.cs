@@ -264,6 +264,18 @@ namespace MeasPresentation.Tests {
             Assert.Equal("5", rows["Number of Steps"]);
         }
 
+        // The GSM list power step bar wires its handlers once: a radio band change reaches its handler once.
+        [Fact]
+        public void ListPowerStepGsmBarHearsEachParameterChangeOnce() {
+            Session session = new Session("GsmLPSViewContainer");
+            GsmMeasBar bar = Find<GsmMeasBar>(session.Container).Single();
+            // The stand-in parameter keeps the handlers subscribed in its event's field.
+            EventHandler handlers = (EventHandler)typeof(Parameter<object>).GetField("AfterValueChanged", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .GetValue(Data(session)["RadioBand"]);
+
+            Assert.Equal(1, handlers.GetInvocationList().Count(h => h.Target == bar));
+        }
+
         // Switching the mask reference between the estimated carrier power and the tailbits power
         // leaves only the chosen one on in the numeric results.
         [Fact]

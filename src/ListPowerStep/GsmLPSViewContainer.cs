@@ -20,11 +20,9 @@ namespace Agilent.SA.Measurements.ListPowerStep
 
         protected override void CreateMeasurementBar()
         {
-            // The GSM-specific measurement bar replaces the base bar. It must be added to Controls
-            // before its value-changed events are wired.
+            // The GSM-specific measurement bar replaces the base bar. The base initializer wires its
+            // value-changed events and adds it to Controls.
             m_measBar = new GsmMeasBar(this.Measurement);
-            Controls.Add(m_measBar);
-            m_measBar.InitializeValueChangedEvents(EventConnectionManager);
         }
 
         /// <summary>
