@@ -194,6 +194,29 @@ namespace MeasPresentation.Tests {
         }
 
         [Fact]
+        public void LteAdvEvmChannelProfileKeysFollowTheDetectionOfTheCarrierSwitchedTo() {
+            // The screen needs WPF; its channel profile menu opens on the measurement's dictionary, each carrier's settings in one of its own.
+            IDataDictionary data = new Agilent.SA.Measurements.LteAdvEvm.LteAdvEvmMeasurement().DataDictionary;
+            for (int i = 0; i < 2; i++) {
+                var carrier = new DataDictionary("CC" + i);
+                carrier.Add(new BooleanParameter("DemodLTERbAutoDetectEnabled", true));
+                carrier.Add(new EnumParameter("DemodLTERbAutoDetectMode", typeof(Agilent.SA.Measurements.Lte.LteDLAutoDetectMode), Agilent.SA.Measurements.Lte.LteDLAutoDetectMode.PowerLevel));
+                carrier.Add(new BooleanParameter("DemodLTEAutoDetectPowerLevels", true));
+                carrier.Add(new IntParameter("DemodLTE_DL_Count", 0, 0, 50));
+                data[Agilent.SA.Measurements.LteAdvEvm.LteAdvEvmNameStrings.LteAdvParamSet[i]] = carrier;
+            }
+            var view = new Agilent.SA.Application.Controls.ApplicationView();
+            view.PanelBase.DataDictionary = data;
+            view.PanelBase.SetContext(new Agilent.SA.Application.SoftPanelActivationInfo(typeof(Agilent.SA.Measurements.LteAdvEvm.MeasSetupPanelInfo).Assembly.GetType("Agilent.SA.Measurements.LteAdvEvm.ChanProfileSetupPanelDownlink")));
+            ((IEnumParameter)data["LteAdvEvmSelectedComponentCarrier"]).Value = Agilent.SA.Measurements.LteAdvComponentCarrier.CC1;
+
+            Press(view, "Detection"); // CC1's detection to manual
+
+            Assert.False(((IBooleanParameter)((IDataDictionary)data["LteAdvParamSetCC1"])["DemodLTERbAutoDetectEnabled"]).Value);
+            Assert.False(view.PanelBase.CurrentContextInfo.VisibleKeys.First(k => k.Label == "Rb Auto Detect Mode").Enabled);
+        }
+
+        [Fact]
         public void VsaMarkerPositionKeysTakeTheirLabelsFromTheMarkerPanelsResources() {
             Session session = OpenVsa();
             session.PressHardKey("Marker");

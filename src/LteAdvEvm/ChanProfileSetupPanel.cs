@@ -192,13 +192,16 @@ namespace Agilent.SA.Measurements.LteAdvEvm {
     }
 
     /// <summary>
-    /// Rebinds to the new carrier's dictionary, but _rbAutoDetectEnabled still points to the old
-    /// carrier until a subclass rebinds it in UpdatePanelContextParams.
+    /// Rebinds to the new carrier's dictionary and its RB auto-detect parameter, then lets the
+    /// subclass rebind its keys in UpdatePanelContextParams.
     /// </summary>
     private void SelectedCC_ValueChanged(object sender, EventArgs e) {
       IEnumParameter selCC = (Keysight.SA.Data.IEnumParameter)sender;
       int selectedCC = (int)selCC.Value;
       _dataDictionaryCC = _dataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[selectedCC]);
+      _rbAutoDetectEnabled.AfterValueChanged -= OnAutoDetectParam_ValueChanged;
+      _rbAutoDetectEnabled = _dataDictionaryCC.SafeGet<Keysight.SA.Data.IBooleanParameter>("DemodLTERbAutoDetectEnabled");
+      _rbAutoDetectEnabled.AfterValueChanged += OnAutoDetectParam_ValueChanged;
       UpdatePanelContextParams();
       UpdatePageTitle(CurrentPage);
     }
