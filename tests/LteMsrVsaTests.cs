@@ -217,6 +217,24 @@ namespace MeasPresentation.Tests {
         }
 
         [Fact]
+        public void LteAdvDemodSpectrumKeyFollowsTheCarrierSwitchedTo() {
+            // The Demod menu of a carrier's Config CC menu, on the mode's carrier selection and per-carrier spectrum order.
+            var data = new DataDictionary("LteAdv");
+            data.Add(new EnumParameter("SelectedComponentCarrier", typeof(Agilent.SA.Measurements.LteAdvComponentCarrier), Agilent.SA.Measurements.LteAdvComponentCarrier.CC0));
+            var mirror = new EnumParameterArray("ModeDemodLTEMirrorSpectrumArray", 5, typeof(Agilent.SA.Measurements.LteAdvEvmCommon.SpectrumOrderType), Agilent.SA.Measurements.LteAdvEvmCommon.SpectrumOrderType.Normal);
+            data.Add("ModeDemodLTEMirrorSpectrumArray", mirror);
+            var view = new Agilent.SA.Application.Controls.ApplicationView();
+            view.PanelBase.DataDictionary = data;
+            view.PanelBase.SetContext(new Agilent.SA.Application.SoftPanelActivationInfo(typeof(Agilent.SA.Measurements.LteAdvCommon.ConfigCCSetupPanelInfo).Assembly.GetType("Agilent.SA.Measurements.LteAdvCommon.DemodPanel")));
+            ((IEnumParameter)data["SelectedComponentCarrier"]).Value = Agilent.SA.Measurements.LteAdvComponentCarrier.CC1;
+
+            Press(view, "Spectrum");
+
+            Assert.Equal(Agilent.SA.Measurements.LteAdvEvmCommon.SpectrumOrderType.Inverted, (Agilent.SA.Measurements.LteAdvEvmCommon.SpectrumOrderType)mirror[1].Value);
+            Assert.Equal(Agilent.SA.Measurements.LteAdvEvmCommon.SpectrumOrderType.Normal, (Agilent.SA.Measurements.LteAdvEvmCommon.SpectrumOrderType)mirror[0].Value);
+        }
+
+        [Fact]
         public void VsaMarkerPositionKeysTakeTheirLabelsFromTheMarkerPanelsResources() {
             Session session = OpenVsa();
             session.PressHardKey("Marker");

@@ -24,8 +24,8 @@ namespace Agilent.SA.Measurements.LteAdvCommon
         #region Constructor
 
         /// <summary>
-        /// The spectrum key binds to the carrier selected when the panel is built; changing the
-        /// selection afterwards does not rebind it.
+        /// The spectrum key binds to the selected carrier's mirror parameter, and is rebound when
+        /// the panel is shown and whenever the selection changes.
         /// </summary>
         public DemodPanel(IDataDictionary data) : base(data)
         {
@@ -48,9 +48,16 @@ namespace Agilent.SA.Measurements.LteAdvCommon
             m_mirror.SelectedEnumParameter = mirrorArray[ccIndex];
             m_mirror.HelpContext = 928897;
             Add(m_mirror);
+            AddEventInfo(m_selectedCC, OnSelectedCcChanged, "AfterValueChanged", true);
 
         }
 
         #endregion
+
+        private void OnSelectedCcChanged(object sender, System.EventArgs e)
+        {
+            m_mirror.SelectedEnumParameter = _dataDictionary
+                .SafeGet<IEnumParameterArray>("ModeDemodLTEMirrorSpectrumArray")[(int) m_selectedCC.Value];
+        }
     }
 }
