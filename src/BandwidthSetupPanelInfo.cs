@@ -96,6 +96,11 @@ namespace Agilent.SA.Measurements {
 			m_semIntegBwKey = AddActiveFunctionKey(ActiveFunctionStyle.DataLabel, LteAdvResources.SemIntegBw);
 			m_semIntegBwKey.HelpContext = 53019;
 			SelectDataObjects();
+			AddEventInfo(m_selectedCC, OnSelectedCcChanged, "AfterValueChanged");
+		}
+
+		private void OnSelectedCcChanged(object sender, EventArgs e) {
+			SelectDataObjects();
 		}
 
 		private void BindData(){

@@ -235,6 +235,29 @@ namespace MeasPresentation.Tests {
         }
 
         [Fact]
+        public void LteAdvBandwidthKeysFollowTheCarrierSwitchedTo() {
+            // The Bandwidth menu of a carrier's Config CC menu, on the mode's carrier selection and per-carrier power settings.
+            var data = new DataDictionary("LteAdv");
+            data.Add(new EnumParameter("SelectedComponentCarrier", typeof(Agilent.SA.Measurements.LteAdvComponentCarrier), Agilent.SA.Measurements.LteAdvComponentCarrier.CC0));
+            data.Add("ModeDemodLTEBW", new EnumParameterArray("ModeDemodLTEBW", 5, typeof(Agilent.SA.Types.LteBWType), Agilent.SA.Types.LteBWType.Bw5MHz));
+            data.Add(new EnumParameter<Agilent.SA.Types.RadioDevice>("Radio Device", Agilent.SA.Types.RadioDevice.Bts));
+            var chp = new FrequencyParameter[2];
+            for (int i = 0; i < 2; i++) {
+                var carrier = new DataDictionary("CC" + i);
+                carrier.Add(chp[i] = new FrequencyParameter("CHP Integration BW", 5e6, 0, 1e9));
+                carrier.Add("ACP Measurement Noise BW", new FrequencyParameterArray("ACP Measurement Noise BW", 2, 5e6, 0, 1e9));
+                carrier.Add("SEM Integration BW", new FrequencyParameterArray("SEM Integration BW", 2, 5e6, 0, 1e9));
+                data[Agilent.SA.LteAdv.LteAdvNameStrings.LteAdvPowerMeasParamSet[i]] = carrier;
+            }
+            var view = new Agilent.SA.Application.Controls.ApplicationView();
+            view.PanelBase.DataDictionary = data;
+            view.PanelBase.SetContext(new Agilent.SA.Application.SoftPanelActivationInfo(typeof(Agilent.SA.Measurements.BandwidthSetupPanelInfo)));
+            ((IEnumParameter)data["SelectedComponentCarrier"]).Value = Agilent.SA.Measurements.LteAdvComponentCarrier.CC1;
+
+            Assert.Contains(view.PanelBase.CurrentContextInfo.Keys, k => k is Agilent.SA.Application.IActiveFunctionSoftKeyInfo && ((Agilent.SA.Application.IActiveFunctionSoftKeyInfo)k).SelectedDataParameter == chp[1]);
+        }
+
+        [Fact]
         public void VsaMarkerPositionKeysTakeTheirLabelsFromTheMarkerPanelsResources() {
             Session session = OpenVsa();
             session.PressHardKey("Marker");
