@@ -383,6 +383,15 @@ namespace MeasPresentation.Tests {
             Assert.Equal(-50, yMin, 6);
         }
 
+        // The digital cable graphs' Y autoscale at auto accuracy keeps a trace of 11.8 to 12.3 inside the range it sets.
+        [Fact]
+        public void DigitalCatvYAutoscaleKeepsANarrowTraceInRange() {
+            double yMax = 12.3, yMin = 11.8;
+            Agilent.SA.Measurements.DigitalCATVEvmMeasurement.GraphScale.AdjustYMaxMin(ref yMax, ref yMin, 0);
+            Assert.InRange(11.8, yMin, yMax);
+            Assert.InRange(12.3, yMin, yMax);
+        }
+
         // The DVB-T/H screen's TPS Decoding view names each decoded TPS field by the caption the measurement gives it,
         // on the line of its value.
         [Fact]

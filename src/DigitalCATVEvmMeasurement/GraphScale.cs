@@ -93,9 +93,10 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement
       }
       /// <summary>
       /// Snaps the span and centre to tidy values. A span in (100, 1000] moves to the next step of
-      /// 50; any other span moves to the next 0.5×10^i or 10^i. Example: 3 gives 5, 60 gives 100, 0
-      /// gives 5e-9. The exponent 3 is skipped, so 1500 becomes 5000. A span above 1e6 is left
-      /// unchanged.
+      /// 50; any other span moves to the next 0.5×10^i or 10^i of at least 50 units of the last
+      /// decimal, so the centre's move to a multiple of 5 stays inside it. Example with accuracy
+      /// 0: 3 gives 50, 60 gives 100. The exponent 3 is skipped, so 1500 becomes 5000. A span
+      /// above 1e6 is left unchanged.
       /// </summary>
       public static void AdjustYMaxMin(ref double yMax, ref double yMin, int accuracy)
       {
@@ -115,6 +116,10 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement
                if (i != 3)
                {
                   divisor = Math.Pow(10.0, i);
+                  if (divisor * 0.5 < Math.Pow(10.0, -accuracy) * 5 * 10)
+                  {
+                     continue;
+                  }
                   if (delta < 0.5 * divisor)
                   {
                      delta = 0.5 * divisor;
