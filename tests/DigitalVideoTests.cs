@@ -242,6 +242,29 @@ namespace MeasPresentation.Tests {
             Assert.Equal("Polar View", session.Container.CurrentView.ViewName);
         }
 
+        // The digital cable I/Q error and numeric results views name the EVM reference the Advanced menu sets:
+        // (/Srms) for RMS, (/Smax) once the key steps to Max.
+        [Theory]
+        [InlineData("IQ Error")]
+        [InlineData("Numeric Result")]
+        public void DigitalCatvEvmRefLabelFollowsTheEvmReference(string view) {
+            Session session = new Session("DigitalCATVEvmViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey(view));
+            System.Func<string> shown = () => {
+                ((IBooleanParameter)session.Measurement.DataDictionary["IsResultsUpdated"]).Value = true;
+                session.Container.Redraw();
+                Control metrics = ReadbackTests.AllControls(session.Container.CurrentView).Single(c => c.GetType().GetField("SepEVMRef") != null);
+                return ((Label)metrics.GetType().GetField("SepEVMRef").GetValue(metrics)).Text;
+            };
+            Assert.Equal("(/Srms)", shown());
+
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Advanced"));
+            Assert.True(session.PressSoftKey("Evm Ref Power As RMS"));
+            Assert.Equal("(/Smax)", shown());
+        }
+
         // The digital cable Advanced menu's IF Gain key reads back the IF gain as it changes while the menu is shown.
         [Fact]
         public void DigitalCatvAdvancedIfGainKeyFollowsTheIfGain() {

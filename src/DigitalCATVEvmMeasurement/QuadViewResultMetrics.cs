@@ -131,7 +131,7 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement
         {
             UpdateColors();
 
-            if (m_Data.SafeGet<IEnumParameter>("EvmReferenceType").Value.Equals(enumEVMRef.enumSmaxEVM))
+            if (m_Data.SafeGet<IEnumParameter>("EvmReferenceType").Value.Equals(enumEVMRef.RMS))
             {
                 m_QuadViewResultDisplay.SepEVMRef.Text = "(/Srms)";
             }

@@ -125,7 +125,7 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement
             UpdateColors();
 
             //EVM Limit Reference
-            if (!((enumEVMRef)m_data.SafeGet<IEnumParameter>("EvmReferenceType").Value).Equals(enumEVMRef.Average))
+            if (!((enumEVMRef)m_data.SafeGet<IEnumParameter>("EvmReferenceType").Value).Equals(enumEVMRef.RMS))
                 m_ResultMetricsSummary.SepEVMRef.Text = @"(/Smax)";
             else
                 m_ResultMetricsSummary.SepEVMRef.Text = @"(/Srms)";

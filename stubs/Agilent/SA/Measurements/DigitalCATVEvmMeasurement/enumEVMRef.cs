@@ -3,8 +3,6 @@ namespace Agilent.SA.Measurements.DigitalCATVEvmMeasurement {
     public enum enumEVMRef {
         RMS,
         Max,
-        Average,
-        enumSmaxEVM,
         Rms = RMS,
     }
 }
