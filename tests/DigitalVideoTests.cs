@@ -415,6 +415,24 @@ namespace MeasPresentation.Tests {
             Assert.InRange(12.3, yMin, yMax);
         }
 
+        // The DVB-T/H MER vs Time graph hangs from the Ref Value entered, at the reference position Top it starts with.
+        [Fact]
+        public void DvbMerVsTimeGraphHangsFromTheRefValueEntered() {
+            Session session = new Session("EVMDigitalVideoViewContainer", true);
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("MER vs Time"));
+            Application.DoEvents();
+            session.PressHardKey("Amplitude");
+            Assert.True(session.PressSoftKey("Ref Value"));
+            Assert.True(session.Enter("40 dB"));
+            Application.DoEvents();
+
+            var graph = ((Agilent.SA.Measurements.EVMDigitalVideoMeasurement.EVMDigitalVideoViewContainer)session.Container).MERvsTimeView.MERvsTimeControl.MERvsTimeGraph;
+            double scale = System.Convert.ToDouble(((Keysight.SA.Data.IDataObject)session.Measurement.DataDictionary["YScaleDivLogMERVsTime"]).Value);
+            Assert.Equal(40, graph.YTop, 6);
+            Assert.Equal(40 - 10 * scale, graph.YBottom, 6);
+        }
+
         // The DVB-T/H screen's TPS Decoding view names each decoded TPS field by the caption the measurement gives it,
         // on the line of its value.
         [Fact]

@@ -61,11 +61,11 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
         {
             double yMax;
             double yMin;
-            // The y axis also spans ten divisions; BOTTOM and the default both place yRef at the
+            // The y axis also spans ten divisions; TOP and the default both place yRef at the
             // top edge.
             switch (yRefPos)
             {
-                case YRefPosition.BOTTOM:
+                case YRefPosition.TOP:
                     yMax = yRef;
                     yMin = yRef - 10 * yScaleDiv;
                     break;
@@ -73,7 +73,7 @@ namespace Agilent.SA.Measurements.EVMDigitalVideoMeasurement
                     yMax = yRef + 5 * yScaleDiv;
                     yMin = yRef - 5 * yScaleDiv;
                     break;
-                case YRefPosition.TOP:
+                case YRefPosition.BOTTOM:
                     yMax = yRef + 10 * yScaleDiv;
                     yMin = yRef;
                     break;
