@@ -520,6 +520,23 @@ namespace MeasPresentation.Tests {
             Assert.Equal("FAIL", session.Container.MeasurementBar.CellAB);
         }
 
+        // The disturbance analyzer's marker Properties: a marker picked with its Select Marker key gets the trace
+        // then chosen under Marker Trace, and the marker selected before keeps its own.
+        [Fact]
+        public void DisturbanceAnalyzerMarkerPropertiesSetTheMarkerSelectedThere() {
+            var session = new Session("DanViewContainer");
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Properties"));
+            Assert.True(session.PressSoftKey("Select Marker"));
+            Assert.True(session.PressSoftKey("Marker 2"));
+            Assert.True(session.PressSoftKey("Marker Trace"));
+            Assert.True(session.PressSoftKey("Quasi Peak"));
+
+            var traces = (IEnumParameterArray)session.Measurement.DataDictionary["MarkerTraceEnum"];
+            Assert.Equal(MarkerTraceEnum.QPeak, (MarkerTraceEnum)traces[1].Value);
+            Assert.Equal(MarkerTraceEnum.Peak, (MarkerTraceEnum)traces[0].Value);
+        }
+
         // IF monitor and frequency scan: Marker > Normal, then Peak Search, draws marker 1 on its trace's highest point,
         // at the X the marker's setting holds and the level of the trace there.
         [Theory]

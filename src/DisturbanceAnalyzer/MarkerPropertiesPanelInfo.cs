@@ -86,9 +86,10 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer
             Add(m_relativeToBtn);
             Add(m_markerTraceBtn);
 
-            // Runs once, at construction. No handler re-runs it, so the relative-to and trace keys
-            // keep the marker that was selected when the panel was built.
+            // Runs at construction, and again whenever the selected marker changes or the panel is
+            // shown, so the relative-to and trace keys follow the selected marker.
             UpdateContext(); 
+            AddEventInfo(m_selectedMarker, (sender, e) => UpdateContext(), "AfterValueChanged", true);
         }
 
         #region Handler
