@@ -520,6 +520,23 @@ namespace MeasPresentation.Tests {
             Assert.Equal("FAIL", session.Container.MeasurementBar.CellAB);
         }
 
+        // The disturbance analyzer's Import Data: back from its Amplitude Correction menu, the key shows the directory
+        // and the correction chosen there.
+        [Fact]
+        public void DisturbanceAnalyzerImportAmplitudeCorrectionKeyShowsTheCorrectionChosenInItsMenu() {
+            var session = new Session("DanViewContainer");
+            session.PressHardKey("File");
+            Assert.True(session.PressSoftKey("Import Data"));
+            Assert.True(session.PressSoftKey("Amplitude Correction"));
+            Assert.True(session.PressSoftKey("Preloaded Corrections"));
+            Assert.True(session.PressSoftKey("Select Correction"));
+            Assert.True(session.PressSoftKey("Correction 3"));
+            session.View.PanelBase.Previous();
+
+            Assert.Equal("[" + Agilent.SA.AppCommon.DefaultDirectory.Preloaded + "," + (int)Agilent.SA.Measurements.DisturbanceAnalyzer.DANAmptdCorr.DANAmptdCorr3 + "]",
+                session.Panel.VisibleKeys.Single(k => k.Label == "Amplitude Correction").SupplementalText);
+        }
+
         // The disturbance analyzer's marker Properties: a marker picked with its Select Marker key gets the trace
         // then chosen under Marker Trace, and the marker selected before keeps its own.
         [Fact]

@@ -67,9 +67,10 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer
             m_open.HelpContext = 2654;
 			m_open.Click += new EventHandler(this.OnClickOpen);
 
-            // Runs only once at construction, so the Amplitude Correction text is not refreshed
-            // here when the directory or selected correction changes later.
+            // Runs at construction and each time the panel becomes active, so the Amplitude
+            // Correction text follows a directory or correction changed in its sub-panel.
             UpdateSelectedParameter();
+            ActiveContext += (sender, e) => UpdateSelectedParameter();
 			}
 
         /// ----------------------------------------------
