@@ -77,6 +77,8 @@ namespace Agilent.SA.Measurements.EdgeEvm {
                 // marker 1 binds element 0; if the marker parameter is not bound this line throws,
                 // since only the trace array is null-checked.
                 _keylist.BindParameter = m_markerTrace[m_selectedMarker.Value - 1];
+                // Bound again whenever the selected marker changes or the menu is shown again.
+                AddEventInfo(m_selectedMarker, (sender, e) => _keylist.BindParameter = m_markerTrace[m_selectedMarker.Value - 1], "AfterValueChanged", true);
             }
         }
 
