@@ -238,6 +238,22 @@ namespace MeasPresentation.Tests {
             Assert.True(((IBooleanParameterArray)session.Measurement.DataDictionary["MarkerState"])[0].Value);
         }
 
+        // On the RF envelope, a marker turned off and on again as a normal marker is drawn again, as a normal marker.
+        [Fact]
+        public void FlexCapMarkerTurnedOffAndOnAgainIsDrawnAsANormalMarker() {
+            Session session = new Session("FlexibleCaptureMeasViewContainer");
+            var container = (Agilent.SA.Measurements.FlexibleCaptureMeasurement.FlexibleCaptureMeasViewContainer)session.Container;
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("RF Envelope"));
+            session.PressHardKey("Marker");
+            Assert.True(session.PressSoftKey("Off"));
+            session.Container.Redraw();
+            Assert.True(session.PressSoftKey("Normal"));
+            session.Container.Redraw();
+
+            Assert.Equal(Agilent.SA.Graph.MarkerMode.Normal, container.RFEnvelopeView.RFEnvelopeControl.RFEnvelopeGraph.Markers[0].Mode);
+        }
+
         // With the sequencer's cooperation at None the analysis step keys unlock, but a single step can't be deleted.
         [Fact]
         public void FlexCapAnalysisStepSetupKeepsTheLastStepUndeletable() {

@@ -187,6 +187,10 @@ namespace Agilent.SA.Measurements.FlexibleCaptureMeasurement
 						m_graph.Markers[i].RefNumber = m_dataHandler.GetMarkerReference(i);
 						m_graph.Markers[i].Mode = Graph.MarkerMode.Reference;
 					}
+					else
+					{
+						m_graph.Markers[i].Mode = Graph.MarkerMode.Normal;
+					}
 
 					m_graph.Markers[i].X = m_dataHandler.GetMarkerAbsXPosition(i);
 					m_graph.Markers[i].Y = m_dataHandler.GetMarkerAbsYPosition(i);

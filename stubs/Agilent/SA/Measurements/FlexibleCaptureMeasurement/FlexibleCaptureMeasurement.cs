@@ -126,8 +126,15 @@ namespace Agilent.SA.Measurements.FlexibleCaptureMeasurement {
 
             Int(d, "SelectedMarker", 1, 1, MarkerCount);
             Bool(d, "CoupleMarkers", false);
-            d["MarkerState"] = new BooleanParameterArray("MarkerState", MarkerCount, false);
-            d["MarkerTypeEnum"] = new EnumParameterArray("MarkerTypeEnum", MarkerCount, typeof(MarkerDepInfos.MarkerType), MarkerDepInfos.MarkerType.Normal);
+            BooleanParameterArray states = new BooleanParameterArray("MarkerState", MarkerCount, false);
+            d["MarkerState"] = states;
+            // A marker is on while its type (the marker keys write it) is other than Off.
+            EnumParameterArray types = new EnumParameterArray("MarkerTypeEnum", MarkerCount, typeof(MarkerDepInfos.MarkerType), MarkerDepInfos.MarkerType.Normal);
+            d["MarkerTypeEnum"] = types;
+            for (int i = 0; i < MarkerCount; i++) {
+                int m = i;
+                types[m].AfterValueChanged += (s, e) => states[m].Value = !MarkerDepInfos.MarkerType.Off.Equals(types[m].Value);
+            }
             d["MarkerTraceEnum"] = new EnumParameterArray("MarkerTraceEnum", MarkerCount, typeof(FLexCapMarkerTraceType), FLexCapMarkerTraceType.Average);
             d["MarkerXValue"] = new TimeParameterArray("MarkerXValue", MarkerCount, 0, 0, 1);
             d["MarkerXPosition"] = new DoubleParameterArray("MarkerXPosition", MarkerCount, 0, 0, 1e7);
