@@ -537,6 +537,19 @@ namespace MeasPresentation.Tests {
                 session.Panel.VisibleKeys.Single(k => k.Label == "Amplitude Correction").SupplementalText);
         }
 
+        // Import and Export Data: back from the menu a key opens, the key shows the correction or trace chosen there.
+        [Theory]
+        [InlineData("DanViewContainer", "Export Data", "Amplitude Correction", "Correction 3", "3")]
+        public void DataMenuKeyShowsTheChoiceMadeInItsMenu(string container, string menu, string key, string choice, string shown) {
+            var session = new Session(container);
+            session.PressHardKey("File");
+            Assert.True(session.PressSoftKey(menu));
+            Assert.True(session.PressSoftKey(key));
+            Assert.True(session.PressSoftKey(choice));
+
+            Assert.Equal(shown, session.Panel.VisibleKeys.Single(k => k.Label == key).SupplementalText);
+        }
+
         // The disturbance analyzer's marker Properties: a marker picked with its Select Marker key gets the trace
         // then chosen under Marker Trace, and the marker selected before keeps its own.
         [Fact]

@@ -90,8 +90,10 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer
             m_saveAs.Click = OnClickSaveAs;
 
             // Shows the currently selected correction number next to the Amplitude Correction key
-            // when the menu is built.
+            // when the menu is built and each time it becomes active, so it follows a correction
+            // chosen in its sub-panel.
             UpdateSelectedParameter();
+            ActiveContext += (sender, e) => UpdateSelectedParameter();
         }
 
         private void UpdateSelectedParameter()
