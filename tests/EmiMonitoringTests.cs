@@ -540,6 +540,8 @@ namespace MeasPresentation.Tests {
         // Import and Export Data: back from the menu a key opens, the key shows the correction or trace chosen there.
         [Theory]
         [InlineData("DanViewContainer", "Export Data", "Amplitude Correction", "Correction 3", "3")]
+        [InlineData("FreqScanViewContainer", "Import Data", "Trace", "Trace 2", "2")]
+        [InlineData("FreqScanViewContainer", "Export Data", "Trace", "Trace 2", "2")]
         public void DataMenuKeyShowsTheChoiceMadeInItsMenu(string container, string menu, string key, string choice, string shown) {
             var session = new Session(container);
             session.PressHardKey("File");

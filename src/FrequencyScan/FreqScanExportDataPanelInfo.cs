@@ -142,9 +142,10 @@ namespace Agilent.SA.Measurements.FrequencyScan
 			m_saveAs.HelpContext = (int)IDs.ApplicationHelpMapId.ExportDataPanelSaveAs;
 			m_saveAs.Click += new EventHandler(OnClickSaveAs);
 
-			// The supplemental labels are filled in once, when the panel is built; nothing shown
-			// here refreshes them later.
+			// The supplemental labels are filled in when the panel is built and again each time it
+			// becomes active, so they follow a choice made in a sub-panel.
 			UpdateSelectedParameter();
+			ActiveContext += (sender, e) => UpdateSelectedParameter();
 		}
 
 		/// <summary>

@@ -79,10 +79,11 @@ namespace Agilent.SA.Measurements.FrequencyScan
             m_open.HelpContext = 2654;
             m_open.Click = OnClickOpen;
             UpdateSelectedParameter();
+            ActiveContext += (sender, e) => UpdateSelectedParameter();
         }
         /// <summary>
         /// Fills the supplemental text on the Trace, Amptd Corr and Limit keys from the current
-        /// selections, once, when the panel is built.
+        /// selections, when the panel is built and each time it becomes active.
         /// </summary>
         private void UpdateSelectedParameter()
         {
