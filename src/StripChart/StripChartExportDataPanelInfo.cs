@@ -52,9 +52,10 @@ namespace Agilent.SA.Measurements.StripChart
             m_saveAs.HelpContext = 2617;
             m_saveAs.Click = OnClickSaveAs;
 
-            // Fills in the supplemental text once when the panel is built; nothing here updates it
-            // later.
+            // Fills in the supplemental text when the panel is built and each time it becomes
+            // active, so it follows a choice made in a sub-panel.
             UpdateSelectedParameter();
+            ActiveContext += (sender, e) => UpdateSelectedParameter();
         }
 
         private void UpdateSelectedParameter()

@@ -80,9 +80,10 @@ namespace Agilent.SA.Measurements.StripChart
             m_open.HelpContext = 2654;
             m_open.Click += OnClickOpen;
             
-            // Supplemental text is set only here in the constructor, so it shows the selections as
-            // they were when the panel was built.
+            // Supplemental text is set here and each time the panel becomes active, so it shows the
+            // selections made in its sub-panels.
             UpdateSelectedParameter();
+            this.ActiveContext += (sender, e) => UpdateSelectedParameter();
         }
 
         #endregion
