@@ -544,6 +544,8 @@ namespace MeasPresentation.Tests {
         [InlineData("FreqScanViewContainer", "Export Data", "Trace", "Trace 2", "2")]
         [InlineData("StripChartViewContainer", "Import Data", "Trace", "Trace 2", "2")]
         [InlineData("StripChartViewContainer", "Export Data", "Amplitude Correction", "Correction 3", "3")]
+        [InlineData("ApdViewContainer", "Import Data", "Trace", "Measured2", "Measured2")]
+        [InlineData("ApdViewContainer", "Export Data", "Amplitude Correction", "Correction 3", "3")]
         public void DataMenuKeyShowsTheChoiceMadeInItsMenu(string container, string menu, string key, string choice, string shown) {
             var session = new Session(container);
             session.PressHardKey("File");

@@ -71,9 +71,10 @@ namespace Agilent.SA.Measurements.Apd
             m_saveAs.HelpContext = 2617;
             m_saveAs.Click = OnClickSaveAs;
 
-            // Runs only once here, so the supplemental text reflects the selections at
-            // construction time.
+            // Runs here and each time the panel becomes active, so the supplemental text reflects
+            // the selections made in the sub-panels.
             UpdateSelectedParameter();
+            ActiveContext += (sender, e) => UpdateSelectedParameter();
         }
 
         /// <summary>

@@ -83,11 +83,12 @@ namespace Agilent.SA.Measurements.Apd
             m_open.Click = OnClickOpen;
 
             UpdateSelectedParameter();
+            ActiveContext += (sender, e) => UpdateSelectedParameter();
         }
 
         /// <summary>
-        /// Builds the supplemental text from the data dictionary. It runs only from the
-        /// constructor, so the text shows the values current when the panel was built.
+        /// Builds the supplemental text from the data dictionary. It runs from the constructor and
+        /// each time the panel becomes active, so the text follows a choice made in a sub-panel.
         /// </summary>
         void UpdateSelectedParameter()
         {
