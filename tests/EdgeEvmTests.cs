@@ -21,19 +21,22 @@ namespace MeasPresentation.Tests {
             Assert.Equal("FAIL", session.Container.MeasurementBar.CellAB);
         }
 
-        // The Marker Trace menu writes the trace of the marker selected now, also one selected after the menu was made.
-        [Fact]
-        public void MarkerTraceKeySetsTheTraceOfTheMarkerSelectedSinceTheMenuOpened() {
-            Session session = new Session("EdgeEvmViewContainer");
+        // The EDGE EVM and GMSK phase error Marker Trace menus write the trace of the marker selected now, also one
+        // selected after the menu was made.
+        [Theory]
+        [InlineData("EdgeEvmViewContainer", "EVM", Agilent.SA.Measurements.EdgeEvm.MarkerTrace.Evm, Agilent.SA.Measurements.EdgeEvm.MarkerTrace.IqPolar)]
+        [InlineData("PferViewContainer", "RF Envelope", Agilent.SA.Measurements.GmskPfer.MarkerTrace.RFEnv, Agilent.SA.Measurements.GmskPfer.MarkerTrace.IqPolar)]
+        public void MarkerTraceKeySetsTheTraceOfTheMarkerSelectedSinceTheMenuOpened(string container, string key, object trace, object firstMarkersTrace) {
+            Session session = new Session(container);
             session.PressHardKey("Marker");
             Assert.True(session.PressSoftKey("Properties"));
             Assert.True(session.PressSoftKey("Marker Trace"));
             ((Keysight.SA.Data.IIntParameter)session.Measurement.DataDictionary["SelectedMarker"]).Value = 2;
-            Assert.True(session.PressSoftKey("EVM"));
+            Assert.True(session.PressSoftKey(key));
 
             var traces = (Keysight.SA.Data.IEnumParameterArray)session.Measurement.DataDictionary["MarkerTraceEnum"];
-            Assert.Equal(Agilent.SA.Measurements.EdgeEvm.MarkerTrace.Evm, (Agilent.SA.Measurements.EdgeEvm.MarkerTrace)traces[1].Value);
-            Assert.Equal(Agilent.SA.Measurements.EdgeEvm.MarkerTrace.IqPolar, (Agilent.SA.Measurements.EdgeEvm.MarkerTrace)traces[0].Value);
+            Assert.Equal(trace, traces[1].Value);
+            Assert.Equal(firstMarkersTrace, traces[0].Value);
         }
     }
 }

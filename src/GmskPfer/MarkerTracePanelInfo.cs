@@ -24,8 +24,8 @@ namespace Agilent.SA.Measurements.GmskPfer
 		{
 			//Get the appropriate options
 			m_markerTrace = data.SafeGet<IEnumParameterArray>("MarkerTraceEnum");
-			// SelectedMarker is read once, here in the constructor, so the binding made in AddKeys
-			// follows the marker selected at construction time.
+			// SelectedMarker is fetched here; AddKeys binds the keys to its marker's trace and binds
+			// them again whenever it changes.
 			m_selectedMarker = data.SafeGet<IIntParameter>("SelectedMarker");
 			AddKeys();	
 		}
@@ -59,7 +59,11 @@ namespace Agilent.SA.Measurements.GmskPfer
 			// SelectedMarker is treated as 1-based. For example, marker 1 binds element 0 of the
 			// trace array. A marker value of 0 or below would index out of range.
 			if (m_markerTrace != null)
+			{
 				_keylist.BindParameter = m_markerTrace[m_selectedMarker.Value - 1] as IEnumParameter;
+				// Bound again whenever the selected marker changes or the menu is shown again.
+				AddEventInfo(m_selectedMarker, (sender, e) => _keylist.BindParameter = m_markerTrace[m_selectedMarker.Value - 1] as IEnumParameter, "AfterValueChanged", true);
+			}
 		}
 
 		private IOneOfNSelectionSoftKeyInfo AddOneOfN(string name, string label, string label2 = null)
