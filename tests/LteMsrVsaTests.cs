@@ -257,6 +257,31 @@ namespace MeasPresentation.Tests {
             Assert.Contains(view.PanelBase.CurrentContextInfo.Keys, k => k is Agilent.SA.Application.IActiveFunctionSoftKeyInfo && ((Agilent.SA.Application.IActiveFunctionSoftKeyInfo)k).SelectedDataParameter == chp[1]);
         }
 
+        [Theory]
+        [InlineData("TransmissionModeIncludePanel", "TM1Include", Agilent.SA.Measurements.Lte.LteInclude.Included)]
+        [InlineData("CyclicPrefixLengthPanel", "DemodLTECpLengthMode", Agilent.SA.Measurements.Lte.LteCpLengthMode.Extended)]
+        [InlineData("CompositeIncludePanel", "Included", false)]
+        public void LteAdvEvmCarrierMenusFirstKeySetsTheCarrierSwitchedTo(string panel, string setting, object value) {
+            // The screen needs WPF; each menu opens on the measurement's dictionary, each carrier's settings in one of its own.
+            IDataDictionary data = new Agilent.SA.Measurements.LteAdvEvm.LteAdvEvmMeasurement().DataDictionary;
+            for (int i = 0; i < 2; i++) {
+                var carrier = new DataDictionary("CC" + i);
+                carrier.Add(value is bool ? (IParameter)new BooleanParameter(setting, false) : new EnumParameter(setting, value.GetType(), value));
+                carrier.Add(new ImmediateAction("IncludeAll", new System.Action(() => ((IBooleanParameter)carrier["Included"]).Value = true)));
+                data[Agilent.SA.Measurements.LteAdvEvm.LteAdvEvmNameStrings.LteAdvParamSet[i]] = carrier;
+            }
+            var view = new Agilent.SA.Application.Controls.ApplicationView();
+            view.PanelBase.DataDictionary = data;
+            view.PanelBase.SetContext(new Agilent.SA.Application.SoftPanelActivationInfo(typeof(Agilent.SA.Measurements.LteAdvEvm.MeasSetupPanelInfo).Assembly.GetType("Agilent.SA.Measurements.LteAdvEvm." + panel),
+                panel == "CompositeIncludePanel" ? new object[] { Agilent.SA.Types.LteLinkType.Downlink, new[] { 1, 2, 3 }, new[] { "IncludeAll", "ExcludeAll" } } : new object[0]));
+            ((IEnumParameter)data["LteAdvEvmSelectedComponentCarrier"]).Value = Agilent.SA.Measurements.LteAdvComponentCarrier.CC1;
+
+            view.PanelBase.CurrentContextInfo.VisibleKeys.First().Press();
+
+            Assert.NotEqual(value, ((IParameter)((IDataDictionary)data["LteAdvParamSetCC1"])[setting]).Value);
+            Assert.Equal(value, ((IParameter)((IDataDictionary)data["LteAdvParamSetCC0"])[setting]).Value);
+        }
+
         [Fact]
         public void VsaMarkerPositionKeysTakeTheirLabelsFromTheMarkerPanelsResources() {
             Session session = OpenVsa();

@@ -22,8 +22,8 @@ namespace Agilent.SA.Measurements.LteAdvEvm
             : base(data, args)
         {
             _SelectedCC = _dataDictionary.SafeGet<IEnumParameter>("LteAdvEvmSelectedComponentCarrier");
-            // The carrier is read once at construction, so the actions always target the carrier
-            // selected when the panel was built, not one chosen later.
+            // The actions target the selected carrier; the dictionary is looked up again when the
+            // panel is shown and whenever the selection changes.
             _dataDictionaryCC = _dataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[(int)_SelectedCC.Value]);
 
             // args must be { link type, int[] of at least 3 help contexts (include, exclude,
@@ -60,6 +60,12 @@ namespace Agilent.SA.Measurements.LteAdvEvm
             this.ActiveContext = OnActiveContext;
             this.HelpContext = buttonsHelpContext[2];
             this.Title = LteResources.CompositeInclude;
+            AddEventInfo(_SelectedCC, SelectedCC_ValueChanged, "AfterValueChanged", true);
+        }
+
+        private void SelectedCC_ValueChanged(object sender, EventArgs e)
+        {
+            _dataDictionaryCC = _dataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[(int)_SelectedCC.Value]);
         }
 
         private void OnActiveContext(object sender, System.EventArgs e)

@@ -32,10 +32,17 @@ namespace Agilent.SA.Measurements.LteAdvEvm
             InitializePanel();
             //Layer up OneOfN keys
             OneOfNInfoList oneOfN = new OneOfNInfoList(new[] { _auto, _normal, _extended});
-            // Binds to the carrier selected at construction time; nothing in this class rebinds
-            // when the selection changes.
+            // Binds to the selected carrier; rebound when the panel is shown and whenever the
+            // selection changes.
             oneOfN.BindParameter = _dataDictionaryCC.SafeGet<IEnumParameter>("DemodLTECpLengthMode");
             OneOfNInfoListCollection.Add(oneOfN);
+            AddEventInfo(_SelectedCC, SelectedCC_ValueChanged, "AfterValueChanged", true);
+        }
+
+        private void SelectedCC_ValueChanged(object sender, System.EventArgs e)
+        {
+            _dataDictionaryCC = _dataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[(int)_SelectedCC.Value]);
+            OneOfNInfoListCollection[0].BindParameter = _dataDictionaryCC.SafeGet<IEnumParameter>("DemodLTECpLengthMode");
         }
 
         /// <summary>

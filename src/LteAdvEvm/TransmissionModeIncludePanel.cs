@@ -29,15 +29,15 @@ namespace Agilent.SA.Measurements.LteAdvEvm
 
         private IEnumParameter _SelectedCC;
         /// <summary>
-        /// Unlike the uplink sub-panels, this panel never subscribes to the carrier selector. Its
-        /// keys therefore stay bound to the carrier that was selected when the panel was built.
+        /// The selected carrier's dictionary; the keys are rebound to it when the panel is shown
+        /// and whenever the selection changes.
         /// </summary>
         private IDataDictionary _dataDictionaryCC;
 
         public TransmissionModeIncludePanel(IDataDictionary data) : base(data)
         {
-            // The carrier is read once, here. The selector value indexes LteAdvParamSet, and every
-            // TM parameter below is taken from that one dictionary.
+            // The selector value indexes LteAdvParamSet, and every TM parameter below is taken from
+            // that one dictionary.
             _SelectedCC = _dataDictionary.SafeGet<IEnumParameter>("LteAdvEvmSelectedComponentCarrier");
             _dataDictionaryCC = _dataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[(int)_SelectedCC.Value]);
 
@@ -125,6 +125,21 @@ namespace Agilent.SA.Measurements.LteAdvEvm
             _TM9Include.HelpContext = 55044;
             _TM9Include.LabelText1 = LteResources.TM9;
             Add(_TM9Include);
+            AddEventInfo(_SelectedCC, SelectedCC_ValueChanged, "AfterValueChanged", true);
+        }
+
+        private void SelectedCC_ValueChanged(object sender, System.EventArgs e)
+        {
+            _dataDictionaryCC = _dataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[(int)_SelectedCC.Value]);
+            _TM1Include.SelectedEnumParameter = _dataDictionaryCC.SafeGet<IEnumParameter>("TM1Include");
+            _TM2Include.SelectedEnumParameter = _dataDictionaryCC.SafeGet<IEnumParameter>("TM2Include");
+            _TM3Include.SelectedEnumParameter = _dataDictionaryCC.SafeGet<IEnumParameter>("TM3Include");
+            _TM4Include.SelectedEnumParameter = _dataDictionaryCC.SafeGet<IEnumParameter>("TM4Include");
+            _TM5Include.SelectedEnumParameter = _dataDictionaryCC.SafeGet<IEnumParameter>("TM5Include");
+            _TM6Include.SelectedEnumParameter = _dataDictionaryCC.SafeGet<IEnumParameter>("TM6Include");
+            _TM7Include.SelectedEnumParameter = _dataDictionaryCC.SafeGet<IEnumParameter>("TM7Include");
+            _TM8Include.SelectedEnumParameter = _dataDictionaryCC.SafeGet<IEnumParameter>("TM8Include");
+            _TM9Include.SelectedEnumParameter = _dataDictionaryCC.SafeGet<IEnumParameter>("TM9Include");
         }
     }
 }
