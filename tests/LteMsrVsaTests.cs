@@ -261,6 +261,7 @@ namespace MeasPresentation.Tests {
         [InlineData("TransmissionModeIncludePanel", "TM1Include", Agilent.SA.Measurements.Lte.LteInclude.Included)]
         [InlineData("CyclicPrefixLengthPanel", "DemodLTECpLengthMode", Agilent.SA.Measurements.Lte.LteCpLengthMode.Extended)]
         [InlineData("CompositeIncludePanel", "Included", false)]
+        [InlineData("SymTimeAdjPanel", "DemodLTESymTimeAdjMode", Agilent.SA.Measurements.Lte.LteSymbolTimeAdj.Center)]
         public void LteAdvEvmCarrierMenusFirstKeySetsTheCarrierSwitchedTo(string panel, string setting, object value) {
             // The screen needs WPF; each menu opens on the measurement's dictionary, each carrier's settings in one of its own.
             IDataDictionary data = new Agilent.SA.Measurements.LteAdvEvm.LteAdvEvmMeasurement().DataDictionary;

@@ -81,8 +81,8 @@ namespace Agilent.SA.Measurements.LteAdvEvm
 
             _fftSize.ButtonStyle = ActiveOneOfNSelectionStyle.Numeric;
             _fftSize.ButtonData = LteSymbolTimeAdj.FFT_Size;
-            // Bound to the carrier active at initialization; UpdatePanelContextParams rebinds it
-            // when the carrier changes.
+            // Bound to the carrier active at initialization; UpdatePanelContextParams rebinds it,
+            // and the mode list below, when the carrier changes.
             _fftSize.SelectedDataParameter = _dataDictionaryCC["DemodLTESymTimeAdjust"] as INumericParameter;
             _fftSize.HelpContext = 930803; // FFT SIZE
             this.Add(_fftSize);
@@ -150,12 +150,13 @@ namespace Agilent.SA.Measurements.LteAdvEvm
         #region Update Panel Context Parameters
 
         /// <summary>
-        /// Rebinds the numeric key to the new carrier, then clears every key's state so that at
-        /// most one key, the one matching that carrier's mode, is marked.
+        /// Rebinds the numeric key and the mode keys to the new carrier, then clears every key's
+        /// state so that at most one key, the one matching that carrier's mode, is marked.
         /// </summary>
         private void UpdatePanelContextParams()
         {
             _fftSize.SelectedDataParameter = _dataDictionaryCC["DemodLTESymTimeAdjust"] as INumericParameter;
+            OneOfNInfoListCollection[0].BindParameter = _dataDictionaryCC["DemodLTESymTimeAdjMode"] as IParameter;
             IEnumParameter samplesPerModeParam = _dataDictionaryCC["DemodLTESymTimeAdjMode"] as IEnumParameter;
             _max.KeyState = SoftKeyStates.None;
             _min.KeyState = SoftKeyStates.None;
