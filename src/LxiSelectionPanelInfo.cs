@@ -28,11 +28,10 @@ namespace Agilent.SA.Measurements
 		/// <param name="data"> The Data Dictionary </param>
 		public LxiSelectionPanelInfo(IDataDictionary data) : base(data)
 		{
-            // Keys are created before parameters are bound, and ConfigureOneOfN runs inside
-            // AddKeys while _lxiTriggerSource is still null, so the one-of-N list starts with no
-            // bound parameter.
-            AddKeys();
+            // Parameters are bound before the keys are created, so ConfigureOneOfN, which runs
+            // inside AddKeys, binds the one-of-N list to _lxiTriggerSource.
 			BindParameters();
+            AddKeys();
             // Both handlers are registered after binding, so the initial copy from TriggerSource
             // in BindParameters does not go through OnTriggerSourceChanged.
             AddEventInfo(_triggerSource, OnTriggerSourceChanged, "AfterValueChanged",true);

@@ -4,6 +4,7 @@ using Agilent.SA.Measurements;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
 using MeasHost;
+using System.Linq;
 using Xunit;
 
 namespace MeasPresentation.Tests {
@@ -30,6 +31,16 @@ namespace MeasPresentation.Tests {
             Assert.True(session.PressSoftKey(label));
 
             Assert.Equal(label.Replace(" ", ""), Value(session, "TriggerSource").ToString().Replace("Trigger", ""), ignoreCase: true);
+        }
+
+        // The LXI menu lights the key of the LXI source the trigger is set to.
+        [Fact]
+        public void LxiMenuSelectsTheKeyOfTheCurrentLxiSource() {
+            Session session = OpenTrigger();
+            ((IEnumParameter)session.Measurement.DataDictionary["TriggerSource"]).Value = TriggerSource.Alarm;
+            session.View.PanelBase.SetContext(new SoftPanelActivationInfo(typeof(LxiSelectionPanelInfo)));
+
+            Assert.Equal(new[] { false, true }, session.Panel.VisibleKeys.Select(k => k.StateText.Contains("selected")).ToArray());
         }
 
         [Fact]
