@@ -57,9 +57,9 @@ namespace Agilent.SA.Measurements
             _CustomKey.BranchContext = ReturnToPrevious;
 
             // These values are what the bound enum parameter stores for each key. Auto maps to the
-            // Release 8 member and Custom to the Release 10 member.
-            _AutoKey.ButtonData = TestModel.TestModelWcdmaMsType.eTestModelWcdmaMsRelease8;
-            _CustomKey.ButtonData = TestModel.TestModelWcdmaMsType.eTestModelWcdmaMsRelease10;
+            // None member and Custom to the WCDMA4DPCH member.
+            _AutoKey.ButtonData = TestModel.TestModelWcdmaMsType.None;
+            _CustomKey.ButtonData = TestModel.TestModelWcdmaMsType.WCDMA4DPCH;
 
             // Grouping the two keys in one list makes them one-of-N, so selecting one deselects
             // the other. The list follows the "Symbol Boundary MS" parameter.

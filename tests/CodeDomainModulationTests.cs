@@ -108,6 +108,25 @@ namespace MeasPresentation.Tests {
             Assert.NotNull(new Agilent.SA.Measurements.CodeDomainWcdma.IqSymbolPolarViewUplink().IqPolarGraph);
         }
 
+        // W-CDMA code domain (mobile): the Symbol Boundary menu's Custom and Auto keys write the mobile test model they
+        // stand for, as the power step's symbol boundary menu does.
+        [Fact]
+        public void WcdmaMobileSymbolBoundaryKeysWriteTheirTestModel() {
+            Session session = new Session("CdpWcdmaViewContainer");
+            session.PressHardKey("ModeSetup");
+            session.PressSoftKey("Radio");
+            session.PressSoftKey("Device");
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Symbol Boundary"));
+            Assert.True(session.PressSoftKey("Custom"));
+            IEnumParameter boundary = session.Measurement.DataDictionary.SafeGet<IEnumParameter>("Symbol Boundary MS");
+            Assert.Equal(Agilent.SA.Measurements.TestModel.TestModelWcdmaMsType.WCDMA4DPCH, boundary.Value);
+
+            session.PressSoftKey("Symbol Boundary");
+            Assert.True(session.PressSoftKey("Auto Detect"));
+            Assert.Equal(Agilent.SA.Measurements.TestModel.TestModelWcdmaMsType.None, boundary.Value);
+        }
+
         [Fact]
         public void WcdmaCodeDomainScrambleCodeKeyReadsTheCodeInUse() {
             Session session = new Session("CdpWcdmaViewContainer");

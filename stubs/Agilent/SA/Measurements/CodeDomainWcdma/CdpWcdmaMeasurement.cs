@@ -62,7 +62,7 @@ namespace Agilent.SA.Measurements.CodeDomainWcdma {
             Int(d, DisplayNameStrings.CodeDomainCompositeSymbolRate, 7500, 7500, 960000);
             Bool(d, DisplayNameStrings.ChipPowerComposite, false);
             Choice("Symbol Boundary BTS", Agilent.SA.Measurements.TestModel.TestModelWcdmaBsType.Auto);
-            Choice("Symbol Boundary MS", Agilent.SA.Measurements.TestModel.TestModelWcdmaMsType.eTestModelWcdmaMsRelease8);
+            Choice("Symbol Boundary MS", Agilent.SA.Measurements.TestModel.TestModelWcdmaMsType.None);
             Choice("MEqualizer Mode", MEqualizerModeType.Off);
             Choice(NameStrings.DemodBitsFormat, DemodBitsFormatType.Binary);
             Choice(NameStrings.FrequencyErrorToleranceRange, FrequencyToleranceRangeType.Normal);

@@ -3,7 +3,5 @@ namespace Agilent.SA.Measurements.TestModel {
     public enum TestModelWcdmaMsType {
         None,
         WCDMA4DPCH,
-        eTestModelWcdmaMsRelease8,
-        eTestModelWcdmaMsRelease10,
     }
 }

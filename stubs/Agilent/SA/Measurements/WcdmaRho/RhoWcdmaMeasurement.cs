@@ -77,7 +77,7 @@ namespace Agilent.SA.Measurements.WcdmaRho {
             Choice("Sync Type for BTS", DemodSyncTypeBs.DpchCpich);
             Choice("Sync Type for MS", DemodSyncTypeMs.Dpcch);
             Choice("Symbol Boundary BTS", Agilent.SA.Measurements.TestModel.TestModelWcdmaBsType.Auto);
-            Choice("Symbol Boundary MS", Agilent.SA.Measurements.TestModel.TestModelWcdmaMsType.eTestModelWcdmaMsRelease8);
+            Choice("Symbol Boundary MS", Agilent.SA.Measurements.TestModel.TestModelWcdmaMsType.None);
             Choice("Slot Format", SlotFormatType.Auto);
             Choice("Scramble Code Type", AlternativeScrambleCodeType.STD);
             Choice("Transient Period Exclude", TransientType.INCLUDE);
