@@ -105,6 +105,17 @@ namespace MeasPresentation.Tests {
             Assert.DoesNotContain(session.Panel.VisibleKeys, k => k.Label == hidden);
         }
     
+        // A 1xEV-DO Rho Meas Setup menu opened by its type alone has no measurement: Meas Preset then does nothing.
+        [Theory]
+        [InlineData("RLRhoCdma1xevViewContainer", typeof(Agilent.SA.Measurements.RLRhoCdma1xev.RLRhoCdma1xev_Meas_MeasSetup_PanelInfo))]
+        [InlineData("RhoCdma1xevViewContainer", typeof(Agilent.SA.Measurements.RhoCdma1xev.RhoCdma1xev_Meas_MeasSetup_PanelInfo))]
+        public void EvdoRhoMeasSetupWithoutAMeasurementTakesMeasPresetQuietly(string container, Type panel) {
+            Session session = new Session(container);
+            session.View.PanelBase.SetContext(new SoftPanelActivationInfo(panel));
+
+            Assert.True(session.PressSoftKey("Meas Preset"));
+        }
+
         [Fact]
         public void CodeDomainMetricsCountTheChannelsAboveTheActiveSetThreshold() {
             var meas = new Agilent.SA.Measurements.CodeDomainCdma2k.CdpCdma2kMeasurement();

@@ -600,8 +600,9 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev
         void On_MeasPresetButton_Clicked(object sender, EventArgs e)
         {
             // Restores the measurement's own settings. The readbacks follow through the
-            // value-changed handlers above.
-            _theMeas.Preset();
+            // value-changed handlers above. A panel made without a measurement does nothing here.
+            if (_theMeas != null)
+                _theMeas.Preset();
         }
     }
 }

@@ -264,9 +264,10 @@ namespace Agilent.SA.Measurements.RhoCdma1xev
 
         private void On_MeasPresetButton_Clicked(object sender, System.EventArgs e)
         {
-            // Meas Preset acts only on the measurement passed in args. It relies on the args
-            // constructor having set _theMeas.
-            _theMeas.Preset();
+            // Meas Preset acts only on the measurement passed in args; a panel made with the
+            // data-only constructor has none, and the key does nothing.
+            if (_theMeas != null)
+                _theMeas.Preset();
         }
         #endregion
 
