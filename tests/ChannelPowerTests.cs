@@ -64,6 +64,19 @@ namespace MeasPresentation.Tests {
             Assert.True(Value(session, "OccupiedBWResult") < wide);
         }
 
+        // The occupied bandwidth Meas Setup menu presets the measurement it is given, also when a handler follows it.
+        [Fact]
+        public void OccupiedBandwidthMeasPresetPresetsTheMeasurementGivenBeforeAHandler() {
+            Session session = new Session("Agilent.SA.Measurements.OccupiedBW.ObwViewContainer");
+            session.View.PanelBase.SetContext(new Agilent.SA.Application.SoftPanelActivationInfo(typeof(Agilent.SA.Measurements.OccupiedBW.MeasSeupPanelInfo),
+                session.Measurement, new System.EventHandler((s, e) => { })));
+            Assert.True(session.PressSoftKey("Percent Of Obw Power"));
+            session.Enter("50");
+
+            Assert.True(session.PressSoftKey("Meas Preset"));
+            Assert.Equal(99, Value(session, "OBW Percent Pwr"));
+        }
+
         [Theory]
         [InlineData("CMMBObwViewContainer")]
         [InlineData("ISDBTObwViewContainer")]

@@ -41,6 +41,9 @@ namespace Agilent.SA.Measurements.OccupiedBW
             InitializePanel();
             AddSoftkeys();
 
+            // ParentMeas is cleared once before the scan, so an IMeasurement anywhere in args
+            // becomes the target of Meas Preset, whatever follows it.
+            ParentMeas = null;
             foreach (var obj in args)
             {
                 EventHandler eh = obj as EventHandler;
@@ -50,10 +53,6 @@ namespace Agilent.SA.Measurements.OccupiedBW
                     eh(this, EventArgs.Empty);
                 }
 
-                // ParentMeas is cleared for every element, so only an IMeasurement that is the
-                // last element of args survives; if it is followed by another object, Meas Preset
-                // does nothing.
-                ParentMeas = null;
                 IMeasurement measurement = obj as IMeasurement;
                 if (measurement != null)
                 {
