@@ -71,6 +71,25 @@ namespace MeasPresentation.Tests {
             Assert.Equal(2 * before.Length, after.Length);
         }
 
+        // TD-SCDMA code domain: a graph made while its reference position is Top hangs from the reference value,
+        // as a position set later places it (the EVM graph of the I/Q Error view, the symbol power graph of Code Domain).
+        [Theory]
+        [InlineData("I/Q Error", "Evm", typeof(Agilent.SA.Measurements.TdCdp.EvmResultControl))]
+        [InlineData("Code Domain", "Cdsp", typeof(Agilent.SA.Measurements.TdCdp.SymbolPowerResultControlBase))]
+        public void TdCdpGraphMadeAtRefPositionTopHangsFromTheReference(string view, string trace, System.Type control) {
+            Session session = new Session("TdCdpViewContainer");
+            IDataDictionary d = session.Measurement.DataDictionary;
+            d.SafeGet<IEnumParameter>("YScaleRefPos" + trace).Value = "Top";
+            d.SafeGet<IDoubleParameter>("YScaleRef" + trace).Value = -20;
+            Assert.True(session.PressHardKey("ViewDisplay"));
+            Assert.True(session.PressSoftKey(view));
+
+            object result = System.Linq.Enumerable.First(Shown<System.Windows.Forms.Control>(session.Container.CurrentView), c => c.GetType() == control);
+            var graph = (Agilent.SA.Graph.DisplayBase)control.GetProperty("CdpTimeDomainGraph").GetValue(result);
+            Assert.Equal(-20, graph.YTop, 6);
+            Assert.Equal(-20 - 10 * d.SafeGet<IRelativeAmplitudeParameter>("YScaleDiv" + trace).Value, graph.YBottom, 6);
+        }
+
         [Fact]
         public void CombinedWcdmaInterpolationSetsEightPointsASymbol() {
             Session session = new Session("CombinedWcdmaViewContainer");

@@ -340,19 +340,19 @@ namespace Agilent.SA.Measurements.TdCdp
                 YRefPosition yRefPos = (YRefPosition)m_yScaleRefPos.Value;
                 double yRefValue = m_yScaleRef.Value;
                 double yScaleDiv = m_yScaleDiv.Value;
-                // For Top with reference 0 and 5 per division, y runs from 0 to 50. For Bottom the
-                // same values give -50 to 0.
+                // For Top with reference 0 and 5 per division, y runs from -50 to 0. For Bottom the
+                // same values give 0 to 50.
                 switch (yRefPos)
                 {
                     case YRefPosition.Center:
                         y_min = yRefValue - yScaleDiv * 5;
                         y_max = yRefValue + yScaleDiv * 5;
                         break;
-                    case YRefPosition.Bottom:
+                    case YRefPosition.Top:
                         y_min = yRefValue - yScaleDiv * 10;
                         y_max = yRefValue;
                         break;
-                    case YRefPosition.Top:
+                    case YRefPosition.Bottom:
                         y_min = yRefValue;
                         y_max = yRefValue + yScaleDiv * 10;
                         break;

@@ -461,7 +461,7 @@ namespace Agilent.SA.Measurements.TdCdp
 
                 switch (tempyPosition)
                 {
-                    case YRefPosition.BottomRef:
+                    case YRefPosition.TopRef:
                         // The reference is the top edge and the axis spans 10 divisions below it.
                         // Example: ref 0 and div 10 give -100 to 0.
                         yDown = yRef - yDiv * 10;
@@ -471,7 +471,7 @@ namespace Agilent.SA.Measurements.TdCdp
                         yDown = yRef - yDiv * 5;
                         yUp = yRef + yDiv * 5;
                         break;
-                    case YRefPosition.TopRef:
+                    case YRefPosition.BottomRef:
                         yDown = yRef;
                         yUp = yRef + yDiv * 10;
                         break;

@@ -40,11 +40,11 @@ namespace Agilent.SA.Measurements.TdCdp {
                 Enum(d, "XScaleRefPos" + g, XRefPositionIQ.Left);
                 Bool(d, "XScaleAuto" + g, true);
                 Put(d, new RelativeAmplitudeParameter("YScaleDiv" + g, power ? 10 : g == "Phase" ? 5 : 2, 0.01, 100));
-                // The symbol power graph puts the reference on the top line for Bottom (BottomRef), its 0 dB there; the error
-                // graphs read the positions as Top, Center, Bottom, and draw about a centred 0.
+                // The symbol power graph hangs from its 0 dB reference at Top; the error graphs read the positions as Top,
+                // Center, Bottom, and draw about a centred 0.
                 Double(d, "YScaleRef" + g, 0, -250, 250);
                 if (power)
-                    Enum(d, "YScaleRefPos" + g, Agilent.SA.Types.YRefPosition.Bottom);
+                    Enum(d, "YScaleRefPos" + g, Agilent.SA.Types.YRefPosition.Top);
                 else
                     Enum(d, "YScaleRefPos" + g, Agilent.SA.Measurements.YRefPosition.Center);
                 Bool(d, "YScaleAuto" + g, true);
