@@ -532,16 +532,16 @@ namespace Agilent.SA.Measurements.Sem
                         yrange0 = ylevel0 + yScalePerDiv * divs / 2.0f;
                         break;
                     }
-                case YRefPosition.UpperEdge://top
+                case YRefPosition.Bottom:
                     {
-                        // Upper edge: top = ref + 10 divs, so the reference line sits at the top
+                        // Bottom: top = ref + 10 divs, so the reference line sits at the bottom
                         // of the graticule.
                         yrange0 = ylevel0 + yScalePerDiv * divs;
                         break;
                     }
-                case YRefPosition.Bottom:
+                case YRefPosition.UpperEdge://top
                     {
-                        // Bottom: top stays equal to the reference, so the range spans from the
+                        // Upper edge: top stays equal to the reference, so the range spans from the
                         // reference down ten divisions.
                         break;
                     }
