@@ -213,13 +213,11 @@ namespace Agilent.SA.Measurements.Orfs
 						m_rfEnvGraph.Markers[i].X = m_dataHandler.GetMarkerAbsXPosition(i);
 						m_rfEnvGraph.Markers[i].Y = m_dataHandler.GetMarkerAbsYPosition(i);
 						int kXG_index = (int)m_markerTraceArray[i].Value;
-						// RMax and PSum are enum values below 3 and map to spectrum traces from
+						// RMax and PSum are enum values below 3 and map to envelope traces from
 						// zero, so value 1 uses Traces[0] and value 2 uses Traces[1].
 						if (kXG_index < 3)	// RMax and PSum Traces
 						{
-							// The trace data comes from the spectrum graph, not from the envelope
-							// graph that owns the marker.
-							m_rfEnvGraph.Markers[i].TraceData = m_spectrumGraph.Traces[kXG_index - 1];
+							m_rfEnvGraph.Markers[i].TraceData = m_rfEnvGraph.Traces[kXG_index - 1];
 						}
 						else
 						{
