@@ -233,6 +233,26 @@ namespace MeasPresentation.Tests {
             Assert.Contains(Find<OrfsCarrierInfoMultiOffsetModSwDisplay>(session.Container).Single().Lines, l => l.StartsWith("Modulation Carrier 1: ") && l.Contains("Offset 0 Hz  Power Present Yes  Power "));
         }
 
+        // ORFS swept modulation for two carriers with the reference power manual: the results show the power entered.
+        [Fact]
+        public void OrfsSweptMultiCarrierShowsTheManualModulationReferencePower() {
+            Session session = new Session("OrfsViewContainer");
+            session.PressHardKey("MeasSetup");
+            session.PressSoftKey("Meas Method");
+            session.PressSoftKey("Swept");
+            session.PressHardKey("MeasSetup");
+            session.PressSoftKey("Meas Type");
+            session.PressSoftKey("Modulation");
+            ((IIntParameter)Data(session)["NumOfCarriers"]).Value = 2;
+            session.PressHardKey("MeasSetup");
+            session.PressSoftKey("Power Ref Carrier");
+            Assert.True(session.PressSoftKey("Mod Ref Pwr"));
+            Assert.True(session.Enter("-20"));
+            session.Container.Redraw();
+
+            Assert.Contains("Reference Power For Mcs: -20.00", Find<OrfsSweptDisplay>(session.Container).First(t => t.Visible).Lines);
+        }
+
         // ORFS: Marker > Properties, Select Marker 3, then Relative To > Marker 1 sets marker 3's reference; marker 1
         // keeps its own.
         [Fact]

@@ -456,7 +456,7 @@ namespace Agilent.SA.Measurements.Orfs
                         MetricsWindow.IsRefPowerAuto = false;
                         // In manual mode only the power is updated. Carrier, frequency and RBW
                         // keep their previous values but are not shown.
-                        MetricsWindow.ReferencePowerForMcs = m_carrPwrForWorst.Value;
+                        MetricsWindow.ReferencePowerForMcs = m_modRefPower.Value;
                     }
                 }
             }
