@@ -315,6 +315,22 @@ namespace MeasPresentation.Tests {
             Assert.False(display.EstimatedCarrierPowerOn);
         }
 
+        // PvT Rise & Fall, Amplitude, then Next Window from the rise graph to the fall graph: the value entry moves to the fall
+        // graph's reference.
+        [Fact]
+        public void PvtNextWindowMovesTheAmplitudeEntryToTheFallGraph() {
+            Session session = new Session(PvT, true);
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Rise & Fall"));
+            session.PressHardKey("Amplitude");
+            Application.DoEvents();
+            Assert.Same(Data(session)["PVT_YRefLevel_Rise"], session.View.PanelBase.ActiveFunction.SelectedObject);
+            session.PressHardKey("NextWindow");
+            Application.DoEvents();
+
+            Assert.Same(Data(session)["PVT_YRefLevel_Fall"], session.View.PanelBase.ActiveFunction.SelectedObject);
+        }
+
         private static IEnumerable<T> Find<T>(Control parent) where T : Control {
             foreach (Control child in parent.Controls) {
                 if (child is T) yield return (T)child;

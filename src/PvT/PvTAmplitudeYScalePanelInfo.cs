@@ -160,7 +160,7 @@ namespace Agilent.SA.Measurements.PvT
         private void UpdateContext_GsmEdge(object sender, EventArgs e)
         {
             // Marshals to the view container's thread because the focus and view events may come
-            // from elsewhere; the rebinding runs later, not before the lines below.
+            // from elsewhere; the rebinding and the panel refresh run later, in that order.
             _viewContainer.SafeBeginInvoke((System.Windows.Forms.MethodInvoker)(() =>
             {
                 IEnumParameter viewSwitch = _dataDictionary.SafeGet<IEnumParameter>("ViewSwitch");
@@ -286,13 +286,13 @@ namespace Agilent.SA.Measurements.PvT
                             break;                 
                     }
                 }
+                // Assigning the active function to itself, presumably so the soft panel redraws with
+                // the new key state.
+                if(SoftPanel != null)
+                {
+                    ((Agilent.SA.AppCommon.SoftPanel)SoftPanel).CurrentActiveFunction = ((Agilent.SA.AppCommon.SoftPanel)SoftPanel).CurrentActiveFunction;
+                }
             }));
-            // Assigning the active function to itself, presumably so the soft panel redraws with
-            // the new key state.
-            if(SoftPanel != null)
-            {
-                ((Agilent.SA.AppCommon.SoftPanel)SoftPanel).CurrentActiveFunction = ((Agilent.SA.AppCommon.SoftPanel)SoftPanel).CurrentActiveFunction;
-            }
         }
         /// <summary>
         /// Hidden keys are also disabled; keys edited by value stay marked as selected.
