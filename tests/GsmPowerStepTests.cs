@@ -297,7 +297,7 @@ namespace MeasPresentation.Tests {
         }
 
         // Switching the mask reference between the estimated carrier power and the tailbits power
-        // leaves only the chosen one on in the numeric results.
+        // leaves only the chosen one on in the numeric results, which keep the GSM screen's layout.
         [Fact]
         public void PvtNumericResultsShowOnlyTheMaskReferenceChosenLast() {
             Session session = new Session(PvT);
@@ -313,6 +313,8 @@ namespace MeasPresentation.Tests {
             PvTGsmNumericResultDisplay display = Find<PvTGsmNumericResultDisplay>(session.Container).Single();
             Assert.True(display.TailbitsPowerOn);
             Assert.False(display.EstimatedCarrierPowerOn);
+            // A GSM screen keeps its GSM layout through the updates.
+            Assert.False(display.IsEdge);
         }
 
         // PvT Rise & Fall, Amplitude, then Next Window from the rise graph to the fall graph: the value entry moves to the fall

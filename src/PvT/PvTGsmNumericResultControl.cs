@@ -257,9 +257,9 @@ namespace Agilent.SA.Measurements.PvT {
             }
             
             m_PvTGsmNumericResultWindow.ModScheme = GsmCommonUtilities.ConvertEnumIntoDisplayableString((GsmBurstMode)(m_BurstMode as IDataObject).Value);
-            // This overrides the mode-based value set in Initialize on every valid update, so the
-            // display is left with IsEdge true for both GSM and EDGE.
-            m_PvTGsmNumericResultWindow.IsEdge = true;
+            // Each valid update keeps the mode-based value set in Initialize: EDGE layout for EDGE
+            // only.
+            m_PvTGsmNumericResultWindow.IsEdge = m_parentMeas.m_MeasMode == MeasMode.PVT_EDGE;
             m_PvTGsmNumericResultWindow.MaskRefPwrMidamble = m_MaskRefPwrMidamble.Value;
             m_PvTGsmNumericResultWindow.MidambleStart = m_MidambleStartTime.Value;
             m_PvTGsmNumericResultWindow.MidambleStop = m_MidambleStopTime.Value;
