@@ -109,6 +109,20 @@ namespace MeasPresentation.Tests {
             Assert.Equal("PvTViewDisplayPanelInfo", session.Panel.GetType().Name);
         }
     
+        // Amplitude on the burst view, then the view switched to Rise & Fall (as a remote command does): the value entry moves
+        // to the rise graph's reference.
+        [Fact]
+        public void LtePowerVsTimeViewChangeMovesTheAmplitudeEntryToTheRiseGraph() {
+            Session session = new Session("LteAdvPvTViewContainer", true);
+            session.PressHardKey("Amplitude");
+            System.Windows.Forms.Application.DoEvents();
+            Assert.Same(Data(session)["PVT_YRefLevel_RfEnv"], session.View.PanelBase.ActiveFunction.SelectedObject);
+            ((IEnumParameter)Data(session)["ViewSwitch"]).Value = ViewSelect.RiseAndFall;
+            System.Windows.Forms.Application.DoEvents();
+
+            Assert.Same(Data(session)["PVT_YRefLevel_Rise"], session.View.PanelBase.ActiveFunction.SelectedObject);
+        }
+
         [Fact]
         public void VsaSummaryScreenViewKeyChoosesTheParameterList() {
             Session session = new Session("VsaMeasViewContainerEx");

@@ -234,13 +234,13 @@ namespace Agilent.SA.Measurements.LtePvT
               break;
           }
         }
+        // Reassigning the active function to itself makes the soft panel refresh, after the
+        // rebinding above.
+        if (this.SoftPanel != null)
+        {
+          SoftPanel.CurrentActiveFunction = SoftPanel.CurrentActiveFunction;
+        }
       }));
-      // Reassigning the active function to itself makes the soft panel refresh. This runs
-      // synchronously, so it can come before the queued rebinding above has happened.
-      if (this.SoftPanel != null)
-      {
-        SoftPanel.CurrentActiveFunction = SoftPanel.CurrentActiveFunction;
-      }
     }
 
     /// <summary>
