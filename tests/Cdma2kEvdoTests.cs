@@ -479,7 +479,8 @@ namespace MeasPresentation.Tests {
         }
 
         // The reverse link rho channel metrics read each channel's power as the code domain holds it
-        // (ACK on code 4, DRC on 8, data on 2, relative to the total), apart from the peak code domain error.
+        // (ACK on code 4, DRC on 8, data on 2, relative to the total), apart from the peak code domain error,
+        // which stands at its own code and not at the maximum inactive channel's.
         [Fact]
         public void EvdoReverseRhoChannelMetricsReadEachChannelsCodePower() {
             Session session = new Session("RLRhoCdma1xevViewContainer", true);
@@ -493,6 +494,9 @@ namespace MeasPresentation.Tests {
             Assert.Equal(cdp[8], metrics.AvgDRCPower, 2);
             Assert.Equal(cdp[2], metrics.AvgDataPower, 2);
             Assert.DoesNotContain(metrics.AvgPeakCDE, new[] { metrics.AvgACKPower, metrics.AvgDRCPower, metrics.AvgDataPower });
+            var data = session.Measurement.DataDictionary;
+            Assert.Equal("W16(" + data.SafeGet<IIntParameter>("MEASOFFSET_PEAK_CDE_CODE_INDEX").Value + "): I", metrics.PeakPeakCDELocation);
+            Assert.Equal("W16(" + data.SafeGet<IIntParameter>("PkHold_MAX_INACTIVE_CHANNEL_INDEX").Value + "): I", metrics.PeakMaxInactiveChLocation);
         }
 
         // Peak Search on the 1xEV-DO code domain reads the code's power relative to the total in dB.

@@ -180,11 +180,11 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev
             m_PeakPeakCDE = _data.SafeGet<Keysight.SA.Data.IDoubleParameter>(
                                 "PkHold_PEAK_CDE");
             m_PeakPeakCDELength = _data.SafeGet<Keysight.SA.Data.IIntParameter>(
-                                "PkHold_MAX_INACTIVE_CHANNEL_LEVEL");
+                                "PkHold_PEAK_CDE_CODE_LEVEL");
             m_PeakPeakCDEIndex = _data.SafeGet<Keysight.SA.Data.IIntParameter>(
-                                "PkHold_MAX_INACTIVE_CHANNEL_INDEX");
+                                "PkHold_PEAK_CDE_CODE_INDEX");
             m_PeakPeakCDEAxis = _data.SafeGet<Keysight.SA.Data.IIntParameter>(
-                                "PkHold_MAX_INACTIVE_CHANNEL_IQ");
+                                "PkHold_PEAK_CDE_IQPART");
             m_AvgRmsMagError = _data.SafeGet<Keysight.SA.Data.IDoubleParameter>(
                                 "AVG_RMS_MAG_ERR");
             m_PeakRmsMagError = _data.SafeGet<Keysight.SA.Data.IDoubleParameter>(
