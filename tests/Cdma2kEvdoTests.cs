@@ -259,6 +259,19 @@ namespace MeasPresentation.Tests {
             Assert.False(session.Measurement.DataDictionary.SafeGet<IBooleanParameter>("IFGainAuto").Value);
             Assert.True(session.Measurement.DataDictionary.SafeGet<IBooleanParameter>("IFGain").Value);
         }
+        // The reverse link rho View Setting menu reads back the I/Q polar drawing chosen in its sub-menu.
+        [Fact]
+        public void EvdoReverseRhoViewSettingReadsBackTheDrawingChosen() {
+            Session session = new Session("RLRhoCdma1xevViewContainer");
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("IQ Measured Polar Graph"));
+            Assert.True(session.PressSoftKey("IQ Polar Vec Constln"));
+            Assert.True(session.PressSoftKey("Constellation"));
+            Settle(session);
+
+            Assert.Equal("Constellation", session.Panel.VisibleKeys.Single(k => k.Label == "IQ Polar Vec Constln").StateText);
+        }
+
         private static void Settle(Session session) {
             for (int i = 0; i < 5; i++) {
                 System.Windows.Forms.Application.DoEvents();

@@ -129,9 +129,9 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev
 
         private void Do_IQPolarVecConstln_ValueChanged(Enum_RhoCdma1xev_Disp_IQPolarVecConstln val)
         {
-            // Constln maps to the combined vector-and-constellation label, Vector to its own
+            // VecConstln maps to the combined vector-and-constellation label, Vector to its own
             // label, and every other value falls back to the constellation label.
-            if (val == Enum_RhoCdma1xev_Disp_IQPolarVecConstln.Constln)
+            if (val == Enum_RhoCdma1xev_Disp_IQPolarVecConstln.VecConstln)
                 _IQPolarVecConstlnButton.SetMultilineReadback(_res.GetString("VecConstln"));
             else if (val == Enum_RhoCdma1xev_Disp_IQPolarVecConstln.Vector)
                 _IQPolarVecConstlnButton.SetMultilineReadback(_res.GetString("Vector"));

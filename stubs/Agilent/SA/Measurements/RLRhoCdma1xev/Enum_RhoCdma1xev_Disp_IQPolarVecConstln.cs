@@ -4,6 +4,5 @@ namespace Agilent.SA.Measurements.RLRhoCdma1xev {
         VecConstln,
         Vector,
         Constellation,
-        Constln = Constellation,
     }
 }
