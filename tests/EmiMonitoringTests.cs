@@ -556,21 +556,23 @@ namespace MeasPresentation.Tests {
             Assert.Equal(shown, session.Panel.VisibleKeys.Single(k => k.Label == key).SupplementalText);
         }
 
-        // The disturbance analyzer's marker Properties: a marker picked with its Select Marker key gets the trace
-        // then chosen under Marker Trace, and the marker selected before keeps its own.
-        [Fact]
-        public void DisturbanceAnalyzerMarkerPropertiesSetTheMarkerSelectedThere() {
-            var session = new Session("DanViewContainer");
+        // The disturbance analyzer's and strip chart's marker Properties: a marker picked with its Select Marker key
+        // gets the trace then chosen under Marker Trace, and the marker selected before keeps its own.
+        [Theory]
+        [InlineData("DanViewContainer", "Quasi Peak", MarkerTraceEnum.QPeak, MarkerTraceEnum.Peak)]
+        [InlineData("StripChartViewContainer", "Trace 2", MarkerTraceEnum.General2, MarkerTraceEnum.General)]
+        public void MarkerPropertiesSetTheMarkerSelectedThere(string container, string trace, MarkerTraceEnum chosen, MarkerTraceEnum kept) {
+            var session = new Session(container);
             session.PressHardKey("Marker");
             Assert.True(session.PressSoftKey("Properties"));
             Assert.True(session.PressSoftKey("Select Marker"));
             Assert.True(session.PressSoftKey("Marker 2"));
             Assert.True(session.PressSoftKey("Marker Trace"));
-            Assert.True(session.PressSoftKey("Quasi Peak"));
+            Assert.True(session.PressSoftKey(trace));
 
             var traces = (IEnumParameterArray)session.Measurement.DataDictionary["MarkerTraceEnum"];
-            Assert.Equal(MarkerTraceEnum.QPeak, (MarkerTraceEnum)traces[1].Value);
-            Assert.Equal(MarkerTraceEnum.Peak, (MarkerTraceEnum)traces[0].Value);
+            Assert.Equal(chosen, (MarkerTraceEnum)traces[1].Value);
+            Assert.Equal(kept, (MarkerTraceEnum)traces[0].Value);
         }
 
         // IF monitor and frequency scan: Marker > Normal, then Peak Search, draws marker 1 on its trace's highest point,

@@ -55,8 +55,8 @@ namespace Agilent.SA.Measurements.StripChart
             Title = SoftpanelResources.PropertiesTitle;
             HelpContext = 32414;
 
-            // Unlike the marker panel, this panel does not subscribe to SelectedMarker changes. It
-            // binds only once, in UpdateContext.
+            // Like the marker panel, this panel follows SelectedMarker: UpdateContext binds again
+            // whenever it changes or the panel is shown.
             m_selectedMarker = _dataDictionary["SelectedMarker"] as IIntParameter;
             m_markerSelectBtn = SoftKeyInfoFactory.CreateInstance(m_markerSelectBtn);
             m_relativeToBtn = SoftKeyInfoFactory.CreateInstance(m_relativeToBtn);
@@ -120,6 +120,7 @@ namespace Agilent.SA.Measurements.StripChart
 
             // This must run after the keys are created, because it assigns their Param.
             UpdateContext();
+            AddEventInfo(m_selectedMarker, (sender, e) => UpdateContext(), "AfterValueChanged", true);
         }
 
         /// <summary>
