@@ -75,13 +75,11 @@ namespace Agilent.SA.Measurements.EtcTiming
             UpdateAssociations();
             #region Custom view container setup code
 
-            // m_data is still null here because InitializeDataObject runs two lines later, so the
-            // provider is built with a null dictionary.
+            // This must run before the termination provider and CreateSoftPanels, which take
+            // m_data, and before InitializeEventConnectionMgr, which subscribes to m_ViewType.
+            InitializeDataObject();
             m_YUnitTermProvider = new SOAppsTerminationProvider(this.m_data);
             TerminationProvider = m_YUnitTermProvider;
-            // This must run before InitializeEventConnectionMgr, which subscribes to m_ViewType,
-            // and before CreateSoftPanels, which passes m_data.
-            InitializeDataObject();
             InitializeEventConnectionMgr();
             CreateSoftPanels();
             // _TimingView is null until AddDisplays runs, so DefaultView and InitializeActiveView

@@ -56,8 +56,7 @@ namespace Agilent.SA.Measurements.SpectralFlatness
         
         /// <summary>
         /// Order matters: InitializeComponent creates m_measBar, and the termination provider
-        /// receives m_data before InitializeDataObject assigns it, so it gets the value at that
-        /// moment.
+        /// receives m_data, so InitializeDataObject assigns it first.
         /// </summary>
         public SpectralFlatViewContainer(IMeasurement theMeas, IApplicationView parentView)
             : base(theMeas, parentView)
@@ -70,9 +69,9 @@ namespace Agilent.SA.Measurements.SpectralFlatness
 
             UpdateAssociations();
 
+            InitializeDataObject();
             m_YUnitTermProvider = new SOAppsTerminationProvider(m_data);
             TerminationProvider = m_YUnitTermProvider;
-            InitializeDataObject();
             CreateSoftPanels();
 
             AddDisplays();
