@@ -156,8 +156,8 @@ namespace Agilent.SA.Measurements.LteAdvEvm
         private void UpdatePanelContextParams()
         {
             _fftSize.SelectedDataParameter = _dataDictionaryCC["DemodLTESymTimeAdjust"] as INumericParameter;
-            OneOfNInfoListCollection[0].BindParameter = _dataDictionaryCC["DemodLTESymTimeAdjMode"] as IParameter;
             IEnumParameter samplesPerModeParam = _dataDictionaryCC["DemodLTESymTimeAdjMode"] as IEnumParameter;
+            OneOfNInfoListCollection[0].BindParameter = samplesPerModeParam;
             _max.KeyState = SoftKeyStates.None;
             _min.KeyState = SoftKeyStates.None;
             _start.KeyState = SoftKeyStates.None;
