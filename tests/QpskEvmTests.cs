@@ -43,6 +43,15 @@ namespace MeasPresentation.Tests {
         }
 
         [Fact]
+        public void TdEvmViewDisplayMenuShowsEachViewKeyOnce() {
+            Session session = new Session("TdEvmViewContainer");
+            Assert.True(session.PressHardKey("ViewDisplay"));
+
+            var keys = session.Panel.VisibleKeys;
+            Assert.Equal(System.Linq.Enumerable.Distinct(keys), keys);
+        }
+
+        [Fact]
         public void CdpWcdmaPeakSearchPutsTheMarkerOnTheStrongestCode() {
             Session session = new Session("CdpWcdmaViewContainer");
             Assert.True(session.PressHardKey("Marker"));

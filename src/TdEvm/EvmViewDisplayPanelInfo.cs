@@ -131,9 +131,7 @@ namespace Agilent.SA.Measurements.TdEvm
 
             // Add softkey info's to panel
             Add(_iqPolar);
-            // _iqPolar is passed to Add twice.
             Add(_error);
-            Add(_iqPolar);
             Add(_summary);
             Add(_numeric);
             Add(_cdp);
