@@ -162,6 +162,17 @@ namespace MeasPresentation.Tests {
             Assert.All(slots, v => Assert.InRange(v, evm.YBottom, evm.YTop));
         }
 
+        // The slot EVM control made straight for the measurement and its screen reads its own Y scale.
+        [Fact]
+        public void RhoSlotEvmControlMadeForTheMeasurementDrawsOnItsOwnScale() {
+            Session session = new Session("RhoWcdmaViewContainer");
+            session.Measurement.DataDictionary.SafeGet<IDoubleParameter>("Y Scale Ref CDE/EVM").Value = 30;
+            var control = new Agilent.SA.Measurements.WcdmaRho.SlotEvmResultControl(
+                (IEvmMeasurement)session.Measurement, (IEvmViewContainer)session.Container);
+
+            Assert.Equal(30, control.RhoSlotDomainGraph.YRef.Value);
+        }
+
         // A small frequency error and time offset are drawn in µHz and µchips; a second paint keeps the values as given.
         [Fact]
         public void TdEvmMetricsKeepASmallFreqErrorAndTimeOffsetOverRepaints() {

@@ -78,10 +78,14 @@ namespace Agilent.SA.Measurements.WcdmaRho
             SetParameters();
             // Order matters: SetParameters must fill m_Data before InitParam reads display
             // parameters, and those must exist before SetEventHandlers subscribes to them.
-            // InitParam is called without a null check here, so a derived class must assign it
-            // before this constructor body runs.
-            InitParam();
-            SetEventHandlers();
+            // A derived class sets InitParam only in its parameterless constructor, so it is still
+            // null here; the derived measurement constructor reads its display parameters and
+            // subscribes itself.
+            if (InitParam != null)
+            {
+                InitParam();
+                SetEventHandlers();
+            }
             DefaultGraph = m_SlotDomainGraph;
         }
 
