@@ -171,6 +171,7 @@ namespace MeasPresentation.Tests {
                 (IEvmMeasurement)session.Measurement, (IEvmViewContainer)session.Container);
 
             Assert.Equal(30, control.RhoSlotDomainGraph.YRef.Value);
+            Assert.Equal(Agilent.SA.Types.YUnitType.Percent, control.RhoSlotDomainGraph.YRef.UnitType);
         }
 
         // A small frequency error and time offset are drawn in µHz and µchips; a second paint keeps the values as given.

@@ -45,9 +45,9 @@ namespace Agilent.SA.Measurements.WcdmaRho
             InitializeParameters();
             this.SetEventHandlers();
 
-            // The EVM graph uses a polar Y unit, while the readout unit set in
-            // InitializeParameters is percent.
-            InitializeTimeDomainGraph("EVM", YUnitType.Polar);
+            // The EVM graph's Y unit is percent, as is the readout unit set in
+            // InitializeParameters.
+            InitializeTimeDomainGraph("EVM", YUnitType.Percent);
             m_trace = m_Data.SafeGet<SAListParameter<double>>("RMS EVM Vector per Slot");
         }
 
