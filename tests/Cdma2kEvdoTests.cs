@@ -117,6 +117,12 @@ namespace MeasPresentation.Tests {
         }
 
         [Fact]
+        public void RhoTimingPhaseViewMadeWithoutAMeasurementHoldsItsTable() {
+            var view = new Cdma2kRho.RhoCdma2kTimingPhaseMetricView();
+            Assert.Same(view.TimingPhaseResultControl, view.CurrentWindow);
+        }
+
+        [Fact]
         public void CodeDomainMetricsCountTheChannelsAboveTheActiveSetThreshold() {
             var meas = new Agilent.SA.Measurements.CodeDomainCdma2k.CdpCdma2kMeasurement();
             var view = new Agilent.SA.Measurements.CodeDomainCdma2k.CdpAndMetricsViewDownlink(meas, new EventConnectionManager());

@@ -19,8 +19,8 @@ namespace Agilent.SA.Measurements.Cdma2kRho
 
 		#region Init & Dispose.
 		/// <summary>
-		/// Here the measurement is null when InitializeComponent builds the result control, and
-		/// that control's constructor reads the data dictionary from it.
+		/// Here the measurement is null when InitializeComponent builds the result control, which
+		/// then reads no data and shows an empty table.
 		/// </summary>
 		public RhoCdma2kTimingPhaseMetricView()
 		{

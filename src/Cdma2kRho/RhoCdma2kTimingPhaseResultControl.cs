@@ -76,16 +76,21 @@ namespace Agilent.SA.Measurements.Cdma2kRho
 
 			// assign parent to local
 			m_ParentMeas = parent;
-			// set data objects
-			m_Data = ((IDataContainer)m_ParentMeas).DataDictionary;
-            m_radioDevice = m_Data.SafeGet<IEnumParameter<RadioDevice>>("Radio Device");
-            m_PowerTimingPhaseVector = m_Data.SafeGet<SAListParameter<float>>("Power Timing Phase Results Vector");
-            m_TimingLimit = m_Data.SafeGet<IDoubleParameter>("Timing Error Limit");
-            m_PhaseLimit = m_Data.SafeGet<IDoubleParameter>("Phase Error Limit");
+			// set data objects; a control made without a measurement (by the view's parameterless
+			// constructor) reads none and starts with an empty table.
+			if (m_ParentMeas != null)
+			{
+				m_Data = ((IDataContainer)m_ParentMeas).DataDictionary;
+                m_radioDevice = m_Data.SafeGet<IEnumParameter<RadioDevice>>("Radio Device");
+                m_PowerTimingPhaseVector = m_Data.SafeGet<SAListParameter<float>>("Power Timing Phase Results Vector");
+                m_TimingLimit = m_Data.SafeGet<IDoubleParameter>("Timing Error Limit");
+                m_PhaseLimit = m_Data.SafeGet<IDoubleParameter>("Phase Error Limit");
+			}
             DefaultMetrics = m_rhoCdma2kTimingPhaseResultDisplay;
             m_rhoCdma2kTimingPhaseResultDisplay.SizeChanged += this.m_rhoCdma2kTimingPhaseResultDisplay_SizeChanged;
             // Fills the lists now so the table has data before the first UpdateResults.
-            FormDisplayData();
+            if (m_ParentMeas != null)
+                FormDisplayData();
         }
         //phase error units: mrad
         private void FormDisplayData()
