@@ -182,11 +182,18 @@ namespace MeasPresentation.Tests {
         public void TxSpurMeasPresetMeasuresEverySegmentAgain() {
             Session session = new Session("TxSpurViewContainer");
             ((IListParameter)session.Measurement.DataDictionary["SetupSpurRegionState"]).Value[3] = false;
+            var states = (Agilent.SA.InstInterfaces.StateManager)Agilent.SA.InstInterfaces.InstrumentServiceProvider.GetService<Agilent.SA.InstInterfaces.IStateManager>();
+            var asked = new System.Collections.Generic.List<Agilent.SA.InstInterfaces.PresetType>();
+            System.Action<Agilent.SA.InstInterfaces.PresetType> ask = asked.Add;
+            states.PresetRequested += ask;
             session.PressHardKey("MeasSetup");
             Assert.True(session.PressSoftKey("Meas Preset"));
+            states.PresetRequested -= ask;
             session.PressHardKey("ViewDisplay");
 
             Assert.True(session.Panel.VisibleKeys.Single(k => k.Label == "Highest Segment").Enabled);
+            // Only the measurement is preset, not the whole instrument.
+            Assert.Equal(Agilent.SA.InstInterfaces.PresetType.Measurement, asked.Single());
         }
 
         [Fact]

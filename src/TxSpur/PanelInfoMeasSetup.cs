@@ -265,9 +265,9 @@ namespace Agilent.SA.Measurements.TxSpur
                 IStateManager stateManager = InstrumentServiceProvider.GetService<IStateManager>();
                 if (stateManager != null)
                 {
-                    // This requests a Factory preset from the state manager. If that service is
+                    // This requests a measurement preset from the state manager. If that service is
                     // unavailable, nothing happens.
-                    stateManager.Preset(PresetType.Factory);
+                    stateManager.Preset(PresetType.Measurement);
                 }
             }
         }
