@@ -361,6 +361,19 @@ namespace MeasPresentation.Tests {
             Assert.Equal("PRBS9", numeric.Controls.Find("value_Payload", true).Single().Text);
         }
 
+        [Fact]
+        public void TransmitAnalysisMeasSetupGivesEdrItsOwnLimitsAndMarkers() {
+            Session session = new Session("TransmitAnalysisMeasViewContainer");
+            ((IEnumParameter)Data(session)["RadioMode"]).Value = Agilent.SA.Measurements.BtModeStateFactory.RadioStd.ENHANCED;
+            session.PressHardKey("MeasSetup");
+
+            Assert.False(session.Panel.VisibleKeys.Single(k => k.Label == "Hold Result").Enabled);
+            Assert.True(session.Panel.VisibleKeys.Single(k => k.Label == "DPSK Start Marker").Enabled);
+            Assert.False(session.Panel.VisibleKeys.Single(k => k.Label == "Output Power Start Marker").Enabled);
+            Assert.True(session.PressSoftKey("Limits"));
+            Assert.Equal("LimitsEdrPanelInfo", session.Panel.Name);
+        }
+
         private static void Press(Agilent.SA.Application.Controls.ApplicationView view, string label) {
             view.PanelBase.CurrentContextInfo.VisibleKeys.First(k => k.Label == label).Press();
         }

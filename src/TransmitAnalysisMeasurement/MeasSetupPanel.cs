@@ -412,12 +412,12 @@ namespace Agilent.SA.Measurements.TransmitAnalysisMeasurement
       private void PacketType_RadioStd_Changed(object sender, EventArgs e)
       {
 
-         // BR and EDR both select LimitsBtPanelInfo and show only the output power markers and
+         // BR and LE both select LimitsBtPanelInfo and show only the output power markers and
          // Hold Result. Every other standard selects LimitsEdrPanelInfo and enables the GFSK and
          // DPSK markers instead, with Hold Result disabled. Each key is set in both branches, so
          // the result depends only on the current standard and not on what was set before.
          if ((BtModeStateFactory.RadioStd)m_RadioStd.Value == BtModeStateFactory.RadioStd.BT_BR ||
-             (BtModeStateFactory.RadioStd)m_RadioStd.Value == BtModeStateFactory.RadioStd.BT_EDR)
+             (BtModeStateFactory.RadioStd)m_RadioStd.Value == BtModeStateFactory.RadioStd.LE)
          {
             m_limitBranchButton.BranchContext = new SoftPanelActivationInfo(typeof(LimitsBtPanelInfo));
             m_OutputPowerStartMarker.Enabled = true;
