@@ -118,6 +118,27 @@ namespace MeasPresentation.Tests {
             Assert.Equal(reference - 5 * scale, graph.YBottom, 6);
         }
 
+        // Bluetooth transmit analysis, spectrum window, Amplitude > Reference Position pressed twice (Top, Center,
+        // Bottom): the spectrum rises from the reference level on its bottom line.
+        [Fact]
+        public void TransmitAnalysisSpectrumRisesFromTheReferenceAtBottom() {
+            Session session = _session = new Session("TransmitAnalysisMeasViewContainer", true);
+            IDataDictionary d = session.Measurement.DataDictionary;
+            session.PressHardKey("NextWindow");
+            session.PressHardKey("NextWindow");
+            session.PressHardKey("Amplitude");
+            Assert.True(session.PressSoftKey("Reference Position"));
+            Assert.True(session.PressSoftKey("Reference Position"));
+            Application.DoEvents();
+
+            Assert.Equal("Bottom", session.Panel.VisibleKeys.Single(k => k.Label == "Reference Position").StateText);
+            var graph = All<Agilent.SA.Measurements.TransmitAnalysisMeasurement.BaseGraph>(session.Container).Single();
+            double reference = ((IAmplitudeParameter)d["ReferenceLevel_FFT"]).Value;
+            double scale = ((IRelativeAmplitudeParameter)d["ScalePerDivision_FFT"]).Value;
+            Assert.Equal(reference, graph.YBottom, 6);
+            Assert.Equal(reference + 10 * scale, graph.YTop, 6);
+        }
+
         // GSM power vs time: the amplitude axis hangs from the reference at Top, and rises from it at Bottom.
         [Fact]
         public void PvTEnvelopeAmplitudeAxisFollowsTheReferencePosition() {

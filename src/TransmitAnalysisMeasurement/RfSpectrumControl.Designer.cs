@@ -374,16 +374,16 @@ namespace Agilent.SA.Measurements.TransmitAnalysisMeasurement
         {
             double ymax, ymin;
             double scalePerDiv = m_ScalePerDiv.Value;
-            Agilent.SA.Types.YRefPosition ypos = (Agilent.SA.Types.YRefPosition)m_RefPosition.Value;
+            Agilent.SA.Measurements.YRefPosition ypos = (Agilent.SA.Measurements.YRefPosition)m_RefPosition.Value;
             switch (ypos)
             {
-                case Agilent.SA.Types.YRefPosition.Bottom:
+                case Agilent.SA.Measurements.YRefPosition.Bottom:
                     ymax = m_RefValue.Value + scalePerDiv * 10;
                     break;
-                case Agilent.SA.Types.YRefPosition.Middle:
+                case Agilent.SA.Measurements.YRefPosition.Middle:
                     ymax = m_RefValue.Value + scalePerDiv * 5;
                     break;
-                case Agilent.SA.Types.YRefPosition.Top:
+                case Agilent.SA.Measurements.YRefPosition.Top:
                     ymax = m_RefValue.Value;
                     break;
                 default:
