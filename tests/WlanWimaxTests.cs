@@ -355,6 +355,25 @@ namespace MeasPresentation.Tests {
             session.Container.Dispose();
         }
 
+        // The WiMAX OFDMA power vs time graph, set up with the reference at the bottom of the screen, runs ten divisions
+        // up from the reference level; at the top, ten divisions down from it.
+        [Theory]
+        [InlineData(Agilent.SA.Measurements.YRefPosition.bottomOfScreen, 0.0)]
+        [InlineData(Agilent.SA.Measurements.YRefPosition.topOfScreen, -10.0)]
+        public void WimaxOfdmaPowerVsTimeGraphPutsTheReferenceAtTheChosenEdge(Agilent.SA.Measurements.YRefPosition position, double bottomInDivisions) {
+            Session session = new Session("WimaxOfdmaModAnalysisViewContainer");
+            var control = ((Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement.WimaxOfdmaModAnalysisViewContainer)session.Container).OfdmaSpectrumResultView.WaveformResultControl;
+            IDataDictionary d = session.Measurement.DataDictionary;
+            ((IEnumParameterArray)d["YRefPositionAbsolutePowerVsTimeSpectrum"])[0].Value = position;
+            control.ParentMeas = session.Measurement;
+
+            double reference = ((IAmplitudeParameterArray)d["YRefValueAbsolutePowerVsTimeSpectrum"])[0].Value;
+            double perDiv = ((IRelativeAmplitudeParameterArray)d["YScaleDivAbsolutePowerVsTimeSpectrum"])[0].Value;
+            Assert.Equal(reference + bottomInDivisions * perDiv, control.TimeDomainGraph.YBottom, 6);
+            Assert.Equal(reference + (bottomInDivisions + 10) * perDiv, control.TimeDomainGraph.YTop, 6);
+            session.Container.Dispose();
+        }
+
         private static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control control) {
             foreach (System.Windows.Forms.Control child in control.Controls) {
                 yield return child;

@@ -632,12 +632,12 @@ namespace Agilent.SA.Measurements.WimaxOfdmaModAnalysisMeasurement
                         yMax = yVal + (yDiv * 5.0);
                         break;
 
-                    case YRefPosition.bottomOfScreen:
+                    case YRefPosition.topOfScreen:
                         yMin = yVal - (yDiv * 10.0);
                         yMax = yVal;
                         break;
 
-                    case YRefPosition.topOfScreen:
+                    case YRefPosition.bottomOfScreen:
                         yMin = yVal;
                         yMax = yVal + (yDiv * 10.0);
                         break;
