@@ -814,6 +814,23 @@ namespace MeasPresentation.Tests {
             }
         }
 
+        // Under an 11ac standard the burst info's VHT-SIGB row shows the SIG-B field's status (it showed SIG-A's).
+        [Fact]
+        public void WlanEvmMimoBurstInfoShowsTheVhtSigBStatusOnItsRow() {
+            Session session = new Session("WLANEvmMimoViewContainer");
+            IDataDictionary d = session.Measurement.DataDictionary;
+            ((IEnumParameter)d["WLANRadioStd"]).Value = Agilent.SA.Types.WLANRadioStandard.Ofdm11ac20MHz;
+            ((IEnumParameter)d["OFDM11acVHTSIGAStat"]).Value = Agilent.SA.Measurements.WlanEvm.HdrState11nHTSig.DecodedOK;
+            ((IEnumParameter)d["OFDM11acVHTSIGBStat"]).Value = Agilent.SA.Measurements.WlanEvm.HdrState11nHTSig.Complete;
+            session.PressHardKey("ViewDisplay");
+            Assert.True(session.PressSoftKey("Burst Info & HT-Sig Info"));
+            var info = ((Agilent.SA.Measurements.WlanEvmMimo.WLANEvmMimoViewContainer)session.Container).BurstInfoResult;
+            info.DrawResults();
+
+            Assert.True(info.WlanBurstInfoGraph.VHTSigB_Label.Visible);
+            Assert.Equal(((IEnumParameter)d["OFDM11acVHTSIGBStat"]).FormattedValue, info.WlanBurstInfoGraph.VHTSigB_Display.Text);
+        }
+
         // On SEM the WLAN Import Data panel moves the choice from Capture Buffer to Mask, and only Mask stays lit
         // (Open took the still lit capture buffer first).
         [Fact]

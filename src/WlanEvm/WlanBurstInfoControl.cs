@@ -169,10 +169,9 @@ namespace Agilent.SA.Measurements.WlanEvm
                     String.Format("{0:S}", Utilities.GetFormattedValue(this.m_data, NameStrings.OFDM11nLSIGStat));
                 m_WlanBurstInfoGraph.VHTSigA_Display.Text =
                     String.Format("{0:S}", Utilities.GetFormattedValue(this.m_data, NameStrings.OFDM11acVHTSIGAStat));
-                // VHT-SIGB shows the SIGA status value; for 11ax both are replaced below with the
-                // HE values.
+                // For 11ax both VHT-SIG rows are replaced below with the HE values.
                 m_WlanBurstInfoGraph.VHTSigB_Display.Text =
-                    String.Format("{0:S}", Utilities.GetFormattedValue(this.m_data, NameStrings.OFDM11acVHTSIGAStat));
+                    String.Format("{0:S}", Utilities.GetFormattedValue(this.m_data, NameStrings.OFDM11acVHTSIGBStat));
                 if (Utilities.Is11ax(m_radio))
                 {
                     m_WlanBurstInfoGraph.VHTSigA_Display.Text =

@@ -90,11 +90,12 @@ namespace Agilent.SA.Measurements.WlanEvm {
             First(d, NameStrings.BurstInfoType11ah, typeof(BurstInfoType11ah));
             Amp(d, NameStrings.BurstInfoPower, 0, -1000, 1000);
             Rel(d, NameStrings.BurstInfoEvm, 0, -1000, 1000);
-            // The burst's format (a legacy burst, see Measure) and signal fields: its L-SIG decoded whole, no HT-SIG or VHT-SIG-A in it.
+            // The burst's format (a legacy burst, see Measure) and signal fields: its L-SIG decoded whole, no HT-SIG or VHT-SIG-A or -B in it.
             Enum(d, NameStrings.OFDM11nStd, BurstInfoType.Legacy);
             Enum(d, NameStrings.OFDM11nLSIGStat, HdrState11nLSig.Complete);
             Enum(d, NameStrings.OFDM11nHTSIGStat, HdrState11nHTSig.NotPresent);
             Enum(d, NameStrings.OFDM11acVHTSIGAStat, HdrState11nHTSig.NotPresent);
+            Enum(d, NameStrings.OFDM11acVHTSIGBStat, HdrState11nHTSig.NotPresent);
             d[NameStrings.OFDM11nBurstInfoV] = new SAListParameter<float>(NameStrings.OFDM11nBurstInfoV);
             Double(d, NameStrings.LDataRate, 6, 0, 1000);
             foreach (string field in new[] { NameStrings.LReserved, NameStrings.LDataLen, NameStrings.LParity, NameStrings.LSigTail })
