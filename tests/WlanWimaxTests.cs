@@ -831,6 +831,20 @@ namespace MeasPresentation.Tests {
             Assert.Equal(((IEnumParameter)d["OFDM11acVHTSIGBStat"]).FormattedValue, info.WlanBurstInfoGraph.VHTSigB_Display.Text);
         }
 
+        // A view that the MIMO X scale menu binds to the flatness scales (RMS EVM, as a remote command chooses it)
+        // sets the flatness graph's X scale of the focused window (the menu looked its scales up at index -1 and threw).
+        [Fact]
+        public void WlanEvmMimoXScaleOfTheRmsEvmViewSetsTheFlatnessScale() {
+            Session session = new Session("WLANEvmMimoViewContainer");
+            IDataDictionary d = session.Measurement.DataDictionary;
+            ((IEnumParameter)d[Agilent.SA.Measurements.WlanEvm.NameStrings.ViewSelect]).Value = Agilent.SA.Measurements.WlanEvm.ViewSelect.RmsEvm;
+            session.PressHardKey("Span");
+            Assert.True(session.PressSoftKey("Ref Value"));
+            session.Enter("3");
+
+            Assert.Equal(3.0, ((IDoubleParameterArray)d["MIMO_XRefLevel_SpecFlatness"])[session.Container.CurrentView.SelectedWindow - 1].Value, 6);
+        }
+
         // On SEM the WLAN Import Data panel moves the choice from Capture Buffer to Mask, and only Mask stays lit
         // (Open took the still lit capture buffer first).
         [Fact]

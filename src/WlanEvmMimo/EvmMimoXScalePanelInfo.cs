@@ -104,6 +104,8 @@ namespace Agilent.SA.Measurements.WlanEvmMimo
                     paraIndex = 5;
                     break;
                 case ViewSelect.EvmVsSymbolStreams:
+                case ViewSelect.EvmVsSymbolChannels:
+                case ViewSelect.RmsEvm:
                     paraIndex = 4;
                     break;
             }
@@ -368,8 +370,6 @@ namespace Agilent.SA.Measurements.WlanEvmMimo
             }
             else 
             {
-                // For RmsEvm and EvmVsSymbolChannels, CalculateParameterIndex has no matching case
-                // and returns -1.
                 _refValue.SelectedDataParameter       = _dataDictionary.SafeGet<IDoubleParameterArray>("MIMO_XRefLevel_" + WlanEvmMimo.TRACE_VIEW_NAMES[CalculateParameterIndex()])[viewIndex];
                 _scalePerDiv.SelectedDataParameter    = _dataDictionary.SafeGet<IDoubleParameterArray>("MIMO_XScalePerDiv_" + WlanEvmMimo.TRACE_VIEW_NAMES[CalculateParameterIndex()])[viewIndex];
                 _refPosition.SelectedEnumParameter    = _dataDictionary.SafeGet<IEnumParameterArray>("MIMO_XRefPosition_" + WlanEvmMimo.TRACE_VIEW_NAMES[CalculateParameterIndex()])[viewIndex];
