@@ -304,6 +304,24 @@ namespace MeasPresentation.Tests {
             Assert.False(rf.MarkerReadOut.Visible);
         }
 
+        // Analog demod and FM stereo: Marker > Properties > Marker Trace moves marker 1 to the AF spectrum and back, and
+        // the readout shows again on its RF spectrum.
+        [Theory]
+        [InlineData("FMStereoViewContainer", "Mpx AF Spectrum", "Mpx Rf Spectrum")]
+        [InlineData("ADemodViewContainer", "AF Spectrum", "Rf Spectrum")]
+        public void AnalogDemodMarkerTraceMovesTheReadoutWithTheMarker(string container, string af, string rf) {
+            Session session = new Session(container);
+            var graph = Descendants(session.Container).OfType<Agilent.SA.Measurements.ADemod.ChpGraph>().Single(g => g.Title == "RF Spectrum");
+            foreach (string trace in new[] { af, rf }) {
+                Assert.True(session.PressHardKey("Marker"));
+                Assert.True(session.PressSoftKey("Properties"));
+                Assert.True(session.PressSoftKey("Marker Trace"));
+                Assert.True(session.PressSoftKey(trace));
+            }
+            Application.DoEvents();
+            Assert.True(graph.MarkerReadOut.Visible);
+        }
+
         // Noise figure: Frequency > Freq Mode > Fixed sets the mode, and the Frequency menu then offers the fixed
         // frequency instead of the swept start and stop.
         [Fact]

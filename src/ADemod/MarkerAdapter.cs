@@ -552,6 +552,8 @@ namespace Agilent.SA.Measurements.ADemod
             {
                 MarkerTrace prevTr = (MarkerTrace)m_markerTrace[i].PreviousValue;
                 RemoveAnnotation(prevTr);
+                if ((Agilent.SA.Types.MarkerMode)m_markerMode[i].Value != Agilent.SA.Types.MarkerMode.Off)
+                    ActivateAnnotation((MarkerTrace)m_markerTrace[i].Value);
             }
 
             AssignYUnits(i);

@@ -246,9 +246,13 @@ namespace Agilent.SA.Measurements.ADemod
         {
             int i = m_markerTrace.FindIndex(sender);
             // Only the selected marker owns the readout, so only its old window's readout is
-            // hidden before the trace moves it to another window.
+            // hidden, and its new window's shown while the marker is on, when the trace moves it.
             if (i == m_selectedMarker.Value - 1)
+            {
                 RemoveAnnotation((MarkerTrace_Stereo)this.m_markerTrace[i].PreviousValue);
+                if ((MarkerMode)this.m_markerMode[i].Value != Agilent.SA.Types.MarkerMode.Off)
+                    ActivateAnnotation((MarkerTrace_Stereo)this.m_markerTrace[i].Value);
+            }
 
             AssignYUnits(i);
 
