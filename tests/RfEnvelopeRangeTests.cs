@@ -157,6 +157,28 @@ namespace MeasPresentation.Tests {
             Assert.Equal(reference + 10 * scale, graph.YTop, 6);
         }
 
+        // ORFS swept: Amplitude > Reference Position pressed twice steps from Top to Bottom, and the spectrum graph rises
+        // from the reference level.
+        [Fact]
+        public void OrfsSweptSpectrumRisesFromTheReferenceAtBottom() {
+            Session session = _session = new Session("OrfsViewContainer", true);
+            IDataDictionary d = session.Measurement.DataDictionary;
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Meas Method"));
+            Assert.True(session.PressSoftKey("Swept"));
+            Application.DoEvents();
+            session.PressHardKey("Amplitude");
+            Assert.True(session.PressSoftKey("Reference Position"));
+            Assert.True(session.PressSoftKey("Reference Position"));
+            Application.DoEvents();
+
+            Agilent.SA.Spectrum.SemGraph graph = ((Agilent.SA.Measurements.Orfs.OrfsViewContainer)session.Container).SpectrumView.SpectrumGraphWindow;
+            double reference = ((IAmplitudeParameter)d["YRefValue"]).Value;
+            double scale = ((IRelativeAmplitudeParameter)d["YScalePerDiv"]).Value;
+            Assert.Equal(reference, graph.YBottom, 6);
+            Assert.Equal(reference + 10 * scale, graph.YTop, 6);
+        }
+
         // GSM power vs time: after a peak search, Delta leaves marker 2 (the reference) at the peak; the time entered
         // then is marker 1's distance from it, and its level the difference from the reference's.
         [Fact]

@@ -660,19 +660,19 @@ namespace Agilent.SA.Measurements.Orfs
         {
             // The y window covers 10 divisions, and yRef becomes the top edge. For example, with a
             // reference of -10 dBm and 10 dB per division centered, the top is 40 and the bottom
-            // is -60. For the bottom position, the reference is the top edge. Any other position
+            // is -60. For the bottom position, the reference is the bottom edge. Any other position
             // leaves yRef unchanged.
             const double numOfYDivision = 10.0;
             double yRef = m_yRefValue.Value;
             switch ((YRefPosition)m_yRefPos.Value)
             {
-                case YRefPosition.YRefPosition_CENTER:
+                case YRefPosition.Center:
                     yRef += m_yScalePerDiv.Value * numOfYDivision / 2.0;
                     break;
-                case YRefPosition.YRefPosition_TOP:
+                case YRefPosition.Bottom:
                     yRef += m_yScalePerDiv.Value * numOfYDivision;
                     break;
-                case YRefPosition.YRefPosition_BOTTOM:
+                case YRefPosition.Top:
                     yRef = m_yRefValue.Value;
                     break;
             }
