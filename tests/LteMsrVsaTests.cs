@@ -271,6 +271,26 @@ namespace MeasPresentation.Tests {
             Assert.Contains(view.PanelBase.CurrentContextInfo.Keys, k => k is Agilent.SA.Application.IActiveFunctionSoftKeyInfo && ((Agilent.SA.Application.IActiveFunctionSoftKeyInfo)k).SelectedDataParameter == chp[1]);
         }
 
+        [Fact]
+        public void LteAdvEvmManualCellIdModeEnablesTheCellIdEntry() {
+            // The screen needs WPF; its sync format menu opens on the measurement's dictionary, the carrier's settings in one of its own.
+            IDataDictionary data = new Agilent.SA.Measurements.LteAdvEvm.LteAdvEvmMeasurement().DataDictionary;
+            data["DemodLTEDuplexMode"] = new EnumParameter("DemodLTEDuplexMode", typeof(Agilent.SA.Measurements.Lte.LteDuplexMode), Agilent.SA.Measurements.Lte.LteDuplexMode.Fdd);
+            var carrier = new DataDictionary("CC0");
+            carrier.Add(new EnumParameter("DLSyncType", typeof(Agilent.SA.Measurements.Lte.LteSyncType), Agilent.SA.Measurements.Lte.LteSyncType.Normal));
+            var mode = new EnumParameter("DemodLTECellIdMode", typeof(Agilent.SA.Measurements.Lte.LteCellIdMode), Agilent.SA.Measurements.Lte.LteCellIdMode.Auto);
+            carrier.Add(mode);
+            carrier.Add(new IntParameter("DemodLTECellId", 0, 0, 503));
+            data[Agilent.SA.Measurements.LteAdvEvm.LteAdvEvmNameStrings.LteAdvParamSet[0]] = carrier;
+            var view = new Agilent.SA.Application.Controls.ApplicationView();
+            view.PanelBase.DataDictionary = data;
+            view.PanelBase.SetContext(new Agilent.SA.Application.SoftPanelActivationInfo(typeof(Agilent.SA.Measurements.LteAdvEvm.MeasSetupPanelInfo).Assembly.GetType("Agilent.SA.Measurements.LteAdvEvm.SyncFormatSetupPanelDownlink")));
+
+            mode.Value = Agilent.SA.Measurements.Lte.LteCellIdMode.Manual;
+
+            Assert.True(view.PanelBase.CurrentContextInfo.VisibleKeys.First(k => k.Label == "Cell Id").Enabled);
+        }
+
         [Theory]
         [InlineData("TransmissionModeIncludePanel", "TM1Include", Agilent.SA.Measurements.Lte.LteInclude.Included)]
         [InlineData("CyclicPrefixLengthPanel", "DemodLTECpLengthMode", Agilent.SA.Measurements.Lte.LteCpLengthMode.Extended)]

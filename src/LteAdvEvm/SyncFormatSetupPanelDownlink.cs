@@ -263,8 +263,8 @@ namespace Agilent.SA.Measurements.LteAdvEvm
             // The Manual mode entry can be picked only when the sync type is Normal, the opposite
             // of the sync start slot rule above.
             oneOfNSelection.Enabled = (LteSyncType)_SyncType.Param.Value == LteSyncType.Normal ? true : false;
-            // The cell ID key is enabled for every cell ID mode except Manual.
-            _CellID.Enabled = (LteCellIdMode)_cellIdModeKey.Param.Value == LteCellIdMode.Manual ? false : true;
+            // The cell ID key is enabled only in the Manual cell ID mode, where the ID is entered.
+            _CellID.Enabled = (LteCellIdMode)_cellIdModeKey.Param.Value == LteCellIdMode.Manual ? true : false;
         }
 
         private void CellIdModeParam_ValueChanged(object sender, EventArgs e)
