@@ -179,6 +179,28 @@ namespace MeasPresentation.Tests {
             Assert.Equal(reference + 10 * scale, graph.YTop, 6);
         }
 
+        // ORFS swept: Span > Reference Position pressed twice steps from Center through Right to Left, and the spectrum
+        // graph starts at the reference frequency.
+        [Fact]
+        public void OrfsSweptSpectrumStartsAtTheReferenceAtLeft() {
+            Session session = _session = new Session("OrfsViewContainer", true);
+            IDataDictionary d = session.Measurement.DataDictionary;
+            session.PressHardKey("MeasSetup");
+            Assert.True(session.PressSoftKey("Meas Method"));
+            Assert.True(session.PressSoftKey("Swept"));
+            Application.DoEvents();
+            session.PressHardKey("Span");
+            Assert.True(session.PressSoftKey("Reference Position"));
+            Assert.True(session.PressSoftKey("Reference Position"));
+            Application.DoEvents();
+
+            Agilent.SA.Spectrum.SemGraph graph = ((Agilent.SA.Measurements.Orfs.OrfsViewContainer)session.Container).SpectrumView.SpectrumGraphWindow;
+            double reference = ((IFrequencyParameter)d["XRefValueSpectrum"]).Value;
+            double scale = ((IFrequencyParameter)d["XScalePerDivSpectrum"]).Value;
+            Assert.Equal(reference, graph.XStart, 3);
+            Assert.Equal(reference + 10 * scale, graph.XStop, 3);
+        }
+
         // GSM power vs time: after a peak search, Delta leaves marker 2 (the reference) at the peak; the time entered
         // then is marker 1's distance from it, and its level the difference from the reference's.
         [Fact]

@@ -635,7 +635,7 @@ namespace Agilent.SA.Measurements.Orfs
             
             switch ((XRefPositionIQ)m_xRefPos.Value)
             {
-                case XRefPositionIQ.XRefPositionIQ_BOTTOM:
+                case XRefPositionIQ.Left:
                     xMin = m_xRefValue.Value;
                     xMax = m_xRefValue.Value + windowSpanInFreq;
                     break;
@@ -644,7 +644,7 @@ namespace Agilent.SA.Measurements.Orfs
                     xMin = m_xRefValue.Value - windowSpanInFreq / 2.0;
                     xMax = m_xRefValue.Value + windowSpanInFreq / 2.0;
                     break;
-                case XRefPositionIQ.XRefPositionIQ_TOP:
+                case XRefPositionIQ.Right:
                     xMin = m_xRefValue.Value - windowSpanInFreq;
                     xMax = m_xRefValue.Value;
                     break;
