@@ -158,47 +158,32 @@ namespace MeasPresentation.Tests {
         }
 
         // ORFS swept: Amplitude > Reference Position pressed twice steps from Top to Bottom, and the spectrum graph rises
-        // from the reference level.
+        // from the reference level; Span > Reference Position pressed twice steps from Center through Right to Left, and
+        // the graph starts at the reference frequency.
         [Fact]
-        public void OrfsSweptSpectrumRisesFromTheReferenceAtBottom() {
+        public void OrfsSweptSpectrumStandsOnTheReferenceAtBottomAndLeft() {
             Session session = _session = new Session("OrfsViewContainer", true);
             IDataDictionary d = session.Measurement.DataDictionary;
             session.PressHardKey("MeasSetup");
             Assert.True(session.PressSoftKey("Meas Method"));
             Assert.True(session.PressSoftKey("Swept"));
             Application.DoEvents();
-            session.PressHardKey("Amplitude");
-            Assert.True(session.PressSoftKey("Reference Position"));
-            Assert.True(session.PressSoftKey("Reference Position"));
-            Application.DoEvents();
+            foreach (string hardKey in new[] { "Amplitude", "Span" }) {
+                session.PressHardKey(hardKey);
+                Assert.True(session.PressSoftKey("Reference Position"));
+                Assert.True(session.PressSoftKey("Reference Position"));
+                Application.DoEvents();
+            }
 
             Agilent.SA.Spectrum.SemGraph graph = ((Agilent.SA.Measurements.Orfs.OrfsViewContainer)session.Container).SpectrumView.SpectrumGraphWindow;
             double reference = ((IAmplitudeParameter)d["YRefValue"]).Value;
             double scale = ((IRelativeAmplitudeParameter)d["YScalePerDiv"]).Value;
             Assert.Equal(reference, graph.YBottom, 6);
             Assert.Equal(reference + 10 * scale, graph.YTop, 6);
-        }
-
-        // ORFS swept: Span > Reference Position pressed twice steps from Center through Right to Left, and the spectrum
-        // graph starts at the reference frequency.
-        [Fact]
-        public void OrfsSweptSpectrumStartsAtTheReferenceAtLeft() {
-            Session session = _session = new Session("OrfsViewContainer", true);
-            IDataDictionary d = session.Measurement.DataDictionary;
-            session.PressHardKey("MeasSetup");
-            Assert.True(session.PressSoftKey("Meas Method"));
-            Assert.True(session.PressSoftKey("Swept"));
-            Application.DoEvents();
-            session.PressHardKey("Span");
-            Assert.True(session.PressSoftKey("Reference Position"));
-            Assert.True(session.PressSoftKey("Reference Position"));
-            Application.DoEvents();
-
-            Agilent.SA.Spectrum.SemGraph graph = ((Agilent.SA.Measurements.Orfs.OrfsViewContainer)session.Container).SpectrumView.SpectrumGraphWindow;
-            double reference = ((IFrequencyParameter)d["XRefValueSpectrum"]).Value;
-            double scale = ((IFrequencyParameter)d["XScalePerDivSpectrum"]).Value;
-            Assert.Equal(reference, graph.XStart, 3);
-            Assert.Equal(reference + 10 * scale, graph.XStop, 3);
+            double xReference = ((IFrequencyParameter)d["XRefValueSpectrum"]).Value;
+            double xScale = ((IFrequencyParameter)d["XScalePerDivSpectrum"]).Value;
+            Assert.Equal(xReference, graph.XStart, 3);
+            Assert.Equal(xReference + 10 * xScale, graph.XStop, 3);
         }
 
         // GSM power vs time: after a peak search, Delta leaves marker 2 (the reference) at the peak; the time entered
