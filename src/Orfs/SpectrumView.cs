@@ -635,7 +635,7 @@ namespace Agilent.SA.Measurements.Orfs
             
             switch ((XRefPositionIQ)m_xRefPos.Value)
             {
-                case XRefPositionIQ.Left:
+                case XRefPositionIQ.XRefPositionIQ_BOTTOM:
                     xMin = m_xRefValue.Value;
                     xMax = m_xRefValue.Value + windowSpanInFreq;
                     break;
@@ -644,7 +644,7 @@ namespace Agilent.SA.Measurements.Orfs
                     xMin = m_xRefValue.Value - windowSpanInFreq / 2.0;
                     xMax = m_xRefValue.Value + windowSpanInFreq / 2.0;
                     break;
-                case XRefPositionIQ.Right:
+                case XRefPositionIQ.XRefPositionIQ_TOP:
                     xMin = m_xRefValue.Value - windowSpanInFreq;
                     xMax = m_xRefValue.Value;
                     break;
@@ -666,13 +666,13 @@ namespace Agilent.SA.Measurements.Orfs
             double yRef = m_yRefValue.Value;
             switch ((YRefPosition)m_yRefPos.Value)
             {
-                case YRefPosition.Center:
+                case YRefPosition.YRefPosition_CENTER:
                     yRef += m_yScalePerDiv.Value * numOfYDivision / 2.0;
                     break;
-                case YRefPosition.Bottom:
+                case YRefPosition.YRefPosition_BOTTOM:
                     yRef += m_yScalePerDiv.Value * numOfYDivision;
                     break;
-                case YRefPosition.Top:
+                case YRefPosition.YRefPosition_TOP:
                     yRef = m_yRefValue.Value;
                     break;
             }

@@ -22,9 +22,9 @@ namespace Agilent.SA.Measurements {
         XRefPos_Left = Left,
         XRefPos_Middle = Center,
         XRefPos_Right = Right,
-        XRefPositionIQ_TOP = Left,
+        XRefPositionIQ_TOP = Right,
         XRefPositionIQ_CENTER = Center,
-        XRefPositionIQ_BOTTOM = Right,
+        XRefPositionIQ_BOTTOM = Left,
         leftOfScreen = Left,
         rightOfScreen = Right,
     }
